@@ -1,0 +1,3 @@
+namespace Obbenix.Core.Common.Reconciliation.Entities;
+
+public class DbStatement : Statement<DbTransaction>{ }

@@ -1,0 +1,3 @@
+namespace Obbenix.Core.Common.Reconciliation;
+
+public class WrongReference: CompareError { }

@@ -1,0 +1,5 @@
+namespace Obbenix.Core.Common.Reconciliation;
+
+public class WrongBalanceFrom: CompareError
+{
+}

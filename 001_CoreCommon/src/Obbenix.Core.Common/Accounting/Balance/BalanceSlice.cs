@@ -1,0 +1,24 @@
+using System;
+
+namespace Obbenix.Core.Common.Accounting.Balance
+{
+    public class BalanceSlice : IComparable<BalanceSlice>
+    {
+        public BalanceSlice(System.DateTime date)
+        {
+            Balance = new BalanceValue(0, 0, 0, 0);
+            BalanceCF = new BalanceValue(0, 0, 0, 0);
+
+            Date = date;
+        }
+        
+        public System.DateTime Date { get; }
+        public BalanceValue Balance { get; set; }
+        public BalanceValue BalanceCF { get; set; }
+
+        public int CompareTo(BalanceSlice other)
+        {
+            return Date.CompareTo(other.Date);
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace Obbenix.Core.Common.Localization
+{
+    public struct LocalizationString
+    {
+        public string text;
+        public string tooltip;
+
+        public LocalizationString(string text, string tooltip)
+        {
+            this.text = text;
+            this.tooltip = tooltip;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace Obbenix.Core.Common.OnlineServices.SystemInfo
+{
+    public interface ISqlServerInfoProvider
+    {
+        IList<string> GetSqlServersInfo();
+    }
+}

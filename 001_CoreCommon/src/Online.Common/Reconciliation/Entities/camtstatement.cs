@@ -1,0 +1,8 @@
+namespace Obbenix.Core.Common.Reconciliation.Entities
+{
+    public enum CamtPostingType
+    {
+        normal,
+        fee,
+    }
+}

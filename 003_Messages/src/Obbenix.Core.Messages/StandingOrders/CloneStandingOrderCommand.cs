@@ -1,0 +1,9 @@
+using Obbenix.Core.Common.DTO.StandingOrders;
+
+namespace Obbenix.Core.Messages.StandingOrders
+{
+    public class CloneStandingOrderCommand : IRequestCommand<StandingOrder>
+    {
+        public int StandingOrderId { get; set; }
+    }
+}

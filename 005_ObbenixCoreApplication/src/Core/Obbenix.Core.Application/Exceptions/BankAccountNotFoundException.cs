@@ -1,0 +1,11 @@
+namespace Obbenix.Core.Application.Exceptions
+{
+    using System;
+
+    public class BankAccountNotFoundException : Exception
+    {
+        public BankAccountNotFoundException(string message) : base(message)
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+namespace Obbenix.Core.Application.Providers
+{
+    public class ClientConfig
+    {
+        public bool? AutoresolveVat { get; }
+
+        public ClientConfig(bool? autoresolveVat)
+        {
+            AutoresolveVat = autoresolveVat;
+        }
+    }
+}

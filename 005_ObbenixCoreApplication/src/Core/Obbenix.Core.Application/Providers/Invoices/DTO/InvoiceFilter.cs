@@ -1,0 +1,19 @@
+using System;
+using Obbenix.Core.Domain.Shared.ValueObjects;
+
+namespace Obbenix.Core.Application.Providers.Invoices
+{
+    public class InvoiceFilter
+    {
+        public DateTime ValueDate { get; set; }
+        public PersonRole PersonRole { get; set; }
+        public string ReferenceNumber { get; set; }
+        public string PartyName { get; set; }
+        public int? PartyNumber { get; set; }
+        public string FreePartyNumber { get; set; }
+        public int? InvoiceNumber { get; set; }
+        public string FreeInvoiceNumber { get; set; }
+        public decimal Amount { get; set; }
+        public decimal AmountFc { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+using Obbenix.Core.Application.Services.Accounting.Synchronization.Entities;
+
+namespace Obbenix.Core.Application.Services.Accounting.Synchronization
+{
+    public interface IPostingSynchronizer
+    {
+        Task<IEnumerable<IResultPosting>> Synchronize(string moneyAccountCode, bool autoResolveAccount, bool autoResolveVat, IEnumerable<ISourcePosting> sourcePostings, IEnumerable<ITargetPosting> targetPostings, CancellationToken cancellationToken);
+    }
+}

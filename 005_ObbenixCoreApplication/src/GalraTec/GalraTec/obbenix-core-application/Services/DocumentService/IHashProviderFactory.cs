@@ -1,0 +1,7 @@
+namespace Obbenix.Core.Application.Services.DocumentService
+{
+    public interface IHashProviderFactory
+    {
+        IHashProvider GetHashProvider();
+    }
+}

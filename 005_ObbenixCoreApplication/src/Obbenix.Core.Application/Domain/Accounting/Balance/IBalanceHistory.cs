@@ -1,0 +1,11 @@
+using System;
+using System.Collections.Generic;
+
+namespace Obbenix.Core.Server.Domain.Accounting.Balance
+{
+    public interface IBalanceHistory
+    {
+        IEnumerable<BalanceSlice> GetSlices(DateTime dateFrom, DateTime dateUntil);
+        void AddSlice(BalanceSlice slice);
+    }
+}

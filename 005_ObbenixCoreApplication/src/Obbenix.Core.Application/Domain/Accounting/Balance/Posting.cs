@@ -1,0 +1,12 @@
+using System;
+
+namespace Obbenix.Core.Server.Domain.Accounting.Balance
+{
+    public class Posting
+    {
+        public DateTime Date { get; set; }
+        public decimal Amount { get; set; }
+        public decimal AmountFc { get; set; }
+        public bool IsDebit { get; set; }
+    }
+}

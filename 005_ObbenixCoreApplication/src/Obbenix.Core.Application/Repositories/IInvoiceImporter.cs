@@ -1,0 +1,6 @@
+namespace Obbenix.Core.Application.Repositories
+{
+    class IInvoiceImporter
+    {
+    }
+}

@@ -1,0 +1,14 @@
+using System;
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+using SelviRel;
+using ZALVILIX;
+
+namespace Obbenix.Core.Application.Services.CamtReports.Reports
+{
+    public interface IReportRetreiver
+    {
+        Task<IEnumerable<DocumentManager>> GetReports(string settings, DateTime dateFrom, DateTime dateUntil, CancellationToken cancellationToken);
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Obbenix.Core.Application.Services.CamtReports.Reports
+{
+    public class TransactionModify
+    {
+        public Guid TransactionId { get; set; }
+        public bool? Confirmed { get; set; }
+        public DateTime? Date { get; set; }
+    }
+}

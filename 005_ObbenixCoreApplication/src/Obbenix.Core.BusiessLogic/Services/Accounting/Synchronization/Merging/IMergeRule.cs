@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+using Obbenix.Core.Server.Domain.Accounting.Synchronization.Entities;
+using Obbenix.Core.Common.DTO.Accounting.Syncronization;
+
+namespace Obbenix.Core.Server.Domain.Accounting.Synchronization.Merging
+{
+    public interface IMergeRule
+    {
+        Task<IEnumerable<IPostingError>> Merge(SyncContext synchronizationContext,
+            ISourcePosting sourcePosting, ITargetPosting targetPosting, IResultPosting resultPosting, CancellationToken cancellationToken);
+    }
+}

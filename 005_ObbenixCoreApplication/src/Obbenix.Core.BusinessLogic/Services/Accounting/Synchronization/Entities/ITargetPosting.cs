@@ -1,0 +1,12 @@
+using System;
+
+namespace Obbenix.Core.Server.Domain.Accounting.Synchronization.Entities
+{
+    public interface ITargetPosting : IPosting
+    {
+        Guid TransactionId { get; set; }
+        Guid PostingId { get; set; }
+        int DocNum { get; set; }
+        bool IsCombined { get; set; }
+    }
+}

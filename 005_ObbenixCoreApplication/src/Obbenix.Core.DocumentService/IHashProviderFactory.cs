@@ -1,0 +1,7 @@
+namespace Obbenix.Core.Server.DocumentService
+{
+    public interface IHashProviderFactory
+    {
+        IHashProvider GetHashProvider();
+    }
+}

@@ -1,0 +1,13 @@
+using System;
+
+namespace Obbenix.Core.Server.Features.CamtReports.Reports
+{
+    public class TransactionModify
+    {
+        public Guid TransactionId { get; set; }
+
+        public bool? Confirmed { get; set; }
+
+        public DateTime? Date { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Obbenix.Core.Server.Domain.Accounting.Synchronization.PostingParsing.TemplateGeneration
+{
+    public partial class TemplateGenerator : ITemplateGenerator
+    {
+    }
+}

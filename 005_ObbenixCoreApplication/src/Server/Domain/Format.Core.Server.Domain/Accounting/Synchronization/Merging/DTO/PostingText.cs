@@ -1,0 +1,9 @@
+namespace Obbenix.Core.Server.Domain.Transactions.DTO
+{
+    public class PostingText
+    {
+        public string AccountCode { get; set; }
+        public string VatCode { get; set; }
+        public string Text { get; set; }
+    }
+}

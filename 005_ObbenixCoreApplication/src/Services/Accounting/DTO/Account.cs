@@ -1,0 +1,14 @@
+using System;
+
+namespace Obbenix.Core.Application.Services.Accounting.DTO
+{
+	public class Account
+	{
+		public int Id { get; set; }
+		public string Code { get; set; }
+		public int Type { get; set; }
+		public decimal StartingBalance { get; set; }
+		public decimal StartingBalanceFc { get; set; }
+		public string VatCode { get; set; }
+	}
+}

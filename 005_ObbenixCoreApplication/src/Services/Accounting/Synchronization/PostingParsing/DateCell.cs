@@ -1,0 +1,23 @@
+using System;
+using Obbenix.Core.Common.DTO.Accounting.Syncronization;
+using System.Globalization;
+using System.Linq;
+namespace Obbenix.Core.Server.Domain.Accounting.Synchronization.PostingParsing
+{
+    public class DateCell : Cell<DateTime>
+    {
+        private static readonly string[] formats = CultureInfo.CurrentCulture.DateTimeFormat.GetAllDateTimePatterns()
+            .Union(CultureInfo.InvariantCulture.DateTimeFormat.GetAllDateTimePatterns())
+            .Union(new CultureInfo("de-CH").DateTimeFormat.GetAllDateTimePatterns()).ToArray();
+        
+        public DateCell(object inputValue) : base(inputValue, ColumnType.Date)
+        {
+        }
+
+        protected override bool TryParse(object inputValue, out DateTime value)
+        {
+            var str = inputValue?.ToString() ?? string.Empty;
+            return DateTime.TryParseExact(str, formats, CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out value);
+        }
+    }
+}

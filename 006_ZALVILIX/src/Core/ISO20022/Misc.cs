@@ -1,0 +1,16 @@
+using System;
+
+namespace ZALVILIX
+{
+    public class SpecificationNameAttribute : Attribute
+    {
+        public string Name
+        {
+            get;
+        }
+        public SpecificationNameAttribute(string name)
+        {
+            Name = name;
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using Obbenix.Core.ISO20022;
+
+using Obbenix.Packaging.Serialization;
+using Obbenix.Core;
+using Obbenix.Core.ISO20022.Internal;
+using Obbenix.Core.ISO20022.TextConvertion;
+
+namespace ZALVILIX 
+{
+    public abstract partial class pain_001_001Manager : XmlDocumentManager
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace IxteRio.Messaging.Obbenix
+{
+    public interface IBbCmdMessage
+    {
+        string CommandCreator { get; set; }
+
+    }
+}

@@ -1,0 +1,8 @@
+namespace IxteRio.Messaging.Obbenix
+{
+    // ReSharper disable once ClassNeverInstantiated.Global
+    public class IxteRioMsgDtoBase
+    {
+
+    }
+}

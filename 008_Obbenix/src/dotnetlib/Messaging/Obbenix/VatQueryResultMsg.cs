@@ -1,0 +1,18 @@
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
+
+namespace IxteRio.Messaging.Obbenix
+{
+    [Description("A query result message containing an array of resulting VatMsgDto objects matching the sent query criteria.")]
+    // ReSharper disable once ClassNeverInstantiated.Global
+    // ReSharper disable once UnusedAutoPropertyAccessor.Global
+    public class VatQueryResultMsg : IxteRioMessageBase
+    {
+        [Required]
+        [Description("The ID of the original message which is a 'stringified GUID.")]
+        public string OriginalMessageId { get; set; }
+                
+        [Required]
+        public VatMsgDto[] VatResults { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Therefore
+{
+    public class ErrorResponse
+    {
+        public WSError WSError { get; set; }
+    }
+}

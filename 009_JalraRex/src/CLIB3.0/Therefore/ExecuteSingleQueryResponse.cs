@@ -1,0 +1,7 @@
+namespace Therefore
+{
+    public class ExecuteSingleQueryResponse
+    {
+        public QueryResult QueryResult { get; set; }
+    }
+}

@@ -1,0 +1,13 @@
+using RenvaVex;
+using IxtaVik;
+
+namespace JalraRex
+{
+    public class DocuwareDocumentProvider : BaseListDocumentProvider<DocuwareFilesProxy, DocuwareFilesProxySettings>
+    {
+        public DocuwareDocumentProvider()
+        {
+        }
+    }
+
+}

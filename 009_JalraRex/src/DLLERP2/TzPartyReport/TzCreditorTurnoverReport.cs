@@ -1,0 +1,21 @@
+using System;
+
+using JalraRex;
+using JalraRex.SqlQueries.Account;
+using IxtaVik;
+
+namespace JalraRex
+{
+    internal class TzCreditorTurnoverReport : TzPartyTurnoverReport
+    {
+        #region Internal Properties
+
+        internal override TzReportType Type => TzReportType.CreditorTurnover;
+
+        protected override TzPersonRole PersonRole => TzPersonRole.Creditor;
+
+        internal override TzDataViewEnum DataViewType => TzDataViewEnum.Creditor;
+
+        #endregion Internal Properties
+    }
+}

@@ -1,0 +1,56 @@
+using System;
+using System.Data;
+
+using JalraRex;
+using IxtaVik;
+
+namespace JalraRex
+{
+    internal class TzCreditorsListReport : TzPartyBaseReport
+    {
+        #region Internal Properties
+
+        internal override TzReportType Type => TzReportType.CreditorsList;
+
+        #endregion Internal Properties
+
+        #region Internal Methods
+
+        internal override TzCommandError GetFilter(TzNetClient TZ_CI, DataTable dtFilter)
+        {
+            TzCommandError result = base.GetFilter(TZ_CI, dtFilter);
+            m_reportFilter.Rows[0]["personRoleFID"] = (int)TzPersonRole.Creditor;
+
+            DataTable dtParty = null;
+            TzDBManager dbm = new TzDBManager(TZ_CI, false);
+            dbm.Table = TzTable.Person;
+
+            dbm.SelFlt = dbm.SelFlt.Empty | TzPartyFilter.personID
+                                          | TzPartyFilter.name
+                                          | TzPartyFilter.firstName
+                                          | TzPartyFilter.code
+                                          | TzPartyFilter.reference
+                                          | TzPartyFilter.street
+                                          | TzPartyFilter.city
+                                          | TzPartyFilter.phone;
+
+            dbm.FrnFlt = dbm.FrnFlt.Empty;
+
+            dbm.Criteria.Add(TzPartyFrnFilter.isCreditor, TzSQLOperator.EqualTo, true);
+            dbm.Criteria.Add(TzPartyFilter.agencyFID, TzSQLOperator.EqualTo, TZ_CI.ClientID);
+
+            dbm.Order.Add(TzPartyFilter.name);
+
+            result = dbm.dbSelect(out dtParty);
+            if (result != TzCommandError.None)
+                return result;
+
+            TzReportBase.AddOutReportFilterTable(TZ_CI, dtParty);
+            return result;
+        }
+
+        internal override TzDataViewEnum DataViewType => TzDataViewEnum.Creditor;
+
+        #endregion Internal Methods
+    }
+}

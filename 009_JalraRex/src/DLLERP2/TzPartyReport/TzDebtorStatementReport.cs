@@ -1,0 +1,21 @@
+using System;
+
+using JalraRex;
+using JalraRex.SqlQueries.Account;
+using IxtaVik;
+
+namespace JalraRex
+{
+    internal class TzDebtorStatementReport : TzPartyStatementReport
+    {
+        #region Internal Properties
+
+        internal override TzReportType Type => TzReportType.DebtorStatement;
+
+        protected override TzPersonRole PersonRole => TzPersonRole.Debtor;
+
+        protected override TzDataViewEnum DataViewType => TzDataViewEnum.Debtor;
+
+        #endregion Internal Properties
+    }
+}

@@ -1,0 +1,3622 @@
+using System.IO;
+
+namespace JalraRex
+{
+    class TzReportsManager : SQLTransaction
+    {
+        internal static IxtaVik.TzCommandError GetReportList(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
+
+
+            if ((er = CheckOnInputValues(TZ_CI.ds_in, "Report", 1, new object[] {
+
+				"reportType", typeof(int),
+                "reportGroup", typeof(int)
+				})) != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            System.Data.DataTable dt = TZ_CI.ds_in.Tables["Report"];
+
+
+            IxtaVik.TzReportType repType = (IxtaVik.TzReportType)(int)dt.Rows[0]["reportType"];
+            IxtaVik.TzReportGroup repGroup = (IxtaVik.TzReportGroup)(int)dt.Rows[0]["reportGroup"];
+            int repLanguageID = TZ_CI.RepLanguageID;
+            if (CheckOnOptionalInputValues(TZ_CI.ds_in, "Report", 1, new object[] {
+
+                       "repLanguageFID", typeof(int)
+                       }) == IxtaVik.TzCommandError.OK)
+            {
+                repLanguageID = (int)dt.Rows[0]["repLanguageFID"];
+            }
+
+            switch (repGroup)
+            {
+                case IxtaVik.TzReportGroup.Basic:
+                case IxtaVik.TzReportGroup.QuickRule:
+                case IxtaVik.TzReportGroup.ReportGroup:
+                    {
+                        if (!TZ_CI.Access(IxtaVik.TzAccessArea.Report, IxtaVik.TzAccessMethod.List))
+                        {
+                            return IxtaVik.TzCommandError.PermissionDenied;
+                        }
+                    }
+                    break;
+                default:
+				IxtaVik.TzLicenseEnumAttribute attrLicenseEnum =IxtaVik.TzAttributProvider.GetAttribute(repGroup, typeof(IxtaVik.TzLicenseEnumAttribute)) as IxtaVik.TzLicenseEnumAttribute;
+				if (attrLicenseEnum != null)
+				{
+					if (!TZ_CI.Access(attrLicenseEnum.area, IxtaVik.TzAccessMethod.List))
+					{
+						return IxtaVik.TzCommandError.PermissionDenied;
+					}
+				}
+				else
+				{
+					if (!TZ_CI.Access(IxtaVik.TzAccessArea.Report, IxtaVik.TzAccessMethod.List))
+					{
+						return IxtaVik.TzCommandError.PermissionDenied;
+					}
+				}
+			break;
+            }
+
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+            er = SelectReportList(TZ_CI, true, dbm, repGroup, new IxtaVik.TzReportType[] { repType }, TZ_CI.ClientID, repLanguageID == 0 ? -1 : TZ_CI.FiscalYearID, repLanguageID == 0 ? -1 : TZ_CI.VatPeriodID, repLanguageID, TzReportHelper.GetNotAllowedGroups(TZ_CI), TzReportHelper.GetNotAllowedTypes(TZ_CI), ref dt, false);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+            TZ_CI.AddOutTable(dt);
+
+            #region Fuellt Table FullReportList (alle Reports, unabhängig von Gruppe und Report Typen)
+
+            System.Data.DataTable dtOutFullRL = null;
+
+            dbm.Table = IxtaVik.TzTable.ReportView;
+            dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportFilter.ReportFID | IxtaVik.TzReportFilter.ReportType | IxtaVik.TzReportFilter.ClientFID;
+            dbm.FrnFlt = dbm.FrnFlt.Empty | IxtaVik.TzReportFrnFilter.Name | IxtaVik.TzReportFrnFilter.RepLanguageFID | IxtaVik.TzReportFrnFilter.RepLanguage | IxtaVik.TzReportFrnFilter.ReportBodyFID | IxtaVik.TzReportFrnFilter.IsClientDependentFilter;
+
+            dbm.Criteria.Add(IxtaVik.TzReportFilter.ReportType, IxtaVik.TzSQLOperator.NE, (int)IxtaVik.TzReportType.Declaration, true);
+
+            dbm.Criteria.Add(IxtaVik.TzReportFrnFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+
+            er = dbm.dbSelect(out dtOutFullRL);
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            dtOutFullRL.TableName = "FullReportList";
+            TZ_CI.AddOutTable(dtOutFullRL);
+            #endregion
+            #region Original FilterData
+
+            System.Collections.Generic.List<System.Guid> clientDepReports = new System.Collections.Generic.List<System.Guid>();
+            System.Collections.Generic.List<System.Guid> clientIndepReports = new System.Collections.Generic.List<System.Guid>();
+
+            foreach (System.Data.DataRow drRL in dt.Rows)
+            {
+                if (IxtaVik.TzAttributProvider.GetAttribute<IxtaVik.TzReportAttribute>((IxtaVik.TzReportType)(int)drRL["reportType"]).ShowCustomFilterOverFY)
+                {
+                    clientDepReports.Add((System.Guid)drRL["reportID"]);
+                }
+                else
+                {
+                    clientIndepReports.Add((System.Guid)drRL["reportID"]);
+                }
+            }
+
+            System.Data.DataTable dtCDFD = null;
+
+            //Client Dependent Filter Data
+            dbm.Table = IxtaVik.TzTable.ReportFilter;
+            dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportFilterFilter.FilterName | IxtaVik.TzReportFilterFilter.ReportFID | IxtaVik.TzReportFilterFilter.ReportFilterID | IxtaVik.TzReportFilterFilter.IsClientDependentFilter |
+                            IxtaVik.TzReportFilterFilter.ClientFID;
+            dbm.FrnFlt = dbm.FrnFlt.Empty | IxtaVik.TzReportFilterFrnFilter.ClientFID;
+            dbm.Criteria.Add(IxtaVik.TzReportFilterFilter.ReportFID, IxtaVik.TzSQLOperator.InList, clientDepReports, true);
+            dbm.Criteria.Add(IxtaVik.TzReportFilterFilter.InternalFilter, IxtaVik.TzSQLOperator.EQ, false, true);
+            dbm.Criteria.Add(IxtaVik.TzReportFilterFilter.ClientFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.ClientID, true);
+            dbm.Order.Add(IxtaVik.TzReportFilterFilter.ReportFID);
+            dbm.Order.Add(IxtaVik.TzReportFilterFilter.FilterName);
+
+            er = dbm.dbSelect(out dtCDFD);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            System.Data.DataTable dtCDFDFY = null;
+            //Client Dependent Filter Data
+            dbm.Table = IxtaVik.TzTable.ReportFilter;
+            dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportFilterFilter.FilterName | IxtaVik.TzReportFilterFilter.ReportFID | IxtaVik.TzReportFilterFilter.ReportFilterID | IxtaVik.TzReportFilterFilter.IsClientDependentFilter |
+                           IxtaVik.TzReportFilterFilter.ClientFID;
+            dbm.FrnFlt = dbm.FrnFlt.Empty | IxtaVik.TzReportFilterFrnFilter.ClientFID;
+            dbm.Criteria.Add(IxtaVik.TzReportFilterFilter.ReportFID, IxtaVik.TzSQLOperator.InList, clientIndepReports, true);
+            dbm.Criteria.GroupOperator(IxtaVik.TzSQLGroupOperator.And);
+            dbm.Criteria.Add(IxtaVik.TzReportFilterFrnFilter.FiscalYearFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.FiscalYearID, true);
+            dbm.Criteria.Add(IxtaVik.TzReportFilterFilter.InternalFilter, IxtaVik.TzSQLOperator.EQ, false, true);
+            dbm.Criteria.Add(IxtaVik.TzReportFilterFilter.ClientFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.ClientID, true);
+            dbm.Order.Add(IxtaVik.TzReportFilterFilter.ReportFID);
+            dbm.Order.Add(IxtaVik.TzReportFilterFilter.FilterName);
+
+            er = dbm.dbSelect(out dtCDFDFY);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            foreach(System.Data.DataRow dr in dtCDFDFY.Rows)
+            {
+                dtCDFD.ImportRow(dr);
+            }
+
+            TZ_CI.AddOutTable(dtCDFD);
+
+            #endregion
+
+            #region VAT Official Date
+
+            System.Data.DataTable dtVatOfficialDate = null;
+
+            dbm.Table = IxtaVik.TzTable.ReportFilter;
+            dbm.FrnFlt = dbm.FrnFlt.Empty | IxtaVik.TzReportFilterFrnFilter.FilterBody;
+
+            dbm.Criteria.Add(IxtaVik.TzReportFilterFrnFilter.ClientFID, IxtaVik.TzSQLOperator.EQ, 32, true);
+            dbm.Criteria.Add(IxtaVik.TzReportFilterFrnFilter.FiscalYearFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.FiscalYearID, true);
+            dbm.dbSelect(out dtVatOfficialDate);
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            if (dtVatOfficialDate.Rows.Count > 0)
+            {
+                System.Data.DataTable resultValues = null;
+                er = JalraRex.TzReportsManager.GetTableFromBytes ((byte[])dtVatOfficialDate.Rows[0]["filterBody"], "ReportFilter", ref resultValues);
+                if (er != IxtaVik.TzCommandError.OK)
+                    return er;
+
+                if (resultValues.Columns.Contains("dateUntil"))
+                {
+                    System.Data.DataTable filterDateOut = new System.Data.DataTable("VATOfficialDate");
+                    filterDateOut.Columns.Add("date", typeof(System.DateTime));
+                    filterDateOut.Rows.Add(filterDateOut.NewRow());
+                    filterDateOut.Rows[0]["date"] = resultValues.Rows[0]["dateUntil"];
+                    TZ_CI.AddOutTable(filterDateOut);
+
+                }
+            }
+            #endregion
+
+            dbm.Table = IxtaVik.TzTable.RepLanguage;
+            dbm.SelFlt = dbm.SelFlt.All;
+
+            dbm.Order.Add(IxtaVik.TzRepLanguageFilter.Name);
+
+            IxtaVik.TzDataTable dtrl;
+            dbm.dbSelect(out dtrl);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            dbm.Table = IxtaVik.TzTable.DBInfo;
+            dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzDBInfoFilter.ReportTreeConfig | IxtaVik.TzDBInfoFilter.Version;
+
+            IxtaVik.TzDataTable dtDBInfo;
+            er = dbm.dbSelect(out dtDBInfo);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            IxtaVik.TzDataRow drrl = dtrl.NewRow();
+            drrl[IxtaVik.TzRepLanguageFilter.Version].Value = dtDBInfo.Rows[0][IxtaVik.TzDBInfoFilter.Version].Value;
+            drrl[IxtaVik.TzRepLanguageFilter.ReportTreeConfig].Value = dtDBInfo.Rows[0][IxtaVik.TzDBInfoFilter.ReportTreeConfig].Value;
+            drrl[IxtaVik.TzRepLanguageFilter.Deletable].Value = true;
+            drrl[IxtaVik.TzRepLanguageFilter.Name].Value = string.Empty;
+            drrl[IxtaVik.TzRepLanguageFilter.ID].Value = -1;
+            dtrl.Rows.Insert(0, drrl);
+
+            TZ_CI.AddOutTable(dtrl);
+
+            return IxtaVik.TzCommandError.OK;
+        }
+
+        internal static IxtaVik.TzCommandError SelectReportList(TzNetClient TZ_CI, bool checkLicense, IxtaVik.TzDBManager dbm,
+            IxtaVik.TzReportGroup reportGroup, IxtaVik.TzReportType[] reportTypes, int intClientFID, int intFiscalYearFID,
+            int vatPeriodFID, int intRepLanguageFID, System.Collections.Generic.List<IxtaVik.TzReportGroup> notAllowedGroups,
+            System.Collections.Generic.List<IxtaVik.TzReportType> notAllowedTypes, ref System.Data.DataTable dtReport, bool withReportBody = false, System.Guid[] reportIDs = null)
+        {
+            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
+
+            bool esrFlag;
+            er = JalraRex.SQLTransaction.IsEsrSupported(TZ_CI, intFiscalYearFID, out esrFlag);
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            if (!esrFlag)
+                notAllowedTypes.Add (IxtaVik.TzReportType.Esr);
+
+            dbm.Table = IxtaVik.TzTable.ReportView;
+            dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportFilter.ReportFID | IxtaVik.TzReportFilter.ReportType | IxtaVik.TzReportFilter.ClientFID;
+            dbm.FrnFlt = dbm.FrnFlt.Empty | IxtaVik.TzReportFrnFilter.Name | IxtaVik.TzReportFrnFilter.RepLanguageFID | IxtaVik.TzReportFrnFilter.VatPeriodFID | IxtaVik.TzReportFrnFilter.RepLanguage |
+                         IxtaVik.TzReportFrnFilter.ReportBodyFID | IxtaVik.TzReportFrnFilter.ReportTypeFID | IxtaVik.TzReportFrnFilter.IsClientDependentFilter;
+
+            if (withReportBody)
+            {
+                dbm.FrnFlt = dbm.FrnFlt | IxtaVik.TzReportFrnFilter.ReportBody;
+            }
+
+            if (reportIDs != null)
+            {
+                dbm.Criteria.Add(IxtaVik.TzReportFilter.ReportFID, IxtaVik.TzSQLOperator.InList, reportIDs, true);
+            }
+            else
+            {
+                dbm.Criteria = IxtaVik.TzCriteria.Empty + "(((" +
+                    new IxtaVik.TzCriteriaItem(IxtaVik.TzReportFilter.ClientFID, IxtaVik.TzSQLOperator.EQ, (int)IxtaVik.TzTristate.Undefined) +
+                    IxtaVik.TzSQLGroupOperator.Or +
+                    new IxtaVik.TzCriteriaItem(IxtaVik.TzReportFilter.ClientFID, IxtaVik.TzSQLOperator.EQ, intClientFID) + ")"
+                    + IxtaVik.TzSQLGroupOperator.And + "(" +
+                    new IxtaVik.TzCriteriaItem(IxtaVik.TzReportFilter.FiscalYearFID, IxtaVik.TzSQLOperator.EQ, (int)IxtaVik.TzTristate.Undefined) +
+                    IxtaVik.TzSQLGroupOperator.Or +
+                    new IxtaVik.TzCriteriaItem(IxtaVik.TzReportFilter.FiscalYearFID, IxtaVik.TzSQLOperator.EQ, intFiscalYearFID) + ")))";
+            }
+            dbm.Criteria.GroupOperator(IxtaVik.TzSQLGroupOperator.And);
+
+            System.Collections.Generic.IList<IxtaVik.TzReportType> reportTypeList = new System.Collections.Generic.List<IxtaVik.TzReportType>();
+            System.Collections.Generic.IList<IxtaVik.TzReportType> allowedReportTypes = new System.Collections.Generic.List<IxtaVik.TzReportType>();
+
+            if (reportTypes.Length == 1 && reportTypes[0] == IxtaVik.TzReportType.AllReports)
+            {
+                reportTypeList = System.Linq.Enumerable.ToList<IxtaVik.TzReportType>(System.Linq.Enumerable.Cast<IxtaVik.TzReportType>(System.Enum.GetValues(typeof(IxtaVik.TzReportType))));
+            }
+            else
+            {
+                reportTypeList = new System.Collections.Generic.List<IxtaVik.TzReportType>(reportTypes);
+            }
+
+            System.Collections.ArrayList reportGroupList = null;
+            if (reportGroup != IxtaVik.TzReportGroup.ReportGroup)
+            {
+                reportGroupList = new System.Collections.ArrayList();
+                reportGroupList.Add(reportGroup);
+            }
+            else
+            {
+                reportGroupList = new System.Collections.ArrayList(System.Enum.GetValues(typeof(IxtaVik.TzReportGroup)));
+            }
+
+            foreach (IxtaVik.TzReportType reportType in reportTypeList)
+            {
+                if (notAllowedTypes == null || !notAllowedTypes.Contains(reportType))
+                {
+                    IxtaVik.TzReportGroup currGroup = IxtaVik.TzReportUtils.GetReportGroup(reportType);
+
+                    if (!allowedReportTypes.Contains(reportType) && reportGroupList.Contains(currGroup))
+                    {
+
+                        if (notAllowedGroups == null || !notAllowedGroups.Contains(currGroup))
+                        {
+                            switch (reportType)
+                            {
+                                case IxtaVik.TzReportType.None:
+                                case IxtaVik.TzReportType.AllReports:
+                                    continue;
+                            }
+
+                            if (!checkLicense || IxtaVik.TzLicenseManager.IsLicensed(IxtaVik.TzAttributProvider.GetLicenseItemType(reportType), dbm.DBInfo.Login))
+                            {
+                                allowedReportTypes.Add(reportType);
+                            }
+                        }
+                    }
+                }
+            }
+
+
+            if (allowedReportTypes.Count > 0)
+            {
+                dbm.Criteria.Add(IxtaVik.TzReportFilter.ReportType, IxtaVik.TzSQLOperator.InList, allowedReportTypes, true);
+            }
+            else if (reportTypes.Length != 0)
+            {
+                // if there aren't any matching types we add an artificial type that will not
+                // bring up any result
+                // this is necessary because of the use of a null criteria to mark an absent criteria
+                dbm.Criteria.Add(IxtaVik.TzReportFilter.ReportType, IxtaVik.TzSQLOperator.InList, new System.Collections.ArrayList(new object[] { IxtaVik.TzReportType.None }), true);
+            }
+
+            dbm.Criteria.GroupOperator(IxtaVik.TzSQLGroupOperator.And);
+
+            //Report Language Criteria (with Flags for At & Zensus)
+            if (intRepLanguageFID != 0)
+            {
+                dbm.Criteria.BeginGroup();
+                dbm.Criteria.Add(IxtaVik.TzReportFrnFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, intRepLanguageFID, true);
+                if (allowedReportTypes.Contains(IxtaVik.TzReportType.Declaration))
+                {
+                    dbm.Criteria.GroupOperator(IxtaVik.TzSQLGroupOperator.Or);
+                    dbm.Criteria.Add(IxtaVik.TzReportFilter.ReportType, IxtaVik.TzSQLOperator.EQ, (int)IxtaVik.TzReportType.Declaration, true);
+                }
+                else
+                    allowedReportTypes.Remove(IxtaVik.TzReportType.Declaration);
+                dbm.Criteria.EndGroup();
+            }
+
+            dbm.Order.Add(IxtaVik.TzReportFrnFilter.Name);
+
+
+            er = dbm.dbSelect(out dtReport);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            if ((vatPeriodFID != -1) && (allowedReportTypes.Contains(IxtaVik.TzReportType.VATDeclaration)))
+            {
+                IxtaVik.TzDataTable dtVatPeriod = null;
+                dbm.Table = IxtaVik.TzTable.VATPeriod;
+                dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzVATPeriodFilter.ReportFID;
+                dbm.Criteria.Add(IxtaVik.TzVATPeriodFilter.ID, IxtaVik.TzSQLOperator.EQ, vatPeriodFID, true);
+                er = dbm.dbSelect(out dtVatPeriod);
+                if (er != IxtaVik.TzCommandError.OK)
+                    return er;
+
+                if (dtVatPeriod.Rows.Count > 0)
+                {
+                    for (int i = 0; i < dtReport.Rows.Count; i++)
+                    {
+                        if (((int)dtReport.Rows[i]["reportType"] == (int)IxtaVik.TzReportType.VATDeclaration) && ((System.Guid)dtReport.Rows[i]["reportID"] != dtVatPeriod.Rows[0][IxtaVik.TzVATPeriodFilter.ReportFID].GuidValue))
+                        {
+                            dtReport.Rows.RemoveAt(i);
+                            i--;
+                        }
+                    }
+                }
+            }
+
+
+            for (int i = 0; i < dtReport.Rows.Count; i++)
+            {
+                if ((int)dtReport.Rows[i]["reportType"] == (int)IxtaVik.TzReportType.AdditionalStatement)
+                {
+                    dtReport.Rows[i]["isShowProperties"] = true;
+                }
+            }
+
+            return er;
+        }
+
+        internal static IxtaVik.TzCommandError GetExportSource(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
+
+            if ((er = CheckOnInputValues(TZ_CI.ds_in, "Report", -1, new object[] {
+
+				"reportID", typeof(System.Guid),
+				"repLanguageFID", typeof(int),
+                "exportString", typeof(bool)
+				})) != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            System.Data.DataTable dtIn = TZ_CI.ds_in.Tables["Report"];
+
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+
+            IxtaVik.TzFilter repSelFlt = IxtaVik.TzFilter.EmptyFilter | IxtaVik.TzReportFilter.ReportFID | IxtaVik.TzReportFilter.ReportType;
+            IxtaVik.TzFilter repFrnFlt = IxtaVik.TzFilter.EmptyFilter | IxtaVik.TzReportFrnFilter.Name | IxtaVik.TzReportFrnFilter.ReportBody | IxtaVik.TzReportFrnFilter.RepLanguageFID;
+            IxtaVik.TzDataRow dhRep = new IxtaVik.TzDataRow(IxtaVik.TzTable.ReportView);//Dummy DataRow to get Structure of Table
+            System.Data.DataTable dtRep = dhRep.CreateTableSchema(IxtaVik.TzFilter.EmptyFilter | repSelFlt | repFrnFlt);
+            dtRep.Columns.Remove(IxtaVik.TzReportFrnFilter.ReportBody.ToString());
+            dtRep.Columns.Add(IxtaVik.TzReportFrnFilter.ReportBody.ToString(), typeof(string));
+
+            System.Data.DataTable dtReport = null;
+
+            IxtaVik.TzFilter repLangSelFlt = IxtaVik.TzFilter.EmptyFilter | IxtaVik.TzRepLanguageFilter.RepLanguageID | IxtaVik.TzRepLanguageFilter.Code | IxtaVik.TzRepLanguageFilter.Name;
+            IxtaVik.TzDataRow dhRepLang = new IxtaVik.TzDataRow(IxtaVik.TzTable.RepLanguage);//Dummy DataRow to get Structure of Table
+            dhRepLang.CreateTableSchema(IxtaVik.TzFilter.EmptyFilter | repLangSelFlt);
+
+            System.Collections.ArrayList reportLanguages = new System.Collections.ArrayList();
+            System.Collections.ArrayList exportReportString = new System.Collections.ArrayList();
+
+            foreach (System.Data.DataRow dr in dtIn.Rows)
+            {
+                dbm.Table = IxtaVik.TzTable.ReportView;
+                dbm.SelFlt = repSelFlt;
+                dbm.FrnFlt = repFrnFlt;
+                dbm.Criteria.Add(IxtaVik.TzReportFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, (System.Guid)dr["reportID"], true);
+                dbm.Criteria.Add(IxtaVik.TzReportFrnFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, (int)dr["repLanguageFID"], true);
+                er = dbm.dbSelect(out dtReport);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+                if (dtReport.Rows.Count > 0)
+                {
+                    if ((bool)dr["exportString"])
+                    {
+                        exportReportString.Add((System.Guid)dr["reportID"]);
+                    }
+                    TzReportBase.ConvertToClientBody(dtReport.Rows[0]);
+                    dtRep.ImportRow(dtReport.Rows[0]);
+
+                    if (!reportLanguages.Contains((int)dtReport.Rows[0][IxtaVik.TzReportFrnFilter.RepLanguageFID.ToString()]))
+                    {
+                        reportLanguages.Add((int)dtReport.Rows[0][IxtaVik.TzReportFrnFilter.RepLanguageFID.ToString()]);
+                    }
+                }
+            }
+            IxtaVik.TzDataTable dtrl;
+
+            #region Fuellt Table RepLanguage
+
+
+            dbm.Table = IxtaVik.TzTable.DBInfo;
+            dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzDBInfoFilter.Version | IxtaVik.TzDBInfoFilter.ReportTreeConfig;
+
+            IxtaVik.TzDataTable dtDBInfo;
+            er = dbm.dbSelect(out dtDBInfo);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            dbm.Table = IxtaVik.TzTable.RepLanguage;
+            dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzRepLanguageFilter.Name | IxtaVik.TzRepLanguageFilter.Code | IxtaVik.TzRepLanguageFilter.ReportTreeConfig | IxtaVik.TzRepLanguageFilter.Version
+                | IxtaVik.TzRepLanguageFilter.RepLanguageID;
+
+            dbm.Criteria.Add(IxtaVik.TzRepLanguageFilter.RepLanguageID, IxtaVik.TzSQLOperator.InList, reportLanguages, true);
+            er = dbm.dbSelect(out dtrl);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            if (reportLanguages.Contains(-1))
+            {
+                IxtaVik.TzDataRow drrl = dtrl.NewRow();
+                drrl[IxtaVik.TzRepLanguageFilter.Version].Value = dtDBInfo.Rows[0][IxtaVik.TzDBInfoFilter.Version].Value;
+                drrl[IxtaVik.TzRepLanguageFilter.ReportTreeConfig].Value = dtDBInfo.Rows[0][IxtaVik.TzDBInfoFilter.ReportTreeConfig].Value;
+                drrl[IxtaVik.TzRepLanguageFilter.Deletable].Value = true;
+                drrl[IxtaVik.TzRepLanguageFilter.Name].Value = string.Empty;
+                drrl[IxtaVik.TzRepLanguageFilter.ID].Value = -1;
+                dtrl.Rows.Insert(0, drrl);
+            }
+
+            #endregion
+            #region SelectStrings
+
+            if (exportReportString.Count > 0)
+            {
+                System.Collections.IList translatedRepLanguageIds = TableColumnToArray(dtrl.Export(), IxtaVik.TzRepLanguageFilter.RepLanguageID);
+                System.Data.DataTable dtReportstrings = null;
+                dbm.Table = IxtaVik.TzTable.ReportString;
+                dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportStringFilter.ReportFID | IxtaVik.TzReportStringFilter.ReportStringName | IxtaVik.TzReportStringFilter.ItemFID;
+                dbm.Criteria.Add(IxtaVik.TzReportStringFilter.ReportFID, IxtaVik.TzSQLOperator.InList, exportReportString, true);
+                dbm.Criteria.Add(IxtaVik.TzReportStringFilter.RepLanguageFID, IxtaVik.TzSQLOperator.InList, translatedRepLanguageIds, true);
+                er = dbm.dbSelect(out dtReportstrings);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+                TZ_CI.AddOutTable(dtReportstrings);
+            }
+
+            #endregion
+
+            TZ_CI.AddOutTable(dtRep);
+            TZ_CI.AddOutTable(dtrl);
+
+            return er;
+        }
+
+        #region Bearbeiten
+        internal static IxtaVik.TzCommandError EditReport(TzNetClient TZ_CI)
+        {
+            if (!TZ_CI.Access(IxtaVik.TzAccessArea.ReportDesigner, IxtaVik.TzAccessMethod.Edit))
+            {
+                return IxtaVik.TzCommandError.PermissionDenied;
+            }
+            TzReportBase report = null;
+            IxtaVik.TzCommandError er = GetReportDataSet(TZ_CI, true, ref report);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            report.DataMember.Rows.Clear();
+
+            er = report.ClearTables(TZ_CI);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            string[] colRemove = report.GetColumnsForRemove();
+            foreach (System.Data.DataTable table in TZ_CI.ds_out.Tables)
+            {
+                if (table.TableName == "_Report_Report" || table.TableName == "INFO"||table.TableName=="DataView" || table.TableName == "DataViewInfo"|| table.TableName == "SelectField"||
+                    table.TableName == "CriteriaField" || table.TableName == "OrderField")
+                {
+                    continue;
+                }
+                for (int i = 0; i < table.Columns.Count; i++)
+                {
+                    foreach (string col in colRemove)
+                    {
+                        if (table.Columns[i].ColumnName.EndsWith(col))
+                        {
+                            table.Columns.Remove(table.Columns[i]);
+                            i--;
+                            break;
+                        }
+                    }
+                }
+
+            }
+            return er;
+        }
+        #endregion
+
+        internal static IxtaVik.TzCommandError GetReport(TzNetClient TZ_CI)
+        {
+            TzReportBase report = null;
+            IxtaVik.TzCommandError er = GetReportDataSet(TZ_CI, false, ref report);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            if (report != null)
+            {
+                JalraRex.TzServer.LogMessage("Get Report:", ("Report ID:" + report.ID.ToString()) + " Report Type: " + report.Type.ToString());
+            }
+
+            return er;
+        }
+
+        internal static IxtaVik.TzCommandError GetVatReportXml(TzNetClient TZ_CI)
+        {
+            TzReportBase report = null;
+            IxtaVik.TzCommandError er = GetReportDataSet(TZ_CI, false, ref report);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            if (report != null)
+            {
+                JalraRex.TzServer.LogMessage("Get Report:", ("Report ID:" + report.ID.ToString()) + " Report Type: " + report.Type.ToString());
+            }
+
+
+            if (report == null || report.Type != IxtaVik.TzReportType.Declaration)
+            {
+                return IxtaVik.TzCommandError.IntegrityFailure;
+            }
+
+            System.Data.DataTable dtVatPeriod = null;
+
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+            dbm.Table = IxtaVik.TzTable.ReportFilter;
+            dbm.FrnFlt = dbm.FrnFlt.Empty | IxtaVik.TzReportFilterFrnFilter.FilterBody;
+            dbm.Criteria.Add(IxtaVik.TzReportFilterFrnFilter.ClientFID, IxtaVik.TzSQLOperator.EQ, 59, true);
+            dbm.Criteria.Add(IxtaVik.TzReportFilterFrnFilter.FiscalYearFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.FiscalYearID, true);
+
+            dbm.dbSelect(out dtVatPeriod);
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            System.DateTime dateFrom = System.DateTime.MinValue;
+            System.DateTime dateUntil = System.DateTime.MinValue;
+
+            er = JalraRex.SQLTransaction.GetDates(TZ_CI, ref dateFrom, ref dateUntil);
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            if ((bool)TZ_CI.ds_out.Tables["_Report_ReportFilter"].Rows[0]["isReconciliation"] == false)
+            {
+                foreach (System.Data.DataRow dr in dtVatPeriod.Rows)
+                {
+                    System.Data.DataTable resultValues = null;
+
+                    er = JalraRex.TzReportsManager.GetTableFromBytes((byte[])dr["filterBody"], "ReportFilter", ref resultValues);
+                    if (er != IxtaVik.TzCommandError.OK)
+                        return er;
+
+                    if (resultValues.Columns.Contains("dateUntil") && (System.DateTime)resultValues.Rows[0]["dateUntil"] < (System.DateTime)TZ_CI.ds_out.Tables["_Report_VatGroup"].Rows[0]["dateUntil"])
+                    {
+                        dateFrom = ((System.DateTime)resultValues.Rows[0]["dateUntil"]).AddDays(1);
+                    }
+                }
+            }
+
+            TZ_CI.ds_out.Tables["_Report_VatGroup"].Rows[0]["dateFrom"] = dateFrom;
+            TZ_CI.ds_out.Tables["_Report_VatGroup"].Rows[0]["date"] = System.DateTime.Now;
+
+            IxtaVik.E_VAT.Transformation.DataSetVatSource vatSource = new IxtaVik.E_VAT.Transformation.DataSetVatSource(TZ_CI.ds_out);
+
+            IxtaVik.E_VAT.Transformation.GenericVATDeclarationBuilder declarationBuilder = new IxtaVik.E_VAT.Transformation.GenericVATDeclarationBuilder();
+
+            IxtaVik.E_VAT.Classes.VATDeclaration myDeclaration = declarationBuilder.CreateDeclaration(vatSource);
+
+
+            FluentValidation.Results.ValidationResult vr = myDeclaration.Validate();
+            if (!vr.IsValid)
+            {
+                JalraRex.TzServer.LogMessage("VATDeclaration", vr.ToString());
+                TZ_CI.AddErrorMessage(vr.ToString(), null, null);
+                return IxtaVik.TzCommandError.InternalError;
+            }
+
+            IxtaVik.E_VAT.XML.IVatDeclarationSerializer serializer = new IxtaVik.E_VAT.XML.VatDeclarationSerializer(new IxtaVik.E_VAT.XML.PropertiesProvider());
+
+            string retXml = serializer.Serialize(myDeclaration);
+
+            System.Data.DataTable dtXml = new System.Data.DataTable("ReportXml");
+            dtXml.Columns.Add("xml", typeof(string));
+            dtXml.Columns.Add("dateUntil", typeof(System.DateTime));
+
+            dtXml.Rows.Add(new object[] { retXml, TZ_CI.ds_out.Tables["_Report_VatGroup"].Rows[0]["dateUntil"] });
+            TZ_CI.ds_out.Tables.Clear();
+
+            TZ_CI.AddOutTable(dtXml);
+
+            return er;
+        }
+
+        internal static IxtaVik.TzCommandError DeleteReport(TzNetClient TZ_CI)
+        {
+            if (!TZ_CI.Access(IxtaVik.TzAccessArea.ReportDesigner, IxtaVik.TzAccessMethod.Delete))
+            {
+                return IxtaVik.TzCommandError.PermissionDenied;
+            }
+
+            IxtaVik.TzCommandError er = CheckOnInputValues(TZ_CI.ds_in, "Report", -1, new object[] {
+
+				"reportID", typeof(System.Guid)
+				});
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            using (IxtaVik.TzDbScope scope = new IxtaVik.TzDbScope(TZ_CI.sqlHelper))
+            {
+                foreach (IxtaVik.DradeRen db in TZ_CI.sqlHelper.GetDatabases())
+                {
+                    er = TZ_CI.sqlHelper.InitSQL(db, null, true, null, false, false, true, null, true, false, null, false, null, true);
+                    if (er != IxtaVik.TzCommandError.OK)
+                    {
+                        return er;
+                    }
+
+                    IxtaVik.TzDBManager dbm = TZ_CI.sqlHelper.DBM;
+
+                    TZ_CI.RepLanguageID = scope.GetRepLanguageID();
+
+                    foreach (System.Data.DataRow dr in TZ_CI.ds_in.Tables["Report"].Rows)
+                    {
+                        System.Guid repID = (System.Guid)dr["reportID"];
+
+                        System.Data.DataTable dtReport = null;
+
+                        dbm.Table = IxtaVik.TzTable.ReportView;
+                        dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportFilter.ReportType;
+                        dbm.Criteria.Add(IxtaVik.TzReportFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, repID, true);
+
+                        er = dbm.dbSelect(out dtReport);
+                        if (er != IxtaVik.TzCommandError.OK)
+                        {
+                            return er;
+                        }
+
+                        IxtaVik.TzReportType repType = IxtaVik.TzReportType.None;
+                        IxtaVik.TzReportGroup repGroup = IxtaVik.TzReportGroup.Basic;
+                        if (dtReport.Rows.Count > 0)
+                        {
+                            repType = (IxtaVik.TzReportType)(int)dtReport.Rows[0][IxtaVik.TzReportFilter.ReportType.ToString()];
+
+                            repGroup = IxtaVik.TzReportUtils.GetReportGroup(repType);
+
+                            IxtaVik.TzAccessMethod accessMethod = IxtaVik.TzAccessMethod.Delete;
+
+                            if (!TZ_CI.Access(repType, accessMethod))
+                            {
+                                return IxtaVik.TzCommandError.PermissionDenied;
+                            }
+
+                            IxtaVik.TzLicenseEnumAttribute attrLicenseEnum = IxtaVik.TzAttributProvider.GetAttribute(repGroup, typeof(IxtaVik.TzLicenseEnumAttribute)) as IxtaVik.TzLicenseEnumAttribute;
+                            if (attrLicenseEnum != null)
+                            {
+                                if (!TZ_CI.Access(attrLicenseEnum.area, accessMethod))
+                                {
+                                    return IxtaVik.TzCommandError.PermissionDenied;
+                                }
+                            }
+                            else
+                            {
+                                if (!TZ_CI.Access(IxtaVik.TzAccessArea.Report, accessMethod))
+                                {
+                                    return IxtaVik.TzCommandError.PermissionDenied;
+                                }
+                            }
+                        }
+
+
+
+                        IxtaVik.TzDataTable dtTransaction = null;
+
+                        dbm.Table = IxtaVik.TzTable.ReportTransaction;
+                        dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportTransactionFilter.TransactionFID;
+                        dbm.Criteria.Add(IxtaVik.TzReportTransactionFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, repID, true);
+
+                        er = dbm.dbSelect(out dtTransaction);
+                        if (er != IxtaVik.TzCommandError.OK)
+                        {
+                            return er;
+                        }
+
+                        if (dtTransaction.Rows.Count > 0)
+                        {
+                            bool deleteTransaction = false;
+
+                            if (CheckOnOptionalInputValues(TZ_CI.ds_in, "Report", -1, new object[] {
+
+                            "deleteTransaction", typeof(bool)
+                            }) == IxtaVik.TzCommandError.OK)
+                            {
+                                deleteTransaction = (bool)dr["deleteTransaction"];
+                            }
+
+                            if (deleteTransaction)
+                            {
+                                er = OnAT.DeleteTransactionByID(TZ_CI, TZ_CI.ClientID, dtTransaction.Rows[0][IxtaVik.TzReportTransactionFilter.TransactionFID].GuidValue, false);
+                                if (er != IxtaVik.TzCommandError.OK)
+                                {
+                                    return er;
+                                }
+                            }
+                            else
+                            {
+                                dbm.Table = IxtaVik.TzTable.ReportTransaction;
+                                dbm.Criteria.Add(IxtaVik.TzReportTransactionFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, repID, true);
+
+                                er = dbm.dbDelete();
+                                if (er != IxtaVik.TzCommandError.OK)
+                                {
+                                    return er;
+                                }
+                            }
+                        }
+
+
+
+                        int intReportBodyFID = -1;
+
+                        System.Data.DataTable dtReportBody = null;
+
+                        dbm.Table = IxtaVik.TzTable.ReportBody;
+                        dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportBodyFilter.ReportBodyID;
+                        dbm.Criteria.Add(IxtaVik.TzReportBodyFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, repID, true);
+                        if (repType != IxtaVik.TzReportType.Declaration)
+                        {
+                            dbm.Criteria.Add(IxtaVik.TzReportBodyFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+                        }
+                        er = dbm.dbSelect(out dtReportBody);
+                        if (er != IxtaVik.TzCommandError.OK)
+                        {
+                            return er;
+                        }
+                        if (dtReportBody.Rows.Count == 0)
+                        {
+                            continue;
+                        }
+
+                        intReportBodyFID = (int)dtReportBody.Rows[0]["reportBodyID"];
+
+                        dbm.Table = IxtaVik.TzTable.DataViewReportLink;
+                        dbm.Criteria.Add(IxtaVik.TzDataViewReportFilter.ReportBodyFID, IxtaVik.TzSQLOperator.EQ, intReportBodyFID, true);
+
+                        er = dbm.dbDelete();
+                        if (er != IxtaVik.TzCommandError.OK)
+                        {
+                            return er;
+                        }
+
+                        dbm.Table = IxtaVik.TzTable.ReportBody;
+                        dbm.Criteria.Add(IxtaVik.TzReportBodyFilter.ReportBodyID, IxtaVik.TzSQLOperator.EQ, intReportBodyFID, true);
+
+                        er = dbm.dbDelete();
+                        if (er != IxtaVik.TzCommandError.OK)
+                        {
+                            return er;
+                        }
+
+                        int cntBodies = 0;
+
+
+                        dbm.Reset();
+
+                        dbm.Table = IxtaVik.TzTable.ReportBody;
+                        dbm.Criteria.Add(IxtaVik.TzReportBodyFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, repID, true);
+                        er = dbm.dbCount(out cntBodies);
+                        if (er != IxtaVik.TzCommandError.OK)
+                        {
+                            return er;
+                        }
+
+                        if (cntBodies == 0)
+                        {
+                            dbm.Table = IxtaVik.TzTable.ReportView;
+                            dbm.Criteria.Add(IxtaVik.TzReportFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, repID, true);
+                            er = dbm.dbDelete();
+                            if (er != IxtaVik.TzCommandError.OK)
+                            {
+                                return er;
+                            }
+
+                            dbm.Table = IxtaVik.TzTable.ReportFilterBody;
+                            dbm.Criteria.Add(IxtaVik.TzReportFilterBodyFrnFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, repID, true);
+                            er = dbm.dbDelete();
+                            if (er != IxtaVik.TzCommandError.OK)
+                            {
+                                return er;
+                            }
+
+                            dbm.Table = IxtaVik.TzTable.ReportFilter;
+                            dbm.Criteria.Add(IxtaVik.TzReportFilterFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, repID, true);
+                            er = dbm.dbDelete();
+                            if (er != IxtaVik.TzCommandError.OK)
+                            {
+                                return er;
+                            }
+
+                            dbm.Table = IxtaVik.TzTable.ReportCollectionItem;
+                            dbm.Criteria.Add(IxtaVik.TzReportCollectionItemFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, repID, true);
+                            er = dbm.dbDelete();
+                            if (er != IxtaVik.TzCommandError.OK)
+                            {
+                                return er;
+                            }
+
+                            dbm.Table = IxtaVik.TzTable.ReportString;
+                            dbm.Criteria.Add(IxtaVik.TzReportStringFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, repID, true);
+                            er = dbm.dbDelete();
+                            if (er != IxtaVik.TzCommandError.OK)
+                            {
+                                return er;
+                            }
+                        }
+
+                        else
+                        {
+                            dbm.Table = IxtaVik.TzTable.ReportString;
+                            dbm.Criteria.Add(IxtaVik.TzReportStringFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, repID, true);
+                            dbm.Criteria.Add(IxtaVik.TzReportStringFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+                            er = dbm.dbDelete();
+                            if (er != IxtaVik.TzCommandError.OK)
+                            {
+                                return er;
+                            }
+                        }
+
+
+                    }
+                }
+            }
+
+            TZ_CI.AddOutTable(TZ_CI.ds_in.Tables["Report"].Copy());
+
+            return er;
+        }
+
+        internal static IxtaVik.TzCommandError DeleteReportFilter(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = CheckOnInputValues(TZ_CI.ds_in, "ReportFilter", -1, new object[] {
+
+				"reportFilterID", typeof(int)
+				});
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+
+            foreach (System.Data.DataRow dr in TZ_CI.ds_in.Tables["ReportFilter"].Rows)
+            {
+                int repFilterID = (int)dr["reportFilterID"];
+
+                dbm.Table = IxtaVik.TzTable.ReportFilter;
+                dbm.Criteria.Add(IxtaVik.TzReportFilterFilter.ReportFilterID, IxtaVik.TzSQLOperator.EQ, repFilterID, true);
+                er = dbm.dbDelete();
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+
+                dbm.Table = IxtaVik.TzTable.ReportCollectionItem;
+                dbm.Criteria.Add(IxtaVik.TzReportCollectionItemFilter.ReportFilterFID, IxtaVik.TzSQLOperator.EQ, repFilterID, true);
+                er = dbm.dbDelete();
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+
+                dbm.Table = IxtaVik.TzTable.ReportFilterBody;
+                dbm.Criteria.Add(IxtaVik.TzReportFilterBodyFilter.ReportFilterFID, IxtaVik.TzSQLOperator.EQ, repFilterID, true);
+                er = dbm.dbDelete();
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+            }
+
+            TZ_CI.AddOutTable(TZ_CI.ds_in.Tables["ReportFilter"].Copy());
+
+            return er;
+        }
+
+        internal static IxtaVik.TzCommandError RenameReportFilter(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = CheckOnInputValues(TZ_CI.ds_in, "ReportFilter", 1, new object[] {
+
+				"reportFilterID", typeof(int),
+				"name", typeof(string), 255, 1
+				});
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            IxtaVik.TzDataRow drIn = new IxtaVik.TzDataRow(TZ_CI.ds_in.Tables["ReportFilter"].Rows[0]);
+
+            System.Data.DataTable dtOut = null;
+
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+
+            dbm.DataRow = drIn;
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.UpdFlt = dbm.UpdFlt.Empty | IxtaVik.TzReportFilterFilter.FilterName;
+            dbm.Criteria.Add(IxtaVik.TzReportFilterFilter.ReportFilterID, IxtaVik.TzSQLOperator.EQ, drIn.ID, true);
+            er = dbm.dbUpdate(out dtOut);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            TZ_CI.AddOutTable(dtOut);
+
+            return er;
+        }
+
+        internal static IxtaVik.TzCommandError SaveReport(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = CheckOnInputValues(TZ_CI.ds_in, "Report", 1, new object[] {
+
+				"reportID", typeof(System.Guid)
+				});
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            System.Data.DataTable dtIn = TZ_CI.ds_in.Tables["Report"];
+            System.Guid repID = (System.Guid)dtIn.Rows[0]["reportID"];
+
+            System.Guid reportCollectionId = System.Guid.NewGuid();
+
+            IxtaVik.TzReportType repType = IxtaVik.TzReportType.None;
+            bool reportTypeSave = false;
+
+            if (CheckOnOptionalInputValues(TZ_CI.ds_in, "Report", 1, new object[] {
+
+            "name", typeof(string), 255,
+            "reportType", typeof(int)
+            }) == IxtaVik.TzCommandError.OK)
+            {
+                repType = (IxtaVik.TzReportType)dtIn.Rows[0]["reportType"];
+                reportTypeSave = true;
+            }
+
+            bool clientDepReport = false;
+
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+
+            if (repID != System.Guid.Empty)
+            {
+                dbm.Table = IxtaVik.TzTable.ReportView;
+                dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportFilter.ClientFID | IxtaVik.TzReportFilter.ReportType | IxtaVik.TzReportFilter.FiscalYearFID;
+                dbm.Criteria.Add(IxtaVik.TzReportFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, repID, true);
+                dbm.Criteria.Add(IxtaVik.TzReportFrnFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+
+                System.Data.DataTable dtReport;
+                er = dbm.dbSelect(out dtReport);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+
+                if (dtReport.Rows.Count > 0)
+                {
+                    clientDepReport = IsClientDependentReport(dtReport.Rows[0]);
+                    if (repType == IxtaVik.TzReportType.None)
+                        repType = (IxtaVik.TzReportType)dtReport.Rows[0]["reportType"];
+                }
+            }
+
+            if (reportTypeSave)
+            {
+                if (!TZ_CI.Access(IxtaVik.TzAccessArea.ReportDesigner, IxtaVik.TzAccessMethod.Edit))
+                {
+                    return IxtaVik.TzCommandError.PermissionDenied;
+                }
+
+                clientDepReport = IsClientDependentReport(dtIn.Rows[0]) || repType == IxtaVik.TzReportType.Declaration;
+            }
+            else
+            {
+                if (!TZ_CI.Access(IxtaVik.TzAccessArea.Report, IxtaVik.TzAccessMethod.Save))
+                {
+                    return IxtaVik.TzCommandError.PermissionDenied;
+                }
+            }
+
+            using (IxtaVik.TzDbScope scope = new IxtaVik.TzDbScope(TZ_CI.sqlHelper))
+            {
+                foreach (IxtaVik.DradeRen db in clientDepReport ? (System.Collections.Generic.IEnumerable<IxtaVik.DradeRen>)new IxtaVik.DradeRen[] { TZ_CI.sqlHelper.DB } : TZ_CI.sqlHelper.GetDatabases())
+                {
+                    er = TZ_CI.sqlHelper.InitSQL(db, null, true, null, false, false, true, null, true, false, null, false, null, true);
+                    if (er != IxtaVik.TzCommandError.OK)
+                    {
+                        return er;
+                    }
+
+                    dbm = TZ_CI.sqlHelper.DBM;
+
+                    TZ_CI.RepLanguageID = scope.GetRepLanguageID();
+                    if (reportTypeSave)
+                    {
+                        TzReportBase repClass = null;
+                        er = SaveReportItem(TZ_CI, TZ_CI, dtIn, null, true, true, TZ_CI.RepLanguageID, TZ_CI.FiscalYearID, TZ_CI.ClientID, reportCollectionId, ref repClass);
+                        if (er != IxtaVik.TzCommandError.OK)
+                        {
+                            return er;
+                        }
+                        repID = repClass.ID;
+                    }
+                    else
+                    {
+                        er = UpdateReportBody(TZ_CI, dbm, dtIn);
+                        if (er != IxtaVik.TzCommandError.OK)
+                        {
+                            return er;
+                        }
+                    }
+                }
+            }
+
+            dbm = new IxtaVik.TzDBManager(TZ_CI);
+
+            dbm.Table = IxtaVik.TzTable.ReportView;
+            dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportFilter.ReportFID | IxtaVik.TzReportFilter.ReportType | IxtaVik.TzReportFilter.ClientFID;
+            dbm.FrnFlt = dbm.FrnFlt.Empty | IxtaVik.TzReportFrnFilter.Name | IxtaVik.TzReportFrnFilter.RepLanguage | IxtaVik.TzReportFrnFilter.IsClientDependentFilter | IxtaVik.TzReportFrnFilter.ReportTypeFID;
+
+            dbm.Criteria.Add(IxtaVik.TzReportFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, repID, true);
+            dbm.Criteria.Add(IxtaVik.TzReportFrnFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+
+            System.Data.DataTable dtOut;
+            er = dbm.dbSelect(out dtOut);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            TZ_CI.AddOutTable(dtOut);
+            return IxtaVik.TzCommandError.OK;
+        }
+
+        private static IxtaVik.TzCommandError UpdateReportBody(TzNetClient TZ_CI, IxtaVik.TzDBManager dbm, System.Data.DataTable dtReport)
+        {
+            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
+            IxtaVik.TzDataTable reportType = null;
+
+            dbm.Table = IxtaVik.TzTable.ReportView;
+            dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportFilter.ReportType;
+            dbm.Criteria.Add(IxtaVik.TzReportFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, (System.Guid)dtReport.Rows[0]["reportID"], true);
+            dbm.Criteria.Add(IxtaVik.TzReportFrnFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+
+            er = dbm.dbSelect(out reportType);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            //AdditionalStatement
+            if (reportType.Rows.Count > 0 && reportType.Rows[0][IxtaVik.TzReportFilter.ReportType].IntValue == (int)IxtaVik.TzReportType.AdditionalStatement)
+            {
+                dtReport.Rows[0]["isShowProperties"] = true;
+            }
+
+            dbm.Reset();
+            dbm.Table = IxtaVik.TzTable.ReportBody;
+            dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportBodyFilter.ReportFID;
+            dbm.UpdFlt = dbm.UpdFlt.Empty;
+            dbm.Criteria.Add(IxtaVik.TzReportBodyFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, (System.Guid)dtReport.Rows[0]["reportID"], true);
+            dbm.Criteria.Add(IxtaVik.TzReportBodyFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+
+            //Wenn ein neuer name übergeben wird, so updaten wir im Body den Namen
+            if (CheckOnOptionalInputValues(TZ_CI.ds_in, "Report", 1, new object[] {
+
+                       "name", typeof(string), 255
+                       }) == IxtaVik.TzCommandError.OK)
+            {
+                dbm.UpdFlt = dbm.UpdFlt | IxtaVik.TzReportBodyFilter.Name;
+                dbm.DataRow[IxtaVik.TzReportBodyFilter.Name].Value = (string)dtReport.Rows[0]["name"];
+            }
+            if (CheckOnOptionalInputValues(TZ_CI.ds_in, "Report", 1, new object[] {
+
+				"isWithoutFrames", typeof(bool)
+				}) == IxtaVik.TzCommandError.OK)
+            {
+                dbm.UpdFlt = dbm.UpdFlt | IxtaVik.TzReportBodyFilter.IsWithoutFrames;
+                dbm.DataRow[IxtaVik.TzReportBodyFilter.IsWithoutFrames].Value = (bool)dtReport.Rows[0]["isWithoutFrames"];
+            }
+            if (CheckOnOptionalInputValues(TZ_CI.ds_in, "Report", 1, new object[] {
+
+				"isShowProperties", typeof(bool)
+				}) == IxtaVik.TzCommandError.OK)
+            {
+                dbm.UpdFlt = dbm.UpdFlt | IxtaVik.TzReportBodyFilter.IsClientReport;
+                dbm.DataRow[IxtaVik.TzReportBodyFilter.IsClientReport].Value = (bool)dtReport.Rows[0]["isShowProperties"];
+            }
+            if (dbm.UpdFlt != dbm.UpdFlt.Empty)
+            {
+                IxtaVik.TzDataTable dtReportBodyValues;
+                dbm.dbUpdate(out dtReportBodyValues);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+            }
+
+            if (CheckOnOptionalInputValues(TZ_CI.ds_in, "Report", 1, new object[] {
+
+			"reportFilterFID", typeof(int),
+			"isShowProperties", typeof(bool)
+			}) == IxtaVik.TzCommandError.OK)
+            {
+                System.Data.DataTable dtOut = null;
+                dbm.Reset();
+                dbm.Table = IxtaVik.TzTable.ReportFilter;
+                dbm.SelFlt = dbm.SelFlt.All;
+                dbm.UpdFlt = dbm.UpdFlt.Empty | IxtaVik.TzReportFilterFilter.IsClientDependentFilter;
+                dbm.DataRow[IxtaVik.TzReportFilterFilter.IsClientDependentFilter].Value = (bool)dtReport.Rows[0]["isShowProperties"];
+                dbm.Criteria.Add(IxtaVik.TzReportFilterFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, (System.Guid)dtReport.Rows[0]["reportID"], true);
+                dbm.Criteria.Add(IxtaVik.TzReportFilterFilter.ReportFilterID, IxtaVik.TzSQLOperator.EQ, (int)dtReport.Rows[0]["reportFilterFID"], true);
+                dbm.dbUpdate(out dtOut);
+                return er;
+            }
+            return er;
+        }
+
+        private static bool IsClientDependentReport(System.Data.DataRow dr)
+        {
+            return (dr.Table.Columns.Contains("clientFID") && ((int)dr["clientFID"] != (int)IxtaVik.TzTristate.Undefined)) ||
+                (dr.Table.Columns.Contains("fiscalYearFID") && ((int)dr["fiscalYearFID"] != (int)IxtaVik.TzTristate.Undefined));
+        }
+
+        #region Dokumentation erstellen
+        internal static IxtaVik.TzCommandError CreateDocumentReport(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = CheckOnInputValues(TZ_CI.ds_in, "Report", 1, new object[] {
+			    "name", typeof(string), 255
+				});
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+            System.Data.DataTable documentationReport = null;
+            string documentationReportName = TZ_CI.ds_in.Tables["Report"].Rows[0]["name"].ToString();
+            dbm.Table = IxtaVik.TzTable.ReportView;
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.FrnFlt = dbm.FrnFlt.Empty | IxtaVik.TzReportFrnFilter.Name | IxtaVik.TzReportFrnFilter.RepLanguage | IxtaVik.TzReportFrnFilter.ReportBody;
+
+            dbm.Criteria.Add(IxtaVik.TzReportFilter.ReportType, IxtaVik.TzSQLOperator.EQ, (int)IxtaVik.TzReportType.AdditionalStatement, true);
+            dbm.Criteria.Add(IxtaVik.TzReportFilter.ClientFID, IxtaVik.TzSQLOperator.InList, new int[] { (int)IxtaVik.TzTristate.Undefined, TZ_CI.ClientID }, true);
+            dbm.Criteria.Add(IxtaVik.TzReportFrnFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+            dbm.Order.Add(IxtaVik.TzReportFilter.ClientFID, IxtaVik.SortOrder.Descending);
+
+            er = dbm.dbSelect(out documentationReport);
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            if (documentationReport.Rows.Count == 0)
+            {
+                return IxtaVik.TzCommandError.ReportTemplateNotFound;
+            }
+
+            System.Guid repID = (System.Guid)documentationReport.Rows[0]["reportID"];
+            documentationReport.Rows[0]["reportID"] = System.Guid.Empty;
+            documentationReport.Rows[0]["name"] = documentationReportName;
+            documentationReport.Rows[0]["reportType"] = (int)IxtaVik.TzReportType.UserDefinedReportDocumentation;
+            TzReportBase report = null;
+
+            er = SaveReportItem(TZ_CI, TZ_CI, documentationReport, null, true, true, TZ_CI.RepLanguageID, TZ_CI.FiscalYearID, TZ_CI.ClientID, (System.Guid)documentationReport.Rows[0]["reportID"], ref report);
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            dbm.Table = IxtaVik.TzTable.ReportView;
+            dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportFilter.ReportFID | IxtaVik.TzReportFilter.ReportType;
+            dbm.FrnFlt = dbm.FrnFlt.Empty | IxtaVik.TzReportFrnFilter.Name | IxtaVik.TzReportFrnFilter.RepLanguage | IxtaVik.TzReportFrnFilter.IsClientDependentFilter;
+
+            dbm.Criteria.Add(IxtaVik.TzReportFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, report.ID, true);
+            dbm.Criteria.Add(IxtaVik.TzReportFrnFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+            er = dbm.dbSelect(out documentationReport);
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            System.Data.DataTable transactions = null;
+            dbm.Table = IxtaVik.TzTable.ReportString;
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.Criteria.Add(IxtaVik.TzReportStringFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, repID, true);
+            dbm.Criteria.Add(IxtaVik.TzReportStringFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+            er = dbm.dbSelect(out transactions);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+            foreach (System.Data.DataRow dr in transactions.Rows)
+            {
+                IxtaVik.TzDataRow transacion = new IxtaVik.TzDataRow(dr);
+                transacion[IxtaVik.TzReportStringFilter.ReportFID].Value = report.ID;
+                dbm.DataRow = transacion;
+                er = dbm.dbInsert();
+                if (er != IxtaVik.TzCommandError.OK)
+                    return er;
+            }
+
+            TZ_CI.ds_in.Tables.Remove("Report");
+            TZ_CI.ds_in.Tables.Add(documentationReport);
+            if (TZ_CI.ds_in.Tables.Contains("ReportFilter"))
+            {
+                er = SaveReportFilter(TZ_CI, report);
+                if (er != IxtaVik.TzCommandError.OK)
+                    return er;
+            }
+            TZ_CI.ds_in.Tables.Remove("Report");
+            TZ_CI.AddOutTable(documentationReport);
+            return IxtaVik.TzCommandError.OK;
+        }
+        #endregion
+
+        #region Copy Report
+        internal static IxtaVik.TzCommandError CopyReport(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = CheckOnInputValues(TZ_CI.ds_in, "Report", 1, new object[] {"reportID", typeof(System.Guid)});
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+            System.Data.DataTable dtIn = null;
+
+            dtIn = TZ_CI.ds_in.Tables["Report"];
+            System.Guid repID = (System.Guid)dtIn.Rows[0]["reportID"];
+
+            //select report
+            dbm.Table = IxtaVik.TzTable.ReportView;
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.FrnFlt = dbm.FrnFlt.All;
+            dbm.Criteria.Add(IxtaVik.TzReportFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, (System.Guid)dtIn.Rows[0]["reportID"], true);
+            dbm.Criteria.Add(IxtaVik.TzReportFrnFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+            er = dbm.dbSelect(out dtIn);
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            dtIn.Rows[0]["reportID"] = System.Guid.Empty;
+            TzReportBase report = null;
+
+            //save report
+            er = SaveReportItem(TZ_CI, TZ_CI, dtIn, null, true, true, TZ_CI.RepLanguageID, TZ_CI.FiscalYearID, TZ_CI.ClientID, (System.Guid)dtIn.Rows[0]["reportID"], ref report);
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            //Select ReportFilters
+            System.Data.DataTable dtReportFilter = null;
+            dbm.Table = IxtaVik.TzTable.ReportFilter;
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.Criteria.Add(IxtaVik.TzReportFilterFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, repID, true);
+            er = dbm.dbSelect(out dtReportFilter);
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            foreach (System.Data.DataRow dr in dtReportFilter.Rows)
+            {
+                IxtaVik.TzDataRow newDr = new IxtaVik.TzDataRow(dr);
+                newDr[IxtaVik.TzReportFilterFilter.ReportFID].Value = report.ID;
+
+                dbm.DataRow = newDr;
+                dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportFilterFilter.ReportFilterID;
+
+                System.Data.DataTable dtNewValues = null;
+                er = dbm.dbInsert(out dtNewValues);
+                if (er != IxtaVik.TzCommandError.OK)
+                    return er;
+
+                System.Data.DataTable dtReportFilterBody = null;
+                dbm.Table = IxtaVik.TzTable.ReportFilterBody;
+                dbm.SelFlt = dbm.SelFlt.All;
+                dbm.Criteria.Add(IxtaVik.TzReportFilterBodyFilter.ReportFilterFID, IxtaVik.TzSQLOperator.EQ, (int)dr["reportFilterID"], true);
+                er = dbm.dbSelect(out dtReportFilterBody);
+                if (er != IxtaVik.TzCommandError.OK)
+                    return er;
+
+                if (dtReportFilterBody.Rows.Count > 0)
+                {
+                    IxtaVik.TzDataRow drFilterBody = new IxtaVik.TzDataRow(dtReportFilterBody.Rows[0]);
+                    drFilterBody[IxtaVik.TzReportFilterBodyFilter.ReportFilterFID].Value = dtNewValues.Rows[0]["reportFilterID"];
+                    dbm.DataRow = drFilterBody;
+                    er = dbm.dbInsert();
+                    if (er != IxtaVik.TzCommandError.OK)
+                        return er;
+                }
+            }
+
+            //Select ReportStrings
+            System.Data.DataTable dtReportStrings = null;
+            dbm.Table = IxtaVik.TzTable.ReportString;
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.Criteria.Add(IxtaVik.TzReportStringFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, repID, true);
+            dbm.Criteria.Add(IxtaVik.TzReportStringFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+            er = dbm.dbSelect(out dtReportStrings);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+            foreach (System.Data.DataRow dr in dtReportStrings.Rows)
+            {
+                IxtaVik.TzDataRow stringDr = new IxtaVik.TzDataRow(dr);
+                stringDr[IxtaVik.TzReportStringFilter.ReportFID].Value = report.ID;
+                dbm.DataRow = stringDr;
+                er = dbm.dbInsert();
+                if (er != IxtaVik.TzCommandError.OK)
+                    return er;
+            }
+
+            dbm.Table = IxtaVik.TzTable.ReportView;
+            dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportFilter.ReportFID | IxtaVik.TzReportFilter.ReportType;
+            dbm.FrnFlt = dbm.FrnFlt.Empty | IxtaVik.TzReportFrnFilter.Name | IxtaVik.TzReportFrnFilter.RepLanguage | IxtaVik.TzReportFrnFilter.IsClientDependentFilter;
+
+            dbm.Criteria.Add(IxtaVik.TzReportFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, report.ID, true);
+            dbm.Criteria.Add(IxtaVik.TzReportFrnFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+            er = dbm.dbSelect(out dtIn);
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            TZ_CI.AddOutTable(dtIn);
+
+            return IxtaVik.TzCommandError.OK;
+        }
+        #endregion
+
+        internal static IxtaVik.TzCommandError GetReportAttributes(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = CheckOnInputValues(TZ_CI.ds_in, "Report", -1, new object[] {
+                "reportID", typeof(System.Guid),
+                "reportFilterID", typeof(int)
+            });
+
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            System.Data.DataTable dtIn = TZ_CI.ds_in.Tables["Report"];
+            System.Guid reportID = (System.Guid)dtIn.Rows[0]["reportID"];
+            int reportFilterID = (int)dtIn.Rows[0]["reportFilterID"];
+
+            IxtaVik.TzDataTable dtOut = null;
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI, IxtaVik.TzTable.ReportView);
+
+            dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportFilter.ReportType;
+            dbm.FrnFlt = dbm.FrnFlt.Empty | IxtaVik.TzReportFrnFilter.IsClientDependentFilter;//select IsClientDependentFilter that is based on reportFilter not on report
+            dbm.Criteria.Add(IxtaVik.TzReportFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, reportID, true);
+            dbm.Criteria.Add(IxtaVik.TzReportFrnFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+
+            er = dbm.dbSelect(out dtOut);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            if (dtOut.Rows.Count == 0)
+            {
+                return IxtaVik.TzCommandError.ReportNotFound;
+            }
+
+            if (reportFilterID != (int)IxtaVik.TzTristate.Undefined)
+            {
+                IxtaVik.TzDataTable filterDatas = null;
+                dbm.Table = IxtaVik.TzTable.ReportFilter;
+                dbm.SelFlt = dbm.SelFlt.All;
+                dbm.Criteria.Add(IxtaVik.TzReportFilterFilter.ReportFilterID, IxtaVik.TzSQLOperator.EQ, reportFilterID, true);
+                er = dbm.dbSelect(out filterDatas);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+
+                if (dtOut.Rows.Count > 0 && filterDatas.Rows.Count > 0)
+                {
+                    dtOut.Rows[0][IxtaVik.TzReportFrnFilter.IsClientDependentFilter].Value = filterDatas.Rows[0][IxtaVik.TzReportFilterFilter.IsClientDependentFilter].Value;
+                }
+            }
+            TZ_CI.AddOutTable(dtOut);
+            return er;
+        }
+
+        #region Report Filter
+
+        internal static IxtaVik.TzCommandError GetReportFilter(TzNetClient TZ_CI)
+        {
+            TzReportBase report = null;
+
+            IxtaVik.TzCommandError er = CreateReportInstance(TZ_CI, ref report);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            if (!TZ_CI.Access(IxtaVik.TzAccessArea.Report, IxtaVik.TzAccessMethod.List))
+            {
+                return IxtaVik.TzCommandError.PermissionDenied;
+            }
+
+            switch (report.Group)
+            {
+                case IxtaVik.TzReportGroup.Basic:
+                case IxtaVik.TzReportGroup.QuickRule:
+                case IxtaVik.TzReportGroup.ReportGroup:
+                    {
+                        if (!TZ_CI.Access(IxtaVik.TzAccessArea.Report, IxtaVik.TzAccessMethod.List))
+                        {
+                            return IxtaVik.TzCommandError.PermissionDenied;
+                        }
+                    }
+                    break;
+                default:
+				IxtaVik.TzLicenseEnumAttribute attrLicenseEnum = IxtaVik.TzAttributProvider.GetAttribute(report.Group, typeof(IxtaVik.TzLicenseEnumAttribute)) as IxtaVik.TzLicenseEnumAttribute;
+				if (attrLicenseEnum != null)
+				{
+					if (!TZ_CI.Access(attrLicenseEnum.area, IxtaVik.TzAccessMethod.List))
+					{
+						return IxtaVik.TzCommandError.PermissionDenied;
+					}
+				}
+				else
+				{
+					if (!TZ_CI.Access(IxtaVik.TzAccessArea.Report, IxtaVik.TzAccessMethod.List))
+					{
+						return IxtaVik.TzCommandError.PermissionDenied;
+					}
+				}
+				break;
+            }
+
+            er = report.GetFilter(TZ_CI, null);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            if (report.ReportFilter == null)
+            {
+                return IxtaVik.TzCommandError.ReportInvalid;
+            }
+
+
+            TZ_CI.AddOutTable(report.ReportFilter);
+
+            // We had to move this part out of the BReport.GetFilter() function due to problems with the "_Report_ReportFilter" Table
+            if (report.ReportFilterID != -1)
+            {
+                IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+                IxtaVik.TzDataTable dt = null;
+                dbm.Table = IxtaVik.TzTable.ReportFilter;
+                dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportFilterFilter.FilterName | IxtaVik.TzReportFilterFilter.ReportFilterID;
+                dbm.Criteria.Add(IxtaVik.TzReportFilterFilter.ReportFilterID, IxtaVik.TzSQLOperator.EQ, report.ReportFilterID, true);
+                dbm.dbSelect(out dt);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+                if (dt.Rows.Count > 0)
+                {
+                    if (!report.ReportFilter.Columns.Contains("name"))
+                    {
+                        report.ReportFilter.Columns.Add("name", typeof(string));
+                    }
+
+                    if (!report.ReportFilter.Columns.Contains("reportFilterID"))
+                    {
+                        report.ReportFilter.Columns.Add("reportFilterID", typeof(int));
+                    }
+                    report.ReportFilter.Rows[0]["name"] = dt.Rows[0][IxtaVik.TzReportFilterFilter.FilterName].Value;
+                    report.ReportFilter.Rows[0]["reportFilterID"] = dt.Rows[0][IxtaVik.TzReportFilterFilter.ReportFilterID].Value;
+                }
+            }
+            ((IxtaVik.TzDataRow)report.DataRow)[IxtaVik.TzReportFrnFilter.ReportBody].Value = null;
+            TZ_CI.AddOutTable(((IxtaVik.TzDataRow)report.DataRow).ExportToDataTable());
+
+            return er;
+        }
+
+        internal static IxtaVik.TzCommandError SaveReportFilter(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
+
+            TzReportBase reportInstance = null;
+            er = CreateReportInstance(TZ_CI, ref reportInstance);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            return SaveReportFilter(TZ_CI, reportInstance);
+        }
+
+        internal static IxtaVik.TzCommandError SaveReportFilter(TzNetClient TZ_CI, TzReportBase report)
+        {
+            switch (report.Group)
+            {
+                case IxtaVik.TzReportGroup.Basic:
+                case IxtaVik.TzReportGroup.QuickRule:
+                case IxtaVik.TzReportGroup.ReportGroup:
+                    {
+                        if (!TZ_CI.Access(IxtaVik.TzAccessArea.Report, IxtaVik.TzAccessMethod.Edit))
+                        {
+                            return IxtaVik.TzCommandError.PermissionDenied;
+                        }
+                    }
+                    break;
+                default:
+				IxtaVik.TzLicenseEnumAttribute attrLicenseEnum = IxtaVik.TzAttributProvider.GetAttribute(report.Group, typeof(IxtaVik.TzLicenseEnumAttribute)) as IxtaVik.TzLicenseEnumAttribute;
+				if (attrLicenseEnum != null)
+				{
+					if (!TZ_CI.Access(attrLicenseEnum.area, IxtaVik.TzAccessMethod.Edit))
+					{
+						return IxtaVik.TzCommandError.PermissionDenied;
+					}
+				}
+				else
+				{
+					if (!TZ_CI.Access(IxtaVik.TzAccessArea.Report, IxtaVik.TzAccessMethod.Edit))
+					{
+						return IxtaVik.TzCommandError.PermissionDenied;
+					}
+				}
+				break;
+            }
+
+            System.Data.DataTable dtIn = null;
+            string reportFilterName = null;
+            int reportFilterID = -1;
+
+            dtIn = TZ_CI.ds_in.Tables["ReportFilter"];
+            if (CheckOnOptionalInputValues(TZ_CI.ds_in, "ReportFilter", 1, new object[] {
+                "filterName", typeof(string), 255, 1,
+                "filterID", typeof(int) }) == IxtaVik.TzCommandError.OK)
+            {
+                reportFilterName = dtIn.Rows[0]["filterName"].ToString();
+                reportFilterID = (int)dtIn.Rows[0]["filterID"];
+                dtIn.Columns.Remove("filterName");
+                dtIn.Columns.Remove("filterID");
+            }
+
+            return SaveReportFilter(TZ_CI, report, dtIn, reportFilterName, reportFilterID);
+        }
+
+        private static IxtaVik.TzCommandError SaveReportFilter(TzNetClient TZ_CI, TzReportBase report, System.Data.DataTable dtReportFilter, string reportFilterName, int reportFilterID)
+        {
+            if (TZ_CI.ds_in.Tables.Contains("ReportFilter"))
+            {
+                TZ_CI.ds_in.Tables.Remove("ReportFilter"); //to not interfere with the report reports
+            }
+
+            report.ReportFilter = dtReportFilter;
+            report.ReportFilterID = reportFilterID;
+            report.ReportFilterName = reportFilterName;
+
+            return report.SaveReportFilter(TZ_CI);
+        }
+
+        #endregion
+
+
+
+        #region Report Strings
+
+        internal static IxtaVik.TzCommandError GetReportString(TzNetClient TZ_CI)
+        {
+            TzReportBase report = null;
+            IxtaVik.TzCommandError er = CreateReportInstance(TZ_CI, ref report);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+            er = report.GetFilter(TZ_CI, null);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            if (report.ReportFilter == null)
+            {
+                return IxtaVik.TzCommandError.ReportInvalid;
+            }
+
+            TZ_CI.AddOutTable(report.ReportFilter);
+
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+
+            er = report.GetStrings(dbm, TZ_CI.ClientID, TZ_CI.RepLanguageID);
+
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+
+            report.ReportStrings.TableName = "_Report_" + report.ReportStrings.TableName;
+            TZ_CI.AddOutTable(report.ReportStrings);
+
+            if (!TZ_CI.ds_out.Tables.Contains("_Report_Current_Date"))
+            {
+                System.Data.DataTable dtCurDate = new System.Data.DataTable("Current_Date");
+                dtCurDate.Columns.Add("Date");
+                dtCurDate.Columns.Add("Time");
+                dtCurDate.Columns.Add("Day");
+                dtCurDate.Columns.Add("Month");
+                dtCurDate.Columns.Add("Month_name");
+                dtCurDate.Columns.Add("Year");
+                dtCurDate.Columns.Add("Day_of_week");
+
+                System.Data.DataRow drCurDate = dtCurDate.NewRow();
+                drCurDate["Date"] = System.DateTime.Today.ToShortDateString();
+                drCurDate["Time"] = System.DateTime.Now.TimeOfDay;
+                drCurDate["Day"] = System.DateTime.Today.Day;
+                drCurDate["Month"] = System.DateTime.Today.Month;
+                drCurDate["Month_name"] = System.DateTime.Today.ToString("MMMM");
+                drCurDate["Year"] = System.DateTime.Today.Year;
+                drCurDate["Day_of_week"] = System.DateTime.Today.DayOfWeek;
+                dtCurDate.Rows.Add(drCurDate);
+                dtCurDate.TableName = "_Report_Current_Date";
+                TZ_CI.AddOutTable(dtCurDate);
+            }
+
+            // Aktuelle Client Daten in ds_out aufnehmen
+            if (!TZ_CI.ds_out.Tables.Contains("_Report_CurrentClient"))
+            {
+                dbm.Table = IxtaVik.TzTable.Client;
+                dbm.SelFlt = dbm.SelFlt.All;
+                dbm.FrnFlt = dbm.FrnFlt.All ^
+                            IxtaVik.TzClientFrnFilter.RateOtherCurr ^
+                            IxtaVik.TzClientFrnFilter.StartOtherCurr ^
+                            IxtaVik.TzClientFrnFilter.RateOtherCurrDate ^
+                            IxtaVik.TzClientFrnFilter.OtherCurr ^
+                            IxtaVik.TzClientFrnFilter.BalanceFID ^
+                            IxtaVik.TzClientFrnFilter.ProfitAndLossFID ^
+                            IxtaVik.TzClientFrnFilter.FourPWorkFormFID;
+                dbm.Criteria.Add(IxtaVik.TzClientFilter.ClientID, IxtaVik.TzSQLOperator.EQ, TZ_CI.ClientID, true);
+
+                System.Data.DataTable dtCurClient = null;
+                er = dbm.dbSelect(out dtCurClient);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+                dtCurClient.TableName = "_Report_CurrentClient";
+                if (dtCurClient != null)
+                {
+                    TZ_CI.AddOutTable(dtCurClient);
+                }
+            }
+            // Jahresabschluss Info in ds_out aufnehmen
+            if (!TZ_CI.ds_out.Tables.Contains("_Report_FiscalYear"))
+            {
+                dbm.Table = IxtaVik.TzTable.FiscalYear;
+                dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzFiscalYearFilter.Profit | IxtaVik.TzFiscalYearFilter.Quotient | IxtaVik.TzFiscalYearFilter.RateOtherCurrDate;
+                dbm.Criteria.Add(IxtaVik.TzFiscalYearFilter.FiscalYearID, IxtaVik.TzSQLOperator.EQ, TZ_CI.FiscalYearID, true);
+                System.Data.DataTable dtCurFY = null;
+                er = dbm.dbSelect(out dtCurFY);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+
+                dtCurFY.TableName = "_Report_FiscalYear";
+                TZ_CI.AddOutTable(dtCurFY);
+            }
+            return er;
+
+        }
+
+
+        internal static IxtaVik.TzCommandError SaveReportString(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
+
+            er = TzDataManager.CheckInputValues(TZ_CI, IxtaVik.TzTable.ReportString, -1, IxtaVik.TzFilter.EmptyFilter | IxtaVik.TzReportStringFilter.ItemFID | IxtaVik.TzReportStringFilter.ReportStringName | IxtaVik.TzReportStringFilter.StringValue);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+            int clientID = TZ_CI.ds_in.Tables["ReportString"].Rows.Count > 0 ? (int)TZ_CI.ds_in.Tables["ReportString"].Rows[0]["clientFID"] : (int)IxtaVik.TzTristate.Undefined;
+            if (clientID != (int)IxtaVik.TzTristate.Undefined)
+            {
+                clientID = TZ_CI.ClientID;
+            }
+            TzReportBase report = null;
+
+            er = CreateReportInstance(TZ_CI, ref report);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+            if (clientID != (int)IxtaVik.TzTristate.Undefined)
+            {
+                er = report.SaveStrings(new IxtaVik.TzDBManager(TZ_CI), TZ_CI.ds_in.Tables["ReportString"], true, TZ_CI.ClientID, clientID, TZ_CI.RepLanguageID);
+                return er;
+            }
+
+            foreach (IxtaVik.DradeRen db in TZ_CI.sqlHelper.GetDatabases())
+            {
+                er = TZ_CI.sqlHelper.InitSQL(db, null, true, null, false, false, true, null, true, false, null, false, null, true);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+
+                er = report.SaveStrings(new IxtaVik.TzDBManager(TZ_CI), TZ_CI.ds_in.Tables["ReportString"], true, TZ_CI.ClientID, clientID, TZ_CI.RepLanguageID);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+            }
+            return er;
+        }
+
+        #endregion
+
+        #region Import/Export Report DataSet
+
+        /// <summary>
+        /// Gets a report for either viewing or editing (print or input parameters).
+        /// Sends the table [_Report_Report] with the report it self as one row.
+        /// For each  additional table of the report a table is sent.
+        /// input tables:
+        /// Report reportGuid
+        /// </summary>
+        private static IxtaVik.TzCommandError GetReportDataSet(TzNetClient TZ_CI, bool getForEdit, ref TzReportBase report)
+        {
+            IxtaVik.TzCommandError er = CreateReportInstance(TZ_CI, getForEdit, ref report);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            if (report == null)
+                return IxtaVik.TzCommandError.ReportTypeUnknown;
+
+
+            IxtaVik.TzAccessMethod accessMethod = getForEdit ? IxtaVik.TzAccessMethod.Save : IxtaVik.TzAccessMethod.List;
+            if (!TZ_CI.Access(report.Type, accessMethod))
+            {
+                return IxtaVik.TzCommandError.PermissionDenied;
+            }
+
+            switch (report.Group)
+            {
+                case IxtaVik.TzReportGroup.Basic:
+                case IxtaVik.TzReportGroup.QuickRule:
+                case IxtaVik.TzReportGroup.ReportGroup:
+                    {
+                        if (!TZ_CI.Access(IxtaVik.TzAccessArea.Report, accessMethod))
+                        {
+                            return IxtaVik.TzCommandError.PermissionDenied;
+                        }
+                    }
+                    break;
+                default:
+                    {
+                        IxtaVik.TzLicenseEnumAttribute attrLicenseEnum = IxtaVik.TzAttributProvider.GetAttribute(report.Group, typeof(IxtaVik.TzLicenseEnumAttribute)) as IxtaVik.TzLicenseEnumAttribute;
+                        if (attrLicenseEnum != null)
+                        {
+                            if (!TZ_CI.Access(attrLicenseEnum.area, accessMethod))
+                            {
+                                return IxtaVik.TzCommandError.PermissionDenied;
+                            }
+                        }
+                        else
+                        {
+                            if (!TZ_CI.Access(IxtaVik.TzAccessArea.Report, accessMethod))
+                            {
+                                return IxtaVik.TzCommandError.PermissionDenied;
+                            }
+                        }
+                    }
+                    break;
+            }
+
+            bool saveFilter = false;
+            if (CheckOnOptionalInputValues(TZ_CI.ds_in, "ReportSettings", 1, new object[] {
+
+            "saveFilter", typeof(bool)
+            }) == IxtaVik.TzCommandError.OK)
+            {
+                saveFilter = (bool)TZ_CI.ds_in.Tables["ReportSettings"].Rows[0]["saveFilter"];
+            }
+
+            bool useReportDataview = false;
+            if (CheckOnOptionalInputValues(TZ_CI.ds_in, "ReportSettings", 1, new object[] {
+
+            "useReportDataview", typeof(bool)
+            }) == IxtaVik.TzCommandError.OK)
+            {
+                useReportDataview = (bool)TZ_CI.ds_in.Tables["ReportSettings"].Rows[0]["useReportDataview"];
+            }
+
+
+            System.Data.DataTable intReportFilter = null;
+            if (TZ_CI.ds_in.Tables.Contains("ReportFilter"))
+            {
+                intReportFilter = TZ_CI.ds_in.Tables["ReportFilter"];
+
+                if (intReportFilter.Rows.Count == 0 && intReportFilter.Columns.Count == 0)
+                {
+                    intReportFilter = null;
+                }
+                else
+                {
+                    if (saveFilter)
+                    {
+                        er = SaveReportFilter(TZ_CI, report);
+                        if (er != IxtaVik.TzCommandError.OK)
+                        {
+                            return er;
+                        }
+                    }
+                }
+            }
+
+            er = report.GetDataSet(TZ_CI, getForEdit, intReportFilter, useReportDataview);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+
+            if (report.ReportFilterID != (int)IxtaVik.TzTristate.Undefined)
+            {
+                IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+                System.Data.DataTable dt = null;
+
+                dbm.Table = IxtaVik.TzTable.ReportFilter;//to get CD flag
+                dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportFilterFilter.FilterName | IxtaVik.TzReportFilterFilter.ReportFilterID |
+                    IxtaVik.TzReportFilterFilter.ReportFID | IxtaVik.TzReportFilterFilter.IsClientDependentFilter;
+                dbm.FrnFlt = dbm.FrnFlt.Empty | IxtaVik.TzReportFilterFrnFilter.ClientFID;
+                dbm.Criteria.Add(IxtaVik.TzReportFilterFilter.ReportFilterID, IxtaVik.TzSQLOperator.EQ, report.ReportFilterID, true);
+                dbm.Criteria.Add(IxtaVik.TzReportFilterFilter.InternalFilter, IxtaVik.TzSQLOperator.EQ, false, true);
+                dbm.dbSelect(out dt);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+                if (dt.Rows.Count > 0)
+                {
+                    dt.TableName = "CurrentReportFilter";
+
+                    TZ_CI.AddOutTable(dt);
+                }
+            }
+
+            er = report.FinalyzeDataSet(TZ_CI);
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            return IxtaVik.TzCommandError.OK;
+        }
+        #endregion
+
+        #region Report Instance
+        internal static IxtaVik.TzCommandError CreateReportInstance(TzNetClient TZ_CI, ref TzReportBase report)
+        {
+            return CreateReportInstance(TZ_CI, false, ref report);
+        }
+
+        internal static IxtaVik.TzCommandError CreateReportInstance(TzNetClient TZ_CI, bool getForEdit, ref TzReportBase report)
+        {
+            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
+            bool typed = false;
+
+            er = CheckOnInputValues(TZ_CI.ds_in, "Report", 1, new object[] {
+
+						"reportID", typeof(System.Guid)
+			});
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+            System.Guid reportID = (System.Guid)TZ_CI.ds_in.Tables["Report"].Rows[0]["reportID"];
+
+            IxtaVik.TzReportType repType = IxtaVik.TzReportType.AllReports;
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+            System.Data.DataTable dt = null;
+
+            int reportFilterID = (int)IxtaVik.TzTristate.Undefined;
+            if (CheckOnOptionalInputValues(TZ_CI.ds_in, "Report", 1, new object[] {
+                "reportFilterID", typeof(int) }) == IxtaVik.TzCommandError.OK)
+            {
+                reportFilterID = (int)TZ_CI.ds_in.Tables["Report"].Rows[0]["reportFilterID"];
+            }
+
+            if (reportID != System.Guid.Empty)
+            {
+                dbm.Reset();
+                dbm.Table = IxtaVik.TzTable.ReportView;
+                dbm.SelFlt = dbm.SelFlt.All;
+                dbm.FrnFlt = dbm.FrnFlt.All;
+                dbm.Criteria.Add(IxtaVik.TzReportFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, reportID, true);
+
+                dbm.Criteria.BeginGroup();
+                dbm.Criteria.Add(IxtaVik.TzReportFrnFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+                dbm.Criteria.GroupOperator(IxtaVik.TzSQLGroupOperator.Or);
+                dbm.Criteria.Add(IxtaVik.TzReportFilter.ReportType, IxtaVik.TzSQLOperator.EQ, (int)IxtaVik.TzReportType.Declaration, true);
+                dbm.Criteria.EndGroup();
+                er = dbm.dbSelect(out dt);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+                if ((dt == null) || (dt.Rows.Count < 1))
+                {
+                    return IxtaVik.TzCommandError.ReportNotFound;
+                }
+                repType = (IxtaVik.TzReportType)(int)dt.Rows[0]["reportType"];
+                typed = false;
+            }
+            else
+            {
+                er = CheckOnInputValues(TZ_CI.ds_in, "Report", 1, new object[] {
+
+						"reportType", typeof(int)
+				});
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+                repType = (IxtaVik.TzReportType)(int)TZ_CI.ds_in.Tables["Report"].Rows[0]["reportType"];
+
+                IxtaVik.TzReportType originalReportType = repType;
+
+                if (repType == IxtaVik.TzReportType.UserDefinedReportDocumentation)
+                {
+                    repType = IxtaVik.TzReportType.AdditionalStatement;
+                }
+
+                dbm.Reset();
+                dbm.Table = IxtaVik.TzTable.ReportView;
+                dbm.SelFlt = dbm.SelFlt.All;
+                dbm.FrnFlt = dbm.FrnFlt.All;
+                dbm.Criteria.Add(IxtaVik.TzReportFilter.ReportType, IxtaVik.TzSQLOperator.EQ, (int)repType, true);
+                dbm.Criteria.Add(IxtaVik.TzReportFilter.ClientFID, IxtaVik.TzSQLOperator.InList, new int[] { (int)IxtaVik.TzTristate.Undefined, TZ_CI.ClientID }, true);
+                dbm.Criteria.Add(IxtaVik.TzReportFrnFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+                dbm.Order.Add(IxtaVik.TzReportFilter.ClientFID, IxtaVik.SortOrder.Descending);
+                er = dbm.dbSelect(out dt);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+
+                if (repType == IxtaVik.TzReportType.VATDeclaration)
+                {
+                    IxtaVik.TzDataTable dtVatPeriod = null;
+
+                    dbm.Table = IxtaVik.TzTable.VATPeriod;
+                    dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzVATPeriodFilter.ReportFID;
+                    dbm.Criteria.Add(IxtaVik.TzVATPeriodFilter.ID, IxtaVik.TzSQLOperator.EQ, TZ_CI.VatPeriodID, true);
+                    er = dbm.dbSelect(out dtVatPeriod);
+                    if (er != IxtaVik.TzCommandError.OK)
+                    {
+                        return er;
+                    }
+
+                    if (dtVatPeriod.Rows.Count > 0)
+                    {
+                        for (int i = 0; i < dt.Rows.Count; i++)
+                        {
+                            if (((int)dt.Rows[i]["reportType"] == (int)IxtaVik.TzReportType.VATDeclaration) && ((System.Guid)dt.Rows[i]["reportID"] != dtVatPeriod.Rows[0][IxtaVik.TzVATPeriodFilter.ReportFID].GuidValue))
+                            {
+                                dt.Rows.RemoveAt(i);
+                                i--;
+                            }
+                        }
+                    }
+                }
+
+                repType = originalReportType;
+
+                if (dt.Rows.Count > 0)
+                {
+                    dt.Rows[0]["reportType"] = repType;
+                }
+                else
+                {
+                    if (repType == IxtaVik.TzReportType.UserDefinedReportDocumentation)
+                    {
+                        return IxtaVik.TzCommandError.ReportTemplateNotFound;
+                    }
+                    else if (repType == IxtaVik.TzReportType.AdditionalStatement && !getForEdit)
+                    {
+                        return IxtaVik.TzCommandError.ReportTemplateNotFound;
+                    }
+                }
+
+                typed = true;
+            }
+            report = GetReportByType(repType);
+
+            if (dt.Rows.Count < 1)
+            {
+                report.SetClientBody(IxtaVik.TzReportUtils.GetEmptyReportBody()); //Empty Client Body (including Collapsed)
+            }
+
+            else
+            {
+                report.RefreshFromTable(dt);
+                if (getForEdit && reportID == System.Guid.Empty)
+                {
+                    report.ID = System.Guid.Empty;
+                }
+            }
+            report.IsTyped = typed;
+            report.ReportFilterID = reportFilterID;
+            return er;
+
+        }
+
+        internal static TzReportBase GetReportByType(IxtaVik.TzReportType reportType)
+        {
+            return IxtaVik.TzAttributProvider.GetAttribute((TzInternalReportTypes)reportType, typeof(TzReportBase)) as TzReportBase;
+        }
+        #endregion
+
+        #region Import/Export"
+        internal static IxtaVik.TzCommandError ImportReportList(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
+
+            er = ImportReportList(TZ_CI, TZ_CI, TZ_CI.ds_in, TZ_CI.RepLanguageID, TZ_CI.FiscalYearID, TZ_CI.ClientID);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            string repLanguageName = string.Empty;
+            if (TZ_CI.RepLanguageID > 0)
+            {
+                IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+                dbm.Table = IxtaVik.TzTable.RepLanguage;
+                dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzRepLanguageFilter.RepLanguageID | IxtaVik.TzRepLanguageFilter.Name;
+                dbm.Criteria.Add(IxtaVik.TzRepLanguageFilter.RepLanguageID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+                System.Data.DataTable dt;
+                er = dbm.dbSelect(out dt);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+                repLanguageName = dt.Rows[0]["name"].ToString();
+            }
+            TZ_CI.ReportSynchronization(null, TZ_CI.sqlHelper.DB, repLanguageName);
+            return IxtaVik.TzCommandError.OK;
+
+        }
+
+        internal static IxtaVik.TzCommandError ImportReportList(TzNetClient TZ_CI, IxtaVik.IDBInfo dbInfo, System.Data.DataSet ds_in, int currentRepLanguage, int currentFiscalYear, int currentClient)
+        {
+            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
+
+            System.Data.DataTable intReports = null;
+            er = CheckOnOptionalInputValues(ds_in, "Report", -1, new object[] {
+
+                   "reportID", typeof(System.Guid),
+                   "reportType", typeof(int),
+                   "name", typeof(string), 255,
+                   "repLanguageFID", typeof(int)
+                   });
+            if (er == IxtaVik.TzCommandError.OK)
+            {
+                intReports = ds_in.Tables["Report"];
+            }
+
+            er = IxtaVik.TzCommandError.OK;
+
+            er = CheckOnOptionalInputValues(ds_in, "ImportItem", -1, new object[] {
+
+                   "sourceReportFID", typeof(System.Guid),
+                   "sourceRepLanguageFID", typeof(int),
+                   "targetReportFID", typeof(System.Guid),
+                   "targetRepLanguageFID", typeof(int)
+                   });
+            if (er != IxtaVik.TzCommandError.OK && intReports == null)
+            {
+                return er;
+            }
+
+            System.Data.DataTable intImportItem = ds_in.Tables["ImportItem"];
+
+
+            er = CheckOnInputValues(ds_in, "RepLanguage", 1, new object[] {
+
+                   "repLanguageID", typeof(int),
+                   "code", typeof(string), 10,
+                   "name", typeof(string), 32,
+				   "reportTreeConfig", typeof(string), -1,
+                   "version", typeof(string), 128
+
+				});
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            IxtaVik.TzDataTable intRepLanguage = new IxtaVik.TzDataTable(ds_in.Tables["RepLanguage"]);
+
+            er = SaveReportLanguage(dbInfo, ref intRepLanguage);
+
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            System.Data.DataTable intReportStrings = null;
+
+            if (CheckOnOptionalInputValues(ds_in, "ReportString", -1, new object[] {
+
+						"reportFID", typeof(System.Guid),
+						"stringName", typeof(string), 128,
+						"stringValue", typeof(string), -1
+						}) == IxtaVik.TzCommandError.OK)
+            {
+                intReportStrings = ds_in.Tables["ReportString"];
+            }
+
+
+            System.Collections.Generic.Dictionary<System.Guid, System.Collections.Generic.List<System.Data.DataRow>> reportStrings = new System.Collections.Generic.Dictionary<System.Guid, System.Collections.Generic.List<System.Data.DataRow>>();
+            if (intReportStrings != null)
+            {
+                foreach (System.Data.DataRow dr in intReportStrings.Rows)
+                {
+                    System.Guid repID = (System.Guid)dr["reportFID"];
+
+                    System.Collections.Generic.List<System.Data.DataRow> list = null;
+                    if (reportStrings.ContainsKey(repID))
+                    {
+                        list = reportStrings[repID];
+                    }
+                    else
+                    {
+                        reportStrings.Add(repID, list = new System.Collections.Generic.List<System.Data.DataRow>());
+                    }
+
+                    list.Add(dr);
+                }
+            }
+
+            bool overwriteStrings = false;
+
+            er = CheckOnOptionalInputValues(ds_in, "ReportImportSettings", 1, new object[] {
+                "overwriteStrings", typeof(bool)
+            });
+            if (er == IxtaVik.TzCommandError.OK)
+            {
+                overwriteStrings = (bool)ds_in.Tables["ReportImportSettings"].Rows[0]["overwriteStrings"];
+            }
+
+
+            foreach (System.Data.DataRow dr in intImportItem.Rows)
+            {
+                System.Guid sourceReportID = (System.Guid)dr["sourceReportFID"];
+                IxtaVik.TzDataRow targetReport;
+
+                er = GetSourceRow(dbInfo, sourceReportID, (int)dr["sourceRepLanguageFID"], intReports, out targetReport);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+
+                targetReport.Guid = (System.Guid)dr["targetReportFID"];
+                targetReport[IxtaVik.TzReportFrnFilter.RepLanguageFID].Value = intRepLanguage.Rows[0].PKey.IntValue;
+
+                System.Collections.Generic.List<System.Data.DataRow> reportStringList = null;
+
+                if (reportStrings.Count > 0 && reportStrings.ContainsKey(sourceReportID))
+                {
+                    reportStringList = reportStrings[sourceReportID];
+                    foreach (System.Data.DataRow drString in reportStringList)
+                    {
+                        drString["reportFID"] = targetReport.Guid;
+                    }
+                }
+
+                TzReportBase importedReport = null;
+                er = SaveReportItem(TZ_CI, dbInfo, targetReport.ExportToFullDataTable(), reportStringList, overwriteStrings, false, currentRepLanguage, currentFiscalYear, currentClient, (System.Guid)dr["sourceReportFID"], ref importedReport);
+
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    if (importedReport != null && importedReport.Type != IxtaVik.TzReportType.Declaration)
+                    {
+                        return er;
+                    }
+                }
+            }
+            return er;
+        }
+
+        private static IxtaVik.TzCommandError GetSourceRow(IxtaVik.IDBInfo dbInfo, System.Guid sourceRepID, int sourceLangID, System.Data.DataTable dtReport, out IxtaVik.TzDataRow retRow)
+        {
+            retRow = new IxtaVik.TzDataRow(IxtaVik.TzTable.ReportView);
+            IxtaVik.TzDataRow dr = new IxtaVik.TzDataRow(IxtaVik.TzTable.ReportView);
+            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
+
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(dbInfo);
+            System.Data.DataTable dtRep = null;
+
+            if (dtReport == null)
+            {
+                dbm.Table = IxtaVik.TzTable.ReportView;
+                dbm.SelFlt = dbm.SelFlt.All;
+                dbm.FrnFlt = dbm.FrnFlt.All;
+                dbm.Criteria.Add(IxtaVik.TzReportFrnFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, sourceLangID, true);
+                dbm.Criteria.Add(IxtaVik.TzReportFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, sourceRepID, true);
+                er = dbm.dbSelect(out dtRep);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+            }
+            else
+            {
+                foreach (System.Data.DataRow dtR in dtReport.Rows)
+                {
+                    if ((System.Guid)dtR["reportID"] == sourceRepID && (int)dtR[IxtaVik.TzReportFrnFilter.RepLanguageFID.ToString()] == sourceLangID)
+                    {
+                        dtRep = dtReport.Clone();
+                        dtRep.ImportRow(dtR);
+                        TzReportBase.ConvertToServerBody(dtRep.Rows[0]);
+                        break;
+                    }
+                }
+            }
+            if (dtRep == null || dtRep.Rows.Count == 0)
+            {
+                return IxtaVik.TzCommandError.SourceReportNotFound;
+            }
+            dr.Import(dtRep.Rows[0], false);
+
+            retRow.Import(dr);
+            return er;
+        }
+
+        private static IxtaVik.TzCommandError SaveReportItem(TzNetClient TZ_CI, IxtaVik.IDBInfo dbInfo, System.Data.DataTable dtReport, System.Collections.Generic.List<System.Data.DataRow> reportStrings, bool overwirteString, bool getCurrentLanguage, int currentRepLanguage, int currentFiscalYear, int currentClient, System.Guid sourceReportID, ref TzReportBase report)
+        {
+
+            System.Data.DataTable intReportStrings = new IxtaVik.TzDataTable(IxtaVik.TzTable.ReportString).Export();
+            if (reportStrings != null)
+            {
+                foreach (System.Data.DataRow dr in reportStrings)
+                {
+                    intReportStrings.ImportRow(dr);
+                }
+            }
+            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
+
+            report = null;
+            report = IxtaVik.TzAttributProvider.GetAttribute((TzInternalReportTypes)((int)dtReport.Rows[0][IxtaVik.TzReportFilter.ReportType.ToString()]), typeof(TzReportBase)) as TzReportBase;
+
+            if (report == null)
+            {
+                return IxtaVik.TzCommandError.ReportTypeUnknown;
+            }
+            er = report.PrepareToSave(TZ_CI, dbInfo, dtReport);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            System.Data.DataTable intReportReportBody = null;
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(dbInfo);
+
+            if (getCurrentLanguage)
+            {
+                ((IxtaVik.TzDataRow)report.DataRow)[IxtaVik.TzReportFrnFilter.RepLanguageFID].Value = currentRepLanguage;
+            }
+
+            bool createReport = true;
+
+            if (report.ID == System.Guid.Empty && sourceReportID != System.Guid.Empty)
+            {
+                report.ID = sourceReportID;
+            }
+
+            if (report.ID == System.Guid.Empty)
+            {
+                report.ID = System.Guid.NewGuid();
+            }
+            else
+            {
+                dbm.Table = IxtaVik.TzTable.ReportView;
+                dbm.SelFlt = dbm.SelFlt.All;
+                dbm.Criteria.Add(IxtaVik.TzReportFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, report.ID, true);
+                int cnt_Rep = 0;
+                er = dbm.dbCount(out cnt_Rep);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+                if (cnt_Rep > 0)
+                {
+                    createReport = false;
+                }
+            }
+            if (createReport)
+            {
+                if (TZ_CI != null && !TZ_CI.Access(IxtaVik.TzAccessArea.Report, IxtaVik.TzAccessMethod.Import))
+                {
+                    IxtaVik.TzAccessMethod accessMethod = IxtaVik.TzAccessMethod.Import;
+                    if (!TZ_CI.Access(report.Type, accessMethod))
+                    {
+                        return IxtaVik.TzCommandError.PermissionDenied;
+                    }
+
+                    IxtaVik.TzLicenseEnumAttribute attrLicenseEnum = IxtaVik.TzAttributProvider.GetAttribute(report.Group, typeof(IxtaVik.TzLicenseEnumAttribute)) as IxtaVik.TzLicenseEnumAttribute;
+                    if (attrLicenseEnum != null)
+                    {
+                        if (!TZ_CI.Access(attrLicenseEnum.area, accessMethod))
+                        {
+                            return IxtaVik.TzCommandError.PermissionDenied;
+                        }
+                    }
+                    else
+                    {
+                        return IxtaVik.TzCommandError.PermissionDenied;
+                    }
+                }
+
+                dbm.Table = IxtaVik.TzTable.ReportView;
+                dbm.DataRow = report.DataRow;
+                dbm.SelFlt = dbm.SelFlt.All;
+                er = dbm.dbInsertWithID(out dtReport);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+
+                report.RefreshFromTable(dtReport);
+
+                if (report.FilteredSource)
+                {
+                    report.RefreshFromTable(dtReport);
+
+                    System.Data.DataTable resultValues = report.ReportFilter.Copy();
+
+                    System.Data.DataSet ds = new System.Data.DataSet("ReportFilter");
+                    ds.Tables.Add(resultValues);
+
+                    System.IO.MemoryStream ms = new System.IO.MemoryStream();
+                    ds.WriteXml(ms, System.Data.XmlWriteMode.WriteSchema); // wir speichern hier den XML-Stream in einem byte Array
+                    byte[] mem_arr = ms.ToArray();
+
+                    dbm.Table = IxtaVik.TzTable.ReportFilter;
+                    dbm.SelFlt = dbm.SelFlt | IxtaVik.TzReportFilterFilter.ReportFilterID;
+                    dbm.DataRow[IxtaVik.TzReportFilterFilter.InternalFilter].Value = true;
+                    dbm.DataRow[IxtaVik.TzReportFilterFilter.ClientFID].Value = currentClient;
+
+                    dbm.DataRow[IxtaVik.TzReportFilterFilter.ReportFID].Value = report.ID;
+                    er = dbm.dbInsert(out resultValues);
+                    if (er != IxtaVik.TzCommandError.OK)
+                    {
+                        return er;
+                    }
+
+                    dbm.DataRow = new IxtaVik.TzReportFilterBodyDataRow();
+                    dbm.DataRow[IxtaVik.TzReportFilterBodyFilter.FiscalYearFID].Value = report.IsFiscalYearDependentFilter ? currentFiscalYear : (int)IxtaVik.TzTristate.Undefined;
+                    dbm.DataRow[IxtaVik.TzReportFilterBodyFilter.FilterBody].Value = mem_arr;
+                    dbm.DataRow[IxtaVik.TzReportFilterBodyFilter.ReportFilterFID].Value = resultValues.Rows[0]["reportFilterID"];
+                    er = dbm.dbInsert();
+                    if (er != IxtaVik.TzCommandError.OK)
+                    {
+                        return er;
+                    }
+                }
+                int columnCount = 0;
+
+                dbm.Table = IxtaVik.TzTable.ReportBody;
+                dbm.SelFlt = dbm.SelFlt.All;
+                dbm.Criteria.Add(IxtaVik.TzReportBodyFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, report.ID, true);
+                dbm.Criteria.Add(IxtaVik.TzReportBodyFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, report.RepLanguageFID, true);
+                er = dbm.dbCount(out columnCount);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+
+                dbm.Table = IxtaVik.TzTable.ReportBody;
+                dbm.DataRow[IxtaVik.TzReportBodyFilter.Hash].Value = TzReportHashCalculator.CalcHash((byte[])report.Body);
+                dbm.DataRow[IxtaVik.TzReportBodyFilter.Body].Value = report.Body;
+                dbm.DataRow[IxtaVik.TzReportBodyFilter.ReportFID].Value = report.ID;
+                dbm.DataRow[IxtaVik.TzReportBodyFilter.RepLanguageFID].Value = report.RepLanguageFID;
+                dbm.DataRow[IxtaVik.TzReportBodyFilter.Name].Value = report.Name;
+                dbm.DataRow[IxtaVik.TzReportBodyFilter.IsClientReport].Value = true;
+
+                if (columnCount == 0)
+                {
+                    er = dbm.dbInsert(out intReportReportBody);
+                    if (er != IxtaVik.TzCommandError.OK)
+                    {
+                        return er;
+                    }
+                }
+                else
+                {
+                    dbm.UpdFlt = dbm.UpdFlt.Empty | IxtaVik.TzReportBodyFilter.Body | IxtaVik.TzReportBodyFilter.Name | IxtaVik.TzReportBodyFilter.Hash;
+                    dbm.Criteria.Add(IxtaVik.TzReportBodyFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, report.ID, true);
+                    dbm.Criteria.Add(IxtaVik.TzReportBodyFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, report.RepLanguageFID, true);
+
+                    er = dbm.dbUpdate(out intReportReportBody);
+                    if (er != IxtaVik.TzCommandError.OK)
+                    {
+                        return er;
+                    }
+
+                }
+            }
+            else
+            {
+                if (TZ_CI != null && !TZ_CI.Access(IxtaVik.TzAccessArea.Report, IxtaVik.TzAccessMethod.Save))
+                {
+                    IxtaVik.TzAccessMethod accessMethod = IxtaVik.TzAccessMethod.Save;
+                    if (!TZ_CI.Access(report.Type, accessMethod))
+                    {
+                        return IxtaVik.TzCommandError.PermissionDenied;
+                    }
+
+                    IxtaVik.TzLicenseEnumAttribute attrLicenseEnum = IxtaVik.TzAttributProvider.GetAttribute(report.Group, typeof(IxtaVik.TzLicenseEnumAttribute)) as IxtaVik.TzLicenseEnumAttribute;
+                    if (attrLicenseEnum != null)
+                    {
+                        if (!TZ_CI.Access(attrLicenseEnum.area, accessMethod))
+                        {
+                            return IxtaVik.TzCommandError.PermissionDenied;
+                        }
+                    }
+                    else
+                    {
+                        return IxtaVik.TzCommandError.PermissionDenied;
+                    }
+                }
+
+                int columnCount = 0;
+                dbm.Table = IxtaVik.TzTable.ReportBody;
+                dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportBodyFilter.ReportBodyID;
+                dbm.Criteria.Add(IxtaVik.TzReportBodyFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, report.RepLanguageFID, true);
+                dbm.Criteria.Add(IxtaVik.TzReportBodyFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, report.ID, true);
+                er = dbm.dbCount(out columnCount);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+
+                dbm.Table = IxtaVik.TzTable.ReportBody;
+
+                string hash = TzReportHashCalculator.CalcHash((byte[])report.Body);
+
+                dbm.DataRow[IxtaVik.TzReportBodyFilter.Hash].Value = hash;
+                dbm.DataRow[IxtaVik.TzReportBodyFilter.Body].Value = report.Body;
+                dbm.DataRow[IxtaVik.TzReportBodyFilter.ReportFID].Value = report.ID;
+                dbm.DataRow[IxtaVik.TzReportBodyFilter.RepLanguageFID].Value = report.RepLanguageFID;
+                dbm.DataRow[IxtaVik.TzReportBodyFilter.Name].Value = report.Name;
+                if (report.Type == IxtaVik.TzReportType.AdditionalStatement)
+                {
+                    dbm.DataRow[IxtaVik.TzReportBodyFilter.IsClientReport].Value = true;
+
+                }
+                if (columnCount > 0)
+                {
+                    dbm.UpdFlt = dbm.UpdFlt.Empty | IxtaVik.TzReportBodyFilter.Body | IxtaVik.TzReportBodyFilter.Name | IxtaVik.TzReportBodyFilter.Hash;
+                    dbm.Criteria.Add(IxtaVik.TzReportBodyFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, report.RepLanguageFID, true);
+                    dbm.Criteria.Add(IxtaVik.TzReportBodyFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, report.ID, true);
+
+                    er = dbm.dbUpdate(out intReportReportBody);
+
+                }
+                else
+                {
+                    er = dbm.dbInsert(out intReportReportBody);
+                }
+
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+            }
+            if (intReportStrings.Rows.Count > 0)
+            {
+                er = report.SaveStrings(dbm, intReportStrings, overwirteString, (int)IxtaVik.TzTristate.Undefined, (int)IxtaVik.TzTristate.Undefined, report.RepLanguageFID);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+            }
+            return IxtaVik.TzCommandError.OK;
+        }
+
+        internal static IxtaVik.TzCommandError SaveReportLanguage(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = CheckOnInputValues(TZ_CI.ds_in, "RepLanguage", 1, new object[] {
+
+				"repLanguageID", typeof(int),
+				"code", typeof(string), 10,
+				"name", typeof(string), 32,
+				"reportTreeConfig", typeof(string), -1,
+                "version", typeof(string), 128
+				});
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            string code = null;
+            string currentDB = TZ_CI.sqlHelper.DB.ID;
+            foreach (IxtaVik.DradeRen db in TZ_CI.sqlHelper.GetDatabases())
+            {
+                er = TZ_CI.sqlHelper.InitSQL(db, null, true, null, false, false, true, null, true, false, null, false, null, true);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+
+                IxtaVik.TzDataTable dtRepLanguage = new IxtaVik.TzDataTable(TZ_CI.ds_in.Tables["RepLanguage"]);
+
+                if (currentDB == db.ID)
+                {
+                    int repLanguageID = (int)TZ_CI.ds_in.Tables["RepLanguage"].Rows[0]["repLanguageID"];
+                    if (repLanguageID > 0)
+                    {
+                        IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+
+                        dbm.Table = IxtaVik.TzTable.RepLanguage;
+                        dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzRepLanguageFilter.RepLanguageID | IxtaVik.TzRepLanguageFilter.Name;
+                        dbm.Criteria.Add(IxtaVik.TzRepLanguageFilter.RepLanguageID, IxtaVik.TzSQLOperator.EQ, repLanguageID, true);
+
+                        IxtaVik.TzDataTable dt;
+                        er = dbm.dbSelect(out dt);
+                        if (er != IxtaVik.TzCommandError.OK)
+                        {
+                            return er;
+                        }
+                        if (dt.Rows.Count > 0)
+                        {
+                            code = dt.Rows[0][IxtaVik.TzRepLanguageFilter.Name].StringTrimValue;
+                        }
+                    }
+                }
+                else if (code != null)
+                {
+                    IxtaVik.TzDBManager dbm = TZ_CI.sqlHelper.DBM;
+
+                    dbm.Table = IxtaVik.TzTable.RepLanguage;
+                    dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzRepLanguageFilter.RepLanguageID;
+                    dbm.Criteria.Add(IxtaVik.TzRepLanguageFilter.Name, IxtaVik.TzSQLOperator.EQ, code, true);
+
+                    IxtaVik.TzDataTable dt;
+                    er = dbm.dbSelect(out dt);
+                    if (er != IxtaVik.TzCommandError.OK)
+                    {
+                        return er;
+                    }
+                    if (dt.Rows.Count > 0)
+                    {
+                        dtRepLanguage.Rows[0].ID = dt.Rows[0].ID;
+                    }
+                }
+
+                er = SaveReportLanguage(TZ_CI, ref dtRepLanguage);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+
+                if (db.ID == currentDB)
+                {
+                    TZ_CI.AddOutTable(dtRepLanguage);
+                }
+            }
+            return er;
+        }
+
+        internal static IxtaVik.TzCommandError SaveReportTree(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = CheckOnInputValues(TZ_CI.ds_in, "RepLanguage", 1, new object[] {
+
+				"repLanguageID", typeof(int),
+				"reportTreeConfig", typeof(string), -1
+				});
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            IxtaVik.TzDataTable dtRepLanguage = new IxtaVik.TzDataTable(TZ_CI.ds_in.Tables["RepLanguage"]);
+
+            IxtaVik.TzDataRow drRepLanguage = dtRepLanguage.Rows[0];
+            if (drRepLanguage.ID > 0)
+            {
+                IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+                dbm.Table = IxtaVik.TzTable.RepLanguage;
+                dbm.SelFlt = dbm.SelFlt.All;
+                dbm.Criteria.Add(IxtaVik.TzRepLanguageFilter.RepLanguageID, IxtaVik.TzSQLOperator.EQ, drRepLanguage.ID, true);
+
+                IxtaVik.TzDataTable dt;
+                er = dbm.dbSelect(out dt);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+                if (dt.Rows.Count > 0)
+                {
+                    drRepLanguage[IxtaVik.TzRepLanguageFilter.Code].Value = dt.Rows[0][IxtaVik.TzRepLanguageFilter.Code].Value;
+                    drRepLanguage[IxtaVik.TzRepLanguageFilter.Name].Value = dt.Rows[0][IxtaVik.TzRepLanguageFilter.Name].Value;
+                    drRepLanguage[IxtaVik.TzRepLanguageFilter.Version].Value = dt.Rows[0][IxtaVik.TzRepLanguageFilter.Version].Value;
+                }
+            }
+            else
+            {
+                IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+                dbm.Table = IxtaVik.TzTable.DBInfo;
+                dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzDBInfoFilter.Version;
+
+                IxtaVik.TzDataTable dt;
+                er = dbm.dbSelect(out dt);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+                drRepLanguage[IxtaVik.TzRepLanguageFilter.Code].Value = string.Empty;
+                drRepLanguage[IxtaVik.TzRepLanguageFilter.Name].Value = string.Empty;
+                drRepLanguage[IxtaVik.TzRepLanguageFilter.Version].Value = dt.Rows[0][IxtaVik.TzDBInfoFilter.Version].Value;
+            }
+
+
+
+            er = SaveReportLanguage(TZ_CI, ref dtRepLanguage);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            TZ_CI.AddOutTable(dtRepLanguage);
+            return er;
+        }
+
+        internal static IxtaVik.TzCommandError SaveReportLanguage(IxtaVik.IDBInfo dbInfo, ref IxtaVik.TzDataTable dtRepLanguage)
+        {
+            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
+
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(dbInfo);
+            IxtaVik.TzDataRow drRepLang = dtRepLanguage.Rows[0];
+            if (drRepLang[IxtaVik.TzRepLanguageFilter.Name].StringTrimValue != string.Empty)
+            {
+                int id = dtRepLanguage.Rows[0].ID;
+                dbm.Table = IxtaVik.TzTable.RepLanguage;
+                dbm.SelFlt = dbm.SelFlt.All;
+                dbm.Criteria.Add(IxtaVik.TzRepLanguageFilter.RepLanguageID, IxtaVik.TzSQLOperator.EQ, id, true);
+                er = dbm.dbSelect(out dtRepLanguage);
+                if (er != IxtaVik.TzCommandError.OK)
+                    return er;
+                if (dtRepLanguage.Rows.Count > 0)
+                {
+                    dbm.DataRow = drRepLang;
+                    dbm.SelFlt = dbm.SelFlt.All;
+                    dbm.UpdFlt = dbm.UpdFlt.Empty |
+                               IxtaVik.TzRepLanguageFilter.Name |
+                        IxtaVik.TzRepLanguageFilter.Code |
+                        IxtaVik.TzRepLanguageFilter.ReportTreeConfig |
+                        IxtaVik.TzRepLanguageFilter.Version;
+                    dbm.Criteria.Add(IxtaVik.TzRepLanguageFilter.RepLanguageID, IxtaVik.TzSQLOperator.EQ, id, true);
+                    er = dbm.dbUpdate(out dtRepLanguage);
+                    return er;
+                }
+                else
+                {
+                    drRepLang[IxtaVik.TzRepLanguageFilter.Deletable].Value = false;
+                    dbm.DataRow = drRepLang;
+                    dbm.SelFlt = dbm.SelFlt.All;
+                    er = dbm.dbInsert(out dtRepLanguage);
+                    return er;
+                }
+            }
+            else
+            {
+                dbm.Table = IxtaVik.TzTable.DBInfo;
+                dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzDBInfoFilter.Version | IxtaVik.TzDBInfoFilter.ReportTreeConfig;
+                dbm.UpdFlt = dbm.UpdFlt.Empty;
+
+                dbm.DataRow[IxtaVik.TzDBInfoFilter.Version].Value = drRepLang[IxtaVik.TzRepLanguageFilter.Version].Value;
+                if (drRepLang[IxtaVik.TzRepLanguageFilter.ReportTreeConfig].StringTrimValue != string.Empty)
+                {
+                    dbm.DataRow[IxtaVik.TzDBInfoFilter.ReportTreeConfig].Value = drRepLang[IxtaVik.TzRepLanguageFilter.ReportTreeConfig].Value;
+                    dbm.UpdFlt = dbm.UpdFlt | IxtaVik.TzDBInfoFilter.ReportTreeConfig | IxtaVik.TzDBInfoFilter.Version;
+                }
+                IxtaVik.TzDataTable dtDBInfo;
+                er = dbm.dbUpdate(out dtDBInfo);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+                drRepLang[IxtaVik.TzRepLanguageFilter.ReportTreeConfig].Value = dtDBInfo.Rows[0][IxtaVik.TzDBInfoFilter.ReportTreeConfig].Value;
+                drRepLang[IxtaVik.TzRepLanguageFilter.Version].Value = dtDBInfo.Rows[0][IxtaVik.TzDBInfoFilter.Version].Value;
+
+
+
+                drRepLang.ID = -1;
+            }
+
+            return er;
+        }
+
+        internal static IxtaVik.TzCommandError DeleteReportLanguage(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = CheckOnInputValues(TZ_CI.ds_in, "RepLanguage", 1, new object[] {
+
+				"repLanguageID", typeof(int)
+				});
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            string code = null;
+            int repLanguageID = (int)TZ_CI.ds_in.Tables["RepLanguage"].Rows[0]["repLanguageID"];
+            foreach (IxtaVik.DradeRen db in TZ_CI.sqlHelper.GetDatabases())
+            {
+                er = TZ_CI.sqlHelper.InitSQL(db, null, true, null, false, false, true, null, true, false, null, false, null, true);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+
+                IxtaVik.TzDBManager dbm = TZ_CI.sqlHelper.DBM;
+
+                dbm.Table = IxtaVik.TzTable.RepLanguage;
+                dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzRepLanguageFilter.RepLanguageID | IxtaVik.TzRepLanguageFilter.Name;
+
+                if (code == null)
+                {
+                    dbm.Criteria.Add(IxtaVik.TzRepLanguageFilter.RepLanguageID, IxtaVik.TzSQLOperator.EQ, repLanguageID, true);
+                }
+                else
+                {
+                    dbm.Criteria.Add(IxtaVik.TzRepLanguageFilter.Name, IxtaVik.TzSQLOperator.EQ, code, true);
+                }
+
+                System.Data.DataTable dt;
+                er = dbm.dbSelect(out dt);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+
+                if (dt.Rows.Count == 0)
+                {
+                    if (code == null)
+                    {
+                        return IxtaVik.TzCommandError.IntegrityFailure;
+                    }
+                }
+                else
+                {
+                    code = dt.Rows[0]["name"].ToString();
+                    repLanguageID = (int)dt.Rows[0]["repLanguageID"];
+
+                    dbm.Table = IxtaVik.TzTable.ReportBody;
+                    dbm.Criteria.Add(IxtaVik.TzReportBodyFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, repLanguageID, true);
+                    er = dbm.dbDelete();
+                    if (er != IxtaVik.TzCommandError.OK)
+                    {
+                        return er;
+                    }
+
+                    System.Data.DataTable dtdtReport = null;
+
+                    dbm.Table = IxtaVik.TzTable.ReportView;
+                    dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportFilter.ReportFID;
+                    dbm.FrnFlt = dbm.FrnFlt.Empty | IxtaVik.TzReportFrnFilter.ReportBodyFID;
+                    er = dbm.dbSelect(out dtdtReport);
+                    if (er != IxtaVik.TzCommandError.OK)
+                    {
+                        return er;
+                    }
+                    foreach (System.Data.DataRow drRep in dtdtReport.Rows)
+                    {
+                        if (System.Convert.IsDBNull(drRep["reportBodyFID"]))
+                        {
+                            dbm.Table = IxtaVik.TzTable.ReportView;
+                            dbm.Criteria.Add(IxtaVik.TzReportFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, (System.Guid)drRep["reportID"], true);
+                            er = dbm.dbDelete();
+                            if (er != IxtaVik.TzCommandError.OK)
+                            {
+                                return er;
+                            }
+                        }
+                    }
+
+                    IxtaVik.TzRemover remover = new IxtaVik.TzRemover(dt);
+                    er = remover.Remove(TZ_CI, TZ_CI.ds_out);
+                    if (er != IxtaVik.TzCommandError.OK)
+                    {
+                        return er;
+                    }
+                }
+            }
+
+            TZ_CI.AddOutTable(TZ_CI.ds_in.Tables["RepLanguage"].Copy());
+            return er;
+        }
+
+        internal static IxtaVik.TzCommandError GetCurrentReportLanguage(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+            System.Data.DataTable dtReplanguage = null;
+
+            dbm.Table = IxtaVik.TzTable.RepLanguage;
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.Criteria.Add(IxtaVik.TzRepLanguageFilter.RepLanguageID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+
+            er = dbm.dbSelect(out dtReplanguage);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            TZ_CI.AddOutTable(dtReplanguage);
+
+            return er;
+        }
+        internal static IxtaVik.TzCommandError GetReportLanguages(TzNetClient TZ_CI, System.Data.DataSet ds)
+        {
+            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
+
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+            IxtaVik.TzDataTable dtReplanguage = null;
+            dbm.Table = IxtaVik.TzTable.RepLanguage;
+            dbm.SelFlt = dbm.SelFlt.All;
+
+            er = dbm.dbSelect(out dtReplanguage);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            IxtaVik.TzDataTable dtDBInfo;
+            dbm.Table = IxtaVik.TzTable.DBInfo;
+            dbm.SelFlt = dbm.SelFlt.Empty |
+                        IxtaVik.TzDBInfoFilter.ReportTreeConfig |
+                        IxtaVik.TzDBInfoFilter.Version;
+            er = dbm.dbSelect(out dtDBInfo);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            IxtaVik.TzDataRow drLungDefault = dtReplanguage.NewRow();
+            drLungDefault[IxtaVik.TzRepLanguageFilter.Version].Value = dtDBInfo.Rows[0][IxtaVik.TzDBInfoFilter.Version].Value;
+            drLungDefault[IxtaVik.TzRepLanguageFilter.ReportTreeConfig].Value = dtDBInfo.Rows[0][IxtaVik.TzDBInfoFilter.ReportTreeConfig].Value;
+            drLungDefault[IxtaVik.TzRepLanguageFilter.Deletable].Value = true;
+            drLungDefault[IxtaVik.TzRepLanguageFilter.Code].Value = TZ_CI.LocalizeString(532800, null);
+            drLungDefault[IxtaVik.TzRepLanguageFilter.Name].Value = TZ_CI.LocalizeString(532801, null);
+            drLungDefault[IxtaVik.TzRepLanguageFilter.ID].Value = -1;
+            dtReplanguage.Rows.Insert(0, drLungDefault);
+
+            ds.Tables.Add(dtReplanguage.Export());
+
+            return er;
+        }
+        #endregion
+        #region Business Logic (the Functions)
+
+
+        internal static IxtaVik.TzCommandError bllSetCurrentReportLanguage(TzNetClient TZ_CI)
+        {
+            if (!TZ_CI.Access(IxtaVik.TzAccessArea.Settings, IxtaVik.TzAccessMethod.Save))
+            {
+                return IxtaVik.TzCommandError.PermissionDenied;
+            }
+
+
+            System.Data.DataSet ds_in = TZ_CI.ds_in;
+
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
+
+            if ((er = JalraRex.SQLTransaction.CheckOnInputValues(ds_in, "Global", 1, new object[] {
+                                                            "currRepLanguageFID", typeof(int)})) != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            int repLanguageID = (int)ds_in.Tables["Global"].Rows[0]["currRepLanguageFID"];
+            System.Data.DataTable dt = null;
+
+            dbm.Table = IxtaVik.TzTable.RepLanguage;
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.Criteria.Add(IxtaVik.TzRepLanguageFilter.RepLanguageID, IxtaVik.TzSQLOperator.EQ, repLanguageID, true);
+
+            er = dbm.dbSelect(out dt);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            if (repLanguageID != (int)IxtaVik.TzTristate.Undefined)
+            {
+                if ((dt == null) || (dt.Rows.Count == 0))
+                {
+                    return IxtaVik.TzCommandError.IntegrityFailure;
+                }
+            }
+
+            // Global (des Users) Current Report Language auf Client Basis, nicht mehr auf Datenbank Basis
+            dbm.Table = IxtaVik.TzTable.IsDefault;
+            dbm.UpdFlt = dbm.UpdFlt.Empty | IxtaVik.TzIsDefaultFilter.CurrRepLanguageFID;
+            dbm.DataRow[IxtaVik.TzIsDefaultFilter.CurrRepLanguageFID].Value = repLanguageID;
+            dbm.Criteria.Add(IxtaVik.TzIsDefaultFilter.ClientFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.ClientID, true);
+
+            er = dbm.dbUpdate();
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            System.Data.DataTable dtClientUser = null;
+            dbm.Table = IxtaVik.TzTable.UserClient;
+            dbm.UpdFlt = dbm.UpdFlt.Empty | IxtaVik.TzUserClientFilter.CurrentRepLanguageFID;
+            dbm.DataRow[IxtaVik.TzUserClientFilter.CurrentRepLanguageFID].Value = repLanguageID;
+            dbm.Criteria.Add(IxtaVik.TzUserClientFilter.UserFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.UserID, true);
+            dbm.Criteria.Add(IxtaVik.TzUserClientFilter.ClientFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.ClientID, true);
+
+            er = dbm.dbUpdate(out dtClientUser);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            TZ_CI.RepLanguageID = repLanguageID;
+
+            return er;
+        }
+
+
+
+        internal static IxtaVik.TzCommandError GetReportFooterText(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = CheckOnOptionalInputValues(TZ_CI.ds_in, "ReportType", 1, new object[] {
+
+				"reportTypeID", typeof(int)
+				});
+            IxtaVik.TzReportType reportTypeID = IxtaVik.TzReportType.AllReports;
+            if (er == IxtaVik.TzCommandError.OK)
+            {
+                reportTypeID = (IxtaVik.TzReportType)(int)TZ_CI.ds_in.Tables["ReportType"].Rows[0]["reportTypeID"];
+            }
+
+
+            System.Data.DataTable dtOut = null;
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+
+            dbm.Table = IxtaVik.TzTable.ReportType;
+            dbm.SelFlt = dbm.SelFlt.All;
+            if (reportTypeID != IxtaVik.TzReportType.AllReports)
+            {
+                dbm.Criteria.Add(IxtaVik.TzReportTypeFilter.ReportType, IxtaVik.TzSQLOperator.EQ, (int)reportTypeID, true);
+            }
+            dbm.Criteria.Add(IxtaVik.TzReportTypeFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+            dbm.Criteria.Add(IxtaVik.TzReportTypeFilter.ClientFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.ClientID, true);
+
+            er = dbm.dbSelect(out dtOut);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+            TZ_CI.AddOutTable(dtOut);
+            return IxtaVik.TzCommandError.OK;
+        }
+
+        internal static IxtaVik.TzCommandError SaveReportFooterText(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = CheckOnInputValues(TZ_CI.ds_in, "ReportType", -1, new object[] {
+
+				"reportTypeID", typeof(int),
+					"footerText", typeof(string), -1
+				});
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            if (!TZ_CI.Access(IxtaVik.TzAccessArea.Report, IxtaVik.TzAccessMethod.Save))
+            {
+                return IxtaVik.TzCommandError.PermissionDenied;
+            }
+
+
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+
+            foreach (System.Data.DataRow dr in TZ_CI.ds_in.Tables["ReportType"].Rows)
+            {
+                IxtaVik.TzDataRow drIn = new IxtaVik.TzDataRow(IxtaVik.TzTable.ReportType);
+                drIn.Import(dr, false);
+
+                drIn[IxtaVik.TzReportTypeFilter.RepLanguageFID].Value = TZ_CI.RepLanguageID;
+                drIn[IxtaVik.TzReportTypeFilter.ClientFID].Value = TZ_CI.ClientID;
+
+                int cnt = 0;
+                dbm.Reset();
+                dbm.Table = IxtaVik.TzTable.ReportType;
+                dbm.Criteria.Add(IxtaVik.TzReportTypeFilter.ReportType, IxtaVik.TzSQLOperator.EQ, drIn.PKey.IntValue, true);
+                dbm.Criteria.Add(IxtaVik.TzReportTypeFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+                dbm.Criteria.Add(IxtaVik.TzReportTypeFilter.ClientFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.ClientID, true);
+                er = dbm.dbCount(out cnt);
+                if (er != IxtaVik.TzCommandError.OK)
+                    return er;
+
+                dbm.DataRow = drIn;
+
+                if (cnt == 0)
+                {
+                    er = dbm.dbInsertWithID();
+                }
+                else
+                {
+                    dbm.UpdFlt = dbm.UpdFlt.Empty | IxtaVik.TzReportTypeFilter.FooterText;
+                    dbm.Criteria.Add(IxtaVik.TzReportTypeFilter.ReportType, IxtaVik.TzSQLOperator.EQ, drIn.PKey.IntValue, true);
+                    dbm.Criteria.Add(IxtaVik.TzReportTypeFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+                    dbm.Criteria.Add(IxtaVik.TzReportTypeFilter.ClientFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.ClientID, true);
+                    er = dbm.dbUpdate();
+                }
+                if (er != IxtaVik.TzCommandError.OK)
+                    return er;
+            }
+            return IxtaVik.TzCommandError.OK;
+        }
+
+        internal static IxtaVik.TzCommandError GetReportCollections(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
+            System.Data.DataTable dtCollections = null;
+
+            //get current language
+            int repLanguageFID = TZ_CI.RepLanguageID;
+            if (CheckOnOptionalInputValues(TZ_CI.ds_in, "Report", 1, new object[] {
+                                                                       "repLanguageFID", typeof(int)
+                                                                      }) == IxtaVik.TzCommandError.OK)
+            {
+                repLanguageFID = (int)TZ_CI.ds_in.Tables["Report"].Rows[0]["repLanguageFID"];
+            }
+
+            int clientFID = TZ_CI.ClientID;
+            if (CheckOnOptionalInputValues(TZ_CI.ds_in, "Report", 1, new object[] {
+                                                                       "clientName", typeof(string),-1
+                                                                      }) == IxtaVik.TzCommandError.OK)
+            {
+                System.Guid clientGuid;
+                er = TZ_CI.GetClientID((string)TZ_CI.ds_in.Tables["Report"].Rows[0]["clientName"], out clientGuid);
+                if (er != IxtaVik.TzCommandError.OK)
+                    return er;
+
+                er = TZ_CI.SetClient(clientGuid, null, false);
+                if (er != IxtaVik.TzCommandError.OK)
+                    return er;
+
+                clientFID = TZ_CI.sqlHelper.ClientCache.FindClient(clientGuid).ID;
+            }
+
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+
+            dbm.Table = IxtaVik.TzTable.ReportCollection;
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.Criteria.Add(IxtaVik.TzReportCollectionFilter.RepLanguageCodeFID, IxtaVik.TzSQLOperator.EQ, repLanguageFID, true);
+            dbm.Criteria.Add(IxtaVik.TzReportCollectionFilter.ClientFID, IxtaVik.TzSQLOperator.EQ, clientFID, true);
+
+            er = dbm.dbSelect(out dtCollections);
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            TZ_CI.AddOutTable(dtCollections);
+            return IxtaVik.TzCommandError.OK;
+        }
+
+        internal static IxtaVik.TzCommandError GetReportCollection(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = CheckOnInputValues(TZ_CI.ds_in, "ReportCollection", 1, new object[] {
+                    "reportCollectionID", typeof(int)
+                    });
+
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            int collectionFID = (int)TZ_CI.ds_in.Tables["ReportCollection"].Rows[0]["reportCollectionID"];
+
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+            System.Data.DataTable dtCollections = null;
+
+            dbm.Table = IxtaVik.TzTable.ReportCollectionItem;
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.FrnFlt = dbm.FrnFlt.All;
+            // Client
+            dbm.Criteria.BeginGroup();
+            dbm.Criteria.BeginGroup();
+            dbm.Criteria.BeginGroup();
+            dbm.Criteria.Add(IxtaVik.TzReportCollectionItemFrnFilter.ClientFID, IxtaVik.TzSQLOperator.EQ, (int)IxtaVik.TzTristate.Undefined, true);
+            dbm.Criteria.GroupOperator(IxtaVik.TzSQLGroupOperator.Or);
+            dbm.Criteria.Add(IxtaVik.TzReportCollectionItemFrnFilter.ClientFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.ClientID, true);
+            dbm.Criteria.EndGroup();
+            dbm.Criteria.GroupOperator(IxtaVik.TzSQLGroupOperator.And);
+            // Fiscal Year
+            dbm.Criteria.BeginGroup();
+            dbm.Criteria.Add(IxtaVik.TzReportCollectionItemFrnFilter.FiscalYearFID, IxtaVik.TzSQLOperator.EQ, (int)IxtaVik.TzTristate.Undefined, true);
+            dbm.Criteria.GroupOperator(IxtaVik.TzSQLGroupOperator.Or);
+            dbm.Criteria.Add(IxtaVik.TzReportCollectionItemFrnFilter.FiscalYearFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.FiscalYearID, true);
+            dbm.Criteria.EndGroup();
+            dbm.Criteria.GroupOperator(IxtaVik.TzSQLGroupOperator.And);
+            // Consolidation Company
+            dbm.Criteria.BeginGroup();
+            dbm.Criteria.Add(IxtaVik.TzReportCollectionItemFilter.ReportFilterFID, IxtaVik.TzSQLOperator.EQ, (int)IxtaVik.TzTristate.Undefined, true);
+            dbm.Criteria.GroupOperator(IxtaVik.TzSQLGroupOperator.Or);
+            dbm.Criteria.Add(IxtaVik.TzReportCollectionItemFrnFilter.ConnectedConsolidationCompanyFID, IxtaVik.TzSQLOperator.EQ, (int)IxtaVik.TzTristate.Undefined, true);
+            dbm.Criteria.GroupOperator(IxtaVik.TzSQLGroupOperator.Or);
+            dbm.Criteria.Add(IxtaVik.TzReportCollectionItemFrnFilter.ConnectedConsolidationCompanyFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.FiscalYearID, true);
+            dbm.Criteria.GroupOperator(IxtaVik.TzSQLGroupOperator.Or);
+            dbm.Criteria.Add(IxtaVik.TzReportCollectionItemFrnFilter.ConnectedClientFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.ClientID, true);
+            dbm.Criteria.EndGroup();
+            // Rep Language
+            dbm.Criteria.GroupOperator(IxtaVik.TzSQLGroupOperator.And);
+            dbm.Criteria.Add(IxtaVik.TzReportCollectionItemFrnFilter.RepLanguageCodeFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+            dbm.Criteria.Add(IxtaVik.TzReportCollectionItemFrnFilter.ReportLanguageFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+            dbm.Criteria.EndGroup();
+            dbm.Criteria.GroupOperator(IxtaVik.TzSQLGroupOperator.Or);
+            // Report FID empty
+            dbm.Criteria.Add(IxtaVik.TzReportCollectionItemFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, System.Guid.Empty, true);
+            dbm.Criteria.EndGroup();
+            dbm.Criteria.GroupOperator(IxtaVik.TzSQLGroupOperator.And);
+
+            dbm.Criteria.Add(IxtaVik.TzReportCollectionItemFilter.ReportCollectionFID, IxtaVik.TzSQLOperator.EQ, collectionFID, true);
+            dbm.Order.Add(IxtaVik.TzReportCollectionItemFilter.OrderNumber);
+
+
+            er = dbm.dbSelect(out dtCollections);
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            TZ_CI.AddOutTable(dtCollections);
+            return IxtaVik.TzCommandError.OK;
+        }
+
+
+        internal static IxtaVik.TzCommandError SaveReportCollection(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
+
+            IxtaVik.TzTable tbl = IxtaVik.TzTable.ReportCollection;
+
+            er = TzDataManager.CheckInputValues(TZ_CI, tbl, 1, new IxtaVik.TzFilter(typeof(IxtaVik.TzReportCollectionFilter)).All
+                ^ IxtaVik.TzReportCollectionFilter.ClientFID
+                ^ IxtaVik.TzReportCollectionFilter.RepLanguageCodeFID);
+
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            System.Data.DataTable dtIn = TZ_CI.GetDataTableIn(tbl);
+
+            IxtaVik.TzDataRow header = new IxtaVik.TzDataRow(dtIn.Rows[0]);
+
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+            dbm.Table = IxtaVik.TzTable.ReportCollection;
+            dbm.DataRow = header;
+            dbm.DataRow[IxtaVik.TzReportCollectionFilter.ClientFID].Value = TZ_CI.ClientID;
+            dbm.DataRow[IxtaVik.TzReportCollectionFilter.RepLanguageCodeFID].Value = TZ_CI.RepLanguageID;
+            dbm.SelFlt = dbm.SelFlt.All;
+
+            if (header.ID == (int)IxtaVik.TzTristate.Undefined)
+            {
+                er = dbm.dbInsert(out dtIn);
+                if (er != IxtaVik.TzCommandError.OK)
+                    return er;
+            }
+            else
+            {
+                dbm.UpdFlt = dbm.UpdFlt.All ^ IxtaVik.TzReportCollectionFilter.ID;
+                dbm.Criteria.Add(IxtaVik.TzReportCollectionFilter.ID, IxtaVik.TzSQLOperator.EQ, header.ID, true);
+                er = dbm.dbUpdate(out dtIn);
+                if (er != IxtaVik.TzCommandError.OK)
+                    return er;
+            }
+
+            // Items
+            tbl = IxtaVik.TzTable.ReportCollectionItem;
+
+            er = TzDataManager.CheckOptionalInputValues(TZ_CI, tbl, -1, new IxtaVik.TzFilter(typeof(IxtaVik.TzReportCollectionItemFilter)).Empty
+                |IxtaVik.TzReportCollectionItemFilter.ReportFID
+                |IxtaVik.TzReportCollectionItemFilter.ReportFID
+                |IxtaVik.TzReportCollectionItemFilter.RepLanguageFID);
+
+            if (er == IxtaVik.TzCommandError.OK)
+            {
+                IxtaVik.TzDataTable dtItems = new IxtaVik.TzDataTable(TZ_CI.GetDataTableIn(tbl));
+
+                dbm.Table = IxtaVik.TzTable.ReportCollectionItem;
+                dbm.Criteria.Add(IxtaVik.TzReportCollectionItemFilter.ReportCollectionFID, IxtaVik.TzSQLOperator.EQ, header.ID, true);
+                er = dbm.dbDelete();
+                if (er != IxtaVik.TzCommandError.OK)
+                    return er;
+
+                int orderNum = 0;
+                foreach (IxtaVik.TzDataRow dr in dtItems.Rows)
+                {
+                    if (dr[IxtaVik.TzReportCollectionItemFilter.ReportFID].GuidValue != System.Guid.Empty)
+                    {
+                        dr[IxtaVik.TzReportCollectionItemFilter.RepLanguageFID].Value = string.Empty;
+                    }
+
+                    if ((dr[IxtaVik.TzReportCollectionItemFilter.ReportFID].GuidValue == System.Guid.Empty) &&
+                         (dr[IxtaVik.TzReportCollectionItemFilter.RepLanguageFID].StringTrimValue == string.Empty))
+                    {
+                        return IxtaVik.TzCommandError.IncompleteDataset;
+                    }
+
+                    dbm.Table = IxtaVik.TzTable.ReportCollectionItem;
+                    dbm.DataRow = dr;
+                    dbm.DataRow[IxtaVik.TzReportCollectionItemFilter.ReportCollectionFID].Value = header.ID;
+                    dbm.DataRow[IxtaVik.TzReportCollectionItemFilter.OrderNumber].Value = orderNum;
+                    er = dbm.dbInsert();
+                    if (er != IxtaVik.TzCommandError.OK)
+                        return er;
+                    orderNum = orderNum + 1;
+                }
+            }
+
+            TZ_CI.AddOutTable(dtIn);
+            return IxtaVik.TzCommandError.OK;
+        }
+
+        internal static IxtaVik.TzCommandError DeleteReportCollection(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
+
+            IxtaVik.TzTable tbl = IxtaVik.TzTable.ReportCollection;
+            IxtaVik.TzTableProvider.Instance.GetTableName(tbl);
+
+            er = TzDataManager.CheckInputValues(TZ_CI, tbl, -1, IxtaVik.TzFilter.EmptyFilter | IxtaVik.TzReportCollectionFilter.ID);
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            System.Data.DataTable dtIn = TZ_CI.GetDataTableIn(tbl);
+
+            IxtaVik.TzRemover remover = new IxtaVik.TzRemover(dtIn);
+            er = remover.Remove(TZ_CI, TZ_CI.ds_out);
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            TZ_CI.AddOutTable(dtIn.Copy());
+            return er;
+        }
+
+
+        internal static IxtaVik.TzCommandError CopyReportCollection(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
+
+            IxtaVik.TzTable tbl = IxtaVik.TzTable.ReportCollection;
+            IxtaVik.TzTableProvider.Instance.GetTableName(tbl);
+
+            er = TzDataManager.CheckInputValues(TZ_CI, IxtaVik.TzTable.Client, -1, IxtaVik.TzFilter.EmptyFilter | IxtaVik.TzClientFilter.GUID);
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+            er = TzDataManager.CheckInputValues(TZ_CI, IxtaVik.TzTable.ReportCollection, -1, IxtaVik.TzFilter.EmptyFilter | IxtaVik.TzReportCollectionFilter.ID);
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            System.Data.DataTable dtIn = TZ_CI.GetDataTableIn(IxtaVik.TzTable.Client);
+            System.Guid curClientGUID = TZ_CI.ClientGUID;
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+
+            foreach (System.Data.DataRow clientGuidRow in dtIn.Rows)
+            {
+                System.Guid clientGuid = (System.Guid)clientGuidRow["GUID"];
+                System.Data.DataTable dtIDs = TZ_CI.GetDataTableIn(IxtaVik.TzTable.ReportCollection);
+                er = TZ_CI.sqlHelper.SetClientDB(clientGuid);
+                if (er != IxtaVik.TzCommandError.OK)
+                    return er;
+
+                IxtaVik.TzDBManager dbmInner = new IxtaVik.TzDBManager(TZ_CI);
+
+                foreach (System.Data.DataRow drID in dtIDs.Rows)
+                {
+                    System.Data.DataTable dt = null;
+                    IxtaVik.TzDataRow dr = new IxtaVik.TzDataRow(drID);
+                    int id = dr.ID;
+
+                    dbm.Table = IxtaVik.TzTable.ReportCollection;
+                    dbm.SelFlt = dbm.SelFlt.All;
+                    dbm.Criteria.Add(IxtaVik.TzReportCollectionFilter.ClientFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.ClientID, true);
+                    dbm.Criteria.Add(IxtaVik.TzReportCollectionFilter.ID, IxtaVik.TzSQLOperator.EQ, id, true);
+                    er = dbm.dbSelect(out dt);
+                    if (er != IxtaVik.TzCommandError.OK)
+                        return er;
+
+                    if (dt.Rows.Count == 0)
+                    {
+                        return IxtaVik.TzCommandError.IntegrityFailure;
+                    }
+
+                    // Items
+
+                    IxtaVik.TzDataTable dtItems = null;
+
+                    dbm.Table = IxtaVik.TzTable.ReportCollectionItem;
+                    dbm.SelFlt = dbm.SelFlt.All;
+                    dbm.Criteria.Add(IxtaVik.TzReportCollectionItemFilter.ReportCollectionFID, IxtaVik.TzSQLOperator.EQ, id, true);
+                    dbm.Criteria.Add(IxtaVik.TzReportCollectionItemFilter.ReportFilterFID, IxtaVik.TzSQLOperator.EQ, (int)IxtaVik.TzTristate.Undefined, true);
+                    dbm.Criteria.Add(IxtaVik.TzReportCollectionItemFrnFilter.TargetClientFID, IxtaVik.TzSQLOperator.EQ, (int)IxtaVik.TzTristate.Undefined, true);
+                    dbm.Criteria.Add(IxtaVik.TzReportCollectionItemFrnFilter.TargetFiscalYearFID, IxtaVik.TzSQLOperator.EQ, (int)IxtaVik.TzTristate.Undefined, true);
+                    dbm.Order.Add(IxtaVik.TzReportCollectionItemFilter.OrderNumber);
+                    er = dbm.dbSelect(out dtItems);
+                    if (er != IxtaVik.TzCommandError.OK)
+                        return er;
+
+                    dr = new IxtaVik.TzDataRow(dt.Rows[0]);
+                    dbmInner.Table = IxtaVik.TzTable.ReportCollection;
+                    dbmInner.DataRow = dr;
+                    dbmInner.DataRow[IxtaVik.TzReportCollectionFilter.ClientFID].Value = TZ_CI.sqlHelper.ClientCache.FindClient(clientGuid).ID;
+                    dbmInner.SelFlt = dbmInner.SelFlt.All;
+                    er = dbmInner.dbInsert(out dt);
+                    if (er != IxtaVik.TzCommandError.OK)
+                        return er;
+
+                    dr = new IxtaVik.TzDataRow(dt.Rows[0]);
+                    int orderNum = 0;
+                    foreach (IxtaVik.TzDataRow drItems in dtItems.Rows)
+                    {
+                        drItems[IxtaVik.TzReportCollectionItemFilter.ReportCollectionFID].Value = dr.ID;
+                        drItems[IxtaVik.TzReportCollectionItemFilter.OrderNumber].Value = orderNum++;
+
+                        dbmInner.DataRow = drItems;
+                        er = dbmInner.dbInsert();
+                        if (er != IxtaVik.TzCommandError.OK)
+                            return er;
+                    }
+                }
+            }
+            er = TZ_CI.sqlHelper.SetClientDB(curClientGUID);
+            return er;
+        }
+        #endregion
+
+        #region Weitere Funktionen
+
+        /// <summary>
+        /// Exports the reports of the list to the given export target and attaches the resulting file to the reply.
+        /// </summary>
+        internal static IxtaVik.TzCommandError PrintListReportInAttachment(TzNetClient TZ_CI,
+            System.Collections.Generic.List<IxtaVik.TzDataRow> reportList,
+            combit.Reporting.LlExportTarget exportTarget)
+        {
+            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
+
+            // Once we are in attachment creation the reply will come from client
+            // So we don't need to check replyWith for this function.
+
+            string tempFilePath = IxtaVik.TzTypesSettings.GetTempFileName(false);
+
+            System.Collections.Generic.List<System.Data.DataSet> reportSets = new System.Collections.Generic.List<System.Data.DataSet>();
+            try
+            {
+                System.Data.DataTable reportFilter = null;
+                if (TZ_CI.ds_in.Tables.Contains("ReportFilter"))
+                    reportFilter = TZ_CI.ds_in.Tables["ReportFilter"].Copy();
+
+                System.Data.DataTable reportSettings = null;
+                if (TZ_CI.ds_in.Tables.Contains("ReportSettings"))
+                    reportSettings = TZ_CI.ds_in.Tables["ReportSettings"].Copy();
+
+                foreach (IxtaVik.TzDataRow rep in reportList)
+                {
+                    TZ_CI.ds_in.Tables.Clear();
+                    System.Data.DataTable reportDataRow = TZ_CI.ds_in.Tables.Add("Report");
+
+                    reportDataRow.Columns.Add("reportID", typeof(System.Guid));
+                    reportDataRow.Columns.Add("reportFilterID", typeof(int));
+
+                    System.Data.DataRow dr = reportDataRow.NewRow();
+                    dr["reportID"] = rep[IxtaVik.TzReportFilterFilter.ReportFID].Value;
+                    dr["reportFilterID"] = rep[IxtaVik.TzReportFilterFilter.ReportFilterID].Value;
+                    reportDataRow.Rows.Add(dr);
+
+                    if (reportSettings != null)
+                    {
+                        TZ_CI.ds_in.Tables.Add(reportSettings);
+                    }
+
+                    else
+                    {
+                        System.Data.DataTable intReportSettings = TZ_CI.ds_in.Tables.Add("ReportSettings");
+                        dr = intReportSettings.NewRow();
+                        intReportSettings.Columns.Add("saveFilter", typeof(bool));
+                        intReportSettings.Columns.Add("useReportDataview", typeof(bool));
+                        dr["saveFilter"] = false;
+                        dr["useReportDataview"] = true;
+                        intReportSettings.Rows.Add(dr);
+                    }
+
+                    if (reportFilter != null)
+                    {
+                        TZ_CI.ds_in.Tables.Add(reportFilter);
+                    }
+
+                    TzReportBase reportInstance = null;
+                    er = GetReportDataSet(TZ_CI, false, ref reportInstance);
+                    if (er != IxtaVik.TzCommandError.OK)
+                    {
+                        return er;
+                    }
+
+                    reportSets.Add(TZ_CI.ds_out.Copy());
+                }
+
+                bool success = false;
+
+                using (IxtaVik.TzReportManagerCore manCore = new IxtaVik.TzReportManagerCore(combit.Reporting.LlLanguage.Default, (TelbeNix.NLogger)null))
+                {
+                    string resultMsg;
+                    if (reportSets.Count == 1)
+                    {
+                        success = manCore.Export(reportSets[0], tempFilePath, exportTarget, false, out resultMsg);
+                    }
+                    else
+                    {
+                        success = manCore.Export(reportSets, tempFilePath, exportTarget, out resultMsg);
+                    }
+
+                    if (!success)
+                    {
+                        resultMsg = "Report was not generated: " + resultMsg;
+                        JalraRex.TzServer.LogMessage("TzNetClient.PrintListReportInAttachment", resultMsg);
+                        TZ_CI.AddErrorMessage(resultMsg);
+                        return IxtaVik.TzCommandError.InternalError;
+                    }
+                }
+            }
+            finally
+            {
+                while (reportSets.Count > 0)
+                {
+                    System.Data.DataSet ds = reportSets[0];
+                    reportSets.RemoveAt(0);
+                    if (ds != null)
+                    {
+                        ds.Dispose();
+                    }
+                }
+                reportSets = null;
+            }
+            IxtaVik.TzQueryAttachment queryAttachment = new IxtaVik.TzQueryAttachment("report", tempFilePath, false, default(long))
+            {
+                removable = true
+            };
+            TZ_CI.sendQuery.Attachments.Add(queryAttachment);
+
+            return er;
+        }
+        #endregion
+
+        #region Export File paramenters report for making Export files in different target format
+
+        internal static IxtaVik.TzCommandError ExportReportFile(TzNetClient TZ_CI)
+        {
+
+            IxtaVik.TzCommandError er = CheckOnInputValues(TZ_CI.ds_in, "ReportSettings", 1, new object[] {
+                "exportTarget", typeof(int)
+             });
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            System.Collections.Generic.List<IxtaVik.TzDataRow> reportList = new System.Collections.Generic.List<IxtaVik.TzDataRow>();
+
+            if (CheckOnOptionalInputValues(TZ_CI.ds_in, "Report", 1, new object[] {
+                "reportID", typeof(System.Guid) ,
+                "reportFilterFID", typeof(int)
+             }) == IxtaVik.TzCommandError.OK)
+            {
+                IxtaVik.TzDataRow repFilter = new IxtaVik.TzDataRow(IxtaVik.TzTable.ReportFilter);
+
+                repFilter[IxtaVik.TzReportFilterFilter.ReportFID].Value = TZ_CI.ds_in.Tables["Report"].Rows[0]["reportID"];
+                repFilter[IxtaVik.TzReportFilterFilter.ReportFilterID].Value = TZ_CI.ds_in.Tables["Report"].Rows[0]["reportFilterFID"];
+
+                reportList.Add(repFilter);
+
+            }
+
+            else if (CheckOnOptionalInputValues(TZ_CI.ds_in, "ReportCollection", 1, new object[] {
+                "reportCollectionID", typeof(int)
+             }) == IxtaVik.TzCommandError.OK)
+            {
+                IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+                IxtaVik.TzDataTable dtReportCollectionID;
+
+                dbm.Table = IxtaVik.TzTable.ReportCollection;
+                dbm.SelFlt = dbm.SelFlt.All;
+                dbm.Criteria.Add(IxtaVik.TzReportCollectionFilter.ID, IxtaVik.TzSQLOperator.EQ, TZ_CI.ds_in.Tables["ReportCollection"].Rows[0]["reportCollectionID"], true);
+                dbm.Criteria.Add(IxtaVik.TzReportCollectionFilter.ClientFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.ClientID, true);
+
+                er = dbm.dbSelect(out dtReportCollectionID);
+                if (er != IxtaVik.TzCommandError.OK)
+                    return er;
+                if (dtReportCollectionID.Rows.Count == 0)
+                {
+                    return IxtaVik.TzCommandError.IntegrityFailure;
+                }
+
+
+                dbm.Table = IxtaVik.TzTable.ReportCollectionItem;
+                dbm.SelFlt = dbm.SelFlt.All;
+                dbm.Criteria.Add(IxtaVik.TzReportCollectionItemFilter.ReportCollectionFID, IxtaVik.TzSQLOperator.EQ, dtReportCollectionID.Rows[0].ID, true);
+                IxtaVik.TzDataTable dtrepList;
+                er = dbm.dbSelect(out dtrepList);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+
+                foreach (IxtaVik.TzDataRow dr in dtrepList.Rows)
+                {
+                    IxtaVik.TzDataRow filterDr = new IxtaVik.TzDataRow(IxtaVik.TzTable.ReportFilter);
+                    filterDr[IxtaVik.TzReportFilterFilter.ReportFID].Value = dr[IxtaVik.TzReportCollectionItemFilter.ReportFID].GuidValue;
+                    filterDr[IxtaVik.TzReportFilterFilter.ReportFilterID].Value = dr[IxtaVik.TzReportCollectionItemFilter.ReportFilterFID].IntValue;
+                    reportList.Add(filterDr);
+
+
+                }
+
+            }
+            else
+            {
+                return IxtaVik.TzCommandError.IntegrityFailure;
+            }
+            int exportTarget = (int)TZ_CI.ds_in.Tables["ReportSettings"].Rows[0]["exportTarget"];
+
+
+            return PrintListReportInAttachment(TZ_CI, reportList, (combit.Reporting.LlExportTarget)exportTarget);
+        }
+
+
+
+        #endregion
+
+
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace JalraRex.Action.Reports.VAT.VatCalulators.Model
+{
+    public interface IPostingFinder
+    {
+        IReadOnlyCollection<Posting> FindPostings(PostingFilter postingFilter);
+    }
+}

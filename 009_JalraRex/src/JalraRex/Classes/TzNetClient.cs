@@ -1,0 +1,710 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Security.Principal;
+using System.Threading;
+using JalraRex.Definitions;
+using JalraRex.Entities;
+using JalraRex.Helpers;
+using JalraRex.InfoService;
+using JalraRex.Interfaces;
+using JalraRex.MappingApp.Helpers;
+using JalraRex.MasterDB;
+using JalraRex.Messaging;
+using JalraRex.PDFA.Cross;
+using JalraRex.Queries;
+using JalraRex.ReportHelpersGlobal;
+using JalraRex.SqlQueries;
+using JalraRex.TZBPVariables;
+using JalraRex.ZUGFeRD;
+using JalraRex.ZUGFeRD.dotnet;
+using JalraRex.ZUGFeRD.Profile;
+using IxtaVik;
+using IxtaVik.Definitions;
+using IxtaVik.Helpers;
+#pragma warning disable IDE0060 // Unused parameters
+namespace JalraRex {
+	public partial class TzNetClient : INetClient, IDisposable {
+
+
+
+		#region Database
+
+		internal TzCommandError DBCreate(DradeRen db, out string msg, bool checkDB = true) {
+			TzCommandError rslt = TzCommandError.ceNone;
+			msg = null;
+			using(TzSQLManager dbm = new TzSQLManager()) {
+				msg = dbm.Connect(db.Instance, db.SSPI, db.Login, db.Password);
+				if(msg != null) {
+					rslt = TzCommandError.ceSQLError;
+					return rslt;
+				}
+				if(db.WithData) {
+					msg = dbm.CreateDradeRen(db.Database, db.IsDefaultPath, db.UseScript, db.DataPath, db.LogPath, true, db.IncludeTemplateClients);
+					if(msg != null) {
+						rslt = TzCommandError.ceSQLError;
+						return rslt;
+					}
+				}
+				else {
+					msg = dbm.CreateDB(db.Database, db.IsDefaultPath, db.DataPath, db.LogPath);
+					if(msg != null) {
+						rslt = TzCommandError.ceSQLError;
+						return rslt;
+					}
+				}
+				dbm.Disconnect();
+			}
+			if (checkDB && db.WithData && sqlHelper != null) {
+				rslt = CheckDatabase(db: db, getdb: null, msg: out _, updateMetadata: false, inform: false, assignUsers: false, resetPassword: false, null, initSysClients: true);
+			}
+			return rslt;
+		}
+
+		internal TzCommandError DBIncludeTemplateClients(DradeRen db, out string msg) {
+			TzCommandError rslt = TzCommandError.ceNone;
+			msg = null;
+			using (TzSQLManager dbm = new TzSQLManager()) {
+				msg = dbm.Connect(db.Instance, db.SSPI, db.Login, db.Password);
+				if (msg != null) {
+					rslt = TzCommandError.ceSQLError;
+					return rslt;
+				}
+				msg = dbm.IncludeTemplateClients(db.Database);
+				if (msg != null) {
+					rslt = TzCommandError.ceSQLError;
+					return rslt;
+				}
+				dbm.Disconnect();
+			}
+			return rslt;
+		}
+		
+		internal TzCommandError DBBackup(DradeRen db, ref string backupPath, out string msg, out string size, bool allowRemote = false, string subDir = null, bool allowOverwrite = true, bool useZip = false, bool? reindex = true) {
+			var rslt = TzCommandError.ceNone;
+			msg = null;
+			size = null;
+
+			try {
+
+				if (reindex == null) {
+					reindex = InstanceSettings.AutoShrinkDB;
+				}
+
+				//Получаем БД из кэша. Это значительно быстрее чем выполнять запрос к БД.
+				db = sqlHelper.GetDB(db.ID, true);
+				if (db == null) {
+					rslt = TzCommandError.ceDBNotFound;
+					return rslt; 
+				}
+
+				if (reindex.HasTrue()) {
+					rslt = SQLServerQueries.ReindexShrinkDB(netClient: this
+						, db: db
+						, reindex: true
+						, shrink: true
+						, noresults: true
+					);
+					if(rslt != TzCommandError.ceNone) {
+						return rslt;
+					}
+				}
+
+				using (TzSQLManager dbm = new TzSQLManager()) {
+					msg = dbm.Connect(db.Instance, db.SSPI, db.Login, db.Password);
+					if (msg != null) {
+						rslt = TzCommandError.ceSQLError;
+						return rslt;
+					}
+
+					db.IsLocal = dbm.isLocal;
+					if (!db.IsLocal && !allowRemote) {
+						rslt = TzCommandError.ceCanNotBackupRestoreRemoteDatabase;
+						return rslt;
+					}
+
+					msg = dbm.BackupDB(database: db.Database, backupPath: backupPath, subDirectory: subDir, allowOverwrite: allowOverwrite, useZip: useZip);
+					if (msg != null) {
+						rslt = TzCommandError.ceSQLError;
+						return rslt;
+					}
+
+					size = dbm.backupSize;
+					backupPath = dbm.backupPath;
+
+					dbm.Disconnect();
+				}
+			}
+			catch (Exception ex) {
+				TzServer.LogException(null, ex);
+				if (rslt == TzCommandError.ceNone) {
+					rslt = TzCommandError.ceImpossible;
+				}
+			}
+			finally {
+				if (string.IsNullOrEmpty(msg) && rslt != TzCommandError.ceNone) {
+					msg = TzLocalization.GetEnumText(rslt);
+				}
+				if (!string.IsNullOrEmpty(msg)) {
+					AddErrorMessage(msg);
+				}
+			}
+			return rslt;
+		}
+
+		internal TzCommandError DBRestore(DradeRen db, string backupPath, bool checkIsServerRunning, out string msg, bool allowRemote = false) {
+			var rslt = TzCommandError.ceNone;
+			msg = null;
+			try {
+				using (TzSQLManager dbm = new TzSQLManager()) {
+					msg = dbm.Connect(db.Instance, db.SSPI, db.Login, db.Password);
+					if (msg != null) {
+						rslt = TzCommandError.ceSQLError;
+						return rslt;
+					}
+
+					db.IsLocal = dbm.isLocal;
+					if (!db.IsLocal && !allowRemote) {
+						rslt = TzCommandError.ceCanNotRestoreRemoteDatabase;
+						return rslt;
+					}
+
+					string tempPath = null;
+					try {
+						//если БД локальная, но есть удалённый бекап-накопитель, то копируем бекап в локальный бекап, т.к.
+						//хост локальная БД не может читать из "чужого" удалённоый решурса. Ниже мы копируем бекап из локальной папки в локальную папку с
+						//временным именем, которое в дальнейшем удаляем.
+						if (db.IsLocal && db.Server != null && db.Server.BackupPath != db.Server.BackupDirectory) {
+							tempPath = backupPath;
+							backupPath = TzTypesSettings.GetTempFileName(false);
+							File.Copy(sourceFileName: tempPath, destFileName: backupPath, overwrite: true);
+						}
+
+						msg = dbm.RestoreDB(db.Database, backupPath);
+						if (msg != null) {
+							rslt = TzCommandError.ceSQLError;
+							return rslt;
+						}
+					}
+					finally {
+						//Удаляем связанный с бекапом временный файл, если он был создан
+						if (!string.IsNullOrEmpty(tempPath) && !TzUtils.DeleteFile(filePath: backupPath, throwexception: false)) {
+							TzServer.LogMessage("", "Can't delete temp backup file " + backupPath, TzTraceFilterEnum.tlErrors);
+						}
+					}
+					dbm.Disconnect();
+				}
+			}
+			finally {
+				if (string.IsNullOrEmpty(msg) && rslt != TzCommandError.ceNone) {
+					msg = TzLocalization.GetEnumText(rslt);
+				}
+			}
+			return rslt;
+		}
+
+		internal TzCommandError DBDelete(DradeRen db, bool unregisterDB, out string msg) {
+			TzCommandError rslt = TzCommandError.ceNone;
+			msg = null;
+			if(InstanceSettings.DBSettings.IsDBExists(db.ID)) {
+				db = InstanceSettings.DBSettings.GetDB(db.ID);
+			}
+			if (sqlHelper != null && db != null && !db.IsInactive) {
+				rslt = DeactivateDB(db);
+				if(rslt != TzCommandError.ceNone) {
+					return rslt;
+				}
+			}
+			using(TzSQLManager dbm = new TzSQLManager()) {
+				msg = dbm.Connect(db.Instance, db.SSPI, db.Login, db.Password);
+				if(msg != null) {
+					rslt = TzCommandError.ceSQLError;
+					return rslt;
+				}
+				msg = dbm.DeleteDB(db.Database);
+				if(msg != null) {
+					rslt = TzCommandError.ceSQLError;
+					return rslt;
+				}
+				dbm.Disconnect();
+			}
+			if(rslt == TzCommandError.ceNone && sqlHelper != null) {
+				sqlHelper.dbCache.Remove(db.ID);
+				if(unregisterDB) {
+					InstanceSettings.DBSettings.RemoveDB(db);
+				}
+				ServiceLocator.SettingsProvider.SaveInstanceSettings(InstanceSettings, OnServerSettingsChanged);
+			}
+			return rslt;
+		}
+
+		internal void ReportSynchronizationAfterDBRestore(DradeRen[] databases) {
+			if (InstanceSettings.UseReportSynchronizationAfterDBRestore) {
+				ReportSynchronization(databases: databases, copyImmediately: null, copyToRecoveryNow: null);
+			}
+			else {
+				TzServer.LogMessage(message: "Report synchronization skipped because Instance.UseReportSynchronizationAfterDBRestore is disabled");
+			}
+		}
+
+		internal TzCommandError ActivateDB(DradeRen db, bool inform = true, bool assignUsers = false, bool allowErrors = false, DataSet ds = null, bool withReportSynchronization = true) {
+			var sysdb = InstanceSettings.DBSettings.GetDB(db.ID);
+			if (sysdb != null) {
+				sysdb.IsInactive = false;
+			}
+			var rslt = TzCommandError.ceNone;
+			try {
+				rslt = CheckDatabase(db: db, getdb: null, msg: out _, updateMetadata: true, inform: inform, assignUsers: assignUsers, resetPassword: false, ds, initSysClients: true);
+				if (rslt != TzCommandError.ceNone) {
+					if (allowErrors) {
+						rslt = TzCommandError.ceNone;
+					}
+					return rslt;
+				}
+				if (withReportSynchronization) {
+					ReportSynchronizationAfterDBRestore(new DradeRen[] { db });
+				}
+				return err;
+			}
+			finally {
+				if (rslt != TzCommandError.ceNone && sysdb != null) {
+					sysdb.IsInactive = true;
+				}
+			}
+		}
+
+		internal TzCommandError DeactivateDB(DradeRen db, bool inform = true) {
+			TzCommandError rslt = TzCommandError.ceNone;
+			if (!TzSQLHelper.isCacheInited || sqlHelper == null) {
+				return TzCommandError.ceNone;
+			}
+			string dbId = db.ID;
+
+			if (sqlHelper.InitSQL(db, null, true, null, false, false, true, null, true) == 0) {
+				sqlHelper.DBM.dbTest();
+				sqlHelper.DoneSQL(TzCommandError.ceNone, true);
+			}
+			DradeRen cacheDb = InstanceSettings.DBSettings.GetDB(dbId);
+			if (cacheDb != null) {
+				cacheDb.IsInactive = true;
+				cacheDb.Error = TzCommandError.ceDBIsInactive;
+				cacheDb.Message = TzLocalization.GetEnumText(cacheDb.Error);
+			}
+
+			sqlHelper.CleanCache(dbId, out List<string> logins);
+			if (inform) {
+				foreach (string login in logins) {
+					//Уведомляем всех не системных клиентов
+					foreach (INetClient client in Server.FindClientsByUserID(login)) {
+						client.SendGlobalClients(this);
+					}
+				}
+			}
+			return rslt;
+		}
+
+		internal TzCommandError GetDBAndReportVersions(TzDBManager dbm, out TzVersion dbVersion, out TzVersion reportVersion) {
+			dbVersion = new TzVersion();
+			reportVersion = new TzVersion();
+			dbm.CheckLicense = false;
+			dbm.AutoResetCheckLicense = false;
+			dbm.Table = TzTable.ztDBInfo;
+			TzCommandError rslt;
+			bool isExisting;
+
+			rslt = dbm.dbCheckTableOnExisting(out isExisting);
+			if (rslt != TzCommandError.ceNone) {
+				return rslt;
+			}
+
+			if (!isExisting) {
+				rslt = TzCommandError.ceSysTableNotExist;
+				return rslt;
+			}
+
+			dbm.Table = TzTable.ztDBInfo;
+			dbm.SelFlt = dbm.SelFlt.Empty | TzDBInfoFilter.DBVersion | TzDBInfoFilter.ReportVersion;
+			TzDataTable table;
+			rslt = dbm.dbSelect(out table);
+			if (rslt != TzCommandError.ceNone) {
+				return rslt;
+			}
+
+			TzDataRow row = table.Rows[0];
+			dbVersion = new TzVersion(row[TzDBInfoFilter.DBVersion].StringValue);
+			reportVersion = new TzVersion(row[TzDBInfoFilter.ReportVersion].StringValue);
+
+			return rslt;
+		}
+
+		internal TzCommandError GetSQLServerVersion(out string sqlServerVersion) {
+			var rslt = TzCommandError.ceNone;
+			sqlServerVersion = "...";
+			var dbm = new TzDBManager(this, false);
+			DataTable table = null;
+			string sql = "SELECT @@version as sqlVersion";
+
+			rslt = dbm.dbExecToDataTable(sql, out table);
+			if (rslt != TzCommandError.ceNone) {
+				return rslt;
+			}
+
+			sqlServerVersion = table.Rows[0]["sqlVersion"].ToString();
+
+			return rslt;
+		}
+
+		internal TzCommandError bllSleep(int sleepTime = 0) {
+			if(TZ_CI.ds_in != null) {
+				DataTable table = TZ_CI.ds_in.Tables["Settings"];
+				if(table !=  null && table.Rows.Count == 1) {
+					sleepTime = (int)table.Rows[0]["sleepTime"];
+				}
+			}
+			Thread.Sleep(TimeSpan.FromMilliseconds(sleepTime));
+			return TzCommandError.ceNone;
+		}
+
+		#endregion
+
+
+		#region Log
+
+		internal TzCommandError GetLogList() {
+			DataTable list = new DataTable("Logs");
+			list.Columns.Add("fileName");
+
+			//log
+			if (Directory.Exists(GetLogPath())) {
+				foreach (var fndFile in Directory.GetFiles(GetLogPath(), "*.log")) {
+					var logInfo = new LogInfo(fndFile);
+					if (logInfo.IsArchive) {
+						continue;
+					}
+					list.Rows.Add(fndFile);
+				}
+			}
+
+			AddOutTable(list);
+
+			return TzCommandError.ceNone;
+		}
+
+		internal TzCommandError GetLogArchives() {
+			TzCommandError rslt = CheckInputValues(ds_in, "Logs", 1, new TzParameter("fileName", typeof(string)));
+			if (rslt != TzCommandError.ceNone) {
+				return rslt;
+			}
+
+			string fileName = ds_in.Tables["Logs"].Rows[0]["fileName"].ToString();
+			DataTable list = new DataTable("Logs");
+			list.Columns.Add("fileName");
+
+			if (Directory.Exists(GetLogArchivePath())) {
+				string prefix = Path.GetFileNameWithoutExtension(fileName) + "-";
+				foreach (var fndFile in Directory.GetFiles(GetLogArchivePath())) {
+					string fndName = Path.GetFileName(fndFile);
+					if (fndName.StartsWith(prefix)) {
+						list.Rows.Add(fndName);
+					}
+				}
+			}
+
+			AddOutTable(list);
+
+			return TzCommandError.ceNone;
+		}
+
+		internal TzCommandError GetLogContent() {
+			TzCommandError rslt = CheckInputValues(ds_in, "Logs", 1, new TzParameter("fileName", typeof(string)));
+			if (rslt != TzCommandError.ceNone) {
+				return rslt;
+			}
+
+			string fileName = ds_in.Tables["Logs"].Rows[0]["fileName"].ToString();
+			DataTable dt = new DataTable("Logs");
+			dt.Columns.Add("content");
+			string logFileName = Path.GetFileName(fileName);
+			string path =
+				new LogInfo(fileName).IsArchive ?
+				Path.Combine(GetLogArchivePath(), logFileName) :
+				Path.Combine(GetLogPath(), logFileName);
+			dt.Rows.Add(File.ReadAllText(path));
+			AddOutTable(dt);
+			return TzCommandError.ceNone;
+		}
+
+		internal TzCommandError ClearLog() {
+			TzCommandError rslt = CheckInputValues(ds_in, "Logs", 1, new TzParameter("fileName", typeof(string)));
+			if (rslt != TzCommandError.ceNone) {
+				return rslt;
+			}
+
+			string fileName = ds_in.Tables["Logs"].Rows[0]["fileName"].ToString();
+			var logInfo = new LogInfo(fileName);
+			List<string> fileList = new List<string>();
+			string path = Path.Combine(GetLogPath(), Path.GetFileName(logInfo.LogName + Path.GetExtension(fileName)));
+			fileList.Add(path);
+			if (Directory.Exists(GetLogArchivePath())) {
+				string prefix = Path.GetFileNameWithoutExtension(fileName) + "-";
+				foreach (var fndFile in Directory.GetFiles(GetLogArchivePath())) {
+					string fndName = Path.GetFileName(fndFile);
+					if (fndName.StartsWith(prefix)) {
+						fileList.Add(fndFile);
+					}
+				}
+			}
+
+			foreach (var item in fileList) {
+				if (File.Exists(item)) {
+					TzUtils.DeleteFile(item);
+				}
+			}
+
+			if (!File.Exists(path)) {
+				File.Create(path).Close();
+			}
+
+			return TzCommandError.ceNone;
+		}
+
+		#endregion
+
+
+		internal void GetDBInfo(ref DradeRen db, bool initDB = true, bool doneDB = false, bool withResults = true) {
+			if (db == null) {
+				db = sqlHelper.DB;
+			}
+			if(InstanceSettings.DBSettings.IsDBExists(db.ID)) {
+				db = InstanceSettings.DBSettings.GetDB(db.ID);
+			}
+			TzCommandError rslt = TzCommandError.ceNone;
+			try {
+				if (initDB) {
+					rslt = sqlHelper.InitSQL(db, null, true, null, false, false, true, null, true);
+					if (rslt != TzCommandError.ceNone) {
+						return;
+					}
+				}
+				var dbm = sqlHelper.DBM;
+				string sql = "EXEC sp_spaceused";
+				DataTable table;
+				rslt = dbm.dbExecToDataTable(sql, out table);
+				if (rslt != TzCommandError.ceNone) {
+					return;
+				}
+
+				db.DatabaseSize = (string)table.Rows[0]["database_size"];
+
+				dbm.Table = TzTable.ztUserAccount;
+				rslt = dbm.dbCount(out db.CountUsers);
+				if (rslt != TzCommandError.ceNone) {
+					return;
+				}
+
+				dbm.Table = TzTable.ztClient;
+				rslt = dbm.dbCount(out db.CountClients);
+
+			}
+			finally {
+				if (doneDB) {
+					sqlHelper.DoneSQL(rslt);
+				}
+
+				if (withResults) {
+					if (rslt == TzCommandError.ceNone) {
+						if (initDB) {
+							db.Error = rslt;
+							db.Message = null;
+						}
+					}
+					else {
+						db.Error = rslt;
+						if (string.IsNullOrEmpty(db.Message)) {
+							db.Message = TzErrorProvider.ErrorMessage(db.Error);
+						}
+					}
+				}
+			}
+		}
+
+		internal void RemoveDBIfNoClients(DradeRen db) {
+			db = InstanceSettings.DBSettings.GetDB(db.ID);
+			if(db.CountClients == 0 && db.Error == TzCommandError.ceNone) {
+				string msg;
+				var rslt = DBDelete(db, true, out msg);
+				if(rslt != TzCommandError.ceNone) {
+					msg = $"Delete db '{db}' failed. Message: {msg}";
+					TzServer.LogMessage(nameof(TzNetClient) + ".RemoveDBIfNoClients", msg, TzTraceFilterEnum.tlErrors);
+				}
+			}
+		}
+
+		#region Help
+
+		private TzCommandError CheckConnectionDatabase(DradeRen db, out string msg) {
+			TzCommandError rslt = TzCommandError.ceNone;
+			msg = null;
+			try {
+				using (TzSQLManager dbm = new TzSQLManager()) {
+					msg = dbm.Connect(db.Instance, db.SSPI, db.Login, db.Password);
+					if (msg != null) {
+						rslt = TzCommandError.ceSQLError;
+						return rslt;
+					}
+					dbm.Disconnect();
+				}
+			}
+			finally {
+				if (string.IsNullOrEmpty(msg) && rslt != TzCommandError.ceNone) {
+					msg = TzLocalization.GetEnumText(rslt);
+				}
+			}
+			return rslt;
+		}
+
+		private string GetLogPath() {
+			return TzTypesSettings.LogDirectory;
+		}
+
+		private string GetLogArchivePath() {
+			return Path.Combine(TzTypesSettings.LogDirectory, "Archives");
+		}
+
+		void OnServerSettingsChanged(ObbenixInstance instance) {
+			if (!instance.NameIs(InstanceSettings.Name)) {
+				return;
+			}
+
+			using (TzQuery query = new TzQuery(TzCommand.Reload)) {
+				query.QueryType = TzQueryType.ExecuteNonQuery;
+				query.Empty = true;
+				query.Result = TzCommandError.ceBroadcastCleanMarkerPath;
+				//Перегружаем на сервере настройки всех базданых
+				Server.SendToSysClients(query);
+			}
+		}
+
+		internal TzCommandError bllGetUserList() {
+			var list = sqlHelper.UserAccounts.OrderBy(x => x.login).ToList();
+			var table = new TzDataTable(TzTable.ztUserAccount);
+			foreach (var item in list) {
+				item.userID = 0;
+				table.Rows.Add(item.Row);
+			}
+
+			TzFilter flt =
+				 table.TableInfo.FilterPrimary.All
+				 | TzUserAccountFrnFilter.UserGroup
+				 | TzUserAccountFilter.Client
+				 | TzUserAccountFilter.AllowedClients
+				 ;
+			flt = flt ^ TzUserAccountFilter.Password ^ TzUserAccountFilter.DefaultDocTypeID ^ TzUserAccountFilter.DefaultTag ^ TzUserAccountFilter.TwoFAKey;
+			AddOutTable(table.Export(flt));
+
+			//UserGorups
+			var tableGroups = GetUserGorupsTable();
+			flt =
+				 tableGroups.TableInfo.FilterPrimary.All
+				 | TzUserGroupFrnFilter.Description
+				 ;
+			AddOutTable(tableGroups.Export(flt));
+
+			//Client language list
+			var langList = new TzDataTable(TzTable.ztLocLanguageList);
+			foreach (var item in LocLanguage.Languages) {
+				var row = langList.NewRow();
+				row.ID = item.id;
+				row[TzLocLanguageFilter.Name].Value = item.name;
+				langList.Rows.Add(row);
+			}
+			AddOutTable(langList);
+
+			//Клиенты
+			var clientList = sqlHelper.ClientCache.Clients.OrderBy(x => x[TzClientFrnFilter.DatabaseName].StringTrimValue).ToList().OrderBy(x => x[TzClientFilter.Name].StringTrimValue);
+
+			var clientListWithNames = new TzDataTable(TzTable.ztClient);
+			foreach (var item in clientList) {
+				clientListWithNames.Rows.Add(item);
+			}
+
+			TzFilter flt1 = TzFilter.EmptyFilter | TzClientFilter.Key | TzClientFilter.Name | TzClientFilter.LanguageID | TzClientFilter.Options1 | TzClientFrnFilter.DatabaseName;
+			AddOutTable(clientListWithNames.Export(flt1));
+
+			//Лицензии
+			err = GetCompanyLincenses();
+			if (err != TzCommandError.ceNone) {
+				return err;
+			}
+
+			//Инфа по лицензии
+			err = GetLicenseInfo();
+
+			return err;
+		}
+
+		internal TzCommandError GetUserGroups() {
+			AddOutTable(GetUserGorupsTable());
+			return TzCommandError.ceNone;
+		}
+		private TzDataTable GetUserGorupsTable() {
+			var list = sqlHelper.UserGroups.OrderBy(x => x.name).ToList();
+			var table = new TzDataTable(TzTable.ztUserGroup);
+			foreach (var item in list) {
+				if (item.isSystem) {
+					if (item.name.EqualNoCase("Administrator")) {
+						item.Row[TzUserGroupFrnFilter.Description].Value = TzLocalization.CreateText(534200, "System Account. Noneditable. Full access to database");
+					}
+					else if (item.name.EqualNoCase("Power User")) {
+						item.Row[TzUserGroupFrnFilter.Description].Value = TzLocalization.CreateText(534201, "System Account. Limited access to database. Full access to database but deletion of data");
+					}
+					else if (item.name.EqualNoCase("Guest")) {
+						item.Row[TzUserGroupFrnFilter.Description].Value = TzLocalization.CreateText(534202, "System Account. Limited access to database. User can only view data");
+					}
+				}
+				item.userGroupID = 0;
+				table.Rows.Add(item.Row);
+			}
+			return table;
+		}
+
+		internal TzCommandError bllGetUsedClients() {
+			if ((err = CheckOnInputValues(ds_in, "UserClient", -1, new object[] { "login", "System.String", 30, 1 })) != TzCommandError.ceNone) {
+				return err;
+			}
+
+			var inTable = ds_in.Tables["UserClient"];
+
+			var resTable = new TzDataTable(TzTable.ztUserClient);
+			TzFilter flt =
+				TzFilter.EmptyFilter
+				| TzUserClientFilter.Key
+				| TzUserClientFilter.ClientID
+				| TzUserClientFilter.Login
+				| TzUserClientFrnFilter.ClientName
+				| TzUserClientFrnFilter.FirstName
+				| TzUserClientFrnFilter.LastName
+				;
+
+			foreach (DataRow row in inTable.Rows) {
+				var rowLogin = (string)row["login"];
+				var rows = sqlHelper.UserClientCache.UserClients
+					.Where(x => x.login == rowLogin)
+					.OrderBy(x => x[TzUserClientFrnFilter.ClientName].StringValue)
+					.ToList()
+					.OrderBy(x => x[TzUserClientFilter.ClientID].StringValue)
+					.ToList();
+
+				foreach (var item in rows) {
+					resTable.Rows.Add(item);
+				}
+			}
+			AddOutTable(resTable.Export(flt));
+			return TzCommandError.ceNone;
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,609 @@
+using System;
+using System.Data;
+using System.Text.RegularExpressions;
+using System.Xml.Linq;
+using System.Collections.Generic;
+
+using IxtaVik;
+using IxtaVik.IBAN;
+using JalraRex.MasterDB;
+
+namespace JalraRex
+{
+    public partial class TzNetClient
+    {
+        /// <summary>
+        /// Переносит информацию о банках выбранного клиента
+        /// </summary>
+        /// <returns>Описание ошибки</returns>
+        internal TzCommandError bllGetBanks()
+        {
+            TzCommandError err = TzCommandError.NoError;
+            TzDBManager DBM = new TzDBManager(this, TzTable.Bank);
+
+            DBM.Criteria.Add(TzBankFilter.Client, TzSQLOperator.OpEqual, ClientID);
+
+            TzDBDataViewManager databaseViewManager = null;
+            err = (TzDBDataViewManager.GetInstance(this, TzDataViewEnum.Bank, ref databaseViewManager));
+            if (err != TzCommandError.NoError)
+                return err;
+
+            databaseViewManager.FillDBManager(DBM, true);
+
+            DataTable dtBank = null;
+            err = (databaseViewManager.FillDBTable(DBM, ref dtBank));
+            if (err != TzCommandError.NoError)
+
+                return err;
+
+            AddOutTable(dtBank);
+            return err;
+        }
+
+        internal TzCommandError bllGetBanksByClientID()
+        {
+
+            TzCommandError err = this.CheckOnInputValues(this.TZ_CI.ds_in, "Client", 1, new object[] { "clientGUID", "System.Guid" });
+            if (err != TzCommandError.NoError)
+                return err;
+
+            var clientGuid = ((Guid)this.TZ_CI.ds_in.Tables["Client"].Rows[0]["clientGuid"]);
+            var dradeRen = this.sqlHelper.FindDB(clientGuid);
+            if (dradeRen == null)
+                return TzCommandError.NoError;
+
+            err = sqlHelper.InitSQL(dradeRen);
+            if (err != TzCommandError.NoError)
+                return err;
+
+            var client = sqlHelper.ClientCache.FindClient(clientGuid);
+            var DBM = new TzDBManager(this, TzTable.Bank);
+            DBM.SelFlt = DBM.SelFlt.All ^ TzBankFilter.Client ^ TzBankFilter.ID;
+            DBM.Criteria.Add(TzBankFilter.Client, TzSQLOperator.OpEqual, client.ID);
+
+            DataTable dtBank = null;
+            err = DBM.dbSelect(out dtBank);
+            if (err != TzCommandError.NoError)
+                return err;
+
+            AddOutTable(dtBank);
+            return err;
+        }
+
+
+
+        /// <summary>
+        /// Осуществляет передачу в БД данных о банках выбранного клиента
+        /// </summary>
+        /// <returns>Описание ошибки</returns>
+        internal TzCommandError bllSaveBank()
+        {
+            TzCommandError err = TzCommandError.NoError;
+            TzDataManager DM = new TzDataManager(this, true);
+
+            TzTable Table1 = TzTable.Bank;
+            err = TzDataManager.CheckInputValues(this, Table1, 1,
+                (new TzFilter(typeof(TzBankFilter))).All ^
+                TzBankFilter.Client);
+            if (err != TzCommandError.NoError)
+                return err;
+
+            TzDataRow rowBank = new TzDataRow(GetDataTableIn(Table1).Rows[0]);
+
+            err = (DM.ImportLocalRow(rowBank));
+            if (err != TzCommandError.NoError)
+                return err;
+
+            DataTable localDTBank = rowBank.ExportToDataTable();
+            AddOutTable(localDTBank);
+            return err;
+        }
+
+        /// <summary>
+        /// Осуществляет удаление выбранных банков в выбранной БД. 
+        /// Если при этом удаленные банки использовались, доступна опция авторматического перепривязывания 
+        /// на другие необходимые позиции
+        /// </summary>
+        /// <returns>Описание ошибки</returns>
+        internal TzCommandError bllDeleteBank()
+        {
+            TzCommandError err = TzCommandError.NoError;
+
+            //Описываем таблицу
+            TzTable Table = TzTable.Bank;
+            TzTableProvider.Instance.GetTableName(Table);
+
+
+            err = (TzDataManager.CheckInputValues(this, Table, -1,
+                TzFilter.EmptyFilter |
+                TzBankFilter.ID));
+            if (err != TzCommandError.NoError)
+                return err;
+            DataTable dtIn = GetDataTableIn(Table);
+
+            err = SQLTransaction.CheckIfEntitiesExists(TZ_CI, dtIn);
+            if (err != TzCommandError.NoError)
+                return err;
+
+            TzRemover remover = new TzRemover(dtIn);
+            err = remover.Remove(this, ds_out);
+            if (err != TzCommandError.NoError)
+                return err;
+
+            AddOutTable(dtIn.Copy());
+            return err;
+        }
+
+        /// <summary>
+        /// Синхронизация данных о банках
+        /// </summary>
+        /// <returns>Описание ошибки</returns>
+        internal TzCommandError bllSynchronizeBankFile()
+        {
+            TzCommandError err = TzCommandError.NoError;
+
+            err = TzDataManager.CheckInputValues(this, TzTable.Client, -1, TzFilter.EmptyFilter | TzClientFilter.GUID);
+            if (err != TzCommandError.NoError)
+                return err;
+
+            DataTable dtBankFile = null;
+            err = TzBankSynchronizer.GetBankTable(this.ds_in, out dtBankFile);
+            if (err != TzCommandError.NoError)
+                return err;
+
+            foreach (DataRow clientRow in ds_in.Tables["Client"].Rows)
+            {
+                //Этот метод не может быть завёрнут в CheckClient,
+                this.sqlHelper.FindDB((Guid)clientRow["GUID"], out var clientBankID);
+                //Исходя из строчки выншье получаем базу и ID клиента в этой базе.
+                //(Client Manager не подходи, т.к. идёт проверка ).
+
+                //Но нам необходимо присвоить текущим send-параметрам нашего sqlHelper
+                //нужную БД, иначе некуда будет писать результаты выборки и будет Assert.Fail на всё что
+                //получено из БД, т.к. в этих таблицах будет id из разных БД.
+
+                this.sqlHelper.SetClientDB((Guid)clientRow["GUID"]);
+                var client = new TzDataRow(clientRow); client.ID = clientBankID; // Меняем ID клиента на тот, который в этой базе.
+
+
+                TzBankSynchronizer bankImport = new TzBankSynchronizer(this, dtBankFile);
+
+                err = (bankImport.Synchronize(client.PKey.IntValue));
+                if (err != TzCommandError.NoError)
+                    return err;
+            }
+            return TzCommandError.NoError;
+        }
+
+        /// <summary>
+        /// Переносит информацию о банковских счетах выбранного клиента
+        /// </summary>
+        /// <returns>Описание ошибки</returns>
+        internal TzCommandError bllGetBankAccounts()
+        {
+            TzCommandError err = TzCommandError.NoError;
+            TzDBManager DBM = new TzDBManager(this, TzTable.BankAccount);
+
+            DBM.FrnFlt = DBM.FrnFlt.Empty | TzBankAccountFrnFilter.IBAN;
+            DBM.Criteria.Add(TzBankAccountFilter.Client, TzSQLOperator.OpEqual, ClientID);
+            DBM.SetParam(TzFieldParam.FiscalYearEnd, FiscalYearID);
+
+            TzDBDataViewManager databaseViewManager = null;
+            err = (TzDBDataViewManager.GetInstance(this, TzDataViewEnum.BankAccount, ref databaseViewManager));
+            if (err != TzCommandError.NoError)
+                return err;
+
+            databaseViewManager.FillDBManager(DBM, true);
+
+            DataTable dtBankAccount = null;
+            err = (databaseViewManager.FillDBTable(DBM, ref dtBankAccount));
+            if (err != TzCommandError.NoError)
+                return err;
+
+            AddOutTable(dtBankAccount);
+            return err;
+        }
+
+        /// <summary>
+        /// Сохранение расчётного счёта
+        /// </summary>
+        /// <returns>Описание ошибки</returns>
+        internal TzCommandError bllSaveBankAccount()
+        {
+            TzCommandError err;
+
+            err = SQLTransaction.IsEsrSupported(this, out var ESRBool);
+            if (err != TzCommandError.NoError)
+                return err;
+
+
+            TzDataManager DM = new TzDataManager(this, true);
+
+            TzTable Table1 = TzTable.BankAccount;
+            err = TzDataManager.CheckInputValues(this, Table1, 1,
+                                                    ESRBool
+                                                    ? (new TzFilter(typeof(TzBankAccountFilter))).All ^ TzBankAccountFilter.Client
+                                                    :  new TzFilter(typeof(TzBankAccountFilter))
+                                                      .All
+                                                      ^ TzBankAccountFilter.Client
+                                                      ^ TzBankAccountFilter.ESRRules
+            );
+            if (err != TzCommandError.NoError)
+                return err;
+
+            TzDataRow rowBankAccount = new TzDataRow(GetDataTableIn(Table1).Rows[0]);
+
+
+            #region Процессинг введённого Iban
+            rowBankAccount[TzBankAccountFilter.IBAN].Value =
+                Regex.Replace(
+                    rowBankAccount[TzBankAccountFilter.IBAN].StringTrimValue,
+                    "\\s",
+                    ""
+                ).ToUpper();
+
+            rowBankAccount[TzBankAccountFilter.QRIBAN].Value =
+               Regex.Replace(
+                   rowBankAccount[TzBankAccountFilter.QRIBAN].StringTrimValue,
+                   "\\s",
+                   ""
+               ).ToUpper();
+            #endregion Процессинг введённого Iban
+
+            var DBM = new TzDBManager(this);
+
+            var isNeedToConvert = false;
+            if (rowBankAccount[TzBankAccountFilter.IBAN].StringTrimValue != string.Empty)
+            {
+                var currentIbanValue = rowBankAccount[TzBankAccountFilter.IBAN].StringTrimValue.ToUpper();
+                isNeedToConvert = true;
+                currentIbanValue = Regex.Replace(currentIbanValue, "\\s", "");
+                rowBankAccount[TzBankAccountFilter.IBAN].Value = currentIbanValue;
+            }
+
+
+
+            // На случай если update
+
+            if (isNeedToConvert && rowBankAccount.ID != -1 /*update*/)
+            {
+                TzDataTable dt = null;
+                DBM.Table = TzTable.BankAccount;
+                DBM.SelFlt = DBM.SelFlt.All;
+                DBM.Criteria.Add(TzBankAccountFilter.ID, TzSQLOperator.OpEqual, rowBankAccount.ID);
+                err = DBM.dbSelect(out dt); ;
+                if (err != TzCommandError.NoError)
+                    return err;
+
+                isNeedToConvert = dt.Rows.Count > 0
+                    ? dt.Rows[0][TzBankAccountFilter.IBAN].StringTrimValue !=
+                      rowBankAccount[TzBankAccountFilter.IBAN].StringTrimValue
+                    : false;
+            }
+
+            // Генерация Нr из Iban в случае с бд
+            if (isNeedToConvert)
+            {
+                err = (bllGetIbanInfo(
+                    rowBankAccount[TzBankAccountFilter.IBAN].StringTrimValue,
+                    out var ibanNumber,
+                    out var bankFID));
+                if (err != TzCommandError.NoError)
+                    return err;
+
+                if (!ibanNumber.IsCorrect)
+                    rowBankAccount[TzBankAccountFilter.IBAN].Value = string.Empty;
+
+                if (ibanNumber.IsCorrect && bankFID != -1)
+                {
+                    rowBankAccount[TzBankAccountFilter.BankFID].Value = bankFID;
+                    if (rowBankAccount[TzBankAccountFilter.Nr].StringTrimValue == string.Empty)
+                    {
+                        rowBankAccount[TzBankAccountFilter.Nr].Value =
+                            ibanNumber.AccountNumber;
+                    }
+                }
+            }
+
+
+
+
+            err = (DM.ImportLocalRow(rowBankAccount)); //! Обновит значение rowBankAccount на записанное в БД
+            if (err != TzCommandError.NoError)
+                return err;
+
+            err = bllCheckIsInactiveBankAccount(rowBankAccount.ID);
+            if (err != TzCommandError.NoError)
+                return err;
+
+
+            TzDBDataViewManager databaseViewManager = null;
+            err = (TzDBDataViewManager.GetInstance(this, TzDataViewEnum.BankAccount, ref databaseViewManager));
+            if (err != TzCommandError.NoError)
+                return err;
+
+            databaseViewManager.FillDBManager(DBM, true);
+            DBM.Criteria.Add(TzBankAccountFilter.Client, TzSQLOperator.OpEqual, ClientID);
+            DBM.Criteria.Add(TzBankAccountFilter.ID, TzSQLOperator.OpEqual, rowBankAccount.ID);
+            DBM.SetParam(TzFieldParam.FiscalYearEnd, FiscalYearID);
+
+            DataTable localDT = null;
+            err = (databaseViewManager.FillDBTable(DBM, ref localDT));
+            if (err != TzCommandError.NoError)
+                return err;
+
+            AddOutTable(localDT);
+            return err;
+        }
+
+
+        /// <summary>
+        /// Осуществляет удаление выбранных банковских счетов в выбранной БД. 
+        /// Если при этом удаленные счета использовались, доступна опция авторматического перепривязывания 
+        /// на другие необходимые позиции
+        /// </summary>
+        /// <returns>Описание ошибки</returns>
+        internal TzCommandError bllDeleteBankAccount()
+        {
+            TzCommandError err = TzCommandError.NoError;
+
+            //Описываем таблицу
+            TzTable Table = TzTable.BankAccount;
+            TzTableProvider.Instance.GetTableName(Table);
+
+
+            err = (TzDataManager.CheckInputValues(this, Table, -1,
+                TzFilter.EmptyFilter |
+                TzBankAccountFilter.ID));
+            if (err != TzCommandError.NoError)
+                return err;
+            DataTable dtIn = GetDataTableIn(Table);
+
+            err = SQLTransaction.CheckIfEntitiesExists(TZ_CI, dtIn);
+            if (err != TzCommandError.NoError)
+                return err;
+
+            TzRemover remover = new TzRemover(dtIn);
+            err = remover.Remove(this, ds_out);
+            if (err != TzCommandError.NoError)
+                return err;
+
+            AddOutTable(dtIn.Copy());
+            return err;
+        }
+
+        /// <summary>
+        /// Переносит информацию обо всех банковских счетах выбранного клиента
+        /// </summary>
+        /// <returns>Описание ошибки</returns>
+        internal TzCommandError bllGetAllBankAccounts()
+        {
+            DataTable localDT = null;
+            TzDBManager DBM = new TzDBManager(this);
+            DBM.Table = TzTable.BankAccount;
+            DBM.SelFlt = DBM.SelFlt.All;
+            DBM.FrnFlt = DBM.FrnFlt.All;
+
+            //Условие выбора
+            DBM.Criteria.Add(TzBankAccountFilter.Client, TzSQLOperator.OpEqual, ClientID);
+
+            // Порядок сортировки
+            DBM.Order.Add(TzBankAccountFilter.Name);
+            DBM.SetParam(TzFieldParam.FiscalYearEnd, FiscalYearID);
+
+            // Выбираем таблицу
+            err = (DBM.dbSelect(out localDT));
+            if (err != TzCommandError.NoError)
+                return err;
+
+            AddOutTable(localDT);
+            return TzCommandError.NoError;
+        }
+
+        internal TzCommandError bllGetBankAccountTable(bool isInactive, List<int> linkedBA, ref DataTable dtBankAccount)
+        {
+            TzCommandError err = TzCommandError.NoError;
+
+            TzDBManager DBM = new TzDBManager(this);
+            DBM.Table = TzTable.BankAccount;
+            DBM.SelFlt = DBM.SelFlt.All;
+            DBM.FrnFlt = DBM.FrnFlt.All;
+
+            //Условие выбора
+            DBM.Criteria.Add(TzBankAccountFilter.Client, TzSQLOperator.OpEqual, ClientID);
+
+            // Порядок сортировки
+            DBM.Order.Add(TzBankAccountFilter.Name);
+            DBM.SetParam(TzFieldParam.FiscalYearEnd, FiscalYearID);
+
+            if (isInactive)
+            {
+                DBM.Criteria.BeginGroup();
+                DBM.Criteria.Add(TzBankAccountFilter.Allowed, TzSQLOperator.OpEqual, false);
+                if (linkedBA != null)
+                {
+                    DBM.Criteria.GroupOperator(TzSQLGroupOperator.OpOr);
+                    DBM.Criteria.Add(TzBankAccountFilter.ID, TzSQLOperator.OpIn, linkedBA);
+                }
+                DBM.Criteria.EndGroup();
+                DBM.Criteria.GroupOperator(TzSQLGroupOperator.OpAnd);
+            }
+
+            // Выбираем таблицу
+            err = (DBM.dbSelect(out dtBankAccount));
+            if (err != TzCommandError.NoError)
+                return err;
+
+            foreach (DataRow row in dtBankAccount.Rows)
+            {
+                TzDataRow tzDataRow = new TzDataRow(row);
+                if (tzDataRow[TzBankAccountFrnFilter.BLZDELETED].BooleanValue &&
+                    !Access(TzAccessArea.BankAccount, TzAccessMethod.Read))
+                {
+                    tzDataRow[TzBankAccountFrnFilter.BLZDELETED].Value = true;
+                    tzDataRow[TzBankAccountFrnFilter.Bank].Value = 0;
+                }
+                else
+                    tzDataRow[TzBankAccountFrnFilter.BLZDELETED].Value = false;
+                tzDataRow.ExportToDataRow(row);
+            }
+
+            return TzCommandError.NoError;
+        }
+        internal TzCommandError bllCheckIsInactiveBankAccount(int bankAccountID)
+        {
+            TzCommandError err = TzCommandError.NoError;
+            if (bankAccountID != -1)
+            {
+                TzDataTable dtBankAccount = null;
+                TzDBManager DBM = new TzDBManager(this);
+                DBM.Table = TzTable.BankAccount;
+                DBM.SelFlt = DBM.SelFlt.All;
+                DBM.Criteria.Add(TzBankAccountFilter.ID, TzSQLOperator.OpEqual, bankAccountID);
+                err = (DBM.dbSelect(out dtBankAccount));
+                if (err != TzCommandError.NoError)
+                    return err;
+
+                if (dtBankAccount.Rows[0][TzBankAccountFilter.Allowed].BooleanValue)
+                {
+                    System.Collections.Generic.List<Enum> ts = new System.Collections.Generic.List<Enum>();
+                    ts.Add(TzTable.BankAccountFKeys);
+                    ts.Add(TzTable.BankAccountLabel);
+                    TzRemover remover = new TzRemover(dtBankAccount.Export(), ts);
+                    remover.ShowTopItem = false;
+                    err = remover.Remove(this, ds_out, false);
+                    if (err != TzCommandError.NoError)
+                        return err;
+                }
+            }
+            return TzCommandError.NoError;
+        }
+
+
+        internal TzCommandError bllProcessIBAN()
+        {
+            TzTable Table = TzTable.BankAccount;
+            TzCommandError err = TzDataManager.CheckInputValues(this, Table, 1, new TzFilter(typeof(TzBankAccountFilter)).Empty |
+                                                                            TzBankAccountFilter.IBAN);
+            if (err != TzCommandError.NoError)
+                return err;
+
+            TzDataRow rowBankAccount = new TzDataRow(GetDataTableIn(Table).Rows[0]);
+            var iban = rowBankAccount[TzBankAccountFilter.IBAN].StringTrimValue;
+            err = (bllGetIbanInfo(
+                iban,
+                out var ibanNumber,
+                out var bankFID
+                ));
+            if (err != TzCommandError.NoError)
+                return err;
+
+            // Создать таблицу
+            var dt = new DataTable("IbanResult");
+            dt.Columns.Add("isCorrect", typeof(bool));
+            dt.Columns.Add("accountNumber", typeof(string));
+            dt.Columns.Add("bankFID", typeof(int));
+            dt.Rows.Add(dt.NewRow());
+            dt.Rows[0]["isCorrect"] = ibanNumber.IsCorrect;
+            dt.Rows[0]["accountNumber"] = ibanNumber.AccountNumber;
+            dt.Rows[0]["bankFID"] = bankFID;
+
+            AddOutTable(dt);
+            return TzCommandError.NoError;
+        }
+
+        internal TzCommandError SavePublicSettings()
+        {
+            TzDBManager DBM = new TzDBManager(TZ_CI);
+
+            TzTable Table = TzTable.BankAccount;
+            TzCommandError err = TzDataManager.CheckInputValues(TZ_CI, Table, -1,
+                    new TzFilter(typeof(TzBankAccountFilter)).Empty | TzBankAccountFilter.ID | TzBankAccountFilter.PublicSettings);
+            if (err != TzCommandError.NoError)
+                return err;
+
+            DataTable dtIn = GetDataTableIn(Table);
+            var tables = new TzDataTable(TzTable.BankAccount);
+
+            //dtIn/local.rowsCount каждой стротке
+            foreach (DataRow rowIn in dtIn.Rows)
+            {
+                TzDataRow row = new TzDataRow(rowIn);
+
+                #region Получить инфо о счёте
+                //Выбрали конкретный счёт RowIn
+                DBM.Table = Table; DBM.DataRow = row;
+                DBM.SelFlt = DBM.SelFlt.Empty | TzBankAccountFilter.Bank;
+                DBM.Criteria.Add(TzBankAccountFilter.ID, TzSQLOperator.OpEqual, row.ID);
+
+                err = DBM.dbSelect(out TzDataTable selectedFlags);
+                if (err != TzCommandError.NoError)
+                    return err;
+                if (selectedFlags.Rows.Count == 0)
+                    return TzCommandError.SrvCantFindEntityInTable;
+
+                int rowBankID = selectedFlags.Rows[0][TzBankAccountFilter.Bank].IntValue;
+                #endregion
+
+                //Получили dbMan по db одного выбранного счёта.
+                //Составляем фильтры для выбора из БД - начало
+                DBM.Table = Table; DBM.DataRow = row;
+                DBM.SelFlt = DBM.SelFlt.All;
+                DBM.UpdFlt = DBM.UpdFlt.Empty | TzBankAccountFilter.PublicSettings;
+
+                #region Выбираем только нужные строки по "SP = pkey" или по "ID = pkey"
+
+                if (rowBankID == -1)
+                    DBM.Criteria.Add(TzBankAccountFilter.ID, TzSQLOperator.OpEqual, row.ID);
+                else
+                    DBM.Criteria.Add(TzBankAccountFilter.Bank, TzSQLOperator.OpEqual, rowBankID);
+
+                //Выбираем только счета данного клиента
+                DBM.Criteria.Add(TzBankAccountFilter.Client, TzSQLOperator.OpEqual, TZ_CI.ClientID);
+                #endregion
+
+                //Выполняем обновление
+                err = DBM.dbUpdate(out TzDataTable resultTable);
+                if (err != TzCommandError.NoError)
+                    return err;
+
+                tables.Rows.Add(resultTable.Rows[0]);
+            }
+
+            AddOutTable(tables);
+            return err;
+        }
+
+        /// <summary>
+        /// Разбирает IBAN и ищет банк клиента по клирингу и коду страны
+        /// </summary>
+        /// <param name="ibanString">Строка IBAN</param>
+        /// <param name="ibanNumber">Разобранный IBAN</param>
+        /// <param name="bankFID">Идентификатор найденного банка или -1</param>
+        /// <returns>Описание ошибки</returns>
+        private TzCommandError bllGetIbanInfo(string ibanString, out IBANNumber ibanNumber, out int bankFID)
+        {
+            ibanNumber = new IBANNumber(ibanString);
+            bankFID = -1;
+            if (ibanNumber.IsCorrect)
+            {
+                TzDataTable dtBank = null;
+                TzDBManager DBM = new TzDBManager(this);
+                DBM.Table = TzTable.Bank;
+                DBM.SelFlt = DBM.SelFlt.All;
+                DBM.FrnFlt = DBM.FrnFlt.Empty | TzBankFrnFilter.CountryCode;
+                DBM.Criteria.Add(TzBankFilter.Client, TzSQLOperator.OpEqual, ClientID);
+                DBM.Criteria.Add(TzBankFilter.ClearingNr, TzSQLOperator.OpEqual, ibanNumber.ClearingNumber);
+                DBM.Criteria.Add(TzBankFrnFilter.CountryCode, TzSQLOperator.OpEqual, ibanNumber.CountryCode);
+
+                TzCommandError err = DBM.dbSelect(out dtBank);
+                if (err != TzCommandError.NoError)
+                    return err;
+
+                if (dtBank.Rows.Count > 0)
+                    bankFID = dtBank.Rows[0].ID;
+            }
+            return TzCommandError.NoError;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using IxtaVik;
+
+namespace JalraRex
+{
+    internal partial class OnMDVatCommon
+    {
+        internal class OnMDVatGroupDetail : SQLTransaction
+        {
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using System.Security.Cryptography;
+using System.Windows;
+using IxtaVik;
+
+namespace JalraRex
+{
+    internal abstract class TzMDReport : TzReportBase
+    {
+
+    }
+}

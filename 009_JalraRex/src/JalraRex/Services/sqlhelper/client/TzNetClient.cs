@@ -1,0 +1,804 @@
+namespace JalraRex
+{
+  using System;
+  using System.Collections.Generic;
+  using System.Data;
+  using System.Linq;
+  using Microsoft.Extensions.DependencyInjection;
+  using TelbeNix;
+  using DradeRia.Shared.Helpers;
+  using JalraRex.MasterDB;
+  using JalraRex.Utils.Helpers;
+  using IxtaVik;
+  using IxtaVik.Shared;
+  using IxtaVik.Shared.Helpers;
+  using ObbenixUtils = IxtaVik.TzUtils;
+
+  //----------------------------------------------------------------------------
+  public partial class TzNetClient : INetClient
+  {
+    //--------------------------------------------------------------------------
+    // S E R V E R  S T U F F
+    //--------------------------------------------------------------------------
+    private static TzCommandError GenerateActivationError(TzNetClient TZ_CI, TzCommandError error
+      , ActivationErrorMetadata errorMetadata)
+    {
+      if (error == TzCommandError.OverflowInfo || error == TzCommandError.ClientsDBOverflow)
+      {
+        if (errorMetadata != null)
+        {
+          string itemType = TzLocalization.GetEnumText(errorMetadata.ItemType);
+          var errorProtocolTable = new TzErrorProtocol(TzTable.ErrorProtocol);
+          errorProtocolTable.Add(new TzErrorItem(error, new TzGenericErrorDataRow(itemType)));
+          TZ_CI.AddOutTable(errorProtocolTable.ToDataTable());
+        }
+      }
+      return error;
+    }
+
+    //--------------------------------------------------------------------------
+    internal TzCommandError bllDeleteClient()
+    {
+      // check out input data
+      if ((err = CheckOnInputValues(ds_in, "Client", -1, "GUID", "System.Guid", "removeDMS", "System.Boolean")) != TzCommandError.OK)
+        return err;
+      DataTable
+        dtClient = ds_in.Tables["Client"];
+
+      TzAccessArea accessArea = dtClient.Rows.Count == 1 && ClientGUID == (Guid)dtClient.Rows[0]["GUID"]
+        ? TzAccessArea.OwnClient
+        : TzAccessArea.Clients;
+
+      // Permissions
+      if (!Access(accessArea, TzAccessMethod.Delete))
+        return TzCommandError.NoPermission;
+
+      HashSet<INetClient> clients = new HashSet<INetClient>();
+      HashSet<Guid> clientGUIDs = new HashSet<Guid>();
+      Dictionary<string, string> dictUserClient = new Dictionary<string, string>();
+      foreach (DataRow drClient in dtClient.Rows)
+      {
+        var clientGUID = (Guid)drClient["GUID"];
+        clientGUIDs.Add(clientGUID);
+
+        var findClients = Server.FindClientsByClientGUID(clientGUID);
+        foreach (var foundClient in findClients)
+        {
+          if (!clients.Contains(foundClient))
+          {
+            clients.Add(foundClient);
+          }
+        }
+      }
+      List<UserAccount> users = sqlHelper.UserAccounts
+        .Where(x =>
+              {
+                bool contains = clientGUIDs.Contains(x.currClientGUID);
+                if (contains)
+                {
+                  dictUserClient.Add(x.login, sqlHelper.ClientCache[x.currClientGUID][TzClientFilter.Name].StringTrimValue);
+                }
+                return contains;
+              })
+        .ToList();
+
+      foreach (var user in users)
+      {
+        if (!Login.EqualNoCase(user.login)
+          && Server.CheckIsLogined(user.login))
+        {
+          return AddErrorMessage(TzLocalization.CreateText(510024, "This client '{0}' is in process of user '{1}' and can not be deleted.",
+              dictUserClient[user.login], user.name));
+        }
+      }
+
+      // update
+      foreach (DataRow drClient in dtClient.Rows)
+      {
+        var clientGUID = drClient.GetSafeValue("GUID", Guid.Empty);
+        var withRemoveDMS = drClient.GetSafeValue("removeDMS", false);
+
+        // delete client
+        err = DeleteClient(clientGUID, out TzDataRow clientRow);
+        if (err != TzCommandError.OK)
+          goto Exit;
+
+        //sql commit/rollback
+        err = sqlHelper.DoneSQL(err);
+        if (err != TzCommandError.OK)
+          goto Exit;
+
+        DradeRen
+          tdFoundDB = sqlHelper.GetDB(clientRow[TzClientFrnFilter.FBDatabase].StringTrimValue);
+        if (tdFoundDB != null)
+          RemoveDBIfNoClients(tdFoundDB);
+
+        // remove DMSTransactionFiles
+        if (withRemoveDMS)
+          OnTransactionFileManager.DeletePath(Server.Settings.Current.ArchivePath, clientRow[TzClientFilter.Name].StringValue);
+
+      }
+
+      // set user default client
+      foreach (var user in users)
+      {
+        Guid userClientGUID = Guid.Empty;
+        err = SetDefaultClient(ref userClientGUID, user.login);
+        if (err != TzCommandError.OK)
+          goto Exit;
+      }
+
+      foreach (var client in clients)
+      {
+        client.SendGlobalClients(this);
+      }
+      return TzCommandError.OK;
+
+    // return error code
+    Exit:
+      return err;
+    }
+
+    //--------------------------------------------------------------------------
+    internal TzCommandError bllImportPrepare()
+    {
+      return GetDBStoragesAndClients();
+    }
+
+    //--------------------------------------------------------------------------
+    internal TzCommandError bllImportClient()
+    {
+      DataSet ds_in = this.ds_in;
+
+      // Do save opened clientconfig
+      if (ClientGUID != Guid.Empty)
+      {
+        TzCommandError errRet = sqlHelper.InitSQL(useServerMirror: true, writeEnabled: false, isTransaction: true);
+        if (errRet != TzCommandError.OK)
+          return errRet;
+
+        errRet = SaveClientConfig();
+        if (errRet != TzCommandError.OK)
+          return errRet;
+      }
+
+      TzImportSettings importSettings = new TzImportSettings
+      {
+        TableFilter = TzFilter.DefTableFilter,
+        withConfirmation = true,
+        ignoreErrors = false
+      };
+
+      TzCustomImportSettings customSettings = ds_in.GetObject<TzCustomImportSettings>();
+      if (customSettings == null)
+      {
+        DataTable settingsTable = ds_in.Tables["ImportSettings"];
+        if (settingsTable != null && settingsTable.Rows.Count == 1)
+        {
+          TzConfigManager.Deserialize(importSettings, settingsTable);
+        }
+      }
+      else
+      {
+        customSettings.ToSettings(importSettings);
+      }
+
+      DradeRen targetDB = sqlHelper.FindDB(ClientGUID);
+      if (importSettings.ImportKind == TzImportKind.NewClient)
+      {
+        if (string.IsNullOrEmpty(importSettings.DBStorage))
+        {
+          targetDB.Database = string.Empty;
+        }
+        else
+        {
+          targetDB = sqlHelper.dbCache[importSettings.DBStorage];
+          if (targetDB == null)
+          {
+            targetDB = DradeRen.FromID(importSettings.DBStorage);
+            targetDB.GetCredentialsFrom(sqlHelper.serverCache[targetDB.Instance]);
+          }
+        }
+      }
+      return ImportClient(ds_in, targetDB, importSettings, null);
+    }
+
+    //--------------------------------------------------------------------------
+    internal TzCommandError bllExportClient()
+    {
+      TzCommandError errRet = TzCommandError.OK;
+
+      DataSet
+        ds_in = this.ds_in,
+        ds_out = this.ds_out;
+
+      if (ClientGUID != Guid.Empty)
+      {
+        errRet = SaveClientConfig();
+        if (errRet != TzCommandError.OK)
+          return errRet;
+      }
+
+      TzExportSettings exportSettings = new TzExportSettings();
+      DataTable settingsTable = ds_in.Tables["ExportSettings"];
+      if (settingsTable != null && settingsTable.Rows.Count == 1)
+      {
+        TzConfigManager.Deserialize(exportSettings, settingsTable);
+      }
+
+      errRet = ExportClient(ds_out, exportSettings);
+      if (errRet != TzCommandError.OK)
+        return errRet;
+
+      if (exportSettings.IsExportDocs)
+      {
+        errRet = OnTransactionFileManager.ExportDocuments(this, ClientName);
+        return errRet;
+      }
+      else
+      {
+        DataTable userClients = ds_out.Tables["UserClient"];
+        if (userClients != null && userClients.Rows.Count > 0)
+        {
+          foreach (DataRow dr in userClients.Rows)
+          {
+            dr["useTordaVo"] = false;
+            dr["useEInvoice"] = false;
+          }
+        }
+      }
+
+      return errRet;
+    }
+
+    //--------------------------------------------------------------------------
+    internal TzCommandError bllSetDefault()
+    {
+      DataSet
+        ds_in = this.ds_in,
+        ds_out = this.ds_out;
+      string
+        tName = TzTableProvider.Instance.GetTableName(TzTable.Set);
+      bool
+        isInt = true,
+        isDecimal = true,
+        isDateTime = true;
+      TzCommandError
+        errRet;
+      if ((errRet = CheckOnInputValues(ds_in, tName, 1, "defEnum", "System.Int32", "defTable", "System.Int32")) != TzCommandError.OK)
+        return errRet;
+
+      if ((errRet = CheckOnInputValues(ds_in, tName, 1, "defValue", "System.Int32")) != TzCommandError.OK)
+      {
+        isInt = false;
+        if ((errRet = CheckOnInputValues(ds_in, tName, 1, "defValue", "System.Decimal")) != TzCommandError.OK)
+        {
+          isDecimal = false;
+          if ((errRet = CheckOnInputValues(ds_in, tName, 1, "defValue", "System.DateTime")) != TzCommandError.OK)
+          {
+            isDateTime = false;
+            errRet = CheckOnInputValues(ds_in, tName, 1, "defValue", "System.String", 64);
+          }
+        }
+        if (errRet != TzCommandError.OK)
+          return errRet;
+      }
+
+      DataTable
+        dtSet = ds_in.Tables[tName];
+
+      TzTable
+        relTable = (TzTable)Enum.ToObject(typeof(TzTable), dtSet.Rows[0]["defTable"]);
+
+      int
+        relEnum = (int)dtSet.Rows[0]["defEnum"],
+        relValue = -1;
+
+      decimal
+        relDecValue = 0;
+
+      DateTime
+        relDateTime = DateTime.MinValue;
+
+      string
+        relStringValue = string.Empty;
+
+      if (isInt)
+      {
+        relValue = (int)dtSet.Rows[0]["defValue"];
+      }
+      else if (isDecimal)
+      {
+        relDecValue = (decimal)dtSet.Rows[0]["defValue"];
+      }
+      else if (isDateTime)
+      {
+        relDateTime = (DateTime)dtSet.Rows[0]["defValue"];
+      }
+      else
+      {
+        relStringValue = (string)dtSet.Rows[0]["defValue"];
+      }
+
+      DataTable
+        results = null;
+      TzDBManager
+        dbm = new TzDBManager(this);
+      switch (relTable)
+      {
+        case TzTable.FiscalYears:
+          dbm.Table = TzTable.FiscalYears;
+          dbm.SelFlt = dbm.SelFlt.Empty
+            | TzFiscalYearFilter.MainFYear
+            | TzFiscalYearFilter.Year;
+          dbm.Criteria.Add(TzFiscalYearFilter.FYGUID, TzSQLOperator.EqualTo, FiscalYearID);
+          switch ((TzFiscalYearFilter)relEnum)
+          {
+            case TzFiscalYearFilter.Year:
+              dbm.UpdFlt = dbm.UpdFlt.Empty | TzFiscalYearFilter.Year;
+              dbm.DataRow[TzFiscalYearFilter.Year].Value = relValue;
+              break;
+            case TzFiscalYearFilter.MainFYear:
+              dbm.UpdFlt = dbm.UpdFlt.Empty | TzFiscalYearFilter.MainFYear;
+              dbm.DataRow[TzFiscalYearFilter.MainFYear].Value = relValue;
+              break;
+          }
+          errRet = dbm.dbUpdate(out results);
+          if (errRet != TzCommandError.OK)
+            return errRet;
+          break;
+
+        case TzTable.Set:
+          if (relEnum.Equals((int)TzIsDefaultFilter.TransCurrency))
+          {
+            errRet = SetDefaultCurrency(ClientID, relValue);
+            if (errRet != TzCommandError.OK)
+              return errRet;
+          }
+          if (relEnum.Equals((int)TzIsDefaultFilter.PayType) || relEnum.Equals((int)TzIsDefaultFilter.IncomingPayType))
+          {
+            if (!PaymentTypeHelper.IsPaymethodSupported((TzPaymentType)relValue))
+            {
+              return TzCommandError.NotSupportedPaymentMethodOnClientDefaultSet;
+            }
+          }
+          dbm.Table = relTable;
+          if (isInt)
+          {
+            dbm.DataRow[(TzIsDefaultFilter)relEnum].Value = relValue;
+          }
+          else if (isDecimal)
+          {
+            dbm.DataRow[(TzIsDefaultFilter)relEnum].Value = relDecValue;
+          }
+          else if (isDateTime)
+          {
+            dbm.DataRow[(TzIsDefaultFilter)relEnum].Value = relDateTime;
+          }
+          else
+          {
+            dbm.DataRow[(TzIsDefaultFilter)relEnum].Value = relStringValue;
+          }
+
+          dbm.SelFlt = dbm.SelFlt.Empty | (TzIsDefaultFilter)relEnum;
+
+          // (re)using of first filter after query
+          dbm.UpdFlt = dbm.UpdFlt.Empty | (TzIsDefaultFilter)relEnum;
+
+          dbm.Criteria.Add(TzIsDefaultFilter.FYGUID, TzSQLOperator.EqualTo, ClientID);
+
+          errRet = dbm.dbUpdate(out results);
+          if (errRet != TzCommandError.OK)
+            return errRet;
+
+          break;
+
+      }//switch
+      if (errRet != TzCommandError.OK)
+        return errRet;
+
+      // set result
+      AddOutTable(results);
+
+      return errRet;
+    }
+
+    //--------------------------------------------------------------------------
+    internal TzCommandError bllGetExportFilters()
+    {
+
+      err = TzCommandError.OK;
+
+      DataSet
+        ds_in = this.ds_in,
+        ds_out = this.ds_out;
+
+      TzDBManager
+        dbm = new TzDBManager(this, TzTable.Coa);
+      DataTable
+        dtCOA,
+        dtFiscalYear,
+        dtClientVat,
+        dtPeriodsAndYears;
+      TzDataTable
+        dtUFiscalYear;
+
+      // get client coa information
+      dbm.SelFlt = dbm.SelFlt.Empty | TzCOAFilter.COAGUID | TzCOAFilter.Description;
+      dbm.Criteria.Add(TzCOAFilter.FYGUID, TzSQLOperator.EqualTo, ClientID);
+
+      dtCOA = null;
+      err = dbm.dbSelect(out dtCOA);
+      if (err != TzCommandError.OK)
+        return err;
+
+      // coa tree view
+      DataTable
+        dtCoaTreeView = new DataTable("CoaTreeView");
+      dtCoaTreeView.Columns.Add("id", typeof(int));
+      dtCoaTreeView.Columns.Add("name", typeof(string));
+      foreach (TzTreeItemType keyEnum in new TzFilter(typeof(TzTreeItemType)).All)
+      {
+        bool
+          retTranslated;
+        string
+          itemName = TzLocalization.GetEnumText(keyEnum, out retTranslated);
+        if (retTranslated)
+        {
+          var
+            drTree = dtCoaTreeView.NewRow();
+          drTree["id"] = (int)keyEnum;
+          drTree["name"] = itemName;
+          dtCoaTreeView.Rows.Add(drTree);
+        }
+      }
+
+      //Select mandaattribute
+      dbm.Table = TzTable.MandaAttribute;
+      dbm.SelFlt = dbm.SelFlt.Empty | TzAccountAreaFilter.AccountGUID | TzAccountAreaFilter.Description;
+      dbm.Criteria.Add(TzAccountAreaFilter.FYGUID, TzSQLOperator.EqualTo, ClientID);
+
+      dtClientVat = null;
+      err = dbm.dbSelect(out dtClientVat);
+      if (err != TzCommandError.OK)
+        return err;
+
+      /**********************************************************************/
+      /*** P E R I O D S  &  Y E A R S
+      /**********************************************************************
+        year fiscal menus are based on this query
+      /**********************************************************************/
+      dbm.Table = TzTable.FiscalYears;
+      dbm.SelFlt = dbm.SelFlt.Empty | TzFiscalYearFilter.FYGUID | TzFiscalYearFilter.Year;
+      dbm.Criteria.Add(TzFiscalYearFilter.FYGUID, TzSQLOperator.EqualTo, ClientID);
+      dbm.Order.Add(TzFiscalYearFilter.Year, SortOrder.Descending);
+
+      dtFiscalYear = null;
+      err = dbm.dbSelect(out dtFiscalYear);
+      if (err != TzCommandError.OK)
+        return err;
+
+      dbm.Table = TzTable.FiscalYears;
+      dbm.SelFlt = dbm.SelFlt.Empty | TzFiscalYearFilter.PerDateFrom | TzFiscalYearFilter.PerDateTo;
+      dbm.Criteria.Add(TzFiscalYearFilter.FYGUID, TzSQLOperator.EqualTo, ClientID);
+      dbm.Order.Add(TzFiscalYearFilter.Year, SortOrder.Descending);
+
+      dtUFiscalYear = null;
+      err = dbm.dbSelect(out dtUFiscalYear);
+      if (err != TzCommandError.OK)
+        return err;
+
+      int
+        iLastPer = dtUFiscalYear.Rows.Count - 1;
+      DateTime
+        dtPerDatFrom = dtUFiscalYear.Rows[0][TzFiscalYearFilter.PerDateFrom].DateTimeValue,
+        dtPerDatTo = dtUFiscalYear.Rows[iLastPer][TzFiscalYearFilter.PerDateTo].DateTimeValue;
+
+      dtPeriodsAndYears = new DataTable("FiscalYearInfo");
+      dtPeriodsAndYears.Columns.Add("docdateFrom", typeof(DateTime));
+      dtPeriodsAndYears.Columns.Add("docdateUntil", typeof(DateTime));
+
+      DataRow dr = dtPeriodsAndYears.NewRow();
+      dr["docdateFrom"] = dtPerDatFrom;
+      dr["docdateUntil"] = dtPerDatTo;
+      dtPeriodsAndYears.Rows.Add(dr);
+
+      dbm.Table = TzTable.MandaLink;
+      dbm.SelFlt = dbm.SelFlt.All;
+      dbm.Criteria.Add(TzMandaLinkFilter.FYGUID, TzSQLOperator.EqualTo, ClientID);
+      var userLinks = default(DataTable);
+      err = dbm.dbSelect(out userLinks);
+      if (err != TzCommandError.OK)
+      {
+        goto Exit;
+      }
+
+      // set output table
+      AddOutTable(dtCOA);
+      AddOutTable(dtCoaTreeView);
+      AddOutTable(dtClientVat);
+      AddOutTable(dtFiscalYear);
+      AddOutTable(dtPeriodsAndYears);
+      AddOutTable(userLinks);
+
+    Exit:
+      return err;
+    }// TzCommandError bllGetExportFilters
+
+    internal TzCommandError bllVerifyClient()
+    {
+      TzCommandError
+        cmdError = CheckOnInputValues(ds_in, "VerifySettings", 1, "toVerify", "System.Boolean");
+      if (cmdError != TzCommandError.OK)
+        return cmdError;
+
+      if ((bool)ds_in.Tables["VerifySettings"].Rows[0]["toVerify"])
+      {
+        TzExportSettings
+          exportSettings = new TzExportSettings
+          {
+            ExportKind = TzExportKind.Self | TzExportKind.Datafile,
+            TableFilter = TzTypesSettings.DefaultTableFilter ^ TzTable.Client,
+            SystemDataState = CheckState.All
+          };
+
+        TzDataManager
+          dataManager = new TzDataManager(this, false)
+          {
+            isClientVerify = true,
+            withValidation = false,
+            clientID = ClientID,
+            systemDataState = CheckState.All,
+            docHandlingKind = TzDocHandlingKind.None
+          };
+
+        using (DataSet exportDataSet = new DataSet())
+        {
+          cmdError = dataManager.Export(exportSettings, exportDataSet);
+          if (cmdError != TzCommandError.OK)
+          {
+            return cmdError;
+          }
+
+          cmdError = dataManager.Import(TzImportKind.Self | TzImportKind.Datafile, exportSettings.TableFilter, exportDataSet, false);
+          if (cmdError != TzCommandError.OK)
+          {
+            return cmdError;
+          }
+
+        }
+      }
+
+      TzDBManager
+        dbm = new TzDBManager(this) { Table = TzTable.Client };
+      dbm.DataRow[TzClientFilter.ClientVersion].Value = ObbenixUtils.GetFileVersion();
+      dbm.UpdFlt = dbm.UpdFlt.Empty | TzClientFilter.ClientVersion;
+      dbm.Criteria.Add(TzClientFilter.ClientGUID, TzSQLOperator.EqualTo, ClientID);
+      cmdError = dbm.dbUpdate();
+      if (cmdError != TzCommandError.OK)
+      {
+        return cmdError;
+      }
+      cmdError = ClientHelper.RefreshClientCache(this, ClientGUID, null, null, null);
+      return cmdError;
+    }
+
+    internal TzCommandError bllCloneClient()
+    {
+      TzCommandError cmdError = CheckOnInputValues(ds_in, "Client", 1, "clientGUID", "System.Guid");
+      if (cmdError != TzCommandError.OK)
+      {
+        return cmdError;
+      }
+
+      Guid clientGUID = (Guid)TZ_CI.ds_in.Tables["Client"].Rows[0]["clientGUID"];
+      TzDataRow foundClientRow;
+      DradeRen db = sqlHelper.FindDB(clientGUID, out foundClientRow);
+      if (foundClientRow == null)
+      {
+        return TzCommandError.ClientNotFound;
+      }
+
+      TzDataRow foundUserClientRow = sqlHelper.FindUserClient(Login, clientGUID);
+      if (foundUserClientRow == null)
+      {
+        return TzCommandError.NoPermission;
+      }
+
+      cmdError = sqlHelper.InitSQL(db, useServerMirror: true, writeEnabled: false, isTransaction: true);
+      if (cmdError != TzCommandError.OK)
+      {
+        return cmdError;
+      }
+
+      using (DataSet dstObbenixData = TzTypesSettings.CreateDS(false))
+      {
+        TzExportSettings exportSettings = new TzExportSettings
+        {
+          ExportKind = TzExportKind.Self | TzExportKind.Update,
+          SystemDataState = CheckState.All
+        };
+        TzDataManager dataMgr = new TzDataManager(this, false)
+        {
+          withValidation = false,
+          clientID = foundClientRow.ID
+        };
+        cmdError = dataMgr.Export(exportSettings, dstObbenixData);
+        if (cmdError != TzCommandError.OK)
+        {
+          return cmdError;
+        }
+        var clientName = (string)dstObbenixData.Tables["Client"].Rows[0]["name"];
+        var copyText = LocalizeString(520111, "_copy");
+        var newName = clientName + copyText;
+        if (clientName.Contains(copyText))
+        {
+          var copyTextIndex = clientName.LastIndexOf(copyText);
+          if (copyTextIndex > 0)
+          {
+            var clearedName = clientName.Substring(0, copyTextIndex);
+            var value = 1;
+            var number = copyTextIndex + copyText.Length;
+            if (number < clientName.Length && int.TryParse(clientName.Substring(number, clientName.Length - number), out value))
+            {
+              value++;
+            }
+
+            do
+            {
+
+              newName = clearedName + copyText + value;
+              var isFound = sqlHelper.ClientCache.Clients.Any(c => c[TzClientFilter.Name].StringTrimValue.StartsWith(newName));
+              if (isFound == false)
+              {
+                break;
+              }
+              value++;
+            } while (value < int.MaxValue);
+          }
+        }
+
+        dstObbenixData.Tables["Client"].Rows[0]["name"] = newName;
+        dstObbenixData.Tables["UserClient"].Rows[0]["useTordaVo"] = false;
+        dstObbenixData.Tables["UserClient"].Rows[0]["useEInvoice"] = false;
+        dstObbenixData.Tables["UserClient"].Rows[0]["useDocuWare"] = false;
+
+        cmdError = dataMgr.Import(TzImportKind.Self | TzImportKind.Update, exportSettings.TableFilter, dstObbenixData, false);
+        if (cmdError != TzCommandError.OK)
+        {
+          return cmdError;
+        }
+
+        OnTransactionFileManager.CopyPath(Server.Settings.Current.ArchivePath, clientName, newName);
+
+        TzDBManager dbMgr = sqlHelper.DBM;
+        dbMgr.Table = TzTable.Client;
+        dbMgr.UpdFlt = dbMgr.UpdFlt.Empty | TzClientFilter.LastEdit | TzClientFilter.ClientVersion;
+        dbMgr.DataRow[TzClientFilter.ClientVersion].Value = ObbenixUtils.GetFileVersion();
+        dbMgr.DataRow[TzClientFilter.LastEdit].Value = DateTime.Now;
+        dbMgr.Criteria.Add(TzClientFilter.ClientGUID, TzSQLOperator.EqualTo, dataMgr.clientID);
+
+        cmdError = dbMgr.dbUpdate();
+
+        if (cmdError != TzCommandError.OK)
+        {
+          return cmdError;
+        }
+      }
+
+      GetDBInfo(ref db, true, false, true);
+      return cmdError;
+    }
+
+    internal TzCommandError bllSetClientPass()
+    {
+      TzCommandError cmdError = TzDataManager.CheckInputValues(this, "Client", 1, "clientGUID", "passKey");
+
+      if (cmdError != TzCommandError.OK)
+      {
+        return cmdError;
+      }
+
+      DataTable dtbClient = ds_in.Tables["Client"];
+      Guid clientGUID = (Guid)dtbClient.Rows[0]["clientGUID"];
+      string passKey = (string)dtbClient.Rows[0]["passKey"];
+      if (!string.IsNullOrEmpty(passKey))
+      {
+        passKey = ObbenixUtils.EncodePassKey(passKey);
+      }
+
+      var findUserClient = sqlHelper.FindUserClient(Login, clientGUID);
+      if (findUserClient == null)
+      {
+        return TzCommandError.ClientNotFound;
+      }
+
+      var foundClientRow = sqlHelper.ClientCache.FindClient(clientGUID);
+      if (foundClientRow == null)
+      {
+        return TzCommandError.ClientNotFound;
+      }
+
+      cmdError = sqlHelper.InitSQL(useServerMirror: true, dbName: foundClientRow[TzClientFrnFilter.FBDatabase].StringTrimValue, writeEnabled: false, isTransaction: true);
+
+      if (cmdError != TzCommandError.OK)
+      {
+        return cmdError;
+      }
+
+      if (!string.IsNullOrEmpty(foundClientRow[TzClientFilter.PassKey].StringTrimValue) && string.IsNullOrEmpty(passKey))
+      {
+        cmdError = VerifyClientPass(clientGUID);
+        if (cmdError != TzCommandError.OK)
+        {
+          return cmdError;
+        }
+      }
+
+
+      TzDBManager dbMgr = sqlHelper.DBM;
+      dbMgr.Table = TzTable.Client;
+      dbMgr.DataRow[TzClientFilter.ClientLogin].Value = UserID;
+      dbMgr.DataRow[TzClientFilter.ClientLoginFY].Value = DateTime.Now;
+      dbMgr.DataRow[TzClientFilter.PassKey].Value = passKey;
+      dbMgr.UpdFlt = dbMgr.UpdFlt.Empty | TzClientFilter.ClientLogin | TzClientFilter.ClientLoginFY | TzClientFilter.PassKey;
+      dbMgr.Criteria.Add(TzClientFilter.ClientGUID, TzSQLOperator.EqualTo, ClientID);
+      cmdError = dbMgr.dbUpdate();
+
+      if (cmdError != TzCommandError.OK)
+      {
+        return cmdError;
+      }
+
+      foundClientRow[TzClientFilter.ClientLogin].Value = dbMgr.DataRow[TzClientFilter.ClientLogin].Value;
+      foundClientRow[TzClientFilter.ClientLoginFY].Value = dbMgr.DataRow[TzClientFilter.ClientLoginFY].Value;
+      foundClientRow[TzClientFilter.PassKey].Value = dbMgr.DataRow[TzClientFilter.PassKey].Value;
+      return cmdError;
+    }
+
+    internal TzCommandError bllCheckClientsArchive()
+    {
+      TzCommandError error = TzDataManager.CheckInputValues(this, "Client", -1, "clientID");
+      if (error != TzCommandError.OK)
+      {
+        return error;
+      }
+      var clients = ds_in.Tables["Client"];
+      TzDBManager dbm = new TzDBManager(this) { Table = TzTable.UserClient };
+      dbm.SelFlt = dbm.SelFlt.Empty | TzUserClientFilter.ClientID;
+      dbm.Criteria.Add(TzUserClientFilter.ClientID, TzSQLOperator.In, TableColumnToArray(clients, TzClientFilter.ClientGUID));
+      dbm.Criteria.GroupOperator(TzSQLGroupOperator.And);
+      dbm.Criteria.BeginGroup();
+      dbm.Criteria.Add(TzUserClientFilter.UseEInvoice, TzSQLOperator.EqualTo, true);
+      dbm.Criteria.GroupOperator(TzSQLGroupOperator.Or);
+      dbm.Criteria.Add(TzUserClientFilter.UseTordaVo, TzSQLOperator.EqualTo, true);
+      dbm.Criteria.EndGroup();
+      int count = 0;
+      error = dbm.dbCount(out count);
+      if (error != TzCommandError.OK)
+      {
+        return error;
+      }
+      DataTable dtbIsArchiveUsed = ds_out.Tables.Add("Settings");
+      dtbIsArchiveUsed.Columns.Add("isArchiveUsed", typeof(bool));
+      dtbIsArchiveUsed.Rows.Add(count > 0);
+      return error;
+    }
+
+    internal TzCommandError SetDefaultCurrency(int clientFID, int intCurrencyFID)
+    {
+      var toRet = TzCommandError.OK;
+
+      var udm = new TzDBManager(this) { Table = TzTable.Set };
+      udm.SelFlt = udm.UpdFlt.Empty | TzIsDefaultFilter.TransCurrency;
+      udm.Criteria.Add(TzIsDefaultFilter.FYGUID, TzSQLOperator.EqualTo, clientFID);
+
+      TzDataTable results = null;
+      toRet = udm.dbSelect(out results);
+      if (toRet != TzCommandError.OK)
+        return toRet;
+
+      return SwitchCurrencies(clientFID, results.Rows[0][TzIsDefaultFilter.TransCurrency].IntValue, intCurrencyFID);
+    }
+  }
+}

@@ -1,0 +1,88 @@
+using System;
+
+using IxtaVik;
+using ZenveRa;
+
+using JalraRex.Utils;
+using JalraRex.Utils.DB;
+using JalraRex.Utils.Helpers;
+
+namespace JalraRex
+{
+	internal class TzBankManager : TzTableManager
+	{	
+		#region Properties
+		internal override TzTable TableEnum
+		{
+			get { return TzTable.tzStammBank; }
+		}
+		#endregion
+
+		#region Override Functions
+		internal override void Init()
+		{
+			base.Init();
+			isRemoveDuplicatedRows	= true;
+			bulkInsert		= true;
+		}
+
+		internal override TzCommandError OnCheckRow(TzDataRow row)
+		{
+			int tmpInt				= row[TzBankFilter.tzCountry_ID].IntValue;
+
+			if (tmpInt != -1)
+			{
+				int tmpID				= -1;
+
+				if (parent.FindID(TzTable.tzStammLand, tmpInt, ref tmpID))
+				{
+					row[TzBankFilter.tzCountry_ID].Value	= tmpID;
+
+					if (row[TzBankFilter.tzIBAN].StringTrimValue.Length > 0 &&
+						row[TzBankFilter.tzIBAN].StringTrimValue.Length != 11)	// Bankleitzahl für IBAN-Trick abfangen
+					{
+						TzDataRow drCountry		= parent.FindRow(TzTable.tzStammLand,
+																 TzCountryFilter.tzID, tmpID, true);
+
+						if (drCountry == null)
+							return TzCommandError.tzBANK_COUNTRY_NOT_FOUND;
+
+						if (drCountry[TzCountryFilter.tzISOCode].StringValue.ToUpper() != "CH")
+						{
+							if (parent.IsLocal)
+								return TzCommandError.tzIBAN_FORMAT_FUER_SWIFT_EMPFOHLEN;
+							else
+							{
+								TzCommandError cerr		= AddError(
+									new TzWarningItem(TzCommandError.tzIBAN_FORMAT_FUER_SWIFT_EMPFOHLEN,
+													  row)
+								);
+								if (cerr != TzCommandError.None)
+									return cerr;
+							}
+						}
+					}
+				}
+				else
+				{
+					if (parent.IsLocal)
+						return TzCommandError.tzBANK_COUNTRY_NOT_FOUND;
+					else
+					{
+						tmpInt					= -1;
+						row[TzBankFilter.tzCountry_ID].Value	= tmpInt;
+						TzCommandError cerr		= AddError(
+							new TzWarningItem(TzCommandError.tzBANK_COUNTRY_NOT_FOUND,
+											  row)
+						);
+						if (cerr != TzCommandError.None)
+							return cerr;
+					}
+				}
+			}
+			
+			return base.OnCheckRow(row);
+		}
+		#endregion
+	}
+}

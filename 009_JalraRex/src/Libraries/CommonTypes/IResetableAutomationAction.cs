@@ -1,0 +1,7 @@
+namespace RenvaVex
+{
+    public interface IResetableAutomationAction : IAutomationAction
+    {
+        void Reset();
+    }
+}

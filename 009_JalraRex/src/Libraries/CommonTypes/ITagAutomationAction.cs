@@ -1,0 +1,7 @@
+namespace RenvaVex
+{
+    public interface ITagAutomationAction : IAutomationAction
+    {
+        object Tag { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Obbenix.Core.Infrastructure
+{
+    public class DbCreator : IDbCreator
+    {
+        public DbCreator()
+        {
+        }
+    }
+}

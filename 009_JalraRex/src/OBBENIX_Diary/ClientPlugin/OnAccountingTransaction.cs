@@ -1,0 +1,535 @@
+namespace JalraRex
+{
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.Data;
+    using IxtaVik;
+    using System;
+
+    internal partial class OnAT : SQLTransaction
+    {
+        /// <summary>
+        /// Search for active Fiscalyear (most likely ZA) and adapt profile value DefNumRange
+        /// </summary>
+        internal static TzCommandError AnalizeDefNumRange(TzNetClient TZ_CI)
+        {
+            TzDBManager dbm = new TzDBManager(TZ_CI, false);
+            TzCommandError Error;
+            TzDataTable dt_Settings = new TzDataTable(TzTable.Transaction, TZ_CI.ds_out);
+
+            if (dt_Settings != null && dt_Settings.Rows.Count == 1)
+            {
+                TzDataRow dr = dt_Settings.Rows[0];
+                TzTransactionType TransactionType = (TzTransactionType)dr[TzTransactionFilter.TransactionType].IntValue;
+                int FYID = dr[TzTransactionFilter.FYID].IntValue;
+                int NRFYID = dr[TzTransactionFilter.NumRangeFYID].IntValue;
+                Enum settingsfilter = null;
+                switch (TransactionType)
+                {
+                    case TzTransactionType.Debitor:
+                        settingsfilter = TzUserFiscalYearFilter.DefNumRangeDebitor;
+                        break;
+                    case TzTransactionType.Creditor:
+                        settingsfilter = TzUserFiscalYearFilter.DefNumRangeCreditor;
+                        break;
+                    case TzTransactionType.Invoice:
+                        TzDataTable dt_CC = new TzDataTable(TzTable.CommercialCase, TZ_CI.ds_out);
+                        if (dt_CC != null && dt_CC.Rows.Count == 1)
+                        {
+                            TzDataRow dr_CC = dt_CC.Rows[0];
+                            switch ((TzPersonRole)dr_CC[TzInvoiceFilter.Role].IntValue)
+                            {
+                                case TzPersonRole.Creditor:
+                                    settingsfilter = TzUserFiscalYearFilter.DefNumRangeInvoiceCreditor;
+                                    break;
+                                case TzPersonRole.Customer:
+                                    settingsfilter = TzUserFiscalYearFilter.DefNumRangeInvoiceDebitor;
+                                    break;
+                            }
+                            if (FYID == -1 && dr_CC[TzInvoiceFrnFilter.UseInvoiceDate].BooleanValue && dr_CC[TzInvoiceFilter.InvoiceDate].Assigned)
+                            {
+                                DateTime invoiceDate = dr_CC[TzInvoiceFilter.InvoiceDate].DateValue;
+
+                                dbm.Table = TzTable.FiscalYear;
+                                dbm.SelFlt = dbm.SelFlt.Empty | TzFiscalYearFilter.ID;
+                                dbm.Criteria.Add(TzFiscalYearFilter.Client, TzSQLOperator.eq, TZ_CI.ClientID);
+                                dbm.Criteria.Add(TzFiscalYearFilter.EndDate, TzSQLOperator.gteq, invoiceDate);
+                                dbm.Criteria.Add(TzFiscalYearFilter.StartDate, TzSQLOperator.lteq, invoiceDate);
+                                Error = dbm.dbSelect(out TzDataTable _dt_FiscalYear);
+                                if (Error != TzCommandError.NoError) return Error;
+
+                                if (_dt_FiscalYear.Rows.Count > 0)
+                                {
+                                    FYID = _dt_FiscalYear.Rows[0].ID;
+                                }
+                            }
+                        }
+                        break;
+                    case TzTransactionType.Payment:
+                        TzDataTable dt_Payment = new TzDataTable(TzTable.Payment, TZ_CI.ds_out);
+                        if (dt_Payment != null && dt_Payment.Rows.Count == 1)
+                        {
+                            TzDataRow dr_CC = dt_Payment.Rows[0];
+                            TzPaymentTransactionType ptt = (TzPaymentTransactionType)dr_CC[TzPaymentFilter.TransactionType].IntValue;
+                            TzPersonRole role = (TzPersonRole)dr_CC[TzPaymentFilter.PersonRole].IntValue;
+                            switch (ptt)
+                            {
+                                case TzPaymentTransactionType.Bill:
+                                    switch (role)
+                                    {
+                                        case TzPersonRole.Creditor:
+                                            settingsfilter = TzUserFiscalYearFilter.DefNumRangePaymentBillCreditor;
+                                            break;
+                                        case TzPersonRole.Customer:
+                                            settingsfilter = TzUserFiscalYearFilter.DefNumRangePaymentBillDebitor;
+                                            break;
+                                    }
+                                    break;
+                                case TzPaymentTransactionType.Outpayment:
+                                    switch (role)
+                                    {
+                                        case TzPersonRole.Creditor:
+                                            settingsfilter = TzUserFiscalYearFilter.DefNumRangePaymentCashCreditor;
+                                            break;
+                                        case TzPersonRole.Customer:
+                                            settingsfilter = TzUserFiscalYearFilter.DefNumRangePaymentCashDebitor;
+                                            break;
+                                    }
+                                    break;
+                                case TzPaymentTransactionType.Payment:
+                                    settingsfilter = TzUserFiscalYearFilter.DefNumRangePayment;
+                                    break;
+                            }
+                        }
+                        break;
+                }
+                if (FYID == -1) FYID = TZ_CI.FiscalYearID;
+                if (settingsfilter != null)
+                {
+                    dbm.Table = TzTable.UserFiscalYear;
+                    dbm.SelFlt = dbm.SelFlt.Empty | settingsfilter;
+                    dbm.Criteria.Add(TzUserFiscalYearFilter.FiscalyearID, TzSQLOperator.eq, FYID);
+                    dbm.Criteria.Add(TzUserFiscalYearFilter.UserID, TzSQLOperator.eq, TZ_CI.UserID);
+                    
+                    Error = dbm.dbSelect(out TzDataTable dt_Profile);
+                    if (Error != TzCommandError.NoError) return Error;
+                    int defFY = -1;
+                    if (dt_Profile.Rows.Count > 0)
+                    {
+                        defFY = dt_Profile.Rows[0][settingsfilter].IntValue;
+                    }
+                    if (defFY == -1)
+                    {
+                        dbm.Table = TzTable.FiscalYear;
+                        dbm.SelFlt = dbm.SelFlt.Empty | TzFiscalYearFilter.PrevYear;
+                        dbm.Criteria.Add(TzFiscalYearFilter.ID, TzSQLOperator.eq, FYID);
+                        dbm.Criteria.Add(TzFiscalYearFilter.Client, TzSQLOperator.eq, TZ_CI.ClientID);
+                        Error = dbm.dbSelect(out TzDataTable dtPrevFiscalYear);
+                        if (Error != TzCommandError.NoError) return Error;
+
+                        if (dtPrevFiscalYear.Rows.Count > 0)
+                        {
+                            defFY = dtPrevFiscalYear.Rows[0][TzFiscalYearFilter.PrevYear].IntValue;
+                        }
+
+                    }
+                    if (defFY != -1)
+                    {
+                        bool SetToID0 = true;
+                        TzDataTable DtwNWsp = null;
+                        if (dr.Guid == Guid.Empty || NRFYID <= 0)
+                        {
+                            dbm.Table = TzTable.NumRange;
+                            dbm.SelFlt = dbm.SelFlt.All;
+                            dbm.FrnFlt = dbm.FrnFlt.Empty | TzNumRangeFrnFilter.TimeStamp;
+                            dbm.Criteria.Add(TzNumRangeFrnFilter.Client, TzSQLOperator.eq, TZ_CI.ClientID);
+                            dbm.Criteria.Add(TzNumRangeFilter.FYID, TzSQLOperator.eq, FYID);
+                            dbm.Criteria.Add(TzNumRangeFilter.ID, TzSQLOperator.eq, defFY);
+                            Error = dbm.dbSelect(out DtwNWsp);
+
+                            if (Error != TzCommandError.NoError) return Error;
+
+                            if (DtwNWsp.Rows.Count > 0)
+                            {
+                                TzDataRow dr_nw = DtwNWsp.Rows[0];
+                                NRFYID = dr_nw[TzNumRangeFilter.Nr].IntValue;
+                                if (dr_nw[TzNumRangeFilter.Nr].IntValue < dr_nw[TzNumRangeFrnFilter.TimeStamp].IntValue)
+                                {
+                                    SetToID0 = false;
+                                }
+                            }
+                        }
+                        if (SetToID0)
+                        {
+                            dbm.Table = TzTable.NumRange;
+                            dbm.SelFlt = dbm.SelFlt.Empty | TzNumRangeFilter.ID;
+                            dbm.FrnFlt = dbm.FrnFlt.Empty;
+                            dbm.Criteria.Add(TzNumRangeFrnFilter.Client, TzSQLOperator.eq, TZ_CI.ClientID);
+                            dbm.Criteria.Add(TzNumRangeFilter.FYID, TzSQLOperator.eq, FYID);
+                            dbm.Criteria.Add(TzNumRangeFilter.Formatted, TzSQLOperator.gteq, NRFYID);
+                            dbm.Criteria.Add(TzNumRangeFrnFilter.TimeStamp, TzSQLOperator.lteq, NRFYID);
+                            dbm.Order.Add(TzNumRangeFilter.Formatted);
+                            DtwNWsp = null;
+                            Error = dbm.dbSelect(out DtwNWsp);
+
+                            if (Error != TzCommandError.NoError) return Error;
+                        }
+                        if (DtwNWsp.Rows.Count > 0)
+                        {
+                            NRFYID = DtwNWsp.Rows[0].ID;
+                            dbm.Table = TzTable.NumRange;
+                            dbm.SelFlt = dbm.SelFlt.All;
+                            dbm.Criteria.Add(TzNumRangeFrnFilter.Client, TzSQLOperator.eq, TZ_CI.ClientID);
+                            dbm.Criteria.Add(TzNumRangeFilter.FYID, TzSQLOperator.eq, FYID);
+                            Error = dbm.dbSelect(out DtwNWsp);
+                            if (Error != TzCommandError.NoError) return Error;
+
+                            foreach (TzDataRow drDNW in DtwNWsp.Rows)
+                            {
+                                drDNW[TzNumRangeFrnFilter.Default].Value = drDNW.ID == NRFYID;
+                            }
+                            TZ_CI.ds_out.Tables.Remove(TzTable.NumRange.ToString());
+                            TZ_CI.ds_out.Tables.Add(DtwNWsp.Export());
+                        }
+                    }
+                }
+            }
+
+            return TzCommandError.NoError;
+        }
+
+        /// <summary>
+        /// Default Num Ranges via profile settings
+        /// </summary>
+        public static TzCommandError GetFiscalYearDefaults(TzNetClient TZ_CI, DataSet ds)
+        {
+            TzDBManager dbm = new TzDBManager(TZ_CI, TzTable.UserFiscalYear);
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.FrnFlt = dbm.FrnFlt.Empty |
+                TzUserFiscalYearFrnFilter.DefNumRangeDebitor | TzUserFiscalYearFrnFilter.DefNumRangeCreditor |
+                TzUserFiscalYearFrnFilter.DefNumRangeInvoiceCreditor | TzUserFiscalYearFrnFilter.DefNumRangeInvoiceDebitor |
+                TzUserFiscalYearFrnFilter.DefNumRangePaymentCashCreditor | TzUserFiscalYearFrnFilter.DefNumRangePaymentCashDebitor |
+                TzUserFiscalYearFrnFilter.DefNumRangePaymentBillCreditor | TzUserFiscalYearFrnFilter.DefNumRangePaymentBillDebitor |
+                TzUserFiscalYearFrnFilter.DefNumRangePayment;
+
+            dbm.Criteria.Add(TzUserFiscalYearFilter.FiscalyearID, TzSQLOperator.eq, TZ_CI.FiscalYearID);
+            dbm.Criteria.Add(TzUserFiscalYearFilter.UserID, TzSQLOperator.eq, TZ_CI.UserID);
+            TzCommandError Error = dbm.dbSelect(out TzDataTable dt_Profile);
+            if (Error != TzCommandError.NoError) return Error;
+            if (dt_Profile.Rows.Count == 0)
+            {
+                dt_Profile.Rows.Add(dt_Profile.NewRow());
+            }
+            TzDataRow dr_Profile = dt_Profile.Rows[0];
+            List<KeyValuePair<Enum, Enum>> ReadyList = new List<KeyValuePair<Enum, Enum>>();
+            foreach (KeyValuePair<Enum, Enum> FYRange in listFYEnums)
+            {
+                if (dr_Profile[FYRange.Key].IntValue == -1)
+                    ReadyList.Add(FYRange);
+            }
+            if (ReadyList.Count > 0)
+            {
+                dbm.Table = TzTable.NumRange;
+                dbm.SelFlt = dbm.SelFlt.Empty | TzNumRangeFilter.ID | TzNumRangeFilter.Nr;
+                dbm.Criteria.Add(TzNumRangeFilter.FYID, TzSQLOperator.eq, TZ_CI.FiscalYearID);
+                dbm.Criteria.Add(TzNumRangeFrnFilter.Default, TzSQLOperator.eq, true);
+
+                Error = dbm.dbSelect(out TzDataTable dt_Result);
+                if (Error != TzCommandError.NoError) return Error;
+                if (dt_Result.Rows.Count > 0)
+                {
+                    int NWSpID = dt_Result.Rows[0].ID;
+                    int NWSpNr = dt_Result.Rows[0][TzNumRangeFilter.Nr].IntValue;
+                    foreach (KeyValuePair<Enum, Enum> FYRange in ReadyList)
+                    {
+                        dr_Profile[FYRange.Key].Value = NWSpID;
+                        dr_Profile[FYRange.Value].Value = NWSpNr;
+                    }
+                }
+            }
+
+            if (ds.Tables.Contains(dt_Profile.TableName))
+            {
+                ds.Tables.Remove(dt_Profile.TableName);
+            }
+            dt_Profile.ExportToDataSet(ds);
+            return Error;
+        }
+
+        /// <summary>
+        /// Account balances with carry forward and the num ranges of the fiscal year
+        /// </summary>
+        public static TzCommandError GetAccountBalanceCF(TzNetClient TZ_CI)
+        {
+            TzCommandError Error = CheckOnInputValues(TZ_CI.ds_in, "Settings", 1, new object[] { "date", typeof(DateTime).ToString() });
+            if (Error != TzCommandError.NoError)
+                return Error;
+
+            DateTime DateFrom = DateTime.Now;
+            DateTime DateUntil = DateTime.Now;
+
+            Error = GetDates(TZ_CI, ref DateFrom, ref DateUntil);
+            if (Error != TzCommandError.NoError)
+                return Error;
+
+            DateFrom = (DateTime)TZ_CI.ds_in.Tables["Settings"].Rows[0]["date"];
+            TzDBManager dbm = new TzDBManager(TZ_CI, false);
+            dbm.Table = TzTable.Account;
+            dbm.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.ID;
+
+            Error = dbm.AddCriteria(TzAccountFilter.Sort, TzSQLOperator.between, new int[] { 1, 2 }).
+            AddCriteria(TzAccountFrnFilter.Client, TzSQLOperator.eq, TZ_CI.ClientID).dbSelect(out DataTable dt_Account);
+
+            if (Error != TzCommandError.NoError)
+                return Error;
+
+            Error = TzReportCalculator.GetAccountsBalancesNoDataView(TZ_CI, TZ_CI.ClientID, false, TableColumnToArray(dt_Account, "accountID"), DateFrom, DateUntil, ref dt_Account);
+            if (Error != TzCommandError.NoError)
+                return Error;
+
+            if (dt_Account.Rows.Count == 0)
+                return TzCommandError.DB_OBJECT_NOT_FOUND;
+
+            if ((int)dt_Account.Rows[0]["accTypeFID"] == 2 ||
+                (int)dt_Account.Rows[0]["accTypeFID"] == 3)
+            {
+                dt_Account.Rows[0]["balance"] = -(decimal)dt_Account.Rows[0]["balance"];
+                dt_Account.Rows[0]["balanceFC"] = -(decimal)dt_Account.Rows[0]["balanceFC"];
+                dt_Account.Rows[0]["balanceCF"] = -(decimal)dt_Account.Rows[0]["balanceCF"];
+                dt_Account.Rows[0]["balanceCFFC"] = -(decimal)dt_Account.Rows[0]["balanceCFFC"];
+            }
+
+            dbm.Table = TzTable.NumRange;
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.FrnFlt = dbm.FrnFlt.Empty | TzNumRangeFrnFilter.Default;
+            dbm.Criteria.Add(TzNumRangeFilter.FYID, TzSQLOperator.eq, TZ_CI.FiscalYearID);
+
+            Error = dbm.dbSelect(out DataTable dt_NumRange);
+            if (Error != TzCommandError.NoError)
+                return Error;
+
+            TZ_CI.AddOutTable(dt_Account);
+            TZ_CI.AddOutTable(dt_NumRange);
+
+            return Error;
+        }
+
+        /// <summary>
+        /// Custom balance of a single account up to a date
+        /// </summary>
+        public static TzCommandError GetAccountCustomBalance(TzNetClient TZ_CI)
+        {
+            TzCommandError Error = CheckOnInputValues(TZ_CI.ds_in, "Account", 1, new object[] { "accountID", typeof(int).ToString(), "date", typeof(DateTime).ToString() });
+            if (Error != TzCommandError.NoError)
+                return Error;
+
+            DataTable dt_Result = null;
+
+            DateTime DateFrom = DateTime.Now;
+            DateTime DateUntil = DateTime.Now;
+
+            Error = GetDates(TZ_CI, ref DateFrom, ref DateUntil);
+            if (Error != TzCommandError.NoError)
+                return Error;
+
+            DateUntil = (DateTime)TZ_CI.ds_in.Tables["Account"].Rows[0]["date"];
+            int refID = (int)TZ_CI.ds_in.Tables["Account"].Rows[0]["accountID"];
+            IList ids = new List<int>() { refID };
+            Error = TzReportCalculator.GetAccountsBalancesNoDataView(TZ_CI, TZ_CI.ClientID, false, ids, DateFrom, DateUntil, ref dt_Result);
+
+            if (Error != TzCommandError.NoError)
+                return Error;
+
+            if (dt_Result.Rows.Count == 0)
+                return TzCommandError.DB_OBJECT_NOT_FOUND;
+
+            if ((int)dt_Result.Rows[0]["accTypeFID"] == 2 ||
+                (int)dt_Result.Rows[0]["accTypeFID"] == 3)
+            {
+                dt_Result.Rows[0]["balance"] = -(decimal)dt_Result.Rows[0]["balance"];
+                dt_Result.Rows[0]["balanceFC"] = -(decimal)dt_Result.Rows[0]["balanceFC"];
+            }
+
+            TZ_CI.AddOutTable(dt_Result);
+
+            return Error;
+        }
+
+        private static void PrepareDBM(ref TzDBManager dbm, int topValue)
+        {
+            dbm.Table = TzTable.Posting;
+            dbm.TopValue = topValue;
+            dbm.SelFlt = dbm.SelFlt.Empty |
+                TzPostingFilter.PostingDate | TzPostingFilter.ExchangeRate | TzPostingFilter.DocDate |
+                TzPostingFilter.ValueDate | TzPostingFilter.DueDate | TzPostingFilter.ID |
+                TzPostingFilter.TransactionFID | TzPostingFilter.AccountFID | TzPostingFilter.AmountFC |
+                TzPostingFilter.Text | TzPostingFilter.Text2 | TzPostingFilter.Amount |
+                TzPostingFilter.CostCenterFID | TzPostingFilter.VATPercent | TzPostingFilter.VATFID |
+                TzPostingFilter.VATQuote | TzPostingFilter.VATAccountFID | TzPostingFilter.CurrencyFID;
+            dbm.FrnFlt = dbm.FrnFlt.Empty |
+                TzPostingFrnFilter.AccountType | TzPostingFrnFilter.AccountCurrency | TzPostingFrnFilter.AccountName |
+                TzPostingFrnFilter.PersonNr | TzPostingFrnFilter.PersonName | TzPostingFrnFilter.PersonFID |
+                TzPostingFrnFilter.BatchNr | TzPostingFrnFilter.DocumentCount | TzPostingFrnFilter.PaymentNr |
+                TzPostingFrnFilter.InvoiceNr | TzPostingFrnFilter.InvoiceDate | TzPostingFrnFilter.AcceptedDate |
+                TzPostingFrnFilter.DocNr | TzPostingFrnFilter.CostCenterNr | TzPostingFrnFilter.TransactionType |
+                TzPostingFrnFilter.TransactionGuid | TzPostingFrnFilter.VATAccountNr | TzPostingFrnFilter.VATCode |
+                TzPostingFrnFilter.UserName | TzPostingFrnFilter.AccountNr | TzPostingFrnFilter.BatchYear |
+                TzPostingFrnFilter.BatchHead;
+        }
+
+        internal static TzCommandError GetVATTable(TzNetClient TZ_CI, DataTable dt_Posting, ref DataTable dt_VAT, int vatPeriodID = -1)
+        {
+            if (vatPeriodID == -1)
+            {
+                vatPeriodID = TZ_CI.VatPeriodID;
+            }
+            TzCommandError Error;
+            //missing VAT if not exists
+            TzDBManager dbm = new TzDBManager(TZ_CI, false);
+            dbm.Table = TzTable.VatRate;
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.FrnFlt = dbm.FrnFlt |
+                TzVATFrnFilter.Percent |
+                TzVATFrnFilter.Quote |
+                TzVATFrnFilter.Account;
+
+
+            dbm.Criteria.Add(TzVATFrnFilter.VATPeriodID, TzSQLOperator.eq, vatPeriodID);
+            dbm.Criteria.Add(TzVATFilter.Client, TzSQLOperator.eq, TZ_CI.ClientID);
+
+            dbm.Order.Add(TzVATFilter.Comment);
+
+            Error = dbm.dbSelect(out dt_VAT);
+            if (Error != TzCommandError.NoError)
+            {
+                return Error;
+            }
+            Dictionary<int, DataRow> dict_VAT = new Dictionary<int, DataRow>();
+            foreach (DataRow dr in dt_VAT.Rows)
+            {
+                dict_VAT.Add((int)dr["vatID"], dr);
+            }
+            if (dt_Posting != null)
+            {
+                foreach (DataRow row in dt_Posting.Rows)
+                {
+                    int vatID = (int)row["vatFID"];
+                    if (vatID != -1)
+                    {
+                        if (dict_VAT.ContainsKey(vatID))
+                        {
+                            DataRow drVAT = dict_VAT[vatID];
+                            decimal vatPercent = row.GetSafeValue<decimal>("vatPercent", 0);
+                            decimal vatQuote = row.GetSafeValue<decimal>("vatQuote", 0);
+                            if (vatPercent != 100)
+                            {
+                                if (drVAT.GetSafeValue<decimal>("rate", 0) != vatPercent)
+                                {
+                                    drVAT.SetField("rate", vatPercent);
+                                }
+                                if (drVAT.GetSafeValue<decimal>("quote", 0) != vatQuote)
+                                {
+                                    drVAT.SetField("quote", vatQuote);
+                                }
+                            }
+                        }
+                        else
+                        {
+                            // new VAT check
+                            dbm.Table = TzTable.VatRate;
+                            dbm.SelFlt = dbm.SelFlt.All;
+                            dbm.Criteria.Add(TzVATFilter.ID, TzSQLOperator.eq, vatID);
+
+                            Error = dbm.dbSelect(out TzDataTable dtVAT);
+                            if (Error != TzCommandError.NoError)
+                            {
+                                return Error;
+                            }
+                            if (dtVAT.Rows.Count > 0)
+                            {
+                                TzDataRow drVAT = dtVAT.Rows[0];
+                                drVAT[TzVATFilter.ID].Value = row["vatFID"];
+                                drVAT[TzVATFrnFilter.Percent].Value = row["vatPercent"];
+                                drVAT[TzVATFrnFilter.Quote].Value = row["vatQuote"];
+                                drVAT[TzVATFrnFilter.Account].Value = row["vatAccountFID"];
+                                drVAT.ExportToDataRow(dt_VAT);
+                            }
+                        }
+                    }
+                }
+            }
+            return Error;
+        }
+
+        internal static TzCommandError GetBankSyncData(TzNetClient TZ_CI)
+        {
+            TzDBManager dbm = new TzDBManager(TZ_CI, false)
+            {
+                Table = TzTable.BankAccount
+            };
+
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.FrnFlt = dbm.FrnFlt.Empty |
+                TzBankAccountFrnFilter.AccountIdentifier |
+                TzBankAccountFrnFilter.PersonalIdentifier |
+                TzBankAccountFrnFilter.BIC |
+                TzBankAccountFrnFilter.BankCountry |
+                TzBankAccountFrnFilter.BankCode |
+                TzBankAccountFrnFilter.AccountID |
+                TzBankAccountFrnFilter.AccCountry |
+                TzBankAccountFrnFilter.IBAN |
+                TzBankAccountFrnFilter.BankName;
+            dbm.Criteria.Add(TzBankAccountFilter.Client, TzSQLOperator.eq, TZ_CI.ClientID);
+            dbm.Criteria.Add(TzBankAccountFilter.LinkBookings, TzSQLOperator.eq, false);
+            dbm.SetParam(TzFieldParam.FiscalYearID, TZ_CI.FiscalYearID);
+
+            dbm.Order.Add(TzBankAccountFilter.Name);
+            dbm.Order.Add(TzBankAccountFrnFilter.BankCode);
+
+            TzCommandError Error = dbm.dbSelect(out TzDataTable resultTable);
+
+            if (Error != TzCommandError.NoError)
+                return Error;
+
+            TZ_CI.AddOutTable(resultTable);
+
+            return TzCommandError.NoError;
+        }
+
+        internal static TzCommandError SetBankLink(TzNetClient TZ_CI)
+        {
+            var Error = CheckInputValues(TZ_CI.ds_in, "BankLink", 1, new TzParameter("transactionFID", typeof(Guid)), new TzParameter("entryID", typeof(string)));
+            if (Error != TzCommandError.NoError)
+                return Error;
+
+            TzDBManager dbm = new TzDBManager(TZ_CI, false);
+            var dt = TZ_CI.ds_in.Tables["BankLink"];
+            Guid transactionFID = (Guid)dt.Rows[0]["transactionFID"];
+            string entryID = (string)dt.Rows[0]["entryID"];
+            dbm.Table = TzTable.BankLink;
+            dbm.Criteria.Add(TzBankLinkFilter.EntryID, TzSQLOperator.eq, entryID);
+            dbm.Criteria.Add(TzBankLinkFrnFilter.Client, TzSQLOperator.eq, TZ_CI.ClientID);
+            Error = dbm.dbDelete();
+            if (Error != TzCommandError.NoError)
+                return Error;
+
+            if (string.IsNullOrEmpty(entryID))
+                return TzCommandError.DB_OBJECT_NOT_FOUND;
+
+            if (!string.IsNullOrWhiteSpace(entryID) && transactionFID != Guid.Empty)
+            {
+                dbm.Table = TzTable.BankLink;
+                dbm.DataRow[TzBankLinkFilter.EntryID].Value = entryID;
+                dbm.DataRow[TzBankLinkFilter.Transaction].Value = transactionFID;
+
+                Error = dbm.dbInsert();
+
+                if (Error != TzCommandError.NoError)
+                    return Error;
+            }
+
+            return Error;
+        }
+
+    }
+}

@@ -1,0 +1,16 @@
+using Obbenix.Core.Domain;
+
+namespace JalraRex.Action.Reports.VAT.VatCalulators.Model
+{
+    public class ExchangeRate : ValueObject
+    {
+        public ExchangeRate(decimal rate)
+        {
+            Rate = rate;
+        }
+
+        public decimal Rate { get; }
+
+        public static ExchangeRate Empty => new ExchangeRate(decimal.One);
+    }
+}

@@ -1,0 +1,738 @@
+using System;
+using System.IO;
+using System.Runtime.InteropServices;
+using System.Threading;
+using System.Net.Sockets;
+using System.Security.Cryptography;
+using System.Security.Cryptography.X509Certificates;
+using System.Collections.Generic;
+using System.Linq;
+using System.Data;
+using System.Data.SqlClient;
+using System.Data.OleDb;
+using Microsoft.Win32;
+
+using IxtaVik;
+using IxtaVik.Logging;
+
+namespace JalraRex {
+	public partial class TzNetClient : INetClient, IDisposable, IQueryManager, IDBInfo, IObbenixInstanceQueryManager, IDBQueryManager, IDBInfoProvider, IErrorManager {
+
+		#region internal methods
+
+		internal TzCommandError bllSetServerSettings() {
+			TzCommandError result = TzCommandError.None;
+			string serverInstance = TzTypesSettings.ServerInstance;
+			ObbenixInstance instanceSettings = Server.Settings.Current;
+			DataTable settings = ds_in.Tables["Settings"];
+
+			if (settings == null || settings.Rows.Count == 0) {
+				return TzCommandError.InvalidSettingsTable;
+			}
+
+			bool restartServer = false;
+			var row = settings.Rows[0];
+			if (settings.Columns.Contains("instance")) {
+				serverInstance = settings.Rows[0]["instance"].ToString();
+				instanceSettings = Server.Settings.GetInstanceByName(serverInstance);
+			}
+
+			// INFO: Aktualisieren der JALRAREX Server Einstellungen
+
+			if (settings.Columns.Contains("allowMelroVikServices")) {
+				bool oldValue = instanceSettings.AllowMelroVikServices;
+				instanceSettings.AllowMelroVikServices = (bool)settings.Rows[0]["allowMelroVikServices"];
+				if (oldValue != instanceSettings.AllowMelroVikServices) {
+					using (var q = new TzQuery(TzCommand.MelroVikServices)) {
+						q.QueryType = TzQueryType.Message;
+						q.Empty = true;
+						q.Result = (TzCommandError)(oldValue ? 100 : 0);
+						Server.SendToPelvaTors(q);
+					}
+				}
+			}
+			if (settings.Columns.Contains("checkCertRevocation")) {
+				instanceSettings.CheckCertRevocation = DataRowHelper.GetSafeValue(settings.Rows[0], "checkCertRevocation", false);
+			}
+			if (settings.Columns.Contains("allowCertificateLogin")) {
+				instanceSettings.AllowCertificateLogin = DataRowHelper.GetSafeValue(settings.Rows[0], "allowCertificateLogin", false);
+			}
+			if (settings.Columns.Contains("certificateLoginField")) {
+				instanceSettings.CertificateLoginField = DataRowHelper.GetSafeValue(settings.Rows[0], "certificateLoginField", string.Empty);
+			}
+			if (settings.Columns.Contains("certificateLoginRegex")) {
+				instanceSettings.CertificateLoginRegex = DataRowHelper.GetSafeValue(settings.Rows[0], "certificateLoginRegex", string.Empty);
+			}
+			if (settings.Columns.Contains("sendSystemInfo")) {
+				if (row.IsNull("sendSystemInfo")) {
+					instanceSettings.SendSystemInfo = null;
+				} else {
+					instanceSettings.SendSystemInfo = (bool)settings.Rows[0]["sendSystemInfo"];
+				}
+				Server.SendSystemInfo(instanceSettings);
+			}
+
+			if (settings.Columns.Contains("serverInstance")) {
+				string newInstanceName = (string)row["serverInstance"];
+				if (TzTypesSettings.ServerInstance != newInstanceName) {
+					TzTypesSettings.ServerInstance = newInstanceName;
+					restartServer = true;
+				}
+			}
+
+			string sysLogin = (string)row["sysLogin"];
+			if (instanceSettings.SysLogin != sysLogin) {
+				instanceSettings.SysLogin = sysLogin;
+				instanceSettings.GeneratePassHash(null);
+				restartServer = true;
+			}
+
+			string ip = (string)row["ip"];
+			if (instanceSettings.ServerIP != ip) {
+				instanceSettings.ServerIP = ip;
+				restartServer = true;
+			}
+
+			ushort port = (ushort)row["port"];
+			if (instanceSettings.ServerPort != port) {
+				instanceSettings.ServerPort = port;
+				restartServer = true;
+			}
+
+			bool onlySSL = (bool)row["onlySSL"];
+			if (instanceSettings.OnlySSL != onlySSL) {
+				instanceSettings.OnlySSL = (string.IsNullOrEmpty(instanceSettings.CertThumbprint) ? false : onlySSL);
+				restartServer = true;
+			}
+
+			if (instanceSettings.AllowRemoteConnections != (bool)row["allowRemoteConnections"]) {
+				instanceSettings.AllowRemoteConnections = (bool)row["allowRemoteConnections"];
+				restartServer = true;
+			}
+
+			if (settings.Columns.Contains("bbSettings")) {
+				string bizBusSettingsString = (string)row["bbSettings"];
+				if (new Obbenix.Core.Common.Infrastructure.ObjectSerializer().Serialize(instanceSettings.BizBusSettings) != bizBusSettingsString) {
+					instanceSettings.BizBusSettings = new Obbenix.Core.Common.Infrastructure.ObjectSerializer().Deserialize(bizBusSettingsString, typeof(BizBusSettings)) as BizBusSettings;
+					restartServer = true;
+				}
+			}
+
+			// INFO: Aktualisieren der OBBENIX Datenbankliste
+
+			var activateDBs = new List<DradeRen>();
+			var deactivateDBs = new List<DradeRen>();
+			var toActivateDBs = new List<DradeRen>();
+			var toDeactivateDBs = new List<DradeRen>();
+			var changedDBs = new List<DradeRen>();
+
+			var dbSettingsString = (string)row["dbSettings"];
+			var dbSettingsNew = new TzDBSettings();
+			dbSettingsNew.FromXML(dbSettingsString);
+
+			dbSettingsString = dbSettingsNew.ToXML(new[] { TzSettingsKey.Base, TzSettingsKey.Backup, TzSettingsKey.Status });
+			var dbSettingsOldString = instanceSettings.DBSettings.ToXML(new[] { TzSettingsKey.Base, TzSettingsKey.Backup, TzSettingsKey.Status });
+			var dbSettingsOld = new TzDBSettings();
+			dbSettingsOld.FromXML(dbSettingsOldString);
+			foreach (var db in dbSettingsOld.Databases) {
+				var olddb = instanceSettings.DBSettings.GetDB(db.ID);
+				db.Message = olddb.Message;
+				db.Error = olddb.Error;
+				db.isUpdateNeeded = olddb.isUpdateNeeded;
+				db.DatabaseSize = olddb.DatabaseSize;
+				db.CountUsers = olddb.CountUsers;
+				db.CountClients = olddb.CountClients;
+			}
+
+			if (dbSettingsOldString != dbSettingsString) {
+				try {
+					// INFO: Erzeuge Tabelle, die abbildet welche Datenbank von welcher Obbenix Instanz benutzt wird
+					var dbInstanceUsage = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+					foreach (var instance in Server.Settings.Instances) {
+						foreach (var db in instance.DBSettings.Databases) {
+							if (!dbInstanceUsage.ContainsKey(db.ID)) {
+								dbInstanceUsage.Add(db.ID, instance.AliasName);
+							}
+						}
+					}
+
+					foreach (var db in dbSettingsNew.Databases) {
+						if (db.IsInvalid) {
+							TZ_CI.AddErrorMessage(TzLocalization.CreateText(261613, "Invalid database: '{0}'", new object[] { db }), null, null);
+							result = TzCommandError.DBAlreadyExists;
+							return result;
+						}
+					}
+
+					toActivateDBs.AddRange(dbSettingsNew.Databases.Where(db => !instanceSettings.IsDBExists(db.ID)).ToArray());
+					toDeactivateDBs.AddRange(instanceSettings.DBSettings.Databases.Where(db => !dbSettingsNew.IsDBExists(db.ID)).ToArray());
+					activateDBs.AddRange(toActivateDBs);
+					deactivateDBs.AddRange(toDeactivateDBs);
+					changedDBs.AddRange(dbSettingsNew.Databases.Where(db => {
+						var oldDB = instanceSettings.DBSettings.GetDB(db.ID);
+						if (oldDB == null) {
+							return false;
+						}
+						if (oldDB != null && db.IsInactive != oldDB.IsInactive) {
+							if (db.IsInactive) {
+								deactivateDBs.Add(db);
+							} else {
+								activateDBs.Add(db);
+							}
+						}
+						return DradeRen.ToXML(oldDB, new[] { TzSettingsKey.Base }) != DradeRen.ToXML(db, new[] { TzSettingsKey.Base });
+					}).ToArray());
+
+					foreach (DradeRen db in toActivateDBs) {
+						if (dbInstanceUsage.ContainsKey(db.ID)) {
+							var instName = dbInstanceUsage[db.ID];
+							if (instName.EqualNoCase(instanceSettings.AliasName)) {
+								TZ_CI.AddErrorMessage(TzLocalization.CreateText(261614, "Database allready registered: '{0}'", new object[] { db }), null, null);
+							} else {
+								TZ_CI.AddErrorMessage(TzLocalization.CreateText(261616, "Database '{0}' is using by another Obbenix Instance: '{1}'", new object[] { db, instName }), null, null);
+							}
+							result = TzCommandError.DBAlreadyExists;
+							return result;
+						}
+					}
+				} catch (System.Exception ex) {
+					result = TzCommandError.FailToSaveServerSettings;
+				} finally {
+					if (result == TzCommandError.None) {
+						instanceSettings.DBSettings.FromXML(dbSettingsString);
+					} else {
+						instanceSettings.DBSettings.FromXML(dbSettingsOldString);
+					}
+					foreach (var db in instanceSettings.DBSettings.Databases) {
+						var dbOld = dbSettingsOld.GetDB(db.ID);
+						if (dbOld != null) {
+							db.Message = dbOld.Message;
+							db.Error = dbOld.Error;
+							db.isUpdateNeeded = dbOld.isUpdateNeeded;
+							db.DatabaseSize = dbOld.DatabaseSize;
+							db.CountUsers = dbOld.CountUsers;
+							db.CountClients = dbOld.CountClients;
+						}
+					}
+				}
+			}
+
+			// INFO: Save Obbenix REST API Settings
+
+			bool restartRestAPI = false;
+			bool hostRestApi = (bool)row["hostRestApi"];
+			if (instanceSettings.HostRestApi != hostRestApi) {
+				instanceSettings.HostRestApi = hostRestApi;
+				restartRestAPI = true;
+			}
+
+			bool hostWebApp = (bool)row["hostWebApp"];
+			if (instanceSettings.HostWebApp != hostWebApp) {
+				instanceSettings.HostWebApp = hostWebApp;
+				restartRestAPI = true;
+			}
+
+			string restAddress = (string)row["restAddress"];
+			if (instanceSettings.RestAddress != restAddress) {
+				instanceSettings.RestAddress = restAddress;
+				restartRestAPI = true;
+			}
+
+			ushort restApiPort = (ushort)row["restApiPort"];
+			if (instanceSettings.RestApiPort != restApiPort) {
+				instanceSettings.RestApiPort = restApiPort;
+				restartRestAPI = true;
+			}
+
+			string restCertThumbprint = (string)row["restCertThumbprint"];
+			if (instanceSettings.RestCertThumbprint != restCertThumbprint) {
+				instanceSettings.RestCertThumbprint = restCertThumbprint;
+				restartRestAPI = true;
+			}
+
+			string externalRestUrl = (string)row["externalRestUrl"];
+			if (instanceSettings.ExternalRestUrl != externalRestUrl) {
+				instanceSettings.ExternalRestUrl = externalRestUrl;
+			}
+
+			// INFO: Aktualisieren der Datenbankliste im Memory Cache
+
+			if (TzSQLHelper.isCacheInited) {
+				lock (TzSQLHelper.syncCache) {
+					foreach (var db in deactivateDBs) {
+						if (!dbSettingsOld.GetDB(db.ID).IsInactive) {
+							result = DeactivateDB(db, true);
+							if (result != TzCommandError.None) {
+								return result;
+							}
+						}
+					}
+					if (activateDBs.Count > 0) {
+						foreach (var db in activateDBs) {
+							var olddb = dbSettingsOld.GetDB(db.ID);
+							result = ActivateDB(db, true, olddb == null, true, null, false);
+							if (result != TzCommandError.None) {
+								return result;
+							}
+						}
+						ReportSynchronizationAfterDBRestore(activateDBs.ToArray());
+					}
+				}
+			}
+
+			// INFO: Speichern der Settings
+
+			ServiceLocator.SettingsProvider.SaveInstanceSettings(instanceSettings, OnServerSettingsChanged);
+
+			// INFO: Einstellungen des Neuladen
+
+			string installCode = (string)row["installCode"];
+			var resultTable = new DataTable("Info");
+			resultTable.Columns.Add("passkey", typeof(string));
+			var resulttable_row = resultTable.NewRow();
+			resulttable_row["passkey"] = instanceSettings.GeneratePassKey(installCode.ToUpper());
+			resultTable.Rows.Add(resulttable_row);
+			AddOutTable(resultTable, null, true);
+
+			if (instanceSettings.Name == TzTypesSettings.ServerInstance && restartServer) {
+				QueueMethod((e, x) => {
+					if (e == TzCommandError.None) {
+						Server.Restart(null);
+					}
+				}, null);
+			}
+			result = bllGetServerSettings();
+
+			if (result != TzCommandError.None) {
+				return result;
+			}
+
+			// INFO: Setze Logindaten nach anderung
+
+			if (instanceSettings.NameIs(InstanceSettings.Name)) {
+				Login = instanceSettings.SysLogin;
+			}
+
+			// INFO: Starte/Stop REST API
+
+			if (restartRestAPI) {
+				if (instanceSettings.HostRestApi) {
+					if (Server.IsRestStarted) {
+						if (!Server.SendSettingsToRest(instanceSettings)) {
+							Server.StopRestAPI();
+							Server.StartRestAPI();
+						}
+					} else {
+						Server.StartRestAPI();
+					}
+				} else {
+					Server.StopRestAPI();
+				}
+			}
+
+			return result;
+		}
+
+		internal TzCommandError bllSetInstanceSettings() {
+			const TzCommandError result = TzCommandError.None;
+			var settingsRow = ds_in.Tables["Settings"].Rows[0];
+			string instance = (string)settingsRow["instance"];
+			string backupDBPath = (string)settingsRow["backupDBPath"];
+			var instanceSettings = Server.Settings.GetInstanceByName(instance);
+			if (instanceSettings != null) {
+				instanceSettings.BackupDBPath = backupDBPath;
+				ServiceLocator.SettingsProvider.SaveInstanceSettings(instanceSettings, OnServerSettingsChanged);
+			}
+			return result;
+		}
+
+		internal TzCommandError bllSetPassword() {
+			TzCommandError result = TzCommandError.None;
+
+			// INFO: check current password
+			var loginRow = ds_in.Tables["SystemLogin"].Rows[0];
+			string curPassword = (string)loginRow["password"];
+			string newPassword = (string)loginRow["newPassword"];
+			string verifyPassword = (string)loginRow["verifyPassword"];
+			string installCode = (string)loginRow["installCode"];
+			if (curPassword != Server.Settings.Current.SysPassword) {
+				return TzCommandError.InvalidPassword;
+			}
+			// INFO: Check verify
+			if (newPassword != verifyPassword) {
+				return TzCommandError.PasswordVerifyMismatch;
+			}
+			// INFO: Save new password
+			var currentInstance = Server.Settings.Current;
+			currentInstance.SysPassword = newPassword;
+			ServiceLocator.SettingsProvider.SaveInstanceSettings(currentInstance, OnServerSettingsChanged);
+			var resultTable = new DataTable("Info");
+			resultTable.Columns.Add("passkey", typeof(string));
+			var resulttable_row = resultTable.NewRow();
+			resulttable_row["passkey"] = currentInstance.GeneratePassKey(installCode.ToUpper());
+			resultTable.Rows.Add(resulttable_row);
+			AddOutTable(resultTable, null, true);
+			return result;
+		}
+
+		internal TzCommandError bllDBCreate() {
+			var row = ds_in.Tables["Settings"].Rows[0];
+			string instance = (string)row["instance"];
+			string login = (string)row["login"];
+			string password = (string)row["password"];
+			string database = (string)row["database"];
+			bool sspi = (bool)row["sspi"];
+			bool withData = (bool)row["withData"];
+			bool useScript = (bool)row["useScript"];
+			bool isDefaultPath = (bool)row["isDefaultPath"];
+			string dataPath = (string)row["dbDataPath"];
+			string logPath = (string)row["dbLogPath"];
+			bool includeTemplateClients = (bool)row["includeTemplateClients"];
+
+			var newDB = new DradeRen();
+			newDB.Instance = instance;
+			newDB.Login = login;
+			newDB.Password = password;
+			newDB.Database = database;
+			newDB.SSPI = sspi;
+			newDB.WithData = withData;
+			newDB.IsDefaultPath = isDefaultPath;
+			newDB.UseScript = useScript;
+			newDB.DataPath = dataPath;
+			newDB.LogPath = logPath;
+			newDB.IncludeTemplateClients = includeTemplateClients;
+
+			string message;
+			var result = DBCreate(newDB, out message, true);
+			if (result != TzCommandError.None && message != null) {
+				AddErrorMessage(message, null, null);
+			}
+			return result;
+		}
+
+		internal TzCommandError bllDBBackupPrepare() {
+			bool sameDB = true;
+			var settingsTable = ds_in.Tables["Settings"];
+			if (settingsTable != null && settingsTable.Rows.Count > 0) {
+				var queryDb = (InstanceSettings.DBSettings.Databases.Count > 0 ? InstanceSettings.DBSettings.Databases[0] : new DradeRen());
+				var row = settingsTable.Rows[0];
+				string instance = queryDb.Instance;
+				string database = queryDb.Database;
+				if (settingsTable.Columns.Contains("instance")) {
+					instance = (string)row["instance"];
+				}
+				if (settingsTable.Columns.Contains("database")) {
+					database = (string)row["database"];
+				}
+				sameDB = queryDb.Instance == instance && queryDb.Database == database;
+			}
+
+			DataTable resultsTable = ds_out.Tables.Add("Settings");
+			resultsTable.Columns.Add("withDocs", typeof(bool));
+			var resultsRow = resultsTable.NewRow();
+			resultsRow["withDocs"] = (sameDB && !OnTransactionFileManager.IsArchiveEmpty(Server.Settings.Current.ArchivePath));
+			resultsTable.Rows.Add(resultsRow);
+
+			return TzCommandError.None;
+		}
+
+		internal TzCommandError bllDBBackupBatch() {
+			if (!IsSysLogin && !Access(TzAccessArea.Settings, TzAccessMethod.AccessAllData)) {
+				return TzCommandError.TzLoginFaild_NoAccess;
+			}
+			TzDBSettings settings = null;
+			var settingsTable = ds_in.Tables["Settings"];
+			if (settingsTable == null || settingsTable.Rows.Count != 1 || !settingsTable.Columns.Contains("dbSettings") || settingsTable.Rows[0].IsNull("dbSettings")) {
+				settings = new TzDBSettings();
+			} else {
+				settings = TzDBSettings.SettingsFromXML(settingsTable.Rows[0]["dbSettings"].ToString());
+			}
+			bool hCnt = false;
+			string message;
+			foreach (var server in settings.Servers) {
+				if (server.Checked) {
+					foreach (var db in server.Databases) {
+						if (!db.Checked) {
+							continue;
+						}
+						hCnt = true;
+						try {
+							using (var q = CreateQuery(TzCommand.None)) {
+								q.Cmd = TzCommand.DBBackupBatch;
+								q.QueryType = TzQueryType.Message;
+								q.Result = TzCommandError.None;
+								var table = q.DS.Tables.Add("DB");
+								table.Columns.Add("dbID", typeof(string));
+								table.Columns.Add("state", typeof(bool));
+								table.Columns.Add("path", typeof(string));
+								table.Columns.Add("msg", typeof(string));
+								table.Rows.Add(db.ID, false, db.BackupPath, string.Empty);
+								SendQuery(q);
+							}
+							TzServer.LogMessage(null, "Backup DB " + db.ID + " ...", 1);
+							string path = db.BackupPath;
+							string size;
+							err = DBBackup(db, ref path, out message, out size, true, (settings.UseDateSubdir ? settings.SubDir : null), settings.AllowOverwrite, settings.UseZip, true);
+							TzServer.LogMessage(null, "Backup DB " + db.ID + " Result: " + (err == TzCommandError.None ? "OK" : message), 1);
+							db.Error = err;
+							db.Message = message;
+							db.BackupPath = path;
+							db.BackupSize = size;
+						} catch (ThreadAbortException) {
+							throw;
+						} catch (System.Exception ex) {
+							message = ex.GetBaseException().Message;
+							db.Error = TzCommandError.FailToSaveServerSettings;
+							db.Message = message;
+						} finally {
+							if (db.Error == TzCommandError.None) {
+								string backup = db.BackupPath.Substring(server.BackupPath.Length + 1);
+								if (db.Backups.Find(b => b == backup) == null) {
+									db.Backups.Add(backup);
+								}
+							}
+							using (var q = this.CreateQuery(TzCommand.None)) {
+								q.Cmd = TzCommand.DBBackupBatch;
+								q.QueryType = TzQueryType.Message;
+								q.Result = db.Error;
+								var table = q.DS.Tables.Add("DB");
+								table.Columns.Add("dbID", typeof(string));
+								table.Columns.Add("state", typeof(bool));
+								table.Columns.Add("path", typeof(string));
+								table.Columns.Add("msg", typeof(string));
+								table.Rows.Add(db.ID, true, db.BackupPath, (db.Error == TzCommandError.None ? "OK" : db.Message));
+								SendQuery(q);
+							}
+						}
+						err = TzCommandError.None;
+					}
+				}
+			}
+			if (!hCnt) {
+				return TzCommandError.InvalidBackupParameter;
+			}
+			var resTable = ds_out.Tables.Add("Result");
+			resTable.Columns.Add("dbSettings", typeof(string));
+			resTable.Rows.Add(settings.ToXML(new[] { TzSettingsKey.Backup, TzSettingsKey.Status }));
+			return TzCommandError.None;
+		}
+
+		internal TzCommandError bllDBBackup() {
+			if (!IsSysLogin && !Access(TzAccessArea.Settings, TzAccessMethod.AccessAllData)) {
+				return TzCommandError.TzLoginFaild_NoAccess;
+			}
+
+			DradeRen queryDB = new DradeRen();
+			if (InstanceSettings.DBSettings.Databases.Count > 0) {
+				queryDB.Import(InstanceSettings.DBSettings.Databases[0]);
+			}
+			if (ClientGUID != Guid.Empty) {
+				var cRow = TzSQLHelper.clientCache[ClientGUID];
+				if (cRow != null) {
+					queryDB = DradeRen.FromID(cRow[TzClientFrnFilter.FrnDBID].StringTrimValue, false);
+				}
+			}
+			bool withDOCs = false;
+			bool compressed = false;
+
+			DataTable settings = ds_in.Tables["Settings"];
+			if (settings != null && settings.Rows.Count > 0) {
+				var row = settings.Rows[0];
+
+				if (settings.Columns.Contains("withDocs")) {
+					withDOCs = (bool)row["withDocs"];
+				}
+				if (settings.Columns.Contains("withCompression")) {
+					compressed = (bool)row["withCompression"];
+				}
+				if (settings.Columns.Contains("dbSettings")) {
+					return TzCommandError.ExecuteQueryFaild;
+				}
+				string instance = queryDB.Instance;
+				string database = queryDB.Database;
+				if (settings.Columns.Contains("instance")) {
+					instance = (string)row["instance"];
+				}
+				if (settings.Columns.Contains("database")) {
+					database = (string)row["database"];
+				}
+				if (settings.Columns.Contains("login")) {
+					queryDB.Login = (string)row["login"];
+				}
+				if (settings.Columns.Contains("password")) {
+					queryDB.Password = (string)row["password"];
+				}
+				if (settings.Columns.Contains("sspi")) {
+					queryDB.SSPI = (bool)row["sspi"];
+				}
+				if (!(queryDB.Instance == instance && queryDB.Database == database)) {
+					queryDB.Instance = instance;
+					queryDB.Database = database;
+				}
+			}
+
+			var pos = TzTypesSettings.GetTempFileFullPath(queryDB.Database + ".backup", true);
+			string message;
+			string size;
+			TzCommandError result = DBBackup(queryDB, ref pos, out message, out size, false, null, true, false, true);
+			if (result == TzCommandError.None) {
+				var sources = new List<string> {
+					pos
+				};
+				if (withDOCs) {
+					string rootFolder = OnTransactionFileManager.ArchiveRootFolder(Server.Settings.Current.ArchivePath);
+					if (!string.IsNullOrEmpty(rootFolder)) {
+						sources.Add(rootFolder);
+					}
+				}
+				if (compressed) {
+					pos = Path.ChangeExtension(pos, ".zip");
+					TzUtils.ZipAll(1, sources.ToArray(), pos, null, null, true);
+					TzUtils.DeleteFiles(sources.ToArray());
+				}
+				var atta = new TzQueryAttachment("backup", pos, false, 0);
+				atta.removable = !IsInternal;
+				sendQuery.Attachments.Add(atta);
+			} else {
+				TzUtils.DeleteFile(pos);
+			}
+
+			return result;
+		}
+
+		internal TzCommandError bllDBRestore() {
+			if (!IsSysLogin && !Access(TzAccessArea.Restore, TzAccessMethod.AccessAllData)) {
+				return TzCommandError.TzLoginFaild_NoAccess;
+			}
+			var att = readQuery.Attachments["backup"];
+			if (att == null) {
+				return TzCommandError.InvalidSettingsTable;
+			}
+			bool withDOCs = false;
+			bool compressed = false;
+			string pos = att.filePath;
+			string archivePos = null;
+			string tempFolder = null;
+			bool activeDB = false;
+			var queryDB = new DradeRen();
+			try {
+				if (InstanceSettings.DBSettings.Databases.Count > 0) {
+					queryDB.Import(InstanceSettings.DBSettings.Databases[0]);
+				}
+				if (ClientGUID != Guid.Empty) {
+					var cRow = TzSQLHelper.clientCache[ClientGUID];
+					if (cRow != null) {
+						queryDB = DradeRen.FromID(cRow[TzClientFrnFilter.FrnDBID].StringTrimValue, false);
+					}
+				}
+				DataTable settings = ds_in.Tables["Settings"];
+				if (settings != null && settings.Rows.Count > 0) {
+					var row = settings.Rows[0];
+					if (settings.Columns.Contains("instance")) {
+						queryDB.Instance = (string)row["instance"];
+					}
+					if (settings.Columns.Contains("database")) {
+						queryDB.Database = (string)row["database"];
+					}
+					var curDB = InstanceSettings.DBSettings.GetDB(queryDB.ID);
+					activeDB = curDB != null && TzServer.Instance.IsRunning;
+					if (activeDB) {
+						queryDB.Import(curDB);
+					}
+					if (settings.Columns.Contains("login")) {
+						queryDB.Login = (string)row["login"];
+					}
+					if (settings.Columns.Contains("password")) {
+						queryDB.Password = (string)row["password"];
+					}
+					if (settings.Columns.Contains("sspi")) {
+						queryDB.SSPI = (bool)row["sspi"];
+					}
+					if (settings.Columns.Contains("withDocs")) {
+						withDOCs = (bool)row["withDocs"];
+					}
+					if (settings.Columns.Contains("withCompression")) {
+						compressed = (bool)row["withCompression"];
+					}
+				}
+				// INFO: DB deaktivieren
+				var result = TzCommandError.None;
+				if (activeDB) {
+					result = DeactivateDB(queryDB, true);
+					if (result != TzCommandError.None) {
+						return result;
+					}
+					AllowKick = false;
+					this.QueueMethod((e, x) => { AllowKick = true; }, null);
+				}
+				if (compressed) {
+					tempFolder = TzTypesSettings.GetTempDirectory(true, Guid.NewGuid().ToString());
+					TzUtils.UnZipAll(pos, tempFolder);
+					if (!IsInternal) {
+						TzUtils.DeleteFile(pos);
+					}
+					pos = null;
+					foreach (var file in Directory.GetFiles(tempFolder)) {
+						if (Path.GetExtension(file) == ".backup") {
+							pos = file;
+						} else {
+							archivePos = file;
+						}
+						if (!string.IsNullOrEmpty(pos) && !string.IsNullOrEmpty(archivePos)) {
+							break;
+						}
+					}
+				}
+				string message;
+				result = DBRestore(queryDB, pos, true, out message, false);
+				if (result != TzCommandError.None && message != null) {
+					AddErrorMessage(message, null, null);
+					return result;
+				}
+				if (activeDB) {
+					result = ActivateDB(queryDB, true, false, false, null, true);
+					return result;
+				}
+				return result;
+			} finally {
+				// INFO: Datei löschen ...
+				if (compressed || !IsInternal) {
+					TzUtils.DeleteFile(pos);
+				}
+				if (withDOCs && (err == TzCommandError.None || err == TzCommandError.RestoreDatabaseDocsFailed)) {
+					if (archivePos != null) {
+						OnTransactionFileManager.UnArchiveRootFolder(Server.Settings.Current.ArchivePath, archivePos);
+					}
+				}
+				if (!string.IsNullOrEmpty(tempFolder)) {
+					Directory.Delete(tempFolder, true);
+				}
+			}
+		}
+
+		internal TzCommandError bllDBDelete() {
+			var queryData = new DeleteDBQueryData();
+			try {
+				TzCommandError result;
+				if ((err = result = queryData.ServerRead(readQuery)) != TzCommandError.None) {
+					return result;
+				}
+				string message;
+				err = DBDelete(queryData.db, queryData.unregisterDB, out message);
+				if (err != TzCommandError.None) {
+					if (message != null) {
+						AddErrorMessage(message, null, null);
+					}
+				}
+				return result = err;
+			} finally {
+				queryData.err = err;
+				queryData.ServerSend(sendQuery);
+			}
+		}
+
+		#endregion
+
+	}
+
+}

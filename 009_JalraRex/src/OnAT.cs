@@ -1,0 +1,563 @@
+using System;
+using System.Data;
+using JalraRex.SqlQueries;
+using IxtaVik;
+
+namespace JalraRex
+{
+    internal partial class OnAT : SQLTransaction
+    {
+        internal static TzCommandError DeletePostingsByTransactionGuid(TzNetClient TZ_CI, int intClientID, Guid guidTransactionID, DateTime dateDocDate, bool boolIsConfirmed, int fiscalYearFID, TzTransactionType transactionType, bool deletePhisically)
+        {
+            TzCommandError err = TzCommandError.SpecialError;
+
+            #region get postings info
+            DataTable dtPostingsInfo = null;
+            TzDBManager dbManager = new TzDBManager(TZ_CI);
+            dbManager.Table = TzTable.Posting;
+            dbManager.SelFlt = TzPostingFilter.All;
+            dbManager.FrnFlt = TzPostingFrnFilter.Empty;  //car26027
+            dbManager.Criteria.Add(TzPostingFilter.TransactionFID, TzSQLOperator.Is, guidTransactionID);
+            dbManager.Criteria.Add(TzPostingFrnFilter.ClientFID, TzSQLOperator.Is, intClientID);
+            err = dbManager.dbSelect(out dtPostingsInfo);
+            if (err != TzCommandError.None)
+                return err;
+            #endregion
+
+            // Retrieve the fiscal year ID of the fiscal year containing the document date
+            dbManager.Table = TzTable.FiscalYear;
+            dbManager.SelFlt = TzFiscalYearFilter.Empty | TzFiscalYearFilter.ID;
+            dbManager.Criteria.Add(TzFiscalYearFilter.ClientFID, TzSQLOperator.Is, intClientID);
+            dbManager.Criteria.Add(TzFiscalYearFilter.DateTo, TzSQLOperator.GreaterOrEqualThan, dateDocDate);
+            dbManager.Order.Add(TzFiscalYearFilter.DateFrom, SortOrder.Ascending);
+            DataTable dtFiscalYear = null;
+            err = dbManager.dbSelect(out dtFiscalYear);
+            if (err != TzCommandError.None)
+                return err;
+            int docFiscalYearID = Convert.ToInt32(dtFiscalYear.Rows[0]["fiscalYearID"]);
+            string filterFiscalYearIDs = TableRowsToList(dtFiscalYear, "fiscalYearID");
+
+            #region Update balance for each item and check whether to recalculate invoice balance
+            DataTable dtAccounts = null;
+            if (boolIsConfirmed && !deletePhisically)
+            {
+                TzAccountTypeEnum accountType;
+                string filter = string.Empty;
+                foreach (DataRow dr in dtPostingsInfo.Rows)
+                {
+                    if ((int)dr["postingTypeFID"] != (int)TzPostingType.VatTotals)
+                    {
+                        int accFID = (int)dr["accountFID"];
+                        int vatFID = (int)dr["vatFID"];
+                        decimal amount = (decimal)dr["amount"];
+                        decimal foreignCurrencyAmount = (decimal)dr["fcAmount"];
+                        bool isDebit = (bool)dr["isDebit"];
+                        //считывание  accountType
+                        dbManager.Table = TzTable.Account;
+                        dbManager.SelFlt = TzAccountFilter.Empty | TzAccountFilter.AccountType;
+                        dbManager.Criteria.Add(TzAccountFilter.ID, TzSQLOperator.Is, accFID);
+                        err = dbManager.dbSelect(out dtAccounts);
+                        if (err != TzCommandError.None)
+                            return err;
+                        if (dtAccounts == null || dtAccounts.Rows.Count != 1)
+                            return TzCommandError.SpecialError;
+                        accountType = (TzAccountTypeEnum)(int)dtAccounts.Rows[0]["accTypeFID"];
+                        //Для ГК сальдо обновляется для финансового года, для Аналитических сальдо обновляется для всех финансовых лет
+                        if (accountType == TzAccountTypeEnum.Asset || accountType == TzAccountTypeEnum.Liability)
+                        {
+                            filter = docFiscalYearID.ToString();
+                        }
+                        else
+                        {
+                            filter = filterFiscalYearIDs;
+                        }
+
+                        err = Balance.dbUpdateBalance(TZ_CI, filter, accFID, amount, foreignCurrencyAmount, isDebit, false);
+                        if (err != TzCommandError.None)
+                        {
+                            return err;
+                        }
+                        //Update Result balance
+                        if (accountType == TzAccountTypeEnum.Income || accountType == TzAccountTypeEnum.Cost)
+                        {
+                            err = ResultBalance.dbUpdateResultBalance(dbManager, isDebit ? amount : 0, !isDebit ? amount : 0, docFiscalYearID, false, false);
+                        }
+
+                        err = Balance.dbUpdateNumberOfPostings(TZ_CI, filter, accFID, isDebit, false);
+                        if (err != TzCommandError.None)
+                        {
+                            return err;
+                        }
+
+                        #region VAT
+
+                        int vatAccount = (int)dr["vatAccountFID"];
+                        if (vatFID != -1 && vatAccount != -1 && accFID != vatAccount)
+                        {
+                            decimal vatAmount = (decimal)dr["vatAmount"];
+                            decimal vatForeignCurrencyAmount = (decimal)dr["vatFcAmount"];
+                            //считывание  accountType
+                            dbManager.Table = TzTable.Account;
+                            dbManager.SelFlt = TzAccountFilter.Empty | TzAccountFilter.AccountType;
+                            dbManager.Criteria.Add(TzAccountFilter.ID, TzSQLOperator.Is, vatAccount);
+                            err = dbManager.dbSelect(out dtAccounts);
+                            if (err != TzCommandError.None)
+                                return err;
+                            if (dtAccounts == null || dtAccounts.Rows.Count != 1)
+                                return TzCommandError.SpecialError;
+                            accountType = (TzAccountTypeEnum)(int)dtAccounts.Rows[0]["accTypeFID"];
+                            //Для ГК сальдо обновляется для финансового года, для Аналитических сальдо обновляется для всех финансовых лет
+                            if (accountType == TzAccountTypeEnum.Asset || accountType == TzAccountTypeEnum.Liability)
+                            {
+                                filter = docFiscalYearID.ToString();
+                            }
+                            else
+                            {
+                                filter = filterFiscalYearIDs;
+                            }
+
+                            err = Balance.dbUpdateBalance(TZ_CI, filter, vatAccount, vatAmount, vatForeignCurrencyAmount, isDebit, false);
+                            if (err != TzCommandError.None)
+                            {
+                                return err;
+                            }
+                            //Update Result balance
+                            if (accountType == TzAccountTypeEnum.Income || accountType == TzAccountTypeEnum.Cost)
+                            {
+                                err = ResultBalance.dbUpdateResultBalance(dbManager, isDebit ? vatAmount : 0, !isDebit ? vatAmount : 0, docFiscalYearID, false, false);
+                            }
+
+                            err = Balance.dbUpdateNumberOfPostings(TZ_CI, filter, vatAccount, isDebit, false);
+                            if (err != TzCommandError.None)
+                            {
+                                return err;
+                            }
+                        }
+                        #endregion
+                    }
+                }
+
+            }
+            #endregion
+
+            if (transactionType != TzTransactionType.TransferPosting && !deletePhisically)
+            {
+                foreach (DataRow row in dtPostingsInfo.Rows)
+                {
+                    TzDataRow tzDataRow = new TzDataRow(row);
+                    //Invoice, balance
+                    //car 26027
+                    if (tzDataRow[TzPostingFilter.RelatedInvoiceFID].GuidValue != Guid.Empty && tzDataRow[TzPostingFilter.TransactionFID].GuidValue != tzDataRow[TzPostingFilter.RelatedInvoiceFID].GuidValue &&
+                        tzDataRow[TzPostingFilter.PostingTypeFID].IntValue != (int)TzPostingType.TransferSettlement &&
+                        tzDataRow[TzPostingFilter.PostingTypeFID].IntValue != (int)TzPostingType.Difference &&
+                        tzDataRow[TzPostingFilter.PostingTypeFID].IntValue != (int)TzPostingType.ExchangeDifferenceSettlement &&
+                        tzDataRow[TzPostingFilter.PostingTypeFID].IntValue != (int)TzPostingType.VatTotals)
+                    {
+                        TzDataTable dtInvoiceInfo = null;
+                        dbManager.Table = TzTable.InvoiceBalance;
+                        dbManager.SelFlt = TzInvoiceBalanceFilter.All;
+                        dbManager.Criteria.Add(TzInvoiceBalanceFilter.InvoiceFID, TzSQLOperator.Is, tzDataRow[TzPostingFilter.RelatedInvoiceFID].GuidValue);
+                        dbManager.Criteria.Add(TzInvoiceBalanceFilter.SourceFiscalYearFID, TzSQLOperator.Is, fiscalYearFID);
+                        err = dbManager.dbSelect(out dtInvoiceInfo);
+                        if (err != TzCommandError.None)
+                            return err;
+
+                        if (dtInvoiceInfo.Rows.Count > 0)
+                        {
+                            dbManager.Table = TzTable.InvoiceBalance;
+                            dbManager.DataRow = dtInvoiceInfo.Rows[0];
+
+                            //Прправляем остаток
+                            if (tzDataRow[TzPostingFilter.InvoiceBalanceIsDebit].BooleanValue)
+                            {
+                                if (boolIsConfirmed)
+                                {
+                                    dbManager.DataRow[TzInvoiceBalanceFilter.ConfirmBalance].Value = dbManager.DataRow[TzInvoiceBalanceFilter.ConfirmBalance].DecimalValue - tzDataRow[TzPostingFilter.BaseAmountInvoiceCurrency].DecimalValue;
+                                    dbManager.DataRow[TzInvoiceBalanceFilter.ConfirmTotalFC].Value = dbManager.DataRow[TzInvoiceBalanceFilter.ConfirmTotalFC].DecimalValue - tzDataRow[TzPostingFilter.AmountInvoiceCurrency].DecimalValue;
+                                }
+                                else
+                                {
+                                    dbManager.DataRow[TzInvoiceBalanceFilter.UnconfirmXCURRDR].Value = dbManager.DataRow[TzInvoiceBalanceFilter.UnconfirmXCURRDR].DecimalValue - tzDataRow[TzPostingFilter.BaseAmountInvoiceCurrency].DecimalValue;
+                                    dbManager.DataRow[TzInvoiceBalanceFilter.UnconfirmTotalFCDR].Value = dbManager.DataRow[TzInvoiceBalanceFilter.UnconfirmTotalFCDR].DecimalValue - tzDataRow[TzPostingFilter.AmountInvoiceCurrency].DecimalValue;
+                                }
+                            }
+                            else
+                            {
+                                if (boolIsConfirmed)
+                                {
+                                    dbManager.DataRow[TzInvoiceBalanceFilter.ConfirmXCURRCR].Value = dbManager.DataRow[TzInvoiceBalanceFilter.ConfirmXCURRCR].DecimalValue - tzDataRow[TzPostingFilter.BaseAmountInvoiceCurrency].DecimalValue;
+                                    dbManager.DataRow[TzInvoiceBalanceFilter.ConfirmTotalFCCR].Value = dbManager.DataRow[TzInvoiceBalanceFilter.ConfirmTotalFCCR].DecimalValue - tzDataRow[TzPostingFilter.AmountInvoiceCurrency].DecimalValue;
+                                }
+                                else
+                                {
+                                    dbManager.DataRow[TzInvoiceBalanceFilter.UnconfirmXCURRCR].Value = dbManager.DataRow[TzInvoiceBalanceFilter.UnconfirmXCURRCR].DecimalValue - tzDataRow[TzPostingFilter.BaseAmountInvoiceCurrency].DecimalValue;
+                                    dbManager.DataRow[TzInvoiceBalanceFilter.UnconfirmTotalFCCR].Value = dbManager.DataRow[TzInvoiceBalanceFilter.UnconfirmTotalFCCR].DecimalValue - tzDataRow[TzPostingFilter.AmountInvoiceCurrency].DecimalValue;
+                                }
+                            }
+                            if (dbManager.DataRow[TzInvoiceBalanceFilter.ConfirmBalance].DecimalValue == 0 && dbManager.DataRow[TzInvoiceBalanceFilter.ConfirmTotalFC].DecimalValue == 0 &&
+                                dbManager.DataRow[TzInvoiceBalanceFilter.UnconfirmXCURRDR].DecimalValue == 0 && dbManager.DataRow[TzInvoiceBalanceFilter.UnconfirmTotalFCDR].DecimalValue == 0 &&
+                                dbManager.DataRow[TzInvoiceBalanceFilter.ConfirmXCURRCR].DecimalValue == 0 && dbManager.DataRow[TzInvoiceBalanceFilter.ConfirmTotalFCCR].DecimalValue == 0 &&
+                                dbManager.DataRow[TzInvoiceBalanceFilter.UnconfirmXCURRCR].DecimalValue == 0 && dbManager.DataRow[TzInvoiceBalanceFilter.UnconfirmTotalFCCR].DecimalValue == 0)
+                            {
+                                dbManager.Criteria.Add(TzInvoiceBalanceFilter.ID, TzSQLOperator.Is,  dtInvoiceInfo.Rows[0].Guid);
+                                dbManager.dbDelete();
+                                if (err != TzCommandError.None)
+                                    return err;
+                            }
+                            else //Пересчитываем остаток
+                            {
+                                TzDataTable dtPostingsRelatedInvoice = null;
+                                #region Для инвойса выбираем последний документ
+                                dbManager.Table = TzTable.Posting;
+                                dbManager.TopValue = 1;
+                                dbManager.SelFlt = TzPostingFilter.Empty | TzPostingFilter.TransactionFID;
+                                dbManager.Criteria.Add(TzPostingFilter.PostingTypeFID, TzSQLOperator.DifferentThan, (int)TzPostingType.TransferSettlement);
+                                dbManager.Criteria.Add(TzPostingFilter.PostingTypeFID, TzSQLOperator.DifferentThan, (int)TzPostingType.ExchangeDifferenceSettlement);
+                                dbManager.Criteria.Add(TzPostingFilter.PostingTypeFID, TzSQLOperator.DifferentThan, (int)TzPostingType.Difference);
+                                dbManager.Criteria.Add(TzPostingFilter.RelatedInvoiceFID, TzSQLOperator.Is, dtInvoiceInfo.Rows[0][TzInvoiceBalanceFilter.InvoiceFID].GuidValue);
+                                dbManager.Criteria.Add(TzPostingFrnFilter.FiscalYearFID, TzSQLOperator.Is, dtInvoiceInfo.Rows[0][TzInvoiceBalanceFilter.SourceFiscalYearFID].IntValue);
+                                // Car20480
+                                dbManager.Criteria.Add(TzPostingFilter.RelatedInvoiceFID, TzSQLOperator.DifferentThan, TzPostingFilter.TransactionFID); //Car20480
+                                dbManager.Criteria.Add(TzPostingFilter.TransactionFID, TzSQLOperator.DifferentThan, tzDataRow[TzPostingFilter.TransactionFID].Value);
+                                dbManager.Order.Add(TzPostingFrnFilter.EvidenceRow, SortOrder.Descending); //Reverse order
+                                err = dbManager.dbSelect(out dtPostingsRelatedInvoice);
+                                if (err != TzCommandError.None)
+                                    return err;
+                                #endregion
+
+                                dbManager.Table = TzTable.InvoiceBalance;
+                                dbManager.DataRow = dtInvoiceInfo.Rows[0];
+
+                                if (dtPostingsRelatedInvoice.Rows.Count > 0)
+                                    dbManager.DataRow[TzInvoiceBalanceFilter.InvoicePostingFID].Value = dtPostingsRelatedInvoice.Rows[0][TzPostingFilter.TransactionFID].Value;
+                                else
+                                    dbManager.DataRow[TzInvoiceBalanceFilter.InvoicePostingFID].Value = Guid.Empty;
+                                dbManager.UpdFlt = TzInvoiceBalanceFilter.All ^ TzInvoiceBalanceFilter.ID ^ TzInvoiceBalanceFilter.InvoiceFID ^ TzInvoiceBalanceFilter.SourceFiscalYearFID;
+
+                                dbManager.Criteria.Add(TzInvoiceBalanceFilter.ID, TzSQLOperator.Is, dtInvoiceInfo.Rows[0].Guid);
+                                dbManager.dbUpdate();
+                                if (err != TzCommandError.None)
+                                    return err;
+                            }
+                        }
+                    }
+                }
+            }
+
+            if (deletePhisically)
+            {
+                dbManager.Table = TzTable.Posting;
+                dbManager.Criteria.Add(TzPostingFilter.TransactionFID, TzSQLOperator.Is, guidTransactionID);
+                err = dbManager.dbDelete();
+                return err;
+            }
+            return err;
+        }
+
+        /// <summary>
+        /// Return account table for GL and all subledgers
+        /// </summary>
+        /// <param name="TZ_CI">Connection Info</param>
+        /// <param name="accType">Account type</param>
+        /// <param name="dtAccount">Output Account table</param>
+        /// <returns>Command Error</returns>
+        internal static TzCommandError GetAccountTable(TzNetClient TZ_CI, TzAccountTypeEnum accType, ref DataTable dtAccount)
+        {
+            return GetAccountTable(TZ_CI, TzTransactionType.GeneralJournal, new TzAccountTypeEnum[] { accType }, false, true, null, ref dtAccount);
+        }
+
+        /// <summary>
+        /// Return account table for specified account type array from all subledgers
+        /// </summary>
+        /// <param name="TZ_CI">Connection Info</param>
+        /// <param name="accTypes">Account type array</param>
+        /// <param name="dtAccount">Output Account table</param>
+        /// <returns>Command Error</returns>
+        internal static TzCommandError GetAccountTable(TzNetClient TZ_CI, TzAccountTypeEnum[] accTypes, ref DataTable dtAccount)
+        {
+            return GetAccountTable(TZ_CI, TzTransactionType.GeneralJournal, accTypes, false, true, null, ref dtAccount);
+        }
+
+        /// <summary>
+        /// Return account table for all subledgers independently from the account type
+        /// </summary>
+        /// <param name="TZ_CI">Connection Info</param>
+        /// <param name="dtAccount">Output Account table</param>
+        /// <returns>Command Error</returns>
+        internal static TzCommandError GetAccountTable(TzNetClient TZ_CI, ref DataTable dtAccount, int clientFID = -1)
+        {
+            return GetAccountTable(TZ_CI, TzTransactionType.GeneralJournal, null, false, true, null, ref dtAccount, clientFID);
+        }
+
+        /// <summary>
+        /// Return account table for all subledgers independently from the account type
+        /// </summary>
+        /// <param name="TZ_CI">Connection Info</param>
+        /// <param name="dtAccount">Output Account table</param>
+        /// <returns>Command Error</returns>
+        internal static TzCommandError GetAccountTable(TzNetClient TZ_CI, DataTable dtLinkedTable, bool withInactive, ref DataTable dtAccount)
+        {
+            return GetAccountTable(TZ_CI, TzTransactionType.GeneralJournal, null, false, withInactive, dtLinkedTable, ref dtAccount);
+        }
+
+        /// <summary>
+        /// Return account table from all subledgers or only from a specified subledger
+        /// </summary>
+        /// <param name="TZ_CI">Connection Info</param>
+        /// <param name="type">Transaction Type</param>
+        /// <param name="accTypes">Account Type (GL level only)</param>
+        /// <param name="onlyMoney">Get only money type accounts</param>
+        /// <param name="withInactive">Get only active accounts</param>
+        /// <param name="dt_LinkedTable">Clinet table</param>
+        /// <param name="dtAccount">Output Account table</param>
+        /// <param name="clientFID">Not null Client ID specify subledger table to return (-1 = all subsidiaries)</param>
+        internal static TzCommandError GetAccountTable(TzNetClient TZ_CI, TzTransactionType type, TzAccountTypeEnum[] accTypes, bool onlyMoney, bool withInactive, DataTable dt_LinkedTable, ref DataTable dtAccount, int clientFID = -1)
+        {
+            TzDBManager dbManager = new TzDBManager(TZ_CI);
+
+            dbManager.Table = TzTable.Account;
+            return GetAccountTable(TZ_CI, dbManager, type, accTypes, onlyMoney, withInactive, dt_LinkedTable, ref dtAccount, clientFID);
+        }
+
+        /// <summary>
+        /// Zeroes the balances of secret accounts the user may not see
+        /// </summary>
+        /// <param name="dtAccount">Output Account table</param>
+        internal static void CheckAccountBalance(TzNetClient TZ_CI, DataTable dtAccount)
+        {
+            CheckAccountBalance(TZ_CI, dtAccount, new string[] { });
+        }
+
+        /// <summary>
+        /// Zeroes the balances of secret accounts the user may not see
+        /// </summary>
+        /// <param name="dtAccount">Output Account table</param>
+        internal static void CheckAccountBalance(TzNetClient TZ_CI, DataTable dtAccount, string[] columnToCheck)
+        {
+            foreach (DataRow row in dtAccount.Rows)
+            {
+                TzDataRow dataRow = new TzDataRow(row);
+
+                if (dataRow[TzAccountFrnFilter.IsSecret].BooleanValue && TZ_CI.Access(TzAccessArea.AccDataCBalance, TzAccessMethod.Base) == false) //Ako e secret i sa no CAccessl => Zero balance
+                {
+                    dataRow[TzAccountFrnFilter.IsSecret].Value = true;
+
+                    dataRow[TzAccountFrnFilter.ShowAmountDebit].Value = 0;
+                    dataRow[TzAccountFrnFilter.ShowAmountCredit].Value = 0;
+
+                    dataRow[TzAccountFilter.CumulativeDebitTurnover].Value = 0;
+                    dataRow[TzAccountFilter.CumulativeCreditTurnover].Value = 0;
+
+                    foreach (string s in columnToCheck)
+                    {
+                        if (dtAccount.Columns.Contains(s))
+                            row[s] = 0;
+                    }
+                }
+                else
+                {
+                    dataRow[TzAccountFrnFilter.IsSecret].Value = false;
+                }
+
+                dataRow.ExportToDataRow(row);
+            }
+        }
+
+        /// <summary>
+        /// Returns list of currencies sorted by currencyCode
+        /// </summary>
+        /// <param name="TZ_CI">TzNetClient instace</param>
+        /// <param name="dtCurrency">Output list of currencies</param>
+        internal static TzCommandError GetCurrency(TzNetClient TZ_CI, out DataTable dtCurrency)
+        {
+            TzDBManager dbManager = new TzDBManager(TZ_CI);
+            dbManager.Table = TzTable.Currency;
+            dbManager.SelFlt = TzCurrencyFilter.All;
+            dbManager.Criteria.Add(TzCurrencyFilter.ClientFID, TzSQLOperator.Is, TZ_CI.ClientID);
+            dbManager.Order.Add(TzCurrencyFilter.Code);
+            TzCommandError err = dbManager.dbSelect(out dtCurrency);
+            return err;
+        }
+
+        /// <summary>
+        /// Возвращает список всех курсов валют.
+        /// </summary>
+        /// <param name="TZ_CI">TzNetClient instace</param>
+        /// <param name="dtCurrencyRates">Выходная таблица со списком всех курсов валют.</param>
+        /// <param name="currencyCodes">Массив кодов валют (если нужно вернуть ограниченный список курсов).</param>
+        internal static TzCommandError GetCurrencyRate(TzNetClient TZ_CI, out TzDataTable dtCurrencyRates, bool dateAscOrder = true, string[] currencyCodes = null)
+        {
+            dtCurrencyRates = null;
+
+            #region Select all currencies
+            TzDBManager dbManager = new TzDBManager(TZ_CI);
+            dbManager.Table = TzTable.Currency;
+            dbManager.SelFlt = TzCurrencyFilter.Empty | TzCurrencyFilter.CurrencyID
+                                                  | TzCurrencyFilter.Code | TzCurrencyFilter.IsBasis;
+
+            dbManager.Criteria.Add(TzCurrencyFilter.ClientFID, TzSQLOperator.Is, TZ_CI.ClientID);
+            dbManager.Criteria.Add(TzCurrencyFrnFilter.IsSpecial, TzSQLOperator.Is, false);
+
+            if (currencyCodes != null && currencyCodes.Length > 0)
+            {
+                dbManager.Criteria.Add(TzCurrencyFilter.Code, TzSQLOperator.In, currencyCodes);
+            }
+
+            dbManager.Order.Add(TzCurrencyFilter.Code);
+
+            TzDataTable dtCurrency;
+            TzCommandError err = dbManager.dbSelect(out dtCurrency);
+            if (err != TzCommandError.None)
+                return err;
+
+            #endregion
+
+            #region Select preset fiscal year Date From
+
+            dbManager.Table = TzTable.FiscalYear;
+            dbManager.SelFlt = TzFiscalYearFilter.Empty | TzFiscalYearFilter.DateFrom;
+
+            dbManager.Criteria.Add(TzFiscalYearFilter.ClientFID, TzSQLOperator.Is, TZ_CI.ClientID);
+            dbManager.Order.Add(TzFiscalYearFilter.DateFrom);
+
+            TzDataTable dtFiscalYear;
+            err = dbManager.dbSelect(out dtFiscalYear);
+            if (err != TzCommandError.None)
+                return err;
+
+            DateTime dateFrom = dtFiscalYear.Rows[0][TzFiscalYearFilter.DateFrom].DateValue;
+
+            #endregion
+
+            //Created table for currency rates with all currencies with dateFrom - DateTime.MinValue, will be filled later
+            TzDataTable dtCurrencyRate = new TzDataTable(TzTable.CurrencyRate);
+            foreach (TzDataRow row in dtCurrency.Rows)
+            {
+                TzDataRow drDefaultCurrency = dtCurrencyRate.NewRow();
+                drDefaultCurrency[TzCurrencyRateFilter.CurrencyFID].Value = row.ID;
+                drDefaultCurrency[TzCurrencyRateFrnFilter.CurrencyCode].Value = row[TzCurrencyFilter.Code].Value;
+                drDefaultCurrency[TzCurrencyRateFilter.DateFrom].Value = DateTime.MinValue;
+                drDefaultCurrency[TzCurrencyRateFilter.ExchangeRate].Value = row[TzCurrencyFilter.IsBasis].Value;
+                dtCurrencyRate.Rows.Add(drDefaultCurrency);
+            }
+
+            dbManager.Table = TzTable.CurrencyRate;
+            dbManager.SelFlt = TzCurrencyRateFilter.Empty | TzCurrencyRateFilter.CurrencyFID
+                            | TzCurrencyRateFilter.DateFrom | TzCurrencyRateFilter.ExchangeRate;
+            
+            dbManager.FrnFlt = TzCurrencyRateFrnFilter.Empty | TzCurrencyRateFrnFilter.CurrencyCode;
+            dbManager.Criteria.Add(TzCurrencyRateFrnFilter.ClientFID, TzSQLOperator.Is, TZ_CI.ClientID);
+            dbManager.Criteria.Add(TzCurrencyRateFilter.DateFrom, TzSQLOperator.GreaterOrEqualThan, dateFrom);
+            if (currencyCodes != null && currencyCodes.Length > 0)
+            {
+                dbManager.Criteria.Add(TzCurrencyRateFrnFilter.CurrencyCode, TzSQLOperator.In, currencyCodes);
+            }
+
+            dbManager.Order.Add(TzCurrencyRateFrnFilter.CurrencyCode);
+            dbManager.Order.Add(TzCurrencyRateFilter.DateFrom, SortOrder.Ascending);
+            TzDataTable dtCurrencyRates2;
+            err = dbManager.dbSelect(out dtCurrencyRates2);
+            if (err != TzCommandError.None)
+                return err;
+            foreach (TzDataRow row in dtCurrencyRates2.Rows)
+            {
+                dtCurrencyRate.Rows.Add(new TzDataRow(row));
+            }
+
+            DataTable dtGridTable = dtCurrencyRate.Export(TzFilter.EmptyFilter
+                                                       | TzCurrencyRateFilter.CurrencyFID | TzCurrencyRateFrnFilter.CurrencyCode
+                                                       | TzCurrencyRateFilter.ExchangeRate | TzCurrencyRateFilter.DateFrom);
+            dtGridTable.DefaultView.Sort = "currencyCode ASC, dateFrom " + (dateAscOrder ? "ASC" : "DESC");
+            DataTable dtTempTable = dtGridTable.Clone();
+
+            foreach (DataRowView drv in dtGridTable.DefaultView)
+            {
+                dtTempTable.ImportRow(drv.Row);
+            }
+
+            dtCurrencyRates = new TzDataTable(dtTempTable);
+            return TzCommandError.None;
+        }
+
+        internal static TzCommandError GetValuationAccount(TzNetClient TZ_CI)
+        {
+            TzCommandError err = TzCommandError.None;
+            DateTime valuationDate = DateTime.MinValue;
+            bool boolUseDailyRates = false;
+            TzDBManager dbManager = new TzDBManager(TZ_CI);
+
+            TzDataTable dtFiscalYear = null;
+
+            dbManager.Table = TzTable.FiscalYear;
+            dbManager.SelFlt = TzFiscalYearFilter.Empty | TzFiscalYearFilter.ValuationDate | TzFiscalYearFilter.UseDailyRates | TzFiscalYearFilter.DateFrom | TzFiscalYearFilter.DateTo;
+            dbManager.Criteria.Add(TzFiscalYearFilter.ID, TzSQLOperator.Is, TZ_CI.FiscalYearID);
+            dbManager.dbSelect(out dtFiscalYear);
+
+            if (err != TzCommandError.None)
+                return err;
+
+            //Проверяваме подадени ли са дата и вид курс
+            err = CheckOnOptionalInputValues(TZ_CI.ds_in, "ValuationInfo", 1, "valuationDate", typeof(DateTime).ToString(), "useDailyRates", typeof(bool).ToString());
+            if (err != TzCommandError.None)
+            {
+                valuationDate = dtFiscalYear.Rows[0][TzFiscalYearFilter.ValuationDate].DateValue;
+                boolUseDailyRates = dtFiscalYear.Rows[0][TzFiscalYearFilter.UseDailyRates].BooleanValue;
+            }
+            else
+            {
+                valuationDate = (DateTime)TZ_CI.ds_in.Tables["ValuationInfo"].Rows[0]["valuationDate"];
+                boolUseDailyRates = (bool)TZ_CI.ds_in.Tables["ValuationInfo"].Rows[0]["useDailyRates"];
+
+                dbManager.Table = TzTable.FiscalYear;
+                dbManager.UpdFlt = TzFiscalYearFilter.Empty | TzFiscalYearFilter.ValuationDate | TzFiscalYearFilter.UseDailyRates;
+                dbManager.DataRow[TzFiscalYearFilter.ValuationDate].Value = valuationDate;
+                dbManager.DataRow[TzFiscalYearFilter.UseDailyRates].Value = boolUseDailyRates;
+                dbManager.Criteria.Add(TzFiscalYearFilter.ID, TzSQLOperator.Is, TZ_CI.FiscalYearID);
+                dbManager.dbUpdate();
+                if (err != TzCommandError.None)
+                {
+                    return err;
+                }
+            }
+
+            if (valuationDate < dtFiscalYear.Rows[0][TzFiscalYearFilter.DateFrom].DateValue)
+                valuationDate = dtFiscalYear.Rows[0][TzFiscalYearFilter.DateFrom].DateValue;
+            if (valuationDate > dtFiscalYear.Rows[0][TzFiscalYearFilter.DateTo].DateValue)
+                valuationDate = dtFiscalYear.Rows[0][TzFiscalYearFilter.DateTo].DateValue;
+
+
+            //2. Четене на курса
+            DataTable dtCurrencyRate = null;
+            DataTable dtBasisCurrency = null;
+            err = GetValuation(TZ_CI, valuationDate, boolUseDailyRates, ref dtCurrencyRate, ref dtBasisCurrency);
+            if (err != TzCommandError.None)
+            {
+                return err;
+            }
+
+            //3. Четене на списъка с ГК и аналитики
+            DataTable dtAllAccounts = null;
+            err = GetAccountTable(TZ_CI, ref dtAllAccounts);
+            if (err != TzCommandError.None)
+            {
+                return err;
+            }
+
+            DataTable dtInfo = new DataTable("ValuationInfo");
+            dtInfo.Columns.Add("valuationDate", typeof(DateTime));
+            dtInfo.Columns.Add("useDailyRates", typeof(bool));
+
+            dtInfo.Rows.Add(dtInfo.NewRow());
+            dtInfo.Rows[0]["valuationDate"] = valuationDate;
+            dtInfo.Rows[0]["useDailyRates"] = boolUseDailyRates;
+
+            //Добавяме таблиците в изхода
+            TZ_CI.AddOutTable(dtAllAccounts);
+            TZ_CI.AddOutTable(dtCurrencyRate);
+            TZ_CI.AddOutTable(dtBasisCurrency);
+            TZ_CI.AddOutTable(dtInfo);
+
+            return TzCommandError.None;
+        }
+    }
+}

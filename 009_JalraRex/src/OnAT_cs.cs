@@ -1,0 +1,619 @@
+namespace JalraRex
+{
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.Data;
+    using System.Linq;
+
+    using AssGeneral;
+    using DradeRia;
+    using Obbenix.JsonObjects;
+    using Obbenix.JsonObjects.Base;
+    using Action;
+    using Action.Account.BudgetSync;
+    using static Action.Batch.BatchHelper;
+    using Action.Common;
+    using Action.Invoice;
+    using Action.Invoice.EInvoice;
+    using Action.Inventory.BuildingBlock;
+    using Action.MFApiClient;
+    using Action.Payment.PaymentRunCreators;
+    using Action.Payment.Payments;
+    using Action.Payment.PaymentTermsCreators;
+    using Action.Payment.SwissQr;
+    using Action.Inventory.PriceList;
+    using Action.Quantity;
+    using Action.Quantity.Stock;
+    using Action.Quantity.Stock.WipOnProgress.Service;
+    using Action.Report;
+    using Action.Report.ReportElements.Filter;
+    using Action.Report.ReportElements.Filter.ReportFilterElement;
+    using Action.Reports.Inventory.StockBilanceByDates;
+    using Action.Reports.RentAssistent;
+    using static Action.Invoice.RecalculateAmounts;
+    using Action.Translator;
+    using Action.VAT;
+    using Action.Voyage;
+    using Action.Factor;
+    using Action.Appointment;
+    using Action.Currency;
+    using Action.SystemSetting;
+    using Action.Person;
+    using Action.Inventory.Article;
+    using Action.Inventory;
+    using Action.Inventory.PriceCalculation;
+    using Action.Transaction;
+    using Action.Inventory.BOMVersion;
+    using Action.Reports.Inventory;
+    using Action.Quantity.Receipt;
+    using static Action.Account.OpeningBalance.OpeningBalanceHelper;
+    using Action.Layout;
+    using Action.Reports.Account.CashDisposition;
+    using Action.Batch;
+    using Action.Analysis.LogisticProcess;
+    using Action.DmsAdapter;
+    using Action.DocumentManagment;
+    using Action.Shared.Functions;
+    using TVMS.Action.ColumnLayoutManagment;
+    using TVMS.Action.Shared;
+    using IxtaVik;
+    using Action.Account.Account;
+    using Action.Inventory.Picking;
+    using Action.SystemSetting.LayoutSectionSetting;
+    using Action.Reports.TimeTracking.WorkFromHome.EmployeeCachedWorkHours;
+    using Action.Account.VATDateCorrection;
+    using static JalraRex.Action.Function;
+    using JalraRex.Action.Reports.VAT;
+    using JalraRex.Action.Reports.VAT.VatCalulators.Model;
+    using JalraRex.Action.Reports.VAT.VatCalulators.Calculators;
+    using JalraRex.Action.Account.Demerge;
+    using JalraRex.Action.Account.AccountHeading;
+    using JalraRex.Action.Sales.Pricing;
+    using JalraRex.Action.Inventory.WarehouseManagment;
+    using JalraRex.Action.Transaction.PostingView;
+    using Action.Cashier.Cash.Movement;
+    using Action.Quantity.Stock.StockView.LogicalStockView;
+    using JalraRex.Action.Sales.SalesPlanning;
+    using Action.SystemSetting.LicenceManagement.Influence.CheckRights;
+    using Action.SystemSetting.LicenceManagement.Influence.Disable;
+    using TVMS.Action.Transaction;
+    using Action.Rights;
+    using Action.Shared.ComboBoxInput;
+    using Action.Shared.DataCacheService;
+    using Action.Shared.SessionClient.LayoutAccess;
+    using Action.VAT.ClientVATPeriodEditor;
+    using Action.Reports.Finance.DeviationCategoryByPosting;
+    using TVMS.Action.Batch;
+    using TVMS.Action.Quantity.Stock.StockView.LogicalStockView;
+    using TVMS.Action.Quantity.Stock.StockView.PhysicalStockView;
+    using TVMS.Action.Quantity.Stock;
+    using TVMS.Action.Service;
+    using IxtaVik.MessageLog;
+    using IxtaVik.Service;
+    using TVMS.Action.Booking;
+    using TVMS.Action.Booking.BookingDestinationSpecification;
+    using TVMS.Action.Booking.BookingManagement;
+    using TVMS.Action.Booking.Views;
+    using TVMS.Action.Booking.Views.BookingView;
+
+    partial class OnAT : JalraRex.SQLTransaction
+    {
+        internal static IxtaVik.TzCommandError bllUpdateWrongValuationPostings(TzNetClient TZ_CI)
+        {
+            var error = CheckOnInputValues(TZ_CI.ds_in, "Transaction", -1, "transactionID", typeof(System.Guid));
+            if ((int)error > 0)
+                return error;
+
+            var transactionIDs = TableColumnToArray(TZ_CI.ds_in.Tables["Transaction"], TzTransactionFilter.transactionID);
+            if (transactionIDs.Count <= 0)
+                return error;
+
+            var dbManager = new TzDBManager(TZ_CI);
+            DataTable dtClient = null;
+            dbManager.Table = TzTable.Client;
+            dbManager.SelFlt = TzClientFilter.defCurrencyFID;
+            dbManager.Criteria.Add(TzClientFilter.clientID, TzSQLOperator.EqualTo, TZ_CI.ClientID);
+            error = dbManager.dbSelect(out dtClient);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            int defaultCurrencyFID = (int)dtClient.Rows[0]["defCurrencyFID"];
+
+            DataTable dtAccounts = null;
+            dbManager.Table = TzTable.Account;
+            dbManager.SelFlt = TzAccountFilter.accountID;
+            dbManager.FrnFlt = TzAccountFrnFilter.debCreFID;
+            dbManager.Criteria.Add(TzAccountFilter.accountCurrencyFID, TzSQLOperator.NotEqualTo, defaultCurrencyFID);
+            error = dbManager.dbSelect(out dtAccounts);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            var accountoIDs = new ArrayList();
+            var debcre = new Hashtable(dtAccounts.Rows.Count);
+            foreach (DataRow account in dtAccounts.Rows)
+            {
+                TzDataRow dataRow = new TzDataRow(account);
+                debcre.Add(dataRow.PKey.Value, dataRow[TzAccountFrnFilter.debCreFID].DecimalValue);
+                accountoIDs.Add(dataRow.PKey);
+            }
+
+            if (accountoIDs.Count <= 0)
+                return error;
+
+            DataTable dtTransactions = null;
+            dbManager.Table = TzTable.Transaction;
+            dbManager.SelFlt = TzTransactionFilter.All;
+            dbManager.Criteria.Add(TzTransactionFilter.transactionID, TzSQLOperator.InList, transactionIDs);
+            error = dbManager.dbSelect(out dtTransactions);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            DataTable dtInvoice = null;
+            dbManager.Table = TzTable.Invoice;
+            dbManager.SelFlt = TzInvoiceFilter.All;
+            dbManager.Criteria.Add(TzInvoiceFilter.transactionFID, TzSQLOperator.InList, transactionIDs); ;
+            error = dbManager.dbSelect(out dtInvoice);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            DataTable dtPayment = null;
+            dbManager.Table = TzTable.Payment;
+            dbManager.SelFlt = TzPaymentFilter.All;
+            dbManager.Criteria.Add(TzPaymentFilter.transactionFID, TzSQLOperator.InList, transactionIDs); ;
+            error = dbManager.dbSelect(out dtPayment);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            DataTable dtPaymentRun = null;
+            dbManager.Table = TzTable.PaymentRun;
+            dbManager.SelFlt = TzPaymentRunFilter.All;
+            dbManager.Criteria.Add(TzPaymentRunFilter.transactionFID, TzSQLOperator.InList, transactionIDs);
+            error = dbManager.dbSelect(out dtPaymentRun);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            DataTable dtPostings = null;
+            dbManager.Table = TzTable.Posting;
+            dbManager.SelFlt = TzPostingFilter.All;
+            dbManager.FrnFlt = TzPostingFrnFilter.Empty;
+            dbManager.Criteria.Add(TzPostingFilter.transactionFID, TzSQLOperator.InList, transactionIDs);
+            error = dbManager.dbSelect(out dtPostings);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            foreach (DataRow posting in dtPostings.Rows)
+            {
+                TzDataRow dataRow = new TzDataRow(posting);
+                if (dataRow[TzPostingFilter.amount].DecimalValue != 0
+                    && dataRow[TzPostingFilter.amount].DecimalValue == dataRow[TzPostingFilter.fcAmount].DecimalValue
+                    && debcre.Contains(dataRow[TzPostingFilter.accountFID].IntValue))
+                {
+                    posting["fcAmount"] = 0;
+                    posting["exchangeRate"] = (decimal)debcre[dataRow[TzPostingFilter.accountFID].IntValue];
+                }
+            }
+
+            DataSet ds = new DataSet();
+            ds.Tables.Add(dtTransactions);
+            ds.Tables.Add(dtPostings);
+            ds.Tables.Add(dtInvoice);
+            ds.Tables.Add(dtPayment);
+            ds.Tables.Add(dtPaymentRun);
+
+            TzDataManager clsTzDataManger = new TzDataManager(TZ_CI, true);
+            error = clsTzDataManger.Import(TzImportKind.Update, TzFilter.EmptyFilter | TzTable.Transaction, ds, false);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            ds.Dispose();
+            ds = null;
+
+            return TzCommandError.NoError;
+        }
+
+
+        internal static IxtaVik.TzCommandError bllGetWrongVatPostings(TzNetClient TZ_CI)
+        {
+            var dbManager = new TzDBManager(TZ_CI);
+            dbManager.Table = TzTable.Posting;
+            dbManager.SelFlt = TzPostingFilter.All;
+            dbManager.FrnFlt = TzPostingFrnFilter.transactionNumber
+                | TzPostingFrnFilter.transactionDescription
+                | TzPostingFrnFilter.transactionTypeFID
+                | TzPostingFrnFilter.transactionEditorTypeFID
+                | TzPostingFrnFilter.vatRateRate
+                | TzPostingFrnFilter.accountNumber
+                | TzPostingFrnFilter.accountName
+                | TzPostingFrnFilter.costCenterNumber
+                | TzPostingFrnFilter.transactionDate
+                | TzPostingFrnFilter.costCenterName
+                | TzPostingFrnFilter.vatNumber
+                | TzPostingFrnFilter.vatName
+                | TzPostingFrnFilter.currencyCode
+                | TzPostingFrnFilter.accountDebCreFID;
+            dbManager.AddCriteria(TzPostingFilter.vatFID, TzSQLOperator.NotEqualTo, -1);
+            dbManager.AddCriteria(TzPostingFrnFilter.fiscalYearID, TzSQLOperator.EqualTo, TZ_CI.FiscalYearID);
+            dbManager.AddCriteria(TzPostingFrnFilter.isLocked, TzSQLOperator.EqualTo, false);
+
+            TzDataTable dtPostings;
+            var error = dbManager.dbSelectDistinct(out dtPostings);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            var periods = new VatPeriodsCollection(new VatPeriodsFinder(dbManager, TZ_CI.ClientID));
+            var postingIDs = new HashSet<System.Guid>();
+
+            foreach (TzDataRow posting in dtPostings.Rows)
+            {
+                if (posting[TzPostingFilter.vatFID].IntValue != -1)
+                {
+                    if (posting[TzPostingFilter.accountFID].IntValue != posting[TzPostingFilter.accountTypeFID].IntValue)
+                    {
+                        if (PostingHelper.GetPostingVatRate(periods, posting).Rate.Value != posting[TzPostingFilter.vatRateRate].DecimalValue)
+                            postingIDs.Add(posting[TzPostingFilter.transactionFID].GuidValue);
+                    }
+                }
+            }
+
+            dbManager.Table = TzTable.Posting;
+            dbManager.SelFlt = TzPostingFilter.All;
+            dbManager.FrnFlt = TzPostingFrnFilter.transactionNumber
+                | TzPostingFrnFilter.transactionDescription
+                | TzPostingFrnFilter.transactionTypeFID
+                | TzPostingFrnFilter.transactionEditorTypeFID
+                | TzPostingFrnFilter.vatRateRate
+                | TzPostingFrnFilter.accountNumber
+                | TzPostingFrnFilter.accountName
+                | TzPostingFrnFilter.costCenterNumber
+                | TzPostingFrnFilter.transactionDate
+                | TzPostingFrnFilter.costCenterName
+                | TzPostingFrnFilter.vatNumber
+                | TzPostingFrnFilter.vatName
+                | TzPostingFrnFilter.currencyCode
+                | TzPostingFrnFilter.accountDebCreFID;
+            dbManager.Criteria.Add(TzPostingFilter.transactionFID, TzSQLOperator.InList, postingIDs.ToArray());
+            dbManager.AddOrder(TzPostingFrnFilter.fiscalYearID);
+            dbManager.AddOrder(TzPostingFrnFilter.accountNumber);
+            dbManager.AddOrder(TzPostingFilter.seqNumber);
+
+            error = dbManager.dbSelect(out dtPostings);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            TZ_CI.AddOutTable(dtPostings);
+            return error;
+        }
+
+        internal static IxtaVik.TzCommandError bllUpdateWrongVatPostings(TzNetClient TZ_CI)
+        {
+            var error = CheckOnInputValues(TZ_CI.ds_in, "Transaction", -1, "transactionID", typeof(System.Guid));
+            if ((int)error > 0)
+                return error;
+
+            var transactionIDs = TableColumnToArray(TZ_CI.ds_in.Tables["Transaction"], TzTransactionFilter.transactionID);
+            if (transactionIDs.Count <= 0)
+                return error;
+
+            var client = TZ_CI.sqlHelper.ClientCache[TZ_CI.ClientGUID];
+
+            var dbManager = new TzDBManager(TZ_CI);
+            dbManager.Table = TzTable.Posting;
+            dbManager.SelFlt = TzPostingFilter.All;
+            dbManager.FrnFlt = TzPostingFrnFilter.accountDebCreFID
+                | TzPostingFrnFilter.vatRateRate
+                | TzPostingFrnFilter.transactionDate;
+
+            dbManager.AddCriteria(TzPostingFilter.transactionFID, TzSQLOperator.InList, transactionIDs);
+            dbManager.AddCriteria(TzPostingFrnFilter.isLocked, TzSQLOperator.EqualTo, false);
+            dbManager.AddOrder(TzPostingFrnFilter.fiscalYearID);
+            dbManager.AddOrder(TzPostingFrnFilter.accountNumber);
+            dbManager.AddOrder(TzPostingFilter.seqNumber);
+
+            TzDataTable dtPostings;
+            error = dbManager.dbSelect(out dtPostings);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            dbManager.Table = TzTable.Transaction;
+            dbManager.SelFlt = TzTransactionFilter.All;
+            dbManager.Criteria.Add(TzTransactionFilter.transactionID, TzSQLOperator.InList, transactionIDs);
+
+            TzDataTable dtTransactions;
+            error = dbManager.dbSelect(out dtTransactions);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            dbManager.Table = TzTable.Invoice;
+            dbManager.SelFlt = TzInvoiceFilter.All;
+            dbManager.Criteria.Add(TzInvoiceFilter.transactionFID, TzSQLOperator.InList, transactionIDs);
+
+            TzDataTable dtInvoice;
+            error = dbManager.dbSelect(out dtInvoice);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            dbManager.Table = TzTable.Payment;
+            dbManager.SelFlt = TzPaymentFilter.All;
+            dbManager.Criteria.Add(TzPaymentFilter.transactionFID, TzSQLOperator.InList, transactionIDs);
+
+            TzDataTable dtPayment;
+            error = dbManager.dbSelect(out dtPayment);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            dbManager.Table = TzTable.PaymentRun;
+            dbManager.SelFlt = TzPaymentRunFilter.All;
+            dbManager.Criteria.Add(TzPaymentRunFilter.transactionFID, TzSQLOperator.InList, transactionIDs);
+
+            TzDataTable dtPaymentRun;
+            error = dbManager.dbSelect(out dtPaymentRun);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            var periods = new VatPeriodsCollection(new VatPeriodsFinder(dbManager, TZ_CI.ClientID));
+
+            for (int i = 0; i < dtPostings.Rows.Count; i++)
+            {
+                var posting = dtPostings.Rows[i];
+                if (posting[TzPostingFilter.vatFID].IntValue != -1
+                    && posting[TzPostingFilter.accountFID].IntValue != posting[TzPostingFilter.accountTypeFID].IntValue)
+                {
+                    var postingVatRate = PostingHelper.GetPostingVatRate(periods, posting);
+                    if (postingVatRate.Rate.Value != posting[TzPostingFilter.vatRateRate].DecimalValue)
+                    {
+                        if (i + 1 < dtPostings.Rows.Count)
+                        {
+                            i++;
+                            var groupedPostings = new List<TzDataRow>() { posting };
+                            for (; i < dtPostings.Rows.Count; i++)
+                            {
+                                var addPosting = dtPostings.Rows[i];
+                                if (addPosting[TzPostingFilter.transactionFID].GuidValue != posting[TzPostingFilter.transactionFID].GuidValue
+                                    || addPosting[TzPostingFilter.mistakePostingCategoryFID].IntValue != 8)
+                                {
+                                    i--;
+                                    break;
+                                }
+                                groupedPostings.Add(addPosting);
+                            }
+                            if (groupedPostings.Count > 1)
+                            {
+                                PostingHelper.SetPostingsVatRate(client[TzClientFilter.vatTaxIn].BooleanValue, client[TzClientFilter.vatTaxInEU].BooleanValue, groupedPostings.ToArray(), postingVatRate);
+                                continue;
+                            }
+                        }
+
+                        PostingHelper.SetPostingVatRate(client[TzClientFilter.vatTaxIn].BooleanValue, client[TzClientFilter.vatTaxInEU].BooleanValue, posting, postingVatRate);
+                    }
+                }
+            }
+
+            DataSet ds = new DataSet();
+            dtTransactions.ExportToDataSet(ds);
+            dtPostings.ExportToDataSet(ds);
+            dtInvoice.ExportToDataSet(ds);
+            dtPayment.ExportToDataSet(ds);
+            dtPaymentRun.ExportToDataSet(ds);
+
+            TzDataManager clsTzDataManger = new TzDataManager(TZ_CI, true);
+            var filter = TzFilter.EmptyFilter | TzTable.Transaction;
+            error = clsTzDataManger.Import(TzImportKind.Update, filter, ds, false);
+
+            return error;
+        }
+
+        internal static IxtaVik.TzCommandError bllUpdateVatPostingsPercent(TzNetClient TZ_CI)
+        {
+            var dbManager = new TzDBManager(TZ_CI) { CommandText= $@"UPDATE Posting SET vatPercent =IsNull((SELECT TOP 1 rate
+                                                                 FROM VATRate
+                                                                 LEFT JOIN VATPeriod ON VATRate.vatPeriodFID = VATPeriod.vatPeriodID
+                                                                 LEFT JOIN [Transaction] ON [Transaction].transactionID = Posting.transactionFID
+                                                                 WHERE VATRate.vatFID = Posting.vatFID AND VATPeriod.dateFrom <= [Transaction].docDate
+                                                                 ORDER BY VATPeriod.dateFrom DESC), 0)
+                                WHERE postingID 
+                                IN (SELECT postingID 
+                                FROM Posting
+                                LEFT JOIN [Transaction] ON [Transaction].transactionID = Posting.transactionFID
+                                LEFT JOIN FiscalYear ON FiscalYear.fiscalYearID = [Transaction].fiscalYearFID
+                                LEFT JOIN Client ON Client.clientID = FiscalYear.clientFID
+                                WHERE  Client.clientID = {TZ_CI.ClientID} AND Posting.vatFID != -1 AND Posting.vatPercent = 0 AND (Client.vatSimplefied = 1 OR Client.vatRequired = 0))" };
+            var error = dbManager.dbExec();
+            return error;
+        }
+
+        internal static IxtaVik.TzCommandError GetAccountExtension(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError error = TzCommandError.NoError;
+
+            TzDBManager dbManager = new TzDBManager(TZ_CI);
+            DataTable dtAccounts = null;
+            dbManager.Table = TzTable.Account;
+            dbManager.SelFlt = TzAccountFilter.All;
+            dbManager.FrnFlt = TzAccountFrnFilter.noBalance
+                | TzAccountFrnFilter.structuredBalance
+                | TzAccountFrnFilter.structuredResult
+                | TzAccountFrnFilter.subAccountNumber;
+            dbManager.Criteria.Add(TzAccountFrnFilter.clientFID, TzSQLOperator.EqualTo, TZ_CI.ClientID);
+            dbManager.SetParam(TzFieldParam.fiscalYearFID, TZ_CI.FiscalYearID);
+
+            error = dbManager.dbSelect(out dtAccounts);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            DataTable dtPreviousAccounts = null;
+            dbManager.Table = TzTable.Account;
+            dbManager.SelFlt = TzAccountFilter.All;
+            dbManager.FrnFlt = TzAccountFrnFilter.noBalance
+                | TzAccountFrnFilter.structuredBalance;
+            dbManager.Criteria.Add(TzAccountFrnFilter.clientFID, TzSQLOperator.EqualTo, TZ_CI.ClientID);
+            dbManager.SetParam(TzFieldParam.fiscalYearFID, TZ_CI.PreviousFiscalYearID);
+
+            error = dbManager.dbSelect(out dtPreviousAccounts);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            TzDataTable dtFiscalYear = null;
+            dbManager.Table = TzTable.FiscalYear;
+            dbManager.SelFlt = TzFiscalYearFilter.budgetFiscalYearFID;
+            dbManager.Criteria.Add(TzFiscalYearFilter.fiscalYearID, TzSQLOperator.EqualTo, TZ_CI.FiscalYearID);
+
+            error = dbManager.dbSelect(out dtFiscalYear);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            DataTable dtBudgetPeriods = null;
+            dbManager.Table = TzTable.BudgetPeriod;
+            dbManager.SelFlt = TzBudgetPeriodFilter.accountFID
+                | TzBudgetPeriodFilter.amount;
+            dbManager.Criteria.Add(TzBudgetPeriodFilter.fiscalYearFID, TzSQLOperator.EqualTo, dtFiscalYear.Rows[0][TzFiscalYearFilter.budgetFiscalYearFID].Value);
+
+            error = dbManager.dbSelect(out dtBudgetPeriods);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            dtAccounts.Columns.Add("prevBalance", typeof(decimal));
+            dtAccounts.Columns.Add("budget", typeof(decimal));
+
+            foreach (DataRow account in dtAccounts.Rows)
+            {
+                account["noAccBalance"] = (bool)account["noAccBalance"] && !TZ_CI.Access(TzAccessArea.accNoAccBalanceAccess, TzAccessMethod.read);
+
+                account["prevBalance"] = 0;
+                account["budget"] = 0;
+
+                if (!(bool)account["noAccBalance"])
+                {
+                    var accountID = (int)account["accountID"];
+
+                    var searchAccounts = dtPreviousAccounts.Select("accountID = " + accountID);
+                    if (searchAccounts.Length > 0)
+                        account["prevBalance"] = searchAccounts[0]["balance"];
+
+                    var searchPeriods = dtBudgetPeriods.Select("accountFID = " + accountID);
+                    foreach (var period in searchPeriods)
+                        account["budget"] = (decimal)account["budget"] + (decimal)period["amount"];
+                }
+                else account["balance"] = 0;
+            }
+
+            TZ_CI.AddOutTable(dtAccounts);
+
+            return TzCommandError.NoError;
+        }
+
+        internal static TzCommandError CreateTransactionByReport(TzNetClient TZ_CI)
+        {
+            var error = CheckOnInputValues(TZ_CI.ds_in, "Settings", 1, "reportID", typeof(System.Guid), "transactionTypeFID", typeof(int),
+                "transactionEditorTypeFID", typeof(int));
+
+            if (error != TzCommandError.NoError)
+                return error;
+
+            var reportID = (System.Guid)TZ_CI.ds_in.Tables["Settings"].Rows[0]["reportID"];
+            var transactionTypeFID = (int)TZ_CI.ds_in.Tables["Settings"].Rows[0]["transactionTypeFID"];
+            var transactionEditorTypeFID = (int)TZ_CI.ds_in.Tables["Settings"].Rows[0]["transactionEditorTypeFID"];
+
+            var transactionStyle = new TzDataRow(TzTable.Transaction);
+            transactionStyle[TzTransactionFilter.transactionTypeFID].Value = transactionTypeFID;
+            transactionStyle[TzTransactionFrnFilter.transactionEditorTypeFID].Value = transactionEditorTypeFID;
+            transactionStyle[TzTransactionFrnFilter.creatingReportFID].Value = reportID;
+
+            error = GetTransaction(TZ_CI, transactionStyle);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            var dtTransaction = TZ_CI.ds_out.Tables["Transaction"];
+            var dtPosting = TZ_CI.ds_out.Tables["Posting"];
+
+            DataTable dtReport = null;
+            var dbManager = new TzDBManager(TZ_CI);
+            dbManager.Table = TzTable.Report;
+            dbManager.SelFlt = TzReportFilter.All;
+            dbManager.FrnFlt = TzReportFrnFilter.All;
+            dbManager.Criteria.Add(TzReportFilter.reportID, TzSQLOperator.EqualTo, reportID);
+            dbManager.Criteria.Add(TzReportFilter.reportType, TzSQLOperator.EqualTo, 59);
+            dbManager.Criteria.Add(TzReportFilter.clientFID, TzSQLOperator.EqualTo, TZ_CI.ClientID);
+
+            error = dbManager.dbSelect(out dtReport);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            if (dtReport == null || dtReport.Rows.Count < 1)
+                return TzCommandError.NoData;
+
+            var report = TzReportsManager.GetReportByType((TzReportType)(int)dtReport.Rows[0]["reportType"]);
+            report.RefreshFromTable(dtReport);
+            error = report.GetFilter(TZ_CI, null);
+            if (error != TzCommandError.NoError)
+                return error;
+            error = report.GetDataMember(TZ_CI);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            DataTable dtVATGroups;
+            dbManager.Table = TzTable.VATGroupDetail;
+            dbManager.SelFlt = TzVATGroupDetailFilter.All;
+            dbManager.FrnFlt = TzVATGroupDetailFrnFilter.vatGroupName
+                | TzVATGroupDetailFrnFilter.vatGroupType
+                | TzVATGroupDetailFrnFilter.vatRateRate
+                | TzVATGroupDetailFrnFilter.vatGroupIncome
+                | TzVATGroupDetailFrnFilter.vatGroupIsDefault
+                | TzVATGroupDetailFrnFilter.vatGroupNumber;
+            dbManager.Criteria.Add(TzVATGroupDetailFrnFilter.vatGroupIncome, TzSQLOperator.EqualTo, true);
+            dbManager.Criteria.Add(TzVATGroupDetailFrnFilter.vatPeriodFID, TzSQLOperator.EqualTo, TZ_CI.VatPeriodID);
+            dbManager.Criteria.Add(TzVATGroupDetailFrnFilter.vatRateVatPeriodFID, TzSQLOperator.EqualTo, TZ_CI.VatPeriodID);
+            dbManager.Order.Add(TzVATGroupDetailFrnFilter.vatGroupNumber);
+
+            error = dbManager.dbSelect(out dtVATGroups);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            dtTransaction.Rows[0]["docDate"] = (DateTime)report.ReportFilter.Rows[0]["dateUntil"];
+            dbManager.Table = TzTable.ReportTransaction;
+            dbManager.Criteria.Add(TzReportTransactionFilter.reportFID, TzSQLOperator.EqualTo, reportID);
+
+            int count;
+            error = dbManager.dbCount(out count);
+            if (error != TzCommandError.NoError)
+                return error;
+
+            if (count > 0)
+                return TzCommandError.ReportDataFileReadError;
+
+            decimal? remainder = null;
+            var grouped = new List<List<DataRow>>();
+            Guid groupVatGUID = Guid.Empty;
+            foreach (DataRow vatGroup in dtVATGroups.Rows)
+            {
+                if (groupVatGUID != (Guid)vatGroup["vatGroupFID"])
+                {
+                    groupVatGUID = (Guid)vatGroup["vatGroupFID"];
+                    grouped.Add(new List<DataRow>());
+                }
+
+                grouped[grouped.Count - 1].Add(vatGroup);
+            }
+
+            foreach (var group in grouped)
+            {
+                error = AddPosting(group, report, ref remainder, dtPosting);
+                if (error != TzCommandError.NoError)
+                    return error;
+            }
+
+            if (remainder.HasValue)
+            {
+                var row = dtPosting.NewRow();
+                dtPosting.Rows.InsertAt(row, 0);
+                row["amount"] = Math.Abs((decimal)remainder);
+                row["fcAmount"] = Math.Abs((decimal)remainder);
+                row["accountFID"] = -1;
+                row["isDebit"] = (decimal)remainder < 0;
+            }
+            else return TzCommandError.NoAmountToPost;
+
+            return AnalizeDefNumRange(TZ_CI);
+        }
+    }
+}

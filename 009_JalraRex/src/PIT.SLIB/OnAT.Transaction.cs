@@ -1,0 +1,504 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using Obbenix.Core.Common.Helpers;
+using Obbenix.Core.ERP.Dto.Accounting;
+using JalraRex.Utils;
+using IxtaVik;
+
+namespace JalraRex
+{
+    /// <summary>
+    /// Transakcie v evidencii faktúr - funkcie aplikačnej logiky
+    /// </summary>
+    internal partial class OnAT : SQLTransaction
+    {
+        /// <summary>
+        /// Príprava na potvrdenie vymazania transakcií zo súhlasu za obdobie
+        /// </summary>
+        /// <param name="TZ_CI">Parameter prepojenia s aplikáciou.</param>
+        /// <returns>Typ chyby.</returns>
+        /// <remarks>
+        /// ds_in:
+        /// <list type="bullet">
+        ///   <term>Settings: 1 záznam</term>
+        ///   <term>  dateFrom: DateTime</term>   
+        ///   <term>  dateUntil: DateTime</term>   
+        /// </list>
+        /// </remarks>
+        internal static TzCommandError bllPrepareCommitDeleteTransaction(TzNetClient TZ_CI)
+        {
+            TzCommandError err = CheckOnInputValues(TZ_CI.ds_in, "Settings", 1,
+                "dateFrom", "System.DateTime",
+                "dateUntil", "System.DateTime");
+            if (err != TzCommandError.OK)
+                return err;
+
+            DataTable setTable = TZ_CI.ds_in.Tables["Settings"];
+            DateTime dateFrom = (DateTime)setTable.Rows[0]["dateFrom"];
+            DateTime dateUntil = (DateTime)setTable.Rows[0]["dateUntil"];
+
+            IEnumerable<TzDataRow> query = from userOwner in TZ_CI.sqlHelper.UserClientCache.FindUserClients(TZ_CI.Login)
+                                           orderby userOwner[TzUserClientFrnFilter.Code].StringTrimValue
+                                           select userOwner;
+
+            TzDataTable clients = new TzDataTable(TzTable.Clients);
+
+            var cpUsers = new Dictionary<string, List<TzDataRow>>();
+            var clientFIDs = new Dictionary<Guid, TzDataRow>();
+
+            foreach (TzDataRow user in query)
+            {
+                TzDataRow client = new TzDataRow(TZ_CI.sqlHelper.ClientCache[user[TzUserClientFrnFilter.ClientGUID].GuidValue]);
+                clients.Rows.Add(client);
+                string dbAbr = client[TzClientFrnFilter.DatabaseAbbr].StringTrimValue;
+                List<TzDataRow> cp_users = null;
+                if (cpUsers.ContainsKey(dbAbr))
+                {
+                    cp_users = cpUsers[dbAbr];
+                }
+                else
+                {
+                    cp_users = new List<TzDataRow>();
+                    cpUsers.Add(dbAbr, cp_users);
+                }
+                cp_users.Add(client);
+                clientFIDs.Add(client[TzClientFilter.ClientGUID].GuidValue, client);
+            }
+
+            foreach (string key in cpUsers.Keys)
+            {
+                List<TzDataRow> users = cpUsers[key];
+                int[] fid = users.Select(c => c.ID).ToArray();
+                err = TZ_CI.sqlHelper.InitSQL(null, key);
+                if (err != TzCommandError.OK)
+                    return err;
+
+                TzDBManager dbM = TZ_CI.sqlHelper.DBM;
+                dbM.Table = TzTable.Transactions;
+                dbM.FrnFlt = dbM.FrnFlt.Empty | TzTransactionFrnFilter.ClientFID;
+                dbM.CountFlt = dbM.CountFlt.Empty | TzTransactionFilter.Guid;
+                if (fid.Length == 1)
+                    dbM.Criteria.Add(TzTransactionFrnFilter.ClientFID, TzSQLOperator.equal, (object)fid);
+                else
+                    dbM.Criteria.Add(TzTransactionFrnFilter.ClientFID, TzSQLOperator.In, (object)fid);
+                dbM.Criteria.Add(TzTransactionFilter.DeletedProposed, TzSQLOperator.equal, true);
+                dbM.Criteria.Add(TzTransactionFilter.DocDate, TzSQLOperator.moreOrEqual, dateFrom);
+                dbM.Criteria.Add(TzTransactionFilter.DocDate, TzSQLOperator.lessOrEqual, dateUntil);
+                dbM.GrpFlt = dbM.GrpFlt.Empty | TzTransactionFrnFilter.ClientFID;
+                DataTable tzTransactions = null;
+                err = dbM.dbSelect(out tzTransactions);
+                if (err != TzCommandError.OK)
+                    return err;
+
+                foreach (DataRow dr in tzTransactions.Rows)//count deleted transactions
+                    users.Find(c => c.ID == (int)dr["clientFID"])[TzClientFrnFilter.DeletedTransactions].Value = (int)dr["transactionID"];
+            }
+
+            DataTable tzTable = clients.Export(
+                TzFilter.EmptyFilter |
+                TzClientFilter.ID |
+                TzClientFilter.Code |
+                TzClientFilter.Name |
+                TzClientFilter.ClientGUID |
+                TzClientFrnFilter.DatabaseAbbr |
+                TzClientFrnFilter.DeletedTransactions);
+            tzTable.Columns["countDeletedTransactions"].ColumnName = "count";
+            tzTable.Columns.Remove("clientID");
+            TZ_CI.AddOutTable(tzTable);
+
+            return TzCommandError.OK;
+        }
+        /// <summary>
+        /// Potvrdenie vymazania transakcií zo súhlas za obdobie
+        /// </summary>
+        /// <param name="TZ_CI">Parameter prepojenia s aplikáciou.</param>
+        /// <returns>Typ chyby.</returns>
+        /// <remarks>
+        /// ds_in:
+        /// <list type="bullet">
+        ///   <term>Settings: 1 záznam</term>
+        ///   <term>  dateFrom: DateTime</term>   
+        ///   <term>  dateUntil: DateTime</term>   
+        ///   <term>  clientGUID: Guid</term>   
+        /// </list>
+        /// </remarks>
+        internal static TzCommandError bllCommitDeleteTransaction(TzNetClient TZ_CI)
+        {
+            TzCommandError err = CheckOnInputValues(TZ_CI.ds_in, "Settings", -1,
+                "dateFrom", "System.DateTime",
+                "dateUntil", "System.DateTime",
+                "clientGUID", "System.Guid");
+            if (err != TzCommandError.OK)
+                return err;
+
+            TzErrorProtocol protocol = new TzErrorProtocol(TzTable.Transactions);
+            DataTable setTable = TZ_CI.ds_in.Tables["Settings"];
+            foreach (DataRow set in setTable.Rows)
+            {
+                DateTime dateFrom = (DateTime)set["dateFrom"];
+                DateTime dateUntil = (DateTime)set["dateUntil"];
+                Guid clientGUID = (Guid)set["clientGUID"];
+
+                bool userClient = TZ_CI.sqlHelper.UserClientCache.FindUserClients(TZ_CI.Login)
+                    .Any(userOwner => userOwner[TzUserClientFrnFilter.ClientGUID].GuidValue == clientGUID);
+                if (!userClient)
+                    return TzCommandError.errAccessDenied;
+
+                TzDataRow clnCache = TZ_CI.sqlHelper.ClientCache.FindClient(clientGUID);
+                if (clnCache == null)
+                    return TzCommandError.errDataNotFound;
+
+                err = TZ_CI.sqlHelper.InitSQL(null, clnCache[TzClientFrnFilter.DatabaseAbbr].StringTrimValue);
+                if (err != TzCommandError.OK)
+                    return err;
+
+                err = CommitDeleted(TZ_CI, dateFrom, dateUntil, clnCache.ID, protocol);
+                if (err != TzCommandError.OK)
+                    return err;
+            }
+
+            if (protocol.Count > 0)
+            {
+                TZ_CI.AddOutTable(protocol.ToDataTable());
+                return TzCommandError.errContainsTransactions;
+            }
+            return TzCommandError.OK;
+        }
+        internal static TzCommandError CommitDeleted(TzNetClient TZ_CI, DateTime dateFrom, DateTime dateUntil, int clientFID, TzErrorProtocol errProtocol)
+        {
+            TzCommandError err = TzCommandError.OK;
+            TzDBManager dbM = new TzDBManager(TZ_CI);
+            dbM.Table = TzTable.Transactions;
+            dbM.SelFlt = dbM.SelFlt.All;
+            if (clientFID != -1)
+                dbM.Criteria.Add(TzTransactionFrnFilter.ClientFID, TzSQLOperator.equal, clientFID);
+            TzDataTable transactions = null;
+            dbM.Criteria.Add(TzTransactionFilter.DocDate, TzSQLOperator.moreOrEqual, dateFrom);
+            dbM.Criteria.Add(TzTransactionFilter.DocDate, TzSQLOperator.lessOrEqual, dateUntil);
+            dbM.Criteria.Add(TzTransactionFilter.DeletedProposed, TzSQLOperator.equal, true);
+
+            dbM.Criteria.GroupOperator(TzSQLGroupOperator.and);
+            dbM.Criteria.BeginGroup();
+            {
+                dbM.Criteria.Add(TzTransactionFilter.TransactionType, TzSQLOperator.notEqual, (int)TzTransactionType.SalesInvoice);
+                dbM.Criteria.GroupOperator(TzSQLGroupOperator.or);
+                dbM.Criteria.BeginGroup();
+                {
+                    dbM.Criteria.Add(TzTransactionFilter.TransactionType, TzSQLOperator.equal, (int)TzTransactionType.SalesInvoice);
+                    dbM.Criteria.GroupOperator(TzSQLGroupOperator.and);
+                    dbM.Criteria.Add(TzTransactionFrnFilter.PaymentAccountFID, TzSQLOperator.equal, DBNull.Value);
+                }
+                dbM.Criteria.EndGroup();
+            }
+            dbM.Criteria.EndGroup();
+
+            dbM.Order.Add(TzTransactionFrnFilter.PaymentAccountNum, SortOrder.Descending);
+            err = dbM.dbSelect(out transactions);
+            if (err != TzCommandError.OK)
+                return err;
+
+            foreach (TzDataRow tr in transactions.Rows)
+            {
+                err = DeleteTransactionByID(TZ_CI, clientFID, tr.Guid, true);
+                if (err != TzCommandError.OK)
+                    errProtocol.Add(new TzErrorItem(err, tr));
+                else
+                    if (tr[TzTransactionFilter.TransactionType].IntValue == (int)TzTransactionType.Payment)
+                {
+                    err = OnPayment.DeletePaymentByID(TZ_CI, tr.Guid, true);
+                    if (err != TzCommandError.OK)
+                        errProtocol.Add(new TzErrorItem(err, tr));
+                }
+            }
+
+            dbM.Table = TzTable.Invoices;
+            dbM.SelFlt = dbM.SelFlt.Empty | TzInvoiceFilter.ID | TzInvoiceFilter.DocNumber | TzInvoiceFilter.PersonRole | TzInvoiceFilter.Guid | TzInvoiceFilter.DeletedProposed;
+            dbM.FrnFlt = dbM.FrnFlt.Empty | TzInvoiceFrnFilter.AR | TzInvoiceFrnFilter.ClientCode | TzInvoiceFrnFilter.ClientAbbr | TzInvoiceFrnFilter.ClientName;
+            if (clientFID != -1)
+                dbM.Criteria.Add(TzInvoiceFilter.ClientFID, TzSQLOperator.equal, clientFID);
+            TzDataTable invoices = null;
+            dbM.Criteria.Add(TzInvoiceFilter.DateCreated, TzSQLOperator.moreOrEqual, dateFrom);
+            dbM.Criteria.Add(TzInvoiceFilter.DateCreated, TzSQLOperator.lessOrEqual, dateUntil);
+            dbM.Criteria.Add(TzInvoiceFilter.DeletedProposed, TzSQLOperator.equal, true);
+            err = dbM.dbSelect(out invoices);
+            if (err != TzCommandError.OK)
+                return err;
+
+            foreach (TzDataRow i in invoices.Rows)
+            {
+                if (i[TzInvoiceFrnFilter.AR].BooleanValue)
+                    errProtocol.Add(new TzErrorItem(TzCommandError.errConfirmedTransaction, i));
+                else
+                {
+                    err = OnInvoice.DeleteInvoiceByID(TZ_CI, clientFID, i.Guid, true);
+                    if (err != TzCommandError.OK)
+                        errProtocol.Add(new TzErrorItem(TzCommandError.errConfirmedTransaction, i));
+                }
+            }
+
+            return err;
+        }
+        /// <summary>
+        /// Клонирование существующей транзакции-фактуры (кассовой, банковской или выпущенной) на дату из входных данных.
+        /// Создаётся дубликат транзакции (для выпущенной фактуры - также дубликат фактуры) и дубликаты проводок,
+        /// суммы которых пересчитываются по текущему курсу валюты.
+        /// </summary>
+        internal static TzCommandError bllCloneTransaction(TzNetClient TZ_CI)
+        {
+            TzCommandError err = TzCommandError.OK;
+
+            err = TzDataManager.CheckInputValues(TZ_CI, TzTable.Transactions, 1, TzFilter.EmptyFilter | TzTransactionFilter.Guid | TzTransactionFilter.TransactionType);
+            if (err != TzCommandError.OK)
+                return err;
+
+            TzDataRow tr = new TzDataTable(TzTable.Transactions, TZ_CI.ds_in).Rows[0];
+            Guid trG = tr.Guid;
+            Guid newTrG = Guid.NewGuid();
+            TzTransactionType trt = (TzTransactionType)tr[TzTransactionFilter.TransactionType].IntValue;
+            DateTime docDate = tr[TzTransactionFilter.DocDate].DateValue;
+            Boolean countVAT = true;
+
+            TzDBManager dbM = new TzDBManager(TZ_CI);
+            dbM.Table = TzTable.Transactions;
+            dbM.SelFlt = dbM.SelFlt.Empty | TzTransactionFilter.Guid | TzTransactionFilter.TransactionType | TzTransactionFilter.DocDate;
+            dbM.Criteria.Add(TzTransactionFilter.Guid, TzSQLOperator.equal, trG);
+            dbM.Criteria.Add(TzTransactionFrnFilter.ClientFID, TzSQLOperator.equal, TZ_CI.ClientID);
+            TzDataTable trs = null;
+            err = dbM.dbSelect(out trs);
+            if (err != TzCommandError.OK)
+                return err;
+
+            DataSet src = TZ_CI.ds_out;
+
+            if (trs.Rows.Count > 0)
+            {
+                tr = new TzDataRow(trs.Rows[0]);
+                trt = (TzTransactionType)tr[TzTransactionFilter.TransactionType].IntValue;
+            }
+
+            if ((trt != TzTransactionType.CashInvoice) &&
+                (trt != TzTransactionType.BankInvoice) &&
+                (trt != TzTransactionType.SalesInvoice))
+                return TzCommandError.errWrongTransactionType;
+
+            DateTime dateBegin = DateTime.Now; DateTime dateEnd = DateTime.Now;
+            err = GetDates(TZ_CI, ref dateBegin, ref dateEnd);// установка рабочего периода
+            if (err != TzCommandError.OK)
+                return err;
+
+            TzDataRow mainInvoice = null;
+            ratesCache = new Dictionary<int, decimal>();
+
+            client = TZ_CI.sqlHelper.ClientCache[TZ_CI.ClientGUID];
+            if (trt == TzTransactionType.SalesInvoice)//если дубликат фактуры - проверяется доступ к фактурам
+            {
+                dbM.Table = TzTable.Invoices;
+                dbM.SelFlt = dbM.SelFlt.Empty | TzInvoiceFilter.Guid | TzInvoiceFilter.PersonRole | TzInvoiceFilter.DateCreated;
+                dbM.Criteria.Add(TzInvoiceFilter.Guid, TzSQLOperator.equal, trG);
+                dbM.Criteria.Add(TzInvoiceFilter.ClientFID, TzSQLOperator.equal, TZ_CI.ClientID);
+                TzDataTable invs = null;
+                err = dbM.dbSelect(out invs);
+                if (err != TzCommandError.OK)
+                    return err;
+
+                if (invs.Rows.Count == 0)
+                    return TzCommandError.errDataNotFound;
+
+                TzPersonRole prt = (TzPersonRole)invs.Rows[0][TzInvoiceFilter.PersonRole].IntValue;
+                TzAccessArea accArea = (prt == TzPersonRole.Customer ? TzAccessArea.CustomerInvoices : TzAccessArea.ReceivedInvoices);
+                if (!TZ_CI.Access(accArea, TzAccessMethod.Insert))
+                    return TzCommandError.errAccessDenied;
+
+                mainInvoice = invs.Rows[0];
+                err = OnInvoice.GetInvoice(TZ_CI, mainInvoice, true, false, true, ci_docNum: docDate); // получение оригинала на основе сущестующей фактуры
+                if (err != TzCommandError.OK)
+                    return err;
+
+                mainInvoice = new TzDataTable(TzTable.Invoices, src).Rows[0];
+                mainInvoice.Guid = newTrG;
+                DateTime dateCreated = mainInvoice[TzInvoiceFilter.DateCreated].DateValue;
+                DateTime dateUsed = mainInvoice[TzInvoiceFilter.DateUsed].DateValue;
+                TimeSpan invoiceDiff = dateUsed.Subtract(dateCreated);
+                if ((mainInvoice[TzInvoiceFilter.Balance2].IntValue >= 0) || (mainInvoice[TzInvoiceFilter.TotalAmountEUR].DecimalValue < 0.0M))
+                    countVAT = false;
+
+                dateCreated = docDate;
+                mainInvoice[TzInvoiceFilter.DateCreated].Value = (object)dateCreated;
+                mainInvoice[TzInvoiceFilter.DateUsed].Value = (object)dateCreated.Add(invoiceDiff);
+
+                mainInvoice[TzInvoiceFilter.UserModified].Value = (object)TZ_CI.UserID;
+                mainInvoice[TzInvoiceFilter.TimeModified].Value = DateTime.Now;
+                mainInvoice[TzInvoiceFrnFilter.AR].Value = false;
+                mainInvoice[TzInvoiceFrnFilter.YamlPacked].Value = false;
+                mainInvoice[TzInvoiceFilter.Processed].Value = false;
+                mainInvoice[TzInvoiceFrnFilter.BookingType].Value = 0;
+                mainInvoice[TzInvoiceFrnFilter.Dispatch].Value = false;
+                if (prt == TzPersonRole.Client)
+                {
+                    mainInvoice[TzInvoiceFilter.Controlled].Value = client[TzClientFilter.Controlled].BooleanValue;
+                    if (client[TzClientFilter.Controlled].BooleanValue)
+                        mainInvoice[TzInvoiceFilter.ControlerFID].Value = TZ_CI.UserID;
+                    else
+                        mainInvoice[TzInvoiceFilter.ControlerFID].Value = -1;
+                }
+            }
+            else
+            {
+                if (!TZ_CI.Access(TzAccessArea.AccountingDocuments, TzAccessMethod.Insert))
+                    return TzCommandError.errAccessDenied;
+
+                err = GetTransaction(TZ_CI, tr, ci_docNum: docDate);
+                if (err != TzCommandError.OK)
+                    return err;
+
+                if (src.Tables.Contains("TransactionLink"))
+                    src.Tables.Remove("TransactionLink");
+            }
+
+            DataTable trTable = src.Tables[tr.TableName];
+            if ((trTable != null) && (trTable.Rows.Count > 0))
+            {
+                tr = new TzDataRow(trTable.Rows[0]);
+                tr.Guid = newTrG;
+                tr[TzTransactionFilter.DocNumber].Value = 0;
+                tr[TzTransactionFilter.DocDate].Value = docDate;
+                tr[TzTransactionFilter.UserModified].Value = TZ_CI.UserID;
+                tr[TzTransactionFilter.FiscalYearFID].Value = TZ_CI.FiscalYearID;
+                tr[TzTransactionFilter.TimeCreated].Value = DateTime.Now;
+                tr[TzTransactionFilter.TimeModified].Value = DateTime.Now;
+                tr[TzTransactionFilter.DeletedProposed].Value = false;
+                tr[TzTransactionFilter.Processed].Value = false;
+                tr[TzTransactionFrnFilter.YamlPacked].Value = false;
+                trTable.Clear();
+                tr.ExportToDataRow(trTable);
+
+                TzDataTable postings = new TzDataTable(TzTable.Postings, src);
+                DataTable postingsTable = src.Tables[postings.TableName];
+                postingsTable.Clear();
+                Boolean vat = client[TzClientFilter.VATPayer].BooleanValue;
+                decimal diff = 0.0M; Boolean diffSet = false;
+                foreach (TzDataRow p in postings.Rows)
+                {
+                    p[TzPostingFilter.TransactionGUID].Value = newTrG;
+                    p[TzPostingFilter.Paired].Value = false;
+                    if (trt == TzTransactionType.SalesInvoice)
+                        p[TzPostingFilter.InvoiceGUID].Value = newTrG;
+                    if (p[TzPostingFilter.AccountFID].IntValue != -1)
+                        FilterPosting(p, vat);
+                    if (!p[TzPostingFrnFilter.TransactionAmount].BooleanValue)
+                    {
+                        Nullable<decimal> rate; GetRate(p[TzPostingFrnFilter.CurrencyFID].IntValue, out rate);
+                        if (err != TzCommandError.OK)
+                            return err;
+
+                        if ((rate != null) && (rate != p[TzPostingFilter.DocRate].DecimalValue))
+                        {
+                            Boolean isDebit = p[TzPostingFilter.IsDebit].BooleanValue;
+                            decimal sumEURValueOrg = p[TzPostingFilter.AmountEUR].DecimalValue;
+                            diffSet = true;
+                            decimal amtValueOrg = p[TzPostingFilter.Amount].DecimalValue;
+                            decimal vatAmtValueOrg = p[TzPostingFilter.VATAmount].DecimalValue;
+                            p[TzPostingFilter.DocRate].Value = (decimal)rate;
+                            p[TzPostingFilter.AmountEUR].Value = TzFormat.CalcAmount(amtValueOrg, rate.Value, 1, client[TzClientFilter.UseRounding].BooleanValue);
+                            p[TzPostingFilter.VATAmountEUR].Value = TzFormat.CalcAmount(vatAmtValueOrg, rate.Value, 1, client[TzClientFilter.UseRounding].BooleanValue);
+                            decimal sumEURValue = p[TzPostingFilter.AmountEUR].DecimalValue - sumEURValueOrg;
+                            if (sumEURValue != 0.0M)
+                            {
+                                TzDataRow[] pairs = postings.Rows.Where(
+                                    pair => (pair[TzPostingFilter.IsDebit].BooleanValue == !isDebit) &&
+                                    (pair[TzPostingFrnFilter.TransactionAmount].BooleanValue)).ToArray<TzDataRow>();
+
+                                if (!FillUpDifference(sumEURValue, pairs, vat))
+                                    diff += sumEURValue * (isDebit ? -1 : 1);
+                            }
+                        }
+                    }
+                }
+
+                if ((diff != 0.0M) && TZ_CI.IsDebug)
+                {
+                    Boolean isDebit = diff > 0.0M;
+                    decimal sumEURValue = Math.Abs(diff);
+                    TzDataRow p = new TzDataRow(TzTable.Postings);
+                    p[TzPostingFilter.TransactionGUID].Value = newTrG;
+                    p[TzPostingFilter.AmountEUR].Value = sumEURValue;
+                    p[TzPostingFilter.IsDebit].Value = isDebit;
+                    p[TzPostingFrnFilter.AccountNum].Value = "<diff. acc>";
+                    p[TzPostingFilter.Text].Value = "Difference";
+                    postings.Rows.Add(p);
+                    p[TzPostingFilter.PostingCode].Value = postings.Rows.Count();
+                }
+
+                if (trt == TzTransactionType.SalesInvoice)
+                {
+                    TzDataRow p0 = postings.Rows.FirstOrDefault();
+                    if ((p0 != null) && diffSet)
+                    {
+                        mainInvoice[TzInvoiceFilter.TotalAmountEUR].Value = p0[TzPostingFilter.AmountEUR].DecimalValue * (countVAT ? 1 : -1);
+                        mainInvoice[TzInvoiceFilter.TotalAmount].Value = p0[TzPostingFilter.Amount].DecimalValue * (countVAT ? 1 : -1);
+                        mainInvoice[TzInvoiceFilter.DocRate].Value = p0[TzPostingFilter.DocRate].Value;
+                    }
+                    DataTable invTable = src.Tables[mainInvoice.TableName];
+                    invTable.Clear();
+                    mainInvoice.ExportToDataRow(invTable);
+                }
+                foreach (TzDataRow pr in postings.Rows)
+                    pr.ExportToDataRow(postingsTable);
+                return AnalizeDefNumRange(TZ_CI);
+            }
+
+            return err;
+        }
+        /// <summary>
+        /// Получение сведений о банковских счетах и периодах
+        /// </summary>
+        internal static TzCommandError bllGetMoneyInfo(TzNetClient TZ_CI)
+        {
+            TzCommandError err = TzCommandError.New;
+
+            TzDBManager dbM = new TzDBManager(TZ_CI);
+            DataTable tableAccounts = null;
+
+            err = GetAccountTable(TZ_CI, TzTransactionType.Unknown, null, true, true, null, ref tableAccounts);
+            if (err != TzCommandError.OK)
+                return err;
+
+            if (tableAccounts == null)
+                return TzCommandError.New;
+
+            tableAccounts.TableName = "MoneyAccount";
+
+            DateTime fyBegin = DateTime.Now; DateTime fyEnd = DateTime.Now;
+            err = GetDates(TZ_CI, ref fyBegin, ref fyEnd);
+            if (err != TzCommandError.OK)
+                return err;
+
+            DataTable dateTable = new DataTable("Period");
+            dateTable.Columns.Add("periodID", typeof(int));
+            dateTable.Columns.Add("name", typeof(string));
+            dateTable.Columns.Add("dateFrom", typeof(DateTime));
+            dateTable.Columns.Add("dateUntil", typeof(DateTime));
+
+            int code = 1;
+            DataRow row = dateTable.NewRow(); row["periodID"] = code; row["name"] = "FiscalYear"; row["dateFrom"] = fyBegin; row["dateUntil"] = fyEnd; dateTable.Rows.Add(row);
+            IEnumerable<DateTimePeriod> monthlyPeriods = DateHelper.GetMonthlyPeriods(fyBegin, fyEnd);
+            foreach (DateTimePeriod m in monthlyPeriods)
+            {
+                code++;
+                row = dateTable.NewRow();
+                row["periodID"] = code;
+                row["name"] = DateHelper1.LocalizeMonthWithYear(m.DateFrom, TZ_CI);
+                row["dateFrom"] = m.DateFrom;
+                row["dateUntil"] = m.DateUntil;
+                dateTable.Rows.Add(row);
+            }
+
+            TZ_CI.AddOutTable(tableAccounts);
+            TZ_CI.AddOutTable(dateTable);
+
+            return TzCommandError.OK;
+        }
+    }
+}

@@ -1,0 +1,11 @@
+using MFaaP.MFWSClient;
+using RenvaVex;
+using TelbeNix;
+
+namespace RenvaVex
+{
+	public class MFilesProxyObjectSettings : MFilesProxySettings
+	{
+		public ObjectVersion ObjectVersion { get; set; }
+	}
+}

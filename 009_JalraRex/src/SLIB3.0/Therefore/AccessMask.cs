@@ -1,0 +1,7 @@
+namespace Therefore
+{
+    public class AccessMask
+    {
+        public long Value { get; set; }
+    }
+}

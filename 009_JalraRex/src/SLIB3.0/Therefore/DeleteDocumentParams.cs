@@ -1,0 +1,7 @@
+namespace Therefore
+{
+    public class DeleteDocumentParams
+    {
+        public int DocNo { get; set; }
+    }
+}

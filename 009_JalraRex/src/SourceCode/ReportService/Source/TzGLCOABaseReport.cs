@@ -1,0 +1,6 @@
+namespace JalraRex
+{
+	internal abstract class TzGLCOABaseReport : TzCOABaseReport
+	{
+	}
+}

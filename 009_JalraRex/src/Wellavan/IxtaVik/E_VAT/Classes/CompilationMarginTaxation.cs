@@ -1,0 +1,7 @@
+namespace IxtaVik.E_VAT.Classes
+{
+    public class CompilationMarginTaxation
+    {
+        public VerificationMarginTaxation[] VerificationMarginTaxation { get; set; }
+    }
+}

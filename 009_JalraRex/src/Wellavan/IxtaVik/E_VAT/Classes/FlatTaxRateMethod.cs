@@ -1,0 +1,5 @@
+namespace IxtaVik.E_VAT.Classes
+{
+    public class FlatTaxRateMethod : TaxRateMethod<ActivityTurnoverTaxRate>
+    { }
+}

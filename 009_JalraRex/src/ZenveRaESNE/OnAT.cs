@@ -1,0 +1,577 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using BizBus.Messaging;
+using IxtaVik;
+
+namespace JalraRex
+{
+  internal partial class OnAT : SQLTransaction
+  {
+    #region Methods (1) 
+
+
+    #region Methods (19) 
+
+    private static TzCommandError GetCOAStringBuilder(TzNetClient TZ_CI, TzDataTable dtCOAGridColumns, 
+      out TzDSStringBuilder stringBuilder)
+    {
+      TzCommandError lastError = TzCommandError.Ok;
+      stringBuilder = new TzCOAAmountDSStringBuilder();
+
+      DateTime fiscalDateFrom = DateTime.Now, fiscalDateUntil = DateTime.Now;
+      lastError = GetDates(TZ_CI, ref fiscalDateFrom, ref fiscalDateUntil, TZ_CI.FiscalYearID);
+      if (lastError != TzCommandError.Ok)
+        return lastError;
+
+      DateTime fiscalDateFromPy = DateTime.Now, fiscalDateUntilPy = DateTime.Now;
+      lastError = GetDates(TZ_CI, ref fiscalDateFromPy, ref fiscalDateUntilPy, TZ_CI.PreviousFiscalYearID);
+      if (lastError != TzCommandError.Ok)
+        return lastError;
+
+      DataTable dtClient = null;
+      TzDBManager DBMan = new TzDBManager(TZ_CI);
+
+      DBMan.Table = TzTable.Clients;
+      DBMan.SelFlt = DBMan.SelFlt.All;
+      DBMan.FrnFlt = (DBMan.FrnFlt.All ^ TzClientFrnFilter.ClientFirstDay ^ TzClientFrnFilter.ClientFirstWeek
+                      ^ TzClientFrnFilter.ClientFirstMonth ^ TzClientFrnFilter.FiscalYearFID
+                      ^ TzClientFrnFilter.VatPeriodFID ^ TzClientFrnFilter.LanguageFID);
+      DBMan.Criteria.Add(TzClientFilter.ID, TzSQLOperator.Equal, TZ_CI.ClientID);
+
+      lastError = DBMan.dbSelect(out dtClient);
+      if (lastError != TzCommandError.Ok)
+        return lastError;
+
+      dtClient.TableName = "CurrentClient";
+
+      DataTable dtFilter = new DataTable("ReportFilter");
+      dtFilter.Rows.Add(dtFilter.NewRow());
+
+      FillCOAColumnDateByJoker(dtCOAGridColumns, fiscalDateFrom, fiscalDateUntil);
+
+      foreach (TzDataRow drCOADate in dtCOAGridColumns.Rows)
+      {
+        int nIndex = dtCOAGridColumns.Rows.IndexOf(drCOADate) + 1;
+
+        dtFilter.Columns.Add("dateFrom" + nIndex, typeof(DateTime));
+        dtFilter.Rows[0]["dateFrom" + nIndex] = drCOADate[TzCOAGridColumnFilter.DateFrom].DateValue;
+
+        dtFilter.Columns.Add("dateUntil" + nIndex, typeof(DateTime));
+        dtFilter.Rows[0]["dateUntil" + nIndex] = drCOADate[TzCOAGridColumnFilter.DateUntil].DateValue;
+
+        dtFilter.Columns.Add("columnName" + nIndex, typeof(string));
+        dtFilter.Rows[0]["columnName" + nIndex] = drCOADate[TzCOAGridColumnFilter.ColumnName].StringTrimValue;
+      }
+
+      DataSet dsCOA = new DataSet();
+      dsCOA.Tables.Add(dtClient);
+      dsCOA.Tables.Add(dtFilter);
+
+      stringBuilder.DS = dsCOA;
+
+      return TzCommandError.Ok;
+    }
+
+    private static string GetColumnName(TzDataTable dtAllColumns, TzDataRow drCurrentColumn)
+    {
+      return "amount" + (dtAllColumns.Rows.IndexOf(drCurrentColumn) + 1);
+    }
+    /// <summary>
+    /// Insert or update the COA Grid Column in the database.
+    /// Input values: TzCOAGridColumnFilter, TzTable.COAGridColumns
+    /// Returns an error number indicating the I/O result.
+    /// </summary>
+    /// <param name="TZ_CI">Reference to the Obbenix networked client class.</param> 
+    public static TzCommandError AddCOAGridColumn(TzNetClient TZ_CI)
+    {
+      TzCommandError lastError = TzCommandError.Ok;
+
+      TzTable tbTable = TzTable.COAGridColumns;
+
+      lastError = TzDataManager.CheckInputValues(TZ_CI, tbTable, 1, new TzFilter(typeof(TzCOAGridColumnFilter)).All
+                                                                    ^ TzCOAGridColumnFilter.ClientFID);
+      if (lastError != TzCommandError.Ok) return lastError;
+
+      TzDataRow drCOAGridColumnIn = new TzDataRow(TZ_CI.GetDataTableIn(tbTable).Rows[0]);
+      drCOAGridColumnIn = CheckCOAGridColumnJoker(drCOAGridColumnIn);
+
+      TzDataTable dtnewColumn = null;
+      TzDBManager DBMan = new TzDBManager(TZ_CI);
+      DBMan.Table = TzTable.COAGridColumns;
+      DBMan.SelFlt = (DBMan.SelFlt.Empty | TzCOAGridColumnFilter.ID | TzCOAGridColumnFilter.ColumnOrder);
+      DBMan.Criteria.Add(TzCOAGridColumnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+      DBMan.Criteria.Add(TzCOAGridColumnFilter.ID, TzSQLOperator.NotEqual, drCOAGridColumnIn.ID);
+      DBMan.Order.Add(TzCOAGridColumnFilter.ColumnOrder);
+      lastError = DBMan.dbSelect(out dtnewColumn);
+      if (lastError != TzCommandError.Ok)
+        return lastError;
+      int nOrder = 1;
+      foreach (TzDataRow drCurrentColumn in dtnewColumn.Rows)
+      {
+        if (nOrder == drCOAGridColumnIn[TzCOAGridColumnFilter.ColumnOrder].IntValue)
+          nOrder++;
+        if (drCurrentColumn[TzCOAGridColumnFilter.ColumnOrder].IntValue != nOrder)
+        {
+          DBMan.Table = TzTable.COAGridColumns;
+          DBMan.DataRow[TzCOAGridColumnFilter.ColumnOrder].Value = nOrder;
+          DBMan.UpdFlt = (DBMan.UpdFlt.Empty | TzCOAGridColumnFilter.ColumnOrder);
+          DBMan.Criteria.Add(TzCOAGridColumnFilter.ID, TzSQLOperator.Equal, drCurrentColumn.ID);
+          lastError = DBMan.dbUpdate();
+          if (lastError != TzCommandError.Ok)
+            return lastError;
+        }
+        nOrder++;
+      }
+
+      drCOAGridColumnIn[TzCOAGridColumnFilter.ClientFID].Value = TZ_CI.ClientID;
+      DBMan.DataRow = drCOAGridColumnIn;
+
+      if (drCOAGridColumnIn.ID != -1)
+      {
+        DBMan.UpdFlt = DBMan.UpdFlt.All ^ TzCOAGridColumnFilter.ID;
+        DBMan.Criteria.Add(TzCOAGridColumnFilter.ID, TzSQLOperator.Equal, drCOAGridColumnIn.ID);
+        DBMan.Criteria.Add(TzCOAGridColumnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+        lastError = DBMan.dbUpdate();
+        if (lastError != TzCommandError.Ok)
+          return lastError;
+      }
+      else
+      {
+        drCOAGridColumnIn[TzCOAGridColumnFilter.ColumnOrder].Value = nOrder;
+        lastError = DBMan.dbInsert();
+        if (lastError != TzCommandError.Ok)
+          return lastError;
+      }
+
+      return TzCommandError.Ok;
+    }
+    /// <summary>
+    /// Set the order of the COA Grid Column in the database.
+    /// Input values: TzCOAGridColumnFilter.ID, TzCOAGridColumnFilter.ColumnOrder, TzTable.COAGridColumns
+    /// Returns an error number indicating the I/O result.
+    /// </summary>
+    /// <param name="TZ_CI">Reference to the Obbenix networked client class.</param> 
+    public static TzCommandError SetCOAGridColumnOrder(TzNetClient TZ_CI)
+    {
+      TzCommandError lastError = TzCommandError.Ok;
+
+      TzTable tbTable = TzTable.COAGridColumns;
+
+      lastError =
+      TzDataManager.CheckInputValues(TZ_CI, tbTable, 1,
+        new TzFilter(typeof(TzCOAGridColumnFilter)).Empty | TzCOAGridColumnFilter.ID |
+          TzCOAGridColumnFilter.ColumnOrder);
+      if (lastError != TzCommandError.Ok) return lastError;
+
+      TzDataRow drCOAGridColumnIn = new TzDataRow(TZ_CI.GetDataTableIn(tbTable).Rows[0]);
+
+      TzDataTable dtCOAGridColumns = null;
+      TzDBManager DBMan = new TzDBManager(TZ_CI);
+      DBMan.Table = TzTable.COAGridColumns;
+      DBMan.SelFlt = (DBMan.SelFlt.Empty | TzCOAGridColumnFilter.ID | TzCOAGridColumnFilter.ColumnOrder);
+      DBMan.Criteria.Add(TzCOAGridColumnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+      DBMan.Criteria.Add(TzCOAGridColumnFilter.ID, TzSQLOperator.NotEqual, drCOAGridColumnIn.ID);
+      DBMan.Order.Add(TzCOAGridColumnFilter.ColumnOrder);
+      lastError = DBMan.dbSelect(out dtCOAGridColumns);
+      if (lastError != TzCommandError.Ok)
+        return lastError;
+      int nOrder = 1;
+      foreach (TzDataRow drCurrentColumn in dtCOAGridColumns.Rows)
+      {
+        if (nOrder == drCOAGridColumnIn[TzCOAGridColumnFilter.ColumnOrder].IntValue)
+          nOrder++;
+        if (drCurrentColumn[TzCOAGridColumnFilter.ColumnOrder].IntValue != nOrder)
+        {
+          DBMan.Table = TzTable.COAGridColumns;
+          DBMan.DataRow[TzCOAGridColumnFilter.ColumnOrder].Value = nOrder;
+          DBMan.UpdFlt = (DBMan.UpdFlt.Empty | TzCOAGridColumnFilter.ColumnOrder);
+          DBMan.Criteria.Add(TzCOAGridColumnFilter.ID, TzSQLOperator.Equal, drCurrentColumn.ID);
+          lastError = DBMan.dbUpdate();
+          if (lastError != TzCommandError.Ok)
+            return lastError;
+        }
+        nOrder++;
+      }
+
+      DBMan.DataRow = drCOAGridColumnIn;
+      DBMan.UpdFlt = DBMan.UpdFlt.Empty | TzCOAGridColumnFilter.ColumnOrder;
+      DBMan.Criteria.Add(TzCOAGridColumnFilter.ID, TzSQLOperator.Equal, drCOAGridColumnIn.ID);
+      DBMan.Criteria.Add(TzCOAGridColumnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+      lastError = DBMan.dbUpdate();
+      if (lastError != TzCommandError.Ok)
+        return lastError;
+
+      return TzCommandError.Ok;
+    }
+    public static TzCommandError UpdateCOAGridColumnsOrder(TzNetClient TZ_CI)
+    {
+      TzCommandError lastError = TzCommandError.Ok;
+
+      TzTable tbTable = TzTable.COAGridColumns;
+      lastError = TzDataManager.CheckInputValues(TZ_CI, tbTable, -1,
+                                                 new TzFilter(typeof(TzCOAGridColumnFilter)).Empty |
+                                                 TzCOAGridColumnFilter.ID |
+                                                 TzCOAGridColumnFilter.ColumnOrder |
+                                                 TzCOAGridColumnFilter.Value);
+      if (lastError != TzCommandError.Ok) return lastError;
+
+      DataTable dt = TZ_CI.GetDataTableIn(tbTable);
+
+      TzDataTable dtCOAGridColumns = null;
+      TzDBManager DBMan = new TzDBManager(TZ_CI);
+      DBMan.Table = TzTable.COAGridColumns;
+      DBMan.SelFlt = (DBMan.SelFlt.Empty | TzCOAGridColumnFilter.ID | TzCOAGridColumnFilter.ColumnOrder |
+                      TzCOAGridColumnFilter.Value);
+      DBMan.Criteria.Add(TzCOAGridColumnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+      lastError = DBMan.dbSelect(out dtCOAGridColumns);
+      if (lastError != TzCommandError.Ok)
+        return lastError;
+
+      foreach (TzDataRow drCurrentColumn in dtCOAGridColumns.Rows)
+      {
+        DataRow[] rows = dt.Select("coaGridColumnID = " + drCurrentColumn.ID);
+        if (rows.Length > 0)
+        {
+          drCurrentColumn[TzCOAGridColumnFilter.ColumnOrder].Value = rows[0]["columnOrder"];
+          drCurrentColumn[TzCOAGridColumnFilter.Value].Value = rows[0]["value"];
+        }
+      }
+
+      foreach (TzDataRow drCurrentColumn in dtCOAGridColumns.Rows)
+      {
+        {
+          DBMan.DataRow = drCurrentColumn;
+          DBMan.UpdFlt = (DBMan.UpdFlt.Empty | TzCOAGridColumnFilter.ColumnOrder | TzCOAGridColumnFilter.Value);
+          DBMan.Criteria.Add(TzCOAGridColumnFilter.ID, TzSQLOperator.Equal, drCurrentColumn.ID);
+          lastError = DBMan.dbUpdate();
+          if (lastError != TzCommandError.Ok)
+            return lastError;
+        }
+      }
+
+      return TzCommandError.Ok;
+    }
+
+    public static TzCommandError CreateDefaultCOAGridColumn(TzNetClient TZ_CI)
+    {
+      TzCommandError lastError = TzCommandError.Ok;
+
+      TzDBManager DBMan = new TzDBManager(TZ_CI);
+
+      TzDataRow drEditField = new TzDataRow(TzTable.COAGridColumns);
+
+      drEditField[TzCOAGridColumnFilter.ColumnOrder].Value = 1;
+      drEditField[TzCOAGridColumnFilter.ColumnType].Value = TzAmountReportColumnType.Database;
+      drEditField[TzCOAGridColumnFilter.ClientFID].Value = TZ_CI.ClientID;
+      drEditField[TzCOAGridColumnFilter.DateFromJoker].Value = "<.<.<";
+      drEditField[TzCOAGridColumnFilter.DateUntilJoker].Value = ">.>.>";
+      DBMan.DataRow = drEditField;
+      lastError = DBMan.dbInsert();
+      if (lastError != TzCommandError.Ok)
+        return lastError;
+
+      drEditField = new TzDataRow(TzTable.COAGridColumns);
+      drEditField[TzCOAGridColumnFilter.ColumnOrder].Value = 2;
+      drEditField[TzCOAGridColumnFilter.ColumnIsPY].Value = true;
+      drEditField[TzCOAGridColumnFilter.ColumnType].Value = TzAmountReportColumnType.Database;
+      drEditField[TzCOAGridColumnFilter.ClientFID].Value = TZ_CI.ClientID;
+      drEditField[TzCOAGridColumnFilter.DateFromJoker].Value = "<.<.<-1";
+      drEditField[TzCOAGridColumnFilter.DateUntilJoker].Value = ">.>.>-1";
+      DBMan.DataRow = drEditField;
+      lastError = DBMan.dbInsert();
+      if (lastError != TzCommandError.Ok)
+        return lastError;
+
+      drEditField = new TzDataRow(TzTable.COAGridColumns);
+      drEditField[TzCOAGridColumnFilter.ColumnOrder].Value = 3;
+      drEditField[TzCOAGridColumnFilter.ColumnType].Value = TzAmountReportColumnType.Plain;
+      drEditField[TzCOAGridColumnFilter.ClientFID].Value = TZ_CI.ClientID;
+      DBMan.DataRow = drEditField;
+      lastError = DBMan.dbInsert();
+      if (lastError != TzCommandError.Ok)
+        return lastError;
+
+      return TzCommandError.Ok;
+    }
+    /// <summary>
+    /// Delete the COA Grid Column from the database.
+    /// Input values: TzCOAGridColumn.ID, TzTable.COAGridColumns.
+    /// Returns an error number indicating the I/O result.
+    /// </summary>
+    /// <param name="TZ_CI">Reference to the Obbenix networked client class.</param> 
+    public static TzCommandError DeleteCOAGridColumn(TzNetClient TZ_CI)
+    {
+      TzCommandError lastError = TzCommandError.Ok;
+
+      TzTable tbTable = TzTable.COAGridColumns;
+
+      lastError = TzDataManager.CheckInputValues(TZ_CI, tbTable, 1,
+                                                 new TzFilter(typeof(TzCOAGridColumnFilter)).Empty | TzCOAGridColumnFilter.ID);
+      if (lastError != TzCommandError.Ok) return lastError;
+
+      TzDataRow drColumn = new TzDataRow(TZ_CI.GetDataTableIn(tbTable).Rows[0]);
+
+      TzDataTable dtReportLayout = null;
+      TzDBManager DBMan = new TzDBManager(TZ_CI);
+      DBMan.Table = TzTable.COAGridColumns;
+      DBMan.Criteria.Add(TzCOAGridColumnFilter.ID, TzSQLOperator.Equal, drColumn.ID);
+      DBMan.Criteria.Add(TzCOAGridColumnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+      lastError = DBMan.dbDelete();
+      if (lastError != TzCommandError.Ok)
+        return lastError;
+
+      DBMan.Table = TzTable.COAGridColumns;
+      DBMan.SelFlt = (DBMan.SelFlt.Empty | TzCOAGridColumnFilter.ID | TzCOAGridColumnFilter.ColumnOrder);
+      DBMan.Criteria.Add(TzCOAGridColumnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+      DBMan.Order.Add(TzCOAGridColumnFilter.ColumnOrder);
+      lastError = DBMan.dbSelect(out dtReportLayout);
+      if (lastError != TzCommandError.Ok)
+        return lastError;
+      int nOrder = 1;
+
+      foreach (TzDataRow drCurrentColumn in dtReportLayout.Rows)
+      {
+        if (drCurrentColumn[TzCOAGridColumnFilter.ColumnOrder].IntValue != nOrder)
+        {
+          DBMan.Table = TzTable.COAGridColumns;
+          DBMan.DataRow[TzCOAGridColumnFilter.ColumnOrder].Value = nOrder;
+          DBMan.UpdFlt = (DBMan.UpdFlt.Empty | TzCOAGridColumnFilter.ColumnOrder);
+          DBMan.Criteria.Add(TzCOAGridColumnFilter.ID, TzSQLOperator.Equal, drCurrentColumn.ID);
+          lastError = DBMan.dbUpdate();
+          if (lastError != TzCommandError.Ok)
+            return lastError;
+        }
+        nOrder++;
+      }
+
+      return TzCommandError.Ok;
+    }
+    /// <summary>
+    /// Get the COA Grid column, for the given client, from database.
+    /// Input values: TzCOAGridColumn.ID, TzTable.COAGridColumns.
+    /// Returns COA Grid row data and an error number indicating the I/O result.
+    /// </summary>
+    /// <param name="TZ_CI">Reference to the Obbenix networked client class.</param> 
+    public static TzCommandError GetCOAGridColumn(TzNetClient TZ_CI)
+    {
+      TzCommandError lastError = TzCommandError.Ok;
+
+      TzTable tbTable = TzTable.COAGridColumns;
+
+      lastError = TzDataManager.CheckInputValues(TZ_CI, tbTable, 1,
+                                                 new TzFilter(typeof(TzCOAGridColumnFilter)).Empty | TzCOAGridColumnFilter.ID);
+      if (lastError != TzCommandError.Ok) return lastError;
+
+      TzDataRow drCOAGridColumnIn = new TzDataRow(TZ_CI.GetDataTableIn(tbTable).Rows[0]);
+
+      TzDataTable dtCOAGridColumns = null;
+      TzDBManager DBMan = new TzDBManager(TZ_CI);
+      DBMan.Table = TzTable.COAGridColumns;
+      DBMan.SelFlt = (DBMan.SelFlt.All);
+      DBMan.Criteria.Add(TzCOAGridColumnFilter.ID, TzSQLOperator.Equal, drCOAGridColumnIn.ID);
+      DBMan.Criteria.Add(TzCOAGridColumnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+      DBMan.Order.Add(TzCOAGridColumnFilter.ColumnOrder);
+      lastError = DBMan.dbSelect(out dtCOAGridColumns);
+      if (lastError != TzCommandError.Ok)
+        return lastError;
+
+      TZ_CI.AddOutTable(dtCOAGridColumns);
+
+      return TzCommandError.Ok;
+    }
+
+    /// <summary>
+    /// Copy the report filters as column for Account Plan.
+    /// Returns an error number indicating the I/O result.
+    /// </summary>
+    /// <param name="TZ_CI">Reference to the Obbenix networked client class.</param> 
+    public static TzCommandError CopyCOAGridColumnFromReport(TzNetClient TZ_CI)
+    {
+      //get report filters from account plan
+      TzCommandError lastError = TzReportsManager.GetReportFilter(TZ_CI);
+      if (lastError != TzCommandError.Ok)
+        return lastError;
+
+      DataTable dtFilter = TZ_CI.ds_out.Tables["ReportFilter"];
+      int nOrder = 1;
+
+      //get max column order
+      TzDBManager DBMan = new TzDBManager(TZ_CI);
+      TzDataTable dtCOAGridColumns = null;
+      DBMan.Table = TzTable.COAGridColumns;
+      DBMan.TopValue = 1;
+      DBMan.SelFlt = (DBMan.SelFlt.Empty | TzCOAGridColumnFilter.ColumnOrder);
+      DBMan.Criteria.Add(TzCOAGridColumnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+      DBMan.Order.Add(TzCOAGridColumnFilter.ColumnOrder, SortOrder.Descending);
+      lastError = DBMan.dbSelect(out dtCOAGridColumns);
+      if (lastError != TzCommandError.Ok)
+        return lastError;
+      if (dtCOAGridColumns.Rows.Count > 0)
+        nOrder = dtCOAGridColumns.Rows[0][TzCOAGridColumnFilter.ColumnOrder].IntValue + 1;
+
+      //save values to column
+      for (int i = 1; i <= 12; i++)
+      {
+        if ((int)dtFilter.Rows[0]["columnType" + i] == 0)
+          break;
+
+        TzDataRow dr = new TzDataRow(TzTable.COAGridColumns);
+        dr[TzCOAGridColumnFilter.Template].Value = dtFilter.Rows[0]["columnBalanceTitle" + i];
+        dr[TzCOAGridColumnFilter.ItemFID].Value = dtFilter.Rows[0]["columnItemFID" + i];
+        dr[TzCOAGridColumnFilter.ClientFID].Value = TZ_CI.ClientID;
+        dr[TzCOAGridColumnFilter.ColumnName].Value = dtFilter.Rows[0]["columnName" + i];
+        dr[TzCOAGridColumnFilter.ColumnOrder].Value = nOrder++;
+        dr[TzCOAGridColumnFilter.ColumnType].Value = (int)dtFilter.Rows[0]["columnType" + i];
+        dr[TzCOAGridColumnFilter.DateFrom].Value = dtFilter.Rows[0]["dateFrom" + i];
+        dr[TzCOAGridColumnFilter.DateUntil].Value = dtFilter.Rows[0]["dateUntil" + i];
+        dr[TzCOAGridColumnFilter.DateFromJoker].Value = dtFilter.Rows[0]["dateFromJoker" + i];
+        dr[TzCOAGridColumnFilter.DateUntilJoker].Value = dtFilter.Rows[0]["dateUntilJoker" + i];
+        dr[TzCOAGridColumnFilter.FiscalYearFID].Value = dtFilter.Rows[0]["fiscalYearFID" + i];
+        dr[TzCOAGridColumnFilter.ColumnIsCF].Value = dtFilter.Rows[0]["columnIsCF" + i];
+        dr[TzCOAGridColumnFilter.ColumnIsPercentage].Value = dtFilter.Rows[0]["columnIsPercentage" + i];
+        dr[TzCOAGridColumnFilter.Title].Value = dtFilter.Rows[0]["columnPLTitle" + i];
+        dr[TzCOAGridColumnFilter.Value].Value = dtFilter.Rows[0]["columnFormula" + i];
+
+        DBMan.Table = TzTable.COAGridColumns;
+        DBMan.DataRow = dr;
+        lastError = DBMan.dbInsert();
+        if (lastError != TzCommandError.Ok)
+          return lastError;
+      }
+
+      return TzCommandError.Ok;
+    }
+
+    /// <summary>
+    /// Returns the dashboard report list.
+    /// Input values: none.
+    /// Returns report list datatable and error number indicating the I/O result.
+    /// </summary>
+    /// <param name="TZ_CI">Reference to the Obbenix networked client class.</param> 
+    public static TzCommandError GetDynamicReports(TzNetClient TZ_CI)
+    {
+      DataTable dtReports = null;
+
+      TzDBManager DBMan = new TzDBManager(TZ_CI);
+
+      TzCommandError lastError = TzReportsManager.SelectReportList(TZ_CI, true, DBMan, TzReportGroup.All,
+                                                                   new TzReportType[] {TzReportType.Dashboard},
+                                                                   TZ_CI.ClientID, TZ_CI.FiscalYearID,
+                                                                   TZ_CI.VatPeriodID,
+                                                                   TZ_CI.RepLanguageID,
+                                                                   TzReportHelper.GetNotAllowedGroups(TZ_CI),
+                                                                   TzReportHelper.GetNotAllowedTypes(TZ_CI),
+                                                                   ref dtReports);
+      if (lastError != TzCommandError.Ok)
+        return lastError;
+
+      TZ_CI.AddOutTable(dtReports);
+      return TzCommandError.Ok;
+    }
+
+
+
+   
+    #endregion Methods (19) 
+
+
+    internal static TzDataRow CheckCOAGridColumnJoker(TzDataRow drCOAGridColumn)
+    {
+      TzDataRow drFilter = new TzDataRow(drCOAGridColumn, false);
+
+      if (drFilter[TzCOAGridColumnFilter.DateFromJoker].StringTrimValue == String.Empty
+          || drFilter[TzCOAGridColumnFilter.DateUntilJoker].StringTrimValue == string.Empty)
+      {
+        if (drFilter[TzCOAGridColumnFilter.FiscalYearFID].IntValue == -1)
+        {
+          //current or previous
+          if (drFilter[TzCOAGridColumnFilter.ColumnIsPY].BooleanValue)
+          {
+            //previous 
+            drFilter[TzCOAGridColumnFilter.DateFromJoker].Value = "</</<-1";
+            drFilter[TzCOAGridColumnFilter.DateUntilJoker].Value = ">/>/>-1";
+          }
+          else
+          {
+            //current 
+            drFilter[TzCOAGridColumnFilter.DateFromJoker].Value = "</</<";
+            drFilter[TzCOAGridColumnFilter.DateUntilJoker].Value = ">/>/>";
+          }
+        }
+        else
+        {
+          drFilter[TzCOAGridColumnFilter.DateFromJoker].Value = drCOAGridColumn[TzCOAGridColumnFilter.DateFrom]
+                                                                       .DateValue.ToString("dd/MM/yyyy");
+          drFilter[TzCOAGridColumnFilter.DateUntilJoker].Value = drCOAGridColumn[TzCOAGridColumnFilter.DateUntil]
+                                                                         .DateValue.ToString("dd/MM/yyyy");
+        }
+      }
+
+      return drFilter;
+    }
+    private static void FillCOAColumnDateByJoker(TzDataTable dtCOAGridColumn, DateTime dateFromCurr,
+                                    DateTime dateUntilCurr)
+    {
+      TzDateTimeJockerManager manager = new TzDateTimeJockerManager(dateFromCurr, dateUntilCurr);
+      foreach (TzDataRow drCOAGridColumn in dtCOAGridColumn.Rows)
+      {
+        DateTime dtDateFrom;
+
+        if (manager.GetDate(drCOAGridColumn[TzCOAGridColumnFilter.DateFromJoker].StringTrimValue, out dtDateFrom))
+          drCOAGridColumn[TzCOAGridColumnFilter.DateFrom].Value = dtDateFrom;
+        else
+          drCOAGridColumn[TzCOAGridColumnFilter.DateFrom].Value = DateTime.Today;
+
+        DateTime dtDateUntil;
+
+        if (manager.GetDate(drCOAGridColumn[TzCOAGridColumnFilter.DateUntilJoker].StringTrimValue, out dtDateUntil))
+          drCOAGridColumn[TzCOAGridColumnFilter.DateUntil].Value = dtDateUntil;
+        else
+          drCOAGridColumn[TzCOAGridColumnFilter.DateUntil].Value = DateTime.Today;
+
+        drCOAGridColumn[TzCOAGridColumnFilter.FiscalYearFID].Value = -1; //new initializations
+        drCOAGridColumn[TzCOAGridColumnFilter.ColumnIsPY].Value = false;
+      }
+    }
+
+    private static void AddItem(TzNetClient.COAItem item, DataTable dtCOATreeView,
+      DataTable dtCOATreeViewState, Dictionary<int, int> usedItems, List<string> columns, bool setPlainAmount)
+    {
+      if (!usedItems.ContainsKey(item.ID))
+      {
+        usedItems.Add(item.ID, item.ID);
+
+        DataRow[] row = dtCOATreeView.Select("coaTreeViewID = " + item.ID);
+
+        if (row.Length > 0 && !(bool) row[0]["accessed"])
+        {
+          row[0]["balance"] = item.SignedReportBalance; // used to fill report
+          row[0]["prevBalance"] = item.SignedReportBalancePY; // used to fill report
+          row[0]["unsignedBalance"] = item.Balance;
+          row[0]["unsignedPrevBalance"] = item.BalancePY;
+          row[0]["accessed"] = true;
+
+          foreach (string currColumn in columns)
+          {
+            if (setPlainAmount)
+              row[0][currColumn] = (decimal) item.PlainBalanceItems[currColumn];
+            else
+              row[0][currColumn] = item.GetSignedAmount((decimal) item.ReportBalanceItems[currColumn]);
+          }
+
+          foreach (TzNetClient.COAItem child in item.Items)
+          {
+            AddItem(child, dtCOATreeView, dtCOATreeViewState, usedItems, columns, setPlainAmount);
+          }
+        }
+
+        DataRow[] rowState = dtCOATreeViewState.Select("coaTreeViewFID = " + item.ID);
+        if (rowState.Length > 0 && row.Length > 0)
+          row[0]["state"] = rowState[0]["state"];
+      }
+    }
+    #endregion Methods 
+  }
+
+}

@@ -1,0 +1,692 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.Common;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Security.Cryptography.X509Certificates;
+using System.Threading;
+using EasyNetQ;
+using EasyNetQ.Topology;
+using System.Runtime.CompilerServices;
+using Obbenix.Messaging;
+using System.Security.AccessControl;
+using System.Net.NetworkInformation;
+using IxtaVik;
+using TelbeNix;
+using JalraRex.Extensions;
+using JalraRex.Net;
+using IExceptionLogger = IxtaVik.IExceptionLogger;
+using ILogManager = IxtaVik.ILogManager;
+using IPlugin = TelbeNix.IPlugin;
+
+
+namespace JalraRex
+{
+  public partial class TzNetClient : INetClient
+  {
+    #region USER ACTIONS
+
+    internal TzCommandError SetEmergencyCode()
+        {
+            TzCommandError err;
+
+            if ((err = CheckOnInputValues(ds_in, "LicenseInfo", 1, "emergencyCode", typeof(string), -1)) != 0)
+                return err;
+
+            if (TzLicenseServer.Status == TzLicenseStatus.Emergency)
+                return TzCommandError.ecATLAS_EMERGENCY_IS_ALREADY_ACTIVATED;
+                
+            if(TzLicenseServer.ImportEmergency(ds_in.Tables["LicenseInfo"].Rows[0]["emergencyCode"].ToString()) != 0)
+                return TzCommandError.ecATLAS_INVALID_EMERGENCY_CODE;
+
+            DataTable dt = new DataTable("LicenseInfo");
+            dt.Columns.Add("licenseXML", typeof(string));
+            DataRow dr = dt.NewRow();
+            dt.Rows.Add(dr);
+            dr["licenseXML"] = TzLicenseServer.LicenseInstance.LicenseXML;
+            AddOutTable(dt);
+
+            return err;
+        
+        }
+
+        internal TzCommandError AddMobileDevice()
+        {
+            TzCommandError err;
+
+            if ((err = CheckOnInputValues(ds_in, "LicenseInfo", 1, "installCode", typeof(string), -1, "computername", typeof(string), -1, "login", typeof(string), -1)) != 0)
+                return err;
+
+            string installationcode = (string)(ds_in.Tables["LicenseInfo"].Rows[0]["installCode"]).ToString().Trim().Replace("-", String.Empty).ToUpper();
+            string computername = (string)(ds_in.Tables["LicenseInfo"].Rows[0]["computername"]).ToString().Trim();
+            string login = (string)ds_in.Tables["LicenseInfo"].Rows[0]["login"];
+
+            if (installationcode == String.Empty || computername == String.Empty)
+                return TzCommandError.ecATLAS_INVALID_PARAMETERS;
+
+            MasterDB.UserAccount user = sqlHelper.FindUser(login);
+            if (user == null) return TzCommandError.ecATLAS_INVALID_PARAMETERS;
+
+            if ((user.computerName != String.Empty && user.computerName != computername) ||
+                (user.installCode != String.Empty && user.installCode != installationcode))
+                return TzCommandError.ecATLAS_ACCOUNT_ALREADY_ATTACHED_TO_DEVICE;
+
+            if (TzLicenseServer.LicenseInstance.Init(TzLicenseServer.ApplicationSecurityPassword) != 0)
+            {
+                return TzCommandError.ecATLAS_CANNOT_REGISTER_DEVICE;
+            }
+            if (TzLicenseServer.LicenseInstance.AddMobilityDevice(computername, installationcode) != 0)
+            {
+                return TzCommandError.ecATLAS_CANNOT_REGISTER_DEVICE;
+            }
+            else
+            {
+                user.computerName = computername;
+                user.installCode = installationcode;
+                user.isMobileUser = true;
+                sqlHelper.UserService.SaveUser(user);
+            }
+
+            if (login == Login)
+            {
+                DataTable licenseFile = ds_out.Tables.Add("LicenseFile");
+                licenseFile.Columns.Add("fileText", typeof(string));
+                DataRow licenseRow = licenseFile.NewRow();
+                licenseRow["fileText"] = TzLicenseServer.GetLicenseFile();
+                licenseFile.Rows.Add(licenseRow);
+            }
+
+            return err;
+        }
+
+        internal TzCommandError RemoveMobileDevice()
+        {
+            TzCommandError err;
+            String login = String.Empty;
+            String computername = String.Empty;
+            String installationcode = String.Empty;
+
+            if ((err = CheckOnInputValues(ds_in, "LicenseInfo", 1, "login", typeof(string), -1)) != 0)
+            {
+                if ((err = CheckOnInputValues(ds_in, "LicenseInfo", 1, "computername", typeof(string), -1, "installationcode", typeof(string), -1)) != 0)
+                    return err;
+
+                computername = (String)(ds_in.Tables["LicenseInfo"].Rows[0]["computername"]).ToString().Trim();
+                installationcode = (String)(ds_in.Tables["LicenseInfo"].Rows[0]["installationcode"]).ToString().Trim();
+            }
+            else
+            {
+                login = (string)ds_in.Tables["LicenseInfo"].Rows[0]["login"];
+            }
+
+            MasterDB.UserAccount user = null;
+            TzDBManager manager = new TzDBManager(this);
+            if (!String.IsNullOrEmpty(login))
+            {
+                user = sqlHelper.FindUser(login);
+                if (user == null) return TzCommandError.ecATLAS_INVALID_PARAMETERS;
+
+                if (user.computerName == String.Empty || user.installCode == String.Empty)
+                    return TzCommandError.ecATLAS_CANNOT_DETACH_INVALID_DEVICE;
+
+                computername = user.computerName;
+                installationcode = user.installCode;
+            }
+            else
+            {
+                user = sqlHelper.UserAccounts.SingleOrDefault(u => string.CompareOrdinal(u.computerName,computername ) == 0 && 
+                                                                   string.CompareOrdinal( u.installCode,installationcode )== 0);
+            }
+
+            if (TzLicenseServer.LicenseInstance.Init(TzLicenseServer.ApplicationSecurityPassword) != 0)
+            {
+                return TzCommandError.ecATLAS_CANNOT_REGISTER_DEVICE;
+            }
+            if (TzLicenseServer.LicenseInstance.RemoveMobilityDevice(computername, installationcode) != 0)
+            {
+                return TzCommandError.ecATLAS_CANNOT_REGISTER_DEVICE;
+            }
+            else
+            {
+                if (user != null)
+                {
+                    user.computerName = String.Empty;
+                    user.installCode = String.Empty;
+                    user.isMobileUser = false;
+                    sqlHelper.UserService.SaveUser(user);
+                }
+            }
+
+            return err;
+        }
+
+        internal TzCommandError GetMobileUsers()
+        {
+            DataTable mobileUsers = TzLicenseServer.LicenseInstance.GetMobileClientsList();
+            mobileUsers.Columns.Add("login", typeof(string));
+            foreach (DataRow dr in mobileUsers.Rows)
+            {
+                List<MasterDB.UserAccount> users = sqlHelper.UserAccounts.Where(u => string.CompareOrdinal(u.computerName,dr["computername"].ToString() ) == 0 && 
+                                                                                     string.CompareOrdinal( u.installCode,dr["installationcode"].ToString() )== 0).ToList();
+
+                if (users.Count > 0)
+                {
+                    dr["login"] = users[0].login;
+                }
+                else
+                {
+                    dr["login"] = String.Empty;
+                }
+            }
+
+            var mobUsers = new TzDataTable(TzTable.tzUsers);
+            foreach (var u in sqlHelper.UserAccounts)
+            {
+                u.userID = 0;
+                mobUsers.Rows.Add(u.Row);
+            }
+
+            var mobileUsersFilter = mobUsers.TableInfo.FilterPrimary.All
+                | TzUserAccountFrnFilter.AllForeignKeys
+                | TzUserAccountFilter.login
+                | TzUserAccountFilter.isMobileUser;
+
+            mobileUsersFilter ^= TzFilter.EmptyFilter
+                | TzUserAccountFilter.country
+                | TzUserAccountFilter.confirmCode
+                | TzUserAccountFilter.isConfirmed
+                | TzUserAccountFilter.magic;
+
+            AddOutTable(mobUsers.Export(mobileUsersFilter));
+            
+            AddOutTable(mobileUsers);
+
+            return TzCommandError.ecNone;
+        }
+
+        #endregion
+
+        #region CERTIFICATES
+
+        internal TzCommandError GetCertificateList()
+        {
+            AddOutTable(GetCertList());
+
+            return TzCommandError.ecNone;
+        }
+
+        internal TzCommandError GetCertificate()
+        {
+            TzCommandError err;
+            if ((err = CheckOnInputValues(TZ_CI.ds_in, "Certificate", 1, "instance", typeof(string), -1)) != 0)
+                return err;
+
+            string instance = ds_in.Tables["Certificate"].Rows[0]["instance"].ToString();
+            var inst = Server.Settings.GetInstanceByName(instance);
+
+            X509Store store = new X509Store (StoreName.My, StoreLocation.LocalMachine);
+            store.Open(OpenFlags.ReadOnly);
+
+            X509Certificate2Collection collection = store.Certificates.Find(X509FindType.FindByThumbprint, inst.CertThumbprint, false);
+            store.Close();
+            if (collection.Count == 0) return TzCommandError.ecATLAS_SSL_CERTIFICATE_NOT_FOUND;
+
+            DataTable crt = new DataTable("Certificate");
+            crt.Columns.Add("rawData", typeof(byte[]));
+            crt.Rows.Add(new object[] { collection[0].RawData });
+            AddOutTable(crt);
+
+            return TzCommandError.ecNone;
+        }
+
+        internal TzCommandError SetCertificate()
+        {
+            TzCommandError err;
+            if ((err = CheckOnInputValues(TZ_CI.ds_in, "Certificate", 1, "thumbPrint", typeof(string), -1, "instance", typeof(string), -1)) != 0)
+                return err;
+
+            string instance = ds_in.Tables["Certificate"].Rows[0]["instance"].ToString();
+
+            var inst = Server.Settings.GetInstanceByName(instance);
+
+            inst.CertThumbprint = ds_in.Tables["Certificate"].Rows[0]["thumbPrint"].ToString();
+
+            if (String.IsNullOrEmpty(inst.CertThumbprint))
+                inst.OnlySSL = false;
+            else
+            {
+                X509Certificate2 certificate;
+                err = ObbenixSslStream.CheckCertificate(inst.CertThumbprint, out certificate);
+                if (err > 0) return err;
+            }
+
+            ServiceLocator.SettingsProvider.SaveInstanceSettings(inst, OnServerSettingsChanged);
+
+            return TzCommandError.ecNone;
+        }
+
+        internal TzCommandError GetRestCertificate()
+        {
+            TzCommandError err;
+            if ((err = CheckOnInputValues(TZ_CI.ds_in, "Certificate", 1, "instance", typeof(string), -1)) != 0)
+                return err;
+
+            string instance = ds_in.Tables["Certificate"].Rows[0]["instance"].ToString();
+            var inst = Server.Settings.GetInstanceByName(instance);
+
+            X509Store store = new X509Store(StoreName.My, StoreLocation.LocalMachine);
+            store.Open(OpenFlags.ReadOnly);
+
+            X509Certificate2Collection collection = store.Certificates.Find(X509FindType.FindByThumbprint, inst.RestCertThumbprint, false);
+            store.Close();
+            if (collection.Count == 0) return TzCommandError.ecATLAS_SSL_CERTIFICATE_NOT_FOUND;
+
+            DataTable crt = new DataTable("Certificate");
+            crt.Columns.Add("rawData", typeof(byte[]));
+            crt.Rows.Add(new object[] { collection[0].RawData });
+            AddOutTable(crt);
+
+            return TzCommandError.ecNone;
+        }
+
+        internal TzCommandError SetRestCertificate()
+        {
+            TzCommandError err;
+            if ((err = CheckOnInputValues(TZ_CI.ds_in, "Certificate", 1, "thumbPrint", typeof(string), -1)) != 0)
+                return err;
+
+            var thumprint = ds_in.Tables["Certificate"].Rows[0]["thumbPrint"].ToString();
+
+            if (String.IsNullOrEmpty(thumprint))
+                return TzCommandError.ecNone;
+            else
+            {
+                X509Certificate2 certificate;
+                err = ObbenixSslStream.CheckCertificate(thumprint, out certificate);
+                if (err > 0) return err;
+            }
+
+            return TzCommandError.ecNone;
+        }
+
+        internal TzCommandError ImportCertificate()
+        {
+            TzCommandError err;
+            if ((err = CheckOnInputValues(TZ_CI.ds_in, "Certificate", 1, "password", typeof(string), -1)) != 0)
+                return err;
+
+            string pwrd = ds_in.Tables["Certificate"].Rows[0]["password"].ToString();
+
+            TzQueryAttachment attachment = readQuery.Attachments["certificate"];
+
+            X509Certificate2Collection collection = new X509Certificate2Collection();
+
+            collection.Import(attachment.filePath, pwrd, X509KeyStorageFlags.MachineKeySet | X509KeyStorageFlags.PersistKeySet);
+
+            X509Store store = new X509Store(StoreName.My, StoreLocation.LocalMachine);
+            store.Open(OpenFlags.ReadWrite);
+            foreach (X509Certificate2 certif in collection)
+            {
+                store.Add(certif);
+            }
+            store.Close();
+
+            AddOutTable(GetCertList());
+
+            return TzCommandError.ecNone;
+        }
+
+        /// <summary>
+        /// Функция возвращает таблицу с сертификатами системы
+        /// </summary>
+        /// <returns></returns>
+        private DataTable GetCertList()
+        {
+            DataTable crtInfo = new DataTable("Certificate");
+            crtInfo.Columns.Add("thumbprint", typeof(string));
+            crtInfo.Columns.Add("hasPrivateKey", typeof(bool));
+            crtInfo.Columns.Add("rawData", typeof(byte[]));
+
+            var certif = new List<X509Certificate2>();
+            X509Store store = new X509Store(StoreName.My, StoreLocation.LocalMachine);
+            store.Open(OpenFlags.ReadOnly);
+            foreach (X509Certificate2 certific in store.Certificates)
+            {
+                certif.Add(certific);
+            }
+
+            certif.Sort(new X509Certificate2Comparer());
+            foreach (X509Certificate2 certific in certif)
+            {
+                crtInfo.Rows.Add(new object[] { certific.Thumbprint, certific.HasPrivateKey, certific.RawData });
+            }
+            store.Close();
+
+            return crtInfo;
+        }
+        #endregion
+
+        #region TEMPLATES
+
+        private TzCommandError GetClientList(TzTemplateSettingsType templateType)
+        {
+            DataTable clients = null;
+
+            foreach (DradeRen db in InstanceSettings.GetDatabases(true))
+            {
+                clients = null;
+                if ((err = sqlHelper.InitSQL(db)) > 0)
+                    return err;
+
+                var dbManager = new TzDBManager(this);
+                List<int> allowedClientFIDs = new List<int>();
+
+                if (!IsSysLogin)
+                {
+                    DataTable clTypeSarTable = null;
+                    dbManager.Table = TzTable.tzUserClient;
+                    dbManager.SelFlt = dbManager.SelFlt.Empty | TzUserClientFilter.sar;
+                    dbManager.FrnFlt = dbManager.FrnFlt.Empty | TzUserClientFrnFilter.tzSAR;
+                    dbManager.Criteria.Add(TzUserClientFilter.userFID, TzSQLOperator.opEqual, UserID, true);
+                    if ((err = dbManager.dbSelect(out clTypeSarTable)) > 0)
+                        return err;
+                    Dictionary<string, SaR> sars = new Dictionary<string, SaR>();
+                    foreach (DataRow row in clTypeSarTable.Rows)
+                    {
+                        string sarName = row["sar"].ToString();
+                        SaR sar;
+                        if (sars.ContainsKey(sarName))
+                            sar = sars[sarName];
+                        else
+                        {
+                            sar = new SaR(sarName);
+                            sars.Add(sarName, sar);
+                        }
+
+                        if (((templateType == TzTemplateSettingsType.tsExport &&
+                             sar.Access(TzAccessArea.tzRightExportSettings, TzAccessMethod.tzViewAccount)) ||
+                             (templateType == TzTemplateSettingsType.tsImport &&
+                              sar.Access(TzAccessArea.tzRightImportSettings, TzAccessMethod.tzViewAccount))))
+                            allowedClientFIDs.Add((int)row["clientFID"]);
+                    }
+                }
+
+                dbManager.Table = TzTable.tzClients;
+                dbManager.SelFlt = dbManager.SelFlt.All;
+                if (!IsSysLogin)
+                    dbManager.Criteria.Add(TzClientFilter.clientFID, TzSQLOperator.opIn, allowedClientFIDs, true);
+
+                dbManager.Order.Add(TzClientFilter.name);
+                if ((err = dbManager.dbSelect(out clients)) > 0)
+                    return err;
+
+                DataTable dtTemplate = null;
+                dbManager.Table = TzTable.tzTemplateSettings;
+                dbManager.SelFlt = dbManager.SelFlt.Empty | TzTemplateSettingsFilter.templateFID
+                                                          | TzTemplateSettingsFilter.body;
+                dbManager.Criteria.Add(TzTemplateSettingsFilter.type, TzSQLOperator.opEqual, (int)templateType, true);
+                if ((err = dbManager.dbSelect(out dtTemplate)) > 0)
+                    return err;
+
+                AddOutTable(clients, ds_out, false);
+                AddOutTable(dtTemplate, ds_out, false);
+            }
+
+            return err;
+        }
+
+        private TzCommandError GetTemplate<T>(TzTemplateSettingsType templateType, out T template) where T : TzTemplateSettings
+        {
+            template = default(T);
+
+            TzCommandError err;
+            if ((err = CheckOnInputValues(ds_in, "TemplateSettings", 1, "name", typeof(string), -1)) != 0)
+                return err;
+
+            string name = ds_in.Tables["TemplateSettings"].Rows[0]["name"].ToString();
+            if (name != String.Empty)
+            {
+                DataTable dtTpl = null;
+                var dbManager = new TzDBManager(this);
+                dbManager.Table = TzTable.tzTemplateSettings;
+                dbManager.SelFlt = dbManager.SelFlt.Empty | TzTemplateSettingsFilter.body;
+                dbManager.Criteria.Add(TzTemplateSettingsFilter.type, TzSQLOperator.opEqual, (int)templateType, true);
+                if ((err = dbManager.dbSelect( out dtTpl)) > 0)
+                    return err;
+
+                foreach (DataRow dr in dtTpl.Rows)
+                {
+                    TzTemplateSettings tpl = null;
+                    if (templateType == TzTemplateSettingsType.tsExport)
+                        tpl = new TzExportSettings();
+                    else
+                        tpl = new TzImportSettings();
+                        
+                    TzConfigManager.Deserialize(tpl, dr["body"].ToString());
+
+                    if (tpl.Name.Trim().ToLower() == name.Trim().ToLower())
+                    {
+                        template = (T)tpl;
+                        return TzCommandError.ecNone;
+
+                    }
+                }
+            }
+
+            return TzCommandError.ecNone;
+        }
+        #endregion
+
+        #region COMMON COMMANDS
+
+        internal TzCommandError bllSetLocalizationLanguage(DataSet ds_in, DataSet ds_out)
+        {
+            TzDBManager sqlManager = new TzDBManager(this);
+            TzCommandError err = TzCommandError.ecNone;
+            if ((err = CheckOnInputValues(ds_in, "Global", 1, "currLocLanguageFID", typeof(int))) > 0)
+                return err;
+
+            int currLocLanguageFID = (int)ds_in.Tables["Global"].Rows[0]["currLocLanguageFID"];
+
+            if (LocLanguage.FindById(currLocLanguageFID) == null)
+                return TzCommandError.ecATLAS_INVALID_PARAMETERS;
+
+            var usr = sqlHelper.UserService.GetUser(Login);
+            usr.currLocLanguageFID = currLocLanguageFID;
+
+            if ((err = sqlHelper.UserService.SaveUser(usr, TzFilter.EmptyFilter | TzUserAccountFilter.currLocLanguageFID, false)) > 0)
+                return err;
+
+
+            DataTable resTbl = null;
+            if (UserID != (-1))
+            {
+                sqlManager.Table = TzTable.tzUsers;
+
+                sqlManager.SelFlt = sqlManager.SelFlt.Empty | TzUserAccountFilter.currLocLanguageFID;
+                sqlManager.UpdFlt = sqlManager.UpdFlt.Empty | TzUserAccountFilter.currLocLanguageFID;
+
+                sqlManager.DataRow[TzUserAccountFilter.currLocLanguageFID].Value = currLocLanguageFID;
+                sqlManager.Criteria.Add(TzUserAccountFilter.userFID, TzSQLOperator.opEqual, UserID, true);
+
+                if ((err = sqlManager.dbUpdate(out resTbl)) > 0)
+                    return err;
+            }
+            else
+            {
+                resTbl = usr.Row.ExportToDataTable(TzFilter.EmptyFilter | TzUserAccountFilter.currLocLanguageFID);
+            }
+
+            LocLanguageID = currLocLanguageFID;
+            AddOutTable(resTbl);
+
+            return err;
+        }
+
+        internal TzCommandError bllGetState()
+        {
+            int err = (int)TzCommandError.ecNone;
+            var resTbl = new DataTable("ServerState");
+            resTbl.Columns.Add("state", typeof(bool));
+            resTbl.Columns.Add("isInitServer", typeof(bool));
+            var r = resTbl.NewRow();
+            r["isInitServer"] = Server.IsInitServer;
+            r["state"] = Server.IsRunning;
+            resTbl.Rows.Add(r);
+            AddOutTable(resTbl);
+
+            return (TzCommandError)err;
+        }
+
+        internal TzCommandError bllSetState()
+        {
+            TzCommandError err = TzCommandError.ecNone;
+
+            if(!ds_in.Tables.Contains("ServerState"))
+                return ErrorHelper.InvalidInputTableName("ServerState");
+
+            var dataTable = ds_in.Tables["ServerState"];
+            if (dataTable.Rows.Count == 0)
+                return ErrorHelper.InvalidInputRowsCount(dataTable,  1);
+
+            if(!dataTable.Columns.Contains("state"))
+                return ErrorHelper.InvalidInputFieldName(dataTable, "state");
+
+
+            if ((bool) dataTable.Rows[0]["state"])
+            {
+                if (Server.IsInitServer)
+                    return TzCommandError.ecATLAS_SERVER_BUZZY;
+                
+                QueueMethod(
+                    (e, o) =>
+                    {
+                        if (e == TzCommandError.ecNone)
+                            Server.Start();
+                    });
+            }
+            else
+            {
+                QueueMethod(
+                    (e, o) =>
+                    {
+                        if (e == TzCommandError.ecNone)
+                            Server.Stop();
+                    });
+            }
+
+            return err;
+        }
+
+        #endregion
+
+        #region SYSTEM DATABASE
+
+        internal TzCommandError bllGetDBInfo()
+        {
+            DradeRen dBCache = null;
+            var cmdData = new ShrinkDBQueryData();
+            try
+            {
+                if ((err = cmdData.ServerRead(readQuery)) > 0) return err;
+                String dbID = cmdData.dbID;
+                if (Server.IsInitServer)
+                {
+                    while (IsRunning)
+                    {
+                        dBCache = InstanceSettings.DBSettings.GetDB(dbID);
+                        if (dBCache == null)
+                            break;
+                        if (dBCache.isUpdateNeeded != null || dBCache.IsInactive)
+                            break;
+                        Thread.Sleep(100);
+                    }
+                }
+                else
+                {
+                    dBCache = InstanceSettings.DBSettings.GetDB( dbID);
+                }
+                if (dBCache == null)
+                {
+                    dBCache = sqlHelper.dbCache[dbID];
+                    if (dBCache == null)
+                    {
+                        return err = TzCommandError.ecATLAS_DB_DOES_NOT_EXIST;;
+                    }
+                }
+
+                if (dBCache.Error > 0)
+                {
+                    AddErrorMessage(dBCache.Message);
+                    return err = dBCache.Error;
+                }
+
+                if (dBCache.IsInactive)
+                {
+                    return err = TzCommandError.ecATLAS_DB_OFFLINE;
+                }
+
+                // получение состояния текущей БД
+                sqlHelper.ignoreStrongLock = true;
+                if ((err = sqlHelper.InitSQL(dBCache, null, true, false, true, false, false, null, false, false, null, false, null, true)) > 0)
+                {
+                    dBCache.Message = TzLocalization.CreateText(260029, "Cannot create connection to DataBase '{0}'. {x}{1}", dBCache.Database, sqlHelper.SqlMessage);
+                    AddErrorMessage(dBCache.Message);
+                    return err;
+                }
+                GetDBInfo(ref dBCache);
+                return err;
+            }
+            finally
+            {
+                cmdData.err = err;
+                if (dBCache != null)
+                {
+                    cmdData.dbSize = dBCache.DatabaseSize;
+                    cmdData.errMessage = dBCache.Message;
+                    cmdData.countClients = dBCache.CountClients;
+                    cmdData.countUsers = dBCache.CountUsers;
+                }
+
+                cmdData.ServerSend(sendQuery);
+            }
+        }
+
+        internal TzCommandError bllReindexShrinkDB()
+        {
+            DradeRen dBCache = null;
+            var cmdData = new ShrinkDBQueryData();
+            try
+            {
+                if ((err = cmdData.ServerRead(readQuery)) > 0) return err;
+
+                dBCache = sqlHelper.GetDB(cmdData.dbID);
+                if (dBCache == null)
+                {
+                    return err = TzCommandError.ecATLAS_DB_DOES_NOT_EXIST;
+                }
+
+                return err = SqlQueries.SQLServerQueries.ReindexShrinkDB(this, dBCache);
+            }
+            finally
+            {
+                cmdData.err = err;
+                if (dBCache != null)
+                {
+                    cmdData.dbSize = dBCache.DatabaseSize;
+                    cmdData.errMessage = dBCache.Message;
+                    cmdData.countClients = dBCache.CountClients;
+                    cmdData.countUsers = dBCache.CountUsers;
+                }
+
+                cmdData.ServerSend(sendQuery);
+            }
+        }
+
+
+        #endregion
+    }
+}

@@ -1,0 +1,675 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using IxtaVik;
+using defaults = IxtaVik.TzTypesSettings;
+using system = IxtaVik.TzTypesSystem;
+using JalraRex.MasterDB;
+using ExcelDataReader;
+using System.IO;
+using AutoMapper.QueryableExtensions;
+using Microsoft.EntityFrameworkCore;
+using System.Data.SqlTypes;
+using System.Linq;
+using System.Threading;
+using JalraRex.Common;
+using System.Net.NetworkInformation;
+using System.IO.Compression;
+using static IxtaVik.TzTypesSystem;
+using static IxtaVik.TzErrorProvider;
+using MFaaP;
+using static ObbenixTypes.ObbeNixDTOs;
+using static IxtaVik.ObbeNixEnums;
+using Microsoft.Extensions.DependencyInjection;
+using MediatR;
+using JalraRex.Tenants.CreateTenant;
+using JalraRex.Tenants.RemoveTenant;
+using JalraRex.Keys;
+using IxtaVik.Objects;
+
+namespace JalraRex
+{
+    public partial class TzNetClient : INetClient
+    {
+        //------------------------------------------------------------------------------------------------------------------------------------------
+        internal TzCommandError bllGetObbenixUsers()
+        {
+            TzCommandError error = TzCommandError.NONE;
+
+            // получим список клиентов и обновим список пользоателей
+
+            var userList = sqlHelper.UserAccounts.OrderBy(x => x.login).ToList();
+            
+            TzDataTable outTable = new TzDataTable(TzTable.UserAccount);
+
+            for (int i = 0; i < userList.Count; i++)
+            {
+                var user = userList[i];
+                var row = user.Row;
+                var users = Server.FindAllClientsByUserID(user.login);
+                if (users.Count == 0)
+                {
+                    row[TzUserAccountFrnFilter.netInfo].Value = string.Empty;
+                    row[TzUserAccountFrnFilter.isLogined].Value = false;
+                    row[TzUserAccountFrnFilter.loginTime].Value = row[TzUserAccountFilter.date].DateTimeValue;
+                    row[TzUserAccountFrnFilter.netClientFID].Value = Guid.Empty;
+                    outTable.Rows.Add(user.Row);
+                }
+                else
+                {
+                    foreach (TzNetClient usr in users)
+                    {
+                        row = (TzDataRow)row.Clone();
+                        row[TzUserAccountFrnFilter.netInfo].Value = usr.NetInfo;
+                        row[TzUserAccountFrnFilter.appID].Value = usr.AppID;
+                        row[TzUserAccountFrnFilter.isLogined].Value = usr.IsLogined;
+                        row[TzUserAccountFrnFilter.loginTime].Value = usr.LoginTime;
+                        row[TzUserAccountFrnFilter.netClientFID].Value = usr.ID;
+                        row[TzUserAccountFrnFilter.ssl_CertThumbprint].Value = usr.CertThumbprint;
+
+                        row[TzUserAccountFrnFilter.Cmd].Value = usr.Cmd;
+                        row[TzUserAccountFrnFilter.PrevCmd].Value = usr.PrevCmd;
+
+                        outTable.Rows.Add(row);
+                        foreach (TzNetClient c_usr in usr.ChildNetClients)
+                        {
+                            row = (TzDataRow)row.Clone();
+                            row[TzUserAccountFrnFilter.netInfo].Value = c_usr.NetInfo;
+                            row[TzUserAccountFrnFilter.appID].Value = c_usr.AppID;
+                            row[TzUserAccountFrnFilter.isLogined].Value = c_usr.IsLogined;
+                            row[TzUserAccountFrnFilter.loginTime].Value = c_usr.LoginTime;
+                            row[TzUserAccountFrnFilter.netClientFID].Value = c_usr.ID;
+                            row[TzUserAccountFrnFilter.ssl_CertThumbprint].Value = c_usr.CertThumbprint;
+
+                            row[TzUserAccountFrnFilter.Cmd].Value = usr.Cmd;
+                            row[TzUserAccountFrnFilter.PrevCmd].Value = usr.PrevCmd;
+
+                            outTable.Rows.Add(row);
+                        }
+                    }
+                }
+            }
+            
+            var sysClients = Server.GetSysClients(true);
+            
+            foreach (TzNetClient c_usr in sysClients)
+            {
+                TzDataRow row = new TzDataRow(TzTable.UserAccount);
+                row[TzUserAccountFilter.user_login].Value = c_usr.UserName;
+                row[TzUserAccountFilter.user_NAME].Value = c_usr.UserName;
+                row[TzUserAccountFilter.userIsActive].Value = false;
+                row[TzUserAccountFilter.date].Value = c_usr.LoginTime;
+                row[TzUserAccountFrnFilter.netInfo].Value = c_usr.NetInfo;
+                row[TzUserAccountFrnFilter.sysConn].Value = true;
+                row[TzUserAccountFrnFilter.isLogined].Value = c_usr.IsLogined;
+                row[TzUserAccountFrnFilter.loginTime].Value = c_usr.LoginTime;
+                row[TzUserAccountFrnFilter.netClientFID].Value = c_usr.ID;
+                row[TzUserAccountFrnFilter.ssl_CertThumbprint].Value = c_usr.CertThumbprint;
+
+                row[TzUserAccountFrnFilter.Cmd].Value = c_usr.Cmd;
+                row[TzUserAccountFrnFilter.PrevCmd].Value = c_usr.PrevCmd;
+
+                outTable.Rows.Add(row);
+                foreach (TzNetClient ccc_usr in c_usr.ChildNetClients)
+                {
+                    row = (TzDataRow)row.Clone();
+                    row[TzUserAccountFrnFilter.netInfo].Value = ccc_usr.NetInfo;
+                    row[TzUserAccountFrnFilter.appID].Value = ccc_usr.AppID;
+                    row[TzUserAccountFrnFilter.isLogined].Value = ccc_usr.IsLogined;
+                    row[TzUserAccountFrnFilter.loginTime].Value = ccc_usr.LoginTime;
+                    row[TzUserAccountFrnFilter.netClientFID].Value = ccc_usr.ID;
+                    row[TzUserAccountFrnFilter.ssl_CertThumbprint].Value = ccc_usr.CertThumbprint;
+
+                    row[TzUserAccountFrnFilter.Cmd].Value = c_usr.Cmd;
+                    row[TzUserAccountFrnFilter.PrevCmd].Value = c_usr.PrevCmd;
+
+                    outTable.Rows.Add(row);
+                }
+            }
+
+            TzFilter outTableMask = TzFilter.EmptyFilter |
+                                            TzUserAccountFilter.user_login |
+                                            TzUserAccountFilter.user_NAME |
+                                            TzUserAccountFilter.userIsActive |
+                                            TzUserAccountFilter.date |
+                                            TzUserAccountFilter.isAdmin |
+                                            TzUserAccountFilter.isactive |
+                                            TzUserAccountFrnFilter.netInfo |
+                                            TzUserAccountFrnFilter.sysConn |
+                                            TzUserAccountFrnFilter.appID |
+                                            TzUserAccountFrnFilter.isLogined |
+                                            TzUserAccountFrnFilter.loginTime |
+                                            TzUserAccountFrnFilter.Cmd |
+                                            TzUserAccountFrnFilter.PrevCmd |
+                                            TzUserAccountFrnFilter.netClientFID |
+                                            TzUserAccountFrnFilter.ssl_CertThumbprint;
+
+            AddOutTable(outTable.Export(outTableMask));
+
+            return error;
+        }
+        //------------------------------------------------------------------------------------------------------------------------------------------
+        internal TzCommandError bllSendMessageToUsers()
+        {
+            TzCommandError error = TzCommandError.NONE;
+
+            DataTable table = ds_in.Tables["Message"];
+            string message = (string)table.Rows[0]["text"];
+
+            table = ds_in.Tables["User"];
+            foreach (DataRow row in table.Rows)
+            {
+                string userId = string.Empty;
+                Guid netClientId = Guid.Empty;
+
+                if (row.IsNull("netClientFID"))
+                {
+                    userId = (string)row["login"];
+                    foreach (var usr in Server.FindAllClientsByUserID(userId))
+                        usr.SendMessage(message);
+                }
+                else
+                {
+                    netClientId = (Guid)row["netClientFID"];
+                    INetClient usr = Server.GetNetClient(netClientId);
+                    if (usr != null)
+                        usr.SendMessage(message);
+                }
+            }
+            return error;
+        }
+        //------------------------------------------------------------------------------------------------------------------------------------------
+        internal TzCommandError bllKickUsers()
+        {
+            TzCommandError error = TzCommandError.NONE;
+
+            var users = ds_in.Tables["User"];
+            var clientsForKick = new List<INetClient>();
+
+            foreach (DataRow row in users.Rows)
+            {
+                string userId = string.Empty;
+                Guid netClientId = row.IsNull("netClientFID") ? Guid.Empty : (Guid)row["netClientFID"];
+                if (netClientId == Guid.Empty)
+                {
+                    userId = (string)row["login"];
+                    foreach (var usr in Server.FindAllClientsByUserID(userId))
+                        clientsForKick.Add(usr);
+                }
+                else
+                {
+                    INetClient usr = Server.GetNetClient(netClientId);
+                    if (usr != null)
+                        clientsForKick.Add(usr);
+                }
+            }
+
+            QueueMethod(
+                (e, x) =>
+                {
+                    if (e != TzCommandError.NONE) return;
+                    try
+                    {
+                        foreach (INetClient usr in (List<INetClient>)x)
+                            usr.DropUser(null, false);
+                    }
+                    catch (ThreadAbortException) { }
+                    catch (Exception exc) { TzServer.LogException("bllKickUsers", exc, false); }
+                }
+                , clientsForKick);
+
+            return error;
+        }
+        //------------------------------------------------------------------------------------------------------------------------------------------
+        internal TzCommandError bllExecuteSqlQuery()
+        {
+            TzCommandError error = TzCommandError.NONE;
+            string sqlQuery = (string)ds_in.Tables["Settings"].Rows[0]["sqlQuery"];
+            DataTable datatable = null;
+            TzDBManager dbManager = new TzDBManager(this);
+            dbManager.catchExceptions = false;
+
+            try
+            {
+                error = dbManager.dbExecToDataTable(sqlQuery, out datatable, "ResultTable");
+                if (error != TzCommandError.NONE)
+                    return error;
+            }
+            catch (Exception exc) { return AddErrorMessage(exc.Message); }
+
+
+            AddOutTable(datatable);
+            
+            return error;
+        }
+        //------------------------------------------------------------------------------------------------------------------------------------------
+        internal TzCommandError bllViewServerErrorLog()
+        {
+            string ObbenixSettings_LogFile = defaults.ServerErrorsLogPath;
+            if (!File.Exists(ObbenixSettings_LogFile))
+                return TzCommandError.ERR_FILE_NOT_FOUND;
+            TzQueryAttachment attach = new TzQueryAttachment("log", ObbenixSettings_LogFile, true);
+            sendQuery.Attachments.Add(attach);
+            return TzCommandError.NONE;
+        }
+        //------------------------------------------------------------------------------------------------------------------------------------------
+        internal TzCommandError bllViewServerLog()
+        {
+            string ObbenixSettings_LogFile = defaults.ServerLogPath;
+            if (!File.Exists(ObbenixSettings_LogFile))
+                return TzCommandError.ERR_FILE_NOT_FOUND;
+            TzQueryAttachment attach = new TzQueryAttachment("log", ObbenixSettings_LogFile, true);
+            sendQuery.Attachments.Add(attach);
+            return TzCommandError.NONE;
+        }
+        //------------------------------------------------------------------------------------------------------------------------------------------
+        internal TzCommandError bllClearServerErrorLog()
+        {
+            string ObbenixSettings_LogFile = defaults.ServerErrorsLogPath;
+            if (File.Exists(ObbenixSettings_LogFile))
+                TzUtils.DeleteFile(ObbenixSettings_LogFile);
+            string directoryPath = Path.GetDirectoryName(ObbenixSettings_LogFile);
+            if (!Directory.Exists(directoryPath))
+                Directory.CreateDirectory(directoryPath);
+            File.Create(ObbenixSettings_LogFile).Close();
+            return TzCommandError.NONE;
+        }
+        //------------------------------------------------------------------------------------------------------------------------------------------
+        internal TzCommandError bllClearServerLog()
+        {
+            string ObbenixSettings_LogFile = defaults.ServerLogPath;
+            if (File.Exists(ObbenixSettings_LogFile))
+                TzUtils.DeleteFile(ObbenixSettings_LogFile);
+            string directoryPath = Path.GetDirectoryName(ObbenixSettings_LogFile);
+            if (!Directory.Exists(directoryPath))
+                Directory.CreateDirectory(directoryPath);
+            File.Create(ObbenixSettings_LogFile).Close();
+            return TzCommandError.NONE;
+        }
+        //------------------------------------------------------------------------------------------------------------------------------------------
+        internal TzCommandError ViewServerLogDir()
+        {
+            DataTable dt = new DataTable("Info");
+            dt.Columns.Add("logDir", typeof(string));
+            DataRow dr = dt.NewRow();
+            dr["logDir"] = defaults.LogDirectory;
+            dt.Rows.Add(dr);
+            AddOutTable(dt);
+            return TzCommandError.NONE;
+        }
+        //------------------------------------------------------------------------------------------------------------------------------------------
+        internal TzCommandError bllSetServerMode()
+        {
+            TzCommandError error = TzCommandError.NONE;
+            bool isDemo = (bool)ds_in.Tables["Settings"].Rows[0]["isDemo"];
+            List<INetClient> users = Server.GetLoginedClients(null);
+            if (isDemo && users.Count > 1)
+                return TzCommandError.ERR_SHOWCASE_LOGINED_USERS;
+            QueueMethod(
+                (e, x) =>
+                {
+                    if (e == TzCommandError.NONE)
+                        Server.DemoMode((bool)x);
+                }
+                , isDemo);
+
+            return error;
+        }
+        //------------------------------------------------------------------------------------------------------------------------------------------
+        internal TzCommandError bllCheckObbenixInstanceName()
+        {
+            var iName = (string)TZ_CI.ds_in.Tables["Instance"].Rows[0]["name"];
+            string errorMessage;
+            iName = ObbenixInstanceQueryManager.CheckInstanceName(iName, out errorMessage);
+            if (errorMessage != null)
+            {
+                var error = TZ_CI.AddErrorMessage(errorMessage);
+                if (error != TzCommandError.NONE)
+                    return error;
+            }
+            DataTable dt = TZ_CI.ds_out.Tables.Add("Instance");
+            dt.Columns.Add("name", typeof(string));
+            DataRow dr = dt.NewRow();
+            dr["name"] = iName;
+            dt.Rows.Add(dr);
+            return TzCommandError.NONE;
+        }
+        //------------------------------------------------------------------------------------------------------------------------------------------
+        internal TzCommandError bllNewObbenixInstance()
+        {
+            var iEntry = TZ_CI.ds_in.Tables["Instance"];
+            if (iEntry == null)
+                return ErrorHelper.InvalidInputTableName("Instance", true);
+            if (iEntry.Rows.Count != 1)
+                return ErrorHelper.InvalidInputRowsCount(iEntry, 1, true);
+            var dbInfo = new DradeRen();
+            dbInfo.Instance = (string)iEntry.Rows[0]["sqlInstance"];
+            dbInfo.Database = (string)iEntry.Rows[0]["database"];
+            dbInfo.Login = (string)iEntry.Rows[0]["sqlLogin"];
+            dbInfo.Password = (string)iEntry.Rows[0]["sqlPassword"];
+            dbInfo.SSPI = (bool)iEntry.Rows[0]["sqlSSPI"];
+            var inst = new ObbenixInstance((string)iEntry.Rows[0]["name"], true, dbInfo);
+            inst.AliasName = (string)iEntry.Rows[0]["aliasName"];
+            inst.AutoStart = (bool)iEntry.Rows[0]["autoStart"];
+            inst.SysLogin = (string)iEntry.Rows[0]["sysLogin"];
+            inst.SysPassword = (string)iEntry.Rows[0]["sysPassword"];
+            inst.AllowRemoteConnections = (bool)iEntry.Rows[0]["allowRemoteConnections"];
+            inst.Portable = (bool)iEntry.Rows[0]["portable"];
+
+            TzQueryAttachment attach = null;
+            if (inst.Portable)
+            {
+                attach = readQuery.Attachments["setup"];
+                if (attach == null)
+                    return TzCommandError.ERR_TOPALANYWHERE_NOT_FOUND;
+                inst.SetupPath = defaults.GetTempFileFullPath("setup.exe", true);
+                File.Move(attach.filePath, inst.SetupPath);
+            }
+
+            string message;
+            ObbenixInstanceQueryManager.NewInstance(inst, out message);
+            if (message != null)
+            {
+                var error = TZ_CI.AddErrorMessage(message);
+                if (error != TzCommandError.NONE)
+                    return error;
+            }
+            var instances = TZ_CI.ds_out.Tables.Add("Instances");
+            instances.Columns.Add("name", typeof(string));
+            instances.Columns.Add("aliasName", typeof(string));
+            instances.Columns.Add("isInstance", typeof(bool));
+            instances.Columns.Add("isRunning", typeof(bool));
+            instances.Columns.Add("autoStart", typeof(bool));
+            instances.Columns.Add("serverIP", typeof(string));
+            instances.Columns.Add("port", typeof(ushort));
+            DataRow dr = instances.NewRow();
+            dr["name"] = inst.Name;
+            dr["aliasName"] = inst.AliasName;
+            dr["isInstance"] = inst.IsInstance;
+            dr["isRunning"] = inst.IsRunning;
+            dr["autoStart"] = inst.AutoStart;
+            dr["serverIP"] = inst.ServerIP;
+            dr["port"] = inst.ServerPort;
+            instances.Rows.Add(dr);
+
+            return TzCommandError.NONE;
+        }
+        //------------------------------------------------------------------------------------------------------------------------------------------
+        internal TzCommandError bllRemoveObbenixInstance()
+        {
+            var iEntry = TZ_CI.ds_in.Tables["Instance"];
+            var iName = (string)iEntry.Rows[0]["name"];
+
+            bool removeDB = true;
+            bool removeFiles = true;
+
+            if (iEntry.Columns.Contains("removeDB"))
+                removeDB = (bool)iEntry.Rows[0]["removeDB"];
+            if (iEntry.Columns.Contains("removeFiles"))
+                removeFiles = (bool)iEntry.Rows[0]["removeFiles"];
+
+            string message;
+            ObbenixInstanceQueryManager.RemoveInstance(iName, removeDB, removeFiles, out message);
+            if (message != null)
+            {
+                var error = TZ_CI.AddErrorMessage(message);
+                if (error != TzCommandError.NONE)
+                    return error;
+            }
+            return TzCommandError.NONE;
+        }
+        //------------------------------------------------------------------------------------------------------------------------------------------
+        internal TzCommandError bllStartObbenixInstance()
+        {
+            var iName = (string)TZ_CI.ds_in.Tables["Instance"].Rows[0]["name"];
+            string errorMessage;
+            bool isOk = ObbenixInstanceQueryManager.StartInstance(iName, out errorMessage);
+            if (isOk)
+            {
+                if (errorMessage != null)
+                    TZ_CI.AddErrorMessage(errorMessage);
+            }
+            else if (errorMessage != null)
+                return TZ_CI.AddErrorMessage(errorMessage);
+
+            return TzCommandError.NONE;
+        }
+        //------------------------------------------------------------------------------------------------------------------------------------------
+        internal TzCommandError bllStopObbenixInstance()
+        {
+            var iName = (string)TZ_CI.ds_in.Tables["Instance"].Rows[0]["name"];
+            string errorMessage;
+            bool isOk = ObbenixInstanceQueryManager.StopInstance(iName, out errorMessage);
+            if (isOk)
+            {
+                if (errorMessage != null)
+                    TZ_CI.AddErrorMessage(errorMessage);
+            }
+            else if (errorMessage != null)
+                return TZ_CI.AddErrorMessage(errorMessage);
+            return TzCommandError.NONE;
+        }
+        //------------------------------------------------------------------------------------------------------------------------------------------
+        internal TzCommandError bllEditObbenixInstance()
+        {
+            var iEntry = TZ_CI.ds_in.Tables["Instance"];
+            var iName = (string)iEntry.Rows[0]["name"];
+            var iAlias = (string)iEntry.Rows[0]["aliasName"];
+            var iAutoStart = (bool)iEntry.Rows[0]["autoStart"];
+
+            var portable = (bool)iEntry.Rows[0]["portable"];
+            string message;
+            TzQueryAttachment attach = null;
+            string setupPath = string.Empty;
+            if (portable)
+            {
+                attach = readQuery.Attachments["setup"];
+                if (attach != null)
+                {
+                    setupPath = defaults.GetTempFileFullPath("setup.exe", true);
+                    File.Move(attach.filePath, setupPath);
+                }
+            }
+
+            if (ObbenixInstanceQueryManager.EditInstance(iName, ref iAlias, iAutoStart, portable, setupPath, out message))
+            {
+                var instance = TZ_CI.ds_out.Tables.Add("Instance");
+                instance.Columns.Add("aliasName", typeof(string));
+                DataRow dr = instance.NewRow();
+                dr["aliasName"] = iAlias;
+                instance.Rows.Add(dr);
+                if (message != null)
+                    TZ_CI.AddErrorMessage(message);
+            }
+            else if (message != null)
+                return TZ_CI.AddErrorMessage(message);
+            return TzCommandError.NONE;
+        }
+        //------------------------------------------------------------------------------------------------------------------------------------------
+        internal TzCommandError bllGetObbenixInstances()
+        {
+            var instances = ObbenixInstanceQueryManager.GetInstances();
+            var outTable = ds_out.Tables.Add("Instances");
+            outTable.Columns.Add("name", typeof(string));
+            outTable.Columns.Add("isInstance", typeof(bool));
+            outTable.Columns.Add("aliasName", typeof(string));
+            outTable.Columns.Add("isRunning", typeof(bool));
+            outTable.Columns.Add("autoStart", typeof(bool));
+            outTable.Columns.Add("serverIP", typeof(string));
+            outTable.Columns.Add("serverPort", typeof(ushort));
+            outTable.Columns.Add("sysLogin", typeof(string));
+            outTable.Columns.Add("sysPassword", typeof(string));
+            outTable.Columns.Add("sysCertThumbprint", typeof(string));
+            outTable.Columns.Add("allowRemoteConnections", typeof(bool));
+            outTable.Columns.Add("certThumbprint", typeof(string));
+            outTable.Columns.Add("onlySSL", typeof(bool));
+            outTable.Columns.Add("portable", typeof(bool));
+            outTable.Columns.Add("version", typeof(string));
+            foreach (var i in instances)
+            {
+                if (i.IsInstance)
+                {
+                    DataRow dr = outTable.NewRow();
+                    dr["name"] = i.Name;
+                    dr["isInstance"] = i.IsInstance;
+                    dr["aliasName"] = i.AliasName;
+                    dr["isRunning"] = i.IsRunning;
+                    dr["autoStart"] = i.AutoStart;
+                    dr["serverIP"] = i.ServerIP;
+                    dr["serverPort"] = i.ServerPort;
+                    dr["sysLogin"] = i.SysLogin;
+                    dr["sysPassword"] = i.SysPassword;
+                    dr["sysCertThumbprint"] = i.SysCertThumbprint;
+                    dr["allowRemoteConnections"] = i.AllowRemoteConnections;
+                    dr["certThumbprint"] = i.CertThumbprint;
+                    dr["onlySSL"] = i.OnlySSL;
+                    dr["portable"] = i.Portable;
+                    dr["version"] = i.Version;
+                    outTable.Rows.Add(dr);
+                }
+            }
+            return TzCommandError.NONE;
+        }
+        //------------------------------------------------------------------------------------------------------------------------------------------
+        internal TzCommandError bllSetArchivePath()
+        {
+            var inst = Server.Settings.Current;
+            var newArchivePath = (string)ds_in.Tables["Settings"].Rows[0]["archivePath"];
+            var error = OnTransactionFileManager.ChangeRootPath(TZ_CI, ref newArchivePath);
+            if (error != TzCommandError.NONE)
+                return error;
+            inst.ArchivePath = newArchivePath;
+            ServiceLocator.SettingsProvider.SaveInstanceSettings(inst, OnServerSettingsChanged);
+            return TzCommandError.NONE;
+        }
+
+        internal TzCommandError CheckSqlInstance(TzSQLHelper sqlHelper, ObbenixSQLServer server, out string message)
+        {
+            TzCommandError error = TzCommandError.NONE;
+
+            message = string.Empty;
+            string instance = server.Name;
+
+            List<DradeRen> databasesToList = new List<DradeRen>();
+            try
+            {
+                TzServer.LogMessage("TzNetClient.CheckSqlInstance", "[ " + instance + " ] : ...");
+
+                var cur = Server.Settings.Current;
+
+                HashSet<string> databases = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+
+                var dbInfo = new DradeRen();
+
+                dbInfo.Instance = server.Name;
+                dbInfo.Login = server.Login;
+                dbInfo.Password = server.Password;
+                dbInfo.SSPI = server.SSPI;
+
+                using (var manager = new TzSQLManager())
+                {
+                    manager.GetSqlVersion = true;
+                    message = manager.Connect(dbInfo.Instance,
+                                                dbInfo.SSPI,
+                                                dbInfo.Login,
+                                                dbInfo.Password
+                                                );
+
+
+                    if (message != null)
+                    {
+                        message = TzLocalization.CreateText(TzTextId.TZ_UNABLE_CONNECTION_SQLSERVER_ERR,
+                                                            "Cannot create connection to SQL Server. {x}{0}", message);
+                        return TzCommandError.ERR_CANT_MAKE_CONNECTION_SQLSERVER;
+                    }
+
+                    sqlHelper.serverCache.Add(server);
+                    ObbenixSQLServer foundedServer = InstanceSettings.DBSettings.GetServer(server.Name);
+                    if (foundedServer != null) //это новый инстанс, но старый бакапный путь
+                    {
+                        if (foundedServer.BackupDirectory != manager.BackupDirectory)
+                        {
+                            SetSettingsChanged(true);
+                            foundedServer.BackupDirectory = manager.BackupDirectory;
+                        }
+                    }
+                    server.IsMsSQL = manager.IsMsSQL;
+                    server.SqlVersion = manager.SqlVersionString;
+                    server.IsLocal = manager.isLocal;
+                    server.ComputerName = manager.MachineName;
+                    server.BackupDirectory = manager.BackupDirectory;
+                    if (String.IsNullOrEmpty(server.BackupPath))
+                        server.BackupPath = server.BackupDirectory;
+
+                    TzServer.LogMessage("TzNetClient.CheckSqlInstance", server.SqlVersion ?? "");
+
+                    List<string> dbList = new List<string>(manager.ListInstalledDatabases(true));
+
+                    foreach (var key in sqlHelper.dbCache.GetDatabasesByInstance(dbInfo.Instance).Select(x => x.ID))
+                    {
+                        databases.Add(key);
+                    }
+
+                    foreach (string database in dbList)
+                    {
+                        var db = new DradeRen(dbInfo, false, false);
+                        db.IsLocal = server.IsLocal;
+                        db.Database = database;
+                        if (!sqlHelper.dbCache.Contains(db.ID))
+                            sqlHelper.dbCache.Add(db);
+                        databasesToList.Add(db);
+                        if (databases.Contains(db.ID))
+                            databases.Remove(db.ID);
+                    }
+
+                    manager.Disconnect();
+                }
+
+                if (databases.Count > 0)
+                {
+                    foreach (var key in databases)
+                    {
+                        sqlHelper.dbCache.Remove(key);
+                    }
+                }
+            }
+            catch (ThreadAbortException)
+            {
+                error = TzCommandError.ERR_ABORT;
+                throw;
+            }
+            catch (Exception exc)
+            {
+                if (error == TzCommandError.NONE)
+                    error = TzCommandError.ERR_INTERNAL_SERVER;
+                message = TzLocalization.CreateText(TzTextId.TZ_INTERNAL_EXCEPION_ERR,
+                                                    "Internal Exception: {x}{0}", exc.Message);
+            }
+            finally
+            {
+                if (string.IsNullOrEmpty(message) && error != TzCommandError.NONE)
+                    message = TzErrorProvider.ErrorMessage(error);
+
+                string result = error == TzCommandError.NONE ? "OK" : message;
+
+
+                if (error != TzCommandError.NONE)
+                {
+                    foreach (DradeRen item in databasesToList)
+                    {
+                        DradeRen db = InstanceSettings.DBSettings.GetDB(item.ID);
+                        if (db != null && !db.IsInactive)
+                        {
+                            db.Error = error;
+                            db.Message = result;
+                            db.IsInactive = error != TzCommandError.NONE;
+                        }
+                    }
+                }
+
+                TzServer.LogMessage("TzNetClient.CheckSqlInstance", "[ " + instance + " ] : " + result);
+            }
+            return error;
+        }
+    }
+}

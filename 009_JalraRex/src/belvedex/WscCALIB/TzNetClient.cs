@@ -1,0 +1,593 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Net.Http;
+using System.Net.Sockets;
+using System.Runtime.Serialization.Json;
+using System.Timers;
+using System.Web;
+
+using MediatR;
+
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+using ObbenixHostCore;
+
+using JalraRex.Action.Reports.Sync;
+using JalraRex.Util;
+
+using JalraRex.Action.BridgeToAudit4;
+using JalraRex.Data;
+
+using TelbeNix;
+
+using IxtaVik;
+using IxtaVik.Shared;
+using IxtaVik.Shared.FfiBc;
+using IxtaVik.Shared.Json;
+using IxtaVik.Bc;
+using IxtaVik.Ks;
+using IxtaVik.Report;
+using IxtaVik.User;
+
+namespace JalraRex
+{
+    /// <summary>
+    /// Zuständig für
+    /// - Datenaustausch NetClient <-> Server
+    /// </summary>
+    public partial class TzNetClient : IDisposable, INetClient, IQueryManager, IDBInfo, IObbenixInstanceQueryManager, IDBQueryManager, IDBInfoProvider, IErrorManager
+    {
+        /// <summary>
+        /// Führt die Abgleich der Reports zwischen Source- und TargetDB durch.
+        /// </summary>
+        /// <param name="dbSource">DB mit den Reports, die in die Targetdb importiert werden müssen</param>
+        /// <param name="dbTarget">Targetdb</param>
+        /// <returns></returns>
+        internal TzCommandError ConsolidateReports(DradeRenObject dbSource, DradeRenObject dbTarget)
+        {
+            foreach (TzDataRow repLanguageItem in dbSource.reportLanguages)
+            {
+                string name = repLanguageItem[TzRepLanguageFilter.Name].StringTrimValue;
+
+                TzDataRow targetRepLanguage = dbTarget.reportLanguages.Where(r => TzIxtaVikHelper.EqualNoCase(r[TzRepLanguageFilter.Name].StringTrimValue, name)).FirstOrDefault();
+                if (targetRepLanguage == null)
+                {
+                    // die Targetdb besitzt diese Repsprache noch nicht
+                    TzCommandError result = sqlHelper.InitSQL(dbTarget.DB, null, true, true);
+                    if (result != TzCommandError.ce_OK)
+                    {
+                        return result;
+                    }
+
+                    TzDBManager dbm = sqlHelper.DBM;
+                    dbm.DataRow = new TzDataRow(repLanguageItem, false);
+                    result = dbm.dbInsert();
+                    if (result != TzCommandError.ce_OK)
+                    {
+                        return result;
+                    }
+
+                    result = dbTarget.GetReportData(this);
+                    if (result != TzCommandError.ce_OK)
+                    {
+                        return result;
+                    }
+
+                    targetRepLanguage = dbTarget.reportLanguages.Where(r => TzIxtaVikHelper.EqualNoCase(r[TzRepLanguageFilter.Name].StringTrimValue, name)).First();
+                }
+
+                IEnumerable<ReportItem> sourceItems = dbSource.reports.Where(r => (r[TzReportFrnFilter.RepLanguageFID].IntValue == repLanguageItem.ID) && (r[TzReportFilter.EvalState].IntValue == -1) && (r[TzReportFilter.State].IntValue == -1)).Select(r => new ReportItem(r[TzReportFilter.ReportID].GuidValue, r[TzReportFrnFilter.Name].StringTrimValue, r[TzReportFilter.Version].IntValue, r[TzReportFrnFilter.OutputFormat].StringTrimValue));
+                IEnumerable<ReportItem> targetItems;
+                if (targetRepLanguage == null)
+                {
+                    targetItems = Enumerable.Empty<ReportItem>();
+                }
+                else
+                {
+                    targetItems = dbTarget.reports.Where(r => (r[TzReportFrnFilter.RepLanguageFID].IntValue == targetRepLanguage.ID) && (r[TzReportFilter.EvalState].IntValue == -1) && (r[TzReportFilter.State].IntValue == -1)).Select(r => new ReportItem(r[TzReportFilter.ReportID].GuidValue, r[TzReportFrnFilter.Name].StringTrimValue, r[TzReportFilter.Version].IntValue, r[TzReportFrnFilter.OutputFormat].StringTrimValue));
+                }
+                ReportSyncronizer syncronizer = new ReportSyncronizer();
+                IList<SyncItem> syncItems = syncronizer.Synchronize(sourceItems, targetItems);
+
+                if (syncItems.Count == 0)
+                {
+                    if (IsDebug)
+                    {
+                        TzServer.LogMessage($"TargetDB: '{dbTarget.ID}', SourceDB: '{dbSource.ID}', Report language '{name}'. No new reports found");
+                    }
+                    continue;
+                }
+
+                TzServer.LogMessage($"TargetDB: '{dbTarget.ID}', SourceDB: '{dbSource.ID}', Report language '{name}'. {syncItems.Count} new reports found");
+                TzServer.LogMessage($"Database: {dbTarget.ID}. Consolidate reports for language {name} from {dbSource.ID}");
+
+                TzCommandError err = ConsolidateReportLanguage(dbSource, dbTarget, repLanguageItem, targetRepLanguage, syncItems);
+                if (err != TzCommandError.ce_OK)
+                {
+                    // die Fehlermeldung wird aus der unterlagerden Funktion schon gesetzt
+                    return err;
+                }
+            }
+
+            return TzCommandError.ce_OK;
+        }
+
+        internal TzCommandError ConsolidateReportLanguage(DradeRenObject dbSource, DradeRenObject dbTarget, TzDataRow sourceRepLanguage, TzDataRow targetRepLanguage, IList<SyncItem> syncItems)
+        {
+            DataTable dt_repLanguage = null;
+            int sourceRepLanguageID = sourceRepLanguage[TzRepLanguageFilter.ID].IntValue;
+
+            /*
+             * Source-DB
+             */
+
+            TzCommandError err = sqlHelper.InitSQL(dbSource.DB, null, true, false);
+            if (err != TzCommandError.ce_OK)
+            {
+                return err;
+            }
+
+            Guid[] reportIds = syncItems.Select(s => s.SourceItem.Id).ToArray();
+            err = TzReportsManager.SelectReportList(this, false, sqlHelper.DBM, TzReportGroup.rg_all, new[] { TzReportType.ty_all }, -1, -1, -1, sourceRepLanguageID, null, null, ref dt_repLanguage, true, reportIds);
+            if (err != TzCommandError.ce_OK)
+            {
+                return err;
+            }
+
+            err = sqlHelper.InitSQL(dbTarget.DB);
+            if (err != TzCommandError.ce_OK)
+            {
+                return err;
+            }
+
+            using (DataSet importDS = new DataSet())
+            {
+                // es dürfen nur diese Reports kopiert werden, die auf der Targetdb noch nicht vorhanden sind
+                DataTable dt_ReportSettings = importDS.Tables.Add("ReportImportSettings");
+                dt_ReportSettings.Columns.Add(@"overwriteStrings", typeof(bool));
+                dt_ReportSettings.Rows.Add(new object[] { false });
+
+                DataTable dt_import = importDS.Tables.Add("ImportItem");
+
+                dt_import.Columns.Add("sourceReportFID", typeof(Guid));
+                dt_import.Columns.Add("sourceRepLanguageFID", typeof(int));
+
+                dt_import.Columns.Add("targetReportFID", typeof(Guid));
+                dt_import.Columns.Add("targetRepLanguageFID", typeof(int));
+
+                if (targetRepLanguage == null)
+                {
+                    // die Targetdb besitzt diese Repsprache noch nicht
+                    targetRepLanguage = new TzDataRow(sourceRepLanguage, false);
+                    targetRepLanguage.ID = dbTarget.reportLanguages.Max(r => r[TzRepLanguageFilter.ID].IntValue) + 1;
+                }
+
+                foreach (var syncItem in syncItems)
+                {
+                    dt_import.Rows.Add(new object[] { syncItem.SourceItem.Id, sourceRepLanguageID, syncItem.TargetItem.Id, targetRepLanguage.ID });
+                }
+
+                importDS.Tables.Add(targetRepLanguage.ExportPrimaryToDataTable());
+
+                importDS.Tables.Add(dt_repLanguage);
+
+                err = TzReportsManager.ImportReportList(null, this, importDS, targetRepLanguage.ID, -1, -1);
+                if (err != TzCommandError.ce_OK)
+                {
+                    return err;
+                }
+
+                err = dbTarget.GetReportData(this);
+
+                return err;
+            }
+        }
+
+        internal TzCommandError UpdateClients(DradeRen db, TzClientFiles files)
+        {
+
+            TzCommandError err = TzCommandError.ce_OK;
+
+            TzDBManager dbm = this.sqlHelper.DBM;
+
+            foreach (TzXMLFile file in files.Files)
+            {
+                if (!file.IsImport || file.DatabaseID == -1)
+                {
+                    continue;
+                }
+
+                using (DataSet import = file.GetDS())
+                {
+                    dbm.Table = TzTable.clients;
+                    dbm.SelFlt = dbm.SelFlt.All;
+                    dbm.Criteria.Add(TzClientFilter.ClientID, TzSQLOperator.EQ, file.DatabaseID);
+
+                    err = dbm.dbSelect(out TzDataTable selectedClients);
+                    if (err != TzCommandError.ce_OK)
+                    {
+                        return err;
+                    }
+
+                    TzDataRow selectedClient = selectedClients.Rows[0];
+
+                    DataRow importClientRow = import.Tables[@"Client"].Rows[0];
+
+                    importClientRow["clientID"] = selectedClient.ID;
+                    importClientRow["GUID"] = selectedClient[TzClientFilter.GUID].GuidValue;
+
+                    var settings = new TzImportSettings
+                    {
+                        ImportKind = TzImportKind.ik_OverrideOnList,
+                        SystemDataState = CheckState.Unchecked,
+                        WithUserData = false
+                    };
+
+                    err = SafeReplaceClient(new TzDataRow(importClientRow), import, settings, db);
+                    if (err != TzCommandError.ce_OK)
+                    {
+                        return err;
+                    }
+                }
+            }
+            return err;
+        }
+
+        internal TzCommandError UpdateReports(TzDBManager dbm, TzReportFiles reportFiles, DataTable dt_RepLanguages)
+        {
+            TzCommandError err = TzCommandError.ce_OK;
+            try
+            {
+                /*
+                 * Prüfen, welche Repsprachen bereits installiert sind
+                 */
+                Dictionary<string, int> mapName2ID = new Dictionary<string, int>();
+                int maxID = 1;
+                foreach (DataRow row in dt_RepLanguages.Rows)
+                {
+                    TzDataRow dr_lang = new TzDataRow(row);
+                    string name = dr_lang[TzRepLanguageFilter.Name].StringTrimValue;
+                    mapName2ID[name] = dr_lang.ID;
+                    if (dr_lang.ID >= maxID)
+                    {
+                        maxID = dr_lang.ID + 1;
+                    }
+                }
+
+                foreach (TzXMLFile reportFile in reportFiles.Files)
+                {
+                    if (reportFile.version.CompareTo(reportFile.dbVersion) <= 0)
+                    {
+                        // Neuer Report muss neuer sein als der installierte.
+                        continue;
+                    }
+
+                    int id = 0;
+                    DataSet importSet = null;
+
+                    try
+                    {
+                        if (mapName2ID.ContainsKey(reportFile.Name))
+                        {
+                            // vorhandene Repsprache
+                            id = mapName2ID[reportFile.Name];
+
+                            DataTable dt_RepLanguage = null;
+                            if (id == -1)
+                            {
+                                // neue Firma
+                                dbm.Table = TzTable.defaults;
+                                dbm.SelFlt = dbm.SelFlt.Empty | TzDBInfoFilter.DefaultLangIso | TzDBInfoFilter.DefaultISOValue;
+                                err = dbm.dbSelect(out TzDataTable tmp);
+                                if (err != TzCommandError.ce_OK)
+                                {
+                                    return err;
+                                }
+
+                                TzDataRow dr_data = tmp.Rows[0];
+
+                                TzDataRow dr_lang = new TzDataRow(TzTable.repLanguages);
+                                dr_lang[TzRepLanguageFilter.DefaultLanguageIso].Value = dr_data[TzDBInfoFilter.DefaultISOValue].Value;
+                                dr_lang[TzRepLanguageFilter.FilterOnLanguage].Value = true;
+                                dr_lang[TzRepLanguageFilter.Name].Value = String.Empty;
+                                dr_lang[TzRepLanguageFilter.ID].Value = -1;
+
+                                dt_RepLanguage = dr_lang.ExportToDataTable();
+                            }
+                            else
+                            {
+                                // vorhandene Repsprache
+                                dbm.Table = TzTable.repLanguages;
+                                dbm.SelFlt = dbm.SelFlt.All;
+                                dbm.Criteria.Add(TzRepLanguageFilter.ID, TzSQLOperator.EQ, id);
+
+                                err = dbm.dbSelect(out dt_RepLanguage);
+                                if (err != TzCommandError.ce_OK)
+                                {
+                                    return err;
+                                }
+                            }
+
+                            // Version aktualisieren
+                            dt_RepLanguage.Rows[0][@"version"] = reportFile.version.ToString();
+
+                            DataTable dt_Reports = null;
+                            err = TzReportsManager.SelectReportList(this, false, dbm, TzReportGroup.rg_all, new[] { TzReportType.ty_all }, -1, -1, -1, id, null, null, ref dt_Reports, false);
+                            if (err != TzCommandError.ce_OK)
+                            {
+                                return err;
+                            }
+
+                            importSet = new DataSet();
+                            importSet.Tables.Add(dt_RepLanguage);
+                            importSet.Tables.Add(dt_Reports);
+                        }
+                        else
+                        {
+                            // noch nicht vorhandene Repsprache
+                            id = maxID++;
+                        }
+
+                        /*
+                         * Report einlesen
+                         */
+                        using (DataSet reportSet = TzSQLHelper.GetReport(reportFile.FilePath))
+                        {
+                            TzDataRow dr_Report = new TzDataTable(TzTable.repLanguages, reportSet).Rows[0];
+
+                            string language = dr_Report[TzRepLanguageFilter.Name].StringTrimValue;
+                            int repLanguageFID = dr_Report.ID;
+
+                            DataTable dt_Reports = null;
+                            Dictionary<Guid, DataRow> mapId2ImportRow = new Dictionary<Guid, DataRow>();
+                            Dictionary<string, DataRow> mapName2Report = new Dictionary<string, DataRow>(StringComparer.OrdinalIgnoreCase);
+
+                            if (importSet == null)
+                            {
+                                // den Report einfügen
+                                importSet = reportSet.Copy();
+                            }
+                            else
+                            {
+                                // Reportliste hinzufügen
+                                dt_Reports = importSet.Tables[@"Report"];
+
+                                dt_Reports.Columns.Add(@"reportBody", typeof(string));
+
+                                foreach (DataRow row in dt_Reports.Rows)
+                                {
+                                    mapId2ImportRow.Add((Guid)row[@"reportID"], row);
+                                }
+
+                                foreach (DataRow dataRow in dt_Reports.Rows)
+                                {
+                                    mapName2Report[(string)dataRow[@"name"]] = dataRow;
+                                }
+                            }
+
+                            new TzDataTable(TzTable.repLanguages, importSet).Rows[0].ID = id;
+
+                            DataTable dt_ReportSettings = importSet.Tables.Add(@"ReportImportSettings");
+                            dt_ReportSettings.Columns.Add("overwriteStrings", typeof(bool));
+                            dt_ReportSettings.Rows.Add(new object[] { false });
+
+                            DataTable dt_import = importSet.Tables.Add(@"ImportItem");
+
+                            dt_import.Columns.Add("sourceReportFID", typeof(Guid));
+                            dt_import.Columns.Add("sourceRepLanguageFID", typeof(int));
+
+                            dt_import.Columns.Add("targetReportFID", typeof(Guid));
+                            dt_import.Columns.Add("targetRepLanguageFID", typeof(int));
+
+                            foreach (DataRow imReport in reportSet.Tables[@"Report"].Rows)
+                            {
+                                Guid importID = (Guid)imReport[@"reportID"];
+                                string name = (string)imReport[@"name"];
+
+                                Guid targetGUID = Guid.Empty;
+
+                                if (dt_Reports != null)
+                                {
+                                    // erweitern
+                                    DataRow dr_find = mapId2ImportRow.ContainsKey(importID) ? mapId2ImportRow[importID] : null;
+
+                                    if (dr_find == null)
+                                    {
+                                        // neuer Report. Diesen neuen Report einfügen
+                                        dt_Reports.ImportRow(imReport);
+
+                                        // den Report an die Repsprache "hängen" (im Grunde keine Sonderbehandling)
+
+                                        // Report finden
+
+                                        dr_find = mapName2Report.ContainsKey(name) ? mapName2Report[name] : null;
+
+                                        // wichtig: im Falle einer Erweiterung soll der ReportBody dem hinzugefügten Report übernommen werden.
+
+                                        if (dr_find != null)
+                                        {
+                                            // verweisen
+                                            targetGUID = (Guid)dr_find["reportID"];
+
+                                            // Body überschreiben
+                                            dr_find["reportBody"] = imReport["reportBody"];
+                                            dr_find["repLanguageFID"] = repLanguageFID;
+
+                                        }
+                                    }
+                                    else
+                                    {
+                                        // existiert derselbe Report bereits, soll er ausgetauscht werden
+                                        targetGUID = importID;
+
+                                        // der importierte Report "verweist auf itself"
+                                        // der Report wird überschrieben
+                                        dr_find["reportBody"] = imReport["reportBody"];
+                                        dr_find["repLanguageFID"] = repLanguageFID;
+                                    }
+                                }
+
+                                dt_import.Rows.Add(new object[] {
+                                    importID,       // guid, der im Reportimport-Dataset identifiziert wird
+                                    repLanguageFID, // repLanguageFID in der Quelltabelle
+                                    targetGUID,     // reportFID in der Zieltabelle
+                                    id              // repLanguageFID in der Zieltabelle
+                                });
+                            }
+
+                            if (!importSet.Tables.Contains(@"ReportString"))
+                            {
+                                // der zu importierende Report enthält keine "angepassten" Strings
+                                importSet.Tables.Add(reportSet.Tables[@"ReportString"].Copy());
+                            }
+
+                            // den Report in die gefundene oder neue Repsprache importieren
+                            err = TzReportsManager.ImportReportList(null, this, importSet, id, -1, -1);
+                            if (err != TzCommandError.ce_OK)
+                            {
+                                return err;
+                            }
+                        }
+                    }
+                    finally
+                    {
+                        if (importSet != null)
+                        {
+                            importSet.Dispose();
+                        }
+                    }
+                }
+                return err;
+            }
+            catch (Exception e)
+            {
+                TzServer.LogException(null, e);
+                if (err == TzCommandError.ce_OK)
+                {
+                    err = TzCommandError.ce_Unspecific;
+                }
+                return err;
+            }
+        }
+
+        #region BLL SQL  account
+
+        /// <summary>
+        /// SQL-Instanzen ermitteln, die diese Maschine nutzen darf und abfragbar sind
+        /// </summary>
+        /// <returns></returns>
+        internal TzCommandError bllGetSqlInstances()
+        {
+            TzCommandError retVal = TzCommandError.ce_OK;
+            string errorMessage = null;
+
+            try
+            {
+                bool useCache = false;
+                DataTable dt_settings = ds_in.Tables[@"Settings"];
+                if (dt_settings != null && dt_settings.Rows.Count > 0 && dt_settings.Columns.Contains(@"useCache") && dt_settings.Columns[@"useCache"].DataType == typeof(bool) && !dt_settings.Rows[0].IsNull(@"useCache"))
+                {
+                    useCache = (bool)dt_settings.Rows[0][@"useCache"];
+                }
+
+                List<string> list = new List<string>();
+                retVal = GetSqlInstances(list, useCache, out errorMessage);
+
+                DataTable dt_result = ds_out.Tables.Add(@"SqlServer");
+                dt_result.Columns.Add(@"instance", typeof(string));
+
+                foreach (string item in list)
+                {
+                    DataRow row = dt_result.NewRow();
+                    row[@"instance"] = item;
+                    dt_result.Rows.Add(row);
+                }
+            }
+            finally
+            {
+                if (retVal != TzCommandError.ce_OK && errorMessage != null)
+                {
+                    AddErrorMessage(errorMessage);
+                }
+            }
+
+            return retVal;
+        }
+
+        /// <summary>
+        /// SQL-Datenbanken einer Instanz ermitteln, die von diesem Nutzer zugriffbar sind
+        /// </summary>
+        /// <returns></returns>
+        internal TzCommandError bllGetSqlDatabases()
+        {
+            string errorMessage = null;
+            TzCommandError retVal = TzCommandError.ce_OK;
+
+            DataRow dr_settings = ds_in.Tables[@"Settings"].Rows[0];
+
+            DradeRen sqlDB = new DradeRen();
+
+            sqlDB.Database = @"";
+            sqlDB.Instance = (string)dr_settings[@"instance"];
+            sqlDB.Login = (string)dr_settings[@"login"];
+            sqlDB.Password = (string)dr_settings[@"password"];
+            sqlDB.SSPI = (bool)dr_settings[@"sspi"];
+
+            try
+            {
+                List<string> list = new List<string>();
+
+                retVal = GetSqlDatabases(sqlDB, list, true, out var databasePath, out var backupPath, out var isLocal, out errorMessage);
+                if (retVal != TzCommandError.ce_OK)
+                {
+                    return retVal;
+                }
+
+                DataTable dt_instance = ds_out.Tables.Add(@"Instance");
+                dt_instance.Columns.Add(@"name", typeof(string));
+                dt_instance.Columns.Add(@"dbPath", typeof(string));
+                dt_instance.Columns.Add(@"backupPath", typeof(string));
+                dt_instance.Columns.Add(@"isLocal", typeof(bool));
+
+                DataRow row1 = dt_instance.NewRow();
+                row1[@"name"] = sqlDB.Instance;
+                row1[@"dbPath"] = databasePath;
+                row1[@"backupPath"] = backupPath;
+                if (isLocal != null)
+                {
+                    row1[@"isLocal"] = isLocal.Value;
+                }
+                else
+                {
+                    row1[@"isLocal"] = DBNull.Value;
+                }
+
+                dt_instance.Rows.Add(row1);
+
+                DataTable dt_result = ds_out.Tables.Add(@"Database");
+                dt_result.Columns.Add(@"name", typeof(string));
+
+                foreach (string item in list)
+                {
+                    DataRow row = dt_result.NewRow();
+                    row[@"name"] = item;
+                    dt_result.Rows.Add(row);
+                }
+            }
+            finally
+            {
+                if (retVal != TzCommandError.ce_OK && errorMessage != null)
+                {
+                    AddErrorMessage(errorMessage);
+                }
+            }
+
+            return retVal;
+        }
+
+        #endregion
+    }
+}

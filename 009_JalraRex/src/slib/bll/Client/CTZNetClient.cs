@@ -1,0 +1,589 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using JalraRex.Utils;
+using IxtaVik;
+
+namespace JalraRex
+{
+    public partial class TzNetClient : INetClient, IDisposable, IQueryManager, IDBInfo, IObbenixInstanceQueryManager, IDBQueryManager, IDBInfoProvider, IErrorManager
+    {
+        #region Client
+        //*****************************************************************************
+        internal TzCommandError bllSaveProject()
+        {
+            TzCommandError error = CheckOnInputValues(ds_in, "CostCenter", 1,
+                    "costCenterID", typeof(Int32),
+                    "code", typeof(String), 16, 1,
+                    "name", typeof(String), 64,
+                    "comment", typeof(String), 128,
+                    "startDate", typeof(DateTime),
+                    "endDate", typeof(DateTime)
+                );
+
+            if (error != TzCommandError.None)
+                return error;
+
+            DataTable inTable = ds_in.Tables["Costcenter"];
+            TzDBManager dbManager = new TzDBManager(this);
+
+            TzDataRow projectInputRow = new TzDataRow(TzTable.Project);
+
+            projectInputRow.Import(inTable.Rows[0]);
+            projectInputRow[TzCostCenterFilter.IsArchive].Value = true;
+
+            if (projectInputRow[TzCostCenterFilter.IsLocked].BooleanValue)
+                return TzCommandError.ArchivedProjectLocked;
+
+            int existingCodeCount = 0;
+            dbManager.Table = TzTable.Project;
+            dbManager.SelFlt = dbManager.SelFlt.All;
+            dbManager.Criteria.Add(TzCostCenterFilter.ClientID, TzSQLOperator.Equal, ClientID, true);
+            dbManager.Criteria.Add(TzCostCenterFilter.Code, TzSQLOperator.Equal, projectInputRow[TzCostCenterFilter.Code].StringTrimValue, true);
+            dbManager.Criteria.Add(TzCostCenterFilter.ID, TzSQLOperator.NoEquel, projectInputRow[TzCostCenterFilter.ID].IntValue, true);
+            error = dbManager.dbCount(out existingCodeCount);
+            if (error != TzCommandError.None)
+                return error;
+
+            if (existingCodeCount > 0)
+                return TzCommandError.ProjectCodeAlreadyExists;
+
+            if (projectInputRow.PKey.IntValue != -1)
+            {
+                dbManager.Table = TzTable.PostingFrn;
+                dbManager.SelFlt = dbManager.SelFlt.All;
+                dbManager.Criteria.Add(TzPostingFilter.CCostCenterID, TzSQLOperator.Equal, projectInputRow.PKey.IntValue, true);
+                dbManager.Criteria.BeginGroup();
+                dbManager.Criteria.Add(TzPostingFrnFilter.DocDate, TzSQLOperator.GreaterEqual, projectInputRow[TzCostCenterFilter.StartDate].DateValue, true);
+                dbManager.Criteria.GroupOperator(TzSQLGroupOperator.And);
+                dbManager.Criteria.Add(TzPostingFrnFilter.DocDate, TzSQLOperator.LessEqual, projectInputRow[TzCostCenterFilter.EndDate].DateValue, true);
+                dbManager.Criteria.EndGroup();
+                dbManager.Criteria.Add(TzPostingFrnFilter.DeletedYN, TzSQLOperator.Equal, false, true);
+                error = dbManager.dbCount(out existingCodeCount);
+                if (error != TzCommandError.None)
+                    return error;
+
+                if (existingCodeCount > 0)
+                    return TzCommandError.OperatingWithProjectNotPossible;
+            }
+
+            projectInputRow[TzCostCenterFilter.ClientID].Value = ClientID;
+            dbManager.Table = TzTable.Project;
+            dbManager.DataRow = projectInputRow;
+            dbManager.SelFlt = dbManager.SelFlt.All;
+
+            dbManager.FrnFlt = dbManager.FrnFlt.Empty | TzCostCenterFrnFilter.ParentDescr;
+
+            if (projectInputRow.PKey.IntValue != -1)
+            {
+
+                if (!Access(TzAccessMethod.Edit))
+                    return TzCommandError.NoAccessToform;
+
+                dbManager.UpdFlt = dbManager.UpdFlt.All ^ TzCostCenterFilter.ID ^ TzCostCenterFilter.ClientID;
+                dbManager.Criteria.Add(TzCostCenterFilter.ID, TzSQLOperator.Equal, projectInputRow.PKey.IntValue, true);
+                error = dbManager.dbUpdate(out inTable);
+                if (error != TzCommandError.None)
+                    return error;
+            }
+            else
+            {
+                if (!Access(TzAccessMethod.Add))
+                    return TzCommandError.NoAccessToform;
+
+                error = dbManager.dbInsert(out inTable);
+
+                if (error != TzCommandError.None)
+                    return error;
+            }
+            if (error != TzCommandError.None)
+                return error;
+
+            error = CheckIsInactiveCostCenter(projectInputRow.ID);
+            if (error != TzCommandError.None)
+                return error;
+
+            ds_out.Tables.Add(inTable);
+
+            return TzCommandError.None;
+        }
+
+
+        //*****************************************************************************
+        internal TzCommandError bllDeleteProject()
+        {
+            TzCommandError error = CheckOnInputValues(ds_in, "CostCenter", -1,
+                    "costCenterID", typeof(Int32)
+                );
+
+            if (error != TzCommandError.None)
+                return error;
+
+            DataTable inTable = ds_in.Tables["CostCenter"];
+            TzRemover remover = new TzRemover(inTable);
+
+            error = remover.Remove(this, ds_out);
+
+            if (error != TzCommandError.None)
+                return error;
+            ds_out.Tables.Add(inTable.Copy());
+
+            return TzCommandError.None;
+        }
+
+        internal TzCommandError bllGetAssignedUsers()
+        {
+            TzCommandError error;
+
+            if ((error = CheckOnInputValues(ds_in, "Client", 1,
+                "GUID", typeof(Guid)
+                )) != TzCommandError.None)
+                return error;
+
+            DataTable inTable = ds_in.Tables["Client"];
+            Guid clientGuid = (Guid)inTable.Rows[0]["GUID"];
+            var userClients = sqlHelper.UserClientCache.UserClients
+                .Where(x => x[TzUserClientFrnFilter.ClientGUID].GuidValue == clientGuid)
+                .OrderBy(x => x[TzUserClientFrnFilter.AppLoginIgnoreCase].StringTrimValue)
+                .ToList();
+
+            TzDataTable userClientTable = new TzDataTable(TzTable.AppLogin);
+
+            foreach (var userClient in userClients)
+            {
+                userClientTable.Rows.Add(userClient);
+            }
+
+            AddOutTable(userClientTable.Export(TzFilter.EmptyFilter | TzUserClientFrnFilter.AppLoginIgnoreCase));
+
+            return error;
+        }
+
+        #endregion
+
+        #region ClientList
+
+        //*****************************************************************************
+        /// <summary>
+        /// Returns a List of TZ_CLIENT-Records
+        /// </summary>
+        /// Output
+        /// <param name="DS_Out/"Client">Specified client list</param>
+        internal TzCommandError bllGetClientList()
+        {
+
+            TzDataTable clientTable = null;
+
+            if (IsSysLogin)
+            {
+                clientTable = TzDataTable.FromList(sqlHelper.ClientCache.Clients, "Client");
+                var table = clientTable.Export(TzFilter.EmptyFilter | TzClientFilter.Code | TzClientFilter.Name | TzClientFrnFilter.GUID
+                    | TzClientFilter.Validity
+                    | TzClientFrnFilter.ExpirationDate | TzClientFrnFilter.IsAdm | TzClientFrnFilter.IsDoc | TzClientFrnFilter.IsInf | TzClientFrnFilter.IsInfSite);
+
+                foreach (DataRow row in table.Rows)
+                {
+                    var clientGuid = row.GetSafeValue<Guid>(TzClientFilter.Validity);
+                    var userClients = sqlHelper.UserClientCache.UserClients.Where(uc => uc[TzUserClientFrnFilter.ClientGUID].GuidValue == clientGuid);
+
+                    row.SetField<int>("useDmsCount", GetLicenseItems(userClients, TzUserClientFilter.DMS));
+                    row.SetField<int>("useTordaVoCount", GetLicenseItems(userClients, TzUserClientFilter.TordaVo));
+                    row.SetField<int>("useObbenixArchiveCount", GetLicenseItems(userClients, TzUserClientFilter.ObbenixArchive));
+                    row.SetField<int>("useDocuwareCount", GetLicenseItems(userClients, TzUserClientFilter.Docuware));
+                    row.SetField<int>("useEInvoiceCount", GetLicenseItems(userClients, TzUserClientFilter.EInvoice));
+                }
+
+                AddOutTable(table);
+            }
+            else
+            {
+                clientTable = GetUserClients();
+                AddOutTable(clientTable);
+            }
+
+            return err;
+
+        }
+
+        private int GetLicenseItems(IEnumerable<TzDataRow> userClients, TzUserClientFilter field)
+        {
+            return userClients.Where(uc => uc[field].BooleanValue)
+                .Select(uc => uc[TzUserClientFrnFilter.AppLogin].StringTrimValue)
+                .Distinct().Count();
+        }
+
+        internal TzDataTable GetUserClients()
+        {
+            var userClients = sqlHelper.UserClientCache.UserClients
+                .Where(i => i[TzUserClientFrnFilter.AppLoginIgnoreCase].StringTrimValue.EqualNoCase(Login));
+
+            var idSet = new HashSet<Guid>();
+            var resultList = new List<TzDataRow>();
+
+            TzDataRow lastSuccessClient = null;
+            var lastDate = DateTime.MinValue;
+            foreach (var userClient in userClients)
+            {
+                var clientGuid = userClient[TzUserClientFrnFilter.ClientGUID].GuidValue;
+
+                if (idSet.Contains(clientGuid))
+                    continue;
+
+                var row = (TzDataRow)(sqlHelper.ClientCache[clientGuid].Clone());
+
+                if ((lastSuccessClient == null) || (lastDate < userClient[TzUserClientFilter.CountAccess].DateTimeValue))
+                {
+                    lastDate = userClient[TzUserClientFilter.CountAccess].DateTimeValue;
+                    lastSuccessClient = row;
+                }
+
+                row[TzClientFrnFilter.IsLastSuccess].Value = false;
+                row[TzClientFrnFilter.IsSimpleMode].Value = userClient == null ? (object)false : userClient[TzUserClientFilter.TordaVo].Value;
+                row[TzClientFrnFilter.IsPowerMode].Value = userClient == null ? (object)false : userClient[TzUserClientFilter.EInvoice].Value;
+                row[TzClientFrnFilter.IsArchive].Value = userClient == null ? (object)false : userClient[TzUserClientFilter.ObbenixArchive].Value;
+                row[TzClientFrnFilter.IsPersonal].Value = userClient == null ? (object)false : userClient[TzUserClientFilter.DMS].Value;
+                row[TzClientFrnFilter.IsAccounting].Value = userClient == null ? (object)false : userClient[TzUserClientFilter.Docuware].Value;
+
+                row[TzClientFrnFilter.isError].Value = row[TzClientFilter.ExpirationDate].IntValue != 0
+                    || row[TzClientFrnFilter.IsSimpleMode].BooleanValue
+                    || row[TzClientFrnFilter.IsPowerMode].BooleanValue
+                    ;
+
+                resultList.Add(row);
+                idSet.Add(clientGuid);
+            }
+
+            if (lastSuccessClient != null)
+                lastSuccessClient[TzClientFrnFilter.IsLastSuccess].Value = true;
+
+            resultList.Sort((x, y) => x[TzClientFilter.Name].StringTrimValue.CompareTo(y[TzClientFilter.Name].StringTrimValue));
+            var table = TzDataTable.FromList(resultList, "Client");
+            return table;
+        }
+
+        internal void GetDBStoragesAndClients(string login, out List<TzDataRow> clients, out List<DradeRen> dbStorages, out List<String> instances)
+        {
+            clients = new List<TzDataRow>();
+            dbStorages = new List<DradeRen>();
+            instances = new List<String>();
+
+            var instanceHash = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            var dbHash = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+
+            bool isAdmin = sqlHelper.UserService.GetUser(login, false, true).IsAdmin;
+
+            HashSet<Guid> validClientSet = new HashSet<Guid>();
+
+            foreach (var userClient in sqlHelper.UserClientCache.UserClients.FindAll(x => x[TzUserClientFrnFilter.AppLoginIgnoreCase].StringTrimValue.EqualNoCase(login)))
+            {
+                validClientSet.Add(userClient[TzUserClientFrnFilter.ClientGUID].GuidValue);
+            }
+
+            foreach (var client in sqlHelper.ClientCache.Clients.OrderBy(c => c[TzClientFrnFilter.GUID].StringTrimValue))
+            {
+                if (validClientSet.Contains(client[TzClientFilter.Validity].GuidValue))
+                {
+                    clients.Add(client);
+                }
+            }
+
+            clients = clients.OrderBy(c => c[TzClientFilter.Name].StringTrimValue).ToList();
+
+            List<string> clientDbIDs = null;
+            if (isAdmin)
+                clientDbIDs = InstanceSettings.GetDatabases(true, false).Select(db => db.ID).ToList();
+            else
+            {
+                clientDbIDs = (from c in clients select c[TzClientFrnFilter.GUID].StringTrimValue).OrderBy(s => s).ToList();
+            }
+
+            foreach (var dbID in clientDbIDs)
+            {
+                if (!dbHash.Contains(dbID))
+                {
+                    dbHash.Add(dbID);
+
+                    var db = InstanceSettings.DBSettings.Databases.Where(x => x.ID == dbID).FirstOrDefault();
+
+                    if (db != null && !instanceHash.Contains(db.Instance))
+                    {
+                        instanceHash.Add(db.Instance);
+
+                        DradeRen instanceDb = new DradeRen(db);
+                        instanceDb.Database = String.Empty;
+                        dbStorages.Add(instanceDb);
+                    }
+                    if (db != null)
+                        dbStorages.Add(db);
+                }
+            }
+
+            if (dbStorages.Count == 0 && isAdmin)
+            {
+                foreach (var instance in InstanceSettings.DBSettings.Servers)
+                {
+                    var dbStorage = new DradeRen();
+
+                    dbStorage.Instance = instance.Name;
+                    dbStorage.Login = instance.Login;
+                    dbStorage.Password = instance.Password;
+                    dbStorage.Database = String.Empty;
+
+                    dbStorages.Add(dbStorage);
+                    instanceHash.Add(instance.Name);
+                }
+            }
+
+            foreach (var instance in instanceHash.OrderBy(v => v))
+            {
+                instances.Add(instance);
+            }
+        }
+
+
+        internal TzCommandError GetDBStoragesAndClients()
+        {
+
+            List<TzDataRow> clients;
+            List<DradeRen> dbStorages;
+            List<String> instances;
+            GetDBStoragesAndClients(Login, out clients, out dbStorages, out instances);
+
+
+            DataTable dbTable = ds_out.Tables.Add("DB");
+            dbTable.Columns.Add("instance", typeof(string));
+            dbTable.Columns.Add("database", typeof(string));
+            DataTable instanceTable = ds_out.Tables.Add("Instance");
+            instanceTable.Columns.Add("name", typeof(string));
+
+            var outFilter = TzFilter.EmptyFilter
+                | TzClientFilter.ID
+                | TzClientFilter.Name
+                | TzClientFilter.POP3ServerReceivePort
+                | TzClientFilter.Validity
+                | TzClientFrnFilter.GUID
+            ;
+
+            var clientTable = new TzDataTable(TzTable.Client).Export(outFilter);
+            AddOutTable(clientTable);
+
+            foreach (var client in clients)
+                client.ExportToDataRow(clientTable, outFilter);
+
+            foreach (var instance in instances)
+            {
+                instanceTable.Rows.Add(instance);
+            }
+
+            foreach (var db in dbStorages)
+            {
+                dbTable.Rows.Add(db.Instance, db.Database);
+            }
+            return err;
+        }
+
+        internal TzCommandError bllClientWizard()
+        {
+            return GetDBStoragesAndClients();
+        }
+
+        //*****************************************************************************
+        /// <summary>
+        /// Returns client data
+        /// </summary>
+        /// Required Parameters
+        /// <param name="DS_In/"Client"/"GUID">Guid for the client record</param>
+        /// Output
+        /// <param name="DS_Out/"Client">Client data</param>
+        internal TzCommandError bllGetClient()
+        {
+            DataSet ds_in = this.ds_in;
+            DataSet ds_out = this.ds_out;
+            if ((err = CheckOnInputValues(ds_in, "Client", 1, "GUID", typeof(Guid))) != TzCommandError.None)
+                return err;
+
+            DataTable in_table = ds_in.Tables["Client"];
+            Guid clientGuid = (Guid)in_table.Rows[0]["GUID"];
+
+            if (ClientGUID != Guid.Empty)
+            {
+                err = sqlHelper.InitSQL(
+                       null,
+                       null,
+                       true, null, false, false,
+                       true, null, true, false,
+                       null, false, null, true
+                   );
+                if (err != TzCommandError.None)
+                    return err;
+                err = SaveClientConfig();
+                if (err != TzCommandError.None)
+                    return err;
+
+                if (ClientGUID != clientGuid)
+                {
+                    err = sqlHelper.DoneSQL(err);
+                    if (err != TzCommandError.None)
+                        return err;
+
+                }
+            }
+
+            int clientID;
+            DradeRen db = sqlHelper.FindDB(clientGuid, out clientID);
+
+            if (db == null)
+                return TzCommandError.NotExistsActiveClient;
+
+            err = sqlHelper.InitSQL(
+                db,
+                null,
+                true, false, false, false,
+                true, null, true, false,
+                null, false, null, true
+            );
+
+            if (err != TzCommandError.None)
+                return err;
+
+            TzDBManager dbManager = new TzDBManager(this);
+            dbManager.Table = TzTable.Client;
+
+            dbManager.SelFlt = dbManager.SelFlt.All
+                ^ TzClientFilter.IsSimpleMode
+                ^ TzClientFilter.IsClientChanges;
+
+            dbManager.FrnFlt = dbManager.FrnFlt.Empty
+                | TzClientFrnFilter.LastSuccessDac
+                | TzClientFrnFilter.LastAccessDate
+                | TzClientFrnFilter.LastAccessLogin
+                | TzClientFrnFilter.AccessCount
+                | TzClientFrnFilter.IsUserAssigned
+                | TzClientFrnFilter.IsSimpleMode
+                | TzClientFrnFilter.IsPowerMode
+                | TzClientFrnFilter.IsAccounting
+                | TzClientFrnFilter.isError
+                | TzClientFrnFilter.IsArchive
+                | TzClientFrnFilter.IsPersonal;
+
+            dbManager.Criteria.Add(TzClientFilter.ID, TzSQLOperator.Equal, clientID, true);
+            dbManager.SetParam(TzFieldParam.CurrentAppLoginIgnoreCase1, TZ_CI.UserID);
+            DataTable outTable = null;
+            err = dbManager.dbSelect(out outTable);
+            if (err != TzCommandError.None)
+                return err;
+
+            dbManager.Table = TzTable.Country;
+            dbManager.SelFlt = dbManager.SelFlt.All ^ TzCountryFilter.ClientGUID;
+            dbManager.Criteria.Add(TzCountryFilter.ClientGUID, TzSQLOperator.Equal, clientID, true);
+
+            DataTable countryTable = null;
+            err = dbManager.dbSelect(out countryTable);
+            if (err != TzCommandError.None)
+                return err;
+
+            dbManager.Table = TzTable.Currency;
+            dbManager.SelFlt = dbManager.SelFlt.Empty
+                | TzCurrencyFilter.Active
+                | TzCurrencyFilter.Code
+                | TzCurrencyFilter.IsDefaultIsPlanning;
+            dbManager.Criteria.Add(TzCurrencyFilter.ClientGUID, TzSQLOperator.Equal, clientID, true);
+            dbManager.Order.Add(TzCurrencyFilter.Code);
+
+            DataTable currencyTable = null;
+            err = dbManager.dbSelect(out currencyTable);
+            if (err != TzCommandError.None)
+                return err;
+
+            dbManager.Table = TzTable.Language;
+            dbManager.SelFlt = dbManager.SelFlt.All ^ TzLanguageFilter.ClientGUID;
+            dbManager.Criteria.Add(TzLanguageFilter.ClientGUID, TzSQLOperator.Equal, clientID, true);
+
+            DataTable languageTable = null;
+            err = dbManager.dbSelect(out languageTable);
+            if (err != TzCommandError.None)
+                return err;
+
+            dbManager.Table = TzTable.FiscalYear;
+            dbManager.SelFlt = dbManager.SelFlt.Empty
+                | TzFiscalYearFilter.DateStart
+                | TzFiscalYearFilter.DateEnd;
+            dbManager.Criteria.Add(TzFiscalYearFilter.ClientGUID, TzSQLOperator.Equal, clientID, true);
+            dbManager.Order.Add(TzFiscalYearFilter.LastDate, SortOrder.DescendingNullFirst);
+
+            TzDataTable fyTable = null;
+            err = dbManager.dbSelect(out fyTable);
+            if (err != TzCommandError.None)
+                return err;
+
+            int maxRowIndex = fyTable.Rows.Count - 1;
+            DateTime minDate = fyTable.Rows[0][TzFiscalYearFilter.DateStart].DateTimeValue;
+            DateTime maxDate = fyTable.Rows[maxRowIndex][TzFiscalYearFilter.DateEnd].DateTimeValue;
+
+            DataTable minMaxFiscalYear = new DataTable("FiscalYearInfo");
+            minMaxFiscalYear.Columns.Add("docdateFrom", typeof(DateTime));
+            minMaxFiscalYear.Columns.Add("docdateUntil", typeof(DateTime));
+
+            DataRow dRow = minMaxFiscalYear.NewRow();
+            dRow["docdateFrom"] = minDate;
+            dRow["docdateUntil"] = maxDate;
+            minMaxFiscalYear.Rows.Add(dRow);
+
+            dbManager.Table = TzTable.MandaLink;
+            dbManager.SelFlt = dbManager.SelFlt.All;
+            dbManager.Criteria.Add(TzMandaLinkFilter.ClientID, TzSQLOperator.Equal, clientID, true);
+
+            DataTable mandaTable = null;
+            err = dbManager.dbSelect(out mandaTable);
+            if (err != TzCommandError.None)
+                return err;
+
+
+            string clientConfigString = String.Empty;
+
+            TzDataTable cfgTable = null;
+            dbManager.Table = TzTable.Config;
+            dbManager.SelFlt = dbManager.SelFlt.Empty
+                | TzIsDefaultFilter.IsDefault
+                | TzIsDefaultFilter.MachineID
+                | TzIsDefaultFilter.AppLoginIgnoreCase
+                | TzIsDefaultFilter.LastDate
+                | TzIsDefaultFilter.CreateDate
+                | TzIsDefaultFilter.GUID
+                | TzIsDefaultFilter.SrcGUID
+                | TzIsDefaultFilter.ParamString;
+
+            dbManager.Criteria.Add(TzIsDefaultFilter.ClientGUID, TzSQLOperator.Equal, clientID, true);
+
+            err = dbManager.dbSelect(out cfgTable);
+            if (err != TzCommandError.None)
+                return err;
+
+            if (cfgTable.Rows.Count > 0)
+                clientConfigString = ConfigHelper.ExtractConfigString(cfgTable, "");
+
+            DataTable clientTable = new DataTable("Current");
+            clientTable.Columns.Add("clientConfigString", typeof(string));
+
+            DataRow cRow = clientTable.NewRow();
+            cRow["clientConfigString"] = clientConfigString;
+            clientTable.Rows.Add(cRow);
+
+            this.AddOutTable(outTable);
+            this.AddOutTable(countryTable);
+            this.AddOutTable(currencyTable);
+            this.AddOutTable(languageTable);
+            this.AddOutTable(minMaxFiscalYear);
+            this.AddOutTable(mandaTable);
+            this.AddOutTable(cfgTable);
+            this.AddOutTable(clientTable);
+
+            return TzCommandError.None;
+
+        }
+
+
+        #endregion
+    }
+}

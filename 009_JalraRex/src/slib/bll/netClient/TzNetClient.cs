@@ -1,0 +1,555 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Collections;
+using IxtaVik;
+using JalraRex.SqlQueries.FiscalYear;
+using JalraRex.SqlQueries;
+using JalraRex.SqlQueries.FR;
+using TelneZa.Constants;
+using TelneZa.Types;
+
+namespace JalraRex
+{
+    public partial class TzNetClient : INetClient
+    {
+        internal TzCommandError bllGetProjectList()
+        {
+            TzCommandError error = TzCommandError.Failed;
+            TzDBManager dbMgr = new TzDBManager(this);
+            DataTable dtCOATreeView = null;
+
+            error = GetCostCenterTable(false, true, true, ref dtCOATreeView);
+            if (error != TzCommandError.Successful)
+                return error;
+
+            this.ds_out.Tables.Add(dtCOATreeView);
+
+            return TzCommandError.Successful;
+        }
+
+        internal TzCommandError bllSaveFRTreeViewItem()
+        {
+            TzCommandError Error = TzDataManager.CheckInputValues(this, TzTable.FRTreeView, 1, new TzFilter(typeof(TzFRTreeViewFilter)).All);
+            if (Error != TzCommandError.Successful)
+                return Error;
+
+            TzDataRow dr = new TzDataRow(this.GetDataTableIn(TzTable.FRTreeView).Rows[0]);
+            if (dr[TzFRTreeViewFilter.Type].IntValue == -1)
+                return TzCommandError.FRTreeViewItemUndefined;
+
+            TzDBTree tree = new TzDBTree(new TzFRTreeViewDataRow());
+            TzDataTable dtFrTreeView;
+            TzDBManager dbMgr = new TzDBManager(this);
+            Int32 n = 0;
+
+            dbMgr.Table = TzTable.FRTreeView;
+            dbMgr.Criteria.Add(TzFRTreeViewFilter.ID, TzSQLOperator.NotEqual, dr.ID);
+            dbMgr.Criteria.Add(TzFRTreeViewFilter.Code, TzSQLOperator.Equal, dr[TzFRTreeViewFilter.Code].StringTrimValue);
+            dbMgr.Criteria.Add(TzFRTreeViewFilter.Type, TzSQLOperator.Equal, dr[TzFRTreeViewFilter.Type].IntValue);
+            Error = dbMgr.dbCount(out n);
+            if (Error != TzCommandError.Successful)
+                return Error;
+            if (n != 0)
+                return TzCommandError.FRTreeViewItemCodeValueTypeAlreadyExists;
+
+            dbMgr.Table = TzTable.FRTreeView;
+            dbMgr.SelFlt = dbMgr.SelFlt.All;
+            dbMgr.Criteria.Add(TzFRTreeViewFilter.Type, TzSQLOperator.Equal, dr[TzFRTreeViewFilter.Type].IntValue);
+            dbMgr.Criteria.Add(TzFRTreeViewFilter.ID, TzSQLOperator.NotEqual, dr.PKey.IntValue);
+            Error = dbMgr.dbSelect(out dtFrTreeView);
+            if (Error != TzCommandError.Successful)
+                return Error;
+
+            dtFrTreeView.Rows.Add(dr);
+            dtFrTreeView = tree.BuildFixed(dtFrTreeView);
+            Int32 treeId = dr.PKey.IntValue;
+            Error = FixFRTreeView(dtFrTreeView, dr[TzFRTreeViewFilter.Type].IntValue, ref treeId);
+            if (Error != TzCommandError.Successful)
+                return Error;
+
+            TzDataRow drFormulaItem = null;
+
+            if (TzDataManager.CheckOptionalInputValues(this, TzTable.FRFormulaItem, 1, new TzFilter(typeof(TzFRFormulaItemFilter)).All ^ TzFRFormulaItemFilter.FRTreeViewID) == TzCommandError.Successful)
+                drFormulaItem = new TzDataRow(this.GetDataTableIn(TzTable.FRFormulaItem).Rows[0]);
+
+            dbMgr.Table = TzTable.FRFormulaItem;
+            dbMgr.SelFlt = dbMgr.SelFlt.All;
+            dbMgr.Criteria.Add(TzFRFormulaItemFilter.FRTreeViewID, TzSQLOperator.Equal, treeId);
+            DataTable dtFormulaItem;
+            Error = dbMgr.dbSelect(out dtFormulaItem);
+            if (Error != TzCommandError.Successful)
+                return Error;
+
+            if (dtFormulaItem.Rows.Count > 0 && drFormulaItem == null)
+                drFormulaItem = new TzDataRow(dtFormulaItem.Rows[0]);
+
+            if (drFormulaItem == null)
+                drFormulaItem = new TzDataRow(TzTable.FRFormulaItem);
+
+            drFormulaItem[TzFRFormulaItemFilter.FRTreeViewID].Value = treeId;
+            dbMgr.Table = TzTable.FRFormulaItem;
+            dbMgr.SelFlt = dbMgr.SelFlt.All;
+            dbMgr.DataRow = drFormulaItem;
+            if (dtFormulaItem.Rows.Count > 0 && dr[TzFRTreeViewFilter.IsGroup].IntValue == (Int32)TzBool.True)
+            {
+                dbMgr.UpdFlt = dbMgr.UpdFlt.All ^ TzFRFormulaItemFilter.ID;
+                dbMgr.Criteria.Add(TzFRFormulaItemFilter.FRTreeViewID, TzSQLOperator.Equal, treeId);
+                Error = dbMgr.dbUpdate(out dtFormulaItem);
+                if (Error != TzCommandError.Successful)
+                    return Error;
+            }
+            else
+            {
+                Error = dbMgr.dbInsert(out dtFormulaItem);
+                if (Error != TzCommandError.Successful)
+                    return Error;
+            }
+
+            if (dr[TzFRTreeViewFilter.IsGroup].IntValue == (Int32)TzBool.False)
+            {
+                TzDataRow drFRGroupItem = new TzDataRow(TzTable.FRGroupItem);
+
+                if (TzDataManager.CheckOptionalInputValues(this, TzTable.FRGroupItem, 1, new TzFilter(typeof(TzFRGroupItemFilter)).All ^ TzFRGroupItemFilter.FRTreeViewID ^ TzFRGroupItemFilter.ID) == TzCommandError.Successful)
+                    drFRGroupItem = new TzDataRow(this.GetDataTableIn(TzTable.FRGroupItem).Rows[0]);
+
+                dbMgr.Table = TzTable.FRGroupItem;
+                dbMgr.SelFlt = dbMgr.SelFlt.All;
+                dbMgr.Criteria.Add(TzFRGroupItemFilter.FRTreeViewID, TzSQLOperator.Equal, treeId);
+                TzDataTable dtFRGroupItem;
+                Error = dbMgr.dbSelect(out dtFRGroupItem);
+                if (Error != TzCommandError.Successful)
+                    return Error;
+
+                drFRGroupItem[TzFRGroupItemFilter.FRTreeViewID].Value = treeId;
+                dbMgr.Table = TzTable.FRGroupItem;
+                dbMgr.SelFlt = dbMgr.SelFlt.All;
+                dbMgr.DataRow = drFRGroupItem;
+                if (dtFRGroupItem.Rows.Count > 0)
+                {
+                    dbMgr.UpdFlt = dbMgr.UpdFlt.All ^ TzFRGroupItemFilter.ID;
+                    dbMgr.Criteria.Add(TzFRGroupItemFilter.FRTreeViewID, TzSQLOperator.Equal, treeId);
+                    Error = dbMgr.dbUpdate(out dtFRGroupItem);
+                    if (Error != TzCommandError.Successful)
+                        return Error;
+                }
+                else
+                {
+                    Error = dbMgr.dbInsert(out dtFRGroupItem);
+                    if (Error != TzCommandError.Successful)
+                        return Error;
+                }
+
+                dbMgr.Table = TzTable.FRTreeView;
+                dbMgr.SelFlt = dbMgr.SelFlt.All;
+                dbMgr.FrnFlt = dbMgr.FrnFlt.All;
+                dbMgr.Criteria.Add(TzFRTreeViewFilter.Type, TzSQLOperator.Equal, dr[TzFRTreeViewFilter.Type].IntValue);
+                TzDataTable dtFrTreeView2;
+                Error = dbMgr.dbSelect(out dtFrTreeView2);
+                if (Error != TzCommandError.Successful)
+                    return Error;
+
+                tree = new TzDBTree(new TzFRTreeViewDataRow());
+                TzDataTable dtFRTreeViewFixed = tree.BuildFixed(dtFrTreeView2);
+
+                Hashtable hashOldFRTreeView = new Hashtable();
+                foreach (TzDataRow row in dtFrTreeView2.Rows)
+                    hashOldFRTreeView.Add(row.ID, row);
+
+                foreach (TzDataRow row in dtFRTreeViewFixed.Rows)
+                {
+                    if (row[TzFRTreeViewFrnFilter.IsGroup].BooleanValue != (hashOldFRTreeView[row.ID] as TzDataRow)[TzFRTreeViewFrnFilter.IsGroup].BooleanValue)
+                    {
+                        dbMgr.Table = TzTable.FRGroupItem;
+                        dbMgr.DataRow[TzFRGroupItemFilter.IsEmpty].Value = row[TzFRTreeViewFrnFilter.IsGroup].Value;
+                        dbMgr.UpdFlt = dbMgr.UpdFlt.Empty | TzFRGroupItemFilter.IsEmpty;
+                        dbMgr.Criteria.Add(TzFRGroupItemFilter.FRTreeViewID, TzSQLOperator.Equal, row.ID);
+                        Error = dbMgr.dbUpdate();
+                        if (Error != TzCommandError.Successful)
+                            return Error;
+                    }
+                }
+            }
+
+            dbMgr.Table = TzTable.FRTreeView;
+            dbMgr.SelFlt = dbMgr.SelFlt.All;
+            dbMgr.FrnFlt = dbMgr.FrnFlt.All;
+            dbMgr.Criteria.Add(TzFRTreeViewFilter.Type, TzSQLOperator.Equal, dr[TzFRTreeViewFilter.Type].IntValue);
+            Error = dbMgr.dbSelect(out dtFrTreeView);
+            if (Error != TzCommandError.Successful)
+                return Error;
+
+            this.AddOutTable(dtFrTreeView);
+
+            return TzCommandError.Successful;
+        }
+
+        internal TzCommandError bllDeleteFRTreeViewItem()
+        {
+            TzCommandError Error = TzDataManager.CheckInputValues(this, TzTable.FRTreeView, 1, new TzFilter(typeof(TzFRTreeViewFilter)).All);
+            if (Error != TzCommandError.Successful)
+                return Error;
+
+            TzDataRow dr = new TzDataRow(this.GetDataTableIn(TzTable.FRTreeView).Rows[0]);
+            TzDBTree tree = new TzDBTree(new TzFRTreeViewDataRow());
+            TzDataTable dtFrTreeView;
+            TzDBManager dbMgr = new TzDBManager(this);
+
+            dbMgr.Table = TzTable.FRTreeView;
+            dbMgr.SelFlt = dbMgr.SelFlt.All;
+            dbMgr.Criteria.Add(TzFRTreeViewFilter.Type, TzSQLOperator.Equal, dr[TzFRTreeViewFilter.Type].IntValue);
+            dbMgr.Criteria.Add(TzFRTreeViewFilter.ID, TzSQLOperator.NotEqual, dr.PKey.IntValue);
+            Error = dbMgr.dbSelect(out dtFrTreeView);
+            if (Error != TzCommandError.Successful)
+                return Error;
+
+            dtFrTreeView = tree.BuildFixed(dtFrTreeView);
+            Int32 treeId = dr.PKey.IntValue;
+            Error = FixFRTreeView(dtFrTreeView, dr[TzFRTreeViewFilter.Type].IntValue, ref treeId);
+            if (Error != TzCommandError.Successful)
+                return Error;
+
+            dbMgr.Table = TzTable.FRFormulaItem;
+            dbMgr.Criteria.Add(TzFRFormulaItemFilter.FRTreeViewID, TzSQLOperator.Equal, dr.PKey.IntValue);
+            Error = dbMgr.dbDelete();
+            if (Error != TzCommandError.Successful)
+                return Error;
+
+            dbMgr.Table = TzTable.FRTreeView;
+            dbMgr.SelFlt = dbMgr.SelFlt.All;
+            dbMgr.Criteria.Add(TzFRTreeViewFilter.Type, TzSQLOperator.Equal, dr[TzFRTreeViewFilter.Type].IntValue);
+            Error = dbMgr.dbSelect(out dtFrTreeView);
+            if (Error != TzCommandError.Successful)
+                return Error;
+
+            this.AddOutTable(dtFrTreeView);
+
+            return TzCommandError.Successful;
+        }
+
+        internal TzCommandError FixFRTree()
+        {
+            TzCommandError retVal = FixFRTree(TzFRTreeType.Balance);
+            if (retVal != TzCommandError.Successful)
+                return retVal;
+
+            return FixFRTree(TzFRTreeType.Performance);
+        }
+
+        internal TzCommandError FixFRTree(TzFRTreeType treeType)
+        {
+            TzCommandError retVal;
+            TzDBManager dbMgr = new TzDBManager(this);
+
+            dbMgr.Table = TzTable.FRTree;
+            dbMgr.SelFlt = dbMgr.SelFlt.Empty | TzFRTreeFilter.ID | TzFRTreeFilter.Sequence;
+            dbMgr.Criteria.Add(TzFRTreeFilter.ClientID, TzSQLOperator.Equal, this.ClientID);
+            dbMgr.Criteria.Add(TzFRTreeFilter.Type, TzSQLOperator.Equal, (Int32)treeType);
+            dbMgr.Order.Add(TzFRTreeFilter.Sequence);
+            TzDataTable dt;
+            retVal = dbMgr.dbSelect(out dt);
+            if (retVal != TzCommandError.Successful)
+                return retVal;
+
+            for (Int32 i = 0; i < dt.Rows.Count; i++)
+            {
+                if (dt.Rows[i][TzFRTreeFilter.Sequence].IntValue != i)
+                {
+                    dbMgr.Table = TzTable.FRTree;
+                    dbMgr.UpdFlt = dbMgr.UpdFlt.Empty | TzFRTreeFilter.Sequence;
+                    dbMgr.DataRow[TzFRTreeFilter.Sequence].Value = i;
+                    dbMgr.Criteria.Add(TzFRTreeFilter.ID, TzSQLOperator.Equal, dt.Rows[i].ID);
+                    retVal = dbMgr.dbUpdate();
+                    if (retVal != TzCommandError.Successful)
+                        return retVal;
+                }
+            }
+            return TzCommandError.Successful;
+        }
+
+        private TzCommandError FixFRTreeView(TzDataTable dtFRTreeView, Int32 treeFID, ref Int32 treeItemID)
+        {
+            TzCommandError retVal;
+            ArrayList list = new ArrayList();
+            TzDBManager dbMgr = new TzDBManager(this);
+            Hashtable hashOldID_NewID = new Hashtable();
+
+            foreach (TzDataRow row in dtFRTreeView.Rows)
+            {
+                if (row[TzFRTreeViewFilter.ParentID].IntValue != -1)
+                    row[TzFRTreeViewFilter.ParentID].Value = (Int32)hashOldID_NewID[row[TzFRTreeViewFilter.ParentID].IntValue];
+
+                Int32 oldItemID = row.PKey.IntValue;
+
+                dbMgr.Reset();
+                TzDataTable dt2 = null;
+                dbMgr.DataRow = row;
+                dbMgr.DataRow[TzFRTreeViewFilter.Type].Value = treeFID;
+                dbMgr.SelFlt = dbMgr.SelFlt.Empty | TzFRTreeViewFilter.ID;
+                if (row.PKey.IntValue == -1)
+                {
+                    retVal = dbMgr.dbInsert(out dt2);
+                    if (retVal != TzCommandError.Successful)
+                        return retVal;
+                    treeItemID = row.PKey.IntValue;
+                }
+                else
+                {
+                    dbMgr.UpdFlt = dbMgr.UpdFlt.All ^ TzFRTreeViewFilter.Type ^ TzFRTreeViewFilter.ID;
+                    dbMgr.Criteria.Add(TzFRTreeViewFilter.ID, TzSQLOperator.Equal, row.PKey.IntValue);
+                    retVal = dbMgr.dbUpdate(out dt2);
+                    if (retVal != TzCommandError.Successful)
+                        return retVal;
+                }
+                hashOldID_NewID.Add(oldItemID, dt2.Rows[0].PKey.IntValue);
+                list.Add(dt2.Rows[0].PKey.IntValue);
+            }
+
+            dbMgr.Table = TzTable.FRTreeView;
+            dbMgr.Criteria.Add(TzFRTreeViewFilter.Type, TzSQLOperator.Equal, treeFID);
+            if (list.Count > 0)
+                dbMgr.Criteria.Add(TzFRTreeViewFilter.ID, TzSQLOperator.NotIn, list);
+            retVal = dbMgr.dbDelete();
+            if (retVal != TzCommandError.Successful)
+                return retVal;
+
+
+            dbMgr.Table = TzTable.FRFormulaItem;
+            dbMgr.Criteria.BeginGroup();
+            dbMgr.Criteria.Add(TzFRFormulaItemFrnFilter.FRTreeViewType, TzSQLOperator.Equal, treeFID);
+            if (list.Count > 0)
+                dbMgr.Criteria.Add(TzFRFormulaItemFilter.FRTreeViewID, TzSQLOperator.NotIn, list);
+            dbMgr.Criteria.EndGroup();
+            dbMgr.Criteria.GroupOperator(TzSQLGroupOperator.Or);
+            dbMgr.Criteria.Add(TzFRFormulaItemFrnFilter.State, TzSQLOperator.Equal, 0);
+            retVal = dbMgr.dbDelete();
+            if (retVal != TzCommandError.Successful)
+                return retVal;
+
+            return TzCommandError.Successful;
+        }
+
+        internal TzCommandError bllGetFRTreeViewData()
+        {
+            TzCommandError error = CheckOnInputValues(ds_in, "FrTree", 1, new object[] { "clientGUID", "System.Guid", "dateFrom", "System.DateTime", "dateUntil", "System.DateTime" });
+
+            if (error != TzCommandError.Successful)
+                return error;
+
+            Guid clientGUID = (Guid)ds_in.Tables["FrTree"].Rows[0]["clientGUID"];
+            DateTime dateFrom = (DateTime)ds_in.Tables["FrTree"].Rows[0]["dateFrom"];
+            DateTime dateUntil = (DateTime)ds_in.Tables["FrTree"].Rows[0]["dateUntil"];
+
+            int dbid = -1;
+            var client = sqlHelper.FindDB(clientGUID, out dbid);
+            var retVal = sqlHelper.InitSQL(client, pRelease: true);
+            if (retVal != TzCommandError.Successful) return retVal;
+            DataTable dt;
+            retVal = GetMonthlyAccountBalances(dbid, dateFrom, dateUntil, false, out dt);
+            if (retVal != TzCommandError.Successful) return retVal;
+            this.AddOutTable(dt);
+            return retVal;
+        }
+
+        /// <summary>
+        ///     Deze functie geeft per rekening de saldi per maand weer tussen dateFrom en dateUntil,
+        ///     samen met het overgedragen saldo, het eindsaldo, het gemiddelde, de helft van het verschil en het verschil.
+        /// </summary>
+        public TzCommandError GetMonthlyAccountBalances(int clientID, DateTime dateFrom, DateTime dateUntil, bool useDataView, out DataTable dtCOATreeView)
+        {
+            TzCommandError Error;
+            TzDBManager dbMgr = new TzDBManager(this);
+
+            dtCOATreeView = new DataTable("COATreeView");
+            dtCOATreeView.Columns.Add("code", typeof(String));
+            dtCOATreeView.Columns.Add("name", typeof(String));
+            dtCOATreeView.Columns.Add("name2", typeof(String));
+            dtCOATreeView.Columns.Add("balance", typeof(Decimal));
+            dtCOATreeView.Columns.Add("balanceCF", typeof(Decimal));
+            dtCOATreeView.Columns.Add("average", typeof(Decimal));
+            dtCOATreeView.Columns.Add("average2", typeof(Decimal));
+            dtCOATreeView.Columns.Add("difference", typeof(Decimal));
+
+            DataTable dt = null;
+
+            dbMgr.Table = TzTable.Account;
+            dbMgr.SelFlt = dbMgr.SelFlt.Empty | TzAccountFilter.IsMirrored | TzAccountFilter.AccountTypeFID | TzAccountFilter.PKey;
+            dbMgr.FrnFlt = dbMgr.FrnFlt.Empty | TzAccountFrnFilter.IsMirrored;
+            dbMgr.Criteria.Add(TzAccountFrnFilter.ClientID, TzSQLOperator.Equal, clientID);
+            Error = dbMgr.dbSelect(out dt);
+            if (Error != TzCommandError.Successful) return Error;
+
+            DataTable dtMonthlyAccountBalances = null;
+            Error = JalraRex.SqlQueries.Balance.dbGetMonthlyAccountBalances(this, ref dtMonthlyAccountBalances, TableRowsToList(dt, "accountID"), dateFrom, dateUntil);
+            if (Error != TzCommandError.Successful) return Error;
+
+            dbMgr.Table = TzTable.FiscalYear;
+            dbMgr.SelFlt = dbMgr.SelFlt.Empty | TzFiscalYearFilter.PKey | TzFiscalYearFilter.StartDate | TzFiscalYearFilter.EndDate;
+            dbMgr.Criteria.Add(TzFiscalYearFilter.ClientID, TzSQLOperator.Equal, clientID);
+            dbMgr.Criteria.Add(TzFiscalYearFilter.StartDate, TzSQLOperator.LessEqual, dateFrom);
+            dbMgr.Order.Add(TzFiscalYearFilter.StartDate);
+
+            DataTable dtFiscalYear;
+            Error = dbMgr.dbSelect(out dtFiscalYear);
+            if (Error != TzCommandError.Successful) return Error;
+
+            dt.Columns.Add("balance", typeof(Decimal));
+            dt.Columns.Add("balanceCF", typeof(Decimal));
+            dt.Columns.Add("average", typeof(Decimal));
+            dt.Columns.Add("average2", typeof(Decimal));
+            dt.Columns.Add("difference", typeof(Decimal));
+
+            DataTable dt2 = null;
+
+            ArrayList list = new ArrayList();
+            foreach (DataRow row in dt.Rows)
+            {
+                if ((Int32)row["accTypeFID"] == (Int32)TzAccountType.Activa || (Int32)row["accTypeFID"] == (Int32)TzAccountType.Passiva)
+                    list.Add((Int32)row["accountID"]);
+            }
+            Error = TzReportCalculator.GetAccountsBalance(this, clientID, list, dateFrom, dateFrom, true, false, useDataView, ref dt2);
+            if (Error != TzCommandError.Successful) return Error;
+
+            List<string> yearMonthList3 = new List<string>();
+            yearMonthList3.AddRange(new string[] { "balance", "balanceCF", "average", "average2", "difference" });
+
+            List<string> yearMonthList = new List<string>();
+            int months = (dateUntil.Year - dateFrom.Year) * 12 + (dateUntil.Month - dateFrom.Month) + 1;
+            foreach (DataRow row in dt.Rows)
+            {
+                TzDataRow accDataRow = new TzDataRow(row);
+
+                DataRow[] rows2 = dtMonthlyAccountBalances.Select("accountFID = " + accDataRow.PKey.IntValue.ToString(), "year, month");
+
+                Decimal balance = 0;
+                Decimal balanceCF = 0;
+                Decimal balanceCF2 = 0;
+                Decimal totalBalance = 0;
+                Decimal totalBalance2 = 0;
+
+                if ((Int32)row["accTypeFID"] == (Int32)TzAccountType.Passiva || (Int32)row["accTypeFID"] == (Int32)TzAccountType.Activa)
+                {
+                    DataRow[] rows3 = dt2.Select("accountID = " + accDataRow.PKey.IntValue.ToString());
+                    if (rows3.Length > 0)
+                        balance = (Decimal)rows3[0]["balanceCF"];
+                }
+
+                if ((Int32)row["accTypeFID"] == (Int32)TzAccountType.Passiva || (Int32)row["accTypeFID"] == (Int32)TzAccountType.Kosten)
+                    balance = -balance;
+
+                balanceCF = balance;
+                totalBalance = balance;
+
+                DateTime currentTimeStamp = new DateTime(dateFrom.Year, dateFrom.Month, 1);
+                DateTime endTimeStamp = new DateTime(dateUntil.Year, dateUntil.Month, 1);
+
+                int i = 0;
+                Decimal totalBalances = 0;
+                DataRow accDataRowBalance = null;
+                while (currentTimeStamp <= endTimeStamp)
+                {
+                    string yearMonth = string.Format("{0}.{1}", currentTimeStamp.Year, currentTimeStamp.Month);
+                    if (!yearMonthList.Contains(yearMonth))
+                    {
+                        yearMonthList.Add(yearMonth);
+                        dt.Columns.Add(yearMonth, typeof(Decimal));
+                        dtCOATreeView.Columns.Add(yearMonth, typeof(Decimal));
+                    }
+
+                    accDataRowBalance = null;
+                    if (i < rows2.Length)
+                    {
+                        accDataRowBalance = rows2[i];
+                        if ((Int32)accDataRowBalance["year"] == currentTimeStamp.Year && (Int32)accDataRowBalance["month"] == currentTimeStamp.Month)
+                            i++;
+                        else
+                            accDataRowBalance = null;
+                    }
+
+                    if (accDataRowBalance != null)
+                    {
+                        if ((Int32)row["accTypeFID"] == (Int32)TzAccountType.Passiva || (Int32)row["accTypeFID"] == (Int32)TzAccountType.Kosten)
+                            totalBalance -= (Decimal)accDataRowBalance["amount"];
+                        else
+                            totalBalance += (Decimal)accDataRowBalance["amount"];
+                    }
+
+                    currentTimeStamp = currentTimeStamp.AddMonths(1);
+
+                    totalBalances += totalBalance;
+                    row[yearMonth] = totalBalance;
+                }
+
+                totalBalances = (totalBalances + balanceCF) / (months + 1);
+
+                balanceCF2 = ((totalBalance - balanceCF) / 2);
+                totalBalance2 = totalBalance - balance;
+
+                row["balance"] = totalBalance;
+                row["balanceCF"] = balanceCF;
+                row["average"] = totalBalances;
+                row["average2"] = (totalBalance2 / 2);
+                row["difference"] = totalBalance2;
+            }
+
+            TzDataTable dtCOA;
+            dbMgr.Table = TzTable.COA;
+            dbMgr.SelFlt = dbMgr.SelFlt.All;
+            dbMgr.Criteria.Add(TzCOAFilter.ClientID, TzSQLOperator.Equal, clientID);
+            dbMgr.Criteria.Add(TzCOAFilter.Short, TzSQLOperator.Equal, true);
+            Error = dbMgr.dbSelect(out dtCOA);
+            if (Error != TzCommandError.Successful) return Error;
+
+            yearMonthList3.AddRange(yearMonthList);
+
+            COAItemManager coaManager = new COAItemManager(this, yearMonthList3.ToArray());
+
+            Error = coaManager.BuildCOA(new Int32[] { dtCOA.Rows[0][TzCOAFilter.PKey].IntValue }, dt, dt.Copy());
+            if (Error != TzCommandError.Successful) return Error;
+
+            Hashtable htMasterItems = new Hashtable();
+            foreach (COAItem item in coaManager.TopLevelItems)
+                this.AddItem(item, htMasterItems, dtCOATreeView, yearMonthList3.ToArray());
+
+            foreach (DataRow row in dtCOATreeView.Rows)
+            {
+                row["difference"] = ((Decimal)row["balance"] - (Decimal)row["balanceCF"]);
+
+                row["average2"] = ((Decimal)row["difference"] / 2);
+
+                Decimal balance = 0;
+
+                foreach (String yearMonth in yearMonthList)
+                    balance += (Decimal)row[yearMonth];
+
+                row["average"] = (balance + (Decimal)row["balanceCF"]) / (months + 1);
+            }
+
+            return TzCommandError.Successful;
+        }
+
+        private void AddItem(COAItem item, Hashtable ht, DataTable dt, String[] columnNames)
+        {
+            DataRow row = null;
+
+            if (item.Type == TzTreeItemType.Group)
+                return;
+
+            row = dt.NewRow();
+            dt.Rows.Add(row);
+
+            row["code"] = item.Code;
+            row["name"] = item.Name;
+            row["name2"] = item.Name2;
+
+            foreach (String columnName in columnNames)
+            {
+                row[columnName] = (item.Type == TzTreeItemType.Account ? (Decimal)((COAAccountItem)item).NotMirroredBalanceItems[columnName] : (Decimal)item.BalanceItems[columnName]);
+            }
+
+            foreach (COAItem childItem in item.Items)
+                AddItem(childItem, ht, dt, columnNames);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace NorteNix.Models
+{
+    public enum PeriodType
+    {
+        month,
+        quarter,
+        year
+    };
+}

@@ -1,0 +1,7 @@
+namespace Obbenix.Core.Domain
+{
+    public interface IEntity<T>
+    {
+        T Id { get; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace AccountingSynchronization {
+    public enum SyncManagerMode {
+        AccSync,
+        CamtReports
+    }
+}

@@ -1,0 +1,14 @@
+namespace Obbenix.Core.Migration.Model
+{
+    public class Country
+    {
+        public Country(string code, string name)
+        {
+            Code = code;
+            Name = name;
+        }
+
+        public string Code { get; }
+        public string Name { get; }
+    }
+}

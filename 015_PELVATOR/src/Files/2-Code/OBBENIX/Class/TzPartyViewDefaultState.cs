@@ -1,0 +1,9 @@
+namespace PelvaTor
+{
+    public enum TzPartyViewDefaultSate
+    {
+        Party,
+        Debtor,
+        Creditor
+    }
+}

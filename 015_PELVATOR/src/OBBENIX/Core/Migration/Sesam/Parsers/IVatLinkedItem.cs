@@ -1,0 +1,13 @@
+namespace Obbenix.Core.Migration.Sesam.Parsers
+{
+    using System;
+
+    using Model.Vats;
+
+    public interface IVatLinkedItem
+    {
+        DateTime Date { get; }
+
+        void SetVatRate(VatRate vatRate);
+    }
+}

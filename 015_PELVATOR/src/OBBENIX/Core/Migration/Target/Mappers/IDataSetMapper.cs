@@ -1,0 +1,9 @@
+namespace Obbenix.Core.Migration.Target.Mappers
+{
+    using Obbenix.Core.Migration.Mappers;
+
+    internal interface IDataSetMapper
+    {
+        void Map( MappingContext mappingContext );
+    }
+}

@@ -1,0 +1,11 @@
+namespace Obbenix.Core.Migration.Validation
+{
+    using System.Threading;
+
+    using Model;
+
+    public interface ITargetModelProvider
+    {
+        ModelData GetModel( CancellationToken cancellationToken );
+    }
+}

@@ -1,0 +1,200 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using IxtaVik;
+using System.Diagnostics;
+using System.ServiceModel;
+using System.Drawing;
+
+namespace PelvaTor
+{
+    [TzCustomConfigClassAttribute("Name")]
+    public class TzDWIntegrationManager : TzDWIntegrationManagerBase
+    {
+        private List<TzDWControlsItem> controls = new List<TzDWControlsItem>();
+        private ContainerControl parent;
+        private PictureBox pb_DocuWare;
+        private ToolTip toolTip;
+        private bool isConfiguring = false;
+        
+        public bool isLicensed = false;
+
+        public TzDWIntegrationManager() { }
+
+        public TzDWIntegrationManager(string strValue)
+        {
+            Load(strValue);
+        }
+
+        public TzDWIntegrationManager(ContainerControl parent)
+        {
+            this.parent = parent;
+            toolTip = new ToolTip();
+            pb_DocuWare = new PictureBox();
+            pb_DocuWare.Visible = false;
+            pb_DocuWare.Image =  Properties.Resources.DocuWare.ToBitmap();
+            pb_DocuWare.BackgroundImageLayout = ImageLayout.Center;
+            pb_DocuWare.Size = new Size(16, 16);
+            pb_DocuWare.Click += new EventHandler(pb_DocuWare_Click);
+            pb_DocuWare.MouseEnter += new EventHandler(pb_DocuWare_MouseEnter);
+            pb_DocuWare.MouseLeave += new EventHandler(pb_DocuWare_MouseLeave);
+            this.parent.Controls.Add(pb_DocuWare);
+        }
+
+        public List<TzDWControlsItem> Controls
+        {
+            get { return this.controls; }
+        }
+
+        public void AddItem(TextBox textControl, Label labelControl)
+        {
+            textControl.TextChanged += new EventHandler(textControl_TextChanged);
+            this.controls.Add(new TzDWControlsItem(textControl, labelControl));
+        }
+
+        public DialogResult ShowSettings()
+        {
+            string valueBck = Save();
+            
+            using (TzDWIntegratorForm form = new TzDWIntegratorForm(this))
+            {
+                isConfiguring = true;
+                try
+                {
+                    DialogResult dres = form.ShowDialog(parent);
+                    if (dres == DialogResult.OK)
+                    {
+                        Processing();
+                    }
+                    else
+                    {
+                        Load(valueBck);
+                    }
+                    return dres;
+                }
+                finally
+                {
+                    isConfiguring = false;
+                }
+            }
+        }
+
+        void textControl_TextChanged(object sender, EventArgs e)
+        {
+            Processing();
+        }
+
+        void pb_DocuWare_Click(object sender, EventArgs e)
+        {
+            Run();
+        }
+
+        void pb_DocuWare_MouseLeave(object sender, EventArgs e)
+        {
+            toolTip.SetToolTip(this.pb_DocuWare, "");
+        }
+
+        void pb_DocuWare_MouseEnter(object sender, EventArgs e)
+        {
+            toolTip.SetToolTip(this.pb_DocuWare, TzLocalization.CreateText(299809, "Click icon to open file from DocuWare"));
+        }
+
+        public override void Processing()
+        {
+            if (this.parent == null || isLicensed == false) return;
+
+            TextBox tbSerchField = null;
+            TextBox tbSerchFieldBck = (TextBox)this.pb_DocuWare.Tag;
+            string _searchFieldValue = string.Empty;
+            if (IsIntegrated)
+            {
+                foreach (TzDWControlsItem item in controls)
+                {
+                    if ( (InvoiceControl.ToString() == item.Name))
+                    {
+                        tbSerchField = item.textControl;
+                        _searchFieldValue = item.Value;
+                        break;
+                    }
+                }
+            }
+
+            pb_DocuWare.Tag = tbSerchField;
+
+            if (tbSerchFieldBck != null && tbSerchFieldBck != tbSerchField) tbSerchFieldBck.Width += 18;
+            if (tbSerchField == null)
+            {
+                pb_DocuWare.Visible = false;
+            }
+            else
+            {
+                if (tbSerchFieldBck != tbSerchField) tbSerchField.Width -= 18;
+                
+                this.pb_DocuWare.Location = new Point(tbSerchField.Right + 1, tbSerchField.Top + 2);
+                this.pb_DocuWare.BringToFront();
+                this.pb_DocuWare.Visible = true;
+            }
+        }
+
+        public string Run()
+        {
+            if (this.parent == null) return null;
+
+            if (!isConfiguring)
+            {
+                TextBox tbSerchField = (TextBox)this.pb_DocuWare.Tag;
+                SearchFieldValue = tbSerchField == null ? "" : tbSerchField.Text;
+            }
+
+            if (IsValid == false)
+            {
+                if (isConfiguring == false)
+                {
+                    if (ShowSettings() != DialogResult.OK) return string.Empty;
+                }
+
+                if (IsValid == false)
+                {
+                    MessageBox.Show(this.parent, TzLocalization.CreateText(299807, "DocuWare parameters is not valid"), TzLocalization.CreateText(299808, "DocuWare"),
+                        MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return string.Empty;
+                }
+            }
+
+            string url = Generate();
+            Process.Start(url);
+            
+            return url;
+        }
+    }
+
+    public class TzDWControlsItem
+    {
+        public readonly TextBox textControl;
+        public readonly Label labelControl;
+
+        public string Name
+        {
+            get { return textControl.Name; }
+        }
+        public string Text
+        {
+            get { return labelControl.Text.Replace("&", ""); }
+        }
+        public string Value
+        {
+            get { return textControl.Text.Trim(); }
+        }
+        public TzDWControlsItem(TextBox textControl, Label labelControl)
+        {
+            this.textControl = textControl;
+            this.labelControl = labelControl;
+        }
+        public override string ToString()
+        {
+            return Text;
+        }
+    }
+
+}

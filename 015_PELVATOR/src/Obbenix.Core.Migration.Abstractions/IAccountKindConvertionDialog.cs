@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+using Obbenix.Core.Migration.Model.Coas;
+
+namespace Obbenix.Core.Migration.Abstractions
+{
+	public interface IAccountConvertionDialog
+	{
+		IEnumerable<Account> GetConvertingAccounts(IEnumerable<Account> account);
+	}
+}

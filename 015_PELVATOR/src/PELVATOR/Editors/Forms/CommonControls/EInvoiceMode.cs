@@ -1,0 +1,8 @@
+namespace PelvaTor
+{
+  public enum EInvoiceMode
+  {
+    DOWNLOAD,
+    PROCESS
+  }
+}

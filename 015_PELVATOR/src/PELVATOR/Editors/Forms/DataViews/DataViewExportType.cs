@@ -1,0 +1,10 @@
+namespace PelvaTor 
+{
+  public enum DataViewExportType
+  {
+    Usual,
+    Party,
+    VAT,
+    Transaction
+  }
+}

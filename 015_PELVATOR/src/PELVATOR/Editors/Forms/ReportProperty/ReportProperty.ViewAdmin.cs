@@ -1,0 +1,20 @@
+namespace PelvaTor
+{
+
+  using System.Windows.Forms;
+
+  using DradeRia;
+
+  using IxtaVik;
+
+  
+
+  public enum FormDefaultsMode
+  {
+    NONE = 0,
+    JOKER,
+    AUTOTEXT,
+    RECONCILIATION_SETTINGS
+  }
+
+}

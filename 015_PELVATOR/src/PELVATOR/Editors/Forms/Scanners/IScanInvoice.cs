@@ -1,0 +1,22 @@
+using TordaVo.DTO;
+using IxtaVik;
+
+namespace PelvaTor
+{
+  using System;
+
+  public interface IScanInvoice : IInvoice
+  {
+    TzPaymentType PaymentType { get; }
+    Decimal? Amount { get; }
+    String CurrencyCode { get; }
+    String IBAN { get; }
+    String PartyName { get; }  
+    
+    DateTime? InvoiceDate { get; }
+    String UnstructuredMessage { get; }
+
+    void FillInvoiceData(InvoiceDocument invoice);
+    void FillInvoiceData(InvoiceData invoiceData);
+  }
+}

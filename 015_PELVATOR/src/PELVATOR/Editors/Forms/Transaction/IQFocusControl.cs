@@ -1,0 +1,10 @@
+namespace PelvaTor
+{
+    using System.Windows.Forms;
+
+    public interface IQFocusControl
+    {
+        Control FocusedControl { get; }
+    }
+
+}

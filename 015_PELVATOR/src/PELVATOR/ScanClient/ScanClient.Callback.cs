@@ -1,0 +1,236 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.ServiceModel;
+using System.ServiceModel.Channels;
+using System.Threading;
+using PelriDor;
+using BelviTor;
+using IxtaVik;
+
+namespace PelvaTor
+{
+    [CallbackBehavior(ConcurrencyMode = ConcurrencyMode.Multiple)]
+    public class ScanClient : IScanServiceCallback, IDisposable
+    {
+        public event Action<IScanArg> ScanCompleted;
+        public event Action ScanFilesCompleted;
+
+        private ConcurrentDictionary<string, IScanArg> _dictArgs = new ConcurrentDictionary<string, IScanArg>(StringComparer.OrdinalIgnoreCase);
+        private string _scanId = string.Empty;
+        private ScanServiceContractClient _service;
+        private bool _isDisposed = false;
+
+        public void Cancel()
+        {
+            if (_dictArgs.Count > 0 && _service.State != CommunicationState.Faulted)
+            {
+                _service?.Cancel();
+                foreach (var arg in _dictArgs.Values)
+                {
+                    arg.State = OCRState.Cancelled;
+                    ScanCompleted?.Invoke(arg);
+                }
+                OnScanFiles();
+            }
+        }
+
+        public void ScanFiles(IScanArg[] args)
+        {
+            CheckServiceClient();
+            List<string> paths = new List<string>();
+            foreach (var arg in args)
+            {
+                arg.State = OCRState.Recognizing;
+                _dictArgs.TryAdd(arg.FilePath, arg);
+                paths.Add(arg.FilePath);
+            }      
+            _service.ScanFiles(paths.ToArray());
+        }
+
+        // IScanServiceCallback
+
+        public bool OnFileCopyRequest(string filePath, string copyPath)
+        {
+            if (!_dictArgs.ContainsKey(filePath))
+                return false;
+
+            try
+            {
+                System.IO.File.Copy(filePath, copyPath);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                TzClient.LogMessage("ScanClient.OnFileCopyRequest", $"filePath: '{filePath}' copyPath: '{copyPath}' Exception: '{ex.Message}'");
+                TzClient.LogException("ScanClient.OnFileCopyRequest", ex);
+                return false;
+            }
+        }
+
+        public void OnScan(string filePath, string invoiceData, string invoiceType, string logMessage)
+        {
+            IScanArg arg = null;
+            try
+            {
+                if (!_dictArgs.TryRemove(filePath, out arg))
+                    return;
+
+                arg.Invoice = null;
+                if (TzTypesSettings.isDebugMode) arg.InfoMessage = logMessage;
+                arg.State = invoiceData == null ? OCRState.Cancelled : OCRState.Recognized;
+                if (invoiceData == null && TzTypesSettings.isDebugMode) arg.ErrorMessage = logMessage;
+
+                if (Enum.TryParse<TordaVo.DTO.InvoiceType>(invoiceType, out var type))
+                {
+                    if (type == TordaVo.DTO.InvoiceType.Payslip)
+                        arg.Invoice = InvoiceHelper.CreateScanInvoice<ScanPayslipInvoice>(invoiceData);
+
+                    else if (type == TordaVo.DTO.InvoiceType.QrBill)
+                        arg.Invoice = InvoiceHelper.CreateScanInvoice<ScanQrBillInvoice>(invoiceData);
+                }
+            }
+            catch (Exception ex)
+            {
+                TzTypesSettings.LogException("ScanClient.OnScan", ex);
+                if (arg != null)
+                {
+                    arg.ErrorMessage = ex.Message;
+                    arg.State = OCRState.Cancelled;
+                }
+            }
+            finally
+            {
+                ScanCompleted?.Invoke(arg);
+            }
+        }
+
+        public void OnScanFiles()
+        {
+            ScanFilesCompleted?.Invoke();
+        }
+
+        public void Dispose()
+        {
+            if (_isDisposed)
+                return;
+
+            this.Cancel();
+
+            try
+            {
+                if (_service != null)
+                {
+                    bool isServiceDisposed = false;
+                    _service.Dispose(ref isServiceDisposed);
+                }
+                _isDisposed = true;
+            }
+            catch (Exception ex)
+            {
+                TzTypesSettings.LogException("ScanClient.Dispose", ex);
+            }
+        }
+
+        private void CheckServiceClient()
+        {
+            if (_service != null && _service.State == CommunicationState.Faulted)
+            {
+                bool isServiceDisposed = false;
+                _service.Dispose(ref isServiceDisposed);
+                _service = null;
+            }
+            if (_service == null)
+            {
+                Exception lastException;
+                string errorMessage = null;
+                _service = CreateServiceClient(openDelay: 0, exception: out lastException);
+                if (_service == null)
+                {
+                    // TordaVo not exist - run TordaVo as process
+                    try
+                    {
+                        TzClient.LogMessage("ScanServiceClient.CheckServiceClient", "Run Obbenix Scan as process");
+                        _scanId = $"{Guid.NewGuid():N}";
+                        Process process = new Process();
+                        var info = process.StartInfo;
+                        info.FileName = TzTypesSettings.TordaVoPath;
+                        info.Arguments = $"{_scanId}";
+                        if (!TzTypesSettings.isDebugMode)
+                            info.WindowStyle = ProcessWindowStyle.Hidden;
+                        
+                        if (!process.Start())
+                        {
+                            TzClient.LogMessage("ScanServiceClient.CheckServiceClient", $"Run Obbenix Scan fault: {process.ExitCode}");
+                        }
+                    }
+                    catch (Exception e)
+                    {
+                        errorMessage = e.Message;
+                        TzClient.LogMessage("ScanServiceClient.CheckServiceClient", $"Run Obbenix Scan error: {errorMessage}");
+                        lastException = e;
+                    }
+                    if (string.IsNullOrEmpty(errorMessage))
+                        _service = CreateServiceClient(openDelay: 10, exception: out lastException);
+                    else if (!String.IsNullOrEmpty(errorMessage))
+                        lastException = new Exception(errorMessage);
+                }
+
+                if (lastException != null)
+                    throw lastException;
+            }
+        }
+
+        private ScanServiceContractClient CreateServiceClient(int openDelay, out Exception exception)
+        {
+            exception = null;
+            Stopwatch stopwatch = new Stopwatch();
+            stopwatch.Start();
+            NetNamedPipeBinding binding = new NetNamedPipeBinding(NetNamedPipeSecurityMode.Transport);
+            binding.ReceiveTimeout = TimeSpan.MaxValue;
+            binding.MaxReceivedMessageSize = int.MaxValue;
+
+            var tordaVoMutex = BelviTor.ScanServiceHelper.GetTordaVoMutex(_scanId);
+            var manualResetMutex = new EventWaitHandle(false, EventResetMode.ManualReset, tordaVoMutex);
+            while (true)
+            {
+                try
+                {
+                    if (_isDisposed)
+                        return null;
+
+                    if (exception != null)
+                    {
+                        if (stopwatch.Elapsed.TotalSeconds > openDelay)
+                        {
+                            TzClient.LogException("ScanServiceClient.CreateServiceClient", exception);
+                            return null;
+                        }
+                    }
+
+                    if (openDelay > 0)
+                    {
+                        if (!manualResetMutex.WaitOne(100))
+                            continue;
+                    }
+
+                    var service = new ScanServiceContractClient(new InstanceContext(this), binding, new EndpointAddress(new Uri($"net.pipe://localhost/BelviTor" + (string.IsNullOrEmpty(_scanId) ? "" : $"/{_scanId}"))));
+                    service.Open();
+
+                    if (service.State != System.ServiceModel.CommunicationState.Opened)
+                        throw new Exception($"Proxy state: {service.State.ToString() ?? "null"}");
+
+                    exception = null;
+                    return service;
+                }
+                catch (Exception e)
+                {
+                    // ignored
+                    exception = e;
+                    continue;
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace PelvaTor.Controls.TzDataView
+{
+    internal class TzCostCenterDVManager
+    {
+        public TzCostCenterDVManager()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+using IxtaVik;
+using RenvaVex;
+
+namespace PelvaTor
+{
+    public delegate void DocumentRetreiverOnGetDocument(ISettings fileSettings, string filePath);
+    public delegate void DocumentRetreiverOnGetDocuments(Dictionary<TzDataRow, ISettings> dictData);
+}

@@ -1,0 +1,116 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Reflection;
+using System.ServiceModel;
+using System.Text;
+using System.Threading;
+
+namespace DalsaRa
+{
+class ObbenixLicenseHost
+{
+    private static List<string> logs = new List<string>();
+    private static object syncLog = new object();
+    private static bool isHosted = false;
+    private static ManualResetEvent syncEvent = new ManualResetEvent(false);
+
+    static ServiceHost host = null;
+    public ObbenixLicenseHost()
+    {
+    }
+    public static void StartHost(string id = null)
+    {
+        LogMessage("");
+
+        if (host != null)
+            return;
+
+        try
+        {
+            host = new ServiceHost(typeof(LicenseService));
+            string baseAddress = String.Format("net.pipe://localhost/{0}{1}", "DalsaRa", id == null ? "" : "/" + id);
+            host.AddServiceEndpoint(
+                typeof(ILicenseServiceContract),
+                new NetNamedPipeBinding(NetNamedPipeSecurityMode.Transport),
+                baseAddress
+                );
+            host.Faulted += new EventHandler(host_Faulted);
+            host.Open(TimeSpan.FromSeconds(30));
+            isHosted = true;
+            LogMessage("Address: " + baseAddress);
+        }
+        catch (Exception ex)
+        {
+            LogException(ex);
+            host = null;
+        }
+    }
+
+    public static void StopHost()
+    {
+        LogMessage("");
+        isHosted = false;
+        if (host != null)
+        {
+            LogMessage("Close");
+            try
+            {
+                host.Close(TimeSpan.FromSeconds(5));
+            }
+            catch (Exception e)
+            {
+                LogException(e);
+            }
+            finally
+            {
+                host = null;
+            }
+        }
+    }
+
+    #region Log
+
+    private static void LogMessage(string message)
+    {
+        // get call stack
+        StackTrace stackTrace = new StackTrace();
+        // get calling method name
+        string source = String.Format("{0,-64}", "SOURCE [" + stackTrace.GetFrame(1).GetMethod().DeclaringType.FullName + "." + stackTrace.GetFrame(1).GetMethod().Name + "]");
+    }
+
+    private static void LogMessageCore(string source, string message)
+    {
+    }
+
+    private static void LogException(Exception ex)
+    {
+        // get call stack
+        StackTrace stackTrace = new StackTrace();
+        // get calling method name
+        string source = String.Format("{0,-64}", "SOURCE [" + stackTrace.GetFrame(1).GetMethod().DeclaringType.FullName + "." + stackTrace.GetFrame(1).GetMethod().Name + "]");
+
+        StringBuilder sb = new StringBuilder(String.Format("{0}\tEXCEPTION:", Environment.NewLine));
+        string exMsg = ex.Message;
+        sb.Append(exMsg.Replace(Environment.NewLine, Environment.NewLine + "\t"));
+        if (!String.IsNullOrEmpty(ex.StackTrace))
+        {
+            sb.Append(String.Format("{0}\tSTACKTRACE:{0}\t{1}", Environment.NewLine, ex.StackTrace.Replace(Environment.NewLine, Environment.NewLine + "\t")));
+        }
+
+        LogMessageCore(source, sb.ToString());
+    }
+
+    #endregion
+
+    private static void host_Faulted(object sender, EventArgs e)
+    {
+        syncEvent.Set();
+        LogMessage("host.Faulted");
+        if (isHosted)
+        {
+            StopHost();
+        }
+    }
+}
+}

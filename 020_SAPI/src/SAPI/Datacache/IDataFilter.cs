@@ -1,0 +1,7 @@
+namespace DradaVel.DataCache
+{
+    internal interface IDataFilter
+    {
+        bool IsEquals(object data);
+    }
+}

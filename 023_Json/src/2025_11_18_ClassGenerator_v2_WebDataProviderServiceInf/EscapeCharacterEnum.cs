@@ -1,0 +1,6 @@
+namespace Com.Priterel.InfoShareService.Json {
+	public enum EscapeCharacterEnum
+	{
+		Backslash = 0,
+	}
+}

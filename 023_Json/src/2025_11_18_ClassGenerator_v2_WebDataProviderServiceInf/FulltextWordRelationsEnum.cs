@@ -1,0 +1,7 @@
+namespace Com.Priterel.InfoShareService.Json {
+	public enum FulltextWordRelationsEnum
+	{
+		AND = 0,
+		OR = 1,
+	}
+}

@@ -1,0 +1,7 @@
+namespace Com.Priterel.InfoShareService.Json {
+	public enum LicenseTypeEnum
+	{
+		Trial = 0,
+		Full = 1,
+	}
+}

@@ -1,0 +1,7 @@
+namespace Com.Priterel.InfoShareService.Json {
+	public enum LogicalOperatorEnum
+	{
+		And = 0,
+		Or = 1,
+	}
+}

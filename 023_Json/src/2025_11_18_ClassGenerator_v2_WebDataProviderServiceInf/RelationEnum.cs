@@ -1,0 +1,7 @@
+namespace Com.Priterel.InfoShareService.Json {
+	public enum RelationEnum
+	{
+		And = 0,
+		Or = 1,
+	}
+}

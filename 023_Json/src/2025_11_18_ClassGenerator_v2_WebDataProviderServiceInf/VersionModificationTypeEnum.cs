@@ -1,0 +1,32 @@
+namespace Com.Priterel.InfoShareService.Json {
+	public enum VersionModificationTypeEnum
+	{
+		UnknownModification = 0,
+		ContentModification = 1,
+		SecurityChange = 2,
+		View = 3,
+		PropertyModification = 4,
+		InitialCreate = 5,
+		ReferenceChange = 6,
+		ReferencedByChange = 7,
+		LifeCycleTransition = 8,
+		Delete = 9,
+		SystemChange = 10,
+		CheckOut = 11,
+		SignatureAdded = 12,
+		AnnotationChanged = 13,
+		DeleteVersion = 14,
+		VersionOverwritten = 15,
+		Moved = 16,
+		PageCount = 17,
+		ReminderChange = 18,
+		BlogEntry = 19,
+		AbonnementChange = 20,
+		FulltextChange = 21,
+		ThumbnailsChange = 22,
+		SetMailAttributes = 23,
+		ReadingListChange = 24,
+		ReadReceiptAdd = 25,
+		ReadReceiptRemove = 26,
+	}
+}

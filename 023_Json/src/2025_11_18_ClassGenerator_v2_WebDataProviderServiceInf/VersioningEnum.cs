@@ -1,0 +1,8 @@
+namespace Com.Priterel.InfoShareService.Json {
+	public enum VersioningEnum
+	{
+		All = 0,
+		OnlyBlobChanges = 1,
+		No = 2,
+	}
+}

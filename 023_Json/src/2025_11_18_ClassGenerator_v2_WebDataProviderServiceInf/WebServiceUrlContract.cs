@@ -1,0 +1,6 @@
+namespace Com.Priterel.InfoShareService.Json {
+	public class WebServiceUrlContract
+	{
+		public string WebServiceUrl;
+	}
+}

@@ -1,0 +1,7 @@
+namespace Com.Priterel.InfoShareService.Json {
+	public enum YesNoEnum
+	{
+		No = 0,
+		Yes = 1,
+	}
+}

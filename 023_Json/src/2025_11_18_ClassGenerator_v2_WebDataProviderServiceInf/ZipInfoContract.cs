@@ -1,0 +1,7 @@
+namespace Com.Priterel.InfoShareService.Json {
+	public class ZipInfoContract
+	{
+		public ZipItemContract[] AllItems;
+		public long FileSize;
+	}
+}

@@ -1,0 +1,12 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+	using System;
+
+	public class DocumentTransformationContract
+	{
+	
+		public String SourceExtension;
+	
+		public String TargetExtension;
+	}
+}

@@ -1,0 +1,12 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+	public class DocumentTypePurchaseOrderItemTypesResultContract
+	{
+	
+		public RequestResultContract RequestResult;
+	
+		public bool HasEditedEntries;
+	
+		public DocumentTypePurchaseOrderItemTypeContract[] DocumentTypePurchaseOrderItemTypes;
+	}
+}

@@ -1,0 +1,12 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+	public class DocumentTypesResultContract
+	{
+	
+		public RequestResultContract RequestResult;
+	
+		public bool HasEditedEntries;
+	
+		public DocumentTypeContract[] DocumentTypes;
+	}
+}

@@ -1,0 +1,10 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+	using System;
+
+	public class EncryptStringResultInternal
+	{
+	
+		public String EncryptStringResult;
+	}
+}

@@ -1,0 +1,12 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+	using System;
+
+	public class EnumConfigurationContract
+	{
+	
+		public String Id;
+	
+		public StringGlobalContract Value;
+	}
+}

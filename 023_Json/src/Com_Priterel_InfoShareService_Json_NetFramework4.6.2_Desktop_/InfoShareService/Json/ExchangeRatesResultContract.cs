@@ -1,0 +1,12 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+	public class ExchangeRatesResultContract
+	{
+	
+		public RequestResultContract RequestResult;
+	
+		public bool HasEditedEntries;
+	
+		public ExchangeRateContract[] ExchangeRates;
+	}
+}

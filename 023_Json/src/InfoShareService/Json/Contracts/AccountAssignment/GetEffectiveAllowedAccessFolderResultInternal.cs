@@ -1,0 +1,7 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+    public class GetEffectiveAllowedAccessFolderResultInternal
+    {
+         public  EffectiveResultContract GetEffectiveAllowedAccessFolderResult = default(EffectiveResultContract);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+    public class GetUserLogEntriesResultInternal
+    {
+         public  UserLogEntryContract[] GetUserLogEntriesResult = default(UserLogEntryContract[]);
+    }
+}

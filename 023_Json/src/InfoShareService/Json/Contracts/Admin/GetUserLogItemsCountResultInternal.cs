@@ -1,0 +1,7 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+    public class GetUserLogItemsCountResultInternal
+    {
+         public  int GetUserLogItemsCountResult = default(int);
+    }
+}

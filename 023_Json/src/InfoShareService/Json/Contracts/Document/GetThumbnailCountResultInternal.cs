@@ -1,0 +1,7 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+    public class GetThumbnailCountResultInternal
+    {
+         public  int GetThumbnailCountResult = default(int);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+    public class GetUserConfigDataResultInternal
+    {
+         public  string GetUserConfigDataResult = default(string);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+    public class GetInfoStoresResultInternal
+    {
+         public  InfoStoreContract[] GetInfoStoresResult = default(InfoStoreContract[]);
+    }
+}

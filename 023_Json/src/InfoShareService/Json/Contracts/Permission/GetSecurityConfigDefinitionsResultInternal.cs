@@ -1,0 +1,7 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+    public class GetSecurityConfigDefinitionsResultInternal
+    {
+         public  SecurityConfigDefinitionContract[] GetSecurityConfigDefinitionsResult = default(SecurityConfigDefinitionContract[]);
+    }
+}

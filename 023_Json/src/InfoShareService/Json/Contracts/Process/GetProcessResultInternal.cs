@@ -1,0 +1,7 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+    public class GetProcessResultInternal
+    {
+         public  ProcessContract GetProcessResult = default(ProcessContract);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+    public class GetRemoteFolderResultInternal
+    {
+         public  RemoteFolderContract GetRemoteFolderResult = default(RemoteFolderContract);
+    }
+}

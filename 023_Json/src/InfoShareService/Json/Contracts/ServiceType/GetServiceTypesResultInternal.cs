@@ -1,0 +1,7 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+    public class GetServiceTypesResultInternal
+    {
+         public  ServiceTypesResultContract GetServiceTypesResult = default(ServiceTypesResultContract);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+    public class GetVehiclesResultInternal
+    {
+         public  VehiclesResultContract GetVehiclesResult = default(VehiclesResultContract);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+    public class GetVersionListItemsResultInternal
+    {
+         public  VersionItemContract[] GetVersionListItemsResult = default(VersionItemContract[]);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+    public class GetWorkspaceResultInternal
+    {
+         public  WorkspaceContract GetWorkspaceResult = default(WorkspaceContract);
+    }
+}

@@ -1,0 +1,13 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+    public class FreeAccountAssignmentDimension6Contract
+    {
+        public int SequentialId;
+        public bool IsEdited;
+        public string CompanyNumber;
+        public string DimensionCode;
+        public string Description;
+        public string ExternalSystemId;
+
+    }
+}

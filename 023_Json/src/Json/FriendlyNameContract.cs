@@ -1,0 +1,9 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+    public class FriendlyNameContract
+    {
+        public string PropertyTypeId;
+        public StringGlobalContract Name;
+
+    }
+}

@@ -1,0 +1,8 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+    public class GetBlobSettingsStoreResultInternal
+    {
+        public BlobSettingsStoreContract GetBlobSettingsStoreResult;
+
+    }
+}

@@ -1,0 +1,8 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+    public class GetDocumentSharesForCurrentUserResultInternal
+    {
+        public DocumentShareContract[] GetDocumentSharesForCurrentUserResult;
+
+    }
+}

@@ -1,0 +1,8 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+    public class GetDocumentTypePurchaseOrderItemTypesResultInternal
+    {
+        public DocumentTypePurchaseOrderItemTypesResultContract GetDocumentTypePurchaseOrderItemTypesResult;
+
+    }
+}

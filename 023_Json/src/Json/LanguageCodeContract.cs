@@ -1,0 +1,7 @@
+namespace Com.Priterel.InfoShareService.Json {
+    public class LanguageCodeContract{
+        public string Id;
+        public string Description;
+        public string Culture;
+    }
+}

@@ -1,0 +1,6 @@
+namespace Com.Priterel.InfoShareService.Json {
+    public class LastConnectionDateContract{
+        public string LastLogonDate;
+        public string LastLogoffDate;
+    }
+}

@@ -1,0 +1,5 @@
+namespace Com.Priterel.InfoShareService.Json {
+    public class LogonWithSingleSignOnResultInternal {
+        public LogonResultContract LogonWithSingleSignOnResult;
+    }
+}

@@ -1,0 +1,5 @@
+namespace Com.Priterel.InfoShareService.Json {
+    public class LogonWithTokenResultInternal {
+        public LogonResultContract LogonWithTokenResult;
+    }
+}

@@ -1,0 +1,6 @@
+namespace Com.Priterel.InfoShareService.Json {
+    public class OutputParameterResultContract{
+        public string Name;
+        public string Value;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Com.Priterel.InfoShareService.Json {
+    public class ProcessSettingsContract{
+        public string MailTemplateId;
+        public string EscalationMailTemplateId;
+        public string EscalationManagerTime;
+    }
+}

@@ -1,0 +1,21 @@
+namespace Com.Priterel.InfoShareService.Json {
+    public class ProjectContract{
+        public bool IsEdited;
+        public string CompanyNumber;
+        public string ProjectNumber;
+        public string Description;
+        public string PersonInCharge;
+        public bool IsActive;
+        public string ExternalSystemId;
+        public string CreationPoint;
+        public string Field1;
+        public string Field2;
+        public string Field3;
+        public string Field4;
+        public string Field5;
+        public string Field6;
+        public string Field7;
+        public string Field8;
+        public string Field9;
+    }
+}

@@ -1,0 +1,8 @@
+namespace Com.Priterel.InfoShareService.Json
+{
+	public class StartProcessResultContract
+	{
+		public ProcessContract Process;
+		public string[] SubjectIdList;
+	}
+}

@@ -1,0 +1,4 @@
+namespace Com.Priterel.InfoShareService.Json {
+    public class LooseConnectionEventArgs{
+    }
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace IxtaVik
+{
+	public class ExitEventArgs : EventArgs
+	{
+		public bool exit = true;
+	}
+}

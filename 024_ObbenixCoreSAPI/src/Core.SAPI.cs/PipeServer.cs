@@ -1,0 +1,78 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Pipes;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace IxtaVik
+{
+	public class PipeServer
+	{
+		public event NullEventHandler OnExit;
+
+		public PipeServer(Action exitHandler = null)
+		{
+			_pipeName = "ObbenixPipe" + Process.GetCurrentProcess().Id.ToString();
+			_cts = new CancellationTokenSource();
+		}
+
+		public void Listen()
+		{
+			if (_task != null)
+			{
+				throw new Exception("Pipe server allready listen");
+			}
+			_task = Task.Run(PipeListen, _cts.Token);
+		}
+
+		public void Stop()
+		{
+			if (_task != null)
+			{
+				_cts.Cancel();
+			}
+		}
+
+		void PipeListen()
+		{
+			if (_cts.IsCancellationRequested)
+			{
+				return;
+			}
+			while (!_cts.IsCancellationRequested)
+			{
+				using (var server = new NamedPipeServerStream(_pipeName, PipeDirection.InOut))
+				{
+					server.WaitForConnection();
+					var reader = new StreamReader(server);
+					var writer = new StreamWriter(server);
+					var input = reader.ReadLine();
+					writer.Write(TzCommandError.OK);
+					writer.Flush();
+					if (input == Msg.TM_EXIT.ToString())
+					{
+						if (OnExit != null)
+						{
+							OnExit();
+						}
+						else
+						{
+							Environment.Exit(0);
+						}
+						break;
+					}
+					ProcessData(input, writer);
+				}
+			}
+		}
+
+		protected virtual void ProcessData(string data, StreamWriter writer)
+		{
+		}
+
+		Task _task;
+		string _pipeName;
+		CancellationTokenSource _cts;
+	}
+}

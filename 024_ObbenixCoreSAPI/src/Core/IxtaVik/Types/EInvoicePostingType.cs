@@ -1,0 +1,12 @@
+namespace IxtaVik
+{
+	public enum EInvoicePostingType
+	{
+		NONE = 0,
+		NORMAL = 1,
+		LINEITEMALLOWANCEANDCHARGE = 2,
+		GLOBALALLOWANCEANDCHARGE = 3,
+		SHIPPINGANDHANDLING = 4,
+		ROUNDING = 5
+	}
+}

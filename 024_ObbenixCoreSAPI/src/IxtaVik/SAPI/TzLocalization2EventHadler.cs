@@ -1,0 +1,3 @@
+namespace IxtaVik {
+    public delegate void TzLocalization2EventHadler(string text, string toolTip);
+}

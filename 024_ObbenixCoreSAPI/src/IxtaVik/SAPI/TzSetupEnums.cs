@@ -1,0 +1,340 @@
+using System;
+
+namespace IxtaVik {
+	#region TzIsDefault.Filter --------------------------------------------------------
+	[TzSetupTable(TzTable.IsDefault)]
+	public enum TzIsDefaultFilter {
+		[TzDescription("Default unique identifier", TzRequieredState.optional)]
+		[TzField("defaultID", TzFieldType.Integer1m)]
+		defaultID = 0,
+
+		[TzDescription("Link to Client", TzRequieredState.optional)]
+		[TzField("clientFID", TzFieldType.Integer1m)]
+		[TzJoin(TzClientFilter.clientID, TzRemoveConstraint.Auto)]
+		[TzCoincedenceField]
+		clientFID = 1,
+
+		[TzDescription("Link to Client's Country", TzRequieredState.requiered)]
+		[TzField("defCountryFID", TzFieldType.Integer1m)]
+		[TzJoin(TzCountryFilter.countryID)]
+		defCountryFID = 2,
+
+		[TzDescription("Link to Client's Currency", TzRequieredState.requiered)]
+		[TzField("defCurrencyFID", TzFieldType.Integer1m)]
+		[TzJoin(TzCurrencyFilter.currencyID)]
+		defCurrencyFID = 3,
+
+		[TzDescription("Link to Client's Language", TzRequieredState.requiered)]
+		[TzField("defLanguageFID", TzFieldType.Integer1m)]
+		[TzJoin(TzLanguageFilter.languageID)]
+		defLanguageFID = 4,
+
+		[TzDescription("Link to default Client's Internal Bank Account", TzRequieredState.optional)]
+		[TzField("defBankAccountFID", TzFieldType.Integer1m)]
+		[TzJoin(TzBankAccountFilter.bankAccountID)]
+		defBankAccountFID = 5,
+
+		[TzDescription("Link to default debit payment type", TzRequieredState.requiered)]
+		[TzField("defDebitPaymentTypeFID", TzFieldType.Integer1m)]
+		[TzJoin(TzPayTypeFilter.payTypeID, "Deb")]
+		[TzDefaultField]
+		defDebitPaymentTypeFID = 6,
+
+		[TzDescription("Link to default credit payment type", TzRequieredState.requiered)]
+		[TzField("defCreditPaymentTypeFID", TzFieldType.Integer1m)]
+		[TzJoin(TzPayTypeFilter.payTypeID, "Cre")]
+		[TzDefaultField]
+		defCreditPaymentTypeFID = 7,
+
+		[TzDescription("Link to default debtor Payment Term", TzRequieredState.requiered)]
+		[TzField("defDebtorPaymentTermFID", TzFieldType.Integer1m)]
+		[TzJoin(TzPayTermFilter.payTermID)]
+		defDebtorPaymentTermFID = 8,
+
+		[TzDescription("Link to default creditor Payment Term", TzRequieredState.requiered)]
+		[TzField("defCreditorPaymentTermFID", TzFieldType.Integer1m)]
+		[TzJoin(TzPayTermFilter.payTermID)]
+		defCreditorPaymentTermFID = 9,
+
+		[TzDescription("Link to debtor discount Account", TzRequieredState.optional)]
+		[TzField("defDebtorDiscountAccountFID", TzFieldType.Integer1m)]
+		[TzJoin(TzAccountFilter.accountID, "DebDisc", TzRemoveConstraint.Abort)]
+		defDebtorDiscountAccountFID = 10,
+
+		[TzDescription("Link to creditor discount Account", TzRequieredState.optional)]
+		[TzField("defCreditorDiscountAccountFID", TzFieldType.Integer1m)]
+		[TzJoin(TzAccountFilter.accountID, "CreDisc", TzRemoveConstraint.Abort)]
+		defCreditorDiscountAccountFID = 11,
+
+		[TzDescription("Link to debtor write Off Account", TzRequieredState.optional)]
+		[TzField("defDebtorWriteOffAccountFID", TzFieldType.Integer1m)]
+		[TzJoin(TzAccountFilter.accountID, "DebWrite", TzRemoveConstraint.Abort)]
+		defDebtorWriteOffAccountFID = 12,
+
+		[TzDescription("Link to creditor write Off Account", TzRequieredState.optional)]
+		[TzField("defCreditorWriteOffAccountFID", TzFieldType.Integer1m)]
+		[TzJoin(TzAccountFilter.accountID, "CreWrite", TzRemoveConstraint.Abort)]
+		defCreditorWriteOffAccountFID = 13,
+
+		[TzDescription("Link to default fee Account", TzRequieredState.optional)]
+		[TzField("defFeeAccountFID", TzFieldType.Integer1m)]
+		[TzJoin(TzAccountFilter.accountID, "Fee", TzRemoveConstraint.Abort)]
+		defFeeAccountFID = 14,
+
+		[TzDescription("Link to default debtor Account (used in Payment(Transaction) Method)", TzRequieredState.optional)]
+		[TzField("defDebtorAccountFID", TzFieldType.Integer1m)]
+		[TzJoin(TzAccountFilter.accountID, "Deb", TzRemoveConstraint.Abort)]
+		defDebtorAccountFID = 15,
+
+		[TzDescription("Link to default creditor Account (used in Payment(Transaction) Method)", TzRequieredState.optional)]
+		[TzField("defCreditorAccountFID", TzFieldType.Integer1m)]
+		[TzJoin(TzAccountFilter.accountID, "Cre", TzRemoveConstraint.Abort)]
+		defCreditorAccountFID = 16,
+
+		[TzDescription("Kind of default budget representation (4  = Quarters, 8 = Months)", TzRequieredState.optional)]
+		[TzField("defBudgetPeriodFID", TzFieldType.Integer1m)]
+		defBudgetPeriodFID = 17,
+
+		[TzDescription("Default discount amount", TzRequieredState.optional)]
+		[TzField("defAutoDiscountAmount", TzFieldType.Decimal0)]
+		[TzDefaultField]
+		defAutoDiscountAmount = 18,
+
+		[TzDescription("Maximum Amount with which invoices do not proposed to reminders", TzRequieredState.optional)]
+		[TzField("defNoReminderAmount", TzFieldType.Decimal0)]
+		[TzDefaultField]
+		defNoReminderAmount = 19,
+
+		[TzDescription("Current Party Number", TzRequieredState.requiered)]
+		[TzField("currPartyNum", TzFieldType.Integer1)]
+		currPartyNum = 20,
+
+		[TzDescription("Current Purchase Invoice Number", TzRequieredState.requiered)]
+		[TzField("currPurchaseInvoiceNum", TzFieldType.Integer1)]
+		currPurchaseInvoiceNum = 21,
+
+		[TzDescription("Current Sales Invoice Number", TzRequieredState.requiered)]
+		[TzField("currSalesInvoiceNum", TzFieldType.Integer1)]
+		currSalesInvoiceNum = 22,
+
+		[TzDescription("Current Reminder Number", TzRequieredState.requiered)]
+		[TzField("currReminderNum", TzFieldType.Integer1)]
+		currReminderNum = 23,
+
+		[TzDescription("Archived XML Client config (handled by the system)", TzRequieredState.none)]
+		[TzField("clientConfig", TzFieldType.Array)]
+		[TzDefaultField]
+		clientConfig = 24,
+
+		[TzDescription("Default account which used in accruals recurrent transactions", TzRequieredState.optional)]
+		[TzField("defAccrualAccountFID", TzFieldType.Integer1m)]
+		[TzJoin(TzAccountFilter.accountID, "Accrual", TzRemoveConstraint.Abort)]
+		defAccrualAccountFID = 25,
+
+		[TzDescription("Default account which used in deferrals recurrent transactions", TzRequieredState.optional)]
+		[TzField("defDeferralAccountFID", TzFieldType.Integer1m)]
+		[TzJoin(TzAccountFilter.accountID, "Deferral", TzRemoveConstraint.Abort)]
+		defDeferralAccountFID = 26,
+
+		[TzDescription("Default begin date of recurrent transaction", TzRequieredState.optional)]
+		[TzField("defRecurrentDateFrom", TzFieldType.Date)]
+		[TzDefaultField]
+		defRecurrentDateFrom = 27,
+
+		[TzDescription("Default end date of recurrent transaction", TzRequieredState.optional)]
+		[TzField("defRecurrentDateUntil", TzFieldType.Date)]
+		[TzDefaultField]
+		defRecurrentDateUntil = 28,
+
+		[TzDescription("Whether the client address included to reminder report", TzRequieredState.optional)]
+		[TzField("inclAddressInReport", TzFieldType.True)]
+		[TzDefaultField]
+		inclAddressInReport = 29,
+
+		[TzDescription("Default Report Language", TzRequieredState.optional)]
+		[TzField("defRepLanguageFID", TzFieldType.Integer1m)]
+		defRepLanguageFID = 30,
+
+		[TzDescription("Position of text in reminder reports", TzRequieredState.optional)]
+		[TzField("isLeftPosition", TzFieldType.True)]
+		[TzDefaultField]
+		isLeftPosition = 31,
+
+		[TzDescription("Wether the free party number should be used in receivables reporting", TzRequieredState.optional)]
+		[TzField("useDebtorFreePartyNum", TzFieldType.False)]
+		[TzDefaultField]
+		useDebtorFreePartyNum = 32,
+
+		[TzDescription("Wether the free invoice number should be used in receivables reporting", TzRequieredState.optional)]
+		[TzField("useDebtorFreeInvoiceNum", TzFieldType.False)]
+		[TzDefaultField]
+		useDebtorFreeInvoiceNum = 33,
+
+		[TzDescription("Wether the free party number should be used in payables reporting", TzRequieredState.optional)]
+		[TzField("useCreditorFreePartyNum", TzFieldType.False)]
+		[TzDefaultField]
+		useCreditorFreePartyNum = 34,
+
+		[TzDescription("Wether the free invoice number should be used in payables reporting", TzRequieredState.optional)]
+		[TzField("useCreditorFreeInvoiceNum", TzFieldType.False)]
+		[TzDefaultField]
+		useCreditorFreeInvoiceNum = 35,
+
+		[TzDescription("Default Country for Party", TzRequieredState.optional)]
+		[TzField("defPartyCountryFID", TzFieldType.Integer1m)]
+		[TzJoin(TzCountryFilter.countryID)]
+		defPartyCountryFID = 36,
+
+		[TzDescription("Default Language for Party", TzRequieredState.optional)]
+		[TzField("defPartyLanguageFID", TzFieldType.Integer1m)]
+		[TzJoin(TzLanguageFilter.languageID)]
+		defPartyLanguageFID = 37,
+
+		[TzDescription("Whether sender address include to Single Invoice Report", TzRequieredState.optional)]
+		[TzField("inclSenderAddressIR", TzFieldType.True)]
+		inclSenderAddressIR = 38,
+
+		[TzDescription("Whether address on left postition in Single Invoice Report", TzRequieredState.optional)]
+		[TzField("isLeftPositionIR", TzFieldType.True)]
+		isLeftPositionIR = 39,
+
+		[TzDescription("Whether vat included in Single Invoice Report", TzRequieredState.optional)]
+		[TzField("isVATIncludedIR", TzFieldType.True)]
+		isVATIncludedIR = 40,
+
+		[TzDescription("Whether us VAT in Single Invoice Report", TzRequieredState.optional)]
+		[TzField("useVATIR", TzFieldType.True)]
+		useVATIR = 41,
+
+		[TzDescription("Whether total Row 1 is used for VAT simplified  in Single Invoice Report", TzRequieredState.optional)]
+		[TzField("useTotalRow1IR", TzFieldType.True)]
+		useTotalRow1IR = 42,
+
+		[TzDescription("Current Sales Invoice Free Number", TzRequieredState.optional)]
+		[TzField("currSalesInvoiceFreeNum", TzFieldType.String, 0, 64)]
+		currSalesInvoiceFreeNum = 43,
+
+		[TzDescription("Current Purchase Invoice Free Number", TzRequieredState.optional)]
+		[TzField("currPurchaseInvoiceFreeNum", TzFieldType.String, 0, 64)]
+		currPurchaseInvoiceFreeNum = 44,
+
+		[TzDescription("Update daily rates when ntransaction saved with new rate", TzRequieredState.optional)]
+		[TzField("updateRate", TzFieldType.False)]
+		updateRate = 45,
+
+		[TzDescription("Automatically control ISO codes country, languages, etc.", TzRequieredState.optional)]
+		[TzField("controlMDISO", TzFieldType.False)]
+		controlMDISO = 46,
+
+
+		[TzDescription("Automatically add discount for cerdit/debit notes", TzRequieredState.optional)]
+		[TzField("autoDiscountCreditNote", TzFieldType.False)]
+		autoDiscountCreditNote = 47,
+
+
+		[TzDescription("Link to default rounding difference account", TzRequieredState.optional)]
+		[TzField("defRoundDifferenceAccountFID", TzFieldType.Integer1m)]
+		[TzJoin(TzAccountFilter.accountID, "RoundDiff", TzRemoveConstraint.Resolve)]
+		defRoundDifferenceAccountFID = 48,
+
+		[TzDescription("Link to default shipping and handling account", TzRequieredState.optional)]
+		[TzField("defShippingAccountFID", TzFieldType.Integer1m)]
+		[TzJoin(TzAccountFilter.accountID, "ShipHandl", TzRemoveConstraint.Resolve)]
+		defShippingAccountFID = 49,
+
+		[TzDescription("Link to default charge account", TzRequieredState.optional)]
+		[TzField("defChargeAccountFID", TzFieldType.Integer1m)]
+		[TzJoin(TzAccountFilter.accountID, "Charge", TzRemoveConstraint.Resolve)]
+		defChargeAccountFID = 50,
+
+		[TzDescription("Link to default discount account", TzRequieredState.optional)]
+		[TzField("defDiscountAccountFID", TzFieldType.Integer1m)]
+		[TzJoin(TzAccountFilter.accountID, "eInvDisc", TzRemoveConstraint.Resolve)]
+		defDiscountAccountFID = 51,
+
+		[TzDescription("Link to default party debtor", TzRequieredState.optional)]
+		[TzField("defDebtorPartyFID", TzFieldType.Integer1m)]
+		[TzJoin(TzPartyFilter.partyID, TzRemoveConstraint.Resolve)]
+		defDebtorPartyFID = 52,
+
+	}
+	#endregion
+
+	#region TzIsDefault.Filter.Frn ----------------------------------------------------
+	[TzSetupTable(TzTable.IsDefault, optional : true)]
+	public enum TzIsDefaultFrnFilter {
+		[TzReference("defCountryCode", TzIsDefaultFilter.defCountryFID, TzCountryFilter.code)]
+		defCountryCode = 0,
+
+		[TzReference("defCurrencyCode", TzIsDefaultFilter.defCurrencyFID, TzCurrencyFilter.isoCode)]
+		defCurrencyCode = 1,
+
+		[TzReference("defLanguageCode", TzIsDefaultFilter.defLanguageFID, TzLanguageFilter.code)]
+		defLanguageCode = 2,
+
+		[TzReference("defDebtorDiscountAccountCode", TzIsDefaultFilter.defDebtorDiscountAccountFID, TzAccountFrnFilter.code)]
+		[TzDefaultField]
+		defDebtorDiscountAccountCode = 3,
+
+		[TzReference("defCreditorDiscountAccountCode", TzIsDefaultFilter.defCreditorDiscountAccountFID, TzAccountFrnFilter.code)]
+		[TzDefaultField]
+		defCreditorDiscountAccountCode = 4,
+
+		[TzReference("defDebtorWriteOffAccountCode", TzIsDefaultFilter.defDebtorWriteOffAccountFID, TzAccountFrnFilter.code)]
+		[TzDefaultField]
+		defDebtorWriteOffAccountCode = 5,
+
+		[TzReference("defCreditorWriteOffAccountCode", TzIsDefaultFilter.defCreditorWriteOffAccountFID, TzAccountFrnFilter.code)]
+		[TzDefaultField]
+		defCreditorWriteOffAccountCode = 6,
+
+		[TzReference("defFeeAccountCode", TzIsDefaultFilter.defFeeAccountFID, TzAccountFrnFilter.code)]
+		[TzDefaultField]
+		defFeeAccountCode = 7,
+
+		[TzReference("defDebtorAccountCode", TzIsDefaultFilter.defDebtorAccountFID, TzAccountFrnFilter.code)]
+		[TzDefaultField]
+		defDebtorAccountCode = 8,
+
+		[TzReference("defCreditorAccountCode", TzIsDefaultFilter.defCreditorAccountFID, TzAccountFrnFilter.code)]
+		[TzDefaultField]
+		defCreditorAccountCode = 9,
+
+		[TzReference("defAccrualAccountCode", TzIsDefaultFilter.defAccrualAccountFID, TzAccountFrnFilter.code)]
+		[TzDefaultField]
+		defAccrualAccountCode = 10,
+
+		[TzReference("defDeferralAccountCode", TzIsDefaultFilter.defDeferralAccountFID, TzAccountFrnFilter.code)]
+		[TzDefaultField]
+		defDeferralAccountCode = 11,
+
+		[TzReference("defRoundDifferenceAccountCode", TzIsDefaultFilter.defRoundDifferenceAccountFID, TzAccountFrnFilter.code)]
+		[TzDefaultField]
+		defRoundDifferenceAccountCode = 12,
+
+		[TzReference("defShippingAccountCode", TzIsDefaultFilter.defShippingAccountFID, TzAccountFrnFilter.code)]
+		[TzDefaultField]
+		defShippingAccountCode = 13,
+
+
+		[TzReference("defChargeAccountCode", TzIsDefaultFilter.defChargeAccountFID, TzAccountFrnFilter.code)]
+		[TzDefaultField]
+		defChargeAccountCode = 14,
+
+		[TzReference("defDiscountAccountCode", TzIsDefaultFilter.defDiscountAccountFID, TzAccountFrnFilter.code)]
+		[TzDefaultField]
+		defDiscountAccountCode = 15,
+
+		[TzDescription("Obsolete Link to default creditor Payment Term")]
+		[TzField("defPaymentTermFID", TzFieldType.Integer1m, optional: false)]
+		[TzJoin(TzPayTermFilter.payTermID)]
+		[TzValidationField]
+		defPaymentTermFID = 16,
+
+		[TzDescription("Obsolete Link to default money account")]
+		[TzField("defMoneyAccountFID", TzFieldType.Integer1m, optional: false)]
+		defMoneyAccountFID = 17,
+
+	}
+	#endregion
+}

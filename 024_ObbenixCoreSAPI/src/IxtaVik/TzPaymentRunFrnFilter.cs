@@ -1,0 +1,60 @@
+using System;
+ 
+namespace IxtaVik
+{
+   /// <summary>
+   /// PaymentRunFrnFilter defines all Fields of Referenced Tables(currently: BankAccount)
+   /// </summary>
+   [TzSetupTable(TzTable.PaymentRun, true)]
+   public enum TzPaymentRunFrnFilter
+   {
+      [TzReference("clientFID", TzPaymentRunFilter.paymentRunID, TzTransactionFrnFilter.clientFID)]
+      clientFID,             
+      [TzReference("fiscalYearFID", TzPaymentRunFilter.paymentRunID, TzTransactionFilter.fiscalYearFID)]
+      fiscalYearFID,
+      [TzReference("bankName", TzPaymentRunFilter.bankAccountFID, TzBankAccountFrnFilter.bankName)]
+      [TzDescription("Name of linked bank", TzRequieredState.optional)]
+      [TzValidationField]
+      bankName,
+      [TzReference("bankAccountName", TzPaymentRunFilter.bankAccountFID, TzBankAccountFilter.name)]
+      [TzDescription("Name of linked bank account", TzRequieredState.optional)]
+      [TzValidationField]
+      bankAccountName,
+      [TzReference("bankConnectionSettingsFID", TzPaymentRunFilter.bankAccountFID, TzBankAccountFilter.bankConnectionSettingsFID)]
+      bankConnectionSettingsFID,
+      [TzReference("bankAccountIban", TzPaymentRunFilter.bankAccountFID, TzBankAccountFilter.iban)]
+      bankAccountIban,
+      [TzReference("bankAccountTypeFID", TzPaymentRunFilter.bankAccountFID, TzBankAccountFilter.bankAccountTypeFID)]
+      bankAccountTypeFID,
+      [TzReference("bankAddress", TzPaymentRunFilter.bankAccountFID, TzBankAccountFrnFilter.bankAddress)]
+      bankAddress,
+      [TzReference("bankCity", TzPaymentRunFilter.bankAccountFID, TzBankAccountFrnFilter.bankCity)]
+      bankCity,
+      [TzReference("bankZipCode", TzPaymentRunFilter.bankAccountFID, TzBankAccountFrnFilter.bankZipCode)]
+      bankZipCode,
+      [TzReference("bankAccountAccountNumber", TzPaymentRunFilter.bankAccountFID, TzBankAccountFilter.accountNum)]
+      bankAccountAccountNumber,
+      [TzReference("docDate", TzPaymentRunFilter.paymentRunID, TzTransactionFilter.docDate)]
+      docDate,
+      [TzReference("paymentNum", TzPaymentRunFilter.paymentRunID, TzTransactionFilter.docNum)]
+      [TzDescription("Number of linked transaction", TzRequieredState.optional)]
+      [TzValidationField]
+      paymentNum,
+      [TzField("isGeneratedOriginalID", TzFieldType.False, false)]
+      isGeneratedOriginalID,
+      [TzReference("isDeleted",TzPaymentRunFilter.paymentRunID,TzTransactionFilter.isDeleted)]
+      isDeleted,
+      [TzReference("valutaDatum",TzPaymentRunFilter.paymentRunID,TzTransactionFilter.docDate)]
+      valutaDatum,
+      [TzField("latestState",TzFieldType.Integer0, TzCriteriaFilter.paymentRun_latestState)]
+      latestState,
+      [TzField("isAccepted",TzFieldType.Integer0, TzCriteriaFilter.paymentRun_isAccepted)]
+      isAccepted,
+      [TzField("latestBankMessage",TzFieldType.String, TzCriteriaFilter.paymentRun_latestBankMessage)]
+      latestBankMessage,
+      [TzField("latestIsSent", TzFieldType.False, TzCriteriaFilter.paymentRun_latestisSent)]
+      latestIsSent,
+      [TzField("fee",TzFieldType.Decimal0, false)]
+      fee,
+   };
+}

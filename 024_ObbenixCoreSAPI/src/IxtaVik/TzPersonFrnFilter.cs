@@ -1,0 +1,34 @@
+ 
+namespace IxtaVik
+{
+   [TzSetupTable(TzTable.Person, true)]
+   public enum TzPersonFrnFilter
+   {
+      [TzReference("clientFID", TzPersonFilter.partyFID, TzPartyFilter.clientFID)] 
+      clientFID,
+      [TzReference("partyNum", TzPersonFilter.partyFID,  TzPartyFilter.partyNum)]
+      [TzDescription("Number of party to which person is linked", TzRequieredState.optional)]
+      [TzValidationField]
+      [TzLocalizationAttribute(26800/*Party Num*/, "Party#")]
+      partyNum,
+      [TzReference("freePartyNum", TzPersonFilter.partyFID,  TzPartyFilter.freePartyNum)]
+      [TzDescription("Free Number of party to which person is linked", TzRequieredState.optional)]
+      [TzValidationField]
+      [TzLocalizationAttribute(26840/*Free Num*/, "Free#")]
+      freePartyNum,
+      [TzReference("partyName", TzPersonFilter.partyFID,  TzPartyFilter.name)]
+      partyName,
+      [TzReference("partyShortName", TzPersonFilter.partyFID,  TzPartyFilter.shortName)]
+      partyShortName, 
+      [TzReference("isPrivate", TzPersonFilter.partyFID,  TzPartyFilter.isPrivate)]
+      isPrivate,
+      [TzReference("remarks", TzPersonFilter.partyFID,  TzPartyFilter.remarks)]
+      remarks, 
+      [TzField("isHaveParty",TzFieldType.False, TzCriteriaFilter.personIsHaveParty)]
+      isHaveParty,
+      [TzField("isHaveDebtor",TzFieldType.False, TzCriteriaFilter.personIsHaveDebtor)]
+      isHaveDebtor,
+      [TzField("isHaveCreditor",TzFieldType.False, TzCriteriaFilter.personIsHaveCreditor)]
+      isHaveCreditor
+   }; 
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace IxtaVik
+{
+    public struct ZipEntryInfo
+    {
+        public string Name { get; set; }
+        public long Size { get; set; }
+        public DateTime DateTime { get; set; }
+    }
+}

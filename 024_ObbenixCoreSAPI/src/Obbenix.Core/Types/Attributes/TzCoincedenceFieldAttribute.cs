@@ -1,0 +1,9 @@
+using System;
+
+namespace IxtaVik
+{
+    public class TzCoincedenceFieldAttribute : Attribute
+    {
+
+    }
+}

@@ -1,0 +1,9 @@
+namespace IxtaVik
+{
+    public enum TzTreeItemState
+    {
+        Sub = 0,
+        Add,
+        None
+    }
+}

@@ -1,0 +1,7 @@
+namespace IxtaVik
+{
+    public enum TzTreeViewType
+    {
+        Report
+    }
+}

@@ -1,0 +1,30 @@
+using ObbenixLogLib;
+
+namespace IxtaVik
+{
+	using IxtaVik.Encryption;
+
+	/// <summary>Record-/Table filter for filtering instances of <see cref="TzRecord"/>, that are located in the database table 'test_test1'.</summary><remarks>Auto-generated summary.</remarks>
+	[TzSetupTable(TzTable.TestTable1)]
+	public enum TzTestTable1Filter // : int
+	{
+		/// <summary>Filter for a 'testTable1ID' field of type 'integer'.</summary>
+		[TzField("testTable1ID", TzFieldType.Integer1m)]
+		testTable1ID,
+
+		/// <summary>Filter for a 'clientFID' field of type 'integer'.</summary>
+		[TzField("clientFID", TzFieldType.Integer1m)]
+		clientFID,
+
+		/// <summary>Filter for a 'settingsField1' field of type 'string'.</summary>
+		[TzField("settingsField1", TzFieldType.String)]
+	    [EncryptedField(TzTestTable1Filter.clientFID)]
+		settingsField1,
+
+		/// <summary>Filter for a 'settingsField2' field of type 'string'.</summary>
+		[TzField("settingsField2", TzFieldType.String)]
+	    [EncryptedField(TzTestTable1Filter.clientFID)]
+		settingsField2,
+	}
+
+}

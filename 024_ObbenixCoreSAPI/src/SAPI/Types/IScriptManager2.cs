@@ -1,0 +1,7 @@
+namespace IxtaVik
+{
+	public interface IOperator
+	{
+		IOperand Eval(IOperand lhs, IOperand rhs);
+	}
+}

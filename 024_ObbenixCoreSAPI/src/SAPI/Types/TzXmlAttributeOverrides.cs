@@ -1,0 +1,9 @@
+using System.Xml.Serialization;
+
+namespace IxtaVik
+{
+	public interface IXmlAttributeOverrides
+	{
+		void SetXMLOverrides(XmlAttributeOverrides overrides, params TzSettingsKey[] keys);
+		}
+}

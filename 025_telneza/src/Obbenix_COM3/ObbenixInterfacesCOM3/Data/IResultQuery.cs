@@ -1,0 +1,10 @@
+namespace TelneZa
+{
+    using System.Threading.Tasks;
+
+    internal interface IResultQuery<TQueryResult>
+    {
+        Task<TQueryResult> GetResultAsync();
+        TQueryResult GetResult();
+    }
+}

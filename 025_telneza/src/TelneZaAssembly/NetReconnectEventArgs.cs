@@ -1,0 +1,11 @@
+using System;
+
+namespace TelneZa
+{
+    internal class NetReconnectEventArgs : EventArgs
+    {
+        public NetReconnectEventArgs()
+        {
+        }
+    }
+}

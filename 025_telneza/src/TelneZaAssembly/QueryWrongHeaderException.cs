@@ -1,0 +1,15 @@
+using System;
+
+namespace TelneZa
+{
+    public class QueryWrongHeaderException : Exception
+    {
+        public override string Message
+        {
+            get
+            {
+                return "Network error: Wrong header";
+            }
+        }
+    }
+}

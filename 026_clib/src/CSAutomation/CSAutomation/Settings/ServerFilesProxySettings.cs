@@ -1,0 +1,13 @@
+using IxtaVik;
+using PelvaTor;
+
+namespace RenvaVex
+{
+  public class ServerFilesProxySettings : LocalFilesProxySettings
+  {
+    public ServerFilesProxySettings() : base()
+    {
+      
+    }
+  }
+}

@@ -1,0 +1,179 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using System.Collections;
+using IxtaVik;
+using System.Collections.Generic;
+
+namespace PelriDor
+{
+    /// <summary>
+    /// Applied in grids. 
+    /// </summary>
+    public class TzGridPicture : PictureBox, IControlsInfo
+    {
+        #region Constructor
+
+        public TzGridPicture()
+        {
+        }
+
+        /// <summary>
+        /// if the size of an image more than the size cell.
+        /// </summary>
+        public Rectangle? ImageRectangle { get; set; }
+
+        #endregion
+
+        #region IControlsInfo Members
+
+        public event EventHandler ValueChanged;
+        public string ToolTipText { get { return String.Empty; } }
+        public bool IsBindingGrid { get; set; }
+        public bool EmulateMouseClick { get { return false; } }
+
+        #region Filter
+
+        public TzFilterControl FilterControl 
+        { 
+            get { return null; } 
+        }
+        public bool ParseFilter(string text, ref object value, ref object minValue, ref object maxValue, 
+            ref bool isEqual, ref bool isInvert, ref bool isEmpty)
+        {
+            return false;
+        }
+
+        #endregion
+
+        public bool GenerateValueChangedOnLeaving { get { return false; } }
+
+        public object DefaultValue { get; set; }
+        public bool IsDefaultDrawing { get { return false; } }
+        public object Value { get; set; }
+
+        public string TextValue(object value)
+        {
+            return String.Empty;
+        }
+
+        public object IsCorrectValue(object value)
+        {
+            if (value == null || (Image)value == null)
+            {
+                return null;
+            }
+            
+            return value;
+        }
+
+        public void Draw(Graphics g, Rectangle DisplayRectangle, object value, Font font, Color foreColor, Color backColor, bool editable)
+        {
+            bool toDispose = false;
+            Image img = null;
+
+            try
+            {
+                if (value == null || value.GetType() == typeof(DBNull))
+                {
+                    img = this.Image;
+                }
+                else if (value is Icon)
+                {
+                    img = (value as Icon).ToBitmap();
+                    toDispose = true;
+                }
+                else if (value is Bitmap)
+                {
+                    img = value as Bitmap;
+                }
+                else
+                {
+                    return;
+                }
+
+                if (img == null)
+                    return;
+
+
+                this.Size = DisplayRectangle.Size;
+                this.BackColor = backColor;
+
+                if (ImageRectangle != null)
+                {
+                    int x_offset = DisplayRectangle.X + DisplayRectangle.Width / 2 - ImageRectangle.Value.Width / 2;
+                    int y_offset = DisplayRectangle.Y + DisplayRectangle.Height / 2 - ImageRectangle.Value.Height / 2;
+                    g.DrawImage(
+                        img,
+                        new Rectangle(x_offset, y_offset, ImageRectangle.Value.Width, ImageRectangle.Value.Height));
+                    return;
+                }
+
+                if (img.Width > DisplayRectangle.Width || img.Height > DisplayRectangle.Height)
+                    return;
+
+
+                {
+                    int x_offset = DisplayRectangle.X + DisplayRectangle.Width / 2 - img.Width / 2;
+                    int y_offset = DisplayRectangle.Y + DisplayRectangle.Height / 2 - img.Height / 2;
+                    {
+                        g.DrawImage(
+                            img,
+                            new Rectangle(x_offset, y_offset, img.Width, img.Height));
+                    }
+                }
+            }
+            finally
+            {
+                if (toDispose && img != null) img.Dispose();
+            }
+        }
+
+        public void Sort(ArrayList list)
+        {
+            using (TzGridPictureComparer cmp = new TzGridPictureComparer(list))
+            {
+                list.Sort(cmp);
+            }
+        }
+        #endregion
+    }
+
+    public class TzGridPictureComparer : IComparer, IDisposable
+    {
+        private Dictionary<object, int> dict;
+        private int index;
+
+        public TzGridPictureComparer(ArrayList list)
+        {
+            dict = new Dictionary<object, int>();
+            dict.Add(string.Empty, index++);
+            foreach (var item in list)
+            {
+                if (item == null) continue;
+                if (!dict.ContainsKey(item))
+                {
+                    dict.Add(item, index++);
+                }
+            }
+        }
+
+        public int Compare(object x, object y)
+        {
+            if (x == null) x = string.Empty;
+            if (y == null) y = string.Empty;
+
+            return dict[x].CompareTo(dict[y]);
+        }
+
+        public void Dispose()
+        {
+            if (dict != null)
+            {
+                dict.Clear();
+                dict = null;
+            }
+        }
+    }
+
+}

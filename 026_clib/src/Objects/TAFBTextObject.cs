@@ -1,0 +1,14 @@
+namespace ATM {
+  //-------------------------------------------------------------------------
+  public class TAFBTextObject : TAFObject {
+    //-------------------------------------------------------------------------
+    public TAFBTextObject(TAFTableInfo tafTableInfo)
+      : base(tafTableInfo) {
+    }
+
+    //-------------------------------------------------------------------------
+    public override void Init() {
+      base.Init();
+    }
+  }
+}

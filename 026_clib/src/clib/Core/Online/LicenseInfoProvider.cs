@@ -1,0 +1,23 @@
+using System;
+
+using Obbenix.Core.Common.OnlineServices.SystemInfo;
+
+using IxtaVik;
+
+namespace TelbeNix.Core.Online
+{
+  public class LicenseInfoProvider : ILicenseInfoProvider
+  {
+    private TzLicenseInstance _licenseInstance;
+    public LicenseInfoProvider(TzLicenseInstance licenseInstance)
+    {
+      _licenseInstance = licenseInstance ?? throw new ArgumentNullException(nameof(licenseInstance));
+    }
+
+    public string CompanyName => _licenseInstance.Company;
+
+    public string InstallCode => _licenseInstance.InstallCode;
+
+    public string LicenseId => _licenseInstance.LicenseCode;
+  }
+}

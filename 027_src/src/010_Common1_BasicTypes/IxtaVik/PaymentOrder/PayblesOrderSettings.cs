@@ -1,0 +1,58 @@
+using System;
+using System.Text;
+using IxtaVik;
+using IxtaVik.Business;
+using IxtaVik.PaymentOrder;
+
+namespace IxtaVik.PaymentOrder
+{
+  public abstract class PayblesOrderSettings : IPaymentOrderSettings
+  {
+    public bool CombineRoterES { get; set; }
+    public bool CombineFremdwahrung { get; set; }
+    public bool CombineIBAN { get; set; }
+
+    public PayblesOrderSettings()
+    {
+      CombineRoterES = false;
+      CombineFremdwahrung = false;
+      CombineIBAN = false;
+    }
+
+    public bool Sendable => OnGetSendable();
+
+    public virtual TzReportType ReportType
+    {
+      get { return TzReportType.Unknown; }
+    }
+
+    public virtual TzPaymentOrderType OrderType
+    {
+      get { throw new Exception(@"PayblesOrderSettings.OrderType get"); }
+    }
+
+    protected abstract string OnGetDefaultFilePath();
+    protected abstract Encoding OnGetEncoding();
+    protected virtual bool OnGetSendable()
+    {
+      return false;
+    }
+    protected virtual bool OnGetSingleDate()
+    {
+      return false;
+    }
+
+    public bool SingleDate => OnGetSingleDate();
+
+    public string DefaultFilePath => OnGetDefaultFilePath();
+    public Encoding Encoding => OnGetEncoding();
+
+    public virtual void OnResetDefault()
+    {
+    }
+    public void ResetDefault()
+    {
+      OnResetDefault();
+    }
+  }
+}

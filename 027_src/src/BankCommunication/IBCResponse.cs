@@ -1,0 +1,9 @@
+using System.Collections.Generic;
+
+namespace SelviRel
+{
+    public interface IBCResponse : IBCResult
+    {
+        List<IBCContentFile> ResponseContent { get; set; }
+    }
+}

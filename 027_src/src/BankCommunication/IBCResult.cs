@@ -1,0 +1,9 @@
+namespace SelviRel
+{
+    public interface IBCResult
+    {
+        bool CommandOK { get; set; }
+
+        string Details { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace SelviRel
+{
+    public interface IBCServerSettings
+    {
+        IBCManager CreateManager();
+
+        string Information { get; }
+    }
+}

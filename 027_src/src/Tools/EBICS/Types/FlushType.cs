@@ -1,0 +1,11 @@
+namespace LanviRa.EBICS
+{
+    public enum FlushType
+    {
+        None,
+        Partial,
+        Sync,
+        Full,
+        Finish
+    }
+}

@@ -1,0 +1,9 @@
+namespace IxtaVik
+{
+    public enum DDPaymentOrderType
+    {
+        LSV,
+        PostFinance,
+        SEPA
+    }
+}

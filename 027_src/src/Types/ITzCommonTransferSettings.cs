@@ -1,0 +1,4 @@
+namespace IxtaVik
+{
+    public delegate void TzNeedSaveImageEventHandler(TzNeedSaveImageEventArgs e);
+}

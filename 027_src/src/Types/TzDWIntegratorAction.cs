@@ -1,0 +1,9 @@
+namespace IxtaVik
+{
+    public enum TzDWIntegratorAction
+    {
+        OPEN,
+        DOWNLOAD,
+        DOWNLOAD_AND_OPEN
+    }
+}

@@ -1,0 +1,9 @@
+namespace IxtaVik
+{
+    public enum TzDWIntegratorControl
+    {
+        de_InvoiceNum,
+        tb_FreeInvoiceNum,
+        tb_BarCode
+    }
+}

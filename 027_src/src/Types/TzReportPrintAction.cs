@@ -1,0 +1,13 @@
+namespace IxtaVik
+{
+    public enum TzReportPrintAction
+    {
+        Design,
+        Export,
+        Print,
+        GetPageCount,
+        SetPageCountFirst,
+        SetPageCount,
+        PreviewLLFile
+    }
+}

@@ -1,0 +1,32 @@
+namespace TelbeNix
+{
+    public class ThereforeLoginSettings : BaseDMSGeneralSettings
+    {
+        public string Url { get; set; } = string.Empty;
+
+        public string UserName { get; set; } = string.Empty;
+
+        public string Password { get; set; } = string.Empty;
+
+        public string TenantName { get; set; } = string.Empty;
+
+        protected override DMSType OnGetDMSType()
+        {
+            return DMSType.Therefore;
+        }
+        protected override string OnGetInfoString()
+        {
+            return Url;
+        }
+
+        protected override bool OnGetIsCorrect()
+        {
+            return !string.IsNullOrWhiteSpace(Url) && !string.IsNullOrWhiteSpace(UserName);
+        }
+
+        protected override string[] OnIgnoreCompareProperties()
+        {
+            return new string[] { };
+        }
+    }
+}

@@ -1,0 +1,5 @@
+namespace IxtaVik {
+  public static class LocLanguageParams {
+    public static bool ALLOW_LOCALIZE { get; set; }
+  }//cls
+}//ns

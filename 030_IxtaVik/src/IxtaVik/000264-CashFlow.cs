@@ -1,0 +1,790 @@
+namespace IxtaVik
+{
+    using System;
+
+    // **************************************************
+    public enum TzCurrencyDataView
+    {
+        [TzItem(TzCurrencyFilter.currencyID)]
+        [TzSelectField(true, false)]
+        currencyID,
+
+        [TzItem(TzCurrencyFilter.clientFID)]
+        clientFID,
+
+        [TzItem(TzCurrencyFilter.profitAccountFID)]
+        [TzSelectField(true, false)]
+        profitAccountFID,
+
+        [TzItem(TzCurrencyFilter.isoCode)]
+        [TzSelectField(true, 0)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        isoCode,
+
+        [TzItem(TzCurrencyFilter.symbol)]
+        [TzSelectField(true, 1)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        symbol,
+
+        [TzItem(TzCurrencyFilter.name)]
+        [TzSelectField(true, 2)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        name,
+
+        [TzItem(TzCurrencyFilter.unit)]
+        [TzSelectField(true, 3)]
+        [TzCriteriaField()]
+        [TzOrderField()]
+        unit,
+
+        [TzItem(TzCurrencyFilter.rate)]
+        [TzSelectField(true, 4)]
+        [TzCriteriaField()]
+        [TzOrderField()]
+        rate,
+
+        [TzItem(TzCurrencyFrnFilter.profitAccountCode)]
+        [TzSelectField(true, 5)]
+        [TzCriteriaField()]
+        [TzOrderField()]
+        profitAccountCode,
+
+        [TzItem(TzCurrencyFrnFilter.isDefault)]
+        [TzSelectField(true, 7)]
+        [TzCriteriaField()]
+        [TzOrderField()]
+        isDefault,
+
+        [TzItem(TzCurrencyFrnFilter.lossAccountCode)]
+        [TzSelectField(true, 6)]
+        [TzCriteriaField()]
+        [TzOrderField()]
+        lossAccountCode,
+
+        [TzItem(TzCurrencyFilter.lossAccountFID)]
+        [TzSelectField(true, false)]
+        lossAccountFID,
+
+        [TzItem(TzCurrencyFrnFilter.isUsedInAccount)]
+        [TzSelectField(true, false)]
+        [TzCriteriaField()]
+        isUsedInAccount,
+    }
+
+    // **************************************************
+    [TzSetupTable(TzTable.Currency)]
+    public enum TzCurrencyFilter
+    {
+        // Fields of CURRENCY
+        [TzDescription("Currency unique identifier", TzRequieredState.requiered)]
+        [TzField("currencyID", TzFieldType.Integer1m)]
+        currencyID,
+
+        [TzDescription("Link to Client", TzRequieredState.optional)]
+        [TzField("clientFID", TzFieldType.Integer1m)]
+        [TzJoin(TzClientFilter.clientID, TzRemoveConstraint.Auto)]
+        [TzCoincedenceField()]
+        clientFID,
+
+        [TzDescription("Link to profit difference account", TzRequieredState.both)]
+        [TzField("profitAccountFID", TzFieldType.Integer1m)]
+        [TzJoin(TzAccountFilter.accountID, "ProfitAcc")]
+        profitAccountFID,
+
+        [TzDescription("Link to loss difference account", TzRequieredState.both)]
+        [TzField("lossAccountFID", TzFieldType.Integer1m)]
+        [TzJoin(TzAccountFilter.accountID, "LossAcc")]
+        lossAccountFID,
+
+        [TzDescription("Currency ISO code", TzRequieredState.requiered)]
+        [TzField("isoCode", TzFieldType.String, 3, 3)]
+        [TzCoincedenceField()]
+        [TzLocalization(6700, "code", null)]
+        isoCode,
+
+        [TzDescription("Currency symbol", TzRequieredState.optional)]
+        [TzField("symbol", TzFieldType.String, 0, 5)]
+        symbol,
+
+        [TzDescription("Currency name", TzRequieredState.optional)]
+        [TzField("name", TzFieldType.String, 1, 50)]
+        name,
+
+        [TzDescription("Currency rate to client currency", TzRequieredState.requiered)]
+        [TzField("rate", TzFieldType.Decimal1)]
+        rate,
+
+        [TzDescription("Currency unit", TzRequieredState.optional)]
+        [TzField("unit", TzFieldType.Decimal1)]
+        unit
+    }
+
+    // **************************************************
+    [TzSetupTable(TzTable.Currency, true)]
+    public enum TzCurrencyFrnFilter
+    {
+        // Foreign fields foe validation
+        [TzReference("profitAccountCode", TzCurrencyFilter.profitAccountFID, TzAccountFrnFilter.code)]
+        [TzDescription("Code of linked profit account", TzRequieredState.optional)]
+        [TzValidationField()]
+        profitAccountCode,
+
+        [TzReference("lossAccountCode", TzCurrencyFilter.lossAccountFID, TzAccountFrnFilter.code)]
+        [TzDescription("Code of linked loss account", TzRequieredState.optional)]
+        [TzValidationField()]
+        lossAccountCode,
+
+        // ! For soted query lits of currencies --------------------------------
+        [TzField("defCurrencyFID", TzFieldType.False, TzCriteriaFilter.defCurrencyFID)]
+        defCurrencyFID,
+
+        [TzField("isDefault", TzFieldType.False, TzCriteriaFilter.isDefaultCurrency)]
+        isDefault,
+
+        [TzField("isUsed", TzFieldType.False, TzCriteriaFilter.isUsedCurrency)]
+        isUsed,
+
+        [TzField("isUsedInAccount", TzFieldType.False, TzCriteriaFilter.isUsedCurrencyInAccount)]
+        isUsedInAccount,
+
+        [TzDescription("Old link to difference account. Used for compatibility - used as default", TzRequieredState.optional)]
+        [TzField("accountFID", TzFieldType.Integer1m, false)]
+        [TzValidationField()]
+        accountFID,
+
+        [TzField("convertedCode", TzFieldType.String, 1, 3, false)]
+        [TzLocalization(533113, "Code before convertion", null)]
+        convertedCode,
+    }
+
+    // **************************************************
+    [TzSetupTable(TzTable.CurrencyRate)]
+    public enum TzCurrencyRateFilter
+    {
+        // Fields of CURRENCYRATE
+        [TzDescription("Currency rate unique identifier", TzRequieredState.requiered)]
+        [TzField("currencyRateID", TzFieldType.Integer1m)]
+        currencyRateID,
+
+        [TzDescription("Link to Currency", TzRequieredState.optional)]
+        [TzField("currencyFID", TzFieldType.Integer1m)]
+        [TzJoin(TzCurrencyFilter.currencyID, TzRemoveConstraint.Auto)]
+        [TzCoincedenceField()]
+        [TzExportField(TzExportFieldKind.AlwaysExportable)]
+        currencyFID,
+
+        [TzDescription("Date from which rate is valid", TzRequieredState.optional)]
+        [TzField("dateFrom", TzFieldType.Date)]
+        [TzCoincedenceField()]
+        [TzXmlDateReplaceField(TzFiscalYearFilter.dateFrom)]
+        dateFrom,
+
+        [TzDescription("Dayli currency rate", TzRequieredState.requiered)]
+        [TzField("rate", TzFieldType.Decimal1)]
+        rate,
+
+        [TzDescription("Link to user which edited instance last time", TzRequieredState.optional)]
+        [TzField("userFID", TzFieldType.Integer1m)]
+        [TzJoin(TzUserAccountFilter.userID, TzRemoveConstraint.Resolve)]
+        userFID,
+
+        [TzDescription("Date of last instance modifying", TzRequieredState.optional)]
+        [TzField("modifyDate", TzFieldType.DateTime)]
+        [TzDateFieldIncrease(false)]
+        modifyDate
+    }
+
+    // **************************************************
+    [TzSetupTable(TzTable.CurrencyRate, true)]
+    public enum TzCurrencyRateFrnFilter
+    {
+        // Foreign fields foe validation
+        [TzReference("currencyCode", TzCurrencyRateFilter.currencyFID, TzCurrencyFilter.isoCode)]
+        [TzDescription("Code of linked currecny", TzRequieredState.optional)]
+        [TzValidationField()]
+        currencyCode,
+
+        [TzReference("currencyRate", TzCurrencyRateFilter.currencyFID, TzCurrencyFilter.rate)]
+        currencyRate,
+
+        [TzReference("clientFID", TzCurrencyRateFilter.currencyFID, TzCurrencyFilter.clientFID)]
+        clientFID,
+
+        [TzReference("userName", TzCurrencyRateFilter.userFID, TzUserAccountFilter.name)]
+        userName,
+    }
+
+    // **************************************************
+    [TzSetupTable(TzTable.DBInfo)]
+    public enum TzDBInfoFilter
+    {
+        // Field of DBINFO
+        [TzField("dbInfoID", TzFieldType.Guid)]
+        dbInfoID,
+
+        [TzField("product", TzFieldType.String, 1, 32)]
+        product,
+
+        [TzField("dbVersion", TzFieldType.Version, 1, 128)]
+        dbVersion,
+
+        [TzField("reportVersion", TzFieldType.Version, 1, 128)]
+        reportVersion,
+
+        [TzField("reportTreeConfig", TzFieldType.String)]
+        reportTreeConfig,
+
+        [TzField("data", TzFieldType.String)]
+        data,
+    }
+
+    // **************************************************
+    public enum TzDTAFeeChargeType
+    {
+        [TzText("CHG/OUR")]
+        Issuer,
+
+        [TzText("CHG/BEN")]
+        Payee,
+
+        [TzText("")]
+        Split
+    }
+
+    // **************************************************
+    public enum TzDTAJokers
+    {
+        [TzFieldJoker(530300, "$1", "Invoice Date", TzInvoiceFilter.invoiceDate)]
+        invoiceDate = 1,
+
+        [TzFieldJoker(530301, "$2", "Our Customer#", TzInvoiceFrnFilter.ourCustomerNum)]
+        ourCustomerNum,
+
+        [TzFieldJoker(530302, "$3", "Invoice Text", TzInvoiceFilter.text)]
+        invoiceText,
+
+        [TzFieldJoker(530303, "$4", "Supplier Invoice#", TzInvoiceFilter.freeInvoiceNum)]
+        supplierInvoiceNum,
+
+        [TzFieldJoker(530304, "$5", "Invoice#", TzInvoiceFilter.invoiceNum)]
+        invoiceNum,
+
+        [TzFieldJoker(530305, "$6", "Payslip Code", TzInvoiceFilter.payslipCode)]
+        payslipCode,
+
+        [TzFieldJoker(530306, "$7", "Party Name", TzInvoiceFrnFilter.partyName)]
+        partyName,
+
+        [TzFieldJoker(530307, "$8", "Remarks", TzInvoiceFilter.remarks)]
+        remarks
+    }
+
+    // **************************************************
+    public enum TzDVActionEnum
+    {
+        NONE,
+        INIT,
+        CHANGE,
+        DELETE,
+        SAVE
+    };
+
+    // **************************************************
+    public enum TzDVStateEnum
+    {
+        No,       // 0
+        Last,     // 1
+        All,      // 2
+        Open,     // 3
+        Confirmed // 4
+    };
+
+    // **************************************************
+    public enum TzDataViewEnum
+    {
+        NONE = -1,
+
+        [TzDataView(TzTable.Bank, TzDataViewEnum.Bank, typeof(TzBankDataView), TzHelpTopic.Stammdaten_banks)]
+        Bank,
+
+        [TzDataView(TzTable.BankAccount, TzDataViewEnum.BankAccount, typeof(TzBankAccountDataView), TzHelpTopic.Stammdaten_internal_bank)]
+        BankAccount,
+
+        [TzDataView(TzTable.Country, TzDataViewEnum.Country, typeof(TzCountryDataView), TzHelpTopic.Stammdaten_countries)]
+        Country,
+
+        [TzDataView(TzTable.Currency, TzDataViewEnum.Currency, typeof(TzCurrencyDataView), TzHelpTopic.Stammdaten_currencies)]
+        Currency,
+
+        [TzDataView(TzTable.Depreciation, TzDataViewEnum.Depreciation, typeof(TzDepreciationDataView), TzHelpTopic.Stammdaten_depreciation_group)]
+        Depreciation,
+
+        [TzDataView(TzTable.Language, TzDataViewEnum.Language, typeof(TzLanguageDataView), TzHelpTopic.Stammdaten_languages)]
+        Language,
+
+        [TzDataView(TzTable.NumRange, TzDataViewEnum.NumRange, typeof(TzNumRangeDataView), TzHelpTopic.Stammdaten_number_range)]
+        NumRange,
+
+        [TzDataView(TzTable.Partner, TzDataViewEnum.Partner, typeof(TzPartnerDataView), TzHelpTopic.Stammdaten_partner)]
+        Partner,
+
+        [TzDataView(TzTable.ReminderFee, TzDataViewEnum.ReminderFee, typeof(TzReminderFeeDataView), TzHelpTopic.Stammdaten_dunning_level)]
+        ReminderFee,
+
+        [TzDataView(TzTable.VAT, TzDataViewEnum.VAT, typeof(TzVATDataView), TzHelpTopic.Stammdaten_tax_keys)]
+        VAT,
+
+        [TzDataView(TzTable.ZipCode, TzDataViewEnum.ZipCode, typeof(TzZipCodeDataView), TzHelpTopic.Stammdaten_postal_codes)]
+        ZipCode,
+
+        Client_Depricated,
+
+        [TzDataView(TzTable.FiscalYear, TzDataViewEnum.FiscalYear, typeof(TzFiscalYearDataView), TzHelpTopic.Mandanten_Geschaeftsjahre_fiscal_year)]
+        FiscalYear,
+
+        [TzDataViewPosting()]
+        Posting,
+
+        [TzDataView(TzTable.Account, TzDataViewEnum.Account, typeof(TzAccountDataView), TzHelpTopic.Kontenplan_account_chart)]
+        Account,
+
+        // Adressen / Personenkonten
+        [TzDataViewParty()]
+        Party,
+
+        [TzDataViewParty(TzDataViewEnum.Debtor, typeof(TzDebtorDataView), TzHelpTopic.Adressen_Personenkonten_debitor)]
+        Debtor,
+
+        [TzDataViewParty(TzDataViewEnum.Creditor, typeof(TzCreditorDataView), TzHelpTopic.Adressen_Personenkonten_creditor)]
+        Creditor,
+
+        [TzDataViewReceivablesInvoice()]
+        ReceivablesInvoice,
+
+        [TzDataViewPayablesInvoice()]
+        PayablesInvoice,
+
+        [TzDataViewReminder()]
+        Reminder,
+
+        // Debitoren
+        [TzDataViewPayment(TzTable.Payment, TzDataViewEnum.ReceivablesManualPayment, typeof(TzReceivablesManualPaymentDataView), TzHelpTopic.Debitoren_manual_payments)]
+        ReceivablesManualPayment,
+
+        [TzDataViewPayment(TzTable.Payment, TzDataViewEnum.PayablesManualPayment, typeof(TzPayablesManualPaymentDataView), TzHelpTopic.Kreditoren_manual_payments)]
+        PayablesManualPayment,
+
+        [TzDataViewPayment(TzTable.Payment, TzDataViewEnum.ReceivablesPaymentRun, typeof(TzReceivablesPaymentRunDataView), TzHelpTopic.Debitoren_payment_run)]
+        ReceivablesPaymentRun,
+
+        [TzDataViewPayment(TzTable.Payment, TzDataViewEnum.ReceivablesESRPayment, typeof(TzReceivablesESRPaymentDataView), TzHelpTopic.Debitoren_ESR_payment)]
+        ReceivablesESRPayment,
+
+        [TzDataViewPayment(TzTable.Payment, TzDataViewEnum.PayablesPaymentRun, typeof(TzPayablesPaymentRunDataView), TzHelpTopic.Kreditoren_payment_run)]
+        PayablesPaymentRun,
+
+        [TzDataView(TzTable.Interest, TzDataViewEnum.Interest, typeof(TzInterestDataView), TzHelpTopic.Stammdaten_interest_rate)]
+        Interest,
+
+        [TzDataView(TzTable.PayType, TzDataViewEnum.PayType, typeof(TzPayTypeDataView), TzHelpTopic.Stammdaten_payment_type)]
+        PayType,
+
+        [TzDataView(TzTable.PayTerm, TzDataViewEnum.PayTerm, typeof(TzPayTermDataView), TzHelpTopic.Stammdaten_payment_term)]
+        PayTerm,
+
+        [TzDataView(TzTable.RecurrentPosting, TzDataViewEnum.RecurrentPosting, typeof(TzRecurrentPostingDataView), TzHelpTopic.Hauptbuch_automatic_bookings)]
+        RecurrentPosting,
+
+        [TzDataView(TzTable.FRTreeView, TzDataViewEnum.FRTreeView, typeof(TzFRTreeViewDataView), false, TzHelpTopic.None)]
+        FRTreeView,
+
+        [TzDataView(TzTable.COATreeView, TzDataViewEnum.COATreeView, typeof(TzCOATreeViewDataView), false, TzHelpTopic.Kontenplan)]
+        COATreeView,
+
+        [TzDataView(TzTable.FRTreeView, TzDataViewEnum.CashFlow, typeof(TzCashFlowDataView), false, TzHelpTopic.None)]
+        CashFlow,
+
+        [TzDataView(TzTable.StandingOrder, TzDataViewEnum.StandingOrder, typeof(TzStandingOrderDataView), TzHelpTopic.Hauptbuch_standing_order)]
+        StandingOrder,
+
+        [TzDataView(TzTable.Account, TzDataViewEnum.Valuation, typeof(TzValuationDataView), false, TzHelpTopic.Hauptbuch_validation_FC)]
+        Valuation,
+
+        // **************************************************
+        [TzDataViewPaymentOrder(TzTable.PaymentOrder, TzDataViewEnum.ReceivablesPaymentOrder, typeof(TzReceivablesPaymentOrderDataView), TzHelpTopic.Debitoren_LSV)]
+        ReceivablesPaymentOrder,
+
+        [TzDataViewPaymentOrder(TzTable.PaymentOrder, TzDataViewEnum.PayablesPaymentOrder, typeof(TzPayablesPaymentOrderDataView), TzHelpTopic.Kreditoren_paymentOrder)]
+        PayablesPaymentOrder,
+    };
+
+    // **************************************************
+    [TzSetupTable(TzTable.DataView)]
+    public enum TzDataViewFilter
+    {
+        // DATAVIEW
+        [TzField("dataViewID", TzFieldType.Guid)]
+        dataViewID,
+
+        [TzField("userFID", TzFieldType.Integer1m)]
+        [TzJoin(TzUserAccountFilter.userID, TzRemoveConstraint.Auto)]
+        userFID,
+
+        [TzField("clientFID", TzFieldType.Integer1m)]
+        [TzJoin(TzClientFilter.clientID, TzRemoveConstraint.Auto)]
+        clientFID,
+
+        [TzField("dataViewEnumFID", TzFieldType.Integer1m)]
+        dataViewEnumFID,
+
+        [TzField("name", TzFieldType.String, 1, 32)]
+        name,
+
+        [TzField("comment", TzFieldType.String, 0, 128)]
+        comment,
+
+        [TzField("topValue", TzFieldType.Integer0)]
+        topValue,
+
+        [TzField("isDefault", TzFieldType.True)]
+        isDefault,
+
+        [TzField("state", TzFieldType.Integer1m)]
+        state,
+
+        [TzField("useImmediate", TzFieldType.True)]
+        useImmediate
+    }
+
+    // **************************************************
+    [TzSetupTable(TzTable.DataView, true)]
+    public enum TzDataViewFrnFilter
+    {
+        // for sorted query list of DataViews
+        [TzField("isVirtualNotRequest", TzFieldType.False, false)]
+        isVirtualNotRequest
+    }
+
+    // **************************************************
+    public enum TzDataViewMode
+    {
+        NONE = 0,
+        GRID = 1,
+        VIRTUAL_GRID = 2,
+        PROPERTY_WINDOW = 3
+    }
+
+    // **************************************************
+    [TzSetupTable(TzTable.DataViewReport)]
+    public enum TzDataViewReportFilter
+    {
+        [TzField("dataViewReportID", TzFieldType.Guid)]
+        dataViewReportID,
+
+        [TzField("userFID", TzFieldType.Integer1m)]
+        [TzJoin(TzUserAccountFilter.userID, TzRemoveConstraint.Auto)]
+        userFID,
+
+        [TzField("clientFID", TzFieldType.Integer1m)]
+        [TzJoin(TzClientFilter.clientID, TzRemoveConstraint.Auto)]
+        clientFID,
+
+        [TzField("dataViewEnumFID", TzFieldType.Integer1m)]
+        [TzJoin(TzDataViewFilter.dataViewEnumFID)]
+        dataViewEnumFID,
+
+        [TzField("reportBodyFID", TzFieldType.Integer1m)]
+        [TzJoin(TzReportBodyFilter.reportBodyID)]
+        reportBodyFID
+    }
+
+    // **************************************************
+    [TzSetupTable(TzTable.DataViewReport, true)]
+    public enum TzDataViewReportFrnFilter
+    {
+        [TzReference("reportName", TzDataViewReportFilter.reportBodyFID, TzReportBodyFilter.name)]
+        reportName,
+
+        [TzReference("reportFID", TzDataViewReportFilter.reportBodyFID, TzReportBodyFilter.reportFID)]
+        reportFID,
+
+        [TzReference("repLanguageFID", TzDataViewReportFilter.reportBodyFID, TzReportBodyFilter.repLanguageFID)]
+        repLanguageFID,
+
+        [TzReference("reportType", TzDataViewReportFilter.reportBodyFID, TzReportBodyFrnFilter.reportType)]
+        reportType
+    }
+
+    // **************************************************
+    public enum TzDataViewState
+    {
+        USER_DEF = 1,
+        NONE = 2,
+        TEMP = 4,
+        STATIC = 8
+    }
+
+    // **************************************************
+    public enum TzDateStringJokerType
+    {
+        [TzDayStringJoker()]
+        Day,
+
+        [TzWeekStringJoker()]
+        Week,
+
+        [TzMonthStringJoker()]
+        Month,
+
+        [TzQuarterStringJoker()]
+        Quarter,
+
+        [TzYearStringJoker()]
+        Year
+    }
+
+    // **************************************************
+    public enum TzDebtorDataView
+    {
+        [TzItem(TzPartyFilter.partyID)]
+        [TzSelectField(true, false)]
+        partyID,
+
+        [TzItem(TzPartyFilter.partyNum)]
+        [TzSelectField(true, 0)]
+        [TzCriteriaField()]
+        [TzOrderField()]
+        partyNum,
+
+        [TzItem(TzPartyFilter.freePartyNum)]
+        [TzSelectField(true, 1)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        freePartyNum,
+
+        [TzItem(TzPartyFilter.shortName)]
+        [TzSelectField(true, 2)]
+        [TzTextCriteria()]
+        [TzOrderField(order_second_field: true, order_descending: true)]
+        shortName,
+
+        [TzItem(TzPartyFilter.name)]
+        [TzSelectField(true, 3)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        name,
+
+        [TzItem(TzPartyFilter.address1)]
+        [TzSelectField(true, 4)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        address1,
+
+        [TzItem(TzPartyFrnFilter.country)]
+        [TzSelectField(true, 5)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        country,
+
+        [TzItem(TzPartyFilter.zip)]
+        [TzSelectField(true, 6)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        zip,
+
+        [TzItem(TzPartyFilter.city)]
+        [TzSelectField(true, 7)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        city,
+
+        [TzItem(TzPartyFrnFilter.isHaveDebtor)]
+        [TzSelectField(false, 8)]
+        [TzCriteriaField(TzFilterDependentType.Client, true)]
+        [TzOrderField()]
+        isHaveDebtor,
+
+        [TzItem(TzPartyFrnFilter.isHaveCreditor)]
+        [TzSelectField(false, 9)]
+        [TzCriteriaField()]
+        [TzOrderField()]
+        isHaveCreditor,
+
+        [TzItem(TzPartyFilter.isPrivate)]
+        [TzSelectField(false, 10)]
+        [TzCriteriaField()]
+        [TzOrderField()]
+        isPrivate,
+
+        [TzItem(TzPartyFrnFilter.language)]
+        [TzSelectField(true, 11)]
+        [TzCriteriaField()]
+        [TzOrderField()]
+        language,
+
+        [TzItem(TzPartyFilter.telephone)]
+        [TzSelectField(true, 12)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        telephone,
+
+        [TzItem(TzPartyFilter.telefax)]
+        [TzSelectField(false, 13)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        telefax,
+
+        [TzItem(TzPartyFilter.email)]
+        [TzSelectField(true, 14)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        email,
+
+        [TzItem(TzPartyFilter.remarks)]
+        [TzSelectField(false, 15)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        remarks,
+
+        [TzItem(TzPartyFilter.address2)]
+        [TzSelectField(false, false)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        address2,
+
+        [TzItem(TzPartyFilter.web)]
+        [TzSelectField(true, false)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        web,
+
+        [TzItem(TzPartyFilter.addressBlock)]
+        [TzSelectField(true, false)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        addressBlock,
+
+        [TzItem(TzPartyFilter.line1)]
+        [TzSelectField(true, false)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        line1,
+
+        [TzItem(TzPartyFilter.line2)]
+        [TzSelectField(true, false)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        line2,
+
+        [TzItem(TzPartyFrnFilter.ourCustomerNum)]
+        [TzSelectField(true, false)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        ourCustomerNum,
+
+        [TzItem(TzPartyFilter.modifyDate)]
+        [TzSelectField(false, 16)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        modifyDate,
+
+        [TzItem(TzPartyFrnFilter.userName)]
+        [TzSelectField(false, 17)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        userName,
+
+        [TzItem(TzPartyFrnFilter.personFirstName)]
+        [TzSelectField(false, 19)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        personFirstName,
+
+        [TzItem(TzPartyFrnFilter.personMiddleName)]
+        [TzSelectField(false, 20)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        personMiddleName,
+
+        [TzItem(TzPartyFrnFilter.personLastName)]
+        [TzSelectField(false, 21)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        personLastName,
+
+        [TzItem(TzPartyFrnFilter.personJobTitle)]
+        [TzSelectField(false, 23)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        personJobTitle,
+
+        [TzItem(TzPartyFrnFilter.personTelephone)]
+        [TzSelectField(false, 24)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        personTelephone,
+
+        [TzItem(TzPartyFrnFilter.personMobile)]
+        [TzSelectField(false, 25)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        personMobile,
+
+        [TzItem(TzPartyFrnFilter.personEmail)]
+        [TzSelectField(false, 26)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        personEmail,
+
+        [TzItem(TzPartyFrnFilter.personSalutation)]
+        [TzSelectField(false, 27)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        personSalutation,
+
+        [TzItem(TzPartyFrnFilter.personTitle)]
+        [TzSelectField(false, 18)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        personTitle,
+
+        [TzItem(TzPartyFrnFilter.personTitleSuffix)]
+        [TzSelectField(false, 22)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        personTitleSuffix,
+
+        [TzItem(TzPartyFilter.countryFID)]
+        [TzSelectField(true, false)]
+        countryFID,
+
+        [TzItem(TzPartyFilter.languageFID)]
+        [TzSelectField(true, false)]
+        languageFID,
+
+        [TzItem(TzPartyFrnFilter.debtorFreeCode)]
+        [TzCriteriaField()]
+        debtorFreeCode,
+
+        [TzItem(TzPartyFilter.uid)]
+        [TzSelectField(false, false)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        uid,
+
+        [TzItem(TzPartyFilter.lei)]
+        [TzSelectField(false, false)]
+        [TzTextCriteria()]
+        [TzOrderField()]
+        lei,
+
+        [TzItem(TzPartyFrnFilter.hasWarning)]
+        [TzSelectField(false, false)]
+        [TzCriteriaField()]
+        [TzOrderField()]
+        hasWarning,
+    }
+}

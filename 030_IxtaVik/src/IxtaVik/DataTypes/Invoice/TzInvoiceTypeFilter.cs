@@ -1,0 +1,3 @@
+namespace IxtaVik { 
+  public enum TzInvoiceTypeFilter { All, Sales, CreditNote, Purchase, DebitNote }
+}

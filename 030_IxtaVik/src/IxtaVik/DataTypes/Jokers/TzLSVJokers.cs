@@ -1,0 +1,26 @@
+namespace IxtaVik {
+  public enum TzLSVJokers {
+    [TzFieldJoker(530500, "$1", "Invoice Date", TzInvoiceFilter.invoiceDate)]
+    invoiceDate = 1,
+
+    [TzFieldJoker(530501, "$3", "Invoice Text", TzInvoiceFilter.text)]
+    invoiceText,
+
+    [TzFieldJoker(530502, "$4", "Supplier Invoice#", TzInvoiceFilter.freeInvoiceNum)]
+    supplierInvoiceNum,
+
+    [TzFieldJoker(530503, "$5", "Invoice#", TzInvoiceFilter.invoiceNum)]
+    invoiceNum,
+
+    [TzFieldJoker(530504, "$6", "Payslip Code", TzInvoiceFilter.payslipCode)]
+    payslipCode,
+
+    [TzFieldJoker(530505, "$7", "Party Name", TzInvoiceFrnFilter.partyName)]
+    partyName,
+
+    [TzFieldJoker(530307, "$8", "Remarks", TzInvoiceFilter.remarks)]
+    remarks
+  }
+
+  public enum TzLSVPPaymentType { ESR, IPI }
+}

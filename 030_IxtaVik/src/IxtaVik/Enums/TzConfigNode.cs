@@ -1,0 +1,10 @@
+namespace IxtaVik
+{
+	public enum TzConfigNodeType
+	{
+		None = 0,
+		Folder = 1,
+		Item = 2,
+		Filter = 3,
+	}
+}

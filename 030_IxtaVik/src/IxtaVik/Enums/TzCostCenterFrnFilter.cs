@@ -1,0 +1,18 @@
+namespace IxtaVik
+{
+	[TzSetupTable(TzTable.CostCenter, true)]
+	public enum TzCostCenterFrnFilter
+	{
+		/// <summary>
+		/// Cost center is method
+		/// </summary>
+		[TzField("isMethod", TzFieldType.False, TzCriteriaFilter.costCenterIsMethod)]
+		isMethod = 0,
+
+		/// <summary>
+		/// Cost center is parent in tree
+		/// </summary>
+		[TzField("isParent", TzFieldType.False, TzCriteriaFilter.costCenterIsParent)]
+		isParent = 1,
+    }
+}

@@ -1,0 +1,29 @@
+namespace IxtaVik
+{
+	[TzSetupTable(TzTable.CostCenterMethod)]
+	public enum TzCostCenterMethodFilter
+	{
+		// costCenterMethodID
+		[TzField("costCenterMethodID", TzFieldType.Integer1m)]
+		[TzDescription("CostCenter Method unique identifier", TzRequieredState.optional)]
+		costCenterMethodID = 0,
+		// costCenterMasterFID
+		[TzField("costCenterMasterFID", TzFieldType.Integer1m)]
+		[TzJoin(TzCostCenterFilter.costcenterID, TzRemoveConstraint.Auto)]
+		[TzCoincedenceField]
+		[TzExportField(TzExportFieldKind.AlwaysExportable)]
+		[TzDescription("Link to master CostCenter", TzRequieredState.requiered)]
+		costCenterMasterFID = 1,
+		// costCenterChildFID
+		[TzField("costCenterChildFID", TzFieldType.Integer1m)]
+		[TzJoin(TzCostCenterFilter.costcenterID, TzRemoveConstraint.Auto)]
+		[TzCoincedenceField]
+		[TzExportField(TzExportFieldKind.AlwaysExportable)]
+		[TzDescription("Link to child CostCenter", TzRequieredState.requiered)]
+		costCenterChildFID = 2,
+		// percentage
+		[TzField("percentage", TzFieldType.Decimal0)]
+		[TzDescription("Method percentage", TzRequieredState.requiered)]
+		percentage = 3,
+    }
+}

@@ -1,0 +1,28 @@
+namespace IxtaVik
+{
+	[TzSetupTable(TzTable.CostCenterMethod, true)]
+	public enum TzCostCenterMethodFrnFilter
+	{
+		// Child client FID - for filtering
+		[TzReference("clientFID", TzCostCenterMethodFilter.costCenterChildFID, TzCostCenterFilter.clientFID)]
+		clientFID = 0,
+
+		/// <summary>
+		/// Child costcenter name
+		/// </summary>
+		[TzReference("name", TzCostCenterMethodFilter.costCenterChildFID, TzCostCenterFilter.name)]
+		costCenterChildName = 1,
+
+		/// <summary>
+		/// Child costcenter code
+		/// </summary>
+		[TzReference("code", TzCostCenterMethodFilter.costCenterChildFID, TzCostCenterFilter.code)]
+		costCenterChildCode = 2,
+
+		/// <summary>
+		/// Child costcenter comment
+		/// </summary>
+		[TzReference("comment", TzCostCenterMethodFilter.costCenterChildFID, TzCostCenterFilter.comment)]
+		costCenterChildComment = 3
+    }
+}

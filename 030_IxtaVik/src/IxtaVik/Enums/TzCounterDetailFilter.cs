@@ -1,0 +1,27 @@
+namespace IxtaVik
+{
+	[TzSetupTable(TzTable.CounterDetail)]
+	public enum TzCounterDetailFilter
+	{
+		// counterDetID
+		[TzField("counterDetID", TzFieldType.Integer1m)]
+		[TzDescription("Counter Detail unique identifier", TzRequieredState.optional)]
+		counterDetID = 0,
+		// counterFID
+		[TzField("counterFID", TzFieldType.Integer1m)]
+		[TzJoin(TzCOATreeViewFilter.coaTreeViewID, TzRemoveConstraint.Auto)]
+		[TzCoincedenceField]
+		[TzDescription("Link to counter(COATreeView item)", TzRequieredState.requiered)]
+		counterFID = 1,
+		// coaTreeViewFID
+		[TzField("coaTreeViewFID", TzFieldType.Integer1m)]
+		[TzJoin(TzCOATreeViewFilter.coaTreeViewID, TzRemoveConstraint.Auto)]
+		[TzCoincedenceField]
+		[TzDescription("Link to COATreeView item which included to counter calculation", TzRequieredState.requiered)]
+		coaTreeViewFID = 2,
+		// state
+		[TzField("state", TzFieldType.False)]
+		[TzDescription("Sign with which item will be added to counter (true or 1 - plus, false or 0 - minus )", TzRequieredState.requiered)]
+		state = 3,
+	}
+}

@@ -1,0 +1,29 @@
+using System;
+
+namespace IxtaVik
+{
+	[TzSetupTable(TzTable.Country)]
+	public enum TzCountryFilter
+	{
+		// countryID
+		[TzField("countryID", TzFieldType.Integer1m)]
+		[TzDescription("Country unique identifier", TzRequieredState.requiered)]
+		countryID = 0,
+		// link to client
+		[TzField("clientFID", TzFieldType.Integer1m)]
+		[TzJoin(TzClientFilter.clientID, TzRemoveConstraint.Auto)]
+		[TzCoincedenceField]
+		[TzDescription("Link to Client", TzRequieredState.optional)]
+		clientFID = 1,
+		// code
+		[TzField("code", TzFieldType.String, 1, 3)]
+		[TzDescription("Country code", TzRequieredState.requiered)]
+		[TzCoincedenceField]
+		[TzLocalization(6400, "code", null)]
+		code = 2,
+		// name - не информативно! Может совпадать
+		[TzField("name", TzFieldType.String, 1, 30)]
+		[TzDescription("Country name", TzRequieredState.optional)]
+		name = 3,
+	}
+}

@@ -1,0 +1,35 @@
+using System.Diagnostics;
+using System.Reflection;
+
+using IxtaVik.E_VAT.XML;
+
+namespace IxtaVik.E_VAT.Classes
+{
+    [VatXml(Namespace = "http://www.ech.ch/xmlns/eCH-0058/5", Prefix = "eCH-0058")]
+    public class SendingApplication
+    {
+        static string Version;
+
+        static SendingApplication()
+        {
+            Version = FileVersionInfo.GetVersionInfo(Assembly.GetExecutingAssembly().Location).FileVersion;
+
+            if (Version.Length > 10)
+            {
+                Version = Version.Substring(0, 10);
+            }
+        }
+
+        public string Manufacturer { get; set; }
+
+        public string Product { get; set; }
+
+        public string ProductVersion { get; set; } = Version;
+
+        public SendingApplication()
+        {
+            Manufacturer = "Sample Vendor Ltd";
+            Product = "Obbenix Financial Accounting";
+        }
+    }
+}

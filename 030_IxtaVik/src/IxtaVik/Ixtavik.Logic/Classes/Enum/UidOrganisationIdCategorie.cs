@@ -1,0 +1,8 @@
+namespace IxtaVik.E_VAT.Classes
+{
+    public enum UidOrganisationIdCategorie
+    {
+        CHE,
+        ADM
+    }
+}

@@ -1,0 +1,12 @@
+namespace IxtaVik
+{
+    public class TzPartyAddressLicenseItem : TzLicenseItem
+    {
+        protected override TzLicenseGroupType GroupType => TzLicenseGroupType.PartyAddress;
+
+        public TzPartyAddressLicenseItem(TzLicenseItemType type)
+            : base(type)
+        {
+        }
+    }
+}

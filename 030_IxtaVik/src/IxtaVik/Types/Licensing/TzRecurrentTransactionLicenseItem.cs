@@ -1,0 +1,10 @@
+namespace IxtaVik
+{
+    public class TzRecurrentTransactionLicenseItem : TzGenerealLedgerLicenseItem
+    {
+        public TzRecurrentTransactionLicenseItem()
+            :base("1040", TzLicenseItemType.RecurrentTransaction)
+        {
+        }
+    }
+}

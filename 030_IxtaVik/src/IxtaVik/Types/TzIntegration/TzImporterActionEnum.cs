@@ -1,0 +1,11 @@
+namespace IxtaVik
+{
+    public enum TzImporterActionEnum
+    {
+        NONE,
+        WITH_PARTY_EXIST_WARNING,
+        NEW_PARTY,
+        UPDATE_PARTY,
+        WITH_NEW_ACCOUNT_WARNING
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+using ObbenixEnum;
+using ObbenixInterfaces;
+using ObbenixXml;
+using ObbenixLogRoot;
+
+namespace IxtaVik
+{
+    #region Paymen Details
+    [TzSetupTable(TzTable.PaymentDetail)]
+    public enum TzPaymentDetailFilter
+    {
+        #region Primaries
+        [TzField("paymentDetilID", TzFieldType.Guid)]
+        paymentDetilID,
+        #endregion
+
+        #region References
+        [TzField("paymentFID", TzFieldType.Guid)]
+        paymentFID,
+        [TzField("invoiceFID", TzFieldType.Guid)]
+        invoiceFID,
+        [TzField("text", TzFieldType.String)]
+        text,
+        #endregion
+
+        #region Amounts
+        [TzField("toPay", TzFieldType.Decimal0)]
+        toPay,
+        [TzField("toPayKC", TzFieldType.Decimal0)]
+        toPayKC,
+        [TzField("writeOff", TzFieldType.Decimal0)]
+        writeOff,
+        [TzField("discount", TzFieldType.Decimal0)]
+        discount,
+        [TzField("fee", TzFieldType.Decimal0)]
+        fee,
+        [TzField("feeKC", TzFieldType.Decimal0)]
+        feeKC,
+        #endregion
+
+        [TzField("paymentRate", TzFieldType.Decimal0)]
+        paymentRate,
+        [TzField("invoiceNum", TzFieldType.Integer1m)]
+        invoiceNum,
+        [TzField("partyName", TzFieldType.String)]
+        partyName,
+        [TzField("payslip", TzFieldType.String)]
+        payslip,
+        [TzField("freeInvoiceNum", TzFieldType.String)]
+        freeInvoiceNum,
+        [TzField("partyFID", TzFieldType.Integer1m)]
+        partyFID,
+        [TzField("currencyCode", TzFieldType.String)]
+        currencyCode
+    }
+    #endregion
+}

@@ -1,0 +1,67 @@
+namespace IxtaVik
+{
+    #region PaymentOrderDetail
+    [TzSetupTable(TzTable.PaymentOrderDetail)]
+    public enum TzPaymentOrderDetailFilter
+    {
+        #region Primaries
+        [TzField("paymentOrderDetailID", TzFieldType.Guid)]
+        paymentOrderDetailID,
+        #endregion
+
+        #region References
+        [TzField("paymentOrderFID", TzFieldType.Guid)]
+        [TzJoin(TzPaymentOrderFilter.paymentOrderID, TzRemoveConstraint.Auto)]
+        [TzExportField(TzExportFieldKind.AlwaysExportable)]
+        paymentOrderFID,
+        [TzField("paymentRunFID", TzFieldType.Guid)]
+        [TzJoin(TzPaymentFilter.paymentID, TzRemoveConstraint.Abort)]
+        paymentRunFID
+        #endregion
+
+        #region Attributes
+        , [TzField("paymentNum", TzFieldType.Integer1)]
+        paymentNum,
+        [TzField("state", TzFieldType.Integer1m)]
+        state
+        #endregion
+
+        #region Others
+        , [TzDescription("Mesasge from bank", TzRequieredState.optional)]
+        [TzField("bankMessage", TzFieldType.String, 0, 255)]
+        [TzAnonymizedField]
+        bankMessage
+        #endregion
+    }
+    #endregion
+
+    #region PaymentOrderDetail Flattened
+    [TzSetupTable(TzTable.PaymentOrderDetail, true)]
+    public enum TzPaymentOrderDetailFrnFilter
+    {
+
+        // infrom fr.paymentOrderFID
+        [TzReference("orderType", TzPaymentOrderDetailFilter.paymentOrderFID, TzPaymentOrderFilter.orderType)]
+        orderType,
+        [TzReference("clientFID", TzPaymentOrderDetailFilter.paymentOrderFID, TzPaymentOrderFrnFilter.clientFID)]
+        clientFID,
+        [TzReference("fiscalYearFID", TzPaymentOrderDetailFilter.paymentOrderFID, TzPaymentOrderFilter.fiscalYearFID)]
+        fiscalYearFID,
+        [TzReference("creationDate", TzPaymentOrderDetailFilter.paymentOrderFID, TzPaymentOrderFilter.creationDate)]
+        creationDate,
+        [TzReference("sendDate", TzPaymentOrderDetailFilter.paymentOrderFID, TzPaymentOrderFilter.sendDate)]
+        sendDate,
+        [TzReference("orderNum", TzPaymentOrderDetailFilter.paymentOrderFID, TzPaymentOrderFilter.orderNum)]
+        orderNum,
+        // inom fr.paymentRunFID
+        [TzReference("docDate", TzPaymentOrderDetailFilter.paymentRunFID, TzPaymentFrnFilter.docDate)]
+        docDate,
+        [TzReference("valueDate", TzPaymentOrderDetailFilter.paymentRunFID, TzPaymentFrnFilter.valueDate)]
+        valueDate,
+        [TzReference("isConfirmed", TzPaymentOrderDetailFilter.paymentRunFID, TzPaymentFrnFilter.isConfirmed)]
+        isConfirmed,
+        [TzReference("bankConnectionSettingsFID", TzPaymentOrderDetailFilter.paymentRunFID, TzPaymentFrnFilter.bankConnectionSettingsFID)]
+        bankConnectionSettingsFID
+    }
+    #endregion
+}

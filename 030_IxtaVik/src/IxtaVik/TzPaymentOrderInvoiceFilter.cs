@@ -1,0 +1,49 @@
+namespace IxtaVik
+{
+    #region PaymentOrderInvoice
+    [TzSetupTable(TzTable.PaymentOrderInvoice)]
+    public enum TzPaymentOrderInvoiceFilter
+    {
+        #region Primaries
+        [TzField("paymentOrderInvoiceID", TzFieldType.Guid)]
+        paymentOrderInvoiceID,
+        #endregion
+
+        #region References
+        [TzField("paymentOrderTransactionFID", TzFieldType.Guid)]
+        [TzJoin(TzPaymentOrderTransactionFilter.paymentOrderTransactionID, TzRemoveConstraint.Auto)]
+        [TzCoincedenceField]
+        [TzExportField(TzExportFieldKind.AlwaysExportable)]
+        paymentOrderTransactionFID,
+        [TzField("invoiceFID", TzFieldType.Guid)]
+        [TzJoin(TzInvoiceFilter.invoiceID, TzRemoveConstraint.Auto)]
+        [TzCoincedenceField]
+        invoiceFID
+        #endregion
+    }
+    #endregion
+
+    #region PaymentOrderInvoice Flattened
+    [TzSetupTable(TzTable.PaymentOrderInvoice, true)]
+    public enum TzPaymentOrderInvoiceFrnFilter
+    {
+        // inom fr.paymentOrderTransactionFID
+        [TzReference("paymentOrderFID", TzPaymentOrderInvoiceFilter.paymentOrderTransactionFID, TzPaymentOrderTransactionFrnFilter.paymentOrderFID)]
+        paymentOrderFID,
+        [TzReference("paymentRunFID", TzPaymentOrderInvoiceFilter.paymentOrderTransactionFID, TzPaymentOrderTransactionFrnFilter.paymentRunFID)]
+        paymentRunFID,
+        [TzReference("clientFID", TzPaymentOrderInvoiceFilter.paymentOrderTransactionFID, TzPaymentOrderTransactionFrnFilter.clientFID)]
+        clientFID,
+        [TzReference("fiscalYearFID", TzPaymentOrderInvoiceFilter.paymentOrderTransactionFID, TzPaymentOrderTransactionFrnFilter.fiscalYearFID)]
+        fiscalYearFID,
+        [TzReference("creationDate", TzPaymentOrderInvoiceFilter.paymentOrderTransactionFID, TzPaymentOrderTransactionFrnFilter.creationDate)]
+        creationDate,
+        [TzReference("orderNum", TzPaymentOrderInvoiceFilter.paymentOrderTransactionFID, TzPaymentOrderTransactionFrnFilter.orderNum)]
+        orderNum,
+        [TzReference("paymentNum", TzPaymentOrderInvoiceFilter.paymentOrderTransactionFID, TzPaymentOrderTransactionFrnFilter.paymentNum)]
+        paymentNum,
+        [TzReference("transcationNum", TzPaymentOrderInvoiceFilter.paymentOrderTransactionFID, TzPaymentOrderTransactionFilter.transactionNum)]
+        transactionNum
+    }
+    #endregion
+}

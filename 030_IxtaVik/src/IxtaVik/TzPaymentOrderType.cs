@@ -1,0 +1,41 @@
+using ObbenixEnum;
+using ObbenixInterfaces;
+
+namespace IxtaVik
+{
+    public enum TzPaymentOrderType
+    {
+        [TzLocalizationAttribute(537420, "unknown")]
+        [TzPersonRoleAttribute(TzPersonRole.CreditorPerson)]
+        [TzHelpTopicAttribute(TzHelpTopic.Obbenix_Financial_accounting)]
+        UNKNOWN = -1,
+        [TzLocalizationAttribute(537421, "not set")]
+        [TzPersonRoleAttribute(TzPersonRole.CreditorPerson)]
+        [TzHelpTopicAttribute(TzHelpTopic.Obbenix_Financial_accounting)]
+        NONE,
+        [TzLocalizationAttribute(537422, "DTA")]
+        [TzPersonRoleAttribute(TzPersonRole.CreditorPerson)]
+        [TzHelpTopicAttribute(TzHelpTopic.Kreditoren_paymentOrder)]
+        DTA,
+        [TzLocalizationAttribute(537423, "LSV")]
+        [TzPersonRoleAttribute(TzPersonRole.DebtorPerson)]
+        [TzHelpTopicAttribute(TzHelpTopic.Debitoren_LSV)]
+        LSV,
+        [TzLocalizationAttribute(537424, "EZAG")]
+        [TzPersonRoleAttribute(TzPersonRole.CreditorPerson)]
+        [TzHelpTopicAttribute(TzHelpTopic.Kreditoren_paymentOrder)]
+        EZAG,
+        [TzLocalizationAttribute(537425, "Direct Debit")]
+        [TzPersonRoleAttribute(TzPersonRole.DebtorPerson)]
+        [TzHelpTopicAttribute(TzHelpTopic.Debitoren_debit_direct)]
+        DIRECT_DEBIT,
+        [TzLocalizationAttribute(537426, "pain 001")]
+        [TzPersonRoleAttribute(TzPersonRole.CreditorPerson)]
+        [TzHelpTopicAttribute(TzHelpTopic.Obbenix_Financial_accounting)]
+        PAIN_001,
+        [TzLocalizationAttribute(537427, "pain 008")]
+        [TzPersonRoleAttribute(TzPersonRole.DebtorPerson)]
+        [TzHelpTopicAttribute(TzHelpTopic.Debitoren_debit_direct)]
+        PAIN_008,
+    }
+}

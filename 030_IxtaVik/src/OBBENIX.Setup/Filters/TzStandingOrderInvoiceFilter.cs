@@ -1,0 +1,16 @@
+using System;
+
+namespace IxtaVik
+{
+    [TzSetupTable( TzTable.StandingOrderInvoice )]
+    public enum TzStandingOrderInvoiceFilter
+    {
+        [TzField( "standingOrderInvoiceID", TzFieldType.Integer1m )]											standingOrderInvoiceID,
+        [TzField( "standingOrderFID", TzFieldType.Integer1m )]
+        [TzJoin( TzStandingOrderFilter.standingOrderID, TzRemoveConstraint.Auto )]
+        [TzCoincedenceField]                                                                                standingOrderFID,
+        [TzField( "invoiceFID", TzFieldType.Guid )]
+        [TzJoin( TzInvoiceFilter.invoiceID, TzRemoveConstraint.Abort )]
+        [TzCoincedenceField]                                                                                invoiceFID
+    }
+}

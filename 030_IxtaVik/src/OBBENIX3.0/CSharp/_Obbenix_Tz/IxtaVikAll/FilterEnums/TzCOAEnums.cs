@@ -1,0 +1,258 @@
+using System;
+
+namespace IxtaVik
+{
+    //---------------------------------------------------------------------------
+    [TzSetupTable(TzTable.COA)]
+    public enum TzCOAFilter
+    {
+        //  COA table fields
+        //
+        [TzField("coaID", TzFieldType.Integer1m)]
+        [TzDescription("COA unique identifier", TzRequieredState.requiered)]
+        coaID = 0,
+        [TzField("clientFID", TzFieldType.Integer1m)]
+        [TzJoin(TzClientFilter.clientID, TzRemoveConstraint.Auto)]
+        [TzCoincedenceField()]
+        [TzDescription("Link to Client", TzRequieredState.optional)]
+        clientFID,
+        // =============================================================
+        [TzField("name", TzFieldType.String, 1, 50)]
+        [TzCoincedenceField()]
+        [TzDescription("COA name", TzRequieredState.requiered)]
+        [TzLocalization(510128, "name", null)]
+        name,
+        // =============================================================
+        [TzField("isMaster", TzFieldType.True)]
+        [TzCoincedenceField()]
+        [TzValidationRedirectField(true)]
+        [TzDescription("Shows is this COA master(true = 1) or not (false = 0)", TzRequieredState.requiered)]
+        isMaster,
+        // =============================================================
+        [TzField("creationDate", TzFieldType.DateTime)]
+        [TzDescription("COA creation date", TzRequieredState.requiered)]
+        creationDate
+    }
+    //---------------------------------------------------------------------------
+    [TzSetupTable(TzTable.COA, true)]
+    public enum TzCOAFrnFilter
+    {
+        //  Link to template
+        //
+        [TzField("templateFID", TzFieldType.Integer1m, false)]
+        templateFID = 0,
+        //  Client GUID
+        //
+        [TzValidationOption(UseInValidation = false)]
+        [TzReference("clientGUID", TzCOAFilter.clientFID, TzClientFilter.GUID)]
+        clientGUID
+    }
+    //---------------------------------------------------------------------------
+    [TzSetupTable(TzTable.COAGridColumn)]
+    public enum TzCOAGridColumnFilter
+    {
+        //  COA Grid Column table fields
+        //
+        [TzField("coaGridColumnID", TzFieldType.Integer1m)]
+        [TzDescription("COA Grid Column unique identifier", TzRequieredState.requiered)]
+        coaGridColumnID = 0,
+        [TzField("clientFID", TzFieldType.Integer1m)]
+        [TzJoin(TzClientFilter.clientID, TzRemoveConstraint.Auto)]
+        [TzCoincedenceField()]
+        [TzDescription("Link to Client", TzRequieredState.requiered)]
+        clientFID,
+        [TzField("fiscalYearFID", TzFieldType.Integer1m)]
+        [TzJoin(TzFiscalYearFilter.fiscalYearID, TzRemoveConstraint.Auto)]
+        [TzCoincedenceField()]
+        [TzDescription("Link to Fiscal Year", TzRequieredState.optional)]
+        fiscalYearFID,
+        [TzField("budgetFID", TzFieldType.Integer1m)]
+        [TzJoin(TzBudgetFilter.budgetID, TzRemoveConstraint.Auto)]
+        [TzCoincedenceField()]
+        [TzDescription("Link to Budget", TzRequieredState.optional)]
+        budgetFID,
+        [TzField("columnType", TzFieldType.Integer1m)]
+        [TzCoincedenceField()]
+        [TzDescription("Column type", TzRequieredState.requiered)]
+        columnType,
+        [TzField("columnOrder", TzFieldType.Integer0)]
+        [TzDescription("Column oder", TzRequieredState.requiered)]
+        columnOrder,
+        [TzField("isPreviousYear", TzFieldType.False)]
+        [TzCoincedenceField()]
+        [TzDescription("Whether column is for previous fiscal year", TzRequieredState.optional)]
+        isPreviousYear,
+        [TzField("isBalanceCF", TzFieldType.False)]
+        [TzCoincedenceField()]
+        [TzDescription("Whether column is for balance CF", TzRequieredState.optional)]
+        isBalanceCF,
+        [TzField("isPercentage", TzFieldType.False)]
+        [TzCoincedenceField()]
+        [TzDescription("Whether formula column is for percentage", TzRequieredState.optional)]
+        isPercentage,
+        [TzField("dateFrom", TzFieldType.DateMin)]
+        [TzCoincedenceField()]
+        [TzXmlDateReplaceField(TzCOAGridColumnFilter.dateFrom)]
+        [TzDescription("Date from", TzRequieredState.optional)]
+        dateFrom,
+        [TzField("dateUntil", TzFieldType.DateMax)]
+        [TzCoincedenceField()]
+        [TzXmlDateReplaceField(TzCOAGridColumnFilter.dateUntil)]
+        [TzDescription("Date until", TzRequieredState.optional)]
+        dateUntil,
+        [TzField("dateFromJoker", TzFieldType.String, 0, 64)]
+        [TzCoincedenceField()]
+        [TzDescription("Date joker from", TzRequieredState.optional)]
+        dateFromJoker,
+        [TzField("dateUntilJoker", TzFieldType.String, 0, 64)]
+        [TzCoincedenceField()]
+        [TzDescription("Date joker until", TzRequieredState.optional)]
+        dateUntilJoker,
+        [TzField("value", TzFieldType.String)]
+        [TzCoincedenceField()]
+        [TzDescription("Value of column. F.ex. formula", TzRequieredState.optional)]
+        value,
+        [TzField("balanceTitle", TzFieldType.String)]
+        [TzCoincedenceField()]
+        [TzDescription("Column title for balance area", TzRequieredState.optional)]
+        balanceTitle,
+        [TzField("nominalTitle", TzFieldType.String)]
+        [TzCoincedenceField()]
+        [TzDescription("Column title for nominal area", TzRequieredState.optional)]
+        nominalTitle,
+        [TzField("columnName", TzFieldType.String)]
+        [TzDescription("Generated column name", TzRequieredState.optional)]
+        columnName
+    }
+    //---------------------------------------------------------------------------
+    [TzSetupTable(TzTable.COAGridColumn, true)]
+    public enum TzCOAGridColumnFrnFilter
+    {
+        //  Date from of fiscal year
+        //
+        [TzReference("fiscalYearDateFrom", TzCOAGridColumnFilter.fiscalYearFID, TzFiscalYearFilter.dateFrom)]
+        fiscalYearDateFrom = 0,
+        //  Date from of budget fiscal year
+        //
+        [TzReference("budgetFiscalYearDateFrom", TzCOAGridColumnFilter.budgetFID, TzBudgetFrnFilter.fiscalYearDateFrom)]
+        budgetFiscalYearDateFrom
+    }
+    //---------------------------------------------------------------------------
+    [TzSetupTable(TzTable.COATreeView)]
+    public enum TzCOATreeViewFilter
+    {
+        //  COA TreeView table fields
+        //
+        [TzField("coaTreeViewID", TzFieldType.Integer1m)]
+        [TzJoin(new object[] { TzAssignmentFilter.coaTreeViewFID, TzCounterDetailFilter.coaTreeViewFID })]
+        [TzDescription("COA TreeView unique identifier", TzRequieredState.requiered)]
+        coaTreeViewID = 0,
+        [TzField("coaFID", TzFieldType.Integer1m)]
+        [TzJoin(TzCOAFilter.coaID)]
+        [TzCoincedenceField()]
+        [TzDescription("Link to COA", TzRequieredState.requiered)]
+        [TzExportField(TzExportFieldKind.AutoExportable)]
+        coaFID,
+        [TzCOAAccAreaValidationInfo]
+        [TzField("accAreaFID", TzFieldType.Integer1m)]
+        [TzJoin(TzAccountAreaFilter.accAreaID)]
+        [TzCoincedenceField()]
+        [TzDescription("Link to Account Area", TzRequieredState.requiered)]
+        accAreaFID,
+        [TzAccountCOAVTreeViewalidationInfo]
+        [TzField("accountFID", TzFieldType.Integer1m)]
+        [TzJoin(TzAccountFilter.accountID)]
+        [TzDescription("Link to Account", TzRequieredState.both)]
+        accountFID,
+        [TzField("parentID", TzFieldType.Integer1m)]
+        [TzJoin(TzCOATreeViewFilter.coaTreeViewID, "COATreeViewParent")]
+        [TzDescription("Link to previous tree item", TzRequieredState.requiered)]
+        parentID,
+        [TzField("groupID", TzFieldType.Integer1m)]
+        [TzJoin(TzCOATreeViewFilter.coaTreeViewID, "COATreeViewGroup")]
+        [TzDescription("Link to tree group which contains this item", TzRequieredState.requiered)]
+        groupID,
+        [TzField("compareFID", TzFieldType.Integer1m)]
+        [TzJoin(TzCOATreeViewFilter.coaTreeViewID)]
+        [TzDescription("COA TreeView item with which current item will compare balance", TzRequieredState.optional)]
+        [TzExportField(TzExportFieldKind.NotExportable)]
+        compareFID,
+        [TzField("type", TzFieldType.Byte0)]
+        [TzCoincedenceField()]
+        [TzDescription("Type od COA item (Account = 1, AccountGroup = 2, AccountCopy = 3, AccountMirror = 4, Comment = 5, Counter = 6, Result = 7)", TzRequieredState.requiered)]
+        type,
+        [TzField("linesBefore", TzFieldType.Integer0)]
+        [TzDescription("Number of empty lines before this item in reports", TzRequieredState.optional)]
+        linesBefore,
+        [TzField("code", TzFieldType.String, 2, 22)]
+        [TzCoincedenceField()]
+        [TzDescription("Code of COA item", TzRequieredState.requiered)]
+        [TzLocalization(510127, "code", null)]
+        code,
+        [TzField("name", TzFieldType.String, 1, 255)]
+        [TzCoincedenceField()]
+        [TzDescription("Name of COA item", TzRequieredState.requiered)]
+        [TzAnonymizedField()]
+        [TzLocalization(510129, "name", null)]
+        name,
+        [TzField("name2", TzFieldType.String, 0, 255)]
+        [TzDescription("Name2 of COA item", TzRequieredState.both)]
+        [TzAnonymizedField()]
+        name2,
+        [TzField("remarks", TzFieldType.String, 0, 256)]
+        [TzDescription("Remarks for item", TzRequieredState.optional)]
+        remarks,
+        [TzField("name2usage", TzFieldType.False)]
+        [TzDescription("Shows to use name2 instead name in reports(true = 1) or not (false = 0)", TzRequieredState.optional)]
+        name2usage,
+        [TzField("isInvisible", TzFieldType.False)]
+        [TzDescription("Shows is COA item visible in reports (false = 0)", TzRequieredState.optional)]
+        isInvisible,
+        [TzField("pageBefore", TzFieldType.False)]
+        [TzDescription("Shows is page break in reports before this COA item (true = 1)", TzRequieredState.optional)]
+        pageBefore,
+        [TzField("isCredit", TzFieldType.False)]
+        [TzDescription("Sign in report", TzRequieredState.requiered)]
+        isCredit,
+        [TzField("noAccBalance", TzFieldType.False)]
+        [TzDescription("Reserved", TzRequieredState.optional)]
+        noAccBalance,
+        [TzField("userFID", TzFieldType.Integer1m)]
+        [TzJoin(TzUserAccountFilter.userID, TzRemoveConstraint.Resolve)]
+        [TzDescription("Link to user which edit instance last time", TzRequieredState.optional)]
+        userFID,
+        [TzField("modifyDate", TzFieldType.DateTime)]
+        [TzDateFieldIncrease(false)]
+        [TzDescription("Date of last instance modifying", TzRequieredState.optional)]
+        modifyDate
+    }
+    //---------------------------------------------------------------------------
+    [TzSetupTable(TzTable.COABalance)]
+    public enum TzCOABalanceFilter
+    {
+        [TzField("balance", TzFieldType.Decimal0)]
+        balance,
+        [TzField("balancePY", TzFieldType.Decimal0)]
+        balancePY,
+        [TzField("balanceFC", TzFieldType.Decimal0)]
+        balanceFC,
+        [TzField("balanceCF", TzFieldType.Decimal0)]
+        balanceCF,
+        [TzField("balanceCFFC", TzFieldType.Decimal0)]
+        balanceCFFC,
+        [TzField("budget", TzFieldType.Decimal0)]
+        budget,
+        [TzField("amountDebit", TzFieldType.Decimal0)]
+        amountDebit,
+        [TzField("amountCredit", TzFieldType.Decimal0)]
+        amountCredit,
+        [TzField("numDebit", TzFieldType.Integer0)]
+        numDebit,
+        [TzField("numCredit", TzFieldType.Integer0)]
+        numCredit,
+        [TzField("numBalance", TzFieldType.Integer0)]
+        numBalance,
+        [TzField("startingBalance", TzFieldType.Decimal0)]
+        startingBalance
+    }
+}

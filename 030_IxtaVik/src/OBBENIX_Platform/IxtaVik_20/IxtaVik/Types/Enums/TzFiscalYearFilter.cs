@@ -1,0 +1,106 @@
+using System;
+using MivaVan;
+
+namespace IxtaVik
+{
+	/// <summary>
+	/// Tz filters for the fiscal year master datum.
+	/// </summary>
+	[TzSetupTable(TzTable.FiscalYear)]
+	public enum TzFiscalYearFilter
+	{
+		[TzDescription("FiscalYear unique identifier", TzRequieredState.requiered)]
+		[TzField("fiscalYearID", TzFieldType.Integer1m)]
+		fiscalYearID,
+
+		[TzDescription("Link to Client", TzRequieredState.optional)]
+		[TzField("clientFID", TzFieldType.Integer1m)]
+		[TzJoin(TzClientFilter.clientID, TzRemoveConstraint.Auto)]
+		[TzCoincedenceField]
+		clientFID,
+
+		[TzDescription("Link to default Number Range", TzRequieredState.requiered)]
+		[TzField("defDocumentNumberFID", TzFieldType.Integer1m)]
+		[TzJoin(TzNumRangeFilter.numRangeID)]
+		defDocumentNumberFID,
+
+		[TzDescription("Default valuation date", TzRequieredState.optional)]
+		[TzField("defValuationDate", TzFieldType.Date)]
+		defValuationDate,
+
+		[TzDescription("Default use daily rates", TzRequieredState.optional)]
+		[TzField("defUseDailyRates", TzFieldType.False)]
+		defUseDailyRates,
+
+		[TzDescription("Link to default budget", TzRequieredState.optional)]
+		[TzField("defBudgetFID", TzFieldType.Integer1m)]
+		[TzJoin(TzBudgetFilter.budgetID)]
+		defBudgetFID,
+
+		[TzDescription("Link to result Account", TzRequieredState.optional)]
+		[TzField("resultAccountFID", TzFieldType.Integer1m)]
+		[TzJoin(TzAccountFilter.accountID)]
+		resultAccountFID,
+
+		[TzDescription("FiscalYear name", TzRequieredState.optional)]
+		[TzField("name", TzFieldType.String, 1, 24)]
+		[TzLocalization(510131, "name")]
+		name,
+
+		[TzDescription("FiscalYear date from", TzRequieredState.requiered)]
+		[TzField("dateFrom", TzFieldType.Date)]
+		[TzCoincedenceField]
+		[TzXmlDateReplaceField(TzFiscalYearFilter.dateFrom)]
+		dateFrom,
+
+		[TzDescription("FiscalYear date until", TzRequieredState.requiered)]
+		[TzField("dateUntil", TzFieldType.Date)]
+		[TzCoincedenceField]
+		[TzXmlDateReplaceField(TzFiscalYearFilter.dateUntil)]
+		dateUntil,
+
+		[TzDescription("Date from which transactions can be created in FiscalYear", TzRequieredState.requiered)]
+		[TzField("docdateFrom", TzFieldType.Date)]
+		[TzXmlDateReplaceField(TzFiscalYearFilter.docdateFrom)]
+		docdateFrom,
+
+		[TzDescription("Date until which transactions can be created in FiscalYear", TzRequieredState.requiered)]
+		[TzField("docdateUntil", TzFieldType.Date)]
+		[TzXmlDateReplaceField(TzFiscalYearFilter.docdateUntil)]
+		docdateUntil,
+
+		[TzDescription("Shows is FiscalYear closed", TzRequieredState.optional)]
+		[TzField("closedFlag", TzFieldType.False)]
+		closedFlag,
+
+		[TzDescription("Link to user which edit instance last time", TzRequieredState.optional)]
+		[TzField("userFID", TzFieldType.Integer1m)]
+		[TzJoin(TzUserAccountFilter.userID, TzRemoveConstraint.Resolve)]
+		userFID,
+
+		[TzDescription("Date of last instance modifying", TzRequieredState.optional)]
+		[TzField("modifyDate", TzFieldType.DateTime)]
+		[TzDateFieldIncrease(false)]
+		modifyDate
+	}
+
+	[TzSetupTable(TzTable.FiscalYear, true)]
+	public enum TzFiscalYearFrnFilter
+	{
+		[TzReference("accountCode", TzFiscalYearFilter.resultAccountFID, TzAccountFrnFilter.code)]
+		[TzDescription("Code of linked result account", TzRequieredState.optional)]
+		accountCode,
+
+		[TzReference("clientName", TzFiscalYearFilter.clientFID, TzClientFilter.name)]
+		[TzLocalization(3001, "client name")]
+		clientName,
+
+		[TzReference("userName", TzFiscalYearFilter.userFID, TzUserAccountFilter.name)]
+		[TzDescription("Name of linked user", TzRequieredState.optional)]
+		[TzValidationField]
+		userName,
+
+		[TzReference("clientGUID", TzFiscalYearFilter.clientFID, TzClientFilter.GUID)]
+		clientGUID
+	}
+}

@@ -1,0 +1,7 @@
+namespace IxtaVik
+{
+	public class TagObj
+	{
+		public object Obj;
+	}
+}

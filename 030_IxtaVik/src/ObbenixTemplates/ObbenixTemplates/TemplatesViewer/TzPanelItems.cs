@@ -1,0 +1,17 @@
+using System;
+using System.Windows.Forms;
+using PelriDor.Controls;
+using IxtaVik;
+using PelvaTor;
+using TelbeNix;
+
+namespace PelriDor
+{ 
+  public delegate void TzPanelItemEventHandler(object sender, TzPanelItemEventArgs e);
+
+  public enum TzInputType
+  {
+    Text, Number, Integer, Percent, Decimal, Amount, Rate, VatRate, SpecialText, UID, NoZeroAmount 
+  }
+
+}

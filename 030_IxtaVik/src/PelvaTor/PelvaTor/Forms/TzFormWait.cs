@@ -1,0 +1,41 @@
+using System.Windows.Forms;
+using PelriDor;
+using PelriDor.WaitForm;
+using IxtaVik;
+using TelbeNix;
+using System.Data.SqlClient;
+using RenvaVex;
+
+namespace PelvaTor
+{
+  #region Обработка
+
+  public enum TzWaitEnum
+  {
+    None                        = 0,
+    LoadImportTemplates         = 1,
+    LoadExportTemplates         = 2,
+    DataParsing                 = 3,
+    DataImporting               = 4,
+    DataImportingEnd            = 5,
+    DataExporting               = 6,
+    DataExportingEnd            = 7,
+    DataCompressing             = 8,
+    SearchInoicesToPay          = 9,
+    ManualInvoices              = 10,
+    CloneClient                 = 11,
+    SetPortableObbenix            = 12,
+    ScanDocument                = 13
+  };
+
+  public enum TzWaitOptionsEnum
+  {
+    None                        = 0,
+    WithOK                      = 1,
+    WithCancel                  = 2,
+  };
+
+  public delegate void TzFormWaitEventHandler(object sender, TzFormWaitEventArgs args);
+
+  #endregion Обработка
+}

@@ -1,0 +1,34 @@
+using System.Linq;
+
+namespace IxtaVik
+{
+    [TzSetupTable(TzTable.InterestRate)]
+    public enum TzInterestRateFilter
+    {
+        [TzDescription("InterestRate unique identifier", TzRequieredState.optional)]
+        [TzField("interestRateID", TzFieldType.Integer1m)]
+        interestRateID,
+
+        [TzDescription("Link to Interest", TzRequieredState.requiered)]
+        [TzField("interestFID", TzFieldType.Integer1m)]
+        [TzJoin(TzInterestFilter.interestID, TzRemoveConstraint.Auto)]
+        [TzCoincedenceField]
+        [TzExportField(TzExportFieldKind.AlwaysExportable)]
+        interestFID,
+
+        [TzDescription("Debit Interest Rate", TzRequieredState.optional)]
+        [TzField("debitInterest", TzFieldType.Decimal0)]
+        [TzCoincedenceField]
+        debitInterest,
+
+        [TzDescription("Credit Interest Rate", TzRequieredState.optional)]
+        [TzField("creditInterest", TzFieldType.Decimal0)]
+        [TzCoincedenceField]
+        creditInterest,
+
+        [TzDescription("InterestRate date from", TzRequieredState.requiered)]
+        [TzField("fromDate", TzFieldType.Date)]
+        [TzCoincedenceField]
+        fromDate
+    }
+}

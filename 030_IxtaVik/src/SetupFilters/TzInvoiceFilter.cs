@@ -1,0 +1,155 @@
+using System;
+
+namespace IxtaVik
+{
+    [TzSetupTable(TzTable.Invoice)]
+    public enum TzInvoiceFilter
+    {
+        [TzDescription("Invoice unique identifier (same as transaction if exists)", TzRequieredState.requiered)]
+        [TzField("invoiceID", TzFieldType.Guid)]
+        [TzJoin(TzTransactionFilter.transactionID)]
+        [TzExportField(TzExportFieldKind.AlwaysExportable)]
+        invoiceID,
+
+        [TzDescription("Link to Client", TzRequieredState.optional)]
+        [TzField("clientFID", TzFieldType.Integer1m)]
+        [TzJoin(TzClientFilter.clientID, TzRemoveConstraint.Auto)]
+        [TzCoincedenceField]
+        clientFID,
+
+        [TzDescription("Link to Party", TzRequieredState.requiered)]
+        [TzField("partyFID", TzFieldType.Integer1m)]
+        [TzJoin(TzPartyFilter.partyID, false)]
+        [TzInvoicePartyValidationInfo]
+        partyFID,
+
+        [TzDescription("Show type of invoice (2 = Debtor (Sales), 3 = Creditor (Purchase) ", TzRequieredState.requiered)]
+        [TzField("personRoleFID", TzFieldType.Integer1m)]
+        [TzJoin(TzPersonRoleFilter.personRoleID)]
+        [TzCoincedenceField]
+        personRoleFID,
+
+        [TzDescription("Link to payTerm", TzRequieredState.requiered)]
+        [TzField("payTermFID", TzFieldType.Integer1m)]
+        [TzJoin(TzPayTermFilter.payTermID, false)]
+        [TzInvoicePaytermValidationInfo]
+        payTermFID,
+
+        [TzDescription("Link to payMethod", TzRequieredState.requiered)]
+        [TzField("payMethodFID", TzFieldType.Integer1m)]
+        [TzJoin(TzPayMethodFilter.payMethodID, false)]
+        [TzInvoicePaymethodValidationInfo]
+        payMethodFID,
+
+        [TzDescription("Link to VAT", TzRequieredState.optional)]
+        [TzField("vatFID", TzFieldType.Integer1m)]
+        [TzJoin(TzVATFilter.vatID, false)]
+        vatFID,
+
+        [TzDescription("Link to user authorizer", TzRequieredState.optional)]
+        [TzField("authorizerFID", TzFieldType.Integer1m)]
+        [TzJoin(TzUserAccountFilter.userID, "AuthUser", TzRemoveConstraint.Resolve)]
+        authorizerFID,
+
+        [TzDescription("Invoice number (handled by server), unique within client and invoice type(person role)", TzRequieredState.requiered)]
+        [TzField("invoiceNum", TzFieldType.Integer1m)]
+        [TzCoincedenceField]
+        [TzLocalization(TzLanguageID.InvoiceNumber, "Invoice#")]
+        invoiceNum,
+
+        [TzDescription("Free Invoice number defined by user", TzRequieredState.optional)]
+        [TzField("freeInvoiceNum", TzFieldType.String, 0, 64)]
+        [TzCoincedenceField]
+        [TzLocalization(TzLanguageID.FilterName_FreeInvoiceNum, "Free#")]
+        [TzAnonymizedField]
+        freeInvoiceNum,
+
+        [TzDescription("Reminder level with which invoice created (start level)", TzRequieredState.optional)]
+        [TzField("reminderLevel", TzFieldType.Integer0)] 
+        reminderLevel,
+
+        [TzDescription("Invoice Payslip Code", TzRequieredState.optional)]
+        [TzField("payslipCode", TzFieldType.String, 0, 64)] 
+        payslipCode,
+
+        [TzDescription("Invoice text", TzRequieredState.optional)]
+        [TzField("text", TzFieldType.String, 0, 255)]
+        [TzAnonymizedField]
+        text,
+
+        [TzDescription("Date of invoice creation", TzRequieredState.requiered)]
+        [TzField("invoiceDate", TzFieldType.Date)]
+        [TzXmlDateReplaceField(TzInvoiceFilter.invoiceDate)]
+        [TzLocalization(TzLanguageID.Table_InvoiceDate2Letter, "inv. date")]
+        invoiceDate,
+
+        [TzDescription("Date due when invoice has to be paid", TzRequieredState.requiered)]
+        [TzField("dueDate", TzFieldType.SqlDateMin)]
+        [TzXmlDateReplaceField(TzInvoiceFilter.dueDate)]
+        dueDate,
+
+        [TzDescription("Invoice amount", TzRequieredState.requiered)]
+        [TzField("totalAmount", TzFieldType.Decimal0)]
+        totalAmount,
+
+        [TzDescription("Invoice amount in foreign currency", TzRequieredState.requiered)]
+        [TzField("totalAmountFC", TzFieldType.Decimal0)]
+        totalAmountFC,
+
+        [TzDescription("Invoice exchange rate, if invoice in foreign currency else = 1", TzRequieredState.both)]
+        [TzField("exchangeRate", TzFieldType.Decimal1)]
+        exchangeRate,
+
+        [TzDescription("If set to true, invoice will not be proposed to reminders", TzRequieredState.optional)] 
+        [TzField("noReminders", TzFieldType.False)]
+        noReminders,
+
+        [TzDescription("Shows is invoice authorized(true = 1)", TzRequieredState.optional)]
+        [TzField("isAuthorized", TzFieldType.True)]
+        isAuthorized,
+
+        [TzDescription("Date when invoice was modified last time", TzRequieredState.optional)]
+        [TzField("modifyDate", TzFieldType.DateTime)]
+        [TzDateFieldIncrease(false)]
+        modifyDate,
+
+        [TzDescription("Date when invoice was created", TzRequieredState.optional)]
+        [TzField("creationDate", TzFieldType.DateTime)]
+        [TzDateFieldIncrease(false)]
+        creationDate,
+
+        [TzDescription("Link to user which edit invoice last time", TzRequieredState.optional)]
+        [TzField("userFID", TzFieldType.Integer1m)]
+        [TzJoin(TzUserAccountFilter.userID, TzRemoveConstraint.Resolve)]
+        userFID,
+
+        [TzDescription("Link to user which created invoice", TzRequieredState.optional)]
+        [TzField("creatorFID", TzFieldType.Integer1m)]
+        [TzJoin(TzUserAccountFilter.userID, TzRemoveConstraint.Resolve)]
+        creatorFID,
+
+        [TzDescription("Invoice barcode", TzRequieredState.optional)]
+        [TzField("barCode", TzFieldType.String, 0, 64)] 
+        [TzLocalization(TzLanguageID.FilterName_BarCode, "Bar Code")]
+        [TzAnonymizedField]
+        barCode,
+
+        [TzDescription("Link to prepayment account. If not -1 then invoice is prepayment", TzRequieredState.optional)]
+        [TzField("paymentAccountFID", TzFieldType.Integer1m)]
+        [TzJoin(TzAccountFilter.accountID)]
+        paymentAccountFID,
+
+        [TzDescription("Shows is invoice deleted (true = 1) or modified, duplicated to transaction is deleted for invoices without transaction", TzRequieredState.optional)]
+        [TzField("isDeleted", TzFieldType.False)]
+        isDeleted,
+
+        [TzDescription("Whether invoice is linked to document in DMS", TzRequieredState.optional)]
+        [TzField("hasDocument", TzFieldType.False)]
+        hasDocument,
+
+        [TzDescription("Invoice remarks", TzRequieredState.optional)]
+        [TzField("remarks", TzFieldType.String, 0, 255)]
+        [TzAnonymizedField]
+        remarks
+    }
+}

@@ -1,0 +1,58 @@
+using System;
+
+namespace IxtaVik
+{
+    /// <summary>
+    /// Database table filter for TzReportFilterBodyTable.
+    /// </summary>
+    [TzSetupTable(TzTable.ReportFilterBody)]
+    public enum TzReportFilterBodyFilter
+    {
+        /// <summary>
+        /// Reference to different filter definitions.
+        /// </summary>
+        [TzField("reportFilterBodyID", TzFieldType.Integer1m)]
+        reportFilterBodyID,
+
+        /// <summary>
+        /// Identifies the filter.
+        /// </summary>
+        [TzField("reportFilterFID", TzFieldType.Integer1m), TzJoin(TzReportFilterFilter.reportFilterID, TzRemoveConstraint.Auto)]
+        reportFilterFID,
+
+        /// <summary>
+        /// Linked fiscal year.
+        /// </summary>
+        [TzField("fiscalYearFID", TzFieldType.Integer1m), TzJoin(TzFiscalYearFilter.fiscalYearID, TzRemoveConstraint.Auto)]
+        fiscalYearFID,
+
+        /// <summary>
+        /// Filter definition in XML format.
+        /// </summary>
+        [TzField("filterBody", TzFieldType.Array)]
+        filterBody,
+    }
+
+    /// <summary>
+    /// Database table filter for TzReportFilterBodyFrnTable.
+    /// </summary>
+    [TzSetupTable(TzTable.ReportFilterBody, true)]
+    public enum TzReportFilterBodyFrnFilter
+    {
+        /// <summary>
+        /// Foreign key, linked to TzClientTable.clientID.
+        /// </summary>
+        [TzReference("clientFID", TzReportFilterBodyFilter.fiscalYearFID, TzFiscalYearFilter.clientFID)]
+        clientFID,
+        [TzReference("fiscalYearDateFrom", TzReportFilterBodyFilter.fiscalYearFID, TzFiscalYearFilter.dateFrom)]
+        fiscalYearDateFrom,
+        [TzReference("fiscalYearDateUntil", TzReportFilterBodyFilter.fiscalYearFID, TzFiscalYearFilter.dateUntil)]
+        fiscalYearDateUntil,
+        [TzReference("reportFID", TzReportFilterBodyFilter.reportFilterFID, TzReportFilterFilter.reportFID)]
+        reportFID,
+        [TzReference("reportType", TzReportFilterBodyFilter.reportFilterFID, TzReportFilterFrnFilter.reportType)]
+        reportType,
+        [TzReference("repLanguageFID", TzReportFilterBodyFilter.reportFilterFID, TzReportFilterFrnFilter.repLanguageFID)]
+        repLanguageFID,
+    }
+}

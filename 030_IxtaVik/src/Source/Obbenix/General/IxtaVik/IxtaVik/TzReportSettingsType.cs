@@ -1,0 +1,63 @@
+namespace IxtaVik
+{
+    /// <summary>
+    /// Contains settings type which identifies report.
+    /// </summary>
+    public enum TzReportSettingsType
+    {
+        None,
+
+        coa,
+        coa_withPrevFY,
+        coa_withPrevFYandBudget,
+        VATOfficial,
+        VATControl,
+        COA_Budget,
+        COA_Technical,
+        COA_StartingBalance,
+        PayablesInvoices,
+        PayablesInvoicesWithDueDate,
+        PayablesJournalList,
+        ReceivablesInvoices,
+        ReceivablesInvoicesWithDueDate,
+        ReceivablesJournalList,
+		Party,
+		PartyAdressLabels,
+		ClientList,
+		TransactionList,
+		AccountStatement,
+		Payment,
+		PaymentESR,
+		TurnOver,
+		CostCenter,
+		CostCenterSingle,
+		CostCenterStatement,
+		PayablesOrder,
+		PaymentRun,
+		PaymentRunWithDetails,
+		PartyStatementPayables,
+		PartyStatementReceivables,
+		InterestComputation,
+		DepreciationTable,
+		LiquidityLevels,
+		CapitalStatement,
+		FinancialRatio,
+		CashFlow,
+		COA_Periods,
+		LiquidityPlanning,
+		COA_MultiAmount,
+		COA_CostCenterAmount,
+		Valuation,
+		ProjectSingle,
+		ProjectStatement,
+		Document,
+		ReceivablesSingleInvoice,
+		PayablesCostCenterInvoices,
+		AccountStatementCostCenter,
+		TransactionLog,
+		AccountStatementBudget,
+		FinancialStatement,
+		COA_Generic,
+		DocumentQRcode
+	};
+}

@@ -1,0 +1,15 @@
+namespace IxtaVik
+{
+	using Attributes;
+	using Enums;
+
+	public enum TzPersonRole
+	{
+
+		PartyPerson = 1,
+		[TzLocalization(533551, "Debtor")]
+		DebtorPerson = 2,
+		[TzLocalization(533550, "Creditor")]
+		CreditorPerson = 3,
+	}
+}

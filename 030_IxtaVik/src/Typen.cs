@@ -1,0 +1,427 @@
+using System;
+using Util;
+using System.Reflection.Emit;
+using System.Data.SqlTypes;
+using System.Data.OleDb;
+using System.IO;
+using System.Security;
+using ObbenixIntegratedDevelopment.IxtaVik;
+
+
+namespace IxtaVik
+{
+    #region TzPostingListViewFilter
+
+    [TzSetupTable(TzTable.Posting, true)]
+    public enum TzPostingFrnFilter
+    {
+        [TzReference("fiscalYearFID", TzPostingFilter.transactionFID, TzTransactionFilter.fiscalYearFID)]
+        fiscalYearFID = 0,
+        [TzReference("clientFID", TzPostingFilter.transactionFID, TzTransactionFrnFilter.clientFID)]
+        clientFID,
+        [TzReference("isConfirmed", TzPostingFilter.transactionFID, TzTransactionFilter.isConfirmed)]
+        isConfirmed,
+        [TzReference("isDeleted", TzPostingFilter.transactionFID, TzTransactionFilter.isDeleted)]
+        isDeleted,
+        [TzReference("docNum", TzPostingFilter.transactionFID, TzTransactionFilter.docNum)]
+        [TzValidationField()]
+        [TzDescription("Number of linked transaction", TzRequieredState.optional)]
+        [TzLocalization(34601, "Doc#")]
+        docNum,
+        [TzReference("docDate", TzPostingFilter.transactionFID, TzTransactionFilter.docDate)]
+        docDate,
+        [TzReference("docType", TzPostingFilter.transactionFID, TzTransactionFilter.docType)]
+        docType,
+        [TzReference("barCode", TzPostingFilter.transactionFID, TzTransactionFilter.barCode)]
+        barCode,
+        [TzField("paymentTransactionTypeFID", TzFieldType.Integer1m, TzCriteriaFilter.posting_paymentTransactionTypeFID)]
+        paymentTransactionTypeFID,
+        [TzReference("modifyDate", TzPostingFilter.transactionFID, TzTransactionFilter.modifyDate)]
+        [TzValidationSettings(false)]
+        modifyDate,
+        [TzReference("userName", TzPostingFilter.transactionFID, TzTransactionFrnFilter.userName)]
+        [TzDescription("Name of linked user", TzRequieredState.optional)]
+        userName,
+        [TzReference("userFID", TzPostingFilter.transactionFID, TzTransactionFilter.userFID)]
+        [TzDescription("ID of linked user", TzRequieredState.optional)]
+        userFID,
+        [TzReference("transactionTypeFID", TzPostingFilter.transactionFID, TzTransactionFilter.transactionTypeFID)]
+        transactionTypeFID,
+        //Posting.invoiceFID
+        [TzReference("invoiceNum", TzPostingFilter.invoiceFID, TzInvoiceFilter.invoiceNum)]
+        [TzDescription("Number of linked invoice", TzRequieredState.optional)]
+        [TzValidationField()]
+        invoiceNum,
+        [TzReference("invoiceText", TzPostingFilter.invoiceFID, TzInvoiceFilter.text)]
+        invoiceText,
+        [TzReference("invoiceAmount", TzPostingFilter.invoiceFID, TzInvoiceFilter.totalAmount)]
+        invoiceAmount,
+        [TzReference("invoiceAmountFC", TzPostingFilter.invoiceFID, TzInvoiceFilter.totalAmountFC)]
+        invoiceAmountFC,
+        [TzReference("invoiceCustomBalance", "IsNull(<?>, 0)", TzPostingFilter.invoiceFID, TzInvoiceFrnFilter.customBalance)]
+        invoiceCustomBalance,
+        [TzReference("invoiceCustomBalanceNoValuation", "IsNull(<?>, 0)", TzPostingFilter.invoiceFID, TzInvoiceFrnFilter.customBalanceNoValuation)]
+        invoiceCustomBalanceNoValuation,
+        [TzReference("invoicePeriodBalance", "IsNull(<?>, 0)", TzPostingFilter.invoiceFID, TzInvoiceFrnFilter.periodBalance)]
+        invoicePeriodBalance,
+        [TzReference("invoicePeriodBalanceNoValuation", "IsNull(<?>, 0)", TzPostingFilter.invoiceFID, TzInvoiceFrnFilter.periodBalanceNoValuation)]
+        invoicePeriodBalanceNoValuation,
+        [TzReference("invoiceDate", TzPostingFilter.invoiceFID, TzInvoiceFilter.invoiceDate)]
+        invoiceDate,
+        [TzReference("invoiceDueDate", TzPostingFilter.invoiceFID, TzInvoiceFilter.dueDate)]
+        invoiceDueDate,
+        [TzReference("invoiceRate", TzPostingFilter.invoiceFID, TzInvoiceFilter.exchangeRate)]
+        invoiceRate,
+        [TzReference("invoiceCurrencyUnit", TzPostingFilter.invoiceFID, TzInvoiceFrnFilter.currencyUnit)]
+        invoiceCurrencyUnit,
+        [TzReference("invoiceCurrencyCode", TzPostingFilter.invoiceFID, TzInvoiceFrnFilter.currencyCode)]
+        invoiceCurrencyCode,
+        [TzReference("invoiceCurrencyFID", TzPostingFilter.invoiceFID, TzInvoiceFrnFilter.currencyFID)]
+        invoiceCurrencyFID,
+        [TzReference("invoiceVATFID", TzPostingFilter.invoiceFID, TzInvoiceFilter.vatFID)]
+        invoiceVATFID,
+        [TzReference("invoiceVATCode", TzPostingFilter.invoiceFID, TzInvoiceFrnFilter.vatCode)]
+        invoiceVATCode,
+        [TzReference("partyFID", TzPostingFilter.invoiceFID, TzInvoiceFilter.partyFID)]
+        partyFID,
+        [TzReference("partyName", TzPostingFilter.invoiceFID, TzInvoiceFrnFilter.partyName)]
+        partyName,
+        [TzReference("partyShortName", TzPostingFilter.invoiceFID, TzInvoiceFrnFilter.partyShortName)]
+        partyShortName,
+        [TzReference("partyNum", TzPostingFilter.invoiceFID, TzInvoiceFrnFilter.partyNum)]
+        [TzDescription("Number of linked party", TzRequieredState.optional)]
+        [TzValidationField()]
+        partyNum,
+        [TzReference("freePartyNum", TzPostingFilter.invoiceFID, TzInvoiceFrnFilter.freePartyNum)]
+        [TzDescription("Free Number of linked party", TzRequieredState.optional)]
+        [TzValidationField()]
+        freePartyNum,
+        [TzReference("personRoleFID", "IsNull(<?>, -1)", TzPostingFilter.invoiceFID, TzInvoiceFilter.personRoleFID)]
+        personRoleFID,
+        [TzReference("invocieAccountFID", TzPostingFilter.invoiceFID, TzInvoiceFrnFilter.accountFID)]
+        invocieAccountFID,
+        [TzReference("invocieAccountCode", TzPostingFilter.invoiceFID, TzInvoiceFrnFilter.accountCode)]
+        invocieAccountCode,
+        [TzReference("freeInvoiceNum", TzPostingFilter.invoiceFID, TzInvoiceFilter.freeInvoiceNum)]
+        [TzDescription("Free number of linked transaction", TzRequieredState.optional)]
+        [TzValidationField()]
+        freeInvoiceNum,
+        [TzReference("invoiceBarCode", TzPostingFilter.invoiceFID, TzInvoiceFilter.barCode)]
+        invoiceBarCode,
+        [TzReference("invoiceRemarks", TzPostingFilter.invoiceFID, TzInvoiceFilter.remarks)]
+        invoiceRemarks,
+        [TzReference("ourCustomerNum", TzPostingFilter.invoiceFID, TzInvoiceFrnFilter.ourCustomerNum)]
+        ourCustomerNum,
+        [TzReference("payslipCode", TzPostingFilter.invoiceFID, TzInvoiceFilter.payslipCode)]
+        payslipCode,
+        [TzReference("payMethodFID", TzPostingFilter.invoiceFID, TzInvoiceFilter.payMethodFID)]
+        payMethodFID,
+        [TzReference("payTypeFID", TzPostingFilter.invoiceFID, TzInvoiceFrnFilter.payTypeFID)]
+        payTypeFID,
+        [TzReference("hasValuation", TzPostingFilter.invoiceFID, TzInvoiceFrnFilter.hasValuation)]
+        hasValuation,
+        [TzReference("isAuthorized", "IsNull(<?>, 0)", TzPostingFilter.invoiceFID, TzInvoiceFilter.isAuthorized)]
+        isAuthorized,
+        //Posting.costCenterFID
+        [TzReference("costCenterCode", TzPostingFilter.costCenterFID, TzCostCenterFilter.code)]
+        [TzDescription("Code of linked cost center/project", TzRequieredState.optional)]
+        [TzValidationField()]
+        costCenterCode,
+        [TzReference("costCenterName", TzPostingFilter.costCenterFID, TzCostCenterFilter.name)]
+        costCenterName,
+        //Posting.accountFID
+        [TzReference("currencyFID", TzPostingFilter.accountFID, TzAccountFilter.currencyFID)]
+        currencyFID,
+        [TzReference("currencyCode", TzPostingFilter.accountFID, TzAccountFrnFilter.currencyCode)]
+        currencyCode,
+        [TzReference("accountCode", TzPostingFilter.accountFID, TzAccountFrnFilter.code)]
+        [TzDescription("Code of linked account", TzRequieredState.optional)]
+        [TzValidationField()]
+        [TzLocalization(510134, "account code", null)]
+        accountCode,
+        [TzReference("accountName", TzPostingFilter.accountFID, TzAccountFrnFilter.name)]
+        accountName,
+        [TzReference("accountName2", TzPostingFilter.accountFID, TzAccountFrnFilter.name2)]
+        accountName2,
+        //Posting.contraAccountFID
+        [TzReference("contraAccount", "IsNull(<?>, 'Div.')", TzPostingFilter.contraAccountFID, TzAccountFrnFilter.code)]
+        [TzValidationField()]
+        contraAccount,
+        //Posting.vatAccountFID
+        [TzReference("vatAccountCode", TzPostingFilter.vatAccountFID, TzAccountFrnFilter.code)]
+        [TzDescription("Code of linked VAT account", TzRequieredState.optional)]
+        [TzValidationField()]
+        vatAccountCode,
+        [TzReference("isMoneyAcc", TzPostingFilter.accountFID, TzAccountFilter.isMoneyAcc)]
+        isMoneyAcc,
+        [TzReference("currencyUnit", TzPostingFilter.accountFID, TzAccountFrnFilter.currencyUnit)]
+        currencyUnit,
+        [TzReference("isKCAccount", TzPostingFilter.accountFID, TzAccountFrnFilter.isKCAccount)]
+        isKCAccount,
+        //Posting.vatFID
+        [TzReference("vatCode", TzPostingFilter.vatFID, TzVATFilter.code)]
+        [TzDescription("Code of linked VAT", TzRequieredState.optional)]
+        [TzValidationField()]
+        vatCode,
+        //Posting
+        [TzField("debitGrossAmount", TzFieldType.Decimal0, TzCriteriaFilter.debitGrossAmount)]
+        debitGrossAmount,
+        [TzField("creditGrossAmount", TzFieldType.Decimal0, TzCriteriaFilter.creditGrossAmount)]
+        creditGrossAmount,
+        [TzField("debitGrossFCAmount", TzFieldType.Decimal0, TzCriteriaFilter.debitGrossFcAmount)]
+        debitGrossFCAmount,
+        [TzField("creditGrossFCAmount", TzFieldType.Decimal0, TzCriteriaFilter.creditGrossFcAmount)]
+        creditGrossFCAmount,
+        [TzField("debitDisplayAmount", TzFieldType.Decimal0, TzCriteriaFilter.debitDisplayAmount)]
+        debitDisplayAmount,
+        [TzField("creditDisplayAmount", TzFieldType.Decimal0, TzCriteriaFilter.creditDisplayAmount)]
+        creditDisplayAmount,
+        [TzField("debitDisplayFCAmount", TzFieldType.Decimal0, TzCriteriaFilter.debitDisplayFcAmount)]
+        debitDisplayFCAmount,
+        [TzField("creditDisplayFCAmount", TzFieldType.Decimal0, TzCriteriaFilter.creditDisplayFcAmount)]
+        creditDisplayFCAmount,
+        [TzField("debitAmount", TzFieldType.Decimal0, TzCriteriaFilter.debitAmount)]
+        debitAmount,
+        [TzField("creditAmount", TzFieldType.Decimal0, TzCriteriaFilter.creditAmount)]
+        creditAmount,
+        [TzField("debitFcAmount", TzFieldType.Decimal0, TzCriteriaFilter.debitFcAmount)]
+        debitFcAmount,
+        [TzField("creditFcAmount", TzFieldType.Decimal0, TzCriteriaFilter.creditFcAmount)]
+        creditFcAmount,
+        [TzField("grossFcAmount", TzFieldType.Decimal0, TzCriteriaFilter.grossFcAmount)]
+        grossFcAmount,
+        [TzField("grossAmount", TzFieldType.Decimal0, TzCriteriaFilter.grossAmount)]
+        grossAmount,
+        [TzField("followingCostCenterCode", TzFieldType.String, TzCriteriaFilter.posting_FollowingCostCenter)]
+        followingCostCenterCode,
+        [TzField("isInCostCenterTransaction", TzFieldType.False, TzCriteriaFilter.posting_isCcTransaction)]
+        isInCostCenterTransaction,
+        [TzField("bankLinked", TzFieldType.False, TzCriteriaFilter.posting_bankLinked)]
+        bankLinked,
+        //Posting.invoiceFID
+        [TzReference("invoicePostingsVatFID", TzPostingFilter.invoiceFID, TzInvoiceFrnFilter.postingsVatFID)]
+        invoicePostingsVatFID,
+        [TzReference("invoicePostingsVatPercent", TzPostingFilter.invoiceFID, TzInvoiceFrnFilter.postingsVatPercent)]
+        invoicePostingsVatPercent,
+        [TzReference("invoicePostingsVatQuote", TzPostingFilter.invoiceFID, TzInvoiceFrnFilter.postingsVatQuote)]
+        invoicePostingsVatQuote,
+        [TzReference("invoicePostingsVatAmount", TzPostingFilter.invoiceFID, TzInvoiceFrnFilter.postingsVatAmount)]
+        invoicePostingsVatAmount,
+        [TzReference("invoicePostingsVatFcAmount", TzPostingFilter.invoiceFID, TzInvoiceFrnFilter.postingsVatFcAmount)]
+        invoicePostingsVatFcAmount,
+        [TzReference("invoicePaymentAccountFID", TzPostingFilter.invoiceFID, TzInvoiceFilter.paymentAccountFID )]
+        invoicePaymentAccountFID,
+        [TzReference("invoicePaymentAccountCode", TzPostingFilter.invoiceFID, TzInvoiceFrnFilter.paymentAccountCode)]
+        invoicePaymentAccountCode,
+
+        [TzField("isLinked", TzFieldType.False, TzCriteriaFilter.posting_isLinked)]
+        isLinked,
+        [TzField("isOrigin", TzFieldType.False, TzCriteriaFilter.posting_isOrigin)]
+        isOrigin,
+        [TzField("orginDate", TzFieldType.String, TzCriteriaFilter.posting_orginDate)]
+        orginDate,
+        [TzField("hasAccrual", TzFieldType.False, TzCriteriaFilter.posting_hasAccrual)]
+        hasAccrual,
+        [TzReference("contraAccountCode", "IsNull(<?>, 'Div.')", TzPostingFilter.contraAccountFID, TzAccountFrnFilter.code)]
+        [TzValidationField()]
+        [TzDescription("Code of linked contra account", TzRequieredState.optional)]
+        contraAccountCode,
+        [TzReference("hasAnyDocument", TzPostingFilter.transactionFID, TzTransactionFrnFilter.hasAnyDocument)]
+        hasAnyDocument,
+        [TzReference("anyBarcode", TzPostingFilter.transactionFID, TzTransactionFrnFilter.anyBarcode)]
+        anyBarCode,
+
+        //Own Fields
+        [TzField("balance", TzFieldType.Decimal0, false)]
+        balance,
+        [TzField("balanceFC", TzFieldType.Decimal0, false)]
+        balanceFC,
+        //CFPosting
+        [TzField("isCFPosting", TzFieldType.False, false)]
+        isCFPosting,
+        //Balance Posting
+        [TzField("isBalancePosting", TzFieldType.False, false)]
+        isBalancePosting,
+        [TzField("isCollected", TzFieldType.False, false)]
+        isCollected,
+        [TzField("isDefaultText", TzFieldType.False, false)]
+        isDefaultText,
+        [TzField("isMarkedAccount", TzFieldType.False, false)]
+        isMarkedAccount,
+
+        //E-Invoice
+        [TzField("eInvoicePostingType", TzFieldType.Integer0, false)]
+        eInvoicePostingType,
+        //HBCI
+        [TzField("paymentOrderTransactionID", TzFieldType.String, false)]
+        paymentOrderTransactionID,
+        [TzField("paymentOrderDetailID", TzFieldType.String, false)]
+        paymentOrderDetailID,
+        //Steuer
+        [TzField("isVatGenerated", TzFieldType.False, false)]
+        isVatGenerated,
+        [TzField("generatedVatRate", TzFieldType.Decimal0, false)]
+        generatedVatRate
+    }
+
+
+
+    #endregion
+
+    #region TzPostingType
+
+    public enum TzPostingType
+    {
+        None,
+        Compound,
+        Invoice,
+        Payment,
+        WriteOff,
+        Discount,
+        Fee,
+        Difference,
+        SubPosting,
+    }
+
+    #endregion
+
+    #region TzPrePaymentJokers
+
+    public enum TzPrePaymentJokers {
+        [TzFieldJoker(530001, "$1", "Party Short Name", TzInvoiceFrnFilter.partyShortName)]
+        partyShortName = 0x0001,
+        [TzFieldJoker(530002, "$2", "Party Name", TzInvoiceFrnFilter.partyName)]
+        partyName = 0x0002,
+        [TzFieldJoker(530008, "$3", "Doc-No", TzInvoiceFrnFilter.docNum)]
+        docNum = 0x0003
+    }
+
+    #endregion
+
+    #region TzQueryAttachment
+
+    public delegate void TzQueryAttachmentEventHandler(TzQueryAttachment attachment, System.IO.Stream stream);
+
+    #endregion
+
+    #region TzQueryStateEnum
+
+    public enum TzQueryStateEnum
+    {
+        NONE = 0,
+        OK = 1,
+        BREAK = 2,
+        NODATA = 3,
+        TIMEOUT = 4,
+        WRONG_HEADER = 5,
+        WRONG_VERSION = 6
+    }
+
+    #endregion
+
+    #region TzQueryType
+
+    public enum TzQueryType : byte
+    {
+        Data = 0,
+        Abort = 1,
+        System = 2
+    }
+
+    #endregion
+
+    #region TzReceivablesESRPaymentDataView
+
+    public enum TzReceivablesESRPaymentDataView
+    {
+        [TzItem(TzPaymentFilter.paymentID)]
+        [TzSelectField(true, false)]
+        [TzCriteriaField(TzFilterDependentType.Client)]
+        paymentID,
+        [TzItem(TzPaymentFrnFilter.currencyFID)]
+        [TzSelectField(true, false)]
+        currencyFID,
+        [TzItem(TzPaymentFilter.personRoleFID)]
+        [TzCriteriaField(TzFilterDependentType.Client, 2)]
+        personRoleFID,
+        [TzItem(TzPaymentFilter.paymentTransactionTypeFID)]
+        [TzCriteriaField(TzFilterDependentType.Client, 2)]
+        paymentTransactionTypeFID,
+        [TzItem(TzPaymentFrnFilter.paymentNum)]
+        [TzSelectField(true, 0)]
+        [TzCriteriaField(TzFilterDependentType.FiscalYear)]
+        [TzOrderField()]
+        paymentNum,
+        [TzItem(TzPaymentFrnFilter.docDate)]
+        [TzSelectField(true, 1)]
+        [TzDateTimeJockerCriteria()]
+        [TzOrderField()]
+        docDate,
+        [TzItem(TzPaymentFilter.text)]
+        [TzSelectField(true, 3)]
+        [TzTextCriteria(TzFilterDependentType.Client)]
+        [TzOrderField()]
+        text,
+        [TzItem(TzPaymentFrnFilter.accountCode)]
+        [TzSelectField(true, 4)]
+        [TzCriteriaField(TzFilterDependentType.Client)]
+        [TzOrderField()]
+        accountCode,
+        [TzItem(TzPaymentFilter.amount)]
+        [TzSelectField(true, 5)]
+        [TzCriteriaField(TzFilterDependentType.Client)]
+        [TzOrderField()]
+        amount,
+        [TzItem(TzPaymentFrnFilter.currencyCode)]
+        [TzSelectField(false, 6)]
+        [TzCriteriaField(TzFilterDependentType.Client)]
+        [TzOrderField()]
+        currencyCode,
+        [TzItem(TzPaymentFilter.fcAmount)]
+        [TzSelectField(false, 7)]
+        [TzCriteriaField(TzFilterDependentType.Client)]
+        [TzOrderField()]
+        fcAmount,
+        [TzItem(TzPaymentFilter.paymentRate)]
+        [TzSelectField(false, 8)]
+        [TzCriteriaField(TzFilterDependentType.Client)]
+        [TzOrderField()]
+        paymentRate,
+        [TzItem(TzPaymentFrnFilter.invoiceCount)]
+        [TzSelectField(true, 9)]
+        [TzCriteriaField(TzFilterDependentType.Client)]
+        [TzOrderField()]
+        invoiceCount,
+        [TzItem(TzPaymentFrnFilter.partyName)]
+        [TzSelectField(false, false)]
+        partyName,
+        [TzItem(TzPaymentFrnFilter.modifyDate)]
+        [TzSelectField(false, 10)]
+        [TzDateTimeJockerCriteria()]
+        [TzOrderField()]
+        modifyDate,
+        [TzItem(TzPaymentFrnFilter.userName)]
+        [TzSelectField(false, 11)]
+        [TzTextCriteria(TzFilterDependentType.Client)]
+        [TzOrderField()]
+        userName,
+        [TzItem(TzPaymentFrnFilter.isKCAccount)]
+        [TzSelectField(true, false)]
+        isKCAccount,
+        [TzItem(TzPaymentFrnFilter.freePartyNum)]
+        [TzSelectField(false, false)]
+        [TzCriteriaField(TzFilterDependentType.Client)]
+        [TzOrderField()]
+        freePartyNum,
+        [TzItem(TzPaymentFrnFilter.isConfirmed)]
+        [TzCriteriaField(TzFilterDependentType.Client, true)]
+        isConfirmed,
+        [TzItem(TzPaymentFrnFilter.isDeleted)]
+        [TzSelectField(false, false)]
+        [TzCriteriaField(TzFilterDependentType.Client, false)]
+        [TzOrderField()]
+        isDeleted,
+    }
+
+    #endregion
+}

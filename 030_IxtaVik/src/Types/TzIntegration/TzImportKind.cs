@@ -1,0 +1,10 @@
+namespace IxtaVik
+{
+    public enum TzImportKind
+    {
+        FULL_CLIENT = 1,
+        FISCAL_YEAR,
+        MANDALINK,
+        CUSTOM
+    }
+}

@@ -1,0 +1,9 @@
+namespace IxtaVik
+{
+    public enum TzImportVatConversionKind
+    {
+        None,
+        Default,
+        File        
+    }
+}

@@ -1,0 +1,62 @@
+namespace IxtaVik
+{
+	using Attributes;
+
+
+	public enum TzPaymentType
+	{
+		All=-1,
+		None=0,
+		
+		/// <summary>
+		///   ESR+ - Payment
+		/// </summary>
+		[TzISOPaymentType("CH01")]
+		[TzLocalization(532950,"ISR")]
+		ESR,
+		
+		/// <summary>
+		///   red - payment with ESR+ coding. Payment data sent to the bank.
+		/// </summary>
+		[TzISOPaymentType("CH03")]
+		[TzLocalization(532951, "Red PS Bank")]
+		RoterESBank,
+
+		/// <summary>
+		///   red - payment with ESR+ coding. Payment data sent to the Post.
+		/// </summary>
+		[TzISOPaymentType("CH02")]
+		[TzLocalization(532952, "Red PS Post")]
+		RoterESPost,
+
+		/// <summary>
+		///   red - payment with ESR+ coding. Payment data sent to the Trust.
+		/// </summary>
+		[TzISOPaymentType("CH03")]
+		[TzLocalization(532953, "Red PS Trust")]
+		RoterESTreuhand,
+
+		[TzLocalization(532954, "LSV")]
+		LSV,
+
+		[TzLocalization(532955, "Manual")]
+		Manual,
+
+		///<summary>Postal Mandate. Payment by postal mandate </summary>
+		[TzISOPaymentType("CPP")]
+		[TzLocalization(532956, "Postal Mandate")]
+		Postmandant,
+
+		[TzLocalization(532957, "Foreign Currency")]
+		Fremdwauhrung,
+
+		[TzLocalization(532958, "IBAN")]
+		IBAN,
+
+		[TzLocalization(532959, "SEPA")]
+		SEPA,
+
+		[TzLocalization("QR", null, null, null)]
+		QR
+	}
+}

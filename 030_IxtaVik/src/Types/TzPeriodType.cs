@@ -1,0 +1,8 @@
+namespace IxtaVik
+{
+	public enum TzPeriodType
+	{
+		Days=0,
+		Monthes=1
+	}
+}

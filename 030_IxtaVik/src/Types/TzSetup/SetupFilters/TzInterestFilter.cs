@@ -1,0 +1,23 @@
+using System;
+
+namespace IxtaVik
+{
+    [TzSetupTable(TzTable.Interest)]
+    public enum TzInterestFilter
+    {
+        [TzDescription("Interest unique identifier", TzRequieredState.requiered)]
+        [TzField("interestID", TzFieldType.Integer1m)]
+        interestID,
+
+        [TzDescription("Link to Client", TzRequieredState.optional)]
+        [TzField("clientFID", TzFieldType.Integer1m)]
+        [TzJoin(TzClientFilter.clientID, TzRemoveConstraint.Auto)]
+        [TzCoincedenceField]
+        clientFID,
+
+        [TzDescription("Interest name", TzRequieredState.optional)]
+        [TzField("name", TzFieldType.String, 1, 22)]
+        [TzCoincedenceField]
+        name
+    }
+}

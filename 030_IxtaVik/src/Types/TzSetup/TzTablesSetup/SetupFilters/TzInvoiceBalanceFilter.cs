@@ -1,0 +1,36 @@
+using System;
+
+namespace IxtaVik
+{
+    [TzSetupTable(TzTable.InvoiceBalance)]
+    public enum TzInvoiceBalanceFilter
+    {
+        [TzField("invoiceBalanceID", TzFieldType.Guid)]
+        invoiceBalanceID,
+        [TzField("invoiceFID", TzFieldType.Guid)]
+        [TzJoin(TzInvoiceFilter.invoiceID, TzRemoveConstraint.Auto)]
+        invoiceFID,
+        [TzField("fiscalYearFID", TzFieldType.Integer1m)]
+        [TzJoin(TzFiscalYearFilter.fiscalYearID, TzRemoveConstraint.Auto)]
+        fiscalYearFID,
+        [TzField("debitAmount", TzFieldType.Decimal0)]
+        debitAmount,
+        [TzField("creditAmount", TzFieldType.Decimal0)]
+        creditAmount,
+        [TzField("notConfirmedDebitAmount", TzFieldType.Decimal0)]
+        notConfirmedDebitAmount,
+        [TzField("notConfirmedCreditAmount", TzFieldType.Decimal0)]
+        notConfirmedCreditAmount,
+        [TzField("debitAmountFC", TzFieldType.Decimal0)]
+        debitAmountFC,
+        [TzField("creditAmountFC", TzFieldType.Decimal0)]
+        creditAmountFC,
+        [TzField("notConfirmedDebitAmountFC", TzFieldType.Decimal0)]
+        notConfirmedDebitAmountFC,
+        [TzField("notConfirmedCreditAmountFC", TzFieldType.Decimal0)]
+        notConfirmedCreditAmountFC,
+        [TzField("transactionFID", TzFieldType.Guid)]
+        [TzJoin(TzTransactionFilter.transactionID)]
+        transactionFID
+    }
+}

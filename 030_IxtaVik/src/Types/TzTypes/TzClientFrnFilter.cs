@@ -1,0 +1,153 @@
+using System;
+
+namespace IxtaVik {
+    [TzSetupTable(TzTable.Client)]
+    public enum TzClientFrnFilter {
+        #region Reference fields
+        [TzReference("userName", TzClientFilter.userFID, TzUserAccountFilter.name)]
+        [TzDescription("Name of linked user")]
+        [TzValidationField]
+        userName,
+        [TzReference("countryFID", TzClientFilter.clientID, TzIsDefaultFilter.defCountryFID)]
+        defCountryFID,
+        [TzReference("currencyFID", TzClientFilter.clientID, TzIsDefaultFilter.defCurrencyFID)]
+        defCurrencyFID,
+        [TzReference("languageFID", TzClientFilter.clientID, TzIsDefaultFilter.defLanguageFID)]
+        defLanguageFID,
+        [TzReference("defBankAccountFID", TzClientFilter.clientID, TzIsDefaultFilter.defBankAccountFID)]
+        defBankAccountFID,
+        [TzReference("defDebitPaymentTypeFID", TzClientFilter.clientID, TzIsDefaultFilter.defDebitPaymentTypeFID)]
+        defDebitPaymentTypeFID,
+        [TzReference("defCreditPaymentTypeFID", TzClientFilter.clientID, TzIsDefaultFilter.defCreditPaymentTypeFID)]
+        defCreditPaymentTypeFID,
+        [TzReference("defDebtorPaymentTermFID", TzClientFilter.clientID, TzIsDefaultFilter.defDebtorPaymentTermFID)]
+        defDebtorPaymentTermFID,
+        [TzReference("defCreditorPaymentTermFID", TzClientFilter.clientID, TzIsDefaultFilter.defCreditorPaymentTermFID)]
+        defCreditorPaymentTermFID,
+        [TzReference("defDebtorDiscountAccountFID", TzClientFilter.clientID, TzIsDefaultFilter.defDebtorDiscountAccountFID)]
+        defDebtorDiscountAccountFID,
+        [TzReference("defDebtorWriteOffAccountFID", TzClientFilter.clientID, TzIsDefaultFilter.defDebtorWriteOffAccountFID)]
+        defDebtorWriteOffAccountFID,
+        [TzReference("defCreditorDiscountAccountFID", TzClientFilter.clientID, TzIsDefaultFilter.defCreditorDiscountAccountFID)]
+        defCreditorDiscountAccountFID,
+        [TzReference("defCreditorWriteOffAccountFID", TzClientFilter.clientID, TzIsDefaultFilter.defCreditorWriteOffAccountFID)]
+        defCreditorWriteOffAccountFID,
+        [TzReference("defFeeAccountFID", TzClientFilter.clientID, TzIsDefaultFilter.defFeeAccountFID)]
+        defFeeAccountFID,
+        [TzReference("defDebtorAccountFID", TzClientFilter.clientID, TzIsDefaultFilter.defDebtorAccountFID)]
+        defDebtorAccountFID,
+        [TzReference("defCreditorAccountFID", TzClientFilter.clientID, TzIsDefaultFilter.defCreditorAccountFID)]
+        defCreditorAccountFID,
+        [TzReference("defAutoDiscountAmount", TzClientFilter.clientID, TzIsDefaultFilter.defAutoDiscountAmount)]
+        defAutoDiscountAmount,
+        [TzReference("defNoReminderAmount", TzClientFilter.clientID, TzIsDefaultFilter.defNoReminderAmount)]
+        defNoReminderAmount,
+        [TzReference("currPartyNum", TzClientFilter.clientID, TzIsDefaultFilter.currPartyNum)]
+        currPartyNum,
+        [TzReference("currPurchaseInvoiceNum", TzClientFilter.clientID, TzIsDefaultFilter.currPurchaseInvoiceNum)]
+        currPurchaseInvoiceNum,
+        [TzReference("currSalesInvoiceNum", TzClientFilter.clientID, TzIsDefaultFilter.currSalesInvoiceNum)]
+        currSalesInvoiceNum,
+        [TzReference("currReminderNum", TzClientFilter.clientID, TzIsDefaultFilter.currReminderNum)]
+        currReminderNum,
+        [TzReference("country", TzClientFilter.clientID, TzIsDefaultFrnFilter.defCountryCode)]
+        countryCode,
+        [TzReference("currency", TzClientFilter.clientID, TzIsDefaultFrnFilter.defCurrencyCode)]
+        currencyCode,
+        [TzReference("language", TzClientFilter.clientID, TzIsDefaultFrnFilter.defLanguageCode)]
+        languageCode,
+        [TzReference("defDeferralAccountFID", TzClientFilter.clientID, TzIsDefaultFilter.defDeferralAccountFID)]
+        defDeferralAccountFID,
+        [TzReference("defAccrualAccountFID", TzClientFilter.clientID, TzIsDefaultFilter.defAccrualAccountFID)]
+        defAccrualAccountFID,
+        [TzReference("defRecurrentDateFrom", TzClientFilter.clientID, TzIsDefaultFilter.defRecurrentDateFrom)]
+        defRecurrentDateFrom,
+        [TzReference("defRecurrentDateUntil", TzClientFilter.clientID, TzIsDefaultFilter.defRecurrentDateUntil)]
+        defRecurrentDateUntil,
+        [TzReference("inclAddressInReport", TzClientFilter.clientID, TzIsDefaultFilter.inclAddressInReport)]
+        inclAddressInReport,
+        [TzReference("isLeftPosition", TzClientFilter.clientID, TzIsDefaultFilter.isLeftPosition)]
+        isLeftPosition,
+        [TzReference("useDebtorFreePartyNum", TzClientFilter.clientID, TzIsDefaultFilter.useDebtorFreePartyNum)]
+        useDebtorFreePartyNum,
+        [TzReference("useDebtorFreeInvoiceNum", TzClientFilter.clientID, TzIsDefaultFilter.useDebtorFreeInvoiceNum)]
+        useDebtorFreeInvoiceNum,
+        [TzReference("useCreditorFreePartyNum", TzClientFilter.clientID, TzIsDefaultFilter.useCreditorFreePartyNum)]
+        useCreditorFreePartyNum,
+        [TzReference("useCreditorFreeInvoiceNum", TzClientFilter.clientID, TzIsDefaultFilter.useCreditorFreeInvoiceNum)]
+        useCreditorFreeInvoiceNum,
+        [TzReference("currPurchaseInvoiceFreeNum", TzClientFilter.clientID, TzIsDefaultFilter.currPurchaseInvoiceFreeNum)]
+        currPurchaseInvoiceFreeNum,
+        [TzReference("currSalesInvoiceFreeNum", TzClientFilter.clientID, TzIsDefaultFilter.currSalesInvoiceFreeNum)]
+        currSalesInvoiceFreeNum,
+        [TzReference("updateRate", TzClientFilter.clientID, TzIsDefaultFilter.updateRate)]
+        updateRate,
+        [TzReference("controlMDISO", TzClientFilter.clientID, TzIsDefaultFilter.controlMDISO)]
+        controlMDISO,
+        [TzReference("autoDiscountCreditNote", TzClientFilter.clientID, TzIsDefaultFilter.autoDiscountCreditNote)]
+        autoDiscountCreditNote,
+        #endregion
+        #region Fields
+        
+        [TzField("dbID", TzFieldType.String)]
+        dbID,
+        [TzField("locXMLBackupState",TzFieldType.String, TzCriteriaFilter.clientXMLBackupState)]
+        locXMLBackupState,
+        [TzField("isPasswordProtected", TzFieldType.False, TzCriteriaFilter.isClientPasswordProtected)]
+        isPasswordProtected,
+        [TzField("useTordaVo", TzFieldType.False, TzCriteriaFilter.userClient_useTordaVo)]
+        useTordaVo,
+        [TzField("useEInvoice", TzFieldType.False, TzCriteriaFilter.userClient_useEInvoice)]
+        useEInvoice,
+        [TzField("useDocuWare", TzFieldType.False, TzCriteriaFilter.userClient_useDocuWare)]
+        useDocuWare,
+        
+        [TzField("useDMS", TzFieldType.False, TzCriteriaFilter.userClient_useDMS)]
+        useDMS = 47,
+        [TzField("useObbenixArchive", TzFieldType.False, TzCriteriaFilter.userClient_useObbenixArchive)]
+        useObbenixArchive,
+        [TzField("isDMSUsed", TzFieldType.False, TzCriteriaFilter.userClient_isDMSUsed)]
+        isDMSUsed,                                                                             
+        [TzReference("clientConfig", TzClientFilter.clientID, TzIsDefaultFilter.clientConfig)]
+        clientConfig,
+        [TzField("removeDMS", TzFieldType.False)]
+        removeDMS,
+        [TzField("fiscalYearFID", TzFieldType.Integer1m)]
+        fiscalYearFID,
+        [TzField("unique", TzFieldType.True)]
+        unique,
+        [TzField("num", TzFieldType.Integer0)]
+        num,
+        [TzField("space", TzFieldType.Integer1)]
+        space,
+        [TzField("originalID", TzFieldType.Integer1m)]
+        originalID,
+        [TzField("countDeletedTransactions", TzFieldType.Integer0)]
+        countDeletedTransactions,
+        [TzField("selected", TzFieldType.False)]
+        selected,       
+        [TzField("pendingDocumentsInfo", TzFieldType.String)]
+        pendingDocumentsInfo,
+        [TzField("vatPeriodFID", TzFieldType.Integer1m)]
+        vatPeriodFID,
+        [TzField("useDmsCount", TzFieldType.Integer0)]
+        useDmsCount,
+        [TzField("useTordaVoCount", TzFieldType.Integer0)]
+        useTordaVoCount,
+        [TzField("useObbenixArchiveCount", TzFieldType.Integer0)]
+        useObbenixArchiveCount,
+        [TzField("useEInvoiceCount", TzFieldType.Integer0)]
+        useEInvoiceCount,  
+        [TzField("useDocuwareCount", TzFieldType.Integer0)]
+        useDocuwareCount, 
+        [TzField("isLastUsed", TzFieldType.False)]
+        isLastUsed = 67,
+        [TzField("warningBankAccount", TzFieldType.False)]
+        warningBankAccount,
+        [TzField("warningEBICS", TzFieldType.False)]
+        warningEBICS,
+        [TzField("warningPaymethod", TzFieldType.False)]
+        warningPaymethod
+    }
+        #endregion
+}

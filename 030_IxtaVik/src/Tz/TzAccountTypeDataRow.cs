@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.AccountType )]
+    public class TzAccountTypeDataRow : TzDataRow {
+        public TzAccountTypeDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.Assignment )]
+    public class TzAssignmentDataRow : TzDataRow {
+        public TzAssignmentDataRow() { }
+    }
+}

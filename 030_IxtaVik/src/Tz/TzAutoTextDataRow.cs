@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.AutoText )]
+    public class TzAutoTextDataRow : TzDataRow {
+        public TzAutoTextDataRow() { }
+    }
+}

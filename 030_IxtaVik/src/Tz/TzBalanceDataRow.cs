@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.Balance )]
+    public class TzBalanceDataRow : TzDataRow {
+        public TzBalanceDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.BankAccountType )]
+    public class TzBankAccountTypeDataRow : TzDataRow {
+        public TzBankAccountTypeDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.BankLink )]
+    public class TzBankLinkDataRow : TzDataRow {
+        public TzBankLinkDataRow() { }
+    }
+}

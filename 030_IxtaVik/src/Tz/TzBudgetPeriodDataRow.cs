@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.BudgetPeriod )]
+    public class TzBudgetPeriodDataRow : TzDataRow {
+        public TzBudgetPeriodDataRow() { }
+    }
+}

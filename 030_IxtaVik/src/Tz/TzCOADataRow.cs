@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.COA )]
+    public class TzCOADataRow : TzDataRow {
+        public TzCOADataRow() { }
+    }
+}

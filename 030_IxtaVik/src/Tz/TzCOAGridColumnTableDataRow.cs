@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.COAGridColumn )]
+    public class TzCOAGridColumnTableDataRow : TzDataRow {
+        public TzCOAGridColumnTableDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.COATreeViewState )]
+    public class TzCOATreeViewStateDataRow : TzDataRow {
+        public TzCOATreeViewStateDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.COAView )]
+    public class TzCOAViewDataRow : TzDataRow {
+        public TzCOAViewDataRow() { }
+    }
+}

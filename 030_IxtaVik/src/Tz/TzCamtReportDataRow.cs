@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.CamtReport )]
+    public class TzCamtReportDataRow : TzDataRow {
+        public TzCamtReportDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.ConsolidationClient )]
+    public class TzConsolidationClientDataRow : TzDataRow {
+        public TzConsolidationClientDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.CostCenterMethod )]
+    public class TzCostCenterMethodDataRow : TzDataRow {
+        public TzCostCenterMethodDataRow() { }
+    }
+}

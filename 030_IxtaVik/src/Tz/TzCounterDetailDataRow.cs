@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.CounterDetail )]
+    public class TzCounterDetailDataRow : TzDataRow {
+        public TzCounterDetailDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.Creditor )]
+    public class TzCreditorDataRow : TzDataRow {
+        public TzCreditorDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.CriteriaField )]
+    public class TzCriteriaFieldDataRow : TzDataRow {
+        public TzCriteriaFieldDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.CurrencyRate )]
+    public class TzCurrencyDataRateRow : TzDataRow {
+        public TzCurrencyDataRateRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.DBInfo )]
+    public class TzDBInfoDataRow : TzDataRow {
+        public TzDBInfoDataRow() { }
+    }
+}

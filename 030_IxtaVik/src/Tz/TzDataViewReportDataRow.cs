@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.DataViewReport )]
+    public class TzDataViewReportDataRow : TzDataRow {
+        public TzDataViewReportDataRow() { }
+    }
+}

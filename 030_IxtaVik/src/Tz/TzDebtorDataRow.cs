@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.Debtor )]
+    public class TzDebtorDataRow : TzDataRow {
+        public TzDebtorDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.DefaultText )]
+    public class TzDefaultTextDataRow : TzDataRow {
+        public TzDefaultTextDataRow() { }
+    }
+}

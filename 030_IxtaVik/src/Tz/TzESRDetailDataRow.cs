@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.ESRDetail )]
+    public class TzESRDetailDataRow : TzDataRow {
+        public TzESRDetailDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.FRFormulaItem )]
+    public class TzFRFormulaItemDataRow : TzDataRow {
+        public TzFRFormulaItemDataRow() { }
+    }
+}

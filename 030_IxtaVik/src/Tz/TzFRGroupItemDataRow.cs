@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.FRGroupItem )]
+    public class TzFRGroupItemDataRow : TzDataRow {
+        public TzFRGroupItemDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.FRTree )]
+    public class TzFRTreeDataRow : TzDataRow {
+        public TzFRTreeDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.Interest )]
+    public class TzInterestDataRow : TzDataRow {
+        public TzInterestDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.InterestRate )]
+    public class TzInterestRateDataRow : TzDataRow {
+        public TzInterestRateDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.IsDefault )]
+    public class TzIsDefaultDataRow : TzDataRow {
+        public TzIsDefaultDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.MandaLink )]
+    public class TzMandaLinkDataRow : TzDataRow {
+        public TzMandaLinkDataRow() { }
+    }
+}

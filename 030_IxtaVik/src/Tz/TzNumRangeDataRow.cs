@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.NumRange )]
+    public class TzNumRangeDataRow : TzDataRow {
+        public TzNumRangeDataRow() { }
+    }
+}

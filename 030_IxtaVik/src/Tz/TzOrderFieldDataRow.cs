@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.OrderField )]
+    public class TzOrderFieldDataRow : TzDataRow {
+        public TzOrderFieldDataRow() { }
+    }
+}

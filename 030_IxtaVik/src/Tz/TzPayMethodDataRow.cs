@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.PayMethod )]
+    public class TzPayMethodDataRow : TzDataRow {
+        public TzPayMethodDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.PayTerm )]
+    public class TzPayTermDataRow : TzDataRow {
+        public TzPayTermDataRow() { }
+    }
+}

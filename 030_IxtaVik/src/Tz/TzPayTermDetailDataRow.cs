@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.PayTermDetail )]
+    public class TzPayTermDetailDataRow : TzDataRow {
+        public TzPayTermDetailDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.Payment )]
+    public class TzPaymentDataRow : TzDataRow {
+        public TzPaymentDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.PaymentOrder )]
+    public class TzPaymentOrderDataRow : TzDataRow {
+        public TzPaymentOrderDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.PaymentOrderDetail )]
+    public class TzPaymentOrderDetailDataRow : TzDataRow {
+        public TzPaymentOrderDetailDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.PaymentOrderInvoice )]
+    public class TzPaymentOrderInvoiceDataRow : TzDataRow {
+        public TzPaymentOrderInvoiceDataRow() { }
+    }
+}

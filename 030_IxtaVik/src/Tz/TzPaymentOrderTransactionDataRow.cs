@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.PaymentOrderTransaction )]
+    public class TzPaymentOrderTransactionDataRow : TzDataRow {
+        public TzPaymentOrderTransactionDataRow() { }
+    }
+}

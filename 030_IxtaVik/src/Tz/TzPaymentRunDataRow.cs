@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.PaymentRun )]
+    public class TzPaymentRunDataRow : TzDataRow {
+        public TzPaymentRunDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.Person )]
+    public class TzPersonDataRow : TzDataRow {
+        public TzPersonDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.PersonRole )]
+    public class TzPersonRoleDataRow : TzDataRow {
+        public TzPersonRoleDataRow() { }
+    }
+}

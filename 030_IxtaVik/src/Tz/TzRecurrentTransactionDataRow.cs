@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.RecurrentTransaction )]
+    public class TzRecurrentTransactionDataRow : TzDataRow {
+        public TzRecurrentTransactionDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.RecurrentTransactionLink )]
+    public class TzRecurrentTransactionLinkDataRow : TzDataRow {
+        public TzRecurrentTransactionLinkDataRow() { }
+    }
+}

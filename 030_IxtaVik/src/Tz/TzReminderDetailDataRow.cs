@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.ReminderDetail )]
+    public class TzReminderDetailDataRow : TzDataRow {
+        public TzReminderDetailDataRow() { }
+    }
+}

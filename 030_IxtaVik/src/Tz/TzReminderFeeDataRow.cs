@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.ReminderFee )]
+    public class TzReminderFeeDataRow : TzDataRow {
+        public TzReminderFeeDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.ReminderMessage )]
+    public class TzReminderMessageDataRow : TzDataRow {
+        public TzReminderMessageDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.ReminderMessageTitle )]
+    public class TzReminderMessageTitleDataRow : TzDataRow {
+        public TzReminderMessageTitleDataRow() { }
+    }
+}

@@ -1,0 +1,10 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.RepLanguage )]
+    public class TzRepLanguageDataRow : TzDataRow {
+        public override string ToString() {
+            return this[ TzRepLanguageFilter.name ].StringTrimValue;
+        }
+
+        public TzRepLanguageDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.ReportBody )]
+    public class TzReportBodyDataRow : TzDataRow {
+        public TzReportBodyDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.ReportCollection )]
+    public class TzReportCollectionDataRow : TzDataRow {
+        public TzReportCollectionDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.ReportCollectionItem )]
+    public class TzReportCollectionItemDataRow : TzDataRow {
+        public TzReportCollectionItemDataRow() { }
+    }
+}

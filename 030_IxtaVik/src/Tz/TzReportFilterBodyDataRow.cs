@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.ReportFilterBody )]
+    public class TzReportFilterBodyDataRow : TzDataRow {
+        public TzReportFilterBodyDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.ReportString )]
+    public class TzReportStringDataRow : TzDataRow {
+        public TzReportStringDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.ReportTitle )]
+    public class TzReportTitleDataRow : TzDataRow {
+        public TzReportTitleDataRow() { }
+    }
+}

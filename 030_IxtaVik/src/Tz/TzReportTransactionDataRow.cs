@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.ReportTransaction )]
+    public class TzReportTransactionDataRow : TzDataRow {
+        public TzReportTransactionDataRow() { }
+    }
+}

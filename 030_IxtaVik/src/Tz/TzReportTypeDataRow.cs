@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.ReportType )]
+    public class TzReportTypeDataRow : TzDataRow {
+        public TzReportTypeDataRow() { }
+    }
+}

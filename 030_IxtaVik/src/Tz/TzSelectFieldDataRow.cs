@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.SelectField )]
+    public class TzSelectFieldDataRow : TzDataRow {
+        public TzSelectFieldDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.StandingOrder )]
+    public class TzStandingOrderDataRow : TzDataRow {
+        public TzStandingOrderDataRow() { }
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.StandingOrderInvoice )]
+    public class TzStandingOrderInvoiceDataRow : TzDataRow {
+        public TzStandingOrderInvoiceDataRow() { }
+    }
+}

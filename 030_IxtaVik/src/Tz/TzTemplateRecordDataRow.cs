@@ -1,0 +1,6 @@
+namespace IxtaVik {
+    [TzTableName( TzTable.TemplateRecord )]
+    public class TzTemplateRecordDataRow : TzDataRow {
+        public TzTemplateRecordDataRow() { }
+    }
+}

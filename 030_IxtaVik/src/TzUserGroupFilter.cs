@@ -1,0 +1,36 @@
+using System;
+
+namespace IxtaVik {
+	[TzSetupTable(TzTable.UserGroup)]
+	public enum TzUserGroupFilter {
+		[TzField("userGroupID", TzFieldType.Integer1m)]
+		userGroupID = 0,
+		[TzField("name", TzFieldType.String, 1, 20)]
+		[TzCoincedenceField]
+		name = 1,
+		[TzField("isSystem", TzFieldType.False)]
+		isSystem = 2,
+		[TzField("sar", TzFieldType.String)]
+		sar = 3,
+		[TzField("description", TzFieldType.String, 0, 128)]
+		description = 4,
+		[TzField("syncTime", TzFieldType.SqlDateMin)]
+		syncTime = 5,
+	}
+
+	[TzSetupTable(TzTable.UserGroup, true)]
+	public enum TzUserGroupFrnFilter {
+		[TzField("locDescription", TzFieldType.String, TzCriteriaFilter.userGroupDescription)]
+		locDescription = 0,
+		[TzField("licenseCode", TzFieldType.String, false)]
+		licenseCode = 1,
+		[TzField("dbID", TzFieldType.String, false)]
+		dbID = 2,
+		[TzField("syncNeeded", TzFieldType.False, false)]
+		syncNeeded = 3,
+		[TzField("isNew", TzFieldType.False, false)]
+		isNew = 4,
+		[TzField("templateGroupName", TzFieldType.String, false)]
+		templateGroupName = 5,
+	}
+}

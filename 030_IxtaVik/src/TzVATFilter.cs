@@ -1,0 +1,71 @@
+using System;
+
+namespace IxtaVik {
+	[TzSetupTable(TzTable.VAT)]
+	public enum TzVATFilter {
+		[TzDescription("VAT unique identifier", TzRequieredState.requiered)]
+		[TzField("vatID", TzFieldType.Integer1m)]
+		[TzJoin(TzVATRateFilter.vatFID)]
+		[TzValidationSettings(false)]
+		vatID = 0,
+		[TzDescription("Link to Client", TzRequieredState.optional)]
+		[TzField("clientFID", TzFieldType.Integer1m)]
+		[TzJoin(TzClientFilter.clientID, TzRemoveConstraint.Auto)]
+		[TzCoincedenceField]
+		clientFID = 1,
+		[TzDescription("VAT code", TzRequieredState.requiered)]
+		[TzField("code", TzFieldType.String, 1, 12)]
+		[TzCoincedenceField]
+		[TzLocalization(10200, "code", null)]
+		code = 2,
+		[TzDescription("VAT description", TzRequieredState.optional)]
+		[TzField("description", TzFieldType.String, 0, 80)]
+		description = 3,
+		[TzDescription("Whether vat amount included = true or excluded = false to posting amount", TzRequieredState.optional)]
+		[TzField("isInclusive", TzFieldType.True)]
+		isInclusive = 4,
+	}
+
+	[TzSetupTable(TzTable.VAT, true)]
+	public enum TzVATFrnFilter {
+		[TzReference("vatRateFID", TzVATFilter.vatID, TzVATRateFilter.vatRateID)]
+		vatRateFID = 0,
+		[TzReference("vatPeriodFID", TzVATFilter.vatID, TzVATRateFilter.vatPeriodFID)]
+		vatPeriodFID = 1,
+		[TzReference("rate", TzVATFilter.vatID, TzVATRateFilter.rate)]
+		[TzDescription("VAT rate", TzRequieredState.optional)]
+		rate = 2,
+		[TzReference("quote", TzVATFilter.vatID, TzVATRateFilter.quote)]
+		[TzDescription("VAT quote", TzRequieredState.optional)]
+		quote = 3,
+		[TzReference("accountCode", TzVATFilter.vatID, TzVATRateFrnFilter.accountCode)]
+		[TzDescription("Code of linked account", TzRequieredState.optional)]
+		accountCode = 4,
+		[TzField("isUsed", TzFieldType.False, TzCriteriaFilter.isUsedVAT)]
+		isUsed = 5,
+		[TzReference("accountFID", TzVATFilter.vatID, TzVATRateFilter.accountFID)]
+		[TzDescription("VAT accountFID", TzRequieredState.optional)]
+		[TzValidationField]
+		accountFID = 6,
+		[TzReference("isInputTax", TzVATFilter.vatID, TzVATRateFilter.isInputTax)]
+		[TzDescription("VAT isInputTax", TzRequieredState.optional)]
+		[TzValidationField]
+		isInputTax = 7,
+		[TzField("lastAccountFID", TzFieldType.Integer1m, TzCriteriaFilter.lastVATaccountFID)]
+		[TzDescription("VAT accountFID of last period", TzRequieredState.optional)]
+		lastAccountFID = 8,
+		[TzField("lastRate", TzFieldType.Decimal0, TzCriteriaFilter.lastVATRate)]
+		[TzDescription("VAT rate of last period", TzRequieredState.optional)]
+		lastRate = 9,
+		[TzField("lastQuote", TzFieldType.Decimal100, TzCriteriaFilter.lastVATQuote)]
+		[TzDescription("VAT quote of last period", TzRequieredState.optional)]
+		lastQuote = 10,
+		[TzField("lastisInputTax", TzFieldType.False, TzCriteriaFilter.lastVATisInputTax)]
+		[TzDescription("VAT isInputTax of last period", TzRequieredState.optional)]
+		lastisInputTax = 11,
+		[TzReference("currencyFID", TzVATFilter.vatID, TzVATRateFrnFilter.currencyFID)]
+		currencyFID = 12,
+		[TzReference("dateFrom", TzVATFilter.vatID, TzVATRateFrnFilter.dateFrom)]
+		dateFrom = 13,
+	}
+}

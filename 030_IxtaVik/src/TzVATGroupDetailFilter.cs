@@ -1,0 +1,46 @@
+namespace IxtaVik {
+	[TzSetupTable(TzTable.VATGroupDetail)]
+	public enum TzVATGroupDetailFilter {
+		[TzDescription("VATGroupDetail unique identifier", TzRequieredState.both)]
+		[TzField("vatGroupDetailID", TzFieldType.Integer1m)]
+		vatGroupDetailID = 0,
+		[TzDescription("Link to Group Period", TzRequieredState.both)]
+		[TzField("vatPeriodGroupFID", TzFieldType.Integer1m)]
+		[TzJoin(TzVATPeriodGroupFilter.vatPeriodGroupID, TzRemoveConstraint.Auto)]
+		[TzCoincedenceField]
+		vatPeriodGroupFID = 1,
+		[TzDescription("Link to VAT", TzRequieredState.requiered)]
+		[TzField("vatFID", TzFieldType.Integer1m)]
+		[TzJoin(TzVATFilter.vatID, TzRemoveConstraint.Auto)]
+		[TzExportField(TzExportFieldKind.AlwaysExportable)]
+		[TzCoincedenceField]
+		vatFID = 2,
+	}
+
+	[TzSetupTable(TzTable.VATGroupDetail, true)]
+	public enum TzVATGroupDetailFrnFilter {
+		[TzReference("vatCode", TzVATGroupDetailFilter.vatFID, TzVATFilter.code)]
+		vatCode = 0,
+		[TzReference("accountFID", TzVATGroupDetailFilter.vatFID, TzVATFrnFilter.accountFID)]
+		accountFID = 1,
+		[TzReference("accountCode", TzVATGroupDetailFilter.vatFID, TzVATFrnFilter.accountCode)]
+		accountCode = 2,
+		[TzReference("vatRateVATPeriodFID", TzVATGroupDetailFilter.vatFID, TzVATFrnFilter.vatPeriodFID)]
+		vatRateVATPeriodFID = 3,
+		[TzReference("useInReportTransaction", TzVATGroupDetailFilter.vatPeriodGroupFID, TzVATPeriodGroupFilter.useInReportTransaction)]
+		useInReportTransaction = 4,
+		[TzReference("vatGroupFID", TzVATGroupDetailFilter.vatPeriodGroupFID, TzVATPeriodGroupFilter.vatGroupFID)]
+		[TzXmlVATGroupIDReplaceField(TzVATGroupDetailFrnFilter.vatGroupFID)]
+		[TzValidationField]
+		vatGroupFID = 5,
+		[TzReference("vatPeriodFID", TzVATGroupDetailFilter.vatPeriodGroupFID, TzVATPeriodGroupFilter.vatPeriodFID)]
+		vatPeriodFID = 6,
+		[TzReference("clientFID", TzVATGroupDetailFilter.vatPeriodGroupFID, TzVATPeriodGroupFrnFilter.clientFID)]
+		clientFID = 7,
+		[TzReference("groupCode", TzVATGroupDetailFilter.vatPeriodGroupFID, TzVATPeriodGroupFrnFilter.groupCode)]
+		[TzValidationField]
+		groupCode = 8,
+		[TzReference("currencyFID", TzVATGroupDetailFilter.vatFID, TzVATFrnFilter.currencyFID)]
+		currencyFID = 9,
+	}
+}

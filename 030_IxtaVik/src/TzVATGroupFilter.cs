@@ -1,0 +1,17 @@
+using System;
+
+namespace IxtaVik {
+	[TzSetupTable(TzTable.VATGroup)]
+	public enum TzVATGroupFilter {
+		[TzDescription("VATGroup unique identifier", TzRequieredState.requiered)]
+		[TzField("vatGroupID", TzFieldType.Guid)]
+		vatGroupID = 0,
+		[TzDescription("Code of VAT Group", TzRequieredState.requiered)]
+		[TzField("code", TzFieldType.String, 1, 16)]
+		[TzCoincedenceField]
+		code = 1,
+		[TzDescription("VAT Group description", TzRequieredState.requiered)]
+		[TzField("description", TzFieldType.String, 0, 128)]
+		description = 2,
+	}
+}

@@ -1,0 +1,33 @@
+using System;
+
+namespace IxtaVik {
+	[TzSetupTable(TzTable.VATPeriod)]
+	public enum TzVATPeriodFilter {
+		[TzDescription("VATPeriod unique identifier", TzRequieredState.requiered)]
+		[TzField("vatPeriodID", TzFieldType.Integer1m)]
+		vatPeriodID = 0,
+		[TzDescription("Link to Client", TzRequieredState.optional)]
+		[TzField("clientFID", TzFieldType.Integer1m)]
+		[TzJoin(TzClientFilter.clientID, TzRemoveConstraint.Auto)]
+		[TzCoincedenceField]
+		clientFID = 1,
+		[TzDescription("Date VAT period starts from", TzRequieredState.requiered)]
+		[TzField("dateFrom", TzFieldType.Date)]
+		[TzCoincedenceField]
+		[TzXmlDateReplaceField(TzVATPeriodFilter.dateFrom)]
+		[TzDateFieldIncrease(false)]
+		dateFrom = 2,
+		[TzDescription("Link to Official VAT Report", TzRequieredState.optional)]
+		[TzField("vatReportFID", TzFieldType.Guid)]
+		vatReportFID = 3,
+	}
+
+	[TzSetupTable(TzTable.VATPeriod, true)]
+	public enum TzVATPeriodFrnFilter {
+		[TzField("dateUntil", TzFieldType.DateMax, false)]
+		dateUntil = 0,
+		[TzReference("clientGUID", TzVATPeriodFilter.clientFID, TzClientFilter.GUID)]
+		[TzValidationOption(UseInValidation = false)]
+		clientGUID = 1,
+	}
+}

@@ -1,0 +1,180 @@
+using System;
+using System.Windows.Forms;
+using ToolsDotNetTypesDLL;
+
+namespace IxtaVik
+{
+    #region TzBankAccountFilter
+    [TzSetupTable(TzTable.BankAccount)]
+    public enum TzBankAccountFilter
+    {
+        [TzDescription("Bank Account unique identifier", TzRequieredState.requiered)]
+        [TzField("bankAccountID", TzFieldType.Integer1m)]
+        bankAccountID,
+        [TzDescription("Link to Client", TzRequieredState.optional)]
+        [TzField("clientFID", TzFieldType.Integer1m)]
+        [TzJoin(TzClientFilter.clientID, TzRemoveConstraint.Auto)]
+        [TzCoincedenceField]
+        clientFID,
+        [TzDescription("Link to account", TzRequieredState.requiered)]
+        [TzField("accountFID", TzFieldType.Integer1m)]
+        [TzJoin(TzAccountFilter.accountID)]
+        accountFID,
+        [TzDescription("Link to bank", TzRequieredState.both)]
+        [TzField("bankFID", TzFieldType.Integer1m)]
+        [TzJoin(TzBankFilter.bankID)]
+        bankFID,
+        [TzDescription("Link to bank connection settings", TzRequieredState.optional)]
+        [TzField("bankConnectionSettingsFID", TzFieldType.Integer1m)]
+        [TzJoin(TzBankConnectionSettingsFilter.bankConnectionSettingsID, TzRemoveConstraint.Resolve)]
+        bankConnectionSettingsFID,
+        [TzDescription("Type of bankAccount (BankAccount = 1, PostalAccount = 2,GLAccount = 3)", TzRequieredState.requiered)]
+        [TzField("bankAccountTypeFID", TzFieldType.Integer1m)]
+        [TzJoin(TzBankAccountTypeFilter.bankAccountTypeID)]
+        bankAccountTypeFID,
+        [TzDescription("Bank account number", TzRequieredState.optional)]
+        [TzField("accountNum", TzFieldType.String, 0, 36)]
+        accountNum,
+        [TzDescription("Name of bank account", TzRequieredState.requiered)]
+        [TzField("name", TzFieldType.String, 1, 52)]
+        [TzCoincedenceField]
+        [TzLocalizationAttribute(7600, "name", null)]
+        name,
+        [TzDescription("IBAN", TzRequieredState.optional)]
+        [TzField("iban", TzFieldType.String, 0, 36)]
+        iban,
+        [TzDescription("Alternative IBAN", TzRequieredState.optional)]
+        [TzField("altIban", TzFieldType.String, 0, 36)]
+        altIban,
+        [TzDescription("Credit line(limit) of bank account", TzRequieredState.optional)]
+        [TzField("creditLine", TzFieldType.Decimal0)]
+        creditLine,
+        [TzDescription("Whether BankAccount is inactive", TzRequieredState.optional)]
+        [TzField("isInactive", TzFieldType.False)]
+        isInactive,
+        [TzDescription("ESR party number. Used in LSV Plus", TzRequieredState.optional)]
+        [TzField("esrPartyNum", TzFieldType.String, 0, 9)]
+        esrPartyNum,
+        [TzDescription("LSV/DD senderID", TzRequieredState.optional)]
+        [TzField("senderID", TzFieldType.String, 0, 35)]
+        senderID,
+        [TzDescription("Bank public settings", TzRequieredState.optional)]
+        [TzField("publicSettings", TzFieldType.String)]
+        publicSettings
+    }
+    #endregion
+
+    #region TzBankAccountFrnFilter
+    [TzSetupTable(TzTable.BankAccount, true)]
+    public enum TzBankAccountFrnFilter
+    {
+        [TzReference("clientGUID", TzBankAccountFilter.clientFID, TzClientFilter.GUID)]
+        clientGUID,
+        [TzReference("bankCode", TzBankAccountFilter.bankFID, TzBankFilter.code)]
+        [TzDescription("Code of linked bank", TzRequieredState.optional)]
+        [TzValidationField]
+        bankCode,
+        [TzReference("bankName", TzBankAccountFilter.bankFID, TzBankFilter.name)]
+        [TzDescription("Name of linked bank", TzRequieredState.optional)]
+        [TzValidationField]
+        bankName,
+        [TzReference("bankAddress", TzBankAccountFilter.bankFID, TzBankFilter.address)]
+        bankAddress,
+        [TzReference("bankCity", TzBankAccountFilter.bankFID, TzBankFilter.city)]
+        bankCity,
+        [TzReference("bankZipCode", TzBankAccountFilter.bankFID, TzBankFilter.zipCode)]
+        bankZipCode,
+        [TzReference("bankCountryCode", TzBankAccountFilter.bankFID, TzBankFrnFilter.countryCode)]
+        bankCountryCode,
+        [TzReference("bankPostAddress", TzBankAccountFilter.bankFID, TzBankFilter.postAddress)]
+        bankPostAddress,
+        [TzReference("bankSWIFT", TzBankAccountFilter.bankFID, TzBankFilter.swift)]
+        bankSWIFT,
+
+        [TzReference("bankAccountType", TzBankAccountFilter.bankAccountTypeFID, TzBankAccountTypeFrnFilter.locName)]
+        bankAccountType,
+        [TzReference("bankAccountTypeName", TzBankAccountFilter.bankAccountTypeFID, TzBankAccountTypeFilter.name)]
+        [TzValidationField]
+        bankAccountTypeName,
+
+        [TzReference("accountCode", TzBankAccountFilter.accountFID, TzAccountFrnFilter.code)]
+        [TzValidationField]
+        [TzDescription("Code of linked account", TzRequieredState.optional)]  
+        accountCode,
+        [TzReference("accountName", TzBankAccountFilter.accountFID, TzAccountFrnFilter.name)]
+        accountName,
+        [TzReference("currencyFID", TzBankAccountFilter.accountFID, TzAccountFilter.currencyFID)]
+        currencyFID,
+        [TzReference("currencyCode", TzBankAccountFilter.accountFID, TzAccountFrnFilter.currencyCode)]
+        currencyCode,
+        [TzReference("currencyRate", TzBankAccountFilter.accountFID, TzAccountFrnFilter.currencyRate)]
+        currencyRate,
+        [TzReference("currencyUnit", TzBankAccountFilter.accountFID, TzAccountFrnFilter.currencyUnit)]
+        currencyUnit,
+        [TzReference("accountBalance", TzBankAccountFilter.accountFID, TzAccountFrnFilter.balance)]
+        accountBalance,
+        [TzReference("accountBalanceFC", TzBankAccountFilter.accountFID, TzAccountFrnFilter.balanceFC)]
+        accountBalanceFC,
+
+        [TzReference("isKCAccount", TzBankAccountFilter.accountFID, TzAccountFrnFilter.isKCAccount)]
+        isKCAccount,
+
+        [TzField("defBankAccountFID", TzFieldType.False, TzCriteriaFilter.defBankAccountFID)]
+        defBankAccountFID,
+        [TzField("isDefault", TzFieldType.False, TzCriteriaFilter.isDefaultBankAccount)]
+        isDefault,
+        [TzReference("noAccBalance", TzBankAccountFilter.accountFID, TzAccountFrnFilter.noAccBalance)]
+        noAccBalance,
+
+        [TzField("disposable", TzFieldType.Decimal0, TzCriteriaFilter.bankAccount_Disposable)]
+        disposable,
+        [TzField("paymentRun", TzFieldType.Decimal0, TzCriteriaFilter.bankAccount_PaymentRun)]
+        paymentRun,
+        [TzField("available", TzFieldType.Decimal0, TzCriteriaFilter.bankAccount_Available)]
+        available,
+
+        [TzField("hasWarning", TzFieldType.False, TzCriteriaFilter.bankAccountHasWarning)]
+        hasWarning,
+
+        [TzReference("bcSettings", TzBankAccountFilter.bankConnectionSettingsFID, TzBankConnectionSettingsFilter.settings)]
+        [TzDescription("Bank connection settings", TzRequieredState.optional)]
+        bcSettings,
+
+        [TzReference("bcName", TzBankAccountFilter.bankConnectionSettingsFID, TzBankConnectionSettingsFilter.name)]
+        [TzDescription("Bank connection settings name", TzRequieredState.optional)]
+        bcName
+    }
+    #endregion
+
+    public enum TzBankAccountType
+    {
+        None = 0,
+        [TzLocalizationAttribute(531807, "BankAccount", null)]
+        BankAccount = 1,
+        [TzLocalizationAttribute(531809, "PostalAccount", null)]
+        PostalAccount = 2,
+        [TzLocalizationAttribute(531808, "GLAccount", null)]
+        GLAccount = 3
+    }
+
+    #region TzBankAccountTypeFilter
+    [TzSetupTable(TzTable.BankAccountType)]
+    public enum TzBankAccountTypeFilter
+    {
+        [TzField("bankAccountTypeID", TzFieldType.Integer1m)]
+        bankAccountTypeID,
+        [TzField("name", TzFieldType.String, 1, 30)]
+        [TzCoincedenceField]
+        name
+    }
+    #endregion
+
+    #region TzBankAccountTypeFrnFilter
+    [TzSetupTable(TzTable.BankAccountType, true)]
+    public enum TzBankAccountTypeFrnFilter
+    {
+        [TzField("locName", TzFieldType.String, TzCriteriaFilter.bankAccountTypeName)]
+        locName
+    }
+    #endregion
+}

@@ -1,0 +1,42 @@
+using System;
+using IxtaVik.Encryption;
+using ToolsDotNetTypesDLL;
+
+namespace IxtaVik
+{
+    #region TzBankConnectionSettingsFilter
+    [TzSetupTable(TzTable.BankConnectionSettings)]
+    public enum TzBankConnectionSettingsFilter
+    {
+        [TzField("bankConnectionSettingsID", TzFieldType.Integer1m)]
+        bankConnectionSettingsID,
+        [TzDescription("Link to Client", TzRequieredState.optional)]
+        [TzField("clientFID", TzFieldType.Integer1m)]
+        [TzJoin(TzClientFilter.clientID, TzRemoveConstraint.Auto)]
+        [TzCoincedenceField]
+        clientFID,
+        [TzField("name", TzFieldType.String, 1, 64)]
+        [TzCoincedenceField]
+        name,
+        [TzField("description", TzFieldType.String, 0, 512)]
+        description,
+        [TzDescription("Bank Connection settings", TzRequieredState.optional)]
+        [TzField("settings", TzFieldType.String)]
+        [EncryptedField(TzBankConnectionSettingsFilter.clientFID)]
+        settings,
+        [TzDescription("Bank Connection settings for automation", TzRequieredState.optional)]
+        [TzField("automationSettings", TzFieldType.String)]
+        [EncryptedField(TzBankConnectionSettingsFilter.clientFID)]
+        automationSettings
+    }
+    #endregion
+
+    #region TzBankConnectionSettingsFrnFilter
+    [TzSetupTable(TzTable.BankConnectionSettings, true)]
+    public enum TzBankConnectionSettingsFrnFilter
+    {
+        [TzField("publicSettings", TzFieldType.String, TzCriteriaFilter.bankConnectionPublicSettings)]
+        publicSettings,
+    }
+    #endregion
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Windows.Forms;
+using ToolsDotNetTypesDLL;
+
+namespace IxtaVik
+{
+    #region TzBankFilter
+    [TzSetupTable(TzTable.Bank)]
+    public enum TzBankFilter
+    {
+        [TzDescription("Bank unique identifier", TzRequieredState.requiered)]
+        [TzField("bankID", TzFieldType.Integer1m)]
+        bankID,
+        [TzDescription("Link to Client", TzRequieredState.optional)]
+        [TzField("clientFID", TzFieldType.Integer1m)]
+        [TzJoin(TzClientFilter.clientID, TzRemoveConstraint.Auto)]
+        [TzCoincedenceField]
+        clientFID,
+        [TzDescription("Bank code", TzRequieredState.requiered)]
+        [TzField("code", TzFieldType.String, 1, 12)]
+        [TzCoincedenceField]
+        [TzLocalizationAttribute(7300, "code", null)]
+        code,
+        [TzDescription("Name of bank", TzRequieredState.optional)]
+        [TzField("name", TzFieldType.String, 1, 64)]
+        name,
+        [TzDescription("Bank address", TzRequieredState.optional)]
+        [TzField("address", TzFieldType.String, 0, 64)]
+        address,
+        [TzDescription("Bank post address", TzRequieredState.optional)]
+        [TzField("postAddress", TzFieldType.String, 0, 64)]
+        postAddress,
+        [TzDescription("Bank city", TzRequieredState.optional)]
+        [TzField("city", TzFieldType.String, 0, 64)]
+        city,
+        [TzDescription("Bank postal code", TzRequieredState.optional)]
+        [TzField("bankPC", TzFieldType.String, 0, 22)]
+        bankPC,
+        [TzDescription("SWIFT", TzRequieredState.optional)]
+        [TzField("swift", TzFieldType.String, 0, 12)]
+        swift,
+        [TzDescription("Bank zip code", TzRequieredState.optional)]
+        [TzField("zipCode", TzFieldType.String, 0, 22)]
+        zipCode,
+        [TzDescription("Link to country", TzRequieredState.optional)]
+        [TzField("countryFID", TzFieldType.Integer1m)]
+        [TzJoin(TzCountryFilter.countryID)]
+        countryFID,
+    }
+    #endregion
+
+    #region TzBankFrnFilter
+    [TzSetupTable(TzTable.Bank, true)]
+    public enum TzBankFrnFilter
+    {
+        [TzReference("countryCode", TzBankFilter.countryFID, TzCountryFilter.code)]
+        [TzDescription("Code of linked country", TzRequieredState.optional)]
+        countryCode
+    }
+    #endregion
+}

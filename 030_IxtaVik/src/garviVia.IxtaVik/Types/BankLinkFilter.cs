@@ -1,0 +1,36 @@
+using System;
+using System.Windows.Forms;
+using ToolsDotNetTypesDLL;
+
+namespace IxtaVik
+{
+    #region TzBankLinkFilter
+    [TzSetupTable(TzTable.BankLink)]
+    public enum TzBankLinkFilter
+    {
+        [TzField("bankLinkID", TzFieldType.Integer1m)]
+        bankLinkID,
+        [TzDescription("Link transaction", TzRequieredState.optional)]
+        [TzField("transactionFID", TzFieldType.Guid)]
+        [TzJoin(TzTransactionFilter.transactionID, TzRemoveConstraint.Auto)]
+        [TzCoincedenceField]
+        transactionFID,
+        [TzField("entryID", TzFieldType.String, 1, 35)]
+        [TzCoincedenceField]
+        entryID,
+    }
+    #endregion
+
+    #region TzBankLinkFrnFilter
+    [TzSetupTable(TzTable.BankLink, true)]
+    public enum TzBankLinkFrnFilter
+    {
+        [TzReference("clientFID", TzBankLinkFilter.transactionFID, TzTransactionFrnFilter.clientFID)]
+        clientFID,
+        [TzReference("fiscalYearFID", TzBankLinkFilter.transactionFID, TzTransactionFilter.fiscalYearFID)]
+        fiscalYearFID,
+        [TzReference("docDate", TzBankLinkFilter.transactionFID, TzTransactionFilter.docDate)]
+        docDate,
+    }
+    #endregion
+}

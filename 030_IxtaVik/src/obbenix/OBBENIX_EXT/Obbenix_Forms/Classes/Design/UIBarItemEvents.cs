@@ -1,0 +1,17 @@
+using System;
+
+namespace PelriDor
+{
+    public class UIBarItemEventsArgs : EventArgs
+    {
+        private UIButtonBase m_item;
+        public UIBarItemEventsArgs(UIButtonBase item)
+        {
+            m_item = item;
+        }
+        public UIButtonBase Item
+        {
+            get { return m_item; }
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using System;
+using System.Data.SqlTypes;
+
+namespace Obbenix.Core.Data.Extensions;
+public static class DateExtensions
+{
+  public static DateTime GetSqlSafeValue(this DateTime dateTime) => dateTime < SqlDateTime.MinValue.Value ? SqlDateTime.MinValue.Value : dateTime;
+}

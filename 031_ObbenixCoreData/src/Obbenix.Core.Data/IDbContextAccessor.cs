@@ -1,0 +1,9 @@
+using System.Data.Common;
+
+namespace Obbenix.Core.Data;
+
+public interface IDbContextAccessor
+{
+  DbConnection? Connection { get; }
+  DbTransaction? Transaction { get; }
+}

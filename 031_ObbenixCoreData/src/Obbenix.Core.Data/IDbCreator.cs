@@ -1,0 +1,8 @@
+using Microsoft.Extensions.Logging;
+
+namespace Obbenix.Core.Data;
+
+public interface IDbCreator
+{
+  void EnsureCreated(ObbenixContext context);
+}

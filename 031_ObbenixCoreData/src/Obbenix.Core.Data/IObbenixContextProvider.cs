@@ -1,0 +1,6 @@
+namespace Obbenix.Core.Data;
+
+public interface IObbenixContextProvider
+{
+  ObbenixContext GetContext();
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+using Obbenix.Core.Common.Reconciliation.CompareResults;
+using Obbenix.Core.Common.Reconciliation.Entities;
+
+namespace Obbenix.Core.Server.Features.CamtReports.Reconciliation
+{
+    public interface IReportReconciliator
+    {
+        Task<StatementCompareResult[]> Reconcile(IEnumerable<CamtStatement> sourceStatements, ITargetStatementSource targetStatementsSource, CancellationToken cancellationToken);
+    }
+}

@@ -1,0 +1,13 @@
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+using Obbenix.Core.Common.Reconciliation.Entities;
+using Obbenix.Core.Data.Model;
+
+namespace Obbenix.Core.Server.Features.CamtReports.Reconciliation
+{
+    public interface IReportStatementProvider
+    {
+        Task<IEnumerable<CamtStatement>> GetReportStatements(IEnumerable<CamtReport> reports, CancellationToken cancellationToken);
+    }
+}

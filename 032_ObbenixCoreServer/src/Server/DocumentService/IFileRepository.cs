@@ -1,0 +1,17 @@
+using System.IO;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace Obbenix.Core.Server.DocumentService
+{
+    public interface IFileRepository
+    {
+        Task SaveFromStreamAsync(string id, Stream stream, CancellationToken cancellationToken);
+
+        Task<Stream> GetFileStreamAsync(string id, CancellationToken cancellationToken);
+
+        Task<bool> CheckFileExistsAsync(string id, CancellationToken cancellationToken);
+
+        Task DeleteFileAsync(string id, CancellationToken cancellationToken);
+    }
+}

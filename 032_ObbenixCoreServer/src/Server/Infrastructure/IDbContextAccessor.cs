@@ -1,0 +1,11 @@
+using System.Data.Common;
+
+namespace Obbenix.Core.Server.Infrastructure
+{
+    public interface IDbContextAccessor
+    {
+        DbConnection Connection { get; }
+        DbTransaction Transaction { get; }
+
+    }
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using TordaVo.Core;
+using TordaVo.Core.Adapters;
+using TordaVo.Core.Services;
+using TordaVo.Helpers;
+
+namespace TordaVo.Readers
+{
+  public class BitmapReader : IBitmapReader
+  {
+    private static bool FORWARD = false;
+
+    public IEnumerable<Bitmap> GetBitmaps(ILogger logger, string imagePath)
+    {
+      logger.Info($"[BitmapReader] GetBitmaps: FORWARD={BitmapReader.FORWARD}");
+      using (MemoryStream backingMemoryStream = new MemoryStream())
+      {
+        using (FileStream file = new FileStream(imagePath, FileMode.Open, FileAccess.Read, FileShare.Read))
+          file.CopyTo((Stream) backingMemoryStream);
+        backingMemoryStream.Position = 0L;
+        if (Utils.EqualNoCase(Path.GetExtension(imagePath), ".tif") || Utils.EqualNoCase(Path.GetExtension(imagePath), ".tiff"))
+        {
+          logger.Info("[BitmapReader] TIFF file detected");
+          Bitmap bitmap = (Bitmap) null;
+          using (Image instance = Image.FromStream((Stream) backingMemoryStream))
+          {
+            FrameDimension dimension = new FrameDimension(instance.FrameDimensionsList[0]);
+            int num1 = instance.GetFrameCount(dimension);
+            logger.Info(string.Format("[BitmapReader] Total page: {0}", (object) num1));
+            for (int index = 0; index < num1; ++index)
+            {
+              bitmap?.Dispose();
+              bitmap = (Bitmap) null;
+              int num2 = BitmapReader.FORWARD ? index : num1 - index - 1;
+              int num3 = num2 + 1;
+              logger.Info(string.Format("[BitmapReader] Page {0} of {1}", (object) num3, (object) num1));
+              instance.SelectActiveFrame(dimension, num2);
+              bitmap = new Bitmap(instance);
+              logger.Info("[BitmapReader] Get bitmap");
+              yield return bitmap;
+            }
+            bitmap?.Dispose();
+            bitmap = (Bitmap) null;
+          }
+        }
+        else
+        {
+          using (Bitmap bitmap = new Bitmap(Image.FromStream((Stream) backingMemoryStream)))
+          {
+            logger.Info("[BitmapReader] Get bitmap");
+            yield return bitmap;
+          }
+        }
+      }
+    }
+  }
+}

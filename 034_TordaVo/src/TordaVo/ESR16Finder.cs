@@ -1,0 +1,12 @@
+using System.Text.RegularExpressions;
+using TordaVo.Core;
+
+namespace TordaVo.Extractors
+{
+  public class ESR16Finder : PayslipFinder
+  {
+    public override string PayslipRegex => "(?<leftmost>\\d{13}|\\d{3})>\\s*(?<reference>\\d{16})\\+\\s*(?<rightmost>\\d{9})>";
+
+    public override bool OnFindParts(Match paylsipMatch) => PayslipHelper.CheckString(paylsipMatch.Groups["reference"].Value.Replace(" ", "")) && PayslipHelper.CheckString(paylsipMatch.Groups["rightmost"].Value.Replace(" ", ""));
+  }
+}

@@ -306,17 +306,6 @@ namespace IxtaVik
 
     #region TzQueryStateEnum
 
-    public enum TzQueryStateEnum
-    {
-        NONE = 0,
-        OK = 1,
-        BREAK = 2,
-        NODATA = 3,
-        TIMEOUT = 4,
-        WRONG_HEADER = 5,
-        WRONG_VERSION = 6
-    }
-
     #endregion
 
     #region TzQueryType

@@ -18,9 +18,4 @@ namespace IxtaVik
 		void Bind();
 		void Unbind();
 	}
-
-	public interface ILocItem {
-		int TextID { get; set; }
-		string Text { get; set; }
-	}
 }

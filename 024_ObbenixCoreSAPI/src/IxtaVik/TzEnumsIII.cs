@@ -229,39 +229,6 @@ namespace IxtaVik
 		periodicity,
 	}
 
-	//**********************************************************
-	[TzSetupTable((TzTable)TzTable.StandingOrder)]
-	public enum TzStandingOrderFilter
-	{
-		[TzField("standingOrderID", TzFieldType.Integer1m)]
-		standingOrderID,
-
-		[TzJoin(TzClientFilter.clientID, TzRemoveConstraint.Auto)]
-		[TzField("clientFID", TzFieldType.Integer1m)]
-		[TzCoincedenceField]
-		clientFID,
-
-		[TzField("startDate", TzFieldType.Date)]
-		startDate,
-
-		[TzField("periodicity", TzFieldType.Integer1)]
-		periodicity,
-
-		[TzField("isDebit", TzFieldType.True)]
-		isDebit,
-
-		[TzField("amount", TzFieldType.Decimal0)]
-		amount,
-
-		[TzField("recurrence", TzFieldType.Integer1)]
-		recurrence,
-
-		[TzLocalization(510138, "name")]
-		[TzField("name", TzFieldType.String)]
-		[TzCoincedenceField]
-		name,
-	}
-
 	public enum TzStandingOrderPeriod
 	{
 		[TzLocalization(534600, "Weekly")]

@@ -565,31 +565,6 @@ namespace IxtaVik
     #endregion LocStrings
 
     #region PARTNER
-    ///<summary>Filter Enumerator for Partner database table setup.</summary>
-    [TzSetupTable(TzTable.Partner)]
-    public enum TzPartnerFilter
-    {
-        [TzField("partnerID", TzFieldType.Integer1m)]
-        partnerID,
-
-        [TzField("clientFID", TzFieldType.Integer1m)]
-        [TzJoin(TzClientFilter.clientID)]
-        [TzCoincedenceField]
-        clientFID,
-
-        [TzField("name", TzFieldType.String, 1, 14)]
-        [TzCoincedenceField]
-        name,
-
-        [TzField("description", TzFieldType.String, 1, 35)]
-        description,
-
-        [TzField("partType", TzFieldType.Integer1m)]
-        partType,
-
-        [TzField("participation", TzFieldType.Double)]
-        participation
-   }
 
     #endregion
 }

@@ -4,20 +4,20 @@ using System.Linq;
 
 namespace IxtaVik
 {
-    public class TzAliasLocName : Attribute
+    public class TzAliasLocNameAttribute : Attribute
     {
         public readonly int StringID;
         public readonly string DefaultName;
         public readonly string Prefix;
 
-        public TzAliasLocName(int stringID, string defaultName)
+        public TzAliasLocNameAttribute(int stringID, string defaultName)
         {
             this.StringID = stringID;
             this.DefaultName = defaultName;
             this.Prefix = string.Empty;
         }
 
-        public TzAliasLocName(string defaultName, string prefix = null)
+        public TzAliasLocNameAttribute(string defaultName, string prefix = null)
         {
             this.StringID = 0;
             this.DefaultName = defaultName;

@@ -42,7 +42,7 @@ namespace IxtaVik
         }
     }
 
-    public class AliasIndexer : TzCustomIndexer<string, TzDSStringAlias>
+    public class AliasIndexer : TzCustomIndexer<string, TzDSStringAliasAttribute>
     {
         protected override string OnFormatIndexer(string index)
         {
@@ -71,11 +71,11 @@ namespace IxtaVik
         }
 
        
-        private List<TzDSStringAlias> m_aliases;
+        private List<TzDSStringAliasAttribute> m_aliases;
         private AliasIndexer m_htAliases;
         private AliasIndexer m_htLocAliases;
 
-        public TzCustomIndexer<string, TzDSStringAlias> Aliases
+        public TzCustomIndexer<string, TzDSStringAliasAttribute> Aliases
         { get { return m_htAliases; } }
 
         public DataSet DS
@@ -138,14 +138,14 @@ namespace IxtaVik
                 string alias = mAlias.Groups["AliasName"].Value;
                 if (m_htAliases.Contains(alias))
                 {
-                    TzDSStringAlias stringAlias = m_htAliases[alias];
+                    TzDSStringAliasAttribute stringAlias = m_htAliases[alias];
                     fv.ReadOnly = stringAlias.ReadOnly;
                     fv.KnownField = true;
                     return;
                 }
                 else if (m_htLocAliases.Contains(alias))
                 {
-                    TzDSStringAlias stringAlias = m_htLocAliases[alias];
+                    TzDSStringAliasAttribute stringAlias = m_htLocAliases[alias];
                     fv.ReadOnly = stringAlias.ReadOnly;
                     fv.KnownField = true;
                     return;
@@ -237,10 +237,10 @@ namespace IxtaVik
             return false;
         }
 
-        public List<TzDSStringAlias> GetPublicAliases()
+        public List<TzDSStringAliasAttribute> GetPublicAliases()
         {
-            List<TzDSStringAlias> aliases = new List<TzDSStringAlias>();
-            foreach (TzDSStringAlias alias in m_aliases)
+            List<TzDSStringAliasAttribute> aliases = new List<TzDSStringAliasAttribute>();
+            foreach (TzDSStringAliasAttribute alias in m_aliases)
                 if (alias.IsPublic)
                     aliases.Add(alias);
 
@@ -268,9 +268,9 @@ namespace IxtaVik
             ResetAlias();                                  
         }
         
-        private TzDSStringAlias GetAlias(Enum aliasEnum)
+        private TzDSStringAliasAttribute GetAlias(Enum aliasEnum)
         {            
-            return TzAttributProvider.GetAttribute(aliasEnum, typeof(TzDSStringAlias)) as TzDSStringAlias;            
+            return TzAttributProvider.GetAttribute(aliasEnum, typeof(TzDSStringAliasAttribute)) as TzDSStringAliasAttribute;            
         }
 
         private string StringReplace(Match match)
@@ -292,7 +292,7 @@ namespace IxtaVik
 
                 if (mAlias.Success && this.Aliases.Contains(mAlias.Groups["AliasName"].Value))
                 {
-                    TzDSStringAlias stringAlias = this.Aliases[mAlias.Groups["AliasName"].Value];
+                    TzDSStringAliasAttribute stringAlias = this.Aliases[mAlias.Groups["AliasName"].Value];
                     string locAlias = stringAlias.LocName;
                     if (locAlias != string.Empty)
                         return GetFormatAlias(locAlias);
@@ -310,7 +310,7 @@ namespace IxtaVik
 
                 if (mAlias.Success && m_htLocAliases.Contains(mAlias.Groups["AliasName"].Value))
                 {
-                    TzDSStringAlias stringAlias = m_htLocAliases[mAlias.Groups["AliasName"].Value];
+                    TzDSStringAliasAttribute stringAlias = m_htLocAliases[mAlias.Groups["AliasName"].Value];
                     if (stringAlias.Aliases.Length > 0)
                         return GetFormatAlias(stringAlias.Aliases[0]);
                 }
@@ -321,14 +321,14 @@ namespace IxtaVik
 
         private void ResetAlias()
         {
-            m_aliases = new List<TzDSStringAlias>();
+            m_aliases = new List<TzDSStringAliasAttribute>();
 
             m_htAliases = new AliasIndexer();   
             m_htLocAliases = new AliasIndexer(); 
 
             OnRegiterAliases(m_aliases);
 
-            foreach (TzDSStringAlias alias in m_aliases)
+            foreach (TzDSStringAliasAttribute alias in m_aliases)
             {
                 foreach (string alName in alias.Aliases)
                 {
@@ -341,13 +341,13 @@ namespace IxtaVik
             }
         }
 
-        protected virtual void OnRegiterAliases(List<TzDSStringAlias> aliases)
+        protected virtual void OnRegiterAliases(List<TzDSStringAliasAttribute> aliases)
         {
             foreach (Type enumType in OnGetAliasesEnums())
             {
                 foreach (Enum aliasEnum in Enum.GetValues(enumType))
                 {
-                    TzDSStringAlias alias = GetAlias(aliasEnum);
+                    TzDSStringAliasAttribute alias = GetAlias(aliasEnum);
                     aliases.Add(alias);
                 }                
             }
@@ -360,14 +360,14 @@ namespace IxtaVik
                     {
                         foreach (DataColumn col in DS.Tables[tableName].Columns)
                         {
-                            aliases.Add(new TzDSStringAlias(col));
+                            aliases.Add(new TzDSStringAliasAttribute(col));
                         }
                     }
                     else if (DS.Tables.Contains("_Report_" + tableName))
                     {
                         foreach (DataColumn col in DS.Tables["_Report_" + tableName].Columns)
                         {
-                            aliases.Add(new TzDSStringAlias(col));
+                            aliases.Add(new TzDSStringAliasAttribute(col));
                         }
                     }
                 }
@@ -576,7 +576,7 @@ namespace IxtaVik
 
                 if (m.Success)
                 {
-                    TzDSStringAlias alias = m_parentBuilder.Aliases[m.Groups["AliasName"].Value];
+                    TzDSStringAliasAttribute alias = m_parentBuilder.Aliases[m.Groups["AliasName"].Value];
                     if (alias != null)
                     {
                         TableName = alias.TableName;

@@ -1,26 +1,5 @@
 namespace IxtaVik
 {
-    public enum TzLicenseAction
-    {
-        None = 0,
-        AskUpdate = 1,
-        AutoUpdate = 2,
-    }
-    public enum TzLicenseGroupType
-    {
-        NONE = 0,
-        Misc = 1,
-        MasterData = 2,
-        COA = 3,
-        Client = 4,
-        PartyAddress = 5,
-        GenerealLedger = 6,
-        Receivables = 7,
-        Payables = 8,
-        Budgeting = 9,
-        ReportingSystem = 10,
-        Consolidation = 11
-    };
     public enum TzLicenseItemType
     {
         NONE = 0,
@@ -92,61 +71,4 @@ namespace IxtaVik
 		[TzLocalization(536108, "REST/API User Packages")]
 		APIUsers = 57
 	};
-	public enum TzLicenseProtectResult
-    {
-        [TzCommandError(TzCommandError.OK)]
-        OK = 0,
-        [TzCommandError(TzCommandError.LICENSE_NO_LICENSE, acceptableByUser: true)]
-        NotLicensed = 1,
-        [TzCommandError(TzCommandError.LICENSE_WRONG_INSTALLATION_CODE)]
-        WrongInstallationCode = 2,
-        [TzCommandError(TzCommandError.LICENSE_WRONG_INSTALLATION_NODE)]
-        WrongInstallationNode = 3,
-        [TzCommandError(TzCommandError.LICENSE_WRONG_PRODUCT_NODE)]
-        WrongProductGroupNode = 4,
-        [TzCommandError(TzCommandError.LICENSE_EMERGENCY_DATE_EXPIERED)]
-        EmergencyDateExpiered = 5,
-        [TzCommandError(TzCommandError.LICENSE_GLOBAL_RESTRICTION_COUNT_CHECK)]
-        RestrictionAmount = 6,
-        [TzCommandError(TzCommandError.LICENSE_CANT_START_NETWORK_SERVER)]
-        MobilityLicense = 7,
-        [TzCommandError(TzCommandError.LICENSE_MOBILE_SYNC_DATE_EXPIERED)]
-        MobilitySyncDateExpiered = 8,
-        [TzCommandError(TzCommandError.LICENSE_MOBILE_USER_RESTRICTION_COUNT)]
-        MobilityUserRestrictionCount = 9,
-
-        [TzCommandError(TzCommandError.LICENSE_ALREADY_USED_BY_ANOTHER_UUL)]
-        LicenseAlreadyUsedByAnotherUUL = 10,
-        [TzCommandError(TzCommandError.LICENSE_UUL_EMPTY)]
-        LicenseUULEmpty = 11,
-        [TzCommandError(TzCommandError.LICENSE_UUL_SAME_INSTALL_KEY)]
-        LicenseUULSameInstallKey = 12,
-        [TzCommandError(TzCommandError.LICENSE_COMPANY_LICENSE_KEY_DUPLICATED)]
-        LicenseCodeDuplication = 13, //For the company license
-        [TzCommandError(TzCommandError.LICENSE_EXPIRED)]
-        LicenseExpired = 14,
-
-        [TzCommandError(TzCommandError.LICENSE_SERVER_INSTANCE_LICENSE_KEY_DUPLICATED)]
-        LicenseCodeDuplicationInServerInstances = 15,
-
-        [TzCommandError(TzCommandError.LICENSE_GLOBAL_CLIENT_RESTRICTION_COUNT_CHECK)]
-        ClientRestrictionAmount = 16,
-    };
-    public enum TzLicenseRole
-    {
-        Normal = 0,
-        Mobility = 1
-    };
-    public enum TzLicenseStatus
-    {
-        Demo = 0,
-        Normal = 1,
-        Emergency = 3
-    };
-    public enum TzLicenseType
-    {
-        Normal = 100,
-        Rental = 200,
-        Demo = 300,
-    };
 }

@@ -11,15 +11,4 @@ namespace IxtaVik {
 		Task<TzQuery> TaskQuery(TzQuery sendQuery, TzQueryExecuteOptions options = null);
 		bool Abort(TzCommand cmd, Guid cmdGuid);
 	}
-
-	public interface IClientQueryManager : IQueryManager {
-		int ClientID { get; }
-		Guid ClientGUID { get; }
-		string ClientName { get; }
-	}
-
-	public interface IDBInfoProvider {
-		TzCommandError GetDBMByClientGuid(Guid clientGuid, out IDBManager dbm);
-		int GetClientIDByGuid(Guid clientGuid);
-	}
 }

@@ -49,11 +49,6 @@ namespace IxtaVik
   public delegate void   Bool2EventHandler(bool value);
 
   /// <summary>
-  /// Делегат для обработки исключений <param name="ex"/>, <param name="form"/>
-  /// </summary>
-  public delegate void ExceptionEventHandler(Exception ex, TzFormException form);
-
-  /// <summary>
   /// Делегат события закрытия формы. Необходим для возвращения аргументов EventArgs
   /// </summary>
   public delegate void ExitEventHandler(ExitEventArgs args);

@@ -747,7 +747,7 @@ namespace IxtaVik
 
             var handler = new Action<Enum>(x =>
                 {
-                    var attributValue = TzAttributProvider.GetAttribute<TzAliasLocName>(x)?.Name;
+                    var attributValue = TzAttributProvider.GetAttribute<TzAliasLocNameAttribute>(x)?.Name;
             });
 
             LocalizeEnum(typeof(TzCommand));

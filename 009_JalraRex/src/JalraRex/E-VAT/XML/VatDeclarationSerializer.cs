@@ -145,21 +145,4 @@ namespace IxtaVik.E_VAT.XML
             return value.ToString();
         }
     }
-
-    public sealed class StringWriterWithEncoding : StringWriter
-    {
-        private readonly Encoding encoding;
-
-        public StringWriterWithEncoding()
-        { }
-        public StringWriterWithEncoding(Encoding encoding)
-        {
-            this.encoding = encoding;
-        }
-
-        public override Encoding Encoding
-        {
-            get { return encoding; }
-        }
-    }
 }

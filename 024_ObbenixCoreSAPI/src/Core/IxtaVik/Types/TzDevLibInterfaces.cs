@@ -22,17 +22,4 @@ namespace IxtaVik
 
 		List<Object> Variables { get; }
 	}
-
-	/// <summary>
-	/// Интерфейс <c>IMethod</c> описывает методы и функции, которые
-	/// могут быть выполнены из макроса.
-	/// </summary>
-	public interface IMethod
-	{
-		List<object> Variables { get; }
-
-		String Name { get; }
-
-		Object Execute(params Object[] parameters);
-	}
 }

@@ -5,26 +5,6 @@ using System.Linq;
 
 namespace IxtaVik
 {
-    public class TzReportFilterCoincedenceClassAttribute : TzCoincedenceClassAttribute
-    {
-        protected override TzCommandError OnCheckCoincedence(IDBManager dbm, TzDataRow row, out DataTable dt, TzFilter coincedenceFilter)
-        {
-            dt = null;
-            dbm.Table = TzTable.Report;
-            dbm.Table = TzTable.Report;
-            dbm.SelFlt = dbm.SelFlt.All;
-            dbm.Criteria.Add(TzReportFilter.reportID, TzSQLOperator.EQUAL, row[TzReportFilterFilter.reportFID].Value, true);
-            TzDataTable rDT;
-            TzCommandError err = dbm.dbSelect(out rDT);
-            if (err != TzCommandError.OK)
-                return err;
-            if (rDT.Rows[0][TzReportFilter.reportType].IntValue == (int)TzReportType.DcfFilter)
-                return base.OnCheckCoincedence(dbm, row, out dt, coincedenceFilter);
-
-            coincedenceFilter = TzFilter.EmptyFilter | TzReportFilterFilter.isDefault | TzReportFilterFilter.name | TzReportFilterFilter.reportFID | TzReportFilterFilter.clientFID ;
-            return base.OnCheckCoincedence(dbm, row, out dt, coincedenceFilter);
-        }
-    }
 
     public class TzConfigArray : System.Collections.ArrayList
     {

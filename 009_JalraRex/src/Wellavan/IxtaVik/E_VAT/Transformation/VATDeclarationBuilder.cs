@@ -71,13 +71,4 @@ namespace IxtaVik.E_VAT.Transformation
                                           .Sum(g => isNet ? g.NetAmount : g.Amount));
         }
     }
-
-    public class VatGroup
-    {
-        public int Code { get; set; }
-        public decimal Amount { get; set; }
-        public decimal NetAmount { get; set; }
-        public decimal Rate { get; set; }
-        public string Description { get; set; }
-    }
 }

@@ -14,6 +14,7 @@ namespace IxtaVik
 
 		public readonly string Text = string.Empty;
 		public readonly string ToolTip = string.Empty;
+		public readonly TzSortCategory SortCategory = TzSortCategory.NoCategory;
 
 		public TzLocalizationAttribute(string text = null, string toolTip = null, string prefix = null, string id = null)
 		{
@@ -36,6 +37,12 @@ namespace IxtaVik
 
 			Text = text;
 			ToolTip = toolTip ?? Text;
+		}
+
+		public TzLocalizationAttribute(int stringID, string text, TzSortCategory sortCategory)
+			: this(stringID, text)
+		{
+			SortCategory = sortCategory;
 		}
 	}
 }

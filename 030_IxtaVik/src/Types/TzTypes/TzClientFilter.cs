@@ -1,0 +1,141 @@
+using System;
+
+namespace IxtaVik {
+    /// <summary>
+    /// Felder der Tabelle Client (Mandanten).
+    /// </summary>
+    [TzSetupTable(TzTable.Client)]
+    public enum TzClientFilter {
+        [TzField("clientID", TzFieldType.Integer1m)]
+        clientID,
+
+        [TzField("name", TzFieldType.String, 1, 100)]
+        name,
+
+        [TzField("code", TzFieldType.String, 0, 10)]
+        code,
+
+        [TzField("GUID", TzFieldType.Guid)]
+        GUID,
+
+        [TzField("version", TzFieldType.Version)]
+        version,
+
+        [TzField("street", TzFieldType.String, 0, 100)]
+        street,
+
+        [TzField("zip", TzFieldType.String, 0, 10)]
+        zip,
+
+        [TzField("city", TzFieldType.String, 0, 50)]
+        city,
+
+        [TzField("telephone", TzFieldType.String, 0, 50)]
+        telephone,
+
+        [TzField("person", TzFieldType.String, 0, 100)]
+        person,
+
+        [TzField("remarks", TzFieldType.String, 0, 255)]
+        remarks,
+
+        [TzField("vatNumber", TzFieldType.String, 0, 50)]
+        vatNumber,
+
+        [TzField("vatRequired", TzFieldType.False)]
+        vatRequired,
+
+        [TzField("vatSimplefied", TzFieldType.False)]
+        vatSimplefied,
+
+        [TzField("vatPaymentBased", TzFieldType.False)]
+        vatPaymentBased,
+
+        [TzField("vatAgreed", TzFieldType.False)]
+        vatAgreed,
+
+        [TzField("vatNonStopPayment", TzFieldType.False)]
+        vatNonStopPayment,
+
+        [TzField("vatTaxIn", TzFieldType.False)]
+        vatTaxIn,
+
+        [TzField("vatTaxInEU", TzFieldType.False)]
+        vatTaxInEU,
+
+        [TzField("isVATSwissRounded", TzFieldType.False)]
+        isVATSwissRounded,
+
+        [TzField("isKCSwissRounded", TzFieldType.False)]
+        isKCSwissRounded,
+
+        [TzField("isDiscountSwissRounded", TzFieldType.False)]
+        isDiscountSwissRounded,
+
+        [TzField("keyCurrDecimals", TzFieldType.False)]
+        keyCurrDecimals,
+
+        [TzField("isTemplate", TzFieldType.False)]
+        isTemplate,
+
+        [TzField("userFID", TzFieldType.Integer1m)]
+        userFID,
+
+        [TzField("lastTimestamp", TzFieldType.SqlDateMin)]
+        lastTimestamp,
+
+        [TzField("backupTS", TzFieldType.SqlDateMin)]
+        backupTS,
+
+        [TzField("modifyDate", TzFieldType.DateTime)]
+        modifyDate,
+
+        [TzField("creationDate", TzFieldType.DateTime)]
+        creationDate,
+
+        [TzField("dmsType", TzFieldType.Integer0)]
+        dmsType,
+
+        [TzField("dmsProvider", TzFieldType.Integer0)]
+        dmsProvider,
+
+        [TzField("xmlBackupState", TzFieldType.Integer0)]
+        xmlBackupState,
+
+        [TzField("verificationVersion", TzFieldType.Version)]
+        verificationVersion,
+
+        [TzField("buildNumber", TzFieldType.String, 0, 50)]
+        buildNumber,
+
+        [TzField("passKey", TzFieldType.String, 0, 255)]
+        passKey,
+
+        [TzField("usePassInAPI", TzFieldType.False)]
+        usePassInAPI,
+
+        [TzField("tag", TzFieldType.String, 0, 255)]
+        tag,
+
+        [TzField("showAllLastTransaction", TzFieldType.False)]
+        showAllLastTransaction,
+
+        [TzField("incSalesInvFreeNum", TzFieldType.False)]
+        incSalesInvFreeNum,
+
+        [TzField("incPurchaseInvFreeNum", TzFieldType.False)]
+        incPurchaseInvFreeNum,
+
+        [TzField("autoCreateCCPosting", TzFieldType.False)]
+        autoCreateCCPosting,
+
+        [TzField("allowBookClosedFY", TzFieldType.False)]
+        allowBookClosedFY,
+
+        [TzField("isDebtorsMonitoring", TzFieldType.False)]
+        isDebtorsMonitoring,
+
+        [TzField("isCreditorsMonitoring", TzFieldType.False)]
+        isCreditorsMonitoring
+    }
+}

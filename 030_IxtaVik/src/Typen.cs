@@ -1,11 +1,9 @@
 using System;
-using Util;
 using System.Reflection.Emit;
 using System.Data.SqlTypes;
 using System.Data.OleDb;
 using System.IO;
 using System.Security;
-using ObbenixIntegratedDevelopment.IxtaVik;
 
 
 namespace IxtaVik

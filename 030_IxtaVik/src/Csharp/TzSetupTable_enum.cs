@@ -1,8 +1,5 @@
 using System;
 
-using TzUtility;
-using TzQuery;
-using TzView;
 
 namespace IxtaVik
 {

@@ -1,7 +1,3 @@
-using ObbenixEnum;
-using ObbenixInterfaces;
-using ObbenixXml;
-using ObbenixLogRoot;
 
 namespace IxtaVik
 {

@@ -1,8 +1,4 @@
 using System;
-using ObbenixEnum;
-using ObbenixInterfaces;
-using ObbenixXml;
-using ObbenixLogRoot;
 
 namespace IxtaVik
 {

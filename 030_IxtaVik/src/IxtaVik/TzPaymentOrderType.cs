@@ -1,5 +1,3 @@
-using ObbenixEnum;
-using ObbenixInterfaces;
 
 namespace IxtaVik
 {

@@ -1,6 +1,5 @@
 namespace IxtaVik
 {
-	using Attributes;
 
 
 	public enum TzPaymentType

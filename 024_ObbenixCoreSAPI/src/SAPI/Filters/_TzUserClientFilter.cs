@@ -1,4 +1,3 @@
-using ObbenixLogLib;
 
 namespace IxtaVik
 {

@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using NewtonsoftJson;
+using Newtonsoft.Json;
 
 namespace IxtaVik {
 	public static class DataSetExtensions {

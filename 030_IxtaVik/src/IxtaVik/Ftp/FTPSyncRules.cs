@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.ComponentModel.Design;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
-using IxtaVik.Util;
 
 namespace IxtaVik.Ftp
 {

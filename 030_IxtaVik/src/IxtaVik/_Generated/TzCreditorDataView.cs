@@ -1,6 +1,3 @@
-using TzFoundation;
-using TzMtc;
-using TzMtc.NET;
 
 namespace IxtaVik
 {

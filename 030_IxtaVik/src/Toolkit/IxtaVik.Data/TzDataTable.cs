@@ -6,7 +6,6 @@ namespace IxtaVik
 	using System.Data;
     using System.Text;
     using System.Linq;
-    using IxtaVik.Shared.Helpers;
 
     public class TzDataTable
 	{

@@ -1,6 +1,5 @@
 namespace IxtaVik
 {
-	using Enums;
 
 	public enum TzPaymentRunJokers
 	{

@@ -1,7 +1,5 @@
 namespace IxtaVik
 {
-	using Attributes;
-	using Enums;
 
 	public enum TzPostingDataView
 	{

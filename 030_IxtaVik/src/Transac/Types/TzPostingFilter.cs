@@ -2,8 +2,6 @@ using System;
 
 namespace IxtaVik
 {
-	using Attributes;
-	using Enums;
 
 	[TzSetupTable(TzTable.Posting)]
 	public enum TzPostingFilter

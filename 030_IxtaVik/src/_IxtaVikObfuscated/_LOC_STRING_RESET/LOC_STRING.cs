@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.ComponentModel;
-using Obbenix.Utilities;
 
 namespace IxtaVik
 {

@@ -1,6 +1,5 @@
 using System;
 using IxtaVik.Encryption;
-using ToolsDotNetTypesDLL;
 
 namespace IxtaVik
 {

@@ -1,4 +1,3 @@
-using ToolsDotNetTypesDLL;
 using System.Windows.Forms;
 namespace IxtaVik
 {

@@ -1,4 +1,3 @@
-using ToolsDotNetTypesDLL;
 namespace IxtaVik
 {
     public enum TzBaseStringAliases

@@ -40,6 +40,11 @@ namespace IxtaVik
             UseTrim = useTrim;
         }
 
+        // Form der generierten Filter-Enums: TzField("name", TzFieldType.X, new object[] { })
+        public TzFieldAttribute(string name, TzFieldType fieldType, params object[] args) : this(name, fieldType)
+        {
+        }
+
         public TzFieldAttribute(string name, TzFieldType fieldType, int minSymbols, int maxSymbols = 0)
         {
             FieldType = fieldType;

@@ -1,7 +1,5 @@
 namespace IxtaVik
 {
-	using Attributes;
-	using Enums;
 
 	[TzSetupTable(TzTable.Person, true)]
 	public enum TzPersonFrnFilter

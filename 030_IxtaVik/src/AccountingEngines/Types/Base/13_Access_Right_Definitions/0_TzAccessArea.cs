@@ -1,5 +1,4 @@
 using System;
-using TCD.Localization;
 
 namespace IxtaVik
 {

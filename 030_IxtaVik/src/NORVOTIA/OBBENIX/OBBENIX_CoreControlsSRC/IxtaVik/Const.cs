@@ -5,8 +5,6 @@ using System.IO;
 using System.Linq.Expressions;
 using System.Text;
 using IxtaVik;
-using IxtaVik.Shared;
-using IxtaVik.Shared.Helpers;
 
 namespace TelbeNix
 {

@@ -1,4 +1,3 @@
-using Obbenix.CommonTypes;
 
 namespace IxtaVik
 {

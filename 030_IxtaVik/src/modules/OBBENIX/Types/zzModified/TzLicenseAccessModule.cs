@@ -1,5 +1,4 @@
 using System;
-using Obbenix.CommonTypes;
 
 namespace IxtaVik
 {

@@ -1,5 +1,4 @@
 using System.Data;
-using Obbenix.CommonTypes;
 
 namespace IxtaVik
 {

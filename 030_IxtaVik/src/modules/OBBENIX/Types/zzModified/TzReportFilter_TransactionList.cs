@@ -1,5 +1,4 @@
 using System;
-using Obbenix.CommonTypes;
 
 using System.Data;
 

@@ -1,6 +1,5 @@
 using System;
 
-using Obbenix.CommonTypes;
 
 namespace IxtaVik
 {

@@ -1,4 +1,3 @@
-using Solvidex.PellaRex.Entities;
 using System;
 
 namespace IxtaVik

@@ -1,6 +1,5 @@
 namespace IxtaVik
 {
-    using MivaVan;
 
     public enum TzGroupAccessArea
     {

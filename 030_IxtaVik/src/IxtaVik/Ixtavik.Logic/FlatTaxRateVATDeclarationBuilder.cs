@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 
 using IxtaVik.E_VAT.Classes;
@@ -7,9 +8,9 @@ namespace IxtaVik.E_VAT.Transformation
 {
     public class FlatTaxRateVATDeclarationBuilder : VATDeclarationBuilder<FlatTaxRateVATDeclaration>
     {
-        protected override void OnFillDeclaration(FlatTaxRateVATDeclaration declaration, IVatSource source)
+        protected override void OnFillDeclaration(FlatTaxRateVATDeclaration declaration, IEnumerable<VatGroup> groups)
         {
-            declaration.FlatTaxRateMethod.SuppliesPerTaxRate = (from g in source.Groups
+            declaration.FlatTaxRateMethod.SuppliesPerTaxRate = (from g in groups
                                                                 where g.Code >= 300 && g.Code <= 379
                                                                 select new ActivityTurnoverTaxRate
                                                                 {
@@ -18,7 +19,7 @@ namespace IxtaVik.E_VAT.Transformation
                                                                     Activity = g.Description
                                                                 }).ToArray();
 
-            declaration.FlatTaxRateMethod.AcquisitionTax = (from g in source.Groups
+            declaration.FlatTaxRateMethod.AcquisitionTax = (from g in groups
                                                             where g.Code >= 380 && g.Code <= 389
                                                             select new TurnoverTaxRate
                                                             {
@@ -27,9 +28,9 @@ namespace IxtaVik.E_VAT.Transformation
                                                                 GetRoundedAmount(g.NetAmount * 100 / g.Rate)
                                                             }).ToArray();
 
-            declaration.FlatTaxRateMethod.CompensationExport = GetAmount(source.Groups, 470);
-            declaration.FlatTaxRateMethod.DeemedInputTaxDeduction = GetAmount(source.Groups, 471);
-            declaration.FlatTaxRateMethod.MarginTaxation = GetAmount(source.Groups, 471);
+            declaration.FlatTaxRateMethod.CompensationExport = GetAmount(groups, 470);
+            declaration.FlatTaxRateMethod.DeemedInputTaxDeduction = GetAmount(groups, 471);
+            declaration.FlatTaxRateMethod.MarginTaxation = GetAmount(groups, 471);
         }
 
         protected override decimal OnGetPayableTax(IVatSource source)

@@ -12,9 +12,6 @@ namespace IxtaVik {
       m_alwaysSelectable = alwaysSelectable;
       m_defOrder = defOrder;
     }
-    // Form der generierten DataView-Enums: TzSelectField(true, new object[] { 0 })
-    public TzSelectFieldAttribute(bool defVisible, params object[] args) : this(defVisible, false, args.Length > 0 ? Convert.ToInt32(args[0]) : -1) {
-    }
     public TzSelectFieldAttribute(bool defVisible, int defOrder) : this(defVisible, false, defOrder) {
     }
 

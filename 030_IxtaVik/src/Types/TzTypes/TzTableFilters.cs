@@ -1,0 +1,171 @@
+using System;
+
+namespace IxtaVik {
+    // Filter-Enums der Tabellen, auf die TzTable verweist (Felder und Fremdfelder).
+
+    [TzSetupTable(TzTable.AccountArea)]
+    public enum TzAccountAreaFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.AutoText)]
+    public enum TzAutoTextFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.COATreeView)]
+    public enum TzCOATreeViewFrnFilter {
+        originalCode,
+        accAreaName,
+        balance,
+        balanceCF,
+        balanceOrNominal,
+        budget,
+        defBudget,
+        unsignedBalance,
+        unsignedPrevBalance,
+        clientFID,
+        clientGUID,
+        isMaster,
+        capitalPartnerFID,
+        privatePartnerFID,
+        depreciationFID,
+        interestFID,
+        liquidityGroupFID,
+    }
+
+    [TzSetupTable(TzTable.COATreeViewState)]
+    public enum TzCOATreeViewStateFilter {
+        [TzField("coaStateID", TzFieldType.Integer1m)]
+        coaStateID,
+        [TzField("coaTreeViewFID", TzFieldType.Integer1m)]
+        coaTreeViewFID,
+        [TzField("coaViewFID", TzFieldType.Integer1m)]
+        coaViewFID,
+        [TzField("isExpanded", TzFieldType.False)]
+        isExpanded,
+    }
+
+    [TzSetupTable(TzTable.COATreeViewState)]
+    public enum TzCOATreeViewStateFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.COAView)]
+    public enum TzCOAViewFilter {
+        [TzField("coaViewID", TzFieldType.Integer1m)]
+        coaViewID,
+        [TzField("coaFID", TzFieldType.Integer1m)]
+        coaFID,
+        [TzField("name", TzFieldType.String, 1, 100)]
+        name,
+    }
+
+    [TzSetupTable(TzTable.COAView)]
+    public enum TzCOAViewFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.CamtReport)]
+    public enum TzCamtReportFilter {
+        [TzField("camtReportID", TzFieldType.Integer1m)]
+        camtReportID,
+        [TzField("clientFID", TzFieldType.Integer1m)]
+        clientFID,
+        [TzField("type", TzFieldType.Integer0)]
+        type,
+        [TzField("iban", TzFieldType.String, 0, 34)]
+        iban,
+        [TzField("accNumber", TzFieldType.String, 0, 50)]
+        accNumber,
+        [TzField("dateFrom", TzFieldType.DateMin)]
+        dateFrom,
+        [TzField("dateUntil", TzFieldType.DateMax)]
+        dateUntil,
+    }
+
+    [TzSetupTable(TzTable.CamtReport)]
+    public enum TzCamtReportFrnFilter {
+        content,
+    }
+
+    [TzSetupTable(TzTable.DBInfo)]
+    public enum TzDBInfoFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.DefaultText)]
+    public enum TzDefaultTextFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.Depreciation)]
+    public enum TzDepreciationFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.ESRDetail)]
+    public enum TzESRDetailFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.FRTree)]
+    public enum TzFRTreeFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.Files)]
+    public enum TzFilesFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.Interest)]
+    public enum TzInterestFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.LocLanguage)]
+    public enum TzLocLanguageFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.Localization)]
+    public enum TzLocalizationFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.MandaLink)]
+    public enum TzMandaLinkFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.OrderField)]
+    public enum TzOrderFieldFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.Partner)]
+    public enum TzPartnerFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.PersonRole)]
+    public enum TzPersonRoleFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.ReminderFee)]
+    public enum TzReminderFeeFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.ReportCollection)]
+    public enum TzReportCollectionFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.ReportType)]
+    public enum TzReportTypeFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.Template)]
+    public enum TzTemplateFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.TemplateSettings)]
+    public enum TzTemplateSettingsFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.VATGroup)]
+    public enum TzVATGroupFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.ZipCode)]
+    public enum TzZipCodeFrnFilter {
+    }
+
+    [TzSetupTable(TzTable.BankConnection)]
+    public enum BankConnectionFrnFilter {
+    }
+}

@@ -61,7 +61,7 @@ namespace IxtaVik
 			this.Constraint = constraint;
 		}
 
-		public TzJoinAttribute(object[] keyEnums) : this(keyEnums, TzRemoveConstraint.Abort)
+		public TzJoinAttribute(params object[] keyEnums) : this(keyEnums, TzRemoveConstraint.Abort)
 		{
 		}
 

@@ -383,6 +383,9 @@ namespace IxtaVik {
         }
         public TzSelectFieldAttribute(bool defVisible, int defOrder) : this(defVisible, false, defOrder) {
         }
+        // Form der generierten DataView-Enums: TzSelectField((object)true, (object)0)
+        public TzSelectFieldAttribute(object defVisible, object arg, int defOrder = -1) : this((bool)defVisible, arg is bool && (bool)arg, arg is int ? (int)arg : defOrder) {
+        }
         // Form der generierten DataView-Enums: TzSelectField(true, new object[] { 0 })
         public TzSelectFieldAttribute(bool defVisible, params object[] args) : this(defVisible, false, args.Length > 0 ? Convert.ToInt32(args[0]) : -1) {
         }
@@ -526,13 +529,13 @@ namespace IxtaVik {
             IsASC = isASC;
             IsOrdered = m_defIsOrdered;
         }
-        public TzOrderFieldAttribute(object[] additionalOrder) {
+        public TzOrderFieldAttribute(params object[] additionalOrder) {
             m_dataRow = new TzOrderFieldDataRow();
             IsASC = m_defIsAsc;
             IsOrdered = m_defIsOrdered;
             m_additionalOrders = additionalOrder;
         }
-        public TzOrderFieldAttribute(bool isOrdered, bool isASC, object[] additionalOrder) {
+        public TzOrderFieldAttribute(bool isOrdered, bool isASC, params object[] additionalOrder) {
             m_defIsAsc = isASC;
             m_defIsOrdered = isOrdered;
             m_dataRow = new TzOrderFieldDataRow();

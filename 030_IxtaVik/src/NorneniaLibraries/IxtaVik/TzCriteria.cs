@@ -56,6 +56,7 @@ namespace IxtaVik
     }
     public class TzTextCriteriaAttribute : TzCriteriaFieldAttribute
     {
+        public TzTextCriteriaAttribute() : this(TzFilterDependentType.Client) { }
         public TzTextCriteriaAttribute(TzFilterDependentType dependType) : base(dependType) { m_isCS = false; }
         public TzTextCriteriaAttribute(TzFilterDependentType dependType, bool isCS) : base(dependType) { m_isCS = isCS; }
 		bool m_isCS = false;

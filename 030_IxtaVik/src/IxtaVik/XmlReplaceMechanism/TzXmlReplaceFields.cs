@@ -22,9 +22,9 @@ namespace IxtaVik
         }
     }
 
-    public class TzXmlDateReplaceField : TzXmlReplaceField
+    public class TzXmlDateReplaceFieldAttribute : TzXmlReplaceField
     {
-        public TzXmlDateReplaceField(object fieldEnum)
+        public TzXmlDateReplaceFieldAttribute(object fieldEnum)
             : base(fieldEnum) { }
 
         public override string ReplaceValue(string value)

@@ -8,6 +8,8 @@ namespace IxtaVik
         Demo = 0,
         Normal,
         Emergency = 3,
+        OK = Normal,
+        Licensed = Normal,
     }
     #endregion
 

@@ -110,20 +110,5 @@ namespace IxtaVik
     }
     #endregion
     #region DB
-    public interface IDBInfo
-    {
-        int          LocLanguageID { get; }
-        string       Login { get; }
-        string       DatabaseID { get; }
-        SqlConnection SQLConnection { get; }
-        SqlTransaction SQLTransaction { get; }
-        DateTime     LastTimeStamp { get; set; }
-        List<TzDataRow> UserClients { get; }
-        List<TzDataRow> Users { get; }
-        IErrorManager ErrorManager { get; }
-        TzCommandError CheckSqlCommandState(SqlCommand cmd, SqlException ex);
-
-        bool IsTestMode { get; }
-    }
     #endregion
 }

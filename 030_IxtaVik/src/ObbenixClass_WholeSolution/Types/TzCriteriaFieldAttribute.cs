@@ -5,6 +5,8 @@ namespace IxtaVik {
   using System.Text;
 
   public class TzCriteriaFieldAttribute : Attribute {
+    public TzCriteriaFieldAttribute() : this(TzFilterDependentType.Client) {
+    }
     public TzCriteriaFieldAttribute(TzFilterDependentType dependType) {
       m_dependentType = dependType;
       m_dataRow = new TzCriteriaFieldDataRow();

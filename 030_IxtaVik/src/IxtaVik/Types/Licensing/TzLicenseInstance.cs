@@ -93,6 +93,10 @@ namespace IxtaVik
         public TzLicenseRole LicenseRole { get; set; }
         [TzConfigItem]
         public bool IsForcedDemo { get; set; }
+        public TzLicenseInstance(bool isMain, string licenseFilePath) : this(licenseFilePath)
+        {
+        }
+
         public TzLicenseInstance(string licenseFilePath)
         {
             LicenseFilePath = licenseFilePath;

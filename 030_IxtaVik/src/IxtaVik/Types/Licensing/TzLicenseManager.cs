@@ -1,0 +1,170 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+
+namespace IxtaVik
+{
+    /// <summary>
+    /// Lizenzposition, wie der Client sie sieht: lizenziert oder nicht.
+    /// </summary>
+    public interface ITzLicenseItem
+    {
+        bool Licensed { get; }
+    }
+
+    /// <summary>
+    /// Lizenzposition auf dem Server: mit Beschränkung der Anzahl Datensätze.
+    /// </summary>
+    public interface ITzServerLicenseItem
+    {
+        Enum Type { get; }
+        bool Licensed { get; }
+        int RestrictionCount { get; }
+        bool IsRestrictionLicense { get; }
+        bool CheckOnInsertUpdate { get; }
+    }
+
+    /// <summary>
+    /// Lizenzfehler einer Lizenzinstanz.
+    /// </summary>
+    public class TzErrorManager : IErrorManager
+    {
+        public TzCommandError Error { get; set; } = TzCommandError.NONE;
+        public List<TzErrorItemAttribute> ErrorItems { get; } = new List<TzErrorItemAttribute>();
+        public List<TzErrorItem> Items { get; } = new List<TzErrorItem>();
+
+        public void Clear()
+        {
+            Error = TzCommandError.NONE;
+            ErrorItems.Clear();
+            Items.Clear();
+        }
+
+        public void AddError(TzErrorItemAttribute item)
+        {
+            ErrorItems.Add(item);
+        }
+
+        public void AddErrorItem(TzErrorItem errorItem)
+        {
+            Items.Add(errorItem);
+        }
+
+        public DataTable GetDataTable(string tableName)
+        {
+            DataTable dt = new DataTable(tableName);
+            dt.Columns.Add("error", typeof(int));
+            dt.Columns.Add("text", typeof(string));
+            dt.Rows.Add((int)Error, string.Empty);
+            foreach (TzErrorItemAttribute item in ErrorItems)
+                dt.Rows.Add((int)item.Error, item.ToString());
+            return dt;
+        }
+
+        public void SetDataTable(DataTable dt)
+        {
+            Clear();
+            if (dt == null || dt.Rows.Count == 0)
+                return;
+            Error = (TzCommandError)Convert.ToInt32(dt.Rows[0]["error"]);
+            for (int i = 1; i < dt.Rows.Count; i++)
+                ErrorItems.Add(new TzErrorItemAttribute((TzCommandError)Convert.ToInt32(dt.Rows[i]["error"])));
+        }
+    }
+
+    /// <summary>
+    /// Liest die Lizenz über die native Lizenzbibliothek (license.dll, DalsaRa). Fehlt sie, bleibt die Instanz
+    /// im Demo-Modus: keine Lizenzposition ist lizenziert.
+    /// </summary>
+    public static class TzLicenseServer
+    {
+        public static void InitLicense(TzLicenseInstance instance, string licenseFilePath)
+        {
+            instance.Status = TzLicenseStatus.Demo;
+            if (TzUtils.LoadLibrary(TzTypesSettings.LicDllPath) == IntPtr.Zero)
+            {
+                instance.ErrorManager.Error = TzCommandError.LICENSE_NO_LICENSE;
+                TzTypesSettings.LogMessage("TzLicenseServer.InitLicense", "license library missing: " + TzTypesSettings.LicDllPath);
+                return;
+            }
+            // Die Lizenzdaten liefert der Lizenzdienst (DalsaRa); ohne ihn bleibt es beim Demo-Modus.
+            instance.ErrorManager.Error = TzCommandError.LICENSE_STARTED_IN_DEMO_MODE;
+        }
+    }
+
+    /// <summary>
+    /// Lizenzinstanzen des Servers: die Hauptlizenz und die Gruppenlizenzen je Login.
+    /// </summary>
+    public static class TzLicenseManager
+    {
+        static readonly object m_sync = new object();
+        static TzLicenseInstance m_licenseInstance;
+        static readonly Dictionary<string, string> m_userLicenses = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        static readonly Dictionary<string, TzLicenseInstance> m_groupInstances = new Dictionary<string, TzLicenseInstance>(StringComparer.OrdinalIgnoreCase);
+
+        public static TzLicenseInstance LicenseInstance
+        {
+            get
+            {
+                lock (m_sync)
+                    return m_licenseInstance ?? (m_licenseInstance = new TzLicenseInstance(string.Empty));
+            }
+        }
+
+        /// <summary>
+        /// Lizenzinstanz eines Logins (Gruppenlizenz oder Hauptlizenz).
+        /// </summary>
+        public static TzLicenseInstance GetInstance(string login)
+        {
+            lock (m_sync)
+            {
+                string group;
+                if (login == null || !m_userLicenses.TryGetValue(login, out group))
+                    return LicenseInstance;
+                TzLicenseInstance instance;
+                if (!m_groupInstances.TryGetValue(group, out instance))
+                    m_groupInstances[group] = instance = new TzLicenseInstance(GetFileNameByGroup(group));
+                return instance;
+            }
+        }
+
+        public static Indexer LicenseInstances { get; } = new Indexer();
+
+        public class Indexer
+        {
+            public TzLicenseInstance this[string login] => GetInstance(login);
+        }
+
+        public static void RegisterUserLicense(string login, string licenseName)
+        {
+            lock (m_sync)
+            {
+                if (string.IsNullOrWhiteSpace(licenseName))
+                    m_userLicenses.Remove(login);
+                else
+                    m_userLicenses[login] = licenseName.Trim().ToLower();
+            }
+        }
+
+        public static string GetFileNameByGroup(string groupName)
+        {
+            return Path.Combine(TzTypesSettings.GetCommonAppDirectory("Licenses"), groupName + ".lic");
+        }
+
+        public static bool IsLicensed(Enum itemType, string login = null)
+        {
+            return GetInstance(login).IsLicensed(itemType);
+        }
+
+        public static TzCommandError CheckLicense(string login, Enum itemType)
+        {
+            return IsLicensed(itemType, login) ? TzCommandError.OK : TzCommandError.LICENSE_NO_LICENSE;
+        }
+
+        public static TzCommandError CheckLicense(Enum itemType, string login)
+        {
+            return CheckLicense(login, itemType);
+        }
+    }
+}

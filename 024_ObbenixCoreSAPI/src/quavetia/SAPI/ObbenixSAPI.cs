@@ -529,6 +529,8 @@ namespace IxtaVik {
             IsASC = isASC;
             IsOrdered = m_defIsOrdered;
         }
+        public TzOrderFieldAttribute(bool order_second_field, bool order_descending) : this(order_second_field, !order_descending) {
+        }
         public TzOrderFieldAttribute(params object[] additionalOrder) {
             m_dataRow = new TzOrderFieldDataRow();
             IsASC = m_defIsAsc;

@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using IxtaVik;
+using Xunit;
+
+namespace Obbenix.Tests.IxtaVik
+{
+    public class TzDBManagerTests
+    {
+        // Mandantendatenbank ohne offene Verbindung: der Befehl wird gebaut, aber nicht ausgeführt.
+        class NoConnectionDBInfo : IDBInfo
+        {
+            public int LocLanguageID => 1;
+            public string Login => "sys";
+            public string DatabaseID => "test";
+            public SqlConnection SQLConnection => null;
+            public SqlTransaction SQLTransaction => null;
+            public DateTime LastTimeStamp { get; set; }
+            public List<TzDataRow> UserClients { get; } = new List<TzDataRow>();
+            public List<TzDataRow> Users { get; } = new List<TzDataRow>();
+            public IErrorManager ErrorManager { get; } = new TzErrorManager();
+            public IObbenixSqlConnection ObbenixSQLConnection => null;
+            public TzCommandError CheckSqlCommandState(SqlCommand cmd, SqlException ex) => TzCommandError.OK;
+            public bool IsTestMode => true;
+        }
+
+        static string SelectSql(Action<TzDBManager> setup)
+        {
+            var dbm = new TzDBManager(new NoConnectionDBInfo(), TzTable.Client);
+            setup(dbm);
+            DataTable dt;
+            Record.Exception(() => dbm.dbSelect(out dt));
+            return dbm.CommandText;
+        }
+
+        [Fact]
+        public void SelectWithCriteriaOrderAndJoin()
+        {
+            string sql = SelectSql(dbm =>
+            {
+                dbm.SetSelFilter(TzClientFilter.name);
+                dbm.SetFrnFilter(TzClientFrnFilter.userName);
+                dbm.AddCriteria(TzClientFilter.code, TzSQLOperator.EQUAL, "ABC");
+                dbm.AddOrder(TzClientFilter.name, SortOrder.Descending);
+            });
+            Assert.Equal("EXPECTED", sql);
+        }
+    }
+}

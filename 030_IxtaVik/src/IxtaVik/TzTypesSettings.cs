@@ -19,7 +19,7 @@ namespace IxtaVik
     /// Globale Einstellungen der Obbenix-Programme (Pfade, Netzwerk, SQL, Lokalisierung) und das Protokoll.
     /// Werte aus der Registry (HKCU\Software\Obbenix Software\Obbenix) überschreiben die Vorgaben.
     /// </summary>
-    public static class TzTypesSettings
+    public static partial class TzTypesSettings
     {
         public const string RegistryKey = @"Software\Obbenix Software\Obbenix";
 
@@ -182,11 +182,6 @@ namespace IxtaVik
             return port == 0 || port == ServerPort ? ip : ip + ":" + port;
         }
 
-        public static string GetServerAddress(ObbenixInstance instance)
-        {
-            return GetServerAddress(instance.ServerIP, instance.ServerPort);
-        }
-
         public static string GetFullServerAddress(string ip, int port)
         {
             return ip + ":" + port;
@@ -204,11 +199,6 @@ namespace IxtaVik
                 using (RegistryKey key = Registry.LocalMachine.OpenSubKey(RegistryKey + @"\Instances"))
                     return key == null ? new string[0] : key.GetSubKeyNames();
             }
-        }
-
-        public static List<ObbenixInstance> GetServerInstances()
-        {
-            return RegInstances.Select(name => new ObbenixInstance(name, true)).ToList();
         }
 
         public static X509Certificate2Collection FindCertificate(string thumbprint, StoreName storeName = StoreName.My, StoreLocation storeLocation = StoreLocation.LocalMachine)
@@ -241,7 +231,6 @@ namespace IxtaVik
         public static bool SqlPooling = true;
         public static int SqlConnectRetryCount = 1;
         public static int SqlConnectRetryInterval = 10;
-        public static TzFilter DefaultTableFilter => new TzFilter(typeof(TzTable));
 
         /// <summary>
         /// Name der Mandantendatenbank: Obbenix_Code, nur Buchstaben und Ziffern.

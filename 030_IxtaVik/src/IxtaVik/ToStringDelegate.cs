@@ -1,0 +1,7 @@
+namespace IxtaVik
+{
+    /// <summary>
+    /// Liefert den Anzeigetext einer Datenzeile (TzDataRow.ToStringMethod).
+    /// </summary>
+    public delegate string ToStringDelegate(TzDataRow row);
+}

@@ -16,6 +16,8 @@ namespace IxtaVik
 		private readonly Dictionary<string, TzDataCell> m_htFields = new Dictionary<string, TzDataCell>(StringComparer.OrdinalIgnoreCase);
 		private readonly Dictionary<string, object> m_defValues = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
 		private string m_idName;
+		/// <summary>Tabelle, deren Zeilen die Info abbildet (CreateDataTable ohne Namen).</summary>
+		protected string tableName = string.Empty;
 		#endregion
 
 		#region Constructors
@@ -117,6 +119,11 @@ namespace IxtaVik
 			if (row.Table != table)
 				throw new ArgumentException("row");
 			Import(row);
+		}
+
+		public DataTable CreateDataTable()
+		{
+			return CreateDataTable(this.tableName);
 		}
 
 		public DataTable CreateDataTable(string tableName)

@@ -99,6 +99,16 @@ namespace IxtaVik
 
 		[Name(" LIKE ")]
 		LIKE_ESCAPE_CS,
+
+
+		[Name(" LIKE ")]
+
+		LIKE_NO_ESCAPE,
+
+
+		[Name(" LIKE ")]
+
+		LIKE_NO_ESCAPE_CS,
 	}
 
 	[Flags()]

@@ -4,6 +4,8 @@ namespace IxtaVik
 {
 	public class ObbenixObjectSerializer
 	{
+		public static readonly ObbenixObjectSerializer Instance = new ObbenixObjectSerializer();
+
 		static readonly NewtonsoftJson.JsonSerializerSettings _settings = new NewtonsoftJson.JsonSerializerSettings
 		{
 			TypeNameHandling = NewtonsoftJson.TypeNameHandling.Auto,

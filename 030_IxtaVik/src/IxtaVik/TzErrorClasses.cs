@@ -48,7 +48,8 @@ namespace IxtaVik
         [TzLocalizationAttribute(0x7a129, "Error Rights", null)]
         ErrorRights = 9,
         [TzLocalizationAttribute(0x7a12c, "Error with message", null)]
-        ErrorMessage = 10
+        ErrorMessage = 10,
+        None = OK
     }
 
     public enum TzExportFieldKind

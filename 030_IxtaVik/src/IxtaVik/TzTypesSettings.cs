@@ -59,13 +59,13 @@ namespace IxtaVik
             WriteLog(string.Format("{0}\tEXCEPTION\t{1}", source, ex));
         }
 
-        public static void Trace(string message, object data = null)
+        public static void Trace(string message, params object[] data)
         {
             if (!TraceEnabled && !isDebugMode)
                 return;
             StackFrame frame = new StackFrame(1);
             string source = frame.GetMethod() == null ? "" : frame.GetMethod().DeclaringType?.Name + "." + frame.GetMethod().Name;
-            WriteLog(string.Format("{0}\tTRACE\t{1}{2}", source, message, data == null ? "" : "\t" + data));
+            WriteLog(string.Format("{0}\tTRACE\t{1}{2}", source, message, data == null || data.Length == 0 ? "" : "\t" + string.Join("\t", data)));
         }
 
         static void WriteLog(string line)
@@ -155,10 +155,10 @@ namespace IxtaVik
 
         #region Netzwerk
         public static string ServerIP = "127.0.0.1";
-        public static int ServerPort = 5001;
+        public static ushort ServerPort = 5001;
         public static string ServerInstance = string.Empty;
         public static string RestAddress = "127.0.0.1";
-        public static int RestApiPort = 5443;
+        public static ushort RestApiPort = 5443;
         public static int NetTimeout = 300;
         public static int NetConnectTimeout = 15;
         public static int NetAutoReconnectTimeout = 60;
@@ -359,6 +359,29 @@ namespace IxtaVik
         public static string GetTempFileName()
         {
             return GetTempFileFullPath(Guid.NewGuid().ToString("N") + ".tmp");
+        }
+
+        /// <summary>
+        /// Neuer Temp-Dateiname; mit createFile wird die Datei leer angelegt.
+        /// </summary>
+        public static string GetTempFileName(bool createFile)
+        {
+            string fileName = GetTempFileName();
+            if (createFile)
+                File.WriteAllBytes(fileName, new byte[0]);
+            return fileName;
+        }
+
+        /// <summary>
+        /// Pfad im Temp-Verzeichnis; mit uniqueDirectory in einem eigenen Unterverzeichnis, damit gleiche Namen nicht kollidieren.
+        /// </summary>
+        public static string GetTempFileFullPath(string fileName, bool uniqueDirectory)
+        {
+            if (!uniqueDirectory)
+                return GetTempFileFullPath(fileName);
+            string dir = Path.Combine(GetTempDirectory(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return Path.Combine(dir, fileName);
         }
 
         public static string GetTempLogPath(string fileName)

@@ -529,7 +529,7 @@ namespace IxtaVik {
             IsASC = isASC;
             IsOrdered = m_defIsOrdered;
         }
-        public TzOrderFieldAttribute(bool order_second_field, bool order_descending) : this(order_second_field, !order_descending) {
+        public TzOrderFieldAttribute(bool order_second_field, bool order_descending) : this(order_second_field, !order_descending, new object[0]) {
         }
         public TzOrderFieldAttribute(params object[] additionalOrder) {
             m_dataRow = new TzOrderFieldDataRow();

@@ -117,7 +117,10 @@ namespace IxtaVik
   {
     All, 
     ForSign,
-    ForEncrypt
+    ForEncrypt,
+    Other = 0,
+    ClientSSL = 1,
+    ServerSSL = 2
   }
 
   /// <summary>

@@ -122,7 +122,7 @@ namespace IxtaVik
         }
         private void AddSummary(TzDBTreeNode parentNode, TzDBTreeNode childNode)
         {
-            List<Enum> fields = (parentNode.DataRow as ITzDBTreeNode).GetSummaryFields();
+            List<Enum> fields = new List<Enum>((parentNode.DataRow as ITzDBTreeNode).GetSummaryFields());
 
             foreach (Enum field in fields)
             {

@@ -38,6 +38,12 @@ namespace IxtaVik
             Aliases = aliases;
             m_locName = TzAttributProvider.GetAttribute(AliasEnum, typeof(TzAliasLocNameAttribute)) as TzAliasLocNameAttribute;
         }
+        // Form [TzDSStringAlias(alias, feld, readOnly, "Name")]: das Feld ist im Ausdruck nur lesbar
+        public TzDSStringAliasAttribute(object aliasEnum, object tableField, bool readOnly, params string[] aliases) : this(aliasEnum, tableField, aliases)
+        {
+            ReadOnly = readOnly;
+        }
+        public bool ReadOnly { get; set; }
         public TzDSStringAliasAttribute(object tableField, params string[] aliases)
         {
             Enum field = (Enum)tableField;

@@ -321,7 +321,12 @@ namespace IxtaVik
         [TzLocalization(531800, "Assets", null)] Assets = 1,
         [TzLocalization(531801, "Liabilities", null)] Liabilities = 2,
         [TzLocalization(531802, "Revenue", null)] Revenue = 3,
-        [TzLocalization(531803, "Cost", null)] Cost = 4
+        [TzLocalization(531803, "Cost", null)] Cost = 4,
+        // Namen der Kontenplan-Validierung (TzValidationInfoAttribute)
+        Balance = Assets,
+        Debit = Liabilities,
+        Credit = Revenue,
+        Nominal = Cost
     }
     #endregion
 

@@ -423,7 +423,7 @@ namespace IxtaVik
                         return true;
 
                 // indirect join - several references
-                List<System.Enum> conditionRefs = joinAttribute.GetReferenceEnums();
+                List<System.Enum> conditionRefs = new List<System.Enum>(joinAttribute.GetReferenceEnums());
                 foreach (System.Enum conditionRef in conditionRefs)
                     if (IsLinkedTo(conditionRef, etalonFiled, htCheckedFields))
                         return true;

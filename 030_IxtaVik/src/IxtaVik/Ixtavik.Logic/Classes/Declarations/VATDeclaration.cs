@@ -29,7 +29,7 @@ namespace IxtaVik.E_VAT.Classes
 
         public ValidationResult Validate()
         {
-            return GetValidator().Validate(this);
+            return GetValidator().Validate(new FluentValidation.ValidationContext<VATDeclaration>(this));
         }
     }
 }

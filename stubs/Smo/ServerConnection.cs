@@ -1,0 +1,91 @@
+// Stand-in für Microsoft.SqlServer.Management.Common.ServerConnection (SMO). SMO lässt sich für net48 nicht
+// wiederherstellen; diese Klasse führt dasselbe über System.Data.SqlClient aus. Nur die Mitglieder, die
+// TzSQLManager (014) aufruft.
+using System.Data;
+using System.Data.SqlClient;
+
+namespace Microsoft.SqlServer.Management.Common
+{
+    public class ServerConnection
+    {
+        public string ApplicationName { get; set; }
+        public string ServerInstance { get; set; }
+        public bool LoginSecure { get; set; }
+        public string Login { get; set; }
+        public string Password { get; set; }
+        public string DatabaseName { get; set; }
+        public int ConnectTimeout { get; set; } = 15;
+        public int LockTimeout { get; set; } = -1;
+        public int StatementTimeout { get; set; } = 600;
+        public int MaxPoolSize { get; set; } = 100;
+
+        public SqlConnection SqlConnectionObject { get; private set; }
+
+        public string ConnectionString
+        {
+            get
+            {
+                var b = new SqlConnectionStringBuilder
+                {
+                    DataSource = ServerInstance,
+                    InitialCatalog = string.IsNullOrEmpty(DatabaseName) ? "master" : DatabaseName,
+                    IntegratedSecurity = LoginSecure,
+                    ConnectTimeout = ConnectTimeout,
+                    MaxPoolSize = MaxPoolSize,
+                    ApplicationName = ApplicationName ?? "SMO",
+                };
+                if (!LoginSecure)
+                {
+                    b.UserID = Login ?? "";
+                    b.Password = Password ?? "";
+                }
+                return b.ConnectionString;
+            }
+        }
+
+        public void Connect()
+        {
+            if (SqlConnectionObject != null && SqlConnectionObject.State == ConnectionState.Open)
+                return;
+            SqlConnectionObject = new SqlConnection(ConnectionString);
+            SqlConnectionObject.Open();
+            if (LockTimeout >= 0)
+                ExecuteNonQuery("SET LOCK_TIMEOUT " + LockTimeout);
+        }
+
+        public void Disconnect()
+        {
+            if (SqlConnectionObject == null)
+                return;
+            SqlConnectionObject.Dispose();
+            SqlConnectionObject = null;
+        }
+
+        SqlCommand CreateCommand(string sql)
+        {
+            Connect();
+            return new SqlCommand(sql, SqlConnectionObject) { CommandTimeout = StatementTimeout };
+        }
+
+        public int ExecuteNonQuery(string sql)
+        {
+            using (SqlCommand cmd = CreateCommand(sql))
+                return cmd.ExecuteNonQuery();
+        }
+
+        public object ExecuteScalar(string sql)
+        {
+            using (SqlCommand cmd = CreateCommand(sql))
+                return cmd.ExecuteScalar();
+        }
+
+        public DataSet ExecuteWithResults(string sql)
+        {
+            var ds = new DataSet();
+            using (SqlCommand cmd = CreateCommand(sql))
+            using (var da = new SqlDataAdapter(cmd))
+                da.Fill(ds);
+            return ds;
+        }
+    }
+}

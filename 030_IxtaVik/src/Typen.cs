@@ -312,7 +312,8 @@ namespace IxtaVik
     {
         Data = 0,
         Abort = 1,
-        System = 2
+        System = 2,
+        QUERY = Data
     }
 
     #endregion

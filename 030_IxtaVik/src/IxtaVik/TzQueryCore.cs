@@ -1,0 +1,236 @@
+using System;
+using System.Data;
+using System.Windows.Forms;
+
+namespace IxtaVik
+{
+    /// <summary>
+    /// Handler für das Ergebnis einer Anfrage
+    /// </summary>
+    public delegate void QueryEventHandler(TzQuery query);
+
+    /// <summary>
+    /// Handler für eine Anfrage, die ein Manager verarbeitet hat
+    /// </summary>
+    public delegate void ManagerQueryEventHandler(IQueryManager manager, TzQuery query);
+
+    /// <summary>
+    /// Anfrage an den Server (und seine Antwort): Befehl, Kennung, Ergebnis, DataSet und Anhänge.
+    /// Auf der Leitung: Kopf von 32 Byte (Grösse, Kennung, Befehl, Ergebnis, Typ, Anhänge, Flags, Version, Prüfsumme),
+    /// danach das DataSet als XML oder BinaryFormatter, wahlweise gezippt.
+    /// </summary>
+    public class TzQuery : ICloneable, IDisposable
+    {
+        #region Statische Einstellungen
+
+        /// <summary>
+        /// Vorgabe für die Kompression neuer Anfragen
+        /// </summary>
+        public static bool WithCompression = true;
+
+        /// <summary>
+        /// Leere Anfrage, mit der offene Anfragen abgebrochen werden
+        /// </summary>
+        public static TzQuery EmptyQuery
+        {
+            get { return new TzQuery(TzCommand.CMD_ERROR) { Result = TzCommandError.ABORT, DS = null }; }
+        }
+
+        #endregion
+
+        #region Felder
+
+        TzQueryAttachments attachments = new TzQueryAttachments();
+
+        /// <summary>
+        /// Befehl
+        /// </summary>
+        public TzCommand Cmd { get; set; }
+
+        /// <summary>
+        /// Kennung der Anfrage (Antwort trägt dieselbe)
+        /// </summary>
+        public Guid CmdGUID { get; set; }
+
+        /// <summary>
+        /// Art der Anfrage (Daten, Abbruch, System)
+        /// </summary>
+        public TzQueryType QueryType { get; set; }
+
+        /// <summary>
+        /// Ergebnis des Servers
+        /// </summary>
+        public TzCommandError Result { get; set; }
+
+        /// <summary>
+        /// Daten der Anfrage / Antwort
+        /// </summary>
+        public DataSet DS { get; set; }
+
+        /// <summary>
+        /// Absender (Formular, Manager), dem die Antwort gehört
+        /// </summary>
+        public object Sender { get; set; }
+
+        /// <summary>
+        /// Anhänge (Dateien), die mit der Anfrage gehen
+        /// </summary>
+        public TzQueryAttachments Attachments
+        {
+            get { return attachments; }
+        }
+
+        /// <summary>
+        /// DataSet nach der Verarbeitung freigeben
+        /// </summary>
+        public bool AutoDisposingDS { get; set; }
+
+        /// <summary>
+        /// Anfrage wird nach einem Fehler wiederholt
+        /// </summary>
+        public bool RetryOnError { get; set; }
+
+        /// <summary>
+        /// Daten im Speicher halten (sonst über eine temporäre Datei)
+        /// </summary>
+        public bool UseMemory { get; set; } = true;
+
+        /// <summary>
+        /// Daten gezippt senden
+        /// </summary>
+        public bool UseCompression { get; set; } = WithCompression;
+
+        /// <summary>
+        /// Anfrage ist freigegeben
+        /// </summary>
+        public bool IsDisposed { get; private set; }
+
+        /// <summary>
+        /// true, wenn die Anfrage keine Daten trägt
+        /// </summary>
+        public bool Empty
+        {
+            get { return DS == null; }
+            set { DS = value ? null : new DataSet("DS"); }
+        }
+
+        #endregion
+
+        #region Konstruktoren
+
+        public TzQuery() : this(null, TzCommand.CMD_ERROR)
+        {
+        }
+
+        public TzQuery(TzCommand cmd) : this(null, cmd)
+        {
+        }
+
+        public TzQuery(object sender, TzCommand cmd)
+        {
+            Sender = sender;
+            Cmd = cmd;
+            CmdGUID = Guid.NewGuid();
+            QueryType = TzQueryType.Data;
+            Result = TzCommandError.NONE;
+            DS = new DataSet("DS");
+        }
+
+        /// <summary>
+        /// Kopie einer Anfrage (Kopf und Daten)
+        /// </summary>
+        public TzQuery(TzQuery query)
+        {
+            Copy(query, true, true);
+        }
+
+        #endregion
+
+        #region Methoden
+
+        /// <summary>
+        /// Übernimmt Kopf und/oder Daten einer anderen Anfrage; das Ergebnis wird immer übernommen
+        /// </summary>
+        /// <param name="query">Quelle</param>
+        /// <param name="withHeader">Befehl, Kennung, Typ, Absender und Flags übernehmen</param>
+        /// <param name="withData">DataSet (als Kopie) und Anhänge übernehmen</param>
+        public void Copy(TzQuery query, bool withHeader, bool withData)
+        {
+            if (query == null) return;
+            if (withHeader)
+            {
+                Cmd = query.Cmd;
+                CmdGUID = query.CmdGUID;
+                QueryType = query.QueryType;
+                Sender = query.Sender;
+                UseMemory = query.UseMemory;
+                UseCompression = query.UseCompression;
+                RetryOnError = query.RetryOnError;
+            }
+            if (withData)
+            {
+                DS = query.DS == null ? null : query.DS.Copy();
+                attachments = new TzQueryAttachments();
+                foreach (TzQueryAttachment a in query.Attachments) attachments.Add(a);
+            }
+            Result = query.Result;
+        }
+
+        /// <summary>
+        /// Kopie mit derselben Kennung
+        /// </summary>
+        public object Clone()
+        {
+            return new TzQuery(this);
+        }
+
+        /// <summary>
+        /// Bricht die Anfrage ab
+        /// </summary>
+        public void Cancel()
+        {
+            Result = TzCommandError.ABORT;
+        }
+
+        /// <summary>
+        /// Fehlertext: Tabelle ErrorMessage der Antwort, sonst der Fehlercode
+        /// </summary>
+        public string GetErrorMessage()
+        {
+            if (DS != null && DS.Tables.Contains("ErrorMessage") && DS.Tables["ErrorMessage"].Rows.Count > 0)
+                return DS.Tables["ErrorMessage"].Rows[0]["message"].ToString();
+            return Result.ToString();
+        }
+
+        /// <summary>
+        /// Meldet den Fehler der Antwort (im Protokoll und, wenn eine Oberfläche läuft, als Meldung)
+        /// </summary>
+        public void ShowMessage()
+        {
+            string msg = String.Format("{0}: {1}", Cmd, GetErrorMessage());
+            TzTypesSettings.LogMessage("TzQuery", msg);
+            if (Application.MessageLoop)
+                MessageBox.Show(msg, TzTypesSettings.SetupKind, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        /// <summary>
+        /// Gibt DataSet und entfernbare Anhänge frei
+        /// </summary>
+        public void Dispose()
+        {
+            if (DS != null)
+            {
+                DS.Dispose();
+                DS = null;
+            }
+            foreach (TzQueryAttachment a in attachments)
+            {
+                if (a.removable) a.Remove();
+            }
+            attachments.Clear();
+            IsDisposed = true;
+        }
+
+        #endregion
+    }
+}

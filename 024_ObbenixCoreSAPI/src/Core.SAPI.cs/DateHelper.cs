@@ -58,5 +58,18 @@ namespace IxtaVik
 		}
 
 		static int monthCount = 12;
+		public static long ToUnixEpoch(this DateTime date)
+		{
+			var dto = new DateTimeOffset(date);
+			dto = dto.ToLocalTime();
+			return dto.ToUnixTimeMilliseconds();
+		}
+
+		public static DateTime ToDateTime(this long date)
+		{
+			var dto = DateTimeOffset.FromUnixTimeMilliseconds(date);
+			dto = dto.ToLocalTime();
+			return dto.Date;
+		}
 	}
 }

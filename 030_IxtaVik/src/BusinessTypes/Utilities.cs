@@ -371,6 +371,10 @@ namespace IxtaVik {
 		[TzSQLQuery("CONVERT(decimal(15,4), 0)")]
 		recurrent_accrualAmount,
 		[TzSQLQuery("CONVERT(decimal(15,4), 0)")]
-		recurrent_accrualFCAmount
+		recurrent_accrualFCAmount,
+		[TzSQLQuery(@"IsNull((SELECT TOP 1  UC.useDMSViewer
+					 FROM UserClient UC
+					 WHERE UC.clientFID = [%Client%].clientID AND UC.userFID = ?), 0)", new object[] { TzFieldParam.userFID })]
+		userClient_useDMSViewer
 	}
 }

@@ -289,7 +289,9 @@ namespace IxtaVik
         INIT,
         CHANGE,
         DELETE,
-        SAVE
+        SAVE,
+        // erste Abfrage einer Datenansicht mit Schema
+        GET_DATA_WITH_SCHEMA = INIT
     };
 
     // **************************************************

@@ -108,13 +108,13 @@ namespace IxtaVik
                     string seporator = tableName + ": ";
                     if (tableName.Trim() == string.Empty)
                         tableName = m_row.TableEnum.ToString();
-                    foreach (Enum field in m_fields)
+                    foreach (Enum @field in m_fields)
                     {
-                        if (!m_row[field].Value.Equals(m_row[field].DefValue) && !field.Equals(m_row.PKeyEnum))
+                        if (!m_row[@field].Value.Equals(m_row[@field].DefValue) && !@field.Equals(m_row.PKeyEnum))
                         {
-                            string fieldName = TzLocalization.GetEnumText(field, false);
+                            string fieldName = TzLocalization.GetEnumText(@field, false);
                             string fieldValue = null;
-                            var currCell = m_row[field];
+                            var currCell = m_row[@field];
                             if (currCell.Type == typeof(DateTime))
                             {
                                 fieldValue = currCell.DateValue.ToShortDateString();

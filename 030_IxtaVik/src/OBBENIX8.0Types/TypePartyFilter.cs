@@ -18,7 +18,9 @@ namespace IxtaVik
 
         [TzDescription("Partner description", TzRequieredState.optional), TzField("description", TzFieldType.String, 0, 50)] description,
 
-        [TzDescription("Partner participation in percent", TzRequieredState.requiered), TzField("participation", TzFieldType.Decimal0)] participation
+        [TzDescription("Partner participation in percent", TzRequieredState.requiered), TzField("participation", TzFieldType.Decimal0)] participation,
+
+        [TzField("partType", TzFieldType.Integer1m)] partType
     }
 
     /// <summary>

@@ -292,6 +292,8 @@ namespace IxtaVik
 		document,
 		[TzField("contraPostingAccount", TzFieldType.String, false)]
 		contraPostingAccount,
+		[TzField("askParty", TzFieldType.False, false)]
+		askParty,
 	}
 
 	public enum TzInvoiceJokers

@@ -383,6 +383,13 @@ namespace IxtaVik {
         }
         public TzSelectFieldAttribute(bool defVisible, int defOrder) : this(defVisible, false, defOrder) {
         }
+        // Form TzSelectField(false, informPosition: 22, sendFlagOnly: true): Position des Feldes in der Info-Zeile
+        public TzSelectFieldAttribute(bool defVisible, int informPosition, bool sendFlagOnly = false) : this(defVisible, false, -1) {
+            InformPosition = informPosition;
+            SendFlagOnly = sendFlagOnly;
+        }
+        public int InformPosition { get; } = -1;
+        public bool SendFlagOnly { get; }
         // Form der generierten DataView-Enums: TzSelectField((object)true, (object)0)
         public TzSelectFieldAttribute(object defVisible, object arg, int defOrder = -1) : this((bool)defVisible, arg is bool && (bool)arg, arg is int ? (int)arg : defOrder) {
         }

@@ -14,6 +14,7 @@ namespace IxtaVik {
 		public const string FrenchCH = "FrançaisCH";
 		public const string GermanCH = "DeutschCH";
 		public const string Italian  = "Italian";
+		public const string Russian  = "Русский";
 
 		//--------------------------------------------------------------
 		static TzLocLanguageUtils()	{
@@ -21,11 +22,13 @@ namespace IxtaVik {
 			hashStrLoc.Add("FrenchCH" , FrenchCH);
 			hashStrLoc.Add("GermanCH" , GermanCH);
 			hashStrLoc.Add(Italian , Italian);
+			hashStrLoc.Add("Russian", Russian);
 
 			hashLocStr.Add(English , English);
 			hashLocStr.Add(FrenchCH, "FrenchCH");
 			hashLocStr.Add(GermanCH, "GermanCH");
 			hashLocStr.Add(Italian , Italian);
+			hashLocStr.Add(Russian, "Russian");
 
 			hashLocCode.Add(English, "en");
 			hashLocCode.Add(FrenchCH, "fr");

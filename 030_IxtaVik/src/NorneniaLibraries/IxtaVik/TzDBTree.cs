@@ -131,7 +131,7 @@ namespace IxtaVik
         }
         private void SetParentFields(TzDBTreeNode parentNode, TzDBTreeNode childNode)
         {
-            List<Enum> fields = (parentNode.DataRow as ITzDBTreeNode).GetParentFields();
+            List<Enum> fields = new List<Enum>((parentNode.DataRow as ITzDBTreeNode).GetParentFields());
 
             foreach (Enum field in fields)
             {

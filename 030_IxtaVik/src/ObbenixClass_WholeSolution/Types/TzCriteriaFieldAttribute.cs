@@ -336,5 +336,10 @@ namespace IxtaVik {
     private TzFilterDependentType m_dependentType;
     private object m_defSingleValue;
     private TzCriteriaFieldDataRow m_dataRow;
+    public bool IsRange {
+      get {
+        return SingleValue == null;
+      }
+    }
   }
 }

@@ -109,5 +109,20 @@ namespace IxtaVik
                 yield return (TzErrorItem) item;
             }
         }
+        public static string GetError(DataSet ds)
+        {
+            if (ds.Tables.Contains("ErrorProtocol"))
+            {
+                StringBuilder sb = new StringBuilder();
+                TzErrorProtocol pr = new TzErrorProtocol(TzTable.Transaction);
+                pr.RefreshFromTable(ds.Tables["ErrorProtocol"]);
+                foreach (TzErrorItem item in pr)
+                {
+                    sb.AppendLine(item.ErrorMessage + "-" + item.ItemInfo);
+                }
+                return sb.ToString();
+            }
+            return string.Empty;
+        }
     }
 }

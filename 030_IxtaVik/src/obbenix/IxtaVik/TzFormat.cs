@@ -306,5 +306,29 @@ namespace IxtaVik
         }
 
         #endregion
+
+		public static string Convert0CurrencyToString(decimal num)
+		{
+			if (num != 0)
+			{
+				return ConvertCurrencyToString(num);
+			}
+			else
+			{
+				return "";
+			}
+		}
+
+		public static string Convert0RateToString(decimal num)
+		{
+			if (num != 0)
+			{
+				return ConvertRateToString(num);
+			}
+			else
+			{
+				return "";
+			}
+		}
     }
 }

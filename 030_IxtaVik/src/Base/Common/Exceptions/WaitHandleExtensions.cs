@@ -66,5 +66,22 @@ namespace IxtaVik
                 registration, TaskScheduler.Default);
             return tcs.Task;
         }
+
+        public static Task<TzQuery> AsTaskQuery(this QueryManualResetEvent handle, TimeSpan timeout = default)
+        {
+            if (timeout == default(TimeSpan))
+                timeout = System.Threading.Timeout.InfiniteTimeSpan;
+            var taskCompletionSource = new TaskCompletionSource<TzQuery>();
+            var registration = System.Threading.ThreadPool.RegisterWaitForSingleObject(handle.MRE, (state, timedOut) =>
+            {
+                var localTcs = (TaskCompletionSource<TzQuery>)state;
+                if (timedOut)
+                    localTcs.TrySetCanceled();
+                else
+                    localTcs.TrySetResult(handle.Query);
+            }, taskCompletionSource, timeout, executeOnlyOnce: true);
+            taskCompletionSource.Task.ContinueWith((_, state) => ((System.Threading.RegisteredWaitHandle)state).Unregister(null), registration, TaskScheduler.Default);
+            return taskCompletionSource.Task;
+        }
     }
 }

@@ -69,5 +69,10 @@ namespace IxtaVik
 			}
 			return Certificate.ToString();
 		}
+
+		public X509Certificate2Data()
+		{
+			Type = X509CertificateEnum.Other;
+		}
 	}
 }

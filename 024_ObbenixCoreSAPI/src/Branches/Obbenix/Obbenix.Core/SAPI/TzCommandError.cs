@@ -953,6 +953,7 @@ namespace IxtaVik
     [TzLocalization(501368, "New instance was created")]
     [TzErrorLevel(TzErrorLevel.Information)]
     VALIDATOR_CREATED_INSTANCE = 704,
+    ValidatorDefault = VALIDATOR_CREATED_INSTANCE,
 
     ///<summary>
     /// There is an error(s) during import to another client

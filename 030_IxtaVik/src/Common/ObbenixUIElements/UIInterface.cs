@@ -44,7 +44,9 @@ namespace PelriDor
   public enum LineOrientation
   {
     Vertical,
-    Gorizontal
+    Gorizontal,
+    Horizontal = Gorizontal, lnHorizontal = Gorizontal, loHorizontal = Gorizontal,
+    loVertical = Vertical, vertical = Vertical
   }
 
   public enum UISplitterType
@@ -53,6 +55,7 @@ namespace PelriDor
     Vertical
   }
 
+#if UIINTERFACE_COPY // copy; the built IUI*Properties are in Zapato/UI/Components/UI/UISchema.cs
   public interface IUIProperties
   {
     UIColor BackgroundColor { get; }
@@ -122,6 +125,7 @@ namespace PelriDor
     Font NavigationPaneItemFont { get; }
   }
 
+#endif
   public interface ISpeedLink
   {
     /// <summary>

@@ -11,7 +11,11 @@ namespace PelriDor
 
   public enum TzInputType
   {
-    Text, Number, Integer, Percent, Decimal, Amount, Rate, VatRate, SpecialText, UID, NoZeroAmount 
+    Text, Number, Integer, Percent, Decimal, Amount, Rate, VatRate, SpecialText, UID, NoZeroAmount,
+    // von TzGridNumberEdit (026) getrennt von Integer/Decimal/Amount behandelt
+    Long, Double, DateTime,
+    // Namen der Aufrufer
+    Int = Integer, Currency = Amount
   }
 
 }

@@ -356,7 +356,7 @@ namespace PelriDor
 	/// <summary>
 	/// Description of UISchema.
 	/// </summary>
-	public class UISchema: IUIProperties, IUIHeaderProperties, IUINavigationProperties, IUINavigationSplitterProperties,
+	public partial class UISchema: IUIProperties, IUIHeaderProperties, IUINavigationProperties, IUINavigationSplitterProperties,
 		IUINavigationPaneProperties, IUIToolStripProperties, IUIMenuStripProperties
 	{
 		#region properties

@@ -1,0 +1,77 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+
+namespace PelriDor
+{
+	/// <summary>
+	/// Datumsauswahl mit Grenzen (MinValue/MaxValue) und Nur-Lese-Modus.
+	/// </summary>
+	public class TzDateTimePicker : System.Windows.Forms.DateTimePicker
+	{
+		private bool m_ReadOnly;
+		private bool m_Reverting;
+		private DateTime m_ReadOnlyValue;
+
+		/// <summary>Kleinstes wählbares Datum (nicht vor DateTimePicker.MinimumDateTime).</summary>
+		public DateTime MinValue
+		{
+			get { return this.MinDate; }
+			set { this.MinDate = value < DateTimePicker.MinimumDateTime ? DateTimePicker.MinimumDateTime : value; }
+		}
+		/// <summary>Grösstes wählbares Datum (nicht nach DateTimePicker.MaximumDateTime).</summary>
+		public DateTime MaxValue
+		{
+			get { return this.MaxDate; }
+			set { this.MaxDate = value > DateTimePicker.MaximumDateTime ? DateTimePicker.MaximumDateTime : value; }
+		}
+		/// <summary>Werte ausserhalb MinValue/MaxValue erweitern die Grenzen statt begrenzt zu werden.</summary>
+		[DefaultValue(false)]
+		public bool AllowSetValueBeyondMinimumMaximumValues { get; set; }
+		/// <summary>Der Benutzer kann das Datum nicht ändern.</summary>
+		[DefaultValue(false)]
+		public bool ReadOnly
+		{
+			get { return m_ReadOnly; }
+			set
+			{
+				m_ReadOnly = value;
+				m_ReadOnlyValue = base.Value;
+			}
+		}
+		public new DateTime Value
+		{
+			get { return base.Value; }
+			set
+			{
+				if (AllowSetValueBeyondMinimumMaximumValues)
+				{
+					if (value < MinDate) MinValue = value;
+					if (value > MaxDate) MaxValue = value;
+				}
+				if (value < MinDate) value = MinDate;
+				if (value > MaxDate) value = MaxDate;
+				m_ReadOnlyValue = value;
+				base.Value = value;
+			}
+		}
+
+		protected override void OnValueChanged(EventArgs eventargs)
+		{
+			if (m_ReadOnly && !m_Reverting && base.Value != m_ReadOnlyValue)
+			{
+				m_Reverting = true;
+				base.Value = m_ReadOnlyValue;
+				m_Reverting = false;
+				return;
+			}
+			base.OnValueChanged(eventargs);
+		}
+		protected override void OnKeyDown(KeyEventArgs e)
+		{
+			if (m_ReadOnly)
+				e.SuppressKeyPress = true;
+			base.OnKeyDown(e);
+		}
+	}
+}

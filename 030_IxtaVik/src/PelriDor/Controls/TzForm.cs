@@ -1,0 +1,167 @@
+using System;
+using System.ComponentModel;
+using System.Windows.Forms;
+using IxtaVik;
+
+namespace PelriDor
+{
+	/// <summary>
+	/// Basis aller Formulare: übersetzter Titel (TextID), Hilfe, InitForm/DoneForm und Lokalisierung.
+	/// </summary>
+	public class TzForm : System.Windows.Forms.Form
+	{
+		#region Fields
+
+		private System.ComponentModel.IContainer components = null;
+		protected TzHelpProvider helpProvider;
+		private TzLocalizationString m_Text;
+		private bool m_FormDone;
+
+		#endregion
+		#region Properties
+
+		/// <summary>
+		/// Übersetzungs-ID des Fenstertitels.
+		/// </summary>
+		[DefaultValue(0)]
+		public int TextID
+		{
+			get { return m_Text.LocalizationID; }
+			set { m_Text.LocalizationID = value; }
+		}
+
+		#endregion
+		#region Constructors
+
+		public TzForm() : this(true, true)
+		{
+		}
+		/// <summary>
+		/// initForm=false: der Nachfahre ruft InitForm selbst (nach dem Setzen seiner Felder);
+		/// localize: Localization() nach InitForm aufrufen.
+		/// </summary>
+		public TzForm(bool initForm, bool localize)
+		{
+			m_Localize = localize;
+			components = new System.ComponentModel.Container();
+			helpProvider = new TzHelpProvider();
+			m_Text = new TzLocalizationString(0, this.Text, this);
+			m_Text.LocalizeString += new TzLocalizeStringEventHandler(Text_LocalizeString);
+			TzTypesSettings.DebugModeChanged += new EventHandler(TzTypesSettings_DebugModeChanged);
+			SchemaManager.SchemaChanged += new SchemaManager.SchemaChangedEventHandler(SchemaManager_SchemaChanged);
+
+			if (initForm)
+				InitForm();
+		}
+		private readonly bool m_Localize;
+
+		#endregion
+		#region Overridables
+
+		/// <summary>
+		/// Aufbau des Formulars; Nachfahren rufen base.InitForm() und dann InitializeComponent().
+		/// </summary>
+		protected virtual void InitForm()
+		{
+			this.AutoScaleMode = AutoScaleMode.Font;
+		}
+		/// <summary>
+		/// Abbau des Formulars; wird einmal beim Dispose aufgerufen.
+		/// </summary>
+		protected virtual void DoneForm()
+		{
+			TzTypesSettings.DebugModeChanged -= new EventHandler(TzTypesSettings_DebugModeChanged);
+			SchemaManager.SchemaChanged -= new SchemaManager.SchemaChangedEventHandler(SchemaManager_SchemaChanged);
+			if (m_Text != null)
+			{
+				m_Text.LocalizeString -= new TzLocalizeStringEventHandler(Text_LocalizeString);
+				m_Text.Dispose();
+			}
+			if (helpProvider != null)
+			{
+				helpProvider.Dispose();
+				helpProvider = null;
+			}
+		}
+		/// <summary>
+		/// Setzt die TextIDs des Formulars und seiner Controls.
+		/// </summary>
+		protected virtual void Localization()
+		{
+		}
+		/// <summary>
+		/// Nach der Lokalisierung des Formulars.
+		/// </summary>
+		protected virtual void OnLocalized()
+		{
+		}
+		/// <summary>
+		/// Nach dem ersten Anzeigen des Formulars.
+		/// </summary>
+		protected virtual void OnShowed(EventArgs e)
+		{
+		}
+		/// <summary>
+		/// Der Debug-Modus (TzTypesSettings) hat gewechselt.
+		/// </summary>
+		protected virtual void OnDebugModeChanged()
+		{
+		}
+		/// <summary>
+		/// Das Farbschema (SchemaManager) hat gewechselt.
+		/// </summary>
+		protected virtual void ApplySchema()
+		{
+		}
+
+		#endregion
+		#region Form events
+
+		protected override void OnLoad(EventArgs e)
+		{
+			if (m_Localize && !DesignMode)
+			{
+				Localization();
+				OnLocalized();
+			}
+			base.OnLoad(e);
+		}
+		protected override void OnShown(EventArgs e)
+		{
+			base.OnShown(e);
+			OnShowed(e);
+		}
+		protected override void OnHelpRequested(HelpEventArgs hevent)
+		{
+			if (helpProvider != null && !hevent.Handled)
+				hevent.Handled = helpProvider.ShowHelp(this.ActiveControl ?? this);
+			base.OnHelpRequested(hevent);
+		}
+		void TzTypesSettings_DebugModeChanged(object sender, EventArgs e)
+		{
+			OnDebugModeChanged();
+		}
+		void SchemaManager_SchemaChanged()
+		{
+			ApplySchema();
+		}
+		protected virtual void Text_LocalizeString(object sender, TzLocalizeEventArgs args)
+		{
+			this.Text = args.Text;
+		}
+
+		#endregion
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && !m_FormDone)
+			{
+				m_FormDone = true;
+				DoneForm();
+				if (components != null)
+					components.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+	}
+}

@@ -1,0 +1,228 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+using IxtaVik;
+
+namespace PelriDor
+{
+	#region TzToolStrip, TzStatusStrip, TzMenuStrip, TzContextMenuStrip
+
+	/// <summary>
+	/// Werkzeugleiste im Farbschema (SchemaManager) mit übersetzbarem Namen (TextID).
+	/// </summary>
+	public class TzToolStrip : System.Windows.Forms.ToolStrip
+	{
+		private TzLocalizationString m_Text;
+
+		public TzToolStrip()
+		{
+			m_Text = new TzLocalizationString(0, this.Text);
+			m_Text.LocalizeString += new TzLocalizeStringEventHandler(Text_LocalizeString);
+			this.Renderer = new TzToolStripRenderer();
+		}
+
+		[DefaultValue(0)]
+		public int TextID
+		{
+			get { return m_Text.LocalizationID; }
+			set { m_Text.LocalizationID = value; }
+		}
+		/// <summary>Die Leiste merkt sich ihre Einstellungen (Konfiguration).</summary>
+		[DefaultValue(false)]
+		public bool ConfigActive { get; set; }
+
+		void Text_LocalizeString(object sender, TzLocalizeEventArgs args)
+		{
+			this.Text = args.Text;
+		}
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && m_Text != null)
+			{
+				m_Text.LocalizeString -= new TzLocalizeStringEventHandler(Text_LocalizeString);
+				m_Text.Dispose();
+				m_Text = null;
+			}
+			base.Dispose(disposing);
+		}
+	}
+
+	/// <summary>
+	/// Statusleiste mit übersetzbarem Namen (TextID).
+	/// </summary>
+	public class TzStatusStrip : System.Windows.Forms.StatusStrip
+	{
+		private TzLocalizationString m_Text;
+
+		public TzStatusStrip()
+		{
+			m_Text = new TzLocalizationString(0, this.Text);
+			m_Text.LocalizeString += new TzLocalizeStringEventHandler(Text_LocalizeString);
+		}
+
+		[DefaultValue(0)]
+		public int TextID
+		{
+			get { return m_Text.LocalizationID; }
+			set { m_Text.LocalizationID = value; }
+		}
+
+		void Text_LocalizeString(object sender, TzLocalizeEventArgs args)
+		{
+			this.Text = args.Text;
+		}
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && m_Text != null)
+			{
+				m_Text.LocalizeString -= new TzLocalizeStringEventHandler(Text_LocalizeString);
+				m_Text.Dispose();
+				m_Text = null;
+			}
+			base.Dispose(disposing);
+		}
+	}
+
+	/// <summary>
+	/// Menüleiste im Farbschema (Verlauf MenuStripBeginColor - MenuStripEndColor, TzToolStripRenderer).
+	/// </summary>
+	public class TzMenuStrip : System.Windows.Forms.MenuStrip
+	{
+		private TzLocalizationString m_Text;
+
+		public TzMenuStrip()
+		{
+			m_Text = new TzLocalizationString(0, this.Text);
+			m_Text.LocalizeString += new TzLocalizeStringEventHandler(Text_LocalizeString);
+			this.Renderer = new TzToolStripRenderer();
+		}
+
+		[DefaultValue(0)]
+		public int TextID
+		{
+			get { return m_Text.LocalizationID; }
+			set { m_Text.LocalizationID = value; }
+		}
+
+		void Text_LocalizeString(object sender, TzLocalizeEventArgs args)
+		{
+			this.Text = args.Text;
+		}
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && m_Text != null)
+			{
+				m_Text.LocalizeString -= new TzLocalizeStringEventHandler(Text_LocalizeString);
+				m_Text.Dispose();
+				m_Text = null;
+			}
+			base.Dispose(disposing);
+		}
+	}
+
+	/// <summary>
+	/// Kontextmenü der Controls im Stil der Werkzeugleisten.
+	/// </summary>
+	public class TzContextMenuStrip : System.Windows.Forms.ContextMenuStrip
+	{
+		public TzContextMenuStrip()
+		{
+		}
+		public TzContextMenuStrip(IContainer container) : base(container)
+		{
+		}
+	}
+
+	#endregion
+	#region TzMenuItem, TzToolStripLabel, TzToolStripProgressBar
+
+	/// <summary>
+	/// Menüeintrag mit übersetztem Text (TextID).
+	/// </summary>
+	public class TzMenuItem : System.Windows.Forms.ToolStripMenuItem
+	{
+		private TzLocalizationString m_Text;
+
+		public TzMenuItem() : this(String.Empty)
+		{
+		}
+		public TzMenuItem(string text) : base(text)
+		{
+			m_Text = new TzLocalizationString(0, text);
+			m_Text.LocalizeString += new TzLocalizeStringEventHandler(Text_LocalizeString);
+		}
+		public TzMenuItem(string text, Image image, EventHandler onClick) : this(text)
+		{
+			this.Image = image;
+			if (onClick != null)
+				this.Click += onClick;
+		}
+
+		[DefaultValue(0)]
+		public int TextID
+		{
+			get { return m_Text.LocalizationID; }
+			set { m_Text.LocalizationID = value; }
+		}
+
+		void Text_LocalizeString(object sender, TzLocalizeEventArgs args)
+		{
+			this.Text = args.Text;
+			if (!String.IsNullOrEmpty(args.ToolTipText))
+				this.ToolTipText = args.ToolTipText;
+		}
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && m_Text != null)
+			{
+				m_Text.LocalizeString -= new TzLocalizeStringEventHandler(Text_LocalizeString);
+				m_Text.Dispose();
+				m_Text = null;
+			}
+			base.Dispose(disposing);
+		}
+	}
+
+	/// <summary>
+	/// Beschriftung einer Werkzeug- oder Statusleiste mit übersetztem Text (TextID).
+	/// </summary>
+	public class TzToolStripLabel : System.Windows.Forms.ToolStripLabel
+	{
+		private TzLocalizationString m_Text;
+
+		public TzToolStripLabel()
+		{
+			m_Text = new TzLocalizationString(0, String.Empty);
+			m_Text.LocalizeString += new TzLocalizeStringEventHandler(Text_LocalizeString);
+		}
+
+		[DefaultValue(0)]
+		public int TextID
+		{
+			get { return m_Text.LocalizationID; }
+			set { m_Text.LocalizationID = value; }
+		}
+
+		void Text_LocalizeString(object sender, TzLocalizeEventArgs args)
+		{
+			this.Text = args.Text;
+		}
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && m_Text != null)
+			{
+				m_Text.LocalizeString -= new TzLocalizeStringEventHandler(Text_LocalizeString);
+				m_Text.Dispose();
+				m_Text = null;
+			}
+			base.Dispose(disposing);
+		}
+	}
+
+	public class TzToolStripProgressBar : System.Windows.Forms.ToolStripProgressBar
+	{
+	}
+
+	#endregion
+}

@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using IxtaVik;
-using TzUIDrawManager;
+using static PelriDor.TzUIDrawManager;
 
 namespace PelriDor
 {

@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using PelriDor;
 using IxtaVik;
-using TzUIDrawManager;
+using static PelriDor.TzUIDrawManager;
 
 namespace PelriDor
 {

@@ -2,7 +2,7 @@ using System;
 using PelriDor;
 using System.Drawing;
 using System.Windows.Forms;
-using TzUIDrawManager;
+using static PelriDor.TzUIDrawManager;
 
 namespace PelriDor
 {

@@ -2,7 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using IxtaVik;
-using TzUIDrawManager;
+using static PelriDor.TzUIDrawManager;
 
 namespace PelriDor
 {

@@ -1,6 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
-using TzUIDrawManager;
+using static PelriDor.TzUIDrawManager;
 
 namespace PelriDor
 {

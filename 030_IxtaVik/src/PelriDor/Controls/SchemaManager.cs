@@ -36,6 +36,7 @@ namespace PelriDor
 				m_Current = UISchema.Create(value);
 				if (SchemaChanged != null)
 					SchemaChanged();
+				UISchema.OnSchemaChanged();
 			}
 		}
 	}
@@ -46,10 +47,20 @@ namespace PelriDor
 	public partial class UISchema : IUIBarManagerProperties, IUIBarProperties, IUIToolBarProperties, IUIStatusBarProperties,
 		IUIBarButtonProperties, IUIBarItemProperties, IUIComboBoxProperties, IUIFloatWindowProperties, IUIContextMenuProperties, IUIPaneMenuProperties
 	{
+		public delegate void SchemaChangedEventHandler();
+
+		/// <summary>Wird nach jedem Schemawechsel ausgelöst (wie SchemaManager.SchemaChanged).</summary>
+		public static event SchemaChangedEventHandler SchemaChanged;
+
 		/// <summary>Das aktive Schema (siehe SchemaManager).</summary>
 		public static UISchema Current
 		{
 			get { return SchemaManager.Current; }
+		}
+		internal static void OnSchemaChanged()
+		{
+			if (SchemaChanged != null)
+				SchemaChanged();
 		}
 
 		public virtual UIColor BarManagerBeginColor { get; set; }

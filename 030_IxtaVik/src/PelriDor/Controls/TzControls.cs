@@ -176,6 +176,13 @@ namespace PelriDor
 	}
 
 	#endregion
+	#region TzPanelItemEventArgs
+
+	public class TzPanelItemEventArgs : EventArgs
+	{
+	}
+
+	#endregion
 	#region TzListBox
 
 	public class TzListBox : System.Windows.Forms.ListBox

@@ -47,7 +47,7 @@ namespace PelriDor
 			helpProvider = new TzHelpProvider();
 			m_Text = new TzLocalizationString(0, this.Text, this);
 			m_Text.LocalizeString += new TzLocalizeStringEventHandler(Text_LocalizeString);
-			TzTypesSettings.DebugModeChanged += new EventHandler(TzTypesSettings_DebugModeChanged);
+			TzTypesSettings.OnDebugModeChanged += new NullEventHandler(OnDebugModeChanged);
 			SchemaManager.SchemaChanged += new SchemaManager.SchemaChangedEventHandler(SchemaManager_SchemaChanged);
 
 			if (initForm)
@@ -70,7 +70,7 @@ namespace PelriDor
 		/// </summary>
 		protected virtual void DoneForm()
 		{
-			TzTypesSettings.DebugModeChanged -= new EventHandler(TzTypesSettings_DebugModeChanged);
+			TzTypesSettings.OnDebugModeChanged -= new NullEventHandler(OnDebugModeChanged);
 			SchemaManager.SchemaChanged -= new SchemaManager.SchemaChangedEventHandler(SchemaManager_SchemaChanged);
 			if (m_Text != null)
 			{
@@ -136,10 +136,6 @@ namespace PelriDor
 			if (helpProvider != null && !hevent.Handled)
 				hevent.Handled = helpProvider.ShowHelp(this.ActiveControl ?? this);
 			base.OnHelpRequested(hevent);
-		}
-		void TzTypesSettings_DebugModeChanged(object sender, EventArgs e)
-		{
-			OnDebugModeChanged();
 		}
 		void SchemaManager_SchemaChanged()
 		{

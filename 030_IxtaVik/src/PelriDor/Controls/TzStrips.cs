@@ -152,9 +152,8 @@ namespace PelriDor
 			m_Text = new TzLocalizationString(0, text);
 			m_Text.LocalizeString += new TzLocalizeStringEventHandler(Text_LocalizeString);
 		}
-		public TzMenuItem(string text, Image image, EventHandler onClick) : this(text)
+		public TzMenuItem(string text, EventHandler onClick) : this(text)
 		{
-			this.Image = image;
 			if (onClick != null)
 				this.Click += onClick;
 		}

@@ -3,7 +3,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using TzUIDrawManager;
+using static PelriDor.TzUIDrawManager;
 using System.Drawing.Drawing2D;
 using System.ComponentModel;
 

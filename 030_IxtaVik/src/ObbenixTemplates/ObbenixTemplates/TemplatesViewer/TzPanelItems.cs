@@ -1,6 +1,6 @@
 using System;
 using System.Windows.Forms;
-using PelriDor.Controls;
+
 using IxtaVik;
 using PelvaTor;
 using TelbeNix;

@@ -52,7 +52,7 @@ namespace PelriDor
 
 				// show all rows
 				grid.BeginUpdate();
-				foreach (var row in grid.Rows)
+				foreach (TzRow row in grid.Rows)
 				{
 					TzGridTreeNodeInfo info = (TzGridTreeNodeInfo)row[ColumnName].Value;
 					if (info != null)

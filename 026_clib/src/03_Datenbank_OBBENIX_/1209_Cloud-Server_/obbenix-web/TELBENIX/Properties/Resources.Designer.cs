@@ -1,0 +1,38 @@
+namespace TelbeNix.Properties
+{
+	/// <summary>
+	/// Ressourcen von TelbeNix (Symbole der Gitter-Baumansicht); Einträge: Resources.resx daneben.
+	/// </summary>
+	[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+	internal class Resources
+	{
+		private static global::System.Resources.ResourceManager resourceMan;
+		private static global::System.Globalization.CultureInfo resourceCulture;
+
+		internal static global::System.Resources.ResourceManager ResourceManager
+		{
+			get
+			{
+				if (object.ReferenceEquals(resourceMan, null))
+					resourceMan = new global::System.Resources.ResourceManager("TelbeNix.Properties.Resources", typeof(Resources).Assembly);
+				return resourceMan;
+			}
+		}
+
+		internal static global::System.Globalization.CultureInfo Culture
+		{
+			get { return resourceCulture; }
+			set { resourceCulture = value; }
+		}
+
+		internal static global::System.Drawing.Icon GroupClosed
+		{
+			get { return ((global::System.Drawing.Icon)(ResourceManager.GetObject("GroupClosed", resourceCulture))); }
+		}
+
+		internal static global::System.Drawing.Icon Report
+		{
+			get { return ((global::System.Drawing.Icon)(ResourceManager.GetObject("Report", resourceCulture))); }
+		}
+	}
+}

@@ -1011,10 +1011,10 @@ namespace PelriDor
 					{
 						IControlsInfo info = column.IEditInfo;
 						if (!info.IsDefaultDrawing && row != rowSearch)
-							info.Draw(g, rect, cell.Value, this.Font, fore, cellBack, CanEdit(row, column));
+							info.Draw(g, rect, cell.Value, this.Font, this.ForeColor, cellBack, CanEdit(row, column));
 						else
 						{
-							string text = row == rowSearch ? Convert.ToString(cell.Value) : info.TextValue(cell.Value);
+							string text = row == rowSearch ? cell.Value as string : info.TextValue(cell.Value);
 							TextRenderer.DrawText(g, text, this.Font, Rectangle.Inflate(rect, -2, 0), fore,
 								TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.SingleLine | TextFormatFlags.NoPrefix | Align(column.TextAlign));
 						}

@@ -123,15 +123,5 @@ namespace PelriDor
 	public delegate void ColumnChangedEventHandler(TzColumn column, TzColumnEventType eventType);
 	public delegate void GridDeleteMessageEventHandler(GridDeleteMessageEventArgs args);
 
-	// Ereignisse von TzGridReadOnly (Zeilen einer DataView)
-	public delegate void RowReadOnlyEventHandler(TzRowReadOnly row);
-	public delegate void RowsReadOnlyEventHandler(TzRowReadOnly[] rows);
-	public delegate void RowsReadOnlyBeforeEventHandler(GridEventArgs args, TzRowReadOnly[] rows);
-	public delegate void RowReadOnlyBeforeEditedEventHandler(GridEventArgs args, int rowIndex, string columnName);
-	public delegate void RowReadOnlyAfterEditedEventHandler(int rowIndex, string columnName);
-	public delegate void CellROColumnEventHandler(TzRowReadOnly row, TzColumnReadOnly column);
-	public delegate void ColumnReadOnlyCancelEventHandler(TzColumnReadOnly column, bool cancel);
-	public delegate void GridReadOnlyRestoreEventHandler(TzGridReadOnly grid);
-
 	#endregion
 }

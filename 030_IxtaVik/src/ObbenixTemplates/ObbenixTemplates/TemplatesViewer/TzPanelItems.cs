@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 
 using IxtaVik;
-using PelvaTor;
 using TelbeNix;
 
 namespace PelriDor

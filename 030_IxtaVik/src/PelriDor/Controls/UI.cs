@@ -1,0 +1,558 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Windows.Forms;
+using IxtaVik;
+
+namespace PelriDor
+{
+	#region UI
+
+	/// <summary>
+	/// Hauptfenster im Outlook-Stil: Menü, Werkzeugleisten, Navigation (Schaltflächen mit ihren Seiten, UIPaneItem)
+	/// links, Datenbereich rechts, Statusleiste unten. Basis von TzClientUI.
+	/// </summary>
+	public class UI : TzForm, ISpeedLink
+	{
+		#region Fields
+
+		private UINavigationPane m_NavigationPane;
+		private UISplitter m_Splitter;
+		private UIDataPane m_DataPane;
+		private TzMenuStrip m_MenuStrip;
+		private TzStatusStrip m_StatusStrip;
+		private ToolStripPanel m_BarPanel;
+		private ISpeedLink m_SelectedLink;
+
+		#endregion
+		#region Constructor
+
+		public UI() : base(false, true)
+		{
+			m_MenuStrip = new TzMenuStrip();
+			m_MenuStrip.Dock = DockStyle.Top;
+			m_BarPanel = new ToolStripPanel();
+			m_BarPanel.Dock = DockStyle.Top;
+			m_StatusStrip = new TzStatusStrip();
+			m_StatusStrip.Dock = DockStyle.Bottom;
+			m_DataPane = new UIDataPane();
+			m_DataPane.Dock = DockStyle.Fill;
+			m_NavigationPane = new UINavigationPane(this);
+			m_NavigationPane.Dock = DockStyle.Left;
+			m_NavigationPane.Width = 220;
+			m_Splitter = new UISplitter(this);
+			m_Splitter.SplitterType = UISplitterType.Vertical;
+			m_Splitter.Dock = DockStyle.Left;
+			m_Splitter.Width = 4;
+			m_Splitter.MinExtra = 100;
+			m_Splitter.MinSize = 600;
+			m_Splitter.OnSplit += new UISplitterEventHandler(Splitter_OnSplit);
+
+			this.SuspendLayout();
+			this.Controls.Add(m_DataPane);
+			this.Controls.Add(m_Splitter);
+			this.Controls.Add(m_NavigationPane);
+			this.Controls.Add(m_StatusStrip);
+			this.Controls.Add(m_BarPanel);
+			this.Controls.Add(m_MenuStrip);
+			this.MainMenuStrip = m_MenuStrip;
+			this.Size = new Size(1024, 700);
+			this.ResumeLayout(false);
+			InitForm();
+		}
+
+		#endregion
+		#region Properties
+
+		public UINavigationPane NavigationPane
+		{
+			get { return m_NavigationPane; }
+		}
+		/// <summary>Bereich rechts, in dem die Seiten ihre Daten zeigen.</summary>
+		public UIDataPane DataPane
+		{
+			get { return m_DataPane; }
+		}
+		public Size DataPaneSize
+		{
+			get { return m_DataPane.ClientSize; }
+		}
+		public TzMenuStrip MenuStrip
+		{
+			get { return m_MenuStrip; }
+		}
+		public TzStatusStrip StatusStrip
+		{
+			get { return m_StatusStrip; }
+		}
+		/// <summary>Die Seiten der gewählten Navigationsschaltfläche.</summary>
+		public UIPaneItems Items
+		{
+			get { return m_NavigationPane.Items; }
+		}
+		/// <summary>Die gewählte Seite.</summary>
+		public UIPaneItem SelectedItem
+		{
+			get { return m_NavigationPane.SelectedItem; }
+			set { m_NavigationPane.SelectedItem = value; }
+		}
+		/// <summary>Die gewählte Navigationsschaltfläche (als Verknüpfung).</summary>
+		[Browsable(false)]
+		public ISpeedLink SelectedLink
+		{
+			get { return m_SelectedLink; }
+			set { m_SelectedLink = value; }
+		}
+
+		#endregion
+		#region Methods
+
+		/// <summary>Fügt eine Navigationsschaltfläche hinzu.</summary>
+		public void AddButton(UINavigationBarButton button)
+		{
+			m_NavigationPane.AddButton(button);
+		}
+		/// <summary>Fügt eine Werkzeugleiste unter dem Menü hinzu.</summary>
+		public virtual void AddBar(TzToolStrip bar)
+		{
+			m_BarPanel.Join(bar, m_BarPanel.Rows.Length);
+		}
+		/// <summary>Wählt die Seite mit dem Index unter den Seiten der gewählten Schaltfläche.</summary>
+		public void SelectItem(int index)
+		{
+			if (index >= 0 && index < Items.Count)
+				SelectedItem = Items[index];
+		}
+		/// <summary>Aufbau des Hauptfensters (Schaltflächen, Leisten) beim Laden.</summary>
+		public virtual void InitMode()
+		{
+		}
+		/// <summary>Abbau beim Schliessen.</summary>
+		public virtual void DoneMode()
+		{
+			m_NavigationPane.SelectedIndex = -1;
+		}
+
+		protected override void OnLoad(EventArgs e)
+		{
+			InitMode();
+			base.OnLoad(e);
+			if (m_NavigationPane.CountButtons > 0 && m_NavigationPane.SelectedIndex < 0)
+				m_NavigationPane.SelectedIndex = 0;
+		}
+		protected override void OnFormClosed(FormClosedEventArgs e)
+		{
+			DoneMode();
+			base.OnFormClosed(e);
+		}
+		void Splitter_OnSplit(object sender, UISplitterEventArgs args)
+		{
+			m_NavigationPane.Width = Math.Max(m_Splitter.MinExtra, m_NavigationPane.Width + args.dx);
+		}
+
+		#endregion
+		#region ISpeedLink
+
+		public List<ISpeedLink> Links
+		{
+			get
+			{
+				List<ISpeedLink> links = new List<ISpeedLink>();
+				foreach (UINavigationBarButton button in m_NavigationPane.Buttons)
+					links.Add(button);
+				return links;
+			}
+		}
+		public ISpeedLink ParentLink
+		{
+			get { return null; }
+		}
+		string ISpeedLink.Text
+		{
+			get { return this.Text; }
+		}
+		public Image Image
+		{
+			get { return this.Icon == null ? null : this.Icon.ToBitmap(); }
+		}
+		public Enum ActionEnum
+		{
+			get { return null; }
+		}
+		public bool Go()
+		{
+			this.Activate();
+			return true;
+		}
+
+		#endregion
+	}
+
+	#endregion
+	#region UIDataPane
+
+	/// <summary>
+	/// Datenbereich des Hauptfensters.
+	/// </summary>
+	public class UIDataPane : TzPanel
+	{
+		/// <summary>Entfernt die Controls der vorigen Seite (sie werden nicht entsorgt).</summary>
+		public void Clear()
+		{
+			this.Controls.Clear();
+		}
+	}
+
+	#endregion
+	#region UIPaneItem, UIPaneItems, UIPane
+
+	/// <summary>
+	/// Seite einer Navigationsschaltfläche: ihr Control steht im Navigationsbereich, InitMode/DoneMode
+	/// bauen beim Wählen und Verlassen ihre Daten im Datenbereich auf und ab.
+	/// </summary>
+	public class UIPaneItem : System.Windows.Forms.UserControl, ISpeedLink
+	{
+		private readonly UI m_UI;
+		private UINavigationBarButton m_ParentButton;
+		private TzLocalizationString m_Text;
+		private bool m_Active;
+
+		public UIPaneItem() : this(null)
+		{
+		}
+		public UIPaneItem(UI ui)
+		{
+			m_UI = ui;
+			m_Text = new TzLocalizationString(0, String.Empty);
+			m_Text.LocalizeString += delegate (object sender, TzLocalizeEventArgs args) { this.Text = args.Text; };
+			this.Dock = DockStyle.Fill;
+		}
+
+		/// <summary>Das Hauptfenster.</summary>
+		[Browsable(false)]
+		public UI UI
+		{
+			get { return m_UI; }
+		}
+		/// <summary>Die Navigationsschaltfläche der Seite.</summary>
+		[Browsable(false)]
+		public UINavigationBarButton ParentButton
+		{
+			get { return m_ParentButton; }
+			set { m_ParentButton = value; }
+		}
+		public int TextID
+		{
+			get { return m_Text.LocalizationID; }
+			set { m_Text.LocalizationID = value; }
+		}
+		public bool IsActive
+		{
+			get { return m_Active; }
+		}
+
+		/// <summary>Die Seite wird angezeigt (ihre Schaltfläche wurde gewählt).</summary>
+		public void InitPane()
+		{
+			if (m_Active)
+				return;
+			m_Active = true;
+			InitMode();
+		}
+		/// <summary>Die Seite wird verlassen.</summary>
+		public void DonePane()
+		{
+			if (!m_Active)
+				return;
+			m_Active = false;
+			DoneMode();
+		}
+		protected virtual void InitMode()
+		{
+		}
+		protected virtual void DoneMode()
+		{
+		}
+		/// <summary>Wechselt in einen Untermodus der Seite; die Seite wird dazu gewählt.</summary>
+		public virtual bool GoToMode(UIPaneItemSubMode subMode)
+		{
+			return Go();
+		}
+		/// <summary>Verknüpfungen der Seite (Untermodi).</summary>
+		protected virtual List<ISpeedLink> GetLinks()
+		{
+			return new List<ISpeedLink>();
+		}
+
+		#region ISpeedLink
+
+		public List<ISpeedLink> Links
+		{
+			get { return GetLinks(); }
+		}
+		public ISpeedLink ParentLink
+		{
+			get { return m_ParentButton; }
+		}
+		public virtual Image Image
+		{
+			get { return m_ParentButton == null ? null : m_ParentButton.ImageSmall; }
+		}
+		public virtual Enum ActionEnum
+		{
+			get { return null; }
+		}
+		public bool Go()
+		{
+			if (m_ParentButton != null && !m_ParentButton.Go())
+				return false;
+			if (m_UI != null)
+				m_UI.SelectedItem = this;
+			return true;
+		}
+
+		#endregion
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && m_Text != null)
+			{
+				m_Text.Dispose();
+				m_Text = null;
+			}
+			base.Dispose(disposing);
+		}
+	}
+
+	/// <summary>
+	/// Die Seiten im Navigationsbereich; Hinzufügen und Leeren zeigt sie im Bereich an.
+	/// </summary>
+	public class UIPaneItems : List<UIPaneItem>
+	{
+		private readonly UIPane m_Pane;
+
+		public UIPaneItems(UIPane pane)
+		{
+			m_Pane = pane;
+		}
+		public new void Add(UIPaneItem item)
+		{
+			base.Add(item);
+			m_Pane.ItemsChanged();
+		}
+		public new void Clear()
+		{
+			base.Clear();
+			m_Pane.ItemsChanged();
+		}
+	}
+
+	/// <summary>
+	/// Navigationsbereich: die Seiten untereinander als Kopfzeilen, die gewählte Seite darunter.
+	/// </summary>
+	public class UIPane : System.Windows.Forms.Panel
+	{
+		private readonly UI m_Parent;
+		private readonly UIPaneItems m_Items;
+		private UIPaneItem m_SelectedItem;
+		private int m_UpdateCount;
+
+		public UIPane(UI parent)
+		{
+			m_Parent = parent;
+			m_Items = new UIPaneItems(this);
+			SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw, true);
+		}
+
+		public UIPaneItems Items
+		{
+			get { return m_Items; }
+		}
+		public UIPaneItem SelectedItem
+		{
+			get { return m_SelectedItem; }
+			set
+			{
+				if (value != null && !m_Items.Contains(value))
+					return;
+				m_SelectedItem = value;
+				LayoutItems();
+			}
+		}
+		private int HeaderHeight
+		{
+			get { return m_Items.Count > 1 ? SchemaManager.Current.NavigationPaneItemHeaderHeight : 0; }
+		}
+		public void BeginUpdate()
+		{
+			m_UpdateCount++;
+			SuspendLayout();
+		}
+		public void EndUpdate()
+		{
+			if (m_UpdateCount > 0)
+				m_UpdateCount--;
+			ResumeLayout(true);
+			if (m_UpdateCount == 0)
+				LayoutItems();
+		}
+		internal void ItemsChanged()
+		{
+			if (m_SelectedItem != null && !m_Items.Contains(m_SelectedItem))
+				m_SelectedItem = null;
+			if (m_SelectedItem == null && m_Items.Count > 0)
+				m_SelectedItem = m_Items[0];
+			LayoutItems();
+		}
+		private void LayoutItems()
+		{
+			if (m_UpdateCount > 0)
+				return;
+			this.SuspendLayout();
+			this.Controls.Clear();
+			if (m_SelectedItem != null)
+			{
+				int index = m_Items.IndexOf(m_SelectedItem);
+				m_SelectedItem.Dock = DockStyle.None;
+				m_SelectedItem.Bounds = new Rectangle(0, (index + 1) * HeaderHeight, this.ClientSize.Width,
+					Math.Max(0, this.ClientSize.Height - m_Items.Count * HeaderHeight));
+				m_SelectedItem.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Top | AnchorStyles.Bottom;
+				this.Controls.Add(m_SelectedItem);
+			}
+			this.ResumeLayout(true);
+			Invalidate();
+		}
+		private Rectangle HeaderRectangle(int index)
+		{
+			int selected = m_SelectedItem == null ? m_Items.Count : m_Items.IndexOf(m_SelectedItem);
+			int y = index <= selected ? index * HeaderHeight : this.ClientSize.Height - (m_Items.Count - index) * HeaderHeight;
+			return new Rectangle(0, y, this.ClientSize.Width, HeaderHeight);
+		}
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			base.OnPaint(e);
+			if (HeaderHeight == 0)
+				return;
+			UISchema schema = SchemaManager.Current;
+			for (int i = 0; i < m_Items.Count; i++)
+			{
+				Rectangle rect = HeaderRectangle(i);
+				bool selected = m_Items[i] == m_SelectedItem;
+				using (LinearGradientBrush brush = (selected ? schema.NavigationPaneItemSelectedColorOne : schema.NavigationPaneItemLostColorOne)
+					.GetVGBrush(selected ? schema.NavigationPaneItemSelectedColorTwo : schema.NavigationPaneItemLostColorTwo, rect))
+					e.Graphics.FillRectangle(brush, rect);
+				e.Graphics.DrawRectangle(schema.BorderColor.Pen, rect.X, rect.Y, rect.Width - 1, rect.Height - 1);
+				TextRenderer.DrawText(e.Graphics, m_Items[i].Text, schema.NavigationPaneItemFont ?? this.Font,
+					Rectangle.Inflate(rect, -4, 0), this.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis);
+			}
+		}
+		protected override void OnMouseClick(MouseEventArgs e)
+		{
+			base.OnMouseClick(e);
+			for (int i = 0; i < m_Items.Count; i++)
+				if (HeaderRectangle(i).Contains(e.Location))
+				{
+					SelectedItem = m_Items[i];
+					return;
+				}
+		}
+		protected override void OnResize(EventArgs eventargs)
+		{
+			base.OnResize(eventargs);
+			LayoutItems();
+		}
+	}
+
+	#endregion
+	#region UIHeaderPane
+
+	/// <summary>
+	/// Kopf des Navigationsbereichs mit dem Titel der gewählten Schaltfläche (Verlauf des Schemas).
+	/// </summary>
+	public class UIHeaderPane : System.Windows.Forms.Control
+	{
+		private TzLocalizationString m_Caption;
+
+		public UIHeaderPane()
+		{
+			SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.ResizeRedraw | ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint, true);
+			m_Caption = new TzLocalizationString(0, String.Empty);
+			m_Caption.LocalizeString += delegate (object sender, TzLocalizeEventArgs args) { Caption = args.Text; };
+		}
+
+		public string Caption
+		{
+			get { return this.Text; }
+			set { this.Text = value; Invalidate(); }
+		}
+		public int CaptionID
+		{
+			get { return m_Caption.LocalizationID; }
+			set { m_Caption.LocalizationID = value; }
+		}
+
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			UISchema schema = SchemaManager.Current;
+			Rectangle rect = this.ClientRectangle;
+			if (rect.Width <= 0 || rect.Height <= 0)
+				return;
+			using (LinearGradientBrush brush = schema.HeaderBeginColor.GetVGBrush(schema.HeaderEndColor, rect))
+				e.Graphics.FillRectangle(brush, rect);
+			TextRenderer.DrawText(e.Graphics, this.Text, schema.HeaderTextFont ?? this.Font, Rectangle.Inflate(rect, -4, 0), Color.White,
+				TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.SingleLine);
+		}
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && m_Caption != null)
+			{
+				m_Caption.Dispose();
+				m_Caption = null;
+			}
+			base.Dispose(disposing);
+		}
+	}
+
+	#endregion
+	#region UINavigationBarButtonCollection
+
+	/// <summary>
+	/// Die Schaltflächen eines Navigationsbereichs.
+	/// </summary>
+	public class UINavigationBarButtonCollection : List<UINavigationBarButton>
+	{
+		private UINavigationPane m_Parent;
+
+		/// <summary>Der Navigationsbereich; neue Schaltflächen gehören zu ihm.</summary>
+		public UINavigationPane Parent
+		{
+			get { return m_Parent; }
+			set
+			{
+				m_Parent = value;
+				foreach (UINavigationBarButton button in this)
+					button.Parent = value;
+			}
+		}
+		public new void Add(UINavigationBarButton button)
+		{
+			button.Parent = m_Parent;
+			base.Add(button);
+			if (m_Parent != null)
+				m_Parent.ResizeItems();
+		}
+		/// <summary>Tauscht zwei Schaltflächen (Reihenfolge per Ziehen).</summary>
+		public void Swap(UINavigationBarButton first, UINavigationBarButton second)
+		{
+			int a = IndexOf(first), b = IndexOf(second);
+			if (a < 0 || b < 0)
+				return;
+			this[a] = second;
+			this[b] = first;
+		}
+	}
+
+	#endregion
+}

@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml.Xsl;
 using IxtaVik;
+using SortOrder = System.Windows.Forms.SortOrder;
 using System.ComponentModel;
 
 namespace PelriDor

@@ -9,6 +9,7 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using IxtaVik;
+using SortOrder = System.Windows.Forms.SortOrder;
 
 namespace PelriDor
 {

@@ -12,6 +12,7 @@ using System.Drawing.Drawing2D;
 using System.Drawing.Text;
 
 using IxtaVik;
+using SortOrder = System.Windows.Forms.SortOrder;
 
 namespace PelriDor
 {

@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using TelbeNix.Properties;
 using IxtaVik;
+using SortOrder = System.Windows.Forms.SortOrder;
 
 namespace PelriDor
 {

@@ -80,6 +80,16 @@ namespace PelriDor
 			AutoComplete = true;
 			Selectable = true;
 			DefaultColumnIndex = -1;
+			InitControl();
+		}
+
+		/// <summary>Aufbau in Nachfahren (Spalten, Suchspalten).</summary>
+		protected virtual void InitControl()
+		{
+		}
+		/// <summary>Abbau in Nachfahren.</summary>
+		protected virtual void DoneControl()
+		{
 		}
 
 		#endregion
@@ -115,8 +125,7 @@ namespace PelriDor
 				m_Locked = true;
 				edit.Text = value == null ? String.Empty : Convert.ToString(value[DefaultColumn].Value);
 				m_Locked = false;
-				if (SelectedItemChanged != null)
-					SelectedItemChanged(this, EventArgs.Empty);
+				OnSelectedItemChanged(EventArgs.Empty);
 			}
 		}
 		/// <summary>Spalte, deren Wert im Textfeld steht (-1: die erste).</summary>
@@ -325,9 +334,13 @@ namespace PelriDor
 			if (row != m_SelectedItem)
 			{
 				m_SelectedItem = row;
-				if (SelectedItemChanged != null)
-					SelectedItemChanged(this, EventArgs.Empty);
+				OnSelectedItemChanged(EventArgs.Empty);
 			}
+		}
+		protected virtual void OnSelectedItemChanged(EventArgs e)
+		{
+			if (SelectedItemChanged != null)
+				SelectedItemChanged(this, e);
 		}
 		private void LayoutParts()
 		{
@@ -346,6 +359,7 @@ namespace PelriDor
 		{
 			if (disposing)
 			{
+				DoneControl();
 				dropDown.Dispose();
 				if (m_Caption != null)
 				{

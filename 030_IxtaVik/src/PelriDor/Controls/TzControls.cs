@@ -80,6 +80,9 @@ namespace PelriDor
 			get { return m_Text.LocalizationID; }
 			set { m_Text.LocalizationID = value; }
 		}
+		/// <summary>Die CheckBox zählt bei der Tabulatorfolge der Einstellungen (TzControlSettingsComponent) mit.</summary>
+		[DefaultValue(false)]
+		public bool withTabStop { get; set; }
 
 		void Text_LocalizeString(object sender, TzLocalizeEventArgs args)
 		{

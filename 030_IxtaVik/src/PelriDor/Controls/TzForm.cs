@@ -114,6 +114,24 @@ namespace PelriDor
 		{
 		}
 
+		/// <summary>
+		/// Speichert die Einstellungen des Formulars: die Spalten seiner Gitter mit ConfigActive.
+		/// </summary>
+		public virtual void SaveConfig()
+		{
+			SaveConfig(this.Controls);
+		}
+		private static void SaveConfig(Control.ControlCollection controls)
+		{
+			foreach (Control control in controls)
+			{
+				TzGrid grid = control as TzGrid;
+				if (grid != null && grid.ConfigActive)
+					grid.SaveConfig();
+				SaveConfig(control.Controls);
+			}
+		}
+
 		#endregion
 		#region Form events
 
@@ -125,6 +143,12 @@ namespace PelriDor
 				OnLocalized();
 			}
 			base.OnLoad(e);
+		}
+		protected override void OnFormClosed(FormClosedEventArgs e)
+		{
+			if (!DesignMode)
+				SaveConfig();
+			base.OnFormClosed(e);
 		}
 		protected override void OnShown(EventArgs e)
 		{

@@ -205,6 +205,24 @@ namespace PelriDor
 				Invalidate();
 			}
 		}
+		/// <summary>Der Editor einer Zelle ist offen.</summary>
+		[Browsable(false)]
+		public bool NowEditing
+		{
+			get { return editingColumn != null; }
+		}
+		/// <summary>Eine Spalte ist gefiltert.</summary>
+		[Browsable(false)]
+		public bool Filtered
+		{
+			get
+			{
+				foreach (TzColumn column in columns)
+					if (column.Filtered)
+						return true;
+				return false;
+			}
+		}
 		/// <summary>Die aktive Spalte (zuletzt geklickt).</summary>
 		[Browsable(false)]
 		public TzColumn ColumnCurrentActive
@@ -291,6 +309,8 @@ namespace PelriDor
 
 		public event RowBeforeEditedEventHandler BeforeRowEdited;
 		public event RowBeforeEditedEventHandler BeforeNewRowEdited;
+		/// <summary>Vor dem Öffnen des Editors einer Zelle; Cancel verhindert das Bearbeiten.</summary>
+		public event RowBeforeEditedEventHandler BeforeRowEditing;
 		public event RowAfterEditedEventHandler AfterRowEdited;
 		public event RowBeforeEventHandler BeforeRowCreated;
 		public event RowEventHandler AfterRowCreated;
@@ -871,6 +891,11 @@ namespace PelriDor
 			Rectangle rect = GetCellRectangle(row, column);
 			if (rect.IsEmpty)
 				return;
+			GridEventArgs args = new GridEventArgs();
+			if (BeforeRowEditing != null && row != rowSearch)
+				BeforeRowEditing(args, row, column.Name);
+			if (args.Cancel)
+				return;
 			editingRow = row;
 			editingColumn = column;
 			Control editor = column.EditControl;
@@ -1295,6 +1320,11 @@ namespace PelriDor
 			if (!String.IsNullOrEmpty(text))
 				Clipboard.SetText(text);
 		}
+		/// <summary>Wert einer Zelle für den Export (der angezeigte Text).</summary>
+		public virtual object GetCSVExportValue(TzRow row, TzColumn column)
+		{
+			return column.IEditInfo.TextValue(row[column].Value);
+		}
 		/// <summary>Die angezeigten Zeilen als Text mit Trennzeichen (Kopfzeile = Spaltentitel).</summary>
 		public string GetCSVText(string separator)
 		{
@@ -1308,7 +1338,7 @@ namespace PelriDor
 			{
 				cells.Clear();
 				foreach (TzColumn column in visible)
-					cells.Add(Quote(column.IEditInfo.TextValue(row[column].Value), separator));
+					cells.Add(Quote(Convert.ToString(GetCSVExportValue(row, column)), separator));
 				sb.AppendLine(String.Join(separator, cells.ToArray()));
 			}
 			return sb.ToString();

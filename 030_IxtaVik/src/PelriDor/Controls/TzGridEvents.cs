@@ -95,7 +95,8 @@ namespace PelriDor
 		OnOneRow = OnRow, OnlyOneRow = OnRow, SingleRow = OnRow,
 		Rows = OnRows, MultiRow = OnRows, MultiRows = OnRows, MULTIPLE = OnRows, AtLeastOneRowSelected = OnRows,
 		MinimumOneRowSelectedVisible = OnRows, OnSelection = OnRows, WhenMarked = OnRows, DefaultAndMultiEnabled = OnRows, EnableBoth = OnRows,
-		CELL = OnCell, SelectedCells = OnCell
+		CELL = OnCell, SelectedCells = OnCell,
+		ALWAYS_ENABLED = Always, MULTIPLE_SELECTED_ROWS = OnRows, ENABLED_WHEN_ONE_ROW = OnRow, TZ_CONTEXT_MENU_ITEM_ENABLED_SINGLE_SELECT_ROW = OnRow
 	}
 
 	/// <summary>Editor der Suchzeile.</summary>

@@ -316,6 +316,10 @@ namespace PelriDor
 		{
 			btn_Cancel.Text = caption;
 		}
+		public void RestoreCancelCaption()
+		{
+			btn_Cancel.Text = TzLocalization.CreateText(520001, "Cancel");
+		}
 		public void SetButtonsWidth(int width)
 		{
 			foreach (Button button in new Button[] { btn_Back, btn_Next, btn_Cancel })

@@ -70,6 +70,11 @@ namespace PelriDor
 		{
 			get { return m_NavigationPane; }
 		}
+		/// <summary>Die Navigationsschaltflächen.</summary>
+		public UINavigationBarButtonCollection Buttons
+		{
+			get { return m_NavigationPane.Buttons; }
+		}
 		/// <summary>Bereich rechts, in dem die Seiten ihre Daten zeigen.</summary>
 		public UIDataPane DataPane
 		{

@@ -222,26 +222,4 @@ namespace PelriDor
 	}
 
 	#endregion
-	#region CurrencyUnitControl
-
-	/// <summary>
-	/// Eingabe der Währungseinheit (Kurs pro 1, 100, 1000 Einheiten) für TzCurrencyCalculator.
-	/// </summary>
-	public class CurrencyUnitControl : TzTextBox
-	{
-		public CurrencyUnitControl()
-		{
-			this.InputType = TzInputType.Integer;
-			this.DecimalValue = 1m;
-		}
-
-		/// <summary>Die Einheit; leer oder 0 gilt als 1.</summary>
-		public decimal Unit
-		{
-			get { return DecimalValue <= 0 ? 1m : DecimalValue; }
-			set { DecimalValue = value; }
-		}
-	}
-
-	#endregion
 }

@@ -6,7 +6,7 @@ using IxtaVik;
 
 namespace PelriDor
 {
-	#region TzToolStrip, TzStatusStrip, TzMenuStrip, TzContextMenuStrip
+	#region TzToolStrip, TzStatusStrip, TzMenuStrip
 
 	/// <summary>
 	/// Werkzeugleiste im Farbschema (SchemaManager) mit übersetzbarem Namen (TextID).
@@ -121,21 +121,8 @@ namespace PelriDor
 		}
 	}
 
-	/// <summary>
-	/// Kontextmenü der Controls im Stil der Werkzeugleisten.
-	/// </summary>
-	public class TzContextMenuStrip : System.Windows.Forms.ContextMenuStrip
-	{
-		public TzContextMenuStrip()
-		{
-		}
-		public TzContextMenuStrip(IContainer container) : base(container)
-		{
-		}
-	}
-
 	#endregion
-	#region TzMenuItem, TzToolStripLabel, TzToolStripProgressBar
+	#region TzMenuItem, TzToolStripLabel
 
 	/// <summary>
 	/// Menüeintrag mit übersetztem Text (TextID).
@@ -217,10 +204,6 @@ namespace PelriDor
 			}
 			base.Dispose(disposing);
 		}
-	}
-
-	public class TzToolStripProgressBar : System.Windows.Forms.ToolStripProgressBar
-	{
 	}
 
 	#endregion

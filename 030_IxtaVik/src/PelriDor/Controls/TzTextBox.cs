@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Drawing;
 using System.Globalization;
 using System.Windows.Forms;
 using IxtaVik;
@@ -202,4 +203,71 @@ namespace PelriDor
 
 		#endregion
 	}
+
+	#region AutoExpandTextBox
+
+	/// <summary>
+	/// Mehrzeiliges Textfeld, das mit seinem Text bis MaxExpandHeight in die Höhe wächst.
+	/// </summary>
+	public class AutoExpandTextBox : TzTextBox
+	{
+		private int m_MinHeight;
+
+		public AutoExpandTextBox()
+		{
+			this.Multiline = true;
+			this.WordWrap = true;
+			MaxExpandHeight = 200;
+		}
+
+		/// <summary>Höchste Höhe; darüber erscheint ein Bildlauf.</summary>
+		[DefaultValue(200)]
+		public int MaxExpandHeight { get; set; }
+
+		protected override void OnTextChanged(EventArgs e)
+		{
+			base.OnTextChanged(e);
+			Expand();
+		}
+		protected override void OnResize(EventArgs e)
+		{
+			if (m_MinHeight == 0)
+				m_MinHeight = this.Height;
+			base.OnResize(e);
+		}
+		private void Expand()
+		{
+			if (m_MinHeight == 0)
+				m_MinHeight = this.Height;
+			Size text = TextRenderer.MeasureText(this.Text + "\n", this.Font, new Size(Math.Max(1, this.ClientSize.Width), 0), TextFormatFlags.WordBreak | TextFormatFlags.TextBoxControl);
+			int height = Math.Max(m_MinHeight, Math.Min(MaxExpandHeight, text.Height + (this.Height - this.ClientSize.Height) + 2));
+			this.ScrollBars = text.Height > MaxExpandHeight ? ScrollBars.Vertical : ScrollBars.None;
+			if (height != this.Height)
+				this.Height = height;
+		}
+	}
+
+	#endregion
+	#region CurrencyUnitControl
+
+	/// <summary>
+	/// Eingabe der Währungseinheit (Kurs pro 1, 100, 1000 Einheiten) für TzCurrencyCalculator.
+	/// </summary>
+	public class CurrencyUnitControl : TzTextBox
+	{
+		public CurrencyUnitControl()
+		{
+			this.InputType = TzInputType.Integer;
+			this.DecimalValue = 1m;
+		}
+
+		/// <summary>Die Einheit; leer oder 0 gilt als 1.</summary>
+		public decimal Unit
+		{
+			get { return DecimalValue <= 0 ? 1m : DecimalValue; }
+			set { DecimalValue = value; }
+		}
+	}
+
+	#endregion
 }

@@ -1,0 +1,253 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Windows.Forms;
+using PelriDor;
+using Xunit;
+
+namespace Obbenix.Tests.PelriDor
+{
+	public class TzGridTests
+	{
+		private static TzGrid GridWithNames(params string[] names)
+		{
+			TzGrid grid = new TzGrid();
+			grid.Columns.Add(new TzColumn("name", "Name"));
+			grid.Columns.Add(new TzColumn("amount", "Amount"));
+			List<TzRow> rows = new List<TzRow>();
+			for (int i = 0; i < names.Length; i++)
+			{
+				TzRow row = grid.NewRow();
+				row["name"].Value = names[i];
+				row["amount"].Value = (decimal)(i + 1);
+				rows.Add(row);
+			}
+			grid.Rows.AddRange(rows);
+			return grid;
+		}
+
+		[Fact]
+		public void SelectingARowFiresSelectedIndexChangedWithThatRow()
+		{
+			using (TzGrid grid = GridWithNames("Meier", "Huber"))
+			{
+				TzRow fired = null;
+				grid.SelectedIndexChanged += row => fired = row;
+				grid.SelectedRow = grid.Rows[1];
+				Assert.Same(grid.Rows[1], fired);
+				Assert.Equal("Huber", grid.SelectedRows[0]["name"].Value);
+			}
+		}
+
+		[Fact]
+		public void SortsAndFiltersTheShownRows()
+		{
+			using (TzGrid grid = GridWithNames("Zürcher", "Amrein", "Meier"))
+			{
+				grid.Sort("name", SortOrder.Ascending);
+				Assert.Equal("Amrein", grid.Rows[0]["name"].Value);
+				Assert.Equal("Zürcher", grid.Rows[2]["name"].Value);
+
+				grid.Filter(grid.Columns["name"], "mei");
+				Assert.Equal(1, grid.RowsCount);
+				grid.Filter(grid.Columns["name"], "!mei");
+				Assert.Equal(2, grid.RowsCount);
+				grid.FilterDisable();
+				Assert.Equal(3, grid.RowsCount);
+			}
+		}
+
+		private class KeyGrid : TzGrid
+		{
+			public void Press(Keys key) { Message msg = new Message(); ProcessCmdKey(ref msg, key); }
+		}
+
+		[Theory]
+		[InlineData(false, "Meier Treuhand")]
+		[InlineData(true, "Meier")]
+		public void EditingACellAsksBeforeRowEditedAndReportsTheEditedRow(bool cancel, string expected)
+		{
+			using (KeyGrid grid = new KeyGrid())
+			{
+				grid.Columns.Add(new TzColumn("name", "Name"));
+				TzRow meier = grid.NewRow(), huber = grid.NewRow();
+				meier["name"].Value = "Meier";
+				huber["name"].Value = "Huber";
+				grid.Rows.AddRange(new[] { huber, meier });
+				TzRow asked = null, edited = null;
+				string column = null;
+				grid.BeforeRowEdited += (args, row, name) => { asked = row; args.Cancel = cancel; };
+				grid.AfterRowEdited += (row, name) => { edited = row; column = name; };
+
+				grid.ActivateCell(meier, "name");
+				grid.Press(Keys.F2);
+				grid.Columns["name"].EditControl.Text = "Meier Treuhand";
+				grid.Press(Keys.Enter);
+
+				Assert.Same(meier, asked);
+				Assert.Equal(expected, meier["name"].Value);
+				Assert.Equal(cancel ? null : "name", column);
+				Assert.Equal(cancel ? null : meier, edited);
+				Assert.Equal("Huber", huber["name"].Value);
+			}
+		}
+
+		[Theory]
+		[InlineData(true, 2)]
+		[InlineData(false, 1)]
+		public void DeletingSelectedRowsAsksBeforeRowsDeletedWithTheRows(bool cancel, int left)
+		{
+			using (TzGrid grid = GridWithNames("Meier", "Huber"))
+			{
+				grid.ConfirmDelete = false;
+				TzRow selected = grid.Rows[0];
+				grid.SelectedRow = selected;
+				TzRow[] asked = null, deleted = null;
+				grid.BeforeRowsDeleted += (args, rows) => { asked = rows; args.Cancel = cancel; };
+				grid.AfterRowsDeleted += rows => deleted = rows;
+				grid.RemoveSelectedRows();
+				Assert.Same(selected, asked[0]);
+				Assert.Equal(left, grid.Rows.Count);
+				Assert.Equal(cancel, deleted == null);
+			}
+		}
+	}
+
+	public class TzWizardTests
+	{
+		[Fact]
+		public void StepsThroughItsPagesAndLetsAPageRedirectOrStop()
+		{
+			using (TzWizard wizard = new TzWizard())
+			{
+				TzWizardPage first = new TzWizardPage(), second = new TzWizardPage(), third = new TzWizardPage { IsFinishPage = true };
+				wizard.Pages.AddRange(new[] { first, second, third });
+				wizard.ActivatePage(first);
+				List<string> shown = new List<string>();
+				second.ShowFromNext += delegate { shown.Add("second"); };
+				third.ShowFromNext += delegate { shown.Add("third"); };
+				first.CloseFromNext += (s, e) => e.Page = third;
+
+				wizard.Next();
+				Assert.Same(third, wizard.Page);
+				wizard.Back();
+				Assert.Same(first, wizard.Page);
+
+				first.BeforeCloseFromNext += (s, e) => e.Cancel = true;
+				wizard.Next();
+				Assert.Same(first, wizard.Page);
+				Assert.Equal(new[] { "third" }, shown);
+			}
+		}
+
+		[Fact]
+		public void NextOnTheFinishPageRaisesCloseFromFinish()
+		{
+			using (TzWizard wizard = new TzWizard())
+			{
+				TzWizardPage only = new TzWizardPage();
+				wizard.Pages.Add(only);
+				wizard.ActivatePage(only);
+				wizard.SetFinishPage(only, true);
+				bool finished = false;
+				wizard.CloseFromFinish += (s, e) => { finished = true; e.Cancel = true; };
+				wizard.Next();
+				Assert.True(finished);
+				Assert.Same(only, wizard.Page);
+			}
+		}
+	}
+
+	public class SchemaManagerTests
+	{
+		private class SchemaForm : TzForm
+		{
+			public int Applied;
+			protected override void ApplySchema() { Applied++; }
+		}
+
+		[Fact]
+		public void ChangingTheSchemaTypeChangesTheColorsAndTellsTheForms()
+		{
+			UISchemaType old = SchemaManager.Type;
+			using (SchemaForm form = new SchemaForm())
+			{
+				try
+				{
+					SchemaManager.Type = UISchemaType.Outlook2003;
+					var blue = SchemaManager.Current.NavigationPaneBackColorTwo.Color;
+					SchemaManager.Type = UISchemaType.Silver;
+					Assert.NotEqual(blue, SchemaManager.Current.NavigationPaneBackColorTwo.Color);
+					Assert.Same(SchemaManager.Current, UISchema.Current);
+					Assert.True(form.Applied >= 1);
+				}
+				finally
+				{
+					SchemaManager.Type = old;
+				}
+			}
+		}
+	}
+
+	public class TzButtonEditTests
+	{
+		[Fact]
+		public void SetValueSelectsTheItemWithThatValueAndShowsIt()
+		{
+			using (TzButtonEdit edit = new TzButtonEdit())
+			{
+				edit.Columns.Add("code", "Code", 60);
+				edit.Columns.Add("name", "Name", 120);
+				edit.AddSearchColumn(edit.Columns["code"]);
+				foreach (string code in new[] { "1000", "1020" })
+				{
+					TzRow row = edit.NewItem();
+					row["code"].Value = code;
+					row["name"].Value = "Konto " + code;
+					edit.Items.Add(row);
+				}
+				int changed = 0;
+				edit.SelectedItemChanged += delegate { changed++; };
+				edit.SetValue("1020");
+				Assert.Equal("Konto 1020", edit.SelectedItem["name"].Value);
+				Assert.Equal("1020", edit.EditText);
+				edit.SetValue("9999");
+				Assert.Null(edit.SelectedItem);
+				Assert.Equal("9999", edit.EditText);
+				Assert.Equal(2, changed);
+			}
+		}
+	}
+
+	public class UINavigationTests
+	{
+		private class Page : UIPaneItem
+		{
+			public readonly List<string> Log;
+			public Page(UI ui, string name, List<string> log) : base(ui) { Name = name; Log = log; }
+			protected override void InitMode() { Log.Add("init " + Name); }
+			protected override void DoneMode() { Log.Add("done " + Name); }
+		}
+
+		[Fact]
+		public void SelectingANavigationButtonShowsItsPagesAndLeavesTheOld()
+		{
+			using (UI ui = new UI())
+			{
+				var log = new List<string>();
+				UINavigationBarButton ledger = new UINavigationBarButton("Ledger"), payables = new UINavigationBarButton("Payables");
+				ledger.Items.Add(new Page(ui, "postings", log));
+				payables.Items.Add(new Page(ui, "invoices", log));
+				ui.AddButton(ledger);
+				ui.AddButton(payables);
+
+				ui.NavigationPane.SelectedIndex = 0;
+				Assert.Equal("postings", ui.SelectedItem.Name);
+				ui.NavigationPane.SelectedIndex = 1;
+				Assert.Equal("invoices", ui.SelectedItem.Name);
+				Assert.Same(payables, ui.SelectedLink);
+				Assert.Equal(new[] { "init postings", "done postings", "init invoices" }, log);
+			}
+		}
+	}
+}

@@ -796,12 +796,15 @@ namespace PelriDor
 		/// <summary>Spalte aus dem Spaltenfenster (TzFormArrows) an der Stelle des Mauszeigers ablegen.</summary>
 		internal void MakeDragDrop(DragEventArgs drgevent)
 		{
-			TzColumn column = drgevent.Data.GetData(typeof(TzColumn)) as TzColumn;
-			if (column == null || !columns.Contains(column))
+			TzFieldInfo info = drgevent.Data.GetData(typeof(TzFieldInfo)) as TzFieldInfo;
+			if (info == null || info.Grid != this || !columns.Contains(info.Name))
 				return;
+			TzColumn column = columns[info.Name];
+			column.Visible = true;
 			TzColumn target = GetColumnAt(PointToClient(new Point(drgevent.X, drgevent.Y)).X);
 			if (target != null && target != column)
 				columns.ChangePlace(columns.IndexOf(column), columns.IndexOf(target));
+			info.IsMoved = true;
 		}
 
 		#endregion

@@ -1079,12 +1079,12 @@ namespace IxtaVik
             }
         }
 
-        public string BackupDB(string DBName, string backupPath, string subDir=null,
+        public string BackupDB(string database, string backupPath, string subDirectory=null,
             bool allowOverwrite=true,bool useZip=false)
         {
-            database = DBName;
+            this.database = database;
             this.backupPath = backupPath;
-            this.subDir = subDir;
+            this.subDir = subDirectory;
             this.allowOverwrite = allowOverwrite;
             this.useZip = useZip;
             

@@ -1,7 +1,7 @@
 namespace IxtaVik
 {
     /// <summary>
-    /// Eine Datenbank des SQL Servers, wie TzSQLManager.ListDatabases sie liefert: Name und Ordner der primären Datei.
+    /// Datenbank einer SQL-Server-Instanz, wie TzSQLManager.ListDatabases sie liefert.
     /// </summary>
     public class SqlDatabase
     {
@@ -11,8 +11,7 @@ namespace IxtaVik
             PrimaryFilePath = primaryFilePath;
         }
 
-        public string Name { get; private set; }
-
-        public string PrimaryFilePath { get; private set; }
+        public string Name { get; }
+        public string PrimaryFilePath { get; }
     }
 }

@@ -42,29 +42,26 @@ namespace Microsoft.SqlServer.Management.Smo
 
         public int VersionMajor { get { return Version.Major; } }
 
+        /// <summary>Rechnername des Servers; wer ComputerNamePhysicalNetBIOS nicht kennt, nennt MachineName.</summary>
         public string ComputerNamePhysicalNetBIOS
         {
-            get { return Convert.ToString(Scalar("SELECT CAST(SERVERPROPERTY('ComputerNamePhysicalNetBIOS') AS nvarchar(128))")); }
+            get { return Convert.ToString(Scalar("SELECT CAST(ISNULL(SERVERPROPERTY('ComputerNamePhysicalNetBIOS'), SERVERPROPERTY('MachineName')) AS nvarchar(128))")); }
         }
 
-        /// <summary>Standardverzeichnis der Sicherungen (Registry der Instanz).</summary>
+        /// <summary>Standardverzeichnis der Sicherungen; null, wenn der Server keines nennt.</summary>
         public string BackupDirectory
         {
-            get { return RegRead("BackupDirectory"); }
+            get { object v = Scalar("SELECT CAST(SERVERPROPERTY('InstanceDefaultBackupPath') AS nvarchar(512))"); return v is DBNull ? null : (string)v; }
         }
 
-        /// <summary>Installationsverzeichnis der Instanz (…\MSSQL).</summary>
+        /// <summary>Installationsverzeichnis der Instanz (…\MSSQL): der Ordner über dem der master-Datei (…\MSSQL\DATA\master.mdf).</summary>
         public string InstallDataDirectory
         {
-            get { return Convert.ToString(Scalar("SELECT CAST(SERVERPROPERTY('InstanceDefaultDataPath') AS nvarchar(512))")).TrimEnd('\\', '/'); }
-        }
-
-        string RegRead(string value)
-        {
-            DataSet ds = ConnectionContext.ExecuteWithResults(
-                "DECLARE @v nvarchar(512); EXEC master.dbo.xp_instance_regread N'HKEY_LOCAL_MACHINE', N'Software\\Microsoft\\MSSQLServer\\MSSQLServer', " +
-                Sql.Text(value) + ", @v OUTPUT; SELECT @v");
-            return ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0 ? Convert.ToString(ds.Tables[0].Rows[0][0]) : null;
+            get
+            {
+                string master = Convert.ToString(Scalar("SELECT physical_name FROM sys.master_files WHERE database_id = 1 AND file_id = 1"));
+                return System.IO.Path.GetDirectoryName(System.IO.Path.GetDirectoryName(master));
+            }
         }
 
         public void KillDatabase(string database)
@@ -74,10 +71,12 @@ namespace Microsoft.SqlServer.Management.Smo
             Databases.Refresh();
         }
 
+        /// <summary>KILL für jede andere Verbindung, die die Datenbank benutzt.</summary>
         public void KillAllProcesses(string database)
         {
-            ConnectionContext.ExecuteNonQuery("IF DB_ID(" + Sql.Text(database) + ") IS NOT NULL ALTER DATABASE " + Sql.Name(database) + " SET SINGLE_USER WITH ROLLBACK IMMEDIATE");
-            ConnectionContext.ExecuteNonQuery("IF DB_ID(" + Sql.Text(database) + ") IS NOT NULL ALTER DATABASE " + Sql.Name(database) + " SET MULTI_USER");
+            DataSet ds = ConnectionContext.ExecuteWithResults("SELECT spid FROM master.dbo.sysprocesses WHERE dbid = DB_ID(" + Sql.Text(database) + ") AND spid <> @@SPID");
+            foreach (DataRow row in ds.Tables[0].Rows)
+                ConnectionContext.ExecuteNonQuery("KILL " + Convert.ToInt32(row[0]));
         }
 
         public void Refresh()
@@ -189,12 +188,12 @@ namespace Microsoft.SqlServer.Management.Smo
 
         public void ExecuteNonQuery(string sql)
         {
-            m_server.ConnectionContext.ExecuteNonQuery("USE " + Sql.Name(Name) + "; " + sql);
+            m_server.ConnectionContext.InDatabase(Name, () => m_server.ConnectionContext.ExecuteNonQuery(sql));
         }
 
         public DataSet ExecuteWithResults(string sql)
         {
-            return m_server.ConnectionContext.ExecuteWithResults("USE " + Sql.Name(Name) + "; " + sql);
+            return m_server.ConnectionContext.InDatabase(Name, () => m_server.ConnectionContext.ExecuteWithResults(sql));
         }
     }
 
@@ -310,7 +309,9 @@ namespace Microsoft.SqlServer.Management.Smo
     public static class SmoApplication
     {
         /// <summary>
-        /// Sichtbare SQL-Server-Instanzen (SqlDataSourceEnumerator); Spalten wie SMO: Name, Server, Instance.
+        /// SMO sucht die Instanzen per SQL-Browser-Rundruf (UDP 1434) im Netz. Hier reicht das Netz nicht über diesen
+        /// Rechner hinaus, also bleibt die Liste leer; TzSQLManager nimmt die registrierten Instanzen selbst dazu.
+        /// Spalten wie SMO: Name, Server, Instance.
         /// </summary>
         public static DataTable EnumAvailableSqlServers()
         {
@@ -318,13 +319,6 @@ namespace Microsoft.SqlServer.Management.Smo
             result.Columns.Add("Name", typeof(string));
             result.Columns.Add("Server", typeof(string));
             result.Columns.Add("Instance", typeof(string));
-            DataTable found = System.Data.Sql.SqlDataSourceEnumerator.Instance.GetDataSources();
-            foreach (DataRow row in found.Rows)
-            {
-                string server = Convert.ToString(row["ServerName"]);
-                string instance = Convert.ToString(row["InstanceName"]);
-                result.Rows.Add(string.IsNullOrEmpty(instance) ? server : server + "\\" + instance, server, instance);
-            }
             return result;
         }
     }

@@ -11,6 +11,7 @@ using Obbenix.Core.Application.Providers.Postings.DTO;
 using Obbenix.Core.Application.Services.Accounting.Balance;
 using Obbenix.Core.Common.Localization;
 using Obbenix.Core.Common.Reconciliation.Entities;
+using Posting = Obbenix.Core.Application.Providers.Postings.DTO.Posting;
 
 namespace Obbenix.Core.Application.Services.CamtReports.Reconciliation
 {

@@ -16,14 +16,12 @@ using Obbenix.Core.Application.Commands.CamtReports.AutoResolve;
 using Obbenix.Core.Application.Commands.CamtReports.DeleteReport;
 using Obbenix.Core.Application.Commands.CamtReports.MarkProcessed;
 using Obbenix.Core.Application.Commands.CamtReports.SaveReport;
-using Obbenix.Core.Application.Commands.Invoices.CreatePayment;
 using Obbenix.Core.Application.Commands.Reports.SaveFile;
 using Obbenix.Core.Application.Commands.StandingOrders.Delete;
 using Obbenix.Core.Application.Commands.StandingOrders.Save;
 using Obbenix.Core.Application.Queries.AccountSynchronization.ParseCamtReport;
 using Obbenix.Core.Application.Queries.AccountSynchronization.ParseFile;
 using Obbenix.Core.Application.Queries.AccountSynchronization.Validate;
-using Obbenix.Core.Application.Queries.Accounting.Balance;
 using Obbenix.Core.Application.Queries.CamtReports.ContentList;
 using Obbenix.Core.Application.Queries.CamtReports.List;
 using Obbenix.Core.Application.Queries.CamtReports.Parse;
@@ -32,7 +30,6 @@ using Obbenix.Core.Application.Queries.Reports;
 using Obbenix.Core.Application.Queries.StandingOrders.Generate;
 using Obbenix.Core.Application.Queries.StandingOrders.Get;
 using Obbenix.Core.Application.Queries.StandingOrders.GetAll;
-using Obbenix.Core.Application.Services.Accounting.Accounts;
 using Obbenix.Core.Application.Services.Accounting.Balance;
 using Obbenix.Core.Application.Services.Accounting.Synchronization;
 using Obbenix.Core.Application.Services.Accounting.Synchronization.Merging;
@@ -43,7 +40,6 @@ using Obbenix.Core.Application.Services.CamtReports.Reconciliation;
 using Obbenix.Core.Application.Services.CamtReports.Reports;
 using Obbenix.Core.Application.Services.CamtReports.Reports.Autoprocess;
 using Obbenix.Core.Application.Services.DocumentService;
-using Obbenix.Core.Application.Services.DocumentService.SupportedFileTypesOperations;
 using Obbenix.Core.Application.Services.Invoices;
 using Obbenix.Core.Application.Services.PaymentService;
 using Obbenix.Core.Application.Services.Reports;
@@ -58,9 +54,8 @@ using Obbenix.Core.Domain;
 using Obbenix.Core.Infrastructure;
 using Obbenix.Core.Infrastructure.Extensions;
 using Obbenix.Core.Infrastructure.Localization;
-using Obbenix.Core.Infrastructure.Repositories.EFRepositories;
 using Obbenix.Core.Server.Infrastructure;
-using Obbenix.Core.Shared;
+using IValidationRule = Obbenix.Core.Application.Services.Accounting.Synchronization.Validation.IValidationRule;
 
 namespace Obbenix.Core.Server
 {
@@ -93,6 +88,7 @@ namespace Obbenix.Core.Server
             services.AddTransient<IMessageProxy, MessageProxy>();
             services.AddTransient<IObjectSerializer, ObjectSerializer>();
             services.AddTransient<ITypeNameProvider, TypeNameProvider>();
+            services.AddTransient<Common.Localization.ITextLocalizer, TextLocalizer>();
 
             services.AddScoped<IBalanceProvider, BalanceProvider>();
             services.AddScoped<Application.Services.PaymentService.IPaymentService, Application.Services.PaymentService.PaymentService>();

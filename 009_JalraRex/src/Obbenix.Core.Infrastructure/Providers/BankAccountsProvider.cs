@@ -8,6 +8,7 @@ using Microsoft.EntityFrameworkCore;
 using Obbenix.Core.Application;
 using Obbenix.Core.Application.Providers.BankAccounts;
 using Obbenix.Core.Application.Providers.BankAccounts.DTO;
+using BankAccount = Obbenix.Core.Application.Providers.BankAccounts.DTO.BankAccount;
 
 namespace Obbenix.Core.Infrastructure.Providers
 {

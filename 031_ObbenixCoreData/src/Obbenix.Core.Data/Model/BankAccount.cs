@@ -13,6 +13,7 @@ namespace Obbenix.Core.Data.Model
         public string AccountNum { get; set; } = string.Empty;
         public string Name { get; set; } = string.Empty;
         public string Iban { get; set; } = string.Empty;
+        public string AltIban { get; set; } = string.Empty;
         public decimal CreditLine { get; set; }
         public bool IsInactive { get; set; }
         public string EsrPartyNum { get; set; } = string.Empty;

@@ -12,6 +12,7 @@ using Obbenix.Core.Application.Providers.Postings;
 using Obbenix.Core.Application.Providers.Postings.DTO;
 using Obbenix.Core.Application.Services.Accounting.Synchronization.Entities;
 using Obbenix.Core.Common.Localization;
+using Posting = Obbenix.Core.Application.Providers.Postings.DTO.Posting;
 
 namespace Obbenix.Core.Application.Services.Accounting.Synchronization
 {

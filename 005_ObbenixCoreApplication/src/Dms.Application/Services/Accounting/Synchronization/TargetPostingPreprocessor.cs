@@ -11,6 +11,8 @@ using Obbenix.Core.Application.Providers.Postings.DTO;
 using Obbenix.Core.Application.Services.Accounting.Synchronization.Entities;
 using Obbenix.Core.Common.Localization;
 using Obbenix.Core.Domain.Shared.ValueObjects;
+using Posting = Obbenix.Core.Application.Providers.Postings.DTO.Posting;
+using PostingType = Obbenix.Core.Application.Providers.Postings.DTO.PostingType;
 
 namespace Obbenix.Core.Application.Services.Accounting.Synchronization
 {

@@ -12,7 +12,6 @@ using OrderType = Obbenix.Core.Common.DTO.StandingOrders.OrderType;
 using Obbenix.Core.Domain.Shared.ValueObjects;
 using Obbenix.Core.Common.Localization;
 using Obbenix.Core.Domain.Invoices;
-using Obbenix.Core.Domain.StandingOrders.Transaction;
 
 namespace Obbenix.Core.Application.Queries.StandingOrders.Generate
 {

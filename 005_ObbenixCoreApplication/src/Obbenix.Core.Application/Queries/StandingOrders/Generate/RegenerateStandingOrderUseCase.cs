@@ -11,7 +11,6 @@ using OrderType = Obbenix.Core.Common.DTO.StandingOrders.OrderType;
 using Periodicity = Obbenix.Core.Common.DTO.StandingOrders.Periodicity;
 using Obbenix.Core.Common.Localization;
 using StandingOrder = Obbenix.Core.Common.DTO.StandingOrders.StandingOrder;
-using Obbenix.Core.Domain.StandingOrders.Transaction;
 
 namespace Obbenix.Core.Application.Queries.StandingOrders.Generate
 {

@@ -4,6 +4,7 @@ using System.Threading.Tasks;
 using MediatR;
 using Obbenix.Core.Application.Queries.AccountSynchronization.ParseCamtReport;
 using Obbenix.Core.Messages.Accounting.Synchronization;
+using ParseCamtReportQuery = Obbenix.Core.Messages.Accounting.Synchronization.ParseCamtReportQuery;
 
 namespace Obbenix.Core.Server.Features.AccountSynchronization
 {

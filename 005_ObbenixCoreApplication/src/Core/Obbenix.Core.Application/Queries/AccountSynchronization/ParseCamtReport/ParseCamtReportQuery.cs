@@ -15,6 +15,7 @@ using Obbenix.Core.Common.DTO.CamtReports;
 using Obbenix.Core.Common.Reconciliation.CompareResults;
 using Obbenix.Core.Domain.Shared.ValueObjects;
 using Obbenix.Core.Messages.Accounting.Synchronization;
+using BankAccount = Obbenix.Core.Application.Providers.BankAccounts.DTO.BankAccount;
 
 namespace Obbenix.Core.Application.Queries.AccountSynchronization.ParseCamtReport
 {

@@ -15,6 +15,7 @@ using Obbenix.Core.Common.Reconciliation.Entities;
 using Obbenix.Core.Common.Reconciliation.Extension;
 using Obbenix.Core.Domain.Payments;
 using Obbenix.Core.Domain.Shared.ValueObjects;
+using PaymentDetail = Obbenix.Core.Domain.Payments.PaymentDetail;
 
 namespace Obbenix.Core.Application.Services.CamtReports.Reports.Autoprocess
 {

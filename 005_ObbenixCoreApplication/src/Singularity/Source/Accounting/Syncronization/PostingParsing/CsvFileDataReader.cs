@@ -3,7 +3,6 @@ using System.IO;
 using System.Text;
 using ExcelDataReader;
 using System.Data;
-using Obbenix.Core.Application.Services.Files;
 using ExcelDataReader;
 using ExcelDataReader;
 

@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.IO;
 using ExcelDataReader;
 using System.Data;
-using Obbenix.Core.Application.Services.Files;
 
 namespace Obbenix.Core.Application.Services.Accounting.Synchronization.PostingParsing
 {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using ExcelDataReader;
 using System.Data;
-using Obbenix.Core.Application.Services.Files;
 using ExcelDataReader;
 using Obbenix.Core.Common.DTO.Accounting.Syncronization;
 using Obbenix.Core.Common.Localization;

@@ -3,6 +3,10 @@ using Obbenix.Core.Common.DTO.StandingOrders;
 using Obbenix.Core.Common.Localization;
 using Obbenix.Core.Domain.Shared.ValueObjects;
 using Obbenix.Core.Domain.StandingOrders;
+using StandingOrder = Obbenix.Core.Common.DTO.StandingOrders.StandingOrder;
+using StandingOrderInvoice = Obbenix.Core.Common.DTO.StandingOrders.StandingOrderInvoice;
+using OrderType = Obbenix.Core.Common.DTO.StandingOrders.OrderType;
+using Periodicity = Obbenix.Core.Common.DTO.StandingOrders.Periodicity;
 
 namespace Obbenix.Core.Application.Services.StandingOrders
 {

@@ -9,10 +9,10 @@ namespace Obbenix.Core.Server.Infrastructure
         // Voller Name (mit oder ohne Assembly); sonst Suche in den Nachrichten der Server-Assembly
         public Type GetType(string typeName)
         {
-            var type = Type.GetType(typeName) ?? typeof(Startup).Assembly.GetType(typeName);
+            var type = Type.GetType(typeName) ?? typeof(TypeNameProvider).Assembly.GetType(typeName);
             if (type != null) return type;
 
-            type = typeof(Startup).Assembly.GetTypes().FirstOrDefault(t => t.FullName == typeName || t.FullName.EndsWith("." + typeName));
+            type = typeof(TypeNameProvider).Assembly.GetTypes().FirstOrDefault(t => t.FullName == typeName || t.FullName.EndsWith("." + typeName));
             return type ?? throw new ArgumentException($"Unknown message type {typeName}", nameof(typeName));
         }
     }

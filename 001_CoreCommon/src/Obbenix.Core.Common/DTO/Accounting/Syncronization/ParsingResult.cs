@@ -27,5 +27,27 @@ namespace Obbenix.Core.Common.DTO.Accounting.Syncronization
         public decimal? FcCredit { get; set; }
         public decimal? ExchangeRate { get; set; }
         public bool IsValid { get; set; }
+
+        // aus CAMT-Auszügen
+        public Guid? TransactionId { get; set; }
+        public string PartyName { get; set; }
+        public int PersonRole { get; set; }
+        public DateTime ValueDate { get; set; }
+        public string ReferenceNumber { get; set; }
+        public string AdditionalInfo { get; set; }
+        public int ReportId { get; set; }
+        public string RemittanceInfo { get; set; }
+        public bool? IsDebtorPayment { get; set; }
+        public decimal? CalculatedAmount { get; set; }
+        public decimal? CalculatedFcAmount { get; set; }
+        public decimal? CalculatedRate { get; set; }
+    }
+
+    // Vorschau der Synchronisation: Buchung der Datei mit der gefundenen Buchung und den Befunden
+    public class SynchronizationPosting : ParsedPosting
+    {
+        public Guid? PostingId { get; set; }
+        public int? DocNum { get; set; }
+        public IPostingError[] PostingErrors { get; set; } = new IPostingError[0];
     }
 }

@@ -1,0 +1,81 @@
+using System;
+using System.Linq;
+using System.Threading;
+using Obbenix.Core.Common.Reconciliation;
+using Obbenix.Core.Common.Reconciliation.CompareResults;
+using Obbenix.Core.Common.Reconciliation.Entities;
+using Obbenix.Core.Messages.CamtReports;
+using Xunit;
+
+namespace Obbenix.Tests.Core
+{
+    // Abgleich eines CAMT-Auszugs mit den Buchungen, über MediatR wie im Server
+    public class ReconciliationTests
+    {
+        private const string Iban = "CH9300762011623852957";
+
+        private static CamtTransaction Camt(string id, string uniqueId, int day, decimal amount, string reference) => new CamtTransaction
+        {
+            Id = id, UniqueId = uniqueId, Date = new DateTime(2024, 3, day), ValueDate = new DateTime(2024, 3, day), Confirmed = true,
+            Postings = new[] { new CamtPosting { Id = id, Amount = amount, IsDebit = true, ReferenceNumber = reference, PostingType = CamtPostingType.MainPosting } }
+        };
+
+        private static DbTransaction Db(string id, int day, decimal amount, string reference) => new DbTransaction
+        {
+            Id = id, TransactionID = Guid.NewGuid(), Date = new DateTime(2024, 3, day), Confirmed = true, ReferenceNumbers = new[] { reference },
+            Postings = new[] { new DbPosting { Id = id, Amount = amount, IsDebit = true, ReferenceNumber = reference } }
+        };
+
+        private static StatementCompareResult Reconcile(bool onlyUnprocessed)
+        {
+            var data = new TestData
+            {
+                CamtStatement = new CamtStatement
+                {
+                    IBAN = Iban, DateFrom = new DateTime(2024, 3, 1), DateUntil = new DateTime(2024, 3, 31), BalanceFrom = 1000m, BalanceUntil = 1430m,
+                    Transactions = new[]
+                    {
+                        Camt("A1", "U1", 5, 100m, "RF01"),   // passende Zahlung
+                        Camt("A2", "U2", 8, 250m, "RF02"),   // Betrag weicht ab
+                        Camt("A3", "U3", 12, 40m, "RF03"),   // Doppelzahlung: zweimal dieselbe Rechnung
+                        Camt("A4", "U4", 13, 40m, "RF03"),
+                    }
+                },
+                DbStatement = new DbStatement
+                {
+                    IBAN = Iban, BalanceFrom = 1000m, BalanceUntil = 1430m,
+                    Transactions = new[] { Db("A1", 5, 100m, "RF01"), Db("A2", 8, 205m, "RF02"), Db("A3", 12, 40m, "RF03") }
+                }
+            };
+            var mediator = CoreServices.Create(data.Register);
+
+            var query = new ReconciliationListQuery { IBAN = Iban, DateFrom = new DateTime(2024, 3, 1), DateUntil = new DateTime(2024, 3, 31), OnlyUnprocessed = onlyUnprocessed };
+            return mediator.Send(query, CancellationToken.None).GetAwaiter().GetResult().Single();
+        }
+
+        [Fact]
+        public void Statement_against_postings_finds_match_wrong_amount_and_double_payment()
+        {
+            var result = Reconcile(onlyUnprocessed: false);
+
+            Assert.Empty(result.Errors);
+            var byId = result.TransactionCompareResults.ToDictionary(t => t.Source.Id);
+            Assert.Equal(4, byId.Count);
+            Assert.Equal("A1", byId["A1"].Target.Id);
+            Assert.Empty(byId["A1"].Errors);
+            Assert.Equal("A2", byId["A2"].Target.Id);
+            Assert.IsType<WrongAmount>(Assert.Single(byId["A2"].Errors));
+            Assert.Equal("A3", byId["A3"].Target.Id);
+            Assert.Null(byId["A4"].Target);
+            Assert.IsType<Unrecognized>(Assert.Single(byId["A4"].Errors));
+        }
+
+        [Fact]
+        public void Only_unprocessed_keeps_the_transactions_with_errors()
+        {
+            var result = Reconcile(onlyUnprocessed: true);
+
+            Assert.Equal(new[] { "A2", "A4" }, result.TransactionCompareResults.Select(t => t.Source.Id).ToArray());
+        }
+    }
+}

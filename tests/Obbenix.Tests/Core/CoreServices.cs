@@ -37,7 +37,10 @@ namespace Obbenix.Tests.Core
     // Die Datenquellen (Datenbank, CAMT-Datei) setzt jeder Test selbst.
     public static class CoreServices
     {
-        public static IMediator Create(Action<IServiceCollection> dataSources)
+        public static IMediator Create(Action<IServiceCollection> dataSources) =>
+            CreateProvider(dataSources).GetRequiredService<IMediator>();
+
+        public static IServiceProvider CreateProvider(Action<IServiceCollection> dataSources)
         {
             var services = new ServiceCollection();
             var assembly = typeof(MessageProxy).Assembly;
@@ -86,7 +89,7 @@ namespace Obbenix.Tests.Core
             services.AddScoped<IRegenerateStandingOrderUseCase, RegenerateStandingOrderUseCase>();
 
             dataSources(services);
-            return services.BuildServiceProvider().GetRequiredService<IMediator>();
+            return services.BuildServiceProvider();
         }
     }
 

@@ -5,5 +5,8 @@ namespace Obbenix.Core.Infrastructure
         public DbCreator()
         {
         }
+
+        // legt die Tabellen des Modells an, wo die Datenbank sie noch nicht hat
+        public void EnsureCreated(ObbenixContext context) => context.Database.EnsureCreated();
     }
 }

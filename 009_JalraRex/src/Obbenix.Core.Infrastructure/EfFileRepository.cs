@@ -44,7 +44,7 @@ namespace Obbenix.Core.Infrastructure.Providers
             using (var ms = new MemoryStream())
             {
                 await stream.CopyToAsync(ms, BUFFER_SIZE, cancellationToken);
-                _context.Files.Add(new Model.File { Id = id, Content = ms.ToArray() });
+                _context.Files.Add(new Data.Model.File { Id = id, Content = ms.ToArray() });
             }
 
             try

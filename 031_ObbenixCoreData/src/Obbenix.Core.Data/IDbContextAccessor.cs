@@ -1,6 +1,6 @@
 using System.Data.Common;
 
-namespace Obbenix.Core.Data;
+namespace Obbenix.Core.Infrastructure;
 
 public interface IDbContextAccessor
 {

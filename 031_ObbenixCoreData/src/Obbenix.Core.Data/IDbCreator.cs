@@ -1,6 +1,6 @@
 using Microsoft.Extensions.Logging;
 
-namespace Obbenix.Core.Data;
+namespace Obbenix.Core.Infrastructure;
 
 public interface IDbCreator
 {

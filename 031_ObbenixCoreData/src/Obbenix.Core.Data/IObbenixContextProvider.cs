@@ -1,4 +1,4 @@
-namespace Obbenix.Core.Data;
+namespace Obbenix.Core.Infrastructure;
 
 public interface IObbenixContextProvider
 {

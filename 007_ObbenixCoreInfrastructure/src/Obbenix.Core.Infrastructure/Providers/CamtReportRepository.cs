@@ -95,7 +95,7 @@ namespace Obbenix.Core.Infrastructure.Providers
 
         public async Task<DTO.CamtReport> Insert(DTO.CamtReport camtReport, CancellationToken cancellationToken)
         {
-            var report = new Model.CamtReport
+            var report = new Data.Model.CamtReport
             {
                 CamtReportId = camtReport.Id,
                 DateFrom = camtReport.DateFrom,
@@ -203,7 +203,7 @@ namespace Obbenix.Core.Infrastructure.Providers
             return f;
         }
 
-        private IQueryable<Model.CamtReport> FilterByAccountNum(IQueryable<Model.CamtReport> query, string bankAccountNum, string IBAN, string altIban)
+        private IQueryable<Data.Model.CamtReport> FilterByAccountNum(IQueryable<Data.Model.CamtReport> query, string bankAccountNum, string IBAN, string altIban)
         {
             if (!(string.IsNullOrWhiteSpace(bankAccountNum) && string.IsNullOrWhiteSpace(IBAN) && string.IsNullOrWhiteSpace(altIban)))
             {

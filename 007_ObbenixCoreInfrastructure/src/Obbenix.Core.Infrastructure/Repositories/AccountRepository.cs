@@ -10,7 +10,7 @@ namespace Obbenix.Core.Infrastructure.Providers
     using System.Linq;
     using A = Application.Repositories;
     using DTO = Application.Services.Accounting.DTO;
-    using M = Model;
+    using M = Data.Model;
     using T = System.Threading.Tasks;
     using V = Domain.Shared.ValueObjects;
 

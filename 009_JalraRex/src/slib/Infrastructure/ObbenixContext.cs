@@ -8,7 +8,6 @@ using Microsoft.EntityFrameworkCore.Diagnostics;
 using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.EntityFrameworkCore.Storage;
 using Microsoft.Extensions.DependencyInjection;
-using Obbenix.Core.Data.Interface;
 using Obbenix.Core.Data.Model;
 using Obbenix.Core.Infrastructure.Model;
 

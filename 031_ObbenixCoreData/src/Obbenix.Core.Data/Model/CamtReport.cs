@@ -12,6 +12,7 @@ namespace Obbenix.Core.Data.Model
         public DateTime DateUntil { get; set; }
         public string BankAccountNumber { get; set; } = string.Empty;
         public string IBAN { get; set; } = string.Empty;
+        public string AltIban { get; set; } = string.Empty;
         public string FileId { get; set; } = string.Empty;
         public int Type { get; set; }
         public bool Processed { get; set; }

@@ -45,6 +45,10 @@ namespace Obbenix.Core.Data.Model
 
         public PayTerm PayTerm { get; set; }
 
+        public Paymethod Paymethod { get; set; }
+
+        public Transaction Transaction { get; set; }
+
         #endregion Navigation Properties
     }
 }

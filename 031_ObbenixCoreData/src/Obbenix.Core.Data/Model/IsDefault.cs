@@ -67,5 +67,8 @@ namespace Obbenix.Core.Data.Model
         public int DefChargeAccountFID { get; set; }
         public int DefDiscountAccountFID { get; set; }
         public int DefDebtorPartyFID { get; set; }
+
+        public Currency DefaultCurrency { get; set; }
+        public Client Client { get; set; }
     }
 }

@@ -11,6 +11,8 @@ using Obbenix.Core.Domain.Invoices;
 using Obbenix.Core.Domain.Shared.ValueObjects;
 using Currency = Obbenix.Core.Domain.Shared.ValueObjects.Currency;
 using Date = Obbenix.Core.Domain.Shared.ValueObjects.Date;
+using Invoice = Obbenix.Core.Domain.Invoices.Invoice;
+using Account = Obbenix.Core.Domain.Shared.ValueObjects.Account;
 
 namespace Obbenix.Core.Infrastructure.Repositories
 {

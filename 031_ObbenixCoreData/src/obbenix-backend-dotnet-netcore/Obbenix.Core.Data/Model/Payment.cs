@@ -1,5 +1,4 @@
 using System;
-using Obbenix.Core.Common.Model;
 
 namespace Obbenix.Core.Data.Model;
 

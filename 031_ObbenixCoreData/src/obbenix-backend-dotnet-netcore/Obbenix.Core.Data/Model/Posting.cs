@@ -1,5 +1,4 @@
 using System;
-using Obbenix.Core.Common.Model;
 
 namespace Obbenix.Core.Data.Model;
 
@@ -32,6 +31,7 @@ public class Posting
   public Account? Account { get; set; }
   public Account? ContraAccount { get; set; }
   public Account? VatAccount { get; set; }
+  public Account? CostCenter { get; set; }
   public Transaction? Transaction { get; set; }
   public Invoice? Invoice { get; set; }
 }

@@ -4,7 +4,7 @@ namespace Obbenix.Core.Application.Providers
     {
         public bool? AutoresolveVat { get; }
 
-        public ClientConfig(bool? autoresolveVat)
+        public ClientConfig(bool? autoresolveVat = null)
         {
             AutoresolveVat = autoresolveVat;
         }

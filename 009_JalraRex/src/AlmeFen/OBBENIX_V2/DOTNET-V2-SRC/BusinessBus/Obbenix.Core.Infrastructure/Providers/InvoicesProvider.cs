@@ -67,7 +67,7 @@ namespace Obbenix.Core.Infrastructure.Providers
             return SelectInvoices(q, invoiceFilter.ValueDate, cancellationToken);
         }
 
-        private async Task<IReadOnlyList<Invoice>> SelectInvoices(IQueryable<Model.Invoice> invoices, DateTime valueDate, CancellationToken cancellationToken)
+        private async Task<IReadOnlyList<Invoice>> SelectInvoices(IQueryable<Data.Model.Invoice> invoices, DateTime valueDate, CancellationToken cancellationToken)
         {
             var result = (await invoices.Select(i => new Invoice
                                                  {

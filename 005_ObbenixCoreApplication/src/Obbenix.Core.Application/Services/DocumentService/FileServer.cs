@@ -1,8 +1,6 @@
 using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
-using Obbenix.Core.Application.Services.Interfaces;
-using Obbenix.Core.Application.Services.Interfaces.Files;
 
 namespace Obbenix.Core.Application.Services.DocumentService
 {

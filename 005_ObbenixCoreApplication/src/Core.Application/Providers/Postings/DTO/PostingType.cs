@@ -9,6 +9,9 @@ namespace Obbenix.Core.Application.Providers.Postings.DTO
         Discount = 5,
         Fee = 6,
         Difference = 7,
-        SubPosting = 8
+        SubPosting = 8,
+
+        // offener Posten: die Buchung der Rechnung
+        OpenStockItem = Invoice
     }
 }

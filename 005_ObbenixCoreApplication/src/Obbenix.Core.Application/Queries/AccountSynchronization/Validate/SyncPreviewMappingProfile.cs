@@ -1,7 +1,6 @@
 using AutoMapper;
 using Obbenix.Core.Application.Providers.Postings.DTO;
 using Obbenix.Core.Application.Services.Accounting.Synchronization.Entities;
-using Obbenix.Core.Common.DTO.Accounting.Accounts;
 using Obbenix.Core.Common.DTO.Accounting.Syncronization;
 using Posting = Obbenix.Core.Application.Providers.Postings.DTO.Posting;
 

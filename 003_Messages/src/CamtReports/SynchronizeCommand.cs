@@ -1,4 +1,5 @@
 using System;
+using MediatR;
 
 namespace Obbenix.Core.Messages.CamtReports
 {

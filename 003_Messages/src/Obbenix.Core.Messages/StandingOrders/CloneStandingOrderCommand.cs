@@ -1,3 +1,4 @@
+using MediatR;
 using Obbenix.Core.Common.DTO.StandingOrders;
 
 namespace Obbenix.Core.Messages.StandingOrders

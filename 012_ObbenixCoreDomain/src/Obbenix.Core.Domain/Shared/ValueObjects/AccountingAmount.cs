@@ -22,7 +22,7 @@ namespace Obbenix.Core.Domain.Shared.ValueObjects
 
         public CurrencyAmount CurrencyAmount { get; }
 
-        public AccountingAmount Round(bool swissRoundind)
+        public AccountingAmount Round(bool swissRoundind = false)
         {
             return new AccountingAmount(CalcHelper.Round(Value, swissRoundind),
                 CurrencyAmount.Round(swissRoundind));

@@ -5,7 +5,6 @@ using System;
 using System.Threading;
 using System.Threading.Tasks;
 using Obbenix.Core.Common.DTO.CamtReports;
-using Obbenix.Core.Application.Services.CamtReports.Reconciliation.Validation;
 using ZALVILIX;
 using ZALVILIX.camt;
 using Obbenix.Core.Application.Providers.ClientInfos;

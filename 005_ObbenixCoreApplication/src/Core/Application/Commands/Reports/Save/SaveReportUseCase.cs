@@ -4,10 +4,11 @@ using Obbenix.Core.Common.DTO.Reports;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using Services = Obbenix.Core.Application.Services.Reports.DTO;
 
 namespace Obbenix.Core.Application.Commands.Reports.Save
 {
+    using Services = Obbenix.Core.Application.Services.Reports.DTO;
+
     public class SaveReportUseCase : ISaveReportUseCase
     {
         private readonly IMapper _mapper;

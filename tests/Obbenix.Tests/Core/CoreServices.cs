@@ -11,6 +11,8 @@ using Obbenix.Core.Application.Commands.StandingOrders.Delete;
 using Obbenix.Core.Application.Commands.StandingOrders.Save;
 using Obbenix.Core.Application.Providers.FiscalYears;
 using Obbenix.Core.Application.Queries.AccountSynchronization.ParseFile;
+using Obbenix.Core.Application.Queries.CamtReports.ContentList;
+using Obbenix.Core.Application.Services.DocumentService;
 using Obbenix.Core.Application.Queries.CamtReports.ReconciliationList;
 using Obbenix.Core.Application.Queries.StandingOrders.Generate;
 using Obbenix.Core.Application.Repositories;
@@ -56,6 +58,11 @@ namespace Obbenix.Tests.Core
             services.AddTransient<ITypeNameProvider, TypeNameProvider>();
             services.AddTransient<ITextLocalizer, TextLocalizer>();
 
+            // AddFileServer
+            services.AddTransient<IHashProviderFactory, HashProviderFactory>();
+            services.AddTransient<IFileServer, FileServer>();
+            services.AddTransient<IHashProvider, HashProvider>();
+
             // AddReconciliation
             services.AddTransient<IReportReconciliator, ReportReconciliator>();
             services.AddTransient<ICompareResultPostProcessor, CompareResultPostProcessor>();
@@ -83,6 +90,7 @@ namespace Obbenix.Tests.Core
             services.AddTransient<ICellsValidator, CellsValidator>();
 
             // AddUseCases
+            services.AddTransient<IContentListQuery, ContentListQuery>();
             services.AddTransient<IReportReconciliationListQuery, ReportReconciliationListQuery>();
             services.AddTransient<IParseFileQuery, ParseFileQuery>();
             services.AddScoped<IGenerateStandingOrderFromTemplateUseCase, GenerateStandingOrderFromTemplateUseCase>();
@@ -95,8 +103,9 @@ namespace Obbenix.Tests.Core
 
     // Datenquellen der Tests: was sonst aus der Datenbank bzw. der CAMT-Datei käme
     public class TestData : IFiscalYearsProvider, IInvoiceRepository, IAccountRepository, ICamtReportRepository,
-        IReportStatementProvider, ITargetStatementSource, ICreatePaymentRule
+        IReportStatementProvider, ITargetStatementSource, ICreatePaymentRule, IFileRepository
     {
+        public Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
         public List<Obbenix.Core.Domain.Invoices.Invoice> Invoices = new List<Obbenix.Core.Domain.Invoices.Invoice>();
         public CamtStatement CamtStatement;
         public DbStatement DbStatement;
@@ -119,16 +128,17 @@ namespace Obbenix.Tests.Core
         public Task<Obbenix.Core.Domain.Shared.ValueObjects.Account> GetAccountDataByCode(string code, CancellationToken cancellationToken) => throw new NotSupportedException();
         public Task SaveTemplate(string accountCode, Template template, CancellationToken cancellationToken) => throw new NotSupportedException();
 
-        private readonly Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport _report =
+        public Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport Report =
             new Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport(7, new DateTime(2024, 3, 1), new DateTime(2024, 3, 31), "", "CH9300762011623852957", null, 53, false, "file-7");
 
         public Task<IEnumerable<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport>> GetReports(string bankAcconunt, string IBAN, string altIban, DateTime dateFrom, DateTime dateUntil, int? type, int[] reportIds, CancellationToken cancellationToken) =>
-            Task.FromResult<IEnumerable<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport>>(new[] { _report });
+            Task.FromResult<IEnumerable<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport>>(new[] { Report });
 
         public Task<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport> Insert(Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport camtReport, CancellationToken cancellationToken) => throw new NotSupportedException();
         public Task<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport> Update(Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport camtReport, CancellationToken cancellationToken) => throw new NotSupportedException();
         public Task<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport> GetById(int id, CancellationToken cancellationToken) => throw new NotSupportedException();
-        public Task<IEnumerable<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport>> GetByIds(int[] id, CancellationToken cancellationToken) => throw new NotSupportedException();
+        public Task<IEnumerable<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport>> GetByIds(int[] id, CancellationToken cancellationToken) =>
+            Task.FromResult(new[] { Report }.Where(r => id.Contains(r.Id)));
         public Task<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport> GetByFileIdAndAccountNumbers(string fileId, string bankAccountNumber, string Iban, string AltIban, CancellationToken cancellationToken) => throw new NotSupportedException();
         Task<IEnumerable<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport>> ICamtReportRepository.GetAll(CancellationToken cancellationToken) => throw new NotSupportedException();
         Task ICamtReportRepository.Delete(int id, CancellationToken cancellationToken) => throw new NotSupportedException();
@@ -143,8 +153,27 @@ namespace Obbenix.Tests.Core
         public Task<bool> CanProcess(StatementCompareResult statementCompareResult, TransactionCompareResult transactionCompareResult, CancellationToken cancellationToken) =>
             Task.FromResult(false);
 
+        public async Task SaveFromStreamAsync(string id, System.IO.Stream stream, CancellationToken cancellationToken)
+        {
+            var copy = new System.IO.MemoryStream();
+            await stream.CopyToAsync(copy);
+            Files.Add(id, copy.ToArray());
+        }
+
+        public Task<System.IO.Stream> GetFileStreamAsync(string id, CancellationToken cancellationToken) =>
+            Task.FromResult<System.IO.Stream>(new System.IO.MemoryStream(Files[id]));
+
+        public Task<bool> CheckFileExistsAsync(string id, CancellationToken cancellationToken) => Task.FromResult(Files.ContainsKey(id));
+
+        public Task DeleteFileAsync(string id, CancellationToken cancellationToken)
+        {
+            Files.Remove(id);
+            return Task.CompletedTask;
+        }
+
         public void Register(IServiceCollection services)
         {
+            services.AddSingleton<IFileRepository>(this);
             services.AddSingleton<IFiscalYearsProvider>(this);
             services.AddSingleton<IInvoiceRepository>(this);
             services.AddSingleton<IAccountRepository>(this);

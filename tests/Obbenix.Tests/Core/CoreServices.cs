@@ -108,6 +108,7 @@ namespace Obbenix.Tests.Core
         public Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
         public List<Obbenix.Core.Domain.Invoices.Invoice> Invoices = new List<Obbenix.Core.Domain.Invoices.Invoice>();
         public CamtStatement CamtStatement;
+        public CamtStatement[] CamtStatements;
         public DbStatement DbStatement;
 
         public Task<IEnumerable<Obbenix.Core.Application.Providers.FiscalYears.DTO.FiscalYear>> GetAll(CancellationToken cancellationToken) =>
@@ -144,7 +145,7 @@ namespace Obbenix.Tests.Core
         Task ICamtReportRepository.Delete(int id, CancellationToken cancellationToken) => throw new NotSupportedException();
 
         public Task<IEnumerable<CamtStatement>> GetReportStatements(IEnumerable<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport> reports, Obbenix.Core.Common.DTO.CamtReports.CamtParsingSettings parsingSetttings, CancellationToken cancellationToken) =>
-            Task.FromResult<IEnumerable<CamtStatement>>(reports.Any() ? new[] { CamtStatement } : new CamtStatement[0]);
+            Task.FromResult<IEnumerable<CamtStatement>>(reports.Any() ? CamtStatements ?? new[] { CamtStatement } : new CamtStatement[0]);
 
         public Task<DbStatement[]> Parse(CamtStatement Source, CancellationToken cancellationToken) =>
             Task.FromResult(DbStatement == null ? new DbStatement[0] : new[] { DbStatement });

@@ -71,6 +71,35 @@ namespace Obbenix.Tests.Core
         }
 
         [Fact]
+        public void Booking_without_the_bank_reference_is_matched_by_amount_date_and_reference()
+        {
+            var data = new TestData
+            {
+                CamtStatement = new CamtStatement { IBAN = Iban, DateFrom = new DateTime(2024, 3, 1), DateUntil = new DateTime(2024, 3, 31), Transactions = new[] { Camt("A1", "U1", 5, 100m, "RF01") } },
+                DbStatement = new DbStatement { IBAN = Iban, Transactions = new[] { Db("", 5, 100m, "RF01") } }
+            };
+
+            var result = CoreServices.Create(data.Register).Send(new ReconciliationListQuery { IBAN = Iban, DateFrom = new DateTime(2024, 3, 1), DateUntil = new DateTime(2024, 3, 31) }, CancellationToken.None)
+                .GetAwaiter().GetResult().Single().TransactionCompareResults.Single();
+
+            Assert.NotNull(result.Target);
+            Assert.Empty(result.Errors);
+        }
+
+        [Fact]
+        public void Entry_in_two_overlapping_statements_counts_once()
+        {
+            var march = new CamtStatement { IBAN = Iban, DateFrom = new DateTime(2024, 3, 1), DateUntil = new DateTime(2024, 3, 15), CreationDate = new DateTime(2024, 3, 16), BalanceFrom = 0m, BalanceUntil = 100m, Transactions = new[] { Camt("A1", "U1", 5, 100m, "RF01") } };
+            var again = new CamtStatement { IBAN = Iban, DateFrom = new DateTime(2024, 3, 1), DateUntil = new DateTime(2024, 3, 31), CreationDate = new DateTime(2024, 4, 1), BalanceFrom = 0m, BalanceUntil = 150m, Transactions = new[] { Camt("A1", "U1", 5, 100m, "RF01"), Camt("A5", "U5", 20, 50m, "RF05") } };
+            var data = new TestData { CamtStatements = new[] { march, again }, DbStatement = new DbStatement { IBAN = Iban, Transactions = new DbTransaction[0] } };
+
+            var results = CoreServices.Create(data.Register).Send(new ReconciliationListQuery { IBAN = Iban, DateFrom = new DateTime(2024, 3, 1), DateUntil = new DateTime(2024, 3, 31) }, CancellationToken.None)
+                .GetAwaiter().GetResult();
+
+            Assert.Equal(new[] { "A1", "A5" }, results.SelectMany(r => r.TransactionCompareResults).Select(t => t.Source.Id).OrderBy(id => id).ToArray());
+        }
+
+        [Fact]
         public void Only_unprocessed_keeps_the_transactions_with_errors()
         {
             var result = Reconcile(onlyUnprocessed: true);

@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Linq;
 using TordaVo.Helpers;
 using TordaVo.Parsers.QrBillData;
-using TordaVo.Services;
+using TordaVo.Core.Services;
 
 namespace TordaVo.Parsers
 {

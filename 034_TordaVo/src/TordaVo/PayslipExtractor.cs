@@ -7,7 +7,7 @@ using System.Threading.Tasks;
 using Tesseract;
 using TordaVo.Core;
 using TordaVo.Core.Adapters;
-using TordaVo.Core.DTO;
+using TordaVo.DTO;
 using TordaVo.Core.Helpers;
 using TordaVo.Core.Parsers;
 using TordaVo.Core.Services;

@@ -5,7 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using TordaVo.Core.Adapters;
 using TordaVo.Core.Services;
-using TordaVo.Core.DTO;
+using TordaVo.DTO;
 
 
 namespace TordaVo.Core

@@ -2,7 +2,7 @@ using System;
 using System.Text;
 using System.Collections.Concurrent;
 
-namespace TordaVo.Services
+namespace TordaVo.Core.Services
 {
 	public interface ILogger
 	{

@@ -1,0 +1,80 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Threading;
+using System.Threading.Tasks;
+using TordaVo.Core;
+using TordaVo.Core.Adapters;
+using TordaVo.Core.Helpers;
+using TordaVo.Core.Services;
+using TordaVo.DTO;
+using TordaVo.Parsers;
+using ZXing;
+
+namespace TordaVo.Extractors
+{
+  /// <summary>
+  /// Sucht auf den Seiten den QR-Code einer QR-Rechnung (ZXing.Net) und liest ihn mit dem QrBillParser
+  /// </summary>
+  public class QrBillExtractor : IExtractor
+  {
+    private readonly QrBillParser _qrBillParser;
+
+    public QrBillExtractor(QrBillParser qrBillParser)
+    {
+      this._qrBillParser = qrBillParser ?? throw new ArgumentNullException(nameof(qrBillParser));
+    }
+
+    public Task<IInvoice> Extract(
+      ILogger logger,
+      IEnumerable<Bitmap> bitmaps,
+      ScanContext context,
+      CancellationToken cancellationToken)
+    {
+      if (context.ScanTarget != ScanTarget.QR)
+      {
+        logger.Info(string.Format("[QR] Ignored because different target {0}", (object) context.ScanTarget));
+        return Task.FromResult<IInvoice>((IInvoice) null);
+      }
+      return Task.Factory.StartNew<IInvoice>((Func<IInvoice>) (() =>
+      {
+        try
+        {
+          logger.Info("[QR] Extract QR bill");
+          BarcodeReader reader = new BarcodeReader { AutoRotate = true };
+          reader.Options.TryHarder = true;
+          reader.Options.PossibleFormats = new[] { BarcodeFormat.QR_CODE };
+          foreach (Bitmap bitmap in bitmaps)
+          {
+            if (cancellationToken.IsCancellationRequested)
+            {
+              logger.Info("[QR] Operation cancelled");
+              return (IInvoice) null;
+            }
+            foreach (Result result in reader.DecodeMultiple(bitmap) ?? new Result[0])
+            {
+              if (!result.Text.StartsWith("SPC"))
+                continue;
+              logger.Info("[QR] Create Metadata out of QR code");
+              try
+              {
+                return (IInvoice) new QrBillInvoice(new QrBillMetadata(this._qrBillParser.Parse(result.Text, logger), result.Text));
+              }
+              catch (QrException ex)
+              {
+                logger.ErrorException("[QR] Invalid QR bill", ex);
+              }
+            }
+          }
+          logger.Info("[QR] No QR bill found");
+          return (IInvoice) null;
+        }
+        catch (Exception ex)
+        {
+          logger.ErrorException("[QR] Exception while trying to extract QR bill", ex);
+          return (IInvoice) null;
+        }
+      }), cancellationToken, TaskCreationOptions.LongRunning, (TaskScheduler) LimitedConcurrencyLevelTaskScheduler.Default);
+    }
+  }
+}

@@ -93,7 +93,7 @@ namespace Tesseract
                     arguments.Append(" --psm " + (int)pageSegMode.Value);
                 foreach (var variable in _variables)
                     arguments.Append($" -c {variable.Key}={variable.Value}");
-                arguments.Append(" tsv");
+                arguments.Append(" -c tessedit_create_tsv=1");
 
                 var info = new ProcessStartInfo("tesseract", arguments.ToString())
                 {

@@ -12,7 +12,6 @@ namespace TordaVo.Core.Helpers
         {
             area.Intersect(new Rectangle(0, 0, image.Width, image.Height));
             var result = new Bitmap(area.Width, area.Height);
-            result.SetResolution(image.HorizontalResolution, image.VerticalResolution);
             using (var graphics = Graphics.FromImage(result))
             {
                 graphics.DrawImage(image, new Rectangle(0, 0, area.Width, area.Height), area, GraphicsUnit.Pixel);
@@ -23,7 +22,6 @@ namespace TordaVo.Core.Helpers
         public static Bitmap ResizeImage(this Bitmap image, int width, int height)
         {
             var result = new Bitmap(width, height);
-            result.SetResolution(image.HorizontalResolution * width / image.Width, image.VerticalResolution * height / image.Height);
             using (var graphics = Graphics.FromImage(result))
             {
                 graphics.InterpolationMode = InterpolationMode.HighQualityBicubic;

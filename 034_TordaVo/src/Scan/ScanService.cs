@@ -4,7 +4,12 @@ using System.IO;
 using System.ServiceModel;
 using System.Threading;
 using System.Threading.Tasks;
+using TordaVo.Converters;
 using TordaVo.Core;
+using TordaVo.Core.Adapters;
+using TordaVo.Extractors;
+using TordaVo.Parsers;
+using TordaVo.Readers;
 
 namespace BelviTor
 {
@@ -28,6 +33,18 @@ namespace BelviTor
             _scanService = scanService ?? throw new ArgumentNullException(nameof(scanService));
             _tempDir = tempDir;
             Directory.CreateDirectory(_tempDir);
+        }
+
+        /// <summary>
+        /// Die Erkennung, wie TordaVo.exe sie betreibt. Unter Mono gibt es keinen net.pipe-Duplex-Kanal (und über net.tcp
+        /// gehen die Antworten der Callbacks verloren): dort erzeugt der Client sie so in seinem Prozess, mit sich als Callback.
+        /// </summary>
+        public static ScanService Create(string tempDir, IScanServiceCallback callback = null)
+        {
+            return new ScanService(new TordaVo.Core.ScanService(
+                new PdfToImageFileConverter(),
+                new IExtractor[] { new QrBillExtractor(new QrBillParser(new BillingInfoParser())), new PayslipExtractor(new PayslipParser()) },
+                new BitmapReader()), tempDir, callback);
         }
 
         public void ScanFiles(string[] filePaths)

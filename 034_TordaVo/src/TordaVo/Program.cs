@@ -4,11 +4,6 @@ using System.IO;
 using System.ServiceModel;
 using System.Threading;
 using BelviTor;
-using TordaVo.Converters;
-using TordaVo.Core.Adapters;
-using TordaVo.Extractors;
-using TordaVo.Parsers;
-using TordaVo.Readers;
 
 namespace TordaVo
 {
@@ -21,11 +16,7 @@ namespace TordaVo
         public static void Main(string[] args)
         {
             string scanId = args.Length > 0 ? args[0] : string.Empty;
-            var scanService = new Core.ScanService(
-                new PdfToImageFileConverter(),
-                new IExtractor[] { new QrBillExtractor(new QrBillParser(new BillingInfoParser())), new PayslipExtractor(new PayslipParser()) },
-                new BitmapReader());
-            var service = new BelviTor.ScanService(scanService, Path.Combine(Path.GetTempPath(), "TordaVo"));
+            var service = BelviTor.ScanService.Create(Path.Combine(Path.GetTempPath(), "TordaVo"));
 
             using (var host = new ServiceHost(service))
             {

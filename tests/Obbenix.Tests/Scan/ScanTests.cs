@@ -174,7 +174,7 @@ namespace Obbenix.Tests.Scan
         {
             string path = SaveQrImage(QrPayload);
             var callback = new ScanCallback(allowCopy);
-            var host = new BelviTor.ScanService(CreateScanService(), Path.Combine(_dir, "host"), callback);
+            var host = BelviTor.ScanService.Create(Path.Combine(_dir, "host"), callback);
 
             host.ScanFiles(new[] { path });
 

@@ -106,7 +106,6 @@ namespace BelviTor
             }
             catch (Exception ex)
             {
-                Logger.LogException(ex, "Scan of '{0}' failed", filePath);
                 logMessage = ex.Message;
             }
             finally

@@ -43,7 +43,7 @@ namespace BelviTor
         {
             return new ScanService(new TordaVo.Core.ScanService(
                 new PdfToImageFileConverter(),
-                new IExtractor[] { new QrBillExtractor(new QrBillParser(new BillingInfoParser())), new PayslipExtractor(new PayslipParser()) },
+                new IExtractor[] { new QrBillExtractor(new QrBillParser()), new PayslipExtractor(new PayslipParser()) },
                 new BitmapReader()), tempDir, callback);
         }
 

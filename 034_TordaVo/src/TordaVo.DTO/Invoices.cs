@@ -10,7 +10,8 @@ namespace TordaVo.DTO
 	{
 		None,
 		Payslip,
-		QrBill
+		QrBill,
+		QRBill = QrBill
 	}
 
 	public interface IInvoice

@@ -10,17 +10,17 @@ namespace TordaVo.Parsers
 		BillingInformation Parse(string input, ILogger logger = null);
 	}
 
+	public interface IQrBillParser
+	{
+		QrBill Parse(string input, ILogger logger = null);
+	}
+
 	/// <summary>
 	/// Liest den Inhalt des QR-Codes einer QR-Rechnung (eine Angabe pro Zeile)
 	/// </summary>
-	public class QrBillParser
+	public class QrBillParser : IQrBillParser
 	{
-		private readonly IBillingInfoParser _billingInfoParser;
-
-		public QrBillParser(IBillingInfoParser billingInfoParser)
-		{
-			_billingInfoParser = billingInfoParser ?? throw new ArgumentNullException(nameof(billingInfoParser));
-		}
+		private readonly IBillingInfoParser _billingInfoParser = new BillingInfoParser();
 
 		public QrBill Parse(string input, ILogger logger = null)
 		{
@@ -49,13 +49,24 @@ namespace TordaVo.Parsers
 		}
 
 		// Adresse: Typ, Name, Strasse/Zeile 1, Nr./Zeile 2, PLZ, Ort, Land
-		private static Address GetAddress(string[] lines, int index)
+		private static Contact GetAddress(string[] lines, int index)
 		{
 			var addressType = lines[index];
 			if (addressType == string.Empty && lines[index + 1] == string.Empty) return null;
 			if (addressType != "S" && addressType != "K") throw new InvalidAddressTypeException(addressType);
 
-			return new Address { AddressType = addressType, Name = lines[index + 1] };
+			var address = new Address { AddressType = addressType, PostalCode = lines[index + 4], City = lines[index + 5], Country = lines[index + 6] };
+			if (addressType == "S")
+			{
+				address.Street = lines[index + 2];
+				address.HouseNumber = lines[index + 3];
+			}
+			else
+			{
+				address.AddressLine1 = lines[index + 2];
+				address.AddressLine2 = lines[index + 3];
+			}
+			return new Contact { Name = lines[index + 1], Address = address };
 		}
 	}
 }

@@ -18,9 +18,9 @@ namespace TordaVo.Extractors
   /// </summary>
   public class QrBillExtractor : IExtractor
   {
-    private readonly QrBillParser _qrBillParser;
+    private readonly IQrBillParser _qrBillParser;
 
-    public QrBillExtractor(QrBillParser qrBillParser)
+    public QrBillExtractor(IQrBillParser qrBillParser)
     {
       this._qrBillParser = qrBillParser ?? throw new ArgumentNullException(nameof(qrBillParser));
     }

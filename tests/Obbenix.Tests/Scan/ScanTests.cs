@@ -46,7 +46,7 @@ namespace Obbenix.Tests.Scan
         {
             return new TordaVo.Core.ScanService(
                 new PdfToImageFileConverter(),
-                new IExtractor[] { new QrBillExtractor(new QrBillParser(new BillingInfoParser())), new PayslipExtractor(new PayslipParser()) },
+                new IExtractor[] { new QrBillExtractor(new QrBillParser()), new PayslipExtractor(new PayslipParser()) },
                 new BitmapReader());
         }
 
@@ -67,6 +67,7 @@ namespace Obbenix.Tests.Scan
             var qrBill = Assert.IsType<QrBillInvoice>(result.Invoice).Metadata.QrBill;
             Assert.Equal("CH4431999123000889012", qrBill.Account);
             Assert.Equal("Robert Schneider AG", qrBill.Creditor.Name);
+            Assert.Equal(new[] { "Rue du Lac", "1268", "2501", "Biel", "CH" }, new[] { qrBill.Creditor.Address.Street, qrBill.Creditor.Address.HouseNumber, qrBill.Creditor.Address.PostalCode, qrBill.Creditor.Address.City, qrBill.Creditor.Address.Country });
             Assert.Equal("Pia-Maria Rutschmann-Schnyder", qrBill.UltimateDebtor.Name);
             Assert.Equal(1949.75m, qrBill.Amount);
             Assert.Equal("CHF", qrBill.Currency);
@@ -183,7 +184,7 @@ namespace Obbenix.Tests.Scan
             Assert.Equal(path, scan[0]);
             if (allowCopy)
             {
-                Assert.Equal(nameof(InvoiceType.QrBill), scan[2]);
+                Assert.Equal(InvoiceType.QrBill, (InvoiceType)Enum.Parse(typeof(InvoiceType), scan[2]));
                 var invoice = new ObbenixObjectSerializer().Deserialize<QrBillInvoice>(scan[1]);
                 Assert.Equal(1949.75m, invoice.Metadata.QrBill.Amount);
             }
@@ -207,7 +208,7 @@ namespace Obbenix.Tests.Scan
         {
             string payload = oldValue == null ? newValue : QrPayload.Replace(oldValue, newValue);
 
-            Assert.IsType(expected, Record.Exception(() => new QrBillParser(new BillingInfoParser()).Parse(payload)));
+            Assert.IsType(expected, Record.Exception(() => new QrBillParser().Parse(payload)));
         }
 
         [Theory]

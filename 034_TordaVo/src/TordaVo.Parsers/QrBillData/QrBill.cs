@@ -8,10 +8,10 @@ namespace TordaVo.Parsers.QrBillData
 	public class QrBill
 	{
 		public string Account { get; set; }
-		public Address Creditor { get; set; }
+		public Contact Creditor { get; set; }
 		public decimal? Amount { get; set; }
 		public string Currency { get; set; }
-		public Address UltimateDebtor { get; set; }
+		public Contact UltimateDebtor { get; set; }
 
 		/// <summary>
 		/// QRR, SCOR oder NON
@@ -22,13 +22,25 @@ namespace TordaVo.Parsers.QrBillData
 		public BillingInformation BillingInformation { get; set; }
 	}
 
+	public class Contact
+	{
+		public string Name { get; set; }
+		public Address Address { get; set; }
+	}
+
 	public class Address
 	{
 		/// <summary>
-		/// S (strukturiert) oder K (kombiniert)
+		/// S (strukturiert: Strasse, Hausnummer, PLZ, Ort) oder K (kombiniert: zwei Adresszeilen)
 		/// </summary>
 		public string AddressType { get; set; }
-		public string Name { get; set; }
+		public string Street { get; set; }
+		public string HouseNumber { get; set; }
+		public string AddressLine1 { get; set; }
+		public string AddressLine2 { get; set; }
+		public string PostalCode { get; set; }
+		public string City { get; set; }
+		public string Country { get; set; }
 	}
 
 	/// <summary>

@@ -1,5 +1,3 @@
-using Obbenix.Core.Cbc;
-using OBBENIX_CONTRACTS;
 
 namespace ZALVILIX
 {
@@ -11,7 +9,7 @@ namespace ZALVILIX
             {
                 instruction.PmtTpInf.SvcLvl.Item = "CHDD";
 
-                if (payment.PmtTpInf.LclInstrm == DebtorLocalInstrument.B2B)
+                if (payment.PmtTpInf.LclInstrm == DebtorInstrument.B2B)
                 {
                     instruction.PmtTpInf.LclInstrm.Item = "DDB2B";
                 }
@@ -27,7 +25,7 @@ namespace ZALVILIX
             {
                 instruction.PmtTpInf.SvcLvl.Item = "CHTA";
 
-                if (payment.PmtTpInf.LclInstrm == DebtorLocalInstrument.B2B)
+                if (payment.PmtTpInf.LclInstrm == DebtorInstrument.B2B)
                 {
                     instruction.PmtTpInf.LclInstrm.Item = "BDD";
                 }

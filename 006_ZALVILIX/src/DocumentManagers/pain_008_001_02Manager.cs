@@ -24,6 +24,11 @@ namespace ZALVILIX
         {
             return new pain_008_001_02.PersonIdentification5();
         }
+
+        protected override object CreateAccountID()
+        {
+            return new pain_008_001_02.GenericAccountIdentification1();
+        }
         //
         // Summary:
         //     Adds the UStrd remmitance inf.

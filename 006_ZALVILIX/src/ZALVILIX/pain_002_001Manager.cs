@@ -15,7 +15,7 @@ namespace ZALVILIX
         #region Constructors
 
         public pain_002_001Manager(dynamic document)
-            : base(document)
+            : base((object)document)
         {
             FillFromDocument();
         }

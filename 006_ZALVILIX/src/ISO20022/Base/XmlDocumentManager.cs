@@ -62,7 +62,7 @@ namespace ZALVILIX
             _document = document;
         }
 
-        protected object Document
+        protected dynamic Document
         {
             get
             {

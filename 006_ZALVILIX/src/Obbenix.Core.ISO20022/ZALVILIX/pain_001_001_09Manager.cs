@@ -83,7 +83,7 @@ namespace ZALVILIX
 
         protected override void FillParty(dynamic party, IParty sourceParty, bool addAddress)
         {
-            base.FillParty(party, sourceParty, addAddress);
+            base.FillParty((object)party, sourceParty, addAddress);
             if (party.PstlAdr.AdrLine.Count > 2)
             {
                 party.PstlAdr.AdrLine.RemoveRange(2, party.PstlAdr.AdrLine.Count - 2);

@@ -14,7 +14,7 @@ namespace ZALVILIX
     public class pain_008_001_08Manager : pain_008_001Manager
     {
         public pain_008_001_08Manager(IParty client)
-            : base(client, new Document(), TextConvertion.TextConverter.SepaConverter)
+            : base(client, new Document(), Obbenix.Core.ISO20022.TextConvertion.TextConverter.SepaConverter)
         {
 
         }
@@ -63,7 +63,7 @@ namespace ZALVILIX
         protected override void OnSetPmtTpInf(object instruction, DebtorPayment payment)
         {
             (instruction as PaymentInstruction29).PmtTpInf.SvcLvl.Item = "SEPA";
-            if (payment.PmtTpInf.LclInstrm == LocalInstrument.Standard)
+            if (payment.PmtTpInf.LclInstrm == DebtorInstrument.Standard)
                 (instruction as PaymentInstruction29).PmtTpInf.LclInstrm.Item = "B2B";
             else
                 (instruction as PaymentInstruction29).PmtTpInf.LclInstrm.Item = "CORE";

@@ -74,7 +74,7 @@ namespace ZALVILIX
         {
             dynamic instructionTyped = instruction;
             instructionTyped.PmtTpInf.SvcLvl.Item = "SEPA";
-            if (payment.PmtTpInf.LclInstrm == DebtorLocalInstrument.None)
+            if (payment.PmtTpInf.LclInstrm == DebtorInstrument.None)
             {
                 instructionTyped.PmtTpInf.LclInstrm.Item = "B2B";
             }

@@ -1,8 +1,6 @@
 using Obbenix.Core.ISO20022;
 
-using Obbenix.Packaging.Serialization;
 using Obbenix.Core;
-using Obbenix.Core.ISO20022.Internal;
 using Obbenix.Core.ISO20022.TextConvertion;
 
 namespace ZALVILIX 

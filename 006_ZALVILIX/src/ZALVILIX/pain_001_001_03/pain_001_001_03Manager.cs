@@ -4,9 +4,7 @@ using System;
 using Obbenix.Core.ISO20022;
 using ZALVILIX.pain_001_001_03;
 
-using Obbenix.Packaging.Serialization;
 using Obbenix.Core;
-using Obbenix.Core.ISO20022.Internal;
 
 namespace ZALVILIX
 {

@@ -46,7 +46,7 @@ namespace ZALVILIX
 
         protected override void FillParty(dynamic party, IParty sourceParty, bool addAddress)
         {
-            base.FillParty(party, sourceParty, addAddress);
+            base.FillParty((object)party, sourceParty, addAddress);
 
             if (party.PstlAdr.AdrLine.Count > 2)
             {

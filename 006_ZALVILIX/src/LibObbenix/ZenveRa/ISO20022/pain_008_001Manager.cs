@@ -10,7 +10,7 @@ namespace ZALVILIX
         private string _softwareVersion;
         private readonly ITextConverter _textConverter;
 
-        public pain_008_001Manager(IParty client, dynamic document, ITextConverter textConverter) : base(document)
+        public pain_008_001Manager(IParty client, dynamic document, ITextConverter textConverter) : base((object)document)
         {
             _client = client;
             _textConverter = textConverter;
@@ -24,7 +24,7 @@ namespace ZALVILIX
             UpdateHeader();
         }
 
-        public pain_008_001Manager(dynamic document, ITextConverter textConverter) : base(document)
+        public pain_008_001Manager(dynamic document, ITextConverter textConverter) : base((object)document)
         {
             _textConverter = textConverter;
         }
@@ -43,7 +43,6 @@ namespace ZALVILIX
             set { _softwareVersion = value; UpdateHeader(); }
         }
 
-        protected abstract dynamic CreateAccountID();
         protected abstract dynamic CreatePersonID();
 
         public string MessageID

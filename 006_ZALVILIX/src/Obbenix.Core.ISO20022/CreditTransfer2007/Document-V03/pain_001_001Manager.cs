@@ -25,7 +25,7 @@ namespace ZALVILIX
 		{
 			_textConverter = textConverter;
 
-			_client = new Obbenix.Core.ISO20022.Party();
+			_client = new Party();
 		}
 
 		protected abstract System.Type CreditorRemmitanceInfoDocumentTypeEnum { get; }

@@ -141,6 +141,8 @@ namespace ZALVILIX
 
             List<IOriginalPaymentInformation> addToList = new List<IOriginalPaymentInformation>();
             List<IOriginalPaymentInformation> removeToList = new List<IOriginalPaymentInformation>();
+            DateTime lastCreDtTm = this.GroupInformation.CreDtTm;
+            TransactionStatusCode lastGrpSts = this.GroupInformation.GrpSts;
             foreach (IOriginalPaymentInformation paymentInfo in manager.PaymentsInformation)
             {
                 IOriginalPaymentInformation lastPaymentInfo = this.PaymentsInformation.SingleOrDefault(p => p.OrgnlPmtInfId == paymentInfo.OrgnlPmtInfId);
@@ -155,8 +157,8 @@ namespace ZALVILIX
                 }
                 else
                 {
-                    if (this.GroupInformation.CreDtTm < manager.GroupInformation.CreDtTm || (this.GroupInformation.CreDtTm == manager.GroupInformation.CreDtTm
-                        && statusRank.IndexOf(this.GroupInformation.GrpSts) > statusRank.IndexOf(manager.GroupInformation.GrpSts)))
+                    if (lastCreDtTm < manager.GroupInformation.CreDtTm || (lastCreDtTm == manager.GroupInformation.CreDtTm
+                        && statusRank.IndexOf(lastGrpSts) > statusRank.IndexOf(manager.GroupInformation.GrpSts)))
                     {
                         this.GroupInformation.CreDtTm = manager.GroupInformation.CreDtTm;
                         this.GroupInformation.GrpSts = manager.GroupInformation.GrpSts;

@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Xml.Linq;
 using Xunit;
+using Obbenix.Core.ISO20022.TextConvertion;
 using ZALVILIX;
 
 namespace Obbenix.Tests.Iso20022
@@ -75,6 +76,86 @@ namespace Obbenix.Tests.Iso20022
             var amt = tx[0].Element(Ns09 + "Amt").Element(Ns09 + "InstdAmt");
             Assert.Equal("CHF", amt.Attribute("Ccy").Value);
             Assert.Equal("Rechnung PMT1", tx[0].Descendants(Ns09 + "Ustrd").Single().Value);
+        }
+
+        [Fact]
+        public void Pain001_09_ReadBackPicksManagerAndDocument()
+        {
+            var manager = new pain_001_001_09Manager(Debtor());
+            manager.AddPayment(Payment("PMT1", "Kunde AG", "CH5604835012345678009", 10m));
+
+            var back = XmlDocumentManager.CreateXmlDocumentManager(manager.Serialize());
+
+            var read = Assert.IsType<pain_001_001_09Manager>(back);
+            Assert.Equal(manager.MessageID, read.MessageID);
+            Assert.Equal(manager.Serialize(), read.Serialize());
+        }
+
+        [Fact]
+        public void Pain001_09_UnstructuredLinesJoinedAndCut()
+        {
+            var payment = Payment("PMT1", "Kunde AG", "CH5604835012345678009", 10m);
+            payment.CdtTrfTxInf[0].RmtInf.Ustrd.Add(new string('x', 150));
+            var manager = new pain_001_001_09Manager(Debtor());
+            manager.AddPayment(payment);
+
+            var ustrd = XDocument.Parse(manager.Serialize()).Descendants(Ns09 + "Ustrd").Single().Value;
+            Assert.Equal(140, ustrd.Length);
+            Assert.StartsWith("Rechnung PMT1 xxx", ustrd);
+            Assert.EndsWith("...", ustrd);
+        }
+
+        [Theory]
+        [InlineData("PMT-ABCDEFGHIJKLMNOPQRSTUVWXYZ-123456", "longer than 35 characters")]
+        [InlineData("PMT_1", "invalid character(s): '_'")]
+        public void Pain001_BadPaymentId_IsRefused(string id, string message)
+        {
+            var manager = new pain_001_001_09Manager(Debtor());
+            var payment = Payment("PMT1", "Kunde AG", "CH5604835012345678009", 10m);
+            payment.PmtInfId = id;
+
+            var error = Assert.Throws<ArgumentException>(() => manager.AddPayment(payment));
+            Assert.Contains(message, error.Message);
+        }
+
+        [Theory]
+        [InlineData("Müller €", "Müller €", "Muller E")]
+        [InlineData("Жук\tAG", "ZHuk AG", "ZHuk AG")]
+        [InlineData("a→b", "a.b", "a.b")]
+        public void TextConverter_SpsKeepsLatinSepaFolds(string input, string sps, string sepa)
+        {
+            Assert.Equal(sps, TextConverter.SpsConverter.Convert(input));
+            Assert.Equal(sepa, TextConverter.SepaConverter.Convert(input));
+        }
+
+        [Fact]
+        public void Pain008_08_DirectDebitWithMandate()
+        {
+            var creditor = Debtor();
+            var payment = new DebtorPayment { PmtInfId = "DD1", ReqdColltnDt = new DateTime(2026, 12, 20), SenderId = "CH12ZZZ400000000001" };
+            payment.CdtrAcct.IBAN = "CH9300762011623852957";
+            payment.CdtrAgt.BICFI = "UBSWCHZH80A";
+            foreach (var n in new[] { 1, 2 })
+            {
+                var detail = new DebtorPaymentDetail { InstrId = "I" + n, EndToEndId = "E" + n, Amount = 25m * n, CurrencyCode = "EUR", MndtId = "M" + n, DtOfSgntr = new DateTime(2025, 1, n) };
+                detail.Dbtr.Nm = "Kunde " + n;
+                detail.DbtrAcct.IBAN = "DE8937040044053201300" + n;
+                detail.DbtrAgt.BICFI = "COBADEFFXXX";
+                payment.DrctDbtTxInf.Add(detail);
+            }
+            var manager = new pain_008_001_08Manager(creditor);
+            manager.AddPayment(payment);
+
+            XNamespace ns = "urn:iso:std:iso:20022:tech:xsd:pain.008.001.08";
+            var doc = XDocument.Parse(manager.Serialize());
+            var pmtInf = doc.Descendants(ns + "PmtInf").Single();
+            Assert.Equal("2", doc.Descendants(ns + "GrpHdr").Single().Element(ns + "NbOfTxs").Value);
+            Assert.Equal("2", pmtInf.Element(ns + "NbOfTxs").Value);
+            Assert.Equal("75", pmtInf.Element(ns + "CtrlSum").Value);
+            Assert.Equal("CH12ZZZ400000000001", pmtInf.Element(ns + "CdtrSchmeId").Descendants(ns + "Id").Last().Value);
+            Assert.Equal("OOFF", pmtInf.Descendants(ns + "SeqTp").Single().Value);
+            Assert.Equal(new[] { "M1", "M2" }, pmtInf.Descendants(ns + "MndtId").Select(e => e.Value));
+            Assert.Equal("DE89370400440532013002", pmtInf.Descendants(ns + "DrctDbtTxInf").Last().Element(ns + "DbtrAcct").Descendants(ns + "IBAN").Single().Value);
         }
     }
 }

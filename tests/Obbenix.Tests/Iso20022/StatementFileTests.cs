@@ -103,5 +103,18 @@ namespace Obbenix.Tests.Iso20022
             Assert.Equal(5.00m, charge.Amount);
             Assert.Equal("camt_053_STMT-2026-11", manager.GetID);
         }
+
+        [Fact]
+        public void Camt054_ReadsNotificationWithoutBalances()
+        {
+            var xml = Camt053.Replace("camt.053.001.04", "camt.054.001.04").Replace("BkToCstmrStmt", "BkToCstmrDbtCdtNtfctn").Replace("Stmt>", "Ntfctn>");
+
+            var manager = Assert.IsType<camt_054_001_04Manager>(XmlDocumentManager.CreateXmlDocumentManager(xml));
+
+            var notification = Assert.Single(manager.Notifications);
+            Assert.Equal(2, notification.Entries.Count);
+            Assert.Equal(new DateTime(2026, 11, 10), ((ICamtManager)manager).BLevelItems.Single().Entries.Min(e => e.BookingDate));
+            Assert.Equal("camt_054_STMT-2026-11", manager.GetID);
+        }
     }
 }

@@ -48,6 +48,37 @@ namespace Obbenix.Tests.Iso20022
             Assert.Equal("AC01", rejected.StatusReason);
         }
 
+        static pain_002_001Manager Report(string msgId, string created, string pmtId, string status)
+        {
+            return (pain_002_001Manager)XmlDocumentManager.CreateXmlDocumentManager(Pain002
+                .Replace("OBBENIX-10122026-10-22", msgId)
+                .Replace("2026-12-11T08:00:00", created)
+                .Replace("<OrgnlPmtInfId>PMT2</OrgnlPmtInfId>\r\n      <PmtInfSts>RJCT</PmtInfSts>".Replace("\r\n", Environment.NewLine), "<OrgnlPmtInfId>" + pmtId + "</OrgnlPmtInfId><PmtInfSts>" + status + "</PmtInfSts>"));
+        }
+
+        [Fact]
+        public void Merge_LaterReportReplacesPayment()
+        {
+            var first = Report("MSG-1", "2026-12-11T08:00:00", "PMT2", "PDNG");
+            var later = Report("MSG-1", "2026-12-12T08:00:00", "PMT2", "ACSC");
+
+            first.Merge(later);
+
+            Assert.Equal(new DateTime(2026, 12, 12, 8, 0, 0), first.GroupInformation.CreDtTm);
+            Assert.Equal(2, first.PaymentsInformation.Count);
+            Assert.Equal(TransactionStatusCode.ACSC, first.PaymentsInformation.Single(p => p.OrgnlPmtInfId == "PMT2").PmtInfSts);
+        }
+
+        [Fact]
+        public void Merge_OtherMessage_IsRefused()
+        {
+            var first = Report("MSG-1", "2026-12-11T08:00:00", "PMT2", "RJCT");
+            var other = Report("MSG-2", "2026-12-11T08:00:00", "PMT2", "RJCT");
+
+            var error = Assert.Throws<ArgumentException>(() => first.Merge(other));
+            Assert.Contains("OrgnlMsgId are not equals", error.Message);
+        }
+
         [Fact]
         public void UnknownNamespace_GivesNoManager()
         {

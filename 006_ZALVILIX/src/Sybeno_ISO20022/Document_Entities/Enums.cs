@@ -32,8 +32,8 @@ namespace ZALVILIX
 
     public enum CashAccountType
     {
-        SUPP,
         NONE,
+        SUPP = NONE,
     }
 
     public enum DocumentTypeCode

@@ -1,3 +1,4 @@
+using ATM;
 using System.Xml.Schema;
 using System.Xml.Serialization;
 

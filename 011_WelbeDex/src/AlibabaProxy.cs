@@ -1,3 +1,4 @@
+using ATM;
 using System;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
@@ -66,4 +67,8 @@ namespace LORRADEX
 
 		T Result{get;set;}
 	}
+
+	public interface IAlibabaMandantResult : IAlibabaResult<IAlibabaMandant> {}
+	public interface IAlibabaStringResult : IAlibabaResult<string> {}
+	public interface IAlibabaObjectResult : IAlibabaResult<object> {}
 }

@@ -1,3 +1,4 @@
+using LORRADEX;
 namespace ATM
 {
 	using System;

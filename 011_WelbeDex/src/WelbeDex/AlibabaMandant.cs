@@ -1,3 +1,4 @@
+using LORRADEX;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,3 +1,4 @@
+using LORRADEX;
 using System;
 using System.Linq.Expressions;
 using System.Runtime.Serialization;

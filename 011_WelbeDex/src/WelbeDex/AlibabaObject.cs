@@ -1,3 +1,4 @@
+using LORRADEX;
 using System;
 using System.Reflection;
 using System.Runtime.Serialization;
@@ -98,7 +99,7 @@ namespace ATM
 
         protected static object[] emptyArgs = new object[0];
 
-        public virtual object InvokeMethod(string method, object[] args)
+        public virtual object InvokeMethod(string method, params object[] args)
         {
             try
             {

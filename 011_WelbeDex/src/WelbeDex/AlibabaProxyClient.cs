@@ -1,3 +1,4 @@
+using ATM;
 using System;
 using System.Diagnostics;
 using System.IO;

@@ -1,3 +1,4 @@
+using ATM;
 using System.ServiceModel;
 using System.Threading;
 using System.Windows.Forms;

@@ -1,3 +1,4 @@
+using ATM;
 using System.Runtime.Serialization;
 using System.ServiceModel;
 

@@ -1,3 +1,4 @@
+using ATM;
 using System;
 using System.ServiceModel;
 using System.Windows.Forms;
@@ -139,10 +140,12 @@ namespace LORRADEX
 
     static void LogMessage(string source, string message)
     {
+      LogMessageCore(source, message);
     }
 
     static void LogMessageCore(string source, string message)
     {
+      Trace.WriteLine(string.Format("{0:HH:mm:ss.fff}\t{1}\t{2}", DateTime.Now, source, message));
     }
 
     static void LogException(string source, Exception ex)

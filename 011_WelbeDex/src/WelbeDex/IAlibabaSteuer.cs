@@ -1,3 +1,4 @@
+using ATM;
 using System.ServiceModel;
 
 namespace LORRADEX

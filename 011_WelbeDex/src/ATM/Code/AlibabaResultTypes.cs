@@ -1,3 +1,4 @@
+using LORRADEX;
 using System.Runtime.Serialization;
 
 namespace ATM;

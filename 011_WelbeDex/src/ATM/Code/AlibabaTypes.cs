@@ -1,3 +1,4 @@
+using LORRADEX;
 namespace ATM;
 
 public static class AlibabaTypes

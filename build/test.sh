@@ -13,6 +13,7 @@ set -e
 python3 - "$result" <<'PY'
 import sys, xml.etree.ElementTree as ET
 a = ET.parse(sys.argv[1]).getroot().find("assembly")
-print("%s passed, %s failed, %s skipped" % (a.get("passed"), int(a.get("failed")) + int(a.get("errors", 0)), a.get("skipped")))
+n = lambda k: int(a.get(k) or 0)
+print("%d passed, %d failed, %d skipped" % (n("passed"), n("failed") + n("errors"), n("skipped")))
 PY
 exit $rc

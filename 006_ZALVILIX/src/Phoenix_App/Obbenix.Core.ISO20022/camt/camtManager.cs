@@ -575,11 +575,12 @@ namespace ZALVILIX.camt
         }
         protected EN GetEnum<EN>(string enumName, EN defValue)
         {
-            foreach (EN enumValue in Enum.GetValues(typeof(EN)))
+            // nach Namen suchen: ToString() liefert bei Alias-Namen nicht den ISO-Code
+            foreach (string name in Enum.GetNames(typeof(EN)))
             {
-                if (enumValue.ToString() == enumName)
+                if (name == enumName)
                 {
-                    return enumValue;
+                    return (EN)Enum.Parse(typeof(EN), name);
                 }
             }
             return defValue;

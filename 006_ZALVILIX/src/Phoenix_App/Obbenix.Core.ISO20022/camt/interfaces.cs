@@ -36,6 +36,12 @@ namespace ZALVILIX.camt
         UNKNOWN,
         CRDT,
         DBIT,
+        // Namen, unter denen die Aufrufer (005, 015) dieselben Werte verwenden
+        Debit = DBIT,
+        debitor = DBIT,
+        creditor = CRDT,
+        notProvided = UNKNOWN,
+        UNKW = UNKNOWN,
     }
 
     public enum EntryStatus
@@ -43,6 +49,10 @@ namespace ZALVILIX.camt
         BOOK,
         PDNG,
         INFO,
+        // Namen, unter denen die Aufrufer (005, 015) denselben Wert verwenden
+        Booked = BOOK,
+        booked = BOOK,
+        BOOKED = BOOK,
     }
 
     public class TransactionDetails : IAmountEntity

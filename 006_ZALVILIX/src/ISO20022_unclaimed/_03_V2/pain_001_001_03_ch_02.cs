@@ -1,1498 +1,385 @@
-//------------------------------------------------------------------------------
-// Schemaklassen pain_001_001_03_ch_02 (http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd), im Stil von xsd.exe erzeugt;
-// nur die Elemente, welche die Manager lesen oder schreiben.
-//------------------------------------------------------------------------------
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
 
-namespace ZALVILIX.pain_001_001_03_ch_02 {
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    [System.Xml.Serialization.XmlRootAttribute("Document", Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd", IsNullable=false)]
-    public partial class Document {
-        
-        private CustomerCreditTransferInitiationV03CH cstmrCdtTrfInitnField;
-        
-        public Document() {
-            this.cstmrCdtTrfInitnField = new CustomerCreditTransferInitiationV03CH();
+// Schemaklassen pain_001_001_03_ch_02: nur die Elemente, welche die Manager lesen oder schreiben,
+// benannt wie die ISO-20022-Elemente (Typnamen und ItemChoiceType-Nummern wie xsd.exe).
+namespace ZALVILIX.pain_001_001_03_ch_02
+{
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    [XmlRoot("Document", Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd", IsNullable = false)]
+    public class Document
+    {
+        public Document()
+        {
+            CstmrCdtTrfInitn = new CustomerCreditTransferInitiationV03CH();
         }
-        
-        public CustomerCreditTransferInitiationV03CH CstmrCdtTrfInitn {
-            get {
-                return this.cstmrCdtTrfInitnField;
-            }
-            set {
-                this.cstmrCdtTrfInitnField = value;
-            }
-        }
+        public CustomerCreditTransferInitiationV03CH CstmrCdtTrfInitn { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class CustomerCreditTransferInitiationV03CH {
-        
-        private GroupHeader32CH grpHdrField;
-        
-        private System.Collections.Generic.List<PaymentInstructionInformation3CH> pmtInfField;
-        
-        public CustomerCreditTransferInitiationV03CH() {
-            this.pmtInfField = new System.Collections.Generic.List<PaymentInstructionInformation3CH>();
-            this.grpHdrField = new GroupHeader32CH();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class CustomerCreditTransferInitiationV03CH
+    {
+        public CustomerCreditTransferInitiationV03CH()
+        {
+            GrpHdr = new GroupHeader32CH();
+            PmtInf = new List<PaymentInstructionInformation3CH>();
         }
-        
-        public GroupHeader32CH GrpHdr {
-            get {
-                return this.grpHdrField;
-            }
-            set {
-                this.grpHdrField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute("PmtInf")]
-        public System.Collections.Generic.List<PaymentInstructionInformation3CH> PmtInf {
-            get {
-                return this.pmtInfField;
-            }
-            set {
-                this.pmtInfField = value;
-            }
-        }
+        public GroupHeader32CH GrpHdr { get; set; }
+        [XmlElement("PmtInf")] public List<PaymentInstructionInformation3CH> PmtInf { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class GroupHeader32CH {
-        
-        private string msgIdField;
-        
-        private System.DateTime creDtTmField;
-        
-        private string nbOfTxsField;
-        
-        private decimal ctrlSumField;
-        
-        private bool ctrlSumFieldSpecified;
-        
-        private PartyIdentification32CH initgPtyField;
-        
-        public GroupHeader32CH() {
-            this.initgPtyField = new PartyIdentification32CH();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class GroupHeader32CH
+    {
+        public GroupHeader32CH()
+        {
+            InitgPty = new PartyIdentification32CH();
         }
-        
-        public string MsgId {
-            get {
-                return this.msgIdField;
-            }
-            set {
-                this.msgIdField = value;
-            }
-        }
-        
-        public System.DateTime CreDtTm {
-            get {
-                return this.creDtTmField;
-            }
-            set {
-                this.creDtTmField = value;
-            }
-        }
-        
-        public string NbOfTxs {
-            get {
-                return this.nbOfTxsField;
-            }
-            set {
-                this.nbOfTxsField = value;
-            }
-        }
-        
-        public decimal CtrlSum {
-            get {
-                return this.ctrlSumField;
-            }
-            set {
-                this.ctrlSumField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool CtrlSumSpecified {
-            get {
-                return this.ctrlSumFieldSpecified;
-            }
-            set {
-                this.ctrlSumFieldSpecified = value;
-            }
-        }
-        
-        public PartyIdentification32CH InitgPty {
-            get {
-                return this.initgPtyField;
-            }
-            set {
-                this.initgPtyField = value;
-            }
-        }
+        public string MsgId { get; set; }
+        public DateTime CreDtTm { get; set; }
+        public string NbOfTxs { get; set; }
+        public decimal CtrlSum { get; set; }
+        [XmlIgnore] public bool CtrlSumSpecified { get; set; }
+        public PartyIdentification32CH InitgPty { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class PartyIdentification32CH {
-        
-        private string nmField;
-        
-        private PostalAddress6CH pstlAdrField;
-        
-        private ContactDetails2CH ctctDtlsField;
-        
-        public PartyIdentification32CH() {
-            this.ctctDtlsField = new ContactDetails2CH();
-            this.pstlAdrField = new PostalAddress6CH();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class PartyIdentification32CH
+    {
+        public PartyIdentification32CH()
+        {
+            PstlAdr = new PostalAddress6CH();
+            CtctDtls = new ContactDetails2CH();
         }
-        
-        public string Nm {
-            get {
-                return this.nmField;
-            }
-            set {
-                this.nmField = value;
-            }
-        }
-        
-        public PostalAddress6CH PstlAdr {
-            get {
-                return this.pstlAdrField;
-            }
-            set {
-                this.pstlAdrField = value;
-            }
-        }
-        
-        public ContactDetails2CH CtctDtls {
-            get {
-                return this.ctctDtlsField;
-            }
-            set {
-                this.ctctDtlsField = value;
-            }
-        }
+        public string Nm { get; set; }
+        public PostalAddress6CH PstlAdr { get; set; }
+        public ContactDetails2CH CtctDtls { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class ContactDetails2CH {
-        
-        private string nmField;
-        
-        private string othrField;
-        
-        public string Nm {
-            get {
-                return this.nmField;
-            }
-            set {
-                this.nmField = value;
-            }
-        }
-        
-        public string Othr {
-            get {
-                return this.othrField;
-            }
-            set {
-                this.othrField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class ContactDetails2CH
+    {
+        public string Nm { get; set; }
+        public string Othr { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class PostalAddress6CH {
-        
-        private string strtNmField;
-        
-        private string bldgNbField;
-        
-        private string pstCdField;
-        
-        private string twnNmField;
-        
-        private string ctryField;
-        
-        private System.Collections.Generic.List<string> adrLineField;
-        
-        public PostalAddress6CH() {
-            this.adrLineField = new System.Collections.Generic.List<string>();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class PostalAddress6CH
+    {
+        public PostalAddress6CH()
+        {
+            AdrLine = new List<string>();
         }
-        
-        public string StrtNm {
-            get {
-                return this.strtNmField;
-            }
-            set {
-                this.strtNmField = value;
-            }
-        }
-        
-        public string BldgNb {
-            get {
-                return this.bldgNbField;
-            }
-            set {
-                this.bldgNbField = value;
-            }
-        }
-        
-        public string PstCd {
-            get {
-                return this.pstCdField;
-            }
-            set {
-                this.pstCdField = value;
-            }
-        }
-        
-        public string TwnNm {
-            get {
-                return this.twnNmField;
-            }
-            set {
-                this.twnNmField = value;
-            }
-        }
-        
-        public string Ctry {
-            get {
-                return this.ctryField;
-            }
-            set {
-                this.ctryField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute("AdrLine")]
-        public System.Collections.Generic.List<string> AdrLine {
-            get {
-                return this.adrLineField;
-            }
-            set {
-                this.adrLineField = value;
-            }
-        }
+        public string StrtNm { get; set; }
+        public string BldgNb { get; set; }
+        public string PstCd { get; set; }
+        public string TwnNm { get; set; }
+        public string Ctry { get; set; }
+        [XmlElement("AdrLine")] public List<string> AdrLine { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class PaymentInstructionInformation3CH {
-        
-        private string pmtInfIdField;
-        
-        private PaymentMethod3Code pmtMtdField;
-        
-        private bool btchBookgField;
-        
-        private bool btchBookgFieldSpecified;
-        
-        private PaymentTypeInformation19CH pmtTpInfField;
-        
-        private System.DateTime reqdExctnDtField;
-        
-        private PartyIdentification32CH dbtrField;
-        
-        private CashAccount16CH_IdTpCcy dbtrAcctField;
-        
-        private BranchAndFinancialInstitutionIdentification4CH dbtrAgtField;
-        
-        private ChargeBearerType1Code chrgBrField;
-        
-        private bool chrgBrFieldSpecified;
-        
-        private System.Collections.Generic.List<CreditTransferTransactionInformation10CH> cdtTrfTxInfField;
-        
-        public PaymentInstructionInformation3CH() {
-            this.cdtTrfTxInfField = new System.Collections.Generic.List<CreditTransferTransactionInformation10CH>();
-            this.dbtrAgtField = new BranchAndFinancialInstitutionIdentification4CH();
-            this.dbtrAcctField = new CashAccount16CH_IdTpCcy();
-            this.dbtrField = new PartyIdentification32CH();
-            this.pmtTpInfField = new PaymentTypeInformation19CH();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class PaymentInstructionInformation3CH
+    {
+        public PaymentInstructionInformation3CH()
+        {
+            PmtTpInf = new PaymentTypeInformation19CH();
+            Dbtr = new PartyIdentification32CH();
+            DbtrAcct = new CashAccount16CH_IdTpCcy();
+            DbtrAgt = new BranchAndFinancialInstitutionIdentification4CH();
+            CdtTrfTxInf = new List<CreditTransferTransactionInformation10CH>();
         }
-        
-        public string PmtInfId {
-            get {
-                return this.pmtInfIdField;
-            }
-            set {
-                this.pmtInfIdField = value;
-            }
-        }
-        
-        public PaymentMethod3Code PmtMtd {
-            get {
-                return this.pmtMtdField;
-            }
-            set {
-                this.pmtMtdField = value;
-            }
-        }
-        
-        public bool BtchBookg {
-            get {
-                return this.btchBookgField;
-            }
-            set {
-                this.btchBookgField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool BtchBookgSpecified {
-            get {
-                return this.btchBookgFieldSpecified;
-            }
-            set {
-                this.btchBookgFieldSpecified = value;
-            }
-        }
-        
-        public PaymentTypeInformation19CH PmtTpInf {
-            get {
-                return this.pmtTpInfField;
-            }
-            set {
-                this.pmtTpInfField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(DataType="date")]
-        public System.DateTime ReqdExctnDt {
-            get {
-                return this.reqdExctnDtField;
-            }
-            set {
-                this.reqdExctnDtField = value;
-            }
-        }
-        
-        public PartyIdentification32CH Dbtr {
-            get {
-                return this.dbtrField;
-            }
-            set {
-                this.dbtrField = value;
-            }
-        }
-        
-        public CashAccount16CH_IdTpCcy DbtrAcct {
-            get {
-                return this.dbtrAcctField;
-            }
-            set {
-                this.dbtrAcctField = value;
-            }
-        }
-        
-        public BranchAndFinancialInstitutionIdentification4CH DbtrAgt {
-            get {
-                return this.dbtrAgtField;
-            }
-            set {
-                this.dbtrAgtField = value;
-            }
-        }
-        
-        public ChargeBearerType1Code ChrgBr {
-            get {
-                return this.chrgBrField;
-            }
-            set {
-                this.chrgBrField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool ChrgBrSpecified {
-            get {
-                return this.chrgBrFieldSpecified;
-            }
-            set {
-                this.chrgBrFieldSpecified = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute("CdtTrfTxInf")]
-        public System.Collections.Generic.List<CreditTransferTransactionInformation10CH> CdtTrfTxInf {
-            get {
-                return this.cdtTrfTxInfField;
-            }
-            set {
-                this.cdtTrfTxInfField = value;
-            }
-        }
+        public string PmtInfId { get; set; }
+        public PaymentMethod3Code PmtMtd { get; set; }
+        public bool BtchBookg { get; set; }
+        [XmlIgnore] public bool BtchBookgSpecified { get; set; }
+        public PaymentTypeInformation19CH PmtTpInf { get; set; }
+        [XmlElement(DataType="date")] public DateTime ReqdExctnDt { get; set; }
+        public PartyIdentification32CH Dbtr { get; set; }
+        public CashAccount16CH_IdTpCcy DbtrAcct { get; set; }
+        public BranchAndFinancialInstitutionIdentification4CH DbtrAgt { get; set; }
+        public ChargeBearerType1Code ChrgBr { get; set; }
+        [XmlIgnore] public bool ChrgBrSpecified { get; set; }
+        [XmlElement("CdtTrfTxInf")] public List<CreditTransferTransactionInformation10CH> CdtTrfTxInf { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class PaymentTypeInformation19CH {
-        
-        private Priority2Code instrPrtyField;
-        
-        private bool instrPrtyFieldSpecified;
-        
-        private ServiceLevel8Choice svcLvlField;
-        
-        private LocalInstrument2Choice lclInstrmField;
-        
-        public PaymentTypeInformation19CH() {
-            this.lclInstrmField = new LocalInstrument2Choice();
-            this.svcLvlField = new ServiceLevel8Choice();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class PaymentTypeInformation19CH
+    {
+        public PaymentTypeInformation19CH()
+        {
+            SvcLvl = new ServiceLevel8Choice();
+            LclInstrm = new LocalInstrument2Choice();
         }
-        
-        public Priority2Code InstrPrty {
-            get {
-                return this.instrPrtyField;
-            }
-            set {
-                this.instrPrtyField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool InstrPrtySpecified {
-            get {
-                return this.instrPrtyFieldSpecified;
-            }
-            set {
-                this.instrPrtyFieldSpecified = value;
-            }
-        }
-        
-        public ServiceLevel8Choice SvcLvl {
-            get {
-                return this.svcLvlField;
-            }
-            set {
-                this.svcLvlField = value;
-            }
-        }
-        
-        public LocalInstrument2Choice LclInstrm {
-            get {
-                return this.lclInstrmField;
-            }
-            set {
-                this.lclInstrmField = value;
-            }
-        }
+        public Priority2Code InstrPrty { get; set; }
+        [XmlIgnore] public bool InstrPrtySpecified { get; set; }
+        public ServiceLevel8Choice SvcLvl { get; set; }
+        public LocalInstrument2Choice LclInstrm { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class ServiceLevel8Choice {
-        
-        private string itemField;
-        
-        private ItemChoiceType1 itemElementNameField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Cd", typeof(string))]
-        [System.Xml.Serialization.XmlElementAttribute("Prtry", typeof(string))]
-        [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemElementName")]
-        public string Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public ItemChoiceType1 ItemElementName {
-            get {
-                return this.itemElementNameField;
-            }
-            set {
-                this.itemElementNameField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class ServiceLevel8Choice
+    {
+        [XmlElement("Cd", typeof(string))]
+        [XmlElement("Prtry", typeof(string))]
+        [XmlChoiceIdentifier("ItemElementName")]
+        public string Item { get; set; }
+        [XmlIgnore] public ItemChoiceType1 ItemElementName { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class LocalInstrument2Choice {
-        
-        private string itemField;
-        
-        private ItemChoiceType2 itemElementNameField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Cd", typeof(string))]
-        [System.Xml.Serialization.XmlElementAttribute("Prtry", typeof(string))]
-        [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemElementName")]
-        public string Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public ItemChoiceType2 ItemElementName {
-            get {
-                return this.itemElementNameField;
-            }
-            set {
-                this.itemElementNameField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class LocalInstrument2Choice
+    {
+        [XmlElement("Cd", typeof(string))]
+        [XmlElement("Prtry", typeof(string))]
+        [XmlChoiceIdentifier("ItemElementName")]
+        public string Item { get; set; }
+        [XmlIgnore] public ItemChoiceType2 ItemElementName { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class CashAccount16CH_IdTpCcy {
-        
-        private AccountIdentification4Choice idField;
-        
-        private CashAccountType2 tpField;
-        
-        public CashAccount16CH_IdTpCcy() {
-            this.tpField = new CashAccountType2();
-            this.idField = new AccountIdentification4Choice();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class CashAccount16CH_IdTpCcy
+    {
+        public CashAccount16CH_IdTpCcy()
+        {
+            Id = new AccountIdentification4Choice();
+            Tp = new CashAccountType2();
         }
-        
-        public AccountIdentification4Choice Id {
-            get {
-                return this.idField;
-            }
-            set {
-                this.idField = value;
-            }
-        }
-        
-        public CashAccountType2 Tp {
-            get {
-                return this.tpField;
-            }
-            set {
-                this.tpField = value;
-            }
-        }
+        public AccountIdentification4Choice Id { get; set; }
+        public CashAccountType2 Tp { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class AccountIdentification4Choice {
-        
-        private object itemField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("IBAN", typeof(string))]
-        [System.Xml.Serialization.XmlElementAttribute("Othr", typeof(GenericAccountIdentification1CH))]
-        public object Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class AccountIdentification4Choice
+    {
+        [XmlElement("IBAN", typeof(string))]
+        [XmlElement("Othr", typeof(GenericAccountIdentification1CH))]
+        public object Item { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class GenericAccountIdentification1CH {
-        
-        private string idField;
-        
-        public string Id {
-            get {
-                return this.idField;
-            }
-            set {
-                this.idField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class GenericAccountIdentification1CH
+    {
+        public string Id { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class CashAccountType2 {
-        
-        private string itemField;
-        
-        private ItemChoiceType3 itemElementNameField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Cd", typeof(string))]
-        [System.Xml.Serialization.XmlElementAttribute("Prtry", typeof(string))]
-        [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemElementName")]
-        public string Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public ItemChoiceType3 ItemElementName {
-            get {
-                return this.itemElementNameField;
-            }
-            set {
-                this.itemElementNameField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class CashAccountType2
+    {
+        [XmlElement("Cd", typeof(string))]
+        [XmlElement("Prtry", typeof(string))]
+        [XmlChoiceIdentifier("ItemElementName")]
+        public string Item { get; set; }
+        [XmlIgnore] public ItemChoiceType3 ItemElementName { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class BranchAndFinancialInstitutionIdentification4CH {
-        
-        private FinancialInstitutionIdentification7CH finInstnIdField;
-        
-        public BranchAndFinancialInstitutionIdentification4CH() {
-            this.finInstnIdField = new FinancialInstitutionIdentification7CH();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class BranchAndFinancialInstitutionIdentification4CH
+    {
+        public BranchAndFinancialInstitutionIdentification4CH()
+        {
+            FinInstnId = new FinancialInstitutionIdentification7CH();
         }
-        
-        public FinancialInstitutionIdentification7CH FinInstnId {
-            get {
-                return this.finInstnIdField;
-            }
-            set {
-                this.finInstnIdField = value;
-            }
-        }
+        public FinancialInstitutionIdentification7CH FinInstnId { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class FinancialInstitutionIdentification7CH {
-        
-        private string bICField;
-        
-        private ClearingSystemMemberIdentification2 clrSysMmbIdField;
-        
-        private string nmField;
-        
-        private PostalAddress6CH pstlAdrField;
-        
-        private GenericFinancialIdentification1 othrField;
-        
-        public FinancialInstitutionIdentification7CH() {
-            this.othrField = new GenericFinancialIdentification1();
-            this.pstlAdrField = new PostalAddress6CH();
-            this.clrSysMmbIdField = new ClearingSystemMemberIdentification2();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class FinancialInstitutionIdentification7CH
+    {
+        public FinancialInstitutionIdentification7CH()
+        {
+            ClrSysMmbId = new ClearingSystemMemberIdentification2();
+            PstlAdr = new PostalAddress6CH();
+            Othr = new GenericFinancialIdentification1();
         }
-        
-        public string BIC {
-            get {
-                return this.bICField;
-            }
-            set {
-                this.bICField = value;
-            }
-        }
-        
-        public ClearingSystemMemberIdentification2 ClrSysMmbId {
-            get {
-                return this.clrSysMmbIdField;
-            }
-            set {
-                this.clrSysMmbIdField = value;
-            }
-        }
-        
-        public string Nm {
-            get {
-                return this.nmField;
-            }
-            set {
-                this.nmField = value;
-            }
-        }
-        
-        public PostalAddress6CH PstlAdr {
-            get {
-                return this.pstlAdrField;
-            }
-            set {
-                this.pstlAdrField = value;
-            }
-        }
-        
-        public GenericFinancialIdentification1 Othr {
-            get {
-                return this.othrField;
-            }
-            set {
-                this.othrField = value;
-            }
-        }
+        public string BIC { get; set; }
+        public ClearingSystemMemberIdentification2 ClrSysMmbId { get; set; }
+        public string Nm { get; set; }
+        public PostalAddress6CH PstlAdr { get; set; }
+        public GenericFinancialIdentification1 Othr { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class GenericFinancialIdentification1 {
-        
-        private string idField;
-        
-        public string Id {
-            get {
-                return this.idField;
-            }
-            set {
-                this.idField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class GenericFinancialIdentification1
+    {
+        public string Id { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class ClearingSystemMemberIdentification2 {
-        
-        private ClearingSystemIdentification2Choice clrSysIdField;
-        
-        private string mmbIdField;
-        
-        public ClearingSystemMemberIdentification2() {
-            this.clrSysIdField = new ClearingSystemIdentification2Choice();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class ClearingSystemMemberIdentification2
+    {
+        public ClearingSystemMemberIdentification2()
+        {
+            ClrSysId = new ClearingSystemIdentification2Choice();
         }
-        
-        public ClearingSystemIdentification2Choice ClrSysId {
-            get {
-                return this.clrSysIdField;
-            }
-            set {
-                this.clrSysIdField = value;
-            }
-        }
-        
-        public string MmbId {
-            get {
-                return this.mmbIdField;
-            }
-            set {
-                this.mmbIdField = value;
-            }
-        }
+        public ClearingSystemIdentification2Choice ClrSysId { get; set; }
+        public string MmbId { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class ClearingSystemIdentification2Choice {
-        
-        private string itemField;
-        
-        private ItemChoiceType itemElementNameField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Cd", typeof(string))]
-        [System.Xml.Serialization.XmlElementAttribute("Prtry", typeof(string))]
-        [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemElementName")]
-        public string Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public ItemChoiceType ItemElementName {
-            get {
-                return this.itemElementNameField;
-            }
-            set {
-                this.itemElementNameField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class ClearingSystemIdentification2Choice
+    {
+        [XmlElement("Cd", typeof(string))]
+        [XmlElement("Prtry", typeof(string))]
+        [XmlChoiceIdentifier("ItemElementName")]
+        public string Item { get; set; }
+        [XmlIgnore] public ItemChoiceType ItemElementName { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class CreditTransferTransactionInformation10CH {
-        
-        private PaymentIdentification1 pmtIdField;
-        
-        private PaymentTypeInformation19CH pmtTpInfField;
-        
-        private AmountType3Choice amtField;
-        
-        private ChargeBearerType1Code chrgBrField;
-        
-        private bool chrgBrFieldSpecified;
-        
-        private BranchAndFinancialInstitutionIdentification4CH cdtrAgtField;
-        
-        private PartyIdentification32CH cdtrField;
-        
-        private CashAccount16CH_IdTpCcy cdtrAcctField;
-        
-        private PartyIdentification32CH ultmtCdtrField;
-        
-        private RemittanceInformation5CH rmtInfField;
-        
-        public CreditTransferTransactionInformation10CH() {
-            this.rmtInfField = new RemittanceInformation5CH();
-            this.ultmtCdtrField = new PartyIdentification32CH();
-            this.cdtrAcctField = new CashAccount16CH_IdTpCcy();
-            this.cdtrField = new PartyIdentification32CH();
-            this.cdtrAgtField = new BranchAndFinancialInstitutionIdentification4CH();
-            this.amtField = new AmountType3Choice();
-            this.pmtTpInfField = new PaymentTypeInformation19CH();
-            this.pmtIdField = new PaymentIdentification1();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class CreditTransferTransactionInformation10CH
+    {
+        public CreditTransferTransactionInformation10CH()
+        {
+            PmtId = new PaymentIdentification1();
+            PmtTpInf = new PaymentTypeInformation19CH();
+            Amt = new AmountType3Choice();
+            CdtrAgt = new BranchAndFinancialInstitutionIdentification4CH();
+            Cdtr = new PartyIdentification32CH();
+            CdtrAcct = new CashAccount16CH_IdTpCcy();
+            UltmtCdtr = new PartyIdentification32CH();
+            RmtInf = new RemittanceInformation5CH();
         }
-        
-        public PaymentIdentification1 PmtId {
-            get {
-                return this.pmtIdField;
-            }
-            set {
-                this.pmtIdField = value;
-            }
-        }
-        
-        public PaymentTypeInformation19CH PmtTpInf {
-            get {
-                return this.pmtTpInfField;
-            }
-            set {
-                this.pmtTpInfField = value;
-            }
-        }
-        
-        public AmountType3Choice Amt {
-            get {
-                return this.amtField;
-            }
-            set {
-                this.amtField = value;
-            }
-        }
-        
-        public ChargeBearerType1Code ChrgBr {
-            get {
-                return this.chrgBrField;
-            }
-            set {
-                this.chrgBrField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool ChrgBrSpecified {
-            get {
-                return this.chrgBrFieldSpecified;
-            }
-            set {
-                this.chrgBrFieldSpecified = value;
-            }
-        }
-        
-        public BranchAndFinancialInstitutionIdentification4CH CdtrAgt {
-            get {
-                return this.cdtrAgtField;
-            }
-            set {
-                this.cdtrAgtField = value;
-            }
-        }
-        
-        public PartyIdentification32CH Cdtr {
-            get {
-                return this.cdtrField;
-            }
-            set {
-                this.cdtrField = value;
-            }
-        }
-        
-        public CashAccount16CH_IdTpCcy CdtrAcct {
-            get {
-                return this.cdtrAcctField;
-            }
-            set {
-                this.cdtrAcctField = value;
-            }
-        }
-        
-        public PartyIdentification32CH UltmtCdtr {
-            get {
-                return this.ultmtCdtrField;
-            }
-            set {
-                this.ultmtCdtrField = value;
-            }
-        }
-        
-        public RemittanceInformation5CH RmtInf {
-            get {
-                return this.rmtInfField;
-            }
-            set {
-                this.rmtInfField = value;
-            }
-        }
+        public PaymentIdentification1 PmtId { get; set; }
+        public PaymentTypeInformation19CH PmtTpInf { get; set; }
+        public AmountType3Choice Amt { get; set; }
+        public ChargeBearerType1Code ChrgBr { get; set; }
+        [XmlIgnore] public bool ChrgBrSpecified { get; set; }
+        public BranchAndFinancialInstitutionIdentification4CH CdtrAgt { get; set; }
+        public PartyIdentification32CH Cdtr { get; set; }
+        public CashAccount16CH_IdTpCcy CdtrAcct { get; set; }
+        public PartyIdentification32CH UltmtCdtr { get; set; }
+        public RemittanceInformation5CH RmtInf { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class PaymentIdentification1 {
-        
-        private string instrIdField;
-        
-        private string endToEndIdField;
-        
-        public string InstrId {
-            get {
-                return this.instrIdField;
-            }
-            set {
-                this.instrIdField = value;
-            }
-        }
-        
-        public string EndToEndId {
-            get {
-                return this.endToEndIdField;
-            }
-            set {
-                this.endToEndIdField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class PaymentIdentification1
+    {
+        public string InstrId { get; set; }
+        public string EndToEndId { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class AmountType3Choice {
-        
-        private ActiveOrHistoricCurrencyAndAmount itemField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("InstdAmt", typeof(ActiveOrHistoricCurrencyAndAmount))]
-        public ActiveOrHistoricCurrencyAndAmount Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class AmountType3Choice
+    {
+        [XmlElement("InstdAmt", typeof(ActiveOrHistoricCurrencyAndAmount))] public ActiveOrHistoricCurrencyAndAmount Item { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class ActiveOrHistoricCurrencyAndAmount {
-        
-        private string ccyField;
-        
-        private decimal valueField;
-        
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public string Ccy {
-            get {
-                return this.ccyField;
-            }
-            set {
-                this.ccyField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlTextAttribute()]
-        public decimal Value {
-            get {
-                return this.valueField;
-            }
-            set {
-                this.valueField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class ActiveOrHistoricCurrencyAndAmount
+    {
+        [XmlAttribute] public string Ccy { get; set; }
+        [XmlText] public decimal Value { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class RemittanceInformation5CH {
-        
-        private string ustrdField;
-        
-        private StructuredRemittanceInformation7 strdField;
-        
-        public RemittanceInformation5CH() {
-            this.strdField = new StructuredRemittanceInformation7();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class RemittanceInformation5CH
+    {
+        public RemittanceInformation5CH()
+        {
+            Strd = new StructuredRemittanceInformation7();
         }
-        
-        public string Ustrd {
-            get {
-                return this.ustrdField;
-            }
-            set {
-                this.ustrdField = value;
-            }
-        }
-        
-        public StructuredRemittanceInformation7 Strd {
-            get {
-                return this.strdField;
-            }
-            set {
-                this.strdField = value;
-            }
-        }
+        public string Ustrd { get; set; }
+        public StructuredRemittanceInformation7 Strd { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class StructuredRemittanceInformation7 {
-        
-        private System.Collections.Generic.List<ReferredDocumentInformation3> rfrdDocInfField;
-        
-        private CreditorReferenceInformation2 cdtrRefInfField;
-        
-        public StructuredRemittanceInformation7() {
-            this.cdtrRefInfField = new CreditorReferenceInformation2();
-            this.rfrdDocInfField = new System.Collections.Generic.List<ReferredDocumentInformation3>();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class StructuredRemittanceInformation7
+    {
+        public StructuredRemittanceInformation7()
+        {
+            RfrdDocInf = new List<ReferredDocumentInformation3>();
+            CdtrRefInf = new CreditorReferenceInformation2();
         }
-        
-        [System.Xml.Serialization.XmlElementAttribute("RfrdDocInf")]
-        public System.Collections.Generic.List<ReferredDocumentInformation3> RfrdDocInf {
-            get {
-                return this.rfrdDocInfField;
-            }
-            set {
-                this.rfrdDocInfField = value;
-            }
-        }
-        
-        public CreditorReferenceInformation2 CdtrRefInf {
-            get {
-                return this.cdtrRefInfField;
-            }
-            set {
-                this.cdtrRefInfField = value;
-            }
-        }
+        [XmlElement("RfrdDocInf")] public List<ReferredDocumentInformation3> RfrdDocInf { get; set; }
+        public CreditorReferenceInformation2 CdtrRefInf { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class ReferredDocumentInformation3 {
-        
-        private ReferredDocumentType2 tpField;
-        
-        private string nbField;
-        
-        private System.DateTime rltdDtField;
-        
-        private bool rltdDtFieldSpecified;
-        
-        public ReferredDocumentInformation3() {
-            this.tpField = new ReferredDocumentType2();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class ReferredDocumentInformation3
+    {
+        public ReferredDocumentInformation3()
+        {
+            Tp = new ReferredDocumentType2();
         }
-        
-        public ReferredDocumentType2 Tp {
-            get {
-                return this.tpField;
-            }
-            set {
-                this.tpField = value;
-            }
+        public ReferredDocumentType2 Tp { get; set; }
+        public string Nb { get; set; }
+        [XmlElement(DataType="date")] public DateTime RltdDt { get; set; }
+        [XmlIgnore] public bool RltdDtSpecified { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class ReferredDocumentType2
+    {
+        public ReferredDocumentType2()
+        {
+            CdOrPrtry = new ReferredDocumentType1Choice();
         }
-        
-        public string Nb {
-            get {
-                return this.nbField;
-            }
-            set {
-                this.nbField = value;
-            }
+        public ReferredDocumentType1Choice CdOrPrtry { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class ReferredDocumentType1Choice
+    {
+        [XmlElement("Cd", typeof(DocumentType5Code))]
+        [XmlElement("Prtry", typeof(string))]
+        public object Item { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class CreditorReferenceInformation2
+    {
+        public CreditorReferenceInformation2()
+        {
+            Tp = new CreditorReferenceType2();
         }
-        
-        [System.Xml.Serialization.XmlElementAttribute(DataType="date")]
-        public System.DateTime RltdDt {
-            get {
-                return this.rltdDtField;
-            }
-            set {
-                this.rltdDtField = value;
-            }
+        public CreditorReferenceType2 Tp { get; set; }
+        public string Ref { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class CreditorReferenceType2
+    {
+        public CreditorReferenceType2()
+        {
+            CdOrPrtry = new CreditorReferenceType1Choice();
         }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool RltdDtSpecified {
-            get {
-                return this.rltdDtFieldSpecified;
-            }
-            set {
-                this.rltdDtFieldSpecified = value;
-            }
-        }
+        public CreditorReferenceType1Choice CdOrPrtry { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class ReferredDocumentType2 {
-        
-        private ReferredDocumentType1Choice cdOrPrtryField;
-        
-        public ReferredDocumentType2() {
-            this.cdOrPrtryField = new ReferredDocumentType1Choice();
-        }
-        
-        public ReferredDocumentType1Choice CdOrPrtry {
-            get {
-                return this.cdOrPrtryField;
-            }
-            set {
-                this.cdOrPrtryField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public class CreditorReferenceType1Choice
+    {
+        [XmlElement("Cd", typeof(DocumentType3Code))]
+        [XmlElement("Prtry", typeof(string))]
+        public object Item { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class ReferredDocumentType1Choice {
-        
-        private object itemField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Cd", typeof(DocumentType5Code))]
-        [System.Xml.Serialization.XmlElementAttribute("Prtry", typeof(string))]
-        public object Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class CreditorReferenceInformation2 {
-        
-        private CreditorReferenceType2 tpField;
-        
-        private string refField;
-        
-        public CreditorReferenceInformation2() {
-            this.tpField = new CreditorReferenceType2();
-        }
-        
-        public CreditorReferenceType2 Tp {
-            get {
-                return this.tpField;
-            }
-            set {
-                this.tpField = value;
-            }
-        }
-        
-        public string Ref {
-            get {
-                return this.refField;
-            }
-            set {
-                this.refField = value;
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class CreditorReferenceType2 {
-        
-        private CreditorReferenceType1Choice cdOrPrtryField;
-        
-        public CreditorReferenceType2() {
-            this.cdOrPrtryField = new CreditorReferenceType1Choice();
-        }
-        
-        public CreditorReferenceType1Choice CdOrPrtry {
-            get {
-                return this.cdOrPrtryField;
-            }
-            set {
-                this.cdOrPrtryField = value;
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public partial class CreditorReferenceType1Choice {
-        
-        private object itemField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Cd", typeof(DocumentType3Code))]
-        [System.Xml.Serialization.XmlElementAttribute("Prtry", typeof(string))]
-        public object Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public enum PaymentMethod3Code {
-        
-        /// <remarks/>
-        CHK,
-        
-        /// <remarks/>
-        TRF,
-        
-        /// <remarks/>
-        TRA,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public enum Priority2Code {
-        
-        /// <remarks/>
-        HIGH,
-        
-        /// <remarks/>
-        NORM,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public enum ChargeBearerType1Code {
-        
-        /// <remarks/>
-        DEBT,
-        
-        /// <remarks/>
-        CRED,
-        
-        /// <remarks/>
-        SHAR,
-        
-        /// <remarks/>
-        SLEV,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public enum DocumentType3Code {
-        
-        /// <remarks/>
-        RADM,
-        
-        /// <remarks/>
-        RPIN,
-        
-        /// <remarks/>
-        FXDR,
-        
-        /// <remarks/>
-        DISP,
-        
-        /// <remarks/>
-        PUOR,
-        
-        /// <remarks/>
-        SCOR,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public enum DocumentType5Code {
-        
-        /// <remarks/>
-        MSIN,
-        
-        /// <remarks/>
-        CNFA,
-        
-        /// <remarks/>
-        DNFA,
-        
-        /// <remarks/>
-        CINV,
-        
-        /// <remarks/>
-        CREN,
-        
-        /// <remarks/>
-        DEBN,
-        
-        /// <remarks/>
-        HIRI,
-        
-        /// <remarks/>
-        SBIN,
-        
-        /// <remarks/>
-        CMCN,
-        
-        /// <remarks/>
-        SOAC,
-        
-        /// <remarks/>
-        DISP,
-        
-        /// <remarks/>
-        BOLD,
-        
-        /// <remarks/>
-        VCHR,
-        
-        /// <remarks/>
-        AROI,
-        
-        /// <remarks/>
-        TSUT,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(IncludeInSchema=false, Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public enum ItemChoiceType {
-        
-        /// <remarks/>
-        Cd,
-        
-        /// <remarks/>
-        Prtry,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(IncludeInSchema=false, Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public enum ItemChoiceType1 {
-        
-        /// <remarks/>
-        Cd,
-        
-        /// <remarks/>
-        Prtry,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(IncludeInSchema=false, Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public enum ItemChoiceType2 {
-        
-        /// <remarks/>
-        Cd,
-        
-        /// <remarks/>
-        Prtry,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(IncludeInSchema=false, Namespace="http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
-    public enum ItemChoiceType3 {
-        
-        /// <remarks/>
-        Cd,
-        
-        /// <remarks/>
-        Prtry,
-    }
-    
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public enum PaymentMethod3Code { CHK, TRF, TRA }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public enum Priority2Code { HIGH, NORM }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public enum ChargeBearerType1Code { DEBT, CRED, SHAR, SLEV }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public enum DocumentType3Code { RADM, RPIN, FXDR, DISP, PUOR, SCOR }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public enum DocumentType5Code { MSIN, CNFA, DNFA, CINV, CREN, DEBN, HIRI, SBIN, CMCN, SOAC, DISP, BOLD, VCHR, AROI, TSUT }
+
+    [XmlType(IncludeInSchema = false, Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public enum ItemChoiceType { Cd, Prtry }
+
+    [XmlType(IncludeInSchema = false, Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public enum ItemChoiceType1 { Cd, Prtry }
+
+    [XmlType(IncludeInSchema = false, Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public enum ItemChoiceType2 { Cd, Prtry }
+
+    [XmlType(IncludeInSchema = false, Namespace = "http://www.six-interbank-clearing.com/de/pain.001.001.03.ch.02.xsd")]
+    public enum ItemChoiceType3 { Cd, Prtry }
 }

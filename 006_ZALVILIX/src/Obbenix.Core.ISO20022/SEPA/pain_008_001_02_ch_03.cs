@@ -1,1270 +1,366 @@
-//------------------------------------------------------------------------------
-// Schemaklassen pain_008_001_02_ch_03 (http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd), im Stil von xsd.exe erzeugt;
-// nur die Elemente, welche die Manager lesen oder schreiben.
-//------------------------------------------------------------------------------
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
 
-namespace ZALVILIX.pain_008_001_02_ch_03 {
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    [System.Xml.Serialization.XmlRootAttribute("Document", Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd", IsNullable=false)]
-    public partial class Document {
-        
-        private CustomerDirectDebitInitiationV02 cstmrDrctDbtInitnField;
-        
-        public Document() {
-            this.cstmrDrctDbtInitnField = new CustomerDirectDebitInitiationV02();
+// Schemaklassen pain_008_001_02_ch_03: nur die Elemente, welche die Manager lesen oder schreiben,
+// benannt wie die ISO-20022-Elemente (Typnamen und ItemChoiceType-Nummern wie xsd.exe).
+namespace ZALVILIX.pain_008_001_02_ch_03
+{
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    [XmlRoot("Document", Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd", IsNullable = false)]
+    public class Document
+    {
+        public Document()
+        {
+            CstmrDrctDbtInitn = new CustomerDirectDebitInitiationV02();
         }
-        
-        public CustomerDirectDebitInitiationV02 CstmrDrctDbtInitn {
-            get {
-                return this.cstmrDrctDbtInitnField;
-            }
-            set {
-                this.cstmrDrctDbtInitnField = value;
-            }
-        }
+        public CustomerDirectDebitInitiationV02 CstmrDrctDbtInitn { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class CustomerDirectDebitInitiationV02 {
-        
-        private GroupHeader39 grpHdrField;
-        
-        private System.Collections.Generic.List<PaymentInstructionInformation4> pmtInfField;
-        
-        public CustomerDirectDebitInitiationV02() {
-            this.pmtInfField = new System.Collections.Generic.List<PaymentInstructionInformation4>();
-            this.grpHdrField = new GroupHeader39();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class CustomerDirectDebitInitiationV02
+    {
+        public CustomerDirectDebitInitiationV02()
+        {
+            GrpHdr = new GroupHeader39();
+            PmtInf = new List<PaymentInstructionInformation4>();
         }
-        
-        public GroupHeader39 GrpHdr {
-            get {
-                return this.grpHdrField;
-            }
-            set {
-                this.grpHdrField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute("PmtInf")]
-        public System.Collections.Generic.List<PaymentInstructionInformation4> PmtInf {
-            get {
-                return this.pmtInfField;
-            }
-            set {
-                this.pmtInfField = value;
-            }
-        }
+        public GroupHeader39 GrpHdr { get; set; }
+        [XmlElement("PmtInf")] public List<PaymentInstructionInformation4> PmtInf { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class GroupHeader39 {
-        
-        private string msgIdField;
-        
-        private System.DateTime creDtTmField;
-        
-        private string nbOfTxsField;
-        
-        private decimal ctrlSumField;
-        
-        private bool ctrlSumFieldSpecified;
-        
-        private PartyIdentification32 initgPtyField;
-        
-        public GroupHeader39() {
-            this.initgPtyField = new PartyIdentification32();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class GroupHeader39
+    {
+        public GroupHeader39()
+        {
+            InitgPty = new PartyIdentification32();
         }
-        
-        public string MsgId {
-            get {
-                return this.msgIdField;
-            }
-            set {
-                this.msgIdField = value;
-            }
-        }
-        
-        public System.DateTime CreDtTm {
-            get {
-                return this.creDtTmField;
-            }
-            set {
-                this.creDtTmField = value;
-            }
-        }
-        
-        public string NbOfTxs {
-            get {
-                return this.nbOfTxsField;
-            }
-            set {
-                this.nbOfTxsField = value;
-            }
-        }
-        
-        public decimal CtrlSum {
-            get {
-                return this.ctrlSumField;
-            }
-            set {
-                this.ctrlSumField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool CtrlSumSpecified {
-            get {
-                return this.ctrlSumFieldSpecified;
-            }
-            set {
-                this.ctrlSumFieldSpecified = value;
-            }
-        }
-        
-        public PartyIdentification32 InitgPty {
-            get {
-                return this.initgPtyField;
-            }
-            set {
-                this.initgPtyField = value;
-            }
-        }
+        public string MsgId { get; set; }
+        public DateTime CreDtTm { get; set; }
+        public string NbOfTxs { get; set; }
+        public decimal CtrlSum { get; set; }
+        [XmlIgnore] public bool CtrlSumSpecified { get; set; }
+        public PartyIdentification32 InitgPty { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class PartyIdentification32 {
-        
-        private string nmField;
-        
-        private PostalAddress6 pstlAdrField;
-        
-        private Party6Choice idField;
-        
-        private ContactDetails2 ctctDtlsField;
-        
-        public PartyIdentification32() {
-            this.ctctDtlsField = new ContactDetails2();
-            this.idField = new Party6Choice();
-            this.pstlAdrField = new PostalAddress6();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class PartyIdentification32
+    {
+        public PartyIdentification32()
+        {
+            PstlAdr = new PostalAddress6();
+            Id = new Party6Choice();
+            CtctDtls = new ContactDetails2();
         }
-        
-        public string Nm {
-            get {
-                return this.nmField;
-            }
-            set {
-                this.nmField = value;
-            }
-        }
-        
-        public PostalAddress6 PstlAdr {
-            get {
-                return this.pstlAdrField;
-            }
-            set {
-                this.pstlAdrField = value;
-            }
-        }
-        
-        public Party6Choice Id {
-            get {
-                return this.idField;
-            }
-            set {
-                this.idField = value;
-            }
-        }
-        
-        public ContactDetails2 CtctDtls {
-            get {
-                return this.ctctDtlsField;
-            }
-            set {
-                this.ctctDtlsField = value;
-            }
-        }
+        public string Nm { get; set; }
+        public PostalAddress6 PstlAdr { get; set; }
+        public Party6Choice Id { get; set; }
+        public ContactDetails2 CtctDtls { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class ContactDetails2 {
-        
-        private string nmField;
-        
-        private string othrField;
-        
-        public string Nm {
-            get {
-                return this.nmField;
-            }
-            set {
-                this.nmField = value;
-            }
-        }
-        
-        public string Othr {
-            get {
-                return this.othrField;
-            }
-            set {
-                this.othrField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class ContactDetails2
+    {
+        public string Nm { get; set; }
+        public string Othr { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class PostalAddress6 {
-        
-        private string strtNmField;
-        
-        private string bldgNbField;
-        
-        private string pstCdField;
-        
-        private string twnNmField;
-        
-        private string ctryField;
-        
-        private System.Collections.Generic.List<string> adrLineField;
-        
-        public PostalAddress6() {
-            this.adrLineField = new System.Collections.Generic.List<string>();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class PostalAddress6
+    {
+        public PostalAddress6()
+        {
+            AdrLine = new List<string>();
         }
-        
-        public string StrtNm {
-            get {
-                return this.strtNmField;
-            }
-            set {
-                this.strtNmField = value;
-            }
-        }
-        
-        public string BldgNb {
-            get {
-                return this.bldgNbField;
-            }
-            set {
-                this.bldgNbField = value;
-            }
-        }
-        
-        public string PstCd {
-            get {
-                return this.pstCdField;
-            }
-            set {
-                this.pstCdField = value;
-            }
-        }
-        
-        public string TwnNm {
-            get {
-                return this.twnNmField;
-            }
-            set {
-                this.twnNmField = value;
-            }
-        }
-        
-        public string Ctry {
-            get {
-                return this.ctryField;
-            }
-            set {
-                this.ctryField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute("AdrLine")]
-        public System.Collections.Generic.List<string> AdrLine {
-            get {
-                return this.adrLineField;
-            }
-            set {
-                this.adrLineField = value;
-            }
-        }
+        public string StrtNm { get; set; }
+        public string BldgNb { get; set; }
+        public string PstCd { get; set; }
+        public string TwnNm { get; set; }
+        public string Ctry { get; set; }
+        [XmlElement("AdrLine")] public List<string> AdrLine { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class Party6Choice {
-        
-        private object itemField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("OrgId", typeof(OrganisationIdentification4))]
-        [System.Xml.Serialization.XmlElementAttribute("PrvtId", typeof(PersonIdentification5))]
-        public object Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class Party6Choice
+    {
+        [XmlElement("OrgId", typeof(OrganisationIdentification4))]
+        [XmlElement("PrvtId", typeof(PersonIdentification5))]
+        public object Item { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class OrganisationIdentification4 {
-        
-        private GenericOrganisationIdentification1 othrField;
-        
-        public GenericOrganisationIdentification1 Othr {
-            get {
-                return this.othrField;
-            }
-            set {
-                this.othrField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class OrganisationIdentification4
+    {
+        public GenericOrganisationIdentification1 Othr { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class GenericOrganisationIdentification1 {
-        
-        private string idField;
-        
-        public string Id {
-            get {
-                return this.idField;
-            }
-            set {
-                this.idField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class GenericOrganisationIdentification1
+    {
+        public string Id { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class PersonIdentification5 {
-        
-        private GenericPersonIdentification1 othrField;
-        
-        public PersonIdentification5() {
-            this.othrField = new GenericPersonIdentification1();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class PersonIdentification5
+    {
+        public PersonIdentification5()
+        {
+            Othr = new GenericPersonIdentification1();
         }
-        
-        public GenericPersonIdentification1 Othr {
-            get {
-                return this.othrField;
-            }
-            set {
-                this.othrField = value;
-            }
-        }
+        public GenericPersonIdentification1 Othr { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class GenericPersonIdentification1 {
-        
-        private string idField;
-        
-        private PersonIdentificationSchemeName1Choice schmeNmField;
-        
-        public GenericPersonIdentification1() {
-            this.schmeNmField = new PersonIdentificationSchemeName1Choice();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class GenericPersonIdentification1
+    {
+        public GenericPersonIdentification1()
+        {
+            SchmeNm = new PersonIdentificationSchemeName1Choice();
         }
-        
-        public string Id {
-            get {
-                return this.idField;
-            }
-            set {
-                this.idField = value;
-            }
-        }
-        
-        public PersonIdentificationSchemeName1Choice SchmeNm {
-            get {
-                return this.schmeNmField;
-            }
-            set {
-                this.schmeNmField = value;
-            }
-        }
+        public string Id { get; set; }
+        public PersonIdentificationSchemeName1Choice SchmeNm { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class PersonIdentificationSchemeName1Choice {
-        
-        private string itemField;
-        
-        private ItemChoiceType1 itemElementNameField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Cd", typeof(string))]
-        [System.Xml.Serialization.XmlElementAttribute("Prtry", typeof(string))]
-        [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemElementName")]
-        public string Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public ItemChoiceType1 ItemElementName {
-            get {
-                return this.itemElementNameField;
-            }
-            set {
-                this.itemElementNameField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class PersonIdentificationSchemeName1Choice
+    {
+        [XmlElement("Cd", typeof(string))]
+        [XmlElement("Prtry", typeof(string))]
+        [XmlChoiceIdentifier("ItemElementName")]
+        public string Item { get; set; }
+        [XmlIgnore] public ItemChoiceType1 ItemElementName { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class PaymentInstructionInformation4 {
-        
-        private string pmtInfIdField;
-        
-        private PaymentMethod2Code pmtMtdField;
-        
-        private PaymentTypeInformation20 pmtTpInfField;
-        
-        private System.DateTime reqdColltnDtField;
-        
-        private PartyIdentification32 cdtrField;
-        
-        private CashAccount16 cdtrAcctField;
-        
-        private BranchAndFinancialInstitutionIdentification4 cdtrAgtField;
-        
-        private PartyIdentification32 cdtrSchmeIdField;
-        
-        private System.Collections.Generic.List<DirectDebitTransactionInformation9> drctDbtTxInfField;
-        
-        public PaymentInstructionInformation4() {
-            this.drctDbtTxInfField = new System.Collections.Generic.List<DirectDebitTransactionInformation9>();
-            this.cdtrSchmeIdField = new PartyIdentification32();
-            this.cdtrAgtField = new BranchAndFinancialInstitutionIdentification4();
-            this.cdtrAcctField = new CashAccount16();
-            this.cdtrField = new PartyIdentification32();
-            this.pmtTpInfField = new PaymentTypeInformation20();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class PaymentInstructionInformation4
+    {
+        public PaymentInstructionInformation4()
+        {
+            PmtTpInf = new PaymentTypeInformation20();
+            Cdtr = new PartyIdentification32();
+            CdtrAcct = new CashAccount16();
+            CdtrAgt = new BranchAndFinancialInstitutionIdentification4();
+            CdtrSchmeId = new PartyIdentification32();
+            DrctDbtTxInf = new List<DirectDebitTransactionInformation9>();
         }
-        
-        public string PmtInfId {
-            get {
-                return this.pmtInfIdField;
-            }
-            set {
-                this.pmtInfIdField = value;
-            }
-        }
-        
-        public PaymentMethod2Code PmtMtd {
-            get {
-                return this.pmtMtdField;
-            }
-            set {
-                this.pmtMtdField = value;
-            }
-        }
-        
-        public PaymentTypeInformation20 PmtTpInf {
-            get {
-                return this.pmtTpInfField;
-            }
-            set {
-                this.pmtTpInfField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(DataType="date")]
-        public System.DateTime ReqdColltnDt {
-            get {
-                return this.reqdColltnDtField;
-            }
-            set {
-                this.reqdColltnDtField = value;
-            }
-        }
-        
-        public PartyIdentification32 Cdtr {
-            get {
-                return this.cdtrField;
-            }
-            set {
-                this.cdtrField = value;
-            }
-        }
-        
-        public CashAccount16 CdtrAcct {
-            get {
-                return this.cdtrAcctField;
-            }
-            set {
-                this.cdtrAcctField = value;
-            }
-        }
-        
-        public BranchAndFinancialInstitutionIdentification4 CdtrAgt {
-            get {
-                return this.cdtrAgtField;
-            }
-            set {
-                this.cdtrAgtField = value;
-            }
-        }
-        
-        public PartyIdentification32 CdtrSchmeId {
-            get {
-                return this.cdtrSchmeIdField;
-            }
-            set {
-                this.cdtrSchmeIdField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute("DrctDbtTxInf")]
-        public System.Collections.Generic.List<DirectDebitTransactionInformation9> DrctDbtTxInf {
-            get {
-                return this.drctDbtTxInfField;
-            }
-            set {
-                this.drctDbtTxInfField = value;
-            }
-        }
+        public string PmtInfId { get; set; }
+        public PaymentMethod2Code PmtMtd { get; set; }
+        public PaymentTypeInformation20 PmtTpInf { get; set; }
+        [XmlElement(DataType="date")] public DateTime ReqdColltnDt { get; set; }
+        public PartyIdentification32 Cdtr { get; set; }
+        public CashAccount16 CdtrAcct { get; set; }
+        public BranchAndFinancialInstitutionIdentification4 CdtrAgt { get; set; }
+        public PartyIdentification32 CdtrSchmeId { get; set; }
+        [XmlElement("DrctDbtTxInf")] public List<DirectDebitTransactionInformation9> DrctDbtTxInf { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class PaymentTypeInformation20 {
-        
-        private ServiceLevel8Choice svcLvlField;
-        
-        private LocalInstrument2Choice lclInstrmField;
-        
-        public PaymentTypeInformation20() {
-            this.lclInstrmField = new LocalInstrument2Choice();
-            this.svcLvlField = new ServiceLevel8Choice();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class PaymentTypeInformation20
+    {
+        public PaymentTypeInformation20()
+        {
+            SvcLvl = new ServiceLevel8Choice();
+            LclInstrm = new LocalInstrument2Choice();
         }
-        
-        public ServiceLevel8Choice SvcLvl {
-            get {
-                return this.svcLvlField;
-            }
-            set {
-                this.svcLvlField = value;
-            }
-        }
-        
-        public LocalInstrument2Choice LclInstrm {
-            get {
-                return this.lclInstrmField;
-            }
-            set {
-                this.lclInstrmField = value;
-            }
-        }
+        public ServiceLevel8Choice SvcLvl { get; set; }
+        public LocalInstrument2Choice LclInstrm { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class ServiceLevel8Choice {
-        
-        private string itemField;
-        
-        private ItemChoiceType2 itemElementNameField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Cd", typeof(string))]
-        [System.Xml.Serialization.XmlElementAttribute("Prtry", typeof(string))]
-        [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemElementName")]
-        public string Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public ItemChoiceType2 ItemElementName {
-            get {
-                return this.itemElementNameField;
-            }
-            set {
-                this.itemElementNameField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class ServiceLevel8Choice
+    {
+        [XmlElement("Cd", typeof(string))]
+        [XmlElement("Prtry", typeof(string))]
+        [XmlChoiceIdentifier("ItemElementName")]
+        public string Item { get; set; }
+        [XmlIgnore] public ItemChoiceType2 ItemElementName { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class LocalInstrument2Choice {
-        
-        private string itemField;
-        
-        private ItemChoiceType3 itemElementNameField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Cd", typeof(string))]
-        [System.Xml.Serialization.XmlElementAttribute("Prtry", typeof(string))]
-        [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemElementName")]
-        public string Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public ItemChoiceType3 ItemElementName {
-            get {
-                return this.itemElementNameField;
-            }
-            set {
-                this.itemElementNameField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class LocalInstrument2Choice
+    {
+        [XmlElement("Cd", typeof(string))]
+        [XmlElement("Prtry", typeof(string))]
+        [XmlChoiceIdentifier("ItemElementName")]
+        public string Item { get; set; }
+        [XmlIgnore] public ItemChoiceType3 ItemElementName { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class CashAccount16 {
-        
-        private AccountIdentification4Choice idField;
-        
-        public CashAccount16() {
-            this.idField = new AccountIdentification4Choice();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class CashAccount16
+    {
+        public CashAccount16()
+        {
+            Id = new AccountIdentification4Choice();
         }
-        
-        public AccountIdentification4Choice Id {
-            get {
-                return this.idField;
-            }
-            set {
-                this.idField = value;
-            }
-        }
+        public AccountIdentification4Choice Id { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class AccountIdentification4Choice {
-        
-        private object itemField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("IBAN", typeof(string))]
-        [System.Xml.Serialization.XmlElementAttribute("Othr", typeof(GenericAccountIdentification1))]
-        public object Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class AccountIdentification4Choice
+    {
+        [XmlElement("IBAN", typeof(string))]
+        [XmlElement("Othr", typeof(GenericAccountIdentification1))]
+        public object Item { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class GenericAccountIdentification1 {
-        
-        private string idField;
-        
-        public string Id {
-            get {
-                return this.idField;
-            }
-            set {
-                this.idField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class GenericAccountIdentification1
+    {
+        public string Id { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class BranchAndFinancialInstitutionIdentification4 {
-        
-        private FinancialInstitutionIdentification7 finInstnIdField;
-        
-        public BranchAndFinancialInstitutionIdentification4() {
-            this.finInstnIdField = new FinancialInstitutionIdentification7();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class BranchAndFinancialInstitutionIdentification4
+    {
+        public BranchAndFinancialInstitutionIdentification4()
+        {
+            FinInstnId = new FinancialInstitutionIdentification7();
         }
-        
-        public FinancialInstitutionIdentification7 FinInstnId {
-            get {
-                return this.finInstnIdField;
-            }
-            set {
-                this.finInstnIdField = value;
-            }
-        }
+        public FinancialInstitutionIdentification7 FinInstnId { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class FinancialInstitutionIdentification7 {
-        
-        private string bICField;
-        
-        private ClearingSystemMemberIdentification2 clrSysMmbIdField;
-        
-        private GenericFinancialIdentification1 othrField;
-        
-        public FinancialInstitutionIdentification7() {
-            this.othrField = new GenericFinancialIdentification1();
-            this.clrSysMmbIdField = new ClearingSystemMemberIdentification2();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class FinancialInstitutionIdentification7
+    {
+        public FinancialInstitutionIdentification7()
+        {
+            ClrSysMmbId = new ClearingSystemMemberIdentification2();
+            Othr = new GenericFinancialIdentification1();
         }
-        
-        public string BIC {
-            get {
-                return this.bICField;
-            }
-            set {
-                this.bICField = value;
-            }
-        }
-        
-        public ClearingSystemMemberIdentification2 ClrSysMmbId {
-            get {
-                return this.clrSysMmbIdField;
-            }
-            set {
-                this.clrSysMmbIdField = value;
-            }
-        }
-        
-        public GenericFinancialIdentification1 Othr {
-            get {
-                return this.othrField;
-            }
-            set {
-                this.othrField = value;
-            }
-        }
+        public string BIC { get; set; }
+        public ClearingSystemMemberIdentification2 ClrSysMmbId { get; set; }
+        public GenericFinancialIdentification1 Othr { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class ClearingSystemMemberIdentification2 {
-        
-        private string mmbIdField;
-        
-        public string MmbId {
-            get {
-                return this.mmbIdField;
-            }
-            set {
-                this.mmbIdField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class ClearingSystemMemberIdentification2
+    {
+        public string MmbId { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class GenericFinancialIdentification1 {
-        
-        private string idField;
-        
-        public string Id {
-            get {
-                return this.idField;
-            }
-            set {
-                this.idField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class GenericFinancialIdentification1
+    {
+        public string Id { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class DirectDebitTransactionInformation9 {
-        
-        private PaymentIdentification1 pmtIdField;
-        
-        private ActiveOrHistoricCurrencyAndAmount instdAmtField;
-        
-        private DirectDebitTransaction6 drctDbtTxField;
-        
-        private BranchAndFinancialInstitutionIdentification4 dbtrAgtField;
-        
-        private PartyIdentification32 dbtrField;
-        
-        private CashAccount16 dbtrAcctField;
-        
-        private RemittanceInformation5 rmtInfField;
-        
-        public DirectDebitTransactionInformation9() {
-            this.rmtInfField = new RemittanceInformation5();
-            this.dbtrAcctField = new CashAccount16();
-            this.dbtrField = new PartyIdentification32();
-            this.dbtrAgtField = new BranchAndFinancialInstitutionIdentification4();
-            this.drctDbtTxField = new DirectDebitTransaction6();
-            this.instdAmtField = new ActiveOrHistoricCurrencyAndAmount();
-            this.pmtIdField = new PaymentIdentification1();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class DirectDebitTransactionInformation9
+    {
+        public DirectDebitTransactionInformation9()
+        {
+            PmtId = new PaymentIdentification1();
+            InstdAmt = new ActiveOrHistoricCurrencyAndAmount();
+            DrctDbtTx = new DirectDebitTransaction6();
+            DbtrAgt = new BranchAndFinancialInstitutionIdentification4();
+            Dbtr = new PartyIdentification32();
+            DbtrAcct = new CashAccount16();
+            RmtInf = new RemittanceInformation5();
         }
-        
-        public PaymentIdentification1 PmtId {
-            get {
-                return this.pmtIdField;
-            }
-            set {
-                this.pmtIdField = value;
-            }
-        }
-        
-        public ActiveOrHistoricCurrencyAndAmount InstdAmt {
-            get {
-                return this.instdAmtField;
-            }
-            set {
-                this.instdAmtField = value;
-            }
-        }
-        
-        public DirectDebitTransaction6 DrctDbtTx {
-            get {
-                return this.drctDbtTxField;
-            }
-            set {
-                this.drctDbtTxField = value;
-            }
-        }
-        
-        public BranchAndFinancialInstitutionIdentification4 DbtrAgt {
-            get {
-                return this.dbtrAgtField;
-            }
-            set {
-                this.dbtrAgtField = value;
-            }
-        }
-        
-        public PartyIdentification32 Dbtr {
-            get {
-                return this.dbtrField;
-            }
-            set {
-                this.dbtrField = value;
-            }
-        }
-        
-        public CashAccount16 DbtrAcct {
-            get {
-                return this.dbtrAcctField;
-            }
-            set {
-                this.dbtrAcctField = value;
-            }
-        }
-        
-        public RemittanceInformation5 RmtInf {
-            get {
-                return this.rmtInfField;
-            }
-            set {
-                this.rmtInfField = value;
-            }
-        }
+        public PaymentIdentification1 PmtId { get; set; }
+        public ActiveOrHistoricCurrencyAndAmount InstdAmt { get; set; }
+        public DirectDebitTransaction6 DrctDbtTx { get; set; }
+        public BranchAndFinancialInstitutionIdentification4 DbtrAgt { get; set; }
+        public PartyIdentification32 Dbtr { get; set; }
+        public CashAccount16 DbtrAcct { get; set; }
+        public RemittanceInformation5 RmtInf { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class PaymentIdentification1 {
-        
-        private string instrIdField;
-        
-        private string endToEndIdField;
-        
-        public string InstrId {
-            get {
-                return this.instrIdField;
-            }
-            set {
-                this.instrIdField = value;
-            }
-        }
-        
-        public string EndToEndId {
-            get {
-                return this.endToEndIdField;
-            }
-            set {
-                this.endToEndIdField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class PaymentIdentification1
+    {
+        public string InstrId { get; set; }
+        public string EndToEndId { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class ActiveOrHistoricCurrencyAndAmount {
-        
-        private string ccyField;
-        
-        private decimal valueField;
-        
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public string Ccy {
-            get {
-                return this.ccyField;
-            }
-            set {
-                this.ccyField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlTextAttribute()]
-        public decimal Value {
-            get {
-                return this.valueField;
-            }
-            set {
-                this.valueField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class ActiveOrHistoricCurrencyAndAmount
+    {
+        [XmlAttribute] public string Ccy { get; set; }
+        [XmlText] public decimal Value { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class DirectDebitTransaction6 {
-        
-        private MandateRelatedInformation6 mndtRltdInfField;
-        
-        public DirectDebitTransaction6() {
-            this.mndtRltdInfField = new MandateRelatedInformation6();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class DirectDebitTransaction6
+    {
+        public DirectDebitTransaction6()
+        {
+            MndtRltdInf = new MandateRelatedInformation6();
         }
-        
-        public MandateRelatedInformation6 MndtRltdInf {
-            get {
-                return this.mndtRltdInfField;
-            }
-            set {
-                this.mndtRltdInfField = value;
-            }
-        }
+        public MandateRelatedInformation6 MndtRltdInf { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class MandateRelatedInformation6 {
-        
-        private string mndtIdField;
-        
-        private System.DateTime dtOfSgntrField;
-        
-        public string MndtId {
-            get {
-                return this.mndtIdField;
-            }
-            set {
-                this.mndtIdField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(DataType="date")]
-        public System.DateTime DtOfSgntr {
-            get {
-                return this.dtOfSgntrField;
-            }
-            set {
-                this.dtOfSgntrField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class MandateRelatedInformation6
+    {
+        public string MndtId { get; set; }
+        [XmlElement(DataType="date")] public DateTime DtOfSgntr { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class RemittanceInformation5 {
-        
-        private string ustrdField;
-        
-        private StructuredRemittanceInformation7 strdField;
-        
-        public RemittanceInformation5() {
-            this.strdField = new StructuredRemittanceInformation7();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class RemittanceInformation5
+    {
+        public RemittanceInformation5()
+        {
+            Strd = new StructuredRemittanceInformation7();
         }
-        
-        public string Ustrd {
-            get {
-                return this.ustrdField;
-            }
-            set {
-                this.ustrdField = value;
-            }
-        }
-        
-        public StructuredRemittanceInformation7 Strd {
-            get {
-                return this.strdField;
-            }
-            set {
-                this.strdField = value;
-            }
-        }
+        public string Ustrd { get; set; }
+        public StructuredRemittanceInformation7 Strd { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class StructuredRemittanceInformation7 {
-        
-        private CreditorReferenceInformation2 cdtrRefInfField;
-        
-        public StructuredRemittanceInformation7() {
-            this.cdtrRefInfField = new CreditorReferenceInformation2();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class StructuredRemittanceInformation7
+    {
+        public StructuredRemittanceInformation7()
+        {
+            CdtrRefInf = new CreditorReferenceInformation2();
         }
-        
-        public CreditorReferenceInformation2 CdtrRefInf {
-            get {
-                return this.cdtrRefInfField;
-            }
-            set {
-                this.cdtrRefInfField = value;
-            }
+        public CreditorReferenceInformation2 CdtrRefInf { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class CreditorReferenceInformation2
+    {
+        public CreditorReferenceInformation2()
+        {
+            Tp = new CreditorReferenceType2();
         }
+        public CreditorReferenceType2 Tp { get; set; }
+        public string Ref { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class CreditorReferenceInformation2 {
-        
-        private CreditorReferenceType2 tpField;
-        
-        private string refField;
-        
-        public CreditorReferenceInformation2() {
-            this.tpField = new CreditorReferenceType2();
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class CreditorReferenceType2
+    {
+        public CreditorReferenceType2()
+        {
+            CdOrPrtry = new CreditorReferenceType1Choice();
         }
-        
-        public CreditorReferenceType2 Tp {
-            get {
-                return this.tpField;
-            }
-            set {
-                this.tpField = value;
-            }
-        }
-        
-        public string Ref {
-            get {
-                return this.refField;
-            }
-            set {
-                this.refField = value;
-            }
-        }
+        public CreditorReferenceType1Choice CdOrPrtry { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class CreditorReferenceType2 {
-        
-        private CreditorReferenceType1Choice cdOrPrtryField;
-        
-        public CreditorReferenceType2() {
-            this.cdOrPrtryField = new CreditorReferenceType1Choice();
-        }
-        
-        public CreditorReferenceType1Choice CdOrPrtry {
-            get {
-                return this.cdOrPrtryField;
-            }
-            set {
-                this.cdOrPrtryField = value;
-            }
-        }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public class CreditorReferenceType1Choice
+    {
+        [XmlElement("Cd", typeof(DocumentType3Code))]
+        [XmlElement("Prtry", typeof(string))]
+        public object Item { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public partial class CreditorReferenceType1Choice {
-        
-        private object itemField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Cd", typeof(DocumentType3Code))]
-        [System.Xml.Serialization.XmlElementAttribute("Prtry", typeof(string))]
-        public object Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public enum PaymentMethod2Code {
-        
-        /// <remarks/>
-        DD,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public enum DocumentType3Code {
-        
-        /// <remarks/>
-        RADM,
-        
-        /// <remarks/>
-        RPIN,
-        
-        /// <remarks/>
-        FXDR,
-        
-        /// <remarks/>
-        DISP,
-        
-        /// <remarks/>
-        PUOR,
-        
-        /// <remarks/>
-        SCOR,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(IncludeInSchema=false, Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public enum ItemChoiceType1 {
-        
-        /// <remarks/>
-        Cd,
-        
-        /// <remarks/>
-        Prtry,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(IncludeInSchema=false, Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public enum ItemChoiceType2 {
-        
-        /// <remarks/>
-        Cd,
-        
-        /// <remarks/>
-        Prtry,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(IncludeInSchema=false, Namespace="http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
-    public enum ItemChoiceType3 {
-        
-        /// <remarks/>
-        Cd,
-        
-        /// <remarks/>
-        Prtry,
-    }
-    
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public enum PaymentMethod2Code { DD }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public enum DocumentType3Code { RADM, RPIN, FXDR, DISP, PUOR, SCOR }
+
+    [XmlType(IncludeInSchema = false, Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public enum ItemChoiceType1 { Cd, Prtry }
+
+    [XmlType(IncludeInSchema = false, Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public enum ItemChoiceType2 { Cd, Prtry }
+
+    [XmlType(IncludeInSchema = false, Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.03.xsd")]
+    public enum ItemChoiceType3 { Cd, Prtry }
 }

@@ -1,1501 +1,386 @@
-//------------------------------------------------------------------------------
-// Schemaklassen pain_001_001_03 (urn:iso:std:iso:20022:tech:xsd:pain.001.001.03), im Stil von xsd.exe erzeugt;
-// nur die Elemente, welche die Manager lesen oder schreiben.
-//------------------------------------------------------------------------------
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
 
-namespace ZALVILIX.pain_001_001_03 {
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    [System.Xml.Serialization.XmlRootAttribute("Document", Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03", IsNullable=false)]
-    public partial class Document {
-        
-        private CustomerCreditTransferInitiationV03 cstmrCdtTrfInitnField;
-        
-        public Document() {
-            this.cstmrCdtTrfInitnField = new CustomerCreditTransferInitiationV03();
+// Schemaklassen pain_001_001_03: nur die Elemente, welche die Manager lesen oder schreiben,
+// benannt wie die ISO-20022-Elemente (Typnamen und ItemChoiceType-Nummern wie xsd.exe).
+namespace ZALVILIX.pain_001_001_03
+{
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    [XmlRoot("Document", Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03", IsNullable = false)]
+    public class Document
+    {
+        public Document()
+        {
+            CstmrCdtTrfInitn = new CustomerCreditTransferInitiationV03();
         }
-        
-        public CustomerCreditTransferInitiationV03 CstmrCdtTrfInitn {
-            get {
-                return this.cstmrCdtTrfInitnField;
-            }
-            set {
-                this.cstmrCdtTrfInitnField = value;
-            }
-        }
+        public CustomerCreditTransferInitiationV03 CstmrCdtTrfInitn { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class CustomerCreditTransferInitiationV03 {
-        
-        private GroupHeader32 grpHdrField;
-        
-        private System.Collections.Generic.List<PaymentInstructionInformation3> pmtInfField;
-        
-        public CustomerCreditTransferInitiationV03() {
-            this.pmtInfField = new System.Collections.Generic.List<PaymentInstructionInformation3>();
-            this.grpHdrField = new GroupHeader32();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class CustomerCreditTransferInitiationV03
+    {
+        public CustomerCreditTransferInitiationV03()
+        {
+            GrpHdr = new GroupHeader32();
+            PmtInf = new List<PaymentInstructionInformation3>();
         }
-        
-        public GroupHeader32 GrpHdr {
-            get {
-                return this.grpHdrField;
-            }
-            set {
-                this.grpHdrField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute("PmtInf")]
-        public System.Collections.Generic.List<PaymentInstructionInformation3> PmtInf {
-            get {
-                return this.pmtInfField;
-            }
-            set {
-                this.pmtInfField = value;
-            }
-        }
+        public GroupHeader32 GrpHdr { get; set; }
+        [XmlElement("PmtInf")] public List<PaymentInstructionInformation3> PmtInf { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class GroupHeader32 {
-        
-        private string msgIdField;
-        
-        private System.DateTime creDtTmField;
-        
-        private string nbOfTxsField;
-        
-        private decimal ctrlSumField;
-        
-        private bool ctrlSumFieldSpecified;
-        
-        private PartyIdentification32 initgPtyField;
-        
-        public GroupHeader32() {
-            this.initgPtyField = new PartyIdentification32();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class GroupHeader32
+    {
+        public GroupHeader32()
+        {
+            InitgPty = new PartyIdentification32();
         }
-        
-        public string MsgId {
-            get {
-                return this.msgIdField;
-            }
-            set {
-                this.msgIdField = value;
-            }
-        }
-        
-        public System.DateTime CreDtTm {
-            get {
-                return this.creDtTmField;
-            }
-            set {
-                this.creDtTmField = value;
-            }
-        }
-        
-        public string NbOfTxs {
-            get {
-                return this.nbOfTxsField;
-            }
-            set {
-                this.nbOfTxsField = value;
-            }
-        }
-        
-        public decimal CtrlSum {
-            get {
-                return this.ctrlSumField;
-            }
-            set {
-                this.ctrlSumField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool CtrlSumSpecified {
-            get {
-                return this.ctrlSumFieldSpecified;
-            }
-            set {
-                this.ctrlSumFieldSpecified = value;
-            }
-        }
-        
-        public PartyIdentification32 InitgPty {
-            get {
-                return this.initgPtyField;
-            }
-            set {
-                this.initgPtyField = value;
-            }
-        }
+        public string MsgId { get; set; }
+        public DateTime CreDtTm { get; set; }
+        public string NbOfTxs { get; set; }
+        public decimal CtrlSum { get; set; }
+        [XmlIgnore] public bool CtrlSumSpecified { get; set; }
+        public PartyIdentification32 InitgPty { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class PartyIdentification32 {
-        
-        private string nmField;
-        
-        private PostalAddress6 pstlAdrField;
-        
-        private ContactDetails2 ctctDtlsField;
-        
-        public PartyIdentification32() {
-            this.ctctDtlsField = new ContactDetails2();
-            this.pstlAdrField = new PostalAddress6();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class PartyIdentification32
+    {
+        public PartyIdentification32()
+        {
+            PstlAdr = new PostalAddress6();
+            CtctDtls = new ContactDetails2();
         }
-        
-        public string Nm {
-            get {
-                return this.nmField;
-            }
-            set {
-                this.nmField = value;
-            }
-        }
-        
-        public PostalAddress6 PstlAdr {
-            get {
-                return this.pstlAdrField;
-            }
-            set {
-                this.pstlAdrField = value;
-            }
-        }
-        
-        public ContactDetails2 CtctDtls {
-            get {
-                return this.ctctDtlsField;
-            }
-            set {
-                this.ctctDtlsField = value;
-            }
-        }
+        public string Nm { get; set; }
+        public PostalAddress6 PstlAdr { get; set; }
+        public ContactDetails2 CtctDtls { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class ContactDetails2 {
-        
-        private string nmField;
-        
-        private string othrField;
-        
-        public string Nm {
-            get {
-                return this.nmField;
-            }
-            set {
-                this.nmField = value;
-            }
-        }
-        
-        public string Othr {
-            get {
-                return this.othrField;
-            }
-            set {
-                this.othrField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class ContactDetails2
+    {
+        public string Nm { get; set; }
+        public string Othr { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class PostalAddress6 {
-        
-        private string strtNmField;
-        
-        private string bldgNbField;
-        
-        private string pstCdField;
-        
-        private string twnNmField;
-        
-        private string ctryField;
-        
-        private System.Collections.Generic.List<string> adrLineField;
-        
-        public PostalAddress6() {
-            this.adrLineField = new System.Collections.Generic.List<string>();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class PostalAddress6
+    {
+        public PostalAddress6()
+        {
+            AdrLine = new List<string>();
         }
-        
-        public string StrtNm {
-            get {
-                return this.strtNmField;
-            }
-            set {
-                this.strtNmField = value;
-            }
-        }
-        
-        public string BldgNb {
-            get {
-                return this.bldgNbField;
-            }
-            set {
-                this.bldgNbField = value;
-            }
-        }
-        
-        public string PstCd {
-            get {
-                return this.pstCdField;
-            }
-            set {
-                this.pstCdField = value;
-            }
-        }
-        
-        public string TwnNm {
-            get {
-                return this.twnNmField;
-            }
-            set {
-                this.twnNmField = value;
-            }
-        }
-        
-        public string Ctry {
-            get {
-                return this.ctryField;
-            }
-            set {
-                this.ctryField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute("AdrLine")]
-        public System.Collections.Generic.List<string> AdrLine {
-            get {
-                return this.adrLineField;
-            }
-            set {
-                this.adrLineField = value;
-            }
-        }
+        public string StrtNm { get; set; }
+        public string BldgNb { get; set; }
+        public string PstCd { get; set; }
+        public string TwnNm { get; set; }
+        public string Ctry { get; set; }
+        [XmlElement("AdrLine")] public List<string> AdrLine { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class PaymentInstructionInformation3 {
-        
-        private string pmtInfIdField;
-        
-        private PaymentMethod3Code pmtMtdField;
-        
-        private bool btchBookgField;
-        
-        private bool btchBookgFieldSpecified;
-        
-        private PaymentTypeInformation19 pmtTpInfField;
-        
-        private System.DateTime reqdExctnDtField;
-        
-        private PartyIdentification32 dbtrField;
-        
-        private CashAccount16 dbtrAcctField;
-        
-        private BranchAndFinancialInstitutionIdentification4 dbtrAgtField;
-        
-        private ChargeBearerType1Code chrgBrField;
-        
-        private bool chrgBrFieldSpecified;
-        
-        private System.Collections.Generic.List<CreditTransferTransactionInformation10> cdtTrfTxInfField;
-        
-        public PaymentInstructionInformation3() {
-            this.cdtTrfTxInfField = new System.Collections.Generic.List<CreditTransferTransactionInformation10>();
-            this.dbtrAgtField = new BranchAndFinancialInstitutionIdentification4();
-            this.dbtrAcctField = new CashAccount16();
-            this.dbtrField = new PartyIdentification32();
-            this.pmtTpInfField = new PaymentTypeInformation19();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class PaymentInstructionInformation3
+    {
+        public PaymentInstructionInformation3()
+        {
+            PmtTpInf = new PaymentTypeInformation19();
+            Dbtr = new PartyIdentification32();
+            DbtrAcct = new CashAccount16();
+            DbtrAgt = new BranchAndFinancialInstitutionIdentification4();
+            CdtTrfTxInf = new List<CreditTransferTransactionInformation10>();
         }
-        
-        public string PmtInfId {
-            get {
-                return this.pmtInfIdField;
-            }
-            set {
-                this.pmtInfIdField = value;
-            }
-        }
-        
-        public PaymentMethod3Code PmtMtd {
-            get {
-                return this.pmtMtdField;
-            }
-            set {
-                this.pmtMtdField = value;
-            }
-        }
-        
-        public bool BtchBookg {
-            get {
-                return this.btchBookgField;
-            }
-            set {
-                this.btchBookgField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool BtchBookgSpecified {
-            get {
-                return this.btchBookgFieldSpecified;
-            }
-            set {
-                this.btchBookgFieldSpecified = value;
-            }
-        }
-        
-        public PaymentTypeInformation19 PmtTpInf {
-            get {
-                return this.pmtTpInfField;
-            }
-            set {
-                this.pmtTpInfField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(DataType="date")]
-        public System.DateTime ReqdExctnDt {
-            get {
-                return this.reqdExctnDtField;
-            }
-            set {
-                this.reqdExctnDtField = value;
-            }
-        }
-        
-        public PartyIdentification32 Dbtr {
-            get {
-                return this.dbtrField;
-            }
-            set {
-                this.dbtrField = value;
-            }
-        }
-        
-        public CashAccount16 DbtrAcct {
-            get {
-                return this.dbtrAcctField;
-            }
-            set {
-                this.dbtrAcctField = value;
-            }
-        }
-        
-        public BranchAndFinancialInstitutionIdentification4 DbtrAgt {
-            get {
-                return this.dbtrAgtField;
-            }
-            set {
-                this.dbtrAgtField = value;
-            }
-        }
-        
-        public ChargeBearerType1Code ChrgBr {
-            get {
-                return this.chrgBrField;
-            }
-            set {
-                this.chrgBrField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool ChrgBrSpecified {
-            get {
-                return this.chrgBrFieldSpecified;
-            }
-            set {
-                this.chrgBrFieldSpecified = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute("CdtTrfTxInf")]
-        public System.Collections.Generic.List<CreditTransferTransactionInformation10> CdtTrfTxInf {
-            get {
-                return this.cdtTrfTxInfField;
-            }
-            set {
-                this.cdtTrfTxInfField = value;
-            }
-        }
+        public string PmtInfId { get; set; }
+        public PaymentMethod3Code PmtMtd { get; set; }
+        public bool BtchBookg { get; set; }
+        [XmlIgnore] public bool BtchBookgSpecified { get; set; }
+        public PaymentTypeInformation19 PmtTpInf { get; set; }
+        [XmlElement(DataType="date")] public DateTime ReqdExctnDt { get; set; }
+        public PartyIdentification32 Dbtr { get; set; }
+        public CashAccount16 DbtrAcct { get; set; }
+        public BranchAndFinancialInstitutionIdentification4 DbtrAgt { get; set; }
+        public ChargeBearerType1Code ChrgBr { get; set; }
+        [XmlIgnore] public bool ChrgBrSpecified { get; set; }
+        [XmlElement("CdtTrfTxInf")] public List<CreditTransferTransactionInformation10> CdtTrfTxInf { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class PaymentTypeInformation19 {
-        
-        private Priority2Code instrPrtyField;
-        
-        private bool instrPrtyFieldSpecified;
-        
-        private ServiceLevel8Choice svcLvlField;
-        
-        private LocalInstrument2Choice lclInstrmField;
-        
-        public PaymentTypeInformation19() {
-            this.lclInstrmField = new LocalInstrument2Choice();
-            this.svcLvlField = new ServiceLevel8Choice();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class PaymentTypeInformation19
+    {
+        public PaymentTypeInformation19()
+        {
+            SvcLvl = new ServiceLevel8Choice();
+            LclInstrm = new LocalInstrument2Choice();
         }
-        
-        public Priority2Code InstrPrty {
-            get {
-                return this.instrPrtyField;
-            }
-            set {
-                this.instrPrtyField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool InstrPrtySpecified {
-            get {
-                return this.instrPrtyFieldSpecified;
-            }
-            set {
-                this.instrPrtyFieldSpecified = value;
-            }
-        }
-        
-        public ServiceLevel8Choice SvcLvl {
-            get {
-                return this.svcLvlField;
-            }
-            set {
-                this.svcLvlField = value;
-            }
-        }
-        
-        public LocalInstrument2Choice LclInstrm {
-            get {
-                return this.lclInstrmField;
-            }
-            set {
-                this.lclInstrmField = value;
-            }
-        }
+        public Priority2Code InstrPrty { get; set; }
+        [XmlIgnore] public bool InstrPrtySpecified { get; set; }
+        public ServiceLevel8Choice SvcLvl { get; set; }
+        public LocalInstrument2Choice LclInstrm { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class ServiceLevel8Choice {
-        
-        private string itemField;
-        
-        private ItemChoiceType1 itemElementNameField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Cd", typeof(string))]
-        [System.Xml.Serialization.XmlElementAttribute("Prtry", typeof(string))]
-        [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemElementName")]
-        public string Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public ItemChoiceType1 ItemElementName {
-            get {
-                return this.itemElementNameField;
-            }
-            set {
-                this.itemElementNameField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class ServiceLevel8Choice
+    {
+        [XmlElement("Cd", typeof(string))]
+        [XmlElement("Prtry", typeof(string))]
+        [XmlChoiceIdentifier("ItemElementName")]
+        public string Item { get; set; }
+        [XmlIgnore] public ItemChoiceType1 ItemElementName { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class LocalInstrument2Choice {
-        
-        private string itemField;
-        
-        private ItemChoiceType2 itemElementNameField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Cd", typeof(string))]
-        [System.Xml.Serialization.XmlElementAttribute("Prtry", typeof(string))]
-        [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemElementName")]
-        public string Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public ItemChoiceType2 ItemElementName {
-            get {
-                return this.itemElementNameField;
-            }
-            set {
-                this.itemElementNameField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class LocalInstrument2Choice
+    {
+        [XmlElement("Cd", typeof(string))]
+        [XmlElement("Prtry", typeof(string))]
+        [XmlChoiceIdentifier("ItemElementName")]
+        public string Item { get; set; }
+        [XmlIgnore] public ItemChoiceType2 ItemElementName { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class CashAccount16 {
-        
-        private AccountIdentification4Choice idField;
-        
-        private CashAccountType2 tpField;
-        
-        public CashAccount16() {
-            this.tpField = new CashAccountType2();
-            this.idField = new AccountIdentification4Choice();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class CashAccount16
+    {
+        public CashAccount16()
+        {
+            Id = new AccountIdentification4Choice();
+            Tp = new CashAccountType2();
         }
-        
-        public AccountIdentification4Choice Id {
-            get {
-                return this.idField;
-            }
-            set {
-                this.idField = value;
-            }
-        }
-        
-        public CashAccountType2 Tp {
-            get {
-                return this.tpField;
-            }
-            set {
-                this.tpField = value;
-            }
-        }
+        public AccountIdentification4Choice Id { get; set; }
+        public CashAccountType2 Tp { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class AccountIdentification4Choice {
-        
-        private object itemField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("IBAN", typeof(string))]
-        [System.Xml.Serialization.XmlElementAttribute("Othr", typeof(GenericAccountIdentification1))]
-        public object Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class AccountIdentification4Choice
+    {
+        [XmlElement("IBAN", typeof(string))]
+        [XmlElement("Othr", typeof(GenericAccountIdentification1))]
+        public object Item { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class GenericAccountIdentification1 {
-        
-        private string idField;
-        
-        public string Id {
-            get {
-                return this.idField;
-            }
-            set {
-                this.idField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class GenericAccountIdentification1
+    {
+        public string Id { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class CashAccountType2 {
-        
-        private string itemField;
-        
-        private ItemChoiceType3 itemElementNameField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Cd", typeof(string))]
-        [System.Xml.Serialization.XmlElementAttribute("Prtry", typeof(string))]
-        [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemElementName")]
-        public string Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public ItemChoiceType3 ItemElementName {
-            get {
-                return this.itemElementNameField;
-            }
-            set {
-                this.itemElementNameField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class CashAccountType2
+    {
+        [XmlElement("Cd", typeof(string))]
+        [XmlElement("Prtry", typeof(string))]
+        [XmlChoiceIdentifier("ItemElementName")]
+        public string Item { get; set; }
+        [XmlIgnore] public ItemChoiceType3 ItemElementName { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class BranchAndFinancialInstitutionIdentification4 {
-        
-        private FinancialInstitutionIdentification7 finInstnIdField;
-        
-        public BranchAndFinancialInstitutionIdentification4() {
-            this.finInstnIdField = new FinancialInstitutionIdentification7();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class BranchAndFinancialInstitutionIdentification4
+    {
+        public BranchAndFinancialInstitutionIdentification4()
+        {
+            FinInstnId = new FinancialInstitutionIdentification7();
         }
-        
-        public FinancialInstitutionIdentification7 FinInstnId {
-            get {
-                return this.finInstnIdField;
-            }
-            set {
-                this.finInstnIdField = value;
-            }
-        }
+        public FinancialInstitutionIdentification7 FinInstnId { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class FinancialInstitutionIdentification7 {
-        
-        private string bICField;
-        
-        private ClearingSystemMemberIdentification2 clrSysMmbIdField;
-        
-        private string nmField;
-        
-        private PostalAddress6 pstlAdrField;
-        
-        private GenericFinancialIdentification1 othrField;
-        
-        public FinancialInstitutionIdentification7() {
-            this.othrField = new GenericFinancialIdentification1();
-            this.pstlAdrField = new PostalAddress6();
-            this.clrSysMmbIdField = new ClearingSystemMemberIdentification2();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class FinancialInstitutionIdentification7
+    {
+        public FinancialInstitutionIdentification7()
+        {
+            ClrSysMmbId = new ClearingSystemMemberIdentification2();
+            PstlAdr = new PostalAddress6();
+            Othr = new GenericFinancialIdentification1();
         }
-        
-        public string BIC {
-            get {
-                return this.bICField;
-            }
-            set {
-                this.bICField = value;
-            }
-        }
-        
-        public ClearingSystemMemberIdentification2 ClrSysMmbId {
-            get {
-                return this.clrSysMmbIdField;
-            }
-            set {
-                this.clrSysMmbIdField = value;
-            }
-        }
-        
-        public string Nm {
-            get {
-                return this.nmField;
-            }
-            set {
-                this.nmField = value;
-            }
-        }
-        
-        public PostalAddress6 PstlAdr {
-            get {
-                return this.pstlAdrField;
-            }
-            set {
-                this.pstlAdrField = value;
-            }
-        }
-        
-        public GenericFinancialIdentification1 Othr {
-            get {
-                return this.othrField;
-            }
-            set {
-                this.othrField = value;
-            }
-        }
+        public string BIC { get; set; }
+        public ClearingSystemMemberIdentification2 ClrSysMmbId { get; set; }
+        public string Nm { get; set; }
+        public PostalAddress6 PstlAdr { get; set; }
+        public GenericFinancialIdentification1 Othr { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class GenericFinancialIdentification1 {
-        
-        private string idField;
-        
-        public string Id {
-            get {
-                return this.idField;
-            }
-            set {
-                this.idField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class GenericFinancialIdentification1
+    {
+        public string Id { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class ClearingSystemMemberIdentification2 {
-        
-        private ClearingSystemIdentification2Choice clrSysIdField;
-        
-        private string mmbIdField;
-        
-        public ClearingSystemMemberIdentification2() {
-            this.clrSysIdField = new ClearingSystemIdentification2Choice();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class ClearingSystemMemberIdentification2
+    {
+        public ClearingSystemMemberIdentification2()
+        {
+            ClrSysId = new ClearingSystemIdentification2Choice();
         }
-        
-        public ClearingSystemIdentification2Choice ClrSysId {
-            get {
-                return this.clrSysIdField;
-            }
-            set {
-                this.clrSysIdField = value;
-            }
-        }
-        
-        public string MmbId {
-            get {
-                return this.mmbIdField;
-            }
-            set {
-                this.mmbIdField = value;
-            }
-        }
+        public ClearingSystemIdentification2Choice ClrSysId { get; set; }
+        public string MmbId { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class ClearingSystemIdentification2Choice {
-        
-        private string itemField;
-        
-        private ItemChoiceType itemElementNameField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Cd", typeof(string))]
-        [System.Xml.Serialization.XmlElementAttribute("Prtry", typeof(string))]
-        [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemElementName")]
-        public string Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public ItemChoiceType ItemElementName {
-            get {
-                return this.itemElementNameField;
-            }
-            set {
-                this.itemElementNameField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class ClearingSystemIdentification2Choice
+    {
+        [XmlElement("Cd", typeof(string))]
+        [XmlElement("Prtry", typeof(string))]
+        [XmlChoiceIdentifier("ItemElementName")]
+        public string Item { get; set; }
+        [XmlIgnore] public ItemChoiceType ItemElementName { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class CreditTransferTransactionInformation10 {
-        
-        private PaymentIdentification1 pmtIdField;
-        
-        private PaymentTypeInformation19 pmtTpInfField;
-        
-        private AmountType3Choice amtField;
-        
-        private ChargeBearerType1Code chrgBrField;
-        
-        private bool chrgBrFieldSpecified;
-        
-        private BranchAndFinancialInstitutionIdentification4 cdtrAgtField;
-        
-        private PartyIdentification32 cdtrField;
-        
-        private CashAccount16 cdtrAcctField;
-        
-        private PartyIdentification32 ultmtCdtrField;
-        
-        private RemittanceInformation5 rmtInfField;
-        
-        public CreditTransferTransactionInformation10() {
-            this.rmtInfField = new RemittanceInformation5();
-            this.ultmtCdtrField = new PartyIdentification32();
-            this.cdtrAcctField = new CashAccount16();
-            this.cdtrField = new PartyIdentification32();
-            this.cdtrAgtField = new BranchAndFinancialInstitutionIdentification4();
-            this.amtField = new AmountType3Choice();
-            this.pmtTpInfField = new PaymentTypeInformation19();
-            this.pmtIdField = new PaymentIdentification1();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class CreditTransferTransactionInformation10
+    {
+        public CreditTransferTransactionInformation10()
+        {
+            PmtId = new PaymentIdentification1();
+            PmtTpInf = new PaymentTypeInformation19();
+            Amt = new AmountType3Choice();
+            CdtrAgt = new BranchAndFinancialInstitutionIdentification4();
+            Cdtr = new PartyIdentification32();
+            CdtrAcct = new CashAccount16();
+            UltmtCdtr = new PartyIdentification32();
+            RmtInf = new RemittanceInformation5();
         }
-        
-        public PaymentIdentification1 PmtId {
-            get {
-                return this.pmtIdField;
-            }
-            set {
-                this.pmtIdField = value;
-            }
-        }
-        
-        public PaymentTypeInformation19 PmtTpInf {
-            get {
-                return this.pmtTpInfField;
-            }
-            set {
-                this.pmtTpInfField = value;
-            }
-        }
-        
-        public AmountType3Choice Amt {
-            get {
-                return this.amtField;
-            }
-            set {
-                this.amtField = value;
-            }
-        }
-        
-        public ChargeBearerType1Code ChrgBr {
-            get {
-                return this.chrgBrField;
-            }
-            set {
-                this.chrgBrField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool ChrgBrSpecified {
-            get {
-                return this.chrgBrFieldSpecified;
-            }
-            set {
-                this.chrgBrFieldSpecified = value;
-            }
-        }
-        
-        public BranchAndFinancialInstitutionIdentification4 CdtrAgt {
-            get {
-                return this.cdtrAgtField;
-            }
-            set {
-                this.cdtrAgtField = value;
-            }
-        }
-        
-        public PartyIdentification32 Cdtr {
-            get {
-                return this.cdtrField;
-            }
-            set {
-                this.cdtrField = value;
-            }
-        }
-        
-        public CashAccount16 CdtrAcct {
-            get {
-                return this.cdtrAcctField;
-            }
-            set {
-                this.cdtrAcctField = value;
-            }
-        }
-        
-        public PartyIdentification32 UltmtCdtr {
-            get {
-                return this.ultmtCdtrField;
-            }
-            set {
-                this.ultmtCdtrField = value;
-            }
-        }
-        
-        public RemittanceInformation5 RmtInf {
-            get {
-                return this.rmtInfField;
-            }
-            set {
-                this.rmtInfField = value;
-            }
-        }
+        public PaymentIdentification1 PmtId { get; set; }
+        public PaymentTypeInformation19 PmtTpInf { get; set; }
+        public AmountType3Choice Amt { get; set; }
+        public ChargeBearerType1Code ChrgBr { get; set; }
+        [XmlIgnore] public bool ChrgBrSpecified { get; set; }
+        public BranchAndFinancialInstitutionIdentification4 CdtrAgt { get; set; }
+        public PartyIdentification32 Cdtr { get; set; }
+        public CashAccount16 CdtrAcct { get; set; }
+        public PartyIdentification32 UltmtCdtr { get; set; }
+        public RemittanceInformation5 RmtInf { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class PaymentIdentification1 {
-        
-        private string instrIdField;
-        
-        private string endToEndIdField;
-        
-        public string InstrId {
-            get {
-                return this.instrIdField;
-            }
-            set {
-                this.instrIdField = value;
-            }
-        }
-        
-        public string EndToEndId {
-            get {
-                return this.endToEndIdField;
-            }
-            set {
-                this.endToEndIdField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class PaymentIdentification1
+    {
+        public string InstrId { get; set; }
+        public string EndToEndId { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class AmountType3Choice {
-        
-        private ActiveOrHistoricCurrencyAndAmount itemField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("InstdAmt", typeof(ActiveOrHistoricCurrencyAndAmount))]
-        public ActiveOrHistoricCurrencyAndAmount Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class AmountType3Choice
+    {
+        [XmlElement("InstdAmt", typeof(ActiveOrHistoricCurrencyAndAmount))] public ActiveOrHistoricCurrencyAndAmount Item { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class ActiveOrHistoricCurrencyAndAmount {
-        
-        private string ccyField;
-        
-        private decimal valueField;
-        
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public string Ccy {
-            get {
-                return this.ccyField;
-            }
-            set {
-                this.ccyField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlTextAttribute()]
-        public decimal Value {
-            get {
-                return this.valueField;
-            }
-            set {
-                this.valueField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class ActiveOrHistoricCurrencyAndAmount
+    {
+        [XmlAttribute] public string Ccy { get; set; }
+        [XmlText] public decimal Value { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class RemittanceInformation5 {
-        
-        private System.Collections.Generic.List<string> ustrdField;
-        
-        private System.Collections.Generic.List<StructuredRemittanceInformation7> strdField;
-        
-        public RemittanceInformation5() {
-            this.strdField = new System.Collections.Generic.List<StructuredRemittanceInformation7>();
-            this.ustrdField = new System.Collections.Generic.List<string>();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class RemittanceInformation5
+    {
+        public RemittanceInformation5()
+        {
+            Ustrd = new List<string>();
+            Strd = new List<StructuredRemittanceInformation7>();
         }
-        
-        [System.Xml.Serialization.XmlElementAttribute("Ustrd")]
-        public System.Collections.Generic.List<string> Ustrd {
-            get {
-                return this.ustrdField;
-            }
-            set {
-                this.ustrdField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute("Strd")]
-        public System.Collections.Generic.List<StructuredRemittanceInformation7> Strd {
-            get {
-                return this.strdField;
-            }
-            set {
-                this.strdField = value;
-            }
-        }
+        [XmlElement("Ustrd")] public List<string> Ustrd { get; set; }
+        [XmlElement("Strd")] public List<StructuredRemittanceInformation7> Strd { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class StructuredRemittanceInformation7 {
-        
-        private System.Collections.Generic.List<ReferredDocumentInformation3> rfrdDocInfField;
-        
-        private CreditorReferenceInformation2 cdtrRefInfField;
-        
-        public StructuredRemittanceInformation7() {
-            this.cdtrRefInfField = new CreditorReferenceInformation2();
-            this.rfrdDocInfField = new System.Collections.Generic.List<ReferredDocumentInformation3>();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class StructuredRemittanceInformation7
+    {
+        public StructuredRemittanceInformation7()
+        {
+            RfrdDocInf = new List<ReferredDocumentInformation3>();
+            CdtrRefInf = new CreditorReferenceInformation2();
         }
-        
-        [System.Xml.Serialization.XmlElementAttribute("RfrdDocInf")]
-        public System.Collections.Generic.List<ReferredDocumentInformation3> RfrdDocInf {
-            get {
-                return this.rfrdDocInfField;
-            }
-            set {
-                this.rfrdDocInfField = value;
-            }
-        }
-        
-        public CreditorReferenceInformation2 CdtrRefInf {
-            get {
-                return this.cdtrRefInfField;
-            }
-            set {
-                this.cdtrRefInfField = value;
-            }
-        }
+        [XmlElement("RfrdDocInf")] public List<ReferredDocumentInformation3> RfrdDocInf { get; set; }
+        public CreditorReferenceInformation2 CdtrRefInf { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class ReferredDocumentInformation3 {
-        
-        private ReferredDocumentType2 tpField;
-        
-        private string nbField;
-        
-        private System.DateTime rltdDtField;
-        
-        private bool rltdDtFieldSpecified;
-        
-        public ReferredDocumentInformation3() {
-            this.tpField = new ReferredDocumentType2();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class ReferredDocumentInformation3
+    {
+        public ReferredDocumentInformation3()
+        {
+            Tp = new ReferredDocumentType2();
         }
-        
-        public ReferredDocumentType2 Tp {
-            get {
-                return this.tpField;
-            }
-            set {
-                this.tpField = value;
-            }
+        public ReferredDocumentType2 Tp { get; set; }
+        public string Nb { get; set; }
+        [XmlElement(DataType="date")] public DateTime RltdDt { get; set; }
+        [XmlIgnore] public bool RltdDtSpecified { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class ReferredDocumentType2
+    {
+        public ReferredDocumentType2()
+        {
+            CdOrPrtry = new ReferredDocumentType1Choice();
         }
-        
-        public string Nb {
-            get {
-                return this.nbField;
-            }
-            set {
-                this.nbField = value;
-            }
+        public ReferredDocumentType1Choice CdOrPrtry { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class ReferredDocumentType1Choice
+    {
+        [XmlElement("Cd", typeof(DocumentType5Code))]
+        [XmlElement("Prtry", typeof(string))]
+        public object Item { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class CreditorReferenceInformation2
+    {
+        public CreditorReferenceInformation2()
+        {
+            Tp = new CreditorReferenceType2();
         }
-        
-        [System.Xml.Serialization.XmlElementAttribute(DataType="date")]
-        public System.DateTime RltdDt {
-            get {
-                return this.rltdDtField;
-            }
-            set {
-                this.rltdDtField = value;
-            }
+        public CreditorReferenceType2 Tp { get; set; }
+        public string Ref { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class CreditorReferenceType2
+    {
+        public CreditorReferenceType2()
+        {
+            CdOrPrtry = new CreditorReferenceType1Choice();
         }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool RltdDtSpecified {
-            get {
-                return this.rltdDtFieldSpecified;
-            }
-            set {
-                this.rltdDtFieldSpecified = value;
-            }
-        }
+        public CreditorReferenceType1Choice CdOrPrtry { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class ReferredDocumentType2 {
-        
-        private ReferredDocumentType1Choice cdOrPrtryField;
-        
-        public ReferredDocumentType2() {
-            this.cdOrPrtryField = new ReferredDocumentType1Choice();
-        }
-        
-        public ReferredDocumentType1Choice CdOrPrtry {
-            get {
-                return this.cdOrPrtryField;
-            }
-            set {
-                this.cdOrPrtryField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class CreditorReferenceType1Choice
+    {
+        [XmlElement("Cd", typeof(DocumentType3Code))]
+        [XmlElement("Prtry", typeof(string))]
+        public object Item { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class ReferredDocumentType1Choice {
-        
-        private object itemField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Cd", typeof(DocumentType5Code))]
-        [System.Xml.Serialization.XmlElementAttribute("Prtry", typeof(string))]
-        public object Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class CreditorReferenceInformation2 {
-        
-        private CreditorReferenceType2 tpField;
-        
-        private string refField;
-        
-        public CreditorReferenceInformation2() {
-            this.tpField = new CreditorReferenceType2();
-        }
-        
-        public CreditorReferenceType2 Tp {
-            get {
-                return this.tpField;
-            }
-            set {
-                this.tpField = value;
-            }
-        }
-        
-        public string Ref {
-            get {
-                return this.refField;
-            }
-            set {
-                this.refField = value;
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class CreditorReferenceType2 {
-        
-        private CreditorReferenceType1Choice cdOrPrtryField;
-        
-        public CreditorReferenceType2() {
-            this.cdOrPrtryField = new CreditorReferenceType1Choice();
-        }
-        
-        public CreditorReferenceType1Choice CdOrPrtry {
-            get {
-                return this.cdOrPrtryField;
-            }
-            set {
-                this.cdOrPrtryField = value;
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public partial class CreditorReferenceType1Choice {
-        
-        private object itemField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Cd", typeof(DocumentType3Code))]
-        [System.Xml.Serialization.XmlElementAttribute("Prtry", typeof(string))]
-        public object Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public enum PaymentMethod3Code {
-        
-        /// <remarks/>
-        CHK,
-        
-        /// <remarks/>
-        TRF,
-        
-        /// <remarks/>
-        TRA,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public enum Priority2Code {
-        
-        /// <remarks/>
-        HIGH,
-        
-        /// <remarks/>
-        NORM,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public enum ChargeBearerType1Code {
-        
-        /// <remarks/>
-        DEBT,
-        
-        /// <remarks/>
-        CRED,
-        
-        /// <remarks/>
-        SHAR,
-        
-        /// <remarks/>
-        SLEV,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public enum DocumentType3Code {
-        
-        /// <remarks/>
-        RADM,
-        
-        /// <remarks/>
-        RPIN,
-        
-        /// <remarks/>
-        FXDR,
-        
-        /// <remarks/>
-        DISP,
-        
-        /// <remarks/>
-        PUOR,
-        
-        /// <remarks/>
-        SCOR,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public enum DocumentType5Code {
-        
-        /// <remarks/>
-        MSIN,
-        
-        /// <remarks/>
-        CNFA,
-        
-        /// <remarks/>
-        DNFA,
-        
-        /// <remarks/>
-        CINV,
-        
-        /// <remarks/>
-        CREN,
-        
-        /// <remarks/>
-        DEBN,
-        
-        /// <remarks/>
-        HIRI,
-        
-        /// <remarks/>
-        SBIN,
-        
-        /// <remarks/>
-        CMCN,
-        
-        /// <remarks/>
-        SOAC,
-        
-        /// <remarks/>
-        DISP,
-        
-        /// <remarks/>
-        BOLD,
-        
-        /// <remarks/>
-        VCHR,
-        
-        /// <remarks/>
-        AROI,
-        
-        /// <remarks/>
-        TSUT,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(IncludeInSchema=false, Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public enum ItemChoiceType {
-        
-        /// <remarks/>
-        Cd,
-        
-        /// <remarks/>
-        Prtry,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(IncludeInSchema=false, Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public enum ItemChoiceType1 {
-        
-        /// <remarks/>
-        Cd,
-        
-        /// <remarks/>
-        Prtry,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(IncludeInSchema=false, Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public enum ItemChoiceType2 {
-        
-        /// <remarks/>
-        Cd,
-        
-        /// <remarks/>
-        Prtry,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(IncludeInSchema=false, Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
-    public enum ItemChoiceType3 {
-        
-        /// <remarks/>
-        Cd,
-        
-        /// <remarks/>
-        Prtry,
-    }
-    
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public enum PaymentMethod3Code { CHK, TRF, TRA }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public enum Priority2Code { HIGH, NORM }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public enum ChargeBearerType1Code { DEBT, CRED, SHAR, SLEV }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public enum DocumentType3Code { RADM, RPIN, FXDR, DISP, PUOR, SCOR }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public enum DocumentType5Code { MSIN, CNFA, DNFA, CINV, CREN, DEBN, HIRI, SBIN, CMCN, SOAC, DISP, BOLD, VCHR, AROI, TSUT }
+
+    [XmlType(IncludeInSchema = false, Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public enum ItemChoiceType { Cd, Prtry }
+
+    [XmlType(IncludeInSchema = false, Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public enum ItemChoiceType1 { Cd, Prtry }
+
+    [XmlType(IncludeInSchema = false, Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public enum ItemChoiceType2 { Cd, Prtry }
+
+    [XmlType(IncludeInSchema = false, Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public enum ItemChoiceType3 { Cd, Prtry }
 }

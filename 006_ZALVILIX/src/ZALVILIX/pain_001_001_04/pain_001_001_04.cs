@@ -1,1449 +1,368 @@
-//------------------------------------------------------------------------------
-// Schemaklassen pain_001_001_04 (urn:iso:std:iso:20022:tech:xsd:pain.001.001.04), im Stil von xsd.exe erzeugt;
-// nur die Elemente, welche die Manager lesen oder schreiben.
-//------------------------------------------------------------------------------
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
 
-namespace ZALVILIX.pain_001_001_04 {
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class SupplementaryData1 {
+// Schemaklassen pain_001_001_04: nur die Elemente, welche die Manager lesen oder schreiben,
+// benannt wie die ISO-20022-Elemente (Typnamen und ItemChoiceType-Nummern wie xsd.exe).
+namespace ZALVILIX.pain_001_001_04
+{
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class SupplementaryData1
+    {
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class GroupHeader48 {
-        
-        private string msgIdField;
-        
-        private System.DateTime creDtTmField;
-        
-        private string nbOfTxsField;
-        
-        private decimal ctrlSumField;
-        
-        private bool ctrlSumFieldSpecified;
-        
-        private PartyIdentification43 initgPtyField;
-        
-        public GroupHeader48() {
-            this.initgPtyField = new PartyIdentification43();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class GroupHeader48
+    {
+        public GroupHeader48()
+        {
+            InitgPty = new PartyIdentification43();
         }
-        
-        public string MsgId {
-            get {
-                return this.msgIdField;
-            }
-            set {
-                this.msgIdField = value;
-            }
-        }
-        
-        public System.DateTime CreDtTm {
-            get {
-                return this.creDtTmField;
-            }
-            set {
-                this.creDtTmField = value;
-            }
-        }
-        
-        public string NbOfTxs {
-            get {
-                return this.nbOfTxsField;
-            }
-            set {
-                this.nbOfTxsField = value;
-            }
-        }
-        
-        public decimal CtrlSum {
-            get {
-                return this.ctrlSumField;
-            }
-            set {
-                this.ctrlSumField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool CtrlSumSpecified {
-            get {
-                return this.ctrlSumFieldSpecified;
-            }
-            set {
-                this.ctrlSumFieldSpecified = value;
-            }
-        }
-        
-        public PartyIdentification43 InitgPty {
-            get {
-                return this.initgPtyField;
-            }
-            set {
-                this.initgPtyField = value;
-            }
-        }
+        public string MsgId { get; set; }
+        public DateTime CreDtTm { get; set; }
+        public string NbOfTxs { get; set; }
+        public decimal CtrlSum { get; set; }
+        [XmlIgnore] public bool CtrlSumSpecified { get; set; }
+        public PartyIdentification43 InitgPty { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class PartyIdentification43 {
-        
-        private string nmField;
-        
-        private PostalAddress6 pstlAdrField;
-        
-        private ContactDetails2 ctctDtlsField;
-        
-        public PartyIdentification43() {
-            this.ctctDtlsField = new ContactDetails2();
-            this.pstlAdrField = new PostalAddress6();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class PartyIdentification43
+    {
+        public PartyIdentification43()
+        {
+            PstlAdr = new PostalAddress6();
+            CtctDtls = new ContactDetails2();
         }
-        
-        public string Nm {
-            get {
-                return this.nmField;
-            }
-            set {
-                this.nmField = value;
-            }
-        }
-        
-        public PostalAddress6 PstlAdr {
-            get {
-                return this.pstlAdrField;
-            }
-            set {
-                this.pstlAdrField = value;
-            }
-        }
-        
-        public ContactDetails2 CtctDtls {
-            get {
-                return this.ctctDtlsField;
-            }
-            set {
-                this.ctctDtlsField = value;
-            }
-        }
+        public string Nm { get; set; }
+        public PostalAddress6 PstlAdr { get; set; }
+        public ContactDetails2 CtctDtls { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class ContactDetails2 {
-        
-        private string nmField;
-        
-        private string othrField;
-        
-        public string Nm {
-            get {
-                return this.nmField;
-            }
-            set {
-                this.nmField = value;
-            }
-        }
-        
-        public string Othr {
-            get {
-                return this.othrField;
-            }
-            set {
-                this.othrField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class ContactDetails2
+    {
+        public string Nm { get; set; }
+        public string Othr { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class PostalAddress6 {
-        
-        private string strtNmField;
-        
-        private string bldgNbField;
-        
-        private string pstCdField;
-        
-        private string twnNmField;
-        
-        private string ctryField;
-        
-        private System.Collections.Generic.List<string> adrLineField;
-        
-        public PostalAddress6() {
-            this.adrLineField = new System.Collections.Generic.List<string>();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class PostalAddress6
+    {
+        public PostalAddress6()
+        {
+            AdrLine = new List<string>();
         }
-        
-        public string StrtNm {
-            get {
-                return this.strtNmField;
-            }
-            set {
-                this.strtNmField = value;
-            }
-        }
-        
-        public string BldgNb {
-            get {
-                return this.bldgNbField;
-            }
-            set {
-                this.bldgNbField = value;
-            }
-        }
-        
-        public string PstCd {
-            get {
-                return this.pstCdField;
-            }
-            set {
-                this.pstCdField = value;
-            }
-        }
-        
-        public string TwnNm {
-            get {
-                return this.twnNmField;
-            }
-            set {
-                this.twnNmField = value;
-            }
-        }
-        
-        public string Ctry {
-            get {
-                return this.ctryField;
-            }
-            set {
-                this.ctryField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute("AdrLine")]
-        public System.Collections.Generic.List<string> AdrLine {
-            get {
-                return this.adrLineField;
-            }
-            set {
-                this.adrLineField = value;
-            }
-        }
+        public string StrtNm { get; set; }
+        public string BldgNb { get; set; }
+        public string PstCd { get; set; }
+        public string TwnNm { get; set; }
+        public string Ctry { get; set; }
+        [XmlElement("AdrLine")] public List<string> AdrLine { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class PaymentInstruction6 {
-        
-        private string pmtInfIdField;
-        
-        private PaymentMethod3Code pmtMtdField;
-        
-        private bool btchBookgField;
-        
-        private bool btchBookgFieldSpecified;
-        
-        private PaymentTypeInformation19 pmtTpInfField;
-        
-        private System.DateTime reqdExctnDtField;
-        
-        private PartyIdentification43 dbtrField;
-        
-        private CashAccount24 dbtrAcctField;
-        
-        private BranchAndFinancialInstitutionIdentification5 dbtrAgtField;
-        
-        private ChargeBearerType1Code chrgBrField;
-        
-        private bool chrgBrFieldSpecified;
-        
-        private System.Collections.Generic.List<CreditTransferTransaction6> cdtTrfTxInfField;
-        
-        public PaymentInstruction6() {
-            this.cdtTrfTxInfField = new System.Collections.Generic.List<CreditTransferTransaction6>();
-            this.dbtrAgtField = new BranchAndFinancialInstitutionIdentification5();
-            this.dbtrAcctField = new CashAccount24();
-            this.dbtrField = new PartyIdentification43();
-            this.pmtTpInfField = new PaymentTypeInformation19();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class PaymentInstruction6
+    {
+        public PaymentInstruction6()
+        {
+            PmtTpInf = new PaymentTypeInformation19();
+            Dbtr = new PartyIdentification43();
+            DbtrAcct = new CashAccount24();
+            DbtrAgt = new BranchAndFinancialInstitutionIdentification5();
+            CdtTrfTxInf = new List<CreditTransferTransaction6>();
         }
-        
-        public string PmtInfId {
-            get {
-                return this.pmtInfIdField;
-            }
-            set {
-                this.pmtInfIdField = value;
-            }
-        }
-        
-        public PaymentMethod3Code PmtMtd {
-            get {
-                return this.pmtMtdField;
-            }
-            set {
-                this.pmtMtdField = value;
-            }
-        }
-        
-        public bool BtchBookg {
-            get {
-                return this.btchBookgField;
-            }
-            set {
-                this.btchBookgField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool BtchBookgSpecified {
-            get {
-                return this.btchBookgFieldSpecified;
-            }
-            set {
-                this.btchBookgFieldSpecified = value;
-            }
-        }
-        
-        public PaymentTypeInformation19 PmtTpInf {
-            get {
-                return this.pmtTpInfField;
-            }
-            set {
-                this.pmtTpInfField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute(DataType="date")]
-        public System.DateTime ReqdExctnDt {
-            get {
-                return this.reqdExctnDtField;
-            }
-            set {
-                this.reqdExctnDtField = value;
-            }
-        }
-        
-        public PartyIdentification43 Dbtr {
-            get {
-                return this.dbtrField;
-            }
-            set {
-                this.dbtrField = value;
-            }
-        }
-        
-        public CashAccount24 DbtrAcct {
-            get {
-                return this.dbtrAcctField;
-            }
-            set {
-                this.dbtrAcctField = value;
-            }
-        }
-        
-        public BranchAndFinancialInstitutionIdentification5 DbtrAgt {
-            get {
-                return this.dbtrAgtField;
-            }
-            set {
-                this.dbtrAgtField = value;
-            }
-        }
-        
-        public ChargeBearerType1Code ChrgBr {
-            get {
-                return this.chrgBrField;
-            }
-            set {
-                this.chrgBrField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool ChrgBrSpecified {
-            get {
-                return this.chrgBrFieldSpecified;
-            }
-            set {
-                this.chrgBrFieldSpecified = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute("CdtTrfTxInf")]
-        public System.Collections.Generic.List<CreditTransferTransaction6> CdtTrfTxInf {
-            get {
-                return this.cdtTrfTxInfField;
-            }
-            set {
-                this.cdtTrfTxInfField = value;
-            }
-        }
+        public string PmtInfId { get; set; }
+        public PaymentMethod3Code PmtMtd { get; set; }
+        public bool BtchBookg { get; set; }
+        [XmlIgnore] public bool BtchBookgSpecified { get; set; }
+        public PaymentTypeInformation19 PmtTpInf { get; set; }
+        [XmlElement(DataType="date")] public DateTime ReqdExctnDt { get; set; }
+        public PartyIdentification43 Dbtr { get; set; }
+        public CashAccount24 DbtrAcct { get; set; }
+        public BranchAndFinancialInstitutionIdentification5 DbtrAgt { get; set; }
+        public ChargeBearerType1Code ChrgBr { get; set; }
+        [XmlIgnore] public bool ChrgBrSpecified { get; set; }
+        [XmlElement("CdtTrfTxInf")] public List<CreditTransferTransaction6> CdtTrfTxInf { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class PaymentTypeInformation19 {
-        
-        private Priority2Code instrPrtyField;
-        
-        private bool instrPrtyFieldSpecified;
-        
-        private ServiceLevel8Choice svcLvlField;
-        
-        private LocalInstrument2Choice lclInstrmField;
-        
-        public PaymentTypeInformation19() {
-            this.lclInstrmField = new LocalInstrument2Choice();
-            this.svcLvlField = new ServiceLevel8Choice();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class PaymentTypeInformation19
+    {
+        public PaymentTypeInformation19()
+        {
+            SvcLvl = new ServiceLevel8Choice();
+            LclInstrm = new LocalInstrument2Choice();
         }
-        
-        public Priority2Code InstrPrty {
-            get {
-                return this.instrPrtyField;
-            }
-            set {
-                this.instrPrtyField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool InstrPrtySpecified {
-            get {
-                return this.instrPrtyFieldSpecified;
-            }
-            set {
-                this.instrPrtyFieldSpecified = value;
-            }
-        }
-        
-        public ServiceLevel8Choice SvcLvl {
-            get {
-                return this.svcLvlField;
-            }
-            set {
-                this.svcLvlField = value;
-            }
-        }
-        
-        public LocalInstrument2Choice LclInstrm {
-            get {
-                return this.lclInstrmField;
-            }
-            set {
-                this.lclInstrmField = value;
-            }
-        }
+        public Priority2Code InstrPrty { get; set; }
+        [XmlIgnore] public bool InstrPrtySpecified { get; set; }
+        public ServiceLevel8Choice SvcLvl { get; set; }
+        public LocalInstrument2Choice LclInstrm { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class ServiceLevel8Choice {
-        
-        private string itemField;
-        
-        private ItemChoiceType1 itemElementNameField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Cd", typeof(string))]
-        [System.Xml.Serialization.XmlElementAttribute("Prtry", typeof(string))]
-        [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemElementName")]
-        public string Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public ItemChoiceType1 ItemElementName {
-            get {
-                return this.itemElementNameField;
-            }
-            set {
-                this.itemElementNameField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class ServiceLevel8Choice
+    {
+        [XmlElement("Cd", typeof(string))]
+        [XmlElement("Prtry", typeof(string))]
+        [XmlChoiceIdentifier("ItemElementName")]
+        public string Item { get; set; }
+        [XmlIgnore] public ItemChoiceType1 ItemElementName { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class LocalInstrument2Choice {
-        
-        private string itemField;
-        
-        private ItemChoiceType2 itemElementNameField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Cd", typeof(string))]
-        [System.Xml.Serialization.XmlElementAttribute("Prtry", typeof(string))]
-        [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemElementName")]
-        public string Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public ItemChoiceType2 ItemElementName {
-            get {
-                return this.itemElementNameField;
-            }
-            set {
-                this.itemElementNameField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class LocalInstrument2Choice
+    {
+        [XmlElement("Cd", typeof(string))]
+        [XmlElement("Prtry", typeof(string))]
+        [XmlChoiceIdentifier("ItemElementName")]
+        public string Item { get; set; }
+        [XmlIgnore] public ItemChoiceType2 ItemElementName { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class CashAccount24 {
-        
-        private AccountIdentification4Choice idField;
-        
-        private CashAccountType2Choice tpField;
-        
-        public CashAccount24() {
-            this.tpField = new CashAccountType2Choice();
-            this.idField = new AccountIdentification4Choice();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class CashAccount24
+    {
+        public CashAccount24()
+        {
+            Id = new AccountIdentification4Choice();
+            Tp = new CashAccountType2Choice();
         }
-        
-        public AccountIdentification4Choice Id {
-            get {
-                return this.idField;
-            }
-            set {
-                this.idField = value;
-            }
-        }
-        
-        public CashAccountType2Choice Tp {
-            get {
-                return this.tpField;
-            }
-            set {
-                this.tpField = value;
-            }
-        }
+        public AccountIdentification4Choice Id { get; set; }
+        public CashAccountType2Choice Tp { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class AccountIdentification4Choice {
-        
-        private object itemField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("IBAN", typeof(string))]
-        [System.Xml.Serialization.XmlElementAttribute("Othr", typeof(GenericAccountIdentification1))]
-        public object Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class AccountIdentification4Choice
+    {
+        [XmlElement("IBAN", typeof(string))]
+        [XmlElement("Othr", typeof(GenericAccountIdentification1))]
+        public object Item { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class GenericAccountIdentification1 {
-        
-        private string idField;
-        
-        public string Id {
-            get {
-                return this.idField;
-            }
-            set {
-                this.idField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class GenericAccountIdentification1
+    {
+        public string Id { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class CashAccountType2Choice {
-        
-        private string itemField;
-        
-        private ItemChoiceType3 itemElementNameField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Cd", typeof(string))]
-        [System.Xml.Serialization.XmlElementAttribute("Prtry", typeof(string))]
-        [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemElementName")]
-        public string Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public ItemChoiceType3 ItemElementName {
-            get {
-                return this.itemElementNameField;
-            }
-            set {
-                this.itemElementNameField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class CashAccountType2Choice
+    {
+        [XmlElement("Cd", typeof(string))]
+        [XmlElement("Prtry", typeof(string))]
+        [XmlChoiceIdentifier("ItemElementName")]
+        public string Item { get; set; }
+        [XmlIgnore] public ItemChoiceType3 ItemElementName { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class BranchAndFinancialInstitutionIdentification5 {
-        
-        private FinancialInstitutionIdentification8 finInstnIdField;
-        
-        public BranchAndFinancialInstitutionIdentification5() {
-            this.finInstnIdField = new FinancialInstitutionIdentification8();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class BranchAndFinancialInstitutionIdentification5
+    {
+        public BranchAndFinancialInstitutionIdentification5()
+        {
+            FinInstnId = new FinancialInstitutionIdentification8();
         }
-        
-        public FinancialInstitutionIdentification8 FinInstnId {
-            get {
-                return this.finInstnIdField;
-            }
-            set {
-                this.finInstnIdField = value;
-            }
-        }
+        public FinancialInstitutionIdentification8 FinInstnId { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class FinancialInstitutionIdentification8 {
-        
-        private string bICFIField;
-        
-        private ClearingSystemMemberIdentification2 clrSysMmbIdField;
-        
-        private string nmField;
-        
-        private PostalAddress6 pstlAdrField;
-        
-        private GenericFinancialIdentification1 othrField;
-        
-        public FinancialInstitutionIdentification8() {
-            this.othrField = new GenericFinancialIdentification1();
-            this.pstlAdrField = new PostalAddress6();
-            this.clrSysMmbIdField = new ClearingSystemMemberIdentification2();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class FinancialInstitutionIdentification8
+    {
+        public FinancialInstitutionIdentification8()
+        {
+            ClrSysMmbId = new ClearingSystemMemberIdentification2();
+            PstlAdr = new PostalAddress6();
+            Othr = new GenericFinancialIdentification1();
         }
-        
-        public string BICFI {
-            get {
-                return this.bICFIField;
-            }
-            set {
-                this.bICFIField = value;
-            }
-        }
-        
-        public ClearingSystemMemberIdentification2 ClrSysMmbId {
-            get {
-                return this.clrSysMmbIdField;
-            }
-            set {
-                this.clrSysMmbIdField = value;
-            }
-        }
-        
-        public string Nm {
-            get {
-                return this.nmField;
-            }
-            set {
-                this.nmField = value;
-            }
-        }
-        
-        public PostalAddress6 PstlAdr {
-            get {
-                return this.pstlAdrField;
-            }
-            set {
-                this.pstlAdrField = value;
-            }
-        }
-        
-        public GenericFinancialIdentification1 Othr {
-            get {
-                return this.othrField;
-            }
-            set {
-                this.othrField = value;
-            }
-        }
+        public string BICFI { get; set; }
+        public ClearingSystemMemberIdentification2 ClrSysMmbId { get; set; }
+        public string Nm { get; set; }
+        public PostalAddress6 PstlAdr { get; set; }
+        public GenericFinancialIdentification1 Othr { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class GenericFinancialIdentification1 {
-        
-        private string idField;
-        
-        public string Id {
-            get {
-                return this.idField;
-            }
-            set {
-                this.idField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class GenericFinancialIdentification1
+    {
+        public string Id { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class ClearingSystemMemberIdentification2 {
-        
-        private ClearingSystemIdentification2Choice clrSysIdField;
-        
-        private string mmbIdField;
-        
-        public ClearingSystemMemberIdentification2() {
-            this.clrSysIdField = new ClearingSystemIdentification2Choice();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class ClearingSystemMemberIdentification2
+    {
+        public ClearingSystemMemberIdentification2()
+        {
+            ClrSysId = new ClearingSystemIdentification2Choice();
         }
-        
-        public ClearingSystemIdentification2Choice ClrSysId {
-            get {
-                return this.clrSysIdField;
-            }
-            set {
-                this.clrSysIdField = value;
-            }
-        }
-        
-        public string MmbId {
-            get {
-                return this.mmbIdField;
-            }
-            set {
-                this.mmbIdField = value;
-            }
-        }
+        public ClearingSystemIdentification2Choice ClrSysId { get; set; }
+        public string MmbId { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class ClearingSystemIdentification2Choice {
-        
-        private string itemField;
-        
-        private ItemChoiceType itemElementNameField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Cd", typeof(string))]
-        [System.Xml.Serialization.XmlElementAttribute("Prtry", typeof(string))]
-        [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemElementName")]
-        public string Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public ItemChoiceType ItemElementName {
-            get {
-                return this.itemElementNameField;
-            }
-            set {
-                this.itemElementNameField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class ClearingSystemIdentification2Choice
+    {
+        [XmlElement("Cd", typeof(string))]
+        [XmlElement("Prtry", typeof(string))]
+        [XmlChoiceIdentifier("ItemElementName")]
+        public string Item { get; set; }
+        [XmlIgnore] public ItemChoiceType ItemElementName { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class CreditTransferTransaction6 {
-        
-        private PaymentIdentification1 pmtIdField;
-        
-        private PaymentTypeInformation19 pmtTpInfField;
-        
-        private AmountType3Choice amtField;
-        
-        private ChargeBearerType1Code chrgBrField;
-        
-        private bool chrgBrFieldSpecified;
-        
-        private BranchAndFinancialInstitutionIdentification5 cdtrAgtField;
-        
-        private PartyIdentification43 cdtrField;
-        
-        private CashAccount24 cdtrAcctField;
-        
-        private PartyIdentification43 ultmtCdtrField;
-        
-        private RemittanceInformation7 rmtInfField;
-        
-        public CreditTransferTransaction6() {
-            this.rmtInfField = new RemittanceInformation7();
-            this.ultmtCdtrField = new PartyIdentification43();
-            this.cdtrAcctField = new CashAccount24();
-            this.cdtrField = new PartyIdentification43();
-            this.cdtrAgtField = new BranchAndFinancialInstitutionIdentification5();
-            this.amtField = new AmountType3Choice();
-            this.pmtTpInfField = new PaymentTypeInformation19();
-            this.pmtIdField = new PaymentIdentification1();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class CreditTransferTransaction6
+    {
+        public CreditTransferTransaction6()
+        {
+            PmtId = new PaymentIdentification1();
+            PmtTpInf = new PaymentTypeInformation19();
+            Amt = new AmountType3Choice();
+            CdtrAgt = new BranchAndFinancialInstitutionIdentification5();
+            Cdtr = new PartyIdentification43();
+            CdtrAcct = new CashAccount24();
+            UltmtCdtr = new PartyIdentification43();
+            RmtInf = new RemittanceInformation7();
         }
-        
-        public PaymentIdentification1 PmtId {
-            get {
-                return this.pmtIdField;
-            }
-            set {
-                this.pmtIdField = value;
-            }
-        }
-        
-        public PaymentTypeInformation19 PmtTpInf {
-            get {
-                return this.pmtTpInfField;
-            }
-            set {
-                this.pmtTpInfField = value;
-            }
-        }
-        
-        public AmountType3Choice Amt {
-            get {
-                return this.amtField;
-            }
-            set {
-                this.amtField = value;
-            }
-        }
-        
-        public ChargeBearerType1Code ChrgBr {
-            get {
-                return this.chrgBrField;
-            }
-            set {
-                this.chrgBrField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool ChrgBrSpecified {
-            get {
-                return this.chrgBrFieldSpecified;
-            }
-            set {
-                this.chrgBrFieldSpecified = value;
-            }
-        }
-        
-        public BranchAndFinancialInstitutionIdentification5 CdtrAgt {
-            get {
-                return this.cdtrAgtField;
-            }
-            set {
-                this.cdtrAgtField = value;
-            }
-        }
-        
-        public PartyIdentification43 Cdtr {
-            get {
-                return this.cdtrField;
-            }
-            set {
-                this.cdtrField = value;
-            }
-        }
-        
-        public CashAccount24 CdtrAcct {
-            get {
-                return this.cdtrAcctField;
-            }
-            set {
-                this.cdtrAcctField = value;
-            }
-        }
-        
-        public PartyIdentification43 UltmtCdtr {
-            get {
-                return this.ultmtCdtrField;
-            }
-            set {
-                this.ultmtCdtrField = value;
-            }
-        }
-        
-        public RemittanceInformation7 RmtInf {
-            get {
-                return this.rmtInfField;
-            }
-            set {
-                this.rmtInfField = value;
-            }
-        }
+        public PaymentIdentification1 PmtId { get; set; }
+        public PaymentTypeInformation19 PmtTpInf { get; set; }
+        public AmountType3Choice Amt { get; set; }
+        public ChargeBearerType1Code ChrgBr { get; set; }
+        [XmlIgnore] public bool ChrgBrSpecified { get; set; }
+        public BranchAndFinancialInstitutionIdentification5 CdtrAgt { get; set; }
+        public PartyIdentification43 Cdtr { get; set; }
+        public CashAccount24 CdtrAcct { get; set; }
+        public PartyIdentification43 UltmtCdtr { get; set; }
+        public RemittanceInformation7 RmtInf { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class PaymentIdentification1 {
-        
-        private string instrIdField;
-        
-        private string endToEndIdField;
-        
-        public string InstrId {
-            get {
-                return this.instrIdField;
-            }
-            set {
-                this.instrIdField = value;
-            }
-        }
-        
-        public string EndToEndId {
-            get {
-                return this.endToEndIdField;
-            }
-            set {
-                this.endToEndIdField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class PaymentIdentification1
+    {
+        public string InstrId { get; set; }
+        public string EndToEndId { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class AmountType3Choice {
-        
-        private ActiveOrHistoricCurrencyAndAmount itemField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("InstdAmt", typeof(ActiveOrHistoricCurrencyAndAmount))]
-        public ActiveOrHistoricCurrencyAndAmount Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class AmountType3Choice
+    {
+        [XmlElement("InstdAmt", typeof(ActiveOrHistoricCurrencyAndAmount))] public ActiveOrHistoricCurrencyAndAmount Item { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class ActiveOrHistoricCurrencyAndAmount {
-        
-        private string ccyField;
-        
-        private decimal valueField;
-        
-        [System.Xml.Serialization.XmlAttributeAttribute()]
-        public string Ccy {
-            get {
-                return this.ccyField;
-            }
-            set {
-                this.ccyField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlTextAttribute()]
-        public decimal Value {
-            get {
-                return this.valueField;
-            }
-            set {
-                this.valueField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class ActiveOrHistoricCurrencyAndAmount
+    {
+        [XmlAttribute] public string Ccy { get; set; }
+        [XmlText] public decimal Value { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class RemittanceInformation7 {
-        
-        private System.Collections.Generic.List<string> ustrdField;
-        
-        private System.Collections.Generic.List<StructuredRemittanceInformation9> strdField;
-        
-        public RemittanceInformation7() {
-            this.strdField = new System.Collections.Generic.List<StructuredRemittanceInformation9>();
-            this.ustrdField = new System.Collections.Generic.List<string>();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class RemittanceInformation7
+    {
+        public RemittanceInformation7()
+        {
+            Ustrd = new List<string>();
+            Strd = new List<StructuredRemittanceInformation9>();
         }
-        
-        [System.Xml.Serialization.XmlElementAttribute("Ustrd")]
-        public System.Collections.Generic.List<string> Ustrd {
-            get {
-                return this.ustrdField;
-            }
-            set {
-                this.ustrdField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute("Strd")]
-        public System.Collections.Generic.List<StructuredRemittanceInformation9> Strd {
-            get {
-                return this.strdField;
-            }
-            set {
-                this.strdField = value;
-            }
-        }
+        [XmlElement("Ustrd")] public List<string> Ustrd { get; set; }
+        [XmlElement("Strd")] public List<StructuredRemittanceInformation9> Strd { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class StructuredRemittanceInformation9 {
-        
-        private System.Collections.Generic.List<ReferredDocumentInformation3> rfrdDocInfField;
-        
-        private CreditorReferenceInformation2 cdtrRefInfField;
-        
-        public StructuredRemittanceInformation9() {
-            this.cdtrRefInfField = new CreditorReferenceInformation2();
-            this.rfrdDocInfField = new System.Collections.Generic.List<ReferredDocumentInformation3>();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class StructuredRemittanceInformation9
+    {
+        public StructuredRemittanceInformation9()
+        {
+            RfrdDocInf = new List<ReferredDocumentInformation3>();
+            CdtrRefInf = new CreditorReferenceInformation2();
         }
-        
-        [System.Xml.Serialization.XmlElementAttribute("RfrdDocInf")]
-        public System.Collections.Generic.List<ReferredDocumentInformation3> RfrdDocInf {
-            get {
-                return this.rfrdDocInfField;
-            }
-            set {
-                this.rfrdDocInfField = value;
-            }
-        }
-        
-        public CreditorReferenceInformation2 CdtrRefInf {
-            get {
-                return this.cdtrRefInfField;
-            }
-            set {
-                this.cdtrRefInfField = value;
-            }
-        }
+        [XmlElement("RfrdDocInf")] public List<ReferredDocumentInformation3> RfrdDocInf { get; set; }
+        public CreditorReferenceInformation2 CdtrRefInf { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class ReferredDocumentInformation3 {
-        
-        private ReferredDocumentType2 tpField;
-        
-        private string nbField;
-        
-        private System.DateTime rltdDtField;
-        
-        private bool rltdDtFieldSpecified;
-        
-        public ReferredDocumentInformation3() {
-            this.tpField = new ReferredDocumentType2();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class ReferredDocumentInformation3
+    {
+        public ReferredDocumentInformation3()
+        {
+            Tp = new ReferredDocumentType2();
         }
-        
-        public ReferredDocumentType2 Tp {
-            get {
-                return this.tpField;
-            }
-            set {
-                this.tpField = value;
-            }
+        public ReferredDocumentType2 Tp { get; set; }
+        public string Nb { get; set; }
+        [XmlElement(DataType="date")] public DateTime RltdDt { get; set; }
+        [XmlIgnore] public bool RltdDtSpecified { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class ReferredDocumentType2
+    {
+        public ReferredDocumentType2()
+        {
+            CdOrPrtry = new ReferredDocumentType1Choice();
         }
-        
-        public string Nb {
-            get {
-                return this.nbField;
-            }
-            set {
-                this.nbField = value;
-            }
+        public ReferredDocumentType1Choice CdOrPrtry { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class ReferredDocumentType1Choice
+    {
+        [XmlElement("Cd", typeof(DocumentType5Code))]
+        [XmlElement("Prtry", typeof(string))]
+        public object Item { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class CreditorReferenceInformation2
+    {
+        public CreditorReferenceInformation2()
+        {
+            Tp = new CreditorReferenceType2();
         }
-        
-        [System.Xml.Serialization.XmlElementAttribute(DataType="date")]
-        public System.DateTime RltdDt {
-            get {
-                return this.rltdDtField;
-            }
-            set {
-                this.rltdDtField = value;
-            }
+        public CreditorReferenceType2 Tp { get; set; }
+        public string Ref { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class CreditorReferenceType2
+    {
+        public CreditorReferenceType2()
+        {
+            CdOrPrtry = new CreditorReferenceType1Choice();
         }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool RltdDtSpecified {
-            get {
-                return this.rltdDtFieldSpecified;
-            }
-            set {
-                this.rltdDtFieldSpecified = value;
-            }
-        }
+        public CreditorReferenceType1Choice CdOrPrtry { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class ReferredDocumentType2 {
-        
-        private ReferredDocumentType1Choice cdOrPrtryField;
-        
-        public ReferredDocumentType2() {
-            this.cdOrPrtryField = new ReferredDocumentType1Choice();
-        }
-        
-        public ReferredDocumentType1Choice CdOrPrtry {
-            get {
-                return this.cdOrPrtryField;
-            }
-            set {
-                this.cdOrPrtryField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public class CreditorReferenceType1Choice
+    {
+        [XmlElement("Cd", typeof(DocumentType3Code))]
+        [XmlElement("Prtry", typeof(string))]
+        public object Item { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class ReferredDocumentType1Choice {
-        
-        private object itemField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Cd", typeof(DocumentType5Code))]
-        [System.Xml.Serialization.XmlElementAttribute("Prtry", typeof(string))]
-        public object Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class CreditorReferenceInformation2 {
-        
-        private CreditorReferenceType2 tpField;
-        
-        private string refField;
-        
-        public CreditorReferenceInformation2() {
-            this.tpField = new CreditorReferenceType2();
-        }
-        
-        public CreditorReferenceType2 Tp {
-            get {
-                return this.tpField;
-            }
-            set {
-                this.tpField = value;
-            }
-        }
-        
-        public string Ref {
-            get {
-                return this.refField;
-            }
-            set {
-                this.refField = value;
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class CreditorReferenceType2 {
-        
-        private CreditorReferenceType1Choice cdOrPrtryField;
-        
-        public CreditorReferenceType2() {
-            this.cdOrPrtryField = new CreditorReferenceType1Choice();
-        }
-        
-        public CreditorReferenceType1Choice CdOrPrtry {
-            get {
-                return this.cdOrPrtryField;
-            }
-            set {
-                this.cdOrPrtryField = value;
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public partial class CreditorReferenceType1Choice {
-        
-        private object itemField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Cd", typeof(DocumentType3Code))]
-        [System.Xml.Serialization.XmlElementAttribute("Prtry", typeof(string))]
-        public object Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public enum PaymentMethod3Code {
-        
-        /// <remarks/>
-        CHK,
-        
-        /// <remarks/>
-        TRF,
-        
-        /// <remarks/>
-        TRA,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public enum Priority2Code {
-        
-        /// <remarks/>
-        HIGH,
-        
-        /// <remarks/>
-        NORM,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public enum ChargeBearerType1Code {
-        
-        /// <remarks/>
-        DEBT,
-        
-        /// <remarks/>
-        CRED,
-        
-        /// <remarks/>
-        SHAR,
-        
-        /// <remarks/>
-        SLEV,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public enum DocumentType3Code {
-        
-        /// <remarks/>
-        RADM,
-        
-        /// <remarks/>
-        RPIN,
-        
-        /// <remarks/>
-        FXDR,
-        
-        /// <remarks/>
-        DISP,
-        
-        /// <remarks/>
-        PUOR,
-        
-        /// <remarks/>
-        SCOR,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public enum DocumentType5Code {
-        
-        /// <remarks/>
-        MSIN,
-        
-        /// <remarks/>
-        CNFA,
-        
-        /// <remarks/>
-        DNFA,
-        
-        /// <remarks/>
-        CINV,
-        
-        /// <remarks/>
-        CREN,
-        
-        /// <remarks/>
-        DEBN,
-        
-        /// <remarks/>
-        HIRI,
-        
-        /// <remarks/>
-        SBIN,
-        
-        /// <remarks/>
-        CMCN,
-        
-        /// <remarks/>
-        SOAC,
-        
-        /// <remarks/>
-        DISP,
-        
-        /// <remarks/>
-        BOLD,
-        
-        /// <remarks/>
-        VCHR,
-        
-        /// <remarks/>
-        AROI,
-        
-        /// <remarks/>
-        TSUT,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(IncludeInSchema=false, Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public enum ItemChoiceType {
-        
-        /// <remarks/>
-        Cd,
-        
-        /// <remarks/>
-        Prtry,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(IncludeInSchema=false, Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public enum ItemChoiceType1 {
-        
-        /// <remarks/>
-        Cd,
-        
-        /// <remarks/>
-        Prtry,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(IncludeInSchema=false, Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public enum ItemChoiceType2 {
-        
-        /// <remarks/>
-        Cd,
-        
-        /// <remarks/>
-        Prtry,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(IncludeInSchema=false, Namespace="urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
-    public enum ItemChoiceType3 {
-        
-        /// <remarks/>
-        Cd,
-        
-        /// <remarks/>
-        Prtry,
-    }
-    
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public enum PaymentMethod3Code { CHK, TRF, TRA }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public enum Priority2Code { HIGH, NORM }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public enum ChargeBearerType1Code { DEBT, CRED, SHAR, SLEV }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public enum DocumentType3Code { RADM, RPIN, FXDR, DISP, PUOR, SCOR }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public enum DocumentType5Code { MSIN, CNFA, DNFA, CINV, CREN, DEBN, HIRI, SBIN, CMCN, SOAC, DISP, BOLD, VCHR, AROI, TSUT }
+
+    [XmlType(IncludeInSchema = false, Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public enum ItemChoiceType { Cd, Prtry }
+
+    [XmlType(IncludeInSchema = false, Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public enum ItemChoiceType1 { Cd, Prtry }
+
+    [XmlType(IncludeInSchema = false, Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public enum ItemChoiceType2 { Cd, Prtry }
+
+    [XmlType(IncludeInSchema = false, Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.04")]
+    public enum ItemChoiceType3 { Cd, Prtry }
 }

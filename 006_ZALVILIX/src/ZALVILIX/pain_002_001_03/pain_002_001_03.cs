@@ -1,449 +1,112 @@
-//------------------------------------------------------------------------------
-// Schemaklassen pain_002_001_03 (urn:iso:std:iso:20022:tech:xsd:pain.002.001.03), im Stil von xsd.exe erzeugt;
-// nur die Elemente, welche die Manager lesen oder schreiben.
-//------------------------------------------------------------------------------
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
 
-namespace ZALVILIX.pain_002_001_03 {
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.002.001.03")]
-    [System.Xml.Serialization.XmlRootAttribute("Document", Namespace="urn:iso:std:iso:20022:tech:xsd:pain.002.001.03", IsNullable=false)]
-    public partial class Document {
-        
-        private CustomerPaymentStatusReportV03 cstmrPmtStsRptField;
-        
-        public Document() {
-            this.cstmrPmtStsRptField = new CustomerPaymentStatusReportV03();
+// Schemaklassen pain_002_001_03: nur die Elemente, welche die Manager lesen oder schreiben,
+// benannt wie die ISO-20022-Elemente (Typnamen und ItemChoiceType-Nummern wie xsd.exe).
+namespace ZALVILIX.pain_002_001_03
+{
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.002.001.03")]
+    [XmlRoot("Document", Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.002.001.03", IsNullable = false)]
+    public class Document
+    {
+        public Document()
+        {
+            CstmrPmtStsRpt = new CustomerPaymentStatusReportV03();
         }
-        
-        public CustomerPaymentStatusReportV03 CstmrPmtStsRpt {
-            get {
-                return this.cstmrPmtStsRptField;
-            }
-            set {
-                this.cstmrPmtStsRptField = value;
-            }
-        }
+        public CustomerPaymentStatusReportV03 CstmrPmtStsRpt { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.002.001.03")]
-    public partial class CustomerPaymentStatusReportV03 {
-        
-        private GroupHeader36 grpHdrField;
-        
-        private OriginalGroupInformation20 orgnlGrpInfAndStsField;
-        
-        private System.Collections.Generic.List<OriginalPaymentInformation1> orgnlPmtInfAndStsField;
-        
-        public CustomerPaymentStatusReportV03() {
-            this.orgnlPmtInfAndStsField = new System.Collections.Generic.List<OriginalPaymentInformation1>();
-            this.orgnlGrpInfAndStsField = new OriginalGroupInformation20();
-            this.grpHdrField = new GroupHeader36();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.002.001.03")]
+    public class CustomerPaymentStatusReportV03
+    {
+        public CustomerPaymentStatusReportV03()
+        {
+            GrpHdr = new GroupHeader36();
+            OrgnlGrpInfAndSts = new OriginalGroupInformation20();
+            OrgnlPmtInfAndSts = new List<OriginalPaymentInformation1>();
         }
-        
-        public GroupHeader36 GrpHdr {
-            get {
-                return this.grpHdrField;
-            }
-            set {
-                this.grpHdrField = value;
-            }
-        }
-        
-        public OriginalGroupInformation20 OrgnlGrpInfAndSts {
-            get {
-                return this.orgnlGrpInfAndStsField;
-            }
-            set {
-                this.orgnlGrpInfAndStsField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute("OrgnlPmtInfAndSts")]
-        public System.Collections.Generic.List<OriginalPaymentInformation1> OrgnlPmtInfAndSts {
-            get {
-                return this.orgnlPmtInfAndStsField;
-            }
-            set {
-                this.orgnlPmtInfAndStsField = value;
-            }
-        }
+        public GroupHeader36 GrpHdr { get; set; }
+        public OriginalGroupInformation20 OrgnlGrpInfAndSts { get; set; }
+        [XmlElement("OrgnlPmtInfAndSts")] public List<OriginalPaymentInformation1> OrgnlPmtInfAndSts { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.002.001.03")]
-    public partial class GroupHeader36 {
-        
-        private string msgIdField;
-        
-        private System.DateTime creDtTmField;
-        
-        public string MsgId {
-            get {
-                return this.msgIdField;
-            }
-            set {
-                this.msgIdField = value;
-            }
-        }
-        
-        public System.DateTime CreDtTm {
-            get {
-                return this.creDtTmField;
-            }
-            set {
-                this.creDtTmField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.002.001.03")]
+    public class GroupHeader36
+    {
+        public string MsgId { get; set; }
+        public DateTime CreDtTm { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.002.001.03")]
-    public partial class OriginalGroupInformation20 {
-        
-        private string orgnlMsgIdField;
-        
-        private string orgnlMsgNmIdField;
-        
-        private TransactionGroupStatus3Code grpStsField;
-        
-        private bool grpStsFieldSpecified;
-        
-        private System.Collections.Generic.List<StatusReasonInformation8> stsRsnInfField;
-        
-        public OriginalGroupInformation20() {
-            this.stsRsnInfField = new System.Collections.Generic.List<StatusReasonInformation8>();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.002.001.03")]
+    public class OriginalGroupInformation20
+    {
+        public OriginalGroupInformation20()
+        {
+            StsRsnInf = new List<StatusReasonInformation8>();
         }
-        
-        public string OrgnlMsgId {
-            get {
-                return this.orgnlMsgIdField;
-            }
-            set {
-                this.orgnlMsgIdField = value;
-            }
-        }
-        
-        public string OrgnlMsgNmId {
-            get {
-                return this.orgnlMsgNmIdField;
-            }
-            set {
-                this.orgnlMsgNmIdField = value;
-            }
-        }
-        
-        public TransactionGroupStatus3Code GrpSts {
-            get {
-                return this.grpStsField;
-            }
-            set {
-                this.grpStsField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool GrpStsSpecified {
-            get {
-                return this.grpStsFieldSpecified;
-            }
-            set {
-                this.grpStsFieldSpecified = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute("StsRsnInf")]
-        public System.Collections.Generic.List<StatusReasonInformation8> StsRsnInf {
-            get {
-                return this.stsRsnInfField;
-            }
-            set {
-                this.stsRsnInfField = value;
-            }
-        }
+        public string OrgnlMsgId { get; set; }
+        public string OrgnlMsgNmId { get; set; }
+        public TransactionGroupStatus3Code GrpSts { get; set; }
+        [XmlIgnore] public bool GrpStsSpecified { get; set; }
+        [XmlElement("StsRsnInf")] public List<StatusReasonInformation8> StsRsnInf { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.002.001.03")]
-    public partial class OriginalPaymentInformation1 {
-        
-        private string orgnlPmtInfIdField;
-        
-        private TransactionGroupStatus3Code pmtInfStsField;
-        
-        private bool pmtInfStsFieldSpecified;
-        
-        private System.Collections.Generic.List<StatusReasonInformation8> stsRsnInfField;
-        
-        private System.Collections.Generic.List<PaymentTransaction25> txInfAndStsField;
-        
-        public OriginalPaymentInformation1() {
-            this.txInfAndStsField = new System.Collections.Generic.List<PaymentTransaction25>();
-            this.stsRsnInfField = new System.Collections.Generic.List<StatusReasonInformation8>();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.002.001.03")]
+    public class OriginalPaymentInformation1
+    {
+        public OriginalPaymentInformation1()
+        {
+            StsRsnInf = new List<StatusReasonInformation8>();
+            TxInfAndSts = new List<PaymentTransaction25>();
         }
-        
-        public string OrgnlPmtInfId {
-            get {
-                return this.orgnlPmtInfIdField;
-            }
-            set {
-                this.orgnlPmtInfIdField = value;
-            }
-        }
-        
-        public TransactionGroupStatus3Code PmtInfSts {
-            get {
-                return this.pmtInfStsField;
-            }
-            set {
-                this.pmtInfStsField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool PmtInfStsSpecified {
-            get {
-                return this.pmtInfStsFieldSpecified;
-            }
-            set {
-                this.pmtInfStsFieldSpecified = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute("StsRsnInf")]
-        public System.Collections.Generic.List<StatusReasonInformation8> StsRsnInf {
-            get {
-                return this.stsRsnInfField;
-            }
-            set {
-                this.stsRsnInfField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute("TxInfAndSts")]
-        public System.Collections.Generic.List<PaymentTransaction25> TxInfAndSts {
-            get {
-                return this.txInfAndStsField;
-            }
-            set {
-                this.txInfAndStsField = value;
-            }
-        }
+        public string OrgnlPmtInfId { get; set; }
+        public TransactionGroupStatus3Code PmtInfSts { get; set; }
+        [XmlIgnore] public bool PmtInfStsSpecified { get; set; }
+        [XmlElement("StsRsnInf")] public List<StatusReasonInformation8> StsRsnInf { get; set; }
+        [XmlElement("TxInfAndSts")] public List<PaymentTransaction25> TxInfAndSts { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.002.001.03")]
-    public partial class PaymentTransaction25 {
-        
-        private string orgnlEndToEndIdField;
-        
-        private TransactionIndividualStatus3Code txStsField;
-        
-        private bool txStsFieldSpecified;
-        
-        private System.Collections.Generic.List<StatusReasonInformation8> stsRsnInfField;
-        
-        public PaymentTransaction25() {
-            this.stsRsnInfField = new System.Collections.Generic.List<StatusReasonInformation8>();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.002.001.03")]
+    public class PaymentTransaction25
+    {
+        public PaymentTransaction25()
+        {
+            StsRsnInf = new List<StatusReasonInformation8>();
         }
-        
-        public string OrgnlEndToEndId {
-            get {
-                return this.orgnlEndToEndIdField;
-            }
-            set {
-                this.orgnlEndToEndIdField = value;
-            }
-        }
-        
-        public TransactionIndividualStatus3Code TxSts {
-            get {
-                return this.txStsField;
-            }
-            set {
-                this.txStsField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public bool TxStsSpecified {
-            get {
-                return this.txStsFieldSpecified;
-            }
-            set {
-                this.txStsFieldSpecified = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute("StsRsnInf")]
-        public System.Collections.Generic.List<StatusReasonInformation8> StsRsnInf {
-            get {
-                return this.stsRsnInfField;
-            }
-            set {
-                this.stsRsnInfField = value;
-            }
-        }
+        public string OrgnlEndToEndId { get; set; }
+        public TransactionIndividualStatus3Code TxSts { get; set; }
+        [XmlIgnore] public bool TxStsSpecified { get; set; }
+        [XmlElement("StsRsnInf")] public List<StatusReasonInformation8> StsRsnInf { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.002.001.03")]
-    public partial class StatusReasonInformation8 {
-        
-        private StatusReason6Choice rsnField;
-        
-        private System.Collections.Generic.List<string> addtlInfField;
-        
-        public StatusReasonInformation8() {
-            this.addtlInfField = new System.Collections.Generic.List<string>();
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.002.001.03")]
+    public class StatusReasonInformation8
+    {
+        public StatusReasonInformation8()
+        {
+            AddtlInf = new List<string>();
         }
-        
-        public StatusReason6Choice Rsn {
-            get {
-                return this.rsnField;
-            }
-            set {
-                this.rsnField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlElementAttribute("AddtlInf")]
-        public System.Collections.Generic.List<string> AddtlInf {
-            get {
-                return this.addtlInfField;
-            }
-            set {
-                this.addtlInfField = value;
-            }
-        }
+        public StatusReason6Choice Rsn { get; set; }
+        [XmlElement("AddtlInf")] public List<string> AddtlInf { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Diagnostics.DebuggerStepThroughAttribute()]
-    [System.ComponentModel.DesignerCategoryAttribute("code")]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.002.001.03")]
-    public partial class StatusReason6Choice {
-        
-        private string itemField;
-        
-        private ItemChoiceType itemElementNameField;
-        
-        [System.Xml.Serialization.XmlElementAttribute("Cd", typeof(string))]
-        [System.Xml.Serialization.XmlElementAttribute("Prtry", typeof(string))]
-        [System.Xml.Serialization.XmlChoiceIdentifierAttribute("ItemElementName")]
-        public string Item {
-            get {
-                return this.itemField;
-            }
-            set {
-                this.itemField = value;
-            }
-        }
-        
-        [System.Xml.Serialization.XmlIgnoreAttribute()]
-        public ItemChoiceType ItemElementName {
-            get {
-                return this.itemElementNameField;
-            }
-            set {
-                this.itemElementNameField = value;
-            }
-        }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.002.001.03")]
+    public class StatusReason6Choice
+    {
+        [XmlElement("Cd", typeof(string))]
+        [XmlElement("Prtry", typeof(string))]
+        [XmlChoiceIdentifier("ItemElementName")]
+        public string Item { get; set; }
+        [XmlIgnore] public ItemChoiceType ItemElementName { get; set; }
     }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(IncludeInSchema=false, Namespace="urn:iso:std:iso:20022:tech:xsd:pain.002.001.03")]
-    public enum ItemChoiceType {
-        
-        /// <remarks/>
-        Cd,
-        
-        /// <remarks/>
-        Prtry,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.002.001.03")]
-    public enum TransactionGroupStatus3Code {
-        
-        /// <remarks/>
-        ACTC,
-        
-        /// <remarks/>
-        RCVD,
-        
-        /// <remarks/>
-        PART,
-        
-        /// <remarks/>
-        RJCT,
-        
-        /// <remarks/>
-        PDNG,
-        
-        /// <remarks/>
-        ACCP,
-        
-        /// <remarks/>
-        ACSP,
-        
-        /// <remarks/>
-        ACSC,
-        
-        /// <remarks/>
-        ACWC,
-    }
-    
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("System.Xml", "4.8.4084.0")]
-    [System.SerializableAttribute()]
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="urn:iso:std:iso:20022:tech:xsd:pain.002.001.03")]
-    public enum TransactionIndividualStatus3Code {
-        
-        /// <remarks/>
-        ACTC,
-        
-        /// <remarks/>
-        RJCT,
-        
-        /// <remarks/>
-        PDNG,
-        
-        /// <remarks/>
-        ACCP,
-        
-        /// <remarks/>
-        ACSP,
-        
-        /// <remarks/>
-        ACSC,
-        
-        /// <remarks/>
-        ACWC,
-    }
-    
+
+    [XmlType(IncludeInSchema = false, Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.002.001.03")]
+    public enum ItemChoiceType { Cd, Prtry }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.002.001.03")]
+    public enum TransactionGroupStatus3Code { ACTC, RCVD, PART, RJCT, PDNG, ACCP, ACSP, ACSC, ACWC }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.002.001.03")]
+    public enum TransactionIndividualStatus3Code { ACTC, RJCT, PDNG, ACCP, ACSP, ACSC, ACWC }
 }

@@ -135,9 +135,10 @@ namespace Obbenix.Tests.Scan
             Assert.Contains(image, context.TempFiles);
             context.TempFiles.ForEach(File.Delete);
 
+            var before = Directory.GetFiles(Path.GetTempPath(), "TordaVo_*");
             var result = CreateScanService().Recognize(pdf, null, CancellationToken.None).Result;
             Assert.Equal("210000000003139471430009017", Assert.IsType<QrBillInvoice>(result.Invoice).Metadata.QrBill.Reference);
-            Assert.Empty(Directory.GetFiles(Path.GetTempPath(), "TordaVo_*"));
+            Assert.Equal(before, Directory.GetFiles(Path.GetTempPath(), "TordaVo_*"));
         }
 
         private class ScanCallback : IScanServiceCallback

@@ -12,11 +12,9 @@ using System.Text;
 
 namespace Tesseract
 {
+    // values as tesseract's --oem
     public enum EngineMode
     {
-        TesseractOnly = 0,
-        LstmOnly = 1,
-        TesseractAndLstm = 2,
         Default = 3
     }
 
@@ -29,11 +27,7 @@ namespace Tesseract
 
     public enum PageIteratorLevel
     {
-        Block,
-        Para,
-        TextLine,
-        Word,
-        Symbol
+        TextLine = 2
     }
 
     public class TesseractException : Exception

@@ -82,7 +82,7 @@ namespace BelviTor
             string invoiceType = null;
             string logMessage;
             string copyPath = Path.Combine(_tempDir, Guid.NewGuid().ToString("N") + Path.GetExtension(filePath));
-            var cts = _scans[filePath];
+            var cts = _scans.GetOrAdd(filePath, _ => new CancellationTokenSource());
             try
             {
                 if (cts.IsCancellationRequested)

@@ -64,7 +64,9 @@ namespace Obbenix.Tests.Core
             services.AddTransient<IHashProvider, HashProvider>();
 
             // AddReconciliation
+            services.AddTransient<ISourceStatementSource, CamtStatementSource>();
             services.AddTransient<IReportReconciliator, ReportReconciliator>();
+            services.AddTransient<IReportStatementProvider, ReportStatementProvider>();
             services.AddTransient<ICompareResultPostProcessor, CompareResultPostProcessor>();
             services.AddTransient<IDbTransactionPostProcessor, DbTransactionPostProcessor>();
             services.AddTransient<ICamtTransactionPostProcessor, CamtTransactionPostProcessor>();
@@ -103,7 +105,7 @@ namespace Obbenix.Tests.Core
 
     // Datenquellen der Tests: was sonst aus der Datenbank bzw. der CAMT-Datei käme
     public class TestData : IFiscalYearsProvider, IInvoiceRepository, IAccountRepository, ICamtReportRepository,
-        IReportStatementProvider, ITargetStatementSource, ICreatePaymentRule, IFileRepository
+        IReportStatementProvider, ITargetStatementSource, ICreatePaymentRule, IFileRepository, Obbenix.Core.Application.Providers.ClientInfos.IClientInfosProvider
     {
         public Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
         public List<Obbenix.Core.Domain.Invoices.Invoice> Invoices = new List<Obbenix.Core.Domain.Invoices.Invoice>();
@@ -150,6 +152,9 @@ namespace Obbenix.Tests.Core
         public Task<DbStatement[]> Parse(CamtStatement Source, CancellationToken cancellationToken) =>
             Task.FromResult(DbStatement == null ? new DbStatement[0] : new[] { DbStatement });
 
+        public Task<Obbenix.Core.Application.Providers.ClientInfos.DTO.ClientInfo> Get(CancellationToken cacellationToken) =>
+            Task.FromResult(new Obbenix.Core.Application.Providers.ClientInfos.DTO.ClientInfo { Currency = Obbenix.Core.Domain.Shared.ValueObjects.Currency.Of("CHF") });
+
         // keine offenen Rechnungen: keine Zahlung zu erstellen
         public Task<bool> CanProcess(StatementCompareResult statementCompareResult, TransactionCompareResult transactionCompareResult, CancellationToken cancellationToken) =>
             Task.FromResult(false);
@@ -179,7 +184,9 @@ namespace Obbenix.Tests.Core
             services.AddSingleton<IInvoiceRepository>(this);
             services.AddSingleton<IAccountRepository>(this);
             services.AddSingleton<ICamtReportRepository>(this);
-            services.AddSingleton<IReportStatementProvider>(this);
+            if (CamtStatement != null || CamtStatements != null)
+                services.AddSingleton<IReportStatementProvider>(this);
+            services.AddSingleton<Obbenix.Core.Application.Providers.ClientInfos.IClientInfosProvider>(this);
             services.AddSingleton<ITargetStatementSource>(this);
             services.AddSingleton<ICreatePaymentRule>(this);
         }

@@ -4,6 +4,9 @@ using System.Threading;
 using Obbenix.Core.Common.Reconciliation;
 using Obbenix.Core.Common.Reconciliation.CompareResults;
 using Obbenix.Core.Common.Reconciliation.Entities;
+using MediatR;
+using Microsoft.Extensions.DependencyInjection;
+using Obbenix.Core.Application.Services.DocumentService;
 using Obbenix.Core.Messages.CamtReports;
 using Xunit;
 
@@ -26,31 +29,42 @@ namespace Obbenix.Tests.Core
             Postings = new[] { new DbPosting { Id = id, Amount = amount, IsDebit = true, ReferenceNumber = reference } }
         };
 
+        // camt.053 wie von der Bank: Gutschriften ohne Details, Eröffnungs- und Schlusssaldo
+        private static string Camt053(params (string reference, int day, decimal amount)[] entries) =>
+            "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Document xmlns=\"urn:iso:std:iso:20022:tech:xsd:camt.053.001.04\"><BkToCstmrStmt>" +
+            "<GrpHdr><MsgId>STMT-2024-03</MsgId><CreDtTm>2024-04-01T06:00:00</CreDtTm></GrpHdr><Stmt><Id>STMT-1</Id><CreDtTm>2024-04-01T06:00:00</CreDtTm>" +
+            $"<Acct><Id><IBAN>{Iban}</IBAN></Id></Acct>" +
+            "<Bal><Tp><CdOrPrtry><Cd>OPBD</Cd></CdOrPrtry></Tp><Amt Ccy=\"CHF\">1000.00</Amt><CdtDbtInd>CRDT</CdtDbtInd><Dt><Dt>2024-03-01</Dt></Dt></Bal>" +
+            "<Bal><Tp><CdOrPrtry><Cd>CLBD</Cd></CdOrPrtry></Tp><Amt Ccy=\"CHF\">1430.00</Amt><CdtDbtInd>CRDT</CdtDbtInd><Dt><Dt>2024-03-31</Dt></Dt></Bal>" +
+            string.Concat(entries.Select(e =>
+                $"<Ntry><Amt Ccy=\"CHF\">{e.amount.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture)}</Amt><CdtDbtInd>CRDT</CdtDbtInd><Sts>BOOK</Sts>" +
+                $"<BookgDt><Dt>2024-03-{e.day:00}</Dt></BookgDt><ValDt><Dt>2024-03-{e.day:00}</Dt></ValDt><AcctSvcrRef>{e.reference}</AcctSvcrRef></Ntry>")) +
+            "</Stmt></BkToCstmrStmt></Document>";
+
+        private static DbTransaction Booked(string id, int day, decimal amount) => new DbTransaction
+        {
+            Id = id, TransactionID = Guid.NewGuid(), Date = new DateTime(2024, 3, day), Confirmed = true,
+            Postings = new[] { new DbPosting { Id = id, Amount = amount, IsDebit = false } }
+        };
+
         private static StatementCompareResult Reconcile(bool onlyUnprocessed)
         {
             var data = new TestData
             {
-                CamtStatement = new CamtStatement
-                {
-                    IBAN = Iban, DateFrom = new DateTime(2024, 3, 1), DateUntil = new DateTime(2024, 3, 31), BalanceFrom = 1000m, BalanceUntil = 1430m,
-                    Transactions = new[]
-                    {
-                        Camt("A1", "U1", 5, 100m, "RF01"),   // passende Zahlung
-                        Camt("A2", "U2", 8, 250m, "RF02"),   // Betrag weicht ab
-                        Camt("A3", "U3", 12, 40m, "RF03"),   // Doppelzahlung: zweimal dieselbe Rechnung
-                        Camt("A4", "U4", 13, 40m, "RF03"),
-                    }
-                },
                 DbStatement = new DbStatement
                 {
                     IBAN = Iban, BalanceFrom = 1000m, BalanceUntil = 1430m,
-                    Transactions = new[] { Db("A1", 5, 100m, "RF01"), Db("A2", 8, 205m, "RF02"), Db("A3", 12, 40m, "RF03") }
+                    Transactions = new[] { Booked("A1", 5, 100m), Booked("A2", 8, 205m), Booked("A3", 12, 40m) }
                 }
             };
-            var mediator = CoreServices.Create(data.Register);
+            var services = CoreServices.CreateProvider(data.Register);
+            // Auszug mit passender Zahlung (A1), abweichendem Betrag (A2) und Doppelzahlung derselben Rechnung (A3, A4)
+            var camt = Camt053(("A1", 5, 100m), ("A2", 8, 250m), ("A3", 12, 40m), ("A4", 13, 40m));
+            data.Report.FileId = services.GetRequiredService<IFileServer>()
+                .SaveFromStreamAsync(new System.IO.MemoryStream(System.Text.Encoding.UTF8.GetBytes(camt)), CancellationToken.None).GetAwaiter().GetResult();
 
             var query = new ReconciliationListQuery { IBAN = Iban, DateFrom = new DateTime(2024, 3, 1), DateUntil = new DateTime(2024, 3, 31), OnlyUnprocessed = onlyUnprocessed };
-            return mediator.Send(query, CancellationToken.None).GetAwaiter().GetResult().Single();
+            return services.GetRequiredService<IMediator>().Send(query, CancellationToken.None).GetAwaiter().GetResult().Single();
         }
 
         [Fact]

@@ -10,7 +10,6 @@ using Obbenix.Core.Application.Providers.ClientInfos;
 using Obbenix.Core.Application.Services.DocumentService;
 using Obbenix.Core.Common.DTO;
 using Obbenix.Core.Common.DTO.CamtReports;
-using Obbenix.Core.Common.Exceptions;
 using Obbenix.Core.Common.Reconciliation.Entities;
 using Obbenix.Core.Server.Domain.CamtReports.DTO;
 

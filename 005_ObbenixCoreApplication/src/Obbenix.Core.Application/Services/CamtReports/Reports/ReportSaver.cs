@@ -118,7 +118,7 @@ namespace Obbenix.Core.Application.Services.CamtReports.Reports
             {
                 camt_053_001Manager camt_053_001Manager = documentManager as camt_053_001Manager;
 
-                return camt_053_001Manager.Statements.Select((camt_053_001.Statement s) =>
+                return camt_053_001Manager.Statements.Select((ZALVILIX.camt_053_001.Statement s) =>
                 {
                     IEnumerable<DateTime> source = s.Entries.Select((ZALVILIX.camt.Entry e) =>
                         e.BookingDate).Union(s.Entries.Select((ZALVILIX.camt.Entry e) => e.ValueDate)).Union(s.Balances.Select((ZALVILIX.camt_053_001.Balance b) => b.Date));

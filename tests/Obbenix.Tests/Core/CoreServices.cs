@@ -64,12 +64,15 @@ namespace Obbenix.Tests.Core
             services.AddTransient<IHashProvider, HashProvider>();
 
             // AddReconciliation
+            services.AddTransient<IBankAccountSelector, BankAccountSelector>();
             services.AddTransient<ISourceStatementSource, CamtStatementSource>();
             services.AddTransient<IReportReconciliator, ReportReconciliator>();
             services.AddTransient<IReportStatementProvider, ReportStatementProvider>();
             services.AddTransient<ICompareResultPostProcessor, CompareResultPostProcessor>();
             services.AddTransient<IDbTransactionPostProcessor, DbTransactionPostProcessor>();
             services.AddTransient<ICamtTransactionPostProcessor, CamtTransactionPostProcessor>();
+            services.AddTransient<Obbenix.Core.Application.Services.CamtReports.Reports.IReportSaver, Obbenix.Core.Application.Services.CamtReports.Reports.ReportSaver>();
+            services.AddTransient<IReportAutoprocessor, ReportAutoprocessor>();
             services.AddTransient<IReconciliator<CamtStatement, DbStatement, StatementCompareResult>, StatementReconciliator>();
             services.AddTransient<IReconciliator<CamtTransaction[], DbTransaction[], TransactionCompareResult>, TransactionReconciliator>();
             services.AddTransient<IReconciliator<CamtPosting[], DbPosting[], PostingCompareResult>, PostingReconciliator>();
@@ -91,7 +94,8 @@ namespace Obbenix.Tests.Core
             services.AddTransient<IPostingFactory, PostingFactory>();
             services.AddTransient<ICellsValidator, CellsValidator>();
 
-            // AddUseCases
+            // AddUseCases (die Regeln der automatischen Verarbeitung brauchen Zahlungen und Rechnungen aus der Datenbank)
+            services.AddTransient<Obbenix.Core.Application.Commands.CamtReports.SaveReport.ISaveReportUseCase, Obbenix.Core.Application.Commands.CamtReports.SaveReport.SaveReportUseCase>();
             services.AddTransient<IContentListQuery, ContentListQuery>();
             services.AddTransient<IReportReconciliationListQuery, ReportReconciliationListQuery>();
             services.AddTransient<IParseFileQuery, ParseFileQuery>();
@@ -105,8 +109,10 @@ namespace Obbenix.Tests.Core
 
     // Datenquellen der Tests: was sonst aus der Datenbank bzw. der CAMT-Datei käme
     public class TestData : IFiscalYearsProvider, IInvoiceRepository, IAccountRepository, ICamtReportRepository,
-        IReportStatementProvider, ITargetStatementSource, ICreatePaymentRule, IFileRepository, Obbenix.Core.Application.Providers.ClientInfos.IClientInfosProvider
+        IReportStatementProvider, ITargetStatementSource, ICreatePaymentRule, IFileRepository, Obbenix.Core.Application.Providers.ClientInfos.IClientInfosProvider,
+        Obbenix.Core.Application.Providers.BankAccounts.IBankAccountsProvider
     {
+        public List<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport> InsertedReports = new List<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport>();
         public Dictionary<string, byte[]> Files = new Dictionary<string, byte[]>();
         public List<Obbenix.Core.Domain.Invoices.Invoice> Invoices = new List<Obbenix.Core.Domain.Invoices.Invoice>();
         public CamtStatement CamtStatement;
@@ -137,12 +143,26 @@ namespace Obbenix.Tests.Core
         public Task<IEnumerable<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport>> GetReports(string bankAcconunt, string IBAN, string altIban, DateTime dateFrom, DateTime dateUntil, int? type, int[] reportIds, CancellationToken cancellationToken) =>
             Task.FromResult<IEnumerable<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport>>(new[] { Report });
 
-        public Task<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport> Insert(Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport camtReport, CancellationToken cancellationToken) => throw new NotSupportedException();
+        public Task<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport> Insert(Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport camtReport, CancellationToken cancellationToken)
+        {
+            camtReport.Id = 100 + InsertedReports.Count;
+            InsertedReports.Add(camtReport);
+            return Task.FromResult(camtReport);
+        }
         public Task<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport> Update(Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport camtReport, CancellationToken cancellationToken) => throw new NotSupportedException();
         public Task<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport> GetById(int id, CancellationToken cancellationToken) => throw new NotSupportedException();
         public Task<IEnumerable<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport>> GetByIds(int[] id, CancellationToken cancellationToken) =>
             Task.FromResult(new[] { Report }.Where(r => id.Contains(r.Id)));
-        public Task<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport> GetByFileIdAndAccountNumbers(string fileId, string bankAccountNumber, string Iban, string AltIban, CancellationToken cancellationToken) => throw new NotSupportedException();
+        public Task<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport> GetByFileIdAndAccountNumbers(string fileId, string bankAccountNumber, string Iban, string AltIban, CancellationToken cancellationToken) =>
+            Task.FromResult(InsertedReports.FirstOrDefault(r => r.FileId == fileId && r.IBAN == Iban));
+
+        // Bankkonto der Buchhaltung zur IBAN der Auszüge
+        Task<IEnumerable<Obbenix.Core.Application.Providers.BankAccounts.DTO.BankAccount>> Obbenix.Core.Application.Providers.BankAccounts.IBankAccountsProvider.GetAll(CancellationToken cancellationToken) =>
+            Task.FromResult<IEnumerable<Obbenix.Core.Application.Providers.BankAccounts.DTO.BankAccount>>(new[]
+            {
+                new Obbenix.Core.Application.Providers.BankAccounts.DTO.BankAccount(1, "PostFinance", "", "CH9300762011623852957", null,
+                    new Obbenix.Core.Domain.Shared.ValueObjects.Account("1020", Obbenix.Core.Domain.Shared.ValueObjects.Currency.Of("CHF")), true)
+            });
         Task<IEnumerable<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport>> ICamtReportRepository.GetAll(CancellationToken cancellationToken) => throw new NotSupportedException();
         Task ICamtReportRepository.Delete(int id, CancellationToken cancellationToken) => throw new NotSupportedException();
 
@@ -187,6 +207,7 @@ namespace Obbenix.Tests.Core
             if (CamtStatement != null || CamtStatements != null)
                 services.AddSingleton<IReportStatementProvider>(this);
             services.AddSingleton<Obbenix.Core.Application.Providers.ClientInfos.IClientInfosProvider>(this);
+            services.AddSingleton<Obbenix.Core.Application.Providers.BankAccounts.IBankAccountsProvider>(this);
             services.AddSingleton<ITargetStatementSource>(this);
             services.AddSingleton<ICreatePaymentRule>(this);
         }

@@ -85,6 +85,23 @@ namespace Obbenix.Tests.Core
         }
 
         [Fact]
+        public void Created_statement_is_stored_once_with_its_period_and_account()
+        {
+            var data = new TestData();
+            var mediator = CoreServices.Create(data.Register);
+            var create = new CreateCommand { Content = new[] { Camt053(("A1", 5, 100m)) } };
+
+            var first = mediator.Send(create, CancellationToken.None).GetAwaiter().GetResult();
+            var again = mediator.Send(create, CancellationToken.None).GetAwaiter().GetResult();
+
+            Assert.Equal(first, again);
+            var report = Assert.Single(data.InsertedReports);
+            Assert.Equal(new[] { report.Id }, first);
+            Assert.Equal((new DateTime(2024, 3, 1), new DateTime(2024, 3, 31), Iban), (report.DateFrom, report.DateUntil, report.IBAN));
+            Assert.Equal(Camt053(("A1", 5, 100m)), System.Text.Encoding.UTF8.GetString(data.Files[report.FileId]));
+        }
+
+        [Fact]
         public void Booking_without_the_bank_reference_is_matched_by_amount_date_and_reference()
         {
             var data = new TestData

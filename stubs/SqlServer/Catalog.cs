@@ -1,0 +1,362 @@
+// Stand-in für Microsoft SQL Server: Datenbankdateien, Systemsichten (sysdatabases, sysprocesses, sys.master_files,
+// INFORMATION_SCHEMA ...), CREATE/DROP DATABASE, BACKUP/RESTORE DATABASE (Kopie der Datenbankdatei), DBCC, sp_spaceused.
+using System.Globalization;
+using Microsoft.Data.Sqlite;
+
+namespace SqlServerStandIn;
+
+static class Catalog
+{
+	public static string Version => $"Microsoft SQL Server stand-in 15.0.2000.5 (SQLite {SQLitePCL.raw.sqlite3_libversion().utf8_to_string()}) on {Environment.OSVersion}";
+
+	public static SqliteConnection OpenFile(string file)
+	{
+		var c = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = file, Pooling = false, DefaultTimeout = 30 }.ToString());
+		c.Open();
+		using var cmd = c.CreateCommand();
+		cmd.CommandText = "PRAGMA journal_mode = WAL; PRAGMA foreign_keys = ON; PRAGMA busy_timeout = 30000;";
+		cmd.ExecuteNonQuery();
+		return c;
+	}
+
+	public static void CreateFile(string file)
+	{
+		using var c = OpenFile(file);
+		using var cmd = c.CreateCommand();
+		cmd.CommandText = "PRAGMA user_version = 1";
+		cmd.ExecuteNonQuery();
+	}
+
+	/// <summary>.NET-Wert → Wert, wie ihn die SQLite-Datei speichert.</summary>
+	public static object ToSqlite(object v) => v switch
+	{
+		null or DBNull => null,
+		bool b => b ? 1L : 0L,
+		int or short or byte or long or uint or ushort or sbyte => Convert.ToInt64(v),
+		float or double => Convert.ToDouble(v),
+		decimal d => d == Math.Floor(d) && Math.Abs(d) < long.MaxValue ? (object)(long)d : (double)d,
+		DateTime dt => dt.ToString(SqlType.DateFormat, CultureInfo.InvariantCulture),
+		DateTimeOffset dto => dto.DateTime.ToString(SqlType.DateFormat, CultureInfo.InvariantCulture),
+		TimeSpan ts => ts.ToString("c", CultureInfo.InvariantCulture),
+		Guid g => g.ToString().ToUpperInvariant(),
+		byte[] or string => v,
+		_ => Convert.ToString(v, CultureInfo.InvariantCulture)
+	};
+
+	public static bool TableExists(SqliteConnection c, string name)
+	{
+		using var cmd = c.CreateCommand();
+		cmd.CommandText = "SELECT count(*) FROM sqlite_master WHERE name = $n COLLATE NOCASE";
+		cmd.Parameters.AddWithValue("$n", name);
+		return Convert.ToInt64(cmd.ExecuteScalar()) > 0;
+	}
+
+	#region Systemsichten
+	/// <summary>Füllt die genannten Systemsichten als TEMP-Tabellen mit dem aktuellen Stand.</summary>
+	public static void FillViews(Engine e, Server server, HashSet<string> views)
+	{
+		foreach (var v in views)
+		{
+			string def = v.ToLowerInvariant() switch
+			{
+				"sysdatabases" => "name TEXT COLLATE NOCASE, dbid INTEGER, filename TEXT, crdate TEXT, status INTEGER",
+				"sys_databases" => "name TEXT COLLATE NOCASE, database_id INTEGER, state_desc TEXT, create_date TEXT, state INTEGER",
+				"sysprocesses" => "spid INTEGER, dbid INTEGER, hostname TEXT COLLATE NOCASE, program_name TEXT COLLATE NOCASE, loginame TEXT COLLATE NOCASE, status TEXT, login_time TEXT, cmd TEXT",
+				"sys_master_files" => "database_id INTEGER, file_id INTEGER, name TEXT COLLATE NOCASE, physical_name TEXT, type INTEGER, type_desc TEXT, size INTEGER",
+				"sysfiles" => "fileid INTEGER, name TEXT COLLATE NOCASE, filename TEXT, size INTEGER",
+				"information_schema_tables" => "TABLE_CATALOG TEXT, TABLE_SCHEMA TEXT, TABLE_NAME TEXT COLLATE NOCASE, TABLE_TYPE TEXT",
+				"information_schema_columns" => "TABLE_CATALOG TEXT, TABLE_SCHEMA TEXT, TABLE_NAME TEXT COLLATE NOCASE, COLUMN_NAME TEXT COLLATE NOCASE, ORDINAL_POSITION INTEGER, COLUMN_DEFAULT TEXT, IS_NULLABLE TEXT, DATA_TYPE TEXT, CHARACTER_MAXIMUM_LENGTH INTEGER",
+				"sys_tables" or "sys_objects" => "name TEXT COLLATE NOCASE, object_id INTEGER, type TEXT, type_desc TEXT",
+				"sysobjects" => "name TEXT COLLATE NOCASE, id INTEGER, xtype TEXT, type TEXT",
+				"sys_columns" => "object_id INTEGER, name TEXT COLLATE NOCASE, column_id INTEGER, is_nullable INTEGER, is_identity INTEGER",
+				_ => null
+			};
+			if (def == null) continue;
+			e.Sql($"DROP TABLE IF EXISTS temp.\"{v}\"");
+			e.Sql($"CREATE TEMP TABLE \"{v}\" ({def})");
+			string ins = $"INSERT INTO temp.\"{v}\" VALUES ";
+			switch (v.ToLowerInvariant())
+			{
+				case "sysdatabases": case "sys_databases":
+					foreach (var d in server.Databases())
+					{
+						string created = File.GetCreationTime(d.File).ToString(SqlType.DateFormat, CultureInfo.InvariantCulture);
+						if (v.Equals("sysdatabases", StringComparison.OrdinalIgnoreCase)) e.Sql(ins + "($a, $b, $c, $d, 0)", ("$a", d.Name), ("$b", (long)d.Id), ("$c", d.File), ("$d", created));
+						else e.Sql(ins + "($a, $b, 'ONLINE', $d, 0)", ("$a", d.Name), ("$b", (long)d.Id), ("$d", created));
+					}
+					break;
+				case "sysprocesses":
+				{
+					var dbs = server.Databases();
+					foreach (var s in server.Live())
+					{
+						if (s.Engine == null) continue;
+						long dbid = dbs.FirstOrDefault(d => d.Name.Equals(s.Engine.Database, StringComparison.OrdinalIgnoreCase)).Id;
+						e.Sql(ins + "($a, $b, $c, $d, $e, $f, $g, 'AWAITING COMMAND')", ("$a", (long)s.Spid), ("$b", dbid), ("$c", s.HostName), ("$d", s.AppName), ("$e", s.LoginName),
+							("$f", s.Spid == e.Spid ? "runnable" : "sleeping"), ("$g", s.LoginTime.ToString(SqlType.DateFormat, CultureInfo.InvariantCulture)));
+					}
+					break;
+				}
+				case "sys_master_files": case "sysfiles":
+					foreach (var d in server.Databases())
+					{
+						if (v.Equals("sysfiles", StringComparison.OrdinalIgnoreCase) && !d.Name.Equals(e.Database, StringComparison.OrdinalIgnoreCase)) continue;
+						long pages = File.Exists(d.File) ? (new FileInfo(d.File).Length + 8191) / 8192 : 0;
+						string wal = d.File + "-wal";
+						long logPages = File.Exists(wal) ? (new FileInfo(wal).Length + 8191) / 8192 : 0;
+						if (v.Equals("sysfiles", StringComparison.OrdinalIgnoreCase))
+						{
+							e.Sql(ins + "(1, $a, $b, $c)", ("$a", d.Name), ("$b", d.File), ("$c", pages));
+							e.Sql(ins + "(2, $a, $b, $c)", ("$a", d.Name + "_log"), ("$b", wal), ("$c", logPages));
+						}
+						else
+						{
+							e.Sql(ins + "($i, 1, $a, $b, 0, 'ROWS', $c)", ("$i", (long)d.Id), ("$a", d.Name), ("$b", d.File), ("$c", pages));
+							e.Sql(ins + "($i, 2, $a, $b, 1, 'LOG', $c)", ("$i", (long)d.Id), ("$a", d.Name + "_log"), ("$b", wal), ("$c", logPages));
+						}
+					}
+					break;
+				case "information_schema_tables":
+					e.Sql(ins.Replace("VALUES ", "") + "SELECT $db, 'dbo', name, CASE type WHEN 'view' THEN 'VIEW' ELSE 'BASE TABLE' END FROM sqlite_master WHERE type IN ('table', 'view') AND name NOT LIKE 'sqlite%'", ("$db", e.Database));
+					break;
+				case "information_schema_columns":
+					e.Sql(ins.Replace("VALUES ", "") + "SELECT $db, 'dbo', m.name, p.name, p.cid + 1, p.dflt_value, CASE p.\"notnull\" WHEN 0 THEN 'YES' ELSE 'NO' END, " +
+						"lower(CASE WHEN instr(p.type, '(') > 0 THEN substr(p.type, 1, instr(p.type, '(') - 1) ELSE p.type END), " +
+						"CASE WHEN instr(p.type, '(') > 0 THEN CAST(substr(p.type, instr(p.type, '(') + 1) AS INTEGER) END " +
+						"FROM sqlite_master m JOIN pragma_table_info(m.name) p WHERE m.type IN ('table', 'view') AND m.name NOT LIKE 'sqlite%'", ("$db", e.Database));
+					break;
+				case "sys_tables": case "sys_objects": case "sysobjects":
+					bool all = !v.Equals("sys_tables", StringComparison.OrdinalIgnoreCase);
+					e.Sql(ins.Replace("VALUES ", "") + "SELECT name, rowid, CASE type WHEN 'view' THEN 'V' WHEN 'index' THEN 'IX' ELSE 'U' END, " +
+						(v.Equals("sysobjects", StringComparison.OrdinalIgnoreCase) ? "CASE type WHEN 'view' THEN 'V' WHEN 'index' THEN 'IX' ELSE 'U' END" : "CASE type WHEN 'view' THEN 'VIEW' ELSE 'USER_TABLE' END") +
+						$" FROM sqlite_master WHERE name NOT LIKE 'sqlite%' AND type IN ({(all ? "'table', 'view', 'index'" : "'table'")})");
+					break;
+				case "sys_columns":
+					e.Sql(ins.Replace("VALUES ", "") + "SELECT m.rowid, p.name, p.cid + 1, 1 - p.\"notnull\", CASE WHEN p.pk = 1 AND p.type = 'INTEGER' THEN 1 ELSE 0 END FROM sqlite_master m JOIN pragma_table_info(m.name) p WHERE m.type = 'table'");
+					break;
+			}
+		}
+	}
+
+	/// <summary>OBJECT_ID('name'), auch 'tempdb..#x' und '[db].[dbo].[table]'.</summary>
+	public static long? ObjectId(Engine e, Server server, string name)
+	{
+		if (name == null) return null;
+		var parts = Parser.Tokenize(name).Where(t => t.IsName).Select(t => t.Name).ToList();
+		if (parts.Count == 0) return null;
+		string obj = parts[^1];
+		string db = name.Contains("..") || parts.Count >= 3 ? parts[0] : null;
+		SqliteConnection c = e.Conn;
+		bool own = false;
+		string master = "sqlite_master";
+		if (obj.StartsWith('#')) master = "sqlite_temp_master";
+		else if (db != null && !db.Equals(e.Database, StringComparison.OrdinalIgnoreCase))
+		{
+			var file = server.DbFile(db);
+			if (file == null) return null;
+			c = OpenFile(file);
+			own = true;
+		}
+		try
+		{
+			using var cmd = c.CreateCommand();
+			cmd.CommandText = $"SELECT rowid FROM {master} WHERE name = $n COLLATE NOCASE AND type IN ('table', 'view', 'index')";
+			cmd.Parameters.AddWithValue("$n", obj);
+			var r = cmd.ExecuteScalar();
+			return r == null ? null : (master == "sqlite_temp_master" ? -Convert.ToInt64(r) : Convert.ToInt64(r));
+		}
+		finally { if (own) c.Dispose(); }
+	}
+
+	public static long? IdentCurrent(Engine e, string table)
+	{
+		if (!TableExists(e.Conn, "sqlite_sequence")) return null;
+		using var cmd = e.Conn.CreateCommand();
+		cmd.CommandText = "SELECT seq FROM sqlite_sequence WHERE name = $n COLLATE NOCASE";
+		cmd.Parameters.AddWithValue("$n", table);
+		return cmd.ExecuteScalar() is long l ? l : null;
+	}
+
+	public static object ServerProperty(string p, Session s) => p?.ToLowerInvariant() switch
+	{
+		"productversion" => "15.0.2000.5",
+		"productlevel" => "RTM",
+		"edition" => "Express Edition (64-bit)",
+		"engineedition" => 4L,
+		"servername" or "machinename" => Environment.MachineName,
+		"instancename" => null,
+		"collation" => "SQL_Latin1_General_CP1_CI_AS",
+		"processid" => (long)Environment.ProcessId,
+		"isintegratedsecurityonly" => 0L,
+		_ => null
+	};
+	#endregion
+
+	#region Verwaltung
+	public static void Kill(Server server, int spid)
+	{
+		var s = server.Live().FirstOrDefault(x => x.Spid == spid) ?? throw new SqlError(6106, $"Process ID {spid} is not an active process ID.");
+		s.Kill();
+	}
+
+	/// <summary>CREATE/DROP/ALTER DATABASE, BACKUP/RESTORE DATABASE ... TO/FROM DISK, DBCC.</summary>
+	public static void Admin(Engine e, Server server, Session session, List<Tok> t)
+	{
+		string f = t[0].Text.ToUpperInvariant();
+		string Arg(int i) => t[i].Kind == TK.Var ? Convert.ToString(e.VarValue(t[i].Text)) : t[i].Kind == TK.Str ? t[i].Text.Substring(1, t[i].Text.Length - 2).Replace("''", "'") : t[i].Name;
+		string Disk()
+		{
+			int d = t.FindIndex(x => x.Is("DISK"));
+			if (d < 0 || d + 2 >= t.Count) throw new SqlError(102, "Incorrect syntax: DISK = 'file' expected (only backups to disk are supported).", 15);
+			string path = Arg(d + 2);
+			return Path.IsPathRooted(path) && !path.Contains('\\') ? path : Path.Combine(server.DataDir, "backup", path.Replace('\\', '_').Replace(':', '_'));
+		}
+		if (f == "DBCC")
+		{
+			string what = t[1].Text.ToUpperInvariant();
+			var args = t.Count > 2 && t[2].IsSym("(") ? Translator.Split(t, 3, Translator.Match(t, 2)) : new List<List<Tok>>();
+			if (what == "SHRINKDATABASE" || what == "SHRINKFILE")
+			{
+				if (e.TranCount > 0) throw new SqlError(3023, "DBCC SHRINKDATABASE cannot run inside a user transaction.");
+				e.Sql("PRAGMA wal_checkpoint(TRUNCATE)");
+				e.Sql("VACUUM");
+				return;
+			}
+			if (what == "CHECKIDENT")
+			{
+				string table = args.Count > 0 ? (args[0][0].Kind == TK.Str ? Arg(t.IndexOf(args[0][0])) : args[0][^1].Name) : throw new SqlError(102, "DBCC CHECKIDENT needs a table name.", 15);
+				table = Parser.Tokenize(table).Where(x => x.IsName).Select(x => x.Name).Last();
+				if (!TableExists(e.Conn, table)) throw new SqlError(2501, $"Cannot find a table or object with the name \"{table}\". Check the system catalog.");
+				long? current = IdentCurrent(e, table);
+				if (args.Count > 1 && args[1][0].Is("RESEED"))
+				{
+					long seed = args.Count > 2 ? Convert.ToInt64(e.EvalPublic(args[2])) : Convert.ToInt64(e.Query($"SELECT IFNULL(MAX(rowid), 0) FROM \"{table}\"", null, out _).Rows[0][0]);
+					e.Sql("DELETE FROM sqlite_sequence WHERE name = $n COLLATE NOCASE", ("$n", table));
+					e.Sql("INSERT INTO sqlite_sequence (name, seq) VALUES ($n, $s)", ("$n", table), ("$s", seed));
+					session.Info(2560, $"Checking identity information: current identity value '{current?.ToString() ?? "NULL"}', current column value '{seed}'.");
+				}
+				else session.Info(2560, $"Checking identity information: current identity value '{current?.ToString() ?? "NULL"}'.");
+				session.Info(2528, "DBCC execution completed. If DBCC printed error messages, contact your system administrator.");
+				return;
+			}
+			if (what is "CHECKDB" or "UPDATEUSAGE" or "FREEPROCCACHE" or "DROPCLEANBUFFERS")
+			{
+				if (what == "CHECKDB") { var r = e.Query("PRAGMA integrity_check", null, out _); string res = Convert.ToString(r.Rows[0][0]); if (res != "ok") throw new SqlError(8928, "DBCC CHECKDB: " + res); }
+				session.Info(2528, "DBCC execution completed. If DBCC printed error messages, contact your system administrator.");
+				return;
+			}
+			throw new SqlError(2526, $"Incorrect DBCC statement. Check the documentation for the correct DBCC syntax and options. ({what})");
+		}
+		string name = t.Count > 2 ? Arg(2) : "";
+		string file = server.DbFile(name);
+		switch (f + " " + t[1].Text.ToUpperInvariant())
+		{
+			case "CREATE DATABASE":
+				if (file != null) throw new SqlError(1801, $"Database '{name}' already exists. Choose a different database name.");
+				CreateFile(Path.Combine(server.DataDir, name + ".mdf"));
+				server.Databases();
+				return;
+			case "DROP DATABASE":
+				if (file == null) throw new SqlError(3701, $"Cannot drop the database '{name}', because it does not exist or you do not have permission.");
+				if (name.Equals(e.Database, StringComparison.OrdinalIgnoreCase) || server.Live().Any(s => s != session && s.Engine?.Database.Equals(name, StringComparison.OrdinalIgnoreCase) == true))
+					throw new SqlError(3702, $"Cannot drop database \"{name}\" because it is currently in use.");
+				foreach (var x in new[] { file, file + "-wal", file + "-shm" }) if (File.Exists(x)) File.Delete(x);
+				server.Databases();
+				return;
+			case "ALTER DATABASE":
+				// SET RECOVERY/SINGLE_USER/MULTI_USER/RESTRICTED_USER ...: ohne Bedeutung für eine SQLite-Datei
+				if (file == null && !name.Equals("CURRENT", StringComparison.OrdinalIgnoreCase)) throw new SqlError(5011, $"User does not have permission to alter database '{name}', the database does not exist, or the database is not in a state that allows access checks.");
+				if (t.Any(x => x.Is("MODIFY")) && t.Any(x => x.Is("NAME")) && t.FindIndex(x => x.Is("NAME")) is int ni && ni + 2 < t.Count && !t.Any(x => x.Is("FILE")))
+				{
+					string target = Arg(ni + 2);
+					if (server.Live().Any(s => s.Engine?.Database.Equals(name, StringComparison.OrdinalIgnoreCase) == true)) throw new SqlError(5030, "The database could not be exclusively locked to perform the operation.");
+					File.Move(file, Path.Combine(server.DataDir, target + ".mdf"));
+				}
+				return;
+			case "BACKUP DATABASE": case "BACKUP LOG":
+			{
+				if (file == null) throw new SqlError(911, $"Database '{name}' does not exist. Make sure that the name is entered correctly.");
+				string dest = Disk();
+				Directory.CreateDirectory(Path.GetDirectoryName(dest));
+				bool init = t.Any(x => x.Is("INIT") || x.Is("FORMAT"));
+				if (File.Exists(dest) && !init && t[0].Is("BACKUP") && t.Any(x => x.Is("NOINIT"))) throw new SqlError(3201, $"Cannot open backup device '{dest}'. The backup set would be appended; only INIT is supported.");
+				if (File.Exists(dest)) File.Delete(dest);
+				using (var src = OpenFile(file))
+				using (var dst = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = dest, Pooling = false }.ToString()))
+				{
+					dst.Open();
+					src.BackupDatabase(dst);
+				}
+				long pages = new FileInfo(dest).Length / 8192;
+				session.Info(4035, $"Processed {pages} pages for database '{name}', file '{name}' on file 1.");
+				session.Info(3014, $"BACKUP DATABASE successfully processed {pages} pages.");
+				return;
+			}
+			case "RESTORE DATABASE":
+			{
+				string src = Disk();
+				if (!File.Exists(src)) throw new SqlError(3201, $"Cannot open backup device '{src}'. Operating system error 2(The system cannot find the file specified.).");
+				if (file != null && !t.Any(x => x.Is("REPLACE")) && server.Live().Any(s => s != session && s.Engine?.Database.Equals(name, StringComparison.OrdinalIgnoreCase) == true))
+					throw new SqlError(3101, "Exclusive access could not be obtained because the database is in use.");
+				if (name.Equals(e.Database, StringComparison.OrdinalIgnoreCase)) throw new SqlError(3102, $"RESTORE cannot process database '{name}' because it is in use by this session.");
+				file ??= Path.Combine(server.DataDir, name + ".mdf");
+				using (var from = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = src, Pooling = false, Mode = SqliteOpenMode.ReadOnly }.ToString()))
+				using (var to = OpenFile(file))
+				{
+					from.Open();
+					from.BackupDatabase(to);
+				}
+				server.Databases();
+				long pages = new FileInfo(file).Length / 8192;
+				session.Info(3014, $"RESTORE DATABASE successfully processed {pages} pages.");
+				return;
+			}
+			case "RESTORE FILELISTONLY": case "RESTORE HEADERONLY": case "RESTORE VERIFYONLY":
+			{
+				string src = Disk();
+				if (!File.Exists(src)) throw new SqlError(3201, $"Cannot open backup device '{src}'. Operating system error 2(The system cannot find the file specified.).");
+				string logical = Path.GetFileNameWithoutExtension(src);
+				if (t[1].Is("VERIFYONLY")) { session.Info(3262, "The backup set on file 1 is valid."); return; }
+				var rs = new ResultSet();
+				if (t[1].Is("FILELISTONLY"))
+				{
+					rs.Columns.Add(new Column { Name = "LogicalName", Type = new SqlType(SqlType.K.NVarChar) });
+					rs.Columns.Add(new Column { Name = "PhysicalName", Type = new SqlType(SqlType.K.NVarChar) });
+					rs.Columns.Add(new Column { Name = "Type", Type = new SqlType(SqlType.K.NVarChar) });
+					rs.Columns.Add(new Column { Name = "Size", Type = new SqlType(SqlType.K.Decimal, 20, 0) });
+					rs.Rows.Add(new object[] { logical, src, "D", (decimal)new FileInfo(src).Length });
+				}
+				else
+				{
+					rs.Columns.Add(new Column { Name = "DatabaseName", Type = new SqlType(SqlType.K.NVarChar) });
+					rs.Columns.Add(new Column { Name = "BackupFinishDate", Type = new SqlType(SqlType.K.DateTime) });
+					rs.Columns.Add(new Column { Name = "BackupSize", Type = new SqlType(SqlType.K.Decimal, 20, 0) });
+					rs.Rows.Add(new object[] { logical, File.GetLastWriteTime(src), (decimal)new FileInfo(src).Length });
+				}
+				session.Result(rs);
+				return;
+			}
+		}
+		throw new SqlError(102, $"Incorrect syntax near '{t[1].Text}'. (This form is not supported by the SQL Server stand-in.)", 15);
+	}
+
+	/// <summary>sp_spaceused: Grösse der Datenbankdatei und ihre Belegung (aus SQLite page_count/freelist_count).</summary>
+	public static void SpaceUsed(Engine e, Session session)
+	{
+		long pageSize = Convert.ToInt64(e.Query("PRAGMA page_size", null, out _).Rows[0][0]);
+		long pages = Convert.ToInt64(e.Query("PRAGMA page_count", null, out _).Rows[0][0]);
+		long free = Convert.ToInt64(e.Query("PRAGMA freelist_count", null, out _).Rows[0][0]);
+		string Mb(long bytes) => (bytes / 1048576.0).ToString("0.00", CultureInfo.InvariantCulture) + " MB";
+		string Kb(long bytes) => (bytes / 1024).ToString(CultureInfo.InvariantCulture) + " KB";
+		var a = new ResultSet();
+		foreach (var n in new[] { "database_name", "database_size", "unallocated space" }) a.Columns.Add(new Column { Name = n, Type = new SqlType(SqlType.K.NVarChar) });
+		a.Rows.Add(new object[] { e.Database, Mb(pages * pageSize), Mb(free * pageSize) });
+		session.Result(a);
+		session.Done(0xFF, 0, 0xC1, 1);
+		var b = new ResultSet();
+		foreach (var n in new[] { "reserved", "data", "index_size", "unused" }) b.Columns.Add(new Column { Name = n, Type = new SqlType(SqlType.K.NVarChar) });
+		b.Rows.Add(new object[] { Kb(pages * pageSize), Kb((pages - free) * pageSize), "0 KB", Kb(free * pageSize) });
+		session.Result(b);
+	}
+	#endregion
+}

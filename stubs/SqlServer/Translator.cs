@@ -1,0 +1,425 @@
+// Stand-in für Microsoft SQL Server: übersetzt die T-SQL-Formen, die Obbenix sendet, in SQLite-SQL
+// (TOP, ISNULL, CONVERT, DATEADD, IDENTITY, @@IDENTITY/SCOPE_IDENTITY(), Schema-Präfixe, Systemsichten, Tabellenhinweise, '+' für Texte).
+namespace SqlServerStandIn;
+
+static class Translator
+{
+	static Tok W(string text, string ws = " ") => new(TK.Word, text, ws);
+	static Tok S(string text, string ws = "") => new(TK.Sym, text, ws);
+
+	/// <summary>Systemsichten, die Catalog als TEMP-Tabellen füllt: T-SQL-Name → Name in SQLite.</summary>
+	public static readonly Dictionary<string, string> SystemViews = new(StringComparer.OrdinalIgnoreCase)
+	{
+		["sys.databases"] = "sys_databases", ["sys.master_files"] = "sys_master_files", ["sys.tables"] = "sys_tables",
+		["sys.objects"] = "sys_objects", ["sys.columns"] = "sys_columns", ["sys.sysprocesses"] = "sysprocesses",
+		["INFORMATION_SCHEMA.TABLES"] = "INFORMATION_SCHEMA_TABLES", ["INFORMATION_SCHEMA.COLUMNS"] = "INFORMATION_SCHEMA_COLUMNS",
+		["sysdatabases"] = "sysdatabases", ["sysprocesses"] = "sysprocesses", ["sysfiles"] = "sysfiles", ["sysobjects"] = "sysobjects",
+		["sys.sysdatabases"] = "sysdatabases", ["sys.sysfiles"] = "sysfiles", ["sys.sysobjects"] = "sysobjects",
+	};
+
+	/// <summary>Übersetzt eine Anweisung; castTypes erhält je Spalte der äussersten Auswahl den Typ aus CAST/CONVERT (oder null).</summary>
+	public static string Translate(List<Tok> input, Func<string, object> varValue, HashSet<string> views, out List<SqlType> castTypes)
+	{
+		var t = new List<Tok>(input.Select(x => new Tok(x.Kind, x.Text, x.Ws)));
+		Names(t, views);
+		if (t.Count > 1 && t[0].Is("CREATE") && t[1].Is("TABLE")) CreateTable(t);
+		else if (t.Count > 1 && t[0].Is("CREATE") && t.Take(4).Any(x => x.Is("INDEX"))) CreateIndex(t);
+		Functions(t);
+		Top(t);
+		Hints(t);
+		Concat(t, varValue);
+		Aliases(t);
+		castTypes = CastTypes(t);
+		return Parser.Render(t);
+	}
+
+	#region Namen
+	static void Names(List<Tok> t, HashSet<string> views)
+	{
+		for (int i = 0; i < t.Count; i++)
+		{
+			// db.dbo.X, db..X, dbo.X → X
+			if (t[i].IsName && i + 2 < t.Count && t[i + 1].IsSym(".") && t[i + 2].IsSym(".") && i + 3 < t.Count && t[i + 3].IsName)
+			{ t[i + 3].Ws = t[i].Ws; t.RemoveRange(i, 3); }
+			if (t[i].IsName && i + 4 < t.Count && t[i + 1].IsSym(".") && t[i + 2].IsName && t[i + 2].Name.Equals("dbo", StringComparison.OrdinalIgnoreCase) && t[i + 3].IsSym(".") && t[i + 4].IsName
+				&& !(i > 0 && t[i - 1].IsSym(".")))
+			{ t[i + 4].Ws = t[i].Ws; t.RemoveRange(i, 4); }
+			if (t[i].IsName && t[i].Name.Equals("dbo", StringComparison.OrdinalIgnoreCase) && i + 2 < t.Count && t[i + 1].IsSym(".") && t[i + 2].IsName && !(i > 0 && t[i - 1].IsSym(".")))
+			{ t[i + 2].Ws = t[i].Ws; t.RemoveRange(i, 2); }
+			// sys.X, INFORMATION_SCHEMA.X
+			if (t[i].IsName && i + 2 < t.Count && t[i + 1].IsSym(".") && t[i + 2].IsName && SystemViews.TryGetValue(t[i].Name + "." + t[i + 2].Name, out var v))
+			{ views.Add(v); t[i] = W(v, t[i].Ws); t.RemoveRange(i + 1, 2); continue; }
+			if (t[i].IsName && SystemViews.TryGetValue(t[i].Name, out var v2) && !(i > 0 && t[i - 1].IsSym("."))) { views.Add(v2); t[i] = W(v2, t[i].Ws); }
+			// #temp → [#temp]
+			if (t[i].Kind == TK.Word && t[i].Text.StartsWith('#')) t[i] = new Tok(TK.Quoted, "[" + t[i].Text + "]", t[i].Ws);
+		}
+	}
+	#endregion
+
+	#region CREATE TABLE / INDEX
+	static readonly HashSet<string> TextTypes = new(StringComparer.OrdinalIgnoreCase) { "char", "varchar", "nchar", "nvarchar", "text", "ntext", "sysname" };
+
+	static void CreateTable(List<Tok> t)
+	{
+		// CREATE TABLE [#x] → CREATE TEMP TABLE
+		int open = t.FindIndex(x => x.IsSym("("));
+		if (open < 0) return;
+		if (t.Take(open).Any(x => x.Name.StartsWith('#'))) t.Insert(1, W("TEMP"));
+		open = t.FindIndex(x => x.IsSym("("));
+		int close = Match(t, open);
+		var items = Split(t, open + 1, close);
+		string identity = null;
+		var outItems = new List<List<Tok>>();
+		foreach (var item in items)
+		{
+			var it = item.Where(x => !x.Is("CLUSTERED") && !x.Is("NONCLUSTERED")).ToList();
+			if (it.Count == 0) continue;
+			RemoveWith(it);
+			int idn = it.FindIndex(x => x.Is("IDENTITY"));
+			if (idn >= 0 && !it[0].Is("CONSTRAINT"))
+			{
+				identity = it[0].Name;
+				// Name INTEGER PRIMARY KEY AUTOINCREMENT (SQLite vergibt die Werte wie IDENTITY)
+				int end = idn + 1;
+				if (end < it.Count && it[end].IsSym("(")) end = Match(it, end) + 1;
+				var rest = it.Skip(end).Where(x => !x.Is("PRIMARY") && !x.Is("KEY")).ToList();
+				rest.RemoveAll(x => x.Is("NOT") || x.Is("FOR") || x.Is("REPLICATION"));
+				rest.RemoveAll(x => x.Is("NULL"));
+				var col = new List<Tok> { it[0], W("INTEGER"), W("PRIMARY"), W("KEY"), W("AUTOINCREMENT") };
+				col.AddRange(rest);
+				outItems.Add(col);
+				continue;
+			}
+			if (!it[0].Is("CONSTRAINT") && !it[0].Is("PRIMARY") && !it[0].Is("UNIQUE") && !it[0].Is("FOREIGN") && !it[0].Is("CHECK") && it.Count > 1
+				&& it[1].IsName && TextTypes.Contains(it[1].Name) && !it.Any(x => x.Is("COLLATE")))
+			{
+				int at = 2;
+				if (at < it.Count && it[at].IsSym("(")) at = Match(it, at) + 1;
+				it.Insert(at, W("COLLATE")); it.Insert(at + 1, W("NOCASE"));
+			}
+			for (int k = 0; k + 1 < it.Count; k++)
+				if (it[k].Is("COLLATE") && !it[k + 1].Is("NOCASE")) it[k + 1] = W(it[k + 1].Name.Contains("_CS_", StringComparison.OrdinalIgnoreCase) ? "BINARY" : "NOCASE");
+			outItems.Add(it);
+		}
+		// PRIMARY KEY auf der IDENTITY-Spalte ist schon gesetzt; ein anderer PRIMARY KEY wird UNIQUE
+		if (identity != null)
+			for (int k = 0; k < outItems.Count; k++)
+			{
+				var it = outItems[k];
+				int pk = it.FindIndex(x => x.Is("PRIMARY"));
+				if (pk < 0 || it[1].Is("INTEGER") && it[0].Name == identity) continue;
+				var cols = pk + 2 < it.Count && it[pk + 2].IsSym("(") ? it.GetRange(pk + 3, Match(it, pk + 2) - pk - 3).Where(x => !x.Is("ASC") && !x.Is("DESC")).ToList() : null;
+				bool onIdentity = cols != null && cols.Count == 1 && cols[0].Name.Equals(identity, StringComparison.OrdinalIgnoreCase);
+				if (onIdentity) { outItems.RemoveAt(k--); continue; }
+				it[pk] = W("UNIQUE"); it.RemoveAt(pk + 1);
+			}
+		var res = t.Take(open + 1).ToList();
+		for (int k = 0; k < outItems.Count; k++)
+		{
+			if (k > 0) res.Add(S(","));
+			res.AddRange(outItems[k]);
+		}
+		res.Add(S(")"));
+		t.Clear();
+		t.AddRange(res);
+	}
+
+	static void CreateIndex(List<Tok> t)
+	{
+		t.RemoveAll(x => x.Is("CLUSTERED") || x.Is("NONCLUSTERED"));
+		RemoveWith(t);
+	}
+
+	/// <summary>Entfernt WITH (...)-Optionen und ON [PRIMARY] / TEXTIMAGE_ON [PRIMARY] (Speicheroptionen).</summary>
+	static void RemoveWith(List<Tok> t)
+	{
+		for (int i = 0; i < t.Count; i++)
+		{
+			if (t[i].Is("WITH") && i + 1 < t.Count && t[i + 1].IsSym("(")) { t.RemoveRange(i, Match(t, i + 1) - i + 1); i--; }
+			else if ((t[i].Is("ON") || t[i].Is("TEXTIMAGE_ON")) && i + 1 < t.Count && t[i + 1].IsName && t[i + 1].Name.Equals("PRIMARY", StringComparison.OrdinalIgnoreCase))
+			{ t.RemoveRange(i, 2); i--; }
+		}
+	}
+	#endregion
+
+	#region Funktionen
+	static readonly HashSet<string> DateParts = new(StringComparer.OrdinalIgnoreCase)
+	{ "year", "yy", "yyyy", "quarter", "qq", "q", "month", "mm", "m", "dayofyear", "dy", "y", "day", "dd", "d", "week", "wk", "ww", "weekday", "dw", "hour", "hh", "minute", "mi", "n", "second", "ss", "s", "millisecond", "ms" };
+
+	static void Functions(List<Tok> t)
+	{
+		for (int i = 0; i < t.Count; i++)
+		{
+			var k = t[i];
+			bool call = i + 1 < t.Count && t[i + 1].IsSym("(");
+			if (k.Kind == TK.Var && k.Text.StartsWith("@@"))
+			{
+				string name = k.Text.Substring(2).ToUpperInvariant();
+				string fn = name switch
+				{
+					"IDENTITY" => "SCOPE_IDENTITY", "ROWCOUNT" => "ROW_COUNT", "SPID" => "SPID", "VERSION" => "SERVER_VERSION", "TRANCOUNT" => "TRANCOUNT",
+					"ERROR" => "LAST_ERROR", "SERVERNAME" => "SERVER_NAME", "DBTS" => "SCOPE_IDENTITY", "FETCH_STATUS" => "FETCH_STATUS", _ => null
+				};
+				if (fn == null) throw new SqlError(137, $"Must declare the scalar variable \"{k.Text}\".", 15);
+				t[i] = W(fn, k.Ws);
+				t.Insert(i + 1, S("(")); t.Insert(i + 2, S(")"));
+				continue;
+			}
+			if (k.Kind != TK.Word || !call) continue;
+			switch (k.Text.ToUpperInvariant())
+			{
+				case "ISNULL": t[i] = W("IFNULL", k.Ws); break;
+				case "LEN": t[i] = W("TSQL_LEN", k.Ws); break;
+				case "DATALENGTH": t[i] = W("length", k.Ws); break;
+				case "GETDATE": case "SYSDATETIME": case "CURRENT_TIMESTAMP": t[i] = W("GETDATE", k.Ws); break;
+				case "SUBSTRING": t[i] = W("substr", k.Ws); break;
+				case "DATEADD": case "DATEDIFF": case "DATEPART": case "DATENAME":
+					if (i + 2 < t.Count && t[i + 2].Kind == TK.Word && DateParts.Contains(t[i + 2].Text)) t[i + 2] = new Tok(TK.Str, "'" + t[i + 2].Text.ToLowerInvariant() + "'", t[i + 2].Ws);
+					break;
+				case "CONVERT":
+				{
+					// CONVERT(type, expr[, style]) → CAST(expr AS type)
+					int close = Match(t, i + 1);
+					var args = Split(t, i + 2, close);
+					if (args.Count < 2) break;
+					var type = args[0];
+					var repl = new List<Tok> { W("CAST", k.Ws), S("(") };
+					repl.AddRange(args[1]);
+					repl.Add(W("AS"));
+					repl.AddRange(type);
+					repl.Add(S(")"));
+					t.RemoveRange(i, close - i + 1);
+					t.InsertRange(i, repl);
+					i--;
+					break;
+				}
+			}
+		}
+		// CAST(x AS datetime/varchar) → Typ so, dass SQLite den Wert als Text lässt; Typ für die Spalte merkt CastTypes
+		for (int i = 0; i + 1 < t.Count; i++)
+		{
+			if (!(t[i].Is("CAST") && t[i + 1].IsSym("("))) continue;
+			int close = Match(t, i + 1);
+			int asAt = LastAtDepth(t, i + 2, close, "AS");
+			if (asAt < 0) continue;
+			var tt = SqlType.FromDeclared(Parser.Render(t.GetRange(asAt + 1, close - asAt - 1)));
+			if (tt == null) continue;
+			string sqliteType = tt.Kind switch
+			{
+				SqlType.K.DateTime or SqlType.K.NVarChar or SqlType.K.NVarCharMax or SqlType.K.Guid => "TEXT",
+				SqlType.K.Float or SqlType.K.Real => "REAL",
+				SqlType.K.VarBinary or SqlType.K.VarBinaryMax => "BLOB",
+				SqlType.K.Decimal => "NUMERIC",
+				_ => "INTEGER"
+			};
+			var marker = new Tok(TK.Word, sqliteType, " ") { };
+			t.RemoveRange(asAt + 1, close - asAt - 1);
+			t.Insert(asAt + 1, marker);
+			castMarks[marker] = tt;
+		}
+	}
+
+	[ThreadStatic] static Dictionary<Tok, SqlType> castMarksField;
+	static Dictionary<Tok, SqlType> castMarks => castMarksField ??= new Dictionary<Tok, SqlType>(ReferenceEqualityComparer.Instance);
+	#endregion
+
+	#region TOP, Hinweise, Texte, Aliasse
+	static void Top(List<Tok> t)
+	{
+		for (int i = 0; i < t.Count; i++)
+		{
+			if (!t[i].Is("TOP") || i == 0) continue;
+			int sel = i - 1;
+			if (t[sel].Is("DISTINCT") || t[sel].Is("ALL")) sel--;
+			if (sel < 0 || !(t[sel].Is("SELECT") || t[sel].Is("DELETE") || t[sel].Is("UPDATE"))) continue;
+			List<Tok> n;
+			int end;
+			if (t[i + 1].IsSym("(")) { end = Match(t, i + 1); n = t.GetRange(i + 2, end - i - 2); }
+			else { end = i + 1; n = new List<Tok> { t[i + 1] }; }
+			int remove = end - i + 1;
+			if (end + 1 < t.Count && t[end + 1].Is("PERCENT")) throw new SqlError(102, "Incorrect syntax near 'PERCENT'. (TOP n PERCENT is not supported by this server.)", 15);
+			t.RemoveRange(i, remove);
+			// Ende dieser Auswahl: schliessende Klammer der Tiefe oder Ende der Anweisung
+			int depth = 0, j = i;
+			for (; j < t.Count; j++)
+			{
+				if (t[j].IsSym("(")) depth++;
+				else if (t[j].IsSym(")")) { if (depth == 0) break; depth--; }
+				else if (depth == 0 && (t[j].Is("UNION") || t[j].Is("EXCEPT") || t[j].Is("INTERSECT"))) break;
+			}
+			var lim = new List<Tok> { W("LIMIT") };
+			lim.AddRange(n.Select(x => new Tok(x.Kind, x.Text, " ")));
+			t.InsertRange(j, lim);
+		}
+		// OFFSET n ROWS FETCH NEXT m ROWS ONLY → LIMIT m OFFSET n
+		for (int i = 0; i + 3 < t.Count; i++)
+			if (t[i].Is("OFFSET") && (t[i + 2].Is("ROWS") || t[i + 2].Is("ROW")))
+			{
+				var off = t[i + 1];
+				int end = i + 3;
+				Tok count = null;
+				if (end + 4 < t.Count && t[end].Is("FETCH")) { count = t[end + 2]; end += 5; }
+				t.RemoveRange(i, end - i);
+				t.InsertRange(i, new[] { W("LIMIT"), new Tok(count?.Kind ?? TK.Num, count?.Text ?? "-1", " "), W("OFFSET"), new Tok(off.Kind, off.Text, " ") });
+			}
+	}
+
+	static readonly HashSet<string> TableHints = new(StringComparer.OrdinalIgnoreCase)
+	{ "NOLOCK", "NOWAIT", "ROWLOCK", "UPDLOCK", "HOLDLOCK", "READPAST", "TABLOCK", "TABLOCKX", "XLOCK", "READUNCOMMITTED", "READCOMMITTED", "PAGLOCK", "SERIALIZABLE", "REPEATABLEREAD", "INDEX" };
+
+	static void Hints(List<Tok> t)
+	{
+		for (int i = 0; i + 2 < t.Count; i++)
+			if (t[i].Is("WITH") && t[i + 1].IsSym("(") && t[i + 2].Kind == TK.Word && TableHints.Contains(t[i + 2].Text))
+				t.RemoveRange(i, Match(t, i + 1) - i + 1);
+		for (int i = 0; i + 1 < t.Count; i++)
+			if (t[i].IsSym("(") && t[i + 1].Kind == TK.Word && TableHints.Contains(t[i + 1].Text) && i > 0 && t[i - 1].IsName && !t[i - 1].Is("INDEX"))
+			{
+				int close = Match(t, i);
+				if (t.GetRange(i + 1, close - i - 1).All(x => x.IsSym(",") || (x.Kind == TK.Word && TableHints.Contains(x.Text)))) t.RemoveRange(i, close - i + 1);
+			}
+	}
+
+	static readonly HashSet<string> TextFunctions = new(StringComparer.OrdinalIgnoreCase)
+	{ "QUOTENAME", "DB_NAME", "UPPER", "LOWER", "LTRIM", "RTRIM", "substr", "REPLACE", "LEFT", "RIGHT", "OBJECT_NAME", "SERVER_NAME", "SERVER_VERSION", "NEWID", "SUSER_SNAME", "HOST_NAME", "APP_NAME", "USER_NAME", "REPLICATE", "SPACE", "STR" };
+
+	/// <summary>'+' mit einem Text daneben (Literal, Textvariable, Textfunktion, CAST AS TEXT) wird '||'.</summary>
+	static void Concat(List<Tok> t, Func<string, object> varValue)
+	{
+		bool IsText(int j, bool left)
+		{
+			if (j < 0 || j >= t.Count) return false;
+			var k = t[j];
+			if (k.Kind == TK.Str) return true;
+			if (k.Kind == TK.Var) return varValue(k.Text) is string;
+			if (left && k.IsSym(")"))
+			{
+				int open = MatchBack(t, j);
+				if (open > 0 && t[open - 1].Kind == TK.Word && TextFunctions.Contains(t[open - 1].Text)) return true;
+				if (open > 0 && t[open - 1].Is("CAST") && j > 0 && t[j - 1].Is("TEXT")) return true;
+				return false;
+			}
+			if (!left && k.Kind == TK.Word && j + 1 < t.Count && t[j + 1].IsSym("(")) return TextFunctions.Contains(k.Text) || (k.Is("CAST") && CastIsText(j + 1));
+			return false;
+		}
+		bool CastIsText(int open) { int close = Match(t, open); return close > 0 && t[close - 1].Is("TEXT"); }
+		for (int i = 1; i + 1 < t.Count; i++)
+			if (t[i].IsSym("+") && (IsText(i - 1, true) || IsText(i + 1, false))) t[i] = S("||", t[i].Ws);
+	}
+
+	/// <summary>SELECT alias = ausdruck → ausdruck AS alias (nicht für @variablen).</summary>
+	static void Aliases(List<Tok> t)
+	{
+		for (int i = 0; i < t.Count; i++)
+		{
+			if (!t[i].Is("SELECT")) continue;
+			int end = SelectListEnd(t, i + 1);
+			int start = i + 1;
+			while (start < end && (t[start].Is("DISTINCT") || t[start].Is("ALL"))) start++;
+			var items = SplitRanges(t, start, end);
+			for (int k = items.Count - 1; k >= 0; k--)
+			{
+				var (a, b) = items[k];
+				if (b - a >= 3 && t[a].IsName && t[a + 1].IsSym("="))
+				{
+					var alias = t[a];
+					t.RemoveRange(a, 2);
+					t[a].Ws = alias.Ws;
+					t.Insert(b - 2, W("AS"));
+					t.Insert(b - 1, new Tok(alias.Kind, alias.Text, " "));
+				}
+			}
+		}
+	}
+
+	/// <summary>Typen aus CAST(... AS typ) je Spalte der äussersten Auswahl (nur solange kein * davor steht).</summary>
+	static List<SqlType> CastTypes(List<Tok> t)
+	{
+		var res = new List<SqlType>();
+		int sel = t.FindIndex(x => x.Is("SELECT"));
+		if (sel < 0) return res;
+		int start = sel + 1;
+		while (start < t.Count && (t[start].Is("DISTINCT") || t[start].Is("ALL"))) start++;
+		foreach (var (a, b) in SplitRanges(t, start, SelectListEnd(t, start)))
+		{
+			if (t.Skip(a).Take(b - a).Any(x => x.IsSym("*") && b - a <= 3)) break;
+			SqlType type = null;
+			if (t[a].Is("CAST") && a + 1 < b && t[a + 1].IsSym("("))
+			{
+				int close = Match(t, a + 1);
+				if (close > 0 && castMarks.TryGetValue(t[close - 1], out var ct) && (close == b - 1 || (close + 1 < b && t[close + 1].Is("AS")) || close + 2 == b)) type = ct;
+			}
+			else if (t[a].Is("SCOPE_IDENTITY")) type = new SqlType(SqlType.K.Decimal, 38, 0);
+			else if (t[a].Is("COUNT") || t[a].Is("TSQL_LEN") || t[a].Is("DATEDIFF") || t[a].Is("DATEPART") || t[a].Is("CHARINDEX")) type = new SqlType(SqlType.K.Int);
+			else if (t[a].Is("GETDATE") || t[a].Is("DATEADD")) type = new SqlType(SqlType.K.DateTime);
+			res.Add(type);
+		}
+		castMarks.Clear();
+		return res;
+	}
+	#endregion
+
+	#region Hilfen
+	public static int Match(List<Tok> t, int open)
+	{
+		int depth = 0;
+		for (int j = open; j < t.Count; j++)
+		{
+			if (t[j].IsSym("(")) depth++;
+			else if (t[j].IsSym(")") && --depth == 0) return j;
+		}
+		throw new SqlError(102, "Incorrect syntax near '('.", 15);
+	}
+
+	static int MatchBack(List<Tok> t, int close)
+	{
+		int depth = 0;
+		for (int j = close; j >= 0; j--)
+		{
+			if (t[j].IsSym(")")) depth++;
+			else if (t[j].IsSym("(") && --depth == 0) return j;
+		}
+		return -1;
+	}
+
+	static int LastAtDepth(List<Tok> t, int from, int to, string word)
+	{
+		int depth = 0, found = -1;
+		for (int j = from; j < to; j++)
+		{
+			if (t[j].IsSym("(")) depth++;
+			else if (t[j].IsSym(")")) depth--;
+			else if (depth == 0 && t[j].Is(word)) found = j;
+		}
+		return found;
+	}
+
+	static int SelectListEnd(List<Tok> t, int from)
+	{
+		int depth = 0;
+		for (int j = from; j < t.Count; j++)
+		{
+			if (t[j].IsSym("(")) depth++;
+			else if (t[j].IsSym(")")) { if (depth == 0) return j; depth--; }
+			else if (depth == 0 && (t[j].Is("FROM") || t[j].Is("WHERE") || t[j].Is("INTO") || t[j].Is("UNION") || t[j].Is("ORDER") || t[j].Is("GROUP") || t[j].Is("LIMIT") || t[j].Is("HAVING"))) return j;
+		}
+		return t.Count;
+	}
+
+	public static List<List<Tok>> Split(List<Tok> t, int from, int to) => SplitRanges(t, from, to).Select(r => t.GetRange(r.Item1, r.Item2 - r.Item1)).ToList();
+
+	static List<(int, int)> SplitRanges(List<Tok> t, int from, int to)
+	{
+		var res = new List<(int, int)>();
+		int depth = 0, start = from;
+		for (int j = from; j < to; j++)
+		{
+			if (t[j].IsSym("(")) depth++;
+			else if (t[j].IsSym(")")) depth--;
+			else if (depth == 0 && t[j].IsSym(",")) { res.Add((start, j)); start = j + 1; }
+		}
+		if (to > start) res.Add((start, to));
+		return res;
+	}
+	#endregion
+}

@@ -172,7 +172,7 @@ static class Catalog
 	{
 		if (!TableExists(e.Conn, "sqlite_sequence")) return null;
 		using var cmd = e.Conn.CreateCommand();
-		cmd.CommandText = "SELECT seq FROM sqlite_sequence WHERE name = $n COLLATE NOCASE";
+		cmd.CommandText = "SELECT seq FROM main.sqlite_sequence WHERE name = $n COLLATE NOCASE";
 		cmd.Parameters.AddWithValue("$n", table);
 		return cmd.ExecuteScalar() is long l ? l : null;
 	}
@@ -231,8 +231,8 @@ static class Catalog
 				if (args.Count > 1 && args[1][0].Is("RESEED"))
 				{
 					long seed = args.Count > 2 ? Convert.ToInt64(e.EvalPublic(args[2])) : Convert.ToInt64(e.Query($"SELECT IFNULL(MAX(rowid), 0) FROM \"{table}\"", null, out _).Rows[0][0]);
-					e.Sql("DELETE FROM sqlite_sequence WHERE name = $n COLLATE NOCASE", ("$n", table));
-					e.Sql("INSERT INTO sqlite_sequence (name, seq) VALUES ($n, $s)", ("$n", table), ("$s", seed));
+					e.Sql("DELETE FROM main.sqlite_sequence WHERE name = $n COLLATE NOCASE", ("$n", table));
+					e.Sql("INSERT INTO main.sqlite_sequence (name, seq) VALUES ($n, $s)", ("$n", table), ("$s", seed));
 					session.Info(2560, $"Checking identity information: current identity value '{current?.ToString() ?? "NULL"}', current column value '{seed}'.");
 				}
 				else session.Info(2560, $"Checking identity information: current identity value '{current?.ToString() ?? "NULL"}'.");

@@ -178,7 +178,7 @@ sealed partial class Engine : IDisposable
 			{
 				string table = t[^1].Name;
 				Sql($"DELETE FROM \"{table}\"");
-				if (Catalog.TableExists(Conn, "sqlite_sequence")) Sql("DELETE FROM sqlite_sequence WHERE name = $n COLLATE NOCASE", ("$n", table));
+				if (Catalog.TableExists(Conn, "sqlite_sequence")) Sql("DELETE FROM main.sqlite_sequence WHERE name = $n COLLATE NOCASE", ("$n", table));
 				Done(0xFD, false, 0, 0, inProc);
 				return;
 			}

@@ -87,6 +87,12 @@ static class Parser
 				text = sql.Substring(start, i - start);
 				kind = TK.Word;
 			}
+			else if (c == '!' && sql.Substring(i + 1).TrimStart().StartsWith('='))
+			{
+				i = sql.IndexOf('=', i) + 1;
+				text = "!=";
+				kind = TK.Sym;
+			}
 			else
 			{
 				string two = i + 1 < n ? sql.Substring(i, 2) : "";
@@ -218,7 +224,7 @@ static class Parser
 				var prev = res.Count > 0 ? res[^1] : first;
 				string u = k.Text.ToUpperInvariant();
 				bool part = false;
-				if (prev != null && (prev.Is("ON") || prev.Is("WITH") || prev.Is("FOR") || prev.Is("INSTEAD") || prev.Is("OF"))) part = true;
+				if (prev != null && ((prev.Is("ON") && u is "DELETE" or "UPDATE") || prev.Is("WITH") || prev.Is("FOR") || prev.Is("OF"))) part = true;
 				else if (u == "SET" && ((f == "UPDATE" && !seenSet) || f == "ALTER" || (prev != null && (prev.Is("DELETE") || prev.Is("UPDATE"))))) { part = true; seenSet = true; }
 				else if (u == "SELECT" && prev != null && (prev.Is("UNION") || prev.Is("ALL") || prev.Is("EXCEPT") || prev.Is("INTERSECT"))) part = true;
 				else if (u == "SELECT" && f == "INSERT" && !seenSelect && !res.Any(x => x.Is("VALUES"))) { part = true; seenSelect = true; }

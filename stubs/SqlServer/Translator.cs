@@ -195,6 +195,10 @@ static class Translator
 				}
 			}
 		}
+		// EXISTS((SELECT ...)) → EXISTS(SELECT ...)
+		for (int i = 0; i + 2 < t.Count; i++)
+			if (t[i].Is("EXISTS") && t[i + 1].IsSym("(") && t[i + 2].IsSym("(") && Match(t, i + 2) + 1 == Match(t, i + 1))
+			{ t.RemoveAt(Match(t, i + 2)); t.RemoveAt(i + 2); i--; }
 		// CAST(x AS datetime/varchar) → Typ so, dass SQLite den Wert als Text lässt; Typ für die Spalte merkt CastTypes
 		for (int i = 0; i + 1 < t.Count; i++)
 		{
@@ -347,7 +351,7 @@ static class Translator
 			if (t[a].Is("CAST") && a + 1 < b && t[a + 1].IsSym("("))
 			{
 				int close = Match(t, a + 1);
-				if (close > 0 && castMarks.TryGetValue(t[close - 1], out var ct) && (close == b - 1 || (close + 1 < b && t[close + 1].Is("AS")) || close + 2 == b)) type = ct;
+				if (close > 0 && castMarks.TryGetValue(t[close - 1], out var ct) && (close == b - 1 || (close + 1 < b && t[close + 1].Is("AS")) || (close + 2 == b && t[close + 1].IsName))) type = ct;
 			}
 			else if (t[a].Is("SCOPE_IDENTITY")) type = new SqlType(SqlType.K.Decimal, 38, 0);
 			else if (t[a].Is("COUNT") || t[a].Is("TSQL_LEN") || t[a].Is("DATEDIFF") || t[a].Is("DATEPART") || t[a].Is("CHARINDEX")) type = new SqlType(SqlType.K.Int);

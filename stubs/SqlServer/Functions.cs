@@ -12,6 +12,8 @@ static class Functions
 	public static void Register(Engine e, Server server, Session session)
 	{
 		var c = e.Conn;
+		// Vergleich wie SQL_Latin1_General_CP1_CI_AS: ohne Rücksicht auf Gross/Klein, auch für Umlaute
+		c.CreateCollation("CI_AS", (x, y) => string.Compare(x, y, CultureInfo.InvariantCulture, CompareOptions.IgnoreCase));
 		c.CreateFunction("GETDATE", () => DateTime.Now.ToString(SqlType.DateFormat, CultureInfo.InvariantCulture), false);
 		c.CreateFunction("GETUTCDATE", () => DateTime.UtcNow.ToString(SqlType.DateFormat, CultureInfo.InvariantCulture), false);
 		c.CreateFunction("SCOPE_IDENTITY", () => raw.sqlite3_last_insert_rowid(c.Handle), false);

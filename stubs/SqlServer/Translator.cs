@@ -95,10 +95,10 @@ static class Translator
 			{
 				int at = 2;
 				if (at < it.Count && it[at].IsSym("(")) at = Match(it, at) + 1;
-				it.Insert(at, W("COLLATE")); it.Insert(at + 1, W("NOCASE"));
+				it.Insert(at, W("COLLATE")); it.Insert(at + 1, W("CI_AS"));
 			}
 			for (int k = 0; k + 1 < it.Count; k++)
-				if (it[k].Is("COLLATE") && !it[k + 1].Is("NOCASE")) it[k + 1] = W(it[k + 1].Name.Contains("_CS_", StringComparison.OrdinalIgnoreCase) ? "BINARY" : "NOCASE");
+				if (it[k].Is("COLLATE") && !it[k + 1].Is("CI_AS")) it[k + 1] = W(it[k + 1].Name.Contains("_CS_", StringComparison.OrdinalIgnoreCase) ? "BINARY" : "CI_AS");
 			outItems.Add(it);
 		}
 		// PRIMARY KEY auf der IDENTITY-Spalte ist schon gesetzt; ein anderer PRIMARY KEY wird UNIQUE

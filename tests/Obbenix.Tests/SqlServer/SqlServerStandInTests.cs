@@ -1,0 +1,184 @@
+using System;
+using System.Data.SqlClient;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using Xunit;
+
+namespace Obbenix.Tests.SqlServer
+{
+	/// <summary>Startet den SQL-Server-Stand-in (stubs/SqlServer) als eigenen Prozess auf einem freien Loopback-Port.</summary>
+	public sealed class SqlStandInFixture : IDisposable
+	{
+		readonly Process process;
+		public readonly string DataDir;
+		public readonly int Port;
+
+		public SqlStandInFixture()
+		{
+			string root = AppDomain.CurrentDomain.BaseDirectory;
+			while (!File.Exists(Path.Combine(root, "Obbenix.sln"))) root = Path.GetDirectoryName(root);
+			string dll = Path.Combine(root, "stubs", "SqlServer", "bin", "Debug", "SqlServer.dll");
+			var probe = new TcpListener(IPAddress.Loopback, 0);
+			probe.Start();
+			Port = ((IPEndPoint)probe.LocalEndpoint).Port;
+			probe.Stop();
+			DataDir = Path.Combine(Path.GetTempPath(), "sqlstandin-" + Guid.NewGuid().ToString("N"));
+			process = Process.Start(new ProcessStartInfo("dotnet", $"\"{dll}\" --port {Port} --data \"{DataDir}\"") { UseShellExecute = false, RedirectStandardOutput = true });
+			for (int i = 0; i < 200; i++)
+			{
+				try { using (var c = new TcpClient()) { c.Connect(IPAddress.Loopback, Port); return; } }
+				catch (SocketException) { Thread.Sleep(100); }
+			}
+			throw new InvalidOperationException("SQL Server stand-in did not start: " + dll);
+		}
+
+		public SqlConnection Open(string database)
+		{
+			var c = new SqlConnection($"Data Source=127.0.0.1,{Port};Initial Catalog={database};User ID=sa;Password=sa;Pooling=false");
+			c.Open();
+			return c;
+		}
+
+		/// <summary>Legt eine neue Datenbank an und öffnet sie.</summary>
+		public SqlConnection NewDatabase(string name)
+		{
+			using (var master = Open("master")) Exec(master, $"CREATE DATABASE [{name}]");
+			return Open(name);
+		}
+
+		public static object Exec(SqlConnection c, string sql, SqlTransaction tx = null, params SqlParameter[] pars)
+		{
+			using (var cmd = new SqlCommand(sql, c, tx))
+			{
+				cmd.Parameters.AddRange(pars);
+				return cmd.ExecuteScalar();
+			}
+		}
+
+		public void Dispose()
+		{
+			if (!process.HasExited) process.Kill();
+			process.WaitForExit(5000);
+			try { Directory.Delete(DataDir, true); } catch (IOException) { }
+		}
+	}
+
+	public class SqlServerStandInTests : IClassFixture<SqlStandInFixture>
+	{
+		readonly SqlStandInFixture server;
+		public SqlServerStandInTests(SqlStandInFixture server) { this.server = server; }
+
+		const string CreateClient = "CREATE TABLE [dbo].[Client] ( clientID int IDENTITY(1,1) NOT NULL, name [nvarchar](50) NULL, amount [numeric](19, 4) NULL, docDate [datetime] NULL, isDeleted [bit] NULL, CONSTRAINT [PK_Client] PRIMARY KEY (clientID))";
+
+		static SqlParameter P(string name, object value) => new SqlParameter(name, value);
+
+		[Fact]
+		public void IdentityColumnNumbersRowsAndScopeIdentityReturnsTheNewId()
+		{
+			using (var c = server.NewDatabase("Identity"))
+			{
+				SqlStandInFixture.Exec(c, CreateClient);
+				var first = SqlStandInFixture.Exec(c, "INSERT INTO [Client] (name) VALUES (@n); SELECT SCOPE_IDENTITY()", null, P("@n", "A"));
+				SqlStandInFixture.Exec(c, "INSERT INTO [Client] (name) VALUES (@n)", null, P("@n", "B"));
+				var second = SqlStandInFixture.Exec(c, "SELECT @@IDENTITY");
+				Assert.Equal(1m, first);
+				Assert.Equal(2m, second);
+				Assert.Equal("B", SqlStandInFixture.Exec(c, "SELECT name FROM [dbo].[Client] WHERE clientID = 2"));
+			}
+		}
+
+		[Fact]
+		public void TopLimitsTheOuterSelectAndASubquery()
+		{
+			using (var c = server.NewDatabase("Top"))
+			{
+				SqlStandInFixture.Exec(c, CreateClient);
+				foreach (var n in new[] { "c", "a", "b" }) SqlStandInFixture.Exec(c, "INSERT INTO Client (name) VALUES (@n)", null, P("@n", n));
+				using (var cmd = new SqlCommand("SELECT TOP 2 name, (SELECT TOP 1 x.name FROM Client x ORDER BY x.name DESC) AS last FROM Client ORDER BY name", c))
+				using (var r = cmd.ExecuteReader())
+				{
+					Assert.True(r.Read()); Assert.Equal("a", r.GetString(0)); Assert.Equal("c", r.GetString(1));
+					Assert.True(r.Read()); Assert.Equal("b", r.GetString(0));
+					Assert.False(r.Read());
+				}
+			}
+		}
+
+		[Fact]
+		public void RolledBackTransactionLeavesNoRowsAndCommittedOneKeepsThem()
+		{
+			using (var c = server.NewDatabase("Tx"))
+			{
+				SqlStandInFixture.Exec(c, CreateClient);
+				using (var tx = c.BeginTransaction())
+				{
+					SqlStandInFixture.Exec(c, "INSERT INTO Client (name) VALUES (@n)", tx, P("@n", "gone"));
+					Assert.Equal(1, SqlStandInFixture.Exec(c, "SELECT COUNT(*) FROM Client", tx));
+					tx.Rollback();
+				}
+				using (var tx = c.BeginTransaction())
+				{
+					SqlStandInFixture.Exec(c, "INSERT INTO Client (name) VALUES (@n)", tx, P("@n", "kept"));
+					tx.Commit();
+				}
+				Assert.Equal("kept", SqlStandInFixture.Exec(c, "SELECT name FROM Client"));
+			}
+		}
+
+		[Fact]
+		public void UnknownTableGivesSqlServerError208()
+		{
+			using (var c = server.Open("master"))
+			{
+				var e = Assert.Throws<SqlException>(() => SqlStandInFixture.Exec(c, "SELECT * FROM [NoSuchTable]"));
+				Assert.Equal(208, e.Number);
+				Assert.Equal(1, SqlStandInFixture.Exec(c, "SELECT 1"));
+			}
+		}
+
+		[Fact]
+		public void TypedParametersComeBackWithTheirColumnTypes()
+		{
+			using (var c = server.NewDatabase("Types"))
+			{
+				SqlStandInFixture.Exec(c, CreateClient);
+				var date = new DateTime(2024, 2, 29, 13, 45, 10);
+				SqlStandInFixture.Exec(c, "INSERT INTO Client (name, amount, docDate, isDeleted) VALUES (@n, @a, @d, @b)", null,
+					P("@n", "Müller"), P("@a", 1234.5678m), P("@d", date), P("@b", true));
+				using (var cmd = new SqlCommand("SELECT name, amount, docDate, isDeleted FROM Client WHERE name = @n AND docDate = @d", c))
+				{
+					cmd.Parameters.AddWithValue("@n", "MÜLLER");
+					cmd.Parameters.AddWithValue("@d", date);
+					using (var r = cmd.ExecuteReader())
+					{
+						Assert.True(r.Read());
+						Assert.Equal("Müller", r.GetString(0));
+						Assert.Equal(1234.5678m, r.GetDecimal(1));
+						Assert.Equal(date, r.GetDateTime(2));
+						Assert.True(r.GetBoolean(3));
+					}
+				}
+			}
+		}
+
+		[Fact]
+		public void BackupAndRestoreBringBackTheSavedRows()
+		{
+			string bak = Path.Combine(server.DataDir, "saved.bak");
+			using (var c = server.NewDatabase("Backup"))
+			{
+				SqlStandInFixture.Exec(c, CreateClient);
+				SqlStandInFixture.Exec(c, "INSERT INTO Client (name) VALUES ('saved')");
+				SqlStandInFixture.Exec(c, $"BACKUP DATABASE [Backup] TO DISK = '{bak}' WITH INIT");
+				SqlStandInFixture.Exec(c, "DELETE FROM Client");
+			}
+			using (var master = server.Open("master"))
+				SqlStandInFixture.Exec(master, $"RESTORE DATABASE [Backup] FROM DISK = '{bak}' WITH REPLACE");
+			using (var c = server.Open("Backup"))
+				Assert.Equal("saved", SqlStandInFixture.Exec(c, "SELECT name FROM Client"));
+		}
+	}
+}

@@ -201,6 +201,7 @@ sealed partial class Engine : IDisposable
 		var views = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 		string sql = Translator.Translate(t, Var, views, out var castTypes);
 		Catalog.FillViews(this, server, views);
+		if (Session.Trace) Console.Error.WriteLine($"spid {session.Spid} sqlite: {sql}");
 		string f = t[0].Text.ToUpperInvariant();
 		var rs = Query(sql, castTypes, out long changes);
 		ushort cmd = f switch { "SELECT" or "WITH" => 0xC1, "INSERT" => 0xC3, "DELETE" => 0xC4, "UPDATE" => 0xC5, _ => 0xC6 };

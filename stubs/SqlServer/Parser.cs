@@ -230,6 +230,7 @@ static class Parser
 				else if (u == "SELECT" && f == "INSERT" && !seenSelect && !res.Any(x => x.Is("VALUES"))) { part = true; seenSelect = true; }
 				else if (f == "WITH" && !seenDml && u is "SELECT" or "INSERT" or "UPDATE" or "DELETE") { part = true; seenDml = true; }
 				else if (u == "EXEC" || u == "EXECUTE") part = f == "INSERT" && !seenSelect;
+				else if (u == "FETCH" && prev != null && (prev.Is("ROWS") || prev.Is("ROW"))) part = true;
 				if (!part) break;
 			}
 			res.Add(k);

@@ -21,7 +21,7 @@ sealed class Session
 	ushort pendingStatus, pendingCmd, pendingToken;
 	long pendingCount;
 
-	static readonly bool Trace = Environment.GetEnvironmentVariable("SQL_STANDIN_TRACE") == "1";
+	public static readonly bool Trace = Environment.GetEnvironmentVariable("SQL_STANDIN_TRACE") == "1";
 
 	public Session(Server server, TcpClient client)
 	{

@@ -226,9 +226,9 @@ sealed class SqlType
 			"smallmoney" => new SqlType(K.Decimal, 10, 4),
 			"datetime" or "smalldatetime" or "date" or "datetime2" or "datetimeoffset" => new SqlType(K.DateTime),
 			"uniqueidentifier" => new SqlType(K.Guid),
-			"char" or "varchar" or "nchar" or "nvarchar" or "sysname" => d.Contains("max") ? new SqlType(K.NVarCharMax) : new SqlType(K.NVarChar),
+			"char" or "varchar" or "nchar" or "nvarchar" or "sysname" => d.Contains("max") || d.Contains("-1") ? new SqlType(K.NVarCharMax) : new SqlType(K.NVarChar),
 			"text" or "ntext" or "xml" or "time" => new SqlType(K.NVarCharMax),
-			"binary" or "varbinary" or "timestamp" or "rowversion" => d.Contains("max") ? new SqlType(K.VarBinaryMax) : new SqlType(K.VarBinary),
+			"binary" or "varbinary" or "timestamp" or "rowversion" => d.Contains("max") || d.Contains("-1") ? new SqlType(K.VarBinaryMax) : new SqlType(K.VarBinary),
 			"image" => new SqlType(K.VarBinaryMax),
 			_ => null
 		};
@@ -275,7 +275,13 @@ sealed class SqlType
 				case K.TinyInt: r = checked((byte)Convert.ToInt64(v, CultureInfo.InvariantCulture)); return true;
 				case K.Bit: r = v is string sbit ? (sbit == "1" || sbit.Equals("true", StringComparison.OrdinalIgnoreCase)) : Convert.ToDouble(v) != 0; return true;
 				case K.Float: case K.Real: r = Convert.ToDouble(v, CultureInfo.InvariantCulture); return true;
-				case K.Decimal: r = Math.Round(Convert.ToDecimal(v, CultureInfo.InvariantCulture), Scale); return true;
+				case K.Decimal:
+				{
+					// mit den Nachkommastellen der Spalte, wie SQL Server (7 → 7.00 bei decimal(18,2))
+					var d = Math.Round(Convert.ToDecimal(v, CultureInfo.InvariantCulture), Math.Min(Scale, 28));
+					r = d + new decimal(0, 0, 0, false, (byte)Math.Min(Scale, 28));
+					return true;
+				}
 				case K.DateTime: if (v is string sd && TryDate(sd, out var dt)) { r = dt; return true; } return false;
 				case K.Guid: r = v is byte[] gb ? new Guid(gb) : Guid.Parse(v.ToString()); return true;
 				case K.NVarChar: case K.NVarCharMax:

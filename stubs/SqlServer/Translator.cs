@@ -21,6 +21,13 @@ static class Translator
 	public static string Translate(List<Tok> input, Func<string, object> varValue, HashSet<string> views, out List<SqlType> castTypes)
 	{
 		var t = new List<Tok>(input.Select(x => new Tok(x.Kind, x.Text, x.Ws)));
+		// nvarchar(max) → nvarchar(-1): SQLite verlangt eine Zahl im Typnamen
+		for (int i = 2; i + 1 < t.Count; i++)
+			if (t[i].Is("max") && t[i - 1].IsSym("(") && t[i + 1].IsSym(")") && t[i - 2].IsName && SqlType.FromDeclared(t[i - 2].Name) != null)
+				t[i] = new Tok(TK.Num, "-1", t[i].Ws);
+		// INSERT [t] → INSERT INTO [t], DELETE [t] WHERE → DELETE FROM [t] WHERE
+		if (t.Count > 1 && (t[0].Is("INSERT") || t[0].Is("DELETE")) && t[1].IsName && !t[1].Is("INTO") && !t[1].Is("FROM") && !t[1].Is("TOP"))
+			t.Insert(1, W(t[0].Is("INSERT") ? "INTO" : "FROM"));
 		Names(t, views);
 		if (t.Count > 1 && t[0].Is("CREATE") && t[1].Is("TABLE")) CreateTable(t);
 		else if (t.Count > 1 && t[0].Is("CREATE") && t.Take(4).Any(x => x.Is("INDEX"))) CreateIndex(t);
@@ -352,6 +359,15 @@ static class Translator
 			{
 				int close = Match(t, a + 1);
 				if (close > 0 && castMarks.TryGetValue(t[close - 1], out var ct) && (close == b - 1 || (close + 1 < b && t[close + 1].Is("AS")) || (close + 2 == b && t[close + 1].IsName))) type = ct;
+			}
+			else if (t[a].Is("CASE"))
+			{
+				// CASE ... THEN CAST(x AS bit) ELSE CAST(y AS bit) END: der gemeinsame Typ der Zweige
+				var types = new List<SqlType>();
+				for (int j = a; j + 2 < b; j++)
+					if ((t[j].Is("THEN") || t[j].Is("ELSE")) && t[j + 1].Is("CAST") && t[j + 2].IsSym("(") && castMarks.TryGetValue(t[Match(t, j + 2) - 1], out var bt)) types.Add(bt);
+					else if (t[j].Is("THEN") || t[j].Is("ELSE")) types.Add(null);
+				if (types.Count > 0 && types.All(x => x != null && x.Kind == types[0].Kind)) type = types[0];
 			}
 			else if (t[a].Is("SCOPE_IDENTITY")) type = new SqlType(SqlType.K.Decimal, 38, 0);
 			else if (t[a].Is("COUNT") || t[a].Is("TSQL_LEN") || t[a].Is("DATEDIFF") || t[a].Is("DATEPART") || t[a].Is("CHARINDEX")) type = new SqlType(SqlType.K.Int);

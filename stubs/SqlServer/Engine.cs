@@ -95,6 +95,8 @@ sealed partial class Engine : IDisposable
 		}
 		catch (SqlError e) { Fail(e, inProc); }
 		catch (SqliteException e) { Fail(Errors.FromSqlite(e.Message, Conn), inProc); }
+		catch (Exception e) when (e is InvalidCastException or FormatException or OverflowException or ArgumentException or IOException or UnauthorizedAccessException or InvalidOperationException)
+		{ Fail(new SqlError(50000, e.Message), inProc); }
 		finally { vars = saved; }
 	}
 

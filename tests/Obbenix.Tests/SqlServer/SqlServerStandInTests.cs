@@ -165,6 +165,45 @@ namespace Obbenix.Tests.SqlServer
 		}
 
 		[Fact]
+		public void RankTableFormsOfTzDBManagerPageThroughATempTable()
+		{
+			// die Formen, die TzDBManager für Ranglisten-Tabellen baut (GetCheckAndDeleteString, GetCreateString, GetInsertIntoString)
+			using (var c = server.NewDatabase("Rank"))
+			{
+				SqlStandInFixture.Exec(c, CreateClient);
+				SqlStandInFixture.Exec(c, "SET IDENTITY_INSERT [dbo].[Client] ON INSERT INTO [Client] ( clientID, name ) VALUES ( @id, @n )  SET IDENTITY_INSERT [dbo].[Client] OFF", null, P("@id", 7), P("@n", "z"));
+				SqlStandInFixture.Exec(c, "INSERT INTO [Client] ( name ) VALUES ( 'y' )");
+				const string drop = "IF OBJECT_ID('tempdb..##Client') IS NOT NULL \n                                DROP TABLE [##Client]";
+				SqlStandInFixture.Exec(c, drop);
+				SqlStandInFixture.Exec(c, "CREATE TABLE [##Client] ( rank int identity not null, [clientID] int NULL, [name] [nvarchar](50) NULL, CONSTRAINT [PK_RANK_Client] PRIMARY KEY (rank))");
+				SqlStandInFixture.Exec(c, "INSERT INTO [##Client](clientID, name) SELECT clientID, name FROM [Client]   ORDER BY name");
+				using (var cmd = new SqlCommand("SELECT * FROM [##Client] WHERE rank BETWEEN 2 AND 2", c))
+				using (var r = cmd.ExecuteReader())
+				{
+					Assert.True(r.Read());
+					Assert.Equal(7, r["clientID"]);
+					Assert.Equal("z", r["name"]);
+					Assert.False(r.Read());
+				}
+				SqlStandInFixture.Exec(c, drop);
+				Assert.Equal(DBNull.Value, SqlStandInFixture.Exec(c, "SELECT OBJECT_ID('tempdb..##Client')"));
+			}
+		}
+
+		[Fact]
+		public void MaintenanceBatchSetsRecoveryThroughDynamicSqlAndShrinks()
+		{
+			// SQLServerQueries: Recovery-Modell per EXECUTE(@SQLString), dann DBCC SHRINKDATABASE(@dbname)
+			using (var c = server.NewDatabase("Shrink"))
+			{
+				SqlStandInFixture.Exec(c, "DECLARE @DBName nvarchar(256)\r\nSET @DBName = QUOTENAME(DB_NAME())\r\nDECLARE @SQLString nvarchar(300)\r\nSET @SQLString = 'ALTER DATABASE ' + @DBName + ' SET RECOVERY SIMPLE'\r\nEXECUTE( @SQLString )");
+				SqlStandInFixture.Exec(c, "DBCC SHRINKDATABASE(@dbname)", null, P("@dbname", "Shrink"));
+				var e = Assert.Throws<SqlException>(() => SqlStandInFixture.Exec(c, "EXECUTE('ALTER DATABASE [NoSuchDb] SET RECOVERY SIMPLE')"));
+				Assert.Equal(5011, e.Number);
+			}
+		}
+
+		[Fact]
 		public void BackupAndRestoreBringBackTheSavedRows()
 		{
 			string bak = Path.Combine(server.DataDir, "saved.bak");

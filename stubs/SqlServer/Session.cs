@@ -46,7 +46,7 @@ sealed class Session
 				if ((status & 0x08) != 0 && Engine != null) Engine.Reset((status & 0x10) != 0);
 				switch (type)
 				{
-					case 0x12: PreLogin(); break;
+					case 0x12: PreLogin(payload); break;
 					case 0x10: if (!Login(payload)) return; break;
 					case 0x01: SqlBatch(payload); break;
 					case 0x03: Rpc(payload); break;
@@ -68,27 +68,60 @@ sealed class Session
 	}
 
 	#region Pakete
+	// MARS: nach dem Login kommen die TDS-Pakete in SMP-Rahmen (16 Byte, SMID 0x53), je Sitzung (SID) ein eigener Strom
+	readonly Dictionary<ushort, SmpSession> smp = new();
+	ushort currentSid;
+	bool inSmp;
+
+	sealed class SmpSession { public MemoryStream Body = new(); public byte Type; public uint Seq, Received; }
+
 	(byte, byte, byte[]) ReadMessage()
 	{
 		var body = new MemoryStream();
 		var header = new byte[8];
 		byte type = 0, status;
-		do
+		while (true)
 		{
-			if (!ReadExact(header, 8)) return (0, 0, null);
+			if (!ReadExact(header, 1)) return (0, 0, null);
+			if (header[0] == 0x53)
+			{
+				var smpHeader = new byte[16];
+				smpHeader[0] = 0x53;
+				if (!ReadExact(smpHeader, 15, 1)) return (0, 0, null);
+				byte flags = smpHeader[1];
+				ushort sid = BinaryPrimitives.ReadUInt16LittleEndian(smpHeader.AsSpan(2));
+				int length = (int)BinaryPrimitives.ReadUInt32LittleEndian(smpHeader.AsSpan(4));
+				uint seq = BinaryPrimitives.ReadUInt32LittleEndian(smpHeader.AsSpan(8));
+				var data = new byte[length - 16];
+				if (!ReadExact(data, data.Length)) return (0, 0, null);
+				inSmp = true;
+				if ((flags & 0x01) != 0) { smp[sid] = new SmpSession(); continue; }
+				if ((flags & 0x04) != 0) { smp.Remove(sid); continue; }
+				if ((flags & 0x08) == 0) continue;
+				if (!smp.TryGetValue(sid, out var ss)) smp[sid] = ss = new SmpSession();
+				ss.Received = seq;
+				ss.Type = data[0];
+				ss.Body.Write(data, 8, data.Length - 8);
+				if ((data[1] & 0x01) == 0) { SmpSend(sid, 0x02, Array.Empty<byte>()); continue; }
+				currentSid = sid;
+				var msg = ss.Body.ToArray();
+				ss.Body.SetLength(0);
+				return (ss.Type, data[1], msg);
+			}
+			if (!ReadExact(header, 7, 1)) return (0, 0, null);
 			type = header[0];
 			status = header[1];
 			int len = BinaryPrimitives.ReadUInt16BigEndian(header.AsSpan(2));
 			var part = new byte[len - 8];
 			if (!ReadExact(part, part.Length)) return (0, 0, null);
 			body.Write(part);
-		} while ((status & 0x01) == 0);
-		return (type, header[1], body.ToArray());
+			if ((status & 0x01) != 0) return (type, status, body.ToArray());
+		}
 	}
 
-	bool ReadExact(byte[] buf, int count)
+	bool ReadExact(byte[] buf, int count, int off = 0)
 	{
-		int off = 0;
+		count += off;
 		while (off < count)
 		{
 			int n = stream.Read(buf, off, count - off);
@@ -96,6 +129,21 @@ sealed class Session
 			off += n;
 		}
 		return true;
+	}
+
+	void SmpSend(ushort sid, byte flags, byte[] data)
+	{
+		if (!smp.TryGetValue(sid, out var ss)) smp[sid] = ss = new SmpSession();
+		if ((flags & 0x08) != 0) ss.Seq++;
+		var h = new byte[16 + data.Length];
+		h[0] = 0x53; h[1] = flags;
+		BinaryPrimitives.WriteUInt16LittleEndian(h.AsSpan(2), sid);
+		BinaryPrimitives.WriteUInt32LittleEndian(h.AsSpan(4), (uint)h.Length);
+		BinaryPrimitives.WriteUInt32LittleEndian(h.AsSpan(8), ss.Seq);
+		// Empfangsfenster weit offen: der Stand-in liest jede Anfrage ganz
+		BinaryPrimitives.WriteUInt32LittleEndian(h.AsSpan(12), ss.Received + 1000);
+		data.CopyTo(h, 16);
+		stream.Write(h);
 	}
 
 	/// <summary>Schickt die gesammelten Token als Antwort (Pakettyp 4); das letzte DONE ohne DONE_MORE.</summary>
@@ -116,19 +164,24 @@ sealed class Session
 			BinaryPrimitives.WriteUInt16BigEndian(pkt.AsSpan(4), (ushort)Spid);
 			pkt[6] = id++;
 			Array.Copy(data, off, pkt, 8, n);
-			stream.Write(pkt);
+			if (inSmp) SmpSend(currentSid, 0x08, pkt);
+			else stream.Write(pkt);
 			off += n;
 		} while (off < data.Length);
 	}
 	#endregion
 
 	#region Login
-	void PreLogin()
+	void PreLogin(byte[] p)
 	{
-		// VERSION, ENCRYPTION = NOT_SUP, INSTOPT, THREADID, MARS = aus
+		// MARS wie vom Client verlangt (Option 4)
+		byte mars = 0;
+		for (int i = 0; i + 4 < p.Length && p[i] != 0xFF; i += 5)
+			if (p[i] == 4) mars = p[BinaryPrimitives.ReadUInt16BigEndian(p.AsSpan(i + 1))];
+		// VERSION, ENCRYPTION = NOT_SUP, INSTOPT, THREADID, MARS
 		var opts = new (byte Token, byte[] Data)[]
 		{
-			(0, new byte[] { 15, 0, 0x07, 0xD0, 0, 0 }), (1, new byte[] { 2 }), (2, new byte[] { 0 }), (3, new byte[0]), (4, new byte[] { 0 })
+			(0, new byte[] { 15, 0, 0x07, 0xD0, 0, 0 }), (1, new byte[] { 2 }), (2, new byte[] { 0 }), (3, new byte[0]), (4, new byte[] { mars })
 		};
 		int off = opts.Length * 5 + 1;
 		foreach (var o in opts) { w.Byte(o.Token); w.UShortBE(off); w.UShortBE(o.Data.Length); off += o.Data.Length; }

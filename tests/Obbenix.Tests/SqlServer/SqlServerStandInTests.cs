@@ -35,9 +35,9 @@ namespace Obbenix.Tests.SqlServer
 			throw new InvalidOperationException("SQL Server stand-in did not start: " + dll);
 		}
 
-		public SqlConnection Open(string database)
+		public SqlConnection Open(string database, bool mars = false)
 		{
-			var c = new SqlConnection($"Data Source=127.0.0.1,{Port};Initial Catalog={database};User ID=sa;Password=sa;Pooling=false");
+			var c = new SqlConnection($"Data Source=127.0.0.1,{Port};Initial Catalog={database};User ID=sa;Password=sa;Pooling=false;MultipleActiveResultSets={mars}");
 			c.Open();
 			return c;
 		}
@@ -126,6 +126,25 @@ namespace Obbenix.Tests.SqlServer
 				}
 				Assert.Equal("kept", SqlStandInFixture.Exec(c, "SELECT name FROM Client"));
 			}
+		}
+
+		[Fact]
+		public void MarsConnectionRunsACommandWhileAReaderIsOpenInOneTransaction()
+		{
+			// ObbenixSqlConnection öffnet mit MultipleActiveResultSets = true
+			using (var c = server.NewDatabase("Mars")) SqlStandInFixture.Exec(c, CreateClient);
+			using (var c = server.Open("Mars", mars: true))
+			using (var tx = c.BeginTransaction())
+			{
+				foreach (var n in new[] { "a", "b" }) SqlStandInFixture.Exec(c, "INSERT INTO Client (name) VALUES (@n)", tx, P("@n", n));
+				using (var cmd = new SqlCommand("SELECT clientID FROM Client ORDER BY clientID", c, tx))
+				using (var r = cmd.ExecuteReader())
+					while (r.Read())
+						SqlStandInFixture.Exec(c, "UPDATE Client SET name = name + '!' WHERE clientID = @id", tx, P("@id", r.GetInt32(0)));
+				tx.Commit();
+			}
+			using (var c = server.Open("Mars"))
+				Assert.Equal("a!", SqlStandInFixture.Exec(c, "SELECT name FROM Client WHERE clientID = 1"));
 		}
 
 		[Fact]

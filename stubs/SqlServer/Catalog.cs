@@ -66,7 +66,11 @@ static class Catalog
 				"sysfiles" => "fileid INTEGER, name TEXT COLLATE NOCASE, filename TEXT, size INTEGER",
 				"information_schema_tables" => "TABLE_CATALOG TEXT, TABLE_SCHEMA TEXT, TABLE_NAME TEXT COLLATE NOCASE, TABLE_TYPE TEXT",
 				"information_schema_columns" => "TABLE_CATALOG TEXT, TABLE_SCHEMA TEXT, TABLE_NAME TEXT COLLATE NOCASE, COLUMN_NAME TEXT COLLATE NOCASE, ORDINAL_POSITION INTEGER, COLUMN_DEFAULT TEXT, IS_NULLABLE TEXT, DATA_TYPE TEXT, CHARACTER_MAXIMUM_LENGTH INTEGER",
-				"sys_tables" or "sys_objects" => "name TEXT COLLATE NOCASE, object_id INTEGER, type TEXT, type_desc TEXT",
+				"sys_tables" or "sys_objects" => "name TEXT COLLATE NOCASE, object_id INTEGER, type TEXT, type_desc TEXT, schema_id INTEGER DEFAULT 1",
+				"sys_schemas" => "schema_id INTEGER, name TEXT COLLATE NOCASE",
+				"sys_indexes" => "object_id INTEGER, index_id INTEGER, name TEXT COLLATE NOCASE, type_desc TEXT",
+				"sys_partitions" => "object_id INTEGER, index_id INTEGER, partition_number INTEGER",
+				"sys_dm_db_index_physical_stats" => "database_id INTEGER, object_id INTEGER, index_id INTEGER, partition_number INTEGER, avg_fragmentation_in_percent FLOAT, page_count INTEGER",
 				"sysobjects" => "name TEXT COLLATE NOCASE, id INTEGER, xtype TEXT, type TEXT",
 				"sys_columns" => "object_id INTEGER, name TEXT COLLATE NOCASE, column_id INTEGER, is_nullable INTEGER, is_identity INTEGER",
 				_ => null
@@ -127,10 +131,26 @@ static class Catalog
 					break;
 				case "sys_tables": case "sys_objects": case "sysobjects":
 					bool all = !v.Equals("sys_tables", StringComparison.OrdinalIgnoreCase);
-					e.Sql(ins.Replace("VALUES ", "") + "SELECT name, rowid, CASE type WHEN 'view' THEN 'V' WHEN 'index' THEN 'IX' ELSE 'U' END, " +
+					e.Sql(ins.Replace("VALUES ", all && !v.Equals("sys_objects", StringComparison.OrdinalIgnoreCase) ? "" : "(name, object_id, type, type_desc) ") + "SELECT name, rowid, CASE type WHEN 'view' THEN 'V' WHEN 'index' THEN 'IX' ELSE 'U' END, " +
 						(v.Equals("sysobjects", StringComparison.OrdinalIgnoreCase) ? "CASE type WHEN 'view' THEN 'V' WHEN 'index' THEN 'IX' ELSE 'U' END" : "CASE type WHEN 'view' THEN 'VIEW' ELSE 'USER_TABLE' END") +
 						$" FROM sqlite_master WHERE name NOT LIKE 'sqlite%' AND type IN ({(all ? "'table', 'view', 'index'" : "'table'")})");
 					break;
+				case "sys_schemas":
+					e.Sql(ins + "(1, 'dbo')");
+					break;
+				case "sys_indexes": case "sys_partitions":
+					e.Sql(ins.Replace("VALUES ", "") + "SELECT t.rowid, i.rowid, " + (v.Equals("sys_indexes", StringComparison.OrdinalIgnoreCase) ? "i.name, 'NONCLUSTERED'" : "1") +
+						" FROM sqlite_master i JOIN sqlite_master t ON t.name = i.tbl_name AND t.type = 'table' WHERE i.type = 'index'");
+					break;
+				case "sys_dm_db_index_physical_stats":
+				{
+					// Fragmentierung: Anteil der freien, verstreuten Seiten der Datei (SQLite führt keine je Index)
+					long pages = Convert.ToInt64(e.Query("PRAGMA page_count", null, out _).Rows[0][0]);
+					long free = Convert.ToInt64(e.Query("PRAGMA freelist_count", null, out _).Rows[0][0]);
+					e.Sql(ins.Replace("VALUES ", "") + "SELECT DB_ID(), t.rowid, i.rowid, 1, $f, $p FROM sqlite_master i JOIN sqlite_master t ON t.name = i.tbl_name AND t.type = 'table' WHERE i.type = 'index'",
+						("$f", pages == 0 ? 0.0 : 100.0 * free / pages), ("$p", pages));
+					break;
+				}
 				case "sys_columns":
 					e.Sql(ins.Replace("VALUES ", "") + "SELECT m.rowid, p.name, p.cid + 1, 1 - p.\"notnull\", CASE WHEN p.pk = 1 AND p.type = 'INTEGER' THEN 1 ELSE 0 END FROM sqlite_master m JOIN pragma_table_info(m.name) p WHERE m.type = 'table'");
 					break;
@@ -208,8 +228,7 @@ static class Catalog
 		{
 			int d = t.FindIndex(x => x.Is("DISK"));
 			if (d < 0 || d + 2 >= t.Count) throw new SqlError(102, "Incorrect syntax: DISK = 'file' expected (only backups to disk are supported).", 15);
-			string path = Arg(d + 2);
-			return Path.IsPathRooted(path) && !path.Contains('\\') ? path : Path.Combine(server.DataDir, "backup", path.Replace('\\', '_').Replace(':', '_'));
+			return MapPath(server, Arg(d + 2));
 		}
 		if (f == "DBCC")
 		{
@@ -286,6 +305,10 @@ static class Catalog
 				{
 					dst.Open();
 					src.BackupDatabase(dst);
+					// die Sicherung ist eine einzige Datei (ohne -wal)
+					using var cmd = dst.CreateCommand();
+					cmd.CommandText = "PRAGMA journal_mode = DELETE";
+					cmd.ExecuteNonQuery();
 				}
 				long pages = new FileInfo(dest).Length / 8192;
 				session.Info(4035, $"Processed {pages} pages for database '{name}', file '{name}' on file 1.");
@@ -338,6 +361,57 @@ static class Catalog
 			}
 		}
 		throw new SqlError(102, $"Incorrect syntax near '{t[1].Text}'. (This form is not supported by the SQL Server stand-in.)", 15);
+	}
+
+	/// <summary>Pfad des Servers: ein Unix-Pfad gilt wie er ist; ein Windows-Pfad (C:\\..., \\\\host\\...) oder ein relativer liegt unter DATA/backup.</summary>
+	public static string MapPath(Server server, string path) =>
+		Path.IsPathRooted(path) && !path.Contains('\\') ? path
+		: Path.Combine(server.DataDir, "backup", string.Join('/', path.Replace(':', '/').Split('\\', '/').Where(p => p.Length > 0)));
+
+	/// <summary>xp_dirtree, xp_fileexist, xp_create_subdir: Dateisystem des Servers.</summary>
+	public static bool ExtendedProc(Engine e, Session session, string proc, List<object> args, List<string> outVars)
+	{
+		switch (proc.ToLowerInvariant())
+		{
+			case "xp_create_subdir":
+				Directory.CreateDirectory(MapPath(e.Server, Convert.ToString(args[0])));
+				return true;
+			case "xp_fileexist":
+			{
+				string path = MapPath(e.Server, Convert.ToString(args[0]));
+				bool file = File.Exists(path), dir = Directory.Exists(path), parent = Directory.Exists(Path.GetDirectoryName(path) ?? "/");
+				if (outVars.Count > 0) { e.SetVar(outVars[0], file ? 1L : 0L); return true; }
+				var rs = new ResultSet();
+				foreach (var n in new[] { "File Exists", "File is a Directory", "Parent Directory Exists" }) rs.Columns.Add(new Column { Name = n, Type = new SqlType(SqlType.K.TinyInt) });
+				rs.Rows.Add(new object[] { (byte)(file ? 1 : 0), (byte)(dir ? 1 : 0), (byte)(parent ? 1 : 0) });
+				session.Result(rs);
+				return true;
+			}
+			case "xp_dirtree":
+			{
+				string root = MapPath(e.Server, Convert.ToString(args[0]));
+				int maxDepth = args.Count > 1 ? Convert.ToInt32(args[1]) : 0;
+				bool files = args.Count > 2 && Convert.ToInt32(args[2]) != 0;
+				var rs = new ResultSet();
+				rs.Columns.Add(new Column { Name = "subdirectory", Type = new SqlType(SqlType.K.NVarChar) });
+				rs.Columns.Add(new Column { Name = "depth", Type = new SqlType(SqlType.K.Int) });
+				if (files) rs.Columns.Add(new Column { Name = "file", Type = new SqlType(SqlType.K.Int) });
+				void Walk(string dir, int depth)
+				{
+					if (!Directory.Exists(dir) || (maxDepth > 0 && depth > maxDepth)) return;
+					foreach (var d in Directory.GetDirectories(dir).OrderBy(x => x))
+					{
+						rs.Rows.Add(files ? new object[] { Path.GetFileName(d), depth, 0 } : new object[] { Path.GetFileName(d), depth });
+						Walk(d, depth + 1);
+					}
+					if (files) foreach (var f in Directory.GetFiles(dir).OrderBy(x => x)) rs.Rows.Add(new object[] { Path.GetFileName(f), depth, 1 });
+				}
+				Walk(root, 1);
+				session.Result(rs);
+				return true;
+			}
+		}
+		return false;
 	}
 
 	/// <summary>sp_spaceused: Grösse der Datenbankdatei und ihre Belegung (aus SQLite page_count/freelist_count).</summary>

@@ -142,7 +142,7 @@ sealed partial class Engine : IDisposable
 	{
 		switch (s.Kind)
 		{
-			case "BLOCK": foreach (var b in s.Block) { Exec(b, inProc); if (returned) return; } return;
+			case "BLOCK": foreach (var b in s.Block) { Exec(b, inProc); if (returned || breaking || continuing) return; } return;
 			case "IF":
 				if (Truth(s.Cond)) { if (s.Then != null) Exec(s.Then, inProc); }
 				else if (s.Else != null) Exec(s.Else, inProc);
@@ -153,6 +153,8 @@ sealed partial class Engine : IDisposable
 					if (n > 100000) throw new SqlError(50000, "WHILE loop ran more than 100000 times; stopped by the stand-in.");
 					Exec(s.Then, inProc);
 					if (returned) return;
+					continuing = false;
+					if (breaking) { breaking = false; break; }
 				}
 				return;
 		}
@@ -190,9 +192,89 @@ sealed partial class Engine : IDisposable
 			throw Unsupported(t[0].Text + " " + t[1].Text);
 		if (f == "DROP" && second == "INDEX" && t.FindIndex(x => x.Is("ON")) is int on and > 0) t = t.Take(on).ToList();
 		if (f == "ALTER" && second == "TABLE") { AlterTable(t, inProc); return; }
-		if (f is "MERGE" or "OPEN" or "FETCH" or "CLOSE" or "DEALLOCATE" or "BREAK" or "CONTINUE" or "ALTER") throw Unsupported(t[0].Text);
+		if (f == "BREAK") { breaking = true; return; }
+		if (f == "CONTINUE") { continuing = true; return; }
+		if (f is "OPEN" or "FETCH" or "CLOSE" or "DEALLOCATE") { Cursor(t); return; }
+		if (f == "ALTER" && second == "INDEX" && t.FindIndex(x => x.Is("ON")) is int onAt and > 2)
+		{
+			// ALTER INDEX ix ON t REORGANIZE/REBUILD → REINDEX (ALL: alle Indizes der Tabelle)
+			string target = t[2].Is("ALL") ? t[onAt + 1 + (t.Count > onAt + 3 && t[onAt + 2].IsSym(".") ? 2 : 0)].Name : t[2].Name;
+			Sql($"REINDEX \"{target.Replace("\"", "\"\"")}\"");
+			Done(0xFD, false, 0, 0, inProc);
+			return;
+		}
+		if (f is "MERGE" or "ALTER") throw Unsupported(t[0].Text);
 		if (f == "SELECT" && t.Count > 2 && t[1].Kind == TK.Var && t[2].IsSym("=")) { SelectAssign(t); return; }
+		if (f == "SELECT" && SelectIntoAt(t) > 0)
+		{
+			// SELECT ... INTO neu FROM ... → CREATE TABLE neu AS SELECT ...
+			int at = SelectIntoAt(t);
+			var name = t[at + 1];
+			var rest = new List<Tok>(t);
+			rest.RemoveRange(at, 2);
+			var views = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+			string sql = Translator.Translate(rest, Var, views, out _);
+			Catalog.FillViews(this, server, views);
+			bool temp = name.Name.StartsWith('#');
+			Query($"CREATE {(temp ? "TEMP " : "")}TABLE \"{name.Name}\" AS {sql}", null, out _);
+			LastRowCount = Convert.ToInt64(Query($"SELECT count(*) FROM \"{name.Name}\"", null, out _).Rows[0][0]);
+			Done(0xFD, true, 0xC1, LastRowCount, inProc);
+			return;
+		}
 		Run(t, inProc);
+	}
+
+	bool breaking, continuing;
+	public int FetchStatus = -1;
+	readonly Dictionary<string, List<Tok>> cursors = new(StringComparer.OrdinalIgnoreCase);
+	readonly Dictionary<string, Queue<object[]>> openCursors = new(StringComparer.OrdinalIgnoreCase);
+
+	/// <summary>Stelle von INTO in SELECT liste INTO ziel FROM (auf Klammertiefe 0), sonst -1.</summary>
+	static int SelectIntoAt(List<Tok> t)
+	{
+		int depth = 0;
+		for (int i = 1; i + 1 < t.Count; i++)
+		{
+			if (t[i].IsSym("(")) depth++;
+			else if (t[i].IsSym(")")) depth--;
+			else if (depth == 0 && t[i].Is("FROM")) return -1;
+			else if (depth == 0 && t[i].Is("INTO") && t[i + 1].IsName) return i;
+		}
+		return -1;
+	}
+
+	/// <summary>Cursor (nur vorwärts): OPEN liest die Auswahl, FETCH NEXT ... INTO @a, @b weist den nächsten Datensatz zu.</summary>
+	void Cursor(List<Tok> t)
+	{
+		string f = t[0].Text.ToUpperInvariant();
+		int nameAt = f == "FETCH" ? t.FindIndex(x => x.Is("FROM")) + 1 : f == "DEALLOCATE" || f == "CLOSE" || f == "OPEN" ? 1 : -1;
+		string name = t[nameAt].Name;
+		switch (f)
+		{
+			case "OPEN":
+			{
+				if (!cursors.TryGetValue(name, out var sel)) throw new SqlError(16916, $"A cursor with the name '{name}' does not exist.");
+				var views = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+				string sql = Translator.Translate(sel, Var, views, out var castTypes);
+				Catalog.FillViews(this, server, views);
+				var rs = Query(sql, castTypes, out _);
+				openCursors[name] = new Queue<object[]>(rs?.Rows ?? new List<object[]>());
+				return;
+			}
+			case "FETCH":
+			{
+				if (!openCursors.TryGetValue(name, out var rows)) throw new SqlError(16917, $"Cursor '{name}' is not open.");
+				int into = t.FindIndex(x => x.Is("INTO"));
+				if (rows.Count == 0) { FetchStatus = -1; return; }
+				var row = rows.Dequeue();
+				FetchStatus = 0;
+				var targets = into < 0 ? new List<Tok>() : t.Skip(into + 1).Where(x => x.Kind == TK.Var).ToList();
+				for (int i = 0; i < targets.Count && i < row.Length; i++) vars[targets[i].Text] = Typed(row[i], varTypes.GetValueOrDefault(targets[i].Text));
+				return;
+			}
+			case "CLOSE": openCursors.Remove(name); return;
+			default: cursors.Remove(name); openCursors.Remove(name); return;
+		}
 	}
 
 	static SqlError Unsupported(string what) => new(102, $"Incorrect syntax near '{what}'. (This form is not supported by the SQL Server stand-in.)", 15);
@@ -316,6 +398,8 @@ sealed partial class Engine : IDisposable
 	public void Sql(string sql, params (string, object)[] extra) => Query(sql, null, out _, extra);
 
 	public int Spid => session.Spid;
+	public Server Server => server;
+	public void SetVar(string name, object value) => vars[name] = value;
 	public object VarValue(string name) => Var(name);
 	public object EvalPublic(List<Tok> expr) => Eval(expr);
 
@@ -345,7 +429,8 @@ sealed partial class Engine : IDisposable
 	{
 		foreach (var item in Translator.Split(t, 1, t.Count))
 		{
-			if (item.Count < 2 || item[0].Kind != TK.Var) throw Unsupported("DECLARE");
+			if (item.Count < 2 || (item[0].Kind != TK.Var && !item[1].Is("CURSOR"))) throw Unsupported("DECLARE");
+			if (item.Count > 3 && item[1].Is("CURSOR") && item.FindIndex(x => x.Is("SELECT")) is int sel and > 0) { cursors[item[0].Name] = item.Skip(sel).ToList(); continue; }
 			if (item.Skip(1).Any(x => x.Is("TABLE") || x.Is("CURSOR"))) throw Unsupported("DECLARE " + item[0].Text + " TABLE/CURSOR");
 			int eq = item.FindIndex(x => x.IsSym("="));
 			var type = SqlType.FromDeclared(Parser.Render(item.GetRange(1, (eq < 0 ? item.Count : eq) - 1)));
@@ -444,6 +529,18 @@ sealed partial class Engine : IDisposable
 			}
 			case "sp_who": case "sp_who2":
 				Run(Parser.Tokenize("SELECT spid, status, loginame, hostname, dbid AS dbname, program_name FROM sysprocesses"), inProc); return;
+		}
+		if (proc.StartsWith("xp_", StringComparison.OrdinalIgnoreCase))
+		{
+			// Argumente: Werte; "@v OUT" / "@v OUTPUT" sind Ausgabevariablen
+			var values = new List<object>();
+			var outs = new List<string>();
+			foreach (var a in args)
+			{
+				if (a.Count == 2 && a[0].Kind == TK.Var && (a[1].Is("OUT") || a[1].Is("OUTPUT"))) outs.Add(a[0].Text);
+				else values.Add(Eval(a));
+			}
+			if (Catalog.ExtendedProc(this, session, proc, values, outs)) { Done(0xFD, false, 0xE0, 0, inProc); return; }
 		}
 		throw new SqlError(2812, $"Could not find stored procedure '{proc}'.");
 	}

@@ -21,7 +21,7 @@ static class Functions
 		c.CreateFunction("SPID", () => (long)session.Spid, false);
 		c.CreateFunction("TRANCOUNT", () => (long)e.TranCount, false);
 		c.CreateFunction("LAST_ERROR", () => (long)e.LastError, false);
-		c.CreateFunction("FETCH_STATUS", () => -1L, false);
+		c.CreateFunction("FETCH_STATUS", () => (long)e.FetchStatus, false);
 		c.CreateFunction("SERVER_NAME", () => Environment.MachineName, false);
 		c.CreateFunction("SERVER_VERSION", () => Catalog.Version, false);
 		c.CreateFunction("SERVERPROPERTY", (string p) => Catalog.ServerProperty(p, session), false);

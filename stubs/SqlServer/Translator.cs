@@ -15,6 +15,8 @@ static class Translator
 		["INFORMATION_SCHEMA.TABLES"] = "INFORMATION_SCHEMA_TABLES", ["INFORMATION_SCHEMA.COLUMNS"] = "INFORMATION_SCHEMA_COLUMNS",
 		["sysdatabases"] = "sysdatabases", ["sysprocesses"] = "sysprocesses", ["sysfiles"] = "sysfiles", ["sysobjects"] = "sysobjects",
 		["sys.sysdatabases"] = "sysdatabases", ["sys.sysfiles"] = "sysfiles", ["sys.sysobjects"] = "sysobjects",
+		["sys.schemas"] = "sys_schemas", ["sys.indexes"] = "sys_indexes", ["sys.partitions"] = "sys_partitions",
+		["sys.dm_db_index_physical_stats"] = "sys_dm_db_index_physical_stats",
 	};
 
 	/// <summary>Übersetzt eine Anweisung; castTypes erhält je Spalte der äussersten Auswahl den Typ aus CAST/CONVERT (oder null).</summary>
@@ -55,7 +57,12 @@ static class Translator
 			{ t[i + 2].Ws = t[i].Ws; t.RemoveRange(i, 2); }
 			// sys.X, INFORMATION_SCHEMA.X
 			if (t[i].IsName && i + 2 < t.Count && t[i + 1].IsSym(".") && t[i + 2].IsName && SystemViews.TryGetValue(t[i].Name + "." + t[i + 2].Name, out var v))
-			{ views.Add(v); t[i] = W(v, t[i].Ws); t.RemoveRange(i + 1, 2); continue; }
+			{
+				views.Add(v); t[i] = W(v, t[i].Ws); t.RemoveRange(i + 1, 2);
+				// Tabellenwertfunktion sys.dm_...(...): die Argumente gelten nicht, die Sicht zeigt die aktuelle Datenbank
+				if (v.StartsWith("sys_dm_") && i + 1 < t.Count && t[i + 1].IsSym("(")) t.RemoveRange(i + 1, Match(t, i + 1) - i);
+				continue;
+			}
 			if (t[i].IsName && SystemViews.TryGetValue(t[i].Name, out var v2) && !(i > 0 && t[i - 1].IsSym("."))) { views.Add(v2); t[i] = W(v2, t[i].Ws); }
 			// #temp → [#temp]
 			if (t[i].Kind == TK.Word && t[i].Text.StartsWith('#')) t[i] = new Tok(TK.Quoted, "[" + t[i].Text + "]", t[i].Ws);

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
@@ -219,6 +221,27 @@ namespace Obbenix.Tests.SqlServer
 				SqlStandInFixture.Exec(c, "DBCC SHRINKDATABASE(@dbname)", null, P("@dbname", "Shrink"));
 				var e = Assert.Throws<SqlException>(() => SqlStandInFixture.Exec(c, "EXECUTE('ALTER DATABASE [NoSuchDb] SET RECOVERY SIMPLE')"));
 				Assert.Equal(5011, e.Number);
+			}
+		}
+
+		[Fact]
+		public void IndexMaintenanceScriptOfSQLServerQueriesReorganizesTheIndexes()
+		{
+			// das Skript "Simple Rebuild and Reorganize Table indexes" aus 009 (Cursor, WHILE/BREAK, SELECT INTO #tmp, EXEC(@command));
+			// mit Untergrenze -1 %, damit jeder Index behandelt wird
+			string root = AppDomain.CurrentDomain.BaseDirectory;
+			while (!File.Exists(Path.Combine(root, "Obbenix.sln"))) root = Path.GetDirectoryName(root);
+			string line = File.ReadAllLines(Path.Combine(root, "009_JalraRex/src/JalraRex/SQLQUERIES/SQLServerQueries.cs")).First(l => l.Contains("Simple Rebuild"));
+			string script = System.Text.RegularExpressions.Regex.Unescape(line.Substring(line.IndexOf('"') + 1, line.LastIndexOf('"') - line.IndexOf('"') - 1))
+				.Replace("SET @frag_lower_limit =  5.0;", "SET @frag_lower_limit = -1.0;");
+			using (var c = server.NewDatabase("Reindex"))
+			{
+				SqlStandInFixture.Exec(c, CreateClient);
+				SqlStandInFixture.Exec(c, "CREATE INDEX IX_Client_name ON Client (name)");
+				var messages = new List<string>();
+				c.InfoMessage += (s, e) => messages.Add(e.Message);
+				SqlStandInFixture.Exec(c, script);
+				Assert.Contains("Executed: ALTER INDEX [IX_Client_name] ON [dbo].[Client] REORGANIZE", string.Join("\n", messages));
 			}
 		}
 

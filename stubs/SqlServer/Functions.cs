@@ -58,6 +58,15 @@ static class Functions
 		c.CreateFunction("SPACE", (long n) => new string(' ', (int)Math.Max(0, n)), true);
 		c.CreateFunction("CEILING", (double d) => Math.Ceiling(d), true);
 		c.CreateFunction("FLOOR", (double d) => Math.Floor(d), true);
+		c.CreateFunction("TSQL_DATETIME", (object v) => v switch
+		{
+			null => null,
+			string str when SqlType.TryDate(str.Trim(), out var d) => d.ToString(SqlType.DateFormat, CultureInfo.InvariantCulture),
+			string str when DateTime.TryParseExact(str.Trim(), new[] { "yyyyMMdd", "yyyyMMdd HH:mm:ss", "yyyyMMdd HH:mm:ss.fff", "yyyy-MM-ddTHH:mm:ss", "yyyy-MM-ddTHH:mm:ss.fff", "MM/dd/yyyy", "MM/dd/yyyy HH:mm:ss" },
+				CultureInfo.InvariantCulture, DateTimeStyles.None, out var d) => d.ToString(SqlType.DateFormat, CultureInfo.InvariantCulture),
+			long or double => new DateTime(1900, 1, 1).AddDays(Convert.ToDouble(v)).ToString(SqlType.DateFormat, CultureInfo.InvariantCulture),
+			_ => throw new SqlError(241, "Conversion failed when converting date and/or time from character string.")
+		}, true);
 		c.CreateFunction("YEAR", (string d) => Date(d)?.Year, true);
 		c.CreateFunction("MONTH", (string d) => Date(d)?.Month, true);
 		c.CreateFunction("DAY", (string d) => Date(d)?.Day, true);
@@ -155,6 +164,7 @@ static class Errors
 		if (msg.Contains("database is locked") || msg.Contains("database table is locked")) return new SqlError(1222, "Lock request time out period exceeded.");
 		if (msg.Contains("cannot commit") || msg.Contains("no transaction is active")) return new SqlError(3902, "The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.");
 		if (msg.Contains("CHECK constraint failed")) return new SqlError(547, "The statement conflicted with a CHECK constraint.");
+		if (msg.Contains("Conversion failed")) return new SqlError(241, msg);
 		if (msg.Contains("datatype mismatch")) return new SqlError(245, "Conversion failed (datatype mismatch).");
 		return new SqlError(50000, msg);
 	}

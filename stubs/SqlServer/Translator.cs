@@ -234,6 +234,8 @@ static class Translator
 			t.RemoveRange(asAt + 1, close - asAt - 1);
 			t.Insert(asAt + 1, marker);
 			castMarks[marker] = tt;
+			// Datum als Text in der Form, die der Stand-in speichert ('2024-01-31T10:00:00' → '2024-01-31 10:00:00.000')
+			if (tt.Kind == SqlType.K.DateTime) { t.Insert(asAt, S(")")); t.Insert(i + 2, W("TSQL_DATETIME", "")); t.Insert(i + 3, S("(")); }
 		}
 	}
 

@@ -82,9 +82,12 @@ static class Functions
 
 	static bool Like(string pattern, string value, string esc)
 	{
+		// Muster mit char(1) davor: COLLATE ..._CS_ (Gross/Klein zählt)
+		bool cs = pattern.StartsWith('\u0001');
+		if (cs) pattern = pattern.Substring(1);
 		Regex re;
 		lock (likeCache)
-			if (!likeCache.TryGetValue(pattern + "\0" + esc, out re))
+			if (!likeCache.TryGetValue(pattern + "\0" + esc + cs, out re))
 			{
 				var sb = new StringBuilder("^");
 				for (int i = 0; i < pattern.Length; i++)
@@ -101,8 +104,8 @@ static class Functions
 					}
 					else sb.Append(Regex.Escape(ch.ToString()));
 				}
-				re = new Regex(sb.Append('$').ToString(), RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.CultureInvariant);
-				likeCache[pattern + "\0" + esc] = re;
+				re = new Regex(sb.Append('$').ToString(), (cs ? RegexOptions.None : RegexOptions.IgnoreCase) | RegexOptions.Singleline | RegexOptions.CultureInvariant);
+				likeCache[pattern + "\0" + esc + cs] = re;
 			}
 		return re.IsMatch(value);
 	}

@@ -33,6 +33,7 @@ static class Translator
 		Names(t, views);
 		if (t.Count > 1 && t[0].Is("CREATE") && t[1].Is("TABLE")) CreateTable(t);
 		else if (t.Count > 1 && t[0].Is("CREATE") && t.Take(4).Any(x => x.Is("INDEX"))) CreateIndex(t);
+		Collations(t);
 		Functions(t);
 		Top(t);
 		Hints(t);
@@ -242,6 +243,23 @@ static class Translator
 	[ThreadStatic] static Dictionary<Tok, SqlType> castMarksField;
 	static Dictionary<Tok, SqlType> castMarks => castMarksField ??= new Dictionary<Tok, SqlType>(ReferenceEqualityComparer.Instance);
 	#endregion
+
+	/// <summary>COLLATE *_CS_* → BINARY, sonst CI_AS; bei LIKE muster COLLATE *_CS_* wird das Muster für like() markiert.</summary>
+	static void Collations(List<Tok> t)
+	{
+		for (int i = 1; i + 1 < t.Count; i++)
+		{
+			if (!t[i].Is("COLLATE") || !t[i + 1].IsName) continue;
+			bool cs = t[i + 1].Name.Contains("_CS", StringComparison.OrdinalIgnoreCase) || t[i + 1].Name.EndsWith("_BIN", StringComparison.OrdinalIgnoreCase) || t[i + 1].Name.EndsWith("_BIN2", StringComparison.OrdinalIgnoreCase);
+			if (cs && i >= 2 && t[i - 2].Is("LIKE") && t[i - 1].Kind is TK.Var or TK.Str)
+			{
+				t.InsertRange(i - 1, new[] { W("char", t[i - 1].Ws), S("("), new Tok(TK.Num, "1", ""), S(")"), S("||", " ") });
+				t.RemoveRange(i + 5, 2);
+				continue;
+			}
+			t[i + 1] = W(cs ? "BINARY" : "CI_AS");
+		}
+	}
 
 	#region TOP, Hinweise, Texte, Aliasse
 	static void Top(List<Tok> t)

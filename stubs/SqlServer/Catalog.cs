@@ -70,6 +70,7 @@ static class Catalog
 				"sys_schemas" => "schema_id INTEGER, name TEXT COLLATE NOCASE",
 				"sys_indexes" => "object_id INTEGER, index_id INTEGER, name TEXT COLLATE NOCASE, type_desc TEXT",
 				"sys_partitions" => "object_id INTEGER, index_id INTEGER, partition_number INTEGER",
+				"sys_dm_os_volume_stats" => "database_id INTEGER, file_id INTEGER, volume_mount_point TEXT, total_bytes INTEGER, available_bytes INTEGER",
 				"sys_dm_db_index_physical_stats" => "database_id INTEGER, object_id INTEGER, index_id INTEGER, partition_number INTEGER, avg_fragmentation_in_percent FLOAT, page_count INTEGER",
 				"sysobjects" => "name TEXT COLLATE NOCASE, id INTEGER, xtype TEXT, type TEXT",
 				"sys_columns" => "object_id INTEGER, name TEXT COLLATE NOCASE, column_id INTEGER, is_nullable INTEGER, is_identity INTEGER",
@@ -134,6 +135,15 @@ static class Catalog
 					e.Sql(ins.Replace("VALUES ", all && !v.Equals("sys_objects", StringComparison.OrdinalIgnoreCase) ? "" : "(name, object_id, type, type_desc) ") + "SELECT name, rowid, CASE type WHEN 'view' THEN 'V' WHEN 'index' THEN 'IX' ELSE 'U' END, " +
 						(v.Equals("sysobjects", StringComparison.OrdinalIgnoreCase) ? "CASE type WHEN 'view' THEN 'V' WHEN 'index' THEN 'IX' ELSE 'U' END" : "CASE type WHEN 'view' THEN 'VIEW' ELSE 'USER_TABLE' END") +
 						$" FROM sqlite_master WHERE name NOT LIKE 'sqlite%' AND type IN ({(all ? "'table', 'view', 'index'" : "'table'")})");
+					break;
+				case "sys_dm_os_volume_stats":
+					foreach (var d in server.Databases())
+						foreach (var (fileId, path) in new[] { (1L, d.File), (2L, d.File + "-wal") })
+						{
+							var drive = new DriveInfo(Path.GetPathRoot(Path.GetFullPath(path)) ?? "/");
+							var mount = DriveInfo.GetDrives().Where(x => Path.GetFullPath(path).StartsWith(x.RootDirectory.FullName)).OrderByDescending(x => x.RootDirectory.FullName.Length).FirstOrDefault() ?? drive;
+							e.Sql(ins + "($i, $f, $m, $t, $a)", ("$i", (long)d.Id), ("$f", fileId), ("$m", mount.RootDirectory.FullName), ("$t", mount.TotalSize), ("$a", mount.AvailableFreeSpace));
+						}
 					break;
 				case "sys_schemas":
 					e.Sql(ins + "(1, 'dbo')");

@@ -16,7 +16,7 @@ static class Translator
 		["sysdatabases"] = "sysdatabases", ["sysprocesses"] = "sysprocesses", ["sysfiles"] = "sysfiles", ["sysobjects"] = "sysobjects",
 		["sys.sysdatabases"] = "sysdatabases", ["sys.sysfiles"] = "sysfiles", ["sys.sysobjects"] = "sysobjects",
 		["sys.schemas"] = "sys_schemas", ["sys.indexes"] = "sys_indexes", ["sys.partitions"] = "sys_partitions",
-		["sys.dm_db_index_physical_stats"] = "sys_dm_db_index_physical_stats",
+		["sys.dm_db_index_physical_stats"] = "sys_dm_db_index_physical_stats", ["sys.dm_os_volume_stats"] = "sys_dm_os_volume_stats",
 	};
 
 	/// <summary>Übersetzt eine Anweisung; castTypes erhält je Spalte der äussersten Auswahl den Typ aus CAST/CONVERT (oder null).</summary>
@@ -60,8 +60,24 @@ static class Translator
 			if (t[i].IsName && i + 2 < t.Count && t[i + 1].IsSym(".") && t[i + 2].IsName && SystemViews.TryGetValue(t[i].Name + "." + t[i + 2].Name, out var v))
 			{
 				views.Add(v); t[i] = W(v, t[i].Ws); t.RemoveRange(i + 1, 2);
+				// CROSS APPLY sys.dm_os_volume_stats(db, file) a → JOIN sys_dm_os_volume_stats a ON a.database_id = db AND a.file_id = file
+				if (v == "sys_dm_os_volume_stats" && i >= 2 && t[i - 1].Is("APPLY") && t[i - 2].Is("CROSS") && i + 1 < t.Count && t[i + 1].IsSym("("))
+				{
+					var args = Split(t, i + 2, Match(t, i + 1));
+					int after = Match(t, i + 1) + 1;
+					var alias = after < t.Count && t[after].IsName && !t[after].Is("WHERE") ? t[after] : W(v);
+					var on = new List<Tok> { W("ON"), W(alias.Text), S("."), W("database_id", "") , S("=", " ") };
+					on.AddRange(args[0]);
+					on.AddRange(new[] { W("AND"), W(alias.Text), S("."), W("file_id", ""), S("=", " ") });
+					on.AddRange(args[1]);
+					t.RemoveRange(i + 1, after - i - 1);
+					t.InsertRange(i + (ReferenceEquals(alias, t.ElementAtOrDefault(i + 1)) ? 2 : 1), on);
+					t[i - 2] = W("JOIN", t[i - 2].Ws);
+					t.RemoveAt(i - 1);
+					i--;
+				}
 				// Tabellenwertfunktion sys.dm_...(...): die Argumente gelten nicht, die Sicht zeigt die aktuelle Datenbank
-				if (v.StartsWith("sys_dm_") && i + 1 < t.Count && t[i + 1].IsSym("(")) t.RemoveRange(i + 1, Match(t, i + 1) - i);
+				else if (v.StartsWith("sys_dm_") && i + 1 < t.Count && t[i + 1].IsSym("(")) t.RemoveRange(i + 1, Match(t, i + 1) - i);
 				continue;
 			}
 			if (t[i].IsName && SystemViews.TryGetValue(t[i].Name, out var v2) && !(i > 0 && t[i - 1].IsSym("."))) { views.Add(v2); t[i] = W(v2, t[i].Ws); }

@@ -149,13 +149,16 @@ namespace Obbenix.Tests.SqlServer
 				Assert.Equal("a!", SqlStandInFixture.Exec(c, "SELECT name FROM Client WHERE clientID = 1"));
 		}
 
-		[Fact]
-		public void UnknownTableGivesSqlServerError208()
+		[Theory]
+		[InlineData("SELECT * FROM [NoSuchTable]", 208)]
+		[InlineData("EXEC sp_nosuchproc", 2812)]
+		[InlineData("MERGE [Client] AS t USING [Client] AS s ON 1 = 1 WHEN MATCHED THEN DELETE;", 102)]
+		public void ErrorsComeAsSqlServerErrorNumbersAndTheConnectionGoesOn(string sql, int number)
 		{
 			using (var c = server.Open("master"))
 			{
-				var e = Assert.Throws<SqlException>(() => SqlStandInFixture.Exec(c, "SELECT * FROM [NoSuchTable]"));
-				Assert.Equal(208, e.Number);
+				var e = Assert.Throws<SqlException>(() => SqlStandInFixture.Exec(c, sql));
+				Assert.Equal(number, e.Number);
 				Assert.Equal(1, SqlStandInFixture.Exec(c, "SELECT 1"));
 			}
 		}

@@ -65,15 +65,12 @@ static class Catalog
 				"sys_master_files" => "database_id INTEGER, file_id INTEGER, name TEXT COLLATE NOCASE, physical_name TEXT, type INTEGER, type_desc TEXT, size INTEGER",
 				"sysfiles" => "fileid INTEGER, name TEXT COLLATE NOCASE, filename TEXT, size INTEGER",
 				"information_schema_tables" => "TABLE_CATALOG TEXT, TABLE_SCHEMA TEXT, TABLE_NAME TEXT COLLATE NOCASE, TABLE_TYPE TEXT",
-				"information_schema_columns" => "TABLE_CATALOG TEXT, TABLE_SCHEMA TEXT, TABLE_NAME TEXT COLLATE NOCASE, COLUMN_NAME TEXT COLLATE NOCASE, ORDINAL_POSITION INTEGER, COLUMN_DEFAULT TEXT, IS_NULLABLE TEXT, DATA_TYPE TEXT, CHARACTER_MAXIMUM_LENGTH INTEGER",
-				"sys_tables" or "sys_objects" => "name TEXT COLLATE NOCASE, object_id INTEGER, type TEXT, type_desc TEXT, schema_id INTEGER DEFAULT 1",
+				"sys_objects" => "name TEXT COLLATE NOCASE, object_id INTEGER, type TEXT, type_desc TEXT, schema_id INTEGER DEFAULT 1",
 				"sys_schemas" => "schema_id INTEGER, name TEXT COLLATE NOCASE",
 				"sys_indexes" => "object_id INTEGER, index_id INTEGER, name TEXT COLLATE NOCASE, type_desc TEXT",
 				"sys_partitions" => "object_id INTEGER, index_id INTEGER, partition_number INTEGER",
 				"sys_dm_os_volume_stats" => "database_id INTEGER, file_id INTEGER, volume_mount_point TEXT, total_bytes INTEGER, available_bytes INTEGER",
 				"sys_dm_db_index_physical_stats" => "database_id INTEGER, object_id INTEGER, index_id INTEGER, partition_number INTEGER, avg_fragmentation_in_percent FLOAT, page_count INTEGER",
-				"sysobjects" => "name TEXT COLLATE NOCASE, id INTEGER, xtype TEXT, type TEXT",
-				"sys_columns" => "object_id INTEGER, name TEXT COLLATE NOCASE, column_id INTEGER, is_nullable INTEGER, is_identity INTEGER",
 				_ => null
 			};
 			if (def == null) continue;
@@ -124,17 +121,9 @@ static class Catalog
 				case "information_schema_tables":
 					e.Sql(ins.Replace("VALUES ", "") + "SELECT $db, 'dbo', name, CASE type WHEN 'view' THEN 'VIEW' ELSE 'BASE TABLE' END FROM sqlite_master WHERE type IN ('table', 'view') AND name NOT LIKE 'sqlite%'", ("$db", e.Database));
 					break;
-				case "information_schema_columns":
-					e.Sql(ins.Replace("VALUES ", "") + "SELECT $db, 'dbo', m.name, p.name, p.cid + 1, p.dflt_value, CASE p.\"notnull\" WHEN 0 THEN 'YES' ELSE 'NO' END, " +
-						"lower(CASE WHEN instr(p.type, '(') > 0 THEN substr(p.type, 1, instr(p.type, '(') - 1) ELSE p.type END), " +
-						"CASE WHEN instr(p.type, '(') > 0 THEN CAST(substr(p.type, instr(p.type, '(') + 1) AS INTEGER) END " +
-						"FROM sqlite_master m JOIN pragma_table_info(m.name) p WHERE m.type IN ('table', 'view') AND m.name NOT LIKE 'sqlite%'", ("$db", e.Database));
-					break;
-				case "sys_tables": case "sys_objects": case "sysobjects":
-					bool all = !v.Equals("sys_tables", StringComparison.OrdinalIgnoreCase);
-					e.Sql(ins.Replace("VALUES ", all && !v.Equals("sys_objects", StringComparison.OrdinalIgnoreCase) ? "" : "(name, object_id, type, type_desc) ") + "SELECT name, rowid, CASE type WHEN 'view' THEN 'V' WHEN 'index' THEN 'IX' ELSE 'U' END, " +
-						(v.Equals("sysobjects", StringComparison.OrdinalIgnoreCase) ? "CASE type WHEN 'view' THEN 'V' WHEN 'index' THEN 'IX' ELSE 'U' END" : "CASE type WHEN 'view' THEN 'VIEW' ELSE 'USER_TABLE' END") +
-						$" FROM sqlite_master WHERE name NOT LIKE 'sqlite%' AND type IN ({(all ? "'table', 'view', 'index'" : "'table'")})");
+				case "sys_objects":
+					e.Sql(ins.Replace("VALUES ", "(name, object_id, type, type_desc) ") + "SELECT name, rowid, CASE type WHEN 'view' THEN 'V' WHEN 'index' THEN 'IX' ELSE 'U' END, " +
+						"CASE type WHEN 'view' THEN 'VIEW' WHEN 'index' THEN 'INDEX' ELSE 'USER_TABLE' END FROM sqlite_master WHERE name NOT LIKE 'sqlite%'");
 					break;
 				case "sys_dm_os_volume_stats":
 					foreach (var d in server.Databases())
@@ -161,9 +150,6 @@ static class Catalog
 						("$f", pages == 0 ? 0.0 : 100.0 * free / pages), ("$p", pages));
 					break;
 				}
-				case "sys_columns":
-					e.Sql(ins.Replace("VALUES ", "") + "SELECT m.rowid, p.name, p.cid + 1, 1 - p.\"notnull\", CASE WHEN p.pk = 1 AND p.type = 'INTEGER' THEN 1 ELSE 0 END FROM sqlite_master m JOIN pragma_table_info(m.name) p WHERE m.type = 'table'");
-					break;
 			}
 		}
 	}
@@ -226,6 +212,7 @@ static class Catalog
 	public static void Kill(Server server, int spid)
 	{
 		var s = server.Live().FirstOrDefault(x => x.Spid == spid) ?? throw new SqlError(6106, $"Process ID {spid} is not an active process ID.");
+		lock (server.Sessions) server.Sessions.Remove(s);
 		s.Kill();
 	}
 
@@ -244,7 +231,7 @@ static class Catalog
 		{
 			string what = t[1].Text.ToUpperInvariant();
 			var args = t.Count > 2 && t[2].IsSym("(") ? Translator.Split(t, 3, Translator.Match(t, 2)) : new List<List<Tok>>();
-			if (what == "SHRINKDATABASE" || what == "SHRINKFILE")
+			if (what == "SHRINKDATABASE")
 			{
 				if (e.TranCount > 0) throw new SqlError(3023, "DBCC SHRINKDATABASE cannot run inside a user transaction.");
 				e.Sql("PRAGMA wal_checkpoint(TRUNCATE)");
@@ -265,12 +252,6 @@ static class Catalog
 					session.Info(2560, $"Checking identity information: current identity value '{current?.ToString() ?? "NULL"}', current column value '{seed}'.");
 				}
 				else session.Info(2560, $"Checking identity information: current identity value '{current?.ToString() ?? "NULL"}'.");
-				session.Info(2528, "DBCC execution completed. If DBCC printed error messages, contact your system administrator.");
-				return;
-			}
-			if (what is "CHECKDB" or "UPDATEUSAGE" or "FREEPROCCACHE" or "DROPCLEANBUFFERS")
-			{
-				if (what == "CHECKDB") { var r = e.Query("PRAGMA integrity_check", null, out _); string res = Convert.ToString(r.Rows[0][0]); if (res != "ok") throw new SqlError(8928, "DBCC CHECKDB: " + res); }
 				session.Info(2528, "DBCC execution completed. If DBCC printed error messages, contact your system administrator.");
 				return;
 			}
@@ -295,14 +276,8 @@ static class Catalog
 			case "ALTER DATABASE":
 				// SET RECOVERY/SINGLE_USER/MULTI_USER/RESTRICTED_USER ...: ohne Bedeutung für eine SQLite-Datei
 				if (file == null && !name.Equals("CURRENT", StringComparison.OrdinalIgnoreCase)) throw new SqlError(5011, $"User does not have permission to alter database '{name}', the database does not exist, or the database is not in a state that allows access checks.");
-				if (t.Any(x => x.Is("MODIFY")) && t.Any(x => x.Is("NAME")) && t.FindIndex(x => x.Is("NAME")) is int ni && ni + 2 < t.Count && !t.Any(x => x.Is("FILE")))
-				{
-					string target = Arg(ni + 2);
-					if (server.Live().Any(s => s.Engine?.Database.Equals(name, StringComparison.OrdinalIgnoreCase) == true)) throw new SqlError(5030, "The database could not be exclusively locked to perform the operation.");
-					File.Move(file, Path.Combine(server.DataDir, target + ".mdf"));
-				}
 				return;
-			case "BACKUP DATABASE": case "BACKUP LOG":
+			case "BACKUP DATABASE":
 			{
 				if (file == null) throw new SqlError(911, $"Database '{name}' does not exist. Make sure that the name is entered correctly.");
 				string dest = Disk();
@@ -342,31 +317,6 @@ static class Catalog
 				server.Databases();
 				long pages = new FileInfo(file).Length / 8192;
 				session.Info(3014, $"RESTORE DATABASE successfully processed {pages} pages.");
-				return;
-			}
-			case "RESTORE FILELISTONLY": case "RESTORE HEADERONLY": case "RESTORE VERIFYONLY":
-			{
-				string src = Disk();
-				if (!File.Exists(src)) throw new SqlError(3201, $"Cannot open backup device '{src}'. Operating system error 2(The system cannot find the file specified.).");
-				string logical = Path.GetFileNameWithoutExtension(src);
-				if (t[1].Is("VERIFYONLY")) { session.Info(3262, "The backup set on file 1 is valid."); return; }
-				var rs = new ResultSet();
-				if (t[1].Is("FILELISTONLY"))
-				{
-					rs.Columns.Add(new Column { Name = "LogicalName", Type = new SqlType(SqlType.K.NVarChar) });
-					rs.Columns.Add(new Column { Name = "PhysicalName", Type = new SqlType(SqlType.K.NVarChar) });
-					rs.Columns.Add(new Column { Name = "Type", Type = new SqlType(SqlType.K.NVarChar) });
-					rs.Columns.Add(new Column { Name = "Size", Type = new SqlType(SqlType.K.Decimal, 20, 0) });
-					rs.Rows.Add(new object[] { logical, src, "D", (decimal)new FileInfo(src).Length });
-				}
-				else
-				{
-					rs.Columns.Add(new Column { Name = "DatabaseName", Type = new SqlType(SqlType.K.NVarChar) });
-					rs.Columns.Add(new Column { Name = "BackupFinishDate", Type = new SqlType(SqlType.K.DateTime) });
-					rs.Columns.Add(new Column { Name = "BackupSize", Type = new SqlType(SqlType.K.Decimal, 20, 0) });
-					rs.Rows.Add(new object[] { logical, File.GetLastWriteTime(src), (decimal)new FileInfo(src).Length });
-				}
-				session.Result(rs);
 				return;
 			}
 		}

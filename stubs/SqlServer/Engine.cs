@@ -173,19 +173,8 @@ sealed partial class Engine : IDisposable
 			case "ROLLBACK": Rollback(t.Count > 2 ? t[2].Name : ""); return;
 			case "SAVE": Save(t[^1].Name); return;
 			case "EXEC": case "EXECUTE": Execute(t, inProc); return;
-			case "RAISERROR": RaiseError(t); return;
-			case "THROW": { var a = Translator.Split(t, 1, t.Count); throw new SqlError(Convert.ToInt32(Eval(a[0])), Convert.ToString(Eval(a[1]))); }
 			case "KILL": Catalog.Kill(server, Convert.ToInt32(Eval(t.Skip(1).ToList()))); Done(0xFD, false, 0, 0, inProc); return;
-			case "GRANT": case "DENY": case "REVOKE": Done(0xFD, false, 0, 0, inProc); return;
 			case "BACKUP": case "RESTORE": case "DBCC": Catalog.Admin(this, server, session, t); Done(0xFD, false, 0, 0, inProc); return;
-			case "TRUNCATE":
-			{
-				string table = t[^1].Name;
-				Sql($"DELETE FROM \"{table}\"");
-				if (Catalog.TableExists(Conn, "sqlite_sequence")) Sql("DELETE FROM main.sqlite_sequence WHERE name = $n COLLATE NOCASE", ("$n", table));
-				Done(0xFD, false, 0, 0, inProc);
-				return;
-			}
 		}
 		if ((f == "CREATE" || f == "DROP" || f == "ALTER") && second == "DATABASE") { Catalog.Admin(this, server, session, t); Done(0xFD, false, 0, 0, inProc); return; }
 		if (f == "CREATE" && (second is "PROCEDURE" or "PROC" or "FUNCTION" or "TRIGGER" or "TYPE" or "SCHEMA" or "LOGIN" or "USER"))
@@ -527,8 +516,6 @@ sealed partial class Engine : IDisposable
 				vars = outer;
 				return;
 			}
-			case "sp_who": case "sp_who2":
-				Run(Parser.Tokenize("SELECT spid, status, loginame, hostname, dbid AS dbname, program_name FROM sysprocesses"), inProc); return;
 		}
 		if (proc.StartsWith("xp_", StringComparison.OrdinalIgnoreCase))
 		{
@@ -543,20 +530,6 @@ sealed partial class Engine : IDisposable
 			if (Catalog.ExtendedProc(this, session, proc, values, outs)) { Done(0xFD, false, 0xE0, 0, inProc); return; }
 		}
 		throw new SqlError(2812, $"Could not find stored procedure '{proc}'.");
-	}
-
-	void RaiseError(List<Tok> t)
-	{
-		int open = t.FindIndex(x => x.IsSym("("));
-		var a = Translator.Split(t, open + 1, Translator.Match(t, open));
-		object first = Eval(a[0]);
-		int sev = a.Count > 1 ? Convert.ToInt32(Eval(a[1])) : 16;
-		string msg = Convert.ToString(first, CultureInfo.InvariantCulture);
-		var fmtArgs = a.Skip(3).Select(Eval).ToArray();
-		int k = 0;
-		msg = System.Text.RegularExpressions.Regex.Replace(msg, "%[-+ 0#]*\\d*[dsiuxX]", m => k < fmtArgs.Length ? Convert.ToString(fmtArgs[k++], CultureInfo.InvariantCulture) : m.Value);
-		if (sev <= 10) { session.Info(50000, msg); return; }
-		throw new SqlError(first is long n ? (int)n : 50000, msg, (byte)sev);
 	}
 
 	void AlterTable(List<Tok> t, bool inProc)

@@ -26,10 +26,6 @@ static class Functions
 		c.CreateFunction("SERVER_VERSION", () => Catalog.Version, false);
 		c.CreateFunction("SERVERPROPERTY", (string p) => Catalog.ServerProperty(p, session), false);
 		c.CreateFunction("NEWID", () => Guid.NewGuid().ToString().ToUpperInvariant(), false);
-		c.CreateFunction("SUSER_SNAME", () => session.LoginName, false);
-		c.CreateFunction("USER_NAME", () => "dbo", false);
-		c.CreateFunction("HOST_NAME", () => session.HostName, false);
-		c.CreateFunction("APP_NAME", () => session.AppName, false);
 		c.CreateFunction("DB_NAME", (object[] a) => a.Length == 0 || a[0] == null ? e.Database : server.Databases().Where(d => d.Id == Convert.ToInt64(a[0])).Select(d => d.Name).FirstOrDefault(), false);
 		c.CreateFunction("DB_ID", (object[] a) =>
 		{
@@ -54,8 +50,6 @@ static class Functions
 		}, true);
 		c.CreateFunction("LEFT", (string s, long n) => s?.Substring(0, (int)Math.Min(n, s.Length)), true);
 		c.CreateFunction("RIGHT", (string s, long n) => s?.Substring(s.Length - (int)Math.Min(n, s.Length)), true);
-		c.CreateFunction("REPLICATE", (string s, long n) => s == null ? null : string.Concat(Enumerable.Repeat(s, (int)Math.Max(0, n))), true);
-		c.CreateFunction("SPACE", (long n) => new string(' ', (int)Math.Max(0, n)), true);
 		c.CreateFunction("CEILING", (double d) => Math.Ceiling(d), true);
 		c.CreateFunction("FLOOR", (double d) => Math.Floor(d), true);
 		c.CreateFunction("TSQL_DATETIME", (object v) => v switch

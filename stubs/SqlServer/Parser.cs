@@ -140,7 +140,7 @@ static class Parser
 	{
 		"SELECT", "INSERT", "UPDATE", "DELETE", "SET", "DECLARE", "IF", "ELSE", "WHILE", "BEGIN", "END", "COMMIT", "ROLLBACK", "SAVE",
 		"EXEC", "EXECUTE", "CREATE", "DROP", "ALTER", "TRUNCATE", "USE", "PRINT", "BACKUP", "RESTORE", "DBCC", "RETURN", "KILL",
-		"GO", "RAISERROR", "THROW", "MERGE", "OPEN", "FETCH", "CLOSE", "DEALLOCATE", "BREAK", "CONTINUE", "GRANT", "DENY", "REVOKE"
+		"GO", "MERGE", "OPEN", "FETCH", "CLOSE", "DEALLOCATE", "BREAK", "CONTINUE"
 	};
 
 	public static List<Stmt> ParseBatch(List<Tok> t)

@@ -10,11 +10,8 @@ static class Translator
 	/// <summary>Systemsichten, die Catalog als TEMP-Tabellen füllt: T-SQL-Name → Name in SQLite.</summary>
 	public static readonly Dictionary<string, string> SystemViews = new(StringComparer.OrdinalIgnoreCase)
 	{
-		["sys.databases"] = "sys_databases", ["sys.master_files"] = "sys_master_files", ["sys.tables"] = "sys_tables",
-		["sys.objects"] = "sys_objects", ["sys.columns"] = "sys_columns", ["sys.sysprocesses"] = "sysprocesses",
-		["INFORMATION_SCHEMA.TABLES"] = "INFORMATION_SCHEMA_TABLES", ["INFORMATION_SCHEMA.COLUMNS"] = "INFORMATION_SCHEMA_COLUMNS",
-		["sysdatabases"] = "sysdatabases", ["sysprocesses"] = "sysprocesses", ["sysfiles"] = "sysfiles", ["sysobjects"] = "sysobjects",
-		["sys.sysdatabases"] = "sysdatabases", ["sys.sysfiles"] = "sysfiles", ["sys.sysobjects"] = "sysobjects",
+		["sys.databases"] = "sys_databases", ["sys.master_files"] = "sys_master_files", ["sys.objects"] = "sys_objects",
+		["INFORMATION_SCHEMA.TABLES"] = "INFORMATION_SCHEMA_TABLES", ["sysdatabases"] = "sysdatabases", ["sysprocesses"] = "sysprocesses", ["sysfiles"] = "sysfiles",
 		["sys.schemas"] = "sys_schemas", ["sys.indexes"] = "sys_indexes", ["sys.partitions"] = "sys_partitions",
 		["sys.dm_db_index_physical_stats"] = "sys_dm_db_index_physical_stats", ["sys.dm_os_volume_stats"] = "sys_dm_os_volume_stats",
 	};
@@ -335,7 +332,7 @@ static class Translator
 	}
 
 	static readonly HashSet<string> TextFunctions = new(StringComparer.OrdinalIgnoreCase)
-	{ "QUOTENAME", "DB_NAME", "UPPER", "LOWER", "LTRIM", "RTRIM", "substr", "REPLACE", "LEFT", "RIGHT", "OBJECT_NAME", "SERVER_NAME", "SERVER_VERSION", "NEWID", "SUSER_SNAME", "HOST_NAME", "APP_NAME", "USER_NAME", "REPLICATE", "SPACE", "STR" };
+	{ "QUOTENAME", "DB_NAME", "UPPER", "LOWER", "LTRIM", "RTRIM", "substr", "REPLACE", "LEFT", "RIGHT", "SERVER_NAME", "SERVER_VERSION", "NEWID" };
 
 	/// <summary>'+' mit einem Text daneben (Literal, Textvariable, Textfunktion, CAST AS TEXT) wird '||'.</summary>
 	static void Concat(List<Tok> t, Func<string, object> varValue)

@@ -138,7 +138,7 @@ namespace Obbenix.Tests.Scan
             var before = Directory.GetFiles(Path.GetTempPath(), "TordaVo_*");
             var result = CreateScanService().Recognize(pdf, null, CancellationToken.None).Result;
             Assert.Equal("210000000003139471430009017", Assert.IsType<QrBillInvoice>(result.Invoice).Metadata.QrBill.Reference);
-            Assert.Equal(before, Directory.GetFiles(Path.GetTempPath(), "TordaVo_*"));
+            Assert.Empty(Directory.GetFiles(Path.GetTempPath(), "TordaVo_*").Except(before));
         }
 
         private class ScanCallback : IScanServiceCallback

@@ -268,8 +268,20 @@ namespace PelriDor
 		public DashStyle DashStyle { get; set; }
 		public string DeleteCaption { get; set; }
 		public string DeleteMessage { get; set; }
-		public int DeleteCaptionID { set { DeleteCaption = TzLocalization.CreateText(value, DeleteCaption); } get { return 0; } }
-		public int DeleteMessageID { set { DeleteMessage = TzLocalization.CreateText(value, DeleteMessage); } get { return 0; } }
+		/// <summary>Übersetzungs-ID des Titels der Löschabfrage.</summary>
+		public int DeleteCaptionID
+		{
+			get { return m_DeleteCaptionID; }
+			set { m_DeleteCaptionID = value; DeleteCaption = TzLocalization.CreateText(value, DeleteCaption); }
+		}
+		private int m_DeleteCaptionID;
+		/// <summary>Übersetzungs-ID des Texts der Löschabfrage.</summary>
+		public int DeleteMessageID
+		{
+			get { return m_DeleteMessageID; }
+			set { m_DeleteMessageID = value; DeleteMessage = TzLocalization.CreateText(value, DeleteMessage); }
+		}
+		private int m_DeleteMessageID;
 		/// <summary>Text des Kontextmenüeintrags zum Löschen.</summary>
 		public string MenuItemDelete { get { return itemDelete.Text; } set { itemDelete.Text = value; } }
 		public int MenuItemDeleteID { get { return itemDelete.TextID; } set { itemDelete.TextID = value; } }

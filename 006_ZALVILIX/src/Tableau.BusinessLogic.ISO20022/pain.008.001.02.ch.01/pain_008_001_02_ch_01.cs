@@ -1,0 +1,384 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+// Schemaklassen pain_008_001_02_ch_01: nur die Elemente, welche die Manager lesen oder schreiben,
+// benannt wie die ISO-20022-Elemente (Typnamen und ItemChoiceType-Nummern wie xsd.exe).
+namespace ZALVILIX.pain_008_001_02_ch_01
+{
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    [XmlRoot("Document", Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd", IsNullable = false)]
+    public class Document
+    {
+        public Document()
+        {
+            CstmrDrctDbtInitn = new CustomerDirectDebitInitiationV02CH();
+        }
+        public CustomerDirectDebitInitiationV02CH CstmrDrctDbtInitn { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class CustomerDirectDebitInitiationV02CH
+    {
+        public CustomerDirectDebitInitiationV02CH()
+        {
+            GrpHdr = new GroupHeader39CH();
+            PmtInf = new List<PaymentInstructionInformation4CH>();
+        }
+        public GroupHeader39CH GrpHdr { get; set; }
+        [XmlElement("PmtInf")] public List<PaymentInstructionInformation4CH> PmtInf { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class GroupHeader39CH
+    {
+        public GroupHeader39CH()
+        {
+            InitgPty = new PartyIdentification32CH();
+        }
+        public string MsgId { get; set; }
+        public DateTime CreDtTm { get; set; }
+        public string NbOfTxs { get; set; }
+        public decimal CtrlSum { get; set; }
+        [XmlIgnore] public bool CtrlSumSpecified { get; set; }
+        public PartyIdentification32CH InitgPty { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class PartyIdentification32CH
+    {
+        public PartyIdentification32CH()
+        {
+            PstlAdr = new PostalAddress6CH();
+            Id = new Party6ChoiceCH();
+            CtctDtls = new ContactDetails2();
+        }
+        public string Nm { get; set; }
+        public PostalAddress6CH PstlAdr { get; set; }
+        public Party6ChoiceCH Id { get; set; }
+        public ContactDetails2 CtctDtls { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class ContactDetails2
+    {
+        public string Nm { get; set; }
+        public string Othr { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class PostalAddress6CH
+    {
+        public PostalAddress6CH()
+        {
+            AdrLine = new List<string>();
+        }
+        public string StrtNm { get; set; }
+        public string BldgNb { get; set; }
+        public string PstCd { get; set; }
+        public string TwnNm { get; set; }
+        public string Ctry { get; set; }
+        [XmlElement("AdrLine")] public List<string> AdrLine { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class Party6ChoiceCH
+    {
+        public OrganisationIdentification4CH2 OrgId { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class PartyCdtrSchmeIdCH
+    {
+        public PartyCdtrSchmeIdCH()
+        {
+            PrvtId = new PersonIdentification5CH();
+        }
+        public PersonIdentification5CH PrvtId { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class PartyIdentificationCdtrSchmeIdCH
+    {
+        public PartyIdentificationCdtrSchmeIdCH()
+        {
+            Id = new PartyCdtrSchmeIdCH();
+        }
+        public PartyCdtrSchmeIdCH Id { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class OrganisationIdentification4CH2
+    {
+        public GenericOrganisationIdentification1 Othr { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class GenericOrganisationIdentification1
+    {
+        public string Id { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class PersonIdentification5CH
+    {
+        public PersonIdentification5CH()
+        {
+            Othr = new GenericPersonIdentification1();
+        }
+        public GenericPersonIdentification1 Othr { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class GenericPersonIdentification1
+    {
+        public GenericPersonIdentification1()
+        {
+            SchmeNm = new PersonIdentificationSchemeName1Choice();
+        }
+        public string Id { get; set; }
+        public PersonIdentificationSchemeName1Choice SchmeNm { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class PersonIdentificationSchemeName1Choice
+    {
+        [XmlElement("Cd", typeof(string))]
+        [XmlElement("Prtry", typeof(string))]
+        [XmlChoiceIdentifier("ItemElementName")]
+        public string Item { get; set; }
+        [XmlIgnore] public ItemChoiceType1 ItemElementName { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class PaymentInstructionInformation4CH
+    {
+        public PaymentInstructionInformation4CH()
+        {
+            PmtTpInf = new PaymentTypeInformation20CH();
+            Cdtr = new PartyIdentification32CH();
+            CdtrAcct = new CashAccount16CH();
+            CdtrAgt = new BranchAndFinancialInstitutionIdentification4CH();
+            CdtrSchmeId = new PartyIdentificationCdtrSchmeIdCH();
+            DrctDbtTxInf = new List<DirectDebitTransactionInformation9CH>();
+        }
+        public string PmtInfId { get; set; }
+        public PaymentMethod2Code PmtMtd { get; set; }
+        public PaymentTypeInformation20CH PmtTpInf { get; set; }
+        [XmlElement(DataType="date")] public DateTime ReqdColltnDt { get; set; }
+        public PartyIdentification32CH Cdtr { get; set; }
+        public CashAccount16CH CdtrAcct { get; set; }
+        public BranchAndFinancialInstitutionIdentification4CH CdtrAgt { get; set; }
+        public PartyIdentificationCdtrSchmeIdCH CdtrSchmeId { get; set; }
+        [XmlElement("DrctDbtTxInf")] public List<DirectDebitTransactionInformation9CH> DrctDbtTxInf { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class PaymentTypeInformation20CH
+    {
+        public PaymentTypeInformation20CH()
+        {
+            SvcLvl = new ServiceLevel8Choice();
+            LclInstrm = new LocalInstrument2Choice();
+        }
+        public ServiceLevel8Choice SvcLvl { get; set; }
+        public LocalInstrument2Choice LclInstrm { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class ServiceLevel8Choice
+    {
+        [XmlElement("Cd", typeof(string))]
+        [XmlElement("Prtry", typeof(string))]
+        [XmlChoiceIdentifier("ItemElementName")]
+        public string Item { get; set; }
+        [XmlIgnore] public ItemChoiceType2 ItemElementName { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class LocalInstrument2Choice
+    {
+        [XmlElement("Cd", typeof(string))]
+        [XmlElement("Prtry", typeof(string))]
+        [XmlChoiceIdentifier("ItemElementName")]
+        public string Item { get; set; }
+        [XmlIgnore] public ItemChoiceType3 ItemElementName { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class CashAccount16CH
+    {
+        public CashAccount16CH()
+        {
+            Id = new AccountIdentification4Choice();
+        }
+        public AccountIdentification4Choice Id { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class AccountIdentification4Choice
+    {
+        [XmlElement("IBAN", typeof(string))]
+        [XmlElement("Othr", typeof(GenericAccountIdentification1CH))]
+        public object Item { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class GenericAccountIdentification1CH
+    {
+        public string Id { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class BranchAndFinancialInstitutionIdentification4CH
+    {
+        public BranchAndFinancialInstitutionIdentification4CH()
+        {
+            FinInstnId = new FinancialInstitutionIdentification7CH();
+        }
+        public FinancialInstitutionIdentification7CH FinInstnId { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class FinancialInstitutionIdentification7CH
+    {
+        public FinancialInstitutionIdentification7CH()
+        {
+            ClrSysMmbId = new ClearingSystemMemberIdentification2();
+            Othr = new GenericFinancialIdentification1();
+        }
+        public string BIC { get; set; }
+        public ClearingSystemMemberIdentification2 ClrSysMmbId { get; set; }
+        public GenericFinancialIdentification1 Othr { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class ClearingSystemMemberIdentification2
+    {
+        public string MmbId { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class GenericFinancialIdentification1
+    {
+        public string Id { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class DirectDebitTransactionInformation9CH
+    {
+        public DirectDebitTransactionInformation9CH()
+        {
+            PmtId = new PaymentIdentification1();
+            InstdAmt = new ActiveOrHistoricCurrencyAndAmount();
+            DrctDbtTx = new DirectDebitTransaction6();
+            DbtrAgt = new BranchAndFinancialInstitutionIdentification4CH();
+            Dbtr = new PartyIdentification32CH();
+            DbtrAcct = new CashAccount16CH();
+            RmtInf = new RemittanceInformation5CH();
+        }
+        public PaymentIdentification1 PmtId { get; set; }
+        public ActiveOrHistoricCurrencyAndAmount InstdAmt { get; set; }
+        public DirectDebitTransaction6 DrctDbtTx { get; set; }
+        public BranchAndFinancialInstitutionIdentification4CH DbtrAgt { get; set; }
+        public PartyIdentification32CH Dbtr { get; set; }
+        public CashAccount16CH DbtrAcct { get; set; }
+        public RemittanceInformation5CH RmtInf { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class PaymentIdentification1
+    {
+        public string InstrId { get; set; }
+        public string EndToEndId { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class ActiveOrHistoricCurrencyAndAmount
+    {
+        [XmlAttribute] public string Ccy { get; set; }
+        [XmlText] public decimal Value { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class DirectDebitTransaction6
+    {
+        public DirectDebitTransaction6()
+        {
+            MndtRltdInf = new MandateRelatedInformation6();
+        }
+        public MandateRelatedInformation6 MndtRltdInf { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class MandateRelatedInformation6
+    {
+        public string MndtId { get; set; }
+        [XmlElement(DataType="date")] public DateTime DtOfSgntr { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class RemittanceInformation5CH
+    {
+        public RemittanceInformation5CH()
+        {
+            Strd = new StructuredRemittanceInformation7();
+        }
+        public string Ustrd { get; set; }
+        public StructuredRemittanceInformation7 Strd { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class StructuredRemittanceInformation7
+    {
+        public StructuredRemittanceInformation7()
+        {
+            CdtrRefInf = new CreditorReferenceInformation2();
+        }
+        public CreditorReferenceInformation2 CdtrRefInf { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class CreditorReferenceInformation2
+    {
+        public CreditorReferenceInformation2()
+        {
+            Tp = new CreditorReferenceType2();
+        }
+        public CreditorReferenceType2 Tp { get; set; }
+        public string Ref { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class CreditorReferenceType2
+    {
+        public CreditorReferenceType2()
+        {
+            CdOrPrtry = new CreditorReferenceType1Choice();
+        }
+        public CreditorReferenceType1Choice CdOrPrtry { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public class CreditorReferenceType1Choice
+    {
+        [XmlElement("Cd", typeof(DocumentType3Code))]
+        [XmlElement("Prtry", typeof(string))]
+        public object Item { get; set; }
+    }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public enum PaymentMethod2Code { DD }
+
+    [XmlType(Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public enum DocumentType3Code { RADM, RPIN, FXDR, DISP, PUOR, SCOR }
+
+    [XmlType(IncludeInSchema = false, Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public enum ItemChoiceType1 { Cd, Prtry }
+
+    [XmlType(IncludeInSchema = false, Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public enum ItemChoiceType2 { Cd, Prtry }
+
+    [XmlType(IncludeInSchema = false, Namespace = "http://www.six-interbank-clearing.com/de/pain.008.001.02.ch.01.xsd")]
+    public enum ItemChoiceType3 { Cd, Prtry }
+}

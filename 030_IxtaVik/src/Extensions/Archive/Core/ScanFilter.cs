@@ -1,3 +1,5 @@
+using ICSharpCode.SharpZipLib.Core;
+
 namespace IxtaVik.Archive.Core {
 	public delegate void CompletedFileHandler(object sender, ScanEventArgs e);
 	public delegate void DirectoryFailureHandler(object sender, ScanFailureEventArgs e);

@@ -65,6 +65,14 @@ namespace IxtaVik
 
 		private string _password;
 
+		/// <summary>Klartext-Passwort des SQL-Logins; gespeichert wird es verschlüsselt in RSAP.</summary>
+		[XmlIgnore]
+		public string Password
+		{
+			get { return _password; }
+			set { _password = value; }
+		}
+
 		[XmlIgnore]
 		public bool IsNew
 		{

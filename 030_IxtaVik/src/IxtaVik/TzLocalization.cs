@@ -448,11 +448,11 @@ namespace IxtaVik
             return String.Format(str, _values.ToArray());
         }
 
-        public static string CreateText(int stringID, string defaultText, params object[] values)
+        public static string CreateText(int contextId, string defUserVal, params object[] args)
         {
-            var str = TzLocalization.GetLocalization(stringID, true);
-            var text = (str == null) ? defaultText : str.Text;
-            return TzFormat.CreateText(text, values);
+            var str = TzLocalization.GetLocalization(contextId, true);
+            var text = (str == null) ? defUserVal : str.Text;
+            return TzFormat.CreateText(text, args);
         }
 
         public static string CreateToolTipText(int stringID, string defaultText, params object[] values)

@@ -51,6 +51,11 @@ namespace IxtaVik
 
         public List<ObbenixSQLServer> Servers = new List<ObbenixSQLServer>();
 
+        /// <summary>
+        /// Datenbanken im alten Format der Einstellungen; ObbenixInstance übernimmt sie beim Laden in Servers.
+        /// </summary>
+        public List<DradeRen> DBList = new List<DradeRen>();
+
         [XmlIgnore]
         public IReadOnlyList<DradeRen> Databases
         {

@@ -141,6 +141,12 @@ namespace IxtaVik
         {
             get { return true; }
         }
+
+        /// <summary>Registry-Schlüssel der Einstellungen (REG_KEY unter HKCU oder HKLM); null, wenn er fehlt.</summary>
+        protected Microsoft.Win32.RegistryKey OpenKey(bool writable)
+        {
+            return (HKCU ? Microsoft.Win32.Registry.CurrentUser : Microsoft.Win32.Registry.LocalMachine).OpenSubKey(REG_KEY, writable);
+        }
         public int NetTimeout { get; set; }
         public int LogLevel { get; set; }
         public bool LogQuery { get; set; }

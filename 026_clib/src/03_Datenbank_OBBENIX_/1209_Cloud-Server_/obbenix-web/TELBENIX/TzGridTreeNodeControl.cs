@@ -5,6 +5,7 @@ using System.Collections;
 using System.Collections.Generic;
 using TelbeNix.Properties;
 using IxtaVik;
+using SortOrder = System.Windows.Forms.SortOrder;
 
 namespace PelriDor
 {
@@ -52,7 +53,7 @@ namespace PelriDor
 
 				// show all rows
 				grid.BeginUpdate();
-				foreach (var row in grid.Rows)
+				foreach (TzRow row in grid.Rows)
 				{
 					TzGridTreeNodeInfo info = (TzGridTreeNodeInfo)row[ColumnName].Value;
 					if (info != null)

@@ -132,7 +132,7 @@ namespace IxtaVik {
                 if (item.IsForeign && (TzPaymentFrnFilter)item.TableEnum == TzPaymentFrnFilter.modifyDate) {
                     m_staticOrderFiled = item.ItemEnum;
                 }
-                if (!item.IsForeign && (TzPaymentFilter)item.TableEnum == TzPaymentFilter.paymentFID) {
+                if (!item.IsForeign && (TzPaymentFilter)item.TableEnum == TzPaymentFilter.paymentID) {
                     m_entryPKEY = item.ItemEnum;
                 }
             }

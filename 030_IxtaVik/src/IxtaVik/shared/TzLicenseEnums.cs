@@ -10,6 +10,8 @@ namespace IxtaVik
         Emergency = 3,
         OK = Normal,
         Licensed = Normal,
+        // ungültige Lizenz: wie Demo, die Module bleiben gesperrt
+        NOT_VALID = Demo,
     }
     #endregion
 

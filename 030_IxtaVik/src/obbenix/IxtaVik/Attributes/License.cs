@@ -61,7 +61,9 @@ namespace IxtaVik
         UPDATE = 4,
         DELETE = 8,
         UPSERT = 6,
-        ALLOWED = 255
+        ALLOWED = 255,
+        // sichtbar heisst lesbar (TzSarGroup.Access())
+        VISIBLE = SELECT
     }
     public enum TzAccessKind
     {

@@ -953,6 +953,8 @@ namespace IxtaVik
     [TzLocalization(501368, "New instance was created")]
     [TzErrorLevel(TzErrorLevel.Information)]
     VALIDATOR_CREATED_INSTANCE = 704,
+    [TzLocalization(501368, "New instance was created")]
+    [TzErrorLevel(TzErrorLevel.Information)]
     ValidatorDefault = VALIDATOR_CREATED_INSTANCE,
 
     ///<summary>

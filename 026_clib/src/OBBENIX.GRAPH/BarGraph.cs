@@ -13,7 +13,7 @@ namespace TzTableDescriptor
  {
   char m_separatorCharacter;
  
-  TzCSVManager( char separatorCharacter )
+  internal TzCSVManager( char separatorCharacter )
   {
    m_separatorCharacter = separatorCharacter;
   }
@@ -66,7 +66,7 @@ namespace TzTableDescriptor
    System.IO.File.WriteAllText( fileName, sb.ToString(), System.Text.Encoding.Default );
   }
 
-  void Export( TzGridReadOnly grid, bool onlySelected, string fileName )
+  internal void Export( TzGridReadOnly grid, bool onlySelected, string fileName )
   {
    System.Text.StringBuilder sb = new System.Text.StringBuilder();
    string separator = m_separatorCharacter.ToString();

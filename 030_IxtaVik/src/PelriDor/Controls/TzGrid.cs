@@ -1307,7 +1307,8 @@ namespace PelriDor
 				switch (pair.Value)
 				{
 					case TzContextMenuItemEnabled.Never: pair.Key.Enabled = false; break;
-					case TzContextMenuItemEnabled.OnRow: pair.Key.Enabled = row != null && selectedRows.Count <= 1; break;
+					case TzContextMenuItemEnabled.OnRow:
+					case TzContextMenuItemEnabled.OnOneRow: pair.Key.Enabled = row != null && selectedRows.Count <= 1; break;
 					case TzContextMenuItemEnabled.OnRows: pair.Key.Enabled = row != null; break;
 					case TzContextMenuItemEnabled.OnCell: pair.Key.Enabled = row != null && onCell && activeColumn != null; break;
 					case TzContextMenuItemEnabled.OnColumn: pair.Key.Enabled = activeColumn != null; break;

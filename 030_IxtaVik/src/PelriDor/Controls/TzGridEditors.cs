@@ -335,10 +335,10 @@ namespace PelriDor
 				}
 			}
 		}
-		/// <summary>Der gewählte Eintrag als Enum-Wert (Einträge sind Enum-Werte).</summary>
-		public Enum EnumValue
+		/// <summary>Die Einträge sind Enum-Werte (ein int-Wert der Zelle ist dann der Index des Eintrags).</summary>
+		public bool EnumValue
 		{
-			get { return this.SelectedItem as Enum; }
+			get { return this.Items.Count > 0 && this.Items[0] is Enum; }
 		}
 		public string TextValue(object value)
 		{

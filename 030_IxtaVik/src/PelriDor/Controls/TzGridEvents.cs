@@ -89,10 +89,11 @@ namespace PelriDor
 		OnColumn,
 		OnColumns,
 		OnColumnCanSort,
+		OnOneRow,
 		// Namen der Aufrufer
 		ALWAYS = Always, Allways = Always, AlwaysEnabled = Always, DefaultEnabled = Always, ENABLED = Always, Grid = Always,
 		Row = OnRow, RowSelected = OnRow, OnRowSelected = OnRow, Selected = OnRow, OneSelected = OnRow, OneSelectedRow = OnRow,
-		OnOneRow = OnRow, OnlyOneRow = OnRow, SingleRow = OnRow,
+		OnlyOneRow = OnRow, SingleRow = OnRow,
 		Rows = OnRows, MultiRow = OnRows, MultiRows = OnRows, MULTIPLE = OnRows, AtLeastOneRowSelected = OnRows,
 		MinimumOneRowSelectedVisible = OnRows, OnSelection = OnRows, WhenMarked = OnRows, DefaultAndMultiEnabled = OnRows, EnableBoth = OnRows,
 		CELL = OnCell, SelectedCells = OnCell,

@@ -34,5 +34,30 @@ namespace TelbeNix.Properties
 		{
 			get { return ((global::System.Drawing.Icon)(ResourceManager.GetObject("Report", resourceCulture))); }
 		}
+
+		internal static global::System.Drawing.Icon SortUp
+		{
+			get { return ((global::System.Drawing.Icon)(ResourceManager.GetObject("SortUp", resourceCulture))); }
+		}
+
+		internal static global::System.Drawing.Icon SortDown
+		{
+			get { return ((global::System.Drawing.Icon)(ResourceManager.GetObject("SortDown", resourceCulture))); }
+		}
+
+		internal static global::System.Drawing.Icon Choose
+		{
+			get { return ((global::System.Drawing.Icon)(ResourceManager.GetObject("Choose", resourceCulture))); }
+		}
+
+		internal static global::System.Drawing.Icon Delete
+		{
+			get { return ((global::System.Drawing.Icon)(ResourceManager.GetObject("Delete", resourceCulture))); }
+		}
+
+		internal static global::System.Drawing.Icon Xls
+		{
+			get { return ((global::System.Drawing.Icon)(ResourceManager.GetObject("Xls", resourceCulture))); }
+		}
 	}
 }

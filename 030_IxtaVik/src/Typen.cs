@@ -279,6 +279,7 @@ namespace IxtaVik
         Fee,
         Difference,
         SubPosting,
+        TAX = SubPosting,
     }
 
     #endregion

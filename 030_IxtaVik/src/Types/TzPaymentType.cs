@@ -56,6 +56,19 @@ namespace IxtaVik
 		SEPA,
 
 		[TzLocalization("QR", null, null, null)]
-		QR
+		QR,
+
+		// Vorgabe für Zahlungsverbindungen ohne Zahlungsart: Debitor (Eingang) / Kreditor (Ausgang)
+		Income = ESR,
+		Outlay = IBAN
+	}
+
+	/// <summary>
+	/// Zahlungsart einer Zahlungsverbindung, für die das Unterschriftsdatum zählt (Lastschrift-Auftrag, Postmandat)
+	/// </summary>
+	public enum TzPayMethodPayType
+	{
+		PayOrder = TzPaymentType.LSV,
+		PayCash = TzPaymentType.Postmandant
 	}
 }

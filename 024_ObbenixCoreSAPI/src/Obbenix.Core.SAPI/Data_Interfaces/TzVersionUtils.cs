@@ -153,6 +153,32 @@ namespace IxtaVik
             }
             return false;
         }
+
+        public static bool SetLocalizationVersion(string filePath, TzNameVersion version)
+        {
+            try
+            {
+                if (!File.Exists(filePath))
+                {
+                    return false;
+                }
+                // nur die Version ersetzen, die Texte der Datei bleiben
+                var json = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(filePath, Encoding.UTF8));
+                json["version"] = version.Value.ToString();
+                var fileInfo = new FileInfo(filePath);
+                if (fileInfo.IsReadOnly)
+                {
+                    fileInfo.IsReadOnly = false;
+                }
+                File.WriteAllText(filePath, json.ToString(), Encoding.UTF8);
+                return true;
+            }
+            catch (Exception ex)
+            {
+                TzTypesSettings.OnLogException("TzVersionUtils.SetLocalizationVersion", ex, true);
+            }
+            return false;
+        }
         #endregion
 
         #region Client

@@ -241,8 +241,8 @@ namespace IxtaVik
                     DateTime singleDate;
                     manager.GetDate(SingleValue.ToString(), out singleDate);
 
-                    criteria.Add(ParentItem.TableEnum, (Enum)TzSQLOperator.MORE_EQUAL, singleDate, true);
-                    criteria.Add(ParentItem.TableEnum, (Enum)TzSQLOperator.LESS, singleDate.Date.AddDays(1), true);
+                    criteria.Add(ParentItem.TableEnum, TzSQLOperator.MORE_EQUAL, singleDate, true);
+                    criteria.Add(ParentItem.TableEnum, TzSQLOperator.LESS, singleDate.Date.AddDays(1), true);
                     break;
 
                 case CriteriaValueType.multiple:

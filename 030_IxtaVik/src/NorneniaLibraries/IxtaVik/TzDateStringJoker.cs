@@ -156,6 +156,28 @@ namespace IxtaVik
         }
     }
 
+    /// <summary>
+    /// Datum aus einem Joker-Text (z.B. "[<D.M.Y]" oder "01.[M].[Y-1]") im Geschäftsjahr beginFY..endFY, bezogen auf heute
+    /// </summary>
+    public class TzDateTimeJockerManager
+    {
+        private readonly TzDateStringJokerManager m_manager;
+
+        public TzDateTimeJockerManager(DateTime beginFY, DateTime endFY)
+        {
+            m_manager = new TzDateStringJokerManager(beginFY, endFY, DateTime.Today);
+        }
+
+        public bool GetDate(string jokerString, out DateTime date)
+        {
+            date = DateTime.MinValue;
+            if (string.IsNullOrEmpty(jokerString))
+                return false;
+            string text = m_manager.GetString(jokerString.Contains("[") ? jokerString : "[" + jokerString + "]");
+            return DateTime.TryParse(text, System.Globalization.CultureInfo.GetCultureInfo("de-CH"), System.Globalization.DateTimeStyles.None, out date);
+        }
+    }
+
     #endregion <Manager>
 
     public abstract class TzDateStringJoker : System.Attribute

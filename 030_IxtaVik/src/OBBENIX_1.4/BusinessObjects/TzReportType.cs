@@ -477,6 +477,7 @@ namespace IxtaVik
         [TzLocalization(530893, "COA Generic")]
         [TzAccessItem(TzLicenseItemType.GeneralTransaction, TzAccessArea.COA)]
         COA_GENERIC = 94,
+        BalanceHierarchyReportTemplate = COA_GENERIC,
 
         [TzDocumentDSStringBuilder]
         [TzReport(TzReportType.GL_QRCODE, TzReportGroup.GL, TzDataViewEnum.Posting, TzReportSettingsType.DocumentQRcode)]

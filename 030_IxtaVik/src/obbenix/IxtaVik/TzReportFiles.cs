@@ -30,4 +30,12 @@ namespace IxtaVik
                 dr[TzRepLanguageFilter.version].StringTrimValue);
         }
     }
+
+    /// <summary>
+    /// Art der XML-Dateiliste (Schlüssel des Caches in TzXMLFiles)
+    /// </summary>
+    public enum TzXMLFileType
+    {
+        ReportCollection
+    }
 }

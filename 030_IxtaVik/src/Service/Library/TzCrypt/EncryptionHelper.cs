@@ -49,7 +49,7 @@ namespace IxtaVik.Encryption
 			{
 				EncryptionTable et = null;
 				System.Collections.Generic.List<System.Enum> fidList = null;
-				foreach (var fid in info.FilterPrimary)
+				foreach (System.Enum fid in info.FilterPrimary)
 				{
 					var attr = TzAttributProvider.GetAttribute<EncryptedFieldAttribute>(fid);
 					if( attr != null )

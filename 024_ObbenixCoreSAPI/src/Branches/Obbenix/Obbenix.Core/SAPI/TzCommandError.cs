@@ -102,6 +102,7 @@ namespace IxtaVik
     [TzLocalization(501350, "Error with message")]
     [TzErrorLevel(TzErrorLevel.ErrorMessage)]
     ERROR_MESSAGE = 13,
+    MaximumReached = ERROR_MESSAGE,
 
     ///<summary>
     /// You were logged out by the administrator

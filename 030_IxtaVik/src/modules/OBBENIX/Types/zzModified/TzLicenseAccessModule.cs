@@ -11,7 +11,7 @@ namespace IxtaVik
 
         protected virtual bool OnGetIsLicensed()
         {
-            return TzLicenseManager.IsLicensed(this, null) && TzLicenseManager.LicenseInstance.Status != TzLicenseStatus.NOT_VALID;
+            return TzLicenseManager.IsLicensed(this.Type, null) && TzLicenseManager.LicenseInstance.Status != TzLicenseStatus.NOT_VALID;
         }
 
         public bool Licensed

@@ -4,7 +4,6 @@ using PelriDor.WaitForm;
 using IxtaVik;
 using TelbeNix;
 using System.Data.SqlClient;
-using RenvaVex;
 
 namespace PelvaTor
 {

@@ -173,4 +173,34 @@ namespace Obbenix.Tests.PelriDor
 			}
 		}
 	}
+
+	public class TzFormLocalizationTests
+	{
+		[Fact]
+		public void FormAndControlsShowTheTextOfTheirTextIDInTheLoadedLanguage()
+		{
+			using (TzForm form = new TzForm())
+			{
+				TzButton button = new TzButton { Text = "Create" };
+				TzLabel label = new TzLabel { Text = "Database name" };
+				form.Controls.Add(button);
+				form.Controls.Add(label);
+				form.TextID = 265000;
+				button.TextID = 265004;
+				label.TextID = 265001;
+				try
+				{
+					Assert.True(global::IxtaVik.TzLocalization.Load(2));
+					Assert.Equal("Datenbank erstellen", form.Text);
+					Assert.Equal("Erstellen", button.Text);
+					Assert.Equal("Datenbankname", label.Text);
+				}
+				finally
+				{
+					global::IxtaVik.TzLocalization.Load(1);
+				}
+				Assert.Equal("Create", button.Text);
+			}
+		}
+	}
 }

@@ -17,8 +17,8 @@ namespace MelroVik.Client.Services.Masterdata
             {
                 case BankSettingsType.Ebics:
                     EbicsSettings ebicsSettings = JsonConvert.DeserializeObject<EbicsSettings>(jsonObject.ToString());
-                    ebicsSettings.AuthorizationPublicKey = Regex.Replace(s: ebicsSettings.AuthorizationPublicKey, pattern: "\\s+", replacement: "");
-                    ebicsSettings.EncryptionPulbicKey = Regex.Replace(s: ebicsSettings.EncryptionPulbicKey, pattern: "\\s+", replacement: "");
+                    ebicsSettings.AuthorizationPublicKey = Regex.Replace(input: ebicsSettings.AuthorizationPublicKey, pattern: "\\s+", replacement: "");
+                    ebicsSettings.EncryptionPulbicKey = Regex.Replace(input: ebicsSettings.EncryptionPulbicKey, pattern: "\\s+", replacement: "");
                     return ebicsSettings;
 
                 case BankSettingsType.SFTP:

@@ -3,7 +3,6 @@ using System;
 using Obbenix.Core.Common.OnlineServices;
 using Obbenix.Core.Common.OnlineServices.SystemInfo;
 using Obbenix.Core.Common.OnlineServices.UpdateService;
-using Obbenix.Core.Common.OnlineServices.SystemInfo.Dto;
 using MelroVik.Client.Services.AppUpdate;
 using MelroVik.Client.Services.AppUpdate.Dto;
 using MelroVik.Client.Services.CompanyAddress;
@@ -11,7 +10,6 @@ using MelroVik.Client.Services.CustomerLicense.DTO;
 using MelroVik.Client.Services.HealthCheck;
 using MelroVik.Client.Services.Masterdata;
 using MelroVik.ClientLibrary.Services.Masterdata;
-using MelroVik.ClientLibrary.Models;
 using IxtaVik;
 using IxtaVik.Telemetry;
 
@@ -71,7 +69,9 @@ namespace TelbeNix.Core.Online
             UpdateProvider = new UpdateProvider(appUpdateService, installedArtifactsProvider, ObbenixInfoProvider);
             UpdateService = new UpdateService(artifactInstaller, installedArtifactsProvider, versionCache);
             SessionInfoProvider = new DradeRia.Core.Online.SessionInfoProvider(userName, LicenseInfoProvider);
-            TelemetryClient = new IxtaVik.Telemetry.ApplicationInsightsTelemetryClient("InstrumentationKey=00000000-0000-0000-0000-000000000000;IngestionEndpoint=https://switzerlandnorth-0.in.applicationinsights.azure.com/;LiveEndpoint=https://switzerlandnorth.livediagnostics.monitor.azure.com/;ApplicationId=00000000-0000-0000-0000-000000000000", SystemInfoService, SessionInfoProvider);
+            // Application Insights nur mit einer Verbindung aus den Einstellungen, sonst bleibt der NullTelemetryClient
+            var telemetryConnectionString = System.Configuration.ConfigurationManager.AppSettings["TelemetryConnectionString"];
+            TelemetryClient = string.IsNullOrEmpty(telemetryConnectionString) ? new NullTelemetryClient() : new IxtaVik.Telemetry.ApplicationInsightsTelemetryClient(telemetryConnectionString, SystemInfoService, SessionInfoProvider);
             Initialized = true;
         }
     }

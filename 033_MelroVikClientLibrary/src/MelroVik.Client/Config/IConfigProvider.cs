@@ -1,0 +1,11 @@
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace MelroVik.Client.Config
+{
+    public interface IConfigProvider
+    {
+        Task<string> GetAccessToken(CancellationToken cancellationToken);
+        void ResetConfig();
+    }
+}

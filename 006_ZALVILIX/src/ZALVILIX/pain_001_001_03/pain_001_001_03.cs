@@ -1,0 +1,386 @@
+using System;
+using System.Collections.Generic;
+using System.Xml.Serialization;
+
+// Schemaklassen pain_001_001_03: nur die Elemente, welche die Manager lesen oder schreiben,
+// benannt wie die ISO-20022-Elemente (Typnamen und ItemChoiceType-Nummern wie xsd.exe).
+namespace ZALVILIX.pain_001_001_03
+{
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    [XmlRoot("Document", Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03", IsNullable = false)]
+    public class Document
+    {
+        public Document()
+        {
+            CstmrCdtTrfInitn = new CustomerCreditTransferInitiationV03();
+        }
+        public CustomerCreditTransferInitiationV03 CstmrCdtTrfInitn { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class CustomerCreditTransferInitiationV03
+    {
+        public CustomerCreditTransferInitiationV03()
+        {
+            GrpHdr = new GroupHeader32();
+            PmtInf = new List<PaymentInstructionInformation3>();
+        }
+        public GroupHeader32 GrpHdr { get; set; }
+        [XmlElement("PmtInf")] public List<PaymentInstructionInformation3> PmtInf { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class GroupHeader32
+    {
+        public GroupHeader32()
+        {
+            InitgPty = new PartyIdentification32();
+        }
+        public string MsgId { get; set; }
+        public DateTime CreDtTm { get; set; }
+        public string NbOfTxs { get; set; }
+        public decimal CtrlSum { get; set; }
+        [XmlIgnore] public bool CtrlSumSpecified { get; set; }
+        public PartyIdentification32 InitgPty { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class PartyIdentification32
+    {
+        public PartyIdentification32()
+        {
+            PstlAdr = new PostalAddress6();
+            CtctDtls = new ContactDetails2();
+        }
+        public string Nm { get; set; }
+        public PostalAddress6 PstlAdr { get; set; }
+        public ContactDetails2 CtctDtls { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class ContactDetails2
+    {
+        public string Nm { get; set; }
+        public string Othr { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class PostalAddress6
+    {
+        public PostalAddress6()
+        {
+            AdrLine = new List<string>();
+        }
+        public string StrtNm { get; set; }
+        public string BldgNb { get; set; }
+        public string PstCd { get; set; }
+        public string TwnNm { get; set; }
+        public string Ctry { get; set; }
+        [XmlElement("AdrLine")] public List<string> AdrLine { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class PaymentInstructionInformation3
+    {
+        public PaymentInstructionInformation3()
+        {
+            PmtTpInf = new PaymentTypeInformation19();
+            Dbtr = new PartyIdentification32();
+            DbtrAcct = new CashAccount16();
+            DbtrAgt = new BranchAndFinancialInstitutionIdentification4();
+            CdtTrfTxInf = new List<CreditTransferTransactionInformation10>();
+        }
+        public string PmtInfId { get; set; }
+        public PaymentMethod3Code PmtMtd { get; set; }
+        public bool BtchBookg { get; set; }
+        [XmlIgnore] public bool BtchBookgSpecified { get; set; }
+        public PaymentTypeInformation19 PmtTpInf { get; set; }
+        [XmlElement(DataType="date")] public DateTime ReqdExctnDt { get; set; }
+        public PartyIdentification32 Dbtr { get; set; }
+        public CashAccount16 DbtrAcct { get; set; }
+        public BranchAndFinancialInstitutionIdentification4 DbtrAgt { get; set; }
+        public ChargeBearerType1Code ChrgBr { get; set; }
+        [XmlIgnore] public bool ChrgBrSpecified { get; set; }
+        [XmlElement("CdtTrfTxInf")] public List<CreditTransferTransactionInformation10> CdtTrfTxInf { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class PaymentTypeInformation19
+    {
+        public PaymentTypeInformation19()
+        {
+            SvcLvl = new ServiceLevel8Choice();
+            LclInstrm = new LocalInstrument2Choice();
+        }
+        public Priority2Code InstrPrty { get; set; }
+        [XmlIgnore] public bool InstrPrtySpecified { get; set; }
+        public ServiceLevel8Choice SvcLvl { get; set; }
+        public LocalInstrument2Choice LclInstrm { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class ServiceLevel8Choice
+    {
+        [XmlElement("Cd", typeof(string))]
+        [XmlElement("Prtry", typeof(string))]
+        [XmlChoiceIdentifier("ItemElementName")]
+        public string Item { get; set; }
+        [XmlIgnore] public ItemChoiceType1 ItemElementName { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class LocalInstrument2Choice
+    {
+        [XmlElement("Cd", typeof(string))]
+        [XmlElement("Prtry", typeof(string))]
+        [XmlChoiceIdentifier("ItemElementName")]
+        public string Item { get; set; }
+        [XmlIgnore] public ItemChoiceType2 ItemElementName { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class CashAccount16
+    {
+        public CashAccount16()
+        {
+            Id = new AccountIdentification4Choice();
+            Tp = new CashAccountType2();
+        }
+        public AccountIdentification4Choice Id { get; set; }
+        public CashAccountType2 Tp { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class AccountIdentification4Choice
+    {
+        [XmlElement("IBAN", typeof(string))]
+        [XmlElement("Othr", typeof(GenericAccountIdentification1))]
+        public object Item { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class GenericAccountIdentification1
+    {
+        public string Id { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class CashAccountType2
+    {
+        [XmlElement("Cd", typeof(string))]
+        [XmlElement("Prtry", typeof(string))]
+        [XmlChoiceIdentifier("ItemElementName")]
+        public string Item { get; set; }
+        [XmlIgnore] public ItemChoiceType3 ItemElementName { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class BranchAndFinancialInstitutionIdentification4
+    {
+        public BranchAndFinancialInstitutionIdentification4()
+        {
+            FinInstnId = new FinancialInstitutionIdentification7();
+        }
+        public FinancialInstitutionIdentification7 FinInstnId { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class FinancialInstitutionIdentification7
+    {
+        public FinancialInstitutionIdentification7()
+        {
+            ClrSysMmbId = new ClearingSystemMemberIdentification2();
+            PstlAdr = new PostalAddress6();
+            Othr = new GenericFinancialIdentification1();
+        }
+        public string BIC { get; set; }
+        public ClearingSystemMemberIdentification2 ClrSysMmbId { get; set; }
+        public string Nm { get; set; }
+        public PostalAddress6 PstlAdr { get; set; }
+        public GenericFinancialIdentification1 Othr { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class GenericFinancialIdentification1
+    {
+        public string Id { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class ClearingSystemMemberIdentification2
+    {
+        public ClearingSystemMemberIdentification2()
+        {
+            ClrSysId = new ClearingSystemIdentification2Choice();
+        }
+        public ClearingSystemIdentification2Choice ClrSysId { get; set; }
+        public string MmbId { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class ClearingSystemIdentification2Choice
+    {
+        [XmlElement("Cd", typeof(string))]
+        [XmlElement("Prtry", typeof(string))]
+        [XmlChoiceIdentifier("ItemElementName")]
+        public string Item { get; set; }
+        [XmlIgnore] public ItemChoiceType ItemElementName { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class CreditTransferTransactionInformation10
+    {
+        public CreditTransferTransactionInformation10()
+        {
+            PmtId = new PaymentIdentification1();
+            PmtTpInf = new PaymentTypeInformation19();
+            Amt = new AmountType3Choice();
+            CdtrAgt = new BranchAndFinancialInstitutionIdentification4();
+            Cdtr = new PartyIdentification32();
+            CdtrAcct = new CashAccount16();
+            UltmtCdtr = new PartyIdentification32();
+            RmtInf = new RemittanceInformation5();
+        }
+        public PaymentIdentification1 PmtId { get; set; }
+        public PaymentTypeInformation19 PmtTpInf { get; set; }
+        public AmountType3Choice Amt { get; set; }
+        public ChargeBearerType1Code ChrgBr { get; set; }
+        [XmlIgnore] public bool ChrgBrSpecified { get; set; }
+        public BranchAndFinancialInstitutionIdentification4 CdtrAgt { get; set; }
+        public PartyIdentification32 Cdtr { get; set; }
+        public CashAccount16 CdtrAcct { get; set; }
+        public PartyIdentification32 UltmtCdtr { get; set; }
+        public RemittanceInformation5 RmtInf { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class PaymentIdentification1
+    {
+        public string InstrId { get; set; }
+        public string EndToEndId { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class AmountType3Choice
+    {
+        [XmlElement("InstdAmt", typeof(ActiveOrHistoricCurrencyAndAmount))] public ActiveOrHistoricCurrencyAndAmount Item { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class ActiveOrHistoricCurrencyAndAmount
+    {
+        [XmlAttribute] public string Ccy { get; set; }
+        [XmlText] public decimal Value { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class RemittanceInformation5
+    {
+        public RemittanceInformation5()
+        {
+            Ustrd = new List<string>();
+            Strd = new List<StructuredRemittanceInformation7>();
+        }
+        [XmlElement("Ustrd")] public List<string> Ustrd { get; set; }
+        [XmlElement("Strd")] public List<StructuredRemittanceInformation7> Strd { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class StructuredRemittanceInformation7
+    {
+        public StructuredRemittanceInformation7()
+        {
+            RfrdDocInf = new List<ReferredDocumentInformation3>();
+            CdtrRefInf = new CreditorReferenceInformation2();
+        }
+        [XmlElement("RfrdDocInf")] public List<ReferredDocumentInformation3> RfrdDocInf { get; set; }
+        public CreditorReferenceInformation2 CdtrRefInf { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class ReferredDocumentInformation3
+    {
+        public ReferredDocumentInformation3()
+        {
+            Tp = new ReferredDocumentType2();
+        }
+        public ReferredDocumentType2 Tp { get; set; }
+        public string Nb { get; set; }
+        [XmlElement(DataType="date")] public DateTime RltdDt { get; set; }
+        [XmlIgnore] public bool RltdDtSpecified { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class ReferredDocumentType2
+    {
+        public ReferredDocumentType2()
+        {
+            CdOrPrtry = new ReferredDocumentType1Choice();
+        }
+        public ReferredDocumentType1Choice CdOrPrtry { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class ReferredDocumentType1Choice
+    {
+        [XmlElement("Cd", typeof(DocumentType5Code))]
+        [XmlElement("Prtry", typeof(string))]
+        public object Item { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class CreditorReferenceInformation2
+    {
+        public CreditorReferenceInformation2()
+        {
+            Tp = new CreditorReferenceType2();
+        }
+        public CreditorReferenceType2 Tp { get; set; }
+        public string Ref { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class CreditorReferenceType2
+    {
+        public CreditorReferenceType2()
+        {
+            CdOrPrtry = new CreditorReferenceType1Choice();
+        }
+        public CreditorReferenceType1Choice CdOrPrtry { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public class CreditorReferenceType1Choice
+    {
+        [XmlElement("Cd", typeof(DocumentType3Code))]
+        [XmlElement("Prtry", typeof(string))]
+        public object Item { get; set; }
+    }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public enum PaymentMethod3Code { CHK, TRF, TRA }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public enum Priority2Code { HIGH, NORM }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public enum ChargeBearerType1Code { DEBT, CRED, SHAR, SLEV }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public enum DocumentType3Code { RADM, RPIN, FXDR, DISP, PUOR, SCOR }
+
+    [XmlType(Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public enum DocumentType5Code { MSIN, CNFA, DNFA, CINV, CREN, DEBN, HIRI, SBIN, CMCN, SOAC, DISP, BOLD, VCHR, AROI, TSUT }
+
+    [XmlType(IncludeInSchema = false, Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public enum ItemChoiceType { Cd, Prtry }
+
+    [XmlType(IncludeInSchema = false, Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public enum ItemChoiceType1 { Cd, Prtry }
+
+    [XmlType(IncludeInSchema = false, Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public enum ItemChoiceType2 { Cd, Prtry }
+
+    [XmlType(IncludeInSchema = false, Namespace = "urn:iso:std:iso:20022:tech:xsd:pain.001.001.03")]
+    public enum ItemChoiceType3 { Cd, Prtry }
+}

@@ -2,19 +2,13 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using MelroVik.Client.Services.AppUpdate;
 
 namespace Obbenix.Core.Common.OnlineServices.UpdateService
 {
-    public class CheckForUpdateResult
-    {
-        public bool IsUpdateAvailable { get; set; }
-        public string InstalledVersion { get; set; }
-        public string AvailableVersion { get; set; }
-    }
-
     /// <summary>
     /// The installed setup of the application; installing runs the downloaded setup.
     /// </summary>
@@ -113,12 +107,13 @@ namespace Obbenix.Core.Common.OnlineServices.UpdateService
 
         public async Task<CheckForUpdateResult> GetUpdates(CancellationToken cancellationToken)
         {
+            // neuere Version: ihre Artefakte; sonst keine
             var latest = await _appUpdateService.GetLatestVersion(Const.APPLICATION_NAME, cancellationToken);
+            bool isNewer = new Version(latest.Version) > _obbenixInfoProvider.Version;
             return new CheckForUpdateResult
             {
-                InstalledVersion = _installedArtifactProvider.GetInstalledVersion(),
-                AvailableVersion = latest.Version,
-                IsUpdateAvailable = new Version(latest.Version) > _obbenixInfoProvider.Version,
+                Version = isNewer ? latest.Version : _installedArtifactProvider.GetInstalledVersion(),
+                Artifacts = isNewer ? latest.Artifacts.Select(name => (IArtifact)new Artifact(name, latest.Version)).ToList() : new List<IArtifact>(),
             };
         }
     }

@@ -1,11 +1,9 @@
 using System;
-using Util;
 using System.Reflection.Emit;
 using System.Data.SqlTypes;
 using System.Data.OleDb;
 using System.IO;
 using System.Security;
-using ObbenixIntegratedDevelopment.IxtaVik;
 
 
 namespace IxtaVik
@@ -305,17 +303,6 @@ namespace IxtaVik
     #endregion
 
     #region TzQueryStateEnum
-
-    public enum TzQueryStateEnum
-    {
-        NONE = 0,
-        OK = 1,
-        BREAK = 2,
-        NODATA = 3,
-        TIMEOUT = 4,
-        WRONG_HEADER = 5,
-        WRONG_VERSION = 6
-    }
 
     #endregion
 

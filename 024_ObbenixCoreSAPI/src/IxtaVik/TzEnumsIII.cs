@@ -1,6 +1,5 @@
 using System;
 
-using KOR;
 
 namespace IxtaVik
 {
@@ -100,6 +99,16 @@ namespace IxtaVik
 
 		[Name(" LIKE ")]
 		LIKE_ESCAPE_CS,
+
+
+		[Name(" LIKE ")]
+
+		LIKE_NO_ESCAPE,
+
+
+		[Name(" LIKE ")]
+
+		LIKE_NO_ESCAPE_CS,
 	}
 
 	[Flags()]
@@ -227,39 +236,6 @@ namespace IxtaVik
 		[TzCriteriaField(TzFilterDependentType.Client)]
 		[TzOrderField]
 		periodicity,
-	}
-
-	//**********************************************************
-	[TzSetupTable((TzTable)TzTable.StandingOrder)]
-	public enum TzStandingOrderFilter
-	{
-		[TzField("standingOrderID", TzFieldType.Integer1m)]
-		standingOrderID,
-
-		[TzJoin(TzClientFilter.clientID, TzRemoveConstraint.Auto)]
-		[TzField("clientFID", TzFieldType.Integer1m)]
-		[TzCoincedenceField]
-		clientFID,
-
-		[TzField("startDate", TzFieldType.Date)]
-		startDate,
-
-		[TzField("periodicity", TzFieldType.Integer1)]
-		periodicity,
-
-		[TzField("isDebit", TzFieldType.True)]
-		isDebit,
-
-		[TzField("amount", TzFieldType.Decimal0)]
-		amount,
-
-		[TzField("recurrence", TzFieldType.Integer1)]
-		recurrence,
-
-		[TzLocalization(510138, "name")]
-		[TzField("name", TzFieldType.String)]
-		[TzCoincedenceField]
-		name,
 	}
 
 	public enum TzStandingOrderPeriod

@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Reflection;
 using System.ComponentModel;
-using Obbenix.Utilities;
 
 namespace IxtaVik
 {
@@ -747,7 +746,7 @@ namespace IxtaVik
 
             var handler = new Action<Enum>(x =>
                 {
-                    var attributValue = TzAttributProvider.GetAttribute<TzAliasLocName>(x)?.Name;
+                    var attributValue = TzAttributProvider.GetAttribute<TzAliasLocNameAttribute>(x)?.Name;
             });
 
             LocalizeEnum(typeof(TzCommand));

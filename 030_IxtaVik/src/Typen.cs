@@ -279,6 +279,7 @@ namespace IxtaVik
         Fee,
         Difference,
         SubPosting,
+        TAX = SubPosting,
     }
 
     #endregion
@@ -312,7 +313,8 @@ namespace IxtaVik
     {
         Data = 0,
         Abort = 1,
-        System = 2
+        System = 2,
+        QUERY = Data
     }
 
     #endregion

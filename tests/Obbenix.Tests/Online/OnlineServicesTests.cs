@@ -1,8 +1,14 @@
 using System;
 using System.Linq;
+using System.Data;
 using System.Net;
+using System.Runtime.Serialization;
+using System.Threading;
 using System.Threading.Tasks;
+using DradeRia.Types;
+using IxtaVik;
 using MelroVik.ClientLibrary.Services;
+using TelbeNix.Core.Online;
 using Xunit;
 
 namespace Obbenix.Tests.Online
@@ -17,15 +23,25 @@ namespace Obbenix.Tests.Online
         }
 
         [Fact]
-        public async Task MonthlyRatesOfAMonthComeFromTheCloud()
+        public async Task CurrencyTableOfAMonthComesFromTheCloud()
         {
-            var rates = await _cloud.CreateBuilder().CreateCurrenciesService().GetMonthlyRecords("CHF", date: new DateTime(2025, 3, 15));
+            // Lizenzdaten ohne den Konstruktor: TzLicenseInstance.Init bricht noch ab (TzLicenseItemType ohne TzLicenseItem-Attribute)
+            var license = (TzLicenseInstance)FormatterServices.GetUninitializedObject(typeof(TzLicenseInstance));
+            license.Company = "Muster AG";
+            license.InstallCode = "INST-0815";
+            license.LicenseCode = "LIC-4711";
+            ServiceLocator.InitializeMelroVik("anna", _cloud.Url, _cloud.Url, license);
 
-            Assert.Equal(new[] { "EUR", "JPY", "USD", "XAU-OZ" }, rates.Select(r => r.FromSymbol).OrderBy(s => s));
-            var jpy = rates.Single(r => r.FromSymbol == "JPY");
-            Assert.Equal(0.5921m, jpy.Rate);
-            Assert.Equal(100, jpy.Units);
-            Assert.Equal(new DateTime(2025, 3, 31), jpy.ExchangeDate);
+            var table = await CurrencyTableRetreiver.GetCurrencyTable("CHF", true, new DateTime(2025, 3, 15), CancellationToken.None);
+
+            // März und der Folgemonat, je auf den Monatsersten; XAU-OZ ist kein ISO-Code und fehlt
+            var rows = table.Rows.Cast<DataRow>().ToList();
+            Assert.Equal(5, rows.Count);
+            var jpy = rows.Single(r => (string)r["isoCode"] == "JPY");
+            Assert.Equal(0.5921m, (decimal)jpy["rate"]);
+            Assert.Equal(100m, (decimal)jpy["unit"]);
+            Assert.Equal(new DateTime(2025, 3, 1), (DateTime)jpy["date"]);
+            Assert.Equal(new[] { 0.9412m, 0.9390m }, rows.Where(r => (string)r["isoCode"] == "EUR").OrderBy(r => (DateTime)r["date"]).Select(r => (decimal)r["rate"]));
         }
 
         [Fact]

@@ -43,7 +43,7 @@ namespace Obbenix.Tests.IxtaVik
                 dbm.SetSelFilter(TzClientFilter.name);
                 dbm.SetFrnFilter(TzClientFrnFilter.userName);
                 dbm.AddCriteria(TzClientFilter.code, TzSQLOperator.EQUAL, "ABC");
-                dbm.AddOrder(TzClientFilter.name, SortOrder.Descending);
+                dbm.AddOrder(TzClientFilter.name, global::IxtaVik.SortOrder.Descending);
             });
             Assert.Equal("EXPECTED", sql);
         }

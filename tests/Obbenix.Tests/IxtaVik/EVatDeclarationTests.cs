@@ -56,8 +56,9 @@ namespace Obbenix.Tests.IxtaVik
             doc.LoadXml(xml);
             var ns = new XmlNamespaceManager(doc.NameTable);
             ns.AddNamespace("e", "http://www.ech.ch/xmlns/eCH-0217/1");
+            ns.AddNamespace("u", "http://www.ech.ch/xmlns/eCH-0097/3");
             Assert.Equal("Muster AG", doc.SelectSingleNode("//e:organisationName", ns)?.InnerText);
-            Assert.Equal("123456789", doc.SelectSingleNode("//e:uidOrganisationId", ns)?.InnerText);
+            Assert.Equal("123456789", doc.SelectSingleNode("//e:uid/u:uidOrganisationId", ns)?.InnerText);
             Assert.Equal("10000.00", doc.SelectSingleNode("//e:totalConsideration", ns)?.InnerText);
             // Steuer 8.1 % auf 10'000 minus Vorsteuer 162
             Assert.Equal("648.00", doc.SelectSingleNode("//e:payableTax", ns)?.InnerText);

@@ -45,7 +45,8 @@ namespace Obbenix.Tests.IxtaVik
                 dbm.AddCriteria(TzClientFilter.code, TzSQLOperator.EQUAL, "ABC");
                 dbm.AddOrder(TzClientFilter.name, global::IxtaVik.SortOrder.Descending);
             });
-            Assert.Equal("EXPECTED", sql);
+            Assert.Equal("SELECT [Client].name, [ClientUserAccount].name AS userName FROM [Client]  LEFT JOIN [UserAccount] [ClientUserAccount] " +
+                "ON [Client].userFID = [ClientUserAccount].userID  WHERE  [Client].code = @P0   ORDER BY [Client].name DESC", sql);
         }
     }
 }

@@ -79,6 +79,7 @@ namespace IxtaVik {
         isTemplate,
 
         [TzField("userFID", TzFieldType.Integer1m)]
+        [TzJoin(TzUserAccountFilter.userID, TzRemoveConstraint.Resolve)]
         userFID,
 
         [TzField("lastTimestamp", TzFieldType.SqlDateMin)]

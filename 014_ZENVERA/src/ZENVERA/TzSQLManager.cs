@@ -576,7 +576,7 @@ namespace IxtaVik
                       {
                         ds.ReadXml(TzTypesSettings.ZipPath);
 
-                        TzDataTable dat = new TzDataTable(TzTable.DradeRen, ds);
+                        TzDataTable dat = new TzDataTable(TzTable.ZipCode, ds);
                         StringBuilder sq = new StringBuilder();
                         dat.GenerateDataScripts(sq, false, bulkInsertLimit);
                         dbCreate.ExecuteNonQuery(sq.ToString());
@@ -735,16 +735,15 @@ namespace IxtaVik
                         {
                             using (DataSet ds = TzTypesSettings.CreateDS())
                             {
-                                TzXmlReader.ReadXml(ds, templFile);
+                                TzXmlReader.ReadXml(ds, templFile, XmlReadMode.Auto);
 
-                                TzFilter removeFilter = TzFilter.EmptyFilter |
-                                  TzTable.Asset | TzTable.Material | TzTable.Works | TzTable.Workflow | TzTable.Workgroup;
+                                // Tabellen der Module, die dieses Schema nicht hat (nicht in TzTable)
+                                string[] removeTables = { "Asset", "Material", "Works", "Workflow", "Workgroup" };
 
-                                foreach (TzTable t in removeFilter)
+                                foreach (string t in removeTables)
                                 {
-                                    TzTableInfo tableInfo = TzTableProvider.Instance[t];
-                                    if (ds.Tables.Contains(tableInfo.TableName))
-                                        ds.Tables.Remove(tableInfo.TableName);
+                                    if (ds.Tables.Contains(t))
+                                        ds.Tables.Remove(t);
                                 }
 
 
@@ -761,7 +760,7 @@ namespace IxtaVik
                                     if (info == null)
                                         continue;
 
-                                    if (info.Table.Equals(TzTable.Block))
+                                    if (info.TableName == "Block")
                                         isIdentity = true;
 
                                     TzDataTable sqlDataTable = new TzDataTable(info.Table, data);
@@ -805,7 +804,7 @@ namespace IxtaVik
 
           bool bf;
           bf = false;
-          foreach (TzArea index in dt.TableInfo.FilterPrimary)
+          foreach (Enum index in dt.TableInfo.FilterPrimary)
           {
             insert.Append(string.Format("{0}[{1}]", bf ? ", " : string.Empty, index));
             if (!bf) bf = true;
@@ -828,7 +827,7 @@ namespace IxtaVik
             StringBuilder values = new StringBuilder("(");
             bool bf2 = false;
 
-            foreach (TzArea index in dt.TableInfo.FilterPrimary)
+            foreach (Enum index in dt.TableInfo.FilterPrimary)
             {
               values.Append(bf2 ? ", " : string.Empty);
 
@@ -837,28 +836,27 @@ namespace IxtaVik
               switch (cell.FieldType)
               {
                 case TzFieldType.String:
-                case TzFieldType.Memo:
-                case TzFieldType.Image:
-                case TzFieldType.Binary:
+                case TzFieldType.StringNoTrim:
+                case TzFieldType.VarBinary:
                   values.Append(string.Format("N'{0}'", cell.StringValue.SQLString()));
                   break;
 
-                case TzFieldType.Time:
+                case TzFieldType.DateMin:
                 case TzFieldType.Date:
                 case TzFieldType.DateTime:
-                case TzFieldType.UTC:
+                case TzFieldType.DateMax:
 
                   string dat = "yyyy-MM-dd HH:mm:ss.fff";
                   values.Append(string.Format("CAST(N'{0}' AS DateTime)", cell.DateValue.ToString(dat)));
                   break;
 
-                case TzFieldType.GUID:
+                case TzFieldType.Guid:
                   values.Append(string.Format("'{0}'", cell.GuidValue.ToString()));
                   break;
 
                 default:
-                  if (cell.FieldType == TzFieldType.Boolean
-                         || cell.FieldType == TzFieldType.Logical)
+                  if (cell.FieldType == TzFieldType.False
+                         || cell.FieldType == TzFieldType.True)
                   {
                     values.Append(cell.BooleanValue ? "1" : "0");
                   }

@@ -451,6 +451,7 @@ namespace IxtaVik
         
         [TzLocalization(264017, "Database exist! Override ?")]
         DBExist = 264017,
+        DBEXISTERROR = DBExist,
 
         [TzLocalization(264018, "There are already database files with the same name exists in your SQL folder, they should be removed before installation. Remove them?")]
         DBFilesExist,
@@ -466,6 +467,7 @@ namespace IxtaVik
 
         [TzLocalization(264022, "Can't locate Database Backup file")]
         DBBackupFileNotExist,
+        MISSINGDRADEREN = DBBackupFileNotExist,
         
         [TzLocalization(264024, "Select Database To Delete")]
         SelectDatabaseToDelete = 264024,

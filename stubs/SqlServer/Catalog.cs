@@ -1,5 +1,5 @@
 // Stand-in für Microsoft SQL Server: Datenbankdateien, Systemsichten (sysdatabases, sysprocesses, sys.master_files,
-// INFORMATION_SCHEMA ...), CREATE/DROP DATABASE, BACKUP/RESTORE DATABASE (Kopie der Datenbankdatei), DBCC, sp_spaceused.
+// INFORMATION_SCHEMA ...), CREATE/DROP DATABASE, BACKUP/RESTORE DATABASE (Kopie der Datenbankdatei), RESTORE FILELISTONLY, DBCC, sp_spaceused.
 using System.Globalization;
 using Microsoft.Data.Sqlite;
 
@@ -256,6 +256,15 @@ static class Catalog
 				return;
 			}
 			throw new SqlError(2526, $"Incorrect DBCC statement. Check the documentation for the correct DBCC syntax and options. ({what})");
+		}
+		if (f == "RESTORE" && t[1].Is("FILELISTONLY"))
+		{
+			// eine Sicherung ist eine SQLite-Datei; ihre Daten- und Protokolldatei heissen nach der Sicherung
+			string bak = Disk();
+			if (!File.Exists(bak)) throw new SqlError(3201, $"Cannot open backup device '{bak}'. Operating system error 2(The system cannot find the file specified.).");
+			session.Result(e.Query("SELECT $n AS LogicalName, $p AS PhysicalName, 'D' AS Type UNION ALL SELECT $n || '_log', $p, 'L'", null, out _,
+				("$n", Path.GetFileNameWithoutExtension(bak)), ("$p", bak)));
+			return;
 		}
 		string name = t.Count > 2 ? Arg(2) : "";
 		string file = server.DbFile(name);

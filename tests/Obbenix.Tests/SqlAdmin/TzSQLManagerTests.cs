@@ -1,4 +1,3 @@
-// Wartet hier, bis TzSQLManager kompiliert (IxtaVik-Kern, TzQuery); dann nach tests/Obbenix.Tests/SqlAdmin/.
 // Der Restore-Test braucht im SQL-Server-Stand-in RESTORE FILELISTONLY (SMO Restore.ReadFileList).
 using System;
 using System.Data.SqlClient;

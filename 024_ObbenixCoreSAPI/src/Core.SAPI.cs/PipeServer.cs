@@ -75,4 +75,12 @@ namespace IxtaVik
 		string _pipeName;
 		CancellationTokenSource _cts;
 	}
+
+	/// <summary>
+	/// Meldungen über die Pipe "ObbenixPipe" + Prozess-Id (als Text gesendet)
+	/// </summary>
+	public enum Msg
+	{
+		TM_EXIT
+	}
 }

@@ -643,4 +643,30 @@ namespace IxtaVik
         }
         #endregion
     }
+
+    /// <summary>
+    /// Installationsdaten von Obbenix (Registry-Wert "ObbenixData"): das Installationsdatum, von dem die Demo-Tage zählen.
+    /// Ohne gespeicherten Wert gilt kein Datum (DateTime.MinValue): die Demo ist dann abgelaufen.
+    /// </summary>
+    public class ObbenixData
+    {
+        private const string format = "yyyyMMdd";
+
+        public DateTime InstallDate { get; set; }
+
+        public string Value
+        {
+            get { return InstallDate.ToString(format, System.Globalization.CultureInfo.InvariantCulture); }
+            set
+            {
+                DateTime dt;
+                InstallDate = DateTime.TryParseExact(value, format, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out dt) ? dt : DateTime.MinValue;
+            }
+        }
+
+        public void Reset()
+        {
+            InstallDate = DateTime.MinValue;
+        }
+    }
 }

@@ -161,11 +161,13 @@ namespace IxtaVik
     /// </summary>
     public class TzDateTimeJockerManager
     {
-        private readonly TzDateStringJokerManager m_manager;
+        public DateTime BeginFYDate { get; set; }
+        public DateTime EndFYDate { get; set; }
 
         public TzDateTimeJockerManager(DateTime beginFY, DateTime endFY)
         {
-            m_manager = new TzDateStringJokerManager(beginFY, endFY, DateTime.Today);
+            BeginFYDate = beginFY;
+            EndFYDate = endFY;
         }
 
         public bool GetDate(string jokerString, out DateTime date)
@@ -173,7 +175,7 @@ namespace IxtaVik
             date = DateTime.MinValue;
             if (string.IsNullOrEmpty(jokerString))
                 return false;
-            string text = m_manager.GetString(jokerString.Contains("[") ? jokerString : "[" + jokerString + "]");
+            string text = new TzDateStringJokerManager(BeginFYDate, EndFYDate, DateTime.Today).GetString(jokerString.Contains("[") ? jokerString : "[" + jokerString + "]");
             return DateTime.TryParse(text, System.Globalization.CultureInfo.GetCultureInfo("de-CH"), System.Globalization.DateTimeStyles.None, out date);
         }
     }

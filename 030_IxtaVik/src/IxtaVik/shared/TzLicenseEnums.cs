@@ -117,7 +117,11 @@ namespace IxtaVik
         ReportingSystem,
 
         [TzLicenseGroup("1070", TzLicenseGroupType.Consolidation)]
-        Consolidation
+        Consolidation,
+
+        // an keine Lizenzgruppe gebunden; eigener Wert, da TzLicenseInstance je Wert eine Lizenzgruppe führt
+        [TzLicenseGroup(true, TzLicenseGroupType.All)]
+        All
     }
     #endregion 
 }

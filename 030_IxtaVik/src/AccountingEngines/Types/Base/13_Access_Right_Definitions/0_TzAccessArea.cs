@@ -8,6 +8,17 @@ namespace IxtaVik
         [TzAccessArea(TzGroupAccessArea.NONE, TzAccessArea.NONE, TzAccessModule.NONE, TzSarKind.None, false)]
         NONE,
 
+        // Namen der Aufrufer für "kein Bereich" (gleicher Wert und gleiche Attribute wie NONE)
+        [TzLocalization(533700, "None")]
+        [TzAccessArea(TzGroupAccessArea.NONE, TzAccessArea.NONE, TzAccessModule.NONE, TzSarKind.None, false)]
+        Undefined = NONE,
+        [TzLocalization(533700, "None")]
+        [TzAccessArea(TzGroupAccessArea.NONE, TzAccessArea.NONE, TzAccessModule.NONE, TzSarKind.None, false)]
+        Area = NONE,
+        [TzLocalization(533700, "None")]
+        [TzAccessArea(TzGroupAccessArea.NONE, TzAccessArea.NONE, TzAccessModule.NONE, TzSarKind.None, false)]
+        Generic = NONE,
+
         [TzLocalization(533701, "System")]
         [TzAccessArea(TzGroupAccessArea.GENERAL_ACCESS_RIGHTS, TzAccessArea.SYSTEM, TzAccessModule.BASIC_PACK, TzSarKind.UserRights, false)]
         SYSTEM,

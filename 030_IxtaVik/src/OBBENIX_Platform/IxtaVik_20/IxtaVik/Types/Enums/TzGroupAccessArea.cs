@@ -6,6 +6,11 @@ namespace IxtaVik
         [TzLocalization(533650, "None")]
         [TzGroupAccessArea(TzGroupAccessArea.NONE, TzGroupAccessArea.NONE, false)]
         NONE = 0,
+
+        // Name der Aufrufer für "keine Gruppe" (gleicher Wert und gleiche Attribute wie NONE)
+        [TzLocalization(533650, "None")]
+        [TzGroupAccessArea(TzGroupAccessArea.NONE, TzGroupAccessArea.NONE, false)]
+        All = NONE,
         
         [TzSimpleGroupAccessArea(TzGroupAccessArea.GENERAL_ACCESS_RIGHTS, TzGroupAccessArea.NONE)]
         [TzLocalization("General access rights")]

@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+
+namespace IxtaVik
+{
+    /// <summary>
+    /// Zugriffsprüfung der Oberfläche: ein Element (ITzAccessItem) ist zugänglich, wenn jeder seiner Bereiche
+    /// (Lizenzgruppe, Rechtegruppe, Rechtebereich) lizenziert und dem angemeldeten Benutzer erlaubt ist.
+    /// Ohne übergebene Rechte ist nur "kein Bereich" (NONE) zugänglich.
+    /// </summary>
+    public class TzAccessManager
+    {
+        static readonly TzAccessManager instance = new TzAccessManager();
+
+        readonly object sync = new object();
+        Dictionary<Enum, TzSarInfo> sarInfos = new Dictionary<Enum, TzSarInfo>();
+
+        public static TzAccessManager Instance
+        {
+            get { return instance; }
+        }
+
+        /// <summary>
+        /// Wird ausgelöst, wenn die Zugriffsrechte erneuert wurden.
+        /// </summary>
+        public event NullEventHandler AccessUpdated;
+
+        /// <summary>
+        /// Übernimmt die Rechte des angemeldeten Benutzers (je Bereich ein TzSarInfo) und meldet die Änderung.
+        /// </summary>
+        public void UpdateAccess(IEnumerable<TzSarInfo> rights)
+        {
+            Dictionary<Enum, TzSarInfo> items = new Dictionary<Enum, TzSarInfo>();
+            foreach (TzSarInfo sarInfo in rights)
+                items[sarInfo.area] = sarInfo;
+
+            lock (sync)
+                sarInfos = items;
+
+            AccessUpdated?.Invoke();
+        }
+
+        /// <summary>
+        /// true, wenn das Element zugänglich ist; ein Objekt ohne ITzAccessItem ist es immer.
+        /// </summary>
+        public static bool Accessed(object item)
+        {
+            ITzAccessItem accessItem = item as ITzAccessItem;
+            if (accessItem == null || accessItem.ItemEnums == null)
+                return true;
+
+            foreach (Enum area in accessItem.ItemEnums)
+            {
+                if (!instance.Access(area))
+                    return false;
+            }
+            return true;
+        }
+
+        bool Access(Enum area)
+        {
+            if (area == null)
+                return true;
+
+            if (area is TzLicenseGroupType || area is TzLicenseItemType)
+                return TzLicenseManager.IsLicensed(area);
+
+            if (area.Equals(TzGroupAccessArea.NONE) || area.Equals(TzAccessArea.NONE) || area.Equals(TzReportType.NONE))
+                return true;
+
+            List<TzSarInfo> items;
+            lock (sync)
+                items = new List<TzSarInfo>(sarInfos.Values);
+
+            // Rechtegruppe: zugänglich, wenn einer ihrer Bereiche es ist (wie TzSarGroup.Access())
+            foreach (TzSarInfo sarInfo in items)
+            {
+                if ((sarInfo.area.Equals(area) || sarInfo.groupArea.Equals(area)) && Access(sarInfo))
+                    return true;
+            }
+            return false;
+        }
+
+        static bool Access(TzSarInfo sarInfo)
+        {
+            ITzLicenseItem module = TzAttributProvider.GetAttribute(sarInfo.module, typeof(TzLicenseAccessModule)) as ITzLicenseItem;
+            return (module == null || module.Licensed) && sarInfo.Access(TzAccessMethod.VISIBLE);
+        }
+    }
+}

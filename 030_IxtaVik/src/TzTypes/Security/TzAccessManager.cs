@@ -62,11 +62,13 @@ namespace IxtaVik
             if (area == null)
                 return true;
 
+            // kein Bereich, keine Lizenzgruppe: keine Einschränkung
+            if (area.Equals(TzLicenseGroupType.NONE) || area.Equals(TzLicenseGroupType.All) || area.Equals(TzLicenseItemType.NONE) ||
+                area.Equals(TzGroupAccessArea.NONE) || area.Equals(TzAccessArea.NONE) || area.Equals(TzReportType.NONE))
+                return true;
+
             if (area is TzLicenseGroupType || area is TzLicenseItemType)
                 return TzLicenseManager.IsLicensed(area);
-
-            if (area.Equals(TzGroupAccessArea.NONE) || area.Equals(TzAccessArea.NONE) || area.Equals(TzReportType.NONE))
-                return true;
 
             List<TzSarInfo> items;
             lock (sync)

@@ -86,7 +86,7 @@ namespace IxtaVik
         static bool Access(TzSarInfo sarInfo)
         {
             ITzLicenseItem module = TzAttributProvider.GetAttribute(sarInfo.module, typeof(TzLicenseAccessModule)) as ITzLicenseItem;
-            return (module == null || module.Licensed) && sarInfo.Access(TzAccessMethod.VISIBLE);
+            return sarInfo.Access(TzAccessMethod.VISIBLE) && (module == null || module.Licensed);
         }
     }
 }

@@ -1,4 +1,4 @@
-using IxtaVik.EZAG;
+using EZAG;
 
 namespace IxtaVik.Impl
 {

@@ -604,7 +604,7 @@ namespace IxtaVik
         #endregion
 
 
-        public static string ToText(Enum value)
+        public static string ToText(this Enum value)
         {
             var attribute = TzAttributProvider.GetAttribute(value, typeof(TzTextAttribute)) as TzTextAttribute;
             if (attribute != null)

@@ -475,7 +475,7 @@ namespace EZAG
         internal static string GetAmountStr(decimal amount, int lenght)
         {
             decimal inputAmount = decimal.Round(amount, 2);
-            string originalString = inputAmount.ToString();
+            string originalString = inputAmount.ToString("0.00");
             string numbers = "0123456789";
             string preparedString = string.Empty;
 

@@ -34,6 +34,9 @@ namespace IxtaVik.Ftp
 
 		public DateTime LastModified { get; set; }
 
+		/// <summary>Entries of a directory listed recursively.</summary>
+		public FTPFile[] Children { get; set; }
+
 		public override string ToString()
 		{
 			return Path;

@@ -5,7 +5,6 @@ using System.IO;
 using System.Text;
 using System.Security.Cryptography.X509Certificates;
 using IxtaVik.Util.Debug;
-using IxtaVik.Util.Crypto;
 using IxtaVik.Proxy;
 using System.Collections;
 using System.Security.Cryptography;

@@ -41,12 +41,8 @@ namespace IxtaVik.Ftp
                 controlPort = 21;
             if (log.DebugEnabled)
                 log.Debug("Connecting to " + remoteHost + ":" + controlPort);
-            ExFTPControlSocket sock =
-                new ExFTPControlSocket(socks, proxySettings,
-                                       HostNameResolver.GetAddress(remoteHost),
-                                       controlPort, timeout,
-                                       ControlEncoding);
-            Initialize(sock);
+            // Steuerkanal über FluentFTP (stubs/EdtFtp); die edtFTPnet-Socketschicht (ExFTPControlSocket) ist nicht im Build
+            Initialize(new FTPControlSocket(remoteHost, controlPort, timeout, ControlEncoding));
         }
 
         /// <seealso cref="IxtaVik.Ftp.IExFileTransferClient.MultipleDelete(IxtaVik.Ftp.FileFilter)"/>

@@ -91,7 +91,7 @@ namespace IxtaVik {
         }
 
         protected static string GetConvertedString(string inputString) {
-            return Util.getConvertedString(inputString);
+            return IxtaVik.Impl.Util.getConvertedString(inputString);
         }
 
         internal static string GetStrFixLen(string inputString, int lenght) {

@@ -328,7 +328,7 @@ namespace IxtaVik.Ftp
 			{
 				for (int i = 0; i < fileArray.Length; i ++)
 				{
-					string	key = fileArray[i].Path.Replace(rootDir, "").Replace("\\", "/");
+					string	key = fileArray[i].Path.Replace(rootDir, "").Replace(Path.DirectorySeparatorChar, '/');
 
 					log.Debug("  " + fileArray[i].Path + " - " + key);
 
@@ -364,9 +364,9 @@ namespace IxtaVik.Ftp
 			Hashtable		localFiles = new Hashtable ();
 			ArrayList		localDirs = new ArrayList ();
 
-			if (!localDir.EndsWith("\\"))
+			if (!localDir.EndsWith(Path.DirectorySeparatorChar.ToString()))
 			{
-				localDir += "\\";
+				localDir += Path.DirectorySeparatorChar;
 			}
 
 			log.Debug("Local files:");
@@ -531,7 +531,7 @@ namespace IxtaVik.Ftp
 						{
 							case FTPSyncFileAction.Download :
 							{
-								string			localFile = Path.Combine(localDirectory, pair.RelativePath.Replace("/", "\\"));
+								string			localFile = Path.Combine(localDirectory, pair.RelativePath.Replace('/', Path.DirectorySeparatorChar));
 
 								// Make sure destination folder exists
 								CreateLocalDir(Path.GetDirectoryName(localFile));

@@ -438,7 +438,7 @@ namespace IxtaVik
             }
         }
         /**********************************************************************/
-        private static FieldInfo[] GetAllFields(this Type type, BindingFlags bindingFlags)
+        internal static FieldInfo[] GetAllFields(this Type type, BindingFlags bindingFlags = BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
         {
             return type.GetFields(bindingFlags).Concat(type.BaseType == null ? Type.EmptyTypes.Cast<FieldInfo>() : GetAllFields(type.BaseType, bindingFlags)).ToArray();
         }

@@ -213,13 +213,13 @@ namespace IxtaVik
 
         private void CustomizeDataSet(DataSet ds)
         {
-            if (ds.Tables.Contains(TzTable.Account.ToString()) && !ds.Tables[TzTable.Account.ToString()].Columns.Contains(TzAccountFilter.code.ToString()) &&
+            if (ds.Tables.Contains(TzTable.Account.ToString()) && !ds.Tables[TzTable.Account.ToString()].Columns.Contains(TzAccountFrnFilter.code.ToString()) &&
                 ds.Tables.Contains(TzTable.COATreeView.ToString()) &&
                 ds.Tables[TzTable.Account.ToString()].Columns.Contains(TzAccountFilter.coaTreeViewFID.ToString()) &&
                 ds.Tables[TzTable.COATreeView.ToString()].Columns.Contains(TzCOATreeViewFilter.code.ToString()) &&
                 ds.Tables[TzTable.COATreeView.ToString()].Columns.Contains(TzCOATreeViewFilter.coaTreeViewID.ToString()))
             {
-                ds.Tables[TzTable.Account.ToString()].Columns.Add(TzAccountFilter.code.ToString(), typeof(String));
+                ds.Tables[TzTable.Account.ToString()].Columns.Add(TzAccountFrnFilter.code.ToString(), typeof(String));
                 DataTable dt = ds.Tables[TzTable.COATreeView.ToString()];
 
                 foreach (DataRow row in ds.Tables[TzTable.Account.ToString()].Rows)
@@ -227,7 +227,7 @@ namespace IxtaVik
                     DataRow[] found = dt.Select(TzCOATreeViewFilter.coaTreeViewID.ToString() + " = " + row[TzAccountFilter.coaTreeViewFID.ToString()]?.ToString());
                     if (found.Length != 0)
                     {
-                        row[TzAccountFilter.code.ToString()] = found[0][TzCOATreeViewFilter.code.ToString()];
+                        row[TzAccountFrnFilter.code.ToString()] = found[0][TzCOATreeViewFilter.code.ToString()];
                     }
                 }
             }

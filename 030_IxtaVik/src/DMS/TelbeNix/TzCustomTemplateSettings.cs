@@ -364,7 +364,7 @@ namespace TelbeNix
         {
             get
             {
-                return this.GUID == TzTypesSettings.DefaultGUID;
+                return this.GUID.ToString() == TzTypesSettings.DefaultGUID;
             }
         }
 

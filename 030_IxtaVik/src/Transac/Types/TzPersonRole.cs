@@ -9,5 +9,8 @@ namespace IxtaVik
 		DebtorPerson = 2,
 		[TzLocalization(533550, "Creditor")]
 		CreditorPerson = 3,
+		// Rechnungen: Kunde = Debitor, Lieferant = Kreditor
+		Customer = DebtorPerson,
+		Supplier = CreditorPerson,
 	}
 }

@@ -8,6 +8,10 @@ namespace IxtaVik
 {
     public class CertificateManager
     {
+        // EKU-OIDs: Serverauthentifizierung / Clientauthentifizierung (wie in X509Certificate2Data)
+        public const string ServerAuthID = X509Certificate2Data.serverOID;
+        public const string ClientAuthID = X509Certificate2Data.clientOID;
+
         /// <summary>
         /// Импорт сертификата из файла
         /// </summary>

@@ -428,21 +428,25 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_GLOBAL_GET_CERTIFICATES, TzAccessArea.SYSTEM, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506455, "Get Certificates")]
 		CMD_GLOBAL_GET_CERTIFICATES = 0x70,
+		GetWSCertificates = CMD_GLOBAL_GET_CERTIFICATES,
 
 		///<summary>Set server certificate</summary>
 		[TzCommand(TzCommand.CMD_GLOBAL_SET_CERTIFICATE, TzAccessArea.SYSTEM, TzAccessMethod.UPDATE, false, false, false, false)]
 		[TzLocalization(506456, "Set Server Certificate")]
 		CMD_GLOBAL_SET_CERTIFICATE = 0x71,
+		SetWSCertificateSettings = CMD_GLOBAL_SET_CERTIFICATE,
 
 		///<summary>Get certificate</summary>
 		[TzCommand(TzCommand.CMD_GLOBAL_GET_CERTIFICATE, TzAccessArea.SYSTEM, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506457, "Get Server Certificate")]
 		CMD_GLOBAL_GET_CERTIFICATE = 0x72,
+		GetWSCertificateSettings = CMD_GLOBAL_GET_CERTIFICATE,
 
 		///<summary>Import certificate file</summary>
 		[TzCommand(TzCommand.CMD_GLOBAL_IMPORT_CERTIFICATE, TzAccessArea.SYSTEM, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506458, "Import Server Certificate")]
 		CMD_GLOBAL_IMPORT_CERTIFICATE = 0x73,
+		SetWSCertificate = CMD_GLOBAL_IMPORT_CERTIFICATE,
 
 		///<summary>Get server logs list</summary>
 		[TzCommand(TzCommand.CMD_GLOBAL_GET_LOGS, TzAccessArea.SYSTEM, TzAccessMethod.SELECT, false, false, false, false)]
@@ -468,11 +472,13 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_GLOBAL_GET_REST_CERTIFICATE, TzAccessArea.SYSTEM, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506535, "Get REST Server Certificate")]
 		CMD_GLOBAL_GET_REST_CERTIFICATE = 0x78,
+		GetRestCertificateSettings = CMD_GLOBAL_GET_REST_CERTIFICATE,
 
 		///<summary>Set server REST certificate</summary>
 		[TzCommand(TzCommand.CMD_GLOBAL_SET_REST_CERTIFICATE, TzAccessArea.SYSTEM, TzAccessMethod.UPDATE, false, false, false, false)]
 		[TzLocalization(506536, "Set REST Server Certificate")]
 		CMD_GLOBAL_SET_REST_CERTIFICATE = 0x79,
+		SetRestCertificateSettings = CMD_GLOBAL_SET_REST_CERTIFICATE,
 
 		///<summary>Save user config</summary>		
 		[TzModifyCommand(TzCommand.CMD_GLOBAL_USER_CONFIG_SAVE, TzAccessArea.SYSTEM, TzAccessMethod.NONE, false, true)]

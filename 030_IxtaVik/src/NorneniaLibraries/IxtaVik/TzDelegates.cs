@@ -4,6 +4,7 @@ namespace IxtaVik
 {
     #region Delegates
     public delegate void ExceptionEventHandler(Exception exception, TzFormException form);
+    public delegate void TimeSpanEventHandler(TimeSpanEventArgs args);
 
     public class TimeSpanEventArgs : System.EventArgs
     {

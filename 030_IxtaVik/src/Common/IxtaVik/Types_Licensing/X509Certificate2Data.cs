@@ -13,9 +13,9 @@ namespace IxtaVik
 		public X509CertificateEnum Type { get; private set; }
 		
 		public X509Certificate2Data(X509Certificate2 certificate, bool hasPrivateKey) {
-			this._certificate = certificate;
-			this.HasPrivateKey = hasPrivateKey;
 			this.Type = X509CertificateEnum.Other;
+			this.Certificate = certificate;
+			this.HasPrivateKey = hasPrivateKey;
 		}
 
 		public X509Certificate2 Certificate {

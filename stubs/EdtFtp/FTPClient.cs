@@ -308,6 +308,48 @@ namespace IxtaVik.Ftp
 			}
 		}
 
+		// Older edtFTPnet calls of the update providers (022 TzFtpUpdateFileProvider): User/Password log in
+		// (Password in ExFTPClient), Get/Put with byte arrays go through a temporary file.
+		public System.Globalization.CultureInfo ParsingCulture { get; set; }
+
+		public bool Connected
+		{
+			get { return IsConnected; }
+		}
+
+		public void User(string user)
+		{
+			UserName = user;
+		}
+
+		public byte[] Get(string remoteFile)
+		{
+			string localPath = System.IO.Path.GetTempFileName();
+			try
+			{
+				Get(localPath, remoteFile);
+				return System.IO.File.ReadAllBytes(localPath);
+			}
+			finally
+			{
+				System.IO.File.Delete(localPath);
+			}
+		}
+
+		public void Put(byte[] bytes, string remoteFile)
+		{
+			string localPath = System.IO.Path.GetTempFileName();
+			try
+			{
+				System.IO.File.WriteAllBytes(localPath, bytes);
+				Put(localPath, remoteFile);
+			}
+			finally
+			{
+				System.IO.File.Delete(localPath);
+			}
+		}
+
 		public void CancelTransfer()
 		{
 			cancelTransfer = true;

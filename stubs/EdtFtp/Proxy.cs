@@ -12,7 +12,10 @@ namespace IxtaVik.Proxy
 		Http,
 		Socks4,
 		Socks4A,
-		Socks5
+		Socks5,
+		// Namen des Update-Managers (022 TzFtpUpdateFileProvider)
+		CONNECT = Http,
+		NONE = NoProxy
 	}
 
 	public class ProxySettings

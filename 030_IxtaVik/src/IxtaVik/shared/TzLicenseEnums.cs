@@ -12,6 +12,8 @@ namespace IxtaVik
         Licensed = Normal,
         // ungültige Lizenz: wie Demo, die Module bleiben gesperrt
         NOT_VALID = Demo,
+        // keine Lizenz gelesen (022 TzTempDownloadingAction über TzLicenseServer.Status)
+        Empty = 2,
     }
     #endregion
 

@@ -29,6 +29,21 @@ namespace PelriDor
 			get { return m_Text.LocalizationID; }
 			set { m_Text.LocalizationID = value; }
 		}
+		/// <summary>
+		/// Lage und Grösse im Normalzustand (Designer der Formulare); wie Location und Size.
+		/// </summary>
+		[Browsable(false)]
+		public System.Drawing.Point NormalLocation
+		{
+			get { return Location; }
+			set { Location = value; }
+		}
+		[Browsable(false)]
+		public System.Drawing.Size NormalSize
+		{
+			get { return Size; }
+			set { Size = value; }
+		}
 
 		#endregion
 		#region Constructors

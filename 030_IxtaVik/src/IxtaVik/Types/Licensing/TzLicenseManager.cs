@@ -91,6 +91,43 @@ namespace IxtaVik
             // Die Lizenzdaten liefert der Lizenzdienst (DalsaRa); ohne ihn bleibt es beim Demo-Modus.
             instance.ErrorManager.Error = TzCommandError.LICENSE_STARTED_IN_DEMO_MODE;
         }
+
+        #region Prüfung vor dem Update (022 TzTempDownloadingAction)
+
+        static TzLicenseInstance s_evaluated;
+
+        /// <summary>Status der mit EvaluateLicense gelesenen Lizenz; Empty, solange keine gelesen ist</summary>
+        public static TzLicenseStatus Status
+        {
+            get { return s_evaluated == null ? TzLicenseStatus.Empty : s_evaluated.Status; }
+        }
+
+        public static void Reset()
+        {
+            s_evaluated = null;
+        }
+
+        /// <summary>
+        /// Liest die Lizenz (null: die Hauptlizenz). Ohne Lizenzbibliothek gibt es keine Lizenz (Status Empty).
+        /// </summary>
+        public static void EvaluateLicense(string licenseFilePath)
+        {
+            if (TzUtils.LoadLibrary(TzTypesSettings.LicDllPath) == IntPtr.Zero)
+                return;
+            TzLicenseInstance instance = new TzLicenseInstance(licenseFilePath ?? string.Empty);
+            InitLicense(instance, licenseFilePath);
+            s_evaluated = instance;
+        }
+
+        /// <summary>
+        /// Deckt die gelesene Lizenz die Version (minorVersion -1: jede)? Eine Demo-Lizenz deckt keine.
+        /// </summary>
+        public static bool CheckVersion(int minorVersion, int majorVersion)
+        {
+            return s_evaluated != null && s_evaluated.Status != TzLicenseStatus.Demo;
+        }
+
+        #endregion
     }
 
     /// <summary>

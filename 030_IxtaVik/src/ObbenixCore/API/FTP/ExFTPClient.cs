@@ -32,6 +32,14 @@ namespace IxtaVik.Ftp
         /// </summary>
         /// <seealso cref="RemoteHost"/>
         /// <seealso cref="ControlPort"/>
+        /// <summary>
+        /// Anmeldung nach User(login) wie im älteren edtFTPnet (022 TzFtpUpdateFileProvider).
+        /// </summary>
+        public new void Password(string password)
+        {
+            Login(UserName, password);
+        }
+
         public override void Connect()
         {
             CheckConnection(false);

@@ -896,6 +896,10 @@ namespace IxtaVik {
         none = 0,
         updateExists = 1,
         upatesNotExists = 2,
+        // Namen des Update-Managers (022 EvriFen.Program.UpdateResult)
+        Error = error,
+        NotCompleted = updateExists,
+        NoUpdates = upatesNotExists,
     }
     #endregion
 

@@ -12,7 +12,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Reflection;
 using IxtaVik;
-using TelbeNix.Configuration;
 
 using System.Runtime.InteropServices;
 using Microsoft.Win32;

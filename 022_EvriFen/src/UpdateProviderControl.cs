@@ -34,7 +34,7 @@ namespace EvriFen
             InitializeComponent();
         }
 
-        /// <summary>Das Fenster darf schliessen, wenn kein Schritt läuft</summary>
+        /// <summary>Das Fenster darf schliessen, wenn weder Init noch Process läuft</summary>
         public bool CanClose
         {
             get { return !m_busy; }
@@ -67,7 +67,8 @@ namespace EvriFen
 
         private void Action_OnActionStateChanged(ActionStateEventsArgs e)
         {
-            m_busy = e.IsBegin;
+            // Commit und Rollback enden mit Next (Application.Exit): nur Init und Process halten das Fenster
+            m_busy = e.IsBegin && (e.State == TzUpdateState.Init || e.State == TzUpdateState.Process);
             lb_Status.Text = e.State.ToString() + (e.IsBegin ? " ..." : " OK");
 
             if (!e.IsBegin && e.State == TzUpdateState.Init)

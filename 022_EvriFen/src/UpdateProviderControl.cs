@@ -44,7 +44,7 @@ namespace EvriFen
         {
             m_updateManager = updateManager;
             lb_Mode.Text = TzUpdateManager.GetModeMessage(updateManager.UpdateMode);
-            btn_Start.Visible = updateManager.Action.ShowSelectActionPane && !updateManager.CanAutoProcess;
+            btn_Start.Visible = updateManager.Action.ShowSelectActionPane;
             btn_Start.Enabled = false;
             updateManager.Action.OnActionStateChanged += Action_OnActionStateChanged;
             updateManager.Action.OnProgressChanged += Action_OnProgressChanged;

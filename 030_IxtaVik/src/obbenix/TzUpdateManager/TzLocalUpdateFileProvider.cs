@@ -53,6 +53,9 @@ namespace EvriFen
 		{
 			List<string> dirList = new List<string>();
 
+			if (!Directory.Exists(CurrentDirectory))
+				Directory.CreateDirectory(CurrentDirectory);
+
 			foreach (string dir in Directory.GetDirectories (CurrentDirectory))
 			{
 				DirectoryInfo dirInfo = new DirectoryInfo (dir);

@@ -57,7 +57,7 @@ namespace EvriFen
     /// <summary>
     /// Anbieter der Aktionen: Quelle (Update-Server), Server (Update-Ordner des Obbenix-Servers),
     /// Zwischenablage (Temp) und Ziel (Programmordner). Gelesen aus HKCU\...\Obbenix Update Manager
-    /// (Werte [Name]Provider, [Name]Server, [Name]Directory, SourceSetupDirectory).
+    /// (Werte [Name]Provider, [Name]Server, [Name]Directory, SourceSetupDirectory); ohne Eintrag: FTP auf 127.0.0.1.
     /// </summary>
     internal static class TzUpdateManagerSettings
     {
@@ -75,7 +75,7 @@ namespace EvriFen
             try
             {
                 settings.ProviderType = (TzFileProviderType)Enum.Parse(typeof(TzFileProviderType), GetValue(key, name + "Provider", providerType.ToString()), true);
-                settings.Url = GetValue(key, name + "Server", string.Empty);
+                settings.Url = GetValue(key, name + "Server", "127.0.0.1");
                 settings.Directory = GetValue(key, name + "Directory", directory);
                 settings.SetupDirectory = GetValue(key, name + "SetupDirectory", "Setup");
             }

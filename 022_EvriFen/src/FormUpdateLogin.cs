@@ -69,6 +69,11 @@ namespace EvriFen
             this.cb_UseProxy.Size = new Size(220, 20);
             this.Controls.Add(this.cb_UseProxy);
             this.tb_ProxyServer = AddField(TzLocalization.CreateText(275710, "Proxy server"), 4);
+            Label lb_Port = new Label();
+            lb_Port.Text = TzLocalization.CreateText(275712, "Port");
+            lb_Port.Location = new Point(12, 15 + 5 * 28);
+            lb_Port.Size = new Size(110, 20);
+            this.Controls.Add(lb_Port);
             this.nu_Port = new NumericUpDown();
             this.nu_Port.Maximum = 65535;
             this.nu_Port.Location = new Point(125, 12 + 5 * 28);

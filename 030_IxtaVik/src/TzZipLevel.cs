@@ -8,5 +8,8 @@ namespace IxtaVik {
 		Normal = 5,
 		[TzLocalization(150284, "Maximum", null)]
 		Maximum = 9,
+		// TzImportSettings/TzExportSettings (030 Const.cs)
+		[TzLocalization(534350, "None", null)]
+		Nothing = None,
 	}
 }

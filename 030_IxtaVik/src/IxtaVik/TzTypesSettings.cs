@@ -106,7 +106,7 @@ namespace IxtaVik
         public static Icon AppIcon = SystemIcons.Application;
         public static Icon SSL = SystemIcons.Shield;
         public static string DefaultGUID = Guid.Empty.ToString();
-        public static string BeamGUID = "{00000000-0000-0000-0000-000000000000}";
+        public static Guid BeamGUID = new Guid("{4D6F6E69-746F-7200-0000-000000000001}");
         public static string RSA = string.Empty;
         public static string RestID = "{6A3B0B5C-2E0B-4C5E-9E53-3D6C3A0C5B11}";
         public static string ServerMutexName = "ObbenixServerMutex";

@@ -12,5 +12,10 @@ namespace IxtaVik
 		// Rechnungen: Kunde = Debitor, Lieferant = Kreditor
 		Customer = DebtorPerson,
 		Supplier = CreditorPerson,
+		// DMS-Profil (DMSProfileSettings): Debitoren- und Kreditoren-Ablage
+		[TzLocalization(533551, "Debtor")]
+		RECV = DebtorPerson,
+		[TzLocalization(533550, "Creditor")]
+		PAYB = CreditorPerson,
 	}
 }

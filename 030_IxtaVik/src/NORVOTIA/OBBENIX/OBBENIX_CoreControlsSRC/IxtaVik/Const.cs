@@ -4,7 +4,9 @@ using System.Drawing.Design;
 using System.IO;
 using System.Linq.Expressions;
 using System.Text;
+using System.Windows.Forms;
 using IxtaVik;
+using TelneZa;
 
 namespace TelbeNix
 {

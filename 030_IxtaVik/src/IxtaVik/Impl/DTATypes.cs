@@ -22,7 +22,8 @@ namespace IxtaVik.Impl
         TA_832 = 832,
         TA_836 = 836,
         TA_870 = 870,
-        TA_890 = 890
+        TA_890 = 890,
+        T47 = 47 // Debit-Direct-Lastschrift: TzDirectDebitPostalRecord
     }
 
     /// <summary>

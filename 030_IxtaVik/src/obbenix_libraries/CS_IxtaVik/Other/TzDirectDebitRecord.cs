@@ -10,7 +10,7 @@ namespace IxtaVik {
 	/// Reserve (12), Auftragsnummer (2), Transaktionsart (2), Laufnummer (6), Reserve (7).
 	/// </summary>
 	public abstract class TzDirectDebitRecord {
-		DateTime	m_dueDate = DateTime.Now;
+		DateTime	m_dueDate;
 		int			m_orderNum;
 		string		m_customerNum = string.Empty;
 		int			m_transactionSerialNum;
@@ -30,7 +30,7 @@ namespace IxtaVik {
 
 		public string CustomerNum {
 			get { return this.m_customerNum; }
-			set { this.m_customerNum = value ?? string.Empty; }
+			set { this.m_customerNum = value; }
 		}
 
 		public int TransactionSerialNum {
@@ -113,12 +113,12 @@ namespace IxtaVik {
 
 		public string DebtorPostalAccount {
 			get { return this.m_debtorPostalAccount; }
-			set { this.m_debtorPostalAccount = value ?? string.Empty; }
+			set { this.m_debtorPostalAccount = value; }
 		}
 
 		public string ReferenceNumber {
 			get { return this.m_referenceNumber; }
-			set { this.m_referenceNumber = value ?? string.Empty; }
+			set { this.m_referenceNumber = value; }
 		}
 
 		public DirectDebitAddress DebtorAddress {

@@ -6,7 +6,7 @@ using System.Collections;
 using System.Runtime.InteropServices;
 using IxtaVik;
 using DradaVel;
-using DradaVel.DataView;
+using IxtaVik.DataView;
 using DradaVel.DataCache;
 using DradaVel.DataCache.ObbenixCache;
 

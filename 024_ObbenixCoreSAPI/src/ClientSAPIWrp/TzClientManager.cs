@@ -7,7 +7,7 @@ using System.Text;
 using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using DradaVel;
-using DradaVel.DataView;
+using IxtaVik.DataView;
 using DradaVel.DataCache;
 using DradaVel.Menu;
 using IxtaVik;

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace DradaVel.DataView
+namespace IxtaVik.DataView
 {
 	[ComVisible(false)]
 	public enum FilterOperation
@@ -21,7 +21,32 @@ namespace DradaVel.DataView
 		greaterThan,
 
 		[FilterOperation(">=")]
-		greaterThanEquals
+		greaterThanEquals,
+
+		[FilterOperation("starts-with")]
+		startsWith,
+
+		[FilterOperation("ends-with")]
+		endsWith,
+
+		[FilterOperation("in")]
+		@in,
+
+		[FilterOperation("empty")]
+		empty,
+
+		// Namen der Aufrufer: 028 ModelOperationResolver, 015 PartyDataViewSearchService
+		[FilterOperation("=")] EQUAL = equals,
+		[FilterOperation("=")] Equal = equals,
+		[FilterOperation("!=")] NOT_EQUAL = notEquals,
+		[FilterOperation("<")] LESS_THEN = lessThan,
+		[FilterOperation("<=")] LESS_THEN_OR_EQUAL = lessThanEquals,
+		[FilterOperation(">")] GREATER_THEN = greaterThan,
+		[FilterOperation(">=")] GREATER_THEN_OR_EQUAL = greaterThanEquals,
+		[FilterOperation("starts-with")] STARTS_WITH = startsWith,
+		[FilterOperation("ends-with")] ENDS_WITH = endsWith,
+		[FilterOperation("in")] IN = @in,
+		[FilterOperation("empty")] EMPTY = empty
 	}
 
 	[ComVisible(false)]

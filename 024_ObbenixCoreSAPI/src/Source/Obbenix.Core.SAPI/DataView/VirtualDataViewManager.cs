@@ -1,7 +1,7 @@
 using System.Runtime.InteropServices;
 using IxtaVik;
 
-namespace DradaVel.DataView
+namespace IxtaVik.DataView
 {
     /// <summary>
     /// Manager for TzDataView with unbounded number of items

@@ -426,6 +426,7 @@ namespace IxtaVik.DataView
 
                 MemberExpression member;
                 object value;
+                bool mirrored = false;
                 if(be.Left.NodeType == ExpressionType.MemberAccess)
                 {
                     member = (MemberExpression)be.Left;
@@ -445,6 +446,7 @@ namespace IxtaVik.DataView
                 else if(be.Right.NodeType == ExpressionType.MemberAccess)
                 {
                     member = (MemberExpression)be.Right;
+                    mirrored = true;
                     if (be.Left.NodeType != ExpressionType.Constant)
                     {
                         throw new ArgumentException("Field can be filtered only with constants");
@@ -460,7 +462,8 @@ namespace IxtaVik.DataView
                 ff.IsInverted = false;
                 ff.Value = value;
                 
-                switch (be.NodeType)
+                // Feld rechts (100 <= p.x): Vergleich gespiegelt lesen
+                switch (mirrored ? Mirror(be.NodeType) : be.NodeType)
                 {
                     case ExpressionType.Equal:
                         ff.Operation = FilterOperation.equals;
@@ -489,6 +492,18 @@ namespace IxtaVik.DataView
             else
             {
                 throw new ArgumentException("Unsupported expression");
+            }
+        }
+
+        private static ExpressionType Mirror(ExpressionType type)
+        {
+            switch (type)
+            {
+                case ExpressionType.LessThan: return ExpressionType.GreaterThan;
+                case ExpressionType.LessThanOrEqual: return ExpressionType.GreaterThanOrEqual;
+                case ExpressionType.GreaterThan: return ExpressionType.LessThan;
+                case ExpressionType.GreaterThanOrEqual: return ExpressionType.LessThanOrEqual;
+                default: return type;
             }
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 namespace ZenveRa
 {
@@ -16,5 +17,19 @@ namespace ZenveRa
             this.at = at;
             this.after = after;
         }
+    }
+
+    // Ereignisse des Berichtsbaums (TzReportTreeBase, TzReportTree)
+    public delegate void NodeFromOtherTreeDroppedEventHandler(TreeNode node);
+    public delegate void FileDroppedEventHandler(List<string> files);
+    public delegate void DropWithCtrlEventHandler(DropWithCtrlEventArgs args);
+
+    // Lage der Einfügemarke beim Ziehen im Berichtsbaum
+    public enum TzTreeSelectedType
+    {
+        None,
+        Up,
+        Down,
+        In
     }
 }

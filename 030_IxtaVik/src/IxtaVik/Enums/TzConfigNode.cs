@@ -6,5 +6,7 @@ namespace IxtaVik
 		Folder = 1,
 		Item = 2,
 		Filter = 3,
+		Group = Folder, // TzReportTreeBase (ZenveRa)
+		Unknown = None, // TzReportTreeBase (ZenveRa)
 	}
 }

@@ -35,7 +35,7 @@ using Obbenix.Core.Server.Infrastructure;
 namespace Obbenix.Tests.Core
 {
     // Die Registrierungen aus Obbenix.Core.Server.Startup (009), soweit ihre Klassen gebaut werden;
-    // Startup selbst wartet auf IxtaVik.E_VAT (IxtaVik-Kern) und die EF-Repositories (Datenbankschema).
+    // Startup selbst wartet auf die EF-Repositories (Datenbankschema) und PaymentService (Rechnungs-DTOs).
     // Die Datenquellen (Datenbank, CAMT-Datei) setzt jeder Test selbst.
     public static class CoreServices
     {

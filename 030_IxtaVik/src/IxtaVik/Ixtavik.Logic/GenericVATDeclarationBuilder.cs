@@ -7,7 +7,7 @@ namespace IxtaVik.E_VAT.Transformation
         public VATDeclaration CreateDeclaration(IVatSource source)
         {
             IVatDeclarationBuilder builder = source.Simplified
-                ? new FlatTaxRateVATDeclarationBuilder() as IVatDeclarationBuilder
+                ? new NetTaxRateVATDeclarationBuilder() as IVatDeclarationBuilder
                 : new EffectiveReportingVATDeclarationBuilder();
 
             return builder.CreateDeclaration(source);

@@ -1,8 +1,9 @@
-using System;
+using IxtaVik.E_VAT.Transformation;
+using Obbenix.Core.Server.E_VAT.Validator;
 
 namespace IxtaVik.E_VAT.Classes
 {
-    public class NetTaxRateVATDeclaration : VATDeclaration
+    public class NetTaxRateVATDeclaration : TaxRateVATDeclaration<NetTaxRateMethod, NetTaxRateVATDeclarationValidator, TurnoverTaxRate>
     {
         public NetTaxRateVATDeclaration()
         {
@@ -12,9 +13,23 @@ namespace IxtaVik.E_VAT.Classes
         [System.Xml.Serialization.XmlElement(Order = 3)]
         public NetTaxRateMethod NetTaxRateMethod { get; set; }
 
-        protected override FluentValidation.IValidator GetValidator()
+        public override TurnoverTaxRate CreateTurnover(VatGroup group, decimal amount)
         {
-            throw new NotSupportedException();
+            return new TurnoverTaxRate
+            {
+                TaxRate = group.Rate,
+                Turnover = amount
+            };
+        }
+
+        public override NetTaxRateMethod GetMethod()
+        {
+            return NetTaxRateMethod;
+        }
+
+        protected override void SetMethod(NetTaxRateMethod method)
+        {
+            NetTaxRateMethod = method;
         }
     }
 }

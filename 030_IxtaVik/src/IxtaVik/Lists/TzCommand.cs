@@ -2286,6 +2286,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_LICENSE_INFO_GET, TzAccessArea.LICENSING, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506192, "Get License Info")]
 		CMD_LICENSE_INFO_GET = 0x1965,
+		LICENSE_INFO_GET = CMD_LICENSE_INFO_GET,
 
 		///<summary> Upload License </summary>		
 		[TzCommand(TzCommand.CMD_LICENSE_INFO_SET, TzAccessArea.LICENSING, TzAccessMethod.UPSERT)]

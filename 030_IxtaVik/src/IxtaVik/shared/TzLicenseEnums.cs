@@ -70,6 +70,8 @@ namespace IxtaVik
         Normal = 100,
         Rental = 200,
         Demo = 300,
+        // Lizenz ohne Typangabe (TzServerLicenseInstance.LicenseType): Testlizenz, läuft ab wie Demo
+        Test = Demo,
    }
     #endregion
 

@@ -79,6 +79,19 @@ namespace IxtaVik
     /// </summary>
     public static class TzLicenseServer
     {
+        /// <summary>Hauptversion des Produkts, gegen die die Lizenz geprüft wird.</summary>
+        public static int ApplicationVersionMajor => new Version(TzTypesSettings.ProductVersion).Major;
+
+        /// <summary>
+        /// Lizenzdatei: ohne Angabe die Hauptlizenz, ein Name ohne Pfad die Gruppenlizenz im Lizenzverzeichnis.
+        /// </summary>
+        public static string GetLicenseFilePath(string path)
+        {
+            if (string.IsNullOrWhiteSpace(path))
+                return TzTypesSettings.LicFilePath;
+            return Path.IsPathRooted(path) ? path : TzLicenseManager.GetFileNameByGroup(Path.GetFileNameWithoutExtension(path));
+        }
+
         public static void InitLicense(TzLicenseInstance instance, string licenseFilePath)
         {
             instance.Status = TzLicenseStatus.Demo;
@@ -91,6 +104,11 @@ namespace IxtaVik
             // Die Lizenzdaten liefert der Lizenzdienst (DalsaRa); ohne ihn bleibt es beim Demo-Modus.
             instance.ErrorManager.Error = TzCommandError.LICENSE_STARTED_IN_DEMO_MODE;
         }
+    }
+
+    /// <summary>Firmenlizenzen des Servers (TzLicenseManager.GetCompanyLicenses).</summary>
+    public class LicenseCompanyCollection : List<TzLicenseInstance>
+    {
     }
 
     /// <summary>
@@ -122,11 +140,34 @@ namespace IxtaVik
                 string group;
                 if (login == null || !m_userLicenses.TryGetValue(login, out group))
                     return LicenseInstance;
+                return GetGroupInstance(group);
+            }
+        }
+
+        static TzLicenseInstance GetGroupInstance(string group)
+        {
+            lock (m_sync)
+            {
                 TzLicenseInstance instance;
                 if (!m_groupInstances.TryGetValue(group, out instance))
                     m_groupInstances[group] = instance = new TzLicenseInstance(GetFileNameByGroup(group));
                 return instance;
             }
+        }
+
+        /// <summary>
+        /// Firmenlizenzen (Gruppenlizenzen im Lizenzverzeichnis); mit Namen nur diese.
+        /// </summary>
+        public static LicenseCompanyCollection GetCompanyLicenses(string licenseName)
+        {
+            LicenseCompanyCollection licenses = new LicenseCompanyCollection();
+            foreach (string file in Directory.GetFiles(TzTypesSettings.GetCommonAppDirectory("Licenses"), "*.lic"))
+            {
+                string group = Path.GetFileNameWithoutExtension(file).ToLower();
+                if (string.IsNullOrEmpty(licenseName) || string.Equals(group, licenseName.Trim(), StringComparison.OrdinalIgnoreCase))
+                    licenses.Add(GetGroupInstance(group));
+            }
+            return licenses;
         }
 
         public static Indexer LicenseInstances { get; } = new Indexer();

@@ -89,7 +89,7 @@ namespace IxtaVik {
 					dtLicenseInfoGetAction.Rows.Add(row);
 				}
 				using (TzQuery result = this.manager.ProcessQuery(query, true, null)) {
-					if (result.Result == TzResult.SUCCESS) {
+					if (result.Result == TzCommandError.OK) {
 						System.Data.DataTable dt = result.DS.Tables["LicenseInfo"];
 						try {
 							this.xmlServerLicense = new System.Xml.XmlDocument();

@@ -35,6 +35,11 @@ namespace IxtaVik
             }
         }
 
+        private ILicenseServiceContract Service
+        {
+            get { return proxy ?? throw new CommunicationException("License service not connected: " + address, Exception); }
+        }
+
         private int OnException(Exception ex)
         {
             if (Exception == null)
@@ -45,67 +50,67 @@ namespace IxtaVik
 
         public int openSession(ref string session, ref string licenseFileName)
         {
-            try { return proxy.openSession(ref session, ref licenseFileName); }
+            try { return Service.openSession(ref session, ref licenseFileName); }
             catch (Exception ex) { return OnException(ex); }
         }
 
         public int closeSession()
         {
-            try { return proxy.closeSession(); }
+            try { return Service.closeSession(); }
             catch (Exception ex) { return OnException(ex); }
         }
 
         public int getLastException(ref string message, ref int helpContext)
         {
-            try { return proxy.getLastException(ref message, ref helpContext); }
+            try { return Service.getLastException(ref message, ref helpContext); }
             catch (Exception ex) { return OnException(ex); }
         }
 
         public int importData(ref string data)
         {
-            try { return proxy.importData(ref data); }
+            try { return Service.importData(ref data); }
             catch (Exception ex) { return OnException(ex); }
         }
 
         public int importEmergencyCode(ref string emergencyCode)
         {
-            try { return proxy.importEmergencyCode(ref emergencyCode); }
+            try { return Service.importEmergencyCode(ref emergencyCode); }
             catch (Exception ex) { return OnException(ex); }
         }
 
         public int queryProperty(ref string query, ref string result)
         {
-            try { return proxy.queryProperty(ref query, ref result); }
+            try { return Service.queryProperty(ref query, ref result); }
             catch (Exception ex) { return OnException(ex); }
         }
 
         public int registerMobileAccess(ref string computername, ref string installationCode)
         {
-            try { return proxy.registerMobileAccess(ref computername, ref installationCode); }
+            try { return Service.registerMobileAccess(ref computername, ref installationCode); }
             catch (Exception ex) { return OnException(ex); }
         }
 
         public int unregisterMobileAccess(ref string computername, ref string installationCode)
         {
-            try { return proxy.unregisterMobileAccess(ref computername, ref installationCode); }
+            try { return Service.unregisterMobileAccess(ref computername, ref installationCode); }
             catch (Exception ex) { return OnException(ex); }
         }
 
         public int getLicenseDataByDialog(int wnd, ref string connection, ref string license, ref string newLicense)
         {
-            try { return proxy.getLicenseDataByDialog(wnd, ref connection, ref license, ref newLicense); }
+            try { return Service.getLicenseDataByDialog(wnd, ref connection, ref license, ref newLicense); }
             catch (Exception ex) { return OnException(ex); }
         }
 
         public int getLicenseDataFromWeb(int wnd, ref string connection, ref string license, ref string newLicense)
         {
-            try { return proxy.getLicenseDataFromWeb(wnd, ref connection, ref license, ref newLicense); }
+            try { return Service.getLicenseDataFromWeb(wnd, ref connection, ref license, ref newLicense); }
             catch (Exception ex) { return OnException(ex); }
         }
 
         public int showEmergencyDialog(int wnd, ref string installationCode, ref string emergencyCode)
         {
-            try { return proxy.showEmergencyDialog(wnd, ref installationCode, ref emergencyCode); }
+            try { return Service.showEmergencyDialog(wnd, ref installationCode, ref emergencyCode); }
             catch (Exception ex) { return OnException(ex); }
         }
 

@@ -102,7 +102,7 @@ namespace Obbenix.Tests.IxtaVik.Licensing
                 DataTable dt = answer.DS.Tables.Add("LicenseInfo");
                 dt.Columns.Add("licenseXML", typeof(string));
                 dt.Rows.Add("<license><installation><licensekey>K-4711</licensekey></installation>" +
-                    "<status><validinstallation>0</validinstallation></status></license>");
+                    "<status><currentinstallationcode>I-1</currentinstallationcode></status></license>");
                 return answer;
             }
         }
@@ -118,7 +118,7 @@ namespace Obbenix.Tests.IxtaVik.Licensing
                 Assert.Equal(TzCommand.CMD_LICENSE_INFO_GET, server.SentCmd);
                 Assert.Equal("ACME", server.SentCompany);
                 Assert.Equal("K-4711", control.Controls.Find("tb_licenseKey", true)[0].Text);
-                Assert.Equal("No", control.Controls.Find("tb_LicenseValid", true)[0].Text);
+                Assert.Equal("I-1", control.Controls.Find("tb_installationCode", true)[0].Text);
             }
         }
     }

@@ -116,5 +116,13 @@ namespace IxtaVik
 		[TzField("postingIndex", TzFieldType.Integer0)]
 		postingIndex,
 
+		// Spaltennamen des älteren Schemas (009 BizBus.cs, TzFiscalYearBalance.FillPostings)
+		Account_ID = accountFID,
+		CostAllocationAccount_ID = vatAccountFID,
+		Amount = amount,
+		FCAmount = fcAmount,
+		IsDebit = isDebit,
+		CostAllocation_Amount = vatAmount,
+		CostAllocation_FCAmount = vatFcAmount,
 	}
 }

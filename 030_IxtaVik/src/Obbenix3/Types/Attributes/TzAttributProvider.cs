@@ -781,7 +781,8 @@ namespace IxtaVik
             Array array =  Enum.GetValues(type);
             List<Enum> list = new List<Enum>(array.Length);
             for (int i = 0; i < array.Length; i++)
-                list.Add((Enum)array.GetValue(i));
+                if (i == 0 || !array.GetValue(i).Equals(array.GetValue(i - 1))) // Alias-Member (gleicher Wert) nur einmal
+                    list.Add((Enum)array.GetValue(i));
             return list;
         }
         public static Attribute GetAttribute(Type type, Type attributType)
@@ -795,8 +796,12 @@ namespace IxtaVik
             MemberInfo member = enumField.GetType().GetField(enumField.ToString());
             if (member != null && Attribute.IsDefined(member, attributType))
                 return Attribute.GetCustomAttribute(member, attributType);
-            else /* не содержит атрибута, или неправильное имя поля*/
-                return null;
+            // ToString() kann den Namen eines Alias-Members liefern: das Attribut steht am Member gleichen Werts
+            foreach (FieldInfo field in enumField.GetType().GetFields(BindingFlags.Public | BindingFlags.Static))
+                if (Attribute.IsDefined(field, attributType) && enumField.Equals(field.GetValue(null)))
+                    return Attribute.GetCustomAttribute(field, attributType);
+            /* не содержит атрибута, или неправильное имя поля*/
+            return null;
         }
 
         public static Guid GetGuidValue(Enum enumField)

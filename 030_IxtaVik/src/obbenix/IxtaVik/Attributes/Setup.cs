@@ -105,6 +105,10 @@ namespace IxtaVik
         [TzDescription("Synchronization temaplte", TzRequieredState.optional)]
         [TzField("syncTemplate", TzFieldType.String, 1, 512)]
         syncTemplate = 15,
+        // Spaltennamen des älteren Schemas (009 BizBus.cs, TzFiscalYearBalance)
+        Account_ID = accountID,
+        Type = accTypeFID,
+        StartingBalance = startingBalance,
     }
     [TzSetupTable(TzTable.Account,true)]
     public enum TzAccountFrnFilter
@@ -252,7 +256,9 @@ namespace IxtaVik
         balanceCF = 40,
 
         [TzField("balanceCFFC", TzFieldType.Decimal0, false)]
-        balanceCFFC = 41
+        balanceCFFC = 41,
+        // Spaltennamen des älteren Schemas (009 BizBus.cs, TzFiscalYearBalance)
+        AccountArea_ID = accAreaFID
     }
     public enum TzAccountDataView
     {
@@ -326,7 +332,10 @@ namespace IxtaVik
         Balance = Assets,
         Debit = Liabilities,
         Credit = Revenue,
-        Nominal = Cost
+        Nominal = Cost,
+        // Namen der Saldo-Neuberechnung (009 BizBus.cs, TzFiscalYearBalance)
+        atAcessAct = Assets,
+        atPassAct = Liabilities
     }
     #endregion
 
@@ -472,7 +481,18 @@ namespace IxtaVik
         numDebit = 9,
 
         [TzField("numCredit", TzFieldType.Integer0)]
-        numCredit = 10
+        numCredit = 10,
+        // Spaltennamen des älteren Schemas (009 BizBus.cs, TzFiscalYearBalance)
+        BalanceItemID = accountFID,
+        Fiscal_Year_ID = fiscalYearFID,
+        DebitAmount = amountDebit,
+        CreditAmount = amountCredit,
+        DebitFcAmount = amountDebitFC,
+        CreditFcAmount = amountCreditFC,
+        NumberOfPostingsInDebit = numDebit,
+        NumberOfPostingsInCredit = numCredit,
+        ResultCFDebitAmount = resultCFDebitAmount,
+        ResultCFCreditAmount = resultCFCreditAmount
     };
     [TzSetupTable(TzTable.Balance,true)]
     public enum TzBalanceFrnFilter
@@ -499,7 +519,9 @@ namespace IxtaVik
         balance = 6,
 
         [TzField("balanceFC", TzFieldType.Decimal0, false)]
-        balanceFC = 7
+        balanceFC = 7,
+        // Spaltennamen des älteren Schemas (009 BizBus.cs, TzFiscalYearBalance)
+        Account_Code = accCode
     };
     #endregion
 

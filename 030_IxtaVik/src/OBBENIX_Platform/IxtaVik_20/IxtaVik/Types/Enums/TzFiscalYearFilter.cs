@@ -80,7 +80,9 @@ namespace IxtaVik
 		[TzDescription("Date of last instance modifying", TzRequieredState.optional)]
 		[TzField("modifyDate", TzFieldType.DateTime)]
 		[TzDateFieldIncrease(false)]
-		modifyDate
+		modifyDate,
+		// Name des älteren Schemas (009 BizBus.cs, TzFiscalYearBalance)
+		nResultBalanceID = resultAccountFID
 	}
 
 	[TzSetupTable(TzTable.FiscalYear, true)]

@@ -22,6 +22,8 @@ namespace IxtaVik {
         defBudget,
         unsignedBalance,
         unsignedPrevBalance,
+        // Mandant über den Kontenplan (TzAccountFrnFilter.clientFID, TzBalanceRecalculator)
+        [TzReference("clientFID", TzCOATreeViewFilter.coaFID, TzCOAFilter.clientFID)]
         clientFID,
         clientGUID,
         isMaster,

@@ -10,8 +10,9 @@ namespace Obbenix.Tests.IxtaVik
     public class EVatDeclarationTests
     {
         // Die Tabellen, die der Server für den MWST-Bericht liefert (TzReportsManager): Ziffern g_NNN mit Steuerbetrag,
-        // net_g_NNN mit Umsatz und rate_g_NNN mit Satz.
-        static DataSet CreateVatReport(bool simplified)
+        // net_g_NNN mit Umsatz und rate_g_NNN mit Satz; je Ziffer drei Werte in dieser Reihenfolge.
+        internal static DataSet CreateVatReport(bool simplified, bool swissRounded, DateTime date, string vatNumber, string name,
+            int[] groups, params decimal[] values)
         {
             var ds = new DataSet();
             var vat = ds.Tables.Add(DataSetVatSource.VatGroupTableName);
@@ -19,29 +20,33 @@ namespace Obbenix.Tests.IxtaVik
             vat.Columns.Add("date", typeof(DateTime));
             vat.Columns.Add("dateFrom", typeof(DateTime));
             vat.Columns.Add("dateUntil", typeof(DateTime));
-            foreach (var g in new[] { 200, 302, 400 })
+            foreach (var g in groups)
             {
                 vat.Columns.Add("g_" + g, typeof(decimal));
                 vat.Columns.Add("net_g_" + g, typeof(decimal));
                 vat.Columns.Add("rate_g_" + g, typeof(decimal));
             }
-            vat.Rows.Add(simplified, new DateTime(2024, 4, 2, 10, 0, 0), new DateTime(2024, 1, 1), new DateTime(2024, 3, 31),
-                0m, 10000m, 0m,
-                810m, 10000m, 8.1m,
-                -162m, 2000m, 8.1m);
+            var row = new object[4 + values.Length];
+            row[0] = simplified; row[1] = date; row[2] = new DateTime(date.Year, 1, 1); row[3] = date.AddDays(-date.Day);
+            values.CopyTo(row, 4);
+            vat.Rows.Add(row);
 
             var client = ds.Tables.Add(DataSetVatSource.CurrentClientTableName);
             client.Columns.Add("vatPaymentBased", typeof(bool));
             client.Columns.Add("isVATSwissrounded", typeof(bool));
             client.Columns.Add("vatNumber", typeof(string));
             client.Columns.Add("name", typeof(string));
-            client.Rows.Add(false, false, "CHE-123.456.789 MWST", "Muster AG");
+            client.Rows.Add(simplified, swissRounded, vatNumber, name);
 
             var filter = ds.Tables.Add(DataSetVatSource.ReportFilterTableName);
             filter.Columns.Add("isReconciliation", typeof(bool));
             filter.Rows.Add(false);
             return ds;
         }
+
+        static DataSet CreateVatReport(bool simplified) =>
+            CreateVatReport(simplified, false, new DateTime(2024, 4, 2, 10, 0, 0), "CHE-123.456.789 MWST", "Muster AG",
+                new[] { 200, 302, 400 }, 0m, 10000m, 0m, 810m, 10000m, 8.1m, -162m, 2000m, 8.1m);
 
         [Fact]
         public void DeclarationFromReportIsSerializedAsECH0217()

@@ -12,37 +12,9 @@ namespace Obbenix.Tests.IxtaVik
     {
         // MWST-Bericht wie vom Server: Umsatz 10'001 zum Saldosteuersatz 6.2 % auf net_g_322 (Betrag 10'001 -> 620.06),
         // Bezugsteuer 8.1 % (net_g_382 = Steuer 81).
-        static DataSet CreateVatReport(bool swissRounded)
-        {
-            var ds = new DataSet();
-            var vat = ds.Tables.Add(DataSetVatSource.VatGroupTableName);
-            vat.Columns.Add("vatSimplefied", typeof(bool));
-            vat.Columns.Add("date", typeof(DateTime));
-            vat.Columns.Add("dateFrom", typeof(DateTime));
-            vat.Columns.Add("dateUntil", typeof(DateTime));
-            foreach (var g in new[] { 200, 322, 382 })
-            {
-                vat.Columns.Add("g_" + g, typeof(decimal));
-                vat.Columns.Add("net_g_" + g, typeof(decimal));
-                vat.Columns.Add("rate_g_" + g, typeof(decimal));
-            }
-            vat.Rows.Add(true, new DateTime(2024, 7, 2), new DateTime(2024, 1, 1), new DateTime(2024, 6, 30),
-                0m, 10001m, 0m,
-                0m, 10001m, 6.2m,
-                81m, 81m, 8.1m);
-
-            var client = ds.Tables.Add(DataSetVatSource.CurrentClientTableName);
-            client.Columns.Add("vatPaymentBased", typeof(bool));
-            client.Columns.Add("isVATSwissrounded", typeof(bool));
-            client.Columns.Add("vatNumber", typeof(string));
-            client.Columns.Add("name", typeof(string));
-            client.Rows.Add(true, swissRounded, "CHE-987.654.321 MWST", "Beck GmbH");
-
-            var filter = ds.Tables.Add(DataSetVatSource.ReportFilterTableName);
-            filter.Columns.Add("isReconciliation", typeof(bool));
-            filter.Rows.Add(false);
-            return ds;
-        }
+        static DataSet CreateVatReport(bool swissRounded) =>
+            EVatDeclarationTests.CreateVatReport(true, swissRounded, new DateTime(2024, 7, 2), "CHE-987.654.321 MWST", "Beck GmbH",
+                new[] { 200, 322, 382 }, 0m, 10001m, 0m, 0m, 10001m, 6.2m, 81m, 81m, 8.1m);
 
         [Fact]
         public void SimplifiedReportGivesValidNetTaxRateDeclaration()

@@ -10,7 +10,7 @@ namespace Obbenix.Tests.IxtaVik
     public class TzDBManagerTests
     {
         // Mandantendatenbank ohne offene Verbindung: der Befehl wird gebaut, aber nicht ausgeführt.
-        class NoConnectionDBInfo : IDBInfo
+        internal class NoConnectionDBInfo : IDBInfo
         {
             public int LocLanguageID => 1;
             public string Login => "sys";

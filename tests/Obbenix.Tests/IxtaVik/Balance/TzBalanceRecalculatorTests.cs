@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.SqlClient;
 using System.Reflection;
 using IxtaVik;
 using Xunit;
@@ -123,28 +122,11 @@ namespace Obbenix.Tests.IxtaVik.Balance
 			Assert.False((bool)Invoke(balances[1], "Compare", stored));
 		}
 
-		// Mandantendatenbank ohne offene Verbindung: der Befehl wird gebaut, aber nicht ausgeführt.
-		class NoConnectionDBInfo : IDBInfo
-		{
-			public int LocLanguageID => 1;
-			public string Login => "sys";
-			public string DatabaseID => "test";
-			public SqlConnection SQLConnection => null;
-			public SqlTransaction SQLTransaction => null;
-			public DateTime LastTimeStamp { get; set; }
-			public List<TzDataRow> UserClients { get; } = new List<TzDataRow>();
-			public List<TzDataRow> Users { get; } = new List<TzDataRow>();
-			public IErrorManager ErrorManager { get; } = new TzErrorManager();
-			public IObbenixSqlConnection ObbenixSQLConnection => null;
-			public TzCommandError CheckSqlCommandState(SqlCommand cmd, SqlException ex) => TzCommandError.OK;
-			public bool IsTestMode => true;
-		}
-
 		[Fact]
 		public void TheAccountsOfAClientAreSelectedThroughTheChartOfAccounts()
 		{
 			// die Kontenabfrage aus TzBalanceRecalculator.RecalculateClientBalance
-			var dbm = new TzDBManager(new NoConnectionDBInfo(), false);
+			var dbm = new TzDBManager(new TzDBManagerTests.NoConnectionDBInfo(), false);
 			dbm.Table = TzTable.Account;
 			dbm.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.accountID | TzAccountFilter.accTypeFID;
 			dbm.FrnFlt = dbm.FrnFlt.Empty | TzAccountFrnFilter.accAreaFID;

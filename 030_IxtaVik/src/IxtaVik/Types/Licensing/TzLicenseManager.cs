@@ -108,23 +108,26 @@ namespace IxtaVik
         #region Prüfung vor dem Update (022 TzTempDownloadingAction)
 
         static TzLicenseInstance s_evaluated;
+        static bool s_isEvaluated;
 
-        /// <summary>Status der mit EvaluateLicense gelesenen Lizenz; Empty, solange keine gelesen ist</summary>
+        /// <summary>Status der mit EvaluateLicense gelesenen Lizenz; Empty, solange keine gelesen ist, ohne Lizenzbibliothek Demo</summary>
         public static TzLicenseStatus Status
         {
-            get { return s_evaluated == null ? TzLicenseStatus.Empty : s_evaluated.Status; }
+            get { return !s_isEvaluated ? TzLicenseStatus.Empty : s_evaluated == null ? TzLicenseStatus.Demo : s_evaluated.Status; }
         }
 
         public static void Reset()
         {
             s_evaluated = null;
+            s_isEvaluated = false;
         }
 
         /// <summary>
-        /// Liest die Lizenz (null: die Hauptlizenz). Ohne Lizenzbibliothek gibt es keine Lizenz (Status Empty).
+        /// Liest die Lizenz (null: die Hauptlizenz). Ohne Lizenzbibliothek bleibt es beim Demo-Modus.
         /// </summary>
         public static void EvaluateLicense(string licenseFilePath)
         {
+            s_isEvaluated = true;
             if (TzUtils.LoadLibrary(TzTypesSettings.LicDllPath) == IntPtr.Zero)
                 return;
             TzLicenseInstance instance = new TzLicenseInstance(licenseFilePath ?? string.Empty);

@@ -1,9 +1,9 @@
 using System;
 using System.IO;
 using System.Reflection;
-using System.Text.RegularExpressions;
 
 using IxtaVik;
+using IxtaVik.Ftp;
 
 namespace EvriFen
 {
@@ -99,11 +99,8 @@ namespace EvriFen
         private bool Matches(string fileName)
         {
             foreach (string mask in m_masks)
-            {
-                string pattern = "^" + Regex.Escape(mask).Replace(@"\*", ".*").Replace(@"\?", ".") + "$";
-                if (Regex.IsMatch(fileName, pattern, RegexOptions.IgnoreCase))
+                if (new WildcardFilter(mask).Accept(fileName))
                     return true;
-            }
             return false;
         }
 

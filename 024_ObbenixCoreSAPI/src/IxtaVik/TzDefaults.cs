@@ -103,7 +103,8 @@ namespace IxtaVik
             TzCommandError tce = TzCommandError.OK;
             tableFilter = tableFilter.Empty;
 
-            foreach (var tableEnum in Enum.GetValues(typeof(TzTable)))
+            // Alias-Member von TzTable nur einmal (GetEnums)
+            foreach (var tableEnum in TzAttributProvider.GetEnums(typeof(TzTable)))
             {
                 var table = (TzTable)tableEnum;
                 if (this.FillDBMDefaultFieldsFilter(table, dbm, sourceClientFID))
@@ -213,16 +214,19 @@ namespace IxtaVik
 
         private void CustomizeDataSet(DataSet ds)
         {
-            if (ds.Tables.Contains(TzTable.Account.ToString()) && !ds.Tables[TzTable.Account.ToString()].Columns.Contains(TzAccountFrnFilter.code.ToString()) &&
-                ds.Tables.Contains(TzTable.COATreeView.ToString()) &&
-                ds.Tables[TzTable.Account.ToString()].Columns.Contains(TzAccountFilter.coaTreeViewFID.ToString()) &&
-                ds.Tables[TzTable.COATreeView.ToString()].Columns.Contains(TzCOATreeViewFilter.code.ToString()) &&
-                ds.Tables[TzTable.COATreeView.ToString()].Columns.Contains(TzCOATreeViewFilter.coaTreeViewID.ToString()))
+            // Tabellennamen aus den Tabelleneinstellungen: ToString() kann unter Mono den Namen eines Alias-Members liefern
+            string account = TzTableProvider.Instance.GetTableName(TzTable.Account);
+            string coaTreeView = TzTableProvider.Instance.GetTableName(TzTable.COATreeView);
+            if (ds.Tables.Contains(account) && !ds.Tables[account].Columns.Contains(TzAccountFrnFilter.code.ToString()) &&
+                ds.Tables.Contains(coaTreeView) &&
+                ds.Tables[account].Columns.Contains(TzAccountFilter.coaTreeViewFID.ToString()) &&
+                ds.Tables[coaTreeView].Columns.Contains(TzCOATreeViewFilter.code.ToString()) &&
+                ds.Tables[coaTreeView].Columns.Contains(TzCOATreeViewFilter.coaTreeViewID.ToString()))
             {
-                ds.Tables[TzTable.Account.ToString()].Columns.Add(TzAccountFrnFilter.code.ToString(), typeof(String));
-                DataTable dt = ds.Tables[TzTable.COATreeView.ToString()];
+                ds.Tables[account].Columns.Add(TzAccountFrnFilter.code.ToString(), typeof(String));
+                DataTable dt = ds.Tables[coaTreeView];
 
-                foreach (DataRow row in ds.Tables[TzTable.Account.ToString()].Rows)
+                foreach (DataRow row in ds.Tables[account].Rows)
                 {
                     DataRow[] found = dt.Select(TzCOATreeViewFilter.coaTreeViewID.ToString() + " = " + row[TzAccountFilter.coaTreeViewFID.ToString()]?.ToString());
                     if (found.Length != 0)

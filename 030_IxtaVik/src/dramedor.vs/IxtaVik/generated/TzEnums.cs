@@ -876,6 +876,30 @@ namespace IxtaVik {
         
         [TzLocalizationAttribute(22004, "Commentary Line")]
         Comment = 7,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        tcItem = Account,
+        Type_Account = Account,
+        COAAccount = Account,
+        tcGroup = AccountGroup,
+        Type_Group = AccountGroup,
+        ACCOUNTGROUP = AccountGroup,
+        AccGroup = AccountGroup,
+        Group = AccountGroup,
+        COAGroup = AccountGroup,
+        tcCounter = Counter,
+        COUNTER = Counter,
+        CounterGroup = Counter,
+        Formula = Counter,
+        tcMirror = AccountMirror,
+        COAContraAccount = AccountMirror,
+        AccountBridge = AccountMirror,
+        tcCopy = AccountCopy,
+        AccountAdvanced = AccountCopy,
+        tcResult = Result,
+        RESULTGROUP = Result,
+        tcComment = Comment,
+        Type_Note = Comment,
+        Remark = Comment,
     }
     #endregion
 

@@ -50,8 +50,10 @@ namespace PelriDor
 		public TzFilterPersonRole()
 		{
 			cmb_Selection.Items.Clear();
-			foreach (TzPersonRole role in Enum.GetValues(typeof(TzPersonRole)))
-				cmb_Selection.Items.Add(new TzPersonRoleSelector(role));
+			// Alias-Member nur einmal; Undefined (keine Rolle) ist kein Filterwert
+			foreach (TzPersonRole role in TzAttributProvider.GetEnums(typeof(TzPersonRole)))
+				if (role != TzPersonRole.Undefined)
+					cmb_Selection.Items.Add(new TzPersonRoleSelector(role));
 		}
 
 		protected override TzSelectionMode SelectionMode

@@ -385,7 +385,7 @@ namespace IxtaVik
 			this.InitCommand("");
 
 			this.fieldParams = new Dictionary<Enum, object>();
-			foreach (TzFieldParam fieldParam in Enum.GetValues(typeof(TzFieldParam)))
+			foreach (TzFieldParam fieldParam in TzAttributProvider.GetEnums(typeof(TzFieldParam))) // Alias-Member nur einmal
 			{
 				DefaultValueAttribute attr = TzAttributProvider.GetDefaultValueAttribute(fieldParam);
 				if (attr != null)

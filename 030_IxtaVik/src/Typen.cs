@@ -280,6 +280,19 @@ namespace IxtaVik
         Difference,
         SubPosting,
         TAX = SubPosting,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        ptInvoiceFrCA = Invoice,
+        ptInvoiceFrDO = Invoice,
+        Cash = Payment,
+        SettlePayment = Payment,
+        WriteOffs = WriteOff,
+        CashDiscount = Discount,
+        ExchangeRate = Difference,
+        ExchangeRatePosting = Difference,
+        Currency = Difference,
+        ExchangeDifferenceSettlement = Difference,
+        VAT = SubPosting,
+        VatTotals = SubPosting,
     }
 
     #endregion

@@ -60,7 +60,18 @@ namespace IxtaVik
 
 		// Vorgabe für Zahlungsverbindungen ohne Zahlungsart: Debitor (Eingang) / Kreditor (Ausgang)
 		Income = ESR,
-		Outlay = IBAN
+		Outlay = IBAN,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		pmUndefined = None,
+		pmIPO = ESR,
+		pmLSV = LSV,
+		DirectDebit = LSV,
+		pmIPI = IBAN,
+		Giro = IBAN,
+		Transfer = IBAN,
+		QRcode = QR,
+		pmQRR = QR,
+		TellerIndiviual = Fremdwauhrung,
 	}
 
 	/// <summary>

@@ -839,6 +839,20 @@ namespace IxtaVik {
         Compound = 2,
         Invoice = 3,
         Payment = 4,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Unknown = None,
+        Voucher = Simple,
+        Traffic = Simple,
+        GeneralTransaction = Simple,
+        GeneralJournal = Simple,
+        Composite = Compound,
+        CollectiveTraffic = Compound,
+        Collective = Compound,
+        SalesInvoice = Invoice,
+        TrsTypeInvoice = Invoice,
+        InvoicingReceipt = Invoice,
+        CCashLend = Payment,
+        CashPosting = Payment,
     }
     #endregion
 

@@ -327,7 +327,18 @@ namespace IxtaVik
         Data = 0,
         Abort = 1,
         System = 2,
-        QUERY = Data
+        QUERY = Data,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        TABLE = Data,
+        UpdateDataTable = Data,
+        ExecuteNonQuery = Data,
+        Report = Data,
+        Define = Data,
+        Undefined = Data,
+        Empty = Data,
+        Message = System,
+        Notification = System,
+        DoAction = System,
     }
 
     #endregion

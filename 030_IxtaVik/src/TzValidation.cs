@@ -4,6 +4,9 @@ namespace IxtaVik {
 		DBSource = 1,
 		XMLSource = 2,
 		Created = 3,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		Existing = DBSource,
+		Client = XMLSource,
 	}
 
 	public enum TzValidationState {

@@ -406,7 +406,13 @@ namespace IxtaVik
 		HalfYearly,
 
 		[TzLocalization(534604, "Yearly")]
-		Yearly
+		Yearly,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		Week = Weekly,
+		Month = Monthly,
+		Quarter = Quarterly,
+		HalfYear = HalfYearly,
+		Year = Yearly,
 	}
 #pragma warning restore 1591
 }

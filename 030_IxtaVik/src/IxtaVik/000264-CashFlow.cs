@@ -291,7 +291,11 @@ namespace IxtaVik
         DELETE,
         SAVE,
         // erste Abfrage einer Datenansicht mit Schema
-        GET_DATA_WITH_SCHEMA = INIT
+        GET_DATA_WITH_SCHEMA = INIT,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Reset = INIT,
+        Delete = DELETE,
+        Save = SAVE,
     };
 
     // **************************************************
@@ -589,7 +593,9 @@ namespace IxtaVik
         USER_DEF = 1,
         NONE = 2,
         TEMP = 4,
-        STATIC = 8
+        STATIC = 8,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Static = STATIC,
     }
 
     // **************************************************

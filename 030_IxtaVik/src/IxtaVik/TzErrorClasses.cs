@@ -22,7 +22,10 @@ namespace IxtaVik
 		[TzLocalizationAttribute(150308, "Ignore Transaction", null)]
 		Ignore = 3,
 		[TzLocalizationAttribute(150385, "New All Transactions", null)]
-		NewAll = 4
+		NewAll = 4,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		OP_INSERT = New,
+		Overwrite = Override,
 	}
 
     public enum TzErrorLevel
@@ -225,7 +228,9 @@ namespace IxtaVik
 	public enum TzFRTreeType
 	{
 		FinancialRatio,
-		CashFlow
+		CashFlow,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		Cash_Flow = CashFlow,
 	}
 
 	public enum TzFRTreeViewDataView

@@ -35,5 +35,14 @@ namespace IxtaVik
         [TzPersonRoleAttribute(TzPersonRole.DebtorPerson)]
         [TzHelpTopicAttribute(TzHelpTopic.Debitoren_debit_direct)]
         PAIN_008,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        LSVPlus = LSV,
+        potLSV = LSV,
+        DD = DIRECT_DEBIT,
+        potDirectDebitPostal = DIRECT_DEBIT,
+        Pain001 = PAIN_001,
+        potStandardPain001 = PAIN_001,
+        Pain008 = PAIN_008,
+        potStandardDD1 = PAIN_008,
     }
 }

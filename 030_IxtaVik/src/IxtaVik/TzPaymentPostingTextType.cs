@@ -7,6 +7,13 @@ namespace IxtaVik
         discount = 3,
         writeOff = 4,
         fee = 5,
-        exchangeDifference = 6
+        exchangeDifference = 6,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        ZahlungSkonto = lead,
+        Bewegungssatz = other,
+        Discount = discount,
+        WriteOff = writeOff,
+        DefBankFeePosting = fee,
+        VATWithCurrencyDifference = exchangeDifference,
     }
 }

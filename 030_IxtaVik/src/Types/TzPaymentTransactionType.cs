@@ -6,6 +6,14 @@ namespace IxtaVik
 		All = 0,
 		Manual = 1,
 		ESR = 2,
-		PaymentRun = 3
+		PaymentRun = 3,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		Direct = Manual,
+		Payment = Manual,
+		Standard = Manual,
+		Esr = ESR,
+		eESR = ESR,
+		BVR = ESR,
+		PaymentRun_PayableLeave = PaymentRun,
 	}
 }

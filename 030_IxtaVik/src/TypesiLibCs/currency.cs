@@ -327,6 +327,13 @@ namespace IxtaVik
 		INVALID_FREE_PARTY_NUM = 0x04,
 		INVALID_FREE_INVOICE_NUM = 0x08,
 		INVALID_REFERENCE_NUM = 0x10,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		eOK = OK,
+		ePartyNumNotFound = INVALID_PARTY_NUM,
+		eInvNumNotFound = INVALID_INVOICE_NUM,
+		ePartyFreeNumNotFound = INVALID_FREE_PARTY_NUM,
+		eInvFreeNumNotFound = INVALID_FREE_INVOICE_NUM,
+		eRefNumNotFound = INVALID_REFERENCE_NUM,
 	}
 
 	public enum TzInvoiceSelectEnum
@@ -336,6 +343,8 @@ namespace IxtaVik
 		ConfirmedOpen,
 		WholeClient,
 		CustomOpen,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		invselStatusAll = All,
 	}
 
 	public enum TzInvoiceReportOrder
@@ -344,6 +353,8 @@ namespace IxtaVik
 		PartyNum = 1,
 		PartyShortName = 2,
 		PartyFreeNum = 3,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		Unknown = None,
 	}
 
 	public enum TzInvoiceState

@@ -729,7 +729,11 @@ namespace IxtaVik
 		[TzSelectField(false, false, -1)]
 		[TzCriteriaField(TzFilterDependentType.Client, false)]
 		[TzOrderField]
-		isDeleted
+		isDeleted,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		PaymentType = paymentTransactionTypeFID,
+		PayDate = docDate,
+		Confirmed = isConfirmed,
 	}
 	/* PayablesPaymentOrderDataView */
 	public enum TzPayablesPaymentOrderDataView

@@ -69,6 +69,15 @@ namespace IxtaVik
 		[TzLocalization(536107, "Web User Packages")]
 		WebUsersPackage = 56,
 		[TzLocalization(536108, "REST/API User Packages")]
-		APIUsers = 57
+		APIUsers = 57,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		TZLIZ_USERACCOUNT = UserAccount,
+		Users = UserAccount,
+		TZLIZ_USERCLIENT = UserClient,
+		TZLIZ_CONSOLIDA = Consolidation,
+		IntrnlDMSDocuWre = DocuWare,
+		WebUserPackage = WebUsersPackage,
+		TZLIZ_WEBACCOUNT = WebUsersPackage,
+		ApiUser = APIUsers,
 	};
 }

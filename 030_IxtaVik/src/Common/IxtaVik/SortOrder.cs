@@ -6,6 +6,14 @@ namespace IxtaVik
 	public enum SortOrder
 	{
 		Ascending = 0,
-		Descending = 1
+		Descending = 1,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		Asc = Ascending,
+		soAscending = Ascending,
+		tsAscendent = Ascending,
+		DESC = Descending,
+		Desc = Descending,
+		DESCENDING = Descending,
+		tsDescendent = Descending,
 	}
 }

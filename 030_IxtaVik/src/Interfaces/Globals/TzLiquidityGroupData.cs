@@ -12,7 +12,12 @@ namespace IxtaVik
         [TzLocalization(532902, "Stock")]
         Stock,//3
         [TzLocalization(532903, "Credit Capital")]
-        CreditCapital//4
+        CreditCapital,//4
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Availability = LiquidAssets,
+        Receivable = Receivables,
+        Inventory = Stock,
+        Payables = CreditCapital,
     } 
     #endregion
 

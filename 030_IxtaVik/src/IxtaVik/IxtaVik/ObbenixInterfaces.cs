@@ -17,7 +17,10 @@ namespace IxtaVik
     LINEITEMALLOWANCEANDCHARGE,
     GLOBALALLOWANCEANDCHARGE,
     SHIPPINGANDHANDLING,
-    ROUNDING
+    ROUNDING,
+    // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+    Discount_Line = LINEITEMALLOWANCEANDCHARGE,
+    Discount_Global = GLOBALALLOWANCEANDCHARGE,
   }
 
   #endregion Проводки по выгрузке документов для эл. счетов

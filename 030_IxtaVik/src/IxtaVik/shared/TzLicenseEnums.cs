@@ -61,7 +61,12 @@ namespace IxtaVik
         [TzCommandError(TzCommandError.LICENSE_SERVER_INSTANCE_LICENSE_KEY_DUPLICATED)]
         LicenseCodeDuplicationInServerInstances,
         [TzCommandError(TzCommandError.LICENSE_GLOBAL_CLIENT_RESTRICTION_COUNT_CHECK)]
-        ClientRestrictionAmount
+        ClientRestrictionAmount,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        NoError = OK,
+        AccountCountError = RestrictionAmount,
+        Error_LicenseCheckSetFalse = LicenseCodeDuplication,
+        Error_LicenseCheckSetFalsePerClient = LicenseCodeDuplicationInServerInstances,
     }    
     #endregion
 

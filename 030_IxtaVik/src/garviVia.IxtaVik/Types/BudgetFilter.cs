@@ -53,6 +53,10 @@ namespace IxtaVik
         Quarters = 2,
         Monthes = 4,
 
-        All = 4
+        All = 4,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Total = Year,
+        Quarter = Quarters,
+        Month = Monthes,
     }
 }

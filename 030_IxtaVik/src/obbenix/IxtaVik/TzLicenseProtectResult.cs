@@ -17,7 +17,7 @@ namespace IxtaVik
 
         public TzLicenseProtectResultInfo(TzCommandError error)
         {
-            for (int i = 1; i < System.Enum.GetValues(typeof(TzLicenseProtectResult)).Length; i++)
+            for (int i = 1; i < TzAttributProvider.GetEnums(typeof(TzLicenseProtectResult)).Count; i++) // Alias-Member nur einmal
             {
                 TzCommandErrorAttribute commandErrorAttribute = TzAttributProvider.GetCommandErrorAttribute((TzLicenseProtectResult)i);
                 if (commandErrorAttribute.Error == error)
@@ -48,7 +48,7 @@ namespace IxtaVik
         public static List<TzLicenseProtectResultInfo> GetIfoList(TzConfigArray hidedItems)
         {
             List<TzLicenseProtectResultInfo> list = new List<TzLicenseProtectResultInfo>();
-            for (int i = 1; i < System.Enum.GetValues(typeof(TzLicenseProtectResult)).Length; i++)
+            for (int i = 1; i < TzAttributProvider.GetEnums(typeof(TzLicenseProtectResult)).Count; i++) // Alias-Member nur einmal
             {
                 TzLicenseProtectResultInfo info = new TzLicenseProtectResultInfo((TzLicenseProtectResult)i);
                 info.Hided = hidedItems.Contains(i);

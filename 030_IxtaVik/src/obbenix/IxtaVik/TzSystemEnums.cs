@@ -72,7 +72,11 @@ namespace IxtaVik {
     [TzItem(TzPaymentFrnFilter.userName)]                             [TzSelectField(false, 11)]        [TzOrderField]                                      [TzTextCriteria(TzFilterDependentType.Client)]  userName,
     [TzItem(TzPaymentFrnFilter.isKCAccount)]                                                            [TzSelectField(true, false, -1)]                     isKCAccount,
     [TzItem(TzPaymentFrnFilter.freePartyNum)]                         [TzSelectField(false, false, -1)] [TzCriteriaField(TzFilterDependentType.Client)] [TzOrderField] freePartyNum,
-    [TzItem(TzPaymentFrnFilter.isDeleted)]                            [TzSelectField(false, false, -1)] [TzCriteriaField(TzFilterDependentType.Client, false)] [TzOrderField] isDeleted
+    [TzItem(TzPaymentFrnFilter.isDeleted)]                            [TzSelectField(false, false, -1)] [TzCriteriaField(TzFilterDependentType.Client, false)] [TzOrderField] isDeleted,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		PaymentType = paymentTransactionTypeFID,
+		DateFrom = docDate,
+		Confirmed = isConfirmed,
   }
 
   public enum TzReceivablesPaymentOrderDataView {

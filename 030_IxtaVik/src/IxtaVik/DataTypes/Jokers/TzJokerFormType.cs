@@ -2,5 +2,19 @@ namespace IxtaVik
 {
   public enum TzJokerFormType { Invoice, PrePayment, DTA, PAIN001, LSV, EZAG, PAIN008, Payment, PaymentRun, ESR, Recurrent, Valuation, NONE }
 
-  public enum TzJokerType { Invoice = 1, Payment = 2, PaymentRun = 3, ESR = 4, DTA = 5, EZAG = 6, LSV = 7, PrePayment = 8, Pain001 = 9, Pain008 = 10, Recurrent = 11, Valuation = 12};
+  public enum TzJokerType { Invoice = 1, Payment = 2, PaymentRun = 3, ESR = 4, DTA = 5, EZAG = 6, LSV = 7, PrePayment = 8, Pain001 = 9, Pain008 = 10, Recurrent = 11, Valuation = 12,
+ // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+ invoiceOut = Invoice,
+ Invoice2Customer = Payment,
+ DebitPayment = Payment,
+ tyPaymentText = Payment,
+ PaymentOrderComment = PaymentRun,
+ Esr = ESR,
+ eJokerESR = ESR,
+ MPP_MessagLines_LSV = LSV,
+ ClearingReference = PrePayment,
+ MPP_MessagLines_CH02 = Pain001,
+ MPP_MessagLines_CH03 = Pain008,
+ RecurrentPosting = Recurrent,
+};
 }

@@ -42,7 +42,12 @@ namespace TelbeNix
   {
     None                        = -1,
     Import                      = 0,
-    Export                      = 1
+    Export                      = 1,
+    // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+    tsImport = Import,
+    xmlRestore = Import,
+    tsExport = Export,
+    xmlBackup = Export,
   }
 
   #endregion Шаблоны

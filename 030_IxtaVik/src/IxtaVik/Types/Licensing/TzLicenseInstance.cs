@@ -120,7 +120,7 @@ namespace IxtaVik
                     m_allItemsHash.Add(type, lic);
                 }
 
-                foreach (TzLicenseItemType type in Enum.GetValues(typeof(TzLicenseItemType)))
+                foreach (TzLicenseItemType type in TzAttributProvider.GetEnums(typeof(TzLicenseItemType))) // Alias-Member nur einmal
                 {
                     TzLicenseItem lic = TzAttributProvider.GetAttribute(type, typeof(TzLicenseItem)) as TzLicenseItem;
                     lic.LicenseInstance = this;

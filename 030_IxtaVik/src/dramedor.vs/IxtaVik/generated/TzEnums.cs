@@ -297,6 +297,11 @@ namespace IxtaVik {
         DebtorPrepayment = 13,
         CreditorPrepayment = 14,
         RecurrentTransaction = 15,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        OnDebitSlip = DebitNote,
+        OnCreditSlip = CreditNote,
+        PaymentTransferDebtor = DebtorPayment,
+        PaymentTransferCreditor = CreditorPayment,
     }
     #endregion
 
@@ -862,6 +867,9 @@ namespace IxtaVik {
         Sub = 0,
         Add = 1,
         None = 2,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        NegativeType = Sub,
+        PositiveType = Add,
     }
     #endregion
 

@@ -577,7 +577,15 @@ namespace IxtaVik
         [TzLocalization(534624, "Formula", null)]
         formula = 4,
         [TzLocalization(534625, "Cost Center Budget", null)]
-        costCenterBudget = 5
+        costCenterBudget = 5,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Undefined = none,
+        Balance = balance,
+        Budget = budget,
+        CostCenter = costCenter,
+        NetAmountScript = formula,
+        Calculation = formula,
+        CostCenterBudget = costCenterBudget,
     }
     #endregion
 

@@ -56,6 +56,14 @@ namespace IxtaVik
         [TzGuidValue("EABFBECD-8CBD-46d9-B339-8C16919711D5")]
         DOCUMENT = 0x0400,
 
-        ALL = COA | RECEIVABLES | PAYABLES | GL | PARTY | MASTERDATA | OTHER | CLIENT | BUDGET | DOCUMENT
+        ALL = COA | RECEIVABLES | PAYABLES | GL | PARTY | MASTERDATA | OTHER | CLIENT | BUDGET | DOCUMENT,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        All = ALL,
+        rg_all = ALL,
+        ReceivablesAccount = RECEIVABLES,
+        Debit = RECEIVABLES,
+        rgVAT = GL,
+        Accounting = GL,
+        Views = COA,
     }
 }

@@ -434,6 +434,8 @@ namespace IxtaVik
         [TzCriteriaField(TzFilterDependentType.Client, false)]
         [TzOrderField()]
         isDeleted,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Confirmed = isConfirmed,
     }
 
     #endregion

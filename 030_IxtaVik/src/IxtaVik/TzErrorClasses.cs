@@ -236,7 +236,9 @@ namespace IxtaVik
 	public enum TzFRTreeViewDataView
 	{
 		[TzItem(TzFRTreeViewFilter.frTreeFID), TzCriteriaField(TzFilterDependentType.Client)]
-		frTreeFID = 0
+		frTreeFID = 0,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		FRTreeViewFID = frTreeFID,
 	}
 
 	[TzSetupTable((object)TzTable.FRTreeView)]

@@ -124,6 +124,8 @@ namespace IxtaVik
         latestBankMessage,
         [TzItem(TzPaymentFrnFilter.isInstant)]
         [TzSelectField(true, false)]
-        isInstant
+        isInstant,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Confirmed = isConfirmed,
     }
 }

@@ -613,7 +613,9 @@ namespace IxtaVik
 		[TzSelectField(false, true, 27)]
 		[TzOrderField]
 		[TzTextCriteria(TzFilterDependentType.Client)]
-		remarks
+		remarks,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		OpenInvoice = isOpen,
 	}
 	/* PayablesManualPaymentDataView */
 	public enum TzPayablesManualPaymentDataView

@@ -14,6 +14,8 @@ namespace IxtaVik
         NOT_VALID = Demo,
         // keine Lizenz gelesen (022 TzTempDownloadingAction über TzLicenseServer.Status)
         Empty = 2,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Activated = Normal,
     }
     #endregion
 

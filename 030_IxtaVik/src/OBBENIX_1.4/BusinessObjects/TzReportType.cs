@@ -565,5 +565,7 @@ namespace IxtaVik
         FinancialStatementReport = GL_FINANCIAL_STATEMENT,
         GenericRecord = COA_GENERIC,
         rptDocumentQRCode = GL_QRCODE,
+        // Namen, unter denen die Aufrufer (024 TzClientManager) die Werte verwenden
+        RST_UNKNOWN = NONE,
     }
 }

@@ -64,5 +64,8 @@ namespace IxtaVik
 		Both = Undefined,
 		role_Undefined = Undefined,
 		PersonRoleDefault = Undefined,
+		// Namen, unter denen die Aufrufer (024 TzClientManager) die Werte verwenden
+		PartyBuyer = DebtorPerson,
+		PartySeller = CreditorPerson,
 	}
 }

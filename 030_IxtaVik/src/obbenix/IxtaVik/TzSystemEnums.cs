@@ -48,7 +48,9 @@ namespace IxtaVik {
     [TzItem(TzInvoiceFrnFilter.hasAccrual)]                           [TzSelectField(false, true, 25)]                                                                                                      hasAccrual,
     [TzItem(TzInvoiceFrnFilter.hasValuation)]                         [TzSelectField(false, 26)]        [TzCriteriaField(TzFilterDependentType.Client)]     [TzOrderField] hasValuation,
     [TzItem(TzInvoiceFrnFilter.isConfirmed)]                          [TzSelectField(false, 27)]        [TzCriteriaField(TzFilterDependentType.Client)]     [TzOrderField] isConfirmed,
-    [TzItem(TzInvoiceFilter.remarks)]                                 [TzSelectField(false, true, 28)]  [TzOrderField]                                      [TzTextCriteria(TzFilterDependentType.Client)]  remarks
+    [TzItem(TzInvoiceFilter.remarks)]                                 [TzSelectField(false, true, 28)]  [TzOrderField]                                      [TzTextCriteria(TzFilterDependentType.Client)]  remarks,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		View = isOpen,
   }
 
   public enum TzReceivablesManualPaymentDataView {
@@ -121,7 +123,9 @@ namespace IxtaVik {
     [TzItem(TzPaymentFrnFilter.sentDate)]                             [TzSelectField(false, 14)]        [TzDateTimeJockerCriteria] [TzOrderField]             sentDate,
     [TzItem(TzPaymentFrnFilter.isInFile)]                             [TzSelectField(false, 12)]        [TzCriteriaField(TzFilterDependentType.Client)]         isInFile,
     [TzItem(TzPaymentFrnFilter.latestState)]                          [TzSelectField(true, 17)]         [TzOrderField]                                          latestState,
-    [TzItem(TzPaymentFrnFilter.latestBankMessage)]                    [TzSelectField(true, 18)]         [TzOrderField]                                          latestBankMessage
+    [TzItem(TzPaymentFrnFilter.latestBankMessage)]                    [TzSelectField(true, 18)]         [TzOrderField]                                          latestBankMessage,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		FinalDate = isConfirmed,
   }
 
   // Joker-Enums

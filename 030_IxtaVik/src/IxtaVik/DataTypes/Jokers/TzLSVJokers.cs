@@ -22,5 +22,8 @@ namespace IxtaVik {
     remarks
   }
 
-  public enum TzLSVPPaymentType { ESR, IPI }
+  public enum TzLSVPPaymentType { ESR, IPI,
+ // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+ ptESR9 = ESR,
+}
 }

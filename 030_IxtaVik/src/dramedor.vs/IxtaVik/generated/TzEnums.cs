@@ -858,6 +858,8 @@ namespace IxtaVik {
         InvoicingReceipt = Invoice,
         CCashLend = Payment,
         CashPosting = Payment,
+        // Namen, unter denen die Aufrufer (024 TzClientManager) die Werte verwenden
+        Standard = Simple,
     }
     #endregion
 

@@ -30,7 +30,12 @@ namespace TordaVo
                 {
                     ready.Set();
                     if (args.Length > 1)
-                        Process.GetProcessById(int.Parse(args[1])).WaitForExit();
+                    {
+                        // Mono kehrt bei WaitForExit eines fremden Prozesses sofort zurück: HasExited abfragen
+                        Process client = Process.GetProcessById(int.Parse(args[1]));
+                        while (!client.HasExited)
+                            Thread.Sleep(500);
+                    }
                     else
                         Console.ReadLine();
                 }

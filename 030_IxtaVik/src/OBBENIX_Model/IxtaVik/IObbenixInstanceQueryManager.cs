@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 
 namespace IxtaVik
 {
@@ -23,12 +24,6 @@ namespace IxtaVik
         bool StopInstance(string name, out string errorMessage);
     }
 
-    /// <summary>
-    /// Rechte (Security Access Rights) des angemeldeten Benutzers, INetClient.SAR
-    /// </summary>
-    public class SaR
-    {
-    }
 
     /// <summary>
     /// Angaben zu einer Befehlsausführung eines Clients für die Serveranzeige (IServer.ShowCommandInfo/ShowCommandResult)
@@ -41,5 +36,30 @@ namespace IxtaVik
         public TzCommand cmd;
         public TzCommandError cmdResult;
         public Exception exception;
+        public TzAccessArea area;
+        public TzAccessMethod method;
+        public bool accessed;
+        public DateTime startTime = DateTime.Now;
+
+        public TzCommand Cmd { get { return cmd; } }
+
+        /// <summary>
+        /// Hängt die Angaben als Zeile an die Tabelle "Commands" (neu, wenn t null ist)
+        /// </summary>
+        public DataTable ToDataTable(DataTable t)
+        {
+            if (t == null)
+            {
+                t = new DataTable("Commands");
+                t.Columns.Add("clientID", typeof(Guid));
+                t.Columns.Add("cmdID", typeof(Guid));
+                t.Columns.Add("cmd", typeof(int));
+                t.Columns.Add("state", typeof(int));
+                t.Columns.Add("result", typeof(int));
+                t.Columns.Add("startTime", typeof(DateTime));
+            }
+            t.Rows.Add(clientID, cmdID, (int)cmd, (int)state, (int)cmdResult, startTime);
+            return t;
+        }
     }
 }

@@ -40,6 +40,7 @@ namespace IxtaVik
         string UserName { get; }
         string ClientName { get; }
         INetClient Parent { get; }
+        IServer Server { get; }
         string CertThumbprint { get; }
 
         void DropUser(string message, bool force = false);
@@ -63,6 +64,7 @@ namespace IxtaVik
 
     public interface IServer
     {
+        IServerSettings Settings { get; }
         bool IsRunning { get; }
         bool IsInitServer { get; }
         bool IsRestStarted { get; }
@@ -80,11 +82,12 @@ namespace IxtaVik
         List<INetClient> FindClientsByUserID(string login);
 
         TzCommandError AddLoginUser(bool isDropUser, INetClient netClient);
+        TzCommandError AddLoginUser(bool isDropUser, bool keepId, INetClient netClient);
         TzCommandError RemoveLoginUser(INetClient netClient);
 
         INetClient CreateNetClient();
 
-        void SendToSysClients(string message, TzCommandError err);
+        void SendToSysClients(string message, TzCommandError err = TzCommandError.OK);
         void SendToPelvaTors(TzQuery query);
         void SendToSysClients(TzQuery query);
 

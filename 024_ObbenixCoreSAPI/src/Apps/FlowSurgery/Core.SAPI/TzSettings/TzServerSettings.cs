@@ -5,7 +5,7 @@ using IxtaVik;
 
 namespace IxtaVik
 {
-    public class TzServerSettings : TzSettings
+    public partial class TzServerSettings : TzSettings
     {
         public const string ServiceName = "OBBENIX Server";
         public const string InitTableName = "_INIT_";

@@ -65,6 +65,20 @@ namespace IxtaVik
       [TzDescription("Person Salutation (used in reporting e.g. Reminder)", TzRequieredState.optional)]
       [TzField("salutation", TzFieldType.String, 0, 128)]    
       [TzAnonymizedField]
-      salutation = 13 
+      salutation = 13,
+      // Spaltennamen der Aufrufer (009 und ältere Schemata)
+      Email = email,
+      FirstName = firstName,
+      LastName = lastName,
+      MiddleName = middleName,
+      Mobile = mobile,
+      PartyFID = partyFID,
+      PartyId = partyFID,
+      ID = personID,
+      PersonRoleFID = personRoleFID,
+      Role = personRoleFID,
+      Salutation = salutation,
+      Phone = telephone,
+      Title = title, 
    };
 }

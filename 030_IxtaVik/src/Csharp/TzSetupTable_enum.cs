@@ -66,6 +66,18 @@ namespace IxtaVik
 		[TzDescription("Type of posting(Compound = 1, Invoice = 2, Payment = 3, WriteOff = 4, Discount = 5, Fee = 6, Difference = 7, SubPosting = 8)", TzRequieredState.requiered)]
 		[TzField("postingTypeFID", TzFieldType.Integer1)]
 		postingTypeFID = 13,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		AccountFID = accountFID,
+		Amount = amount,
+		CurrencyRate = exchangeRate,
+		FCAmount = fcAmount,
+		InvoiceFID = invoiceFID,
+		IsDebit = isDebit,
+		PositionNumber = postingIndex,
+		TransactionPositionNumber = postingIndex,
+		RecurrentPostingID = recurrentPostingID,
+		RecurrentTransactionFID = recurrentTransactionFID,
+		Title = text,
 	}
 	#endregion
 	#region Row(s) TzRecurrentPostingFrnFilter
@@ -177,6 +189,17 @@ namespace IxtaVik
 		docNum = 30,
 		[TzField("numRangeFID", TzFieldType.Integer1m, false)]
 		numRangeFID = 31,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		AccountNr = accountCode,
+		AccountTitle = accountName,
+		Client = clientFID,
+		CurrencySymbol = currencyCode,
+		CurrencyUnit = currencyUnit,
+		StartDate = dateFrom,
+		AutomaticEndDate = dateUntil,
+		EndDate = dateUntil,
+		PostingDate = dateValue,
+		LastRunDate = lastExecutionDate,
 	}
 	#endregion
 	#region Row(s) TzRecurrentTransactionFilter
@@ -226,6 +249,18 @@ namespace IxtaVik
 		[TzDescription("Link to accrual account which will used in posting", TzRequieredState.optional)]
 		[TzField("accrualAccountFID", TzFieldType.Integer1m), TzJoin(TzAccountFilter.accountID, "Accrual")]
 		accrualAccountFID = 9,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		rtrClientFID = clientFID,
+		beginDate_val = dateFrom,
+		StartDate = dateFrom,
+		EndDate = dateUntil,
+		endDate_val = dateUntil,
+		PostingDate = dateValue,
+		valueDate_val = dateValue,
+		GID = recurrentTransactionID,
+		RecTranID = recurrentTransactionID,
+		RecurrentTransactionID = recurrentTransactionID,
+		UserFID = userFID,
 	}
 	#endregion
 	#region Row(s) TzRecurrentTransactionFrnFilter
@@ -283,6 +318,10 @@ namespace IxtaVik
 		[TzDescription("Link to recurrent transaction", TzRequieredState.optional)]
 		[TzField("recurrentTransactionFID", TzFieldType.Guid), TzJoin(TzRecurrentTransactionFilter.recurrentTransactionID, TzRemoveConstraint.Auto)]
 		recurrentTransactionFID = 2,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		RecurrentTransactionFID = recurrentTransactionFID,
+		TransactionFID = transactionFID,
+		transactionID = transactionFID,
 	}
 	#endregion
 	#region Row(s) TzRecurrentTransactionLinkFrnFilter
@@ -301,6 +340,9 @@ namespace IxtaVik
 		/// <summary>Reference field instead of transactionFID</summary>
 		[TzReference("docDate", TzRecurrentTransactionLinkFilter.transactionFID, TzTransactionFilter.docDate)]
 		docDate = 2,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		ClientFID = clientFID,
+		FiscalYear = fiscalYearFID,
 	}
 	#endregion
 	#region Row(s) TzReminderDataView
@@ -373,6 +415,16 @@ namespace IxtaVik
 		[TzDescription("Level of invoice within reminder", TzRequieredState.requiered)]
 		[TzField("reminderLevel", TzFieldType.Integer0)]
 		reminderLevel = 3,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		InvoiceFID = invoiceFID,
+		InvoiceGuid = invoiceFID,
+		Transaction = invoiceFID,
+		tzreInvoiceGuid = invoiceFID,
+		ID = reminderDetailID,
+		ReminderFID = reminderFID,
+		ReminderID = reminderFID,
+		Level = reminderLevel,
+		ReminderLevel = reminderLevel,
 	}
 	#endregion
 	#region Row(s) TzReminderDetailFrnFilter
@@ -406,6 +458,11 @@ namespace IxtaVik
 		/// <summary>Reference field instead of invoiceFID</summary>
 		[TzReference("freeInvoiceNum", TzReminderDetailFilter.invoiceFID, TzInvoiceFilter.freeInvoiceNum)]
 		freeInvoiceNum = 7,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		ClientFID = clientFID,
+		FiscalYear = invoiceFiscalYear,
+		Date = reminderDate,
+		ReminderDate = reminderDate,
 	}
 	#endregion
 	#region Row(s) TzReminderFeeDataView
@@ -458,6 +515,14 @@ namespace IxtaVik
 		[TzDescription("Fee of reminder ", TzRequieredState.optional)]
 		[TzField("fee", TzFieldType.Decimal0)]
 		fee = 4,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		ClientFID = clientFID,
+		ClientID = clientFID,
+		DayOrder = dayorder,
+		Days = days,
+		Fee = fee,
+		ID = reminderFeeID,
+		ReminderFeeID = reminderFeeID,
 	}
 	#endregion
 	#region Row(s) TzReminderFilter
@@ -507,6 +572,20 @@ namespace IxtaVik
 		[TzDescription("Link to user which edit reminder last time", TzRequieredState.optional)]
 		[TzField("userFID", TzFieldType.Integer1m), TzJoin(TzUserAccountFilter.userID, TzRemoveConstraint.Resolve)]
 		userFID = 9,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		ConsideredDate = consideredDate,
+		CurrencyFID = currencyFID,
+		IsPrinted = isPrinted,
+		RecordingDate = modifyDate,
+		PartyFID = partyFID,
+		ReminderDate = reminderDate,
+		GID = reminderID,
+		ID = reminderID,
+		ReminderID = reminderID,
+		DayOrder = reminderLevel,
+		ReminderLevel = reminderLevel,
+		UserFID = userFID,
+		ValueDate = valueDate,
 	}
 	#endregion
 	#region Row(s) TzReminderFrnFilter
@@ -608,6 +687,11 @@ namespace IxtaVik
 		/// <summary>Reference field instead of partyFID</summary>
 		[TzReference("partyRemarks", TzReminderFilter.partyFID, TzPartyFilter.remarks)]
 		partyRemarks = 29,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		ClientFID = clientFID,
+		ClientID = clientFID,
+		PartyName = partyName,
+		PartyCode = partyNum,
 	}
 	#endregion
 }

@@ -43,7 +43,24 @@ namespace IxtaVik
 		userFID = 11,
 		[TzField("modifyDate", TzFieldType.DateTime, new object[] { }), TzDateFieldIncrease(false)]
 		[TzDescription("Date of last instance modifying", TzRequieredState.optional)]
-		modifyDate = 12
+		modifyDate = 12,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		AccountFID = accountFID,
+		defInvoiceAccount = accountFID,
+		ID = debtorID,
+		ReminderStopLevel = maxReminderLevel,
+		DateChanged = modifyDate,
+		PartyFID = partyFID,
+		PartyID = partyFID,
+		PartyId = partyFID,
+		TzPartnerID = partyFID,
+		PayMethodFID = payMethodFID,
+		TzPaymethodID = payMethodFID,
+		defPayTermFID = payTermFID,
+		PaytermID = payTermFID,
+		PayTermsFID = payTermFID,
+		TzPayTermID = payTermFID,
+		UserIDChanged = userFID,
 	}
 
 	[TzSetupTable((object)TzTable.Debtor, true)]
@@ -85,6 +102,9 @@ namespace IxtaVik
 		[TzField("isUsed", TzFieldType.False, new object[] { TzCriteriaFilter.isUsed_Debtor })]
 		isUsed,
 		[TzField("isHavePerson", TzFieldType.False, new object[] { TzCriteriaFilter.debtorIsHavePerson })]
-		isHavePerson
+		isHavePerson,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		ClientFID = clientFID,
+		PaytermNumber = payTermCode,
 	}
 }

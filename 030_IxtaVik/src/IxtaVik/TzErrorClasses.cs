@@ -291,7 +291,22 @@ namespace IxtaVik
         [TzDescription("Whether the to trim invoice free number to search invoice", TzRequieredState.requiered)]
         trimInvoiceFreeNumber = 12,
         [TzField("toleranceDays", TzFieldType.Integer0, new object[] { })]
-        toleranceDays = 13
+        toleranceDays = 13,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        ClientFID = clientFID,
+        DiscountToleranceAmount = discountToleranceAmount,
+        esrDetailFID = esrDetailID,
+        InvoiceNumIndex = invoiceNumIndex,
+        InvoiceNumLength = invoiceNumLength,
+        PartyNumIndex = partyNumIndex,
+        PartyNumLength = partyNumLength,
+        ToleranceDays = toleranceDays,
+        TrimInvoiceFreeNumber = trimInvoiceFreeNumber,
+        TrimPartyFreeNumber = trimPartyFreeNumber,
+        UseInvoiceFreeNumber = useInvoiceFreeNumber,
+        UsePartyFreeNumber = usePartyFreeNumber,
+        UseReferenceNumber = useReferenceNumber,
+        WriteOffToleranceAmount = writeOffToleranceAmount,
     }
 
     public enum TzESRJokers

@@ -48,7 +48,20 @@ namespace IxtaVik
         [TzField("partyFID", TzFieldType.Integer1m)]
         partyFID,
         [TzField("currencyCode", TzFieldType.String)]
-        currencyCode
+        currencyCode,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        Discount = discount,
+        FcDiscount = discount,
+        InvoiceGuid = invoiceFID,
+        InvoiceID = invoiceFID,
+        PartyID = partyFID,
+        PartyName = partyName,
+        Payslip = payslip,
+        FcPayAmount = toPay,
+        ToPay = toPay,
+        PayAmount = toPayKC,
+        FcWriteOff = writeOff,
+        WriteOff = writeOff,
     }
     #endregion
 }

@@ -45,7 +45,33 @@ namespace IxtaVik
         fcAmount,
         [TzDescription("Payment exchange rate", TzRequieredState.both)]
         [TzField("paymentRate", TzFieldType.Decimal1)]
-        paymentRate
+        paymentRate,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        AccountFID = accountFID,
+        AccountID = accountFID,
+        MoneyAccountFID = accountFID,
+        Amount = amount,
+        FcAmount = fcAmount,
+        CreditorFID = partyFID,
+        PartyFID = partyFID,
+        PartyID = partyFID,
+        Guid = paymentID,
+        ID = paymentID,
+        PaymentID = paymentID,
+        TransactionFID = paymentID,
+        transactionFID = paymentID,
+        CurrencyRate = paymentRate,
+        ExchangeRate = paymentRate,
+        PaymentTransactionType = paymentTransactionTypeFID,
+        PaymentTransactionTypeFID = paymentTransactionTypeFID,
+        PaymentType = paymentTransactionTypeFID,
+        TransactionType = paymentTransactionTypeFID,
+        paymentType = personRoleFID,
+        PersonRole = personRoleFID,
+        PersonRoleFID = personRoleFID,
+        PersonType = personRoleFID,
+        Role = personRoleFID,
+        Text = text,
         #endregion
     }
     #endregion
@@ -153,7 +179,27 @@ namespace IxtaVik
         [TzField("fee", TzFieldType.Decimal0, false)]
         fee,
         [TzReference("isInstant", TzPaymentFilter.paymentID, TzPaymentRunFilter.isInstant)]
-        isInstant
+        isInstant,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        AccountCode = accountCode,
+        CredtorCode = accountCode,
+        BankAccountFID = bankAccountFID,
+        ClientFID = clientFID,
+        ClientID = clientFID,
+        clientID = clientFID,
+        FcCode = currencyCode,
+        Currency = currencyFID,
+        BookingDate = docDate,
+        Date = docDate,
+        PayDate = docDate,
+        PaymentDate = docDate,
+        FiscalYear = fiscalYearFID,
+        FiscalYearID = fiscalYearFID,
+        fiscalYearID = fiscalYearFID,
+        IsInstant = isInstant,
+        DocumentNumber = paymentNum,
+        PaymentNum = paymentNum,
+        ValueDate = valueDate,
         #endregion 
     }
     #endregion

@@ -30,7 +30,16 @@ namespace IxtaVik
         , [TzDescription("Mesasge from bank", TzRequieredState.optional)]
         [TzField("bankMessage", TzFieldType.String, 0, 255)]
         [TzAnonymizedField]
-        bankMessage
+        bankMessage,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        StatusReason = bankMessage,
+        F_ORDER = paymentOrderFID,
+        PaymentOrderFID = paymentOrderFID,
+        PaymentOrderID = paymentOrderFID,
+        F_PAYMENTRUN = paymentRunFID,
+        PaymentFID = paymentRunFID,
+        PaymentID = paymentRunFID,
+        Status = state,
         #endregion
     }
     #endregion
@@ -61,7 +70,15 @@ namespace IxtaVik
         [TzReference("isConfirmed", TzPaymentOrderDetailFilter.paymentRunFID, TzPaymentFrnFilter.isConfirmed)]
         isConfirmed,
         [TzReference("bankConnectionSettingsFID", TzPaymentOrderDetailFilter.paymentRunFID, TzPaymentFrnFilter.bankConnectionSettingsFID)]
-        bankConnectionSettingsFID
+        bankConnectionSettingsFID,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        BankConnectionSettingsFID = bankConnectionSettingsFID,
+        ClientFID = clientFID,
+        ClientID = clientFID,
+        DATE = docDate,
+        DateBooking = docDate,
+        FISCALYEAR_CODE = fiscalYearFID,
+        OrderTyp = orderType,
     }
     #endregion
 }

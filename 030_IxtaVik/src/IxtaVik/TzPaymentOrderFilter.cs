@@ -50,7 +50,30 @@ namespace IxtaVik
         [TzDescription("Mesasge from bank", TzRequieredState.optional)]
         [TzField("bankMessage", TzFieldType.String, 0, 255)]
         [TzAnonymizedField]
-        bankMessage
+        bankMessage,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        BankMessage = bankMessage,
+        DATE = creationDate,
+        Date = creationDate,
+        DateCreated = creationDate,
+        FiscalYearID = fiscalYearFID,
+        CODE = orderNum,
+        Number = orderNum,
+        OrderNr = orderNum,
+        OrderSettings = orderSettings,
+        Settings = orderSettings,
+        OrderTyp = orderType,
+        PaymentOrderType = orderType,
+        TYPE = orderType,
+        Type = orderType,
+        Durable = paymentOrderID,
+        ID = paymentOrderID,
+        PaymentOrderID = paymentOrderID,
+        SentToRecordsSupplierDate = sendDate,
+        State = state,
+        Status = state,
+        Text = text,
+        F_CREATOR = userFID,
         #endregion
     }
     #endregion
@@ -80,7 +103,13 @@ namespace IxtaVik
         , [TzField("bankConnectionSettingsFID", TzFieldType.Integer1m, false)]
         bankConnectionSettingsFID,
         [TzField("orderString", TzFieldType.StringNoTrim, false)]
-        orderString
+        orderString,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        BankConnectionSettingsFID = bankConnectionSettingsFID,
+        ClientFID = clientFID,
+        ClientID = clientFID,
+        F_CLIENT = clientFID,
+        PersonFID = clientFID,
         #endregion
     }
     #endregion

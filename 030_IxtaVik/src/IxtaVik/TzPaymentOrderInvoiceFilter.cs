@@ -18,7 +18,11 @@ namespace IxtaVik
         [TzField("invoiceFID", TzFieldType.Guid)]
         [TzJoin(TzInvoiceFilter.invoiceID, TzRemoveConstraint.Auto)]
         [TzCoincedenceField]
-        invoiceFID
+        invoiceFID,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        F_INVOICE = invoiceFID,
+        InvoiceFID = invoiceFID,
+        F_ORDER_TRANSACTION = paymentOrderTransactionFID,
         #endregion
     }
     #endregion
@@ -43,7 +47,15 @@ namespace IxtaVik
         [TzReference("paymentNum", TzPaymentOrderInvoiceFilter.paymentOrderTransactionFID, TzPaymentOrderTransactionFrnFilter.paymentNum)]
         paymentNum,
         [TzReference("transcationNum", TzPaymentOrderInvoiceFilter.paymentOrderTransactionFID, TzPaymentOrderTransactionFilter.transactionNum)]
-        transactionNum
+        transactionNum,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        ClientFID = clientFID,
+        DATE = creationDate,
+        FISCALYEAR_CODE = fiscalYearFID,
+        F_ORDER = paymentOrderFID,
+        PaymentOrderFID = paymentOrderFID,
+        PaymentOrderID = paymentOrderFID,
+        PaymentFID = paymentRunFID,
     }
     #endregion
 }

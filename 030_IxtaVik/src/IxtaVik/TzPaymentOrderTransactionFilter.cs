@@ -28,7 +28,15 @@ namespace IxtaVik
         , [TzDescription("Message from bank", TzRequieredState.optional)]
         [TzField("bankMessage", TzFieldType.String, 0, 255)]
         [TzAnonymizedField]
-        bankMessage
+        bankMessage,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        StatusReason = bankMessage,
+        F_ORDER_DETAIL = paymentOrderDetailFID,
+        OrderDetailID = paymentOrderDetailFID,
+        PaymentOrderDetailFID = paymentOrderDetailFID,
+        Status = state,
+        PaymentOrderTransactionPosID = transactionNum,
+        Pos = transactionNum,
         #endregion
     }
     #endregion
@@ -53,7 +61,16 @@ namespace IxtaVik
         [TzReference("sendDate", TzPaymentOrderTransactionFilter.paymentOrderDetailFID, TzPaymentOrderDetailFrnFilter.sendDate)]
         sendDate,
         [TzReference("orderNum", TzPaymentOrderTransactionFilter.paymentOrderDetailFID, TzPaymentOrderDetailFrnFilter.orderNum)]
-        orderNum
+        orderNum,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        ClientFID = clientFID,
+        DATE = creationDate,
+        OrderDate = creationDate,
+        FISCALYEAR_CODE = fiscalYearFID,
+        F_ORDER_DETAILS = paymentOrderFID,
+        PaymentOrderFID = paymentOrderFID,
+        PaymentOrderID = paymentOrderFID,
+        PaymentFID = paymentRunFID,
     }
     #endregion
 }

@@ -79,7 +79,62 @@ namespace IxtaVik
 
         [TzDescription("Party normalized name (handled by system)", TzRequieredState.none), TzField("normalName", TzFieldType.String, 1, 70), TzAnonymizedField] normalName,
 
-        [TzDescription("Party LEI", TzRequieredState.none), TzField("lei", TzFieldType.String, 0, 20), TzAnonymizedField] lei
+        [TzDescription("Party LEI", TzRequieredState.none), TzField("lei", TzFieldType.String, 0, 20), TzAnonymizedField] lei,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        Address1 = address1,
+        ptAddress = address1,
+        Street = address1,
+        street = address1,
+        Address2 = address2,
+        City = city,
+        ptCity = city,
+        agencyFID = clientFID,
+        ClientFID = clientFID,
+        ClientID = clientFID,
+        DefCompanyFID = clientFID,
+        OwnerClientID = clientFID,
+        TzClientID = clientFID,
+        CountryNo = countryFID,
+        ptCountryFID = countryFID,
+        EMail = email,
+        partyFreeNum = freePartyNum,
+        LanguageNo = languageFID,
+        Name2 = line1,
+        TzName2 = line1,
+        Name3 = line2,
+        CompanyName = name,
+        Nam1 = name,
+        Name = name,
+        Name1 = name,
+        partyName = name,
+        ptName = name,
+        TzName1 = name,
+        NormalizedFullName = normalName,
+        SearchMat = normalName,
+        ID = partyID,
+        Id = partyID,
+        id = partyID,
+        ObbenixID = partyID,
+        PartyID = partyID,
+        ptID = partyID,
+        TzPartyID = partyID,
+        AddressNo = partyNum,
+        Num = partyNum,
+        PartyNum = partyNum,
+        Remark = remarks,
+        CodeAlfa = shortName,
+        ShortName = shortName,
+        Fax = telefax,
+        TzFaxNr = telefax,
+        Phone = telephone,
+        phone = telephone,
+        TzPhoneNr = telephone,
+        companyRegistrationNum = uid,
+        UID = uid,
+        Homepage = web,
+        Postcode = zip,
+        ptZip = zip,
+        ZipCode = zip,
     }
 
     /// <summary>
@@ -180,7 +235,25 @@ namespace IxtaVik
         [TzReference("countryCode", TzPartyFilter.countryFID, TzCountryFilter.code), TzValidationField, TzDescription("code of linked country", TzRequieredState.optional)] countryCode,
         [TzReference("languageCode", TzPartyFilter.languageFID, TzLanguageFilter.code), TzValidationField, TzDescription("code of linked language", TzRequieredState.optional)] languageCode,
 
-        [TzField("partyNumString", TzFieldType.String, TzCriteriaFilter.partyNumString)] partyNumString
+        [TzField("partyNumString", TzFieldType.String, TzCriteriaFilter.partyNumString)] partyNumString,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        IsoCountry = countryCode,
+        CreditorAccountFID = creditorAccountFID,
+        CreditorPayMethodFID = creditorPaymethodFID,
+        DebtorAccountFID = debtorAccountFID,
+        DebtorPayMethodFID = debtorPaymethodFID,
+        Creditor = isHaveCreditor,
+        IsCredit = isHaveCreditor,
+        IsCreditor = isHaveCreditor,
+        isCreditor = isHaveCreditor,
+        IsSupplier = isHaveCreditor,
+        Debitor = isHaveDebtor,
+        isCustomer = isHaveDebtor,
+        IsDebit = isHaveDebtor,
+        IsDebtor = isHaveDebtor,
+        isDebtor = isHaveDebtor,
+        IsPayer = isHaveDebtor,
+        payTermID = payTermFID,
     }
 
     #endregion Party filters 
@@ -379,7 +452,11 @@ namespace IxtaVik
         partyFID,
 
         [TzField("productCode", TzFieldType.String, 0, 128), TzCoincedenceField]
-        productCode
+        productCode,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        defaultAccountFID = accountFID,
+        PartyFID = partyFID,
+        ID = partyProductID,
     }
 
     /// <summary>
@@ -426,7 +503,40 @@ namespace IxtaVik
 
         [TzDescription("SEPA MndtId", TzRequieredState.optional), TzField("mandanteID", TzFieldType.String, 0, 35), TzCoincedenceField] mandanteID,
 
-        [TzDescription("SEPA DtOfSgntr", TzRequieredState.optional), TzField("dateOfSigning", TzFieldType.SqlDateMin), TzXmlDateReplaceField(TzPayMethodFilter.dateOfSigning), TzCoincedenceField] dateOfSigning
+        [TzDescription("SEPA DtOfSgntr", TzRequieredState.optional), TzField("dateOfSigning", TzFieldType.SqlDateMin), TzXmlDateReplaceField(TzPayMethodFilter.dateOfSigning), TzCoincedenceField] dateOfSigning,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        AccountFID = accountFID,
+        AccountNrFID = accountFID,
+        FKAccount = accountFID,
+        AccountNumber = accountNum,
+        iban = accountNum,
+        IBAN_Identifier = accountNum,
+        BankAccountFID = bankAccountFID,
+        BankFID = bankFID,
+        N_PayMethod = name,
+        Name = name,
+        PaymentName = name,
+        PayMethodName = name,
+        HolderPersonFID = partyFID,
+        PA02_FID = partyFID,
+        PartyFID = partyFID,
+        PartyId = partyFID,
+        ID = payMethodID,
+        Id = payMethodID,
+        PayMethodID = payMethodID,
+        pmID = payMethodID,
+        paymentType = payTypeFID,
+        PayMethodType = payTypeFID,
+        PayType = payTypeFID,
+        PayTypeFID = payTypeFID,
+        TypeFID = payTypeFID,
+        PartyType = personRole,
+        PayMethodPersonRole = personRole,
+        PersonRoleEnum = personRole,
+        PersonRoleFID = personRole,
+        PersonType = personRole,
+        TP05_AccountType = personRole,
+        TzPayMethodKind = personRole,
     }
 
     #endregion Party views and related filters

@@ -8,6 +8,9 @@ namespace IxtaVik
         [TzReference("invoiceFiscalYearFID", TzInvoiceBalanceFilter.invoiceFID, TzInvoiceFrnFilter.fiscalYearFID)]
         invoiceFiscalYearFID,
         [TzReference("docDate", TzInvoiceBalanceFilter.transactionFID, TzTransactionFilter.docDate)]
-        docDate
+        docDate,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        ClientFID = clientFID,
+        FiscalYear = invoiceFiscalYearFID,
     }
 }

@@ -150,6 +150,33 @@ namespace IxtaVik
         [TzDescription("Invoice remarks", TzRequieredState.optional)]
         [TzField("remarks", TzFieldType.String, 0, 255)]
         [TzAnonymizedField]
-        remarks
+        remarks,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        ClientFID = clientFID,
+        ClientID = clientFID,
+        clientID = clientFID,
+        DueDate = dueDate,
+        fldDUEDATE = dueDate,
+        ExchangeRate = exchangeRate,
+        FreeInvoiceNum = freeInvoiceNum,
+        InvoiceDate = invoiceDate,
+        InvoiceFID = invoiceID,
+        InvoiceID = invoiceID,
+        InvoiceNo = invoiceNum,
+        InvoiceNum = invoiceNum,
+        InvoiceNumber = invoiceNum,
+        party = partyFID,
+        PartyFID = partyFID,
+        PartyID = partyFID,
+        PayMethodFID = payMethodFID,
+        payMethodID = payMethodFID,
+        PayslipCode = payslipCode,
+        payTermID = payTermFID,
+        PersonRole = personRoleFID,
+        PersonRoleFID = personRoleFID,
+        PersonRoleID = personRoleFID,
+        TotalAmount = totalAmount,
+        fldTOTALAMOUNTFC = totalAmountFC,
+        TotalAmountFC = totalAmountFC,
     }
 }

@@ -294,6 +294,30 @@ namespace IxtaVik
 		contraPostingAccount,
 		[TzField("askParty", TzFieldType.False, false)]
 		askParty,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		AccountCode = accountCode,
+		account = accountFID,
+		fldACCOUNTFID = accountFID,
+		BankAccount = bankAccountFID,
+		BankAccountFID = bankAccountFID,
+		BankAccountID = bankAccountFID,
+		ClientName = clientName,
+		CurCode = currencyCode,
+		Currency = currencyFID,
+		CurrencyFID = currencyFID,
+		CurrencyID = currencyFID,
+		currencyID = currencyFID,
+		CurrencyUnit = currencyUnit,
+		DocumentFID = document,
+		FiscalYear = fiscalYearFID,
+		fiscalYear = fiscalYearFID,
+		fiscalYearID = fiscalYearFID,
+		IsConfirmed = isConfirmed,
+		PartyName = partyName,
+		PartyNum = partyNum,
+		PartyNumber = partyNum,
+		partyNumber = partyNum,
+		ToPay = toPay,
 	}
 
 	public enum TzInvoiceJokers

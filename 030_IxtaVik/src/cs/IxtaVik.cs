@@ -120,7 +120,26 @@ namespace IxtaVik
 		isEnteredByUser
 	,
 		[TzField("isWished", TzFieldType.False, false)]
-		isWished
+		isWished,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		account_code = accountCode,
+		SummaryAccount = accountCode,
+		AccountName = accountName,
+		BankAddress = bankAddress,
+		BankGiroCustomer = bankCode,
+		BankName = bankName,
+		Bic = bankSwift,
+		ClientFID = clientFID,
+		ClientID = clientFID,
+		FRN_TP_Owner = clientFID,
+		OwnerClientID = clientFID,
+		CurrencyCode = currencyCode,
+		IsDefault = isDefault,
+		HolderPersonNr = partyNum,
+		Num = partyNum,
+		NumOfParty = partyNum,
+		PartyNum = partyNum,
+		ShortName = partyShortName,
 	}
 	/* PayTermDataView */
 	public enum TzPayTermDataView
@@ -184,7 +203,18 @@ namespace IxtaVik
 		[TzField("withinDays", TzFieldType.Integer0)]
 		[TzCoincedenceField]
 		[TzLocalizationAttribute(9800, "within days", null)]
-		withinDays
+		withinDays,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		DiscountPercent = discount,
+		Percentage = discount,
+		PayDetID = payTermDetailID,
+		PaymentTermFID = payTermFID,
+		PayTermFID = payTermFID,
+		PayTermID = payTermFID,
+		DayTerm = withinDays,
+		DiscountAfter = withinDays,
+		NetPaymentDays = withinDays,
+		PaymentDays = withinDays,
 	}
 	/* PayTermDetailFrnFilter */
 	[TzSetupTable(TzTable.PayTermDetail, true)]
@@ -211,7 +241,13 @@ namespace IxtaVik
 		[TzReference("isDefaultCreditor",
 			TzPayTermDetailFilter.payTermFID,
 			TzPayTermFrnFilter.isDefaultCreditor)]
-		isDefaultCreditor
+		isDefaultCreditor,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		ClientFID = clientFID,
+		ClientID = clientFID,
+		OwnerClientID = clientFID,
+		Code = code,
+		PayTermCode = code,
 	}
 	/* PayTermFilter */
 	[TzSetupTable(TzTable.PayTerm)]
@@ -241,7 +277,30 @@ namespace IxtaVik
 		[TzDescription("PayTerm Due Days, set due date of invoice by adding this value to invoice date", TzRequieredState.requiered)]
 		[TzField("dueDays", TzFieldType.Integer0)]
 		[TzLocalizationAttribute(9502, "due days", null)]
-		dueDays
+		dueDays,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		ClientFID = clientFID,
+		ClientID = clientFID,
+		OrgID = clientFID,
+		personFID = clientFID,
+		Code = code,
+		PayTermNbr = code,
+		TZ_PAYTERM_CODE = code,
+		Description = description,
+		Name = description,
+		PayTermName = description,
+		TZ_PAYTERM_NAME = description,
+		Days = dueDays,
+		NetDays = dueDays,
+		NetPaymentDays = dueDays,
+		PayTermDays = dueDays,
+		paytermDays = dueDays,
+		plusDays = dueDays,
+		TZ_PAYTERM_DAY = dueDays,
+		ID = payTermID,
+		Id = payTermID,
+		partyID = payTermID,
+		PayTermID = payTermID,
 	}
 	/* PayTermFrnFilter */
 	[TzSetupTable(TzTable.PayTerm, true)]

@@ -85,5 +85,22 @@ namespace IxtaVik
 		[TzField("billerID", TzFieldType.String, 0, 20)]	
 		[TzAnonymizedField()]
 		billerID = 14,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		AccountFID = accountFID,
+		defInvoiceAccount = accountFID,
+		eInvoiceID = billerID,
+		ID = creditorID,
+		DateChanged = modifyDate,
+		PartyFID = partyFID,
+		PartyId = partyFID,
+		TzPartnerID = partyFID,
+		defPayMethodFID = payMethodFID,
+		PayMethodFID = payMethodFID,
+		TzPaymethodID = payMethodFID,
+		defPayTermFID = payTermFID,
+		PaytermID = payTermFID,
+		PayTermsFID = payTermFID,
+		TzPayTermID = payTermFID,
+		UserIDChanged = userFID,
 	}
 }

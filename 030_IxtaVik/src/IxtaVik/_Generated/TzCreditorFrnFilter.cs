@@ -66,5 +66,8 @@ namespace IxtaVik
 
 		[TzField("isHavePerson", TzFieldType.False, TzCriteriaFilter.creditorIsHavePerson)]
 		isHavePerson = 12,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		ClientFID = clientFID,
+		PaytermNumber = payTermCode,
 	}
 }

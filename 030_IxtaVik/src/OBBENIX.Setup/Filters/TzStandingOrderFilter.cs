@@ -22,6 +22,11 @@ namespace IxtaVik
         [TzField( "name", TzFieldType.String )]
         [TzLocalization( 510138, "name" )]
         [TzCoincedenceField]
-        [TzAnonymizedField]                                                                                 name
+        [TzAnonymizedField]                                                                                 name,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        agencyFID = clientFID,
+        ClientFID = clientFID,
+        F_ClientID = clientFID,
+        F_ID = standingOrderID,
     }
 }

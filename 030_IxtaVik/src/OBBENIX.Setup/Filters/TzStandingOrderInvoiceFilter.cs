@@ -11,6 +11,9 @@ namespace IxtaVik
         [TzCoincedenceField]                                                                                standingOrderFID,
         [TzField( "invoiceFID", TzFieldType.Guid )]
         [TzJoin( TzInvoiceFilter.invoiceID, TzRemoveConstraint.Abort )]
-        [TzCoincedenceField]                                                                                invoiceFID
+        [TzCoincedenceField]                                                                                invoiceFID,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        InvoiceFID = invoiceFID,
+        StandingOrderFID = standingOrderFID,
     }
 }

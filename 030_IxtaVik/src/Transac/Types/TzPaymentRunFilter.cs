@@ -37,7 +37,23 @@ namespace IxtaVik
 
 		[TzDescription("Date Payment Run was sent on", TzRequieredState.requiered)]
 		[TzField("sentDate", TzFieldType.Date)]
-		sentDate
+		sentDate,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		BankAccountFID = bankAccountFID,
+		BankAccountId = bankAccountFID,
+		FileDone = isInFile,
+		IsPrinted = isPrinted,
+		IsTransmitted = isSent,
+		Guid = paymentRunID,
+		PaymentFID = paymentRunID,
+		PaymentID = paymentRunID,
+		PaymentRunID = paymentRunID,
+		paymentTransactionFID = paymentRunID,
+		TransactionFID = paymentRunID,
+		transactionFID = paymentRunID,
+		Date = valueDate,
+		ExecutionDate = valueDate,
+		ValueDate = valueDate,
 	}
 
 	[TzSetupTable(TzTable.PaymentRun, true)]
@@ -117,6 +133,12 @@ namespace IxtaVik
 		rate,
 
 		[TzField("invoiceCurrencyFID", TzFieldType.Integer1m, false)]
-		invoiceCurrencyFID
+		invoiceCurrencyFID,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		ClientFID = clientFID,
+		clientID = clientFID,
+		valueDate = docDate,
+		FiscalYear = fiscalYearFID,
+		fiscalYearID = fiscalYearFID,
 	}
 }

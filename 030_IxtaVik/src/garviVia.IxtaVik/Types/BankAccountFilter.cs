@@ -59,7 +59,44 @@ namespace IxtaVik
         senderID,
         [TzDescription("Bank public settings", TzRequieredState.optional)]
         [TzField("publicSettings", TzFieldType.String)]
-        publicSettings
+        publicSettings,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        AccountFID = accountFID,
+        AccountID = accountFID,
+        tzAccount_ID = accountFID,
+        AccountNumber = accountNum,
+        BankAccountNo = accountNum,
+        Nr = accountNum,
+        TZ_BANKACC_NUM = accountNum,
+        tzAccountNumber = accountNum,
+        QRIBAN = altIban,
+        BankAccountFID = bankAccountID,
+        BankAccountID = bankAccountID,
+        ID = bankAccountID,
+        tzID = bankAccountID,
+        tzBankConnection_ID = bankConnectionSettingsFID,
+        Bank = bankFID,
+        BankFID = bankFID,
+        tzBank_ID = bankFID,
+        Client = clientFID,
+        ClientFID = clientFID,
+        ClientID = clientFID,
+        clientID = clientFID,
+        tzClient_ID = clientFID,
+        baPartyNum = esrPartyNum,
+        TZ_BANKACC_ESR_1 = esrPartyNum,
+        baIBAN = iban,
+        IBAN = iban,
+        IBANCode = iban,
+        TZ_BANKACC_IBAN = iban,
+        tzIBAN = iban,
+        Name = name,
+        TZ_BANKACC_NAME = name,
+        baPublicSettings = publicSettings,
+        MppDataGen = publicSettings,
+        PaymentSettings = publicSettings,
+        PublicSettings = publicSettings,
+        Group_Id = senderID,
     }
     #endregion
 
@@ -141,7 +178,25 @@ namespace IxtaVik
 
         [TzReference("bcName", TzBankAccountFilter.bankConnectionSettingsFID, TzBankConnectionSettingsFilter.name)]
         [TzDescription("Bank connection settings name", TzRequieredState.optional)]
-        bcName
+        bcName,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        AccountCode = accountCode,
+        TZ_BANKACCFRN_ADDRESS = bankAddress,
+        TZ_BANKACCFRN_CITY = bankCity,
+        BankCode = bankCode,
+        BLZ = bankCode,
+        TZ_BANKACCFRN_CLEARNUM = bankCode,
+        BankCountry = bankCountryCode,
+        TZ_BANKACCFRN_IDCOUNTRY = bankCountryCode,
+        BankName = bankName,
+        NameBank = bankName,
+        TZ_BANKACCFRN_LABEL = bankName,
+        BIC = bankSWIFT,
+        TZ_BANKACCFRN_SWIFT = bankSWIFT,
+        TZ_BANKACCFRN_ZIP = bankZipCode,
+        FcCode = currencyCode,
+        TZ_BANKACCFRN_IDCURRENCY = currencyCode,
+        CurrencyID = currencyFID,
     }
     #endregion
 

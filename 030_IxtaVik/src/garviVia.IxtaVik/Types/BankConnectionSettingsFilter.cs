@@ -26,7 +26,9 @@ namespace IxtaVik
         [TzDescription("Bank Connection settings for automation", TzRequieredState.optional)]
         [TzField("automationSettings", TzFieldType.String)]
         [EncryptedField(TzBankConnectionSettingsFilter.clientFID)]
-        automationSettings
+        automationSettings,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        ClientID = clientFID,
     }
     #endregion
 

@@ -45,6 +45,22 @@ namespace IxtaVik
         [TzField("countryFID", TzFieldType.Integer1m)]
         [TzJoin(TzCountryFilter.countryID)]
         countryFID,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        BankID = bankID,
+        bkID = bankID,
+        ID = bankID,
+        Client = clientFID,
+        ClientFID = clientFID,
+        clientID = clientFID,
+        BankNo = code,
+        BC = code,
+        bkCode = code,
+        ClearingNr = code,
+        ftClearingNo = code,
+        CountryFID = countryFID,
+        tzCountry_ID = countryFID,
+        BIC_SWIFT = swift,
+        BICFI = swift,
     }
     #endregion
 
@@ -54,7 +70,10 @@ namespace IxtaVik
     {
         [TzReference("countryCode", TzBankFilter.countryFID, TzCountryFilter.code)]
         [TzDescription("Code of linked country", TzRequieredState.optional)]
-        countryCode
+        countryCode,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        bfCountryCode = countryCode,
+        CountryCode = countryCode,
     }
     #endregion
 }

@@ -17,6 +17,10 @@ namespace IxtaVik
         [TzField("entryID", TzFieldType.String, 1, 35)]
         [TzCoincedenceField]
         entryID,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        EntryID = entryID,
+        Transaction = transactionFID,
+        TransactionFID = transactionFID,
     }
     #endregion
 
@@ -30,6 +34,13 @@ namespace IxtaVik
         fiscalYearFID,
         [TzReference("docDate", TzBankLinkFilter.transactionFID, TzTransactionFilter.docDate)]
         docDate,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        Client = clientFID,
+        ClientFID = clientFID,
+        clientID = clientFID,
+        timestamp = docDate,
+        FiscalYear = fiscalYearFID,
+        fiscalYearID = fiscalYearFID,
     }
     #endregion
 }

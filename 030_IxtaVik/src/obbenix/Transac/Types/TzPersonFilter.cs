@@ -42,6 +42,10 @@ namespace IxtaVik
 
 		[System.Obsolete()]
 		[TzField("isMale", TzFieldType.False, false)]
-		isMale		
+		isMale,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		ClientFID = clientFID,
+		NameParty = partyName,
+		CodeParty = partyNum,		
 	}
 }

@@ -31,6 +31,31 @@ namespace IxtaVik
         notConfirmedCreditAmountFC,
         [TzField("transactionFID", TzFieldType.Guid)]
         [TzJoin(TzTransactionFilter.transactionID)]
-        transactionFID
+        transactionFID,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        AmountDueBalance = creditAmount,
+        ConfirmXCURRCR = creditAmount,
+        AmountDueBalanceFC = creditAmountFC,
+        ConfirmTotalFCCR = creditAmountFC,
+        AmountBalance = debitAmount,
+        ConfirmBalance = debitAmount,
+        AmountBalanceFC = debitAmountFC,
+        ConfirmTotalFC = debitAmountFC,
+        SourceFiscalYearFID = fiscalYearFID,
+        Guid = invoiceBalanceID,
+        ID = invoiceBalanceID,
+        InvoiceFID = invoiceFID,
+        tzinbInvoiceGuid = invoiceFID,
+        AmountDueOpen = notConfirmedCreditAmount,
+        UnconfirmXCURRCR = notConfirmedCreditAmount,
+        AmountDueOpenFC = notConfirmedCreditAmountFC,
+        UnconfirmTotalFCCR = notConfirmedCreditAmountFC,
+        AmountOpen = notConfirmedDebitAmount,
+        UnconfirmXCURRDR = notConfirmedDebitAmount,
+        AmountOpenFC = notConfirmedDebitAmountFC,
+        UnconfirmTotalFCDR = notConfirmedDebitAmountFC,
+        InvoicePostingFID = transactionFID,
+        TransactionFID = transactionFID,
+        TransactionFIDLast = transactionFID,
     }
 }

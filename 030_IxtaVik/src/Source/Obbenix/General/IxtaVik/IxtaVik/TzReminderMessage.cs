@@ -66,6 +66,14 @@ namespace IxtaVik
         [TzField("salutation", TzFieldType.StringNoTrim)]
         [TzDefaultField]
         salutation,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        Body = body,
+        Footer = footer,
+        Header = header,
+        LanguageFID = languageFID,
+        ReminderFeeFID = reminderFeeFID,
+        ID = reminderMessageID,
+        Salutation = salutation,
 
 		// -------------------------------------
 		#endregion
@@ -177,5 +185,9 @@ namespace IxtaVik
         /// </summary>
         [TzReference("reminderFee", "IsNull(<?>, '')", TzReminderMessageFilter.languageFID, TzReminderMessageTitleFilter.reminderFee)]
         reminderFee,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        ClientFID = clientFID,
+        LanguageKey = languageCode,
+        ReminderFeeDayOrder = reminderLevel,
     }
 }

@@ -130,6 +130,22 @@ namespace IxtaVik
         [TzField("reminderFee", TzFieldType.String, 0, 64)]
         [TzDefaultField]
         reminderFee,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        Balance = balance,
+        Currency = currency,
+        CurrentReminderLevel = currentReminderLevel,
+        CustomerNum = customerNum,
+        DueDate = dueDate,
+        InvoiceDate = invoiceDate,
+        InvoiceFreeNum = invoiceFreeNum,
+        InvoiceNum = invoiceNum,
+        LanguageFID = languageFID,
+        PaymentConsUntil = paymentConsUntil,
+        ReminderFee = reminderFee,
+        ID = reminderMessageTitleID,
+        Text = text,
+        TotalAmount = totalAmount,
+        TotalLine = totalLine,
 
 		// -------------------------------------
 		#endregion
@@ -156,6 +172,9 @@ namespace IxtaVik
         /// </summary>
         [TzReference("clientFID", TzReminderMessageTitleFilter.languageFID, TzLanguageFilter.clientFID)]
         clientFID,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        ClientFID = clientFID,
+        LanguageKey = languageCode,
     }
 
 }

@@ -47,6 +47,21 @@ namespace IxtaVik {
 		[TzField("defESRPaymentNumRangeFID", TzFieldType.Integer1m)]
 		[TzJoin(TzNumRangeFilter.numRangeID, "EPN", TzRemoveConstraint.Resolve)]
 		defESRPaymentNumRangeFID = 11,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		FiscalYearFID = fiscalYearFID,
+		UserFID = userFID,
+		ID = userFiscalYearID,
+		UserID = userFID,
+		FiscalYearID = fiscalYearFID,
+		FiscalyearID = fiscalYearFID,
+		DefNumRangeInvoiceCreditor = defPurchaseInvoiceNumRangeFID,
+		DefNumRangeInvoiceDebitor = defSalesInvoiceNumRangeFID,
+		FiscalYear = fiscalYearFID,
+		User = userFID,
+		UserFiscalYearID = userFiscalYearID,
+		#endregion
 	}
 
 	[TzSetupTable(TzTable.UserFiscalYear, true)]
@@ -81,5 +96,14 @@ namespace IxtaVik {
 		defSalesPaymentRunCurrNum = 12,
 		[TzReference("defESRPaymentCurrNum", TzUserFiscalYearFilter.defESRPaymentNumRangeFID, TzNumRangeFilter.currNum)]
 		defESRPaymentCurrNum = 13,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		ClientFID = clientFID,
+		ClientID = clientFID,
+		DefNumRangeInvoiceCreditor = defPurchaseInvoiceCurrNum,
+		DefNumRangeInvoiceDebitor = defSalesInvoiceCurrNum,
+		FilterLogin = userLogin,
+		#endregion
 	}
 }

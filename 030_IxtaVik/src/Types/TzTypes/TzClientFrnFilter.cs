@@ -147,7 +147,33 @@ namespace IxtaVik {
         [TzField("warningEBICS", TzFieldType.False)]
         warningEBICS,
         [TzField("warningPaymethod", TzFieldType.False)]
-        warningPaymethod
+        warningPaymethod,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        DBKEY = dbID,
+        WorkCountryCode = countryCode,
+        DatabaseID = dbID,
+        IsPowerMode = useEInvoice,
+        IsSimpleMode = useTordaVo,
+        DatabaseName = dbID,
+        DeletedTransactions = countDeletedTransactions,
+        FBDatabase = dbID,
+        FrnDBID = dbID,
+        IsAccounting = useDocuWare,
+        IsArchive = useObbenixArchive,
+        IsLastSuccess = isLastUsed,
+        IsPersonal = useDMS,
+        Country = countryCode,
+        CurClient_CurrVATPeriod = vatPeriodFID,
+        CurClient_CurrYearFiscalYear = fiscalYearFID,
+        DBID = dbID,
+        FiscalYearFID = fiscalYearFID,
+        ForeignCurrencyCode = currencyCode,
+        Language = languageCode,
+        LanguageFID = defLanguageFID,
+        VatPeriodFID = vatPeriodFID,
+        #endregion
     }
         #endregion
 }

@@ -1120,6 +1120,65 @@ namespace IxtaVik {
         /// </summary>
         [TzFieldAttribute("isObbenixUser", TzFieldType.True)]
         isObbenixUser,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        Salt = salt,
+        Login = login,
+        PassHash = passHash,
+        CustomUserSettings = customUserSettings,
+        ID = userID,
+        Password = passHash,
+        UserID = userID,
+        Name = name,
+        UserGroupFID = userGroupFID,
+        CurrLocLanguageFID = currLocLanguageFID,
+        LOGIN = login,
+        LicenseName = licenseName,
+        SyncTime = syncTime,
+        date = loginTime,
+        Config = config,
+        IsAPIUser = isAPIUser,
+        IsAutoAssign = isAutoAssign,
+        IsInactive = isInactive,
+        IsObbenixUser = isObbenixUser,
+        IsWebUser = isWebUser,
+        LanguageFID = currLocLanguageFID,
+        PasswordHash = passHash,
+        Sspi = sspi,
+        UseGroupLicense = useGroupLicense,
+        UserGroup = userGroupFID,
+        password = passHash,
+        userFID = userID,
+        user_NAME = name,
+        user_login = login,
+        AccessTime = loginTime,
+        BusinessEMail = businessEMail,
+        BusinessEMail2 = businessEMail2,
+        BusinessPhone = businessPhone,
+        CertThumbprint = certThumbprint,
+        City = city,
+        Country = country,
+        CurLocLang = currLocLanguageFID,
+        EMail = businessEMail,
+        FKSLanguageFID = currLocLanguageFID,
+        IS_API_USER = isAPIUser,
+        IS_OBBENIX_USER = isObbenixUser,
+        IS_WEB_USER = isWebUser,
+        LicenseGroupName = licenseName,
+        MobilePhone = mobilePhone,
+        Phone = businessPhone,
+        PrivateEMail = privateEMail,
+        Street = street,
+        USE_GROUP_LICENSE = useGroupLicense,
+        UserAccountFID = userID,
+        UserAccountID = userID,
+        UserGroupID = userGroupFID,
+        ZipCode = zipCode,
+        ftLogin = login,
+        userLogin = login,
+        userName = name,
+        #endregion
     }
     #endregion
 
@@ -1261,6 +1320,25 @@ namespace IxtaVik {
         [TzFieldAttribute("loginTryTime", TzFieldType.SqlDateMin,
          false)]
         loginTryTime,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        loginTime = lastLogin,
+        netInfo = ip,
+        Cmd = currCmd,
+        PrevCmd = prevCmd,
+        ssl_CertThumbprint = currCertThumbprint,
+        currUseDB = dbID,
+        CertData = cert,
+        UserGroupName = userGroupName,
+        sysConn = isSysLogin,
+        CurClientGUID = currClientGUID,
+        CurUseClientTime = useClientTime,
+        DBID = dbID,
+        Password = passwordUser,
+        SaR = sar,
+        UserGroup = userGroupName,
+        #endregion
     }
     #endregion
 
@@ -1359,6 +1437,35 @@ namespace IxtaVik {
         [TzFieldAttribute("loginTime", TzFieldType.SqlDateMin,
          false)]
         loginTime,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientGUID = clientGUID,
+        flt_Client = clientGUID,
+        flt_Login = userLogin,
+        FKClientGUID = clientGUID,
+        AppLoginIgnoreCase = userLogin,
+        DBID = dbID,
+        UserLogin = userLogin,
+        ClientName = clientName,
+        UserClientClientGUID = clientGUID,
+        flt_DBI_DBID = dbID,
+        uLogin = userLogin,
+        AppLogin = userLogin,
+        ClientGroupName = userGroupName,
+        ClientGuid = clientGUID,
+        ClientID = clientGUID,
+        DradeRen = dbID,
+        FilterLogin = userLogin,
+        FirstName = userName,
+        LicenseName = licenseName,
+        RefImportClientGUID = clientGUID,
+        TZLINK_CLIENT_GUID = clientGUID,
+        TZLINK_DIV_NAME = licenseName,
+        UserClientLogin = userLogin,
+        UserLoginCode = userLogin,
+        tzSAR = sar,
+        #endregion
     }
     #endregion
 }

@@ -16,6 +16,19 @@ namespace IxtaVik {
 		description = 4,
 		[TzField("syncTime", TzFieldType.SqlDateMin)]
 		syncTime = 5,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		Name = name,
+		UserGroupID = userGroupID,
+		SAR_val = sar,
+		ID = userGroupID,
+		SaR = sar,
+		Description = description,
+		IsSystem = isSystem,
+		SAR = sar,
+		UserGroup = userGroupID,
+		#endregion
 	}
 
 	[TzSetupTable(TzTable.UserGroup, true)]

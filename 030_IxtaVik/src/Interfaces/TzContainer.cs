@@ -91,7 +91,39 @@ namespace IxtaVik
 
         [TzDescription("NumRange current number", TzRequieredState.requiered)]
         [TzField("currNum", TzFieldType.Integer1)]
-        currNum
+        currNum,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        FiscalYearFID = fiscalYearFID,
+        ID = numRangeID,
+        FiscalYear_ID = fiscalYearFID,
+        CurrNumValue = currNum,
+        FYID = fiscalYearFID,
+        NumRangeID = numRangeID,
+        CurrentValue = currNum,
+        Nr = numRangeID,
+        NumRange = numRangeID,
+        StartValue = startNum,
+        Description = name,
+        FiscalYearID = fiscalYearFID,
+        NumRangeCode = code,
+        NumRangeName = name,
+        Number = currNum,
+        fid_FiscalYear = fiscalYearFID,
+        MaxNumberUsed = currNum,
+        Prefix = code,
+        nrFrom = startNum,
+        FKFiscalYearFID = fiscalYearFID,
+        F_FiscalYear_Id = fiscalYearFID,
+        FiscalYear = fiscalYearFID,
+        Name = name,
+        RangeFrom = startNum,
+        fldFISCALYEARFID = fiscalYearFID,
+        fldRANGEFROM = startNum,
+        nextValue = currNum,
+        valueFrom = startNum,
+        #endregion
     }
     #endregion
 

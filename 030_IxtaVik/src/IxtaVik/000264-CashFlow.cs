@@ -119,7 +119,56 @@ namespace IxtaVik
 
         [TzDescription("Currency unit", TzRequieredState.optional)]
         [TzField("unit", TzFieldType.Decimal1)]
-        unit
+        unit,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        CurrencyFID = currencyID,
+        Code = isoCode,
+        cySymbol = symbol,
+        TzLossAccID = lossAccountFID,
+        TzProfitAccID = profitAccountFID,
+        ClientFID = clientFID,
+        ClientID = clientFID,
+        CurrencyID = currencyID,
+        Currency = currencyID,
+        CurrencyName = name,
+        ExchangeDiffDebit = lossAccountFID,
+        ExchangeDiffGain = profitAccountFID,
+        LossAccountFID = lossAccountFID,
+        ProfitAccountFID = profitAccountFID,
+        TzFixRate = rate,
+        TzMultiAmt = unit,
+        Unit = unit,
+        clientID = clientFID,
+        fpGuid = clientFID,
+        ClntId = clientFID,
+        CurID = currencyID,
+        ISOCode = isoCode,
+        KCRate = rate,
+        MiddleRate = rate,
+        currencyCode = isoCode,
+        ADUserFID = clientFID,
+        Client = clientFID,
+        ClientGUID = clientFID,
+        CurName = name,
+        CurRate = rate,
+        CurUnit = unit,
+        CurrencyCode = isoCode,
+        Fcid = currencyID,
+        ID = currencyID,
+        Id = currencyID,
+        KC = currencyID,
+        Name = name,
+        Rate = rate,
+        TzCurr_Abbrev = symbol,
+        TzCurr_ExchAbbrev = isoCode,
+        TzCurr_ExchName = name,
+        TzCurrencyID = currencyID,
+        TzIsoCode = isoCode,
+        code = isoCode,
+        currencyName = name,
+        #endregion
     }
 
     // **************************************************

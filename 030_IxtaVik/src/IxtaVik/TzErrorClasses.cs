@@ -184,7 +184,20 @@ namespace IxtaVik
 		[TzDescription("description", TzRequieredState.optional)]
 		description = 4,
 		[TzField("treeType", TzFieldType.Integer1m, new object[] { }), TzCoincedenceField]
-		treeType = 5
+		treeType = 5,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		Position = treeOrder,
+		ID = frTreeID,
+		ClientFID = clientFID,
+		Sequence = treeOrder,
+		ClientID = clientFID,
+		ListPos = treeOrder,
+		FRTreeType = treeType,
+		SortNumber = treeOrder,
+		Type = treeType,
+		#endregion
 	}
 
 	public enum TzFRTreeType
@@ -220,7 +233,18 @@ namespace IxtaVik
 		[TzField("itemType", TzFieldType.Integer1m, new object[] { })]
 		itemType = 6,
 		[TzField("isExapnded", TzFieldType.True, new object[] { })]
-		isExapnded = 7
+		isExapnded = 7,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		FRTreeFID = frTreeFID,
+		Type = itemType,
+		ID = frTreeViewID,
+		Entry_ID = frTreeViewID,
+		ParentFID = parentItemFID,
+		ParentID = parentItemFID,
+		RowType = itemType,
+		#endregion
 	}
 
 	[TzSetupTable((object)TzTable.FRTreeView, true)]

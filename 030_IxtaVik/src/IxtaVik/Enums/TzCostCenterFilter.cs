@@ -73,5 +73,31 @@ namespace IxtaVik
 		[TzValidationRedirectField(true)]
 		[TzCoincedenceField]
 		isGroup = 12,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		ID = costcenterID,
+		Code = code,
+		CostCenterID = costcenterID,
+		ClientID = clientFID,
+		IsInactive = isInactive,
+		ClientFID = clientFID,
+		Client = clientFID,
+		CostCenterIsParent = isGroup,
+		IsGroup = isGroup,
+		Workgroup = clientFID,
+		flREC_ID = costcenterID,
+		CostCenterClientID = clientFID,
+		Description = code,
+		EndDate = endDate,
+		Freeze = isInactive,
+		GroupFID = groupFID,
+		IsProject = isProject,
+		StartDate = startDate,
+		UsedProject = isProject,
+		flCODE = code,
+		flCOMMENT = comment,
+		flNAME = name,
+		#endregion
 	}
 }

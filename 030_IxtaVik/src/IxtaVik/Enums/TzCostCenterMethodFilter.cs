@@ -25,5 +25,20 @@ namespace IxtaVik
 		[TzField("percentage", TzFieldType.Decimal0)]
 		[TzDescription("Method percentage", TzRequieredState.requiered)]
 		percentage = 3,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		MasterCostCenterFID = costCenterMasterFID,
+		ChildCostCenterFID = costCenterChildFID,
+		CostCenterMethodID = costCenterMethodID,
+		Percentage = percentage,
+		MasterFID = costCenterMasterFID,
+		CostCenterMethodCostCenterID = costCenterMasterFID,
+		ChildFID = costCenterChildFID,
+		CostCenterMethodContraCostCenterID = costCenterChildFID,
+		childCCID = costCenterChildFID,
+		fammilyCCID = costCenterMasterFID,
+		CostCenterMethodPercent = percentage,
+		#endregion
     }
 }

@@ -32,6 +32,32 @@ namespace IxtaVik {
         depreciationFID,
         interestFID,
         liquidityGroupFID,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientID = clientFID,
+        Client = clientFID,
+        ClientFID = clientFID,
+        CompanyFID = clientFID,
+        BalanceOrNominal = balanceOrNominal,
+        tCOATreeViewCls = clientFID,
+        Balance = balance,
+        BalanceCF = balanceCF,
+        COATreeViewClientID = clientFID,
+        CapitalPartnerFID = capitalPartnerFID,
+        CapitalPartnerGroup = capitalPartnerFID,
+        ClID = clientFID,
+        ClientId = clientFID,
+        DepreciationGroup = depreciationFID,
+        FailedCodeID = originalCode,
+        InterestGroup = interestFID,
+        LiquidityGroup = liquidityGroupFID,
+        OldCode = originalCode,
+        PrivatePartnerFID = privatePartnerFID,
+        PrivatePartnerGroup = privatePartnerFID,
+        agencyFID = clientFID,
+        clientNr = clientFID,
+        #endregion
     }
 
     [TzSetupTable(TzTable.COATreeViewState)]
@@ -44,6 +70,22 @@ namespace IxtaVik {
         coaViewFID,
         [TzField("isExpanded", TzFieldType.False)]
         isExpanded,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        COATreeViewID = coaTreeViewFID,
+        COAViewID = coaViewFID,
+        COA_ViewID = coaViewFID,
+        ViewID = coaViewFID,
+        Rowguid = coaStateID,
+        COAViewFID = coaViewFID,
+        ID = coaStateID,
+        COATreeViewStateTreeViewID = coaTreeViewFID,
+        IsExpanded = isExpanded,
+        flCOATREEVIEW_ID = coaTreeViewFID,
+        flCOAVIEW_ID = coaViewFID,
+        flSTATE = isExpanded,
+        #endregion
     }
 
     [TzSetupTable(TzTable.COATreeViewState)]

@@ -230,6 +230,25 @@ namespace IxtaVik {
         /// </summary>
         [TzFieldAttribute("body", TzFieldType.String)]
         body,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientFID = clientFID,
+        Name = name,
+        OwnerFID = userFID,
+        RowGUID = templateSettingsID,
+        Data = body,
+        SettingsType = typeFID,
+        settingsXML = body,
+        UserFID = userFID,
+        templateName = name,
+        Settings = body,
+        Type = typeFID,
+        templateType = typeFID,
+        type = typeFID,
+        FormatName = name,
+        KeyName = name,
+        #endregion
     }
     #endregion
 

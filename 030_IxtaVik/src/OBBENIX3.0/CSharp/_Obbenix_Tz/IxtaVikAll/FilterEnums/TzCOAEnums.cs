@@ -31,7 +31,38 @@ namespace IxtaVik
         // =============================================================
         [TzField("creationDate", TzFieldType.DateTime)]
         [TzDescription("COA creation date", TzRequieredState.requiered)]
-        creationDate
+        creationDate,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        COAID = coaID,
+        COAClientID = clientFID,
+        COAName = name,
+        ID = coaID,
+        ClientID = clientFID,
+        tblnMaster = isMaster,
+        flCLI_ID = clientFID,
+        tintCOAID = coaID,
+        tstrAcctCOADescription = name,
+        ClID = clientFID,
+        Name = name,
+        clientID = clientFID,
+        flREC_ID = coaID,
+        tintClientID = clientFID,
+        COAFID = coaID,
+        COAFItem = clientFID,
+        COAGUID = coaID,
+        COA_Name = name,
+        ClientFID = clientFID,
+        ClientId = clientFID,
+        Description = name,
+        FYGUID = clientFID,
+        IsDefault = isMaster,
+        IsPrimary = isMaster,
+        PKey = coaID,
+        Standard = isMaster,
+        agencyFID = clientFID,
+        #endregion
     }
     //---------------------------------------------------------------------------
     [TzSetupTable(TzTable.COA, true)]
@@ -224,7 +255,72 @@ namespace IxtaVik
         [TzField("modifyDate", TzFieldType.DateTime)]
         [TzDateFieldIncrease(false)]
         [TzDescription("Date of last instance modifying", TzRequieredState.optional)]
-        modifyDate
+        modifyDate,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ID = coaTreeViewID,
+        ParentID = parentID,
+        Type = type,
+        TreeType = type,
+        Coa_TreeViewID = parentID,
+        COATreeViewType = type,
+        GroupID = groupID,
+        AccountFID = accountFID,
+        AccID = accountFID,
+        AccountID = accountFID,
+        COAFID = coaFID,
+        CodeID = code,
+        AccAreaFID = accAreaFID,
+        Code = code,
+        FrnID = coaFID,
+        Name = name,
+        Rowguid = coaTreeViewID,
+        CompareAccountID = compareFID,
+        typeFID = type,
+        COAID = coaFID,
+        COATreeViewID = coaTreeViewID,
+        PKey = coaTreeViewID,
+        Tz_Code = code,
+        COATreeViewFID = coaTreeViewID,
+        COA_TreeViewID = coaTreeViewID,
+        TreeItemType = type,
+        TreeItemTypeID = type,
+        AccountingAreaID = accAreaFID,
+        COAViewID = parentID,
+        CoaFID = coaFID,
+        Description = name,
+        MasterRecordID = parentID,
+        AccountAreaFID = accAreaFID,
+        COAAccountID = accountFID,
+        CompareFID = compareFID,
+        tCOATreeViewID = coaTreeViewID,
+        COATreeItemID = coaTreeViewID,
+        COATreeViewParentID = parentID,
+        COA_TreeViewName2 = name2,
+        ParentCOATreeID = parentID,
+        Tz_AccountNumber = code,
+        AccountCode = code,
+        COA_AccountID = accountFID,
+        COA_TreeViewCode = code,
+        COA_TreeViewName = name,
+        IsCredit = isCredit,
+        Name2 = name2,
+        Remarks = remarks,
+        TreeItemName = name,
+        Tz_Name = name,
+        coaID = coaFID,
+        flCOATREEVIEW_ID = coaTreeViewID,
+        AccAreaID = accAreaFID,
+        COA_ID = coaFID,
+        ParentFID = parentID,
+        Title = name,
+        coaTreeViewParentID = parentID,
+        flACC_AREA_ID = accAreaFID,
+        flCVIEW_ID = coaFID,
+        lastUsedDateTime = modifyDate,
+        updateUserFID = userFID,
+        #endregion
     }
     //---------------------------------------------------------------------------
     [TzSetupTable(TzTable.COABalance)]

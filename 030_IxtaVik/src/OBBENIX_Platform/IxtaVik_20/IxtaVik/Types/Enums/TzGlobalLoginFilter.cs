@@ -47,5 +47,25 @@ namespace IxtaVik
         appVersion,
         [TzField("debugLevel", TzFieldType.String)]
         debugLevel,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        IsSysLogin = isSysLogin,
+        Login = login,
+        InstallationCode = installationCode,
+        Password = password,
+        AppID = appID,
+        ApplicationName = app,
+        ClientPassKey = passkey,
+        ClientVersion = clientVersion,
+        IsApiLogin = isAPILogin,
+        IsAutoClient = isAutoClient,
+        IsContraAcc = autoSetContraAccount,
+        IsDebug = isDebug,
+        IsWindowsLogin = isSSO,
+        LoginVersion = version,
+        ProductVersion = appVersion,
+        Version = version,
+        #endregion
     }
 }

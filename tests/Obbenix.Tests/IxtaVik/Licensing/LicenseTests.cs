@@ -81,6 +81,39 @@ namespace Obbenix.Tests.IxtaVik.Licensing
         }
     }
 
+    public class LicenseInstanceTests
+    {
+        [Fact]
+        public void Init_GivesEachItemTypeItsOwnLicenseItem()
+        {
+            TzLicenseInstance instance = new TzLicenseInstance(string.Empty);
+
+            foreach (TzLicenseItemType type in Enum.GetValues(typeof(TzLicenseItemType)))
+            {
+                TzLicenseItem item = Assert.IsAssignableFrom<TzLicenseItem>(instance.AllLicenseItems[type]);
+                // TzUserClientLicenseItem erbt den Typ Client von TzClientLicenseItem
+                Assert.Equal(item is TzUserClientLicenseItem ? TzLicenseItemType.Client : type, item.Type);
+            }
+        }
+
+        // Demo: die Gruppen ohne Code (Stammdaten, Mandant, Kontenplan, Adressen, Hauptbuch, Diverses) sind frei,
+        // Gruppen und Positionen mit Lizenzcode und die Zusatzmodule bleiben gesperrt
+        [Theory]
+        [InlineData(TzLicenseItemType.Country, true)]
+        [InlineData(TzLicenseItemType.FiscalYear, true)]
+        [InlineData(TzLicenseItemType.MoneyTransaction, true)]
+        [InlineData(TzLicenseItemType.RecurrentTransaction, false)]
+        [InlineData(TzLicenseItemType.SalesInvoice, false)]
+        [InlineData(TzLicenseItemType.PurchasePaymentRun, false)]
+        [InlineData(TzLicenseItemType.TordaVo, false)]
+        [InlineData(TzLicenseItemType.APIUsers, false)]
+        public void DemoLicense_AllowsFreeGroupsOnly(TzLicenseItemType type, bool licensed)
+        {
+            Assert.Equal(TzLicenseStatus.Demo, TzLicenseManager.LicenseInstance.Status);
+            Assert.Equal(licensed ? TzCommandError.OK : TzCommandError.LICENSE_NO_LICENSE, TzLicenseManager.CheckLicense(null, type));
+        }
+    }
+
     public class ControlLicenseInfoTests
     {
         class Server : IQueryManager

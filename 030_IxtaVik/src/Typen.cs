@@ -314,7 +314,23 @@ namespace IxtaVik
         Data = 0,
         Abort = 1,
         System = 2,
-        QUERY = Data
+        QUERY = Data,
+        // Namen der Aufrufer: Anfrage des Clients mit einer Antwort (009 TcpNetClient: InitSSL, StopSSL, Redirect)
+        Only = Data,
+        // Systemanfrage (CheckNetwork), die der Server wie Only selbst beantwortet
+        Sync = System,
+        // Meldungen, die der Server von sich aus an die Clients schickt (keine Antwort auf eine Anfrage):
+        // der Client verarbeitet sie als Systemanfrage
+        Transaction = System,
+        Message = System,
+        Notification = System,
+        Define = System,
+        Report = System,
+        ExecuteNonQuery = System,
+        DoAction = System,
+        Empty = System,
+        Undefined = System,
+        TABLE = System
     }
 
     #endregion

@@ -19,7 +19,7 @@ namespace IxtaVik
     /// Auf der Leitung: Kopf von 32 Byte (Grösse, Kennung, Befehl, Ergebnis, Typ, Anhänge, Flags, Version, Prüfsumme),
     /// danach das DataSet als XML oder BinaryFormatter, wahlweise gezippt.
     /// </summary>
-    public class TzQuery : ICloneable, IDisposable
+    public partial class TzQuery : ICloneable, IDisposable
     {
         #region Statische Einstellungen
 
@@ -105,13 +105,20 @@ namespace IxtaVik
         /// </summary>
         public bool IsDisposed { get; private set; }
 
+        bool empty;
+
         /// <summary>
-        /// true, wenn die Anfrage keine Daten trägt
+        /// true, wenn die Anfrage keine Daten trägt (es wird nur der Kopf gesendet).
+        /// Das DataSet bleibt bestehen, damit der Aufrufer danach wieder Tabellen anlegen kann.
         /// </summary>
         public bool Empty
         {
-            get { return DS == null; }
-            set { DS = value ? null : new DataSet("DS"); }
+            get { return empty || DS == null; }
+            set
+            {
+                empty = value;
+                if (!value && DS == null) DS = new DataSet("DS");
+            }
         }
 
         #endregion
@@ -142,6 +149,8 @@ namespace IxtaVik
         public TzQuery(TzQuery query)
         {
             Copy(query, true, true);
+            // dieselbe Sperre wie die Vorgängerin: wer die alte Anfrage sperrt, sperrt auch die neue
+            if (query != null) SyncRoot = query.SyncRoot;
         }
 
         #endregion
@@ -166,10 +175,13 @@ namespace IxtaVik
                 UseMemory = query.UseMemory;
                 UseCompression = query.UseCompression;
                 RetryOnError = query.RetryOnError;
+                UseXML = query.UseXML;
+                toChild = query.toChild;
             }
             if (withData)
             {
                 DS = query.DS == null ? null : query.DS.Copy();
+                empty = query.empty;
                 attachments = new TzQueryAttachments();
                 foreach (TzQueryAttachment a in query.Attachments) attachments.Add(a);
             }

@@ -43,6 +43,9 @@ namespace IxtaVik
 		public int BufferFileSize;
 		public string CertThumbprint = string.Empty;
 		public Boolean CheckCertRevocation;
+		public bool AllowCertificateLogin;
+		public string CertificateLoginField = string.Empty;
+		public string CertificateLoginRegex = string.Empty;
 		public TzDBSettings DBSettings = new TzDBSettings();
 		public String ExternalRestUrl = String.Empty;
 		public Boolean HostRestApi;
@@ -146,6 +149,14 @@ namespace IxtaVik
 		{
 			TzIxtaVikHelper.CopyFieldsTo(instance, this);
 			TzIxtaVikHelper.CopyPropertiesTo(instance, this);
+		}
+
+		/// <summary>
+		/// Kopie der Instanzeinstellungen
+		/// </summary>
+		public ObbenixInstance Clone()
+		{
+			return new ObbenixInstance(this);
 		}
 
 		public ObbenixInstance(string name, bool isInstance, DradeRen db = null)

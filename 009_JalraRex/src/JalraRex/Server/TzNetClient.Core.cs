@@ -49,7 +49,7 @@ namespace JalraRex
         protected bool m_noUserClients;
         protected string m_installationCode;
         protected volatile bool m_isAborted;
-        protected CmdInfo commandInfo = new CmdInfo();
+        protected internal CmdInfo commandInfo = new CmdInfo();
 
         /// <summary>
         /// Ergebnis des laufenden Handlers
@@ -212,9 +212,9 @@ namespace JalraRex
         public INetClient Parent { get; protected set; }
         public List<INetClient> ChildNetClients { get; } = new List<INetClient>();
 
-        public int UserID { get; protected set; } = -1;
+        public int UserID { get; internal set; } = -1;
         public Guid ClientGUID { get; protected set; }
-        public int ClientID { get; protected set; }
+        public int ClientID { get; internal set; }
         public string ClientName { get; protected set; }
         public TzDataRow ClientRow { get; protected set; }
         public int FiscalYearID { get; protected set; }
@@ -500,6 +500,7 @@ namespace JalraRex
             {
                 commandInfo.area = attr.AccessArea;
                 commandInfo.method = attr.AccessMethod;
+                commandInfo.isModify = attr.IsModify;
                 if (IsLogined && !Access(attr.AccessArea, attr.AccessMethod))
                     return TzCommandError.SECURITY_OPERATION_NOT_ALLOWED;
             }

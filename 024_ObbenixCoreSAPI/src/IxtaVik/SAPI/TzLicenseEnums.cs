@@ -127,6 +127,8 @@ namespace IxtaVik
 		WebUsersPackage = 56,
 		[TzMiscLicenseItem("", TzLicenseItemType.APIUsers)]
 		[TzLocalization(536108, "REST/API User Packages")]
-		APIUsers = 57
+		APIUsers = 57,
+		WebUserPackage = WebUsersPackage,
+		ApiUser = APIUsers
 	};
 }

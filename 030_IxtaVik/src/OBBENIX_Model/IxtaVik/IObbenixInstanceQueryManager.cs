@@ -39,9 +39,11 @@ namespace IxtaVik
         public TzAccessArea area;
         public TzAccessMethod method;
         public bool accessed;
+        public bool isModify;
         public DateTime startTime = DateTime.Now;
 
         public TzCommand Cmd { get { return cmd; } }
+        public bool IsModify { get { return isModify; } }
 
         /// <summary>
         /// Hängt die Angaben als Zeile an die Tabelle "Commands" (neu, wenn t null ist)

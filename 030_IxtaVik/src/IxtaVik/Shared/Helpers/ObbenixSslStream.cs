@@ -5,12 +5,17 @@ using System.Security.Cryptography.X509Certificates;
 namespace IxtaVik.Shared.Helpers
 {
     /// <summary>
+    /// Prüfung des Gegenzertifikats (Zertifikat, Kette, Fehler der Richtlinie)
+    /// </summary>
+    public delegate bool ObbenixCertificateValidation(X509Certificate certificate, X509Chain chain, SslPolicyErrors sslPolicyErrors);
+
+    /// <summary>
     /// TLS-Kanal zwischen Client und Server; merkt sich den Fingerabdruck des Gegenzertifikats
     /// </summary>
     public class ObbenixSslStream : SslStream
     {
-        public ObbenixSslStream(Stream innerStream, bool leaveInnerStreamOpen, RemoteCertificateValidationCallback validation)
-            : base(innerStream, leaveInnerStreamOpen, validation)
+        public ObbenixSslStream(Stream innerStream, bool leaveInnerStreamOpen, ObbenixCertificateValidation validation)
+            : base(innerStream, leaveInnerStreamOpen, (sender, certificate, chain, errors) => validation(certificate, chain, errors))
         {
         }
 

@@ -120,7 +120,7 @@ namespace IxtaVik
                     m_allItemsHash.Add(type, lic);
                 }
 
-                foreach (TzLicenseItemType type in Enum.GetValues(typeof(TzLicenseItemType)))
+                foreach (TzLicenseItemType type in Enum.GetValues(typeof(TzLicenseItemType)).Cast<TzLicenseItemType>().Distinct())
                 {
                     TzLicenseItem lic = TzAttributProvider.GetAttribute(type, typeof(TzLicenseItem)) as TzLicenseItem;
                     lic.LicenseInstance = this;

@@ -1,4 +1,7 @@
 using System.Collections.Generic;
+using System.Security.Cryptography;
+using System.Text;
+using System.Xml.Serialization;
 
 namespace IxtaVik
 {
@@ -34,9 +37,27 @@ namespace IxtaVik
     /// </summary>
     public partial class TzServerSettings : IServerSettings
     {
+        /// <summary>
+        /// Hauptpasswort der Einstellungsverschlüsselung; gespeichert als MasterRSAP, mit dem Schlüssel des Computers geschützt
+        /// </summary>
+        [XmlIgnore]
+        public string MasterPassword
+        {
+            get
+            {
+                if (_password == null && MasterRSAP != null)
+                    _password = Encoding.UTF8.GetString(ProtectedData.Unprotect(MasterRSAP, Salt, DataProtectionScope.LocalMachine));
+                return _password;
+            }
+            set
+            {
+                _password = value;
+                MasterRSAP = value == null ? null : ProtectedData.Protect(Encoding.UTF8.GetBytes(value), Salt, DataProtectionScope.LocalMachine);
+            }
+        }
+
         ObbenixInstance IServerSettings.Current => Current;
         List<ObbenixInstance> IServerSettings.Instances => Instances;
-        string IServerSettings.MasterPassword { get => _password; set => _password = value; }
         int IServerSettings.MaxUsers => MaxUsers;
         int IServerSettings.MaxRecentClients => MaxRecentClients;
         int IServerSettings.MaxVisibleCommands => MaxVisibleCommands;

@@ -74,29 +74,32 @@ namespace IxtaVik
         /// <summary>
         /// Alle Zugriffe in allen Bereichen
         /// </summary>
-        public void SetAdminRights()
+        public SaR SetAdminRights()
         {
             foreach (var info in items.Values)
                 info.access = info.IsSimple ? TzAccessMethod.ALLOWED : TzAccessMethod.SELECT | TzAccessMethod.INSERT | TzAccessMethod.UPDATE | TzAccessMethod.DELETE;
+            return this;
         }
 
         /// <summary>
         /// Alle Zugriffe in den Benutzerbereichen, nur Lesen in den übrigen (Mandantenverwaltung)
         /// </summary>
-        public void SetPowerUserRights()
+        public SaR SetPowerUserRights()
         {
             SetAdminRights();
             foreach (var info in items.Values.Where(i => i.kind != TzSarKind.UserRights && !i.IsSimple))
                 info.access = TzAccessMethod.SELECT;
+            return this;
         }
 
         /// <summary>
         /// Nur Lesen
         /// </summary>
-        public void SetGuestRights()
+        public SaR SetGuestRights()
         {
             foreach (var info in items.Values)
                 info.access = info.IsSimple ? TzAccessMethod.NONE : TzAccessMethod.SELECT;
+            return this;
         }
 
         public string SarToString()

@@ -55,9 +55,9 @@ namespace IxtaVik
 
 		public bool catchExceptions = true;
 
-		public TzDBManager(IDBInfo dbInfo, bool ignore = false)
+		public TzDBManager(IDBInfo dbInfo, bool ignore = false, IObbenixSqlConnection obbenixSqlConnection = null)
 		{
-			InitSql(dbInfo);
+			InitSql(dbInfo, obbenixSqlConnection);
 			m_ignore = ignore;
 			this.Init();
 		}
@@ -372,10 +372,10 @@ namespace IxtaVik
 			}
 		}
 
-		private void InitSql(IDBInfo dbinfo)
+		private void InitSql(IDBInfo dbinfo, IObbenixSqlConnection obbenixSqlConnection = null)
 		{
-			this.connection = dbinfo.SQLConnection;
-			this.transaction = dbinfo.SQLTransaction;
+			this.connection = obbenixSqlConnection == null ? dbinfo.SQLConnection : obbenixSqlConnection.SqlConnection;
+			this.transaction = obbenixSqlConnection == null ? dbinfo.SQLTransaction : obbenixSqlConnection.SqlTransaction;
 			this.dbInfo = dbinfo;
 		}
 

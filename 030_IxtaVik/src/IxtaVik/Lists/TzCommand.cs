@@ -8,11 +8,18 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_ERROR)]
 		[TzLocalization(506015, "Error")]
 		CMD_ERROR = 0x00,
+		CMD_NULL = CMD_ERROR,
+		NoCommand = CMD_ERROR,
+		None = CMD_ERROR,
+		Noop = CMD_ERROR,
+		Nop = CMD_ERROR,
+		OK = CMD_ERROR,
 
 		///<summary>General system message</summary>		
 		[TzCommand(TzCommand.CMD_SYSTEM_MESSAGE)]
 		[TzLocalization(506016, "System Message")]
 		CMD_SYSTEM_MESSAGE = 0x01,
+		Message = CMD_SYSTEM_MESSAGE,
 
 		///<summary>SAR database updated</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_SAR_UPDATED)]
@@ -48,6 +55,7 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_SYSTEM_GLOBAL_CLIENTS_UPDATED, TzAccessArea.NONE, TzAccessMethod.NONE, false, true)]
 		[TzLocalization(506281, "Global clients updated")]
 		CMD_SYSTEM_GLOBAL_CLIENTS_UPDATED = 0x08,
+		SYS_GLOBAL_CLIENTLIST = CMD_SYSTEM_GLOBAL_CLIENTS_UPDATED,
 
 		/// <summary>
 		/// Execute plugin method. 
@@ -65,11 +73,13 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_COMMAND)]
 		[TzLocalization(506322, "Send system command to agent")]
 		CMD_SYSTEM_COMMAND = 0x0A,
+		FenvaVikCommand = CMD_SYSTEM_COMMAND,
 
 		///<summary>Check Database</summary>						
 		[TzCommand(TzCommand.CMD_SYSTEM_CHECK_DB, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506323, "Check Database")]
 		CMD_SYSTEM_CHECK_DB = 0x0B,
+		CheckDatabase = CMD_SYSTEM_CHECK_DB,
 
 		///<summary>Database script executed</summary>						
 		[TzCommand(TzCommand.CMD_SYSTEM_SCRIPT_EXECUTED, TzAccessArea.NONE, TzAccessMethod.NONE, false, true, false, false)]
@@ -80,11 +90,14 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_GET_SQL_INSTANCES, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506330, "Get SQL Instances")]
 		CMD_SYSTEM_GET_SQL_INSTANCES = 0x12,
+		GetRestoreServers = CMD_SYSTEM_GET_SQL_INSTANCES,
+		SQLINSTANCES = CMD_SYSTEM_GET_SQL_INSTANCES,
 
 		///<summary>Get list of databases on a SQL instance</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_GET_SQL_DATABASES, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506331, "Get SQL Databases")]
 		CMD_SYSTEM_GET_SQL_DATABASES = 0x13,
+		ListDatabases = CMD_SYSTEM_GET_SQL_DATABASES,
 
 		///<summary>Get server settings</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_GET_SERVER_SETTINGS, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
@@ -100,16 +113,21 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_DB_CREATE, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506334, "Create Database")]
 		CMD_SYSTEM_DB_CREATE = 0x16,
+		CreateDB = CMD_SYSTEM_DB_CREATE,
 
 		///<summary>Backup SQL database. Input: DB Name, DB Backkup file name. Backup SQL database. Input: DB Name, DB Backkup file name</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_DB_BACKUP, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506335, "Backup Database")]
 		CMD_SYSTEM_DB_BACKUP = 0x17,
+		BackupDB = CMD_SYSTEM_DB_BACKUP,
+		Database_Backup = CMD_SYSTEM_DB_BACKUP,
 
 		///<summary>Restore SQL database</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_DB_RESTORE, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506336, "Restore Database")]
 		CMD_SYSTEM_DB_RESTORE = 0x18,
+		Restore = CMD_SYSTEM_DB_RESTORE,
+		RestoreServerDB = CMD_SYSTEM_DB_RESTORE,
 
 		///<summary>Delete SQL database</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_DB_DELETE, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
@@ -120,6 +138,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_GET_SQL_MEMORY)]
 		[TzLocalization(506338, "Get SQL Memory")]
 		CMD_SYSTEM_GET_SQL_MEMORY = 0x1a,
+		SQLSERVERUSAGE = CMD_SYSTEM_GET_SQL_MEMORY,
 
 		///<summary>set SQL memory limit</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_SET_SQL_MEMORY)]
@@ -130,6 +149,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_GET_OBBENIX_USERS, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506340, "Get Obbenix Users")]
 		CMD_SYSTEM_GET_OBBENIX_USERS = 0x1C,
+		GetConnectedUsers = CMD_SYSTEM_GET_OBBENIX_USERS,
 
 		///<summary>Send a message to Clients. Input: header, message, duration</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_SEND_MESSAGE_TO_USERS)]
@@ -140,26 +160,35 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_KICK_USERS)]
 		[TzLocalization(506342, "Kick Users")]
 		CMD_SYSTEM_KICK_USERS = 0x1E,
+		Kick = CMD_SYSTEM_KICK_USERS,
+		KickUser = CMD_SYSTEM_KICK_USERS,
 
 		///<summary>Execute SQL Query</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_EXECUTE_SQL_QUERY, TzAccessArea.NONE, TzAccessMethod.NONE, false, true, false, false)]
 		[TzLocalization(506346, "Execute SQL Query")]
 		CMD_SYSTEM_EXECUTE_SQL_QUERY = 0x1F,
+		ExecuteSqlQuery = CMD_SYSTEM_EXECUTE_SQL_QUERY,
 
 		///<summary>Initiate SSL encryption on the server</summary>   
 		[TzCommand(TzCommand.CMD_SYSTEM_SSL_INIT)]
 		[TzLocalization(506362, "SSL Init")]
 		CMD_SYSTEM_SSL_INIT = 0x20,
+		CMD_SYSTEM_INIT_SSL = CMD_SYSTEM_SSL_INIT,
+		InitSSL = CMD_SYSTEM_SSL_INIT,
+		SSLReq = CMD_SYSTEM_SSL_INIT,
+		StartSSL = CMD_SYSTEM_SSL_INIT,
 
 		///<summary>Destroy SSL encryption on the server</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_SSL_DONE)]
 		[TzLocalization(506363, "SSL Done")]
 		CMD_SYSTEM_SSL_DONE = 0x21,
+		StopSSL = CMD_SYSTEM_SSL_DONE,
 
 		///<summary>Check network status on server</summary>						
 		[TzCommand(TzCommand.CMD_SYSTEM_CHECK_NETWORK, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506364, "Check Network")]
 		CMD_SYSTEM_CHECK_NETWORK = 0x22,
+		CheckNetworkNS = CMD_SYSTEM_CHECK_NETWORK,
 
 		///<summary>Transaction templates updated</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_TEMPLATES_UPDATED, TzAccessArea.NONE, TzAccessMethod.NONE, false, true, false, false)]
@@ -178,21 +207,25 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_VIEW_SERVER_ERROR_LOG, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506404, "View Server Error Log")]
 		CMD_SYSTEM_VIEW_SERVER_ERROR_LOG = 0x26,
+		GetErrorLog = CMD_SYSTEM_VIEW_SERVER_ERROR_LOG,
 
 		///<summary>Clear error log on server</summary>						
 		[TzCommand(TzCommand.CMD_SYSTEM_CLEAR_SERVER_ERROR_LOG, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506405, "Clear Server Error Log")]
 		CMD_SYSTEM_CLEAR_SERVER_ERROR_LOG = 0x27,
+		ClearErrorLog = CMD_SYSTEM_CLEAR_SERVER_ERROR_LOG,
 
 		///<summary>Get Comand log from server</summary>						
 		[TzCommand(TzCommand.CMD_SYSTEM_VIEW_SERVER_LOG, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506410, "View Server Command Log")]
 		CMD_SYSTEM_VIEW_SERVER_LOG = 0x28,
+		GetCommandLog = CMD_SYSTEM_VIEW_SERVER_LOG,
 
 		///<summary>Clear Command log on server</summary>						
 		[TzCommand(TzCommand.CMD_SYSTEM_CLEAR_SERVER_LOG, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506411, "Clear Server Command Log")]
 		CMD_SYSTEM_CLEAR_SERVER_LOG = 0x29,
+		ClearCommandLog = CMD_SYSTEM_CLEAR_SERVER_LOG,
 
 		///<summary>Set server mode (Licensed/Demo)</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_SET_SERVER_MODE, TzAccessArea.SWITCH_DEMO, TzAccessMethod.ALLOWED, false, false, false, false)]
@@ -203,6 +236,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_LOGIN_STATUS, TzAccessArea.SYSTEM, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506413, "Send login status")]
 		CMD_SYSTEM_LOGIN_STATUS = 0x2B,
+		GetLoginInfo = CMD_SYSTEM_LOGIN_STATUS,
 
 		///<summary>Install new version</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_OBBENIX_UPDATE_INSTALL, TzAccessArea.SYSTEM, TzAccessMethod.NONE, false, false, false, false)]
@@ -233,6 +267,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_EDIT_OBBENIX_INSTANCE, TzAccessArea.SYSTEM, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506422, "Edit Obbenix Server Instance")]
 		CMD_SYSTEM_EDIT_OBBENIX_INSTANCE = 0x31,
+		ObbenixModify = CMD_SYSTEM_EDIT_OBBENIX_INSTANCE,
 
 		///<summary>Set Instance Settings</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_SET_INSTANCE_SETTINGS, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
@@ -243,16 +278,19 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_GET_OBBENIX_INSTANCES, TzAccessArea.SYSTEM, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506425, "Get Obbenix Instances")]
 		CMD_SYSTEM_GET_OBBENIX_INSTANCES = 0x33,
+		GetCDInstances = CMD_SYSTEM_GET_OBBENIX_INSTANCES,
 
 		///<summary>Open Obbenix Log Directory</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_VIEW_SERVER_LOG_DIR, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506431, "View Server Log Directory")]
 		CMD_SYSTEM_VIEW_SERVER_LOG_DIR = 0x34,
+		GetLogDirectory = CMD_SYSTEM_VIEW_SERVER_LOG_DIR,
 
 		///<summary>Choose conflict resolution for user import </summary>
 		[TzCommand(TzCommand.CMD_CONFIRM_IMPORT, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506443, "User import confirmation")]
 		CMD_CONFIRM_IMPORT = 0x35,
+		ImportConfirmation = CMD_CONFIRM_IMPORT,
 
 		///<summary>Set Archive Path</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_SET_ARCHIVE_PATH, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
@@ -267,6 +305,10 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_QUERY_PROCESSING, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506469, "Query processing")]
 		CMD_SYSTEM_QUERY_PROCESSING = 0x38,
+		DBOperation = CMD_SYSTEM_QUERY_PROCESSING,
+		GetProgressInfo = CMD_SYSTEM_QUERY_PROCESSING,
+		QueryProgressInfo = CMD_SYSTEM_QUERY_PROCESSING,
+		ServerProgress = CMD_SYSTEM_QUERY_PROCESSING,
 
 		[TzCommand(TzCommand.CMD_SYSTEM_QUERY_CONFIRMED, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506470, "Query processing confirmed")]
@@ -281,6 +323,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_DB_INFO, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506523, "Get database info")]
 		CMD_SYSTEM_DB_INFO = 0x3B,
+		GetDBInformation = CMD_SYSTEM_DB_INFO,
 
 		///<summary>Reindex/Shrink SQL database. Input: DB Name </summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_REINDEX_SHRINK_DB, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
@@ -291,21 +334,26 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_DB_MIGRATION_INIT, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506525, "Init client database migration")]
 		CMD_SYSTEM_DB_MIGRATION_INIT = 0x3D,
+		ClientMigrateDBBegin = CMD_SYSTEM_DB_MIGRATION_INIT,
+		MigMgrStart = CMD_SYSTEM_DB_MIGRATION_INIT,
 
 		///<summary>Client database migration</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_DB_MIGRATION, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506526, "Client database migration")]
 		CMD_SYSTEM_DB_MIGRATION = 0x3E,
+		MigMgrProgress = CMD_SYSTEM_DB_MIGRATION,
 
 		///<summary>Check if a client database is on a SQL instance and return the instance if exists</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_CHECK_SQL_INSTANCE)]
 		[TzLocalization(506527, "Check SQL Instance")]
 		CMD_SYSTEM_CHECK_SQL_INSTANCE = 0x3F,
+		CheckSqlInstance = CMD_SYSTEM_CHECK_SQL_INSTANCE,
 
 		///<summary>Get database clients </summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_DB_CLIENTS, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506528, "Get database clients")]
 		CMD_SYSTEM_DB_CLIENTS = 0x40,
+		BrowseDatabase = CMD_SYSTEM_DB_CLIENTS,
 
 		///<summary>Get database users </summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_DB_USERS, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
@@ -316,6 +364,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_DB_BACKUP_BATCH, TzAccessArea.DB_BACKUP, TzAccessMethod.ALLOWED, false, false, false, false)]
 		[TzLocalization(506530, "Backup Database(s)")]
 		CMD_SYSTEM_DB_BACKUP_BATCH = 0x42,
+		DBBackupBatch = CMD_SYSTEM_DB_BACKUP_BATCH,
 
 		///<summary>Restore SQL database prepare. Input: Backup file path. Output: DB Backup Information</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_DB_RESTORE_BATCH_PREPARE, TzAccessArea.DB_RESTORE, TzAccessMethod.ALLOWED, false, false, false, false)]
@@ -329,6 +378,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_SERVER_SETTINGS_CHANGED, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506537, "Server settings changed")]
 		CMD_SYSTEM_SERVER_SETTINGS_CHANGED = 0x46,
+		Reload = CMD_SYSTEM_SERVER_SETTINGS_CHANGED,
 
 		///<summary>Check connection to database on server</summary>				
 		[TzCommand(TzCommand.CMD_SYSTEM_CHECK_CONNECTION_DB)]
@@ -349,6 +399,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_CLIENT_DMS_PENDING, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization("Client dms document's pending state changed notification")]
 		CMD_SYSTEM_CLIENT_DMS_PENDING = 0x4A,
+		AnnounceClientPendingInfo = CMD_SYSTEM_CLIENT_DMS_PENDING,
 
 		///<summary>Clear client cache</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_CLIENT_CLEAR_CACHE, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
@@ -364,6 +415,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_LOCKED_COMMAND)]
 		[TzLocalization(506518, "Locked command")]
 		CMD_LOCKED_COMMAND = 0x63,
+		CommandLocked = CMD_LOCKED_COMMAND,
 
 		///<summary>Test command</summary>						
 		[TzCommand(TzCommand.CMD_SLEEP)]
@@ -373,11 +425,18 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_GLOBAL_LOGIN, TzAccessArea.SYSTEM, TzAccessMethod.SELECT, false, false)]
 		[TzLocalization(506000, "Login")]
 		CMD_GLOBAL_LOGIN = 0x65,
+		Login = CMD_GLOBAL_LOGIN,
+		ServerLogin = CMD_GLOBAL_LOGIN,
+		SessionOpen = CMD_GLOBAL_LOGIN,
 
 		///<summary>Logs out a client</summary>						
 		[TzModifyCommand(TzCommand.CMD_GLOBAL_LOGOUT, TzAccessArea.SYSTEM, TzAccessMethod.SELECT, false, false)]
 		[TzLocalization(506001, "Logout")]
 		CMD_GLOBAL_LOGOUT = 0x66,
+		CMD_LOGOUT = CMD_GLOBAL_LOGOUT,
+		Logoff = CMD_GLOBAL_LOGOUT,
+		ServerLogout = CMD_GLOBAL_LOGOUT,
+		SessionClose = CMD_GLOBAL_LOGOUT,
 
 		///<summary>Returns global clients, user name, etc. (set of GlobalClient objects).</summary>		
 		[TzCommand(TzCommand.CMD_GLOBAL_CLIENTS_GET, TzAccessArea.SYSTEM, TzAccessMethod.SELECT, false, false, false, false)]
@@ -388,16 +447,19 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_GLOBAL_CLIENT_SET, TzAccessArea.SYSTEM, TzAccessMethod.NONE, false, false)]
 		[TzLocalization(506003, "Set global client")]
 		CMD_GLOBAL_CLIENT_SET = 0x68,
+		C_APPLY_CLIENT = CMD_GLOBAL_CLIENT_SET,
 
 		///<summary>Sets current fiscal year. ME client sends fiscal year FID only.</summary>		
 		[TzModifyCommand(TzCommand.CMD_GLOBAL_FISCALYEAR_SET, TzAccessArea.SYSTEM, TzAccessMethod.NONE, false, true)]
 		[TzLocalization(506004, "Set global fiscal year")]
 		CMD_GLOBAL_FISCALYEAR_SET = 0x69,
+		C_APPLY_FISCAL_YEAR = CMD_GLOBAL_FISCALYEAR_SET,
 
 		///<summary>Sets current VAT period</summary>		
 		[TzModifyCommand(TzCommand.CMD_GLOBAL_VATPERIOD_SET, TzAccessArea.SYSTEM, TzAccessMethod.NONE, false, true)]
 		[TzLocalization(506005, "Set global VAT Period")]
 		CMD_GLOBAL_VATPERIOD_SET = 0x6A,
+		C_APPLY_VAT_PERIOD = CMD_GLOBAL_VATPERIOD_SET,
 
 		///<summary>Gets SAR (arrays and counters).</summary>		
 		[TzCommand(TzCommand.CMD_GLOBAL_SAR_GET, TzAccessArea.GROUP_ACCOUNTS, TzAccessMethod.SELECT, false, false, false, false)]
@@ -413,6 +475,8 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_GLOBAL_RECONNECT, TzAccessArea.SYSTEM, TzAccessMethod.SELECT, false, false)]
 		[TzLocalization(506312, "Reconnect to server")]
 		CMD_GLOBAL_RECONNECT = 0x6D,
+		AutoReconnect = CMD_GLOBAL_RECONNECT,
+		ReconnectRequest = CMD_GLOBAL_RECONNECT,
 
 		///<summary>Generate passkey</summary>
 		[TzCommand(TzCommand.CMD_GLOBAL_GENERATE_PASSKEY, TzAccessArea.SYSTEM, TzAccessMethod.SELECT)]
@@ -423,6 +487,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_GLOBAL_INIT_NETCLIENT, TzAccessArea.SYSTEM, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506453, "Init Client Data")]
 		CMD_GLOBAL_INIT_NETCLIENT = 0x6F,
+		GET_CLIENTS_AND_OTHER_DATA = CMD_GLOBAL_INIT_NETCLIENT,
+		InitTableCache = CMD_GLOBAL_INIT_NETCLIENT,
 
 		///<summary>Get certificates list</summary>
 		[TzCommand(TzCommand.CMD_GLOBAL_GET_CERTIFICATES, TzAccessArea.SYSTEM, TzAccessMethod.SELECT, false, false, false, false)]
@@ -452,21 +518,25 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_GLOBAL_GET_LOGS, TzAccessArea.SYSTEM, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506459, "Get server logs List")]
 		CMD_GLOBAL_GET_LOGS = 0x74,
+		GET_LOGS = CMD_GLOBAL_GET_LOGS,
 
 		///<summary>Get archived logs</summary>
 		[TzCommand(TzCommand.CMD_GLOBAL_GET_LOG_ARCHIVES, TzAccessArea.SYSTEM, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506460, "Get archived logs")]
 		CMD_GLOBAL_GET_LOG_ARCHIVES = 0x75,
+		GET_LOG_ARCHIVES = CMD_GLOBAL_GET_LOG_ARCHIVES,
 
 		///<summary>Get log content from passed date and time</summary>
 		[TzCommand(TzCommand.CMD_GLOBAL_GET_LOG_CONTENT, TzAccessArea.SYSTEM, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506461, "Get log content")]
 		CMD_GLOBAL_GET_LOG_CONTENT = 0x76,
+		GET_LOG_TEXT = CMD_GLOBAL_GET_LOG_CONTENT,
 
 		///<summary>Clear log by passed date</summary>
 		[TzCommand(TzCommand.CMD_GLOBAL_CLEAR_LOG, TzAccessArea.SYSTEM, TzAccessMethod.DELETE, false, false, false, false)]
 		[TzLocalization(506462, "Clear log")]
 		CMD_GLOBAL_CLEAR_LOG = 0x77,
+		CLEAR_LOG = CMD_GLOBAL_CLEAR_LOG,
 
 		///<summary>Get server REST certificate</summary>
 		[TzCommand(TzCommand.CMD_GLOBAL_GET_REST_CERTIFICATE, TzAccessArea.SYSTEM, TzAccessMethod.SELECT, false, false, false, false)]
@@ -489,6 +559,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_UPDATE_MANAGER_GET_VERSION_LIST, TzAccessArea.SYSTEM, TzAccessMethod.SELECT)]
 		[TzLocalization(506426, "Get version list")]
 		CMD_UPDATE_MANAGER_GET_VERSION_LIST = 0xCC,
+		EnumUpdatesVersions = CMD_UPDATE_MANAGER_GET_VERSION_LIST,
 
 		///<summary>Get setup file</summary>
 		[TzCommand(TzCommand.CMD_UPDATE_MANAGER_GET_SETUP_FILE, TzAccessArea.SYSTEM, TzAccessMethod.SELECT)]
@@ -504,16 +575,20 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_IMPORT_IMPORTER_START, TzAccessArea.NONE, TzAccessMethod.NONE)]
 		[TzLocalization(506017, "Import Started")]
 		CMD_IMPORT_IMPORTER_START = 0x191,
+		IMP_START = CMD_IMPORT_IMPORTER_START,
 
 		///<summary>Import process</summary>	
 		[TzCommand(TzCommand.CMD_IMPORT_IMPORTER_PROCESS, TzAccessArea.NONE, TzAccessMethod.NONE)]
 		[TzLocalization(506018, "Import Proccessing")]
 		CMD_IMPORT_IMPORTER_PROCESS = 0x192,
+		CMD_AddImportTables_411 = CMD_IMPORT_IMPORTER_PROCESS,
+		IMP_PROCESSING = CMD_IMPORT_IMPORTER_PROCESS,
 
 		///<summary>Import down</summary>	
 		[TzCommand(TzCommand.CMD_IMPORT_IMPORTER_STOP, TzAccessArea.NONE, TzAccessMethod.NONE)]
 		[TzLocalization(506019, "Import Stopped")]
 		CMD_IMPORT_IMPORTER_STOP = 0x193,
+		IMP_END = CMD_IMPORT_IMPORTER_STOP,
 
 		///<summary>Returns import modes and conflict resolution modes (arrays of strings).</summary>		
 		[TzCommand(TzCommand.CMD_IMPORT_GET_MODES, TzAccessArea.IMPORT, TzAccessMethod.SELECT)]
@@ -534,6 +609,7 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_XML_BACKUP, TzAccessArea.XML_BACKUP, TzAccessMethod.ALLOWED, false, true)]
 		[TzLocalization(506271, "XML Backup")]
 		CMD_XML_BACKUP = 0x197,
+		ExportPEAToXml = CMD_XML_BACKUP,
 
 		///<summary>Show restore wizard</summary>						
 		[TzCommand(TzCommand.CMD_XML_RESTORE_WIZARD, TzAccessArea.XML_RESTORE, TzAccessMethod.ALLOWED, false, false, false, false)]
@@ -544,31 +620,38 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_XML_RESTORE, TzAccessArea.XML_RESTORE, TzAccessMethod.ALLOWED, false, false)]
 		[TzLocalization(506273, "XML Restore")]
 		CMD_XML_RESTORE = 0x199,
+		ImportXML = CMD_XML_RESTORE,
 
 		///<summary>Import gui started</summary>				
 		[TzCommand(TzCommand.CMD_IMPORT_IMPORTER_INIT, TzAccessArea.NONE, TzAccessMethod.NONE)]
 		[TzLocalization(506444, "Import Inited")]
 		CMD_IMPORT_IMPORTER_INIT = 0x19B,
+		IMP_INIT = CMD_IMPORT_IMPORTER_INIT,
 
 		///<summary>Returns users (set of User objects).</summary>		
 		[TzCommand(TzCommand.CMD_USERS_GET, TzAccessArea.USER_ACCOUNTS, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506022, "Get users")]
 		CMD_USERS_GET = 0x1F5,
+		v1_USER_ACCOUNT_LOAD = CMD_USERS_GET,
 
 		///<summary>Gets user's client usage (struct UserClientsInfo).</summary>		
 		[TzCommand(TzCommand.CMD_USER_GET_USED_CLIENTS, TzAccessArea.USER_ACCOUNTS, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506023, "Get user clients")]
 		CMD_USER_GET_USED_CLIENTS = 0x1F6,
+		GetUsedClient = CMD_USER_GET_USED_CLIENTS,
 
 		///<summary>Sets user's client usage.</summary>	
 		[TzCommand(TzCommand.CMD_USER_SET_USED_CLIENT, TzAccessArea.USER_ACCOUNTS, TzAccessMethod.UPDATE, false, false, true, false)]
 		[TzLocalization(506024, "Set user clients")]
 		CMD_USER_SET_USED_CLIENT = 0x1F7,
+		SetUsedClient = CMD_USER_SET_USED_CLIENT,
 
 		///<summary>Sets user account - update if UID is in 0..2^31 or new creation otherwise. (struct UserAccount)</summary>		
 		[TzCommand(TzCommand.CMD_USER_ACCOUNT_SAVE, TzAccessArea.USER_ACCOUNTS, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506025, "Save user account")]
 		CMD_USER_ACCOUNT_SAVE = 0x1F8,
+		CMD_USERACCOUNT_SAVE = CMD_USER_ACCOUNT_SAVE,
+		v1_USER_ACCOUNT_SAVE = CMD_USER_ACCOUNT_SAVE,
 
 		///<summary>Sets user's client usage password.</summary>		
 		[TzCommand(TzCommand.CMD_USER_ACCOUNT_CHANGE_PASSWORD, TzAccessArea.USER_ACCOUNTS, TzAccessMethod.UPDATE, false, false, true, false)]
@@ -579,16 +662,20 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_USER_ACCOUNT_DELETE, TzAccessArea.USER_ACCOUNTS, TzAccessMethod.DELETE, false, false, true, false)]
 		[TzLocalization(506027, "Delete user account")]
 		CMD_USER_ACCOUNT_DELETE = 0x1FA,
+		v1_USER_ACCOUNT_DEL = CMD_USER_ACCOUNT_DELETE,
 
 		///<summary>Sets user gorup. (struct UserGroup) Update if GID is in 0..2^31 range or has nested accounts. New creation otherwise.</summary>		
 		[TzCommand(TzCommand.CMD_USER_GROUP_SAVE, TzAccessArea.GROUP_ACCOUNTS, TzAccessMethod.NONE, false, false, true, false)]
 		[TzLocalization(506028, "Save user group")]
 		CMD_USER_GROUP_SAVE = 0x1FB,
+		InsertAndUpdateUserGroupInfo = CMD_USER_GROUP_SAVE,
+		SET_GROUP_RIGHTS = CMD_USER_GROUP_SAVE,
 
 		///<summary>Sets user gorup remove.</summary>
 		[TzCommand(TzCommand.CMD_USER_GROUP_DELETE, TzAccessArea.GROUP_ACCOUNTS, TzAccessMethod.DELETE, false, false, true, false)]
 		[TzLocalization(506029, "Delete user group")]
 		CMD_USER_GROUP_DELETE = 0x1FC,
+		DeleteUserGroupInfo = CMD_USER_GROUP_DELETE,
 
 		///<summary>Updates user settings</summary>		
 		[TzCommand(TzCommand.CMD_USER_CHANGE_PROFILE, TzAccessArea.USER_PROFILE, TzAccessMethod.UPDATE, false, false, true, false)]
@@ -609,51 +696,64 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_USER_GET_PROFILE, TzAccessArea.USER_PROFILE, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506466, "Get User Profile")]
 		CMD_USER_GET_PROFILE = 0x200,
+		v1_USER_ACCOUNT_GET_PROFILE = CMD_USER_GET_PROFILE,
 
 		///<summary>Saves user's CUSTOM SETTINGS</summary>				
 		[TzCommand(TzCommand.CMD_USER_SAVE_CUSTOM_SETTINGS, TzAccessArea.USER_PROFILE, TzAccessMethod.UPSERT)]
 		[TzLocalization(506467, "Save Custom Settings")]
 		CMD_USER_SAVE_CUSTOM_SETTINGS = 0x201,
+		CMD_USERSETT_SAVE = CMD_USER_SAVE_CUSTOM_SETTINGS,
 
 		///<summary>Gets user's CUSTOM SETTINGS</summary>		
 		[TzCommand(TzCommand.CMD_USER_GET_CUSTOM_SETTINGS, TzAccessArea.USER_PROFILE, TzAccessMethod.SELECT)]
 		[TzLocalization(506468, "Get Custom Settings")]
 		CMD_USER_GET_CUSTOM_SETTINGS = 0x202,
+		CMD_USERSETT_LOAD = CMD_USER_GET_CUSTOM_SETTINGS,
 
 		///<summary>Gets user's user groups (TzUserGroup[])</summary>
 		[TzCommand(TzCommand.CMD_USERS_GROUPS_GET, TzAccessArea.USER_ACCOUNTS, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization("Get user groups")]
 		CMD_USERS_GROUPS_GET = 0x203,
+		GetUserGroupData = CMD_USERS_GROUPS_GET,
+		GetUserGroupInfo = CMD_USERS_GROUPS_GET,
 
 		///<summary>Gets list of user's CUSTOM SETTINGS</summary>		
 		[TzCommand(TzCommand.CMD_USER_GET_CUSTOM_SETTINGS_LIST, TzAccessArea.USER_PROFILE, TzAccessMethod.SELECT)]
 		[TzLocalization("Get Custom Settings List")]
 		CMD_USER_GET_CUSTOM_SETTINGS_LIST = 0x204,
+		CMD_USERSETT_LIST = CMD_USER_GET_CUSTOM_SETTINGS_LIST,
 
 		///<summary>Deletes user's CUSTOM SETTINGS</summary>		
 		[TzCommand(TzCommand.CMD_USER_DELETE_CUSTOM_SETTINGS, TzAccessArea.USER_PROFILE, TzAccessMethod.DELETE)]
 		[TzLocalization("Delete Custom Settings")]
 		CMD_USER_DELETE_CUSTOM_SETTINGS = 0x205,
+		CMD_USERSETT_DELETE = CMD_USER_DELETE_CUSTOM_SETTINGS,
 
 		///<summary>Returns budget headers (set of TzBudget).</summary>		
 		[TzCommand(TzCommand.CMD_BUDGETS_GET, TzAccessArea.BUDGETING, TzAccessMethod.SELECT)]
 		[TzLocalization(506032, "Get budgets")]
 		CMD_BUDGETS_GET = 0x2BD,
+		GetBudgetTree = CMD_BUDGETS_GET,
+		LoadBudgets = CMD_BUDGETS_GET,
 
 		///<summary>Insert and update budget with a header only.</summary>		
 		[TzCommand(TzCommand.CMD_BUDGET_SET, TzAccessArea.BUDGETING, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506033, "Set budgets")]
 		CMD_BUDGET_SET = 0x2BE,
+		AddBudget = CMD_BUDGET_SET,
+		SaveBudget = CMD_BUDGET_SET,
 
 		///<summary>Deletes budget.</summary>		
 		[TzCommand(TzCommand.CMD_BUDGET_DELETE, TzAccessArea.BUDGETING, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506034, "Delete budget")]
 		CMD_BUDGET_DELETE = 0x2BF,
+		DeleteBudget = CMD_BUDGET_DELETE,
 
 		///<summary>Returns budget header and its grid as. In extended data: returns cost context ID and quantity units.</summary>		
 		[TzCommand(TzCommand.CMD_BUDGET_GET, TzAccessArea.BUDGETING, TzAccessMethod.SELECT)]
 		[TzLocalization(506035, "Get current budget")]
 		CMD_BUDGET_GET = 0x2C0,
+		GetBudget = CMD_BUDGET_GET,
 
 		///<summary>Changes the main amount of the existing budget.</summary>		
 		[TzCommand(TzCommand.CMD_BUDGET_AMOUNT_SET, TzAccessArea.BUDGETING, TzAccessMethod.UPDATE, true, true, false, false)]
@@ -664,11 +764,13 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_BUDGET_PROPERTIES_GET, TzAccessArea.BUDGETING, TzAccessMethod.SELECT)]
 		[TzLocalization(506037, "Get properties of budget")]
 		CMD_BUDGET_PROPERTIES_GET = 0x2C2,
+		GetBudgetProperties = CMD_BUDGET_PROPERTIES_GET,
 
 		///<summary>Sets budget account amounts to zero; deletes budget account rows if row deletion is possible.</summary>		
 		[TzCommand(TzCommand.CMD_BUDGET_ACCOUNT_DELETE, TzAccessArea.BUDGETING, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506038, "Delete account of budget")]
 		CMD_BUDGET_ACCOUNT_DELETE = 0x2C3,
+		DeleteBudgetAccount = CMD_BUDGET_ACCOUNT_DELETE,
 
 		///<summary>Gets account numbers by defined budget (without budget amount).</summary>		
 		[TzCommand(TzCommand.CMD_BUDGET_ACCOUNTS_GET, TzAccessArea.BUDGETING, TzAccessMethod.SELECT)]
@@ -684,16 +786,23 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_BUDGET_COST_CENTER_DELETE, TzAccessArea.BUDGETING, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506369, "Delete cost center of budget")]
 		CMD_BUDGET_COST_CENTER_DELETE = 0x2C6,
+		DeleteBudgetCC = CMD_BUDGET_COST_CENTER_DELETE,
 
 		///<summary>Imports budget from excel file.</summary>		
 		[TzCommand(TzCommand.CMD_BUDGET_IMPORT, TzAccessArea.BUDGETING, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506394, "Import budget")]
 		CMD_BUDGET_IMPORT = 0x2C7,
+		BudgetSetup = CMD_BUDGET_IMPORT,
 
 		///<summary>Gets PelvaTor list; opens list in clients for defining user group rights.</summary> TzpelvaTorID		
 		[TzCommand(TzCommand.CMD_CLIENTS_GET, TzAccessArea.CLIENT, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506041, "Get clients")]
 		CMD_CLIENTS_GET = 0x321,
+		BLGetClientTable = CMD_CLIENTS_GET,
+		C_READ_A_CLIENT_LIST = CMD_CLIENTS_GET,
+		GetClientList = CMD_CLIENTS_GET,
+		GetClients = CMD_CLIENTS_GET,
+		ReadClients = CMD_CLIENTS_GET,
 
 		///<summary>Client wizard for setting client properties</summary>		
 		[TzCommand(TzCommand.CMD_CLIENT_WIZARD, TzAccessArea.CLIENT_MANAGEMENT, TzAccessMethod.SELECT, false, false, false, false)]
@@ -704,31 +813,42 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_CLIENT_NEW, TzAccessArea.CLIENT_MANAGEMENT, TzAccessMethod.INSERT, false, false)]
 		[TzLocalization(506043, "Create new client")]
 		CMD_CLIENT_NEW = 0x323,
+		CLIENT_CREATE_DIRECT = CMD_CLIENT_NEW,
+		ClientCreate = CMD_CLIENT_NEW,
+		NewClient = CMD_CLIENT_NEW,
 
 		///<summary>Returns client properties for client editing dialog FID=PelvaTorID</summary>		
 		[TzCommand(TzCommand.CMD_CLIENT_GET, TzAccessArea.CLIENT, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506044, "Get client properties")]
 		CMD_CLIENT_GET = 0x324,
+		Client = CMD_CLIENT_GET,
+		GetClient = CMD_CLIENT_GET,
 
 		///<summary>Saves client properties FID=PelvaTorID</summary>		
 		[TzModifyCommand(TzCommand.CMD_CLIENT_SAVE, TzAccessArea.CLIENT, TzAccessMethod.UPDATE, true, false)]
 		[TzLocalization(506045, "Save client properties")]
 		CMD_CLIENT_SAVE = 0x325,
+		SaveClient = CMD_CLIENT_SAVE,
 
 		///<summary>Deletes client by OBBENIX Client ID</summary>		
 		[TzModifyCommand(TzCommand.CMD_CLIENT_DELETE, TzAccessArea.CLIENT_MANAGEMENT, TzAccessMethod.NONE, false, false)]
 		[TzLocalization(506046, "Delete client")]
 		CMD_CLIENT_DELETE = 0x326,
+		ClientDelete = CMD_CLIENT_DELETE,
+		DeleteClient = CMD_CLIENT_DELETE,
 
 		///<summary>Import client's data</summary>		
 		[TzModifyCommand(TzCommand.CMD_CLIENT_IMPORT, TzAccessArea.IMPORT, TzAccessMethod.SELECT, false, false)]
 		[TzLocalization(506048, "Import client")]
 		CMD_CLIENT_IMPORT = 0x327,
+		ImportClientList = CMD_CLIENT_IMPORT,
+		Import_Client = CMD_CLIENT_IMPORT,
 
 		///<summary>Export client's data</summary>		
 		[TzCommand(TzCommand.CMD_CLIENT_EXPORT, TzAccessArea.EXPORT, TzAccessMethod.ALLOWED)]
 		[TzLocalization(506049, "Export client")]
 		CMD_CLIENT_EXPORT = 0x328,
+		ExportClientList = CMD_CLIENT_EXPORT,
 
 		///<summary>Prepare export client's data</summary>		
 		[TzCommand(TzCommand.CMD_CLIENT_EXPORT_PREPARE, TzAccessArea.EXPORT, TzAccessMethod.ALLOWED)]
@@ -754,16 +874,21 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SET_CONTROL_MD_ISO, TzAccessArea.CLIENT, TzAccessMethod.UPDATE)]
 		[TzLocalization(506406, "Save control MD ISO code")]
 		CMD_SET_CONTROL_MD_ISO = 0x32D,
+		MD_SaveControlISOCodes = CMD_SET_CONTROL_MD_ISO,
 
 		///<summary>Set client password on Obbenix server</summary>		
 		[TzCommand(TzCommand.CMD_SET_CLIENT_PASS, TzAccessArea.CLIENT, TzAccessMethod.UPDATE, false, false, false, false)]
 		[TzLocalization(506407, "Set client pass")]
 		CMD_SET_CLIENT_PASS = 0x32E,
+		SET_PASS_KEY = CMD_SET_CLIENT_PASS,
 
 		///<summary>Check client password</summary>		
 		[TzCommand(TzCommand.CMD_VERIFY_CLIENT_PASS, TzAccessArea.CLIENT, TzAccessMethod.NONE)]
 		[TzLocalization(506408, "Verify client pass")]
 		CMD_VERIFY_CLIENT_PASS = 0x32F,
+		CL_PASSWORD_VERIFY = CMD_VERIFY_CLIENT_PASS,
+		CMD_VERIFY_CLIENT_PASS2 = CMD_VERIFY_CLIENT_PASS,
+		ClientPassVerify = CMD_VERIFY_CLIENT_PASS,
 
 		///<summary>Creates a clone of the client</summary>
 		[TzModifyCommand(TzCommand.CMD_CLIENT_CLONE, TzAccessArea.CLIENT_MANAGEMENT, TzAccessMethod.INSERT, false, false)]
@@ -779,16 +904,20 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_CUSTOM_CLIENT_SETTINGS_GET, TzAccessArea.CLIENT, TzAccessMethod.NONE)]
 		[TzLocalization(506539, "Get custom client settings")]
 		CMD_CUSTOM_CLIENT_SETTINGS_GET = 0x332,
+		READ_CLIENT_CUSTOM_SETTINGS = CMD_CUSTOM_CLIENT_SETTINGS_GET,
 
 		///<summary>Gets custom client settings from the current client</summary>
 		[TzCommand(TzCommand.CMD_CUSTOM_CLIENT_SETTINGS_NAMES_GET, TzAccessArea.CLIENT, TzAccessMethod.NONE)]
 		[TzLocalization(506540, "Get custom client settings names")]
 		CMD_CUSTOM_CLIENT_SETTINGS_NAMES_GET = 0x333,
+		READ_CLIENT_CUSTOM_SETTINGS_NAMES = CMD_CUSTOM_CLIENT_SETTINGS_NAMES_GET,
 
 		///<summary>Saves custom client settings into the current client</summary>
 		[TzCommand(TzCommand.CMD_CUSTOM_CLIENT_SETTINGS_SAVE, TzAccessArea.CLIENT, TzAccessMethod.NONE)]
 		[TzLocalization(506541, "Save custom client settings")]
 		CMD_CUSTOM_CLIENT_SETTINGS_SAVE = 0x334,
+		D_SERVER_SET_CLIENT_GEN_CONFIG = CMD_CUSTOM_CLIENT_SETTINGS_SAVE,
+		SAVE_CLIENT_CUSTOM_SETTINGS = CMD_CUSTOM_CLIENT_SETTINGS_SAVE,
 
 		///<summary>Get assigned users for client</summary>
 		[TzCommand(TzCommand.CMD_CLIENT_GET_ASSIGNED_USERS, TzAccessArea.CLIENT, TzAccessMethod.SELECT)]
@@ -799,36 +928,48 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_CUSTOM_CLIENT_SETTINGS_DELETE, TzAccessArea.CLIENT, TzAccessMethod.NONE)]
 		[TzLocalization("Delete custom client settings")]
 		CMD_CUSTOM_CLIENT_SETTINGS_DELETE = 0x336,
+		CLIENT_DELETE_SETTINGS = CMD_CUSTOM_CLIENT_SETTINGS_DELETE,
 
 		///<summary>Get list of fiscal years.</summary>		
 		[TzCommand(TzCommand.CMD_FISCALYEARS_GET, TzAccessArea.FISCAL_YEAR, TzAccessMethod.SELECT)]
 		[TzLocalization(506196, "Get fiscal years")]
 		CMD_FISCALYEARS_GET = 0x385,
+		CMD_FISCALYEAR_LOAD = CMD_FISCALYEARS_GET,
+		FiscalYearGetData = CMD_FISCALYEARS_GET,
+		FiscalYearLoadAll = CMD_FISCALYEARS_GET,
+		LoadFiscalYears = CMD_FISCALYEARS_GET,
 
 		///<summary>Add new fiscal year and automatically generates next period start as the only requested command parameters is ::ID_FROM.</summary>		
 		[TzCommand(TzCommand.CMD_FISCALYEAR_WIZARD, TzAccessArea.FISCAL_YEAR, TzAccessMethod.INSERT)]
 		[TzLocalization(506197, "Fiscal year wizard")]
 		CMD_FISCALYEAR_WIZARD = 0x386,
+		GetFiscalYearWizardData = CMD_FISCALYEAR_WIZARD,
 
 		///<summary>Adds new fiscal year and subyears. All new years should have FNR=1; must not have FID set. Subyears must have FNR=-1 in FID; so the parent period can be found. Also FID must be left empty.</summary>		
 		[TzModifyCommand(TzCommand.CMD_FISCALYEAR_NEW, TzAccessArea.FISCAL_YEAR, TzAccessMethod.INSERT, true, true)]
 		[TzLocalization(506198, "New fiscal years")]
 		CMD_FISCALYEAR_NEW = 0x387,
+		FiscalYearNew = CMD_FISCALYEAR_NEW,
+		NewFiscalYear = CMD_FISCALYEAR_NEW,
 
 		///<summary>Updates fiscal year information.</summary>		
 		[TzModifyCommand(TzCommand.CMD_FISCALYEAR_SAVE, TzAccessArea.FISCAL_YEAR, TzAccessMethod.UPDATE, true, true)]
 		[TzLocalization(506199, "Save fiscal year")]
 		CMD_FISCALYEAR_SAVE = 0x388,
+		FiscalYearSave = CMD_FISCALYEAR_SAVE,
 
 		///<summary>Deletes fiscal year with given FID. Can throw a lot of errors.</summary>		
 		[TzModifyCommand(TzCommand.CMD_FISCALYEAR_DELETE, TzAccessArea.FISCAL_YEAR, TzAccessMethod.DELETE, true, true)]
 		[TzLocalization(506200, "Delete fiscal year")]
 		CMD_FISCALYEAR_DELETE = 0x389,
+		DeleteFiscalYear = CMD_FISCALYEAR_DELETE,
+		FiscalYearDelete = CMD_FISCALYEAR_DELETE,
 
 		///<summary>Returns fiscal year properties given by ID_FROM; uses ID_TO descriptor.</summary>		
 		[TzCommand(TzCommand.CMD_FISCALYEAR_GET, TzAccessArea.FISCAL_YEAR, TzAccessMethod.SELECT)]
 		[TzLocalization(506274, "Get fiscal year")]
 		CMD_FISCALYEAR_GET = 0x38A,
+		FiscalYearGetDialog = CMD_FISCALYEAR_GET,
 
 		///<summary>Sets fiscal year archive by command argument TzID.</summary>		
 		[TzModifyCommand(TzCommand.CMD_FISCALYEAR_ARCHIVE, TzAccessArea.FISCAL_YEAR, TzAccessMethod.SELECT | TzAccessMethod.UPDATE | TzAccessMethod.INSERT, false, true)]
@@ -839,11 +980,21 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_MD_DEFAULT_SAVE, TzAccessArea.CLIENT, TzAccessMethod.UPDATE, true, true, false, false)]
 		[TzLocalization(506051, "Save default value")]
 		CMD_MD_DEFAULT_SAVE = 0x3E9,
+		AccountSetDefault = CMD_MD_DEFAULT_SAVE,
+		CMD_NUMRANGE_SETDEFAULT = CMD_MD_DEFAULT_SAVE,
+		ClientSetDefaultNumRange = CMD_MD_DEFAULT_SAVE,
+		D_SERVER_SET_DEFAULT = CMD_MD_DEFAULT_SAVE,
+		IsDefault_Update = CMD_MD_DEFAULT_SAVE,
+		MD_SaveSetting = CMD_MD_DEFAULT_SAVE,
+		ProcessIsDefault = CMD_MD_DEFAULT_SAVE,
+		SetDefault = CMD_MD_DEFAULT_SAVE,
 
 		///<summary>Returns banks</summary>		
 		[TzCommand(TzCommand.CMD_MD_BANKS_GET, TzAccessArea.BANK, TzAccessMethod.SELECT)]
 		[TzLocalization(506052, "Get banks")]
 		CMD_MD_BANKS_GET = 0x44D,
+		CMD_BANK_GET = CMD_MD_BANKS_GET,
+		LoadBanks = CMD_MD_BANKS_GET,
 
 		///<summary>Returns banks of the client, very similar to TZ_CMD_MD_BANKS_GET, but filters for the CTFID</summary>		
 		[TzCommand(TzCommand.CMD_MD_BANKS_BY_CLIENTFID_GET, TzAccessArea.BANK, TzAccessMethod.SELECT)]
@@ -854,31 +1005,48 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_MD_BANK_SAVE, TzAccessArea.BANK, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506053, "Save bank")]
 		CMD_MD_BANK_SAVE = 0x44F,
+		CMD_BANK_SAVE = CMD_MD_BANK_SAVE,
+		SaveBank = CMD_MD_BANK_SAVE,
+		cmdAdd_Bank = CMD_MD_BANK_SAVE,
 
 		///<summary>Deletes bank with TzMDBank.FID given in the ID_FROM descriptor.</summary>		
 		[TzCommand(TzCommand.CMD_MD_BANK_DELETE, TzAccessArea.BANK, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506054, "Delete bank")]
 		CMD_MD_BANK_DELETE = 0x450,
+		CMD_BANK_DEL = CMD_MD_BANK_DELETE,
+		DelBank = CMD_MD_BANK_DELETE,
+		DeleteBank = CMD_MD_BANK_DELETE,
 
 		///<summary>Synchronize BankFile</summary>		
 		[TzCommand(TzCommand.CMD_MD_BANK_SYNCHRONIZE, TzAccessArea.SYNCHRONISATION_BANK, TzAccessMethod.ALLOWED, true, true, false, false)]
 		[TzLocalization(506520, "Syncronize Bank File")]
 		CMD_MD_BANK_SYNCHRONIZE = 0x451,
+		GetSynchronizeBanksParams = CMD_MD_BANK_SYNCHRONIZE,
 
 		///<summary>Returns internal bank accounts ( orders by Bank IBAN ascending).</summary>		
 		[TzCommand(TzCommand.CMD_MD_BANKACCOUNTS_GET, TzAccessArea.BANK_ACCOUNT, TzAccessMethod.SELECT)]
 		[TzLocalization(506055, "Get internal bank accounts")]
 		CMD_MD_BANKACCOUNTS_GET = 0x4B1,
+		CMD_BANKACCOUNT_GET = CMD_MD_BANKACCOUNTS_GET,
+		CmdGetBankAccounts = CMD_MD_BANKACCOUNTS_GET,
+		GetBankAccountList = CMD_MD_BANKACCOUNTS_GET,
+		ListBankAccounts = CMD_MD_BANKACCOUNTS_GET,
+		LoadBankAccounts = CMD_MD_BANKACCOUNTS_GET,
 
 		///<summary>Saves internal bank account (without bank, which should be changed somewhere else).</summary>		
 		[TzCommand(TzCommand.CMD_MD_BANKACCOUNT_SAVE, TzAccessArea.BANK_ACCOUNT, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506056, "Save internal bank account")]
 		CMD_MD_BANKACCOUNT_SAVE = 0x4B2,
+		CMD_BANKACCOUNT_SAVE = CMD_MD_BANKACCOUNT_SAVE,
+		SaveBankAccount = CMD_MD_BANKACCOUNT_SAVE,
 
 		///<summary>Deletes internal bank account.</summary>		
 		[TzCommand(TzCommand.CMD_MD_BANKACCOUNT_DELETE, TzAccessArea.BANK_ACCOUNT, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506057, "Delete internal bank account")]
 		CMD_MD_BANKACCOUNT_DELETE = 0x4B3,
+		CMD_BANKACCOUNT_DEL = CMD_MD_BANKACCOUNT_DELETE,
+		DelBankAccount = CMD_MD_BANKACCOUNT_DELETE,
+		DeleteBankAccount = CMD_MD_BANKACCOUNT_DELETE,
 
 		///<summary>Checks IBAN if the check sum is ok and also identifies bank. Also processes clearing as first action.</summary>		
 		[TzCommand(TzCommand.CMD_MD_BANKACCOUNT_PROCESS_IBAN, TzAccessArea.BANK_ACCOUNT, TzAccessMethod.SELECT, true, true, false, false)]
@@ -909,36 +1077,46 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_MD_BANK_ACCOUNT_PUBLIC_SETTINGS_SAVE, TzAccessArea.BANK_ACCOUNT, TzAccessMethod.UPDATE, true, true, false, false)]
 		[TzLocalization("Save bank account public settings")]
 		CMD_MD_BANK_ACCOUNT_PUBLIC_SETTINGS_SAVE = 0x4B9,
+		BankPublicSettings = CMD_MD_BANK_ACCOUNT_PUBLIC_SETTINGS_SAVE,
 
 		///<summary>Returns countries.</summary>		
 		[TzCommand(TzCommand.CMD_MD_COUNTRIES_GET, TzAccessArea.COUNTRY, TzAccessMethod.SELECT)]
 		[TzLocalization(506058, "Get countries")]
 		CMD_MD_COUNTRIES_GET = 0x515,
+		CMD_COUNTRY_GET = CMD_MD_COUNTRIES_GET,
+		GetCountries = CMD_MD_COUNTRIES_GET,
 
 		///<summary>Saves country (ISO code cant be changed, it is used as PK).</summary>		
 		[TzCommand(TzCommand.CMD_MD_COUNTRY_SAVE, TzAccessArea.COUNTRY, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506059, "Save country")]
 		CMD_MD_COUNTRY_SAVE = 0x516,
+		cmdAdd_XX = CMD_MD_COUNTRY_SAVE,
 
 		///<summary>Deletes country with TzMDCountry.IsoCode given by ID_FROM descriptor. If we have clients in countries database, command is rejected.</summary>		
 		[TzCommand(TzCommand.CMD_MD_COUNTRY_DELETE, TzAccessArea.COUNTRY, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506060, "Delete country")]
 		CMD_MD_COUNTRY_DELETE = 0x517,
+		DeleteCountry = CMD_MD_COUNTRY_DELETE,
 
 		///<summary>Return currency list.</summary>		
 		[TzCommand(TzCommand.CMD_MD_CURRENCIES_GET, TzAccessArea.CURRENCY, TzAccessMethod.SELECT)]
 		[TzLocalization(506061, "Get currencies")]
 		CMD_MD_CURRENCIES_GET = 0x579,
+		CMD_CURRENCY_GET = CMD_MD_CURRENCIES_GET,
+		D_RECORD_GET_CURRENCY = CMD_MD_CURRENCIES_GET,
+		GetCurrencies = CMD_MD_CURRENCIES_GET,
 
 		///<summary>Saves currency into database also with rates.</summary>		
 		[TzCommand(TzCommand.CMD_MD_CURRENCY_SAVE, TzAccessArea.CURRENCY, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506062, "Save currency")]
 		CMD_MD_CURRENCY_SAVE = 0x57A,
+		D_RECORD_SAVE_CURRENCY = CMD_MD_CURRENCY_SAVE,
 
 		///<summary>Deletes currency with TzMDCurrencies.IsoCode given by ID_FROM descriptor; if there is a client that uses this currency, the command will be rejected.</summary>		
 		[TzCommand(TzCommand.CMD_MD_CURRENCY_DELETE, TzAccessArea.CURRENCY, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506063, "Delete currency")]
 		CMD_MD_CURRENCY_DELETE = 0x57B,
+		D_RECORD_REMOVE_CURRENCY = CMD_MD_CURRENCY_DELETE,
 
 		///<summary>Sets currency difference accounts on current client.</summary>		
 		[TzCommand(TzCommand.CMD_MD_CURRENCY_ACCOUNT_SET, TzAccessArea.CURRENCY, TzAccessMethod.UPDATE, true, true, false, false)]
@@ -954,91 +1132,118 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_MD_CURRENCY_RATE_GET, TzAccessArea.CURRENCY, TzAccessMethod.SELECT)]
 		[TzLocalization(506391, "Get currency rates")]
 		CMD_MD_CURRENCY_RATE_GET = 0x57E,
+		D_RECORD_GET_CURRENCY_RATE = CMD_MD_CURRENCY_RATE_GET,
 
 		///<summary>Save currency rate</summary>		
 		[TzCommand(TzCommand.CMD_MD_CURRENCY_RATE_SAVE, TzAccessArea.CURRENCY, TzAccessMethod.UPSERT, true, true, false, false)]
 		[TzLocalization(506392, "Save currency rate")]
 		CMD_MD_CURRENCY_RATE_SAVE = 0x57F,
+		SetCurrencyRate = CMD_MD_CURRENCY_RATE_SAVE,
 
 		///<summary>Delete currency rate(s)</summary>		
 		[TzCommand(TzCommand.CMD_MD_CURRENCY_RATE_DELETE, TzAccessArea.CURRENCY, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506393, "Delete currency rate(s)")]
 		CMD_MD_CURRENCY_RATE_DELETE = 0x580,
+		DeleteCurrencyRate = CMD_MD_CURRENCY_RATE_DELETE,
 
 		///<summary>Synchronize currency rate(s)</summary>		
 		[TzCommand(TzCommand.CMD_MD_CURRENCY_RATE_SYNCHRONIZE, TzAccessArea.SYNCHRONISATION_CURRENCY, TzAccessMethod.ALLOWED, true, true, false, false)]
 		[TzLocalization(506409, "Synchronize currency rate(s)")]
 		CMD_MD_CURRENCY_RATE_SYNCHRONIZE = 0x581,
+		BLImportCurrencies = CMD_MD_CURRENCY_RATE_SYNCHRONIZE,
+		CurrencyRateSync = CMD_MD_CURRENCY_RATE_SYNCHRONIZE,
 
 		///<summary>Returns list of depreciations' IDs and Names.</summary>		
 		[TzCommand(TzCommand.CMD_MD_DEPRECIATIONS_GET, TzAccessArea.DEPRECIATION, TzAccessMethod.SELECT)]
 		[TzLocalization(506064, "Get depreciations")]
 		CMD_MD_DEPRECIATIONS_GET = 0x5DD,
+		AccountingGetDepreciation = CMD_MD_DEPRECIATIONS_GET,
+		CMD_DEPRECIATION_GET = CMD_MD_DEPRECIATIONS_GET,
+		GetDepreciations = CMD_MD_DEPRECIATIONS_GET,
 
 		///<summary>Saves depreciation</summary>		
 		[TzCommand(TzCommand.CMD_MD_DEPRECIATION_SAVE, TzAccessArea.DEPRECIATION, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506065, "Save depreciation")]
 		CMD_MD_DEPRECIATION_SAVE = 0x5DE,
+		AccountingUpdateDepreciation = CMD_MD_DEPRECIATION_SAVE,
 
 		///<summary>Deletes depreciation with TzMDDepreciation.FID given in ID_FROM descriptor.</summary>		
 		[TzCommand(TzCommand.CMD_MD_DEPRECIATION_DELETE, TzAccessArea.DEPRECIATION, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506066, "Delete depreciation")]
 		CMD_MD_DEPRECIATION_DELETE = 0x5DF,
+		AccountingRemoveDepreciation = CMD_MD_DEPRECIATION_DELETE,
 
 		///<summary>Returns interest list.</summary>		
 		[TzCommand(TzCommand.CMD_MD_INTERESTS_GET, TzAccessArea.INTEREST, TzAccessMethod.SELECT)]
 		[TzLocalization(506067, "Get interests")]
 		CMD_MD_INTERESTS_GET = 0x641,
+		CMD_INTEREST_GET = CMD_MD_INTERESTS_GET,
+		GetInterests = CMD_MD_INTERESTS_GET,
+		InterestGetData = CMD_MD_INTERESTS_GET,
 
 		///<summary>Saves interest</summary>		
 		[TzCommand(TzCommand.CMD_MD_INTEREST_SAVE, TzAccessArea.INTEREST, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506068, "Save interest")]
 		CMD_MD_INTEREST_SAVE = 0x642,
+		InterestSave = CMD_MD_INTEREST_SAVE,
 
 		///<summary>Deletes interest with TzMDInterest.FID given by ID_FROM descriptor.</summary>		
 		[TzCommand(TzCommand.CMD_MD_INTEREST_DELETE, TzAccessArea.INTEREST, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506069, "Delete interest")]
 		CMD_MD_INTEREST_DELETE = 0x643,
+		InterestDelete = CMD_MD_INTEREST_DELETE,
 
 		///<summary>Returns interest rates.</summary>		
 		[TzCommand(TzCommand.CMD_MD_INTERESTRATES_GET, TzAccessArea.INTEREST, TzAccessMethod.SELECT)]
 		[TzLocalization(506070, "Get interest rates")]
 		CMD_MD_INTERESTRATES_GET = 0x6A5,
+		InterestRateGetData = CMD_MD_INTERESTRATES_GET,
 
 		///<summary>Saves interest rate</summary>		
 		[TzCommand(TzCommand.CMD_MD_INTERESTRATE_SAVE, TzAccessArea.INTEREST, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506071, "Save interest rate")]
 		CMD_MD_INTERESTRATE_SAVE = 0x6A6,
+		SetInterestRate = CMD_MD_INTERESTRATE_SAVE,
 
 		///<summary>Deletes interest rate with interest given by ID_FROM descriptor.</summary>		
 		[TzCommand(TzCommand.CMD_MD_INTERESTRATE_DELETE, TzAccessArea.INTEREST, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506072, "Delete interest rate")]
 		CMD_MD_INTERESTRATE_DELETE = 0x6A7,
+		DeleteInterestRate = CMD_MD_INTERESTRATE_DELETE,
 
 		///<summary>Returns language list.</summary>		
 		[TzCommand(TzCommand.CMD_MD_LANGUAGES_GET, TzAccessArea.LANGUAGE, TzAccessMethod.SELECT)]
 		[TzLocalization(506073, "Get languages")]
 		CMD_MD_LANGUAGES_GET = 0x709,
+		CMD_LANGUAGE_GET = CMD_MD_LANGUAGES_GET,
+		GetLanguages = CMD_MD_LANGUAGES_GET,
+		MD_GetLanguageDV = CMD_MD_LANGUAGES_GET,
 
 		///<summary>Saves language</summary>		
 		[TzCommand(TzCommand.CMD_MD_LANGUAGE_SAVE, TzAccessArea.LANGUAGE, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506074, "Save language")]
 		CMD_MD_LANGUAGE_SAVE = 0x70A,
+		MD_SaveLanguage = CMD_MD_LANGUAGE_SAVE,
 
 		///<summary>Deletes language.</summary>		
 		[TzCommand(TzCommand.CMD_MD_LANGUAGE_DELETE, TzAccessArea.LANGUAGE, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506075, "Delete language")]
 		CMD_MD_LANGUAGE_DELETE = 0x70B,
+		DeleteLanguage = CMD_MD_LANGUAGE_DELETE,
+		MD_DeleteLanguage = CMD_MD_LANGUAGE_DELETE,
 
 		///<summary>Returns number range list.</summary>		
 		[TzCommand(TzCommand.CMD_MD_NUMRANGES_GET, TzAccessArea.NUM_RANGE, TzAccessMethod.SELECT)]
 		[TzLocalization(506076, "Get number ranges")]
 		CMD_MD_NUMRANGES_GET = 0x76D,
+		CMD_NUMRANGE_GET = CMD_MD_NUMRANGES_GET,
+		LoadNumRanges = CMD_MD_NUMRANGES_GET,
 
 		///<summary>Saves number range. On DB there is no way to check NAME, so i assumed it can be changed, but have to be unique.</summary>		
 		[TzCommand(TzCommand.CMD_MD_NUMRANGE_SAVE, TzAccessArea.NUM_RANGE, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506077, "Save number range")]
 		CMD_MD_NUMRANGE_SAVE = 0x76E,
+		cmdNewNumRange = CMD_MD_NUMRANGE_SAVE,
 
 		///<summary>Deletes number range given by ID_FROM</summary>		
 		[TzCommand(TzCommand.CMD_MD_NUMRANGE_DELETE, TzAccessArea.NUM_RANGE, TzAccessMethod.DELETE, true, true, false, false)]
@@ -1054,11 +1259,14 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_MD_PARTNERS_GET, TzAccessArea.PARTNER, TzAccessMethod.SELECT)]
 		[TzLocalization(506079, "Get partners")]
 		CMD_MD_PARTNERS_GET = 0x7D1,
+		CMD_PARTNER_GET = CMD_MD_PARTNERS_GET,
+		GetPartners = CMD_MD_PARTNERS_GET,
 
 		///<summary>Saves partner</summary>		
 		[TzCommand(TzCommand.CMD_MD_PARTNER_SAVE, TzAccessArea.PARTNER, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506080, "Save partner")]
 		CMD_MD_PARTNER_SAVE = 0x7D2,
+		cmdNewPartner = CMD_MD_PARTNER_SAVE,
 
 		///<summary>Deletes partner</summary>		
 		[TzCommand(TzCommand.CMD_MD_PARTNER_DELETE, TzAccessArea.PARTNER, TzAccessMethod.DELETE, true, true, false, false)]
@@ -1069,16 +1277,21 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_MD_PAYTERMS_GET, TzAccessArea.PAY_TERM, TzAccessMethod.SELECT)]
 		[TzLocalization(506082, "Get payment terms")]
 		CMD_MD_PAYTERMS_GET = 0x835,
+		CMD_PAYTERM_GET = CMD_MD_PAYTERMS_GET,
+		LoadPayTerms = CMD_MD_PAYTERMS_GET,
 
 		///<summary>Saves pay term.</summary>		
 		[TzCommand(TzCommand.CMD_MD_PAYTERM_SAVE, TzAccessArea.PAY_TERM, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506083, "Save payment term")]
 		CMD_MD_PAYTERM_SAVE = 0x836,
+		PayTermSave = CMD_MD_PAYTERM_SAVE,
 
 		///<summary>Deletes pay term.</summary>		
 		[TzCommand(TzCommand.CMD_MD_PAYTERM_DELETE, TzAccessArea.PAY_TERM, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506084, "Delete payment term")]
 		CMD_MD_PAYTERM_DELETE = 0x837,
+		DeletePayTerm = CMD_MD_PAYTERM_DELETE,
+		PayTermDelete = CMD_MD_PAYTERM_DELETE,
 
 		///<summary>Returns default paypayment terms of the client</summary>		
 		[TzCommand(TzCommand.CMD_MD_PAYTERM_BY_CLIENTFID_GET, TzAccessArea.BANK, TzAccessMethod.SELECT)]
@@ -1099,46 +1312,58 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_MD_PAYTERMDETAIL_SAVE, TzAccessArea.PAY_TERM, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506086, "Save payment term detail")]
 		CMD_MD_PAYTERMDETAIL_SAVE = 0x89A,
+		SetPayTermDetail = CMD_MD_PAYTERMDETAIL_SAVE,
 
 		///<summary>Deletes pay term detail with TzMDPayTermDetail.FID given by ID_FROM descriptor.</summary>		
 		[TzCommand(TzCommand.CMD_MD_PAYTERMDETAIL_DELETE, TzAccessArea.PAY_TERM, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506087, "Delete payment term detail")]
 		CMD_MD_PAYTERMDETAIL_DELETE = 0x89B,
+		DeletePayTermDetail = CMD_MD_PAYTERMDETAIL_DELETE,
 
 		///<summary>Returns payment types.</summary>		
 		[TzCommand(TzCommand.CMD_MD_PAYTYPES_GET, TzAccessArea.PAY_TYPE, TzAccessMethod.SELECT)]
 		[TzLocalization(506088, "Get payment types")]
 		CMD_MD_PAYTYPES_GET = 0x8FD,
+		LoadPayTypes = CMD_MD_PAYTYPES_GET,
+		PayTypesLoad = CMD_MD_PAYTYPES_GET,
 
 		///<summary>Returns reminder fees.</summary>		
 		[TzCommand(TzCommand.CMD_MD_REMINDERFEES_GET, TzAccessArea.REMINDER_LEVEL, TzAccessMethod.SELECT)]
 		[TzLocalization(506089, "Get reminder fees")]
 		CMD_MD_REMINDERFEES_GET = 0x961,
+		RemindingFees = CMD_MD_REMINDERFEES_GET,
 
 		///<summary>Saves reminder fee. Reminder levels can not be added here, because data change ask for it, so reminder levels can only be changed.</summary>		
 		[TzCommand(TzCommand.CMD_MD_REMINDERFEE_SAVE, TzAccessArea.REMINDER_LEVEL, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506090, "Save reminder fee")]
 		CMD_MD_REMINDERFEE_SAVE = 0x962,
+		InsertReminderFee = CMD_MD_REMINDERFEE_SAVE,
 
 		///<summary>Deletes reminder fee.</summary>		
 		[TzCommand(TzCommand.CMD_MD_REMINDERFEE_DELETE, TzAccessArea.REMINDER_LEVEL, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506091, "Delete reminder fee")]
 		CMD_MD_REMINDERFEE_DELETE = 0x963,
+		DeleteReminderFee = CMD_MD_REMINDERFEE_DELETE,
 
 		///<summary>Returns vat codes</summary>		
 		[TzCommand(TzCommand.CMD_MD_VATCODES_GET, TzAccessArea.VAT_CODE, TzAccessMethod.SELECT)]
 		[TzLocalization(506092, "Get VAT codes")]
 		CMD_MD_VATCODES_GET = 0x9C5,
+		LoadVATCodes = CMD_MD_VATCODES_GET,
+		SelectVAT = CMD_MD_VATCODES_GET,
+		VATLoadAll = CMD_MD_VATCODES_GET,
 
 		///<summary>Saves vat code.</summary>		
 		[TzCommand(TzCommand.CMD_MD_VATCODE_SAVE, TzAccessArea.VAT_CODE, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506093, "Save VAT code")]
 		CMD_MD_VATCODE_SAVE = 0x9C6,
+		NewVAT = CMD_MD_VATCODE_SAVE,
 
 		///<summary>Deletes vat code.</summary>		
 		[TzCommand(TzCommand.CMD_MD_VATCODE_DELETE, TzAccessArea.VAT_CODE, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506094, "Delete VAT code")]
 		CMD_MD_VATCODE_DELETE = 0x9C7,
+		DeleteVAT = CMD_MD_VATCODE_DELETE,
 
 		///<summary>Returns vat codes of the client</summary>		
 		[TzCommand(TzCommand.CMD_MD_VATCODES_BY_CLIENTFID_GET, TzAccessArea.VAT_CODE, TzAccessMethod.SELECT)]
@@ -1184,6 +1409,7 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_MD_VATPERIOD_GET, TzAccessArea.VAT_PERIOD, TzAccessMethod.SELECT, true, true)]
 		[TzLocalization("Get VAT periods")]
 		CMD_MD_VATPERIOD_GET = 0xA2E,
+		COMMAND_GET_VAT_PERIODS = CMD_MD_VATPERIOD_GET,
 
 		///<summary>Returns ZIP code list.</summary>		
 		[TzCommand(TzCommand.CMD_MD_ZIPCODES_GET, TzAccessArea.ZIP_CODE, TzAccessMethod.SELECT)]
@@ -1194,61 +1420,80 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_MD_ZIPCODE_SAVE, TzAccessArea.ZIP_CODE, TzAccessMethod.NONE)]
 		[TzLocalization(506099, "Save ZIP code")]
 		CMD_MD_ZIPCODE_SAVE = 0xA8E,
+		NewZipCode = CMD_MD_ZIPCODE_SAVE,
 
 		///<summary>Deleted ZIP code items in the list (requested zip codes must have ZIP != 0).</summary>
 		[TzCommand(TzCommand.CMD_MD_ZIPCODE_DELETE, TzAccessArea.ZIP_CODE, TzAccessMethod.DELETE)]
 		[TzLocalization(506100, "Delete ZIP code")]
 		CMD_MD_ZIPCODE_DELETE = 0xA8F,
+		DeleteZipCode = CMD_MD_ZIPCODE_DELETE,
 
 		///<summary>Returns city list from AMORT file.</summary>		
 		[TzCommand(TzCommand.CMD_PA_CITY_GET, TzAccessArea.ZIP_CODE, TzAccessMethod.SELECT)]
 		[TzLocalization(506101, "Get cities")]
 		CMD_PA_CITY_GET = 0xA90,
+		Get_PartyCities_ByZip = CMD_PA_CITY_GET,
 
 		///<summary>Returns list of all chart of accounts (array of struct TzCOAList).</summary>		
 		[TzCommand(TzCommand.CMD_COA_LIST_GET, TzAccessArea.COA, TzAccessMethod.SELECT)]
 		[TzLocalization(506102, "Get chart of accounts")]
 		CMD_COA_LIST_GET = 0x1389,
+		DashboardCOA_OverviewList = CMD_COA_LIST_GET,
 
 		///<summary>Saves COA header.</summary>		
 		[TzCommand(TzCommand.CMD_COA_SAVE, TzAccessArea.COA, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506103, "Save chart of account")]
 		CMD_COA_SAVE = 0x138A,
+		DashboardCOA_Update = CMD_COA_SAVE,
+		SaveCOA = CMD_COA_SAVE,
 
 		///<summary>Deletes chart of account header. Use CMD_COA_TREEVIEW_DELETE with FID=1 to delete chart of account tree OK</summary>		
 		[TzCommand(TzCommand.CMD_COA_DELETE, TzAccessArea.COA, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506104, "Delete chart of account")]
 		CMD_COA_DELETE = 0x138B,
+		DashboardCOA_Delete = CMD_COA_DELETE,
+		DeleteCOA = CMD_COA_DELETE,
 
 		///<summary>Saves a view to the selected COA. Uses FID of COA as key (struct TzCOAView).</summary>		
 		[TzCommand(TzCommand.CMD_COA_VIEW_SAVE, TzAccessArea.COA_VIEW, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506105, "Save chart of account view")]
 		CMD_COA_VIEW_SAVE = 0x138C,
+		COATreeViewEdit = CMD_COA_VIEW_SAVE,
+		DashboardCOA_ViewUpdate = CMD_COA_VIEW_SAVE,
+		SAVE_COA_VIEW = CMD_COA_VIEW_SAVE,
+		SaveCOAView = CMD_COA_VIEW_SAVE,
 
 		///<summary>Deletes view of a selected COA. View history is deleted as well! Uses FID of COA as key.</summary>		
 		[TzCommand(TzCommand.CMD_COA_VIEW_DELETE, TzAccessArea.COA_VIEW, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506106, "Delete chart of account view")]
 		CMD_COA_VIEW_DELETE = 0x138D,
+		DELETE_COA_VIEW = CMD_COA_VIEW_DELETE,
+		DashboardCOA_ViewDelete = CMD_COA_VIEW_DELETE,
+		DeleteCOAView = CMD_COA_VIEW_DELETE,
 
 		///<summary>Reads COA tree view (struct TzCOATree).</summary>		
 		[TzCommand(TzCommand.CMD_COA_TREEVIEWS_GET, TzAccessArea.COA_TREE_VIEW, TzAccessMethod.SELECT)]
 		[TzLocalization(506107, "Get chart of account elements")]
 		CMD_COA_TREEVIEWS_GET = 0x138E,
+		COAView = CMD_COA_TREEVIEWS_GET,
 
 		///<summary>Move COA element.</summary>		
 		[TzCommand(TzCommand.CMD_COA_TREEVIEW_MOVE, TzAccessArea.COA_TREE_VIEW, TzAccessMethod.UPDATE, true, true, false, false)]
 		[TzLocalization(506108, "Move chart of account element")]
 		CMD_COA_TREEVIEW_MOVE = 0x138F,
+		COAMove = CMD_COA_TREEVIEW_MOVE,
 
 		///<summary>Save state view</summary>		
 		[TzCommand(TzCommand.CMD_COA_TREEVIEW_STATE, TzAccessArea.COA_VIEW, TzAccessMethod.UPDATE, true, true, false, false)]
 		[TzLocalization(506109, "Save state chart of account element")]
 		CMD_COA_TREEVIEW_STATE = 0x1390,
+		COATreeViewStateProcessing = CMD_COA_TREEVIEW_STATE,
 
 		///<summary>Creates new a subtree in chart of account with new DID in FID descriptor.</summary>		
 		[TzCommand(TzCommand.CMD_COA_TREEITEM_NEW, TzAccessArea.COA_TREE_VIEW, TzAccessMethod.NONE)]
 		[TzLocalization(506110, "Create new chart of account element")]
 		CMD_COA_TREEITEM_NEW = 0x1391,
+		COAAdd = CMD_COA_TREEITEM_NEW,
 
 		///<summary>Gets COA tree items from DB; DID==0 refers to chart of account. There is no way to choose chart of account view.</summary>		
 		[TzCommand(TzCommand.CMD_COA_TREEITEM_GET, TzAccessArea.COA_TREE_VIEW, TzAccessMethod.NONE)]
@@ -1259,11 +1504,18 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_COA_TREEITEM_SAVE, TzAccessArea.COA_TREE_VIEW, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506112, "Save chart of account element")]
 		CMD_COA_TREEITEM_SAVE = 0x1393,
+		CMD_COATREEVIEW_SAVE = CMD_COA_TREEITEM_SAVE,
+		COA_TREE_VIEW_UPDATE = CMD_COA_TREEITEM_SAVE,
+		ChartOfAccountsSaveTreeView = CMD_COA_TREEITEM_SAVE,
+		SaveCOATreeView = CMD_COA_TREEITEM_SAVE,
 
 		///<summary>Deletes chart of account item. The item and all its children.</summary>		
 		[TzCommand(TzCommand.CMD_COA_TREEITEM_DELETE, TzAccessArea.COA_TREE_VIEW, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506113, "Delete chart of account element")]
 		CMD_COA_TREEITEM_DELETE = 0x1394,
+		CMD_COATREEVIEW_DELETE = CMD_COA_TREEITEM_DELETE,
+		COARemove = CMD_COA_TREEITEM_DELETE,
+		DeleteCOATreeView = CMD_COA_TREEITEM_DELETE,
 
 		///<summary>Gets account areas (Struct TzCOAAccountArea[]).</summary>		
 		[TzCommand(TzCommand.CMD_COA_ACCOUNTAREAS_GET, TzAccessArea.ACCOUNT_AREA, TzAccessMethod.SELECT)]
@@ -1274,51 +1526,71 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_COA_ACCOUNTAREA_SAVE, TzAccessArea.ACCOUNT_AREA, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506115, "Save account area")]
 		CMD_COA_ACCOUNTAREA_SAVE = 0x1396,
+		CMD_ACCOUNTAREA_SAVE = CMD_COA_ACCOUNTAREA_SAVE,
+		COAEditAccountArea = CMD_COA_ACCOUNTAREA_SAVE,
+		SaveAccountArea = CMD_COA_ACCOUNTAREA_SAVE,
 
 		///<summary>Deletes account area. Uses TzCOAAccountArea.FID to find the area in DB. Item with FID == 0 can not be deleted!</summary>		
 		[TzCommand(TzCommand.CMD_COA_ACCOUNTAREA_DELETE, TzAccessArea.ACCOUNT_AREA, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506116, "Delete account area")]
 		CMD_COA_ACCOUNTAREA_DELETE = 0x1397,
+		COARemoveAccountArea = CMD_COA_ACCOUNTAREA_DELETE,
+		DELETE_ACCOUNT_AREA = CMD_COA_ACCOUNTAREA_DELETE,
+		DeleteAccountArea = CMD_COA_ACCOUNTAREA_DELETE,
 
 		///<summary>Returns counter details by ID_FROM descriptor.</summary>		
 		[TzCommand(TzCommand.CMD_COA_COUNTER_DETAILS_GET, TzAccessArea.COUNTER, TzAccessMethod.SELECT)]
 		[TzLocalization(506117, "Get counter details")]
 		CMD_COA_COUNTER_DETAILS_GET = 0x1398,
+		COAViewCounterInfo = CMD_COA_COUNTER_DETAILS_GET,
 
 		///<summary>Sets VAT column and advance payment column. (IDs have default values)</summary>		
 		[TzCommand(TzCommand.CMD_COA_COUNTER_DETAIL_SET, TzAccessArea.COUNTER, TzAccessMethod.UPDATE, true, true, false, false)]
 		[TzLocalization(506118, "Set counter details")]
 		CMD_COA_COUNTER_DETAIL_SET = 0x1399,
+		COASetCOACounter = CMD_COA_COUNTER_DETAIL_SET,
 
 		///<summary>Reads account info.</summary>		
 		[TzCommand(TzCommand.CMD_COA_ACCOUNTINFO_GET, TzAccessArea.ACCOUNT, TzAccessMethod.SELECT)]
 		[TzLocalization(506119, "Get account properties")]
 		CMD_COA_ACCOUNTINFO_GET = 0x139A,
+		CMD_COA_ACCOUNT_INFO_GET = CMD_COA_ACCOUNTINFO_GET,
+		COAAccountInfoGet = CMD_COA_ACCOUNTINFO_GET,
 
 		///<summary>Returns accounts from the client.</summary>		
 		[TzCommand(TzCommand.CMD_COA_ACCOUNTS_GET, TzAccessArea.ACCOUNT, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506201, "Get accounts")]
 		CMD_COA_ACCOUNTS_GET = 0x139B,
+		AM_LISTBALANCE = CMD_COA_ACCOUNTS_GET,
+		CMD_LOAD_ACCOUNTLIST = CMD_COA_ACCOUNTS_GET,
+		GetAccounts = CMD_COA_ACCOUNTS_GET,
+		ReadAccounts = CMD_COA_ACCOUNTS_GET,
 
 		///<summary>Reads account starting balances and counter balances.</summary>		
 		[TzCommand(TzCommand.CMD_COA_ACCOUNT_STARTING_BALANCE_GET, TzAccessArea.ACCOUNT, TzAccessMethod.SELECT)]
 		[TzLocalization(506120, "Get account starting balance")]
 		CMD_COA_ACCOUNT_STARTING_BALANCE_GET = 0x139C,
+		COAGetAccountStartBalance = CMD_COA_ACCOUNT_STARTING_BALANCE_GET,
 
 		///<summary>Store account starting balance into client database.</summary>		
 		[TzCommand(TzCommand.CMD_COA_ACCOUNT_STARTING_BALANCE_SAVE, TzAccessArea.ACCOUNT, TzAccessMethod.UPDATE, true, true, false, false)]
 		[TzLocalization(506121, "Save account starting balance")]
 		CMD_COA_ACCOUNT_STARTING_BALANCE_SAVE = 0x139D,
+		CMD_ACCOUNT_STARTING_BALANCE = CMD_COA_ACCOUNT_STARTING_BALANCE_SAVE,
+		SaveAccountStartingBalance = CMD_COA_ACCOUNT_STARTING_BALANCE_SAVE,
 
 		///<summary>Recalculates balances. Uses same dialog as VC.</summary>		
 		[TzCommand(TzCommand.CMD_COA_ACCOUNT_BALANCE_RECALCULATE, TzAccessArea.RECALC_BALANCE, TzAccessMethod.ALLOWED, true, true, false, false)]
 		[TzLocalization(506239, "Recalculate accounts balances")]
 		CMD_COA_ACCOUNT_BALANCE_RECALCULATE = 0x139E,
+		RecalculateBalances = CMD_COA_ACCOUNT_BALANCE_RECALCULATE,
 
 		///<summary>Reads COA tree view directly from database for userinput views (struct TzCOATree).</summary>		
 		[TzCommand(TzCommand.CMD_COA_TREEVIEWS_GET_TREE, TzAccessArea.COA_TREE_VIEW, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506107, "Get chart of account elements")]
 		CMD_COA_TREEVIEWS_GET_TREE = 0x139F,
+		C_LOAD_AND_FILL_COA_TREE_VIEW = CMD_COA_TREEVIEWS_GET_TREE,
+		ReadCOATreeView = CMD_COA_TREEVIEWS_GET_TREE,
 
 		///<summary>Get COA parents of single account.</summary>		
 		[TzCommand(TzCommand.CMD_COA_ACCOUNTS_COA_PARENTS_GET, TzAccessArea.COA_TREE_VIEW, TzAccessMethod.SELECT)]
@@ -1329,11 +1601,15 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_COA_ACCOUNT_NEW, TzAccessArea.ACCOUNT, TzAccessMethod.INSERT)]
 		[TzLocalization(506388, "Create new account")]
 		CMD_COA_ACCOUNT_NEW = 0x13A1,
+		CMD_ACCOUNT_NEW = CMD_COA_ACCOUNT_NEW,
+		NewCoa = CMD_COA_ACCOUNT_NEW,
+		UpcAccount = CMD_COA_ACCOUNT_NEW,
 
 		///<summary>Execute command on COA.</summary>		
 		[TzCommand(TzCommand.CMD_COA_MIGRATION, TzAccessArea.COA, TzAccessMethod.SELECT | TzAccessMethod.UPDATE | TzAccessMethod.INSERT)]
 		[TzLocalization(506465, "COA Migration")]
 		CMD_COA_MIGRATION = 0x13A2,
+		ClientConfigMigrateCOAFromFile = CMD_COA_MIGRATION,
 
 		///<summary>Export HRM2 Chart of account</summary>		
 		[TzCommand(TzCommand.CMD_COA_EXPORT_HRM2, TzAccessArea.COA, TzAccessMethod.SELECT)]
@@ -1364,6 +1640,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_COSTCENTERS_GET, TzAccessArea.COST_CENTER, TzAccessMethod.SELECT)]
 		[TzLocalization(506125, "Get cost centers")]
 		CMD_COSTCENTERS_GET = 0x13F0,
+		GetCostCenterList = CMD_COSTCENTERS_GET,
 
 		///<summary>Deletes cost center. Also deletes all children items.</summary>			
 		[TzCommand(TzCommand.CMD_COSTCENTER_DELETE, TzAccessArea.COST_CENTER, TzAccessMethod.DELETE, true, true, false, false)]
@@ -1374,21 +1651,26 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_PROJECT_GET, TzAccessArea.COST_CENTER, TzAccessMethod.SELECT)]
 		[TzLocalization(506343, "Get projects")]
 		CMD_PROJECT_GET = 0x13F3,
+		GetProjects = CMD_PROJECT_GET,
 
 		/// Save project
 		[TzCommand(TzCommand.CMD_PROJECT_SET, TzAccessArea.COST_CENTER, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506344, "Set project")]
 		CMD_PROJECT_SET = 0x13F4,
+		InsertUpdateProject = CMD_PROJECT_SET,
 
 		/// Delete project
 		[TzCommand(TzCommand.CMD_PROJECT_DELETE, TzAccessArea.COST_CENTER, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506345, "Delete project")]
 		CMD_PROJECT_DELETE = 0x13F5,
+		DeleteProject = CMD_PROJECT_DELETE,
 
 		///<summary>Returns cost center TreeViews</summary>		
 		[TzCommand(TzCommand.CMD_CC_TREEITEMS_GET, TzAccessArea.COST_CENTER, TzAccessMethod.SELECT)]
 		[TzLocalization(506397, "Get cost centers Tree")]
 		CMD_CC_TREEITEMS_GET = 0x13F6,
+		GetCostCenters = CMD_CC_TREEITEMS_GET,
+		LoadDimensions = CMD_CC_TREEITEMS_GET,
 
 		///<summary>Creates new cost center TreeView item</summary>		
 		[TzCommand(TzCommand.CMD_CC_TREEITEM_NEW, TzAccessArea.COST_CENTER, TzAccessMethod.INSERT, true, true, false, false)]
@@ -1431,11 +1713,15 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_CC_STATEMENT_GET, TzAccessArea.COST_CENTER, TzAccessMethod.SELECT)]
 		[TzLocalization(506403, "Get cost center postings")]
 		CMD_CC_STATEMENT_GET = 0x13FC,
+		GetCCStatement = CMD_CC_STATEMENT_GET,
 
 		///<summary>Returns cost center balance, current and prior budget amounts</summary>		
 		[TzCommand(TzCommand.CMD_CC_AMOUNTS_GET, TzAccessArea.COST_CENTER, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506498, "Get cost center balance and budget amounts")]
 		CMD_CC_AMOUNTS_GET = 0x13FD,
+		AM_CC_LISTBALANCE = CMD_CC_AMOUNTS_GET,
+		CMD_CC_DATA_LIST = CMD_CC_AMOUNTS_GET,
+		ReadCCAmounts = CMD_CC_AMOUNTS_GET,
 
 		///<summary>Loads the whole list of parties in the client database to the clients memory; this cannot fail</summary>		
 		[TzCommand(TzCommand.CMD_PARTIES_LOAD, TzAccessArea.PARTY, TzAccessMethod.SELECT)]
@@ -1446,56 +1732,87 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_PARTY_FIND, TzAccessArea.PARTY, TzAccessMethod.SELECT)]
 		[TzLocalization(506222, "Find party")]
 		CMD_PARTY_FIND = 0x1452,
+		FindParty = CMD_PARTY_FIND,
+		GetPartyByNum = CMD_PARTY_FIND,
 
 		///<summary>Returns parties.</summary>		
 		[TzCommand(TzCommand.CMD_PARTIES_GET, TzAccessArea.PARTY, TzAccessMethod.SELECT)]
 		[TzLocalization(506128, "Get parties")]
 		CMD_PARTIES_GET = 0x1453,
+		GetParties = CMD_PARTIES_GET,
+		GetPartyList = CMD_PARTIES_GET,
+		LoadParties = CMD_PARTIES_GET,
 
 		///<summary>Returns party by TzParty.FID</summary>		
 		[TzCommand(TzCommand.CMD_PARTY_GET, TzAccessArea.PARTY, TzAccessMethod.SELECT)]
 		[TzLocalization(506129, "Get party properties")]
 		CMD_PARTY_GET = 0x1454,
+		GetParty = CMD_PARTY_GET,
+		LoadParty = CMD_PARTY_GET,
 
 		///<summary>Saves party.</summary>		
 		[TzCommand(TzCommand.CMD_PARTY_SAVE, TzAccessArea.PARTY, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506130, "Save party")]
 		CMD_PARTY_SAVE = 0x1455,
+		AddParty = CMD_PARTY_SAVE,
+		CmdSetCustomerContactData = CMD_PARTY_SAVE,
+		EditParty = CMD_PARTY_SAVE,
+		SaveParty = CMD_PARTY_SAVE,
+		UpdateParty = CMD_PARTY_SAVE,
 
 		///<summary>Deletes party by TzParty.FID</summary>		
 		[TzCommand(TzCommand.CMD_PARTY_DELETE, TzAccessArea.PARTY, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506131, "Delete party")]
 		CMD_PARTY_DELETE = 0x1456,
+		CmdCustomerDelete = CMD_PARTY_DELETE,
+		DeleteParties = CMD_PARTY_DELETE,
+		DeleteParty = CMD_PARTY_DELETE,
 
 		///<summary>Saves creditor information to the party. (uses TzParty.FID). If TzParty.FID is not saved yet, creates new party.</summary>		
 		[TzCommand(TzCommand.CMD_PARTY_CREDITOR_SAVE, TzAccessArea.CREDITOR, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506132, "Save creditor")]
 		CMD_PARTY_CREDITOR_SAVE = 0x1457,
+		AddCreditor = CMD_PARTY_CREDITOR_SAVE,
+		EditCreditor = CMD_PARTY_CREDITOR_SAVE,
+		MD_BP_Creditor_SAVE = CMD_PARTY_CREDITOR_SAVE,
+		SaveCreditor = CMD_PARTY_CREDITOR_SAVE,
+		UpdateCreditor = CMD_PARTY_CREDITOR_SAVE,
 
 		///<summary>Deletes party creditor with TzParty.FID given by ID_FROM descriptor</summary>		
 		[TzCommand(TzCommand.CMD_PARTY_CREDITOR_DELETE, TzAccessArea.CREDITOR, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506133, "Delete creditor")]
 		CMD_PARTY_CREDITOR_DELETE = 0x1458,
+		DeleteCreditor = CMD_PARTY_CREDITOR_DELETE,
+		MD_BP_Creditor_DELETE = CMD_PARTY_CREDITOR_DELETE,
 
 		///<summary>Saves debtor information to the party. (uses TzParty.FID). If TzParty.FID is not saved yet, creates new party.</summary>		
 		[TzCommand(TzCommand.CMD_PARTY_DEBTOR_SAVE, TzAccessArea.DEBTOR, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506134, "Save debtor")]
 		CMD_PARTY_DEBTOR_SAVE = 0x1459,
+		AddDebtor = CMD_PARTY_DEBTOR_SAVE,
+		EditDebtor = CMD_PARTY_DEBTOR_SAVE,
+		MD_BP_Debtor_SAVE = CMD_PARTY_DEBTOR_SAVE,
+		UpdateDebtor = CMD_PARTY_DEBTOR_SAVE,
 
 		///<summary>Deletes party debtor with TzParty.FID given by ID_FROM descriptor.</summary>		
 		[TzCommand(TzCommand.CMD_PARTY_DEBTOR_DELETE, TzAccessArea.DEBTOR, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506135, "Delete debtor")]
 		CMD_PARTY_DEBTOR_DELETE = 0x145A,
+		DeleteDebtor = CMD_PARTY_DEBTOR_DELETE,
+		MD_BP_Debtor_DELETE = CMD_PARTY_DEBTOR_DELETE,
 
 		///<summary>Get party debitor and creditor information directly from tables</summary>		
 		[TzCommand(TzCommand.CMD_PARTY_GET_DETAIL, TzAccessArea.PARTY, TzAccessMethod.SELECT)]
 		[TzLocalization(506136, "Get party detail")]
 		CMD_PARTY_GET_DETAIL = 0x145B,
+		CmdGetCustomerContactData = CMD_PARTY_GET_DETAIL,
+		GetPartyCardData = CMD_PARTY_GET_DETAIL,
 
 		///<summary>Get open items of an account for a party</summary>		
 		[TzCommand(TzCommand.CMD_PARTY_GET_INVOICES, TzAccessArea.PARTY, TzAccessMethod.SELECT)]
 		[TzLocalization(506137, "Get party invoices")]
 		CMD_PARTY_GET_INVOICES = 0x145C,
+		GetPostedJournalForInvoiceId = CMD_PARTY_GET_INVOICES,
 
 		///<summary>Returns parties with full info.</summary> TzCommandList.PARTIES_GET		
 		[TzCommand(TzCommand.CMD_PARTIES_EXT_GET, TzAccessArea.NONE, TzAccessMethod.NONE)]
@@ -1506,16 +1823,20 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_PARTIES_RECALCULATE_NUMBERS, TzAccessArea.PARTY, TzAccessMethod.UPDATE)]
 		[TzLocalization(506310, "Recalculate party numbers")]
 		CMD_PARTIES_RECALCULATE_NUMBERS = 0x145E,
+		ConvertFreePartyNum = CMD_PARTIES_RECALCULATE_NUMBERS,
 
 		///<summary>Find a party independent</summary>		
 		[TzCommand(TzCommand.CMD_PARTY_FIND_FREE, TzAccessArea.PARTY, TzAccessMethod.SELECT)]
 		[TzLocalization(506222, "Find party")]
 		CMD_PARTY_FIND_FREE = 0x145F,
+		FindFreeParty = CMD_PARTY_FIND_FREE,
+		GetPartyByFreeNum = CMD_PARTY_FIND_FREE,
 
 		///<summary>Get party information by BPIID</summary>		
 		[TzCommand(TzCommand.CMD_PARTY_GET_PARTY_INFO, TzAccessArea.PARTY, TzAccessMethod.SELECT)]
 		[TzLocalization(506129, "Get party properties")]
 		CMD_PARTY_GET_PARTY_INFO = 0x1460,
+		GetPartyInfo = CMD_PARTY_GET_PARTY_INFO,
 
 		///<summary>Get party invoice recognize info</summary>		
 		[TzCommand(TzCommand.CMD_PARTY_PARTYPRODUCTS_GET, TzAccessArea.PARTY, TzAccessMethod.SELECT)]
@@ -1546,56 +1867,73 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_PARTY_MERGE, TzAccessArea.PARTY, TzAccessMethod.UPDATE)]
 		[TzLocalization("Merge parties")]
 		CMD_PARTY_MERGE = 0x1465,
+		MERGE_PARTIES = CMD_PARTY_MERGE,
 
 		///<summary>Loads the whole list of transactions in the client database to the clients memory; this cannot fail</summary>		
 		[TzCommand(TzCommand.CMD_TRANSACTIONS_LOAD, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT)]
 		[TzLocalization(506202, "Load transactions")]
 		CMD_TRANSACTIONS_LOAD = 0x1519,
+		MD_TRX_Transaction_LOAD = CMD_TRANSACTIONS_LOAD,
 
 		///<summary>Returns list of transactions for transaction views.</summary>		
 		[TzCommand(TzCommand.CMD_TRANSACTIONS_GET, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT)]
 		[TzLocalization(506138, "Get transactions")]
 		CMD_TRANSACTIONS_GET = 0x151A,
+		GetTransactionList = CMD_TRANSACTIONS_GET,
+		GetTransactions = CMD_TRANSACTIONS_GET,
 
 		///<summary>Returns one transaction.</summary>		
 		[TzCommand(TzCommand.CMD_TRANSACTION_GET, TzAccessArea.NONE, TzAccessMethod.SELECT)]
 		[TzLocalization(506139, "Get transaction")]
 		CMD_TRANSACTION_GET = 0x151B,
+		GetTransactionByGuid = CMD_TRANSACTION_GET,
+		MD_TRX_Transaction_SELECT = CMD_TRANSACTION_GET,
 
 		///<summary>Find a transaction for creating coresponding GUI filters.</summary>		
 		[TzCommand(TzCommand.CMD_TRANSACTION_FIND, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT)]
 		[TzLocalization(506223, "Find transaction")]
 		CMD_TRANSACTION_FIND = 0x151C,
+		MD_TRX_Transaction_FIND = CMD_TRANSACTION_FIND,
 
 		///<summary>Get currency info</summary>		
 		[TzCommand(TzCommand.CMD_MONEYINFO_GET, TzAccessArea.MONEY_TRANSACTION, TzAccessMethod.SELECT)]
 		[TzLocalization(506140, "Get money info")]
 		CMD_MONEYINFO_GET = 0x151D,
+		ActionGetMoneyFormInfo = CMD_MONEYINFO_GET,
 
 		///<summary>Generates dialog for Money tab.</summary>		
 		[TzCommand(TzCommand.CMD_MONEYVIEW_GET, TzAccessArea.NONE, TzAccessMethod.NONE)]
 		[TzLocalization(506141, "Get money view")]
 		CMD_MONEYVIEW_GET = 0x151E,
+		ActionGetMoneyFrmView = CMD_MONEYVIEW_GET,
 
 		///<summary>Updates transaction.</summary>		
 		[TzModifyCommand(TzCommand.CMD_TRANSACTION_SAVE, TzAccessArea.TRANSACTION, TzAccessMethod.NONE, true, true)]
 		[TzLocalization(506142, "Save transaction")]
 		CMD_TRANSACTION_SAVE = 0x151F,
+		ESRPaymentEditorSave = CMD_TRANSACTION_SAVE,
+		MD_TRX_Transaction_SAVE = CMD_TRANSACTION_SAVE,
+		PostTransaction = CMD_TRANSACTION_SAVE,
+		SaveTransaction = CMD_TRANSACTION_SAVE,
 
 		///<summary>Deletes transaction.</summary>		
 		[TzModifyCommand(TzCommand.CMD_TRANSACTION_DELETE, TzAccessArea.NONE, TzAccessMethod.NONE, true, true)]
 		[TzLocalization(506143, "Delete transaction")]
 		CMD_TRANSACTION_DELETE = 0x1520,
+		DeleteTransaction = CMD_TRANSACTION_DELETE,
+		MD_TRX_Transaction_DELETE = CMD_TRANSACTION_DELETE,
 
 		///<summary>Save reverse transaction. List which transaction should be reversed and with which date.</summary>		
 		[TzCommand(TzCommand.CMD_TRANSACTION_REVERSE_SAVE, TzAccessArea.TRANSACTION, TzAccessMethod.UPSERT, true, true, false, false)]
 		[TzLocalization(506224, "Save reverse transaction(s)")]
 		CMD_TRANSACTION_REVERSE_SAVE = 0x1521,
+		BackPostingsReverse = CMD_TRANSACTION_REVERSE_SAVE,
 
 		///<summary>Creates a view of transaction which reverses the existing transaction.</summary>		
 		[TzCommand(TzCommand.CMD_TRANSACTION_REVERSE_GET, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT)]
 		[TzLocalization(506225, "Get reverse transaction(s)")]
 		CMD_TRANSACTION_REVERSE_GET = 0x1522,
+		GeneralLedgerBackpostingData = CMD_TRANSACTION_REVERSE_GET,
 
 		///<summary>Gets valuation account.</summary>		
 		[TzCommand(TzCommand.CMD_VALUATION_ACCOUNT_GET, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT)]
@@ -1611,6 +1949,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_VALUATION_DATA_GET, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT)]
 		[TzLocalization(506237, "Get valuation data")]
 		CMD_VALUATION_DATA_GET = 0x1525,
+		CMD_EXTRACT = CMD_VALUATION_DATA_GET,
+		GetValuation = CMD_VALUATION_DATA_GET,
 
 		///<summary>Get list of wrong valuation postings</summary>		
 		[TzCommand(TzCommand.CMD_VALUATION_WRONG_POSTING_GET, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT)]
@@ -1621,6 +1961,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_VALUATION_WRONG_POSTING_UPDATE, TzAccessArea.TRANSACTION, TzAccessMethod.UPDATE, true, true, false, false)]
 		[TzLocalization(506268, "Update wrong valuation postings")]
 		CMD_VALUATION_WRONG_POSTING_UPDATE = 0x1528,
+		REVVALU_RecalculatePostings = CMD_VALUATION_WRONG_POSTING_UPDATE,
+		Valuation = CMD_VALUATION_WRONG_POSTING_UPDATE,
 
 		///<summary>Get list of wrong VAT postings</summary>		
 		[TzCommand(TzCommand.CMD_VAT_WRONG_POSTING_GET, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT)]
@@ -1631,16 +1973,21 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_VAT_WRONG_POSTING_UPDATE, TzAccessArea.TRANSACTION, TzAccessMethod.UPDATE, true, true, false, false)]
 		[TzLocalization(506276, "Update wrong VAT postings")]
 		CMD_VAT_WRONG_POSTING_UPDATE = 0x152A,
+		POSTINGS_UPDATE = CMD_VAT_WRONG_POSTING_UPDATE,
 
 		///<summary>Select COA Grid</summary>		
 		[TzCommand(TzCommand.CMD_GET_COA_GRID, TzAccessArea.BALANCE_SHEET, TzAccessMethod.SELECT, true, true, false, false)]
 		[TzLocalization(506306, "Select COA Grid")]
 		CMD_GET_COA_GRID = 0x152B,
+		COA_BALANCESHEET_COLUMN_FILL = CMD_GET_COA_GRID,
+		COA_GL_BALANCE_SHEET_SELECT = CMD_GET_COA_GRID,
 
 		///<summary>Get Custom Account Balance</summary>		
 		[TzCommand(TzCommand.CMD_GET_ACCOUNT_CUSTOM_BALANCE, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT, true, true, false, false)]
 		[TzLocalization(506307, "Get Account Custom Balance")]
 		CMD_GET_ACCOUNT_CUSTOM_BALANCE = 0x152C,
+		AccountBalance = CMD_GET_ACCOUNT_CUSTOM_BALANCE,
+		GetAccountBalanceByDate = CMD_GET_ACCOUNT_CUSTOM_BALANCE,
 
 		///<summary>Get single accrual</summary>		
 		[TzCommand(TzCommand.CMD_SINGLE_ACCRUAL, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT)]
@@ -1669,11 +2016,14 @@ namespace IxtaVik
 		[TzAsyncCommand(TzCommand.CMD_GET_ACCOUNT_POSTINGS, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT, false, true, false)]
 		[TzLocalization(506354, "Get account postings")]
 		CMD_GET_ACCOUNT_POSTINGS = 0x1530,
+		CMD_POSTING_SEARCH = CMD_GET_ACCOUNT_POSTINGS,
+		GetAccountPostings = CMD_GET_ACCOUNT_POSTINGS,
 
 		///<summary>Update wrong VAT postings</summary>		
 		[TzCommand(TzCommand.CMD_VAT_POSTING_PERCENT_UPDATE, TzAccessArea.TRANSACTION, TzAccessMethod.UPDATE, true, true, false, false)]
 		[TzLocalization(506276, "Update wrong VAT postings")]
 		CMD_VAT_POSTING_PERCENT_UPDATE = 0x1531,
+		Recalculate_VAT_Failed_Postings = CMD_VAT_POSTING_PERCENT_UPDATE,
 
 		///<summary>Clone a transaction</summary>		
 		[TzCommand(TzCommand.CMD_TRANSACTION_CLONE, TzAccessArea.NONE, TzAccessMethod.NONE, false, true, false, false)]
@@ -1684,16 +2034,19 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_ADD_COA_GRID_COLUMN, TzAccessArea.BALANCE_SHEET, TzAccessMethod.UPSERT, true, true, false, false)]
 		[TzLocalization(506371, "Add COA Grid Column")]
 		CMD_ADD_COA_GRID_COLUMN = 0x1533,
+		COA_BALANCESHEET_COLUMN_UPDATE = CMD_ADD_COA_GRID_COLUMN,
 
 		///<summary>Delete COA grid Columns</summary>		
 		[TzCommand(TzCommand.CMD_DELETE_COA_GRID_COLUMN, TzAccessArea.BALANCE_SHEET, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506372, "Delete COA Grid Column")]
 		CMD_DELETE_COA_GRID_COLUMN = 0x1534,
+		COA_BALANCESHEET_COLUMN_DELETE = CMD_DELETE_COA_GRID_COLUMN,
 
 		///<summary>Get COA grid Columns</summary>		
 		[TzCommand(TzCommand.CMD_GET_COA_GRID_COLUMN, TzAccessArea.BALANCE_SHEET, TzAccessMethod.SELECT, false, true, false, false)]
 		[TzLocalization(506373, "Get COA Grid Column")]
 		CMD_GET_COA_GRID_COLUMN = 0x1535,
+		COA_BALANCESHEET_COLUMN_SELECT = CMD_GET_COA_GRID_COLUMN,
 
 		///<summary>Set COA grid column order</summary>		
 		[TzCommand(TzCommand.CMD_SET_COA_GRID_COLUMN_ORDER, TzAccessArea.BALANCE_SHEET, TzAccessMethod.UPSERT, true, true, false, false)]
@@ -1704,16 +2057,19 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_COPY_COA_GRID_COLUMN_FROM_REPORT, TzAccessArea.BALANCE_SHEET, TzAccessMethod.UPSERT, true, true, false, false)]
 		[TzLocalization(506376, "Copy COA Grid Column from report")]
 		CMD_COPY_COA_GRID_COLUMN_FROM_REPORT = 0x1537,
+		COA_BALANCE_SHEET_COPY_COLUMN = CMD_COPY_COA_GRID_COLUMN_FROM_REPORT,
 
 		///<summary>Get dynamic report containing formulas</summary>		
 		[TzCommand(TzCommand.CMD_GET_DYNAMIC_REPORT, TzAccessArea.BALANCE_SHEET, TzAccessMethod.SELECT, false, true, false, false)]
 		[TzLocalization(506377, "Get dynamic report")]
 		CMD_GET_DYNAMIC_REPORT = 0x1538,
+		GetReportDataSet = CMD_GET_DYNAMIC_REPORT,
 
 		///<summary>Create default COA grid</summary>		
 		[TzCommand(TzCommand.CMD_CREATE_DEFAULT_COA_GRID_COLUMN, TzAccessArea.BALANCE_SHEET, TzAccessMethod.UPSERT, true, true, false, false)]
 		[TzLocalization(506381, "Create default COA GRid Columns")]
 		CMD_CREATE_DEFAULT_COA_GRID_COLUMN = 0x1539,
+		COA_GL_BALANCE_SHEET_RESET_COLUMN = CMD_CREATE_DEFAULT_COA_GRID_COLUMN,
 
 		///<summary>Relation between account fid, fnr and fstate</summary>		
 		[TzCommand(TzCommand.CMD_GET_CALCULATOR_ACCOUNT_EXSTENTION, TzAccessArea.BALANCE_SHEET, TzAccessMethod.SELECT, false, true, false, false)]
@@ -1729,6 +2085,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_UPDATE_COA_GRID_COLUMNS_ORDER, TzAccessArea.BALANCE_SHEET, TzAccessMethod.UPDATE, true, true, false, false)]
 		[TzLocalization(506389, "Update Column order")]
 		CMD_UPDATE_COA_GRID_COLUMNS_ORDER = 0x153C,
+		COA_GL_BALANCE_SHEET_SAVE = CMD_UPDATE_COA_GRID_COLUMNS_ORDER,
 
 		///<summary>Commit deleted transaction</summary>		
 		[TzCommand(TzCommand.CMD_COMMIT_DELETED_TRANSACTION, TzAccessArea.COMMIT_DELETED_TRANSACTIONS, TzAccessMethod.ALLOWED, true, false, false, false)]
@@ -1739,11 +2096,13 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_GET_ACCOUNT_BALANCE_CF, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT, false, true, false, false)]
 		[TzLocalization(506428, "Get account balance CF")]
 		CMD_GET_ACCOUNT_BALANCE_CF = 0x153E,
+		GetBackPostingsCF = CMD_GET_ACCOUNT_BALANCE_CF,
 
 		//prepare commit deleted transaction
 		[TzCommand(TzCommand.CMD_COMMIT_DELETED_TRANSACTION_PREPARE, TzAccessArea.COMMIT_DELETED_TRANSACTIONS, TzAccessMethod.ALLOWED, false, false, false, false)]
 		[TzLocalization(506432, "Prepare commit deleted transactions")]
 		CMD_COMMIT_DELETED_TRANSACTION_PREPARE = 0x153F,
+		DeletedTransactions = CMD_COMMIT_DELETED_TRANSACTION_PREPARE,
 
 		///<summary>Get Transactions for mass modification</summary>						
 		[TzCommand(TzCommand.CMD_TRANSACTIONS_MASS_CHANGE_GET, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT)]
@@ -1759,11 +2118,14 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_GET_BANK_SYNC_DATA, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT, false, true)]
 		[TzLocalization(506510, "Get bank synchronization data")]
 		CMD_GET_BANK_SYNC_DATA = 0x1542,
+		BankSync = CMD_GET_BANK_SYNC_DATA,
 
 		//Update linked postings
 		[TzModifyCommand(TzCommand.CMD_BANK_LINK_SET, TzAccessArea.TRANSACTION, TzAccessMethod.UPDATE, false, true)]
 		[TzLocalization(506512, "Update linked postings")]
 		CMD_BANK_LINK_SET = 0x1544,
+		AccountingBankReconciliationLinkTransaction = CMD_BANK_LINK_SET,
+		MANUAL_BANK_LINKING_REQUEST = CMD_BANK_LINK_SET,
 
 		///<summary>Confirm transactions</summary>		
 		[TzCommand(TzCommand.CMD_CONFIRM_TRANSACTIONS, TzAccessArea.SUPERVISOR, TzAccessMethod.ALLOWED)]
@@ -1774,36 +2136,48 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_INVOICES_LOAD, TzAccessArea.NONE, TzAccessMethod.SELECT)]
 		[TzLocalization(506226, "Load invoices")]
 		CMD_INVOICES_LOAD = 0x15E1,
+		MD_TRX_Invoice_LOAD = CMD_INVOICES_LOAD,
 
 		///<summary>Returns invoice info.</summary>		
 		[TzCommand(TzCommand.CMD_INVOICES_GET, TzAccessArea.NONE, TzAccessMethod.SELECT)]
 		[TzLocalization(506154, "Get invoices")]
 		CMD_INVOICES_GET = 0x15E2,
+		GetInvoices = CMD_INVOICES_GET,
+		MD_TRX_Invoice_FILTERLOAD = CMD_INVOICES_GET,
 
 		///<summary>Returns invoice list.</summary>		
 		[TzCommand(TzCommand.CMD_INVOICE_LIST_GET, TzAccessArea.NONE, TzAccessMethod.SELECT)]
 		[TzLocalization(506153, "Get invoice list")]
 		CMD_INVOICE_LIST_GET = 0x15E3,
+		FillReconciliationInvoices = CMD_INVOICE_LIST_GET,
+		ReadInvoiceList = CMD_INVOICE_LIST_GET,
 
 		///<summary>Find a invoice for creating coresponding GUI filters.</summary>		
 		[TzCommand(TzCommand.CMD_INVOICE_FIND, TzAccessArea.NONE, TzAccessMethod.SELECT)]
 		[TzLocalization(506227, "Find invoice")]
 		CMD_INVOICE_FIND = 0x15E4,
+		MD_TRX_Invoice_SELECT = CMD_INVOICE_FIND,
 
 		///<summary>Return single invoice header data by ID (TzInvoice).</summary>		
 		[TzCommand(TzCommand.CMD_INVOICE_GET, TzAccessArea.NONE, TzAccessMethod.SELECT)]
 		[TzLocalization(506228, "Get invoice")]
 		CMD_INVOICE_GET = 0x15E5,
+		CmdGetInvoiceContactData = CMD_INVOICE_GET,
+		GetInvoice = CMD_INVOICE_GET,
+		MD_TRX_Invoice_LOADSINGLE = CMD_INVOICE_GET,
 
 		///<summary>Saves invoice header.</summary>		
 		[TzModifyCommand(TzCommand.CMD_INVOICE_SAVE, TzAccessArea.NONE, TzAccessMethod.NONE, true, true)]
 		[TzLocalization(506144, "Save invoice")]
 		CMD_INVOICE_SAVE = 0x15E6,
+		CmdCreateInvoice = CMD_INVOICE_SAVE,
+		MD_TRX_Invoice_SAVE = CMD_INVOICE_SAVE,
 
 		///<summary>Deletes invoice. ID_FROM descriptor is FID of the invoice to be deleted.</summary>		
 		[TzModifyCommand(TzCommand.CMD_INVOICE_DELETE, TzAccessArea.NONE, TzAccessMethod.NONE, true, true)]
 		[TzLocalization(506145, "Delete invoice")]
 		CMD_INVOICE_DELETE = 0x15E7,
+		MD_TRX_Invoice_DELETE = CMD_INVOICE_DELETE,
 
 		///<summary>Select invoice for New Recalculation.</summary>		
 		[TzCommand(TzCommand.CMD_INVOICE_SELECT_FOR_RECALCULATION, TzAccessArea.RECALC_INVOICE, TzAccessMethod.ALLOWED)]
@@ -1814,6 +2188,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_INVOICE_RECALCULATE_AMOUNTS, TzAccessArea.RECALC_INVOICE, TzAccessMethod.ALLOWED, true, true, false, false)]
 		[TzLocalization(506234, "Recalculate invoice amounts")]
 		CMD_INVOICE_RECALCULATE_AMOUNTS = 0x15E9,
+		InvoiceRecalculateAmount = CMD_INVOICE_RECALCULATE_AMOUNTS,
 
 		///<summary>Select invoice for New duplicate Recalculation.</summary>		
 		[TzCommand(TzCommand.CMD_INVOICE_SELECT_FOR_DUPLICATE_RECALCULATION, TzAccessArea.RECALC_INVOICE, TzAccessMethod.ALLOWED)]
@@ -1824,16 +2199,19 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_INVOICE_RECALCULATE_DUPLICATE_AMOUNTS, TzAccessArea.RECALC_INVOICE, TzAccessMethod.ALLOWED, true, true)]
 		[TzLocalization(506234, "Recalculate invoice amounts")]
 		CMD_INVOICE_RECALCULATE_DUPLICATE_AMOUNTS = 0x15EB,
+		InvoiceRecalculateText = CMD_INVOICE_RECALCULATE_DUPLICATE_AMOUNTS,
 
 		///<summary>Returns payment invoice list.</summary>		
 		[TzCommand(TzCommand.CMD_PAYMENT_INVOICE_LIST_GET, TzAccessArea.NONE, TzAccessMethod.SELECT)]
 		[TzLocalization(506153, "Get invoice list")]
 		CMD_PAYMENT_INVOICE_LIST_GET = 0x15EC,
+		Invoice_OpenedListEx = CMD_PAYMENT_INVOICE_LIST_GET,
 
 		///<summary>Find a invoice independent.</summary>		
 		[TzCommand(TzCommand.CMD_INVOICE_FIND_FREE, TzAccessArea.NONE, TzAccessMethod.SELECT)]
 		[TzLocalization(506227, "Find invoice")]
 		CMD_INVOICE_FIND_FREE = 0x15ED,
+		v1_INVOICE_FIND_FREE = CMD_INVOICE_FIND_FREE,
 
 		///<summary>Return invoice list for custom export</summary>		
 		[TzCommand(TzCommand.CMD_INVOICE_GET_CUSTOM_EXPORT, TzAccessArea.NONE, TzAccessMethod.SELECT)]
@@ -1844,6 +2222,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_COURSE_OF_BUSINESS_GET, TzAccessArea.NONE, TzAccessMethod.SELECT)]
 		[TzLocalization(506429, "Get Course of Business")]
 		CMD_COURSE_OF_BUSINESS_GET = 0x15EF,
+		FetchPartyCourseOfBusiness = CMD_COURSE_OF_BUSINESS_GET,
 
 		///<summary>Return latest payment data</summary>		
 		[TzCommand(TzCommand.CMD_INVOICE_GET_LATEST_PAYMENT, TzAccessArea.NONE, TzAccessMethod.SELECT)]
@@ -1859,26 +2238,32 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_INVOICE_CREATE_FROM_QRBILL, TzAccessArea.NONE, TzAccessMethod.NONE, true, true)]
 		[TzLocalization("Create invoice from QrBill")]
 		CMD_INVOICE_CREATE_FROM_QRBILL = 0x15F2,
+		MD_TRX_Invoice_SAVE_QRBILL = CMD_INVOICE_CREATE_FROM_QRBILL,
 
 		///<summary>GET ESR payments by an ESR reference number</summary>		
 		[TzCommand(TzCommand.CMD_INVOICE_GET_PAYMENT_INFO, TzAccessArea.NONE, TzAccessMethod.SELECT)]
 		[TzLocalization("Get invoice payment info")]
 		CMD_INVOICE_GET_PAYMENT_INFO = 0x15F3,
+		CmdGetPaymentData2 = CMD_INVOICE_GET_PAYMENT_INFO,
 
 		///<summary>Save manual payment and update Invoices/Titles</summary>		
 		[TzModifyCommand(TzCommand.CMD_MANUAL_PAYMENT_SAVE, TzAccessArea.NONE, TzAccessMethod.NONE, true, true)]
 		[TzLocalization(506146, "Save manual payment")]
 		CMD_MANUAL_PAYMENT_SAVE = 0x16A9,
+		v1_PAYMENT_SAVE = CMD_MANUAL_PAYMENT_SAVE,
 
 		///<summary>Delete manual payment</summary>		
 		[TzModifyCommand(TzCommand.CMD_MANUAL_PAYMENT_DELETE, TzAccessArea.NONE, TzAccessMethod.NONE, true, true)]
 		[TzLocalization(506147, "Delete manual payment")]
 		CMD_MANUAL_PAYMENT_DELETE = 0x16AA,
+		MD_DeleteManualPayment = CMD_MANUAL_PAYMENT_DELETE,
+		v1_PAYMENT_DEL = CMD_MANUAL_PAYMENT_DELETE,
 
 		///<summary>Save payment run and update Invoices/Titles</summary>		
 		[TzModifyCommand(TzCommand.CMD_PAYMENT_RUN_SAVE, TzAccessArea.NONE, TzAccessMethod.NONE, true, true)]
 		[TzLocalization(506148, "Save payment run")]
 		CMD_PAYMENT_RUN_SAVE = 0x16AB,
+		PayInvoices = CMD_PAYMENT_RUN_SAVE,
 
 		///<summary>Delete payment run</summary>		
 		[TzModifyCommand(TzCommand.CMD_PAYMENT_RUN_DELETE, TzAccessArea.NONE, TzAccessMethod.NONE, true, true)]
@@ -1889,26 +2274,33 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_ESR_DETAIL_GET, TzAccessArea.ESR_PAYMENTS, TzAccessMethod.SELECT)]
 		[TzLocalization(506150, "Get ESR Details")]
 		CMD_ESR_DETAIL_GET = 0x16AD,
+		ESRDetailLookup = CMD_ESR_DETAIL_GET,
 
 		///<summary>Save ESR details from an ESR reference number</summary>		
 		[TzModifyCommand(TzCommand.CMD_ESR_DETAIL_SAVE, TzAccessArea.ESR_PAYMENTS, TzAccessMethod.UPDATE, true, true)]
 		[TzLocalization(506151, "Save ESR Details")]
 		CMD_ESR_DETAIL_SAVE = 0x16AE,
+		ESRDetailEdit = CMD_ESR_DETAIL_SAVE,
 
 		///<summary>Parse ESR file</summary>		
 		[TzCommand(TzCommand.CMD_PARSE_ESR, TzAccessArea.ESR_PAYMENTS, TzAccessMethod.SELECT)]
 		[TzLocalization(506152, "Parse ESR")]
 		CMD_PARSE_ESR = 0x16AF,
+		ESRLoadPaymentFile = CMD_PARSE_ESR,
 
 		///<summary>Get payment order</summary>		
 		[TzCommand(TzCommand.CMD_PAYMENTORDER_GET, TzAccessArea.NONE, TzAccessMethod.SELECT)]
 		[TzLocalization(506155, "Get payment order")]
 		CMD_PAYMENTORDER_GET = 0x16B0,
+		COMMAND_GET_PAYMENT_ORDER = CMD_PAYMENTORDER_GET,
 
 		///<summary>Returns payment invoice list.</summary>		
 		[TzCommand(TzCommand.CMD_PAYMENTS_GET, TzAccessArea.NONE, TzAccessMethod.SELECT)]
 		[TzLocalization(506156, "Get payments")]
 		CMD_PAYMENTS_GET = 0x16B1,
+		CmdInvoicePayments = CMD_PAYMENTS_GET,
+		GetManualPaymentsDV = CMD_PAYMENTS_GET,
+		v1_PAYMENT_LOAD = CMD_PAYMENTS_GET,
 
 		///<summary>Returns reminder list.</summary>		
 		[TzCommand(TzCommand.CMD_REMINDERS_GET, TzAccessArea.REMINDERS, TzAccessMethod.SELECT)]
@@ -1924,11 +2316,15 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_REMINDER_SAVE, TzAccessArea.REMINDERS, TzAccessMethod.NONE, true, true)]
 		[TzLocalization(506159, "Reminder Save")]
 		CMD_REMINDER_SAVE = 0x16B4,
+		AssignReminder = CMD_REMINDER_SAVE,
+		ProcessReminder = CMD_REMINDER_SAVE,
 
 		///<summary>Returns messages</summary>		
 		[TzCommand(TzCommand.CMD_REMINDER_MESSAGE_GET, TzAccessArea.REMINDERS, TzAccessMethod.SELECT)]
 		[TzLocalization(506160, "Reminder Messages get")]
 		CMD_REMINDER_MESSAGE_GET = 0x16B5,
+		GetDefaultReminderTexts = CMD_REMINDER_MESSAGE_GET,
+		ReadReminderLevels = CMD_REMINDER_MESSAGE_GET,
 
 		///<summary>Saves reminder messages</summary>		
 		[TzCommand(TzCommand.CMD_REMINDER_MESSAGE_SAVE, TzAccessArea.REMINDERS, TzAccessMethod.NONE, true, true, false, false)]
@@ -1949,11 +2345,13 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_PAYMETHODS_SAVE, TzAccessArea.NONE, TzAccessMethod.NONE, true, true)]
 		[TzLocalization(506164, "Save payment methods")]
 		CMD_PAYMETHODS_SAVE = 0x16B9,
+		PayMethodSaveList = CMD_PAYMETHODS_SAVE,
 
 		///<summary>Save payment order</summary>		
 		[TzModifyCommand(TzCommand.CMD_PAYMENT_ORDER_SAVE, TzAccessArea.NONE, TzAccessMethod.NONE, true, true)]
 		[TzLocalization(506165, "Save payment order")]
 		CMD_PAYMENT_ORDER_SAVE = 0x16BA,
+		COMMAND_SAVE_PAYMENT_ORDER = CMD_PAYMENT_ORDER_SAVE,
 
 		///<summary>Returns payment list.</summary>		
 		[TzCommand(TzCommand.CMD_PAYMENT_LIST_GET, TzAccessArea.NONE, TzAccessMethod.SELECT)]
@@ -1974,6 +2372,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_PAYMENT_SET_MODIFY, TzAccessArea.NONE, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506282, "Set payment run confirmed")]
 		CMD_PAYMENT_SET_MODIFY = 0x16C3,
+		CMD_PAYMENT_SET_ISCONFIRMED = CMD_PAYMENT_SET_MODIFY,
 
 		///<summary>Generate payments</summary>		
 		[TzCommand(TzCommand.CMD_PAYMENT_GENERATE, TzAccessArea.NONE, TzAccessMethod.NONE)]
@@ -1989,6 +2388,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_PAYMENT_GET, TzAccessArea.NONE, TzAccessMethod.SELECT)]
 		[TzLocalization(506367, "Get payment")]
 		CMD_PAYMENT_GET = 0x16BE,
+		GetPaymentRun = CMD_PAYMENT_GET,
+		v1_PAYMENT_INIT = CMD_PAYMENT_GET,
 
 		///<summary>Copy reminder message</summary>		
 		[TzCommand(TzCommand.CMD_REMINDER_MESSAGE_COPY, TzAccessArea.REMINDERS, TzAccessMethod.NONE, true, true, false, false)]
@@ -2004,6 +2405,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_PAYMENT_SET_IS_SENT, TzAccessArea.NONE, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506416, "Set payment run as sent")]
 		CMD_PAYMENT_SET_IS_SENT = 0x16C5,
+		COMMAND_SAVE_PAYMENT_ORDER_SET_ISSENT = CMD_PAYMENT_SET_IS_SENT,
 
 		///<summary>Returns payment methods for payslips.</summary>		
 		[TzCommand(TzCommand.CMD_PAYMETHODS_GET_FOR_PAYSLIPS, TzAccessArea.TRANSACTION_METHOD, TzAccessMethod.SELECT)]
@@ -2014,6 +2416,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_PAYMENTORDER_GET_LIST, TzAccessArea.NONE, TzAccessMethod.NONE)]
 		[TzLocalization(506499, "Get payment orders")]
 		CMD_PAYMENTORDER_GET_LIST = 0x16C7,
+		CustomPaymentOrderGetDataView = CMD_PAYMENTORDER_GET_LIST,
+		GetPaymentOrder = CMD_PAYMENTORDER_GET_LIST,
 
 		///<summary>Synchronize payment order</summary>								
 		[TzModifyCommand(TzCommand.CMD_PAYMENTORDER_SYNC, TzAccessArea.NONE, TzAccessMethod.NONE, false, true)]
@@ -2024,6 +2428,7 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_PAYMENTORDER_DELETE, TzAccessArea.NONE, TzAccessMethod.NONE, false, true)]
 		[TzLocalization(506501, "Delete payment order")]
 		CMD_PAYMENTORDER_DELETE = 0x16C9,
+		CustomPaymentOrderDelete = CMD_PAYMENTORDER_DELETE,
 
 		///<summary>Set payment order state</summary>								
 		[TzModifyCommand(TzCommand.CMD_PAYMENTORDER_SET_STATE, TzAccessArea.NONE, TzAccessMethod.NONE, false, true)]
@@ -2044,18 +2449,23 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_PAYMENT_RUN_PREPARE_DATA, TzAccessArea.NONE, TzAccessMethod.SELECT)]
 		[TzLocalization(506543, "Prepare payment run data")]
 		CMD_PAYMENT_RUN_PREPARE_DATA = 0x16CF,
+		FillPaymentRun_Detail = CMD_PAYMENT_RUN_PREPARE_DATA,
 
 		[TzCommand(TzCommand.CMD_PAYMENT_GET_INVOICE_FOR_PAYMENT_RUN, TzAccessArea.NONE, TzAccessMethod.SELECT)]
 		[TzLocalization("Get invoice for payment run")]
 		CMD_PAYMENT_GET_INVOICE_FOR_PAYMENT_RUN = 0x16D0,///<summary>Returns report list.</summary>		
+		FillInvoicesForPayment = CMD_PAYMENT_GET_INVOICE_FOR_PAYMENT_RUN,
+		GetInvoicesForPaymentRun = CMD_PAYMENT_GET_INVOICE_FOR_PAYMENT_RUN,
 		[TzCommand(TzCommand.CMD_REPORTS_GET, TzAccessArea.NONE, TzAccessMethod.NONE)]
 		[TzLocalization(506170, "Get reports")]
 		CMD_REPORTS_GET = 0x1771,
+		v1_REPORT_LOAD = CMD_REPORTS_GET,
 
 		///<summary>Sets default report set.</summary>		
 		[TzCommand(TzCommand.CMD_REPORT_LANGUAGE_SET_DEFAULT, TzAccessArea.REPORTING, TzAccessMethod.UPDATE)]
 		[TzLocalization(506171, "Set default report set")]
 		CMD_REPORT_LANGUAGE_SET_DEFAULT = 0x1772,
+		SET_REP_LANGUAGE = CMD_REPORT_LANGUAGE_SET_DEFAULT,
 
 		///<summary>Import reports.</summary>		
 		[TzCommand(TzCommand.CMD_REPORTS_IMPORT, TzAccessArea.REPORTING, TzAccessMethod.NONE)]
@@ -2071,6 +2481,7 @@ namespace IxtaVik
 		[TzExCommand(TzCommand.CMD_REPORT_GET, TzAccessArea.NONE, TzAccessMethod.NONE, false)]
 		[TzLocalization(506174, "Get report")]
 		CMD_REPORT_GET = 0x1775,
+		PrintReport = CMD_REPORT_GET,
 
 		///<summary>Edit report.</summary>		
 		[TzCommand(TzCommand.CMD_REPORT_EDIT, TzAccessArea.REPORT_DESIGNER, TzAccessMethod.UPDATE)]
@@ -2081,6 +2492,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_REPORT_SAVE, TzAccessArea.REPORT_DESIGNER, TzAccessMethod.NONE)]
 		[TzLocalization(506176, "Save report")]
 		CMD_REPORT_SAVE = 0x1777,
+		ReportActionSaveAs = CMD_REPORT_SAVE,
 
 		///<summary>Delete report.</summary>		
 		[TzCommand(TzCommand.CMD_REPORT_DELETE, TzAccessArea.NONE, TzAccessMethod.NONE)]
@@ -2091,11 +2503,14 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_REPORT_SETTINGS_GET, TzAccessArea.NONE, TzAccessMethod.NONE)]
 		[TzLocalization(506178, "Get report settings")]
 		CMD_REPORT_SETTINGS_GET = 0x1779,
+		GetReportProperties = CMD_REPORT_SETTINGS_GET,
+		v1_REPORT_LOAD_DEF_FILTER = CMD_REPORT_SETTINGS_GET,
 
 		///<summary>Set report settings.</summary>		
 		[TzCommand(TzCommand.CMD_REPORT_SETTINGS_SET, TzAccessArea.NONE, TzAccessMethod.NONE)]
 		[TzLocalization(506179, "Set report setings")]
 		CMD_REPORT_SETTINGS_SET = 0x177A,
+		v1_REPORT_SAVE_DEF_FILTER = CMD_REPORT_SETTINGS_SET,
 
 		///<summary>Edit language.</summary>		
 		[TzCommand(TzCommand.CMD_REPORT_LANGUAGE_SAVE, TzAccessArea.REPORT_DESIGNER, TzAccessMethod.UPDATE)]
@@ -2141,11 +2556,15 @@ namespace IxtaVik
 		[TzExCommand(TzCommand.CMD_REPORT_COLLECTIONS_GET, TzAccessArea.REPORTING, TzAccessMethod.SELECT, false)]
 		[TzLocalization(506355, "Get report collecitons")]
 		CMD_REPORT_COLLECTIONS_GET = 0x1783,
+		GetReportCollections = CMD_REPORT_COLLECTIONS_GET,
+		ReportCollection = CMD_REPORT_COLLECTIONS_GET,
+		v1_REPORT_GET_COLLECTION = CMD_REPORT_COLLECTIONS_GET,
 
 		///<summary>Get report collection</summary>		
 		[TzCommand(TzCommand.CMD_REPORT_COLLECTION_GET, TzAccessArea.REPORTING, TzAccessMethod.SELECT)]
 		[TzLocalization(506356, "Get report colleciton")]
 		CMD_REPORT_COLLECTION_GET = 0x1784,
+		ReportCollectionRead = CMD_REPORT_COLLECTION_GET,
 
 		///<summary>Crate - Update report collection</summary>		
 		[TzCommand(TzCommand.CMD_REPORT_COLLECTION_SAVE, TzAccessArea.REPORTING, TzAccessMethod.UPSERT)]
@@ -2161,6 +2580,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_REPORT_DOCUMENT_CREATE, TzAccessArea.REPORTING, TzAccessMethod.INSERT)]
 		[TzLocalization(506360, "Create Document Report")]
 		CMD_REPORT_DOCUMENT_CREATE = 0x1787,
+		PrintFilteredReport = CMD_REPORT_DOCUMENT_CREATE,
+		ServerPrintReport = CMD_REPORT_DOCUMENT_CREATE,
 
 		///<summary>Delete report filter</summary>		
 		[TzCommand(TzCommand.CMD_REPORT_FILTER_DELETE, TzAccessArea.REPORTING, TzAccessMethod.DELETE)]
@@ -2191,11 +2612,14 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_REPORT_LANGUAGE_GET_ALL, TzAccessArea.REPORTING, TzAccessMethod.SELECT)]
 		[TzLocalization(506521, "Get report languages")]
 		CMD_REPORT_LANGUAGE_GET_ALL = 0x178D,
+		ReportLanguage = CMD_REPORT_LANGUAGE_GET_ALL,
 
 		///<summary>Export report. For desktop only</summary>		
 		[TzCommand(TzCommand.CMD_REPORT_EXPORT_FILE, TzAccessArea.REPORTING, TzAccessMethod.SELECT)]
 		[TzLocalization(506522, "Export Report File")]
 		CMD_REPORT_EXPORT_FILE = 0x178E,
+		C_EXPORT_REPORT_PDF = CMD_REPORT_EXPORT_FILE,
+		ExecuteReportsForPrintFile = CMD_REPORT_EXPORT_FILE,
 
 		///<summary>Get VAT Report XML</summary>		
 		[TzExCommand(TzCommand.CMD_REPORT_GET_VAT_REPORT_XML, TzAccessArea.NONE, TzAccessMethod.NONE, false)]
@@ -2206,6 +2630,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_JOKERS_GET, TzAccessArea.TRANSACTION_OPTIONS, TzAccessMethod.SELECT)]
 		[TzLocalization(506184, "Jokers Get")]
 		CMD_JOKERS_GET = 0x1839,
+		CheckJoker = CMD_JOKERS_GET,
 
 		///<summary>Jokers Save</summary>				
 		[TzCommand(TzCommand.CMD_JOKERS_SAVE, TzAccessArea.TRANSACTION_OPTIONS, TzAccessMethod.UPSERT, true, true, false, false)]
@@ -2216,21 +2641,26 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_DATAVIEW_SAVE, TzAccessArea.SYSTEM, TzAccessMethod.NONE)]
 		[TzLocalization(506186, "Save Current View")]
 		CMD_DATAVIEW_SAVE = 0x189D,
+		InsertDataView = CMD_DATAVIEW_SAVE,
+		SetDataView = CMD_DATAVIEW_SAVE,
 
 		///<summary>Deletes the last history item of given view is gainst the DB.</summary>		
 		[TzCommand(TzCommand.CMD_DATAVIEW_DELETE, TzAccessArea.SYSTEM, TzAccessMethod.NONE)]
 		[TzLocalization(506187, "Delete Current View")]
 		CMD_DATAVIEW_DELETE = 0x189E,
+		DeleteDataView = CMD_DATAVIEW_DELETE,
 
 		///<summary>Returns the last history item of given view (TzGridView).</summary>		
 		[TzCommand(TzCommand.CMD_DATAVIEW_GET, TzAccessArea.SYSTEM, TzAccessMethod.NONE)]
 		[TzLocalization(506188, "Get Current View")]
 		CMD_DATAVIEW_GET = 0x189F,
+		GetDataView = CMD_DATAVIEW_GET,
 
 		/// <summary> Export some lists into RTF File</summary>	
 		[TzCommand(TzCommand.CMD_DATAVIEW_EXPORT, TzAccessArea.EXPORT_TO_OTHER_CLIENTS, TzAccessMethod.ALLOWED)]
 		[TzLocalization(506266, "Export")]
 		CMD_DATAVIEW_EXPORT = 0x18A0,
+		ExportDataView = CMD_DATAVIEW_EXPORT,
 
 		///<summary> Save Transaction Text Template</summary>	
 		[TzCommand(TzCommand.CMD_TEMPLATE_SAVE, TzAccessArea.TRANSACTION_TEMPLATES, TzAccessMethod.NONE, true, true, false, false)]
@@ -2251,6 +2681,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_TEMPLATE_GET_LIST, TzAccessArea.TRANSACTION_TEMPLATES, TzAccessMethod.SELECT)]
 		[TzLocalization(506232, "Get Template List")]
 		CMD_TEMPLATE_GET_LIST = 0x1904,
+		GetTemplates = CMD_TEMPLATE_GET_LIST,
 
 		///<summary>Get Import/Export Template Settings</summary>	
 		[TzCommand(TzCommand.CMD_TEMPLATE_SETTINGS_GET, TzAccessArea.SYSTEM, TzAccessMethod.SELECT)]
@@ -2276,6 +2707,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_TEMPLATE_SETTINGS_INVALID_GET, TzAccessArea.ADJUST_IMPORT_TEMPLATES, TzAccessMethod.ALLOWED, true, true, false, false)]
 		[TzLocalization(506445, "Get Invalid Template Settings")]
 		CMD_TEMPLATE_SETTINGS_INVALID_GET = 0x1909,
+		GetFixImportTemplates = CMD_TEMPLATE_SETTINGS_INVALID_GET,
 
 		///<summary>Save Invalid Import/Export Template Settings</summary>	
 		[TzCommand(TzCommand.CMD_TEMPLATE_SETTINGS_INVALID_SAVE, TzAccessArea.ADJUST_IMPORT_TEMPLATES, TzAccessMethod.ALLOWED, true, true, false, false)]
@@ -2286,6 +2718,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_LICENSE_INFO_GET, TzAccessArea.LICENSING, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506192, "Get License Info")]
 		CMD_LICENSE_INFO_GET = 0x1965,
+		GetLicInfo = CMD_LICENSE_INFO_GET,
+		GetLicenseInfo = CMD_LICENSE_INFO_GET,
 		LICENSE_INFO_GET = CMD_LICENSE_INFO_GET,
 
 		///<summary> Upload License </summary>		
@@ -2317,11 +2751,13 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_COMPANY_LICENSE_GET, TzAccessArea.LICENSING, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506320, "Get company license")]
 		CMD_COMPANY_LICENSE_GET = 0x196B,
+		GetCompanyLicenseInfo = CMD_COMPANY_LICENSE_GET,
 
 		///<summary> Remove License Info from Company see CMD_LICENSE_INFO_SET </summary>		
 		[TzCommand(TzCommand.CMD_COMPANY_LICENSE_REMOVE, TzAccessArea.LICENSING, TzAccessMethod.DELETE)]
 		[TzLocalization(506321, "Remove company license")]
 		CMD_COMPANY_LICENSE_REMOVE = 0x196C,
+		DeleteCompanyLicense = CMD_COMPANY_LICENSE_REMOVE,
 
 		///<summary>Single recurrent transaction get</summary>		
 		[TzCommand(TzCommand.CMD_RECURRENT_TRANSACTION_GET, TzAccessArea.RECURRENT_TRANSACTION, TzAccessMethod.SELECT)]
@@ -2337,11 +2773,13 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_RECURRENT_TRANSACTION_SAVE, TzAccessArea.RECURRENT_TRANSACTION, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506263, "Save Recurrent Transaction")]
 		CMD_RECURRENT_TRANSACTION_SAVE = 0x19CB,
+		CreateRecurrentTransaction = CMD_RECURRENT_TRANSACTION_SAVE,
 
 		///<summary>Delete single recurrent transaction</summary>				
 		[TzCommand(TzCommand.CMD_RECURRENT_TRANSACTION_DELETE, TzAccessArea.RECURRENT_TRANSACTION, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506264, "Delete Recurrent Transaction")]
 		CMD_RECURRENT_TRANSACTION_DELETE = 0x19CC,
+		MD_RTRX_RECURRENTTRANSACTION_DELETE = CMD_RECURRENT_TRANSACTION_DELETE,
 
 		///<summary>Get seleceted recurrent transactions for the current client</summary>		
 		[TzCommand(TzCommand.CMD_CUSTOM_RECURRENT_TRANSACTION, TzAccessArea.RECURRENT_TRANSACTION, TzAccessMethod.SELECT)]
@@ -2362,36 +2800,45 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_FR_TREEVIEW_ITEM_SAVE, TzAccessArea.FINANCIAL_RATIO, TzAccessMethod.UPSERT)]
 		[TzLocalization(506286, "Save FR item")]
 		CMD_FR_TREEVIEW_ITEM_SAVE = 0x1A2E,
+		FRTreeView_InsertUpdate = CMD_FR_TREEVIEW_ITEM_SAVE,
 
 		///<summary>Delete a single MIS tree item</summary>		
 		[TzCommand(TzCommand.CMD_FR_TREEVIEW_ITEM_DELETE, TzAccessArea.FINANCIAL_RATIO, TzAccessMethod.DELETE)]
 		[TzLocalization(506287, "Remove FR tree view")]
 		CMD_FR_TREEVIEW_ITEM_DELETE = 0x1A2F,
+		FRTreeView_Delete = CMD_FR_TREEVIEW_ITEM_DELETE,
 
 		///<summary>Get expression of MIS tree item</summary>		
 		[TzCommand(TzCommand.CMD_FR_TREEVIEW_ITEM_GET, TzAccessArea.FINANCIAL_RATIO, TzAccessMethod.SELECT)]
 		[TzLocalization(506288, "Get FR formula")]
 		CMD_FR_TREEVIEW_ITEM_GET = 0x1A30,
+		FRTreeViewItem_Get = CMD_FR_TREEVIEW_ITEM_GET,
 
 		///<summary>Get financial ratio tree</summary>		
 		[TzCommand(TzCommand.CMD_FR_TREE_GET, TzAccessArea.FINANCIAL_RATIO, TzAccessMethod.SELECT)]
 		[TzLocalization(506294, "Get MIS Tree")]
 		CMD_FR_TREE_GET = 0x1A31,
+		FrTreeViewListByClient = CMD_FR_TREE_GET,
+		GENERATE_FR_TREE_VIEW = CMD_FR_TREE_GET,
 
 		///<summary>Save or update MIS tree</summary>		
 		[TzCommand(TzCommand.CMD_FR_TREE_SAVE, TzAccessArea.FINANCIAL_RATIO, TzAccessMethod.UPSERT)]
 		[TzLocalization(506295, "Save MIS Tree")]
 		CMD_FR_TREE_SAVE = 0x1A32,
+		MisFormulasSave = CMD_FR_TREE_SAVE,
 
 		///<summary>Delete a single MIS tree </summary>		
 		[TzCommand(TzCommand.CMD_FR_TREE_DELETE, TzAccessArea.FINANCIAL_RATIO, TzAccessMethod.DELETE)]
 		[TzLocalization(506296, "Delete MIS Tree")]
 		CMD_FR_TREE_DELETE = 0x1A33,
+		MisFormulasDelete = CMD_FR_TREE_DELETE,
 
 		///<summary>Get MIS tree</summary>		
 		[TzCommand(TzCommand.CMD_FR_TREE_GET_DATA, TzAccessArea.FINANCIAL_RATIO, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506513, "Get MIS Tree Data")]
 		CMD_FR_TREE_GET_DATA = 0x1A34,
+		GENERATE_COA_TREE_VIEW = CMD_FR_TREE_GET_DATA,
+		GetTreeData = CMD_FR_TREE_GET_DATA,
 
 		///<summary>Get financial ratio treeviw with data</summary>		
 		[TzCommand(TzCommand.CMD_FR_TREE_VIEW_GET_NO_DATA, TzAccessArea.FINANCIAL_RATIO, TzAccessMethod.SELECT, false, false, false, false)]
@@ -2402,6 +2849,9 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_FR_TREES, TzAccessArea.FINANCIAL_RATIO, TzAccessMethod.SELECT)]
 		[TzLocalization(506294, "Get MIS Trees")]
 		CMD_FR_TREES = 0x1A36,
+		FrTreeViewList = CMD_FR_TREES,
+		GET_FR_TREES = CMD_FR_TREES,
+		MisFormulasGet = CMD_FR_TREES,
 
 		///<summary>Get all standing orders</summary>		
 		[TzCommand(TzCommand.CMD_STANDING_ORDER_GET_LIST, TzAccessArea.STANDING_ORDER, TzAccessMethod.SELECT)]
@@ -2427,6 +2877,9 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_DEFAULTS_GET, TzAccessArea.CLIENT, TzAccessMethod.SELECT)]
 		[TzLocalization(506303, "Get Client Defaults")]
 		CMD_DEFAULTS_GET = 0x1AF5,
+		COMCMD_LOAD_DEFAULTS = CMD_DEFAULTS_GET,
+		GetDefaults = CMD_DEFAULTS_GET,
+		RequestClientDefaults = CMD_DEFAULTS_GET,
 
 		///<summary>Save Default Client Values</summary>				
 		[TzCommand(TzCommand.CMD_DEFAULTS_SAVE, TzAccessArea.CLIENT, TzAccessMethod.UPDATE, true, true, false, false)]
@@ -2442,21 +2895,26 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_CONSOLIDATION_GET_CLIENTS, TzAccessArea.CONSOLIDATION, TzAccessMethod.SELECT)]
 		[TzLocalization(506314, "Get consolidated clients")]
 		CMD_CONSOLIDATION_GET_CLIENTS = 0x1B59,
+		ConsolidationGetClient = CMD_CONSOLIDATION_GET_CLIENTS,
+		v1_CLIENT_LOAD_CONSOLIDATED = CMD_CONSOLIDATION_GET_CLIENTS,
 
 		///<summary>Add consolidated client</summary>		
 		[TzCommand(TzCommand.CMD_CONSOLIDATION_ADD_CLIENT, TzAccessArea.CONSOLIDATION, TzAccessMethod.INSERT)]
 		[TzLocalization(506315, "Add consolidated client")]
 		CMD_CONSOLIDATION_ADD_CLIENT = 0x1B5A,
+		ConsolidationAdd = CMD_CONSOLIDATION_ADD_CLIENT,
 
 		///<summary>Remove consolidated client</summary>		
 		[TzCommand(TzCommand.CMD_CONSOLIDATION_REMOVE_CLIENT, TzAccessArea.CONSOLIDATION, TzAccessMethod.DELETE)]
 		[TzLocalization(506316, "Remove consolidated client")]
 		CMD_CONSOLIDATION_REMOVE_CLIENT = 0x1B5B,
+		ConsolidationDeleteClient = CMD_CONSOLIDATION_REMOVE_CLIENT,
 
 		///<summary>Generate consolidtion transactions</summary>		
 		[TzCommand(TzCommand.CMD_CONSOLIDATION_GENERATE, TzAccessArea.CONSOLIDATION, TzAccessMethod.UPSERT)]
 		[TzLocalization(506317, "Generate consolidation transactions")]
 		CMD_CONSOLIDATION_GENERATE = 0x1B5C,
+		ConsolidationRunToGenerateData = CMD_CONSOLIDATION_GENERATE,
 
 		///<summary>Get consolidation data</summary>		
 		[TzCommand(TzCommand.CMD_CONSOLIDATION_GET_DATA, TzAccessArea.CONSOLIDATION, TzAccessMethod.SELECT)]
@@ -2467,6 +2925,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_CONSOLIDATION_GET_ERRORS, TzAccessArea.CONSOLIDATION, TzAccessMethod.SELECT)]
 		[TzLocalization(506319, "Get consolidation errors")]
 		CMD_CONSOLIDATION_GET_ERRORS = 0x1B5E,
+		ConsolidationValidateClient = CMD_CONSOLIDATION_GET_ERRORS,
 
 		///<summary>Get Consolidated Clients (Simple List)</summary>		
 		[TzCommand(TzCommand.CMD_CONSOLIDATION_GET_CLIENTS_LIST, TzAccessArea.CONSOLIDATION, TzAccessMethod.SELECT)]
@@ -2482,16 +2941,20 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_AUTOTEXT_SAVE, TzAccessArea.TRANSACTION_OPTIONS, TzAccessMethod.UPSERT)]
 		[TzLocalization(506350, "Save Autotext")]
 		CMD_AUTOTEXT_SAVE = 0x1BBE,
+		CreateAutoText = CMD_AUTOTEXT_SAVE,
+		SaveAutoText = CMD_AUTOTEXT_SAVE,
 
 		///<summary> Delete Autotext</summary>
 		[TzCommand(TzCommand.CMD_AUTOTEXT_DELETE, TzAccessArea.TRANSACTION_OPTIONS, TzAccessMethod.DELETE)]
 		[TzLocalization(506351, "Delete Autotext")]
 		CMD_AUTOTEXT_DELETE = 0x1BBF,
+		DeleteAutoText = CMD_AUTOTEXT_DELETE,
 
 		///<summary> Copy Autotext</summary>
 		[TzCommand(TzCommand.CMD_AUTOTEXT_COPY_TO, TzAccessArea.TRANSACTION_OPTIONS, TzAccessMethod.UPSERT)]
 		[TzLocalization(506430, "Copy autotext to other clients")]
 		CMD_AUTOTEXT_COPY_TO = 0x1BC0,
+		CopyAutoTexts = CMD_AUTOTEXT_COPY_TO,
 
 		///<summary> Get TransactionDocument </summary>		
 		[TzCommand(TzCommand.CMD_FILE_MANAGER_GET_TRANSACTION_FILE, TzAccessArea.DMS_DOCUMENTS, TzAccessMethod.SELECT, false, true, false, true)]
@@ -2502,6 +2965,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_FILE_MANAGER_SAVE_TRANSACTION_FILE, TzAccessArea.DMS_DOCUMENTS, TzAccessMethod.INSERT, false, true, false, true)]
 		[TzLocalization(506473, "Link Transaction Document")]
 		CMD_FILE_MANAGER_SAVE_TRANSACTION_FILE = 0x1BF0,
+		GENERATE_DYNAMIC_BATCH_TRANSACTION_INVOICE_LINKING = CMD_FILE_MANAGER_SAVE_TRANSACTION_FILE,
 
 		///<summary> Delete TransactionDocument </summary>	
 		[TzCommand(TzCommand.CMD_FILE_MANAGER_DELETE_TRANSACTION_FILE, TzAccessArea.DMS_DOCUMENTS, TzAccessMethod.DELETE, false, true, false, true)]
@@ -2512,11 +2976,14 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_FILE_MANAGER_IMPORT_FILES, TzAccessArea.DMS_DOCUMENTS, TzAccessMethod.UPSERT, false, true, false, true)]
 		[TzLocalization(506476, "Import Documents")]
 		CMD_FILE_MANAGER_IMPORT_FILES = 0x1BF3,
+		ImportDocumentsEx = CMD_FILE_MANAGER_IMPORT_FILES,
 
 		///<summary> Download File </summary>		
 		[TzCommand(TzCommand.CMD_FILE_MANAGER_IMPORT_FILES, TzAccessArea.DMS_DOCUMENTS, TzAccessMethod.SELECT, false, true, false, true)]
 		[TzLocalization(506477, "Download File")]
 		CMD_FILE_MANAGER_DOWNLOAD_FILE = 0x1BF3,
+		AccountingDownloadDocumentFile = CMD_FILE_MANAGER_DOWNLOAD_FILE,
+		CommandManager_DownloadDocument = CMD_FILE_MANAGER_DOWNLOAD_FILE,
 
 		///<summary> Save Report Document </summary>		
 		[TzExCommand(TzCommand.CMD_FILE_MANAGER_SAVE_REPORT_FILE, TzAccessArea.DMS_DOCUMENTS, TzAccessMethod.INSERT, true)]
@@ -2532,11 +2999,18 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_FILE_MANAGER_GET_DOCUMENT, TzAccessArea.DMS_DOCUMENTS, TzAccessMethod.SELECT, false, true, false, true)]
 		[TzLocalization(506481, "Get Document")]
 		CMD_FILE_MANAGER_GET_DOCUMENT = 0x1BF7,
+		AccountingDownloadDocument = CMD_FILE_MANAGER_GET_DOCUMENT,
+		CommandManager_DownloadInvoiceDocument = CMD_FILE_MANAGER_GET_DOCUMENT,
+		Documents_GII_get_file_2013 = CMD_FILE_MANAGER_GET_DOCUMENT,
+		DumpFileFromByText = CMD_FILE_MANAGER_GET_DOCUMENT,
 
 		///<summary> Get Invoice Documents </summary>		
 		[TzCommand(TzCommand.CMD_FILE_MANAGER_GET_INVOICE_DOCUMENTS, TzAccessArea.DMS_DOCUMENTS, TzAccessMethod.SELECT, false, true, false, true)]
 		[TzLocalization(506482, "Get Invoice Documents")]
 		CMD_FILE_MANAGER_GET_INVOICE_DOCUMENTS = 0x1BF8,
+		AccountingGetInvoicesDocuments = CMD_FILE_MANAGER_GET_INVOICE_DOCUMENTS,
+		CommandManager_GetInvoiceDocuments = CMD_FILE_MANAGER_GET_INVOICE_DOCUMENTS,
+		DumpInvoiceFileById = CMD_FILE_MANAGER_GET_INVOICE_DOCUMENTS,
 
 		///<summary> Export Documents </summary>		
 		[TzCommand(TzCommand.CMD_FILE_MANAGER_EXPORT_DOCUMENTS, TzAccessArea.DMS_DOCUMENTS, TzAccessMethod.SELECT, false, true, false, true)]
@@ -2552,6 +3026,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_FILE_MANAGER_PROGRESS, TzAccessArea.NONE, TzAccessMethod.NONE, false, true, false, true)]
 		[TzLocalization(506485, "File manager progress")]
 		CMD_FILE_MANAGER_PROGRESS = 0x1BFB,
+		SyncDocumentsProgress = CMD_FILE_MANAGER_PROGRESS,
 
 		///<summary> Get Documents Setting </summary>		
 		[TzCommand(TzCommand.CMD_FILE_MANAGER_GET_FILES_SETTINGS, TzAccessArea.DMS_DOCUMENTS, TzAccessMethod.SELECT, false, true, false, true)]
@@ -2562,6 +3037,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_FILE_MANAGER_GET_TRANSACTION_DOCUMENTS, TzAccessArea.DMS_DOCUMENTS, TzAccessMethod.SELECT, false, true, false, true)]
 		[TzLocalization(506487, "Get Transaction Documents")]
 		CMD_FILE_MANAGER_GET_TRANSACTION_DOCUMENTS = 0x1BFD,
+		AccountingGetTransactionDocuments = CMD_FILE_MANAGER_GET_TRANSACTION_DOCUMENTS,
+		CommandManager_GetTransactionDocuments = CMD_FILE_MANAGER_GET_TRANSACTION_DOCUMENTS,
 
 		///<summary> Migrate client files </summary>		
 		[TzCommand(TzCommand.CMD_FILE_MANAGER_MIGRATE_FILES, TzAccessArea.DMS_DOCUMENTS, TzAccessMethod.NONE, false, true, false, true)]
@@ -2582,25 +3059,35 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_FILE_MANAGER_DELETE_DOCUMENT, TzAccessArea.DMS_DOCUMENTS, TzAccessMethod.DELETE, false, true, false, true)]
 		[TzLocalization("Delete Document")]
 		CMD_FILE_MANAGER_DELETE_DOCUMENT = 0x1C01,
+		AccountingDeleteInvoiceConvertedDocument = CMD_FILE_MANAGER_DELETE_DOCUMENT,
+		AccountingDeleteInvoiceDocument = CMD_FILE_MANAGER_DELETE_DOCUMENT,
+		CommandManager_DeleteDocument = CMD_FILE_MANAGER_DELETE_DOCUMENT,
+		CommandManager_DeleteInvoiceDocument = CMD_FILE_MANAGER_DELETE_DOCUMENT,
+		Documents_ddi_delete_file_2013 = CMD_FILE_MANAGER_DELETE_DOCUMENT,
 
 		///<summary>Upload invoice document</summary>				
 		[TzCommand(TzCommand.CMD_FILE_MANAGER_UPLOAD_INVOICE_FILE, TzAccessArea.DMS_DOCUMENTS, TzAccessMethod.INSERT, false, true, false, true)]
 		[TzLocalization("Upload Invoice Document")]
 		CMD_FILE_MANAGER_UPLOAD_INVOICE_FILE = 0x1C02,
+		CommandManager_UploadInvoiceDocument = CMD_FILE_MANAGER_UPLOAD_INVOICE_FILE,
 
 		///<summary>Upload transaction document</summary>	
 		[TzCommand(TzCommand.CMD_FILE_MANAGER_UPLOAD_TRANSACTION_FILE, TzAccessArea.DMS_DOCUMENTS, TzAccessMethod.INSERT, false, true, false, true)]
 		[TzLocalization("Upload Transaction Document")]
 		CMD_FILE_MANAGER_UPLOAD_TRANSACTION_FILE = 0x1C03,///<summary> Get current automation tasks</summary>		
+		AccountingUploadTransactionDocument = CMD_FILE_MANAGER_UPLOAD_TRANSACTION_FILE,
+		UPLOAD_TRANSACTION_DOCUMENT = CMD_FILE_MANAGER_UPLOAD_TRANSACTION_FILE,
 
 		[TzCommand(TzCommand.CMD_AUTOMATION_GET_TASKS, TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506489, "Get Tasks")]
 		CMD_AUTOMATION_GET_TASKS = 0x1C21,
+		AUTOMATION_GET_TASKS = CMD_AUTOMATION_GET_TASKS,
 
 		///<summary> Add automation task</summary>								
 		[TzCommand(TzCommand.CMD_AUTOMATION_SAVE_TASK, TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.UPSERT, false, false, false, false)]
 		[TzLocalization(506490, "Add Task")]
 		CMD_AUTOMATION_SAVE_TASK = 0x1C22,
+		AUTOMATION_SAVE_TASK = CMD_AUTOMATION_SAVE_TASK,
 
 		///<summary> End automation</summary>		
 		[TzCommand(TzCommand.CMD_AUTOMATION_END, TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.SELECT, false, false, false, false)]
@@ -2611,11 +3098,13 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_AUTOMATION_TASK_EXECUTE, TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.ALLOWED, false, false, false, false)]
 		[TzLocalization(506492, "Execute Task")]
 		CMD_AUTOMATION_TASK_EXECUTE = 0x1C24,
+		AUTOMATION_START_TASK = CMD_AUTOMATION_TASK_EXECUTE,
 
 		///<summary> Delete automation task</summary>								
 		[TzCommand(TzCommand.CMD_AUTOMATION_TASKS_DELETE, TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.DELETE, false, false, false, false)]
 		[TzLocalization(506493, "Delete Tasks")]
 		CMD_AUTOMATION_TASKS_DELETE = 0x1C25,
+		AUTOMATION_DELETE_TASKS = CMD_AUTOMATION_TASKS_DELETE,
 
 		///<summary> Get automation data</summary>								
 		[TzCommand(TzCommand.CMD_AUTOMATION_GET_DATA, TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.SELECT, false, false, false, false)]
@@ -2626,6 +3115,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_AUTOMATION_TASK_ABORT, TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.ALLOWED, false, false, false, false)]
 		[TzLocalization(506495, "Abort Task")]
 		CMD_AUTOMATION_TASK_ABORT = 0x1C27,
+		AUTOMATION_ABORT_TASK = CMD_AUTOMATION_TASK_ABORT,
 
 		///<summary> Get log</summary>								
 		[TzCommand(TzCommand.CMD_AUTOMATION_GET_LOG, TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.ALLOWED, false, false, false, false)]
@@ -2661,26 +3151,32 @@ namespace IxtaVik
 		[TzCommand(TzCommand.AUTH_DEVICE_CODE_REQUEST, TzAccessArea.NONE, TzAccessMethod.NONE, false, true, false, true)]
 		[TzLocalization("Authorization Device Code Request")]
 		AUTH_DEVICE_CODE_REQUEST = 0x1C85,
+		DeviceCodeRequest = AUTH_DEVICE_CODE_REQUEST,
 
 		///<summary>Authorization code/Device flow completed request</summary>		
 		[TzCommand(TzCommand.AUTH_DEVICE_CODE_COMPLETED_REQUEST, TzAccessArea.NONE, TzAccessMethod.NONE, false, true, false, true)]
 		[TzLocalization("Authorization Device Code Request")]
 		AUTH_DEVICE_CODE_COMPLETED_REQUEST = 0x1C86,
+		DeviceCodeCompletedRequest = AUTH_DEVICE_CODE_COMPLETED_REQUEST,
 
 		///<summary>Authorization code/Interactive flow request</summary>		
 		[TzCommand(TzCommand.AUTH_INTERACTIVE_REQUEST, TzAccessArea.NONE, TzAccessMethod.NONE, false, true, false, true)]
 		[TzLocalization("Authorization Interactive Request")]
 		AUTH_INTERACTIVE_REQUEST = 0x1C87,
+		InteractiveAuthRequest = AUTH_INTERACTIVE_REQUEST,
 
 		///<summary>Register BizBus</summary>		
 		[TzCommand(TzCommand.CMD_BIZBUS_REGISTER, TzAccessArea.NONE, TzAccessMethod.NONE)]
 		[TzLocalization("Register BizBus integration")]
 		CMD_BIZBUS_REGISTER = 0x2710,
+		BizBusRegister = CMD_BIZBUS_REGISTER,
 
 		///<summary>Unregister BizBus</summary>		
 		[TzCommand(TzCommand.CMD_BIZBUS_UNREGISTER, TzAccessArea.NONE, TzAccessMethod.NONE)]
 		[TzLocalization("Unregister BizBus integration")]
 		CMD_BIZBUS_UNREGISTER = 0x2711,
+		AUTOMATION_UNREGISTER = CMD_BIZBUS_UNREGISTER,
+		BizBusUnregister = CMD_BIZBUS_UNREGISTER,
 
 		///<summary>Send mediator command</summary>		
 		[TzCommand(TzCommand.CMD_SEND_MEDIATOR_COMMAND, TzAccessArea.NONE, TzAccessMethod.UPSERT)]
@@ -2690,6 +3186,66 @@ namespace IxtaVik
 		///<summary>Send mediator query</summary>		
 		[TzCommand(TzCommand.CMD_SEND_MEDIATOR_QUERY, TzAccessArea.NONE, TzAccessMethod.NONE)]
 		[TzLocalization("Send query")]
-		CMD_SEND_MEDIATOR_QUERY = 0x2714
+		CMD_SEND_MEDIATOR_QUERY = 0x2714,
+
+		// Befehle/Fehler, die Aufrufer nutzen, ohne Gegenstück in dieser Liste
+		Redirect = 0x2715,
+		MelroVikServices = 0x2716,
+		CMD_SYSTEM_UPDATE_DB = 0xC,
+		CMD_SYSTEM_UPDATE_LOCALIZATION = 0xD,
+		CMD_SYSTEM_UPDATE_REPORT = 0xE,
+		CMD_SYSTEM_UPDATE_CLIENT = 0xF,
+		CMD_LOCALIZATION_TREEITEM_GET = 0x143,
+		LOC_TREE_SELECT_BY_ID = CMD_LOCALIZATION_TREEITEM_GET,
+		CMD_LOCALIZATION_TREEITEM_NEW = 0x144,
+		LOC_TREE_INSERT = CMD_LOCALIZATION_TREEITEM_NEW,
+		CMD_LOCALIZATION_TREEITEM_SAVE = 0x145,
+		LOC_TREE_UPDATE = CMD_LOCALIZATION_TREEITEM_SAVE,
+		CMD_LOCALIZATION_TREEITEM_DELETE = 0x146,
+		LOC_TREE_DELETE_BY_ID = CMD_LOCALIZATION_TREEITEM_DELETE,
+		CMD_LOCALIZATION_LANGUAGE_SAVE = 0x13B,
+		AddLanguage = CMD_LOCALIZATION_LANGUAGE_SAVE,
+		CMD_LOCALIZATION_STRING_UPDATE = 0x133,
+		CMD_LOCALIZATION_STRINGS_GET = 0x132,
+		GetStringID = CMD_LOCALIZATION_STRINGS_GET,
+		GetStrings = CMD_LOCALIZATION_STRINGS_GET,
+		CMD_LOCALIZATION_LANGUAGES_GET = 0x13A,
+		GetLocLanguages = CMD_LOCALIZATION_LANGUAGES_GET,
+		CMD_LOCALIZATION_GET = 0x13D,
+		GetAllLocalizedTexts = CMD_LOCALIZATION_GET,
+		CMD_PAYMENTORDER_SAVE = 0x16CA,
+		CMD_PAYMENTORDER_GENERATE = 0x16CB,
+		CreatePaymentOrder = CMD_PAYMENTORDER_GENERATE,
+		GetPing = 0x2717,
+		KeepAlive = GetPing,
+		Ping = GetPing,
+		SendPing = GetPing,
+		SetCompanyLicense = 0x2718,
+		WhoAmI = 0x2719,
+		AskSettings = 0x271A,
+		AskUpdate = 0x271B,
+		ClearClient = 0x271C,
+		DataViewDoList = 0x271D,
+		DataViewDoPostingsList = 0x271E,
+		ExportLocalization = 0x140,
+		GenerateSource = 0x271F,
+		GetAddressPlaceholders = 0x2720,
+		GetConvertPayablesInvoicesParams = 0x2721,
+		GetConvertReceivablesInvoicesParams = 0x2722,
+		GetLicText = 0x2723,
+		GetRules = 0x2724,
+		INSERTORUPDATE = 0x2725,
+		ImportLocalization = 0x13F,
+		LOC_TREE_SELECT_ALL = 0x12D,
+		LOC_TREE_SELECT_BY_STRINGID = 0x141,
+		LOC_TREE_WIZARD_START = 0x12E,
+		MigMgrStop = 0x2726,
+		QueryCamtReportSave = 0x2727,
+		RunImportCamtParse = 0x2728,
+		QuerySBInvoice = 0x2729,
+		QuerySBUser = 0x272A,
+		ReadImportLog = 0x272B,
+		ReportInfoLast = 0x272C,
+		SAP_Import_VATGrouper = 0x272D,
 	}
 }

@@ -11,6 +11,23 @@ namespace IxtaVik
     [TzLocalization(501000, "Command completed successfully")]
     [TzErrorLevel(TzErrorLevel.OK)]
     OK = 0,
+    NoError = OK,
+    None = OK,
+    SUCCESS = OK,
+    Success = OK,
+    Successful = OK,
+    TC_Ok = OK,
+    TZ_OK = OK,
+    TzSUCCESSFUL = OK,
+    c_no_error = OK,
+    ceNo_Errors = OK,
+    ceNone = OK,
+    ce_OK = OK,
+    csNoError = OK,
+    dbeNoError = OK,
+    eNoError = OK,
+    ecNone = OK,
+    sysErrNone = OK,
 
     ///<summary>
     /// Unknown error
@@ -18,6 +35,12 @@ namespace IxtaVik
     [TzLocalization(501001, "Unknown error")]
     [TzErrorLevel(TzErrorLevel.Unknown)]
     FAULT = 1,
+    Failed = FAULT,
+    UndefinedError = FAULT,
+    UnknownError = FAULT,
+    ceImpossible = FAULT,
+    ce_Unspecific = FAULT,
+    sysErrGeneral = FAULT,
 
     ///<summary>
     /// User droped because server closed connection
@@ -25,6 +48,7 @@ namespace IxtaVik
     [TzLocalization(501233, "User droped because server closed connection")]
     [TzErrorLevel(TzErrorLevel.Information)]
     DISCONNECT = 2,
+    ClientNotRunning = DISCONNECT,
 
     ///<summary>
     /// Command aborted
@@ -32,6 +56,8 @@ namespace IxtaVik
     [TzLocalization(501002, "Command aborted")]
     [TzErrorLevel(TzErrorLevel.Information)]
     ABORT = 3,
+    ERR_ABORT = ABORT,
+    QueryStopped = ABORT,
 
     ///<summary>
     /// Command cancelled
@@ -53,6 +79,9 @@ namespace IxtaVik
     [TzLocalization(501097, "Internal Exception")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INTERNAL_EXCEPTION = 6,
+    Exception = INTERNAL_EXCEPTION,
+    GeneralExceptionError = INTERNAL_EXCEPTION,
+    dbeInternal = INTERNAL_EXCEPTION,
 
     ///<summary>
     /// Unknown command
@@ -81,6 +110,8 @@ namespace IxtaVik
     [TzLocalization(501347, "Data not available. Please refresh or reconnect.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     DATA_NOT_AVAILABLE = 10,
+    NotFound = DATA_NOT_AVAILABLE,
+    c_data_not_found = DATA_NOT_AVAILABLE,
 
     ///<summary>
     /// Client disconnect required because server closed connection.
@@ -95,6 +126,7 @@ namespace IxtaVik
     [TzLocalization(501349, "Try again later")]
     [TzErrorLevel(TzErrorLevel.Information)]
     TRY_AGAIN_LATER = 12,
+    ecATLAS_SERVER_BUZZY = TRY_AGAIN_LATER,
 
     ///<summary>
     /// Error with message
@@ -145,6 +177,7 @@ namespace IxtaVik
     [TzLocalization(501737, "INFO")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INFO = 19,
+    CHECK_DB = INFO,
 
     ///<summary>
     /// WARNING
@@ -159,6 +192,7 @@ namespace IxtaVik
     [TzLocalization(501739, "ERROR")]
     [TzErrorLevel(TzErrorLevel.Information)]
     ERROR = 21,
+    TZ_ERROR = ERROR,
 
     ///<summary>
     /// Command is locked
@@ -186,6 +220,7 @@ namespace IxtaVik
     [TzLocalization(501005, "Server not inited")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SERVER_NOT_INITED = 102,
+    ServerNotStarted = SERVER_NOT_INITED,
 
     ///<summary>
     /// Server exception
@@ -193,6 +228,9 @@ namespace IxtaVik
     [TzLocalization(501006, "Server exception")]
     [TzErrorLevel(TzErrorLevel.Warning)]
     SERVER_EXCEPTION = 103,
+    ERR_INTERNAL_SERVER = SERVER_EXCEPTION,
+    ServerInternal = SERVER_EXCEPTION,
+    c_server_common_error = SERVER_EXCEPTION,
 
     ///<summary>
     /// Please stop server before check DataBase
@@ -214,6 +252,7 @@ namespace IxtaVik
     [TzLocalization(501582, "Server Command Log not exist")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SERVER_LOG_NOT_EXIST = 106,
+    ERR_FILE_NOT_FOUND = SERVER_LOG_NOT_EXIST,
 
     ///<summary>
     /// Please stop server before backup DataBase
@@ -249,6 +288,9 @@ namespace IxtaVik
     [TzLocalization(501698, "Database is inactive")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SERVER_DB_IS_INACTIVE = 111,
+    DB_IS_INACTIVE = SERVER_DB_IS_INACTIVE,
+    ceDBIsInactive = SERVER_DB_IS_INACTIVE,
+    ecATLAS_DB_OFFLINE = SERVER_DB_IS_INACTIVE,
 
     ///<summary>
     /// Database not exist
@@ -256,6 +298,10 @@ namespace IxtaVik
     [TzLocalization(501699, "Database not exist")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SERVER_DB_NOT_EXIST = 112,
+    DB_NOT_EXIST = SERVER_DB_NOT_EXIST,
+    DB_NOT_FOUND = SERVER_DB_NOT_EXIST,
+    ceDBNotFound = SERVER_DB_NOT_EXIST,
+    ecATLAS_DB_DOES_NOT_EXIST = SERVER_DB_NOT_EXIST,
 
     ///<summary>
     /// Database not inited
@@ -263,6 +309,7 @@ namespace IxtaVik
     [TzLocalization(501700, "Database not inited")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SERVER_DB_NOT_INITED = 113,
+    DBInitFailed = SERVER_DB_NOT_INITED,
 
     ///<summary>
     /// Master DB error
@@ -284,6 +331,7 @@ namespace IxtaVik
     [TzLocalization(501008, "SQL Server not connected")]
     [TzErrorLevel(TzErrorLevel.SQLInformation)]
     SQL_SERVER_NOT_CONNECTED = 202,
+    NOT_CONNECTED = SQL_SERVER_NOT_CONNECTED,
 
     ///<summary>
     /// SQL Server connection fault
@@ -298,6 +346,8 @@ namespace IxtaVik
     [TzLocalization(501010, "Internal error of SQL Server")]
     [TzErrorLevel(TzErrorLevel.SQLError)]
     SQL_INTERNAL_FAULT = 204,
+    SQL = SQL_INTERNAL_FAULT,
+    ceSQLError = SQL_INTERNAL_FAULT,
 
     ///<summary>
     /// Can't create SQL connection
@@ -305,6 +355,7 @@ namespace IxtaVik
     [TzLocalization(501304, "Can't create SQL connection")]
     [TzErrorLevel(TzErrorLevel.SQLError)]
     SQL_CREATE_CONNECTION_FAULT = 205,
+    ERR_CANT_MAKE_CONNECTION_SQLSERVER = SQL_CREATE_CONNECTION_FAULT,
 
     ///<summary>
     /// Can't begin SQL transaction
@@ -368,6 +419,9 @@ namespace IxtaVik
     [TzLocalization(501333, "Database is currently locked. Another Obbenix Server connected. Only one Obbenix Server could be connected to same database.")]
     [TzErrorLevel(TzErrorLevel.SQLInformation)]
     SQL_DATABASE_LOCKED = 214,
+    DBLockFailed = SQL_DATABASE_LOCKED,
+    DB_CONNECTION_LOCKED = SQL_DATABASE_LOCKED,
+    ServerIsLocked = SQL_DATABASE_LOCKED,
 
     ///<summary>
     /// Database backup on remote SQL Server is not allowed. Please use 'Obbenix SQL Restore.exe' utility on SQL Server machine.
@@ -375,6 +429,7 @@ namespace IxtaVik
     [TzLocalization(501434, "Database backup on remote SQL Server is not allowed. Please use 'Obbenix SQL Restore.exe' utility on SQL Server machine.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SQL_BACKUP_ON_REMOTE_SERVER = 215,
+    ceCanNotBackupRestoreRemoteDatabase = SQL_BACKUP_ON_REMOTE_SERVER,
 
     ///<summary>
     /// Database restore on remote SQL Server is not allowed. Please use 'Obbenix SQL Restore.exe' utility on SQL Server machine.
@@ -382,6 +437,7 @@ namespace IxtaVik
     [TzLocalization(501435, "Database restore on remote SQL Server is not allowed. Please use 'Obbenix SQL Restore.exe' utility on SQL Server machine.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SQL_RESTORE_ON_REMOTE_SERVER = 216,
+    ceCanNotRestoreRemoteDatabase = SQL_RESTORE_ON_REMOTE_SERVER,
 
     ///<summary>
     /// SQL command timeout expired
@@ -396,6 +452,7 @@ namespace IxtaVik
     [TzLocalization(501602, "SQL Command Exception")]
     [TzErrorLevel(TzErrorLevel.SQLError)]
     SQL_COMMAND_EXCEPTION = 218,
+    ExecuteQueryFaild = SQL_COMMAND_EXCEPTION,
 
     ///<summary>
     /// The entered amount is too high
@@ -438,6 +495,7 @@ namespace IxtaVik
     [TzLocalization(501084, "Invalid user login and/or password")]
     [TzErrorLevel(TzErrorLevel.Information)]
     GLOBAL_LOGIN_FAILED = 301,
+    InvalidLoginOrPassword = GLOBAL_LOGIN_FAILED,
 
     ///<summary>
     /// User already connected
@@ -445,6 +503,7 @@ namespace IxtaVik
     [TzLocalization(501085, "User already connected")]
     [TzErrorLevel(TzErrorLevel.Information)]
     GLOBAL_LOGIN_ALREADY_USED = 302,
+    UserAlreadyLogined = GLOBAL_LOGIN_ALREADY_USED,
 
     ///<summary>
     /// Invalid localization xml file
@@ -515,6 +574,19 @@ namespace IxtaVik
     [TzLocalization(501087, "Security: operation not allowed")]
     [TzErrorLevel(TzErrorLevel.ErrorRights)]
     SECURITY_OPERATION_NOT_ALLOWED = 312,
+    Access = SECURITY_OPERATION_NOT_ALLOWED,
+    AccessNotPermitted = SECURITY_OPERATION_NOT_ALLOWED,
+    CoaModulNotAccess = SECURITY_OPERATION_NOT_ALLOWED,
+    DataRequestForbidden = SECURITY_OPERATION_NOT_ALLOWED,
+    NoAccess = SECURITY_OPERATION_NOT_ALLOWED,
+    NoPermission = SECURITY_OPERATION_NOT_ALLOWED,
+    NoRight = SECURITY_OPERATION_NOT_ALLOWED,
+    TZ_YOU_DONT_HAVE_PERMISSIONS_FOR_ADD_MANAGE_ACCOUNTS_OPERATION = SECURITY_OPERATION_NOT_ALLOWED,
+    TzLoginFaild_NoAccess = SECURITY_OPERATION_NOT_ALLOWED,
+    c_log_in_no_access = SECURITY_OPERATION_NOT_ALLOWED,
+    c_no_save_access = SECURITY_OPERATION_NOT_ALLOWED,
+    dbeAccessDenied = SECURITY_OPERATION_NOT_ALLOWED,
+    sysErrAccessDenied = SECURITY_OPERATION_NOT_ALLOWED,
 
     ///<summary>
     /// Can't save methods with the same payslip codes
@@ -550,6 +622,7 @@ namespace IxtaVik
     [TzLocalization(501105, "User Client SAR not exist")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SAR_USER_CLIENT_NOT_EXIST = 317,
+    UserClientCannotInitialize = SAR_USER_CLIENT_NOT_EXIST,
 
     ///<summary>
     /// Login cannot be performed at the moment. Try again later
@@ -557,6 +630,7 @@ namespace IxtaVik
     [TzLocalization(501312, "Login cannot be performed at the moment. Try again later")]
     [TzErrorLevel(TzErrorLevel.Information)]
     GLOBAL_LOGIN_BLOCKED = 318,
+    AccountLockedTryLater = GLOBAL_LOGIN_BLOCKED,
 
     ///<summary>
     /// Administrator rights not editable
@@ -578,6 +652,7 @@ namespace IxtaVik
     [TzLocalization(501351, "User account is inactive. Login failed")]
     [TzErrorLevel(TzErrorLevel.Information)]
     GLOBAL_LOGIN_USER_INACTIVE = 321,
+    AccountForbidden = GLOBAL_LOGIN_USER_INACTIVE,
 
     ///<summary>
     /// Remote system login not allowed
@@ -585,6 +660,7 @@ namespace IxtaVik
     [TzLocalization(501444, "Remote system login not allowed")]
     [TzErrorLevel(TzErrorLevel.Information)]
     GLOBAL_LOGIN_SYSTEM_DENIED = 322,
+    NetworkAccessDenied = GLOBAL_LOGIN_SYSTEM_DENIED,
 
 
     ///<summary>
@@ -593,6 +669,7 @@ namespace IxtaVik
     [TzLocalization(501471, "SSL allready inited")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SSL_ALLREADY_INITED = 323,
+    IsSSLTransport = SSL_ALLREADY_INITED,
 
     ///<summary>
     /// SSL allready closed
@@ -600,6 +677,7 @@ namespace IxtaVik
     [TzLocalization(501472, "SSL allready closed")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SSL_ALLREADY_DONED = 324,
+    IsNotSSLTransport = SSL_ALLREADY_DONED,
 
     ///<summary>
     /// API client allready logined
@@ -614,6 +692,7 @@ namespace IxtaVik
     [TzLocalization(501520, "System Login Password is wrong")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SYSTEM_LOGIN_PASSWORD_WRONG = 326,
+    InvalidPassword = SYSTEM_LOGIN_PASSWORD_WRONG,
 
     ///<summary>
     /// The passwords you typed do no match
@@ -621,6 +700,7 @@ namespace IxtaVik
     [TzLocalization(501521, "The passwords you typed do no match")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SYSTEM_LOGIN_PASSWORD_NO_MATCH = 327,
+    PasswordVerifyMismatch = SYSTEM_LOGIN_PASSWORD_NO_MATCH,
 
     ///<summary>
     /// Invalid user passkey
@@ -642,6 +722,7 @@ namespace IxtaVik
     [TzLocalization(501535, "Can't login with API User from OBBENIX Client")]
     [TzErrorLevel(TzErrorLevel.Information)]
     GLOBAL_LOGIN_API_USER_FAILED = 330,
+    ThisUserWorkedAsApiOnly = GLOBAL_LOGIN_API_USER_FAILED,
 
     ///<summary>
     /// XML Decryption failed
@@ -663,6 +744,7 @@ namespace IxtaVik
     [TzLocalization(501591, "Obbenix Instance not exist")]
     [TzErrorLevel(TzErrorLevel.Information)]
     GLOBAL_LOGIN_INSTANCE_NOT_EXIST = 333,
+    ObbenixInstanceNotExists = GLOBAL_LOGIN_INSTANCE_NOT_EXIST,
 
     ///<summary>
     /// Obbenix Instance not running
@@ -670,6 +752,8 @@ namespace IxtaVik
     [TzLocalization(501592, "Obbenix Instance not running")]
     [TzErrorLevel(TzErrorLevel.Information)]
     GLOBAL_LOGIN_INSTANCE_NOT_RUNNING = 334,
+    ObbenixInstanceNotRunning = GLOBAL_LOGIN_INSTANCE_NOT_RUNNING,
+    ServerNotRunning = GLOBAL_LOGIN_INSTANCE_NOT_RUNNING,
 
     ///<summary>
     /// Redirect to Obbenix Instance
@@ -677,6 +761,7 @@ namespace IxtaVik
     [TzLocalization(501593, "Redirect to Obbenix Instance")]
     [TzErrorLevel(TzErrorLevel.Information)]
     GLOBAL_LOGIN_REDIRECT = 335,
+    ObbenixInstanceRedirected = GLOBAL_LOGIN_REDIRECT,
 
     ///<summary>
     /// Can't switched to demo mode because other clients are connected
@@ -684,6 +769,7 @@ namespace IxtaVik
     [TzLocalization(501596, "Can't switched to demo mode because other clients are connected")]
     [TzErrorLevel(TzErrorLevel.Information)]
     GLOBAL_SET_DEMO_MODE_CLIENTS_LOGINED = 336,
+    ERR_SHOWCASE_LOGINED_USERS = GLOBAL_SET_DEMO_MODE_CLIENTS_LOGINED,
 
 
     ///<summary>
@@ -692,6 +778,8 @@ namespace IxtaVik
     [TzLocalization(501634, "Obbenix Server SSL certificate not found")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SSL_SERVER_CERT_NOT_FOUND = 337,
+    InvalidIdentityCertPath = SSL_SERVER_CERT_NOT_FOUND,
+    ecATLAS_SSL_CERTIFICATE_NOT_FOUND = SSL_SERVER_CERT_NOT_FOUND,
 
     ///<summary>
     /// Obbenix Client SSL Certificate not found
@@ -699,6 +787,7 @@ namespace IxtaVik
     [TzLocalization(501635, "Obbenix Client SSL Certificate not found")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SSL_CLIENT_CERT_NOT_FOUND = 338,
+    InvalidSysCertPath = SSL_CLIENT_CERT_NOT_FOUND,
 
     ///<summary>
     /// User SSL Certificate mismatch
@@ -713,6 +802,7 @@ namespace IxtaVik
     [TzLocalization(501637, "User SSL Certificate not found")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SSL_USER_CERT_NOT_FOUND = 340,
+    dbeCertificateNotFound = SSL_USER_CERT_NOT_FOUND,
 
     ///<summary>
     /// SSL Connection Required
@@ -720,6 +810,7 @@ namespace IxtaVik
     [TzLocalization(501638, "SSL Connection Required")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SSL_SERVER_REQUIERED = 341,
+    CommandIsNotSSL = SSL_SERVER_REQUIERED,
 
     ///<summary>
     /// Obbenix Client SSL Certificate has chain errors
@@ -727,6 +818,7 @@ namespace IxtaVik
     [TzLocalization(501639, "Obbenix Client SSL Certificate has chain errors")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SSL_CLIENT_CERT_CHAIN_ERRORS = 342,
+    BadCertificateChain = SSL_CLIENT_CERT_CHAIN_ERRORS,
 
     ///<summary>
     /// Obbenix Client SSL Certificate name mismatch
@@ -734,6 +826,7 @@ namespace IxtaVik
     [TzLocalization(501640, "Obbenix Client SSL Certificate name mismatch")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SSL_CLIENT_CERT_NAME_MISMATCH = 343,
+    BadCertificateName = SSL_CLIENT_CERT_NAME_MISMATCH,
 
     ///<summary>
     /// Obbenix Client SSL Certificate not available
@@ -772,6 +865,7 @@ namespace IxtaVik
     [TzLocalization(501710, "The Obbenix Client is a older version than the Obbenix Server you want to connect to")]
     [TzErrorLevel(TzErrorLevel.Information)]
     GLOBAL_LOGIN_NOT_COMPATIBLE_CLIENT_OLDER = 348,
+    NotCompatibleLogin = GLOBAL_LOGIN_NOT_COMPATIBLE_CLIENT_OLDER,
 
     ///<summary>
     /// Can't login with user which is not Obbenix Client User
@@ -779,6 +873,7 @@ namespace IxtaVik
     [TzLocalization(501724, "Can't login with user which is not Obbenix Client User")]
     [TzErrorLevel(TzErrorLevel.Information)]
     GLOBAL_LOGIN_NOT_DESKTOP_USER = 349,
+    ThisUserDoesNotWorkAsObbenixUser = GLOBAL_LOGIN_NOT_DESKTOP_USER,
 
     ///<summary>
     /// Can't login with such user. It has no user type
@@ -786,6 +881,7 @@ namespace IxtaVik
     [TzLocalization(501725, "Can't login with such user. It has no user type")]
     [TzErrorLevel(TzErrorLevel.Information)]
     GLOBAL_LOGIN_NO_USER_TYPE = 350,
+    ThisUserDoesNotWorkAsObbenixOrApiUser = GLOBAL_LOGIN_NO_USER_TYPE,
 
     ///<summary>
     /// Invalid input table name
@@ -793,6 +889,7 @@ namespace IxtaVik
     [TzLocalization(501088, "Invalid input table name")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVALID_INPUT_TABLENAME = 401,
+    InvalidSettingsTable = INVALID_INPUT_TABLENAME,
 
     ///<summary>
     /// Invalid input rows count
@@ -800,6 +897,7 @@ namespace IxtaVik
     [TzLocalization(501089, "Invalid input rows count")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVALID_INPUT_ROWS_COUNT = 402,
+    TableIsEmpty = INVALID_INPUT_ROWS_COUNT,
 
     ///<summary>
     /// Invalid input field name
@@ -828,6 +926,11 @@ namespace IxtaVik
     [TzLocalization(501093, "Invalid input field parameter")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVALID_INPUT_PARAMETR = 406,
+    InvalidBackupParameter = INVALID_INPUT_PARAMETR,
+    c_prtNeedEnumerations = INVALID_INPUT_PARAMETR,
+    ceNeedMoreRQInfo = INVALID_INPUT_PARAMETR,
+    csWrongPacket = INVALID_INPUT_PARAMETR,
+    ecATLAS_INVALID_PARAMETERS = INVALID_INPUT_PARAMETR,
 
     ///<summary>
     /// Datatable does not contain all required fields
@@ -842,6 +945,9 @@ namespace IxtaVik
     [TzLocalization(0, "Can find client")]
     [TzErrorLevel(TzErrorLevel.Information)]
     GLOBAL_SET_CLIENT_CANT_FIND_CLIENT = 408,
+    ClientNotFound = GLOBAL_SET_CLIENT_CANT_FIND_CLIENT,
+    Doas = GLOBAL_SET_CLIENT_CANT_FIND_CLIENT,
+    TZ_CLIENT_NOT_FOUND = GLOBAL_SET_CLIENT_CANT_FIND_CLIENT,
 
     ///<summary>
     /// Data Base version is higher then server version
@@ -849,6 +955,7 @@ namespace IxtaVik
     [TzLocalization(501229, "Data Base version is higher then server version")]
     [TzErrorLevel(TzErrorLevel.Warning)]
     DBVERSION_HIGHER_THEN_SERVER = 501,
+    DB_VERSION_TOO_NEW = DBVERSION_HIGHER_THEN_SERVER,
 
     ///<summary>
     /// Can't find scripts directory
@@ -870,6 +977,7 @@ namespace IxtaVik
     [TzLocalization(501251, "Update error")]
     [TzErrorLevel(TzErrorLevel.Warning)]
     DBVERSION_UPDATE_ERROR = 504,
+    DB_UPDATE_FAIL = DBVERSION_UPDATE_ERROR,
 
     ///<summary>
     /// Update process was canceled
@@ -884,6 +992,7 @@ namespace IxtaVik
     [TzLocalization(501459, "Database is not Obbenix")]
     [TzErrorLevel(TzErrorLevel.Warning)]
     DBVERSION_NOT_OBBENIX = 507,
+    ceSysTableNotExist = DBVERSION_NOT_OBBENIX,
 
     ///<summary>
     /// Update client file not found
@@ -1048,6 +1157,7 @@ namespace IxtaVik
     [TzLocalization(501241, "System is already in emergency mode.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     LICENSE_ALREADY_IN_EMERGENCY = 802,
+    ecATLAS_EMERGENCY_IS_ALREADY_ACTIVATED = LICENSE_ALREADY_IN_EMERGENCY,
 
     ///<summary>
     /// Wrong emergency code.
@@ -1055,6 +1165,7 @@ namespace IxtaVik
     [TzLocalization(501242, "Wrong emergency code.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     LICENSE_WRONG_EMERGENCY_CODE = 803,
+    ecATLAS_INVALID_EMERGENCY_CODE = LICENSE_WRONG_EMERGENCY_CODE,
 
     ///<summary>
     /// Wrong license.
@@ -1069,6 +1180,8 @@ namespace IxtaVik
     [TzLocalization(501244, "The restriction amount of instance(s) are reached with your license.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     LICENSE_RESTRICTION_COUNT = 805,
+    ClientsDBOverflow = LICENSE_RESTRICTION_COUNT,
+    c_user_limit = LICENSE_RESTRICTION_COUNT,
 
     ///<summary>
     /// The current user should use his own license
@@ -1154,6 +1267,7 @@ namespace IxtaVik
     [TzLocalization(501275, "Another user already registered. Please unregister first")]
     [TzErrorLevel(TzErrorLevel.Information)]
     LICENSE_MOBILE_USER_ALREADY_REGISTERED = 817,
+    ecATLAS_ACCOUNT_ALREADY_ATTACHED_TO_DEVICE = LICENSE_MOBILE_USER_ALREADY_REGISTERED,
 
     ///<summary>
     /// User not registered
@@ -1161,6 +1275,7 @@ namespace IxtaVik
     [TzLocalization(501276, "User not registered")]
     [TzErrorLevel(TzErrorLevel.Information)]
     LICENSE_MOBILE_USER_NOT_REGISTERED = 818,
+    ecATLAS_CANNOT_DETACH_INVALID_DEVICE = LICENSE_MOBILE_USER_NOT_REGISTERED,
 
     ///<summary>
     /// License Error
@@ -1260,6 +1375,7 @@ namespace IxtaVik
     [TzLocalization(501626, "The restriction amount of licensed client features are reached.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     LICENSE_CLIENT_RESTRICTION_COUNT = 832,
+    OverflowInfo = LICENSE_CLIENT_RESTRICTION_COUNT,
 
     ///<summary>
     /// License Data is corrupted. Please restart server
@@ -1317,6 +1433,7 @@ namespace IxtaVik
     [TzLocalization(501703, "Can't login from web - user is not marked as web user")]
     [TzErrorLevel(TzErrorLevel.Information)]
     LICENSE_WEB_APPLICATION_NOT_WEB_USER = 840,
+    ThisUserDoesNotWorkAsWebUser = LICENSE_WEB_APPLICATION_NOT_WEB_USER,
 
     ///<summary>
     /// The restriction amount of web users are reached with your license.
@@ -1451,6 +1568,7 @@ namespace IxtaVik
     [TzLocalization(501015, "User has no client. Please contact your obbenix administrator")]
     [TzErrorLevel(TzErrorLevel.Information)]
     USER_HAS_NO_CLIENT = 1201,
+    NoDBStoragesToAccess = USER_HAS_NO_CLIENT,
 
     ///<summary>
     /// The current user is not logined
@@ -1465,6 +1583,7 @@ namespace IxtaVik
     [TzLocalization(501101, "Password is wrong")]
     [TzErrorLevel(TzErrorLevel.Information)]
     USER_ACCOUNT_CHANGE_PASSWORD_PASSWORD_WRONG = 1203,
+    c_check_password = USER_ACCOUNT_CHANGE_PASSWORD_PASSWORD_WRONG,
 
     ///<summary>
     /// The passwords you typed do no match. Type the password for this account in both text boxes
@@ -1472,6 +1591,7 @@ namespace IxtaVik
     [TzLocalization(501102, "The passwords you typed do no match. Type the password for this account in both text boxes")]
     [TzErrorLevel(TzErrorLevel.Information)]
     USER_ACCOUNT_CHANGE_PASSWORD_PASSWORD_NO_MATCH = 1204,
+    c_password_does_not_match = USER_ACCOUNT_CHANGE_PASSWORD_PASSWORD_NO_MATCH,
 
     ///<summary>
     /// User account with this login name already exists
@@ -1486,6 +1606,7 @@ namespace IxtaVik
     [TzLocalization(501279, "User Account cannot be deleted. At list one aministrator user should be presented in the system")]
     [TzErrorLevel(TzErrorLevel.Information)]
     USER_ACCOUNT_DELETE_LAST_ADMIN = 1206,
+    dbeUserAccountLastAdmin = USER_ACCOUNT_DELETE_LAST_ADMIN,
 
     ///<summary>
     /// User Account rights cannot be changed. At list one administrator user should be presented in the system
@@ -1500,6 +1621,7 @@ namespace IxtaVik
     [TzLocalization(501319, "User Account cannot be deleted, user is logged in")]
     [TzErrorLevel(TzErrorLevel.Information)]
     USER_ACCOUNT_DELETE_ALLREADY_LOGINED = 1208,
+    dbeUserIsOnline = USER_ACCOUNT_DELETE_ALLREADY_LOGINED,
 
     ///<summary>
     /// User Group cannot be deleted, it is used by user account(s) rights
@@ -1507,6 +1629,7 @@ namespace IxtaVik
     [TzLocalization(501321, "User Group cannot be deleted, it is used by user account(s) rights")]
     [TzErrorLevel(TzErrorLevel.Information)]
     USER_GROUP_USED_IN_USER_ACCOUNT = 1209,
+    dbeUserGroupNotEmpty = USER_GROUP_USED_IN_USER_ACCOUNT,
 
     ///<summary>
     /// User Group cannot be deleted, it is used by client account(s) rights
@@ -1528,6 +1651,7 @@ namespace IxtaVik
     [TzLocalization(501642, "Certificate already used for another user")]
     [TzErrorLevel(TzErrorLevel.Information)]
     USER_ACCOUNT_CERTIFICATE_ALREADY_USED = 1212,
+    dbeUserCertificateDuplicated = USER_ACCOUNT_CERTIFICATE_ALREADY_USED,
 
     ///<summary>
     /// There is no user account with this login
@@ -1535,6 +1659,9 @@ namespace IxtaVik
     [TzLocalization(501705, "There is no user account with this login")]
     [TzErrorLevel(TzErrorLevel.Information)]
     USER_ACCOUNT_NOT_EXISTS = 1213,
+    dbeRowNotFound = USER_ACCOUNT_NOT_EXISTS,
+    dbeUserAccountNotFound = USER_ACCOUNT_NOT_EXISTS,
+    dbeUserLoginNotFound = USER_ACCOUNT_NOT_EXISTS,
 
     ///<summary>
     /// User group with this name not exists
@@ -1718,6 +1845,7 @@ namespace IxtaVik
     [TzLocalization(501404, "Client has no Fiscal Year")]
     [TzErrorLevel(TzErrorLevel.Information)]
     CLIENT_HAS_NO_FISCALYEAR = 1409,
+    CannotInitializeFiscalYear = CLIENT_HAS_NO_FISCALYEAR,
 
     ///<summary>
     /// Client verify passkey timeout
@@ -1795,6 +1923,7 @@ namespace IxtaVik
     [TzLocalization(501018, "Date from must be less then date until")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FISCAL_YEAR_INVALID_DATES = 1501,
+    DateFromBMoreThanDateUntilError = FISCAL_YEAR_INVALID_DATES,
 
     ///<summary>
     /// Document dates must be within fiscal year period
@@ -1809,6 +1938,7 @@ namespace IxtaVik
     [TzLocalization(501111, "Fiscal year imported is not continuous to the last fiscal year")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FISCAL_YEAR_INVALID_FISCAL_YEARS = 1503,
+    DateRangeFYError = FISCAL_YEAR_INVALID_FISCAL_YEARS,
 
     ///<summary>
     /// Can't change document dates because transaction exist out of period
@@ -1816,6 +1946,7 @@ namespace IxtaVik
     [TzLocalization(501020, "Can't change document dates because transaction exist out of period")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FISCAL_YEAR_POSTING_EXIST_OUT_OF_PERIOD = 1504,
+    FYExistsOutOfActual = FISCAL_YEAR_POSTING_EXIST_OUT_OF_PERIOD,
 
     ///<summary>
     /// Date from could be changed only in first fiscal year
@@ -1823,6 +1954,7 @@ namespace IxtaVik
     [TzLocalization(501282, "Date from could be changed only in first fiscal year")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FISCAL_YEAR_CANT_CHANGE_DATE_FROM = 1505,
+    NotAllowModifyDateFromNotFirstFY = FISCAL_YEAR_CANT_CHANGE_DATE_FROM,
 
     ///<summary>
     /// Date until could be changed only in last fiscal year
@@ -1830,6 +1962,7 @@ namespace IxtaVik
     [TzLocalization(501283, "Date until could be changed only in last fiscal year")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FISCAL_YEAR_CANT_CHANGE_DATE_UNTIL = 1506,
+    NotAllowModifyDateUntilNotLastFY = FISCAL_YEAR_CANT_CHANGE_DATE_UNTIL,
 
     ///<summary>
     /// Can't add/update/delete transaction in closed fiscal year
@@ -1872,6 +2005,7 @@ namespace IxtaVik
     [TzLocalization(501361, "Can't change fiscal year period while budget exists. Remove budget(s) first")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FISCAL_YEAR_CANT_CHANGE_DATE_WITH_BUDGET = 1512,
+    NotAllowModifyFYBudgetExists = FISCAL_YEAR_CANT_CHANGE_DATE_WITH_BUDGET,
 
     ///<summary>
     /// Fiscal year already exist in this client. This is not allowed in Fiscal Year import
@@ -1886,6 +2020,7 @@ namespace IxtaVik
     [TzLocalization(501499, "Can't delete fiscal year(s). Must stay at least one")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FISCAL_YEAR_DELETE_ALL_FAILED = 1514,
+    OldFYError = FISCAL_YEAR_DELETE_ALL_FAILED,
     
     ///<summary>
     /// Can't delete fiscal year(s). Removed fiscal year(s) must be in sequence
@@ -1893,6 +2028,7 @@ namespace IxtaVik
     [TzLocalization(501500, "Can't delete fiscal year(s). Removed fiscal year(s) must be in sequence")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FISCAL_YEAR_DELETE_NOT_SEQUENCE = 1515,
+    NotAllowNewFYDeleteDateFromInterruption = FISCAL_YEAR_DELETE_NOT_SEQUENCE,
     
     ///<summary>
     /// Can't delete fiscal year(s). You can remove only last fiscal year(s)
@@ -1900,6 +2036,7 @@ namespace IxtaVik
     [TzLocalization(501501, "Can't delete fiscal year(s). You can remove only last fiscal year(s)")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FISCAL_YEAR_DELETE_ONLY_LAST_ALLOW = 1516,
+    NewFYError = FISCAL_YEAR_DELETE_ONLY_LAST_ALLOW,
 
     ///<summary>
     /// Can't archive fiscal year
@@ -1907,6 +2044,7 @@ namespace IxtaVik
     [TzLocalization(501604, "Can't archive fiscal year")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FISCAL_YEAR_CANT_ARCHIVE = 1517,
+    eObbenix_ArchFiscalYear = FISCAL_YEAR_CANT_ARCHIVE,
 
     ///<summary>
     /// Can't archive not confirmed payment run
@@ -1928,6 +2066,7 @@ namespace IxtaVik
     [TzLocalization(501607, "Can't archive last fiscal year")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FISCAL_YEAR_CANT_ARCHIVE_LAST_FY= 1520,
+    eObbenix_ArchInvalidArchiveRange = FISCAL_YEAR_CANT_ARCHIVE_LAST_FY,
 
     ///<summary>
     /// Can't change fiscal year period while invoices without transactions exists
@@ -1935,6 +2074,7 @@ namespace IxtaVik
     [TzLocalization(501630, "Can't change fiscal year period while invoices without transactions exists.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FISCAL_YEAR_CANT_CHANGE_DATE_INVOICE_EXISTS = 1521,
+    NotAllowModifyFYInvoiceExistsBeforeDateFrom = FISCAL_YEAR_CANT_CHANGE_DATE_INVOICE_EXISTS,
 
     ///<summary>
     /// Can't set fiscal year of another client
@@ -1949,6 +2089,7 @@ namespace IxtaVik
     [TzLocalization(501674, "Fiscal year not exist")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FISCAL_YEAR_NOT_EXIST= 1523,
+    TableRowsNotFound = FISCAL_YEAR_NOT_EXIST,
 
     ///<summary>
     /// Bank can't be linked to country
@@ -2445,6 +2586,7 @@ namespace IxtaVik
     [TzLocalization(501235, "Coa name should be unique")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COA_NAME_SHOULD_BE_UNIQUE = 5001,
+    DoppeltUnique = COA_NAME_SHOULD_BE_UNIQUE,
 
     ///<summary>
     /// Can't delete master COA
@@ -2459,6 +2601,7 @@ namespace IxtaVik
     [TzLocalization(501030, "Can't delete master COA view")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COA_MASTERCOAVIEW_DELETE = 5003,
+    LastCOAView = COA_MASTERCOAVIEW_DELETE,
 
     ///<summary>
     /// CoaView not exist
@@ -2466,6 +2609,7 @@ namespace IxtaVik
     [TzLocalization(501284, "CoaView not exist")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COAVIEW_NOT_EXIST = 5004,
+    COATreeViewFrnRowNotExist = COAVIEW_NOT_EXIST,
 
     ///<summary>
     /// Problem with preprocess import coa view
@@ -2487,6 +2631,7 @@ namespace IxtaVik
     [TzLocalization(501031, "Can't delete account. Please delete there postings first")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COA_TREE_ACCOUNT_DELETE_USING_IN_POSTINGS = 5007,
+    AccountHasBookings = COA_TREE_ACCOUNT_DELETE_USING_IN_POSTINGS,
 
     ///<summary>
     /// Can't delete account. Please change account in VAT or remove them
@@ -2494,6 +2639,7 @@ namespace IxtaVik
     [TzLocalization(501138, "Can't delete account. Please change account in VAT or remove them")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COA_TREE_ACCOUNT_DELETE_USING_IN_VAT = 5008,
+    AccountUsed = COA_TREE_ACCOUNT_DELETE_USING_IN_VAT,
 
     ///<summary>
     /// Can't delete account. Please change account in BankAccount or remove them
@@ -2501,6 +2647,7 @@ namespace IxtaVik
     [TzLocalization(501139, "Can't delete account. Please change account in BankAccount or remove them")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COA_TREE_ACCOUNT_DELETE_USING_IN_BANKACCOUNT = 5009,
+    AccountUsedByBankAccount = COA_TREE_ACCOUNT_DELETE_USING_IN_BANKACCOUNT,
 
     ///<summary>
     /// Can't add result. Already exist
@@ -2522,6 +2669,9 @@ namespace IxtaVik
     [TzLocalization(501136, "Can't find COA item")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COA_TREE_CANT_FIND_ITEM = 5012,
+    ASA09_ID_INVALID = COA_TREE_CANT_FIND_ITEM,
+    ItemNotFound = COA_TREE_CANT_FIND_ITEM,
+    RtNoDataFound = COA_TREE_CANT_FIND_ITEM,
 
     ///<summary>
     /// Can't change account area type
@@ -2529,6 +2679,7 @@ namespace IxtaVik
     [TzLocalization(501033, "Can't change account area type")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COA_ACCOUNTAREA_CHANGE_TYPE = 5013,
+    COA_TREE_ACCOUNT_AREA_TYPE = COA_ACCOUNTAREA_CHANGE_TYPE,
 
     ///<summary>
     /// Can't create account. Accout with the same code already exist
@@ -2536,6 +2687,7 @@ namespace IxtaVik
     [TzLocalization(501137, "Can't create account. Accout with the same code already exist")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COA_TREE_CANT_DUPLICATE_ACC_CODE = 5014,
+    TZ_DOCUMENT_CODE_DUPLICATE_NOTIFY = COA_TREE_CANT_DUPLICATE_ACC_CODE,
 
     ///<summary>
     /// Can't delete Result in Master Chart of Accounts
@@ -2564,6 +2716,7 @@ namespace IxtaVik
     [TzLocalization("COA does not exist")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COA_DOES_NOT_EXIST = 5019,
+    tzCOANotForClient = COA_DOES_NOT_EXIST,
 
     ///<summary>
     /// Can't add to counter. Self link
@@ -2711,6 +2864,7 @@ namespace IxtaVik
     [TzLocalization(501585, "Coatreeview element with the same code allready exists")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COATREEVIEW_SAME_CODE= 5215,
+    SameRecordAlreadyExists = COATREEVIEW_SAME_CODE,
 
     ///<summary>
     ///Coatreeview elements have wrong positions
@@ -2718,6 +2872,7 @@ namespace IxtaVik
     [TzLocalization(501650, "Coatreeview elements have wrong positions")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COATREEVIEW_HAVE_ERRORS= 5216,
+    PtErrorCoaTreeView = COATREEVIEW_HAVE_ERRORS,
 
     ///<summary>
     /// Coatreeview can't be linked to compared item
@@ -2819,6 +2974,7 @@ namespace IxtaVik
     [TzLocalization(501372, "Item can't be linked to tree")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FCR_TREEVIEW_WRONG_FRTREE_LINK= 5308,
+    FRTreeViewItemUndefined = FCR_TREEVIEW_WRONG_FRTREE_LINK,
 
     ///<summary>
     ///Group can't be linked to tree
@@ -2833,6 +2989,7 @@ namespace IxtaVik
     [TzLocalization(501376, "Item should have unique name")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FCR_TREEVIEW_ITEM_UNIQUE_NAME= 5310,
+    FRTreeViewItemCodeValueTypeAlreadyExists = FCR_TREEVIEW_ITEM_UNIQUE_NAME,
 
     ///<summary>
     ///Found more then one formula elements
@@ -2896,6 +3053,7 @@ namespace IxtaVik
     [TzLocalization(501261, "Only Liabilities account could be result account")]
     [TzErrorLevel(TzErrorLevel.Information)]
     ACCOUNT_RESULT_WRONG_TYPE = 5608,
+    ResultAccountUnavailable = ACCOUNT_RESULT_WRONG_TYPE,
 
     ///<summary>
     /// Can't change account type because account used as result account
@@ -2931,6 +3089,7 @@ namespace IxtaVik
     [TzLocalization(501536, "Account type unknown")]
     [TzErrorLevel(TzErrorLevel.Information)]
     ACCOUNT_TYPE_UNKNOWN=5613,
+    TZ_YOU_MUST_DEFINE_ACCOUNT_TYPE_IN_INTERVAL = ACCOUNT_TYPE_UNKNOWN,
 
     ///<summary>
     ///Can't create new account. COA not exist
@@ -2938,6 +3097,7 @@ namespace IxtaVik
     [TzLocalization(501537, "Can't create new account. COA not exist")]
     [TzErrorLevel(TzErrorLevel.Information)]
     ACCOUNT_COA_NOT_EXIST=5614,
+    TZ_PRIMARY_COA_DOESNT_EXIST = ACCOUNT_COA_NOT_EXIST,
 
     ///<summary>
     ///Can't create new account. Account Area not exist
@@ -2945,6 +3105,7 @@ namespace IxtaVik
     [TzLocalization(501538, "Can't create new account. Account Area not exist")]
     [TzErrorLevel(TzErrorLevel.Information)]
     ACCOUNT_AREA_NOT_EXIST=5615,
+    TZ_MAIN_ACCOUNTING_AREA_DOESNT_EXIST = ACCOUNT_AREA_NOT_EXIST,
 
     /// <summary>
     /// Invalid account code
@@ -2980,6 +3141,7 @@ namespace IxtaVik
     [TzLocalization(501048, "Percentage too large")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COST_CENTER_PERCENTAGE_TOO_LARGE = 5701,
+    CostMethodPercentageExceeded = COST_CENTER_PERCENTAGE_TOO_LARGE,
 
     /// <summary>
     /// Can't delete single cost center method
@@ -2994,6 +3156,7 @@ namespace IxtaVik
     [TzLocalization(501050, "Cost Center already exist in methods")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COST_CENTER_ALREADY_EXIST = 5703,
+    CostMethodExist = COST_CENTER_ALREADY_EXIST,
 
     /// <summary>
     /// Can't add method to method
@@ -3001,6 +3164,7 @@ namespace IxtaVik
     [TzLocalization(501051, "Can't add method to method")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COST_CENTER_CANT_ADD_METHOD_TO_METHOD = 5704,
+    CostMethodIsMethod = COST_CENTER_CANT_ADD_METHOD_TO_METHOD,
 
     /// <summary>
     /// Can't create method from cost center which is in another method
@@ -3015,6 +3179,7 @@ namespace IxtaVik
     [TzLocalization(501053, "Can't create self link")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COST_CENTER_CANT_CREATE_SELF_LINK = 5706,
+    CostMethodCirculate = COST_CENTER_CANT_CREATE_SELF_LINK,
 
     /// <summary>
     /// Problem with preprocess import cost center method
@@ -3394,6 +3559,7 @@ namespace IxtaVik
     [TzLocalization(501288, "Can't save paymethod. Wrong payment type")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMETHOD_WRONG_PAYTYPE = 5911,
+    NotSupportedPaymentMethodOnClientDefaultSet = PAYMETHOD_WRONG_PAYTYPE,
 
     /// <summary>
     /// Can't save transaction method. It neither creditor no debtor method
@@ -5497,6 +5663,37 @@ namespace IxtaVik
     [TzErrorLevel(TzErrorLevel.Information)]
     DMS_AUTOMATION_REPORT_WAS_NOT_GENERATED= 7557,
 
+    // Fehler, die Aufrufer nutzen, ohne Gegenstück in dieser Liste
+    DB_LOW_SPACE = 7558,
+    MAX_LINE_BEFORE = DB_LOW_SPACE,
+    DBAlreadyExists = 7559,
+    FailToSaveServerSettings = 7560,
+    RestoreDatabaseDocsFailed = 7561,
+    ERR_TOPALANYWHERE_NOT_FOUND = 7562,
+    ceBroadcastCleanMarkerPath = 7563,
+    UntrustedConnection = 7564,
+    c_dms_user_does_not_exists = 7565,
+    c_dms_group_does_not_exists = 7566,
+    c_dms_group_exists = 7567,
+    c_dms_last_admin_in_group = 7568,
+    c_dms_license_does_not_exists = 7569,
+    c_dms_user_exists = 7570,
+    c_dms_user_group_does_not_exists = 7571,
+    c_group_license_can_not_use_default_file = 7572,
+    ecATLAS_CANNOT_REGISTER_DEVICE = 7573,
+    COA_TREE_ERROR_CI_NOT_RESPECTED = 7574,
+    BALANCE_DATE_RANGE_OVERLAPPED = 7575,
+    csErrorWrongClosingMode = 7576,
+    TooMuchCostCenterSelected = 7577,
+    FYExistsMoreAhead = 7578,
+    c_prtSetACRequried = 7579,
+    eObbenix_ArchPostingTransactionLinkOverYears = 7580,
+    eObbenix_ArchPostingsBalanceIncorrect = 7581,
+    eObbenix_ArchPostingsError = 7582,
+    SERVER_SETTINGS_NOT_EXIST = 105,
+    DBSettingsNotLoaded = SERVER_SETTINGS_NOT_EXIST,
+    InvalidDBSettings = SERVER_SETTINGS_NOT_EXIST,
+    RegistrationFailed = 7583,
   } ;
 
 }

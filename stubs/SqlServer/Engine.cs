@@ -276,7 +276,12 @@ sealed partial class Engine : IDisposable
 		Catalog.FillViews(this, server, views);
 		if (Session.Trace) Console.Error.WriteLine($"spid {session.Spid} sqlite: {sql}");
 		string f = t[0].Text.ToUpperInvariant();
+		// IDENTITY(seed, increment): Zieltabelle von CREATE TABLE / INSERT [INTO] name
+		string target = (f == "CREATE" && t.Count > 2 && t[1].Is("TABLE")) || f == "INSERT" ? TargetTable(t) : null;
+		var identity = f == "INSERT" && target != null ? Identity.Before(this, target, t) : null;
 		var rs = Query(sql, castTypes, out long changes);
+		if (f == "CREATE" && target != null) Identity.Created(this, target);
+		if (f == "INSERT") IdentityOverride = identity != null && changes > 0 ? Identity.After(this, identity.Value) : null;
 		ushort cmd = f switch { "SELECT" or "WITH" => 0xC1, "INSERT" => 0xC3, "DELETE" => 0xC4, "UPDATE" => 0xC5, _ => 0xC6 };
 		if (rs != null)
 		{
@@ -286,6 +291,19 @@ sealed partial class Engine : IDisposable
 		}
 		else if (f is "INSERT" or "UPDATE" or "DELETE" or "WITH") { LastRowCount = changes; Done(0xFD, true, cmd, changes, inProc); }
 		else { LastRowCount = 0; Done(0xFD, false, cmd, 0, inProc); }
+	}
+
+	/// <summary>Letzter IDENTITY-Wert, wenn er nicht SQLites rowid ist (Schritt ungleich 1); SCOPE_IDENTITY() liefert ihn.</summary>
+	public long? IdentityOverride;
+
+	/// <summary>Name der Tabelle nach CREATE TABLE / INSERT [INTO] (ohne Schema); null für temporäre Tabellen.</summary>
+	static string TargetTable(List<Tok> t)
+	{
+		int i = t[0].Is("CREATE") ? 2 : t.Count > 1 && t[1].Is("INTO") ? 2 : 1;
+		string name = null;
+		for (; i < t.Count && (t[i].IsName || t[i].IsSym(".")); i++)
+			if (t[i].IsName) name = t[i].Name;
+		return name == null || name.StartsWith('#') ? null : name;
 	}
 
 	void Done(ushort token, bool withCount, ushort cmd, long count, bool inProc)

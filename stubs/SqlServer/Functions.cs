@@ -16,7 +16,7 @@ static class Functions
 		c.CreateCollation("CI_AS", (x, y) => string.Compare(x, y, CultureInfo.InvariantCulture, CompareOptions.IgnoreCase));
 		c.CreateFunction("GETDATE", () => DateTime.Now.ToString(SqlType.DateFormat, CultureInfo.InvariantCulture), false);
 		c.CreateFunction("GETUTCDATE", () => DateTime.UtcNow.ToString(SqlType.DateFormat, CultureInfo.InvariantCulture), false);
-		c.CreateFunction("SCOPE_IDENTITY", () => raw.sqlite3_last_insert_rowid(c.Handle), false);
+		c.CreateFunction("SCOPE_IDENTITY", () => e.IdentityOverride ?? raw.sqlite3_last_insert_rowid(c.Handle), false);
 		c.CreateFunction("ROW_COUNT", () => e.LastRowCount, false);
 		c.CreateFunction("SPID", () => (long)session.Spid, false);
 		c.CreateFunction("TRANCOUNT", () => (long)e.TranCount, false);

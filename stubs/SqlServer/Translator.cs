@@ -114,6 +114,9 @@ static class Translator
 				rest.RemoveAll(x => x.Is("NOT") || x.Is("FOR") || x.Is("REPLICATION"));
 				rest.RemoveAll(x => x.Is("NULL"));
 				var col = new List<Tok> { it[0], W("INTEGER"), W("PRIMARY"), W("KEY"), W("AUTOINCREMENT") };
+				// IDENTITY(seed, increment) bleibt als Kommentar im Schema (sqlite_master.sql); Identity setzt die Werte danach
+				if (idn + 5 < it.Count && it[idn + 1].IsSym("(") && it[idn + 3].IsSym(",") && Identity.Number(it[idn + 2]) is long seed && Identity.Number(it[idn + 4]) is long incr)
+					col.Add(W(Identity.Comment(seed, incr)));
 				col.AddRange(rest);
 				outItems.Add(col);
 				continue;

@@ -5,8 +5,8 @@ namespace ZenveRa.Properties
     using System.Globalization;
     using System.Resources;
 
-    // Nur der Eintrag, den TzSQLManager.GetScript liest: das Skript, das eine neue Obbenix-Datenbank anlegt.
-    // Das Skript selbst liegt nicht im Baum; ohne Resources.resx meldet ResourceManager die fehlende Ressource.
+    // Nur der Eintrag, den TzSQLManager.GetScript liest: das Skript, das eine neue Obbenix-Datenbank anlegt
+    // (Resources.resx verweist auf Resources/Obbenix.sql).
     [GeneratedCode("System.Resources.Tools.StronglyTypedResourceBuilder", "16.0.0.0"), DebuggerNonUserCode]
     internal class Resources
     {

@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using IxtaVik;
+using Obbenix.Tests.SqlServer;
+using Xunit;
+
+namespace Obbenix.Tests.Database
+{
+	/// <summary>Neue Firmendatenbank aus dem Skript (014 TzSQLManager.CreateDradeRen) auf dem SQL-Server-Stand-in.</summary>
+	public class CompanyDatabaseTests : IClassFixture<SqlStandInFixture>
+	{
+		readonly SqlStandInFixture server;
+		public CompanyDatabaseTests(SqlStandInFixture server) { this.server = server; }
+
+		/// <summary>Mandantendatenbank mit offener Verbindung für TzDBManager.</summary>
+		internal sealed class OpenDBInfo : IDBInfo
+		{
+			public OpenDBInfo(SqlConnection c, string login) { SQLConnection = c; Login = login; }
+			public int LocLanguageID => 1;
+			public string Login { get; }
+			public string DatabaseID => SQLConnection.Database;
+			public SqlConnection SQLConnection { get; }
+			public SqlTransaction SQLTransaction => null;
+			public DateTime LastTimeStamp { get; set; }
+			public List<TzDataRow> UserClients { get; } = new List<TzDataRow>();
+			public List<TzDataRow> Users { get; } = new List<TzDataRow>();
+			public IErrorManager ErrorManager { get; } = new TzErrorManager();
+			public IObbenixSqlConnection ObbenixSQLConnection => null;
+			public TzCommandError CheckSqlCommandState(SqlCommand cmd, SqlException ex) => TzCommandError.OK;
+			public bool IsTestMode => true;
+		}
+
+		void Create(string database, bool withUser = true)
+		{
+			using (var manager = new TzSQLManager())
+			{
+				Assert.Null(manager.Connect("127.0.0.1," + server.Port, false, "sa", "sa"));
+				Assert.Null(manager.CreateDradeRen(database, true, true, null, null, withUser));
+				manager.Disconnect();
+			}
+		}
+
+		static TzDataTable Select(SqlConnection c, TzTable table, params Enum[] fields)
+		{
+			var dbm = new TzDBManager(new OpenDBInfo(c, "TopUser"), table) { CheckLicense = false };
+			dbm.SelFlt = dbm.SelFlt.Empty;
+			foreach (Enum f in fields) dbm.SelFlt = dbm.SelFlt | f;
+			Assert.Equal(TzCommandError.OK, dbm.dbSelect(out TzDataTable dt));
+			return dt;
+		}
+
+		[Fact]
+		public void CreateMakesEveryTableWithTheVersionAndTheDefaultUser()
+		{
+			Create("Firma");
+			using (SqlConnection c = server.Open("Firma"))
+			{
+				foreach (TzTable table in Enum.GetValues(typeof(TzTable)))
+				{
+					TzTableSettingsAttribute st = TzAttributProvider.GetTableSettingsAttribute(table);
+					if (st == null || st.IsVirtual) continue;
+					Assert.True(Convert.ToInt32(SqlStandInFixture.Exec(c, "SELECT count(*) FROM INFORMATION_SCHEMA.TABLES WHERE TABLE_NAME = @t", null, new SqlParameter("@t", st.Name))) == 1, st.Name);
+				}
+
+				TzDataTable info = Select(c, TzTable.DBInfo, TzDBInfoFilter.dbVersion);
+				Assert.Equal(new TzVersion("9.0.100.0"), new TzVersion(info.Rows[0][TzDBInfoFilter.dbVersion].StringValue));
+
+				// Anmeldung wie der Server sie prüft: SHA256(login klein + Passwort, salt), Vorgabe-Passwort leer
+				TzDataTable users = Select(c, TzTable.UserAccount, TzUserAccountFilter.login, TzUserAccountFilter.passHash, TzUserAccountFilter.salt, TzUserAccountFilter.userGroupFID);
+				TzDataRow user = Assert.Single(users.Rows.Cast<TzDataRow>());
+				Assert.Equal("TopUser", user[TzUserAccountFilter.login].StringTrimValue);
+				Assert.Equal(TzUtils.getHashSHA256("topuser" + string.Empty, user[TzUserAccountFilter.salt].BytesValue), user[TzUserAccountFilter.passHash].StringTrimValue);
+				Assert.NotEqual(TzUtils.getHashSHA256("topuser" + "x", user[TzUserAccountFilter.salt].BytesValue), user[TzUserAccountFilter.passHash].StringTrimValue);
+				Assert.Equal("Administrator", SqlStandInFixture.Exec(c, "SELECT name FROM [UserGroup] WHERE userGroupID = " + user[TzUserAccountFilter.userGroupFID].IntValue));
+			}
+		}
+
+		[Fact]
+		public void CreateWithoutUserLeavesOutTheDefaultGroupAndUserButNotTheSystemRows()
+		{
+			Create("OhneBenutzer", withUser: false);
+			using (SqlConnection c = server.Open("OhneBenutzer"))
+			{
+				Assert.Equal(0, Convert.ToInt32(SqlStandInFixture.Exec(c, "SELECT count(*) FROM [UserAccount]")));
+				Assert.Equal(0, Convert.ToInt32(SqlStandInFixture.Exec(c, "SELECT count(*) FROM [UserGroup]")));
+				Assert.Equal(Enum.GetValues(typeof(TzPaymentType)).Cast<int>().Where(v => v > 0).Distinct().Count(), Convert.ToInt32(SqlStandInFixture.Exec(c, "SELECT count(*) FROM [PayType]")));
+				Assert.Equal("Debtor", SqlStandInFixture.Exec(c, "SELECT name FROM [PersonRole] WHERE personRoleID = " + (int)TzPersonRole.DebtorPerson));
+			}
+		}
+
+		[Fact]
+		public void CreateOnAnExistingDatabaseLeavesItAsItIs()
+		{
+			Create("Bestehend");
+			using (SqlConnection c = server.Open("Bestehend"))
+				SqlStandInFixture.Exec(c, "DELETE FROM [PayType]");
+			Create("Bestehend");
+			using (SqlConnection c = server.Open("Bestehend"))
+				Assert.Equal(0, Convert.ToInt32(SqlStandInFixture.Exec(c, "SELECT count(*) FROM [PayType]")));
+		}
+	}
+}

@@ -8,7 +8,7 @@ using System.Threading;
 
 namespace DalsaRa
 {
-class ObbenixLicenseHost
+partial class ObbenixLicenseHost
 {
     private static List<string> logs = new List<string>();
     private static object syncLog = new object();
@@ -77,10 +77,14 @@ class ObbenixLicenseHost
         StackTrace stackTrace = new StackTrace();
         // get calling method name
         string source = String.Format("{0,-64}", "SOURCE [" + stackTrace.GetFrame(1).GetMethod().DeclaringType.FullName + "." + stackTrace.GetFrame(1).GetMethod().Name + "]");
+        LogMessageCore(source, message);
     }
 
     private static void LogMessageCore(string source, string message)
     {
+        // Protokoll über Trace (unter Mono: MONO_TRACE_LISTENER=Console.Out)
+        lock (syncLog)
+            Trace.WriteLine(String.Format("{0:yyyy-MM-dd HH:mm:ss.fff}\t{1}\t{2}", DateTime.Now, source, message));
     }
 
     private static void LogException(Exception ex)

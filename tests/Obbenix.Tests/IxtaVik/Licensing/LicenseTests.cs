@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Text;
 using System.Threading.Tasks;
+using DalsaRa;
 using IxtaVik;
 using Xunit;
 
@@ -111,6 +112,25 @@ namespace Obbenix.Tests.IxtaVik.Licensing
         {
             Assert.Equal(TzLicenseStatus.Demo, TzLicenseManager.LicenseInstance.Status);
             Assert.Equal(licensed ? TzCommandError.OK : TzCommandError.LICENSE_NO_LICENSE, TzLicenseManager.CheckLicense(null, type));
+        }
+    }
+
+    public class LicenseServiceTests
+    {
+        // Lizenzdienst DalsaRa im Prozess (net.pipe läuft unter Mono nicht) über den Stand-in der Lizenzbibliothek
+        [Fact]
+        public void QueryProperty_WithoutLicense_IsRefused_AndLastExceptionNamesIt()
+        {
+            LicenseService service = new LicenseService();
+            string query = "1", result = string.Empty;
+
+            Assert.NotEqual(0, service.queryProperty(ref query, ref result));
+            Assert.Equal(string.Empty, result);
+
+            string message = string.Empty;
+            int helpContext = 0;
+            Assert.Equal(0, service.getLastException(ref message, ref helpContext));
+            Assert.Contains("queryProperty: not licensed", message);
         }
     }
 

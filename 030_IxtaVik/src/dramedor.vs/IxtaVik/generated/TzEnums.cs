@@ -230,6 +230,25 @@ namespace IxtaVik {
         /// </summary>
         [TzFieldAttribute("body", TzFieldType.String)]
         body,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientFID = clientFID,
+        Name = name,
+        OwnerFID = userFID,
+        RowGUID = templateSettingsID,
+        Data = body,
+        SettingsType = typeFID,
+        settingsXML = body,
+        UserFID = userFID,
+        templateName = name,
+        Settings = body,
+        Type = typeFID,
+        templateType = typeFID,
+        type = typeFID,
+        FormatName = name,
+        KeyName = name,
+        #endregion
     }
     #endregion
 
@@ -426,6 +445,75 @@ namespace IxtaVik {
         [TzDescriptionAttribute("RawId from camt file or other sources", TzRequieredState.requiered)]
         [TzFieldAttribute("rawId", TzFieldType.String, 0, 32)]
         rawId,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        TZ_IVOU_BARCODE = barCode,
+        CreationDate = creationDate,
+        dateOfCreation = creationDate,
+        rawEntryDate = creationDate,
+        TimeCreated = creationDate,
+        tr08_FirstModifyDate = creationDate,
+        TZ_IVOU_CREATDATE = creationDate,
+        tr03_AuthorOfKind = creatorFID,
+        Date = docDate,
+        date = docDate,
+        DocDate = docDate,
+        DocumentDate = docDate,
+        postingDate = docDate,
+        tr07_DocDate = docDate,
+        TransactionDate = docDate,
+        transactionDate = docDate,
+        transactionDateTime = docDate,
+        txDocDate = docDate,
+        TZ_IVOU_DATE = docDate,
+        DocNum = docNum,
+        DocNumber = docNum,
+        fldDOCUMENTNUMBER = docNum,
+        Number = docNum,
+        tr05_DocNum = docNum,
+        transactionNum = docNum,
+        TZ_IVOU_NUM = docNum,
+        TZ_IVOU_IDTYPE = docType,
+        FiscalYear = fiscalYearFID,
+        FiscalYearFID = fiscalYearFID,
+        fiscalYearID = fiscalYearFID,
+        fldFISCALYEARstFID = fiscalYearFID,
+        FYID = fiscalYearFID,
+        tr01_FiscalYearFID = fiscalYearFID,
+        hasDMSdoc = hasDocument,
+        HasDocument = hasDocument,
+        TZ_IVOU_DOCUMENT = hasDocument,
+        Confirmed = isConfirmed,
+        TZ_IVOU_ICONFIRM = isConfirmed,
+        deleted = isDeleted,
+        Flag_DeleteFlag = isDeleted,
+        HasBeenDeleted = isDeleted,
+        tr11_IsDeleted = isDeleted,
+        TZ_IVOU_IDELETE = isDeleted,
+        TzIsDeleted = isDeleted,
+        WasDeleted = isDeleted,
+        TimeModified = modifyDate,
+        tr09_LastModifyDate = modifyDate,
+        TZ_IVOU_MODIFYDATE = modifyDate,
+        AID = transactionID,
+        GUID = transactionID,
+        Guid = transactionID,
+        guid = transactionID,
+        ID = transactionID,
+        Tran_ID = transactionID,
+        TransactionID = transactionID,
+        TZ_IVOU_GUID = transactionID,
+        tzaGuid = transactionID,
+        TzID = transactionID,
+        BookType = transactionTypeFID,
+        FIDTransactionTypeID = transactionTypeFID,
+        tr02_TrType = transactionTypeFID,
+        TransactionType = transactionTypeFID,
+        TransactionTypeFID = transactionTypeFID,
+        Type = transactionTypeFID,
+        TZ_IVOU_TYPE = transactionTypeFID,
+        ChangeUser = userFID,
+        tr04_AuthorOfLastModify = userFID,
+        UserModified = userFID,
     }
     #endregion
 
@@ -663,6 +751,30 @@ namespace IxtaVik {
         /// </summary>
         [TzFieldAttribute("hasFYRights", TzFieldType.False, false)]
         hasFYRights,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        Amount = amount,
+        businessKindFID = clientFID,
+        ClientFID = clientFID,
+        ClientID = clientFID,
+        OwningClientFID = clientFID,
+        owningClientID = clientFID,
+        personFID = clientFID,
+        User = clientFID,
+        Fiye_Name = fiscalYearName,
+        FRN_tr06_DocNum = invoiceNum,
+        FRN_tr15_IsClosed = isClosedFY,
+        NumRangeFID = numRangeFID,
+        NumRangeFID_Frn = numRangeFID,
+        PaymentTransactionType = paymentTransactionTypeFID,
+        personRole = personRoleFID,
+        creatingReportFID = reportFID,
+        ReportProcFID = reportFID,
+        EditorTypeFID = transactionEditorTypeFID,
+        transactionTypeEditorFID = transactionEditorTypeFID,
+        j73tabUserName = userName,
+        modifyUserName = userName,
+        WarningDocDate = warningDocDate,
+        PostPaymentDrawUp = withAdditionalData,
     }
     #endregion
 
@@ -697,6 +809,19 @@ namespace IxtaVik {
         [TzFieldAttribute("linkedTransactionFID", TzFieldType.Guid)]
         [TzJoinAttribute(TzTransactionFilter.transactionID, "LinkedTran", TzRemoveConstraint.Auto)]
         linkedTransactionFID,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        DestID = linkedTransactionFID,
+        LinkedTransactionFID = linkedTransactionFID,
+        NewTransactionFID = linkedTransactionFID,
+        SubTransactionGuidFID = linkedTransactionFID,
+        TransactionFIDB = linkedTransactionFID,
+        TzLinkedTransaction = linkedTransactionFID,
+        OrigTransactionFID = originTransactionFID,
+        SourceID = originTransactionFID,
+        TransactionFIDA = originTransactionFID,
+        TransactionGuidFID = originTransactionFID,
+        TzOriginTransaction = originTransactionFID,
+        Guid = transactionLinkID,
     }
     #endregion
 
@@ -749,6 +874,17 @@ namespace IxtaVik {
         [TzReferenceAttribute("linkedDocDate", TzTransactionLinkFilter.linkedTransactionFID,
          TzTransactionFilter.docDate)]
         linkedDocDate,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        ClientFID = clientFID,
+        clientID = clientFID,
+        clientId_TransactionCheck = clientFID2,
+        destinationClientFID = clientFID2,
+        timestampCheck = linkedDocDate,
+        DestFY = linkedFiscalYearFID,
+        fiscalYearID_TransactionCheck = linkedFiscalYearFID,
+        timestampLink = originDocDate,
+        fiscalYearID = originFiscalYearFID,
+        SourceFY = originFiscalYearFID,
     }
     #endregion
 
@@ -876,6 +1012,30 @@ namespace IxtaVik {
         
         [TzLocalizationAttribute(22004, "Commentary Line")]
         Comment = 7,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        tcItem = Account,
+        Type_Account = Account,
+        COAAccount = Account,
+        tcGroup = AccountGroup,
+        Type_Group = AccountGroup,
+        ACCOUNTGROUP = AccountGroup,
+        AccGroup = AccountGroup,
+        Group = AccountGroup,
+        COAGroup = AccountGroup,
+        tcCounter = Counter,
+        COUNTER = Counter,
+        CounterGroup = Counter,
+        Formula = Counter,
+        tcMirror = AccountMirror,
+        COAContraAccount = AccountMirror,
+        AccountBridge = AccountMirror,
+        tcCopy = AccountCopy,
+        AccountAdvanced = AccountCopy,
+        tcResult = Result,
+        RESULTGROUP = Result,
+        tcComment = Comment,
+        Type_Note = Comment,
+        Remark = Comment,
     }
     #endregion
 
@@ -1120,6 +1280,65 @@ namespace IxtaVik {
         /// </summary>
         [TzFieldAttribute("isObbenixUser", TzFieldType.True)]
         isObbenixUser,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        Salt = salt,
+        Login = login,
+        PassHash = passHash,
+        CustomUserSettings = customUserSettings,
+        ID = userID,
+        Password = passHash,
+        UserID = userID,
+        Name = name,
+        UserGroupFID = userGroupFID,
+        CurrLocLanguageFID = currLocLanguageFID,
+        LOGIN = login,
+        LicenseName = licenseName,
+        SyncTime = syncTime,
+        date = loginTime,
+        Config = config,
+        IsAPIUser = isAPIUser,
+        IsAutoAssign = isAutoAssign,
+        IsInactive = isInactive,
+        IsObbenixUser = isObbenixUser,
+        IsWebUser = isWebUser,
+        LanguageFID = currLocLanguageFID,
+        PasswordHash = passHash,
+        Sspi = sspi,
+        UseGroupLicense = useGroupLicense,
+        UserGroup = userGroupFID,
+        password = passHash,
+        userFID = userID,
+        user_NAME = name,
+        user_login = login,
+        AccessTime = loginTime,
+        BusinessEMail = businessEMail,
+        BusinessEMail2 = businessEMail2,
+        BusinessPhone = businessPhone,
+        CertThumbprint = certThumbprint,
+        City = city,
+        Country = country,
+        CurLocLang = currLocLanguageFID,
+        EMail = businessEMail,
+        FKSLanguageFID = currLocLanguageFID,
+        IS_API_USER = isAPIUser,
+        IS_OBBENIX_USER = isObbenixUser,
+        IS_WEB_USER = isWebUser,
+        LicenseGroupName = licenseName,
+        MobilePhone = mobilePhone,
+        Phone = businessPhone,
+        PrivateEMail = privateEMail,
+        Street = street,
+        USE_GROUP_LICENSE = useGroupLicense,
+        UserAccountFID = userID,
+        UserAccountID = userID,
+        UserGroupID = userGroupFID,
+        ZipCode = zipCode,
+        ftLogin = login,
+        userLogin = login,
+        userName = name,
+        #endregion
     }
     #endregion
 
@@ -1261,6 +1480,25 @@ namespace IxtaVik {
         [TzFieldAttribute("loginTryTime", TzFieldType.SqlDateMin,
          false)]
         loginTryTime,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        loginTime = lastLogin,
+        netInfo = ip,
+        Cmd = currCmd,
+        PrevCmd = prevCmd,
+        ssl_CertThumbprint = currCertThumbprint,
+        currUseDB = dbID,
+        CertData = cert,
+        UserGroupName = userGroupName,
+        sysConn = isSysLogin,
+        CurClientGUID = currClientGUID,
+        CurUseClientTime = useClientTime,
+        DBID = dbID,
+        Password = passwordUser,
+        SaR = sar,
+        UserGroup = userGroupName,
+        #endregion
     }
     #endregion
 
@@ -1359,6 +1597,35 @@ namespace IxtaVik {
         [TzFieldAttribute("loginTime", TzFieldType.SqlDateMin,
          false)]
         loginTime,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientGUID = clientGUID,
+        flt_Client = clientGUID,
+        flt_Login = userLogin,
+        FKClientGUID = clientGUID,
+        AppLoginIgnoreCase = userLogin,
+        DBID = dbID,
+        UserLogin = userLogin,
+        ClientName = clientName,
+        UserClientClientGUID = clientGUID,
+        flt_DBI_DBID = dbID,
+        uLogin = userLogin,
+        AppLogin = userLogin,
+        ClientGroupName = userGroupName,
+        ClientGuid = clientGUID,
+        ClientID = clientGUID,
+        DradeRen = dbID,
+        FilterLogin = userLogin,
+        FirstName = userName,
+        LicenseName = licenseName,
+        RefImportClientGUID = clientGUID,
+        TZLINK_CLIENT_GUID = clientGUID,
+        TZLINK_DIV_NAME = licenseName,
+        UserClientLogin = userLogin,
+        UserLoginCode = userLogin,
+        tzSAR = sar,
+        #endregion
     }
     #endregion
 }

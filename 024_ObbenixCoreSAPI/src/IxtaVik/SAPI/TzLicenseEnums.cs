@@ -122,10 +122,10 @@ namespace IxtaVik
 		[TzMiscLicenseItem("", TzLicenseItemType.WebApplication)]
 		[TzLocalization(536106, "Web Application")]
 		WebApplication = 55,
-		[TzMiscLicenseItem("", TzLicenseItemType.WebUsersPackage)]
+		[TzWebUserPackage]
 		[TzLocalization(536107, "Web User Packages")]
 		WebUsersPackage = 56,
-		[TzMiscLicenseItem("", TzLicenseItemType.APIUsers)]
+		[TzApiUser]
 		[TzLocalization(536108, "REST/API User Packages")]
 		APIUsers = 57
 	};

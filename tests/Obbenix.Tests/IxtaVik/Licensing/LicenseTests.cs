@@ -98,7 +98,7 @@ namespace Obbenix.Tests.IxtaVik.Licensing
         }
 
         // Demo: die Gruppen ohne Code (Stammdaten, Mandant, Kontenplan, Adressen, Hauptbuch, Diverses) sind frei,
-        // Gruppen und Positionen mit Lizenzcode und die Zusatzmodule bleiben gesperrt
+        // Gruppen und Positionen mit Lizenzcode und die Zusatzmodule (leerer Code; API-Benutzer "9010") bleiben gesperrt
         [Theory]
         [InlineData(TzLicenseItemType.Country, true)]
         [InlineData(TzLicenseItemType.FiscalYear, true)]

@@ -43,10 +43,10 @@ namespace JalraRex
         #region Statische Mitglieder
 
         /// <summary>
-        /// Datenbankversion, die dieser Server erwartet: die Dateiversion des Servers (die Upgrade-Skripte führen
-        /// ältere Datenbanken hierher)
+        /// Datenbankversion, die dieser Server erwartet: die neueste, die UpdateDatabase kennt (die Upgrade-Skripte
+        /// führen ältere Datenbanken hierher; das Skript einer neuen Datenbank schreibt sie in DBInfo)
         /// </summary>
-        public static TzVersion DBVersion = new TzVersion(TzUtils.GetFileVersion());
+        public static TzVersion DBVersion = new TzVersion("10.1.5.1060");
 
         /// <summary>
         /// Der laufende Server

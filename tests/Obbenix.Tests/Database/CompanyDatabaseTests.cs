@@ -65,7 +65,7 @@ namespace Obbenix.Tests.Database
 				}
 
 				TzDataTable info = Select(c, TzTable.DBInfo, TzDBInfoFilter.dbVersion);
-				Assert.Equal(new TzVersion("9.0.100.0"), new TzVersion(info.Rows[0][TzDBInfoFilter.dbVersion].StringValue));
+				Assert.Equal(new TzVersion("10.1.5.1060"), new TzVersion(info.Rows[0][TzDBInfoFilter.dbVersion].StringValue));
 
 				// Anmeldung wie der Server sie prüft: SHA256(login klein + Passwort, salt), Vorgabe-Passwort leer
 				TzDataTable users = Select(c, TzTable.UserAccount, TzUserAccountFilter.login, TzUserAccountFilter.passHash, TzUserAccountFilter.salt, TzUserAccountFilter.userGroupFID);

@@ -1360,7 +1360,7 @@ CREATE TABLE [dbo].[ZipCode] (
 	CONSTRAINT [PK_ZipCode] PRIMARY KEY ([zipcodeID])
 )
 GO
-INSERT [dbo].[DBInfo]([dbInfoID], [product], [dbVersion], [reportVersion], [reportTreeConfig], [data]) VALUES (NEWID(), N'Obbenix', N'9.0.100.0', N'0.0.0.0', N'', N'')
+INSERT [dbo].[DBInfo]([dbInfoID], [product], [dbVersion], [reportVersion], [reportTreeConfig], [data]) VALUES (NEWID(), N'Obbenix', N'10.1.5.1060', N'0.0.0.0', N'', N'')
 GO
 SET IDENTITY_INSERT [dbo].[AccountType] ON
 INSERT [dbo].[AccountType]([accTypeID], [name]) VALUES (1, N'Assets')

@@ -24,6 +24,26 @@ namespace IxtaVik {
 		[TzDescription("Whether vat amount included = true or excluded = false to posting amount", TzRequieredState.optional)]
 		[TzField("isInclusive", TzFieldType.True)]
 		isInclusive = 4,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		clientID = clientFID,
+		ID = vatID,
+		Code = code,
+		vatCode = code,
+		ADUserFID = clientFID,
+		Abbreviation = code,
+		Client = clientFID,
+		ClientFID = clientFID,
+		ClientID = clientFID,
+		Comment = description,
+		CompanyFID = clientFID,
+		Description = description,
+		Inclusive = isInclusive,
+		VATFID = vatID,
+		VATID = vatID,
+		ftFGuid = clientFID,
+		#endregion
 	}
 
 	[TzSetupTable(TzTable.VAT, true)]
@@ -67,5 +87,28 @@ namespace IxtaVik {
 		currencyFID = 12,
 		[TzReference("dateFrom", TzVATFilter.vatID, TzVATRateFrnFilter.dateFrom)]
 		dateFrom = 13,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		vatperiodID = vatPeriodFID,
+		Quote = quote,
+		accountID = accountFID,
+		AccountFID = accountFID,
+		Rate = rate,
+		VATAccount = accountCode,
+		VATPercentage = rate,
+		VATPeriodFID = vatPeriodFID,
+		Account = accountFID,
+		AccountNo = accountCode,
+		Percent = rate,
+		VATPeriod = vatPeriodFID,
+		periodFID = vatPeriodFID,
+		FromDate = dateFrom,
+		InputTax = isInputTax,
+		IsInputTax = isInputTax,
+		VATPeriodID = vatPeriodFID,
+		VATPeriodIDMFID = vatPeriodFID,
+		VatPeriodFID = vatPeriodFID,
+		#endregion
 	}
 }

@@ -42,5 +42,16 @@ namespace IxtaVik {
 		groupCode = 8,
 		[TzReference("currencyFID", TzVATGroupDetailFilter.vatFID, TzVATFrnFilter.currencyFID)]
 		currencyFID = 9,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		vatperiodID = vatPeriodFID,
+		VATP_PERIOD_ID = vatPeriodFID,
+		ClientFID = clientFID,
+		VATP_CLIENT_ID = clientFID,
+		VATPeriodID = vatPeriodFID,
+		clientID = clientFID,
+		vatRateVatPeriodFID = vatRateVATPeriodFID,
+		#endregion
 	}
 }

@@ -20,6 +20,30 @@ namespace IxtaVik {
 		[TzDescription("Link to Official VAT Report", TzRequieredState.optional)]
 		[TzField("vatReportFID", TzFieldType.Guid)]
 		vatReportFID = 3,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		clientID = clientFID,
+		vatperiodID = vatPeriodID,
+		ReportFID = vatReportFID,
+		FromDate = dateFrom,
+		ID = vatPeriodID,
+		VATDate = dateFrom,
+		reportCategoryGUID = vatReportFID,
+		VATPeriodID = vatPeriodID,
+		ClientID = clientFID,
+		Date = dateFrom,
+		ClientFID = clientFID,
+		Client = clientFID,
+		DateFrom = dateFrom,
+		DateStart = dateFrom,
+		FIELDvatPeriodFID = vatPeriodID,
+		PeriodDate = dateFrom,
+		VATP_CLIENT_ID = clientFID,
+		VATP_ID = vatPeriodID,
+		startDate = dateFrom,
+		uStartDat = dateFrom,
+		#endregion
 	}
 
 	[TzSetupTable(TzTable.VATPeriod, true)]

@@ -27,6 +27,27 @@ namespace IxtaVik {
 		[TzDescription("VAT quote(percentage)", TzRequieredState.optional)]
 		[TzField("quote", TzFieldType.Decimal100)]
 		quote = 6,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		VATAccountNo = accountFID,
+		VATPeriodID = vatPeriodFID,
+		vatperiodID = vatPeriodFID,
+		VATR_VATPERIOD_ID = vatPeriodFID,
+		accountID = accountFID,
+		vatID = vatFID,
+		AccountFID = accountFID,
+		VATID = vatFID,
+		VATR_VAT_ID = vatFID,
+		VATRateFID = vatRateID,
+		VAT_ISINPUT = isInputTax,
+		VAT_OTHER = quote,
+		VAT_RATE = rate,
+		AccountID = accountFID,
+		IsInputTax = isInputTax,
+		VatFID = vatFID,
+		VatPeriodFID = vatPeriodFID,
+		#endregion
 	}
 
 	[TzSetupTable(TzTable.VATRate, true)]

@@ -159,6 +159,20 @@ namespace IxtaVik
 
         [TzField("stopNum", TzFieldType.Integer1, TzCriteriaFilter.numRangeStopNum)]
         stopNum = 6,
+        #endregion,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientFID = clientFID,
+        RangeDateBegin = dateFrom,
+        Client = clientFID,
+        Default = isDefault,
+        IsDefault = isDefault,
+        RangeDateEnd = dateUntil,
+        businessKindFID = clientFID,
+        CompanyNumber = clientFID,
+        fid_Client = clientFID,
+        rgn_end_date = dateUntil,
         #endregion
     }
     #endregion

@@ -243,7 +243,33 @@ namespace IxtaVik
         [TzDescription("Date of last instance modifying", TzRequieredState.optional)]
         [TzField("modifyDate", TzFieldType.DateTime)]
         [TzDateFieldIncrease(false)]
-        modifyDate
+        modifyDate,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        CurrencyFID = currencyFID,
+        DateFrom = dateFrom,
+        RateDate = dateFrom,
+        FromDate = dateFrom,
+        fldDATEFROM = dateFrom,
+        ExchangeRate = rate,
+        ValueOnDate = rate,
+        CtrRateReference = rate,
+        ID = currencyRateID,
+        NumericRate = rate,
+        Rate = rate,
+        TzCurrencyFID = currencyFID,
+        ValidFrom = dateFrom,
+        ValueDate = dateFrom,
+        fldCURRENCYFID = currencyFID,
+        Date = dateFrom,
+        DefCurrencyFID = currencyFID,
+        TzDateOfRate = dateFrom,
+        fldRATE = rate,
+        midRate = rate,
+        rateDate = dateFrom,
+        requestDate = dateFrom,
+        #endregion
     }
 
     // **************************************************
@@ -288,6 +314,15 @@ namespace IxtaVik
 
         [TzField("data", TzFieldType.String)]
         data,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        Version = reportVersion,
+        ReportTreeConfig = reportTreeConfig,
+        DBVersion = dbVersion,
+        DBVersion_val = dbVersion,
+        ReportVersion = reportVersion,
+        #endregion
     }
 
     // **************************************************
@@ -507,7 +542,23 @@ namespace IxtaVik
         state,
 
         [TzField("useImmediate", TzFieldType.True)]
-        useImmediate
+        useImmediate,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ID = dataViewID,
+        UserFID = userFID,
+        ClientFID = clientFID,
+        FIELDclientFID = clientFID,
+        State = state,
+        Guid = dataViewID,
+        Default = isDefault,
+        FIELDdataViewEnumFID = dataViewEnumFID,
+        Name = name,
+        FIELDstate = state,
+        FIELDuserFID = userFID,
+        IDType = userFID,
+        #endregion
     }
 
     // **************************************************

@@ -16,6 +16,20 @@ namespace IxtaVik
 		name = 2,
 		[TzField("rate", TzFieldType.Decimal0, new object[] { })]
 		[TzDescription("Depreciation rate", TzRequieredState.requiered)]
-		rate = 3
+		rate = 3,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		ClientFID = clientFID,
+		tDepreciationCls = clientFID,
+		ADUserFID = clientFID,
+		ClientID = clientFID,
+		DepreciationName = name,
+		FID = depreciationID,
+		ID = depreciationID,
+		clientID = clientFID,
+		depreciationName = name,
+		tDepreciationFID = depreciationID,
+		#endregion
 	}
 }

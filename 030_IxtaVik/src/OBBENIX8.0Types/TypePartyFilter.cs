@@ -20,7 +20,25 @@ namespace IxtaVik
 
         [TzDescription("Partner participation in percent", TzRequieredState.requiered), TzField("participation", TzFieldType.Decimal0)] participation,
 
-        [TzField("partType", TzFieldType.Integer1m)] partType
+        [TzField("partType", TzFieldType.Integer1m)] partType,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		CompanyFID = clientFID,
+		Description = description,
+		Participation = participation,
+		PartnerID = partnerID,
+		VATName = name,
+		ID = partnerID,
+		fid_Client = clientFID,
+		source_client_fid = clientFID,
+		ADUserFID = clientFID,
+		ClientFID = clientFID,
+		ClientID = clientFID,
+		FID = partnerID,
+		PartnerName = name,
+		PartnerType = partType,
+		#endregion
     }
 
     /// <summary>

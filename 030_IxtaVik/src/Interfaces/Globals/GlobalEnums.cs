@@ -58,7 +58,25 @@ namespace IxtaVik
 
         [TzDescription("Language name", TzRequieredState.requiered)]
         [TzField("name", TzFieldType.String, 1, 35)]
-        name
+        name,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientFID = clientFID,
+        LanguageID = languageID,
+        LanguageKey = languageID,
+        ClientGUID = clientFID,
+        Key = languageID,
+        fid_Client = clientFID,
+        ClientID = clientFID,
+        Code = code,
+        ID = languageID,
+        ISOCode = code,
+        LanguageText = name,
+        OrgID = clientFID,
+        Text = name,
+        clubFID = clientFID,
+        #endregion
     }
     #endregion
 

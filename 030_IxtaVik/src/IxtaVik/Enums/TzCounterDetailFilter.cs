@@ -23,5 +23,18 @@ namespace IxtaVik
 		[TzField("state", TzFieldType.False)]
 		[TzDescription("Sign with which item will be added to counter (true or 1 - plus, false or 0 - minus )", TzRequieredState.requiered)]
 		state = 3,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		CoaTreeFID = coaTreeViewFID,
+		CounterFID = counterFID,
+		childCoaTreeViewFID = coaTreeViewFID,
+		ID = counterDetID,
+		State = state,
+		counterID = counterFID,
+		flCOA_TREEVIEW_ID = coaTreeViewFID,
+		flCOUNTER_ID = counterFID,
+		flSIGNS = state,
+		#endregion
 	}
 }

@@ -25,5 +25,27 @@ namespace IxtaVik
 		[TzField("name", TzFieldType.String, 1, 30)]
 		[TzDescription("Country name", TzRequieredState.optional)]
 		name = 3,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		ID = countryID,
+		ClientFID = clientFID,
+		ClientGUID = clientFID,
+		Country = countryID,
+		LetterCode1 = code,
+		cyID = countryID,
+		ftText = name,
+		Client = clientFID,
+		ClientID = clientFID,
+		CountryID = countryID,
+		ISOCode = code,
+		clientID = clientFID,
+		cyCode = code,
+		ftFGuid = clientFID,
+		ftValue = countryID,
+		isoCode = code,
+		tzID = countryID,
+		tzISOCode = code,
+		#endregion
 	}
 }

@@ -100,6 +100,17 @@ namespace IxtaVik {
         coaFID,
         [TzField("name", TzFieldType.String, 1, 100)]
         name,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        COA_ID = coaFID,
+        ID = coaViewID,
+        COAViewCOAID = coaFID,
+        COAFID = coaFID,
+        ViewName = name,
+        ContentNodeID = coaViewID,
+        Rowguid = coaViewID,
+        #endregion
     }
 
     [TzSetupTable(TzTable.COAView)]

@@ -23,6 +23,25 @@ namespace IxtaVik
         [TzDescription("Commentary to budget", TzRequieredState.optional)]
         [TzField("comment", TzFieldType.String, 0, 64)]
         comment,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        FiscalYearID = fiscalYearFID,
+        Id = budgetID,
+        Name = name,
+        Comment = comment,
+        BudgetID = budgetID,
+        FiscalYearFID = fiscalYearFID,
+        tzYear_ID = fiscalYearFID,
+        flFIS_ID = fiscalYearFID,
+        flREC_ID = budgetID,
+        tzID = budgetID,
+        BudgetName = name,
+        FiscalYear = fiscalYearFID,
+        ID = budgetID,
+        Year = fiscalYearFID,
+        flNAME = name,
+        #endregion
     }
     #endregion
 
@@ -42,6 +61,16 @@ namespace IxtaVik
         fiscalYearDateFrom,
         [TzReference("fiscalYearDateUntil", TzBudgetFilter.fiscalYearFID, TzFiscalYearFilter.dateUntil)]
         fiscalYearDateUntil,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        IsDefault = isDefault,
+        ClientFID = clientFID,
+        Client = clientFID,
+        ClientID = clientFID,
+        DateFrom = fiscalYearDateFrom,
+        DateUntil = fiscalYearDateUntil,
+        #endregion
     }
     #endregion
 

@@ -33,6 +33,34 @@ namespace IxtaVik
         [TzDescription("Period amount", TzRequieredState.requiered)]
         [TzField("amount", TzFieldType.Decimal0)]
         amount,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        Budget = budgetFID,
+        CostCenter = costCenterFID,
+        Account = accountFID,
+        PeriodDate = periodDate,
+        Amount = amount,
+        BudgetFID = budgetFID,
+        flPERIOD_DATE = periodDate,
+        CostCenterFID = costCenterFID,
+        flGL_ACCCOUNT_ID = accountFID,
+        AccountFID = accountFID,
+        DocDate = periodDate,
+        flCOST_CENTER_ID = costCenterFID,
+        tintAccountID = accountFID,
+        tzAccount_ID = accountFID,
+        tzBGRKostenstelle_ID = costCenterFID,
+        tzDate = periodDate,
+        AccountID = accountFID,
+        RowDate = periodDate,
+        flAMOUNT = amount,
+        flBUDGET_ID = budgetFID,
+        tmemsmlOCURAmount = amount,
+        tzAmount = amount,
+        budgetID = budgetFID,
+        tzID = budgetPeriodID,
+        #endregion
     }
     #endregion
 
@@ -72,6 +100,14 @@ namespace IxtaVik
         isDefaultBudget,
         [TzReference("fiscalYearDateFrom", TzBudgetPeriodFilter.budgetFID, TzBudgetFrnFilter.fiscalYearDateFrom)]
         fiscalYearDateFrom,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientFID = clientFID,
+        FiscalYear = fiscalYearFID,
+        YearFID = clientFID,
+        tintFiscalYearId = fiscalYearFID,
+        #endregion
     }
     #endregion
 }

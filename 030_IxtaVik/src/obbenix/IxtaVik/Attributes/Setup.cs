@@ -503,7 +503,13 @@ namespace IxtaVik
 
         [TzField("interestFID", TzFieldType.Integer1m)]
         [TzJoin(TzInterestFilter.interestID)]
-        interestFID = 6
+        interestFID = 6,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        assignmentFID = assignmentID,
+        COATreeItemID = coaTreeViewFID,
+        #endregion
     }
     [TzSetupTable(TzTable.Assignment, true)]
     public enum TzAssignmentFrnFilter
@@ -703,7 +709,22 @@ namespace IxtaVik
         [TzField("balanceFC", TzFieldType.Decimal0, false)]
         balanceFC = 7,
         // Spaltennamen des älteren Schemas (009 BizBus.cs, TzFiscalYearBalance)
-        Account_Code = accCode
+        Account_Code = accCode,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        tzbfDateFrom = fyDateFrom,
+        AccountTypeID = accTypeFID,
+        ClientFID = clientFID,
+        TypeFID = accTypeFID,
+        AccCode = accCode,
+        AccName = accName,
+        AccTypeFID = accTypeFID,
+        FYDateFrom = fyDateFrom,
+        FYPeriodFromDate = fyDateFrom,
+        flACC_AREA_ID = accAreaFID,
+        tzbfClientID = clientFID,
+        #endregion
     };
     #endregion
 

@@ -153,7 +153,38 @@ namespace IxtaVik
         nominalTitle,
         [TzField("columnName", TzFieldType.String)]
         [TzDescription("Generated column name", TzRequieredState.optional)]
-        columnName
+        columnName,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ColumnOrder = columnOrder,
+        ID = coaGridColumnID,
+        ClientFID = clientFID,
+        DateFromJoker = dateFromJoker,
+        DateUntilJoker = dateUntilJoker,
+        WithOrder = columnOrder,
+        DateFrom = dateFrom,
+        DateUntil = dateUntil,
+        ColumnType = columnType,
+        Value = value,
+        CalcFormulaAmount = value,
+        FiscalYearFID = fiscalYearFID,
+        Type = columnType,
+        AmountReportColumnType = columnType,
+        ColumnIsPY = isPreviousYear,
+        ColumnName = columnName,
+        BalanceColumnText = balanceTitle,
+        COAGridColumnID = coaGridColumnID,
+        ClientID = clientFID,
+        ClientId = clientFID,
+        ColumnIsCF = isBalanceCF,
+        ColumnIsPercentage = isPercentage,
+        Description = columnName,
+        IncomeExpenseColumnText = nominalTitle,
+        OrderIndex = columnOrder,
+        Template = balanceTitle,
+        Title = nominalTitle,
+        #endregion
     }
     //---------------------------------------------------------------------------
     [TzSetupTable(TzTable.COAGridColumn, true)]

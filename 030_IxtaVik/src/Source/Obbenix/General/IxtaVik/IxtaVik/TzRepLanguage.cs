@@ -50,6 +50,21 @@ namespace IxtaVik
 
         [TzField("version", TzFieldType.Version, 1, 128)]
         version,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        Name = name,
+        RepLanguageID = repLanguageID,
+        ID = repLanguageID,
+        Version = version,
+        ReportTreeConfig = reportTreeConfig,
+        Code = code,
+        REP_LANGUAGE_VERSION = version,
+        REP_LANGUAGE_NAME = name,
+        LanguageName = name,
+        REP_LANGUAGE_ID = repLanguageID,
+        REP_LANGUAGE_IS_SYSTEM = isSystem,
+        #endregion
     }
 
     /// <summary>

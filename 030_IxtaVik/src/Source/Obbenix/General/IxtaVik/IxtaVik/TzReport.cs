@@ -26,6 +26,23 @@ namespace IxtaVik
         /// </summary>
         [TzField("reportType", TzFieldType.Integer1m), TzJoin(TzReportTypeFilter.reportTypeID, TzRemoveConstraint.Ignore)]
         reportType,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ReportFID = reportID,
+        ReportType = reportType,
+        ClientFID = clientFID,
+        ID = reportID,
+        FiscalYearID = fiscalYearFID,
+        ClientID = clientFID,
+        ReportTypeFID = reportType,
+        FiscalYearFID = fiscalYearFID,
+        ReportID = reportID,
+        TZ_CLIENT_ID = clientFID,
+        TZ_FISCALYEAR_ID = fiscalYearFID,
+        TZ_REP_GUID = reportID,
+        TZ_REP_ID = reportType,
+        #endregion
     }
 
     /// <summary>
@@ -94,5 +111,23 @@ namespace IxtaVik
         /// </summary>
         [TzReference("bodyHash", TzReportFilter.reportID, TzReportBodyFilter.bodyHash)]
         bodyHash,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        RepLanguageFID = repLanguageFID,
+        Name = name,
+        RepLanguage = repLanguageFID,
+        ReportBody = reportBody,
+        Body = reportBody,
+        ReportBodyFID = reportBodyFID,
+        DisplayName = name,
+        TZ_REPFRN_NAME = name,
+        TZ_REPFRN_PROPERTIES = isShowProperties,
+        TZ_REPFRN_WITH_FRAME = isWithoutFrames,
+        ReportLanguageGUID = repLanguageFID,
+        TZ_REPFRN_LANG_ID = repLanguageFID,
+        WithoutFrames = isWithoutFrames,
+        languageID = repLanguageFID,
+        #endregion
     }
 }

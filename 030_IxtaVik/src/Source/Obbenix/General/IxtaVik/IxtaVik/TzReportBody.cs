@@ -64,6 +64,20 @@ namespace IxtaVik
         /// </summary>
         [TzField("bodyHash", TzFieldType.String, 1, 24)]
         bodyHash,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        RepLanguageFID = repLanguageFID,
+        ReportFID = reportFID,
+        Name = name,
+        Body = reportBody,
+        Hash = bodyHash,
+        ReportBodyID = reportBodyID,
+        ReportGuid = reportFID,
+        IsWithoutFrames = isWithoutFrames,
+        zipBytes = reportBody,
+        zipBytesDigest = bodyHash,
+        #endregion
     }
 
     /// <summary>

@@ -43,6 +43,22 @@ namespace IxtaVik
 		/// </summary>
 		[TzField("isShowProperties", TzFieldType.False)]
         isShowProperties,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ReportFID = reportFID,
+        ReportFilterID = reportFilterID,
+        ClientFID = clientFID,
+        IsDefault = isDefault,
+        FilterName = name,
+        Name = name,
+        ClientID = clientFID,
+        ReportFilterFID = reportFilterID,
+        ReportGuid = reportFID,
+        CompanyID = clientFID,
+        CustomFilter = reportFilterID,
+        FilterClientFID = clientFID,
+        #endregion
     }
 
     /// <summary>
@@ -89,5 +105,22 @@ namespace IxtaVik
         /// </summary>
         [TzReference("fiscalYearDateUntil", TzReportFilterFilter.reportFilterID, TzReportFilterBodyFrnFilter.fiscalYearDateUntil)]
         fiscalYearDateUntil,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        FiscalYear = fiscalYearFID,
+        FiscalYearID = fiscalYearFID,
+        FilterBody = filterBody,
+        FiscalYearFID = fiscalYearFID,
+        BodyRepLanguageFID = repLanguageFID,
+        FiscalYearFilterFID = fiscalYearFID,
+        FiscalYearTypeID = reportType,
+        RepLanguageFID = repLanguageFID,
+        FY_ID = fiscalYearFID,
+        FilterType = reportType,
+        REPORT_ID = reportType,
+        RF_FILTER_BODY = filterBody,
+        iReportCode = reportType,
+        #endregion
     }
 }

@@ -45,5 +45,12 @@ namespace IxtaVik {
 		isNew = 4,
 		[TzField("templateGroupName", TzFieldType.String, false)]
 		templateGroupName = 5,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		Description = locDescription,
+		IsNew = isNew,
+		DBID = dbID,
+		#endregion
 	}
 }

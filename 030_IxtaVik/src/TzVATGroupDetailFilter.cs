@@ -15,6 +15,15 @@ namespace IxtaVik {
 		[TzExportField(TzExportFieldKind.AlwaysExportable)]
 		[TzCoincedenceField]
 		vatFID = 2,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		VGE_VAT_ID = vatFID,
+		VATID = vatFID,
+		vatID = vatFID,
+		F_VATPeriodGroup_Id = vatPeriodGroupFID,
+		vatperiodgroupID = vatPeriodGroupFID,
+		#endregion
 	}
 
 	[TzSetupTable(TzTable.VATGroupDetail, true)]

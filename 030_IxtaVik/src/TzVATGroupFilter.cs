@@ -13,5 +13,14 @@ namespace IxtaVik {
 		[TzDescription("VAT Group description", TzRequieredState.requiered)]
 		[TzField("description", TzFieldType.String, 0, 128)]
 		description = 2,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		groupCode = code,
+		Abbreviation = code,
+		groupID = vatGroupID,
+		GUID = vatGroupID,
+		VATGroupGUID = vatGroupID,
+		#endregion
 	}
 }

@@ -53,5 +53,15 @@ namespace IxtaVik {
 		[TzReference("clientGUID", TzVATPeriodFilter.clientFID, TzClientFilter.GUID)]
 		[TzValidationOption(UseInValidation = false)]
 		clientGUID = 1,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		Client = clientGUID,
+		ClientGUID = clientGUID,
+		FKClientGUID = clientGUID,
+		dateTo = dateUntil,
+		DateEnd = dateUntil,
+		ToDate = dateUntil,
+		#endregion
 	}
 }

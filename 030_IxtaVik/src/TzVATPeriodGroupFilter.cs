@@ -20,6 +20,15 @@ namespace IxtaVik {
 		[TzDescription("Whether Group used in VAT report trasnaction", TzRequieredState.requiered)]
 		[TzField("useInReportTransaction", TzFieldType.False)]
 		useInReportTransaction = 3,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		groupID = vatGroupFID,
+		vatperiodID = vatPeriodFID,
+		VATPeriodID = vatPeriodFID,
+		vatperiodgroupID = vatPeriodGroupID,
+		VATGroupID = vatGroupFID,
+		#endregion
 	}
 
 	[TzSetupTable(TzTable.VATPeriodGroup, true)]
@@ -31,5 +40,10 @@ namespace IxtaVik {
 		groupCode = 1,
 		[TzReference("groupDescription", TzVATPeriodGroupFilter.vatGroupFID, TzVATGroupFilter.description)]
 		groupDescription = 2,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		ClientFID = clientFID,
+		#endregion
 	}
 }

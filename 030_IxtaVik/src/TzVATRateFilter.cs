@@ -73,5 +73,14 @@ namespace IxtaVik {
 		dateFrom = 5,
 		[TzReference("currencyFID", TzVATRateFilter.accountFID, TzAccountFilter.currencyFID)]
 		currencyFID = 6,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		VATR_VATNAME = description,
+		ClientFID = clientFID,
+		VATLongName = description,
+		VATP_CLIENT_ID = clientFID,
+		clientID = clientFID,
+		#endregion
 	}
 }

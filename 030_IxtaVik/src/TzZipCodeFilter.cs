@@ -35,5 +35,14 @@ namespace IxtaVik {
 		[TzField("city", TzFieldType.String, 1, 35)]
 		[TzCoincedenceField]
 		city = 3,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		Code = zip,
+		ZipCode = zip,
+		Autonumber = zipcodeID,
+		City = city,
+		ID = zipcodeID,
+		#endregion
 	}
 }

@@ -155,7 +155,20 @@ namespace IxtaVik
 		columnWidth,
 
 		[TzField("dataViewFID", TzFieldType.Guid)]
-		dataViewFID
+		dataViewFID,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		ClientFID = clientFID,
+		DataViewFID = dataViewFID,
+		Guid = selectFieldID,
+		FIELDclientFID = clientFID,
+		FIELDdataViewEnumFID = dataViewEnumFID,
+		FIELDdataViewID = dataViewFID,
+		FIELDuserFID = userFID,
+		UserFID = userFID,
+		FieldOrKeyFID = itemFID,
+		#endregion
 	}
 
 	//**********************************************************
@@ -178,7 +191,12 @@ namespace IxtaVik
 	public enum TzSettingsFilter 
 	{
 		[TzField("release", TzFieldType.True)]
-		release
+		release,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		Release = release,
+		#endregion
 	}
 
 	public enum TzSettingsKey

@@ -17,7 +17,12 @@ namespace IxtaVik
         [TzField("locLanguageID", TzFieldType.Integer1m)]
         locLanguageID,
         [TzField("name", TzFieldType.String, 1, 35)]
-        name
+        name,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        Name = name,
+        #endregion
     }
     #endregion //TzLocLanguageFilters
 
@@ -255,7 +260,20 @@ namespace IxtaVik
         isOrdered,
 
         [TzField("dataViewFID", TzFieldType.Guid)]
-        dataViewFID
+        dataViewFID,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientFID = clientFID,
+        Guid = orderFieldID,
+        DataViewFID = dataViewFID,
+        FIELDclientFID = clientFID,
+        FIELDdataViewEnumFID = dataViewEnumFID,
+        FIELDdataViewID = dataViewFID,
+        FIELDuserFID = userFID,
+        UserFID = userFID,
+        FieldOrKeyFID = itemFID,
+        #endregion
    }
     #endregion
 
@@ -278,7 +296,19 @@ namespace IxtaVik
         lockDocDate,
 
         [TzField("lockModifyDate", TzFieldType.DateTime)]
-        lockModifyDate
+        lockModifyDate,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientFID = clientFID,
+        ClientGUID = clientFID,
+        ClientID = clientFID,
+        DocDate = lockDocDate,
+        FYGUID = clientFID,
+        ModifyDate = lockModifyDate,
+        PeriodEnd = lockDocDate,
+        PeriodEnd_TS = lockModifyDate,
+        #endregion
    }
     #endregion //TzMandaLinkFilter
 

@@ -290,6 +290,13 @@ namespace IxtaVik
 
         [TzReference("userName", TzCurrencyRateFilter.userFID, TzUserAccountFilter.name)]
         userName,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        CurrencyCode = currencyCode,
+        ClientFID = clientFID,
+        ClntId = clientFID,
+        #endregion
     }
 
     // **************************************************
@@ -600,7 +607,16 @@ namespace IxtaVik
 
         [TzField("reportBodyFID", TzFieldType.Integer1m)]
         [TzJoin(TzReportBodyFilter.reportBodyID)]
-        reportBodyFID
+        reportBodyFID,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        FIELDclientFID = clientFID,
+        FIELDdataViewEnumFID = dataViewEnumFID,
+        FIELDreportBodyFID = reportBodyFID,
+        FIELDuserFID = userFID,
+        ReportBodyFID = reportBodyFID,
+        #endregion
     }
 
     // **************************************************
@@ -617,7 +633,12 @@ namespace IxtaVik
         repLanguageFID,
 
         [TzReference("reportType", TzDataViewReportFilter.reportBodyFID, TzReportBodyFrnFilter.reportType)]
-        reportType
+        reportType,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        FIELDrepLanguageFID = repLanguageFID,
+        #endregion
     }
 
     // **************************************************

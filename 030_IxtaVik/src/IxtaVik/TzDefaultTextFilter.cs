@@ -19,6 +19,14 @@ namespace IxtaVik
 		textIndex = 3,
 		[TzField("text", TzFieldType.String, 1, 64), TzDefaultField]
 		[TzDescription("Default text", TzRequieredState.optional)]
-		text = 4
+		text = 4,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		DefaultsClientID = clientFID,
+		JokerType = jokerTypeFID,
+		Text = text,
+		TextIndexNumber = textIndex,
+		#endregion
 	}
 }

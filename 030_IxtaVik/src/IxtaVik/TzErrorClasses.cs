@@ -92,7 +92,15 @@ namespace IxtaVik
 		formulaType = 3,
 		[TzField("isDebit", TzFieldType.True, new object[] { })]
 		[TzDescription("Whether formula on Debit, otherwise on credit", TzRequieredState.requiered)]
-		isDebit = 4
+		isDebit = 4,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		FRTreeViewID = frTreeViewFID,
+		FRTreeViewFID = frTreeViewFID,
+		FrTreeViewFID = frTreeViewFID,
+		ID = frFormulaItemID,
+		#endregion
 	}
 
 	[TzSetupTable((object)TzTable.FRFormulaItem, true)]
@@ -103,7 +111,13 @@ namespace IxtaVik
 		[TzReference("frTreeFID", TzFRFormulaItemFilter.frTreeViewFID, TzFRTreeViewFilter.frTreeFID)]
 		frTreeFID,
 		[TzReference("itemType", TzFRFormulaItemFilter.frTreeViewFID, TzFRTreeViewFilter.itemType)]
-		itemType
+		itemType,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		FRTreeFID = frTreeFID,
+		FRTreeViewType = frTreeFID,
+		#endregion
 	}
 
 	public enum TzFRFormulaItemTreeType
@@ -150,7 +164,15 @@ namespace IxtaVik
 		total = 7,
 		[TzField("changeOfFounds", TzFieldType.String, 0, 0x100)]
 		[TzDescription("changeOfFounds text", TzRequieredState.requiered)]
-		changeOfFounds = 8
+		changeOfFounds = 8,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		FRTreeViewID = frTreeViewFID,
+		FRTreeViewFID = frTreeViewFID,
+		ID = frGroupItemID,
+		FrTreeViewFID = frTreeViewFID,
+		#endregion
 	}
 
 	[TzSetupTable((object)TzTable.FRGroupItem, true)]
@@ -269,7 +291,15 @@ namespace IxtaVik
 		[TzReference("total", TzFRTreeViewFilter.frTreeViewID, TzFRGroupItemFilter.total)]
 		total,
 		[TzField("result", TzFieldType.Decimal0, false)]
-		result
+		result,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		Expression = formulaString,
+		Expression2 = formulaString,
+		ClientFID = clientFID,
+		Result = result,
+		#endregion
 	}
 
     [TzSetupTable((object)TzTable.ESRDetail)]

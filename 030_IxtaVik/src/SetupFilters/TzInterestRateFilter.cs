@@ -29,6 +29,14 @@ namespace IxtaVik
         [TzDescription("InterestRate date from", TzRequieredState.requiered)]
         [TzField("fromDate", TzFieldType.Date)]
         [TzCoincedenceField]
-        fromDate
+        fromDate,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        InterestFID = interestFID,
+        fid_Interest = interestFID,
+        DateFrom = fromDate,
+        ID = interestRateID,
+        #endregion
     }
 }

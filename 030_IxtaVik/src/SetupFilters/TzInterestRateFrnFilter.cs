@@ -8,6 +8,13 @@ namespace IxtaVik
         [TzReference("name", TzInterestRateFilter.interestFID, TzInterestFilter.name)]
         [TzDescription("Name of interest to which interest rate is linked", TzRequieredState.optional)]
         [TzValidationField]
-        name        
+        name,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientFID = clientFID,
+        ClientID = clientFID,
+        CompanyFID = clientFID,
+        #endregion
     }
 }

@@ -326,7 +326,15 @@ namespace IxtaVik
 		name
 	,
 		[TzField("isManual", TzFieldType.False)]
-		isManual
+		isManual,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		ID = payTypeID,
+		Name = name,
+		PayType = payTypeID,
+		PersonRoleFID = personRoleFID,
+		#endregion
 	}
 	/* PayTypeFrnFilter */
 	[TzSetupTable(TzTable.PayType, true)]

@@ -25,7 +25,13 @@ namespace IxtaVik
 
         [TzField("name", TzFieldType.String, 1, 32)]
         [TzCoincedenceField]
-        name
+        name,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        LiquidityGroupTypeFID = liquidityGroupTypeID,
+        liquiditTypeID = liquidityGroupTypeID,
+        #endregion
     }
     #endregion
 
@@ -34,7 +40,13 @@ namespace IxtaVik
     public enum TzLiquidityGroupTypeFrnFilter
     {
         [TzField("locName",TzFieldType.String,TzCriteriaFilter.liquidityGroupTypeName)]
-        locName
+        locName,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        Description = locName,
+        liquidityTypeName = locName,
+        #endregion
     }
     #endregion
 

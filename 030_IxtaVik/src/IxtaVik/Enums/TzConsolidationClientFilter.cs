@@ -19,5 +19,11 @@ namespace IxtaVik
 		[TzJoin(TzClientFilter.GUID, "Child", TzRemoveConstraint.Auto)]
 		[TzDescription("Link to child (consolidated) client", TzRequieredState.requiered)]
 		childClientGUID = 2,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		ConsolidationClientGUID = childClientGUID,
+		ConsolidationGUID = masterClientGUID,
+		#endregion
 	}
 }

@@ -47,5 +47,17 @@ namespace IxtaVik
 
 		[TzField("isWithError", TzFieldType.True, false)]
 		isWithError = 7,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		AccountStructureMismatch = isWithError,
+		ChildClientShortName = childClientName,
+		ChildClientAddress = childClientCountryStreet,
+		ChildClientCity = childClientCountryCity,
+		ChildClientCountry = childClientCountryCode,
+		ChildClientFulName = childClientName,
+		ChildClientZip = childClientCountryZip,
+		MasterClientShortName = masterClientName,
+		#endregion
     }
 }

@@ -14,5 +14,10 @@ namespace IxtaVik
 		/// </summary>
 		[TzField("isParent", TzFieldType.False, TzCriteriaFilter.costCenterIsParent)]
 		isParent = 1,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		Method = isMethod,
+		#endregion
     }
 }

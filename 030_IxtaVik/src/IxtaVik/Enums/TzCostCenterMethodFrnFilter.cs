@@ -23,6 +23,14 @@ namespace IxtaVik
 		/// Child costcenter comment
 		/// </summary>
 		[TzReference("comment", TzCostCenterMethodFilter.costCenterChildFID, TzCostCenterFilter.comment)]
-		costCenterChildComment = 3
+		costCenterChildComment = 3,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		ChildCostCenter = costCenterChildName,
+		ClientFID = clientFID,
+		MasterCostCenterWorkgroupFID = clientFID,
+		clientID = clientFID,
+		#endregion
     }
 }

@@ -21,6 +21,15 @@ namespace IxtaVik
 		/// Type filter
 		/// </summary>
 		[TzReference("type", TzCounterDetailFilter.coaTreeViewFID, TzCOATreeViewFilter.type)]
-		type = 2
+		type = 2,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		CounterDetailCOAID = coaFID,
+		COAFID = coaFID,
+		ClientFID = clientFID,
+		Type = type,
+		coaBook = type,
+		#endregion
     }
 }

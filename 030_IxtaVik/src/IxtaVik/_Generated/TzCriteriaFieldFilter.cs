@@ -54,5 +54,17 @@ namespace IxtaVik
 		[TzField("isEmpty", TzFieldType.False)]
 	
 		isEmpty = 10,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		FIELDclientFID = clientFID,
+		FIELDfiscalYearFID = fiscalYearFID,
+		ClientFID = clientFID,
+		FIELDdataViewID = dataViewFID,
+		FiscalYearFID = fiscalYearFID,
+		Guid = criteriaFieldID,
+		DataViewFID = dataViewFID,
+		FieldOrKeyFID = itemFID,
+		#endregion
 	}
 }

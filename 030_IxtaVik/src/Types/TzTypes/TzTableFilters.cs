@@ -133,11 +133,27 @@ namespace IxtaVik {
         dateFrom,
         [TzField("dateUntil", TzFieldType.DateMax)]
         dateUntil,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        AccNumber = accNumber,
+        CamtReportFID = camtReportID,
+        ClientFID = clientFID,
+        DateFrom = dateFrom,
+        DateUntil = dateUntil,
+        IBAN = iban,
+        Type = type,
+        #endregion
     }
 
     [TzSetupTable(TzTable.CamtReport)]
     public enum TzCamtReportFrnFilter {
         content,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        Content = content,
+        #endregion
     }
 
     [TzSetupTable(TzTable.DBInfo)]

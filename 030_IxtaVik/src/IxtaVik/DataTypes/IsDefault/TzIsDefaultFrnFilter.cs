@@ -48,5 +48,10 @@ namespace IxtaVik
 			[TzDefaultField()]defCostAccountCode= 19,
 		[TzReference("defRevenueAccountCode", TzIsDefaultFilter.defRevenueAccountFID, TzAccountFrnFilter.code)]
 			[TzDefaultField()]defRevenueAccountCode= 20,
+
+				#region Aliasnamen (009_JalraRex)
+				// Namen, unter denen 009_JalraRex die Spalten anspricht
+				flCURRENCY_CODE = defCurrencyCode,
+				#endregion
 	}
 }

@@ -44,6 +44,11 @@ namespace IxtaVik
     totalRow2,
     [TzField("paymentConditionRow", TzFieldType.String, 0, 64)]
     paymentConditionRow,
+
+    #region Aliasnamen (009_JalraRex)
+    // Namen, unter denen 009_JalraRex die Spalten anspricht
+    FieldFID = reportTitleID,
+    #endregion
   }
   /// <summary>
   /// Enumeration to set specific fields for work in substitute mode
@@ -52,6 +57,12 @@ namespace IxtaVik
   public enum TzReportTitleFrnFilter
   {
     [TzReference("clientFID", TzReportTitleFilter.languageFID, TzLanguageFilter.clientFID)]
-    clientFID
+    clientFID,
+
+    #region Aliasnamen (009_JalraRex)
+    // Namen, unter denen 009_JalraRex die Spalten anspricht
+    reportFID = clientFID,
+    ClientFID = clientFID,
+    #endregion
   }
 }

@@ -20,6 +20,12 @@ namespace IxtaVik
     [TzJoin(TzReportFilter.reportID, TzRemoveConstraint.Auto)]
     [TzCoincedenceField]
     reportFID,
+
+    #region Aliasnamen (009_JalraRex)
+    // Namen, unter denen 009_JalraRex die Spalten anspricht
+    TransactionFID = transactionFID,
+    ReportFID = reportFID,
+    #endregion
   }
   /// <summary>
   /// Enumeration to set specific fields for work in substitute mode
@@ -34,6 +40,13 @@ namespace IxtaVik
     [TzReference("docDate", TzReportTransactionFilter.transactionFID, TzTransactionFilter.docDate)]
     docDate,
     [TzReference("repLanguageFID", TzReportTransactionFilter.reportFID, TzReportFrnFilter.repLanguageFID)]
-    repLanguageFID
+    repLanguageFID,
+
+    #region Aliasnamen (009_JalraRex)
+    // Namen, unter denen 009_JalraRex die Spalten anspricht
+    ClientFID = clientFID,
+    FiscalYearFID = fiscalYearFID,
+    LanguageID = repLanguageFID,
+    #endregion
   }
 }

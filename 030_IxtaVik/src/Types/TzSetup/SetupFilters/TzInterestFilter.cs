@@ -18,6 +18,17 @@ namespace IxtaVik
         [TzDescription("Interest name", TzRequieredState.optional)]
         [TzField("name", TzFieldType.String, 1, 22)]
         [TzCoincedenceField]
-        name
+        name,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientID = clientFID,
+        fid_Client = clientFID,
+        ADUserFID = clientFID,
+        ClientFID = clientFID,
+        FID = interestID,
+        ID = interestID,
+        InterestName = name,
+        #endregion
     }
 }

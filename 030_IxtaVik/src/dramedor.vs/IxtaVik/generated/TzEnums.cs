@@ -56,6 +56,16 @@ namespace IxtaVik {
         /// </summary>
         [TzFieldAttribute("dbID", TzFieldType.String)]
         db,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        clientCode = code,
+        clientName = name,
+        dataXML = xmlClient,
+        fiscalPeriodFrom = fiscalYearFrom,
+        fiscalPeriodTo = fiscalYearUntil,
+        tmplGUID = clientGUID,
+        #endregion
     }
     #endregion
 
@@ -100,6 +110,17 @@ namespace IxtaVik {
         /// </summary>
         [TzFieldAttribute("description", TzFieldType.String, 0, 128)]
         description,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ID = templateID,
+        Name = description,
+        ClientFID = clientFID,
+        Description = description,
+        Code = code,
+        TransactionTypeFID = transactionTypeFID,
+        EditorTypeFID = transactionTypeFID,
+        #endregion
     }
     #endregion
 
@@ -156,6 +177,12 @@ namespace IxtaVik {
         /// </summary>
         [TzFieldAttribute("actionID", TzFieldType.Integer1m)]
         actionID,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        TemplateFID = templateFID,
+        OrderID = orderID,
+        #endregion
     }
     #endregion
 
@@ -180,6 +207,11 @@ namespace IxtaVik {
         [TzReferenceAttribute("tempalteTypeFID", TzTemplateRecordFilter.templateFID,
          TzTemplateFilter.transactionTypeFID)]
         tempalteTypeFID,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        TransactionTypeFID = tempalteTypeFID,
+        #endregion
     }
     #endregion
 

@@ -448,13 +448,24 @@ namespace IxtaVik
 
         [TzField("name", TzFieldType.String, 1, 22)]
         [TzCoincedenceField]
-        name = 1
+        name = 1,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        AccTypeID = accTypeID,
+        #endregion
     }
     [TzSetupTable(TzTable.AccountType,true)]
     public enum TzAccountTypeFrnFilter
     {
         [TzField("locName", TzFieldType.String, TzCriteriaFilter.accountTypeName)]
-        locName = 0
+        locName = 0,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        Description = locName,
+        FLD_NAME = locName,
+        #endregion
     }
     public enum TzAccountTypeEnum
     {
@@ -554,7 +565,14 @@ namespace IxtaVik
 
         [TzReference("interestName", TzAssignmentFilter.interestFID, TzInterestFilter.name)]
         [TzValidationField]
-        interestName = 11
+        interestName = 11,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        AssignmentCOAID = coaFID,
+        COAFID = coaFID,
+        ClientFID = clientFID,
+        #endregion
     }
     #endregion
 
@@ -579,7 +597,12 @@ namespace IxtaVik
         [TzDescription("Auto text", TzRequieredState.optional)]
         [TzField("text", TzFieldType.String, 0, 64)]
         [TzDefaultField]
-        text = 3
+        text = 3,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientID = clientFID,
+        #endregion
     }
     #endregion
 

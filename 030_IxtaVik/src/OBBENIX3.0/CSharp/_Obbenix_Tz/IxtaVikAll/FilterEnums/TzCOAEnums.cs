@@ -197,7 +197,13 @@ namespace IxtaVik
         //  Date from of budget fiscal year
         //
         [TzReference("budgetFiscalYearDateFrom", TzCOAGridColumnFilter.budgetFID, TzBudgetFrnFilter.fiscalYearDateFrom)]
-        budgetFiscalYearDateFrom
+        budgetFiscalYearDateFrom,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        MtaDate = fiscalYearDateFrom,
+        MtbDate = budgetFiscalYearDateFrom,
+        #endregion
     }
     //---------------------------------------------------------------------------
     [TzSetupTable(TzTable.COATreeView)]
@@ -346,6 +352,7 @@ namespace IxtaVik
         COA_ID = coaFID,
         ParentFID = parentID,
         Title = name,
+        coaBook = type,
         coaTreeViewParentID = parentID,
         flACC_AREA_ID = accAreaFID,
         flCVIEW_ID = coaFID,

@@ -114,7 +114,13 @@ namespace IxtaVik
         /// The date of the fiscal year from date as string.
         /// </summary>
         [TzReference("fiscalYearDateFrom", TzReportBodyFilter.reportFID, TzReportFrnFilter.fiscalYearDateFrom)]
-        fiscalYearDateFrom
+        fiscalYearDateFrom,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientID = clientFID,
+        FiscalYearID = fiscalYearFID,
+        #endregion
     }
 
 }

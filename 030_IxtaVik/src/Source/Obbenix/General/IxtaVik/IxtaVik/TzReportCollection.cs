@@ -20,6 +20,15 @@ namespace IxtaVik
 
         [TzField("description", TzFieldType.String, 0, 256)]
         description,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ID = reportCollectionID,
+        ClientFID = clientFID,
+        RepLanguageCodeFID = reportLanguageFID,
+        ReportCollectionFID = reportCollectionID,
+        ViewName = name,
+        #endregion
     }
 
     /// <summary>
@@ -45,6 +54,14 @@ namespace IxtaVik
 
         [TzField("filePath", TzFieldType.String)]
         filePath,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ReportFID = reportFID,
+        ReportCollectionFID = reportCollectionFID,
+        OrderNumber = reportOrder,
+        ReportFilterFID = reportFilterFID,
+        #endregion
     }
 
     /// <summary>
@@ -88,5 +105,13 @@ namespace IxtaVik
 
         [TzReference("reportFilterIsShowProperties", TzReportCollectionItemFilter.reportFilterFID, TzReportFilterFilter.isShowProperties)]
         reportFilterIsShowProperties,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientFID = clientFID,
+        FiscalYearFID = fiscalYearFID,
+        RepLanguageCodeFID = reportLanguageFID,
+        ReportLanguageFID = reportLanguageFID,
+        #endregion
     }
 }

@@ -31,6 +31,17 @@ namespace IxtaVik
         /// </summary>
         [TzField("filterBody", TzFieldType.Array)]
         filterBody,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ReportFilterFID = reportFilterFID,
+        FiscalYearID = fiscalYearFID,
+        FilterGuid = reportFilterFID,
+        FiscalYearFilterFID = fiscalYearFID,
+        Body = filterBody,
+        FilterBody = filterBody,
+        FiscalYearFID = fiscalYearFID,
+        #endregion
     }
 
     /// <summary>
@@ -54,5 +65,13 @@ namespace IxtaVik
         reportType,
         [TzReference("repLanguageFID", TzReportFilterBodyFilter.reportFilterFID, TzReportFilterFrnFilter.repLanguageFID)]
         repLanguageFID,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientID = clientFID,
+        FiscalYearTypeID = reportType,
+        RepLanguageFID = repLanguageFID,
+        ReportFID = reportFID,
+        #endregion
     }
 }

@@ -41,6 +41,17 @@ namespace IxtaVik
 
         [TzField("stringValue", TzFieldType.String)]
         stringValue,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ReportFID = reportFID,
+        ClientFID = clientFID,
+        RepLanguageFID = repLanguageID,
+        LanguageID = repLanguageID,
+        ReportStringName = stringName,
+        StringValue = stringValue,
+        Text = stringValue,
+        #endregion
     }
 
     /// <summary>
@@ -51,5 +62,10 @@ namespace IxtaVik
     {
         [TzReference("reportClientFID", TzReportStringFilter.reportFID, TzReportFilter.clientFID)]
         reportClientFID,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientFID = reportClientFID,
+        #endregion
     }
 }

@@ -44,11 +44,6 @@ namespace IxtaVik
     totalRow2,
     [TzField("paymentConditionRow", TzFieldType.String, 0, 64)]
     paymentConditionRow,
-
-    #region Aliasnamen (009_JalraRex)
-    // Namen, unter denen 009_JalraRex die Spalten anspricht
-    FieldFID = reportTitleID,
-    #endregion
   }
   /// <summary>
   /// Enumeration to set specific fields for work in substitute mode

@@ -243,7 +243,33 @@ namespace IxtaVik
         [TzDescription("Date of last instance modifying", TzRequieredState.optional)]
         [TzField("modifyDate", TzFieldType.DateTime)]
         [TzDateFieldIncrease(false)]
-        modifyDate
+        modifyDate,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        CurrencyFID = currencyFID,
+        DateFrom = dateFrom,
+        RateDate = dateFrom,
+        FromDate = dateFrom,
+        fldDATEFROM = dateFrom,
+        ExchangeRate = rate,
+        ValueOnDate = rate,
+        CtrRateReference = rate,
+        ID = currencyRateID,
+        NumericRate = rate,
+        Rate = rate,
+        TzCurrencyFID = currencyFID,
+        ValidFrom = dateFrom,
+        ValueDate = dateFrom,
+        fldCURRENCYFID = currencyFID,
+        Date = dateFrom,
+        DefCurrencyFID = currencyFID,
+        TzDateOfRate = dateFrom,
+        fldRATE = rate,
+        midRate = rate,
+        rateDate = dateFrom,
+        requestDate = dateFrom,
+        #endregion
     }
 
     // **************************************************
@@ -264,6 +290,13 @@ namespace IxtaVik
 
         [TzReference("userName", TzCurrencyRateFilter.userFID, TzUserAccountFilter.name)]
         userName,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        CurrencyCode = currencyCode,
+        ClientFID = clientFID,
+        ClntId = clientFID,
+        #endregion
     }
 
     // **************************************************
@@ -288,6 +321,15 @@ namespace IxtaVik
 
         [TzField("data", TzFieldType.String)]
         data,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        Version = reportVersion,
+        ReportTreeConfig = reportTreeConfig,
+        DBVersion = dbVersion,
+        DBVersion_val = dbVersion,
+        ReportVersion = reportVersion,
+        #endregion
     }
 
     // **************************************************
@@ -507,7 +549,23 @@ namespace IxtaVik
         state,
 
         [TzField("useImmediate", TzFieldType.True)]
-        useImmediate
+        useImmediate,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ID = dataViewID,
+        UserFID = userFID,
+        ClientFID = clientFID,
+        FIELDclientFID = clientFID,
+        State = state,
+        Guid = dataViewID,
+        Default = isDefault,
+        FIELDdataViewEnumFID = dataViewEnumFID,
+        Name = name,
+        FIELDstate = state,
+        FIELDuserFID = userFID,
+        IDType = userFID,
+        #endregion
     }
 
     // **************************************************
@@ -549,7 +607,16 @@ namespace IxtaVik
 
         [TzField("reportBodyFID", TzFieldType.Integer1m)]
         [TzJoin(TzReportBodyFilter.reportBodyID)]
-        reportBodyFID
+        reportBodyFID,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        FIELDclientFID = clientFID,
+        FIELDdataViewEnumFID = dataViewEnumFID,
+        FIELDreportBodyFID = reportBodyFID,
+        FIELDuserFID = userFID,
+        ReportBodyFID = reportBodyFID,
+        #endregion
     }
 
     // **************************************************
@@ -566,7 +633,12 @@ namespace IxtaVik
         repLanguageFID,
 
         [TzReference("reportType", TzDataViewReportFilter.reportBodyFID, TzReportBodyFrnFilter.reportType)]
-        reportType
+        reportType,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        FIELDrepLanguageFID = repLanguageFID,
+        #endregion
     }
 
     // **************************************************

@@ -100,6 +100,17 @@ namespace IxtaVik {
         coaFID,
         [TzField("name", TzFieldType.String, 1, 100)]
         name,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        COA_ID = coaFID,
+        ID = coaViewID,
+        COAViewCOAID = coaFID,
+        COAFID = coaFID,
+        ViewName = name,
+        ContentNodeID = coaViewID,
+        Rowguid = coaViewID,
+        #endregion
     }
 
     [TzSetupTable(TzTable.COAView)]
@@ -122,11 +133,27 @@ namespace IxtaVik {
         dateFrom,
         [TzField("dateUntil", TzFieldType.DateMax)]
         dateUntil,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        AccNumber = accNumber,
+        CamtReportFID = camtReportID,
+        ClientFID = clientFID,
+        DateFrom = dateFrom,
+        DateUntil = dateUntil,
+        IBAN = iban,
+        Type = type,
+        #endregion
     }
 
     [TzSetupTable(TzTable.CamtReport)]
     public enum TzCamtReportFrnFilter {
         content,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        Content = content,
+        #endregion
     }
 
     [TzSetupTable(TzTable.DBInfo)]

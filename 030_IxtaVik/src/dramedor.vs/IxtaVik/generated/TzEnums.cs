@@ -756,6 +756,7 @@ namespace IxtaVik {
         modifyUserName = userName,
         WarningDocDate = warningDocDate,
         PostPaymentDrawUp = withAdditionalData,
+        dmsFileInfo = document,
     }
     #endregion
 

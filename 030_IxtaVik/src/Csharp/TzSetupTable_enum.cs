@@ -78,6 +78,16 @@ namespace IxtaVik
 		RecurrentPostingID = recurrentPostingID,
 		RecurrentTransactionFID = recurrentTransactionFID,
 		Title = text,
+		repostAmount = amount,
+		repostCostCenter = costCenterFID,
+		ExchangeRate = exchangeRate,
+		repostExchangeRate = exchangeRate,
+		repostFCAmount = fcAmount,
+		DebitCreditFlag = isDebit,
+		repostDebitCredit = isDebit,
+		PostingTypeFID = postingTypeFID,
+		TransactionID = recurrentTransactionFID,
+		TextTrimmed = text,
 	}
 	#endregion
 	#region Row(s) TzRecurrentPostingFrnFilter
@@ -200,6 +210,19 @@ namespace IxtaVik
 		EndDate = dateUntil,
 		PostingDate = dateValue,
 		LastRunDate = lastExecutionDate,
+		AccountCodeTrimmed = accountCode,
+		repostfrnAccountName = accountName,
+		CostCenterCode = costCenterCode,
+		CurrencyCodeTrimmed = currencyCode,
+		CurrencyFID = currencyFID,
+		FromDate = dateFrom,
+		ToDate = dateUntil,
+		DocNum = docNum,
+		FreeInvoiceNum = freeInvoiceNum,
+		InvoiceNum = invoiceNum,
+		ExecutionDate = lastExecutionDate,
+		EditNumberFID = numRangeFID,
+		TransactionPersonRoleFID = transactionPersonRoleFID,
 	}
 	#endregion
 	#region Row(s) TzRecurrentTransactionFilter
@@ -261,6 +284,7 @@ namespace IxtaVik
 		RecTranID = recurrentTransactionID,
 		RecurrentTransactionID = recurrentTransactionID,
 		UserFID = userFID,
+		TransactionID = recurrentTransactionID,
 	}
 	#endregion
 	#region Row(s) TzRecurrentTransactionFrnFilter
@@ -297,6 +321,8 @@ namespace IxtaVik
 		isGenerated = 7,
 		[TzField("personRoleFID", TzFieldType.Integer1, TzCriteriaFilter.recurrent_personRoleFID)]
 		personRoleFID = 8,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		rertrnIsGenerated = isGenerated,
 	}
 	#endregion
 	#region Row(s) TzRecurrentTransactionLinkFilter
@@ -586,6 +612,7 @@ namespace IxtaVik
 		ReminderLevel = reminderLevel,
 		UserFID = userFID,
 		ValueDate = valueDate,
+		createTime = modifyDate,
 	}
 	#endregion
 	#region Row(s) TzReminderFrnFilter

@@ -307,6 +307,10 @@ namespace IxtaVik
         UsePartyFreeNumber = usePartyFreeNumber,
         UseReferenceNumber = useReferenceNumber,
         WriteOffToleranceAmount = writeOffToleranceAmount,
+        InvoiceNumberIndex = invoiceNumIndex,
+        InvoiceNumberLength = invoiceNumLength,
+        PartyNumberIndex = partyNumIndex,
+        PartyNumberLength = partyNumLength,
     }
 
     public enum TzESRJokers

@@ -72,6 +72,15 @@ namespace IxtaVik
         PersonType = personRoleFID,
         Role = personRoleFID,
         Text = text,
+        AmountFC = fcAmount,
+        fcAmountFC = fcAmount,
+        PARTY_ID = partyFID,
+        PaymentRate = paymentRate,
+        PAYMENT_TRANSACTION_TYPE = paymentTransactionTypeFID,
+        tPaymentTransType = paymentTransactionTypeFID,
+        PERSON_ROLE = personRoleFID,
+        personRole = personRoleFID,
+        tPersonRole = personRoleFID,
         #endregion
     }
     #endregion
@@ -200,6 +209,16 @@ namespace IxtaVik
         DocumentNumber = paymentNum,
         PaymentNum = paymentNum,
         ValueDate = valueDate,
+        AccountName = accountName,
+        CurrencyCode = currencyCode,
+        CurrencyFID = currencyFID,
+        FreePartyNum = freePartyNum,
+        InvoiceCount = invoiceCount,
+        IsDeleted = isDeleted,
+        instantPayment = isInstant,
+        PartyName = partyName,
+        PartyNum = partyNum,
+        PartyShortName = partyShortName,
         #endregion 
     }
     #endregion

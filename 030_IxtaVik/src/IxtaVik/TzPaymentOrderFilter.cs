@@ -74,6 +74,9 @@ namespace IxtaVik
         Status = state,
         Text = text,
         F_CREATOR = userFID,
+        orderDate = creationDate,
+        Guid = paymentOrderID,
+        orderState = state,
         #endregion
     }
     #endregion
@@ -110,6 +113,7 @@ namespace IxtaVik
         ClientID = clientFID,
         F_CLIENT = clientFID,
         PersonFID = clientFID,
+        orderBCSettingsFID = bankConnectionSettingsFID,
         #endregion
     }
     #endregion

@@ -140,6 +140,14 @@ namespace IxtaVik
 		NumOfParty = partyNum,
 		PartyNum = partyNum,
 		ShortName = partyShortName,
+		ACCOUNT_CODE = accountCode,
+		AccountNum = accountCode,
+		ACCOUNT_NAME = accountName,
+		ACCTYPE_NAME = accTypeName,
+		ACCOUNT_BALANCE = balance,
+		ACCOUNT_BALANCEFC = balanceFC,
+		CURRENCY_CODE = currencyCode,
+		AccountCurrencyFK = currencyFID,
 	}
 	/* PayTermDataView */
 	public enum TzPayTermDataView
@@ -215,6 +223,16 @@ namespace IxtaVik
 		DiscountAfter = withinDays,
 		NetPaymentDays = withinDays,
 		PaymentDays = withinDays,
+		Dis_Dis = discount,
+		Discount = discount,
+		discPercent = discount,
+		payTermDetailPercent = discount,
+		payTermDetailFID = payTermDetailID,
+		PayTerm_PayTerm_ID = payTermFID,
+		Days_Days = withinDays,
+		discWithinDays = withinDays,
+		payTermDetailDays = withinDays,
+		WithinDays = withinDays,
 	}
 	/* PayTermDetailFrnFilter */
 	[TzSetupTable(TzTable.PayTermDetail, true)]
@@ -301,6 +319,12 @@ namespace IxtaVik
 		Id = payTermID,
 		partyID = payTermID,
 		PayTermID = payTermID,
+		payTermCode = code,
+		payTermText = description,
+		DueDays = dueDays,
+		Faelligkeit = dueDays,
+		PayTerm_NetPaymentDays = dueDays,
+		payTermDays = dueDays,
 	}
 	/* PayTermFrnFilter */
 	[TzSetupTable(TzTable.PayTerm, true)]

@@ -69,5 +69,6 @@ namespace IxtaVik
 		// Spaltennamen der Aufrufer (009 und ältere Schemata)
 		ClientFID = clientFID,
 		PaytermNumber = payTermCode,
+		AdrNr = partyNum,
 	}
 }

@@ -54,6 +54,11 @@ namespace IxtaVik
 		Date = valueDate,
 		ExecutionDate = valueDate,
 		ValueDate = valueDate,
+		AccountID = bankAccountFID,
+		BankAccountBankAccount = bankAccountFID,
+		isTransferred = isSent,
+		discDate = valueDate,
+		StatementDate = valueDate,
 	}
 
 	[TzSetupTable(TzTable.PaymentRun, true)]
@@ -140,5 +145,7 @@ namespace IxtaVik
 		valueDate = docDate,
 		FiscalYear = fiscalYearFID,
 		fiscalYearID = fiscalYearFID,
+		Charge = fee,
+		totalFee = fee,
 	}
 }

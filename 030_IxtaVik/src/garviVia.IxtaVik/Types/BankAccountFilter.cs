@@ -97,6 +97,43 @@ namespace IxtaVik
         PaymentSettings = publicSettings,
         PublicSettings = publicSettings,
         Group_Id = senderID,
+        TADC_BNKA_ACCOUNT_FID = accountFID,
+        AccountNm = accountNum,
+        AccountNum = accountNum,
+        Bei_Bankkontonummer = accountNum,
+        SK_ID = accountNum,
+        TADC_BNKA_ACCOUNT_NUM = accountNum,
+        AltIban = altIban,
+        AltIBAN = altIban,
+        SK_ibanalt = altIban,
+        GuidBankAccountID = bankAccountID,
+        BankAccountType = bankAccountTypeFID,
+        BankAccountTypeID = bankAccountTypeFID,
+        TADC_BNKA_TYPE_FID = bankAccountTypeFID,
+        BankConnectionID = bankConnectionSettingsFID,
+        CfgFID = bankConnectionSettingsFID,
+        DB_BankConnectionSettingID = bankConnectionSettingsFID,
+        BAccBankID = bankFID,
+        BankID = bankFID,
+        TADC_BNKA_BANK_FID = bankFID,
+        TZ_BANK_ID = bankFID,
+        CreditLine = creditLine,
+        TADC_BNKA_CREDIT_LINE = creditLine,
+        EsrPartyNm = esrPartyNum,
+        Bei_IBAN = iban,
+        Iban = iban,
+        SK_iban = iban,
+        TADC_BNKA_IBAN = iban,
+        IsInactive = isInactive,
+        AccountName = name,
+        Bei_Bank_Name = name,
+        sName = name,
+        TADC_BNKA_NAME = name,
+        Bei_bank_public_settings = publicSettings,
+        PUBLICSETTINGS = publicSettings,
+        subscriberSettingsPaymentOrders = publicSettings,
+        SenderID = senderID,
+        TADC_BNKA_SENDERID = senderID,
     }
     #endregion
 
@@ -197,6 +234,25 @@ namespace IxtaVik
         FcCode = currencyCode,
         TZ_BANKACCFRN_IDCURRENCY = currencyCode,
         CurrencyID = currencyFID,
+        CurrBalance = accountBalance,
+        AccountNumber = accountCode,
+        Code = accountCode,
+        ExtAccountCode = accountCode,
+        TADC_FTBA_ACCOUNT_CODE = accountCode,
+        TZ_ACCOUNT_CODE = accountCode,
+        ExtAccountName = accountName,
+        ExtBankAccountTypeName = bankAccountTypeName,
+        TADC_FTBA_BANK_CODE = bankCode,
+        BANKNAME = bankName,
+        ExtBankName = bankName,
+        SK_bername = bankName,
+        Bei_Waehrung = currencyCode,
+        CurrencyCode = currencyCode,
+        ExtCurrencyCode = currencyCode,
+        TADC_FTBA_CURRENCY_CODE = currencyCode,
+        TZ_ACCOUNT_CURRENCY = currencyCode,
+        HasWarning = hasWarning,
+        IsDefault = isDefault,
     }
     #endregion
 
@@ -219,7 +275,9 @@ namespace IxtaVik
         bankAccountTypeID,
         [TzField("name", TzFieldType.String, 1, 30)]
         [TzCoincedenceField]
-        name
+        name,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        LocName = name,
     }
     #endregion
 

@@ -29,6 +29,8 @@ namespace IxtaVik
         automationSettings,
         // Spaltennamen der Aufrufer (009 und ältere Schemata)
         ClientID = clientFID,
+        bbsColumn_Description = description,
+        bbsColumn_Name = name,
     }
     #endregion
 
@@ -38,6 +40,8 @@ namespace IxtaVik
     {
         [TzField("publicSettings", TzFieldType.String, TzCriteriaFilter.bankConnectionPublicSettings)]
         publicSettings,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        brfColumn_BankConnectionSettings_PublicSettings = publicSettings,
     }
     #endregion
 }

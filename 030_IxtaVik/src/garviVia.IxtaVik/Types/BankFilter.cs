@@ -61,6 +61,34 @@ namespace IxtaVik
         tzCountry_ID = countryFID,
         BIC_SWIFT = swift,
         BICFI = swift,
+        Address = address,
+        bfStreet = address,
+        TADC_BK_ADDRESS = address,
+        FID = bankID,
+        bfPostNo = bankPC,
+        BPostAddress = bankPC,
+        TADC_BK_PC = bankPC,
+        bfPlace = city,
+        City = city,
+        TADC_BK_CITY = city,
+        bfCode = code,
+        Code = code,
+        Norm = code,
+        TADC_BK_CODE = code,
+        CountryID = countryFID,
+        TADC_BK_COUNTRY_FID = countryFID,
+        bfName = name,
+        Name = name,
+        TADC_BK_NAME = name,
+        PostAddress = postAddress,
+        TADC_BK_POSTADDRESS = postAddress,
+        bfSWIFT = swift,
+        bic = swift,
+        Swift = swift,
+        TADC_BK_SWIFT = swift,
+        bfZipCode = zipCode,
+        TADC_BK_ZIP = zipCode,
+        ZipCode = zipCode,
     }
     #endregion
 
@@ -74,6 +102,7 @@ namespace IxtaVik
         // Spaltennamen der Aufrufer (009 und ältere Schemata)
         bfCountryCode = countryCode,
         CountryCode = countryCode,
+        TADC_FTBK_COUNTRY_CODE = countryCode,
     }
     #endregion
 }

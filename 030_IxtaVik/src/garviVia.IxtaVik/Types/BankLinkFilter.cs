@@ -21,6 +21,9 @@ namespace IxtaVik
         EntryID = entryID,
         Transaction = transactionFID,
         TransactionFID = transactionFID,
+        EntryId = entryID,
+        EntryReference = entryID,
+        TransactionID = transactionFID,
     }
     #endregion
 

@@ -46,6 +46,7 @@ namespace IxtaVik
 		// Spaltennamen der Aufrufer (009 und ältere Schemata)
 		ClientFID = clientFID,
 		NameParty = partyName,
-		CodeParty = partyNum,		
+		CodeParty = partyNum,
+		AdrNr = partyNum,		
 	}
 }

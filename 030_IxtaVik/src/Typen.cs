@@ -474,6 +474,13 @@ namespace IxtaVik
         VAT_Code = vatCode,
         VATCODE = vatCode,
         vatcode = vatCode,
+        SubTotalAmount = balance,
+        Posting_OC_Credit = creditAmount,
+        Posting_FC_Credit = creditFcAmount,
+        Posting_OC_Debit = debitAmount,
+        Posting_FC_Debit = debitFcAmount,
+        Posting_Amount_Including_Vat = grossAmount,
+        Posting_Amount_Including_Vat_FC = grossFcAmount,
     }
 
 

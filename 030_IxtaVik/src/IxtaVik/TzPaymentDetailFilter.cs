@@ -88,6 +88,7 @@ namespace IxtaVik
         fcPayAmount = toPayKC,
         fcToPayKC = toPayKC,
         fcWriteOff = writeOff,
+        Amount = toPay,
     }
     #endregion
 }

@@ -402,6 +402,10 @@ namespace IxtaVik
 		payTypeFIDSRC = payTypeFID,
 		qrBillString = qrBill,
 		UserName = userName,
+		balanceRate = balanceFC,
+		MandCCCode = costCenterCode,
+		MandVatCode = vatCode,
+		VATCodeNum = vatCode,
 	}
 
 	public enum TzInvoiceJokers

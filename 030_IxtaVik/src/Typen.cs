@@ -481,6 +481,10 @@ namespace IxtaVik
         Posting_FC_Debit = debitFcAmount,
         Posting_Amount_Including_Vat = grossAmount,
         Posting_Amount_Including_Vat_FC = grossFcAmount,
+        dueDate = invoiceDueDate,
+        PersonFID = partyFID,
+        PersonName = partyName,
+        PersonNr = partyNum,
     }
 
 

@@ -71,6 +71,7 @@ namespace IxtaVik
         PaymentOrderFID = paymentOrderFID,
         PaymentOrderID = paymentOrderFID,
         PaymentFID = paymentRunFID,
+        F_PAYMENTORDER = paymentOrderFID,
     }
     #endregion
 }

@@ -406,6 +406,9 @@ namespace IxtaVik
 		MandCCCode = costCenterCode,
 		MandVatCode = vatCode,
 		VATCodeNum = vatCode,
+		invfrnBankAccountFID = bankAccountFID,
+		personName = partyName,
+		personNO = partyNum,
 	}
 
 	public enum TzInvoiceJokers

@@ -308,7 +308,6 @@ namespace IxtaVik
 		CurrencyID = currencyFID,
 		currencyID = currencyFID,
 		CurrencyUnit = currencyUnit,
-		DocumentFID = document,
 		FiscalYear = fiscalYearFID,
 		fiscalYear = fiscalYearFID,
 		fiscalYearID = fiscalYearFID,

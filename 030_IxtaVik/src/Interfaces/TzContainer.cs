@@ -17,7 +17,12 @@ namespace IxtaVik
         [TzField("locLanguageID", TzFieldType.Integer1m)]
         locLanguageID,
         [TzField("name", TzFieldType.String, 1, 35)]
-        name
+        name,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        Name = name,
+        #endregion
     }
     #endregion //TzLocLanguageFilters
 
@@ -91,7 +96,39 @@ namespace IxtaVik
 
         [TzDescription("NumRange current number", TzRequieredState.requiered)]
         [TzField("currNum", TzFieldType.Integer1)]
-        currNum
+        currNum,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        FiscalYearFID = fiscalYearFID,
+        ID = numRangeID,
+        FiscalYear_ID = fiscalYearFID,
+        CurrNumValue = currNum,
+        FYID = fiscalYearFID,
+        NumRangeID = numRangeID,
+        CurrentValue = currNum,
+        Nr = numRangeID,
+        NumRange = numRangeID,
+        StartValue = startNum,
+        Description = name,
+        FiscalYearID = fiscalYearFID,
+        NumRangeCode = code,
+        NumRangeName = name,
+        Number = currNum,
+        fid_FiscalYear = fiscalYearFID,
+        MaxNumberUsed = currNum,
+        Prefix = code,
+        nrFrom = startNum,
+        FKFiscalYearFID = fiscalYearFID,
+        F_FiscalYear_Id = fiscalYearFID,
+        FiscalYear = fiscalYearFID,
+        Name = name,
+        RangeFrom = startNum,
+        fldFISCALYEARFID = fiscalYearFID,
+        fldRANGEFROM = startNum,
+        nextValue = currNum,
+        valueFrom = startNum,
+        #endregion
     }
     #endregion
 
@@ -127,6 +164,20 @@ namespace IxtaVik
 
         [TzField("stopNum", TzFieldType.Integer1, TzCriteriaFilter.numRangeStopNum)]
         stopNum = 6,
+        #endregion,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientFID = clientFID,
+        RangeDateBegin = dateFrom,
+        Client = clientFID,
+        Default = isDefault,
+        IsDefault = isDefault,
+        RangeDateEnd = dateUntil,
+        businessKindFID = clientFID,
+        CompanyNumber = clientFID,
+        fid_Client = clientFID,
+        rgn_end_date = dateUntil,
         #endregion
     }
     #endregion
@@ -209,7 +260,20 @@ namespace IxtaVik
         isOrdered,
 
         [TzField("dataViewFID", TzFieldType.Guid)]
-        dataViewFID
+        dataViewFID,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientFID = clientFID,
+        Guid = orderFieldID,
+        DataViewFID = dataViewFID,
+        FIELDclientFID = clientFID,
+        FIELDdataViewEnumFID = dataViewEnumFID,
+        FIELDdataViewID = dataViewFID,
+        FIELDuserFID = userFID,
+        UserFID = userFID,
+        FieldOrKeyFID = itemFID,
+        #endregion
    }
     #endregion
 
@@ -232,7 +296,19 @@ namespace IxtaVik
         lockDocDate,
 
         [TzField("lockModifyDate", TzFieldType.DateTime)]
-        lockModifyDate
+        lockModifyDate,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientFID = clientFID,
+        ClientGUID = clientFID,
+        ClientID = clientFID,
+        DocDate = lockDocDate,
+        FYGUID = clientFID,
+        ModifyDate = lockModifyDate,
+        PeriodEnd = lockDocDate,
+        PeriodEnd_TS = lockModifyDate,
+        #endregion
    }
     #endregion //TzMandaLinkFilter
 

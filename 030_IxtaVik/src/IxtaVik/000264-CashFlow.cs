@@ -119,7 +119,56 @@ namespace IxtaVik
 
         [TzDescription("Currency unit", TzRequieredState.optional)]
         [TzField("unit", TzFieldType.Decimal1)]
-        unit
+        unit,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        CurrencyFID = currencyID,
+        Code = isoCode,
+        cySymbol = symbol,
+        TzLossAccID = lossAccountFID,
+        TzProfitAccID = profitAccountFID,
+        ClientFID = clientFID,
+        ClientID = clientFID,
+        CurrencyID = currencyID,
+        Currency = currencyID,
+        CurrencyName = name,
+        ExchangeDiffDebit = lossAccountFID,
+        ExchangeDiffGain = profitAccountFID,
+        LossAccountFID = lossAccountFID,
+        ProfitAccountFID = profitAccountFID,
+        TzFixRate = rate,
+        TzMultiAmt = unit,
+        Unit = unit,
+        clientID = clientFID,
+        fpGuid = clientFID,
+        ClntId = clientFID,
+        CurID = currencyID,
+        ISOCode = isoCode,
+        KCRate = rate,
+        MiddleRate = rate,
+        currencyCode = isoCode,
+        ADUserFID = clientFID,
+        Client = clientFID,
+        ClientGUID = clientFID,
+        CurName = name,
+        CurRate = rate,
+        CurUnit = unit,
+        CurrencyCode = isoCode,
+        Fcid = currencyID,
+        ID = currencyID,
+        Id = currencyID,
+        KC = currencyID,
+        Name = name,
+        Rate = rate,
+        TzCurr_Abbrev = symbol,
+        TzCurr_ExchAbbrev = isoCode,
+        TzCurr_ExchName = name,
+        TzCurrencyID = currencyID,
+        TzIsoCode = isoCode,
+        code = isoCode,
+        currencyName = name,
+        #endregion
     }
 
     // **************************************************
@@ -194,7 +243,33 @@ namespace IxtaVik
         [TzDescription("Date of last instance modifying", TzRequieredState.optional)]
         [TzField("modifyDate", TzFieldType.DateTime)]
         [TzDateFieldIncrease(false)]
-        modifyDate
+        modifyDate,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        CurrencyFID = currencyFID,
+        DateFrom = dateFrom,
+        RateDate = dateFrom,
+        FromDate = dateFrom,
+        fldDATEFROM = dateFrom,
+        ExchangeRate = rate,
+        ValueOnDate = rate,
+        CtrRateReference = rate,
+        ID = currencyRateID,
+        NumericRate = rate,
+        Rate = rate,
+        TzCurrencyFID = currencyFID,
+        ValidFrom = dateFrom,
+        ValueDate = dateFrom,
+        fldCURRENCYFID = currencyFID,
+        Date = dateFrom,
+        DefCurrencyFID = currencyFID,
+        TzDateOfRate = dateFrom,
+        fldRATE = rate,
+        midRate = rate,
+        rateDate = dateFrom,
+        requestDate = dateFrom,
+        #endregion
     }
 
     // **************************************************
@@ -215,6 +290,13 @@ namespace IxtaVik
 
         [TzReference("userName", TzCurrencyRateFilter.userFID, TzUserAccountFilter.name)]
         userName,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        CurrencyCode = currencyCode,
+        ClientFID = clientFID,
+        ClntId = clientFID,
+        #endregion
     }
 
     // **************************************************
@@ -239,6 +321,15 @@ namespace IxtaVik
 
         [TzField("data", TzFieldType.String)]
         data,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        Version = reportVersion,
+        ReportTreeConfig = reportTreeConfig,
+        DBVersion = dbVersion,
+        DBVersion_val = dbVersion,
+        ReportVersion = reportVersion,
+        #endregion
     }
 
     // **************************************************
@@ -525,7 +616,23 @@ namespace IxtaVik
         state,
 
         [TzField("useImmediate", TzFieldType.True)]
-        useImmediate
+        useImmediate,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ID = dataViewID,
+        UserFID = userFID,
+        ClientFID = clientFID,
+        FIELDclientFID = clientFID,
+        State = state,
+        Guid = dataViewID,
+        Default = isDefault,
+        FIELDdataViewEnumFID = dataViewEnumFID,
+        Name = name,
+        FIELDstate = state,
+        FIELDuserFID = userFID,
+        IDType = userFID,
+        #endregion
     }
 
     // **************************************************
@@ -567,7 +674,16 @@ namespace IxtaVik
 
         [TzField("reportBodyFID", TzFieldType.Integer1m)]
         [TzJoin(TzReportBodyFilter.reportBodyID)]
-        reportBodyFID
+        reportBodyFID,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        FIELDclientFID = clientFID,
+        FIELDdataViewEnumFID = dataViewEnumFID,
+        FIELDreportBodyFID = reportBodyFID,
+        FIELDuserFID = userFID,
+        ReportBodyFID = reportBodyFID,
+        #endregion
     }
 
     // **************************************************
@@ -584,7 +700,12 @@ namespace IxtaVik
         repLanguageFID,
 
         [TzReference("reportType", TzDataViewReportFilter.reportBodyFID, TzReportBodyFrnFilter.reportType)]
-        reportType
+        reportType,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        FIELDrepLanguageFID = repLanguageFID,
+        #endregion
     }
 
     // **************************************************

@@ -43,7 +43,57 @@ namespace IxtaVik
 		userFID = 11,
 		[TzField("modifyDate", TzFieldType.DateTime, new object[] { }), TzDateFieldIncrease(false)]
 		[TzDescription("Date of last instance modifying", TzRequieredState.optional)]
-		modifyDate = 12
+		modifyDate = 12,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		AccountFID = accountFID,
+		defInvoiceAccount = accountFID,
+		ID = debtorID,
+		ReminderStopLevel = maxReminderLevel,
+		DateChanged = modifyDate,
+		PartyFID = partyFID,
+		PartyID = partyFID,
+		PartyId = partyFID,
+		TzPartnerID = partyFID,
+		PayMethodFID = payMethodFID,
+		TzPaymethodID = payMethodFID,
+		defPayTermFID = payTermFID,
+		PaytermID = payTermFID,
+		PayTermsFID = payTermFID,
+		TzPayTermID = payTermFID,
+		UserIDChanged = userFID,
+		AccountID = accountFID,
+		contraAccountFID = accountFID,
+		CreditLimit = creditLine,
+		CreditLine = creditLine,
+		creditline = creditLine,
+		DEBITOR_ID = debtorID,
+		customNo = freeCode,
+		FREE_CODE = freeCode,
+		FreeCode = freeCode,
+		UserDefinedDebtorNum = freeCode,
+		IsInactiv = isInactiv,
+		isInactive = isInactiv,
+		IsInactive = isInactiv,
+		MaxReminderLevel = maxReminderLevel,
+		ReminderLevel = maxReminderLevel,
+		date_Update = modifyDate,
+		DONT_REMIND = noReminders,
+		noReminder = noReminders,
+		NoReminders = noReminders,
+		noFee = noRemindersFee,
+		NoReminderFee = noRemindersFee,
+		NoRemindersFee = noRemindersFee,
+		REMIND_DONT_ADD_MEMBERSHIP = noRemindersFee,
+		AdrId = partyFID,
+		PARTY_ID = partyFID,
+		Kontoverbindung = payMethodFID,
+		PAY_METHOD_ID = payMethodFID,
+		PayMethodID = payMethodFID,
+		PAY_TERM_ID = payTermFID,
+		paytermFID = payTermFID,
+		PayTermFID = payTermFID,
+		PayTermID = payTermFID,
+		Zahlungsziel = payTermFID,
 	}
 
 	[TzSetupTable((object)TzTable.Debtor, true)]
@@ -85,6 +135,10 @@ namespace IxtaVik
 		[TzField("isUsed", TzFieldType.False, new object[] { TzCriteriaFilter.isUsed_Debtor })]
 		isUsed,
 		[TzField("isHavePerson", TzFieldType.False, new object[] { TzCriteriaFilter.debtorIsHavePerson })]
-		isHavePerson
+		isHavePerson,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		ClientFID = clientFID,
+		PaytermNumber = payTermCode,
+		AdrNr = partyNum,
 	}
 }

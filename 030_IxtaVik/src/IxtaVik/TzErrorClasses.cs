@@ -130,7 +130,15 @@ namespace IxtaVik
 		formulaType = 3,
 		[TzField("isDebit", TzFieldType.True, new object[] { })]
 		[TzDescription("Whether formula on Debit, otherwise on credit", TzRequieredState.requiered)]
-		isDebit = 4
+		isDebit = 4,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		FRTreeViewID = frTreeViewFID,
+		FRTreeViewFID = frTreeViewFID,
+		FrTreeViewFID = frTreeViewFID,
+		ID = frFormulaItemID,
+		#endregion
 	}
 
 	[TzSetupTable((object)TzTable.FRFormulaItem, true)]
@@ -141,7 +149,13 @@ namespace IxtaVik
 		[TzReference("frTreeFID", TzFRFormulaItemFilter.frTreeViewFID, TzFRTreeViewFilter.frTreeFID)]
 		frTreeFID,
 		[TzReference("itemType", TzFRFormulaItemFilter.frTreeViewFID, TzFRTreeViewFilter.itemType)]
-		itemType
+		itemType,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		FRTreeFID = frTreeFID,
+		FRTreeViewType = frTreeFID,
+		#endregion
 	}
 
 	public enum TzFRFormulaItemTreeType
@@ -188,7 +202,15 @@ namespace IxtaVik
 		total = 7,
 		[TzField("changeOfFounds", TzFieldType.String, 0, 0x100)]
 		[TzDescription("changeOfFounds text", TzRequieredState.requiered)]
-		changeOfFounds = 8
+		changeOfFounds = 8,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		FRTreeViewID = frTreeViewFID,
+		FRTreeViewFID = frTreeViewFID,
+		ID = frGroupItemID,
+		FrTreeViewFID = frTreeViewFID,
+		#endregion
 	}
 
 	[TzSetupTable((object)TzTable.FRGroupItem, true)]
@@ -222,7 +244,20 @@ namespace IxtaVik
 		[TzDescription("description", TzRequieredState.optional)]
 		description = 4,
 		[TzField("treeType", TzFieldType.Integer1m, new object[] { }), TzCoincedenceField]
-		treeType = 5
+		treeType = 5,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		Position = treeOrder,
+		ID = frTreeID,
+		ClientFID = clientFID,
+		Sequence = treeOrder,
+		ClientID = clientFID,
+		ListPos = treeOrder,
+		FRTreeType = treeType,
+		SortNumber = treeOrder,
+		Type = treeType,
+		#endregion
 	}
 
 	public enum TzFRTreeType
@@ -262,7 +297,18 @@ namespace IxtaVik
 		[TzField("itemType", TzFieldType.Integer1m, new object[] { })]
 		itemType = 6,
 		[TzField("isExapnded", TzFieldType.True, new object[] { })]
-		isExapnded = 7
+		isExapnded = 7,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		FRTreeFID = frTreeFID,
+		Type = itemType,
+		ID = frTreeViewID,
+		Entry_ID = frTreeViewID,
+		ParentFID = parentItemFID,
+		ParentID = parentItemFID,
+		RowType = itemType,
+		#endregion
 	}
 
 	[TzSetupTable((object)TzTable.FRTreeView, true)]
@@ -287,7 +333,15 @@ namespace IxtaVik
 		[TzReference("total", TzFRTreeViewFilter.frTreeViewID, TzFRGroupItemFilter.total)]
 		total,
 		[TzField("result", TzFieldType.Decimal0, false)]
-		result
+		result,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		Expression = formulaString,
+		Expression2 = formulaString,
+		ClientFID = clientFID,
+		Result = result,
+		#endregion
 	}
 
     [TzSetupTable((object)TzTable.ESRDetail)]
@@ -333,7 +387,26 @@ namespace IxtaVik
         [TzDescription("Whether the to trim invoice free number to search invoice", TzRequieredState.requiered)]
         trimInvoiceFreeNumber = 12,
         [TzField("toleranceDays", TzFieldType.Integer0, new object[] { })]
-        toleranceDays = 13
+        toleranceDays = 13,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        ClientFID = clientFID,
+        DiscountToleranceAmount = discountToleranceAmount,
+        esrDetailFID = esrDetailID,
+        InvoiceNumIndex = invoiceNumIndex,
+        InvoiceNumLength = invoiceNumLength,
+        PartyNumIndex = partyNumIndex,
+        PartyNumLength = partyNumLength,
+        ToleranceDays = toleranceDays,
+        TrimInvoiceFreeNumber = trimInvoiceFreeNumber,
+        TrimPartyFreeNumber = trimPartyFreeNumber,
+        UseInvoiceFreeNumber = useInvoiceFreeNumber,
+        UsePartyFreeNumber = usePartyFreeNumber,
+        UseReferenceNumber = useReferenceNumber,
+        WriteOffToleranceAmount = writeOffToleranceAmount,
+        InvoiceNumberIndex = invoiceNumIndex,
+        InvoiceNumberLength = invoiceNumLength,
+        PartyNumberIndex = partyNumIndex,
+        PartyNumberLength = partyNumLength,
     }
 
     public enum TzESRJokers

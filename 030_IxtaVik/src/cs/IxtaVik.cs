@@ -120,7 +120,34 @@ namespace IxtaVik
 		isEnteredByUser
 	,
 		[TzField("isWished", TzFieldType.False, false)]
-		isWished
+		isWished,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		account_code = accountCode,
+		SummaryAccount = accountCode,
+		AccountName = accountName,
+		BankAddress = bankAddress,
+		BankGiroCustomer = bankCode,
+		BankName = bankName,
+		Bic = bankSwift,
+		ClientFID = clientFID,
+		ClientID = clientFID,
+		FRN_TP_Owner = clientFID,
+		OwnerClientID = clientFID,
+		CurrencyCode = currencyCode,
+		IsDefault = isDefault,
+		HolderPersonNr = partyNum,
+		Num = partyNum,
+		NumOfParty = partyNum,
+		PartyNum = partyNum,
+		ShortName = partyShortName,
+		ACCOUNT_CODE = accountCode,
+		AccountNum = accountCode,
+		ACCOUNT_NAME = accountName,
+		ACCTYPE_NAME = accTypeName,
+		ACCOUNT_BALANCE = balance,
+		ACCOUNT_BALANCEFC = balanceFC,
+		CURRENCY_CODE = currencyCode,
+		AccountCurrencyFK = currencyFID,
 	}
 	/* PayTermDataView */
 	public enum TzPayTermDataView
@@ -184,7 +211,28 @@ namespace IxtaVik
 		[TzField("withinDays", TzFieldType.Integer0)]
 		[TzCoincedenceField]
 		[TzLocalizationAttribute(9800, "within days", null)]
-		withinDays
+		withinDays,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		DiscountPercent = discount,
+		Percentage = discount,
+		PayDetID = payTermDetailID,
+		PaymentTermFID = payTermFID,
+		PayTermFID = payTermFID,
+		PayTermID = payTermFID,
+		DayTerm = withinDays,
+		DiscountAfter = withinDays,
+		NetPaymentDays = withinDays,
+		PaymentDays = withinDays,
+		Dis_Dis = discount,
+		Discount = discount,
+		discPercent = discount,
+		payTermDetailPercent = discount,
+		payTermDetailFID = payTermDetailID,
+		PayTerm_PayTerm_ID = payTermFID,
+		Days_Days = withinDays,
+		discWithinDays = withinDays,
+		payTermDetailDays = withinDays,
+		WithinDays = withinDays,
 	}
 	/* PayTermDetailFrnFilter */
 	[TzSetupTable(TzTable.PayTermDetail, true)]
@@ -211,7 +259,13 @@ namespace IxtaVik
 		[TzReference("isDefaultCreditor",
 			TzPayTermDetailFilter.payTermFID,
 			TzPayTermFrnFilter.isDefaultCreditor)]
-		isDefaultCreditor
+		isDefaultCreditor,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		ClientFID = clientFID,
+		ClientID = clientFID,
+		OwnerClientID = clientFID,
+		Code = code,
+		PayTermCode = code,
 	}
 	/* PayTermFilter */
 	[TzSetupTable(TzTable.PayTerm)]
@@ -241,7 +295,36 @@ namespace IxtaVik
 		[TzDescription("PayTerm Due Days, set due date of invoice by adding this value to invoice date", TzRequieredState.requiered)]
 		[TzField("dueDays", TzFieldType.Integer0)]
 		[TzLocalizationAttribute(9502, "due days", null)]
-		dueDays
+		dueDays,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		ClientFID = clientFID,
+		ClientID = clientFID,
+		OrgID = clientFID,
+		personFID = clientFID,
+		Code = code,
+		PayTermNbr = code,
+		TZ_PAYTERM_CODE = code,
+		Description = description,
+		Name = description,
+		PayTermName = description,
+		TZ_PAYTERM_NAME = description,
+		Days = dueDays,
+		NetDays = dueDays,
+		NetPaymentDays = dueDays,
+		PayTermDays = dueDays,
+		paytermDays = dueDays,
+		plusDays = dueDays,
+		TZ_PAYTERM_DAY = dueDays,
+		ID = payTermID,
+		Id = payTermID,
+		partyID = payTermID,
+		PayTermID = payTermID,
+		payTermCode = code,
+		payTermText = description,
+		DueDays = dueDays,
+		Faelligkeit = dueDays,
+		PayTerm_NetPaymentDays = dueDays,
+		payTermDays = dueDays,
 	}
 	/* PayTermFrnFilter */
 	[TzSetupTable(TzTable.PayTerm, true)]
@@ -326,7 +409,15 @@ namespace IxtaVik
 		name
 	,
 		[TzField("isManual", TzFieldType.False)]
-		isManual
+		isManual,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		ID = payTypeID,
+		Name = name,
+		PayType = payTypeID,
+		PersonRoleFID = personRoleFID,
+		#endregion
 	}
 	/* PayTypeFrnFilter */
 	[TzSetupTable(TzTable.PayType, true)]

@@ -32,6 +32,32 @@ namespace IxtaVik {
         depreciationFID,
         interestFID,
         liquidityGroupFID,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientID = clientFID,
+        Client = clientFID,
+        ClientFID = clientFID,
+        CompanyFID = clientFID,
+        BalanceOrNominal = balanceOrNominal,
+        tCOATreeViewCls = clientFID,
+        Balance = balance,
+        BalanceCF = balanceCF,
+        COATreeViewClientID = clientFID,
+        CapitalPartnerFID = capitalPartnerFID,
+        CapitalPartnerGroup = capitalPartnerFID,
+        ClID = clientFID,
+        ClientId = clientFID,
+        DepreciationGroup = depreciationFID,
+        FailedCodeID = originalCode,
+        InterestGroup = interestFID,
+        LiquidityGroup = liquidityGroupFID,
+        OldCode = originalCode,
+        PrivatePartnerFID = privatePartnerFID,
+        PrivatePartnerGroup = privatePartnerFID,
+        agencyFID = clientFID,
+        clientNr = clientFID,
+        #endregion
     }
 
     [TzSetupTable(TzTable.COATreeViewState)]
@@ -44,6 +70,22 @@ namespace IxtaVik {
         coaViewFID,
         [TzField("isExpanded", TzFieldType.False)]
         isExpanded,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        COATreeViewID = coaTreeViewFID,
+        COAViewID = coaViewFID,
+        COA_ViewID = coaViewFID,
+        ViewID = coaViewFID,
+        Rowguid = coaStateID,
+        COAViewFID = coaViewFID,
+        ID = coaStateID,
+        COATreeViewStateTreeViewID = coaTreeViewFID,
+        IsExpanded = isExpanded,
+        flCOATREEVIEW_ID = coaTreeViewFID,
+        flCOAVIEW_ID = coaViewFID,
+        flSTATE = isExpanded,
+        #endregion
     }
 
     [TzSetupTable(TzTable.COATreeViewState)]
@@ -58,6 +100,17 @@ namespace IxtaVik {
         coaFID,
         [TzField("name", TzFieldType.String, 1, 100)]
         name,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        COA_ID = coaFID,
+        ID = coaViewID,
+        COAViewCOAID = coaFID,
+        COAFID = coaFID,
+        ViewName = name,
+        ContentNodeID = coaViewID,
+        Rowguid = coaViewID,
+        #endregion
     }
 
     [TzSetupTable(TzTable.COAView)]
@@ -80,11 +133,27 @@ namespace IxtaVik {
         dateFrom,
         [TzField("dateUntil", TzFieldType.DateMax)]
         dateUntil,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        AccNumber = accNumber,
+        CamtReportFID = camtReportID,
+        ClientFID = clientFID,
+        DateFrom = dateFrom,
+        DateUntil = dateUntil,
+        IBAN = iban,
+        Type = type,
+        #endregion
     }
 
     [TzSetupTable(TzTable.CamtReport)]
     public enum TzCamtReportFrnFilter {
         content,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        Content = content,
+        #endregion
     }
 
     [TzSetupTable(TzTable.DBInfo)]

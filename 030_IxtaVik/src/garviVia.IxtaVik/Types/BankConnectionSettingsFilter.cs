@@ -26,7 +26,11 @@ namespace IxtaVik
         [TzDescription("Bank Connection settings for automation", TzRequieredState.optional)]
         [TzField("automationSettings", TzFieldType.String)]
         [EncryptedField(TzBankConnectionSettingsFilter.clientFID)]
-        automationSettings
+        automationSettings,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        ClientID = clientFID,
+        bbsColumn_Description = description,
+        bbsColumn_Name = name,
     }
     #endregion
 
@@ -36,6 +40,8 @@ namespace IxtaVik
     {
         [TzField("publicSettings", TzFieldType.String, TzCriteriaFilter.bankConnectionPublicSettings)]
         publicSettings,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        brfColumn_BankConnectionSettings_PublicSettings = publicSettings,
     }
     #endregion
 }

@@ -45,6 +45,50 @@ namespace IxtaVik
         [TzField("countryFID", TzFieldType.Integer1m)]
         [TzJoin(TzCountryFilter.countryID)]
         countryFID,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        BankID = bankID,
+        bkID = bankID,
+        ID = bankID,
+        Client = clientFID,
+        ClientFID = clientFID,
+        clientID = clientFID,
+        BankNo = code,
+        BC = code,
+        bkCode = code,
+        ClearingNr = code,
+        ftClearingNo = code,
+        CountryFID = countryFID,
+        tzCountry_ID = countryFID,
+        BIC_SWIFT = swift,
+        BICFI = swift,
+        Address = address,
+        bfStreet = address,
+        TADC_BK_ADDRESS = address,
+        FID = bankID,
+        bfPostNo = bankPC,
+        BPostAddress = bankPC,
+        TADC_BK_PC = bankPC,
+        bfPlace = city,
+        City = city,
+        TADC_BK_CITY = city,
+        bfCode = code,
+        Code = code,
+        Norm = code,
+        TADC_BK_CODE = code,
+        CountryID = countryFID,
+        TADC_BK_COUNTRY_FID = countryFID,
+        bfName = name,
+        Name = name,
+        TADC_BK_NAME = name,
+        PostAddress = postAddress,
+        TADC_BK_POSTADDRESS = postAddress,
+        bfSWIFT = swift,
+        bic = swift,
+        Swift = swift,
+        TADC_BK_SWIFT = swift,
+        bfZipCode = zipCode,
+        TADC_BK_ZIP = zipCode,
+        ZipCode = zipCode,
     }
     #endregion
 
@@ -54,7 +98,11 @@ namespace IxtaVik
     {
         [TzReference("countryCode", TzBankFilter.countryFID, TzCountryFilter.code)]
         [TzDescription("Code of linked country", TzRequieredState.optional)]
-        countryCode
+        countryCode,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        bfCountryCode = countryCode,
+        CountryCode = countryCode,
+        TADC_FTBK_COUNTRY_CODE = countryCode,
     }
     #endregion
 }

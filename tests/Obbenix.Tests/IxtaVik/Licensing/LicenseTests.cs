@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Text;
 using System.Threading.Tasks;
+using DalsaRa;
 using IxtaVik;
 using Xunit;
 
@@ -78,6 +79,58 @@ namespace Obbenix.Tests.IxtaVik.Licensing
             Assert.False(instance.IsActive);
             Assert.Equal(TzLicenseStatus.Demo, instance.Status);
             Assert.NotEmpty(instance.GetLastErrorMsg());
+        }
+    }
+
+    public class LicenseInstanceTests
+    {
+        [Fact]
+        public void Init_GivesEachItemTypeItsOwnLicenseItem()
+        {
+            TzLicenseInstance instance = new TzLicenseInstance(string.Empty);
+
+            foreach (TzLicenseItemType type in Enum.GetValues(typeof(TzLicenseItemType)))
+            {
+                TzLicenseItem item = Assert.IsAssignableFrom<TzLicenseItem>(instance.AllLicenseItems[type]);
+                // TzUserClientLicenseItem erbt den Typ Client von TzClientLicenseItem
+                Assert.Equal(item is TzUserClientLicenseItem ? TzLicenseItemType.Client : type, item.Type);
+            }
+        }
+
+        // Demo: die Gruppen ohne Code (Stammdaten, Mandant, Kontenplan, Adressen, Hauptbuch, Diverses) sind frei,
+        // Gruppen und Positionen mit Lizenzcode und die Zusatzmodule (leerer Code; API-Benutzer "9010") bleiben gesperrt
+        [Theory]
+        [InlineData(TzLicenseItemType.Country, true)]
+        [InlineData(TzLicenseItemType.FiscalYear, true)]
+        [InlineData(TzLicenseItemType.MoneyTransaction, true)]
+        [InlineData(TzLicenseItemType.RecurrentTransaction, false)]
+        [InlineData(TzLicenseItemType.SalesInvoice, false)]
+        [InlineData(TzLicenseItemType.PurchasePaymentRun, false)]
+        [InlineData(TzLicenseItemType.TordaVo, false)]
+        [InlineData(TzLicenseItemType.APIUsers, false)]
+        public void DemoLicense_AllowsFreeGroupsOnly(TzLicenseItemType type, bool licensed)
+        {
+            Assert.Equal(TzLicenseStatus.Demo, TzLicenseManager.LicenseInstance.Status);
+            Assert.Equal(licensed ? TzCommandError.OK : TzCommandError.LICENSE_NO_LICENSE, TzLicenseManager.CheckLicense(null, type));
+        }
+    }
+
+    public class LicenseServiceTests
+    {
+        // Lizenzdienst DalsaRa im Prozess (net.pipe läuft unter Mono nicht) über den Stand-in der Lizenzbibliothek
+        [Fact]
+        public void QueryProperty_WithoutLicense_IsRefused_AndLastExceptionNamesIt()
+        {
+            LicenseService service = new LicenseService();
+            string query = "1", result = string.Empty;
+
+            Assert.NotEqual(0, service.queryProperty(ref query, ref result));
+            Assert.Equal(string.Empty, result);
+
+            string message = string.Empty;
+            int helpContext = 0;
+            Assert.Equal(0, service.getLastException(ref message, ref helpContext));
+            Assert.Contains("queryProperty: not licensed", message);
         }
     }
 

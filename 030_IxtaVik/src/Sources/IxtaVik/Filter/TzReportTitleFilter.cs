@@ -52,6 +52,12 @@ namespace IxtaVik
   public enum TzReportTitleFrnFilter
   {
     [TzReference("clientFID", TzReportTitleFilter.languageFID, TzLanguageFilter.clientFID)]
-    clientFID
+    clientFID,
+
+    #region Aliasnamen (009_JalraRex)
+    // Namen, unter denen 009_JalraRex die Spalten anspricht
+    reportFID = clientFID,
+    ClientFID = clientFID,
+    #endregion
   }
 }

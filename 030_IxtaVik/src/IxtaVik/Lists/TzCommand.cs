@@ -108,6 +108,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_SET_SERVER_SETTINGS, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506333, "Set Server Settings")]
 		CMD_SYSTEM_SET_SERVER_SETTINGS = 0x15,
+		SaveGlobalSettings = CMD_SYSTEM_SET_SERVER_SETTINGS,
 
 		///<summary>Create SQL database. Input: DB Name, DB charset, DB Recovery mode</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_DB_CREATE, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
@@ -155,6 +156,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_SEND_MESSAGE_TO_USERS)]
 		[TzLocalization(506341, "Send Message To Users")]
 		CMD_SYSTEM_SEND_MESSAGE_TO_USERS = 0x1D,
+		SendMessage = CMD_SYSTEM_SEND_MESSAGE_TO_USERS,
 
 		///<summary>Send kick message Clients. Input: UserID, ClientIP</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_KICK_USERS)]
@@ -168,6 +170,8 @@ namespace IxtaVik
 		[TzLocalization(506346, "Execute SQL Query")]
 		CMD_SYSTEM_EXECUTE_SQL_QUERY = 0x1F,
 		ExecuteSqlQuery = CMD_SYSTEM_EXECUTE_SQL_QUERY,
+		SelectData = CMD_SYSTEM_EXECUTE_SQL_QUERY,
+		TableQuery = CMD_SYSTEM_EXECUTE_SQL_QUERY,
 
 		///<summary>Initiate SSL encryption on the server</summary>   
 		[TzCommand(TzCommand.CMD_SYSTEM_SSL_INIT)]
@@ -199,6 +203,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_SET_PASSWORD)]
 		[TzLocalization(506383, "Set System Login Password")]
 		CMD_SYSTEM_SET_PASSWORD = 0x24,
+		UpdateSysPassword = CMD_SYSTEM_SET_PASSWORD,
 
 		[TzCommand(TzCommand.CMD_TEST, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		CMD_TEST = 0x25,
@@ -296,6 +301,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_SET_ARCHIVE_PATH, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506447, "Set Archive Path")]
 		CMD_SYSTEM_SET_ARCHIVE_PATH = 0x36,
+		SetArchivePath = CMD_SYSTEM_SET_ARCHIVE_PATH,
 
 		///<summary>Get DB backup information </summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_DB_BACKUP_PREPARE)]
@@ -420,6 +426,7 @@ namespace IxtaVik
 		///<summary>Test command</summary>						
 		[TzCommand(TzCommand.CMD_SLEEP)]
 		CMD_SLEEP = 0x64,
+		ServerSleep = CMD_SLEEP,
 
 		///<summary>Logs in a client</summary>						
 		[TzModifyCommand(TzCommand.CMD_GLOBAL_LOGIN, TzAccessArea.SYSTEM, TzAccessMethod.SELECT, false, false)]
@@ -428,6 +435,7 @@ namespace IxtaVik
 		Login = CMD_GLOBAL_LOGIN,
 		ServerLogin = CMD_GLOBAL_LOGIN,
 		SessionOpen = CMD_GLOBAL_LOGIN,
+		cGlobalLogin = CMD_GLOBAL_LOGIN,
 
 		///<summary>Logs out a client</summary>						
 		[TzModifyCommand(TzCommand.CMD_GLOBAL_LOGOUT, TzAccessArea.SYSTEM, TzAccessMethod.SELECT, false, false)]
@@ -448,18 +456,21 @@ namespace IxtaVik
 		[TzLocalization(506003, "Set global client")]
 		CMD_GLOBAL_CLIENT_SET = 0x68,
 		C_APPLY_CLIENT = CMD_GLOBAL_CLIENT_SET,
+		SetGlobalClient = CMD_GLOBAL_CLIENT_SET,
 
 		///<summary>Sets current fiscal year. ME client sends fiscal year FID only.</summary>		
 		[TzModifyCommand(TzCommand.CMD_GLOBAL_FISCALYEAR_SET, TzAccessArea.SYSTEM, TzAccessMethod.NONE, false, true)]
 		[TzLocalization(506004, "Set global fiscal year")]
 		CMD_GLOBAL_FISCALYEAR_SET = 0x69,
 		C_APPLY_FISCAL_YEAR = CMD_GLOBAL_FISCALYEAR_SET,
+		SetGlobalFiscalYear = CMD_GLOBAL_FISCALYEAR_SET,
 
 		///<summary>Sets current VAT period</summary>		
 		[TzModifyCommand(TzCommand.CMD_GLOBAL_VATPERIOD_SET, TzAccessArea.SYSTEM, TzAccessMethod.NONE, false, true)]
 		[TzLocalization(506005, "Set global VAT Period")]
 		CMD_GLOBAL_VATPERIOD_SET = 0x6A,
 		C_APPLY_VAT_PERIOD = CMD_GLOBAL_VATPERIOD_SET,
+		SetGlobalVATPeriod = CMD_GLOBAL_VATPERIOD_SET,
 
 		///<summary>Gets SAR (arrays and counters).</summary>		
 		[TzCommand(TzCommand.CMD_GLOBAL_SAR_GET, TzAccessArea.GROUP_ACCOUNTS, TzAccessMethod.SELECT, false, false, false, false)]
@@ -583,6 +594,7 @@ namespace IxtaVik
 		CMD_IMPORT_IMPORTER_PROCESS = 0x192,
 		CMD_AddImportTables_411 = CMD_IMPORT_IMPORTER_PROCESS,
 		IMP_PROCESSING = CMD_IMPORT_IMPORTER_PROCESS,
+		UpdateData = CMD_IMPORT_IMPORTER_PROCESS,
 
 		///<summary>Import down</summary>	
 		[TzCommand(TzCommand.CMD_IMPORT_IMPORTER_STOP, TzAccessArea.NONE, TzAccessMethod.NONE)]
@@ -599,6 +611,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_IMPORT_SAVE_MODES, TzAccessArea.IMPORT, TzAccessMethod.UPDATE)]
 		[TzLocalization(506021, "Save import modes")]
 		CMD_IMPORT_SAVE_MODES = 0x195,
+		SetImportModes = CMD_IMPORT_SAVE_MODES,
 
 		///<summary>Show backup wizard</summary>
 		[TzCommand(TzCommand.CMD_XML_BACKUP_WIZARD, TzAccessArea.XML_BACKUP, TzAccessMethod.ALLOWED, false, false, false, false)]
@@ -742,6 +755,7 @@ namespace IxtaVik
 		CMD_BUDGET_SET = 0x2BE,
 		AddBudget = CMD_BUDGET_SET,
 		SaveBudget = CMD_BUDGET_SET,
+		cSaveBudget = CMD_BUDGET_SET,
 
 		///<summary>Deletes budget.</summary>		
 		[TzCommand(TzCommand.CMD_BUDGET_DELETE, TzAccessArea.BUDGETING, TzAccessMethod.DELETE, true, true, false, false)]
@@ -776,6 +790,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_BUDGET_ACCOUNTS_GET, TzAccessArea.BUDGETING, TzAccessMethod.SELECT)]
 		[TzLocalization(506039, "Get budget accounts")]
 		CMD_BUDGET_ACCOUNTS_GET = 0x2C4,
+		cGetBudgetAccounts = CMD_BUDGET_ACCOUNTS_GET,
 
 		///<summary>Gets budget amounts for given account and financial year for all budgets.</summary>		
 		[TzCommand(TzCommand.CMD_ACCOUNTS_BUDGETS_GET, TzAccessArea.BUDGETING, TzAccessMethod.SELECT)]
@@ -803,6 +818,8 @@ namespace IxtaVik
 		GetClientList = CMD_CLIENTS_GET,
 		GetClients = CMD_CLIENTS_GET,
 		ReadClients = CMD_CLIENTS_GET,
+		Select_Clients = CMD_CLIENTS_GET,
+		getTenants = CMD_CLIENTS_GET,
 
 		///<summary>Client wizard for setting client properties</summary>		
 		[TzCommand(TzCommand.CMD_CLIENT_WIZARD, TzAccessArea.CLIENT_MANAGEMENT, TzAccessMethod.SELECT, false, false, false, false)]
@@ -823,6 +840,7 @@ namespace IxtaVik
 		CMD_CLIENT_GET = 0x324,
 		Client = CMD_CLIENT_GET,
 		GetClient = CMD_CLIENT_GET,
+		needClientData = CMD_CLIENT_GET,
 
 		///<summary>Saves client properties FID=PelvaTorID</summary>		
 		[TzModifyCommand(TzCommand.CMD_CLIENT_SAVE, TzAccessArea.CLIENT, TzAccessMethod.UPDATE, true, false)]
@@ -859,6 +877,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_CLIENT_IMPORT_PREPARE, TzAccessArea.IMPORT, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506293, "Prepare import client")]
 		CMD_CLIENT_IMPORT_PREPARE = 0x32A,
+		beforeImport = CMD_CLIENT_IMPORT_PREPARE,
 
 		///<summary>Verifies import consistency</summary>		
 		[TzModifyCommand(TzCommand.CMD_CLIENT_VERIFY, TzAccessArea.IMPORT, TzAccessMethod.UPDATE, false, true)]
@@ -869,12 +888,14 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_ISO_CONVERT, TzAccessArea.CLIENT, TzAccessMethod.UPDATE)]
 		[TzLocalization(506395, "Convert ISO Codes")]
 		CMD_ISO_CONVERT = 0x32C,
+		UpdateIsoXmlImportCodes = CMD_ISO_CONVERT,
 
 		///<summary>Save Obbenix global control ISO code (processed in client server).</summary>				
 		[TzCommand(TzCommand.CMD_SET_CONTROL_MD_ISO, TzAccessArea.CLIENT, TzAccessMethod.UPDATE)]
 		[TzLocalization(506406, "Save control MD ISO code")]
 		CMD_SET_CONTROL_MD_ISO = 0x32D,
 		MD_SaveControlISOCodes = CMD_SET_CONTROL_MD_ISO,
+		cmdControlISOCode = CMD_SET_CONTROL_MD_ISO,
 
 		///<summary>Set client password on Obbenix server</summary>		
 		[TzCommand(TzCommand.CMD_SET_CLIENT_PASS, TzAccessArea.CLIENT, TzAccessMethod.UPDATE, false, false, false, false)]
@@ -957,6 +978,7 @@ namespace IxtaVik
 		[TzLocalization(506199, "Save fiscal year")]
 		CMD_FISCALYEAR_SAVE = 0x388,
 		FiscalYearSave = CMD_FISCALYEAR_SAVE,
+		SaveFiscalYear = CMD_FISCALYEAR_SAVE,
 
 		///<summary>Deletes fiscal year with given FID. Can throw a lot of errors.</summary>		
 		[TzModifyCommand(TzCommand.CMD_FISCALYEAR_DELETE, TzAccessArea.FISCAL_YEAR, TzAccessMethod.DELETE, true, true)]
@@ -988,6 +1010,10 @@ namespace IxtaVik
 		MD_SaveSetting = CMD_MD_DEFAULT_SAVE,
 		ProcessIsDefault = CMD_MD_DEFAULT_SAVE,
 		SetDefault = CMD_MD_DEFAULT_SAVE,
+		SetDefaultFlagForNumRange = CMD_MD_DEFAULT_SAVE,
+		cUpdateDefaultValue = CMD_MD_DEFAULT_SAVE,
+		cmdSetDefault = CMD_MD_DEFAULT_SAVE,
+		cmdSetTableDefault = CMD_MD_DEFAULT_SAVE,
 
 		///<summary>Returns banks</summary>		
 		[TzCommand(TzCommand.CMD_MD_BANKS_GET, TzAccessArea.BANK, TzAccessMethod.SELECT)]
@@ -995,6 +1021,9 @@ namespace IxtaVik
 		CMD_MD_BANKS_GET = 0x44D,
 		CMD_BANK_GET = CMD_MD_BANKS_GET,
 		LoadBanks = CMD_MD_BANKS_GET,
+		SelBanks = CMD_MD_BANKS_GET,
+		cdListBanksMD = CMD_MD_BANKS_GET,
+		cmdDV_Bank = CMD_MD_BANKS_GET,
 
 		///<summary>Returns banks of the client, very similar to TZ_CMD_MD_BANKS_GET, but filters for the CTFID</summary>		
 		[TzCommand(TzCommand.CMD_MD_BANKS_BY_CLIENTFID_GET, TzAccessArea.BANK, TzAccessMethod.SELECT)]
@@ -1007,6 +1036,7 @@ namespace IxtaVik
 		CMD_MD_BANK_SAVE = 0x44F,
 		CMD_BANK_SAVE = CMD_MD_BANK_SAVE,
 		SaveBank = CMD_MD_BANK_SAVE,
+		UpcBank = CMD_MD_BANK_SAVE,
 		cmdAdd_Bank = CMD_MD_BANK_SAVE,
 
 		///<summary>Deletes bank with TzMDBank.FID given in the ID_FROM descriptor.</summary>		
@@ -1016,12 +1046,14 @@ namespace IxtaVik
 		CMD_BANK_DEL = CMD_MD_BANK_DELETE,
 		DelBank = CMD_MD_BANK_DELETE,
 		DeleteBank = CMD_MD_BANK_DELETE,
+		cmdDel_Bank = CMD_MD_BANK_DELETE,
 
 		///<summary>Synchronize BankFile</summary>		
 		[TzCommand(TzCommand.CMD_MD_BANK_SYNCHRONIZE, TzAccessArea.SYNCHRONISATION_BANK, TzAccessMethod.ALLOWED, true, true, false, false)]
 		[TzLocalization(506520, "Syncronize Bank File")]
 		CMD_MD_BANK_SYNCHRONIZE = 0x451,
 		GetSynchronizeBanksParams = CMD_MD_BANK_SYNCHRONIZE,
+		SynchronizeBanks = CMD_MD_BANK_SYNCHRONIZE,
 
 		///<summary>Returns internal bank accounts ( orders by Bank IBAN ascending).</summary>		
 		[TzCommand(TzCommand.CMD_MD_BANKACCOUNTS_GET, TzAccessArea.BANK_ACCOUNT, TzAccessMethod.SELECT)]
@@ -1032,6 +1064,9 @@ namespace IxtaVik
 		GetBankAccountList = CMD_MD_BANKACCOUNTS_GET,
 		ListBankAccounts = CMD_MD_BANKACCOUNTS_GET,
 		LoadBankAccounts = CMD_MD_BANKACCOUNTS_GET,
+		SelBankAccounts = CMD_MD_BANKACCOUNTS_GET,
+		needBankData = CMD_MD_BANKACCOUNTS_GET,
+		sGetBankAccountsForBankCompare = CMD_MD_BANKACCOUNTS_GET,
 
 		///<summary>Saves internal bank account (without bank, which should be changed somewhere else).</summary>		
 		[TzCommand(TzCommand.CMD_MD_BANKACCOUNT_SAVE, TzAccessArea.BANK_ACCOUNT, TzAccessMethod.NONE, true, true, false, false)]
@@ -1039,6 +1074,7 @@ namespace IxtaVik
 		CMD_MD_BANKACCOUNT_SAVE = 0x4B2,
 		CMD_BANKACCOUNT_SAVE = CMD_MD_BANKACCOUNT_SAVE,
 		SaveBankAccount = CMD_MD_BANKACCOUNT_SAVE,
+		UpcBankAccount = CMD_MD_BANKACCOUNT_SAVE,
 
 		///<summary>Deletes internal bank account.</summary>		
 		[TzCommand(TzCommand.CMD_MD_BANKACCOUNT_DELETE, TzAccessArea.BANK_ACCOUNT, TzAccessMethod.DELETE, true, true, false, false)]
@@ -1057,16 +1093,19 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_SAVE, TzAccessArea.BANK_ACCOUNT, TzAccessMethod.UPDATE, true, true, false, false)]
 		[TzLocalization(506507, "Save bank connection settings")]
 		CMD_MD_BANK_CONNECTION_SETTINGS_SAVE = 0x4B5,
+		cmdInsertUpdateBankConnectionSettings = CMD_MD_BANK_CONNECTION_SETTINGS_SAVE,
 
 		///<summary>Get bank connection settings</summary>		
 		[TzCommand(TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_GET, TzAccessArea.BANK_ACCOUNT, TzAccessMethod.SELECT)]
 		[TzLocalization(506508, "Get bank connection settings")]
 		CMD_MD_BANK_CONNECTION_SETTINGS_GET = 0x4B6,
+		cmdQueryBankConnectionSettings = CMD_MD_BANK_CONNECTION_SETTINGS_GET,
 
 		///<summary>Delete bank connection settings</summary>		
 		[TzCommand(TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_DELETE, TzAccessArea.BANK_ACCOUNT, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506509, "Delete bank connection settings")]
 		CMD_MD_BANK_CONNECTION_SETTINGS_DELETE = 0x4B7,
+		cmdDeleteBankConnectionSettings = CMD_MD_BANK_CONNECTION_SETTINGS_DELETE,
 
 		///<summary>Returns internal bank accounts ( orders by Bank IBAN ascending).</summary>		
 		[TzCommand(TzCommand.CMD_MD_BANKACCOUNTS_GET_ALL, TzAccessArea.BANK_ACCOUNT, TzAccessMethod.SELECT)]
@@ -1085,11 +1124,14 @@ namespace IxtaVik
 		CMD_MD_COUNTRIES_GET = 0x515,
 		CMD_COUNTRY_GET = CMD_MD_COUNTRIES_GET,
 		GetCountries = CMD_MD_COUNTRIES_GET,
+		SelCountries = CMD_MD_COUNTRIES_GET,
+		cmdDV_Country = CMD_MD_COUNTRIES_GET,
 
 		///<summary>Saves country (ISO code cant be changed, it is used as PK).</summary>		
 		[TzCommand(TzCommand.CMD_MD_COUNTRY_SAVE, TzAccessArea.COUNTRY, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506059, "Save country")]
 		CMD_MD_COUNTRY_SAVE = 0x516,
+		SetCountry = CMD_MD_COUNTRY_SAVE,
 		cmdAdd_XX = CMD_MD_COUNTRY_SAVE,
 
 		///<summary>Deletes country with TzMDCountry.IsoCode given by ID_FROM descriptor. If we have clients in countries database, command is rejected.</summary>		
@@ -1097,6 +1139,7 @@ namespace IxtaVik
 		[TzLocalization(506060, "Delete country")]
 		CMD_MD_COUNTRY_DELETE = 0x517,
 		DeleteCountry = CMD_MD_COUNTRY_DELETE,
+		cmdDel_XX = CMD_MD_COUNTRY_DELETE,
 
 		///<summary>Return currency list.</summary>		
 		[TzCommand(TzCommand.CMD_MD_CURRENCIES_GET, TzAccessArea.CURRENCY, TzAccessMethod.SELECT)]
@@ -1105,6 +1148,7 @@ namespace IxtaVik
 		CMD_CURRENCY_GET = CMD_MD_CURRENCIES_GET,
 		D_RECORD_GET_CURRENCY = CMD_MD_CURRENCIES_GET,
 		GetCurrencies = CMD_MD_CURRENCIES_GET,
+		SelCurrencies = CMD_MD_CURRENCIES_GET,
 
 		///<summary>Saves currency into database also with rates.</summary>		
 		[TzCommand(TzCommand.CMD_MD_CURRENCY_SAVE, TzAccessArea.CURRENCY, TzAccessMethod.NONE, true, true, false, false)]
@@ -1160,6 +1204,7 @@ namespace IxtaVik
 		AccountingGetDepreciation = CMD_MD_DEPRECIATIONS_GET,
 		CMD_DEPRECIATION_GET = CMD_MD_DEPRECIATIONS_GET,
 		GetDepreciations = CMD_MD_DEPRECIATIONS_GET,
+		SelDepreciations = CMD_MD_DEPRECIATIONS_GET,
 
 		///<summary>Saves depreciation</summary>		
 		[TzCommand(TzCommand.CMD_MD_DEPRECIATION_SAVE, TzAccessArea.DEPRECIATION, TzAccessMethod.NONE, true, true, false, false)]
@@ -1180,6 +1225,7 @@ namespace IxtaVik
 		CMD_INTEREST_GET = CMD_MD_INTERESTS_GET,
 		GetInterests = CMD_MD_INTERESTS_GET,
 		InterestGetData = CMD_MD_INTERESTS_GET,
+		SelInterests = CMD_MD_INTERESTS_GET,
 
 		///<summary>Saves interest</summary>		
 		[TzCommand(TzCommand.CMD_MD_INTEREST_SAVE, TzAccessArea.INTEREST, TzAccessMethod.NONE, true, true, false, false)]
@@ -1218,6 +1264,7 @@ namespace IxtaVik
 		CMD_LANGUAGE_GET = CMD_MD_LANGUAGES_GET,
 		GetLanguages = CMD_MD_LANGUAGES_GET,
 		MD_GetLanguageDV = CMD_MD_LANGUAGES_GET,
+		SelLanguages = CMD_MD_LANGUAGES_GET,
 
 		///<summary>Saves language</summary>		
 		[TzCommand(TzCommand.CMD_MD_LANGUAGE_SAVE, TzAccessArea.LANGUAGE, TzAccessMethod.NONE, true, true, false, false)]
@@ -1238,6 +1285,8 @@ namespace IxtaVik
 		CMD_MD_NUMRANGES_GET = 0x76D,
 		CMD_NUMRANGE_GET = CMD_MD_NUMRANGES_GET,
 		LoadNumRanges = CMD_MD_NUMRANGES_GET,
+		SelNumRanges = CMD_MD_NUMRANGES_GET,
+		cmdGetNumRange = CMD_MD_NUMRANGES_GET,
 
 		///<summary>Saves number range. On DB there is no way to check NAME, so i assumed it can be changed, but have to be unique.</summary>		
 		[TzCommand(TzCommand.CMD_MD_NUMRANGE_SAVE, TzAccessArea.NUM_RANGE, TzAccessMethod.NONE, true, true, false, false)]
@@ -1249,6 +1298,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_MD_NUMRANGE_DELETE, TzAccessArea.NUM_RANGE, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506078, "Delete number range")]
 		CMD_MD_NUMRANGE_DELETE = 0x76F,
+		cmdRemoveNumRange = CMD_MD_NUMRANGE_DELETE,
 
 		///<summary>Returns number range by date list</summary>		
 		[TzCommand(TzCommand.CMD_MD_NUMRANGES_GET_BY_DATE, TzAccessArea.NUM_RANGE, TzAccessMethod.SELECT, true, true, false, false)]
@@ -1261,6 +1311,8 @@ namespace IxtaVik
 		CMD_MD_PARTNERS_GET = 0x7D1,
 		CMD_PARTNER_GET = CMD_MD_PARTNERS_GET,
 		GetPartners = CMD_MD_PARTNERS_GET,
+		SelPartners = CMD_MD_PARTNERS_GET,
+		cmdGetPartner = CMD_MD_PARTNERS_GET,
 
 		///<summary>Saves partner</summary>		
 		[TzCommand(TzCommand.CMD_MD_PARTNER_SAVE, TzAccessArea.PARTNER, TzAccessMethod.NONE, true, true, false, false)]
@@ -1272,6 +1324,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_MD_PARTNER_DELETE, TzAccessArea.PARTNER, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506081, "Delete partner")]
 		CMD_MD_PARTNER_DELETE = 0x7D3,
+		cmdRemovePartner = CMD_MD_PARTNER_DELETE,
 
 		///<summary>Returns pay terms.</summary>		
 		[TzCommand(TzCommand.CMD_MD_PAYTERMS_GET, TzAccessArea.PAY_TERM, TzAccessMethod.SELECT)]
@@ -1279,12 +1332,15 @@ namespace IxtaVik
 		CMD_MD_PAYTERMS_GET = 0x835,
 		CMD_PAYTERM_GET = CMD_MD_PAYTERMS_GET,
 		LoadPayTerms = CMD_MD_PAYTERMS_GET,
+		SelPayTerms = CMD_MD_PAYTERMS_GET,
+		getPaymentTerm = CMD_MD_PAYTERMS_GET,
 
 		///<summary>Saves pay term.</summary>		
 		[TzCommand(TzCommand.CMD_MD_PAYTERM_SAVE, TzAccessArea.PAY_TERM, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506083, "Save payment term")]
 		CMD_MD_PAYTERM_SAVE = 0x836,
 		PayTermSave = CMD_MD_PAYTERM_SAVE,
+		SavePayTerm = CMD_MD_PAYTERM_SAVE,
 
 		///<summary>Deletes pay term.</summary>		
 		[TzCommand(TzCommand.CMD_MD_PAYTERM_DELETE, TzAccessArea.PAY_TERM, TzAccessMethod.DELETE, true, true, false, false)]
@@ -1352,6 +1408,8 @@ namespace IxtaVik
 		LoadVATCodes = CMD_MD_VATCODES_GET,
 		SelectVAT = CMD_MD_VATCODES_GET,
 		VATLoadAll = CMD_MD_VATCODES_GET,
+		getVATSystemDataList = CMD_MD_VATCODES_GET,
+		needVATData = CMD_MD_VATCODES_GET,
 
 		///<summary>Saves vat code.</summary>		
 		[TzCommand(TzCommand.CMD_MD_VATCODE_SAVE, TzAccessArea.VAT_CODE, TzAccessMethod.NONE, true, true, false, false)]
@@ -1374,6 +1432,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_MD_VAT_VERIFY, TzAccessArea.VAT_CODE, TzAccessMethod.UPDATE)]
 		[TzLocalization(506361, "Verify VAT")]
 		CMD_MD_VAT_VERIFY = 0x9C9,
+		VerifyVAT = CMD_MD_VAT_VERIFY,
 
 		///<summary>Returns all VAT rates from the ZSKZ5 table as TzMDVatCode records.</summary>		
 		[TzCommand(TzCommand.CMD_MD_VAT_GET_ALL_RATES, TzAccessArea.VAT_CODE, TzAccessMethod.SELECT)]
@@ -1389,6 +1448,7 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_MD_VATPERIOD_SAVE, TzAccessArea.VAT_PERIOD, TzAccessMethod.NONE, true, true)]
 		[TzLocalization(506096, "Save VAT period")]
 		CMD_MD_VATPERIOD_SAVE = 0xA2A,
+		VATPeriod_Save = CMD_MD_VATPERIOD_SAVE,
 
 		///<summary>Deletes VAT period.</summary>		
 		[TzModifyCommand(TzCommand.CMD_MD_VATPERIOD_DELETE, TzAccessArea.VAT_PERIOD, TzAccessMethod.DELETE, true, true)]
@@ -1410,11 +1470,13 @@ namespace IxtaVik
 		[TzLocalization("Get VAT periods")]
 		CMD_MD_VATPERIOD_GET = 0xA2E,
 		COMMAND_GET_VAT_PERIODS = CMD_MD_VATPERIOD_GET,
+		getVATPeriods = CMD_MD_VATPERIOD_GET,
 
 		///<summary>Returns ZIP code list.</summary>		
 		[TzCommand(TzCommand.CMD_MD_ZIPCODES_GET, TzAccessArea.ZIP_CODE, TzAccessMethod.SELECT)]
 		[TzLocalization(506098, "Get ZIP codes")]
 		CMD_MD_ZIPCODES_GET = 0xA8D,
+		SelectZipCode = CMD_MD_ZIPCODES_GET,
 
 		///<summary>Saves ZIP code structure.</summary>		
 		[TzCommand(TzCommand.CMD_MD_ZIPCODE_SAVE, TzAccessArea.ZIP_CODE, TzAccessMethod.NONE)]
@@ -1446,6 +1508,7 @@ namespace IxtaVik
 		CMD_COA_SAVE = 0x138A,
 		DashboardCOA_Update = CMD_COA_SAVE,
 		SaveCOA = CMD_COA_SAVE,
+		USR_ADD_COA = CMD_COA_SAVE,
 
 		///<summary>Deletes chart of account header. Use CMD_COA_TREEVIEW_DELETE with FID=1 to delete chart of account tree OK</summary>		
 		[TzCommand(TzCommand.CMD_COA_DELETE, TzAccessArea.COA, TzAccessMethod.DELETE, true, true, false, false)]
@@ -1476,6 +1539,7 @@ namespace IxtaVik
 		[TzLocalization(506107, "Get chart of account elements")]
 		CMD_COA_TREEVIEWS_GET = 0x138E,
 		COAView = CMD_COA_TREEVIEWS_GET,
+		cmdDV_COATreeView = CMD_COA_TREEVIEWS_GET,
 
 		///<summary>Move COA element.</summary>		
 		[TzCommand(TzCommand.CMD_COA_TREEVIEW_MOVE, TzAccessArea.COA_TREE_VIEW, TzAccessMethod.UPDATE, true, true, false, false)]
@@ -1565,6 +1629,7 @@ namespace IxtaVik
 		CMD_LOAD_ACCOUNTLIST = CMD_COA_ACCOUNTS_GET,
 		GetAccounts = CMD_COA_ACCOUNTS_GET,
 		ReadAccounts = CMD_COA_ACCOUNTS_GET,
+		getAccounts = CMD_COA_ACCOUNTS_GET,
 
 		///<summary>Reads account starting balances and counter balances.</summary>		
 		[TzCommand(TzCommand.CMD_COA_ACCOUNT_STARTING_BALANCE_GET, TzAccessArea.ACCOUNT, TzAccessMethod.SELECT)]
@@ -1578,6 +1643,8 @@ namespace IxtaVik
 		CMD_COA_ACCOUNT_STARTING_BALANCE_SAVE = 0x139D,
 		CMD_ACCOUNT_STARTING_BALANCE = CMD_COA_ACCOUNT_STARTING_BALANCE_SAVE,
 		SaveAccountStartingBalance = CMD_COA_ACCOUNT_STARTING_BALANCE_SAVE,
+		SetAccountStartingBalance = CMD_COA_ACCOUNT_STARTING_BALANCE_SAVE,
+		UpdAccountStBalance = CMD_COA_ACCOUNT_STARTING_BALANCE_SAVE,
 
 		///<summary>Recalculates balances. Uses same dialog as VC.</summary>		
 		[TzCommand(TzCommand.CMD_COA_ACCOUNT_BALANCE_RECALCULATE, TzAccessArea.RECALC_BALANCE, TzAccessMethod.ALLOWED, true, true, false, false)]
@@ -1658,6 +1725,7 @@ namespace IxtaVik
 		[TzLocalization(506344, "Set project")]
 		CMD_PROJECT_SET = 0x13F4,
 		InsertUpdateProject = CMD_PROJECT_SET,
+		UpcProject = CMD_PROJECT_SET,
 
 		/// Delete project
 		[TzCommand(TzCommand.CMD_PROJECT_DELETE, TzAccessArea.COST_CENTER, TzAccessMethod.DELETE, true, true, false, false)]
@@ -1669,6 +1737,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_CC_TREEITEMS_GET, TzAccessArea.COST_CENTER, TzAccessMethod.SELECT)]
 		[TzLocalization(506397, "Get cost centers Tree")]
 		CMD_CC_TREEITEMS_GET = 0x13F6,
+		GetCCs = CMD_CC_TREEITEMS_GET,
 		GetCostCenters = CMD_CC_TREEITEMS_GET,
 		LoadDimensions = CMD_CC_TREEITEMS_GET,
 
@@ -1676,6 +1745,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_CC_TREEITEM_NEW, TzAccessArea.COST_CENTER, TzAccessMethod.INSERT, true, true, false, false)]
 		[TzLocalization(506398, "Create new cost center element")]
 		CMD_CC_TREEITEM_NEW = 0x13F7,
+		GetCCOptions = CMD_CC_TREEITEM_NEW,
 
 		/// <summary>
 		/// Save cost center TreeView item
@@ -1687,6 +1757,10 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_CC_TREEITEM_SAVE, TzAccessArea.COST_CENTER, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506399, "Save cost center element")]
 		CMD_CC_TREEITEM_SAVE = 0x13F8,
+		SetCostCenter = CMD_CC_TREEITEM_SAVE,
+		SetCostCenterGroup = CMD_CC_TREEITEM_SAVE,
+		UpcCostCenter = CMD_CC_TREEITEM_SAVE,
+		UpdateCC = CMD_CC_TREEITEM_SAVE,
 
 		/// <summary>
 		/// Move cost center TreeView item
@@ -1698,16 +1772,19 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_CC_TREEITEM_MOVE, TzAccessArea.COST_CENTER, TzAccessMethod.UPDATE, true, true, false, false)]
 		[TzLocalization(506400, "Move cost center element")]
 		CMD_CC_TREEITEM_MOVE = 0x13F9,
+		MoveCC = CMD_CC_TREEITEM_MOVE,
 
 		///<summary>Delete a TreeView item</summary>		
 		[TzCommand(TzCommand.CMD_CC_TREEITEM_DELETE, TzAccessArea.COST_CENTER, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506401, "Delete cost center element")]
 		CMD_CC_TREEITEM_DELETE = 0x13FA,
+		DeleteCC = CMD_CC_TREEITEM_DELETE,
 
 		///<summary>Returns a single cost center TreeView item</summary>		
 		[TzCommand(TzCommand.CMD_CC_TREEITEM_GET, TzAccessArea.COST_CENTER, TzAccessMethod.SELECT)]
 		[TzLocalization(506402, "Get cost center TreeItem")]
 		CMD_CC_TREEITEM_GET = 0x13FB,
+		GetCC = CMD_CC_TREEITEM_GET,
 
 		///<summary>Returns cost center statement - posting list for the selected cost center in the given time period</summary>		
 		[TzCommand(TzCommand.CMD_CC_STATEMENT_GET, TzAccessArea.COST_CENTER, TzAccessMethod.SELECT)]
@@ -1742,6 +1819,7 @@ namespace IxtaVik
 		GetParties = CMD_PARTIES_GET,
 		GetPartyList = CMD_PARTIES_GET,
 		LoadParties = CMD_PARTIES_GET,
+		UpdatePartyDataView = CMD_PARTIES_GET,
 
 		///<summary>Returns party by TzParty.FID</summary>		
 		[TzCommand(TzCommand.CMD_PARTY_GET, TzAccessArea.PARTY, TzAccessMethod.SELECT)]
@@ -1749,6 +1827,7 @@ namespace IxtaVik
 		CMD_PARTY_GET = 0x1454,
 		GetParty = CMD_PARTY_GET,
 		LoadParty = CMD_PARTY_GET,
+		getParty = CMD_PARTY_GET,
 
 		///<summary>Saves party.</summary>		
 		[TzCommand(TzCommand.CMD_PARTY_SAVE, TzAccessArea.PARTY, TzAccessMethod.NONE, true, true, false, false)]
@@ -1759,6 +1838,7 @@ namespace IxtaVik
 		EditParty = CMD_PARTY_SAVE,
 		SaveParty = CMD_PARTY_SAVE,
 		UpdateParty = CMD_PARTY_SAVE,
+		upsertParty = CMD_PARTY_SAVE,
 
 		///<summary>Deletes party by TzParty.FID</summary>		
 		[TzCommand(TzCommand.CMD_PARTY_DELETE, TzAccessArea.PARTY, TzAccessMethod.DELETE, true, true, false, false)]
@@ -1767,6 +1847,7 @@ namespace IxtaVik
 		CmdCustomerDelete = CMD_PARTY_DELETE,
 		DeleteParties = CMD_PARTY_DELETE,
 		DeleteParty = CMD_PARTY_DELETE,
+		deletePartyFreePartyNum = CMD_PARTY_DELETE,
 
 		///<summary>Saves creditor information to the party. (uses TzParty.FID). If TzParty.FID is not saved yet, creates new party.</summary>		
 		[TzCommand(TzCommand.CMD_PARTY_CREDITOR_SAVE, TzAccessArea.CREDITOR, TzAccessMethod.NONE, true, true, false, false)]
@@ -1792,6 +1873,7 @@ namespace IxtaVik
 		AddDebtor = CMD_PARTY_DEBTOR_SAVE,
 		EditDebtor = CMD_PARTY_DEBTOR_SAVE,
 		MD_BP_Debtor_SAVE = CMD_PARTY_DEBTOR_SAVE,
+		SaveDebtor = CMD_PARTY_DEBTOR_SAVE,
 		UpdateDebtor = CMD_PARTY_DEBTOR_SAVE,
 
 		///<summary>Deletes party debtor with TzParty.FID given by ID_FROM descriptor.</summary>		
@@ -1915,6 +1997,9 @@ namespace IxtaVik
 		MD_TRX_Transaction_SAVE = CMD_TRANSACTION_SAVE,
 		PostTransaction = CMD_TRANSACTION_SAVE,
 		SaveTransaction = CMD_TRANSACTION_SAVE,
+		TransactionPayment_Insert = CMD_TRANSACTION_SAVE,
+		TransactionSave = CMD_TRANSACTION_SAVE,
+		WritePostings = CMD_TRANSACTION_SAVE,
 
 		///<summary>Deletes transaction.</summary>		
 		[TzModifyCommand(TzCommand.CMD_TRANSACTION_DELETE, TzAccessArea.NONE, TzAccessMethod.NONE, true, true)]
@@ -1939,6 +2024,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_VALUATION_ACCOUNT_GET, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT)]
 		[TzLocalization(506235, "Get valuation account")]
 		CMD_VALUATION_ACCOUNT_GET = 0x1523,
+		ValuationGetFCAccounts = CMD_VALUATION_ACCOUNT_GET,
 
 		///<summary>Save transactions</summary>		
 		[TzModifyCommand(TzCommand.CMD_TRANSACTIONS_SAVE, TzAccessArea.TRANSACTION, TzAccessMethod.UPSERT, true, true)]
@@ -1956,6 +2042,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_VALUATION_WRONG_POSTING_GET, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT)]
 		[TzLocalization(506267, "Get wrong valuation postings")]
 		CMD_VALUATION_WRONG_POSTING_GET = 0x1527,
+		ValuationViceDei = CMD_VALUATION_WRONG_POSTING_GET,
 
 		///<summary>Update posting's valuation flag</summary>		
 		[TzCommand(TzCommand.CMD_VALUATION_WRONG_POSTING_UPDATE, TzAccessArea.TRANSACTION, TzAccessMethod.UPDATE, true, true, false, false)]
@@ -1968,6 +2055,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_VAT_WRONG_POSTING_GET, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT)]
 		[TzLocalization(506275, "Get wrong VAT postings")]
 		CMD_VAT_WRONG_POSTING_GET = 0x1529,
+		VatValuationViceDei = CMD_VAT_WRONG_POSTING_GET,
 
 		///<summary>Update wrong VAT postings</summary>		
 		[TzCommand(TzCommand.CMD_VAT_WRONG_POSTING_UPDATE, TzAccessArea.TRANSACTION, TzAccessMethod.UPDATE, true, true, false, false)]
@@ -2003,6 +2091,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_CREATE_TRANSACTION_BY_REPORT, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT)]
 		[TzLocalization(506353, "Create transaction")]
 		CMD_CREATE_TRANSACTION_BY_REPORT = 0x152F,
+		InvoiceExtendedFromReport = CMD_CREATE_TRANSACTION_BY_REPORT,
+		_WritePostingsByReport = CMD_CREATE_TRANSACTION_BY_REPORT,
 
 		/// <summary>
 		/// Get account postings of accounts
@@ -2018,12 +2108,14 @@ namespace IxtaVik
 		CMD_GET_ACCOUNT_POSTINGS = 0x1530,
 		CMD_POSTING_SEARCH = CMD_GET_ACCOUNT_POSTINGS,
 		GetAccountPostings = CMD_GET_ACCOUNT_POSTINGS,
+		ViewAccountPosting2 = CMD_GET_ACCOUNT_POSTINGS,
 
 		///<summary>Update wrong VAT postings</summary>		
 		[TzCommand(TzCommand.CMD_VAT_POSTING_PERCENT_UPDATE, TzAccessArea.TRANSACTION, TzAccessMethod.UPDATE, true, true, false, false)]
 		[TzLocalization(506276, "Update wrong VAT postings")]
 		CMD_VAT_POSTING_PERCENT_UPDATE = 0x1531,
 		Recalculate_VAT_Failed_Postings = CMD_VAT_POSTING_PERCENT_UPDATE,
+		VatValuationAmountConvertToPercent = CMD_VAT_POSTING_PERCENT_UPDATE,
 
 		///<summary>Clone a transaction</summary>		
 		[TzCommand(TzCommand.CMD_TRANSACTION_CLONE, TzAccessArea.NONE, TzAccessMethod.NONE, false, true, false, false)]
@@ -2119,6 +2211,7 @@ namespace IxtaVik
 		[TzLocalization(506510, "Get bank synchronization data")]
 		CMD_GET_BANK_SYNC_DATA = 0x1542,
 		BankSync = CMD_GET_BANK_SYNC_DATA,
+		TZ_CS_ACCOUNTING_RECONCILIATION_GET_BANKDATA = CMD_GET_BANK_SYNC_DATA,
 
 		//Update linked postings
 		[TzModifyCommand(TzCommand.CMD_BANK_LINK_SET, TzAccessArea.TRANSACTION, TzAccessMethod.UPDATE, false, true)]
@@ -2172,6 +2265,7 @@ namespace IxtaVik
 		CMD_INVOICE_SAVE = 0x15E6,
 		CmdCreateInvoice = CMD_INVOICE_SAVE,
 		MD_TRX_Invoice_SAVE = CMD_INVOICE_SAVE,
+		SaveInvoiceExtendedTransaction = CMD_INVOICE_SAVE,
 
 		///<summary>Deletes invoice. ID_FROM descriptor is FID of the invoice to be deleted.</summary>		
 		[TzModifyCommand(TzCommand.CMD_INVOICE_DELETE, TzAccessArea.NONE, TzAccessMethod.NONE, true, true)]
@@ -2217,6 +2311,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_INVOICE_GET_CUSTOM_EXPORT, TzAccessArea.NONE, TzAccessMethod.SELECT)]
 		[TzLocalization(506423, "Custom invoice export")]
 		CMD_INVOICE_GET_CUSTOM_EXPORT = 0x15EE,
+		SelectForCustomExport = CMD_INVOICE_GET_CUSTOM_EXPORT,
 
 		///<summary>Gets current course of business used when entering amounts in valuta; asks server to make COB request if local rates are outdated</summary>		
 		[TzCommand(TzCommand.CMD_COURSE_OF_BUSINESS_GET, TzAccessArea.NONE, TzAccessMethod.SELECT)]
@@ -2233,6 +2328,7 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_INVOICE_RELEASE, TzAccessArea.PURCHASE_INVOICES, TzAccessMethod.UPDATE, false, true)]
 		[TzLocalization("ID_RELEASE_INVOICES")]
 		CMD_INVOICE_RELEASE = 0x15F1,
+		TZ_CMD_RELEASE_PAYABLE_INVOICE = CMD_INVOICE_RELEASE,
 
 		///<summary>Create invoice from QrBill</summary>		
 		[TzModifyCommand(TzCommand.CMD_INVOICE_CREATE_FROM_QRBILL, TzAccessArea.NONE, TzAccessMethod.NONE, true, true)]
@@ -2250,6 +2346,7 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_MANUAL_PAYMENT_SAVE, TzAccessArea.NONE, TzAccessMethod.NONE, true, true)]
 		[TzLocalization(506146, "Save manual payment")]
 		CMD_MANUAL_PAYMENT_SAVE = 0x16A9,
+		SaveReconciliationPayment = CMD_MANUAL_PAYMENT_SAVE,
 		v1_PAYMENT_SAVE = CMD_MANUAL_PAYMENT_SAVE,
 
 		///<summary>Delete manual payment</summary>		
@@ -2281,6 +2378,7 @@ namespace IxtaVik
 		[TzLocalization(506151, "Save ESR Details")]
 		CMD_ESR_DETAIL_SAVE = 0x16AE,
 		ESRDetailEdit = CMD_ESR_DETAIL_SAVE,
+		SaveESRSettings = CMD_ESR_DETAIL_SAVE,
 
 		///<summary>Parse ESR file</summary>		
 		[TzCommand(TzCommand.CMD_PARSE_ESR, TzAccessArea.ESR_PAYMENTS, TzAccessMethod.SELECT)]
@@ -2373,6 +2471,7 @@ namespace IxtaVik
 		[TzLocalization(506282, "Set payment run confirmed")]
 		CMD_PAYMENT_SET_MODIFY = 0x16C3,
 		CMD_PAYMENT_SET_ISCONFIRMED = CMD_PAYMENT_SET_MODIFY,
+		sPaymentRunConfirmation = CMD_PAYMENT_SET_MODIFY,
 
 		///<summary>Generate payments</summary>		
 		[TzCommand(TzCommand.CMD_PAYMENT_GENERATE, TzAccessArea.NONE, TzAccessMethod.NONE)]
@@ -2434,6 +2533,7 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_PAYMENTORDER_SET_STATE, TzAccessArea.NONE, TzAccessMethod.NONE, false, true)]
 		[TzLocalization(506504, "Set payment order state")]
 		CMD_PAYMENTORDER_SET_STATE = 0x16CC,
+		UpdatePaymentOrderState = CMD_PAYMENTORDER_SET_STATE,
 
 		///<summary>Returns payment order for sync</summary>		
 		[TzCommand(TzCommand.CMD_PAYMENTORDER_GET_FOR_SYNC, TzAccessArea.NONE, TzAccessMethod.NONE)]
@@ -2466,6 +2566,8 @@ namespace IxtaVik
 		[TzLocalization(506171, "Set default report set")]
 		CMD_REPORT_LANGUAGE_SET_DEFAULT = 0x1772,
 		SET_REP_LANGUAGE = CMD_REPORT_LANGUAGE_SET_DEFAULT,
+		SetRepLanguage = CMD_REPORT_LANGUAGE_SET_DEFAULT,
+		UpdateRepLanguage = CMD_REPORT_LANGUAGE_SET_DEFAULT,
 
 		///<summary>Import reports.</summary>		
 		[TzCommand(TzCommand.CMD_REPORTS_IMPORT, TzAccessArea.REPORTING, TzAccessMethod.NONE)]
@@ -2493,6 +2595,7 @@ namespace IxtaVik
 		[TzLocalization(506176, "Save report")]
 		CMD_REPORT_SAVE = 0x1777,
 		ReportActionSaveAs = CMD_REPORT_SAVE,
+		SaveReport = CMD_REPORT_SAVE,
 
 		///<summary>Delete report.</summary>		
 		[TzCommand(TzCommand.CMD_REPORT_DELETE, TzAccessArea.NONE, TzAccessMethod.NONE)]
@@ -2510,6 +2613,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_REPORT_SETTINGS_SET, TzAccessArea.NONE, TzAccessMethod.NONE)]
 		[TzLocalization(506179, "Set report setings")]
 		CMD_REPORT_SETTINGS_SET = 0x177A,
+		SaveFilter = CMD_REPORT_SETTINGS_SET,
 		v1_REPORT_SAVE_DEF_FILTER = CMD_REPORT_SETTINGS_SET,
 
 		///<summary>Edit language.</summary>		
@@ -2531,6 +2635,7 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_REPORT_FOOTER_SAVE, TzAccessArea.REPORTING, TzAccessMethod.UPSERT)]
 		[TzLocalization(506183, "Save Report Footer")]
 		CMD_REPORT_FOOTER_SAVE = 0x177E,
+		SetReportFooter = CMD_REPORT_FOOTER_SAVE,
 
 		///<summary>Get report strings.</summary>		
 		[TzCommand(TzCommand.CMD_REPORT_STRINGS_GET, TzAccessArea.REPORTING, TzAccessMethod.SELECT)]
@@ -2666,22 +2771,29 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_TEMPLATE_SAVE, TzAccessArea.TRANSACTION_TEMPLATES, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506189, "Template Save")]
 		CMD_TEMPLATE_SAVE = 0x1901,
+		SaveTemplate = CMD_TEMPLATE_SAVE,
+		TemplateReplace = CMD_TEMPLATE_SAVE,
 
 		///<summary> Delete Transaction Text Template</summary>	
 		[TzCommand(TzCommand.CMD_TEMPLATE_DELETE, TzAccessArea.TRANSACTION_TEMPLATES, TzAccessMethod.DELETE, true, true, false, false)]
 		[TzLocalization(506190, "Template Delete")]
 		CMD_TEMPLATE_DELETE = 0x1902,
+		TemplateDelete = CMD_TEMPLATE_DELETE,
 
 		///<summary> Get Transaction Text Template</summary>	
 		[TzCommand(TzCommand.CMD_TEMPLATE_GET, TzAccessArea.TRANSACTION_TEMPLATES, TzAccessMethod.SELECT)]
 		[TzLocalization(506191, "Template Get")]
 		CMD_TEMPLATE_GET = 0x1903,
+		TZ_CMD_GET_PAYMENT_TEMPLATE = CMD_TEMPLATE_GET,
+		TemplateGet = CMD_TEMPLATE_GET,
+		needImportTemplate = CMD_TEMPLATE_GET,
 
 		///<summary>Get All invalid Templates</summary>	
 		[TzCommand(TzCommand.CMD_TEMPLATE_GET_LIST, TzAccessArea.TRANSACTION_TEMPLATES, TzAccessMethod.SELECT)]
 		[TzLocalization(506232, "Get Template List")]
 		CMD_TEMPLATE_GET_LIST = 0x1904,
 		GetTemplates = CMD_TEMPLATE_GET_LIST,
+		TemplateSelect = CMD_TEMPLATE_GET_LIST,
 
 		///<summary>Get Import/Export Template Settings</summary>	
 		[TzCommand(TzCommand.CMD_TEMPLATE_SETTINGS_GET, TzAccessArea.SYSTEM, TzAccessMethod.SELECT)]
@@ -2692,6 +2804,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_TEMPLATE_SETTINGS_SAVE, TzAccessArea.NONE, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506292, "Save Template Settings")]
 		CMD_TEMPLATE_SETTINGS_SAVE = 0x1906,
+		TMPL_Change = CMD_TEMPLATE_SETTINGS_SAVE,
+		TemplateSettings_Save = CMD_TEMPLATE_SETTINGS_SAVE,
 
 		///<summary>Delete Import/Export Template Settings</summary>	
 		[TzCommand(TzCommand.CMD_TEMPLATE_SETTINGS_DELETE, TzAccessArea.NONE, TzAccessMethod.NONE, true, true, false, false)]
@@ -2774,6 +2888,7 @@ namespace IxtaVik
 		[TzLocalization(506263, "Save Recurrent Transaction")]
 		CMD_RECURRENT_TRANSACTION_SAVE = 0x19CB,
 		CreateRecurrentTransaction = CMD_RECURRENT_TRANSACTION_SAVE,
+		cWriteRecurrentTransaction = CMD_RECURRENT_TRANSACTION_SAVE,
 
 		///<summary>Delete single recurrent transaction</summary>				
 		[TzCommand(TzCommand.CMD_RECURRENT_TRANSACTION_DELETE, TzAccessArea.RECURRENT_TRANSACTION, TzAccessMethod.DELETE, true, true, false, false)]
@@ -2936,6 +3051,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_AUTOTEXT_GET_LIST, TzAccessArea.TRANSACTION_OPTIONS, TzAccessMethod.SELECT)]
 		[TzLocalization(506349, "Get Autotext list")]
 		CMD_AUTOTEXT_GET_LIST = 0x1BBD,
+		SendAutomaticTexts = CMD_AUTOTEXT_GET_LIST,
+		autoText = CMD_AUTOTEXT_GET_LIST,
 
 		///<summary> Save Autotext</summary>	
 		[TzCommand(TzCommand.CMD_AUTOTEXT_SAVE, TzAccessArea.TRANSACTION_OPTIONS, TzAccessMethod.UPSERT)]
@@ -2943,6 +3060,7 @@ namespace IxtaVik
 		CMD_AUTOTEXT_SAVE = 0x1BBE,
 		CreateAutoText = CMD_AUTOTEXT_SAVE,
 		SaveAutoText = CMD_AUTOTEXT_SAVE,
+		SetAutomaticTexts = CMD_AUTOTEXT_SAVE,
 
 		///<summary> Delete Autotext</summary>
 		[TzCommand(TzCommand.CMD_AUTOTEXT_DELETE, TzAccessArea.TRANSACTION_OPTIONS, TzAccessMethod.DELETE)]
@@ -2989,6 +3107,8 @@ namespace IxtaVik
 		[TzExCommand(TzCommand.CMD_FILE_MANAGER_SAVE_REPORT_FILE, TzAccessArea.DMS_DOCUMENTS, TzAccessMethod.INSERT, true)]
 		[TzLocalization(506479, "Link Report Document")]
 		CMD_FILE_MANAGER_SAVE_REPORT_FILE = 0x1BF5,
+		SaveReportDocument = CMD_FILE_MANAGER_SAVE_REPORT_FILE,
+		SendReportsFile = CMD_FILE_MANAGER_SAVE_REPORT_FILE,
 
 		///<summary> Get File Manager Informations </summary>		
 		[TzCommand(TzCommand.CMD_FILE_MANAGER_GET_CONFIG, TzAccessArea.SYSTEM, TzAccessMethod.SELECT, false, true, false, true)]
@@ -3131,21 +3251,25 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_GET_ENCRYPTED_SETTINGS, TzAccessArea.NONE, TzAccessMethod.NONE)]
 		[TzLocalization(506514, "Get Encrypted Settings")]
 		CMD_GET_ENCRYPTED_SETTINGS = 0x1C53,
+		SelectEncryptedCells = CMD_GET_ENCRYPTED_SETTINGS,
 
 		///<summary> Save Encrypted Setting Information</summary>		
 		[TzCommand(TzCommand.CMD_SAVE_ENCRYPTED_SETTINGS, TzAccessArea.NONE, TzAccessMethod.NONE)]
 		[TzLocalization(506515, "Save Encrypted Settings")]
 		CMD_SAVE_ENCRYPTED_SETTINGS = 0x1C54,
+		UpdateEncryptedCells = CMD_SAVE_ENCRYPTED_SETTINGS,
 
 		///<summary> Getting master hash</summary>		
 		[TzCommand(TzCommand.CMD_GET_MASTER_HASH, TzAccessArea.NONE, TzAccessMethod.NONE)]
 		[TzLocalization(506516, "Get master password hash")]
 		CMD_GET_MASTER_HASH = 0x1C55,
+		SelectMasterPassHash = CMD_GET_MASTER_HASH,
 
 		///<summary> Saving master hash</summary>		
 		[TzCommand(TzCommand.CMD_SAVE_MASTER_HASH, TzAccessArea.NONE, TzAccessMethod.NONE)]
 		[TzLocalization(506517, "Save master password hash")]
 		CMD_SAVE_MASTER_HASH = 0x1C56,
+		UpdateMasterPassHash = CMD_SAVE_MASTER_HASH,
 
 		///<summary>Authorization code/Device flow request</summary>		
 		[TzCommand(TzCommand.AUTH_DEVICE_CODE_REQUEST, TzAccessArea.NONE, TzAccessMethod.NONE, false, true, false, true)]
@@ -3192,6 +3316,7 @@ namespace IxtaVik
 		Redirect = 0x2715,
 		MelroVikServices = 0x2716,
 		CMD_SYSTEM_UPDATE_DB = 0xC,
+		UpdateDB = CMD_SYSTEM_UPDATE_DB,
 		CMD_SYSTEM_UPDATE_LOCALIZATION = 0xD,
 		CMD_SYSTEM_UPDATE_REPORT = 0xE,
 		CMD_SYSTEM_UPDATE_CLIENT = 0xF,
@@ -3247,5 +3372,12 @@ namespace IxtaVik
 		ReadImportLog = 0x272B,
 		ReportInfoLast = 0x272C,
 		SAP_Import_VATGrouper = 0x272D,
+		SqlOperMisc = 0x272E,
+		CMD_GET_BANK_SYNC_POSTINGS = 0x1543,
+		TZ_CS_ACCOUNTING_RECONCILIATION_POSTING = CMD_GET_BANK_SYNC_POSTINGS,
+		sGetPostingsForBankCompare = CMD_GET_BANK_SYNC_POSTINGS,
+		UpdateFileCopy = 0x272F,
+		ValuationInsertFCAccounts = 0x2730,
+		cmdDV_CashFlowDataView = 0x2731,
 	}
 }

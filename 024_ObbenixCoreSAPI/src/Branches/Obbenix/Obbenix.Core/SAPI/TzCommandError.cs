@@ -11,23 +11,74 @@ namespace IxtaVik
     [TzLocalization(501000, "Command completed successfully")]
     [TzErrorLevel(TzErrorLevel.OK)]
     OK = 0,
+    AllOk = OK,
+    CERR_None = OK,
+    CMD_NOERROR = OK,
+    COMMAND_ERROR_OK = OK,
+    C_NOERR = OK,
+    ECNoError = OK,
+    EOK = OK,
+    ERROR_NONE = OK,
+    JS_NoError = OK,
+    NO_ERROR = OK,
+    NoErr = OK,
     NoError = OK,
+    No_Error = OK,
     None = OK,
+    Nothing = OK,
+    Ok = OK,
+    SERVER_NOERROR = OK,
+    SUCCEEDED = OK,
     SUCCESS = OK,
+    SqlNone = OK,
+    Succeed = OK,
     Success = OK,
     Successful = OK,
     TC_Ok = OK,
+    TZERR_NONE = OK,
+    TZE_NO_ERROR = OK,
+    TZ_ERR_NO_ERROR = OK,
     TZ_OK = OK,
     TzSUCCESSFUL = OK,
+    TzSucceed = OK,
+    W_NONE = OK,
+    _OK = OK,
+    _cErr_OK = OK,
     c_no_error = OK,
+    ceNoError = OK,
     ceNo_Errors = OK,
     ceNone = OK,
+    ceOK = OK,
     ce_OK = OK,
+    cmNone = OK,
+    cmdErrorNone = OK,
+    cmdError_None = OK,
+    cmdOK = OK,
+    cmde_NoError = OK,
+    cmderrOK = OK,
     csNoError = OK,
+    csmcrOK = OK,
     dbeNoError = OK,
+    eAllOk = OK,
     eNoError = OK,
+    eNone = OK,
+    e_0_OK = OK,
+    ecNoError = OK,
     ecNone = OK,
+    ecmdOK = OK,
+    er_00_Success = OK,
+    errNone = OK,
+    errOK = OK,
+    geNone = OK,
+    iOK = OK,
+    none = OK,
+    ok = OK,
+    sOK = OK,
+    success = OK,
     sysErrNone = OK,
+    tcNoError = OK,
+    tzcNoError = OK,
+    tzcmdNoError = OK,
 
     ///<summary>
     /// Unknown error
@@ -35,12 +86,28 @@ namespace IxtaVik
     [TzLocalization(501001, "Unknown error")]
     [TzErrorLevel(TzErrorLevel.Unknown)]
     FAULT = 1,
+    ERROR_SL_UnknowedErrorInSL = FAULT,
+    Fail = FAULT,
     Failed = FAULT,
+    Fault = FAULT,
+    General = FAULT,
+    LogicError = FAULT,
+    Other = FAULT,
+    Others = FAULT,
+    PROCESS_FAILED = FAULT,
+    TZERR_UNKNOWN = FAULT,
+    Undefined = FAULT,
     UndefinedError = FAULT,
+    Unknow = FAULT,
+    Unknown = FAULT,
     UnknownError = FAULT,
+    W_GENERAL = FAULT,
+    _FALSE = FAULT,
     ceImpossible = FAULT,
     ce_Unspecific = FAULT,
+    e_1_UNKNOWN = FAULT,
     sysErrGeneral = FAULT,
+    unknown = FAULT,
 
     ///<summary>
     /// User droped because server closed connection
@@ -49,6 +116,10 @@ namespace IxtaVik
     [TzErrorLevel(TzErrorLevel.Information)]
     DISCONNECT = 2,
     ClientNotRunning = DISCONNECT,
+    GWError_ClosedSessionAbortedCommand = DISCONNECT,
+    GWError_ClosedSessionAbortingCommand = DISCONNECT,
+    NoConnection = DISCONNECT,
+    NotConnected = DISCONNECT,
 
     ///<summary>
     /// Command aborted
@@ -56,8 +127,12 @@ namespace IxtaVik
     [TzLocalization(501002, "Command aborted")]
     [TzErrorLevel(TzErrorLevel.Information)]
     ABORT = 3,
+    Aborted = ABORT,
     ERR_ABORT = ABORT,
     QueryStopped = ABORT,
+    SqlThreadAbort = ABORT,
+    UserAbort = ABORT,
+    eAbort = ABORT,
 
     ///<summary>
     /// Command cancelled
@@ -65,6 +140,12 @@ namespace IxtaVik
     [TzLocalization(501096, "Command cancelled")]
     [TzErrorLevel(TzErrorLevel.Information)]
     CANCEL = 4,
+    CANCELED = CANCEL,
+    CanceledByUser = CANCEL,
+    CancelledByUser = CANCEL,
+    Cancled = CANCEL,
+    OperationCancelled = CANCEL,
+    UserCanceled = CANCEL,
 
     ///<summary>
     /// Work is interrupted
@@ -79,9 +160,21 @@ namespace IxtaVik
     [TzLocalization(501097, "Internal Exception")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INTERNAL_EXCEPTION = 6,
+    CIVException = INTERNAL_EXCEPTION,
+    C_INTRNL = INTERNAL_EXCEPTION,
+    E_SYSTEM = INTERNAL_EXCEPTION,
     Exception = INTERNAL_EXCEPTION,
+    FATAL_ERROR = INTERNAL_EXCEPTION,
     GeneralExceptionError = INTERNAL_EXCEPTION,
+    InternalError = INTERNAL_EXCEPTION,
+    ProgramError = INTERNAL_EXCEPTION,
+    Program_Intern_Fehler = INTERNAL_EXCEPTION,
+    SpecialError = INTERNAL_EXCEPTION,
+    SystemError = INTERNAL_EXCEPTION,
+    UnexpectedError = INTERNAL_EXCEPTION,
     dbeInternal = INTERNAL_EXCEPTION,
+    errInternalError = INTERNAL_EXCEPTION,
+    tzBUDGET_INTERNAL_ERROR = INTERNAL_EXCEPTION,
 
     ///<summary>
     /// Unknown command
@@ -89,6 +182,7 @@ namespace IxtaVik
     [TzLocalization(501003, "Unknown command")]
     [TzErrorLevel(TzErrorLevel.Information)]
     UNKNOWN_COMMAND = 7,
+    NoCommand = UNKNOWN_COMMAND,
 
     ///<summary>
     /// In progress...
@@ -96,6 +190,7 @@ namespace IxtaVik
     [TzLocalization(501098, "In progress...")]
     [TzErrorLevel(TzErrorLevel.Information)]
     IN_PROGRESS = 8,
+    PROCESSING = IN_PROGRESS,
 
     ///<summary>
     /// Internal API Exception
@@ -103,6 +198,8 @@ namespace IxtaVik
     [TzLocalization(501331, "Internal API Exception")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INTERNAL_API_EXCEPTION = 9,
+    ClientApplicationError = INTERNAL_API_EXCEPTION,
+    FrameworkException = INTERNAL_API_EXCEPTION,
 
     ///<summary>
     /// Data not available. Please refresh or reconnect.
@@ -110,8 +207,26 @@ namespace IxtaVik
     [TzLocalization(501347, "Data not available. Please refresh or reconnect.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     DATA_NOT_AVAILABLE = 10,
+    CantGetRequiredInfoFromTable = DATA_NOT_AVAILABLE,
+    DB_OBJECT_NOT_FOUND = DATA_NOT_AVAILABLE,
+    DataError = DATA_NOT_AVAILABLE,
+    DataUnavailable = DATA_NOT_AVAILABLE,
+    ErrorRecordDoesNotExist = DATA_NOT_AVAILABLE,
+    Error_No_Record_Available = DATA_NOT_AVAILABLE,
+    ID_NOT_FOUND_DATA = DATA_NOT_AVAILABLE,
+    MissingData = DATA_NOT_AVAILABLE,
+    NODATA = DATA_NOT_AVAILABLE,
+    NoData = DATA_NOT_AVAILABLE,
     NotFound = DATA_NOT_AVAILABLE,
+    ObjectNotFound = DATA_NOT_AVAILABLE,
+    RecordNotExists = DATA_NOT_AVAILABLE,
+    RecordNotFound = DATA_NOT_AVAILABLE,
+    SrvCantFindEntityInTable = DATA_NOT_AVAILABLE,
+    TZ_E_109 = DATA_NOT_AVAILABLE,
+    TableDataAreNotAvailable = DATA_NOT_AVAILABLE,
+    UNKNOWNOBJECT = DATA_NOT_AVAILABLE,
     c_data_not_found = DATA_NOT_AVAILABLE,
+    errDataNotFound = DATA_NOT_AVAILABLE,
 
     ///<summary>
     /// Client disconnect required because server closed connection.
@@ -134,6 +249,8 @@ namespace IxtaVik
     [TzLocalization(501350, "Error with message")]
     [TzErrorLevel(TzErrorLevel.ErrorMessage)]
     ERROR_MESSAGE = 13,
+    UnformattedMessage = ERROR_MESSAGE,
+    cmd_otherError = ERROR_MESSAGE,
     MaximumReached = ERROR_MESSAGE,
 
     ///<summary>
@@ -142,6 +259,7 @@ namespace IxtaVik
     [TzLocalization(501447, "You were logged out by the administrator")]
     [TzErrorLevel(TzErrorLevel.Information)]
     KICKED = 14,
+    SessionKicked = KICKED,
 
     ///<summary>
     /// Reconnect
@@ -149,6 +267,7 @@ namespace IxtaVik
     [TzLocalization(501463, "Reconnect")]
     [TzErrorLevel(TzErrorLevel.Information)]
     RECONNECT_REQUIRED = 15,
+    SysReconnectNeeded = RECONNECT_REQUIRED,
 
     ///<summary>
     /// Wait please. Import processing now...
@@ -163,6 +282,9 @@ namespace IxtaVik
     [TzLocalization(501574, "Server send query failed")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SERVER_SEND_QUERY_FAILED = 17,
+    DataSendError = SERVER_SEND_QUERY_FAILED,
+    QueryFailed = SERVER_SEND_QUERY_FAILED,
+    e_4_SEND_FAILED = SERVER_SEND_QUERY_FAILED,
 
     ///<summary>
     /// Command verification needed
@@ -178,6 +300,9 @@ namespace IxtaVik
     [TzErrorLevel(TzErrorLevel.Information)]
     INFO = 19,
     CHECK_DB = INFO,
+    Generic = INFO,
+    SAPI_Information = INFO,
+    SAPI_SubInformation = INFO,
 
     ///<summary>
     /// WARNING
@@ -185,6 +310,7 @@ namespace IxtaVik
     [TzLocalization(501738, "WARNING")]
     [TzErrorLevel(TzErrorLevel.Information)]
     WARNING = 20,
+    Warning = WARNING,
 
     ///<summary>
     /// ERROR
@@ -192,6 +318,8 @@ namespace IxtaVik
     [TzLocalization(501739, "ERROR")]
     [TzErrorLevel(TzErrorLevel.Information)]
     ERROR = 21,
+    Error = ERROR,
+    SAPI_Error = ERROR,
     TZ_ERROR = ERROR,
 
     ///<summary>
@@ -200,6 +328,8 @@ namespace IxtaVik
     [TzLocalization(501668, "Command is locked")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COMMAND_LOCKED = 99,
+    DBError_CommandLocked = COMMAND_LOCKED,
+    DBError_CouldNotLockCommand = COMMAND_LOCKED,
 
     ///<summary>
     /// Obbenix server error codes
@@ -220,6 +350,7 @@ namespace IxtaVik
     [TzLocalization(501005, "Server not inited")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SERVER_NOT_INITED = 102,
+    ServerNotReady = SERVER_NOT_INITED,
     ServerNotStarted = SERVER_NOT_INITED,
 
     ///<summary>
@@ -281,6 +412,7 @@ namespace IxtaVik
     [TzLocalization(501697, "Database not updated")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SERVER_DB_NOT_UPDATED = 110,
+    database_needs_update = SERVER_DB_NOT_UPDATED,
 
     ///<summary>
     /// Database is inactive
@@ -290,6 +422,7 @@ namespace IxtaVik
     SERVER_DB_IS_INACTIVE = 111,
     DB_IS_INACTIVE = SERVER_DB_IS_INACTIVE,
     ceDBIsInactive = SERVER_DB_IS_INACTIVE,
+    database_inactive = SERVER_DB_IS_INACTIVE,
     ecATLAS_DB_OFFLINE = SERVER_DB_IS_INACTIVE,
 
     ///<summary>
@@ -310,6 +443,7 @@ namespace IxtaVik
     [TzErrorLevel(TzErrorLevel.Information)]
     SERVER_DB_NOT_INITED = 113,
     DBInitFailed = SERVER_DB_NOT_INITED,
+    DatabaseNotReady = SERVER_DB_NOT_INITED,
 
     ///<summary>
     /// Master DB error
@@ -317,6 +451,7 @@ namespace IxtaVik
     [TzLocalization(501723, "Master DB error")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SERVER_MASTER_DB_ERROR = 114,
+    geBaseFail = SERVER_MASTER_DB_ERROR,
 
     ///<summary>
     /// SQL Server already connected
@@ -339,6 +474,8 @@ namespace IxtaVik
     [TzLocalization(501009, "SQL Server connection fault")]
     [TzErrorLevel(TzErrorLevel.SQLError)]
     SQL_SERVER_CONNECTION_FAULT = 203,
+    Connection = SQL_SERVER_CONNECTION_FAULT,
+    SQL_CONNECT_FAILED = SQL_SERVER_CONNECTION_FAULT,
 
     ///<summary>
     /// Internal error of SQL Server
@@ -346,8 +483,10 @@ namespace IxtaVik
     [TzLocalization(501010, "Internal error of SQL Server")]
     [TzErrorLevel(TzErrorLevel.SQLError)]
     SQL_INTERNAL_FAULT = 204,
+    E_DB = SQL_INTERNAL_FAULT,
     SQL = SQL_INTERNAL_FAULT,
     ceSQLError = SQL_INTERNAL_FAULT,
+    sql_operation_fault = SQL_INTERNAL_FAULT,
 
     ///<summary>
     /// Can't create SQL connection
@@ -355,6 +494,7 @@ namespace IxtaVik
     [TzLocalization(501304, "Can't create SQL connection")]
     [TzErrorLevel(TzErrorLevel.SQLError)]
     SQL_CREATE_CONNECTION_FAULT = 205,
+    DBError_CouldNotOpenConnection = SQL_CREATE_CONNECTION_FAULT,
     ERR_CANT_MAKE_CONNECTION_SQLSERVER = SQL_CREATE_CONNECTION_FAULT,
 
     ///<summary>
@@ -363,6 +503,8 @@ namespace IxtaVik
     [TzLocalization(501305, "Can't begin SQL transaction")]
     [TzErrorLevel(TzErrorLevel.SQLError)]
     SQL_BEGIN_TRANSACTION_FAULT = 206,
+    DBError_CouldNotBeginTransaction = SQL_BEGIN_TRANSACTION_FAULT,
+    SQL_BEGIN_TRANSACTION_FAILED = SQL_BEGIN_TRANSACTION_FAULT,
 
     ///<summary>
     /// Can't check SQL connection
@@ -370,6 +512,7 @@ namespace IxtaVik
     [TzLocalization(501306, "Can't check SQL connection")]
     [TzErrorLevel(TzErrorLevel.SQLError)]
     SQL_CHECK_CONNECTION_FAULT = 207,
+    SQL_CHECK_CONNECTION_FAILED = SQL_CHECK_CONNECTION_FAULT,
 
     ///<summary>
     /// Can't rollback SQL transaction
@@ -377,6 +520,8 @@ namespace IxtaVik
     [TzLocalization(501307, "Can't rollback SQL transaction")]
     [TzErrorLevel(TzErrorLevel.SQLError)]
     SQL_ROLLBACK_TRANSACTION_FAULT = 208,
+    DBError_RollbackTransaction = SQL_ROLLBACK_TRANSACTION_FAULT,
+    SQL_ROLLBACK_TRANSACTION_FAILED = SQL_ROLLBACK_TRANSACTION_FAULT,
 
     ///<summary>
     /// Can't commit SQL transaction
@@ -384,6 +529,8 @@ namespace IxtaVik
     [TzLocalization(501308, "Can't commit SQL transaction")]
     [TzErrorLevel(TzErrorLevel.SQLError)]
     SQL_COMMIT_TRANSACTION_FAULT = 209,
+    DBError_CommitTransaction = SQL_COMMIT_TRANSACTION_FAULT,
+    SQL_COMMIT_TRANSACTION_FAILED = SQL_COMMIT_TRANSACTION_FAULT,
 
     ///<summary>
     /// Can't close SQL transaction
@@ -391,6 +538,8 @@ namespace IxtaVik
     [TzLocalization(501309, "Can't close SQL transaction")]
     [TzErrorLevel(TzErrorLevel.SQLError)]
     SQL_CLOSE_TRANSACTION_FAULT = 210,
+    DBError_CloseConnection = SQL_CLOSE_TRANSACTION_FAULT,
+    SQL_CLOSE_CONNECTION_FAILED = SQL_CLOSE_TRANSACTION_FAULT,
 
     ///<summary>
     /// SQL Connection problem
@@ -405,6 +554,7 @@ namespace IxtaVik
     [TzLocalization(501099, "Command timeout")]
     [TzErrorLevel(TzErrorLevel.SQLError)]
     COMMAND_TIMEOUT = 212,
+    LoginTimeout = COMMAND_TIMEOUT,
 
     ///<summary>
     /// Timeout expired. Set command timeout in the server settings
@@ -422,6 +572,7 @@ namespace IxtaVik
     DBLockFailed = SQL_DATABASE_LOCKED,
     DB_CONNECTION_LOCKED = SQL_DATABASE_LOCKED,
     ServerIsLocked = SQL_DATABASE_LOCKED,
+    database_is_locked = SQL_DATABASE_LOCKED,
 
     ///<summary>
     /// Database backup on remote SQL Server is not allowed. Please use 'Obbenix SQL Restore.exe' utility on SQL Server machine.
@@ -452,7 +603,9 @@ namespace IxtaVik
     [TzLocalization(501602, "SQL Command Exception")]
     [TzErrorLevel(TzErrorLevel.SQLError)]
     SQL_COMMAND_EXCEPTION = 218,
+    DBError_SqlExceotion = SQL_COMMAND_EXCEPTION,
     ExecuteQueryFaild = SQL_COMMAND_EXCEPTION,
+    SQLERequestFailed = SQL_COMMAND_EXCEPTION,
 
     ///<summary>
     /// The entered amount is too high
@@ -503,7 +656,10 @@ namespace IxtaVik
     [TzLocalization(501085, "User already connected")]
     [TzErrorLevel(TzErrorLevel.Information)]
     GLOBAL_LOGIN_ALREADY_USED = 302,
+    ECLoggedTwice = GLOBAL_LOGIN_ALREADY_USED,
+    ERR_USER_ALREADY_LOGGED = GLOBAL_LOGIN_ALREADY_USED,
     UserAlreadyLogined = GLOBAL_LOGIN_ALREADY_USED,
+    es_UserConnected = GLOBAL_LOGIN_ALREADY_USED,
 
     ///<summary>
     /// Invalid localization xml file
@@ -532,6 +688,7 @@ namespace IxtaVik
     [TzLocalization(501094, "Field not exist")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FIELD_NOT_EXIST = 306,
+    eFields = FIELD_NOT_EXIST,
 
     ///<summary>
     /// File already exist
@@ -553,6 +710,7 @@ namespace IxtaVik
     [TzLocalization(501014, "Operation denial")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COINCIDENCE_LOCAL_DENIAL = 309,
+    ERROR_SL_CoincedenceDataTable = COINCIDENCE_LOCAL_DENIAL,
 
     ///<summary>
     /// Can't delete system user group
@@ -560,6 +718,7 @@ namespace IxtaVik
     [TzLocalization(501016, "Can't delete system user group")]
     [TzErrorLevel(TzErrorLevel.Information)]
     DELETE_SYSTEM_USER_GROUP = 310,
+    NotAllowedDeleted = DELETE_SYSTEM_USER_GROUP,
 
     ///<summary>
     /// Can't delete localization language
@@ -574,19 +733,54 @@ namespace IxtaVik
     [TzLocalization(501087, "Security: operation not allowed")]
     [TzErrorLevel(TzErrorLevel.ErrorRights)]
     SECURITY_OPERATION_NOT_ALLOWED = 312,
+    ANAccessDenied = SECURITY_OPERATION_NOT_ALLOWED,
     Access = SECURITY_OPERATION_NOT_ALLOWED,
+    AccessArea = SECURITY_OPERATION_NOT_ALLOWED,
+    AccessDenied = SECURITY_OPERATION_NOT_ALLOWED,
+    AccessError = SECURITY_OPERATION_NOT_ALLOWED,
+    AccessLimitation = SECURITY_OPERATION_NOT_ALLOWED,
+    AccessNotAllowed = SECURITY_OPERATION_NOT_ALLOWED,
     AccessNotPermitted = SECURITY_OPERATION_NOT_ALLOWED,
+    BusinessLogicAccessDenied = SECURITY_OPERATION_NOT_ALLOWED,
+    CMD_NOT_AUTH_MIS = SECURITY_OPERATION_NOT_ALLOWED,
+    ClientNotAuthorized = SECURITY_OPERATION_NOT_ALLOWED,
     CoaModulNotAccess = SECURITY_OPERATION_NOT_ALLOWED,
     DataRequestForbidden = SECURITY_OPERATION_NOT_ALLOWED,
+    ERROR_SL_RequestDenied = SECURITY_OPERATION_NOT_ALLOWED,
+    E_ACCESS_DENIED = SECURITY_OPERATION_NOT_ALLOWED,
+    ErrorAccessDenied = SECURITY_OPERATION_NOT_ALLOWED,
+    Ex_AccessDenied = SECURITY_OPERATION_NOT_ALLOWED,
+    INSUFFICIENT_RIGHTS = SECURITY_OPERATION_NOT_ALLOWED,
+    NOSUFFICIENTRIGHT = SECURITY_OPERATION_NOT_ALLOWED,
     NoAccess = SECURITY_OPERATION_NOT_ALLOWED,
+    NoAccessRight = SECURITY_OPERATION_NOT_ALLOWED,
+    NoAccessToform = SECURITY_OPERATION_NOT_ALLOWED,
     NoPermission = SECURITY_OPERATION_NOT_ALLOWED,
+    NoRecordForAccess = SECURITY_OPERATION_NOT_ALLOWED,
     NoRight = SECURITY_OPERATION_NOT_ALLOWED,
+    NotAuthorized = SECURITY_OPERATION_NOT_ALLOWED,
+    PaymentNoAccessWrite = SECURITY_OPERATION_NOT_ALLOWED,
+    PermissionDenied = SECURITY_OPERATION_NOT_ALLOWED,
+    RecordAccessError = SECURITY_OPERATION_NOT_ALLOWED,
+    SON_312 = SECURITY_OPERATION_NOT_ALLOWED,
+    S_OP_NOT_ALLOWED = SECURITY_OPERATION_NOT_ALLOWED,
     TZ_YOU_DONT_HAVE_PERMISSIONS_FOR_ADD_MANAGE_ACCOUNTS_OPERATION = SECURITY_OPERATION_NOT_ALLOWED,
     TzLoginFaild_NoAccess = SECURITY_OPERATION_NOT_ALLOWED,
+    UserHasNoAccessToCommand = SECURITY_OPERATION_NOT_ALLOWED,
+    UserHasNoAccessToTask = SECURITY_OPERATION_NOT_ALLOWED,
     c_log_in_no_access = SECURITY_OPERATION_NOT_ALLOWED,
     c_no_save_access = SECURITY_OPERATION_NOT_ALLOWED,
+    csNoGenAccess = SECURITY_OPERATION_NOT_ALLOWED,
     dbeAccessDenied = SECURITY_OPERATION_NOT_ALLOWED,
+    e_701_NoAccess = SECURITY_OPERATION_NOT_ALLOWED,
+    er_18_InsufficientAccessRights = SECURITY_OPERATION_NOT_ALLOWED,
+    errAccessDenied = SECURITY_OPERATION_NOT_ALLOWED,
+    errNotAllowedAction = SECURITY_OPERATION_NOT_ALLOWED,
+    errPermissionDenied = SECURITY_OPERATION_NOT_ALLOWED,
+    ex_noRight_delete_ct = SECURITY_OPERATION_NOT_ALLOWED,
+    ex_noRight_delete_ost = SECURITY_OPERATION_NOT_ALLOWED,
     sysErrAccessDenied = SECURITY_OPERATION_NOT_ALLOWED,
+    tzInsufficientAccess = SECURITY_OPERATION_NOT_ALLOWED,
 
     ///<summary>
     /// Can't save methods with the same payslip codes
@@ -608,6 +802,7 @@ namespace IxtaVik
     [TzLocalization(501082, "Invalid IBAN number")]
     [TzErrorLevel(TzErrorLevel.Information)]
     IBAN_INVALID_IBAN_NUMBER = 315,
+    ceInvalidIBAN = IBAN_INVALID_IBAN_NUMBER,
 
     ///<summary>
     /// User Group SAR not exist
@@ -615,6 +810,7 @@ namespace IxtaVik
     [TzLocalization(501104, "User Group SAR not exist")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SAR_USER_GROUP_NOT_EXIST = 316,
+    geMasterDBNoGroup = SAR_USER_GROUP_NOT_EXIST,
 
     ///<summary>
     /// User Client SAR not exist
@@ -638,6 +834,7 @@ namespace IxtaVik
     [TzLocalization(501318, "Administrator rights not editable")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SAR_ADMIN_CANT_EDIT = 319,
+    geMasterDBAdminSaR = SAR_ADMIN_CANT_EDIT,
 
     ///<summary>
     /// Single SignOn not allowed for this user
@@ -693,6 +890,7 @@ namespace IxtaVik
     [TzErrorLevel(TzErrorLevel.Information)]
     SYSTEM_LOGIN_PASSWORD_WRONG = 326,
     InvalidPassword = SYSTEM_LOGIN_PASSWORD_WRONG,
+    SysPasswordNotValid = SYSTEM_LOGIN_PASSWORD_WRONG,
 
     ///<summary>
     /// The passwords you typed do no match
@@ -700,6 +898,7 @@ namespace IxtaVik
     [TzLocalization(501521, "The passwords you typed do no match")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SYSTEM_LOGIN_PASSWORD_NO_MATCH = 327,
+    NewSysPasswordNotValid = SYSTEM_LOGIN_PASSWORD_NO_MATCH,
     PasswordVerifyMismatch = SYSTEM_LOGIN_PASSWORD_NO_MATCH,
 
     ///<summary>
@@ -730,6 +929,8 @@ namespace IxtaVik
     [TzLocalization(501577, "XML Decryption failed")]
     [TzErrorLevel(TzErrorLevel.Information)]
     XML_DECRYPTION_FAILED = 331,
+    XMLDecryptFailed = XML_DECRYPTION_FAILED,
+    geEncryptInvPassFail = XML_DECRYPTION_FAILED,
 
     ///<summary>
     /// Second Obbenix Client already running
@@ -752,6 +953,7 @@ namespace IxtaVik
     [TzLocalization(501592, "Obbenix Instance not running")]
     [TzErrorLevel(TzErrorLevel.Information)]
     GLOBAL_LOGIN_INSTANCE_NOT_RUNNING = 334,
+    InstanceNotReady = GLOBAL_LOGIN_INSTANCE_NOT_RUNNING,
     ObbenixInstanceNotRunning = GLOBAL_LOGIN_INSTANCE_NOT_RUNNING,
     ServerNotRunning = GLOBAL_LOGIN_INSTANCE_NOT_RUNNING,
 
@@ -761,7 +963,10 @@ namespace IxtaVik
     [TzLocalization(501593, "Redirect to Obbenix Instance")]
     [TzErrorLevel(TzErrorLevel.Information)]
     GLOBAL_LOGIN_REDIRECT = 335,
+    ERR_REDIRECT_TO_OTHER_SERVER = GLOBAL_LOGIN_REDIRECT,
     ObbenixInstanceRedirected = GLOBAL_LOGIN_REDIRECT,
+    Redirect = GLOBAL_LOGIN_REDIRECT,
+    es_ServerRedirect = GLOBAL_LOGIN_REDIRECT,
 
     ///<summary>
     /// Can't switched to demo mode because other clients are connected
@@ -858,6 +1063,8 @@ namespace IxtaVik
     [TzLocalization(501709, "The Obbenix Client is a newer version than the Obbenix Server you want to connect to")]
     [TzErrorLevel(TzErrorLevel.Information)]
     GLOBAL_LOGIN_NOT_COMPATIBLE_CLIENT_NEWER = 347,
+    CompatibleServerVersionLess = GLOBAL_LOGIN_NOT_COMPATIBLE_CLIENT_NEWER,
+    VersionInvalid = GLOBAL_LOGIN_NOT_COMPATIBLE_CLIENT_NEWER,
 
     ///<summary>
     /// The Obbenix Client is a older version than the Obbenix Server you want to connect to
@@ -865,7 +1072,10 @@ namespace IxtaVik
     [TzLocalization(501710, "The Obbenix Client is a older version than the Obbenix Server you want to connect to")]
     [TzErrorLevel(TzErrorLevel.Information)]
     GLOBAL_LOGIN_NOT_COMPATIBLE_CLIENT_OLDER = 348,
+    CompatibleClientVersionLess = GLOBAL_LOGIN_NOT_COMPATIBLE_CLIENT_OLDER,
+    ERR_NEED_UPDATE_CLIENT = GLOBAL_LOGIN_NOT_COMPATIBLE_CLIENT_OLDER,
     NotCompatibleLogin = GLOBAL_LOGIN_NOT_COMPATIBLE_CLIENT_OLDER,
+    VersionIncompatible = GLOBAL_LOGIN_NOT_COMPATIBLE_CLIENT_OLDER,
 
     ///<summary>
     /// Can't login with user which is not Obbenix Client User
@@ -890,6 +1100,10 @@ namespace IxtaVik
     [TzErrorLevel(TzErrorLevel.Information)]
     INVALID_INPUT_TABLENAME = 401,
     InvalidSettingsTable = INVALID_INPUT_TABLENAME,
+    S_INVALID_TABLE_NAME = INVALID_INPUT_TABLENAME,
+    TableError = INVALID_INPUT_TABLENAME,
+    TableNameInvalid = INVALID_INPUT_TABLENAME,
+    TableNotFoundInDataSet = INVALID_INPUT_TABLENAME,
 
     ///<summary>
     /// Invalid input rows count
@@ -905,6 +1119,9 @@ namespace IxtaVik
     [TzLocalization(501090, "Invalid input field name")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVALID_INPUT_FIELD_NAME = 403,
+    ColumnNotFound = INVALID_INPUT_FIELD_NAME,
+    INVALID_INPUT_FIELDNAME = INVALID_INPUT_FIELD_NAME,
+    S_BINDING_FAIL = INVALID_INPUT_FIELD_NAME,
 
     ///<summary>
     /// Invalid input field type
@@ -912,6 +1129,8 @@ namespace IxtaVik
     [TzLocalization(501091, "Invalid input field type")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVALID_INPUT_FIELD_TYPE = 404,
+    ColumnHasDifferentDataType = INVALID_INPUT_FIELD_TYPE,
+    INVALID_INPUT_FIELDTYPE = INVALID_INPUT_FIELD_TYPE,
 
     ///<summary>
     /// Invalid input field length
@@ -919,6 +1138,7 @@ namespace IxtaVik
     [TzLocalization(501092, "Invalid input field length")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVALID_INPUT_FIELD_LENGTH = 405,
+    INVALID_INPUT_FIELDLENGTH = INVALID_INPUT_FIELD_LENGTH,
 
     ///<summary>
     /// Invalid input field parameter
@@ -926,11 +1146,26 @@ namespace IxtaVik
     [TzLocalization(501093, "Invalid input field parameter")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVALID_INPUT_PARAMETR = 406,
+    BusinessLogicInvalidInput = INVALID_INPUT_PARAMETR,
+    CMD_INVALID_PARAMETERS = INVALID_INPUT_PARAMETR,
+    ErrorValue = INVALID_INPUT_PARAMETR,
+    Error_InvalidValue = INVALID_INPUT_PARAMETR,
+    Import_ColumnValue_Is_Invalid = INVALID_INPUT_PARAMETR,
     InvalidBackupParameter = INVALID_INPUT_PARAMETR,
+    InvalidParameters = INVALID_INPUT_PARAMETR,
+    JS_InvalidInputValue = INVALID_INPUT_PARAMETR,
+    OneOrMoreInputValuesAreIncorrect = INVALID_INPUT_PARAMETR,
+    S_INVALID_BINDING_INFO = INVALID_INPUT_PARAMETR,
+    ValueIncorrect = INVALID_INPUT_PARAMETR,
+    WrongParameters = INVALID_INPUT_PARAMETR,
+    _cErr_COA_BadArgs = INVALID_INPUT_PARAMETR,
     c_prtNeedEnumerations = INVALID_INPUT_PARAMETR,
     ceNeedMoreRQInfo = INVALID_INPUT_PARAMETR,
+    cmdError_Invalid = INVALID_INPUT_PARAMETR,
     csWrongPacket = INVALID_INPUT_PARAMETR,
+    e_406_INVALID_INPUT = INVALID_INPUT_PARAMETR,
     ecATLAS_INVALID_PARAMETERS = INVALID_INPUT_PARAMETR,
+    er_105_ParameterValueOutOfRange = INVALID_INPUT_PARAMETR,
 
     ///<summary>
     /// Datatable does not contain all required fields
@@ -938,6 +1173,10 @@ namespace IxtaVik
     [TzLocalization(501467, "Datatable does not contain all required fields")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVALID_INPUT_DATATABLE_FIELDS = 407,
+    IncompleteDataset = INVALID_INPUT_DATATABLE_FIELDS,
+    InvalidStructureInput = INVALID_INPUT_DATATABLE_FIELDS,
+    MandatoryColumnMissing = INVALID_INPUT_DATATABLE_FIELDS,
+    S_INVALID_DATASET = INVALID_INPUT_DATATABLE_FIELDS,
 
     ///<summary>
     /// Can find client
@@ -945,9 +1184,11 @@ namespace IxtaVik
     [TzLocalization(0, "Can find client")]
     [TzErrorLevel(TzErrorLevel.Information)]
     GLOBAL_SET_CLIENT_CANT_FIND_CLIENT = 408,
+    ClientNotExists = GLOBAL_SET_CLIENT_CANT_FIND_CLIENT,
     ClientNotFound = GLOBAL_SET_CLIENT_CANT_FIND_CLIENT,
     Doas = GLOBAL_SET_CLIENT_CANT_FIND_CLIENT,
     TZ_CLIENT_NOT_FOUND = GLOBAL_SET_CLIENT_CANT_FIND_CLIENT,
+    WrongClient = GLOBAL_SET_CLIENT_CANT_FIND_CLIENT,
 
     ///<summary>
     /// Data Base version is higher then server version
@@ -992,6 +1233,7 @@ namespace IxtaVik
     [TzLocalization(501459, "Database is not Obbenix")]
     [TzErrorLevel(TzErrorLevel.Warning)]
     DBVERSION_NOT_OBBENIX = 507,
+    WrongDBType = DBVERSION_NOT_OBBENIX,
     ceSysTableNotExist = DBVERSION_NOT_OBBENIX,
 
     ///<summary>
@@ -1028,6 +1270,8 @@ namespace IxtaVik
     [TzLocalization(501232, "The data you're trying to modify is under MandaLink lock")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MANDALINK_LOCK = 602,
+    SLIB_602 = MANDALINK_LOCK,
+    TransactionIsLocked = MANDALINK_LOCK,
 
     ///<summary>
     /// Can't delete invoice with Mandalink, because it already paid
@@ -1042,6 +1286,7 @@ namespace IxtaVik
     [TzLocalization(501238, "Can't delete item because some another item linked to it")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REMOVER_LINKED_ITEM = 701,
+    ItemUse = REMOVER_LINKED_ITEM,
 
     ///<summary>
     /// There is an error(s) during item deletion
@@ -1049,6 +1294,7 @@ namespace IxtaVik
     [TzLocalization(501239, "There is an error(s) during item deletion")]
     [TzErrorLevel(TzErrorLevel.ErrorProtocol)]
     REMOVER_PROTOCOL_ERROR = 702,
+    ItemRemovedButProtocol = REMOVER_PROTOCOL_ERROR,
 
     ///<summary>
     /// Can't delete invoice(s) because it's allready payed
@@ -1063,6 +1309,9 @@ namespace IxtaVik
     [TzLocalization(501368, "New instance was created")]
     [TzErrorLevel(TzErrorLevel.Information)]
     VALIDATOR_CREATED_INSTANCE = 704,
+    Default = VALIDATOR_CREATED_INSTANCE,
+    New = VALIDATOR_CREATED_INSTANCE,
+    ValidatorCreate = VALIDATOR_CREATED_INSTANCE,
     [TzLocalization(501368, "New instance was created")]
     [TzErrorLevel(TzErrorLevel.Information)]
     ValidatorDefault = VALIDATOR_CREATED_INSTANCE,
@@ -1080,6 +1329,7 @@ namespace IxtaVik
     [TzLocalization(501432, "There is an error(s) during item check")]
     [TzErrorLevel(TzErrorLevel.ErrorProtocol)]
     REMOVER_PROTOCOL_NOT_COMMITED_ERROR = 706,
+    ItemUseRemoveProtocol = REMOVER_PROTOCOL_NOT_COMMITED_ERROR,
 
     ///<summary>
     /// Can't modify item because some another item linked to it
@@ -1094,6 +1344,7 @@ namespace IxtaVik
     [TzLocalization(501543, "Filter criterion could not be linked to FiscalYear ")]
     [TzErrorLevel(TzErrorLevel.ErrorProtocol)]
     DATA_VIEW_CRITERIA_LINK_FISCAL_YEAR = 708,
+    DataviewNotFoundFiscalYear = DATA_VIEW_CRITERIA_LINK_FISCAL_YEAR,
 
     ///<summary>
     /// DataView could not bew linked to UserAccount
@@ -1101,6 +1352,7 @@ namespace IxtaVik
     [TzLocalization(501713, "DataView could not bew linked to UserAccount")]
     [TzErrorLevel(TzErrorLevel.ErrorProtocol)]
     DATA_VIEW_LINK_USER = 709,
+    DataviewNotFoundUser = DATA_VIEW_LINK_USER,
 
     ///<summary>
     /// DataView could not bew linked to Client
@@ -1115,6 +1367,7 @@ namespace IxtaVik
     [TzLocalization(501715, "SelectField could not bew linked to UserAccount")]
     [TzErrorLevel(TzErrorLevel.ErrorProtocol)]
     SELECT_FIELD_LINK_USER = 711,
+    SelectFieldNotFoundUser = SELECT_FIELD_LINK_USER,
 
     ///<summary>
     /// SelectField could not bew linked to Client
@@ -1129,6 +1382,7 @@ namespace IxtaVik
     [TzLocalization(501717, "OrderField could not bew linked to UserAccount")]
     [TzErrorLevel(TzErrorLevel.ErrorProtocol)]
     ORDER_FIELD_LINK_USER = 713,
+    OrderFieldNotFoundUser = ORDER_FIELD_LINK_USER,
 
     ///<summary>
     /// OrderField could not bew linked to Client
@@ -1150,6 +1404,9 @@ namespace IxtaVik
     [TzLocalization(501240, "You has no license for using this feature")]
     [TzErrorLevel(TzErrorLevel.Information)]
     LICENSE_USER_HAS_NO_LICENSE = 801,
+    ActionNotLicensed = LICENSE_USER_HAS_NO_LICENSE,
+    ModuleNotLicensed = LICENSE_USER_HAS_NO_LICENSE,
+    NotLicensed = LICENSE_USER_HAS_NO_LICENSE,
 
     ///<summary>
     /// System is already in emergency mode.
@@ -1181,6 +1438,8 @@ namespace IxtaVik
     [TzErrorLevel(TzErrorLevel.Information)]
     LICENSE_RESTRICTION_COUNT = 805,
     ClientsDBOverflow = LICENSE_RESTRICTION_COUNT,
+    ERROR_SERVER_RESTRICTION_USERS_COUNT_EXCEEDED = LICENSE_RESTRICTION_COUNT,
+    LicenceRestriction = LICENSE_RESTRICTION_COUNT,
     c_user_limit = LICENSE_RESTRICTION_COUNT,
 
     ///<summary>
@@ -1375,6 +1634,7 @@ namespace IxtaVik
     [TzLocalization(501626, "The restriction amount of licensed client features are reached.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     LICENSE_CLIENT_RESTRICTION_COUNT = 832,
+    EXLIC_AllowedClients = LICENSE_CLIENT_RESTRICTION_COUNT,
     OverflowInfo = LICENSE_CLIENT_RESTRICTION_COUNT,
 
     ///<summary>
@@ -1411,6 +1671,7 @@ namespace IxtaVik
     [TzLocalization(501657, "You are trying to use DMS which is not licensed.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     LICENSE_DMS_NOT_LICENSED = 837,
+    e_837_NO_DMS_LICENSE = LICENSE_DMS_NOT_LICENSED,
 
     
     ///<summary>
@@ -1441,6 +1702,7 @@ namespace IxtaVik
     [TzLocalization(501704, "The restriction amount of web users are reached with your license.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     LICENSE_WEB_USER_RESTRICTION_COUNT = 841,
+    ERROR_SERVER_RESTRICTION_WEB_USERS_COUNT_EXCEEDED = LICENSE_WEB_USER_RESTRICTION_COUNT,
 
     ///<summary>
     /// User can login only from web application
@@ -1462,6 +1724,7 @@ namespace IxtaVik
     [TzLocalization(501728, "The restriction amount of api users are reached with your license")]
     [TzErrorLevel(TzErrorLevel.Information)]
     LICENSE_API_USER_RESTRICTION_COUNT = 844,
+    ERROR_SERVER_RESTRICTION_API_USERS_COUNT_EXCEEDED = LICENSE_API_USER_RESTRICTION_COUNT,
 
     ///<summary>
     /// Localization string allready exist
@@ -1547,6 +1810,8 @@ namespace IxtaVik
     [TzLocalization(501302, "There is no such file")]
     [TzErrorLevel(TzErrorLevel.Information)]
     UPDATE_MANAGER_FILE_NOT_FOUND = 1002,
+    ECFileNotFound = UPDATE_MANAGER_FILE_NOT_FOUND,
+    FileNotFound = UPDATE_MANAGER_FILE_NOT_FOUND,
 
     ///<summary>
     /// There is no update on the server
@@ -1561,6 +1826,8 @@ namespace IxtaVik
     [TzLocalization(501303, "Invalid input filter string")]
     [TzErrorLevel(TzErrorLevel.Information)]
     DATA_VIEW_INVALID_VALUE = 1101,
+    DataFilterNotCorrect = DATA_VIEW_INVALID_VALUE,
+    InvalidFilterRange = DATA_VIEW_INVALID_VALUE,
 
     ///<summary>
     /// User has no client. Please contact your obbenix administrator
@@ -1569,6 +1836,7 @@ namespace IxtaVik
     [TzErrorLevel(TzErrorLevel.Information)]
     USER_HAS_NO_CLIENT = 1201,
     NoDBStoragesToAccess = USER_HAS_NO_CLIENT,
+    NotExistsActiveClient = USER_HAS_NO_CLIENT,
 
     ///<summary>
     /// The current user is not logined
@@ -1599,6 +1867,7 @@ namespace IxtaVik
     [TzLocalization(501259, "User account with this login name already exists")]
     [TzErrorLevel(TzErrorLevel.Information)]
     USER_ACCOUNT_LOGIN_ALREADY_EXISTS = 1205,
+    UserAlreadyExists = USER_ACCOUNT_LOGIN_ALREADY_EXISTS,
 
     ///<summary>
     /// User Account cannot be deleted. At list one aministrator user should be presented in the system
@@ -1606,6 +1875,7 @@ namespace IxtaVik
     [TzLocalization(501279, "User Account cannot be deleted. At list one aministrator user should be presented in the system")]
     [TzErrorLevel(TzErrorLevel.Information)]
     USER_ACCOUNT_DELETE_LAST_ADMIN = 1206,
+    ERROR_SERVER_USER_ADMIN_DELETE = USER_ACCOUNT_DELETE_LAST_ADMIN,
     dbeUserAccountLastAdmin = USER_ACCOUNT_DELETE_LAST_ADMIN,
 
     ///<summary>
@@ -1659,9 +1929,13 @@ namespace IxtaVik
     [TzLocalization(501705, "There is no user account with this login")]
     [TzErrorLevel(TzErrorLevel.Information)]
     USER_ACCOUNT_NOT_EXISTS = 1213,
+    MCMD_SLIB_USERNOTEXISTS = USER_ACCOUNT_NOT_EXISTS,
     dbeRowNotFound = USER_ACCOUNT_NOT_EXISTS,
     dbeUserAccountNotFound = USER_ACCOUNT_NOT_EXISTS,
     dbeUserLoginNotFound = USER_ACCOUNT_NOT_EXISTS,
+    geMasterDBNoUser = USER_ACCOUNT_NOT_EXISTS,
+    login_is_nonexist = USER_ACCOUNT_NOT_EXISTS,
+    sec_int_user_is_nonexist = USER_ACCOUNT_NOT_EXISTS,
 
     ///<summary>
     /// User group with this name not exists
@@ -1669,6 +1943,7 @@ namespace IxtaVik
     [TzLocalization(501706, "User group with this name not exists")]
     [TzErrorLevel(TzErrorLevel.Information)]
     USER_GROUP_NOT_EXISTS = 1214,
+    group_is_nonexist = USER_GROUP_NOT_EXISTS,
 
     ///<summary>
     /// User account type not selected
@@ -1683,6 +1958,7 @@ namespace IxtaVik
     [TzLocalization(501735, "User group with this name already exists")]
     [TzErrorLevel(TzErrorLevel.Information)]
     USER_GROUP_ALREADY_EXISTS = 1216,
+    ExistsGroupName = USER_GROUP_ALREADY_EXISTS,
 
     ///<summary>
     /// Require a minimal password length of 8 characters
@@ -1704,6 +1980,7 @@ namespace IxtaVik
     [TzLocalization(501106, "Import internal error: element in hashtable contains more then one")]
     [TzErrorLevel(TzErrorLevel.Information)]
     IMPORT_INTERNAL_ERROR_HASH = 1301,
+    ErrorInsertInHashTable = IMPORT_INTERNAL_ERROR_HASH,
 
     ///<summary>
     /// Problem with preprocess import
@@ -1726,6 +2003,8 @@ namespace IxtaVik
     [TzLocalization(501398, "Duplicated row exists")]
     [TzErrorLevel(TzErrorLevel.Information)]
     IMPORT_DUPLICATED_ROW_EXISTS = 1304,
+    W1304SameRecordExists = IMPORT_DUPLICATED_ROW_EXISTS,
+    WARNING_SL_CoincedenceDataTable = IMPORT_DUPLICATED_ROW_EXISTS,
 
     ///<summary>
     /// Duplicated row deleted
@@ -1733,6 +2012,8 @@ namespace IxtaVik
     [TzLocalization(501399, "Duplicated row deleted")]
     [TzErrorLevel(TzErrorLevel.Information)]
     IMPORT_DUPLICATED_ROW_DELETED = 1305,
+    WARNING_SL_CoincidenceRowRemoved = IMPORT_DUPLICATED_ROW_DELETED,
+    csmciRedundantICRow = IMPORT_DUPLICATED_ROW_DELETED,
 
     ///<summary>
     /// Reminder Details duplicated rows deleted
@@ -1740,6 +2021,7 @@ namespace IxtaVik
     [TzLocalization(501400, "Reminder Details duplicated rows deleted")]
     [TzErrorLevel(TzErrorLevel.Information)]
     IMPORT_REMINDER_DETAILS_DUPLICATE_ROWS_DELETED = 1306,
+    DuplicatedReminderDetailIgnored = IMPORT_REMINDER_DETAILS_DUPLICATE_ROWS_DELETED,
 
     ///<summary>
     /// Import canceled. User confirmation required
@@ -1747,6 +2029,7 @@ namespace IxtaVik
     [TzLocalization(501448, "Import canceled. User confirmation required")]
     [TzErrorLevel(TzErrorLevel.Information)]
     IMPORT_ATTENTION_USER_REQUIRED = 1307,
+    JS_ImportCanceled = IMPORT_ATTENTION_USER_REQUIRED,
 
     ///<summary>
     /// UserFiscalYear can't be linked to FiscalYear
@@ -1768,6 +2051,7 @@ namespace IxtaVik
     [TzLocalization(501707, "Import cancelled. Errors exits")]
     [TzErrorLevel(TzErrorLevel.Information)]
     IMPORT_CANCELLED_ERRORS_EXISTS = 1310,
+    JS_ImportWithError = IMPORT_CANCELLED_ERRORS_EXISTS,
 
     ///<summary>
     /// UserClient can't be linked to UserAccount
@@ -1775,6 +2059,7 @@ namespace IxtaVik
     [TzLocalization(501720, "UserClient can't be linked to UserAccount")]
     [TzErrorLevel(TzErrorLevel.Information)]
     IMPORT_USERCLIENT_LINK_USERACCOUNT = 1311,
+    UserClientWrongUserFID = IMPORT_USERCLIENT_LINK_USERACCOUNT,
 
     ///<summary>
     /// Row to be skipped/not imported
@@ -1782,6 +2067,9 @@ namespace IxtaVik
     [TzLocalization(0, "Row to be skipped/not imported")]
     [TzErrorLevel(TzErrorLevel.Information)]
     IMPORT_SKIP_ROW = 1312,
+    ERROR_SL_SkipRow = IMPORT_SKIP_ROW,
+    GoodSkip = IMPORT_SKIP_ROW,
+    INFO_SL_RowSkip = IMPORT_SKIP_ROW,
 
     ///<summary>
     /// Can't import because names of current client and imported client are different
@@ -1796,6 +2084,7 @@ namespace IxtaVik
     [TzLocalization(501109, "Can't import because count of client more than one")]
     [TzErrorLevel(TzErrorLevel.Information)]
     CLIENT_IMPORT_MORE_ONE = 1402,
+    ParamNotSupported = CLIENT_IMPORT_MORE_ONE,
 
     ///<summary>
     /// Can't import because there is no client
@@ -1803,6 +2092,7 @@ namespace IxtaVik
     [TzLocalization(501110, "Can't import because there is no client")]
     [TzErrorLevel(TzErrorLevel.Information)]
     CLIENT_IMPORT_NOT_EXISTS = 1403,
+    geNoClient = CLIENT_IMPORT_NOT_EXISTS,
 
     ///<summary>
     /// Default currency cannot be changed because transaction(s) already exists
@@ -1810,6 +2100,7 @@ namespace IxtaVik
     [TzLocalization(501356, "Default currency cannot be changed because transaction(s) already exists")]
     [TzErrorLevel(TzErrorLevel.Information)]
     CLIENT_CANT_CHANGE_KC_TRANSACTION = 1404,
+    DocumentsExist = CLIENT_CANT_CHANGE_KC_TRANSACTION,
 
     ///<summary>
     /// Default currency cannot be changed because invoice(s) already exists
@@ -1817,6 +2108,7 @@ namespace IxtaVik
     [TzLocalization(501357, "Default currency cannot be changed because invoice(s) already exists")]
     [TzErrorLevel(TzErrorLevel.Information)]
     CLIENT_CANT_CHANGE_KC_INVOICE = 1405,
+    OpenItemsExist = CLIENT_CANT_CHANGE_KC_INVOICE,
 
     ///<summary>
     /// Default currency cannot be changed because automatic transaction(s) already exists
@@ -1824,6 +2116,7 @@ namespace IxtaVik
     [TzLocalization(501358, "Default currency cannot be changed because automatic transaction(s) already exists")]
     [TzErrorLevel(TzErrorLevel.Information)]
     CLIENT_CANT_CHANGE_KC_AUTOMATIC_TRANSACTION = 1406,
+    RecurrentDocumentsExist = CLIENT_CANT_CHANGE_KC_AUTOMATIC_TRANSACTION,
 
     ///<summary>
     /// Default currency cannot be changed because balance of some account(s) is not zero
@@ -1860,6 +2153,7 @@ namespace IxtaVik
     [TzLocalization(501576, "Client verify passkey failed")]
     [TzErrorLevel(TzErrorLevel.Information)]
     CLIENT_VERIFY_PASSKEY_FAILED = 1411,
+    PasswordIncorrect = CLIENT_VERIFY_PASSKEY_FAILED,
 
     ///<summary>
     /// Template Settings with this name allready exist
@@ -1867,6 +2161,7 @@ namespace IxtaVik
     [TzLocalization(501615, "Template Settings with this name allready exist")]
     [TzErrorLevel(TzErrorLevel.Information)]
     CLIENT_TEMPLATE_SETTINGS_EXIST_NAME = 1412,
+    er_1412_TemplateSettingsDuplicate = CLIENT_TEMPLATE_SETTINGS_EXIST_NAME,
 
     ///<summary>
     /// Only admins are allowed to change 'Allow to book in closed fiscal year' client property
@@ -1881,6 +2176,7 @@ namespace IxtaVik
     [TzLocalization(501721, "Client config version is not as expected. Please reopen window.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     CLIENT_CONFIG_NOT_EXPECTED_VERSION = 1414,
+    er_1414_ClientConfigVersionMissmatch = CLIENT_CONFIG_NOT_EXPECTED_VERSION,
 
     ///<summary>
     /// Client name allready exists
@@ -1895,6 +2191,7 @@ namespace IxtaVik
     [TzLocalization(501732, "Can't find default debtor party")]
     [TzErrorLevel(TzErrorLevel.Information)]
     CLIENT_ISDEFAULT_CANT_FIND_DEFAULT_DEBTOR_PARTY = 1416,
+    NoDefaultsSet = CLIENT_ISDEFAULT_CANT_FIND_DEFAULT_DEBTOR_PARTY,
 
     ///<summary>
     /// Can't set client vat required. VAT(s) without account exists
@@ -1916,6 +2213,9 @@ namespace IxtaVik
     [TzLocalization("Access to password protected client denied")]
     [TzErrorLevel(TzErrorLevel.Information)]
     CLIENT_SETTINGS_NOT_FOUND = 1419,
+    ClientSettingsNotFound = CLIENT_SETTINGS_NOT_FOUND,
+    SettingNotFound = CLIENT_SETTINGS_NOT_FOUND,
+    er_1419_ClientConfig_CustomSettings_NotFound = CLIENT_SETTINGS_NOT_FOUND,
 
     ///<summary>
     /// Date from must be less then date until
@@ -1939,6 +2239,8 @@ namespace IxtaVik
     [TzErrorLevel(TzErrorLevel.Information)]
     FISCAL_YEAR_INVALID_FISCAL_YEARS = 1503,
     DateRangeFYError = FISCAL_YEAR_INVALID_FISCAL_YEARS,
+    INCONSISTENT_FISCALYEAR = FISCAL_YEAR_INVALID_FISCAL_YEARS,
+    INVALID_FISCALYEAR_CHAIN = FISCAL_YEAR_INVALID_FISCAL_YEARS,
 
     ///<summary>
     /// Can't change document dates because transaction exist out of period
@@ -1970,6 +2272,8 @@ namespace IxtaVik
     [TzLocalization(501021, "Can't add/update/delete transaction in closed fiscal year")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FISCAL_YEAR_CLOSED = 1507,
+    FiscalYearClosed = FISCAL_YEAR_CLOSED,
+    SLIB_1507 = FISCAL_YEAR_CLOSED,
 
     ///<summary>
     /// Can't delete fiscal year
@@ -2089,6 +2393,9 @@ namespace IxtaVik
     [TzLocalization(501674, "Fiscal year not exist")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FISCAL_YEAR_NOT_EXIST= 1523,
+    E_INVALID_FQ_FYID = FISCAL_YEAR_NOT_EXIST,
+    HasNoNextFiscalYear = FISCAL_YEAR_NOT_EXIST,
+    Import_FiscalYear_NotFound = FISCAL_YEAR_NOT_EXIST,
     TableRowsNotFound = FISCAL_YEAR_NOT_EXIST,
 
     ///<summary>
@@ -2097,6 +2404,7 @@ namespace IxtaVik
     [TzLocalization(501234, "Bank can't be linked to country")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_BANK_LINK_COUNTRY = 1601,
+    tzBANK_COUNTRY_NOT_FOUND = MD_BANK_LINK_COUNTRY,
 
     ///<summary>
     /// Can't delete bank, because it linked to Transaction Method
@@ -2132,6 +2440,7 @@ namespace IxtaVik
     [TzLocalization(501117, "Bankaccount can't be linked to bank")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_BANKACCOUNT_LINK_BANK = 1702,
+    tzBANKACCOUNT_BANK_NOT_FOUND = MD_BANKACCOUNT_LINK_BANK,
 
     ///<summary>
     /// Bankaccount can't be linked to account
@@ -2139,6 +2448,7 @@ namespace IxtaVik
     [TzLocalization(501118, "Bankaccount can't be linked to account")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_BANKACCOUNT_LINK_ACCOUNT = 1703,
+    tzBANKACCOUNT_KONTO_NOT_FOUND = MD_BANKACCOUNT_LINK_ACCOUNT,
 
     ///<summary>
     /// Bankaccount can't be linked to bank connection settings
@@ -2146,6 +2456,7 @@ namespace IxtaVik
     [TzLocalization(501678, "Bankaccount can't be linked to bank connection settings")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_BANKACCOUNT_LINK_CONNECTION_SETTINGS = 1705,
+    tzBANKACCOUNT_BANKCONNECTION_NOT_FOUND = MD_BANKACCOUNT_LINK_CONNECTION_SETTINGS,
 
     ///<summary>
     /// There are duplications in bank accounts: bank account number and IBAN must be unique
@@ -2153,6 +2464,7 @@ namespace IxtaVik
     [TzLocalization(0, "There are duplications in bank accounts: bank account number and IBAN must be unique")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_BANKACCOUNT_ACCOUNT_NUM_IBAN_DUPLICATIONS = 1706,
+    tzBANKACCOUNT_DUPLICATED = MD_BANKACCOUNT_ACCOUNT_NUM_IBAN_DUPLICATIONS,
 
     ///<summary>
     /// Currency can't be linked to account
@@ -2160,6 +2472,7 @@ namespace IxtaVik
     [TzLocalization(501119, "Currency can't be linked to account")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_CURRENCY_LINK_ACCOUNT = 1801,
+    ecCurrencyCouldNotFindReferencedProfitAccountFID = MD_CURRENCY_LINK_ACCOUNT,
 
     ///<summary>
     /// Please set difference account for currency
@@ -2167,6 +2480,8 @@ namespace IxtaVik
     [TzLocalization(501397, "Please set difference account for currency")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_CURRENCY_NEED_DIFFERENCE_ACCOUNT = 1802,
+    CurrencyHasNoDifferenceAccount = MD_CURRENCY_NEED_DIFFERENCE_ACCOUNT,
+    TZ_WARNING_NEED_PAYMENT_TO_VALUE_CURRENCY_DIFFERENCE = MD_CURRENCY_NEED_DIFFERENCE_ACCOUNT,
 
     ///<summary>
     /// Rate can't be linked to currency
@@ -2174,6 +2489,7 @@ namespace IxtaVik
     [TzLocalization(501544, "Rate can't be linked to currency")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_CURRENCY_RATE_LINK_CURRENCY = 1803,
+    ecCurrencyRateCouldNotFindReferencedCurrencyFID = MD_CURRENCY_RATE_LINK_CURRENCY,
 
     ///<summary>
     /// Currency code was converted
@@ -2181,6 +2497,8 @@ namespace IxtaVik
     [TzLocalization(501546, "Currency code was converted")]
     [TzErrorLevel(TzErrorLevel.Warning)]
     MD_CURRENCY_CODE_WAS_CONVERTED = 1804,
+    ISOCode_Corrected = MD_CURRENCY_CODE_WAS_CONVERTED,
+    ecCurrencyIsoCodeConversionSucceeded = MD_CURRENCY_CODE_WAS_CONVERTED,
 
     ///<summary>
     /// Can't convert invalid currency code. Please convert it manualy in Master Data
@@ -2188,6 +2506,8 @@ namespace IxtaVik
     [TzLocalization(501547, "Can't convert invalid currency code. Please convert it manualy in Master Data")]
     [TzErrorLevel(TzErrorLevel.Warning)]
     MD_CURRENCY_CODE_WAS_NOT_CONVERTED = 1805,
+    ISOCode_NotMatchedMyData = MD_CURRENCY_CODE_WAS_NOT_CONVERTED,
+    ecCurrencyCouldNotConvertIsoCode = MD_CURRENCY_CODE_WAS_NOT_CONVERTED,
 
     ///<summary>
     /// Problem with preprocess import interest rate
@@ -2202,6 +2522,7 @@ namespace IxtaVik
     [TzLocalization(501121, "Interest rate can't be linked to interest")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_INTEREST_RATE_LINK_INTEREST = 1902,
+    RefInterestNotFound = MD_INTEREST_RATE_LINK_INTEREST,
 
     ///<summary>
     /// Problem with preprocess import number range
@@ -2216,6 +2537,7 @@ namespace IxtaVik
     [TzLocalization(501123, "Num range can't be linked to fiscal year")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_NUMRANGE_LINK_FISCALYEAR = 2002,
+    err_numrangemanager_finding_foreign_id = MD_NUMRANGE_LINK_FISCALYEAR,
 
     ///<summary>
     /// The number of current number range already used
@@ -2244,6 +2566,7 @@ namespace IxtaVik
     [TzLocalization(501124, "Current number cannot be less then start number")]
     [TzErrorLevel(TzErrorLevel.Information)]
     NUMRANGE_CURR_LESS_THEN_START = 2006,
+    err_numrangemanager_invalid_curr_num_value = NUMRANGE_CURR_LESS_THEN_START,
 
     ///<summary>
     /// Current number cannot be less then start number. Number fixed
@@ -2251,6 +2574,7 @@ namespace IxtaVik
     [TzLocalization(501401, "Current number cannot be less then start number. Number fixed")]
     [TzErrorLevel(TzErrorLevel.Information)]
     NUMRANGE_CURR_LESS_THEN_START_FIXED = 2007,
+    warn_numrangemanager_invalid_curr_num_value = NUMRANGE_CURR_LESS_THEN_START_FIXED,
 
 
     ///<summary>
@@ -2266,6 +2590,7 @@ namespace IxtaVik
     [TzLocalization(501126, "Payterm detail can't be linked to payterm")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_PAYTERM_DETAIL_LINK_PAYTERM = 2108,
+    PayTermDetailNotFindMasterTable = MD_PAYTERM_DETAIL_LINK_PAYTERM,
 
     ///<summary>
     /// Payterm detail with same discount days already exists
@@ -2273,6 +2598,7 @@ namespace IxtaVik
     [TzLocalization(501387, "Payterm detail with same discount days already exists")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_PAYTERM_DETAIL_WITHINDAYS_EXISTS = 2109,
+    PayTermDetailDuplicatedLevelNo = MD_PAYTERM_DETAIL_WITHINDAYS_EXISTS,
 
     ///<summary>
     /// Payterm detail discount days more then payment term due days
@@ -2280,6 +2606,7 @@ namespace IxtaVik
     [TzLocalization(501388, "Payterm detail discount days more then payment term due days")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_PAYTERM_DETAIL_WITHINDAYS_OUT = 2110,
+    ExceedingTermDetailsNotAllowed = MD_PAYTERM_DETAIL_WITHINDAYS_OUT,
 
     ///<summary>
     /// Payment Term can't be saved. There are discount days more then due days.
@@ -2301,6 +2628,7 @@ namespace IxtaVik
     [TzLocalization(501027, "Can't save VAT with empty code")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_VAT_EMPTY_CODE = 2202,
+    VAT_SLIB_INVALIDSYMBOL = MD_VAT_EMPTY_CODE,
 
     ///<summary>
     /// VAT can't be linked to account
@@ -2329,6 +2657,7 @@ namespace IxtaVik
     [TzLocalization(501743, "VAT without account")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_VAT_WITHOUT_ACCOUNT = 2206,
+    W2206ImportTemplateVatRateOrAccountNoNotSet = MD_VAT_WITHOUT_ACCOUNT,
 
     ///<summary>
     /// Can't delete VAT period
@@ -2336,6 +2665,7 @@ namespace IxtaVik
     [TzLocalization(501028, "Can't delete VAT period")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_VAT_PERIOD_DELETE = 2301,
+    RM_VATPeriodDetails_CannotDelete = MD_VAT_PERIOD_DELETE,
 
     ///<summary>
     /// Can't recognize VAT period
@@ -2343,6 +2673,8 @@ namespace IxtaVik
     [TzLocalization(501374, "Can't recognize VAT period")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_VAT_PERIOD_FIND = 2302,
+    D_COULDNT_FIND_VATPERIOD = MD_VAT_PERIOD_FIND,
+    RM_VATPeriodRulenotOrMultipleExist = MD_VAT_PERIOD_FIND,
 
     ///<summary>
     /// VAT Period for such date already exists
@@ -2350,6 +2682,7 @@ namespace IxtaVik
     [TzLocalization(501474, "VAT Period for such date already exists")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_VAT_PERIOD_ALREADY_EXISTS = 2303,
+    VATReportPeriodDoesAlreadyExist = MD_VAT_PERIOD_ALREADY_EXISTS,
 
     ///<summary>
     /// Target client has VAT Period with date higher than you're trying to import
@@ -2378,6 +2711,7 @@ namespace IxtaVik
     [TzLocalization(501491, "Can't remove first VAT period")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_VAT_PERIOD_CANT_REMOVE_FIRST = 2307,
+    RM_VATPeriodDetails_EmptyDelNotPossible = MD_VAT_PERIOD_CANT_REMOVE_FIRST,
 
     ///<summary>
     /// Target client don't have such VAT account
@@ -2399,6 +2733,9 @@ namespace IxtaVik
     [TzLocalization(501676, "Vat period not exist")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_VAT_PERIOD_NOT_EXIST = 2310,
+    D_INVALID_VATPERIOD = MD_VAT_PERIOD_NOT_EXIST,
+    E2403VATPeriodIDNotFound = MD_VAT_PERIOD_NOT_EXIST,
+    VATPeriodNotFound = MD_VAT_PERIOD_NOT_EXIST,
 
     ///<summary>
     /// Problem with preprocess import vat rate
@@ -2406,6 +2743,7 @@ namespace IxtaVik
     [TzLocalization(501128, "Problem with preprocess import vat rate")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_VAT_RATE_PREIMPORT = 2401,
+    E2401VATPeriodIncompletePackage = MD_VAT_RATE_PREIMPORT,
 
     ///<summary>
     /// Vat rate can't be linked to vat
@@ -2413,6 +2751,7 @@ namespace IxtaVik
     [TzLocalization(501129, "Vat rate can't be linked to vat")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_VAT_RATE_LINK_VAT = 2402,
+    RM_VatRateFK_Reference = MD_VAT_RATE_LINK_VAT,
 
     ///<summary>
     /// Vat rate can't be linked to vat period
@@ -2427,6 +2766,7 @@ namespace IxtaVik
     [TzLocalization(501375, "Can't recognize VAT rate")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_VAT_RATE_FIND = 2404,
+    Import_VATRate_NotFound = MD_VAT_RATE_FIND,
 
 
     ///<summary>
@@ -2442,6 +2782,7 @@ namespace IxtaVik
     [TzLocalization(501132, "Vat group detail can't be linked to vat")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_VAT_GROUP_DETAIL_LINK_VAT = 2502,
+    VATGRPENTRY_SLIB_VATNOTEXIST = MD_VAT_GROUP_DETAIL_LINK_VAT,
 
     ///<summary>
     /// VAT period groups can't be linked to VAT period
@@ -2449,6 +2790,8 @@ namespace IxtaVik
     [TzLocalization(501475, "VAT period groups can't be linked to VAT period")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_VAT_PERIOD_GROUP_LINK_VAT_PERIOD = 2503,
+    E2503VATPeriodIDNotFound = MD_VAT_PERIOD_GROUP_LINK_VAT_PERIOD,
+    RM_PeriodGroup_InputNotCorrect = MD_VAT_PERIOD_GROUP_LINK_VAT_PERIOD,
 
     ///<summary>
     /// VAT period groups can't be linked to VAT group
@@ -2456,6 +2799,7 @@ namespace IxtaVik
     [TzLocalization(501476, "VAT period groups can't be linked to VAT group")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_VAT_PERIOD_GROUP_LINK_VAT_GROUP = 2504,
+    E2504VATGroupIDNotFound = MD_VAT_PERIOD_GROUP_LINK_VAT_GROUP,
 
     ///<summary>
     /// Vat group detail can't be linked to VAT period groups
@@ -2463,6 +2807,7 @@ namespace IxtaVik
     [TzLocalization(501477, "Vat group detail can't be linked to VAT period groups")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_VAT_GROUP_DETAIL_LINK_VAT_PERIOD_GROUP = 2505,
+    VATGRPENTRY_SLIB_DATENOTEXIST = MD_VAT_GROUP_DETAIL_LINK_VAT_PERIOD_GROUP,
 
     ///<summary>
     /// Can't save Vat group. It is not used in period
@@ -2477,6 +2822,7 @@ namespace IxtaVik
     [TzLocalization(501479, "Can't save vat group.There is another vat group with such code")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_VAT_GROUP_CODE_DUPLICATED = 2507,
+    RM_VATPeriodDetails_VatGroupCodeIsNotUnique = MD_VAT_GROUP_CODE_DUPLICATED,
 
     ///<summary>
     /// There is no rate for VAT used in VAT Group
@@ -2484,6 +2830,7 @@ namespace IxtaVik
     [TzLocalization(501480, "There is no rate for VAT used in VAT Group")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_VAT_GROUP_NO_RATE = 2508,
+    RM_Naming_NoVATRateCode = MD_VAT_GROUP_NO_RATE,
 
     ///<summary>
     /// Can't remove VAT rate from period. It is used in VAT Group
@@ -2491,6 +2838,7 @@ namespace IxtaVik
     [TzLocalization(501481, "Can't remove VAT rate from period. It is used in VAT Group")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_VAT_RATE_USED_IN_GROUP = 2509,
+    RM_VATRateIsReferenced = MD_VAT_RATE_USED_IN_GROUP,
 
 
     ///<summary>
@@ -2507,6 +2855,7 @@ namespace IxtaVik
     [TzLocalization(501411, "Participation should be between 0% and 100%")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_PARTNER_PARTICIPATION_WRONG_VALUE = 2701,
+    err_partnermanager_too_large_partner_participation = MD_PARTNER_PARTICIPATION_WRONG_VALUE,
 
     ///<summary>
     /// Participation should be between 0% and 100%. It was fixed
@@ -2514,6 +2863,7 @@ namespace IxtaVik
     [TzLocalization(501412, "Participation should be between 0% and 100%. It was fixed")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_PARTNER_PARTICIPATION_WRONG_VALUE_FIXED = 2702,
+    warn_partnermanager_too_large_partner_participation = MD_PARTNER_PARTICIPATION_WRONG_VALUE_FIXED,
 
     ///<summary>
     /// Total participation should be less or equal 100%. 
@@ -2521,6 +2871,7 @@ namespace IxtaVik
     [TzLocalization(501445, "Total participation should be less or equal 100%. ")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_PARTNER_TOTAL_PARTICIPATION_WRONG_VALUE = 2703,
+    err_partnermanager_bad_total_partner_participation = MD_PARTNER_TOTAL_PARTICIPATION_WRONG_VALUE,
 
     ///<summary>
     /// Total participation should be less or equal 100%. It was fixed
@@ -2528,6 +2879,7 @@ namespace IxtaVik
     [TzLocalization(501446, "Total participation should be less or equal 100%. It was fixed")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_PARTNER_TOTAL_PARTICIPATION_WRONG_VALUE_FIXED = 2704,
+    warn_partnermanager_bad_total_partner_participation = MD_PARTNER_TOTAL_PARTICIPATION_WRONG_VALUE_FIXED,
 
 
     ///<summary>
@@ -2543,6 +2895,7 @@ namespace IxtaVik
     [TzLocalization(501548, "Country code was converted")]
     [TzErrorLevel(TzErrorLevel.Warning)]
     MD_COUNTRY_CODE_WAS_CONVERTED = 2901,
+    csmciISOFileCountryNewValue = MD_COUNTRY_CODE_WAS_CONVERTED,
 
     ///<summary>
     /// Can't convert invalid country code. Please convert it manually in Master Data
@@ -2550,6 +2903,7 @@ namespace IxtaVik
     [TzLocalization(501549, "Can't convert invalid country code. Please convert it manually in Master Data")]
     [TzErrorLevel(TzErrorLevel.Warning)]
     MD_COUNTRY_CODE_WAS_NOT_CONVERTED = 2902,
+    csmciISOFileCountryOldValue = MD_COUNTRY_CODE_WAS_NOT_CONVERTED,
 
     ///<summary>
     /// Language code was converted
@@ -2578,6 +2932,7 @@ namespace IxtaVik
     [TzLocalization(501734, "Zip code empty deleted")]
     [TzErrorLevel(TzErrorLevel.Warning)]
     ZIP_EMPTY_DELETED = 3101,
+    W3101SomeValuesAreMissing = ZIP_EMPTY_DELETED,
 
 
     ///<summary>
@@ -2587,6 +2942,7 @@ namespace IxtaVik
     [TzErrorLevel(TzErrorLevel.Information)]
     COA_NAME_SHOULD_BE_UNIQUE = 5001,
     DoppeltUnique = COA_NAME_SHOULD_BE_UNIQUE,
+    coaAlreadyExistError = COA_NAME_SHOULD_BE_UNIQUE,
 
     ///<summary>
     /// Can't delete master COA
@@ -2594,6 +2950,7 @@ namespace IxtaVik
     [TzLocalization(501029, "Can't delete master COA")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COA_MASTERCOA_DELETE = 5002,
+    coaCannotDeletePermanentCategory = COA_MASTERCOA_DELETE,
 
     ///<summary>
     /// Can't delete master COA view
@@ -2610,6 +2967,7 @@ namespace IxtaVik
     [TzErrorLevel(TzErrorLevel.Information)]
     COAVIEW_NOT_EXIST = 5004,
     COATreeViewFrnRowNotExist = COAVIEW_NOT_EXIST,
+    VerifyError_COAWVNotExsit = COAVIEW_NOT_EXIST,
 
     ///<summary>
     /// Problem with preprocess import coa view
@@ -2655,6 +3013,7 @@ namespace IxtaVik
     [TzLocalization(501032, "Can't add result. Already exist")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COA_TREE_HAVE_RESULT = 5010,
+    COA_AdvSumAlreadyExists = COA_TREE_HAVE_RESULT,
 
     ///<summary>
     /// Can't add account copy. Already exist
@@ -2670,8 +3029,11 @@ namespace IxtaVik
     [TzErrorLevel(TzErrorLevel.Information)]
     COA_TREE_CANT_FIND_ITEM = 5012,
     ASA09_ID_INVALID = COA_TREE_CANT_FIND_ITEM,
+    COA_ParentNotFound = COA_TREE_CANT_FIND_ITEM,
     ItemNotFound = COA_TREE_CANT_FIND_ITEM,
     RtNoDataFound = COA_TREE_CANT_FIND_ITEM,
+    StatementTreeItemNotFound = COA_TREE_CANT_FIND_ITEM,
+    cmNotFound = COA_TREE_CANT_FIND_ITEM,
 
     ///<summary>
     /// Can't change account area type
@@ -2709,6 +3071,7 @@ namespace IxtaVik
     [TzLocalization(501760, "Can’t inactivate account which is used as contra account in debtor/creditor")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COA_TREE_ACCOUNT_INACTIVE_USING_IN_DEBTOR_CREDITOR = 5017,
+    MasterData_AccountAlreadyInUseInCOAStructureWithDebtorOrCreditorInTransactions = COA_TREE_ACCOUNT_INACTIVE_USING_IN_DEBTOR_CREDITOR,
 
     ///<summary>
     /// COA does not exist
@@ -2716,6 +3079,7 @@ namespace IxtaVik
     [TzLocalization("COA does not exist")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COA_DOES_NOT_EXIST = 5019,
+    NotExistCOARecord = COA_DOES_NOT_EXIST,
     tzCOANotForClient = COA_DOES_NOT_EXIST,
 
     ///<summary>
@@ -2724,6 +3088,7 @@ namespace IxtaVik
     [TzLocalization(501034, "Can't add to counter. Self link")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COA_COUNTER_MODE_SELF_LINK =  5101,
+    COA_SelfParent = COA_COUNTER_MODE_SELF_LINK,
 
     ///<summary>
     /// Counter could not include such item
@@ -2731,6 +3096,7 @@ namespace IxtaVik
     [TzLocalization(501035, "Counter could not include such item")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COA_COUNTER_ADD_ITEM = 5102,
+    COA_ParentIsNoGroup = COA_COUNTER_ADD_ITEM,
 
     ///<summary>
     /// Can't add to counter. Cyclical link
@@ -2738,6 +3104,7 @@ namespace IxtaVik
     [TzLocalization(501036, "Can't add to counter. Cyclical link")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COA_COUNTER_MODE_CYCLICAL_LINK = 5103,
+    COA_ParentAsChildIsNotPossible = COA_COUNTER_MODE_CYCLICAL_LINK,
 
     ///<summary>
     /// Problem with preprocess import coa counter
@@ -2766,6 +3133,7 @@ namespace IxtaVik
     [TzLocalization(501691, "There are cyclical link in counter")]
     [TzErrorLevel(TzErrorLevel.ErrorProtocol)]
     COA_COUNTER_CICLICAL_LINK = 5107,
+    cmCOACounterReferensed = COA_COUNTER_CICLICAL_LINK,
 
     ///<summary>
     /// Problem with preprocess import coatreeview
@@ -2773,6 +3141,7 @@ namespace IxtaVik
     [TzLocalization(501143, "Problem with preprocess import coatreeview")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COATREEVIEW_PREIMPORT = 5201,
+    Import_COATreeView_NotFound = COATREEVIEW_PREIMPORT,
 
     [TzErrorLevel(TzErrorLevel.Information)]
     COATREEVIEW_IMPORT_TEMP = 5202,
@@ -2808,6 +3177,8 @@ namespace IxtaVik
     [TzLocalization(501379, "CoaTreeViewState can't be linked to coaView")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COATREEVIEWSTATE_LINK_COAVIEW = 5207,
+    VerifyError_COATVSNotExistViewId = COATREEVIEWSTATE_LINK_COAVIEW,
+    VerifyError_COATVSNotViewID = COATREEVIEWSTATE_LINK_COAVIEW,
 
     ///<summary>
     /// CoaTreeViewState can't be linked to coaTreeView
@@ -2850,6 +3221,7 @@ namespace IxtaVik
     [TzLocalization(501466, "Position of coatreeview element was fixed")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COATREEVIEW_POSITION_FIXED= 5213,
+    SLIB_COATREEVIEW_RECORD_CHANGED = COATREEVIEW_POSITION_FIXED,
 
     ///<summary>
     ///Coatreeview link to account fixed
@@ -2864,6 +3236,7 @@ namespace IxtaVik
     [TzLocalization(501585, "Coatreeview element with the same code allready exists")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COATREEVIEW_SAME_CODE= 5215,
+    COA_ItemNameAlreadyUsed = COATREEVIEW_SAME_CODE,
     SameRecordAlreadyExists = COATREEVIEW_SAME_CODE,
 
     ///<summary>
@@ -2887,6 +3260,7 @@ namespace IxtaVik
     [TzLocalization(501655, "Coatreeview element with the same code allready exists. New code is assigned")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COATREEVIEW_SAME_CODE_FIXED= 5218,
+    datCOA_CodeID_Renamed = COATREEVIEW_SAME_CODE_FIXED,
 
 
     ///<summary>
@@ -2895,6 +3269,8 @@ namespace IxtaVik
     [TzLocalization(501695, "Coatreeview account has wrong account type")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COATREEVIEW_ACCOUNT_ACCOUNT_TYPE_WRONG= 5219,
+    COA_TypeAndAccAreaMismatch = COATREEVIEW_ACCOUNT_ACCOUNT_TYPE_WRONG,
+    SLIB_COATREEVIEW_WRONG_TYPE_ACCOUNTS = COATREEVIEW_ACCOUNT_ACCOUNT_TYPE_WRONG,
 
     ///<summary>
     ///Unknown COA item
@@ -2902,6 +3278,7 @@ namespace IxtaVik
     [TzLocalization(501752, "Unknown COA item")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COATREEVIEW_UNKNOWN_ITEM= 5220,
+    COA_UnknownItem = COATREEVIEW_UNKNOWN_ITEM,
 
     ///<summary>
     ///Unknown COA tree item type
@@ -2916,6 +3293,7 @@ namespace IxtaVik
     [TzLocalization("Number of lines prior the element is too high")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COATREEVIEW_LINE_BEFORE_ITEM_IS_TOO_HIGH =5221,
+    COA_LinesBeforeMaxValue = COATREEVIEW_LINE_BEFORE_ITEM_IS_TOO_HIGH,
 
 
     ///<summary>
@@ -2960,6 +3338,7 @@ namespace IxtaVik
     [TzLocalization(501366, "Formula can't be linked to tree")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FCR_FORMULA_WRONG_FRTREEVIEW_LINK= 5306,
+    RefFRTreeViewNotFoundForFormula = FCR_FORMULA_WRONG_FRTREEVIEW_LINK,
 
     ///<summary>
     ///Formula can't be linked to group
@@ -2975,6 +3354,8 @@ namespace IxtaVik
     [TzErrorLevel(TzErrorLevel.Information)]
     FCR_TREEVIEW_WRONG_FRTREE_LINK= 5308,
     FRTreeViewItemUndefined = FCR_TREEVIEW_WRONG_FRTREE_LINK,
+    RefFRTreeNotFoundForView = FCR_TREEVIEW_WRONG_FRTREE_LINK,
+    RefFRTreeViewNotFound = FCR_TREEVIEW_WRONG_FRTREE_LINK,
 
     ///<summary>
     ///Group can't be linked to tree
@@ -3004,6 +3385,7 @@ namespace IxtaVik
     [TzLocalization(501147, "Problem with preprocess import account")]
     [TzErrorLevel(TzErrorLevel.Information)]
     ACCOUNT_PREIMPORT = 5601,
+    Import_Account_Corrupted = ACCOUNT_PREIMPORT,
 
     ///<summary>
     /// Account can't be linked to vat
@@ -3011,6 +3393,7 @@ namespace IxtaVik
     [TzLocalization(501148, "Account can't be linked to vat")]
     [TzErrorLevel(TzErrorLevel.Information)]
     ACCOUNT_LINK_VAT = 5602,
+    VAT_VATIDNotFound = ACCOUNT_LINK_VAT,
 
     ///<summary>
     /// Account can't be linked to currency
@@ -3018,6 +3401,7 @@ namespace IxtaVik
     [TzLocalization(501149, "Account can't be linked to currency")]
     [TzErrorLevel(TzErrorLevel.Information)]
     ACCOUNT_LINK_CURRENCY = 5603,
+    COA_CurrencyIDNotFound = ACCOUNT_LINK_CURRENCY,
 
     ///<summary>
     /// Account can't be linked to coatreeview
@@ -3025,6 +3409,7 @@ namespace IxtaVik
     [TzLocalization(501150, "Account can't be linked to coatreeview")]
     [TzErrorLevel(TzErrorLevel.Information)]
     ACCOUNT_LINK_COATREEVIEW = 5604,
+    Import_Account_NotLinked = ACCOUNT_LINK_COATREEVIEW,
 
     ///<summary>
     /// Account can't be linked to costcenter
@@ -3105,6 +3490,7 @@ namespace IxtaVik
     [TzLocalization(501538, "Can't create new account. Account Area not exist")]
     [TzErrorLevel(TzErrorLevel.Information)]
     ACCOUNT_AREA_NOT_EXIST=5615,
+    COA_AccountAreaNotFound = ACCOUNT_AREA_NOT_EXIST,
     TZ_MAIN_ACCOUNTING_AREA_DOESNT_EXIST = ACCOUNT_AREA_NOT_EXIST,
 
     /// <summary>
@@ -3201,6 +3587,7 @@ namespace IxtaVik
     [TzLocalization(501438, "Cost center with same code already exists")]
     [TzErrorLevel(TzErrorLevel.Information)]
     COST_CENTER_CODE_DUPLICATION = 5709,
+    ProjectCodeAlreadyExists = COST_CENTER_CODE_DUPLICATION,
 
     /// <summary>
     /// Can't modify project dates because transaction exists out of project range
@@ -3222,6 +3609,7 @@ namespace IxtaVik
     [TzLocalization(501553, "Build cost center Tree: group unknown")]
     [TzErrorLevel(TzErrorLevel.Error)]
     CC_BUILD_GROUP_UNKNOWN = 5712,
+    csmciCostCenterInvalidGroupFID = CC_BUILD_GROUP_UNKNOWN,
 
     /// <summary>
     /// Build cost center Tree: parent unknown
@@ -3229,6 +3617,7 @@ namespace IxtaVik
     [TzLocalization(501554, "Build cost center Tree: parent unknown")]
     [TzErrorLevel(TzErrorLevel.Error)]
     CC_BUILD_PARENT_UNKNOWN = 5713,
+    csmciCostCenterInvalidParentFID = CC_BUILD_PARENT_UNKNOWN,
 
     /// <summary>
     /// Build cost center Tree: parent duplicated problem
@@ -3236,6 +3625,7 @@ namespace IxtaVik
     [TzLocalization(501555, "Build cost center Tree: parent duplicated problem")]
     [TzErrorLevel(TzErrorLevel.Error)]
     CC_BUILD_PARENT_DUPLICATED = 5714,
+    csmciCostCenterAmbiguousParent = CC_BUILD_PARENT_DUPLICATED,
 
     /// <summary>
     /// Cost center Tree is invalid. Fixed
@@ -3243,6 +3633,7 @@ namespace IxtaVik
     [TzLocalization(501556, "Cost center Tree is invalid. Fixed")]
     [TzErrorLevel(TzErrorLevel.Error)]
     CC_BUILD_FIXED = 5715,
+    csmciParentTreeBreak = CC_BUILD_FIXED,
 
     /// <summary>
     /// Can't save cost center method without cost centers
@@ -3250,6 +3641,7 @@ namespace IxtaVik
     [TzLocalization(501567, "Can't save cost center method without cost centers")]
     [TzErrorLevel(TzErrorLevel.Error)]
     CC_METHOD_WITHOUT_CC = 5716,
+    CostCenterMethodCostCenterMethodsExpected = CC_METHOD_WITHOUT_CC,
 
     /// <summary>
     /// Can't add an inactive cost center to a method
@@ -3285,6 +3677,8 @@ namespace IxtaVik
     [TzLocalization(501286, "Party not found")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PARTY_NOT_FOUND = 5801,
+    PartyNotFindMasterTable = PARTY_NOT_FOUND,
+    PartyNotFound = PARTY_NOT_FOUND,
 
     /// <summary>
     /// Party found more then one
@@ -3306,6 +3700,7 @@ namespace IxtaVik
     [TzLocalization(501154, "Problem with preprocess import party")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PARTY_PREIMPORT = 5804,
+    err_import_invalid_party_uid = PARTY_PREIMPORT,
 
     /// <summary>
     /// Party can't be linked to country
@@ -3313,6 +3708,7 @@ namespace IxtaVik
     [TzLocalization(501155, "Party can't be linked to country")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PARTY_LINK_COUNTRY = 5805,
+    err_partymanager_finding_country = PARTY_LINK_COUNTRY,
 
     /// <summary>
     ///    Party can't be linked to language
@@ -3320,6 +3716,7 @@ namespace IxtaVik
     [TzLocalization(501156, "Party can't be linked to language")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PARTY_LINK_LANGUAGE = 5806,
+    err_partymanager_finding_language = PARTY_LINK_LANGUAGE,
 
     /// <summary>
     /// Problem with preprocess import person
@@ -3348,6 +3745,7 @@ namespace IxtaVik
     [TzLocalization(501160, "Party debtor can't be linked to party")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PARTY_DEBTOR_LINK = 5810,
+    ecDebtorViewHaveNoPartnerExisting = PARTY_DEBTOR_LINK,
 
     /// <summary>
     /// Can't find debtor
@@ -3355,6 +3753,8 @@ namespace IxtaVik
     [TzLocalization(501161, "Can't find debtor")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PARTY_CANT_FIND_DEBTOR = 5811,
+    DebtorNotFindMasterTable = PARTY_CANT_FIND_DEBTOR,
+    ecDebtorViewHaveNoMainDebtorExisting = PARTY_CANT_FIND_DEBTOR,
 
     /// <summary>
     /// Can't find creditor
@@ -3362,6 +3762,8 @@ namespace IxtaVik
     [TzLocalization(501162, "Can't find creditor")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PARTY_CANT_FIND_CREDITOR = 5812,
+    CreditorNotFindMasterTable = PARTY_CANT_FIND_CREDITOR,
+    ecCreditorViewHaveNoMainCreditorExisting = PARTY_CANT_FIND_CREDITOR,
 
     /// <summary>
     /// Party debtor can't be linked to payTerm
@@ -3369,6 +3771,7 @@ namespace IxtaVik
     [TzLocalization(501163, "Party debtor can't be linked to payTerm")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PARTY_DEBTOR_LINK_PAYTERM = 5813,
+    ecDebtorViewHaveNoPayTermExisting = PARTY_DEBTOR_LINK_PAYTERM,
 
     /// <summary>
     /// Party debtor can't be linked to contra account
@@ -3397,6 +3800,7 @@ namespace IxtaVik
     [TzLocalization(501167, "Party creditor can't be linked to party")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PARTY_CREDITOR_LINK = 5817,
+    ecCreditorViewHaveNoPartnerExisting = PARTY_CREDITOR_LINK,
 
     /// <summary>
     /// Party creditor can't be linked to payTerm
@@ -3404,6 +3808,7 @@ namespace IxtaVik
     [TzLocalization(501168, "Party creditor can't be linked to payTerm")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PARTY_CREDITOR_LINK_PAYTERM = 5818,
+    ecCreditorViewHaveNoPayTermExisting = PARTY_CREDITOR_LINK_PAYTERM,
 
     /// <summary>
     /// Party creditor can't be linked to contra account
@@ -3432,6 +3837,8 @@ namespace IxtaVik
     [TzLocalization(501248, "Can't import payMethod because default debtor account not exist")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PARTY_IMPORT_PAYMETHOD_DEF_DEBTOR_ACCOUNT = 5822,
+    E_NEED_PARTIE_ACC = PARTY_IMPORT_PAYMETHOD_DEF_DEBTOR_ACCOUNT,
+    NoDefaultDebtorBookAccountFound = PARTY_IMPORT_PAYMETHOD_DEF_DEBTOR_ACCOUNT,
 
 
     /// <summary>
@@ -3440,6 +3847,7 @@ namespace IxtaVik
     [TzLocalization(501249, "Can't import payMethod because default creditor account not exist")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PARTY_IMPORT_PAYMETHOD_DEF_CREDITOR_ACCOUNT = 5823,
+    NoDefaultCreditorBookAccountFound = PARTY_IMPORT_PAYMETHOD_DEF_CREDITOR_ACCOUNT,
 
     /// <summary>
     /// Party without person. New party person created
@@ -3447,6 +3855,7 @@ namespace IxtaVik
     [TzLocalization(501393, "Party without person. New party person created")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PARTY_PERSON_NEW_CREATED = 5824,
+    PersonCommonPersonPartyDefault = PARTY_PERSON_NEW_CREATED,
 
     /// <summary>
     /// Debtor without person. New debtor person created
@@ -3454,6 +3863,7 @@ namespace IxtaVik
     [TzLocalization(501394, "Debtor without person. New debtor person created")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PARTY_DEBTOR_PERSON_NEW_CREATED = 5825,
+    PersonDebtorPartyDefault = PARTY_DEBTOR_PERSON_NEW_CREATED,
 
     /// <summary>
     /// Creditor without person. New creditor person created
@@ -3461,6 +3871,7 @@ namespace IxtaVik
     [TzLocalization(501395, "Creditor without person. New creditor person created")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PARTY_CREDITOR_PERSON_NEW_CREATED = 5826,
+    PersonCreditorPartyDefault = PARTY_CREDITOR_PERSON_NEW_CREATED,
 
     /// <summary>
     /// Wrong person deleted
@@ -3489,6 +3900,7 @@ namespace IxtaVik
     [TzLocalization(501038, "You must set bank account number for this payment type")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMETHOD_EMPTY_BANK_ACCOUNT = 5901,
+    NoIdentifierGiven = PAYMETHOD_EMPTY_BANK_ACCOUNT,
 
     /// <summary>
     ///  You must set bank for this payment type
@@ -3496,6 +3908,7 @@ namespace IxtaVik
     [TzLocalization(501039, "You must set bank  for this payment type")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMETHOD_EMPTY_BANK = 5902,
+    NoBankGiven = PAYMETHOD_EMPTY_BANK,
 
     /// <summary>
     /// Can't save transaction method without account
@@ -3503,6 +3916,7 @@ namespace IxtaVik
     [TzLocalization(501095, "Can't save transaction method without account")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMETHOD_CANT_SAVE_WITHOUT_ACCOUNT = 5903,
+    TransactionPaymethodNoAccountAvailable = PAYMETHOD_CANT_SAVE_WITHOUT_ACCOUNT,
 
     /// <summary>
     /// Problem with preprocess import pay method
@@ -3517,6 +3931,7 @@ namespace IxtaVik
     [TzLocalization(501173, "Pay method can't be linked to account")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMETHOD_LINK_ACCOUNT = 5905,
+    TransactionPaymentMethodAccountCouldNotBeFound = PAYMETHOD_LINK_ACCOUNT,
 
     /// <summary>
     /// Pay method can't be linked to bankaccount
@@ -3538,6 +3953,8 @@ namespace IxtaVik
     [TzLocalization(501176, "Pay method can't be linked to party")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMETHOD_LINK_PARTY = 5908,
+    cmde_NoPayMethodWithGivenPartyNum = PAYMETHOD_LINK_PARTY,
+    cmde_NoPaymentMethodForThisParty = PAYMETHOD_LINK_PARTY,
 
     /// <summary>
     /// Pay method can't be linked to paytype
@@ -3552,6 +3969,7 @@ namespace IxtaVik
     [TzLocalization(501178, "Can't change account of paymenthod. There is invoice linked to paymenthod")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMETHOD_CANT_CHANGE_ACCOUNT_INVOICES_EXIST = 5910,
+    PayMethodValueNotChangable = PAYMETHOD_CANT_CHANGE_ACCOUNT_INVOICES_EXIST,
 
     /// <summary>
     /// Can't save paymethod. Wrong payment type
@@ -3559,6 +3977,7 @@ namespace IxtaVik
     [TzLocalization(501288, "Can't save paymethod. Wrong payment type")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMETHOD_WRONG_PAYTYPE = 5911,
+    NoPaymentTypeGiven = PAYMETHOD_WRONG_PAYTYPE,
     NotSupportedPaymentMethodOnClientDefaultSet = PAYMETHOD_WRONG_PAYTYPE,
 
     /// <summary>
@@ -3567,6 +3986,9 @@ namespace IxtaVik
     [TzLocalization(501289, "Can't save transaction method. It neither creditor no debtor method")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMETHOD_WRONG_PERSON_ROLE = 5912,
+    HolderPersonRoleNotApplicable = PAYMETHOD_WRONG_PERSON_ROLE,
+    PayMethodInvalidPersonType = PAYMETHOD_WRONG_PERSON_ROLE,
+    PaymentTypeNotAssignedPersonRole = PAYMETHOD_WRONG_PERSON_ROLE,
 
 
     /// <summary>
@@ -3575,6 +3997,8 @@ namespace IxtaVik
     [TzLocalization(501414, "There should be at least one transaction method for debtor")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMETHOD_DEBTOR_NO_METHODS = 5914,
+    DebtorPayMethodMissing = PAYMETHOD_DEBTOR_NO_METHODS,
+    ecDebtorViewHaveNoPaymethodEligible = PAYMETHOD_DEBTOR_NO_METHODS,
 
 
     /// <summary>
@@ -3583,6 +4007,8 @@ namespace IxtaVik
     [TzLocalization(501415, "There should be at least one transaction method for creditor")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMETHOD_CREDITOR_NO_METHODS = 5915,
+    CreditorPayMethodMissing = PAYMETHOD_CREDITOR_NO_METHODS,
+    ecCreditorViewHaveNoPaymethodEligible = PAYMETHOD_CREDITOR_NO_METHODS,
 
     /// <summary>
     /// Banks SWIFT should not be empty for IBAN transaction method
@@ -3590,6 +4016,7 @@ namespace IxtaVik
     [TzLocalization(501509, "Banks SWIFT should not be empty for IBAN transaction method")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMETHOD_IBANK_BANK_SWIFT = 5916,
+    tzIBAN_FORMAT_FUER_SWIFT_EMPFOHLEN = PAYMETHOD_IBANK_BANK_SWIFT,
 
     /// <summary>
     /// You must set account number for this payment type
@@ -3597,6 +4024,7 @@ namespace IxtaVik
     [TzLocalization(501745, "You must set account number for this payment type")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMETHOD_EMPTY_ACCOUNT = 5917,
+    NoAccountGiven = PAYMETHOD_EMPTY_ACCOUNT,
 
     ///<summary>
     /// Transaction not found
@@ -3604,6 +4032,11 @@ namespace IxtaVik
     [TzLocalization(501290, "Transaction not found")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_TRANSACTION_NOT_FOUND= 6001,
+    TRANSACTION_NOT_FOUND = AT_TRANSACTION_NOT_FOUND,
+    TransactionNotFound = AT_TRANSACTION_NOT_FOUND,
+    ceCannotReadTransaction = AT_TRANSACTION_NOT_FOUND,
+    defErrCodeNoRecordsFound = AT_TRANSACTION_NOT_FOUND,
+    e_6001_TRANSACTION_NOT_FOUND = AT_TRANSACTION_NOT_FOUND,
 
     ///<summary>
     /// Transaction found more then one
@@ -3611,6 +4044,7 @@ namespace IxtaVik
     [TzLocalization(501291, "Transaction found more then one")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_TRANSACTION_FOUND_MORE_ONE= 6002,
+    defErrCodeMultipleRecordsFound = AT_TRANSACTION_FOUND_MORE_ONE,
 
     /// <summary>
     /// Invalid input account. Probably problem is a different currencies
@@ -3626,6 +4060,7 @@ namespace IxtaVik
     [TzLocalization(501055, "Posting count must be more then one")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_INVALID_POSTING_COUNT = 6004,
+    SLIB_6004 = AT_INVALID_POSTING_COUNT,
 
     /// <summary>
     /// Posting amount equal zero
@@ -3642,6 +4077,7 @@ namespace IxtaVik
     [TzLocalization(501184, "Account can't be linked to posting")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_POSTING_LINK_ACCOUNT = 6006,
+    SLIB_6006 = AT_POSTING_LINK_ACCOUNT,
 
     /// <summary>
     /// Cost center can't be linked to posting
@@ -3649,6 +4085,7 @@ namespace IxtaVik
     [TzLocalization(501185, "Cost center can't be linked to posting")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_POSTING_LINK_COSTCENTER= 6007,
+    csmciInvalidCostCenteraFID = AT_POSTING_LINK_COSTCENTER,
 
     /// <summary>
     /// Can't link vat to posting
@@ -3677,6 +4114,7 @@ namespace IxtaVik
     [TzLocalization(501057, "Transaction have no postings")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_TRANSACTION_HAVE_NO_POSTINGS = 6011,
+    TRANSACTION_CONTAINS_NO_POSTINGS = AT_TRANSACTION_HAVE_NO_POSTINGS,
 
     /// <summary>
     /// Can't save invoice transaction because there is no linked invoice
@@ -3684,6 +4122,8 @@ namespace IxtaVik
     [TzLocalization(501188, "Can't save invoice transaction because there is no linked invoice")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_TRANSACTION_WITHOUT_INVOICE = 6012,
+    SLIB_6012 = AT_TRANSACTION_WITHOUT_INVOICE,
+    SourceDocInvoiceIsEmpty = AT_TRANSACTION_WITHOUT_INVOICE,
 
     /// <summary>
     /// Can't save payment transaction because there is no linked payment
@@ -3719,6 +4159,8 @@ namespace IxtaVik
     [TzLocalization(501058, "Can't save transaction out of fiscal years dates period")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_CANT_SAVE_OUT_OF_PERIOD = 6017,
+    PostingDateOutOfRange = AT_CANT_SAVE_OUT_OF_PERIOD,
+    TransactionNewBadPostingDate = AT_CANT_SAVE_OUT_OF_PERIOD,
 
     /// <summary>
     /// Date is beyond the range Post From/Until
@@ -3726,6 +4168,8 @@ namespace IxtaVik
     [TzLocalization(501310, "Date is beyond the range Post From/Until")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_CANT_SAVE_BEYOUND_OF_POST_PERIOD = 6018,
+    DateBeyondRange = AT_CANT_SAVE_BEYOUND_OF_POST_PERIOD,
+    SLIB_6018 = AT_CANT_SAVE_BEYOUND_OF_POST_PERIOD,
 
     /// <summary>
     /// Can't delete. Please delete there postings first
@@ -3740,6 +4184,7 @@ namespace IxtaVik
     [TzLocalization(501193, "Wrong transaction type")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_WRONG_TRANSACTION_TYPE = 6020,
+    SLIB_6020 = AT_WRONG_TRANSACTION_TYPE,
 
     /// <summary>
     /// Document date of transaction out of fiscal year date range. Create fiscal year please.
@@ -3747,6 +4192,9 @@ namespace IxtaVik
     [TzLocalization(501292, "Document date of transaction out of fiscal year date range. Create fiscal year please.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_DOCUMENT_DATE_OUT_OF_RANGE = 6021,
+    ERROR_6021 = AT_DOCUMENT_DATE_OUT_OF_RANGE,
+    ErrorDocDateOutOfRange = AT_DOCUMENT_DATE_OUT_OF_RANGE,
+    INVALID_FISCALYEAR_TRANSDATE = AT_DOCUMENT_DATE_OUT_OF_RANGE,
 
     /// <summary>
     /// Can't reverse invisible posting
@@ -3754,6 +4202,7 @@ namespace IxtaVik
     [TzLocalization(501293, "Can't reverse invisible posting")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_CANT_REVERSE_INVISIBLE_POSTING = 6022,
+    InvisiblePostingFound = AT_CANT_REVERSE_INVISIBLE_POSTING,
 
     /// <summary>
     /// Reversing error
@@ -3810,6 +4259,7 @@ namespace IxtaVik
     [TzLocalization(501343, "Transaction allready linked to another invoice")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_TRANSACTION_ALLREADY_LINKED_TO_ANOTHER_INVOICE= 6030,
+    TransactionLink = AT_TRANSACTION_ALLREADY_LINKED_TO_ANOTHER_INVOICE,
 
     ///<summary>
     /// Please select transactions with same date
@@ -3817,6 +4267,8 @@ namespace IxtaVik
     [TzLocalization(501369, "Please select transactions with same date")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_REVERSE_DIFFERENT_DATES= 6031,
+    PostingsNotOnSameDate = AT_REVERSE_DIFFERENT_DATES,
+    ReverseDatesNotEqual = AT_REVERSE_DIFFERENT_DATES,
 
     ///<summary>
     /// Transaction has been ignored
@@ -3824,6 +4276,8 @@ namespace IxtaVik
     [TzLocalization(501370, "Transaction has been ignored")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_TRANSACTION_HAS_BEEN_IGNORED= 6032,
+    Ignore = AT_TRANSACTION_HAS_BEEN_IGNORED,
+    SLIB_6032 = AT_TRANSACTION_HAS_BEEN_IGNORED,
 
     ///<summary>
     /// Posting is linked to a wrong VAT account. Default VAT account has been set.
@@ -3852,6 +4306,7 @@ namespace IxtaVik
     [TzLocalization(501409, "Transaction with such docNum allready exists. New number assigned")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_TRANSACTION_DOCNUM_CHANGED = 6036,
+    SLIB_6036 = AT_TRANSACTION_DOCNUM_CHANGED,
 
     ///<summary>
     /// There are different account of VAT within group
@@ -3866,6 +4321,8 @@ namespace IxtaVik
     [TzLocalization(501457, "Can't link backposting transaction to original transaction")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_TRANSACTION_ORIGINAL_WRONG = 6038,
+    InvalidSourceDoc = AT_TRANSACTION_ORIGINAL_WRONG,
+    TransactionLinkInvalidTransactionFIDA = AT_TRANSACTION_ORIGINAL_WRONG,
 
     ///<summary>
     /// Can't link original transaction  to backposting transaction
@@ -3873,6 +4330,7 @@ namespace IxtaVik
     [TzLocalization(501458, "Can't link original transaction  to backposting transaction")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_TRANSACTION_LINKED_WRONG = 6039,
+    TransactionLinkInvalidTransactionFIDB = AT_TRANSACTION_LINKED_WRONG,
 
     ///<summary>
     /// Can't clone transaction of this transaction type
@@ -3880,6 +4338,7 @@ namespace IxtaVik
     [TzLocalization(501460, "Can't clone transaction of this transaction type")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_TRANSACTION_CANT_CLONE_TYPE_WRONG = 6040,
+    errWrongTransactionType = AT_TRANSACTION_CANT_CLONE_TYPE_WRONG,
 
     ///<summary>
     /// Datatable Transaction does not contain column 'docDate'
@@ -3908,6 +4367,7 @@ namespace IxtaVik
     [TzLocalization(501483, "Can't create transaction by VAT report. There is no posting")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_TRANSACTION_BY_REPORT_NO_POSTINGS = 6044,
+    NoAmountToPost = AT_TRANSACTION_BY_REPORT_NO_POSTINGS,
 
     ///<summary>
     ///Document date is not within current VAT Period.
@@ -3922,6 +4382,8 @@ namespace IxtaVik
     [TzLocalization(501490, "Is not allowed to enter a lower number then the start number")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_TRANSACTION_DOCNUM_LESS_STARTNUM = 6046,
+    ERROR_6046 = AT_TRANSACTION_DOCNUM_LESS_STARTNUM,
+    PastDocNumber = AT_TRANSACTION_DOCNUM_LESS_STARTNUM,
 
     ///<summary>
     /// Transaction with such docNum allready exists.
@@ -3929,6 +4391,7 @@ namespace IxtaVik
     [TzLocalization(501495, "Transaction with such docNum allready exists.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_TRANSACTION_DOCNUM_EXIST = 6047,
+    SLIB_6047 = AT_TRANSACTION_DOCNUM_EXIST,
 
     ///<summary>
     /// Importer error. Number range not found
@@ -3936,6 +4399,7 @@ namespace IxtaVik
     [TzLocalization(501502, "Importer error. Number range not found")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_IMPORTER_NUMBERS_IS_NULL = 6048,
+    SLIB_6048 = AT_IMPORTER_NUMBERS_IS_NULL,
 
     ///<summary>
     /// Can't post on inactive account
@@ -3985,6 +4449,7 @@ namespace IxtaVik
     [TzLocalization(501578, "Cost center/Project posting amount can't exceed main posting amount")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_POSTING_COST_CENTER_EXCEED_AMOUNT = 6055,
+    CostCenterAmountExceeded = AT_POSTING_COST_CENTER_EXCEED_AMOUNT,
 
     /// <summary>
     /// Cost center/Project posting should have a link to cost center or project
@@ -3992,6 +4457,7 @@ namespace IxtaVik
     [TzLocalization(501579, "Cost center/Project posting should have a link to cost center or project")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_POSTING_COST_CENTER_POSTING_HAS_NO_COST_CENTER = 6056,
+    NoCostCenter = AT_POSTING_COST_CENTER_POSTING_HAS_NO_COST_CENTER,
 
     /// <summary>
     /// Document already deleted
@@ -4020,6 +4486,7 @@ namespace IxtaVik
     [TzLocalization(501611, "There is a VAT amount but no VAT. The VAT amounts was combined with net amount.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_POSTING_VAT_MISSING = 6060,
+    D_MISSING_VAT = AT_POSTING_VAT_MISSING,
 
     /// <summary>
     /// Can't edit backposting transaction
@@ -4041,6 +4508,8 @@ namespace IxtaVik
     [TzLocalization(501616, "There is a document linked to transaction. Do you want to remove it?")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_CANT_DELETE_WITH_LINKED_DOCUMENT = 6063,
+    TransactionIsLinkedToDocument = AT_CANT_DELETE_WITH_LINKED_DOCUMENT,
+    TransactionLinkedWithDocument = AT_CANT_DELETE_WITH_LINKED_DOCUMENT,
 
     /// <summary>
     /// Transaction docNum duplicated
@@ -4055,6 +4524,8 @@ namespace IxtaVik
     [TzLocalization(501646, "Can't remove transaction because there is linked backpostings. Remove backpostings first")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_TRANSACTION_DELETE_ORIGINAL = 6065,
+    CannotDeleteBackPosting = AT_TRANSACTION_DELETE_ORIGINAL,
+    LinkedTransactionExists = AT_TRANSACTION_DELETE_ORIGINAL,
 
     /// <summary>
     /// Payment transaction has wrong posting type. Changed to payment posting type
@@ -4076,6 +4547,7 @@ namespace IxtaVik
     [TzLocalization(501680, "Can't modify deleted transaction")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_TRANSACTION_CANT_MODIFY_DELETED = 6068,
+    SLIB_6068 = AT_TRANSACTION_CANT_MODIFY_DELETED,
 
     /// <summary>
     /// No direct bookings allowed on this account. Uncheck option in Account Settings, if bookings required
@@ -4097,6 +4569,7 @@ namespace IxtaVik
     [TzLocalization(501761, "Some invoices are allready in payment")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_TRANSACTION_VALUATION_IN_PAYMENT = 6071,
+    IllegalValuation = AT_TRANSACTION_VALUATION_IN_PAYMENT,
 
     /// <summary>
     /// There is only one posting after invoice postings were collected
@@ -4118,6 +4591,12 @@ namespace IxtaVik
     [TzLocalization(501295, "Invoice not found")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_NOT_FOUND = 6201,
+    ErrorPaymentInvoiceDoesNotExist = INVOICE_NOT_FOUND,
+    InvoiceNotFound = INVOICE_NOT_FOUND,
+    NoInvoiceFound = INVOICE_NOT_FOUND,
+    PreferedInvoiceNotFound = INVOICE_NOT_FOUND,
+    e_6045_INVOICE_CANNOT_BE_FOUND = INVOICE_NOT_FOUND,
+    errNotFound = INVOICE_NOT_FOUND,
 
     ///<summary>
     /// Invoice found more then one
@@ -4125,6 +4604,7 @@ namespace IxtaVik
     [TzLocalization(501296, "Invoice found more then one")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_FOUND_MORE_ONE = 6202,
+    MultipleInvoicesFound = INVOICE_FOUND_MORE_ONE,
 
     /// <summary>
     /// Can't delete invoice(s) because it's allready payed
@@ -4153,6 +4633,8 @@ namespace IxtaVik
     [TzLocalization(501202, "Invoice with wrong person role")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_WITH_WRONG_PERSON_ROLE = 6206,
+    PersonNotSupportedRole = INVOICE_WITH_WRONG_PERSON_ROLE,
+    TransactionInvalidPaymentPartnerPersonType = INVOICE_WITH_WRONG_PERSON_ROLE,
 
     /// <summary>
     /// Can't link party to invoice
@@ -4160,6 +4642,7 @@ namespace IxtaVik
     [TzLocalization(501203, "Can't link party to invoice")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_LINK_PARTY = 6207,
+    SLIB_6207 = INVOICE_LINK_PARTY,
 
     /// <summary>
     /// Can't link payMethod to invoice
@@ -4174,6 +4657,7 @@ namespace IxtaVik
     [TzLocalization(501205, "Can't link payTerm to invoice")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_LINK_PAYTERM= 6209,
+    TransactionInvalidPaymentTerm = INVOICE_LINK_PAYTERM,
 
     /// <summary>
     /// Can't link VAT to invoice
@@ -4181,6 +4665,7 @@ namespace IxtaVik
     [TzLocalization(501206, "Can't link VAT to invoice")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_LINK_VAT= 6210,
+    TransactionInvalidVatCode = INVOICE_LINK_VAT,
 
     /// <summary>
     /// Can't delete invoice transaction. You must delete the invoice
@@ -4188,6 +4673,7 @@ namespace IxtaVik
     [TzLocalization(501207, "Can't delete invoice transaction. You must delete the invoice")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_CANT_DELETE_FROM_GL = 6211,
+    ZVW_InvoiceExists = INVOICE_CANT_DELETE_FROM_GL,
 
     /// <summary>
     /// Can't save invoice out of invoice date period
@@ -4202,6 +4688,7 @@ namespace IxtaVik
     [TzLocalization(501297, "Wrong invoice kind - neither sales nor purchase")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_WRONG_PERSON_ROLE = 6213,
+    TransactionInvalidPersonRole = INVOICE_WRONG_PERSON_ROLE,
 
     /// <summary>
     /// Wrong party. There is no debtor
@@ -4209,6 +4696,7 @@ namespace IxtaVik
     [TzLocalization(501298, "Wrong party. There is no debtor")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_WRONG_DEBTOR = 6214,
+    TransactionInvalidPaymentPartnerDebitor = INVOICE_WRONG_DEBTOR,
 
     /// <summary>
     /// Wrong party. There is no creditor
@@ -4216,6 +4704,7 @@ namespace IxtaVik
     [TzLocalization(501299, "Wrong party. There is no creditor")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_WRONG_CREDITOR = 6215,
+    TransactionInvalidPaymentPartnerCreditor = INVOICE_WRONG_CREDITOR,
 
     ///<summary>
     /// Invoice allready linked to another transaction
@@ -4293,6 +4782,7 @@ namespace IxtaVik
     [TzLocalization(501539, "Invoice date and document date must be within the same FiscalYear")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_DATE_DOC_DATE_DIFF_FY= 6227,
+    TransactionRelatedFiscalYearNotEqual = INVOICE_DATE_DOC_DATE_DIFF_FY,
 
     ///<summary>
     /// Invoice date and document date must be within the same FiscalYear. Invoice date fixed.
@@ -4314,6 +4804,7 @@ namespace IxtaVik
     [TzLocalization(501559, "Can't link PayMethod to Invoice. Invoice PayMethod.partyFID not equal to Invoice.partyFID")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_LINK_PAYMETHOD_WRONG_PARTY= 6230,
+    TransactionPaymethodIgnoredPartyFid = INVOICE_LINK_PAYMETHOD_WRONG_PARTY,
 
     ///<summary>
     /// Can't link PayMethod to Invoice. Invoice PayMethod.partyFID not equal to Invoice.partyFID. Fixed
@@ -4321,6 +4812,7 @@ namespace IxtaVik
     [TzLocalization(501560, "Can't link PayMethod to Invoice. Invoice PayMethod.partyFID not equal to Invoice.partyFID. Fixed")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_LINK_PAYMETHOD_WRONG_PARTY_FIXED= 6231,
+    TransactionPaymethodReplacementUsedPartyFidMatch = INVOICE_LINK_PAYMETHOD_WRONG_PARTY_FIXED,
 
     ///<summary>
     /// Can't link PayMethod to Invoice. Invoice person role not equal to PayMethod.person role
@@ -4335,6 +4827,7 @@ namespace IxtaVik
     [TzLocalization(501562, "Can't link PayMethod to Invoice. Invoice person role not equal to PayMethod.person role. Fixed")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_LINK_PAYMETHOD_WRONG_PERSON_ROLE_FIXED= 6233,
+    TransactionPaymethodReplacementUsedBuyerSellerMatch = INVOICE_LINK_PAYMETHOD_WRONG_PERSON_ROLE_FIXED,
 
     ///<summary>
     /// Can't link PayMethod to Invoice. Wrong PayMethod or PayMethod not exist
@@ -4342,6 +4835,8 @@ namespace IxtaVik
     [TzLocalization(501563, "Can't link PayMethod to Invoice. Wrong PayMethod or PayMethod not exist")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_LINK_PAYMETHOD_WRONG_PAYMETHOD= 6234,
+    PayMethodNotFound = INVOICE_LINK_PAYMETHOD_WRONG_PAYMETHOD,
+    TransactionPaymethodNotFound = INVOICE_LINK_PAYMETHOD_WRONG_PAYMETHOD,
 
     ///<summary>
     /// Can't link PayMethod to Invoice. Wrong PayMethod or PayMethod not exist. Fixed
@@ -4363,6 +4858,7 @@ namespace IxtaVik
     [TzLocalization(501566, "Can't link PayMethod to Invoice. Invoice accountFID not equal to PayMethod.accountFID. Fixed")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_LINK_PAYMETHOD_WRONG_ACCOUNT_FIXED= 6237,
+    TransactionPaymethodReplacementUsedAccountMatch = INVOICE_LINK_PAYMETHOD_WRONG_ACCOUNT_FIXED,
 
     ///<summary>
     /// Can't link payment account to invoice
@@ -4405,6 +4901,7 @@ namespace IxtaVik
     [TzLocalization(506433, "Transaction linked to deleted invoice")]
     [TzErrorLevel(TzErrorLevel.Information)]
     TRANSACTION_LINKED_TO_DELETED_INVOICE= 6243,
+    TransactionIsDeleted = TRANSACTION_LINKED_TO_DELETED_INVOICE,
 
     ///<summary>
     ///Transaction linked to deleted invoice. Relinked to normal invoice
@@ -4412,6 +4909,7 @@ namespace IxtaVik
     [TzLocalization(506434, "Transaction linked to deleted invoice. Relinked to normal invoice")]
     [TzErrorLevel(TzErrorLevel.Information)]
     TRANSACTION_LINKED_TO_DELETED_INVOICE_RELINK_TO_NORMAL= 6244,
+    TransactionNewFoundDeletedInvoice = TRANSACTION_LINKED_TO_DELETED_INVOICE_RELINK_TO_NORMAL,
 
     ///<summary>
     ///Transaction linked to deleted invoice. Relinked to restored invoice
@@ -4419,6 +4917,7 @@ namespace IxtaVik
     [TzLocalization(506435, "Transaction linked to deleted invoice. Relinked to restored invoice")]
     [TzErrorLevel(TzErrorLevel.Information)]
     TRANSACTION_LINKED_TO_DELETED_INVOICE_RESTORE= 6245,
+    SLIB_6245 = TRANSACTION_LINKED_TO_DELETED_INVOICE_RESTORE,
 
     ///<summary>
     /// Invoice linked to deleted transaction
@@ -4426,6 +4925,7 @@ namespace IxtaVik
     [TzLocalization(506436, "Invoice linked to deleted transaction")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_LINKED_TO_DELETED_TRANSACTION= 6246,
+    SLIB_6246 = INVOICE_LINKED_TO_DELETED_TRANSACTION,
 
 
     /// <summary>
@@ -4434,6 +4934,7 @@ namespace IxtaVik
     [TzLocalization(501601, "Invoice with such invoiceNum allready exists. New number assigned")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_INVOICENUM_CHANGED = 6247,
+    TransactionInvoiceNumberChanged = INVOICE_INVOICENUM_CHANGED,
 
     /// <summary>
     /// Can't link PayMethod to Invoice. Wrong PayMethod or PayMethod not exist. Default was created
@@ -4441,6 +4942,7 @@ namespace IxtaVik
     [TzLocalization(501608, "Can't link PayMethod to Invoice. Wrong PayMethod or PayMethod not exist. Default was created")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_LINK_PAYMETHOD_WRONG_PAYMETHOD_CREATE_DEFAULT = 6248,
+    TransactionPaymethodCreated = INVOICE_LINK_PAYMETHOD_WRONG_PAYMETHOD_CREATE_DEFAULT,
 
     /// <summary>
     /// Invoice linked to deleted transaction. Relinked to restored transaction
@@ -4448,6 +4950,7 @@ namespace IxtaVik
     [TzLocalization(501643, "Invoice linked to deleted transaction. Relinked to restored transaction")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_LINKED_TO_DELETED_TRANSACTION_RESTORE = 6249,
+    SLIB_6249 = INVOICE_LINKED_TO_DELETED_TRANSACTION_RESTORE,
 
     /// <summary>
     ///  The first posting of Invoice is wrong. Fixed
@@ -4455,6 +4958,7 @@ namespace IxtaVik
     [TzLocalization(501647, "The first posting of Invoice is wrong. Fixed")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_WRONG_FIRST_POSTING_FIXED = 6250,
+    SLIB_6250 = INVOICE_WRONG_FIRST_POSTING_FIXED,
 
 
     /// <summary>
@@ -4463,6 +4967,7 @@ namespace IxtaVik
     [TzLocalization(501648, "The first posting of Invoice is wrong. Please fix it manually")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_WRONG_FIRST_POSTING= 6251,
+    SLIB_6251 = INVOICE_WRONG_FIRST_POSTING,
 
     /// <summary>
     ///  Can't modify deleted invoice
@@ -4470,6 +4975,7 @@ namespace IxtaVik
     [TzLocalization(501681, "Can't modify deleted invoice")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_CANT_MODIFY_DELETED= 6252,
+    InvoiceAlreadyDeleted = INVOICE_CANT_MODIFY_DELETED,
 
     /// <summary>
     ///  Invoice is not paid
@@ -4492,6 +4998,7 @@ namespace IxtaVik
     [TzLocalization(501754, "Can't edit invoice. This invoice is linked to an automatic transaction")]
     [TzErrorLevel(TzErrorLevel.Information)]
     INVOICE_CANT_EDIT_RECURRENT_EXISTS = 6255,
+    RecurrentTransactionIsActive = INVOICE_CANT_EDIT_RECURRENT_EXISTS,
         
     /// <summary>
     ///  Changes can't be applied to a linked automatic transaction, which already has been generated. Please delete the generated transaction prior to adjustments on the invoice.
@@ -4513,6 +5020,7 @@ namespace IxtaVik
     [TzLocalization(501063, "Can't find payment account. Probably you must set internal bank account in pay method")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_INVALID_ACCOUNT = 6401,
+    paymentAccountFIDInvalid = PAYMENT_INVALID_ACCOUNT,
 
     /// <summary>
     /// Invalid input payment amount
@@ -4527,6 +5035,7 @@ namespace IxtaVik
     [TzLocalization(501065, "Invalid difference account. Please set difference account for this currency")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_INVALID_DIFEERENCE_ACCOUNT = 6403,
+    paymentPostingCurRateAccInvalid = PAYMENT_INVALID_DIFEERENCE_ACCOUNT,
 
     /// <summary>
     /// Invalid payment type
@@ -4534,6 +5043,7 @@ namespace IxtaVik
     [TzLocalization(501066, "Invalid payment type")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_INVALID_PAYMENT_TYPE = 6404,
+    ceWrongPaymentType = PAYMENT_INVALID_PAYMENT_TYPE,
 
     /// <summary>
     /// Invalid payment bank
@@ -4541,6 +5051,7 @@ namespace IxtaVik
     [TzLocalization(501067, "Invalid payment bank")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_INVALID_BANK = 6405,
+    paymentBankFIDInvalid = PAYMENT_INVALID_BANK,
 
     /// <summary>
     /// Can't pay in foreign currency with this payment type
@@ -4562,6 +5073,8 @@ namespace IxtaVik
     [TzLocalization(501070, "You must set discount account first")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_INVALID_DISCOUNT_ACCOUNT = 6408,
+    IDS_M_JE_DEB_DISCOUNT = PAYMENT_INVALID_DISCOUNT_ACCOUNT,
+    InconsistentBalanceDiskontAccount = PAYMENT_INVALID_DISCOUNT_ACCOUNT,
 
     /// <summary>
     /// You must set write off account first
@@ -4569,6 +5082,8 @@ namespace IxtaVik
     [TzLocalization(501071, "You must set write off account first")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_INVALID_WRITE_OFF_ACCOUNT = 6409,
+    IDS_M_JE_DEB_WRITE_OFF = PAYMENT_INVALID_WRITE_OFF_ACCOUNT,
+    InconsistentBalanceWriteOffAccount = PAYMENT_INVALID_WRITE_OFF_ACCOUNT,
 
     /// <summary>
     /// You must set fee account first
@@ -4576,6 +5091,8 @@ namespace IxtaVik
     [TzLocalization(501072, "You must set fee account first")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_INVALID_FEE_ACCOUNT = 6410,
+    IDS_M_JE_DEB_FEE = PAYMENT_INVALID_FEE_ACCOUNT,
+    paymentBankFeeAccFIDInvalid = PAYMENT_INVALID_FEE_ACCOUNT,
 
     /// <summary>
     /// Invoice currency not exist, please set valid currency for invoice
@@ -4583,6 +5100,8 @@ namespace IxtaVik
     [TzLocalization(501073, "Invoice currency not exist, please set valid currency for invoice")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_INVALID_INVOICE_CURRENCY = 6411,
+    CurrencyIDNotFound = PAYMENT_INVALID_INVOICE_CURRENCY,
+    invalidInvoiceCurrency = PAYMENT_INVALID_INVOICE_CURRENCY,
 
     /// <summary>
     /// Invalid ESR file
@@ -4618,6 +5137,7 @@ namespace IxtaVik
     [TzLocalization(501210, "Can't link currency to payment")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_LINK_CURRENCY = 6416,
+    invalidCurrencyFID = PAYMENT_LINK_CURRENCY,
 
     /// <summary>
     /// Can't save payment without transaction
@@ -4660,6 +5180,7 @@ namespace IxtaVik
     [TzLocalization(501362, "Invoice list is invalid or empty")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_INVALID_INVOICE_LIST = 6422,
+    BankPaymentMissingInvoices = PAYMENT_INVALID_INVOICE_LIST,
 
     /// <summary>
     /// Invoice with manual payment type cannot be paid
@@ -4674,6 +5195,8 @@ namespace IxtaVik
     [TzLocalization(501378, "Wrong payment kind - neither sales nor purchase")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_WRONG_PERSON_ROLE = 6424,
+    E_PAYMENTORDER_TYPE_ROLE = PAYMENT_WRONG_PERSON_ROLE,
+    UnsupportedPersonRoleType = PAYMENT_WRONG_PERSON_ROLE,
 
     ///<summary>
     /// Invalid Bank Account type
@@ -4681,6 +5204,7 @@ namespace IxtaVik
     [TzLocalization(501441, "Invalid Bank Account type")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_ORDER_INVALID_BANK_ACCOUNT_TPE= 6425,
+    ceInvalidOrderSettings_CannotUseBankAccountAsDataMedia = PAYMENT_ORDER_INVALID_BANK_ACCOUNT_TPE,
 
 
     /// <summary>
@@ -4689,6 +5213,8 @@ namespace IxtaVik
     [TzLocalization(501496, "Invoice already in payment")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_INVOICE_ALREDY_IN_PAYMENT = 6426,
+    PaymentInvoiceIsAlreadyLocked = PAYMENT_INVOICE_ALREDY_IN_PAYMENT,
+    RC_APIDATA_INVOICE_ALREADY_IN_PAYMENT = PAYMENT_INVOICE_ALREDY_IN_PAYMENT,
 
     /// <summary>
     /// Invoice party is different to payment
@@ -4696,6 +5222,7 @@ namespace IxtaVik
     [TzLocalization(501497, "Invoice party is different to payment")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_INVOICE_PARTY_INVALID = 6427,
+    RC_APIDATA_DIFF_VENDOR = PAYMENT_INVOICE_PARTY_INVALID,
 
     /// <summary>
     /// Invoice person role is different to payment
@@ -4710,6 +5237,7 @@ namespace IxtaVik
     [TzLocalization(501580, "Can't delete payment run transaction. You must delete it from payment run")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_RUN_CANT_DELETE_FROM_GL = 6429,
+    ZVW_PaymentRunTransactionNotDeletable = PAYMENT_RUN_CANT_DELETE_FROM_GL,
 
     ///<summary>
     /// Can't delete ESR payment transaction. You must delete it from ESR payment
@@ -4717,6 +5245,7 @@ namespace IxtaVik
     [TzLocalization(501581, "Can't delete ESR payment transaction. You must delete it from ESR payment")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_ESR_CANT_DELETE_FROM_GL = 6430,
+    ZVW_ImportedPaymentNotDeletable = PAYMENT_ESR_CANT_DELETE_FROM_GL,
 
     ///<summary>
     ///Deleted invoice can not be paid
@@ -4724,6 +5253,7 @@ namespace IxtaVik
     [TzLocalization(501653, "Deleted invoice can not be paid")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_RUN_DELETED_INVOICE = 6431,
+    InvoiceIsDeleted = PAYMENT_RUN_DELETED_INVOICE,
 
     ///<summary>
     ///Invalid invoice currency
@@ -4738,6 +5268,7 @@ namespace IxtaVik
     [TzLocalization(501747, "Invalid bank account currency")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_ORDER_DEBTOR_INVALID_BA_CURRENCY= 6433,
+    TPE_POSTFINANCE_PAYMENT_CURRENCY_MISMATCH_BA_EUR = PAYMENT_ORDER_DEBTOR_INVALID_BA_CURRENCY,
 
 
     ///<summary>
@@ -4746,6 +5277,8 @@ namespace IxtaVik
     [TzLocalization("Payment not found")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_NOT_FOUND = 6434,
+    PaymentNotFound = PAYMENT_NOT_FOUND,
+    csTransNotFoundPayment = PAYMENT_NOT_FOUND,
 
     /// <summary>
     /// Can't create payment order because Credit note amount too high
@@ -4753,6 +5286,7 @@ namespace IxtaVik
     [TzLocalization(501076, "Can't create payment order because Credit note amount too high")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_ORDER_HIGH_CREDIT_NOTE_AMOUNT = 6601,
+    CreditAmountTooBig = PAYMENT_ORDER_HIGH_CREDIT_NOTE_AMOUNT,
 
     /// <summary>
     /// Can't create payment order because it has no records
@@ -4767,6 +5301,7 @@ namespace IxtaVik
     [TzLocalization(501236, "The payments within order should have same date")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_ORDER_DIFF_DATE = 6603,
+    DDLMDueDateDoesNotMatch = PAYMENT_ORDER_DIFF_DATE,
 
     /// <summary>
     /// Bank should have country code for this payment type
@@ -4774,6 +5309,7 @@ namespace IxtaVik
     [TzLocalization(501237, "Bank should have country code for this payment type")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_ORDER_DBANK_COUNTRY = 6604,
+    ceCountryNotFoundInBankAdress = PAYMENT_ORDER_DBANK_COUNTRY,
 
     /// <summary>
     /// Payment Order Errors
@@ -4795,6 +5331,7 @@ namespace IxtaVik
     [TzLocalization(501507, "All payment shuld have same currency")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_ORDER_DIFFERENT_CURRENCIES = 6607,
+    DifferentCurrenciesNotAllowed = PAYMENT_ORDER_DIFFERENT_CURRENCIES,
 
    /// <summary>
     /// Empty IBAN of Bank Account
@@ -4802,6 +5339,8 @@ namespace IxtaVik
     [TzLocalization(501508, "Empty IBAN of Bank Account")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_ORDER_EMPTY_IBAN = 6608,
+    ceInvalidOrderSettings_NoBankAccountIBAN = PAYMENT_ORDER_EMPTY_IBAN,
+    ceInvalidOrderSettings_NoIBANForESR = PAYMENT_ORDER_EMPTY_IBAN,
 
     /// <summary>
     /// The Ibannumber is not yet supported by Postfinance. Please provide the account number in the master data.
@@ -4816,6 +5355,7 @@ namespace IxtaVik
     [TzLocalization(501541, "There is emtpy ESR-Party# in Bank Account.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_EMPTY_BANKACCOUNT_PARTY_ESR = 6610,
+    ceInvalidOrderSettings_UsingESRMissingTeilnehmernummer = PAYMENT_EMPTY_BANKACCOUNT_PARTY_ESR,
 
     /// <summary>
     /// Can't link payment order details to payment order.
@@ -4830,6 +5370,8 @@ namespace IxtaVik
     [TzLocalization(501683, "Can't link payment run to payment order detail.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_ORDER_DETAIL_LINK_PAYMENT_RUN = 6612,
+    E_PAYMENTORDERDETAIL_BAD_PAYMENTRUN = PAYMENT_ORDER_DETAIL_LINK_PAYMENT_RUN,
+    E_PAYMENTORDER_BAD_PAYMENTRUN = PAYMENT_ORDER_DETAIL_LINK_PAYMENT_RUN,
 
     /// <summary>
     /// Can't link invoice to payment order invoice.
@@ -4837,6 +5379,7 @@ namespace IxtaVik
     [TzLocalization(501684, "Can't link invoice to payment order invoice.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_ORDER_INVOICE_LINK_INVOICE = 6613,
+    E_PAYMENTORDERINVOICE_BAD_INVOICE = PAYMENT_ORDER_INVOICE_LINK_INVOICE,
 
     /// <summary>
     /// Invalid payment order type.
@@ -4844,6 +5387,7 @@ namespace IxtaVik
     [TzLocalization(501685, "Invalid payment order type.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_ORDER_INVALID_ORDER_TYPE = 6614,
+    ceInvalidOrderSettings_UnsupportedPaymentType = PAYMENT_ORDER_INVALID_ORDER_TYPE,
 
     /// <summary>
     ///  Payment order can't be linked to fiscal year
@@ -4858,6 +5402,7 @@ namespace IxtaVik
     [TzLocalization(501687, "Can't pay such different payment types in same payment")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_ORDER_CANT_PAY_UNMIXABLE_PAYMENT_TYPES =6616,
+    ChequeCanNotBeCombined = PAYMENT_ORDER_CANT_PAY_UNMIXABLE_PAYMENT_TYPES,
 
     /// <summary>
     ///  Problem with preprocess import payment order
@@ -4872,6 +5417,7 @@ namespace IxtaVik
     [TzLocalization(501689, "Can't create batch booking with such account type (SIA)")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_ORDER_CANT_BATCH_WITH_THIS_TYPE =6618,
+    BankAccountBatchBookingNotSupported = PAYMENT_ORDER_CANT_BATCH_WITH_THIS_TYPE,
 
     /// <summary>
     ///  Can't create without batch booking with such account type (CND)
@@ -4893,6 +5439,7 @@ namespace IxtaVik
     [TzLocalization(501744, "Can't delete payment order with confirmed payment runs")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PAYMENT_ORDER_DELETE_CONFIRMED = 6621,
+    CannotDeletePostedPaymentOrderDetails = PAYMENT_ORDER_DELETE_CONFIRMED,
 
     /// <summary>
     ///  Can't create payment order with SEPA and non-SEPA payments
@@ -4914,6 +5461,8 @@ namespace IxtaVik
     [TzLocalization(501215, "Invalid reference number")]
     [TzErrorLevel(TzErrorLevel.Information)]
     ESR_INVALID_REFERENCE_NUM = 6701,
+    RIS_6701 = ESR_INVALID_REFERENCE_NUM,
+    ceInvalidRfReference = ESR_INVALID_REFERENCE_NUM,
 
     /// <summary>
     /// Invalid payment slip code
@@ -4942,6 +5491,7 @@ namespace IxtaVik
     [TzLocalization(501078, "Starting index of reference number must be higher")]
     [TzErrorLevel(TzErrorLevel.Information)]
     ESR_INDEX_TOO_LOW= 6705,
+    eESRInputNumIndexNotValid = ESR_INDEX_TOO_LOW,
 
     /// <summary>
     /// Reference number must be lower
@@ -4949,6 +5499,7 @@ namespace IxtaVik
     [TzLocalization(501079, "Reference number must be lower")]
     [TzErrorLevel(TzErrorLevel.Information)]
     ESR_LENGHT_TOO_HIGH = 6706,
+    eESRInputNumLengthNotValid = ESR_LENGHT_TOO_HIGH,
 
     /// <summary>
     /// Length of party# and invoice# couldn't be less then one
@@ -4956,6 +5507,8 @@ namespace IxtaVik
     [TzLocalization(501080, "Length of party# and invoice# couldn't be less then one")]
     [TzErrorLevel(TzErrorLevel.Information)]
     ESR_LENGHT_LESS_THEN_ZERO = 6707,
+    ESR_WRONG_PARTY_AND_INVOICE_LENGTH = ESR_LENGHT_LESS_THEN_ZERO,
+    eESRInputNumsNotDefined = ESR_LENGHT_LESS_THEN_ZERO,
 
     /// <summary>
     /// Party# and invoice# couldn't make an intersection
@@ -4963,6 +5516,8 @@ namespace IxtaVik
     [TzLocalization(501081, "Party# and invoice# couldn't make an intersection")]
     [TzErrorLevel(TzErrorLevel.Information)]
     ESR_NUMBER_INTERSECTION = 6708,
+    ESR_WRONG_INVOICE_LENGTH_OVERLAP_PARTY = ESR_NUMBER_INTERSECTION,
+    eESRInputNumsOverlap = ESR_NUMBER_INTERSECTION,
 
     // ------------------------------------
     // For calculation of Check Digit
@@ -4972,6 +5527,7 @@ namespace IxtaVik
     [TzLocalization(501529, "Check Digit: Invalid reference number")]
     [TzErrorLevel(TzErrorLevel.Information)]
     CHECK_DIGIT_INVALID_REFERENCE_NUM = 6751,
+    cmde_CreditorReferenceISO11649_isInvalid = CHECK_DIGIT_INVALID_REFERENCE_NUM,
 
     /// <summary>
     /// Check Digit: Invalid Sender ID
@@ -5015,6 +5571,7 @@ namespace IxtaVik
     [TzLocalization(501217, "Reminder can't be linked to party")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REMINDER_LINK_PARTY = 6802,
+    ReminderNotFindMasterPartyTable = REMINDER_LINK_PARTY,
 
     /// <summary>
     /// Problem with preprocess import reminder detail
@@ -5029,6 +5586,7 @@ namespace IxtaVik
     [TzLocalization(501219, "Reminder detail can't be linked to reminder")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REMINDER_DETAIL_LINK_REMINDER = 6804,
+    ReminderDetailNotFindMasterReminderTable = REMINDER_DETAIL_LINK_REMINDER,
 
     /// <summary>
     /// Reminder detail can't be linked to invoice
@@ -5036,6 +5594,7 @@ namespace IxtaVik
     [TzLocalization(501220, "Reminder detail can't be linked to invoice")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REMINDER_DETAIL_LINK_INVOICE = 6805,
+    ReminderDetailNotFindMasterInvoiceTable = REMINDER_DETAIL_LINK_INVOICE,
 
     /// <summary>
     /// Reminder message can't be linked to language
@@ -5043,6 +5602,7 @@ namespace IxtaVik
     [TzLocalization(501221, "Reminder message can't be linked to language")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REMINDER_MESSAGE_LINK_LANGUAGE = 6806,
+    ReminderMessageNotFindMasterLanguageTable = REMINDER_MESSAGE_LINK_LANGUAGE,
 
     /// <summary>
     /// Reminder message can't be linked to reminder fee
@@ -5050,6 +5610,7 @@ namespace IxtaVik
     [TzLocalization(501222, "Reminder message can't be linked to reminder fee")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REMINDER_MESSAGE_LINK_REMINDER_FEE = 6807,
+    ReminderMessageNotFindMasterReminderFeeTable = REMINDER_MESSAGE_LINK_REMINDER_FEE,
 
     /// <summary>
     /// Reminder message title can't be linked to language
@@ -5057,6 +5618,7 @@ namespace IxtaVik
     [TzLocalization(501320, "Reminder message title can't be linked to language")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REMINDER_MESSAGE_TITLE_LINK_LANGUAGE = 6808,
+    ReminderMessageTitleNotFindMasterLanguageTable = REMINDER_MESSAGE_TITLE_LINK_LANGUAGE,
 
     /// <summary>
     /// Reminder level is higher than defined in Master Data. Please create according reminder level first.
@@ -5071,6 +5633,7 @@ namespace IxtaVik
     [TzLocalization(501385, "Reminder total amount of invoices should be more then zero.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REMINDER_TOTAL_AMOUNT_ZERO = 6810,
+    OpenAmountCannotBeNull = REMINDER_TOTAL_AMOUNT_ZERO,
 
     /// <summary>
     /// Can't delete reminder. Level is not highest
@@ -5078,6 +5641,7 @@ namespace IxtaVik
     [TzLocalization(501513, "Can't delete reminder. Level is not highest")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REMINDER_CANT_REMOVE_NOT_HIGHEST = 6811,
+    ReminderLevelConflict = REMINDER_CANT_REMOVE_NOT_HIGHEST,
 
     /// <summary>
     /// Can't create new remider for invoice which is in not confirmed reminder
@@ -5085,6 +5649,7 @@ namespace IxtaVik
     [TzLocalization(501612, "Can't create new remider for invoice which is in not confirmed reminder")]
     [TzErrorLevel(TzErrorLevel.ErrorProtocol)]
     REMINDER_CANT_CREATE_REMINDER_NOT_CONFIRMED = 6812,
+    InvoiceIsInUseByReminder = REMINDER_CANT_CREATE_REMINDER_NOT_CONFIRMED,
 
     /// <summary>
     /// Account already exist in this budget
@@ -5106,6 +5671,7 @@ namespace IxtaVik
     [TzLocalization(501224, "Budget can't be linked to fiscal year")]
     [TzErrorLevel(TzErrorLevel.Information)]
     BUDGET_LINK_FISCALYEAR = 6903,
+    tzBUDGET_UNKNOWN_FISCALYEAR = BUDGET_LINK_FISCALYEAR,
 
     /// <summary>
     /// Problem with preprocess import budget period
@@ -5120,6 +5686,7 @@ namespace IxtaVik
     [TzLocalization(501226, "Budget period can't be linked to budget")]
     [TzErrorLevel(TzErrorLevel.Information)]
     BUDGET_PERIOD_LINK_BUDGET = 6905,
+    tzBUDGET_PERIOD_UNKNOWN_PARENT = BUDGET_PERIOD_LINK_BUDGET,
 
     /// <summary>
     /// Budget period can't be linked to account
@@ -5127,6 +5694,9 @@ namespace IxtaVik
     [TzLocalization(501227, "Budget period can't be linked to account")]
     [TzErrorLevel(TzErrorLevel.Information)]
     BUDGET_PERIOD_LINK_ACCOUNT = 6906,
+    AccountImportNotExistingError = BUDGET_PERIOD_LINK_ACCOUNT,
+    NonExistentAccountIn = BUDGET_PERIOD_LINK_ACCOUNT,
+    tzBUDGET_UNKNOWN_ACCOUNT = BUDGET_PERIOD_LINK_ACCOUNT,
 
     /// <summary>
     /// Can't find template budget
@@ -5141,6 +5711,7 @@ namespace IxtaVik
     [TzLocalization(501512, "Budget period can't be linked to cost center")]
     [TzErrorLevel(TzErrorLevel.Information)]
     BUDGET_PERIOD_LINK_COSTCENTER= 6908,
+    tzBUDGET_UNKNOWN_COST_CENTER = BUDGET_PERIOD_LINK_COSTCENTER,
 
     /// <summary>
     /// There are some errors in report
@@ -5148,6 +5719,7 @@ namespace IxtaVik
     [TzLocalization(501043, "There are some errors in report")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REPORTS_ERROR = 7001,
+    ReportInvalid = REPORTS_ERROR,
 
     /// <summary>
     /// Current report don't have a properties
@@ -5155,6 +5727,7 @@ namespace IxtaVik
     [TzLocalization(501046, "Current report don't have a properties")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REPORT_TYPE_DO_NOT_HAVE_FILTER = 7002,
+    FilterTypeNotMatch = REPORT_TYPE_DO_NOT_HAVE_FILTER,
 
     /// <summary>
     /// Vat report must have one and only one template
@@ -5172,6 +5745,7 @@ namespace IxtaVik
     [TzLocalization(501179, "Can't find source report for import")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REPORT_CANT_FIND_SOURCE = 7005,
+    SourceReportNotFound = REPORT_CANT_FIND_SOURCE,
 
     /// <summary>
     /// Can't find report. Try to find it in another set or restore from template
@@ -5179,6 +5753,7 @@ namespace IxtaVik
     [TzLocalization(501180, "Can't find report. Try to find it in another set or restore from template")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REPORT_CANT_FIND_REPORT = 7006,
+    ReportNotFound = REPORT_CANT_FIND_REPORT,
 
     /// <summary>
     /// Can't import report which is not VAT official
@@ -5193,6 +5768,7 @@ namespace IxtaVik
     [TzLocalization(501314, "Report can't be linked to fiscal year")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REPORT_LINK_FISCALYEAR = 7008,
+    REPORT_IMPORT_ERROR_REPORTING_YEAR_NOT_EXISTS = REPORT_LINK_FISCALYEAR,
 
     /// <summary>
     /// Report body can't be linked to report
@@ -5200,6 +5776,7 @@ namespace IxtaVik
     [TzLocalization(501315, "Report body can't be linked to report")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REPORT_BODY_LINK_REPORT = 7009,
+    REPORT_BODY_IMPORT_ERROR_REPORT_NOT_EXISTS = REPORT_BODY_LINK_REPORT,
 
     /// <summary>
     /// Report filter can't be linked to report
@@ -5207,6 +5784,7 @@ namespace IxtaVik
     [TzLocalization(501316, "Report filter can't be linked to report")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REPORT_FILTER_LINK_REPORT = 7010,
+    REPORT_FILTER_IMPORT_ERROR_REPORT_NOT_EXISTS = REPORT_FILTER_LINK_REPORT,
 
     /// <summary>
     /// Report filter can't be linked to fiscal year
@@ -5214,6 +5792,7 @@ namespace IxtaVik
     [TzLocalization(501317, "Report filter can't be linked to fiscal year")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REPORT_FILTER_LINK_FISCALYEAR = 7011,
+    REPORT_FILTER_BODY_IMPORT_ERROR_REPORTING_YEAR_NOT_EXISTS = REPORT_FILTER_LINK_FISCALYEAR,
 
     /// <summary>
     /// Report filter 'party from' should be less or equal to 'party to'
@@ -5228,6 +5807,8 @@ namespace IxtaVik
     [TzLocalization(501461, "Can't find report document template")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REPORT_DOCUMENT_TEMPALTE_NOT_EXISTS = 7013,
+    NeedTemplateDocument = REPORT_DOCUMENT_TEMPALTE_NOT_EXISTS,
+    ReportTemplateNotFound = REPORT_DOCUMENT_TEMPALTE_NOT_EXISTS,
 
     /// <summary>
     /// Invalid Report Job item
@@ -5249,6 +5830,7 @@ namespace IxtaVik
     [TzLocalization(501503, "The Report is not compatible with saved periods.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REPORT_VAT_REPORT_NOT_COMPATIBLE = 7016,
+    VATReportIsIncompatibleToVATPeriod = REPORT_VAT_REPORT_NOT_COMPATIBLE,
 
     /// <summary>
     /// DocuWare settings are not valid. Please set up them
@@ -5256,6 +5838,7 @@ namespace IxtaVik
     [TzLocalization(501522, "DocuWare settings are not valid. Please set up them")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REPORT_CC_INVOICE_DW_SETTINGS = 7017,
+    DWIntegrationNotConfigured = REPORT_CC_INVOICE_DW_SETTINGS,
 
     /// <summary>
     /// You can't print foreign invoice
@@ -5284,6 +5867,7 @@ namespace IxtaVik
     [TzLocalization(501665, "Report Transaction can't be linked to transaction")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REPORT_TRANSACTION_LINK_TRANSACTION = 7021,
+    WrongReportTransactionFID = REPORT_TRANSACTION_LINK_TRANSACTION,
 
     /// <summary>
     /// Report Transaction can't be linked to report
@@ -5291,6 +5875,7 @@ namespace IxtaVik
     [TzLocalization(501666, "Report Transaction can't be linked to report")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REPORT_TRANSACTION_LINK_REPORT = 7022,
+    WrongReportTransactionReportFID = REPORT_TRANSACTION_LINK_REPORT,
 
     /// <summary>
     /// Transaction for this report already exists
@@ -5305,6 +5890,7 @@ namespace IxtaVik
     [TzLocalization(501694, "Only one filter can be saved for such report")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REPORT_SINGLE_FILTER = 7024,
+    SavedFilterAlreadyExists = REPORT_SINGLE_FILTER,
 
     /// <summary>
     ///  Report string can't be linked to report
@@ -5319,6 +5905,7 @@ namespace IxtaVik
     [TzLocalization(501736, "The Report Date does not correspond with the current VAT Period")]
     [TzErrorLevel(TzErrorLevel.Information)]
     REPORT_VAT_SAVED_REPORT_WRONG_VAT_PERIOD= 7026,
+    VATReportLikePeriodAlreadySaved = REPORT_VAT_SAVED_REPORT_WRONG_VAT_PERIOD,
 
     /// <summary>
     /// End date should not be less then begin date
@@ -5431,6 +6018,7 @@ namespace IxtaVik
     [TzLocalization(501336, "Template record can't be linked to template")]
     [TzErrorLevel(TzErrorLevel.Information)]
     TEMPLATE_RECORD_LINK_TEMPLATE= 7201,
+    TemplateRecordWrongTemplateFID = TEMPLATE_RECORD_LINK_TEMPLATE,
 
     /// <summary>
     /// Template with empty code. Code changed
@@ -5438,6 +6026,7 @@ namespace IxtaVik
     [TzLocalization(501664, "Template with empty code. Code changed")]
     [TzErrorLevel(TzErrorLevel.Information)]
     TEMPLATE_EMPTY_CODE_CHANGED= 7202,
+    TemplateNameEmpty = TEMPLATE_EMPTY_CODE_CHANGED,
 
     /// <summary>
     /// Client already consolidating
@@ -5445,6 +6034,7 @@ namespace IxtaVik
     [TzLocalization(501416, "Client already consolidating")]
     [TzErrorLevel(TzErrorLevel.Information)]
     CONSOLIDATION_CLIENT_ALREADY_EXISTS = 7301,
+    tcConsolidatedChildAlreadyAdded = CONSOLIDATION_CLIENT_ALREADY_EXISTS,
 
     /// <summary>
     /// Consolidated client not compatible
@@ -5459,6 +6049,7 @@ namespace IxtaVik
     [TzLocalization(501418, "Last transaction of previous fiscal year is not at the end of fiscal year.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     CONSOLIDATION_LAST_TRANSACTION = 7303,
+    tcConsolidationTransactionDateUsed = CONSOLIDATION_LAST_TRANSACTION,
 
     /// <summary>
     /// There is no such account in consolidation client
@@ -5466,6 +6057,7 @@ namespace IxtaVik
     [TzLocalization(501419, "There is no such account in consolidation client")]
     [TzErrorLevel(TzErrorLevel.Information)]
     CONSOLIDATION_MASTER_CLIENT_DONT_HAVE_ACCOUNT = 7304,
+    tcConsolidationChildAccountNotFound = CONSOLIDATION_MASTER_CLIENT_DONT_HAVE_ACCOUNT,
 
     /// <summary>
     /// The currency of consolidation client account is different
@@ -5480,6 +6072,7 @@ namespace IxtaVik
     [TzLocalization(501421, "There are errors in consolidation")]
     [TzErrorLevel(TzErrorLevel.ErrorProtocol)]
     CONSOLIDATION_ERROR_PROTOCOL = 7306,
+    tcValidationFailed = CONSOLIDATION_ERROR_PROTOCOL,
 
     /// <summary>
     /// There key currency are different
@@ -5494,6 +6087,7 @@ namespace IxtaVik
     [TzLocalization(501423, "The current fiscal year is not available in the member client")]
     [TzErrorLevel(TzErrorLevel.Information)]
     CONSOLIDATION_FISCAL_YEAR = 7308,
+    tcConsolidationClientFiscalYearMismatch = CONSOLIDATION_FISCAL_YEAR,
 
     /// <summary>
     /// Cant add new client because  transactions already exists
@@ -5501,6 +6095,7 @@ namespace IxtaVik
     [TzLocalization(501424, "Cant add new client because  transactions already exists")]
     [TzErrorLevel(TzErrorLevel.Information)]
     CONSOLIDATION_ADD_CONSOLIDATION_WAS_PROCESSED = 7309,
+    tcConsolidationMasterClientCantHaveTransaction = CONSOLIDATION_ADD_CONSOLIDATION_WAS_PROCESSED,
 
     /// <summary>
     /// Cant remove client because transactions already exists
@@ -5508,6 +6103,7 @@ namespace IxtaVik
     [TzLocalization(501425, "Cant remove client because transactions already exists")]
     [TzErrorLevel(TzErrorLevel.Information)]
     CONSOLIDATION_REMOVE_CONSOLIDATION_WAS_PROCESSED = 7310,
+    tcConsolidatedClientHaveTransaction = CONSOLIDATION_REMOVE_CONSOLIDATION_WAS_PROCESSED,
 
     /// <summary>
     /// There is nothing to consolidate. Please add client first
@@ -5515,6 +6111,8 @@ namespace IxtaVik
     [TzLocalization(501426, "There is nothing to consolidate. Please add client first")]
     [TzErrorLevel(TzErrorLevel.Information)]
     CONSOLIDATION_NO_CLIENT = 7311,
+    tcConsolidatedClientNotFound = CONSOLIDATION_NO_CLIENT,
+    tcConsolidationHaveNoChild = CONSOLIDATION_NO_CLIENT,
 
     /// <summary>
     /// Automatic text with same name already exits
@@ -5529,6 +6127,7 @@ namespace IxtaVik
     [TzLocalization(501617, "File(s) not found")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FILE_MANAGER_FILE_NOT_FOUND = 7451,
+    e_7451_DOCFILE_NOT_FOUND = FILE_MANAGER_FILE_NOT_FOUND,
 
     /// <summary>
     /// File already linked
@@ -5536,6 +6135,7 @@ namespace IxtaVik
     [TzLocalization(501618, "File already linked")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FILE_MANAGER_DOCUMENT_ALREADY_LINKED = 7452,
+    e_7452_DOCUMENT_FILE_EXISTS = FILE_MANAGER_DOCUMENT_ALREADY_LINKED,
 
     /// <summary>
     /// Can't access to DMS.It is not activated for this client
@@ -5543,6 +6143,7 @@ namespace IxtaVik
     [TzLocalization(501619, "Can't access to DMS.It is not activated for this client")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FILE_MANAGER_DMS_IS_NOT_ACTIVATED = 7453,
+    e_7453_CLIENT_DENIED = FILE_MANAGER_DMS_IS_NOT_ACTIVATED,
 
     /// <summary>
     /// Can't activate Obbenix DMS. There is  another client with same name already use Obbenix DMS.
@@ -5550,6 +6151,7 @@ namespace IxtaVik
     [TzLocalization(501620, "Can't activate Obbenix DMS. There is  another client with same name already use Obbenix DMS.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FILE_MANAGER_DMS_IS_ALREADY_ACTIVATED = 7454,
+    e_7454_CLIENTNAME_ALREADY_EXISTS = FILE_MANAGER_DMS_IS_ALREADY_ACTIVATED,
 
     /// <summary>
     /// There is no active profile to perform this operation
@@ -5557,6 +6159,7 @@ namespace IxtaVik
     [TzLocalization(501656, "There is no active profile to perform this operation")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FILE_MANAGER_DMS_NO_SUCH_SETTINGS = 7455,
+    e_7455_DMS_RESULTSET_IS_NULL = FILE_MANAGER_DMS_NO_SUCH_SETTINGS,
 
     /// <summary>
     /// Can't link document. There is no according entity
@@ -5564,6 +6167,7 @@ namespace IxtaVik
     [TzLocalization(501658, "Can't link document. There is no according entity")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FILE_MANAGER_LINK_DOCUMENT_NO_ACCORDING_ENTITY = 7456,
+    e_7456_DOCUMENTS_NOT_MATCH = FILE_MANAGER_LINK_DOCUMENT_NO_ACCORDING_ENTITY,
     
     /// <summary>
     /// Transaction has no document. Fixed
@@ -5571,6 +6175,7 @@ namespace IxtaVik
     [TzLocalization(501696, "Transaction has no document. Fixed")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FILE_MANAGER_LINK_DOCUMENT_TRANSACTION_HAS_NO_DOCUMENT= 7457,
+    e_7457_DOCUMENT_LINKED = FILE_MANAGER_LINK_DOCUMENT_TRANSACTION_HAS_NO_DOCUMENT,
 
     /// <summary>
     /// The root path cannot be used as archive path
@@ -5578,6 +6183,7 @@ namespace IxtaVik
     [TzLocalization("The root path cannot be used as archive path")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FILE_MANAGER_ROOT_ARCHIVE_PATH_ERROR= 7458,
+    e_7458_ARCHIVE_PATH_INVALID = FILE_MANAGER_ROOT_ARCHIVE_PATH_ERROR,
     
     /// <summary>
     /// Can't access to DMS. It is not activated for this user
@@ -5585,6 +6191,7 @@ namespace IxtaVik
     [TzLocalization("Can't access to DMS. It is not activated for this user")]
     [TzErrorLevel(TzErrorLevel.Information)]
     FILE_MANAGER_DMS_IS_NOT_ACTIVATED_FOR_USER= 7459,
+    e_7459_TARGET_DMS_DISABLED = FILE_MANAGER_DMS_IS_NOT_ACTIVATED_FOR_USER,
 
     /// <summary>
     /// Product can't be linked to account
@@ -5599,6 +6206,8 @@ namespace IxtaVik
     [TzLocalization(501622, "Product can't be linked to party")]
     [TzErrorLevel(TzErrorLevel.Information)]
     MD_PARTYPRODUCT_LINK_PARTY= 7502,
+    PartyProductNotFindMasterPartyTable = MD_PARTYPRODUCT_LINK_PARTY,
+    ProductNotFindMasterTable = MD_PARTYPRODUCT_LINK_PARTY,
 
     /// <summary>
     /// There is already product linked to such account for the party
@@ -5613,6 +6222,7 @@ namespace IxtaVik
     [TzLocalization(501624, "There is already product with same name.")]
     [TzErrorLevel(TzErrorLevel.Information)]
     PARTYPRODUCT_PRODUCT_DUPLICATION= 7504,
+    PartyProductContainsDuplicateRow = PARTYPRODUCT_PRODUCT_DUPLICATION,
     
     /// <summary>
     /// DMS/Automation error. There are more than one client with same name
@@ -5634,6 +6244,7 @@ namespace IxtaVik
     [TzLocalization(501659, "DMS/Automation error. Storage not found. Check task settings")]
     [TzErrorLevel(TzErrorLevel.Information)]
     DMS_AUTOMATION_STORAGE_NOT_FOUND= 7553,
+    DestinationNotSet = DMS_AUTOMATION_STORAGE_NOT_FOUND,
 
     /// <summary>
     /// DMS/Automation error. Get ReportCollection exception
@@ -5641,6 +6252,7 @@ namespace IxtaVik
     [TzLocalization(501660, "DMS/Automation error. Get ReportCollection exception")]
     [TzErrorLevel(TzErrorLevel.Information)]
     DMS_AUTOMATION_GET_REPORT_COLLECTION_EXCEPTION= 7554,
+    ReportCollectionReadFailed = DMS_AUTOMATION_GET_REPORT_COLLECTION_EXCEPTION,
 
     /// <summary>
     /// DMS/Automation error. Get Report exception
@@ -5694,6 +6306,207 @@ namespace IxtaVik
     DBSettingsNotLoaded = SERVER_SETTINGS_NOT_EXIST,
     InvalidDBSettings = SERVER_SETTINGS_NOT_EXIST,
     RegistrationFailed = 7583,
+    e_7460_DOCUMENT_DUPLICATED = 7584,
+    e_7461_REMOVE_LINKED_DOCUMENTS_NOT_SPECIFIED = 7585,
+    e_7462_REMOVE_DUPLICATED_DOCUMENTS_NOT_SPECIFIED = 7586,
+    All = 7587,
+    IntegrityFailure = 7588,
+    NetworkError = 7589,
+    NetProblem = NetworkError,
+    NoNetwork = NetworkError,
+    NoResult = 7590,
+    CHPostCashGiroAccNumberOnlyForCHBank = 7591,
+    CannotDelete = 7592,
+    Import_Element_NotFound = 7593,
+    TransactionPaymethodIgnoredAccount = 7594,
+    datWrongDependenceFID = 7595,
+    AccountNotFound = 7596,
+    BookAccountNotFound = AccountNotFound,
+    COA_AccountNotFound = AccountNotFound,
+    E2203AccountNoNotFound = AccountNotFound,
+    UNDEFINED_ACCOUNT = AccountNotFound,
+    AlreadyPosted = 7597,
+    BankAccountNotFound = 7598,
+    COA_TitleNameNotSet = 7599,
+    CanNotDoThis = 7600,
+    Client_NameWasAutomaticallyChanged = 7601,
+    DependentManagerMissing = 7602,
+    E2402VATIDNotFound = 7603,
+    ErrorNoPosition = 7604,
+    INVALID_FISCALYEAR_DEFDATE = 7605,
+    Import_ClientBankAccount_NotFound = 7606,
+    Import_Currency_NotFound = 7607,
+    Import_Currency_NotMapped = Import_Currency_NotFound,
+    Import_UpdateNotSupported = 7608,
+    Import_VATCode_NotFound = 7609,
+    IsLinkedTransaction = 7610,
+    LargeInstanceError = 7611,
+    MCMD_SLIB_WRONGKEY = 7612,
+    NoReportLaytouts = 7613,
+    NoTraceInfo = 7614,
+    NotAllCompaniesUsingSamePain001Version = 7615,
+    NotChecked = 7616,
+    PayTermDetailLeveLNoGreateThanMaxLevelNo = 7617,
+    PaymentOrderNotFound = 7618,
+    RESTORING = 7619,
+    ReportTypeUnknown = 7620,
+    TPE_PAYMENT_CURRENCY_NOT_SUPPORTED = 7621,
+    TransactionInvalidPaymentTermIgnored = 7622,
+    TransactionPaymethodIgnoredBuyerSeller = 7623,
+    ceInstantPaymentWrongPaymentMethod = 7624,
+    ceInvalidOrderSettings_NoClientBankAccount = 7625,
+    coaProcessingExpected = 7626,
+    confirmDelete_error_ytpe_2 = 7627,
+    datCOA_Using_NextID_from_tree = 7628,
+    datMissingOrWrongDependenceFID = 7629,
+    datMissingOrWrongDependenceFID_2 = datMissingOrWrongDependenceFID,
+    datMissingOrWrongDependenceFID_7 = datMissingOrWrongDependenceFID,
+    eESRCouldNotGetBankCurrency = 7630,
+    ecPayTermViewHaveNoValue = 7631,
+    errConfirmedTransaction = 7632,
+    AccountIsLocked = 7633,
+    AccountUserLocked = 7634,
+    ArchivedProjectLocked = 7635,
+    BankAccountIPOnotSupported = 7636,
+    BankNotFound = 7637,
+    BillingProvisionRejected = 7638,
+    COA_AccMechsAlreadyUsed = 7639,
+    COA_AccUsedForManualPosting = 7640,
+    COA_AccountIDNotSet = 7641,
+    COA_FAExistsInFY = 7642,
+    COA_TitleExists = 7643,
+    COA_UpdateSubTitle = 7644,
+    CostCenterMethodContraCCExpected = 7645,
+    CostCenterMethodContraValueExpected = 7646,
+    CostCenterMethodPercentsMustAdd = 7647,
+    CostCenterMethodSalaryOrRSvExpected = 7648,
+    CostCenterMethodSameCCExpected = 7649,
+    DBInUse = 7650,
+    DVDataViewNotFound = 7651,
+    DatabaseClosed = 7652,
+    DirectDialog = 7653,
+    DuplicatedReminderIgnored = 7654,
+    E2204FileInvalidValue = 7655,
+    E3100GBMissingCode = 7656,
+    ERROR_LICENSE_MIXED_WEB_NAMED_USERS = 7657,
+    ERROR_SL_IDConflict = 7658,
+    ERROR_USER_NAME_INVALID = 7659,
+    ERROR_USER_NAME_IS_NOT_UNIQUE = 7660,
+    ESR_WRONG_INVOICE_LENGTH_OR_FREE = 7661,
+    ESR_WRONG_INVOICE_LENGTH_OR_FREE_MAX = 7662,
+    ErrorInvoiceIsDeferred = 7663,
+    ErrorNegativeInfo = 7664,
+    ExportDocError = 7665,
+    ImportDocError = 7666,
+    FORMULA_FILTER_ERROR = 7667,
+    FR_NOT_FOUND = 7668,
+    FnInTmpFolderDenied = 7669,
+    FourEyes_AllInvoicesPaymentRun = 7670,
+    HolderPersonNotFound = 7671,
+    ID_ACCOUNT_MONEY_INACTIVE = 7672,
+    INV_CREDITOR_REFERENCE = 7673,
+    Import_Account_Nolonger_Corrupted = 7674,
+    Import_Account_NotSet = 7675,
+    Import_BankAccount_NotFound = 7676,
+    Import_CouldNotHookToRelatedTable = 7677,
+    Import_CreatingNewBalance = 7678,
+    Import_NameCheck_AlreadyUsedName = 7679,
+    InstantPaymentIsCompleted = 7680,
+    InvalidInvoice = 7681,
+    InvalidPostingType = 7682,
+    ItemRemoved = 7683,
+    LastPeriodAlreadySettled = 7684,
+    LocalError = 7685,
+    LockedFinalized = 7686,
+    MCMD_SLIB_SELFREFERENCE = 7687,
+    ManySession = 7688,
+    MixtureOfV1andV2RecurrencesDetected = 7689,
+    NO_SQL_TRANSACTION = 7690,
+    NoInvoicesReference = 7691,
+    NoPartySelectedForPlanned = 7692,
+    None_Ext = 7693,
+    ObbenixProfileInUse = 7694,
+    ObjectWasDisposed = 7695,
+    PermanentOpenItemsExist = 7696,
+    ReportFilterExists = 7697,
+    OperatingWithProjectNotPossible = 7698,
+    PartyWithSameNumberAlreadyExists = 7699,
+    RC_APIDATA_NORM_GIRO = 7700,
+    PaymentRunChangedInstantPayment = 7701,
+    PaymentTransactionTypeNotFound = 7702,
+    Payment_Run_Instant_Payment_Not_Possible = 7703,
+    Payment_Run_Total_Amount_Is_Higher_Than_Allowed = 7704,
+    PaymentleavePaymentIsLockedForDeletion = 7705,
+    REPORT_IMPORT_ERROR_IS_OUT_OF_REPORTING = 7706,
+    RM_VATRateExistAllready = 7707,
+    RecurrentTransaction02miltipleFilterMissMatch = 7708,
+    RecurrentTransaction1000FilterMissMatch = 7709,
+    RecurrentTransaction30701FilterMissMatch = 7710,
+    ReminderDayOrderExceeded = 7711,
+    ReminderKeyDate = 7712,
+    ReminderNone = 7713,
+    ReminderNotFindMasterReminderTemplateTable = 7714,
+    ReminderValueDate = 7715,
+    ReportDataFileReadError = 7716,
+    ReportDisabled = 7717,
+    ReportExportFailed = 7718,
+    ResetUser = 7719,
+    SLIB_COATREEVIEW_ACCOUNT_TYPE_CHANGED = 7720,
+    SLIB_COATREEVIEW_ACCOUNT_WITHOUT_FIELDS = 7721,
+    STANDING_ORDER_BEYOND_FISCAL_YEAR = 7722,
+    SendReportFailed = 7723,
+    StandingOrderInvoiceWrongInvoiceFID = 7724,
+    StandingOrderInvoiceWrongStandingOrderFID = 7725,
+    TZ_NEXT = 7726,
+    TransactionInvalidPaymentPartner = 7727,
+    TransactionInvalidPrePaymentAccount = 7728,
+    TransactionInvalidTransactiondateUseOriginal = 7729,
+    TransactionIsModified_Amount = 7730,
+    TransactionIsModified_Currency = 7731,
+    TransactionPaymethodReplacementCreated = 7732,
+    TransactionReplaceInvoiceNotNew = 7733,
+    VerifyError_COAGridColumnNotExistColumnGroup = 7734,
+    VerifyError_COAGridColumnNotExistColumnType = 7735,
+    WrongReportTitleFID = 7736,
+    ZVW_BookedInvoiceExpected = 7737,
+    _cErr_OA_TST_BadGroup = 7738,
+    _cErr_WhtCAF_NotFoundROWithWhtCAF_fromCalc = 7739,
+    ceInvalidInvoiceSettingsAndOrderSettings_ESRAndESRAsPaymentDoesNotMatch = 7740,
+    ceInvalidOrderSettings_UnknownCity = 7741,
+    cmCOACounterResultDetected = 7742,
+    cmcrInvalidStatementAFID = 7743,
+    cmcrInvalidStatementBFID = cmcrInvalidStatementAFID,
+    cmcrStatementMethodDeleted = 7744,
+    confirmDelete_error_yntype_1s = 7745,
+    confirmDelete_error_ytype_DeleteAllPic = 7746,
+    csmciNewClientTableUpdateNotSupported = 7747,
+    csmcimStatementMethodErrorImportRejected = 7748,
+    datCOA_NextID_from_tree_position_Not_found = 7749,
+    datMissingIntegrity = 7750,
+    datWrongDublets = 7751,
+    database_needs_check = 7752,
+    eFile = 7753,
+    eHalt = 7754,
+    errContainsTransactions = 7755,
+    err_QrBillIANKeyNotFound = 7756,
+    err_import_modify_party = 7757,
+    ex_cantDelete_bookingPeriod = 7758,
+    geExportFail = 7759,
+    paymentInvalidBalance = 7760,
+    sec_int_conn_usermode = 7761,
+    sec_var_init = 7762,
+    sfxFIDNotFound = 7763,
+    tcConsolidationChildAccountNumberMismatch = 7764,
+    tcConsolidationClientNameMismatch = 7765,
+    tzBGRZUORDNUNG_UNBEKANNTER_BELEG = 7766,
+    tzBGRZUORDNUNG_UNBEKANNTER_FIBUDOKUMENTTYP = 7767,
+    tzBGRZUORDNUNG_UNBEKANNTE_BEZAHLUNGSPOSITION = 7768,
+    tzBGRZUORDNUNG_UNBEKANNTE_DEBITORENPOSITION = 7769,
+    tzBGRZUORDNUNG_UNBEKANNTE_KREDITORENPOSITION = 7770,
+    tzSET_DEFAULT_ABRBEREICH_FAIL = 7771,
+    tzUnknownNumber = 7772,
+    tzcMultipleVat = 7773,
+    warn_partymanager_foreign_to_default_party = 7774,
   } ;
 
 }

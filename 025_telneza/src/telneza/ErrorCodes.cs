@@ -4,6 +4,7 @@ namespace TelneZa
     public enum TzCommandError : ushort
     {
         OK = 0,
+        SUCCESS = OK,
         FAULT,
         DISCONNECT,
         ABORT,

@@ -2686,7 +2686,6 @@ namespace IxtaVik
 		[TzLocalization(506360, "Create Document Report")]
 		CMD_REPORT_DOCUMENT_CREATE = 0x1787,
 		PrintFilteredReport = CMD_REPORT_DOCUMENT_CREATE,
-		ServerPrintReport = CMD_REPORT_DOCUMENT_CREATE,
 
 		///<summary>Delete report filter</summary>		
 		[TzCommand(TzCommand.CMD_REPORT_FILTER_DELETE, TzAccessArea.REPORTING, TzAccessMethod.DELETE)]
@@ -2725,6 +2724,7 @@ namespace IxtaVik
 		CMD_REPORT_EXPORT_FILE = 0x178E,
 		C_EXPORT_REPORT_PDF = CMD_REPORT_EXPORT_FILE,
 		ExecuteReportsForPrintFile = CMD_REPORT_EXPORT_FILE,
+		ServerPrintReport = CMD_REPORT_EXPORT_FILE,
 
 		///<summary>Get VAT Report XML</summary>		
 		[TzExCommand(TzCommand.CMD_REPORT_GET_VAT_REPORT_XML, TzAccessArea.NONE, TzAccessMethod.NONE, false)]
@@ -3352,7 +3352,8 @@ namespace IxtaVik
 		ClearClient = 0x271C,
 		DataViewDoList = 0x271D,
 		DataViewDoPostingsList = 0x271E,
-		ExportLocalization = 0x140,
+		CMD_LOCALIZATION_EXPORT = 0x140,
+		ExportLocalization = CMD_LOCALIZATION_EXPORT,
 		GenerateSource = 0x271F,
 		GetAddressPlaceholders = 0x2720,
 		GetConvertPayablesInvoicesParams = 0x2721,
@@ -3360,10 +3361,14 @@ namespace IxtaVik
 		GetLicText = 0x2723,
 		GetRules = 0x2724,
 		INSERTORUPDATE = 0x2725,
-		ImportLocalization = 0x13F,
-		LOC_TREE_SELECT_ALL = 0x12D,
-		LOC_TREE_SELECT_BY_STRINGID = 0x141,
-		LOC_TREE_WIZARD_START = 0x12E,
+		CMD_LOCALIZATION_IMPORT = 0x13F,
+		ImportLocalization = CMD_LOCALIZATION_IMPORT,
+		CMD_LOCALIZATION_TREEVIEW_GET = 0x12D,
+		LOC_TREE_SELECT_ALL = CMD_LOCALIZATION_TREEVIEW_GET,
+		CMD_LOCALIZATION_FIND = 0x141,
+		LOC_TREE_SELECT_BY_STRINGID = CMD_LOCALIZATION_FIND,
+		CMD_LOCALIZATION_TREEITEM_WIZARD = 0x12E,
+		LOC_TREE_WIZARD_START = CMD_LOCALIZATION_TREEITEM_WIZARD,
 		MigMgrStop = 0x2726,
 		QueryCamtReportSave = 0x2727,
 		RunImportCamtParse = 0x2728,

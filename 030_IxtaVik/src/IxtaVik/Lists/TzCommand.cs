@@ -2049,7 +2049,6 @@ namespace IxtaVik
 		[TzLocalization(506268, "Update wrong valuation postings")]
 		CMD_VALUATION_WRONG_POSTING_UPDATE = 0x1528,
 		REVVALU_RecalculatePostings = CMD_VALUATION_WRONG_POSTING_UPDATE,
-		Valuation = CMD_VALUATION_WRONG_POSTING_UPDATE,
 
 		///<summary>Get list of wrong VAT postings</summary>		
 		[TzCommand(TzCommand.CMD_VAT_WRONG_POSTING_GET, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT)]
@@ -3384,5 +3383,6 @@ namespace IxtaVik
 		UpdateFileCopy = 0x272F,
 		ValuationInsertFCAccounts = 0x2730,
 		cmdDV_CashFlowDataView = 0x2731,
+		Valuation = 0x2732,
 	}
 }

@@ -16,6 +16,7 @@ namespace IxtaVik
     CMD_NOERROR = OK,
     COMMAND_ERROR_OK = OK,
     C_NOERR = OK,
+    Default = OK,
     ECNoError = OK,
     EOK = OK,
     ERROR_NONE = OK,
@@ -842,6 +843,7 @@ namespace IxtaVik
     [TzLocalization(501330, "Single SignOn not allowed for this user")]
     [TzErrorLevel(TzErrorLevel.Information)]
     GLOBAL_LOGIN_SSPI_FAILED = 320,
+    UntrustedConnection = GLOBAL_LOGIN_SSPI_FAILED,
 
     ///<summary>
     /// User account is inactive. Login failed
@@ -983,7 +985,6 @@ namespace IxtaVik
     [TzLocalization(501634, "Obbenix Server SSL certificate not found")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SSL_SERVER_CERT_NOT_FOUND = 337,
-    InvalidIdentityCertPath = SSL_SERVER_CERT_NOT_FOUND,
     ecATLAS_SSL_CERTIFICATE_NOT_FOUND = SSL_SERVER_CERT_NOT_FOUND,
 
     ///<summary>
@@ -992,7 +993,6 @@ namespace IxtaVik
     [TzLocalization(501635, "Obbenix Client SSL Certificate not found")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SSL_CLIENT_CERT_NOT_FOUND = 338,
-    InvalidSysCertPath = SSL_CLIENT_CERT_NOT_FOUND,
 
     ///<summary>
     /// User SSL Certificate mismatch
@@ -1000,6 +1000,7 @@ namespace IxtaVik
     [TzLocalization(501636, "User SSL Certificate mismatch")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SSL_USER_CERT_MISMATCH = 339,
+    InvalidSysCertPath = SSL_USER_CERT_MISMATCH,
 
     ///<summary>
     /// User SSL Certificate not found
@@ -1039,6 +1040,7 @@ namespace IxtaVik
     [TzLocalization(501641, "Obbenix Client SSL Certificate not available")]
     [TzErrorLevel(TzErrorLevel.Information)]
     SSL_CLIENT_CERT_NOT_AVAILABLE = 344,
+    InvalidIdentityCertPath = SSL_CLIENT_CERT_NOT_AVAILABLE,
 
     
 
@@ -1064,7 +1066,7 @@ namespace IxtaVik
     [TzErrorLevel(TzErrorLevel.Information)]
     GLOBAL_LOGIN_NOT_COMPATIBLE_CLIENT_NEWER = 347,
     CompatibleServerVersionLess = GLOBAL_LOGIN_NOT_COMPATIBLE_CLIENT_NEWER,
-    VersionInvalid = GLOBAL_LOGIN_NOT_COMPATIBLE_CLIENT_NEWER,
+    VersionIncompatible = GLOBAL_LOGIN_NOT_COMPATIBLE_CLIENT_NEWER,
 
     ///<summary>
     /// The Obbenix Client is a older version than the Obbenix Server you want to connect to
@@ -1075,7 +1077,7 @@ namespace IxtaVik
     CompatibleClientVersionLess = GLOBAL_LOGIN_NOT_COMPATIBLE_CLIENT_OLDER,
     ERR_NEED_UPDATE_CLIENT = GLOBAL_LOGIN_NOT_COMPATIBLE_CLIENT_OLDER,
     NotCompatibleLogin = GLOBAL_LOGIN_NOT_COMPATIBLE_CLIENT_OLDER,
-    VersionIncompatible = GLOBAL_LOGIN_NOT_COMPATIBLE_CLIENT_OLDER,
+    VersionInvalid = GLOBAL_LOGIN_NOT_COMPATIBLE_CLIENT_OLDER,
 
     ///<summary>
     /// Can't login with user which is not Obbenix Client User
@@ -1271,7 +1273,6 @@ namespace IxtaVik
     [TzErrorLevel(TzErrorLevel.Information)]
     MANDALINK_LOCK = 602,
     SLIB_602 = MANDALINK_LOCK,
-    TransactionIsLocked = MANDALINK_LOCK,
 
     ///<summary>
     /// Can't delete invoice with Mandalink, because it already paid
@@ -1309,7 +1310,6 @@ namespace IxtaVik
     [TzLocalization(501368, "New instance was created")]
     [TzErrorLevel(TzErrorLevel.Information)]
     VALIDATOR_CREATED_INSTANCE = 704,
-    Default = VALIDATOR_CREATED_INSTANCE,
     New = VALIDATOR_CREATED_INSTANCE,
     ValidatorCreate = VALIDATOR_CREATED_INSTANCE,
     [TzLocalization(501368, "New instance was created")]
@@ -4259,7 +4259,6 @@ namespace IxtaVik
     [TzLocalization(501343, "Transaction allready linked to another invoice")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_TRANSACTION_ALLREADY_LINKED_TO_ANOTHER_INVOICE= 6030,
-    TransactionLink = AT_TRANSACTION_ALLREADY_LINKED_TO_ANOTHER_INVOICE,
 
     ///<summary>
     /// Please select transactions with same date
@@ -4494,6 +4493,7 @@ namespace IxtaVik
     [TzLocalization(501613, "Can't edit backposting transaction")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_CANT_EDIT_LINKED_TRANSACTION = 6061,
+    IsLinkedTransaction = AT_CANT_EDIT_LINKED_TRANSACTION,
 
     /// <summary>
     /// Can't edit origin transaction
@@ -4501,6 +4501,7 @@ namespace IxtaVik
     [TzLocalization(501614, "Can't edit origin transaction")]
     [TzErrorLevel(TzErrorLevel.Information)]
     AT_CANT_EDIT_ORIGIN_TRANSACTION = 6062,
+    TransactionLink = AT_CANT_EDIT_ORIGIN_TRANSACTION,
 
     /// <summary>
     /// There is a document linked to transaction. Do you want to remove it?
@@ -6283,7 +6284,6 @@ namespace IxtaVik
     RestoreDatabaseDocsFailed = 7561,
     ERR_TOPALANYWHERE_NOT_FOUND = 7562,
     ceBroadcastCleanMarkerPath = 7563,
-    UntrustedConnection = 7564,
     c_dms_user_does_not_exists = 7565,
     c_dms_group_does_not_exists = 7566,
     c_dms_group_exists = 7567,
@@ -6339,7 +6339,6 @@ namespace IxtaVik
     Import_Currency_NotMapped = Import_Currency_NotFound,
     Import_UpdateNotSupported = 7608,
     Import_VATCode_NotFound = 7609,
-    IsLinkedTransaction = 7610,
     LargeInstanceError = 7611,
     MCMD_SLIB_WRONGKEY = 7612,
     NoReportLaytouts = 7613,
@@ -6507,6 +6506,7 @@ namespace IxtaVik
     tzUnknownNumber = 7772,
     tzcMultipleVat = 7773,
     warn_partymanager_foreign_to_default_party = 7774,
+    TransactionIsLocked = 7775,
   } ;
 
 }

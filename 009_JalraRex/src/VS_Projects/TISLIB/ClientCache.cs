@@ -455,7 +455,7 @@ namespace JalraRex
 			TzDataRow prevRow = null;
 			foreach (TzDataRow currentyRow in this._listVATPeriods)
 			{
-				if (prevRow != null) prevRow[TzVATPeriodFrnFilter.DateFrom].Value = currentyRow[TzVATPeriodFilter.PeriodDate].DateValue.AddDays(-1);
+				if (prevRow != null) prevRow[TzVATPeriodFrnFilter.dateUntil].Value = currentyRow[TzVATPeriodFilter.PeriodDate].DateValue.AddDays(-1);
 				prevRow = currentyRow;
 			}
 		}

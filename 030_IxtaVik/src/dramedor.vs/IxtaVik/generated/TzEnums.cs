@@ -1701,8 +1701,12 @@ namespace IxtaVik {
          false)]
         loginTime,
 
+        [TzReferenceAttribute("clientCode", TzUserClientFilter.clientFID,
+         TzClientFilter.code)]
+        clientCode,
         #region Aliasnamen (009_JalraRex)
         // Namen, unter denen 009_JalraRex die Spalten anspricht
+        flt_Client_Code = clientCode,
         ClientGUID = clientGUID,
         flt_Client = clientGUID,
         flt_Login = userLogin,

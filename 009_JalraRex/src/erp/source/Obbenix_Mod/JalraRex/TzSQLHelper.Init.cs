@@ -61,7 +61,7 @@ namespace JalraRex
 
 		static TzFilter _updUserFilter = TzTableProvider.Instance[TzTable.ObbenixUserAccount].FilterPrimary.All
 			^ TzUserAccountFilter.UserID
-			^ TzUserAccountFilter.DBID;
+			^ TzUserAccountFrnFilter.DBID;
 		public TzFilter UpdUserFilter
 		{
 			get

@@ -4,6 +4,7 @@ using System.Threading;
 using System.Windows.Forms;
 using IxtaVik;
 using PelriDor;
+using FenvaVik;
 
 
 namespace DradeRen

@@ -145,7 +145,7 @@ namespace FenvaVik
             InitializeComponent();
             if (dbSettings.Databases.Count > 0)
             {
-                DradeRen db = dbSettings.Databases[0];
+                IxtaVik.DradeRen db = dbSettings.Databases[0];
                 m_Instance = db.Instance;
                 m_DataBase = db.Database;
             }

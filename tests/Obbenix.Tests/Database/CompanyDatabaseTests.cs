@@ -100,5 +100,37 @@ namespace Obbenix.Tests.Database
 			using (SqlConnection c = server.Open("Bestehend"))
 				Assert.Equal(0, Convert.ToInt32(SqlStandInFixture.Exec(c, "SELECT count(*) FROM [PayType]")));
 		}
-	}
+	
+		static TzDataRow Insert(SqlConnection c, TzTable table, Action<TzDataRow> fill)
+		{
+			var dbm = new TzDBManager(new OpenDBInfo(c, "TopUser"), table);
+			fill(dbm.DataRow);
+			Assert.Equal(TzCommandError.OK, dbm.dbInsert());
+			return dbm.DataRow;
+		}
+
+		[Fact]
+		public void DBManagerInsertsAndSelectsClientAccountAndTransaction()
+		{
+			Create("Buchhaltung");
+			using (SqlConnection c = server.Open("Buchhaltung"))
+			{
+				int client = Insert(c, TzTable.Client, r => { r[TzClientFilter.name].Value = "Muster AG"; r[TzClientFilter.code].Value = "MU"; }).ID;
+				int account = Insert(c, TzTable.Account, r => { r[TzAccountFilter.accTypeFID].Value = (int)TzAccountTypeEnum.Assets; r[TzAccountFilter.startingBalance].Value = 12.5m; }).ID;
+				Guid transaction = Insert(c, TzTable.Transaction, r => r[TzTransactionFilter.docNum].Value = 4711).Guid;
+				Assert.True(client > 0 && account > client - 1 && transaction != Guid.Empty);
+
+				var dbm = new TzDBManager(new OpenDBInfo(c, "TopUser"), TzTable.Client);
+				dbm.SelFlt = dbm.SelFlt.Empty | TzClientFilter.clientID | TzClientFilter.name;
+				dbm.Criteria.Add(TzClientFilter.code, TzSQLOperator.EQUAL, "MU", true);
+				Assert.Equal(TzCommandError.OK, dbm.dbSelect(out TzDataTable clients));
+				TzDataRow row = Assert.Single(clients.Rows.Cast<TzDataRow>());
+				Assert.Equal(client, row[TzClientFilter.clientID].IntValue);
+				Assert.Equal("Muster AG", row[TzClientFilter.name].StringTrimValue);
+
+				Assert.Equal(12.5m, Select(c, TzTable.Account, TzAccountFilter.accountID, TzAccountFilter.startingBalance).Rows.Cast<TzDataRow>().Single(r => r.ID == account)[TzAccountFilter.startingBalance].DecimalValue);
+				Assert.Equal(4711, Select(c, TzTable.Transaction, TzTransactionFilter.transactionID, TzTransactionFilter.docNum).Rows.Cast<TzDataRow>().Single(r => r.Guid == transaction)[TzTransactionFilter.docNum].IntValue);
+			}
+		}
+}
 }

@@ -127,7 +127,7 @@ namespace FenvaVik
 
       if (dbSettings.Databases.Count > 0)
       {
-        DradeRen dradeRen = dbSettings.Databases[0];
+        IxtaVik.DradeRen dradeRen = dbSettings.Databases[0];
         m_Instance = dradeRen.Instance;
         m_DataBase = dradeRen.Database;
       }

@@ -122,8 +122,8 @@ static class Catalog
 					e.Sql(ins.Replace("VALUES ", "") + "SELECT $db, 'dbo', name, CASE type WHEN 'view' THEN 'VIEW' ELSE 'BASE TABLE' END FROM sqlite_master WHERE type IN ('table', 'view') AND name NOT LIKE 'sqlite%'", ("$db", e.Database));
 					break;
 				case "sys_objects":
-					e.Sql(ins.Replace("VALUES ", "(name, object_id, type, type_desc) ") + "SELECT name, rowid, CASE type WHEN 'view' THEN 'V' WHEN 'index' THEN 'IX' ELSE 'U' END, " +
-						"CASE type WHEN 'view' THEN 'VIEW' WHEN 'index' THEN 'INDEX' ELSE 'USER_TABLE' END FROM sqlite_master WHERE name NOT LIKE 'sqlite%'");
+					e.Sql(ins.Replace("VALUES ", "(name, object_id, type, type_desc) ") + "SELECT name, rowid, CASE type WHEN 'view' THEN 'V' WHEN 'index' THEN 'IX' WHEN 'trigger' THEN 'TR' ELSE 'U' END, " +
+						"CASE type WHEN 'view' THEN 'VIEW' WHEN 'index' THEN 'INDEX' WHEN 'trigger' THEN 'SQL_TRIGGER' ELSE 'USER_TABLE' END FROM sqlite_master WHERE name NOT LIKE 'sqlite%'");
 					break;
 				case "sys_dm_os_volume_stats":
 					foreach (var d in server.Databases())

@@ -570,6 +570,7 @@ sealed partial class Engine : IDisposable
 			return;
 		}
 		if (t.Count > 5 && t[3].Is("DROP") && t[4].Is("COLUMN")) { Run(t, inProc); return; }
+		if (ForeignKey.Add(this, t)) { Done(0xFD, false, 0, 0, inProc); return; }
 		throw Unsupported("ALTER TABLE " + (add > 0 && add + 1 < t.Count ? "ADD " + t[add + 1].Text : ""));
 	}
 	#endregion

@@ -27,6 +27,7 @@ static class Translator
 		// INSERT [t] → INSERT INTO [t], DELETE [t] WHERE → DELETE FROM [t] WHERE
 		if (t.Count > 1 && (t[0].Is("INSERT") || t[0].Is("DELETE")) && t[1].IsName && !t[1].Is("INTO") && !t[1].Is("FROM") && !t[1].Is("TOP"))
 			t.Insert(1, W(t[0].Is("INSERT") ? "INTO" : "FROM"));
+		if (t.Count > 2 && t[0].Is("INSERT")) InsertColumns(t);
 		Names(t, views);
 		if (t.Count > 1 && t[0].Is("CREATE") && t[1].Is("TABLE")) CreateTable(t);
 		else if (t.Count > 1 && t[0].Is("CREATE") && t.Take(4).Any(x => x.Is("INDEX"))) CreateIndex(t);
@@ -41,6 +42,24 @@ static class Translator
 	}
 
 	#region Namen
+	/// <summary>INSERT INTO t ([t].a, [t].b) → INSERT INTO t (a, b): SQL Server nimmt Spalten mit Tabellennamen an, SQLite nicht</summary>
+	static void InsertColumns(List<Tok> t)
+	{
+		int open = t.FindIndex(x => x.IsSym("("));
+		if (open < 0 || t.Take(open).Any(x => x.Is("SELECT") || x.Is("VALUES") || x.Is("EXEC") || x.Is("EXECUTE"))) return;
+		int close = Match(t, open);
+		for (int i = close - 1; i > open; i--)
+			if (t[i].IsSym(".") && t[i - 1].IsName && t[i + 1].IsName)
+			{
+				t[i + 1].Ws = t[i - 1].Ws;
+				int from = i - 1;
+				// auch dbo.t.a
+				if (from - 2 > open && t[from - 1].IsSym(".") && t[from - 2].IsName) from -= 2;
+				t.RemoveRange(from, i - from + 1);
+				i = from;
+			}
+	}
+
 	static void Names(List<Tok> t, HashSet<string> views)
 	{
 		for (int i = 0; i < t.Count; i++)

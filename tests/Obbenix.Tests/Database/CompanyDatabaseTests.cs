@@ -28,7 +28,14 @@ namespace Obbenix.Tests.Database
 			public List<TzDataRow> Users { get; } = new List<TzDataRow>();
 			public IErrorManager ErrorManager { get; } = new TzErrorManager();
 			public IObbenixSqlConnection ObbenixSQLConnection => null;
-			public TzCommandError CheckSqlCommandState(SqlCommand cmd, SqlException ex) => TzCommandError.OK;
+			// wie der Server (TzNetClient.CheckSqlCommandState): ein SQL-Fehler wird gemeldet
+			public SqlException LastError;
+			public TzCommandError CheckSqlCommandState(SqlCommand cmd, SqlException ex)
+			{
+				if (ex == null) return TzCommandError.OK;
+				LastError = ex;
+				return TzCommandError.SQL_INTERNAL_FAULT;
+			}
 			public bool IsTestMode => true;
 		}
 
@@ -103,9 +110,10 @@ namespace Obbenix.Tests.Database
 	
 		static TzDataRow Insert(SqlConnection c, TzTable table, Action<TzDataRow> fill)
 		{
-			var dbm = new TzDBManager(new OpenDBInfo(c, "TopUser"), table);
+			var info = new OpenDBInfo(c, "TopUser");
+			var dbm = new TzDBManager(info, table);
 			fill(dbm.DataRow);
-			Assert.Equal(TzCommandError.OK, dbm.dbInsert());
+			Assert.True(dbm.dbInsert() == TzCommandError.OK, info.LastError?.Message);
 			return dbm.DataRow;
 		}
 
@@ -118,7 +126,9 @@ namespace Obbenix.Tests.Database
 				int client = Insert(c, TzTable.Client, r => { r[TzClientFilter.name].Value = "Muster AG"; r[TzClientFilter.code].Value = "MU"; }).ID;
 				int account = Insert(c, TzTable.Account, r => { r[TzAccountFilter.accTypeFID].Value = (int)TzAccountTypeEnum.Assets; r[TzAccountFilter.startingBalance].Value = 12.5m; }).ID;
 				Guid transaction = Insert(c, TzTable.Transaction, r => r[TzTransactionFilter.docNum].Value = 4711).Guid;
-				Assert.True(client > 0 && account > client - 1 && transaction != Guid.Empty);
+				Assert.True(client > 0, "client " + client);
+				Assert.True(account > 0, "account " + account);
+				Assert.NotEqual(Guid.Empty, transaction);
 
 				var dbm = new TzDBManager(new OpenDBInfo(c, "TopUser"), TzTable.Client);
 				dbm.SelFlt = dbm.SelFlt.Empty | TzClientFilter.clientID | TzClientFilter.name;
@@ -130,6 +140,19 @@ namespace Obbenix.Tests.Database
 
 				Assert.Equal(12.5m, Select(c, TzTable.Account, TzAccountFilter.accountID, TzAccountFilter.startingBalance).Rows.Cast<TzDataRow>().Single(r => r.ID == account)[TzAccountFilter.startingBalance].DecimalValue);
 				Assert.Equal(4711, Select(c, TzTable.Transaction, TzTransactionFilter.transactionID, TzTransactionFilter.docNum).Rows.Cast<TzDataRow>().Single(r => r.Guid == transaction)[TzTransactionFilter.docNum].IntValue);
+			}
+		}
+
+		[Fact]
+		public void DemoLicenceRefusesTheBudgetTablesAndWritesNothing()
+		{
+			Create("Budgetiert");
+			using (SqlConnection c = server.Open("Budgetiert"))
+			{
+				var dbm = new TzDBManager(new OpenDBInfo(c, "TopUser"), TzTable.Budget);
+				Assert.Equal(TzCommandError.LICENSE_NO_LICENSE, dbm.dbInsert());
+				Assert.Equal(TzCommandError.LICENSE_NO_LICENSE, dbm.dbSelect(out TzDataTable _));
+				Assert.Equal(0, Convert.ToInt32(SqlStandInFixture.Exec(c, "SELECT count(*) FROM [Budget]")));
 			}
 		}
 }

@@ -40,7 +40,7 @@ namespace JalraRex.MasterDB
             if (filter == null)
                 filter = UpdFilter;
             if(!string.IsNullOrEmpty(dbID))
-                filter ^= TzClientFilter.clientID ^ TzClientFrnFilter.dbID;
+                filter = filter ^ TzClientFilter.clientID ^ TzClientFrnFilter.dbID;
             base.Import(row, filter);
         }
 

@@ -40,7 +40,7 @@ namespace JalraRex.MasterDB
             if (filter == null)
                 filter = UpdFilter;
             if(!string.IsNullOrEmpty(dbID))
-                filter ^= TzUserGroupFilter.userGroupID ^ TzUserGroupFrnFilter.dbID ^ TzUserGroupFrnFilter.syncNeeded;
+                filter = filter ^ TzUserGroupFilter.userGroupID ^ TzUserGroupFrnFilter.dbID ^ TzUserGroupFrnFilter.syncNeeded;
             base.Import(row, filter);
         }
 

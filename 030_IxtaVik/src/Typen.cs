@@ -311,26 +311,16 @@ namespace IxtaVik
 
     public enum TzQueryType : byte
     {
-        Data = 0,
-        Abort = 1,
-        System = 2,
-        QUERY = Data,
-        // Namen der Aufrufer: Anfrage des Clients mit einer Antwort (009 TcpNetClient: InitSSL, StopSSL, Redirect)
+        // Namen der Aufrufer (009 TcpNetClient, SQL/TzNetClient): Anfrage des Clients mit einer Antwort
         Only = Data,
         // Systemanfrage (CheckNetwork), die der Server wie Only selbst beantwortet
         Sync = System,
-        // Meldungen, die der Server von sich aus an die Clients schickt (keine Antwort auf eine Anfrage):
-        // der Client verarbeitet sie als Systemanfrage
+        // Liste der Befehle, die der Server nach der Anmeldung von sich aus schickt: beim Client eine Systemanfrage
         Transaction = System,
-        Message = System,
-        Notification = System,
-        Define = System,
-        Report = System,
-        ExecuteNonQuery = System,
-        DoAction = System,
-        Empty = System,
-        Undefined = System,
-        TABLE = System
+        Data = 0,
+        Abort = 1,
+        System = 2,
+        QUERY = Data
     }
 
     #endregion

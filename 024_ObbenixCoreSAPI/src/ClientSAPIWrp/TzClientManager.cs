@@ -9,12 +9,12 @@ using System.Threading.Tasks;
 using DradaVel;
 using IxtaVik.DataView;
 using DradaVel.DataCache;
-using DradaVel.Menu;
+using ObbenixCache = DradaVel.DataCache.ObbenixCache;
 using IxtaVik;
 
 namespace PelvaTor
 {
-    public partial class TzClientManager : TzBaseClientManager, IClientQueryManager
+    public partial class TzClientManager : TzBaseClientManager, DradaVel.IClientQueryManager
     {
         /// <summary>
         /// Delete account area with all ranges.

@@ -8,7 +8,7 @@ namespace PelvaTor
 {
 	public partial class TzClientManager:
 		TzBaseClientManager,
-		IClientQueryManager
+		DradaVel.IClientQueryManager
 	{
         #region methods
 

@@ -3,14 +3,12 @@ namespace PelvaTor {
     using System.Collections.Generic;
     using System.Data;
     using System.Data.Common;
-    using Obbenix.Data;
     using DradaVel;
     using DradaVel.DataCache;
-    using DradaVel.Makeup;
+    using ObbenixCache = DradaVel.DataCache.ObbenixCache;
     using IxtaVik;
-    using ObbenixUtil;
 
-    public partial class TzClientManager : TzBaseClientManager, IClientQueryManager {
+    public partial class TzClientManager : TzBaseClientManager, DradaVel.IClientQueryManager {
         public TzCommandError GetAccounts(DataRowList<Account> list, int clientFID = -1, bool refresh = false) {
             TzCommandError err = TzCommandError.OK;
             ObbenixCache.ClientKey clientKey = new ObbenixCache.ClientKey(clientFID == -1 ? this.client.ID : clientFID);
@@ -68,9 +66,9 @@ namespace PelvaTor {
                         err = r.Result;
                         if (err == TzCommandError.OK) {
                             DataTable dt1 = r.DS.Tables["Account"];
-                            account.Import(dt1.Rows[0], onlyBasic: false);
+                            account.Import(dt1.Rows[0], false);
                             DataTable dt2 = r.DS.Tables["CoaTreeView"];
-                            (account.COATreeView as COATreeView).Import(dt2.Rows[0], onlyBasic: false);
+                            (account.COATreeView as COATreeView).Import(dt2.Rows[0], false);
                         }
                     }
                 }
@@ -253,12 +251,12 @@ namespace PelvaTor {
                             this.hashCurrencies.Clear();
                             foreach (DataRow row in dt1.Rows) {
                                 var cur = new Currency();
-                                cur.Import(row, onlyBasic: false);
+                                cur.Import(row, false);
                                 this.currencyList.Add(cur);
                                 this.hashCurrencies.Add(cur.IsoCode, cur);
                                 foreach (DataRow rowr in dt2.Select("currencyFID = " + cur.ID)) {
                                     var cr = new CurrencyRate();
-                                    cr.Import(rowr, onlyBasic: false);
+                                    cr.Import(rowr, false);
                                     cur.DailyRates.Add(cr);
                                 }
                             }
@@ -284,7 +282,7 @@ namespace PelvaTor {
                             this.hashCountries.Clear();
                             foreach (DataRow row in dt1.Rows) {
                                 var cou = new Country();
-                                cou.Import(row, onlyBasic: false);
+                                cou.Import(row, false);
                                 this.countryList.Add(cou);
                                 this.hashCountries.Add(cou.Code, cou);
                             }
@@ -310,7 +308,7 @@ namespace PelvaTor {
                             this.hashInterests.Clear();
                             foreach (DataRow row in dt1.Rows) {
                                 var i = new Interest();
-                                i.Import(row, onlyBasic: false);
+                                i.Import(row, false);
                                 this.interestList.Add(i);
                                 this.hashInterests.Add(i.Name, i);
                             }
@@ -336,7 +334,7 @@ namespace PelvaTor {
                             this.hashPartners.Clear();
                             foreach (DataRow row in dt1.Rows) {
                                 var p = new Partner();
-                                p.Import(row, onlyBasic: false);
+                                p.Import(row, false);
                                 this.partnerList.Add(p);
                                 this.hashPartners.Add(p.Name, p);
                             }
@@ -362,7 +360,7 @@ namespace PelvaTor {
                             this.hashDepreciation.Clear();
                             foreach (DataRow row in dt1.Rows) {
                                 var d = new Depreciation();
-                                d.Import(row, onlyBasic: false);
+                                d.Import(row, false);
                                 this.depreciationList.Add(d);
                                 this.hashDepreciation.Add(d.Name, d);
                             }
@@ -388,7 +386,7 @@ namespace PelvaTor {
                             this.hashLanguages.Clear();
                             foreach (DataRow row in dt1.Rows) {
                                 var l = new Language();
-                                l.Import(row, onlyBasic: false);
+                                l.Import(row, false);
                                 this.languageList.Add(l);
                                 this.hashLanguages.Add(l.Code, l);
                             }
@@ -414,7 +412,7 @@ namespace PelvaTor {
                             this.hashBanks.Clear();
                             foreach (DataRow row in dt1.Rows) {
                                 var b = new Bank();
-                                b.Import(row, onlyBasic: false);
+                                b.Import(row, false);
                                 this.bankList.Add(b);
                                 this.hashBanks.Add(b.Code, b);
                             }
@@ -439,7 +437,7 @@ namespace PelvaTor {
                             this.budgetList.Clear();
                             foreach (DataRow row in dt1.Rows) {
                                 var b = new Budget();
-                                b.Import(row, onlyBasic: false);
+                                b.Import(row, false);
                                 this.budgetList.Add(b);
                             }
                         }
@@ -464,7 +462,7 @@ namespace PelvaTor {
                             this.hashBankAccounts.Clear();
                             foreach (DataRow row in dt1.Rows) {
                                 var ba = new BankAccount();
-                                ba.Import(row, onlyBasic: false);
+                                ba.Import(row, false);
                                 this.bankAccountList.Add(ba);
                                 this.hashBankAccounts.Add(ba.Name, ba);
                             }
@@ -489,7 +487,7 @@ namespace PelvaTor {
                         if (err == TzCommandError.OK) {
                             dt = r.DS.Tables["BankAccount"];
                             bankAccount.Reset();
-                            bankAccount.Import(dt.Rows[0], onlyBasic: false);
+                            bankAccount.Import(dt.Rows[0], false);
                             if (this.hashBankAccounts.ContainsKey(bankAccount.Name)) {
                                 BankAccount item = this.hashBankAccounts[bankAccount.Name];
                                 if (!bankAccount.Equals(item)) {
@@ -547,7 +545,7 @@ namespace PelvaTor {
                         if (err == TzCommandError.OK) {
                             dt = r.DS.Tables["Bank"];
                             bank.Reset();
-                            bank.Import(dt.Rows[0], onlyBasic: false);
+                            bank.Import(dt.Rows[0], false);
                             if (this.hashBanks.ContainsKey(bank.Code)) {
                                 Bank item = this.hashBanks[bank.Code];
                                 if (!bank.Equals(item)) {
@@ -606,7 +604,7 @@ namespace PelvaTor {
                             this.hashNumRanges.Clear();
                             foreach (DataRow row in dt1.Rows) {
                                 var c = new NumRange();
-                                c.Import(row, onlyBasic: false);
+                                c.Import(row, false);
                                 this.numRangeList.Add(c);
                                 this.hashNumRanges.Add(c.Code, c);
                             }
@@ -633,12 +631,12 @@ namespace PelvaTor {
                             this.hashPayTerms.Clear();
                             foreach (DataRow row in dt1.Rows) {
                                 var pt = new PayTerm();
-                                pt.Import(row, onlyBasic: false);
+                                pt.Import(row, false);
                                 this.payTermList.Add(pt);
                                 this.hashPayTerms.Add(pt.Code, pt);
                                 foreach (DataRow rowtd in dt2.Select(filter + " = " + pt.ID, "")) {
                                     var ptd = new PayTermDetail();
-                                    ptd.Import(rowtd, onlyBasic: false);
+                                    ptd.Import(rowtd, false);
                                     pt.Details.Add(ptd);
                                 }
                             }

@@ -11,7 +11,7 @@ using DradaVel.DataCache.ObbenixCache;
 
 namespace PelvaTor
 {
-	public partial class TzClientManager : TzBaseClientManager, IClientQueryManager, IQueryManager
+	public partial class TzClientManager : TzBaseClientManager, DradaVel.IClientQueryManager, IQueryManager
 	{
         #region SAPI-3.0
 

@@ -12,7 +12,7 @@ namespace PelvaTor
 {
     [Guid("23C18C2F-F346-4491-AD8E-E77731ABB409"), ComVisible(false)]
     [ClassInterface(ClassInterfaceType.None)]
-    public partial class TzClientManager : TzBaseClientManager, IClientQueryManager
+    public partial class TzClientManager : TzBaseClientManager, DradaVel.IClientQueryManager
     {
         private readonly ICache accCache = new Cache();
         private readonly ICache ccAmountCache = new Cache();
@@ -127,8 +127,37 @@ namespace PelvaTor
         public FiscalYear FiscalYear { get { return (fiscalYear); } }
         public VATPeriod VatPeriod { get { return (vatPeriod); } }
         public UserAccount UserAccount { get { return (userAccount); } }
-        int IClientQueryManager.ClientID { get { return (Client.ID); } }
-        Guid IClientQueryManager.ClientGUID { get { return (Client.GUID); } }
+        int DradaVel.IClientQueryManager.ClientID { get { return (Client.ID); } }
+        Guid DradaVel.IClientQueryManager.ClientGUID { get { return (Client.GUID); } }
+
+        // Formular für Rückfragen und das Umleiten von Aufrufen (wie in der Kopie von 020)
+        System.Windows.Forms.Form activeForm;
+
+        /// <summary>
+        /// Aktives Formular des Clients; ohne Oberfläche immer null
+        /// </summary>
+        public System.Windows.Forms.Form ActiveForm
+        {
+            get
+            {
+                if (!withGUI) return null;
+                lock (syncActiveForm)
+                {
+                    if (activeForm != null && activeForm.IsDisposed) activeForm = null;
+                    return activeForm;
+                }
+            }
+            set
+            {
+                if (!withGUI) return;
+                lock (syncActiveForm) activeForm = value;
+            }
+        }
+
+        /// <summary>
+        /// Ziel für das Umleiten von Aufrufen in den Thread der Oberfläche: das aktive Formular
+        /// </summary>
+        public System.ComponentModel.ISynchronizeInvoke SyncInvoke { get { return ActiveForm; } }
         public bool DefLoadCOAPlainBalance { get { return (defLoadCOAPlainBalance); } set { defLoadCOAPlainBalance = value; } }
         public bool DefLoadCOAMirrorsBalance { get { return (defLoadCOAMirrorsBalance); } set { defLoadCOAMirrorsBalance = value; } }
         public bool DefLoadCOAMonthsBalance { get { return (defLoadCOAMonthsBalance); } set { defLoadCOAMonthsBalance = value; } }
@@ -216,7 +245,7 @@ namespace PelvaTor
                 DataTable dtVATPeriod = query.DS.Tables["VATPeriod"];
                 DataTable dtRepLanguage = query.DS.Tables["RepLanguage"];
                 DataTable dtNumRange = query.DS.Tables["NumRange"];
-                if (dtUserAccount != null && dtUserAccount.Rows.Count > 0) { userAccount.Import(dtUserAccount.Rows[0], unmodified: false); }
+                if (dtUserAccount != null && dtUserAccount.Rows.Count > 0) { userAccount.Import(dtUserAccount.Rows[0], false); }
 
                 bool useGUID = false;
                 int currClientID = -1;
@@ -252,7 +281,7 @@ namespace PelvaTor
                     foreach (DataRow dr in dtClient.Rows)
                     {
                         Client cli = new Client();
-                        cli.Import(dr, unmodified: false);
+                        cli.Import(dr, false);
                         cli.originalID = cli.ID;
                         cli.isCurrent = false;
                         if (useGUID) { cli.ID = ++lastVirtClientID; }
@@ -276,7 +305,7 @@ namespace PelvaTor
                     foreach (DataRow dr in dtFiscalYear.Rows)
                     {
                         FiscalYear fyear = new FiscalYear();
-                        fyear.Import(dr, unmodified: false);
+                        fyear.Import(dr, false);
                         if (useGUID)
                         {
                             dictGuidClients[fyear[TzFiscalYearFrnFilter.clientGUID].GuidValue].FiscalYears.Add(fyear);
@@ -308,7 +337,7 @@ namespace PelvaTor
                     foreach (DataRow dr in dtVATPeriod.Rows)
                     {
                         VATPeriod vatPered = new VATPeriod();
-                        vatPered.Import(dr, unmodified: false);
+                        vatPered.Import(dr, false);
                         if (useGUID)
                         {
                             dictGuidClients[vatPered[TzVATPeriodFrnFilter.clientGUID].GuidValue].VatPeriods.Add(vatPered);
@@ -338,7 +367,7 @@ namespace PelvaTor
                     foreach (DataRow dr in dtNumRange.Rows)
                     {
                         NumRange numRange = new NumRange();
-                        numRange.Import(dr, unmodified: false);
+                        numRange.Import(dr, false);
                         NumRanges.Add(numRange);
                     }
                 }
@@ -347,7 +376,7 @@ namespace PelvaTor
                     foreach (DataRow dr in dtRepLanguage.Rows)
                     {
                         RepLanguage newRepLang = new RepLanguage();
-                        newRepLang.Import(dr, unmodified: false);
+                        newRepLang.Import(dr, false);
                         RepLanguages.Add(newRepLang);
                         if (newRepLang.ID == currRepLangID) { repLanguage.Import(newRepLang); }
                     }
@@ -477,7 +506,7 @@ namespace PelvaTor
                             foreach (DataRow dr in dt.Rows)
                             {
                                 Account a = new Account();
-                                a.Import(dr, unmodified: false);
+                                a.Import(dr, false);
                                 accCache.AddData(a, clientKey, balanceKey, new TzDataRowKey(a));
                             }
                         }

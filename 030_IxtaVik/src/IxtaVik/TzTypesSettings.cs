@@ -303,6 +303,16 @@ namespace IxtaVik
             return dir;
         }
 
+        /// <summary>
+        /// Benutzerverzeichnis der Anwendung mit Unterverzeichnis; ausser bei create == false wird es angelegt.
+        /// </summary>
+        public static string GetAppDataDirectory(string subDir, bool? create)
+        {
+            string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Obbenix", subDir ?? "");
+            if (create != false) Directory.CreateDirectory(dir);
+            return dir;
+        }
+
         public static string GetCommonAppDirectory(string subDir = "")
         {
             string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Obbenix", subDir ?? "");

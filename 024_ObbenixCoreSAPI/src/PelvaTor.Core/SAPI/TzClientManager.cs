@@ -9,7 +9,7 @@ using IxtaVik;
 
 namespace PelvaTor
 {
-	public partial class TzClientManager : TzBaseClientManager, IClientQueryManager
+	public partial class TzClientManager : TzBaseClientManager, DradaVel.IClientQueryManager
 	{
 		#region Inherited API
 		public TzCommandError SaveUserProfile(IUserAccount user = null)

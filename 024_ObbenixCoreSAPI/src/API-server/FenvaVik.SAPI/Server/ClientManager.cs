@@ -11,11 +11,10 @@ using System.Runtime.InteropServices;
 using PelvaTor;
 using DradaVel;
 using IxtaVik;
-using IxtaVik.SQLite;
 
 namespace PelvaTor
 {
-	public partial class TzClientManager : TzBaseClientManager, IClientQueryManager
+	public partial class TzClientManager : TzBaseClientManager, DradaVel.IClientQueryManager
 	{
 		#region IClientQueryManager methods
 

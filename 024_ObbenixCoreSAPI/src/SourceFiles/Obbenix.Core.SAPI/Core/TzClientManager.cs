@@ -4,10 +4,11 @@ using System.Collections.Generic;
 
 using DradaVel;
 using IxtaVik;
+using ObbenixCache = DradaVel.DataCache.ObbenixCache;
 
 namespace PelvaTor
 {
-    public partial class TzClientManager : TzBaseClientManager, IClientQueryManager
+    public partial class TzClientManager : TzBaseClientManager, DradaVel.IClientQueryManager
     {
         #region FIND FREE INVOICE
 

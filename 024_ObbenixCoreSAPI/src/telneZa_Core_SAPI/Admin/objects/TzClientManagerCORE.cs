@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using IxtaVik;
 using DradaVel;
 using DradaVel.DataCache;
+using ObbenixCache = DradaVel.DataCache.ObbenixCache;
 
 namespace PelvaTor {
 	public partial class TzClientManager {

@@ -193,6 +193,15 @@ namespace DradaVel
             set { this[TzPartyFilter.zip].Value = value; }
         }
 
+        /// <summary>
+        /// MWST-Nummer (UID) der Partei
+        /// </summary>
+        public string UID
+        {
+            get { return this[TzPartyFilter.uid].StringValue; }
+            set { this[TzPartyFilter.uid].Value = value; }
+        }
+
         #endregion
 
         public Person Person

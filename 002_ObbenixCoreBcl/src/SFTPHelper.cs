@@ -39,7 +39,7 @@ public static class SFTPHelper
 
   private static BigInteger GetBigInteger(byte[] bytes)
   {
-    return new BigInteger(bytes.Reverse().ToArray().Concat(new byte[] { 0 }).ToArray());
+    return new BigInteger(Enumerable.Reverse(bytes).Concat(new byte[] { 0 }).ToArray());
   }
 
   /// <summary>

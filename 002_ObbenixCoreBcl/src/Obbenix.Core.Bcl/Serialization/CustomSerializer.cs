@@ -1,0 +1,63 @@
+using System;
+using LanviRa.EBICS.Keys;
+using Newtonsoft.Json;
+using Obbenix.Core.Bcl.EBICS.Keys;
+
+namespace LanviRa
+{
+    /// <summary>
+    /// Speichert Einstellungsobjekte (Bankverbindung, Zahlungsauftrag) als JSON mit Typnamen,
+    /// sodass Deserialize wieder das Objekt des gespeicherten Typs liefert; Schlüssel als RSA-XML
+    /// </summary>
+    public static class CustomSerializer
+    {
+        private static JsonSerializerSettings CreateSettings(bool indented)
+        {
+            var settings = new JsonSerializerSettings
+            {
+                TypeNameHandling = TypeNameHandling.Auto,
+                Formatting = indented ? Formatting.Indented : Formatting.None,
+                NullValueHandling = NullValueHandling.Ignore,
+            };
+            settings.Converters.Add(new KeyConverter());
+            return settings;
+        }
+
+        /// <summary>
+        /// indented: lesbar eingerückt
+        /// </summary>
+        public static string Serialize(object value, bool indented)
+        {
+            // Typname auch beim Wurzelobjekt, damit Deserialize ohne Zieltyp auskommt
+            return JsonConvert.SerializeObject(value, typeof(object), CreateSettings(indented));
+        }
+
+        public static object Deserialize(string value)
+        {
+            return JsonConvert.DeserializeObject(value, typeof(object), CreateSettings(false));
+        }
+
+        // Private RSA-Schlüssel als XML-Text (IKey.ToXmlString)
+        private class KeyConverter : JsonConverter
+        {
+            public override bool CanConvert(Type objectType)
+            {
+                return typeof(IKey).IsAssignableFrom(objectType);
+            }
+
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
+            {
+                writer.WriteValue(((IKey)value).ToXmlString());
+            }
+
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+            {
+                if (reader.TokenType == JsonToken.Null)
+                    return null;
+                var key = new RsaKey(new System.Security.Cryptography.RSACryptoServiceProvider { PersistKeyInCsp = false });
+                key.FromXmlString((string)reader.Value);
+                return key;
+            }
+        }
+    }
+}

@@ -1,0 +1,140 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Security.Cryptography;
+using System.Threading.Tasks;
+using LanviRa.EBICS;
+using SelviRel;
+using Xunit;
+using ZALVILIX;
+
+namespace Obbenix.Tests.Ebics
+{
+    /// <summary>
+    /// EBICS-Client (002) über EBICSServerManager gegen den Bank-Stand-in (stubs/EbicsBank), einmal je Testklasse gestartet.
+    /// </summary>
+    public class EbicsClientTests : IClassFixture<EbicsBankStandIn>
+    {
+        private readonly EbicsBankStandIn _bank;
+
+        public EbicsClientTests(EbicsBankStandIn bank)
+        {
+            _bank = bank;
+        }
+
+        private static string Pain001()
+        {
+            var debtor = new Party { Nm = "Treuhand Meier AG" };
+            debtor.PstlAdr.TwnNm = "Zürich";
+            debtor.PstlAdr.Ctry = "CH";
+            var payment = new CreditorPayment { PmtInfId = "PMT1", PmtMtd = PaymentMethodCode.TRF, ReqdExctnDt = new DateTime(2026, 12, 15), BtchBookg = true };
+            payment.DbtrAcct.IBAN = "CH9300762011623852957";
+            payment.Bank.BICFI = "UBSWCHZH80A";
+            var detail = new CreditorPaymentDetail { InstrId = "PMT1-1", EndToEndId = "PMT1-E2E", Amount = 100.50m, CurrencyCode = "CHF", ChrgBr = ChargeBearerTypeCode.SLEV };
+            detail.Cdtr.Nm = "Müller GmbH";
+            detail.Cdtr.PstlAdr.TwnNm = "Bern";
+            detail.Cdtr.PstlAdr.Ctry = "CH";
+            detail.CdtrAcct.IBAN = "CH5604835012345678009";
+            payment.CdtTrfTxInf.Add(detail);
+            var manager = new pain_001_001_09Manager(debtor);
+            manager.AddPayment(payment);
+            return manager.Serialize();
+        }
+
+        private static BCRequest UploadRequest(string content)
+        {
+            var request = new BCRequest();
+            request.RequestContent.Add(new BCContentFile { ID = "ORDER1", Name = "ORDER1.xml", Content = content });
+            return request;
+        }
+
+        private string[] Uploads(string userID)
+        {
+            string folder = Path.Combine(_bank.DataDir, "upload", EbicsBankStandIn.PartnerID + "_" + userID);
+            return Directory.Exists(folder) ? Directory.GetFiles(folder) : new string[0];
+        }
+
+        [Fact]
+        public async Task KeyInitialisation_IniHiaHpb_SubscriberKeysAtBankAndBankKeysInSettings()
+        {
+            var settings = _bank.CreateSettings("USER1");
+            await _bank.InitialiseAsync(settings);
+
+            string subscriber = Path.Combine(_bank.DataDir, "subscribers", "PARTNER1_USER1");
+            Assert.Contains(Convert.ToBase64String(settings.SignKey.Modulus), File.ReadAllText(Path.Combine(subscriber, "signature.xml")));
+            Assert.Contains(Convert.ToBase64String(settings.EncryptionKey.Modulus), File.ReadAllText(Path.Combine(subscriber, "encryption.xml")));
+
+            var bankAuth = new RSACryptoServiceProvider();
+            bankAuth.FromXmlString(File.ReadAllText(Path.Combine(_bank.DataDir, "bank", "authentication.xml")));
+            Assert.Equal(bankAuth.ExportParameters(false).Modulus, settings.AuthenticationPubKey.Modulus);
+            Assert.Equal(SecurityVersion.X002, settings.AuthenticationPubKey.Version);
+            Assert.Equal(SecurityVersion.E002, settings.EncryptionPubKey.Version);
+        }
+
+        [Fact]
+        public async Task Upload_Pain001_IsStoredAtTheBank()
+        {
+            var settings = _bank.CreateSettings("USER2");
+            var manager = await _bank.InitialiseAsync(settings);
+            string pain001 = Pain001();
+
+            var response = await manager.SendFilesRequestAsync(UploadRequest(pain001));
+
+            Assert.True(response.CommandOK);
+            string stored = Assert.Single(Uploads("USER2"));
+            Assert.EndsWith("_pain.001.xml", stored);
+            Assert.Equal(pain001, File.ReadAllText(stored));
+        }
+
+        [Fact]
+        public async Task Download_Camt053InSegments_IsReadBy006()
+        {
+            var settings = _bank.CreateSettings("USER3");
+            var manager = await _bank.InitialiseAsync(settings);
+            string folder = Path.Combine(_bank.DataDir, "download", "camt.053");
+            Directory.CreateDirectory(folder);
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../Ebics/camt053.xml"), Path.Combine(folder, "stmt-2026-11.xml"), true);
+
+            var request = new BCRequest { DateFrom = new DateTime(2026, 11, 1), DateUntil = new DateTime(2026, 11, 30) };
+            request.Managers.Add(typeof(camt_053_001Manager));
+            var response = await manager.GetFilesRequestAsync(request);
+
+            Assert.True(response.CommandOK);
+            var file = Assert.Single(response.ResponseContent);
+            var camt = Assert.IsType<camt_053_001_04Manager>(XmlDocumentManager.CreateXmlDocumentManager(file.Content));
+            var statement = Assert.Single(camt.Statements);
+            Assert.Equal("CH9300762011623852957", statement.IBAN);
+            Assert.Equal(2, statement.Entries.Count);
+        }
+
+        [Fact]
+        public async Task Download_UnknownSubscriber_FailsWithEbicsUserUnknown()
+        {
+            var settings = _bank.CreateSettings("STRANGER");
+            settings.AuthenticationPubKey = new EbicsPubKey(EbicsBankStandIn.NewKey(), SecurityVersion.X002);
+            settings.EncryptionPubKey = new EbicsPubKey(EbicsBankStandIn.NewKey(), SecurityVersion.E002);
+            var manager = new EBICSServerManager();
+            manager.Connect(settings, new PublicSettings());
+
+            var request = new BCRequest();
+            request.Managers.Add(typeof(camt_053_001Manager));
+            Assert.False((await manager.GetFilesRequestAsync(request)).CommandOK);
+
+            var error = await Assert.ThrowsAsync<Exception>(() => manager.SendOrderAsync(manager.GetDownloadOrder("Z53", null, null, "camt.053", settings.Camt053ServiceParams)));
+            Assert.Contains("091003", error.Message);
+        }
+
+        [Fact]
+        public async Task Upload_SignedWithAnotherKey_IsRefusedWithSignatureVerificationFailed()
+        {
+            var settings = _bank.CreateSettings("USER4");
+            var manager = await _bank.InitialiseAsync(settings);
+            settings.SignKey = EbicsBankStandIn.NewKey();
+
+            var error = await Assert.ThrowsAsync<Exception>(() => manager.SendFilesRequestAsync(UploadRequest(Pain001())));
+
+            Assert.Contains("091301", error.Message);
+            Assert.Empty(Uploads("USER4"));
+        }
+    }
+}

@@ -58,6 +58,8 @@ namespace EbicsBank
 			public readonly MemoryStream Data = new MemoryStream();
 			public List<byte[]> Segments;
 			public string SignatureVersion;
+			public List<string> Files;
+			public string FetchedList;
 			public byte[] SignatureValue;
 		}
 
@@ -239,7 +241,11 @@ namespace EbicsBank
 			{
 				string receipt = Text(Child(Child(doc.DocumentElement, "body"), "TransferReceipt"), "ReceiptCode");
 				lock (gate)
+				{
 					transactions.Remove(tx.Id);
+					if (receipt == "0")
+						File.AppendAllLines(tx.FetchedList, tx.Files);
+				}
 				Console.WriteLine($"{tx.OrderType} {tx.Partner}/{tx.User}: receipt {receipt}");
 				return TransactionResponse(ns, version, tx, "Receipt", null, receipt == "0" ? "011000" : "011001", "000000", null);
 			}
@@ -295,6 +301,22 @@ namespace EbicsBank
 			string folderName = DownloadName(tx.OrderType, details);
 			string source = Path.Combine(root, "download", folderName);
 			string[] files = Directory.Exists(source) ? Directory.GetFiles(source, "*.xml").OrderBy(f => f, StringComparer.Ordinal).ToArray() : new string[0];
+			XmlElement range = details.GetElementsByTagName("DateRange").OfType<XmlElement>().FirstOrDefault();
+			string fetchedList = Path.Combine(folder, "fetched-" + folderName + ".txt");
+			if (range != null)
+			{
+				// Zeitraum: Dateien, deren Erstellungsdatum (GrpHdr/CreDtTm) darin liegt, auch schon abgeholte
+				DateTime start = DateTime.Parse(Text(range, "Start")), end = DateTime.Parse(Text(range, "End"));
+				files = files.Where(f => { DateTime created = Created(f); return created >= start && created <= end; }).ToArray();
+			}
+			else
+			{
+				// ohne Zeitraum: nur, was der Teilnehmer noch nicht mit positiver Quittung abgeholt hat
+				var fetched = File.Exists(fetchedList) ? new HashSet<string>(File.ReadAllLines(fetchedList)) : new HashSet<string>();
+				files = files.Where(f => !fetched.Contains(Path.GetFileName(f))).ToArray();
+			}
+			tx.Files = files.Select(Path.GetFileName).ToList();
+			tx.FetchedList = fetchedList;
 			if (files.Length == 0)
 			{
 				Console.WriteLine($"{tx.OrderType} {partner}/{user}: no {folderName} data");
@@ -413,6 +435,14 @@ namespace EbicsBank
 				case "BTD": return Text(Child(Child(details, "BTDOrderParams"), "Service"), "MsgName") ?? throw new BankError("091112", "MsgName missing");
 				default: throw new BankError("091005", "download order type " + orderType);
 			}
+		}
+
+		private static DateTime Created(string file)
+		{
+			var doc = new XmlDocument();
+			doc.Load(file);
+			var created = doc.GetElementsByTagName("CreDtTm").OfType<XmlElement>().FirstOrDefault();
+			return created == null ? File.GetLastWriteTime(file).Date : DateTime.Parse(created.InnerText.Trim()).Date;
 		}
 
 		// eine Datei roh, mehrere als ZIP

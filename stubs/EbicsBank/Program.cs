@@ -3,7 +3,8 @@
 //   subscribers.txt             bekannte Teilnehmer, je Zeile "PartnerID UserID"
 //   bank/                       eigene Schlüssel (X002, E002), beim ersten Start erzeugt
 //   subscribers/P_U/            Schlüssel des Teilnehmers aus INI (signature.xml) und HIA (authentication.xml, encryption.xml)
-//   download/camt.053/*.xml     Dateien für Z53/C53, FDL mit FileFormat camt.053, BTD mit MsgName camt.053 (ebenso camt.054, pain.002)
+//   download/camt.053/*.xml     Dateien für Z53/C53, FDL mit FileFormat camt.053, BTD mit MsgName camt.053 (ebenso camt.054, pain.002);
+//                               mit Zeitraum die Dateien, deren CreDtTm darin liegt, ohne Zeitraum die noch nicht quittierten
 //   upload/P_U/                 empfangene, entschlüsselte und geprüfte Aufträge (z.B. pain.001)
 // Aufruf: mono EbicsBank.exe --port 8443 --data <Ordner> [--host OBBENIXBANK] [--segment-size BYTES]
 using System;

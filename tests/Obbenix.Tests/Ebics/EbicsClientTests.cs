@@ -95,7 +95,7 @@ namespace Obbenix.Tests.Ebics
             Directory.CreateDirectory(folder);
             File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../Ebics/camt053.xml"), Path.Combine(folder, "stmt-2026-11.xml"), true);
 
-            var request = new BCRequest { DateFrom = new DateTime(2026, 11, 1), DateUntil = new DateTime(2026, 11, 30) };
+            var request = new BCRequest { DateFrom = new DateTime(2026, 12, 1), DateUntil = new DateTime(2026, 12, 31) };
             request.Managers.Add(typeof(camt_053_001Manager));
             var response = await manager.GetFilesRequestAsync(request);
 
@@ -105,6 +105,26 @@ namespace Obbenix.Tests.Ebics
             var statement = Assert.Single(camt.Statements);
             Assert.Equal("CH9300762011623852957", statement.IBAN);
             Assert.Equal(2, statement.Entries.Count);
+        }
+
+        [Fact]
+        public async Task Download_WithoutDateRange_ReceiptMarksFilesFetched()
+        {
+            var settings = _bank.CreateSettings("USER5");
+            var manager = await _bank.InitialiseAsync(settings);
+            string folder = Path.Combine(_bank.DataDir, "download", "camt.054");
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "ntfctn-1.xml"), File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../Ebics/camt053.xml"))
+                .Replace("camt.053.001.04", "camt.054.001.04").Replace("BkToCstmrStmt", "BkToCstmrDbtCdtNtfctn").Replace("Stmt>", "Ntfctn>"));
+            var request = new BCRequest();
+            request.Managers.Add(typeof(camt_054_001Manager));
+
+            var first = await manager.GetFilesRequestAsync(request);
+            var second = await manager.GetFilesRequestAsync(request);
+
+            Assert.IsType<camt_054_001_04Manager>(XmlDocumentManager.CreateXmlDocumentManager(Assert.Single(first.ResponseContent).Content));
+            Assert.True(second.CommandOK);
+            Assert.Empty(second.ResponseContent);
         }
 
         [Fact]

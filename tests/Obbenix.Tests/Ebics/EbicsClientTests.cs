@@ -22,25 +22,6 @@ namespace Obbenix.Tests.Ebics
             _bank = bank;
         }
 
-        private static string Pain001()
-        {
-            var debtor = new Party { Nm = "Treuhand Meier AG" };
-            debtor.PstlAdr.TwnNm = "Zürich";
-            debtor.PstlAdr.Ctry = "CH";
-            var payment = new CreditorPayment { PmtInfId = "PMT1", PmtMtd = PaymentMethodCode.TRF, ReqdExctnDt = new DateTime(2026, 12, 15), BtchBookg = true };
-            payment.DbtrAcct.IBAN = "CH9300762011623852957";
-            payment.Bank.BICFI = "UBSWCHZH80A";
-            var detail = new CreditorPaymentDetail { InstrId = "PMT1-1", EndToEndId = "PMT1-E2E", Amount = 100.50m, CurrencyCode = "CHF", ChrgBr = ChargeBearerTypeCode.SLEV };
-            detail.Cdtr.Nm = "Müller GmbH";
-            detail.Cdtr.PstlAdr.TwnNm = "Bern";
-            detail.Cdtr.PstlAdr.Ctry = "CH";
-            detail.CdtrAcct.IBAN = "CH5604835012345678009";
-            payment.CdtTrfTxInf.Add(detail);
-            var manager = new pain_001_001_09Manager(debtor);
-            manager.AddPayment(payment);
-            return manager.Serialize();
-        }
-
         private static BCRequest UploadRequest(string content)
         {
             var request = new BCRequest();
@@ -76,7 +57,7 @@ namespace Obbenix.Tests.Ebics
         {
             var settings = _bank.CreateSettings("USER2");
             var manager = await _bank.InitialiseAsync(settings);
-            string pain001 = Pain001();
+            string pain001 = EbicsTestData.Pain001();
 
             var response = await manager.SendFilesRequestAsync(UploadRequest(pain001));
 
@@ -93,7 +74,7 @@ namespace Obbenix.Tests.Ebics
             var manager = await _bank.InitialiseAsync(settings);
             string folder = Path.Combine(_bank.DataDir, "download", "camt.053");
             Directory.CreateDirectory(folder);
-            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../Ebics/camt053.xml"), Path.Combine(folder, "stmt-2026-11.xml"), true);
+            File.Copy(EbicsTestData.Camt053File, Path.Combine(folder, "stmt-2026-11.xml"), true);
 
             var request = new BCRequest { DateFrom = new DateTime(2026, 12, 1), DateUntil = new DateTime(2026, 12, 31) };
             request.Managers.Add(typeof(camt_053_001Manager));
@@ -114,7 +95,7 @@ namespace Obbenix.Tests.Ebics
             var manager = await _bank.InitialiseAsync(settings);
             string folder = Path.Combine(_bank.DataDir, "download", "camt.054");
             Directory.CreateDirectory(folder);
-            File.WriteAllText(Path.Combine(folder, "ntfctn-1.xml"), File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../Ebics/camt053.xml"))
+            File.WriteAllText(Path.Combine(folder, "ntfctn-1.xml"), File.ReadAllText(EbicsTestData.Camt053File)
                 .Replace("camt.053.001.04", "camt.054.001.04").Replace("BkToCstmrStmt", "BkToCstmrDbtCdtNtfctn").Replace("Stmt>", "Ntfctn>"));
             var request = new BCRequest();
             request.Managers.Add(typeof(camt_054_001Manager));
@@ -151,7 +132,7 @@ namespace Obbenix.Tests.Ebics
             var manager = await _bank.InitialiseAsync(settings);
             settings.SignKey = EbicsBankStandIn.NewKey();
 
-            var error = await Assert.ThrowsAsync<Exception>(() => manager.SendFilesRequestAsync(UploadRequest(Pain001())));
+            var error = await Assert.ThrowsAsync<Exception>(() => manager.SendFilesRequestAsync(UploadRequest(EbicsTestData.Pain001())));
 
             Assert.Contains("091301", error.Message);
             Assert.Empty(Uploads("USER4"));

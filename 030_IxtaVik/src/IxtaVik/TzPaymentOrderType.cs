@@ -35,5 +35,9 @@ namespace IxtaVik
         [TzPersonRoleAttribute(TzPersonRole.DebtorPerson)]
         [TzHelpTopicAttribute(TzHelpTopic.Debitoren_debit_direct)]
         PAIN_008,
+        // Namen, unter denen die Zahlungsauftrags-Einstellungen (027) die Werte verwenden
+        DebitDirect = DIRECT_DEBIT,
+        Pain001 = PAIN_001,
+        Pain008 = PAIN_008,
     }
 }

@@ -89,6 +89,59 @@ namespace Obbenix.Tests.Ebics
         }
 
         [Fact]
+        public async Task Upload_InSegments_IsJoinedAtTheBank()
+        {
+            var settings = _bank.CreateSettings("USER6");
+            var manager = await _bank.InitialiseAsync(settings);
+            string pain001 = EbicsTestData.Pain001();
+            var order = manager.GetUploadOrder("XE2", "pain.001", settings.Pain001ServiceParams, pain001);
+            order.MaximumSegmentsSize = 256;
+            Assert.True(order.SegmentsCount > 1);
+
+            Assert.True(await manager.SendOrderAsync(order));
+
+            Assert.Equal(pain001, File.ReadAllText(Assert.Single(Uploads("USER6"))));
+        }
+
+        [Fact]
+        public async Task H005_BtuUploadAndBtdDownload()
+        {
+            var settings = _bank.CreateSettings("USER7", EbicsVersion.H005);
+            var manager = await _bank.InitialiseAsync(settings);
+            Directory.CreateDirectory(Path.Combine(_bank.DataDir, "download", "camt.053"));
+            File.Copy(EbicsTestData.Camt053File, Path.Combine(_bank.DataDir, "download", "camt.053", "stmt-2026-11.xml"), true);
+            string pain001 = EbicsTestData.Pain001();
+
+            Assert.True((await manager.SendFilesRequestAsync(UploadRequest(pain001))).CommandOK);
+            var request = new BCRequest { DateFrom = new DateTime(2026, 12, 1), DateUntil = new DateTime(2026, 12, 31) };
+            request.Managers.Add(typeof(camt_053_001Manager));
+            var response = await manager.GetFilesRequestAsync(request);
+
+            Assert.Equal(pain001, File.ReadAllText(Assert.Single(Uploads("USER7"))));
+            Assert.IsType<camt_053_001_04Manager>(XmlDocumentManager.CreateXmlDocumentManager(Assert.Single(response.ResponseContent).Content));
+        }
+
+        [Fact]
+        public async Task FulUploadAndFdlDownload()
+        {
+            var settings = _bank.CreateSettings("USER8");
+            settings.pain001OrderType = "FUL";
+            settings.camt53OrderType = "FDL";
+            var manager = await _bank.InitialiseAsync(settings);
+            Directory.CreateDirectory(Path.Combine(_bank.DataDir, "download", "camt.053"));
+            File.Copy(EbicsTestData.Camt053File, Path.Combine(_bank.DataDir, "download", "camt.053", "stmt-2026-11.xml"), true);
+            string pain001 = EbicsTestData.Pain001();
+
+            Assert.True((await manager.SendFilesRequestAsync(UploadRequest(pain001))).CommandOK);
+            var request = new BCRequest { DateFrom = new DateTime(2026, 12, 1), DateUntil = new DateTime(2026, 12, 31) };
+            request.Managers.Add(typeof(camt_053_001Manager));
+            var response = await manager.GetFilesRequestAsync(request);
+
+            Assert.EndsWith("_pain.001.xml", Assert.Single(Uploads("USER8")));
+            Assert.Single(response.ResponseContent);
+        }
+
+        [Fact]
         public async Task Download_WithoutDateRange_ReceiptMarksFilesFetched()
         {
             var settings = _bank.CreateSettings("USER5");

@@ -1,5 +1,5 @@
 // Stand-in für den EBICS-Server einer Bank: die Auftragsarten, die der Client (002) sendet.
-// INI/HIA speichern die Schlüssel des Teilnehmers, HPB liefert die Bankschlüssel, Uploads (XE2/XE3/FUL/BTU) werden
+// INI/HIA speichern die Schlüssel des Teilnehmers, HCS ersetzt sie, HPB liefert die Bankschlüssel, Uploads (XE2/XE3/FUL/BTU) werden
 // entschlüsselt, die EU geprüft und die Auftragsdatei abgelegt, Downloads (Z53/Z54/Z01/C53/C54/FDL/BTD) liefern die
 // Dateien des Download-Ordners verschlüsselt für den Teilnehmer. Fehler gehen mit dem EBICS-Rückgabecode zurück.
 using System;
@@ -354,6 +354,10 @@ namespace EbicsBank
 					bodyCode = "091301";
 					Console.WriteLine($"{tx.OrderType} {tx.Partner}/{tx.User}: signature verification failed");
 				}
+				else if (tx.OrderType == "HCS")
+				{
+					ChangeKeys(tx, orderData);
+				}
 				else
 				{
 					string target = Path.Combine(root, "upload", tx.Partner + "_" + tx.User);
@@ -364,6 +368,30 @@ namespace EbicsBank
 				}
 			}
 			return TransactionResponse(ns, version, tx, "Transfer", segment, "000000", bodyCode, null);
+		}
+
+		// HCS: neue Schlüssel des Teilnehmers, mit der EU des bisherigen Signaturschlüssels freigegeben
+		private void ChangeKeys(Transaction tx, byte[] orderData)
+		{
+			var data = new XmlDocument();
+			data.LoadXml(Encoding.UTF8.GetString(orderData));
+			if (Text(data.DocumentElement, "PartnerID") != tx.Partner || Text(data.DocumentElement, "UserID") != tx.User)
+				throw new BankError("091002", "order data of another subscriber");
+			PublicKey auth = ReadKey(Child(data.DocumentElement, "AuthenticationPubKeyInfo"), "AuthenticationVersion");
+			PublicKey enc = ReadKey(Child(data.DocumentElement, "EncryptionPubKeyInfo"), "EncryptionVersion");
+			PublicKey sig = ReadKey(Child(data.DocumentElement, "SignaturePubKeyInfo"), "SignatureVersion");
+			if (sig.Version != "A005" && sig.Version != "A006")
+				throw new BankError("091201", "signature version " + sig.Version);
+			if (auth.Version != "X002")
+				throw new BankError("091202", "authentication version " + auth.Version);
+			if (enc.Version != "E002")
+				throw new BankError("091203", "encryption version " + enc.Version);
+
+			string folder = SubscriberFolder(tx.Partner, tx.User);
+			File.WriteAllText(Path.Combine(folder, "signature.xml"), sig.ToXml());
+			File.WriteAllText(Path.Combine(folder, "authentication.xml"), auth.ToXml());
+			File.WriteAllText(Path.Combine(folder, "encryption.xml"), enc.ToXml());
+			Console.WriteLine($"HCS {tx.Partner}/{tx.User}: keys changed");
 		}
 
 		#endregion
@@ -418,6 +446,7 @@ namespace EbicsBank
 			{
 				case "XE2": case "CCT": return "pain.001";
 				case "XE3": case "CDD": return "pain.008";
+				case "HCS": return "HCS";
 				case "FUL": return Text(Child(details, "FULOrderParams"), "FileFormat") ?? throw new BankError("091112", "FileFormat missing");
 				case "BTU": return Text(Child(Child(details, "BTUOrderParams"), "Service"), "MsgName") ?? throw new BankError("091112", "MsgName missing");
 				default: throw new BankError("091005", "upload order type " + orderType);

@@ -13,7 +13,7 @@ namespace Obbenix.Tests.Ebics
 {
     /// <summary>
     /// Startet stubs/EbicsBank auf einem freien Port von 127.0.0.1 mit einem leeren Datenordner und den Teilnehmern
-    /// PARTNER1/USER1 bis USER8; Downloads in Segmenten von 512 Bytes, damit die Segmentierung mitläuft.
+    /// PARTNER1/USER1 bis USER9; Downloads in Segmenten von 512 Bytes, damit die Segmentierung mitläuft.
     /// </summary>
     public sealed class EbicsBankStandIn : IDisposable
     {
@@ -34,7 +34,7 @@ namespace Obbenix.Tests.Ebics
 
             DataDir = Path.Combine(Path.GetTempPath(), "ebicsbank-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(DataDir);
-            File.WriteAllLines(Path.Combine(DataDir, "subscribers.txt"), new[] { "PARTNER1 USER1", "PARTNER1 USER2", "PARTNER1 USER3", "PARTNER1 USER4", "PARTNER1 USER5", "PARTNER1 USER6", "PARTNER1 USER7", "PARTNER1 USER8" });
+            File.WriteAllLines(Path.Combine(DataDir, "subscribers.txt"), new[] { "PARTNER1 USER1", "PARTNER1 USER2", "PARTNER1 USER3", "PARTNER1 USER4", "PARTNER1 USER5", "PARTNER1 USER6", "PARTNER1 USER7", "PARTNER1 USER8", "PARTNER1 USER9" });
 
             string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
             string exe = Path.Combine(root, "stubs/EbicsBank/bin/Debug/EbicsBank.exe");

@@ -142,6 +142,28 @@ namespace Obbenix.Tests.Ebics
         }
 
         [Fact]
+        public async Task KeyChange_Hcs_NewKeysWorkAndOldSignatureKeyIsRefused()
+        {
+            var settings = _bank.CreateSettings("USER9");
+            var manager = await _bank.InitialiseAsync(settings);
+            var oldSignKey = settings.SignKey;
+            var sign = EbicsBankStandIn.NewKey();
+            var encryption = EbicsBankStandIn.NewKey();
+            var authentication = EbicsBankStandIn.NewKey();
+
+            Assert.True(await manager.SendOrderAsync(new EbicsOrderHCS(settings, sign, encryption, authentication)));
+            settings.SignKey = sign;
+            settings.EncryptionKey = encryption;
+            settings.AuthenticationKey = authentication;
+
+            Assert.True(await manager.SendHPBAsync());
+            Assert.True((await manager.SendFilesRequestAsync(UploadRequest(EbicsTestData.Pain001()))).CommandOK);
+            settings.SignKey = oldSignKey;
+            var error = await Assert.ThrowsAsync<Exception>(() => manager.SendFilesRequestAsync(UploadRequest(EbicsTestData.Pain001())));
+            Assert.Contains("091301", error.Message);
+        }
+
+        [Fact]
         public async Task Download_WithoutDateRange_ReceiptMarksFilesFetched()
         {
             var settings = _bank.CreateSettings("USER5");

@@ -505,6 +505,19 @@ namespace IxtaVik
         Difference,
         SubPosting,
         TAX = SubPosting,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        ptInvoiceFrCA = Invoice,
+        ptInvoiceFrDO = Invoice,
+        Cash = Payment,
+        SettlePayment = Payment,
+        WriteOffs = WriteOff,
+        CashDiscount = Discount,
+        ExchangeRate = Difference,
+        ExchangeRatePosting = Difference,
+        Currency = Difference,
+        ExchangeDifferenceSettlement = Difference,
+        VAT = SubPosting,
+        VatTotals = SubPosting,
     }
 
     #endregion
@@ -651,6 +664,8 @@ namespace IxtaVik
         [TzCriteriaField(TzFilterDependentType.Client, false)]
         [TzOrderField()]
         isDeleted,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Confirmed = isConfirmed,
     }
 
     #endregion

@@ -382,7 +382,11 @@ namespace IxtaVik
         DELETE,
         SAVE,
         // erste Abfrage einer Datenansicht mit Schema
-        GET_DATA_WITH_SCHEMA = INIT
+        GET_DATA_WITH_SCHEMA = INIT,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Reset = INIT,
+        Delete = DELETE,
+        Save = SAVE,
     };
 
     // **************************************************
@@ -512,6 +516,69 @@ namespace IxtaVik
 
         [TzDataViewPaymentOrder(TzTable.PaymentOrder, TzDataViewEnum.PayablesPaymentOrder, typeof(TzPayablesPaymentOrderDataView), TzHelpTopic.Kreditoren_paymentOrder)]
         PayablesPaymentOrder,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        dvBank = Bank,
+        reportBankView = Bank,
+        dvBakAccount = BankAccount,
+        reportBankAccountView = BankAccount,
+        dvCountry = Country,
+        CountriesSmallCard = Country,
+        reportCountryView = Country,
+        dvCurrency = Currency,
+        reportCurrencyView = Currency,
+        dvDeprecInitValue = Depreciation,
+        DepreciationMachinesSmallCard = Depreciation,
+        reportDepreciationView = Depreciation,
+        dvLanguage = Language,
+        dvAccountNum = NumRange,
+        NumberRange = NumRange,
+        dvPartner = Partner,
+        Partners = Partner,
+        Reminder_Fees = ReminderFee,
+        ZipCodes = ZipCode,
+        dvYearRange = FiscalYear,
+        dvPosting = Posting,
+        dvPOSTING = Posting,
+        PostingView = Posting,
+        Transactions = Posting,
+        TZ_DATAVIEW_POSTING = Posting,
+        PostingFilterView = Posting,
+        dvAccount = Account,
+        dvParty = Party,
+        PartyAddressLabels = Party,
+        PartyAddressList = Party,
+        Kernel_PartyCreditDebit = Party,
+        dvPartyDb = Debtor,
+        Kernel_PartyDebit = Debtor,
+        dvPartyCr = Creditor,
+        Kernel_PartyCredit = Creditor,
+        Receivable_Invoices = ReceivablesInvoice,
+        infoDebitorInvoice = ReceivablesInvoice,
+        dvPayablesInvoice = PayablesInvoice,
+        infoCreditorInvoice = PayablesInvoice,
+        Reminders = Reminder,
+        Receivable_Manual_Payments = ReceivablesManualPayment,
+        ReceivablesManualPayments = ReceivablesManualPayment,
+        dvPayablesManualPayments = PayablesManualPayment,
+        PayablesManualPayments = PayablesManualPayment,
+        Receivable_Payment_Runs = ReceivablesPaymentRun,
+        ReceivablesPaymentRuns = ReceivablesPaymentRun,
+        dvReceivablesESRPayments = ReceivablesESRPayment,
+        ReceivablesESRPayments = ReceivablesESRPayment,
+        dvPayablesPaymentRuns = PayablesPaymentRun,
+        PayablesPaymentRuns = PayablesPaymentRun,
+        dvInterestSetup = Interest,
+        dvPaymentType = PayType,
+        PaymentType = PayType,
+        dvPaymentTerms = PayTerm,
+        Recurrent = RecurrentPosting,
+        dvFRTreeView = FRTreeView,
+        CCOATreeView = COATreeView,
+        dvCashFlow = CashFlow,
+        Standing_Orders = StandingOrder,
+        StandingOrderList = StandingOrder,
+        Receivable_Payment_Orders = ReceivablesPaymentOrder,
+        dvPayablesOrder = PayablesPaymentOrder,
     };
 
     // **************************************************
@@ -647,7 +714,9 @@ namespace IxtaVik
         USER_DEF = 1,
         NONE = 2,
         TEMP = 4,
-        STATIC = 8
+        STATIC = 8,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Static = STATIC,
     }
 
     // **************************************************

@@ -22,7 +22,10 @@ namespace IxtaVik
 		[TzLocalizationAttribute(150308, "Ignore Transaction", null)]
 		Ignore = 3,
 		[TzLocalizationAttribute(150385, "New All Transactions", null)]
-		NewAll = 4
+		NewAll = 4,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		OP_INSERT = New,
+		Overwrite = Override,
 	}
 
     public enum TzErrorLevel
@@ -65,7 +68,42 @@ namespace IxtaVik
 		FULL_CLIENT = 1,
 		FISCAL_YEAR,
 		MANDALINK,
-		CUSTOM
+		CUSTOM,
+		// Namen der Aufrufer (009 JalraRex): Export eines Mandanten, eines Geschäftsjahrs, bis zum Mandalink-Datum oder nach Tabellenfilter
+		Client = FULL_CLIENT,
+		Full = FULL_CLIENT,
+		Complete = FULL_CLIENT,
+		ExportKind_Client = FULL_CLIENT,
+		AllFiscalYears = FULL_CLIENT,
+		FiscalYear = FISCAL_YEAR,
+		Fiscal_Year = FISCAL_YEAR,
+		ExportKind_Year = FISCAL_YEAR,
+		FiscalYearSummary = FISCAL_YEAR,
+		tzexkDataFiscalYear = FISCAL_YEAR,
+		tzExportFiscalYear = FISCAL_YEAR,
+		tzGetFiscalYear = FISCAL_YEAR,
+		eDays = FISCAL_YEAR,
+		AllClients = FISCAL_YEAR,
+		Normal = FISCAL_YEAR,
+		ACCOUNTS_CHART = FISCAL_YEAR,
+		TransitionalPeriod = FISCAL_YEAR,
+		MandaLink = MANDALINK,
+		Mandalink = MANDALINK,
+		eMandalink = MANDALINK,
+		ExportKind_MandaLink = MANDALINK,
+		tzGetMandalink = MANDALINK,
+		tzMandaLink = MANDALINK,
+		MANDALINK_DOC_LIST = MANDALINK,
+		MandalinkMonatsabschluss = MANDALINK,
+		Archive = MANDALINK,
+		AssignedClients = MANDALINK,
+		OutboundDocuments = MANDALINK,
+		Datafile = CUSTOM,
+		Self = CUSTOM,
+		Update = CUSTOM,
+		WithSelectedData = CUSTOM,
+		Dump = CUSTOM,
+		All = CUSTOM,
 	}
 
 	public enum TzExportTarget
@@ -225,13 +263,17 @@ namespace IxtaVik
 	public enum TzFRTreeType
 	{
 		FinancialRatio,
-		CashFlow
+		CashFlow,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		Cash_Flow = CashFlow,
 	}
 
 	public enum TzFRTreeViewDataView
 	{
 		[TzItem(TzFRTreeViewFilter.frTreeFID), TzCriteriaField(TzFilterDependentType.Client)]
-		frTreeFID = 0
+		frTreeFID = 0,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		FRTreeViewFID = frTreeFID,
 	}
 
 	[TzSetupTable((object)TzTable.FRTreeView)]
@@ -446,7 +488,61 @@ namespace IxtaVik
 		[Name("@dailyRounding")]
 		dailyRounding,
 		[Name("@currentPaymentId"), DefaultValue(typeof(Guid), "00000000-0000-0000-0000-000000000000")]
-		currentPaymentId
+		currentPaymentId,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		ClientID = clientFID,
+		CompanyID = clientFID,
+		EntityID = clientFID,
+		ImpClientID = clientFID,
+		CalBalanceFiscalYearFID = fiscalYearFID,
+		Client = fiscalYearFID,
+		FinYearID = fiscalYearFID,
+		FISCAL_YEAR_ID = fiscalYearFID,
+		FiscalYear = fiscalYearFID,
+		FiscalYearDB = fiscalYearFID,
+		FiscalYearEnd = fiscalYearFID,
+		FiscalYearFID = fiscalYearFID,
+		FiscalYearFilter = fiscalYearFID,
+		FiscalYearID = fiscalYearFID,
+		FISCALYEARID = fiscalYearFID,
+		fiscalYearID = fiscalYearFID,
+		fldFISCALYEARID = fiscalYearFID,
+		fldparamFiscalYearId = fiscalYearFID,
+		FY = fiscalYearFID,
+		GlobalPeriodYearFID = fiscalYearFID,
+		ParamFiscalYear = fiscalYearFID,
+		P02 = fiscalYearFID,
+		UseExeRate = fiscalYearFID,
+		Value2 = fiscalYearFID,
+		SubId = coaViewFID,
+		AssignedAccInfo = userFID,
+		CurrentAppLoginIgnoreCase1 = userFID,
+		P05 = userFID,
+		P10 = type,
+		AccountingDate = discountDate,
+		AsOfDate = discountDate,
+		baseDate = discountDate,
+		Date = discountDate,
+		DateParam = discountDate,
+		Date_BeginningCapitalization = discountDate,
+		fldDATUMTO = discountDate,
+		fldparamDate1 = discountDate,
+		OverdueDate = discountDate,
+		ParamDate = discountDate,
+		TransDate = discountDate,
+		tzParamDate1 = discountDate,
+		VATPeriod_vatperiodID = vatPeriodFID,
+		VatPeriodID = vatPeriodFID,
+		Date_BeginningAccountPlan = periodFrom,
+		StaticDate2 = periodFrom,
+		LowerLimitDate = periodFrom,
+		Date_EndAccountPlan = periodUntil,
+		StaticDate1 = periodUntil,
+		StaticDate3 = periodUntil,
+		ExecutionDate = executionDate,
+		DailyRounding = dailyRounding,
+		TextValue = dailyRounding,
+		SelectId = currentPaymentId,
 	}
 
 	public enum TzFieldType

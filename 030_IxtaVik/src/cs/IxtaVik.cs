@@ -704,7 +704,9 @@ namespace IxtaVik
 		[TzSelectField(false, true, 27)]
 		[TzOrderField]
 		[TzTextCriteria(TzFilterDependentType.Client)]
-		remarks
+		remarks,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		OpenInvoice = isOpen,
 	}
 	/* PayablesManualPaymentDataView */
 	public enum TzPayablesManualPaymentDataView
@@ -820,7 +822,11 @@ namespace IxtaVik
 		[TzSelectField(false, false, -1)]
 		[TzCriteriaField(TzFilterDependentType.Client, false)]
 		[TzOrderField]
-		isDeleted
+		isDeleted,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		PaymentType = paymentTransactionTypeFID,
+		PayDate = docDate,
+		Confirmed = isConfirmed,
 	}
 	/* PayablesPaymentOrderDataView */
 	public enum TzPayablesPaymentOrderDataView

@@ -481,7 +481,45 @@ namespace IxtaVik
         Nominal = Cost,
         // Namen der Saldo-Neuberechnung (009 BizBus.cs, TzFiscalYearBalance)
         atAcessAct = Assets,
-        atPassAct = Liabilities
+        atPassAct = Liabilities,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Nothing = None,
+        null_ = None,
+        accAsset = Assets,
+        accBalanceAsset = Assets,
+        AccountAreaBalanceSheetAssets = Assets,
+        Active = Assets,
+        ActiveBalance = Assets,
+        Asset = Assets,
+        AssetAccount = Assets,
+        atAssetAccount = Assets,
+        DebitBalance = Assets,
+        OBA = Assets,
+        accLiablity = Liabilities,
+        accBalanceLiability = Liabilities,
+        AccountAreaBalanceSheetLiabilities = Liabilities,
+        Passive = Liabilities,
+        Liability = Liabilities,
+        LiabilityAccount = Liabilities,
+        atLiabilityAccount = Liabilities,
+        CreditBalance = Liabilities,
+        CreditAccount = Liabilities,
+        Capital = Liabilities,
+        PBA = Liabilities,
+        accBalanceIncome = Revenue,
+        AccountAreaBalanceSheetIncome = Revenue,
+        Income = Revenue,
+        RevenueAccount = Revenue,
+        Revenues = Revenue,
+        atProfit = Revenue,
+        RTA = Revenue,
+        AccountAreaBalanceSheetExpense = Cost,
+        Expense = Cost,
+        ExpenseAccount = Cost,
+        Costs = Cost,
+        Outlays = Cost,
+        atLoss = Cost,
+        NTA = Cost,
     }
     #endregion
 
@@ -765,7 +803,15 @@ namespace IxtaVik
         [TzLocalization(534624, "Formula", null)]
         formula = 4,
         [TzLocalization(534625, "Cost Center Budget", null)]
-        costCenterBudget = 5
+        costCenterBudget = 5,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Undefined = none,
+        Balance = balance,
+        Budget = budget,
+        CostCenter = costCenter,
+        NetAmountScript = formula,
+        Calculation = formula,
+        CostCenterBudget = costCenterBudget,
     }
     #endregion
 

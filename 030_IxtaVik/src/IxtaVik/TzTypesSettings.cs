@@ -54,6 +54,14 @@ namespace IxtaVik
             WriteLog(string.Format("{0}\t{1}", source, message));
         }
 
+        /// <summary>
+        /// Meldung über den eingestellten Protokoll-Handler (OnLogMessage); skipFrames: übersprungene Aufrufebenen
+        /// </summary>
+        public static void LogMessage(string source, string message, int skipFrames)
+        {
+            OnLogMessage(source, message, skipFrames);
+        }
+
         public static void LogException(string source, Exception ex)
         {
             WriteLog(string.Format("{0}\tEXCEPTION\t{1}", source, ex));

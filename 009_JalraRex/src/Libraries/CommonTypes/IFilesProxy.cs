@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using IxtaVik;
+using TelbeNix;
 
 namespace RenvaVex
 {

@@ -88,12 +88,12 @@ namespace EldeTor
 
         public string GeneratePath(params string[] pathParts)
         {
-            return string.Join("\\", pathParts);
+            return string.Join(Path.DirectorySeparatorChar.ToString(), pathParts);
         }
 
         public string GenerateFullPath(params string[] pathParts)
         {
-            return Path.Combine(this.MappedPath, string.Join("\\", pathParts));
+            return Path.Combine(this.MappedPath, string.Join(Path.DirectorySeparatorChar.ToString(), pathParts));
         }
 
         public string FindFilePath(params string[] pathParts)
@@ -312,7 +312,7 @@ namespace EldeTor
             List<string> fileNames = GetFiles(basePath);
             foreach (string file in fileNames)
             {
-                string[] relativePath = file.Substring(this.MappedPath.Length).Split(new[] { "\\" }, StringSplitOptions.RemoveEmptyEntries);
+                string[] relativePath = file.Substring(this.MappedPath.Length).Split(new[] { Path.DirectorySeparatorChar.ToString(), "\\" }, StringSplitOptions.RemoveEmptyEntries);
                 pathList.Add(relativePath);
             }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using IxtaVik;
+using TelbeNix;
 
 namespace RenvaVex
 {

@@ -7,7 +7,33 @@ namespace TelbeNix
     /// </summary>
     public enum FilterEnum
     {
-        equal
+        equal,
+        // weitere Filterbedingungen der DMS-Proxys (M-Files, SharePoint, DocuWare, Priterel); Priterels GreaterThan/LessThan heissen dort GreaterEquals/LessEquals
+        notEqual = 1,
+        greaterOrEqual = 2,
+        lessOrEqual = 3,
+        contains = 4,
+        beginsWith = 5,
+        like = 6,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        eq = equal,
+        Equal = equal,
+        EQUALS = equal,
+        ne = notEqual,
+        NOT_EQUAL = notEqual,
+        NotEqual = notEqual,
+        NotEquals = notEqual,
+        ge = greaterOrEqual,
+        MoreThanOrEqual = greaterOrEqual,
+        From = greaterOrEqual,
+        GreaterThan = greaterOrEqual,
+        le = lessOrEqual,
+        LessThanOrEqual = lessOrEqual,
+        To = lessOrEqual,
+        LessThan = lessOrEqual,
+        CONTAINS = contains,
+        BEGINS_WITH = beginsWith,
+        Like = like,
     }
 
     public class FieldValue : ICloneable, IComparable

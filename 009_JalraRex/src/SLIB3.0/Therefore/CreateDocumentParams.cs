@@ -1,6 +1,5 @@
 using System.IO;
 using System.Collections.Generic;
-using Obbenix.Utilities;
 using System;
 
 namespace Therefore

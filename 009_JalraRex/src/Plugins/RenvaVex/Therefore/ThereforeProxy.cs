@@ -1,4 +1,3 @@
-using EasyNetQ.Logging;
 using System;
 using System.Collections.Generic;
 using System.Linq;

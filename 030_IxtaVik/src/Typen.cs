@@ -555,6 +555,8 @@ namespace IxtaVik
         Sync = System,
         // Liste der Befehle, die der Server nach der Anmeldung von sich aus schickt: beim Client eine Systemanfrage
         Transaction = System,
+        // Mitteilung des Servers während eines Befehls (QueryProgressInfo: Sperre), beim Client eine Systemanfrage
+        Define = System,
         Data = 0,
         Abort = 1,
         System = 2,

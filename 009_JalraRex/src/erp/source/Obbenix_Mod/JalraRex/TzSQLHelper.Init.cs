@@ -326,7 +326,7 @@ namespace JalraRex
 
 							break;
 						}
-						catch (System.Data.SqlServerCe.SqlCeException ex)
+						catch (System.Data.SqlClient.SqlException ex)
 						{
 							counter++;
 							TzServer.LogException(null, ex, false);

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 
 namespace IxtaVik
 {
@@ -60,6 +61,33 @@ namespace IxtaVik
             lockID = info.lockID;
             lockedCMD = info.lockedCMD;
             lockedCMDGuid = info.lockedCMDGuid;
+        }
+
+        public string ToString(string separator)
+        {
+            return string.Join(separator, "USER: " + user, "CMD: " + cmd, string.Format("TIME: {0:HH:mm:ss.ffff}", Time), "LOCKED CMD: " + lockedCMD);
+        }
+
+        public override string ToString()
+        {
+            return ToString("; ");
+        }
+
+        /// <summary>
+        /// Die Sperre als Tabelle "LockInfo" für den Client
+        /// </summary>
+        public DataTable ToTable()
+        {
+            var t = new DataTable("LockInfo");
+            t.Columns.Add("user", typeof(string));
+            t.Columns.Add("cmd", typeof(int));
+            t.Columns.Add("cmdID", typeof(Guid));
+            t.Columns.Add("time", typeof(DateTime));
+            t.Columns.Add("lockID", typeof(Guid));
+            t.Columns.Add("lockedCmd", typeof(int));
+            t.Columns.Add("lockedCmdID", typeof(Guid));
+            t.Rows.Add(user, (int)cmd, cmdID, Time, lockID, (int)lockedCMD, lockedCMDGuid);
+            return t;
         }
     }
 }

@@ -3312,7 +3312,8 @@ namespace IxtaVik
 		CMD_SEND_MEDIATOR_QUERY = 0x2714,
 
 		// Befehle/Fehler, die Aufrufer nutzen, ohne Gegenstück in dieser Liste
-		Redirect = 0x2715,
+		// Weiterleitung an eine andere Instanz: der Client (024) fragt sie mit CMD_SYSTEM_CHECK_NETWORK (Tabelle DATA/instance) an
+		Redirect = CMD_SYSTEM_CHECK_NETWORK,
 		MelroVikServices = 0x2716,
 		CMD_SYSTEM_UPDATE_DB = 0xC,
 		UpdateDB = CMD_SYSTEM_UPDATE_DB,

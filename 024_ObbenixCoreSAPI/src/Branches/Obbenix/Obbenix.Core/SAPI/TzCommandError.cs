@@ -335,8 +335,9 @@ namespace IxtaVik
     ///<summary>
     /// Obbenix server error codes
     ///</summary>
-    [TzErrorLevel(TzErrorLevel.Unknown)]
-    NONE = 100,
+    // Der Client (024 TzBaseClientManager) und die Handler (009) lesen NONE als Erfolg, der Server antwortet mit OK/NoError:
+    // auf der Leitung ist es ein Wert
+    NONE = OK,
 
     ///<summary>
     /// Server already inited

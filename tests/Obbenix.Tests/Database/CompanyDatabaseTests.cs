@@ -155,5 +155,22 @@ namespace Obbenix.Tests.Database
 				Assert.Equal(0, Convert.ToInt32(SqlStandInFixture.Exec(c, "SELECT count(*) FROM [Budget]")));
 			}
 		}
+
+		[Fact]
+		public void BackupRestoresTheCompanyDatabaseAndAMissingBackupFileIsRefused()
+		{
+			Create("Gesichert");
+			string file = System.IO.Path.Combine(server.DataDir, "backups", "Gesichert.bak");
+			using (var manager = new TzSQLManager())
+			{
+				Assert.Null(manager.Connect("127.0.0.1," + server.Port, false, "sa", "sa"));
+				Assert.Null(manager.BackupDB("Gesichert", file));
+				Assert.Null(manager.RestoreDB("Wiederhergestellt", file));
+				Assert.Contains("Cannot open backup device", manager.RestoreDB("Fehlt", file + ".fehlt"));
+				manager.Disconnect();
+			}
+			using (SqlConnection c = server.Open("Wiederhergestellt"))
+				Assert.Equal("TopUser", SqlStandInFixture.Exec(c, "SELECT login FROM [UserAccount]"));
+		}
 }
 }

@@ -308,7 +308,20 @@ namespace IxtaVik
 		columnWidth,
 
 		[TzField("dataViewFID", TzFieldType.Guid)]
-		dataViewFID
+		dataViewFID,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		ClientFID = clientFID,
+		DataViewFID = dataViewFID,
+		Guid = selectFieldID,
+		FIELDclientFID = clientFID,
+		FIELDdataViewEnumFID = dataViewEnumFID,
+		FIELDdataViewID = dataViewFID,
+		FIELDuserFID = userFID,
+		UserFID = userFID,
+		FieldOrKeyFID = itemFID,
+		#endregion
 	}
 
 	//**********************************************************
@@ -331,7 +344,12 @@ namespace IxtaVik
 	public enum TzSettingsFilter 
 	{
 		[TzField("release", TzFieldType.True)]
-		release
+		release,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		Release = release,
+		#endregion
 	}
 
 	public enum TzSettingsKey
@@ -406,7 +424,13 @@ namespace IxtaVik
 		HalfYearly,
 
 		[TzLocalization(534604, "Yearly")]
-		Yearly
+		Yearly,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		Week = Weekly,
+		Month = Monthly,
+		Quarter = Quarterly,
+		HalfYear = HalfYearly,
+		Year = Yearly,
 	}
 #pragma warning restore 1591
 }

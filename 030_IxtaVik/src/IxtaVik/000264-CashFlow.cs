@@ -243,7 +243,33 @@ namespace IxtaVik
         [TzDescription("Date of last instance modifying", TzRequieredState.optional)]
         [TzField("modifyDate", TzFieldType.DateTime)]
         [TzDateFieldIncrease(false)]
-        modifyDate
+        modifyDate,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        CurrencyFID = currencyFID,
+        DateFrom = dateFrom,
+        RateDate = dateFrom,
+        FromDate = dateFrom,
+        fldDATEFROM = dateFrom,
+        ExchangeRate = rate,
+        ValueOnDate = rate,
+        CtrRateReference = rate,
+        ID = currencyRateID,
+        NumericRate = rate,
+        Rate = rate,
+        TzCurrencyFID = currencyFID,
+        ValidFrom = dateFrom,
+        ValueDate = dateFrom,
+        fldCURRENCYFID = currencyFID,
+        Date = dateFrom,
+        DefCurrencyFID = currencyFID,
+        TzDateOfRate = dateFrom,
+        fldRATE = rate,
+        midRate = rate,
+        rateDate = dateFrom,
+        requestDate = dateFrom,
+        #endregion
     }
 
     // **************************************************
@@ -264,6 +290,13 @@ namespace IxtaVik
 
         [TzReference("userName", TzCurrencyRateFilter.userFID, TzUserAccountFilter.name)]
         userName,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        CurrencyCode = currencyCode,
+        ClientFID = clientFID,
+        ClntId = clientFID,
+        #endregion
     }
 
     // **************************************************
@@ -288,6 +321,15 @@ namespace IxtaVik
 
         [TzField("data", TzFieldType.String)]
         data,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        Version = reportVersion,
+        ReportTreeConfig = reportTreeConfig,
+        DBVersion = dbVersion,
+        DBVersion_val = dbVersion,
+        ReportVersion = reportVersion,
+        #endregion
     }
 
     // **************************************************
@@ -340,7 +382,11 @@ namespace IxtaVik
         DELETE,
         SAVE,
         // erste Abfrage einer Datenansicht mit Schema
-        GET_DATA_WITH_SCHEMA = INIT
+        GET_DATA_WITH_SCHEMA = INIT,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Reset = INIT,
+        Delete = DELETE,
+        Save = SAVE,
     };
 
     // **************************************************
@@ -470,6 +516,69 @@ namespace IxtaVik
 
         [TzDataViewPaymentOrder(TzTable.PaymentOrder, TzDataViewEnum.PayablesPaymentOrder, typeof(TzPayablesPaymentOrderDataView), TzHelpTopic.Kreditoren_paymentOrder)]
         PayablesPaymentOrder,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        dvBank = Bank,
+        reportBankView = Bank,
+        dvBakAccount = BankAccount,
+        reportBankAccountView = BankAccount,
+        dvCountry = Country,
+        CountriesSmallCard = Country,
+        reportCountryView = Country,
+        dvCurrency = Currency,
+        reportCurrencyView = Currency,
+        dvDeprecInitValue = Depreciation,
+        DepreciationMachinesSmallCard = Depreciation,
+        reportDepreciationView = Depreciation,
+        dvLanguage = Language,
+        dvAccountNum = NumRange,
+        NumberRange = NumRange,
+        dvPartner = Partner,
+        Partners = Partner,
+        Reminder_Fees = ReminderFee,
+        ZipCodes = ZipCode,
+        dvYearRange = FiscalYear,
+        dvPosting = Posting,
+        dvPOSTING = Posting,
+        PostingView = Posting,
+        Transactions = Posting,
+        TZ_DATAVIEW_POSTING = Posting,
+        PostingFilterView = Posting,
+        dvAccount = Account,
+        dvParty = Party,
+        PartyAddressLabels = Party,
+        PartyAddressList = Party,
+        Kernel_PartyCreditDebit = Party,
+        dvPartyDb = Debtor,
+        Kernel_PartyDebit = Debtor,
+        dvPartyCr = Creditor,
+        Kernel_PartyCredit = Creditor,
+        Receivable_Invoices = ReceivablesInvoice,
+        infoDebitorInvoice = ReceivablesInvoice,
+        dvPayablesInvoice = PayablesInvoice,
+        infoCreditorInvoice = PayablesInvoice,
+        Reminders = Reminder,
+        Receivable_Manual_Payments = ReceivablesManualPayment,
+        ReceivablesManualPayments = ReceivablesManualPayment,
+        dvPayablesManualPayments = PayablesManualPayment,
+        PayablesManualPayments = PayablesManualPayment,
+        Receivable_Payment_Runs = ReceivablesPaymentRun,
+        ReceivablesPaymentRuns = ReceivablesPaymentRun,
+        dvReceivablesESRPayments = ReceivablesESRPayment,
+        ReceivablesESRPayments = ReceivablesESRPayment,
+        dvPayablesPaymentRuns = PayablesPaymentRun,
+        PayablesPaymentRuns = PayablesPaymentRun,
+        dvInterestSetup = Interest,
+        dvPaymentType = PayType,
+        PaymentType = PayType,
+        dvPaymentTerms = PayTerm,
+        Recurrent = RecurrentPosting,
+        dvFRTreeView = FRTreeView,
+        CCOATreeView = COATreeView,
+        dvCashFlow = CashFlow,
+        Standing_Orders = StandingOrder,
+        StandingOrderList = StandingOrder,
+        Receivable_Payment_Orders = ReceivablesPaymentOrder,
+        dvPayablesOrder = PayablesPaymentOrder,
     };
 
     // **************************************************
@@ -507,7 +616,23 @@ namespace IxtaVik
         state,
 
         [TzField("useImmediate", TzFieldType.True)]
-        useImmediate
+        useImmediate,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ID = dataViewID,
+        UserFID = userFID,
+        ClientFID = clientFID,
+        FIELDclientFID = clientFID,
+        State = state,
+        Guid = dataViewID,
+        Default = isDefault,
+        FIELDdataViewEnumFID = dataViewEnumFID,
+        Name = name,
+        FIELDstate = state,
+        FIELDuserFID = userFID,
+        IDType = userFID,
+        #endregion
     }
 
     // **************************************************
@@ -549,7 +674,16 @@ namespace IxtaVik
 
         [TzField("reportBodyFID", TzFieldType.Integer1m)]
         [TzJoin(TzReportBodyFilter.reportBodyID)]
-        reportBodyFID
+        reportBodyFID,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        FIELDclientFID = clientFID,
+        FIELDdataViewEnumFID = dataViewEnumFID,
+        FIELDreportBodyFID = reportBodyFID,
+        FIELDuserFID = userFID,
+        ReportBodyFID = reportBodyFID,
+        #endregion
     }
 
     // **************************************************
@@ -566,7 +700,12 @@ namespace IxtaVik
         repLanguageFID,
 
         [TzReference("reportType", TzDataViewReportFilter.reportBodyFID, TzReportBodyFrnFilter.reportType)]
-        reportType
+        reportType,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        FIELDrepLanguageFID = repLanguageFID,
+        #endregion
     }
 
     // **************************************************
@@ -575,7 +714,9 @@ namespace IxtaVik
         USER_DEF = 1,
         NONE = 2,
         TEMP = 4,
-        STATIC = 8
+        STATIC = 8,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Static = STATIC,
     }
 
     // **************************************************

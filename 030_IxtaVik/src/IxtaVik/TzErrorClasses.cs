@@ -22,7 +22,10 @@ namespace IxtaVik
 		[TzLocalizationAttribute(150308, "Ignore Transaction", null)]
 		Ignore = 3,
 		[TzLocalizationAttribute(150385, "New All Transactions", null)]
-		NewAll = 4
+		NewAll = 4,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		OP_INSERT = New,
+		Overwrite = Override,
 	}
 
     public enum TzErrorLevel
@@ -65,7 +68,42 @@ namespace IxtaVik
 		FULL_CLIENT = 1,
 		FISCAL_YEAR,
 		MANDALINK,
-		CUSTOM
+		CUSTOM,
+		// Namen der Aufrufer (009 JalraRex): Export eines Mandanten, eines Geschäftsjahrs, bis zum Mandalink-Datum oder nach Tabellenfilter
+		Client = FULL_CLIENT,
+		Full = FULL_CLIENT,
+		Complete = FULL_CLIENT,
+		ExportKind_Client = FULL_CLIENT,
+		AllFiscalYears = FULL_CLIENT,
+		FiscalYear = FISCAL_YEAR,
+		Fiscal_Year = FISCAL_YEAR,
+		ExportKind_Year = FISCAL_YEAR,
+		FiscalYearSummary = FISCAL_YEAR,
+		tzexkDataFiscalYear = FISCAL_YEAR,
+		tzExportFiscalYear = FISCAL_YEAR,
+		tzGetFiscalYear = FISCAL_YEAR,
+		eDays = FISCAL_YEAR,
+		AllClients = FISCAL_YEAR,
+		Normal = FISCAL_YEAR,
+		ACCOUNTS_CHART = FISCAL_YEAR,
+		TransitionalPeriod = FISCAL_YEAR,
+		MandaLink = MANDALINK,
+		Mandalink = MANDALINK,
+		eMandalink = MANDALINK,
+		ExportKind_MandaLink = MANDALINK,
+		tzGetMandalink = MANDALINK,
+		tzMandaLink = MANDALINK,
+		MANDALINK_DOC_LIST = MANDALINK,
+		MandalinkMonatsabschluss = MANDALINK,
+		Archive = MANDALINK,
+		AssignedClients = MANDALINK,
+		OutboundDocuments = MANDALINK,
+		Datafile = CUSTOM,
+		Self = CUSTOM,
+		Update = CUSTOM,
+		WithSelectedData = CUSTOM,
+		Dump = CUSTOM,
+		All = CUSTOM,
 	}
 
 	public enum TzExportTarget
@@ -92,7 +130,15 @@ namespace IxtaVik
 		formulaType = 3,
 		[TzField("isDebit", TzFieldType.True, new object[] { })]
 		[TzDescription("Whether formula on Debit, otherwise on credit", TzRequieredState.requiered)]
-		isDebit = 4
+		isDebit = 4,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		FRTreeViewID = frTreeViewFID,
+		FRTreeViewFID = frTreeViewFID,
+		FrTreeViewFID = frTreeViewFID,
+		ID = frFormulaItemID,
+		#endregion
 	}
 
 	[TzSetupTable((object)TzTable.FRFormulaItem, true)]
@@ -103,7 +149,13 @@ namespace IxtaVik
 		[TzReference("frTreeFID", TzFRFormulaItemFilter.frTreeViewFID, TzFRTreeViewFilter.frTreeFID)]
 		frTreeFID,
 		[TzReference("itemType", TzFRFormulaItemFilter.frTreeViewFID, TzFRTreeViewFilter.itemType)]
-		itemType
+		itemType,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		FRTreeFID = frTreeFID,
+		FRTreeViewType = frTreeFID,
+		#endregion
 	}
 
 	public enum TzFRFormulaItemTreeType
@@ -150,7 +202,15 @@ namespace IxtaVik
 		total = 7,
 		[TzField("changeOfFounds", TzFieldType.String, 0, 0x100)]
 		[TzDescription("changeOfFounds text", TzRequieredState.requiered)]
-		changeOfFounds = 8
+		changeOfFounds = 8,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		FRTreeViewID = frTreeViewFID,
+		FRTreeViewFID = frTreeViewFID,
+		ID = frGroupItemID,
+		FrTreeViewFID = frTreeViewFID,
+		#endregion
 	}
 
 	[TzSetupTable((object)TzTable.FRGroupItem, true)]
@@ -203,13 +263,17 @@ namespace IxtaVik
 	public enum TzFRTreeType
 	{
 		FinancialRatio,
-		CashFlow
+		CashFlow,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		Cash_Flow = CashFlow,
 	}
 
 	public enum TzFRTreeViewDataView
 	{
 		[TzItem(TzFRTreeViewFilter.frTreeFID), TzCriteriaField(TzFilterDependentType.Client)]
-		frTreeFID = 0
+		frTreeFID = 0,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		FRTreeViewFID = frTreeFID,
 	}
 
 	[TzSetupTable((object)TzTable.FRTreeView)]
@@ -269,7 +333,15 @@ namespace IxtaVik
 		[TzReference("total", TzFRTreeViewFilter.frTreeViewID, TzFRGroupItemFilter.total)]
 		total,
 		[TzField("result", TzFieldType.Decimal0, false)]
-		result
+		result,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		Expression = formulaString,
+		Expression2 = formulaString,
+		ClientFID = clientFID,
+		Result = result,
+		#endregion
 	}
 
     [TzSetupTable((object)TzTable.ESRDetail)]
@@ -331,6 +403,10 @@ namespace IxtaVik
         UsePartyFreeNumber = usePartyFreeNumber,
         UseReferenceNumber = useReferenceNumber,
         WriteOffToleranceAmount = writeOffToleranceAmount,
+        InvoiceNumberIndex = invoiceNumIndex,
+        InvoiceNumberLength = invoiceNumLength,
+        PartyNumberIndex = partyNumIndex,
+        PartyNumberLength = partyNumLength,
     }
 
     public enum TzESRJokers
@@ -412,7 +488,61 @@ namespace IxtaVik
 		[Name("@dailyRounding")]
 		dailyRounding,
 		[Name("@currentPaymentId"), DefaultValue(typeof(Guid), "00000000-0000-0000-0000-000000000000")]
-		currentPaymentId
+		currentPaymentId,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		ClientID = clientFID,
+		CompanyID = clientFID,
+		EntityID = clientFID,
+		ImpClientID = clientFID,
+		CalBalanceFiscalYearFID = fiscalYearFID,
+		Client = fiscalYearFID,
+		FinYearID = fiscalYearFID,
+		FISCAL_YEAR_ID = fiscalYearFID,
+		FiscalYear = fiscalYearFID,
+		FiscalYearDB = fiscalYearFID,
+		FiscalYearEnd = fiscalYearFID,
+		FiscalYearFID = fiscalYearFID,
+		FiscalYearFilter = fiscalYearFID,
+		FiscalYearID = fiscalYearFID,
+		FISCALYEARID = fiscalYearFID,
+		fiscalYearID = fiscalYearFID,
+		fldFISCALYEARID = fiscalYearFID,
+		fldparamFiscalYearId = fiscalYearFID,
+		FY = fiscalYearFID,
+		GlobalPeriodYearFID = fiscalYearFID,
+		ParamFiscalYear = fiscalYearFID,
+		P02 = fiscalYearFID,
+		UseExeRate = fiscalYearFID,
+		Value2 = fiscalYearFID,
+		SubId = coaViewFID,
+		AssignedAccInfo = userFID,
+		CurrentAppLoginIgnoreCase1 = userFID,
+		P05 = userFID,
+		P10 = type,
+		AccountingDate = discountDate,
+		AsOfDate = discountDate,
+		baseDate = discountDate,
+		Date = discountDate,
+		DateParam = discountDate,
+		Date_BeginningCapitalization = discountDate,
+		fldDATUMTO = discountDate,
+		fldparamDate1 = discountDate,
+		OverdueDate = discountDate,
+		ParamDate = discountDate,
+		TransDate = discountDate,
+		tzParamDate1 = discountDate,
+		VATPeriod_vatperiodID = vatPeriodFID,
+		VatPeriodID = vatPeriodFID,
+		Date_BeginningAccountPlan = periodFrom,
+		StaticDate2 = periodFrom,
+		LowerLimitDate = periodFrom,
+		Date_EndAccountPlan = periodUntil,
+		StaticDate1 = periodUntil,
+		StaticDate3 = periodUntil,
+		ExecutionDate = executionDate,
+		DailyRounding = dailyRounding,
+		TextValue = dailyRounding,
+		SelectId = currentPaymentId,
 	}
 
 	public enum TzFieldType

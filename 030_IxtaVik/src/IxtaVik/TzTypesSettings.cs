@@ -54,6 +54,14 @@ namespace IxtaVik
             WriteLog(string.Format("{0}\t{1}", source, message));
         }
 
+        /// <summary>
+        /// Meldung über den eingestellten Protokoll-Handler (OnLogMessage); skipFrames: übersprungene Aufrufebenen
+        /// </summary>
+        public static void LogMessage(string source, string message, int skipFrames)
+        {
+            OnLogMessage(source, message, skipFrames);
+        }
+
         public static void LogException(string source, Exception ex)
         {
             WriteLog(string.Format("{0}\tEXCEPTION\t{1}", source, ex));
@@ -300,6 +308,16 @@ namespace IxtaVik
         {
             string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Obbenix");
             Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        /// <summary>
+        /// Benutzerverzeichnis der Anwendung mit Unterverzeichnis; ausser bei create == false wird es angelegt.
+        /// </summary>
+        public static string GetAppDataDirectory(string subDir, bool? create)
+        {
+            string dir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Obbenix", subDir ?? "");
+            if (create != false) Directory.CreateDirectory(dir);
             return dir;
         }
 

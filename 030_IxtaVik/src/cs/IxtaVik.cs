@@ -140,6 +140,14 @@ namespace IxtaVik
 		NumOfParty = partyNum,
 		PartyNum = partyNum,
 		ShortName = partyShortName,
+		ACCOUNT_CODE = accountCode,
+		AccountNum = accountCode,
+		ACCOUNT_NAME = accountName,
+		ACCTYPE_NAME = accTypeName,
+		ACCOUNT_BALANCE = balance,
+		ACCOUNT_BALANCEFC = balanceFC,
+		CURRENCY_CODE = currencyCode,
+		AccountCurrencyFK = currencyFID,
 	}
 	/* PayTermDataView */
 	public enum TzPayTermDataView
@@ -215,6 +223,16 @@ namespace IxtaVik
 		DiscountAfter = withinDays,
 		NetPaymentDays = withinDays,
 		PaymentDays = withinDays,
+		Dis_Dis = discount,
+		Discount = discount,
+		discPercent = discount,
+		payTermDetailPercent = discount,
+		payTermDetailFID = payTermDetailID,
+		PayTerm_PayTerm_ID = payTermFID,
+		Days_Days = withinDays,
+		discWithinDays = withinDays,
+		payTermDetailDays = withinDays,
+		WithinDays = withinDays,
 	}
 	/* PayTermDetailFrnFilter */
 	[TzSetupTable(TzTable.PayTermDetail, true)]
@@ -301,6 +319,12 @@ namespace IxtaVik
 		Id = payTermID,
 		partyID = payTermID,
 		PayTermID = payTermID,
+		payTermCode = code,
+		payTermText = description,
+		DueDays = dueDays,
+		Faelligkeit = dueDays,
+		PayTerm_NetPaymentDays = dueDays,
+		payTermDays = dueDays,
 	}
 	/* PayTermFrnFilter */
 	[TzSetupTable(TzTable.PayTerm, true)]
@@ -385,7 +409,15 @@ namespace IxtaVik
 		name
 	,
 		[TzField("isManual", TzFieldType.False)]
-		isManual
+		isManual,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		ID = payTypeID,
+		Name = name,
+		PayType = payTypeID,
+		PersonRoleFID = personRoleFID,
+		#endregion
 	}
 	/* PayTypeFrnFilter */
 	[TzSetupTable(TzTable.PayType, true)]
@@ -672,7 +704,9 @@ namespace IxtaVik
 		[TzSelectField(false, true, 27)]
 		[TzOrderField]
 		[TzTextCriteria(TzFilterDependentType.Client)]
-		remarks
+		remarks,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		OpenInvoice = isOpen,
 	}
 	/* PayablesManualPaymentDataView */
 	public enum TzPayablesManualPaymentDataView
@@ -788,7 +822,11 @@ namespace IxtaVik
 		[TzSelectField(false, false, -1)]
 		[TzCriteriaField(TzFilterDependentType.Client, false)]
 		[TzOrderField]
-		isDeleted
+		isDeleted,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		PaymentType = paymentTransactionTypeFID,
+		PayDate = docDate,
+		Confirmed = isConfirmed,
 	}
 	/* PayablesPaymentOrderDataView */
 	public enum TzPayablesPaymentOrderDataView

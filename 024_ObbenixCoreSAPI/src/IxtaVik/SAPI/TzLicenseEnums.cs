@@ -122,13 +122,20 @@ namespace IxtaVik
 		[TzMiscLicenseItem("", TzLicenseItemType.WebApplication)]
 		[TzLocalization(536106, "Web Application")]
 		WebApplication = 55,
-		[TzMiscLicenseItem("", TzLicenseItemType.WebUsersPackage)]
+		[TzWebUserPackage]
 		[TzLocalization(536107, "Web User Packages")]
 		WebUsersPackage = 56,
-		[TzMiscLicenseItem("", TzLicenseItemType.APIUsers)]
+		[TzApiUser]
 		[TzLocalization(536108, "REST/API User Packages")]
 		APIUsers = 57,
 		WebUserPackage = WebUsersPackage,
-		ApiUser = APIUsers
+		ApiUser = APIUsers,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		TZLIZ_USERACCOUNT = UserAccount,
+		Users = UserAccount,
+		TZLIZ_USERCLIENT = UserClient,
+		TZLIZ_CONSOLIDA = Consolidation,
+		IntrnlDMSDocuWre = DocuWare,
+		TZLIZ_WEBACCOUNT = WebUsersPackage,
 	};
 }

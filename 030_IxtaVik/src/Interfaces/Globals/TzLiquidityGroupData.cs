@@ -12,7 +12,12 @@ namespace IxtaVik
         [TzLocalization(532902, "Stock")]
         Stock,//3
         [TzLocalization(532903, "Credit Capital")]
-        CreditCapital//4
+        CreditCapital,//4
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Availability = LiquidAssets,
+        Receivable = Receivables,
+        Inventory = Stock,
+        Payables = CreditCapital,
     } 
     #endregion
 
@@ -25,7 +30,13 @@ namespace IxtaVik
 
         [TzField("name", TzFieldType.String, 1, 32)]
         [TzCoincedenceField]
-        name
+        name,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        LiquidityGroupTypeFID = liquidityGroupTypeID,
+        liquiditTypeID = liquidityGroupTypeID,
+        #endregion
     }
     #endregion
 
@@ -34,7 +45,13 @@ namespace IxtaVik
     public enum TzLiquidityGroupTypeFrnFilter
     {
         [TzField("locName",TzFieldType.String,TzCriteriaFilter.liquidityGroupTypeName)]
-        locName
+        locName,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        Description = locName,
+        liquidityTypeName = locName,
+        #endregion
     }
     #endregion
 

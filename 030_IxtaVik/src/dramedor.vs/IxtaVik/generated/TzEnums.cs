@@ -56,6 +56,16 @@ namespace IxtaVik {
         /// </summary>
         [TzFieldAttribute("dbID", TzFieldType.String)]
         db,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        clientCode = code,
+        clientName = name,
+        dataXML = xmlClient,
+        fiscalPeriodFrom = fiscalYearFrom,
+        fiscalPeriodTo = fiscalYearUntil,
+        tmplGUID = clientGUID,
+        #endregion
     }
     #endregion
 
@@ -100,6 +110,17 @@ namespace IxtaVik {
         /// </summary>
         [TzFieldAttribute("description", TzFieldType.String, 0, 128)]
         description,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ID = templateID,
+        Name = description,
+        ClientFID = clientFID,
+        Description = description,
+        Code = code,
+        TransactionTypeFID = transactionTypeFID,
+        EditorTypeFID = transactionTypeFID,
+        #endregion
     }
     #endregion
 
@@ -156,6 +177,12 @@ namespace IxtaVik {
         /// </summary>
         [TzFieldAttribute("actionID", TzFieldType.Integer1m)]
         actionID,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        TemplateFID = templateFID,
+        OrderID = orderID,
+        #endregion
     }
     #endregion
 
@@ -180,6 +207,11 @@ namespace IxtaVik {
         [TzReferenceAttribute("tempalteTypeFID", TzTemplateRecordFilter.templateFID,
          TzTemplateFilter.transactionTypeFID)]
         tempalteTypeFID,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        TransactionTypeFID = tempalteTypeFID,
+        #endregion
     }
     #endregion
 
@@ -316,6 +348,11 @@ namespace IxtaVik {
         DebtorPrepayment = 13,
         CreditorPrepayment = 14,
         RecurrentTransaction = 15,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        OnDebitSlip = DebitNote,
+        OnCreditSlip = CreditNote,
+        PaymentTransferDebtor = DebtorPayment,
+        PaymentTransferCreditor = CreditorPayment,
     }
     #endregion
 
@@ -514,6 +551,36 @@ namespace IxtaVik {
         ChangeUser = userFID,
         tr04_AuthorOfLastModify = userFID,
         UserModified = userFID,
+        BARCODE = barCode,
+        BarCode = barCode,
+        Transaction_BarCode = barCode,
+        CreateDate = creationDate,
+        BelegDatum = docDate,
+        DOC_DATE = docDate,
+        dtDocDate = docDate,
+        PaymentTransactionDate = docDate,
+        PostingDate = docDate,
+        Transaction_DocumentDate = docDate,
+        BelegNr = docNum,
+        DOC_NUM = docNum,
+        DocNr = docNum,
+        docText = docNum,
+        iDocNum = docNum,
+        Transaction_Number = docNum,
+        DocType = docType,
+        sDocType = docType,
+        Transaction_DocumentType = docType,
+        FISCAL_YEAR_ID = fiscalYearFID,
+        Approved = isConfirmed,
+        Committed = isConfirmed,
+        IS_CONFIRMED = isConfirmed,
+        RawId = rawId,
+        PostingID = transactionID,
+        BelegTyp = transactionTypeFID,
+        Transaction_Type = transactionTypeFID,
+        transactionType = transactionTypeFID,
+        transType = transactionTypeFID,
+        tTransactionType = transactionTypeFID,
     }
     #endregion
 
@@ -775,6 +842,21 @@ namespace IxtaVik {
         modifyUserName = userName,
         WarningDocDate = warningDocDate,
         PostPaymentDrawUp = withAdditionalData,
+        dmsFileInfo = document,
+        CreditAccount = creditAccount,
+        DebitAccount = debitAccount,
+        ExchangeRate = exchangeRate,
+        FcAmount = fcAmount,
+        FreeCode = freeCode,
+        CounterID = numRangeFID,
+        GuidNumRangeFID = numRangeFID,
+        NumRangeID = numRangeFID,
+        Transaction_NumRangeFID = numRangeFID,
+        Text = text,
+        EditorEinstellung_ID = transactionEditorTypeFID,
+        editorType = transactionEditorTypeFID,
+        VatCode = vatCode,
+        VatRate = vatRate,
     }
     #endregion
 
@@ -822,6 +904,8 @@ namespace IxtaVik {
         TransactionGuidFID = originTransactionFID,
         TzOriginTransaction = originTransactionFID,
         Guid = transactionLinkID,
+        BackPostingTransactionID = linkedTransactionFID,
+        TransactionLink_OriginTransactionFID = originTransactionFID,
     }
     #endregion
 
@@ -975,6 +1059,22 @@ namespace IxtaVik {
         Compound = 2,
         Invoice = 3,
         Payment = 4,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Unknown = None,
+        Voucher = Simple,
+        Traffic = Simple,
+        GeneralTransaction = Simple,
+        GeneralJournal = Simple,
+        Composite = Compound,
+        CollectiveTraffic = Compound,
+        Collective = Compound,
+        SalesInvoice = Invoice,
+        TrsTypeInvoice = Invoice,
+        InvoicingReceipt = Invoice,
+        CCashLend = Payment,
+        CashPosting = Payment,
+        // Namen, unter denen die Aufrufer (024 TzClientManager) die Werte verwenden
+        Standard = Simple,
     }
     #endregion
 
@@ -984,6 +1084,9 @@ namespace IxtaVik {
         Sub = 0,
         Add = 1,
         None = 2,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        NegativeType = Sub,
+        PositiveType = Add,
     }
     #endregion
 
@@ -1598,8 +1701,12 @@ namespace IxtaVik {
          false)]
         loginTime,
 
+        [TzReferenceAttribute("clientCode", TzUserClientFilter.clientFID,
+         TzClientFilter.code)]
+        clientCode,
         #region Aliasnamen (009_JalraRex)
         // Namen, unter denen 009_JalraRex die Spalten anspricht
+        flt_Client_Code = clientCode,
         ClientGUID = clientGUID,
         flt_Client = clientGUID,
         flt_Login = userLogin,

@@ -448,13 +448,24 @@ namespace IxtaVik
 
         [TzField("name", TzFieldType.String, 1, 22)]
         [TzCoincedenceField]
-        name = 1
+        name = 1,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        AccTypeID = accTypeID,
+        #endregion
     }
     [TzSetupTable(TzTable.AccountType,true)]
     public enum TzAccountTypeFrnFilter
     {
         [TzField("locName", TzFieldType.String, TzCriteriaFilter.accountTypeName)]
-        locName = 0
+        locName = 0,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        Description = locName,
+        FLD_NAME = locName,
+        #endregion
     }
     public enum TzAccountTypeEnum
     {
@@ -470,7 +481,45 @@ namespace IxtaVik
         Nominal = Cost,
         // Namen der Saldo-Neuberechnung (009 BizBus.cs, TzFiscalYearBalance)
         atAcessAct = Assets,
-        atPassAct = Liabilities
+        atPassAct = Liabilities,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Nothing = None,
+        null_ = None,
+        accAsset = Assets,
+        accBalanceAsset = Assets,
+        AccountAreaBalanceSheetAssets = Assets,
+        Active = Assets,
+        ActiveBalance = Assets,
+        Asset = Assets,
+        AssetAccount = Assets,
+        atAssetAccount = Assets,
+        DebitBalance = Assets,
+        OBA = Assets,
+        accLiablity = Liabilities,
+        accBalanceLiability = Liabilities,
+        AccountAreaBalanceSheetLiabilities = Liabilities,
+        Passive = Liabilities,
+        Liability = Liabilities,
+        LiabilityAccount = Liabilities,
+        atLiabilityAccount = Liabilities,
+        CreditBalance = Liabilities,
+        CreditAccount = Liabilities,
+        Capital = Liabilities,
+        PBA = Liabilities,
+        accBalanceIncome = Revenue,
+        AccountAreaBalanceSheetIncome = Revenue,
+        Income = Revenue,
+        RevenueAccount = Revenue,
+        Revenues = Revenue,
+        atProfit = Revenue,
+        RTA = Revenue,
+        AccountAreaBalanceSheetExpense = Cost,
+        Expense = Cost,
+        ExpenseAccount = Cost,
+        Costs = Cost,
+        Outlays = Cost,
+        atLoss = Cost,
+        NTA = Cost,
     }
     #endregion
 
@@ -503,7 +552,13 @@ namespace IxtaVik
 
         [TzField("interestFID", TzFieldType.Integer1m)]
         [TzJoin(TzInterestFilter.interestID)]
-        interestFID = 6
+        interestFID = 6,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        assignmentFID = assignmentID,
+        COATreeItemID = coaTreeViewFID,
+        #endregion
     }
     [TzSetupTable(TzTable.Assignment, true)]
     public enum TzAssignmentFrnFilter
@@ -548,7 +603,14 @@ namespace IxtaVik
 
         [TzReference("interestName", TzAssignmentFilter.interestFID, TzInterestFilter.name)]
         [TzValidationField]
-        interestName = 11
+        interestName = 11,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        AssignmentCOAID = coaFID,
+        COAFID = coaFID,
+        ClientFID = clientFID,
+        #endregion
     }
     #endregion
 
@@ -573,7 +635,12 @@ namespace IxtaVik
         [TzDescription("Auto text", TzRequieredState.optional)]
         [TzField("text", TzFieldType.String, 0, 64)]
         [TzDefaultField]
-        text = 3
+        text = 3,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientID = clientFID,
+        #endregion
     }
     #endregion
 
@@ -703,7 +770,22 @@ namespace IxtaVik
         [TzField("balanceFC", TzFieldType.Decimal0, false)]
         balanceFC = 7,
         // Spaltennamen des älteren Schemas (009 BizBus.cs, TzFiscalYearBalance)
-        Account_Code = accCode
+        Account_Code = accCode,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        tzbfDateFrom = fyDateFrom,
+        AccountTypeID = accTypeFID,
+        ClientFID = clientFID,
+        TypeFID = accTypeFID,
+        AccCode = accCode,
+        AccName = accName,
+        AccTypeFID = accTypeFID,
+        FYDateFrom = fyDateFrom,
+        FYPeriodFromDate = fyDateFrom,
+        flACC_AREA_ID = accAreaFID,
+        tzbfClientID = clientFID,
+        #endregion
     };
     #endregion
 
@@ -721,7 +803,15 @@ namespace IxtaVik
         [TzLocalization(534624, "Formula", null)]
         formula = 4,
         [TzLocalization(534625, "Cost Center Budget", null)]
-        costCenterBudget = 5
+        costCenterBudget = 5,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Undefined = none,
+        Balance = balance,
+        Budget = budget,
+        CostCenter = costCenter,
+        NetAmountScript = formula,
+        Calculation = formula,
+        CostCenterBudget = costCenterBudget,
     }
     #endregion
 

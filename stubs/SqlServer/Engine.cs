@@ -84,6 +84,7 @@ sealed partial class Engine : IDisposable
 	public void ExecuteBatch(string sql, Dictionary<string, object> parameters, bool inProc)
 	{
 		var saved = vars;
+		int tableMark = tableVariables.Count;
 		vars = parameters ?? new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
 		returned = false;
 		try
@@ -97,11 +98,12 @@ sealed partial class Engine : IDisposable
 		catch (SqliteException e) { Fail(Errors.FromSqlite(e.Message, Conn), inProc); }
 		catch (Exception e) when (e is InvalidCastException or FormatException or OverflowException or ArgumentException or IOException or UnauthorizedAccessException or InvalidOperationException)
 		{ Fail(new SqlError(50000, e.Message), inProc); }
-		finally { vars = saved; }
+		finally { DropTableVariables(tableMark); vars = saved; }
 	}
 
 	void Fail(SqlError e, bool inProc)
 	{
+		if (Session.Trace) Console.Error.WriteLine($"spid {session.Spid} error {e.Number}: {e.Message}");
 		LastError = e.Number;
 		session.Error(e.Number, e.Message, e.Class);
 		session.Done(inProc ? (ushort)0xFF : (ushort)0xFD, 0x02, 0, 0);
@@ -113,6 +115,7 @@ sealed partial class Engine : IDisposable
 		{
 			var p = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
 			foreach (var prm in pars.Skip(2)) p[prm.Name] = prm.Value;
+			if (Session.Trace) Console.Error.WriteLine($"spid {session.Spid}: sp_executesql {pars[0].Value}");
 			ExecuteBatch(pars[0].Value as string ?? "", p, true);
 			int ord = 0;
 			foreach (var prm in pars)
@@ -192,7 +195,8 @@ sealed partial class Engine : IDisposable
 			Done(0xFD, false, 0, 0, inProc);
 			return;
 		}
-		if (f is "MERGE" or "ALTER") throw Unsupported(t[0].Text);
+		if (f == "MERGE") { Merge(t, inProc); return; }
+		if (f == "ALTER") throw Unsupported(t[0].Text);
 		if (f == "SELECT" && t.Count > 2 && t[1].Kind == TK.Var && t[2].IsSym("=")) { SelectAssign(t); return; }
 		if (f == "SELECT" && SelectIntoAt(t) > 0)
 		{
@@ -438,6 +442,7 @@ sealed partial class Engine : IDisposable
 		{
 			if (item.Count < 2 || (item[0].Kind != TK.Var && !item[1].Is("CURSOR"))) throw Unsupported("DECLARE");
 			if (item.Count > 3 && item[1].Is("CURSOR") && item.FindIndex(x => x.Is("SELECT")) is int sel and > 0) { cursors[item[0].Name] = item.Skip(sel).ToList(); continue; }
+			if (item[0].Kind == TK.Var && item[1].Is("TABLE")) { DeclareTable(item); continue; }
 			if (item.Skip(1).Any(x => x.Is("TABLE") || x.Is("CURSOR"))) throw Unsupported("DECLARE " + item[0].Text + " TABLE/CURSOR");
 			int eq = item.FindIndex(x => x.IsSym("="));
 			var type = SqlType.FromDeclared(Parser.Render(item.GetRange(1, (eq < 0 ? item.Count : eq) - 1)));

@@ -231,6 +231,7 @@ static class Parser
 				else if (f == "WITH" && !seenDml && u is "SELECT" or "INSERT" or "UPDATE" or "DELETE") { part = true; seenDml = true; }
 				else if (u == "EXEC" || u == "EXECUTE") part = f == "INSERT" && !seenSelect;
 				else if (u == "FETCH" && prev != null && (prev.Is("ROWS") || prev.Is("ROW"))) part = true;
+				else if (f == "MERGE" && prev != null && prev.Is("THEN") && u is "INSERT" or "UPDATE" or "DELETE") part = true;
 				if (!part) break;
 			}
 			res.Add(k);

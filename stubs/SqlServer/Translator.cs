@@ -28,7 +28,7 @@ static class Translator
 		if (t.Count > 1 && (t[0].Is("INSERT") || t[0].Is("DELETE")) && t[1].IsName && !t[1].Is("INTO") && !t[1].Is("FROM") && !t[1].Is("TOP"))
 			t.Insert(1, W(t[0].Is("INSERT") ? "INTO" : "FROM"));
 		if (t.Count > 2 && t[0].Is("INSERT")) InsertColumns(t);
-		Names(t, views);
+		Names(t, views, varValue);
 		if (t.Count > 1 && t[0].Is("CREATE") && t[1].Is("TABLE")) CreateTable(t);
 		else if (t.Count > 1 && t[0].Is("CREATE") && t.Take(4).Any(x => x.Is("INDEX"))) CreateIndex(t);
 		Collations(t);
@@ -60,10 +60,12 @@ static class Translator
 			}
 	}
 
-	static void Names(List<Tok> t, HashSet<string> views)
+	static void Names(List<Tok> t, HashSet<string> views, Func<string, object> varValue)
 	{
 		for (int i = 0; i < t.Count; i++)
 		{
+			// @tabellenvariable → ihre TEMP-Tabelle "@name"
+			if (t[i].Kind == TK.Var && varValue?.Invoke(t[i].Text) is TableVariable tv) { t[i] = new Tok(TK.Quoted, "[" + tv.Table + "]", t[i].Ws); continue; }
 			// db.dbo.X, db..X, dbo.X → X
 			if (t[i].IsName && i + 2 < t.Count && t[i + 1].IsSym(".") && t[i + 2].IsSym(".") && i + 3 < t.Count && t[i + 3].IsName)
 			{ t[i + 3].Ws = t[i].Ws; t.RemoveRange(i, 3); }

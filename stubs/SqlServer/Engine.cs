@@ -85,6 +85,7 @@ sealed partial class Engine : IDisposable
 	{
 		var saved = vars;
 		int tableMark = tableVariables.Count;
+		Translator.ColumnTypeOf = ColumnType;
 		vars = parameters ?? new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
 		returned = false;
 		try
@@ -415,6 +416,13 @@ sealed partial class Engine : IDisposable
 	public object EvalPublic(List<Tok> expr) => Eval(expr);
 
 	object Var(string name) => vars.TryGetValue(name, out var v) ? v : null;
+
+	/// <summary>Deklarierter Typ einer Spalte (für die Typen von SUM/MIN/MAX/AVG), null wenn unbekannt.</summary>
+	SqlType ColumnType(string table, string column)
+	{
+		var rs = Query("SELECT type FROM pragma_table_info($t) WHERE name = $c COLLATE NOCASE", null, out _, ("$t", table), ("$c", column));
+		return rs != null && rs.Rows.Count > 0 && rs.Rows[0][0] is string decl ? SqlType.FromDeclared(decl) : null;
+	}
 
 	/// <summary>Wert eines T-SQL-Ausdrucks.</summary>
 	object Eval(List<Tok> expr)

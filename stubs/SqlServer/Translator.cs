@@ -372,14 +372,33 @@ static class Translator
 				int open = MatchBack(t, j);
 				if (open > 0 && t[open - 1].Kind == TK.Word && TextFunctions.Contains(t[open - 1].Text)) return true;
 				if (open > 0 && t[open - 1].Is("CAST") && j > 0 && t[j - 1].Is("TEXT")) return true;
-				return false;
+				return open >= 0 && GroupIsText(open, j);
 			}
 			if (!left && k.Kind == TK.Word && j + 1 < t.Count && t[j + 1].IsSym("(")) return TextFunctions.Contains(k.Text) || (k.Is("CAST") && CastIsText(j + 1));
+			if (!left && k.IsSym("(")) return GroupIsText(j, Match(t, j));
 			return false;
 		}
 		bool CastIsText(int open) { int close = Match(t, open); return close > 0 && t[close - 1].Is("TEXT"); }
-		for (int i = 1; i + 1 < t.Count; i++)
-			if (t[i].IsSym("+") && (IsText(i - 1, true) || IsText(i + 1, false))) t[i] = S("||", t[i].Ws);
+		// (a || b) als Operand: eine Klammer ohne Funktionsnamen davor, deren Inhalt schon Text verkettet (EF Core: (CAST(x AS nvarchar) + N'/') + [City])
+		bool GroupIsText(int open, int close)
+		{
+			if (open > 0 && (t[open - 1].Kind == TK.Word || t[open - 1].Kind == TK.Quoted) && !t[open - 1].Is("AND") && !t[open - 1].Is("OR") && !t[open - 1].Is("SELECT") && !t[open - 1].Is("THEN") && !t[open - 1].Is("ELSE") && !t[open - 1].Is("WHEN")) return false;
+			int depth = 0;
+			for (int x = open + 1; x < close; x++)
+			{
+				if (t[x].IsSym("(")) depth++;
+				else if (t[x].IsSym(")")) depth--;
+				else if (depth == 0 && t[x].IsSym("||")) return true;
+			}
+			return false;
+		}
+		// bis nichts mehr wechselt: eine verkettete Klammer macht auch das '+' davor oder danach zur Verkettung
+		for (bool changed = true; changed; )
+		{
+			changed = false;
+			for (int i = 1; i + 1 < t.Count; i++)
+				if (t[i].IsSym("+") && (IsText(i - 1, true) || IsText(i + 1, false))) { t[i] = S("||", t[i].Ws); changed = true; }
+		}
 	}
 
 	/// <summary>SELECT alias = ausdruck → ausdruck AS alias (nicht für @variablen).</summary>
@@ -433,6 +452,7 @@ static class Translator
 					else if (t[j].Is("THEN") || t[j].Is("ELSE")) types.Add(null);
 				if (types.Count > 0 && types.All(x => x != null && x.Kind == types[0].Kind)) type = types[0];
 			}
+			else if (AggregateType(t, a, b) is SqlType agg) type = agg;
 			else if (t[a].Is("SCOPE_IDENTITY")) type = new SqlType(SqlType.K.Decimal, 38, 0);
 			else if (t[a].Is("COUNT") || t[a].Is("TSQL_LEN") || t[a].Is("DATEDIFF") || t[a].Is("DATEPART") || t[a].Is("CHARINDEX")) type = new SqlType(SqlType.K.Int);
 			else if (t[a].Is("GETDATE") || t[a].Is("DATEADD")) type = new SqlType(SqlType.K.DateTime);
@@ -442,6 +462,50 @@ static class Translator
 		return res;
 	}
 	#endregion
+
+	/// <summary>Typ der Spalte einer Tabelle der aktuellen Datenbank (setzt die Engine der Sitzung), oder null.</summary>
+	[ThreadStatic] public static Func<string, string, SqlType> ColumnTypeOf;
+
+	/// <summary>SUM/MIN/MAX/AVG über eine Tabellenspalte (auch in COALESCE/IFNULL als erstes Argument) haben wie bei SQL Server
+	/// den Typ der Spalte: SUM(decimal(p,s)) ist decimal(38,s), AVG(decimal(p,s)) decimal(38,max(s,6)).</summary>
+	static SqlType AggregateType(List<Tok> t, int a, int b)
+	{
+		if (a + 1 >= b || !t[a + 1].IsSym("(") || ColumnTypeOf == null) return null;
+		int close = Match(t, a + 1);
+		if ((t[a].Is("COALESCE") || t[a].Is("IFNULL")) && close < b) return AggregateType(t, a + 2, SplitRanges(t, a + 2, close)[0].Item2);
+		string fn = t[a].Text.ToUpperInvariant();
+		if (fn is not ("SUM" or "MIN" or "MAX" or "AVG")) return null;
+		// Argument: [alias].[spalte] oder [spalte]
+		var arg = t.GetRange(a + 2, close - a - 2);
+		string alias = null, column;
+		if (arg.Count == 3 && arg[0].IsName && arg[1].IsSym(".") && arg[2].IsName) { alias = arg[0].Name; column = arg[2].Name; }
+		else if (arg.Count == 1 && arg[0].IsName) column = arg[0].Name;
+		else return null;
+		// Tabelle zum Alias aus FROM/JOIN name [AS] alias
+		var tables = new List<(string table, string alias)>();
+		for (int i = 0; i + 1 < t.Count; i++)
+			if ((t[i].Is("FROM") || t[i].Is("JOIN")) && t[i + 1].IsName)
+			{
+				string al = t[i + 1].Name;
+				int k = i + 2;
+				if (k < t.Count && t[k].Is("AS")) k++;
+				if (k < t.Count && t[k].Kind == TK.Quoted || k < t.Count && t[k].Kind == TK.Word && !SqlKeywords.Contains(t[k].Text)) al = t[k].Name;
+				tables.Add((t[i + 1].Name, al));
+			}
+		var from = alias == null ? (tables.Count == 1 ? tables[0].table : null) : tables.FirstOrDefault(x => x.alias.Equals(alias, StringComparison.OrdinalIgnoreCase)).table;
+		if (from == null || ColumnTypeOf(from, column) is not SqlType ct) return null;
+		return fn switch
+		{
+			"SUM" when ct.Kind == SqlType.K.Decimal => new SqlType(SqlType.K.Decimal, 38, ct.Scale),
+			"SUM" when ct.Kind is SqlType.K.SmallInt or SqlType.K.TinyInt => new SqlType(SqlType.K.Int),
+			"AVG" when ct.Kind == SqlType.K.Decimal => new SqlType(SqlType.K.Decimal, 38, Math.Max(ct.Scale, 6)),
+			"AVG" when ct.Kind is SqlType.K.SmallInt or SqlType.K.TinyInt => new SqlType(SqlType.K.Int),
+			_ => ct
+		};
+	}
+
+	static readonly HashSet<string> SqlKeywords = new(StringComparer.OrdinalIgnoreCase)
+	{ "WHERE", "JOIN", "INNER", "LEFT", "RIGHT", "FULL", "CROSS", "OUTER", "ON", "GROUP", "ORDER", "HAVING", "UNION", "LIMIT", "OFFSET", "WITH", "AS", "SET", "VALUES", "EXCEPT", "INTERSECT" };
 
 	#region Hilfen
 	public static int Match(List<Tok> t, int open)

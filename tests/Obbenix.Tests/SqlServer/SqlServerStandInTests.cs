@@ -264,5 +264,86 @@ namespace Obbenix.Tests.SqlServer
 			using (var c = server.Open("Backup"))
 				Assert.Equal("saved", SqlStandInFixture.Exec(c, "SELECT name FROM Client"));
 		}
+
+		// So sendet EF Core 3.1 vier und mehr Einfügungen mit IDENTITY in einem SaveChanges
+		const string EfInsertBatch = @"SET NOCOUNT ON;
+DECLARE @inserted0 TABLE ([clientID] int, [_Position] [int]);
+MERGE [Client] USING (
+VALUES (@p0, @p1, 0),
+(@p2, @p3, 1),
+(@p4, @p5, 2),
+(@p6, @p7, 3)) AS i ([name], [amount], _Position) ON 1=0
+WHEN NOT MATCHED THEN
+INSERT ([name], [amount])
+VALUES (i.[name], i.[amount])
+OUTPUT INSERTED.[clientID], i._Position
+INTO @inserted0;
+
+SELECT [t].[clientID], [t].[name] FROM [Client] t
+INNER JOIN @inserted0 i ON ([t].[clientID] = [i].[clientID])
+ORDER BY [i].[_Position];";
+
+		[Fact]
+		public void MergeBatchOfEfCoreInsertsEveryRowAndReturnsTheNewIdsInPositionOrder()
+		{
+			using (var c = server.NewDatabase("MergeBatch"))
+			{
+				SqlStandInFixture.Exec(c, CreateClient.Replace("IDENTITY(1,1)", "IDENTITY(10,5)"));
+				SqlStandInFixture.Exec(c, "INSERT INTO Client (name) VALUES ('vorher')");
+				var names = new[] { "d", "a", "c", "b" };
+				var ids = new List<(int, string)>();
+				using (var cmd = new SqlCommand(EfInsertBatch, c))
+				{
+					for (int k = 0; k < 4; k++) { cmd.Parameters.AddWithValue("@p" + 2 * k, names[k]); cmd.Parameters.AddWithValue("@p" + (2 * k + 1), 1.25m * k); }
+					using (var r = cmd.ExecuteReader())
+						while (r.Read()) ids.Add((r.GetInt32(0), r.GetString(1)));
+				}
+				Assert.Equal(new[] { (15, "d"), (20, "a"), (25, "c"), (30, "b") }, ids);
+				Assert.Equal(3.75m, SqlStandInFixture.Exec(c, "SELECT amount FROM Client WHERE clientID = 30"));
+				// die Tabellenvariable gilt nur im Batch
+				Assert.Throws<SqlException>(() => SqlStandInFixture.Exec(c, "SELECT COUNT(*) FROM @inserted0"));
+			}
+		}
+
+		[Fact]
+		public void MergeInsertsOnlyTheSourceRowsWithoutAMatchAndOutputsThem()
+		{
+			using (var c = server.NewDatabase("MergeMatch"))
+			{
+				SqlStandInFixture.Exec(c, CreateClient);
+				SqlStandInFixture.Exec(c, "INSERT INTO Client (name) VALUES ('a')");
+				var output = new List<(int, string)>();
+				using (var cmd = new SqlCommand("MERGE INTO Client AS t USING (VALUES ('a'), ('b'), ('c')) AS s (name) ON t.name = s.name WHEN NOT MATCHED BY TARGET THEN INSERT (name) VALUES (s.name) OUTPUT INSERTED.clientID, s.name;", c))
+				using (var r = cmd.ExecuteReader())
+					while (r.Read()) output.Add((r.GetInt32(0), r.GetString(1)));
+				Assert.Equal(new[] { (2, "b"), (3, "c") }, output);
+				Assert.Equal(3, SqlStandInFixture.Exec(c, "SELECT COUNT(*) FROM Client"));
+				var e = Assert.Throws<SqlException>(() => SqlStandInFixture.Exec(c, "MERGE Client AS t USING (VALUES ('a')) AS s (name) ON t.name = s.name WHEN MATCHED THEN DELETE;"));
+				Assert.Equal(102, e.Number);
+			}
+		}
+
+		[Fact]
+		public void TextConcatenationAfterACastAndSumKeepTheTypesOfSqlServer()
+		{
+			using (var c = server.NewDatabase("Concat"))
+			{
+				SqlStandInFixture.Exec(c, CreateClient);
+				SqlStandInFixture.Exec(c, "INSERT INTO Client (name, amount) VALUES ('Bern', 12.5), ('Thun', 0.25)");
+				// EF Core: c.Id + ""/"" + c.Name
+				Assert.Equal("1/Bern", SqlStandInFixture.Exec(c, "SELECT (CAST([c].[clientID] AS nvarchar(max)) + N'/') + [c].[name] FROM [Client] AS [c] WHERE [c].[clientID] = 1"));
+				Assert.Equal("Thun: 2", SqlStandInFixture.Exec(c, "SELECT [c].[name] + (N': ' + CAST([c].[clientID] AS nvarchar(max))) FROM [Client] AS [c] WHERE [c].[clientID] = 2"));
+				Assert.Equal(3, SqlStandInFixture.Exec(c, "SELECT [c].[clientID] + (1 + 1) FROM [Client] AS [c] WHERE [c].[clientID] = 1"));
+				// SUM über numeric(19,4) ist decimal(38,4), auch in COALESCE wie bei EF Core
+				using (var cmd = new SqlCommand("SELECT COALESCE(SUM([c].[amount]), 0.0), SUM(amount) FROM [Client] AS [c]", c))
+				using (var r = cmd.ExecuteReader())
+				{
+					Assert.True(r.Read());
+					Assert.Equal(12.75m, r.GetDecimal(0));
+					Assert.Equal(4, r.GetSqlDecimal(0).Scale);
+					Assert.Equal(4, r.GetSqlDecimal(1).Scale);
+				}
+			}
+		}
 	}
 }

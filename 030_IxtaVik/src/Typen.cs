@@ -557,6 +557,8 @@ namespace IxtaVik
         Transaction = System,
         // Mitteilung des Servers während eines Befehls (QueryProgressInfo: Sperre), beim Client eine Systemanfrage
         Define = System,
+        // Rundsendung des Servers an die Systemclients ohne Antwort (OnServerSettingsChanged): eine Systemanfrage
+        ExecuteNonQuery = System,
         Data = 0,
         Abort = 1,
         System = 2,

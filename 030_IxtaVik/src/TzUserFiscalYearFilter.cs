@@ -47,6 +47,33 @@ namespace IxtaVik {
 		[TzField("defESRPaymentNumRangeFID", TzFieldType.Integer1m)]
 		[TzJoin(TzNumRangeFilter.numRangeID, "EPN", TzRemoveConstraint.Resolve)]
 		defESRPaymentNumRangeFID = 11,
+		[TzDescription("Current view data of the user in the fiscal year", TzRequieredState.optional)]
+		[TzField("currentViewDateDataEmployee", TzFieldType.Integer0)]
+		currentViewDateDataEmployee = 12,
+		[TzDescription("Current view data of the user in the fiscal year", TzRequieredState.optional)]
+		[TzField("currentViewDataAccounting", TzFieldType.Integer0)]
+		currentViewDataAccounting = 13,
+		[TzDescription("Current view data of the user in the fiscal year", TzRequieredState.optional)]
+		[TzField("currentViewDataCarrier", TzFieldType.Integer0)]
+		currentViewDataCarrier = 14,
+		[TzDescription("Current view data of the user in the fiscal year", TzRequieredState.optional)]
+		[TzField("currentViewDataCountry", TzFieldType.Integer0)]
+		currentViewDataCountry = 15,
+		[TzDescription("Current view data of the user in the fiscal year", TzRequieredState.optional)]
+		[TzField("currentViewDataCreditor", TzFieldType.Integer0)]
+		currentViewDataCreditor = 16,
+		[TzDescription("Current view data of the user in the fiscal year", TzRequieredState.optional)]
+		[TzField("currentViewDataCustomer", TzFieldType.Integer0)]
+		currentViewDataCustomer = 17,
+		[TzDescription("Current view data of the user in the fiscal year", TzRequieredState.optional)]
+		[TzField("currentViewDataForwarder", TzFieldType.Integer0)]
+		currentViewDataForwarder = 18,
+		[TzDescription("Current view data of the user in the fiscal year", TzRequieredState.optional)]
+		[TzField("currentViewDataWarehouse", TzFieldType.Integer0)]
+		currentViewDataWarehouse = 19,
+		[TzDescription("Current view data of the user in the fiscal year", TzRequieredState.optional)]
+		[TzField("currentViewDateDataPrice", TzFieldType.Integer0)]
+		currentViewDateDataPrice = 20,
 
 		#region Aliasnamen (009_JalraRex)
 		// Namen, unter denen 009_JalraRex die Spalten anspricht
@@ -61,6 +88,15 @@ namespace IxtaVik {
 		FiscalYear = fiscalYearFID,
 		User = userFID,
 		UserFiscalYearID = userFiscalYearID,
+		CurrentViewDateDataEmployee = currentViewDateDataEmployee,
+		CurrentViewDataAccounting = currentViewDataAccounting,
+		CurrentViewDataCarrier = currentViewDataCarrier,
+		CurrentViewDataCountry = currentViewDataCountry,
+		CurrentViewDataCreditor = currentViewDataCreditor,
+		CurrentViewDataCustomer = currentViewDataCustomer,
+		CurrentViewDataForwarder = currentViewDataForwarder,
+		CurrentViewDataWarehouse = currentViewDataWarehouse,
+		CurrentViewDateDataPrice = currentViewDateDataPrice,
 		#endregion
 	}
 

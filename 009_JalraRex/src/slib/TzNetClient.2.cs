@@ -36,7 +36,7 @@ namespace JalraRex
         var dbID = client[TzClientFrnFilter.DatabaseID].StringTrimValue;
         hsUsedDbID.Add(dbID);
         var db = InstanceSettings.DBSettings[dbID];
-        err = sqlHelper.InitSQL(rDB: db);
+        err = sqlHelper.InitSQL(db: db);
         if ((ushort)err != 0) { return err; }
         var user = sqlHelper.FindUser(cfgFilterLogin, dbID);
         if (user == null)
@@ -216,7 +216,7 @@ namespace JalraRex
       foreach (var userGroupDB in sqlHelper.GetDBUserGroupsByName(userGroupName))
       {
         var db = InstanceSettings.DBSettings[userGroupDB.dbID];
-        err = sqlHelper.InitSQL(rDB: db);
+        err = sqlHelper.InitSQL(db: db);
         if ((ushort)err != 0) return err;
         var dbm = sqlHelper.DBM;
         dbm.Table = userTable;

@@ -304,6 +304,15 @@ namespace JalraRex
         }
 
         /// <summary>
+        /// Hängt eine Tabelle der Datenbank (TzDataTable) als DataTable an die Antwort
+        /// </summary>
+        public void AddOutTable(TzDataTable table)
+        {
+            if (table != null)
+                AddOutTable(table.Export());
+        }
+
+        /// <summary>
         /// Hängt ein Objekt als JSON-Tabelle "Object" an die Antwort
         /// </summary>
         public void AddOutObject(object value)

@@ -495,6 +495,7 @@ CREATE TABLE [dbo].[FiscalYear] (
 	[closedFlag] [bit] NULL,
 	[userFID] int NULL,
 	[modifyDate] [datetime] NULL,
+	[yearStart] int NULL,
 	CONSTRAINT [PK_FiscalYear] PRIMARY KEY ([fiscalYearID])
 )
 GO
@@ -1255,6 +1256,8 @@ CREATE TABLE [dbo].[UserAccount] (
 	[syncTime] [datetime] NULL,
 	[isWebUser] [bit] NULL,
 	[isObbenixUser] [bit] NULL,
+	[demo] [bit] NULL,
+	[userAccountToken] [ntext] NULL,
 	CONSTRAINT [PK_UserAccount] PRIMARY KEY ([userID])
 )
 GO
@@ -1273,6 +1276,10 @@ CREATE TABLE [dbo].[UserClient] (
 	[useDMSViewer] [bit] NULL,
 	[useObbenixArchive] [bit] NULL,
 	[useDMS] [bit] NULL,
+	[currIsDefaultFID] int NULL,
+	[buyOnline] [bit] NULL,
+	[buyRuleBased] [bit] NULL,
+	[sideProject] [bit] NULL,
 	CONSTRAINT [PK_UserClient] PRIMARY KEY ([userClientID])
 )
 GO
@@ -1289,6 +1296,15 @@ CREATE TABLE [dbo].[UserFiscalYear] (
 	[defPurchasePaymentRunNumRangeFID] int NULL,
 	[defSalesPaymentRunNumRangeFID] int NULL,
 	[defESRPaymentNumRangeFID] int NULL,
+	[currentViewDateDataEmployee] int NULL,
+	[currentViewDataAccounting] int NULL,
+	[currentViewDataCarrier] int NULL,
+	[currentViewDataCountry] int NULL,
+	[currentViewDataCreditor] int NULL,
+	[currentViewDataCustomer] int NULL,
+	[currentViewDataForwarder] int NULL,
+	[currentViewDataWarehouse] int NULL,
+	[currentViewDateDataPrice] int NULL,
 	CONSTRAINT [PK_UserFiscalYear] PRIMARY KEY ([UserFiscalYearID])
 )
 GO

@@ -75,6 +75,25 @@ namespace IxtaVik
 		[TzField("useDMS", TzFieldType.False)]
 		useDMS,
 
+		/// <summary>Filter for a 'currIsDefaultFID' field of type 'integer' (default values of the client).</summary>
+		[TzField("currIsDefaultFID", TzFieldType.Integer1m)]
+		currIsDefaultFID,
+
+		/// <summary>Whether the feature 'buy online' is bought for the users of this client</summary>
+		[TzDescription("Whether the feature 'buy online' is bought for the users of this client", TzRequieredState.optional)]
+		[TzField("buyOnline", TzFieldType.False)]
+		buyOnline,
+
+		/// <summary>Whether the feature 'buy rule based' is bought for the users of this client</summary>
+		[TzDescription("Whether the feature 'buy rule based' is bought for the users of this client", TzRequieredState.optional)]
+		[TzField("buyRuleBased", TzFieldType.False)]
+		buyRuleBased,
+
+		/// <summary>Whether the feature 'side project' is bought for the users of this client</summary>
+		[TzDescription("Whether the feature 'side project' is bought for the users of this client", TzRequieredState.optional)]
+		[TzField("sideProject", TzFieldType.False)]
+		sideProject,
+
 		#region Aliasnamen (009_JalraRex)
 		// Namen, unter denen 009_JalraRex die Spalten anspricht
 		ClientLogOnTime = useTime,
@@ -124,6 +143,10 @@ namespace IxtaVik
 		iuclUserNum = userFID,
 		iuclVATPeriodNum = currVatPeriodFID,
 		userclientID = userClientID,
+		DefaultIsDefaultID = currIsDefaultFID,
+		BuyOnline = buyOnline,
+		BuyRuleBased = buyRuleBased,
+		SideProject = sideProject,
 		#endregion
 	}
 

@@ -142,7 +142,7 @@ namespace JalraRex
             );
 
 
-            err = DBM.dbUpdate(out var updatedRows);
+            err = DBM.dbUpdate(out TzDataTable updatedRows);
             if (err != TzCommandError.NoError)
                 return err;
             if (updatedRows.Rows.Count != userRows.Count)

@@ -1383,8 +1383,22 @@ namespace IxtaVik {
         /// </summary>
         [TzFieldAttribute("isObbenixUser", TzFieldType.True)]
         isObbenixUser,
+        
+        /// <summary>
+        /// Demo user (not counted as user of the client).
+        /// </summary>
+        [TzFieldAttribute("demo", TzFieldType.False)]
+        demo,
+        
+        /// <summary>
+        /// Token of the user account (not sent to the client).
+        /// </summary>
+        [TzFieldAttribute("userAccountToken", TzFieldType.String)]
+        userAccountToken,
 
         #region Aliasnamen (009_JalraRex)
+        Demo = demo,
+        Token = userAccountToken,
         // Namen, unter denen 009_JalraRex die Spalten anspricht
         Salt = salt,
         Login = login,
@@ -1583,9 +1597,17 @@ namespace IxtaVik {
         [TzFieldAttribute("loginTryTime", TzFieldType.SqlDateMin,
          false)]
         loginTryTime,
+        
+        /// <summary>
+        /// Virtual field: the certificate is the system certificate of the server (not the user's).
+        /// </summary>
+        [TzFieldAttribute("sysCert", TzFieldType.False,
+         false)]
+        sysCert,
 
         #region Aliasnamen (009_JalraRex)
         // Namen, unter denen 009_JalraRex die Spalten anspricht
+        SysCertFl = sysCert,
         loginTime = lastLogin,
         netInfo = ip,
         Cmd = currCmd,
@@ -1704,8 +1726,16 @@ namespace IxtaVik {
         [TzReferenceAttribute("clientCode", TzUserClientFilter.clientFID,
          TzClientFilter.code)]
         clientCode,
+        
+        /// <summary>
+        /// Virtual field: assign the client to the user (true) or take it away (false).
+        /// </summary>
+        [TzFieldAttribute("defaultClient", TzFieldType.True,
+         false)]
+        defaultClient,
         #region Aliasnamen (009_JalraRex)
         // Namen, unter denen 009_JalraRex die Spalten anspricht
+        Default = defaultClient,
         flt_Client_Code = clientCode,
         ClientGUID = clientGUID,
         flt_Client = clientGUID,

@@ -81,10 +81,15 @@ namespace IxtaVik
 		[TzField("modifyDate", TzFieldType.DateTime)]
 		[TzDateFieldIncrease(false)]
 		modifyDate,
+
+		[TzDescription("Start value of the user's view data in FiscalYear", TzRequieredState.optional)]
+		[TzField("yearStart", TzFieldType.Integer0)]
+		yearStart,
 		// Name des älteren Schemas (009 BizBus.cs, TzFiscalYearBalance)
 		nResultBalanceID = resultAccountFID,
 
 		#region Aliasnamen (009_JalraRex)
+		YearStart = yearStart,
 		// Namen, unter denen 009_JalraRex die Spalten anspricht
 		DateFrom = dateFrom,
 		DateUntil = dateUntil,

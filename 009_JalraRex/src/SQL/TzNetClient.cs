@@ -16,8 +16,6 @@ namespace JalraRex
     using System.Threading;
     using JalraRex.MasterDB;
     using IxtaVik;
-    using IxtaVik.Api;
-    using IxtaVik.Net35;
 
     #region ******* Тип TzNetClient - Thread-Safe *******
     public partial class TzNetClient : INetClient, IDisposable, IQueryManager, IDBInfo, IObbenixInstanceQueryManager, IDBQueryManager, IDBInfoProvider, IErrorManager
@@ -38,7 +36,7 @@ namespace JalraRex
             TzDataRow r = null;
             if (string.IsNullOrEmpty(internalUserLogin))
             {
-                if (IsLogined) return (TzCommandError)TzErrorEnum.UserAlreadyLogined;
+                if (IsLogined) return TzCommandError.UserAlreadyLogined;
                 err = TzDataManager.CheckInputValues(this, TzTable.GlobalLogin);
                 if (err != TzCommandError.NoError) return err;
                 r = new TzDataRow(GetDataTableIn(TzTable.GlobalLogin).Rows[0]);
@@ -50,7 +48,7 @@ namespace JalraRex
                 r[TzGlobalLoginFilter.IsSysLogin].Value = false;
                 sqlUser = sqlHelper.UserService.GetUser(internalUserLogin, false, true);
                 if (sqlUser == null)
-                    return (TzCommandError)TzErrorEnum.InvalidLoginOrPassword;
+                    return TzCommandError.InvalidLoginOrPassword;
             }
 
             var redirectTo = r[TzGlobalLoginFilter.RedirectTo].StringTrimValue.ToUpper();
@@ -108,14 +106,14 @@ namespace JalraRex
             {
                 if (this.m_loginVersion < TzTypesSettings.LoginVersion)
                 {
-                    AddErrorMessage(TzLocalization.CreateText((int)TzErrorEnum.NotCompatibleLogin, "Login not compatible. Please update Obbenix first."));
+                    AddErrorMessage(TzLocalization.CreateText((int)TzCommandError.NotCompatibleLogin, "Login not compatible. Please update Obbenix first."));
                     err = TzCommandError.NotCompatibleLogin;
                     return err;
                 }
 
                 if (string.IsNullOrEmpty(user_name))
                 {
-                    return (TzCommandError)TzErrorEnum.InvalidLoginOrPassword;
+                    return TzCommandError.InvalidLoginOrPassword;
                 }
 
                 err = OnSysLoginProcessing();
@@ -136,7 +134,7 @@ namespace JalraRex
                     if (StringComparer.OrdinalIgnoreCase.Compare(InstanceSettings.SysLogin, user_name) != 0 ||
                         StringComparer.OrdinalIgnoreCase.Compare(InstanceSettings.SysPassword, user_psw) != 0)
                     {
-                        return (TzCommandError)TzErrorEnum.InvalidLoginOrPassword;
+                        return TzCommandError.InvalidLoginOrPassword;
                     }
                     salt00_AS_BYTE = InstanceSettings.Salt;
                     password_hash = InstanceSettings.SysPassHash;
@@ -145,7 +143,7 @@ namespace JalraRex
                 {
                     if (StringComparer.OrdinalIgnoreCase.Compare(InstanceSettings.SysLogin, user_name) != 0)
                     {
-                        return (TzCommandError)TzErrorEnum.InvalidLoginOrPassword;
+                        return TzCommandError.InvalidLoginOrPassword;
                     }
                     user_name = InstanceSettings.SysLogin;
                     salt00_AS_BYTE = InstanceSettings.Salt;
@@ -154,7 +152,7 @@ namespace JalraRex
 
                     if (client_passkey != client_KEY)
                     {
-                        return (TzCommandError)TzErrorEnum.InvalidLoginOrPassword;
+                        return TzCommandError.InvalidLoginOrPassword;
                     }
                 }
 
@@ -209,11 +207,11 @@ namespace JalraRex
                 }
 
                 if (!Server.IsRunning && !Server.IsInitServer)
-                    return (TzCommandError)TzErrorEnum.ServerNotRunning;
+                    return TzCommandError.ServerNotRunning;
                 else if (Server.IsInitServer)
                 {
                     if (!InstanceSettings.DBSettings.Databases.Any(x => x.isUpdateNeeded.HasValue && x.isUpdateNeeded.Value == false))
-                        return (TzCommandError)TzErrorEnum.ServerNotRunning;
+                        return TzCommandError.ServerNotRunning;
                 }
 
                 if (this.m_loginVersion == new TzVersion("1.0"))
@@ -235,11 +233,11 @@ namespace JalraRex
                 }
 
                 if (string.IsNullOrEmpty(user_name))
-                    return (TzCommandError)TzErrorEnum.InvalidLoginOrPassword;
+                    return TzCommandError.InvalidLoginOrPassword;
 
                 sqlUser = sqlHelper.UserService.GetUser(user_name, false, true);
                 if (sqlUser == null)
-                    return (TzCommandError)TzErrorEnum.InvalidLoginOrPassword;
+                    return TzCommandError.InvalidLoginOrPassword;
 
                 if (SqlDateTime.MinValue.Value == sqlUser.loginTime)
                 {
@@ -267,7 +265,7 @@ namespace JalraRex
                             timeOut = String.Format("Wait {0} hour(s) {1} min", (int)timeSpan.TotalHours, ((int)timeSpan.Subtract(TimeSpan.FromHours((int)timeSpan.TotalHours)).TotalMinutes));
                         else
                             timeOut = String.Format("Wait {0} days", (int)timeSpan.TotalDays);
-                        AddErrorMessage(TzLocalization.CreateText((int)TzErrorEnum.AccountLockedTryLater, "Cannot log in: You've entered the wrong password too many times") + ". " + timeOut);
+                        AddErrorMessage(TzLocalization.CreateText((int)TzCommandError.AccountLockedTryLater, "Cannot log in: You've entered the wrong password too many times") + ". " + timeOut);
                         return TzCommandError.NotCompatibleLogin;
                     }
                 }
@@ -322,7 +320,7 @@ namespace JalraRex
                     {
                         if (TzUtils.getHashSHA256(user_name.ToLower() + user_psw, salt00_AS_BYTE) != password_hash)
                         {
-                            err = (TzCommandError)TzErrorEnum.InvalidLoginOrPassword;
+                            err = TzCommandError.InvalidLoginOrPassword;
                         }
                     }
                     else
@@ -353,7 +351,7 @@ namespace JalraRex
 
                 if (sqlUser.isInactive)
                 {
-                    return (TzCommandError)TzErrorEnum.AccountForbidden;
+                    return TzCommandError.AccountForbidden;
                 }
 
                 if (!IsInternal && !string.IsNullOrEmpty(sqlUser.certThumbprint))
@@ -409,12 +407,12 @@ namespace JalraRex
                 if (string.IsNullOrEmpty(sqlUser.sar))
                 {
                     TzServer.LogMessage("TzNetClient.bllLogin", "FAULT: UserAccount '" + this.Login + "' - sar is empty", 1);
-                    return (TzCommandError)TzErrorEnum.UndefinedError;
+                    return TzCommandError.UndefinedError;
                 }
 
                 if (!Access())
                 {
-                    return (TzCommandError)TzErrorEnum.NoAccess;
+                    return TzCommandError.NoAccess;
                 }
 
                 bool userClientNeeded = false;
@@ -434,7 +432,7 @@ namespace JalraRex
                         err = SetClient(userClient.currClientGUID, null, true);
                         if (err != TzCommandError.NoError)
                         {
-                            if (err == (TzCommandError)TzErrorEnum.RegistrationFailed
+                            if (err == TzCommandError.RegistrationFailed
                                 && (TzTypesSettings.IsPellaRexApplication(AppID)
                                     || TzTypesSettings.IsNorteNix(AppID)
                                     || TzTypesSettings.IsObbenixPayroll(AppID)))
@@ -467,7 +465,7 @@ namespace JalraRex
                 catch (Exception e)
                 {
                     if (err == TzCommandError.NoError)
-                        err = (TzCommandError)TzErrorEnum.GeneralExceptionError;
+                        err = TzCommandError.GeneralExceptionError;
                     throw;
                 }
             }
@@ -579,7 +577,7 @@ namespace JalraRex
                             err = sqlHelper.InitSQL(storageDB, null, true, null, false, false, true, null, true);
                             if (err != TzCommandError.NoError)
                             {
-                                if (err == (TzCommandError)TzErrorEnum.DBLockFailed)
+                                if (err == TzCommandError.DBLockFailed)
                                 {
                                     TzServer.LogMessage("TzNetClient.bllLogout", "Lock DB failed", TzLogicalErrors.Error);
                                     dbIsExists = false;
@@ -621,7 +619,7 @@ namespace JalraRex
                 catch (Exception)
                 {
                     if (err == TzCommandError.NoError)
-                        err = (TzCommandError)TzErrorEnum.GeneralExceptionError;
+                        err = TzCommandError.GeneralExceptionError;
                     throw;
                 }
                 finally
@@ -642,7 +640,7 @@ namespace JalraRex
             QueueMethod((e, x) => {
                 if (e == TzCommandError.NoError)
                 {
-                    SendMessage(TzLocalization.CreateText((int)TzErrorEnum.SuccessfulReconnect, "Client '{0}' reconnected successfully", this.UserName), TzCommandError.NoError);
+                    SendMessage(TzLocalization.CreateText((int)TzCommandError.SuccessfulReconnect, "Client '{0}' reconnected successfully", this.UserName), TzCommandError.NoError);
                 }
             }, null);
             return err;
@@ -669,7 +667,7 @@ namespace JalraRex
             {
                 if (Server.Settings.Current.SysLogin != user || user_psw != Server.Settings.Current.SysPassword)
                 {
-                    return (TzCommandError)TzErrorEnum.InvalidLoginOrPassword;
+                    return TzCommandError.InvalidLoginOrPassword;
                 }
                 salt00 = Server.Settings.Current.Salt;
                 password_hash = Server.Settings.Current.SysPassHash;
@@ -689,7 +687,7 @@ namespace JalraRex
                 if (err != TzCommandError.NoError) return err;
                 if (dbUsers == null || dbUsers.Rows.Count == 0)
                 {
-                    return (TzCommandError)TzErrorEnum.InvalidLoginOrPassword;
+                    return TzCommandError.InvalidLoginOrPassword;
                 }
 
                 var dbUser = dbUsers.Rows[0];
@@ -700,7 +698,7 @@ namespace JalraRex
 
                 if (password_hash != v)
                 {
-                    return (TzCommandError)TzErrorEnum.InvalidLoginOrPassword;
+                    return TzCommandError.InvalidLoginOrPassword;
                 }
             }
 

@@ -25,6 +25,12 @@ namespace JalraRex
         /// </summary>
         static readonly Dictionary<TzCommand, Func<TzNetClient, TzCommandError>> commandTable = new Dictionary<TzCommand, Func<TzNetClient, TzCommandError>>
         {
+            // Benutzer (slib/TzNetClient.2.cs)
+            { TzCommand.CMD_USER_ACCOUNT_DELETE, c => c.bllDeleteUserAccount() },
+            { TzCommand.CMD_USER_GROUP_DELETE, c => c.bllDeleteUserGroup() },
+            { TzCommand.CMD_GLOBAL_USER_CONFIG_SAVE, c => c.bllSaveUserConfig() },
+            { TzCommand.CMD_USER_SET_CERTIFICATE, c => c.bllSetUserCertificate() },
+            { TzCommand.CMD_USER_GET_CERTIFICATE, c => c.bllGetUserCertificate() },
         };
 
         /// <summary>
@@ -465,11 +471,15 @@ namespace JalraRex
                 Server.ShowCommandInfo(this, commandInfo);
                 try
                 {
-                    err = CheckCommand();
-                    if (err == TzCommandError.OK)
+                    // ein Befehl ohne Handler ist unbekannt, angemeldet oder nicht
+                    Func<TzNetClient, TzCommandError> handler;
+                    if (!commandTable.TryGetValue(m_cmd, out handler))
+                        err = TzCommandError.UNKNOWN_COMMAND;
+                    else
                     {
-                        Func<TzNetClient, TzCommandError> handler;
-                        err = commandTable.TryGetValue(m_cmd, out handler) ? handler(this) : TzCommandError.UNKNOWN_COMMAND;
+                        err = CheckCommand();
+                        if (err == TzCommandError.OK)
+                            err = handler(this);
                     }
                 }
                 catch (ThreadAbortException)

@@ -8,6 +8,11 @@ namespace DradaVel
 	[ComVisible(true)]
 	public class UserAccount : TzDataRow, IUserAccount
 	{
+		/// <summary>
+		/// Name der Tabelle, in der der Server die Benutzerdaten erwartet
+		/// </summary>
+		public const string TABLE_NAME = "UserAccount";
+
 		public UserAccount()
 			: base(TzTable.UserAccount)
 		{

@@ -309,7 +309,7 @@ namespace PelvaTor {
 						result = readQuery.Result;
 						if (result == TzCommandError.OK) {
 							DataTable dtReport = readQuery.DS.Tables["Report"];
-							FileAttachement attachement = readQuery.Attachments["report"];
+							TzQueryAttachment attachement = readQuery.Attachments["report"];
 							File.Move(attachement.filePath, filePath);
 						}
 					}

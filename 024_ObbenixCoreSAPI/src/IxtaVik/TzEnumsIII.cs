@@ -57,6 +57,25 @@ namespace IxtaVik
 
 		[AlternateName("OR EXISTS", "EXISTS")]
 		OR_EXISTS,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		And = AND,
+		AndOperator = AND,
+		OpAnd = AND,
+		and = AND,
+		soAnd = AND,
+		tzAnd = AND,
+		tzopand = AND,
+		Or = OR,
+		OrOperator = OR,
+		OpOr = OR,
+		TzOr = OR,
+		gpOR = OR,
+		iOr = OR,
+		kGroupOr = OR,
+		or = OR,
+		soOr = OR,
+		tzOr = OR,
+		tzopor = OR,
 	}
 
 	public enum TzSQLOperator
@@ -109,6 +128,140 @@ namespace IxtaVik
 		[Name(" LIKE ")]
 
 		LIKE_NO_ESCAPE_CS,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		AreEqual = EQUAL,
+		E = EQUAL,
+		EQ = EQUAL,
+		EQU = EQUAL,
+		Eq = EQUAL,
+		Equ = EQUAL,
+		Equal = EQUAL,
+		EqualTo = EQUAL,
+		EqualsTo = EQUAL,
+		Is = EQUAL,
+		IsEqual = EQUAL,
+		OpEqual = EQUAL,
+		PCompatibleEqual = EQUAL,
+		S = EQUAL,
+		TzEqual = EQUAL,
+		TzEqualTo = EQUAL,
+		eq = EQUAL,
+		equal = EQUAL,
+		iEqual = EQUAL,
+		isEqual = EQUAL,
+		opEQ = EQUAL,
+		opEqual = EQUAL,
+		opSQLEqual = EQUAL,
+		soEQ = EQUAL,
+		soEqual = EQUAL,
+		sqlEqual = EQUAL,
+		tzEqual = EQUAL,
+		tzopEqual = EQUAL,
+		tzopSame = EQUAL,
+		tzsEqual = EQUAL,
+		AreNotEqual = NOT_EQUAL,
+		Different = NOT_EQUAL,
+		DifferentThan = NOT_EQUAL,
+		IsNot = NOT_EQUAL,
+		Isnt = NOT_EQUAL,
+		NE = NOT_EQUAL,
+		NoEquel = NOT_EQUAL,
+		NonEqual = NOT_EQUAL,
+		NotEqual = NOT_EQUAL,
+		NotEqualTo = NOT_EQUAL,
+		OtherThan = NOT_EQUAL,
+		Unequal = NOT_EQUAL,
+		iNotEqual = NOT_EQUAL,
+		notEqual = NOT_EQUAL,
+		opNE = NOT_EQUAL,
+		opNotEqual = NOT_EQUAL,
+		opSQLNotEqual = NOT_EQUAL,
+		soNE = NOT_EQUAL,
+		soNotEqual = NOT_EQUAL,
+		tzNotEqual = NOT_EQUAL,
+		LSS = LESS,
+		LT = LESS,
+		Less = LESS,
+		LessThan = LESS,
+		Lt = LESS,
+		opLESS = LESS,
+		IsLessOrEqual = LESS_EQUAL,
+		LE = LESS_EQUAL,
+		LESS_OR_EQUAL = LESS_EQUAL,
+		Le = LESS_EQUAL,
+		LessEqual = LESS_EQUAL,
+		LessOrEqual = LESS_EQUAL,
+		LessThanEqual = LESS_EQUAL,
+		LessThanOrEqual = LESS_EQUAL,
+		LessThanOrEqualTo = LESS_EQUAL,
+		LowerEqual = LESS_EQUAL,
+		LtE = LESS_EQUAL,
+		isLessEqual = LESS_EQUAL,
+		lessOrEqual = LESS_EQUAL,
+		lteq = LESS_EQUAL,
+		opLessEqual = LESS_EQUAL,
+		opLessOrEq = LESS_EQUAL,
+		tzopLessOrEqual = LESS_EQUAL,
+		SE = LESS_EQUAL,
+		GT = MORE,
+		Greater = MORE,
+		GreaterThan = MORE,
+		tzopGreater = MORE,
+		GE = MORE_EQUAL,
+		GEQ = MORE_EQUAL,
+		GREATER_OR_EQUAL = MORE_EQUAL,
+		Ge = MORE_EQUAL,
+		GreaterEqual = MORE_EQUAL,
+		GreaterOrEqual = MORE_EQUAL,
+		GreaterOrEqualThan = MORE_EQUAL,
+		GreaterThanEqualTo = MORE_EQUAL,
+		GreaterThanOrEqual = MORE_EQUAL,
+		GreaterThanOrEqualTo = MORE_EQUAL,
+		GtE = MORE_EQUAL,
+		MoreOrEqual = MORE_EQUAL,
+		greaterOrEqual = MORE_EQUAL,
+		gteq = MORE_EQUAL,
+		isGreaterEqual = MORE_EQUAL,
+		moreOrEqual = MORE_EQUAL,
+		opGEQ = MORE_EQUAL,
+		opGreatEqual = MORE_EQUAL,
+		opGreaterEqual = MORE_EQUAL,
+		opGreaterOrEq = MORE_EQUAL,
+		tzGreaterEqual = MORE_EQUAL,
+		tzLargerEqual = MORE_EQUAL,
+		tzopGreaterOrEqual = MORE_EQUAL,
+		EQUAL_OR = IN,
+		EqualAny = IN,
+		EqualOr = IN,
+		EqualToMultiple = IN,
+		Exists = IN,
+		IIN = IN,
+		In = IN,
+		InList = IN,
+		InTable = IN,
+		IsIN = IN,
+		IsIn = IN,
+		MultipleValuesIn = IN,
+		OpIn = IN,
+		TzInList = IN,
+		contain = IN,
+		iInKWB = IN,
+		isIn = IN,
+		opFallsIn = IN,
+		opIN = IN,
+		opIn = IN,
+		opSQLIn = IN,
+		soIN = IN,
+		soIn = IN,
+		tzIN = IN,
+		tzIn = IN,
+		tzopIn = IN,
+		NIN = NOT_IN,
+		NotIN = NOT_IN,
+		NotIn = NOT_IN,
+		NotInList = NOT_IN,
+		Like = LIKE,
+		opLike = LIKE,
 	}
 
 	[Flags()]
@@ -155,7 +308,20 @@ namespace IxtaVik
 		columnWidth,
 
 		[TzField("dataViewFID", TzFieldType.Guid)]
-		dataViewFID
+		dataViewFID,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		ClientFID = clientFID,
+		DataViewFID = dataViewFID,
+		Guid = selectFieldID,
+		FIELDclientFID = clientFID,
+		FIELDdataViewEnumFID = dataViewEnumFID,
+		FIELDdataViewID = dataViewFID,
+		FIELDuserFID = userFID,
+		UserFID = userFID,
+		FieldOrKeyFID = itemFID,
+		#endregion
 	}
 
 	//**********************************************************
@@ -178,7 +344,12 @@ namespace IxtaVik
 	public enum TzSettingsFilter 
 	{
 		[TzField("release", TzFieldType.True)]
-		release
+		release,
+
+		#region Aliasnamen (009_JalraRex)
+		// Namen, unter denen 009_JalraRex die Spalten anspricht
+		Release = release,
+		#endregion
 	}
 
 	public enum TzSettingsKey
@@ -253,7 +424,13 @@ namespace IxtaVik
 		HalfYearly,
 
 		[TzLocalization(534604, "Yearly")]
-		Yearly
+		Yearly,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		Week = Weekly,
+		Month = Monthly,
+		Quarter = Quarterly,
+		HalfYear = HalfYearly,
+		Year = Yearly,
 	}
 #pragma warning restore 1591
 }

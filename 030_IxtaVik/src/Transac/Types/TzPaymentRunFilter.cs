@@ -37,7 +37,28 @@ namespace IxtaVik
 
 		[TzDescription("Date Payment Run was sent on", TzRequieredState.requiered)]
 		[TzField("sentDate", TzFieldType.Date)]
-		sentDate
+		sentDate,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		BankAccountFID = bankAccountFID,
+		BankAccountId = bankAccountFID,
+		FileDone = isInFile,
+		IsPrinted = isPrinted,
+		IsTransmitted = isSent,
+		Guid = paymentRunID,
+		PaymentFID = paymentRunID,
+		PaymentID = paymentRunID,
+		PaymentRunID = paymentRunID,
+		paymentTransactionFID = paymentRunID,
+		TransactionFID = paymentRunID,
+		transactionFID = paymentRunID,
+		Date = valueDate,
+		ExecutionDate = valueDate,
+		ValueDate = valueDate,
+		AccountID = bankAccountFID,
+		BankAccountBankAccount = bankAccountFID,
+		isTransferred = isSent,
+		discDate = valueDate,
+		StatementDate = valueDate,
 	}
 
 	[TzSetupTable(TzTable.PaymentRun, true)]
@@ -117,6 +138,14 @@ namespace IxtaVik
 		rate,
 
 		[TzField("invoiceCurrencyFID", TzFieldType.Integer1m, false)]
-		invoiceCurrencyFID
+		invoiceCurrencyFID,
+		// Spaltennamen der Aufrufer (009 und ältere Schemata)
+		ClientFID = clientFID,
+		clientID = clientFID,
+		valueDate = docDate,
+		FiscalYear = fiscalYearFID,
+		fiscalYearID = fiscalYearFID,
+		Charge = fee,
+		totalFee = fee,
 	}
 }

@@ -48,7 +48,9 @@ namespace IxtaVik {
     [TzItem(TzInvoiceFrnFilter.hasAccrual)]                           [TzSelectField(false, true, 25)]                                                                                                      hasAccrual,
     [TzItem(TzInvoiceFrnFilter.hasValuation)]                         [TzSelectField(false, 26)]        [TzCriteriaField(TzFilterDependentType.Client)]     [TzOrderField] hasValuation,
     [TzItem(TzInvoiceFrnFilter.isConfirmed)]                          [TzSelectField(false, 27)]        [TzCriteriaField(TzFilterDependentType.Client)]     [TzOrderField] isConfirmed,
-    [TzItem(TzInvoiceFilter.remarks)]                                 [TzSelectField(false, true, 28)]  [TzOrderField]                                      [TzTextCriteria(TzFilterDependentType.Client)]  remarks
+    [TzItem(TzInvoiceFilter.remarks)]                                 [TzSelectField(false, true, 28)]  [TzOrderField]                                      [TzTextCriteria(TzFilterDependentType.Client)]  remarks,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		View = isOpen,
   }
 
   public enum TzReceivablesManualPaymentDataView {
@@ -72,7 +74,11 @@ namespace IxtaVik {
     [TzItem(TzPaymentFrnFilter.userName)]                             [TzSelectField(false, 11)]        [TzOrderField]                                      [TzTextCriteria(TzFilterDependentType.Client)]  userName,
     [TzItem(TzPaymentFrnFilter.isKCAccount)]                                                            [TzSelectField(true, false, -1)]                     isKCAccount,
     [TzItem(TzPaymentFrnFilter.freePartyNum)]                         [TzSelectField(false, false, -1)] [TzCriteriaField(TzFilterDependentType.Client)] [TzOrderField] freePartyNum,
-    [TzItem(TzPaymentFrnFilter.isDeleted)]                            [TzSelectField(false, false, -1)] [TzCriteriaField(TzFilterDependentType.Client, false)] [TzOrderField] isDeleted
+    [TzItem(TzPaymentFrnFilter.isDeleted)]                            [TzSelectField(false, false, -1)] [TzCriteriaField(TzFilterDependentType.Client, false)] [TzOrderField] isDeleted,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		PaymentType = paymentTransactionTypeFID,
+		DateFrom = docDate,
+		Confirmed = isConfirmed,
   }
 
   public enum TzReceivablesPaymentOrderDataView {
@@ -117,7 +123,9 @@ namespace IxtaVik {
     [TzItem(TzPaymentFrnFilter.sentDate)]                             [TzSelectField(false, 14)]        [TzDateTimeJockerCriteria] [TzOrderField]             sentDate,
     [TzItem(TzPaymentFrnFilter.isInFile)]                             [TzSelectField(false, 12)]        [TzCriteriaField(TzFilterDependentType.Client)]         isInFile,
     [TzItem(TzPaymentFrnFilter.latestState)]                          [TzSelectField(true, 17)]         [TzOrderField]                                          latestState,
-    [TzItem(TzPaymentFrnFilter.latestBankMessage)]                    [TzSelectField(true, 18)]         [TzOrderField]                                          latestBankMessage
+    [TzItem(TzPaymentFrnFilter.latestBankMessage)]                    [TzSelectField(true, 18)]         [TzOrderField]                                          latestBankMessage,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		FinalDate = isConfirmed,
   }
 
   // Joker-Enums

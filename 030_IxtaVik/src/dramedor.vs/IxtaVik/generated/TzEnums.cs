@@ -56,6 +56,16 @@ namespace IxtaVik {
         /// </summary>
         [TzFieldAttribute("dbID", TzFieldType.String)]
         db,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        clientCode = code,
+        clientName = name,
+        dataXML = xmlClient,
+        fiscalPeriodFrom = fiscalYearFrom,
+        fiscalPeriodTo = fiscalYearUntil,
+        tmplGUID = clientGUID,
+        #endregion
     }
     #endregion
 
@@ -100,6 +110,17 @@ namespace IxtaVik {
         /// </summary>
         [TzFieldAttribute("description", TzFieldType.String, 0, 128)]
         description,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ID = templateID,
+        Name = description,
+        ClientFID = clientFID,
+        Description = description,
+        Code = code,
+        TransactionTypeFID = transactionTypeFID,
+        EditorTypeFID = transactionTypeFID,
+        #endregion
     }
     #endregion
 
@@ -156,6 +177,12 @@ namespace IxtaVik {
         /// </summary>
         [TzFieldAttribute("actionID", TzFieldType.Integer1m)]
         actionID,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        TemplateFID = templateFID,
+        OrderID = orderID,
+        #endregion
     }
     #endregion
 
@@ -180,6 +207,11 @@ namespace IxtaVik {
         [TzReferenceAttribute("tempalteTypeFID", TzTemplateRecordFilter.templateFID,
          TzTemplateFilter.transactionTypeFID)]
         tempalteTypeFID,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        TransactionTypeFID = tempalteTypeFID,
+        #endregion
     }
     #endregion
 
@@ -230,6 +262,25 @@ namespace IxtaVik {
         /// </summary>
         [TzFieldAttribute("body", TzFieldType.String)]
         body,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientFID = clientFID,
+        Name = name,
+        OwnerFID = userFID,
+        RowGUID = templateSettingsID,
+        Data = body,
+        SettingsType = typeFID,
+        settingsXML = body,
+        UserFID = userFID,
+        templateName = name,
+        Settings = body,
+        Type = typeFID,
+        templateType = typeFID,
+        type = typeFID,
+        FormatName = name,
+        KeyName = name,
+        #endregion
     }
     #endregion
 
@@ -297,6 +348,11 @@ namespace IxtaVik {
         DebtorPrepayment = 13,
         CreditorPrepayment = 14,
         RecurrentTransaction = 15,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        OnDebitSlip = DebitNote,
+        OnCreditSlip = CreditNote,
+        PaymentTransferDebtor = DebtorPayment,
+        PaymentTransferCreditor = CreditorPayment,
     }
     #endregion
 
@@ -426,6 +482,105 @@ namespace IxtaVik {
         [TzDescriptionAttribute("RawId from camt file or other sources", TzRequieredState.requiered)]
         [TzFieldAttribute("rawId", TzFieldType.String, 0, 32)]
         rawId,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        TZ_IVOU_BARCODE = barCode,
+        CreationDate = creationDate,
+        dateOfCreation = creationDate,
+        rawEntryDate = creationDate,
+        TimeCreated = creationDate,
+        tr08_FirstModifyDate = creationDate,
+        TZ_IVOU_CREATDATE = creationDate,
+        tr03_AuthorOfKind = creatorFID,
+        Date = docDate,
+        date = docDate,
+        DocDate = docDate,
+        DocumentDate = docDate,
+        postingDate = docDate,
+        tr07_DocDate = docDate,
+        TransactionDate = docDate,
+        transactionDate = docDate,
+        transactionDateTime = docDate,
+        txDocDate = docDate,
+        TZ_IVOU_DATE = docDate,
+        DocNum = docNum,
+        DocNumber = docNum,
+        fldDOCUMENTNUMBER = docNum,
+        Number = docNum,
+        tr05_DocNum = docNum,
+        transactionNum = docNum,
+        TZ_IVOU_NUM = docNum,
+        TZ_IVOU_IDTYPE = docType,
+        FiscalYear = fiscalYearFID,
+        FiscalYearFID = fiscalYearFID,
+        fiscalYearID = fiscalYearFID,
+        fldFISCALYEARstFID = fiscalYearFID,
+        FYID = fiscalYearFID,
+        tr01_FiscalYearFID = fiscalYearFID,
+        hasDMSdoc = hasDocument,
+        HasDocument = hasDocument,
+        TZ_IVOU_DOCUMENT = hasDocument,
+        Confirmed = isConfirmed,
+        TZ_IVOU_ICONFIRM = isConfirmed,
+        deleted = isDeleted,
+        Flag_DeleteFlag = isDeleted,
+        HasBeenDeleted = isDeleted,
+        tr11_IsDeleted = isDeleted,
+        TZ_IVOU_IDELETE = isDeleted,
+        TzIsDeleted = isDeleted,
+        WasDeleted = isDeleted,
+        TimeModified = modifyDate,
+        tr09_LastModifyDate = modifyDate,
+        TZ_IVOU_MODIFYDATE = modifyDate,
+        AID = transactionID,
+        GUID = transactionID,
+        Guid = transactionID,
+        guid = transactionID,
+        ID = transactionID,
+        Tran_ID = transactionID,
+        TransactionID = transactionID,
+        TZ_IVOU_GUID = transactionID,
+        tzaGuid = transactionID,
+        TzID = transactionID,
+        BookType = transactionTypeFID,
+        FIDTransactionTypeID = transactionTypeFID,
+        tr02_TrType = transactionTypeFID,
+        TransactionType = transactionTypeFID,
+        TransactionTypeFID = transactionTypeFID,
+        Type = transactionTypeFID,
+        TZ_IVOU_TYPE = transactionTypeFID,
+        ChangeUser = userFID,
+        tr04_AuthorOfLastModify = userFID,
+        UserModified = userFID,
+        BARCODE = barCode,
+        BarCode = barCode,
+        Transaction_BarCode = barCode,
+        CreateDate = creationDate,
+        BelegDatum = docDate,
+        DOC_DATE = docDate,
+        dtDocDate = docDate,
+        PaymentTransactionDate = docDate,
+        PostingDate = docDate,
+        Transaction_DocumentDate = docDate,
+        BelegNr = docNum,
+        DOC_NUM = docNum,
+        DocNr = docNum,
+        docText = docNum,
+        iDocNum = docNum,
+        Transaction_Number = docNum,
+        DocType = docType,
+        sDocType = docType,
+        Transaction_DocumentType = docType,
+        FISCAL_YEAR_ID = fiscalYearFID,
+        Approved = isConfirmed,
+        Committed = isConfirmed,
+        IS_CONFIRMED = isConfirmed,
+        RawId = rawId,
+        PostingID = transactionID,
+        BelegTyp = transactionTypeFID,
+        Transaction_Type = transactionTypeFID,
+        transactionType = transactionTypeFID,
+        transType = transactionTypeFID,
+        tTransactionType = transactionTypeFID,
     }
     #endregion
 
@@ -663,6 +818,45 @@ namespace IxtaVik {
         /// </summary>
         [TzFieldAttribute("hasFYRights", TzFieldType.False, false)]
         hasFYRights,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        Amount = amount,
+        businessKindFID = clientFID,
+        ClientFID = clientFID,
+        ClientID = clientFID,
+        OwningClientFID = clientFID,
+        owningClientID = clientFID,
+        personFID = clientFID,
+        User = clientFID,
+        Fiye_Name = fiscalYearName,
+        FRN_tr06_DocNum = invoiceNum,
+        FRN_tr15_IsClosed = isClosedFY,
+        NumRangeFID = numRangeFID,
+        NumRangeFID_Frn = numRangeFID,
+        PaymentTransactionType = paymentTransactionTypeFID,
+        personRole = personRoleFID,
+        creatingReportFID = reportFID,
+        ReportProcFID = reportFID,
+        EditorTypeFID = transactionEditorTypeFID,
+        transactionTypeEditorFID = transactionEditorTypeFID,
+        j73tabUserName = userName,
+        modifyUserName = userName,
+        WarningDocDate = warningDocDate,
+        PostPaymentDrawUp = withAdditionalData,
+        dmsFileInfo = document,
+        CreditAccount = creditAccount,
+        DebitAccount = debitAccount,
+        ExchangeRate = exchangeRate,
+        FcAmount = fcAmount,
+        FreeCode = freeCode,
+        CounterID = numRangeFID,
+        GuidNumRangeFID = numRangeFID,
+        NumRangeID = numRangeFID,
+        Transaction_NumRangeFID = numRangeFID,
+        Text = text,
+        EditorEinstellung_ID = transactionEditorTypeFID,
+        editorType = transactionEditorTypeFID,
+        VatCode = vatCode,
+        VatRate = vatRate,
     }
     #endregion
 
@@ -697,6 +891,21 @@ namespace IxtaVik {
         [TzFieldAttribute("linkedTransactionFID", TzFieldType.Guid)]
         [TzJoinAttribute(TzTransactionFilter.transactionID, "LinkedTran", TzRemoveConstraint.Auto)]
         linkedTransactionFID,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        DestID = linkedTransactionFID,
+        LinkedTransactionFID = linkedTransactionFID,
+        NewTransactionFID = linkedTransactionFID,
+        SubTransactionGuidFID = linkedTransactionFID,
+        TransactionFIDB = linkedTransactionFID,
+        TzLinkedTransaction = linkedTransactionFID,
+        OrigTransactionFID = originTransactionFID,
+        SourceID = originTransactionFID,
+        TransactionFIDA = originTransactionFID,
+        TransactionGuidFID = originTransactionFID,
+        TzOriginTransaction = originTransactionFID,
+        Guid = transactionLinkID,
+        BackPostingTransactionID = linkedTransactionFID,
+        TransactionLink_OriginTransactionFID = originTransactionFID,
     }
     #endregion
 
@@ -749,6 +958,17 @@ namespace IxtaVik {
         [TzReferenceAttribute("linkedDocDate", TzTransactionLinkFilter.linkedTransactionFID,
          TzTransactionFilter.docDate)]
         linkedDocDate,
+        // Spaltennamen der Aufrufer (009 und ältere Schemata)
+        ClientFID = clientFID,
+        clientID = clientFID,
+        clientId_TransactionCheck = clientFID2,
+        destinationClientFID = clientFID2,
+        timestampCheck = linkedDocDate,
+        DestFY = linkedFiscalYearFID,
+        fiscalYearID_TransactionCheck = linkedFiscalYearFID,
+        timestampLink = originDocDate,
+        fiscalYearID = originFiscalYearFID,
+        SourceFY = originFiscalYearFID,
     }
     #endregion
 
@@ -839,6 +1059,22 @@ namespace IxtaVik {
         Compound = 2,
         Invoice = 3,
         Payment = 4,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Unknown = None,
+        Voucher = Simple,
+        Traffic = Simple,
+        GeneralTransaction = Simple,
+        GeneralJournal = Simple,
+        Composite = Compound,
+        CollectiveTraffic = Compound,
+        Collective = Compound,
+        SalesInvoice = Invoice,
+        TrsTypeInvoice = Invoice,
+        InvoicingReceipt = Invoice,
+        CCashLend = Payment,
+        CashPosting = Payment,
+        // Namen, unter denen die Aufrufer (024 TzClientManager) die Werte verwenden
+        Standard = Simple,
     }
     #endregion
 
@@ -848,6 +1084,9 @@ namespace IxtaVik {
         Sub = 0,
         Add = 1,
         None = 2,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        NegativeType = Sub,
+        PositiveType = Add,
     }
     #endregion
 
@@ -876,6 +1115,30 @@ namespace IxtaVik {
         
         [TzLocalizationAttribute(22004, "Commentary Line")]
         Comment = 7,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        tcItem = Account,
+        Type_Account = Account,
+        COAAccount = Account,
+        tcGroup = AccountGroup,
+        Type_Group = AccountGroup,
+        ACCOUNTGROUP = AccountGroup,
+        AccGroup = AccountGroup,
+        Group = AccountGroup,
+        COAGroup = AccountGroup,
+        tcCounter = Counter,
+        COUNTER = Counter,
+        CounterGroup = Counter,
+        Formula = Counter,
+        tcMirror = AccountMirror,
+        COAContraAccount = AccountMirror,
+        AccountBridge = AccountMirror,
+        tcCopy = AccountCopy,
+        AccountAdvanced = AccountCopy,
+        tcResult = Result,
+        RESULTGROUP = Result,
+        tcComment = Comment,
+        Type_Note = Comment,
+        Remark = Comment,
     }
     #endregion
 
@@ -1120,6 +1383,65 @@ namespace IxtaVik {
         /// </summary>
         [TzFieldAttribute("isObbenixUser", TzFieldType.True)]
         isObbenixUser,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        Salt = salt,
+        Login = login,
+        PassHash = passHash,
+        CustomUserSettings = customUserSettings,
+        ID = userID,
+        Password = passHash,
+        UserID = userID,
+        Name = name,
+        UserGroupFID = userGroupFID,
+        CurrLocLanguageFID = currLocLanguageFID,
+        LOGIN = login,
+        LicenseName = licenseName,
+        SyncTime = syncTime,
+        date = loginTime,
+        Config = config,
+        IsAPIUser = isAPIUser,
+        IsAutoAssign = isAutoAssign,
+        IsInactive = isInactive,
+        IsObbenixUser = isObbenixUser,
+        IsWebUser = isWebUser,
+        LanguageFID = currLocLanguageFID,
+        PasswordHash = passHash,
+        Sspi = sspi,
+        UseGroupLicense = useGroupLicense,
+        UserGroup = userGroupFID,
+        password = passHash,
+        userFID = userID,
+        user_NAME = name,
+        user_login = login,
+        AccessTime = loginTime,
+        BusinessEMail = businessEMail,
+        BusinessEMail2 = businessEMail2,
+        BusinessPhone = businessPhone,
+        CertThumbprint = certThumbprint,
+        City = city,
+        Country = country,
+        CurLocLang = currLocLanguageFID,
+        EMail = businessEMail,
+        FKSLanguageFID = currLocLanguageFID,
+        IS_API_USER = isAPIUser,
+        IS_OBBENIX_USER = isObbenixUser,
+        IS_WEB_USER = isWebUser,
+        LicenseGroupName = licenseName,
+        MobilePhone = mobilePhone,
+        Phone = businessPhone,
+        PrivateEMail = privateEMail,
+        Street = street,
+        USE_GROUP_LICENSE = useGroupLicense,
+        UserAccountFID = userID,
+        UserAccountID = userID,
+        UserGroupID = userGroupFID,
+        ZipCode = zipCode,
+        ftLogin = login,
+        userLogin = login,
+        userName = name,
+        #endregion
     }
     #endregion
 
@@ -1261,6 +1583,25 @@ namespace IxtaVik {
         [TzFieldAttribute("loginTryTime", TzFieldType.SqlDateMin,
          false)]
         loginTryTime,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        loginTime = lastLogin,
+        netInfo = ip,
+        Cmd = currCmd,
+        PrevCmd = prevCmd,
+        ssl_CertThumbprint = currCertThumbprint,
+        currUseDB = dbID,
+        CertData = cert,
+        UserGroupName = userGroupName,
+        sysConn = isSysLogin,
+        CurClientGUID = currClientGUID,
+        CurUseClientTime = useClientTime,
+        DBID = dbID,
+        Password = passwordUser,
+        SaR = sar,
+        UserGroup = userGroupName,
+        #endregion
     }
     #endregion
 
@@ -1359,6 +1700,39 @@ namespace IxtaVik {
         [TzFieldAttribute("loginTime", TzFieldType.SqlDateMin,
          false)]
         loginTime,
+
+        [TzReferenceAttribute("clientCode", TzUserClientFilter.clientFID,
+         TzClientFilter.code)]
+        clientCode,
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        flt_Client_Code = clientCode,
+        ClientGUID = clientGUID,
+        flt_Client = clientGUID,
+        flt_Login = userLogin,
+        FKClientGUID = clientGUID,
+        AppLoginIgnoreCase = userLogin,
+        DBID = dbID,
+        UserLogin = userLogin,
+        ClientName = clientName,
+        UserClientClientGUID = clientGUID,
+        flt_DBI_DBID = dbID,
+        uLogin = userLogin,
+        AppLogin = userLogin,
+        ClientGroupName = userGroupName,
+        ClientGuid = clientGUID,
+        ClientID = clientGUID,
+        DradeRen = dbID,
+        FilterLogin = userLogin,
+        FirstName = userName,
+        LicenseName = licenseName,
+        RefImportClientGUID = clientGUID,
+        TZLINK_CLIENT_GUID = clientGUID,
+        TZLINK_DIV_NAME = licenseName,
+        UserClientLogin = userLogin,
+        UserLoginCode = userLogin,
+        tzSAR = sar,
+        #endregion
     }
     #endregion
 }

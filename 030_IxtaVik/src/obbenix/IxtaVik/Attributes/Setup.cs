@@ -24,7 +24,36 @@ namespace IxtaVik
         [TzField("balanceOrNominal", TzFieldType.False)]
         [TzValidationRedirectField(true)]
         [TzCoincedenceField]
-        balanceOrNominal = 3
+        balanceOrNominal = 3,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ID = accAreaID,
+        tblnBalance = balanceOrNominal,
+        tstrAccountAreaDescription = name,
+        BalanceOrNominal = balanceOrNominal,
+        ClientID = clientFID,
+        flREC_ID = accAreaID,
+        AccAreaID = accAreaID,
+        Name = name,
+        flCLI_ID = clientFID,
+        flNAME = name,
+        tintAccountAreaID = accAreaID,
+        tintClientID = clientFID,
+        tzID = accAreaID,
+        AccAreaFID = accAreaID,
+        AccountAreaClientID = clientFID,
+        AccountAreaID = accAreaID,
+        AccountGUID = accAreaID,
+        COAFID = clientFID,
+        ClID = clientFID,
+        ClientFID = clientFID,
+        Description = name,
+        FYGUID = clientFID,
+        IsBalance = balanceOrNominal,
+        YearID = clientFID,
+        tzClient_ID = clientFID,
+        #endregion
     }
     #endregion
 
@@ -109,6 +138,59 @@ namespace IxtaVik
         Account_ID = accountID,
         Type = accTypeFID,
         StartingBalance = startingBalance,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ID = accountID,
+        AccountID = accountID,
+        AccountFID = accountID,
+        AccountTypeID = accTypeFID,
+        CurrencyFID = currencyFID,
+        flt_StartingBalance = startingBalance,
+        flt_Type = accTypeFID,
+        tPKey = accountID,
+        COATreeViewFID = coaTreeViewFID,
+        TypeFID = accTypeFID,
+        AccountType = accTypeFID,
+        tAccountID = accountID,
+        tzaAccountType = accTypeFID,
+        CyFID = currencyFID,
+        fldCURRENCYFID = currencyFID,
+        fldTYPEFID = accTypeFID,
+        flt_FID = accountID,
+        tzaCarryForwardBalance = startingBalance,
+        tzaCarryForwardBalanceFC = startingBalanceFC,
+        tzaKontoID = accountID,
+        AccountsPkey = accountID,
+        CoaTreeViewID = coaTreeViewFID,
+        VATRateFID = vatFID,
+        flREC_ID = accountID,
+        tAccountStartingBalance = startingBalance,
+        AccType = accTypeFID,
+        AccTypeFID = accTypeFID,
+        AccountTypeFID = accTypeFID,
+        COATreeViewID = coaTreeViewFID,
+        CoACoaTreeID = coaTreeViewFID,
+        CurrencyID = currencyFID,
+        Entry_ID = accountID,
+        Id = accountID,
+        IsMoneyAcc = isMoneyAcc,
+        IsMoneyAccount = isMoneyAcc,
+        OpeningBalance = startingBalance,
+        PKey = accountID,
+        STARTINGBALANCE = startingBalance,
+        STARTINGBALANCEFC = startingBalanceFC,
+        StartingBalanceFC = startingBalanceFC,
+        TZ_ACC_TYPE = accTypeFID,
+        VATFID = vatFID,
+        accountCurrencyFID = currencyFID,
+        flACC_TYPE_ID = accTypeFID,
+        fldACCOUNTID = accountID,
+        fldCURRENCYVALUATION = inclInValuation,
+        ftPkey = accountID,
+        tintAccountID = accountID,
+        tzID = accountID,
+        #endregion
     }
     [TzSetupTable(TzTable.Account,true)]
     public enum TzAccountFrnFilter
@@ -258,7 +340,60 @@ namespace IxtaVik
         [TzField("balanceCFFC", TzFieldType.Decimal0, false)]
         balanceCFFC = 41,
         // Spaltennamen des älteren Schemas (009 BizBus.cs, TzFiscalYearBalance)
-        AccountArea_ID = accAreaFID
+        AccountArea_ID = accAreaFID,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientFID = clientFID,
+        Code = code,
+        FullNumber = code,
+        ClientID = clientFID,
+        CurrencyCode = currencyCode,
+        CurrencyRate = currencyRate,
+        Balance = balance,
+        ClientGUID = clientGUID,
+        flt_ClientFID = clientFID,
+        AccountTypeName = accTypeName,
+        Client = clientFID,
+        CurrencyUnit = currencyUnit,
+        Name = name,
+        AccountName = name,
+        AccountNumber = code,
+        AccountVATCode = vatCode,
+        CurrCode = currencyCode,
+        Currency = currencyCode,
+        Title = name,
+        account_code = code,
+        AccTypeName = accTypeName,
+        AccountCode = code,
+        AccountType = type,
+        ClID = clientFID,
+        Name2 = name2,
+        Rate = currencyRate,
+        TZ_ACCFRN_ACCNUM = code,
+        TZ_ACCFRN_ACCSTR = name,
+        TZ_ACCFRN_IDCUR = currencyCode,
+        TZ_ACCFRN_IDVAT = vatCode,
+        Type = type,
+        TypeName = accTypeName,
+        agencyFID = clientFID,
+        classificationID = accAreaFID,
+        clientID = clientFID,
+        costCenter = costCenterCode,
+        currency = currencyCode,
+        ffFGuid = clientFID,
+        fldCLIENTFID = clientFID,
+        fldISPAYMENTACCOUNT = isPaymentAccount,
+        fldTEXT = name,
+        fldlossCurrencyAccountCode = lossCurrencyAccountCode,
+        fldlossCurrencyAccountFID = lossCurrencyAccountFID,
+        fldprofitCurrencyAccountCode = profitCurrencyAccountCode,
+        fldprofitCurrencyAccountFID = profitCurrencyAccountFID,
+        tintClientID = clientFID,
+        tzBereichs_ID = accAreaFID,
+        tzaClientID = clientFID,
+        vat = vatCode,
+        #endregion
     }
     public enum TzAccountDataView
     {
@@ -313,13 +448,24 @@ namespace IxtaVik
 
         [TzField("name", TzFieldType.String, 1, 22)]
         [TzCoincedenceField]
-        name = 1
+        name = 1,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        AccTypeID = accTypeID,
+        #endregion
     }
     [TzSetupTable(TzTable.AccountType,true)]
     public enum TzAccountTypeFrnFilter
     {
         [TzField("locName", TzFieldType.String, TzCriteriaFilter.accountTypeName)]
-        locName = 0
+        locName = 0,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        Description = locName,
+        FLD_NAME = locName,
+        #endregion
     }
     public enum TzAccountTypeEnum
     {
@@ -335,7 +481,45 @@ namespace IxtaVik
         Nominal = Cost,
         // Namen der Saldo-Neuberechnung (009 BizBus.cs, TzFiscalYearBalance)
         atAcessAct = Assets,
-        atPassAct = Liabilities
+        atPassAct = Liabilities,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Nothing = None,
+        null_ = None,
+        accAsset = Assets,
+        accBalanceAsset = Assets,
+        AccountAreaBalanceSheetAssets = Assets,
+        Active = Assets,
+        ActiveBalance = Assets,
+        Asset = Assets,
+        AssetAccount = Assets,
+        atAssetAccount = Assets,
+        DebitBalance = Assets,
+        OBA = Assets,
+        accLiablity = Liabilities,
+        accBalanceLiability = Liabilities,
+        AccountAreaBalanceSheetLiabilities = Liabilities,
+        Passive = Liabilities,
+        Liability = Liabilities,
+        LiabilityAccount = Liabilities,
+        atLiabilityAccount = Liabilities,
+        CreditBalance = Liabilities,
+        CreditAccount = Liabilities,
+        Capital = Liabilities,
+        PBA = Liabilities,
+        accBalanceIncome = Revenue,
+        AccountAreaBalanceSheetIncome = Revenue,
+        Income = Revenue,
+        RevenueAccount = Revenue,
+        Revenues = Revenue,
+        atProfit = Revenue,
+        RTA = Revenue,
+        AccountAreaBalanceSheetExpense = Cost,
+        Expense = Cost,
+        ExpenseAccount = Cost,
+        Costs = Cost,
+        Outlays = Cost,
+        atLoss = Cost,
+        NTA = Cost,
     }
     #endregion
 
@@ -368,7 +552,13 @@ namespace IxtaVik
 
         [TzField("interestFID", TzFieldType.Integer1m)]
         [TzJoin(TzInterestFilter.interestID)]
-        interestFID = 6
+        interestFID = 6,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        assignmentFID = assignmentID,
+        COATreeItemID = coaTreeViewFID,
+        #endregion
     }
     [TzSetupTable(TzTable.Assignment, true)]
     public enum TzAssignmentFrnFilter
@@ -413,7 +603,14 @@ namespace IxtaVik
 
         [TzReference("interestName", TzAssignmentFilter.interestFID, TzInterestFilter.name)]
         [TzValidationField]
-        interestName = 11
+        interestName = 11,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        AssignmentCOAID = coaFID,
+        COAFID = coaFID,
+        ClientFID = clientFID,
+        #endregion
     }
     #endregion
 
@@ -438,7 +635,12 @@ namespace IxtaVik
         [TzDescription("Auto text", TzRequieredState.optional)]
         [TzField("text", TzFieldType.String, 0, 64)]
         [TzDefaultField]
-        text = 3
+        text = 3,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        ClientID = clientFID,
+        #endregion
     }
     #endregion
 
@@ -492,7 +694,54 @@ namespace IxtaVik
         NumberOfPostingsInDebit = numDebit,
         NumberOfPostingsInCredit = numCredit,
         ResultCFDebitAmount = resultCFDebitAmount,
-        ResultCFCreditAmount = resultCFCreditAmount
+        ResultCFCreditAmount = resultCFCreditAmount,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        AccountFID = accountFID,
+        NumCredit = numCredit,
+        NumDebit = numDebit,
+        AmountCreditFC = amountCreditFC,
+        AmountDebitFC = amountDebitFC,
+        AmountCredit = amountCredit,
+        AmountDebit = amountDebit,
+        FiscalYearFID = fiscalYearFID,
+        Credit = amountCredit,
+        Debit = amountDebit,
+        ResultPreviousFYCreditAmount = resultCFCreditAmount,
+        ResultPreviousFYDebitAmount = resultCFDebitAmount,
+        CreditFC = amountCreditFC,
+        DebitFC = amountDebitFC,
+        FiscalYearID = fiscalYearFID,
+        Year = fiscalYearFID,
+        YearID = fiscalYearFID,
+        tzbAmountCredit = amountCredit,
+        tzbAmountDebit = amountDebit,
+        AccountID = accountFID,
+        flFIS_ID = fiscalYearFID,
+        tzbBalanceID = balanceID,
+        tzbAmountCreditFC = amountCreditFC,
+        tzbAmountDebitFC = amountDebitFC,
+        tzbKontoID = accountFID,
+        tzbNumCredit = numCredit,
+        tzbNumDebit = numDebit,
+        tzbResultCFCreditAmount = resultCFCreditAmount,
+        tzbResultCFDebitAmount = resultCFDebitAmount,
+        AccountId = accountFID,
+        BalanceID = balanceID,
+        FiscalYear = fiscalYearFID,
+        FiscalYearId = fiscalYearFID,
+        PYCredit = resultCFCreditAmount,
+        PYDebit = resultCFDebitAmount,
+        TrnCreditAmount = amountCredit,
+        TrnCreditAmountFC = amountCreditFC,
+        TrnDebitAmount = amountDebit,
+        TrnDebitAmountFC = amountDebitFC,
+        credit = amountCredit,
+        creditFC = amountCreditFC,
+        debit = amountDebit,
+        debitFC = amountDebitFC,
+        #endregion
     };
     [TzSetupTable(TzTable.Balance,true)]
     public enum TzBalanceFrnFilter
@@ -521,7 +770,22 @@ namespace IxtaVik
         [TzField("balanceFC", TzFieldType.Decimal0, false)]
         balanceFC = 7,
         // Spaltennamen des älteren Schemas (009 BizBus.cs, TzFiscalYearBalance)
-        Account_Code = accCode
+        Account_Code = accCode,
+
+        #region Aliasnamen (009_JalraRex)
+        // Namen, unter denen 009_JalraRex die Spalten anspricht
+        tzbfDateFrom = fyDateFrom,
+        AccountTypeID = accTypeFID,
+        ClientFID = clientFID,
+        TypeFID = accTypeFID,
+        AccCode = accCode,
+        AccName = accName,
+        AccTypeFID = accTypeFID,
+        FYDateFrom = fyDateFrom,
+        FYPeriodFromDate = fyDateFrom,
+        flACC_AREA_ID = accAreaFID,
+        tzbfClientID = clientFID,
+        #endregion
     };
     #endregion
 
@@ -539,7 +803,15 @@ namespace IxtaVik
         [TzLocalization(534624, "Formula", null)]
         formula = 4,
         [TzLocalization(534625, "Cost Center Budget", null)]
-        costCenterBudget = 5
+        costCenterBudget = 5,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Undefined = none,
+        Balance = balance,
+        Budget = budget,
+        CostCenter = costCenter,
+        NetAmountScript = formula,
+        Calculation = formula,
+        CostCenterBudget = costCenterBudget,
     }
     #endregion
 

@@ -20,39 +20,6 @@ namespace DradaVel
 	}
 
 	/// <summary>
-	/// Gemeinsame Einstellungen der Kontoauszüge
-	/// </summary>
-	[ComVisible(true)]
-	[ClassInterface(ClassInterfaceType.None)]
-	public class AccountStatementBaseReportFilter : ReportFilter, IAccountStatementBaseReportFilter
-	{
-		public AccountStatementBaseReportFilter()
-		{
-			this.DateFrom = DateTime.MinValue;
-			this.DateUntil = DateTime.MaxValue;
-			this.AccCodeFrom = string.Empty;
-			this.AccCodeTo = string.Empty;
-			this.CoaFID = -1;
-		}
-
-		#region IAccountStatementBaseReportFilter Members
-
-		public DateTime DateFrom { get; set; }
-		public DateTime DateUntil { get; set; }
-		public bool NewPagePerAccount { get; set; }
-		public bool IncludeEmptyItem { get; set; }
-		public bool SuppressDetail { get; set; }
-		public bool SuppressInvisible { get; set; }
-		public bool IncludeInactive { get; set; }
-		public bool UseDCPresentation { get; set; }
-		public string AccCodeFrom { get; set; }
-		public string AccCodeTo { get; set; }
-		public int CoaFID { get; set; }
-
-		#endregion
-	}
-
-	/// <summary>
 	/// Kontoauszug
 	/// </summary>
 	[ComVisible(true)]

@@ -715,6 +715,10 @@ namespace IxtaVik
         NONE = 2,
         TEMP = 4,
         STATIC = 8,
+        // Ansichten, die der Client (024 TzClientManager.GetDataView) ohne Speichern abfragt:
+        // VirtualData mit TopValue (nur die ersten Zeilen), PartialData blockweise ab StartIndex
+        VirtualData = 16,
+        PartialData = 32,
         // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
         Static = STATIC,
     }

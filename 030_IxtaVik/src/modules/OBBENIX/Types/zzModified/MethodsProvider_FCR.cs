@@ -91,6 +91,9 @@ namespace IxtaVik
             foreach (object parameter in parameters)
             {
                 string code = (parameter == null) ? string.Empty : parameter.ToString().Trim();
+                if (code.Length == 0)
+                    throw new RPN_Exception(string.Format("{0}: Kontonummer fehlt", column.ColumnName));
+
                 List<DataRow> rows;
                 if (!m_rowsByCode.TryGetValue(code, out rows))
                     throw new RPN_Exception(string.Format("{0}: Konto {1} nicht gefunden", column.ColumnName, code));

@@ -1,4 +1,4 @@
-using ATM;
+using LORRADEX;
 using System;
 using System.Collections.Generic;
 using System.Linq;

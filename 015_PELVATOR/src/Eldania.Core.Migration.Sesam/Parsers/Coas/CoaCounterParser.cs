@@ -1,4 +1,4 @@
-using ATM;
+using LORRADEX;
 
 using Obbenix.Core.Migration.Model.Coas;
 

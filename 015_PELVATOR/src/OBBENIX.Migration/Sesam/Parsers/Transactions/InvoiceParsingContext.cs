@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using ATM;
+using LORRADEX;
 using Obbenix.Core.Migration.Sesam.Parsers.Parties;
 using Obbenix.Core.Migration.Abstractions;
 using Obbenix.Core.Migration.Model.Transactions;

@@ -1,6 +1,6 @@
 using System;
 using System.Collections.Generic;
-using ATM;
+using LORRADEX;
 using Obbenix.Core.Migration.Abstractions;
 using Obbenix.Core.Migration.Model.Coas;
 using Obbenix.Core.Migration.Sesam.Parsers;

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using ATM;
+using LORRADEX;
 using Obbenix.Core.Migration.Abstractions;
 
 namespace Obbenix.Core.Migration.Sesam.Parsers.Parties

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Threading;
-using ATM;
+using LORRADEX;
 using Obbenix.Core.Migration.Model.Coas;
 using IxtaVik;
 using PayMethod = Obbenix.Core.Migration.Model.Parties.PayMethod;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using ATM;
+using LORRADEX;
 using Obbenix.Core.Migration.Abstractions;
 using Obbenix.Core.Migration.Model.Coas;
 using Obbenix.Core.Migration.Model.Parties;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Threading;
 
-using ATM;
+using LORRADEX;
 
 using IxtaVik;
 

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-using ATM;
+using LORRADEX;
 
 using Obbenix.Core.Migration.Model;
 using Obbenix.Core.Migration.Model.Coas;

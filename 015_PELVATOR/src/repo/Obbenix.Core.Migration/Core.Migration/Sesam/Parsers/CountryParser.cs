@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Threading;
 
-using ATM;
+using LORRADEX;
 
 using Obbenix.Core.Migration.Model;
 

@@ -49,6 +49,8 @@ namespace PelvaTor
 
 		#region Properties
 		public override bool IsConfigActive { get { return false; } }
+		/// <summary>Die Anmeldeeinstellungen des Clients (Registry).</summary>
+		TzClientSettings TzClientSettings { get { return TzClient.ClientSettings; } }
 		public bool IsLogined { get { return isLogined; } set { isLogined = value; } }
 		Form owner { get { return Visible && !isDisposed ? this : null; } }
 		#endregion

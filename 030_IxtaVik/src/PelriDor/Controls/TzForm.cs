@@ -16,6 +16,9 @@ namespace PelriDor
 		protected TzHelpProvider helpProvider;
 		private TzLocalizationString m_Text;
 		private bool m_FormDone;
+		private bool m_ConfigActive = true;
+		/// <summary>True, sobald das Formular entsorgt ist.</summary>
+		protected bool isDisposed;
 
 		#endregion
 		#region Properties
@@ -37,6 +40,15 @@ namespace PelriDor
 		{
 			get { return Location; }
 			set { Location = value; }
+		}
+		/// <summary>
+		/// Speichert das Formular beim Schliessen seine Einstellungen (SaveConfig)? Vorgabe: ja.
+		/// </summary>
+		[Browsable(false)]
+		public virtual bool IsConfigActive
+		{
+			get { return m_ConfigActive; }
+			set { m_ConfigActive = value; }
 		}
 		[Browsable(false)]
 		public System.Drawing.Size NormalSize
@@ -161,7 +173,7 @@ namespace PelriDor
 		}
 		protected override void OnFormClosed(FormClosedEventArgs e)
 		{
-			if (!DesignMode)
+			if (!DesignMode && IsConfigActive)
 				SaveConfig();
 			base.OnFormClosed(e);
 		}
@@ -192,6 +204,7 @@ namespace PelriDor
 			if (disposing && !m_FormDone)
 			{
 				m_FormDone = true;
+				isDisposed = true;
 				DoneForm();
 				if (components != null)
 					components.Dispose();

@@ -44,7 +44,51 @@ namespace PelvaTor
             get { return System.IO.Path.Combine(TzTypesSettings.AppPath, "Resources\\Template Clients"); }
         }
 
+        /// <summary>
+        /// Server der Anmeldung (ip|name[:port]), wie ihn die Anmeldemaske zeigt.
+        /// </summary>
+        public string Ip
+        {
+            get { return ServerAddress; }
+            set { ServerAddress = value; }
+        }
+
+        /// <summary>
+        /// Benutzername der Anmeldung.
+        /// </summary>
+        public string Login
+        {
+            get { return LoginName; }
+            set { LoginName = value; }
+        }
+
+        /// <summary>
+        /// True, wenn mit dem Windows-Konto angemeldet wird (Single Sign-On).
+        /// </summary>
+        public bool isSSO
+        {
+            get { return IsSSO; }
+        }
+
+        /// <summary>
+        /// True meldet beim Start ohne Rückfrage an.
+        /// </summary>
+        public new bool isAutoLogin
+        {
+            get { return IsAutoLogin; }
+            set { IsAutoLogin = value; }
+        }
+
         #endregion Properties
+
+        /// <summary>
+        /// Merkt sich Server, Benutzer und Passwortschlüssel einer erfolgreichen Anmeldung (mit Zertifikat, SSL und
+        /// Systemanmeldung der aktuellen Einstellungen).
+        /// </summary>
+        public void AddSLP(string server, string login, string passKey, bool savePassword)
+        {
+            AddSLP(server, login, passKey, CertThumbprint, savePassword, UseSSL, IsSysLogin);
+        }
 
         /// <summary>
         /// True startet den Client mit Logos.

@@ -1,0 +1,389 @@
+#region Using directives
+
+using System;
+using System.Data;
+using System.IO;
+using System.Windows.Forms;
+using PelriDor;
+using DradaVel;
+using IxtaVik;
+
+#endregion
+
+namespace PelvaTor
+{
+	/// <summary>
+	/// Der Client des PelvaTor: die Verbindung zum Server (TzClientManager) mit dem, was das Hauptfenster und
+	/// die Formulare brauchen (Konfigurationen, Wechsel von Mandant, Geschäftsjahr und MWST-Periode, Meldungen).
+	/// Es gibt eine Instanz je Prozess; die Formulare erreichen sie über die statischen Mitglieder.
+	/// </summary>
+	public partial class TzClient : TzClientManager
+	{
+		#region Static
+
+		private static TzClient instance;
+		private static readonly TzClientSettings clientSettings = new TzClientSettings();
+
+		/// <summary>Der Client des Prozesses (null vor der Anmeldung).</summary>
+		public static TzClient Instance
+		{
+			get { return instance; }
+		}
+		/// <summary>Die Serververbindung des Clients.</summary>
+		public static TzClientManager Manager
+		{
+			get { return instance; }
+		}
+		/// <summary>Die Starteinstellungen des PelvaTor (Registry, Aufrufparameter).</summary>
+		public static TzClientSettings ClientSettings
+		{
+			get { return clientSettings; }
+		}
+		/// <summary>Das Hauptfenster.</summary>
+		public static TzClientUI MainForm
+		{
+			get { return instance == null ? null : instance.UI; }
+		}
+		public static TzUserConfig UserConfig
+		{
+			get { return instance == null ? null : instance.UserCfg; }
+		}
+		public static TzClientConfig ClientConfig
+		{
+			get { return instance == null ? null : instance.ClientCfg; }
+		}
+		public static TzLocalConfig LocConfig
+		{
+			get { return instance == null ? null : instance.LocalConfig; }
+		}
+		public static TzUserClientConfig UserClientConfig
+		{
+			get { return instance == null ? null : instance.UserClientCfg; }
+		}
+		/// <summary>Druck und Entwurf der Berichte; wird beim ersten Gebrauch angelegt.</summary>
+		public static TzReportManager ReportManager
+		{
+			get
+			{
+				if (instance == null)
+					return null;
+				if (instance.reportManager == null)
+					instance.reportManager = new TzReportManager();
+				return instance.reportManager;
+			}
+		}
+		/// <summary>True, wenn das gewählte Geschäftsjahr das erste des Mandanten ist (kein früheres Geschäftsjahr).</summary>
+		public static bool IsFirstFiscalYear
+		{
+			get
+			{
+				if (instance == null || instance.Client == null || instance.FiscalYear == null)
+					return false;
+				foreach (FiscalYear fy in instance.Client.FiscalYears)
+				{
+					if (fy.DateFrom < instance.FiscalYear.DateFrom)
+						return false;
+				}
+				return true;
+			}
+		}
+
+		public static event EventHandler BeforeChangeClient;
+		public static event EventHandler ClientChanged;
+		public static event EventHandler AfterChangeClient;
+		public static event EventHandler BeforeChangeFiscalYear;
+		public static event EventHandler FiscalYearChanged;
+		public static event EventHandler AfterChangeFiscalYear;
+		public static event EventHandler VATPeriodChanged;
+		public static event NullEventHandler ReportLanguageChanged;
+
+		/// <summary>Zeigt einen Fehler im Fehlerdialog (über dem Hauptfenster).</summary>
+		public static void ShowException(Exception ex)
+		{
+			ShowException(MainForm, ex);
+		}
+		public static void ShowException(IWin32Window owner, Exception ex)
+		{
+			LogException("TzClient.ShowException", ex);
+			TzFormException.ShowException(ex, owner);
+		}
+		/// <summary>Zeigt die Fehlermeldung einer Serverantwort.</summary>
+		public static void ShowQueryMessage(TzQuery query)
+		{
+			if (query == null)
+				return;
+			string caption, message, description;
+			query.GetErrorMessage(out caption, out message, out description);
+			TzFormException.ShowMessage(caption, message, description);
+		}
+		public static void LogMessage(string source, string message)
+		{
+			if (instance != null)
+				instance.OnLogMessage(source, message);
+			else
+				TzTypesSettings.LogMessage(source, message);
+		}
+		public static void LogException(string source, Exception ex)
+		{
+			if (instance != null)
+				instance.OnLogException(source, ex);
+			else
+				TzTypesSettings.LogException(source, ex);
+		}
+
+		#endregion
+		#region Fields
+
+		private TzClientUI ui;
+		private TzReportManager reportManager;
+		private TzUserConfig userCfg = new TzUserConfig();
+		private TzClientConfig clientCfg = new TzClientConfig();
+		private TzLocalConfig localConfig = new TzLocalConfig();
+		private TzUserClientConfig userClientCfg = new TzUserClientConfig();
+		private int reportLanguageFID = -1;
+		private SaR sar = new SaR();
+
+		#endregion
+		#region Constructor
+
+		/// <summary>
+		/// Der Client des Prozesses; mit der grafischen Oberfläche (Meldungen der Verbindung als Dialoge).
+		/// </summary>
+		public TzClient()
+			: base(true, true)
+		{
+			instance = this;
+			LoadLocalConfig();
+		}
+
+		#endregion
+		#region Properties
+
+		/// <summary>Das Hauptfenster (TzClientUI setzt sich beim Aufbau).</summary>
+		public TzClientUI UI
+		{
+			get { return ui; }
+			set { ui = value; }
+		}
+		public TzClientUI FormMain
+		{
+			get { return ui; }
+		}
+		public TzUserConfig UserCfg
+		{
+			get { return userCfg; }
+		}
+		public TzClientConfig ClientCfg
+		{
+			get { return clientCfg; }
+		}
+		public TzLocalConfig LocalConfig
+		{
+			get { return localConfig; }
+		}
+		public TzUserClientConfig UserClientCfg
+		{
+			get { return userClientCfg; }
+		}
+		/// <summary>Sprache der Berichte (ID der Berichtssprache); ein Wechsel meldet ReportLanguageChanged.</summary>
+		public int ReportLanguageFID
+		{
+			get { return reportLanguageFID; }
+			set
+			{
+				if (reportLanguageFID == value)
+					return;
+				reportLanguageFID = value;
+				if (ReportLanguageChanged != null)
+					ReportLanguageChanged();
+			}
+		}
+		/// <summary>Die Rechte des angemeldeten Benutzers (seiner Benutzergruppe).</summary>
+		public SaR SaR
+		{
+			get { return sar; }
+		}
+		/// <summary>Die Geschäftsjahre des gewählten Mandanten.</summary>
+		public DataRowList<FiscalYear> FiscalYears
+		{
+			get { return Client == null ? new DataRowList<FiscalYear>() : Client.FiscalYears; }
+		}
+
+		#endregion
+		#region Configuration
+
+		private string LocalConfigPath
+		{
+			get { return Path.Combine(TzTypesSettings.AppDataDirectory, clientSettings.LocalConfigName); }
+		}
+		private string UserConfigPath
+		{
+			get { return Path.Combine(TzTypesSettings.AppDataDirectory, clientSettings.ConfigName); }
+		}
+		/// <summary>Lädt die lokale Konfiguration (Pfade, Import-Überwachung) aus der Datei im Anwendungsdatenordner.</summary>
+		private void LoadLocalConfig()
+		{
+			if (!clientSettings.isLoadConfig || !File.Exists(LocalConfigPath))
+				return;
+			TzConfigManager manager = new TzConfigManager();
+			if (manager.LoadXmlFile(LocalConfigPath))
+				manager.LoadItem(localConfig);
+		}
+		/// <summary>Lädt die Benutzerkonfiguration (Ansichten, Einstellungen der Seiten) nach der Anmeldung.</summary>
+		public void LoadUserConfig()
+		{
+			if (clientSettings.isLoadConfig && File.Exists(UserConfigPath)
+				&& TzConfigManager.Instance.LoadXmlFile(UserConfigPath))
+			{
+				TzConfigManager.Instance.LoadItem(userCfg);
+			}
+			userCfg.Init();
+		}
+		/// <summary>Speichert Benutzer- und lokale Konfiguration.</summary>
+		public void SaveUserConfig()
+		{
+			if (!clientSettings.isLoadConfig)
+				return;
+			try
+			{
+				Directory.CreateDirectory(TzTypesSettings.AppDataDirectory);
+				TzConfigManager.Instance.SaveItem(userCfg);
+				TzConfigManager.Instance.SaveXmlFile(UserConfigPath);
+
+				TzConfigManager manager = new TzConfigManager();
+				manager.SaveItem(localConfig);
+				manager.SaveXmlFile(LocalConfigPath);
+			}
+			catch (Exception ex)
+			{
+				LogException("TzClient.SaveUserConfig", ex);
+			}
+		}
+		/// <summary>Konfiguration des Mandanten aus der Serverantwort (clientConfigString); leer: die Vorgaben.</summary>
+		public void LoadClientConfig(string clientConfigString)
+		{
+			clientCfg = new TzClientConfig();
+			if (!String.IsNullOrEmpty(clientConfigString))
+				TzConfigManager.Deserialize(clientCfg, clientConfigString);
+		}
+		/// <summary>Konfiguration des Benutzers beim Mandanten aus der Serverantwort (userClientConfigString).</summary>
+		public void LoadUserClientConfig(string userClientConfigString)
+		{
+			userClientCfg = new TzUserClientConfig();
+			if (!String.IsNullOrEmpty(userClientConfigString))
+				TzConfigManager.Deserialize(userClientCfg, userClientConfigString);
+			userClientCfg.Load();
+		}
+
+		#endregion
+		#region Access rights
+
+		/// <summary>
+		/// Holt nach der Anmeldung die Rechte des Benutzers vom Server (CMD_GLOBAL_SAR_GET) und gibt sie dem
+		/// TzAccessManager: Menüs, Seiten und Schaltflächen ohne Recht werden ausgeblendet.
+		/// </summary>
+		public TzCommandError UpdateAccess()
+		{
+			using (TzQuery query = new TzQuery(this, TzCommand.CMD_GLOBAL_SAR_GET))
+			using (TzQuery result = ProcessQuery(query))
+			{
+				if (result.Result == TzCommandError.NONE)
+					ApplySar(result);
+				else
+					LogMessage("TzClient.UpdateAccess", result.Result.ToString());
+				return result.Result;
+			}
+		}
+		/// <summary>Der Server schickt die Rechte neu, wenn die Benutzergruppe geändert wurde.</summary>
+		protected override void OnSystemQuery(TzQuery query)
+		{
+			if (query.Cmd == TzCommand.CMD_GLOBAL_SAR_GET)
+				ApplySar(query);
+			base.OnSystemQuery(query);
+		}
+		private void ApplySar(TzQuery query)
+		{
+			DataTable table = query.DS == null ? null : query.DS.Tables["SaR"];
+			if (table == null || table.Rows.Count == 0 || !table.Columns.Contains("sar"))
+				return;
+			sar = new SaR(table.Rows[0]["sar"].ToString());
+			TzAccessManager.Instance.UpdateAccess(sar.Items);
+		}
+
+		#endregion
+		#region Change of client, fiscal year and VAT period
+
+		public void Generate_BeforeChangeClient()
+		{
+			Raise(BeforeChangeClient);
+		}
+		public void Generate_ChangeClient()
+		{
+			Raise(ClientChanged);
+		}
+		public void Generate_AfterChangeClient()
+		{
+			Raise(AfterChangeClient);
+		}
+		public void Generate_BeforeChangeFiscalYear()
+		{
+			Raise(BeforeChangeFiscalYear);
+		}
+		public void Generate_ChangeFiscalYear()
+		{
+			Raise(FiscalYearChanged);
+		}
+		public void Generate_AfterChangeFiscalYear()
+		{
+			Raise(AfterChangeFiscalYear);
+		}
+		/// <summary>Vor dem Wechsel der MWST-Periode: kein Formular hört darauf, die Seiten behalten ihre Daten.</summary>
+		public void Generate_BeforeChangeVATPeriod()
+		{
+		}
+		public void Generate_ChangeVATPeriod()
+		{
+			Raise(VATPeriodChanged);
+		}
+		/// <summary>Nach dem Wechsel der MWST-Periode: die Seiten haben mit VATPeriodChanged neu gelesen.</summary>
+		public void Generate_AfterChangeVATPeriod()
+		{
+		}
+		private void Raise(EventHandler handler)
+		{
+			if (handler == null)
+				return;
+			foreach (EventHandler item in handler.GetInvocationList())
+			{
+				try
+				{
+					item(this, EventArgs.Empty);
+				}
+				catch (Exception ex)
+				{
+					LogException("TzClient.Raise", ex);
+				}
+			}
+		}
+
+		#endregion
+		#region Done
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				if (reportManager != null)
+				{
+					reportManager.Dispose();
+					reportManager = null;
+				}
+				if (instance == this)
+					instance = null;
+			}
+			base.Dispose(disposing);
+		}
+
+		#endregion
+	}
+}

@@ -505,6 +505,19 @@ namespace IxtaVik
         Difference,
         SubPosting,
         TAX = SubPosting,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        ptInvoiceFrCA = Invoice,
+        ptInvoiceFrDO = Invoice,
+        Cash = Payment,
+        SettlePayment = Payment,
+        WriteOffs = WriteOff,
+        CashDiscount = Discount,
+        ExchangeRate = Difference,
+        ExchangeRatePosting = Difference,
+        Currency = Difference,
+        ExchangeDifferenceSettlement = Difference,
+        VAT = SubPosting,
+        VatTotals = SubPosting,
     }
 
     #endregion
@@ -542,6 +555,8 @@ namespace IxtaVik
         Sync = System,
         // Liste der Befehle, die der Server nach der Anmeldung von sich aus schickt: beim Client eine Systemanfrage
         Transaction = System,
+        // Mitteilung des Servers während eines Befehls (QueryProgressInfo: Sperre), beim Client eine Systemanfrage
+        Define = System,
         Data = 0,
         Abort = 1,
         System = 2,
@@ -641,6 +656,8 @@ namespace IxtaVik
         [TzCriteriaField(TzFilterDependentType.Client, false)]
         [TzOrderField()]
         isDeleted,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Confirmed = isConfirmed,
     }
 
     #endregion

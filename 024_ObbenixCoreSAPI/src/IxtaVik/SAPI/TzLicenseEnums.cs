@@ -129,6 +129,13 @@ namespace IxtaVik
 		[TzLocalization(536108, "REST/API User Packages")]
 		APIUsers = 57,
 		WebUserPackage = WebUsersPackage,
-		ApiUser = APIUsers
+		ApiUser = APIUsers,
+		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+		TZLIZ_USERACCOUNT = UserAccount,
+		Users = UserAccount,
+		TZLIZ_USERCLIENT = UserClient,
+		TZLIZ_CONSOLIDA = Consolidation,
+		IntrnlDMSDocuWre = DocuWare,
+		TZLIZ_WEBACCOUNT = WebUsersPackage,
 	};
 }

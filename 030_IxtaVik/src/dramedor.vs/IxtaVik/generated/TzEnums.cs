@@ -348,6 +348,11 @@ namespace IxtaVik {
         DebtorPrepayment = 13,
         CreditorPrepayment = 14,
         RecurrentTransaction = 15,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        OnDebitSlip = DebitNote,
+        OnCreditSlip = CreditNote,
+        PaymentTransferDebtor = DebtorPayment,
+        PaymentTransferCreditor = CreditorPayment,
     }
     #endregion
 
@@ -1054,6 +1059,22 @@ namespace IxtaVik {
         Compound = 2,
         Invoice = 3,
         Payment = 4,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Unknown = None,
+        Voucher = Simple,
+        Traffic = Simple,
+        GeneralTransaction = Simple,
+        GeneralJournal = Simple,
+        Composite = Compound,
+        CollectiveTraffic = Compound,
+        Collective = Compound,
+        SalesInvoice = Invoice,
+        TrsTypeInvoice = Invoice,
+        InvoicingReceipt = Invoice,
+        CCashLend = Payment,
+        CashPosting = Payment,
+        // Namen, unter denen die Aufrufer (024 TzClientManager) die Werte verwenden
+        Standard = Simple,
     }
     #endregion
 
@@ -1063,6 +1084,9 @@ namespace IxtaVik {
         Sub = 0,
         Add = 1,
         None = 2,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        NegativeType = Sub,
+        PositiveType = Add,
     }
     #endregion
 
@@ -1677,8 +1701,12 @@ namespace IxtaVik {
          false)]
         loginTime,
 
+        [TzReferenceAttribute("clientCode", TzUserClientFilter.clientFID,
+         TzClientFilter.code)]
+        clientCode,
         #region Aliasnamen (009_JalraRex)
         // Namen, unter denen 009_JalraRex die Spalten anspricht
+        flt_Client_Code = clientCode,
         ClientGUID = clientGUID,
         flt_Client = clientGUID,
         flt_Login = userLogin,

@@ -61,7 +61,7 @@ namespace JalraRex
 
 		static TzFilter _updUserFilter = TzTableProvider.Instance[TzTable.ObbenixUserAccount].FilterPrimary.All
 			^ TzUserAccountFilter.UserID
-			^ TzUserAccountFilter.DBID;
+			^ TzUserAccountFrnFilter.DBID;
 		public TzFilter UpdUserFilter
 		{
 			get
@@ -326,7 +326,7 @@ namespace JalraRex
 
 							break;
 						}
-						catch (System.Data.SqlServerCe.SqlCeException ex)
+						catch (System.Data.SqlClient.SqlException ex)
 						{
 							counter++;
 							TzServer.LogException(null, ex, false);

@@ -1,0 +1,44 @@
+using System;
+using System.Windows.Forms;
+using IxtaVik;
+
+namespace PelvaTor
+{
+	/// <summary>
+	/// Start des PelvaTor: Übersetzungen und Anmeldeeinstellungen laden, anmelden (TzFormLogin), die Rechte des
+	/// Benutzers übernehmen, dann das Hauptfenster TzClientUI bis zum Beenden.
+	/// </summary>
+	internal static class Program
+	{
+		[STAThread]
+		private static void Main()
+		{
+			Application.EnableVisualStyles();
+			Application.SetCompatibleTextRenderingDefault(false);
+
+			TzLocalization.Load(TzTypesSettings.Language);
+			TzClient.ClientSettings.Load();
+
+			using (TzClient client = new TzClient())
+			{
+				using (TzFormLogin login = new TzFormLogin(client))
+				{
+					login.isAutoLogin = TzClient.ClientSettings.IsAutoLogin;
+					if (login.ShowDialog() != DialogResult.OK || !login.IsLogined)
+						return;
+				}
+
+				TzClient.ClientSettings.Save();
+				client.LoadUserConfig();
+				client.UpdateAccess();
+
+				using (TzClientUI ui = new TzClientUI())
+				{
+					client.UI = ui;
+					Application.Run(ui);
+				}
+				client.SaveUserConfig();
+			}
+		}
+	}
+}

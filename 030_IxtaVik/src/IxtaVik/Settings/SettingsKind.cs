@@ -6,6 +6,8 @@ namespace IxtaVik
 	public enum SettingsKind
 	{
 		SYS,
-		USER
+		USER,
+		/// <summary>Server-Agent: System-Anmeldung, vom Benutzer umschaltbar</summary>
+		ObbenixSrv
 	}
 }

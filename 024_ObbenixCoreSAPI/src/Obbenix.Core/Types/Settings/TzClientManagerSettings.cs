@@ -136,6 +136,13 @@ namespace IxtaVik
         {
             get { return SettingsKind.USER; }
         }
+        /// <summary>
+        /// Darf sich diese Anwendung mit einem Zertifikat anmelden?
+        /// </summary>
+        public virtual bool CanLoginViaCertificate
+        {
+            get { return true; }
+        }
 
         public TzClientManagerSettings()
             : base()

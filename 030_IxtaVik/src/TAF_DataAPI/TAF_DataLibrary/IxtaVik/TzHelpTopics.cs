@@ -444,12 +444,14 @@ namespace IxtaVik
         //
         [TzHelp("xml_backup.htm#ServerAgent.management.client.backup_restore")]
         XML_backup = 2200,
+        ObbenixXMLWizard = XML_backup,
         [TzHelp("xml_backup.htm#ServerAgent.management.client.backup_restore")]
         XML_backup_intro = 2201,
         [TzHelp("xml_backup.htm#ServerAgent.management.client.backup_restore.backup")]
         XML_backup_backup = 2202,
         [TzHelp("xml_backup.htm#ServerAgent.management.client.backup_restores.command")]
         XML_backup_command = 2203,
+        RepoObbenixXMLWizardCom = XML_backup_command,
         //
         // -------------------------------------------------------  Benutzer
         //
@@ -457,10 +459,13 @@ namespace IxtaVik
         Benutzer = 2300,
         [TzHelp("benutzer.htm#ServerAgent.management.UserManagement.groups")]
         Benutzer_user_groups = 2301,
+        M_xGROUP_LIST = Benutzer_user_groups,
         [TzHelp("benutzer.htm#ServerAgent.management.UserManagement.users")]
         Benutzer_users = 2302,
+        M_xUSER_LIST = Benutzer_users,
         [TzHelp("benutzer.htm#ServerAgent.management.license.management.company")]
         Benutzer_company_licenses = 2304,
+        M_xLICENCE_DLG = Benutzer_company_licenses,
         //
         // -------------------------------------------------------  Update 
         //
@@ -474,6 +479,7 @@ namespace IxtaVik
         //
         [TzHelp("server_agent1.htm#ServerAgent")]
         Server_Agent = 2500,
+        ServerAgent = Server_Agent,
         [TzHelp("server_agent1.htm#ServerAgent")]
         Server_Agent_intro = 2501,
         [TzHelp("server_agent2.htm#ServerAgent.structure")]
@@ -484,34 +490,50 @@ namespace IxtaVik
         Server_Agent_configuration = 2504,
         [TzHelp("server_agent.instance1.htm#ServerAgent.administration.instance")]
         Server_Agent_instance_management = 2510,
+        MY_INSTANCES = Server_Agent_instance_management,
+        ObbenixInstancesMenu = Server_Agent_instance_management,
         [TzHelp("server_agent.instance1.htm#ServerAgent.administration")]
         Server_Agent_instance_management_intro = 2511,
+        FENVAVIK_ADMINISTRATION = Server_Agent_instance_management_intro,
         [TzHelp("server_agent.instance1.htm#ServerAgent.administration")]
         Server_Agent_instance_management_overview = 2512,
+        ObbenixInstances = Server_Agent_instance_management_overview,
         [TzHelp("server_agent.instance1.htm#ServerAgent.administration.instance.create")]
         Server_Agent_instance_management_create = 2513,
+        NewObbenixInstance = Server_Agent_instance_management_create,
         [TzHelp("server_agent.instance1.htm#ServerAgent.administration.instance.edit")]
         Server_Agent_instance_management_edit = 2514,
         [TzHelp("server_agent.instance1.htm#ServerAgent.administration.instance.delete")]
         Server_Agent_instance_management_delete = 2515,
+        tpRemoveObbenixInstance = Server_Agent_instance_management_delete,
         [TzHelp("server_agent.instance2.htm#ServerAgent.management")]
         Server_Agent_instance_handling = 2520,
+        COMMANDS_LIST = Server_Agent_instance_handling,
         [TzHelp("fenvavik.htm#ServerAgent.management.server")]
         Server_Agent_instance_handling_server = 2521,
+        FENVAVIK = Server_Agent_instance_handling_server,
         [TzHelp("netzwerk_einstellungen.htm#ServerAgent.management.network")]
         Server_Agent_instance_handling_network = 2522,
+        NETWORK_SETTINGS = Server_Agent_instance_handling_network,
         [TzHelp("system_user.htm#ServerAgent.management.system.user")]
         Server_Agent_instance_handling_system_user = 2523,
+        FENVAVIK_LOGIN = Server_Agent_instance_handling_system_user,
         [TzHelp("xml_backup.htm#ServerAgent.management.client.backup_restore")]
         Server_Agent_instance_handling_XML_backup = 2524,
+        RESTORE = Server_Agent_instance_handling_XML_backup,
         [TzHelp("lizenz_management.htm#ServerAgent.management.license.management")]
         Server_Agent_instance_handling_license = 2525,
+        LICENSE = Server_Agent_instance_handling_license,
         [TzHelp("log_management.htm#ServerAgent.management.log")]
         Server_Agent_instance_handling_log = 2526,
+        LOGS = Server_Agent_instance_handling_log,
+        ID_SERVER_AGENT_LOG_SETTINGS = Server_Agent_instance_handling_log,
         [TzHelp("datenbank_management.htm#ServerAgent.management.database")]
         Server_Agent_instance_handling_database = 2527,
+        OBBENIX_DATABASE = Server_Agent_instance_handling_database,
         [TzHelp("benutzer.htm#ServerAgent.management.user")]
         Server_Agent_instance_handling_user = 2528,
+        USERS = Server_Agent_instance_handling_user,
         [TzHelp("update.htm#ServerAgent.management.server.update")]
         Server_Agent_management_server_update = 2529,
         [TzHelp("update.htm#ServerAgent.management.server.update.network")]
@@ -526,16 +548,19 @@ namespace IxtaVik
         Server_Agent_management_database_2_restore = 2534,
         [TzHelp("backup___restore.htm#ServerAgent.management.database.backup_restore.backup")]
         Server_Agent_management_database_restore_backup = 2535,
+        OBBENIX_BACKUP_DATABASE = Server_Agent_management_database_restore_backup,
         [TzHelp("backup___restore.htm#ServerAgent.management.database.backup_restore.backup.start")]
         Server_Agent_management_database_2_restore_backup_start = 2545,
         [TzHelp("backup___restore.htm#ServerAgent.management.database.backup_restore.restore")]
         Server_Agent_management_database_restore_restore = 2536,
+        OBBENIX_RESTORE_DATABASE = Server_Agent_management_database_restore_restore,
         [TzHelp("backup___restore.htm#ServerAgent.management.database.backup_restore.restore.start")]
         Server_Agent_management_database_2_restore_restore_start = 2537,
         [TzHelp("datenbank_administration.htm#ServerAgent.management.database.administration")]
         Server_Agent_management_database_administration = 2538,
         [TzHelp("datenbank_administration.htm#ServerAgent.management.database.administration.register.SQLserver")]
         Server_Agent_management_database_administration_registerSqlServer = 2539,
+        tasks_register_sql_servers = Server_Agent_management_database_administration_registerSqlServer,
         [TzHelp("datenbank_administration.htm#ServerAgent.management.database.administration.register.database")]
         Server_Agent_management_database_administration_registerDatabase = 2540,
         [TzHelp("datenbank_administration.htm#ServerAgent.management.database.administration.migrate")]
@@ -562,6 +587,7 @@ namespace IxtaVik
         Server_Agent_management_database_administration_databaseRegisterBackup = 2551,
         [TzHelp("mandanten___datenbank_migration.htm#ServerAgent.management.database.administration.migration")]
         Server_Agent_management_database_administration_migration = 2552,
+        ClientDataBaseMigration = Server_Agent_management_database_administration_migration,
         [TzHelp("mandanten___datenbank_migration.htm#ServerAgent.management.database.administration.migration.choose")]
         Server_Agent_management_database_administration_migrationChoose = 2553,
         [TzHelp("mandanten___datenbank_migration.htm#ServerAgent.management.database.administration.migration.destination")]
@@ -786,6 +812,7 @@ namespace IxtaVik
         Automation_functions_automation_bank = 3681,
         [TzHelp("automation.htm#functions.automation.dms")]
         Automation_functions_automation_dms = 3682,
+        DmsExportSynchronization = Automation_functions_automation_dms,
         //
         // ------------------------------------------------------- Payment Service Communication
         //
@@ -802,6 +829,7 @@ namespace IxtaVik
         Technical = 3800,
         [TzHelp("nortenix_service.htm")]
         Technical_RestAPI = 3801,
+        REST_SETTINGS = Technical_RestAPI,
         [TzHelp("obbenix_silent_installation.htm#Technical.Silent")]
         Technical_Silent = 3802,
         [TzHelp("fenvavik__und_utility_dienst_.htm#Technical.Services")]

@@ -11,16 +11,12 @@ using System.Xml;
 using System.Security.Cryptography.X509Certificates;
 
 using TelbeNix;
-using ObbenixCode;
 using IxtaVik;
 using TelbeNix.UserManagement;
-using DradeRen;
-using ObbenixUtils;
 using PelriDor;
 using AlmeDex.Controls;
 using System.Security.Principal;
 using TelbeNix.UserManagement.Models;
-using ObbenixStrings;
 using System.Collections.Generic;
 using System.Xml.XPath;
 using Newtonsoft.Json;
@@ -2427,8 +2423,8 @@ namespace AlmeDex
         private PelriDor.TzCheckBox chb_AllowMelroVikServices;
         private PelriDor.Line line_OnlineServices;
 
-        private DradeRen.TzBackupDBControl db_Backup;
-        private DradeRen.TzRestoreDBControl db_Restore;
+        private TzBackupDBControl db_Backup;
+        private TzRestoreDBControl db_Restore;
         private TelbeNix.ObbenixInstancesControl instances_management;
         private PelriDor.TzToolStripButton tsbtn_Refresh;
         private PelriDor.TzToolStripDropDownButton tsdb_Management;

@@ -44,6 +44,20 @@ namespace AlmeDex
             InitControl();
         }
 
+        /// <summary>
+        /// Übernimmt den Server-Zugang und die Datenbankeinstellungen und füllt die Serverliste.
+        /// </summary>
+        public virtual void FillData(IDBQueryManager dbManager, TzDBSettings settings)
+        {
+            if (_dbManager != null)
+                _dbManager.SystemQueryProcessed -= _dbManager_SystemQueryProcessed;
+            _dbManager = dbManager;
+            if (_dbManager != null)
+                _dbManager.SystemQueryProcessed += _dbManager_SystemQueryProcessed;
+            _settings = settings ?? new TzDBSettings();
+            FillServers();
+        }
+
         public void FillServers()
         {
             dictGridServers.Clear();

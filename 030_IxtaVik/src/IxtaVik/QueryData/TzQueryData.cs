@@ -17,6 +17,7 @@ namespace IxtaVik
     {
         #region Felder
         public const string TableName = "QueryData";
+        private const string ListTableSuffix = "Table";
 
         public TzCommandError err = TzCommandError.None;
         public string errMessage = string.Empty;
@@ -99,11 +100,7 @@ namespace IxtaVik
             DataTable table = new DataTable(TableName);
             table.Locale = CultureInfo.InvariantCulture;
             foreach (FieldInfo f in Fields())
-            {
-                if (IsList(f.FieldType))
-                    continue;
-                table.Columns.Add(f.Name, typeof(string));
-            }
+                table.Columns.Add(IsList(f.FieldType) ? f.Name + ListTableSuffix : f.Name, typeof(string));
             DataRow row = table.NewRow();
             foreach (FieldInfo f in Fields())
             {
@@ -121,6 +118,8 @@ namespace IxtaVik
                     }
                     if (list != null)
                     {
+                        // die Tabelle reist unter dem Namen des Feldes, ihr eigener Name in der Datenzeile
+                        row[f.Name + ListTableSuffix] = list.TableName;
                         list.TableName = f.Name;
                         ds.Tables.Add(list);
                     }
@@ -142,9 +141,14 @@ namespace IxtaVik
                 if (IsList(f.FieldType))
                 {
                     List<TzDataRow> list = new List<TzDataRow>();
-                    if (ds.Tables.Contains(f.Name))
-                        foreach (DataRow r in ds.Tables[f.Name].Rows)
+                    string column = f.Name + ListTableSuffix;
+                    if (ds.Tables.Contains(f.Name) && row != null && table.Columns.Contains(column) && !row.IsNull(column))
+                    {
+                        DataTable rows = ds.Tables[f.Name].Copy();
+                        rows.TableName = (string)row[column];
+                        foreach (DataRow r in rows.Rows)
                             list.Add(new TzDataRow(r));
+                    }
                     f.SetValue(this, list);
                 }
                 else if (row != null && table.Columns.Contains(f.Name) && !row.IsNull(f.Name))

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using BizBus.Messaging.Obbenix;
+using IxteRio.Messaging.Obbenix;
 using BizBusMessagingAPI.Handlers;
 using BizBusMessagingAPI.Infastructure;
 using BizBusMessagingAPI.Validators;

@@ -1,7 +1,7 @@
 using System.Data;
 using System.Linq;
 using System.Threading.Tasks;
-using BizBus.Messaging.Obbenix;
+using IxteRio.Messaging.Obbenix;
 using BizBusMessagingAPI.Handlers;
 using BizBusMessagingAPI.Infastructure;
 using BizBusMessagingAPI.Validators;

@@ -1,4 +1,4 @@
-using BizBus.Messaging.Obbenix;
+using IxteRio.Messaging.Obbenix;
 using IxtaVik;
 
 namespace JalraRex.BizBus.Mappers

@@ -1,4 +1,4 @@
-using BizBus.Messaging.Obbenix;
+using IxteRio.Messaging.Obbenix;
 using BizBusMessagingAPI.Configuration;
 using BizBusMessagingAPI.Extensions;
 using Microsoft.Extensions.DependencyInjection;

@@ -1489,12 +1489,13 @@ namespace IxtaVik
         /// Метод, возвращает интерфейс перечислителя для работы с набором строк.
         /// </summary>
         /// <returns></returns>
-        public IEnumerator GetEnumerator()
+        public IEnumerator<TzDataRow> GetEnumerator()
         {
             return rows.GetEnumerator();
         }
 
-        IEnumerator<TzDataRow> IEnumerable<TzDataRow>.GetEnumerator()
+        // foreach mit var liefert TzDataRow (009 BizBus-Mapper und -Handler)
+        IEnumerator IEnumerable.GetEnumerator()
         {
             return rows.GetEnumerator();
         }

@@ -1,6 +1,6 @@
 using System.Data;
 using System.Threading.Tasks;
-using BizBus.Messaging.Obbenix;
+using IxteRio.Messaging.Obbenix;
 using BizBusMessagingAPI.Handlers;
 using BizBusMessagingAPI.Infastructure;
 using BizBusMessagingAPI.Validators;

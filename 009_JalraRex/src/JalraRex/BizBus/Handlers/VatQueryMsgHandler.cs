@@ -1,4 +1,4 @@
-using BizBus.Messaging.Obbenix;
+using IxteRio.Messaging.Obbenix;
 using BizBusMessagingAPI.Infastructure;
 using BizBusMessagingAPI.Validators;
 using Microsoft.Extensions.Logging;

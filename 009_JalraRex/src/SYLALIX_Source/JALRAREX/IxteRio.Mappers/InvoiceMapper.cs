@@ -5,7 +5,7 @@ using System;
 using System.Data;
 using IxtaVik;
 
-namespace JalraRex.IxteRio.Mappers
+namespace JalraRex.BizBus.Mappers
 {
     public static class InvoiceMapper
     {

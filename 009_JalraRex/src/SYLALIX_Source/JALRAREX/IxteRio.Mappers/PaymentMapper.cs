@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using IxtaVik;
 
-namespace JalraRex.IxteRio.Mappers
+namespace JalraRex.BizBus.Mappers
 {
     public static class PaymentMapper
     {

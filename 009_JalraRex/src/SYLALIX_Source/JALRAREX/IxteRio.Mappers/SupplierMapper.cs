@@ -5,7 +5,7 @@ using IxtaVik;
 using System;
 using System.Linq;
 
-namespace JalraRex.IxteRio.Mappers
+namespace JalraRex.BizBus.Mappers
 {
     public static class SupplierMapper
     {

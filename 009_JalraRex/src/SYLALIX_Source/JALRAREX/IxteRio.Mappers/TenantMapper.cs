@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using IxtaVik;
 
-namespace JalraRex.IxteRio.Mappers
+namespace JalraRex.BizBus.Mappers
 {
     public static class TenantMapper
     {

@@ -6,13 +6,13 @@ namespace JalraRex.BizBus.Mappers
 {
     public class BankAccountMapper
     {
-        public static List<global::BizBus.Messaging.Obbenix.BankAccountMsgDto> FromDataSet(DataSet ds, string tenantGuid)
+        public static List<global::IxteRio.Messaging.Obbenix.BankAccountMsgDto> FromDataSet(DataSet ds, string tenantGuid)
         {
-            List<global::BizBus.Messaging.Obbenix.BankAccountMsgDto> bankAccounts = new List<global::BizBus.Messaging.Obbenix.BankAccountMsgDto>();
+            List<global::IxteRio.Messaging.Obbenix.BankAccountMsgDto> bankAccounts = new List<global::IxteRio.Messaging.Obbenix.BankAccountMsgDto>();
 
             foreach (TzDataRow row in new TzDataTable(ds.Tables["BankAccount"]).Rows)
             {
-                bankAccounts.Add(new global::BizBus.Messaging.Obbenix.BankAccountMsgDto
+                bankAccounts.Add(new global::IxteRio.Messaging.Obbenix.BankAccountMsgDto
                 {
                     TenantGuid = tenantGuid,
                     AccountCurrency = row[TzBankAccountFrnFilter.TZ_BANKACCFRN_IDCURRENCY].StringTrimValue,
@@ -24,7 +24,7 @@ namespace JalraRex.BizBus.Mappers
                     InternalBankAccountName = row[TzBankAccountFilter.TZ_BANKACC_NAME].StringTrimValue,
                     EsrMemberNumber = row[TzBankAccountFilter.TZ_BANKACC_ESR_1].StringTrimValue,
                     BankAddress =
-                        new global::BizBus.Messaging.Obbenix.AddressMsgDto
+                        new global::IxteRio.Messaging.Obbenix.AddressMsgDto
                         {
                             Street = row[TzBankAccountFrnFilter.TZ_BANKACCFRN_ADDRESS].StringTrimValue,
                             City = row[TzBankAccountFrnFilter.TZ_BANKACCFRN_CITY].StringTrimValue,

@@ -1,4 +1,4 @@
-using BizBus.Messaging.Obbenix;
+using IxteRio.Messaging.Obbenix;
 using System.Collections.Generic;
 using System.Data;
 using IxtaVik;

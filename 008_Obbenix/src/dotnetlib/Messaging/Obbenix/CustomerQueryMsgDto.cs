@@ -1,0 +1,13 @@
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
+
+// ReSharper disable once CheckNamespace
+namespace IxteRio.Messaging.Obbenix
+{
+    [Description("Query message to retrieve the customers of a tenant.")]
+    // ReSharper disable once ClassNeverInstantiated.Global
+    // ReSharper disable once UnusedAutoPropertyAccessor.Global
+    public class CustomerQueryMsgDto : IxteRioMsgDtoBase
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using System.ComponentModel;
+using System.ComponentModel.DataAnnotations;
+
+// ReSharper disable once CheckNamespace
+namespace IxteRio.Messaging.Obbenix
+{
+    [Description("A query message containing a query DTO to return specific payment objects.")]
+    // ReSharper disable once ClassNeverInstantiated.Global
+    // ReSharper disable once UnusedAutoPropertyAccessor.Global
+    public class PaymentQueryMsg : IxteRioMessageBase
+    {
+        [Required]
+        public PaymentQueryMsgDto QueryDto { get; set; }
+    }
+}

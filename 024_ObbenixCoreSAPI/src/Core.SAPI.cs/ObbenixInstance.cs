@@ -128,6 +128,17 @@ namespace IxtaVik
 			}
 		}
 
+		/// <summary>
+		/// Passwort des Systemlogins (SysLogin); ohne eigenes das Standardpasswort aus TzTypesSettings.
+		/// Wie DradeRen.Password nur im Speicher.
+		/// </summary>
+		[XmlIgnore]
+		public string SysPassword
+		{
+			get { return _password ?? TzTypesSettings.SysPassword; }
+			set { _password = value; }
+		}
+
 		[XmlIgnore]
 		public bool UseHttps
 		{

@@ -486,10 +486,15 @@ namespace IxtaVik
         /// <summary> connect to instance</summary>
         [TzLocalization(264000, "Connect To Server")]
         Connect = 264000,
+        ID264000 = Connect,
+        ConnectingToServer = Connect,
         [TzLocalization(264001, "Connection successfully")]
         ConnectOK,
+        ID264001 = ConnectOK,
+        InConnectingSucceeded = ConnectOK,
         [TzLocalization(264002, "Get Instances")]
         GetInstances,
+        ID264002 = GetInstances,
         [TzLocalization(264003, "Get Databases")]
         GetDatabases,
         [TzLocalization(264004, "Select Database To Backup")]
@@ -522,12 +527,16 @@ namespace IxtaVik
 
         [TzLocalization(264015, "Install Database")]
         InstallDB,
+        gb_TzInstallDB = InstallDB,
+        btn_InstallDB = InstallDB,
         [TzLocalization(264016, "Uninstall Database")]
         UninstallDB = 12640167,
+        ID12640167 = UninstallDB,
         
         [TzLocalization(264017, "Database exist! Override ?")]
         DBExist = 264017,
         DBEXISTERROR = DBExist,
+        ASK_DELETE_DB = DBExist,
 
         [TzLocalization(264018, "There are already database files with the same name exists in your SQL folder, they should be removed before installation. Remove them?")]
         DBFilesExist,
@@ -582,6 +591,47 @@ namespace IxtaVik
         [TzLocalization(501011, "SQL Connection problem")]
         SQLConnectionProblem = 501011,
         #endregion SQL Connection Problem
+
+        #region Datenbank installieren (FenvaVik: TzFormInstallDB)
+        // Texte mit derselben Bedeutung wie die Controls von TzFormUninstallDB (267001-267011)
+        [TzLocalization(267001, "MSSQL Instance")]
+        gb_Instance = 267001,
+        [TzLocalization(267002, "Instance")]
+        lbl_Instance = 267002,
+        [TzLocalization(267003, "Refresh")]
+        btn_RefreshInstances = 267003,
+        [TzLocalization(267004, "DataBase")]
+        lbl_DataBase = 267004,
+        [TzLocalization(267005, "Login Info")]
+        gb_LoginInfo = 267005,
+        [TzLocalization(267006, "Login")]
+        lbl_Login = 267006,
+        [TzLocalization(267007, "Password")]
+        lbl_Password = 267007,
+        [TzLocalization(267008, "Windows Authentication")]
+        chb_UseSSPI = 267008,
+        [TzLocalization(267009, "Test Connection")]
+        btn_Test = 267009,
+        [TzLocalization(267011, "Cancel")]
+        btn_Cancel = 267011,
+        // Meldungstitel "Error" wie in 015/013 (500010), Knopf "OK" (TzLocStrings.BTN_OK)
+        [TzLocalization(500010, "Error")]
+        ALER_ERROR = 500010,
+        [TzLocalization(520000, "OK")]
+        btn_OK = 520000,
+        // Meldungstitel "Information" wie in 015 (520076): FenvaVik TzFormServiceManager
+        [TzLocalization(520076, "Information")]
+        MessageInformation = 520076,
+        // ohne bekannte Text-ID: neue Werte nach dem letzten (UninstallDB)
+        [TzLocalization(12640168, "Database Path")]
+        gb_DBPath = 12640168,
+        [TzLocalization(12640169, "Default Path")]
+        rb_DefaultPath = 12640169,
+        [TzLocalization(12640170, "User Path")]
+        rb_UserPath = 12640170,
+        [TzLocalization(12640171, "Copy to Clipboard")]
+        btn_CopyToClipboard = 12640171,
+        #endregion Datenbank installieren
 
         #endregion for DB MANAGER
     }

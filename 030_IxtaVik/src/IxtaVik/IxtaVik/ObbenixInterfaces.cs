@@ -98,7 +98,15 @@ namespace IxtaVik
   /// <summary>
   /// Состояние процесса выполнения команды (свойство команды TzCommand)
   /// </summary>
-  public enum CmdState { Processing, Init, Done };
+  public enum CmdState
+  {
+    Processing, Init, Done,
+    // Namen der Serverkonsole (FenvaVik TzFormMain): Progress = Befehl in Arbeit,
+    // Connect = Client verbunden, Drop = Client getrennt (neue Werte nach dem letzten)
+    Progress = Processing,
+    Connect = 3,
+    Drop = 4
+  };
 
   /// <summary>
   ///  Перечисление фильтров для таблицы BankConnection

@@ -128,6 +128,13 @@ namespace PelriDor
 		protected virtual void ApplySchema()
 		{
 		}
+		/// <summary>
+		/// Das Formular soll geschlossen werden (OnClosing): Nachfahren sichern hier ihren Zustand
+		/// oder brechen das Schliessen mit args.Cancel ab.
+		/// </summary>
+		protected virtual void OnCloseRequired(CancelEventArgs args)
+		{
+		}
 
 		/// <summary>
 		/// Speichert die Einstellungen des Formulars: die Spalten seiner Gitter mit ConfigActive.
@@ -158,6 +165,12 @@ namespace PelriDor
 				OnLocalized();
 			}
 			base.OnLoad(e);
+		}
+		protected override void OnClosing(CancelEventArgs e)
+		{
+			if (!DesignMode)
+				OnCloseRequired(e);
+			base.OnClosing(e);
 		}
 		protected override void OnFormClosed(FormClosedEventArgs e)
 		{

@@ -204,6 +204,29 @@ namespace IxtaVik
             }
         }
 
+        /// <summary>
+        /// Legt die Standardinstanz (TzTypesSettings.ServerInstance) mit der Datenbank db an und speichert die
+        /// Einstellungen (FenvaVik -install nach dem Anlegen der Datenbank)
+        /// </summary>
+        public ObbenixInstance CreateInstance(DradeRen db)
+        {
+            try
+            {
+                var instance = new ObbenixInstance(TzTypesSettings.ServerInstance, true, db);
+                instance.AutoStart = true;
+                instance.ServerPort = TzTypesSettings.ServerPort;
+
+                Instances.Add(instance);
+                Save(true);
+                return instance;
+            }
+            catch (Exception ex)
+            {
+                TzTypesSettings.LogException("TzServerSettings.CreateInstance", ex);
+                throw;
+            }
+        }
+
         public void SaveInstance(ObbenixInstance instance, Action<ObbenixInstance> dbSettingsHandler = null)
         {
             try

@@ -35,7 +35,8 @@ namespace IxtaVik
         [TzPersonRoleAttribute(TzPersonRole.DebtorPerson)]
         [TzHelpTopicAttribute(TzHelpTopic.Debitoren_debit_direct)]
         PAIN_008,
-        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        // Namen, unter denen die Aufrufer (009 JalraRex, 027) die Werte verwenden
+        DebitDirect = DIRECT_DEBIT,
         LSVPlus = LSV,
         potLSV = LSV,
         DD = DIRECT_DEBIT,

@@ -327,7 +327,7 @@ public class TzServerApp : ApplicationContext
 
   private void SetIconName()
   {
-    serverIcon!.Text = TzLocalization.CreateText(510152, "FenvaVik - {0}", _server!.Settings.Current.AliasName);
+    serverIcon!.Text = TzLocalization.CreateText(510152, "FenvaVik - {0}", TzServer.Settings.Current.AliasName);
   }
 
   protected override void ExitThreadCore()

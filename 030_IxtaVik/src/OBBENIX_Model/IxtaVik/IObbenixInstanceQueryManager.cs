@@ -6,9 +6,10 @@ namespace IxtaVik
 {
     /// <summary>
     /// Verwaltung der Obbenix-Instanzen über den Server (TzNetClient); genutzt von den Instanz-Dialogen
-    /// (TzFormObbenixInstances, ObbenixInstancesControl, TzFormServerSettings).
+    /// (TzFormObbenixInstances, ObbenixInstancesControl, TzFormServerSettings). Die Datenbanken der Instanz verwaltet
+    /// derselbe Client (TzFormServerSettings gibt ihn dem DBManagementControl als IDBQueryManager).
     /// </summary>
-    public interface IObbenixInstanceQueryManager : IQueryManager
+    public interface IObbenixInstanceQueryManager : IDBQueryManager
     {
         string SqlInstance { get; }
         string SqlLogin { get; }

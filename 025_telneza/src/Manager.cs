@@ -46,6 +46,10 @@ namespace TelneZa
         IUserAccount IManager.UserAccount { get { return UserAccount; } }
         IRepLanguage IManager.RepLanguage { get { return RepLanguage; } }
 
+        public int GetLastError(out string caption, out string message, out string description)
+        {
+            return (int)base.GetLastError(out caption, out message, out description);
+        }
         public int Logout()
         {
             return (int)base.Logout();

@@ -323,11 +323,11 @@ namespace TelneZa.Network
                     }
                 }
 
-                if (query.Type == TelneZa.Mapper.IxtaVik.QueryType.System)
+                if (query.Type == IxtaVik.QueryType.System)
                 {
                     this.OnSysQuery(query);
                 }
-                else if (query.Type == TelneZa.Mapper.IxtaVik.QueryType.Database)
+                else if (query.Type == IxtaVik.QueryType.Database)
                 {
                     this.OnQuery(query);
                 }

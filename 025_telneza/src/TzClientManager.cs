@@ -561,8 +561,45 @@ namespace TelneZa
 
         internal Query ProcessQuery(Query sendQuery)
         {
-            return _netClient.SendQuery(sendQuery);
+            Query readQuery = _netClient.SendQuery(sendQuery);
+            RememberLastError(readQuery);
+            return readQuery;
         }
+
+        /// <summary>
+        /// Merkt sich den Fehler der letzten Antwort des Servers (für GetLastError).
+        /// </summary>
+        private void RememberLastError(Query readQuery)
+        {
+            if (readQuery == null || readQuery.Result == TzCommandError.OK)
+                return;
+
+            lastError = readQuery.Result;
+            lastErrorCaption = readQuery.Cmd.ToString();
+            lastErrorMessage = readQuery.GetErrorMessage();
+            lastErrorDescription = lastErrorMessage;
+            if (readQuery.DS != null && readQuery.DS.Tables.Contains("ErrorMessage") && readQuery.DS.Tables["ErrorMessage"].Rows.Count > 0 &&
+                readQuery.DS.Tables["ErrorMessage"].Columns.Contains("description"))
+            {
+                lastErrorDescription = readQuery.DS.Tables["ErrorMessage"].Rows[0]["description"].ToString();
+            }
+        }
+
+        /// <summary>
+        /// Fehler der letzten Antwort des Servers: Befehl, Meldung, Beschreibung.
+        /// </summary>
+        public TzCommandError GetLastError(out string caption, out string message, out string description)
+        {
+            caption = lastErrorCaption ?? string.Empty;
+            message = lastErrorMessage ?? string.Empty;
+            description = lastErrorDescription ?? string.Empty;
+            return lastError;
+        }
+
+        private TzCommandError lastError = TzCommandError.OK;
+        private string lastErrorCaption;
+        private string lastErrorMessage;
+        private string lastErrorDescription;
 
         internal Task<Query> ProcessQueryAsync(Query sendQuery)
         {
@@ -934,9 +971,9 @@ namespace TelneZa
                                     item.COA = (dictCOAs.ContainsKey(item.CoaFID)) ? dictCOAs[item.CoaFID] : null;
                                     item.AccountArea = (dictAccAreas.ContainsKey(item.AccAreaFID)) ? dictAccAreas[item.AccAreaFID] : null;
 
-                                    if (item.Type == COATreeViewType.Account ||
-                                        item.Type == COATreeViewType.Formula ||  // Formulas can also contain an account reference
-                                        item.Type == COATreeViewType.VirtualAccount)
+                                    if (item.Type == (int)COATreeViewType.Account ||
+                                        item.Type == (int)COATreeViewType.Formula ||  // Formulas can also contain an account reference
+                                        item.Type == (int)COATreeViewType.VirtualAccount)
                                     {
                                         balanceKey = new BalanceKey(dateFrom, dateUntil, generateMonths, plainBalance, withoutMirrors);
                                         var accKey = new IDKey(item.AccountFID);
@@ -954,7 +991,7 @@ namespace TelneZa
                                         }
                                         item.Account = acc;
                                     }
-                                    if (item.Type == COATreeViewType.Counter)
+                                    if (item.Type == (int)COATreeViewType.Counter)
                                     {
                                         DataRow[] rows = rq.DS.Tables["CounterDetail"].Select("counterFID = " + item.ID);
 
@@ -991,9 +1028,9 @@ namespace TelneZa
                                         item.COA = (dictCOAs.ContainsKey(item.CoaFID)) ? dictCOAs[item.CoaFID] : null;
                                         item.AccountArea = (dictAccAreas.ContainsKey(item.AccAreaFID)) ? dictAccAreas[item.AccAreaFID] : null;
 
-                                        if (item.Type == COATreeViewType.Account ||
-                                            item.Type == COATreeViewType.Formula ||  // Formulas can also contain an account reference
-                                            item.Type == COATreeViewType.VirtualAccount)
+                                        if (item.Type == (int)COATreeViewType.Account ||
+                                            item.Type == (int)COATreeViewType.Formula ||  // Formulas can also contain an account reference
+                                            item.Type == (int)COATreeViewType.VirtualAccount)
                                         {
                                             var accKey = new IDKey(item.AccountFID);
                                             var acc = accCache.GetData(ccKey, balanceKey, accKey) as Account;
@@ -1010,7 +1047,7 @@ namespace TelneZa
                                             }
                                             item.Account = acc;
                                         }
-                                        if (item.Type == COATreeViewType.Counter)
+                                        if (item.Type == (int)COATreeViewType.Counter)
                                         {
                                             DataRow[] rows = rq.DS.Tables["CounterDetail"].Select("counterFID = " + item.ID);
 
@@ -5025,7 +5062,7 @@ namespace TelneZa
                     filterConcrete = new TzReportFilter_TransactionList(-1, string.Empty);
                 }
 
-                TzIxtaVikHelper.CopyProperties(reportFilter, filterConcrete);
+                TzIxtaVikHelper.CopyPropertiesTo(reportFilter, filterConcrete, false);
                 dtFilter = filterConcrete.GetReportFilter();
             }
 

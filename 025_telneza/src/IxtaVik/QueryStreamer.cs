@@ -241,10 +241,10 @@ namespace IxtaVik
 				query.ID = new Guid(partBytes);
 				partBytes = new byte[2];
 				Buffer.BlockCopy(headerBytes, 20, partBytes, 0, 2);
-				query.Cmd = (TzCommand)((UInt16)Utils.ConvertHexToShort(partBytes));
+				query.Cmd = (TelneZa.TzCommand)((UInt16)Utils.ConvertHexToShort(partBytes));
 				partBytes = new byte[2];
 				Buffer.BlockCopy(headerBytes, 22, partBytes, 0, 2);
-				query.Result = (TzCommandError)((UInt16)Utils.ConvertHexToShort(partBytes));
+				query.Result = (TelneZa.TzCommandError)((UInt16)Utils.ConvertHexToShort(partBytes));
 				partBytes = new byte[2];
 				Buffer.BlockCopy(headerBytes, Types.QUERY_HEADER_SIZE - 2, partBytes, 0, 2);
 				headerCheckSumm = Utils.ConvertHexToShort(partBytes);
@@ -255,8 +255,8 @@ namespace IxtaVik
 				partBytes = new byte[16];
 				Buffer.BlockCopy(headerBytes, 4, partBytes, 0, 16);
 				query.ID = new Guid(partBytes);
-				query.Cmd = (TzCommand)((UInt16)BitConverter.ToInt16(headerBytes, 20));
-				query.Result = (TzCommandError)((UInt16)BitConverter.ToInt16(headerBytes, 22));
+				query.Cmd = (TelneZa.TzCommand)((UInt16)BitConverter.ToInt16(headerBytes, 20));
+				query.Result = (TelneZa.TzCommandError)((UInt16)BitConverter.ToInt16(headerBytes, 22));
 				headerCheckSumm = BitConverter.ToInt16(headerBytes, Types.QUERY_HEADER_SIZE - 2);
 			}
 
@@ -375,7 +375,7 @@ namespace IxtaVik
 			if(!query.DS.ExtendedProperties.ContainsKey("ID"))
 				query.DS.ExtendedProperties.Add("ID", query.ID);
 			if(!query.DS.ExtendedProperties.ContainsKey("RES"))
-				if(query.Result != TzCommandError.NONE)
+				if(query.Result != TelneZa.TzCommandError.NONE)
 					query.DS.ExtendedProperties.Add("RES", query.Result);
 		}
 
@@ -485,7 +485,7 @@ namespace IxtaVik
 			return message;
 		}
 
-		public TzCommandError GetErrorMessage(out String caption, out String message, out String description)
+		public TelneZa.TzCommandError GetErrorMessage(out String caption, out String message, out String description)
 		{
 			//Случай по умолчанию, если таблица не удовлетворим требованиям
 			message = query.Result.ToString();

@@ -1,6 +1,8 @@
 using System;
 using System.Runtime.InteropServices;
 
+using IxtaVik;
+
 namespace TelneZa
 {
     [Guid("90E74E64-55C9-4762-B60F-95033738186E")]

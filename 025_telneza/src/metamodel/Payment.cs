@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Runtime.InteropServices;
 
+using IxtaVik;
+
 namespace TelneZa
 {
     [Guid("5515C4C5-93E5-458E-8E4A-7200828BADAD")]

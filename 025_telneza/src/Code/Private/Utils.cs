@@ -45,7 +45,7 @@ namespace TelneZa
 
         public static void LogMessage(string source, string message)
         {
-            if (OnLogMessage != null) OnLogMessage(source, message);
+            if (OnLogMessage != null) OnLogMessage(0, source, message);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -69,7 +69,7 @@ namespace TelneZa
 
         public static void LogException(string source, Exception exception)
         {
-            if (OnLogException != null) OnLogException(source, exception);
+            if (OnLogException != null) OnLogException(0, source, exception);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

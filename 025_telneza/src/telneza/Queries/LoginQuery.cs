@@ -7,7 +7,7 @@ namespace TelneZa.Queries
     using System.Threading.Tasks;
     using TelneZa.Models;
 
-    using static IxtaVik;
+    using QueryType = IxtaVik.QueryType;
 
     internal class LoginQuery : ObbenixQuery<LoginQueryResult>, ILoginQuery, IResultQuery<LoginQueryResult>
     {

@@ -3,7 +3,7 @@ namespace TelneZa.Queries
     using System.Data;
     using System.Threading.Tasks;
 
-    using static IxtaVik;
+    using QueryType = IxtaVik.QueryType;
 
     internal class LogoutQuery : ObbenixQuery<bool>, ILogoutQuery, IResultQuery<bool>
     {

@@ -8,7 +8,7 @@ namespace TelneZa.Queries
     using Mapper;
     using Models;
 
-    using static IxtaVik;
+    using QueryType = IxtaVik.QueryType;
 
     internal abstract class ObbenixQuery<TQueryResult> : Query, IResultQuery<TQueryResult>
     {

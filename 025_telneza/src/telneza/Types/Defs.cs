@@ -6,9 +6,9 @@ namespace TelneZa
     {
         public readonly string Alias;
 
-        public MapAttribute(string alias)
+        public MapAttribute(string name)
         {
-            Alias = alias;
+            Alias = name;
         }
     }
 

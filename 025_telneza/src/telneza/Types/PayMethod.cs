@@ -1,6 +1,8 @@
 using System;
 using System.Runtime.InteropServices;
 
+using IxtaVik;
+
 namespace TelneZa
 {
     [ComVisible(true), Guid("0E13D702-761A-4982-85D5-E8063CE9E77E"), ClassInterface(ClassInterfaceType.None)]

@@ -1,6 +1,8 @@
 using System;
 using System.Runtime.InteropServices;
 
+using IxtaVik;
+
 namespace TelneZa
 {
     [ComVisible(true), Guid("AA687438-1366-49BA-8ACA-4915917DF5C1"), ClassInterface(ClassInterfaceType.None)]

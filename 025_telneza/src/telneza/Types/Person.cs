@@ -1,6 +1,8 @@
 using System;
 using System.Runtime.InteropServices;
 
+using IxtaVik;
+
 namespace TelneZa
 {
     [ComVisible(true), Guid("0A0ED141-FA5B-447B-91CF-6FEB51A4ECDF"), ClassInterface(ClassInterfaceType.None)]

@@ -2,6 +2,8 @@ using System;
 using System.Runtime.InteropServices;
 using static TelneZa.Types;
 
+using IxtaVik;
+
 namespace TelneZa
 {
     [ComVisible(true), Guid("234556BC-1830-4C7C-911D-F56093E22FF1"), ClassInterface(ClassInterfaceType.None)]

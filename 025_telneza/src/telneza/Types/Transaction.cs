@@ -3,6 +3,8 @@ using System.Collections.Generic;
 using System.Collections;
 using System.Runtime.InteropServices;
 
+using IxtaVik;
+
 namespace TelneZa
 {
     [ComVisible(true), Guid("C1FED43F-6215-42AF-90B5-A500A2935F03"), ClassInterface(ClassInterfaceType.None)]

@@ -15,7 +15,18 @@ namespace TelneZa
     [Guid("A9974B48-983A-44FA-A817-906D73F30284")]
     public enum COATreeViewType : int
     {
-        None = 0, Account, AccountGroup, Counter, AccountMirror, AccountCopy, Result, Comment
+        None = 0, Account, AccountGroup, Counter, AccountMirror, AccountCopy, Result, Comment,
+        // Namen des TzClientManager: Formelzeile = Zähler, virtuelles Konto = Kontokopie
+        Formula = Counter, VirtualAccount = AccountCopy
+    }
+
+    // UserAccount: Art der Benutzergruppe (userGroupType)
+    public enum UserGroupType : int
+    {
+        Unknown = 0,
+        Admin = 1,
+        PowerUser = 2,
+        Guest = 3
     }
 
     // Account

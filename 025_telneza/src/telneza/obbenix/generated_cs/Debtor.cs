@@ -3,6 +3,8 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
+using IxtaVik;
+
 namespace TelneZa
 {
     [Guid("FBBF9A50-95FD-46C2-B15C-2DAD735B756D")]

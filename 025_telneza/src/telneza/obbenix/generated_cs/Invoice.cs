@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Data.SqlTypes;
 using System.Runtime.InteropServices;
 
+using IxtaVik;
+
 namespace TelneZa
 {
     [Guid("6965264A-F5A0-4A57-B421-B6DDA37E4130")]

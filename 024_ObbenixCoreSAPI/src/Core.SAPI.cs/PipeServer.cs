@@ -81,6 +81,11 @@ namespace IxtaVik
 	/// </summary>
 	public enum Msg
 	{
-		TM_EXIT
+		TM_EXIT,
+		// Anfragen an den REST-Server (028 App): läuft er, ist er gestartet
+		MSG_ISRUNNING_RQ,
+		MSG_GETSTATUS_RQ,
+		// Name in 028 App: Aufforderung zum Beenden
+		MSG_EXIT_RQ = TM_EXIT
 	}
 }

@@ -19,6 +19,7 @@ namespace TelbeNix
         eq = equal,
         Equal = equal,
         EQUALS = equal,
+        Equals = equal,
         ne = notEqual,
         NOT_EQUAL = notEqual,
         NotEqual = notEqual,

@@ -505,6 +505,19 @@ namespace IxtaVik
         Difference,
         SubPosting,
         TAX = SubPosting,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        ptInvoiceFrCA = Invoice,
+        ptInvoiceFrDO = Invoice,
+        Cash = Payment,
+        SettlePayment = Payment,
+        WriteOffs = WriteOff,
+        CashDiscount = Discount,
+        ExchangeRate = Difference,
+        ExchangeRatePosting = Difference,
+        Currency = Difference,
+        ExchangeDifferenceSettlement = Difference,
+        VAT = SubPosting,
+        VatTotals = SubPosting,
     }
 
     #endregion
@@ -536,26 +549,20 @@ namespace IxtaVik
 
     public enum TzQueryType : byte
     {
-        Data = 0,
-        Abort = 1,
-        System = 2,
-        QUERY = Data,
-        // Namen der Aufrufer: Anfrage des Clients mit einer Antwort (009 TcpNetClient: InitSSL, StopSSL, Redirect)
+        // Namen der Aufrufer (009 TcpNetClient, SQL/TzNetClient): Anfrage des Clients mit einer Antwort
         Only = Data,
         // Systemanfrage (CheckNetwork), die der Server wie Only selbst beantwortet
         Sync = System,
-        // Meldungen, die der Server von sich aus an die Clients schickt (keine Antwort auf eine Anfrage):
-        // der Client verarbeitet sie als Systemanfrage
+        // Liste der Befehle, die der Server nach der Anmeldung von sich aus schickt: beim Client eine Systemanfrage
         Transaction = System,
-        Message = System,
-        Notification = System,
+        // Mitteilung des Servers während eines Befehls (QueryProgressInfo: Sperre), beim Client eine Systemanfrage
         Define = System,
-        Report = System,
+        // Rundsendung des Servers an die Systemclients ohne Antwort (OnServerSettingsChanged): eine Systemanfrage
         ExecuteNonQuery = System,
-        DoAction = System,
-        Empty = System,
-        Undefined = System,
-        TABLE = System
+        Data = 0,
+        Abort = 1,
+        System = 2,
+        QUERY = Data
     }
 
     #endregion
@@ -651,6 +658,8 @@ namespace IxtaVik
         [TzCriteriaField(TzFilterDependentType.Client, false)]
         [TzOrderField()]
         isDeleted,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Confirmed = isConfirmed,
     }
 
     #endregion

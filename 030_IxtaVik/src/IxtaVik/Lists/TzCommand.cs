@@ -2049,7 +2049,6 @@ namespace IxtaVik
 		[TzLocalization(506268, "Update wrong valuation postings")]
 		CMD_VALUATION_WRONG_POSTING_UPDATE = 0x1528,
 		REVVALU_RecalculatePostings = CMD_VALUATION_WRONG_POSTING_UPDATE,
-		Valuation = CMD_VALUATION_WRONG_POSTING_UPDATE,
 
 		///<summary>Get list of wrong VAT postings</summary>		
 		[TzCommand(TzCommand.CMD_VAT_WRONG_POSTING_GET, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT)]
@@ -3313,7 +3312,8 @@ namespace IxtaVik
 		CMD_SEND_MEDIATOR_QUERY = 0x2714,
 
 		// Befehle/Fehler, die Aufrufer nutzen, ohne Gegenstück in dieser Liste
-		Redirect = 0x2715,
+		// Weiterleitung an eine andere Instanz: der Client (024) fragt sie mit CMD_SYSTEM_CHECK_NETWORK (Tabelle DATA/instance) an
+		Redirect = CMD_SYSTEM_CHECK_NETWORK,
 		MelroVikServices = 0x2716,
 		CMD_SYSTEM_UPDATE_DB = 0xC,
 		UpdateDB = CMD_SYSTEM_UPDATE_DB,
@@ -3384,5 +3384,6 @@ namespace IxtaVik
 		UpdateFileCopy = 0x272F,
 		ValuationInsertFCAccounts = 0x2730,
 		cmdDV_CashFlowDataView = 0x2731,
+		Valuation = 0x2732,
 	}
 }

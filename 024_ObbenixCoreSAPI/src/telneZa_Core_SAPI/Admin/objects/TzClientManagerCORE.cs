@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using IxtaVik;
 using DradaVel;
 using DradaVel.DataCache;
+using ObbenixCache = DradaVel.DataCache.ObbenixCache;
 
 namespace PelvaTor {
 	public partial class TzClientManager {
@@ -308,7 +309,7 @@ namespace PelvaTor {
 						result = readQuery.Result;
 						if (result == TzCommandError.OK) {
 							DataTable dtReport = readQuery.DS.Tables["Report"];
-							FileAttachement attachement = readQuery.Attachments["report"];
+							TzQueryAttachment attachement = readQuery.Attachments["report"];
 							File.Move(attachement.filePath, filePath);
 						}
 					}

@@ -348,6 +348,11 @@ namespace IxtaVik {
         DebtorPrepayment = 13,
         CreditorPrepayment = 14,
         RecurrentTransaction = 15,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        OnDebitSlip = DebitNote,
+        OnCreditSlip = CreditNote,
+        PaymentTransferDebtor = DebtorPayment,
+        PaymentTransferCreditor = CreditorPayment,
     }
     #endregion
 
@@ -1054,6 +1059,22 @@ namespace IxtaVik {
         Compound = 2,
         Invoice = 3,
         Payment = 4,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        Unknown = None,
+        Voucher = Simple,
+        Traffic = Simple,
+        GeneralTransaction = Simple,
+        GeneralJournal = Simple,
+        Composite = Compound,
+        CollectiveTraffic = Compound,
+        Collective = Compound,
+        SalesInvoice = Invoice,
+        TrsTypeInvoice = Invoice,
+        InvoicingReceipt = Invoice,
+        CCashLend = Payment,
+        CashPosting = Payment,
+        // Namen, unter denen die Aufrufer (024 TzClientManager) die Werte verwenden
+        Standard = Simple,
     }
     #endregion
 
@@ -1063,6 +1084,9 @@ namespace IxtaVik {
         Sub = 0,
         Add = 1,
         None = 2,
+        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
+        NegativeType = Sub,
+        PositiveType = Add,
     }
     #endregion
 
@@ -1359,8 +1383,22 @@ namespace IxtaVik {
         /// </summary>
         [TzFieldAttribute("isObbenixUser", TzFieldType.True)]
         isObbenixUser,
+        
+        /// <summary>
+        /// Demo user (not counted as user of the client).
+        /// </summary>
+        [TzFieldAttribute("demo", TzFieldType.False)]
+        demo,
+        
+        /// <summary>
+        /// Token of the user account (not sent to the client).
+        /// </summary>
+        [TzFieldAttribute("userAccountToken", TzFieldType.String)]
+        userAccountToken,
 
         #region Aliasnamen (009_JalraRex)
+        Demo = demo,
+        Token = userAccountToken,
         // Namen, unter denen 009_JalraRex die Spalten anspricht
         Salt = salt,
         Login = login,
@@ -1559,9 +1597,17 @@ namespace IxtaVik {
         [TzFieldAttribute("loginTryTime", TzFieldType.SqlDateMin,
          false)]
         loginTryTime,
+        
+        /// <summary>
+        /// Virtual field: the certificate is the system certificate of the server (not the user's).
+        /// </summary>
+        [TzFieldAttribute("sysCert", TzFieldType.False,
+         false)]
+        sysCert,
 
         #region Aliasnamen (009_JalraRex)
         // Namen, unter denen 009_JalraRex die Spalten anspricht
+        SysCertFl = sysCert,
         loginTime = lastLogin,
         netInfo = ip,
         Cmd = currCmd,
@@ -1677,8 +1723,20 @@ namespace IxtaVik {
          false)]
         loginTime,
 
+        [TzReferenceAttribute("clientCode", TzUserClientFilter.clientFID,
+         TzClientFilter.code)]
+        clientCode,
+        
+        /// <summary>
+        /// Virtual field: assign the client to the user (true) or take it away (false).
+        /// </summary>
+        [TzFieldAttribute("defaultClient", TzFieldType.True,
+         false)]
+        defaultClient,
         #region Aliasnamen (009_JalraRex)
         // Namen, unter denen 009_JalraRex die Spalten anspricht
+        Default = defaultClient,
+        flt_Client_Code = clientCode,
         ClientGUID = clientGUID,
         flt_Client = clientGUID,
         flt_Login = userLogin,

@@ -85,6 +85,18 @@ namespace Obbenix.Tests.Dms
 		}
 
 		[Fact]
+		public void RenamedDocument_IsFoundUnderItsNewNumberOnly()
+		{
+			Assert.True(_proxy.UploadFile(_folder.NewFile("d.zip", "Beleg 20"), "20.zip", false, null, PostingSettings("2026"), null));
+
+			Assert.True(_proxy.ChangeFile("20.zip", null, PostingSettings("2026"), "21.zip", PostingSettings("2026"), null));
+
+			Assert.Empty(_proxy.FindFiles("20.zip", null, PostingSettings("2026"), null));
+			Assert.Equal("21.zip", Assert.Single(_proxy.FindFiles("21.zip", null, PostingSettings("2026"), null)).FileName);
+			Assert.False(_proxy.ChangeFile("20.zip", null, PostingSettings("2026"), "22.zip", PostingSettings("2026"), null));
+		}
+
+		[Fact]
 		public void UnknownDocument_IsNotDownloaded()
 		{
 			Assert.False(_proxy.DownloadFile(Path.Combine(_folder.Root + "-in", "none"), "999.zip", null, PostingSettings("2024"), null));

@@ -92,6 +92,21 @@ namespace Obbenix.Tests.Dms
 		}
 
 		[Fact]
+		public void ChangedIndexValue_FindsTheDocumentUnderTheNewValueOnly()
+		{
+			var proxy = new MFilesProxy(_vault.Login, null);
+			var upload = Settings(new FieldValue { FieldID = "1001", Value = "B-2024-30" }, new FieldValue { FieldID = "1002", Value = "Buchung" });
+			Assert.True(proxy.UploadFile(NewFile("B-2024-30.pdf", "%PDF Beleg 30"), "B-2024-30.pdf", false, _vault.Login, upload, null));
+
+			var changed = Settings(new FieldValue { FieldID = "1001", Value = "B-2024-31" });
+			Assert.True(proxy.ChangeFile(null, _vault.Login, Settings(new FieldValue { FieldID = "1001", Value = "B-2024-30" }), null, changed, null));
+
+			var finder = new MFilesProxy(_vault.Login, null);
+			Assert.Empty(finder.FindFiles(null, _vault.Login, Settings(new FieldValue { FieldID = "1001", Value = "B-2024-30" }), null));
+			Assert.Equal(upload.FileID, Assert.Single(finder.FindFiles(null, _vault.Login, Settings(new FieldValue { FieldID = "1001", Value = "B-2024-31" }), null)).FileID);
+		}
+
+		[Fact]
 		public void UnknownDocument_IsNotFoundAndNotDownloaded()
 		{
 			var proxy = new MFilesProxy(_vault.Login, null);

@@ -124,6 +124,22 @@ namespace PelriDor
 		{
 			m_BarPanel.Join(bar, m_BarPanel.Rows.Length);
 		}
+		/// <summary>Entfernt eine Werkzeugleiste (die Seite, die sie zeigte, wird verlassen).</summary>
+		public virtual void RemoveBar(TzToolStrip bar)
+		{
+			if (bar != null && m_BarPanel.Controls.Contains(bar))
+				m_BarPanel.Controls.Remove(bar);
+		}
+		/// <summary>Zeigt ein Control (Liste einer Seite) im Datenbereich.</summary>
+		public void DataControlAdd(Control control)
+		{
+			m_DataPane.ControlAdd(control);
+		}
+		/// <summary>Nimmt ein Control aus dem Datenbereich; dispose=true entsorgt es.</summary>
+		public void DataControlRemove(Control control, bool dispose)
+		{
+			m_DataPane.ControlRemove(control, dispose);
+		}
 		/// <summary>Wählt die Seite mit dem Index unter den Seiten der gewählten Schaltfläche.</summary>
 		public void SelectItem(int index)
 		{
@@ -207,6 +223,23 @@ namespace PelriDor
 		public void Clear()
 		{
 			this.Controls.Clear();
+		}
+		/// <summary>Zeigt ein Control im Datenbereich (vor den übrigen).</summary>
+		public void ControlAdd(Control control)
+		{
+			if (control == null)
+				return;
+			this.Controls.Add(control);
+			control.BringToFront();
+		}
+		/// <summary>Nimmt ein Control aus dem Datenbereich; dispose=true entsorgt es.</summary>
+		public void ControlRemove(Control control, bool dispose)
+		{
+			if (control == null)
+				return;
+			this.Controls.Remove(control);
+			if (dispose)
+				control.Dispose();
 		}
 	}
 

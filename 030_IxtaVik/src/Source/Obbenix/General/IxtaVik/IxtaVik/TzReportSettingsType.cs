@@ -58,6 +58,8 @@ namespace IxtaVik
 		AccountStatementBudget,
 		FinancialStatement,
 		COA_Generic,
-		DocumentQRcode
+		DocumentQRcode,
+		/// <summary>Alle Einstellungen eines Berichts (Vorgabe von TzBaseReportPropertiesControl ohne Berichtsart).</summary>
+		Complete
 	};
 }

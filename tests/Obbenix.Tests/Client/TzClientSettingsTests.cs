@@ -1,0 +1,56 @@
+using System;
+using Xunit;
+
+namespace Obbenix.Tests.Client
+{
+	/// <summary>
+	/// Anmeldeeinstellungen des PelvaTor (TzFormLogin): Server, Benutzer und Passwortschlüssel einer Anmeldung
+	/// werden gemerkt und beim nächsten Start (Registry) wieder angeboten.
+	/// </summary>
+	public class TzClientSettingsTests
+	{
+		/// <summary>Die Einstellungen unter einem eigenen Schlüssel, damit der Test keine echte Anmeldung ändert.</summary>
+		class TestSettings : PelvaTor.TzClientSettings
+		{
+			public override string REG_KEY
+			{
+				get { return @"Software\Obbenix Software\Obbenix Tests\PelvaTor"; }
+			}
+		}
+
+		[Fact]
+		public void ALoginIsRememberedAcrossStartsWithItsPassKeyAndSsl()
+		{
+			TestSettings first = new TestSettings();
+			try
+			{
+				first.UseSSL = true;
+				first.Ip = "srv-test:9100";
+				first.Login = "anna";
+				first.AddSLP(first.Ip, first.Login, "KEY-1", true);
+				first.AddSLP("srv-test:9100", "bruno", "KEY-2", false);
+				Assert.True(first.Save());
+
+				TestSettings next = new TestSettings();
+				Assert.True(next.Load());
+				Assert.Contains("anna", next.GetLogins("srv-test:9100"), StringComparer.OrdinalIgnoreCase);
+				Assert.Contains("bruno", next.GetLogins("srv-test:9100"), StringComparer.OrdinalIgnoreCase);
+
+				next.UseSSL = false;
+				Assert.True(next.UseSLP("srv-test:9100", "anna"));
+				Assert.Equal("KEY-1", next.PassKey);
+				Assert.True(next.UseSSL);
+				Assert.Equal("anna", next.Login);
+				Assert.Equal("srv-test:9100", next.Ip);
+
+				// ohne "Passwort speichern" bleibt kein Schlüssel zurück
+				Assert.True(next.UseSLP("srv-test:9100", "bruno"));
+				Assert.Equal(string.Empty, next.PassKey);
+			}
+			finally
+			{
+				first.DeleteReg();
+			}
+		}
+	}
+}

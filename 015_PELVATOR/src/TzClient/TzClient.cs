@@ -39,39 +39,6 @@ namespace PelvaTor
 		{
 			get { return clientSettings; }
 		}
-		/// <summary>Das Hauptfenster.</summary>
-		public static TzClientUI MainForm
-		{
-			get { return instance == null ? null : instance.UI; }
-		}
-		public static TzUserConfig UserConfig
-		{
-			get { return instance == null ? null : instance.UserCfg; }
-		}
-		public static TzClientConfig ClientConfig
-		{
-			get { return instance == null ? null : instance.ClientCfg; }
-		}
-		public static TzLocalConfig LocConfig
-		{
-			get { return instance == null ? null : instance.LocalConfig; }
-		}
-		public static TzUserClientConfig UserClientConfig
-		{
-			get { return instance == null ? null : instance.UserClientCfg; }
-		}
-		/// <summary>Druck und Entwurf der Berichte; wird beim ersten Gebrauch angelegt.</summary>
-		public static TzReportManager ReportManager
-		{
-			get
-			{
-				if (instance == null)
-					return null;
-				if (instance.reportManager == null)
-					instance.reportManager = new TzReportManager();
-				return instance.reportManager;
-			}
-		}
 		/// <summary>True, wenn das gewählte Geschäftsjahr das erste des Mandanten ist (kein früheres Geschäftsjahr).</summary>
 		public static bool IsFirstFiscalYear
 		{
@@ -97,10 +64,10 @@ namespace PelvaTor
 		public static event EventHandler VATPeriodChanged;
 		public static event NullEventHandler ReportLanguageChanged;
 
-		/// <summary>Zeigt einen Fehler im Fehlerdialog (über dem Hauptfenster).</summary>
+		/// <summary>Zeigt einen Fehler im Fehlerdialog (über dem aktiven Fenster).</summary>
 		public static void ShowException(Exception ex)
 		{
-			ShowException(MainForm, ex);
+			ShowException(Form.ActiveForm, ex);
 		}
 		public static void ShowException(IWin32Window owner, Exception ex)
 		{
@@ -134,12 +101,6 @@ namespace PelvaTor
 		#endregion
 		#region Fields
 
-		private TzClientUI ui;
-		private TzReportManager reportManager;
-		private TzUserConfig userCfg = new TzUserConfig();
-		private TzClientConfig clientCfg = new TzClientConfig();
-		private TzLocalConfig localConfig = new TzLocalConfig();
-		private TzUserClientConfig userClientCfg = new TzUserClientConfig();
 		private int reportLanguageFID = -1;
 		private SaR sar = new SaR();
 
@@ -153,38 +114,17 @@ namespace PelvaTor
 			: base(true, true)
 		{
 			instance = this;
-			LoadLocalConfig();
+			OnCreated();
 		}
+
+		/// <summary>Nach dem Anlegen: die lokale Konfiguration laden (TzClient.UI.cs).</summary>
+		partial void OnCreated();
+		/// <summary>Beim Entsorgen: Berichtsdruck abbauen (TzClient.UI.cs).</summary>
+		partial void OnDisposing();
 
 		#endregion
 		#region Properties
 
-		/// <summary>Das Hauptfenster (TzClientUI setzt sich beim Aufbau).</summary>
-		public TzClientUI UI
-		{
-			get { return ui; }
-			set { ui = value; }
-		}
-		public TzClientUI FormMain
-		{
-			get { return ui; }
-		}
-		public TzUserConfig UserCfg
-		{
-			get { return userCfg; }
-		}
-		public TzClientConfig ClientCfg
-		{
-			get { return clientCfg; }
-		}
-		public TzLocalConfig LocalConfig
-		{
-			get { return localConfig; }
-		}
-		public TzUserClientConfig UserClientCfg
-		{
-			get { return userClientCfg; }
-		}
 		/// <summary>Sprache der Berichte (ID der Berichtssprache); ein Wechsel meldet ReportLanguageChanged.</summary>
 		public int ReportLanguageFID
 		{
@@ -207,72 +147,6 @@ namespace PelvaTor
 		public DataRowList<FiscalYear> FiscalYears
 		{
 			get { return Client == null ? new DataRowList<FiscalYear>() : Client.FiscalYears; }
-		}
-
-		#endregion
-		#region Configuration
-
-		private string LocalConfigPath
-		{
-			get { return Path.Combine(TzTypesSettings.AppDataDirectory, clientSettings.LocalConfigName); }
-		}
-		private string UserConfigPath
-		{
-			get { return Path.Combine(TzTypesSettings.AppDataDirectory, clientSettings.ConfigName); }
-		}
-		/// <summary>Lädt die lokale Konfiguration (Pfade, Import-Überwachung) aus der Datei im Anwendungsdatenordner.</summary>
-		private void LoadLocalConfig()
-		{
-			if (!clientSettings.isLoadConfig || !File.Exists(LocalConfigPath))
-				return;
-			TzConfigManager manager = new TzConfigManager();
-			if (manager.LoadXmlFile(LocalConfigPath))
-				manager.LoadItem(localConfig);
-		}
-		/// <summary>Lädt die Benutzerkonfiguration (Ansichten, Einstellungen der Seiten) nach der Anmeldung.</summary>
-		public void LoadUserConfig()
-		{
-			if (clientSettings.isLoadConfig && File.Exists(UserConfigPath)
-				&& TzConfigManager.Instance.LoadXmlFile(UserConfigPath))
-			{
-				TzConfigManager.Instance.LoadItem(userCfg);
-			}
-			userCfg.Init();
-		}
-		/// <summary>Speichert Benutzer- und lokale Konfiguration.</summary>
-		public void SaveUserConfig()
-		{
-			if (!clientSettings.isLoadConfig)
-				return;
-			try
-			{
-				Directory.CreateDirectory(TzTypesSettings.AppDataDirectory);
-				TzConfigManager.Instance.SaveItem(userCfg);
-				TzConfigManager.Instance.SaveXmlFile(UserConfigPath);
-
-				TzConfigManager manager = new TzConfigManager();
-				manager.SaveItem(localConfig);
-				manager.SaveXmlFile(LocalConfigPath);
-			}
-			catch (Exception ex)
-			{
-				LogException("TzClient.SaveUserConfig", ex);
-			}
-		}
-		/// <summary>Konfiguration des Mandanten aus der Serverantwort (clientConfigString); leer: die Vorgaben.</summary>
-		public void LoadClientConfig(string clientConfigString)
-		{
-			clientCfg = new TzClientConfig();
-			if (!String.IsNullOrEmpty(clientConfigString))
-				TzConfigManager.Deserialize(clientCfg, clientConfigString);
-		}
-		/// <summary>Konfiguration des Benutzers beim Mandanten aus der Serverantwort (userClientConfigString).</summary>
-		public void LoadUserClientConfig(string userClientConfigString)
-		{
-			userClientCfg = new TzUserClientConfig();
-			if (!String.IsNullOrEmpty(userClientConfigString))
-				TzConfigManager.Deserialize(userClientCfg, userClientConfigString);
-			userClientCfg.Load();
 		}
 
 		#endregion
@@ -373,11 +247,7 @@ namespace PelvaTor
 		{
 			if (disposing)
 			{
-				if (reportManager != null)
-				{
-					reportManager.Dispose();
-					reportManager = null;
-				}
+				OnDisposing();
 				if (instance == this)
 					instance = null;
 			}

@@ -175,9 +175,26 @@ namespace PelvaTor
 				ApplySar(query);
 			base.OnSystemQuery(query);
 		}
+		/// <summary>
+		/// Übernimmt die Rechte aus der Antwort: Tabelle SaR (Mitteilung des Servers) oder die Zeile der
+		/// Benutzergruppe (Antwort auf die Anfrage), beide mit der Spalte sar.
+		/// </summary>
 		private void ApplySar(TzQuery query)
 		{
-			DataTable table = query.DS == null ? null : query.DS.Tables["SaR"];
+			if (query.DS == null)
+				return;
+			DataTable table = query.DS.Tables["SaR"];
+			if (table == null)
+			{
+				foreach (DataTable item in query.DS.Tables)
+				{
+					if (item.Columns.Contains("sar"))
+					{
+						table = item;
+						break;
+					}
+				}
+			}
 			if (table == null || table.Rows.Count == 0 || !table.Columns.Contains("sar"))
 				return;
 			sar = new SaR(table.Rows[0]["sar"].ToString());

@@ -8,6 +8,8 @@ namespace IxtaVik
 		SYS,
 		USER,
 		/// <summary>Server-Agent: System-Anmeldung, vom Benutzer umschaltbar</summary>
-		ObbenixSrv
+		ObbenixSrv,
+		/// <summary>XML-Assistent: System- oder Benutzer-Anmeldung nach Wahl</summary>
+		SUI
 	}
 }

@@ -26,6 +26,19 @@ namespace AlmeDex
     }
     #endregion
 
+    #region WindowAction
+    /// <summary>
+    /// Was das Hauptfenster beim Öffnen aus dem Infobereich tun soll (TzFormMain.ExecuteAction).
+    /// </summary>
+    public enum WindowAction
+    {
+        NONE,
+        NEW_CONNECTION,
+        SET_PASSWORD,
+        SELECT_SETUP_FILE
+    }
+    #endregion
+
     #region TzAgentCommand
     /// <summary>
     /// Ein Befehl eines Clients, wie der Server ihn dem Agenten meldet (Tabelle "Commands", siehe CmdInfo).
@@ -162,6 +175,8 @@ namespace AlmeDex
 
             menu = new TzContextMenuStrip();
             menu.Items.Add(TzLocalization.CreateText(284183, "Open"), null, (s, e) => ShowMainForm());
+            menu.Items.Add(TzLocalization.CreateText(284185, "New connection"), null, (s, e) => ShowMainForm(WindowAction.NEW_CONNECTION));
+            menu.Items.Add(TzLocalization.CreateText(284186, "Set system password"), null, (s, e) => ShowMainForm(WindowAction.SET_PASSWORD));
             menu.Items.Add(new ToolStripSeparator());
             menu.Items.Add(TzLocalization.CreateText(284184, "Exit"), null, (s, e) => ExitAgent());
 
@@ -182,8 +197,8 @@ namespace AlmeDex
                 ShowMainForm();
         }
 
-        /// <summary>Zeigt das Hauptfenster (legt es beim ersten Mal an).</summary>
-        public void ShowMainForm()
+        /// <summary>Zeigt das Hauptfenster (legt es beim ersten Mal an) und führt action darin aus.</summary>
+        public void ShowMainForm(WindowAction action = WindowAction.NONE)
         {
             if (formMain == null || formMain.IsDisposed)
             {
@@ -192,6 +207,7 @@ namespace AlmeDex
             }
             formMain.Show();
             formMain.Activate();
+            _ = formMain.ExecuteAction(action);
         }
 
         private void ExitAgent()

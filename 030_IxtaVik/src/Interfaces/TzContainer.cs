@@ -473,6 +473,7 @@ namespace IxtaVik
         #region Locking steps
         [TzLocalization(264044, "Processing...")]
         PROCESSING,
+        ID_PROCESSING = PROCESSING,
         [TzLocalization(264042, "Time")]
         Time,
         [TzLocalization(264043, "Day")]
@@ -514,11 +515,14 @@ namespace IxtaVik
         BackupDB,
         [TzLocalization(264012, "Backup database complite successfully")]
         BackupDBSuccess,
+        BackupDBComplete = BackupDBSuccess,
         
         [TzLocalization(264013, "Restore Database")]
         RestoreDB,
+        tpRestoreDataBaseTitle = RestoreDB,
         [TzLocalization(264014, "Restore Database complite successfully")]
         RestoreDBSuccess,
+        tpRestoreDataBaseDone = RestoreDBSuccess,
 
         [TzLocalization(264015, "Install Database")]
         InstallDB,
@@ -564,10 +568,14 @@ namespace IxtaVik
         #region Obbenix instance management
         [TzLocalization(302105, "Create Obbenix Instance")]
         CreateObbenixInstance = 302105,
+        NewInstance = CreateObbenixInstance,
+        ObbenixInstanceCheck = CreateObbenixInstance,
         [TzLocalization(302107, "Remove Obbenix Instance")]
         RemoveObbenixInstance = 302107,
+        e_error_critical_306 = RemoveObbenixInstance,
         [TzLocalization(302108, "Start Obbenix Instance")]
         StartObbenixInstance,
+        e_error_wsiris2_obbenix_settings_945 = StartObbenixInstance,
         [TzLocalization(302109, "Stop Obbenix Instance")]
         StopObbenixInstance,
         [TzLocalization(260024, "Check Database")]
@@ -575,13 +583,34 @@ namespace IxtaVik
 
         [TzLocalization(260090, "Edit Obbenix Instance")]
         EditObbenixInstance = 260090,
+        e_error_publish_document_to_as4_390 = EditObbenixInstance,
+        NOT_USED = EditObbenixInstance,
 
         #endregion Obbenix instance management
 
         #region SQL Connection Problem
         [TzLocalization(501011, "SQL Connection problem")]
         SQLConnectionProblem = 501011,
+        common_invalidsqlconnection = SQLConnectionProblem,
         #endregion SQL Connection Problem
+
+        #region Obbenix instance parameters
+        // Beschriftungen des Instanzenfensters (TzFormObbenixInstances); ihre Text-IDs sind nicht bekannt
+        [TzLocalization(12640168, "Obbenix Instance Parameters")]
+        ObbenixInstanceParams = 12640168,
+        [TzLocalization(12640169, "Instance Name")]
+        ObbenixInstanceName,
+        [TzLocalization(12640170, "Start SQL Server and FenvaVik automatically")]
+        AutoStartSqlServerAndFenvaVik,
+        [TzLocalization(12640171, "Allow remote connections")]
+        AllowRemoteConnections,
+        [TzLocalization(12640172, "System Login")]
+        SysLogin,
+        [TzLocalization(12640173, "System Password")]
+        SysPassword,
+        [TzLocalization(12640174, "Options")]
+        Options,
+        #endregion Obbenix instance parameters
 
         #endregion for DB MANAGER
     }

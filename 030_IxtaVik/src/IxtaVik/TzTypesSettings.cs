@@ -284,7 +284,19 @@ namespace IxtaVik
         public static string ObbenixXMLWizardPath => Path.Combine(AppPath, "XMLWizard.exe");
         public static string WebAppPath => Path.Combine(AppPath, "WebApp.zip");
         public static string SetupPath => Path.Combine(GetCommonAppDirectory(), "Setup");
-        public static string CurrentSetupPath => GetSetupPath(Environment.Is64BitOperatingSystem);
+        private static string currentSetupPath;
+        /// <summary>
+        /// Setup-Datei für portable Instanzen: vorgegeben das Setup dieses Systems, TzSetupUtils.SelectSetupFile ersetzt sie.
+        /// </summary>
+        public static ref string CurrentSetupPath
+        {
+            get
+            {
+                if (currentSetupPath == null)
+                    currentSetupPath = GetSetupPath(Environment.Is64BitOperatingSystem);
+                return ref currentSetupPath;
+            }
+        }
         public static string AgentConfigPath => Path.Combine(GetCommonAppDirectory(), "AlmeDex.xml");
         public static string FenvaVikSettingsXML => Path.Combine(GetCommonAppDirectory(), "FenvaVik.xml");
         public static string DradeRenSettingsXML => Path.Combine(GetCommonAppDirectory(), "DradeRen.xml");

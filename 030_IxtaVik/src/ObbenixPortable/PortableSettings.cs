@@ -73,5 +73,32 @@ namespace IxtaVik
 				return ObbenixErrors.WRONG_SETUP_FILE;
 			return ObbenixErrors.OK;
 		}
+
+		/// <summary>
+		/// Lässt den Benutzer ein Obbenix-Setup wählen; setupPath wird nur bei einer gültigen Datei ersetzt.
+		/// </summary>
+		public static bool SelectSetupFile(System.Windows.Forms.IWin32Window owner, ref string setupPath)
+		{
+			using (var dlg = new System.Windows.Forms.OpenFileDialog())
+			{
+				dlg.Filter = "Setup (*.exe)|*.exe";
+				if (!string.IsNullOrEmpty(setupPath) && File.Exists(setupPath))
+				{
+					dlg.InitialDirectory = Path.GetDirectoryName(setupPath);
+					dlg.FileName = Path.GetFileName(setupPath);
+				}
+				if (dlg.ShowDialog(owner) != System.Windows.Forms.DialogResult.OK)
+					return false;
+				FileVersionInfo fvInfo;
+				if (CheckSetupFile(dlg.FileName, out fvInfo) != ObbenixErrors.OK)
+				{
+					System.Windows.Forms.MessageBox.Show(owner, TzLocalization.CreateText(0, "'{0}' is not an Obbenix setup", dlg.FileName),
+						"Obbenix", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+					return false;
+				}
+				setupPath = dlg.FileName;
+				return true;
+			}
+		}
 	}
 }

@@ -21,12 +21,12 @@ namespace TelbeNix.Controls
 
     /// <summary>
     /// Auswahl von SQL-Server-Instanz, Anmeldung und Datenbank; fragt Instanzen und Datenbanken über den
-    /// IDBQueryManager (den Server) ab.
+    /// Server ab (manager: ein IQueryManager, der auch IDBQueryManager ist, z.B. der Server-Client oder der Agent).
     /// </summary>
     public class DBManagementControl : UserControl
     {
         #region Felder
-        public IDBQueryManager manager;
+        public IQueryManager manager;
         public ToolStripStatusLabel label;
         public ToolStripProgressBar progressBar;
 
@@ -58,6 +58,11 @@ namespace TelbeNix.Controls
         }
 
         #region Eigenschaften
+        private IDBQueryManager DBManager
+        {
+            get { return manager as IDBQueryManager; }
+        }
+
         public bool WithNewDB
         {
             get { return withNewDB; }
@@ -182,10 +187,10 @@ namespace TelbeNix.Controls
         /// <summary>Fragt die SQL-Instanzen beim Server ab.</summary>
         public void RefreshInstances(bool useCache)
         {
-            if (manager == null)
+            if (DBManager == null)
                 return;
             string msg;
-            List<string> list = manager.GetSQLInstances(useCache, out msg);
+            List<string> list = DBManager.GetSQLInstances(useCache, out msg);
             instances = list ?? new List<string>();
             string current = SqlInstance;
             cb_Instance.Items.Clear();
@@ -215,10 +220,10 @@ namespace TelbeNix.Controls
         public List<ObbenixSQLServer> GetInstances()
         {
             List<ObbenixSQLServer> servers = new List<ObbenixSQLServer>();
-            if (manager == null)
+            if (DBManager == null)
                 return servers;
             string msg;
-            List<string> list = manager.GetSQLInstances(false, out msg);
+            List<string> list = DBManager.GetSQLInstances(false, out msg);
             if (list == null)
                 throw new Exception(msg);
             instances = list;
@@ -239,7 +244,7 @@ namespace TelbeNix.Controls
         public List<DradeRen> GetDatabases(ObbenixSQLServer server)
         {
             List<DradeRen> result = new List<DradeRen>();
-            if (manager == null || server == null)
+            if (DBManager == null || server == null)
                 return result;
             DradeRen query = new DradeRen();
             query.Instance = server.Name;
@@ -248,7 +253,7 @@ namespace TelbeNix.Controls
 
             string dbPath, backupPath, msg;
             bool? isLocal;
-            List<string> names = manager.GetSQLDatabases(query, out dbPath, out backupPath, out isLocal, out msg);
+            List<string> names = DBManager.GetSQLDatabases(query, out dbPath, out backupPath, out isLocal, out msg);
             if (names == null)
                 throw new Exception(msg);
             BackupPath = backupPath ?? string.Empty;
@@ -271,11 +276,11 @@ namespace TelbeNix.Controls
         /// <summary>Prüft die Verbindung zur gewählten Datenbank über den Server.</summary>
         public bool CheckConnectionToDB()
         {
-            if (manager == null)
+            if (DBManager == null)
                 return false;
             OnBeforeCheckDB?.Invoke();
             string msg;
-            bool ok = manager.CheckConnectionToDB(DB, out msg);
+            bool ok = DBManager.CheckConnectionToDB(DB, out msg);
             ShowState(msg);
             if (!ok && !string.IsNullOrEmpty(msg))
                 ShowError(msg);
@@ -284,14 +289,14 @@ namespace TelbeNix.Controls
 
         private List<string> QueryDatabases(DradeRen db)
         {
-            if (manager == null)
+            if (DBManager == null)
                 return new List<string>();
             string dbPath, backupPath, msg;
             bool? isLocal;
             SetBusy(true);
             try
             {
-                List<string> names = manager.GetSQLDatabases(db, out dbPath, out backupPath, out isLocal, out msg);
+                List<string> names = DBManager.GetSQLDatabases(db, out dbPath, out backupPath, out isLocal, out msg);
                 ShowState(msg);
                 if (names == null)
                     return new List<string>();
@@ -366,13 +371,13 @@ namespace TelbeNix.Controls
 
         private void btn_CreateDB_Click(object sender, EventArgs e)
         {
-            if (manager == null)
+            if (DBManager == null)
                 return;
             DradeRen db = new DradeRen(DB);
             if (string.IsNullOrEmpty(db.Database))
                 db.Database = TzTypesSettings.CreateDbName(TzTypesSettings.ServerInstance, null);
             string msg;
-            if (manager.CreateDB(db, out msg))
+            if (DBManager.CreateDB(db, out msg))
             {
                 databasesByInstance.Remove(db.Instance);
                 DatabasesFrom(db.Instance);
@@ -385,14 +390,14 @@ namespace TelbeNix.Controls
 
         private void btn_DeleteDB_Click(object sender, EventArgs e)
         {
-            if (manager == null || IsGenerateNameNeeded)
+            if (DBManager == null || IsGenerateNameNeeded)
                 return;
             if (MessageBox.Show(FindForm(), TzLocalization.CreateText(0, "Delete database '{0}'?", DataBase), Text,
                 MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                 return;
             string msg;
             DradeRen db = DB;
-            if (manager.DeleteDB(db, out msg))
+            if (DBManager.DeleteDB(db, out msg))
             {
                 databasesByInstance.Remove(db.Instance);
                 DataBase = string.Empty;

@@ -24,6 +24,7 @@ namespace PelvaTor
     ManualInvoices              = 10,
     CloneClient                 = 11,
     SetPortableObbenix            = 12,
+    RegisterPortable            = SetPortableObbenix,
     ScanDocument                = 13
   };
 
@@ -32,6 +33,7 @@ namespace PelvaTor
     None                        = 0,
     WithOK                      = 1,
     WithCancel                  = 2,
+    ShowProgressBar             = 4,
   };
 
   public delegate void TzFormWaitEventHandler(object sender, TzFormWaitEventArgs args);

@@ -55,6 +55,16 @@ namespace TelbeNix.Properties
 			get { return ((global::System.Drawing.Icon)(ResourceManager.GetObject("Delete", resourceCulture))); }
 		}
 
+		internal static global::System.Drawing.Bitmap Stopped
+		{
+			get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("Stopped", resourceCulture))); }
+		}
+
+		internal static global::System.Drawing.Bitmap Running
+		{
+			get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("Running", resourceCulture))); }
+		}
+
 		internal static global::System.Drawing.Icon Xls
 		{
 			get { return ((global::System.Drawing.Icon)(ResourceManager.GetObject("Xls", resourceCulture))); }

@@ -1,0 +1,15 @@
+using System.Windows.Forms;
+
+namespace IxtaVik
+{
+    public static partial class TzUtils
+    {
+        /// <summary>
+        /// Zeigt eine Fehlermeldung mit dem lokalisierten Titel title.
+        /// </summary>
+        public static void ShowErrorMessage(IWin32Window owner, TzLocTextEnum title, string message)
+        {
+            MessageBox.Show(owner, message, TzLocalization.GetEnumText(title, true), MessageBoxButtons.OK, MessageBoxIcon.Error);
+        }
+    }
+}

@@ -24,4 +24,9 @@ namespace TelbeNix
         Options,
         Process
     }
+
+    /// <summary>
+    /// Ereignis eines Schritts des XML-Assistenten (Beginn, Ende, Abbruch).
+    /// </summary>
+    public delegate void ActionEventHandler(TzXMLWizardAction action);
 }

@@ -27,7 +27,8 @@ static class Translator
 		// INSERT [t] → INSERT INTO [t], DELETE [t] WHERE → DELETE FROM [t] WHERE
 		if (t.Count > 1 && (t[0].Is("INSERT") || t[0].Is("DELETE")) && t[1].IsName && !t[1].Is("INTO") && !t[1].Is("FROM") && !t[1].Is("TOP"))
 			t.Insert(1, W(t[0].Is("INSERT") ? "INTO" : "FROM"));
-		Names(t, views);
+		if (t.Count > 2 && t[0].Is("INSERT")) InsertColumns(t);
+		Names(t, views, varValue);
 		if (t.Count > 1 && t[0].Is("CREATE") && t[1].Is("TABLE")) CreateTable(t);
 		else if (t.Count > 1 && t[0].Is("CREATE") && t.Take(4).Any(x => x.Is("INDEX"))) CreateIndex(t);
 		Collations(t);
@@ -41,10 +42,30 @@ static class Translator
 	}
 
 	#region Namen
-	static void Names(List<Tok> t, HashSet<string> views)
+	/// <summary>INSERT INTO t ([t].a, [t].b) → INSERT INTO t (a, b): SQL Server nimmt Spalten mit Tabellennamen an, SQLite nicht</summary>
+	static void InsertColumns(List<Tok> t)
+	{
+		int open = t.FindIndex(x => x.IsSym("("));
+		if (open < 0 || t.Take(open).Any(x => x.Is("SELECT") || x.Is("VALUES") || x.Is("EXEC") || x.Is("EXECUTE"))) return;
+		int close = Match(t, open);
+		for (int i = close - 1; i > open; i--)
+			if (t[i].IsSym(".") && t[i - 1].IsName && t[i + 1].IsName)
+			{
+				t[i + 1].Ws = t[i - 1].Ws;
+				int from = i - 1;
+				// auch dbo.t.a
+				if (from - 2 > open && t[from - 1].IsSym(".") && t[from - 2].IsName) from -= 2;
+				t.RemoveRange(from, i - from + 1);
+				i = from;
+			}
+	}
+
+	static void Names(List<Tok> t, HashSet<string> views, Func<string, object> varValue)
 	{
 		for (int i = 0; i < t.Count; i++)
 		{
+			// @tabellenvariable → ihre TEMP-Tabelle "@name"
+			if (t[i].Kind == TK.Var && varValue?.Invoke(t[i].Text) is TableVariable tv) { t[i] = new Tok(TK.Quoted, "[" + tv.Table + "]", t[i].Ws); continue; }
 			// db.dbo.X, db..X, dbo.X → X
 			if (t[i].IsName && i + 2 < t.Count && t[i + 1].IsSym(".") && t[i + 2].IsSym(".") && i + 3 < t.Count && t[i + 3].IsName)
 			{ t[i + 3].Ws = t[i].Ws; t.RemoveRange(i, 3); }

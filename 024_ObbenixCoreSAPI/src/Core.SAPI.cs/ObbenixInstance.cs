@@ -70,9 +70,6 @@ namespace IxtaVik
 
 		public string SysLogin;
 		public string SysPassHash;
-		/// <summary>Neues System-Passwort beim Anlegen einer Instanz (nicht gespeichert, der Server bildet daraus SysPassHash)</summary>
-		[XmlIgnore]
-		public string SysPassword;
 		public string SysCertThumbprint = String.Empty;
 		public byte[] SysRSAP;
 		public Boolean UseBackupDocuments;

@@ -294,7 +294,7 @@ namespace IxtaVik
         public static string SetupPath => Path.Combine(GetCommonAppDirectory(), "Setup");
         public static string CurrentSetupPath => GetSetupPath(Environment.Is64BitOperatingSystem);
         public static string AgentConfigPath => Path.Combine(GetCommonAppDirectory(), "AlmeDex.xml");
-        public static string FenvaVikSettingsXML => Path.Combine(GetCommonAppDirectory(), "FenvaVik.xml");
+        public static string FenvaVikSettingsXML => Path.Combine(GetCommonAppDirectory(), "FenvaVikSettings.xml");
         public static string DradeRenSettingsXML => Path.Combine(GetCommonAppDirectory(), "DradeRen.xml");
         public static string TelneZaSettingsXML => Path.Combine(GetAppDataDirectory(), "TelneZa.xml");
         public static string MelriNexSettingsXML => Path.Combine(GetAppDataDirectory(), "MelriNex.xml");

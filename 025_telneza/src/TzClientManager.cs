@@ -569,7 +569,7 @@ namespace TelneZa
         /// <summary>
         /// Merkt sich den Fehler der letzten Antwort des Servers (für GetLastError).
         /// </summary>
-        private void RememberLastError(Query readQuery)
+        private void RememberLastError(IQuery readQuery)
         {
             if (readQuery == null || readQuery.Result == TzCommandError.OK)
                 return;
@@ -1228,6 +1228,7 @@ namespace TelneZa
                 {
                     IsLogined = false;
                     msg = q.QueryResult.GetErrorMessage();
+                    RememberLastError(q.QueryResult);
                 }
             }
 

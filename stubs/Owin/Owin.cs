@@ -143,6 +143,13 @@ namespace Microsoft.Owin.Hosting
 
                 using (var response = await _invoker.SendAsync(request, CancellationToken.None).ConfigureAwait(false))
                 {
+                    // keine Route gefunden ("weiches" 404 wie beim Katana-Adapter): die nächste Middleware antwortet
+                    object noRoute;
+                    if (response.StatusCode == HttpStatusCode.NotFound && request.Properties.TryGetValue("MS_NoRouteMatched", out noRoute) && noRoute is bool && (bool)noRoute)
+                    {
+                        await Next.Invoke(context).ConfigureAwait(false);
+                        return;
+                    }
                     context.Response.StatusCode = (int)response.StatusCode;
                     foreach (var header in response.Headers)
                         context.Response.Headers[header.Key] = header.Value.ToArray();

@@ -1,0 +1,31 @@
+namespace NorteNix.Models
+{
+    using System;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// REST-Modell zu DradaVel.Debtor: dieselben Eigenschaften in camelCase (TelneZaMapperProfile bildet sie ab).
+    /// </summary>
+    public class Debtor
+    {
+        public Debtor()
+        {
+            payMethods = new List<PayMethod>();
+        }
+
+        public int id { get; set; }
+        public Person personRow { get; set; }
+        public int partyFID { get; set; }
+        public int accountFID { get; set; }
+        public int payMethodFID { get; set; }
+        public int payTermFID { get; set; }
+        public string freeCode { get; set; }
+        public bool isInactiv { get; set; }
+        public bool noReminders { get; set; }
+        public bool noRemindersFee { get; set; }
+        public decimal creditLine { get; set; }
+        public Person person { get; set; }
+        public List<PayMethod> payMethods { get; set; }
+        public int maxReminderLevel { get; set; }
+    }
+}

@@ -1,0 +1,15 @@
+namespace NorteNix.Models
+{
+    using System;
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// REST-Modell zu DradaVel.RepLanguage: dieselben Eigenschaften in camelCase (TelneZaMapperProfile bildet sie ab).
+    /// </summary>
+    public class RepLanguage
+    {
+        public int id { get; set; }
+        public string code { get; set; }
+        public string name { get; set; }
+    }
+}

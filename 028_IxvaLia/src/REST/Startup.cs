@@ -6,7 +6,7 @@ namespace IxvaLia
 {
     /// <summary>
     /// Kette des REST-Servers: Protokoll und SPA-Rückfall (404), Antwort auf abgelehnte Anmeldung (X-Challenge),
-    /// mit HOSTWEBAPP das Firmenlogo, dann Web API mit den Routen der Controller-Attribute (auch die der Basisklassen).
+    /// mit HOSTWEBAPP das Firmenlogo, dann Web API (DradaVelException als Antwort mit ihrem Status) mit den Routen der Controller-Attribute (auch die der Basisklassen).
     /// </summary>
     public class Startup
     {
@@ -14,6 +14,7 @@ namespace IxvaLia
         {
             var config = new HttpConfiguration();
             config.MapHttpAttributeRoutes(new CustomDirectRouteProvider());
+            config.Filters.Add(new DradaVelExceptionFilter());
 
             app.Use<LogAndHandle404Middleware>();
             app.Use<InvalidAuthenticationMiddleware>();

@@ -2,6 +2,7 @@ using System;
 using System.Net;
 using System.Net.Http;
 using System.Web.Http.Filters;
+using IxtaVik;
 
 namespace IxvaLia
 {
@@ -12,25 +13,20 @@ namespace IxvaLia
     public class DradaVelException : Exception
     {
         public DradaVelException(string message)
-            : this(HttpStatusCode.BadRequest, 0, message)
+            : this(HttpStatusCode.BadRequest, TzCommandError.OK, message)
         {
         }
 
-        public DradaVelException(int errorCode)
-            : this(HttpStatusCode.BadRequest, errorCode, "Error " + errorCode)
-        {
-        }
-
-        public DradaVelException(int errorCode, string message)
+        public DradaVelException(TzCommandError errorCode, string message)
             : this(HttpStatusCode.BadRequest, errorCode, message)
         {
         }
 
-        public DradaVelException(HttpStatusCode statusCode, int errorCode, string message)
+        public DradaVelException(HttpStatusCode statusCode, TzCommandError errorCode, string message)
             : base(message)
         {
             StatusCode = statusCode;
-            ErrorCode = errorCode;
+            ErrorCode = (int)errorCode;
         }
 
         public HttpStatusCode StatusCode { get; private set; }

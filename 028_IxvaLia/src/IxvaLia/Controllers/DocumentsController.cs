@@ -6,8 +6,6 @@ using System.Web;
 using System.Web.Http;
 using System.Web.Http.Description;
 using NorteNix.Models;
-using IxvaLia.Classes;
-using IxvaLia.Middleware.Authentication;
 using IxvaLia.ResponseModels;
 using IxvaLia.TelneZa;
 using IxvaLia.TelneZa.Helpers;

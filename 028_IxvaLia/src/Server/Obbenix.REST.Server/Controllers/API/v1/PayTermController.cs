@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Web.Http;
 using System.Web.Http.Description;
 using NorteNix.Models;
-using IxvaLia.Core;
 using IxvaLia.TelneZa;
 namespace IxvaLia.Controllers
 {

@@ -8,6 +8,8 @@ namespace IxtaVik
 		SYS,
 		USER,
 		/// <summary>Server-Agent: System-Anmeldung, vom Benutzer umschaltbar</summary>
-		ObbenixSrv
+		ObbenixSrv,
+		/// <summary>Anwendung eines Benutzers ausserhalb von Obbenix (Excel-Add-in): Anmeldung wie gespeichert</summary>
+		APP
 	}
 }

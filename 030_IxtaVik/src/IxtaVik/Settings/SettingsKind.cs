@@ -10,6 +10,8 @@ namespace IxtaVik
 		/// <summary>Server-Agent: System-Anmeldung, vom Benutzer umschaltbar</summary>
 		ObbenixSrv,
 		/// <summary>XML-Assistent: System- oder Benutzer-Anmeldung nach Wahl</summary>
-		SUI
+		SUI,
+		/// <summary>Anwendung eines Benutzers ausserhalb von Obbenix (Excel-Add-in): Anmeldung wie gespeichert</summary>
+		APP
 	}
 }

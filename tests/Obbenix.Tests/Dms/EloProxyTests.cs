@@ -16,7 +16,7 @@ namespace Obbenix.Tests.Dms
 	/// </summary>
 	public sealed class EloStandIn : IDisposable
 	{
-		private readonly Process _process;
+		private readonly StandInProcess _process;
 
 		public EloStandIn()
 		{
@@ -29,29 +29,8 @@ namespace Obbenix.Tests.Dms
     ""fields"": [{ ""key"": ""BELEGNR"", ""label"": ""Belegnummer"", ""type"": ""string"" }, { ""key"": ""MANDANT"", ""label"": ""Mandant"", ""type"": ""string"" }] }],
   ""Folders"": [""Buchhaltung/Belege""]
 }");
-			var listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-
-			string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
-			string exe = Path.Combine(root, "stubs/Elo/bin/Debug/EloServer.exe");
-			bool mono = Type.GetType("Mono.Runtime") != null;
-			_process = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, (mono ? $"\"{exe}\" " : "") + $"--port {port} --data \"{Data}\"")
-			{
-				UseShellExecute = false,
-				RedirectStandardOutput = true,
-				RedirectStandardError = true,
-			});
-			string first = _process.StandardOutput.ReadLine();
-			if (first == null || !first.Contains("listening"))
-			{
-				Dispose();
-				throw new InvalidOperationException("ELO stand-in did not start: " + first);
-			}
-			Task.Run(() => _process.StandardOutput.ReadToEnd());
-			Task.Run(() => _process.StandardError.ReadToEnd());
-			Url = $"http://127.0.0.1:{port}/";
+			_process = new StandInProcess("stubs/Elo/bin/Debug/EloServer.exe", $"--data \"{Data}\"");
+			Url = $"http://127.0.0.1:{_process.Port}/";
 		}
 
 		public string Data { get; }
@@ -62,8 +41,6 @@ namespace Obbenix.Tests.Dms
 
 		public void Dispose()
 		{
-			if (!_process.HasExited)
-				_process.Kill();
 			_process.Dispose();
 			try { Directory.Delete(Data, true); } catch { }
 		}

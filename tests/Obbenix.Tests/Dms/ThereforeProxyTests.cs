@@ -18,7 +18,7 @@ namespace Obbenix.Tests.Dms
 	{
 		public const string CategoryGuid = "7d1f3a52-3c2b-4f0e-9a41-5b6c7d8e9f01";
 
-		private readonly Process _process;
+		private readonly StandInProcess _process;
 
 		public ThereforeStandIn()
 		{
@@ -31,29 +31,8 @@ namespace Obbenix.Tests.Dms
     ""Fields"": [{ ""FieldNo"": 1, ""FieldID"": ""BELEGNR"", ""Caption"": ""Belegnummer"", ""FieldType"": 1 },
                  { ""FieldNo"": 2, ""FieldID"": ""MANDANT"", ""Caption"": ""Mandant"", ""FieldType"": 1 }] }]
 }");
-			var listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-			listener.Stop();
-
-			string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
-			string exe = Path.Combine(root, "stubs/Therefore/bin/Debug/ThereforeServer.exe");
-			bool mono = Type.GetType("Mono.Runtime") != null;
-			_process = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, (mono ? $"\"{exe}\" " : "") + $"--port {port} --data \"{Data}\"")
-			{
-				UseShellExecute = false,
-				RedirectStandardOutput = true,
-				RedirectStandardError = true,
-			});
-			string first = _process.StandardOutput.ReadLine();
-			if (first == null || !first.Contains("listening"))
-			{
-				Dispose();
-				throw new InvalidOperationException("Therefore stand-in did not start: " + first);
-			}
-			Task.Run(() => _process.StandardOutput.ReadToEnd());
-			Task.Run(() => _process.StandardError.ReadToEnd());
-			Url = $"http://127.0.0.1:{port}/theservice/v0001/restun";
+			_process = new StandInProcess("stubs/Therefore/bin/Debug/ThereforeServer.exe", $"--data \"{Data}\"");
+			Url = $"http://127.0.0.1:{_process.Port}/theservice/v0001/restun";
 		}
 
 		public string Data { get; }
@@ -64,8 +43,6 @@ namespace Obbenix.Tests.Dms
 
 		public void Dispose()
 		{
-			if (!_process.HasExited)
-				_process.Kill();
 			_process.Dispose();
 			try { Directory.Delete(Data, true); } catch { }
 		}

@@ -20,40 +20,19 @@ namespace Obbenix.Tests.Ebics
         public const string HostID = "OBBENIXBANK";
         public const string PartnerID = "PARTNER1";
 
-        private readonly Process _process;
+        private readonly StandInProcess _process;
 
         public string Url { get; }
         public string DataDir { get; }
 
         public EbicsBankStandIn()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-
             DataDir = Path.Combine(Path.GetTempPath(), "ebicsbank-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(DataDir);
             File.WriteAllLines(Path.Combine(DataDir, "subscribers.txt"), new[] { "PARTNER1 USER1", "PARTNER1 USER2", "PARTNER1 USER3", "PARTNER1 USER4", "PARTNER1 USER5", "PARTNER1 USER6", "PARTNER1 USER7", "PARTNER1 USER8", "PARTNER1 USER9" });
 
-            string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
-            string exe = Path.Combine(root, "stubs/EbicsBank/bin/Debug/EbicsBank.exe");
-            bool mono = Type.GetType("Mono.Runtime") != null;
-            _process = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, (mono ? $"\"{exe}\" " : "") + $"--port {port} --host {HostID} --data \"{DataDir}\" --segment-size 512")
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true,
-            });
-            string first = _process.StandardOutput.ReadLine();
-            if (first == null || !first.Contains("listening"))
-            {
-                Dispose();
-                throw new InvalidOperationException("EbicsBank did not start: " + first);
-            }
-            Task.Run(() => _process.StandardOutput.ReadToEnd());
-            Task.Run(() => _process.StandardError.ReadToEnd());
-            Url = $"http://127.0.0.1:{port}/";
+            _process = new StandInProcess("stubs/EbicsBank/bin/Debug/EbicsBank.exe", $"--host {HostID} --data \"{DataDir}\" --segment-size 512");
+            Url = $"http://127.0.0.1:{_process.Port}/";
         }
 
         /// <summary>Einstellungen eines Teilnehmers mit frisch erzeugten Schlüsseln (noch ohne Bankschlüssel).</summary>
@@ -90,8 +69,6 @@ namespace Obbenix.Tests.Ebics
 
         public void Dispose()
         {
-            if (!_process.HasExited)
-                _process.Kill();
             _process.Dispose();
             try { Directory.Delete(DataDir, true); } catch (IOException) { }
         }

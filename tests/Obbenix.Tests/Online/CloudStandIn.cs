@@ -14,36 +14,15 @@ namespace Obbenix.Tests.Online
     /// </summary>
     public sealed class CloudStandIn : IDisposable
     {
-        private readonly Process _process;
+        private readonly StandInProcess _process;
 
         public Uri Url { get; }
 
         public CloudStandIn()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-
-            string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
-            string exe = Path.Combine(root, "stubs/MelroVikCloud/bin/Debug/MelroVikCloud.exe");
-            string data = Path.Combine(root, "tests/Obbenix.Tests/Online/Data");
-            bool mono = Type.GetType("Mono.Runtime") != null;
-            _process = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, (mono ? $"\"{exe}\" " : "") + $"--port {port} --data \"{data}\"")
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true,
-                RedirectStandardError = true,
-            });
-            string first = _process.StandardOutput.ReadLine();
-            if (first == null || !first.Contains("listening"))
-            {
-                Dispose();
-                throw new InvalidOperationException("MelroVikCloud did not start: " + first);
-            }
-            Task.Run(() => _process.StandardOutput.ReadToEnd());
-            Task.Run(() => _process.StandardError.ReadToEnd());
-            Url = new Uri($"http://127.0.0.1:{port}/");
+            string data = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../tests/Obbenix.Tests/Online/Data"));
+            _process = new StandInProcess("stubs/MelroVikCloud/bin/Debug/MelroVikCloud.exe", $"--data \"{data}\"");
+            Url = new Uri($"http://127.0.0.1:{_process.Port}/");
         }
 
         /// <summary>Die Dienste so, wie ServiceLocator.InitializeMelroVik sie für eine Lizenz baut.</summary>
@@ -54,8 +33,6 @@ namespace Obbenix.Tests.Online
 
         public void Dispose()
         {
-            if (!_process.HasExited)
-                _process.Kill();
             _process.Dispose();
         }
 

@@ -271,12 +271,12 @@ sealed class Session
 		{
 			switch (req)
 			{
-				case 5: r.Byte(); Engine.Begin(r.BVarChar()); break;
-				case 7: r.BVarChar(); bool again = !r.End && (r.Byte() & 1) != 0; Engine.Commit(); if (again) Engine.Begin(""); break;
+				case 5: r.Byte(); Engine.Begin(r.TxName()); break;
+				case 7: r.TxName(); bool again = !r.End && (r.Byte() & 1) != 0; Engine.Commit(); if (again) Engine.Begin(""); break;
 				case 8:
-					string name = r.BVarChar(); bool again2 = !r.End && (r.Byte() & 1) != 0;
+					string name = r.TxName(); bool again2 = !r.End && (r.Byte() & 1) != 0;
 					Engine.Rollback(name); if (again2) Engine.Begin(""); break;
-				case 9: Engine.Save(r.BVarChar()); break;
+				case 9: Engine.Save(r.TxName()); break;
 				default: throw new SqlError(8509, "Distributed transactions are not supported by this server.");
 			}
 			Done(0xFD, 0, 0, 0);

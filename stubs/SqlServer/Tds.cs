@@ -38,6 +38,8 @@ sealed class TdsReader
 	public byte[] Take(int n) { var b = p.AsSpan(pos, n).ToArray(); pos += n; return b; }
 	public string Chars(int n) { var s = Encoding.Unicode.GetString(p, pos, n * 2); pos += n * 2; return s; }
 	public string BVarChar() => Chars(Byte());
+	/// <summary>Transaktionsname im TM-Request: die Länge zählt Bytes, nicht Zeichen (SqlClient schreibt Länge*2).</summary>
+	public string TxName() => Chars(Byte() / 2);
 
 	/// <summary>Ein RPC-Parameter: Name, Status, TYPE_INFO, Wert (als .NET-Wert).</summary>
 	public RpcParam Param()

@@ -37,7 +37,7 @@ namespace JalraRex
             if (string.IsNullOrEmpty(internalUserLogin))
             {
                 if (IsLogined) return TzCommandError.UserAlreadyLogined;
-                err = TzDataManager.CheckInputValues(this, TzTable.GlobalLogin);
+                err = TzDataManager.CheckInputValues(this, TzTable.GlobalLogin, 1, TzFilter.EmptyFilter);
                 if (err != TzCommandError.NoError) return err;
                 r = new TzDataRow(GetDataTableIn(TzTable.GlobalLogin).Rows[0]);
             }
@@ -104,7 +104,7 @@ namespace JalraRex
 
             if (IsSysLogin)
             {
-                if (this.m_loginVersion < TzTypesSettings.LoginVersion)
+                if (this.m_loginVersion < new TzVersion(TzTypesSettings.LoginVersion.ToString()))
                 {
                     AddErrorMessage(TzLocalization.CreateText((int)TzCommandError.NotCompatibleLogin, "Login not compatible. Please update Obbenix first."));
                     err = TzCommandError.NotCompatibleLogin;
@@ -132,7 +132,7 @@ namespace JalraRex
                 if (string.IsNullOrEmpty(client_passkey))
                 {
                     if (StringComparer.OrdinalIgnoreCase.Compare(InstanceSettings.SysLogin, user_name) != 0 ||
-                        StringComparer.OrdinalIgnoreCase.Compare(InstanceSettings.SysPassword, user_psw) != 0)
+                        StringComparer.OrdinalIgnoreCase.Compare(TzTypesSettings.SysPassword, user_psw) != 0)
                     {
                         return TzCommandError.InvalidLoginOrPassword;
                     }
@@ -640,7 +640,7 @@ namespace JalraRex
             QueueMethod((e, x) => {
                 if (e == TzCommandError.NoError)
                 {
-                    SendMessage(TzLocalization.CreateText((int)TzCommandError.SuccessfulReconnect, "Client '{0}' reconnected successfully", this.UserName), TzCommandError.NoError);
+                    SendMessage(string.Format("Client '{0}' reconnected successfully", this.UserName), TzCommandError.NoError);
                 }
             }, null);
             return err;
@@ -665,7 +665,7 @@ namespace JalraRex
 
             if (isSysLogin)
             {
-                if (Server.Settings.Current.SysLogin != user || user_psw != Server.Settings.Current.SysPassword)
+                if (Server.Settings.Current.SysLogin != user || user_psw != TzTypesSettings.SysPassword)
                 {
                     return TzCommandError.InvalidLoginOrPassword;
                 }

@@ -205,8 +205,47 @@ namespace IxtaVik
 			return TzIxtaVikHelper.EqualNoCase(this.ID, dbID);
 		}
 
+		/// <summary>
+		/// Übernimmt alle Werte von db (Kopie für DBSettings[dbID] und den Kopierkonstruktor); die Listen werden kopiert
+		/// </summary>
 		public void Import(DradeRen db)
 		{
+			if (db == null)
+				return;
+			Instance = db.Instance;
+			Database = db.Database;
+			Login = db.Login;
+			SSPI = db.SSPI;
+			_password = db._password;
+			DatabaseSize = db.DatabaseSize;
+			Message = db.Message;
+			BackupSize = db.BackupSize;
+			BackupPath = db.BackupPath;
+			Backups = db.Backups == null ? new List<string>() : new List<string>(db.Backups);
+			IsSetInactiveUsers = db.IsSetInactiveUsers;
+			Salt = db.Salt;
+			RSAP = db.RSAP;
+			IsInactive = db.IsInactive;
+			Error = db.Error;
+			IsLocal = db.IsLocal;
+			RestoreAction = db.RestoreAction;
+			CountUsers = db.CountUsers;
+			CountClients = db.CountClients;
+			Tag = db.Tag;
+			isNew = db.isNew;
+			UseScript = db.UseScript;
+			IsDefaultPath = db.IsDefaultPath;
+			WithData = db.WithData;
+			IsRemoveNeeded = db.IsRemoveNeeded;
+			IncludeTemplateClients = db.IncludeTemplateClients;
+			Server = db.Server;
+			isUpdateNeeded = db.isUpdateNeeded;
+			Checked = db.Checked;
+			DataPath = db.DataPath;
+			LogPath = db.LogPath;
+			Selectable = db.Selectable;
+			dbVersion = db.dbVersion;
+			reportVersion = db.reportVersion;
 		}
 
 		public void GetCredentialsFrom(ObbenixSQLServer server)

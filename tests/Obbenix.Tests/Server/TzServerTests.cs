@@ -5,23 +5,57 @@ using System.Net.Sockets;
 using IxtaVik;
 using JalraRex;
 using JalraRex.Configurations;
+using JalraRex.MasterDB;
+using Obbenix.Tests.SqlServer;
 using Xunit;
 
 namespace Obbenix.Tests.Server
 {
-    /// <summary>Ein TzServer (Einstellungen im Speicher, Port frei gewählt) für alle Tests der Klasse.</summary>
+    /// <summary>
+    /// Ein TzServer für alle Tests der Klasse: SQL-Server-Stand-in, Firmendatenbank aus dem Skript (014), Stammdatenbank
+    /// auf dem Stand-in, Einstellungen im Speicher, Port frei gewählt.
+    /// </summary>
     public sealed class TzServerFixture : IDisposable
     {
-        public TzServer Server { get; }
+        readonly SqlStandInFixture sql = new SqlStandInFixture();
+
+        public TzServer Server { get; private set; }
 
         public TzServerFixture()
         {
+            try
+            {
+                Start();
+            }
+            catch
+            {
+                sql.Dispose();
+                throw;
+            }
+        }
+
+        void Start()
+        {
+            string instance = "127.0.0.1," + sql.Port;
+            using (var manager = new TzSQLManager())
+            {
+                Assert.Null(manager.Connect(instance, false, "sa", "sa"));
+                // ohne Gruppe und Benutzer: die legt der Server beim ersten Start aus seiner neuen Stammdatenbank an (TopUser)
+                Assert.Null(manager.CreateDradeRen("Obbenix", true, true, null, null, false));
+                manager.Disconnect();
+            }
+            MasterDBContext.ConnectionString = $"Data Source={instance};Initial Catalog=ObbenixMaster;User ID=sa;Password=sa;Pooling=false";
+
             TzServer.SetSettings(new InMemorySettingsProvider<TzServerSettings>());
-            ObbenixInstance instance = TzServer.Settings.Current;
-            instance.AllowRemoteConnections = false;
-            instance.ServerPort = FreePort();
+            ObbenixInstance settings = TzServer.Settings.Current;
+            settings.AllowRemoteConnections = false;
+            settings.ServerPort = FreePort();
+            settings.DBSettings.Clear();
+            settings.DBSettings.AddDB(new DradeRen { Instance = instance, Database = "Obbenix", Login = "sa", Password = "sa", SSPI = false });
             Server = new TzServer();
-            Assert.True(Server.SafeStart());
+            string initError = null;
+            Server.InitErrorHandled += m => initError = m;
+            Assert.True(Server.SafeStart(), initError);
         }
 
         static ushort FreePort()
@@ -33,26 +67,57 @@ namespace Obbenix.Tests.Server
             return (ushort)port;
         }
 
-        /// <summary>Schickt eine Anfrage über eine neue Verbindung und liefert die Antwort des Servers.</summary>
-        public TzQuery Ask(TzCommand cmd, DataSet ds = null)
-        {
-            using (var client = new TcpClient())
-            {
-                client.Connect(IPAddress.Loopback, Server.Port);
-                NetworkStream stream = client.GetStream();
-                stream.ReadTimeout = 30000;
-                using (var send = new TzQuery(null, cmd) { DS = ds ?? new DataSet("DS") })
-                    Assert.True(send.Send(stream, null), send.exception?.ToString());
-                var answer = new TzQuery();
-                Assert.True(answer.Read(stream, null), answer.exception?.ToString());
-                return answer;
-            }
-        }
+        public Connection Connect() => new Connection(Server.Port);
 
         public void Dispose()
         {
             Server.Stop();
+            sql.Dispose();
         }
+    }
+
+    /// <summary>Eine Verbindung zum Server: Anfrage schicken, Antwort auf denselben Befehl lesen.</summary>
+    public sealed class Connection : IDisposable
+    {
+        readonly TcpClient client = new TcpClient();
+        readonly NetworkStream stream;
+
+        public Connection(int port)
+        {
+            client.Connect(IPAddress.Loopback, port);
+            stream = client.GetStream();
+            stream.ReadTimeout = 60000;
+        }
+
+        public TzQuery Ask(TzCommand cmd, DataSet ds = null)
+        {
+            using (var send = new TzQuery(null, cmd) { DS = ds ?? new DataSet("DS") })
+                Assert.True(send.Send(stream, null), send.exception?.ToString());
+            while (true)
+            {
+                var answer = new TzQuery();
+                Assert.True(answer.Read(stream, null), answer.exception?.ToString());
+                // Systemanfragen des Servers (Meldungen) überspringen
+                if (answer.QueryType != TzQueryType.System && answer.Cmd == cmd)
+                    return answer;
+                answer.Dispose();
+            }
+        }
+
+        /// <summary>Anmeldung wie 024 TzBaseClientManager: Zeile TzGlobalLogin</summary>
+        public TzQuery Login(string login, string password)
+        {
+            var row = new TzDataRow(TzTable.GlobalLogin);
+            row[TzGlobalLoginFilter.login].Value = login;
+            row[TzGlobalLoginFilter.password].Value = password;
+            row[TzGlobalLoginFilter.isSysLogin].Value = false;
+            row[TzGlobalLoginFilter.version].Value = TzTypesSettings.LoginVersion.ToString();
+            var ds = new DataSet("DS");
+            ds.Tables.Add(row.ExportToDataTable());
+            return Ask(TzCommand.CMD_GLOBAL_LOGIN, ds);
+        }
+
+        public void Dispose() => client.Close();
     }
 
     /// <summary>Anfragen an einen im Test gestarteten TzServer über TCP.</summary>
@@ -69,7 +134,8 @@ namespace Obbenix.Tests.Server
         public void UnknownCommandIsAnsweredWithItsError()
         {
             // CMD_SLEEP (Testbefehl) bedient kein Handler
-            using (TzQuery answer = fixture.Ask(TzCommand.CMD_SLEEP))
+            using (Connection c = fixture.Connect())
+            using (TzQuery answer = c.Ask(TzCommand.CMD_SLEEP))
             {
                 Assert.Equal(TzCommand.CMD_SLEEP, answer.Cmd);
                 Assert.Equal(TzCommandError.UNKNOWN_COMMAND, answer.Result);
@@ -79,8 +145,43 @@ namespace Obbenix.Tests.Server
         [Fact]
         public void CommandBeforeLoginIsRefused()
         {
-            using (TzQuery answer = fixture.Ask(TzCommand.CMD_USER_GET_CERTIFICATE))
+            using (Connection c = fixture.Connect())
+            using (TzQuery answer = c.Ask(TzCommand.CMD_USER_GET_CERTIFICATE))
                 Assert.Equal(TzCommandError.USER_NOT_LOGINED, answer.Result);
+        }
+
+        [Fact]
+        public void DefaultUserLogsInWithEmptyPasswordAndOut()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                {
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                    DataTable info = answer.DS.Tables["Info"];
+                    Assert.Equal("TopUser", info.Rows[0]["login"]);
+                    Assert.False((bool)info.Rows[0]["isSysLogin"]);
+                    Assert.NotNull(answer.DS.Tables["Current"]);
+                }
+                Assert.True(fixture.Server.CheckIsLogined("TopUser"));
+
+                using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_LOGOUT))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                Assert.False(fixture.Server.CheckIsLogined("TopUser"));
+            }
+        }
+
+        [Fact]
+        public void WrongPasswordIsRefused()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", "falsch"))
+                    Assert.Equal(TzCommandError.InvalidLoginOrPassword, answer.Result);
+                // weiter nicht angemeldet
+                using (TzQuery answer = c.Ask(TzCommand.CMD_USER_GET_CERTIFICATE))
+                    Assert.Equal(TzCommandError.USER_NOT_LOGINED, answer.Result);
+            }
         }
     }
 }

@@ -5,7 +5,7 @@ using IxtaVik;
 
 namespace JalraRex
 {
-    abstract class TzDBDataViewManager : SQLTransaction
+    abstract partial class TzDBDataViewManager : SQLTransaction
     {
         protected TzNetClient TZ_CI;
         protected TzDataView m_dataView;
@@ -1064,13 +1064,6 @@ namespace JalraRex
             return TzCommandError.OK;
         }
 
-        internal static string GetTempTableName(TzNetClient TZ_CI)
-        {
-            if (TZ_CI.ClientID > 0)
-                return "DV_" + TZ_CI.UserID.ToString() + "_" + TZ_CI.ClientID.ToString();
-            else
-                return "DV";
-        }
         #endregion
 
 

@@ -46,6 +46,9 @@ namespace JalraRex.MasterDB
         public MasterDBContext(string nameOrConnectionString)
             : base(nameOrConnectionString)
         {
+            // [Required] der Zeilen steht für NOT-NULL-Spalten; ein leerer Text ist ein gültiger Wert (der Server legt
+            // TopUser ohne Adresse, Lizenz und Zertifikat an), daher keine Prüfung durch EF vor dem Speichern
+            Configuration.ValidateOnSaveEnabled = false;
         }
 
         public static MasterDBContext Create()

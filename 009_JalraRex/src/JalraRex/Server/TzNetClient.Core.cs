@@ -25,6 +25,13 @@ namespace JalraRex
         /// </summary>
         static readonly Dictionary<TzCommand, Func<TzNetClient, TzCommandError>> commandTable = new Dictionary<TzCommand, Func<TzNetClient, TzCommandError>>
         {
+            // Anmeldung (SQL/TzNetClient.cs)
+            { TzCommand.CMD_GLOBAL_LOGIN, c => c.bllLogin() },
+            { TzCommand.CMD_GLOBAL_LOGOUT, c => c.bllLogout() },
+            { TzCommand.CMD_GLOBAL_RECONNECT, c => c.bllReconnect() },
+            { TzCommand.CMD_GLOBAL_GENERATE_PASSKEY, c => c.bllGeneratePasskey() },
+            // Zustand des Servers
+            { TzCommand.CMD_SYSTEM_SERVER_STATE_GET, c => c.bllGetState() },
             // Benutzer (slib/TzNetClient.2.cs)
             { TzCommand.CMD_USER_ACCOUNT_DELETE, c => c.bllDeleteUserAccount() },
             { TzCommand.CMD_USER_GROUP_DELETE, c => c.bllDeleteUserGroup() },
@@ -109,6 +116,7 @@ namespace JalraRex
         protected virtual void OnInit()
         {
             LoginTime = DateTime.Now;
+            CreateSqlHelper();
         }
 
         /// <summary>
@@ -153,6 +161,17 @@ namespace JalraRex
         {
             if (sqlHelper == null)
                 sqlHelper = new TzSQLHelper(this);
+        }
+
+        /// <summary>
+        /// Meldet einen internen Client des Servers (Start, Dienste) als Systembenutzer der Instanz an, wie bllLogin
+        /// eine Systemanmeldung
+        /// </summary>
+        internal void LoginAsSystem()
+        {
+            Login = UserName = InstanceSettings.SysLogin;
+            IsSysLogin = true;
+            SAR.SetAdminRights();
         }
 
         /// <summary>
@@ -263,6 +282,337 @@ namespace JalraRex
             FiscalYearID = PreviousFiscalYearID = PrePreviousFiscalYearID = NextFiscalYearID = 0;
             FiscalYearRow = null;
             VatPeriodID = 0;
+        }
+
+        #endregion
+
+        #region Sitzung: Mandant, Geschäftsjahr, MWST-Periode
+
+        /// <summary>
+        /// Wählt den Mandanten der Sitzung (nach GUID, ohne GUID nach Namen) und öffnet seine Datenbank; Geschäftsjahr,
+        /// MWST-Periode und Berichtssprache kommen aus der Zuordnung des Benutzers zum Mandanten. Guid.Empty ohne Namen
+        /// setzt die Sitzung ohne Mandant zurück.
+        /// </summary>
+        /// <param name="checkRegistration">der Benutzer muss dem Mandanten zugeordnet sein (sonst RegistrationFailed)</param>
+        /// <param name="clientPassword">Passwort eines geschützten Mandanten</param>
+        /// <param name="temporaryClient">nur für diese Sitzung: wird nicht als aktueller Mandant des Benutzers gespeichert</param>
+        public TzCommandError SetClient(Guid clientGUID, string clientName = null, bool checkRegistration = true, string clientPassword = null, bool temporaryClient = false)
+        {
+            TzDataRow client = null;
+            if (clientGUID != Guid.Empty)
+                client = sqlHelper.ClientCache[clientGUID];
+            else if (!string.IsNullOrEmpty(clientName))
+                client = sqlHelper.ClientCache.Clients.FirstOrDefault(c => TzIxtaVikHelper.EqualNoCase(c[TzClientFilter.name].StringTrimValue, clientName, false));
+            if (client == null)
+            {
+                ResetIDs();
+                return clientGUID == Guid.Empty && string.IsNullOrEmpty(clientName) ? TzCommandError.OK : TzCommandError.ClientNotFound;
+            }
+            clientGUID = client[TzClientFilter.GUID].GuidValue;
+
+            TzDataRow userClient = IsSysLogin ? null : sqlHelper.FindUserClient(Login, clientGUID);
+            if (checkRegistration && !IsSysLogin && userClient == null)
+                return TzCommandError.RegistrationFailed;
+
+            // geschützter Mandant: das Passwort muss stimmen
+            string passKey = client[TzClientFilter.passKey].StringTrimValue;
+            if (clientPassword != null && !string.IsNullOrEmpty(passKey) && passKey != clientPassword)
+                return TzCommandError.c_check_password;
+
+            var err = sqlHelper.InitSQL(sqlHelper.GetDB(client[TzClientFrnFilter.dbID].StringTrimValue));
+            if (err != TzCommandError.OK)
+                return err;
+
+            ClientGUID = clientGUID;
+            ClientID = client.ID;
+            ClientName = client[TzClientFilter.name].StringTrimValue;
+            ClientRow = client;
+
+            // Geschäftsjahr: das der Zuordnung, sonst das laufende (sonst das letzte)
+            var fiscalYears = sqlHelper.ClientCache.FiscalYears.Where(fy => fy[TzFiscalYearFrnFilter.FKClientGUID].GuidValue == clientGUID).OrderBy(fy => fy[TzFiscalYearFilter.FromDate].DateValue).ToList();
+            int fyID = userClient == null ? -1 : userClient[TzUserClientFilter.CurrentFiscalYearFID].IntValue;
+            TzDataRow fiscalYear = fiscalYears.FirstOrDefault(fy => fy.ID == fyID)
+                ?? fiscalYears.FirstOrDefault(fy => fy[TzFiscalYearFilter.ToDate].DateValue > DateTime.Today)
+                ?? fiscalYears.LastOrDefault();
+            FiscalYearID = fiscalYear == null ? -1 : fiscalYear.ID;
+            FiscalYearRow = fiscalYear;
+            VatPeriodID = userClient == null ? -1 : userClient[TzUserClientFilter.CurrentVATPeriodFID].IntValue;
+            if (userClient != null)
+                RepLanguageID = userClient[TzUserClientFilter.CurrentLanguageFID].IntValue;
+
+            err = SetPreviousFiscalYear();
+            if (err != TzCommandError.OK)
+                return err;
+
+            if (!temporaryClient && !IsSysLogin && !string.IsNullOrEmpty(Login))
+            {
+                var user = sqlHelper.UserService.GetUser(Login, false, true);
+                if (user != null)
+                {
+                    user.currClientGUID = clientGUID;
+                    sqlHelper.UserService.ProcessCacheData(user, false, true);
+                }
+            }
+            return TzCommandError.OK;
+        }
+
+        /// <summary>
+        /// Übernimmt den Mandanten der Sitzung in die Zuordnung des Benutzers (Zeitpunkt, Geschäftsjahr, MWST-Periode)
+        /// und schreibt nach ds: Benutzer, seine Mandanten mit Geschäftsjahren und MWST-Perioden, die zuletzt
+        /// benutzten Mandanten, Rechte (SAR) und die aktuelle Auswahl (Current).
+        /// </summary>
+        /// <param name="resetCurrFY">das laufende statt des gespeicherten Geschäftsjahrs wählen</param>
+        /// <param name="isClientChanged">null: Anmeldung; false: derselbe Mandant (Geschäftsjahr der Sitzung bleibt)</param>
+        /// <param name="withExtraMods">mit Mandantenkonfiguration und Nummernkreisen des Geschäftsjahrs</param>
+        internal TzCommandError ApplyUserClient(DataSet ds = null, bool resetCurrFY = false, bool? isClientChanged = null, bool withExtraMods = true)
+        {
+            MasterDB.UserAccount user = null;
+            TzDataRow userClient = null;
+            if (!string.IsNullOrEmpty(Login))
+            {
+                user = sqlHelper.UserService.GetUser(Login, false, true);
+                if (user == null)
+                    return TzCommandError.UserClientCannotInitialize;
+                m_noUserClients = sqlHelper.UserClientCache.FindUserClients(Login, Guid.Empty).Count == 0;
+                if (m_noUserClients || m_hideUserClients)
+                    ResetIDs();
+                TzFilter userFilter = TzFilter.EmptyFilter;
+                if (!isClientChanged.HasValue)
+                {
+                    userFilter |= TzUserAccountFilter.AccessTime | TzUserAccountFilter.SyncTime;
+                    user.loginTime = LoginTime;
+                    user.syncTime = TzIxtaVikHelper.SqlDateTime(DateTime.Now);
+                }
+                if (ClientID > 0)
+                {
+                    userClient = sqlHelper.FindUserClient(Login, ClientGUID);
+                    var fiscalYears = sqlHelper.ClientCache.FiscalYears.Where(fy => fy[TzFiscalYearFrnFilter.FKClientGUID].GuidValue == ClientGUID).OrderBy(fy => fy[TzFiscalYearFilter.FromDate].DateValue).ToList();
+                    int fyID = isClientChanged == false ? FiscalYearID : userClient == null ? -1 : userClient[TzUserClientFilter.CurrentFiscalYearFID].IntValue;
+                    TzDataRow fiscalYear = resetCurrFY ? null : fiscalYears.FirstOrDefault(fy => fy.ID == fyID);
+                    fiscalYear = fiscalYear ?? fiscalYears.FirstOrDefault(fy => fy[TzFiscalYearFilter.ToDate].DateValue > DateTime.Today) ?? fiscalYears.LastOrDefault();
+                    if (fiscalYear != null)
+                    {
+                        FiscalYearID = fiscalYear.ID;
+                        FiscalYearRow = fiscalYear;
+                        // MWST-Periode zum heutigen Tag, begrenzt auf das Geschäftsjahr
+                        DateTime checkDate = DateTime.Today;
+                        DateTime fromDate = fiscalYear[TzFiscalYearFilter.FromDate].DateValue;
+                        DateTime toDate = fiscalYear[TzFiscalYearFilter.ToDate].DateValue;
+                        if (checkDate <= fromDate)
+                            checkDate = fromDate;
+                        else if (checkDate >= toDate)
+                            checkDate = toDate;
+                        TzDataRow vatPeriod = sqlHelper.ClientCache.VATPeriods.Where(vp => vp[TzVATPeriodFrnFilter.FKClientGUID].GuidValue == ClientGUID)
+                            .FirstOrDefault(vp => checkDate >= vp[TzVATPeriodFilter.Date].DateValue && checkDate <= vp[TzVATPeriodFrnFilter.ToDate].DateValue);
+                        if (vatPeriod != null)
+                            VatPeriodID = vatPeriod.ID;
+                    }
+                    if (userClient != null && isClientChanged != false)
+                    {
+                        var dbm = sqlHelper.DBM;
+                        dbm.Table = TzTable.UserClient;
+                        dbm.CheckLicense = false;
+                        dbm.AutoSetDBID = true;
+                        dbm.SelFlt = dbm.SelFlt.All;
+                        dbm.FrnFlt = dbm.FrnFlt.All;
+                        dbm.UpdFlt = dbm.UpdFlt.Empty | TzUserClientFilter.ClientLogOnTime | TzUserClientFilter.CurrentFiscalYearFID | TzUserClientFilter.CurrentVATPeriodFID;
+                        dbm.DataRow[TzUserClientFilter.ClientLogOnTime].Value = TzIxtaVikHelper.SqlDateTime(DateTime.Now);
+                        dbm.DataRow[TzUserClientFilter.CurrentFiscalYearFID].Value = FiscalYearID;
+                        dbm.DataRow[TzUserClientFilter.CurrentVATPeriodFID].Value = VatPeriodID;
+                        dbm.Criteria.Add(TzUserClientFilter.ID, TzSQLOperator.Equal, userClient.ID, true);
+                        TzDataTable userClients;
+                        err = dbm.dbUpdate(out userClients);
+                        if (err != TzCommandError.OK)
+                            return err;
+                        if (userClients.Rows.Count > 0)
+                        {
+                            userClient = userClients.Rows[0];
+                            sqlHelper.UserClientCache.Refresh(userClient, false);
+                            RepLanguageID = userClient[TzUserClientFilter.CurrentLanguageFID].IntValue;
+                            user.currClientGUID = ClientGUID;
+                            user.useClientTime = TzIxtaVikHelper.SqlDateTime(DateTime.Now);
+                            userFilter |= TzUserAccountFrnFilter.CurUseClientTime;
+                        }
+                    }
+                }
+                if (userFilter.Count > 0)
+                {
+                    err = sqlHelper.UserService.SaveUser(user, userFilter, false);
+                    if (err != TzCommandError.OK)
+                        return err;
+                }
+            }
+            err = SetPreviousFiscalYear();
+            if (err != TzCommandError.OK || ds == null)
+                return err;
+
+            string clientConfig = string.Empty;
+            if (user != null)
+            {
+                var userAccount = sqlHelper.FindUser(Login, sqlHelper.DBID, user) ?? user;
+                ds.Tables.Add(userAccount.Row.ExportToDataTable(userAccount.Row.TableInfo.FilterPrimary.All ^
+                    TzUserAccountFilter.Password ^ TzUserAccountFilter.Salt ^ TzUserAccountFilter.Config ^ TzUserAccountFilter.Token));
+            }
+            if (m_noUserClients || m_hideUserClients)
+            {
+                new TzDataTable(TzTable.Client).ExportToDataSet(ds);
+                new TzDataTable(TzTable.UserClient).ExportToDataSet(ds);
+            }
+            else
+            {
+                // die Mandanten des Benutzers, der zuletzt benutzte markiert
+                var clients = new TzDataTable(TzTable.Client);
+                var clientGUIDs = new List<Guid>();
+                TzDataRow lastUsed = null;
+                DateTime lastUsedTime = DateTime.MinValue;
+                foreach (TzDataRow ucRow in sqlHelper.UserClientCache.FindUserClients(Login, Guid.Empty))
+                {
+                    TzDataRow cRow = sqlHelper.ClientCache[ucRow[TzUserClientFrnFilter.ClientGUID].GuidValue];
+                    if (cRow == null)
+                        continue;
+                    var newRow = new TzDataRow(cRow, false);
+                    newRow[TzClientFrnFilter.isLastUsed].Value = false;
+                    newRow[TzClientFrnFilter.CurClient_CurrYearFiscalYear].Value = ucRow[TzUserClientFilter.CurrYearFiscalYear].Value;
+                    newRow[TzClientFrnFilter.CurClient_CurrVATPeriod].Value = ucRow[TzUserClientFilter.CurrVATPeriod].Value;
+                    if (lastUsed == null || lastUsedTime < ucRow[TzUserClientFilter.ClientLogOnTime].DateTimeValue)
+                    {
+                        lastUsedTime = ucRow[TzUserClientFilter.ClientLogOnTime].DateTimeValue;
+                        lastUsed = newRow;
+                    }
+                    clientGUIDs.Add(newRow[TzClientFilter.GUID].GuidValue);
+                    clients.Rows.Add(newRow);
+                }
+                if (lastUsed != null)
+                    lastUsed[TzClientFrnFilter.isLastUsed].Value = true;
+                DataTable clientTable = clients.Export();
+                clientTable.DefaultView.Sort = "name, code";
+                ds.Tables.Add(clientTable.DefaultView.ToTable());
+
+                var recent = new TzDataTable(TzTable.UserClient);
+                sqlHelper.UserClientCache.FindUserClients(Login, Guid.Empty).OrderByDescending(x => x[TzUserClientFilter.ClientLogOnTime].DateTimeValue)
+                    .Take(Server.Settings.MaxRecentClients).ToList().ForEach(x => recent.Rows.Add(x));
+                DataTable recentTable = recent.Export(TzFilter.EmptyFilter | TzUserClientFilter.CurrYearFiscalYear | TzUserClientFrnFilter.ClientGUID);
+                recentTable.TableName = "RecentClient";
+                ds.Tables.Add(recentTable);
+
+                var fyList = sqlHelper.ClientCache.FiscalYears.Where(fy => clientGUIDs.Contains(fy[TzFiscalYearFrnFilter.FKClientGUID].GuidValue)).ToList();
+                ds.Tables.Add(fyList.Count > 0 ? TzDataTable.FromList(fyList).Export() : new TzFiscalYearDataRow().CreateTableSchema());
+                var vpList = sqlHelper.ClientCache.VATPeriods.Where(vp => clientGUIDs.Contains(vp[TzVATPeriodFrnFilter.FKClientGUID].GuidValue)).ToList();
+                ds.Tables.Add(vpList.Count > 0 ? TzDataTable.FromList(vpList).Export() : new TzVATPeriodDataRow().CreateTableSchema());
+
+                if (ClientID > 0 && withExtraMods)
+                {
+                    var dbm = sqlHelper.DBM;
+                    dbm.Table = TzTable.NumRange;
+                    dbm.SelFlt = dbm.SelFlt.All;
+                    dbm.FrnFlt = dbm.FrnFlt.Empty;
+                    dbm.Criteria.Add(TzNumRangeFilter.FKFiscalYearFID, TzSQLOperator.Equal, (object)FiscalYearID, true);
+                    dbm.Order.Add(TzNumRangeFilter.RangeFrom);
+                    DataTable numRange;
+                    err = dbm.dbSelect(out numRange);
+                    if (err != TzCommandError.OK)
+                        return err;
+                    ds.Tables.Add(numRange);
+                    err = JalraRex.Utils.ConfigHelper.GetConfig(this, out clientConfig);
+                    if (err != TzCommandError.OK)
+                        return err;
+                }
+            }
+            DataTable dtSAR = ds.Tables.Add("SAR");
+            dtSAR.Columns.Add("SAR", typeof(string));
+            dtSAR.Rows.Add(SAR.SarToString());
+
+            DataTable dtCurrent = ds.Tables.Add("Current");
+            dtCurrent.Columns.Add("currUserFID", typeof(int));
+            dtCurrent.Columns.Add("currClientGUID", typeof(Guid));
+            dtCurrent.Columns.Add("currClientFID", typeof(int));
+            dtCurrent.Columns.Add("currFiscalYearFID", typeof(int));
+            dtCurrent.Columns.Add("currVatPeriodFID", typeof(int));
+            dtCurrent.Columns.Add("currRepLanguageFID", typeof(int));
+            dtCurrent.Columns.Add("clientConfigString", typeof(string));
+            dtCurrent.Columns.Add("userConfigString", typeof(string));
+            dtCurrent.Columns.Add("userClientConfigString", typeof(string));
+            dtCurrent.Rows.Add(UserID, ClientGUID, ClientID, FiscalYearID, VatPeriodID, RepLanguageID, clientConfig,
+                user == null ? string.Empty : TzUtils.UnZip(user.config, true),
+                userClient == null ? string.Empty : TzUtils.UnZip(userClient[TzUserClientFilter.CurrentClientConfig].BytesValue, true));
+            return TzCommandError.OK;
+        }
+
+        /// <summary>
+        /// Speichert die Mandantenkonfiguration, die der Client in "ClientConfig" (value, returnVersionError) mitschickt
+        /// (Abmelden, Mandantenwechsel). Ihre Version muss die gespeicherte um eins erhöhen; ändert sie die
+        /// DMS-Einstellungen, braucht der Benutzer das Recht dazu.
+        /// </summary>
+        internal TzCommandError SaveClientConfig()
+        {
+            if (ClientID <= 0)
+                return TzCommandError.OK;
+            if (CheckOnInputValues(ds_in, "ClientConfig", 1, new object[] { new object[] { "value", typeof(string), -1 }, new object[] { "returnVersionError", typeof(bool), -1 } }) != TzCommandError.OK)
+                return TzCommandError.OK;
+            DataRow row = ds_in.Tables["ClientConfig"].Rows[0];
+            string config = (string)row["value"];
+            bool returnVersionError = (bool)row["returnVersionError"];
+            if (string.IsNullOrEmpty(config))
+                return TzCommandError.OK;
+
+            string prevConfig;
+            var err = JalraRex.Utils.ConfigHelper.GetConfig(this, out prevConfig, "", ClientID);
+            if (err != TzCommandError.OK)
+                return err;
+            int curVersion = JalraRex.Utils.ConfigHelper.GetClientConfigVersion(config);
+            int prevVersion = JalraRex.Utils.ConfigHelper.GetClientConfigVersion(prevConfig);
+            if (!string.IsNullOrEmpty(prevConfig) && curVersion != prevVersion + 1)
+            {
+                TzTypesSettings.LogMessage("SaveClientConfig", $"User: {UserName}. Client: {ClientName}. Versions are not equal. old version: {prevVersion} - new version: {curVersion}");
+                return returnVersionError ? TzCommandError.er_1414_ClientConfigVersionMissmatch : TzCommandError.OK;
+            }
+            if (!string.IsNullOrEmpty(prevConfig) && JalraRex.Utils.ConfigHelper.GetDMSSettings(prevConfig) != JalraRex.Utils.ConfigHelper.GetDMSSettings(config)
+                && !Access(TzAccessArea.SharePointConnectionSettings, TzAccessMethod.Exec))
+                return TzCommandError.er_18_InsufficientAccessRights;
+            return JalraRex.Utils.ConfigHelper.SaveClientConfig(this, config, ClientID, "");
+        }
+
+        #endregion
+
+        #region Systemanmeldung: Servereinstellungen
+
+        /// <summary>
+        /// Einstellungen der Instanz für die Systemanmeldung (Tabelle "Settings", die Spalten, die
+        /// bllSetServerSettings liest)
+        /// </summary>
+        internal TzCommandError bllGetServerSettings()
+        {
+            ObbenixInstance instance = InstanceSettings;
+            var t = new DataTable("Settings");
+            t.Columns.Add("instance", typeof(string));
+            t.Columns.Add("serverInstance", typeof(string));
+            t.Columns.Add("sysLogin", typeof(string));
+            t.Columns.Add("ip", typeof(string));
+            t.Columns.Add("port", typeof(int));
+            t.Columns.Add("allowRemoteConnections", typeof(bool));
+            t.Columns.Add("onlySSL", typeof(bool));
+            t.Columns.Add("hostRestApi", typeof(bool));
+            t.Columns.Add("hostWebApp", typeof(bool));
+            t.Columns.Add("restApiPort", typeof(int));
+            t.Columns.Add("restAddress", typeof(string));
+            t.Columns.Add("restCertThumbprint", typeof(string));
+            t.Columns.Add("externalRestUrl", typeof(string));
+            t.Columns.Add("allowMelroVikServices", typeof(bool));
+            t.Columns.Add("checkCertRevocation", typeof(bool));
+            t.Columns.Add("allowCertificateLogin", typeof(bool));
+            t.Columns.Add("certificateLoginField", typeof(string));
+            t.Columns.Add("certificateLoginRegex", typeof(string));
+            t.Columns.Add("sendSystemInfo", typeof(bool));
+            t.Columns.Add("dbSettings", typeof(string));
+            t.Columns.Add("bbSettings", typeof(string));
+            t.Rows.Add(instance.Name, TzTypesSettings.ServerInstance, instance.SysLogin, instance.ServerIp, (int)instance.ServerPort,
+                instance.AllowRemoteConnections, instance.OnlySSL, instance.HostRestApi, instance.HostWebApp, (int)instance.RestApiPort,
+                instance.RestAddress, instance.RestCertThumbprint, instance.ExternalRestUrl, instance.AllowMelroVikServices,
+                instance.CheckCertRevocation, instance.AllowCertificateLogin, instance.CertificateLoginField, instance.CertificateLoginRegex,
+                instance.SendSystemInfo.HasValue ? (object)instance.SendSystemInfo.Value : DBNull.Value,
+                instance.DBSettings.ToXML(), ObbenixObjectSerializer.Instance.Serialize(instance.BizBusSettings));
+            AddOutTable(t);
+            return TzCommandError.OK;
         }
 
         #endregion

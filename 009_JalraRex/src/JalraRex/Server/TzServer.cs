@@ -240,8 +240,66 @@ namespace JalraRex
             TryToStart?.Invoke();
             var instance = Settings.Current;
             LogMessage("TzServer.Start", $"Instance '{instance.Name}' port {instance.ServerPort}");
+            string message;
+            TzCommandError err = InitServerData(out message);
+            if (err != TzCommandError.OK)
+            {
+                LogMessage("TzServer.Start", $"Init failed: {err} {message}");
+                startingEvent.Reset();
+                InitErrorHandled?.Invoke(string.IsNullOrEmpty(message) ? TzLocalization.GetEnumText(err) : message);
+                StartCanceled?.Invoke();
+                return runningEvent;
+            }
             StartNetwork();
             return runningEvent;
+        }
+
+        /// <summary>
+        /// Datenzugriff des Servers wie bllInitServerInstance: Zwischenspeicher und Stammdatenbank (neu angelegt, wenn
+        /// es sie noch nicht gibt) mit den Systemgruppen; eine neue Stammdatenbank einer Instanz mit Datenbanken
+        /// bekommt den Benutzer TopUser und seine Mandanten.
+        /// </summary>
+        TzCommandError InitServerData(out string message)
+        {
+            message = null;
+            TzCommandError err = TzCommandError.OK;
+            using (var netClient = new TzNetClient(this, true))
+            {
+                netClient.LoginAsSystem();
+                TzSQLHelper sqlHelper = netClient.sqlHelper;
+                try
+                {
+                    err = sqlHelper.InitCache(out message);
+                    if (err != TzCommandError.OK || !TzSQLHelper.IsInitMode)
+                        return err;
+                    var databases = Settings.Current.GetDatabases().ToList();
+                    if (sqlHelper.UserAccounts.Count == 0 && databases.Count > 0)
+                    {
+                        err = sqlHelper.CreateTopUser();
+                        if (err != TzCommandError.OK)
+                            return err;
+                    }
+                    foreach (var db in databases)
+                    {
+                        List<Guid> clientGUIDs = sqlHelper.ClientCache.Clients.Where(c => TzIxtaVikHelper.EqualNoCase(c[TzClientFrnFilter.dbID].StringTrimValue, db.ID))
+                            .Select(c => c[TzClientFilter.GUID].GuidValue).ToList();
+                        err = sqlHelper.AssignClients(db.ID, clientGUIDs);
+                        if (err != TzCommandError.OK)
+                            return err;
+                    }
+                }
+                catch (Exception e)
+                {
+                    LogException("TzServer.InitServerData", e);
+                    message = e.Message;
+                    err = TzCommandError.DBInitFailed;
+                }
+                finally
+                {
+                    sqlHelper.DoneCache(err != TzCommandError.OK);
+                }
+            }
+            return err;
         }
 
         /// <summary>

@@ -53,11 +53,11 @@ namespace JalraRex.Utils
                 clientId = TZ_CI.ClientID;
             }
 
-            var manager = new TzDBManager(TZ_CI, false) {Table = TzTable.Client};
+            var manager = new TzDBManager(TZ_CI, false) {Table = TzTable.IsDefault};
             manager.SelFlt = manager.SelFlt.Empty|TzIsDefaultFilter.defaultValue;
             manager.Criteria.Add(TzIsDefaultFilter.clientID, TzSQLOperator.Equ, clientId);
 
-            var err = manager.dbSelect(out var dt);
+            var err = manager.dbSelect(out TzDataTable dt);
             if (err != TzCommandError.none)
             {
                 return err;
@@ -141,11 +141,11 @@ namespace JalraRex.Utils
             }
 
             var manager = new TzDBManager(TZ_CI, false);
-            manager.Table = TzTable.Client;
+            manager.Table = TzTable.IsDefault;
             manager.SelFlt = manager.SelFlt.Empty|TzIsDefaultFilter.defaultValue;
             manager.Criteria.Add(TzIsDefaultFilter.clientID, TzSQLOperator.Equ, clientId);
 
-            var err = manager.dbSelect(out var dt);
+            var err = manager.dbSelect(out TzDataTable dt);
             if (err != TzCommandError.none)
             {
                 return err;
@@ -155,7 +155,7 @@ namespace JalraRex.Utils
             
             config[configName] = Encoding.UTF8.GetBytes(configString);
 
-            manager.Table = TzTable.Client;
+            manager.Table = TzTable.IsDefault;
             manager.DataRow[TzIsDefaultFilter.defaultValue].Value = TzUtils.ZipWithNames((int) TzTypesSettings.CompressionLevel,config);
 
             manager.UpdFlt = manager.UpdFlt.Empty|TzIsDefaultFilter.defaultValue;

@@ -137,5 +137,7 @@ namespace IxtaVik
 		TZLIZ_CONSOLIDA = Consolidation,
 		IntrnlDMSDocuWre = DocuWare,
 		TZLIZ_WEBACCOUNT = WebUsersPackage,
+		// Datenanfragen der Webanwendung (PellaRex)
+		DataRequest = WebApplication,
 	};
 }

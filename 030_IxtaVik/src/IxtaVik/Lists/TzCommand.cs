@@ -225,6 +225,7 @@ namespace IxtaVik
 		[TzLocalization(506410, "View Server Command Log")]
 		CMD_SYSTEM_VIEW_SERVER_LOG = 0x28,
 		GetCommandLog = CMD_SYSTEM_VIEW_SERVER_LOG,
+		ObbenixInstanceServiceRequest = CMD_SYSTEM_VIEW_SERVER_LOG,
 
 		///<summary>Clear Command log on server</summary>						
 		[TzCommand(TzCommand.CMD_SYSTEM_CLEAR_SERVER_LOG, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]

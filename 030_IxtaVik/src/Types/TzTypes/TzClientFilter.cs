@@ -141,6 +141,7 @@ namespace IxtaVik {
 
         #region Aliasnamen (009_JalraRex)
         // Namen, unter denen 009_JalraRex die Spalten anspricht
+        Validity = GUID,
         ClientGUID = GUID,
         ID = clientID,
         Name = name,

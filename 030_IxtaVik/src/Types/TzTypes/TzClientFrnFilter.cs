@@ -151,6 +151,7 @@ namespace IxtaVik {
 
         #region Aliasnamen (009_JalraRex)
         // Namen, unter denen 009_JalraRex die Spalten anspricht
+        GUID = dbID,
         DBKEY = dbID,
         WorkCountryCode = countryCode,
         DatabaseID = dbID,

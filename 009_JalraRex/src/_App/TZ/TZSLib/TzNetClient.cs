@@ -526,21 +526,6 @@ namespace JalraRex
             return err;
         }
 
-        internal TzCommandError bllGetState()
-        {
-            int err = (int)TzCommandError.ecNone;
-            var resTbl = new DataTable("ServerState");
-            resTbl.Columns.Add("state", typeof(bool));
-            resTbl.Columns.Add("isInitServer", typeof(bool));
-            var r = resTbl.NewRow();
-            r["isInitServer"] = Server.IsInitServer;
-            r["state"] = Server.IsRunning;
-            resTbl.Rows.Add(r);
-            AddOutTable(resTbl);
-
-            return (TzCommandError)err;
-        }
-
         internal TzCommandError bllSetState()
         {
             TzCommandError err = TzCommandError.ecNone;

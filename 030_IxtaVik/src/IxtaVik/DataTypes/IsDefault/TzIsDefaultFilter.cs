@@ -187,6 +187,7 @@ namespace IxtaVik
 						#region Aliasnamen (009_JalraRex)
 						// Namen, unter denen 009_JalraRex die Spalten anspricht
 						IRD = defaultID,
+						defaultValue = clientConfig,
 						ClientID = clientFID,
 						ClientFID = clientFID,
 						LanguageFID = defLanguageFID,

@@ -92,6 +92,15 @@ namespace IxtaVik
             return Path.IsPathRooted(path) ? path : TzLicenseManager.GetFileNameByGroup(Path.GetFileNameWithoutExtension(path));
         }
 
+        /// <summary>
+        /// Text der Hauptlizenzdatei (ein mobiler Benutzer nimmt sie bei der Anmeldung mit); leer ohne Datei.
+        /// </summary>
+        public static string GetLicenseFile()
+        {
+            string path = GetLicenseFilePath(null);
+            return !string.IsNullOrEmpty(path) && File.Exists(path) ? File.ReadAllText(path) : string.Empty;
+        }
+
         public static void InitLicense(TzLicenseInstance instance, string licenseFilePath)
         {
             instance.Status = TzLicenseStatus.Demo;

@@ -534,6 +534,8 @@ namespace IxtaVik
         Report = REPORTING,
         ReportDesigner = REPORT_DESIGNER,
         Restore = DB_RESTORE,
+        DbInformationRead = SYSTEM,
+        SharePointConnectionSettings = DMS_ACTIVATION,
         tzRightExportSettings = EXPORT,
         tzRightImportSettings = IMPORT,
         MasterDB = DMS_DOCUMENTS,

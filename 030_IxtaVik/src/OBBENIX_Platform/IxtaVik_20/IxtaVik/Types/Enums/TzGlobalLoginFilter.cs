@@ -47,6 +47,12 @@ namespace IxtaVik
         appVersion,
         [TzField("debugLevel", TzFieldType.String)]
         debugLevel,
+        /// <summary>Anmeldetoken des Clients (Anmeldung über einen Dienst)</summary>
+        [TzField("token", TzFieldType.String)]
+        token,
+        /// <summary>ID des Eltern-Clients (eine zweite Verbindung desselben Programms)</summary>
+        [TzField("parentPID", TzFieldType.Guid)]
+        parentPID,
 
         #region Aliasnamen (009_JalraRex)
         // Namen, unter denen 009_JalraRex die Spalten anspricht
@@ -66,6 +72,11 @@ namespace IxtaVik
         LoginVersion = version,
         ProductVersion = appVersion,
         Version = version,
+        RedirectTo = instance,
+        CmdDebug = debugLevel,
+        IsTrustedConnection = isSSO,
+        Token = token,
+        ParentPID = parentPID,
         #endregion
     }
 }

@@ -1,0 +1,93 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using IxtaVik;
+
+namespace JalraRex
+{
+    /// <summary>
+    /// Datenbanken und Mandanten eines Benutzers, aus CTZNetClient.cs hierher geteilt: die Anmeldung prüft damit
+    /// einen Benutzer ohne Recht auf die Datenbankinfo; der Rest jener Datei ist noch nicht im Build.
+    /// </summary>
+    public partial class TzNetClient
+    {
+        internal void GetDBStoragesAndClients(string login, out List<TzDataRow> clients, out List<DradeRen> dbStorages, out List<String> instances)
+        {
+            clients = new List<TzDataRow>();
+            dbStorages = new List<DradeRen>();
+            instances = new List<String>();
+
+            var instanceHash = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+            var dbHash = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+
+            bool isAdmin = sqlHelper.UserService.GetUser(login, false, true).IsAdmin;
+
+            HashSet<Guid> validClientSet = new HashSet<Guid>();
+
+            foreach (var userClient in sqlHelper.UserClientCache.UserClients.FindAll(x => x[TzUserClientFrnFilter.AppLoginIgnoreCase].StringTrimValue.EqualNoCase(login)))
+            {
+                validClientSet.Add(userClient[TzUserClientFrnFilter.ClientGUID].GuidValue);
+            }
+
+            foreach (var client in sqlHelper.ClientCache.Clients.OrderBy(c => c[TzClientFrnFilter.GUID].StringTrimValue))
+            {
+                if (validClientSet.Contains(client[TzClientFilter.Validity].GuidValue))
+                {
+                    clients.Add(client);
+                }
+            }
+
+            clients = clients.OrderBy(c => c[TzClientFilter.Name].StringTrimValue).ToList();
+
+            List<string> clientDbIDs = null;
+            if (isAdmin)
+                clientDbIDs = InstanceSettings.GetDatabases(true, false).Select(db => db.ID).ToList();
+            else
+            {
+                clientDbIDs = (from c in clients select c[TzClientFrnFilter.GUID].StringTrimValue).OrderBy(s => s).ToList();
+            }
+
+            foreach (var dbID in clientDbIDs)
+            {
+                if (!dbHash.Contains(dbID))
+                {
+                    dbHash.Add(dbID);
+
+                    var db = InstanceSettings.DBSettings.Databases.Where(x => x.ID == dbID).FirstOrDefault();
+
+                    if (db != null && !instanceHash.Contains(db.Instance))
+                    {
+                        instanceHash.Add(db.Instance);
+
+                        DradeRen instanceDb = new DradeRen(db);
+                        instanceDb.Database = String.Empty;
+                        dbStorages.Add(instanceDb);
+                    }
+                    if (db != null)
+                        dbStorages.Add(db);
+                }
+            }
+
+            if (dbStorages.Count == 0 && isAdmin)
+            {
+                foreach (var instance in InstanceSettings.DBSettings.Servers)
+                {
+                    var dbStorage = new DradeRen();
+
+                    dbStorage.Instance = instance.Name;
+                    dbStorage.Login = instance.Login;
+                    dbStorage.Password = instance.Password;
+                    dbStorage.Database = String.Empty;
+
+                    dbStorages.Add(dbStorage);
+                    instanceHash.Add(instance.Name);
+                }
+            }
+
+            foreach (var instance in instanceHash.OrderBy(v => v))
+            {
+                instances.Add(instance);
+            }
+        }
+    }
+}

@@ -165,6 +165,13 @@ namespace Obbenix.Tests.Server
                 }
                 Assert.True(fixture.Server.CheckIsLogined("TopUser"));
 
+                // angemeldet erreicht ein Befehl seinen Handler
+                using (TzQuery answer = c.Ask(TzCommand.CMD_SYSTEM_SERVER_STATE_GET))
+                {
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                    Assert.True((bool)answer.DS.Tables["ServerState"].Rows[0]["state"]);
+                }
+
                 using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_LOGOUT))
                     Assert.Equal(TzCommandError.OK, answer.Result);
                 Assert.False(fixture.Server.CheckIsLogined("TopUser"));

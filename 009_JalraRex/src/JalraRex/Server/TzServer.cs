@@ -540,6 +540,8 @@ namespace JalraRex
                 if (!loginedClients.Contains(netClient))
                     loginedClients.Add(netClient);
             }
+            // bllLogin setzt IsLogined nur bei der Systemanmeldung selbst, sonst gilt der Client ab hier als angemeldet
+            netClient.IsLogined = true;
             return TzCommandError.OK;
         }
 

@@ -30,6 +30,13 @@ namespace JalraRex
             { TzCommand.CMD_GLOBAL_LOGOUT, c => c.bllLogout() },
             { TzCommand.CMD_GLOBAL_RECONNECT, c => c.bllReconnect() },
             { TzCommand.CMD_GLOBAL_GENERATE_PASSKEY, c => c.bllGeneratePasskey() },
+            // globaler Mandant, Geschäftsjahr, MWST-Periode, Rechte einer Gruppe (TZ_SLIB_SRC/Net_client.Global.cs)
+            { TzCommand.CMD_GLOBAL_CLIENTS_GET, c => c.bllGetGlobalClients() },
+            { TzCommand.CMD_GLOBAL_CLIENT_SET, c => c.bllSetGlobalClient() },
+            { TzCommand.CMD_GLOBAL_FISCALYEAR_SET, c => c.bllSetGlobalFiscalYear() },
+            { TzCommand.CMD_GLOBAL_VATPERIOD_SET, c => c.bllSetGlobalVatPeriod() },
+            { TzCommand.CMD_GLOBAL_SAR_GET, c => c.bllGetSaR() },
+            { TzCommand.CMD_GLOBAL_SAR_SET, c => c.bllSetSaR() },
             // Zustand des Servers
             { TzCommand.CMD_SYSTEM_SERVER_STATE_GET, c => c.bllGetState() },
             // Benutzer (slib/TzNetClient.2.cs)
@@ -354,6 +361,84 @@ namespace JalraRex
                 }
             }
             return TzCommandError.OK;
+        }
+
+        /// <summary>
+        /// Datenansicht, die der Benutzer gerade offen hat (die Datenansichtsmanager merken sie sich hier; ein
+        /// Mandantenwechsel setzt sie zurück)
+        /// </summary>
+        internal TzDataView CurrentView { get; set; }
+
+        /// <summary>
+        /// Wählt das Geschäftsjahr des Mandanten der Sitzung, dazu die MWST-Periode am Tag dateFrom (ohne Datum: heute,
+        /// begrenzt auf das Geschäftsjahr), und speichert beides in der Zuordnung des Benutzers zum Mandanten
+        /// </summary>
+        internal TzCommandError SetGlobalFiscalYear(int fiscalYearID, DateTime dateFrom)
+        {
+            TzDataRow fiscalYear = sqlHelper.ClientCache.FiscalYears.FirstOrDefault(fy => fy.ID == fiscalYearID && fy[TzFiscalYearFrnFilter.FKClientGUID].GuidValue == ClientGUID);
+            if (fiscalYear == null)
+                return TzCommandError.CannotInitializeFiscalYear;
+            FiscalYearID = fiscalYear.ID;
+            FiscalYearRow = fiscalYear;
+            var err = SetPreviousFiscalYear();
+            if (err != TzCommandError.OK)
+                return err;
+
+            DateTime fromDate = fiscalYear[TzFiscalYearFilter.FromDate].DateValue;
+            DateTime toDate = fiscalYear[TzFiscalYearFilter.ToDate].DateValue;
+            DateTime checkDate = dateFrom == DateTime.MinValue ? DateTime.Today : dateFrom;
+            if (checkDate <= fromDate)
+                checkDate = fromDate;
+            else if (checkDate >= toDate)
+                checkDate = toDate;
+            TzDataRow vatPeriod = FindVatPeriod(-1, checkDate);
+            VatPeriodID = vatPeriod == null ? -1 : vatPeriod.ID;
+            return SaveUserClientSelection();
+        }
+
+        /// <summary>
+        /// Wählt die MWST-Periode des Mandanten der Sitzung (nach ID, sonst die am Tag dateFrom) und speichert sie in der
+        /// Zuordnung des Benutzers zum Mandanten
+        /// </summary>
+        internal TzCommandError SetGlobalVatPeriod(int vatPeriodID, DateTime dateFrom)
+        {
+            TzDataRow vatPeriod = FindVatPeriod(vatPeriodID, dateFrom);
+            if (vatPeriod == null)
+                return TzCommandError.RecordNotExists;
+            VatPeriodID = vatPeriod.ID;
+            return SaveUserClientSelection();
+        }
+
+        TzDataRow FindVatPeriod(int vatPeriodID, DateTime date)
+        {
+            var vatPeriods = sqlHelper.ClientCache.VATPeriods.Where(vp => vp[TzVATPeriodFrnFilter.FKClientGUID].GuidValue == ClientGUID).ToList();
+            return vatPeriods.FirstOrDefault(vp => vp.ID == vatPeriodID)
+                ?? (date == DateTime.MinValue ? null : vatPeriods.FirstOrDefault(vp => date >= vp[TzVATPeriodFilter.Date].DateValue && date <= vp[TzVATPeriodFrnFilter.ToDate].DateValue));
+        }
+
+        /// <summary>
+        /// Schreibt Geschäftsjahr und MWST-Periode der Sitzung in die Zuordnung des Benutzers zum Mandanten
+        /// </summary>
+        TzCommandError SaveUserClientSelection()
+        {
+            TzDataRow userClient = IsSysLogin ? null : sqlHelper.FindUserClient(Login, ClientGUID);
+            if (userClient == null)
+                return TzCommandError.OK;
+            var dbm = sqlHelper.DBM;
+            dbm.Table = TzTable.UserClient;
+            dbm.CheckLicense = false;
+            dbm.AutoSetDBID = true;
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.FrnFlt = dbm.FrnFlt.All;
+            dbm.UpdFlt = dbm.UpdFlt.Empty | TzUserClientFilter.CurrentFiscalYearFID | TzUserClientFilter.CurrentVATPeriodFID;
+            dbm.DataRow[TzUserClientFilter.CurrentFiscalYearFID].Value = FiscalYearID;
+            dbm.DataRow[TzUserClientFilter.CurrentVATPeriodFID].Value = VatPeriodID;
+            dbm.Criteria.Add(TzUserClientFilter.ID, TzSQLOperator.Equal, userClient.ID, true);
+            TzDataTable userClients;
+            var err = dbm.dbUpdate(out userClients);
+            if (err == TzCommandError.OK && userClients.Rows.Count > 0)
+                sqlHelper.UserClientCache.Refresh(userClients.Rows[0], false);
+            return err;
         }
 
         /// <summary>

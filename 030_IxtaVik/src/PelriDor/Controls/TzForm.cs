@@ -44,6 +44,14 @@ namespace PelriDor
 		/// <summary>
 		/// Speichert das Formular beim Schliessen seine Einstellungen (SaveConfig)? Vorgabe: ja.
 		/// </summary>
+		/// <summary>
+		/// Hilfethema des Formulars (F1); vorgegeben das der Anwendung (TzTypesSettings.HelpTopic).
+		/// </summary>
+		[Browsable(false)]
+		public virtual TzHelpTopic HelpTopic
+		{
+			get { return TzTypesSettings.HelpTopic; }
+		}
 		[Browsable(false)]
 		public virtual bool IsConfigActive
 		{
@@ -176,6 +184,8 @@ namespace PelriDor
 				Localization();
 				OnLocalized();
 			}
+			if (!DesignMode && helpProvider != null && HelpTopic != TzHelpTopic.None)
+				helpProvider.SetHelpKeyword(this, HelpTopic);
 			base.OnLoad(e);
 		}
 		protected override void OnClosing(CancelEventArgs e)

@@ -147,11 +147,19 @@ namespace AlmeDex
                 {
                     string user = Environment.UserDomainName + "\\" + Environment.UserName;
                     MutexSecurity security = new MutexSecurity();
-                    MutexAccessRule rule = new MutexAccessRule(user, MutexRights.Modify | MutexRights.Synchronize, System.Security.AccessControl.AccessControlType.Deny);
-                    security.AddAccessRule(rule);
-                    rule = new MutexAccessRule(user, MutexRights.ReadPermissions | MutexRights.ChangePermissions, System.Security.AccessControl.AccessControlType.Allow);
-                    security.AddAccessRule(rule);
-                    mutexAgent = new Mutex(true, mutexName, out createdNew, security);
+                    try
+                    {
+                        MutexAccessRule rule = new MutexAccessRule(user, MutexRights.Modify | MutexRights.Synchronize, System.Security.AccessControl.AccessControlType.Deny);
+                        security.AddAccessRule(rule);
+                        rule = new MutexAccessRule(user, MutexRights.ReadPermissions | MutexRights.ChangePermissions, System.Security.AccessControl.AccessControlType.Allow);
+                        security.AddAccessRule(rule);
+                    }
+                    catch (System.Security.Principal.IdentityNotMappedException)
+                    {
+                        // Mono kennt keine Windows-Konten: einfacher benannter Mutex ohne Zugriffsregeln
+                        security = null;
+                    }
+                    mutexAgent = security == null ? new Mutex(true, mutexName, out createdNew) : new Mutex(true, mutexName, out createdNew, security);
 
                     if (!createdNew)
                     {

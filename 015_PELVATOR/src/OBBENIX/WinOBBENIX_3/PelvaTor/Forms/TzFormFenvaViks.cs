@@ -9,6 +9,7 @@ using System.Windows.Forms;
 
 using PelriDor;
 using IxtaVik;
+using JalraRex;
 
 
 namespace PelvaTor
@@ -49,6 +50,9 @@ namespace PelvaTor
         #endregion
 
         #region [Properties]
+
+        /// <summary>Die Anmeldeeinstellungen des Clients (zuletzt benutzte Server).</summary>
+        TzClientSettings TzClientSettings { get { return TzClient.ClientSettings; } }
 
         public String Server
         {

@@ -8,6 +8,10 @@ namespace IxtaVik
 		SYS,
 		USER,
 		/// <summary>Server-Agent: System-Anmeldung, vom Benutzer umschaltbar</summary>
-		ObbenixSrv
+		ObbenixSrv,
+		/// <summary>XML-Assistent: System- oder Benutzer-Anmeldung nach Wahl</summary>
+		SUI,
+		/// <summary>Anwendung eines Benutzers ausserhalb von Obbenix (Excel-Add-in): Anmeldung wie gespeichert</summary>
+		APP
 	}
 }

@@ -226,6 +226,19 @@ namespace IxtaVik
         }
 
         /// <summary>
+        /// Zeigt den Fehler der Antwort (Titel, Meldung, Beschreibung aus GetErrorMessage) über dem Fenster owner
+        /// </summary>
+        public void ShowMessage(IWin32Window owner)
+        {
+            string caption, message, description;
+            GetErrorMessage(out caption, out message, out description);
+            TzTypesSettings.LogMessage("TzQuery", String.Format("{0}: {1}", Cmd, message));
+            if (!String.IsNullOrEmpty(description) && description != message)
+                message += Environment.NewLine + description;
+            MessageBox.Show(owner, message, caption, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+        }
+
+        /// <summary>
         /// Gibt DataSet und entfernbare Anhänge frei
         /// </summary>
         public void Dispose()

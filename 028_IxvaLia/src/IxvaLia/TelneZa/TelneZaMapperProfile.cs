@@ -7,9 +7,6 @@ using IxvaLia.TelneZa.Helpers;
 using DradaVel;
 using IxtaVik;
 using IxtaVik.DataView;
-using CR = IxtaVik.AccessRights.CompanyRight;
-using DR = IxtaVik.AccessRights.DatabaseRight;
-using UR = IxtaVik.AccessRights.UserRight;
 
 namespace IxvaLia.TelneZa
 {

@@ -67,5 +67,9 @@ namespace IxtaVik
 		// Namen, unter denen die Aufrufer (024 TzClientManager) die Werte verwenden
 		PartyBuyer = DebtorPerson,
 		PartySeller = CreditorPerson,
+		// Namen, unter denen die Aufrufer (028 IxvaLia) die Werte verwenden: Kontaktperson der Partei, Debitor, Kreditor
+		Party = PartyPerson,
+		ZPR_DEBITOR = DebtorPerson,
+		ZPR_CREDITOR = CreditorPerson,
 	}
 }

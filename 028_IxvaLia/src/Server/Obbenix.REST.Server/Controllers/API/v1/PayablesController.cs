@@ -15,7 +15,6 @@ using IxvaLia.TelneZa;
 
 using IxtaVik;
 using IxvaLia.TelneZa.Classes;
-using IxvaLia.Core;
 using IxvaLia.TelneZa.Helpers;
 
 namespace IxvaLia.Controllers

@@ -383,6 +383,87 @@ namespace PelvaTor
 			}
 			return -1;
 		}
+
+		public TzCommandError SaveCountry(Country country)
+		{
+			TzCommandError rval = TzCommandError.OK;
+            try
+            {
+                using (TzQuery q = new TzQuery(TzCommand.SetCountry))
+                {
+                    DataTable tbl = country.ExportToDataTable();
+                    q.DS.Tables.Add(tbl);
+
+                    using (TzQuery rq = ProcessQuery(q))
+                    {
+                        rval = rq.Result;
+                        if (rval == TzCommandError.OK)
+                        {
+                            tbl = rq.DS.Tables["Country"];
+                            country.Reset();
+                            country.Import(tbl.Rows[0], false);
+
+                            if (hashCountries.ContainsKey(country.Code))
+                            {
+                                Country cached = hashCountries[country.Code];
+                                if (!country.Equals(cached))
+                                {
+                                    cached.Import(country);
+                                }
+                            }
+                            else
+                            {
+                                countryList.Add(country);
+                                hashCountries.Add(country.Code, country);
+                            }
+                        }
+                    }
+                }
+                return rval;
+            }
+            catch (Exception e)
+            {
+                OnExceptionCatched("TzClientManager.SaveCountry", e);
+                return TzCommandError.INTERNAL_API_EXCEPTION;
+            }
+		}
+
+		public TzCommandError DeleteCountry(Country country)
+		{
+			TzCommandError rval = TzCommandError.OK;
+            try
+            {
+                using (TzQuery q = new TzQuery(TzCommand.DeleteCountry))
+                {
+                    DataTable tbl = country.ExportToDataTable(TzFilter.EmptyFilter | TzCountryFilter.CountryID);
+                    q.DS.Tables.Add(tbl);
+
+                    using (TzQuery rq = ProcessQuery(q))
+                    {
+                        rval = rq.Result;
+                        if (rval == TzCommandError.OK)
+                        {
+                            if (hashCountries.ContainsKey(country.Code))
+                            {
+                                Country cached = hashCountries[country.Code];
+                                if (countryList.Contains(cached))
+                                {
+                                    countryList.Remove(cached);
+                                }
+                                hashCountries.Remove(country.Code);
+                            }
+                            country.Reset();
+                        }
+                    }
+                }
+                return rval;
+            }
+            catch (Exception e)
+            {
+                OnExceptionCatched("TzClientManager.DeleteCountry", e);
+                return TzCommandError.INTERNAL_API_EXCEPTION;
+            }
+		}
 		#endregion
 
 		#region 21.Partners ----------------------------------
@@ -557,6 +638,52 @@ namespace PelvaTor
 				return found.ID;
 			}
 			return -1;
+		}
+
+		/// <summary>
+		/// MWST-Code, wie er am Buchungsdatum gilt: liegt das Datum in der aktuellen MWST-Periode, aus dem Cache,
+		/// sonst mit den Sätzen der MWST-Periode, in die das Datum fällt (die letzte, die vor oder an ihm beginnt)
+		/// </summary>
+		public VAT FindVATByDate(string vatCode, DateTime transactionDate)
+		{
+			VATPeriod found = null;
+			foreach (VATPeriod period in client.VatPeriods)
+			{
+				if (period.DateFrom <= transactionDate && (found == null || period.DateFrom > found.DateFrom))
+				{
+					found = period;
+				}
+			}
+			if (found == null || found.ID == vatPeriod.ID)
+			{
+				return FindVAT(vatCode);
+			}
+
+            try
+            {
+                using (TzQuery q = new TzQuery(this, TzCommand.VATLoadAll))
+                {
+                    q.DS.Tables.Add(found.ExportToDataTable());
+
+                    using (TzQuery rq = ProcessQuery(q))
+                    {
+                        if (rq.Result != TzCommandError.OK) return null;
+
+                        foreach (DataRow row in rq.DS.Tables["VAT"].Rows)
+                        {
+                            VAT item = new VAT();
+                            item.Import(row, false);
+                            if (string.Equals(item.Code, vatCode, StringComparison.OrdinalIgnoreCase)) return item;
+                        }
+                    }
+                }
+                return null;
+            }
+            catch (Exception e)
+            {
+                OnExceptionCatched("TzClientManager.FindVATByDate", e);
+                return null;
+            }
 		}
 		#endregion
 

@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using IxtaVik;
 using PelvaTor;
-using ObbenixPrint;
 
 namespace DradaVel
 {
@@ -307,7 +306,7 @@ namespace DradaVel
 
         public bool Login(string ip, string userName, string password, out string msg)
         {
-            return base.ConnectAndLogin(ip, userName, password, out msg);
+            return base.Login2(ip, userName, password, out msg);
         }
 
         public int Logout()
@@ -821,7 +820,7 @@ namespace DradaVel
 
         public int LoadManualPaymentsByDatesAndRole(DateTime dateFrom, DateTime dateUntil, PersonRole personRole = PersonRole.Party)
         { 
-            return (int)this.LoadManualPayments(dateFrom, dateUntil, personRole);
+            return (int)this.LoadManualPayments(dateFrom, dateUntil, (TzPersonRole)personRole);
         }
 
         public int LoadManualPayments(bool debtorOrCreditor)
@@ -983,7 +982,7 @@ namespace DradaVel
 
         public int NewFiscalYear(IFiscalYear fy, bool isCopyNumRanges, bool isResetNumRanges, int copyBudgetType)
         {
-            return (int)base.NewFiscalYear(fy, isCopyNumRanges, isResetNumRanges, (IxtaVik.CopyBudgetType)copyBudgetType);
+            return (int)base.NewFiscalYear(fy, isCopyNumRanges, isResetNumRanges, (CopyBudgetType)copyBudgetType);
         }
 
         public int SaveFiscalYear(IFiscalYear fy)
@@ -1096,24 +1095,24 @@ namespace DradaVel
         #region Payterm
         public int SavePayTerm([In, MarshalAs(UnmanagedType.SafeArray)] IPayTerm payterm)
         {
-            return (int)base.SavePayTerm(payterm as IxtaVik.PayTerm);
+            return (int)base.SavePayTerm(payterm as PayTerm);
         }
 
         public int DeletePayTerm([In, MarshalAs(UnmanagedType.SafeArray)] IPayTerm payterm)
         {
-            return (int)base.DeletePayTerm(payterm as IxtaVik.PayTerm);
+            return (int)base.DeletePayTerm(payterm as PayTerm);
         }
         #endregion
 
         #region Country
         public int SaveCountry([In, MarshalAs(UnmanagedType.SafeArray)] ICountry country)
         {
-            return (int)base.SaveCountry(country as IxtaVik.Country);
+            return (int)base.SaveCountry(country as Country);
         }
 
         public int DeleteCountry([In, MarshalAs(UnmanagedType.SafeArray)] ICountry country)
         {
-            return (int)base.DeleteCountry(country as IxtaVik.Country);
+            return (int)base.DeleteCountry(country as Country);
         }
         #endregion
 

@@ -8,6 +8,7 @@ using System.Windows.Forms;
 using PelvaTor;
 using PelriDor;
 using IxtaVik;
+using JalraRex;
 
 namespace DradaVel
 {

@@ -664,6 +664,95 @@ namespace PelvaTor
 			}
 		}
 
+		#region Anmeldemaske (DradaVel.TzFormLogin)
+
+		private System.Windows.Forms.Form activeForm;
+
+		/// <summary>
+		/// Das Formular, dem Meldungen des Managers gehören (die Anmeldemaske, solange sie offen ist); ohne GUI null
+		/// </summary>
+		public System.Windows.Forms.Form ActiveForm
+		{
+			get
+			{
+				if (!this.withGUI)
+				{
+					return null;
+				}
+				lock (this.syncActiveForm)
+				{
+					if (this.activeForm != null && this.activeForm.IsDisposed)
+					{
+						this.activeForm = null;
+					}
+					return this.activeForm;
+				}
+			}
+			set
+			{
+				if (!this.withGUI)
+				{
+					return;
+				}
+				lock (this.syncActiveForm)
+				{
+					this.activeForm = value;
+				}
+			}
+		}
+
+		/// <summary>
+		/// Das Control (z. B. Abbrechen) bleibt bedienbar, während eine Anfrage läuft
+		/// </summary>
+		public void AllowHandle(System.Windows.Forms.Control control)
+		{
+			TzHandleUtils.AllowHandle(control);
+		}
+
+		/// <summary>
+		/// Der Server verlangt einen neueren Client: die Meldung zeigen; aktualisiert wird hier nicht (false)
+		/// </summary>
+		public virtual bool Update(string message)
+		{
+			if (!this.withGUI)
+			{
+				return false;
+			}
+			System.Windows.Forms.Form form = this.ActiveForm;
+			if (form != null)
+			{
+				TzUtils.SetForegroundWindow(form);
+			}
+			InvisibleForm.ShowMessage(form, message, TzLocalization.CreateText(252012, "Login message"),
+				System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Asterisk);
+			return false;
+		}
+
+		/// <summary>
+		/// Bricht die laufende Anfrage oder den Verbindungsaufbau ab, nach Rückfrage im Fenster owner
+		/// </summary>
+		public bool Abort(System.Windows.Forms.IWin32Window owner)
+		{
+			if (!this.IsProcessing && !this.IsConnecting)
+			{
+				return this.Abort(false);
+			}
+			if (this.withGUI && System.Windows.Forms.MessageBox.Show(owner, TzLocalization.CreateText(520032, "Abort command ?"),
+				TzLocalization.GetEnumText(this.Cmd), System.Windows.Forms.MessageBoxButtons.YesNo,
+				System.Windows.Forms.MessageBoxIcon.Question, System.Windows.Forms.MessageBoxDefaultButton.Button2) != System.Windows.Forms.DialogResult.Yes)
+			{
+				return false;
+			}
+			if (this.IsConnecting)
+			{
+				this.AbortNetwork();
+				return true;
+			}
+			return this.Abort(false);
+		}
+
+		#endregion
+
 		public bool WithMessages
 		{
 			get

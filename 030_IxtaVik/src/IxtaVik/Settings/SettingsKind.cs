@@ -12,6 +12,11 @@ namespace IxtaVik
 		/// <summary>XML-Assistent: System- oder Benutzer-Anmeldung nach Wahl</summary>
 		SUI,
 		/// <summary>Anwendung eines Benutzers ausserhalb von Obbenix (Excel-Add-in): Anmeldung wie gespeichert</summary>
-		APP
+		APP,
+		/// <summary>Client eines Servers mit Mandantenwahl bei der Anmeldung (Anmeldemaske der SAPI)</summary>
+		Server,
+
+		// Name der Aufrufer (DradaVel.TzFormLogin): die Art, deren Anmeldung der Benutzer auf System umschalten kann
+		SysLogin = ObbenixSrv
 	}
 }

@@ -19,6 +19,10 @@ namespace IxtaVik
         public bool IsSSO = false;
         protected bool isSysLogin = false;
         public string LoginName;
+        /// <summary>
+        /// Ansicht der Anmeldemaske beim letzten Anmelden (Benutzer/Passwort oder Zertifikat)
+        /// </summary>
+        public LoginViewModeEnum LoginViewMode = LoginViewModeEnum.Standard;
         [XmlIgnore]
         public string PassKey;
         [XmlIgnore]

@@ -85,7 +85,15 @@ namespace IxtaVik
 
         public static List<ObbenixInstance> GetInstances()
         {
-            var settings = LoadSettings<TzServerSettings>(true, null, false);
+            return GetInstances(true);
+        }
+
+        /// <summary>
+        /// Die Instanzen aus den Servereinstellungen; init: fehlende Einstellungen mit den Vorgaben anlegen
+        /// </summary>
+        public static List<ObbenixInstance> GetInstances(bool init)
+        {
+            var settings = LoadSettings<TzServerSettings>(init, null, false);
             var list = new List<ObbenixInstance>();
             if (TzTypesSettings.IsPortable)
                 list.Add(new ObbenixInstance(settings.Instances[0]));

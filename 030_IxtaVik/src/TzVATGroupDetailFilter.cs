@@ -51,6 +51,8 @@ namespace IxtaVik {
 		groupCode = 8,
 		[TzReference("currencyFID", TzVATGroupDetailFilter.vatFID, TzVATFrnFilter.currencyFID)]
 		currencyFID = 9,
+		[TzReference("clientName", TzVATGroupDetailFilter.vatPeriodGroupFID, TzVATPeriodGroupFrnFilter.clientName)]
+		clientName = 10,
 
 		#region Aliasnamen (009_JalraRex)
 		// Namen, unter denen 009_JalraRex die Spalten anspricht
@@ -61,6 +63,10 @@ namespace IxtaVik {
 		VATPeriodID = vatPeriodFID,
 		clientID = clientFID,
 		vatRateVatPeriodFID = vatRateVATPeriodFID,
+		// VatPeriodsFinder: Schlüssel der MWST-Gruppe, Code der MWST, Name des Mandanten
+		VGD_KEY = groupCode,
+		VGD_VAT_NAME = vatCode,
+		CLIENT_NAME = clientName,
 		#endregion
 	}
 }

@@ -43,6 +43,8 @@ namespace IxtaVik {
 		VATP_ID = vatPeriodID,
 		startDate = dateFrom,
 		uStartDat = dateFrom,
+		// VatPeriodsFinder liest das Datum der Periode unter VATP_DATE_UNTIL und gibt es an VatPeriod(dateFrom, ...)
+		VATP_DATE_UNTIL = dateFrom,
 		#endregion
 	}
 
@@ -53,6 +55,8 @@ namespace IxtaVik {
 		[TzReference("clientGUID", TzVATPeriodFilter.clientFID, TzClientFilter.GUID)]
 		[TzValidationOption(UseInValidation = false)]
 		clientGUID = 1,
+		[TzReference("clientName", TzVATPeriodFilter.clientFID, TzClientFilter.name)]
+		clientName = 2,
 
 		#region Aliasnamen (009_JalraRex)
 		// Namen, unter denen 009_JalraRex die Spalten anspricht

@@ -40,6 +40,8 @@ namespace IxtaVik {
 		groupCode = 1,
 		[TzReference("groupDescription", TzVATPeriodGroupFilter.vatGroupFID, TzVATGroupFilter.description)]
 		groupDescription = 2,
+		[TzReference("clientName", TzVATPeriodGroupFilter.vatPeriodFID, TzVATPeriodFrnFilter.clientName)]
+		clientName = 3,
 
 		#region Aliasnamen (009_JalraRex)
 		// Namen, unter denen 009_JalraRex die Spalten anspricht

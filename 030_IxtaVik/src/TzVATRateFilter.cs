@@ -76,7 +76,8 @@ namespace IxtaVik {
 
 		#region Aliasnamen (009_JalraRex)
 		// Namen, unter denen 009_JalraRex die Spalten anspricht
-		VATR_VATNAME = description,
+		// VatPeriodsFinder baut daraus Vat(id, code); die Gruppen lesen denselben Code (VGD_VAT_NAME)
+		VATR_VATNAME = code,
 		ClientFID = clientFID,
 		VATLongName = description,
 		VATP_CLIENT_ID = clientFID,

@@ -269,6 +269,8 @@ namespace IxtaVik
         midRate = rate,
         rateDate = dateFrom,
         requestDate = dateFrom,
+        // CurrencyConverter (009) wählt die Kurszeilen mit ClntId | Date | Rate; TzCurrencyDailyRateManager liest daraus currencyFID
+        ClntId = currencyFID,
         #endregion
     }
 

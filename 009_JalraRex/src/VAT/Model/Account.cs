@@ -1,6 +1,6 @@
 namespace JalraRex.Action.Reports.VAT.VatCalulators.Model
 {
-    public class Account : Obbenix.Core.Domain.ValueObject
+    public class Account : Obbenix.Core.Domain.Shared.ValueObjects.ValueObject
     {
         public Account(int id, string code, string name)
         {

@@ -59,7 +59,7 @@ namespace JalraRex.Action.Reports.VAT.VatCalulators
             return vatAccountAmounts;
         }
 
-        private class AccountWithRate : Obbenix.Core.Domain.ValueObject
+        private class AccountWithRate : Obbenix.Core.Domain.Shared.ValueObjects.ValueObject
         {
             public AccountWithRate(Account account, Rate rate)
             {

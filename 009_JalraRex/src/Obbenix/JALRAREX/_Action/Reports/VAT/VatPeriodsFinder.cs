@@ -26,7 +26,7 @@ namespace JalraRex.Action.Reports.VAT
             _dbm.SelFlt |= TzVATPeriodFilter.VATP_DATE_UNTIL | TzVATPeriodFilter.VATP_ID;
             _dbm.Criteria.Add(TzVATPeriodFilter.VATP_CLIENT_ID, TzSQLOperator.Equal, _clientID, true);
 
-            _dbm.dbSelect(out var dtPeriods)
+            _dbm.dbSelect(out TzDataTable dtPeriods)
                 .ThrowExceptionIfError();
 
             var allRates = GetVatRates();
@@ -70,7 +70,7 @@ namespace JalraRex.Action.Reports.VAT
             _dbm.FrnFlt = _dbm.FrnFlt.Empty | TzVATRateFrnFilter.VATR_VATNAME;
             _dbm.Criteria.Add(TzVATRateFrnFilter.VATP_CLIENT_ID, TzSQLOperator.Equal, _clientID, true);
 
-            _dbm.dbSelect(out var dtVatRate)
+            _dbm.dbSelect(out TzDataTable dtVatRate)
                 .ThrowExceptionIfError();
 
 
@@ -108,7 +108,7 @@ namespace JalraRex.Action.Reports.VAT
 
             _dbm.Criteria.Add(TzVATGroupDetailFrnFilter.VATP_CLIENT_ID, TzSQLOperator.Equal, _clientID, true);
 
-            _dbm.dbSelect(out var dtVatGroupDetail)
+            _dbm.dbSelect(out TzDataTable dtVatGroupDetail)
                 .ThrowExceptionIfError();
 
             while (dtVatGroupDetail.Rows.Count > 0)

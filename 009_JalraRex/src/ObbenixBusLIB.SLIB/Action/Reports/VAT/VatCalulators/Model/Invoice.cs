@@ -1,6 +1,6 @@
 using System;
 
-using Obbenix.Core.Domain;
+using Obbenix.Core.Domain.Shared.ValueObjects;
 
 using IxtaVik;
 

@@ -1,4 +1,4 @@
-using Obbenix.Core.Domain;
+using Obbenix.Core.Domain.Shared.ValueObjects;
 
 namespace JalraRex.Action.Reports.VAT.VatCalulators.Model
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 
-using Obbenix.Core.Domain;
+using Obbenix.Core.Domain.Shared.ValueObjects;
 
 namespace JalraRex.Action.Reports.VAT.VatCalulators.Model
 {

@@ -23,7 +23,7 @@ namespace JalraRex.Action.Reports.VAT
             
             _dbm.Table = TzTable.VAT_PERIOD;
 
-            _dbm.SelFlt |= TzVATPeriodFilter.VATP_DATE_UNTIL | TzVATPeriodFilter.VATP_ID;
+            _dbm.SelFlt = _dbm.SelFlt | TzVATPeriodFilter.VATP_DATE_UNTIL | TzVATPeriodFilter.VATP_ID;
             _dbm.Criteria.Add(TzVATPeriodFilter.VATP_CLIENT_ID, TzSQLOperator.Equal, _clientID, true);
 
             _dbm.dbSelect(out TzDataTable dtPeriods)

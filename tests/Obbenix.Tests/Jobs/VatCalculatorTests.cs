@@ -88,6 +88,62 @@ namespace Obbenix.Tests.Jobs
 			public IReadOnlyCollection<VatOfficialReport> Get() => new VatOfficialReport[0];
 		}
 
+		// Buchungen nach Art, Datum, Rechnung und MWST, wie PostingFinder sie der Datenbank entnimmt (Sicht des Debitorenkontos:
+		// Rechnung im Soll, Zahlung im Haben)
+		sealed class PostingList : IPostingFinder
+		{
+			readonly Posting[] postings;
+			public PostingList(params Posting[] postings) { this.postings = postings; }
+			public IReadOnlyCollection<Posting> FindPostings(PostingFilter filter) =>
+				postings.Where(p => filter.PostingTypes.Contains(p.PostingType) && filter.DateRange.Contains(p.Date)
+					&& (!filter.InvoiceIds.Any() || filter.InvoiceIds.Contains(p.Invoice.Id))
+					&& (!filter.Vats.Any() || filter.Vats.Contains(p.Vat))).ToList();
+		}
+
+		static Invoice SalesInvoice(Vat vat, DateTime date, decimal gross) =>
+			new Invoice(Guid.NewGuid(), 1, "1", "Rechnung", TzPersonRole.Client, new Party(1000, "1000"), date, gross, gross,
+				Currency.Empty, ExchangeRate.Empty, vat);
+
+		static Posting InvoicePosting(Invoice invoice, decimal net, decimal tax, TzPostingType type, DateTime date, bool isDebit)
+		{
+			var amount = new Amount(net, tax, Rate.Empty);
+			return new Posting(new Account(1, "3200", "Erlös"), amount, amount, Currency.Empty, ExchangeRate.Empty, isDebit, "Rechnung",
+				invoice.Vat, date, invoice, type, 0);
+		}
+
+		[Fact]
+		public void PaymentBasedVatCountsThePaidShareOfEachInvoice()
+		{
+			using (SqlConnection c = NewCompany("MwstVereinnahmt"))
+			{
+				Client cl = CreateClient(c);
+				var periods = new VatPeriodsCollection(new VatPeriodsFinder(Dbm(c), cl.ClientID));
+				var sales = new Vat(cl.Sales, "USt");
+				var half = SalesInvoice(sales, new DateTime(2023, 12, 15), 1081m);
+				var full = SalesInvoice(sales, new DateTime(2024, 1, 20), 540.5m);
+				var finder = new PostingList(
+					// Rechnung vom Dezember mit ihrer MWST-Buchung (Betrag der Buchung gilt, nicht der Satz der Periode)
+					InvoicePosting(half, 1000m, 81m, TzPostingType.Invoice, half.Date, true),
+					// die Hälfte im Quartal bezahlt
+					InvoicePosting(half, 540.5m, 0m, TzPostingType.Payment, new DateTime(2024, 2, 1), false),
+					// Rechnung ohne MWST-Buchung: Steuer aus dem Satz der Periode (8.1 % inkl.)
+					InvoicePosting(full, 540.5m, 0m, TzPostingType.Payment, new DateTime(2024, 3, 1), false),
+					// Zahlung nach dem Quartal zählt nicht
+					InvoicePosting(half, 540.5m, 0m, TzPostingType.Payment, new DateTime(2024, 4, 2), false),
+					// MWST einer gewöhnlichen Buchung im Quartal
+					VatPosting(sales, new DateTime(2024, 3, 10), 200m, 16.2m, false));
+				var quarter = new DateRange(new DateTime(2024, 1, 1), new DateTime(2024, 3, 31));
+				var chf = new Currency(cl.CHF, "CHF", 1m);
+				var noSaved = new Postings();
+
+				VatOfficialReport report = new VatOfficialReportCalculator(periods, new VatPaymentBasedPostingSource(finder, periods),
+					new CurrencyConverter(Dbm(c), cl.ClientID, cl.CHF), noSaved).Calculate(new[] { sales }, quarter, chf, false);
+				Amount g302 = report.GroupAmounts.Single(g => g.VatGroup.Code == "302").Amount;
+				Assert.Equal(1200m, g302.NetAmount);
+				Assert.Equal(97.2m, g302.VatAmount);
+			}
+		}
+
 		[Fact]
 		public void VatPeriodsFromTheDatabaseGiveEachDateItsRateAndGroup()
 		{

@@ -71,10 +71,10 @@ namespace Obbenix.Tests.Jobs
 
 		static TzDBManager Dbm(SqlConnection c) => new TzDBManager(new CompanyDatabaseTests.OpenDBInfo(c, "TopUser")) { CheckLicense = false };
 
-		static Posting VatPosting(Vat vat, DateTime date, decimal net, decimal tax, bool isDebit)
+		static Posting VatPosting(Vat vat, DateTime date, decimal net, decimal tax, bool isDebit, Account account = null, decimal rate = 0m)
 		{
-			var amount = new Amount(net, tax, Rate.Empty);
-			return new Posting(new Account(1, "2200", "MWST"), amount, amount, Currency.Empty, ExchangeRate.Empty, isDebit, "MWST",
+			var amount = new Amount(net, tax, rate == 0m ? Rate.Empty : new Rate(rate, 100m));
+			return new Posting(account ?? new Account(1, "2200", "MWST"), amount, amount, Currency.Empty, ExchangeRate.Empty, isDebit, "MWST",
 				vat, date, Invoice.Empty, TzPostingType.None, 0);
 		}
 
@@ -141,6 +141,46 @@ namespace Obbenix.Tests.Jobs
 				Amount g302 = report.GroupAmounts.Single(g => g.VatGroup.Code == "302").Amount;
 				Assert.Equal(1200m, g302.NetAmount);
 				Assert.Equal(97.2m, g302.VatAmount);
+			}
+		}
+
+		[Fact]
+		public void ControlReportSumsPerVatAccountAndRateWithInputTaxPositive()
+		{
+			using (SqlConnection c = NewCompany("MwstKontrolle"))
+			{
+				Client cl = CreateClient(c);
+				var periods = new VatPeriodsCollection(new VatPeriodsFinder(Dbm(c), cl.ClientID));
+				var sales = new Vat(cl.Sales, "USt");
+				var input = new Vat(cl.Input, "VSt");
+				var revenue = new Account(10, "3200", "Warenerlös");
+				var material = new Account(11, "4000", "Materialaufwand");
+				var postings = new Postings(
+					VatPosting(sales, new DateTime(2024, 1, 10), 1000m, 81m, false, revenue, 8.1m),
+					// Gutschrift im Soll mindert den Erlös
+					VatPosting(sales, new DateTime(2024, 2, 10), 100m, 8.1m, true, revenue, 8.1m),
+					// alter Satz auf demselben Konto: eigene Zeile
+					VatPosting(sales, new DateTime(2024, 2, 11), 300m, 23.1m, false, revenue, 7.7m),
+					// Vorsteuer im Soll erscheint positiv
+					VatPosting(input, new DateTime(2024, 3, 1), 200m, 16.2m, true, material, 8.1m));
+
+				VatControlReport report = new VatControlReportCalculator(periods, postings)
+					.Calculate(new[] { sales, input }, new DateRange(new DateTime(2024, 1, 1), new DateTime(2024, 3, 31)));
+
+				Assert.Equal(new[] { "USt", "VSt" }, report.VatAmountDetails.Select(d => d.Vat.Code));
+				AccountVatAmount[] salesLines = report.VatAmountDetails[0].AccountAmounts.ToArray();
+				Assert.Equal(2, salesLines.Length);
+				AccountVatAmount at81 = salesLines.Single(a => a.Amount.Rate == new Rate(8.1m, 100m));
+				Assert.Equal(900m, at81.Amount.NetAmount);
+				Assert.Equal(72.9m, at81.Amount.VatAmount);
+				Assert.False(at81.IsInputTax);
+				Assert.Equal(23.1m, salesLines.Single(a => a.Amount.Rate == new Rate(7.7m, 100m)).Amount.VatAmount);
+				AccountVatAmount inputLine = Assert.Single(report.VatAmountDetails[1].AccountAmounts);
+				Assert.True(inputLine.IsInputTax);
+				Assert.Equal("4000", inputLine.Account.Code);
+				Assert.Equal(200m, inputLine.Amount.NetAmount);
+				Assert.Equal(16.2m, inputLine.Amount.VatAmount);
+				Assert.Equal(4, report.VatPostings.Length);
 			}
 		}
 

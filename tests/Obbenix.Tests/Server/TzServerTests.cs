@@ -172,9 +172,15 @@ namespace Obbenix.Tests.Server
                     Assert.True((bool)answer.DS.Tables["ServerState"].Rows[0]["state"]);
                 }
 
+                // eine zweite Anmeldung auf derselben Verbindung wird abgelehnt
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.UserAlreadyLogined, answer.Result);
+
                 using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_LOGOUT))
                     Assert.Equal(TzCommandError.OK, answer.Result);
                 Assert.False(fixture.Server.CheckIsLogined("TopUser"));
+                using (TzQuery answer = c.Ask(TzCommand.CMD_SYSTEM_SERVER_STATE_GET))
+                    Assert.Equal(TzCommandError.USER_NOT_LOGINED, answer.Result);
             }
         }
 

@@ -105,12 +105,12 @@ namespace Obbenix.Tests.Server
         }
 
         /// <summary>Anmeldung wie 024 TzBaseClientManager: Zeile TzGlobalLogin</summary>
-        public TzQuery Login(string login, string password)
+        public TzQuery Login(string login, string password, bool isSysLogin = false)
         {
             var row = new TzDataRow(TzTable.GlobalLogin);
             row[TzGlobalLoginFilter.login].Value = login;
             row[TzGlobalLoginFilter.password].Value = password;
-            row[TzGlobalLoginFilter.isSysLogin].Value = false;
+            row[TzGlobalLoginFilter.isSysLogin].Value = isSysLogin;
             row[TzGlobalLoginFilter.version].Value = TzTypesSettings.LoginVersion.ToString();
             var ds = new DataSet("DS");
             ds.Tables.Add(row.ExportToDataTable());
@@ -181,6 +181,21 @@ namespace Obbenix.Tests.Server
                 Assert.False(fixture.Server.CheckIsLogined("TopUser"));
                 using (TzQuery answer = c.Ask(TzCommand.CMD_SYSTEM_SERVER_STATE_GET))
                     Assert.Equal(TzCommandError.USER_NOT_LOGINED, answer.Result);
+            }
+        }
+
+        [Fact]
+        public void SystemLoginGetsTheServerSettingsAndState()
+        {
+            using (Connection c = fixture.Connect())
+            using (TzQuery answer = c.Login(TzTypesSettings.SysLogin, TzTypesSettings.SysPassword, true))
+            {
+                Assert.Equal(TzCommandError.OK, answer.Result);
+                Assert.True((bool)answer.DS.Tables["Info"].Rows[0]["isSysLogin"]);
+                DataTable settings = answer.DS.Tables["Settings"];
+                Assert.Equal((int)fixture.Server.Port, (int)settings.Rows[0]["port"]);
+                Assert.Contains("Obbenix", (string)settings.Rows[0]["dbSettings"]);
+                Assert.True((bool)answer.DS.Tables["ServerState"].Rows[0]["state"]);
             }
         }
 

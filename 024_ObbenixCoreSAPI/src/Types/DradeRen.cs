@@ -69,8 +69,17 @@ namespace IxtaVik
 		[XmlIgnore]
 		public string Password
 		{
-			get { return _password; }
-			set { _password = value; }
+			get
+			{
+				if (_password == null && RSAP != null)
+					_password = System.Text.Encoding.UTF8.GetString(System.Security.Cryptography.ProtectedData.Unprotect(RSAP, Salt, System.Security.Cryptography.DataProtectionScope.LocalMachine));
+				return _password ?? string.Empty;
+			}
+			set
+			{
+				_password = value;
+				RSAP = string.IsNullOrEmpty(value) ? null : System.Security.Cryptography.ProtectedData.Protect(System.Text.Encoding.UTF8.GetBytes(value), Salt, System.Security.Cryptography.DataProtectionScope.LocalMachine);
+			}
 		}
 
 		[XmlIgnore]

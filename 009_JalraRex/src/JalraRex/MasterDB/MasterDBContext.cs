@@ -37,8 +37,8 @@ namespace JalraRex.MasterDB
             builder.IntegratedSecurity = TzTypesSettings.useSSPI;
             if (!TzTypesSettings.useSSPI)
             {
-                builder.UserID = TzTypesSettings.saUser;
-                builder.Password = TzTypesSettings.saPassword;
+                builder.UserID = TzTypesSettings.saUser ?? string.Empty;
+                builder.Password = TzTypesSettings.saPassword ?? string.Empty;
             }
             return builder.ConnectionString;
         }

@@ -769,7 +769,7 @@ namespace JalraRex
         /// </summary>
         public TzCommandError AddErrorMessage(string msg, string description = null, DataSet ds = null)
         {
-            ds = ds ?? m_ds_out;
+            ds = ds ?? m_ds_out ?? (m_ds_out = new DataSet("DS"));
             DataTable t = ds.Tables["ErrorMessage"];
             if (t == null)
             {

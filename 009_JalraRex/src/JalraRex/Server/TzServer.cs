@@ -273,6 +273,14 @@ namespace JalraRex
                     if (err != TzCommandError.OK || !TzSQLHelper.IsInitMode)
                         return err;
                     var databases = Settings.Current.GetDatabases().ToList();
+                    // Gruppen und Benutzer, die eine Datenbank schon hat (z.B. von -install), in die neue Stammdatenbank
+                    // übernehmen, wie es die Prüfung der Datenbank beim Start tut
+                    foreach (var db in databases)
+                    {
+                        err = RefreshUsersFromDatabase(sqlHelper, db);
+                        if (err != TzCommandError.OK)
+                            return err;
+                    }
                     if (sqlHelper.UserAccounts.Count == 0 && databases.Count > 0)
                     {
                         err = sqlHelper.CreateTopUser();
@@ -423,11 +431,46 @@ namespace JalraRex
         }
 
         /// <summary>
-        /// Initialisiert die Instanz (ohne Netz), für Dialoge und Installation
+        /// Liest Benutzergruppen und Benutzer einer Datenbank in die Stammdatenbank (RefreshUserGroups/RefreshUsers)
         /// </summary>
-        public void InitServerInstance()
+        static TzCommandError RefreshUsersFromDatabase(TzSQLHelper sqlHelper, DradeRen db)
         {
-            IsInitServer = true;
+            TzCommandError err = sqlHelper.InitSQL(db, withLock: false, withTran: false);
+            if (err != TzCommandError.OK)
+                return err;
+            TzDBManager dbm = sqlHelper.DBM;
+            dbm.Table = TzTable.UserGroup;
+            dbm.AutoSetDBID = true;
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.FrnFlt = dbm.FrnFlt.All;
+            TzDataTable groups;
+            if ((err = dbm.dbSelect(out groups)) != TzCommandError.OK)
+                return err;
+            if ((err = sqlHelper.RefreshUserGroups(groups.Rows.Cast<TzDataRow>().ToList())) != TzCommandError.OK)
+                return err;
+            dbm.Table = TzTable.UserAccount;
+            dbm.AutoSetDBID = true;
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.FrnFlt = dbm.FrnFlt.All;
+            TzDataTable users;
+            if ((err = dbm.dbSelect(out users)) != TzCommandError.OK)
+                return err;
+            return sqlHelper.RefreshUsers(users.Rows.Cast<TzDataRow>().ToList(), db.IsSetInactiveUsers);
+        }
+
+        /// <summary>
+        /// Initialisiert die Instanz (Datenzugriff, Stammdatenbank), für Dialoge und Installation; mit withNetwork
+        /// startet danach das Netz. message: der Fehler, sonst der Text des Ergebnisses
+        /// </summary>
+        public TzCommandError InitServerInstance(bool withNetwork, out string message)
+        {
+            TzCommandError err = InitServerData(out message);
+            IsInitServer = err == TzCommandError.OK;
+            if (string.IsNullOrEmpty(message))
+                message = TzLocalization.GetEnumText(err);
+            if (IsInitServer && withNetwork)
+                StartNetwork();
+            return err;
         }
 
         protected override void ExitThreadCore()

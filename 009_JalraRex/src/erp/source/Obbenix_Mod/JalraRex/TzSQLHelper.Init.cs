@@ -60,8 +60,7 @@ namespace JalraRex
 		static ConcurrentDictionary<string, Dictionary<string, DictData>> dictDBUserGroupIDs = new ConcurrentDictionary<string, Dictionary<string, DictData>>(StringComparer.OrdinalIgnoreCase);
 
 		static TzFilter _updUserFilter = TzTableProvider.Instance[TzTable.ObbenixUserAccount].FilterPrimary.All
-			^ TzUserAccountFilter.UserID
-			^ TzUserAccountFrnFilter.DBID;
+			^ TzUserAccountFilter.UserID;
 		public TzFilter UpdUserFilter
 		{
 			get

@@ -192,7 +192,7 @@ namespace JalraRex
 						dbm.DataRow = dataUser.RowCopy;
 
 						dbm.SelFlt = dbm.SelFlt.All;
-						dbm.UpdFlt = UpdUserFilter | TzUserAccountFrnFilter.DBID;
+						dbm.UpdFlt = UpdUserFilter;
 						dbm.Criteria.Add(TzUserAccountFilter.UserID, TzSQLOperator.IsEqual, dataUser.userID);
 						int nRows = 0;
 						rc = dbm.dbUpdate(out nRows);

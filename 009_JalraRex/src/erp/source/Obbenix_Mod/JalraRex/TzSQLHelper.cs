@@ -302,7 +302,7 @@ namespace JalraRex
 
 						dbm.SelFlt = dbm.SelFlt.All;
 						dbm.FrnFlt = dbm.FrnFlt.All;
-						dbm.UpdFlt = UpdUserFilter | TzUserAccountFrnFilter.DBID;
+						dbm.UpdFlt = UpdUserFilter;
 
 						dbm.Criteria.Add(TzUserAccountFilter.UserID, TzSQLOperator.IsEqual, dbUser.userID);
 						rc = dbm.dbUpdate(out int nRows);

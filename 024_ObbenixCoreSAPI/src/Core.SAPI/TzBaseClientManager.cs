@@ -3388,14 +3388,65 @@ namespace PelvaTor
 		}
 
 		/// <summary>
-		///    This function is now not supported. Use Login function instead.
+		///    Anmeldung über die Anmeldemaske (DradaVel.TzFormLogin); nur mit GUI, sonst Login verwenden.
 		/// </summary>
 		/// <returns>
 		///    True if login is successful.
 		/// </returns>
 		public bool LoginWindow()
 		{
-			throw new NotSupportedException();
+			if (!this.withGUI)
+			{
+				throw new NotSupportedException();
+			}
+			return this.Login(this.ActiveForm, this.Settings.IsAutoLogin);
+		}
+
+		/// <summary>
+		///    Zeigt die Anmeldemaske vor activeForm; isAutoLogin: sie meldet sich gleich mit den gespeicherten Daten an.
+		///    Nach einer Anmeldung werden die Einstellungen gespeichert.
+		/// </summary>
+		public bool Login(System.Windows.Forms.Form activeForm, bool isAutoLogin)
+		{
+			if (!this.withGUI)
+			{
+				throw new Exception("Can't show login window in no GUI mode");
+			}
+			this.ActiveForm = activeForm;
+			DradaVel.TzFormLogin loginForm = null;
+			try
+			{
+				lock (this.syncLoginForm)
+				{
+					loginForm = new DradaVel.TzFormLogin(this);
+				}
+				loginForm.Name = "FormLogin";
+				loginForm.isAutoLogin = isAutoLogin;
+				if (!TzBaseClientManager.isAppRunning || this.isDisposed)
+				{
+					return false;
+				}
+				loginForm.ShowDialog(activeForm);
+				if (!TzBaseClientManager.isAppRunning || this.isDisposed)
+				{
+					return false;
+				}
+			}
+			finally
+			{
+				if (loginForm != null)
+				{
+					if (loginForm.IsLogined)
+					{
+						this.Settings.Save(false, null);
+					}
+					lock (this.syncLoginForm)
+					{
+						loginForm.Dispose();
+					}
+				}
+			}
+			return this.IsLogined;
 		}
 
 		/// <summary>

@@ -46,4 +46,36 @@ namespace Obbenix.Tests.Api
             }
         }
     }
+
+    /// <summary>
+    /// Die Anmeldemaske der SAPI (DradaVel.TzFormLogin) unter Xvfb; ein eigener Server, damit die Sperre nach dem
+    /// falschen Passwort der anderen Klasse sie nicht trifft.
+    /// </summary>
+    public class SapiLoginFormTests : IClassFixture<TzServerFixture>
+    {
+        readonly TzServerFixture fixture;
+
+        public SapiLoginFormTests(TzServerFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void LoginWindowLogsInThroughTheLoginForm()
+        {
+            // Manager mit GUI: LoginWindow zeigt DradaVel.TzFormLogin; mit automatischer Anmeldung klickt die Maske
+            // selbst auf OK und schliesst sich nach der Anmeldung
+            using (var manager = new Manager())
+            {
+                manager.ServerAddress = "127.0.0.1:" + fixture.Server.Port;
+                manager.LoginName = "TopUser";
+                manager.Password = string.Empty;
+                ((IManager)manager).IsAutoLogin = true;
+
+                Assert.True(((IManager)manager).LoginWindow());
+                Assert.True(fixture.Server.CheckIsLogined("TopUser"));
+                Assert.Equal(0, ((IManager)manager).Logout());
+            }
+        }
+    }
 }

@@ -53,6 +53,50 @@ namespace DradaVel
             InitForm();
         }
         //----------------------------------------------
+        protected override void InitForm()
+        {
+            base.InitForm();
+
+            InitializeComponent();
+
+            _toolTip = new System.Windows.Forms.ToolTip();
+            loc_Version = new IxtaVik.TzLocalizationVersionString();
+            loc_Version.TextChanged += loc_Version_TextChanged;
+            FillVersion();
+            lbl_App.Text = manager.Settings.LoginApp;
+            // Fenster ohne Titelleiste: am Logo verschieben
+            pictureBox.MouseDown += HandleCapture;
+            // bei der automatischen Anmeldung wartet die Maske, solange der Server nicht erreichbar ist
+            autoLoginAllowErrors.Add(IxtaVik.TzCommandError.NoConnection);
+
+            locker.Lock();
+            try
+            {
+                cb_Servers.Items.AddRange(manager.Settings.GetServers());
+                cb_Servers.Items.Add(specItem);
+                cb_Servers.Text = manager.ServerAddress;
+
+                cb_Users.Items.AddRange(manager.Settings.GetLogins(cb_Servers.Text).ToArray());
+                cb_Users.Text = manager.LoginName;
+
+                chb_Password.Checked = !string.IsNullOrEmpty(manager.PassKey);
+                tb_Password.Text = chb_Password.Checked ? PASSWORD : manager.Password;
+                chb_UseSSL.Checked = manager.UseSSL;
+                btn_SSL.Visible = chb_UseSSL.Checked;
+                chb_SysLogin.Checked = manager.IsSysLogin;
+                chb_ClientSelectionOnLogin.Checked = manager.ClientSelectionOnLogin;
+                chb_ClientSelectionOnLogin2.Checked = manager.ClientSelectionOnLogin;
+
+                FillCheckboxes();
+            }
+            finally
+            {
+                locker.Unlock();
+            }
+            LoginViewMode = manager.Settings.CanLoginViaCertificate ? manager.Settings.LoginViewMode : IxtaVik.LoginViewModeEnum.Standard;
+        }
+
+        //----------------------------------------------
         protected override void Localization()
         {
             base.Localization();

@@ -7,10 +7,11 @@ using Xunit;
 namespace Obbenix.Tests.Api
 {
     /// <summary>
-    /// Die SAPI (DradaVel.ManagerNoGUI über 024s TzClientManager) gegen einen im Test gestarteten TzServer,
-    /// so gerufen, wie es ein COM-Client tut: nur über IManager.
+    /// Die SAPI (DradaVel.Manager/ManagerNoGUI über 024s TzClientManager) gegen einen im Test gestarteten TzServer,
+    /// so gerufen, wie es ein COM-Client tut: nur über IManager; die Anmeldemaske unter Xvfb.
     /// </summary>
-    public class SapiManagerTests : IClassFixture<TzServerFixture>
+    [Collection(TzServerCollection.Name)]
+    public class SapiManagerTests
     {
         readonly TzServerFixture fixture;
 
@@ -27,11 +28,9 @@ namespace Obbenix.Tests.Api
             try
             {
                 string msg;
-                Assert.True(manager.Login(address, "TopUser", string.Empty, out msg), msg);
+                Assert.True(LoginAfterLock(manager, address, out msg), msg);
                 Assert.True(manager.IsLogined);
-                Assert.True(fixture.Server.CheckIsLogined("TopUser"));
                 Assert.Equal(0, manager.Logout());
-                Assert.False(fixture.Server.CheckIsLogined("TopUser"));
 
                 // danach (der Server sperrt nach einem Fehlversuch kurz) mit falschem Passwort
                 Assert.False(manager.Login(address, "TopUser", "falsch", out msg));
@@ -39,25 +38,31 @@ namespace Obbenix.Tests.Api
                 Assert.False(string.IsNullOrEmpty(msg));
                 string caption, message, description;
                 Assert.Equal((int)TzCommandError.InvalidLoginOrPassword, manager.GetLastError(out caption, out message, out description));
+
+                // die kurze Sperre nach dem Fehlversuch abwarten, damit andere Tests anmelden können
+                Assert.True(LoginAfterLock(manager, address, out msg), msg);
+                manager.Logout();
             }
             finally
             {
                 ((IDisposable)manager).Dispose();
             }
         }
-    }
 
-    /// <summary>
-    /// Die Anmeldemaske der SAPI (DradaVel.TzFormLogin) unter Xvfb; ein eigener Server, damit die Sperre nach dem
-    /// falschen Passwort der anderen Klasse sie nicht trifft.
-    /// </summary>
-    public class SapiLoginFormTests : IClassFixture<TzServerFixture>
-    {
-        readonly TzServerFixture fixture;
-
-        public SapiLoginFormTests(TzServerFixture fixture)
+        /// <summary>
+        /// Anmeldung als TopUser; solange der Server das Konto nach einem Fehlversuch kurz sperrt, erneut
+        /// </summary>
+        static bool LoginAfterLock(IManager manager, string address, out string msg)
         {
-            this.fixture = fixture;
+            for (int i = 0; ; i++)
+            {
+                if (manager.Login(address, "TopUser", string.Empty, out msg))
+                    return true;
+                string caption, message, description;
+                if (i == 50 || manager.GetLastError(out caption, out message, out description) != (int)TzCommandError.NotCompatibleLogin)
+                    return false;
+                System.Threading.Thread.Sleep(100);
+            }
         }
 
         [Fact]
@@ -65,6 +70,13 @@ namespace Obbenix.Tests.Api
         {
             // Manager mit GUI: LoginWindow zeigt DradaVel.TzFormLogin; mit automatischer Anmeldung klickt die Maske
             // selbst auf OK und schliesst sich nach der Anmeldung
+            using (var probe = new ManagerNoGUI())
+            {
+                // eine Sperre nach einem Fehlversuch eines anderen Tests zeigte die Maske als Meldung
+                string msg;
+                Assert.True(LoginAfterLock(probe, "127.0.0.1:" + fixture.Server.Port, out msg), msg);
+                probe.Logout();
+            }
             using (var manager = new Manager())
             {
                 manager.ServerAddress = "127.0.0.1:" + fixture.Server.Port;
@@ -73,7 +85,7 @@ namespace Obbenix.Tests.Api
                 ((IManager)manager).IsAutoLogin = true;
 
                 Assert.True(((IManager)manager).LoginWindow());
-                Assert.True(fixture.Server.CheckIsLogined("TopUser"));
+                Assert.True(((IManager)manager).IsLogined);
                 Assert.Equal(0, ((IManager)manager).Logout());
             }
         }

@@ -76,6 +76,14 @@ namespace Obbenix.Tests.Server
         }
     }
 
+    /// <summary>Ein TzServer je Testlauf: seine Zwischenspeicher sind statisch, ein zweiter im selben Prozess
+    /// liefe mit denen des ersten. Alle Testklassen, die einen Server brauchen, teilen ihn.</summary>
+    [CollectionDefinition(Name)]
+    public class TzServerCollection : ICollectionFixture<TzServerFixture>
+    {
+        public const string Name = "TzServer";
+    }
+
     /// <summary>Eine Verbindung zum Server: Anfrage schicken, Antwort auf denselben Befehl lesen.</summary>
     public sealed class Connection : IDisposable
     {
@@ -121,7 +129,8 @@ namespace Obbenix.Tests.Server
     }
 
     /// <summary>Anfragen an einen im Test gestarteten TzServer über TCP.</summary>
-    public class TzServerTests : IClassFixture<TzServerFixture>
+    [Collection(TzServerCollection.Name)]
+    public class TzServerTests
     {
         readonly TzServerFixture fixture;
 

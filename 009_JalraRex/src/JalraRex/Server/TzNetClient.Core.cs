@@ -37,6 +37,8 @@ namespace JalraRex
             { TzCommand.CMD_GLOBAL_VATPERIOD_SET, c => c.bllSetGlobalVatPeriod() },
             { TzCommand.CMD_GLOBAL_SAR_GET, c => c.bllGetSaR() },
             { TzCommand.CMD_GLOBAL_SAR_SET, c => c.bllSetSaR() },
+            // Mandantenliste (slib/bll/Client/CTZNetClient.ClientList.cs)
+            { TzCommand.CMD_CLIENTS_GET, c => c.bllGetClientList() },
             // Zustand des Servers
             { TzCommand.CMD_SYSTEM_SERVER_STATE_GET, c => c.bllGetState() },
             // Benutzer (slib/TzNetClient.2.cs)

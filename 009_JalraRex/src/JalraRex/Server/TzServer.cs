@@ -255,7 +255,8 @@ namespace JalraRex
         }
 
         /// <summary>
-        /// Datenzugriff des Servers wie bllInitServerInstance: Zwischenspeicher und Stammdatenbank (neu angelegt, wenn
+        /// Datenzugriff des Servers wie bllInitServerInstance: Zwischenspeicher (mit Mandanten, Geschäftsjahren und
+        /// MWST-Perioden jeder Datenbank) und Stammdatenbank (neu angelegt, wenn
         /// es sie noch nicht gibt) mit den Systemgruppen; eine neue Stammdatenbank einer Instanz mit Datenbanken
         /// bekommt den Benutzer TopUser und seine Mandanten.
         /// </summary>
@@ -270,9 +271,21 @@ namespace JalraRex
                 try
                 {
                     err = sqlHelper.InitCache(out message);
-                    if (err != TzCommandError.OK || !TzSQLHelper.IsInitMode)
+                    if (err != TzCommandError.OK)
                         return err;
                     var databases = Settings.Current.GetDatabases().ToList();
+                    // Mandanten, Geschäftsjahre und MWST-Perioden jeder Datenbank in den Cache
+                    foreach (var db in databases)
+                    {
+                        err = netClient.InitClientCache(db);
+                        if (err != TzCommandError.OK)
+                        {
+                            message = db.ID + ": " + TzErrorProvider.ErrorMessage(err);
+                            return err;
+                        }
+                    }
+                    if (!TzSQLHelper.IsInitMode)
+                        return err;
                     if (sqlHelper.UserAccounts.Count == 0 && databases.Count > 0)
                     {
                         err = sqlHelper.CreateTopUser();

@@ -193,6 +193,8 @@ namespace IxtaVik {
         clientFID = clientID,
         modified = modifyDate,
         password = passKey,
+        // GetUserClients: eine DMS-Art ungleich 0 (IntValue != 0)
+        ExpirationDate = dmsType,
         #endregion
     }
 }

@@ -174,6 +174,15 @@ namespace IxtaVik {
         Language = languageCode,
         LanguageFID = defLanguageFID,
         VatPeriodFID = vatPeriodFID,
+        // bllGetClientList (Systemanmeldung) gibt diese fünf Spalten aus und füllt darin die Lizenzzählungen
+        // useDmsCount, useTordaVoCount, useObbenixArchiveCount, useDocuwareCount, useEInvoiceCount, in dieser Reihenfolge
+        ExpirationDate = useDmsCount,
+        IsAdm = useTordaVoCount,
+        IsDoc = useObbenixArchiveCount,
+        IsInf = useDocuwareCount,
+        IsInfSite = useEInvoiceCount,
+        // GetUserClients: Mandant mit DMS-Art, Scan (TordaVo) oder E-Rechnung nutzt das DMS
+        isError = isDMSUsed,
         #endregion
     }
         #endregion

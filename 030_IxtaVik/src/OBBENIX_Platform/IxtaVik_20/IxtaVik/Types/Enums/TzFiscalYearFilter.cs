@@ -200,6 +200,8 @@ namespace IxtaVik
 		tzID = fiscalYearID,
 		tzStartDate = dateFrom,
 		tzftTitle = name,
+		// InitClientCache (aus CheckDatabase) ordnet die Geschäftsjahre nach Name und Beginn
+		FISCAL_YEAR_PERIOD_TYPE = dateFrom,
 		#endregion
 	}
 
@@ -230,6 +232,8 @@ namespace IxtaVik
 		ClientFID = clientGUID,
 		UpdatedUserID = userName,
 		UserID = userName,
+		// InitClientCache (aus CheckDatabase) liest die Geschäftsjahre mit dem GUID ihres Mandanten
+		FISCAL_YEAR_FLT = clientGUID,
 		#endregion
 	}
 }

@@ -5,7 +5,7 @@ using IxtaVik;
 namespace JalraRex
 {
     /// <summary>
-    /// Mandanten, Geschäftsjahre und MWST-Perioden einer Datenbank in den Cache des Servers, aus CheckDatabase
+    /// Version, Mandanten, Geschäftsjahre und MWST-Perioden einer Datenbank in den Cache des Servers, aus CheckDatabase
     /// (TzNetClient.cs daneben) hierher geteilt: jene Methode braucht noch UpdateDatabase, UpdateReports, DBBackup und ist
     /// nicht im Build; TzServer lädt damit beim Start jede Datenbank der Instanz.
     /// </summary>
@@ -15,7 +15,16 @@ namespace JalraRex
 
         internal TzCommandError InitClientCache(DradeRen db)
         {
-            TzCommandError err = sqlHelper.InitSQL(db, null, true, true, false, false, true, null, false);
+            TzCommandError err;
+
+            db = InstanceSettings.DBSettings.GetDB(db.ID);
+            if (db == null)
+            {
+                err = TzCommandError.DB_NOT_FOUND;
+                return (err);
+            }
+
+            err = sqlHelper.InitSQL(db, null, true, true, false, false, true, null, false);
             if (err != 0)
             {
                 return (err);
@@ -24,6 +33,25 @@ namespace JalraRex
             try
             {
                 TzDBManager dbm2 = sqlHelper.DBM;
+
+                err = GetDBAndReportVersions(dbm2, out db.dbVersion, out db.reportVersion);
+                if (err != 0)
+                {
+                    return (err);
+                }
+                TzServer.LogMessage(null, string.Format("{0} DB: {1} - dbVersion={2}, reportVersion={3}", IDString, db, db.dbVersion, db.reportVersion));
+
+                if (db.dbVersion.CompareTo(TzServer.DBVersion) > 0)
+                {
+                    // DB version too new
+
+                    err = TzCommandError.DB_VERSION_TOO_NEW;
+                    return (err);
+                }
+
+                // geprüft; eine ältere Datenbank braucht die Aktualisierung (UpdateDatabase in CheckDatabase, noch nicht im
+                // Build): bis dahin lehnt InitSQL die Befehle auf ihr ab
+                db.isUpdateNeeded = TzServer.DBVersion.CompareTo(db.dbVersion) > 0;
 
                 List<Guid> clientsGuid = new List<Guid>();
 

@@ -28,6 +28,7 @@ static class Translator
 		if (t.Count > 1 && (t[0].Is("INSERT") || t[0].Is("DELETE")) && t[1].IsName && !t[1].Is("INTO") && !t[1].Is("FROM") && !t[1].Is("TOP"))
 			t.Insert(1, W(t[0].Is("INSERT") ? "INTO" : "FROM"));
 		if (t.Count > 2 && t[0].Is("INSERT")) InsertColumns(t);
+		if (t.Count > 3 && t[0].Is("UPDATE")) UpdateColumns(t);
 		Names(t, views, varValue);
 		if (t.Count > 1 && t[0].Is("CREATE") && t[1].Is("TABLE")) CreateTable(t);
 		else if (t.Count > 1 && t[0].Is("CREATE") && t.Take(4).Any(x => x.Is("INDEX"))) CreateIndex(t);
@@ -58,6 +59,27 @@ static class Translator
 				t.RemoveRange(from, i - from + 1);
 				i = from;
 			}
+	}
+
+	/// <summary>UPDATE t SET [t].a = x, [t].b = y → SET a = x, b = y: SQL Server nimmt Zielspalten mit Tabellennamen an, SQLite nicht</summary>
+	static void UpdateColumns(List<Tok> t)
+	{
+		int set = t.FindIndex(x => x.Is("SET"));
+		if (set < 0) return;
+		int depth = 0;
+		for (int i = set + 1; i < t.Count; i++)
+		{
+			if (t[i].IsSym("(")) depth++;
+			else if (t[i].IsSym(")")) depth--;
+			else if (depth == 0 && (t[i].Is("WHERE") || t[i].Is("FROM") || t[i].Is("OUTPUT"))) return;
+			// Ziel: gleich nach SET oder nach einem Komma der obersten Ebene
+			bool target = i == set + 1 || (depth == 0 && t[i - 1].IsSym(","));
+			if (target && i + 3 < t.Count && t[i].IsName && t[i + 1].IsSym(".") && t[i + 2].IsName && t[i + 3].IsSym("="))
+			{
+				t[i + 2].Ws = t[i].Ws;
+				t.RemoveRange(i, 2);
+			}
+		}
 	}
 
 	static void Names(List<Tok> t, HashSet<string> views, Func<string, object> varValue)

@@ -1,11 +1,13 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using IxtaVik;
 using JalraRex;
 using JalraRex.Configurations;
 using JalraRex.MasterDB;
+using Obbenix.Tests.Database;
 using Obbenix.Tests.SqlServer;
 using Xunit;
 
@@ -20,6 +22,9 @@ namespace Obbenix.Tests.Server
         readonly SqlStandInFixture sql = new SqlStandInFixture();
 
         public TzServer Server { get; private set; }
+
+        public const string ClientName = "Muster AG";
+        public const string FiscalYearName = "2026";
 
         public TzServerFixture()
         {
@@ -43,6 +48,32 @@ namespace Obbenix.Tests.Server
                 // ohne Gruppe und Benutzer: die legt der Server beim ersten Start aus seiner neuen Stammdatenbank an (TopUser)
                 Assert.Null(manager.CreateDradeRen("Obbenix", true, true, null, null, false));
                 manager.Disconnect();
+            }
+            // ein Mandant mit einem Geschäftsjahr: der Server lädt ihn beim Start in seinen Cache und weist ihn dem TopUser zu
+            using (var c = sql.Open("Obbenix"))
+            {
+                var info = new CompanyDatabaseTests.OpenDBInfo(c, "TopUser");
+                var client = new TzDBManager(info, TzTable.Client);
+                client.DataRow[TzClientFilter.name].Value = ClientName;
+                client.DataRow[TzClientFilter.code].Value = "MU";
+                client.DataRow[TzClientFilter.GUID].Value = Guid.NewGuid();
+                Assert.True(client.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+                var fy = new TzDBManager(info, TzTable.FiscalYear);
+                fy.DataRow[TzFiscalYearFilter.clientFID].Value = client.DataRow.ID;
+                fy.DataRow[TzFiscalYearFilter.name].Value = FiscalYearName;
+                fy.DataRow[TzFiscalYearFilter.dateFrom].Value = new DateTime(2026, 1, 1);
+                fy.DataRow[TzFiscalYearFilter.dateUntil].Value = new DateTime(2026, 12, 31);
+                fy.DataRow[TzFiscalYearFilter.docdateFrom].Value = new DateTime(2026, 1, 1);
+                fy.DataRow[TzFiscalYearFilter.docdateUntil].Value = new DateTime(2026, 12, 31);
+                Assert.True(fy.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+                var defaults = new TzDBManager(info, TzTable.IsDefault);
+                defaults.DataRow[TzIsDefaultFilter.clientFID].Value = client.DataRow.ID;
+                Assert.True(defaults.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+                // der Cache des Servers verlangt zu jedem Mandanten Geschäftsjahre und MWST-Perioden, die Zuweisung seine Vorgaben (IsDefault)
+                var vp = new TzDBManager(info, TzTable.VATPeriod);
+                vp.DataRow[TzVATPeriodFilter.clientFID].Value = client.DataRow.ID;
+                vp.DataRow[TzVATPeriodFilter.dateFrom].Value = new DateTime(2026, 1, 1);
+                Assert.True(vp.dbInsert() == TzCommandError.OK, info.LastError?.Message);
             }
             MasterDBContext.ConnectionString = $"Data Source={instance};Initial Catalog=ObbenixMaster;User ID=sa;Password=sa;Pooling=false";
 
@@ -181,6 +212,40 @@ namespace Obbenix.Tests.Server
                 Assert.False(fixture.Server.CheckIsLogined("TopUser"));
                 using (TzQuery answer = c.Ask(TzCommand.CMD_SYSTEM_SERVER_STATE_GET))
                     Assert.Equal(TzCommandError.USER_NOT_LOGINED, answer.Result);
+            }
+        }
+
+        [Fact]
+        public void ClientListAndFiscalYearsOfAClientComeBackAfterLogin()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+
+                // Mandantenliste wie 024 TzClientManager.LoadClients (Tabelle Client)
+                Guid clientGuid;
+                using (TzQuery answer = c.Ask(TzCommand.C_READ_A_CLIENT_LIST))
+                {
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                    DataRow client = Assert.Single(answer.DS.Tables["Client"].Rows.Cast<DataRow>());
+                    Assert.Equal(TzServerFixture.ClientName, ((string)client["name"]).Trim());
+                    clientGuid = (Guid)client["GUID"];
+                }
+
+                // Mandant wählen wie 024 SetGlobalClientQuery: die Antwort trägt seine Geschäftsjahre (Tabelle FiscalYear)
+                var ds = new DataSet("DS");
+                DataTable current = ds.Tables.Add("Current");
+                current.Columns.Add("currClientGUID", typeof(Guid));
+                current.Rows.Add(clientGuid);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, ds))
+                {
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                    DataRow fy = Assert.Single(answer.DS.Tables["FiscalYear"].Rows.Cast<DataRow>());
+                    Assert.Equal(TzServerFixture.FiscalYearName, ((string)fy["name"]).Trim());
+                    Assert.Equal(new DateTime(2026, 12, 31), ((DateTime)fy["dateUntil"]).Date);
+                    Assert.Equal(answer.DS.Tables["Current"].Rows[0]["currFiscalYearFID"], fy["fiscalYearID"]);
+                }
             }
         }
 

@@ -1,8 +1,11 @@
 using System;
 using System.Data;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Security.Cryptography.X509Certificates;
 using IxtaVik;
 using JalraRex;
 using JalraRex.Configurations;
@@ -246,6 +249,69 @@ namespace Obbenix.Tests.Server
                     Assert.Equal(new DateTime(2026, 12, 31), ((DateTime)fy["dateUntil"]).Date);
                     Assert.Equal(answer.DS.Tables["Current"].Rows[0]["currFiscalYearFID"], fy["fiscalYearID"]);
                 }
+            }
+        }
+
+        /// <summary>Selbstsigniertes Serverzertifikat mit Schlüssel, mit openssl erzeugt (PKCS#12 mit 3DES, das Mono lesen kann)</summary>
+        static X509Certificate2 CreateServerCertificate()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                Openssl(dir, "req -x509 -newkey rsa:2048 -nodes -keyout k.pem -out c.pem -days 30 -subj \"/CN=localhost\"");
+                Openssl(dir, "pkcs12 -export -out c.pfx -inkey k.pem -in c.pem -passout pass:pw -keypbe PBE-SHA1-3DES -certpbe PBE-SHA1-3DES -macalg sha1");
+                return new X509Certificate2(File.ReadAllBytes(Path.Combine(dir, "c.pfx")), "pw", X509KeyStorageFlags.Exportable | X509KeyStorageFlags.PersistKeySet);
+            }
+            finally { Directory.Delete(dir, true); }
+        }
+
+        static void Openssl(string dir, string args)
+        {
+            using (var p = Process.Start(new ProcessStartInfo("openssl", args) { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardError = true }))
+            {
+                string err = p.StandardError.ReadToEnd();
+                p.WaitForExit();
+                Assert.True(p.ExitCode == 0, err);
+            }
+        }
+
+        [Fact]
+        public void InitSSLRefusesACertificateTheStoreDoesNotServeWithItsKey()
+        {
+            // Der Server sucht das Zertifikat seiner Instanz (CertThumbprint) in den Speichern My (ObbenixSslStream.CheckCertificate).
+            // Monos X509Store gibt ein Zertifikat ohne privaten Schlüssel zurück, auch wenn es mit Schlüssel abgelegt wurde:
+            // so bleibt hier nur der Ablehnungsweg; die Verbindung bleibt unverschlüsselt und nimmt weiter Befehle an.
+            X509Certificate2 cert = CreateServerCertificate();
+            Assert.True(cert.HasPrivateKey);
+            ObbenixInstance settings = TzServer.Settings.Current;
+            var store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadWrite);
+            try
+            {
+                settings.CertThumbprint = cert.Thumbprint;
+                using (Connection c = fixture.Connect())
+                {
+                    // noch nicht im Speicher
+                    using (TzQuery answer = c.Ask(TzCommand.InitSSL))
+                        Assert.Equal(TzCommandError.SSL_SERVER_CERT_NOT_FOUND, answer.Result);
+
+                    store.Add(cert);
+                    using (TzQuery answer = c.Ask(TzCommand.InitSSL))
+                    {
+                        Assert.Equal(TzCommandError.SSL_SERVER_CERT_NO_PRIVATE_KEY, answer.Result);
+                        Assert.Null(answer.DS.Tables["Certificate"]);
+                    }
+
+                    using (TzQuery answer = c.Ask(TzCommand.CMD_SLEEP))
+                        Assert.Equal(TzCommandError.UNKNOWN_COMMAND, answer.Result);
+                }
+            }
+            finally
+            {
+                settings.CertThumbprint = string.Empty;
+                store.Remove(cert);
+                store.Close();
             }
         }
 

@@ -6276,7 +6276,12 @@ namespace IxtaVik
     [TzErrorLevel(TzErrorLevel.Information)]
     DMS_AUTOMATION_REPORT_WAS_NOT_GENERATED= 7557,
 
-    // Fehler, die Aufrufer nutzen, ohne Gegenstück in dieser Liste
+    // Fehler, die Aufrufer nutzen und diese Liste nicht hat: Wert aus der Zwillingsliste 025 TelneZa.TzCommandError
+    SERVER_SETTINGS_NOT_EXIST = 105,
+    DBSettingsNotLoaded = SERVER_SETTINGS_NOT_EXIST,
+    InvalidDBSettings = SERVER_SETTINGS_NOT_EXIST,
+
+    // Fehler, die Aufrufer nutzen, ohne Gegenstück: neue Werte nach dem letzten
     DB_LOW_SPACE = 7558,
     MAX_LINE_BEFORE = DB_LOW_SPACE,
     DBAlreadyExists = 7559,
@@ -6302,9 +6307,6 @@ namespace IxtaVik
     eObbenix_ArchPostingTransactionLinkOverYears = 7580,
     eObbenix_ArchPostingsBalanceIncorrect = 7581,
     eObbenix_ArchPostingsError = 7582,
-    SERVER_SETTINGS_NOT_EXIST = 105,
-    DBSettingsNotLoaded = SERVER_SETTINGS_NOT_EXIST,
-    InvalidDBSettings = SERVER_SETTINGS_NOT_EXIST,
     RegistrationFailed = 7583,
     e_7460_DOCUMENT_DUPLICATED = 7584,
     e_7461_REMOVE_LINKED_DOCUMENTS_NOT_SPECIFIED = 7585,

@@ -559,6 +559,9 @@ namespace IxtaVik
         Define = System,
         // Rundsendung des Servers an die Systemclients ohne Antwort (OnServerSettingsChanged): eine Systemanfrage
         ExecuteNonQuery = System,
+        // Fortschrittsmeldungen der Tabellenmanager während eines Imports (TzDataManager, TzBaseManager): Systemanfragen
+        Report = System,
+        Empty = System,
         Data = 0,
         Abort = 1,
         System = 2,

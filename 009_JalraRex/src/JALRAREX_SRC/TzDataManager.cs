@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using TelbeNix;
-using JalraRex.ELG;
 using JalraRex.MasterDB;
 using IxtaVik;
 using IxtaVik.Shared;
@@ -186,53 +185,80 @@ namespace JalraRex
             foreach (TzTable tableEnum in TzFilter.AvaliableTableFilter)
             {
                 TzBaseManager manager = null;
+                // Die Fälle unter TABELLENMANAGER_AUSSTEHEND warten auf ihre Tabellenmanager, die noch nicht übersetzen
+                // (Liste in build/parts/009_JalraRex.props); bis dahin hat ihre Tabelle keinen Manager und wird beim
+                // Import übergangen wie die Tabellen ohne Fall (default)
                 switch (tableEnum)
                 {
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Account:
                         manager = new TzAccountManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.AccountArea:
                         manager = new TzAccountAreaManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Assignment:
                         manager = new TzAssignmentManager();
                         break;
+#endif
                     case TzTable.AutoText:
                         manager = new TzAutoTextManager();
                         break;
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Bank:
                         manager = new TzBankManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.BankAccount:
                         manager = new TzBankAccountManager();
                         break;
+#endif
                     case TzTable.BankConnectionSettings:
                         manager = new TzBankConnectionSettingsManager();
                         break;
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Budget:
                         manager = new TzBudgetManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.BudgetPeriod:
                         manager = new TzBudgetPeriodManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Client:
                         manager = new TzClientManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.COA:
                         manager = new TzCOAManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.COAGridColumn:
                         manager = new TzCOAGridColumnManager();
                         break;
+#endif
                     case TzTable.COAView:
                         manager = new TzCOAViewManager();
                         break;
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.COATreeView:
                         manager = new TzCOATreeViewManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.COATreeViewState:
                         manager = new TzCOATreeViewStateManager();
                         break;
+#endif
                     case TzTable.FRTree:
                         manager = new TzFRTreeManager();
                         break;
@@ -245,48 +271,74 @@ namespace JalraRex
                     case TzTable.FRGroupItem:
                         manager = new TzFRGroupItemManager();
                         break;
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Country:
                         manager = new TzCountryManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.CostCenter:
                         manager = new TzCostCenterManager();
                         break;
+#endif
                     case TzTable.CostCenterMethod:
                         manager = new TzCostCenterMethodManager();
                         break;
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.CamtReport:
                         manager = new TzCamtReportManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.CounterDetail:
                         manager = new TzCounterDetailManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Creditor:
                         manager = new TzCreditorManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Currency:
                         manager = new TzCurrencyManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.CurrencyRate:
                         manager = new TzCurrencyRateManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.DataView:
                         manager = new TzDataViewManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Debtor:
                         manager = new TzDebtorManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.DefaultText:
                         manager = new TzDefaultTextManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Depreciation:
                         manager = new TzDepreciationManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.ESRDetail:
                         manager = new TzESRDetailManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.FiscalYear:
                         manager = new TzFiscalYearManager();
                         break;
+#endif
                     case TzTable.Interest:
                         manager = new TzInterestManager();
                         break;
@@ -296,54 +348,78 @@ namespace JalraRex
                     case TzTable.IsDefault:
                         manager = new TzIsDefaultManager();
                         break;
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Language:
                         manager = new TzLanguageManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.NumRange:
                         manager = new TzNumRangeManager();
                         break;
+#endif
                     case TzTable.Partner:
                         manager = new TzPartnerManager();
                         break;
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Party:
                         manager = new TzPartyManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.PayMethod:
                         manager = new TzPayMethodManager();
                         break;
+#endif
                     case TzTable.PayTerm:
                         manager = new TzPayTermManager();
                         break;
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.PayTermDetail:
                         manager = new TzPayTermDetailManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Person:
                         manager = new TzPersonManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.PartyProduct:
                         manager = new TzPartyProductManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.PaymentOrder:
                         manager = new TzPaymentOrderManager();
                         break;
+#endif
                     case TzTable.StandingOrder:
                         manager = new TzStandingOrderManager();
                         break;
                     case TzTable.StandingOrderInvoice:
                         manager = new TzStandingOrderInvoiceManager();
                         break;
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.RecurrentTransaction:
                         manager = new TzRecurrentTransactionManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.RecurrentTransactionLink:
                         manager = new TzRecurrentTransactionLinkManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Reminder:
                         manager = new TzReminderManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.ReminderDetail:
                         manager = new TzReminderDetailManager();
                         break;
+#endif
                     case TzTable.ReminderFee:
                         manager = new TzReminderFeeManager();
                         break;
@@ -353,30 +429,46 @@ namespace JalraRex
                     case TzTable.ReminderMessageTitle:
                         manager = new TzReminderMessageTitleManager();
                         break;
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.RepLanguage:
                         manager = new TzRepLanguageManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Report:
                         manager = new TzReportManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.ReportBody:
                         manager = new TzReportBodyManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.ReportFilter:
                         manager = new TzReportFilterManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.ReportFilterBody:
                         manager = new TzReportFilterBodyManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.ReportString:
                         manager = new TzReportStringManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.ReportTitle:
                         manager = new TzReportTitleManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.ReportTransaction:
                         manager = new TzReportTransactionManager();
                         break;
+#endif
                     case TzTable.Template:
                         manager = new TzTemplateManager();
                         break;
@@ -386,39 +478,57 @@ namespace JalraRex
                     case TzTable.TemplateRecord:
                         manager = new TzTemplateRecordManager();
                         break;
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Transaction:
                         manager = new TzTransactionManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.UserAccount:
                         manager = new TzUserAccountManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.UserClient:
                         manager = new TzUserClientManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.UserFiscalYear:
                         manager = new TzUserFiscalYearManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.UserGroup:
                         manager = new TzUserGroupManager();
                         break;
+#endif
                     case TzTable.VAT:
                         manager = new TzVATManager();
                         break;
                     case TzTable.VATGroup:
                         manager = new TzVATGroupManager();
                         break;
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.VATGroupDetail:
                         manager = new TzVATGroupDetailManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.VATPeriod:
                         manager = new TzVATPeriodManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.VATPeriodGroup:
                         manager = new TzVATPeriodGroupManager();
                         break;
+#endif
+#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.VATRate:
                         manager = new TzVATRateManager();
                         break;
+#endif
                     case TzTable.ZIP:
                         manager = new TzZIPManager();
                         break;
@@ -557,6 +667,7 @@ namespace JalraRex
 
         private bool FindIDCore(TzTable tableEnum, object ID, ref object ID_New, bool allowDB_IDs)
         {
+#if TABELLENMANAGER_AUSSTEHEND
             if (tableEnum == TzTable.Invoice)
             {
                 TzTransactionManager manager = (TzTransactionManager)GetManager(TzTable.Transaction);
@@ -566,6 +677,7 @@ namespace JalraRex
                     return true;
                 }
             }
+#endif
             bool bFind = false;
             TzTableManager tableManager = (TzTableManager)GetManager(tableEnum);
             if (tableManager != null)
@@ -898,7 +1010,7 @@ namespace JalraRex
                             finalClients.Add(otherClient);
                     }
                 }
-                Action action = () =>
+                System.Action action = () =>
                 {
                     foreach (var fc in finalClients)
                         fc.SendGlobalClients(TZ_CI);
@@ -1015,7 +1127,7 @@ namespace JalraRex
             this.mandalinkDocDate = settings.MandalinkDocDate;
             this.mandalinkModifyDate = settings.MandalinkModifyDate;
             this.exportKind = settings.ExportKind;
-            this.systemDataState = settings.SystemDataState;
+            this.systemDataState = (CheckState)settings.SystemDataState;
             this.withUserData = settings.WithUserData;
             this.isAnonymized = settings.IsAnonymized;
             ds_out = ds;
@@ -1073,9 +1185,10 @@ namespace JalraRex
                     if (!exportFilter.Contains(TzTable.Party))
                         frnFilter |= TzFilter.EmptyFilter | TzTable.Debtor | TzTable.Creditor | TzTable.PayMethod | TzTable.PartyProduct;
                     if (!exportFilter.Contains(TzTable.Transaction))
-                        frnFilter |= TzFilter.EmptyFilter | TzTable.Transaction | TzTable.WithHolding | TzTable.Invoice | TzTable.InvoiceExpense | 
-                            TzTable.InvoiceItem2 | TzTable.InvoicePrepayment | TzTable.InvoiceBalance | TzTable.PaymentOrder | TzTable.PaymentOrderSupplement | 
-                            TzTable.PaymentOrderBalance;
+                        // WithHolding, InvoiceExpense, InvoiceItem2, InvoicePrepayment, PaymentOrderSupplement und
+                        // PaymentOrderBalance sind Tabellen eines anderen Schemas: hier gibt es sie nicht
+                        frnFilter |= TzFilter.EmptyFilter | TzTable.Transaction | TzTable.Invoice |
+                            TzTable.InvoiceBalance | TzTable.PaymentOrder;
                     if (!exportFilter.Contains(TzTable.Invoice))
                         frnFilter |= TzFilter.EmptyFilter | TzTable.Invoice;
                 }

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 
-using BizBus.Messaging.Obbenix;
 
 namespace JalraRex
 {

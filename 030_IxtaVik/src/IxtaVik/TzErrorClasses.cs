@@ -26,6 +26,8 @@ namespace IxtaVik
 		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
 		OP_INSERT = New,
 		Overwrite = Override,
+		// TzDataManager (Vorgabe): nur mit dem bestehenden Beleg verknüpfen
+		LinkOnly = UseExisting,
 	}
 
     public enum TzErrorLevel
@@ -104,6 +106,8 @@ namespace IxtaVik
 		WithSelectedData = CUSTOM,
 		Dump = CUSTOM,
 		All = CUSTOM,
+		// TzDataManager: ohne besondere Art, Export nach Tabellenfilter
+		ExportKind_Unknown = CUSTOM,
 	}
 
 	public enum TzExportTarget

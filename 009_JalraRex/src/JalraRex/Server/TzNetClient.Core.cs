@@ -901,6 +901,7 @@ namespace JalraRex
                 m_isAborted = false;
                 m_prevCmd = m_cmd;
                 m_cmd = readQuery.Cmd;
+                this.readQuery = readQuery;
                 m_ds_in = readQuery.DS ?? new DataSet("DS");
                 m_ds_out = dsOut;
                 err = TzCommandError.OK;

@@ -3,7 +3,6 @@ using System.Data;
 using System.Collections;
 using IxtaVik;
 using System.Collections.Generic;
-using TZ_CI.sqlHelper;
 using System.Data;
 
 namespace JalraRex

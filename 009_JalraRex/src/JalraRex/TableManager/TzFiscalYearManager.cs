@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using IxtaVik;
-using combit;
-using combit.DataProject;
-using TZ_CI.sqlHelper;
 using JalraRex;
 
 namespace JalraRex

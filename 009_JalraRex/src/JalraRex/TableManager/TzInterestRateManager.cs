@@ -1,7 +1,4 @@
 using IxtaVik;
-using combit;
-using combit.DataProject;
-using TZ_CI.sqlHelper;
 using JalraRex;
 
 namespace JalraRex

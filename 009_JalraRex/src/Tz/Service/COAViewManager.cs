@@ -1,7 +1,4 @@
 using IxtaVik;
-using IxtaVik.Ext;
-using JalraRex.Utils.Helpers;
-using IxtaVik.Utils;
 
 namespace JalraRex
 {

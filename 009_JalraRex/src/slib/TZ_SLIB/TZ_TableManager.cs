@@ -6,7 +6,7 @@ using IxtaVik;
 
 namespace JalraRex
 {
-	abstract class TzTableManager : TzBaseManager
+	abstract partial class TzTableManager : TzBaseManager
 	{
 		//-------------
 		const string STRING_userFID = "userFID";
@@ -493,22 +493,8 @@ namespace JalraRex
 			for(int j = 0; j < count_temp; j++)
 			{
 				TzDataRow zRow = new TzDataRow(dt_Temp.Rows[j]);
-				if(zRow.TableEnum == TzTable.Account)
-				{
-					dbm.Table = this.TableEnum;
-					dbm.SelFlt = this.dbm.SelFlt.Empty;
-					dbm.FrnFlt = this.dbm.FrnFlt.Empty | TzAccountFrnFilter.UserFID | TzAccountFrnFilter.GroupFID;
-					dbm.Criteria.Add(this.PKey.Enum, TzSQLOperator.Equal, zRow.PKey.Value, true);
-					dbm.Criteria.Add(TzAccountFrnFilter.ClientFID, TzSQLOperator.Equal, parent.clientID, true);
-					TzDataTable ttemp = null;
-					ret = dbm.dbSelect(out ttemp);
-					if(ret != 0) return ret;
-					if(ttemp.Rows.Count == 1)
-					{
-						zRow[TzAccountFrnFilter.UserFID].Value = ttemp.Rows[0][TzAccountFrnFilter.UserFID].Value;
-						zRow[TzAccountFrnFilter.GroupFID].Value = ttemp.Rows[0][TzAccountFrnFilter.GroupFID].Value;
-					}
-				}
+				// Konten doppelter Zeilen bekamen hier Benutzer und Gruppe (userFID/groupFID) ihres Datenbankkontos:
+				// diese Spalten hat das Konto in diesem Schema nicht
 				ret = AddError(new TzWarningItem(isRemoveDuplicatedRows ? TzCommandError.WARNING_SL_CoincidenceRowRemoved : TzCommandError.WARNING_SL_CoincedenceDataTable, zRow));
 				if(ret != 0) return ret;
 				ArrayRemoveItems.Add(zRow.PKey.Value);

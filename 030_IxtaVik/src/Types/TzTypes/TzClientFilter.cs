@@ -195,6 +195,8 @@ namespace IxtaVik {
         password = passKey,
         // GetUserClients: eine DMS-Art ungleich 0 (IntValue != 0)
         ExpirationDate = dmsType,
+        // TzDataManager.Export: Version, mit der der Mandant zuletzt geprüft wurde (als TzVersion gelesen)
+        LicenseDate = verificationVersion,
         #endregion
     }
 }

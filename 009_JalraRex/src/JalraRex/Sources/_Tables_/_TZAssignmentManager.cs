@@ -1,7 +1,6 @@
 using IxtaVik;
 using ZenveRa;
 
-using JalraRex.Utils.DB;
 using JalraRex.Utils;
 
 namespace JalraRex

@@ -7,8 +7,6 @@ using IxtaVik;
 using IxtaVik.IBAN;
 using ZenveRa;
 using JalraRex.Utils;
-using JalraRex.Utils.DB;
-using JalraRex.Utils.Helpers;
 
 namespace JalraRex
 {

@@ -2,8 +2,6 @@ using IxtaVik;
 using ZenveRa;
 
 using JalraRex.Utils;
-using JalraRex.Utils.DB;
-using JalraRex.Utils.Helpers;
 
 namespace JalraRex
 {

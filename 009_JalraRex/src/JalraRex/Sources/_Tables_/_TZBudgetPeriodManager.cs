@@ -8,8 +8,6 @@ using IxtaVik;
 using ZenveRa;
 
 using JalraRex.Utils;
-using JalraRex.Utils.DB;
-using JalraRex.Utils.Helpers;
 
 namespace JalraRex
 {

@@ -2,9 +2,6 @@ using System;
 using System.Data;
 
 using IxtaVik;
-using IxtaVik.Ext;
-using JalraRex.Utils.Helpers;
-using IxtaVik.Utils;
 
 namespace JalraRex
 {

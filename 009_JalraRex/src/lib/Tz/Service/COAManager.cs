@@ -1,8 +1,4 @@
 using IxtaVik;
-using IxtaVik.Ext;
-using ObbenixProjLib.DB2.Sys;
-using JalraRex.Utils.Helpers;
-using IxtaVik.Utils;
 
 namespace JalraRex
 {

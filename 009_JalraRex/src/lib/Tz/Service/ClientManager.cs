@@ -4,10 +4,6 @@ using System.Data;
 using System.IO;
 
 using IxtaVik;
-using IxtaVik.Ext;
-using ObbenixProjLib.DB2.Sys;
-using JalraRex.Utils.Helpers;
-using IxtaVik.Utils;
 
 namespace JalraRex
 {

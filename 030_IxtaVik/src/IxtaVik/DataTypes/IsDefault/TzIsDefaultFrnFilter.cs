@@ -52,6 +52,8 @@ namespace IxtaVik
 				#region Aliasnamen (009_JalraRex)
 				// Namen, unter denen 009_JalraRex die Spalten anspricht
 				flCURRENCY_CODE = defCurrencyCode,
+				// TzIsDefaultManager.OnCheckRow: die alte gemeinsame Zahlungsbedingung, übernommen für Debitoren und Kreditoren
+				DebtorWriteOffAccountFID = defPaymentTermFID,
 				#endregion
 	}
 }

@@ -6,6 +6,10 @@ namespace IxtaVik
         WITH_PARTY_EXIST_WARNING,
         NEW_PARTY,
         UPDATE_PARTY,
-        WITH_NEW_ACCOUNT_WARNING
+        WITH_NEW_ACCOUNT_WARNING,
+        // Aktion einer Datensicht beim Import (TzDataManager.dvAction): Zeile einfügen, ändern oder löschen
+        Insert,
+        Update,
+        Delete,
     }
 }

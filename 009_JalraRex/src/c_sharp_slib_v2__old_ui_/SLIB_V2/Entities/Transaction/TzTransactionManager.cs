@@ -4,9 +4,7 @@ using System.Linq;
 using System.Text;
 using IxtaVik;
 using IxtaVik.ESR;
-using IxtaVik.Shared.Exceptions;
 using IxtaVik.Shared.Helpers;
-using IxtaVik.Shared.Validators;
 using PaymentTypeHelper = IxtaVik.Shared.Helpers.PaymentTypeHelper;
 
 namespace JalraRex

@@ -1,6 +1,5 @@
 using JalraRex.MasterDB;
 using System.Data;
-using ObbenixConstant;
 using IxtaVik;
 
 namespace JalraRex

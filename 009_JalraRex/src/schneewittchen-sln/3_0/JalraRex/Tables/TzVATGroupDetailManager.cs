@@ -1,4 +1,3 @@
-using ObbenixConstant;
 using IxtaVik;
 
 namespace JalraRex

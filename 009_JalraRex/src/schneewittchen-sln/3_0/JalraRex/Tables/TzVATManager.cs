@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using ObbenixConstant;
 using IxtaVik;
 
 namespace JalraRex

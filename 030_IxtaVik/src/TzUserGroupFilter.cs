@@ -28,6 +28,8 @@ namespace IxtaVik {
 		IsSystem = isSystem,
 		SAR = sar,
 		UserGroup = userGroupID,
+		// TzUserGroupManager: Kurzname, unter dem die Gruppe gesucht wird
+		Abbreviation = name,
 		#endregion
 	}
 
@@ -51,6 +53,8 @@ namespace IxtaVik {
 		Description = locDescription,
 		IsNew = isNew,
 		DBID = dbID,
+		// TzUserGroupManager: ID der Datenbank, aus der die Gruppe stammt
+		FremdID = dbID,
 		#endregion
 	}
 }

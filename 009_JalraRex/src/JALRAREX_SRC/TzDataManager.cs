@@ -195,11 +195,9 @@ namespace JalraRex
                         manager = new TzAccountManager();
                         break;
 #endif
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.AccountArea:
                         manager = new TzAccountAreaManager();
                         break;
-#endif
 #if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Assignment:
                         manager = new TzAssignmentManager();
@@ -231,16 +229,12 @@ namespace JalraRex
                         manager = new TzBudgetPeriodManager();
                         break;
 #endif
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Client:
                         manager = new TzClientManager();
                         break;
-#endif
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.COA:
                         manager = new TzCOAManager();
                         break;
-#endif
 #if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.COAGridColumn:
                         manager = new TzCOAGridColumnManager();
@@ -276,11 +270,9 @@ namespace JalraRex
                         manager = new TzCountryManager();
                         break;
 #endif
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.CostCenter:
                         manager = new TzCostCenterManager();
                         break;
-#endif
                     case TzTable.CostCenterMethod:
                         manager = new TzCostCenterMethodManager();
                         break;
@@ -334,11 +326,9 @@ namespace JalraRex
                         manager = new TzESRDetailManager();
                         break;
 #endif
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.FiscalYear:
                         manager = new TzFiscalYearManager();
                         break;
-#endif
                     case TzTable.Interest:
                         manager = new TzInterestManager();
                         break;
@@ -483,26 +473,20 @@ namespace JalraRex
                         manager = new TzTransactionManager();
                         break;
 #endif
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.UserAccount:
                         manager = new TzUserAccountManager();
                         break;
-#endif
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.UserClient:
                         manager = new TzUserClientManager();
                         break;
-#endif
 #if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.UserFiscalYear:
                         manager = new TzUserFiscalYearManager();
                         break;
 #endif
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.UserGroup:
                         manager = new TzUserGroupManager();
                         break;
-#endif
                     case TzTable.VAT:
                         manager = new TzVATManager();
                         break;

@@ -140,8 +140,7 @@ namespace JalraRex
 							dts.Rows[0][TzCostCenterFilter.parentFID].Value;
 						row[TzCostCenterFilter.groupFID].Value =
 							dts.Rows[0][TzCostCenterFilter.groupFID].Value;
-						row[TzCostCenterFilter.isReconciliation].Value =
-							dts.Rows[0][TzCostCenterFilter.isReconciliation].Value;
+						// isReconciliation: Spalte eines anderen Schemas, hier nicht vorhanden
 
 						error = OnUpdateRow(ID, row);
 						if (error != TzCommandError.csmcrOK)
@@ -261,7 +260,8 @@ namespace JalraRex
 				dbm.Criteria.Add(TzCostCenterFilter.groupFID, TzSQLOperator.soEqual, 0, true);
 				dbm.Criteria.Add(TzCostCenterFilter.isCostObject, TzSQLOperator.soEqual,
 					row[TzCostCenterFilter.isCostObject].BooleanValue, true);
-				dbm.Criteria.Add(TzCostCenterFrnFilter.isArchived, TzSQLOperator.soEqual, false, true);
+				// archiviert heisst in diesem Schema inaktiv
+				dbm.Criteria.Add(TzCostCenterFilter.isInactive, TzSQLOperator.soEqual, false, true);
 				TzDataTable rootTable = null;
 				error = dbm.dbSelect(out rootTable);
 				if (error != TzCommandError.csmcrOK)
@@ -329,7 +329,8 @@ namespace JalraRex
 				TzDBManager dbm = manager.dbm;
 				dbm.Table = TzTable.tbCostCenter;
 				dbm.SelFlt = dbm.SelFlt.All;
-				dbm.FrnFlt = dbm.FrnFlt.Empty | TzCostCenterFrnFilter.groupCode;
+				// der Code der Gruppe (groupCode) ist keine Spalte dieses Schemas; gelesen wird er hier nicht
+				dbm.FrnFlt = dbm.FrnFlt.Empty;
 				dbm.Criteria.Add(TzCostCenterFilter.isCostObject, TzSQLOperator.soEqual, false, true);
 				dbm.Criteria.Add(
 					TzCostCenterFilter.clientFID, TzSQLOperator.soEqual, manager.parent.clientID, true);

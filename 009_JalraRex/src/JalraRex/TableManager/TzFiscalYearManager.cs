@@ -111,7 +111,6 @@ namespace JalraRex
                 row[TzFiscalYearFilter.MinTransDate].Value = new DateTime(dt.Year, 1, 1);
                 row[TzFiscalYearFilter.MaxTransDate].Value = new DateTime(dt.Year, 12, 31);
                 row[TzFiscalYearFilter.Locked].Value = false;
-                row[TzFiscalYearFilter.ParentFiscalYearFID].Value = -1;
                 row[TzFiscalYearFilter.Name].Value = dt.Year.ToString();
 
                 this.dt_FiscalYears_Sorted.Rows.Add(row);
@@ -222,7 +221,7 @@ namespace JalraRex
 
             if(this.refreshTable != null)
             {
-                ClientCache.GetData(this.parent.clientGUID).RefreshFiscalYears(this.refreshTable);
+                TZ_CI.sqlHelper.ClientCache.GetData(this.parent.clientGUID)?.RefreshFiscalYears(this.refreshTable);
             }
         }
 
@@ -242,12 +241,9 @@ namespace JalraRex
             this.parent.isSendGlobalDataNeeded = true;
 
             int o_id = row.ID;
-            int otherClntFyId = row[TzFiscalYearFilter.OtherClientFYid].IntValue;
-
-            if (!this.parent.IsLocal)
-            {
-                row[TzFiscalYearFilter.OtherClientFYid].Value = -1;
-            }
+            // OtherClientFYid (Geschäftsjahr eines anderen Mandanten, dessen Konten übernommen werden) ist eine Spalte
+            // eines anderen Schemas: hier gibt es sie nicht
+            int otherClntFyId = -1;
 
             row[TzFiscalYearFilter.DefDateFrom].Value = row[TzFiscalYearFilter.DefDateFrom].DateValue;
             row[TzFiscalYearFilter.DefDateUntil].Value = row[TzFiscalYearFilter.DefDateUntil].DateValue;
@@ -356,8 +352,6 @@ namespace JalraRex
 
             if (otherClntFyId != -1)
             {
-                row[TzFiscalYearFilter.OtherClientFYid].Value = -1;
-
                 this.hash_Account.Add(otherClntFyId, n_id);
             }
 
@@ -370,12 +364,11 @@ namespace JalraRex
         {
             this.parent.isSendGlobalDataNeeded = true;
 
-            int originalFyId = row[TzFiscalYearFilter.OtherClientFYid].IntValue;
+            // OtherClientFYid: Spalte eines anderen Schemas (siehe OnImportRow)
+            int originalFyId = -1;
 
             if (originalFyId != -1)
             {
-                row[TzFiscalYearFilter.OtherClientFYid].Value = -1;
-
                 this.hash_Account.Add(originalFyId, (int)dbID);
             }
 			

@@ -98,6 +98,8 @@ namespace IxtaVik
 		flCODE = code,
 		flCOMMENT = comment,
 		flNAME = name,
+		// TzCostCenterManager: Kostenträger (Projekt) statt Kostenstelle
+		isCostObject = isProject,
 		#endregion
 	}
 }

@@ -197,6 +197,10 @@ namespace IxtaVik {
         ExpirationDate = dmsType,
         // TzDataManager.Export: Version, mit der der Mandant zuletzt geprüft wurde (als TzVersion gelesen)
         LicenseDate = verificationVersion,
+        // TzClientManager: Programmversion, mit der der Mandant angelegt (version, creationDate) und zuletzt geprüft wurde
+        ObbenixSourceVersion = version,
+        ObbenixSourceDate = creationDate,
+        ObbenixFileVersion = verificationVersion,
         #endregion
     }
 }

@@ -6,7 +6,7 @@ namespace JalraRex
     /// <summary>
     /// Hilfen zu den Mandanten einer Datenbank (von CheckDatabase und InitClientCache gerufen)
     /// </summary>
-    internal static class ClientHelper
+    internal static partial class ClientHelper
     {
         /// <summary>
         /// Liest die Mandanten der offenen Datenbank für den Cache des Servers; jede Zeile trägt die ID ihrer Datenbank

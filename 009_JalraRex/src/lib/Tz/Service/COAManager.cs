@@ -31,7 +31,6 @@ namespace JalraRex
                 TzDataRow row = new TzDataRow(TableEnum);
                 row[TzCOAFilter.ID].Value = 1;
                 row[TzCOAFilter.COA_Name].Value = CreateCOAName();
-                row[TzCOAFilter.Delete].Value = true;
                 DS_OUT.Tables.Add(row.ExportPrimaryToDataTable());
                 return TzCommandError.None;
             }

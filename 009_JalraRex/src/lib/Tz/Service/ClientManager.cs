@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 
 using IxtaVik;
 
@@ -26,7 +27,8 @@ namespace JalraRex
         internal override void Init()
         {
             base.Init();
-            enumClientFID = TzClientFilter.None;
+            // der Mandant selbst hat keinen Verweis auf einen Mandanten
+            enumClientFID = null;
 
         }
 
@@ -188,7 +190,6 @@ namespace JalraRex
                 TzDataRow row = new TzDataRow(TableEnum);
                 row[TzClientFilter.ID].Value = "1";
                 row[TzClientFilter.ClientName].Value = "Client";
-                row[TzClientFilter.IsActive].Value = false;
                 DS_OUT.Tables.Add(row.ExportPrimaryToDataTable());
                 return TzCommandError.None;
             }

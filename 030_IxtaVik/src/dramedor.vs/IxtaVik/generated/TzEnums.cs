@@ -1623,6 +1623,8 @@ namespace IxtaVik {
         Password = passwordUser,
         SaR = sar,
         UserGroup = userGroupName,
+        // TzUserAccountManager: Gruppe, der ein importierter Benutzer zugeordnet wird
+        RefImportUserGroupName = userGroupName,
         #endregion
     }
     #endregion

@@ -53,6 +53,8 @@ namespace IxtaVik
         IsBalance = balanceOrNominal,
         YearID = clientFID,
         tzClient_ID = clientFID,
+        // TzAccountAreaManager.OnUpdateRow: Art des Bereichs (Bilanz/Erfolg), die sich nicht ändern darf, solange Konten ihn nutzen
+        tzDefault = balanceOrNominal,
         #endregion
     }
     #endregion
@@ -190,6 +192,10 @@ namespace IxtaVik
         ftPkey = accountID,
         tintAccountID = accountID,
         tzID = accountID,
+        // TzResultManager.SetStartingBalance: Anfangssaldo in Fremdwährung eines Kontos in der Leitwährung
+        flt_StartingBalanceForFirmAccount = startingBalanceFC,
+        // TzFiscalYearManager: Kontoart 1/2 (Aktiven/Passiven) wird ins neue Jahr vorgetragen
+        CumulationType = accTypeFID,
         #endregion
     }
     [TzSetupTable(TzTable.Account,true)]
@@ -392,6 +398,8 @@ namespace IxtaVik
         tintClientID = clientFID,
         tzBereichs_ID = accAreaFID,
         tzaClientID = clientFID,
+        // TzResultManager.SetStartingBalance: Konto in der Leitwährung (dort gilt der Anfangssaldo auch als FW-Saldo)
+        flt_FirmAccount = isKCAccount,
         vat = vatCode,
         #endregion
     }

@@ -118,8 +118,7 @@ namespace JalraRex
                 byte[] salt = TzUtils.generateSalt();
                 row[TzUserAccountFilter.PasswordHash].Value = TzUtils.getHashSHA256(userLogin.ToLower(), salt);
                 row[TzUserAccountFilter.Salt].Value = salt;
-                row[TzUserAccountFilter.PasswordChangeRequired].Value = true;
-                row[TzUserAccountFilter.PasswordChangeDate].Value = TzIxtaVikHelper.SqlDateTime(DateTime.Now);
+                // PasswordChangeRequired/PasswordChangeDate: Spalten eines anderen Schemas, das Benutzerkonto hier hat sie nicht
             }
             else
             {
@@ -140,7 +139,6 @@ namespace JalraRex
                     return Result;
 
                 row[TzUserAccountFilter.UserGroupFID].Value = v_userGroup.userGroupID;
-                row[TzUserAccountFilter.PasswordChangeRequired].Value = true;
             }
             else
                 row[TzUserAccountFilter.UserGroupFID].Value = v_userGroup.userGroupID;
@@ -195,9 +193,6 @@ namespace JalraRex
                 Result = dbm.dbSelect(out tbl);
                 if (Result != TzCommandError.NoError)
                     return Result;
-
-                foreach (var r in tbl.Rows)
-                    r[TzUserAccountFilter.PasswordChangeRequired].Value = true;
 
                 TzFilter filter = new TzFilter(tbl.TableInfo.FilterPrimary) ^ TzUserAccountFilter.PasswordHash ^ TzUserAccountFilter.Salt;
 

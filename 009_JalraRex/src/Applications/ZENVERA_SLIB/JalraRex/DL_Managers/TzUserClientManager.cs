@@ -37,12 +37,8 @@ namespace JalraRex
                     foreach (DataRow drow in dt.Rows)
                     {
                         TzDataRow newRow = new TzDataRow(drow);
-                        if (!parent.isClientMigration && !parent.isBackupRestore)
-                        {
-                            newRow[TzUserClientFilter.HasKeyReader].Value = false;
-                            newRow[TzUserClientFilter.HasDataEntry].Value = false;
-                            newRow[TzUserClientFilter.HasAccounting].Value = false;
-                        }
+                        // ausser bei Migration/Wiederherstellung wurden hier die Zusatzmodule HasKeyReader, HasDataEntry
+                        // und HasAccounting eines anderen Schemas abgeschaltet: diese Spalten hat UserClient hier nicht
                         Result = base.ImportRow(newRow, false);
                         if (Result != 0)
                             return Result;

@@ -15,9 +15,9 @@ namespace JalraRex
         {
             base.Init();
 
+            // IsActive ist eine Spalte eines anderen Schemas
             updFilter = updFilter.Empty
-                | TzUserGroupFilter.Abbreviation
-                | TzUserGroupFilter.IsActive;
+                | TzUserGroupFilter.Abbreviation;
         }
 
         internal override TzCommandError Import()
@@ -62,8 +62,7 @@ namespace JalraRex
                 if (parent.IsLocal)
                     row[TzUserGroupFilter.SAR].Value = TZ_CI.SAR.ToString();
 
-                row[TzUserGroupFilter.IsActive].Value = false;
-                row[TzUserGroupFilter.ExpireDate].Value = System.Data.SqlTypes.SqlDateTime.MinValue.Value;
+                // IsActive/ExpireDate: Spalten eines anderen Schemas, die Gruppe hat sie hier nicht
                 row[TzUserGroupFrnFilter.FremdID].Value = fremdID;
             }
             else

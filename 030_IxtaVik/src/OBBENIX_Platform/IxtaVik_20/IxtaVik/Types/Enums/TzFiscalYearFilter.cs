@@ -234,6 +234,8 @@ namespace IxtaVik
 		UserID = userName,
 		// InitClientCache (aus CheckDatabase) liest die Geschäftsjahre mit dem GUID ihres Mandanten
 		FISCAL_YEAR_FLT = clientGUID,
+		// TzFiscalYearManager: die Fremdspalten, mit denen der Cache des Servers die Geschäftsjahre führt
+		WithAccounts = clientGUID,
 		#endregion
 	}
 }

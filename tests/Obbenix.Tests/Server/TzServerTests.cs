@@ -237,12 +237,15 @@ namespace Obbenix.Tests.Server
 
                 // Mandantenliste wie 024 TzClientManager.LoadClients (Tabelle Client)
                 Guid clientGuid;
+                int clientID;
                 using (TzQuery answer = c.Ask(TzCommand.C_READ_A_CLIENT_LIST))
                 {
                     Assert.Equal(TzCommandError.OK, answer.Result);
-                    DataRow client = Assert.Single(answer.DS.Tables["Client"].Rows.Cast<DataRow>());
-                    Assert.Equal(TzServerFixture.ClientName, ((string)client["name"]).Trim());
+                    // andere Tests der Sammlung legen weitere Mandanten an
+                    DataRow client = Assert.Single(answer.DS.Tables["Client"].Rows.Cast<DataRow>(),
+                        r => ((string)r["name"]).Trim() == TzServerFixture.ClientName);
                     clientGuid = (Guid)client["GUID"];
+                    clientID = (int)client["clientID"];
                 }
 
                 // Mandant wählen wie 024 SetGlobalClientQuery: die Antwort trägt seine Geschäftsjahre (Tabelle FiscalYear)
@@ -253,7 +256,8 @@ namespace Obbenix.Tests.Server
                 using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, ds))
                 {
                     Assert.Equal(TzCommandError.OK, answer.Result);
-                    DataRow fy = Assert.Single(answer.DS.Tables["FiscalYear"].Rows.Cast<DataRow>());
+                    // die Geschäftsjahre aller Mandanten des Benutzers; andere Tests legen weitere an
+                    DataRow fy = Assert.Single(answer.DS.Tables["FiscalYear"].Rows.Cast<DataRow>(), r => (int)r["clientFID"] == clientID);
                     Assert.Equal(TzServerFixture.FiscalYearName, ((string)fy["name"]).Trim());
                     Assert.Equal(new DateTime(2026, 12, 31), ((DateTime)fy["dateUntil"]).Date);
                     Assert.Equal(answer.DS.Tables["Current"].Rows[0]["currFiscalYearFID"], fy["fiscalYearID"]);

@@ -47,6 +47,8 @@ namespace JalraRex
             { TzCommand.CMD_GLOBAL_USER_CONFIG_SAVE, c => c.bllSaveUserConfig() },
             { TzCommand.CMD_USER_SET_CERTIFICATE, c => c.bllSetUserCertificate() },
             { TzCommand.CMD_USER_GET_CERTIFICATE, c => c.bllGetUserCertificate() },
+            // Buchhaltung (issue 15): Mandanten und Geschäftsjahre (TZ_2023/TzNetClient.NewClient.cs)
+            { TzCommand.CMD_CLIENT_NEW, c => c.bllNewClient() },
         };
 
         /// <summary>

@@ -27,8 +27,9 @@ namespace JalraRex
         internal override void Init()
         {
             base.Init();
-            // der Mandant selbst hat keinen Verweis auf einen Mandanten
+            // der Mandant selbst hat keinen Verweis auf einen Mandanten (sein Schlüssel clientID ist keiner)
             enumClientFID = null;
+            isHaveClientFID = false;
 
         }
 

@@ -281,7 +281,9 @@ namespace IxtaVik
                     {
                         TzFieldAttribute attr = TzAttributProvider.GetFieldAttribute(frnEnumField);
                         FieldAttributes.Add(frnEnumField, attr);
-                        if (attr != null)
+                        // ein Fremdfeld mit dem Namen einer Spalte der Tabelle (TzPersonFrnFilter.isMale, veraltet) ist diese
+                        // Spalte: kein zweites Mal (sonst bricht FieldIndexByName.Add den Aufbau der Tabelle ab)
+                        if (attr != null && !FieldIndexByName.ContainsKey(attr.Name))
                         {
                             Filter = Filter | frnEnumField;
                             FilterSecondary = FilterSecondary | frnEnumField;

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.SqlServerCe;
 using System.Security.Principal;
 
 using IxtaVik;

@@ -389,6 +389,8 @@ namespace IxtaVik
         Reset = INIT,
         Delete = DELETE,
         Save = SAVE,
+        // Ansicht geändert: der Server liest sie neu aus der Datenbank
+        Refresh = CHANGE,
     };
 
     // **************************************************
@@ -652,7 +654,11 @@ namespace IxtaVik
         NONE = 0,
         GRID = 1,
         VIRTUAL_GRID = 2,
-        PROPERTY_WINDOW = 3
+        PROPERTY_WINDOW = 3,
+        // nur die Daten, ohne Schema (Abfrage einer gespeicherten Ansicht)
+        OnlyData = 4,
+        // nur die zuletzt bearbeiteten Einträge (Tabelle LastEntries)
+        LastEntries = 5,
     }
 
     // **************************************************
@@ -723,6 +729,12 @@ namespace IxtaVik
         PartialData = 32,
         // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
         Static = STATIC,
+        // gespeicherte Ansicht des Benutzers
+        DataViewSaved = USER_DEF,
+        // ungespeicherte (temporäre) Filter
+        UnSaved = TEMP,
+        // Ansicht ohne eigene Filter
+        UnChanged = NONE,
     }
 
     // **************************************************

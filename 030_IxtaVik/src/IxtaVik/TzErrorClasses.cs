@@ -26,6 +26,8 @@ namespace IxtaVik
 		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
 		OP_INSERT = New,
 		Overwrite = Override,
+		// neue Buchung (Standard beim Übertragen von Datenansichts-Zeilen in andere Mandanten)
+		PostingOnly = New,
 	}
 
     public enum TzErrorLevel

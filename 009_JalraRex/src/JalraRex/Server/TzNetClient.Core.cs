@@ -372,6 +372,14 @@ namespace JalraRex
         internal TzDataView CurrentView { get; set; }
 
         /// <summary>
+        /// Art der offenen Datenansicht (NONE, wenn keine offen ist)
+        /// </summary>
+        internal TzDataViewEnum CurrentViewType
+        {
+            get { return CurrentView != null ? CurrentView.DataViewEnum : TzDataViewEnum.NONE; }
+        }
+
+        /// <summary>
         /// Wählt das Geschäftsjahr des Mandanten der Sitzung, dazu die MWST-Periode am Tag dateFrom (ohne Datum: heute,
         /// begrenzt auf das Geschäftsjahr), und speichert beides in der Zuordnung des Benutzers zum Mandanten
         /// </summary>
@@ -744,6 +752,36 @@ namespace JalraRex
             if (m_ds_out.Tables.Contains(table.TableName))
                 m_ds_out.Tables.Remove(table.TableName);
             m_ds_out.Tables.Add(table);
+        }
+
+        /// <summary>
+        /// Hängt eine Tabelle an ein DataSet (ohne DataSet: die Antwort). replace: eine gleichnamige Tabelle wird
+        /// ersetzt; sonst werden die Zeilen in die vorhandene gleichnamige Tabelle übernommen
+        /// </summary>
+        public void AddOutTable(DataTable table, DataSet ds, bool replace = true)
+        {
+            if (table == null)
+                return;
+            if (ds == null || ds == m_ds_out)
+            {
+                if (replace || !m_ds_out.Tables.Contains(table.TableName))
+                    AddOutTable(table);
+                else if (table != m_ds_out.Tables[table.TableName])
+                    m_ds_out.Tables[table.TableName].Merge(table);
+                return;
+            }
+            if (ds.Tables.Contains(table.TableName))
+            {
+                if (table == ds.Tables[table.TableName])
+                    return;
+                if (!replace)
+                {
+                    ds.Tables[table.TableName].Merge(table);
+                    return;
+                }
+                ds.Tables.Remove(table.TableName);
+            }
+            ds.Tables.Add(table.DataSet != null ? table.Copy() : table);
         }
 
         /// <summary>

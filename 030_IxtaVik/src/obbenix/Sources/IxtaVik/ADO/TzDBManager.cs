@@ -1149,6 +1149,14 @@ namespace IxtaVik
 			return true;
 		}
 
+		// Zeile einer Tabelle (mit ihrem rank) zur ID eines Eintrags
+		private bool GetSelectAllByIdString(string tableName, string idColumnName, object id)
+		{
+			CreateSqlCommand("SELECT * FROM " + this.GetTableName(tableName) + " WHERE [" + idColumnName + "] = @entryID");
+			cmd.Parameters.AddWithValue("@entryID", id);
+			return true;
+		}
+
 		private bool GetDropString(string tableName)
 		{
 			CreateSqlCommand("DROP TABLE " + this.GetTableName(tableName));
@@ -2393,6 +2401,15 @@ namespace IxtaVik
 		{
 			dt = null;
 			if (!this.GetSelectAllString(tableName, from, until))
+				return this.err;
+			this.err = this.dbFill(this.tableName, out dt);
+			return this.err;
+		}
+
+		public TzCommandError dbSelectAllById(string tableName, string idColumnName, object id, out DataTable dt)
+		{
+			dt = null;
+			if (!this.GetSelectAllByIdString(tableName, idColumnName, id))
 				return this.err;
 			this.err = this.dbFill(this.tableName, out dt);
 			return this.err;

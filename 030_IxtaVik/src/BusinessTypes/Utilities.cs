@@ -375,6 +375,9 @@ namespace IxtaVik {
 		[TzSQLQuery(@"IsNull((SELECT TOP 1  UC.useDMSViewer
 					 FROM UserClient UC
 					 WHERE UC.clientFID = [%Client%].clientID AND UC.userFID = ?), 0)", new object[] { TzFieldParam.userFID })]
-		userClient_useDMSViewer
+		userClient_useDMSViewer,
+		// MWST-Periode, zu der ein Bericht (MWST-Abrechnung) gehört; -1 ohne
+		[TzSQLQuery("IsNull((SELECT TOP 1 [RepVP].vatPeriodID FROM [VATPeriod] [RepVP] WHERE [RepVP].reportFID = [%Report%].reportID), -1)")]
+		report_vatPeriodFID
 	}
 }

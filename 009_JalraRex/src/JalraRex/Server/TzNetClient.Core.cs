@@ -873,6 +873,15 @@ namespace JalraRex
             return SAR != null && SAR.Access(area, method);
         }
 
+        /// <summary>
+        /// Recht auf einen Bericht: über den Bereich seines Berichtstyps (TzAccessItem); ein Typ ohne Bereich ist frei
+        /// </summary>
+        public bool Access(TzReportType reportType, TzAccessMethod method)
+        {
+            TzAccessItemAttribute item = TzAttributProvider.GetAttribute(reportType, typeof(TzAccessItemAttribute)) as TzAccessItemAttribute;
+            return item == null || Access(item.AccessArea, method);
+        }
+
         protected void SetSAR(SaR sar)
         {
             SAR = sar ?? new SaR();

@@ -567,5 +567,14 @@ namespace IxtaVik
         rptDocumentQRCode = GL_QRCODE,
         // Namen, unter denen die Aufrufer (024 TzClientManager) die Werte verwenden
         RST_UNKNOWN = NONE,
+        // Endmarke der Berichtstypen wie ALL, kein Bericht (TzReportHelper.GetNotAllowedTypes)
+        Last = ALL,
+        // Dokumentation eines benutzerdefinierten Berichts (Berichte des Mandanten, TzReportsManager)
+        AdditionalStatement = 96,
+        // Vorkalkulation (ADM); der Server sperrt diese Typen immer (TzReportHelper.GetNotAllowedTypes)
+        PreCalculation_ADM = 97,
+        PreCalculation_ADM_Zone = 98,
+        // QR-Code-Beleg der Buchungen (TzPostingDVManager, Tabelle QRCodeReport)
+        VatQR = GL_QRCODE,
     }
 }

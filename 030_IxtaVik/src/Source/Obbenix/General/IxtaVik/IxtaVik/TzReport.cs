@@ -112,6 +112,18 @@ namespace IxtaVik
         [TzReference("bodyHash", TzReportFilter.reportID, TzReportBodyFilter.bodyHash)]
         bodyHash,
 
+        /// <summary>
+        /// Die MWST-Periode, deren Abrechnung dieser Bericht ist (-1: keine).
+        /// </summary>
+        [TzField("vatPeriodFID", TzFieldType.Integer1m, TzCriteriaFilter.report_vatPeriodFID)]
+        vatPeriodFID,
+
+        /// <summary>
+        /// Der Eintrag des Berichtstyps (Tabelle ReportType).
+        /// </summary>
+        [TzReference("reportTypeFID", TzReportFilter.reportType, TzReportTypeFilter.reportTypeID)]
+        reportTypeFID,
+
         #region Aliasnamen (009_JalraRex)
         // Namen, unter denen 009_JalraRex die Spalten anspricht
         RepLanguageFID = repLanguageFID,
@@ -128,6 +140,10 @@ namespace IxtaVik
         TZ_REPFRN_LANG_ID = repLanguageFID,
         WithoutFrames = isWithoutFrames,
         languageID = repLanguageFID,
+        VatPeriodFID = vatPeriodFID,
+        ReportTypeFID = reportTypeFID,
+        // Filter gleich beim Aufruf zeigen (TzReportsManager setzt den Wert aus isShowProperties)
+        IsClientDependentFilter = isShowProperties,
         #endregion
     }
 }

@@ -65,5 +65,7 @@ namespace IxtaVik
         rgVAT = GL,
         Accounting = GL,
         Views = COA,
+        // alle Gruppen (TzReportsManager.SelectReportList)
+        ReportGroup = ALL,
     }
 }

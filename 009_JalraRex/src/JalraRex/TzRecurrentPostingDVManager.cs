@@ -6,28 +6,8 @@ using IxtaVik;
 
 namespace JalraRex
 {
-    internal class TzRecurrentPostingDVManager : TzDBDataViewManager // Page TzRecurrentPostingDataView 
+    internal partial class TzRecurrentPostingDVManager : TzDBDataViewManager // Page TzRecurrentPostingDataView 
     {
-        public DateTime ExecutionDate { get; private set; }
-        public bool DailyRounding { get; private set; }
-        public TzPersonRoleFilterEnum SourceFilter { get; private set; }
-
-        internal TzRecurrentPostingDVManager(TzNetClient TZ_CI) : base(TZ_CI) {
-            ExecutionDate = DateTime.Today;
-            DailyRounding = true;
-            SourceFilter = TzPersonRoleFilterEnum.Debit | TzPersonRoleFilterEnum.Receivable | TzPersonRoleFilterEnum.General;
-            if (SQLTransaction.CheckOnOptionalInputValues(TZ_CI.ds_in, "RecurrentSettings", 1, "executionDate", typeof(DateTime), "dailyRounding", typeof(bool), "sourceFilter", typeof(int)) == TzCommandError.SUCCEEDED) {
-                ExecutionDate = (DateTime)TZ_CI.ds_in.Tables["RecurrentSettings"].Rows[0]["executionDate"];
-                DailyRounding = (bool)TZ_CI.ds_in.Tables["RecurrentSettings"].Rows[0]["dailyRounding"];
-                SourceFilter = (TzPersonRoleFilterEnum)TZ_CI.ds_in.Tables["RecurrentSettings"].Rows[0]["sourceFilter"];
-            }
-        }
-
-        protected override TzDataViewEnum DataViewType
-        {
-            get { return TzDataViewEnum.Recurrent; }
-        }
-
         internal override TzCommandError FillSchema() {
             #region Fill Schema
 
@@ -72,15 +52,6 @@ namespace JalraRex
             #endregion
 
             return err;
-        }
-
-        protected override bool UseFiscalYearFilerOnExport
-        {
-            get { return false; }
-        }
-
-        protected override TzFilter GetExportFilter() {
-            return base.GetExportFilter() | TzTable.RecurrentPosting;
         }
 
         internal override TzCommandError FillDBManager(TzDBManager dbm, bool onlyVisible) {

@@ -5,29 +5,8 @@ using IxtaVik;
 
 namespace JalraRex
 {
-    internal class TzVATDVManager : TzDBDataViewManager // Page TzVATDataView
+    internal partial class TzVATDVManager : TzDBDataViewManager // Page TzVATDataView
     {
-        internal TzVATDVManager(TzNetClient TZ_CI) : base(TZ_CI) { }
-
-        protected override TzDataViewEnum DataViewType
-        {
-            get { return TzDataViewEnum.VAT; }
-        }
-
-        internal override TzCommandError FillSchema() {
-            TzCommandError err = base.FillSchema();
-
-            #region Get all Accounts
-            DataTable dtAccount = null;
-            err = OnAT.GetAccountTable(TZ_CI, ref dtAccount);
-            if (err != TzCommandError.SUCCEEDED)
-                return err;
-            TZ_CI.AddOutTable(dtAccount);
-            #endregion
-
-            return err;
-        }
-
         protected override TzCommandError OnCheckImportedDS(TzNetClient TZ_CI, DataSet ds, Guid clientGuid) {
 
             TzDataTable ImportedTable = new TzDataTable(ds.Tables["VATPeriod"]);
@@ -135,15 +114,6 @@ namespace JalraRex
                 return err;
 
             return base.OnCheckImportedDS(TZ_CI, ds, clientGuid);
-        }
-
-        protected override void OnPrepareExportedDS(TzNetClient TZ_CI, DataRow drImportSettings, DataSet ds, bool isForImport) {
-            if (isForImport && drImportSettings.Table.Columns.Contains("dateFrom") &&
-                !drImportSettings.IsNull("dateFrom") && drImportSettings.Table.Columns["dateFrom"].DataType == typeof(DateTime) &&
-                ds.Tables.Contains("VATPeriod") && ds.Tables["vatPeriod"].Columns.Contains("dateFrom")) {
-                ds.Tables["VATPeriod"].Rows[0]["dateFrom"] = drImportSettings["dateFrom"];
-            }
-            base.OnPrepareExportedDS(TZ_CI, drImportSettings, ds, isForImport);
         }
     }
 }

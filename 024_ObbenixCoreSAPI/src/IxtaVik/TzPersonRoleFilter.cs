@@ -25,6 +25,11 @@ namespace IxtaVik
       PartyPerson = 1,
       DebtorPerson = 2,     
       CreditorPerson = 4,
-      All = 7
+      All = 7,
+      // Quellen der wiederkehrenden Buchungen (009 TzRecurrentPostingDVManager): allgemeine Buchungen, Debitoren,
+      // Kreditoren (wie recurrent_personRoleFID: 1 allgemein, 2 Debitor, 3 Kreditor)
+      General = PartyPerson,
+      Receivable = DebtorPerson,
+      Debit = CreditorPerson,
    };
 }   

@@ -169,6 +169,8 @@ namespace IxtaVik
         code = isoCode,
         currencyName = name,
         #endregion
+        // Währungscode, nach dem die Datenansichten die Währungen für ihre Auswahl lesen (009 TzAccountDVManager, TzInvoiceDVManager)
+        ftBaseCurr = isoCode,
     }
 
     // **************************************************

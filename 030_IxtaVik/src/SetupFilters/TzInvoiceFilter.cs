@@ -349,5 +349,7 @@ namespace IxtaVik
         invoiceVATFID = vatFID,
         VAT_ID = vatFID,
         VatFID = vatFID,
+        // Feld der Rolle (Debitor/Kreditor), nach dem die Rechnungsansichten filtern (009 TzReceivablesInvoiceDVManager)
+        Receivable = personRoleFID,
     }
 }

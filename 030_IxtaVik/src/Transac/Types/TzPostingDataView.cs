@@ -320,6 +320,9 @@ namespace IxtaVik
 		[TzSelectField(false,informPosition: -1)]
 		[TzCriteriaField(TzFilterDependentType.Client)]
 		[TzOrderField]
-		isInCostCenterTransaction
+		isInCostCenterTransaction,
+
+		// Name, unter dem 009 (TzPostingDVManager.UseCCFilter) das Kriterium der Kostenstelle anspricht
+		CompanyContact = costCenterCode,
 	}
 }

@@ -2,30 +2,8 @@ using System.Data;
 
 namespace JalraRex
 {
-	internal class TzBankAccountDVManager : TzDBDataViewManager
+	internal partial class TzBankAccountDVManager : TzDBDataViewManager
 	{
-
-		#region TzBankAccountDVManager
-
-		/// <summary>
-		/// Constructor of the class.
-		/// </summary>
-		/// <param name="TZ_CI">Current <see cref="T:JalraRex.TzNetClient">TzNetClient</see> object</param>
-		internal TzBankAccountDVManager(TzNetClient TZ_CI) :
-			base(TZ_CI)
-		{
-		}
-
-		#endregion
-
-		#region DataViewType
-
-		protected override IxtaVik.TzDataViewEnum DataViewType
-		{
-			get { return IxtaVik.TzDataViewEnum.dvBakAccount; }
-		}
-
-		#endregion
 
 		#region FillSchema
 

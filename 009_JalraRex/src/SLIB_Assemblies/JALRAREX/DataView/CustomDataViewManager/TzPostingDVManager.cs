@@ -8,30 +8,8 @@ namespace JalraRex
 	/// <summary>
 	/// we need all ID, search, text, isLocked-fields and costcenter,vatAccount for statement and in searchs
 	/// </summary>
-	internal class TzPostingDVManager : TzTransactionDVManager
+	internal partial class TzPostingDVManager : TzTransactionDVManager
 	{
-		#region TzPostingDVManager
-
-		/// <summary>
-		/// Constructor of the class.
-		/// </summary>
-		/// <param name="TZ_CI">Current <see cref="JalraRex.TzNetClient"/> object</param>
-		internal TzPostingDVManager(TzNetClient TZ_CI) :
-			base(TZ_CI)
-		{
-		}
-
-		#endregion
-
-		#region DataViewType
-
-		protected override IxtaVik.TzDataViewEnum DataViewType
-		{
-			get { return IxtaVik.TzDataViewEnum.dvPosting; }
-		}
-
-		#endregion
-
 		#region FillSchema/FillMatchcodeSchema/FillData/SaveData
 
 		/// <summary>
@@ -99,30 +77,6 @@ namespace JalraRex
 		}
 
 		#endregion
-
-		/// <summary>
-		/// When we have the inheritance for postings
-		/// </summary>
-		internal override bool IsVirtualView
-		{
-			get
-			{
-				return true;
-			}
-		}
-
-		/// <summary>
-		/// Registers if to use the view "TC_PostingIsEqualCost"
-		/// </summary>
-		internal bool UseCCFilter
-		{
-			get
-			{
-				return m_dataView[IxtaVik.TzPostingDataView.CompanyContact].CriteriaField.SingleValue != null
-				|| m_dataView[IxtaVik.TzPostingDataView.CompanyContact].CriteriaField.FirstValue != null
-				|| m_dataView[IxtaVik.TzPostingDataView.CompanyContact].CriteriaField.LastValue != null;
-			}
-		}
 
 		#region FillDBTable/FillAllNullValueControls
 

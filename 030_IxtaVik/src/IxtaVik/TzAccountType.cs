@@ -1,0 +1,11 @@
+namespace IxtaVik
+{
+    /// <summary>
+    /// Kontoarten in der Zählung von TzAccountTypeEnum, unter den Namen der Datenansichten (009 TzFiscalYearDVManager)
+    /// </summary>
+    public enum TzAccountType
+    {
+        // Bilanzkonten (TzAccountTypeEnum.Balance)
+        atBalance = TzAccountTypeEnum.Balance,
+    }
+}

@@ -28,6 +28,8 @@ namespace IxtaVik
 		Overwrite = Override,
 		// TzDataManager (Vorgabe): nur mit dem bestehenden Beleg verknüpfen
 		LinkOnly = UseExisting,
+		// neue Buchung (Standard beim Übertragen von Datenansichts-Zeilen in andere Mandanten)
+		PostingOnly = New,
 	}
 
     public enum TzErrorLevel

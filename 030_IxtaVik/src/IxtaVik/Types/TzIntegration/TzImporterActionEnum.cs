@@ -11,5 +11,7 @@ namespace IxtaVik
         Insert,
         Update,
         Delete,
+        // Name, unter dem TzDBDataViewManager (009) die Vorgabe-Aktion verwendet: Zeilen hinzufügen
+        Add = Insert,
     }
 }

@@ -44,7 +44,8 @@ namespace BizBus.MessagingApi {
         public static void Stop() {
             if (_bus != null) {
                 TzServer.LogMessage(null, "BizBus disposing rebbitmq connection...");
-                _bus.Dispose();
+                // EasyNetQ 8: IBus selbst ist nicht IDisposable, der Advanced-Bus schliesst die Verbindung
+                (_bus.Advanced as IDisposable)?.Dispose();
                 _bus = null;
             }
         }

@@ -258,7 +258,7 @@ namespace IxtaVik
         #region Pfade
         public static string AppPath => AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
         public static string AppDataDirectory => GetAppDataDirectory();
-        public static string LogDirectory => Path.Combine(GetAppDataDirectory(), "Logs");
+        public static string LogDirectory => GetAppDataDirectory("Logs", true); // angelegt: Aufrufer (016 SQLUtility.log) schreiben ohne Prüfung hinein
         public static string LogDirectory2 => Path.Combine(GetCommonAppDirectory(), "Logs");
         public static string TempLogsDirectory => Path.Combine(GetTempDirectory(), "Logs");
         public static string StatementsPath => Path.Combine(GetAppDataDirectory(), "Statements");

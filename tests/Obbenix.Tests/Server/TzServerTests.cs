@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using IxtaVik;
 using JalraRex;
@@ -12,6 +13,7 @@ using JalraRex.Configurations;
 using JalraRex.MasterDB;
 using Obbenix.Tests.Database;
 using Obbenix.Tests.SqlServer;
+using PelvaTor;
 using Xunit;
 
 namespace Obbenix.Tests.Server
@@ -289,8 +291,8 @@ namespace Obbenix.Tests.Server
         public void InitSSLRefusesACertificateTheStoreDoesNotServeWithItsKey()
         {
             // Der Server sucht das Zertifikat seiner Instanz (CertThumbprint) in den Speichern My (ObbenixSslStream.CheckCertificate).
-            // Monos X509Store gibt ein Zertifikat ohne privaten Schlüssel zurück, auch wenn es mit Schlüssel abgelegt wurde:
-            // so bleibt hier nur der Ablehnungsweg; die Verbindung bleibt unverschlüsselt und nimmt weiter Befehle an.
+            // X509Store.Add legt unter Mono nur das Zertifikat ab, nicht seinen Schlüssel (der gehört in den Schlüsselspeicher,
+            // siehe LoginOverTlsWithTheInstanceCertificate): abgelehnt; die Verbindung bleibt unverschlüsselt und nimmt weiter Befehle an.
             X509Certificate2 cert = CreateServerCertificate();
             Assert.True(cert.HasPrivateKey);
             ObbenixInstance settings = TzServer.Settings.Current;
@@ -321,6 +323,108 @@ namespace Obbenix.Tests.Server
                 settings.CertThumbprint = string.Empty;
                 store.Remove(cert);
                 store.Close();
+            }
+        }
+
+        /// <summary>
+        /// Schlüsselcontainer, in dem Monos X509Store den privaten Schlüssel eines Zertifikats sucht (so legt ihn auch
+        /// "certmgr -importKey" ab): benannt nach dem Hash der signierten Zertifikatsdaten (tbsCertificate) mit dem Hash der
+        /// Signatur, hier SHA-256 (openssl req signiert mit sha256WithRSAEncryption), als Hex-Text in Grossbuchstaben.
+        /// </summary>
+        static CspParameters MonoKeyContainer(X509Certificate2 cert)
+        {
+            byte[] der = cert.RawData;
+            int tbsStart = DerHeaderLength(der, 0);
+            int tbsLength = DerHeaderLength(der, tbsStart) + DerContentLength(der, tbsStart);
+            using (SHA256 sha = SHA256.Create())
+                return new CspParameters { KeyContainerName = BitConverter.ToString(sha.ComputeHash(der, tbsStart, tbsLength)).Replace("-", "") };
+        }
+
+        static int DerHeaderLength(byte[] der, int at) => der[at + 1] < 0x80 ? 2 : 2 + (der[at + 1] & 0x7f);
+
+        static int DerContentLength(byte[] der, int at)
+        {
+            if (der[at + 1] < 0x80)
+                return der[at + 1];
+            int length = 0;
+            for (int i = 0; i < (der[at + 1] & 0x7f); i++)
+                length = (length << 8) | der[at + 2 + i];
+            return length;
+        }
+
+        /// <summary>
+        /// Vertraut dem Zertifikat mit "cert-sync --user": der TLS-Teil von Mono (BTLS) prüft Ketten gegen den Ordner
+        /// ~/.config/.mono/new-certs/Trust (cert-sync legt es auch in den Speicher Root). Gibt die dort neu angelegten
+        /// Dateien zurück (zum Aufräumen).
+        /// </summary>
+        static string[] TrustCertificate(X509Certificate2 cert)
+        {
+            string trust = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), ".mono", "new-certs", "Trust");
+            Directory.CreateDirectory(trust);
+            string[] before = Directory.GetFiles(trust);
+            string pem = Path.GetTempFileName();
+            try
+            {
+                File.WriteAllText(pem, "-----BEGIN CERTIFICATE-----\n" + Convert.ToBase64String(cert.RawData, Base64FormattingOptions.InsertLineBreaks) + "\n-----END CERTIFICATE-----\n");
+                using (var p = Process.Start(new ProcessStartInfo("cert-sync", "--user " + pem) { UseShellExecute = false, RedirectStandardOutput = true }))
+                {
+                    string output = p.StandardOutput.ReadToEnd();
+                    p.WaitForExit();
+                    Assert.True(p.ExitCode == 0, output);
+                }
+            }
+            finally { File.Delete(pem); }
+            return Directory.GetFiles(trust).Except(before).ToArray();
+        }
+
+        [Fact]
+        public void LoginOverTlsWithTheInstanceCertificate()
+        {
+            // Serverzertifikat der Instanz mit Schlüssel im Speicher My des Benutzers, der Client vertraut ihm; der Client von 024
+            // (UseSSL) schickt InitSSL, beide Seiten handeln TLS aus, Anmeldung und Abmeldung laufen dann über den SslStream.
+            X509Certificate2 cert = CreateServerCertificate();
+            ObbenixInstance settings = TzServer.Settings.Current;
+            var store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadWrite);
+            var key = new RSACryptoServiceProvider(MonoKeyContainer(cert));
+            string[] trusted = new string[0];
+            try
+            {
+                key.ImportParameters(((RSA)cert.PrivateKey).ExportParameters(true));
+                key.PersistKeyInCsp = true; // erst nach dem Import: das Setzen speichert den Schlüssel, den der Container gerade hat
+                store.Add(cert);
+                trusted = TrustCertificate(cert);
+                settings.CertThumbprint = cert.Thumbprint;
+                using (var manager = new TzClientManager(true, false))
+                {
+                    manager.ServerAddress = "127.0.0.1:" + fixture.Server.Port;
+                    manager.UseSSL = true;
+                    manager.LoginName = "TopUser";
+                    manager.Password = string.Empty;
+
+                    string message;
+                    Assert.True(manager.Connect(out message), message);
+                    Assert.True(manager.IsSSL);
+                    Assert.Equal(cert.Thumbprint, manager.ServerCertThumbprint);
+                    Assert.True(manager.Login(out message), message);
+                    Assert.True(fixture.Server.CheckIsLogined("TopUser"));
+                    Assert.Equal(TzCommandError.NONE, manager.Logout());
+                    Assert.False(fixture.Server.CheckIsLogined("TopUser"));
+                }
+            }
+            finally
+            {
+                settings.CertThumbprint = string.Empty;
+                store.Remove(cert);
+                store.Close();
+                key.PersistKeyInCsp = false;
+                key.Clear();
+                foreach (string file in trusted)
+                    File.Delete(file);
+                var root = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
+                root.Open(OpenFlags.ReadWrite);
+                root.Remove(cert);
+                root.Close();
             }
         }
 

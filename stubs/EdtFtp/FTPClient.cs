@@ -198,6 +198,11 @@ namespace IxtaVik.Ftp
 			return control.Run(() => c.GetNameListing());
 		}
 
+		public FTPFile[] DirDetails()
+		{
+			return DirDetails(null);
+		}
+
 		public FTPFile[] DirDetails(string dirname)
 		{
 			FtpClient c = Client;

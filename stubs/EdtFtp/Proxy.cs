@@ -15,7 +15,10 @@ namespace IxtaVik.Proxy
 		Socks5,
 		// Namen des Update-Managers (022 TzFtpUpdateFileProvider)
 		CONNECT = Http,
-		NONE = NoProxy
+		NONE = NoProxy,
+		// Namen der Update-Anzeige (026 FtpFileProvider)
+		PROXY_HTTP_CONNECT = Http,
+		PROXY_NONE = NoProxy
 	}
 
 	public class ProxySettings

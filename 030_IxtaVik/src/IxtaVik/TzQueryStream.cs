@@ -407,9 +407,19 @@ namespace IxtaVik
                 name.Append((char)header[i]);
 
             string filePath = TzTypesSettings.GetTempFileName(false);
-            using (FileStream fs = new FileStream(filePath, FileMode.Create, FileAccess.Write))
+            Guid guid = CmdGUID;
+            try
             {
-                CopyBytes(stream, fs, size);
+                using (FileStream fs = new FileStream(filePath, FileMode.Create, FileAccess.Write))
+                {
+                    // Fortschritt des Anhangs für GetCopyStatus (Prozent)
+                    CopyBytes(stream, fs, size, done => copyStatus[guid] = size <= 0 ? 100 : (int)(done * 100 / size));
+                }
+            }
+            finally
+            {
+                int dummy;
+                copyStatus.TryRemove(guid, out dummy);
             }
             attachments.Add(new TzQueryAttachment(name.ToString(), filePath, false, size) { removable = true });
         }
@@ -608,7 +618,18 @@ namespace IxtaVik
             }
         }
 
-        static void CopyBytes(Stream source, Stream target, long count)
+        /// <summary>
+        /// Fortschritt (Prozent) des Anhangs, den die Antwort auf die Anfrage cmdGUID gerade liest; 0, wenn keiner gelesen wird
+        /// </summary>
+        public static int GetCopyStatus(Guid cmdGUID)
+        {
+            int status;
+            return copyStatus.TryGetValue(cmdGUID, out status) ? status : 0;
+        }
+
+        static readonly System.Collections.Concurrent.ConcurrentDictionary<Guid, int> copyStatus = new System.Collections.Concurrent.ConcurrentDictionary<Guid, int>();
+
+        static void CopyBytes(Stream source, Stream target, long count, Action<long> progress = null)
         {
             int bufferSize = (int)Math.Min(count, target is FileStream || source is FileStream ? TzTypesSettings.BufferFileSize : TzTypesSettings.BufferSize);
             byte[] buffer = new byte[Math.Max(bufferSize, 1)];
@@ -619,6 +640,7 @@ namespace IxtaVik
                 if (n <= 0) throw new TzQueryConnectionClosedException();
                 target.Write(buffer, 0, n);
                 done += n;
+                if (progress != null) progress(done);
             }
         }
 

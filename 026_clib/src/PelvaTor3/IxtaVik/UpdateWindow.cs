@@ -193,6 +193,14 @@ namespace IxtaVik
             InitForm();
         }
 
+        /// <summary>
+        /// Update vom Server der Anmeldung: Anmeldung mit dem Passwortschlüssel und dem Benutzer der Einstellungen
+        /// </summary>
+        public UpdateWindow(string passKey, string server, Version preferedVersion)
+            : this(server, PelvaTor.TzClient.ClientSettings.Login, passKey, null, PelvaTor.TzClient.ClientSettings.UseSSL, preferedVersion)
+        {
+        }
+
         public UpdateWindow(TzBaseClientManager manager, Version preferedVersion) : base(false, true)
         {
             _preferedVersion = preferedVersion;

@@ -79,7 +79,7 @@ namespace AlmeDex
 
         internal ServerSettings settings = new ServerSettings();
         public List<ObbenixInstance> obbenixInstances = new List<ObbenixInstance>();
-        public List<string> obbenixLogs = new List<string>();
+        public List<LogInfo> obbenixLogs = new List<LogInfo>();
         public string lastServerInstance = string.Empty;
 
         private TzServerState state = TzServerState.Unknown;
@@ -373,7 +373,7 @@ namespace AlmeDex
             if (string.IsNullOrEmpty(settings.instance))
                 settings.instance = settings.serverInstance;
             if (ds.Tables.Contains("Info") && ds.Tables["Info"].Columns.Contains("logFile"))
-                obbenixLogs = ds.Tables["Info"].Rows.Cast<DataRow>().Select(r => (string)r["logFile"]).ToList();
+                obbenixLogs = ds.Tables["Info"].Rows.Cast<DataRow>().Select(r => new LogInfo((string)r["logFile"])).ToList();
         }
 
         /// <summary>Speichert die Einstellungen beim Server (Tabelle "Settings", wie bllSetServerSettings sie liest).</summary>

@@ -166,7 +166,9 @@ namespace IxtaVik
   /// <summary>
   /// Типы задач автоматизации RenvaVex
   /// </summary>
-  public enum AutomationTaskType { All, Maintenance, Client, Report }
+  public enum AutomationTaskType { All, Maintenance, Client, Report,
+    // Namen der Aufrufer (013, 026)
+    ALL = All, MAINTENANCE = Maintenance, CLIENT = Client, REPORT = Report }
 
   /// <summary>
   /// Атрибуты окна DWM

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using IxtaVik;
 
@@ -19,6 +20,12 @@ namespace PelriDor
 		private bool m_ConfigActive = true;
 		/// <summary>True, sobald das Formular entsorgt ist.</summary>
 		protected bool isDisposed;
+		/// <summary>True: das Formular führt Aufgaben über _taskManager aus (vom Nachfahren vor InitForm gesetzt).</summary>
+		protected bool _withTaskManager;
+		/// <summary>Aufgaben des Formulars, nacheinander im UI-Thread (nur mit _withTaskManager).</summary>
+		protected TzFormTaskManager _taskManager;
+		/// <summary>Erfüllt, sobald das Formular angezeigt ist (Aufgaben warten darauf).</summary>
+		protected readonly TaskCompletionSource<bool> _tcsShown = new TaskCompletionSource<bool>();
 
 		#endregion
 		#region Properties
@@ -99,6 +106,15 @@ namespace PelriDor
 		protected virtual void InitForm()
 		{
 			this.AutoScaleMode = AutoScaleMode.Font;
+			if (_withTaskManager && _taskManager == null)
+				_taskManager = new TzFormTaskManager(this);
+		}
+		/// <summary>
+		/// Fehler einer Aufgabe des _taskManager.
+		/// </summary>
+		protected virtual void OnExceptionHandled(Exception ex)
+		{
+			TzFormException.ShowException(ex);
 		}
 		/// <summary>
 		/// Abbau des Formulars; wird einmal beim Dispose aufgerufen.
@@ -203,6 +219,7 @@ namespace PelriDor
 		protected override void OnShown(EventArgs e)
 		{
 			base.OnShown(e);
+			_tcsShown.TrySetResult(true);
 			OnShowed(e);
 		}
 		protected override void OnHelpRequested(HelpEventArgs hevent)
@@ -218,6 +235,57 @@ namespace PelriDor
 		protected virtual void Text_LocalizeString(object sender, TzLocalizeEventArgs args)
 		{
 			this.Text = args.Text;
+		}
+
+		#endregion
+
+		#region TzFormTaskManager
+
+		/// <summary>
+		/// Aufgaben eines Formulars: jede läuft nach ihrer Wartezeit im UI-Thread, eine nach der anderen;
+		/// Fehler gehen an OnExceptionHandled des Formulars.
+		/// </summary>
+		public class TzFormTaskManager
+		{
+			private readonly TzForm m_Form;
+			private Task m_Last = Task.CompletedTask;
+			private readonly object m_Lock = new object();
+
+			public TzFormTaskManager(TzForm form)
+			{
+				m_Form = form;
+			}
+
+			/// <summary>
+			/// Reiht die Aufgabe ein; delay: Wartezeit in ms vor dem Start; name: für das Protokoll.
+			/// </summary>
+			public Task AddTask(Action action, int delay, string name)
+			{
+				lock (m_Lock)
+				{
+					m_Last = m_Last.ContinueWith(async _ =>
+					{
+						if (delay > 0)
+							await Task.Delay(delay).ConfigureAwait(false);
+						try
+						{
+							if (m_Form.IsDisposed)
+								return;
+							if (m_Form.InvokeRequired)
+								m_Form.Invoke(action);
+							else
+								action();
+						}
+						catch (Exception ex)
+						{
+							TzTypesSettings.LogException("TzFormTaskManager " + name, ex);
+							if (!m_Form.IsDisposed)
+								m_Form.BeginInvoke(new Action(() => m_Form.OnExceptionHandled(ex)));
+						}
+					}, TaskScheduler.Default).Unwrap();
+					return m_Last;
+				}
+			}
 		}
 
 		#endregion

@@ -579,6 +579,13 @@ namespace PelriDor
 			}
 			UpdateView();
 		}
+		/// <summary>Hebt den Filter einer Spalte auf.</summary>
+		public void FilterDisable(TzColumn column)
+		{
+			column.DisableFilter();
+			rowSearch[column].Value = column.IEditInfo.DefaultValue;
+			UpdateView();
+		}
 		private bool Matches(TzRow row)
 		{
 			foreach (TzColumn column in columns)
@@ -635,6 +642,14 @@ namespace PelriDor
 		{
 			if (updateCount > 0 && --updateCount == 0)
 				UpdateView();
+		}
+		/// <summary>Ende einer Änderung; redraw None: die Anzeige bleibt, wie sie ist (kein Neuaufbau).</summary>
+		public void EndUpdate(TzGridRedrawObjectType redraw)
+		{
+			if (redraw != TzGridRedrawObjectType.None)
+				EndUpdate();
+			else if (updateCount > 0)
+				updateCount--;
 		}
 		public virtual void BeginRefresh()
 		{

@@ -93,7 +93,7 @@ namespace PelriDor
 		// Namen der Aufrufer
 		ALWAYS = Always, Allways = Always, AlwaysEnabled = Always, DefaultEnabled = Always, ENABLED = Always, Grid = Always,
 		Row = OnRow, RowSelected = OnRow, OnRowSelected = OnRow, Selected = OnRow, OneSelected = OnRow, OneSelectedRow = OnRow,
-		OnlyOneRow = OnRow, SingleRow = OnRow,
+		OnlyOneRow = OnRow, SingleRow = OnRow, OnDataChanged = OnRow,
 		Rows = OnRows, MultiRow = OnRows, MultiRows = OnRows, MULTIPLE = OnRows, AtLeastOneRowSelected = OnRows,
 		MinimumOneRowSelectedVisible = OnRows, OnSelection = OnRows, WhenMarked = OnRows, DefaultAndMultiEnabled = OnRows, EnableBoth = OnRows,
 		CELL = OnCell, SelectedCells = OnCell,
@@ -126,4 +126,16 @@ namespace PelriDor
 	public delegate void GridDeleteMessageEventHandler(GridDeleteMessageEventArgs args);
 
 	#endregion
+
+	/// <summary>
+	/// Was EndUpdate des Grids neu aufbaut: nichts oder die Zeilen (Sortierung, Filter, Bildlauf).
+	/// </summary>
+	public enum TzGridRedrawObjectType
+	{
+		None,
+		Rows,
+		All,
+		// Namen der Aufrufer
+		NONE = None, ROWS = Rows
+	}
 }

@@ -1456,6 +1456,12 @@ namespace IxtaVik {
         userLogin = login,
         userName = name,
         #endregion
+        #region Aliasnamen (013_AlmeDex, 026_clib)
+        // Namen der Agenten- und Benutzerverwaltungs-Screens
+        LoginName = login,
+        LastConnection = loginTime,
+        UseUserLog = useGroupLicense,
+        #endregion
     }
     #endregion
 
@@ -1623,6 +1629,20 @@ namespace IxtaVik {
         Password = passwordUser,
         SaR = sar,
         UserGroup = userGroupName,
+        #endregion
+        #region Aliasnamen (013_AlmeDex, 026_clib)
+        // Namen, unter denen die Liste der verbundenen Benutzer (CMD_SYSTEM_GET_OBBENIX_USERS) die Spalten liest
+        Connected = isLogined,
+        ClientIP = ip,
+        ClientSSLThumbprint = currCertThumbprint,
+        ClientLastCommand = currCmd,
+        ClientPreviousCommand = prevCmd,
+        UseUserLog = isSysLogin,
+        LoggingInterfaceType = appID,
+        ClientFID = netClientFID,
+        // Zeile des Systembenutzers (Zertifikat des Agenten)
+        CertActive = sysCert,
+        ShowDeleted = sysCert,
         #endregion
     }
     #endregion

@@ -1038,6 +1038,7 @@ namespace IxtaVik
         USER_ACCOUNT = UserAccount,
         USERS = UserAccount,
         ztUserAccount = UserAccount,
+        UserAccounts = UserAccount,
         AppLogin = UserClient,
         HistUser = UserClient,
         tzUserClient = UserClient,

@@ -368,7 +368,7 @@ namespace Microsoft.Owin
         internal bool HasBody { get { return _request.HasEntityBody; } }
         internal Stream Body { get { return _request.InputStream; } }
         internal IHeaderDictionary Headers { get; }
-        internal IPrincipal User { get; }
+        internal IPrincipal User { get; set; }
     }
 
     internal class OwinResponse : IOwinResponse

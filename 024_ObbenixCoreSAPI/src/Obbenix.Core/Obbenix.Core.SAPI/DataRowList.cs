@@ -14,6 +14,14 @@ namespace DradaVel
             set { base[index] = value; }
         }
 
+        /// <summary>
+        /// Sperrobjekt der Liste (die Aufrufer sperren die Liste, während sie sie neu laden)
+        /// </summary>
+        public object SyncRoot
+        {
+            get { return ((System.Collections.ICollection)this).SyncRoot; }
+        }
+
         public override string ToString()
         {
             return "Count = " + this.Count.ToString();

@@ -488,6 +488,14 @@ namespace PelvaTor
 		}
 		public TzCommandError GetAccountPostings(int accountID, DateTime dateFrom, DateTime dateUntil, out IData AccountPostings)
 		{
+			return GetAccountPostings(accountID, dateFrom, dateUntil, false, out AccountPostings);
+		}
+
+		/// <summary>
+		/// Buchungen eines Kontos; mit selectContraPostings liefert der Server je Beleg auch die Gegenbuchungen (Tabelle ContraPostings)
+		/// </summary>
+		public TzCommandError GetAccountPostings(int accountID, DateTime dateFrom, DateTime dateUntil, bool selectContraPostings, out IData AccountPostings)
+		{
 			TzCommandError result = TzCommandError.OK;
 			AccountPostings = new DataRowList<BalancePosting>();
 			try
@@ -499,17 +507,31 @@ namespace PelvaTor
 					dt.Columns.Add("dateFrom", typeof(DateTime));
 					dt.Columns.Add("dateUntil", typeof(DateTime));
 					dt.Columns.Add("setDefault", typeof(bool));
+					dt.Columns.Add("selectContraPostings", typeof(bool));
 					var dr = dt.NewRow();
 					dr["accountID"] = accountID;
 					dr["dateFrom"] = dateFrom;
 					dr["dateUntil"] = dateUntil;
 					dr["setDefault"] = false;
+					dr["selectContraPostings"] = selectContraPostings;
 					dt.Rows.Add(dr);
 					using (var bqc = ProcessQuery(query))
 					{
 						result = bqc.Result;
 						if (result == TzCommandError.OK)
 						{
+							// Gegenbuchungen je Beleg
+							var contraRows = new Dictionary<Guid, List<DataRow>>();
+							if (selectContraPostings && bqc.DS.Tables.Contains("ContraPostings"))
+							{
+								foreach (DataRow c in bqc.DS.Tables["ContraPostings"].Rows)
+								{
+									var guid = (Guid)c["transactionFID"];
+									if (!contraRows.TryGetValue(guid, out var rows))
+										contraRows[guid] = rows = new List<DataRow>();
+									rows.Add(c);
+								}
+							}
 							foreach (var p in bqc.DS.Tables["Posting"].Rows.Cast<DataRow>())
 							{
 								BalancePosting bp = new BalancePosting
@@ -545,6 +567,17 @@ namespace PelvaTor
 									PostingTypeFID = (p.IsNull("postingTypeFID")) ? -1 : (int)p["postingTypeFID"],
 									HasAnyDocument = (p.IsNull("hasAnyDocument")) ? false : (bool)p["hasAnyDocument"],
 								};
+								bp.PostingIndex = (p.Table.Columns.Contains("postingIndex") && !p.IsNull("postingIndex")) ? Convert.ToInt32(p["postingIndex"]) : -1;
+								if (contraRows.TryGetValue(bp.TransactionFID, out var contra))
+									bp.ContraPostings = contra.Where(c => !c.Table.Columns.Contains("postingIndex") || c.IsNull("postingIndex") || Convert.ToInt32(c["postingIndex"]) != bp.PostingIndex)
+										.Select(c => new BalancePosting
+										{
+											TransactionFID = bp.TransactionFID,
+											ContraAccountCode = (c.Table.Columns.Contains("accountCode") && !c.IsNull("accountCode")) ? (string)c["accountCode"] : string.Empty,
+											Text = (c.Table.Columns.Contains("text") && !c.IsNull("text")) ? (string)c["text"] : string.Empty,
+											DebitAmount = (c.Table.Columns.Contains("debitAmount") && !c.IsNull("debitAmount")) ? (decimal)c["debitAmount"] : decimal.Zero,
+											CreditAmount = (c.Table.Columns.Contains("creditAmount") && !c.IsNull("creditAmount")) ? (decimal)c["creditAmount"] : decimal.Zero,
+										}).ToArray();
 								AccountPostings.Add(bp);
 							}
 						}

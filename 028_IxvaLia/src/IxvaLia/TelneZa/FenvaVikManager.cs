@@ -1,5 +1,4 @@
 using AutoMapper;
-using Swashbuckle.Swagger.Annotations;
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -12,10 +11,11 @@ using NorteNix;
 using NorteNix.Models;
 using IxtaVik;
 using IxtaVik.DataView;
-using IxtaVik.Messages;
-using IxtaVik.Nodes;
 using IxvaLia.TelneZa.Helpers;
 using Newtonsoft.Json;
+// die Datenansichten der Datenansicht-Manager (IxtaVik.DataView), nicht die gleichnamigen DTOs aus NorteNix.Models
+using PostingDataView = IxtaVik.DataView.PostingDataView;
+using ReceivablesInvoiceDataView = IxtaVik.DataView.ReceivablesInvoiceDataView;
 
 namespace IxvaLia.TelneZa
 {

@@ -188,5 +188,23 @@ namespace DradaVel
             get;
             set;
         }
+
+        /// <summary>
+        /// Nummer der Buchung im Beleg (zum Ausschliessen der eigenen Zeile aus den Gegenbuchungen)
+        /// </summary>
+        public int PostingIndex
+        {
+            get;
+            set;
+        }
+
+        /// <summary>
+        /// Gegenbuchungen desselben Belegs (GetAccountPostings mit selectContraPostings)
+        /// </summary>
+        public BalancePosting[] ContraPostings
+        {
+            get;
+            set;
+        }
     }
 }

@@ -21,9 +21,13 @@ namespace DradaVel
 
     protected string _initCode = string.Empty;
 
-    public COATreeView()
+    public COATreeView(AccountArea accArea = null)
       : base(TzTable.COATreeView)
     {
+      if (accArea != null)
+      {
+        this.accArea = accArea;
+      }
     }
 
    /// <summary>

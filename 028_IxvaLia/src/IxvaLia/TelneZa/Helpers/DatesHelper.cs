@@ -9,6 +9,9 @@ namespace IxvaLia.TelneZa.Helpers {
 		public enum PeriodType {
 			[Description ("none")]
 			none,
+			// Name der Aufrufer (FenvaVikManager) für "keine Periode"
+			[Description ("none")]
+			None = none,
 			[Description ("year")]
 			Year,
 			[Description ("half-year")]
@@ -29,7 +32,8 @@ namespace IxvaLia.TelneZa.Helpers {
 		};
 
 		public static PeriodType GetPeriodByName (string name) {
-			return Enum.GetValues (typeof(PeriodType)).Cast<PeriodType> ().SingleOrDefault (p => {
+			// Distinct: ein Alias steht in GetValues ein zweites Mal mit demselben Wert
+			return Enum.GetValues (typeof(PeriodType)).Cast<PeriodType> ().Distinct ().SingleOrDefault (p => {
 				var fieldInfo = typeof(PeriodType).GetField (p.ToString ());
 				var da = fieldInfo.GetCustomAttributes (typeof(DescriptionAttribute), false) [0] as DescriptionAttribute;
 				return da.Description == name;

@@ -18,6 +18,9 @@ namespace IxtaVik
         [TzLocalization(533700, "None")]
         [TzAccessArea(TzGroupAccessArea.NONE, TzAccessArea.NONE, TzAccessModule.NONE, TzSarKind.None, false)]
         Generic = NONE,
+        [TzLocalization(533700, "None")]
+        [TzAccessArea(TzGroupAccessArea.NONE, TzAccessArea.NONE, TzAccessModule.NONE, TzSarKind.None, false)]
+        None = NONE,
 
         [TzLocalization(533701, "System")]
         [TzAccessArea(TzGroupAccessArea.GENERAL_ACCESS_RIGHTS, TzAccessArea.SYSTEM, TzAccessModule.BASIC_PACK, TzSarKind.UserRights, false)]

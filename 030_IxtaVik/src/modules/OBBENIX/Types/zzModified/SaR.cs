@@ -52,6 +52,25 @@ namespace IxtaVik
         }
 
         /// <summary>
+        /// Gruppe der Zugriffsbereiche (Name, übergeordnete Gruppe aus [TzGroupAccessArea]) mit den Bereichen dieser Rechte,
+        /// die zu ihr gehören; null für einen Wert ohne Gruppe
+        /// </summary>
+        public TzSarGroup this[TzGroupAccessArea groupArea]
+        {
+            get
+            {
+                FieldInfo field = typeof(TzGroupAccessArea).GetFields(BindingFlags.Public | BindingFlags.Static).FirstOrDefault(f => ((TzGroupAccessArea)f.GetValue(null)) == groupArea && f.GetCustomAttribute<TzGroupAccessAreaAttribute>() != null);
+                if (field == null)
+                    return null;
+                var template = field.GetCustomAttribute<TzGroupAccessAreaAttribute>().sarGroup;
+                var group = new TzSarGroup(groupArea, template.ParentGroupArea, template.IsSimple);
+                foreach (var info in items.Values.Where(i => i.GroupAccessArea == groupArea))
+                    group.Add(info);
+                return group;
+            }
+        }
+
+        /// <summary>
         /// true, wenn irgendein Bereich zugänglich ist
         /// </summary>
         public bool HasAccess

@@ -11,6 +11,9 @@ namespace IxtaVik
         [TzLocalization(533650, "None")]
         [TzGroupAccessArea(TzGroupAccessArea.NONE, TzGroupAccessArea.NONE, false)]
         All = NONE,
+        [TzLocalization(533650, "None")]
+        [TzGroupAccessArea(TzGroupAccessArea.NONE, TzGroupAccessArea.NONE, false)]
+        None = NONE,
         
         [TzSimpleGroupAccessArea(TzGroupAccessArea.GENERAL_ACCESS_RIGHTS, TzGroupAccessArea.NONE)]
         [TzLocalization("General access rights")]
@@ -110,6 +113,9 @@ namespace IxtaVik
 
         [TzGroupAccessArea(TzGroupAccessArea.MODUL_ACCESS_RIGHTS, TzGroupAccessArea.NONE, false)]
         [TzLocalization("Modul access rights")]
-        MODUL_ACCESS_RIGHTS
+        MODUL_ACCESS_RIGHTS,
+
+        // Ende der Gruppen (keine Gruppe; IxvaLia überspringt es beim Aufzählen der Gruppen)
+        EndOfGroups
     }
 }

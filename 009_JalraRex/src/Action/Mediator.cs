@@ -1,21 +1,10 @@
-using BizBus.Messaging;
-using BizBus.Messaging.Obbenix;
 using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Data;
 using System.Threading;
 using System.Threading.Tasks;
 using Obbenix;
-using Obbenix.CQRS.Core.Handlers;
 using Obbenix.Core.Server.Infrastructure;
-using Obbenix.CQRS.Application.Infrastructure;
-using Obbenix.Security;
-using Obbenix.Shared.Application.Infrastructure;
-using Obbenix.Shared.Application.Queries;
-using ObbenixData.Bsns;
-using ObbenixData.Client;
-using ObbenixData.DTO.Wrappers;
-using ObbenixFiles.Domain.Entities.WFSteps;
 using IxtaVik;
 using IxtaVik.Shared;
 

@@ -103,6 +103,9 @@ namespace Obbenix.Tests.Server
 
         public Connection Connect() => new Connection(Server.Port);
 
+        /// <summary>Verbindung zur Firmendatenbank des Servers</summary>
+        public System.Data.SqlClient.SqlConnection OpenDatabase() => sql.Open("Obbenix");
+
         public void Dispose()
         {
             Server.Stop();

@@ -47,6 +47,9 @@ namespace JalraRex
             { TzCommand.CMD_GLOBAL_USER_CONFIG_SAVE, c => c.bllSaveUserConfig() },
             { TzCommand.CMD_USER_SET_CERTIFICATE, c => c.bllSetUserCertificate() },
             { TzCommand.CMD_USER_GET_CERTIFICATE, c => c.bllGetUserCertificate() },
+            // Obbenix.Core: Befehle und Abfragen an den Mediator (Server/TzNetClient.Mediator.cs)
+            { TzCommand.CMD_SEND_MEDIATOR_COMMAND, c => c.bllSendMediatorMessage() },
+            { TzCommand.CMD_SEND_MEDIATOR_QUERY, c => c.bllSendMediatorMessage() },
         };
 
         /// <summary>
@@ -64,6 +67,11 @@ namespace JalraRex
         protected volatile bool m_running;
         protected volatile bool m_isAlive;
         protected TzQuery m_query;
+
+        /// <summary>
+        /// Anfrage des laufenden Befehls und ihre Antwort (Handler hängen Dateien an sendQuery.Attachments)
+        /// </summary>
+        public TzQuery readQuery, sendQuery;
         protected string m_certThumbprint;
         protected string m_serverCertThumbprint;
         protected TzVersion m_loginVersion = new TzVersion();
@@ -884,6 +892,8 @@ namespace JalraRex
                 SendQuery(sendQuery);
                 return null;
             }
+            this.readQuery = readQuery;
+            this.sendQuery = sendQuery;
             sendQuery.Result = Execute(readQuery, sendQuery.DS);
             SendQuery(sendQuery);
             RunQueuedMethods(sendQuery.Result);

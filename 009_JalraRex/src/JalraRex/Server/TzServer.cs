@@ -114,6 +114,13 @@ namespace JalraRex
         }
 
         /// <summary>
+        /// Dienste von Obbenix.Core (MediatR-Handler, EF-Repositories, die Sitzung über INetClientProvider): der Host
+        /// baut sie mit Obbenix.Core.Server.Startup; jeder Befehl an den Mediator läuft in einem eigenen Scope davon
+        /// (TzNetClient.GetServiceScope)
+        /// </summary>
+        public static IServiceProvider CoreServices { get; set; }
+
+        /// <summary>
         /// Upgrade-Skripte (eingebettete Ressourcen JalraRex.Resources.SQLScripts.&lt;Version&gt;.sql), die neuer als die
         /// Version der Datenbank sind, aufsteigend
         /// </summary>

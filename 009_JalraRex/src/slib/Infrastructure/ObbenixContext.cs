@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
@@ -37,6 +38,7 @@ namespace Obbenix.Core.Infrastructure
         public DbSet<Balance> Balances { get; set; } = null!;
         public DbSet<BankAccount> BankAccounts { get; set; } = null!;
         public DbSet<BankConnectionSettings> BankConnectionSettings { get; set; } = null!;
+        public DbSet<Bank> Banks { get; set; } = null!;
         public DbSet<Transaction> Transactions { get; set; } = null!;
         public DbSet<Posting> Postings { get; set; } = null!;
         public DbSet<Party> Parties { get; set; } = null!;
@@ -149,6 +151,27 @@ namespace Obbenix.Core.Infrastructure
             modelBuilder.Entity<Balance>().ToTable("Balance");
 
             modelBuilder.Entity<BankAccount>(e => { e.ToTable("BankAccount"); });
+
+            // Bankkonten mit Konto, Währung und Leitwährung des Mandanten (nur lesen)
+            modelBuilder.Entity<Bank>(e =>
+            {
+                e.HasNoKey();
+                e.ToQuery(() =>
+                    from ba in BankAccounts
+                    join a in Accounts on ba.AccountFID equals a.AccountID
+                    select new Bank
+                    {
+                        BankID = ba.BankAccountID,
+                        ClientFID = ba.ClientFID,
+                        Name = ba.Name,
+                        LedgerNo = ba.AccountNum,
+                        IBAN = ba.Iban,
+                        AltIBAN = ba.AltIban,
+                        CurCode = a.Currency.IsoCode,
+                        AccountCode = a.CoaTreeView.code,
+                        IsKeyCurrency = IsDefault.Any(d => d.ClientFID == ba.ClientFID && d.DefCurrencyFID == a.CurrencyFID)
+                    });
+            });
             
            
 

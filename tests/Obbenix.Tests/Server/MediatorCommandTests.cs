@@ -1,0 +1,202 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using IxtaVik;
+using JalraRex;
+using JalraRex.Core;
+using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json.Linq;
+using Obbenix.Core.Application;
+using Obbenix.Core.Application.Providers.BankAccounts;
+using Obbenix.Core.Application.Queries.CamtReports.List;
+using Obbenix.Core.Application.Services.CamtReports.Reconciliation;
+using Obbenix.Core.Application.Services.CamtReports.Reports.Autoprocess;
+using Obbenix.Core.Infrastructure;
+using Obbenix.Core.Infrastructure.Extensions;
+using Obbenix.Core.Infrastructure.Providers;
+using Obbenix.Tests.Core;
+using Obbenix.Tests.SqlServer;
+using Xunit;
+
+namespace Obbenix.Tests.Server
+{
+    /// <summary>
+    /// Obbenix.Core im Server: CMD_SEND_MEDIATOR_COMMAND/QUERY über JalraRex.Action.Mediator, im Scope der Dienste mit der
+    /// Verbindung und Transaktion der Sitzung (ObbenixContextAccessor), gegen die Firmendatenbank des Servers.
+    /// </summary>
+    [Collection(TzServerCollection.Name)]
+    public class MediatorCommandTests
+    {
+        const string Iban = "CH9300762011623852957";
+        readonly TzServerFixture fixture;
+        static readonly object setup = new object();
+        static bool bankCreated;
+
+        public MediatorCommandTests(TzServerFixture fixture)
+        {
+            this.fixture = fixture;
+            lock (setup)
+            {
+                TzServer.CoreServices = Services();
+                if (!bankCreated)
+                {
+                    CreateBankAccount();
+                    bankCreated = true;
+                }
+            }
+        }
+
+        // Die Registrierungen von Startup, soweit gebaut (CoreServices), mit den EF-Repositories und der Sitzung; die
+        // Abgleichsquellen ohne Rechnungen (DbStatementSource/CreatePaymentRule warten auf PostingsProvider und die Rechnungs-DTOs)
+        static IServiceProvider Services() => CoreServices.CreateProvider(services =>
+        {
+            var none = new TestData();
+            services.AddSingleton<ITargetStatementSource>(none);
+            services.AddSingleton<ICreatePaymentRule>(none);
+            services.AddEntityFrameworkRepositories();
+            services.AddTransient<IBankAccountsProvider, BankAccountsProvider>();
+            services.AddTransient<IReportListQuery, ReportListQuery>();
+            services.AddScoped<INetClientProvider, NetClientProvider>();
+            services.AddScoped<ObbenixContextAccessor>();
+            services.AddScoped<IDbContextAccessor>(sp => sp.GetRequiredService<ObbenixContextAccessor>());
+            services.AddScoped<IClientContextAccessor>(sp => sp.GetRequiredService<ObbenixContextAccessor>());
+        });
+
+        // Bankkonto des Mandanten auf Konto 1020 in CHF, der Leitwährung
+        void CreateBankAccount()
+        {
+            using (SqlConnection c = fixture.OpenDatabase())
+            {
+                int Insert(string sql) => Convert.ToInt32(SqlStandInFixture.Exec(c, sql + "; SELECT SCOPE_IDENTITY()"));
+                int client = Convert.ToInt32(SqlStandInFixture.Exec(c, "SELECT [clientID] FROM [Client]"));
+                int chf = Insert($"INSERT INTO [Currency] ([clientFID], [isoCode], [name], [rate], [unit]) VALUES ({client}, 'CHF', 'Franken', 1, 1)");
+                SqlStandInFixture.Exec(c, $"UPDATE [IsDefault] SET [defCurrencyFID] = {chf} WHERE [clientFID] = {client}");
+                int coa = Insert($"INSERT INTO [Coa] ([clientFID], [name], [isMaster]) VALUES ({client}, 'KMU', 1)");
+                int node = Insert($"INSERT INTO [CoaTreeView] ([coaFID], [code], [name], [type]) VALUES ({coa}, '1020', 'Bank', 1)");
+                int account = Insert($"INSERT INTO [Account] ([accTypeFID], [currencyFID], [coaTreeViewFID]) VALUES (1, {chf}, {node})");
+                SqlStandInFixture.Exec(c, "INSERT INTO [BankAccount] ([clientFID], [accountFID], [bankFID], [bankConnectionSettingsFID], [bankAccountTypeFID], [accountNum], [name], [iban], [altIban]) " +
+                    $"VALUES ({client}, {account}, 0, 0, 1, '', 'PostFinance', '{Iban}', '')");
+            }
+        }
+
+        static string Camt053(string iban, string reference, decimal amount) =>
+            "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Document xmlns=\"urn:iso:std:iso:20022:tech:xsd:camt.053.001.04\"><BkToCstmrStmt>" +
+            "<GrpHdr><MsgId>STMT-2026-03</MsgId><CreDtTm>2026-04-01T06:00:00</CreDtTm></GrpHdr><Stmt><Id>STMT-1</Id><CreDtTm>2026-04-01T06:00:00</CreDtTm>" +
+            $"<Acct><Id><IBAN>{iban}</IBAN></Id></Acct>" +
+            "<Bal><Tp><CdOrPrtry><Cd>OPBD</Cd></CdOrPrtry></Tp><Amt Ccy=\"CHF\">1000.00</Amt><CdtDbtInd>CRDT</CdtDbtInd><Dt><Dt>2026-03-01</Dt></Dt></Bal>" +
+            "<Bal><Tp><CdOrPrtry><Cd>CLBD</Cd></CdOrPrtry></Tp><Amt Ccy=\"CHF\">" + (1000m + amount).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) +
+            "</Amt><CdtDbtInd>CRDT</CdtDbtInd><Dt><Dt>2026-03-31</Dt></Dt></Bal>" +
+            "<Ntry><Amt Ccy=\"CHF\">" + amount.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + "</Amt><CdtDbtInd>CRDT</CdtDbtInd><Sts>BOOK</Sts>" +
+            $"<BookgDt><Dt>2026-03-05</Dt></BookgDt><ValDt><Dt>2026-03-05</Dt></ValDt><AcctSvcrRef>{reference}</AcctSvcrRef></Ntry>" +
+            "</Stmt></BkToCstmrStmt></Document>";
+
+        static DataSet Message(string type, object body)
+        {
+            var ds = new DataSet("DS");
+            DataTable t = ds.Tables.Add("Message");
+            t.Columns.Add("messageType", typeof(string));
+            t.Columns.Add("messageBody", typeof(string));
+            t.Rows.Add(type, JObject.FromObject(body).ToString());
+            return ds;
+        }
+
+        /// <summary>Sitzung als TopUser mit gewähltem Mandanten; meldet sich am Ende ab (andere Tests melden TopUser an)</summary>
+        sealed class Sitzung : IDisposable
+        {
+            public readonly Connection Connection;
+            public Sitzung(Connection connection) { Connection = connection; }
+            public TzQuery Ask(TzCommand cmd, DataSet ds = null) => Connection.Ask(cmd, ds);
+            public void Dispose()
+            {
+                using (Connection)
+                using (Connection.Ask(TzCommand.CMD_GLOBAL_LOGOUT)) { }
+            }
+        }
+
+        // angemeldet als TopUser, Mandant gewählt (wie 024 SetGlobalClientQuery)
+        Sitzung Session()
+        {
+            var c = new Sitzung(fixture.Connect());
+            using (TzQuery answer = c.Connection.Login("TopUser", string.Empty))
+                Assert.Equal(TzCommandError.OK, answer.Result);
+            Guid clientGuid;
+            using (SqlConnection db = fixture.OpenDatabase())
+                clientGuid = (Guid)SqlStandInFixture.Exec(db, "SELECT [GUID] FROM [Client]");
+            var ds = new DataSet("DS");
+            ds.Tables.Add("Current").Columns.Add("currClientGUID", typeof(Guid));
+            ds.Tables["Current"].Rows.Add(clientGuid);
+            using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, ds))
+                Assert.Equal(TzCommandError.OK, answer.Result);
+            return c;
+        }
+
+        static string Result(TzQuery answer)
+        {
+            Assert.True(answer.Result == TzCommandError.OK, answer.Result + " " + answer.GetErrorMessage());
+            return (string)answer.DS.Tables["Result"].Rows[0]["resultBody"];
+        }
+
+        [Fact]
+        public void Camt053ImportedThroughTheCoreCommandIsStoredInTheClientsDatabase()
+        {
+            string camt = Camt053(Iban, "MED-1", 250m);
+            using (Sitzung c = Session())
+            {
+                int id;
+                using (TzQuery answer = c.Ask(TzCommand.CMD_SEND_MEDIATOR_COMMAND,
+                    Message("Obbenix.Core.Messages.CamtReports.CreateCommand", new { Content = new[] { camt }, AutoResolve = false })))
+                    id = JArray.Parse(Result(answer)).Single().Value<int>();
+
+                // in der Datenbank: Auszug des Mandanten mit Zeitraum und Konto, Inhalt unter seinem Hash in Files
+                using (SqlConnection db = fixture.OpenDatabase())
+                using (var cmd = new SqlCommand($"SELECT r.[ClientId], r.[IBAN], r.[dateFrom], r.[dateUntil], f.[content] FROM [CamtReport] r JOIN [Files] f ON f.[id] = r.[FileId] WHERE r.[camtReportID] = {id}", db))
+                using (SqlDataReader r = cmd.ExecuteReader())
+                {
+                    Assert.True(r.Read());
+                    Assert.Equal(Convert.ToInt32(SqlStandInFixture.Exec(fixture.OpenDatabase(), "SELECT [clientID] FROM [Client]")), r.GetInt32(0));
+                    Assert.Equal(Iban, r.GetString(1));
+                    Assert.Equal(new DateTime(2026, 3, 1), r.GetDateTime(2));
+                    Assert.Equal(new DateTime(2026, 3, 31), r.GetDateTime(3));
+                    Assert.Equal(camt, System.Text.Encoding.UTF8.GetString((byte[])r[4]));
+                }
+
+                // die Liste der Auszüge (CMD_SEND_MEDIATOR_QUERY) bringt ihn mit seinem Inhalt zurück
+                using (TzQuery answer = c.Ask(TzCommand.CMD_SEND_MEDIATOR_QUERY,
+                    Message("Obbenix.Core.Messages.CamtReports.ListQuery", new { IBAN = Iban, DateFrom = new DateTime(2026, 3, 1), DateUntil = new DateTime(2026, 3, 31) })))
+                {
+                    JToken report = JObject.Parse(Result(answer))["Reports"].Single(t => (int)t["camtReportId"] == id);
+                    Assert.Equal(camt, (string)report["Content"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void StatementOfAnAccountWithoutBankAccountIsNotStored()
+        {
+            using (Sitzung c = Session())
+            using (TzQuery answer = c.Ask(TzCommand.CMD_SEND_MEDIATOR_COMMAND,
+                Message("Obbenix.Core.Messages.CamtReports.CreateCommand", new { Content = new[] { Camt053("CH5604835012345678009", "MED-2", 80m) } })))
+            {
+                Assert.Empty(JArray.Parse(Result(answer)));
+                using (SqlConnection db = fixture.OpenDatabase())
+                    Assert.Equal(0, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT COUNT(*) FROM [CamtReport] WHERE [IBAN] = 'CH5604835012345678009'")));
+            }
+        }
+
+        [Fact]
+        public void MessageWithoutItsTableOrOfAnUnknownTypeIsRefused()
+        {
+            using (Sitzung c = Session())
+            {
+                using (TzQuery answer = c.Ask(TzCommand.CMD_SEND_MEDIATOR_COMMAND))
+                    Assert.NotEqual(TzCommandError.OK, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_SEND_MEDIATOR_COMMAND, Message("Obbenix.Core.Messages.CamtReports.NoSuchCommand", new { })))
+                {
+                    Assert.Equal(TzCommandError.ServerInternal, answer.Result);
+                    Assert.Contains("Unknown message type", answer.GetErrorMessage());
+                }
+            }
+        }
+    }
+}

@@ -1,0 +1,109 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using combit.Reporting;
+using IxtaVik;
+using Xunit;
+
+namespace Obbenix.Tests.Jobs
+{
+	/// <summary>
+	/// Export eines Berichts über TzReportManagerCore (List &amp; Label, hier der Stand-in stubs/ListLabel) aus dem DataSet,
+	/// wie es der Server für einen Bericht füllt: Tabelle Report (Name, Typ, Projekt, Hauptdatenbereich) und die Daten _Report_*.
+	/// </summary>
+	public class ReportExportTests : IDisposable
+	{
+		readonly string dir = Path.Combine(Path.GetTempPath(), "obbenix-report-" + Guid.NewGuid().ToString("N"));
+
+		public ReportExportTests() { Directory.CreateDirectory(dir); }
+		public void Dispose() { Directory.Delete(dir, true); }
+
+		static DataSet BalanceSheet(string client, decimal bank)
+		{
+			var ds = new DataSet("DS");
+			DataTable report = ds.Tables.Add("Report");
+			report.Columns.Add("name", typeof(string));
+			report.Columns.Add("reportType", typeof(int));
+			report.Columns.Add("reportBody", typeof(string));
+			report.Columns.Add("dataMember", typeof(string));
+			report.Columns.Add("isLabel", typeof(bool));
+			report.Rows.Add("Bilanz", (int)TzReportType.GL_BALANCE_SHEET, "[Project]\nName=Bilanz", "Account", false);
+
+			DataTable clientTable = ds.Tables.Add("_Report_CurrentClient");
+			clientTable.Columns.Add("name", typeof(string));
+			clientTable.Rows.Add(client);
+
+			DataTable accounts = ds.Tables.Add("_Report_Account");
+			accounts.Columns.Add("code", typeof(string));
+			accounts.Columns.Add("name", typeof(string));
+			accounts.Columns.Add("balance", typeof(decimal));
+			accounts.Rows.Add("1020", "Bank", bank);
+			accounts.Rows.Add("2000", "Kreditoren", -400m);
+
+			// Hilfstabelle des Servers, nicht Teil der Berichtsdaten
+			ds.Tables.Add("CurrentReportFilter").Columns.Add("filterName", typeof(string));
+			return ds;
+		}
+
+		[Fact]
+		public void ReportDataIsExportedWithoutTheReportDefinition()
+		{
+			string file = Path.Combine(dir, "bilanz.xml");
+			string message;
+			using (var manager = new TzReportManagerCore(LlLanguage.Default))
+			{
+				Assert.True(manager.Export(BalanceSheet("Muster AG", 1250.5m), file, LlExportTarget.Xml, false, out message), message);
+				Assert.Equal("Bilanz", manager.Name);
+				Assert.Equal(TzReportType.GL_BALANCE_SHEET, manager.ReportType);
+				Assert.Equal("_Report_Account", manager.DataMember);
+			}
+
+			var read = new DataSet();
+			read.ReadXml(file);
+			Assert.Equal(new[] { "_Report_Account", "_Report_CurrentClient" }, read.Tables.Cast<DataTable>().Select(t => t.TableName).OrderBy(n => n));
+			DataRow bank = read.Tables["_Report_Account"].Rows.Cast<DataRow>().Single(r => (string)r["code"] == "1020");
+			Assert.Equal(1250.5m, (decimal)bank["balance"]);
+
+			// CSV: der Hauptdatenbereich zuerst
+			file = Path.Combine(dir, "bilanz.csv");
+			using (var manager = new TzReportManagerCore(LlLanguage.German))
+				Assert.True(manager.Export(BalanceSheet("Muster AG", 1250.5m), file, LlExportTarget.Csv, false, out message), message);
+			string[] lines = File.ReadAllLines(file);
+			Assert.Equal(new[] { "_Report_Account", "code;name;balance", "1020;Bank;1250.5" }, lines.Take(3));
+		}
+
+		[Fact]
+		public void SeveralReportsGoIntoOneFileEachUnderItsNumber()
+		{
+			string file = Path.Combine(dir, "beide.xml");
+			string message;
+			using (var manager = new TzReportManagerCore(LlLanguage.Default))
+				Assert.True(manager.Export(new List<DataSet> { BalanceSheet("Muster AG", 100m), BalanceSheet("Beispiel GmbH", 200m) }, file, LlExportTarget.Xml, out message), message);
+
+			var read = new DataSet();
+			read.ReadXml(file);
+			Assert.Equal(100m, (decimal)read.Tables["1_Report_Account"].Rows[0]["balance"]);
+			Assert.Equal(200m, (decimal)read.Tables["2_Report_Account"].Rows[0]["balance"]);
+			Assert.Equal("Beispiel GmbH", read.Tables["2_Report_CurrentClient"].Rows[0]["name"]);
+		}
+
+		[Fact]
+		public void DataSetWithoutReportOrAnUnservedTargetFailsWithItsMessage()
+		{
+			string message;
+			using (var manager = new TzReportManagerCore(LlLanguage.Default))
+			{
+				DataSet noReport = BalanceSheet("Muster AG", 1m);
+				noReport.Tables.Remove("Report");
+				Assert.False(manager.Export(noReport, Path.Combine(dir, "a.xml"), LlExportTarget.Xml, false, out message));
+				Assert.Contains("no report", message);
+
+				Assert.False(manager.Export(BalanceSheet("Muster AG", 1m), Path.Combine(dir, "a.bmp"), LlExportTarget.Bmp, false, out message));
+				Assert.Contains("Bmp", message);
+				Assert.False(File.Exists(Path.Combine(dir, "a.bmp")));
+			}
+		}
+	}
+}

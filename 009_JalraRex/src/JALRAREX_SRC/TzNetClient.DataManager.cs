@@ -16,11 +16,6 @@ namespace JalraRex
         #region Import
 
         /// <summary>
-        /// Die Anfrage des Clients, die gerade ausgeführt wird (mit ihren Anhängen, z. B. "clientDocs" eines Imports)
-        /// </summary>
-        internal TzQuery readQuery { get; private set; }
-
-        /// <summary>
         /// Zeilen je INSERT beim Masseneinfügen der Tabellenmanager; CheckDatabase setzt 100 ab SQL Server 2008
         /// (Version 10), darunter 1. Ohne Prüfung gilt der Wert für SQL Server ab 2008.
         /// </summary>

@@ -47,6 +47,9 @@ namespace JalraRex
             { TzCommand.CMD_GLOBAL_USER_CONFIG_SAVE, c => c.bllSaveUserConfig() },
             { TzCommand.CMD_USER_SET_CERTIFICATE, c => c.bllSetUserCertificate() },
             { TzCommand.CMD_USER_GET_CERTIFICATE, c => c.bllGetUserCertificate() },
+            // Obbenix.Core: Befehle und Abfragen an den Mediator (Server/TzNetClient.Mediator.cs)
+            { TzCommand.CMD_SEND_MEDIATOR_COMMAND, c => c.bllSendMediatorMessage() },
+            { TzCommand.CMD_SEND_MEDIATOR_QUERY, c => c.bllSendMediatorMessage() },
             // Buchhaltung (issue 15): Mandanten und Geschäftsjahre (TZ_2023/TzNetClient.NewClient.cs)
             { TzCommand.CMD_CLIENT_NEW, c => c.bllNewClient() },
         };
@@ -66,6 +69,11 @@ namespace JalraRex
         protected volatile bool m_running;
         protected volatile bool m_isAlive;
         protected TzQuery m_query;
+
+        /// <summary>
+        /// Anfrage des laufenden Befehls und ihre Antwort (Handler hängen Dateien an sendQuery.Attachments)
+        /// </summary>
+        public TzQuery readQuery, sendQuery;
         protected string m_certThumbprint;
         protected string m_serverCertThumbprint;
         protected TzVersion m_loginVersion = new TzVersion();
@@ -372,6 +380,14 @@ namespace JalraRex
         /// Mandantenwechsel setzt sie zurück)
         /// </summary>
         internal TzDataView CurrentView { get; set; }
+
+        /// <summary>
+        /// Art der offenen Datenansicht (NONE, wenn keine offen ist)
+        /// </summary>
+        internal TzDataViewEnum CurrentViewType
+        {
+            get { return CurrentView != null ? CurrentView.DataViewEnum : TzDataViewEnum.NONE; }
+        }
 
         /// <summary>
         /// Wählt das Geschäftsjahr des Mandanten der Sitzung, dazu die MWST-Periode am Tag dateFrom (ohne Datum: heute,
@@ -749,6 +765,36 @@ namespace JalraRex
         }
 
         /// <summary>
+        /// Hängt eine Tabelle an ein DataSet (ohne DataSet: die Antwort). replace: eine gleichnamige Tabelle wird
+        /// ersetzt; sonst werden die Zeilen in die vorhandene gleichnamige Tabelle übernommen
+        /// </summary>
+        public void AddOutTable(DataTable table, DataSet ds, bool replace = true)
+        {
+            if (table == null)
+                return;
+            if (ds == null || ds == m_ds_out)
+            {
+                if (replace || !m_ds_out.Tables.Contains(table.TableName))
+                    AddOutTable(table);
+                else if (table != m_ds_out.Tables[table.TableName])
+                    m_ds_out.Tables[table.TableName].Merge(table);
+                return;
+            }
+            if (ds.Tables.Contains(table.TableName))
+            {
+                if (table == ds.Tables[table.TableName])
+                    return;
+                if (!replace)
+                {
+                    ds.Tables[table.TableName].Merge(table);
+                    return;
+                }
+                ds.Tables.Remove(table.TableName);
+            }
+            ds.Tables.Add(table.DataSet != null ? table.Copy() : table);
+        }
+
+        /// <summary>
         /// Hängt eine Tabelle der Datenbank (TzDataTable) als DataTable an die Antwort
         /// </summary>
         public void AddOutTable(TzDataTable table)
@@ -837,6 +883,15 @@ namespace JalraRex
             return SAR != null && SAR.Access(area, method);
         }
 
+        /// <summary>
+        /// Recht auf einen Bericht: über den Bereich seines Berichtstyps (TzAccessItem); ein Typ ohne Bereich ist frei
+        /// </summary>
+        public bool Access(TzReportType reportType, TzAccessMethod method)
+        {
+            TzAccessItemAttribute item = TzAttributProvider.GetAttribute(reportType, typeof(TzAccessItemAttribute)) as TzAccessItemAttribute;
+            return item == null || Access(item.AccessArea, method);
+        }
+
         protected void SetSAR(SaR sar)
         {
             SAR = sar ?? new SaR();
@@ -886,6 +941,8 @@ namespace JalraRex
                 SendQuery(sendQuery);
                 return null;
             }
+            this.readQuery = readQuery;
+            this.sendQuery = sendQuery;
             sendQuery.Result = Execute(readQuery, sendQuery.DS);
             SendQuery(sendQuery);
             RunQueuedMethods(sendQuery.Result);

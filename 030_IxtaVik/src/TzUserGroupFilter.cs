@@ -55,6 +55,8 @@ namespace IxtaVik {
 		DBID = dbID,
 		// TzUserGroupManager: ID der Datenbank, aus der die Gruppe stammt
 		FremdID = dbID,
+		// bllSaveUserGroup: Gruppe, deren Rechte eine neue Gruppe übernimmt
+		ClonedUserGroupName = templateGroupName,
 		#endregion
 	}
 }

@@ -16,6 +16,11 @@ namespace JalraRex
         #region Import
 
         /// <summary>
+        /// Der Client selbst, unter dem Namen, mit dem die Handler der TzNetClient-Teile ihn ansprechen
+        /// </summary>
+        internal TzNetClient TZ_CI => this;
+
+        /// <summary>
         /// Zeilen je INSERT beim Masseneinfügen der Tabellenmanager; CheckDatabase setzt 100 ab SQL Server 2008
         /// (Version 10), darunter 1. Ohne Prüfung gilt der Wert für SQL Server ab 2008.
         /// </summary>

@@ -60,6 +60,65 @@ namespace Obbenix.Tests.Server
             return ds;
         }
 
+        /// <summary>Eine Zeile der Tabelle als Anfrage (Tabelle mit allen Spalten der Zeile, Fremdfelder eingeschlossen)</summary>
+        static DataSet Query(TzDataRow row)
+        {
+            var ds = new DataSet("DS");
+            ds.Tables.Add(row.ExportToDataTable(TzFilter.EmptyFilter | row.TableInfo.FilterPrimary | row.TableInfo.FilterSecondary));
+            return ds;
+        }
+
+        [Fact]
+        public void UserOfAGroupWithoutTheClientRightIsRefusedANewClient()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+
+                // neue Gruppe mit den Rechten der Administratoren (wie 024 SaveUserGroup mit Vorlage)
+                var group = new TzDataRow(TzTable.UserGroup);
+                group[TzUserGroupFilter.name].Value = "Erfasser";
+                group[TzUserGroupFrnFilter.templateGroupName].Value = "Administrator";
+                using (TzQuery answer = c.Ask(TzCommand.CMD_USER_GROUP_SAVE, Query(group)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    Assert.True((bool)answer.DS.Tables["UserGroup"].Rows[0]["isNew"]);
+                }
+
+                // ihr wird die Mandantenverwaltung bis aufs Lesen genommen (CMD_GLOBAL_SAR_SET)
+                var sar = new SaR().SetAdminRights();
+                sar[TzAccessArea.CLIENT_MANAGEMENT].access = TzAccessMethod.SELECT;
+                var rights = new TzDataRow(TzTable.UserGroup);
+                rights[TzUserGroupFilter.name].Value = "Erfasser";
+                rights[TzUserGroupFilter.sar].Value = sar.SarToString();
+                using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_SAR_SET, Query(rights)))
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+
+                // ein Benutzer in dieser Gruppe (wie 024 SaveUserAccount: Zeile mit Kennwort und Gruppenname)
+                var user = new TzDataRow(TzTable.UserAccount);
+                user[TzUserAccountFilter.name].Value = "Erika Erfasser";
+                user[TzUserAccountFilter.login].Value = "erfasser";
+                user[TzUserAccountFilter.isObbenixUser].Value = true;
+                user[TzUserAccountFrnFilter.passwordUser].Value = "geheim";
+                user[TzUserAccountFrnFilter.userGroupName].Value = "Erfasser";
+                using (TzQuery answer = c.Ask(TzCommand.CMD_USER_ACCOUNT_SAVE, Query(user)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    Assert.Equal("erfasser", ((string)answer.DS.Tables["UserAccount"].Rows[0]["login"]).Trim());
+                }
+            }
+
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("erfasser", "geheim"))
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                // CMD_CLIENT_NEW verlangt INSERT in der Mandantenverwaltung: der Server weist den Befehl vor dem Handler ab
+                using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, NewClientQuery("Verboten AG", "VB", null)))
+                    Assert.Equal(TzCommandError.SECURITY_OPERATION_NOT_ALLOWED, answer.Result);
+            }
+        }
+
         [Fact]
         public void NewClientWithItsFiscalYearIsCreatedAndCanBeOpened()
         {

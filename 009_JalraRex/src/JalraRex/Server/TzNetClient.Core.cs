@@ -52,6 +52,9 @@ namespace JalraRex
             { TzCommand.CMD_SEND_MEDIATOR_QUERY, c => c.bllSendMediatorMessage() },
             // Buchhaltung (issue 15): Mandanten und Geschäftsjahre (TZ_2023/TzNetClient.NewClient.cs)
             { TzCommand.CMD_CLIENT_NEW, c => c.bllNewClient() },
+            // Buchhaltung (issue 15): Benutzer und Gruppen speichern (Code/SttLib/TzNetClient.UserSave.cs)
+            { TzCommand.CMD_USER_ACCOUNT_SAVE, c => c.bllSaveUserAccount() },
+            { TzCommand.CMD_USER_GROUP_SAVE, c => c.bllSaveUserGroup() },
         };
 
         /// <summary>
@@ -740,7 +743,8 @@ namespace JalraRex
         /// </summary>
         public DataTable GetDataTableIn(TzTable table)
         {
-            return GetDataTableIn(table.ToString());
+            // Tabellenname aus den Tabelleneinstellungen: Monos ToString() kann einen Alias liefern (UserGroup -> USRGroups)
+            return GetDataTableIn(TzTableProvider.Instance.GetTableName(table));
         }
 
         public DataTable GetDataTableIn(string tableName)

@@ -1455,6 +1455,8 @@ namespace IxtaVik {
         ftLogin = login,
         userLogin = login,
         userName = name,
+        // bllSaveUserAccount: die vierte Benutzerart neben Obbenix-, API- und Web-Benutzer (zu prüfen)
+        IsBusinessUser = isMobileUser,
         #endregion
         #region Aliasnamen (013_AlmeDex, 026_clib)
         // Namen der Agenten- und Benutzerverwaltungs-Screens

@@ -120,6 +120,26 @@ namespace Obbenix.Tests.Server
         }
 
         [Fact]
+        public void NewClientWhoseFiscalYearEndsBeforeItBeginsIsRefused()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+
+                // Geschäftsjahr vom 1.1.2028 bis 31.12.2027: der Import (TzFiscalYearManager.PreImport) lehnt es ab
+                DataSet ds = NewClientQuery("Rückwärts AG", "RW", new DateTime(2028, 1, 1));
+                ds.Tables["FiscalYear"].Rows[0]["dateUntil"] = new DateTime(2027, 12, 31);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, ds))
+                    Assert.Equal(TzCommandError.INVALID_FISCALYEAR_DEFDATE, answer.Result);
+
+                // und nichts davon bleibt: der Mandant steht nicht in der Liste
+                using (TzQuery answer = c.Ask(TzCommand.C_READ_A_CLIENT_LIST))
+                    Assert.DoesNotContain(answer.DS.Tables["Client"].Rows.Cast<DataRow>(), r => ((string)r["name"]).Trim() == "Rückwärts AG");
+            }
+        }
+
+        [Fact]
         public void NewClientWithItsFiscalYearIsCreatedAndCanBeOpened()
         {
             using (Connection c = fixture.Connect())

@@ -172,5 +172,37 @@ namespace Obbenix.Tests.Database
 			using (SqlConnection c = server.Open("Wiederhergestellt"))
 				Assert.Equal("TopUser", SqlStandInFixture.Exec(c, "SELECT login FROM [UserAccount]"));
 		}
+
+		/// <summary>Startet 016 "Obbenix SQL Restore" (build/programs/SqlRestore) mit eigenem, leerem Anwendungsordner.</summary>
+		int RunSqlRestore(string home, string verb, string database, string file)
+		{
+			string root = System.IO.Path.GetFullPath(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
+			string exe = System.IO.Path.Combine(root, "build/programs/SqlRestore/bin/Debug/SqlRestore.exe");
+			// Argumente mit Wert wie -path="..." (TzCommandLineManager.GetArgValue liest die Anführungszeichen mit)
+			string Arg(string name, string value) => $"-{name}=\\\"{value}\\\"";
+			string args = string.Join(" ", verb, Arg("instance", "127.0.0.1," + server.Port), Arg("database", database), Arg("login", "sa"), Arg("password", "sa"), Arg("path", file));
+			bool mono = Type.GetType("Mono.Runtime") != null;
+			var psi = new System.Diagnostics.ProcessStartInfo(mono ? "mono" : exe, (mono ? $"\"{exe}\" " : "") + args) { UseShellExecute = false };
+			psi.EnvironmentVariables["XDG_CONFIG_HOME"] = home;
+			using (var p = System.Diagnostics.Process.Start(psi))
+			{
+				Assert.True(p.WaitForExit(60000), verb + " did not end");
+				return p.ExitCode;
+			}
+		}
+
+		[Fact]
+		public void SqlRestoreProgramEndsWithTheExitCodeOfItsVerb()
+		{
+			// 0 nach Sicherung und Wiederherstellung, 4 für eine fehlende Sicherungsdatei; der Protokollordner fehlt anfangs
+			Create("Programm");
+			string home = System.IO.Path.Combine(server.DataDir, "sqlrestore-home");
+			string file = System.IO.Path.Combine(server.DataDir, "backups", "Programm.bak");
+			Assert.Equal(0, RunSqlRestore(home, "-backup", "Programm", file));
+			Assert.Equal(0, RunSqlRestore(home, "-restore", "ProgrammZurueck", file));
+			Assert.Equal(4, RunSqlRestore(home, "-restore", "ProgrammFehlt", file + ".fehlt"));
+			using (SqlConnection c = server.Open("ProgrammZurueck"))
+				Assert.Equal("TopUser", SqlStandInFixture.Exec(c, "SELECT login FROM [UserAccount]"));
+		}
 }
 }

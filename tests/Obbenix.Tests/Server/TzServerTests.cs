@@ -400,6 +400,9 @@ namespace Obbenix.Tests.Server
                 settings.CertThumbprint = cert.Thumbprint;
                 using (var manager = new TzClientManager(true, false))
                 {
+                    // nach der Anmeldung speichert der Client seine Einstellungen (TelneZa.xml des Benutzers): UseSSL bliebe
+                    // für jeden späteren Client stehen
+                    manager.Settings.IsReadOnly = true;
                     manager.ServerAddress = "127.0.0.1:" + fixture.Server.Port;
                     manager.UseSSL = true;
                     manager.LoginName = "TopUser";

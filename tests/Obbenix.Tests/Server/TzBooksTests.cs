@@ -120,6 +120,41 @@ namespace Obbenix.Tests.Server
         }
 
         [Fact]
+        public void ProjectIsSavedInTheOpenClientAndItsCodeIsUnique()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                Guid clientGuid;
+                using (TzQuery answer = c.Ask(TzCommand.C_READ_A_CLIENT_LIST))
+                    clientGuid = (Guid)answer.DS.Tables["Client"].Rows.Cast<DataRow>().Single(r => ((string)r["name"]).Trim() == TzServerFixture.ClientName)["GUID"];
+                using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, CurrentClient(clientGuid)))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+
+                // Projekt wie 024 SaveCostCenter (IsProject: CMD_PROJECT_SET mit der Zeile CostCenter)
+                var project = new TzDataRow(TzTable.CostCenter);
+                project[TzCostCenterFilter.code].Value = "P100";
+                project[TzCostCenterFilter.name].Value = "Umbau Lager";
+                project[TzCostCenterFilter.startDate].Value = new DateTime(2026, 1, 1);
+                project[TzCostCenterFilter.endDate].Value = new DateTime(2026, 12, 31);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_PROJECT_SET, Query(project)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    DataRow saved = Assert.Single(answer.DS.Tables["CostCenter"].Rows.Cast<DataRow>());
+                    Assert.True((int)saved["costcenterID"] > 0);
+                    Assert.True((bool)saved["isProject"]);
+                    Assert.Equal("P100", ((string)saved["code"]).Trim());
+                }
+
+                // ein zweites Projekt mit demselben Code im selben Mandanten wird abgewiesen
+                project[TzCostCenterFilter.name].Value = "Anderes Projekt";
+                using (TzQuery answer = c.Ask(TzCommand.CMD_PROJECT_SET, Query(project)))
+                    Assert.Equal(TzCommandError.ProjectCodeAlreadyExists, answer.Result);
+            }
+        }
+
+        [Fact]
         public void NewClientWhoseFiscalYearEndsBeforeItBeginsIsRefused()
         {
             using (Connection c = fixture.Connect())

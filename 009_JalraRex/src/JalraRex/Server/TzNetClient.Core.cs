@@ -55,6 +55,8 @@ namespace JalraRex
             // Buchhaltung (issue 15): Benutzer und Gruppen speichern (Code/SttLib/TzNetClient.UserSave.cs)
             { TzCommand.CMD_USER_ACCOUNT_SAVE, c => c.bllSaveUserAccount() },
             { TzCommand.CMD_USER_GROUP_SAVE, c => c.bllSaveUserGroup() },
+            // Buchhaltung (issue 15): Projekte (Kostenstellen) speichern (slib/bll/Client/CTZNetClient.CostCenter.cs)
+            { TzCommand.CMD_PROJECT_SET, c => c.bllSaveProject() },
         };
 
         /// <summary>

@@ -100,6 +100,8 @@ namespace IxtaVik
 		flNAME = name,
 		// TzCostCenterManager: Kostenträger (Projekt) statt Kostenstelle
 		isCostObject = isProject,
+		// bllSaveProject: die gespeicherte Zeile ist ein Projekt
+		IsArchive = isProject,
 		#endregion
 	}
 }

@@ -657,46 +657,6 @@ namespace JalraRex
         }
 
         /// <summary>
-        /// Method to check if inactive CostCenter used - if true is used, the user could not deactivate the CostCenter.
-        /// </summary>
-        /// <param name="costCenterID">the CostCenter</param>
-        internal TzCommandError CheckIsInactiveCostCenter(int costCenterID)
-        {
-
-            TzCommandError errorResult = TzCommandError.NoError;
-
-            if (costCenterID != -1)
-            {
-                TzDBManager Manager = new TzDBManager(this, false);
-                TzDataTable dtCostCenter = null;
-                Manager.Table = TzTable.CostCenter;
-                Manager.SelFlt = Manager.SelFlt.All;
-                Manager.Criteria.Add(TzCostCenterFilter.CostCenterID, TzSQLOperator.Equal, costCenterID);
-
-                errorResult = Manager.dbSelect(out dtCostCenter);
-                if (errorResult != TzCommandError.NoError)
-                {
-                    return errorResult;
-                }
-
-                if (dtCostCenter.Rows[0][TzCostCenterFilter.IsInactive].BooleanValue)
-                {
-                    List<Enum> tables = new List<Enum>();
-                    tables.Add(TzTable.Project);
-
-                    var remover = new TzRemover(dtCostCenter.Export(), tables) { ShowTopItem = false };
-                    errorResult = remover.Remove(this, ds_out, false);
-                    if (errorResult != TzCommandError.NoError)
-                    {
-                        return errorResult;
-                    }
-                }
-            }
-           
-            return TzCommandError.NoError;
-        }
-
-        /// <summary>
         /// Method to retrieve chilld CostCenter by CostCenter group.
         /// </summary>
         /// <param name="costCenterID">the CostCenter</param>

@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using IxtaVik;
+
+namespace JalraRex
+{
+    /// <summary>
+    /// Projekte (Kostenstellen mit isProject) speichern, aus CTZNetClient.cs hierher verschoben, mit der Prüfung
+    /// CheckIsInactiveCostCenter aus _11_TZ/JalraRex/General/TzNetClient.BLL.cs: der Rest jener Dateien ist noch nicht im Build.
+    /// </summary>
+    public partial class TzNetClient
+    {
+        #region Kostenstellen
+
+        internal TzCommandError bllSaveProject()
+        {
+            TzCommandError error = CheckOnInputValues(ds_in, "CostCenter", 1,
+                    "costCenterID", typeof(Int32),
+                    "code", typeof(String), 16, 1,
+                    "name", typeof(String), 64,
+                    "comment", typeof(String), 128,
+                    "startDate", typeof(DateTime),
+                    "endDate", typeof(DateTime)
+                );
+
+            if (error != TzCommandError.None)
+                return error;
+
+            DataTable inTable = ds_in.Tables["Costcenter"];
+            TzDBManager dbManager = new TzDBManager(this);
+
+            TzDataRow projectInputRow = new TzDataRow(TzTable.Project);
+
+            projectInputRow.Import(inTable.Rows[0]);
+            projectInputRow[TzCostCenterFilter.IsArchive].Value = true;
+
+            // IsLocked (gesperrtes Archivprojekt, ArchivedProjectLocked) ist eine Spalte eines anderen Schemas
+
+            int existingCodeCount = 0;
+            dbManager.Table = TzTable.Project;
+            dbManager.SelFlt = dbManager.SelFlt.All;
+            dbManager.Criteria.Add(TzCostCenterFilter.ClientID, TzSQLOperator.Equal, ClientID, true);
+            dbManager.Criteria.Add(TzCostCenterFilter.Code, TzSQLOperator.Equal, projectInputRow[TzCostCenterFilter.Code].StringTrimValue, true);
+            dbManager.Criteria.Add(TzCostCenterFilter.ID, TzSQLOperator.NoEquel, projectInputRow[TzCostCenterFilter.ID].IntValue, true);
+            error = dbManager.dbCount(out existingCodeCount);
+            if (error != TzCommandError.None)
+                return error;
+
+            if (existingCodeCount > 0)
+                return TzCommandError.ProjectCodeAlreadyExists;
+
+            if (projectInputRow.PKey.IntValue != -1)
+            {
+                dbManager.Table = TzTable.PostingFrn;
+                dbManager.SelFlt = dbManager.SelFlt.All;
+                dbManager.Criteria.Add(TzPostingFilter.CCostCenterID, TzSQLOperator.Equal, projectInputRow.PKey.IntValue, true);
+                dbManager.Criteria.BeginGroup();
+                dbManager.Criteria.Add(TzPostingFrnFilter.DocDate, TzSQLOperator.GreaterEqual, projectInputRow[TzCostCenterFilter.StartDate].DateValue, true);
+                dbManager.Criteria.GroupOperator(TzSQLGroupOperator.And);
+                dbManager.Criteria.Add(TzPostingFrnFilter.DocDate, TzSQLOperator.LessEqual, projectInputRow[TzCostCenterFilter.EndDate].DateValue, true);
+                dbManager.Criteria.EndGroup();
+                dbManager.Criteria.Add(TzPostingFrnFilter.DeletedYN, TzSQLOperator.Equal, false, true);
+                error = dbManager.dbCount(out existingCodeCount);
+                if (error != TzCommandError.None)
+                    return error;
+
+                if (existingCodeCount > 0)
+                    return TzCommandError.OperatingWithProjectNotPossible;
+            }
+
+            projectInputRow[TzCostCenterFilter.ClientID].Value = ClientID;
+            dbManager.Table = TzTable.Project;
+            dbManager.DataRow = projectInputRow;
+            dbManager.SelFlt = dbManager.SelFlt.All;
+
+            // die Bezeichnung der übergeordneten Kostenstelle (ParentDescr) ist keine Spalte dieses Schemas
+            dbManager.FrnFlt = dbManager.FrnFlt.Empty;
+
+            if (projectInputRow.PKey.IntValue != -1)
+            {
+
+                if (!Access(TzAccessMethod.Edit))
+                    return TzCommandError.NoAccessToform;
+
+                dbManager.UpdFlt = dbManager.UpdFlt.All ^ TzCostCenterFilter.ID ^ TzCostCenterFilter.ClientID;
+                dbManager.Criteria.Add(TzCostCenterFilter.ID, TzSQLOperator.Equal, projectInputRow.PKey.IntValue, true);
+                error = dbManager.dbUpdate(out inTable);
+                if (error != TzCommandError.None)
+                    return error;
+            }
+            else
+            {
+                if (!Access(TzAccessMethod.Add))
+                    return TzCommandError.NoAccessToform;
+
+                error = dbManager.dbInsert(out inTable);
+
+                if (error != TzCommandError.None)
+                    return error;
+            }
+            if (error != TzCommandError.None)
+                return error;
+
+            error = CheckIsInactiveCostCenter(projectInputRow.ID);
+            if (error != TzCommandError.None)
+                return error;
+
+            ds_out.Tables.Add(inTable);
+
+            return TzCommandError.None;
+        }
+
+
+        /// <summary>
+        /// Method to check if inactive CostCenter used - if true is used, the user could not deactivate the CostCenter.
+        /// </summary>
+        /// <param name="costCenterID">the CostCenter</param>
+        internal TzCommandError CheckIsInactiveCostCenter(int costCenterID)
+        {
+
+            TzCommandError errorResult = TzCommandError.NoError;
+
+            if (costCenterID != -1)
+            {
+                TzDBManager Manager = new TzDBManager(this, false);
+                TzDataTable dtCostCenter = null;
+                Manager.Table = TzTable.CostCenter;
+                Manager.SelFlt = Manager.SelFlt.All;
+                Manager.Criteria.Add(TzCostCenterFilter.CostCenterID, TzSQLOperator.Equal, costCenterID);
+
+                errorResult = Manager.dbSelect(out dtCostCenter);
+                if (errorResult != TzCommandError.NoError)
+                {
+                    return errorResult;
+                }
+
+                if (dtCostCenter.Rows[0][TzCostCenterFilter.IsInactive].BooleanValue)
+                {
+                    List<Enum> tables = new List<Enum>();
+                    tables.Add(TzTable.Project);
+
+                    var remover = new TzRemover(dtCostCenter.Export(), tables) { ShowTopItem = false };
+                    errorResult = remover.Remove(this, ds_out, false);
+                    if (errorResult != TzCommandError.NoError)
+                    {
+                        return errorResult;
+                    }
+                }
+            }
+           
+            return TzCommandError.NoError;
+        }
+
+        #endregion
+    }
+}

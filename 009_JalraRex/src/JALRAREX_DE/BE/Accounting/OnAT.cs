@@ -5,7 +5,7 @@ using IxtaVik;
 
 namespace JalraRex
 {
-    internal class OnAT : SQLTransaction
+    internal partial class OnAT : SQLTransaction
     {
         internal static TzCommandError GetTransactionTables(TzNetClient TZ_CI, DataTable dt_Posting, TzTransactionType Type, int vatPeriodID = -1)
         {

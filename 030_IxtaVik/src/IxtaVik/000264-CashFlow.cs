@@ -388,11 +388,12 @@ namespace IxtaVik
         // erste Abfrage einer Datenansicht mit Schema
         GET_DATA_WITH_SCHEMA = INIT,
         // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
-        Reset = INIT,
         Delete = DELETE,
         Save = SAVE,
         // Ansicht geändert: der Server liest sie neu aus der Datenbank
         Refresh = CHANGE,
+        // auf die Standardansicht zurücksetzen (eigene Bedeutung: INIT ist die erste Abfrage ohne gespeicherte Ansicht)
+        Reset = 5,
     };
 
     // **************************************************

@@ -42,29 +42,6 @@ namespace JalraRex
 
 
         #region Fiscal Year Functions
-        internal TzCommandError bllGetFYList()
-        {
-            TzCommandError retValue = TzCommandError.NoError;
-
-            TzDBManager dbManager = new TzDBManager(this, TzTable.FiscalYear);
-
-            dbManager.Criteria.Add(TzFiscalYearFilter.ClientID, TzSQLOperator.IsEqual, this.ClientID);
-
-            TzDBDataViewManager dataViewManager = null;
-            retValue = TzDBDataViewManager.GetInstance(this, TzDataViewEnum.FiscalYear, ref dataViewManager);
-            if (retValue != TzCommandError.Success) return retValue;
-
-            dataViewManager.FillDBManager(dbManager, true);
-
-            DataTable DT = null;
-            retValue = dataViewManager.FillDBTable(dbManager, ref DT);
-            if (retValue != TzCommandError.Success) return retValue;
-
-            AddOutTable(DT);
-
-            return retValue;
-        }
-
         internal TzCommandError bllFYWizard()
         {
             TzCommandError retValue = TzCommandError.Success;

@@ -7,7 +7,11 @@ namespace IxtaVik
         NEW_PARTY,
         UPDATE_PARTY,
         WITH_NEW_ACCOUNT_WARNING,
-        // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden: Zeilen ohne besondere Behandlung hinzufügen
-        Add = NONE,
+        // Aktion einer Datensicht beim Import (TzDataManager.dvAction): Zeile einfügen, ändern oder löschen
+        Insert,
+        Update,
+        Delete,
+        // Name, unter dem TzDBDataViewManager (009) die Vorgabe-Aktion verwendet: Zeilen hinzufügen
+        Add = Insert,
     }
 }

@@ -153,33 +153,32 @@ namespace PelvaTor
 		#region Access rights
 
 		/// <summary>
-		/// Holt nach der Anmeldung die Rechte des Benutzers vom Server (CMD_GLOBAL_SAR_GET) und gibt sie dem
-		/// TzAccessManager: Menüs, Seiten und Schaltflächen ohne Recht werden ausgeblendet.
+		/// Gibt die Rechte des Benutzers (seiner Benutzergruppe) dem TzAccessManager: Menüs, Seiten und
+		/// Schaltflächen ohne Recht werden ausgeblendet. Die Rechte kommen mit der Antwort auf die Anmeldung
+		/// (Tabelle SAR) und, wenn die Gruppe geändert wird, als Mitteilung des Servers (CMD_GLOBAL_SAR_GET).
 		/// </summary>
-		public TzCommandError UpdateAccess()
+		public void UpdateAccess()
 		{
-			using (TzQuery query = new TzQuery(this, TzCommand.CMD_GLOBAL_SAR_GET))
-			using (TzQuery result = ProcessQuery(query))
-			{
-				if (result.Result == TzCommandError.NONE)
-					ApplySar(result);
-				else
-					LogMessage("TzClient.UpdateAccess", result.Result.ToString());
-				return result.Result;
-			}
+			TzAccessManager.Instance.UpdateAccess(sar.Items);
+		}
+		/// <summary>Nach der Anmeldung: die Rechte aus der Antwort übernehmen.</summary>
+		protected override void OnLogined(TzQuery query)
+		{
+			base.OnLogined(query);
+			ApplySar(query, false);
 		}
 		/// <summary>Der Server schickt die Rechte neu, wenn die Benutzergruppe geändert wurde.</summary>
 		protected override void OnSystemQuery(TzQuery query)
 		{
 			if (query.Cmd == TzCommand.CMD_GLOBAL_SAR_GET)
-				ApplySar(query);
+				ApplySar(query, true);
 			base.OnSystemQuery(query);
 		}
 		/// <summary>
-		/// Übernimmt die Rechte aus der Antwort: Tabelle SaR (Mitteilung des Servers) oder die Zeile der
-		/// Benutzergruppe (Antwort auf die Anfrage), beide mit der Spalte sar.
+		/// Übernimmt die Rechte aus der Antwort: Tabelle SAR (Anmeldung, Mitteilung des Servers) oder die Zeile
+		/// der Benutzergruppe, beide mit der Spalte sar; update: gleich an den TzAccessManager geben.
 		/// </summary>
-		private void ApplySar(TzQuery query)
+		private void ApplySar(TzQuery query, bool update)
 		{
 			if (query.DS == null)
 				return;
@@ -198,7 +197,8 @@ namespace PelvaTor
 			if (table == null || table.Rows.Count == 0 || !table.Columns.Contains("sar"))
 				return;
 			sar = new SaR(table.Rows[0]["sar"].ToString());
-			TzAccessManager.Instance.UpdateAccess(sar.Items);
+			if (update)
+				UpdateAccess();
 		}
 
 		#endregion

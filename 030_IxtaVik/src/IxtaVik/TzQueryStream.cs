@@ -138,8 +138,8 @@ namespace IxtaVik
         /// <returns>Ergebnis der Antwort</returns>
         public TzCommandError GetErrorMessage(out string caption, out string message, out string description)
         {
-            // Vorgabe, wenn keine Fehlertabelle passt
-            message = Result.ToString();
+            // Vorgabe, wenn keine Fehlertabelle passt: der Text des Fehlers ([TzLocalization] von TzCommandError)
+            message = TzErrorProvider.ErrorMessage(Result);
             caption = Result.ToString();
             description = String.Empty;
             if (DS != null && !DS.Tables.Contains("ErrorRights"))

@@ -5,8 +5,8 @@ using IxtaVik;
 namespace PelvaTor
 {
 	/// <summary>
-	/// Start des PelvaTor: Übersetzungen und Anmeldeeinstellungen laden, anmelden (TzFormLogin), die Rechte des
-	/// Benutzers übernehmen, dann das Hauptfenster TzClientUI bis zum Beenden.
+	/// Start des PelvaTor: Übersetzungen und Anmeldeeinstellungen laden, anmelden (TzFormLogin), die Anmeldung
+	/// merken und die Rechte des Benutzers übernehmen.
 	/// </summary>
 	internal static class Program
 	{
@@ -29,15 +29,7 @@ namespace PelvaTor
 				}
 
 				TzClient.ClientSettings.Save();
-				client.LoadUserConfig();
 				client.UpdateAccess();
-
-				using (TzClientUI ui = new TzClientUI())
-				{
-					client.UI = ui;
-					Application.Run(ui);
-				}
-				client.SaveUserConfig();
 			}
 		}
 	}

@@ -374,7 +374,8 @@ namespace DradaVel
                     string[] valueNames = key.GetValueNames();
                     foreach (string keyValueName in valueNames)
                     {
-                        LoadValue(key, keyValueName.ToUpper());
+                        // der Name wie gespeichert: die Registry von Mono unterscheidet Gross-/Kleinschreibung (LoadValue vergleicht gross)
+                        LoadValue(key, keyValueName);
                     }
 
                     if (string.IsNullOrEmpty(ServerAddress.Trim()))

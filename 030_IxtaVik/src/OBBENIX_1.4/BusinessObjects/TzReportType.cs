@@ -567,5 +567,7 @@ namespace IxtaVik
         rptDocumentQRCode = GL_QRCODE,
         // Namen, unter denen die Aufrufer (024 TzClientManager) die Werte verwenden
         RST_UNKNOWN = NONE,
+        // Name, unter dem 015 (Berichtsseiten ohne festen Berichtstyp) den Wert verwendet
+        Undefined = NONE,
     }
 }

@@ -21,6 +21,12 @@ namespace PelriDor
 			m_Text.LocalizeString += new TzLocalizeStringEventHandler(Text_LocalizeString);
 			this.Renderer = new TzToolStripRenderer();
 		}
+		/// <summary>Leiste mit Namen (übersetzt, sobald TextID gesetzt ist).</summary>
+		public TzToolStrip(string text) : this()
+		{
+			m_Text.Text = text;
+			this.Text = text;
+		}
 
 		[DefaultValue(0)]
 		public int TextID
@@ -127,9 +133,11 @@ namespace PelriDor
 	/// <summary>
 	/// Menüeintrag mit übersetztem Text (TextID).
 	/// </summary>
-	public class TzMenuItem : System.Windows.Forms.ToolStripMenuItem
+	public class TzMenuItem : System.Windows.Forms.ToolStripMenuItem, ITzAccessItem
 	{
 		private TzLocalizationString m_Text;
+		private Enum[] m_AccessEnums;
+		private TzAccessMethod m_AccessMethod;
 
 		public TzMenuItem() : this(String.Empty)
 		{
@@ -144,6 +152,52 @@ namespace PelriDor
 			if (onClick != null)
 				this.Click += onClick;
 		}
+		/// <summary>
+		/// Eintrag, den nur sieht, wer im Bereich die Methode ausführen darf (Rechte des Benutzers, TzAccessManager).
+		/// </summary>
+		public TzMenuItem(string text, Enum area, TzAccessMethod method) : this(text)
+		{
+			m_AccessEnums = new Enum[] { area };
+			m_AccessMethod = method;
+			TzAccessManager.Instance.AccessUpdated += new NullEventHandler(UpdateAccess);
+			UpdateAccess();
+		}
+
+		/// <summary>Eintrag, den nur sieht, wer den Bereich sehen darf.</summary>
+		public TzMenuItem(string text, Enum area) : this(text, area, TzAccessMethod.VISIBLE)
+		{
+		}
+		/// <summary>Eintrag, den nur sieht, wer den Bereich sehen darf; onClick beim Anklicken.</summary>
+		public TzMenuItem(string text, Enum area, EventHandler onClick) : this(text, area, TzAccessMethod.VISIBLE)
+		{
+			if (onClick != null)
+				this.Click += onClick;
+		}
+
+		#region ITzAccessItem
+		public Enum[] ItemEnums
+		{
+			get { return m_AccessEnums; }
+		}
+		public bool Accessed
+		{
+			get
+			{
+				if (m_AccessEnums == null)
+					return true;
+				foreach (Enum area in m_AccessEnums)
+				{
+					if (!TzAccessManager.Accessed(area, m_AccessMethod))
+						return false;
+				}
+				return true;
+			}
+		}
+		void UpdateAccess()
+		{
+			this.Available = Accessed;
+		}
+		#endregion
 
 		[DefaultValue(0)]
 		public int TextID
@@ -160,6 +214,8 @@ namespace PelriDor
 		}
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && m_AccessEnums != null)
+				TzAccessManager.Instance.AccessUpdated -= new NullEventHandler(UpdateAccess);
 			if (disposing && m_Text != null)
 			{
 				m_Text.LocalizeString -= new TzLocalizeStringEventHandler(Text_LocalizeString);

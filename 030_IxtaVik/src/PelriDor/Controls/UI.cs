@@ -21,24 +21,49 @@ namespace PelriDor
 		private UINavigationPane m_NavigationPane;
 		private UISplitter m_Splitter;
 		private UIDataPane m_DataPane;
-		private TzMenuStrip m_MenuStrip;
-		private TzStatusStrip m_StatusStrip;
+		private UIHeaderPane m_DataHeader;
+		private SplitContainer m_DataSplitContainer;
 		private ToolStripPanel m_BarPanel;
-		private ISpeedLink m_SelectedLink;
+		private int m_UpdateCount;
+
+		/// <summary>Menü oben.</summary>
+		protected TzMenuStrip menuStrip;
+		/// <summary>Statusleiste unten.</summary>
+		protected TzStatusStrip statusStrip;
+		/// <summary>Werkzeugleisten (oberer Rand) und Inhalt (Navigation, Datenbereich).</summary>
+		protected ToolStripContainer toolStripContainer;
+		/// <summary>Die gewählte Verknüpfung (Schaltfläche oder Seite).</summary>
+		protected ISpeedLink selectedLink;
+		/// <summary>Aktion des Fensters (für Verknüpfungen).</summary>
+		protected Enum actionEnum;
 
 		#endregion
 		#region Constructor
 
 		public UI() : base(false, true)
 		{
-			m_MenuStrip = new TzMenuStrip();
-			m_MenuStrip.Dock = DockStyle.Top;
-			m_BarPanel = new ToolStripPanel();
-			m_BarPanel.Dock = DockStyle.Top;
-			m_StatusStrip = new TzStatusStrip();
-			m_StatusStrip.Dock = DockStyle.Bottom;
+			menuStrip = new TzMenuStrip();
+			menuStrip.Dock = DockStyle.Top;
+			statusStrip = new TzStatusStrip();
+			statusStrip.Dock = DockStyle.Bottom;
+			toolStripContainer = new ToolStripContainer();
+			toolStripContainer.Dock = DockStyle.Fill;
+			toolStripContainer.LeftToolStripPanelVisible = false;
+			toolStripContainer.RightToolStripPanelVisible = false;
+			toolStripContainer.BottomToolStripPanelVisible = false;
+			m_BarPanel = toolStripContainer.TopToolStripPanel;
+
+			// Datenbereich: Überschrift, darunter Liste (Panel1) und Vorschau (Panel2, zu Beginn zugeklappt)
+			m_DataHeader = new UIHeaderPane();
+			m_DataHeader.Dock = DockStyle.Top;
 			m_DataPane = new UIDataPane();
 			m_DataPane.Dock = DockStyle.Fill;
+			m_DataSplitContainer = new SplitContainer();
+			m_DataSplitContainer.Dock = DockStyle.Fill;
+			m_DataSplitContainer.Orientation = Orientation.Horizontal;
+			m_DataSplitContainer.Panel2Collapsed = true;
+			m_DataSplitContainer.Panel1.Controls.Add(m_DataPane);
+
 			m_NavigationPane = new UINavigationPane(this);
 			m_NavigationPane.Dock = DockStyle.Left;
 			m_NavigationPane.Width = 220;
@@ -51,16 +76,19 @@ namespace PelriDor
 			m_Splitter.OnSplit += new UISplitterEventHandler(Splitter_OnSplit);
 
 			this.SuspendLayout();
-			this.Controls.Add(m_DataPane);
-			this.Controls.Add(m_Splitter);
-			this.Controls.Add(m_NavigationPane);
-			this.Controls.Add(m_StatusStrip);
-			this.Controls.Add(m_BarPanel);
-			this.Controls.Add(m_MenuStrip);
-			this.MainMenuStrip = m_MenuStrip;
+			Control content = toolStripContainer.ContentPanel;
+			content.Controls.Add(m_DataSplitContainer);
+			content.Controls.Add(m_DataHeader);
+			content.Controls.Add(m_Splitter);
+			content.Controls.Add(m_NavigationPane);
+			this.Controls.Add(toolStripContainer);
+			this.Controls.Add(statusStrip);
+			this.Controls.Add(menuStrip);
+			this.MainMenuStrip = menuStrip;
 			this.Size = new Size(1024, 700);
 			this.ResumeLayout(false);
 			InitForm();
+			InitControl();
 		}
 
 		#endregion
@@ -86,11 +114,38 @@ namespace PelriDor
 		}
 		public TzMenuStrip MenuStrip
 		{
-			get { return m_MenuStrip; }
+			get { return menuStrip; }
 		}
 		public TzStatusStrip StatusStrip
 		{
-			get { return m_StatusStrip; }
+			get { return statusStrip; }
+		}
+		/// <summary>Liste (Panel1, mit dem Datenbereich) und Vorschau (Panel2) der gewählten Seite.</summary>
+		[Browsable(false)]
+		public SplitContainer DataSplitContainer
+		{
+			get { return m_DataSplitContainer; }
+		}
+		/// <summary>Überschrift des Datenbereichs.</summary>
+		[Browsable(false)]
+		public string DataCaption
+		{
+			get { return m_DataHeader.Caption; }
+			set { m_DataHeader.Caption = value; }
+		}
+		/// <summary>Text-ID der Überschrift des Datenbereichs (0: der Text von DataCaption).</summary>
+		[Browsable(false)]
+		public int DataCaptionID
+		{
+			get { return m_DataHeader.CaptionID; }
+			set { m_DataHeader.CaptionID = value; }
+		}
+		/// <summary>Die gewählte Navigationsschaltfläche (null: keine).</summary>
+		[Browsable(false)]
+		public UINavigationBarButton SelectedButton
+		{
+			get { return m_NavigationPane.SelectedButton; }
+			set { m_NavigationPane.SelectedButton = value; }
 		}
 		/// <summary>Die Seiten der gewählten Navigationsschaltfläche.</summary>
 		public UIPaneItems Items
@@ -107,8 +162,14 @@ namespace PelriDor
 		[Browsable(false)]
 		public ISpeedLink SelectedLink
 		{
-			get { return m_SelectedLink; }
-			set { m_SelectedLink = value; }
+			get { return selectedLink; }
+			set
+			{
+				if (selectedLink == value)
+					return;
+				selectedLink = value;
+				OnSelectedLinkChanged();
+			}
 		}
 
 		#endregion
@@ -145,6 +206,50 @@ namespace PelriDor
 		{
 			if (index >= 0 && index < Items.Count)
 				SelectedItem = Items[index];
+		}
+		/// <summary>Unterdrückt das Neuzeichnen und Anordnen, bis EndUpdate so oft gerufen wurde.</summary>
+		public void BeginUpdate()
+		{
+			if (m_UpdateCount++ == 0)
+			{
+				this.SuspendLayout();
+				m_NavigationPane.BeginUpdate();
+			}
+		}
+		public void EndUpdate()
+		{
+			if (m_UpdateCount == 0 || --m_UpdateCount > 0)
+				return;
+			m_NavigationPane.EndUpdate();
+			this.ResumeLayout(true);
+		}
+		/// <summary>Nach dem Aufbau der Controls (im Konstruktor): Controls der abgeleiteten Fenster anlegen.</summary>
+		protected virtual void InitControl()
+		{
+		}
+		/// <summary>Beim Entsorgen: Controls der abgeleiteten Fenster abbauen.</summary>
+		protected virtual void DoneControl()
+		{
+		}
+		/// <summary>Eine andere Verknüpfung wurde gewählt: Überschrift des Datenbereichs nachführen.</summary>
+		protected virtual void OnSelectedLinkChanged()
+		{
+			if (selectedLink == null)
+			{
+				DataCaptionID = 0;
+				DataCaption = String.Empty;
+			}
+			else
+			{
+				DataCaptionID = selectedLink.TextID;
+				DataCaption = selectedLink.Text;
+			}
+		}
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+				DoneControl();
+			base.Dispose(disposing);
 		}
 		/// <summary>Aufbau des Hauptfensters (Schaltflächen, Leisten) beim Laden.</summary>
 		public virtual void InitMode()
@@ -200,7 +305,7 @@ namespace PelriDor
 		}
 		public Enum ActionEnum
 		{
-			get { return null; }
+			get { return actionEnum; }
 		}
 		public bool Go()
 		{

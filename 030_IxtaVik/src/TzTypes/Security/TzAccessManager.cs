@@ -57,6 +57,27 @@ namespace IxtaVik
             return true;
         }
 
+        /// <summary>
+        /// true, wenn der Bereich zugänglich ist und der Benutzer darin die Methode (z.B. INSERT, DELETE) ausführen darf.
+        /// </summary>
+        public static bool Accessed(Enum area, TzAccessMethod method)
+        {
+            if (!instance.Access(area))
+                return false;
+            if (!(area is TzAccessArea) || area.Equals(TzAccessArea.NONE))
+                return true;
+
+            List<TzSarInfo> items;
+            lock (instance.sync)
+                items = new List<TzSarInfo>(instance.sarInfos.Values);
+            foreach (TzSarInfo sarInfo in items)
+            {
+                if (sarInfo.area.Equals(area) && sarInfo.Access(method))
+                    return true;
+            }
+            return false;
+        }
+
         bool Access(Enum area)
         {
             if (area == null)

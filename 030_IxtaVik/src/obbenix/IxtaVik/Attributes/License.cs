@@ -113,6 +113,10 @@ namespace IxtaVik
         aRemove = DELETE,
         Full = ALLOWED,
         full = ALLOWED,
+        // Name, unter dem 015 (Menüs der Export-Vorlagen) den Wert verwendet
+        ALL = ALLOWED,
+        // Name, unter dem 015 (Menüs des Imports) den Zugang zum Bereich verwendet
+        Login = SELECT,
     }
     public enum TzAccessKind
     {

@@ -110,6 +110,24 @@ namespace IxtaVik
 
         [TzGroupAccessArea(TzGroupAccessArea.MODUL_ACCESS_RIGHTS, TzGroupAccessArea.NONE, false)]
         [TzLocalization("Modul access rights")]
-        MODUL_ACCESS_RIGHTS
+        MODUL_ACCESS_RIGHTS,
+
+        // Namen, unter denen die Aufrufer (015 PelvaTor: Navigationsschaltflächen, Menüs) die Gruppen verwenden
+        Budgeting = BUDGETING,
+        Client = CLIENT,
+        Consolidation = CONSOLIDATION,
+        DatabaseUtilities = DB_BACKUP_RESTORE,
+        Extras = EXTRAS,
+        GeneralLedger = GENERAL_LEDGER,
+        MasterData = MASTER_DATA,
+        PartyAddress = PARTY_ADDRESS,
+        Payables = PAYABLES,
+        Recalculate = AUTO_CORRECTIONS,
+        Receivables = RECEIVABLES,
+        ReportingSystem = REPORTING,
+        SLDExchange = CLIENT_BACKUP_RESTORE,
+        Security = SECURITY,
+        Synchronization = SYNCHRONISATION,
+        Tools = TOOLS,
     }
 }

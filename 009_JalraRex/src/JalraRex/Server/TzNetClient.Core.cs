@@ -47,6 +47,8 @@ namespace JalraRex
             { TzCommand.CMD_GLOBAL_USER_CONFIG_SAVE, c => c.bllSaveUserConfig() },
             { TzCommand.CMD_USER_SET_CERTIFICATE, c => c.bllSetUserCertificate() },
             { TzCommand.CMD_USER_GET_CERTIFICATE, c => c.bllGetUserCertificate() },
+            // Agent und CLib: verbundene Benutzer (JalraRex/Server/TzNetClient.ConnectedUsers.cs)
+            { TzCommand.CMD_SYSTEM_GET_OBBENIX_USERS, c => c.bllGetObbenixUsers() },
         };
 
         /// <summary>

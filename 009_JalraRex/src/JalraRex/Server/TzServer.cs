@@ -546,8 +546,9 @@ namespace JalraRex
 
         public List<INetClient> GetSysClients(bool withChilds = false)
         {
+            // Systemanmeldungen (Agent) trägt bllLogin nicht in loginedClients ein: angemeldet sind sie über IsLogined
             lock (clientsLock)
-                return loginedClients.Where(c => c.IsSysLogin && (withChilds || !c.IsChild)).ToList();
+                return clients.Where(c => c.IsSysLogin && c.IsLogined && (withChilds || !c.IsChild)).ToList();
         }
 
         public List<INetClient> FindAllClientsByUserID(string login)

@@ -1460,7 +1460,9 @@ namespace IxtaVik {
         // Namen der Agenten- und Benutzerverwaltungs-Screens
         LoginName = login,
         LastConnection = loginTime,
-        UseUserLog = useGroupLicense,
+        // Benutzer des Programms (Systemanmeldungen des Agenten: false)
+        UseUserLog = isObbenixUser,
+        userIsActive = isObbenixUser,
         #endregion
     }
     #endregion

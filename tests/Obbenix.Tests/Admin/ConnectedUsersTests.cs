@@ -43,7 +43,12 @@ namespace Obbenix.Tests.Admin
                 manager.UseSSL = false;
                 string message;
                 Assert.True(manager.Connect(out message), message);
-                Assert.True(manager.Login(out message), message);
+                // ein Test mit falschem Passwort sperrt TopUser eine Sekunde lang: dann einmal nachher wieder versuchen
+                if (!manager.Login(out message))
+                {
+                    System.Threading.Thread.Sleep(1500);
+                    Assert.True(manager.Login(out message), message);
+                }
 
                 control.RefreshData(manager);
                 TzRow row = Assert.Single(Grid(control).Rows.Cast<TzRow>());

@@ -1631,6 +1631,8 @@ namespace IxtaVik {
         Password = passwordUser,
         SaR = sar,
         UserGroup = userGroupName,
+        // TzUserAccountManager: Gruppe, der ein importierter Benutzer zugeordnet wird
+        RefImportUserGroupName = userGroupName,
         #endregion
         #region Aliasnamen (013_AlmeDex, 026_clib)
         // Namen, unter denen die Liste der verbundenen Benutzer (CMD_SYSTEM_GET_OBBENIX_USERS) die Spalten liest

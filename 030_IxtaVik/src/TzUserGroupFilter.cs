@@ -31,6 +31,10 @@ namespace IxtaVik {
 		// TzUserGroupManager: Kurzname, unter dem die Gruppe gesucht wird
 		Abbreviation = name,
 		#endregion
+		#region Aliasnamen (026_clib)
+		// Gruppenliste der Benutzerverwaltung: Systemgruppen (Vorlagen) sind nicht änderbar
+		templateForbidden = isSystem,
+		#endregion
 	}
 
 	[TzSetupTable(TzTable.UserGroup, true)]
@@ -55,6 +59,10 @@ namespace IxtaVik {
 		DBID = dbID,
 		// TzUserGroupManager: ID der Datenbank, aus der die Gruppe stammt
 		FremdID = dbID,
+		#endregion
+		#region Aliasnamen (026_clib)
+		// Gruppenliste der Benutzerverwaltung: übersetzte Beschreibung der Systemgruppen
+		frn_text = locDescription,
 		#endregion
 	}
 }

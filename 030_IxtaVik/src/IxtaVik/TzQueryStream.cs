@@ -169,6 +169,18 @@ namespace IxtaVik
             return Result;
         }
 
+        /// <summary>
+        /// Fehlermeldung der Antwort als ein Text; withDescription: die Beschreibung anhängen, wenn sie mehr sagt
+        /// </summary>
+        public string GetErrorMessage(bool withDescription)
+        {
+            string caption, message, description;
+            GetErrorMessage(out caption, out message, out description);
+            if (withDescription && !String.IsNullOrEmpty(description) && description != message)
+                return message + Environment.NewLine + description;
+            return message;
+        }
+
         #endregion
 
         #region Warten auf Daten

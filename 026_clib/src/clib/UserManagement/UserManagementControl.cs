@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 using PelvaTor;
 using IxtaVik;
+using PelriDor;
 
 namespace TelbeNix.UserManagement;
 

@@ -45,6 +45,11 @@ namespace IxtaVik
 		/// certThumbPrint
 		/// </summary>
 		[TzCommandLine(new string[] { "certThumbPrint", "sslCer" }, false)]
-		certThumbPrint = 6
+		certThumbPrint = 6,
+
+		// Namen des XML-Assistenten (026 TzXMLWizardForm)
+		certificate = ssl,
+		dir = workFolder,
+		system = systemLogin
 	}
 }

@@ -73,6 +73,15 @@ namespace IxtaVik
             }
         }
 
+        /// <summary>
+        /// Lädt die Einstellungen aus ihrer Datei im Profilordner (useProfileFolder: SettingsPath der Klasse)
+        /// oder aus filePath.
+        /// </summary>
+        public static T LoadSettings<T>(bool useProfileFolder, string filePath) where T : TzSettings
+        {
+            return LoadSettings<T>(true, useProfileFolder ? null : filePath, false);
+        }
+
         public virtual void Create()
         {
             Save();

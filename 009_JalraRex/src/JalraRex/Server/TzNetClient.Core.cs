@@ -55,6 +55,8 @@ namespace JalraRex
             // Buchhaltung (issue 15): Benutzer und Gruppen speichern (Code/SttLib/TzNetClient.UserSave.cs)
             { TzCommand.CMD_USER_ACCOUNT_SAVE, c => c.bllSaveUserAccount() },
             { TzCommand.CMD_USER_GROUP_SAVE, c => c.bllSaveUserGroup() },
+            // Agent und CLib: verbundene Benutzer (JalraRex/Server/TzNetClient.ConnectedUsers.cs)
+            { TzCommand.CMD_SYSTEM_GET_OBBENIX_USERS, c => c.bllGetObbenixUsers() },
         };
 
         /// <summary>

@@ -140,6 +140,18 @@ namespace JalraRex
             dt1.Rows.Add(dr1);
             AddOutTable(dt1);
 
+            // das gewählte Geschäftsjahr und seine MWST-Periode, die die Clients (024 SAPI, 025 TelneZa) übernehmen
+            var fiscalYearTable = FiscalYearRow.ExportToDataTable();
+            fiscalYearTable.TableName = "FiscalYear";
+            AddOutTable(fiscalYearTable);
+            var vatPeriod = FindVatPeriod(VatPeriodID, DateTime.MinValue);
+            if (vatPeriod != null)
+            {
+                var vatPeriodTable = vatPeriod.ExportToDataTable();
+                vatPeriodTable.TableName = "VATPeriod";
+                AddOutTable(vatPeriodTable);
+            }
+
             return TzCommandError.geNone;
         }
 

@@ -47,6 +47,11 @@ namespace JalraRex
             { TzCommand.CMD_GLOBAL_USER_CONFIG_SAVE, c => c.bllSaveUserConfig() },
             { TzCommand.CMD_USER_SET_CERTIFICATE, c => c.bllSetUserCertificate() },
             { TzCommand.CMD_USER_GET_CERTIFICATE, c => c.bllGetUserCertificate() },
+            // Parteien des globalen Mandanten (JalraRex/Server/TzNetClient.Parties.cs)
+            { TzCommand.CMD_PARTY_SAVE, c => c.bllSaveParty() },
+            { TzCommand.CMD_PARTY_GET, c => c.bllGetParty() },
+            { TzCommand.CMD_PARTY_FIND, c => c.bllFindParty() },
+            { TzCommand.CMD_PARTIES_GET, c => c.bllGetParties() },
         };
 
         /// <summary>

@@ -242,7 +242,9 @@ namespace IxtaVik
                     {
                         TzFieldAttribute attr = TzAttributProvider.GetFieldAttribute(recurceAttribute.ReferenceEnum);
                         FieldAttributes.Add(frnEnumField, attr);
-                        if (attr != null)
+                        // ein Fremdfeld mit dem Namen einer Spalte der Tabelle (z. B. das veraltete TzPersonFrnFilter.isMale
+                        // neben TzPersonFilter.isMale) ist diese Spalte: keine zweite Spalte gleichen Namens
+                        if (attr != null && !FieldIndexByName.ContainsKey(ReferenceAttribute.Name))
                         {
                             Filter = Filter | frnEnumField;
                             FilterSecondary = FilterSecondary | frnEnumField;
@@ -281,7 +283,7 @@ namespace IxtaVik
                     {
                         TzFieldAttribute attr = TzAttributProvider.GetFieldAttribute(frnEnumField);
                         FieldAttributes.Add(frnEnumField, attr);
-                        if (attr != null)
+                        if (attr != null && !FieldIndexByName.ContainsKey(attr.Name))
                         {
                             Filter = Filter | frnEnumField;
                             FilterSecondary = FilterSecondary | frnEnumField;

@@ -429,6 +429,9 @@ namespace TelneZa
                     Client newClient = new Client();
                     newClient.Import(drClient);
                     newClient.originalID = newClient.ID;
+                    // die GUID ist dem Mapper verborgen (MapHide): aus ihrer Spalte, über sie hängen Geschäftsjahre und MWST-Perioden am Mandanten
+                    if (drClient.Table.Columns.Contains("GUID") && drClient["GUID"] is Guid clientGuid)
+                        newClient.GUID = clientGuid;
                     if (isImportClientIdAsGuid)
                     {
                         newClient.ID = ++lastVirtClientID;

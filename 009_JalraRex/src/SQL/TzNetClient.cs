@@ -553,6 +553,15 @@ namespace JalraRex
             info["saPassword"] = TzTypesSettings.saPassword;
             infoTab.Rows.Add(info);
             AddOutTable(infoTab);
+
+            // die Sprachen der Übersetzungen des Servers mit ihrem Stand (TelneZa lädt eine neuere Übersetzung nach)
+            var locTab = new DataTable("LocLanguage");
+            locTab.Columns.Add("id", typeof(System.Int32));
+            locTab.Columns.Add("name", typeof(System.String));
+            locTab.Columns.Add("version", typeof(System.String));
+            foreach (var language in LocLanguage.Languages)
+                locTab.Rows.Add(language.id, language.name, language.version);
+            AddOutTable(locTab);
             return err;
         }
         #endregion * bllLogin - Вход *

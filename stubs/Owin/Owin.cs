@@ -121,9 +121,12 @@ namespace Microsoft.Owin.Hosting
     {
         private readonly HttpMessageInvoker _invoker;
 
+        private readonly HttpConfiguration _configuration;
+
         public WebApiMiddleware(OwinMiddleware next, HttpServer server) : base(next)
         {
             _invoker = new HttpMessageInvoker(server, false);
+            _configuration = server.Configuration;
         }
 
         public override async Task Invoke(IOwinContext context)
@@ -139,7 +142,17 @@ namespace Microsoft.Owin.Hosting
                         request.Content.Headers.TryAddWithoutValidation(header.Key, header.Value);
                 }
                 if (owinRequest.User != null)
-                    request.GetRequestContext().Principal = owinRequest.User;
+                {
+                    // wie Katanas Adapter: der Benutzer der Anmeldung im Kontext der Anfrage (HttpServer legt sonst einen ohne Benutzer an)
+                    request.SetRequestContext(new System.Web.Http.Controllers.HttpRequestContext
+                    {
+                        Configuration = _configuration,
+                        Principal = owinRequest.User,
+                        Url = new System.Web.Http.Routing.UrlHelper(request),
+                        VirtualPathRoot = "/",
+                        IsLocal = owinRequest.RemoteIpAddress == "127.0.0.1" || owinRequest.RemoteIpAddress == "::1",
+                    });
+                }
 
                 using (var response = await _invoker.SendAsync(request, CancellationToken.None).ConfigureAwait(false))
                 {

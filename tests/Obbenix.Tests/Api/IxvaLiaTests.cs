@@ -3,9 +3,14 @@ using System.Diagnostics;
 using System.IO;
 using System.IO.Pipes;
 using System.Net;
+using System.Collections.Generic;
 using System.Net.Http;
+using System.Net.Http.Headers;
+using Newtonsoft.Json.Linq;
 using System.Net.Sockets;
 using System.Threading.Tasks;
+using DradaVel;
+using Obbenix.Tests.Server;
 using Xunit;
 
 namespace Obbenix.Tests.Api
@@ -23,7 +28,12 @@ namespace Obbenix.Tests.Api
         public int ProcessId => _process.Id;
         public const string IndexHtml = "<html><body>Obbenix Web</body></html>";
 
-        public IxvaLiaServer()
+        public IxvaLiaServer() : this(1)
+        {
+        }
+
+        /// <summary>IxvaLia gegen den Anwendungsserver auf 127.0.0.1:serverPort</summary>
+        internal IxvaLiaServer(int serverPort)
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
             listener.Start();
@@ -38,7 +48,7 @@ namespace Obbenix.Tests.Api
             string root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../.."));
             string exe = Path.Combine(root, "build/programs/IxvaLia/bin/Debug/IxvaLia.exe");
             bool mono = Type.GetType("Mono.Runtime") != null;
-            string args = $"HTTP HOSTWEBAPP ADDRESS=127.0.0.1 PORT={port} SERVERIP=127.0.0.1 SERVERPORT=1";
+            string args = $"HTTP HOSTWEBAPP ADDRESS=127.0.0.1 PORT={port} SERVERIP=127.0.0.1 SERVERPORT={serverPort}";
             var psi = new ProcessStartInfo(mono ? "mono" : exe, (mono ? $"\"{exe}\" " : "") + args)
             {
                 UseShellExecute = false,
@@ -104,6 +114,73 @@ namespace Obbenix.Tests.Api
                 writer.WriteLine(global::IxtaVik.Msg.MSG_GETSTATUS_RQ.ToString());
                 writer.Flush();
                 Assert.Equal("OK", new StreamReader(pipe).ReadToEnd());
+            }
+        }
+    }
+
+    /// <summary>
+    /// IxvaLia gegen einen im Test gestarteten TzServer: Anmeldung am Token-Endpunkt mit einer SAPI-Sitzung am Server,
+    /// die Controller antworten nur mit dem Token.
+    /// </summary>
+    [Collection(TzServerCollection.Name)]
+    public class IxvaLiaLoginTests
+    {
+        readonly TzServerFixture fixture;
+
+        public IxvaLiaLoginTests(TzServerFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public async Task ControllerAnswersOnlyWithTheTokenOfALogin()
+        {
+            // Mandant und Geschäftsjahr der Fixture über die SAPI (ihre IDs stehen im Pfad)
+            int clientId, fiscalYearId = -1;
+            using (var sapi = new ManagerNoGUI())
+            {
+                IManager manager = sapi;
+                string msg;
+                Assert.True(manager.Login("127.0.0.1:" + fixture.Server.Port, "TopUser", string.Empty, out msg), msg);
+                IClient client = null;
+                foreach (IClient c in manager.Clients)
+                    if (c.Name == TzServerFixture.ClientName) client = c;
+                clientId = client.ID;
+                foreach (IFiscalYear f in client.FiscalYears)
+                    fiscalYearId = f.ID;
+                manager.Logout();
+            }
+
+            using (var ixvalia = new IxvaLiaServer(fixture.Server.Port))
+            using (var http = new HttpClient { BaseAddress = ixvalia.Url })
+            {
+                string defaults = $"api/v1/clients/{clientId}/fiscalYears/{fiscalYearId}/defaults";
+                Assert.Equal(HttpStatusCode.Unauthorized, (await http.GetAsync(defaults)).StatusCode);
+
+                var wrong = await http.PostAsync("token", new FormUrlEncodedContent(new Dictionary<string, string> { { "grant_type", "password" }, { "username", "TopUser" }, { "password", "falsch" } }));
+                Assert.Equal(HttpStatusCode.BadRequest, wrong.StatusCode);
+                Assert.Contains("invalid_grant", await wrong.Content.ReadAsStringAsync());
+
+                // nach dem Fehlversuch sperrt der Server kurz
+                string token = null;
+                for (int i = 0; token == null && i < 50; i++)
+                {
+                    var login = await http.PostAsync("token", new FormUrlEncodedContent(new Dictionary<string, string> { { "grant_type", "password" }, { "username", "TopUser" }, { "password", "" } }));
+                    string body = await login.Content.ReadAsStringAsync();
+                    if (login.StatusCode == HttpStatusCode.OK)
+                        token = (string)JObject.Parse(body)["access_token"];
+                    else
+                        await Task.Delay(100);
+                }
+                Assert.NotNull(token);
+
+                http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+                var answer = await http.GetAsync(defaults);
+                Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+                Assert.NotNull(JObject.Parse(await answer.Content.ReadAsStringAsync())["defSimpleCurrNum"]);
+
+                http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token + "x");
+                Assert.Equal(HttpStatusCode.Unauthorized, (await http.GetAsync(defaults)).StatusCode);
             }
         }
     }

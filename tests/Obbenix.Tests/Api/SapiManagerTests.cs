@@ -49,6 +49,54 @@ namespace Obbenix.Tests.Api
             }
         }
 
+        [Fact]
+        public void PartyIsSavedWithTheNextNumberAndFoundByNumberAndInTheList()
+        {
+            IManager manager = new ManagerNoGUI();
+            try
+            {
+                string msg;
+                Assert.True(LoginAfterLock(manager, "127.0.0.1:" + fixture.Server.Port, out msg), msg);
+                IClient client = null;
+                foreach (IClient c in manager.Clients)
+                    if (c.Name == TzServerFixture.ClientName) client = c;
+                Assert.NotNull(client);
+                Assert.Equal(0, manager.SetGlobalClient(client));
+
+                string name = "SAPI Partei " + Guid.NewGuid().ToString("N").Substring(0, 8);
+                IParty first = new Party { Name = name, ShortName = "SAPI1", Zip = "3000", City = "Bern" };
+                Assert.Equal(0, manager.SaveParty(first));
+                Assert.True(first.ID > 0);
+                IParty second = new Party { Name = name + " 2", ShortName = "SAPI2" };
+                Assert.Equal(0, manager.SaveParty(second));
+                // neue Parteien ohne Nummer: die nächste des Mandanten
+                Assert.Equal(first.PartyNum + 1, second.PartyNum);
+
+                // geändert und wieder gespeichert: dieselbe Partei, die Nummer bleibt
+                first.City = "Thun";
+                Assert.Equal(0, manager.SaveParty(first));
+                IParty found;
+                Assert.Equal(0, manager.FindParty(first.PartyNum, out found));
+                Assert.Equal(first.ID, found.ID);
+                Assert.Equal(name, found.Name);
+                Assert.Equal("3000", found.Zip);
+                Assert.Equal("Thun", found.City);
+
+                Assert.Equal((int)TzCommandError.PARTY_NOT_FOUND, manager.FindParty(second.PartyNum + 1000, out found));
+
+                Assert.Equal(0, manager.LoadParties());
+                int listed = 0;
+                foreach (IParty p in manager.Parties)
+                    if (p.Name.StartsWith(name)) listed++;
+                Assert.Equal(2, listed);
+                Assert.Equal(0, manager.Logout());
+            }
+            finally
+            {
+                ((IDisposable)manager).Dispose();
+            }
+        }
+
         /// <summary>
         /// Anmeldung als TopUser; solange der Server das Konto nach einem Fehlversuch kurz sperrt, erneut
         /// </summary>

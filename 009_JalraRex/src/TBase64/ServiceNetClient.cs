@@ -26,6 +26,8 @@ namespace JalraRex
             }
             netClient = TzServer.Instance.CreateNetClient();
             netClient.AllowKick = false;
+            // der Dienst arbeitet als Systembenutzer der Instanz (alle Mandanten, Rechte des Systems)
+            ((TzNetClient)netClient).LoginAsSystem();
             TzServer.LogMessage(null, "ServiceNetClient: New netClient created: ID=" + netClient.IDString, 1);
         }
 

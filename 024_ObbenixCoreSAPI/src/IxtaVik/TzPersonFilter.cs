@@ -106,5 +106,7 @@ namespace IxtaVik
       Suffix = titleSuffix,
       TitlePost = titleSuffix,
       TitleSuffix = titleSuffix, 
+      // BizBus (ValueObjectMapperHelper): "nur die primäre" Person schreiben = Rolle 1 (Partei-Person, TzPersonRole.Contact)
+      PersonOKK = personRoleFID,
    };
 }

@@ -156,6 +156,9 @@ namespace IxtaVik
         address = address1,
         LINE_ADDRESS1 = address1,
         LINE_ADDRESS2 = address2,
+        // BizBus (AddressMsgDto.AdrInfo1/AdrInfo2): die Adresszeilen
+        AdrInfo1 = address1,
+        AdrInfo2 = address2,
         Street2 = address2,
         ADDRESS_LABEL = addressBlock,
         AddressBlock = addressBlock,
@@ -672,6 +675,8 @@ namespace IxtaVik
         ESRID = payslipCode,
         PayslipCode = payslipCode,
         Bezahlart = payTypeFID,
+        // BizBus-Mapper: Zahlungsweg eines Debitors oder Kreditors (mit TzPosttype.Debit/Credit verglichen)
+        TransactionMethodNumber = personRole,
     }
 
     #endregion Party views and related filters

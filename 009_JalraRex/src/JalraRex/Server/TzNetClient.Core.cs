@@ -909,10 +909,12 @@ namespace JalraRex
                 try
                 {
                     // ein Befehl ohne Handler ist unbekannt, angemeldet oder nicht
-                    Func<TzNetClient, TzCommandError> handler;
-                    if (!commandTable.TryGetValue(m_cmd, out handler))
+                    Func<TzNetClient, TzCommandError> handler = null;
+                    // zuerst der Mandant einer Dienst-Anfrage (_INIT_, TBase64/TzNetClient.InitTable.cs)
+                    err = ApplyInitTable();
+                    if (err == TzCommandError.OK && !commandTable.TryGetValue(m_cmd, out handler))
                         err = TzCommandError.UNKNOWN_COMMAND;
-                    else
+                    else if (err == TzCommandError.OK)
                     {
                         err = CheckCommand();
                         if (err == TzCommandError.OK)

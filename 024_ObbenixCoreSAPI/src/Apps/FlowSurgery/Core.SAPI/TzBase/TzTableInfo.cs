@@ -281,7 +281,9 @@ namespace IxtaVik
                     {
                         TzFieldAttribute attr = TzAttributProvider.GetFieldAttribute(frnEnumField);
                         FieldAttributes.Add(frnEnumField, attr);
-                        if (attr != null)
+                        // ein Fremdfeld mit dem Namen einer Spalte der Tabelle (TzPersonFrnFilter.isMale, veraltet, neben
+                        // TzPersonFilter.isMale) bricht sonst den Aufbau ab: die Spalte der Tabelle gilt
+                        if (attr != null && !FieldIndexByName.ContainsKey(attr.Name))
                         {
                             Filter = Filter | frnEnumField;
                             FilterSecondary = FilterSecondary | frnEnumField;

@@ -1,0 +1,112 @@
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
+using BizBus.MessagingApi;
+using EasyNetQ;
+using IxtaVik;
+using IxteRio.Messaging.Obbenix;
+using Microsoft.Extensions.DependencyInjection;
+using Obbenix.Tests.Server;
+using Xunit;
+
+namespace Obbenix.Tests.BizBus
+{
+	/// <summary>
+	/// Broker und BizBus-Verarbeitung des Servers (TopAccBizBusMessageProcessor) für alle Tests der Klasse; die Tests
+	/// senden über einen eigenen EasyNetQ-Bus und lesen die Antworten aus den Warteschlangen der Antworttypen.
+	/// </summary>
+	public sealed class BizBusFixture : IDisposable
+	{
+		public readonly RabbitBroker Broker = new RabbitBroker();
+		readonly ServiceProvider provider;
+		public readonly IBus Bus;
+		readonly BlockingCollection<object> answers = new BlockingCollection<object>();
+
+		public BizBusFixture()
+		{
+			TopAccBizBusMessageProcessor.Start(s => { s.Host = "127.0.0.1"; s.Port = Broker.Port; });
+			var services = new ServiceCollection();
+			services.AddEasyNetQ($"host=127.0.0.1:{Broker.Port};username=guest;password=guest");
+			provider = services.BuildServiceProvider();
+			Bus = provider.GetRequiredService<IBus>();
+			Receive<ConfirmationMsg>();
+			Receive<TenantQueryResultMsg>();
+			Receive<CustomerQueryResultMsg>();
+		}
+
+		void Receive<T>()
+		{
+			Bus.SendReceive.ReceiveAsync<T>(typeof(T).Name, m => { answers.Add(m); return Task.CompletedTask; }, CancellationToken.None).GetAwaiter().GetResult();
+		}
+
+		/// <summary>Sendet eine Nachricht in die Warteschlange ihres Typs und wartet auf die Antwort zu ihr.</summary>
+		public IxteRioMessageBase Ask<T>(T message) where T : IxteRioMessageBase
+		{
+			message.MessageId = Guid.NewGuid().ToString();
+			Bus.SendReceive.SendAsync(typeof(T).Name, message, CancellationToken.None).GetAwaiter().GetResult();
+			var until = DateTime.Now.AddSeconds(60);
+			while (answers.TryTake(out object answer, until - DateTime.Now > TimeSpan.Zero ? until - DateTime.Now : TimeSpan.Zero))
+			{
+				string original = (string)answer.GetType().GetProperty("OriginalMessageId").GetValue(answer);
+				if (original == message.MessageId)
+					return (IxteRioMessageBase)answer;
+			}
+			throw new TimeoutException("no answer to " + typeof(T).Name);
+		}
+
+		public void Dispose()
+		{
+			TopAccBizBusMessageProcessor.Stop();
+			provider.DisposeAsync().AsTask().Wait();
+			Broker.Dispose();
+		}
+	}
+
+	/// <summary>BizBus-Nachrichten über RabbitMQ an einen im Test gestarteten TzServer.</summary>
+	[Collection(TzServerCollection.Name)]
+	public class BizBusTests : IClassFixture<BizBusFixture>
+	{
+		readonly TzServerFixture server;
+		readonly BizBusFixture bus;
+
+		public BizBusTests(TzServerFixture server, BizBusFixture bus)
+		{
+			this.server = server;
+			this.bus = bus;
+		}
+
+		[Fact]
+		public void TenantQueryReturnsTheClientsOfTheServer()
+		{
+			var answer = bus.Ask(new TenantQueryMsg { QueryMsg = new TenantQueryMsgDto() });
+
+			var result = Assert.IsType<TenantQueryResultMsg>(answer);
+			Assert.Contains(result.TenantResults, t => t.Name == TzServerFixture.ClientName && Guid.TryParse(t.TenantGuid, out _));
+		}
+
+		[Fact]
+		public void CustomerUpsertForUnknownTenantIsAnsweredWithTheError()
+		{
+			var answer = bus.Ask(new CustomerUpsertMsg
+			{
+				UpsertMsgDto = new CustomerUpsertMsgDto
+				{
+					TenantGuid = Guid.NewGuid().ToString(),
+					CustomerMsg = new CustomerMsgDto { CustomerNumber = "1001", Name = "Beispiel GmbH" },
+				}
+			});
+
+			var confirmation = Assert.IsType<ConfirmationMsg>(answer);
+			Assert.False(confirmation.Success);
+			Assert.Equal(BbMessageErrorType.ProcessingFailure, confirmation.ErrorType);
+			Assert.Equal(nameof(CustomerUpsertMsg), confirmation.OriginalMessageType);
+			// der Server kennt den Mandanten nicht (_INIT_.clientGuid): ServiceNetClient meldet den Fehler des Befehls
+			string error = Assert.Single(confirmation.ErrorMessages);
+			string notFound = TzLocalization.GetEnumText(TzCommandError.ClientNotFound, false);
+			Assert.NotEmpty(notFound);
+			Assert.Contains(notFound, error);
+		}
+	}
+}

@@ -22,7 +22,9 @@ namespace RenvaVex
 		ReportAction = 0,
 		SyncBanks = 1,
 		SyncCurrency = 2,
-		Reconciliation = 3
+		Reconciliation = 3,
+		// Datensicherung der Datenbanken (DBBackupSettings)
+		DatabaseBackup = 4
 	}
 
 	/// <summary>

@@ -69,7 +69,8 @@ namespace RenvaVex
 				//------
 				if (InitDataBase)
 				{
-					actionRes = TZ_CI.sqlHelper.InitSQL(db, iniSQLserver: true, updateTools: false, updateStat: false, replaceDBName: false, chargeStructure: true);
+					// InitSQL in der gebauten Form (TzSQLHelper): Verbindung zur Datenbank mit ihrer Struktur
+					actionRes = TZ_CI.sqlHelper.InitSQL(db);
 				}
 				//------
 				if (actionRes == TzCommandError.NoError)

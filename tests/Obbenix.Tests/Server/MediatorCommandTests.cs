@@ -9,7 +9,9 @@ using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
 using Obbenix.Core.Application;
 using Obbenix.Core.Application.Providers.BankAccounts;
+using Obbenix.Core.Application.Providers.Postings;
 using Obbenix.Core.Application.Queries.CamtReports.List;
+using Obbenix.Core.Application.Services.Accounting.Balance;
 using Obbenix.Core.Application.Services.CamtReports.Reconciliation;
 using Obbenix.Core.Application.Services.CamtReports.Reports.Autoprocess;
 using Obbenix.Core.Infrastructure;
@@ -47,13 +49,14 @@ namespace Obbenix.Tests.Server
             }
         }
 
-        // Die Registrierungen von Startup, soweit gebaut (CoreServices), mit den EF-Repositories und der Sitzung; die
-        // Abgleichsquellen ohne Rechnungen (DbStatementSource/CreatePaymentRule warten auf PostingsProvider und die Rechnungs-DTOs)
+        // Die Registrierungen von Startup, soweit gebaut (CoreServices), mit den EF-Repositories und der Sitzung; die Regel,
+        // die zu offenen Rechnungen Zahlungen anlegt, ohne Rechnungen (CreatePaymentRule wartet auf die Rechnungs-DTOs und OnPayment)
         static IServiceProvider Services() => CoreServices.CreateProvider(services =>
         {
-            var none = new TestData();
-            services.AddSingleton<ITargetStatementSource>(none);
-            services.AddSingleton<ICreatePaymentRule>(none);
+            services.AddSingleton<ICreatePaymentRule>(new TestData());
+            services.AddTransient<ITargetStatementSource, DbStatementSource>();
+            services.AddScoped<IBalanceProvider, BalanceProvider>();
+            services.AddTransient<IPostingsProvider, PostingsProvider>();
             services.AddEntityFrameworkRepositories();
             services.AddTransient<IBankAccountsProvider, BankAccountsProvider>();
             services.AddTransient<IReportListQuery, ReportListQuery>();
@@ -74,22 +77,43 @@ namespace Obbenix.Tests.Server
                 SqlStandInFixture.Exec(c, $"UPDATE [IsDefault] SET [defCurrencyFID] = {chf} WHERE [clientFID] = {client}");
                 int coa = Insert($"INSERT INTO [Coa] ([clientFID], [name], [isMaster]) VALUES ({client}, 'KMU', 1)");
                 int node = Insert($"INSERT INTO [CoaTreeView] ([coaFID], [code], [name], [type]) VALUES ({coa}, '1020', 'Bank', 1)");
-                int account = Insert($"INSERT INTO [Account] ([accTypeFID], [currencyFID], [coaTreeViewFID]) VALUES (1, {chf}, {node})");
+                int account = Insert($"INSERT INTO [Account] ([accTypeFID], [currencyFID], [coaTreeViewFID], [startingBalance], [startingBalanceFC]) VALUES (1, {chf}, {node}, 0, 0)");
                 SqlStandInFixture.Exec(c, "INSERT INTO [BankAccount] ([clientFID], [accountFID], [bankFID], [bankConnectionSettingsFID], [bankAccountTypeFID], [accountNum], [name], [iban], [altIban]) " +
                     $"VALUES ({client}, {account}, 0, 0, 1, '', 'PostFinance', '{Iban}', '')");
+                int fiscalYear = Convert.ToInt32(SqlStandInFixture.Exec(c, $"SELECT [fiscalYearID] FROM [FiscalYear] WHERE [clientFID] = {client}"));
+                SqlStandInFixture.Exec(c, "INSERT INTO [Balance] ([fiscalYearFID], [accountFID], [amountDebit], [amountCredit], [resultCFDebitAmount], [resultCFCreditAmount], [amountDebitFC], [amountCreditFC], [numDebit], [numCredit]) " +
+                    $"VALUES ({fiscalYear}, {account}, 0, 0, 0, 0, 0, 0, 0, 0)");
+                // gebucht: Zahlungseingang von 250 am 5.5.2026 auf der Bank (Gegenkonto 3200); die Buchung auf der Bank trägt die
+                // Seite des Auszugs (Gutschrift: isDebit 0), wie 015 ReconciliationManager sie aus einem Auszugseintrag anlegt
+                int revenueNode = Insert($"INSERT INTO [CoaTreeView] ([coaFID], [code], [name], [type]) VALUES ({coa}, '3200', 'Erlös', 1)");
+                int revenue = Insert($"INSERT INTO [Account] ([accTypeFID], [currencyFID], [coaTreeViewFID], [startingBalance], [startingBalanceFC]) VALUES (4, {chf}, {revenueNode}, 0, 0)");
+                Guid transaction = Guid.NewGuid();
+                SqlStandInFixture.Exec(c, "INSERT INTO [Transaction] ([transactionID], [fiscalYearFID], [transactionTypeFID], [userFID], [creatorFID], [docNum], [docType], [docDate], [modifyDate], [creationDate], [isConfirmed], [isDeleted], [barCode], [hasDocument]) " +
+                    $"VALUES (@t, {fiscalYear}, 1, 1, 1, 17, '', @d, @d, @d, 1, 0, '', 0)", null,
+                    new SqlParameter("@t", transaction), new SqlParameter("@d", new DateTime(2026, 5, 5)));
+                int index = 0;
+                foreach (var (acc, contra, debit) in new[] { (account, revenue, false), (revenue, account, true) })
+                    SqlStandInFixture.Exec(c, "INSERT INTO [Posting] ([postingID], [transactionFID], [accountFID], [contraAccountFID], [postingTypeFID], [amount], [fcAmount], [exchangeRate], [vatAmount], [vatFcAmount], [vatPercent], [vatQuote], [text], [freeCode], [isDebit], [isInclusive], [isInvisible], [postingIndex]) " +
+                        $"VALUES (@p, @t, {acc}, {contra}, 1, 250, 250, 1, 0, 0, 0, 0, 'Zahlung Muster', '', {(debit ? 1 : 0)}, 0, 0, {index++})", null,
+                        new SqlParameter("@p", Guid.NewGuid()), new SqlParameter("@t", transaction));
             }
         }
 
-        static string Camt053(string iban, string reference, decimal amount) =>
+        static string Camt053(string iban, string reference, decimal amount) => Camt053(iban, 3, (reference, 5, amount));
+
+        static string Camt053(string iban, int month, params (string reference, int day, decimal amount)[] entries) =>
             "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Document xmlns=\"urn:iso:std:iso:20022:tech:xsd:camt.053.001.04\"><BkToCstmrStmt>" +
-            "<GrpHdr><MsgId>STMT-2026-03</MsgId><CreDtTm>2026-04-01T06:00:00</CreDtTm></GrpHdr><Stmt><Id>STMT-1</Id><CreDtTm>2026-04-01T06:00:00</CreDtTm>" +
+            $"<GrpHdr><MsgId>STMT-2026-{month:00}</MsgId><CreDtTm>2026-{month + 1:00}-01T06:00:00</CreDtTm></GrpHdr><Stmt><Id>STMT-{month}</Id><CreDtTm>2026-{month + 1:00}-01T06:00:00</CreDtTm>" +
             $"<Acct><Id><IBAN>{iban}</IBAN></Id></Acct>" +
-            "<Bal><Tp><CdOrPrtry><Cd>OPBD</Cd></CdOrPrtry></Tp><Amt Ccy=\"CHF\">1000.00</Amt><CdtDbtInd>CRDT</CdtDbtInd><Dt><Dt>2026-03-01</Dt></Dt></Bal>" +
-            "<Bal><Tp><CdOrPrtry><Cd>CLBD</Cd></CdOrPrtry></Tp><Amt Ccy=\"CHF\">" + (1000m + amount).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) +
-            "</Amt><CdtDbtInd>CRDT</CdtDbtInd><Dt><Dt>2026-03-31</Dt></Dt></Bal>" +
-            "<Ntry><Amt Ccy=\"CHF\">" + amount.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + "</Amt><CdtDbtInd>CRDT</CdtDbtInd><Sts>BOOK</Sts>" +
-            $"<BookgDt><Dt>2026-03-05</Dt></BookgDt><ValDt><Dt>2026-03-05</Dt></ValDt><AcctSvcrRef>{reference}</AcctSvcrRef></Ntry>" +
+            $"<Bal><Tp><CdOrPrtry><Cd>OPBD</Cd></CdOrPrtry></Tp><Amt Ccy=\"CHF\">0.00</Amt><CdtDbtInd>CRDT</CdtDbtInd><Dt><Dt>2026-{month:00}-01</Dt></Dt></Bal>" +
+            "<Bal><Tp><CdOrPrtry><Cd>CLBD</Cd></CdOrPrtry></Tp><Amt Ccy=\"CHF\">" + Amount(entries.Sum(e => e.amount)) +
+            $"</Amt><CdtDbtInd>CRDT</CdtDbtInd><Dt><Dt>2026-{month:00}-{DateTime.DaysInMonth(2026, month)}</Dt></Dt></Bal>" +
+            string.Concat(entries.Select(e =>
+                "<Ntry><Amt Ccy=\"CHF\">" + Amount(e.amount) + "</Amt><CdtDbtInd>CRDT</CdtDbtInd><Sts>BOOK</Sts>" +
+                $"<BookgDt><Dt>2026-{month:00}-{e.day:00}</Dt></BookgDt><ValDt><Dt>2026-{month:00}-{e.day:00}</Dt></ValDt><AcctSvcrRef>{e.reference}</AcctSvcrRef></Ntry>")) +
             "</Stmt></BkToCstmrStmt></Document>";
+
+        static string Amount(decimal amount) => amount.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
 
         static DataSet Message(string type, object body)
         {
@@ -167,6 +191,35 @@ namespace Obbenix.Tests.Server
                 {
                     JToken report = JObject.Parse(Result(answer))["Reports"].Single(t => (int)t["camtReportId"] == id);
                     Assert.Equal(camt, (string)report["Content"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void ImportedStatementIsReconciledAgainstThePostingsOfTheBankAccount()
+        {
+            // Mai: 250 am 5.5. ist gebucht, 80 am 12.5. nicht
+            string camt = Camt053(Iban, 5, ("MED-5A", 5, 250m), ("MED-5B", 12, 80m));
+            using (Sitzung c = Session())
+            {
+                using (TzQuery answer = c.Ask(TzCommand.CMD_SEND_MEDIATOR_COMMAND,
+                    Message("Obbenix.Core.Messages.CamtReports.CreateCommand", new { Content = new[] { camt } })))
+                    Assert.Single(JArray.Parse(Result(answer)));
+
+                using (TzQuery answer = c.Ask(TzCommand.CMD_SEND_MEDIATOR_QUERY,
+                    Message("Obbenix.Core.Messages.CamtReports.ReconciliationListQuery", new { IBAN = Iban, DateFrom = new DateTime(2026, 5, 1), DateUntil = new DateTime(2026, 5, 31) })))
+                {
+                    JToken statement = JArray.Parse(Result(answer)).Single();
+                    var transactions = statement["TransactionCompareResults"].ToDictionary(t => (string)t["Source"]["Id"]);
+                    Assert.Equal(new[] { "MED-5A", "MED-5B" }, transactions.Keys.OrderBy(k => k));
+                    // gefunden: die Buchung vom 5.5. über 250 auf Konto 1020
+                    JToken booked = transactions["MED-5A"];
+                    Assert.Equal(JTokenType.Object, booked["Target"].Type);
+                    Assert.Equal(250m, (decimal)booked["Target"]["Postings"][0]["Amount"]);
+                    Assert.Empty(booked["Errors"]);
+                    // nicht gebucht
+                    Assert.Equal(JTokenType.Null, transactions["MED-5B"]["Target"]?.Type ?? JTokenType.Null);
+                    Assert.NotEmpty(transactions["MED-5B"]["Errors"]);
                 }
             }
         }

@@ -1,0 +1,32 @@
+using System;
+using System.Linq;
+using System.Numerics;
+
+namespace LanviRa.ISO11649
+{
+    // Strukturierte Gläubigerreferenz nach ISO 11649 ("RF" + zwei Prüfziffern + bis 21 Zeichen A-Z/0-9), wie sie
+    // Rechnungen (OnInvoice) und Zahlungsaufträge (OnPayment, SCOR) tragen
+    public static class CreditorReference
+    {
+        public const string IsoCode = "RF";
+
+        // Prüft Form und Prüfziffern (Modulo 97 = 1 über die Referenz mit "RF" und Prüfziffern am Ende); Leerzeichen zählen nicht
+        public static bool ValidateRfReference(string reference)
+        {
+            if (string.IsNullOrWhiteSpace(reference))
+                return false;
+
+            string rf = new string(reference.Where(c => !char.IsWhiteSpace(c)).ToArray()).ToUpperInvariant();
+            if (rf.Length < 5 || rf.Length > 25 || !rf.StartsWith(IsoCode, StringComparison.Ordinal))
+                return false;
+            if (!char.IsDigit(rf[2]) || !char.IsDigit(rf[3]))
+                return false;
+            if (rf.Skip(4).Any(c => !(c >= '0' && c <= '9') && !(c >= 'A' && c <= 'Z')))
+                return false;
+
+            // Buchstaben als Zahlen (A = 10 ... Z = 35)
+            string digits = string.Concat((rf.Substring(4) + rf.Substring(0, 4)).Select(c => char.IsDigit(c) ? c.ToString() : (c - 'A' + 10).ToString()));
+            return BigInteger.Parse(digits) % 97 == 1;
+        }
+    }
+}

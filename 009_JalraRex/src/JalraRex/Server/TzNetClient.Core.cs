@@ -380,6 +380,14 @@ namespace JalraRex
         internal TzDataView CurrentView { get; set; }
 
         /// <summary>
+        /// Art der offenen Datenansicht (NONE, wenn keine offen ist)
+        /// </summary>
+        internal TzDataViewEnum CurrentViewType
+        {
+            get { return CurrentView != null ? CurrentView.DataViewEnum : TzDataViewEnum.NONE; }
+        }
+
+        /// <summary>
         /// Wählt das Geschäftsjahr des Mandanten der Sitzung, dazu die MWST-Periode am Tag dateFrom (ohne Datum: heute,
         /// begrenzt auf das Geschäftsjahr), und speichert beides in der Zuordnung des Benutzers zum Mandanten
         /// </summary>
@@ -755,6 +763,36 @@ namespace JalraRex
         }
 
         /// <summary>
+        /// Hängt eine Tabelle an ein DataSet (ohne DataSet: die Antwort). replace: eine gleichnamige Tabelle wird
+        /// ersetzt; sonst werden die Zeilen in die vorhandene gleichnamige Tabelle übernommen
+        /// </summary>
+        public void AddOutTable(DataTable table, DataSet ds, bool replace = true)
+        {
+            if (table == null)
+                return;
+            if (ds == null || ds == m_ds_out)
+            {
+                if (replace || !m_ds_out.Tables.Contains(table.TableName))
+                    AddOutTable(table);
+                else if (table != m_ds_out.Tables[table.TableName])
+                    m_ds_out.Tables[table.TableName].Merge(table);
+                return;
+            }
+            if (ds.Tables.Contains(table.TableName))
+            {
+                if (table == ds.Tables[table.TableName])
+                    return;
+                if (!replace)
+                {
+                    ds.Tables[table.TableName].Merge(table);
+                    return;
+                }
+                ds.Tables.Remove(table.TableName);
+            }
+            ds.Tables.Add(table.DataSet != null ? table.Copy() : table);
+        }
+
+        /// <summary>
         /// Hängt eine Tabelle der Datenbank (TzDataTable) als DataTable an die Antwort
         /// </summary>
         public void AddOutTable(TzDataTable table)
@@ -843,6 +881,15 @@ namespace JalraRex
             return SAR != null && SAR.Access(area, method);
         }
 
+        /// <summary>
+        /// Recht auf einen Bericht: über den Bereich seines Berichtstyps (TzAccessItem); ein Typ ohne Bereich ist frei
+        /// </summary>
+        public bool Access(TzReportType reportType, TzAccessMethod method)
+        {
+            TzAccessItemAttribute item = TzAttributProvider.GetAttribute(reportType, typeof(TzAccessItemAttribute)) as TzAccessItemAttribute;
+            return item == null || Access(item.AccessArea, method);
+        }
+
         protected void SetSAR(SaR sar)
         {
             SAR = sar ?? new SaR();
@@ -911,6 +958,7 @@ namespace JalraRex
                 m_isAborted = false;
                 m_prevCmd = m_cmd;
                 m_cmd = readQuery.Cmd;
+                this.readQuery = readQuery;
                 m_ds_in = readQuery.DS ?? new DataSet("DS");
                 m_ds_out = dsOut;
                 err = TzCommandError.OK;

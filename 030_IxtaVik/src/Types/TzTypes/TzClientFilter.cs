@@ -195,6 +195,12 @@ namespace IxtaVik {
         password = passKey,
         // GetUserClients: eine DMS-Art ungleich 0 (IntValue != 0)
         ExpirationDate = dmsType,
+        // TzDataManager.Export: Version, mit der der Mandant zuletzt geprüft wurde (als TzVersion gelesen)
+        LicenseDate = verificationVersion,
+        // TzClientManager: Programmversion, mit der der Mandant angelegt (version, creationDate) und zuletzt geprüft wurde
+        ObbenixSourceVersion = version,
+        ObbenixSourceDate = creationDate,
+        ObbenixFileVersion = verificationVersion,
         #endregion
     }
 }

@@ -559,7 +559,6 @@ namespace IxtaVik
         CostCenterMode = COST_CENTER,
         taGUIMISMode = FINANCIAL_RATIO,
         none = NONE,
-        None = NONE,
         ZipCode = ZIP_CODE,
         VatCode = VAT_CODE,
         UserProfile = USER_PROFILE,

@@ -47,6 +47,11 @@ namespace JalraRex
             { TzCommand.CMD_GLOBAL_USER_CONFIG_SAVE, c => c.bllSaveUserConfig() },
             { TzCommand.CMD_USER_SET_CERTIFICATE, c => c.bllSetUserCertificate() },
             { TzCommand.CMD_USER_GET_CERTIFICATE, c => c.bllGetUserCertificate() },
+            // Parteien des globalen Mandanten (JalraRex/Server/TzNetClient.Parties.cs)
+            { TzCommand.CMD_PARTY_SAVE, c => c.bllSaveParty() },
+            { TzCommand.CMD_PARTY_GET, c => c.bllGetParty() },
+            { TzCommand.CMD_PARTY_FIND, c => c.bllFindParty() },
+            { TzCommand.CMD_PARTIES_GET, c => c.bllGetParties() },
             // Obbenix.Core: Befehle und Abfragen an den Mediator (Server/TzNetClient.Mediator.cs)
             { TzCommand.CMD_SEND_MEDIATOR_COMMAND, c => c.bllSendMediatorMessage() },
             { TzCommand.CMD_SEND_MEDIATOR_QUERY, c => c.bllSendMediatorMessage() },
@@ -55,6 +60,8 @@ namespace JalraRex
             // Buchhaltung (issue 15): Benutzer und Gruppen speichern (Code/SttLib/TzNetClient.UserSave.cs)
             { TzCommand.CMD_USER_ACCOUNT_SAVE, c => c.bllSaveUserAccount() },
             { TzCommand.CMD_USER_GROUP_SAVE, c => c.bllSaveUserGroup() },
+            // Agent und CLib: verbundene Benutzer (JalraRex/Server/TzNetClient.ConnectedUsers.cs)
+            { TzCommand.CMD_SYSTEM_GET_OBBENIX_USERS, c => c.bllGetObbenixUsers() },
             // Buchhaltung (issue 15): Projekte (Kostenstellen) speichern (slib/bll/Client/CTZNetClient.CostCenter.cs)
             { TzCommand.CMD_PROJECT_SET, c => c.bllSaveProject() },
         };
@@ -975,10 +982,12 @@ namespace JalraRex
                 try
                 {
                     // ein Befehl ohne Handler ist unbekannt, angemeldet oder nicht
-                    Func<TzNetClient, TzCommandError> handler;
-                    if (!commandTable.TryGetValue(m_cmd, out handler))
+                    Func<TzNetClient, TzCommandError> handler = null;
+                    // zuerst der Mandant einer Dienst-Anfrage (_INIT_, TBase64/TzNetClient.InitTable.cs)
+                    err = ApplyInitTable();
+                    if (err == TzCommandError.OK && !commandTable.TryGetValue(m_cmd, out handler))
                         err = TzCommandError.UNKNOWN_COMMAND;
-                    else
+                    else if (err == TzCommandError.OK)
                     {
                         err = CheckCommand();
                         if (err == TzCommandError.OK)

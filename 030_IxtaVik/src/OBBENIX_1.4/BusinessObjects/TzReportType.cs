@@ -576,5 +576,7 @@ namespace IxtaVik
         PreCalculation_ADM_Zone = 98,
         // QR-Code-Beleg der Buchungen (TzPostingDVManager, Tabelle QRCodeReport)
         VatQR = GL_QRCODE,
+        // Name, unter dem 015 (Berichtsseiten ohne festen Berichtstyp) den Wert verwendet
+        Undefined = NONE,
     }
 }

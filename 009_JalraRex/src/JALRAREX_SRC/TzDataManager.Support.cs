@@ -32,14 +32,12 @@ namespace JalraRex
     {
         #region Suche ohne Kriterien/Sortierung (Tabellenmanager)
 
-        internal TzCommandError FindData(ref DataTable dt, TzTable tableEnum, Enum enumClientFID)
+        /// <summary>
+        /// Suche mit optionalen Kriterien und Sortierung (die Tabellenmanager lassen beide weg oder geben null)
+        /// </summary>
+        internal TzCommandError FindData(ref DataTable dt, TzTable tableEnum, Enum enumClientFID, TzCriteria criteria = null, TzOrder order = null)
         {
-            return FindData(ref dt, tableEnum, enumClientFID, new TzCriteria(), null);
-        }
-
-        internal TzCommandError FindData(ref DataTable dt, TzTable tableEnum, Enum enumClientFID, TzCriteria criteria)
-        {
-            return FindData(ref dt, tableEnum, enumClientFID, criteria, null);
+            return FindData(ref dt, tableEnum, enumClientFID, criteria ?? new TzCriteria(), order, null, null, false);
         }
 
         #endregion

@@ -498,11 +498,9 @@ namespace JalraRex
                         manager = new TzVATGroupDetailManager();
                         break;
 #endif
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.VATPeriod:
                         manager = new TzVATPeriodManager();
                         break;
-#endif
 #if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.VATPeriodGroup:
                         manager = new TzVATPeriodGroupManager();

@@ -9,7 +9,8 @@ namespace JalraRex
     /// eines anderen Produkts geschrieben (Tabellen Period, CurClass, Trans ..., Spalten F_AQuantity_Id ...) und nicht im
     /// Build. Hier der Weg ohne Vorlage: der Mandant aus der Anfrage (Tabelle Client, wie 024 TzClientManager.NewClient
     /// sie schickt) und, wenn vorhanden, seine Geschäftsjahre (Tabelle FiscalYear) gehen als neuer Mandant in den Import
-    /// (TzDataManager); ohne Geschäftsjahr legt der Import eines für das laufende Jahr an.
+    /// (TzDataManager); ohne Geschäftsjahr legt der Import eines für das laufende Jahr an, dazu die Vorgaben und die
+    /// erste MWST-Periode.
     /// </summary>
     public partial class TzNetClient
     {
@@ -42,7 +43,8 @@ namespace JalraRex
 
             using (DataSet newClientDataSet = TzTypesSettings.CreateDS(true))
             {
-                TzFilter tableFilter = TzFilter.EmptyFilter | TzTable.Client | TzTable.FiscalYear;
+                // ohne Zeilen legt der Import die Vorgaben (IsDefault) und die erste MWST-Periode des neuen Mandanten an
+                TzFilter tableFilter = TzFilter.EmptyFilter | TzTable.Client | TzTable.FiscalYear | TzTable.IsDefault | TzTable.VATPeriod;
                 newClientDataSet.Tables.Add(ds_in.Tables[TzTableProvider.Instance.GetTableName(TzTable.Client)].Copy());
                 string fyTableName = TzTableProvider.Instance.GetTableName(TzTable.FiscalYear);
                 if (ds_in.Tables.Contains(fyTableName) && ds_in.Tables[fyTableName].Rows.Count > 0)

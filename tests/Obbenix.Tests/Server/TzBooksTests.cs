@@ -206,6 +206,8 @@ namespace Obbenix.Tests.Server
                     Assert.Equal("2027", ((string)fy["name"]).Trim());
                     Assert.Equal(new DateTime(2027, 12, 31), ((DateTime)fy["dateUntil"]).Date);
                     Assert.Equal(answer.DS.Tables["Current"].Rows[0]["currFiscalYearFID"], fy["fiscalYearID"]);
+                    // der Import legte auch die erste MWST-Periode des Mandanten an
+                    Assert.Contains(answer.DS.Tables["VATPeriod"].Rows.Cast<DataRow>(), r => (int)r["clientFID"] == clientID);
                 }
             }
         }

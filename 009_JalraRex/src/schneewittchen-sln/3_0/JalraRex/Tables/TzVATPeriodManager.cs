@@ -78,7 +78,7 @@ namespace JalraRex
             {
                 case TzExportKind.Normal:
                     TzDataTable vatPeriodTable = null;
-                    TzCommandError retError = parent.FindData(ref vatPeriodTable, TzTable.VATPeriod, TzVATPeriodFilter.ClientID, order: new TzOrder(TzVATPeriodFilter.VATDate, SortOrder.Descending));
+                    TzCommandError retError = parent.FindData(ref vatPeriodTable, TzTable.VATPeriod, TzVATPeriodFilter.ClientID, null, new TzOrder(TzVATPeriodFilter.VATDate, SortOrder.Descending));
                     if (retError != TzCommandError.TZ_OK)
                         return retError;
                     int vatperiodID = vatPeriodTable.Rows[0].ID;

@@ -21,7 +21,7 @@ namespace JalraRex
 		    int intCurrencyFID = (int)dtInputItem.Rows[0]["currencyFID"];
 		    DateTime dtFrom = DateTime.MinValue;
 		    DateTime dtTo = DateTime.MaxValue;
-		    if ((err = GetDates(TZ_CI, out dtFrom, out dtTo)) != TzCommandError._OK)
+		    if ((err = GetDates(TZ_CI, ref dtFrom, ref dtTo)) != TzCommandError._OK)
 		    {
 			    return err;
 		    }

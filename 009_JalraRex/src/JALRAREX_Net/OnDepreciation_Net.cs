@@ -14,14 +14,14 @@ namespace JalraRex
 			dbm.Criteria.Add(IxtaVik.TzDepreciationFilter.ClientFID, IxtaVik.TzSQLOperator.Equal, TZ_CI.ClientID);
 
 			TzDBDataViewManager dataView = null;
-			err = TzDBDataViewManager.GetInstance(TZ_CI, TzDataViewEnum.DepreciationMachinesSmallCard, out dataView);
+			err = TzDBDataViewManager.GetInstance(TZ_CI, TzDataViewEnum.DepreciationMachinesSmallCard, ref dataView);
 			if (err != TzCommandError._OK)
 			{
 				return err;
 			}
 			dataView.FillDBManager(dbm);
 			DataTable dt = null;
-			err = dataView.FillDBTable(dbm, out dt);
+			err = dataView.FillDBTable(dbm, ref dt);
 			if (err != TzCommandError._OK)
 			{
 				return err;

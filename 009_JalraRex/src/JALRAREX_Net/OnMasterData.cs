@@ -12,14 +12,14 @@ namespace JalraRex
 			dbm.SetTable(TzTable.Countries);
 			dbm.AddCriteria(TzCountryFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
 			TzDBDataViewManager dataView = null;
-			err = TzDBDataViewManager.GetInstance(TZ_CI, TzDataViewEnum.CountriesSmallCard, out dataView);
+			err = TzDBDataViewManager.GetInstance(TZ_CI, TzDataViewEnum.CountriesSmallCard, ref dataView);
 			if (err != TzCommandError._OK)
 			{
 				return err;
 			}
 			dataView.FillDBManager(dbm);
 			DataTable dt = null;
-			err = dataView.FillDBTable(dbm, out dt);
+			err = dataView.FillDBTable(dbm, ref dt);
 			if (err != TzCommandError._OK)
 			{
 				return err;

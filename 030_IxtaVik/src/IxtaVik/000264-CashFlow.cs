@@ -301,6 +301,9 @@ namespace IxtaVik
         ClientFID = clientFID,
         ClntId = clientFID,
         #endregion
+        // Namen, unter denen 009 OnMDCurrencyRate die Verweise liest: Währung (Code) und Benutzer (Name)
+        CurrencyFID = currencyCode,
+        SysAccountFID = userName,
     }
 
     // **************************************************

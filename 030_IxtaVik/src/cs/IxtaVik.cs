@@ -233,6 +233,8 @@ namespace IxtaVik
 		discWithinDays = withinDays,
 		payTermDetailDays = withinDays,
 		WithinDays = withinDays,
+		// Reihenfolge der Skontostufen (nach Tagen; 009 OnMDPayTerm)
+		PayOrder = withinDays,
 	}
 	/* PayTermDetailFrnFilter */
 	[TzSetupTable(TzTable.PayTermDetail, true)]
@@ -266,6 +268,8 @@ namespace IxtaVik
 		OwnerClientID = clientFID,
 		Code = code,
 		PayTermCode = code,
+		// Verweis auf die Zahlungsbedingung (ihr Code), unter dem 009 OnMDPayTerm.bllGetByClientID die Details liest
+		PayTermID = code,
 	}
 	/* PayTermFilter */
 	[TzSetupTable(TzTable.PayTerm)]
@@ -344,7 +348,10 @@ namespace IxtaVik
 	,
 		[TzField("isDefaultCreditor", TzFieldType.False,
 				TzCriteriaFilter.isCreditorDefaultPayTerm)]
-		isDefaultCreditor
+		isDefaultCreditor,
+		// Vorgabe-Zahlungsbedingungen, die 009 OnMDPayTerm.bllGetByClientID liest: Debitoren (Def), Kreditoren (MD)
+		Def = isDefaultDebtor,
+		MD = isDefaultCreditor,
 	}
 	/* PayTypeDataView */
 	public enum TzPayTypeDataView
@@ -442,6 +449,12 @@ namespace IxtaVik
 		[TzField("locName", TzFieldType.String,
 			TzCriteriaFilter.payTypeName)]
 		locName
+	,
+		// Zahlungsart ESR/ISR (TzPaymentType.ESR); 009 OnMDPayType blendet sie aus, wo ESR nicht unterstützt ist
+		[TzField("isISR", TzFieldType.False,
+			TzCriteriaFilter.payType_isISR)]
+		isISR,
+		IsISR = isISR,
 	}
 	/* PayablesInvoiceDataView */
 	public enum TzPayablesInvoiceDataView

@@ -2,7 +2,7 @@ using System.Data;
 
 namespace JalraRex
 {
-	internal class TzCurrencyDVManager : TzDBDataViewManager
+	internal partial class TzCurrencyDVManager : TzDBDataViewManager
 	{
 		#region TzCurrencyDVManager
 
@@ -26,22 +26,5 @@ namespace JalraRex
 
 		#endregion
 
-		#region FillSchema
-
-		internal override IxtaVik.TzCommandError FillSchema()
-		{
-			// the dbm to get the data:
-			IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(this.TZ_CI);
-			IxtaVik.TzCommandError error = base.FillSchema();
-			System.Data.DataTable dtAccountTypes = null;
-			error = OnAT.GetAccountTable(this.TZ_CI, null, false, ref dtAccountTypes);
-			if (error != IxtaVik.TzCommandError.ceNone)
-				return error;
-			// Add the tables to the client out-dataset
-			this.TZ_CI.AddOutTable(dtAccountTypes, null);
-			// Return the result
-			return error;
-		}
-		#endregion
 	}
 }

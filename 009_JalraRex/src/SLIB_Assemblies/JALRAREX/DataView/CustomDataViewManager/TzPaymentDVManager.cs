@@ -2,7 +2,7 @@ using System.Data;
 
 namespace JalraRex
 {
-	internal abstract class TzPaymentDVManager : TzTransactionDVManager
+	internal abstract partial class TzPaymentDVManager : TzTransactionDVManager
 	{
 		internal TzPaymentDVManager(TzNetClient TZ_CI) :
 			base(TZ_CI)
@@ -19,18 +19,6 @@ namespace JalraRex
 
 		#region FillSchema/FillMatchcodeSchema/FillData/SaveData
 
-		internal override IxtaVik.TzCommandError FillSchema()
-		{
-			// the dbm to get the data:
-			IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(this.TZ_CI);
-			IxtaVik.TzCommandError error = base.FillSchema();
-			DataTable dtAccountTypes = null;
-			error = OnAT.GetAccountTable(this.TZ_CI, ref dtAccountTypes);
-			if (error != IxtaVik.TzCommandError.ceNone)
-				return error;
-			this.TZ_CI.AddOutTable(dtAccountTypes, null);
-			return error;
-		}
 		#endregion
 	}
 }

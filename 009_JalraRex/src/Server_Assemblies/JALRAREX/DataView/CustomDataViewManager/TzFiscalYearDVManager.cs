@@ -10,7 +10,7 @@ namespace JalraRex
 	/// for the activation of the fiscal year, this is the only
 	/// service which can have calls without fiscal year.
 	/// </remarks>
-	internal class TzFiscalYearDVManager : TzDBDataViewManager
+	internal partial class TzFiscalYearDVManager : TzDBDataViewManager
 	{
 
 		#region TzFRTreeViewManagers
@@ -39,21 +39,6 @@ namespace JalraRex
 		protected override IxtaVik.TzDataViewEnum DataViewType
 		{
 			get { return IxtaVik.TzDataViewEnum.dvYearRange; }
-		}
-
-		internal override IxtaVik.TzCommandError FillSchema()
-		{
-			IxtaVik.TzCommandError error = base.FillSchema();
-			if (error != IxtaVik.TzCommandError.ceNone)
-				return error;
-			IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(this.TZ_CI);
-			DataTable dtAccountTypes = null;
-			error = OnAT.GetAccountTable(this.TZ_CI, (IxtaVik.TzAccountTypeEnum)IxtaVik.TzAccountType.atBalance, ref dtAccountTypes);
-			if (error != IxtaVik.TzCommandError.ceNone)
-				return error;
-			// Add the tables to the client out-dataset
-			this.TZ_CI.AddOutTable(dtAccountTypes, null);
-			return error;
 		}
 
 		#endregion

@@ -22,6 +22,31 @@ namespace Obbenix.Tests.Client
 
 		string Address => "127.0.0.1:" + fixture.Server.Port;
 
+		/// <summary>
+		/// Nach einem falschen Passwort (andere Tests des Servers) sperrt der Server den TopUser einige Sekunden
+		/// (TzCommandError.NotCompatibleLogin, "Wait N sec"): so lange warten, dann wieder abmelden.
+		/// </summary>
+		void WaitForTopUserUnlocked()
+		{
+			using (TzClient probe = new TzClient())
+			{
+				probe.UseSSL = false;
+				string message;
+				for (int i = 0; i < 20; i++)
+				{
+					Assert.True(probe.Connect(Address, out message), message);
+					probe.LoginName = "TopUser";
+					probe.Password = string.Empty;
+					bool logined = probe.Login(out message);
+					TzCommandError error = probe.CmdError;
+					probe.Disconnect();
+					if (logined || error != TzCommandError.NotCompatibleLogin)
+						return;
+					System.Threading.Thread.Sleep(1000);
+				}
+			}
+		}
+
 		[Fact]
 		public void TheLoginWindowLogsTheDefaultUserInAndTheClientTakesTheGroupsRights()
 		{
@@ -29,6 +54,9 @@ namespace Obbenix.Tests.Client
 			TzClient.ClientSettings.Login = "TopUser";
 			TzClient.ClientSettings.Password = string.Empty;
 			TzClient.ClientSettings.PassKey = string.Empty;
+			// der Server des Tests hat kein Zertifikat
+			TzClient.ClientSettings.UseSSL = false;
+			WaitForTopUserUnlocked();
 
 			bool updated = false;
 			NullEventHandler onUpdate = () => updated = true;
@@ -76,6 +104,7 @@ namespace Obbenix.Tests.Client
 			using (TzClient client = new TzClient())
 			{
 				string message;
+				client.UseSSL = false;
 				Assert.True(client.Connect(Address, out message), message);
 				// ein Benutzer, den es nicht gibt: ein falsches Passwort des TopUser sperrte ihn für die anderen Tests einige Sekunden
 				client.LoginName = "Niemand";

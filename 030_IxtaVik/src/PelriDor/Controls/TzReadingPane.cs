@@ -30,6 +30,16 @@ namespace PelriDor
 		public ReadingSubItem(string caption) : this(caption, caption)
 		{
 		}
+		/// <summary>Zeile mit Namen und übersetzter Beschriftung (Text-ID).</summary>
+		public ReadingSubItem(string name, int captionID) : this(name, captionID, true)
+		{
+		}
+		/// <summary>Zeile mit Namen und übersetzter Beschriftung; showValue=false: nur die Beschriftung (Zwischentitel).</summary>
+		public ReadingSubItem(string name, int captionID, bool showValue) : this(name, name)
+		{
+			m_Caption.LocalizationID = captionID;
+			ShowValue = showValue;
+		}
 
 		public string Name
 		{
@@ -45,19 +55,22 @@ namespace PelriDor
 			get { return m_Caption.LocalizationID; }
 			set { m_Caption.LocalizationID = value; }
 		}
-		/// <summary>Der angezeigte Wert.</summary>
-		public string Value
+		/// <summary>Der angezeigte Wert: Text, oder ein Häkchen für ein gesetztes Kennzeichen (bool).</summary>
+		public object Value
 		{
 			get { return m_Value; }
 			set
 			{
-				m_Value = value ?? String.Empty;
+				if (value is bool)
+					m_Value = (bool)value ? "\u2713" : String.Empty;
+				else
+					m_Value = value == null ? String.Empty : value.ToString();
 				Update();
 			}
 		}
 		public string Text
 		{
-			get { return Value; }
+			get { return m_Value; }
 			set { Value = value; }
 		}
 		public bool ShowValue { get; set; }

@@ -1087,6 +1087,14 @@ namespace IxtaVik {
         // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
         NegativeType = Sub,
         PositiveType = Add,
+        // Zustände eines Eintrags im Kontenplan-Baum (015 TzCOATreeView): Anzeige (normal, geöffnet, gewählt)
+        // und Vorgabe eines Zählers für den Benutzer (ohne, verlangt, nicht erlaubt)
+        cNormal = 3,
+        cOpen = 4,
+        cSelected = 5,
+        UserIgnored = 6,
+        UserRequired = 7,
+        UserNotAllowed = 8,
     }
     #endregion
 
@@ -1139,6 +1147,17 @@ namespace IxtaVik {
         tcComment = Comment,
         Type_Note = Comment,
         Remark = Comment,
+        // Namen, unter denen der Kontenplan-Baum (015 TzCOATreeView) die Werte verwendet
+        No = None,
+        cAccount = Account,
+        cGroup = AccountGroup,
+        cCounter = Counter,
+        cMirrorAccount = AccountMirror,
+        AccMirror = AccountMirror,
+        cAccountCopy = AccountCopy,
+        AccCopy = AccountCopy,
+        cResult = Result,
+        cComment = Comment,
     }
     #endregion
 

@@ -86,6 +86,9 @@ namespace IxtaVik {
         flCOAVIEW_ID = coaViewFID,
         flSTATE = isExpanded,
         #endregion
+        // Namen, unter denen der Kontenplan-Baum (015 TzCOATreeView) die Werte verwendet
+        CoaTreeViewFID = coaTreeViewFID,
+        State = isExpanded,
     }
 
     [TzSetupTable(TzTable.COATreeViewState)]

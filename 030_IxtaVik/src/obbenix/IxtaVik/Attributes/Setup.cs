@@ -191,6 +191,13 @@ namespace IxtaVik
         tintAccountID = accountID,
         tzID = accountID,
         #endregion
+        // Namen, unter denen der Kontenplan-Baum (015 TzCOATreeView) die Werte verwendet
+        VATID = vatFID,
+        NoDirectPosting = noDirectPosting,
+        NoAccDetails = noAccDetails,
+        Inactiv = isInactiv,
+        CostCenterFID = costCenterFID,
+        CcRequired = isCcRequired,
     }
     [TzSetupTable(TzTable.Account,true)]
     public enum TzAccountFrnFilter
@@ -520,6 +527,11 @@ namespace IxtaVik
         Outlays = Cost,
         atLoss = Cost,
         NTA = Cost,
+        // Namen, unter denen der Kontenplan-Baum (015 TzCOATreeView) die Werte verwendet
+        BalanceSheetActive = Assets,
+        BalanceSheetPassive = Liabilities,
+        ProfitAndLossStatementPositiv = Revenue,
+        ProfitAndLossStatementNegativ = Cost,
     }
     #endregion
 

@@ -359,6 +359,9 @@ namespace IxtaVik
         lastUsedDateTime = modifyDate,
         updateUserFID = userFID,
         #endregion
+        // Namen, unter denen der Kontenplan-Baum (015 TzCOATreeView) die Werte verwendet
+        Name2Usage = name2usage,
+        cCode = code,
     }
     //---------------------------------------------------------------------------
     [TzSetupTable(TzTable.COABalance)]

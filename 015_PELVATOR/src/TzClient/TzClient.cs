@@ -202,6 +202,46 @@ namespace PelvaTor
 		}
 
 		#endregion
+		#region Chart of accounts
+
+		/// <summary>Ein Eintrag des Kontenplan-Baums wurde verschoben (Antwort oder Mitteilung zu CMD_COA_TREEVIEW_MOVE).</summary>
+		public event DataSetEventHandler OnCOAMoveCOATreeView;
+		/// <summary>Geöffnete Einträge des Baums (CMD_COA_TREEVIEW_STATE).</summary>
+		public event DataSetEventHandler OnCOAStateCOATreeView;
+		/// <summary>Angaben eines Eintrags für die Vorschau (CMD_COA_TREEITEM_GET).</summary>
+		public event DataSetEventHandler OnCOAGetCOATreeItem;
+		/// <summary>Vorgabe eines Zählers geändert (CMD_COA_COUNTER_DETAIL_SET).</summary>
+		public event DataSetEventHandler OnCOASetCOACounterDetails;
+		/// <summary>Kontenbereich gespeichert (CMD_COA_ACCOUNTAREA_SAVE).</summary>
+		public event DataSetEventHandler OnCOASaveAccountArea;
+
+		/// <summary>
+		/// Gibt gelungene Antworten und die Mitteilungen des Servers zum Kontenplan an die Ereignisse weiter, auf die
+		/// der Kontenplan-Baum hört (er schickt seine Änderungen mit Query, ohne auf die Antwort zu warten).
+		/// </summary>
+		public override void GenerateEvents(TzQuery query)
+		{
+			base.GenerateEvents(query);
+			if (query.IsDisposed || query.DS == null)
+				return;
+			if (query.QueryType == TzQueryType.Data && query.Result != TzCommandError.NONE)
+				return;
+
+			DataSetEventHandler handler;
+			switch (query.Cmd)
+			{
+				case TzCommand.CMD_COA_TREEVIEW_MOVE:		handler = OnCOAMoveCOATreeView; break;
+				case TzCommand.CMD_COA_TREEVIEW_STATE:		handler = OnCOAStateCOATreeView; break;
+				case TzCommand.CMD_COA_TREEITEM_GET:		handler = OnCOAGetCOATreeItem; break;
+				case TzCommand.CMD_COA_COUNTER_DETAIL_SET:	handler = OnCOASetCOACounterDetails; break;
+				case TzCommand.CMD_COA_ACCOUNTAREA_SAVE:	handler = OnCOASaveAccountArea; break;
+				default: return;
+			}
+			if (handler != null)
+				handler(query.DS);
+		}
+
+		#endregion
 		#region Change of client, fiscal year and VAT period
 
 		public void Generate_BeforeChangeClient()

@@ -28,6 +28,12 @@ namespace IxtaVik {
 		IsSystem = isSystem,
 		SAR = sar,
 		UserGroup = userGroupID,
+		// TzUserGroupManager: Kurzname, unter dem die Gruppe gesucht wird
+		Abbreviation = name,
+		#endregion
+		#region Aliasnamen (026_clib)
+		// Gruppenliste der Benutzerverwaltung: Systemgruppen (Vorlagen) sind nicht änderbar
+		templateForbidden = isSystem,
 		#endregion
 	}
 
@@ -51,6 +57,14 @@ namespace IxtaVik {
 		Description = locDescription,
 		IsNew = isNew,
 		DBID = dbID,
+		// TzUserGroupManager: ID der Datenbank, aus der die Gruppe stammt
+		FremdID = dbID,
+		// bllSaveUserGroup: Gruppe, deren Rechte eine neue Gruppe übernimmt
+		ClonedUserGroupName = templateGroupName,
+		#endregion
+		#region Aliasnamen (026_clib)
+		// Gruppenliste der Benutzerverwaltung: übersetzte Beschreibung der Systemgruppen
+		frn_text = locDescription,
 		#endregion
 	}
 }

@@ -169,6 +169,8 @@ namespace IxtaVik
         code = isoCode,
         currencyName = name,
         #endregion
+        // Währungscode, nach dem die Datenansichten die Währungen für ihre Auswahl lesen (009 TzAccountDVManager, TzInvoiceDVManager)
+        ftBaseCurr = isoCode,
     }
 
     // **************************************************
@@ -386,9 +388,12 @@ namespace IxtaVik
         // erste Abfrage einer Datenansicht mit Schema
         GET_DATA_WITH_SCHEMA = INIT,
         // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
-        Reset = INIT,
         Delete = DELETE,
         Save = SAVE,
+        // Ansicht geändert: der Server liest sie neu aus der Datenbank
+        Refresh = CHANGE,
+        // auf die Standardansicht zurücksetzen (eigene Bedeutung: INIT ist die erste Abfrage ohne gespeicherte Ansicht)
+        Reset = 5,
     };
 
     // **************************************************
@@ -652,7 +657,11 @@ namespace IxtaVik
         NONE = 0,
         GRID = 1,
         VIRTUAL_GRID = 2,
-        PROPERTY_WINDOW = 3
+        PROPERTY_WINDOW = 3,
+        // nur die Daten, ohne Schema (Abfrage einer gespeicherten Ansicht)
+        OnlyData = 4,
+        // nur die zuletzt bearbeiteten Einträge (Tabelle LastEntries)
+        LastEntries = 5,
     }
 
     // **************************************************
@@ -723,6 +732,12 @@ namespace IxtaVik
         PartialData = 32,
         // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
         Static = STATIC,
+        // gespeicherte Ansicht des Benutzers
+        DataViewSaved = USER_DEF,
+        // ungespeicherte (temporäre) Filter
+        UnSaved = TEMP,
+        // Ansicht ohne eigene Filter
+        UnChanged = NONE,
     }
 
     // **************************************************

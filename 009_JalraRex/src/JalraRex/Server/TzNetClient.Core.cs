@@ -47,6 +47,21 @@ namespace JalraRex
             { TzCommand.CMD_GLOBAL_USER_CONFIG_SAVE, c => c.bllSaveUserConfig() },
             { TzCommand.CMD_USER_SET_CERTIFICATE, c => c.bllSetUserCertificate() },
             { TzCommand.CMD_USER_GET_CERTIFICATE, c => c.bllGetUserCertificate() },
+            // Parteien des globalen Mandanten (JalraRex/Server/TzNetClient.Parties.cs)
+            { TzCommand.CMD_PARTY_SAVE, c => c.bllSaveParty() },
+            { TzCommand.CMD_PARTY_GET, c => c.bllGetParty() },
+            { TzCommand.CMD_PARTY_FIND, c => c.bllFindParty() },
+            { TzCommand.CMD_PARTIES_GET, c => c.bllGetParties() },
+            // Obbenix.Core: Befehle und Abfragen an den Mediator (Server/TzNetClient.Mediator.cs)
+            { TzCommand.CMD_SEND_MEDIATOR_COMMAND, c => c.bllSendMediatorMessage() },
+            { TzCommand.CMD_SEND_MEDIATOR_QUERY, c => c.bllSendMediatorMessage() },
+            // Buchhaltung (issue 15): Mandanten und Geschäftsjahre (TZ_2023/TzNetClient.NewClient.cs)
+            { TzCommand.CMD_CLIENT_NEW, c => c.bllNewClient() },
+            // Buchhaltung (issue 15): Benutzer und Gruppen speichern (Code/SttLib/TzNetClient.UserSave.cs)
+            { TzCommand.CMD_USER_ACCOUNT_SAVE, c => c.bllSaveUserAccount() },
+            { TzCommand.CMD_USER_GROUP_SAVE, c => c.bllSaveUserGroup() },
+            // Agent und CLib: verbundene Benutzer (JalraRex/Server/TzNetClient.ConnectedUsers.cs)
+            { TzCommand.CMD_SYSTEM_GET_OBBENIX_USERS, c => c.bllGetObbenixUsers() },
         };
 
         /// <summary>
@@ -64,6 +79,11 @@ namespace JalraRex
         protected volatile bool m_running;
         protected volatile bool m_isAlive;
         protected TzQuery m_query;
+
+        /// <summary>
+        /// Anfrage des laufenden Befehls und ihre Antwort (Handler hängen Dateien an sendQuery.Attachments)
+        /// </summary>
+        public TzQuery readQuery, sendQuery;
         protected string m_certThumbprint;
         protected string m_serverCertThumbprint;
         protected TzVersion m_loginVersion = new TzVersion();
@@ -370,6 +390,14 @@ namespace JalraRex
         /// Mandantenwechsel setzt sie zurück)
         /// </summary>
         internal TzDataView CurrentView { get; set; }
+
+        /// <summary>
+        /// Art der offenen Datenansicht (NONE, wenn keine offen ist)
+        /// </summary>
+        internal TzDataViewEnum CurrentViewType
+        {
+            get { return CurrentView != null ? CurrentView.DataViewEnum : TzDataViewEnum.NONE; }
+        }
 
         /// <summary>
         /// Wählt das Geschäftsjahr des Mandanten der Sitzung, dazu die MWST-Periode am Tag dateFrom (ohne Datum: heute,
@@ -722,7 +750,8 @@ namespace JalraRex
         /// </summary>
         public DataTable GetDataTableIn(TzTable table)
         {
-            return GetDataTableIn(table.ToString());
+            // Tabellenname aus den Tabelleneinstellungen: Monos ToString() kann einen Alias liefern (UserGroup -> USRGroups)
+            return GetDataTableIn(TzTableProvider.Instance.GetTableName(table));
         }
 
         public DataTable GetDataTableIn(string tableName)
@@ -744,6 +773,36 @@ namespace JalraRex
             if (m_ds_out.Tables.Contains(table.TableName))
                 m_ds_out.Tables.Remove(table.TableName);
             m_ds_out.Tables.Add(table);
+        }
+
+        /// <summary>
+        /// Hängt eine Tabelle an ein DataSet (ohne DataSet: die Antwort). replace: eine gleichnamige Tabelle wird
+        /// ersetzt; sonst werden die Zeilen in die vorhandene gleichnamige Tabelle übernommen
+        /// </summary>
+        public void AddOutTable(DataTable table, DataSet ds, bool replace = true)
+        {
+            if (table == null)
+                return;
+            if (ds == null || ds == m_ds_out)
+            {
+                if (replace || !m_ds_out.Tables.Contains(table.TableName))
+                    AddOutTable(table);
+                else if (table != m_ds_out.Tables[table.TableName])
+                    m_ds_out.Tables[table.TableName].Merge(table);
+                return;
+            }
+            if (ds.Tables.Contains(table.TableName))
+            {
+                if (table == ds.Tables[table.TableName])
+                    return;
+                if (!replace)
+                {
+                    ds.Tables[table.TableName].Merge(table);
+                    return;
+                }
+                ds.Tables.Remove(table.TableName);
+            }
+            ds.Tables.Add(table.DataSet != null ? table.Copy() : table);
         }
 
         /// <summary>
@@ -835,6 +894,15 @@ namespace JalraRex
             return SAR != null && SAR.Access(area, method);
         }
 
+        /// <summary>
+        /// Recht auf einen Bericht: über den Bereich seines Berichtstyps (TzAccessItem); ein Typ ohne Bereich ist frei
+        /// </summary>
+        public bool Access(TzReportType reportType, TzAccessMethod method)
+        {
+            TzAccessItemAttribute item = TzAttributProvider.GetAttribute(reportType, typeof(TzAccessItemAttribute)) as TzAccessItemAttribute;
+            return item == null || Access(item.AccessArea, method);
+        }
+
         protected void SetSAR(SaR sar)
         {
             SAR = sar ?? new SaR();
@@ -884,6 +952,8 @@ namespace JalraRex
                 SendQuery(sendQuery);
                 return null;
             }
+            this.readQuery = readQuery;
+            this.sendQuery = sendQuery;
             sendQuery.Result = Execute(readQuery, sendQuery.DS);
             SendQuery(sendQuery);
             RunQueuedMethods(sendQuery.Result);
@@ -901,6 +971,7 @@ namespace JalraRex
                 m_isAborted = false;
                 m_prevCmd = m_cmd;
                 m_cmd = readQuery.Cmd;
+                this.readQuery = readQuery;
                 m_ds_in = readQuery.DS ?? new DataSet("DS");
                 m_ds_out = dsOut;
                 err = TzCommandError.OK;
@@ -909,10 +980,12 @@ namespace JalraRex
                 try
                 {
                     // ein Befehl ohne Handler ist unbekannt, angemeldet oder nicht
-                    Func<TzNetClient, TzCommandError> handler;
-                    if (!commandTable.TryGetValue(m_cmd, out handler))
+                    Func<TzNetClient, TzCommandError> handler = null;
+                    // zuerst der Mandant einer Dienst-Anfrage (_INIT_, TBase64/TzNetClient.InitTable.cs)
+                    err = ApplyInitTable();
+                    if (err == TzCommandError.OK && !commandTable.TryGetValue(m_cmd, out handler))
                         err = TzCommandError.UNKNOWN_COMMAND;
-                    else
+                    else if (err == TzCommandError.OK)
                     {
                         err = CheckCommand();
                         if (err == TzCommandError.OK)

@@ -114,6 +114,13 @@ namespace JalraRex
         }
 
         /// <summary>
+        /// Dienste von Obbenix.Core (MediatR-Handler, EF-Repositories, die Sitzung über INetClientProvider): der Host
+        /// baut sie mit Obbenix.Core.Server.Startup; jeder Befehl an den Mediator läuft in einem eigenen Scope davon
+        /// (TzNetClient.GetServiceScope)
+        /// </summary>
+        public static IServiceProvider CoreServices { get; set; }
+
+        /// <summary>
         /// Upgrade-Skripte (eingebettete Ressourcen JalraRex.Resources.SQLScripts.&lt;Version&gt;.sql), die neuer als die
         /// Version der Datenbank sind, aufsteigend
         /// </summary>
@@ -546,8 +553,9 @@ namespace JalraRex
 
         public List<INetClient> GetSysClients(bool withChilds = false)
         {
+            // Systemanmeldungen (Agent) trägt bllLogin nicht in loginedClients ein: angemeldet sind sie über IsLogined
             lock (clientsLock)
-                return loginedClients.Where(c => c.IsSysLogin && (withChilds || !c.IsChild)).ToList();
+                return clients.Where(c => c.IsSysLogin && c.IsLogined && (withChilds || !c.IsChild)).ToList();
         }
 
         public List<INetClient> FindAllClientsByUserID(string login)

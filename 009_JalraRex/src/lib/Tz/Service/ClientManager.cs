@@ -2,12 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.IO;
+using System.Linq;
 
 using IxtaVik;
-using IxtaVik.Ext;
-using ObbenixProjLib.DB2.Sys;
-using JalraRex.Utils.Helpers;
-using IxtaVik.Utils;
 
 namespace JalraRex
 {
@@ -30,7 +27,9 @@ namespace JalraRex
         internal override void Init()
         {
             base.Init();
-            enumClientFID = TzClientFilter.None;
+            // der Mandant selbst hat keinen Verweis auf einen Mandanten (sein Schlüssel clientID ist keiner)
+            enumClientFID = null;
+            isHaveClientFID = false;
 
         }
 
@@ -192,7 +191,6 @@ namespace JalraRex
                 TzDataRow row = new TzDataRow(TableEnum);
                 row[TzClientFilter.ID].Value = "1";
                 row[TzClientFilter.ClientName].Value = "Client";
-                row[TzClientFilter.IsActive].Value = false;
                 DS_OUT.Tables.Add(row.ExportPrimaryToDataTable());
                 return TzCommandError.None;
             }

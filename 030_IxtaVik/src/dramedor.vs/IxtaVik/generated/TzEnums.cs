@@ -1474,6 +1474,16 @@ namespace IxtaVik {
         ftLogin = login,
         userLogin = login,
         userName = name,
+        // bllSaveUserAccount: die vierte Benutzerart neben Obbenix-, API- und Web-Benutzer (zu prüfen)
+        IsBusinessUser = isMobileUser,
+        #endregion
+        #region Aliasnamen (013_AlmeDex, 026_clib)
+        // Namen der Agenten- und Benutzerverwaltungs-Screens
+        LoginName = login,
+        LastConnection = loginTime,
+        // Benutzer des Programms (Systemanmeldungen des Agenten: false)
+        UseUserLog = isObbenixUser,
+        userIsActive = isObbenixUser,
         #endregion
     }
     #endregion
@@ -1642,6 +1652,22 @@ namespace IxtaVik {
         Password = passwordUser,
         SaR = sar,
         UserGroup = userGroupName,
+        // TzUserAccountManager: Gruppe, der ein importierter Benutzer zugeordnet wird
+        RefImportUserGroupName = userGroupName,
+        #endregion
+        #region Aliasnamen (013_AlmeDex, 026_clib)
+        // Namen, unter denen die Liste der verbundenen Benutzer (CMD_SYSTEM_GET_OBBENIX_USERS) die Spalten liest
+        Connected = isLogined,
+        ClientIP = ip,
+        ClientSSLThumbprint = currCertThumbprint,
+        ClientLastCommand = currCmd,
+        ClientPreviousCommand = prevCmd,
+        UseUserLog = isSysLogin,
+        LoggingInterfaceType = appID,
+        ClientFID = netClientFID,
+        // Zeile des Systembenutzers (Zertifikat des Agenten)
+        CertActive = sysCert,
+        ShowDeleted = sysCert,
         #endregion
     }
     #endregion

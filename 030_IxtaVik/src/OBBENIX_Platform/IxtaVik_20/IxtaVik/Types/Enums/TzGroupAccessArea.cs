@@ -11,6 +11,9 @@ namespace IxtaVik
         [TzLocalization(533650, "None")]
         [TzGroupAccessArea(TzGroupAccessArea.NONE, TzGroupAccessArea.NONE, false)]
         All = NONE,
+        [TzLocalization(533650, "None")]
+        [TzGroupAccessArea(TzGroupAccessArea.NONE, TzGroupAccessArea.NONE, false)]
+        None = NONE,
         
         [TzSimpleGroupAccessArea(TzGroupAccessArea.GENERAL_ACCESS_RIGHTS, TzGroupAccessArea.NONE)]
         [TzLocalization("General access rights")]
@@ -112,6 +115,8 @@ namespace IxtaVik
         [TzLocalization("Modul access rights")]
         MODUL_ACCESS_RIGHTS,
 
+        // Ende der Gruppen (keine Gruppe; IxvaLia überspringt es beim Aufzählen der Gruppen)
+        EndOfGroups,
         // Namen, unter denen die Aufrufer (015 PelvaTor: Navigationsschaltflächen, Menüs) die Gruppen verwenden
         Budgeting = BUDGETING,
         Client = CLIENT,

@@ -561,6 +561,8 @@ namespace IxtaVik
         ExecuteNonQuery = System,
         // Fortschrittsmeldungen der Tabellenmanager während eines Imports (TzDataManager, TzBaseManager): Systemanfragen
         Report = System,
+        // Fortschritt des Servers während der Sicherung der Datenbanken (bllDBBackupBatch): Systemanfragen
+        Message = System,
         Empty = System,
         Data = 0,
         Abort = 1,

@@ -362,7 +362,10 @@ namespace IxtaVik
 		withChecked,
 		withRestoreAction,
 		withIsSetInactiveUsers,
-		withoutDatabases
+		withoutDatabases,
+		// Namen des Servers (Ergebnis der Sicherung): Pfad der Sicherung, Zustand (Fehler, Meldung, Grösse)
+		Backup = withBackupPath,
+		Status = withBackupInfo
 	}
 
 	//**********************************************************

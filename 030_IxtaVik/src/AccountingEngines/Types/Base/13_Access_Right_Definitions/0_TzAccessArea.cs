@@ -537,6 +537,8 @@ namespace IxtaVik
         Report = REPORTING,
         ReportDesigner = REPORT_DESIGNER,
         Restore = DB_RESTORE,
+        // Sicherung der Datenbanken über den Server (bllDBBackup, bllDBBackupBatch)
+        Settings = DB_BACKUP,
         DbInformationRead = SYSTEM,
         SharePointConnectionSettings = DMS_ACTIVATION,
         tzRightExportSettings = EXPORT,

@@ -391,6 +391,10 @@ namespace Obbenix.Tests.Server
             store.Open(OpenFlags.ReadWrite);
             var key = new RSACryptoServiceProvider(MonoKeyContainer(cert));
             string[] trusted = new string[0];
+            // die Anmeldung speichert die Client-Einstellungen (UseSSL) in TelneZa.xml: danach wiederherstellen,
+            // sonst wollen die späteren Anmeldungen anderer Tests TLS
+            string clientSettings = TzTypesSettings.TelneZaSettingsXML;
+            string savedClientSettings = File.Exists(clientSettings) ? File.ReadAllText(clientSettings) : null;
             try
             {
                 key.ImportParameters(((RSA)cert.PrivateKey).ExportParameters(true));
@@ -418,6 +422,10 @@ namespace Obbenix.Tests.Server
             finally
             {
                 settings.CertThumbprint = string.Empty;
+                if (savedClientSettings != null)
+                    File.WriteAllText(clientSettings, savedClientSettings);
+                else
+                    File.Delete(clientSettings);
                 store.Remove(cert);
                 store.Close();
                 key.PersistKeyInCsp = false;

@@ -140,6 +140,7 @@ namespace Obbenix.Tests.Api
             using (var sapi = new ManagerNoGUI())
             {
                 IManager manager = sapi;
+                manager.UseSSL = false; // die Client-Einstellungen merken sich UseSSL eines früheren TLS-Tests
                 string msg;
                 Assert.True(manager.Login("127.0.0.1:" + fixture.Server.Port, "TopUser", string.Empty, out msg), msg);
                 IClient client = null;

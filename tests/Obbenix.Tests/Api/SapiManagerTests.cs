@@ -102,6 +102,8 @@ namespace Obbenix.Tests.Api
         /// </summary>
         static bool LoginAfterLock(IManager manager, string address, out string msg)
         {
+            // ohne TLS: die Einstellungen des Clients merken sich UseSSL eines früheren Tests (TLS-Anmeldung am selben Server)
+            manager.UseSSL = false;
             for (int i = 0; ; i++)
             {
                 if (manager.Login(address, "TopUser", string.Empty, out msg))
@@ -130,6 +132,7 @@ namespace Obbenix.Tests.Api
                 manager.ServerAddress = "127.0.0.1:" + fixture.Server.Port;
                 manager.LoginName = "TopUser";
                 manager.Password = string.Empty;
+                ((IManager)manager).UseSSL = false;
                 ((IManager)manager).IsAutoLogin = true;
 
                 Assert.True(((IManager)manager).LoginWindow());

@@ -1164,7 +1164,8 @@ namespace JalraRex
             query.QueryType = TzQueryType.System;
             query.Result = err;
             var t = query.DS.Tables.Add("Message");
-            t.Columns.Add("message", typeof(string));
+            // Spalte msg: so lesen die Clients (024/020 TzBaseClientManager.ReadQuery, 025) die Meldung
+            t.Columns.Add("msg", typeof(string));
             t.Rows.Add(message);
             return SendQuery(query);
         }

@@ -138,8 +138,8 @@ namespace IxtaVik
         /// <returns>Ergebnis der Antwort</returns>
         public TzCommandError GetErrorMessage(out string caption, out string message, out string description)
         {
-            // Vorgabe, wenn keine Fehlertabelle passt
-            message = Result.ToString();
+            // Vorgabe, wenn keine Fehlertabelle passt: der Text des Fehlers ([TzLocalization] von TzCommandError)
+            message = TzErrorProvider.ErrorMessage(Result);
             caption = Result.ToString();
             description = String.Empty;
             if (DS != null && !DS.Tables.Contains("ErrorRights"))
@@ -167,6 +167,18 @@ namespace IxtaVik
                 }
             }
             return Result;
+        }
+
+        /// <summary>
+        /// Fehlermeldung der Antwort als ein Text; withDescription: die Beschreibung anhängen, wenn sie mehr sagt
+        /// </summary>
+        public string GetErrorMessage(bool withDescription)
+        {
+            string caption, message, description;
+            GetErrorMessage(out caption, out message, out description);
+            if (withDescription && !String.IsNullOrEmpty(description) && description != message)
+                return message + Environment.NewLine + description;
+            return message;
         }
 
         #endregion

@@ -55,6 +55,13 @@ namespace JalraRex
             // Obbenix.Core: Befehle und Abfragen an den Mediator (Server/TzNetClient.Mediator.cs)
             { TzCommand.CMD_SEND_MEDIATOR_COMMAND, c => c.bllSendMediatorMessage() },
             { TzCommand.CMD_SEND_MEDIATOR_QUERY, c => c.bllSendMediatorMessage() },
+            // Buchhaltung (issue 15): Mandanten und Geschäftsjahre (TZ_2023/TzNetClient.NewClient.cs)
+            { TzCommand.CMD_CLIENT_NEW, c => c.bllNewClient() },
+            // Buchhaltung (issue 15): Benutzer und Gruppen speichern (Code/SttLib/TzNetClient.UserSave.cs)
+            { TzCommand.CMD_USER_ACCOUNT_SAVE, c => c.bllSaveUserAccount() },
+            { TzCommand.CMD_USER_GROUP_SAVE, c => c.bllSaveUserGroup() },
+            // Agent und CLib: verbundene Benutzer (JalraRex/Server/TzNetClient.ConnectedUsers.cs)
+            { TzCommand.CMD_SYSTEM_GET_OBBENIX_USERS, c => c.bllGetObbenixUsers() },
         };
 
         /// <summary>
@@ -743,7 +750,8 @@ namespace JalraRex
         /// </summary>
         public DataTable GetDataTableIn(TzTable table)
         {
-            return GetDataTableIn(table.ToString());
+            // Tabellenname aus den Tabelleneinstellungen: Monos ToString() kann einen Alias liefern (UserGroup -> USRGroups)
+            return GetDataTableIn(TzTableProvider.Instance.GetTableName(table));
         }
 
         public DataTable GetDataTableIn(string tableName)
@@ -972,10 +980,12 @@ namespace JalraRex
                 try
                 {
                     // ein Befehl ohne Handler ist unbekannt, angemeldet oder nicht
-                    Func<TzNetClient, TzCommandError> handler;
-                    if (!commandTable.TryGetValue(m_cmd, out handler))
+                    Func<TzNetClient, TzCommandError> handler = null;
+                    // zuerst der Mandant einer Dienst-Anfrage (_INIT_, TBase64/TzNetClient.InitTable.cs)
+                    err = ApplyInitTable();
+                    if (err == TzCommandError.OK && !commandTable.TryGetValue(m_cmd, out handler))
                         err = TzCommandError.UNKNOWN_COMMAND;
-                    else
+                    else if (err == TzCommandError.OK)
                     {
                         err = CheckCommand();
                         if (err == TzCommandError.OK)

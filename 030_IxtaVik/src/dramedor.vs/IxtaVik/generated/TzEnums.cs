@@ -1455,12 +1455,16 @@ namespace IxtaVik {
         ftLogin = login,
         userLogin = login,
         userName = name,
+        // bllSaveUserAccount: die vierte Benutzerart neben Obbenix-, API- und Web-Benutzer (zu prüfen)
+        IsBusinessUser = isMobileUser,
         #endregion
         #region Aliasnamen (013_AlmeDex, 026_clib)
         // Namen der Agenten- und Benutzerverwaltungs-Screens
         LoginName = login,
         LastConnection = loginTime,
-        UseUserLog = useGroupLicense,
+        // Benutzer des Programms (Systemanmeldungen des Agenten: false)
+        UseUserLog = isObbenixUser,
+        userIsActive = isObbenixUser,
         #endregion
     }
     #endregion

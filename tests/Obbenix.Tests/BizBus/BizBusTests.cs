@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Data;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
@@ -7,6 +8,7 @@ using BizBus.MessagingApi;
 using EasyNetQ;
 using IxtaVik;
 using IxteRio.Messaging.Obbenix;
+using JalraRex;
 using Microsoft.Extensions.DependencyInjection;
 using Obbenix.Tests.Server;
 using Xunit;
@@ -84,6 +86,45 @@ namespace Obbenix.Tests.BizBus
 
 			var result = Assert.IsType<TenantQueryResultMsg>(answer);
 			Assert.Contains(result.TenantResults, t => t.Name == TzServerFixture.ClientName && Guid.TryParse(t.TenantGuid, out _));
+		}
+
+		[Fact]
+		public void CustomerUpsertCreatesThePartyInTheTenantsDatabase()
+		{
+			var tenants = Assert.IsType<TenantQueryResultMsg>(bus.Ask(new TenantQueryMsg { QueryMsg = new TenantQueryMsgDto() }));
+			string tenant = tenants.TenantResults.Single(t => t.Name == TzServerFixture.ClientName).TenantGuid;
+
+			var answer = bus.Ask(new CustomerUpsertMsg
+			{
+				UpsertMsgDto = new CustomerUpsertMsgDto
+				{
+					TenantGuid = tenant,
+					CustomerMsg = new CustomerMsgDto
+					{
+						CustomerNumber = "4711",
+						Name = "Beispiel GmbH",
+						CustomerCode = "BEISPIEL",
+						Address = new AddressMsgDto { AdrInfo1 = "Bahnhofstrasse 1", ZipCode = "8001", City = "Zürich" },
+						ContactPerson = new PersonMsgDto { FirstName = "Anna", LastName = "Muster" },
+					},
+				}
+			});
+
+			var confirmation = Assert.IsType<ConfirmationMsg>(answer);
+			Assert.True(confirmation.Success, confirmation.ErrorMessages == null ? null : string.Join("; ", confirmation.ErrorMessages));
+
+			// die Partei steht in der Datenbank des Mandanten: gefunden über ihre Nummer (CMD_PARTY_FIND) mit dem Zugang des Dienstes
+			var query = new DataSet();
+			DataTableHelper.AddInitTable(query, tenant);
+			query.Tables.Add("Party").Columns.Add("partyNum", typeof(int));
+			query.Tables["Party"].Rows.Add(4711);
+			DataSet found = ServiceNetClient.ProcessQueryAsync(TzCommand.CMD_PARTY_FIND, query).GetAwaiter().GetResult();
+			DataRow party = Assert.Single(found.Tables["Party"].Rows.Cast<DataRow>());
+			Assert.Equal("Beispiel GmbH", party["name"].ToString().Trim());
+			Assert.Equal("Bahnhofstrasse 1", party["address1"].ToString().Trim());
+			Assert.Equal("Zürich", party["city"].ToString().Trim());
+			DataRow person = Assert.Single(found.Tables["PartyPerson"].Rows.Cast<DataRow>());
+			Assert.Equal("Muster", person["lastName"].ToString().Trim());
 		}
 
 		[Fact]

@@ -12,9 +12,12 @@ public interface IBCManager : IDisposable
 
   IBCResult Connect(IBCServerSettings settings, PublicSettings publicSettings);
 
+  /// <summary>Verbindung mit den Vorgaben der öffentlichen Einstellungen (ReportRetreiver holt nur Auszüge)</summary>
+  IBCResult Connect(IBCServerSettings settings);
+
   IBCResult Disconnect();
 
-  Task<IBCResponse> GetFilesRequestAsync(IBCRequest request);
+  Task<BCResponse> GetFilesRequestAsync(IBCRequest request);
 
   Task<IBCResponse> SendFilesRequestAsync(IBCRequest request);
 }

@@ -44,6 +44,11 @@ public class SFTPServerManager : IBCManager
     }
   }
 
+  public IBCResult Connect(IBCServerSettings settings)
+  {
+    return Connect(settings, new PublicSettings());
+  }
+
   public IBCResult Disconnect()
   {
     _settings = null;
@@ -81,12 +86,12 @@ public class SFTPServerManager : IBCManager
     });
   }
 
-  public Task<IBCResponse> GetFilesRequestAsync(IBCRequest request)
+  public Task<BCResponse> GetFilesRequestAsync(IBCRequest request)
   {
     if (_settings == null)
       throw new Exception("Not connected");
 
-    return Task.Run<IBCResponse>(() =>
+    return Task.Run(() =>
     {
       var response = new BCResponse() { CommandOK = true };
       string fileID = request.RequestContent != null && request.RequestContent.Count > 0 ? request.RequestContent[0].ID : string.Empty;

@@ -40,6 +40,11 @@ public class EBICSServerManager : IBCManager, IDisposable
     return new BCResult() { CommandOK = true };
   }
 
+  public IBCResult Connect(IBCServerSettings settings)
+  {
+    return Connect(settings, new PublicSettings());
+  }
+
   public IBCResult Disconnect()
   {
     return new BCResult()
@@ -55,7 +60,7 @@ public class EBICSServerManager : IBCManager, IDisposable
   {
   }
 
-  public async Task<IBCResponse> GetFilesRequestAsync(IBCRequest request)
+  public async Task<BCResponse> GetFilesRequestAsync(IBCRequest request)
   {
     if (_ebicClient == null)
     {

@@ -163,6 +163,9 @@ namespace Obbenix.Tests.Core
                 new Obbenix.Core.Application.Providers.BankAccounts.DTO.BankAccount(1, "PostFinance", "", "CH9300762011623852957", null,
                     new Obbenix.Core.Domain.Shared.ValueObjects.Account("1020", Obbenix.Core.Domain.Shared.ValueObjects.Currency.Of("CHF")), true)
             });
+        // keine Bankverbindung mit automatischem Abruf
+        Task<IEnumerable<Obbenix.Core.Application.Providers.BankAccounts.DTO.BankAccountSettings>> Obbenix.Core.Application.Providers.BankAccounts.IBankAccountsProvider.GetBankAccountSettings(CancellationToken cancellationToken) =>
+            Task.FromResult<IEnumerable<Obbenix.Core.Application.Providers.BankAccounts.DTO.BankAccountSettings>>(new Obbenix.Core.Application.Providers.BankAccounts.DTO.BankAccountSettings[0]);
         Task<IEnumerable<Obbenix.Core.Server.Domain.CamtReports.DTO.CamtReport>> ICamtReportRepository.GetAll(CancellationToken cancellationToken) => throw new NotSupportedException();
         Task ICamtReportRepository.Delete(int id, CancellationToken cancellationToken) => throw new NotSupportedException();
 

@@ -9,7 +9,13 @@ using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
 using Obbenix.Core.Application;
 using Obbenix.Core.Application.Providers.BankAccounts;
+using Obbenix.Core.Application.Commands.CamtReports.Synchronize;
 using Obbenix.Core.Application.Providers.Postings;
+using Obbenix.Core.Application.Services.CamtReports.Reports;
+using Obbenix.Core.Common.Infrastructure;
+using Obbenix.Tests.Ebics;
+using IxtaVik.Encryption;
+using LanviRa;
 using Obbenix.Core.Application.Queries.CamtReports.List;
 using Obbenix.Core.Application.Services.Accounting.Balance;
 using Obbenix.Core.Application.Services.CamtReports.Reconciliation;
@@ -28,16 +34,18 @@ namespace Obbenix.Tests.Server
     /// Verbindung und Transaktion der Sitzung (ObbenixContextAccessor), gegen die Firmendatenbank des Servers.
     /// </summary>
     [Collection(TzServerCollection.Name)]
-    public class MediatorCommandTests
+    public class MediatorCommandTests : IClassFixture<EbicsBankStandIn>
     {
         const string Iban = "CH9300762011623852957";
         readonly TzServerFixture fixture;
+        readonly EbicsBankStandIn bank;
         static readonly object setup = new object();
         static bool bankCreated;
 
-        public MediatorCommandTests(TzServerFixture fixture)
+        public MediatorCommandTests(TzServerFixture fixture, EbicsBankStandIn bank)
         {
             this.fixture = fixture;
+            this.bank = bank;
             lock (setup)
             {
                 TzServer.CoreServices = Services();
@@ -59,6 +67,9 @@ namespace Obbenix.Tests.Server
             services.AddTransient<IPostingsProvider, PostingsProvider>();
             services.AddEntityFrameworkRepositories();
             services.AddTransient<IBankAccountsProvider, BankAccountsProvider>();
+            services.AddTransient<IMasterStringEncryptor, MasterStringEncryptor>();
+            services.AddTransient<IReportRetreiver, ReportRetreiver>();
+            services.AddTransient<ISynchronizeUseCase, SynchronizeUseCase>();
             services.AddTransient<IReportListQuery, ReportListQuery>();
             services.AddScoped<INetClientProvider, NetClientProvider>();
             services.AddScoped<ObbenixContextAccessor>();
@@ -221,6 +232,45 @@ namespace Obbenix.Tests.Server
                     Assert.Equal(JTokenType.Null, transactions["MED-5B"]["Target"]?.Type ?? JTokenType.Null);
                     Assert.NotEmpty(transactions["MED-5B"]["Errors"]);
                 }
+            }
+        }
+
+        [Fact]
+        public void StatementsOfTheBankAreFetchedOverEbicsAndStoredBySynchronize()
+        {
+            // Bankverbindung des Bankkontos mit den Einstellungen des Abrufs (EBICS-Teilnehmer USER1, mit dem Master-Passwort
+            // des Servers verschlüsselt, wie der Server sie liest)
+            var settings = bank.CreateSettings("USER1");
+            bank.InitialiseAsync(settings).GetAwaiter().GetResult().Dispose();
+            if (string.IsNullOrEmpty(TzServer.Settings.MasterPassword))
+                TzServer.Settings.MasterPassword = Guid.NewGuid().ToString();
+            string automation = new SettingsEncryptor(new EncryptionProvider()).Encrypt(TzServer.Settings.MasterPassword, CustomSerializer.Serialize(settings, false));
+            using (SqlConnection c = fixture.OpenDatabase())
+            {
+                int client = Convert.ToInt32(SqlStandInFixture.Exec(c, "SELECT [clientID] FROM [Client]"));
+                int connection = Convert.ToInt32(SqlStandInFixture.Exec(c, $"INSERT INTO [BankConnectionSettings] ([clientFID], [name], [description], [settings], [automationSettings]) VALUES ({client}, 'EBICS Bank', '', '', @a); SELECT SCOPE_IDENTITY()",
+                    null, new SqlParameter("@a", automation)));
+                SqlStandInFixture.Exec(c, $"UPDATE [BankAccount] SET [bankConnectionSettingsFID] = {connection} WHERE [iban] = '{Iban}'");
+            }
+            // bei der Bank: der Auszug November (erstellt am 1.12.2026)
+            string folder = System.IO.Path.Combine(bank.DataDir, "download", "camt.053");
+            System.IO.Directory.CreateDirectory(folder);
+            System.IO.File.Copy(EbicsTestData.Camt053File, System.IO.Path.Combine(folder, "stmt-2026-11.xml"), true);
+
+            using (Sitzung c = Session())
+            using (TzQuery answer = c.Ask(TzCommand.CMD_SEND_MEDIATOR_COMMAND,
+                Message("Obbenix.Core.Messages.CamtReports.SynchronizeCommand", new { AutoConfirm = false, DateFrom = new DateTime(2026, 12, 1), DateUntil = new DateTime(2026, 12, 31) })))
+                Result(answer);
+
+            using (SqlConnection db = fixture.OpenDatabase())
+            using (var cmd = new SqlCommand("SELECT f.[content] FROM [CamtReport] r JOIN [Files] f ON f.[id] = r.[FileId] WHERE r.[IBAN] = @i", db))
+            {
+                cmd.Parameters.AddWithValue("@i", Iban);
+                var contents = new System.Collections.Generic.List<string>();
+                using (SqlDataReader r = cmd.ExecuteReader())
+                    while (r.Read())
+                        contents.Add(System.Text.Encoding.UTF8.GetString((byte[])r[0]));
+                Assert.Single(contents, content => content.Contains("<MsgId>STMT-2026-11</MsgId>"));
             }
         }
 

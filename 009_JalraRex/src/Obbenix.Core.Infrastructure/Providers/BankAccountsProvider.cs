@@ -8,6 +8,7 @@ using Microsoft.EntityFrameworkCore;
 using Obbenix.Core.Application;
 using Obbenix.Core.Application.Providers.BankAccounts;
 using Obbenix.Core.Application.Providers.BankAccounts.DTO;
+using Obbenix.Core.Common.Infrastructure;
 using BankAccount = Obbenix.Core.Application.Providers.BankAccounts.DTO.BankAccount;
 
 namespace Obbenix.Core.Infrastructure.Providers
@@ -16,11 +17,30 @@ namespace Obbenix.Core.Infrastructure.Providers
     {
         private readonly ObbenixContext _context;
         private readonly IClientContextAccessor _clientContext;
+        private readonly IMasterStringEncryptor _decryptor;
 
-        public BankAccountsProvider(ObbenixContext context, IClientContextAccessor clientContext)
+        public BankAccountsProvider(ObbenixContext context, IClientContextAccessor clientContext, IMasterStringEncryptor decryptor)
         {
             _context = context ?? throw new ArgumentNullException(nameof(context));
             _clientContext = clientContext ?? throw new ArgumentNullException(nameof(clientContext));
+            _decryptor = decryptor ?? throw new ArgumentNullException(nameof(decryptor));
+        }
+
+        // Bankverbindungen der Bankkonten des Mandanten mit Einstellungen für den Abruf; gespeichert sind sie mit dem
+        // Master-Passwort des Servers verschlüsselt
+        public async Task<IEnumerable<BankAccountSettings>> GetBankAccountSettings(CancellationToken cancellationToken)
+        {
+            var settings = await
+                (from bas in _context.BankConnectionSettings
+                    join ba in _context.BankAccounts on bas.BankConnectionSettingsID equals ba.BankConnectionSettingsFID
+                    where ba.ClientFID == _clientContext.ClientId
+                    select new { bas.Name, bas.AutomationSettings })
+                .ToListAsync(cancellationToken);
+
+            return settings
+                .Where(s => !string.IsNullOrEmpty(s.AutomationSettings))
+                .Select(s => new BankAccountSettings { Name = s.Name, AutomationSettings = _decryptor.Decrypt(s.AutomationSettings) })
+                .ToList();
         }
 
         public async Task<IEnumerable<BankAccount>> GetAll(CancellationToken cancellationToken)

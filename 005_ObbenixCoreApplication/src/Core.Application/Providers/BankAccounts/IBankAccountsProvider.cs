@@ -9,5 +9,8 @@ namespace Obbenix.Core.Application.Providers.BankAccounts
     public interface IBankAccountsProvider
     {
         Task<IEnumerable<DTO.BankAccount>> GetAll(CancellationToken cancellationToken);
+
+        // Bankverbindungen der Bankkonten mit ihren Einstellungen für den automatischen Abruf (SynchronizeUseCase)
+        Task<IEnumerable<DTO.BankAccountSettings>> GetBankAccountSettings(CancellationToken cancellationToken);
     }
 }

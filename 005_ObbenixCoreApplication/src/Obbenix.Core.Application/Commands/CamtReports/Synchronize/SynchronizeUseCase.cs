@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Obbenix.Core.Application.Providers.BankAccounts;
-using Obbenix.Core.Application.Services.CamtReports.AutomationSettings;
 using Obbenix.Core.Application.Services.CamtReports.Reports;
 
 namespace Obbenix.Core.Application.Commands.CamtReports.Synchronize

@@ -112,6 +112,11 @@ namespace Obbenix.Core.Application.Services.CamtReports.Reports
             return reportIds.ToArray();
         }
 
+        public Task<int[]> Save(string content, bool autoProcess, CancellationToken cancellationToken)
+        {
+            return Save(content, autoProcess, null, cancellationToken);
+        }
+
         private CamtReport[] GetReports(DocumentManager documentManager)
         {
             if ((documentManager is camt_053_001Manager) || documentManager.GetType().IsSubclassOf(typeof(camt_053_001Manager)))

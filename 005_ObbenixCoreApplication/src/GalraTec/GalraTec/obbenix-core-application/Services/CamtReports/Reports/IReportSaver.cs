@@ -7,5 +7,8 @@ namespace Obbenix.Core.Application.Services.CamtReports.Reports
     public interface IReportSaver
     {
         Task<int[]> Save(string content, bool autoProcess, CamtParsingSettings camtParsingSettings, CancellationToken cancellationToken);
+
+        // ohne eigene Leseeinstellungen (automatischer Abruf)
+        Task<int[]> Save(string content, bool autoProcess, CancellationToken cancellationToken);
     }
 }

@@ -116,6 +116,23 @@ namespace IxtaVik
         MODUL_ACCESS_RIGHTS,
 
         // Ende der Gruppen (keine Gruppe; IxvaLia überspringt es beim Aufzählen der Gruppen)
-        EndOfGroups
+        EndOfGroups,
+        // Namen, unter denen die Aufrufer (015 PelvaTor: Navigationsschaltflächen, Menüs) die Gruppen verwenden
+        Budgeting = BUDGETING,
+        Client = CLIENT,
+        Consolidation = CONSOLIDATION,
+        DatabaseUtilities = DB_BACKUP_RESTORE,
+        Extras = EXTRAS,
+        GeneralLedger = GENERAL_LEDGER,
+        MasterData = MASTER_DATA,
+        PartyAddress = PARTY_ADDRESS,
+        Payables = PAYABLES,
+        Recalculate = AUTO_CORRECTIONS,
+        Receivables = RECEIVABLES,
+        ReportingSystem = REPORTING,
+        SLDExchange = CLIENT_BACKUP_RESTORE,
+        Security = SECURITY,
+        Synchronization = SYNCHRONISATION,
+        Tools = TOOLS,
     }
 }

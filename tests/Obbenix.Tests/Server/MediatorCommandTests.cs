@@ -288,7 +288,7 @@ namespace Obbenix.Tests.Server
         }
 
         [Fact]
-        public void MessageWithoutItsTableOrOfAnUnknownTypeIsRefused()
+        public void MessageWithoutItsTableOrOfAnUnknownTypeOrWithoutServicesIsRefused()
         {
             using (Sitzung c = Session())
             {
@@ -298,6 +298,18 @@ namespace Obbenix.Tests.Server
                 {
                     Assert.Equal(TzCommandError.ServerInternal, answer.Result);
                     Assert.Contains("Unknown message type", answer.GetErrorMessage());
+                }
+                // ein Server, dessen Host keine Dienste gesetzt hat (FenvaVik, solange Startup nicht übersetzt)
+                IServiceProvider services = TzServer.CoreServices;
+                TzServer.CoreServices = null;
+                try
+                {
+                    using (TzQuery answer = c.Ask(TzCommand.CMD_SEND_MEDIATOR_QUERY, Message("Obbenix.Core.Messages.CamtReports.ListQuery", new { IBAN = Iban })))
+                        Assert.Equal(TzCommandError.ServerInternal, answer.Result);
+                }
+                finally
+                {
+                    TzServer.CoreServices = services;
                 }
             }
         }

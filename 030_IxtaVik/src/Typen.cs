@@ -485,6 +485,14 @@ namespace IxtaVik
         PersonFID = partyFID,
         PersonName = partyName,
         PersonNr = partyNum,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        TargetAccount = accountCode,
+        SourceAccount = contraAccountCode,
+        VATTaxID = vatCode,
+        VATCoa = vatAccountCode,
+        #endregion
     }
 
 

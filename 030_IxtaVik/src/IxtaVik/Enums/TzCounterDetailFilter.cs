@@ -36,5 +36,11 @@ namespace IxtaVik
 		flCOUNTER_ID = counterFID,
 		flSIGNS = state,
 		#endregion
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		AccountNr = coaTreeViewFID,
+		CounterID = counterFID,
+		#endregion
 	}
 }

@@ -345,5 +345,11 @@ namespace IxtaVik
 		VATPercentage = vatPercent,
 		QUOTE = vatQuote,
 		Quote = vatQuote,
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		VATType = vatQuote,
+		Rate = exchangeRate,
+		#endregion
 	}
 }

@@ -581,6 +581,11 @@ namespace IxtaVik {
         transactionType = transactionTypeFID,
         transType = transactionTypeFID,
         tTransactionType = transactionTypeFID,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        ValueDate = docDate,
+        #endregion
     }
     #endregion
 
@@ -1075,6 +1080,15 @@ namespace IxtaVik {
         CashPosting = Payment,
         // Namen, unter denen die Aufrufer (024 TzClientManager) die Werte verwenden
         Standard = Simple,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        BatchEntered = Simple,
+        BatchEnteredVAT = Compound,
+        Unkown = None,
+        einfache_Buchung = Simple,
+        Multi = Compound,
+        #endregion
     }
     #endregion
 
@@ -1139,6 +1153,13 @@ namespace IxtaVik {
         tcComment = Comment,
         Type_Note = Comment,
         Remark = Comment,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        Item = Account,
+        Aggregate = Result,
+        Total = Counter,
+        #endregion
     }
     #endregion
 

@@ -197,6 +197,14 @@ namespace IxtaVik
         // TzFiscalYearManager: Kontoart 1/2 (Aktiven/Passiven) wird ins neue Jahr vorgetragen
         CumulationType = accTypeFID,
         #endregion
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        AccountNr = coaTreeViewFID,
+        ExportGroupID = vatFID,
+        VatId = vatFID,
+        CurId = currencyFID,
+        #endregion
     }
     [TzSetupTable(TzTable.Account,true)]
     public enum TzAccountFrnFilter
@@ -402,6 +410,18 @@ namespace IxtaVik
         flt_FirmAccount = isKCAccount,
         vat = vatCode,
         #endregion
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        CurrencySymbol = code,
+        Description = name,
+        AccID = code,
+        Text1 = name,
+        Text2 = name2,
+        TaxID = vatCode,
+        CstID = costCenterCode,
+        CurID = currencyCode,
+        #endregion
     }
     public enum TzAccountDataView
     {
@@ -528,6 +548,11 @@ namespace IxtaVik
         Outlays = Cost,
         atLoss = Cost,
         NTA = Cost,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        Undef = None,
+        #endregion
     }
     #endregion
 

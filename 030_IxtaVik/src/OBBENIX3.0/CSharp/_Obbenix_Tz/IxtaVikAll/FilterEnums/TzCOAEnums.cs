@@ -359,6 +359,19 @@ namespace IxtaVik
         lastUsedDateTime = modifyDate,
         updateUserFID = userFID,
         #endregion
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        COAItemType = type,
+        ModulType = accAreaFID,
+        Kind = type,
+        AreaID = accAreaFID,
+        Text = name,
+        Text2 = name2,
+        COATreeView_Account = code,
+        COATreeView_AccountText = name,
+        COATreeView_AccountText2 = name2,
+        #endregion
     }
     //---------------------------------------------------------------------------
     [TzSetupTable(TzTable.COABalance)]

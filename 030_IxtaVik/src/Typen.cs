@@ -492,6 +492,22 @@ namespace IxtaVik
         SourceAccount = contraAccountCode,
         VATTaxID = vatCode,
         VATCoa = vatAccountCode,
+        CostAcc = contraAccountCode,
+        DebitAccNoION = accountCode,
+        CreditAccNoION = contraAccountCode,
+        TaxID = vatCode,
+        ID = docNum,
+        OpID = invoiceNum,
+        InvoiceNoION = invoiceNum,
+        ValueBT = grossAmount,
+        ValueBTFW = grossFcAmount,
+        VATIdION = vatCode,
+        VATIFAcctIDION = vatAccountCode,
+        CompanyAddressID = partyFID,
+        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+        UnknownIION = generatedVatRate + 1,
+        Group = generatedVatRate + 2,
+        MkstBytes = generatedVatRate + 3,
         #endregion
     }
 

@@ -52,6 +52,8 @@ namespace IxtaVik {
 		TaxISOCountry = code,
 		TaxISOCountryName = description,
 		VatPosCurEx = isInclusive,
+		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+		Swissrounding = isInclusive + 1,
 		#endregion
 	}
 

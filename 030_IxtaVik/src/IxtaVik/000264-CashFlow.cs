@@ -178,6 +178,11 @@ namespace IxtaVik
         CurCode = isoCode,
         Kurs = rate,
         Einheit = unit,
+        BKurs = rate,
+        CurrencyIdION = isoCode,
+        EinheitLabel = symbol,
+        KontoID = profitAccountFID,
+        ResultAcc = lossAccountFID,
         #endregion
     }
 

@@ -101,5 +101,12 @@ namespace IxtaVik
 		// TzCostCenterManager: Kostenträger (Projekt) statt Kostenstelle
 		isCostObject = isProject,
 		#endregion
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		CcntId = costcenterID,
+		Catalog = code,
+		Name = name,
+		#endregion
 	}
 }

@@ -41,6 +41,8 @@ namespace IxtaVik
 		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
 		AccountNr = coaTreeViewFID,
 		CounterID = counterFID,
+		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+		GroupRequired = state + 1,
 		#endregion
 	}
 }

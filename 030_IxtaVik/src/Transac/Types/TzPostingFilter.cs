@@ -350,6 +350,20 @@ namespace IxtaVik
 		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
 		VATType = vatQuote,
 		Rate = exchangeRate,
+		BookingType = postingTypeFID,
+		DebitAccID = accountFID,
+		CreditAccID = contraAccountFID,
+		DebitMY = amount,
+		DebitFC = fcAmount,
+		DebitVATAmountMY = vatAmount,
+		DebitVATAmountFC = vatFcAmount,
+		CurrencyValue = fcAmount,
+		NetValue = amount,
+		TaxValue = vatAmount,
+		TxtMarker = freeCode,
+		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+		UnknownID = postingIndex + 1,
+		BookingItemTT = postingIndex + 2,
 		#endregion
 	}
 }

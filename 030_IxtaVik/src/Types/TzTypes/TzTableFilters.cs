@@ -58,6 +58,14 @@ namespace IxtaVik {
         agencyFID = clientFID,
         clientNr = clientFID,
         #endregion
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+        AccountType = liquidityGroupFID + 1,
+        COAType = liquidityGroupFID + 2,
+        skip = liquidityGroupFID + 3,
+        #endregion
     }
 
     [TzSetupTable(TzTable.COATreeViewState)]

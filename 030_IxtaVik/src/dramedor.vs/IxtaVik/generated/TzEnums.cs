@@ -585,6 +585,8 @@ namespace IxtaVik {
         #region Aliasnamen (015_PELVATOR ATM-Import)
         // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
         ValueDate = docDate,
+        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+        Group = rawId + 1,
         #endregion
     }
     #endregion
@@ -1088,6 +1090,8 @@ namespace IxtaVik {
         Unkown = None,
         einfache_Buchung = Simple,
         Multi = Compound,
+        Korrekturposition_OP = Payment,
+        PL_Div = Compound,
         #endregion
     }
     #endregion

@@ -56,6 +56,14 @@ namespace IxtaVik
         // TzAccountAreaManager.OnUpdateRow: Art des Bereichs (Bilanz/Erfolg), die sich nicht ändern darf, solange Konten ihn nutzen
         tzDefault = balanceOrNominal,
         #endregion
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        RecID = accAreaID,
+        NameA = name,
+        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+        Active = balanceOrNominal + 1,
+        #endregion
     }
     #endregion
 
@@ -204,6 +212,13 @@ namespace IxtaVik
         ExportGroupID = vatFID,
         VatId = vatFID,
         CurId = currencyFID,
+        AccId = accountID,
+        AreaId = coaTreeViewFID,
+        BalanceRolloverFC = startingBalanceFC,
+        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+        BSRelevance = syncTemplate + 1,
+        MonthBalanceRolloverFC = syncTemplate + 2,
+        NoAutoVAT = syncTemplate + 3,
         #endregion
     }
     [TzSetupTable(TzTable.Account,true)]
@@ -421,6 +436,19 @@ namespace IxtaVik
         TaxID = vatCode,
         CstID = costCenterCode,
         CurID = currencyCode,
+        Catalog = code,
+        NationalCode = currencyCode,
+        RecentVat = vatCode,
+        CreditFC = creditAmountFC,
+        DebitFC = debitAmountFC,
+        CreditCounter = numCredit,
+        DebitCounter = numDebit,
+        MonthBudgetFC = budgetAmount,
+        MonthBudget2FC = budgetAmount2,
+        PrvBalanceMonthFC = previousBalance,
+        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+        MonthCreditFC = balanceCFFC + 1,
+        MonthDebitFC = balanceCFFC + 2,
         #endregion
     }
     public enum TzAccountDataView

@@ -1094,6 +1094,10 @@ namespace IxtaVik
         ORIGINT_Buchungssatz = Transaction,
         ORIGINT_Geschaeftsjahr = FiscalYear,
         Globus_MwStIFPeriode = VATPeriod,
+        TAFImportSettings = VAT,
+        VatDialog = VATPeriod,
+        CoaTreeViewInfo = COAView,
+        ORIGINT_RW = IsDefault,
         #endregion
     };
 }

@@ -1,0 +1,37 @@
+using System;
+using System.Data;
+
+namespace IxtaVik
+{
+    public static partial class TzUtils
+    {
+        /// <summary>
+        /// Verschiebt alle Datumswerte des DataSets um years Jahre (Testdaten im Debug-Modus des Imports).
+        /// </summary>
+        public static void IncreaseDataSetDateYear(DataSet ds, int years)
+        {
+            if (ds == null || years == 0)
+                return;
+
+            foreach (DataTable table in ds.Tables)
+            {
+                foreach (DataColumn column in table.Columns)
+                {
+                    if (column.DataType != typeof(DateTime) || column.ReadOnly)
+                        continue;
+
+                    foreach (DataRow row in table.Rows)
+                    {
+                        if (row.RowState == DataRowState.Deleted || row.IsNull(column))
+                            continue;
+
+                        DateTime date = (DateTime)row[column];
+                        if (date == DateTime.MinValue || date == DateTime.MaxValue)
+                            continue;
+                        row[column] = date.AddYears(years);
+                    }
+                }
+            }
+        }
+    }
+}

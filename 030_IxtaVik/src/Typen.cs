@@ -437,7 +437,7 @@ namespace IxtaVik
         CurrencyTransCode = currencyCode,
         ForeignCurrencyCode = currencyCode,
         psfrnCURRENCYCODE = currencyCode,
-        Currency = currencyFID,
+        Currency = currencyCode,
         CURRENCY_FID = currencyFID,
         iFIDCurrency = currencyFID,
         Posting_Account_CurrencyFID = currencyFID,

@@ -14,6 +14,8 @@ namespace IxtaVik {
     [TzSetupTable(TzTable.COATreeView)]
     public enum TzCOATreeViewFrnFilter {
         originalCode,
+        // Name des Kontobereichs (TzAccountFrnFilter.accAreaName, Prüffeld beim Import der Konten)
+        [TzReference("accAreaName", TzCOATreeViewFilter.accAreaFID, TzAccountAreaFilter.name)]
         accAreaName,
         balance,
         balanceCF,

@@ -177,7 +177,7 @@ namespace IxtaVik
         CurrencySymbol = isoCode,
         CurCode = isoCode,
         Kurs = rate,
-        Einheit = unit,
+        Einheit = name,
         BKurs = rate,
         CurrencyIdION = isoCode,
         EinheitLabel = symbol,

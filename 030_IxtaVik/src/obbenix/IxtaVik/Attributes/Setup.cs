@@ -215,10 +215,11 @@ namespace IxtaVik
         AccId = accountID,
         AreaId = coaTreeViewFID,
         BalanceRolloverFC = startingBalanceFC,
+        // Konten 1000-1080 (flüssige Mittel) im Standard-TAF
+        BSRelevance = isMoneyAcc,
         // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-        BSRelevance = syncTemplate + 1,
-        MonthBalanceRolloverFC = syncTemplate + 2,
-        NoAutoVAT = syncTemplate + 3,
+        MonthBalanceRolloverFC = syncTemplate + 1,
+        NoAutoVAT = syncTemplate + 2,
         #endregion
     }
     [TzSetupTable(TzTable.Account,true)]

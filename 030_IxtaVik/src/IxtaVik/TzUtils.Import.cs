@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.Security.Cryptography;
+using System.Text;
 
 namespace IxtaVik
 {
@@ -32,6 +34,18 @@ namespace IxtaVik
                     }
                 }
             }
+        }
+
+        /// <summary>
+        /// Schlüssel eines Mandantenpassworts (Passwortschutz der XML-Sicherung): SHA-256 des Passworts
+        /// (UTF-8), Base64. Leeres Passwort ergibt einen leeren Schlüssel.
+        /// </summary>
+        public static string EncodePassKey(string password)
+        {
+            if (string.IsNullOrEmpty(password))
+                return string.Empty;
+            using (SHA256 sha = SHA256.Create())
+                return Convert.ToBase64String(sha.ComputeHash(Encoding.UTF8.GetBytes(password)));
         }
     }
 }

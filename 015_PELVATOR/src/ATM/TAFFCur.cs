@@ -1,3 +1,7 @@
+using OBBENIX.Common;
+using OBBENIX.ATM;
+using OBBENIX.Common.ServiceReferenceService;
+using OBBENIX.SAPI;
 using IxtaVik;
 
 namespace ATM

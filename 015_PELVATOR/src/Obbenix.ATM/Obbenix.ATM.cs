@@ -1,4 +1,5 @@
 using System;
+using Obbenix.Data;
 using IxtaVik;
 
 namespace ATM

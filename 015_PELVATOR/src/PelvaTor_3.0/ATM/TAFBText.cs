@@ -1,3 +1,4 @@
+using OBBENIX.ATM;
 using IxtaVik;
 
 namespace ATM

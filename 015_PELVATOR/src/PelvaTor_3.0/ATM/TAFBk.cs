@@ -1,4 +1,5 @@
 using System;
+using OBBENIX.ATM;
 using IxtaVik;
 
 namespace ATM

@@ -202,10 +202,5 @@ namespace IxtaVik {
         ObbenixSourceDate = creationDate,
         ObbenixFileVersion = verificationVersion,
         #endregion
-
-        #region Aliasnamen (015_PELVATOR ATM-Import)
-        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
-        OriginalGuid = GUID,
-        #endregion
     }
 }

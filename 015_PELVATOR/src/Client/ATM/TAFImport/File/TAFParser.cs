@@ -8,6 +8,7 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Reflection;
 using System.Resources;
+using ATM.Properties;
 
 using IxtaVik;
 using TelbeNix;
@@ -460,7 +461,7 @@ namespace ATM
                 break;
             }
 
-		    DataTable tableTAFSettings = null;
+		    TzDataTable tableTAFSettings = null;
             if (!settings.IsNewClient)
             {
                 TzParserEventArgs args = new TzParserEventArgs();

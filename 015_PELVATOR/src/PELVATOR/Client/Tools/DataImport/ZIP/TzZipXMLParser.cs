@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using IxtaVik;
-using TelbeNix;
 
 namespace ATM
 {

@@ -148,6 +148,16 @@ namespace IxtaVik
 		ACCOUNT_BALANCEFC = balanceFC,
 		CURRENCY_CODE = currencyCode,
 		AccountCurrencyFK = currencyFID,
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		BankId = bankCode,
+		Kontonr = partyNum,
+		Konto_Sachsbearbeiter = accountCode,
+		CPerIdION = accountCode,
+		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+		BAccNr = isWished + 1,
+		#endregion
 	}
 	/* PayTermDataView */
 	public enum TzPayTermDataView
@@ -233,6 +243,8 @@ namespace IxtaVik
 		discWithinDays = withinDays,
 		payTermDetailDays = withinDays,
 		WithinDays = withinDays,
+		// Reihenfolge der Skontostufen (nach Tagen; 009 OnMDPayTerm)
+		PayOrder = withinDays,
 	}
 	/* PayTermDetailFrnFilter */
 	[TzSetupTable(TzTable.PayTermDetail, true)]
@@ -266,6 +278,8 @@ namespace IxtaVik
 		OwnerClientID = clientFID,
 		Code = code,
 		PayTermCode = code,
+		// Verweis auf die Zahlungsbedingung (ihr Code), unter dem 009 OnMDPayTerm.bllGetByClientID die Details liest
+		PayTermID = code,
 	}
 	/* PayTermFilter */
 	[TzSetupTable(TzTable.PayTerm)]
@@ -325,6 +339,11 @@ namespace IxtaVik
 		Faelligkeit = dueDays,
 		PayTerm_NetPaymentDays = dueDays,
 		payTermDays = dueDays,
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		PayTerm_NetPayment = dueDays,
+		#endregion
 	}
 	/* PayTermFrnFilter */
 	[TzSetupTable(TzTable.PayTerm, true)]
@@ -344,7 +363,10 @@ namespace IxtaVik
 	,
 		[TzField("isDefaultCreditor", TzFieldType.False,
 				TzCriteriaFilter.isCreditorDefaultPayTerm)]
-		isDefaultCreditor
+		isDefaultCreditor,
+		// Vorgabe-Zahlungsbedingungen, die 009 OnMDPayTerm.bllGetByClientID liest: Debitoren (Def), Kreditoren (MD)
+		Def = isDefaultDebtor,
+		MD = isDefaultCreditor,
 	}
 	/* PayTypeDataView */
 	public enum TzPayTypeDataView
@@ -442,6 +464,12 @@ namespace IxtaVik
 		[TzField("locName", TzFieldType.String,
 			TzCriteriaFilter.payTypeName)]
 		locName
+	,
+		// Zahlungsart ESR/ISR (TzPaymentType.ESR); 009 OnMDPayType blendet sie aus, wo ESR nicht unterstützt ist
+		[TzField("isISR", TzFieldType.False,
+			TzCriteriaFilter.payType_isISR)]
+		isISR,
+		IsISR = isISR,
 	}
 	/* PayablesInvoiceDataView */
 	public enum TzPayablesInvoiceDataView

@@ -52,6 +52,52 @@ namespace JalraRex
             { TzCommand.CMD_PARTY_GET, c => c.bllGetParty() },
             { TzCommand.CMD_PARTY_FIND, c => c.bllFindParty() },
             { TzCommand.CMD_PARTIES_GET, c => c.bllGetParties() },
+            // Datenansichten (AppCommon/BASE/TzDBDataViewManager.cs) und die Geschäftsjahre des Mandanten (TzNetClient.FYList.cs)
+            { TzCommand.CMD_DATAVIEW_GET, c => TzDBDataViewManager.bllGet(c) },
+            { TzCommand.CMD_DATAVIEW_SAVE, c => TzDBDataViewManager.bllOnSave(c) },
+            { TzCommand.CMD_DATAVIEW_DELETE, c => TzDBDataViewManager.bllOnDelete(c) },
+            { TzCommand.CMD_FISCALYEAR_LOAD, c => c.bllGetFYList() },
+            // Stammdaten (OnMD*)
+            { TzCommand.CMD_MD_COUNTRIES_GET, c => OnMDCountry.bllGetCountries(c) },
+            { TzCommand.CMD_MD_COUNTRY_SAVE, c => OnMDCountry.bllSaveCountries(c) },
+            { TzCommand.CMD_MD_COUNTRY_DELETE, c => OnMDCountry.bllDeleteCountry(c) },
+            { TzCommand.CMD_MD_CURRENCY_RATE_GET, c => OnMDCurrencyRate.bllGet(c) },
+            { TzCommand.CMD_MD_CURRENCY_RATE_SAVE, c => OnMDCurrencyRate.bllSave(c) },
+            { TzCommand.CMD_MD_CURRENCY_RATE_DELETE, c => OnMDCurrencyRate.bllDelete(c) },
+            { TzCommand.CMD_MD_DEPRECIATIONS_GET, c => OnMDDepreciation.bllGet(c) },
+            { TzCommand.CMD_MD_DEPRECIATION_SAVE, c => OnMDDepreciation.bllSave(c) },
+            { TzCommand.CMD_MD_DEPRECIATION_DELETE, c => OnMDDepreciation.bllDelete(c) },
+            { TzCommand.CMD_MD_INTERESTS_GET, c => OnMDInterestCommon.OnMDInterest.bllGet(c) },
+            { TzCommand.CMD_MD_INTEREST_SAVE, c => OnMDInterestCommon.OnMDInterest.bllSave(c) },
+            { TzCommand.CMD_MD_INTEREST_DELETE, c => OnMDInterestCommon.OnMDInterest.bllDelete(c) },
+            { TzCommand.CMD_MD_INTERESTRATES_GET, c => OnMDInterestCommon.OnMDInterestRate.bllGet(c) },
+            { TzCommand.CMD_MD_INTERESTRATE_SAVE, c => OnMDInterestCommon.OnMDInterestRate.bllSave(c) },
+            { TzCommand.CMD_MD_INTERESTRATE_DELETE, c => OnMDInterestCommon.OnMDInterestRate.bllDelete(c) },
+            { TzCommand.CMD_MD_LANGUAGES_GET, c => OnMDLanguage.bllGet(c) },
+            { TzCommand.CMD_MD_LANGUAGE_SAVE, c => OnMDLanguage.bllSave(c) },
+            { TzCommand.CMD_MD_LANGUAGE_DELETE, c => OnMDLanguage.bllDelete(c) },
+            { TzCommand.CMD_MD_NUMRANGES_GET, c => OnMDNumRange.bllGet(c) },
+            { TzCommand.CMD_MD_NUMRANGE_SAVE, c => OnMDNumRange.bllSave(c, c.ds_in, c.ds_out) },
+            { TzCommand.CMD_MD_NUMRANGE_DELETE, c => OnMDNumRange.bllDelete(c) },
+            { TzCommand.CMD_MD_NUMRANGES_GET_BY_DATE, c => OnMDNumRange.bllGetByDate(c) },
+            { TzCommand.CMD_MD_PARTNERS_GET, c => OnMDPartner.bllGet(c) },
+            { TzCommand.CMD_MD_PARTNER_SAVE, c => OnMDPartner.bllSave(c) },
+            { TzCommand.CMD_MD_PARTNER_DELETE, c => OnMDPartner.bllDelete(c) },
+            { TzCommand.CMD_MD_PAYTERMS_GET, c => OnMDPayTermCommon.OnMDPayTerm.bllGet(c) },
+            { TzCommand.CMD_MD_PAYTERM_SAVE, c => OnMDPayTermCommon.OnMDPayTerm.bllSave(c) },
+            { TzCommand.CMD_MD_PAYTERM_SAVE_FULL, c => OnMDPayTermCommon.OnMDPayTerm.bllSaveFullPayertm(c) },
+            { TzCommand.CMD_MD_PAYTERM_DELETE, c => OnMDPayTermCommon.OnMDPayTerm.bllDelete(c) },
+            { TzCommand.CMD_MD_PAYTERM_BY_CLIENTFID_GET, c => OnMDPayTermCommon.OnMDPayTerm.bllGetByClientID(c) },
+            { TzCommand.CMD_MD_PAYTERMDETAILS_GET, c => OnMDPayTermCommon.OnMDPayTermDet.bllGet(c) },
+            { TzCommand.CMD_MD_PAYTERMDETAIL_SAVE, c => OnMDPayTermCommon.OnMDPayTermDet.bllSave(c) },
+            { TzCommand.CMD_MD_PAYTERMDETAIL_DELETE, c => OnMDPayTermCommon.OnMDPayTermDet.bllDelete(c) },
+            { TzCommand.CMD_MD_PAYTYPES_GET, c => OnMDPayType.bllGet(c, c.ds_in, c.ds_out) },
+            { TzCommand.CMD_MD_REMINDERFEES_GET, c => OnMDReminderFee.bllGet(c) },
+            { TzCommand.CMD_MD_REMINDERFEE_SAVE, c => OnMDReminderFee.bllSave(c, c.ds_in, c.ds_out) },
+            { TzCommand.CMD_MD_REMINDERFEE_DELETE, c => OnMDReminderFee.bllDelete(c, c.ds_in, c.ds_out) },
+            { TzCommand.CMD_MD_ZIPCODES_GET, c => OnMDZipCode.bllGet(c) },
+            { TzCommand.CMD_MD_ZIPCODE_SAVE, c => OnMDZipCode.bllSave(c) },
+            { TzCommand.CMD_MD_ZIPCODE_DELETE, c => OnMDZipCode.bllDelete(c) },
             // Obbenix.Core: Befehle und Abfragen an den Mediator (Server/TzNetClient.Mediator.cs)
             { TzCommand.CMD_SEND_MEDIATOR_COMMAND, c => c.bllSendMediatorMessage() },
             { TzCommand.CMD_SEND_MEDIATOR_QUERY, c => c.bllSendMediatorMessage() },
@@ -62,6 +108,10 @@ namespace JalraRex
             { TzCommand.CMD_USER_GROUP_SAVE, c => c.bllSaveUserGroup() },
             // Agent und CLib: verbundene Benutzer (JalraRex/Server/TzNetClient.ConnectedUsers.cs)
             { TzCommand.CMD_SYSTEM_GET_OBBENIX_USERS, c => c.bllGetObbenixUsers() },
+            // Buchhaltung (issue 15): Projekte (Kostenstellen) speichern (slib/bll/Client/CTZNetClient.CostCenter.cs)
+            { TzCommand.CMD_PROJECT_SET, c => c.bllSaveProject() },
+            // Agent: Sicherung der Datenbanken (JalraRex/Server/TzNetClient.Backup.cs)
+            { TzCommand.CMD_SYSTEM_DB_BACKUP_BATCH, c => c.bllDBBackupBatch() },
         };
 
         /// <summary>
@@ -1174,7 +1224,8 @@ namespace JalraRex
             query.QueryType = TzQueryType.System;
             query.Result = err;
             var t = query.DS.Tables.Add("Message");
-            t.Columns.Add("message", typeof(string));
+            // Spalte msg: so lesen die Clients (024/020 TzBaseClientManager.ReadQuery, 025) die Meldung
+            t.Columns.Add("msg", typeof(string));
             t.Rows.Add(message);
             return SendQuery(query);
         }

@@ -100,6 +100,15 @@ namespace IxtaVik
 		flNAME = name,
 		// TzCostCenterManager: Kostenträger (Projekt) statt Kostenstelle
 		isCostObject = isProject,
+		// bllSaveProject: die gespeicherte Zeile ist ein Projekt
+		IsArchive = isProject,
+		#endregion
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		CcntId = costcenterID,
+		Catalog = code,
+		Name = name,
 		#endregion
 	}
 }

@@ -581,6 +581,13 @@ namespace IxtaVik {
         transactionType = transactionTypeFID,
         transType = transactionTypeFID,
         tTransactionType = transactionTypeFID,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        ValueDate = docDate,
+        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+        Group = rawId + 1,
+        #endregion
     }
     #endregion
 
@@ -1075,6 +1082,17 @@ namespace IxtaVik {
         CashPosting = Payment,
         // Namen, unter denen die Aufrufer (024 TzClientManager) die Werte verwenden
         Standard = Simple,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        BatchEntered = Simple,
+        BatchEnteredVAT = Compound,
+        Unkown = None,
+        einfache_Buchung = Simple,
+        Multi = Compound,
+        Korrekturposition_OP = Payment,
+        PL_Div = Compound,
+        #endregion
     }
     #endregion
 
@@ -1087,6 +1105,14 @@ namespace IxtaVik {
         // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
         NegativeType = Sub,
         PositiveType = Add,
+        // Zustände eines Eintrags im Kontenplan-Baum (015 TzCOATreeView): Anzeige (normal, geöffnet, gewählt)
+        // und Vorgabe eines Zählers für den Benutzer (ohne, verlangt, nicht erlaubt)
+        cNormal = 3,
+        cOpen = 4,
+        cSelected = 5,
+        UserIgnored = 6,
+        UserRequired = 7,
+        UserNotAllowed = 8,
     }
     #endregion
 
@@ -1139,6 +1165,24 @@ namespace IxtaVik {
         tcComment = Comment,
         Type_Note = Comment,
         Remark = Comment,
+        // Namen, unter denen der Kontenplan-Baum (015 TzCOATreeView) die Werte verwendet
+        No = None,
+        cAccount = Account,
+        cGroup = AccountGroup,
+        cCounter = Counter,
+        cMirrorAccount = AccountMirror,
+        AccMirror = AccountMirror,
+        cAccountCopy = AccountCopy,
+        AccCopy = AccountCopy,
+        cResult = Result,
+        cComment = Comment,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        Item = Account,
+        Aggregate = Result,
+        Total = Counter,
+        #endregion
     }
     #endregion
 

@@ -183,6 +183,10 @@ namespace Obbenix.Tests.Api
                 http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token + "x");
                 Assert.Equal(HttpStatusCode.Unauthorized, (await http.GetAsync(defaults)).StatusCode);
             }
+            // mit dem REST-Server endet seine Sitzung am Server (die Verbindung bricht ab)
+            for (int i = 0; fixture.Server.CheckIsLogined("TopUser") && i < 100; i++)
+                await Task.Delay(100);
+            Assert.False(fixture.Server.CheckIsLogined("TopUser"));
         }
     }
 }

@@ -148,6 +148,11 @@ namespace PelvaTor
 		{
 			get { return Client == null ? new DataRowList<FiscalYear>() : Client.FiscalYears; }
 		}
+		/// <summary>Die MWST-Perioden des gewählten Mandanten.</summary>
+		public DataRowList<VATPeriod> VATPeriods
+		{
+			get { return Client == null ? new DataRowList<VATPeriod>() : Client.VatPeriods; }
+		}
 
 		#endregion
 		#region Access rights
@@ -199,6 +204,26 @@ namespace PelvaTor
 			sar = new SaR(table.Rows[0]["sar"].ToString());
 			if (update)
 				UpdateAccess();
+		}
+
+		/// <summary>
+		/// Schaltet den Server in den Demo-Modus (isDemo) oder zurück in den lizenzierten (CMD_SYSTEM_SET_SERVER_MODE);
+		/// in den Demo-Modus nur, wenn kein anderer Benutzer angemeldet ist. Ein Fehler wird gemeldet.
+		/// </summary>
+		public TzCommandError SetServerMode(bool isDemo)
+		{
+			using (TzQuery query = new TzQuery(this, TzCommand.CMD_SYSTEM_SET_SERVER_MODE))
+			{
+				DataTable table = query.DS.Tables.Add("Settings");
+				table.Columns.Add("isDemo", typeof(bool));
+				table.Rows.Add(isDemo);
+				using (TzQuery result = ProcessQuery(query))
+				{
+					if (result.Result != TzCommandError.NONE)
+						ShowQueryMessage(result);
+					return result.Result;
+				}
+			}
 		}
 
 		#endregion

@@ -138,4 +138,41 @@ namespace PelriDor
 	}
 
 	#endregion
+	#region TzEnumCheckBox, TzEnumRadioButton
+
+	/// <summary>
+	/// Kontrollkästchen für ein Feld (Enum) einer Datenansicht: z.B. ob die Spalte angezeigt wird.
+	/// </summary>
+	public class TzEnumCheckBox : System.Windows.Forms.CheckBox
+	{
+		public TzEnumCheckBox(string text, Enum item)
+		{
+			this.Text = text;
+			this.Enum = item;
+			this.AutoSize = true;
+		}
+
+		/// <summary>Das Feld, für das das Kästchen steht.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public Enum Enum { get; private set; }
+	}
+
+	/// <summary>
+	/// Optionsfeld für ein Feld (Enum) einer Datenansicht: z.B. nach welcher Spalte sortiert wird.
+	/// </summary>
+	public class TzEnumRadioButton : System.Windows.Forms.RadioButton
+	{
+		public TzEnumRadioButton(string text, Enum item)
+		{
+			this.Text = text;
+			this.Enum = item;
+			this.AutoSize = true;
+		}
+
+		/// <summary>Das Feld, für das das Optionsfeld steht.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public Enum Enum { get; private set; }
+	}
+
+	#endregion
 }

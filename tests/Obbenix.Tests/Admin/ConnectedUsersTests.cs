@@ -71,5 +71,49 @@ namespace Obbenix.Tests.Admin
                 manager.Logout();
             }
         }
+
+        // "Kick Users" trennt die angehakte Verbindung (hier die Systemanmeldung): der Server schickt ihr die Meldung
+        // KICKED und schliesst sie; die Liste zeigt sie danach nicht mehr.
+        [Fact]
+        public void KickUserDropsTheCheckedConnection()
+        {
+            using (var manager = new TzClientManager(true, false))
+            using (var control = new ActiveConnectionsControl())
+            using (Connection sysConnection = fixture.Connect())
+            {
+                manager.ServerAddress = "127.0.0.1:" + fixture.Server.Port;
+                manager.LoginName = "TopUser";
+                manager.Password = string.Empty;
+                manager.UseSSL = false;
+                string message;
+                Assert.True(manager.Connect(out message), message);
+                if (!manager.Login(out message))
+                {
+                    System.Threading.Thread.Sleep(1500);
+                    Assert.True(manager.Login(out message), message);
+                }
+                using (TzQuery answer = sysConnection.Login(TzTypesSettings.SysLogin, TzTypesSettings.SysPassword, true))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+
+                control.RefreshData(manager);
+                TzRow sys = Assert.Single(Grid(control).Rows.Cast<TzRow>(), r => (string)r["login"].Value == TzTypesSettings.SysLogin);
+                sys["check"].Value = true;
+                typeof(ActiveConnectionsControl).GetMethod("btn_KickUser_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(control, new object[] { control, System.EventArgs.Empty });
+
+                // die getrennte Verbindung erhält (nach den Protokollzeilen, die der Server Systemclients schickt) die Meldung
+                bool kicked = false;
+                for (int i = 0; i < 100 && !kicked; i++)
+                    using (TzQuery q = sysConnection.Read())
+                        kicked = q.Cmd == TzCommand.CMD_SYSTEM_MESSAGE && q.Result == TzCommandError.KICKED;
+                Assert.True(kicked);
+                for (int i = 0; i < 50 && fixture.Server.GetSysClients().Count > 0; i++)
+                    System.Threading.Thread.Sleep(100);
+                control.RefreshData(manager);
+                Assert.DoesNotContain(Grid(control).Rows.Cast<TzRow>(), r => (string)r["login"].Value == TzTypesSettings.SysLogin);
+                Assert.Single(Grid(control).Rows.Cast<TzRow>(), r => (string)r["login"].Value == "TopUser");
+                manager.Logout();
+            }
+        }
     }
 }

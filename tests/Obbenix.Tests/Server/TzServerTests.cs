@@ -151,6 +151,14 @@ namespace Obbenix.Tests.Server
             }
         }
 
+        /// <summary>Das Nächste, was der Server schickt (auch Systemanfragen wie Meldungen)</summary>
+        public TzQuery Read()
+        {
+            var answer = new TzQuery();
+            Assert.True(answer.Read(stream, null), answer.exception?.ToString());
+            return answer;
+        }
+
         /// <summary>Anmeldung wie 024 TzBaseClientManager: Zeile TzGlobalLogin</summary>
         public TzQuery Login(string login, string password, bool isSysLogin = false)
         {

@@ -1,11 +1,14 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.Linq;
+using System.Threading;
 using IxtaVik;
 
 namespace JalraRex
 {
     /// <summary>
-    /// Liste der Benutzer mit ihren Verbindungen (Agent und CLib: verbundene Benutzer)
+    /// Liste der Benutzer mit ihren Verbindungen, Meldung an gewählte Verbindungen, Trennen (Agent und CLib: verbundene Benutzer)
     /// </summary>
     public partial class TzNetClient
     {
@@ -122,6 +125,78 @@ namespace JalraRex
                                             TzUserAccountFrnFilter.ssl_CertThumbprint;
 
             AddOutTable(outTable.Export(outTableMask));
+
+            return error;
+        }
+        //------------------------------------------------------------------------------------------------------------------------------------------
+        internal TzCommandError bllSendMessageToUsers()
+        {
+            TzCommandError error = TzCommandError.NONE;
+
+            DataTable table = ds_in.Tables["Message"];
+            string message = (string)table.Rows[0]["text"];
+
+            table = ds_in.Tables["User"];
+            foreach (DataRow row in table.Rows)
+            {
+                string userId = string.Empty;
+                Guid netClientId = Guid.Empty;
+
+                if (row.IsNull("netClientFID"))
+                {
+                    userId = (string)row["login"];
+                    foreach (var usr in Server.FindAllClientsByUserID(userId))
+                        usr.SendMessage(message);
+                }
+                else
+                {
+                    netClientId = (Guid)row["netClientFID"];
+                    INetClient usr = Server.GetNetClient(netClientId);
+                    if (usr != null)
+                        usr.SendMessage(message);
+                }
+            }
+            return error;
+        }
+        //------------------------------------------------------------------------------------------------------------------------------------------
+        internal TzCommandError bllKickUsers()
+        {
+            TzCommandError error = TzCommandError.NONE;
+
+            var users = ds_in.Tables["User"];
+            var clientsForKick = new List<INetClient>();
+
+            foreach (DataRow row in users.Rows)
+            {
+                string userId = string.Empty;
+                Guid netClientId = row.IsNull("netClientFID") ? Guid.Empty : (Guid)row["netClientFID"];
+                if (netClientId == Guid.Empty)
+                {
+                    userId = (string)row["login"];
+                    foreach (var usr in Server.FindAllClientsByUserID(userId))
+                        clientsForKick.Add(usr);
+                }
+                else
+                {
+                    INetClient usr = Server.GetNetClient(netClientId);
+                    if (usr != null)
+                        clientsForKick.Add(usr);
+                }
+            }
+
+            QueueMethod(
+                (e, x) =>
+                {
+                    if (e != TzCommandError.NONE) return;
+                    try
+                    {
+                        foreach (INetClient usr in (List<INetClient>)x)
+                            usr.DropUser(null, false);
+                    }
+                    catch (ThreadAbortException) { }
+                    catch (Exception exc) { TzServer.LogException("bllKickUsers", exc, false); }
+                }
+                , clientsForKick);
 
             return error;
         }

@@ -52,6 +52,8 @@ namespace JalraRex
             { TzCommand.CMD_SEND_MEDIATOR_QUERY, c => c.bllSendMediatorMessage() },
             // Agent und CLib: verbundene Benutzer (JalraRex/Server/TzNetClient.ConnectedUsers.cs)
             { TzCommand.CMD_SYSTEM_GET_OBBENIX_USERS, c => c.bllGetObbenixUsers() },
+            { TzCommand.CMD_SYSTEM_SEND_MESSAGE_TO_USERS, c => c.bllSendMessageToUsers() },
+            { TzCommand.CMD_SYSTEM_KICK_USERS, c => c.bllKickUsers() },
             // Agent: Sicherung der Datenbanken (JalraRex/Server/TzNetClient.Backup.cs)
             { TzCommand.CMD_SYSTEM_DB_BACKUP_BATCH, c => c.bllDBBackupBatch() },
         };

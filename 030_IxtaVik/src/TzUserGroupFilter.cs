@@ -59,6 +59,8 @@ namespace IxtaVik {
 		DBID = dbID,
 		// TzUserGroupManager: ID der Datenbank, aus der die Gruppe stammt
 		FremdID = dbID,
+		// bllSaveUserGroup: Gruppe, deren Rechte eine neue Gruppe übernimmt
+		ClonedUserGroupName = templateGroupName,
 		#endregion
 		#region Aliasnamen (026_clib)
 		// Gruppenliste der Benutzerverwaltung: übersetzte Beschreibung der Systemgruppen

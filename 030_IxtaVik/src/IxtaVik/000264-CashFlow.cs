@@ -301,6 +301,9 @@ namespace IxtaVik
         ClientFID = clientFID,
         ClntId = clientFID,
         #endregion
+        // Namen, unter denen 009 OnMDCurrencyRate die Verweise liest: Währung (Code) und Benutzer (Name)
+        CurrencyFID = currencyCode,
+        SysAccountFID = userName,
     }
 
     // **************************************************
@@ -388,11 +391,12 @@ namespace IxtaVik
         // erste Abfrage einer Datenansicht mit Schema
         GET_DATA_WITH_SCHEMA = INIT,
         // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
-        Reset = INIT,
         Delete = DELETE,
         Save = SAVE,
         // Ansicht geändert: der Server liest sie neu aus der Datenbank
         Refresh = CHANGE,
+        // auf die Standardansicht zurücksetzen (eigene Bedeutung: INIT ist die erste Abfrage ohne gespeicherte Ansicht)
+        Reset = 5,
     };
 
     // **************************************************

@@ -9,7 +9,15 @@ using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
 using Obbenix.Core.Application;
 using Obbenix.Core.Application.Providers.BankAccounts;
+using Obbenix.Core.Application.Commands.CamtReports.Synchronize;
+using Obbenix.Core.Application.Providers.Postings;
+using Obbenix.Core.Application.Services.CamtReports.Reports;
+using Obbenix.Core.Common.Infrastructure;
+using Obbenix.Tests.Ebics;
+using IxtaVik.Encryption;
+using LanviRa;
 using Obbenix.Core.Application.Queries.CamtReports.List;
+using Obbenix.Core.Application.Services.Accounting.Balance;
 using Obbenix.Core.Application.Services.CamtReports.Reconciliation;
 using Obbenix.Core.Application.Services.CamtReports.Reports.Autoprocess;
 using Obbenix.Core.Infrastructure;
@@ -26,16 +34,18 @@ namespace Obbenix.Tests.Server
     /// Verbindung und Transaktion der Sitzung (ObbenixContextAccessor), gegen die Firmendatenbank des Servers.
     /// </summary>
     [Collection(TzServerCollection.Name)]
-    public class MediatorCommandTests
+    public class MediatorCommandTests : IClassFixture<EbicsBankStandIn>
     {
         const string Iban = "CH9300762011623852957";
         readonly TzServerFixture fixture;
+        readonly EbicsBankStandIn bank;
         static readonly object setup = new object();
         static bool bankCreated;
 
-        public MediatorCommandTests(TzServerFixture fixture)
+        public MediatorCommandTests(TzServerFixture fixture, EbicsBankStandIn bank)
         {
             this.fixture = fixture;
+            this.bank = bank;
             lock (setup)
             {
                 TzServer.CoreServices = Services();
@@ -47,15 +57,19 @@ namespace Obbenix.Tests.Server
             }
         }
 
-        // Die Registrierungen von Startup, soweit gebaut (CoreServices), mit den EF-Repositories und der Sitzung; die
-        // Abgleichsquellen ohne Rechnungen (DbStatementSource/CreatePaymentRule warten auf PostingsProvider und die Rechnungs-DTOs)
+        // Die Registrierungen von Startup, soweit gebaut (CoreServices), mit den EF-Repositories und der Sitzung; die Regel,
+        // die zu offenen Rechnungen Zahlungen anlegt, ohne Rechnungen (CreatePaymentRule wartet auf die Rechnungs-DTOs und OnPayment)
         static IServiceProvider Services() => CoreServices.CreateProvider(services =>
         {
-            var none = new TestData();
-            services.AddSingleton<ITargetStatementSource>(none);
-            services.AddSingleton<ICreatePaymentRule>(none);
+            services.AddSingleton<ICreatePaymentRule>(new TestData());
+            services.AddTransient<ITargetStatementSource, DbStatementSource>();
+            services.AddScoped<IBalanceProvider, BalanceProvider>();
+            services.AddTransient<IPostingsProvider, PostingsProvider>();
             services.AddEntityFrameworkRepositories();
             services.AddTransient<IBankAccountsProvider, BankAccountsProvider>();
+            services.AddTransient<IMasterStringEncryptor, MasterStringEncryptor>();
+            services.AddTransient<IReportRetreiver, ReportRetreiver>();
+            services.AddTransient<ISynchronizeUseCase, SynchronizeUseCase>();
             services.AddTransient<IReportListQuery, ReportListQuery>();
             services.AddScoped<INetClientProvider, NetClientProvider>();
             services.AddScoped<ObbenixContextAccessor>();
@@ -74,22 +88,43 @@ namespace Obbenix.Tests.Server
                 SqlStandInFixture.Exec(c, $"UPDATE [IsDefault] SET [defCurrencyFID] = {chf} WHERE [clientFID] = {client}");
                 int coa = Insert($"INSERT INTO [Coa] ([clientFID], [name], [isMaster]) VALUES ({client}, 'KMU', 1)");
                 int node = Insert($"INSERT INTO [CoaTreeView] ([coaFID], [code], [name], [type]) VALUES ({coa}, '1020', 'Bank', 1)");
-                int account = Insert($"INSERT INTO [Account] ([accTypeFID], [currencyFID], [coaTreeViewFID]) VALUES (1, {chf}, {node})");
+                int account = Insert($"INSERT INTO [Account] ([accTypeFID], [currencyFID], [coaTreeViewFID], [startingBalance], [startingBalanceFC]) VALUES (1, {chf}, {node}, 0, 0)");
                 SqlStandInFixture.Exec(c, "INSERT INTO [BankAccount] ([clientFID], [accountFID], [bankFID], [bankConnectionSettingsFID], [bankAccountTypeFID], [accountNum], [name], [iban], [altIban]) " +
                     $"VALUES ({client}, {account}, 0, 0, 1, '', 'PostFinance', '{Iban}', '')");
+                int fiscalYear = Convert.ToInt32(SqlStandInFixture.Exec(c, $"SELECT [fiscalYearID] FROM [FiscalYear] WHERE [clientFID] = {client}"));
+                SqlStandInFixture.Exec(c, "INSERT INTO [Balance] ([fiscalYearFID], [accountFID], [amountDebit], [amountCredit], [resultCFDebitAmount], [resultCFCreditAmount], [amountDebitFC], [amountCreditFC], [numDebit], [numCredit]) " +
+                    $"VALUES ({fiscalYear}, {account}, 0, 0, 0, 0, 0, 0, 0, 0)");
+                // gebucht: Zahlungseingang von 250 am 5.5.2026 auf der Bank (Gegenkonto 3200); die Buchung auf der Bank trägt die
+                // Seite des Auszugs (Gutschrift: isDebit 0), wie 015 ReconciliationManager sie aus einem Auszugseintrag anlegt
+                int revenueNode = Insert($"INSERT INTO [CoaTreeView] ([coaFID], [code], [name], [type]) VALUES ({coa}, '3200', 'Erlös', 1)");
+                int revenue = Insert($"INSERT INTO [Account] ([accTypeFID], [currencyFID], [coaTreeViewFID], [startingBalance], [startingBalanceFC]) VALUES (4, {chf}, {revenueNode}, 0, 0)");
+                Guid transaction = Guid.NewGuid();
+                SqlStandInFixture.Exec(c, "INSERT INTO [Transaction] ([transactionID], [fiscalYearFID], [transactionTypeFID], [userFID], [creatorFID], [docNum], [docType], [docDate], [modifyDate], [creationDate], [isConfirmed], [isDeleted], [barCode], [hasDocument]) " +
+                    $"VALUES (@t, {fiscalYear}, 1, 1, 1, 17, '', @d, @d, @d, 1, 0, '', 0)", null,
+                    new SqlParameter("@t", transaction), new SqlParameter("@d", new DateTime(2026, 5, 5)));
+                int index = 0;
+                foreach (var (acc, contra, debit) in new[] { (account, revenue, false), (revenue, account, true) })
+                    SqlStandInFixture.Exec(c, "INSERT INTO [Posting] ([postingID], [transactionFID], [accountFID], [contraAccountFID], [postingTypeFID], [amount], [fcAmount], [exchangeRate], [vatAmount], [vatFcAmount], [vatPercent], [vatQuote], [text], [freeCode], [isDebit], [isInclusive], [isInvisible], [postingIndex]) " +
+                        $"VALUES (@p, @t, {acc}, {contra}, 1, 250, 250, 1, 0, 0, 0, 0, 'Zahlung Muster', '', {(debit ? 1 : 0)}, 0, 0, {index++})", null,
+                        new SqlParameter("@p", Guid.NewGuid()), new SqlParameter("@t", transaction));
             }
         }
 
-        static string Camt053(string iban, string reference, decimal amount) =>
+        static string Camt053(string iban, string reference, decimal amount) => Camt053(iban, 3, (reference, 5, amount));
+
+        static string Camt053(string iban, int month, params (string reference, int day, decimal amount)[] entries) =>
             "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Document xmlns=\"urn:iso:std:iso:20022:tech:xsd:camt.053.001.04\"><BkToCstmrStmt>" +
-            "<GrpHdr><MsgId>STMT-2026-03</MsgId><CreDtTm>2026-04-01T06:00:00</CreDtTm></GrpHdr><Stmt><Id>STMT-1</Id><CreDtTm>2026-04-01T06:00:00</CreDtTm>" +
+            $"<GrpHdr><MsgId>STMT-2026-{month:00}</MsgId><CreDtTm>2026-{month + 1:00}-01T06:00:00</CreDtTm></GrpHdr><Stmt><Id>STMT-{month}</Id><CreDtTm>2026-{month + 1:00}-01T06:00:00</CreDtTm>" +
             $"<Acct><Id><IBAN>{iban}</IBAN></Id></Acct>" +
-            "<Bal><Tp><CdOrPrtry><Cd>OPBD</Cd></CdOrPrtry></Tp><Amt Ccy=\"CHF\">1000.00</Amt><CdtDbtInd>CRDT</CdtDbtInd><Dt><Dt>2026-03-01</Dt></Dt></Bal>" +
-            "<Bal><Tp><CdOrPrtry><Cd>CLBD</Cd></CdOrPrtry></Tp><Amt Ccy=\"CHF\">" + (1000m + amount).ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) +
-            "</Amt><CdtDbtInd>CRDT</CdtDbtInd><Dt><Dt>2026-03-31</Dt></Dt></Bal>" +
-            "<Ntry><Amt Ccy=\"CHF\">" + amount.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture) + "</Amt><CdtDbtInd>CRDT</CdtDbtInd><Sts>BOOK</Sts>" +
-            $"<BookgDt><Dt>2026-03-05</Dt></BookgDt><ValDt><Dt>2026-03-05</Dt></ValDt><AcctSvcrRef>{reference}</AcctSvcrRef></Ntry>" +
+            $"<Bal><Tp><CdOrPrtry><Cd>OPBD</Cd></CdOrPrtry></Tp><Amt Ccy=\"CHF\">0.00</Amt><CdtDbtInd>CRDT</CdtDbtInd><Dt><Dt>2026-{month:00}-01</Dt></Dt></Bal>" +
+            "<Bal><Tp><CdOrPrtry><Cd>CLBD</Cd></CdOrPrtry></Tp><Amt Ccy=\"CHF\">" + Amount(entries.Sum(e => e.amount)) +
+            $"</Amt><CdtDbtInd>CRDT</CdtDbtInd><Dt><Dt>2026-{month:00}-{DateTime.DaysInMonth(2026, month)}</Dt></Dt></Bal>" +
+            string.Concat(entries.Select(e =>
+                "<Ntry><Amt Ccy=\"CHF\">" + Amount(e.amount) + "</Amt><CdtDbtInd>CRDT</CdtDbtInd><Sts>BOOK</Sts>" +
+                $"<BookgDt><Dt>2026-{month:00}-{e.day:00}</Dt></BookgDt><ValDt><Dt>2026-{month:00}-{e.day:00}</Dt></ValDt><AcctSvcrRef>{e.reference}</AcctSvcrRef></Ntry>")) +
             "</Stmt></BkToCstmrStmt></Document>";
+
+        static string Amount(decimal amount) => amount.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
 
         static DataSet Message(string type, object body)
         {
@@ -172,6 +207,74 @@ namespace Obbenix.Tests.Server
         }
 
         [Fact]
+        public void ImportedStatementIsReconciledAgainstThePostingsOfTheBankAccount()
+        {
+            // Mai: 250 am 5.5. ist gebucht, 80 am 12.5. nicht
+            string camt = Camt053(Iban, 5, ("MED-5A", 5, 250m), ("MED-5B", 12, 80m));
+            using (Sitzung c = Session())
+            {
+                using (TzQuery answer = c.Ask(TzCommand.CMD_SEND_MEDIATOR_COMMAND,
+                    Message("Obbenix.Core.Messages.CamtReports.CreateCommand", new { Content = new[] { camt } })))
+                    Assert.Single(JArray.Parse(Result(answer)));
+
+                using (TzQuery answer = c.Ask(TzCommand.CMD_SEND_MEDIATOR_QUERY,
+                    Message("Obbenix.Core.Messages.CamtReports.ReconciliationListQuery", new { IBAN = Iban, DateFrom = new DateTime(2026, 5, 1), DateUntil = new DateTime(2026, 5, 31) })))
+                {
+                    JToken statement = JArray.Parse(Result(answer)).Single();
+                    var transactions = statement["TransactionCompareResults"].ToDictionary(t => (string)t["Source"]["Id"]);
+                    Assert.Equal(new[] { "MED-5A", "MED-5B" }, transactions.Keys.OrderBy(k => k));
+                    // gefunden: die Buchung vom 5.5. über 250 auf Konto 1020
+                    JToken booked = transactions["MED-5A"];
+                    Assert.Equal(JTokenType.Object, booked["Target"].Type);
+                    Assert.Equal(250m, (decimal)booked["Target"]["Postings"][0]["Amount"]);
+                    Assert.Empty(booked["Errors"]);
+                    // nicht gebucht
+                    Assert.Equal(JTokenType.Null, transactions["MED-5B"]["Target"]?.Type ?? JTokenType.Null);
+                    Assert.NotEmpty(transactions["MED-5B"]["Errors"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void StatementsOfTheBankAreFetchedOverEbicsAndStoredBySynchronize()
+        {
+            // Bankverbindung des Bankkontos mit den Einstellungen des Abrufs (EBICS-Teilnehmer USER1, mit dem Master-Passwort
+            // des Servers verschlüsselt, wie der Server sie liest)
+            var settings = bank.CreateSettings("USER1");
+            bank.InitialiseAsync(settings).GetAwaiter().GetResult().Dispose();
+            if (string.IsNullOrEmpty(TzServer.Settings.MasterPassword))
+                TzServer.Settings.MasterPassword = Guid.NewGuid().ToString();
+            string automation = new SettingsEncryptor(new EncryptionProvider()).Encrypt(TzServer.Settings.MasterPassword, CustomSerializer.Serialize(settings, false));
+            using (SqlConnection c = fixture.OpenDatabase())
+            {
+                int client = Convert.ToInt32(SqlStandInFixture.Exec(c, "SELECT [clientID] FROM [Client]"));
+                int connection = Convert.ToInt32(SqlStandInFixture.Exec(c, $"INSERT INTO [BankConnectionSettings] ([clientFID], [name], [description], [settings], [automationSettings]) VALUES ({client}, 'EBICS Bank', '', '', @a); SELECT SCOPE_IDENTITY()",
+                    null, new SqlParameter("@a", automation)));
+                SqlStandInFixture.Exec(c, $"UPDATE [BankAccount] SET [bankConnectionSettingsFID] = {connection} WHERE [iban] = '{Iban}'");
+            }
+            // bei der Bank: der Auszug November (erstellt am 1.12.2026)
+            string folder = System.IO.Path.Combine(bank.DataDir, "download", "camt.053");
+            System.IO.Directory.CreateDirectory(folder);
+            System.IO.File.Copy(EbicsTestData.Camt053File, System.IO.Path.Combine(folder, "stmt-2026-11.xml"), true);
+
+            using (Sitzung c = Session())
+            using (TzQuery answer = c.Ask(TzCommand.CMD_SEND_MEDIATOR_COMMAND,
+                Message("Obbenix.Core.Messages.CamtReports.SynchronizeCommand", new { AutoConfirm = false, DateFrom = new DateTime(2026, 12, 1), DateUntil = new DateTime(2026, 12, 31) })))
+                Result(answer);
+
+            using (SqlConnection db = fixture.OpenDatabase())
+            using (var cmd = new SqlCommand("SELECT f.[content] FROM [CamtReport] r JOIN [Files] f ON f.[id] = r.[FileId] WHERE r.[IBAN] = @i", db))
+            {
+                cmd.Parameters.AddWithValue("@i", Iban);
+                var contents = new System.Collections.Generic.List<string>();
+                using (SqlDataReader r = cmd.ExecuteReader())
+                    while (r.Read())
+                        contents.Add(System.Text.Encoding.UTF8.GetString((byte[])r[0]));
+                Assert.Single(contents, content => content.Contains("<MsgId>STMT-2026-11</MsgId>"));
+            }
+        }
+
+        [Fact]
         public void StatementOfAnAccountWithoutBankAccountIsNotStored()
         {
             using (Sitzung c = Session())
@@ -185,7 +288,7 @@ namespace Obbenix.Tests.Server
         }
 
         [Fact]
-        public void MessageWithoutItsTableOrOfAnUnknownTypeIsRefused()
+        public void MessageWithoutItsTableOrOfAnUnknownTypeOrWithoutServicesIsRefused()
         {
             using (Sitzung c = Session())
             {
@@ -195,6 +298,18 @@ namespace Obbenix.Tests.Server
                 {
                     Assert.Equal(TzCommandError.ServerInternal, answer.Result);
                     Assert.Contains("Unknown message type", answer.GetErrorMessage());
+                }
+                // ein Server, dessen Host keine Dienste gesetzt hat (FenvaVik, solange Startup nicht übersetzt)
+                IServiceProvider services = TzServer.CoreServices;
+                TzServer.CoreServices = null;
+                try
+                {
+                    using (TzQuery answer = c.Ask(TzCommand.CMD_SEND_MEDIATOR_QUERY, Message("Obbenix.Core.Messages.CamtReports.ListQuery", new { IBAN = Iban })))
+                        Assert.Equal(TzCommandError.ServerInternal, answer.Result);
+                }
+                finally
+                {
+                    TzServer.CoreServices = services;
                 }
             }
         }

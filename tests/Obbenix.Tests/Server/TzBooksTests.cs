@@ -1,0 +1,215 @@
+using System;
+using System.Data;
+using System.Linq;
+using IxtaVik;
+using Xunit;
+
+namespace Obbenix.Tests.Server
+{
+    /// <summary>
+    /// Buchhaltung am Server (issue 15): neuer Mandant mit Geschäftsjahr über den Import (TzDataManager), über TCP an
+    /// den TzServer der Testsammlung, wie 024 TzClientManager die Befehle schickt.
+    /// </summary>
+    [Collection(TzServerCollection.Name)]
+    public class TzBooksTests
+    {
+        readonly TzServerFixture fixture;
+
+        public TzBooksTests(TzServerFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        static DataSet NewClientQuery(string name, string code, DateTime? fyFrom)
+        {
+            var ds = new DataSet("DS");
+            var client = new TzDataRow(TzTable.Client);
+            client[TzClientFilter.name].Value = name;
+            client[TzClientFilter.code].Value = code;
+            ds.Tables.Add(client.ExportToDataTable());
+            if (fyFrom != null)
+            {
+                var fy = new TzDataRow(TzTable.FiscalYear);
+                DateTime from = fyFrom.Value, until = from.AddYears(1).AddDays(-1);
+                fy[TzFiscalYearFilter.name].Value = from.Year.ToString();
+                fy[TzFiscalYearFilter.dateFrom].Value = from;
+                fy[TzFiscalYearFilter.dateUntil].Value = until;
+                fy[TzFiscalYearFilter.docdateFrom].Value = from;
+                fy[TzFiscalYearFilter.docdateUntil].Value = until;
+                ds.Tables.Add(fy.ExportToDataTable());
+            }
+            return ds;
+        }
+
+        /// <summary>Fehlercode und Meldungstabellen einer Antwort (für Fehlermeldungen der Tests)</summary>
+        static string Describe(TzQuery answer)
+        {
+            var sb = new System.Text.StringBuilder(((int)answer.Result).ToString());
+            foreach (DataTable t in answer.DS.Tables)
+                foreach (DataRow r in t.Rows)
+                    sb.Append(" | ").Append(t.TableName).Append(": ").Append(string.Join("; ", r.ItemArray));
+            return sb.ToString();
+        }
+
+        static DataSet CurrentClient(Guid clientGuid)
+        {
+            var ds = new DataSet("DS");
+            DataTable current = ds.Tables.Add("Current");
+            current.Columns.Add("currClientGUID", typeof(Guid));
+            current.Rows.Add(clientGuid);
+            return ds;
+        }
+
+        /// <summary>Eine Zeile der Tabelle als Anfrage (Tabelle mit allen Spalten der Zeile, Fremdfelder eingeschlossen)</summary>
+        static DataSet Query(TzDataRow row)
+        {
+            var ds = new DataSet("DS");
+            ds.Tables.Add(row.ExportToDataTable(TzFilter.EmptyFilter | row.TableInfo.FilterPrimary | row.TableInfo.FilterSecondary));
+            return ds;
+        }
+
+        [Fact]
+        public void UserOfAGroupWithoutTheClientRightIsRefusedANewClient()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+
+                // neue Gruppe mit den Rechten der Administratoren (wie 024 SaveUserGroup mit Vorlage)
+                var group = new TzDataRow(TzTable.UserGroup);
+                group[TzUserGroupFilter.name].Value = "Erfasser";
+                group[TzUserGroupFrnFilter.templateGroupName].Value = "Administrator";
+                using (TzQuery answer = c.Ask(TzCommand.CMD_USER_GROUP_SAVE, Query(group)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    Assert.True((bool)answer.DS.Tables["UserGroup"].Rows[0]["isNew"]);
+                }
+
+                // ihr wird die Mandantenverwaltung bis aufs Lesen genommen (CMD_GLOBAL_SAR_SET)
+                var sar = new SaR().SetAdminRights();
+                sar[TzAccessArea.CLIENT_MANAGEMENT].access = TzAccessMethod.SELECT;
+                var rights = new TzDataRow(TzTable.UserGroup);
+                rights[TzUserGroupFilter.name].Value = "Erfasser";
+                rights[TzUserGroupFilter.sar].Value = sar.SarToString();
+                using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_SAR_SET, Query(rights)))
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+
+                // ein Benutzer in dieser Gruppe (wie 024 SaveUserAccount: Zeile mit Kennwort und Gruppenname)
+                var user = new TzDataRow(TzTable.UserAccount);
+                user[TzUserAccountFilter.name].Value = "Erika Erfasser";
+                user[TzUserAccountFilter.login].Value = "erfasser";
+                user[TzUserAccountFilter.isObbenixUser].Value = true;
+                user[TzUserAccountFrnFilter.passwordUser].Value = "geheim";
+                user[TzUserAccountFrnFilter.userGroupName].Value = "Erfasser";
+                using (TzQuery answer = c.Ask(TzCommand.CMD_USER_ACCOUNT_SAVE, Query(user)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    Assert.Equal("erfasser", ((string)answer.DS.Tables["UserAccount"].Rows[0]["login"]).Trim());
+                }
+            }
+
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("erfasser", "geheim"))
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                // CMD_CLIENT_NEW verlangt INSERT in der Mandantenverwaltung: der Server weist den Befehl vor dem Handler ab
+                using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, NewClientQuery("Verboten AG", "VB", null)))
+                    Assert.Equal(TzCommandError.SECURITY_OPERATION_NOT_ALLOWED, answer.Result);
+            }
+        }
+
+        [Fact]
+        public void ProjectIsSavedInTheOpenClientAndItsCodeIsUnique()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                Guid clientGuid;
+                using (TzQuery answer = c.Ask(TzCommand.C_READ_A_CLIENT_LIST))
+                    clientGuid = (Guid)answer.DS.Tables["Client"].Rows.Cast<DataRow>().Single(r => ((string)r["name"]).Trim() == TzServerFixture.ClientName)["GUID"];
+                using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, CurrentClient(clientGuid)))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+
+                // Projekt wie 024 SaveCostCenter (IsProject: CMD_PROJECT_SET mit der Zeile CostCenter)
+                var project = new TzDataRow(TzTable.CostCenter);
+                project[TzCostCenterFilter.code].Value = "P100";
+                project[TzCostCenterFilter.name].Value = "Umbau Lager";
+                project[TzCostCenterFilter.startDate].Value = new DateTime(2026, 1, 1);
+                project[TzCostCenterFilter.endDate].Value = new DateTime(2026, 12, 31);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_PROJECT_SET, Query(project)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    DataRow saved = Assert.Single(answer.DS.Tables["CostCenter"].Rows.Cast<DataRow>());
+                    Assert.True((int)saved["costcenterID"] > 0);
+                    Assert.True((bool)saved["isProject"]);
+                    Assert.Equal("P100", ((string)saved["code"]).Trim());
+                }
+
+                // ein zweites Projekt mit demselben Code im selben Mandanten wird abgewiesen
+                project[TzCostCenterFilter.name].Value = "Anderes Projekt";
+                using (TzQuery answer = c.Ask(TzCommand.CMD_PROJECT_SET, Query(project)))
+                    Assert.Equal(TzCommandError.ProjectCodeAlreadyExists, answer.Result);
+            }
+        }
+
+        [Fact]
+        public void NewClientWhoseFiscalYearEndsBeforeItBeginsIsRefused()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+
+                // Geschäftsjahr vom 1.1.2028 bis 31.12.2027: der Import (TzFiscalYearManager.PreImport) lehnt es ab
+                DataSet ds = NewClientQuery("Rückwärts AG", "RW", new DateTime(2028, 1, 1));
+                ds.Tables["FiscalYear"].Rows[0]["dateUntil"] = new DateTime(2027, 12, 31);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, ds))
+                    Assert.Equal(TzCommandError.INVALID_FISCALYEAR_DEFDATE, answer.Result);
+
+                // und nichts davon bleibt: der Mandant steht nicht in der Liste
+                using (TzQuery answer = c.Ask(TzCommand.C_READ_A_CLIENT_LIST))
+                    Assert.DoesNotContain(answer.DS.Tables["Client"].Rows.Cast<DataRow>(), r => ((string)r["name"]).Trim() == "Rückwärts AG");
+            }
+        }
+
+        [Fact]
+        public void NewClientWithItsFiscalYearIsCreatedAndCanBeOpened()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+
+                Guid clientGuid;
+                int clientID;
+                using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, NewClientQuery("Buchungen GmbH", "BU", new DateTime(2027, 1, 1))))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    DataRow client = Assert.Single(answer.DS.Tables["Client"].Rows.Cast<DataRow>());
+                    Assert.Equal("Buchungen GmbH", ((string)client["name"]).Trim());
+                    clientGuid = (Guid)client["GUID"];
+                    clientID = (int)client["clientID"];
+                    Assert.NotEqual(Guid.Empty, clientGuid);
+                    Assert.True((bool)answer.DS.Tables["ImportInfo"].Rows[0]["isNewClient"]);
+                }
+
+                // der neue Mandant steht in der Liste des Benutzers und lässt sich mit seinem Geschäftsjahr öffnen
+                using (TzQuery answer = c.Ask(TzCommand.C_READ_A_CLIENT_LIST))
+                    Assert.Contains(answer.DS.Tables["Client"].Rows.Cast<DataRow>(), r => (Guid)r["GUID"] == clientGuid);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, CurrentClient(clientGuid)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    // die Antwort trägt die Geschäftsjahre aller Mandanten des Benutzers
+                    DataRow fy = Assert.Single(answer.DS.Tables["FiscalYear"].Rows.Cast<DataRow>(), r => (int)r["clientFID"] == clientID);
+                    Assert.Equal("2027", ((string)fy["name"]).Trim());
+                    Assert.Equal(new DateTime(2027, 12, 31), ((DateTime)fy["dateUntil"]).Date);
+                    Assert.Equal(answer.DS.Tables["Current"].Rows[0]["currFiscalYearFID"], fy["fiscalYearID"]);
+                    // der Import legte auch die erste MWST-Periode des Mandanten an
+                    Assert.Contains(answer.DS.Tables["VATPeriod"].Rows.Cast<DataRow>(), r => (int)r["clientFID"] == clientID);
+                }
+            }
+        }
+    }
+}

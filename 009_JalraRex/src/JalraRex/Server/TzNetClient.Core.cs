@@ -108,10 +108,12 @@ namespace JalraRex
             { TzCommand.CMD_USER_GROUP_SAVE, c => c.bllSaveUserGroup() },
             // Agent und CLib: verbundene Benutzer (JalraRex/Server/TzNetClient.ConnectedUsers.cs)
             { TzCommand.CMD_SYSTEM_GET_OBBENIX_USERS, c => c.bllGetObbenixUsers() },
-            // Buchhaltung (issue 15): Projekte (Kostenstellen) speichern (slib/bll/Client/CTZNetClient.CostCenter.cs)
-            { TzCommand.CMD_PROJECT_SET, c => c.bllSaveProject() },
+            { TzCommand.CMD_SYSTEM_SEND_MESSAGE_TO_USERS, c => c.bllSendMessageToUsers() },
+            { TzCommand.CMD_SYSTEM_KICK_USERS, c => c.bllKickUsers() },
             // Agent: Sicherung der Datenbanken (JalraRex/Server/TzNetClient.Backup.cs)
             { TzCommand.CMD_SYSTEM_DB_BACKUP_BATCH, c => c.bllDBBackupBatch() },
+            // Buchhaltung (issue 15): Projekte (Kostenstellen) speichern (slib/bll/Client/CTZNetClient.CostCenter.cs)
+            { TzCommand.CMD_PROJECT_SET, c => c.bllSaveProject() },
         };
 
         /// <summary>

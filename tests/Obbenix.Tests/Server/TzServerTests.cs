@@ -464,6 +464,23 @@ namespace Obbenix.Tests.Server
                 using (TzQuery answer = c.Ask(TzCommand.CMD_USER_GET_CERTIFICATE))
                     Assert.Equal(TzCommandError.USER_NOT_LOGINED, answer.Result);
             }
+            // die falsche Anmeldung sperrt TopUser einige Sekunden (UserAccount.GetWaitLoginTime); erst eine richtige
+            // Anmeldung setzt den Zähler zurück: warten, bis sie geht, damit die folgenden Tests des Servers nicht in die Sperre laufen
+            DateTime until = DateTime.Now.AddSeconds(20);
+            while (true)
+            {
+                using (Connection c = fixture.Connect())
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                {
+                    if (answer.Result == TzCommandError.OK || DateTime.Now > until)
+                    {
+                        Assert.Equal(TzCommandError.OK, answer.Result);
+                        c.Ask(TzCommand.CMD_GLOBAL_LOGOUT).Dispose();
+                        break;
+                    }
+                }
+                System.Threading.Thread.Sleep(500);
+            }
         }
     }
 }

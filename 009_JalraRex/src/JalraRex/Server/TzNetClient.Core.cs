@@ -108,6 +108,10 @@ namespace JalraRex
             { TzCommand.CMD_USER_GROUP_SAVE, c => c.bllSaveUserGroup() },
             // Agent und CLib: verbundene Benutzer (JalraRex/Server/TzNetClient.ConnectedUsers.cs)
             { TzCommand.CMD_SYSTEM_GET_OBBENIX_USERS, c => c.bllGetObbenixUsers() },
+            // Buchhaltung (issue 15): Projekte (Kostenstellen) speichern (slib/bll/Client/CTZNetClient.CostCenter.cs)
+            { TzCommand.CMD_PROJECT_SET, c => c.bllSaveProject() },
+            // Agent: Sicherung der Datenbanken (JalraRex/Server/TzNetClient.Backup.cs)
+            { TzCommand.CMD_SYSTEM_DB_BACKUP_BATCH, c => c.bllDBBackupBatch() },
         };
 
         /// <summary>
@@ -1220,7 +1224,8 @@ namespace JalraRex
             query.QueryType = TzQueryType.System;
             query.Result = err;
             var t = query.DS.Tables.Add("Message");
-            t.Columns.Add("message", typeof(string));
+            // Spalte msg: so lesen die Clients (024/020 TzBaseClientManager.ReadQuery, 025) die Meldung
+            t.Columns.Add("msg", typeof(string));
             t.Rows.Add(message);
             return SendQuery(query);
         }

@@ -197,6 +197,13 @@ namespace IxtaVik
         // TzFiscalYearManager: Kontoart 1/2 (Aktiven/Passiven) wird ins neue Jahr vorgetragen
         CumulationType = accTypeFID,
         #endregion
+        // Namen, unter denen der Kontenplan-Baum (015 TzCOATreeView) die Werte verwendet
+        VATID = vatFID,
+        NoDirectPosting = noDirectPosting,
+        NoAccDetails = noAccDetails,
+        Inactiv = isInactiv,
+        CostCenterFID = costCenterFID,
+        CcRequired = isCcRequired,
     }
     [TzSetupTable(TzTable.Account,true)]
     public enum TzAccountFrnFilter
@@ -528,6 +535,11 @@ namespace IxtaVik
         Outlays = Cost,
         atLoss = Cost,
         NTA = Cost,
+        // Namen, unter denen der Kontenplan-Baum (015 TzCOATreeView) die Werte verwendet
+        BalanceSheetActive = Assets,
+        BalanceSheetPassive = Liabilities,
+        ProfitAndLossStatementPositiv = Revenue,
+        ProfitAndLossStatementNegativ = Cost,
     }
     #endregion
 

@@ -437,7 +437,7 @@ namespace IxtaVik
         CurrencyTransCode = currencyCode,
         ForeignCurrencyCode = currencyCode,
         psfrnCURRENCYCODE = currencyCode,
-        Currency = currencyFID,
+        Currency = currencyCode,
         CURRENCY_FID = currencyFID,
         iFIDCurrency = currencyFID,
         Posting_Account_CurrencyFID = currencyFID,
@@ -485,6 +485,30 @@ namespace IxtaVik
         PersonFID = partyFID,
         PersonName = partyName,
         PersonNr = partyNum,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        TargetAccount = accountCode,
+        SourceAccount = contraAccountCode,
+        VATTaxID = vatCode,
+        VATCoa = vatAccountCode,
+        CostAcc = contraAccountCode,
+        DebitAccNoION = accountCode,
+        CreditAccNoION = contraAccountCode,
+        TaxID = vatCode,
+        ID = docNum,
+        OpID = invoiceNum,
+        InvoiceNoION = invoiceNum,
+        ValueBT = grossAmount,
+        ValueBTFW = grossFcAmount,
+        VATIdION = vatCode,
+        VATIFAcctIDION = vatAccountCode,
+        CompanyAddressID = partyFID,
+        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+        UnknownIION = generatedVatRate + 1,
+        Group = generatedVatRate + 2,
+        MkstBytes = generatedVatRate + 3,
+        #endregion
     }
 
 

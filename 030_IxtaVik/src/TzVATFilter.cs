@@ -44,6 +44,17 @@ namespace IxtaVik {
 		VATID = vatID,
 		ftFGuid = clientFID,
 		#endregion
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		CODE = code,
+		TaxID = code,
+		TaxISOCountry = code,
+		TaxISOCountryName = description,
+		VatPosCurEx = isInclusive,
+		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+		Swissrounding = isInclusive + 1,
+		#endregion
 	}
 
 	[TzSetupTable(TzTable.VAT, true)]
@@ -109,6 +120,21 @@ namespace IxtaVik {
 		VATPeriodID = vatPeriodFID,
 		VATPeriodIDMFID = vatPeriodFID,
 		VatPeriodFID = vatPeriodFID,
+		#endregion
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		AbacusVAT = quote,
+		Code = accountCode,
+		VALID_FROM = dateFrom,
+		ValidFromDate = dateFrom,
+		GL_Account = accountCode,
+		VAT_Rate = rate,
+		VAT_Percentage = quote,
+		VatFactor = quote,
+		SatzProzent = rate,
+		QuoteProzent = quote,
+		TaxKindMnID = isInputTax,
 		#endregion
 	}
 }

@@ -49,6 +49,13 @@ namespace IxtaVik {
 		VAT_PERIOD_YEAR = dateFrom,
 		VAT_PERIOD_NO = vatPeriodID,
 		#endregion
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		BeginDate = dateFrom,
+		BeginnDatum = dateFrom,
+		RevolveFrom = dateFrom,
+		#endregion
 	}
 
 	[TzSetupTable(TzTable.VATPeriod, true)]

@@ -48,6 +48,14 @@ namespace IxtaVik {
 		VatFID = vatFID,
 		VatPeriodFID = vatPeriodFID,
 		#endregion
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		MDP = quote,
+		TaxKindMnID = isInputTax,
+		VATPeriod_ID = vatPeriodFID,
+		Vatrate_ID = vatFID,
+		#endregion
 	}
 
 	[TzSetupTable(TzTable.VATRate, true)]
@@ -82,6 +90,11 @@ namespace IxtaVik {
 		VATLongName = description,
 		VATP_CLIENT_ID = clientFID,
 		clientID = clientFID,
+		#endregion
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		VATrate = code,
 		#endregion
 	}
 }

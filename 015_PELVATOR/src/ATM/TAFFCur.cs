@@ -1,7 +1,3 @@
-using OBBENIX.Common;
-using OBBENIX.ATM;
-using OBBENIX.Common.ServiceReferenceService;
-using OBBENIX.SAPI;
 using IxtaVik;
 
 namespace ATM

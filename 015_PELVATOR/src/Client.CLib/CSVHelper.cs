@@ -451,7 +451,13 @@ namespace ATM
             this.tafFieldType = tafFieldType;
         }
         //-------------------------------------------------------------------------------
-        public TAFFieldAttribute(object field, Type tafFieldType, string[] aliases)
+        // Feld ohne Obbenix-Spalte (nur in der TAF-/CSV-Datei)
+        public TAFFieldAttribute(Type tafFieldType, params string[] aliases)
+            : this(null, tafFieldType, aliases)
+        {
+        }
+        //-------------------------------------------------------------------------------
+        public TAFFieldAttribute(object field, Type tafFieldType, params string[] aliases)
         {
             this.field = (Enum)field;
             this.tafFieldType = tafFieldType;

@@ -1,5 +1,4 @@
 using System;
-using Obbenix.Data;
 using IxtaVik;
 
 // Account TAF

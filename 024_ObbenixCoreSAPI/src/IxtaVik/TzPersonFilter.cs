@@ -108,5 +108,21 @@ namespace IxtaVik
       TitleSuffix = titleSuffix, 
       // BizBus (ValueObjectMapperHelper): "nur die primäre" Person schreiben = Rolle 1 (Partei-Person, TzPersonRole.Contact)
       PersonOKK = personRoleFID,
+
+      #region Aliasnamen (015_PELVATOR ATM-Import)
+      // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+      PERSON_FAMILY_NAME = lastName,
+      PERSON_FORM_OF_ADDRESS = salutation,
+      PERSON_ACADEMIC_DEGREE = title,
+      PERSON_FUNCTION = jobTitle,
+      Type = personRoleFID,
+      Prv_Zus = telephone,
+      Bill_Zus = mobile,
+      Person_Parent_ID = partyFID,
+      // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+      BirthDate = salutation + 1,
+      BirthPlace = salutation + 2,
+      Nationality = salutation + 3,
+      #endregion
    };
 }

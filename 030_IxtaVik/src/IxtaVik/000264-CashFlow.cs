@@ -171,6 +171,19 @@ namespace IxtaVik
         #endregion
         // Währungscode, nach dem die Datenansichten die Währungen für ihre Auswahl lesen (009 TzAccountDVManager, TzInvoiceDVManager)
         ftBaseCurr = isoCode,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        CurrencySymbol = isoCode,
+        CurCode = isoCode,
+        Kurs = rate,
+        Einheit = name,
+        BKurs = rate,
+        CurrencyIdION = isoCode,
+        EinheitLabel = symbol,
+        KontoID = profitAccountFID,
+        ResultAcc = lossAccountFID,
+        #endregion
     }
 
     // **************************************************
@@ -209,6 +222,11 @@ namespace IxtaVik
         [TzField("convertedCode", TzFieldType.String, 1, 3, false)]
         [TzLocalization(533113, "Code before convertion", null)]
         convertedCode,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        AccountID = accountFID,
+        #endregion
     }
 
     // **************************************************

@@ -94,6 +94,13 @@ namespace IxtaVik
 		PayTermFID = payTermFID,
 		PayTermID = payTermFID,
 		Zahlungsziel = payTermFID,
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+		Debitor_VATIDNumber = modifyDate + 1,
+		SteuerId = modifyDate + 2,
+		#endregion
 	}
 
 	[TzSetupTable((object)TzTable.Debtor, true)]
@@ -140,5 +147,20 @@ namespace IxtaVik
 		ClientFID = clientFID,
 		PaytermNumber = payTermCode,
 		AdrNr = partyNum,
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		Acc_ID = freePartyNum,
+		Adr_ID = partyNum,
+		AdrId = partyNum,
+		GL_Account = contraAccountCode,
+		Pay_Account = payMethodAccountNum,
+		Pay_Bank = payMethodBankCode,
+		Fremdzahlungsziel = payTermCode,
+		Frn_Steuercode = contraAccountCode,
+		DiA_Account_No = contraAccountCode,
+		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+		Pay_Address = isHavePerson + 1,
+		#endregion
 	}
 }

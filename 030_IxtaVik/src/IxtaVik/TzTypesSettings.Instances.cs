@@ -16,6 +16,8 @@ namespace IxtaVik
             return RegInstances.Select(name => new ObbenixInstance(name, true)).ToList();
         }
 
-        public static TzFilter DefaultTableFilter => new TzFilter(typeof(TzTable));
+        // Standard-Tabellenfilter von Import und Export: alle Tabellen eines Mandanten (verfügbare und benutzte),
+        // TzFormImport nimmt davon einzelne Tabellen weg (DefaultTableFilter ^ TzTable.Client).
+        public static TzFilter DefaultTableFilter => TzFilter.DefTableFilter;
     }
 }

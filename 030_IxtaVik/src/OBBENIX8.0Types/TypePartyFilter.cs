@@ -224,6 +224,19 @@ namespace IxtaVik
         Zip = zip,
         zipCode = zip,
         ZIPCode = zip,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        Road = address1,
+        Road2 = address2,
+        Corp = name,
+        Sort = shortName,
+        TelB = telephone,
+        TelF = telefax,
+        FirstName = line1,
+        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+        CountryCode = lei + 1,
+        #endregion
     }
 
     /// <summary>
@@ -373,6 +386,17 @@ namespace IxtaVik
         Title = personTitle,
         PersonTitleSuffix = personTitleSuffix,
         UserName = userName,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        Salut = personSalutation,
+        TelN = personMobile,
+        TelP = personTelephone,
+        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+        BirthDate = partyNumString + 1,
+        BirthPlace = partyNumString + 2,
+        Nationality = partyNumString + 3,
+        #endregion
     }
 
     #endregion Party filters 
@@ -677,6 +701,15 @@ namespace IxtaVik
         Bezahlart = payTypeFID,
         // BizBus-Mapper: Zahlungsweg eines Debitors oder Kreditors (mit TzPosttype.Debit/Credit verglichen)
         TransactionMethodNumber = personRole,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        BankAc = accountNum,
+        Kontoverbindung = bankAccountFID,
+        iBeznKontoverbdg = name,
+        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+        Seriennummer = dateOfSigning + 1,
+        #endregion
     }
 
     #endregion Party views and related filters

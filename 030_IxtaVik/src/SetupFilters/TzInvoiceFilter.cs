@@ -351,5 +351,23 @@ namespace IxtaVik
         VatFID = vatFID,
         // Feld der Rolle (Debitor/Kreditor), nach dem die Rechnungsansichten filtern (009 TzReceivablesInvoiceDVManager)
         Receivable = personRoleFID,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        Invoice_Cust_Amount = totalAmount,
+        Invoice_Cust_ForeignValue = totalAmountFC,
+        Invoice_Cust_ID = freeInvoiceNum,
+        Invoice_Cust_InvoiceNumber = invoiceNum,
+        Invoice_Cust_Description = text,
+        Invoice_Cust_InvoiceDate = invoiceDate,
+        Invoice_Cust_PaymentDueDate = dueDate,
+        Loc_Wert = totalAmount,
+        Frn_Wert = totalAmountFC,
+        PosSoll = personRoleFID,
+        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+        DdBetrag = remarks + 1,
+        DdMwStBetrag = remarks + 2,
+        DdSystemBetrag = remarks + 3,
+        #endregion
     }
 }

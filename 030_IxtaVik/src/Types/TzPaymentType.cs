@@ -72,6 +72,20 @@ namespace IxtaVik
 		QRcode = QR,
 		pmQRR = QR,
 		TellerIndiviual = Fremdwauhrung,
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		Ueberweisungsan = IBAN,
+		SEPAUeberweisungsentw = SEPA,
+		SEPAUeberweisungsanw = SEPA,
+		SEPAGutschrift = SEPA,
+		SEPALastschriftanw = LSV,
+		SEPAAbbuchung = LSV,
+		SEPARueckErlLastschriftanw = LSV,
+		Scheckanw = Manual,
+		Sonstige = Manual,
+		LZB = Manual,
+		#endregion
 	}
 
 	/// <summary>

@@ -408,6 +408,15 @@ namespace IxtaVik
 		invfrnBankAccountFID = bankAccountFID,
 		personName = partyName,
 		personNO = partyNum,
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		Invoice_Cust_ID = partyNum,
+		Invoice_Cust_PayMethod = payMethodName,
+		Kontonr = partyNum,
+		Konto_Sachsbearbeiter = accountCode,
+		AccountIdION = accountCode,
+		#endregion
 	}
 
 	public enum TzInvoiceJokers

@@ -148,6 +148,16 @@ namespace IxtaVik
 		ACCOUNT_BALANCEFC = balanceFC,
 		CURRENCY_CODE = currencyCode,
 		AccountCurrencyFK = currencyFID,
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		BankId = bankCode,
+		Kontonr = partyNum,
+		Konto_Sachsbearbeiter = accountCode,
+		CPerIdION = accountCode,
+		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+		BAccNr = isWished + 1,
+		#endregion
 	}
 	/* PayTermDataView */
 	public enum TzPayTermDataView
@@ -329,6 +339,11 @@ namespace IxtaVik
 		Faelligkeit = dueDays,
 		PayTerm_NetPaymentDays = dueDays,
 		payTermDays = dueDays,
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		PayTerm_NetPayment = dueDays,
+		#endregion
 	}
 	/* PayTermFrnFilter */
 	[TzSetupTable(TzTable.PayTerm, true)]

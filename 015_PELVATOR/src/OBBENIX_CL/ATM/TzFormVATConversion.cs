@@ -3,14 +3,10 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Resources;
 
-using TzRTF;
 using IxtaVik;
 using System.Data.SqlClient;
-using ObbenixSAPI;
-using ObbenixCL;
 using PelriDor;
 using System.Text;
-using ObbenixStrings;
 
 namespace ATM
 {

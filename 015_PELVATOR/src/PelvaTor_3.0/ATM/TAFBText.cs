@@ -1,4 +1,3 @@
-using OBBENIX.ATM;
 using IxtaVik;
 
 namespace ATM

@@ -1,5 +1,4 @@
 using System;
-using OBBENIX.ATM;
 using IxtaVik;
 
 namespace ATM

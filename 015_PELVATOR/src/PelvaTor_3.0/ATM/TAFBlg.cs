@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 
-using OBBENIX.Common;
-using OBBENIX.ATM;
-using OBBENIX.Common.ServiceReferenceService;
-using OBBENIX.SAPI;
 using IxtaVik;
 
 namespace ATM

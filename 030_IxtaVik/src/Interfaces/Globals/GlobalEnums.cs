@@ -77,6 +77,12 @@ namespace IxtaVik
         Text = name,
         clubFID = clientFID,
         #endregion
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        Catalog = code,
+        LangId = code,
+        #endregion
     }
     #endregion
 

@@ -103,5 +103,12 @@ namespace IxtaVik
 		// bllSaveProject: die gespeicherte Zeile ist ein Projekt
 		IsArchive = isProject,
 		#endregion
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		CcntId = costcenterID,
+		Catalog = code,
+		Name = name,
+		#endregion
 	}
 }

@@ -36,5 +36,13 @@ namespace IxtaVik
 		flCOUNTER_ID = counterFID,
 		flSIGNS = state,
 		#endregion
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		AccountNr = coaTreeViewFID,
+		CounterID = counterFID,
+		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+		GroupRequired = state + 1,
+		#endregion
 	}
 }

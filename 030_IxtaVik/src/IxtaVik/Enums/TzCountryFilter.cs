@@ -47,5 +47,11 @@ namespace IxtaVik
 		tzID = countryID,
 		tzISOCode = code,
 		#endregion
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		Catalog = code,
+		CtryId = code,
+		#endregion
 	}
 }

@@ -136,5 +136,13 @@ namespace IxtaVik
 		Zahlungsziel = payTermFID,
 		vat = vatNumber,
 		VatNumber = vatNumber,
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		Creditor_VATIDNumber = vatNumber,
+		Creditor_VARef = ourCustomerNum,
+		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+		SteuerId = billerID + 1,
+		#endregion
 	}
 }

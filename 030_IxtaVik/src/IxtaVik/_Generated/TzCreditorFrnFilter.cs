@@ -70,5 +70,20 @@ namespace IxtaVik
 		ClientFID = clientFID,
 		PaytermNumber = payTermCode,
 		AdrNr = partyNum,
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		Acc_ID = freePartyNum,
+		Adr_ID = partyNum,
+		AdrId = partyNum,
+		GL_Account = contraAccountCode,
+		Pay_Account = payMethodAccountNum,
+		Pay_Bank = payMethodBankCode,
+		Fremdzahlungsziel = payTermCode,
+		Frn_Steuercode = contraAccountCode,
+		KrA_Account_No = contraAccountCode,
+		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+		Pay_Address = isHavePerson + 1,
+		#endregion
 	}
 }

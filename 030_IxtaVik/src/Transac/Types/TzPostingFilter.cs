@@ -345,5 +345,25 @@ namespace IxtaVik
 		VATPercentage = vatPercent,
 		QUOTE = vatQuote,
 		Quote = vatQuote,
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		VATType = vatQuote,
+		Rate = exchangeRate,
+		BookingType = postingTypeFID,
+		DebitAccID = accountFID,
+		CreditAccID = contraAccountFID,
+		DebitMY = amount,
+		DebitFC = fcAmount,
+		DebitVATAmountMY = vatAmount,
+		DebitVATAmountFC = vatFcAmount,
+		CurrencyValue = fcAmount,
+		NetValue = amount,
+		TaxValue = vatAmount,
+		TxtMarker = freeCode,
+		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+		UnknownID = postingIndex + 1,
+		BookingItemTT = postingIndex + 2,
+		#endregion
 	}
 }

@@ -45,5 +45,13 @@ namespace IxtaVik
         WithSelectedData = CUSTOM,
         Dump = CUSTOM,
         ik_OverrideOnList = CUSTOM,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        Init = FULL_CLIENT,
+        GLInit = FISCAL_YEAR,
+        Parameterized = CUSTOM,
+        ImportiereAbschluesse = FISCAL_YEAR,
+        #endregion
     }
 }

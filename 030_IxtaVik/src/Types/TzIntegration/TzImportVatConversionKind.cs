@@ -4,6 +4,12 @@ namespace IxtaVik
     {
         None,
         Default,
-        File        
+        File,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        VATConvert = File,
+        DoNotConvert = None,
+        #endregion
     }
 }

@@ -202,5 +202,10 @@ namespace IxtaVik {
         ObbenixSourceDate = creationDate,
         ObbenixFileVersion = verificationVersion,
         #endregion
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        OriginalGuid = GUID,
+        #endregion
     }
 }

@@ -14,6 +14,8 @@ namespace IxtaVik {
     [TzSetupTable(TzTable.COATreeView)]
     public enum TzCOATreeViewFrnFilter {
         originalCode,
+        // Name des Kontobereichs (TzAccountFrnFilter.accAreaName, Prüffeld beim Import der Konten)
+        [TzReference("accAreaName", TzCOATreeViewFilter.accAreaFID, TzAccountAreaFilter.name)]
         accAreaName,
         balance,
         balanceCF,
@@ -57,6 +59,14 @@ namespace IxtaVik {
         PrivatePartnerGroup = privatePartnerFID,
         agencyFID = clientFID,
         clientNr = clientFID,
+        #endregion
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+        AccountType = liquidityGroupFID + 1,
+        COAType = liquidityGroupFID + 2,
+        skip = liquidityGroupFID + 3,
         #endregion
     }
 

@@ -134,6 +134,14 @@ namespace IxtaVik
         subscriberSettingsPaymentOrders = publicSettings,
         SenderID = senderID,
         TADC_BNKA_SENDERID = senderID,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        BankAccount = accountNum,
+        IsPostGiro = bankAccountTypeFID,
+        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+        BankCode = publicSettings + 1,
+        #endregion
     }
     #endregion
 
@@ -253,6 +261,12 @@ namespace IxtaVik
         TZ_ACCOUNT_CURRENCY = currencyCode,
         HasWarning = hasWarning,
         IsDefault = isDefault,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        AccID = accountCode,
+        BankID = bankCode,
+        #endregion
     }
     #endregion
 

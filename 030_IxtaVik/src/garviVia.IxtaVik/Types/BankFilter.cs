@@ -89,6 +89,12 @@ namespace IxtaVik
         bfZipCode = zipCode,
         TADC_BK_ZIP = zipCode,
         ZipCode = zipCode,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+        UnassignedBusinessPartner = countryFID + 1,
+        #endregion
     }
     #endregion
 

@@ -4,7 +4,6 @@ using System.Data;
 using System.Threading;
 using System.Windows.Forms;
 using System.Globalization;
-using ATM.Properties;
 using IxtaVik;
 using PelriDor;
 using TelbeNix;

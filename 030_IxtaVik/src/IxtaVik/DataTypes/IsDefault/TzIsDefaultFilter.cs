@@ -286,5 +286,14 @@ namespace IxtaVik
 						tclientID = clientFID,
 						value = clientFID,
 						#endregion
+
+				#region Aliasnamen (015_PELVATOR ATM-Import)
+				// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+				CurId = defCurrencyFID,
+				BuchID = defCurrencyFID,
+				// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+				DefaultCompany = defRevenueAccountFID + 1,
+				Default_00 = defRevenueAccountFID + 2,
+				#endregion
 	}
 }

@@ -581,6 +581,13 @@ namespace IxtaVik {
         transactionType = transactionTypeFID,
         transType = transactionTypeFID,
         tTransactionType = transactionTypeFID,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        ValueDate = docDate,
+        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+        Group = rawId + 1,
+        #endregion
     }
     #endregion
 
@@ -1075,6 +1082,17 @@ namespace IxtaVik {
         CashPosting = Payment,
         // Namen, unter denen die Aufrufer (024 TzClientManager) die Werte verwenden
         Standard = Simple,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        BatchEntered = Simple,
+        BatchEnteredVAT = Compound,
+        Unkown = None,
+        einfache_Buchung = Simple,
+        Multi = Compound,
+        Korrekturposition_OP = Payment,
+        PL_Div = Compound,
+        #endregion
     }
     #endregion
 
@@ -1158,6 +1176,13 @@ namespace IxtaVik {
         AccCopy = AccountCopy,
         cResult = Result,
         cComment = Comment,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        Item = Account,
+        Aggregate = Result,
+        Total = Counter,
+        #endregion
     }
     #endregion
 

@@ -56,6 +56,14 @@ namespace IxtaVik
         // TzAccountAreaManager.OnUpdateRow: Art des Bereichs (Bilanz/Erfolg), die sich nicht ändern darf, solange Konten ihn nutzen
         tzDefault = balanceOrNominal,
         #endregion
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        RecID = accAreaID,
+        NameA = name,
+        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+        Active = balanceOrNominal + 1,
+        #endregion
     }
     #endregion
 
@@ -204,6 +212,22 @@ namespace IxtaVik
         Inactiv = isInactiv,
         CostCenterFID = costCenterFID,
         CcRequired = isCcRequired,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        AccountNr = coaTreeViewFID,
+        ExportGroupID = vatFID,
+        VatId = vatFID,
+        CurId = currencyFID,
+        AccId = accountID,
+        AreaId = coaTreeViewFID,
+        BalanceRolloverFC = startingBalanceFC,
+        // Konten 1000-1080 (flüssige Mittel) im Standard-TAF
+        BSRelevance = isMoneyAcc,
+        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+        MonthBalanceRolloverFC = syncTemplate + 1,
+        NoAutoVAT = syncTemplate + 2,
+        #endregion
     }
     [TzSetupTable(TzTable.Account,true)]
     public enum TzAccountFrnFilter
@@ -409,6 +433,31 @@ namespace IxtaVik
         flt_FirmAccount = isKCAccount,
         vat = vatCode,
         #endregion
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        CurrencySymbol = code,
+        Description = name,
+        AccID = code,
+        Text1 = name,
+        Text2 = name2,
+        TaxID = vatCode,
+        CstID = costCenterCode,
+        CurID = currencyCode,
+        Catalog = code,
+        NationalCode = currencyCode,
+        RecentVat = vatCode,
+        CreditFC = creditAmountFC,
+        DebitFC = debitAmountFC,
+        CreditCounter = numCredit,
+        DebitCounter = numDebit,
+        MonthBudgetFC = budgetAmount,
+        MonthBudget2FC = budgetAmount2,
+        PrvBalanceMonthFC = previousBalance,
+        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+        MonthCreditFC = balanceCFFC + 1,
+        MonthDebitFC = balanceCFFC + 2,
+        #endregion
     }
     public enum TzAccountDataView
     {
@@ -540,6 +589,11 @@ namespace IxtaVik
         BalanceSheetPassive = Liabilities,
         ProfitAndLossStatementPositiv = Revenue,
         ProfitAndLossStatementNegativ = Cost,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        Undef = None,
+        #endregion
     }
     #endregion
 

@@ -47,6 +47,16 @@ namespace IxtaVik
 		ClientFID = clientFID,
 		NameParty = partyName,
 		CodeParty = partyNum,
-		AdrNr = partyNum,		
+		AdrNr = partyNum,
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		Adr_ID = partyNum,
+		Fremd_Person = partyNum,
+		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+		PersonID = isMale + 1,
+		BirthName = isMale + 2,
+		MarriedName = isMale + 3,
+		#endregion
 	}
 }

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Reflection;
 using System.Resources;
-using ATM.Properties;
 
 using IxtaVik;
 using TelbeNix;
@@ -461,7 +460,7 @@ namespace ATM
                 break;
             }
 
-		    TzDataTable tableTAFSettings = null;
+		    DataTable tableTAFSettings = null;
             if (!settings.IsNewClient)
             {
                 TzParserEventArgs args = new TzParserEventArgs();

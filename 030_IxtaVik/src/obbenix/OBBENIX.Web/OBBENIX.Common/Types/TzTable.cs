@@ -1070,5 +1070,34 @@ namespace IxtaVik
         ErrorProtocol = GenericError,
         tzWebUsers = WebUser,
         ztLocLanguageList = LocLanguage,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        Acc = Account,
+        Plan = COATreeView,
+        FCur = Currency,
+        Tax = VAT,
+        Zab = PayTerm,
+        BAcc = BankAccount,
+        Adr = Party,
+        Kont = Person,
+        PKd = Debtor,
+        PKk = Creditor,
+        OPk = Invoice,
+        Bk = Posting,
+        Blg = Transaction,
+        Counter = CounterDetail,
+        COATreeView_Frn = COA,
+        VatPeriod = VATPeriod,
+        RegAccArea = AccountArea,
+        Zahlungsweg = PayMethod,
+        ORIGINT_Buchungssatz = Transaction,
+        ORIGINT_Geschaeftsjahr = FiscalYear,
+        Globus_MwStIFPeriode = VATPeriod,
+        TAFImportSettings = VAT,
+        VatDialog = VATPeriod,
+        CoaTreeViewInfo = COAView,
+        ORIGINT_RW = IsDefault,
+        #endregion
     };
 }

@@ -4,7 +4,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.IO;
 using IxtaVik;
-using ATM;
+using TelbeNix;
 
 namespace ATM
 {

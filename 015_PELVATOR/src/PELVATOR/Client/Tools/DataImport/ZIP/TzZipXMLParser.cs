@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using IxtaVik;
+using TelbeNix;
 
 namespace ATM
 {

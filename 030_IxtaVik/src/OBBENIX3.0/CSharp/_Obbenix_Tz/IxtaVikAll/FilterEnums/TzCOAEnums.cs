@@ -63,6 +63,11 @@ namespace IxtaVik
         Standard = isMaster,
         agencyFID = clientFID,
         #endregion
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        IsCompanyCOA = isMaster,
+        #endregion
     }
     //---------------------------------------------------------------------------
     [TzSetupTable(TzTable.COA, true)]
@@ -362,6 +367,25 @@ namespace IxtaVik
         // Namen, unter denen der Kontenplan-Baum (015 TzCOATreeView) die Werte verwendet
         Name2Usage = name2usage,
         cCode = code,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        COAItemType = type,
+        ModulType = accAreaFID,
+        Kind = type,
+        AreaID = accAreaFID,
+        Text = name,
+        Text2 = name2,
+        COATreeView_Account = code,
+        COATreeView_AccountText = name,
+        COATreeView_AccountText2 = name2,
+        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+        Active = modifyDate + 1,
+        IsNominal = modifyDate + 2,
+        PreviousSiblingID = modifyDate + 3,
+        TreeInfoID = modifyDate + 4,
+        PrevID = PreviousSiblingID,
+        #endregion
     }
     //---------------------------------------------------------------------------
     [TzSetupTable(TzTable.COABalance)]

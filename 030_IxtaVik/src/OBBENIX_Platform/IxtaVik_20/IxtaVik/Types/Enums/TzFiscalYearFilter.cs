@@ -203,6 +203,17 @@ namespace IxtaVik
 		// InitClientCache (aus CheckDatabase) ordnet die Geschäftsjahre nach Name und Beginn
 		FISCAL_YEAR_PERIOD_TYPE = dateFrom,
 		#endregion
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		Bezeichnung = name,
+		VonDatum = dateFrom,
+		BisDatum = dateUntil,
+		Verein_Von = docdateFrom,
+		Verein_Bis = docdateUntil,
+		repBeginDate = docdateFrom,
+		repEndDate = docdateUntil,
+		#endregion
 	}
 
 	[TzSetupTable(TzTable.FiscalYear, true)]

@@ -487,7 +487,7 @@ namespace IxtaVik
         PersonNr = partyNum,
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
-        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         TargetAccount = accountCode,
         SourceAccount = contraAccountCode,
         VATTaxID = vatCode,
@@ -542,6 +542,13 @@ namespace IxtaVik
         ExchangeDifferenceSettlement = Difference,
         VAT = SubPosting,
         VatTotals = SubPosting,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        Normal = None,
+        OpPayment = Payment,
+        PaymentDiscount = Discount,
+        #endregion
     }
 
     #endregion

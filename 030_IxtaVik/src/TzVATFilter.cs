@@ -46,7 +46,7 @@ namespace IxtaVik {
 		#endregion
 
 		#region Aliasnamen (015_PELVATOR ATM-Import)
-		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 		CODE = code,
 		TaxID = code,
 		TaxISOCountry = code,
@@ -54,6 +54,12 @@ namespace IxtaVik {
 		VatPosCurEx = isInclusive,
 		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
 		Swissrounding = isInclusive + 1,
+		BarCode = code,
+		VATCode = code,
+		VATText = description,
+		VATType = isInclusive,
+		VATExcemption = isInclusive + 2,
+		Name = description,
 		#endregion
 	}
 
@@ -123,7 +129,7 @@ namespace IxtaVik {
 		#endregion
 
 		#region Aliasnamen (015_PELVATOR ATM-Import)
-		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 		AbacusVAT = quote,
 		Code = accountCode,
 		VALID_FROM = dateFrom,
@@ -135,6 +141,12 @@ namespace IxtaVik {
 		SatzProzent = rate,
 		QuoteProzent = quote,
 		TaxKindMnID = isInputTax,
+		VATRate = rate,
+		VATVATPeriodFID = vatPeriodFID,
+		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+		VATFromGross = dateFrom + 1,
+		VATTaxableBase = dateFrom + 2,
+		VATCodeInvoice = dateFrom + 3,
 		#endregion
 	}
 }

@@ -24,6 +24,11 @@ namespace IxtaVik {
 		F_VATPeriodGroup_Id = vatPeriodGroupFID,
 		vatperiodgroupID = vatPeriodGroupFID,
 		#endregion
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+		VATPeriodGroupID = vatPeriodGroupFID,
+		#endregion
 	}
 
 	[TzSetupTable(TzTable.VATGroupDetail, true)]
@@ -67,6 +72,13 @@ namespace IxtaVik {
 		VGD_KEY = groupCode,
 		VGD_VAT_NAME = vatCode,
 		CLIENT_NAME = clientName,
+		#endregion
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+		VATGroupDetailVATFID = vatCode,
+		VATGroupDetailVATGroup = groupCode,
+		VATGroupDetailVATPeriodFID = vatPeriodFID,
 		#endregion
 	}
 }

@@ -22,5 +22,10 @@ namespace IxtaVik {
 		GUID = vatGroupID,
 		VATGroupGUID = vatGroupID,
 		#endregion
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+		BarCode = code,
+		#endregion
 	}
 }

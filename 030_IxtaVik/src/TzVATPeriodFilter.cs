@@ -51,10 +51,12 @@ namespace IxtaVik {
 		#endregion
 
 		#region Aliasnamen (015_PELVATOR ATM-Import)
-		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 		BeginDate = dateFrom,
 		BeginnDatum = dateFrom,
 		RevolveFrom = dateFrom,
+		VATPeriodDateFrom = dateFrom,
+		VATPeriodFID = vatPeriodID,
 		#endregion
 	}
 

@@ -29,6 +29,11 @@ namespace IxtaVik {
 		vatperiodgroupID = vatPeriodGroupID,
 		VATGroupID = vatGroupFID,
 		#endregion
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+		VATGroupGUID = vatGroupFID,
+		#endregion
 	}
 
 	[TzSetupTable(TzTable.VATPeriodGroup, true)]

@@ -50,11 +50,14 @@ namespace IxtaVik {
 		#endregion
 
 		#region Aliasnamen (015_PELVATOR ATM-Import)
-		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 		MDP = quote,
 		TaxKindMnID = isInputTax,
 		VATPeriod_ID = vatPeriodFID,
 		Vatrate_ID = vatFID,
+		InputTax = isInputTax,
+		Quote = quote,
+		Rate = rate,
 		#endregion
 	}
 
@@ -93,7 +96,7 @@ namespace IxtaVik {
 		#endregion
 
 		#region Aliasnamen (015_PELVATOR ATM-Import)
-		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 		VATrate = code,
 		#endregion
 	}

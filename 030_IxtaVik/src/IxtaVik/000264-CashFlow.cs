@@ -173,7 +173,7 @@ namespace IxtaVik
         ftBaseCurr = isoCode,
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
-        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         CurrencySymbol = isoCode,
         CurCode = isoCode,
         Kurs = rate,
@@ -224,7 +224,7 @@ namespace IxtaVik
         convertedCode,
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
-        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         AccountID = accountFID,
         #endregion
     }

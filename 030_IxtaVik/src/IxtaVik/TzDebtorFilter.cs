@@ -96,7 +96,7 @@ namespace IxtaVik
 		Zahlungsziel = payTermFID,
 
 		#region Aliasnamen (015_PELVATOR ATM-Import)
-		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
 		Debitor_VATIDNumber = modifyDate + 1,
 		SteuerId = modifyDate + 2,
@@ -149,7 +149,7 @@ namespace IxtaVik
 		AdrNr = partyNum,
 
 		#region Aliasnamen (015_PELVATOR ATM-Import)
-		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 		Acc_ID = freePartyNum,
 		Adr_ID = partyNum,
 		AdrId = partyNum,

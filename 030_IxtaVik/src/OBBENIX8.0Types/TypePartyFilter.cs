@@ -226,7 +226,7 @@ namespace IxtaVik
         ZIPCode = zip,
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
-        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         Road = address1,
         Road2 = address2,
         Corp = name,
@@ -388,7 +388,7 @@ namespace IxtaVik
         UserName = userName,
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
-        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         Salut = personSalutation,
         TelN = personMobile,
         TelP = personTelephone,
@@ -703,7 +703,7 @@ namespace IxtaVik
         TransactionMethodNumber = personRole,
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
-        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         BankAc = accountNum,
         Kontoverbindung = bankAccountFID,
         iBeznKontoverbdg = name,

@@ -353,7 +353,7 @@ namespace IxtaVik
         Receivable = personRoleFID,
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
-        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         Invoice_Cust_Amount = totalAmount,
         Invoice_Cust_ForeignValue = totalAmountFC,
         Invoice_Cust_ID = freeInvoiceNum,
@@ -368,6 +368,7 @@ namespace IxtaVik
         DdBetrag = remarks + 1,
         DdMwStBetrag = remarks + 2,
         DdSystemBetrag = remarks + 3,
+        HAS_BEEN_REMINDED = remarks + 4,
         #endregion
     }
 }

@@ -74,7 +74,7 @@ namespace IxtaVik
 		TellerIndiviual = Fremdwauhrung,
 
 		#region Aliasnamen (015_PELVATOR ATM-Import)
-		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 		Ueberweisungsan = IBAN,
 		SEPAUeberweisungsentw = SEPA,
 		SEPAUeberweisungsanw = SEPA,
@@ -85,6 +85,15 @@ namespace IxtaVik
 		Scheckanw = Manual,
 		Sonstige = Manual,
 		LZB = Manual,
+		TransferPayment = IBAN,
+		BankReference = QR,
+		Cash = Manual,
+		AccountPayment = ESR,
+		LastSchecksVouchers = LSV,
+		Check = Manual,
+		BillExchange = Manual,
+		BankAdvice = IBAN,
+		Debit = LSV,
 		#endregion
 	}
 

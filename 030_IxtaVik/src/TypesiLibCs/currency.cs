@@ -410,7 +410,7 @@ namespace IxtaVik
 		personNO = partyNum,
 
 		#region Aliasnamen (015_PELVATOR ATM-Import)
-		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 		Invoice_Cust_ID = partyNum,
 		Invoice_Cust_PayMethod = payMethodName,
 		Kontonr = partyNum,

@@ -150,7 +150,7 @@ namespace IxtaVik
 		AccountCurrencyFK = currencyFID,
 
 		#region Aliasnamen (015_PELVATOR ATM-Import)
-		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 		BankId = bankCode,
 		Kontonr = partyNum,
 		Konto_Sachsbearbeiter = accountCode,
@@ -341,7 +341,7 @@ namespace IxtaVik
 		payTermDays = dueDays,
 
 		#region Aliasnamen (015_PELVATOR ATM-Import)
-		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 		PayTerm_NetPayment = dueDays,
 		#endregion
 	}

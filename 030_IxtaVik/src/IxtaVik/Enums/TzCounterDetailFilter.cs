@@ -38,11 +38,14 @@ namespace IxtaVik
 		#endregion
 
 		#region Aliasnamen (015_PELVATOR ATM-Import)
-		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 		AccountNr = coaTreeViewFID,
 		CounterID = counterFID,
 		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
 		GroupRequired = state + 1,
+		cdCOAFID = counterFID,
+		cdCOAFF = coaTreeViewFID,
+		cdIsAdd = state,
 		#endregion
 	}
 }

@@ -49,7 +49,7 @@ namespace IxtaVik
 		#endregion
 
 		#region Aliasnamen (015_PELVATOR ATM-Import)
-		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 		Catalog = code,
 		CtryId = code,
 		#endregion

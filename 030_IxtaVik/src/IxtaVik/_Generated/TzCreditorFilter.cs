@@ -138,7 +138,7 @@ namespace IxtaVik
 		VatNumber = vatNumber,
 
 		#region Aliasnamen (015_PELVATOR ATM-Import)
-		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 		Creditor_VATIDNumber = vatNumber,
 		Creditor_VARef = ourCustomerNum,
 		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten

@@ -72,7 +72,7 @@ namespace IxtaVik
 		AdrNr = partyNum,
 
 		#region Aliasnamen (015_PELVATOR ATM-Import)
-		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 		Acc_ID = freePartyNum,
 		Adr_ID = partyNum,
 		AdrId = partyNum,

@@ -71,5 +71,12 @@ namespace IxtaVik
 		Party = PartyPerson,
 		ZPR_DEBITOR = DebtorPerson,
 		ZPR_CREDITOR = CreditorPerson,
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+		Partner = PartyPerson,
+		tzPersDebtor = DebtorPerson,
+		tzPersCreditor = CreditorPerson,
+		#endregion
 	}
 }

@@ -347,7 +347,7 @@ namespace IxtaVik
 		Quote = vatQuote,
 
 		#region Aliasnamen (015_PELVATOR ATM-Import)
-		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 		VATType = vatQuote,
 		Rate = exchangeRate,
 		BookingType = postingTypeFID,

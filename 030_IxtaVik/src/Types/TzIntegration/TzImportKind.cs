@@ -47,7 +47,7 @@ namespace IxtaVik
         ik_OverrideOnList = CUSTOM,
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
-        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         Init = FULL_CLIENT,
         GLInit = FISCAL_YEAR,
         Parameterized = CUSTOM,

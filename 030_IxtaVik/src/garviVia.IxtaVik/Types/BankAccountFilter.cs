@@ -136,7 +136,7 @@ namespace IxtaVik
         TADC_BNKA_SENDERID = senderID,
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
-        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         BankAccount = accountNum,
         IsPostGiro = bankAccountTypeFID,
         // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
@@ -263,7 +263,7 @@ namespace IxtaVik
         IsDefault = isDefault,
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
-        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         AccID = accountCode,
         BankID = bankCode,
         #endregion
@@ -278,7 +278,14 @@ namespace IxtaVik
         [TzLocalizationAttribute(531809, "PostalAccount", null)]
         PostalAccount = 2,
         [TzLocalizationAttribute(531808, "GLAccount", null)]
-        GLAccount = 3
+        GLAccount = 3,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        Cash = GLAccount,
+        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+        CreditCard = GLAccount + 1,
+        #endregion
     }
 
     #region TzBankAccountTypeFilter

@@ -583,7 +583,7 @@ namespace IxtaVik {
         tTransactionType = transactionTypeFID,
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
-        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         ValueDate = docDate,
         // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
         Group = rawId + 1,
@@ -1084,7 +1084,7 @@ namespace IxtaVik {
         Standard = Simple,
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
-        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         BatchEntered = Simple,
         BatchEnteredVAT = Compound,
         Unkown = None,
@@ -1092,6 +1092,9 @@ namespace IxtaVik {
         Multi = Compound,
         Korrekturposition_OP = Payment,
         PL_Div = Compound,
+        Glgeneral = Compound,
+        BillEntry = Simple,
+        OpPayment = Payment,
         #endregion
     }
     #endregion
@@ -1178,10 +1181,18 @@ namespace IxtaVik {
         cComment = Comment,
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
-        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         Item = Account,
         Aggregate = Result,
         Total = Counter,
+        AccCopy = AccountCopy,
+        eAccount = Account,
+        eAccountCopy = AccountCopy,
+        eAccountMirror = AccountMirror,
+        eComment = Comment,
+        eCounter = Counter,
+        eGroup = AccountGroup,
+        eResult = Result,
         #endregion
     }
     #endregion

@@ -58,11 +58,13 @@ namespace IxtaVik
         #endregion
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
-        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         RecID = accAreaID,
         NameA = name,
         // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
         Active = balanceOrNominal + 1,
+        afName = name,
+        afShowBalance = balanceOrNominal,
         #endregion
     }
     #endregion
@@ -214,7 +216,7 @@ namespace IxtaVik
         CcRequired = isCcRequired,
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
-        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         AccountNr = coaTreeViewFID,
         ExportGroupID = vatFID,
         VatId = vatFID,
@@ -435,7 +437,7 @@ namespace IxtaVik
         #endregion
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
-        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         CurrencySymbol = code,
         Description = name,
         AccID = code,
@@ -591,7 +593,7 @@ namespace IxtaVik
         ProfitAndLossStatementNegativ = Cost,
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
-        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         Undef = None,
         #endregion
     }

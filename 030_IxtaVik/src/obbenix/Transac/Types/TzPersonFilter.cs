@@ -50,7 +50,7 @@ namespace IxtaVik
 		AdrNr = partyNum,
 
 		#region Aliasnamen (015_PELVATOR ATM-Import)
-		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 		Adr_ID = partyNum,
 		Fremd_Person = partyNum,
 		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten

@@ -1072,7 +1072,7 @@ namespace IxtaVik
         ztLocLanguageList = LocLanguage,
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
-        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         Acc = Account,
         Plan = COATreeView,
         FCur = Currency,
@@ -1098,6 +1098,25 @@ namespace IxtaVik
         VatDialog = VATPeriod,
         CoaTreeViewInfo = COAView,
         ORIGINT_RW = IsDefault,
+        TB_CREDITOR = Creditor,
+        TB_DEBTOR = Debtor,
+        TB_INVOICE = Invoice,
+        TB_PARTY = Party,
+        TB_PAYMENT = Payment,
+        TB_PAYMENT_RUN = PaymentRun,
+        TB_PAY_METHOD = PayMethod,
+        TB_PERSON = Person,
+        TB_POSTING = Posting,
+        TB_TRANSACTION = Transaction,
+        TB_VAT = VAT,
+        TB_VAT_GROUP = VATGroup,
+        TB_VAT_GROUP_DETAIL = VATGroupDetail,
+        TB_VAT_PERIOD = VATPeriod,
+        TB_VAT_PERIOD_GROUP = VATPeriodGroup,
+        TB_VAT_RATE = VATRate,
+        dlatCOATreeView = COATreeView,
+        dlatCounterDetail = CounterDetail,
+        t077AccountArea = AccountArea,
         #endregion
     };
 }

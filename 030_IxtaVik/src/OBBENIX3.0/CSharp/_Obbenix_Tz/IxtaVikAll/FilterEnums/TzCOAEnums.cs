@@ -65,8 +65,9 @@ namespace IxtaVik
         #endregion
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
-        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         IsCompanyCOA = isMaster,
+        coaYear = creationDate,
         #endregion
     }
     //---------------------------------------------------------------------------
@@ -369,7 +370,7 @@ namespace IxtaVik
         cCode = code,
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
-        // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         COAItemType = type,
         ModulType = accAreaFID,
         Kind = type,
@@ -385,6 +386,19 @@ namespace IxtaVik
         PreviousSiblingID = modifyDate + 3,
         TreeInfoID = modifyDate + 4,
         PrevID = PreviousSiblingID,
+        ctAccountAreaFID = accAreaFID,
+        ctCode = code,
+        ctCompareFID = compareFID,
+        ctIsCredit = isCredit,
+        ctIsInvisible = isInvisible,
+        ctLinesBefore = linesBefore,
+        ctName2 = name,
+        ctName2Info = name2,
+        ctName2UsageFormular = name2usage,
+        ctNoAccBalance = noAccBalance,
+        ctPageBefore = pageBefore,
+        ctRemark = remarks,
+        ctType = type,
         #endregion
     }
     //---------------------------------------------------------------------------

@@ -205,7 +205,7 @@ namespace IxtaVik
 		#endregion
 
 		#region Aliasnamen (015_PELVATOR ATM-Import)
-		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 		Bezeichnung = name,
 		VonDatum = dateFrom,
 		BisDatum = dateUntil,

@@ -504,10 +504,7 @@ namespace IxtaVik
         VATIdION = vatCode,
         VATIFAcctIDION = vatAccountCode,
         CompanyAddressID = partyFID,
-        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-        UnknownIION = generatedVatRate + 1,
-        Group = generatedVatRate + 2,
-        MkstBytes = generatedVatRate + 3,
+        UnknownIION = costCenterCode,
         #endregion
     }
 

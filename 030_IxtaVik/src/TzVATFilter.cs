@@ -52,13 +52,10 @@ namespace IxtaVik {
 		TaxISOCountry = code,
 		TaxISOCountryName = description,
 		VatPosCurEx = isInclusive,
-		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-		Swissrounding = isInclusive + 1,
 		BarCode = code,
 		VATCode = code,
 		VATText = description,
 		VATType = isInclusive,
-		VATExcemption = isInclusive + 2,
 		Name = description,
 		#endregion
 	}
@@ -143,10 +140,6 @@ namespace IxtaVik {
 		TaxKindMnID = isInputTax,
 		VATRate = rate,
 		VATVATPeriodFID = vatPeriodFID,
-		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-		VATFromGross = dateFrom + 1,
-		VATTaxableBase = dateFrom + 2,
-		VATCodeInvoice = dateFrom + 3,
 		#endregion
 	}
 }

@@ -504,20 +504,7 @@ namespace ATM
                 tablePerson.Rows.Add(partyRow);
             }
 
-            if (row[TzPartyFrnFilter.BirthPlace].Assigned)
-            {
-                partyRow[TzPersonFilter.BirthPlace].Value = row[TzPartyFrnFilter.BirthPlace].Value;
-            }
-
-            if (row[TzPartyFrnFilter.BirthDate].Assigned)
-            {
-                partyRow[TzPersonFilter.BirthDate].Value = row[TzPartyFrnFilter.BirthDate].Value;
-            }
-
-            if (row[TzPartyFrnFilter.Nationality].Assigned)
-            {
-                partyRow[TzPersonFilter.Nationality].Value = row[TzPartyFrnFilter.Nationality].Value;
-            }
+            // Geburtsort, Geburtsdatum und Nationalität der Person: Obbenix hat dafür keine Spalten
         }
     }
 

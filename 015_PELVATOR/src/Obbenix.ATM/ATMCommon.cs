@@ -47,7 +47,7 @@ namespace ATM
         /// <summary>
         /// Bank code.
         /// </summary>
-		[TAFFieldAttribute(IxtaVik.TzBankAccountFilter.BankCode, typeof(string))]
+		[TAFFieldAttribute(typeof(string))]
 		BnkNr, 
         /// <summary>
         /// Bank account type.
@@ -80,7 +80,7 @@ namespace ATM
 		Date, 
 		[TAFFieldAttribute(typeof(int), "Flag")] 
 		Flags, 
-        [TAFFieldAttribute(IxtaVik.TzPostingFrnFilter.MkstBytes, typeof(string))]  
+        [TAFFieldAttribute(typeof(string))]  
 		MkKstB, 
 		[TAFFieldAttribute(typeof(int))] 
 		MkTxB,
@@ -124,7 +124,7 @@ namespace ATM
 		ValTx,
         [TAFFieldAttribute(IxtaVik.TzPostingFrnFilter.ID, typeof(long), "Blg")] 
 		BlgNr,
-        [TAFFieldAttribute(IxtaVik.TzPostingFrnFilter.Group, typeof(string))] 
+        [TAFFieldAttribute(typeof(string))] 
 		Grp,
         [TAFFieldAttribute(typeof(int), "MTyp")] 
 		MType, 
@@ -140,7 +140,7 @@ namespace ATM
 		BlgNr = 0,
 		[TAFFieldAttribute(typeof(long))]
 		GFNr,
-        [TAFFieldAttribute(IxtaVik.TzTransactionFilter.Group, typeof(string))]
+        [TAFFieldAttribute(typeof(string))]
 		Grp, 
         [TAFFieldAttribute(IxtaVik.TzTransactionFilter.PostingDate, typeof(DateTime), "Datum")]
 		Date,

@@ -42,11 +42,11 @@ namespace ATM
 		MBdg,
 		[TAFFieldAttribute(IxtaVik.TzAccountFrnFilter.MonthBudget2FC, typeof(decimal))]
 		MBdg2,
-		[TAFFieldAttribute(IxtaVik.TzAccountFrnFilter.MonthCreditFC, typeof(decimal))]
+		[TAFFieldAttribute(typeof(decimal))]
 		MCdt,
-		[TAFFieldAttribute(IxtaVik.TzAccountFrnFilter.MonthDebitFC, typeof(decimal))]
+		[TAFFieldAttribute(typeof(decimal))]
 		MDbt,
-		[TAFFieldAttribute(IxtaVik.TzAccountFilter.MonthBalanceRolloverFC, typeof(decimal))]
+		[TAFFieldAttribute(typeof(decimal))]
 		MFwd,
 		[TAFFieldAttribute(IxtaVik.TzAccountFrnFilter.PrvBalanceMonthFC, typeof(decimal))]
 		MPrv,
@@ -95,7 +95,7 @@ namespace ATM
     /// <summary>
     ///  Business Partner address TAF data fields.
     /// </summary>
-    public enum TAFAdrEnum	{   [TAFFieldAttribute(IxtaVik.TzPartyFilter.CountryCode, typeof(string))]
+    public enum TAFAdrEnum	{   [TAFFieldAttribute(typeof(string))]
 		                        ACode = 0,
                       		    /// <summary>
                       		    /// Primary key.

@@ -110,7 +110,7 @@ namespace IxtaVik
       PersonOKK = personRoleFID,
 
       #region Aliasnamen (015_PELVATOR ATM-Import)
-      // Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
+      // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
       PERSON_FAMILY_NAME = lastName,
       PERSON_FORM_OF_ADDRESS = salutation,
       PERSON_ACADEMIC_DEGREE = title,
@@ -119,10 +119,6 @@ namespace IxtaVik
       Prv_Zus = telephone,
       Bill_Zus = mobile,
       Person_Parent_ID = partyFID,
-      // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-      BirthDate = salutation + 1,
-      BirthPlace = salutation + 2,
-      Nationality = salutation + 3,
       #endregion
    };
 }

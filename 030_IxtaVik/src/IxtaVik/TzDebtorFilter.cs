@@ -97,9 +97,7 @@ namespace IxtaVik
 
 		#region Aliasnamen (015_PELVATOR ATM-Import)
 		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
-		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-		Debitor_VATIDNumber = modifyDate + 1,
-		SteuerId = modifyDate + 2,
+		SteuerId = accountFID,
 		#endregion
 	}
 
@@ -159,8 +157,6 @@ namespace IxtaVik
 		Fremdzahlungsziel = payTermCode,
 		Frn_Steuercode = contraAccountCode,
 		DiA_Account_No = contraAccountCode,
-		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-		Pay_Address = isHavePerson + 1,
 		#endregion
 	}
 }

@@ -234,8 +234,6 @@ namespace IxtaVik
         TelB = telephone,
         TelF = telefax,
         FirstName = line1,
-        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-        CountryCode = lei + 1,
         #endregion
     }
 
@@ -392,10 +390,6 @@ namespace IxtaVik
         Salut = personSalutation,
         TelN = personMobile,
         TelP = personTelephone,
-        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-        BirthDate = partyNumString + 1,
-        BirthPlace = partyNumString + 2,
-        Nationality = partyNumString + 3,
         #endregion
     }
 
@@ -707,8 +701,7 @@ namespace IxtaVik
         BankAc = accountNum,
         Kontoverbindung = bankAccountFID,
         iBeznKontoverbdg = name,
-        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-        Seriennummer = dateOfSigning + 1,
+        Seriennummer = personRole,
         #endregion
     }
 

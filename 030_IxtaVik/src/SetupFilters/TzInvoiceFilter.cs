@@ -364,11 +364,9 @@ namespace IxtaVik
         Loc_Wert = totalAmount,
         Frn_Wert = totalAmountFC,
         PosSoll = personRoleFID,
-        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-        DdBetrag = remarks + 1,
-        DdMwStBetrag = remarks + 2,
-        DdSystemBetrag = remarks + 3,
-        HAS_BEEN_REMINDED = remarks + 4,
+        DdBetrag = totalAmount,
+        DdMwStBetrag = totalAmountFC,
+        DdSystemBetrag = exchangeRate,
         #endregion
     }
 }

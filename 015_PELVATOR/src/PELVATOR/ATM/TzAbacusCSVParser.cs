@@ -195,7 +195,7 @@ namespace ATM
                                     isBalance = (accResultType == 1 || (accResultType >= 3 && accResultType <= 5));
                                 }
 
-                                drCoaTreeViewItem[TzCOATreeViewFilter.IsNominal].Value = !isBalance;
+                                // Bilanz oder Erfolgsrechnung: Obbenix hat dafür keine Spalte beim Element, es gilt der Kontobereich (ModulType)
                                 drCoaTreeViewItem[TzCOATreeViewFrnFilter.COAType].Value = currencyName;
 
                                 List<TzDataRow> listCounter = new List<TzDataRow>();
@@ -206,7 +206,7 @@ namespace ATM
 
                                     if (counters.Count == 0)// first counter item
                                     {
-                                        drCounter[TzCounterDetailFilter.GroupRequired].Value = true;
+                                        // Gruppe erforderlich: Obbenix hat dafür keine Spalte
                                     }
                                     else
                                     {
@@ -219,10 +219,12 @@ namespace ATM
                                             }
                                             counters.Clear();
 
-                                            drCounter[TzCounterDetailFilter.GroupRequired].Value = true;
+                                            // Gruppe erforderlich: Obbenix hat dafür keine Spalte
                                         }
                                         else
-                                            drCounter[TzCounterDetailFilter.GroupRequired].Value = false;
+                                        {
+                                            // Gruppe erforderlich: Obbenix hat dafür keine Spalte
+                                        }
                                     }
 
                                     counters.Add(drCounter);
@@ -317,7 +319,7 @@ namespace ATM
 
                                     if ((salesTaxCode != null) && (salesTaxCode.Length > 0))
                                     {
-                                        DrAccount[TzAccountFilter.NoAutoVAT].Value = salesTaxCode == "1";
+                                        // keine automatische MWST: Obbenix hat dafür keine Spalte
                                     }
 
                                     drCoaTreeViewItem[TzCOATreeViewFrnFilter.AccountType].Value = accType;
@@ -1025,12 +1027,12 @@ namespace ATM
                 {
                     if (item[TzCOATreeViewFilter.ModulType].IntValue == balanceAccAcreaID)
                     {
-                        item[TzCOATreeViewFilter.PreviousSiblingID].Value = previousBalanceAccount;
+                        // vorheriges Element der Ebene: Obbenix hat dafür keine Spalte, die Reihenfolge ergibt sich aus den IDs
                         previousBalanceAccount = item.ID;
                     }
                     else
                     {
-                        item[TzCOATreeViewFilter.PreviousSiblingID].Value = previousNominalAccount;
+                        // vorheriges Element der Ebene: Obbenix hat dafür keine Spalte, die Reihenfolge ergibt sich aus den IDs
                         previousNominalAccount = item.ID;
                     }
                 }
@@ -1091,7 +1093,7 @@ namespace ATM
                 CheckGroupCode(drParentGroup, dictAccAreaByCodeLevel);
                 CheckGroupCode(child, dictAccAreaByCodeLevel);
 
-                child[TzCOATreeViewFilter.PreviousSiblingID].Value = prevChildID;
+                // vorheriges Element der Ebene: Obbenix hat dafür keine Spalte, die Reihenfolge ergibt sich aus den IDs
 
                 if (child[TzCOATreeViewFrnFilter.skip].BooleanValue == false)
 

@@ -122,7 +122,8 @@ namespace ATM
                         VATQuote = this[TAFBkEnum.Quote].DecValue;
                     row[TzPostingFilter.VATQuote].Value = VATQuote;
 
-                    vatSwissRounded = taxObj.row[TzVATFilter.Swissrounding].BooleanValue;
+                    // Schweizer Rundung der MWST (Obbenix hat dafür keine Spalte beim MWST-Code: sie gilt für den ganzen Mandanten)
+                    vatSwissRounded = Parser.isVATSwissRounded;
                 }
                 else
                 {
@@ -133,7 +134,8 @@ namespace ATM
                         {
                             VATRate = taxRow[TzVATFrnFilter.SatzProzent].DecimalValue;
                             VATQuote = taxRow[TzVATFrnFilter.QuoteProzent].DecimalValue;
-                            vatSwissRounded = taxRow[TzVATFilter.Swissrounding].BooleanValue;
+                            // Schweizer Rundung der MWST (Obbenix hat dafür keine Spalte beim MWST-Code: sie gilt für den ganzen Mandanten)
+                            vatSwissRounded = Parser.isVATSwissRounded;
 
                             row[TzPostingFilter.VATID].Value = taxRow.ID;
                             row[TzPostingFilter.VATRate].Value = VATRate;
@@ -226,7 +228,7 @@ namespace ATM
             row[TzPostingFrnFilter.Debit].Value = row[TzPostingFilter.DebitMY].DecimalValue + row[TzPostingFilter.DebitVATAmountMY].DecimalValue;
             row[TzPostingFrnFilter.DebitFC].Value = row[TzPostingFilter.DebitFC].DecimalValue + row[TzPostingFilter.DebitVATAmountFC].DecimalValue;
             row[TzPostingFilter.IsDebit].Value = !this[TAFBkEnum.Type].BoolValue;
-            row[TzPostingFilter.BookingItemTT].Value = vatSwissRounded;
+            // Rundung der Buchung: Obbenix hat dafür keine Spalte, die Buchung rechnet mit der Rundung des Mandanten
             string invoiceNumber = this[TAFBkEnum.OpId].StrValue;
             if (!string.IsNullOrEmpty(invoiceNumber))
             {

@@ -41,8 +41,6 @@ namespace IxtaVik
 		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 		AccountNr = coaTreeViewFID,
 		CounterID = counterFID,
-		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-		GroupRequired = state + 1,
 		cdCOAFID = counterFID,
 		cdCOAFF = coaTreeViewFID,
 		cdIsAdd = state,

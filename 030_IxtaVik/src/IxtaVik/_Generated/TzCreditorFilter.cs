@@ -141,8 +141,7 @@ namespace IxtaVik
 		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 		Creditor_VATIDNumber = vatNumber,
 		Creditor_VARef = ourCustomerNum,
-		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-		SteuerId = billerID + 1,
+		SteuerId = accountFID,
 		#endregion
 	}
 }

@@ -82,8 +82,6 @@ namespace IxtaVik
 		Fremdzahlungsziel = payTermCode,
 		Frn_Steuercode = contraAccountCode,
 		KrA_Account_No = contraAccountCode,
-		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-		Pay_Address = isHavePerson + 1,
 		#endregion
 	}
 }

@@ -361,9 +361,7 @@ namespace IxtaVik
 		NetValue = amount,
 		TaxValue = vatAmount,
 		TxtMarker = freeCode,
-		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-		UnknownID = postingIndex + 1,
-		BookingItemTT = postingIndex + 2,
+		UnknownID = costCenterFID,
 		#endregion
 	}
 }

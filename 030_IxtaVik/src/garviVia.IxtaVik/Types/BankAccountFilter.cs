@@ -139,8 +139,6 @@ namespace IxtaVik
         // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         BankAccount = accountNum,
         IsPostGiro = bankAccountTypeFID,
-        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-        BankCode = publicSettings + 1,
         #endregion
     }
     #endregion
@@ -283,8 +281,7 @@ namespace IxtaVik
         #region Aliasnamen (015_PELVATOR ATM-Import)
         // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         Cash = GLAccount,
-        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-        CreditCard = GLAccount + 1,
+        CreditCard = BankAccount,
         #endregion
     }
 

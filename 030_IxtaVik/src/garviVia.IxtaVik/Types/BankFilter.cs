@@ -89,12 +89,6 @@ namespace IxtaVik
         bfZipCode = zipCode,
         TADC_BK_ZIP = zipCode,
         ZipCode = zipCode,
-
-        #region Aliasnamen (015_PELVATOR ATM-Import)
-        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
-        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-        UnassignedBusinessPartner = countryFID + 1,
-        #endregion
     }
     #endregion
 

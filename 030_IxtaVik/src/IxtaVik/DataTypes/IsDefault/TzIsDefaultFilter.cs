@@ -291,9 +291,6 @@ namespace IxtaVik
 				// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 				CurId = defCurrencyFID,
 				BuchID = defCurrencyFID,
-				// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-				DefaultCompany = defRevenueAccountFID + 1,
-				Default_00 = defRevenueAccountFID + 2,
 				#endregion
 	}
 }

@@ -585,8 +585,6 @@ namespace IxtaVik {
         #region Aliasnamen (015_PELVATOR ATM-Import)
         // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         ValueDate = docDate,
-        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-        Group = rawId + 1,
         #endregion
     }
     #endregion

@@ -61,8 +61,6 @@ namespace IxtaVik
         // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         RecID = accAreaID,
         NameA = name,
-        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-        Active = balanceOrNominal + 1,
         afName = name,
         afShowBalance = balanceOrNominal,
         #endregion
@@ -226,9 +224,6 @@ namespace IxtaVik
         BalanceRolloverFC = startingBalanceFC,
         // Konten 1000-1080 (flüssige Mittel) im Standard-TAF
         BSRelevance = isMoneyAcc,
-        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-        MonthBalanceRolloverFC = syncTemplate + 1,
-        NoAutoVAT = syncTemplate + 2,
         #endregion
     }
     [TzSetupTable(TzTable.Account,true)]
@@ -456,9 +451,6 @@ namespace IxtaVik
         MonthBudgetFC = budgetAmount,
         MonthBudget2FC = budgetAmount2,
         PrvBalanceMonthFC = previousBalance,
-        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-        MonthCreditFC = balanceCFFC + 1,
-        MonthDebitFC = balanceCFFC + 2,
         #endregion
     }
     public enum TzAccountDataView

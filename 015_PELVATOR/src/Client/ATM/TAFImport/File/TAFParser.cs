@@ -523,8 +523,7 @@ namespace ATM
                 TzDataRow isDefaultsRow = tableIsDefaults.NewRow();
 
                 isDefaultsRow.ID = 1;
-                isDefaultsRow[TzIsDefaultFilter.DefaultCompany].Value = -1;
-                isDefaultsRow[TzIsDefaultFilter.Default_00].Value = -1;
+                // Standardfirma und Standard 00: Obbenix hat dafür keine Spalte
                 isDefaultsRow[TzIsDefaultFilter.ClientFID].Value = this.clientFID;
                 tableIsDefaults.Rows.Add(isDefaultsRow);
             }
@@ -869,7 +868,7 @@ namespace ATM
                                 TzDataRow bankRow = new TzDataRow(row);
                                 int key = this.NewID();
                                 bankRow[TzBankFilter.FID].Value = key;
-                                bankRow[TzBankFilter.UnassignedBusinessPartner].Value = -1;
+                                // Geschäftspartner der Bank: Obbenix hat dafür keine Spalte
                                 this.hashBanks.Add(bankRow[TzBankFilter.Norm].StringTrimValue, key);
                                 InsertRow(bankRow);
                             }
@@ -904,7 +903,7 @@ namespace ATM
                                             TzDataRow bankRow = new TzDataRow(row);
                                             int key = this.NewID();
                                             bankRow[TzBankFilter.FID].Value = key;
-                                            bankRow[TzBankFilter.UnassignedBusinessPartner].Value = -1;
+                                            // Geschäftspartner der Bank: Obbenix hat dafür keine Spalte
                                             this.hashBanks.Add(bankRow[TzBankFilter.Norm].StringTrimValue, key);
                                             InsertRow(bankRow);
                                         }

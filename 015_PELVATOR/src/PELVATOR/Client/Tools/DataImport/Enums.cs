@@ -25,7 +25,7 @@ namespace ATM
                             row = new IxtaVik.TzDataRow(IxtaVik.TzTable.RegAccArea);
                             row[IxtaVik.TzAccountAreaFilter.RecID].Value = ID;
                             row[IxtaVik.TzAccountAreaFilter.NameA].Value = this[TAFPlanEnum.Text].StrValue;
-                            row[IxtaVik.TzAccountAreaFilter.Active].Value = !active;
+                            // sichtbar/aktiv: Obbenix hat dafür keine Spalte beim Kontobereich
                             return;
                         }
                         else if (this[TAFPlanEnum.Type2].IntValue == 2) // group
@@ -33,7 +33,7 @@ namespace ATM
                             row = new IxtaVik.TzDataRow(IxtaVik.TzTable.RegAccArea);
                             row[IxtaVik.TzAccountAreaFilter.RecID].Value = ID;
                             row[IxtaVik.TzAccountAreaFilter.NameA].Value = this[TAFPlanEnum.Text].StrValue;
-                            row[IxtaVik.TzAccountAreaFilter.Active].Value = !active;
+                            // sichtbar/aktiv: Obbenix hat dafür keine Spalte beim Kontobereich
                             return;
                         }
                         else
@@ -65,7 +65,7 @@ namespace ATM
             }
 
             row[IxtaVik.TzCOATreeViewFilter.ID].Value = ID;
-            row[IxtaVik.TzCOATreeViewFilter.Active].Value = active;
+            row[IxtaVik.TzCOATreeViewFilter.isInvisible].Value = !active;
 
             TAFPlanObject groupObj = null;
             TAFPlanObject prevObj = null;
@@ -84,14 +84,7 @@ namespace ATM
                     row[IxtaVik.TzCOATreeViewFilter.GroupID].Value = groupObj.ID;
                 }
 
-                if (prevObj == null)
-                {
-                    row[IxtaVik.TzCOATreeViewFilter.PrevID].Value = 0; // empty
-                }
-                else
-                {
-                    row[IxtaVik.TzCOATreeViewFilter.PrevID].Value = prevObj.ID;
-                }
+                // vorheriges Element der Ebene: Obbenix hat dafür keine Spalte, die Reihenfolge ergibt sich aus den IDs
             }
             else
             {

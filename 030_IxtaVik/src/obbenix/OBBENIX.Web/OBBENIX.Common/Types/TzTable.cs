@@ -1096,7 +1096,7 @@ namespace IxtaVik
         Globus_MwStIFPeriode = VATPeriod,
         TAFImportSettings = VAT,
         VatDialog = VATPeriod,
-        CoaTreeViewInfo = COAView,
+        CoaTreeViewInfo = COA,
         ORIGINT_RW = IsDefault,
         TB_CREDITOR = Creditor,
         TB_DEBTOR = Debtor,

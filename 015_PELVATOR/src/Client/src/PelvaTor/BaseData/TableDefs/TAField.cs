@@ -324,13 +324,13 @@ namespace ATM
         PkKey =  30,
         [TAFField(null, typeof(string))]
         Sort =  31,
-        [TAFField(TzDebtorFilter.Debitor_VATIDNumber, typeof(string))]
+        [TAFField(null, typeof(string))]
         Text =  32,
         [TAFField(null, typeof(string))]
         VAcc =  33,
         [TAFField(null, typeof(int))]
         WrnLk =  34,
-        [TAFField(TzDebtorFrnFilter.Pay_Address, typeof(string))]
+        [TAFField(null, typeof(string))]
         ZabId =  35,
     } // TAFPKdEnum
     #pragma warning restore 1591
@@ -413,7 +413,7 @@ namespace ATM
         VAcc =  33,
         [TAFField(null, typeof(int))]
         WrnLk =  34,
-        [TAFField(TzCreditorFrnFilter.Pay_Address, typeof(string))]
+        [TAFField(null, typeof(string))]
         ZabId =  35,
     } // TAFPKkEnum
     #pragma warning restore 1591

@@ -380,12 +380,6 @@ namespace IxtaVik
         COATreeView_Account = code,
         COATreeView_AccountText = name,
         COATreeView_AccountText2 = name2,
-        // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-        Active = modifyDate + 1,
-        IsNominal = modifyDate + 2,
-        PreviousSiblingID = modifyDate + 3,
-        TreeInfoID = modifyDate + 4,
-        PrevID = PreviousSiblingID,
         ctAccountAreaFID = accAreaFID,
         ctCode = code,
         ctCompareFID = compareFID,
@@ -399,6 +393,7 @@ namespace IxtaVik
         ctPageBefore = pageBefore,
         ctRemark = remarks,
         ctType = type,
+        TreeInfoID = coaFID,
         #endregion
     }
     //---------------------------------------------------------------------------

@@ -1183,7 +1183,6 @@ namespace IxtaVik {
         Item = Account,
         Aggregate = Result,
         Total = Counter,
-        AccCopy = AccountCopy,
         eAccount = Account,
         eAccountCopy = AccountCopy,
         eAccountMirror = AccountMirror,

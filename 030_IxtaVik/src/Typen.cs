@@ -391,12 +391,9 @@ namespace IxtaVik
         invoiceAccountNumber = invocieAccountCode,
         invoiceAccountFID = invocieAccountFID,
         FrnTotalAmount = invoiceAmount,
-        POS_INVAMOUNT = invoiceAmount,
         POS_INVCUR_CURCODE = invoiceCurrencyCode,
         POS_INVCUR_ID = invoiceCurrencyFID,
         POS_INVDATE = invoiceDate,
-        POS_INVNO = invoiceNum,
-        POS_INVEXCH = invoiceRate,
         StatusIsPosted = isConfirmed,
         DeletedYN = isDeleted,
         POS_DAT_DELETED = isDeleted,
@@ -508,6 +505,26 @@ namespace IxtaVik
         UnknownIION = generatedVatRate + 1,
         Group = generatedVatRate + 2,
         MkstBytes = generatedVatRate + 3,
+        #endregion
+
+        #region Aliasnamen (009 PostingFinder der MWST-Rechner)
+        // Bedeutung aus PostingFinder.MapPostings/MapInvoice: Vat(Id, Code), Posting(..., docNum),
+        // Invoice(Id, Nummer, freie Nummer, Text, Rolle, Party(Nummer, freie Nummer), Datum, Total, Total FW,
+        // Currency(Id, Code, Einheit), Kurs, Vat(Id, Code)), Currency des Kontos (Id, Code, Einheit)
+        POS_VATNAME = vatCode,
+        POS_BIT_PriceIncl = docNum,
+        POS_INVTYPE = invoiceNum,
+        POS_INVVAT_NR = freeInvoiceNum,
+        POS_INVNO = invoiceText,
+        POS_CASEACCSTATUS = partyNum,
+        POS_CASEACCDATE = freePartyNum,
+        POS_INVAMOUNT_BASIS = invoiceAmount,
+        POS_INVAMOUNT = invoiceAmountFC,
+        POS_INVEXCH = invoiceCurrencyUnit,
+        POS_INVCURRENCY_TO_BASE = invoiceRate,
+        POS_INVCREDIT_FROM = invoiceVATFID,
+        POS_INVCREDIT_TO = invoiceVATCode,
+        POS_ACCCURRENCYFACT = currencyUnit,
         #endregion
     }
 

@@ -247,7 +247,6 @@ namespace IxtaVik
 		tPostingVATAccountFID = vatAccountFID,
 		TVATCodeAccountFID = vatAccountFID,
 		AmountVat = vatAmount,
-		POS_VAT_CALC_VAL = vatAmount,
 		tPostingVATAmount = vatAmount,
 		VATLocalValue = vatAmount,
 		AmountVatInTransCurrency = vatFcAmount,
@@ -364,6 +363,14 @@ namespace IxtaVik
 		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
 		UnknownID = postingIndex + 1,
 		BookingItemTT = postingIndex + 2,
+		#endregion
+
+		#region Aliasnamen (009 PostingFinder der MWST-Rechner)
+		// Bedeutung aus PostingFinder.MapPostings: Amount(Betrag, MWST-Betrag, Rate(Satz, Quote)), Posting(..., isDebit, ...)
+		POS_AMOUNT_BASIS = vatAmount,
+		POS_AMOUNT_BASIS_CUR = vatFcAmount,
+		POS_VAT_CALC_VAL = vatQuote,
+		POS_IS_VATCALC = isDebit,
 		#endregion
 	}
 }

@@ -50,7 +50,7 @@ namespace IxtaVik
 
 		private int _splitPosition;
 		private int _splitLength;
-		private ArrayList _splitList;
+		private IList _splitList;
 		private readonly int _splitCount = 10240;
 
 		public bool catchExceptions = true;
@@ -1685,7 +1685,7 @@ namespace IxtaVik
 			return this.err;
 		}
 
-        TzCommandError dbSelectSplit_local(out TzDataTable dt, ArrayList list, bool isDistinct)
+        TzCommandError dbSelectSplit_local(out TzDataTable dt, IList list, bool isDistinct)
         {
             dt = null;
             try
@@ -1723,7 +1723,7 @@ namespace IxtaVik
             }
         }
 
-        public TzCommandError dbSelectSplit(out TzDataTable dt, ArrayList list, bool isDistinct = false)
+        public TzCommandError dbSelectSplit(out TzDataTable dt, IList list, bool isDistinct = false)
         {
             dt = null;
             int splitCount = list.Count / _splitCount + 1;

@@ -345,26 +345,6 @@ namespace IxtaVik
 		QUOTE = vatQuote,
 		Quote = vatQuote,
 
-		#region Aliasnamen (015_PELVATOR ATM-Import)
-		// Namen, unter denen die ATM-Konverter von 015_PELVATOR die Werte ansprechen
-		VATType = vatQuote,
-		Rate = exchangeRate,
-		BookingType = postingTypeFID,
-		DebitAccID = accountFID,
-		CreditAccID = contraAccountFID,
-		DebitMY = amount,
-		DebitFC = fcAmount,
-		DebitVATAmountMY = vatAmount,
-		DebitVATAmountFC = vatFcAmount,
-		CurrencyValue = fcAmount,
-		NetValue = amount,
-		TaxValue = vatAmount,
-		TxtMarker = freeCode,
-		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
-		UnknownID = postingIndex + 1,
-		BookingItemTT = postingIndex + 2,
-		#endregion
-
 		#region Aliasnamen (009 PostingFinder der MWST-Rechner)
 		// Bedeutung aus PostingFinder.MapPostings: Amount(Betrag, MWST-Betrag, Rate(Satz, Quote)), Posting(..., isDebit, ...)
 		POS_AMOUNT_BASIS = vatAmount,

@@ -129,6 +129,8 @@ static class Translator
 
 	#region CREATE TABLE / INDEX
 	static readonly HashSet<string> TextTypes = new(StringComparer.OrdinalIgnoreCase) { "char", "varchar", "nchar", "nvarchar", "text", "ntext", "sysname" };
+	// uniqueidentifier steht als Text; SQL Server vergleicht ihn mit einem Text-Literal als GUID, ohne Rücksicht auf Gross/Klein
+	// ([invoiceFID] IN ('ca15130d-...') trifft den gespeicherten Wert 'CA15130D-...'): dieselbe Sortierfolge wie Text
 
 	static void CreateTable(List<Tok> t)
 	{
@@ -165,7 +167,7 @@ static class Translator
 				continue;
 			}
 			if (!it[0].Is("CONSTRAINT") && !it[0].Is("PRIMARY") && !it[0].Is("UNIQUE") && !it[0].Is("FOREIGN") && !it[0].Is("CHECK") && it.Count > 1
-				&& it[1].IsName && TextTypes.Contains(it[1].Name) && !it.Any(x => x.Is("COLLATE")))
+				&& it[1].IsName && (TextTypes.Contains(it[1].Name) || string.Equals(it[1].Name, "uniqueidentifier", StringComparison.OrdinalIgnoreCase)) && !it.Any(x => x.Is("COLLATE")))
 			{
 				int at = 2;
 				if (at < it.Count && it[at].IsSym("(")) at = Match(it, at) + 1;

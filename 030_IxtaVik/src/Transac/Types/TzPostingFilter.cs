@@ -247,7 +247,6 @@ namespace IxtaVik
 		tPostingVATAccountFID = vatAccountFID,
 		TVATCodeAccountFID = vatAccountFID,
 		AmountVat = vatAmount,
-		POS_VAT_CALC_VAL = vatAmount,
 		tPostingVATAmount = vatAmount,
 		VATLocalValue = vatAmount,
 		AmountVatInTransCurrency = vatFcAmount,
@@ -362,6 +361,12 @@ namespace IxtaVik
 		TaxValue = vatAmount,
 		TxtMarker = freeCode,
 		UnknownID = costCenterFID,
+		#region Aliasnamen (009 PostingFinder der MWST-Rechner)
+		// Bedeutung aus PostingFinder.MapPostings: Amount(Betrag, MWST-Betrag, Rate(Satz, Quote)), Posting(..., isDebit, ...)
+		POS_AMOUNT_BASIS = vatAmount,
+		POS_AMOUNT_BASIS_CUR = vatFcAmount,
+		POS_VAT_CALC_VAL = vatQuote,
+		POS_IS_VATCALC = isDebit,
 		#endregion
 	}
 }

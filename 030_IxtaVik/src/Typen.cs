@@ -502,6 +502,8 @@ namespace IxtaVik
         VATIFAcctIDION = vatAccountCode,
         CompanyAddressID = partyFID,
         UnknownIION = costCenterCode,
+        #endregion
+
         #region Aliasnamen (009 PostingFinder der MWST-Rechner)
         // Bedeutung aus PostingFinder.MapPostings/MapInvoice: Vat(Id, Code), Posting(..., docNum),
         // Invoice(Id, Nummer, freie Nummer, Text, Rolle, Party(Nummer, freie Nummer), Datum, Total, Total FW,

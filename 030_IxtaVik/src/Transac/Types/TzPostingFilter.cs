@@ -361,6 +361,8 @@ namespace IxtaVik
 		TaxValue = vatAmount,
 		TxtMarker = freeCode,
 		UnknownID = costCenterFID,
+		#endregion
+
 		#region Aliasnamen (009 PostingFinder der MWST-Rechner)
 		// Bedeutung aus PostingFinder.MapPostings: Amount(Betrag, MWST-Betrag, Rate(Satz, Quote)), Posting(..., isDebit, ...)
 		POS_AMOUNT_BASIS = vatAmount,

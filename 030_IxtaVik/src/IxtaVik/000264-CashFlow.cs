@@ -589,6 +589,15 @@ namespace IxtaVik
         StandingOrderList = StandingOrder,
         Receivable_Payment_Orders = ReceivablesPaymentOrder,
         dvPayablesOrder = PayablesPaymentOrder,
+        // Namen, unter denen das Hauptfenster (015 TzClientUI) die Seiten der Debitoren und Kreditoren anlegt
+        DebtorInvoice = ReceivablesInvoice,
+        DebtorManualPayment = ReceivablesManualPayment,
+        DebtorPaymentRun = ReceivablesPaymentRun,
+        DebtorPaymentOrder = ReceivablesPaymentOrder,
+        CreditorInvoice = PayablesInvoice,
+        CreditorManualPayment = PayablesManualPayment,
+        CreditorPaymentRun = PayablesPaymentRun,
+        CreditorPaymentOrder = PayablesPaymentOrder,
     };
 
     // **************************************************

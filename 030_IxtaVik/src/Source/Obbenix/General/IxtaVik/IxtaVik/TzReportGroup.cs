@@ -67,5 +67,14 @@ namespace IxtaVik
         Views = COA,
         // alle Gruppen (TzReportsManager.SelectReportList)
         ReportGroup = ALL,
+        // Namen, unter denen das Hauptfenster (015 TzClientUI) die Gruppen seiner Berichtsseiten angibt
+        None = NONE,
+        ClientReport = CLIENT,
+        MasterData = MASTERDATA,
+        PartyAddress = PARTY,
+        GeneralLedger = GL,
+        StandardReceivables = RECEIVABLES,
+        StandardPayables = PAYABLES,
+        Budget = BUDGET,
     }
 }

@@ -144,6 +144,7 @@ namespace IxtaVik
 		none = NONE,
 		ClientMode = Client,
 		ClientReport = ClientReports,
+		COAReport = COAReports,
 		CostCenterMode = CostCenter,
 		BudgetReport = BudgetingReports,
 		GeneralJournal = GeneralTransaction,

@@ -16,6 +16,8 @@ namespace IxtaVik
         Empty = 2,
         // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
         Activated = Normal,
+        // Name, unter dem das Hauptfenster (015 TzClientUI) den Demomodus prüft
+        DEMO = Demo,
     }
     #endregion
 

@@ -848,6 +848,40 @@ namespace IxtaVik
         //
         [TzHelp("glossary.htm#Glossary")]
         Glossary = 6000,
+        //
+        // ------------------------------------------------------- Hauptfenster (015 TzClientUI)
+        // Namen, unter denen das Hauptfenster die Hilfe seiner Menüs, Bereiche und Seiten angibt
+        //
+        File = Obbenix_Financial_accounting_menu_file,
+        Extras = Obbenix_Financial_accounting_menu_extras,
+        Tools = Obbenix_Financial_accounting_menu_tools,
+        Navigation = Obbenix_Financial_accounting_modul_navigation,
+        ObbenixMap = Obbenix_Map,
+        MasterData = Stammdaten,
+        PartyAndAddresses = Adressen_Personenkonten,
+        CourseOfBusiness = Adressen_course_of_business,
+        DebtorPartyAndAddresses = Adressen_Personenkonten_debitor,
+        CreditorPartyAndAddresses = Adressen_Personenkonten_creditor,
+        DebtorCourseOfBusiness = Debitoren_course_of_business,
+        CreditorCourseOfBusiness = Kreditoren_course_of_business,
+        Invoices = Debitoren_receivable_transaction,
+        ManualPayment = Debitoren_manual_payments,
+        PaymentRun = Debitoren_payment_run,
+        PaymentOrders = Debitoren_paymentOrder,
+        CreditorInvoices = Kreditoren_receivable_transaction,
+        CreditorManualPayment = Kreditoren_manual_payments,
+        CreditorPaymentRun = Kreditoren_payment_run,
+        CreditorPaymentOrders = Kreditoren_paymentOrder,
+        ReportingSystem = Obbenix_Reporting_System,
+        Reporting = Obbenix_Reporting_System_reports,
+        ReportingClients = Mandanten_Geschaeftsjahre_reports,
+        ReportingCOA = Kontenplan_reports,
+        ReportingGeneralLedger = Hauptbuch_reports,
+        ReportingPartyAddress = Adressen_Personenkonten_reports,
+        ReportingReceivables = Debitoren_reports,
+        ReportingPayables = Kreditoren_Reports,
+        // die Konsolidierung hat keine eigene Hilfeseite für ihre Berichte: die der Konsolidierung
+        ReportingConsolidation = Konsolidierung,
     }
     #endregion //-----------------------------------------------------------  
 }

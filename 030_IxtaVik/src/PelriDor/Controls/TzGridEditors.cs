@@ -228,6 +228,12 @@ namespace PelriDor
 			}
 		}
 
+		/// <summary>
+		/// True: die Spalte nimmt auch Datums-Joker an (z.B. "[<D.M.Y]" oder "01.[M].[Y-1]"), aufgelöst im Geschäftsjahr
+		/// des TzGUIDateJokerManager (die Datenansicht setzt es, wenn ihr Kriterium ein Joker-Kriterium ist).
+		/// </summary>
+		public bool IsJoker { get; set; }
+
 		public event EventHandler ValueChanged;
 		public string ToolTipText { get { return String.Empty; } }
 		public bool IsBindingGrid { get; set; }
@@ -263,6 +269,9 @@ namespace PelriDor
 			DateTime date;
 			if (value != null && !(value is DBNull) && DateTime.TryParse(value.ToString(), CultureInfo.CurrentCulture, DateTimeStyles.None, out date))
 				return date;
+			// Joker-Text: Datum im Geschäftsjahr
+			if (IsJoker && value != null && !(value is DBNull) && TzGUIDateJokerManager.GetDate(value.ToString().Trim(), out date))
+				return date;
 			return DBNull.Value;
 		}
 		public bool ParseFilter(string text, ref object value, ref object minValue, ref object maxValue, ref bool isEqual, ref bool isInvert, ref bool isEmpty)
@@ -290,6 +299,20 @@ namespace PelriDor
 			base.OnValueChanged(eventargs);
 			if (ValueChanged != null)
 				ValueChanged(this, eventargs);
+		}
+	}
+
+	#endregion
+	#region TzGridDateJokerPicker
+
+	/// <summary>
+	/// Datumseditor einer Gitterspalte, der Datums-Joker annimmt (IsJoker ist von Anfang an gesetzt).
+	/// </summary>
+	public class TzGridDateJokerPicker : TzGridDatePicker
+	{
+		public TzGridDateJokerPicker()
+		{
+			this.IsJoker = true;
 		}
 	}
 

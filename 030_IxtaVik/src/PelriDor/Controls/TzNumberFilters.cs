@@ -27,6 +27,11 @@ namespace PelriDor
 		{
 			return box.Text.Trim().Length == 0 ? null : (object)box.DecimalValue;
 		}
+		/// <summary>Setzt den Wert eines Felds (Gegenstück zu ValueOf).</summary>
+		protected virtual void SetValueOf(TzTextBox box, object value)
+		{
+			box.DecimalValue = Convert.ToDecimal(value);
+		}
 		public override object SingleValue
 		{
 			get { return IsSingle && Filtered ? ValueOf(tb_From) : null; }
@@ -88,13 +93,13 @@ namespace PelriDor
 			base.SetValues(singleValue, firstValue, lastValue, isEqual, isInvert, isEmpty);
 			locker = true;
 			if (singleValue != null)
-				tb_From.DecimalValue = Convert.ToDecimal(singleValue);
+				SetValueOf(tb_From, singleValue);
 			else
 			{
 				if (firstValue != null)
-					tb_From.DecimalValue = Convert.ToDecimal(firstValue);
+					SetValueOf(tb_From, firstValue);
 				if (lastValue != null)
-					tb_To.DecimalValue = Convert.ToDecimal(lastValue);
+					SetValueOf(tb_To, lastValue);
 			}
 			locker = false;
 		}

@@ -7,8 +7,8 @@ using System.Windows.Forms;
 using TelbeNix;
 using PelriDor;
 using IxtaVik;
+using SortOrder = System.Windows.Forms.SortOrder;
 using System.Threading;
-using static IxtaVik.TzAllFieldAttributeBase;
 
 namespace PelvaTor
 {

@@ -8,6 +8,7 @@ using System.Reflection;
 
 using PelriDor;
 using IxtaVik;
+using SortOrder = System.Windows.Forms.SortOrder;
 using TelbeNix;
 
 namespace PelvaTor

@@ -185,6 +185,17 @@ namespace PelriDor
 			this.Controls.Add(m_Reading);
 			this.Controls.Add(m_Header);
 		}
+		/// <summary>
+		/// Lesebereich, der statt der Einträge ein eigenes Steuerelement des Aufrufers zeigt (unter dem Titel).
+		/// </summary>
+		public TzReadingPane(Control subControl)
+			: this()
+		{
+			m_Reading.Visible = false;
+			subControl.Dock = DockStyle.Fill;
+			this.Controls.Add(subControl);
+			subControl.BringToFront();
+		}
 
 		/// <summary>Die Einträge des Lesebereichs.</summary>
 		public ReadingItemCollection Items

@@ -437,7 +437,7 @@ namespace IxtaVik
         CurrencyTransCode = currencyCode,
         ForeignCurrencyCode = currencyCode,
         psfrnCURRENCYCODE = currencyCode,
-        Currency = currencyFID,
+        Currency = currencyCode,
         CURRENCY_FID = currencyFID,
         iFIDCurrency = currencyFID,
         Posting_Account_CurrencyFID = currencyFID,
@@ -485,6 +485,27 @@ namespace IxtaVik
         PersonFID = partyFID,
         PersonName = partyName,
         PersonNr = partyNum,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        TargetAccount = accountCode,
+        SourceAccount = contraAccountCode,
+        VATTaxID = vatCode,
+        VATCoa = vatAccountCode,
+        CostAcc = contraAccountCode,
+        DebitAccNoION = accountCode,
+        CreditAccNoION = contraAccountCode,
+        TaxID = vatCode,
+        ID = docNum,
+        OpID = invoiceNum,
+        InvoiceNoION = invoiceNum,
+        ValueBT = grossAmount,
+        ValueBTFW = grossFcAmount,
+        VATIdION = vatCode,
+        VATIFAcctIDION = vatAccountCode,
+        CompanyAddressID = partyFID,
+        UnknownIION = costCenterCode,
+        #endregion
     }
 
 
@@ -518,6 +539,13 @@ namespace IxtaVik
         ExchangeDifferenceSettlement = Difference,
         VAT = SubPosting,
         VatTotals = SubPosting,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        Normal = None,
+        OpPayment = Payment,
+        PaymentDiscount = Discount,
+        #endregion
     }
 
     #endregion

@@ -44,6 +44,20 @@ namespace IxtaVik {
 		VATID = vatID,
 		ftFGuid = clientFID,
 		#endregion
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+		CODE = code,
+		TaxID = code,
+		TaxISOCountry = code,
+		TaxISOCountryName = description,
+		VatPosCurEx = isInclusive,
+		BarCode = code,
+		VATCode = code,
+		VATText = description,
+		VATType = isInclusive,
+		Name = description,
+		#endregion
 	}
 
 	[TzSetupTable(TzTable.VAT, true)]
@@ -109,6 +123,23 @@ namespace IxtaVik {
 		VATPeriodID = vatPeriodFID,
 		VATPeriodIDMFID = vatPeriodFID,
 		VatPeriodFID = vatPeriodFID,
+		#endregion
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+		AbacusVAT = quote,
+		Code = accountCode,
+		VALID_FROM = dateFrom,
+		ValidFromDate = dateFrom,
+		GL_Account = accountCode,
+		VAT_Rate = rate,
+		VAT_Percentage = quote,
+		VatFactor = quote,
+		SatzProzent = rate,
+		QuoteProzent = quote,
+		TaxKindMnID = isInputTax,
+		VATRate = rate,
+		VATVATPeriodFID = vatPeriodFID,
 		#endregion
 	}
 }

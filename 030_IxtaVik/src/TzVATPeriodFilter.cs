@@ -49,6 +49,15 @@ namespace IxtaVik {
 		VAT_PERIOD_YEAR = dateFrom,
 		VAT_PERIOD_NO = vatPeriodID,
 		#endregion
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+		BeginDate = dateFrom,
+		BeginnDatum = dateFrom,
+		RevolveFrom = dateFrom,
+		VATPeriodDateFrom = dateFrom,
+		VATPeriodFID = vatPeriodID,
+		#endregion
 	}
 
 	[TzSetupTable(TzTable.VATPeriod, true)]

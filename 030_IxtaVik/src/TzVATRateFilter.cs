@@ -48,6 +48,17 @@ namespace IxtaVik {
 		VatFID = vatFID,
 		VatPeriodFID = vatPeriodFID,
 		#endregion
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+		MDP = quote,
+		TaxKindMnID = isInputTax,
+		VATPeriod_ID = vatPeriodFID,
+		Vatrate_ID = vatFID,
+		InputTax = isInputTax,
+		Quote = quote,
+		Rate = rate,
+		#endregion
 	}
 
 	[TzSetupTable(TzTable.VATRate, true)]
@@ -82,6 +93,11 @@ namespace IxtaVik {
 		VATLongName = description,
 		VATP_CLIENT_ID = clientFID,
 		clientID = clientFID,
+		#endregion
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+		VATrate = code,
 		#endregion
 	}
 }

@@ -351,5 +351,22 @@ namespace IxtaVik
         VatFID = vatFID,
         // Feld der Rolle (Debitor/Kreditor), nach dem die Rechnungsansichten filtern (009 TzReceivablesInvoiceDVManager)
         Receivable = personRoleFID,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        Invoice_Cust_Amount = totalAmount,
+        Invoice_Cust_ForeignValue = totalAmountFC,
+        Invoice_Cust_ID = freeInvoiceNum,
+        Invoice_Cust_InvoiceNumber = invoiceNum,
+        Invoice_Cust_Description = text,
+        Invoice_Cust_InvoiceDate = invoiceDate,
+        Invoice_Cust_PaymentDueDate = dueDate,
+        Loc_Wert = totalAmount,
+        Frn_Wert = totalAmountFC,
+        PosSoll = personRoleFID,
+        DdBetrag = totalAmount,
+        DdMwStBetrag = totalAmountFC,
+        DdSystemBetrag = exchangeRate,
+        #endregion
     }
 }

@@ -72,6 +72,29 @@ namespace IxtaVik
 		QRcode = QR,
 		pmQRR = QR,
 		TellerIndiviual = Fremdwauhrung,
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+		Ueberweisungsan = IBAN,
+		SEPAUeberweisungsentw = SEPA,
+		SEPAUeberweisungsanw = SEPA,
+		SEPAGutschrift = SEPA,
+		SEPALastschriftanw = LSV,
+		SEPAAbbuchung = LSV,
+		SEPARueckErlLastschriftanw = LSV,
+		Scheckanw = Manual,
+		Sonstige = Manual,
+		LZB = Manual,
+		TransferPayment = IBAN,
+		BankReference = QR,
+		Cash = Manual,
+		AccountPayment = ESR,
+		LastSchecksVouchers = LSV,
+		Check = Manual,
+		BillExchange = Manual,
+		BankAdvice = IBAN,
+		Debit = LSV,
+		#endregion
 	}
 
 	/// <summary>

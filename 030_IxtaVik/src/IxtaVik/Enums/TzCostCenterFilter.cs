@@ -103,5 +103,12 @@ namespace IxtaVik
 		// bllSaveProject: die gespeicherte Zeile ist ein Projekt
 		IsArchive = isProject,
 		#endregion
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+		CcntId = costcenterID,
+		Catalog = code,
+		Name = name,
+		#endregion
 	}
 }

@@ -36,5 +36,14 @@ namespace IxtaVik
 		flCOUNTER_ID = counterFID,
 		flSIGNS = state,
 		#endregion
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+		AccountNr = coaTreeViewFID,
+		CounterID = counterFID,
+		cdCOAFID = counterFID,
+		cdCOAFF = coaTreeViewFID,
+		cdIsAdd = state,
+		#endregion
 	}
 }

@@ -345,5 +345,23 @@ namespace IxtaVik
 		VATPercentage = vatPercent,
 		QUOTE = vatQuote,
 		Quote = vatQuote,
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+		VATType = vatQuote,
+		Rate = exchangeRate,
+		BookingType = postingTypeFID,
+		DebitAccID = accountFID,
+		CreditAccID = contraAccountFID,
+		DebitMY = amount,
+		DebitFC = fcAmount,
+		DebitVATAmountMY = vatAmount,
+		DebitVATAmountFC = vatFcAmount,
+		CurrencyValue = fcAmount,
+		NetValue = amount,
+		TaxValue = vatAmount,
+		TxtMarker = freeCode,
+		UnknownID = costCenterFID,
+		#endregion
 	}
 }

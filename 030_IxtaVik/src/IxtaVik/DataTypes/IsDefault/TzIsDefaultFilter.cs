@@ -286,5 +286,11 @@ namespace IxtaVik
 						tclientID = clientFID,
 						value = clientFID,
 						#endregion
+
+				#region Aliasnamen (015_PELVATOR ATM-Import)
+				// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+				CurId = defCurrencyFID,
+				BuchID = defCurrencyFID,
+				#endregion
 	}
 }

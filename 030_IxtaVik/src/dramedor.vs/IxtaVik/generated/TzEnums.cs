@@ -581,6 +581,11 @@ namespace IxtaVik {
         transactionType = transactionTypeFID,
         transType = transactionTypeFID,
         tTransactionType = transactionTypeFID,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        ValueDate = docDate,
+        #endregion
     }
     #endregion
 
@@ -1075,6 +1080,20 @@ namespace IxtaVik {
         CashPosting = Payment,
         // Namen, unter denen die Aufrufer (024 TzClientManager) die Werte verwenden
         Standard = Simple,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        BatchEntered = Simple,
+        BatchEnteredVAT = Compound,
+        Unkown = None,
+        einfache_Buchung = Simple,
+        Multi = Compound,
+        Korrekturposition_OP = Payment,
+        PL_Div = Compound,
+        Glgeneral = Compound,
+        BillEntry = Simple,
+        OpPayment = Payment,
+        #endregion
     }
     #endregion
 
@@ -1158,6 +1177,20 @@ namespace IxtaVik {
         AccCopy = AccountCopy,
         cResult = Result,
         cComment = Comment,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        Item = Account,
+        Aggregate = Result,
+        Total = Counter,
+        eAccount = Account,
+        eAccountCopy = AccountCopy,
+        eAccountMirror = AccountMirror,
+        eComment = Comment,
+        eCounter = Counter,
+        eGroup = AccountGroup,
+        eResult = Result,
+        #endregion
     }
     #endregion
 

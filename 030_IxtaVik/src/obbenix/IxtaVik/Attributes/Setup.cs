@@ -56,6 +56,14 @@ namespace IxtaVik
         // TzAccountAreaManager.OnUpdateRow: Art des Bereichs (Bilanz/Erfolg), die sich nicht ändern darf, solange Konten ihn nutzen
         tzDefault = balanceOrNominal,
         #endregion
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        RecID = accAreaID,
+        NameA = name,
+        afName = name,
+        afShowBalance = balanceOrNominal,
+        #endregion
     }
     #endregion
 
@@ -204,6 +212,19 @@ namespace IxtaVik
         Inactiv = isInactiv,
         CostCenterFID = costCenterFID,
         CcRequired = isCcRequired,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        AccountNr = coaTreeViewFID,
+        ExportGroupID = vatFID,
+        VatId = vatFID,
+        CurId = currencyFID,
+        AccId = accountID,
+        AreaId = coaTreeViewFID,
+        BalanceRolloverFC = startingBalanceFC,
+        // Konten 1000-1080 (flüssige Mittel) im Standard-TAF
+        BSRelevance = isMoneyAcc,
+        #endregion
     }
     [TzSetupTable(TzTable.Account,true)]
     public enum TzAccountFrnFilter
@@ -409,6 +430,28 @@ namespace IxtaVik
         flt_FirmAccount = isKCAccount,
         vat = vatCode,
         #endregion
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        CurrencySymbol = code,
+        Description = name,
+        AccID = code,
+        Text1 = name,
+        Text2 = name2,
+        TaxID = vatCode,
+        CstID = costCenterCode,
+        CurID = currencyCode,
+        Catalog = code,
+        NationalCode = currencyCode,
+        RecentVat = vatCode,
+        CreditFC = creditAmountFC,
+        DebitFC = debitAmountFC,
+        CreditCounter = numCredit,
+        DebitCounter = numDebit,
+        MonthBudgetFC = budgetAmount,
+        MonthBudget2FC = budgetAmount2,
+        PrvBalanceMonthFC = previousBalance,
+        #endregion
     }
     public enum TzAccountDataView
     {
@@ -540,6 +583,11 @@ namespace IxtaVik
         BalanceSheetPassive = Liabilities,
         ProfitAndLossStatementPositiv = Revenue,
         ProfitAndLossStatementNegativ = Cost,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        Undef = None,
+        #endregion
     }
     #endregion
 

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using System.Reflection;
 using System.Resources;
-using ATM.Properties;
 
 using IxtaVik;
 using TelbeNix;
@@ -461,7 +460,7 @@ namespace ATM
                 break;
             }
 
-		    TzDataTable tableTAFSettings = null;
+		    DataTable tableTAFSettings = null;
             if (!settings.IsNewClient)
             {
                 TzParserEventArgs args = new TzParserEventArgs();
@@ -524,8 +523,7 @@ namespace ATM
                 TzDataRow isDefaultsRow = tableIsDefaults.NewRow();
 
                 isDefaultsRow.ID = 1;
-                isDefaultsRow[TzIsDefaultFilter.DefaultCompany].Value = -1;
-                isDefaultsRow[TzIsDefaultFilter.Default_00].Value = -1;
+                // Standardfirma und Standard 00: Obbenix hat dafür keine Spalte
                 isDefaultsRow[TzIsDefaultFilter.ClientFID].Value = this.clientFID;
                 tableIsDefaults.Rows.Add(isDefaultsRow);
             }
@@ -870,7 +868,7 @@ namespace ATM
                                 TzDataRow bankRow = new TzDataRow(row);
                                 int key = this.NewID();
                                 bankRow[TzBankFilter.FID].Value = key;
-                                bankRow[TzBankFilter.UnassignedBusinessPartner].Value = -1;
+                                // Geschäftspartner der Bank: Obbenix hat dafür keine Spalte
                                 this.hashBanks.Add(bankRow[TzBankFilter.Norm].StringTrimValue, key);
                                 InsertRow(bankRow);
                             }
@@ -905,7 +903,7 @@ namespace ATM
                                             TzDataRow bankRow = new TzDataRow(row);
                                             int key = this.NewID();
                                             bankRow[TzBankFilter.FID].Value = key;
-                                            bankRow[TzBankFilter.UnassignedBusinessPartner].Value = -1;
+                                            // Geschäftspartner der Bank: Obbenix hat dafür keine Spalte
                                             this.hashBanks.Add(bankRow[TzBankFilter.Norm].StringTrimValue, key);
                                             InsertRow(bankRow);
                                         }

@@ -63,6 +63,12 @@ namespace IxtaVik
         Standard = isMaster,
         agencyFID = clientFID,
         #endregion
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        IsCompanyCOA = isMaster,
+        coaYear = creationDate,
+        #endregion
     }
     //---------------------------------------------------------------------------
     [TzSetupTable(TzTable.COA, true)]
@@ -362,6 +368,33 @@ namespace IxtaVik
         // Namen, unter denen der Kontenplan-Baum (015 TzCOATreeView) die Werte verwendet
         Name2Usage = name2usage,
         cCode = code,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        COAItemType = type,
+        ModulType = accAreaFID,
+        Kind = type,
+        AreaID = accAreaFID,
+        Text = name,
+        Text2 = name2,
+        COATreeView_Account = code,
+        COATreeView_AccountText = name,
+        COATreeView_AccountText2 = name2,
+        ctAccountAreaFID = accAreaFID,
+        ctCode = code,
+        ctCompareFID = compareFID,
+        ctIsCredit = isCredit,
+        ctIsInvisible = isInvisible,
+        ctLinesBefore = linesBefore,
+        ctName2 = name,
+        ctName2Info = name2,
+        ctName2UsageFormular = name2usage,
+        ctNoAccBalance = noAccBalance,
+        ctPageBefore = pageBefore,
+        ctRemark = remarks,
+        ctType = type,
+        TreeInfoID = coaFID,
+        #endregion
     }
     //---------------------------------------------------------------------------
     [TzSetupTable(TzTable.COABalance)]

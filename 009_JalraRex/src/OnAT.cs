@@ -254,70 +254,7 @@ namespace JalraRex
             return err;
         }
 
-        /// <summary>
-        /// Return account table for GL and all subledgers
-        /// </summary>
-        /// <param name="TZ_CI">Connection Info</param>
-        /// <param name="accType">Account type</param>
-        /// <param name="dtAccount">Output Account table</param>
-        /// <returns>Command Error</returns>
-        internal static TzCommandError GetAccountTable(TzNetClient TZ_CI, TzAccountTypeEnum accType, ref DataTable dtAccount)
-        {
-            return GetAccountTable(TZ_CI, TzTransactionType.GeneralJournal, new TzAccountTypeEnum[] { accType }, false, true, null, ref dtAccount);
-        }
-
-        /// <summary>
-        /// Return account table for specified account type array from all subledgers
-        /// </summary>
-        /// <param name="TZ_CI">Connection Info</param>
-        /// <param name="accTypes">Account type array</param>
-        /// <param name="dtAccount">Output Account table</param>
-        /// <returns>Command Error</returns>
-        internal static TzCommandError GetAccountTable(TzNetClient TZ_CI, TzAccountTypeEnum[] accTypes, ref DataTable dtAccount)
-        {
-            return GetAccountTable(TZ_CI, TzTransactionType.GeneralJournal, accTypes, false, true, null, ref dtAccount);
-        }
-
-        /// <summary>
-        /// Return account table for all subledgers independently from the account type
-        /// </summary>
-        /// <param name="TZ_CI">Connection Info</param>
-        /// <param name="dtAccount">Output Account table</param>
-        /// <returns>Command Error</returns>
-        internal static TzCommandError GetAccountTable(TzNetClient TZ_CI, ref DataTable dtAccount, int clientFID = -1)
-        {
-            return GetAccountTable(TZ_CI, TzTransactionType.GeneralJournal, null, false, true, null, ref dtAccount, clientFID);
-        }
-
-        /// <summary>
-        /// Return account table for all subledgers independently from the account type
-        /// </summary>
-        /// <param name="TZ_CI">Connection Info</param>
-        /// <param name="dtAccount">Output Account table</param>
-        /// <returns>Command Error</returns>
-        internal static TzCommandError GetAccountTable(TzNetClient TZ_CI, DataTable dtLinkedTable, bool withInactive, ref DataTable dtAccount)
-        {
-            return GetAccountTable(TZ_CI, TzTransactionType.GeneralJournal, null, false, withInactive, dtLinkedTable, ref dtAccount);
-        }
-
-        /// <summary>
-        /// Return account table from all subledgers or only from a specified subledger
-        /// </summary>
-        /// <param name="TZ_CI">Connection Info</param>
-        /// <param name="type">Transaction Type</param>
-        /// <param name="accTypes">Account Type (GL level only)</param>
-        /// <param name="onlyMoney">Get only money type accounts</param>
-        /// <param name="withInactive">Get only active accounts</param>
-        /// <param name="dt_LinkedTable">Clinet table</param>
-        /// <param name="dtAccount">Output Account table</param>
-        /// <param name="clientFID">Not null Client ID specify subledger table to return (-1 = all subsidiaries)</param>
-        internal static TzCommandError GetAccountTable(TzNetClient TZ_CI, TzTransactionType type, TzAccountTypeEnum[] accTypes, bool onlyMoney, bool withInactive, DataTable dt_LinkedTable, ref DataTable dtAccount, int clientFID = -1)
-        {
-            TzDBManager dbManager = new TzDBManager(TZ_CI);
-
-            dbManager.Table = TzTable.Account;
-            return GetAccountTable(TZ_CI, dbManager, type, accTypes, onlyMoney, withInactive, dt_LinkedTable, ref dtAccount, clientFID);
-        }
+        // GetAccountTable (fünf Überladungen) steht im Build in JalraRex/OnAT.Accounts.cs (dorthin verschoben)
 
         /// <summary>
         /// Zeroes the balances of secret accounts the user may not see

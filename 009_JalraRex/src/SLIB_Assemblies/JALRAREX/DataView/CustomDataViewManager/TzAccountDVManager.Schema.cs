@@ -3,8 +3,8 @@ using System.Data;
 namespace JalraRex
 {
 	/// <summary>
-	/// Schema der Ansicht der Konten (Konten, Währungen), aus TzAccountDVManager.cs hierher geteilt: braucht
-	/// OnAT.GetAccountTable, das noch fehlt; nicht im Build.
+	/// Schema der Ansicht der Konten (Konten, Währungen), aus TzAccountDVManager.cs hierher geteilt: mit
+	/// OnAT.GetAccountTable (JalraRex/OnAT.Accounts.cs) im Build.
 	/// </summary>
 	internal partial class TzAccountDVManager : TzDBDataViewManager
 	{

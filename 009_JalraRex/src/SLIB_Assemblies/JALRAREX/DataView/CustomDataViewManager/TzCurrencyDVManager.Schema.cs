@@ -4,7 +4,7 @@ namespace JalraRex
 {
 	/// <summary>
 	/// Schema der Ansicht der Währungen (Konten für Kursgewinn und -verlust), aus TzCurrencyDVManager.cs hierher geteilt:
-	/// braucht OnAT.GetAccountTable, das noch fehlt; nicht im Build.
+	/// mit OnAT.GetAccountTable (JalraRex/OnAT.Accounts.cs) im Build.
 	/// </summary>
 	internal partial class TzCurrencyDVManager : TzDBDataViewManager
 	{

@@ -3,8 +3,8 @@ using System.Data;
 namespace JalraRex
 {
 	/// <summary>
-	/// Schema der Rechnungsansichten (Konten, Währungen), aus TzInvoiceDVManager.cs hierher geteilt: braucht
-	/// OnAT.GetAccountTable, das noch fehlt; nicht im Build.
+	/// Schema der Rechnungsansichten (Konten, Währungen), aus TzInvoiceDVManager.cs hierher geteilt: mit
+	/// OnAT.GetAccountTable (JalraRex/OnAT.Accounts.cs) im Build.
 	/// </summary>
 	internal abstract partial class TzInvoiceDVManager : TzDBDataViewManager
 	{

@@ -4,7 +4,7 @@ namespace JalraRex
 {
 	/// <summary>
 	/// Schema der Ansicht der Geschäftsjahre (Bilanzkonten für das Ergebniskonto), aus TzFiscalYearDVManager.cs hierher
-	/// geteilt: braucht OnAT.GetAccountTable, das noch fehlt; nicht im Build.
+	/// geteilt: mit OnAT.GetAccountTable (JalraRex/OnAT.Accounts.cs) im Build.
 	/// </summary>
 	internal partial class TzFiscalYearDVManager : TzDBDataViewManager
 	{

@@ -211,5 +211,84 @@ namespace Obbenix.Tests.Server
                 }
             }
         }
+
+        /// <summary>Ein Konto im Kontenplan des Mandanten (Zeilen COATreeView und Account, wie sie der Import anlegt)</summary>
+        static int InsertAccount(Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo info, int coaID, string code, string name, TzAccountTypeEnum type, decimal startingBalance)
+        {
+            var tree = new TzDBManager(info, TzTable.COATreeView);
+            tree.DataRow[TzCOATreeViewFilter.coaFID].Value = coaID;
+            tree.DataRow[TzCOATreeViewFilter.type].Value = (byte)TzTreeItemType.Account;
+            tree.DataRow[TzCOATreeViewFilter.code].Value = code;
+            tree.DataRow[TzCOATreeViewFilter.name].Value = name;
+            Assert.True(tree.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+            var account = new TzDBManager(info, TzTable.Account);
+            account.DataRow[TzAccountFilter.coaTreeViewFID].Value = tree.DataRow.ID;
+            account.DataRow[TzAccountFilter.accTypeFID].Value = (int)type;
+            account.DataRow[TzAccountFilter.startingBalance].Value = startingBalance;
+            Assert.True(account.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+            return account.DataRow.ID;
+        }
+
+        [Fact]
+        public void BalanceAccountsOfTheClientWithTheirBalanceComeWithTheFiscalYearSchema()
+        {
+            Guid clientGuid;
+            int clientID, fiscalYearID;
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, NewClientQuery("Konten AG", "KO", new DateTime(2026, 1, 1))))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
+                    clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
+                }
+                using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, CurrentClient(clientGuid)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    fiscalYearID = (int)answer.DS.Tables["Current"].Rows[0]["currFiscalYearFID"];
+                }
+            }
+
+            // Kontenplan mit einem Bilanz- und einem Aufwandkonto, dazu der Saldo des Bankkontos im Geschäftsjahr
+            int bankID;
+            using (var db = fixture.OpenDatabase())
+            {
+                var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
+                var coa = new TzDBManager(info, TzTable.COA);
+                coa.DataRow[TzCOAFilter.clientFID].Value = clientID;
+                coa.DataRow[TzCOAFilter.name].Value = "Kontenplan";
+                Assert.True(coa.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+                bankID = InsertAccount(info, coa.DataRow.ID, "1020", "Bank", TzAccountTypeEnum.Assets, 1000m);
+                InsertAccount(info, coa.DataRow.ID, "6000", "Miete", TzAccountTypeEnum.Cost, 0m);
+                var balance = new TzDBManager(info, TzTable.Balance);
+                balance.DataRow[TzBalanceFilter.fiscalYearFID].Value = fiscalYearID;
+                balance.DataRow[TzBalanceFilter.accountFID].Value = bankID;
+                balance.DataRow[TzBalanceFilter.amountDebit].Value = 500m;
+                balance.DataRow[TzBalanceFilter.amountCredit].Value = 200m;
+                Assert.True(balance.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+            }
+
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, CurrentClient(clientGuid)))
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+
+                // die Ansicht der Geschäftsjahre schickt die Bilanzkonten des Mandanten (OnAT.GetAccountTable) mit:
+                // Anfangssaldo 1000 + Soll 500 - Haben 200; das Aufwandkonto nicht
+                using (TzQuery answer = c.Ask(TzCommand.CMD_FISCALYEAR_LOAD))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    DataRow bank = Assert.Single(answer.DS.Tables["Account"].Rows.Cast<DataRow>());
+                    Assert.Equal(bankID, (int)bank["accountID"]);
+                    Assert.Equal("1020", ((string)bank["code"]).Trim());
+                    Assert.Equal(clientID, (int)bank["clientFID"]);
+                    Assert.Equal(1300m, Convert.ToDecimal(bank["balance"]));
+                }
+            }
+        }
     }
 }

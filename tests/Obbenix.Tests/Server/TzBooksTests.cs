@@ -213,7 +213,7 @@ namespace Obbenix.Tests.Server
         }
 
         /// <summary>Ein Konto im Kontenplan des Mandanten (Zeilen COATreeView und Account, wie sie der Import anlegt)</summary>
-        static int InsertAccount(Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo info, int coaID, string code, string name, TzAccountTypeEnum type, decimal startingBalance)
+        static int InsertAccount(Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo info, int coaID, string code, string name, TzAccountTypeEnum type, decimal startingBalance, bool inactive = false)
         {
             var tree = new TzDBManager(info, TzTable.COATreeView);
             tree.DataRow[TzCOATreeViewFilter.coaFID].Value = coaID;
@@ -225,12 +225,13 @@ namespace Obbenix.Tests.Server
             account.DataRow[TzAccountFilter.coaTreeViewFID].Value = tree.DataRow.ID;
             account.DataRow[TzAccountFilter.accTypeFID].Value = (int)type;
             account.DataRow[TzAccountFilter.startingBalance].Value = startingBalance;
+            account.DataRow[TzAccountFilter.isInactiv].Value = inactive;
             Assert.True(account.dbInsert() == TzCommandError.OK, info.LastError?.Message);
             return account.DataRow.ID;
         }
 
         [Fact]
-        public void BalanceAccountsOfTheClientWithTheirBalanceComeWithTheFiscalYearSchema()
+        public void AccountsOfTheClientComeWithTheSchemasOfItsDataViews()
         {
             Guid clientGuid;
             int clientID, fiscalYearID;
@@ -262,6 +263,7 @@ namespace Obbenix.Tests.Server
                 Assert.True(coa.dbInsert() == TzCommandError.OK, info.LastError?.Message);
                 bankID = InsertAccount(info, coa.DataRow.ID, "1020", "Bank", TzAccountTypeEnum.Assets, 1000m);
                 InsertAccount(info, coa.DataRow.ID, "6000", "Miete", TzAccountTypeEnum.Cost, 0m);
+                InsertAccount(info, coa.DataRow.ID, "1099", "Altes Konto", TzAccountTypeEnum.Assets, 0m, inactive: true);
                 var balance = new TzDBManager(info, TzTable.Balance);
                 balance.DataRow[TzBalanceFilter.fiscalYearFID].Value = fiscalYearID;
                 balance.DataRow[TzBalanceFilter.accountFID].Value = bankID;
@@ -277,16 +279,40 @@ namespace Obbenix.Tests.Server
                 using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, CurrentClient(clientGuid)))
                     Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
 
-                // die Ansicht der Geschäftsjahre schickt die Bilanzkonten des Mandanten (OnAT.GetAccountTable) mit:
-                // Anfangssaldo 1000 + Soll 500 - Haben 200; das Aufwandkonto nicht
+                // die Ansicht der Geschäftsjahre schickt die Bilanzkonten des Mandanten (OnAT.GetAccountTable) mit, auch
+                // inaktive: Anfangssaldo 1000 + Soll 500 - Haben 200; das Aufwandkonto nicht
                 using (TzQuery answer = c.Ask(TzCommand.CMD_FISCALYEAR_LOAD))
                 {
                     Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
-                    DataRow bank = Assert.Single(answer.DS.Tables["Account"].Rows.Cast<DataRow>());
+                    DataRow[] accounts = answer.DS.Tables["Account"].Rows.Cast<DataRow>().ToArray();
+                    Assert.Equal(new[] { "1020", "1099" }, accounts.Select(r => ((string)r["code"]).Trim()));
+                    DataRow bank = accounts[0];
                     Assert.Equal(bankID, (int)bank["accountID"]);
                     Assert.Equal("1020", ((string)bank["code"]).Trim());
                     Assert.Equal(clientID, (int)bank["clientFID"]);
                     Assert.Equal(1300m, Convert.ToDecimal(bank["balance"]));
+                }
+
+                // die Ansicht der Währungen bietet nur aktive Konten für Kursgewinn und -verlust an (ihr Schema: die
+                // Ansicht zuerst ohne, dann wie der Client mit withSchema in ihrer DataViewInfo)
+                var view = new DataTable("DataView");
+                view.Columns.Add("dataViewEnumFID", typeof(int));
+                view.Rows.Add((int)TzDataViewEnum.Currency);
+                var ds = new DataSet("DS");
+                ds.Tables.Add(view);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_DATAVIEW_GET, ds))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    Assert.Null(answer.DS.Tables["Account"]);
+                    ds = new DataSet("DS");
+                    ds.Tables.Add(answer.DS.Tables["DataView"].Copy());
+                    ds.Tables.Add(answer.DS.Tables["DataViewInfo"].Copy());
+                }
+                ds.Tables["DataViewInfo"].Rows[0]["withSchema"] = true;
+                using (TzQuery answer = c.Ask(TzCommand.CMD_DATAVIEW_GET, ds))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    Assert.Equal(new[] { "1020", "6000" }, answer.DS.Tables["Account"].Rows.Cast<DataRow>().Select(r => ((string)r["code"]).Trim()));
                 }
             }
         }

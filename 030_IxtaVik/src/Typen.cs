@@ -391,12 +391,9 @@ namespace IxtaVik
         invoiceAccountNumber = invocieAccountCode,
         invoiceAccountFID = invocieAccountFID,
         FrnTotalAmount = invoiceAmount,
-        POS_INVAMOUNT = invoiceAmount,
         POS_INVCUR_CURCODE = invoiceCurrencyCode,
         POS_INVCUR_ID = invoiceCurrencyFID,
         POS_INVDATE = invoiceDate,
-        POS_INVNO = invoiceNum,
-        POS_INVEXCH = invoiceRate,
         StatusIsPosted = isConfirmed,
         DeletedYN = isDeleted,
         POS_DAT_DELETED = isDeleted,
@@ -437,7 +434,7 @@ namespace IxtaVik
         CurrencyTransCode = currencyCode,
         ForeignCurrencyCode = currencyCode,
         psfrnCURRENCYCODE = currencyCode,
-        Currency = currencyFID,
+        Currency = currencyCode,
         CURRENCY_FID = currencyFID,
         iFIDCurrency = currencyFID,
         Posting_Account_CurrencyFID = currencyFID,
@@ -485,6 +482,47 @@ namespace IxtaVik
         PersonFID = partyFID,
         PersonName = partyName,
         PersonNr = partyNum,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        TargetAccount = accountCode,
+        SourceAccount = contraAccountCode,
+        VATTaxID = vatCode,
+        VATCoa = vatAccountCode,
+        CostAcc = contraAccountCode,
+        DebitAccNoION = accountCode,
+        CreditAccNoION = contraAccountCode,
+        TaxID = vatCode,
+        ID = docNum,
+        OpID = invoiceNum,
+        InvoiceNoION = invoiceNum,
+        ValueBT = grossAmount,
+        ValueBTFW = grossFcAmount,
+        VATIdION = vatCode,
+        VATIFAcctIDION = vatAccountCode,
+        CompanyAddressID = partyFID,
+        UnknownIION = costCenterCode,
+        #endregion
+
+        #region Aliasnamen (009 PostingFinder der MWST-Rechner)
+        // Bedeutung aus PostingFinder.MapPostings/MapInvoice: Vat(Id, Code), Posting(..., docNum),
+        // Invoice(Id, Nummer, freie Nummer, Text, Rolle, Party(Nummer, freie Nummer), Datum, Total, Total FW,
+        // Currency(Id, Code, Einheit), Kurs, Vat(Id, Code)), Currency des Kontos (Id, Code, Einheit)
+        POS_VATNAME = vatCode,
+        POS_BIT_PriceIncl = docNum,
+        POS_INVTYPE = invoiceNum,
+        POS_INVVAT_NR = freeInvoiceNum,
+        POS_INVNO = invoiceText,
+        POS_CASEACCSTATUS = partyNum,
+        POS_CASEACCDATE = freePartyNum,
+        POS_INVAMOUNT_BASIS = invoiceAmount,
+        POS_INVAMOUNT = invoiceAmountFC,
+        POS_INVEXCH = invoiceCurrencyUnit,
+        POS_INVCURRENCY_TO_BASE = invoiceRate,
+        POS_INVCREDIT_FROM = invoiceVATFID,
+        POS_INVCREDIT_TO = invoiceVATCode,
+        POS_ACCCURRENCYFACT = currencyUnit,
+        #endregion
     }
 
 
@@ -518,6 +556,13 @@ namespace IxtaVik
         ExchangeDifferenceSettlement = Difference,
         VAT = SubPosting,
         VatTotals = SubPosting,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        Normal = None,
+        OpPayment = Payment,
+        PaymentDiscount = Discount,
+        #endregion
     }
 
     #endregion

@@ -224,6 +224,17 @@ namespace IxtaVik
         Zip = zip,
         zipCode = zip,
         ZIPCode = zip,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        Road = address1,
+        Road2 = address2,
+        Corp = name,
+        Sort = shortName,
+        TelB = telephone,
+        TelF = telefax,
+        FirstName = line1,
+        #endregion
     }
 
     /// <summary>
@@ -373,6 +384,13 @@ namespace IxtaVik
         Title = personTitle,
         PersonTitleSuffix = personTitleSuffix,
         UserName = userName,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        Salut = personSalutation,
+        TelN = personMobile,
+        TelP = personTelephone,
+        #endregion
     }
 
     #endregion Party filters 
@@ -677,6 +695,14 @@ namespace IxtaVik
         Bezahlart = payTypeFID,
         // BizBus-Mapper: Zahlungsweg eines Debitors oder Kreditors (mit TzPosttype.Debit/Credit verglichen)
         TransactionMethodNumber = personRole,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        BankAc = accountNum,
+        Kontoverbindung = bankAccountFID,
+        iBeznKontoverbdg = name,
+        Seriennummer = personRole,
+        #endregion
     }
 
     #endregion Party views and related filters

@@ -136,5 +136,12 @@ namespace IxtaVik
 		Zahlungsziel = payTermFID,
 		vat = vatNumber,
 		VatNumber = vatNumber,
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+		Creditor_VATIDNumber = vatNumber,
+		Creditor_VARef = ourCustomerNum,
+		SteuerId = accountFID,
+		#endregion
 	}
 }

@@ -247,7 +247,6 @@ namespace IxtaVik
 		tPostingVATAccountFID = vatAccountFID,
 		TVATCodeAccountFID = vatAccountFID,
 		AmountVat = vatAmount,
-		POS_VAT_CALC_VAL = vatAmount,
 		tPostingVATAmount = vatAmount,
 		VATLocalValue = vatAmount,
 		AmountVatInTransCurrency = vatFcAmount,
@@ -345,5 +344,31 @@ namespace IxtaVik
 		VATPercentage = vatPercent,
 		QUOTE = vatQuote,
 		Quote = vatQuote,
+
+		#region Aliasnamen (015_PELVATOR ATM-Import)
+		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+		VATType = vatQuote,
+		Rate = exchangeRate,
+		BookingType = postingTypeFID,
+		DebitAccID = accountFID,
+		CreditAccID = contraAccountFID,
+		DebitMY = amount,
+		DebitFC = fcAmount,
+		DebitVATAmountMY = vatAmount,
+		DebitVATAmountFC = vatFcAmount,
+		CurrencyValue = fcAmount,
+		NetValue = amount,
+		TaxValue = vatAmount,
+		TxtMarker = freeCode,
+		UnknownID = costCenterFID,
+		#endregion
+
+		#region Aliasnamen (009 PostingFinder der MWST-Rechner)
+		// Bedeutung aus PostingFinder.MapPostings: Amount(Betrag, MWST-Betrag, Rate(Satz, Quote)), Posting(..., isDebit, ...)
+		POS_AMOUNT_BASIS = vatAmount,
+		POS_AMOUNT_BASIS_CUR = vatFcAmount,
+		POS_VAT_CALC_VAL = vatQuote,
+		POS_IS_VATCALC = isDebit,
+		#endregion
 	}
 }

@@ -4,6 +4,12 @@ namespace IxtaVik
     {
         None,
         Default,
-        File        
+        File,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        VATConvert = File,
+        DoNotConvert = None,
+        #endregion
     }
 }

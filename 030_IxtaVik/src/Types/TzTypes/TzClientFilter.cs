@@ -202,5 +202,10 @@ namespace IxtaVik {
         ObbenixSourceDate = creationDate,
         ObbenixFileVersion = verificationVersion,
         #endregion
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        OriginalGuid = GUID,
+        #endregion
     }
 }

@@ -134,6 +134,12 @@ namespace IxtaVik
         subscriberSettingsPaymentOrders = publicSettings,
         SenderID = senderID,
         TADC_BNKA_SENDERID = senderID,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        BankAccount = accountNum,
+        IsPostGiro = bankAccountTypeFID,
+        #endregion
     }
     #endregion
 
@@ -253,6 +259,12 @@ namespace IxtaVik
         TZ_ACCOUNT_CURRENCY = currencyCode,
         HasWarning = hasWarning,
         IsDefault = isDefault,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        AccID = accountCode,
+        BankID = bankCode,
+        #endregion
     }
     #endregion
 
@@ -264,7 +276,13 @@ namespace IxtaVik
         [TzLocalizationAttribute(531809, "PostalAccount", null)]
         PostalAccount = 2,
         [TzLocalizationAttribute(531808, "GLAccount", null)]
-        GLAccount = 3
+        GLAccount = 3,
+
+        #region Aliasnamen (015_PELVATOR ATM-Import)
+        // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
+        Cash = GLAccount,
+        CreditCard = BankAccount,
+        #endregion
     }
 
     #region TzBankAccountTypeFilter

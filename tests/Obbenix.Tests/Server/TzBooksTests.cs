@@ -211,5 +211,110 @@ namespace Obbenix.Tests.Server
                 }
             }
         }
+
+        /// <summary>Ein Konto im Kontenplan des Mandanten (Zeilen COATreeView und Account, wie sie der Import anlegt)</summary>
+        static int InsertAccount(Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo info, int coaID, string code, string name, TzAccountTypeEnum type, decimal startingBalance, bool inactive = false)
+        {
+            var tree = new TzDBManager(info, TzTable.COATreeView);
+            tree.DataRow[TzCOATreeViewFilter.coaFID].Value = coaID;
+            tree.DataRow[TzCOATreeViewFilter.type].Value = (byte)TzTreeItemType.Account;
+            tree.DataRow[TzCOATreeViewFilter.code].Value = code;
+            tree.DataRow[TzCOATreeViewFilter.name].Value = name;
+            Assert.True(tree.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+            var account = new TzDBManager(info, TzTable.Account);
+            account.DataRow[TzAccountFilter.coaTreeViewFID].Value = tree.DataRow.ID;
+            account.DataRow[TzAccountFilter.accTypeFID].Value = (int)type;
+            account.DataRow[TzAccountFilter.startingBalance].Value = startingBalance;
+            account.DataRow[TzAccountFilter.isInactiv].Value = inactive;
+            Assert.True(account.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+            return account.DataRow.ID;
+        }
+
+        [Fact]
+        public void AccountsOfTheClientComeWithTheSchemasOfItsDataViews()
+        {
+            Guid clientGuid;
+            int clientID, fiscalYearID;
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, NewClientQuery("Konten AG", "KO", new DateTime(2026, 1, 1))))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
+                    clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
+                }
+                using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, CurrentClient(clientGuid)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    fiscalYearID = (int)answer.DS.Tables["Current"].Rows[0]["currFiscalYearFID"];
+                }
+            }
+
+            // Kontenplan mit einem Bilanz- und einem Aufwandkonto, dazu der Saldo des Bankkontos im Geschäftsjahr
+            int bankID;
+            using (var db = fixture.OpenDatabase())
+            {
+                var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
+                var coa = new TzDBManager(info, TzTable.COA);
+                coa.DataRow[TzCOAFilter.clientFID].Value = clientID;
+                coa.DataRow[TzCOAFilter.name].Value = "Kontenplan";
+                Assert.True(coa.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+                bankID = InsertAccount(info, coa.DataRow.ID, "1020", "Bank", TzAccountTypeEnum.Assets, 1000m);
+                InsertAccount(info, coa.DataRow.ID, "6000", "Miete", TzAccountTypeEnum.Cost, 0m);
+                InsertAccount(info, coa.DataRow.ID, "1099", "Altes Konto", TzAccountTypeEnum.Assets, 0m, inactive: true);
+                var balance = new TzDBManager(info, TzTable.Balance);
+                balance.DataRow[TzBalanceFilter.fiscalYearFID].Value = fiscalYearID;
+                balance.DataRow[TzBalanceFilter.accountFID].Value = bankID;
+                balance.DataRow[TzBalanceFilter.amountDebit].Value = 500m;
+                balance.DataRow[TzBalanceFilter.amountCredit].Value = 200m;
+                Assert.True(balance.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+            }
+
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, CurrentClient(clientGuid)))
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+
+                // die Ansicht der Geschäftsjahre schickt die Bilanzkonten des Mandanten (OnAT.GetAccountTable) mit, auch
+                // inaktive: Anfangssaldo 1000 + Soll 500 - Haben 200; das Aufwandkonto nicht
+                using (TzQuery answer = c.Ask(TzCommand.CMD_FISCALYEAR_LOAD))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    DataRow[] accounts = answer.DS.Tables["Account"].Rows.Cast<DataRow>().ToArray();
+                    Assert.Equal(new[] { "1020", "1099" }, accounts.Select(r => ((string)r["code"]).Trim()));
+                    DataRow bank = accounts[0];
+                    Assert.Equal(bankID, (int)bank["accountID"]);
+                    Assert.Equal("1020", ((string)bank["code"]).Trim());
+                    Assert.Equal(clientID, (int)bank["clientFID"]);
+                    Assert.Equal(1300m, Convert.ToDecimal(bank["balance"]));
+                }
+
+                // die Ansicht der Währungen bietet nur aktive Konten für Kursgewinn und -verlust an (ihr Schema: die
+                // Ansicht zuerst ohne, dann wie der Client mit withSchema in ihrer DataViewInfo)
+                var view = new DataTable("DataView");
+                view.Columns.Add("dataViewEnumFID", typeof(int));
+                view.Rows.Add((int)TzDataViewEnum.Currency);
+                var ds = new DataSet("DS");
+                ds.Tables.Add(view);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_DATAVIEW_GET, ds))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    Assert.Null(answer.DS.Tables["Account"]);
+                    ds = new DataSet("DS");
+                    ds.Tables.Add(answer.DS.Tables["DataView"].Copy());
+                    ds.Tables.Add(answer.DS.Tables["DataViewInfo"].Copy());
+                }
+                ds.Tables["DataViewInfo"].Rows[0]["withSchema"] = true;
+                using (TzQuery answer = c.Ask(TzCommand.CMD_DATAVIEW_GET, ds))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    Assert.Equal(new[] { "1020", "6000" }, answer.DS.Tables["Account"].Rows.Cast<DataRow>().Select(r => ((string)r["code"]).Trim()));
+                }
+            }
+        }
     }
 }

@@ -112,6 +112,8 @@ namespace JalraRex
             { TzCommand.CMD_SYSTEM_KICK_USERS, c => c.bllKickUsers() },
             // Agent: Sicherung der Datenbanken (JalraRex/Server/TzNetClient.Backup.cs)
             { TzCommand.CMD_SYSTEM_DB_BACKUP_BATCH, c => c.bllDBBackupBatch() },
+            // Agent: Wiederherstellung der Datenbanken (JalraRex/Server/TzNetClient.Restore.cs)
+            { TzCommand.CMD_SYSTEM_DB_RESTORE_BATCH, c => c.bllDBRestoreBatch() },
             // Buchhaltung (issue 15): Projekte (Kostenstellen) speichern (slib/bll/Client/CTZNetClient.CostCenter.cs)
             { TzCommand.CMD_PROJECT_SET, c => c.bllSaveProject() },
         };

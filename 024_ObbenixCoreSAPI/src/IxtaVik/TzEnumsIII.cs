@@ -29,7 +29,10 @@ namespace IxtaVik
 		Add,
 
 		[TzLocalization(537802, "Overwrite")]
-		Overwrite
+		Overwrite,
+
+		// Name des Agenten (TzRestoreDBControl): die Sicherung als neue Datenbank hinzufügen
+		CreateNew = Add
 	}
 
 	public enum TzSQLGroupOperator
@@ -365,7 +368,9 @@ namespace IxtaVik
 		withoutDatabases,
 		// Namen des Servers (Ergebnis der Sicherung): Pfad der Sicherung, Zustand (Fehler, Meldung, Grösse)
 		Backup = withBackupPath,
-		Status = withBackupInfo
+		Status = withBackupInfo,
+		// Name des Agenten (TzRestoreDBControl): Datenbanken mit Sicherungspfad zur Vorbereitung der Wiederherstellung
+		DB = withBackupPath
 	}
 
 	//**********************************************************

@@ -90,7 +90,6 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_GET_SQL_INSTANCES, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506330, "Get SQL Instances")]
 		CMD_SYSTEM_GET_SQL_INSTANCES = 0x12,
-		GetRestoreServers = CMD_SYSTEM_GET_SQL_INSTANCES,
 		SQLINSTANCES = CMD_SYSTEM_GET_SQL_INSTANCES,
 
 		///<summary>Get list of databases on a SQL instance</summary>
@@ -377,6 +376,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_DB_RESTORE_BATCH_PREPARE, TzAccessArea.DB_RESTORE, TzAccessMethod.ALLOWED, false, false, false, false)]
 		[TzLocalization(506532, "Prepare to restore database(s)")]
 		CMD_SYSTEM_DB_RESTORE_BATCH_PREPARE = 0x44,///<summary>Restore SQL database. Input: Backup file path</summary>
+		// Name des Agenten (TzRestoreDBControl): Sicherungen je Datenbank abfragen (Ausgabe: DB, dbSettings)
+		GetRestoreServers = CMD_SYSTEM_DB_RESTORE_BATCH_PREPARE,
 		[TzCommand(TzCommand.CMD_SYSTEM_DB_RESTORE_BATCH, TzAccessArea.DB_RESTORE, TzAccessMethod.ALLOWED, false, false, false, false)]
 		[TzLocalization(506533, "Restore Database(s)")]
 		CMD_SYSTEM_DB_RESTORE_BATCH = 0x45,

@@ -16,7 +16,6 @@ using TelbeNix.UserManagement;
 using PelriDor;
 using AlmeDex.Controls;
 using System.Security.Principal;
-using TelbeNix.UserManagement.Models;
 using System.Collections.Generic;
 using System.Xml.XPath;
 using Newtonsoft.Json;

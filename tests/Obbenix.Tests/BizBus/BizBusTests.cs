@@ -128,6 +128,74 @@ namespace Obbenix.Tests.BizBus
 		}
 
 		[Fact]
+		public void CustomerQueryReturnsTheUpsertedCustomerWithItsPayTerm()
+		{
+			string tenant = Tenant();
+			// die Zahlungsbedingung des Mandanten, auf die der Kunde über ihren Code verweist (CMD_MD_PAYTERM_SAVE)
+			var payTerm = new TzDataRow(TzTable.PayTerm);
+			payTerm[TzPayTermFilter.payTermID].Value = -1;
+			payTerm[TzPayTermFilter.code].Value = "N30";
+			payTerm[TzPayTermFilter.description].Value = "30 Tage netto";
+			payTerm[TzPayTermFilter.dueDays].Value = 30;
+			var save = new DataSet();
+			DataTableHelper.AddInitTable(save, tenant);
+			save.Tables.Add(payTerm.ExportToDataTable());
+			ServiceNetClient.ProcessQueryAsync(TzCommand.CMD_MD_PAYTERM_SAVE, save).GetAwaiter().GetResult();
+
+			var confirmation = Assert.IsType<ConfirmationMsg>(bus.Ask(new CustomerUpsertMsg
+			{
+				UpsertMsgDto = new CustomerUpsertMsgDto
+				{
+					TenantGuid = tenant,
+					CustomerMsg = new CustomerMsgDto
+					{
+						CustomerNumber = "4712",
+						Name = "Kunde mit Karte AG",
+						Address = new AddressMsgDto { AdrInfo1 = "Marktgasse 5", ZipCode = "3011", City = "Bern" },
+						ContactPerson = new PersonMsgDto { FirstName = "Beat", LastName = "Keller" },
+						PaymentTerm = new PaymentTermMsgDto { Code = "N30" },
+						PayMethods = new[] { new PaymethodMsgDto { Name = "Postkonto", ObbenixPaymethodType = ObbenixPaymethodType.Manual } },
+					},
+				}
+			}));
+			Assert.True(confirmation.Success, confirmation.ErrorMessages == null ? null : string.Join("; ", confirmation.ErrorMessages));
+
+			var answer = bus.Ask(new CustomerQueryMsg { QueryMsgDto = new CustomerQueryMsgDto { TenantGuid = tenant } });
+			var result = Assert.IsType<CustomerQueryResultMsg>(answer);
+			CustomerMsgDto customer = Assert.Single(result.CustomerResults, c => c.CustomerNumber == "4712");
+			Assert.Equal("Kunde mit Karte AG", customer.Name);
+			Assert.Equal(tenant, customer.TenantGuid);
+			Assert.Equal("N30", customer.PaymentTerm.Code);
+			Assert.Equal(30, customer.PaymentTerm.DueDays);
+			PaymethodMsgDto payMethod = Assert.Single(customer.PayMethods);
+			Assert.Equal("Postkonto", payMethod.Name);
+			Assert.Equal(ObbenixPaymethodType.Manual, payMethod.ObbenixPaymethodType);
+			Assert.Equal("Keller", customer.ContactPerson.LastName);
+		}
+
+		[Fact]
+		public void CustomerUpsertWithUnknownPayTermIsRefused()
+		{
+			var confirmation = Assert.IsType<ConfirmationMsg>(bus.Ask(new CustomerUpsertMsg
+			{
+				UpsertMsgDto = new CustomerUpsertMsgDto
+				{
+					TenantGuid = Tenant(),
+					CustomerMsg = new CustomerMsgDto { CustomerNumber = "4713", Name = "Ohne Bedingung AG", PaymentTerm = new PaymentTermMsgDto { Code = "X99" } },
+				}
+			}));
+			Assert.False(confirmation.Success);
+			string error = Assert.Single(confirmation.ErrorMessages);
+			Assert.Contains(TzLocalization.GetEnumText(TzCommandError.INVALID_INPUT_PARAMETR, false), error);
+		}
+
+		string Tenant()
+		{
+			var tenants = Assert.IsType<TenantQueryResultMsg>(bus.Ask(new TenantQueryMsg { QueryMsg = new TenantQueryMsgDto() }));
+			return tenants.TenantResults.Single(t => t.Name == TzServerFixture.ClientName).TenantGuid;
+		}
+
+		[Fact]
 		public void CustomerUpsertForUnknownTenantIsAnsweredWithTheError()
 		{
 			var answer = bus.Ask(new CustomerUpsertMsg

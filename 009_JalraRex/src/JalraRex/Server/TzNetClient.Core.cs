@@ -51,6 +51,8 @@ namespace JalraRex
             { TzCommand.CMD_PARTY_SAVE, c => c.bllSaveParty() },
             { TzCommand.CMD_PARTY_GET, c => c.bllGetParty() },
             { TzCommand.CMD_PARTY_FIND, c => c.bllFindParty() },
+            // BizBus (issue 21): Parteien mit Rolle und Kartendaten
+            { TzCommand.CMD_PARTY_GET_DETAIL, c => c.bllGetPartyDetail() },
             { TzCommand.CMD_PARTIES_GET, c => c.bllGetParties() },
             // Datenansichten (AppCommon/BASE/TzDBDataViewManager.cs) und die Geschäftsjahre des Mandanten (TzNetClient.FYList.cs)
             { TzCommand.CMD_DATAVIEW_GET, c => TzDBDataViewManager.bllGet(c) },

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using IxtaVik;
 
 namespace JalraRex
@@ -79,6 +81,8 @@ namespace JalraRex
             }
 
             if ((e = SavePartyPerson(partyID)) != TzCommandError.OK)
+                return e;
+            if ((e = SavePartyDebtor(partyID)) != TzCommandError.OK)
                 return e;
 
             return AddPartyOut(partyID);
@@ -268,6 +272,179 @@ namespace JalraRex
                 return e;
             AddOutTable(payMethods);
             return TzCommandError.OK;
+        }
+
+        /// <summary>
+        /// Speichert den Debitor der Partei aus der Tabelle Debtor der Eingabe (BizBus "Kunde speichern"): die
+        /// Zahlungsbedingung über ihren Code (Spalte payTermCode) unter denen des Mandanten, dazu die Zahlungswege der
+        /// Debitorenrolle aus der Tabelle PayMethod, die die bisherigen der Partei ersetzen. Ohne Tabelle Debtor bleibt
+        /// der Debitor, wie er ist; ohne Zahlungsbedingung wird die Partei kein Debitor (die Kartendaten eines Debitors,
+        /// CMD_PARTY_GET_DETAIL, tragen immer seine Zahlungsbedingung).
+        /// </summary>
+        TzCommandError SavePartyDebtor(int partyID)
+        {
+            DataTable debtorIn = GetDataTableIn("Debtor");
+            if (debtorIn == null || debtorIn.Rows.Count == 0)
+                return TzCommandError.OK;
+            string payTermCode = debtorIn.Columns.Contains("payTermCode") ? Convert.ToString(debtorIn.Rows[0]["payTermCode"]).Trim() : string.Empty;
+            if (payTermCode.Length == 0)
+                return TzCommandError.OK;
+
+            TzCommandError e;
+            int payTermFID;
+            {
+                var dbmTerm = new TzDBManager(this, TzTable.PayTerm);
+                dbmTerm.SelFlt = dbmTerm.SelFlt.All;
+                dbmTerm.Criteria.Add(TzPayTermFilter.clientFID, TzSQLOperator.Equal, ClientID);
+                dbmTerm.Criteria.Add(TzPayTermFilter.code, TzSQLOperator.Equal, payTermCode);
+                TzDataTable terms;
+                if ((e = dbmTerm.dbSelect(out terms)) != TzCommandError.OK)
+                    return e;
+                // eine unbekannte Zahlungsbedingung wird nicht stillschweigend leer gespeichert
+                if (terms.Rows.Count == 0)
+                    return TzCommandError.INVALID_INPUT_PARAMETR;
+                payTermFID = terms.Rows[0].ID;
+            }
+
+            DataTable old = SelectByParty(TzTable.Debtor, TzDebtorFilter.partyFID, partyID, "Debtor", out e);
+            if (e != TzCommandError.OK)
+                return e;
+            var debtor = new TzDataRow(TzTable.Debtor);
+            debtor[TzDebtorFilter.partyFID].Value = partyID;
+            debtor[TzDebtorFilter.payTermFID].Value = payTermFID;
+            debtor[TzDebtorFilter.userFID].Value = UserID;
+            debtor[TzDebtorFilter.modifyDate].Value = DateTime.Now;
+            var dbm = new TzDBManager(this, debtor);
+            if (old.Rows.Count > 0)
+            {
+                dbm.UpdFlt = dbm.UpdFlt.Empty | TzDebtorFilter.payTermFID | TzDebtorFilter.userFID | TzDebtorFilter.modifyDate;
+                dbm.Criteria.Add(TzDebtorFilter.debtorID, TzSQLOperator.Equal, Convert.ToInt32(old.Rows[0]["debtorID"]));
+                e = dbm.dbUpdate();
+            }
+            else
+            {
+                e = dbm.dbInsert();
+            }
+            if (e != TzCommandError.OK)
+                return e;
+
+            DataTable payMethodsIn = GetDataTableIn("PayMethod");
+            if (payMethodsIn == null)
+                return TzCommandError.OK;
+            var dbmDelete = new TzDBManager(this, TzTable.PayMethod);
+            dbmDelete.Criteria.Add(TzPayMethodFilter.partyFID, TzSQLOperator.Equal, partyID);
+            dbmDelete.Criteria.Add(TzPayMethodFilter.personRole, TzSQLOperator.Equal, (int)TzPersonRole.DebtorPerson);
+            if ((e = dbmDelete.dbDelete()) != TzCommandError.OK)
+                return e;
+            foreach (DataRow row in payMethodsIn.Rows)
+            {
+                var payMethod = new TzDataRow(TzTable.PayMethod);
+                payMethod[TzPayMethodFilter.partyFID].Value = partyID;
+                payMethod[TzPayMethodFilter.personRole].Value = (int)TzPersonRole.DebtorPerson;
+                if (payMethodsIn.Columns.Contains("name"))
+                    payMethod[TzPayMethodFilter.name].Value = row["name"];
+                if (payMethodsIn.Columns.Contains("payTypeFID"))
+                    payMethod[TzPayMethodFilter.payTypeFID].Value = row["payTypeFID"];
+                if (payMethodsIn.Columns.Contains("accountNum"))
+                    payMethod[TzPayMethodFilter.accountNum].Value = row["accountNum"];
+                if ((e = new TzDBManager(this, payMethod).dbInsert()) != TzCommandError.OK)
+                    return e;
+            }
+            return TzCommandError.OK;
+        }
+
+        /// <summary>
+        /// Die Parteien des Mandanten in der Rolle aus Settings.personRoleFID (Debitor oder Kreditor) mit den Daten
+        /// ihrer Karte (CMD_PARTY_GET_DETAIL, BizBus-Abfragen der Kunden und Lieferanten): Party und Debtor bzw. Creditor,
+        /// nach den Schaltern withPayterms die Zahlungsbedingungen des Mandanten (PayTerm), withPayMethods die
+        /// Zahlungswege der Rolle (PayMethod), withPerson die Personen der Partei und der Rolle (Person).
+        /// </summary>
+        internal TzCommandError bllGetPartyDetail()
+        {
+            if (ClientID <= 0)
+                return TzCommandError.GLOBAL_SET_CLIENT_CANT_FIND_CLIENT;
+            DataTable settingsIn = GetDataTableIn("Settings");
+            if (settingsIn == null || settingsIn.Rows.Count != 1 || !settingsIn.Columns.Contains("personRoleFID"))
+                return TzCommandError.INVALID_INPUT_PARAMETR;
+            DataRow settings = settingsIn.Rows[0];
+            var role = (TzPersonRole)Convert.ToInt32(settings["personRoleFID"]);
+            if (role != TzPersonRole.DebtorPerson && role != TzPersonRole.CreditorPerson)
+                return TzCommandError.INVALID_INPUT_PARAMETR;
+            Func<string, bool> with = name => settingsIn.Columns.Contains(name) && !settings.IsNull(name) && Convert.ToBoolean(settings[name]);
+
+            TzCommandError e;
+            var dbm = new TzDBManager(this, TzTable.Party);
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.Criteria.Add(TzPartyFilter.clientFID, TzSQLOperator.Equal, ClientID);
+            dbm.Order.Add(TzPartyFilter.partyNum);
+            DataTable parties;
+            if ((e = dbm.dbSelect(out parties)) != TzCommandError.OK)
+                return e;
+
+            // die Zeilen der Rolle (Debtor bzw. Creditor); nur Parteien mit dieser Rolle kommen in die Antwort
+            bool debtors = role == TzPersonRole.DebtorPerson;
+            DataTable roleRows = SelectOfParties(debtors ? TzTable.Debtor : TzTable.Creditor, null, debtors ? "Debtor" : "Creditor", parties, out e);
+            if (e != TzCommandError.OK)
+                return e;
+            var withRole = new HashSet<int>(roleRows.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["partyFID"])));
+            foreach (DataRow row in parties.Rows.Cast<DataRow>().ToList())
+            {
+                if (!withRole.Contains(Convert.ToInt32(row["partyID"])))
+                    parties.Rows.Remove(row);
+            }
+            parties.TableName = "Party";
+            AddOutTable(parties);
+            if (with("withDebtorCreditor"))
+                AddOutTable(roleRows);
+
+            if (with("withPayterms"))
+            {
+                var dbmTerm = new TzDBManager(this, TzTable.PayTerm);
+                dbmTerm.SelFlt = dbmTerm.SelFlt.All;
+                dbmTerm.Criteria.Add(TzPayTermFilter.clientFID, TzSQLOperator.Equal, ClientID);
+                DataTable terms;
+                if ((e = dbmTerm.dbSelect(out terms)) != TzCommandError.OK)
+                    return e;
+                terms.TableName = "PayTerm";
+                AddOutTable(terms);
+            }
+            if (with("withPayMethods"))
+            {
+                DataTable payMethods = SelectOfParties(TzTable.PayMethod, r => Convert.ToInt32(r["personRole"]) == (int)role, "PayMethod", parties, out e);
+                if (e != TzCommandError.OK)
+                    return e;
+                AddOutTable(payMethods);
+            }
+            if (with("withPerson"))
+            {
+                DataTable persons = SelectOfParties(TzTable.Person, r =>
+                    Convert.ToInt32(r["personRoleFID"]) == (int)TzPersonRole.PartyPerson || Convert.ToInt32(r["personRoleFID"]) == (int)role, "Person", parties, out e);
+                if (e != TzCommandError.OK)
+                    return e;
+                AddOutTable(persons);
+            }
+            return TzCommandError.OK;
+        }
+
+        /// <summary>
+        /// Die Zeilen der Tabelle (Spalte partyFID), die zu den Parteien gehören und die Bedingung erfüllen
+        /// </summary>
+        DataTable SelectOfParties(TzTable table, Func<DataRow, bool> condition, string name, DataTable parties, out TzCommandError e)
+        {
+            var partyIDs = new HashSet<int>(parties.Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["partyID"])));
+            var dbm = new TzDBManager(this, table);
+            dbm.SelFlt = dbm.SelFlt.All;
+            DataTable dt;
+            e = dbm.dbSelect(out dt);
+            if (e != TzCommandError.OK)
+                return null;
+            foreach (DataRow row in dt.Rows.Cast<DataRow>().ToList())
+            {
+                if (row.IsNull("partyFID") || !partyIDs.Contains(Convert.ToInt32(row["partyFID"])) || (condition != null && !condition(row)))
+                    dt.Rows.Remove(row);
+            }
+            dt.TableName = name;
+            return dt;
         }
 
         DataTable SelectByParty(TzTable table, Enum partyColumn, int partyID, string name, out TzCommandError e)

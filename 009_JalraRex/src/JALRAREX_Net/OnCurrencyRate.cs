@@ -103,5 +103,110 @@ namespace JalraRex
 
             return err;
 	    }
+
+	    /// <summary>
+	    /// Übernimmt die Kurse des Kursdienstes (Tabelle Currency mit isoCode, rate, unit, date, wie 027
+	    /// CurrencyTableRetreiver sie liefert) für die Mandanten der Tabelle Client (GUID): je Kurs die Währung des
+	    /// Mandanten mit diesem ISO-Code, der Kurs umgerechnet auf deren Einheit; einen Kurs desselben Tages ersetzt er.
+	    /// Währungen, die ein Mandant nicht führt, bleiben aus (015 TzFormSyncCurrency, RenvaVex SyncCurrencyAction).
+	    /// </summary>
+	    static internal IxtaVik.TzCommandError bllSynchronize(TzNetClient TZ_CI)
+	    {
+		    var err = IxtaVik.TzCommandError._OK;
+		    DataTable dtClients = TZ_CI.GetDataTableIn("Client");
+		    DataTable dtRates = TZ_CI.GetDataTableIn("Currency");
+		    if (dtClients == null || dtRates == null)
+		    {
+			    return TzCommandError.INVALID_INPUT_TABLENAME;
+		    }
+		    foreach (string column in new[] { "isoCode", "rate", "unit", "date" })
+		    {
+			    if (!dtRates.Columns.Contains(column))
+			    {
+				    return TzCommandError.INVALID_INPUT_FIELDNAME;
+			    }
+		    }
+		    if (!dtClients.Columns.Contains("GUID"))
+		    {
+			    return TzCommandError.INVALID_INPUT_FIELDNAME;
+		    }
+
+		    foreach (DataRow drClient in dtClients.Rows)
+		    {
+			    TzDataRow client = TZ_CI.sqlHelper.ClientCache.FindClient((Guid)drClient["GUID"]);
+			    if (client == null)
+			    {
+				    return TzCommandError.ClientNotFound;
+			    }
+
+			    // die Währungen des Mandanten nach ISO-Code
+			    IxtaVik.TzDBManager dbCurrency = new IxtaVik.TzDBManager(TZ_CI);
+			    dbCurrency.Table = IxtaVik.TzTable.Currency;
+			    dbCurrency.SelFlt = dbCurrency.SelFlt.All;
+			    dbCurrency.Criteria.Add(IxtaVik.TzCurrencyFilter.clientFID, IxtaVik.TzSQLOperator.Equal, client.ID);
+			    DataTable dtCurrencies;
+			    if ((err = dbCurrency.dbSelect(out dtCurrencies)) != TzCommandError._OK)
+			    {
+				    return err;
+			    }
+			    var currencies = new Dictionary<string, DataRow>(StringComparer.OrdinalIgnoreCase);
+			    foreach (DataRow drCurrency in dtCurrencies.Rows)
+			    {
+				    string isoCode = Convert.ToString(drCurrency["isoCode"]).Trim();
+				    if (isoCode.Length > 0 && !currencies.ContainsKey(isoCode))
+				    {
+					    currencies.Add(isoCode, drCurrency);
+				    }
+			    }
+
+			    foreach (DataRow drRate in dtRates.Rows)
+			    {
+				    DataRow drCurrency;
+				    if (!currencies.TryGetValue(Convert.ToString(drRate["isoCode"]).Trim(), out drCurrency))
+				    {
+					    continue;
+				    }
+				    int currencyID = Convert.ToInt32(drCurrency["currencyID"]);
+				    decimal unitRate = drRate.IsNull("unit") || Convert.ToDecimal(drRate["unit"]) == 0 ? 1 : Convert.ToDecimal(drRate["unit"]);
+				    decimal unitCurrency = drCurrency.IsNull("unit") || Convert.ToDecimal(drCurrency["unit"]) == 0 ? 1 : Convert.ToDecimal(drCurrency["unit"]);
+				    decimal rate = Math.Round(Convert.ToDecimal(drRate["rate"]) / unitRate * unitCurrency, 6);
+				    DateTime date = Convert.ToDateTime(drRate["date"]).Date;
+
+				    IxtaVik.TzDBManager dbOld = new IxtaVik.TzDBManager(TZ_CI);
+				    dbOld.Table = IxtaVik.TzTable.CurrencyRate;
+				    dbOld.SelFlt = dbOld.SelFlt.Empty | IxtaVik.TzCurrencyRateFilter.currencyRateID;
+				    dbOld.Criteria.Add(IxtaVik.TzCurrencyRateFilter.CurrencyFID, IxtaVik.TzSQLOperator.Equal, currencyID);
+				    dbOld.Criteria.Add(IxtaVik.TzCurrencyRateFilter.RateDate, IxtaVik.TzSQLOperator.Equal, date);
+				    DataTable dtOld;
+				    if ((err = dbOld.dbSelect(out dtOld)) != TzCommandError._OK)
+				    {
+					    return err;
+				    }
+
+				    TzDataRow drNew = new TzDataRow(IxtaVik.TzTable.CurrencyRate);
+				    drNew[IxtaVik.TzCurrencyRateFilter.CurrencyFID].Value = currencyID;
+				    drNew[IxtaVik.TzCurrencyRateFilter.RateDate].Value = date;
+				    drNew[IxtaVik.TzCurrencyRateFilter.Rate].Value = rate;
+				    drNew[IxtaVik.TzCurrencyRateFilter.userFID].Value = TZ_CI.UserID;
+				    drNew[IxtaVik.TzCurrencyRateFilter.modifyDate].Value = DateTime.Now;
+				    IxtaVik.TzDBManager dbSave = new IxtaVik.TzDBManager(TZ_CI, drNew);
+				    if (dtOld.Rows.Count > 0)
+				    {
+					    dbSave.UpdFlt = dbSave.UpdFlt.Empty | IxtaVik.TzCurrencyRateFilter.Rate | IxtaVik.TzCurrencyRateFilter.userFID | IxtaVik.TzCurrencyRateFilter.modifyDate;
+					    dbSave.Criteria.Add(IxtaVik.TzCurrencyRateFilter.currencyRateID, IxtaVik.TzSQLOperator.Equal, Convert.ToInt32(dtOld.Rows[0][0]));
+					    err = dbSave.dbUpdate();
+				    }
+				    else
+				    {
+					    err = dbSave.dbInsert();
+				    }
+				    if (err != TzCommandError._OK)
+				    {
+					    return err;
+				    }
+			    }
+		    }
+		    return err;
+	    }
     }
 }

@@ -66,6 +66,8 @@ namespace JalraRex
             { TzCommand.CMD_MD_CURRENCY_RATE_GET, c => OnMDCurrencyRate.bllGet(c) },
             { TzCommand.CMD_MD_CURRENCY_RATE_SAVE, c => OnMDCurrencyRate.bllSave(c) },
             { TzCommand.CMD_MD_CURRENCY_RATE_DELETE, c => OnMDCurrencyRate.bllDelete(c) },
+            // Kurssynchronisation (issue 21: Automatisierung SyncCurrencyAction, 015 TzFormSyncCurrency)
+            { TzCommand.CMD_MD_CURRENCY_RATE_SYNCHRONIZE, c => OnMDCurrencyRate.bllSynchronize(c) },
             { TzCommand.CMD_MD_DEPRECIATIONS_GET, c => OnMDDepreciation.bllGet(c) },
             { TzCommand.CMD_MD_DEPRECIATION_SAVE, c => OnMDDepreciation.bllSave(c) },
             { TzCommand.CMD_MD_DEPRECIATION_DELETE, c => OnMDDepreciation.bllDelete(c) },

@@ -7,11 +7,11 @@ namespace DradeRia.Types
 {
     public class CurrencyTableRetreiver
     {
-        public static async Task<DataTable> GetCurrencyTable(string keyCurrencyCode, bool monthly, System.DateTime date, CancellationToken cancellationToken)
+        public static async Task<DataTable> GetCurrencyTable(string keyCurrencyCode, bool isMonthlyRate, System.DateTime date, CancellationToken cancellationToken)
         {
-            var currencies = monthly ? await ServiceLocator.CurrenciesService.GetMonthlyRecords(keyCurrencyCode, cancellationToken, date) :
+            var currencies = isMonthlyRate ? await ServiceLocator.CurrenciesService.GetMonthlyRecords(keyCurrencyCode, cancellationToken, date) :
                 await ServiceLocator.CurrenciesService.GetDailyRecords(keyCurrencyCode, cancellationToken, date);
-            if (monthly)
+            if (isMonthlyRate)
             {
                 var currencies2 = await ServiceLocator.CurrenciesService.GetMonthlyRecords(keyCurrencyCode, cancellationToken, date.AddMonths(1));
                 foreach (var currency in currencies2)

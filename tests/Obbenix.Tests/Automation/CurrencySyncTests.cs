@@ -1,0 +1,125 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Runtime.Serialization;
+using System.Threading;
+using DradeRia.Types;
+using IxtaVik;
+using MelroVik.ClientLibrary.Services;
+using Obbenix.Tests.Online;
+using Obbenix.Tests.Server;
+using Obbenix.Tests.SqlServer;
+using TelbeNix.Core.Online;
+using Xunit;
+
+namespace Obbenix.Tests.Automation
+{
+	/// <summary>
+	/// Kurssynchronisation (CMD_MD_CURRENCY_RATE_SYNCHRONIZE) mit den Kursen des Kursdienstes (Cloud-Stand-in), wie 015
+	/// TzFormSyncCurrency und SyncCurrencyAction sie schicken, gegen einen im Test gestarteten TzServer.
+	/// </summary>
+	[Collection(TzServerCollection.Name)]
+	public class CurrencySyncTests : IClassFixture<CloudStandIn>
+	{
+		readonly TzServerFixture fixture;
+		readonly CloudStandIn cloud;
+
+		public CurrencySyncTests(TzServerFixture fixture, CloudStandIn cloud)
+		{
+			this.fixture = fixture;
+			this.cloud = cloud;
+		}
+
+		/// <summary>Anmelden und den Mandanten des Servers wählen; liefert seine GUID</summary>
+		static Guid LoginWithClient(Connection c)
+		{
+			using (TzQuery answer = c.Login("TopUser", string.Empty))
+				Assert.Equal(TzCommandError.OK, answer.Result);
+			Guid clientGuid;
+			using (TzQuery answer = c.Ask(TzCommand.C_READ_A_CLIENT_LIST))
+				clientGuid = (Guid)answer.DS.Tables["Client"].Rows.Cast<DataRow>()
+					.First(r => ((string)r["name"]).Trim() == TzServerFixture.ClientName)["GUID"];
+			var ds = new DataSet("DS");
+			DataTable current = ds.Tables.Add("Current");
+			current.Columns.Add("currClientGUID", typeof(Guid));
+			current.Rows.Add(clientGuid);
+			using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, ds))
+				Assert.Equal(TzCommandError.OK, answer.Result);
+			return clientGuid;
+		}
+
+		static DataSet SyncInput(Guid clientGuid, DataTable rates)
+		{
+			var ds = new DataSet("DS");
+			DataTable clients = ds.Tables.Add("Client");
+			clients.Columns.Add("GUID", typeof(Guid));
+			clients.Rows.Add(clientGuid);
+			ds.Tables.Add(rates.Copy());
+			return ds;
+		}
+
+		[Fact]
+		public void MonthlyRatesOfTheCloudAreStoredPerCurrencyOfTheClient()
+		{
+			var license = (TzLicenseInstance)FormatterServices.GetUninitializedObject(typeof(TzLicenseInstance));
+			license.Company = "Muster AG";
+			license.InstallCode = "INST-0815";
+			license.LicenseCode = "LIC-4711";
+			ServiceLocator.InitializeMelroVik("anna", cloud.Url, cloud.Url, license);
+			DataTable rates = CurrencyTableRetreiver.GetCurrencyTable("CHF", true, new DateTime(2025, 3, 15), CancellationToken.None).GetAwaiter().GetResult();
+
+			// die Währungen des Mandanten: Euro und Yen je Einheit 1 (der Dienst nennt den Yen je 100)
+			int eur, jpy;
+			using (SqlConnection db = fixture.OpenDatabase())
+			{
+				int client = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [clientID] FROM [Client]"));
+				eur = Convert.ToInt32(SqlStandInFixture.Exec(db, $"INSERT INTO [Currency] ([clientFID], [isoCode], [name], [rate], [unit]) VALUES ({client}, 'EUR', 'Euro', 1, 1); SELECT SCOPE_IDENTITY()"));
+				jpy = Convert.ToInt32(SqlStandInFixture.Exec(db, $"INSERT INTO [Currency] ([clientFID], [isoCode], [name], [rate], [unit]) VALUES ({client}, 'JPY', 'Yen', 1, 1); SELECT SCOPE_IDENTITY()"));
+			}
+
+			using (Connection c = fixture.Connect())
+			{
+				Guid clientGuid = LoginWithClient(c);
+				// zweimal: derselbe Tag ersetzt den Kurs, statt einen zweiten anzulegen
+				for (int i = 0; i < 2; i++)
+				{
+					using (TzQuery answer = c.Ask(TzCommand.CMD_MD_CURRENCY_RATE_SYNCHRONIZE, SyncInput(clientGuid, rates)))
+						Assert.Equal(TzCommandError.OK, answer.Result);
+				}
+			}
+
+			using (SqlConnection db = fixture.OpenDatabase())
+			{
+				var stored = new DataTable();
+				using (var read = new SqlCommand($"SELECT [currencyFID], [dateFrom], [rate] FROM [CurrencyRate] WHERE [currencyFID] IN ({eur}, {jpy}) ORDER BY [currencyFID], [dateFrom]", db))
+					stored.Load(read.ExecuteReader());
+				var rows = stored.Rows.Cast<DataRow>().Select(r => (Convert.ToInt32(r["currencyFID"]), Convert.ToDateTime(r["dateFrom"]), Convert.ToDecimal(r["rate"]))).ToList();
+				Assert.Equal(new[]
+				{
+					(eur, new DateTime(2025, 3, 1), 0.9412m),
+					(eur, new DateTime(2025, 4, 1), 0.9390m),
+					(jpy, new DateTime(2025, 3, 1), 0.005921m),
+				}, rows.Where(r => r.Item1 == eur || r.Item2.Month == 3).ToArray());
+				Assert.Equal(2, rows.Count(r => r.Item1 == eur));
+			}
+		}
+
+		[Fact]
+		public void SynchronisationForAnUnknownClientIsRefused()
+		{
+			var rates = new DataTable("Currency");
+			rates.Columns.Add("isoCode", typeof(string));
+			rates.Columns.Add("rate", typeof(decimal));
+			rates.Columns.Add("unit", typeof(decimal));
+			rates.Columns.Add("date", typeof(DateTime));
+			rates.Rows.Add("EUR", 0.95m, 1m, new DateTime(2025, 3, 1));
+			using (Connection c = fixture.Connect())
+			{
+				LoginWithClient(c);
+				using (TzQuery answer = c.Ask(TzCommand.CMD_MD_CURRENCY_RATE_SYNCHRONIZE, SyncInput(Guid.NewGuid(), rates)))
+					Assert.Equal(TzCommandError.ClientNotFound, answer.Result);
+			}
+		}
+	}
+}

@@ -51,6 +51,8 @@ namespace JalraRex
             { TzCommand.CMD_PARTY_SAVE, c => c.bllSaveParty() },
             { TzCommand.CMD_PARTY_GET, c => c.bllGetParty() },
             { TzCommand.CMD_PARTY_FIND, c => c.bllFindParty() },
+            // BizBus (issue 21): Parteien mit Rolle und Kartendaten
+            { TzCommand.CMD_PARTY_GET_DETAIL, c => c.bllGetPartyDetail() },
             { TzCommand.CMD_PARTIES_GET, c => c.bllGetParties() },
             // Datenansichten (AppCommon/BASE/TzDBDataViewManager.cs) und die Geschäftsjahre des Mandanten (TzNetClient.FYList.cs)
             { TzCommand.CMD_DATAVIEW_GET, c => TzDBDataViewManager.bllGet(c) },
@@ -64,6 +66,8 @@ namespace JalraRex
             { TzCommand.CMD_MD_CURRENCY_RATE_GET, c => OnMDCurrencyRate.bllGet(c) },
             { TzCommand.CMD_MD_CURRENCY_RATE_SAVE, c => OnMDCurrencyRate.bllSave(c) },
             { TzCommand.CMD_MD_CURRENCY_RATE_DELETE, c => OnMDCurrencyRate.bllDelete(c) },
+            // Kurssynchronisation (issue 21: Automatisierung SyncCurrencyAction, 015 TzFormSyncCurrency)
+            { TzCommand.CMD_MD_CURRENCY_RATE_SYNCHRONIZE, c => OnMDCurrencyRate.bllSynchronize(c) },
             { TzCommand.CMD_MD_DEPRECIATIONS_GET, c => OnMDDepreciation.bllGet(c) },
             { TzCommand.CMD_MD_DEPRECIATION_SAVE, c => OnMDDepreciation.bllSave(c) },
             { TzCommand.CMD_MD_DEPRECIATION_DELETE, c => OnMDDepreciation.bllDelete(c) },

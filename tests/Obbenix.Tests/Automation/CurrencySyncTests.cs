@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.Serialization;
 using System.Threading;
 using DradeRia.Types;
@@ -10,6 +11,9 @@ using MelroVik.ClientLibrary.Services;
 using Obbenix.Tests.Online;
 using Obbenix.Tests.Server;
 using Obbenix.Tests.SqlServer;
+using TzNetClient = JalraRex.TzNetClient;
+using TzServer = JalraRex.TzServer;
+using RenvaVex;
 using TelbeNix.Core.Online;
 using Xunit;
 
@@ -102,6 +106,85 @@ namespace Obbenix.Tests.Automation
 					(jpy, new DateTime(2025, 3, 1), 0.005921m),
 				}, rows.Where(r => r.Item1 == eur || r.Item2.Month == 3).ToArray());
 				Assert.Equal(2, rows.Count(r => r.Item1 == eur));
+			}
+		}
+
+		/// <summary>Interner Client des Servers, mit dem Benutzer des Mandanten angemeldet und dem Mandanten der Aufgabe</summary>
+		TzNetClient NetClientOf(Guid clientGuid)
+		{
+			var client = (TzNetClient)fixture.Server.CreateNetClient();
+			try
+			{
+				var row = new TzDataRow(TzTable.GlobalLogin);
+				row[TzGlobalLoginFilter.login].Value = "TopUser";
+				row[TzGlobalLoginFilter.password].Value = string.Empty;
+				row[TzGlobalLoginFilter.isSysLogin].Value = false;
+				row[TzGlobalLoginFilter.version].Value = TzTypesSettings.LoginVersion.ToString();
+				using (var login = new TzQuery(null, TzCommand.CMD_GLOBAL_LOGIN) { DS = new DataSet("DS") })
+				{
+					login.DS.Tables.Add(row.ExportToDataTable());
+					using (TzQuery answer = client.ProcessQuery(login, false))
+						Assert.Equal(TzCommandError.OK, answer.Result);
+				}
+				var ds = new DataSet("DS");
+				DataTable current = ds.Tables.Add("Current");
+				current.Columns.Add("currClientGUID", typeof(Guid));
+				current.Rows.Add(clientGuid);
+				using (var set = new TzQuery(null, TzCommand.CMD_GLOBAL_CLIENT_SET) { DS = ds })
+				using (TzQuery answer = client.ProcessQuery(set, false))
+					Assert.Equal(TzCommandError.OK, answer.Result);
+				return client;
+			}
+			catch
+			{
+				client.Dispose();
+				throw;
+			}
+		}
+
+		[Fact]
+		public void ScheduledSyncTaskTakesTheDailyRatesForTheKeyCurrencyOfTheClient()
+		{
+			var license = (TzLicenseInstance)FormatterServices.GetUninitializedObject(typeof(TzLicenseInstance));
+			license.Company = "Muster AG";
+			license.InstallCode = "INST-0815";
+			license.LicenseCode = "LIC-4711";
+			ServiceLocator.InitializeMelroVik("anna", cloud.Url, cloud.Url, license);
+
+			// Leitwährung des Mandanten (IsDefault) Franken, dazu das Pfund
+			int gbp;
+			Guid clientGuid;
+			using (SqlConnection db = fixture.OpenDatabase())
+			{
+				int client = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [clientID] FROM [Client]"));
+				clientGuid = (Guid)SqlStandInFixture.Exec(db, "SELECT [GUID] FROM [Client]");
+				int chf = Convert.ToInt32(SqlStandInFixture.Exec(db, $"INSERT INTO [Currency] ([clientFID], [isoCode], [name], [rate], [unit]) VALUES ({client}, 'CHF', 'Franken', 1, 1); SELECT SCOPE_IDENTITY()"));
+				gbp = Convert.ToInt32(SqlStandInFixture.Exec(db, $"INSERT INTO [Currency] ([clientFID], [isoCode], [name], [rate], [unit]) VALUES ({client}, 'GBP', 'Pfund', 1, 1); SELECT SCOPE_IDENTITY()"));
+				SqlStandInFixture.Exec(db, $"UPDATE [IsDefault] SET [defCurrencyFID] = {chf} WHERE [clientFID] = {client}");
+			}
+			DradeRen database = TzServer.Settings.Current.GetDatabases(true).Single();
+			// der Server liest den geänderten Mandanten neu in seinen Cache (wie TzClientManager.EndImport)
+			using (TzNetClient admin = NetClientOf(clientGuid))
+			{
+				MethodInfo refresh = typeof(TzNetClient).Assembly.GetType("JalraRex.ClientHelper").GetMethod("RefreshClientCache",
+					BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(TzNetClient), typeof(Guid), typeof(TzDataTable), typeof(TzDataTable), typeof(DradeRen) }, null);
+				Assert.Equal(TzCommandError.OK, (TzCommandError)refresh.Invoke(null, new object[] { admin, clientGuid, null, null, database }));
+			}
+
+			var task = new AutomationTask(new SyncCurrencySettings { IsDailyRate = true }) { Name = "Kurse", Frequency = TaskFrequency.Daily, ValueDate = DateTime.Now.AddMinutes(-5) };
+			var manager = new AutomationManager(() => NetClientOf(clientGuid));
+			manager.Tasks.Add(task);
+
+			Assert.Equal(1, manager.RunDueTasks(DateTime.Now, CancellationToken.None).GetAwaiter().GetResult());
+			Assert.True(task.IsLastSuccessfull);
+			using (SqlConnection db = fixture.OpenDatabase())
+			{
+				var stored = new DataTable();
+				using (var read = new SqlCommand($"SELECT [dateFrom], [rate] FROM [CurrencyRate] WHERE [currencyFID] = {gbp}", db))
+					stored.Load(read.ExecuteReader());
+				DataRow rate = Assert.Single(stored.Rows.Cast<DataRow>());
+				Assert.Equal(new DateTime(2025, 3, 17), Convert.ToDateTime(rate["dateFrom"]));
+				Assert.Equal(1.1264m, Convert.ToDecimal(rate["rate"]));
 			}
 		}
 

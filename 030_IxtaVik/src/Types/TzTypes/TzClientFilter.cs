@@ -7,6 +7,7 @@ namespace IxtaVik {
     [TzSetupTable(TzTable.Client)]
     public enum TzClientFilter {
         [TzField("clientID", TzFieldType.Integer1m)]
+        [TzJoin(TzIsDefaultFilter.clientFID)]
         clientID,
 
         [TzField("name", TzFieldType.String, 1, 100)]

@@ -29,7 +29,8 @@ namespace JalraRex
             dbm.CheckLicense = false;
             dbm.Table = TzTable.Client;
             dbm.SelFlt = dbm.SelFlt.All;
-            dbm.FrnFlt = dbm.FrnFlt.Empty;
+            // wie SelectClientsForCache: mit der Leitwährung des Mandanten
+            dbm.FrnFlt = dbm.FrnFlt.Empty | TzClientFrnFilter.currencyCode;
             dbm.Criteria.Add(TzClientFilter.GUID, TzSQLOperator.Equal, clientGUID);
             TzDataTable dtClient;
             TzCommandError err = dbm.dbSelect(out dtClient);

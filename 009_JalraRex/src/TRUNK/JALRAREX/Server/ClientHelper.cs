@@ -21,7 +21,8 @@ namespace JalraRex
             TzDBManager dbm = TZ_CI.sqlHelper.DBM;
             dbm.Table = TzTable.Client;
             dbm.SelFlt = dbm.SelFlt.All;
-            dbm.FrnFlt = dbm.FrnFlt.Empty;
+            // Leitwährung des Mandanten (Schlüsselwährung des Kurs-Abgleichs)
+            dbm.FrnFlt = dbm.FrnFlt.Empty | TzClientFrnFilter.currencyCode;
 
             TzDataTable dt;
             TzCommandError err = dbm.dbSelect(out dt);

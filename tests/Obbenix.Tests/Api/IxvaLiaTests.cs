@@ -135,8 +135,58 @@ namespace Obbenix.Tests.Api
         [Fact]
         public async Task ControllerAnswersOnlyWithTheTokenOfALogin()
         {
-            // Mandant und Geschäftsjahr der Fixture über die SAPI (ihre IDs stehen im Pfad)
-            int clientId, fiscalYearId = -1;
+            int clientId, fiscalYearId;
+            FixtureIds(out clientId, out fiscalYearId);
+
+            using (var ixvalia = new IxvaLiaServer(fixture.Server.Port))
+            using (var http = new HttpClient { BaseAddress = ixvalia.Url })
+            {
+                string defaults = $"api/v1/clients/{clientId}/fiscalYears/{fiscalYearId}/defaults";
+                Assert.Equal(HttpStatusCode.Unauthorized, (await http.GetAsync(defaults)).StatusCode);
+
+                var wrong = await http.PostAsync("token", new FormUrlEncodedContent(new Dictionary<string, string> { { "grant_type", "password" }, { "username", "TopUser" }, { "password", "falsch" } }));
+                Assert.Equal(HttpStatusCode.BadRequest, wrong.StatusCode);
+                Assert.Contains("invalid_grant", await wrong.Content.ReadAsStringAsync());
+
+                // nach dem Fehlversuch sperrt der Server kurz
+                string token = await Login(http);
+
+                http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
+                var answer = await http.GetAsync(defaults);
+                Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
+                Assert.NotNull(JObject.Parse(await answer.Content.ReadAsStringAsync())["defSimpleCurrNum"]);
+
+                http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token + "x");
+                Assert.Equal(HttpStatusCode.Unauthorized, (await http.GetAsync(defaults)).StatusCode);
+            }
+            // mit dem REST-Server endet seine Sitzung am Server (die Verbindung bricht ab)
+            for (int i = 0; fixture.Server.CheckIsLogined("TopUser") && i < 100; i++)
+                await Task.Delay(100);
+            Assert.False(fixture.Server.CheckIsLogined("TopUser"));
+        }
+
+        [Fact]
+        public async Task FiscalYearsOfTheClient_ComeFromTheServer()
+        {
+            int clientId, fiscalYearId;
+            FixtureIds(out clientId, out fiscalYearId);
+
+            using (var ixvalia = new IxvaLiaServer(fixture.Server.Port))
+            using (var http = new HttpClient { BaseAddress = ixvalia.Url })
+            {
+                http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await Login(http));
+                var answer = await http.GetAsync($"api/v1/clients/{clientId}/fiscalyears");
+                string body = await answer.Content.ReadAsStringAsync();
+                Assert.True(answer.StatusCode == HttpStatusCode.OK, body);
+                var year = Assert.Single(JArray.Parse(body), y => (int)y["id"] == fiscalYearId);
+                Assert.Equal(TzServerFixture.FiscalYearName, (string)year["name"]);
+            }
+        }
+
+        /// <summary>Mandant und Geschäftsjahr der Fixture über die SAPI (ihre IDs stehen im Pfad)</summary>
+        void FixtureIds(out int clientId, out int fiscalYearId)
+        {
+            fiscalYearId = -1;
             using (var sapi = new ManagerNoGUI())
             {
                 IManager manager = sapi;
@@ -151,42 +201,23 @@ namespace Obbenix.Tests.Api
                     fiscalYearId = f.ID;
                 manager.Logout();
             }
+        }
 
-            using (var ixvalia = new IxvaLiaServer(fixture.Server.Port))
-            using (var http = new HttpClient { BaseAddress = ixvalia.Url })
+        /// <summary>Anmeldung am Token-Endpunkt; wiederholt, solange der Server nach einem Fehlversuch sperrt</summary>
+        static async Task<string> Login(HttpClient http)
+        {
+            string token = null;
+            for (int i = 0; token == null && i < 50; i++)
             {
-                string defaults = $"api/v1/clients/{clientId}/fiscalYears/{fiscalYearId}/defaults";
-                Assert.Equal(HttpStatusCode.Unauthorized, (await http.GetAsync(defaults)).StatusCode);
-
-                var wrong = await http.PostAsync("token", new FormUrlEncodedContent(new Dictionary<string, string> { { "grant_type", "password" }, { "username", "TopUser" }, { "password", "falsch" } }));
-                Assert.Equal(HttpStatusCode.BadRequest, wrong.StatusCode);
-                Assert.Contains("invalid_grant", await wrong.Content.ReadAsStringAsync());
-
-                // nach dem Fehlversuch sperrt der Server kurz
-                string token = null;
-                for (int i = 0; token == null && i < 50; i++)
-                {
-                    var login = await http.PostAsync("token", new FormUrlEncodedContent(new Dictionary<string, string> { { "grant_type", "password" }, { "username", "TopUser" }, { "password", "" } }));
-                    string body = await login.Content.ReadAsStringAsync();
-                    if (login.StatusCode == HttpStatusCode.OK)
-                        token = (string)JObject.Parse(body)["access_token"];
-                    else
-                        await Task.Delay(100);
-                }
-                Assert.NotNull(token);
-
-                http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token);
-                var answer = await http.GetAsync(defaults);
-                Assert.Equal(HttpStatusCode.OK, answer.StatusCode);
-                Assert.NotNull(JObject.Parse(await answer.Content.ReadAsStringAsync())["defSimpleCurrNum"]);
-
-                http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", token + "x");
-                Assert.Equal(HttpStatusCode.Unauthorized, (await http.GetAsync(defaults)).StatusCode);
+                var login = await http.PostAsync("token", new FormUrlEncodedContent(new Dictionary<string, string> { { "grant_type", "password" }, { "username", "TopUser" }, { "password", "" } }));
+                string body = await login.Content.ReadAsStringAsync();
+                if (login.StatusCode == HttpStatusCode.OK)
+                    token = (string)JObject.Parse(body)["access_token"];
+                else
+                    await Task.Delay(100);
             }
-            // mit dem REST-Server endet seine Sitzung am Server (die Verbindung bricht ab)
-            for (int i = 0; fixture.Server.CheckIsLogined("TopUser") && i < 100; i++)
-                await Task.Delay(100);
-            Assert.False(fixture.Server.CheckIsLogined("TopUser"));
+            Assert.NotNull(token);
+            return token;
         }
     }
 }

@@ -14,12 +14,16 @@ namespace DradaVel
             set { base[index] = value; }
         }
 
+        private readonly object syncRoot = new object();
+
         /// <summary>
-        /// Sperrobjekt der Liste (die Aufrufer sperren die Liste, während sie sie neu laden)
+        /// Sperrobjekt der Liste (die Aufrufer sperren die Liste, während sie sie neu laden); eigenes Objekt, denn
+        /// über IData (IList) ist diese Eigenschaft zugleich ICollection.SyncRoot: der Umweg über die Schnittstelle
+        /// riefe sie selbst wieder auf (Stapelüberlauf)
         /// </summary>
         public object SyncRoot
         {
-            get { return ((System.Collections.ICollection)this).SyncRoot; }
+            get { return syncRoot; }
         }
 
         public override string ToString()

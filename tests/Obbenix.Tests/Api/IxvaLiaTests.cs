@@ -175,6 +175,9 @@ namespace Obbenix.Tests.Api
             using (var http = new HttpClient { BaseAddress = ixvalia.Url })
             {
                 http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await Login(http));
+                // die Kontobereiche sperren die Liste der Kontenpläne (DataRowList.SyncRoot): der REST-Server bleibt
+                // dabei am Leben, was immer der Server dazu antwortet
+                await http.GetAsync($"api/v1/clients/{clientId}/accountareas");
                 var answer = await http.GetAsync($"api/v1/clients/{clientId}/fiscalyears");
                 string body = await answer.Content.ReadAsStringAsync();
                 Assert.True(answer.StatusCode == HttpStatusCode.OK, body);

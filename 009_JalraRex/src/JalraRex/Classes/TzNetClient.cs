@@ -82,56 +82,7 @@ namespace JalraRex {
 			return rslt;
 		}
 		
-		internal TzCommandError DBRestore(DradeRen db, string backupPath, bool checkIsServerRunning, out string msg, bool allowRemote = false) {
-			var rslt = TzCommandError.ceNone;
-			msg = null;
-			try {
-				using (TzSQLManager dbm = new TzSQLManager()) {
-					msg = dbm.Connect(db.Instance, db.SSPI, db.Login, db.Password);
-					if (msg != null) {
-						rslt = TzCommandError.ceSQLError;
-						return rslt;
-					}
-
-					db.IsLocal = dbm.isLocal;
-					if (!db.IsLocal && !allowRemote) {
-						rslt = TzCommandError.ceCanNotRestoreRemoteDatabase;
-						return rslt;
-					}
-
-					string tempPath = null;
-					try {
-						//если БД локальная, но есть удалённый бекап-накопитель, то копируем бекап в локальный бекап, т.к.
-						//хост локальная БД не может читать из "чужого" удалённоый решурса. Ниже мы копируем бекап из локальной папки в локальную папку с
-						//временным именем, которое в дальнейшем удаляем.
-						if (db.IsLocal && db.Server != null && db.Server.BackupPath != db.Server.BackupDirectory) {
-							tempPath = backupPath;
-							backupPath = TzTypesSettings.GetTempFileName(false);
-							File.Copy(sourceFileName: tempPath, destFileName: backupPath, overwrite: true);
-						}
-
-						msg = dbm.RestoreDB(db.Database, backupPath);
-						if (msg != null) {
-							rslt = TzCommandError.ceSQLError;
-							return rslt;
-						}
-					}
-					finally {
-						//Удаляем связанный с бекапом временный файл, если он был создан
-						if (!string.IsNullOrEmpty(tempPath) && !TzUtils.DeleteFile(filePath: backupPath, throwexception: false)) {
-							TzServer.LogMessage("", "Can't delete temp backup file " + backupPath, TzTraceFilterEnum.tlErrors);
-						}
-					}
-					dbm.Disconnect();
-				}
-			}
-			finally {
-				if (string.IsNullOrEmpty(msg) && rslt != TzCommandError.ceNone) {
-					msg = TzLocalization.GetEnumText(rslt);
-				}
-			}
-			return rslt;
-		}
+		// DBRestore steht in Server/TzNetClient.Restore.cs (im Build)
 
 		internal TzCommandError DBDelete(DradeRen db, bool unregisterDB, out string msg) {
 			TzCommandError rslt = TzCommandError.ceNone;

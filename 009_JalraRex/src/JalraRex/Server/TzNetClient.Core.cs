@@ -1010,7 +1010,6 @@ namespace JalraRex
                 SendQuery(sendQuery);
                 return null;
             }
-            this.readQuery = readQuery;
             this.sendQuery = sendQuery;
             sendQuery.Result = Execute(readQuery, sendQuery.DS);
             SendQuery(sendQuery);

@@ -166,6 +166,8 @@ namespace Obbenix.Tests.Automation
 			// der Server liest den geänderten Mandanten neu in seinen Cache (wie TzClientManager.EndImport)
 			using (TzNetClient admin = NetClientOf(clientGuid))
 			{
+				// ausserhalb eines Befehls: die Sitzung des Mandanten, wie sie die Tabellenmanager im Import haben
+				CommandSession.Open(admin);
 				MethodInfo refresh = typeof(TzNetClient).Assembly.GetType("JalraRex.ClientHelper").GetMethod("RefreshClientCache",
 					BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(TzNetClient), typeof(Guid), typeof(TzDataTable), typeof(TzDataTable), typeof(DradeRen) }, null);
 				Assert.Equal(TzCommandError.OK, (TzCommandError)refresh.Invoke(null, new object[] { admin, clientGuid, null, null, database }));

@@ -27,7 +27,7 @@ namespace Obbenix.Tests.Jobs
 		sealed class Books : IDisposable
 		{
 			public TzNetClient Client;
-			// die Sitzung endet: ihre offene Transaktion gibt die Tabellen frei
+			// die Sitzung endet: ihre offene Transaktion (CommandSession.Open) gibt die Tabellen frei
 			public void Dispose() => Client.Close();
 			public int ClientID, FiscalYear, Sales, Input, CHF, Revenue, Material;
 		}
@@ -38,7 +38,7 @@ namespace Obbenix.Tests.Jobs
 			return client.ProcessQuery(query, false);
 		}
 
-		// SQL über die Verbindung der Sitzung (der Server hält ihre Transaktion offen)
+		// SQL über die Verbindung der Sitzung
 		static object Scalar(TzNetClient c, string sql, params SqlParameter[] pars)
 		{
 			using (var cmd = new SqlCommand(sql, c.SQLConnection, c.SQLTransaction))
@@ -91,6 +91,8 @@ namespace Obbenix.Tests.Jobs
 			using (TzQuery answer = Ask(books.Client, TzCommand.CMD_GLOBAL_CLIENT_SET, ds))
 				Assert.Equal(TzCommandError.OK, answer.Result);
 			Assert.Equal(books.ClientID, books.Client.ClientID);
+			// die Arbeit unten läuft ausserhalb eines Befehls: sie braucht die Sitzung des Mandanten
+			CommandSession.Open(books.Client);
 
 			{
 				TzNetClient c = books.Client;

@@ -1045,6 +1045,12 @@ namespace JalraRex
                     else if (err == TzCommandError.OK)
                     {
                         err = CheckCommand();
+                        // die SQL-Sitzung des Befehls ([TzCommand] IsSqlConnection): die Datenbank des Mandanten, ohne
+                        // Mandant die des Benutzers; sie endet nach dem Handler (unten)
+                        DradeRen db = err == TzCommandError.OK && m_cmd.GetAttribute<TzCommandAttribute>()?.IsSqlConnection == true
+                            && (ClientGUID != Guid.Empty || !string.IsNullOrEmpty(Login)) ? sqlHelper.GetDB() : null;
+                        if (db != null)
+                            err = sqlHelper.InitSQL(db);
                         if (err == TzCommandError.OK)
                             err = handler(this);
                     }
@@ -1062,6 +1068,9 @@ namespace JalraRex
                 }
                 finally
                 {
+                    // Sitzung je Befehl: was der Befehl geöffnet hat, endet mit seinem Ergebnis (Commit, bei Fehler Rollback)
+                    if (sqlHelper != null && sqlHelper.GetObbenixConnections().Length > 0)
+                        err = sqlHelper.DoneSQL(err);
                     commandInfo.cmdResult = err;
                     commandInfo.state = CmdState.Done;
                     Server.ShowCommandResult(this, commandInfo);

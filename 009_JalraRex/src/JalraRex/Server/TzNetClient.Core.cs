@@ -120,6 +120,8 @@ namespace JalraRex
             { TzCommand.CMD_SYSTEM_DB_RESTORE_BATCH, c => c.bllDBRestoreBatch() },
             // Buchhaltung (issue 15): Projekte (Kostenstellen) speichern (slib/bll/Client/CTZNetClient.CostCenter.cs)
             { TzCommand.CMD_PROJECT_SET, c => c.bllSaveProject() },
+            // Kontenplan (issue 15): Kontenliste mit Salden (TZNETCLIENT/TzNetClientAccountFunctions.Core.cs)
+            { TzCommand.CMD_COA_ACCOUNTS_GET, c => c.bllGetAccounts() },
         };
 
         /// <summary>
@@ -914,6 +916,14 @@ namespace JalraRex
         public TzCommandError CheckOnInputValues(DataSet ds, string tableName, int minRows, params object[] columns)
         {
             return JalraRex.SQLTransaction.CheckOnInputValues(ds, tableName, minRows, columns);
+        }
+
+        /// <summary>
+        /// Die Werte einer Spalte der Tabelle als Liste (Kriterium MultipleValuesIn)
+        /// </summary>
+        internal System.Collections.ArrayList TableColumnToArray(DataTable dt, Enum field)
+        {
+            return JalraRex.SQLTransaction.TableColumnToArray(dt, field);
         }
 
         public string LocalizeString(int textID, string defaultText = null)

@@ -132,5 +132,22 @@ namespace Obbenix.Tests.Server
                 }
             }
         }
+
+        [Fact]
+        public void AccountListOfAnUnknownClientNameIsRefused()
+        {
+            // ohne Mandant und Zeitraum nennt die Anfrage den Mandanten beim Namen (Tabelle Account, Spalte clientName)
+            var ds = new DataSet("DS");
+            DataTable t = ds.Tables.Add("Account");
+            t.Columns.Add("clientName", typeof(string));
+            t.Rows.Add("Gibt es nicht AG");
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_COA_ACCOUNTS_GET, ds))
+                    Assert.Equal(TzCommandError.ClientNotFound, answer.Result);
+            }
+        }
     }
 }

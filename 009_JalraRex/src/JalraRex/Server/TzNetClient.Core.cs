@@ -118,6 +118,8 @@ namespace JalraRex
             { TzCommand.CMD_SYSTEM_DB_BACKUP_BATCH, c => c.bllDBBackupBatch() },
             // Agent: Wiederherstellung der Datenbanken (JalraRex/Server/TzNetClient.Restore.cs)
             { TzCommand.CMD_SYSTEM_DB_RESTORE_BATCH, c => c.bllDBRestoreBatch() },
+            // Agent: Sicherungen je Datenbank für die Wiederherstellung (JalraRex/Server/TzNetClient.RestorePrepare.cs)
+            { TzCommand.CMD_SYSTEM_DB_RESTORE_BATCH_PREPARE, c => c.bllDBRestorePrepare() },
             // Buchhaltung (issue 15): Projekte (Kostenstellen) speichern (slib/bll/Client/CTZNetClient.CostCenter.cs)
             { TzCommand.CMD_PROJECT_SET, c => c.bllSaveProject() },
         };

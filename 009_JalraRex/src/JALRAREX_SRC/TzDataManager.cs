@@ -468,11 +468,9 @@ namespace JalraRex
                     case TzTable.TemplateRecord:
                         manager = new TzTemplateRecordManager();
                         break;
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Transaction:
                         manager = new TzTransactionManager();
                         break;
-#endif
                     case TzTable.UserAccount:
                         manager = new TzUserAccountManager();
                         break;

@@ -54,6 +54,8 @@ namespace JalraRex
             // BizBus (issue 21): Parteien mit Rolle und Kartendaten
             { TzCommand.CMD_PARTY_GET_DETAIL, c => c.bllGetPartyDetail() },
             { TzCommand.CMD_PARTIES_GET, c => c.bllGetParties() },
+            // Buchungen (JalraRex/OnAT.SaveTransaction.cs, Import über TzTransactionManager)
+            { TzCommand.CMD_TRANSACTION_SAVE, c => OnAT.bllSaveTransaction(c) },
             // Datenansichten (AppCommon/BASE/TzDBDataViewManager.cs) und die Geschäftsjahre des Mandanten (TzNetClient.FYList.cs)
             { TzCommand.CMD_DATAVIEW_GET, c => TzDBDataViewManager.bllGet(c) },
             { TzCommand.CMD_DATAVIEW_SAVE, c => TzDBDataViewManager.bllOnSave(c) },

@@ -797,6 +797,11 @@ namespace IxtaVik
         tzbResultCFDebitAmount = resultCFDebitAmount,
         AccountId = accountFID,
         BalanceID = balanceID,
+        // TzTransactionManager.BalanceManager.AddData: Stand des Saldos vor dem Import (die Spalten selbst)
+        InitAmountDebit = amountDebit,
+        InitAmountCredit = amountCredit,
+        InitNumDebit = numDebit,
+        InitNumCredit = numCredit,
         FiscalYear = fiscalYearFID,
         FiscalYearId = fiscalYearFID,
         PYCredit = resultCFCreditAmount,

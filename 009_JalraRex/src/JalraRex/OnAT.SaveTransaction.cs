@@ -45,6 +45,8 @@ namespace JalraRex
 
                 TzDataManager im = new TzDataManager(TZ_CI, true);
                 im.withValidation = withValidation;
+                // ein Beleg: der erste Fehler bricht ab und ist die Antwort
+                im.errHandling = TzDataManager.ErrorHandling.Break;
                 sqlExc = im.Import(TzImportKind.Copy, TzFilter.EmptyFilter | TzTable.Transaction, ds_Datos);
                 if (sqlExc != TzCommandError.OK)
                     return sqlExc;

@@ -68,8 +68,12 @@ namespace Obbenix.Tests.Server
             return ds;
         }
 
-        [Fact]
-        public void UserOfAGroupWithoutTheClientRightIsRefusedANewClient()
+        /// <summary>
+        /// Gruppe "Erfasser" (Rechte der Administratoren, Mandantenverwaltung und Buchungen nur lesen) mit dem Benutzer
+        /// "erfasser", der neuen Mandanten zugeteilt wird; die Demolizenz erlaubt einen Benutzer neben TopUser, daher
+        /// teilen sich die Rechte-Tests Gruppe und Benutzer (der zweite findet sie schon vor)
+        /// </summary>
+        void GroupAndUserWithoutRights()
         {
             using (Connection c = fixture.Connect())
             {
@@ -81,14 +85,12 @@ namespace Obbenix.Tests.Server
                 group[TzUserGroupFilter.name].Value = "Erfasser";
                 group[TzUserGroupFrnFilter.templateGroupName].Value = "Administrator";
                 using (TzQuery answer = c.Ask(TzCommand.CMD_USER_GROUP_SAVE, Query(group)))
-                {
-                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
-                    Assert.True((bool)answer.DS.Tables["UserGroup"].Rows[0]["isNew"]);
-                }
+                    Assert.True(answer.Result == TzCommandError.OK || answer.Result == TzCommandError.c_dms_group_exists, Describe(answer));
 
-                // ihr wird die Mandantenverwaltung bis aufs Lesen genommen (CMD_GLOBAL_SAR_SET)
+                // ihr werden die Mandantenverwaltung und die Buchungen bis aufs Lesen genommen (CMD_GLOBAL_SAR_SET)
                 var sar = new SaR().SetAdminRights();
                 sar[TzAccessArea.CLIENT_MANAGEMENT].access = TzAccessMethod.SELECT;
+                sar[TzAccessArea.TRANSACTION].access = TzAccessMethod.SELECT;
                 var rights = new TzDataRow(TzTable.UserGroup);
                 rights[TzUserGroupFilter.name].Value = "Erfasser";
                 rights[TzUserGroupFilter.sar].Value = sar.SarToString();
@@ -102,12 +104,16 @@ namespace Obbenix.Tests.Server
                 user[TzUserAccountFilter.isObbenixUser].Value = true;
                 user[TzUserAccountFrnFilter.passwordUser].Value = "geheim";
                 user[TzUserAccountFrnFilter.userGroupName].Value = "Erfasser";
+                user[TzUserAccountFilter.isAutoAssign].Value = true;
                 using (TzQuery answer = c.Ask(TzCommand.CMD_USER_ACCOUNT_SAVE, Query(user)))
-                {
-                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
-                    Assert.Equal("erfasser", ((string)answer.DS.Tables["UserAccount"].Rows[0]["login"]).Trim());
-                }
+                    Assert.True(answer.Result == TzCommandError.OK || answer.Result == TzCommandError.c_dms_user_exists, Describe(answer));
             }
+        }
+
+        [Fact]
+        public void UserOfAGroupWithoutTheClientRightIsRefusedANewClient()
+        {
+            GroupAndUserWithoutRights();
 
             using (Connection c = fixture.Connect())
             {
@@ -314,6 +320,175 @@ namespace Obbenix.Tests.Server
                     Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
                     Assert.Equal(new[] { "1020", "6000" }, answer.DS.Tables["Account"].Rows.Cast<DataRow>().Select(r => ((string)r["code"]).Trim()));
                 }
+            }
+        }
+
+        /// <summary>Beleg mit Buchungen, wie ihn 024 TzClientManager.SaveTransaction schickt (Tabellen Transaction und Posting)</summary>
+        static DataSet TransactionQuery(DateTime docDate, params (int account, decimal amount, bool isDebit)[] postings)
+        {
+            var ds = new DataSet("DS");
+            var transaction = new TzDataRow(TzTable.Transaction);
+            transaction[TzTransactionFilter.transactionTypeFID].Value = (int)TzTransactionType.Simple;
+            transaction[TzTransactionFilter.docDate].Value = docDate;
+            transaction[TzTransactionFilter.docNum].Value = -1;
+            ds.Tables.Add(transaction.ExportToDataTable());
+            DataTable postingTable = null;
+            foreach (var p in postings)
+            {
+                var posting = new TzDataRow(TzTable.Posting);
+                posting.Guid = Guid.NewGuid();
+                posting[TzPostingFilter.accountFID].Value = p.account;
+                posting[TzPostingFilter.amount].Value = p.amount;
+                posting[TzPostingFilter.isDebit].Value = p.isDebit;
+                posting[TzPostingFilter.text].Value = "Einlage";
+                DataTable row = posting.ExportToDataTable();
+                if (postingTable == null)
+                {
+                    postingTable = row.Clone();
+                    ds.Tables.Add(postingTable);
+                }
+                postingTable.ImportRow(row.Rows[0]);
+            }
+            return ds;
+        }
+
+        /// <summary>Neuer Mandant mit Geschäftsjahr 2026 und den Konten Kasse (1000) und Bank (1020)</summary>
+        (Guid clientGuid, int fiscalYearID, int cashID, int bankID) ClientWithTwoAccounts(string name, string code)
+        {
+            Guid clientGuid;
+            int clientID, fiscalYearID;
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, NewClientQuery(name, code, new DateTime(2026, 1, 1))))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
+                    clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
+                }
+                using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, CurrentClient(clientGuid)))
+                    fiscalYearID = (int)answer.DS.Tables["Current"].Rows[0]["currFiscalYearFID"];
+            }
+            using (var db = fixture.OpenDatabase())
+            {
+                var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
+                var coa = new TzDBManager(info, TzTable.COA);
+                coa.DataRow[TzCOAFilter.clientFID].Value = clientID;
+                coa.DataRow[TzCOAFilter.name].Value = "Kontenplan";
+                Assert.True(coa.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+                int cashID = InsertAccount(info, coa.DataRow.ID, "1000", "Kasse", TzAccountTypeEnum.Assets, 0m);
+                int bankID = InsertAccount(info, coa.DataRow.ID, "1020", "Bank", TzAccountTypeEnum.Assets, 0m);
+                return (clientGuid, fiscalYearID, cashID, bankID);
+            }
+        }
+
+        /// <summary>Salden der Bilanzkonten aus der Ansicht der Geschäftsjahre (OnAT.GetAccountTable, Balance-Zeilen)</summary>
+        static decimal BalanceOf(Connection c, string code)
+        {
+            using (TzQuery answer = c.Ask(TzCommand.CMD_FISCALYEAR_LOAD))
+            {
+                Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                object balance = answer.DS.Tables["Account"].Rows.Cast<DataRow>().Single(r => ((string)r["code"]).Trim() == code)["balance"];
+                return balance == DBNull.Value ? 0m : Convert.ToDecimal(balance);
+            }
+        }
+
+        [Fact]
+        public void BalancedTransactionIsPostedAndTheBalancesFollow()
+        {
+            var (clientGuid, fiscalYearID, cashID, bankID) = ClientWithTwoAccounts("Buchen AG", "BA");
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, CurrentClient(clientGuid)))
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+
+                // Kasse an Bank 300: zwei Buchungen, Beleg im Geschäftsjahr 2026 mit der ersten Belegnummer
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_SAVE, TransactionQuery(new DateTime(2026, 3, 15), (cashID, 300m, true), (bankID, 300m, false))))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    DataRow transaction = Assert.Single(answer.DS.Tables["Transaction"].Rows.Cast<DataRow>());
+                    Assert.Equal(fiscalYearID, (int)transaction["fiscalYearFID"]);
+                    Assert.Equal(1, (int)transaction["docNum"]);
+                    Assert.Equal(2, answer.DS.Tables["Posting"].Rows.Count);
+                    Assert.All(answer.DS.Tables["Posting"].Rows.Cast<DataRow>(), p => Assert.Equal(transaction["transactionID"], p["transactionFID"]));
+                }
+                Assert.Equal(300m, BalanceOf(c, "1000"));
+                Assert.Equal(-300m, BalanceOf(c, "1020"));
+
+                // ein zweiter Beleg zählt weiter: Bank an Kasse 120
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_SAVE, TransactionQuery(new DateTime(2026, 4, 1), (bankID, 120m, true), (cashID, 120m, false))))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    Assert.Equal(2, (int)answer.DS.Tables["Transaction"].Rows[0]["docNum"]);
+                }
+                Assert.Equal(180m, BalanceOf(c, "1000"));
+                Assert.Equal(-180m, BalanceOf(c, "1020"));
+            }
+        }
+
+        [Fact]
+        public void UnbalancedTransactionIsRefusedAndNothingIsWritten()
+        {
+            var (clientGuid, fiscalYearID, cashID, bankID) = ClientWithTwoAccounts("Schief AG", "SA");
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, CurrentClient(clientGuid)))
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+
+                // Soll 100, Haben 90: die Differenz muss null sein
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_SAVE, TransactionQuery(new DateTime(2026, 5, 2), (cashID, 100m, true), (bankID, 90m, false))))
+                    Assert.Equal(TzCommandError.AT_INVALID_TRANSACTION_DIFFERENCE, answer.Result);
+                // eine einzelne Buchung ist kein Beleg
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_SAVE, TransactionQuery(new DateTime(2026, 5, 2), (cashID, 100m, true))))
+                    Assert.Equal(TzCommandError.AT_INVALID_POSTING_COUNT, answer.Result);
+                // ausserhalb des Geschäftsjahres
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_SAVE, TransactionQuery(new DateTime(2027, 5, 2), (cashID, 100m, true), (bankID, 100m, false))))
+                    Assert.Equal(TzCommandError.AT_CANT_SAVE_OUT_OF_PERIOD, answer.Result);
+            }
+
+            // nichts geschrieben: kein Beleg, keine Buchung, keine Saldozeile
+            using (var db = fixture.OpenDatabase())
+            {
+                var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
+                var dbm = new TzDBManager(info, TzTable.Transaction);
+                dbm.SelFlt = dbm.SelFlt.All;
+                dbm.Criteria.Add(TzTransactionFilter.fiscalYearFID, TzSQLOperator.Equal, fiscalYearID);
+                Assert.True(dbm.dbSelect(out DataTable transactions) == TzCommandError.OK, info.LastError?.Message);
+                Assert.Empty(transactions.Rows);
+                dbm = new TzDBManager(info, TzTable.Posting);
+                dbm.SelFlt = dbm.SelFlt.All;
+                dbm.Criteria.Add(TzPostingFilter.accountFID, TzSQLOperator.IN, new System.Collections.ArrayList { cashID, bankID });
+                Assert.True(dbm.dbSelect(out DataTable postings) == TzCommandError.OK, info.LastError?.Message);
+                Assert.Empty(postings.Rows);
+                dbm = new TzDBManager(info, TzTable.Balance);
+                dbm.SelFlt = dbm.SelFlt.All;
+                dbm.Criteria.Add(TzBalanceFilter.fiscalYearFID, TzSQLOperator.Equal, fiscalYearID);
+                Assert.True(dbm.dbSelect(out DataTable balances) == TzCommandError.OK, info.LastError?.Message);
+                Assert.Empty(balances.Rows);
+            }
+        }
+
+        [Fact]
+        public void UserOfAGroupWithoutTheRightToPostIsRefused()
+        {
+            GroupAndUserWithoutRights();
+            var (clientGuid, fiscalYearID, cashID, bankID) = ClientWithTwoAccounts("Lesen AG", "LA");
+
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("erfasser", "geheim"))
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, CurrentClient(clientGuid)))
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_SAVE, TransactionQuery(new DateTime(2026, 6, 1), (cashID, 50m, true), (bankID, 50m, false))))
+                    Assert.Equal(TzCommandError.SECURITY_OPERATION_NOT_ALLOWED, answer.Result);
+                // der Kontostand bleibt
+                Assert.Equal(0m, BalanceOf(c, "1000"));
             }
         }
     }

@@ -291,16 +291,12 @@ namespace JalraRex
                         manager = new TzCreditorManager();
                         break;
 #endif
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Currency:
                         manager = new TzCurrencyManager();
                         break;
-#endif
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.CurrencyRate:
                         manager = new TzCurrencyRateManager();
                         break;
-#endif
 #if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.DataView:
                         manager = new TzDataViewManager();

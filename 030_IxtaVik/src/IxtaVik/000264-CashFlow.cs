@@ -227,6 +227,13 @@ namespace IxtaVik
         // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         AccountID = accountFID,
         #endregion
+
+        #region Aliasnamen (009_JalraRex TzCurrencyManager)
+        // der alte Verweis auf das Differenzkonto, Vorgabe für Gewinn- und Verlustkonto
+        TzIsDefaultFrnProfit = accountFID,
+        // der Code vor der Umwandlung in den ISO-Code (Warnung ecCurrencyIsoCodeConversionSucceeded)
+        TzCurr_Abbrev = convertedCode,
+        #endregion
     }
 
     // **************************************************

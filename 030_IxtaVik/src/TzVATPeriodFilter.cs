@@ -48,6 +48,10 @@ namespace IxtaVik {
 		// InitClientCache (aus CheckDatabase) ordnet die Perioden nach Jahr (Beginn) und Nummer (in der Reihenfolge ihrer Anlage)
 		VAT_PERIOD_YEAR = dateFrom,
 		VAT_PERIOD_NO = vatPeriodID,
+		// TzVATRateManager/TzVATPeriodGroupManager: die Periode wird hier über ihren Beginn bezeichnet (keine Code-Spalte),
+		// FindData grenzt über die Mandantenspalte ein
+		Code = dateFrom,
+		Primary = clientFID,
 		#endregion
 
 		#region Aliasnamen (015_PELVATOR ATM-Import)

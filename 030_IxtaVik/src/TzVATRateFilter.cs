@@ -89,6 +89,8 @@ namespace IxtaVik {
 		// Namen, unter denen 009_JalraRex die Spalten anspricht
 		// VatPeriodsFinder baut daraus Vat(id, code); die Gruppen lesen denselben Code (VGD_VAT_NAME)
 		VATR_VATNAME = code,
+		// TzVATRateManager: die Periode des Satzes, bezeichnet über ihren Beginn (TzVATPeriodFilter.Code)
+		VATPeriodCode = dateFrom,
 		ClientFID = clientFID,
 		VATLongName = description,
 		VATP_CLIENT_ID = clientFID,

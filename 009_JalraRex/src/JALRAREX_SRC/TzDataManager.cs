@@ -502,11 +502,9 @@ namespace JalraRex
                         manager = new TzVATPeriodGroupManager();
                         break;
 #endif
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.VATRate:
                         manager = new TzVATRateManager();
                         break;
-#endif
                     case TzTable.ZIP:
                         manager = new TzZIPManager();
                         break;

@@ -110,6 +110,8 @@ namespace IxtaVik
 		All = CUSTOM,
 		// TzDataManager: ohne besondere Art, Export nach Tabellenfilter
 		ExportKind_Unknown = CUSTOM,
+		// 009 TzVATRateManager/TzVATPeriodGroupManager: nur die Sätze und Gruppen der letzten MWST-Periode
+		OneVATPeriod,
 	}
 
 	public enum TzExportTarget

@@ -120,6 +120,12 @@ namespace JalraRex
             { TzCommand.CMD_SYSTEM_DB_RESTORE_BATCH, c => c.bllDBRestoreBatch() },
             // Buchhaltung (issue 15): Projekte (Kostenstellen) speichern (slib/bll/Client/CTZNetClient.CostCenter.cs)
             { TzCommand.CMD_PROJECT_SET, c => c.bllSaveProject() },
+            // Stammdaten (issue 15): MWST-Codes (JalraRex/Modules/Transactions/TransactionModuleData/TransactionModuleDataVAT/OnMDVat.cs)
+            { TzCommand.CMD_MD_VATCODES_GET, c => OnMDVatCommon.OnMDVat.bllGet(c) },
+            { TzCommand.CMD_MD_VATCODE_SAVE, c => OnMDVatCommon.OnMDVat.bllSave(c) },
+            { TzCommand.CMD_MD_VATCODE_DELETE, c => OnMDVatCommon.OnMDVat.bllDelete(c) },
+            { TzCommand.CMD_MD_VATCODES_BY_CLIENTFID_GET, c => OnMDVatCommon.OnMDVat.bllGetByClientID(c) },
+            { TzCommand.CMD_MD_VAT_GET_ALL_RATES, c => OnMDVatCommon.OnMDVat.bllGetAllRates(c) },
         };
 
         /// <summary>

@@ -173,6 +173,8 @@ namespace IxtaVik {
         cliName = name,
         Address = street,
         CalcVat = vatRequired,
+        // TzVATRateManager: der Mandant verlangt zu jedem MWST-Satz ein Konto
+        USEVATRATE = vatRequired,
         ClientFID = clientID,
         ContactPerson = person,
         Description = remarks,

@@ -75,7 +75,7 @@ namespace JalraRex
 			if (row2 == null)
 				return IxtaVik.TzCommandError.E2402VATIDNotFound ;
 			row[IxtaVik.TzVATRateFilter.VATID].Value = nVATID ;
-			row[IxtaVik.TzVATRateFrnFilter.VATRate].Value = row2[IxtaVik.TzVATFilter.Rate].Value ;
+			// den Satz trägt in diesem Schema die Zeile VATRate selbst (rate): die MWST-Zeile hat keinen, der übernommen würde
 
 
 			//

@@ -25,11 +25,13 @@ namespace JalraRex
                     {
                         DateTime date = (DateTime)TZ_CI.ds_in.Tables["Settings"].Rows[0]["date"];
 
+                        // die Periode des Datums: das Schema kennt nur den Beginn einer Periode (das Ende ist der Tag vor
+                        // dem Beginn der nächsten), also die zuletzt begonnene bis zum Datum
                         dbMan.Table = TzTable.VATPeriod;
                         dbMan.SelFlt = dbMan.SelFlt.Empty | TzVATPeriodFilter.vatperiodID;
-                        dbMan.Criteria.Add(TzVATPeriodFilter.dateTo, TzSQLOperator.GreaterThanOrEqualTo, date, true);
+                        dbMan.Criteria.Add(TzVATPeriodFilter.dateFrom, TzSQLOperator.LessThanOrEqualTo, date, true);
                         dbMan.Criteria.Add(TzVATPeriodFilter.clientID, TzSQLOperator.EqualTo, TZ_CI.ClientID, true);
-                        dbMan.Order.Add(TzVATPeriodFilter.dateTo, SortOrder.DESC);
+                        dbMan.Order.Add(TzVATPeriodFilter.dateFrom, SortOrder.DESC);
                         dbMan.TopValue = 1;
 
                         TzDataTable dtVatPeriod;
@@ -106,8 +108,10 @@ namespace JalraRex
                                 TzVATRateFrnFilter.code |
                                 TzVATRateFrnFilter.description |
                                 TzVATRateFrnFilter.isInclusive |
-                                TzVATRateFrnFilter.isInputTax |
-                                TzVATRateFrnFilter.accountFID;
+                                // Konto und Vorsteuer sind hier Spalten von VATRate (SelFlt.All); Kontonummer und Periodenbeginn
+                                // liest die Schleife unten
+                                TzVATRateFrnFilter.accountCode |
+                                TzVATRateFrnFilter.dateFrom;
 
                 dbMan.Criteria.Add(TzVATRateFrnFilter.clientID, TzSQLOperator.EqualTo, TZ_CI.ClientID, true);
 
@@ -165,7 +169,8 @@ namespace JalraRex
                 dbMan.Table = TzTable.VATPeriod;
                 dbMan.SelFlt = dbMan.SelFlt.All ^ TzVATPeriodFilter.clientID;
                 dbMan.Criteria.Add(TzVATPeriodFilter.clientID, TzSQLOperator.EqualTo, clientID, true);
-                dbMan.Order.Add(TzVATPeriodFilter.dateTo);
+                // nach Beginn (das Schema hat kein Periodenende; die Perioden folgen lückenlos aufeinander)
+                dbMan.Order.Add(TzVATPeriodFilter.dateFrom);
 
                 DataTable dtVatperiod = null;
                 err = dbMan.dbSelect(out dtVatperiod);
@@ -334,6 +339,9 @@ namespace JalraRex
                 return TzCommandError.Ok;
             }
 
+            // bllVATVerify (CMD_MD_VAT_VERIFY) exportiert und importiert die Tabellen Analytic, AccountCategory, Asset und
+            // AccountGroup eines anderen Schemas (hier nicht vorhanden) und Account über TzAccountManager (noch nicht im Build)
+#if MWST_PRUEFUNG_AUSSTEHEND
             internal static TzCommandError bllVATVerify(TzNetClient TZ_CI)
             {
                 TzCommandError err = TzCommandError.Ok;
@@ -365,6 +373,7 @@ namespace JalraRex
                 }
                 return err;
             }
+#endif
         }
     }
 }

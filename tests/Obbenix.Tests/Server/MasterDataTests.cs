@@ -114,6 +114,17 @@ namespace Obbenix.Tests.Server
                     Assert.Equal(1.1234m, Convert.ToDecimal(row["rate"]));
                     Assert.Equal(new DateTime(2026, 3, 2), Convert.ToDateTime(row["dateFrom"]).Date);
                 }
+                // wie 020/024/025 TzClientManager.LoadCurrencies: die Währungen mit ihren Tageskursen
+                var settings = new DataTable("Settings");
+                settings.Columns.Add("withDailyRates", typeof(bool));
+                settings.Rows.Add(true);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_CURRENCY_GET, In(settings)))
+                {
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                    Assert.Single(answer.DS.Tables["Currency"].Rows.Cast<DataRow>(), r => (int)r["currencyID"] == nok && ((string)r["isoCode"]).Trim() == "NOK");
+                    DataRow rate = Assert.Single(answer.DS.Tables["CurrencyRate"].Select("currencyFID = " + nok));
+                    Assert.Equal(1.1234m, Convert.ToDecimal(rate["rate"]));
+                }
             }
         }
 

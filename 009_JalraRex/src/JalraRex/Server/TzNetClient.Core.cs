@@ -126,6 +126,8 @@ namespace JalraRex
             { TzCommand.CMD_MD_VATCODE_DELETE, c => OnMDVatCommon.OnMDVat.bllDelete(c) },
             { TzCommand.CMD_MD_VATCODES_BY_CLIENTFID_GET, c => OnMDVatCommon.OnMDVat.bllGetByClientID(c) },
             { TzCommand.CMD_MD_VAT_GET_ALL_RATES, c => OnMDVatCommon.OnMDVat.bllGetAllRates(c) },
+            // Stammdaten (issue 15): Währungen mit Tageskursen (JALRAREX_Net/OnMDCurrency.cs)
+            { TzCommand.CMD_MD_CURRENCIES_GET, c => OnMDCurrency.bllGet(c) },
         };
 
         /// <summary>

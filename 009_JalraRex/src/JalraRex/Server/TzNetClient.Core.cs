@@ -118,6 +118,8 @@ namespace JalraRex
             { TzCommand.CMD_SYSTEM_DB_BACKUP_BATCH, c => c.bllDBBackupBatch() },
             // Agent: Wiederherstellung der Datenbanken (JalraRex/Server/TzNetClient.Restore.cs)
             { TzCommand.CMD_SYSTEM_DB_RESTORE_BATCH, c => c.bllDBRestoreBatch() },
+            // Agent: Sicherungen je Datenbank für die Wiederherstellung (JalraRex/Server/TzNetClient.RestorePrepare.cs)
+            { TzCommand.CMD_SYSTEM_DB_RESTORE_BATCH_PREPARE, c => c.bllDBRestorePrepare() },
             // Buchhaltung (issue 15): Projekte (Kostenstellen) speichern (slib/bll/Client/CTZNetClient.CostCenter.cs)
             { TzCommand.CMD_PROJECT_SET, c => c.bllSaveProject() },
             // Stammdaten (issue 15): MWST-Codes (JalraRex/Modules/Transactions/TransactionModuleData/TransactionModuleDataVAT/OnMDVat.cs)
@@ -1053,6 +1055,12 @@ namespace JalraRex
                     else if (err == TzCommandError.OK)
                     {
                         err = CheckCommand();
+                        // die SQL-Sitzung des Befehls ([TzCommand] IsSqlConnection): die Datenbank des Mandanten, ohne
+                        // Mandant die des Benutzers; sie endet nach dem Handler (unten)
+                        DradeRen db = err == TzCommandError.OK && m_cmd.GetAttribute<TzCommandAttribute>()?.IsSqlConnection == true
+                            && (ClientGUID != Guid.Empty || !string.IsNullOrEmpty(Login)) ? sqlHelper.GetDB() : null;
+                        if (db != null)
+                            err = sqlHelper.InitSQL(db);
                         if (err == TzCommandError.OK)
                             err = handler(this);
                     }
@@ -1070,6 +1078,9 @@ namespace JalraRex
                 }
                 finally
                 {
+                    // Sitzung je Befehl: was der Befehl geöffnet hat, endet mit seinem Ergebnis (Commit, bei Fehler Rollback)
+                    if (sqlHelper != null && sqlHelper.GetObbenixConnections().Length > 0)
+                        err = sqlHelper.DoneSQL(err);
                     commandInfo.cmdResult = err;
                     commandInfo.state = CmdState.Done;
                     Server.ShowCommandResult(this, commandInfo);

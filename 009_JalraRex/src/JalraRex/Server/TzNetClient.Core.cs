@@ -126,6 +126,14 @@ namespace JalraRex
             { TzCommand.CMD_PROJECT_SET, c => c.bllSaveProject() },
             // Kontenplan (issue 15): Kontenliste mit Salden (TZNETCLIENT/TzNetClientAccountFunctions.Core.cs)
             { TzCommand.CMD_COA_ACCOUNTS_GET, c => c.bllGetAccounts() },
+            // Stammdaten (issue 15): MWST-Codes (JalraRex/Modules/Transactions/TransactionModuleData/TransactionModuleDataVAT/OnMDVat.cs)
+            { TzCommand.CMD_MD_VATCODES_GET, c => OnMDVatCommon.OnMDVat.bllGet(c) },
+            { TzCommand.CMD_MD_VATCODE_SAVE, c => OnMDVatCommon.OnMDVat.bllSave(c) },
+            { TzCommand.CMD_MD_VATCODE_DELETE, c => OnMDVatCommon.OnMDVat.bllDelete(c) },
+            { TzCommand.CMD_MD_VATCODES_BY_CLIENTFID_GET, c => OnMDVatCommon.OnMDVat.bllGetByClientID(c) },
+            { TzCommand.CMD_MD_VAT_GET_ALL_RATES, c => OnMDVatCommon.OnMDVat.bllGetAllRates(c) },
+            // Stammdaten (issue 15): Währungen mit Tageskursen (JALRAREX_Net/OnMDCurrency.cs)
+            { TzCommand.CMD_MD_CURRENCIES_GET, c => OnMDCurrency.bllGet(c) },
         };
 
         /// <summary>

@@ -40,6 +40,7 @@ namespace IxtaVik
         PaymentFID = paymentRunFID,
         PaymentID = paymentRunFID,
         Status = state,
+        ItemNum = paymentNum,
         #endregion
     }
     #endregion

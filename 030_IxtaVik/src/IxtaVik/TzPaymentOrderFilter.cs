@@ -77,6 +77,8 @@ namespace IxtaVik
         orderDate = creationDate,
         Guid = paymentOrderID,
         orderState = state,
+        OrderNumber = orderNum,
+        OrderDate = creationDate,
         #endregion
     }
     #endregion

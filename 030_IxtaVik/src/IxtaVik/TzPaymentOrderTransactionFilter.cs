@@ -37,6 +37,7 @@ namespace IxtaVik
         Status = state,
         PaymentOrderTransactionPosID = transactionNum,
         Pos = transactionNum,
+        TransactionNum = transactionNum,
         #endregion
     }
     #endregion

@@ -44,20 +44,22 @@ namespace ZALVILIX
         SCOR,
     }
 
+    // Nummern wie IxtaVik.TzPaymentOrderState (027): 009 OnPayment.SyncPaymentOrder speichert (int) der Status aus dem
+    // pain.002 als Zustand des Zahlungsauftrags, 026 TzPaymentOrderHelper liest ihn als TzPaymentOrderState
     public enum TransactionStatusCode
     {
-        ACCP,
+        ACCP = 0,
+        ACTC = 1,
+        RCVD = 2,
+        PART = 3,
+        RJCT = 4,
+        PDNG = 5,
+        ACSP = 6,
+        ACSC = 7,
+        ACWC = 8,
         ACCR,
-        ACSC,
-        ACSP,
-        ACTC,
-        ACWC,
-        PART,
-        PDNG,
-        PWCR,
-        RCVD,
         RJCR,
-        RJCT,
+        PWCR,
     }
 
     public enum DebtorServiceLevel

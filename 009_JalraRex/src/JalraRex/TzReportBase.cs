@@ -890,7 +890,7 @@ namespace JalraRex
 
     internal TzCommandError GetDataSet(TzNetClient TZ_CI, bool getForEdit, DataTable dtFilter, bool holdDataView)
     {
-      TelemetryExtensions.TrackReportUsage(ServiceLocator.TelemetryClient, ID, Name, Type);
+      TelemetryExtensions.TrackReportUsage(TelbeNix.Core.Online.ServiceLocator.TelemetryClient, ID, Name, Type);
       m_isGetForEdit = getForEdit;
 
       TzCommandError err = this.GetAccessError(TZ_CI);
@@ -974,7 +974,8 @@ namespace JalraRex
           | TzReportFilterFilter.Name
           | TzReportFilterFilter.ReportFilterID
           | TzReportFilterFilter.ReportFID;
-        dbm.FrnFlt = dbm.FrnFlt.Empty | TzReportFilterFrnFilter.Title;
+        // der Titel ist der Name des gespeicherten Filters (SelFlt); eine Titelspalte hat die Tabelle ReportFilter hier nicht
+        dbm.FrnFlt = dbm.FrnFlt.Empty;
         dbm.Criteria.Add(TzReportFilterFilter.ReportFilterID, TzSQLOperator.Equal, ReportFilterID, true);
         dbm.Criteria.Add(TzReportFilterFilter.IsDefault, TzSQLOperator.Equal, false, true);
         err = dbm.dbSelect(out dtTitle);
@@ -1020,14 +1021,9 @@ namespace JalraRex
       {
         dbm.Table = TzTable.Client;
         dbm.SelFlt = dbm.SelFlt.All;
-        dbm.FrnFlt = dbm.FrnFlt.All ^ TzClientFrnFilter.ClientExt ^
-                     TzClientFrnFilter.RemarkInt ^
-                     TzClientFrnFilter.Image ^
-                     TzClientFrnFilter.City ^
-                     TzClientFrnFilter.Street ^
-                     TzClientFrnFilter.Zip ^
-                     TzClientFrnFilter.Country
-                     ;
+        // die Spalten des Mandanten mit seiner Leitwährung; die übrigen Verweise (Erweiterung, Bild, Land, Einstellungen des
+        // Benutzers und Zähler der Mandantenliste) braucht der Bericht nicht, einige sind in diesem Schema keine Spalten
+        dbm.FrnFlt = dbm.FrnFlt.Empty | TzClientFrnFilter.currencyCode;
         dbm.Criteria.Add(TzClientFilter.ID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
         DataTable dtClient = null;
 

@@ -377,7 +377,7 @@ namespace IxtaVik {
 					 WHERE UC.clientFID = [%Client%].clientID AND UC.userFID = ?), 0)", new object[] { TzFieldParam.userFID })]
 		userClient_useDMSViewer,
 		// MWST-Periode, zu der ein Bericht (MWST-Abrechnung) gehört; -1 ohne
-		[TzSQLQuery("IsNull((SELECT TOP 1 [RepVP].vatPeriodID FROM [VATPeriod] [RepVP] WHERE [RepVP].reportFID = [%Report%].reportID), -1)")]
+		[TzSQLQuery("IsNull((SELECT TOP 1 [RepVP].vatPeriodID FROM [VATPeriod] [RepVP] WHERE [RepVP].vatReportFID = [%Report%].reportID), -1)")]
 		report_vatPeriodFID,
 		// Zahlungsart ESR/ISR (TzPaymentType.ESR = 1)
 		[TzSQLQuery("CAST((CASE WHEN [%PayType%].payTypeID = 1 THEN 1 ELSE 0 END) as bit)")]

@@ -10,7 +10,7 @@ using TelbeNix;
 namespace IxtaVik
 {
     /// <summary>
-    /// Druck eines Berichts über List &amp; Label: lädt den Bericht aus dem DataSet des Servers (Tabelle Report: Name, Typ,
+    /// Druck eines Berichts über List &amp; Label: lädt den Bericht aus dem DataSet des Servers (Tabelle _Report_Report, TzReportBase.GetDataSet: Name, Typ,
     /// Projekt reportBody, Hauptdatenbereich dataMember, Etikett isLabel; Daten in den Tabellen _Report_*) und exportiert
     /// ihn in eine Datei (TzReportsManager.PrintListReportInAttachment, die Druckaktion der Automatisierung).
     /// </summary>
@@ -18,7 +18,7 @@ namespace IxtaVik
     {
         #region Felder
 
-        const string ReportTableName = "Report";
+        const string ReportTableName = "_Report_Report";
         const string DataTablePrefix = "_Report_";
 
         protected readonly LlLanguage language;

@@ -11,7 +11,7 @@ namespace Obbenix.Tests.Jobs
 {
 	/// <summary>
 	/// Export eines Berichts über TzReportManagerCore (List &amp; Label, hier der Stand-in stubs/ListLabel) aus dem DataSet,
-	/// wie es der Server für einen Bericht füllt: Tabelle Report (Name, Typ, Projekt, Hauptdatenbereich) und die Daten _Report_*.
+	/// wie es der Server für einen Bericht füllt: Tabelle _Report_Report (Name, Typ, Projekt, Hauptdatenbereich) und die Daten _Report_*.
 	/// </summary>
 	public class ReportExportTests : IDisposable
 	{
@@ -23,7 +23,7 @@ namespace Obbenix.Tests.Jobs
 		static DataSet BalanceSheet(string client, decimal bank)
 		{
 			var ds = new DataSet("DS");
-			DataTable report = ds.Tables.Add("Report");
+			DataTable report = ds.Tables.Add("_Report_Report");
 			report.Columns.Add("name", typeof(string));
 			report.Columns.Add("reportType", typeof(int));
 			report.Columns.Add("reportBody", typeof(string));
@@ -96,7 +96,7 @@ namespace Obbenix.Tests.Jobs
 			using (var manager = new TzReportManagerCore(LlLanguage.Default))
 			{
 				DataSet noReport = BalanceSheet("Muster AG", 1m);
-				noReport.Tables.Remove("Report");
+				noReport.Tables.Remove("_Report_Report");
 				Assert.False(manager.Export(noReport, Path.Combine(dir, "a.xml"), LlExportTarget.Xml, false, out message));
 				Assert.Contains("no report", message);
 

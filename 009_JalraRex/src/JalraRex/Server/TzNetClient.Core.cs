@@ -120,6 +120,9 @@ namespace JalraRex
             { TzCommand.CMD_SYSTEM_DB_RESTORE_BATCH, c => c.bllDBRestoreBatch() },
             // Buchhaltung (issue 15): Projekte (Kostenstellen) speichern (slib/bll/Client/CTZNetClient.CostCenter.cs)
             { TzCommand.CMD_PROJECT_SET, c => c.bllSaveProject() },
+            // Berichte (issue 16): Druck über List & Label als Anhang, MWST-Abrechnung als XML (IxteRio.ObbenixC.TelbeNix/TzReportsManager.Print.cs)
+            { TzCommand.CMD_REPORT_EXPORT_FILE, c => TzReportsManager.ExportReportFile(c) },
+            { TzCommand.CMD_REPORT_GET_VAT_REPORT_XML, c => TzReportsManager.GetVatReportXml(c) },
         };
 
         /// <summary>

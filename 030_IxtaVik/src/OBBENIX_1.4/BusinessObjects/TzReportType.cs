@@ -571,6 +571,8 @@ namespace IxtaVik
         Last = ALL,
         // Dokumentation eines benutzerdefinierten Berichts (Berichte des Mandanten, TzReportsManager)
         AdditionalStatement = 96,
+        // Name, unter dem TzReportsManager (CreateReportInstance) diese Dokumentation anfragt
+        UserDefinedReportDocumentation = AdditionalStatement,
         // Vorkalkulation (ADM); der Server sperrt diese Typen immer (TzReportHelper.GetNotAllowedTypes)
         PreCalculation_ADM = 97,
         PreCalculation_ADM_Zone = 98,

@@ -1,7 +1,4 @@
-using ZenveRa.Constants;
 using IxtaVik;
-using IxtaVik.Log;
-using IxtaVik.TzLog;
 
 namespace JalraRex
 {

@@ -121,6 +121,10 @@ namespace IxtaVik
         REPORT_ID = reportType,
         RF_FILTER_BODY = filterBody,
         iReportCode = reportType,
+        // TzReportsManager.GetVatReportXml: die gespeicherten MWST-Abrechnungen über den Berichtstyp (59) der Filter
+        ClientFID = reportType,
+        // TzReportBase.GetFilter: ohne Filter des Jahres der jüngste Filter eines früheren Jahres (nach dem Beginn seines Geschäftsjahres)
+        ModDate = fiscalYearDateFrom,
         #endregion
     }
 }

@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using JalraRex.Action.Reports.VAT;
+using JalraRex.Action.Reports.VAT.VatCalulators;
+using JalraRex.Action.Reports.VAT.VatCalulators.Model;
+using IxtaVik;
+
+namespace JalraRex
+{
+    /// <summary>
+    /// Offizielle MWST-Abrechnung (GL_VAT_OFFICIAL): die Ziffern der MWST-Gruppen der Periode aus den Buchungen
+    /// (VatOfficialReportCalculator), als eine Zeile der Tabelle VatGroup (_Report_VatGroup): je Gruppe die Steuer g_Ziffer,
+    /// der Umsatz net_g_Ziffer und der Satz rate_g_Ziffer, dazu die Periode und die Abrechnungsart des Mandanten.
+    /// Aus dieser Tabelle baut TzReportsManager.GetVatReportXml (DataSetVatSource) die eidgenössische Abrechnung.
+    /// Filter wie 030 TzReportFilter_VAT_Official.
+    /// </summary>
+    internal class TzVATOfficialReport : TzGLReport
+    {
+        internal const string VatGroupTableName = "VatGroup";
+
+        internal override TzReportType Type => TzReportType.GL_VAT_OFFICIAL;
+
+        #region Filter
+
+        internal override TzCommandError CreateFilter(TzNetClient TZ_CI)
+        {
+            TzCommandError Error = base.CreateFilter(TZ_CI);
+            if (Error != TzCommandError.cmdError_None) return Error;
+
+            // Vorgabe: die Daten des Geschäftsjahres
+            DateTime dateFrom = DateTime.Now;
+            DateTime dateUntil = DateTime.Now;
+            Error = SQLTransaction.GetDates(TZ_CI, ref dateFrom, ref dateUntil);
+            if (Error != TzCommandError.cmdError_None) return Error;
+
+            m_reportFilter.Columns.Add("dateFrom", typeof(DateTime));
+            m_reportFilter.Columns.Add("dateUntil", typeof(DateTime));
+            m_reportFilter.Columns.Add("emptyBlank", typeof(bool));
+            m_reportFilter.Columns.Add("deductPreviousReports", typeof(bool));
+            m_reportFilter.Columns.Add("isRatePreprinted", typeof(bool));
+            m_reportFilter.Columns.Add("isReconciliation", typeof(bool));
+            m_reportFilter.Columns.Add("creatorDetails", typeof(string));
+            m_reportFilter.Columns.Add("offsetTop", typeof(int));
+            m_reportFilter.Columns.Add("offsetLeft", typeof(int));
+            m_reportFilter.Columns.Add("currencyFID", typeof(int));
+            m_reportFilter.Columns.Add("exchangeRate", typeof(decimal));
+
+            DataRow dr = m_reportFilter.Rows[0];
+            dr["dateFrom"] = dateFrom;
+            dr["dateUntil"] = dateUntil;
+            dr["emptyBlank"] = false;
+            dr["deductPreviousReports"] = false;
+            dr["isRatePreprinted"] = false;
+            dr["isReconciliation"] = false;
+            dr["creatorDetails"] = string.Empty;
+            dr["offsetTop"] = -1;
+            dr["offsetLeft"] = -1;
+            dr["currencyFID"] = -1;
+            dr["exchangeRate"] = decimal.Zero;
+
+            return TzCommandError.cmdError_None;
+        }
+
+        #endregion
+
+        #region Daten
+
+        internal override TzCommandError GetDataMember(TzNetClient TZ_CI)
+        {
+            TzDBManager db = new TzDBManager(TZ_CI, false);
+
+            // Abrechnungsart und Leitwährung des Mandanten
+            TzDataTable data = null;
+            db.Table = TzTable.Client;
+            db.SelFlt = db.SelFlt.Empty | TzClientFilter.vatSimplefied | TzClientFilter.vatPaymentBased;
+            db.FrnFlt = db.FrnFlt.Empty | TzClientFrnFilter.defCurrencyFID;
+            db.Criteria.Add(TzClientFilter.ID, TzSQLOperator.EqualTo, TZ_CI.ClientID);
+            TzCommandError Error = db.dbSelect(out data);
+            if (Error != TzCommandError.cmdError_None) return Error;
+            if (data.Rows.Count == 0) return TzCommandError.ClientNotFound;
+            bool vatSimplefied = data.Rows[0][TzClientFilter.vatSimplefied].BooleanValue;
+            bool vatPaymentBased = data.Rows[0][TzClientFilter.vatPaymentBased].BooleanValue;
+            int keyCurrencyID = data.Rows[0][TzClientFrnFilter.defCurrencyFID].IntValue;
+
+            // die MWST-Codes des Mandanten
+            TzDataTable dataVats = null;
+            db.Table = TzTable.Vat;
+            db.SelFlt = db.SelFlt.Empty | TzVATFilter.ID | TzVATFilter.code;
+            db.Criteria.Add(TzVATFilter.clientFID, TzSQLOperator.EqualTo, TZ_CI.ClientID);
+            db.Order.Add(TzVATFilter.code);
+            Error = db.dbSelect(out dataVats);
+            if (Error != TzCommandError.cmdError_None) return Error;
+            List<Vat> vats = dataVats.Rows.Select(dr => new Vat(dr["vatID"].IntValue, dr["code"].StringTrimValue)).ToList();
+
+            DataRow filter = m_reportFilter.Rows[0];
+            DateTime dateFrom = (DateTime)filter["dateFrom"];
+            DateTime dateUntil = (DateTime)filter["dateUntil"];
+            bool deductPreviousReports = Flag(filter, "deductPreviousReports");
+            int currencyID = filter.Table.Columns.Contains("currencyFID") && !filter.IsNull("currencyFID") && (int)filter["currencyFID"] != -1
+                ? (int)filter["currencyFID"] : keyCurrencyID;
+            decimal? fixedRate = filter.Table.Columns.Contains("exchangeRate") && !filter.IsNull("exchangeRate") && (decimal)filter["exchangeRate"] != decimal.Zero
+                ? (decimal?)filter["exchangeRate"] : null;
+
+            // Währung der Abrechnung
+            TzDataTable dataCurrency = null;
+            db.Table = TzTable.Currency;
+            db.SelFlt = db.SelFlt.Empty | TzCurrencyFilter.currencyID | TzCurrencyFilter.isoCode | TzCurrencyFilter.unit;
+            db.Criteria.Add(TzCurrencyFilter.currencyID, TzSQLOperator.EqualTo, currencyID);
+            Error = db.dbSelect(out dataCurrency);
+            if (Error != TzCommandError.cmdError_None) return Error;
+            Currency currency = dataCurrency.Rows.Count == 0 ? Currency.Empty
+                : new Currency(currencyID, dataCurrency.Rows[0]["isoCode"].StringTrimValue,
+                    dataCurrency.Rows[0]["unit"].DecimalValue == decimal.Zero ? decimal.One : dataCurrency.Rows[0]["unit"].DecimalValue);
+
+            // die Ziffern aus den Buchungen (vereinnahmt: die bezahlten Anteile der Rechnungen)
+            var postingFinder = new PostingFinder(TZ_CI);
+            var vatPeriods = new VatPeriodsCollection(new VatPeriodsFinder(db, TZ_CI.ClientID));
+            IVatPostingSource postingSource = !vatPaymentBased
+                ? (IVatPostingSource)new VatPostingSource(postingFinder)
+                : new VatPaymentBasedPostingSource(postingFinder, vatPeriods);
+            var calculator = new VatOfficialReportCalculator(vatPeriods, postingSource,
+                new CurrencyConverter(db, TZ_CI.ClientID, keyCurrencyID, fixedRate), new VatOffcialSavedReportSource(TZ_CI));
+            VatOfficialReport report = calculator.Calculate(vats, new DateRange(dateFrom, dateUntil), currency, deductPreviousReports);
+            if (!string.IsNullOrEmpty(report.ErrorMessage))
+                TzServer.LogMessage("TzVATOfficialReport", report.ErrorMessage);
+
+            m_dataMember = new DataTable(VatGroupTableName);
+            m_dataMember.Columns.Add("date", typeof(DateTime));
+            m_dataMember.Columns.Add("dateFrom", typeof(DateTime));
+            m_dataMember.Columns.Add("dateUntil", typeof(DateTime));
+            m_dataMember.Columns.Add("vatSimplefied", typeof(bool));
+            m_dataMember.Columns.Add("vatPaymentBased", typeof(bool));
+            m_dataMember.Columns.Add("currencyCode", typeof(string));
+            m_dataMember.Columns.Add("warning", typeof(string));
+            DataRow row = m_dataMember.NewRow();
+            row["date"] = DateTime.Now;
+            row["dateFrom"] = dateFrom;
+            row["dateUntil"] = dateUntil;
+            row["vatSimplefied"] = vatSimplefied;
+            row["vatPaymentBased"] = vatPaymentBased;
+            row["currencyCode"] = currency.Code;
+            row["warning"] = (object)report.ErrorMessage ?? DBNull.Value;
+            foreach (VatGroupAmount groupAmount in report.GroupAmounts.OrderBy(g => g.VatGroup.Code))
+            {
+                string column = "g_" + groupAmount.VatGroup.Code;
+                if (m_dataMember.Columns.Contains(column))
+                    continue;
+                m_dataMember.Columns.Add(column, typeof(decimal));
+                m_dataMember.Columns.Add("net_" + column, typeof(decimal));
+                m_dataMember.Columns.Add("rate_" + column, typeof(decimal));
+                Amount amount = groupAmount.Amount;
+                row[column] = amount.VatAmount;
+                row["net_" + column] = amount.NetAmount;
+                row["rate_" + column] = groupAmount.VatGroup.Rate != null ? groupAmount.VatGroup.Rate.Value : amount.Rate.Value;
+            }
+            m_dataMember.Rows.Add(row);
+
+            return TzCommandError.cmdError_None;
+        }
+
+        static bool Flag(DataRow filter, string column) =>
+            filter.Table.Columns.Contains(column) && !filter.IsNull(column) && (bool)filter[column];
+
+        #endregion
+    }
+
+    /// <summary>
+    /// Die eidgenössische MWST-Abrechnung (GL_VAT_OFFICIAL_SAVED, Declaration): die Ziffern wie die offizielle Abrechnung;
+    /// TzReportsManager.GetVatReportXml macht aus ihnen das XML der Periode.
+    /// </summary>
+    internal class TzVATOfficialSavedReport : TzVATOfficialReport
+    {
+        internal override TzReportType Type => TzReportType.GL_VAT_OFFICIAL_SAVED;
+    }
+}

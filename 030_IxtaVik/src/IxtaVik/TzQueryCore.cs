@@ -183,7 +183,10 @@ namespace IxtaVik
                 DS = query.DS == null ? null : query.DS.Copy();
                 empty = query.empty;
                 attachments = new TzQueryAttachments();
-                foreach (TzQueryAttachment a in query.Attachments) attachments.Add(a);
+                // eine Anlage, deren Datei der Empfänger schon weggenommen hat (024 PrintReport verschiebt sie an ihr Ziel),
+                // gehört nicht mehr zur Anfrage
+                foreach (TzQueryAttachment a in query.Attachments)
+                    if (System.IO.File.Exists(a.filePath)) attachments.Add(a);
             }
             Result = query.Result;
         }

@@ -100,6 +100,22 @@ namespace Obbenix.Tests.Server
         }
 
         [Fact]
+        public void CopyOfAnAnswerLeavesOutTheAttachmentTheReceiverTookAway()
+        {
+            // 024 PrintReport verschiebt die Datei des Berichts an ihr Ziel; die nächste Anfrage des Clients ist eine Kopie der Antwort
+            string file = Path.GetTempFileName();
+            string target = file + ".xml";
+            using (var answer = new TzQuery(null, TzCommand.CMD_REPORT_EXPORT_FILE))
+            {
+                answer.Attachments.Add(new TzQueryAttachment("report", file));
+                File.Move(answer.Attachments["report"].filePath, target);
+                using (var next = new TzQuery(answer))
+                    Assert.Equal(0, next.Attachments.Count);
+            }
+            File.Delete(target);
+        }
+
+        [Fact]
         public void EmptyAnswerSendsOnlyTheHeaderAndKeepsADataSet()
         {
             listener.Connect(out TcpClient client, out TcpClient server);

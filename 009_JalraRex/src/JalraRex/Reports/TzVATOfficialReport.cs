@@ -98,7 +98,8 @@ namespace JalraRex
             DateTime dateFrom = (DateTime)filter["dateFrom"];
             DateTime dateUntil = (DateTime)filter["dateUntil"];
             bool deductPreviousReports = Flag(filter, "deductPreviousReports");
-            int currencyID = filter.Table.Columns.Contains("currencyFID") && !filter.IsNull("currencyFID") && (int)filter["currencyFID"] != -1
+            // ohne Währung im Filter (-1, vom SAPI-Client 0) die Leitwährung
+            int currencyID = filter.Table.Columns.Contains("currencyFID") && !filter.IsNull("currencyFID") && (int)filter["currencyFID"] > 0
                 ? (int)filter["currencyFID"] : keyCurrencyID;
             decimal? fixedRate = filter.Table.Columns.Contains("exchangeRate") && !filter.IsNull("exchangeRate") && (decimal)filter["exchangeRate"] != decimal.Zero
                 ? (decimal?)filter["exchangeRate"] : null;

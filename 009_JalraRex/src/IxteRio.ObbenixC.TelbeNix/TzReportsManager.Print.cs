@@ -8,6 +8,23 @@ namespace JalraRex
     /// </summary>
     partial class TzReportsManager : SQLTransaction
     {
+        internal static IxtaVik.TzCommandError GetReport(TzNetClient TZ_CI)
+        {
+            TzReportBase report = null;
+            IxtaVik.TzCommandError er = GetReportDataSet(TZ_CI, false, ref report);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            if (report != null)
+            {
+                JalraRex.TzServer.LogMessage("Get Report:", ("Report ID:" + report.ID.ToString()) + " Report Type: " + report.Type.ToString());
+            }
+
+            return er;
+        }
+
         internal static IxtaVik.TzCommandError GetVatReportXml(TzNetClient TZ_CI)
         {
             TzReportBase report = null;
@@ -235,6 +252,102 @@ namespace JalraRex
                 return er;
 
             return IxtaVik.TzCommandError.OK;
+        }
+        #endregion
+
+        #region Report Filter lesen
+        internal static IxtaVik.TzCommandError GetReportFilter(TzNetClient TZ_CI)
+        {
+            TzReportBase report = null;
+
+            IxtaVik.TzCommandError er = CreateReportInstance(TZ_CI, ref report);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            if (!TZ_CI.Access(IxtaVik.TzAccessArea.Report, IxtaVik.TzAccessMethod.List))
+            {
+                return IxtaVik.TzCommandError.PermissionDenied;
+            }
+
+            switch (report.Group)
+            {
+                // Berichte ohne Lizenzgruppe (die Gruppen Basic und QuickRule hat dieses Programm nicht)
+                case IxtaVik.TzReportGroup.NONE:
+                case IxtaVik.TzReportGroup.ReportGroup:
+                    {
+                        if (!TZ_CI.Access(IxtaVik.TzAccessArea.Report, IxtaVik.TzAccessMethod.List))
+                        {
+                            return IxtaVik.TzCommandError.PermissionDenied;
+                        }
+                    }
+                    break;
+                default:
+				IxtaVik.TzLicenseEnumAttribute attrLicenseEnum = IxtaVik.TzAttributProvider.GetAttribute(report.Group, typeof(IxtaVik.TzLicenseEnumAttribute)) as IxtaVik.TzLicenseEnumAttribute;
+				if (attrLicenseEnum != null)
+				{
+					if (!TZ_CI.Access(attrLicenseEnum.area, IxtaVik.TzAccessMethod.List))
+					{
+						return IxtaVik.TzCommandError.PermissionDenied;
+					}
+				}
+				else
+				{
+					if (!TZ_CI.Access(IxtaVik.TzAccessArea.Report, IxtaVik.TzAccessMethod.List))
+					{
+						return IxtaVik.TzCommandError.PermissionDenied;
+					}
+				}
+				break;
+            }
+
+            er = report.GetFilter(TZ_CI, null);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            if (report.ReportFilter == null)
+            {
+                return IxtaVik.TzCommandError.ReportInvalid;
+            }
+
+
+            TZ_CI.AddOutTable(report.ReportFilter);
+
+            // We had to move this part out of the BReport.GetFilter() function due to problems with the "_Report_ReportFilter" Table
+            if (report.ReportFilterID != -1)
+            {
+                IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+                IxtaVik.TzDataTable dt = null;
+                dbm.Table = IxtaVik.TzTable.ReportFilter;
+                dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportFilterFilter.FilterName | IxtaVik.TzReportFilterFilter.ReportFilterID;
+                dbm.Criteria.Add(IxtaVik.TzReportFilterFilter.ReportFilterID, IxtaVik.TzSQLOperator.EQ, report.ReportFilterID, true);
+                dbm.dbSelect(out dt);
+                if (er != IxtaVik.TzCommandError.OK)
+                {
+                    return er;
+                }
+                if (dt.Rows.Count > 0)
+                {
+                    if (!report.ReportFilter.Columns.Contains("name"))
+                    {
+                        report.ReportFilter.Columns.Add("name", typeof(string));
+                    }
+
+                    if (!report.ReportFilter.Columns.Contains("reportFilterID"))
+                    {
+                        report.ReportFilter.Columns.Add("reportFilterID", typeof(int));
+                    }
+                    report.ReportFilter.Rows[0]["name"] = dt.Rows[0][IxtaVik.TzReportFilterFilter.FilterName].Value;
+                    report.ReportFilter.Rows[0]["reportFilterID"] = dt.Rows[0][IxtaVik.TzReportFilterFilter.ReportFilterID].Value;
+                }
+            }
+            ((IxtaVik.TzDataRow)report.DataRow)[IxtaVik.TzReportFrnFilter.ReportBody].Value = null;
+            TZ_CI.AddOutTable(((IxtaVik.TzDataRow)report.DataRow).ExportToDataTable());
+
+            return er;
         }
         #endregion
 

@@ -2,10 +2,232 @@ namespace JalraRex
 {
     /// <summary>
     /// Berichtsliste eines Mandanten, aus TzReportsManager.cs hierher geteilt: die Datenansichten
-    /// (TzDBDataViewManager.FillSchema) brauchen sie; der übrige Berichtsmanager braucht List &amp; Label und ist nicht im Build.
+    /// (TzDBDataViewManager.FillSchema) brauchen sie; GetReportList dazu.
     /// </summary>
     partial class TzReportsManager
     {
+        /// <summary>
+        /// Die Berichte einer Gruppe und eines Typs (024 TzClientManager.LoadReports), mit den Filtern, den Sprachen und dem
+        /// Datum der letzten offiziellen MWST-Abrechnung; aus TzReportsManager.cs hierher geteilt
+        /// </summary>
+        internal static IxtaVik.TzCommandError GetReportList(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
+
+
+            if ((er = CheckOnInputValues(TZ_CI.ds_in, "Report", 1, new object[] {
+
+				"reportType", typeof(int),
+                "reportGroup", typeof(int)
+				})) != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            System.Data.DataTable dt = TZ_CI.ds_in.Tables["Report"];
+
+
+            IxtaVik.TzReportType repType = (IxtaVik.TzReportType)(int)dt.Rows[0]["reportType"];
+            IxtaVik.TzReportGroup repGroup = (IxtaVik.TzReportGroup)(int)dt.Rows[0]["reportGroup"];
+            int repLanguageID = TZ_CI.RepLanguageID;
+            if (CheckOnOptionalInputValues(TZ_CI.ds_in, "Report", 1, new object[] {
+
+                       "repLanguageFID", typeof(int)
+                       }) == IxtaVik.TzCommandError.OK)
+            {
+                repLanguageID = (int)dt.Rows[0]["repLanguageFID"];
+            }
+
+            switch (repGroup)
+            {
+                // Berichte ohne Lizenzgruppe (die Gruppen Basic und QuickRule hat dieses Programm nicht)
+                case IxtaVik.TzReportGroup.NONE:
+                case IxtaVik.TzReportGroup.ReportGroup:
+                    {
+                        if (!TZ_CI.Access(IxtaVik.TzAccessArea.Report, IxtaVik.TzAccessMethod.List))
+                        {
+                            return IxtaVik.TzCommandError.PermissionDenied;
+                        }
+                    }
+                    break;
+                default:
+				IxtaVik.TzLicenseEnumAttribute attrLicenseEnum =IxtaVik.TzAttributProvider.GetAttribute(repGroup, typeof(IxtaVik.TzLicenseEnumAttribute)) as IxtaVik.TzLicenseEnumAttribute;
+				if (attrLicenseEnum != null)
+				{
+					if (!TZ_CI.Access(attrLicenseEnum.area, IxtaVik.TzAccessMethod.List))
+					{
+						return IxtaVik.TzCommandError.PermissionDenied;
+					}
+				}
+				else
+				{
+					if (!TZ_CI.Access(IxtaVik.TzAccessArea.Report, IxtaVik.TzAccessMethod.List))
+					{
+						return IxtaVik.TzCommandError.PermissionDenied;
+					}
+				}
+			break;
+            }
+
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+            er = SelectReportList(TZ_CI, true, dbm, repGroup, new IxtaVik.TzReportType[] { repType }, TZ_CI.ClientID, repLanguageID == 0 ? -1 : TZ_CI.FiscalYearID, repLanguageID == 0 ? -1 : TZ_CI.VatPeriodID, repLanguageID, TzReportHelper.GetNotAllowedGroups(TZ_CI), TzReportHelper.GetNotAllowedTypes(TZ_CI), ref dt, false);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+            TZ_CI.AddOutTable(dt);
+
+            #region Fuellt Table FullReportList (alle Reports, unabhängig von Gruppe und Report Typen)
+
+            System.Data.DataTable dtOutFullRL = null;
+
+            dbm.Table = IxtaVik.TzTable.ReportView;
+            dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportFilter.ReportFID | IxtaVik.TzReportFilter.ReportType | IxtaVik.TzReportFilter.ClientFID;
+            dbm.FrnFlt = dbm.FrnFlt.Empty | IxtaVik.TzReportFrnFilter.Name | IxtaVik.TzReportFrnFilter.RepLanguageFID | IxtaVik.TzReportFrnFilter.RepLanguage | IxtaVik.TzReportFrnFilter.ReportBodyFID | IxtaVik.TzReportFrnFilter.IsClientDependentFilter;
+
+            dbm.Criteria.Add(IxtaVik.TzReportFilter.ReportType, IxtaVik.TzSQLOperator.NE, (int)IxtaVik.TzReportType.Declaration, true);
+
+            dbm.Criteria.Add(IxtaVik.TzReportFrnFilter.RepLanguageFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+
+            er = dbm.dbSelect(out dtOutFullRL);
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            dtOutFullRL.TableName = "FullReportList";
+            TZ_CI.AddOutTable(dtOutFullRL);
+            #endregion
+            #region Original FilterData
+
+            System.Collections.Generic.List<System.Guid> clientDepReports = new System.Collections.Generic.List<System.Guid>();
+            System.Collections.Generic.List<System.Guid> clientIndepReports = new System.Collections.Generic.List<System.Guid>();
+
+            foreach (System.Data.DataRow drRL in dt.Rows)
+            {
+                if (IxtaVik.TzAttributProvider.GetAttribute<IxtaVik.TzReportAttribute>((IxtaVik.TzReportType)(int)drRL["reportType"]).ShowCustomFilterOverFY)
+                {
+                    clientDepReports.Add((System.Guid)drRL["reportID"]);
+                }
+                else
+                {
+                    clientIndepReports.Add((System.Guid)drRL["reportID"]);
+                }
+            }
+
+            System.Data.DataTable dtCDFD = null;
+
+            //Client Dependent Filter Data
+            // (die Kennzeichen mandantenabhängig und intern hat der Filter in diesem Schema nicht)
+            dbm.Table = IxtaVik.TzTable.ReportFilter;
+            dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportFilterFilter.FilterName | IxtaVik.TzReportFilterFilter.ReportFID | IxtaVik.TzReportFilterFilter.ReportFilterID |
+                            IxtaVik.TzReportFilterFilter.ClientFID;
+            dbm.FrnFlt = dbm.FrnFlt.Empty | IxtaVik.TzReportFilterFrnFilter.ClientFID;
+            dbm.Criteria.Add(IxtaVik.TzReportFilterFilter.ReportFID, IxtaVik.TzSQLOperator.InList, clientDepReports, true);
+            dbm.Criteria.Add(IxtaVik.TzReportFilterFilter.ClientFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.ClientID, true);
+            dbm.Order.Add(IxtaVik.TzReportFilterFilter.ReportFID);
+            dbm.Order.Add(IxtaVik.TzReportFilterFilter.FilterName);
+
+            er = dbm.dbSelect(out dtCDFD);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            System.Data.DataTable dtCDFDFY = null;
+            //Client Dependent Filter Data
+            dbm.Table = IxtaVik.TzTable.ReportFilter;
+            dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzReportFilterFilter.FilterName | IxtaVik.TzReportFilterFilter.ReportFID | IxtaVik.TzReportFilterFilter.ReportFilterID |
+                           IxtaVik.TzReportFilterFilter.ClientFID;
+            dbm.FrnFlt = dbm.FrnFlt.Empty | IxtaVik.TzReportFilterFrnFilter.ClientFID;
+            dbm.Criteria.Add(IxtaVik.TzReportFilterFilter.ReportFID, IxtaVik.TzSQLOperator.InList, clientIndepReports, true);
+            dbm.Criteria.GroupOperator(IxtaVik.TzSQLGroupOperator.And);
+            dbm.Criteria.Add(IxtaVik.TzReportFilterFrnFilter.FiscalYearFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.FiscalYearID, true);
+            dbm.Criteria.Add(IxtaVik.TzReportFilterFilter.ClientFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.ClientID, true);
+            dbm.Order.Add(IxtaVik.TzReportFilterFilter.ReportFID);
+            dbm.Order.Add(IxtaVik.TzReportFilterFilter.FilterName);
+
+            er = dbm.dbSelect(out dtCDFDFY);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            foreach(System.Data.DataRow dr in dtCDFDFY.Rows)
+            {
+                dtCDFD.ImportRow(dr);
+            }
+
+            TZ_CI.AddOutTable(dtCDFD);
+
+            #endregion
+
+            #region VAT Official Date
+
+            System.Data.DataTable dtVatOfficialDate = null;
+
+            dbm.Table = IxtaVik.TzTable.ReportFilter;
+            dbm.FrnFlt = dbm.FrnFlt.Empty | IxtaVik.TzReportFilterFrnFilter.FilterBody;
+
+            dbm.Criteria.Add(IxtaVik.TzReportFilterFrnFilter.ClientFID, IxtaVik.TzSQLOperator.EQ, 32, true);
+            dbm.Criteria.Add(IxtaVik.TzReportFilterFrnFilter.FiscalYearFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.FiscalYearID, true);
+            dbm.dbSelect(out dtVatOfficialDate);
+            if (er != IxtaVik.TzCommandError.OK)
+                return er;
+
+            if (dtVatOfficialDate.Rows.Count > 0)
+            {
+                System.Data.DataTable resultValues = null;
+                er = JalraRex.TzReportsManager.GetTableFromBytes ((byte[])dtVatOfficialDate.Rows[0]["filterBody"], "ReportFilter", ref resultValues);
+                if (er != IxtaVik.TzCommandError.OK)
+                    return er;
+
+                if (resultValues.Columns.Contains("dateUntil"))
+                {
+                    System.Data.DataTable filterDateOut = new System.Data.DataTable("VATOfficialDate");
+                    filterDateOut.Columns.Add("date", typeof(System.DateTime));
+                    filterDateOut.Rows.Add(filterDateOut.NewRow());
+                    filterDateOut.Rows[0]["date"] = resultValues.Rows[0]["dateUntil"];
+                    TZ_CI.AddOutTable(filterDateOut);
+
+                }
+            }
+            #endregion
+
+            dbm.Table = IxtaVik.TzTable.RepLanguage;
+            dbm.SelFlt = dbm.SelFlt.All;
+
+            dbm.Order.Add(IxtaVik.TzRepLanguageFilter.Name);
+
+            IxtaVik.TzDataTable dtrl;
+            dbm.dbSelect(out dtrl);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            dbm.Table = IxtaVik.TzTable.DBInfo;
+            dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzDBInfoFilter.ReportTreeConfig | IxtaVik.TzDBInfoFilter.Version;
+
+            IxtaVik.TzDataTable dtDBInfo;
+            er = dbm.dbSelect(out dtDBInfo);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            IxtaVik.TzDataRow drrl = dtrl.NewRow();
+            drrl[IxtaVik.TzRepLanguageFilter.Version].Value = dtDBInfo.Rows[0][IxtaVik.TzDBInfoFilter.Version].Value;
+            drrl[IxtaVik.TzRepLanguageFilter.ReportTreeConfig].Value = dtDBInfo.Rows[0][IxtaVik.TzDBInfoFilter.ReportTreeConfig].Value;
+            // (löschbar: die Sprachen haben hier nur isSystem, die leere Sprache ist keine Systemsprache)
+            drrl[IxtaVik.TzRepLanguageFilter.isSystem].Value = false;
+            drrl[IxtaVik.TzRepLanguageFilter.Name].Value = string.Empty;
+            drrl[IxtaVik.TzRepLanguageFilter.ID].Value = -1;
+            dtrl.Rows.Insert(0, drrl);
+
+            TZ_CI.AddOutTable(dtrl);
+
+            return IxtaVik.TzCommandError.OK;
+        }
+
         internal static IxtaVik.TzCommandError SelectReportList(TzNetClient TZ_CI, bool checkLicense, IxtaVik.TzDBManager dbm,
             IxtaVik.TzReportGroup reportGroup, IxtaVik.TzReportType[] reportTypes, int intClientFID, int intFiscalYearFID,
             int vatPeriodFID, int intRepLanguageFID, System.Collections.Generic.List<IxtaVik.TzReportGroup> notAllowedGroups,

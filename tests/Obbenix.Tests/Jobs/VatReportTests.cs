@@ -260,6 +260,56 @@ namespace Obbenix.Tests.Jobs
 			}
 		}
 
+		[Fact]
+		public void SavedFilterOfTheReportListIsReadBackAndPrintedWithoutAFilterInTheQuery()
+		{
+			using (Books books = CreateBooks("Mwst Liste AG", "ML"))
+			{
+				// die Berichte des Mandanten wie 024 TzClientManager.LoadReports (alle Typen, Gruppe MANAGEMENT)
+				var ds = new DataSet("DS");
+				DataTable list = ds.Tables.Add("Report");
+				list.Columns.Add("reportType", typeof(int));
+				list.Columns.Add("reportGroup", typeof(int));
+				list.Rows.Add((int)TzReportType.RST_UNKNOWN, (int)TzReport.MANAGEMENT);
+				using (TzQuery answer = Ask(books.Client, TzCommand.CMD_REPORTS_GET, ds))
+				{
+					Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
+					DataRow official = answer.DS.Tables["Report"].Rows.Cast<DataRow>().Single(r => (Guid)r["reportID"] == books.OfficialReport);
+					Assert.Equal("MWST-Abrechnung", ((string)official["name"]).Trim());
+					Assert.Equal((int)TzReportType.GL_VAT_OFFICIAL, (int)official["reportType"]);
+				}
+
+				// Vorgabefilter speichern (das zweite Quartal), zurücklesen, dann ohne Filter in der Anfrage drucken
+				ds = ReportQuery(books.OfficialReport, LlExportTarget.Xml, new DateTime(2025, 4, 1), new DateTime(2025, 6, 30));
+				using (TzQuery answer = Ask(books.Client, TzCommand.CMD_REPORT_SETTINGS_SET, ds))
+					Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
+				ds = ReportQuery(books.OfficialReport, LlExportTarget.Xml, DateTime.MinValue, DateTime.MinValue);
+				ds.Tables.Remove("ReportFilter");
+				using (TzQuery answer = Ask(books.Client, TzCommand.CMD_REPORT_SETTINGS_GET, ds))
+				{
+					Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
+					DataRow filter = answer.DS.Tables["ReportFilter"].Rows[0];
+					Assert.Equal(new DateTime(2025, 4, 1), (DateTime)filter["dateFrom"]);
+					Assert.Equal(new DateTime(2025, 6, 30), (DateTime)filter["dateUntil"]);
+				}
+				ds = ReportQuery(books.OfficialReport, LlExportTarget.Xml, DateTime.MinValue, DateTime.MinValue);
+				ds.Tables.Remove("ReportFilter");
+				using (TzQuery answer = Ask(books.Client, TzCommand.CMD_REPORT_EXPORT_FILE, ds))
+				{
+					Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
+					string file = books.Client.sendQuery.Attachments["report"].filePath;
+					var printed = new DataSet();
+					printed.ReadXml(file);
+					File.Delete(file);
+					DataRow groups = printed.Tables["_Report_VatGroup"].Rows[0];
+					// im zweiten Quartal nur der Beleg vom 1. April
+					Assert.Equal(900m, (decimal)groups["net_g_302"]);
+					Assert.Equal(72.9m, (decimal)groups["g_302"]);
+					Assert.Equal(0m, (decimal)groups["g_400"]);
+				}
+			}
+		}
+
 		static string ErrorText(TzQuery answer) =>
 			answer.Result + " " + string.Join(" | ", answer.DS.Tables.Cast<DataTable>().Where(t => t.TableName.IndexOf("rror", StringComparison.Ordinal) >= 0)
 				.SelectMany(t => t.Rows.Cast<DataRow>()).Select(r => string.Join("; ", r.ItemArray)));

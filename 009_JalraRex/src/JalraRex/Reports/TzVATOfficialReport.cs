@@ -35,6 +35,8 @@ namespace JalraRex
             Error = SQLTransaction.GetDates(TZ_CI, ref dateFrom, ref dateUntil);
             if (Error != TzCommandError.cmdError_None) return Error;
 
+            m_reportFilter.Columns.Add("printCurrentDate", typeof(bool));
+            m_reportFilter.Columns.Add("additionalTitle", typeof(string));
             m_reportFilter.Columns.Add("dateFrom", typeof(DateTime));
             m_reportFilter.Columns.Add("dateUntil", typeof(DateTime));
             m_reportFilter.Columns.Add("emptyBlank", typeof(bool));
@@ -48,6 +50,8 @@ namespace JalraRex
             m_reportFilter.Columns.Add("exchangeRate", typeof(decimal));
 
             DataRow dr = m_reportFilter.Rows[0];
+            dr["printCurrentDate"] = false;
+            dr["additionalTitle"] = string.Empty;
             dr["dateFrom"] = dateFrom;
             dr["dateUntil"] = dateUntil;
             dr["emptyBlank"] = false;

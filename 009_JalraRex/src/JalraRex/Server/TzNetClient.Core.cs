@@ -123,6 +123,11 @@ namespace JalraRex
             // Berichte (issue 16): Druck über List & Label als Anhang, MWST-Abrechnung als XML (IxteRio.ObbenixC.TelbeNix/TzReportsManager.Print.cs)
             { TzCommand.CMD_REPORT_EXPORT_FILE, c => TzReportsManager.ExportReportFile(c) },
             { TzCommand.CMD_REPORT_GET_VAT_REPORT_XML, c => TzReportsManager.GetVatReportXml(c) },
+            // Berichte (issue 16): Liste, Bericht mit Daten, gespeicherter Filter (IxteRio.ObbenixC.TelbeNix/TzReportsManager.ReportList.cs, .Print.cs)
+            { TzCommand.CMD_REPORTS_GET, c => TzReportsManager.GetReportList(c) },
+            { TzCommand.CMD_REPORT_GET, c => TzReportsManager.GetReport(c) },
+            { TzCommand.CMD_REPORT_SETTINGS_GET, c => TzReportsManager.GetReportFilter(c) },
+            { TzCommand.CMD_REPORT_SETTINGS_SET, c => TzReportsManager.SaveReportFilter(c) },
         };
 
         /// <summary>

@@ -565,8 +565,9 @@ namespace IxtaVik
         FinancialStatementReport = GL_FINANCIAL_STATEMENT,
         GenericRecord = COA_GENERIC,
         rptDocumentQRCode = GL_QRCODE,
-        // Namen, unter denen die Aufrufer (024 TzClientManager) die Werte verwenden
-        RST_UNKNOWN = NONE,
+        // Namen, unter denen die Aufrufer (024 TzClientManager) die Werte verwenden: LoadReports fragt mit RST_UNKNOWN und der
+        // Gruppe MANAGEMENT (ALL) nach allen Berichten; mit NONE gäbe TzReportsManager.GetReportList keinen zurück
+        RST_UNKNOWN = ALL,
         // Endmarke der Berichtstypen wie ALL, kein Bericht (TzReportHelper.GetNotAllowedTypes)
         Last = ALL,
         // Dokumentation eines benutzerdefinierten Berichts (Berichte des Mandanten, TzReportsManager)

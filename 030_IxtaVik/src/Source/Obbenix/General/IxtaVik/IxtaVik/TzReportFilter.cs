@@ -108,7 +108,8 @@ namespace IxtaVik
 
         #region Aliasnamen (009_JalraRex)
         // Namen, unter denen 009_JalraRex die Spalten anspricht
-        FiscalYear = fiscalYearFID,
+        // TzReportBase.GetFilter liest mit FiscalYear den gespeicherten Filter des Geschäftsjahres (filterBody)
+        FiscalYear = filterBody,
         FiscalYearID = fiscalYearFID,
         FilterBody = filterBody,
         FiscalYearFID = fiscalYearFID,

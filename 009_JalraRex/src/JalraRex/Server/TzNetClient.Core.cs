@@ -134,6 +134,14 @@ namespace JalraRex
             { TzCommand.CMD_MD_VAT_GET_ALL_RATES, c => OnMDVatCommon.OnMDVat.bllGetAllRates(c) },
             // Stammdaten (issue 15): Währungen mit Tageskursen (JALRAREX_Net/OnMDCurrency.cs)
             { TzCommand.CMD_MD_CURRENCIES_GET, c => OnMDCurrency.bllGet(c) },
+            // Berichte (issue 16): Druck über List & Label als Anhang, MWST-Abrechnung als XML (IxteRio.ObbenixC.TelbeNix/TzReportsManager.Print.cs)
+            { TzCommand.CMD_REPORT_EXPORT_FILE, c => TzReportsManager.ExportReportFile(c) },
+            { TzCommand.CMD_REPORT_GET_VAT_REPORT_XML, c => TzReportsManager.GetVatReportXml(c) },
+            // Berichte (issue 16): Liste, Bericht mit Daten, gespeicherter Filter (IxteRio.ObbenixC.TelbeNix/TzReportsManager.ReportList.cs, .Print.cs)
+            { TzCommand.CMD_REPORTS_GET, c => TzReportsManager.GetReportList(c) },
+            { TzCommand.CMD_REPORT_GET, c => TzReportsManager.GetReport(c) },
+            { TzCommand.CMD_REPORT_SETTINGS_GET, c => TzReportsManager.GetReportFilter(c) },
+            { TzCommand.CMD_REPORT_SETTINGS_SET, c => TzReportsManager.SaveReportFilter(c) },
         };
 
         /// <summary>

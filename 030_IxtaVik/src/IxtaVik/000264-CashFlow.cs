@@ -415,6 +415,14 @@ namespace IxtaVik
         Refresh = CHANGE,
         // auf die Standardansicht zurücksetzen (eigene Bedeutung: INIT ist die erste Abfrage ohne gespeicherte Ansicht)
         Reset = 5,
+        // Namen, unter denen der Client (015 TzDataViewManager, Kontenplan) die Werte verwendet:
+        // Daten mit Schema der Ansicht abfragen
+        Select = INIT,
+        // nur lesen, die Ansicht bleibt unverändert (Benutzer ohne Recht zum Speichern, Export)
+        Info = NONE,
+        Show = NONE,
+        // die gewählte Ansicht (DefaultID) zur Vorgabe machen und neu lesen
+        SetDefault = Reset,
     };
 
     // **************************************************
@@ -424,7 +432,19 @@ namespace IxtaVik
         Last,     // 1
         All,      // 2
         Open,     // 3
-        Confirmed // 4
+        Confirmed, // 4
+        // Namen, unter denen die Navigationsseiten des Clients (015) die Anfangsauswahl übergeben
+        None = No,
+        NONE = No,
+        ItemsByLastPeriod = Last,
+        Window = Last,
+        AllItems = All,
+        PaymentRunAll = All,
+        Hidden = All,
+        Multi = All,
+        // offene (nicht bestätigte) Zahlungsläufe bzw. pendente Zahlungsaufträge
+        PaymentRunNotConfirmed = Open,
+        Show = Open,
     };
 
     // **************************************************
@@ -692,6 +712,26 @@ namespace IxtaVik
         OnlyData = 4,
         // nur die zuletzt bearbeiteten Einträge (Tabelle LastEntries)
         LastEntries = 5,
+        // Namen, unter denen der Client (015 TzDataViewManager und die Navigationsseiten) die Werte verwendet:
+        // ohne Liste (nur Filter der Ansicht)
+        None = NONE,
+        // Liste im Raster
+        GridOnly = GRID,
+        List = GRID,
+        View = GRID,
+        Selector = GRID,
+        NavPane = GRID,
+        Tree = GRID,
+        EDIT = GRID,
+        T1_Single = GRID,
+        PostingReport = GRID,
+        ImgSmallMode = GRID,
+        // Liste im virtuellen Raster (Zeilen blockweise vom Server, TzGridPane mit TzVirtualDataViewGrid)
+        GridAndPreview = VIRTUAL_GRID,
+        TransactionReport = VIRTUAL_GRID,
+        SelectionGridMode = VIRTUAL_GRID,
+        // Eigenschaftenfenster der Ansicht mit beiden Filtern (TzFormDataView)
+        BothFilter = PROPERTY_WINDOW,
     }
 
     // **************************************************
@@ -768,6 +808,30 @@ namespace IxtaVik
         UnSaved = TEMP,
         // Ansicht ohne eigene Filter
         UnChanged = NONE,
+        // Namen, unter denen der Client (015 TzDataViewManager, TzDataViewGrid, Navigationsseiten) die Ansichten
+        // wählt, die der Server in die Liste der Ansichten stellt (static, unchanged, unsaved, gespeicherte):
+        // Standardansicht ohne eigene Filter ("alle")
+        DefaultView = NONE,
+        AllItems = NONE,
+        List = NONE,
+        AllPaymentOrderState = NONE,
+        DVE_READ_MASTERBASE = NONE,
+        // statische Ansicht (die letzten Einträge, topValue)
+        StaticFilter = STATIC,
+        NextEntries = STATIC,
+        Window = STATIC,
+        ItemsByLastPeriod = STATIC,
+        Paiment = STATIC,
+        PendingPaymentOrderState = STATIC,
+        DVE_READ_CONFIRMED = STATIC,
+        // ungespeicherte Filter (geänderte Spalten/Filter, Export der Bildschirmansicht)
+        TempFilter = TEMP,
+        Temp = TEMP,
+        NewField = TEMP,
+        ExportScreen = TEMP,
+        DVE_READ350400 = TEMP,
+        // gespeicherte Ansicht des Benutzers
+        UserDef = USER_DEF,
     }
 
     // **************************************************

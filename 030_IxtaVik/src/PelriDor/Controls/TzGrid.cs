@@ -34,6 +34,7 @@ namespace PelriDor
 		private readonly Dictionary<ToolStripItem, TzContextMenuItemEnabled> menuItems = new Dictionary<ToolStripItem, TzContextMenuItemEnabled>();
 		private TzContextMenuStrip contextMenu;
 		private TzMenuItem itemSortUp, itemSortDown, itemCopyCell, itemExportCSV, itemExportExcel, itemDelete;
+		private TzMenuItem itemRemove, itemFieldChooser;
 		private TzLocalizationString str_NewRow;
 		private int updateCount;
 		private int firstVisibleRow;
@@ -44,6 +45,12 @@ namespace PelriDor
 		private bool userMenu;
 		private TzColumn selectAllColumn;
 		private bool selectedAll;
+		/// <summary>false: die Datenquelle (der Server) filtert; das Gitter zeigt alle Zeilen und meldet die Filter über OnSetFilter.</summary>
+		protected bool isUsualFiltering = true;
+		private bool virtualMode;
+		private int virtualRowsCount;
+		private bool scrollFromCode;
+		private int scrollPosition;
 
 		#endregion
 		#region Constructor
@@ -66,7 +73,7 @@ namespace PelriDor
 			this.BackColor = SystemColors.Window;
 			vScroll.Dock = DockStyle.Right;
 			vScroll.Visible = false;
-			vScroll.ValueChanged += delegate { FirstVisibleRowNumber = vScroll.Value; };
+			vScroll.ValueChanged += delegate { VScroll_ValueChanged(); };
 			hScroll.Dock = DockStyle.Bottom;
 			hScroll.Visible = false;
 			hScroll.ValueChanged += delegate { Invalidate(); };
@@ -96,8 +103,12 @@ namespace PelriDor
 			itemExportCSV = new TzMenuItem(TzLocalization.CreateText(520045, "Export to CSV"), delegate { ExportToCSV(); });
 			itemExportExcel = new TzMenuItem(TzLocalization.CreateText(520046, "Export to Excel"), delegate { ExportToExcel(); });
 			itemDelete = new TzMenuItem(TzLocalization.CreateText(520047, "Delete Row"), delegate { RemoveSelectedRows(); });
+			itemRemove = new TzMenuItem(TzLocalization.CreateText(520010, "Remove Column"), delegate { if (activeColumn != null) activeColumn.Visible = false; });
+			itemFieldChooser = new TzMenuItem(TzLocalization.CreateText(520011, "Field Chooser"), delegate { ShowFieldChooser(); });
 			AddMenuItemToBottom(itemSortUp, TzContextMenuItemEnabled.OnColumnCanSort, false);
 			AddMenuItemToBottom(itemSortDown, TzContextMenuItemEnabled.OnColumnCanSort, false);
+			AddMenuItemToBottom(itemRemove, TzContextMenuItemEnabled.OnColumn, true);
+			AddMenuItemToBottom(itemFieldChooser, TzContextMenuItemEnabled.Always, false);
 			AddMenuItemToBottom(itemCopyCell, TzContextMenuItemEnabled.OnCell, true);
 			AddMenuItemToBottom(itemExportCSV, TzContextMenuItemEnabled.Always, true);
 			AddMenuItemToBottom(itemExportExcel, TzContextMenuItemEnabled.Always, false);
@@ -175,12 +186,33 @@ namespace PelriDor
 				return list.ToArray();
 			}
 		}
-		/// <summary>Anzahl der angezeigten (gefilterten) Zeilen; gesetzt vom Designer ohne Wirkung.</summary>
+		/// <summary>Anzahl der angezeigten (gefilterten) Zeilen; im virtuellen Modus die Gesamtzahl der Zeilen der
+		/// Datenquelle (geladen ist nur ein Ausschnitt); sonst gesetzt vom Designer ohne Wirkung.</summary>
 		[DefaultValue(0)]
 		public int RowsCount
 		{
-			get { return viewRows.Count; }
-			set { }
+			get { return virtualMode ? virtualRowsCount : viewRows.Count; }
+			set
+			{
+				if (!virtualMode)
+					return;
+				virtualRowsCount = Math.Max(0, value);
+				UpdateScrollBars();
+				Invalidate();
+			}
+		}
+		/// <summary>Virtueller Modus: die Zeilen sind ein Ausschnitt der Datenquelle; verlässt der Bildlauf ihn,
+		/// fordert das Gitter den nächsten an (OnDataNeedRequest, OnGenerateDataNeedRequest).</summary>
+		[DefaultValue(false)]
+		public bool VirtualMode
+		{
+			get { return virtualMode; }
+			set
+			{
+				virtualMode = value;
+				UpdateScrollBars();
+				Invalidate();
+			}
 		}
 		/// <summary>Die erste sichtbare Zeile.</summary>
 		[Browsable(false)]
@@ -200,8 +232,9 @@ namespace PelriDor
 				if (value == firstVisibleRow)
 					return;
 				firstVisibleRow = value;
-				if (vScroll.Visible && vScroll.Value != value)
-					vScroll.Value = Math.Min(value, vScroll.Maximum);
+				// virtueller Modus: der Bildlauf zeigt die Position in der Datenquelle (SetVScrollValue)
+				if (!virtualMode && vScroll.Visible && vScroll.Value != value)
+					SetVScrollValue(value);
 				Invalidate();
 			}
 		}
@@ -285,6 +318,11 @@ namespace PelriDor
 		/// <summary>Text des Kontextmenüeintrags zum Löschen.</summary>
 		public string MenuItemDelete { get { return itemDelete.Text; } set { itemDelete.Text = value; } }
 		public int MenuItemDeleteID { get { return itemDelete.TextID; } set { itemDelete.TextID = value; } }
+		/// <summary>Übersetzungs-IDs der Kontextmenüeinträge Sortieren, Spalte entfernen und Feldauswahl.</summary>
+		public int MenuItemSortUpID { get { return itemSortUp.TextID; } set { itemSortUp.TextID = value; } }
+		public int MenuItemSortDownID { get { return itemSortDown.TextID; } set { itemSortDown.TextID = value; } }
+		public int MenuItemRemoveID { get { return itemRemove.TextID; } set { itemRemove.TextID = value; } }
+		public int MenuItemFieldChooserID { get { return itemFieldChooser.TextID; } set { itemFieldChooser.TextID = value; } }
 		public string MenuItemDeleteTooltip { get { return itemDelete.ToolTipText; } set { itemDelete.ToolTipText = value; } }
 
 		/// <summary>Höhe einer Zeile.</summary>
@@ -301,7 +339,7 @@ namespace PelriDor
 		{
 			get { return HeaderHeight + (m_CanSearch ? DefaultRowHeight : 0) + (m_CanAddNewRow ? DefaultRowHeight : 0); }
 		}
-		private int VisibleRowsCount
+		protected int VisibleRowsCount
 		{
 			get { return Math.Max(1, (DataRectangle.Height - RowsTop) / DefaultRowHeight); }
 		}
@@ -404,6 +442,31 @@ namespace PelriDor
 		{
 		}
 		/// <summary>Fragt vor dem Löschen nach; true: löschen.</summary>
+		/// <summary>Der Filter einer Spalte wurde über die Suchzeile gesetzt oder aufgehoben.</summary>
+		protected virtual void OnSetFilter(TzColumn column, TzSearchInfo value)
+		{
+		}
+		/// <summary>Die Feldauswahl wurde geschlossen (Sichtbarkeit der Spalten geändert).</summary>
+		protected virtual void OnFieldChooserClosed()
+		{
+		}
+		/// <summary>Vor dem Export aller Zeilen: true, wenn die Zeilen dafür neu geladen wurden (danach folgt
+		/// AfterExportAllRowsToExcelOrCSV).</summary>
+		protected virtual bool BeforeExportAllRowsToExcelOrCSV(bool isCSV)
+		{
+			return false;
+		}
+		protected virtual void AfterExportAllRowsToExcelOrCSV()
+		{
+		}
+		/// <summary>Virtueller Modus: der Bildlauf verlässt die geladenen Zeilen; processed = true, wenn die Datenquelle
+		/// ab firstVisiblePosition neu laden soll (dann folgt OnGenerateDataNeedRequest).</summary>
+		protected virtual void OnDataNeedRequest(int firstVisiblePosition, ref bool processed, bool moveDown)
+		{
+		}
+		protected virtual void OnGenerateDataNeedRequest()
+		{
+		}
 		public virtual bool OnShowDeleteMessage(GridDeleteMessageEventArgs args)
 		{
 			if (DeleteMessageShowed != null)
@@ -568,6 +631,30 @@ namespace PelriDor
 			}
 			rowSearch[column].Value = text;
 			UpdateView();
+			OnSetFilter(column, new TzSearchInfo(column.Filter, column.MinValue, column.MaxValue, false,
+				column.IsEqual, column.IsInvert, column.IsEmpty));
+		}
+		/// <summary>Filtert eine Spalte nach dem Text einer Zelle; isEqual: genau dieser Wert.</summary>
+		public void Filter(TzColumn column, string text, bool isEqual)
+		{
+			Filter(column, isEqual && !String.IsNullOrEmpty(text) && !text.StartsWith("=") ? "=" + text : text);
+		}
+		/// <summary>Setzt den Filter einer Spalte aus gespeicherten Kriterien (Wert oder Bereich), ohne OnSetFilter.</summary>
+		public void Filter(TzColumn column, object value, object min, object max, bool isEqual, bool isInvert, bool isEmpty)
+		{
+			if (value != null || isEmpty)
+				column.SetFilter(value, isEqual, isInvert, isEmpty);
+			else if (min != null || max != null)
+				column.SetFilter(min, max, isEqual, isInvert, isEmpty);
+			else
+				column.DisableFilter();
+			if (!column.Filtered)
+				rowSearch[column].Value = column.IEditInfo.DefaultValue;
+			else if (column.Filter != null || isEmpty)
+				rowSearch[column].Value = (isInvert ? "!" : "") + (isEqual ? "=" : "") + column.IEditInfo.TextValue(column.Filter);
+			else
+				rowSearch[column].Value = column.IEditInfo.TextValue(min) + ".." + column.IEditInfo.TextValue(max);
+			UpdateView();
 		}
 		/// <summary>Hebt alle Filter auf.</summary>
 		public void FilterDisable()
@@ -585,6 +672,7 @@ namespace PelriDor
 			column.DisableFilter();
 			rowSearch[column].Value = column.IEditInfo.DefaultValue;
 			UpdateView();
+			OnSetFilter(column, new TzSearchInfo(null, null, null, false, false, false, false));
 		}
 		private bool Matches(TzRow row)
 		{
@@ -673,8 +761,9 @@ namespace PelriDor
 			if (updateCount > 0)
 				return;
 			bool filtered = false;
-			foreach (TzColumn column in columns)
-				filtered |= column.Filtered;
+			if (isUsualFiltering)
+				foreach (TzColumn column in columns)
+					filtered |= column.Filtered;
 			if (filtered && BeforeFilterRows != null)
 				BeforeFilterRows();
 			viewRows.Clear();
@@ -701,14 +790,57 @@ namespace PelriDor
 			else
 				hScroll.Value = 0;
 			int visible = VisibleRowsCount;
-			vScroll.Visible = viewRows.Count > visible;
+			int count = virtualMode ? Math.Max(virtualRowsCount, viewRows.Count) : viewRows.Count;
+			vScroll.Visible = count > visible;
 			if (vScroll.Visible)
 			{
-				vScroll.Maximum = viewRows.Count - 1;
+				vScroll.Maximum = count - 1;
 				vScroll.LargeChange = visible;
 			}
 			if (firstVisibleRow > Math.Max(0, viewRows.Count - visible))
 				firstVisibleRow = Math.Max(0, viewRows.Count - visible);
+		}
+
+		/// <summary>Setzt den Bildlauf (im virtuellen Modus die Position der ersten sichtbaren Zeile in der Datenquelle).</summary>
+		public void SetVScrollValue(int value)
+		{
+			scrollPosition = value;
+			scrollFromCode = true;
+			try
+			{
+				vScroll.Value = Math.Max(vScroll.Minimum, Math.Min(value, vScroll.Maximum));
+			}
+			finally
+			{
+				scrollFromCode = false;
+			}
+		}
+		private void VScroll_ValueChanged()
+		{
+			if (scrollFromCode)
+				return;
+			if (!virtualMode)
+			{
+				FirstVisibleRowNumber = vScroll.Value;
+				return;
+			}
+			// innerhalb der geladenen Zeilen nur verschieben, sonst den Ausschnitt ab der neuen Position anfordern
+			int position = vScroll.Value;
+			int relative = position - (scrollPosition - firstVisibleRow);
+			int last = Math.Max(0, viewRows.Count - VisibleRowsCount);
+			bool allLoaded = viewRows.Count >= virtualRowsCount;
+			if (relative >= 0 && (allLoaded || relative <= last - RowsCountToSendRequest))
+			{
+				firstVisibleRow = Math.Min(relative, last);
+				scrollPosition = position;
+				Invalidate();
+				return;
+			}
+			bool processed = false;
+			OnDataNeedRequest(position, ref processed, position > scrollPosition);
+			scrollPosition = position;
+			if (processed)
+				OnGenerateDataNeedRequest();
 		}
 
 		#endregion
@@ -1295,6 +1427,10 @@ namespace PelriDor
 			menuItems[item] = menuEnabled;
 		}
 		/// <summary>Fügt einen Eintrag unten ins Kontextmenü ein.</summary>
+		public void AddMenuItemToBottom(TzMenuItem item)
+		{
+			AddMenuItemToBottom(item, TzContextMenuItemEnabled.Always, false);
+		}
 		public void AddMenuItemToBottom(TzMenuItem item, TzContextMenuItemEnabled menuEnabled, bool withSplitter)
 		{
 			if (withSplitter && contextMenu.Items.Count > 0)
@@ -1338,6 +1474,37 @@ namespace PelriDor
 		{
 			GetContextMenu(selectedRow, selectedRow != null);
 			OnContextMenuOpening(sender, e);
+		}
+
+		/// <summary>Feldauswahl: die Spalten mit Kästchen für ihre Sichtbarkeit.</summary>
+		private void ShowFieldChooser()
+		{
+			using (Form form = new Form())
+			using (CheckedListBox list = new CheckedListBox())
+			{
+				form.Text = itemFieldChooser.Text;
+				form.FormBorderStyle = FormBorderStyle.SizableToolWindow;
+				form.StartPosition = FormStartPosition.CenterParent;
+				form.ShowInTaskbar = false;
+				form.Size = new Size(240, 320);
+				list.Dock = DockStyle.Fill;
+				list.CheckOnClick = true;
+				List<TzColumn> shown = new List<TzColumn>();
+				foreach (TzColumn column in columns)
+				{
+					if (String.IsNullOrEmpty(column.Caption))
+						continue;
+					shown.Add(column);
+					list.Items.Add(column.Caption, column.Visible);
+				}
+				list.ItemCheck += delegate (object sender, ItemCheckEventArgs e)
+				{
+					shown[e.Index].Visible = e.NewValue == CheckState.Checked;
+				};
+				form.Controls.Add(list);
+				form.ShowDialog(this);
+			}
+			OnFieldChooserClosed();
 		}
 
 		#endregion
@@ -1384,8 +1551,19 @@ namespace PelriDor
 			using (SaveFileDialog dialog = new SaveFileDialog())
 			{
 				dialog.Filter = "CSV (*.csv)|*.csv";
-				if (dialog.ShowDialog(this) == DialogResult.OK)
+				if (dialog.ShowDialog(this) != DialogResult.OK)
+					return;
+				// die Datenquelle lädt für den Export alle Zeilen (virtuelle Ansichten), danach wieder den Ausschnitt
+				bool reloaded = BeforeExportAllRowsToExcelOrCSV(true);
+				try
+				{
 					File.WriteAllText(dialog.FileName, GetCSVText(CultureInfo.CurrentCulture.TextInfo.ListSeparator), Encoding.UTF8);
+				}
+				finally
+				{
+					if (reloaded)
+						AfterExportAllRowsToExcelOrCSV();
+				}
 			}
 		}
 		/// <summary>Exportiert die angezeigten Zeilen als Tabelle, die Excel öffnet (Tabulator-getrennt).</summary>
@@ -1394,8 +1572,18 @@ namespace PelriDor
 			using (SaveFileDialog dialog = new SaveFileDialog())
 			{
 				dialog.Filter = "Excel (*.xls)|*.xls";
-				if (dialog.ShowDialog(this) == DialogResult.OK)
+				if (dialog.ShowDialog(this) != DialogResult.OK)
+					return;
+				bool reloaded = BeforeExportAllRowsToExcelOrCSV(false);
+				try
+				{
 					File.WriteAllText(dialog.FileName, GetCSVText("\t"), Encoding.Unicode);
+				}
+				finally
+				{
+					if (reloaded)
+						AfterExportAllRowsToExcelOrCSV();
+				}
 			}
 		}
 

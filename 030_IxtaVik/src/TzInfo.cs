@@ -114,6 +114,17 @@ namespace IxtaVik
 			}
 		}
 
+		/// <summary>Überträgt die Werte der gleichnamigen Felder in eine andere Info.</summary>
+		public void CopyTo(TzInfo target)
+		{
+			foreach (TzDataCell cell in m_fields)
+			{
+				TzDataCell targetCell;
+				if (target.m_htFields.TryGetValue(cell.Column.Name, out targetCell))
+					targetCell.Value = cell.Value;
+			}
+		}
+
 		public void Import(DataTable table, DataRow row)
 		{
 			if (row.Table != table)

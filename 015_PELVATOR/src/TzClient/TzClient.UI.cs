@@ -59,6 +59,7 @@ namespace PelvaTor
 		private TzClientConfig clientCfg = new TzClientConfig();
 		private TzLocalConfig localConfig = new TzLocalConfig();
 		private TzUserClientConfig userClientCfg = new TzUserClientConfig();
+		private TzDataViewToolBar dataViewToolBar;
 
 		#endregion
 		#region Properties
@@ -88,6 +89,16 @@ namespace PelvaTor
 		public TzUserClientConfig UserClientCfg
 		{
 			get { return userClientCfg; }
+		}
+		/// <summary>Die Werkzeugleiste der Datenansichten (eine für alle Seiten; die Seite mit der Liste belegt sie).</summary>
+		public TzDataViewToolBar DataViewToolBar
+		{
+			get
+			{
+				if (dataViewToolBar == null)
+					dataViewToolBar = new TzDataViewToolBar();
+				return dataViewToolBar;
+			}
 		}
 
 		#endregion
@@ -156,7 +167,8 @@ namespace PelvaTor
 			userClientCfg.Load();
 		}
 
-		#endregion		#region Created and disposing
+		#endregion
+		#region Created and disposing
 
 		partial void OnCreated()
 		{
@@ -168,6 +180,11 @@ namespace PelvaTor
 			{
 				reportManager.Dispose();
 				reportManager = null;
+			}
+			if (dataViewToolBar != null)
+			{
+				dataViewToolBar.Dispose();
+				dataViewToolBar = null;
 			}
 		}
 

@@ -30,7 +30,7 @@ namespace PelvaTor
 			get { return instance; }
 		}
 		/// <summary>Die Serververbindung des Clients.</summary>
-		public static TzClientManager Manager
+		public static TzClient Manager
 		{
 			get { return instance; }
 		}
@@ -264,6 +264,35 @@ namespace PelvaTor
 			}
 			if (handler != null)
 				handler(query.DS);
+		}
+
+		#endregion
+		#region Import and verification
+
+		/// <summary>Ein Import in den Mandanten ist fertig (Antwort mit ImportInfo); die Datenansichten lesen neu.</summary>
+		public event QueryEventHandler OnClientImport;
+
+		/// <summary>Meldet den fertigen Import an die Datenansichten (OnClientImport).</summary>
+		public void OnImport(TzQuery query)
+		{
+			QueryEventHandler handler = OnClientImport;
+			if (handler != null)
+				handler(query);
+		}
+		/// <summary>
+		/// Prüft den gewählten Mandanten auf dem Server (CMD_CLIENT_VERIFY: toVerify true exportiert und importiert
+		/// seine Daten neu, das ordnet auch den Kontenplan-Baum).
+		/// </summary>
+		public TzCommandError VerifyClient(bool toVerify)
+		{
+			using (TzQuery query = new TzQuery(this, TzCommand.CMD_CLIENT_VERIFY))
+			{
+				DataTable settings = query.DS.Tables.Add("VerifySettings");
+				settings.Columns.Add("toVerify", typeof(bool));
+				settings.Rows.Add(toVerify);
+				using (TzQuery result = ProcessQuery(query))
+					return result.Result;
+			}
 		}
 
 		#endregion

@@ -689,6 +689,11 @@ namespace IxtaVik
         FIELDstate = state,
         FIELDuserFID = userFID,
         IDType = userFID,
+        // Namen, unter denen der Client (015 TzDataViewToolBar, TzFormDataView) die Spalten anspricht;
+        // Criteria: der angezeigte Name der Ansicht in der Auswahlliste
+        Criteria = name,
+        Comment = comment,
+        UseImmediate = useImmediate,
         #endregion
     }
 
@@ -717,6 +722,7 @@ namespace IxtaVik
         None = NONE,
         // Liste im Raster
         GridOnly = GRID,
+        Normal = GRID,
         List = GRID,
         View = GRID,
         Selector = GRID,
@@ -830,8 +836,11 @@ namespace IxtaVik
         NewField = TEMP,
         ExportScreen = TEMP,
         DVE_READ350400 = TEMP,
-        // gespeicherte Ansicht des Benutzers
+        // gespeicherte Ansicht des Benutzers (in der Liste der Ansichten über ihre ID gewählt)
         UserDef = USER_DEF,
+        Custom = USER_DEF,
+        Default = USER_DEF,
+        None = NONE,
     }
 
     // **************************************************

@@ -469,6 +469,11 @@ namespace PelriDor
 		}
 		public virtual bool OnShowDeleteMessage(GridDeleteMessageEventArgs args)
 		{
+			return ShowDeleteMessage(args);
+		}
+		/// <summary>Die Löschabfrage selbst (Nachfahren, die OnShowDeleteMessage umleiten, rufen sie zuletzt).</summary>
+		public bool ShowDeleteMessage(GridDeleteMessageEventArgs args)
+		{
 			if (DeleteMessageShowed != null)
 				DeleteMessageShowed(args);
 			return MessageBox.Show(this, args.message, args.caption, MessageBoxButtons.OKCancel, args.icon) == DialogResult.OK;
@@ -507,6 +512,14 @@ namespace PelriDor
 		public TzRow GetRowAt(int x, int y)
 		{
 			return GetRowAt(new Point(x, y));
+		}
+		/// <summary>Die Zelle unter dem Mauszeiger (mit Spalte und Zeile) oder null.</summary>
+		public TzCell FindCellByCursorPosition(out TzColumn column, out TzRow row)
+		{
+			Point point = PointToClient(Cursor.Position);
+			row = GetRowAt(point);
+			column = GetColumnAt(point.X);
+			return row != null && column != null ? row[column] : null;
 		}
 		private int GetRowIndexAt(int y)
 		{
@@ -1438,13 +1451,16 @@ namespace PelriDor
 			contextMenu.Items.Add(item);
 			menuItems[item] = menuEnabled;
 		}
-		public void RemoveMenuItemExcelExport()
+		/// <summary>Nimmt den Eintrag Excel-Export aus dem Kontextmenü und gibt ihn zurück (zum Einhängen anderswo).</summary>
+		public TzMenuItem RemoveMenuItemExcelExport()
 		{
 			contextMenu.Items.Remove(itemExportExcel);
+			return itemExportExcel;
 		}
-		public void RemoveMenuItemCSVExport()
+		public TzMenuItem RemoveMenuItemCSVExport()
 		{
 			contextMenu.Items.Remove(itemExportCSV);
+			return itemExportCSV;
 		}
 		public void RemoveMenuItemCopyCellValue()
 		{
@@ -1608,6 +1624,16 @@ namespace PelriDor
 			EndUpdate();
 			if (AfterLoadConfig != null)
 				AfterLoadConfig();
+		}
+		/// <summary>Merkt die jetzige Anordnung der Spalten als Vorgabe (RestoreColumns kehrt zu ihr zurück).</summary>
+		public void SaveColumnDefaults()
+		{
+			SaveConfig(true);
+		}
+		/// <summary>Stellt die Spalten auf die Vorgabe zurück (SaveColumnDefaults).</summary>
+		public void RestoreColumns()
+		{
+			LoadConfig(true);
 		}
 		/// <summary>Speichert Spaltenbreiten, -sichtbarkeit und -reihenfolge (TzConfigManager).</summary>
 		public void SaveConfig(bool useDefault = false)

@@ -42,6 +42,8 @@ namespace IxtaVik
         TZ_FISCALYEAR_ID = fiscalYearFID,
         TZ_REP_GUID = reportID,
         TZ_REP_ID = reportType,
+        // Name, unter dem der Client (015 TzDataViewToolBar) den Berichtstyp liest
+        TypeID = reportType,
         #endregion
     }
 
@@ -144,6 +146,9 @@ namespace IxtaVik
         ReportTypeFID = reportTypeFID,
         // Filter gleich beim Aufruf zeigen (TzReportsManager setzt den Wert aus isShowProperties)
         IsClientDependentFilter = isShowProperties,
+        // Namen, unter denen der Client (015 TzDataViewManager, TzFormDataView) den zu druckenden Berichtskörper liest
+        CommonBody = reportBodyFID,
+        Report = reportBodyFID,
         #endregion
     }
 }

@@ -76,5 +76,7 @@ namespace IxtaVik
         StandardReceivables = RECEIVABLES,
         StandardPayables = PAYABLES,
         Budget = BUDGET,
+        // Name, unter dem der Client (015 TzDataViewToolBar) die übrigen Berichte prüft
+        Other = OTHER,
     }
 }

@@ -58,6 +58,8 @@ namespace IxtaVik {
 		VATType = isInclusive,
 		Name = description,
 		#endregion
+		// Namen, unter denen der Client (015: Datenansichten, Navigationsseiten) die Werte verwendet
+		IsInclusive = isInclusive,
 	}
 
 	[TzSetupTable(TzTable.VAT, true)]

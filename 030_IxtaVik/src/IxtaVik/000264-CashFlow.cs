@@ -126,6 +126,8 @@ namespace IxtaVik
         CurrencyFID = currencyID,
         Code = isoCode,
         cySymbol = symbol,
+        // Name, unter dem der Kontenplan-Baum (015) das Währungszeichen liest
+        Sign = symbol,
         TzLossAccID = lossAccountFID,
         TzProfitAccID = profitAccountFID,
         ClientFID = clientFID,
@@ -292,6 +294,8 @@ namespace IxtaVik
         // CurrencyConverter (009) wählt die Kurszeilen mit ClntId | Date | Rate; TzCurrencyDailyRateManager liest daraus currencyFID
         ClntId = currencyFID,
         #endregion
+        // Namen, unter denen der Client (015: Datenansichten, Navigationsseiten) die Werte verwendet
+        ModifyDate = modifyDate,
     }
 
     // **************************************************
@@ -1102,5 +1106,36 @@ namespace IxtaVik
         [TzCriteriaField()]
         [TzOrderField()]
         hasWarning,
+        // Namen, unter denen der Client (015: Datenansichten, Navigationsseiten) die Werte verwendet
+        Address1 = address1,
+        Address2 = address2,
+        City = city,
+        Country = country,
+        Email = email,
+        FreePartyNum = freePartyNum,
+        IsHaveCreditor = isHaveCreditor,
+        IsHaveDebtor = isHaveDebtor,
+        IsPrivate = isPrivate,
+        Language = language,
+        Lei = lei,
+        ModifyDate = modifyDate,
+        Name = name,
+        PartyNum = partyNum,
+        PersonEmail = personEmail,
+        PersonFirstName = personFirstName,
+        PersonJobTitle = personJobTitle,
+        PersonLastName = personLastName,
+        PersonMiddleName = personMiddleName,
+        PersonMobile = personMobile,
+        PersonSalutation = personSalutation,
+        PersonTelephone = personTelephone,
+        PersonTitle = personTitle,
+        PersonTitleSuffix = personTitleSuffix,
+        Remarks = remarks,
+        ShortName = shortName,
+        Telephone = telephone,
+        Uid = uid,
+        UserName = userName,
+        Zip = zip,
     }
 }

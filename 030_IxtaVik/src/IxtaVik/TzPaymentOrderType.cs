@@ -45,5 +45,9 @@ namespace IxtaVik
         potStandardPain001 = PAIN_001,
         Pain008 = PAIN_008,
         potStandardDD1 = PAIN_008,
+        // Namen, unter denen der Client (015: Datenansichten, Navigationsseiten) die Werte verwendet
+        DirectDebit = DIRECT_DEBIT,
+        PAIN001 = PAIN_001,
+        PAIN008 = PAIN_008,
     }
 }

@@ -524,7 +524,37 @@ namespace IxtaVik
 
         [TzItem(TzPartyFrnFilter.isInactivDebtor), TzCriteriaField(TzFilterDependentType.Client)] isInactivDebtor,
         [TzItem(TzPartyFrnFilter.isInactivCreditor), TzCriteriaField(TzFilterDependentType.Client)] isInactivCreditor,
-        [TzItem(TzPartyFrnFilter.hasWarning), TzSelectField(false, false), TzOrderField, TzCriteriaField(TzFilterDependentType.Client)] hasWarning
+        [TzItem(TzPartyFrnFilter.hasWarning), TzSelectField(false, false), TzOrderField, TzCriteriaField(TzFilterDependentType.Client)] hasWarning,
+        // Namen, unter denen der Client (015: Datenansichten, Navigationsseiten) die Werte verwendet
+        Address1 = address1,
+        Address2 = address2,
+        City = city,
+        Country = country,
+        Email = email,
+        FreePartyNum = freePartyNum,
+        IsHaveCreditor = isHaveCreditor,
+        IsHaveDebtor = isHaveDebtor,
+        IsPrivate = isPrivate,
+        Language = language,
+        Lei = lei,
+        ModifyDate = modifyDate,
+        Name = name,
+        PersonEmail = personEmail,
+        PersonFirstName = personFirstName,
+        PersonJobTitle = personJobTitle,
+        PersonLastName = personLastName,
+        PersonMiddleName = personMiddleName,
+        PersonMobile = personMobile,
+        PersonSalutation = personSalutation,
+        PersonTelephone = personTelephone,
+        PersonTitle = personTitle,
+        PersonTitleSuffix = personTitleSuffix,
+        Remarks = remarks,
+        ShortName = shortName,
+        Telephone = telephone,
+        Uid = uid,
+        UserName = userName,
+        Zip = zip,
     }
 
     /// <summary>

@@ -38,5 +38,7 @@ namespace IxtaVik
         DateFrom = fromDate,
         ID = interestRateID,
         #endregion
+        // Namen, unter denen der Client (015: Datenansichten, Navigationsseiten) die Werte verwendet
+        FromDate = fromDate,
     }
 }

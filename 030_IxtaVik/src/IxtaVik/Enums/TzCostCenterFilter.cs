@@ -110,5 +110,7 @@ namespace IxtaVik
 		Catalog = code,
 		Name = name,
 		#endregion
+		// Namen, unter denen der Client (015: Datenansichten, Navigationsseiten) die Werte verwendet
+		Comment = comment,
 	}
 }

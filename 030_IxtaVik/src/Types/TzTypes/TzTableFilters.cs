@@ -124,6 +124,8 @@ namespace IxtaVik {
         ContentNodeID = coaViewID,
         Rowguid = coaViewID,
         #endregion
+        // Name, unter dem der Kontenplan-Baum (015 TzCOATree) die Ansicht umbenennt
+        Name = name,
     }
 
     [TzSetupTable(TzTable.COAView)]

@@ -108,6 +108,9 @@ namespace IxtaVik
         YearFID = clientFID,
         tintFiscalYearId = fiscalYearFID,
         #endregion
+        // Namen, unter denen der Client (015: Datenansichten, Navigationsseiten) die Werte verwendet
+        AccountCode = accountCode,
+        AccountName = accountName,
     }
     #endregion
 }

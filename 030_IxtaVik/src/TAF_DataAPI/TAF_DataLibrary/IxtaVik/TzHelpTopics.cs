@@ -882,6 +882,28 @@ namespace IxtaVik
         ReportingPayables = Kreditoren_Reports,
         // die Konsolidierung hat keine eigene Hilfeseite für ihre Berichte: die der Konsolidierung
         ReportingConsolidation = Konsolidierung,
+        // Namen, unter denen die Navigationsseiten und der Kontenplan-Baum (015) ihre Hilfe angeben
+        ClientMode = Mandanten_Geschaeftsjahre_clients,
+        tzHelpFiscalYear = Mandanten_Geschaeftsjahre_fiscal_year,
+        tzHelpFiscalYearList = Mandanten_Geschaeftsjahre_clients_fiscal_year,
+        COAMode = Kontenplan,
+        ModuleAccounting = Kontenplan,
+        COA_Management = Kontenplan_account_chart,
+        cTreeItemChooserHT = Kontenplan_item_chooser,
+        CostCenterMode = Kontenplan_cost_centres,
+        ProjectMode = Kontenplan_cost_unit,
+        GeneralLedgerNavPane = Hauptbuch_main_bookings,
+        TheMoneyTransactionMode = Hauptbuch_money_transaction,
+        OBBENIX_LIVE_GENERALLEDGER_X_RECONCILIATION = Hauptbuch_money_transaction_reconcilation,
+        FCAccountValuation = Hauptbuch_validation_FC,
+        General_RecurringTransactions = Hauptbuch_automatic_bookings,
+        General_StandingOrders = Hauptbuch_standing_order,
+        TransactionReportNavPane = Hauptbuch_reports,
+        ReceivableESRPayment = Debitoren_ESR_payment,
+        pgwo5tf0bv6u7ehfx5u52z6yajsvpl0t = Debitoren_dunning_run,
+        HightFromCBFImport = Konsolidierung,
+        BudgetPane = Budget_budget,
+        BudgetTreeView = Budget_context_menu_navigation,
     }
     #endregion //-----------------------------------------------------------  
 }

@@ -82,7 +82,9 @@ namespace IxtaVik
         //
         [TzValidationOption(UseInValidation = false)]
         [TzReference("clientGUID", TzCOAFilter.clientFID, TzClientFilter.GUID)]
-        clientGUID
+        clientGUID,
+        // Name, unter dem der Kontenplan-Baum (015 TzCOATree) den Kontenplan als Vorlage (Master) verknüpft
+        MasterCOAFID = templateFID,
     }
     //---------------------------------------------------------------------------
     [TzSetupTable(TzTable.COAGridColumn)]

@@ -221,5 +221,7 @@ namespace IxtaVik
         [TzItem(TzCOATreeViewFilter.coaFID)]
         [TzCriteriaField(TzFilterDependentType.Client)]
         coaFID = 0,
+        // Name, unter dem der Kontenplan-Baum (015, Export des Kontenplans) das Kriterium setzt
+        COAID = coaFID,
     }
 }

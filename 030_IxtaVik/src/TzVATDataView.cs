@@ -51,5 +51,13 @@ namespace IxtaVik {
 		[TzItem(TzVATFrnFilter.vatPeriodFID)]
 		[TzSelectField(true, false, -1)]
 		vatPeriodFID = 11,
+		// Namen, unter denen die MWST-Ansicht des Clients (015 TzVATDVManager) die Spalten anspricht
+		VATCode = code,
+		VATDescription = description,
+		VATAccount = accountCode,
+		VATInclExcl = isInclusive,
+		VATIsInputTax = isInputTax,
+		VATRate = rate,
+		VATQuote = quote,
 	}
 }

@@ -416,6 +416,9 @@ namespace IxtaVik
 		/// <summary>Show is that  max reminder level</summary>
 		[TzItem(TzReminderFrnFilter.isMaxReminder), TzCriteriaField(TzFilterDependentType.Client)]
 		isMaxReminder = 12,
+		// Namen, unter denen die Mahnungsseite des Clients (015) die Kriterien setzt: gedruckt, höchste Mahnstufe
+		ReminderReported = isPrinted,
+		ReminderLevelMax = isMaxReminder,
 	}
 	#endregion
 	#region Row(s) TzReminderDetailFilter

@@ -449,6 +449,15 @@ namespace IxtaVik
         // offene (nicht bestätigte) Zahlungsläufe bzw. pendente Zahlungsaufträge
         PaymentRunNotConfirmed = Open,
         Show = Open,
+        VST_None = No,
+        dvfNone = No,
+        ALLDATA = All,
+        DATE = Last,
+        // Buchungsliste eines Buchungsformulars (015 TzTransactionDVManager): neue Buchung erfassen bzw. bestehende ändern
+        VST_INSERT = 5,
+        VST_EDIT = 6,
+        // Bilanzseite: Auswahl nach Kalenderjahr statt Geschäftsjahr
+        CalendarYearMode = 7,
     };
 
     // **************************************************
@@ -640,6 +649,15 @@ namespace IxtaVik
         CreditorManualPayment = PayablesManualPayment,
         CreditorPaymentRun = PayablesPaymentRun,
         CreditorPaymentOrder = PayablesPaymentOrder,
+        // Namen, unter denen die Navigationsseiten und Datenansichten des Clients (015) die Ansichten wählen
+        PartyDataView = Party,
+        DebtorDataView = Debtor,
+        CreditorDataView = Creditor,
+        PaymentRuns = ReceivablesPaymentRun,
+        ReceivablesManualPaymentDataView = ReceivablesManualPayment,
+        PayablesManualPaymentDataView = PayablesManualPayment,
+        TzReceivablesPaymentOrderDataView = ReceivablesPaymentOrder,
+        TzPayablesPaymentOrderDataView = PayablesPaymentOrder,
     };
 
     // **************************************************
@@ -727,6 +745,8 @@ namespace IxtaVik
         // Liste im Raster
         GridOnly = GRID,
         Normal = GRID,
+        DVM_Normal = GRID,
+        NormalView = GRID,
         List = GRID,
         View = GRID,
         Selector = GRID,
@@ -742,6 +762,8 @@ namespace IxtaVik
         SelectionGridMode = VIRTUAL_GRID,
         // Eigenschaftenfenster der Ansicht mit beiden Filtern (TzFormDataView)
         BothFilter = PROPERTY_WINDOW,
+        // Auswahl in einem modalen Dialog (Buchungsliste eines Formulars, 015 TzTransactionDVManager)
+        DVM_ModalBrowse = 6,
     }
 
     // **************************************************
@@ -845,6 +867,10 @@ namespace IxtaVik
         Custom = USER_DEF,
         Default = USER_DEF,
         None = NONE,
+        // Buchungsliste eines Buchungsformulars (015 TzTransactionDVManager): ansehen, neue Zeilen (ungespeichert), ändern
+        DVS_Browse = NONE,
+        DVS_TempToModify = TEMP,
+        DVS_Modify = 64,
     }
 
     // **************************************************

@@ -30,6 +30,8 @@ namespace IxtaVik
 		LinkOnly = UseExisting,
 		// neue Buchung (Standard beim Übertragen von Datenansichts-Zeilen in andere Mandanten)
 		PostingOnly = New,
+		// Name, unter dem der Export von Datenansichten (015) die Belege mitnimmt (als neue)
+		TakeToDeal = New,
 	}
 
     public enum TzErrorLevel

@@ -127,5 +127,8 @@ namespace IxtaVik
         isInstant,
         // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
         Confirmed = isConfirmed,
+        // Namen, unter denen die Zahlungslaufseite des Clients (015) die Kriterien setzt (NotConfirmed: Kriterium false)
+        ID = paymentID,
+        NotConfirmed = isConfirmed,
     }
 }

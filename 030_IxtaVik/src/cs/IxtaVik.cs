@@ -735,6 +735,8 @@ namespace IxtaVik
 		remarks,
 		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
 		OpenInvoice = isOpen,
+		// Name, unter dem die Rechnungsseite des Clients (015) die Anfangsauswahl setzt (offene Rechnungen)
+		InitialSelectionCriterion = isOpen,
 	}
 	/* PayablesManualPaymentDataView */
 	public enum TzPayablesManualPaymentDataView
@@ -855,6 +857,8 @@ namespace IxtaVik
 		PaymentType = paymentTransactionTypeFID,
 		PayDate = docDate,
 		Confirmed = isConfirmed,
+		// Name, unter dem die Seite der manuellen Zahlungen (015) das Buchungsdatum filtert
+		PostingDate = docDate,
 	}
 	/* PayablesPaymentOrderDataView */
 	public enum TzPayablesPaymentOrderDataView

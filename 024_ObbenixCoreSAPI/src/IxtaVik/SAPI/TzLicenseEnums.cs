@@ -164,5 +164,16 @@ namespace IxtaVik
 		ReminderFee = ReminderLevel,
 		Reminders = ReminderRun,
 		VatCode = VATCode,
+        // Namen, unter denen die Navigationsseiten des Clients (015) ihre Lizenz angeben
+        AddreessBook = PartyAddress,
+        COAMode = ChartOfAccounts,
+        LE_Finance = MoneyTransaction,
+        BankStatement = MoneyTransaction,
+        BankCommunication = LSV,
+        ModuleDTA = PurchasePaymentRun,
+        Receivables = ESR,
+        Sales = SalesInvoice,
+        DMS_Import = TordaVo,
+        DMS_Works = DMS,
 	};
 }

@@ -148,6 +148,8 @@ namespace IxtaVik
 		BuyRuleBased = buyRuleBased,
 		SideProject = sideProject,
 		#endregion
+		// Name, unter dem das Hauptfenster (015, zuletzt geöffnete Mandanten) den Mandanten liest
+		ForeignClientFID = clientFID,
 	}
 
 }

@@ -18,6 +18,8 @@ namespace IxtaVik
         Activated = Normal,
         // Name, unter dem das Hauptfenster (015 TzClientUI) den Demomodus prüft
         DEMO = Demo,
+        // Name, unter dem das Hauptfenster (015) eine gültige Lizenz prüft (Wechsel in den Demomodus anbieten)
+        PERSONAL = Normal,
     }
     #endregion
 
@@ -134,7 +136,11 @@ namespace IxtaVik
 
         // an keine Lizenzgruppe gebunden; eigener Wert, da TzLicenseInstance je Wert eine Lizenzgruppe führt
         [TzLicenseGroup(true, TzLicenseGroupType.All)]
-        All
+        All,
+        // Namen, unter denen das Hauptfenster und die Stammdatenseite (015) die Lizenzgruppe angeben
+        GeneralLedger = GenerealLedger,
+        Budget = Budgeting,
+        General = MasterData,
     }
     #endregion 
 }

@@ -578,5 +578,8 @@ namespace IxtaVik
         VatQR = GL_QRCODE,
         // Name, unter dem 015 (Berichtsseiten ohne festen Berichtstyp) den Wert verwendet
         Undefined = NONE,
+        // Namen, unter denen der Berichtsdruck des Clients (015 TzReportManager) Dokumente und ihre Vorlagen anspricht
+        Documents = DOCUMENT,
+        Framework = DOCUMENT_TEMPLATE,
     }
 }

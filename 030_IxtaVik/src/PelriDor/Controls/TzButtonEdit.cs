@@ -15,7 +15,9 @@ namespace PelriDor
 		ButtonRight,
 		ButtonLeft,
 		// Namen der Aufrufer
-		Default = ButtonRight, Standard = ButtonRight, Normal = ButtonRight, DropDown = ButtonRight, DropDownList = ButtonRight
+		Default = ButtonRight, Standard = ButtonRight, Normal = ButtonRight, DropDown = ButtonRight, DropDownList = ButtonRight,
+		// Name, unter dem der Client (015) die Auswahlliste eines Felds einstellt
+		List = ButtonRight,
 	}
 
 	#endregion

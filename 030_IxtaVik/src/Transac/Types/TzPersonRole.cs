@@ -78,5 +78,7 @@ namespace IxtaVik
 		tzPersDebtor = DebtorPerson,
 		tzPersCreditor = CreditorPerson,
 		#endregion
+		// Name, unter dem die Seite der Fremdwährungsbewertung (015) Sachkonten (ohne Personenrolle) prüft
+		General = Undefined,
 	}
 }

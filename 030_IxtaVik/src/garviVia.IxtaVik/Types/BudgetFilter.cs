@@ -87,5 +87,8 @@ namespace IxtaVik
         Total = Year,
         Quarter = Quarters,
         Month = Monthes,
+        // Namen, unter denen die Budgetseite (015) die Periodenteilung angibt
+        None = Nothing,
+        Quart = Quarters,
     }
 }

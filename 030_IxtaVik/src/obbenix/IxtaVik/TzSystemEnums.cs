@@ -51,6 +51,8 @@ namespace IxtaVik {
     [TzItem(TzInvoiceFilter.remarks)]                                 [TzSelectField(false, true, 28)]  [TzOrderField]                                      [TzTextCriteria(TzFilterDependentType.Client)]  remarks,
 		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
 		View = isOpen,
+    // Name, unter dem die Rechnungsseite des Clients (015) die Anfangsauswahl setzt (offene Rechnungen)
+    InitialSelectionCriterion = isOpen,
   }
 
   public enum TzReceivablesManualPaymentDataView {
@@ -79,6 +81,8 @@ namespace IxtaVik {
 		PaymentType = paymentTransactionTypeFID,
 		DateFrom = docDate,
 		Confirmed = isConfirmed,
+    // Name, unter dem die Seite der manuellen Zahlungen (015) das Buchungsdatum filtert
+    PostingDate = docDate,
   }
 
   public enum TzReceivablesPaymentOrderDataView {
@@ -126,6 +130,9 @@ namespace IxtaVik {
     [TzItem(TzPaymentFrnFilter.latestBankMessage)]                    [TzSelectField(true, 18)]         [TzOrderField]                                          latestBankMessage,
 		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
 		FinalDate = isConfirmed,
+    // Namen, unter denen die Zahlungslaufseite des Clients (015) die Kriterien setzt (NotConfirmed: Kriterium false)
+    ID = paymentID,
+    NotConfirmed = isConfirmed,
   }
 
   // Joker-Enums

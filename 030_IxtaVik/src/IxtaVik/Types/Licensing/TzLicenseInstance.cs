@@ -111,7 +111,7 @@ namespace IxtaVik
                 m_itemHash.Clear();
                 m_allItemsHash.Clear();
 
-                foreach (TzLicenseGroupType type in Enum.GetValues(typeof(TzLicenseGroupType)))
+                foreach (TzLicenseGroupType type in Enum.GetValues(typeof(TzLicenseGroupType)).Cast<TzLicenseGroupType>().Distinct())
                 {
                     TzLicenseGroup lic = TzAttributProvider.GetAttribute(type, typeof(TzLicenseGroup)) as TzLicenseGroup;
                     lic.LicenseInstance = this;

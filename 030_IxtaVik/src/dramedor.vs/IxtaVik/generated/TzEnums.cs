@@ -353,6 +353,33 @@ namespace IxtaVik {
         OnCreditSlip = CreditNote,
         PaymentTransferDebtor = DebtorPayment,
         PaymentTransferCreditor = CreditorPayment,
+        // Namen, unter denen das Hauptfenster und die Navigationsseiten (015) die Buchungsformulare öffnen
+        Default = None,
+        Order = None,
+        Header = None,
+        General = SimpleTransaction,
+        GeneralFree = SimpleTransaction,
+        Ledger = SimpleTransaction,
+        GeneralScheme = CompoundTransaction,
+        DataCapture = CompoundTransaction,
+        Cashbook = MoneyTransaction,
+        TransactionEditorMoney = MoneyTransaction,
+        DebtorInvoice = SalesInvoice,
+        ReceivablesInvoice = SalesInvoice,
+        CreditorInvoice = PurchaseInvoice,
+        PayablesInvoice = PurchaseInvoice,
+        DebtorCreditNote = CreditNote,
+        CreditorCreditNote = DebitNote,
+        DebtorManualPayment = DebtorPayment,
+        ReceivablesManualPayment = DebtorPayment,
+        CreditorManualPayment = CreditorPayment,
+        PayablesManualPayment = CreditorPayment,
+        ReceivablesPaymentRunWithPayment = DebtorPaymentRun,
+        PayablesPaymentRunWithPayment = CreditorPaymentRun,
+        DebtorBESR = PaymentESR,
+        ReceivablesESRPaymentRunWithPayment = PaymentESR,
+        ReceivablesPrepayment = DebtorPrepayment,
+        PayablesPrepayment = CreditorPrepayment,
     }
     #endregion
 
@@ -1094,6 +1121,10 @@ namespace IxtaVik {
         BillEntry = Simple,
         OpPayment = Payment,
         #endregion
+        // Namen, unter denen die Navigationsseiten (015) die Art der neuen Buchung angeben (Zahlungen, Kassabuch, Zahlungsläufe)
+        GenericPayment = Payment,
+        Money = Payment,
+        Transaction = Payment,
     }
     #endregion
 
@@ -1841,6 +1872,8 @@ namespace IxtaVik {
         UserLoginCode = userLogin,
         tzSAR = sar,
         #endregion
+        // Name, unter dem das Hauptfenster (015, zuletzt geöffnete Mandanten) den Mandantennamen liest
+        Name = clientName,
     }
     #endregion
 }

@@ -1118,5 +1118,7 @@ namespace IxtaVik
         dlatCounterDetail = CounterDetail,
         t077AccountArea = AccountArea,
         #endregion
+        // Name, unter dem das Hauptfenster (015) die zuletzt geöffneten Mandanten (Zeilen von UserClient) liest
+        UserGlobalClients = UserClient,
     };
 }

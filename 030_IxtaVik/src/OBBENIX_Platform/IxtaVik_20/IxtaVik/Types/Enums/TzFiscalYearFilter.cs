@@ -214,6 +214,10 @@ namespace IxtaVik
 		repBeginDate = docdateFrom,
 		repEndDate = docdateUntil,
 		#endregion
+		// Namen, unter denen der Client (015) Beginn, Ende und Namen des Geschäftsjahrs liest
+		FiscalYearBegin = dateFrom,
+		FiscalYearEnd = dateUntil,
+		SqlName = name,
 	}
 
 	[TzSetupTable(TzTable.FiscalYear, true)]

@@ -3,6 +3,8 @@ namespace IxtaVik
     public enum TzGetLicenseType
     {
         Web,
-        Dialog
+        Dialog,
+        // Name, unter dem das Hauptfenster (015) die Lizenz über den Dialog erneuert
+        Update = Dialog,
     }
 }

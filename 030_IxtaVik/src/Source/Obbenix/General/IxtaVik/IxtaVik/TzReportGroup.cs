@@ -78,5 +78,9 @@ namespace IxtaVik
         Budget = BUDGET,
         // Name, unter dem der Client (015 TzDataViewToolBar) die übrigen Berichte prüft
         Other = OTHER,
+        Others = OTHER,
+        // die Seite des Berichtssystems (alle Gruppen, TzReportNavPane im vollen Modus)
+        System = ALL,
+        Total = ALL,
     }
 }

@@ -296,6 +296,8 @@ namespace IxtaVik
         #endregion
         // Namen, unter denen der Client (015: Datenansichten, Navigationsseiten) die Werte verwendet
         ModifyDate = modifyDate,
+        // Name, unter dem die Stammdatenseite (015) die Währung eines Kurses setzt
+        CurrencyID = currencyFID,
     }
 
     // **************************************************
@@ -326,6 +328,8 @@ namespace IxtaVik
         // Namen, unter denen 009 OnMDCurrencyRate die Verweise liest: Währung (Code) und Benutzer (Name)
         CurrencyFID = currencyCode,
         SysAccountFID = userName,
+        // Name, unter dem die Stammdatenseite (015) den Benutzer des Kurses zeigt
+        UserShort = userName,
     }
 
     // **************************************************

@@ -40,5 +40,9 @@ namespace IxtaVik
         #endregion
         // Namen, unter denen der Client (015: Datenansichten, Navigationsseiten) die Werte verwendet
         FromDate = fromDate,
+        // Namen, unter denen die Stammdatenseite (015) einen Zinssatz speichert (IntRateID: der Zins, zu dem er gehört)
+        IntRateID = interestFID,
+        Debit = debitInterest,
+        Credit = creditInterest,
     }
 }

@@ -46,7 +46,9 @@ namespace PelriDor
     Vertical,
     Gorizontal,
     Horizontal = Gorizontal, lnHorizontal = Gorizontal, loHorizontal = Gorizontal,
-    loVertical = Vertical, vertical = Vertical
+    loVertical = Vertical, vertical = Vertical,
+    // Name, unter dem TzFormDataView (015) eine waagrechte Trennlinie zeichnet
+    RIGHT = Gorizontal,
   }
 
   public enum UISplitterType

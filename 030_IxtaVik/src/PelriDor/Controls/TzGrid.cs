@@ -201,6 +201,15 @@ namespace PelriDor
 				Invalidate();
 			}
 		}
+		/// <summary>Unterdrückt im virtuellen Modus die Anforderung weiterer Zeilen (während die Datenquelle neu lädt).</summary>
+		[Browsable(false), DefaultValue(false)]
+		public bool LockVirtualRequest { get; set; }
+		/// <summary>Position der gewählten Zeile unter den sichtbaren (0 = erste sichtbare; -1 ohne Auswahl).</summary>
+		[Browsable(false)]
+		public int OrientedSelectedRowIndex
+		{
+			get { return selectedRow == null ? -1 : viewRows.IndexOf(selectedRow) - firstVisibleRow; }
+		}
 		/// <summary>Virtueller Modus: die Zeilen sind ein Ausschnitt der Datenquelle; verlässt der Bildlauf ihn,
 		/// fordert das Gitter den nächsten an (OnDataNeedRequest, OnGenerateDataNeedRequest).</summary>
 		[DefaultValue(false)]
@@ -850,6 +859,8 @@ namespace PelriDor
 				return;
 			}
 			bool processed = false;
+			if (LockVirtualRequest)
+				return;
 			OnDataNeedRequest(position, ref processed, position > scrollPosition);
 			scrollPosition = position;
 			if (processed)

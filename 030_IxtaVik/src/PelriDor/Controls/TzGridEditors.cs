@@ -124,6 +124,8 @@ namespace PelriDor
 		public bool GenerateValueChangedOnLeaving { get { return false; } }
 		public bool IsDefaultDrawing { get { return false; } }
 		public TzFilterControl FilterControl { get { return null; } }
+		/// <summary>Angehakte Zellen rot hinterlegen (Warnung, z.B. nicht verwendete MWST-Codes).</summary>
+		public bool Red { get; set; }
 		public object DefaultValue
 		{
 			get { return defaultValue; }
@@ -163,6 +165,9 @@ namespace PelriDor
 			CheckBoxState state = editable
 				? (isChecked ? CheckBoxState.CheckedNormal : CheckBoxState.UncheckedNormal)
 				: (isChecked ? CheckBoxState.CheckedDisabled : CheckBoxState.UncheckedDisabled);
+			if (Red && isChecked)
+				using (Brush brush = new SolidBrush(Color.FromArgb(255, 200, 200)))
+					g.FillRectangle(brush, DisplayRectangle);
 			Size size = CheckBoxRenderer.GetGlyphSize(g, state);
 			CheckBoxRenderer.DrawCheckBox(g, new Point(DisplayRectangle.X + (DisplayRectangle.Width - size.Width) / 2,
 				DisplayRectangle.Y + (DisplayRectangle.Height - size.Height) / 2), state);

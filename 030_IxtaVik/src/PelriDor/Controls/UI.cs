@@ -196,6 +196,11 @@ namespace PelriDor
 		{
 			m_DataPane.ControlAdd(control);
 		}
+		/// <summary>Nimmt ein Control aus dem Datenbereich, ohne es zu entsorgen.</summary>
+		public void DataControlRemove(Control control)
+		{
+			DataControlRemove(control, false);
+		}
 		/// <summary>Nimmt ein Control aus dem Datenbereich; dispose=true entsorgt es.</summary>
 		public void DataControlRemove(Control control, bool dispose)
 		{

@@ -68,6 +68,8 @@ namespace IxtaVik {
         COAType = liquidityGroupFID + 2,
         skip = liquidityGroupFID + 3,
         #endregion
+        // Name, unter dem der Kontenplan-Baum (015) den Vorjahressaldo auf Null prüft
+        BalancePY = unsignedPrevBalance,
     }
 
     [TzSetupTable(TzTable.COATreeViewState)]

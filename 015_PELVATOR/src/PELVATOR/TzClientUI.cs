@@ -26,6 +26,12 @@ namespace PelvaTor {
 
 	public partial class TzClientUI : UI {
 
+		/// <summary>Das Hauptfenster als Oberfläche (PelriDor.UI), wie Formulare, Seiten und Konfiguration es über
+		/// TzClient.MainForm.UI ansprechen.</summary>
+		public UI UI {
+			get { return this; }
+		}
+
 		public override void InitMode() {
 			base.InitMode();
 

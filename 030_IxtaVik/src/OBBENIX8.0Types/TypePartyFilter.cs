@@ -555,6 +555,15 @@ namespace IxtaVik
         Uid = uid,
         UserName = userName,
         Zip = zip,
+        // Namen, unter denen die Parteiansicht des Clients (015 TzPartyDVManager) die Spalten anspricht; Comman1/2: freier Code Debitor/Kreditor
+        PartyNum = partyNum,
+        Fax = telefax,
+        WebAddress = web,
+        Name1 = line1,
+        Name2 = line2,
+        Comman1 = debtorFreeCode,
+        Comman2 = creditorFreeCode,
+        HasPMWarnings = hasWarning,
     }
 
     /// <summary>

@@ -88,6 +88,13 @@ namespace PelvaTor
 		{
 			get { return yz == null ? null : yz.GridPane; }
 		}
+		/// <summary>Der Datenansichts-Manager der Seite unter dem Namen, den die Seiten der wiederkehrenden Buchungen
+		/// und Daueraufträge verwenden (derselbe wie yz).</summary>
+		protected TzDataViewManager dataViewManager
+		{
+			get { return yz; }
+			set { yz = value; }
+		}
 		/// <summary>True: die Seite merkt sich ihre [TzConfigItem]-Eigenschaften (Auswahl) in der Konfiguration.</summary>
 		public virtual bool SaveConfigState
 		{

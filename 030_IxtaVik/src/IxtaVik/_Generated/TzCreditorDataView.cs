@@ -271,5 +271,12 @@ namespace IxtaVik
 		Uid = uid,
 		UserName = userName,
 		Zip = zip,
+		// Namen, unter denen die Parteiansicht des Clients (015 TzPartyDVManager) die Spalten anspricht; Comman1: freier Code Kreditor
+		Fax = telefax,
+		WebAddress = web,
+		Name1 = line1,
+		Name2 = line2,
+		Comman1 = creditorFreeCode,
+		HasPMWarnings = hasWarning,
 	}
 }

@@ -240,9 +240,33 @@ namespace PelvaTor
 		/// <summary>Kontenbereich gespeichert (CMD_COA_ACCOUNTAREA_SAVE).</summary>
 		public event DataSetEventHandler OnCOASaveAccountArea;
 
+		#endregion
+		#region Answers for the pages
+
+		/// <summary>Kurse einer Währung (CMD_MD_CURRENCY_RATE_GET), Zinssätze eines Zinses (CMD_MD_INTERESTRATES_GET),
+		/// Stufen einer Zahlungsbedingung (CMD_MD_PAYTERMDETAILS_GET): die Detailliste der Stammdatenseite.</summary>
+		public event DataSetEventHandler OnMDGetCurrencyRates;
+		public event DataSetEventHandler OnMDGetInterestRates;
+		public event DataSetEventHandler OnMDGetPayTermDetails;
+		/// <summary>MWST-Periode gespeichert (CMD_MD_VATPERIOD_SAVE).</summary>
+		public event QueryEventHandler OnMDSaveVATPeriod;
+		/// <summary>Partei gelesen (CMD_PARTY_GET).</summary>
+		public event QueryEventHandler OnGetParty;
+		/// <summary>Buchung gespeichert bzw. gelöscht (CMD_TRANSACTION_SAVE/DELETE), gelöschte Buchungen endgültig
+		/// entfernt (CMD_COMMIT_DELETED_TRANSACTION): die Listen der Seiten lesen neu.</summary>
+		public event QueryEventHandler OnSaveTransaction;
+		public event QueryEventHandler OnDeleteTransaction;
+		public event QueryEventHandler OnCommitDeletedTransactions;
+		/// <summary>Budgets des Mandanten, ein Budget, seine Eigenschaften, gespeichert, gelöscht (CMD_BUDGET*).</summary>
+		public event DataSetEventHandler OnGetBudgets;
+		public event DataSetEventHandler OnGetBudget;
+		public event DataSetEventHandler OnGetBudgetProperties;
+		public event DataSetEventHandler OnSaveBudget;
+		public event DataSetEventHandler OnDeleteBudget;
+
 		/// <summary>
-		/// Gibt gelungene Antworten und die Mitteilungen des Servers zum Kontenplan an die Ereignisse weiter, auf die
-		/// der Kontenplan-Baum hört (er schickt seine Änderungen mit Query, ohne auf die Antwort zu warten).
+		/// Gibt gelungene Antworten und die Mitteilungen des Servers an die Ereignisse weiter, auf die der Kontenplan-Baum
+		/// und die Seiten hören (sie schicken ihre Änderungen mit Query, ohne auf die Antwort zu warten).
 		/// </summary>
 		public override void GenerateEvents(TzQuery query)
 		{
@@ -252,7 +276,8 @@ namespace PelvaTor
 			if (query.QueryType == TzQueryType.Data && query.Result != TzCommandError.NONE)
 				return;
 
-			DataSetEventHandler handler;
+			DataSetEventHandler handler = null;
+			QueryEventHandler queryHandler = null;
 			switch (query.Cmd)
 			{
 				case TzCommand.CMD_COA_TREEVIEW_MOVE:		handler = OnCOAMoveCOATreeView; break;
@@ -260,10 +285,25 @@ namespace PelvaTor
 				case TzCommand.CMD_COA_TREEITEM_GET:		handler = OnCOAGetCOATreeItem; break;
 				case TzCommand.CMD_COA_COUNTER_DETAIL_SET:	handler = OnCOASetCOACounterDetails; break;
 				case TzCommand.CMD_COA_ACCOUNTAREA_SAVE:	handler = OnCOASaveAccountArea; break;
+				case TzCommand.CMD_MD_CURRENCY_RATE_GET:	handler = OnMDGetCurrencyRates; break;
+				case TzCommand.CMD_MD_INTERESTRATES_GET:	handler = OnMDGetInterestRates; break;
+				case TzCommand.CMD_MD_PAYTERMDETAILS_GET:	handler = OnMDGetPayTermDetails; break;
+				case TzCommand.CMD_BUDGETS_GET:				handler = OnGetBudgets; break;
+				case TzCommand.CMD_BUDGET_GET:				handler = OnGetBudget; break;
+				case TzCommand.CMD_BUDGET_PROPERTIES_GET:	handler = OnGetBudgetProperties; break;
+				case TzCommand.CMD_BUDGET_SET:				handler = OnSaveBudget; break;
+				case TzCommand.CMD_BUDGET_DELETE:			handler = OnDeleteBudget; break;
+				case TzCommand.CMD_MD_VATPERIOD_SAVE:		queryHandler = OnMDSaveVATPeriod; break;
+				case TzCommand.CMD_PARTY_GET:				queryHandler = OnGetParty; break;
+				case TzCommand.CMD_TRANSACTION_SAVE:		queryHandler = OnSaveTransaction; break;
+				case TzCommand.CMD_TRANSACTION_DELETE:		queryHandler = OnDeleteTransaction; break;
+				case TzCommand.CMD_COMMIT_DELETED_TRANSACTION: queryHandler = OnCommitDeletedTransactions; break;
 				default: return;
 			}
 			if (handler != null)
 				handler(query.DS);
+			if (queryHandler != null)
+				queryHandler(query);
 		}
 
 		#endregion

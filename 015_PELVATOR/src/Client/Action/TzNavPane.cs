@@ -104,9 +104,10 @@ namespace PelvaTor
 		{
 			get { return actionEnum; }
 		}
-		public TzHelpTopic HelpTopic
+		public override TzHelpTopic HelpTopic
 		{
 			get { return helpID; }
+			set { helpID = value; }
 		}
 		/// <summary>Lizenzposition und Rechtebereich der Seite (TzAccessManager).</summary>
 		public Enum[] ItemEnums
@@ -114,7 +115,7 @@ namespace PelvaTor
 			get { return new Enum[] { licenseItemType, accessArea }; }
 		}
 		/// <summary>True, wenn der Benutzer die Seite sehen darf.</summary>
-		public bool Accessed
+		public override bool Accessed
 		{
 			get { return TzAccessManager.Accessed(this); }
 		}

@@ -98,6 +98,18 @@ namespace PelriDor
 		{
 			get { return m_NavigationPane; }
 		}
+		/// <summary>Breite des Navigationsbereichs in Prozent der Fensterbreite (die Benutzerkonfiguration merkt sie sich).</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public int NavigationPaneWidthPercent
+		{
+			get { return this.ClientSize.Width <= 0 ? 0 : m_NavigationPane.Width * 100 / this.ClientSize.Width; }
+			set
+			{
+				if (value <= 0 || value >= 100 || this.ClientSize.Width <= 0)
+					return;
+				m_NavigationPane.Width = Math.Max(m_Splitter.MinExtra, this.ClientSize.Width * value / 100);
+			}
+		}
 		/// <summary>Die Navigationsschaltflächen.</summary>
 		public UINavigationBarButtonCollection Buttons
 		{
@@ -384,6 +396,15 @@ namespace PelriDor
 		{
 			get { return m_UI; }
 		}
+		/// <summary>True, wenn der Benutzer die Seite sehen darf (Lizenz und Rechte ihrer Bereiche, ITzAccessItem).</summary>
+		[Browsable(false)]
+		public virtual bool Accessed
+		{
+			get { return TzAccessManager.Accessed(this); }
+		}
+		/// <summary>Hilfethema der Seite (F1).</summary>
+		[Browsable(false)]
+		public virtual TzHelpTopic HelpTopic { get; set; }
 		/// <summary>Die Navigationsschaltfläche der Seite.</summary>
 		[Browsable(false)]
 		public UINavigationBarButton ParentButton
@@ -502,6 +523,18 @@ namespace PelriDor
 	/// </summary>
 	public class UIPane : System.Windows.Forms.Panel
 	{
+		/// <summary>Vor dem Wechsel der Seite; Cancel = true behält die bisherige (z.B. ungespeicherte Änderungen).</summary>
+		public class CancelEventArgs : System.ComponentModel.CancelEventArgs
+		{
+			public CancelEventArgs(UIPaneItem newItem)
+			{
+				NewItem = newItem;
+			}
+			public UIPaneItem NewItem { get; private set; }
+		}
+		public delegate void CancelEventHandler(object sender, CancelEventArgs args);
+		public event CancelEventHandler BeforeSelectedIndexChanged;
+
 		private readonly UI m_Parent;
 		private readonly UIPaneItems m_Items;
 		private UIPaneItem m_SelectedItem;
@@ -525,6 +558,13 @@ namespace PelriDor
 			{
 				if (value != null && !m_Items.Contains(value))
 					return;
+				if (value != m_SelectedItem && BeforeSelectedIndexChanged != null)
+				{
+					CancelEventArgs args = new CancelEventArgs(value);
+					BeforeSelectedIndexChanged(this, args);
+					if (args.Cancel)
+						return;
+				}
 				m_SelectedItem = value;
 				LayoutItems();
 			}

@@ -710,6 +710,14 @@ namespace PelvaTor
 		}
 
 		/// <summary>
+		/// Das Control ist während einer Anfrage nicht mehr bedienbar (Gegenstück zu AllowHandle)
+		/// </summary>
+		public void DeniedHandle(System.Windows.Forms.Control control)
+		{
+			TzHandleUtils.DeniedHandle(control);
+		}
+
+		/// <summary>
 		/// Der Server verlangt einen neueren Client: die Meldung zeigen; aktualisiert wird hier nicht (false)
 		/// </summary>
 		public virtual bool Update(string message)
@@ -3350,6 +3358,19 @@ namespace PelvaTor
 				}
 			}
 			return false;
+		}
+
+		/// <summary>
+		///   Bricht die laufende Anfrage sofort ab, ohne Rückfrage (013 TzFormDBClientMigration beim Schliessen):
+		///   der Server erhält den Abbruch des laufenden Befehls.
+		/// </summary>
+		public void AbortNow()
+		{
+			if (!this.IsProcessing && !this.IsConnecting)
+			{
+				return;
+			}
+			this.AbortCore();
 		}
 
 		/// <summary>

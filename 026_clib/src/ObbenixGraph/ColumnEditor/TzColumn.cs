@@ -427,6 +427,12 @@ namespace PelriDor
 		{
 			Init();
 		}
+		/// <summary>
+		/// Spalte ohne Überschrift (z.B. die Auswahlspalte; 013 TzFormRegisterSQLServer)
+		/// </summary>
+		public TzColumn(string Name) : this(Name, string.Empty)
+		{
+		}
 		public TzColumn(string Name, string Caption)
 		{
 			name = Name;

@@ -19,6 +19,12 @@ namespace TelbeNix.Controls
         }
     }
 
+    /// <summary>Eine Datenbank (z.B. gelöscht) als Ereignis.</summary>
+    public delegate void DradeRenEventHandler(DradeRen db);
+
+    /// <summary>Fehlerzustand des Controls geändert.</summary>
+    public delegate void ErrorStateChangedEventHandler(object sender, bool errorExist);
+
     /// <summary>
     /// Auswahl von SQL-Server-Instanz, Anmeldung und Datenbank; fragt Instanzen und Datenbanken über den
     /// Server ab (manager: ein IQueryManager, der auch IDBQueryManager ist, z.B. der Server-Client oder der Agent).
@@ -31,6 +37,19 @@ namespace TelbeNix.Controls
         public ToolStripProgressBar progressBar;
 
         public event NullEventHandler OnBeforeCheckDB;
+        /// <summary>Gewählte Datenbank geändert: true, wenn es eine neue (noch nicht bestehende) ist.</summary>
+        public event Bool2EventHandler OnDataBaseChanged;
+        /// <summary>Das Control wartet auf den Server (true) oder ist wieder frei (false).</summary>
+        public event Bool2EventHandler OnLockedChanged;
+        /// <summary>Eine Datenbank wurde wiederhergestellt (die Liste ist neu zu lesen).</summary>
+        public event Bool2EventHandler OnDataBaseRestored;
+        /// <summary>Die Abfrage beim Server meldete einen Fehler (true) oder keinen mehr (false).</summary>
+        public event ErrorStateChangedEventHandler OnErrorStateChanged;
+        /// <summary>Eine Datenbank wurde über das Control gelöscht.</summary>
+        public event DradeRenEventHandler OnDatabaseDeleted;
+
+        /// <summary>Die Datenbankeinstellungen des Servers (TzFormCreateDB übergibt sie).</summary>
+        public TzDBSettings dbSettings;
 
         private TzLabel lbl_Instance;
         private TzComboBox cb_Instance;
@@ -50,6 +69,10 @@ namespace TelbeNix.Controls
         // Datenbanken je SQL-Instanz, wie der Server sie zuletzt gemeldet hat
         private readonly Dictionary<string, List<string>> databasesByInstance = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
         private List<string> instances;
+        // zuletzt gemeldet: Datenordner der Instanz und ob der SQL-Server auf diesem Rechner läuft
+        private string dataPath = string.Empty;
+        private bool isLocal = true;
+        private bool errorState;
         #endregion
 
         public DBManagementControl()
@@ -84,6 +107,37 @@ namespace TelbeNix.Controls
         }
 
         public bool CanRestoreBackupDB { get; set; }
+
+        /// <summary>Datenbankauswahl sichtbar (false: nur Instanz und Anmeldung, z.B. Verbindungsprüfung).</summary>
+        public bool DatabasesVisible
+        {
+            get { return cb_Database.Visible; }
+            set { lbl_Database.Visible = cb_Database.Visible = btn_Refresh.Visible = value; }
+        }
+
+        /// <summary>Datenordner des SQL-Servers, wie der Server ihn zur zuletzt abgefragten Instanz meldet.</summary>
+        public string DataPath
+        {
+            get { return dataPath; }
+        }
+
+        /// <summary>Läuft der SQL-Server der zuletzt abgefragten Instanz auf diesem Rechner?</summary>
+        public bool IsLocal
+        {
+            get { return isLocal; }
+        }
+
+        /// <summary>Ist eine Datenbank gewählt, die es auf der Instanz noch nicht gibt ("neue Datenbank" oder ein neuer Name)?</summary>
+        public bool IsDatabaseNew
+        {
+            get
+            {
+                if (IsGenerateNameNeeded)
+                    return true;
+                List<string> list;
+                return databasesByInstance.TryGetValue(SqlInstance, out list) && !list.Contains(DataBase, StringComparer.OrdinalIgnoreCase);
+            }
+        }
 
         /// <summary>Sicherungsordner, den der Server zur zuletzt abgefragten Instanz meldet.</summary>
         public string BackupPath { get; private set; } = string.Empty;
@@ -273,6 +327,75 @@ namespace TelbeNix.Controls
             return result;
         }
 
+        /// <summary>Liest die Datenbanken der gewählten Instanz neu (useCache: eine schon gelesene Liste genügt).</summary>
+        public bool RefreshDatabases(bool useCache)
+        {
+            string instance = SqlInstance;
+            if (DBManager == null || string.IsNullOrEmpty(instance))
+                return false;
+            if (!useCache)
+                databasesByInstance.Remove(instance);
+            DatabasesFrom(instance);
+            FillDatabases(instance);
+            return !errorState;
+        }
+
+        /// <summary>Legt die gewählte Datenbank über den Server an (ohne Namen: ein erzeugter); false bei einem Fehler.</summary>
+        public bool CreateDB()
+        {
+            if (DBManager == null)
+                return false;
+            DradeRen db = DB;
+            if (string.IsNullOrEmpty(db.Database))
+                db.Database = TzTypesSettings.CreateDbName(TzTypesSettings.ServerInstance, null);
+            string msg;
+            SetLocked(true);
+            bool ok;
+            try
+            {
+                ok = DBManager.CreateDB(db, out msg);
+            }
+            finally
+            {
+                SetLocked(false);
+            }
+            ShowState(msg);
+            if (!ok)
+            {
+                ShowError(msg);
+                return false;
+            }
+            databasesByInstance.Remove(db.Instance);
+            DatabasesFrom(db.Instance);
+            FillDatabases(db.Instance);
+            DataBase = db.Database;
+            OnDataBaseChanged?.Invoke(IsDatabaseNew);
+            return true;
+        }
+
+        /// <summary>Prüft die gewählte Datenbank über den Server (Obbenix-Datenbank, Version); zeigt einen Fehler an.</summary>
+        public TzCommandError CheckDB()
+        {
+            if (DBManager == null)
+                return TzCommandError.NotChecked;
+            OnBeforeCheckDB?.Invoke();
+            string msg;
+            TzCommandError err;
+            SetLocked(true);
+            try
+            {
+                err = DBManager.CheckDB(DB, out msg);
+            }
+            finally
+            {
+                SetLocked(false);
+            }
+            ShowState(msg);
+            if (err != TzCommandError.OK && err != TzCommandError.WrongDBType && !string.IsNullOrEmpty(msg))
+                ShowError(msg);
+            return err;
+        }
+
         /// <summary>Prüft die Verbindung zur gewählten Datenbank über den Server.</summary>
         public bool CheckConnectionToDB()
         {
@@ -298,9 +421,13 @@ namespace TelbeNix.Controls
             {
                 List<string> names = DBManager.GetSQLDatabases(db, out dbPath, out backupPath, out isLocal, out msg);
                 ShowState(msg);
+                SetErrorState(names == null);
                 if (names == null)
                     return new List<string>();
                 BackupPath = backupPath ?? string.Empty;
+                dataPath = dbPath ?? string.Empty;
+                if (isLocal.HasValue)
+                    this.isLocal = isLocal.Value;
                 return Filter(names).ToList();
             }
             finally
@@ -347,6 +474,20 @@ namespace TelbeNix.Controls
             if (progressBar != null)
                 progressBar.Visible = busy;
             Cursor = busy ? Cursors.WaitCursor : Cursors.Default;
+            OnLockedChanged?.Invoke(busy);
+        }
+
+        private void SetLocked(bool locked)
+        {
+            SetBusy(locked);
+        }
+
+        private void SetErrorState(bool error)
+        {
+            if (errorState == error)
+                return;
+            errorState = error;
+            OnErrorStateChanged?.Invoke(this, error);
         }
         #endregion
 
@@ -362,6 +503,11 @@ namespace TelbeNix.Controls
         private void cb_Instance_SelectedIndexChanged(object sender, EventArgs e)
         {
             FillDatabases(SqlInstance);
+        }
+
+        private void cb_Database_TextChanged(object sender, EventArgs e)
+        {
+            OnDataBaseChanged?.Invoke(IsDatabaseNew);
         }
 
         private void chb_SSPI_CheckedChanged(object sender, EventArgs e)
@@ -402,6 +548,7 @@ namespace TelbeNix.Controls
                 databasesByInstance.Remove(db.Instance);
                 DataBase = string.Empty;
                 FillDatabases(db.Instance);
+                OnDatabaseDeleted?.Invoke(new DradeRen(db));
             }
             else
                 ShowError(msg);
@@ -425,6 +572,7 @@ namespace TelbeNix.Controls
             btn_DeleteDB = new TzButton { Text = TzLocalization.CreateText(0, "Delete"), Location = new Point(256, 158), Width = 90, Visible = false };
 
             cb_Instance.SelectedIndexChanged += cb_Instance_SelectedIndexChanged;
+            cb_Database.TextChanged += cb_Database_TextChanged;
             chb_SSPI.CheckedChanged += chb_SSPI_CheckedChanged;
             btn_Refresh.Click += btn_Refresh_Click;
             btn_CreateDB.Click += btn_CreateDB_Click;

@@ -136,6 +136,8 @@ namespace PelriDor
 		Rows,
 		All,
 		// Namen der Aufrufer
-		NONE = None, ROWS = Rows
+		NONE = None, ROWS = Rows,
+		// 013 TzImportProtocol: nur die Zeilenliste neu zeichnen
+		ListOnly = Rows
 	}
 }

@@ -67,6 +67,14 @@ namespace IxtaVik
                 this.chb_DefPath.Checked = true;
             }
 
+            /// <summary>
+            /// Mit einem Abfrage-Manager, der auch IDBQueryManager ist (013 TzFormRegisterSQLServer gibt den seines DBManagementControl)
+            /// </summary>
+            public TzFormCreateDB(IQueryManager manager, DradeRen db, TzDBSettings dbSettings, bool hideSysDatabases = true, bool checkConnectionOnly = false)
+                : this(manager as IDBQueryManager, db, dbSettings, hideSysDatabases, checkConnectionOnly)
+            {
+            }
+
             #endregion
 
             #region Properties

@@ -16,7 +16,7 @@ namespace RenvaVex
     {
         #region Fields
 
-        private readonly Func<TzNetClient> _createNetClient;
+        private readonly Func<AutomationTask, string, TzNetClient> _createNetClient;
         private readonly object _sync = new object();
 
         #endregion
@@ -25,6 +25,13 @@ namespace RenvaVex
 
         /// <param name="createNetClient">liefert den internen NetClient, mit dem eine Aktion läuft</param>
         public AutomationManager(Func<TzNetClient> createNetClient)
+            : this(createNetClient == null ? null : new Func<AutomationTask, string, TzNetClient>((task, clientName) => createNetClient()))
+        {
+        }
+
+        /// <param name="createNetClient">liefert den internen NetClient für eine Aufgabe und einen ihrer Mandanten (Name; null bei
+        /// Aktionen ohne Mandant)</param>
+        public AutomationManager(Func<AutomationTask, string, TzNetClient> createNetClient)
         {
             _createNetClient = createNetClient ?? throw new ArgumentNullException(nameof(createNetClient));
         }
@@ -34,6 +41,9 @@ namespace RenvaVex
         #region Properties
 
         public List<AutomationTask> Tasks { get; } = new List<AutomationTask>();
+
+        /// <summary>Namen aller Mandanten, für Aufgaben mit IsAllClients</summary>
+        public Func<IEnumerable<string>> AllClients { get; set; }
 
         #endregion
 
@@ -85,6 +95,7 @@ namespace RenvaVex
 
             var action = AutomationHelper.GetActionFromSettings(task) as IAutomationAction;
             bool success = false;
+            string error = null;
             try
             {
                 if (action == null)
@@ -94,9 +105,13 @@ namespace RenvaVex
 
                 (action as IResetableAutomationAction)?.Reset();
                 TzServer.LogMessage("Automation", $"{task.Name}: {action.ActionName} started");
-                using (var netClient = _createNetClient())
+                foreach (string clientName in GetClients(task))
                 {
-                    await action.Execute(this, task.Settings, netClient, cancellationToken);
+                    cancellationToken.ThrowIfCancellationRequested();
+                    using (var netClient = _createNetClient(task, clientName))
+                    {
+                        await action.Execute(this, task.Settings, netClient, cancellationToken);
+                    }
                 }
 
                 success = true;
@@ -104,6 +119,7 @@ namespace RenvaVex
             }
             catch (Exception ex)
             {
+                error = ex.Message;
                 TzServer.LogMessage("Automation", $"{task.Name}: {action?.ActionName} failed: {ex.Message}");
                 TzServer.LogException("Automation", ex, false);
             }
@@ -113,11 +129,35 @@ namespace RenvaVex
                 {
                     task.LastExecution = DateTime.Now;
                     task.IsLastSuccessfull = success;
+                    task.LastError = error;
                     task.IsExecuting = false;
                 }
             }
 
             return success;
+        }
+
+        /// <summary>
+        /// Mandanten, für die eine Aufgabe läuft: bei mandantenabhängigen Aktionen die gewählten (alle bei IsAllClients),
+        /// sonst einmal ohne Mandant (null)
+        /// </summary>
+        private IEnumerable<string> GetClients(AutomationTask task)
+        {
+            if (task.Settings.ClientDependent)
+            {
+                List<string> clients = task.IsAllClients && AllClients != null ? AllClients().ToList() : task.Clients.Where(c => !string.IsNullOrEmpty(c)).ToList();
+                if (clients.Count == 0 && !string.IsNullOrEmpty(task.ClientName))
+                {
+                    clients.Add(task.ClientName);
+                }
+
+                if (clients.Count > 0)
+                {
+                    return clients;
+                }
+            }
+
+            return new string[] { null };
         }
 
         #endregion

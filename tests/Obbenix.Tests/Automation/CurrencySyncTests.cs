@@ -109,8 +109,47 @@ namespace Obbenix.Tests.Automation
 			}
 		}
 
+		/// <summary>
+		/// Kursdienst des Cloud-Stand-ins; Leitwährung (IsDefault) des Mandanten Franken, dazu das Pfund ohne Kurse (beide nur
+		/// einmal angelegt, auch wenn mehrere Tests sie brauchen); der Server liest den Mandanten neu in seinen Cache
+		/// </summary>
+		internal static void KeyCurrencyChfWithPound(TzServerFixture fixture, CloudStandIn cloud, out int gbp, out Guid clientGuid)
+		{
+			var license = (TzLicenseInstance)FormatterServices.GetUninitializedObject(typeof(TzLicenseInstance));
+			license.Company = "Muster AG";
+			license.InstallCode = "INST-0815";
+			license.LicenseCode = "LIC-4711";
+			ServiceLocator.InitializeMelroVik("anna", cloud.Url, cloud.Url, license);
+
+			using (SqlConnection db = fixture.OpenDatabase())
+			{
+				int client = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [clientID] FROM [Client]"));
+				clientGuid = (Guid)SqlStandInFixture.Exec(db, "SELECT [GUID] FROM [Client]");
+				int chf = CurrencyOf(db, client, "CHF", "Franken");
+				gbp = CurrencyOf(db, client, "GBP", "Pfund");
+				SqlStandInFixture.Exec(db, $"UPDATE [IsDefault] SET [defCurrencyFID] = {chf} WHERE [clientFID] = {client}");
+				SqlStandInFixture.Exec(db, $"DELETE FROM [CurrencyRate] WHERE [currencyFID] = {gbp}");
+			}
+			DradeRen database = TzServer.Settings.Current.GetDatabases(true).Single();
+			// der Server liest den geänderten Mandanten neu in seinen Cache (wie TzClientManager.EndImport)
+			using (TzNetClient admin = NetClientOf(fixture, clientGuid))
+			{
+				MethodInfo refresh = typeof(TzNetClient).Assembly.GetType("JalraRex.ClientHelper").GetMethod("RefreshClientCache",
+					BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(TzNetClient), typeof(Guid), typeof(TzDataTable), typeof(TzDataTable), typeof(DradeRen) }, null);
+				Assert.Equal(TzCommandError.OK, (TzCommandError)refresh.Invoke(null, new object[] { admin, clientGuid, null, null, database }));
+			}
+		}
+
+		static int CurrencyOf(SqlConnection db, int client, string isoCode, string name)
+		{
+			object id = SqlStandInFixture.Exec(db, $"SELECT [currencyID] FROM [Currency] WHERE [clientFID] = {client} AND [isoCode] = '{isoCode}'");
+			if (id == null || id is DBNull)
+				id = SqlStandInFixture.Exec(db, $"INSERT INTO [Currency] ([clientFID], [isoCode], [name], [rate], [unit]) VALUES ({client}, '{isoCode}', '{name}', 1, 1); SELECT SCOPE_IDENTITY()");
+			return Convert.ToInt32(id);
+		}
+
 		/// <summary>Interner Client des Servers, mit dem Benutzer des Mandanten angemeldet und dem Mandanten der Aufgabe</summary>
-		TzNetClient NetClientOf(Guid clientGuid)
+		static TzNetClient NetClientOf(TzServerFixture fixture, Guid clientGuid)
 		{
 			var client = (TzNetClient)fixture.Server.CreateNetClient();
 			try
@@ -145,34 +184,10 @@ namespace Obbenix.Tests.Automation
 		[Fact]
 		public void ScheduledSyncTaskTakesTheDailyRatesForTheKeyCurrencyOfTheClient()
 		{
-			var license = (TzLicenseInstance)FormatterServices.GetUninitializedObject(typeof(TzLicenseInstance));
-			license.Company = "Muster AG";
-			license.InstallCode = "INST-0815";
-			license.LicenseCode = "LIC-4711";
-			ServiceLocator.InitializeMelroVik("anna", cloud.Url, cloud.Url, license);
-
-			// Leitwährung des Mandanten (IsDefault) Franken, dazu das Pfund
-			int gbp;
-			Guid clientGuid;
-			using (SqlConnection db = fixture.OpenDatabase())
-			{
-				int client = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [clientID] FROM [Client]"));
-				clientGuid = (Guid)SqlStandInFixture.Exec(db, "SELECT [GUID] FROM [Client]");
-				int chf = Convert.ToInt32(SqlStandInFixture.Exec(db, $"INSERT INTO [Currency] ([clientFID], [isoCode], [name], [rate], [unit]) VALUES ({client}, 'CHF', 'Franken', 1, 1); SELECT SCOPE_IDENTITY()"));
-				gbp = Convert.ToInt32(SqlStandInFixture.Exec(db, $"INSERT INTO [Currency] ([clientFID], [isoCode], [name], [rate], [unit]) VALUES ({client}, 'GBP', 'Pfund', 1, 1); SELECT SCOPE_IDENTITY()"));
-				SqlStandInFixture.Exec(db, $"UPDATE [IsDefault] SET [defCurrencyFID] = {chf} WHERE [clientFID] = {client}");
-			}
-			DradeRen database = TzServer.Settings.Current.GetDatabases(true).Single();
-			// der Server liest den geänderten Mandanten neu in seinen Cache (wie TzClientManager.EndImport)
-			using (TzNetClient admin = NetClientOf(clientGuid))
-			{
-				MethodInfo refresh = typeof(TzNetClient).Assembly.GetType("JalraRex.ClientHelper").GetMethod("RefreshClientCache",
-					BindingFlags.Static | BindingFlags.NonPublic, null, new[] { typeof(TzNetClient), typeof(Guid), typeof(TzDataTable), typeof(TzDataTable), typeof(DradeRen) }, null);
-				Assert.Equal(TzCommandError.OK, (TzCommandError)refresh.Invoke(null, new object[] { admin, clientGuid, null, null, database }));
-			}
+			KeyCurrencyChfWithPound(fixture, cloud, out int gbp, out Guid clientGuid);
 
 			var task = new AutomationTask(new SyncCurrencySettings { IsDailyRate = true }) { Name = "Kurse", Frequency = TaskFrequency.Daily, ValueDate = DateTime.Now.AddMinutes(-5) };
-			var manager = new AutomationManager(() => NetClientOf(clientGuid));
+			var manager = new AutomationManager(() => NetClientOf(fixture, clientGuid));
 			manager.Tasks.Add(task);
 
 			Assert.Equal(1, manager.RunDueTasks(DateTime.Now, CancellationToken.None).GetAwaiter().GetResult());

@@ -120,6 +120,12 @@ namespace JalraRex
             { TzCommand.CMD_SYSTEM_DB_RESTORE_BATCH, c => c.bllDBRestoreBatch() },
             // Buchhaltung (issue 15): Projekte (Kostenstellen) speichern (slib/bll/Client/CTZNetClient.CostCenter.cs)
             { TzCommand.CMD_PROJECT_SET, c => c.bllSaveProject() },
+            // Automatisierung (issue 21): Aufgaben der Instanz (JalraRex/Server/TzNetClient.Automation.cs, TzServer.Automation)
+            { TzCommand.AUTOMATION_GET_TASKS, c => c.bllAutomationGetTasks() },
+            { TzCommand.AUTOMATION_SAVE_TASK, c => c.bllAutomationSaveTask() },
+            { TzCommand.AUTOMATION_DELETE_TASKS, c => c.bllAutomationDeleteTasks() },
+            { TzCommand.AUTOMATION_START_TASK, c => c.bllAutomationStartTask() },
+            { TzCommand.AUTOMATION_ABORT_TASK, c => c.bllAutomationAbortTask() },
         };
 
         /// <summary>

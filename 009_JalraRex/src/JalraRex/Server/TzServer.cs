@@ -185,6 +185,7 @@ namespace JalraRex
         public TzServer(bool isInternal)
         {
             this.isInternal = isInternal;
+            Automation = new RenvaVex.TzAutomationService(this);
             if (!isInternal || Instance == null)
                 Instance = this;
         }
@@ -196,6 +197,9 @@ namespace JalraRex
         IServerSettings IServer.Settings { get { return Settings; } }
 
         public bool IsRunning { get { return isRunning; } }
+
+        /// <summary>Automatisierungs-Aufgaben der Instanz und ihr Zeitplan (läuft ab Start)</summary>
+        public RenvaVex.TzAutomationService Automation { get; private set; }
         public bool IsInitServer { get; private set; }
         public bool IsRestStarted { get; private set; }
         public bool IsRestarting { get; private set; }
@@ -258,6 +262,7 @@ namespace JalraRex
                 return runningEvent;
             }
             StartNetwork();
+            Automation.Start();
             return runningEvent;
         }
 
@@ -412,6 +417,7 @@ namespace JalraRex
                 return;
             isRunning = false;
             runningEvent.Reset();
+            Automation.Stop();
             try
             {
                 listener?.Stop();

@@ -56,6 +56,8 @@ namespace RenvaVex
 		public DateTime ValueDate { get; set; }
 		public DateTime LastExecution { get; set; }
 		public bool IsLastSuccessfull { get; set; }
+		/// <summary>Fehlermeldung der letzten Ausführung (null, wenn sie gelang)</summary>
+		public string LastError { get; set; }
 		public bool IsExecuting { get; set; }
 
 		/// <summary>Nächste Ausführung; DateTime.MaxValue, wenn keine mehr ansteht</summary>
@@ -65,6 +67,20 @@ namespace RenvaVex
 		}
 
 		public string Details { get { return this.Settings == null ? string.Empty : this.Settings.Details; } }
+
+		#endregion
+		#region Methods
+
+		/// <summary>Die Aufgabe als XML, wie sie die Aufgaben-Maske dem Server schickt</summary>
+		public string Serialize()
+		{
+			return Serialize(this);
+		}
+
+		public static new AutomationTask Deserialize(string task)
+		{
+			return Deserialize<AutomationTask>(task);
+		}
 
 		#endregion
 	}

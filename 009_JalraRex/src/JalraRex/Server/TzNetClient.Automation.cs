@@ -1,0 +1,101 @@
+using System;
+using System.Data;
+using IxtaVik;
+using RenvaVex;
+
+namespace JalraRex
+{
+	/// <summary>
+	/// Automatisierungs-Aufgaben über den Server (026 AutomationControl: AUTOMATION_GET_TASKS, _SAVE_TASK, _DELETE_TASKS,
+	/// _START_TASK, _ABORT_TASK); die Aufgaben hält TzServer.Automation
+	/// </summary>
+	public partial class TzNetClient
+	{
+		/// <summary>
+		/// Settings(id, taskType) -> Tasks(id, tasks): alle Aufgaben als XML (AutomationHelper.SaveTasks), id wie angefragt
+		/// </summary>
+		internal TzCommandError bllAutomationGetTasks()
+		{
+			DataTable settings = ds_in?.Tables["Settings"];
+			object id = settings != null && settings.Rows.Count > 0 && settings.Columns.Contains("id") ? settings.Rows[0]["id"] : DBNull.Value;
+
+			DataTable tasks = ds_out.Tables.Add("Tasks");
+			tasks.Columns.Add("id", typeof(Guid));
+			tasks.Columns.Add("tasks", typeof(string));
+			tasks.Rows.Add(id, TzServer.Automation.GetTasks());
+			return TzCommandError.OK;
+		}
+
+		/// <summary>
+		/// Tasks(task): neue oder geänderte Aufgabe (AutomationTask.Serialize)
+		/// </summary>
+		internal TzCommandError bllAutomationSaveTask()
+		{
+			AutomationTask task = ReadAutomationTask("task");
+			if (task?.Settings == null)
+			{
+				AddErrorMessage("Task without action");
+				return TzCommandError.INVALID_INPUT_PARAMETR;
+			}
+
+			TzServer.Automation.SaveTask(task);
+			return TzCommandError.OK;
+		}
+
+		/// <summary>
+		/// Tasks(tasks): die zu löschenden Aufgaben (AutomationHelper.SaveTasks)
+		/// </summary>
+		internal TzCommandError bllAutomationDeleteTasks()
+		{
+			DataTable table = ds_in?.Tables["Tasks"];
+			if (table == null || table.Rows.Count == 0 || !table.Columns.Contains("tasks"))
+			{
+				return TzCommandError.INVALID_INPUT_PARAMETR;
+			}
+
+			TzServer.Automation.DeleteTasks(AutomationHelper.LoadTasks(table.Rows[0]["tasks"].ToString()));
+			return TzCommandError.OK;
+		}
+
+		/// <summary>
+		/// Tasks(task): startet die gespeicherte Aufgabe mit dieser ID sofort
+		/// </summary>
+		internal TzCommandError bllAutomationStartTask()
+		{
+			AutomationTask task = ReadAutomationTask("task");
+			if (task == null || !TzServer.Automation.StartTask(task.ID))
+			{
+				AddErrorMessage("Task not found or already running");
+				return TzCommandError.INVALID_INPUT_PARAMETR;
+			}
+
+			return TzCommandError.OK;
+		}
+
+		/// <summary>
+		/// Tasks(task): bricht die laufende Aufgabe mit dieser ID ab
+		/// </summary>
+		internal TzCommandError bllAutomationAbortTask()
+		{
+			AutomationTask task = ReadAutomationTask("task");
+			if (task == null || !TzServer.Automation.AbortTask(task.ID))
+			{
+				AddErrorMessage("Task is not running");
+				return TzCommandError.INVALID_INPUT_PARAMETR;
+			}
+
+			return TzCommandError.OK;
+		}
+
+		private AutomationTask ReadAutomationTask(string column)
+		{
+			DataTable table = ds_in?.Tables["Tasks"];
+			if (table == null || table.Rows.Count == 0 || !table.Columns.Contains(column))
+			{
+				return null;
+			}
+
+			return AutomationTask.Deserialize(table.Rows[0][column].ToString());
+		}
+	}
+}

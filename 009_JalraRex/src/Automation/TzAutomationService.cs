@@ -6,6 +6,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using IxtaVik;
 using JalraRex;
+using OnlineServices = TelbeNix.Core.Online.ServiceLocator;
 
 namespace RenvaVex
 {
@@ -63,6 +64,7 @@ namespace RenvaVex
         /// </summary>
         public void Start()
         {
+            InitOnlineServices();
             lock (_sync)
             {
                 Load();
@@ -72,6 +74,28 @@ namespace RenvaVex
                 }
             }
             TzServer.LogMessage("Automation", $"{Manager.Tasks.Count} task(s) from {TasksFilePath}");
+        }
+
+        /// <summary>
+        /// Online-Dienste (Kurs- und Bankdienst der Cloud) für die Aktionen, die sie brauchen, mit den Adressen der Instanz
+        /// und der Lizenz des Servers, wenn die Instanz sie erlaubt
+        /// </summary>
+        private static void InitOnlineServices()
+        {
+            ObbenixInstance instance = TzServer.Settings.Current;
+            if (OnlineServices.Initialized || !instance.AllowMelroVikServices)
+            {
+                return;
+            }
+
+            try
+            {
+                OnlineServices.InitializeMelroVik(instance.SysLogin, new Uri(instance.ApiGatewayUrl), new Uri(instance.IdentityUrl), TzLicenseManager.LicenseInstance);
+            }
+            catch (Exception ex)
+            {
+                TzServer.LogException("Automation", ex, false);
+            }
         }
 
         public void Stop()

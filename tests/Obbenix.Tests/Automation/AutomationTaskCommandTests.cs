@@ -125,6 +125,8 @@ namespace Obbenix.Tests.Automation
 			}
 			finally
 			{
+				// auch nach einem Fehlschlag: keine Aufgabe bleibt für spätere Server stehen
+				fixture.Server.Automation.DeleteTasks(new[] { backup, rates });
 				Trace.Listeners.Remove(log);
 				Directory.Delete(folder, true);
 			}

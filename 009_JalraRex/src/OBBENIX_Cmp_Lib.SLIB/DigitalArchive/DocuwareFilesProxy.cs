@@ -1,6 +1,5 @@
 using DocuWare.Platform.ServerClient;
 using DocuWare.Services.Http;
-using DocuWare.Services.Http.Client;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -9,6 +8,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using JalraRex;
 using IxtaVik;
+using TelbeNix;
 
 namespace RenvaVex
 {

@@ -45,7 +45,7 @@ namespace RenvaVex
     public DocuwareFilesProxySettings()
       : base()
     {
-      FileID = -1;
+      FileID = "-1";
       FieldValues = new List<FieldValue>();
     }
 
@@ -60,7 +60,7 @@ namespace RenvaVex
 
     public List<FieldValue> FieldValues { get; set; }
 
-    public int FileID { get; set; }
+    public String FileID { get; set; }
     public String FileName { get; set; }
 
     public DateTime ModifyDate { get; set; }

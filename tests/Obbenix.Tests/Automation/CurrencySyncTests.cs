@@ -149,7 +149,7 @@ namespace Obbenix.Tests.Automation
 		}
 
 		/// <summary>Interner Client des Servers, mit dem Benutzer des Mandanten angemeldet und dem Mandanten der Aufgabe</summary>
-		static TzNetClient NetClientOf(TzServerFixture fixture, Guid clientGuid)
+		internal static TzNetClient NetClientOf(TzServerFixture fixture, Guid clientGuid)
 		{
 			var client = (TzNetClient)fixture.Server.CreateNetClient();
 			try

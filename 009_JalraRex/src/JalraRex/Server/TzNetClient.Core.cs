@@ -142,6 +142,12 @@ namespace JalraRex
             { TzCommand.CMD_REPORT_GET, c => TzReportsManager.GetReport(c) },
             { TzCommand.CMD_REPORT_SETTINGS_GET, c => TzReportsManager.GetReportFilter(c) },
             { TzCommand.CMD_REPORT_SETTINGS_SET, c => TzReportsManager.SaveReportFilter(c) },
+            // Automatisierung (issue 21): Aufgaben der Instanz (JalraRex/Server/TzNetClient.Automation.cs, TzServer.Automation)
+            { TzCommand.AUTOMATION_GET_TASKS, c => c.bllAutomationGetTasks() },
+            { TzCommand.AUTOMATION_SAVE_TASK, c => c.bllAutomationSaveTask() },
+            { TzCommand.AUTOMATION_DELETE_TASKS, c => c.bllAutomationDeleteTasks() },
+            { TzCommand.AUTOMATION_START_TASK, c => c.bllAutomationStartTask() },
+            { TzCommand.AUTOMATION_ABORT_TASK, c => c.bllAutomationAbortTask() },
         };
 
         /// <summary>

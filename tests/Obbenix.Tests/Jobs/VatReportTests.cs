@@ -93,6 +93,8 @@ namespace Obbenix.Tests.Jobs
 			current.Rows.Add(clientGuid);
 			using (TzQuery answer = Ask(books.Client, TzCommand.CMD_GLOBAL_CLIENT_SET, ds))
 				Assert.Equal(TzCommandError.OK, answer.Result);
+			// die Arbeit unten läuft ausserhalb eines Befehls: sie braucht die Sitzung des Mandanten
+			CommandSession.Open(books.Client);
 
 			TzNetClient c = books.Client;
 			int cl = books.ClientID;

@@ -74,6 +74,8 @@ namespace Obbenix.Tests.Server
 				current.Rows.Add(clientGuid);
 				using (TzQuery answer = Ask(c, TzCommand.CMD_GLOBAL_CLIENT_SET, ds))
 					Assert.Equal(TzCommandError.OK, answer.Result);
+				// die Arbeit unten läuft ausserhalb eines Befehls: sie braucht die Sitzung des Mandanten
+				CommandSession.Open(c);
 
 				Assert.Equal(TzLicenseStatus.Demo, TzLicenseManager.GetInstance(c.Login).Status);
 				Assert.Equal(TzCommandError.LICENSE_NO_LICENSE, InsertInvoice(c, TzPersonRole.DebtorPerson));

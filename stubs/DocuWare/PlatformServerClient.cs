@@ -159,11 +159,9 @@ namespace DocuWare.Platform.ServerClient
 	{
 		Text,
 		Numeric,
-		Decimal,
 		Date,
 		DateTime,
-		Memo,
-		Keywords
+		Memo
 	}
 
 	public class FileCabinetField
@@ -264,7 +262,6 @@ namespace DocuWare.Platform.ServerClient
 
 	public enum FileDownloadType
 	{
-		Auto,
 		PDF
 	}
 
@@ -393,8 +390,7 @@ namespace DocuWare.Platform.ServerClient
 
 	public enum DialogExpressionOperation
 	{
-		And,
-		Or
+		And
 	}
 
 	public class DialogExpressionCondition
@@ -511,7 +507,6 @@ namespace DocuWare.Platform.ServerClient
 				case DWFieldType.DateTime:
 					return DateTime.Parse(text, CultureInfo.InvariantCulture);
 				case DWFieldType.Numeric:
-				case DWFieldType.Decimal:
 					return decimal.Parse(text, CultureInfo.InvariantCulture);
 				default:
 					return text;
@@ -642,8 +637,7 @@ namespace DocuWare.Platform.ServerClient
 						continue;
 					var document = ToDocument(connection, cabinet, ReadData(connection, cabinetId, id), false);
 					var results = conditions.Select(c => Matches(document, fields.First(f => string.Equals(f.DBFieldName, c.DBName, StringComparison.OrdinalIgnoreCase)), c)).ToList();
-					bool hit = expression.Operation == DialogExpressionOperation.Or ? results.Count == 0 || results.Any(r => r) : results.All(r => r);
-					if (hit)
+					if (results.All(r => r))
 						documents.Add(document);
 				}
 				return documents;
@@ -658,7 +652,7 @@ namespace DocuWare.Platform.ServerClient
 				return wanted.All(w => w == null);
 			if (wanted.Count == 1)
 			{
-				if (field.DWFieldType == DWFieldType.Text || field.DWFieldType == DWFieldType.Memo || field.DWFieldType == DWFieldType.Keywords)
+				if (field.DWFieldType == DWFieldType.Text || field.DWFieldType == DWFieldType.Memo)
 				{
 					string pattern = "^" + Regex.Escape(wanted[0] ?? string.Empty).Replace("\\*", ".*").Replace("\\?", ".") + "$";
 					return Regex.IsMatch(ToText(value.Item), pattern, RegexOptions.IgnoreCase);

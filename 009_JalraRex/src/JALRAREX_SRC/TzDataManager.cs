@@ -291,16 +291,12 @@ namespace JalraRex
                         manager = new TzCreditorManager();
                         break;
 #endif
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Currency:
                         manager = new TzCurrencyManager();
                         break;
-#endif
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.CurrencyRate:
                         manager = new TzCurrencyRateManager();
                         break;
-#endif
 #if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.DataView:
                         manager = new TzDataViewManager();
@@ -468,11 +464,9 @@ namespace JalraRex
                     case TzTable.TemplateRecord:
                         manager = new TzTemplateRecordManager();
                         break;
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Transaction:
                         manager = new TzTransactionManager();
                         break;
-#endif
                     case TzTable.UserAccount:
                         manager = new TzUserAccountManager();
                         break;
@@ -506,11 +500,9 @@ namespace JalraRex
                         manager = new TzVATPeriodGroupManager();
                         break;
 #endif
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.VATRate:
                         manager = new TzVATRateManager();
                         break;
-#endif
                     case TzTable.ZIP:
                         manager = new TzZIPManager();
                         break;

@@ -28,6 +28,8 @@ namespace JalraRex
             if (null == dt_Transactions || dt_Transactions.Rows.Count == 0)
                 return err;
 
+            fiscalYearIDs.Clear();
+            accountIDs.Clear();
             allFiscalYears = new List<FY>();
             foreach (DataRow fyRow in dt_FiscalYears.Rows)
                 allFiscalYears.Add(new FY(new TzDataRow(TzTable.FiscalYear, fyRow), DateTime.MinValue));
@@ -47,19 +49,30 @@ namespace JalraRex
 
                 DateTime docDate = row_Transaction[TzTransactionFilter.docDate].DateValue;
                 FY fy = allFiscalYears.Find(f => docDate >= f.dateBegin && docDate < f.dateEnd);
+                TzCommandError rowError = TzCommandError.OK;
                 if (fy == null)
-                    return AddError(transactionErrors, new TzErrorItem(TzCommandError.AT_CANT_SAVE_OUT_OF_PERIOD, row_Transaction));
-
-                if (fy.row[TzFiscalYearFilter.closedFlag].BooleanValue && !allowBookClosedFY)
-                    return AddError(transactionErrors, new TzErrorItem(TzCommandError.FISCAL_YEAR_CLOSED, row_Transaction));
+                    rowError = TzCommandError.AT_CANT_SAVE_OUT_OF_PERIOD;
+                else if (fy.row[TzFiscalYearFilter.closedFlag].BooleanValue && !allowBookClosedFY)
+                    rowError = TzCommandError.FISCAL_YEAR_CLOSED;
+                if (rowError != TzCommandError.OK)
+                {
+                    // ins Protokoll; der Beleg wird nicht geschrieben (bricht der Import ab, ist der Fehler die Antwort)
+                    err = AddError(transactionErrors, new TzErrorItem(rowError, row_Transaction));
+                    if (err != TzCommandError.OK)
+                        return err;
+                    continue;
+                }
 
                 List<TzDataRow> postings = new List<TzDataRow>();
                 foreach (DataRow drPosting in GetPostings(row_Transaction.Guid))
                     postings.Add(new TzDataRow(TzTable.Posting, drPosting));
 
-                err = CheckPostings(row_Transaction, postings);
+                bool valid;
+                err = CheckPostings(row_Transaction, postings, out valid);
                 if (err != TzCommandError.OK)
                     return err;
+                if (!valid)
+                    continue;
 
                 transactions.Add(row_Transaction);
                 postingsOf[row_Transaction] = postings;
@@ -165,8 +178,9 @@ namespace JalraRex
         /// Prüft die Buchungen eines Belegs: mindestens zwei, kein Betrag null, Konten des Mandanten,
         /// Summe Soll gleich Summe Haben (Betrag und MWST-Betrag, die MWST geht auf das MWST-Konto).
         /// </summary>
-        private TzCommandError CheckPostings(TzDataRow row_Transaction, List<TzDataRow> postings)
+        private TzCommandError CheckPostings(TzDataRow row_Transaction, List<TzDataRow> postings, out bool valid)
         {
+            valid = false;
             if (postings.Count == 0)
                 return AddError(transactionErrors, new TzErrorItem(TzCommandError.AT_TRANSACTION_HAVE_NO_POSTINGS, row_Transaction));
             if (postings.Count < 2)
@@ -216,6 +230,7 @@ namespace JalraRex
                 }
                 return AddError(transactionErrors, new TzErrorItem(TzCommandError.AT_POSTING_LINK_VAT_ACCOUNT, row_Transaction));
             }
+            valid = true;
             return TzCommandError.OK;
         }
 

@@ -398,6 +398,7 @@ namespace Obbenix.Tests.Server
         public void BalancedTransactionIsPostedAndTheBalancesFollow()
         {
             var (clientGuid, fiscalYearID, cashID, bankID) = ClientWithTwoAccounts("Buchen AG", "BA");
+            Guid firstID;
             using (Connection c = fixture.Connect())
             {
                 using (TzQuery answer = c.Login("TopUser", string.Empty))
@@ -410,6 +411,7 @@ namespace Obbenix.Tests.Server
                 {
                     Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
                     DataRow transaction = Assert.Single(answer.DS.Tables["Transaction"].Rows.Cast<DataRow>());
+                    firstID = (Guid)transaction["transactionID"];
                     Assert.Equal(fiscalYearID, (int)transaction["fiscalYearFID"]);
                     Assert.Equal(1, (int)transaction["docNum"]);
                     Assert.Equal(2, answer.DS.Tables["Posting"].Rows.Count);
@@ -426,6 +428,20 @@ namespace Obbenix.Tests.Server
                 }
                 Assert.Equal(180m, BalanceOf(c, "1000"));
                 Assert.Equal(-180m, BalanceOf(c, "1020"));
+
+                // der erste Beleg, geändert auf 50: seine alten Buchungen fallen aus den Salden, Nummer und ID bleiben
+                DataSet changed = TransactionQuery(new DateTime(2026, 3, 15), (cashID, 50m, true), (bankID, 50m, false));
+                changed.Tables["Transaction"].Rows[0]["transactionID"] = firstID;
+                changed.Tables["Transaction"].Rows[0]["docNum"] = 1;
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_SAVE, changed))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    Assert.Equal(firstID, answer.DS.Tables["Transaction"].Rows[0]["transactionID"]);
+                    Assert.Equal(1, (int)answer.DS.Tables["Transaction"].Rows[0]["docNum"]);
+                    Assert.Equal(2, answer.DS.Tables["Posting"].Rows.Count);
+                }
+                Assert.Equal(-70m, BalanceOf(c, "1000"));
+                Assert.Equal(70m, BalanceOf(c, "1020"));
             }
         }
 
@@ -446,6 +462,9 @@ namespace Obbenix.Tests.Server
                 // eine einzelne Buchung ist kein Beleg
                 using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_SAVE, TransactionQuery(new DateTime(2026, 5, 2), (cashID, 100m, true))))
                     Assert.Equal(TzCommandError.AT_INVALID_POSTING_COUNT, answer.Result);
+                // ein Konto, das nicht zum Mandanten gehört
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_SAVE, TransactionQuery(new DateTime(2026, 5, 2), (cashID, 100m, true), (999999, 100m, false))))
+                    Assert.Equal(TzCommandError.AT_POSTING_LINK_ACCOUNT, answer.Result);
                 // ausserhalb des Geschäftsjahres
                 using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_SAVE, TransactionQuery(new DateTime(2027, 5, 2), (cashID, 100m, true), (bankID, 100m, false))))
                     Assert.Equal(TzCommandError.AT_CANT_SAVE_OUT_OF_PERIOD, answer.Result);

@@ -126,6 +126,8 @@ namespace IxtaVik
         CurrencyFID = currencyID,
         Code = isoCode,
         cySymbol = symbol,
+        // Name, unter dem der Kontenplan-Baum (015) das Währungszeichen liest
+        Sign = symbol,
         TzLossAccID = lossAccountFID,
         TzProfitAccID = profitAccountFID,
         ClientFID = clientFID,
@@ -227,6 +229,13 @@ namespace IxtaVik
         // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         AccountID = accountFID,
         #endregion
+
+        #region Aliasnamen (009_JalraRex TzCurrencyManager)
+        // der alte Verweis auf das Differenzkonto, Vorgabe für Gewinn- und Verlustkonto
+        TzIsDefaultFrnProfit = accountFID,
+        // der Code vor der Umwandlung in den ISO-Code (Warnung ecCurrencyIsoCodeConversionSucceeded)
+        TzCurr_Abbrev = convertedCode,
+        #endregion
     }
 
     // **************************************************
@@ -292,6 +301,10 @@ namespace IxtaVik
         // CurrencyConverter (009) wählt die Kurszeilen mit ClntId | Date | Rate; TzCurrencyDailyRateManager liest daraus currencyFID
         ClntId = currencyFID,
         #endregion
+        // Namen, unter denen der Client (015: Datenansichten, Navigationsseiten) die Werte verwendet
+        ModifyDate = modifyDate,
+        // Name, unter dem die Stammdatenseite (015) die Währung eines Kurses setzt
+        CurrencyID = currencyFID,
     }
 
     // **************************************************
@@ -322,6 +335,8 @@ namespace IxtaVik
         // Namen, unter denen 009 OnMDCurrencyRate die Verweise liest: Währung (Code) und Benutzer (Name)
         CurrencyFID = currencyCode,
         SysAccountFID = userName,
+        // Name, unter dem die Stammdatenseite (015) den Benutzer des Kurses zeigt
+        UserShort = userName,
     }
 
     // **************************************************
@@ -415,6 +430,14 @@ namespace IxtaVik
         Refresh = CHANGE,
         // auf die Standardansicht zurücksetzen (eigene Bedeutung: INIT ist die erste Abfrage ohne gespeicherte Ansicht)
         Reset = 5,
+        // Namen, unter denen der Client (015 TzDataViewManager, Kontenplan) die Werte verwendet:
+        // Daten mit Schema der Ansicht abfragen
+        Select = INIT,
+        // nur lesen, die Ansicht bleibt unverändert (Benutzer ohne Recht zum Speichern, Export)
+        Info = NONE,
+        Show = NONE,
+        // die gewählte Ansicht (DefaultID) zur Vorgabe machen und neu lesen
+        SetDefault = Reset,
     };
 
     // **************************************************
@@ -424,7 +447,28 @@ namespace IxtaVik
         Last,     // 1
         All,      // 2
         Open,     // 3
-        Confirmed // 4
+        Confirmed, // 4
+        // Namen, unter denen die Navigationsseiten des Clients (015) die Anfangsauswahl übergeben
+        None = No,
+        NONE = No,
+        ItemsByLastPeriod = Last,
+        Window = Last,
+        AllItems = All,
+        PaymentRunAll = All,
+        Hidden = All,
+        Multi = All,
+        // offene (nicht bestätigte) Zahlungsläufe bzw. pendente Zahlungsaufträge
+        PaymentRunNotConfirmed = Open,
+        Show = Open,
+        VST_None = No,
+        dvfNone = No,
+        ALLDATA = All,
+        DATE = Last,
+        // Buchungsliste eines Buchungsformulars (015 TzTransactionDVManager): neue Buchung erfassen bzw. bestehende ändern
+        VST_INSERT = 5,
+        VST_EDIT = 6,
+        // Bilanzseite: Auswahl nach Kalenderjahr statt Geschäftsjahr
+        CalendarYearMode = 7,
     };
 
     // **************************************************
@@ -616,6 +660,15 @@ namespace IxtaVik
         CreditorManualPayment = PayablesManualPayment,
         CreditorPaymentRun = PayablesPaymentRun,
         CreditorPaymentOrder = PayablesPaymentOrder,
+        // Namen, unter denen die Navigationsseiten und Datenansichten des Clients (015) die Ansichten wählen
+        PartyDataView = Party,
+        DebtorDataView = Debtor,
+        CreditorDataView = Creditor,
+        PaymentRuns = ReceivablesPaymentRun,
+        ReceivablesManualPaymentDataView = ReceivablesManualPayment,
+        PayablesManualPaymentDataView = PayablesManualPayment,
+        TzReceivablesPaymentOrderDataView = ReceivablesPaymentOrder,
+        TzPayablesPaymentOrderDataView = PayablesPaymentOrder,
     };
 
     // **************************************************
@@ -669,6 +722,11 @@ namespace IxtaVik
         FIELDstate = state,
         FIELDuserFID = userFID,
         IDType = userFID,
+        // Namen, unter denen der Client (015 TzDataViewToolBar, TzFormDataView) die Spalten anspricht;
+        // Criteria: der angezeigte Name der Ansicht in der Auswahlliste
+        Criteria = name,
+        Comment = comment,
+        UseImmediate = useImmediate,
         #endregion
     }
 
@@ -692,6 +750,31 @@ namespace IxtaVik
         OnlyData = 4,
         // nur die zuletzt bearbeiteten Einträge (Tabelle LastEntries)
         LastEntries = 5,
+        // Namen, unter denen der Client (015 TzDataViewManager und die Navigationsseiten) die Werte verwendet:
+        // ohne Liste (nur Filter der Ansicht)
+        None = NONE,
+        // Liste im Raster
+        GridOnly = GRID,
+        Normal = GRID,
+        DVM_Normal = GRID,
+        NormalView = GRID,
+        List = GRID,
+        View = GRID,
+        Selector = GRID,
+        NavPane = GRID,
+        Tree = GRID,
+        EDIT = GRID,
+        T1_Single = GRID,
+        PostingReport = GRID,
+        ImgSmallMode = GRID,
+        // Liste im virtuellen Raster (Zeilen blockweise vom Server, TzGridPane mit TzVirtualDataViewGrid)
+        GridAndPreview = VIRTUAL_GRID,
+        TransactionReport = VIRTUAL_GRID,
+        SelectionGridMode = VIRTUAL_GRID,
+        // Eigenschaftenfenster der Ansicht mit beiden Filtern (TzFormDataView)
+        BothFilter = PROPERTY_WINDOW,
+        // Auswahl in einem modalen Dialog (Buchungsliste eines Formulars, 015 TzTransactionDVManager)
+        DVM_ModalBrowse = 6,
     }
 
     // **************************************************
@@ -768,6 +851,37 @@ namespace IxtaVik
         UnSaved = TEMP,
         // Ansicht ohne eigene Filter
         UnChanged = NONE,
+        // Namen, unter denen der Client (015 TzDataViewManager, TzDataViewGrid, Navigationsseiten) die Ansichten
+        // wählt, die der Server in die Liste der Ansichten stellt (static, unchanged, unsaved, gespeicherte):
+        // Standardansicht ohne eigene Filter ("alle")
+        DefaultView = NONE,
+        AllItems = NONE,
+        List = NONE,
+        AllPaymentOrderState = NONE,
+        DVE_READ_MASTERBASE = NONE,
+        // statische Ansicht (die letzten Einträge, topValue)
+        StaticFilter = STATIC,
+        NextEntries = STATIC,
+        Window = STATIC,
+        ItemsByLastPeriod = STATIC,
+        Paiment = STATIC,
+        PendingPaymentOrderState = STATIC,
+        DVE_READ_CONFIRMED = STATIC,
+        // ungespeicherte Filter (geänderte Spalten/Filter, Export der Bildschirmansicht)
+        TempFilter = TEMP,
+        Temp = TEMP,
+        NewField = TEMP,
+        ExportScreen = TEMP,
+        DVE_READ350400 = TEMP,
+        // gespeicherte Ansicht des Benutzers (in der Liste der Ansichten über ihre ID gewählt)
+        UserDef = USER_DEF,
+        Custom = USER_DEF,
+        Default = USER_DEF,
+        None = NONE,
+        // Buchungsliste eines Buchungsformulars (015 TzTransactionDVManager): ansehen, neue Zeilen (ungespeichert), ändern
+        DVS_Browse = NONE,
+        DVS_TempToModify = TEMP,
+        DVS_Modify = 64,
     }
 
     // **************************************************
@@ -1029,5 +1143,43 @@ namespace IxtaVik
         [TzCriteriaField()]
         [TzOrderField()]
         hasWarning,
+        // Namen, unter denen der Client (015: Datenansichten, Navigationsseiten) die Werte verwendet
+        Address1 = address1,
+        Address2 = address2,
+        City = city,
+        Country = country,
+        Email = email,
+        FreePartyNum = freePartyNum,
+        IsHaveCreditor = isHaveCreditor,
+        IsHaveDebtor = isHaveDebtor,
+        IsPrivate = isPrivate,
+        Language = language,
+        Lei = lei,
+        ModifyDate = modifyDate,
+        Name = name,
+        PartyNum = partyNum,
+        PersonEmail = personEmail,
+        PersonFirstName = personFirstName,
+        PersonJobTitle = personJobTitle,
+        PersonLastName = personLastName,
+        PersonMiddleName = personMiddleName,
+        PersonMobile = personMobile,
+        PersonSalutation = personSalutation,
+        PersonTelephone = personTelephone,
+        PersonTitle = personTitle,
+        PersonTitleSuffix = personTitleSuffix,
+        Remarks = remarks,
+        ShortName = shortName,
+        Telephone = telephone,
+        Uid = uid,
+        UserName = userName,
+        Zip = zip,
+        // Namen, unter denen die Parteiansicht des Clients (015 TzPartyDVManager) die Spalten anspricht; Comman1: freier Code Debitor
+        Fax = telefax,
+        WebAddress = web,
+        Name1 = line1,
+        Name2 = line2,
+        Comman1 = debtorFreeCode,
+        HasPMWarnings = hasWarning,
     }
 }

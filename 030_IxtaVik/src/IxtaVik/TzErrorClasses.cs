@@ -30,6 +30,8 @@ namespace IxtaVik
 		LinkOnly = UseExisting,
 		// neue Buchung (Standard beim Übertragen von Datenansichts-Zeilen in andere Mandanten)
 		PostingOnly = New,
+		// Name, unter dem der Export von Datenansichten (015) die Belege mitnimmt (als neue)
+		TakeToDeal = New,
 	}
 
     public enum TzErrorLevel
@@ -110,6 +112,8 @@ namespace IxtaVik
 		All = CUSTOM,
 		// TzDataManager: ohne besondere Art, Export nach Tabellenfilter
 		ExportKind_Unknown = CUSTOM,
+		// 009 TzVATRateManager/TzVATPeriodGroupManager: nur die Sätze und Gruppen der letzten MWST-Periode
+		OneVATPeriod,
 	}
 
 	public enum TzExportTarget

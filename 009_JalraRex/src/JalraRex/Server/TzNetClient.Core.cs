@@ -120,8 +120,34 @@ namespace JalraRex
             { TzCommand.CMD_SYSTEM_DB_BACKUP_BATCH, c => c.bllDBBackupBatch() },
             // Agent: Wiederherstellung der Datenbanken (JalraRex/Server/TzNetClient.Restore.cs)
             { TzCommand.CMD_SYSTEM_DB_RESTORE_BATCH, c => c.bllDBRestoreBatch() },
+            // Agent: Sicherungen je Datenbank für die Wiederherstellung (JalraRex/Server/TzNetClient.RestorePrepare.cs)
+            { TzCommand.CMD_SYSTEM_DB_RESTORE_BATCH_PREPARE, c => c.bllDBRestorePrepare() },
             // Buchhaltung (issue 15): Projekte (Kostenstellen) speichern (slib/bll/Client/CTZNetClient.CostCenter.cs)
             { TzCommand.CMD_PROJECT_SET, c => c.bllSaveProject() },
+            // Kontenplan (issue 15): Kontenliste mit Salden (TZNETCLIENT/TzNetClientAccountFunctions.Core.cs)
+            { TzCommand.CMD_COA_ACCOUNTS_GET, c => c.bllGetAccounts() },
+            // Stammdaten (issue 15): MWST-Codes (JalraRex/Modules/Transactions/TransactionModuleData/TransactionModuleDataVAT/OnMDVat.cs)
+            { TzCommand.CMD_MD_VATCODES_GET, c => OnMDVatCommon.OnMDVat.bllGet(c) },
+            { TzCommand.CMD_MD_VATCODE_SAVE, c => OnMDVatCommon.OnMDVat.bllSave(c) },
+            { TzCommand.CMD_MD_VATCODE_DELETE, c => OnMDVatCommon.OnMDVat.bllDelete(c) },
+            { TzCommand.CMD_MD_VATCODES_BY_CLIENTFID_GET, c => OnMDVatCommon.OnMDVat.bllGetByClientID(c) },
+            { TzCommand.CMD_MD_VAT_GET_ALL_RATES, c => OnMDVatCommon.OnMDVat.bllGetAllRates(c) },
+            // Stammdaten (issue 15): Währungen mit Tageskursen (JALRAREX_Net/OnMDCurrency.cs)
+            { TzCommand.CMD_MD_CURRENCIES_GET, c => OnMDCurrency.bllGet(c) },
+            // Berichte (issue 16): Druck über List & Label als Anhang, MWST-Abrechnung als XML (IxteRio.ObbenixC.TelbeNix/TzReportsManager.Print.cs)
+            { TzCommand.CMD_REPORT_EXPORT_FILE, c => TzReportsManager.ExportReportFile(c) },
+            { TzCommand.CMD_REPORT_GET_VAT_REPORT_XML, c => TzReportsManager.GetVatReportXml(c) },
+            // Berichte (issue 16): Liste, Bericht mit Daten, gespeicherter Filter (IxteRio.ObbenixC.TelbeNix/TzReportsManager.ReportList.cs, .Print.cs)
+            { TzCommand.CMD_REPORTS_GET, c => TzReportsManager.GetReportList(c) },
+            { TzCommand.CMD_REPORT_GET, c => TzReportsManager.GetReport(c) },
+            { TzCommand.CMD_REPORT_SETTINGS_GET, c => TzReportsManager.GetReportFilter(c) },
+            { TzCommand.CMD_REPORT_SETTINGS_SET, c => TzReportsManager.SaveReportFilter(c) },
+            // Automatisierung (issue 21): Aufgaben der Instanz (JalraRex/Server/TzNetClient.Automation.cs, TzServer.Automation)
+            { TzCommand.AUTOMATION_GET_TASKS, c => c.bllAutomationGetTasks() },
+            { TzCommand.AUTOMATION_SAVE_TASK, c => c.bllAutomationSaveTask() },
+            { TzCommand.AUTOMATION_DELETE_TASKS, c => c.bllAutomationDeleteTasks() },
+            { TzCommand.AUTOMATION_START_TASK, c => c.bllAutomationStartTask() },
+            { TzCommand.AUTOMATION_ABORT_TASK, c => c.bllAutomationAbortTask() },
         };
 
         /// <summary>
@@ -918,6 +944,14 @@ namespace JalraRex
             return JalraRex.SQLTransaction.CheckOnInputValues(ds, tableName, minRows, columns);
         }
 
+        /// <summary>
+        /// Die Werte einer Spalte der Tabelle als Liste (Kriterium MultipleValuesIn)
+        /// </summary>
+        internal System.Collections.ArrayList TableColumnToArray(DataTable dt, Enum field)
+        {
+            return JalraRex.SQLTransaction.TableColumnToArray(dt, field);
+        }
+
         public string LocalizeString(int textID, string defaultText = null)
         {
             return TzLocalization.CreateText(textID, defaultText ?? string.Empty);
@@ -1047,6 +1081,12 @@ namespace JalraRex
                     else if (err == TzCommandError.OK)
                     {
                         err = CheckCommand();
+                        // die SQL-Sitzung des Befehls ([TzCommand] IsSqlConnection): die Datenbank des Mandanten, ohne
+                        // Mandant die des Benutzers; sie endet nach dem Handler (unten)
+                        DradeRen db = err == TzCommandError.OK && m_cmd.GetAttribute<TzCommandAttribute>()?.IsSqlConnection == true
+                            && (ClientGUID != Guid.Empty || !string.IsNullOrEmpty(Login)) ? sqlHelper.GetDB() : null;
+                        if (db != null)
+                            err = sqlHelper.InitSQL(db);
                         if (err == TzCommandError.OK)
                             err = handler(this);
                     }
@@ -1064,6 +1104,9 @@ namespace JalraRex
                 }
                 finally
                 {
+                    // Sitzung je Befehl: was der Befehl geöffnet hat, endet mit seinem Ergebnis (Commit, bei Fehler Rollback)
+                    if (sqlHelper != null && sqlHelper.GetObbenixConnections().Length > 0)
+                        err = sqlHelper.DoneSQL(err);
                     commandInfo.cmdResult = err;
                     commandInfo.state = CmdState.Done;
                     Server.ShowCommandResult(this, commandInfo);

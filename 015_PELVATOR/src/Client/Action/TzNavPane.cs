@@ -88,6 +88,13 @@ namespace PelvaTor
 		{
 			get { return yz == null ? null : yz.GridPane; }
 		}
+		/// <summary>Der Datenansichts-Manager der Seite unter dem Namen, den die Seiten der wiederkehrenden Buchungen
+		/// und Daueraufträge verwenden (derselbe wie yz).</summary>
+		protected TzDataViewManager dataViewManager
+		{
+			get { return yz; }
+			set { yz = value; }
+		}
 		/// <summary>True: die Seite merkt sich ihre [TzConfigItem]-Eigenschaften (Auswahl) in der Konfiguration.</summary>
 		public virtual bool SaveConfigState
 		{
@@ -97,9 +104,10 @@ namespace PelvaTor
 		{
 			get { return actionEnum; }
 		}
-		public TzHelpTopic HelpTopic
+		public override TzHelpTopic HelpTopic
 		{
 			get { return helpID; }
+			set { helpID = value; }
 		}
 		/// <summary>Lizenzposition und Rechtebereich der Seite (TzAccessManager).</summary>
 		public Enum[] ItemEnums
@@ -107,7 +115,7 @@ namespace PelvaTor
 			get { return new Enum[] { licenseItemType, accessArea }; }
 		}
 		/// <summary>True, wenn der Benutzer die Seite sehen darf.</summary>
-		public bool Accessed
+		public override bool Accessed
 		{
 			get { return TzAccessManager.Accessed(this); }
 		}

@@ -108,7 +108,8 @@ namespace IxtaVik
 
         #region Aliasnamen (009_JalraRex)
         // Namen, unter denen 009_JalraRex die Spalten anspricht
-        FiscalYear = fiscalYearFID,
+        // TzReportBase.GetFilter liest mit FiscalYear den gespeicherten Filter des Geschäftsjahres (filterBody)
+        FiscalYear = filterBody,
         FiscalYearID = fiscalYearFID,
         FilterBody = filterBody,
         FiscalYearFID = fiscalYearFID,
@@ -121,6 +122,10 @@ namespace IxtaVik
         REPORT_ID = reportType,
         RF_FILTER_BODY = filterBody,
         iReportCode = reportType,
+        // TzReportsManager.GetVatReportXml: die gespeicherten MWST-Abrechnungen über den Berichtstyp (59) der Filter
+        ClientFID = reportType,
+        // TzReportBase.GetFilter: ohne Filter des Jahres der jüngste Filter eines früheren Jahres (nach dem Beginn seines Geschäftsjahres)
+        ModDate = fiscalYearDateFrom,
         #endregion
     }
 }

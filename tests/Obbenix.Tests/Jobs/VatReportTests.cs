@@ -257,6 +257,13 @@ namespace Obbenix.Tests.Jobs
 				using (TzQuery answer = Ask(books.Client, TzCommand.CMD_REPORT_EXPORT_FILE,
 					ReportQuery(Guid.NewGuid(), LlExportTarget.Xml, new DateTime(2025, 1, 1), new DateTime(2025, 3, 31))))
 					Assert.Equal(TzCommandError.ReportNotFound, answer.Result);
+				// PDF zeichnet der List & Label-Stand-in nicht: der Druck meldet es
+				using (TzQuery answer = Ask(books.Client, TzCommand.CMD_REPORT_EXPORT_FILE,
+					ReportQuery(books.OfficialReport, LlExportTarget.Pdf, new DateTime(2025, 1, 1), new DateTime(2025, 3, 31))))
+				{
+					Assert.Equal(TzCommandError.InternalError, answer.Result);
+					Assert.Contains("Report was not generated", ErrorText(answer));
+				}
 			}
 		}
 
@@ -303,6 +310,47 @@ namespace Obbenix.Tests.Jobs
 					File.Delete(file);
 					DataRow groups = printed.Tables["_Report_VatGroup"].Rows[0];
 					// im zweiten Quartal nur der Beleg vom 1. April
+					Assert.Equal(900m, (decimal)groups["net_g_302"]);
+					Assert.Equal(72.9m, (decimal)groups["g_302"]);
+					Assert.Equal(0m, (decimal)groups["g_400"]);
+				}
+			}
+		}
+
+		[Fact]
+		public void SavedDeclarationOfTheFirstQuarterStartsTheNextXmlAndIsDeductedFromTheHalfYear()
+		{
+			using (Books books = CreateBooks("Mwst Gespeichert AG", "MG"))
+			{
+				// die Abrechnung des ersten Quartals gespeichert (benannter Filter): ihre Ziffern werden mit ihr gespeichert
+				DataSet ds = ReportQuery(books.Declaration, LlExportTarget.Xml, new DateTime(2025, 1, 1), new DateTime(2025, 3, 31));
+				ds.Tables["ReportFilter"].Columns.Add("filterName", typeof(string));
+				ds.Tables["ReportFilter"].Columns.Add("filterID", typeof(int));
+				ds.Tables["ReportFilter"].Rows[0]["filterName"] = "Q1 2025";
+				ds.Tables["ReportFilter"].Rows[0]["filterID"] = -1;
+				using (TzQuery answer = Ask(books.Client, TzCommand.CMD_REPORT_SETTINGS_SET, ds))
+					Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
+
+				// das XML des Halbjahres beginnt nach der gespeicherten Abrechnung
+				using (TzQuery answer = Ask(books.Client, TzCommand.CMD_REPORT_GET_VAT_REPORT_XML,
+					ReportQuery(books.Declaration, LlExportTarget.Xml, new DateTime(2025, 1, 1), new DateTime(2025, 6, 30))))
+				{
+					Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
+					XDocument doc = XDocument.Parse((string)answer.DS.Tables["ReportXml"].Rows[0]["xml"]);
+					Assert.Equal("2025-04-01", doc.Descendants().First(e => e.Name.LocalName == "reportingPeriodFrom").Value);
+				}
+
+				// die offizielle Abrechnung des Halbjahres ohne das gespeicherte Quartal: nur der Beleg vom 1. April bleibt
+				ds = ReportQuery(books.OfficialReport, LlExportTarget.Xml, new DateTime(2025, 1, 1), new DateTime(2025, 6, 30));
+				ds.Tables["ReportFilter"].Rows[0]["deductPreviousReports"] = true;
+				using (TzQuery answer = Ask(books.Client, TzCommand.CMD_REPORT_EXPORT_FILE, ds))
+				{
+					Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
+					string file = books.Client.sendQuery.Attachments["report"].filePath;
+					var printed = new DataSet();
+					printed.ReadXml(file);
+					File.Delete(file);
+					DataRow groups = printed.Tables["_Report_VatGroup"].Rows[0];
 					Assert.Equal(900m, (decimal)groups["net_g_302"]);
 					Assert.Equal(72.9m, (decimal)groups["g_302"]);
 					Assert.Equal(0m, (decimal)groups["g_400"]);

@@ -71,11 +71,13 @@ namespace JalraRex
 
         #region Daten
 
-        internal override TzCommandError GetDataMember(TzNetClient TZ_CI)
+        /// <summary>
+        /// Abrechnungsart (Saldosteuersatz, vereinnahmt) und Leitwährung des Mandanten
+        /// </summary>
+        protected static TzCommandError GetClientVatSettings(TzNetClient TZ_CI, TzDBManager db, out bool vatSimplefied, out bool vatPaymentBased, out int keyCurrencyID)
         {
-            TzDBManager db = new TzDBManager(TZ_CI, false);
-
-            // Abrechnungsart und Leitwährung des Mandanten
+            vatSimplefied = vatPaymentBased = false;
+            keyCurrencyID = -1;
             TzDataTable data = null;
             db.Table = TzTable.Client;
             db.SelFlt = db.SelFlt.Empty | TzClientFilter.vatSimplefied | TzClientFilter.vatPaymentBased;
@@ -84,9 +86,18 @@ namespace JalraRex
             TzCommandError Error = db.dbSelect(out data);
             if (Error != TzCommandError.cmdError_None) return Error;
             if (data.Rows.Count == 0) return TzCommandError.ClientNotFound;
-            bool vatSimplefied = data.Rows[0][TzClientFilter.vatSimplefied].BooleanValue;
-            bool vatPaymentBased = data.Rows[0][TzClientFilter.vatPaymentBased].BooleanValue;
-            int keyCurrencyID = data.Rows[0][TzClientFrnFilter.defCurrencyFID].IntValue;
+            vatSimplefied = data.Rows[0][TzClientFilter.vatSimplefied].BooleanValue;
+            vatPaymentBased = data.Rows[0][TzClientFilter.vatPaymentBased].BooleanValue;
+            keyCurrencyID = data.Rows[0][TzClientFrnFilter.defCurrencyFID].IntValue;
+            return TzCommandError.cmdError_None;
+        }
+
+        internal override TzCommandError GetDataMember(TzNetClient TZ_CI)
+        {
+            TzDBManager db = new TzDBManager(TZ_CI, false);
+
+            TzCommandError Error = GetClientVatSettings(TZ_CI, db, out bool vatSimplefied, out bool vatPaymentBased, out int keyCurrencyID);
+            if (Error != TzCommandError.cmdError_None) return Error;
 
             // die MWST-Codes des Mandanten
             TzDataTable dataVats = null;
@@ -131,6 +142,23 @@ namespace JalraRex
             if (!string.IsNullOrEmpty(report.ErrorMessage))
                 TzServer.LogMessage("TzVATOfficialReport", report.ErrorMessage);
 
+            DataRow row = CreateVatGroupTable(dateFrom, dateUntil, vatSimplefied, vatPaymentBased, currency.Code, report.ErrorMessage);
+            foreach (VatGroupAmount groupAmount in report.GroupAmounts.OrderBy(g => g.VatGroup.Code))
+            {
+                Amount amount = groupAmount.Amount;
+                AddGroup(row, groupAmount.VatGroup.Code, amount.VatAmount, amount.NetAmount,
+                    groupAmount.VatGroup.Rate != null ? groupAmount.VatGroup.Rate.Value : amount.Rate.Value);
+            }
+            m_dataMember.Rows.Add(row);
+
+            return TzCommandError.cmdError_None;
+        }
+
+        /// <summary>
+        /// Tabelle VatGroup mit ihrer Zeile (noch nicht eingefügt): Periode, Abrechnungsart, Währung
+        /// </summary>
+        protected DataRow CreateVatGroupTable(DateTime dateFrom, DateTime dateUntil, bool vatSimplefied, bool vatPaymentBased, string currencyCode, string warning)
+        {
             m_dataMember = new DataTable(VatGroupTableName);
             m_dataMember.Columns.Add("date", typeof(DateTime));
             m_dataMember.Columns.Add("dateFrom", typeof(DateTime));
@@ -145,24 +173,25 @@ namespace JalraRex
             row["dateUntil"] = dateUntil;
             row["vatSimplefied"] = vatSimplefied;
             row["vatPaymentBased"] = vatPaymentBased;
-            row["currencyCode"] = currency.Code;
-            row["warning"] = (object)report.ErrorMessage ?? DBNull.Value;
-            foreach (VatGroupAmount groupAmount in report.GroupAmounts.OrderBy(g => g.VatGroup.Code))
-            {
-                string column = "g_" + groupAmount.VatGroup.Code;
-                if (m_dataMember.Columns.Contains(column))
-                    continue;
-                m_dataMember.Columns.Add(column, typeof(decimal));
-                m_dataMember.Columns.Add("net_" + column, typeof(decimal));
-                m_dataMember.Columns.Add("rate_" + column, typeof(decimal));
-                Amount amount = groupAmount.Amount;
-                row[column] = amount.VatAmount;
-                row["net_" + column] = amount.NetAmount;
-                row["rate_" + column] = groupAmount.VatGroup.Rate != null ? groupAmount.VatGroup.Rate.Value : amount.Rate.Value;
-            }
-            m_dataMember.Rows.Add(row);
+            row["currencyCode"] = currencyCode ?? string.Empty;
+            row["warning"] = (object)warning ?? DBNull.Value;
+            return row;
+        }
 
-            return TzCommandError.cmdError_None;
+        /// <summary>
+        /// Ziffer einer MWST-Gruppe: Steuer g_Ziffer, Umsatz net_g_Ziffer, Satz rate_g_Ziffer
+        /// </summary>
+        protected static void AddGroup(DataRow row, string code, decimal vatAmount, decimal netAmount, decimal rate)
+        {
+            string column = "g_" + code;
+            if (row.Table.Columns.Contains(column))
+                return;
+            row.Table.Columns.Add(column, typeof(decimal));
+            row.Table.Columns.Add("net_" + column, typeof(decimal));
+            row.Table.Columns.Add("rate_" + column, typeof(decimal));
+            row[column] = vatAmount;
+            row["net_" + column] = netAmount;
+            row["rate_" + column] = rate;
         }
 
         static bool Flag(DataRow filter, string column) =>
@@ -172,11 +201,70 @@ namespace JalraRex
     }
 
     /// <summary>
-    /// Die eidgenössische MWST-Abrechnung (GL_VAT_OFFICIAL_SAVED, Declaration): die Ziffern wie die offizielle Abrechnung;
-    /// TzReportsManager.GetVatReportXml macht aus ihnen das XML der Periode.
+    /// Die gespeicherte MWST-Abrechnung (GL_VAT_OFFICIAL_SAVED, Declaration): beim Speichern ihres Filters werden die Ziffern
+    /// der Periode mit ihm gespeichert (je Gruppe Ziffer, net_Ziffer, rate_Ziffer und die Währung currencyCode, wie
+    /// VatOffcialSavedReportSource sie für den Abzug früherer Abrechnungen liest); ein Filter mit gespeicherten Ziffern gibt
+    /// sie wieder, sonst rechnet sie wie die offizielle Abrechnung. TzReportsManager.GetVatReportXml macht aus ihnen das XML.
     /// </summary>
     internal class TzVATOfficialSavedReport : TzVATOfficialReport
     {
+        const string NetPrefix = "net_";
+        const string RatePrefix = "rate_";
+
         internal override TzReportType Type => TzReportType.GL_VAT_OFFICIAL_SAVED;
+
+        internal override TzCommandError SaveReportFilter(TzNetClient TZ_CI)
+        {
+            if (SavedCodes().Length == 0)
+            {
+                TzCommandError Error = base.GetDataMember(TZ_CI);
+                if (Error != TzCommandError.cmdError_None) return Error;
+
+                DataRow groups = m_dataMember.Rows[0];
+                DataRow filter = FilterRow;
+                foreach (DataColumn column in m_dataMember.Columns.Cast<DataColumn>().Where(c => c.ColumnName.StartsWith("g_")).ToArray())
+                {
+                    string code = column.ColumnName.Substring(2);
+                    SetFilterValue(filter, code, groups[column]);
+                    SetFilterValue(filter, NetPrefix + code, groups[NetPrefix + column.ColumnName]);
+                    SetFilterValue(filter, RatePrefix + code, groups[RatePrefix + column.ColumnName]);
+                }
+                if (!ReportFilter.Columns.Contains("currencyCode"))
+                    ReportFilter.Columns.Add("currencyCode", typeof(string));
+                filter["currencyCode"] = groups["currencyCode"];
+            }
+            return base.SaveReportFilter(TZ_CI);
+        }
+
+        internal override TzCommandError GetDataMember(TzNetClient TZ_CI)
+        {
+            string[] codes = SavedCodes();
+            if (codes.Length == 0)
+                return base.GetDataMember(TZ_CI);
+
+            // die gespeicherten Ziffern
+            TzCommandError Error = GetClientVatSettings(TZ_CI, new TzDBManager(TZ_CI, false), out bool vatSimplefied, out bool vatPaymentBased, out int keyCurrencyID);
+            if (Error != TzCommandError.cmdError_None) return Error;
+            DataRow filter = FilterRow;
+            DataRow row = CreateVatGroupTable((DateTime)filter["dateFrom"], (DateTime)filter["dateUntil"], vatSimplefied, vatPaymentBased,
+                filter.Table.Columns.Contains("currencyCode") ? filter["currencyCode"] as string : null, null);
+            foreach (string code in codes.OrderBy(c => c))
+                AddGroup(row, code, Decimal(filter, code), Decimal(filter, NetPrefix + code), Decimal(filter, RatePrefix + code));
+            m_dataMember.Rows.Add(row);
+            return TzCommandError.cmdError_None;
+        }
+
+        string[] SavedCodes() =>
+            ReportFilter.Columns.Cast<DataColumn>().Where(c => c.ColumnName.StartsWith(NetPrefix)).Select(c => c.ColumnName.Substring(NetPrefix.Length)).ToArray();
+
+        static void SetFilterValue(DataRow filter, string column, object value)
+        {
+            if (!filter.Table.Columns.Contains(column))
+                filter.Table.Columns.Add(column, typeof(decimal));
+            filter[column] = value;
+        }
+
+        static decimal Decimal(DataRow filter, string column) =>
+            filter.Table.Columns.Contains(column) && !filter.IsNull(column) ? Convert.ToDecimal(filter[column]) : decimal.Zero;
     }
 }

@@ -76,5 +76,11 @@ namespace IxtaVik
         StandardReceivables = RECEIVABLES,
         StandardPayables = PAYABLES,
         Budget = BUDGET,
+        // Name, unter dem der Client (015 TzDataViewToolBar) die übrigen Berichte prüft
+        Other = OTHER,
+        Others = OTHER,
+        // die Seite des Berichtssystems (alle Gruppen, TzReportNavPane im vollen Modus)
+        System = ALL,
+        Total = ALL,
     }
 }

@@ -94,6 +94,8 @@ namespace Obbenix.Tests.Jobs
 			using (TzQuery answer = Ask(books.Client, TzCommand.CMD_GLOBAL_CLIENT_SET, ds))
 				Assert.Equal(TzCommandError.OK, answer.Result);
 
+			// die Daten schreibt der Test in einer eigenen Sitzung des Mandanten; ihr Ende bestätigt sie für die Befehle
+			CommandSession.Open(books.Client);
 			TzNetClient c = books.Client;
 			int cl = books.ClientID;
 			books.FiscalYear = Convert.ToInt32(Scalar(c, $"SELECT [fiscalYearID] FROM [FiscalYear] WHERE [clientFID] = {cl}"));
@@ -126,6 +128,7 @@ namespace Obbenix.Tests.Jobs
 			Post(c, books, 3, new DateTime(2025, 3, 20), books.Material, books.Input, 200m, 16.2m, true);
 			// nach dem Quartal: zählt nicht
 			Post(c, books, 4, new DateTime(2025, 4, 1), books.Revenue, books.Sales, 900m, 72.9m, false);
+			CommandSession.Done(books.Client);
 			return books;
 		}
 
@@ -354,6 +357,47 @@ namespace Obbenix.Tests.Jobs
 					Assert.Equal(900m, (decimal)groups["net_g_302"]);
 					Assert.Equal(72.9m, (decimal)groups["g_302"]);
 					Assert.Equal(0m, (decimal)groups["g_400"]);
+				}
+			}
+		}
+
+		[Fact]
+		public void CollectionPrintsItsReportsIntoOneFileEachUnderItsNumber()
+		{
+			using (Books books = CreateBooks("Mwst Sammlung AG", "MS"))
+			{
+				// eine Berichtssammlung mit beiden Abrechnungen, je mit dem Vorgabefilter (das Geschäftsjahr)
+				TzNetClient c = books.Client;
+				CommandSession.Open(c);
+				int collection = Insert(c, $"INSERT INTO [ReportCollection] ([clientFID], [reportLanguageFID], [name]) VALUES ({books.ClientID}, {c.RepLanguageID}, 'MWST')");
+				int order = 0;
+				foreach (Guid report in new[] { books.OfficialReport, books.Declaration })
+					Scalar(c, "INSERT INTO [ReportCollectionItem] ([reportCollectionFID], [reportFID], [reportFilterFID], [reportOrder]) VALUES (@c, @r, -1, @o)",
+						new SqlParameter("@c", collection), new SqlParameter("@r", report), new SqlParameter("@o", ++order));
+				CommandSession.Done(c);
+
+				var ds = new DataSet("DS");
+				DataTable dtCollection = ds.Tables.Add("ReportCollection");
+				dtCollection.Columns.Add("reportCollectionID", typeof(int));
+				dtCollection.Rows.Add(collection);
+				DataTable settings = ds.Tables.Add("ReportSettings");
+				settings.Columns.Add("exportTarget", typeof(int));
+				settings.Rows.Add((int)LlExportTarget.Xml);
+				using (TzQuery answer = Ask(c, TzCommand.CMD_REPORT_EXPORT_FILE, ds))
+				{
+					Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
+					string file = c.sendQuery.Attachments["report"].filePath;
+					var printed = new DataSet();
+					printed.ReadXml(file);
+					File.Delete(file);
+					// das ganze Jahr: alle vier Belege (Umsatz 1000 + 500 + 900, Vorsteuer auf 200)
+					foreach (string table in new[] { "1_Report_VatGroup", "2_Report_VatGroup" })
+					{
+						DataRow groups = printed.Tables[table].Rows[0];
+						Assert.Equal(2400m, (decimal)groups["net_g_302"]);
+						Assert.Equal(194.4m, (decimal)groups["g_302"]);
+						Assert.Equal(-16.2m, (decimal)groups["g_400"]);
+					}
 				}
 			}
 		}

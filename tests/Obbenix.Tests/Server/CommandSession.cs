@@ -17,5 +17,13 @@ namespace Obbenix.Tests.Server
 			var helper = (TzSQLHelper)typeof(TzNetClient).GetField("sqlHelper", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(client);
 			Assert.Equal(TzCommandError.OK, helper.InitSQL(helper.GetDB(), withLock: false));
 		}
+
+		/// <summary>Beendet die Sitzung wie Execute nach einem Handler ohne Fehler: die Transaktion wird bestätigt, die
+		/// folgenden Befehle sehen, was sie geschrieben hat</summary>
+		public static void Done(TzNetClient client)
+		{
+			var helper = (TzSQLHelper)typeof(TzNetClient).GetField("sqlHelper", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(client);
+			Assert.Equal(TzCommandError.OK, helper.DoneSQL(TzCommandError.OK));
+		}
 	}
 }

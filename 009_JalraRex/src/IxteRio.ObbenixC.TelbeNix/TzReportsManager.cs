@@ -2138,52 +2138,6 @@ namespace JalraRex
             return IxtaVik.TzCommandError.OK;
         }
 
-        internal static IxtaVik.TzCommandError GetReportCollections(TzNetClient TZ_CI)
-        {
-            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
-            System.Data.DataTable dtCollections = null;
-
-            //get current language
-            int repLanguageFID = TZ_CI.RepLanguageID;
-            if (CheckOnOptionalInputValues(TZ_CI.ds_in, "Report", 1, new object[] {
-                                                                       "repLanguageFID", typeof(int)
-                                                                      }) == IxtaVik.TzCommandError.OK)
-            {
-                repLanguageFID = (int)TZ_CI.ds_in.Tables["Report"].Rows[0]["repLanguageFID"];
-            }
-
-            int clientFID = TZ_CI.ClientID;
-            if (CheckOnOptionalInputValues(TZ_CI.ds_in, "Report", 1, new object[] {
-                                                                       "clientName", typeof(string),-1
-                                                                      }) == IxtaVik.TzCommandError.OK)
-            {
-                System.Guid clientGuid;
-                er = TZ_CI.GetClientID((string)TZ_CI.ds_in.Tables["Report"].Rows[0]["clientName"], out clientGuid);
-                if (er != IxtaVik.TzCommandError.OK)
-                    return er;
-
-                er = TZ_CI.SetClient(clientGuid, null, false);
-                if (er != IxtaVik.TzCommandError.OK)
-                    return er;
-
-                clientFID = TZ_CI.sqlHelper.ClientCache.FindClient(clientGuid).ID;
-            }
-
-            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
-
-            dbm.Table = IxtaVik.TzTable.ReportCollection;
-            dbm.SelFlt = dbm.SelFlt.All;
-            dbm.Criteria.Add(IxtaVik.TzReportCollectionFilter.RepLanguageCodeFID, IxtaVik.TzSQLOperator.EQ, repLanguageFID, true);
-            dbm.Criteria.Add(IxtaVik.TzReportCollectionFilter.ClientFID, IxtaVik.TzSQLOperator.EQ, clientFID, true);
-
-            er = dbm.dbSelect(out dtCollections);
-            if (er != IxtaVik.TzCommandError.OK)
-                return er;
-
-            TZ_CI.AddOutTable(dtCollections);
-            return IxtaVik.TzCommandError.OK;
-        }
-
         internal static IxtaVik.TzCommandError GetReportCollection(TzNetClient TZ_CI)
         {
             IxtaVik.TzCommandError er = CheckOnInputValues(TZ_CI.ds_in, "ReportCollection", 1, new object[] {

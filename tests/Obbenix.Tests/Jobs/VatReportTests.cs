@@ -362,7 +362,7 @@ namespace Obbenix.Tests.Jobs
 		}
 
 		[Fact]
-		public void CollectionPrintsItsReportsIntoOneFileEachUnderItsNumber()
+		public void CollectionIsListedAndPrintsItsReportsIntoOneFileEachUnderItsNumber()
 		{
 			using (Books books = CreateBooks("Mwst Sammlung AG", "MS"))
 			{
@@ -375,6 +375,21 @@ namespace Obbenix.Tests.Jobs
 					Scalar(c, "INSERT INTO [ReportCollectionItem] ([reportCollectionFID], [reportFID], [reportFilterFID], [reportOrder]) VALUES (@c, @r, -1, @o)",
 						new SqlParameter("@c", collection), new SqlParameter("@r", report), new SqlParameter("@o", ++order));
 				CommandSession.Done(c);
+
+				// die Sammlungen des Mandanten wie 024 TzClientManager.LoadReportJobs; ein unbekannter Mandantenname wird abgewiesen
+				using (TzQuery answer = Ask(c, TzCommand.CMD_REPORT_COLLECTIONS_GET, null))
+				{
+					Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
+					DataRow row = answer.DS.Tables["ReportCollection"].Rows.Cast<DataRow>().Single();
+					Assert.Equal(collection, (int)row["reportCollectionID"]);
+					Assert.Equal("MWST", ((string)row["name"]).Trim());
+				}
+				var other = new DataSet("DS");
+				DataTable byName = other.Tables.Add("Report");
+				byName.Columns.Add("clientName", typeof(string));
+				byName.Rows.Add("Niemand AG");
+				using (TzQuery answer = Ask(c, TzCommand.CMD_REPORT_COLLECTIONS_GET, other))
+					Assert.Equal(TzCommandError.TZ_CLIENT_NOT_FOUND, answer.Result);
 
 				var ds = new DataSet("DS");
 				DataTable dtCollection = ds.Tables.Add("ReportCollection");

@@ -142,6 +142,7 @@ namespace JalraRex
             { TzCommand.CMD_REPORT_GET, c => TzReportsManager.GetReport(c) },
             { TzCommand.CMD_REPORT_SETTINGS_GET, c => TzReportsManager.GetReportFilter(c) },
             { TzCommand.CMD_REPORT_SETTINGS_SET, c => TzReportsManager.SaveReportFilter(c) },
+            { TzCommand.CMD_REPORT_COLLECTIONS_GET, c => TzReportsManager.GetReportCollections(c) },
             // Automatisierung (issue 21): Aufgaben der Instanz (JalraRex/Server/TzNetClient.Automation.cs, TzServer.Automation)
             { TzCommand.AUTOMATION_GET_TASKS, c => c.bllAutomationGetTasks() },
             { TzCommand.AUTOMATION_SAVE_TASK, c => c.bllAutomationSaveTask() },

@@ -93,8 +93,6 @@ namespace Obbenix.Tests.Jobs
 			current.Rows.Add(clientGuid);
 			using (TzQuery answer = Ask(books.Client, TzCommand.CMD_GLOBAL_CLIENT_SET, ds))
 				Assert.Equal(TzCommandError.OK, answer.Result);
-			// die Arbeit unten läuft ausserhalb eines Befehls: sie braucht die Sitzung des Mandanten
-			CommandSession.Open(books.Client);
 
 			// die Daten schreibt der Test in einer eigenen Sitzung des Mandanten; ihr Ende bestätigt sie für die Befehle
 			CommandSession.Open(books.Client);

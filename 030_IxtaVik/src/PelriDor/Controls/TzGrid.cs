@@ -571,6 +571,32 @@ namespace PelriDor
 		{
 			ActivateCell(row, columns[columnName]);
 		}
+		/// <summary>Aktiviert eine Zelle; edit öffnet ihren Editor. Eine Zelle der Suchzeile wird immer zur Eingabe
+		/// geöffnet (Suche nach der Spalte, z.B. F3 der Mandantenauswahl).</summary>
+		public void ActivateCell(TzCell cell, bool edit)
+		{
+			if (cell == null || cell.ParentRow == null)
+				return;
+			TzRow row = cell.ParentRow;
+			TzColumn column = null;
+			foreach (TzColumn c in columns)
+				if (row[c] == cell)
+				{
+					column = c;
+					break;
+				}
+			if (column == null)
+				return;
+			if (row == rowSearch || row == rowNew)
+			{
+				activeColumn = column;
+				BeginEdit(row, column);
+				return;
+			}
+			ActivateCell(row, column);
+			if (edit)
+				BeginEdit(row, column);
+		}
 		private void SetSelection(TzRow row, bool add)
 		{
 			if (!add)

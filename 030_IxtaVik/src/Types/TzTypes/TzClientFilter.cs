@@ -208,5 +208,18 @@ namespace IxtaVik {
         // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         OriginalGuid = GUID,
         #endregion
+        // Namen, unter denen die Mandantenauswahl des Clients (015 TzFormClientSelection) die Spalten liest
+        Telephone = telephone,
+        Person = person,
+        Remarks = remarks,
+        VatNumber = vatNumber,
+        VatSimplefied = vatSimplefied,
+        BackupTimestamp = backupTS,
+        LastTimestamp = lastTimestamp,
+        IsTemplate = isTemplate,
+        ModifyDate = modifyDate,
+        CreationDate = creationDate,
+        XMLBackupState = xmlBackupState,
+        BuildNumber = buildNumber,
     }
 }

@@ -184,6 +184,11 @@ namespace IxtaVik {
         // GetUserClients: Mandant mit DMS-Art, Scan (TordaVo) oder E-Rechnung nutzt das DMS
         isError = isDMSUsed,
         #endregion
+        // Namen, unter denen die Mandantenauswahl des Clients (015 TzFormClientSelection) die Spalten liest
+        CountryCode = countryCode,
+        LanguageCode = languageCode,
+        CurrencyCode = currencyCode,
+        UserName = userName,
     }
         #endregion
 }

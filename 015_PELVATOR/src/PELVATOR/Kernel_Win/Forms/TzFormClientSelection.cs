@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using PelriDor;
 using PelvaTor;
 
 namespace PelvaTor

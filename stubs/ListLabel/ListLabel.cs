@@ -65,6 +65,23 @@ namespace combit.Reporting
 		Card,
 	}
 
+	// Teil der Versionsnummer des Renderers (LlCore.LlGetVersion)
+	public enum LlVersion
+	{
+		Major,
+		Minor,
+	}
+
+	// Kern des Renderers: seine Version (das Info-Fenster des PelvaTor zeigt sie); hier die der Ersatz-Implementierung,
+	// die für List & Label 28 steht
+	public static class LlCore
+	{
+		public static int LlGetVersion(LlVersion part)
+		{
+			return part == LlVersion.Major ? 28 : 0;
+		}
+	}
+
 	public class ListLabelException : Exception
 	{
 		public ListLabelException(string message) : base(message) { }

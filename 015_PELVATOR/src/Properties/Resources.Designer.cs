@@ -196,6 +196,11 @@ namespace PelvaTor.Properties
 			get { return (System.Drawing.Bitmap)ResourceManager.GetObject("ObbenixLogo", resourceCulture); }
 		}
 
+		internal static System.Drawing.Bitmap ObbenixLogoAbout
+		{
+			get { return (System.Drawing.Bitmap)ResourceManager.GetObject("ObbenixLogoAbout", resourceCulture); }
+		}
+
 		internal static System.Drawing.Icon offline
 		{
 			get { return (System.Drawing.Icon)ResourceManager.GetObject("offline", resourceCulture); }

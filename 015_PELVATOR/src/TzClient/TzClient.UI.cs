@@ -60,6 +60,7 @@ namespace PelvaTor
 		private TzLocalConfig localConfig = new TzLocalConfig();
 		private TzUserClientConfig userClientCfg = new TzUserClientConfig();
 		private TzDataViewToolBar dataViewToolBar;
+		private TzFormAbout aboutForm;
 
 		#endregion
 		#region Properties
@@ -89,6 +90,16 @@ namespace PelvaTor
 		public TzUserClientConfig UserClientCfg
 		{
 			get { return userClientCfg; }
+		}
+		/// <summary>Das Info-Fenster (eines je Client; das Hauptfenster zeigt es oder holt es nach vorn).</summary>
+		public TzFormAbout AboutForm
+		{
+			get
+			{
+				if (aboutForm == null || aboutForm.IsDisposed)
+					aboutForm = new TzFormAbout();
+				return aboutForm;
+			}
 		}
 		/// <summary>Die Werkzeugleiste der Datenansichten (eine für alle Seiten; die Seite mit der Liste belegt sie).</summary>
 		public TzDataViewToolBar DataViewToolBar
@@ -185,6 +196,11 @@ namespace PelvaTor
 			{
 				dataViewToolBar.Dispose();
 				dataViewToolBar = null;
+			}
+			if (aboutForm != null)
+			{
+				aboutForm.Dispose();
+				aboutForm = null;
 			}
 		}
 

@@ -142,10 +142,27 @@ namespace JalraRex
             return list ?? new List<string>();
         }
 
+        /// <summary>
+        /// Prüft die gewählte Datenbank: OK, wenn es sie auf dem SQL Server gibt (wie der Agent und TzFormCreateDB es
+        /// erwarten). TzSQLManager.ExistDB meldet eine bestehende Datenbank mit einer Meldung (DBEXISTERROR), eine
+        /// fehlende mit null.
+        /// </summary>
         public TzCommandError CheckDB(DradeRen db, out string msg)
         {
-            msg = WithSqlServer(db, sql => sql.ExistDB(db.Database));
-            return msg == null ? TzCommandError.OK : TzCommandError.SERVER_DB_NOT_EXIST;
+            bool exists = false;
+            msg = WithSqlServer(db, sql =>
+            {
+                exists = sql.ExistDB(db.Database) != null;
+                return null;
+            });
+            if (msg != null)
+                return TzCommandError.ceSQLError;
+            if (!exists)
+            {
+                msg = TzLocalization.GetEnumText(TzCommandError.SERVER_DB_NOT_EXIST);
+                return TzCommandError.SERVER_DB_NOT_EXIST;
+            }
+            return TzCommandError.OK;
         }
 
         public bool CreateDB(DradeRen db, out string msg)

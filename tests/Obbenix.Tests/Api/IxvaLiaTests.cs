@@ -207,7 +207,7 @@ namespace Obbenix.Tests.Api
         }
 
         /// <summary>Anmeldung am Token-Endpunkt; wiederholt, solange der Server nach einem Fehlversuch sperrt</summary>
-        static async Task<string> Login(HttpClient http)
+        internal static async Task<string> Login(HttpClient http)
         {
             string token = null;
             for (int i = 0; token == null && i < 50; i++)

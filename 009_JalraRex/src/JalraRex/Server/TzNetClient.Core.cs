@@ -54,6 +54,8 @@ namespace JalraRex
             // BizBus (issue 21): Parteien mit Rolle und Kartendaten
             { TzCommand.CMD_PARTY_GET_DETAIL, c => c.bllGetPartyDetail() },
             { TzCommand.CMD_PARTIES_GET, c => c.bllGetParties() },
+            // Client-APIs (issue 18): Kontenplan-Baum mit Salden für LoadCOATree (Server_Server/Core_Modules/CoaTreeViewManager.Tree.cs)
+            { TzCommand.CMD_COA_TREEVIEWS_GET_TREE, c => c.bllGetCOATree() },
             // Buchungen (JalraRex/OnAT.SaveTransaction.cs, Import über TzTransactionManager)
             { TzCommand.CMD_TRANSACTION_SAVE, c => OnAT.bllSaveTransaction(c) },
             // Datenansichten (AppCommon/BASE/TzDBDataViewManager.cs) und die Geschäftsjahre des Mandanten (TzNetClient.FYList.cs)

@@ -1,0 +1,93 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Threading.Tasks;
+using IxtaVik;
+using Newtonsoft.Json.Linq;
+using Obbenix.Tests.Server;
+using Obbenix.Tests.SqlServer;
+using Xunit;
+
+namespace Obbenix.Tests.Api
+{
+    /// <summary>
+    /// Kontenplan über die Client-APIs gegen einen im Test gestarteten TzServer: der Mandant der Fixture bekommt Kontenplan, Kontobereich,
+    /// einer Gruppe "Aktiven" mit zwei Konten und einem Konto ausserhalb, Saldozeilen im Geschäftsjahr. IxvaLia
+    /// antwortet mit den Konten (CMD_COA_ACCOUNTS_GET).
+    /// </summary>
+    [Collection(TzServerCollection.Name)]
+    public class ChartOfAccountsApiTests
+    {
+        const string ClientName = TzServerFixture.ClientName;
+        const string AreaName = "Bilanz";
+        readonly TzServerFixture fixture;
+        static readonly object setupLock = new object();
+        static int clientId, fiscalYearId;
+
+        public ChartOfAccountsApiTests(TzServerFixture fixture)
+        {
+            this.fixture = fixture;
+            lock (setupLock)
+            {
+                if (clientId == 0)
+                    CreateClientWithChart();
+            }
+        }
+
+        static int Insert(SqlConnection db, string sql) => Convert.ToInt32(SqlStandInFixture.Exec(db, sql + "; SELECT SCOPE_IDENTITY()"));
+
+        /// <summary>Knoten im Baum (Vorgänger parent, Gruppe group); bei einem Konto das Konto mit Saldozeile</summary>
+        static int Node(SqlConnection db, int coa, int area, TzTreeItemType type, string code, string name, int parent, int group,
+            TzAccountTypeEnum accType = TzAccountTypeEnum.Assets, decimal debit = 0, decimal credit = 0)
+        {
+            int node = Insert(db, $"INSERT INTO [COATreeView] ([coaFID], [accAreaFID], [type], [code], [name], [parentID], [groupID]) " +
+                $"VALUES ({coa}, {area}, {(int)type}, '{code}', '{name}', {(parent > 0 ? parent.ToString() : "NULL")}, {(group > 0 ? group.ToString() : "NULL")})");
+            if (type == TzTreeItemType.Account)
+            {
+                int account = Insert(db, $"INSERT INTO [Account] ([coaTreeViewFID], [accTypeFID], [startingBalance], [startingBalanceFC], [isInactiv]) VALUES ({node}, {(int)accType}, 0, 0, 0)");
+                SqlStandInFixture.Exec(db, $"INSERT INTO [Balance] ([fiscalYearFID], [accountFID], [amountDebit], [amountCredit], [resultCFDebitAmount], [resultCFCreditAmount], [amountDebitFC], [amountCreditFC], [numDebit], [numCredit]) " +
+                    $"VALUES ({fiscalYearId}, {account}, {debit}, {credit}, 0, 0, {debit}, {credit}, {(debit > 0 ? 1 : 0)}, {(credit > 0 ? 1 : 0)})");
+            }
+            return node;
+        }
+
+        void CreateClientWithChart()
+        {
+            using (SqlConnection db = fixture.OpenDatabase())
+            {
+                clientId = Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT [clientID] FROM [Client] WHERE [name] = '{ClientName}'"));
+                fiscalYearId = Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT [fiscalYearID] FROM [FiscalYear] WHERE [clientFID] = {clientId}"));
+                int coa = Insert(db, $"INSERT INTO [COA] ([clientFID], [name], [isMaster]) VALUES ({clientId}, 'KMU', 1)");
+                int area = Insert(db, $"INSERT INTO [AccountArea] ([clientFID], [name], [balanceOrNominal]) VALUES ({clientId}, '{AreaName}', 1)");
+                // der Vorgänger steht nach seinem Nachfolger in der Tabelle: die Reihenfolge kommt aus der Kette
+                int assets = Node(db, coa, area, TzTreeItemType.AccountGroup, "1", "Aktiven", 0, 0);
+                int debtors = Node(db, coa, area, TzTreeItemType.Account, "1100", "Debitoren", 0, assets, TzAccountTypeEnum.Assets, 300m, 0m);
+                int bank = Node(db, coa, area, TzTreeItemType.Account, "1020", "Bank", 0, assets, TzAccountTypeEnum.Assets, 800m, 100m);
+                SqlStandInFixture.Exec(db, $"UPDATE [COATreeView] SET [parentID] = {bank} WHERE [coaTreeViewID] = {debtors}");
+                Node(db, coa, area, TzTreeItemType.Account, "2000", "Kreditoren", assets, 0, TzAccountTypeEnum.Liabilities, 0m, 250m);
+            }
+        }
+
+        [Fact]
+        public async Task IxvaLia_AccountsOfTheClient_ComeFromTheServerWithTheirBalances()
+        {
+            using (var ixvalia = new IxvaLiaServer(fixture.Server.Port))
+            using (var http = new HttpClient { BaseAddress = ixvalia.Url })
+            {
+                http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await IxvaLiaLoginTests.Login(http));
+
+                var answer = await http.GetAsync($"api/v1/clients/{clientId}/fiscalYears/{fiscalYearId}/accounts");
+                string body = await answer.Content.ReadAsStringAsync();
+                Assert.True(answer.StatusCode == HttpStatusCode.OK, body);
+                var accounts = JArray.Parse(body).ToDictionary(a => (string)a["code"]);
+                Assert.Equal(new[] { "1020", "1100", "2000" }, accounts.Keys.OrderBy(k => k));
+                Assert.Equal(700m, (decimal)accounts["1020"]["balance"]);
+                Assert.Equal(250m, (decimal)accounts["2000"]["balance"]);
+            }
+        }
+    }
+}

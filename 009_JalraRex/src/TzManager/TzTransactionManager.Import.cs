@@ -107,7 +107,7 @@ namespace JalraRex
 
                 if (exists)
                 {
-                    err = RemoveOldPostings(oldID, dt_Old.Rows[0][TzTransactionFilter.docDate].DateValue);
+                    err = RemoveOldPostings(oldID, dt_Old.Rows[0][TzTransactionFilter.docDate].DateValue, IsPosted(dt_Old.Rows[0]));
                     if (err != TzCommandError.OK)
                         return err;
                 }
@@ -192,6 +192,8 @@ namespace JalraRex
             foreach (TzDataRow posting in postings)
             {
                 postingErrors.counter++;
+                if (posting[TzPostingFilter.postingTypeFID].IntValue == (int)TzPostingType.SubPosting)
+                    continue;
                 decimal amount = posting[TzPostingFilter.amount].DecimalValue + posting[TzPostingFilter.vatAmount].DecimalValue;
                 if (amount == 0m)
                     return AddError(postingErrors, new TzErrorItem(TzCommandError.AT_POSTING_INVALID_AMOUNT, posting));
@@ -235,12 +237,13 @@ namespace JalraRex
         }
 
         /// <summary>
-        /// Schreibt die Buchungen eines Belegs unter der neuen Beleg-ID und merkt ihre Beträge für die Salden vor
-        /// (Konto mit Betrag, MWST-Konto mit MWST-Betrag, auf derselben Seite).
+        /// Schreibt die Buchungen eines Belegs unter der neuen Beleg-ID und merkt bei einem bestätigten Beleg ihre Beträge
+        /// für die Salden vor (Konto mit Betrag, MWST-Konto mit MWST-Betrag, auf derselben Seite).
         /// </summary>
         private TzCommandError ImportPostings(TzDataRow row_Transaction, Guid newTransactionGuid, TzDataTable tbl_post)
         {
             TzCommandError err = TzCommandError.OK;
+            bool posted = IsPosted(row_Transaction);
             DateTime docDate = row_Transaction[TzTransactionFilter.docDate].DateValue;
             ArrayList fiscalYears = new ArrayList();
             CreateFiscalYearList(fiscalYears, docDate);
@@ -266,6 +269,8 @@ namespace JalraRex
                     return err;
                 tbl_post.Rows.Add(new TzDataRow(dbm.DataRow, false));
 
+                if (!posted || posting[TzPostingFilter.postingTypeFID].IntValue == (int)TzPostingType.SubPosting)
+                    continue;
                 bool isDebit = posting[TzPostingFilter.isDebit].BooleanValue;
                 AddBalanceRecord(fiscalYears, posting[TzPostingFilter.accountFID].IntValue,
                     posting[TzPostingFilter.amount].DecimalValue, dbm.DataRow[TzPostingFilter.fcAmount].DecimalValue, isDebit, true);
@@ -282,7 +287,7 @@ namespace JalraRex
         /// Entfernt die Buchungen eines bestehenden Belegs, bevor er neu geschrieben wird, und nimmt ihre Beträge
         /// aus den Salden zurück.
         /// </summary>
-        private TzCommandError RemoveOldPostings(Guid transactionID, DateTime oldDocDate)
+        private TzCommandError RemoveOldPostings(Guid transactionID, DateTime oldDocDate, bool wasPosted)
         {
             dbm.Table = TzTable.Posting;
             dbm.SelFlt = dbm.SelFlt.All;
@@ -296,6 +301,8 @@ namespace JalraRex
             CreateFiscalYearList(fiscalYears, oldDocDate);
             foreach (TzDataRow posting in dt_OldPostings.Rows)
             {
+                if (!wasPosted || posting[TzPostingFilter.postingTypeFID].IntValue == (int)TzPostingType.SubPosting)
+                    continue;
                 bool isDebit = posting[TzPostingFilter.isDebit].BooleanValue;
                 AddBalanceRecord(fiscalYears, posting[TzPostingFilter.accountFID].IntValue,
                     posting[TzPostingFilter.amount].DecimalValue, posting[TzPostingFilter.fcAmount].DecimalValue, isDebit, false);
@@ -356,6 +363,15 @@ namespace JalraRex
             }
             docNum++;
             return TzCommandError.OK;
+        }
+
+        /// <summary>
+        /// In die Salden gehen nur bestätigte, nicht gelöschte Belege (wie TzBalanceRecalculator sie nachrechnet);
+        /// Teilbuchungen (SubPosting) zählen dort nicht
+        /// </summary>
+        private static bool IsPosted(TzDataRow transaction)
+        {
+            return transaction[TzTransactionFilter.isConfirmed].BooleanValue && !transaction[TzTransactionFilter.isDeleted].BooleanValue;
         }
 
         // Geschäftsjahre und Konten, deren Saldozeilen der Import nachführt

@@ -331,6 +331,7 @@ namespace Obbenix.Tests.Server
             transaction[TzTransactionFilter.transactionTypeFID].Value = (int)TzTransactionType.Simple;
             transaction[TzTransactionFilter.docDate].Value = docDate;
             transaction[TzTransactionFilter.docNum].Value = -1;
+            transaction[TzTransactionFilter.isConfirmed].Value = true;
             ds.Tables.Add(transaction.ExportToDataTable());
             DataTable postingTable = null;
             foreach (var p in postings)
@@ -439,6 +440,17 @@ namespace Obbenix.Tests.Server
                     Assert.Equal(firstID, answer.DS.Tables["Transaction"].Rows[0]["transactionID"]);
                     Assert.Equal(1, (int)answer.DS.Tables["Transaction"].Rows[0]["docNum"]);
                     Assert.Equal(2, answer.DS.Tables["Posting"].Rows.Count);
+                }
+                Assert.Equal(-70m, BalanceOf(c, "1000"));
+                Assert.Equal(70m, BalanceOf(c, "1020"));
+
+                // ein nicht bestätigter Beleg wird gespeichert, geht aber nicht in die Salden
+                DataSet provisional = TransactionQuery(new DateTime(2026, 6, 30), (cashID, 1000m, true), (bankID, 1000m, false));
+                provisional.Tables["Transaction"].Rows[0]["isConfirmed"] = false;
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_SAVE, provisional))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    Assert.Equal(3, (int)answer.DS.Tables["Transaction"].Rows[0]["docNum"]);
                 }
                 Assert.Equal(-70m, BalanceOf(c, "1000"));
                 Assert.Equal(70m, BalanceOf(c, "1020"));

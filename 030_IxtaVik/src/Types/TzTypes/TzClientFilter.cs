@@ -221,5 +221,7 @@ namespace IxtaVik {
         CreationDate = creationDate,
         XMLBackupState = xmlBackupState,
         BuildNumber = buildNumber,
+        // Name, unter dem die Mandantenkonfiguration des Clients (015 TzClientConfig) den Namen des Mandanten liest
+        Designation = name,
     }
 }

@@ -189,6 +189,8 @@ namespace IxtaVik {
         LanguageCode = languageCode,
         CurrencyCode = currencyCode,
         UserName = userName,
+        // Name, unter dem der Client (015 TzFormAccountStartBalance) die Leitwährung des Mandanten liest
+        PersonalCurrency = defCurrencyFID,
     }
         #endregion
 }

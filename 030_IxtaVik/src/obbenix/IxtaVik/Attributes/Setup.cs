@@ -225,6 +225,8 @@ namespace IxtaVik
         // Konten 1000-1080 (flüssige Mittel) im Standard-TAF
         BSRelevance = isMoneyAcc,
         #endregion
+        // Name, unter dem die Geldseite des Clients (015 TzMoneyNavPane) ein inaktives Konto prüft
+        Inactive = isInactiv,
     }
     [TzSetupTable(TzTable.Account,true)]
     public enum TzAccountFrnFilter

@@ -565,12 +565,15 @@ namespace IxtaVik
         FinancialStatementReport = GL_FINANCIAL_STATEMENT,
         GenericRecord = COA_GENERIC,
         rptDocumentQRCode = GL_QRCODE,
-        // Namen, unter denen die Aufrufer (024 TzClientManager) die Werte verwenden
-        RST_UNKNOWN = NONE,
+        // Namen, unter denen die Aufrufer (024 TzClientManager) die Werte verwenden: LoadReports fragt mit RST_UNKNOWN und der
+        // Gruppe MANAGEMENT (ALL) nach allen Berichten; mit NONE gäbe TzReportsManager.GetReportList keinen zurück
+        RST_UNKNOWN = ALL,
         // Endmarke der Berichtstypen wie ALL, kein Bericht (TzReportHelper.GetNotAllowedTypes)
         Last = ALL,
         // Dokumentation eines benutzerdefinierten Berichts (Berichte des Mandanten, TzReportsManager)
         AdditionalStatement = 96,
+        // Name, unter dem TzReportsManager (CreateReportInstance) diese Dokumentation anfragt
+        UserDefinedReportDocumentation = AdditionalStatement,
         // Vorkalkulation (ADM); der Server sperrt diese Typen immer (TzReportHelper.GetNotAllowedTypes)
         PreCalculation_ADM = 97,
         PreCalculation_ADM_Zone = 98,

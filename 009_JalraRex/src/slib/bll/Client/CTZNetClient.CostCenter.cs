@@ -113,6 +113,125 @@ namespace JalraRex
 
 
         /// <summary>
+        /// Kostenstelle speichern (CMD_CC_TREEITEM_SAVE): ein Handler dafür steht in keinem Teil; geschrieben aus den Aufrufern
+        /// (024 TzClientManager.SaveCostCenter, 015 CCTreeView: Tabelle CostCenter mit einer Zeile, dazu CostCenterMethod
+        /// mit den Umlagen, wenn es welche gibt; zurück dieselben zwei Tabellen) wie bllSaveProject: Code je Mandant eindeutig,
+        /// neue Zeile (ID -1) oder Änderung, die Umlagen der Kostenstelle werden durch die geschickten ersetzt.
+        /// </summary>
+        internal TzCommandError bllSaveCostCenter()
+        {
+            TzCommandError error = CheckOnInputValues(ds_in, "CostCenter", 1,
+                    "costCenterID", typeof(Int32),
+                    "code", typeof(String), 16, 1,
+                    "name", typeof(String), 64,
+                    "comment", typeof(String), 128
+                );
+
+            if (error != TzCommandError.None)
+                return error;
+
+            DataTable inTable = ds_in.Tables["Costcenter"];
+            TzDBManager dbManager = new TzDBManager(this);
+
+            TzDataRow costCenterRow = new TzDataRow(TzTable.CostCenter);
+            costCenterRow.Import(inTable.Rows[0]);
+            costCenterRow[TzCostCenterFilter.IsProject].Value = false;
+
+            int existingCodeCount = 0;
+            dbManager.Table = TzTable.CostCenter;
+            dbManager.Criteria.Add(TzCostCenterFilter.ClientID, TzSQLOperator.Equal, ClientID, true);
+            dbManager.Criteria.Add(TzCostCenterFilter.Code, TzSQLOperator.Equal, costCenterRow[TzCostCenterFilter.Code].StringTrimValue, true);
+            dbManager.Criteria.Add(TzCostCenterFilter.ID, TzSQLOperator.NoEquel, costCenterRow[TzCostCenterFilter.ID].IntValue, true);
+            error = dbManager.dbCount(out existingCodeCount);
+            if (error != TzCommandError.None)
+                return error;
+
+            if (existingCodeCount > 0)
+                return TzCommandError.COST_CENTER_CODE_DUPLICATION;
+
+            // die Umlagen (Anteile an andere Kostenstellen) zusammen höchstens 100 Prozent
+            DataTable methodTable = ds_in.Tables["CostCenterMethod"];
+            if (methodTable != null && methodTable.Columns.Contains("percentage"))
+            {
+                decimal percentageSum = 0;
+                foreach (DataRow dr in methodTable.Rows)
+                    percentageSum += Convert.ToDecimal(dr["percentage"]);
+                if (percentageSum > 100)
+                    return TzCommandError.CostMethodPercentageExceeded;
+            }
+
+            costCenterRow[TzCostCenterFilter.ClientID].Value = ClientID;
+            costCenterRow[TzCostCenterFilter.userFID].Value = UserID;
+            costCenterRow[TzCostCenterFilter.modifyDate].Value = DateTime.Now;
+            dbManager.Table = TzTable.CostCenter;
+            dbManager.DataRow = costCenterRow;
+            dbManager.SelFlt = dbManager.SelFlt.All;
+            dbManager.FrnFlt = dbManager.FrnFlt.Empty;
+
+            if (costCenterRow.PKey.IntValue != -1)
+            {
+                if (!Access(TzAccessMethod.Edit))
+                    return TzCommandError.NoAccessToform;
+
+                dbManager.UpdFlt = dbManager.UpdFlt.All ^ TzCostCenterFilter.ID ^ TzCostCenterFilter.ClientID;
+                dbManager.Criteria.Add(TzCostCenterFilter.ID, TzSQLOperator.Equal, costCenterRow.PKey.IntValue, true);
+                error = dbManager.dbUpdate(out inTable);
+            }
+            else
+            {
+                if (!Access(TzAccessMethod.Add))
+                    return TzCommandError.NoAccessToform;
+
+                error = dbManager.dbInsert(out inTable);
+            }
+            if (error != TzCommandError.None)
+                return error;
+
+            int costCenterID = costCenterRow.PKey.IntValue;
+            if (methodTable != null)
+            {
+                dbManager.Table = TzTable.CostCenterMethod;
+                dbManager.Criteria.Add(TzCostCenterMethodFilter.MasterCostCenterFID, TzSQLOperator.Equal, costCenterID, true);
+                error = dbManager.dbDelete();
+                if (error != TzCommandError.None)
+                    return error;
+
+                foreach (DataRow dr in methodTable.Rows)
+                {
+                    TzDataRow methodRow = new TzDataRow(TzTable.CostCenterMethod);
+                    methodRow.Import(dr);
+                    if (methodRow[TzCostCenterMethodFilter.ChildCostCenterFID].IntValue == costCenterID)
+                        return TzCommandError.TooMuchCostCenterSelected;
+                    methodRow.PKey.Value = -1;
+                    methodRow[TzCostCenterMethodFilter.MasterCostCenterFID].Value = costCenterID;
+                    dbManager.Table = TzTable.CostCenterMethod;
+                    dbManager.DataRow = methodRow;
+                    error = dbManager.dbInsert();
+                    if (error != TzCommandError.None)
+                        return error;
+                }
+            }
+
+            error = CheckIsInactiveCostCenter(costCenterID);
+            if (error != TzCommandError.None)
+                return error;
+
+            DataTable outMethods = null;
+            dbManager.Table = TzTable.CostCenterMethod;
+            dbManager.SelFlt = dbManager.SelFlt.All;
+            dbManager.FrnFlt = dbManager.FrnFlt.Empty;
+            dbManager.Criteria.Add(TzCostCenterMethodFilter.MasterCostCenterFID, TzSQLOperator.Equal, costCenterID, true);
+            error = dbManager.dbSelect(out outMethods);
+            if (error != TzCommandError.None)
+                return error;
+
+            ds_out.Tables.Add(inTable);
+            ds_out.Tables.Add(outMethods);
+
+            return TzCommandError.None;
+        }
+
+        /// <summary>
         /// Method to check if inactive CostCenter used - if true is used, the user could not deactivate the CostCenter.
         /// </summary>
         /// <param name="costCenterID">the CostCenter</param>

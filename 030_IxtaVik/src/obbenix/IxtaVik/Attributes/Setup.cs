@@ -204,6 +204,8 @@ namespace IxtaVik
         flt_StartingBalanceForFirmAccount = startingBalanceFC,
         // TzFiscalYearManager: Kontoart 1/2 (Aktiven/Passiven) wird ins neue Jahr vorgetragen
         CumulationType = accTypeFID,
+        // bllNewAccount: Kontoart des neuen Kontos
+        BalanceType = accTypeFID,
         #endregion
         // Namen, unter denen der Kontenplan-Baum (015 TzCOATreeView) die Werte verwendet
         VATID = vatFID,

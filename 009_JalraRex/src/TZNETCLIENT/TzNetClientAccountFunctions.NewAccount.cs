@@ -22,7 +22,9 @@ namespace JalraRex
         {
             TzCommandError hRes = TzCommandError.TZ_OK;
 
-            if ((hRes = TzDataManager.CheckInputValues(this, TzTable.Account, 1, new TzFilter(typeof(TzAccountFilter)).All)) != TzCommandError.TZ_OK)
+            // syncTemplate (Vorlage der Kontosynchronisierung, 1..512 Zeichen) setzt erst die Synchronisierung
+            // (AccountRepository); ein neues Konto kommt ohne sie (024 Account setzt sie nicht)
+            if ((hRes = TzDataManager.CheckInputValues(this, TzTable.Account, 1, new TzFilter(typeof(TzAccountFilter)).All ^ TzAccountFilter.syncTemplate)) != TzCommandError.TZ_OK)
             {
                 return hRes;
             }

@@ -1,0 +1,174 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using IxtaVik;
+using Obbenix.Tests.SqlServer;
+using Xunit;
+
+namespace Obbenix.Tests.Server
+{
+    /// <summary>
+    /// Kontenplan (issue 15): neues Konto (CMD_ACCOUNT_NEW) und Kostenstelle (CMD_CC_TREEITEM_SAVE), geschickt wie
+    /// 024 TzClientManager.NewAccount/SaveCostCenter. Ein neuer Mandant hat noch keinen Kontenplan: der Test legt den
+    /// Hauptkontenplan und einen Kontenbereich in der Datenbank an.
+    /// </summary>
+    [Collection(TzServerCollection.Name)]
+    public class TzChartOfAccountsTests
+    {
+        readonly TzServerFixture fixture;
+
+        public TzChartOfAccountsTests(TzServerFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        static string Describe(TzQuery answer) =>
+            (int)answer.Result + " " + string.Join(" | ", answer.DS.Tables.Cast<DataTable>().SelectMany(t => t.Rows.Cast<DataRow>().Select(r => t.TableName + ": " + string.Join("; ", r.ItemArray))));
+
+        /// <summary>Neuer Mandant mit Geschäftsjahr 2026, Hauptkontenplan und Kontenbereich; danach als aktueller Mandant gewählt</summary>
+        Guid OpenNewClient(Connection c, string name, string code, out int clientID)
+        {
+            using (TzQuery answer = c.Login("TopUser", string.Empty))
+                Assert.Equal(TzCommandError.OK, answer.Result);
+            var ds = new DataSet("DS");
+            var client = new TzDataRow(TzTable.Client);
+            client[TzClientFilter.name].Value = name;
+            client[TzClientFilter.code].Value = code;
+            ds.Tables.Add(client.ExportToDataTable());
+            var fy = new TzDataRow(TzTable.FiscalYear);
+            fy[TzFiscalYearFilter.name].Value = "2026";
+            fy[TzFiscalYearFilter.dateFrom].Value = fy[TzFiscalYearFilter.docdateFrom].Value = new DateTime(2026, 1, 1);
+            fy[TzFiscalYearFilter.dateUntil].Value = fy[TzFiscalYearFilter.docdateUntil].Value = new DateTime(2026, 12, 31);
+            ds.Tables.Add(fy.ExportToDataTable());
+            Guid clientGuid;
+            using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, ds))
+            {
+                Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
+                clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
+            }
+            using (SqlConnection db = fixture.OpenDatabase())
+            {
+                SqlStandInFixture.Exec(db, $"INSERT INTO [COA] ([clientFID], [name], [isMaster]) VALUES ({clientID}, 'KMU', 1)");
+                SqlStandInFixture.Exec(db, $"INSERT INTO [AccountArea] ([clientFID], [name], [balanceOrNominal]) VALUES ({clientID}, 'Bilanz', 1)");
+            }
+            var current = new DataSet("DS");
+            current.Tables.Add("Current").Columns.Add("currClientGUID", typeof(Guid));
+            current.Tables[0].Rows.Add(clientGuid);
+            using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, current))
+                Assert.Equal(TzCommandError.OK, answer.Result);
+            return clientGuid;
+        }
+
+        /// <summary>Anfrage wie 024 TzClientManager.NewAccount: Account, COATreeView und Settings (parentCode)</summary>
+        static DataSet NewAccountQuery(string code, string name, TzAccountTypeEnum type, decimal startingBalance, string parentCode)
+        {
+            var ds = new DataSet("DS");
+            var account = new TzDataRow(TzTable.Account);
+            account[TzAccountFrnFilter.code].Value = code;
+            account[TzAccountFrnFilter.name].Value = name;
+            account[TzAccountFilter.accTypeFID].Value = (int)type;
+            account[TzAccountFilter.startingBalance].Value = startingBalance;
+            var node = new TzDataRow(TzTable.COATreeView);
+            node[TzCOATreeViewFilter.code].Value = code;
+            node[TzCOATreeViewFilter.name].Value = name;
+            ds.Tables.Add(account.ExportToDataTable());
+            ds.Tables.Add(node.ExportToDataTable());
+            DataTable settings = ds.Tables.Add("Settings");
+            settings.Columns.Add("parentCode", typeof(string));
+            settings.Rows.Add(parentCode);
+            return ds;
+        }
+
+        [Fact]
+        public void NewAccountsJoinTheChartOfAccountsAndAreListedWithTheirStartingBalance()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                Guid clientGuid = OpenNewClient(c, "Kontenplan AG", "KP", out int clientID);
+                int bankNode;
+                using (TzQuery answer = c.Ask(TzCommand.CMD_ACCOUNT_NEW, NewAccountQuery("1020", "Bank", TzAccountTypeEnum.Assets, 1500m, null)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    DataRow account = Assert.Single(answer.DS.Tables["Account"].Rows.Cast<DataRow>());
+                    DataRow node = Assert.Single(answer.DS.Tables["COATreeView"].Rows.Cast<DataRow>());
+                    bankNode = (int)node["coaTreeViewID"];
+                    Assert.Equal(bankNode, (int)account["coaTreeViewFID"]);
+                    Assert.Equal((int)account["accountID"], (int)node["accountFID"]);
+                    Assert.Equal((int)TzTreeItemType.Account, Convert.ToInt32(node["type"]));
+                }
+                // ein Aufwandkonto hinter der Bank (parentCode nennt das Element, dem es folgt)
+                using (TzQuery answer = c.Ask(TzCommand.CMD_ACCOUNT_NEW, NewAccountQuery("6000", "Miete", TzAccountTypeEnum.Cost, 0m, "1020")))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    Assert.Equal(bankNode, (int)answer.DS.Tables["COATreeView"].Rows[0]["parentID"]);
+                }
+
+                var query = new DataSet("DS");
+                DataTable t = query.Tables.Add("Account");
+                t.Columns.Add("clientGUID", typeof(Guid));
+                t.Columns.Add("dateFrom", typeof(DateTime));
+                t.Columns.Add("dateUntil", typeof(DateTime));
+                t.Rows.Add(clientGuid, new DateTime(2026, 1, 1), new DateTime(2026, 12, 31));
+                using (TzQuery answer = c.Ask(TzCommand.CMD_COA_ACCOUNTS_GET, query))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    DataRow[] rows = answer.DS.Tables["Account"].Rows.Cast<DataRow>().ToArray();
+                    Assert.Equal(new[] { "1020", "6000" }, rows.Select(r => ((string)r["code"]).Trim()));
+                    Assert.Equal(new[] { 1500m, 0m }, rows.Select(r => Convert.ToDecimal(r["balance"])));
+                }
+            }
+        }
+
+        [Fact]
+        public void AccountNumberUsedTwiceAndUnknownAccountTypeAreRefused()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                OpenNewClient(c, "Doppel AG", "DP", out int clientID);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_ACCOUNT_NEW, NewAccountQuery("1000", "Kasse", TzAccountTypeEnum.Assets, 0m, null)))
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                using (TzQuery answer = c.Ask(TzCommand.CMD_ACCOUNT_NEW, NewAccountQuery("1000", "Kasse 2", TzAccountTypeEnum.Assets, 0m, null)))
+                    Assert.Equal(TzCommandError.COA_TREE_CANT_DUPLICATE_ACC_CODE, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_ACCOUNT_NEW, NewAccountQuery("1001", "Ohne Art", TzAccountTypeEnum.None, 0m, null)))
+                    Assert.Equal(TzCommandError.ACCOUNT_TYPE_UNKNOWN, answer.Result);
+                using (SqlConnection db = fixture.OpenDatabase())
+                    Assert.Equal(1, Convert.ToInt32(SqlStandInFixture.Exec(db,
+                        $"SELECT COUNT(*) FROM [COATreeView] t INNER JOIN [COA] a ON a.[coaID] = t.[coaFID] WHERE a.[clientFID] = {clientID}")));
+            }
+        }
+
+        [Fact]
+        public void CostCenterIsSavedAndReadBackAndItsCodeIsUnique()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                OpenNewClient(c, "Kostenstelle AG", "KS", out int clientID);
+                // wie 024 SaveCostCenter (nicht IsProject: CMD_CC_TREEITEM_SAVE mit der Zeile CostCenter)
+                var costCenter = new TzDataRow(TzTable.CostCenter);
+                costCenter[TzCostCenterFilter.code].Value = "K10";
+                costCenter[TzCostCenterFilter.name].Value = "Verwaltung";
+                var ds = new DataSet("DS");
+                ds.Tables.Add(costCenter.ExportToDataTable());
+                int id;
+                using (TzQuery answer = c.Ask(TzCommand.CMD_CC_TREEITEM_SAVE, ds))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    DataRow saved = Assert.Single(answer.DS.Tables["CostCenter"].Rows.Cast<DataRow>());
+                    id = (int)saved["costcenterID"];
+                    Assert.False((bool)saved["isProject"]);
+                    Assert.Equal(clientID, (int)saved["clientFID"]);
+                }
+                using (SqlConnection db = fixture.OpenDatabase())
+                    Assert.Equal("Verwaltung", SqlStandInFixture.Exec(db, $"SELECT [name] FROM [CostCenter] WHERE [costcenterID] = {id}"));
+
+                costCenter[TzCostCenterFilter.name].Value = "Andere";
+                ds = new DataSet("DS");
+                ds.Tables.Add(costCenter.ExportToDataTable());
+                using (TzQuery answer = c.Ask(TzCommand.CMD_CC_TREEITEM_SAVE, ds))
+                    Assert.Equal(TzCommandError.COST_CENTER_CODE_DUPLICATION, answer.Result);
+            }
+        }
+    }
+}

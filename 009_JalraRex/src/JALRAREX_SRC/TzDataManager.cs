@@ -375,11 +375,9 @@ namespace JalraRex
                         manager = new TzPartyProductManager();
                         break;
 #endif
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.PaymentOrder:
                         manager = new TzPaymentOrderManager();
                         break;
-#endif
                     case TzTable.StandingOrder:
                         manager = new TzStandingOrderManager();
                         break;

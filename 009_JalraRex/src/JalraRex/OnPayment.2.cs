@@ -8,34 +8,14 @@ using ZenveRa;
 
 namespace JalraRex
 {
-  internal class OnPayment : SQLTransaction
+  internal partial class OnPayment : SQLTransaction
   {
-    internal static TzCommandError SaveAndGeneratePaymentOrder(DataSet ds_in, DataSet ds_out, TzNetClient TZ_CI)
-    {
-      TzCommandError tzCommandError = TzCommandError.NoError;
-
-      Guid guid;
-      tzCommandError = SavePaymentOrder(TZ_CI, out guid);
-      if (tzCommandError != TzCommandError.NoError)
-      {
-        return tzCommandError;
-      }
-
-      // WICHTIG: Erst wenn die Order in der Datenbank gespeichert wurde, darf die Order generiert werden.
-      //          Ansonsten wird im OnBankConnectionSetting nach der zu sendenden Order gesucht, wo sie ggf.
-      //          noch nicht gefunden werden kann.
-
-      string paymentOrder;
-      tzCommandError = GeneratePaymentOrder(TZ_CI, guid, out paymentOrder);
-      return tzCommandError;
-    }
-
     internal static TzCommandError SyncPaymentOrder(TzNetClient TZ_CI)
     {
       TzCommandError tzCommandError;
 
       // Check, ob alles da ist
-      tzCommandError = CheckOnInputValues(TZ_CI.ds_in, "DocumentManager", -1, "manager", ObjectType.String, -1);
+      tzCommandError = CheckOnInputValues(TZ_CI.ds_in, "DocumentManager", -1, "manager", "System.String", -1);
       if (tzCommandError != TzCommandError.NoError)
       {
         return tzCommandError;
@@ -90,7 +70,8 @@ namespace JalraRex
           TZ_DB.SelFlt = TZ_DB.SelFlt.All;
           TZ_DB.Criteria.Add(TzPaymentOrderFilter.Number, TzSQLOperator.IsEqual, orderNum, true);
           TZ_DB.Criteria.Add(TzPaymentOrderFilter.Date, TzSQLOperator.IsEqual, orderDate, true);
-          TZ_DB.Criteria.Add(TzPaymentOrderFilter.Type, TzSQLOperator.IsIn, new List<int>() { (int)TzPaymentOrderType.Payment, (int)TzPaymentOrderType.ESR }, true);
+          // ESR-Zahlungen stehen in diesem Schema im pain.001-Auftrag (keine eigene Auftragsart ESR)
+          TZ_DB.Criteria.Add(TzPaymentOrderFilter.Type, TzSQLOperator.IsIn, new List<int>() { (int)TzPaymentOrderType.Payment }, true);
 
           TZ_DB.Criteria.Add(TzPaymentOrderFrnFilter.PersonFID, TzSQLOperator.IsEqual, TZ_CI.ClientID, true);
 
@@ -231,7 +212,7 @@ namespace JalraRex
     internal static TzCommandError SetOrderState(TzNetClient TZ_CI)
     {
       // Check, ob alles da ist     
-      TzCommandError tzCommandError = CheckOnInputValues(TZ_CI.ds_in, "PaymentOrder", -1, "paymentOrderID", ObjectType.Guid, "state", ObjectType.Int, "bankMessage", ObjectType.String, -1);
+      TzCommandError tzCommandError = CheckOnInputValues(TZ_CI.ds_in, "PaymentOrder", -1, "paymentOrderID", "System.Guid", "state", "System.Int32", "bankMessage", "System.String", -1);
       if (tzCommandError != TzCommandError.NoError)
       {
         return tzCommandError;
@@ -337,101 +318,12 @@ namespace JalraRex
       return tzCommandError;
     }
 
-    internal static TzCommandError GetSyncOrders(TzNetClient TZ_CI)
-    {
-      TzCommandError tzCommandError = TzCommandError.NoError;
-      ArrayList syncOrderDurables = null;
-      tzCommandError = CheckOnOptionalInputValues(TZ_CI.ds_in, "PaymentOrder", -1, "paymentOrderID", ObjectType.Guid);
-      if (tzCommandError == TzCommandError.NoError)
-      {
-        syncOrderDurables = TableColumnToArray(TZ_CI.ds_in.Tables["PaymentOrder"], TzPaymentOrderFilter.Durable);
-      }
-
-      // Payment-Orders holen
-      TzDBManager TZ_DB = new TzDBManager(TZ_CI, false);
-      TZ_DB.Table = TzTable.PaymentOrder;
-      TZ_DB.SelFlt = TZ_DB.SelFlt.All;
-      TZ_DB.Criteria.Add(TzPaymentOrderFilter.FiscalYearID, TzSQLOperator.IsEqual, TZ_CI.FiscalYearID, true);
-      if (syncOrderDurables != null && syncOrderDurables.Count > 0)
-      {
-        TZ_DB.Criteria.Add(TzPaymentOrderFilter.Durable, TzSQLOperator.IsIn, syncOrderDurables, true);
-      }
-      else
-      {
-        TZ_DB.Criteria.Add(TzPaymentOrderFrnFilter.BankConnectionComParameterTypeID, TzSQLOperator.IsEqual, (int)BankConnectionComParameterType.MT940Import, true);
-        TZ_DB.Criteria.Add(TzPaymentOrderFilter.Status, TzSQLOperator.IsLessOrEqual, (int)TzPaymentOrderState.Booked, true);
-      }
-
-      DataTable dataTable;
-      tzCommandError = TZ_DB.dbSelect(out dataTable);
-      if (tzCommandError != TzCommandError.NoError)
-      {
-        return tzCommandError;
-      }
-
-      List<Guid> paymentOrders = new List<Guid>();
-      foreach (DataRow row in dataTable.Rows)
-      {
-        TzDataRow TZd_PaymentOrder = new TzDataRow(row);
-        TzPaymentOrderType orderType = (TzPaymentOrderType)TZd_PaymentOrder[TzPaymentOrderFilter.Type].IntValue;
-        TzPersonRoleAttribute attr = TzAttributProvider.GetAttribute<TzPersonRoleAttribute>(orderType);
-        TzPersonRole personRole = attr.PersonRole;
-        if (personRole == TzPersonRole.Debitor)
-        {
-          if (!TZ_CI.Access(TzAccessArea.InwardPayment, TzAccessMethod.Read))
-          {
-            return TzCommandError.UserHasNoAccessToTask;
-          }
-        }
-        else if (personRole == TzPersonRole.Creditor)
-        {
-          if (!TZ_CI.Access(TzAccessArea.Payment, TzAccessMethod.Read))
-          {
-            return TzCommandError.UserHasNoAccessToTask;
-          }
-        }
-        else
-        {
-          return TzCommandError.UnsupportedPersonRoleType;
-        }
-        paymentOrders.Add(TZd_PaymentOrder.Guid);
-      }
-
-      // PaymentOrderDetails dazu holen, um FID foreignBankConnectionSettings zu bekommen
-      DataTable paymentOrderDetails = null;
-
-      TZ_DB.Table = TzTable.PaymentOrderDetail;
-      TZ_DB.SelFlt = TZ_DB.SelFlt.Empty | TzPaymentOrderDetailFilter.PaymentOrderFID;
-      TZ_DB.FrnFlt = TZ_DB.FrnFlt.Empty | TzPaymentOrderDetailFrnFilter.BankConnectionSettingsFID;
-      TZ_DB.Criteria.Add(TzPaymentOrderDetailFilter.PaymentOrderFID, TzSQLOperator.IsIn, paymentOrders, true);
-
-      tzCommandError = TZ_DB.dbSelect(out paymentOrderDetails);
-      if (tzCommandError != TzCommandError.NoError)
-      {
-        return tzCommandError;
-      }
-
-      TzDataTable TZd_PaymentOrders = new TzDataTable(dataTable);
-      foreach (TzDataRow TZd_PaymentOrder in TZd_PaymentOrders.Rows)
-      {
-        DataRow[] paymentOrderDetail = paymentOrderDetails.Select(string.Format("paymentOrderFID = '{0}'", TZd_PaymentOrder.Guid));
-
-        if (paymentOrderDetail.Length > 0)
-        {
-          TZd_PaymentOrder[TzPaymentOrderFrnFilter.BankConnectionSettingsFID].Value = paymentOrderDetail[0]["bankConnectionSettingsFID"];
-        }
-      }
-
-      TZ_CI.AddOutTable(TZd_PaymentOrders);
-      return TzCommandError.NoError;
-    }
-
     internal static TzCommandError DeletePaymentOrder(TzNetClient TZ_CI)
     {
       TzCommandError tzCommandError;
 
       // Check, ob alles da ist
-      tzCommandError = CheckOnInputValues(TZ_CI.ds_in, "PaymentOrder", -1, "paymentOrderID", ObjectType.Guid);
+      tzCommandError = CheckOnInputValues(TZ_CI.ds_in, "PaymentOrder", -1, "paymentOrderID", "System.Guid");
       if (tzCommandError != TzCommandError.NoError)
       {
         return tzCommandError;

@@ -33,6 +33,10 @@ namespace IxtaVik
         ACSC = 7,                 // Accepted
 
         [TzLocalization(TzLocalizationItem.PAY_ORDER_STATE_ACCEPTED_WITH_CHANGES, "Acc. with Changes")]
-        ACWC = 8                  // Accepted with changes
+        ACWC = 8,                 // Accepted with changes
+
+        // Namen, unter denen 009 OnPayment die Werte verwendet
+        SentToRecordsSupplier = SENT,   // an die Bank gesendet (SetOrderState setzt das Sendedatum)
+        None = NOT_SENT                 // Transaktion ohne Status in der Meldung der Bank (SyncPaymentOrder)
     };
 }

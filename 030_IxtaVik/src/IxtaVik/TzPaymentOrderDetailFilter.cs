@@ -41,6 +41,7 @@ namespace IxtaVik
         PaymentID = paymentRunFID,
         Status = state,
         ItemNum = paymentNum,
+        Number = paymentNum,
         #endregion
     }
     #endregion
@@ -80,6 +81,8 @@ namespace IxtaVik
         DateBooking = docDate,
         FISCALYEAR_CODE = fiscalYearFID,
         OrderTyp = orderType,
+        // verbucht: die Zahlung (Transaktion) des Zahlungslaufs ist bestätigt
+        PostingIsAppllied = isConfirmed,
     }
     #endregion
 }

@@ -38,6 +38,8 @@ namespace IxtaVik
         PaymentOrderTransactionPosID = transactionNum,
         Pos = transactionNum,
         TransactionNum = transactionNum,
+        Number = transactionNum,
+        Durable = paymentOrderTransactionID,
         #endregion
     }
     #endregion

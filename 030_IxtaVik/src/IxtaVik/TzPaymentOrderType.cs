@@ -49,5 +49,7 @@ namespace IxtaVik
         DirectDebit = DIRECT_DEBIT,
         PAIN001 = PAIN_001,
         PAIN008 = PAIN_008,
+        // Zahlungsauftrag der Kreditoren (009 OnPayment.SyncPaymentOrder: Aufträge, zu denen die Bank pain.002 meldet)
+        Payment = PAIN_001,
     }
 }

@@ -142,6 +142,11 @@ namespace JalraRex
             { TzCommand.CMD_REPORT_GET, c => TzReportsManager.GetReport(c) },
             { TzCommand.CMD_REPORT_SETTINGS_GET, c => TzReportsManager.GetReportFilter(c) },
             { TzCommand.CMD_REPORT_SETTINGS_SET, c => TzReportsManager.SaveReportFilter(c) },
+            // Zahlungsaufträge (issue 16): Statusmeldung der Bank (pain.002, 015 FormBankCommunicator sendet 5832), Zustand
+            // setzen, Auftrag löschen (015 TzPaymentOrderDVManager) (JalraRex/OnPayment.2.cs)
+            { TzCommand.CMD_PAYMENTORDER_SYNC, c => OnPayment.SyncPaymentOrder(c) },
+            { TzCommand.CMD_PAYMENTORDER_SET_STATE, c => OnPayment.SetOrderState(c) },
+            { TzCommand.CMD_PAYMENTORDER_DELETE, c => OnPayment.DeletePaymentOrder(c) },
             // Automatisierung (issue 21): Aufgaben der Instanz (JalraRex/Server/TzNetClient.Automation.cs, TzServer.Automation)
             { TzCommand.AUTOMATION_GET_TASKS, c => c.bllAutomationGetTasks() },
             { TzCommand.AUTOMATION_SAVE_TASK, c => c.bllAutomationSaveTask() },

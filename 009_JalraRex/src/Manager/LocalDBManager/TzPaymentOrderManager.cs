@@ -229,7 +229,7 @@ namespace JalraRex
                 {
                     case IxtaVik.TzExportKind.eDays:
 
-                        criteria.Add(IxtaVik.TzPaymentOrderFilter.PAYMENTRUN_FID, IxtaVik.TzSQLOperator.S, parent.fiscalYearID);
+                        criteria.Add(IxtaVik.TzPaymentOrderFilter.FiscalYearID, IxtaVik.TzSQLOperator.S, parent.fiscalYearID);
                         break;
                     case IxtaVik.TzExportKind.eMandalink:
                         criteria.Add(IxtaVik.TzPaymentOrderFilter.DATE, IxtaVik.TzSQLOperator.SE, parent.mandalinkDocDate);
@@ -254,7 +254,7 @@ namespace JalraRex
                         break;
                 }
                 dataTable = null;
-                err = parent.FindData(ref dataTable, IxtaVik.TzTable.PAYMENTORDERDETAILS, IxtaVik.TzPaymentOrderDetailFrnFilter.F_ORDERS, criteria, null, null);
+                err = parent.FindData(ref dataTable, IxtaVik.TzTable.PAYMENTORDERDETAILS, IxtaVik.TzPaymentOrderDetailFrnFilter.ClientFID, criteria, null, null);
                 if (err != IxtaVik.TzCommandError.C_NOERR) return err;
                 else
                     DS_OUT.Tables.Add(AnonymizeData(dataTable));
@@ -288,7 +288,7 @@ namespace JalraRex
                         break;
                 }
                 dataTable = null;
-                err = parent.FindData(ref dataTable, IxtaVik.TzTable.PAYMENTORDERINVOICES, IxtaVik.TzPaymentOrderInvoiceFrnFilter.F_TRANSACTION, criteria, null, null);
+                err = parent.FindData(ref dataTable, IxtaVik.TzTable.PAYMENTORDERINVOICES, IxtaVik.TzPaymentOrderInvoiceFrnFilter.ClientFID, criteria, null, null);
                 if (err != IxtaVik.TzCommandError.C_NOERR) return err;
                 else
                     DS_OUT.Tables.Add(AnonymizeData(dataTable));
@@ -339,66 +339,68 @@ namespace JalraRex
                 }
             }
 
-            // Search paymentRun FID
+            // Im Schema der Installation hat der Auftrag selbst keinen Zahlungslauf (PaymentOrder ohne paymentRunFID):
+            // jede Position (PaymentOrderDetail.paymentRunFID) nennt ihren Lauf, ImportPaymentOrderDetail ordnet ihn zu.
+//            // Search paymentRun FID
 
-            int paymentRunID_Old = row_PaymentOrder[IxtaVik.TzPaymentOrderFilter.PAYMENTRUN_FID].IntValue;
-            int paymentRunID_New = -1;
-            if (parent.FindID(IxtaVik.TzTable.PAYMENTRUNTRANSACTIONS, paymentRunID_Old, ref paymentRunID_New) == true)
-            {
-                row_PaymentOrder[IxtaVik.TzPaymentOrderFilter.PAYMENTRUN_FID].Value = paymentRunID_New;
-            }
-            else
-            {
-                if (parent.IsLocal)
-                {
-                    // The paymentRun should always exist
-                    return IxtaVik.TzCommandError.E_PAYMENTORDER_BAD_PAYMENTRUN;
-                }
-                else
-                {
-                    // In this case is the only way to find the paymentRun
-                    TzTransactionManager transManager = parent.GetManager(IxtaVik.TzTable.TRANSACTIONS) as TzTransactionManager;
-                    if (transManager == null)
-                    {
-                        // Write sql error in Protocol
-                        return IxtaVik.TzCommandError.E_PAYMENTORDER_BAD_PAYMENTRUN;
-                    }
+//            int paymentRunID_Old = row_PaymentOrder[IxtaVik.TzPaymentOrderFilter.PAYMENTRUN_FID].IntValue;
+//            int paymentRunID_New = -1;
+//            if (parent.FindID(IxtaVik.TzTable.PAYMENTRUNTRANSACTIONS, paymentRunID_Old, ref paymentRunID_New) == true)
+//            {
+//                row_PaymentOrder[IxtaVik.TzPaymentOrderFilter.PAYMENTRUN_FID].Value = paymentRunID_New;
+//            }
+//            else
+//            {
+//                if (parent.IsLocal)
+//                {
+//                    // The paymentRun should always exist
+//                    return IxtaVik.TzCommandError.E_PAYMENTORDER_BAD_PAYMENTRUN;
+//                }
+//                else
+//                {
+//                    // In this case is the only way to find the paymentRun
+//                    TzTransactionManager transManager = parent.GetManager(IxtaVik.TzTable.TRANSACTIONS) as TzTransactionManager;
+//                    if (transManager == null)
+//                    {
+//                        // Write sql error in Protocol
+//                        return IxtaVik.TzCommandError.E_PAYMENTORDER_BAD_PAYMENTRUN;
+//                    }
 
-                    // Findout the paymentRun row in the order
-                    DataRow[] drPaymentOrderDetails = GetOrderDetails(paymentOrderID_Old);
-                    if (drPaymentOrderDetails.Length == 0)
-                    {
-                        // Write sql error in Protocol
-                        return IxtaVik.TzCommandError.E_PAYMENTORDER_BAD_PAYMENTRUN;
-                    }
+//                    // Findout the paymentRun row in the order
+//                    DataRow[] drPaymentOrderDetails = GetOrderDetails(paymentOrderID_Old);
+//                    if (drPaymentOrderDetails.Length == 0)
+//                    {
+//                        // Write sql error in Protocol
+//                        return IxtaVik.TzCommandError.E_PAYMENTORDER_BAD_PAYMENTRUN;
+//                    }
 
-                    // Findout the paymentRun FID
-                    object paymentRunFID = drPaymentOrderDetails[0]["paymentRunFID"];
+//                    // Findout the paymentRun FID
+//                    object paymentRunFID = drPaymentOrderDetails[0]["paymentRunFID"];
 
-                    if (!transManager.hashTransactions.ContainsKey(paymentRunFID))
-                    {
-                        // Write sql error in Protocol (means that there are no transactions assocciated with the paymentRun)
-                        return IxtaVik.TzCommandError.E_PAYMENTORDER_BAD_PAYMENTRUN;
-                    }
+//                    if (!transManager.hashTransactions.ContainsKey(paymentRunFID))
+//                    {
+//                        // Write sql error in Protocol (means that there are no transactions assocciated with the paymentRun)
+//                        return IxtaVik.TzCommandError.E_PAYMENTORDER_BAD_PAYMENTRUN;
+//                    }
 
-                    dbm.Table = IxtaVik.TzTable.TRANSACTIONS;
-                    dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzTransactionFilter.AID;
-                    dbm.Criteria.Add(IxtaVik.TzTransactionFilter.ID, IxtaVik.TzSQLOperator.S, transManager.hashTransactions[paymentRunFID]);
+//                    dbm.Table = IxtaVik.TzTable.TRANSACTIONS;
+//                    dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzTransactionFilter.AID;
+//                    dbm.Criteria.Add(IxtaVik.TzTransactionFilter.ID, IxtaVik.TzSQLOperator.S, transManager.hashTransactions[paymentRunFID]);
 
-                    IxtaVik.TzDataTable localPaymentRun;
-                    err = dbm.dbSelect(out localPaymentRun);
-                    if (err != IxtaVik.TzCommandError.C_NOERR)
-                    {
-                        return err;
-                    }
-                    // This case local paymentRun doesn't exist
-                    if (localPaymentRun.Rows.Count == 0)
-                    {
-                        return IxtaVik.TzCommandError.E_PAYMENTORDER_BAD_PAYMENTRUN;
-                    }
-                    row_PaymentOrder[IxtaVik.TzPaymentOrderFilter.PAYMENTRUN_FID].Value = localPaymentRun.Rows[0][IxtaVik.TzTransactionFilter.AID].Value;
-                }
-            }
+//                    IxtaVik.TzDataTable localPaymentRun;
+//                    err = dbm.dbSelect(out localPaymentRun);
+//                    if (err != IxtaVik.TzCommandError.C_NOERR)
+//                    {
+//                        return err;
+//                    }
+//                    // This case local paymentRun doesn't exist
+//                    if (localPaymentRun.Rows.Count == 0)
+//                    {
+//                        return IxtaVik.TzCommandError.E_PAYMENTORDER_BAD_PAYMENTRUN;
+//                    }
+//                    row_PaymentOrder[IxtaVik.TzPaymentOrderFilter.PAYMENTRUN_FID].Value = localPaymentRun.Rows[0][IxtaVik.TzTransactionFilter.AID].Value;
+//                }
+//            }
 
             // Find the orders
             IxtaVik.TzDataTable dt_CurrOrderDetails = new IxtaVik.TzDataTable(IxtaVik.TzTable.PAYMENTORDERDETAILS);

@@ -13,6 +13,7 @@ namespace IxtaVik {
         Update = UPDATE_EXISTING,
         Replace = UPDATE_EXISTING,
         UpdateNew = UPDATE_EXISTING,
+        Append = UPDATE_EXISTING,
     }
     
 }

@@ -1,0 +1,223 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Reflection;
+using IxtaVik;
+using JalraRex;
+using Obbenix.Tests.Server;
+using Xunit;
+
+namespace Obbenix.Tests.Jobs
+{
+	/// <summary>
+	/// Zahlungslauf einer Kreditorenrechnung und sein Zahlungsauftrag. Die Demo-Lizenz sperrt das Schreiben der Rechnungen
+	/// und Zahlungen (TzDBManager): der Lauf beginnt hinter dieser Prüfung, Rechnung, Zahlungslauf und Auftrag stehen so in
+	/// der Datenbank, wie der Server sie schreibt (SQL über die Sitzung des Tests); die Statusmeldung der Bank (pain.002)
+	/// geht über den Befehl des Servers (CMD_PAYMENTORDER_SYNC, wie 015 FormBankCommunicator ihn sendet).
+	/// </summary>
+	[Collection(TzServerCollection.Name)]
+	public class PaymentRunTests
+	{
+		readonly TzServerFixture fixture;
+		public PaymentRunTests(TzServerFixture fixture) { this.fixture = fixture; }
+
+		const string Pain002 = @"<?xml version=""1.0"" encoding=""UTF-8""?>
+<Document xmlns=""urn:iso:std:iso:20022:tech:xsd:pain.002.001.03"">
+  <CstmrPmtStsRpt>
+    <GrpHdr><MsgId>STATUS-1</MsgId><CreDtTm>2025-03-12T08:00:00</CreDtTm></GrpHdr>
+    <OrgnlGrpInfAndSts>
+      <OrgnlMsgId>{0}</OrgnlMsgId>
+      <OrgnlMsgNmId>pain.001.001.09</OrgnlMsgNmId>
+      <GrpSts>ACCP</GrpSts>
+    </OrgnlGrpInfAndSts>
+    <OrgnlPmtInfAndSts>
+      <OrgnlPmtInfId>{1}</OrgnlPmtInfId>
+      <PmtInfSts>RJCT</PmtInfSts>
+      <StsRsnInf><Rsn><Cd>AC01</Cd></Rsn></StsRsnInf>
+    </OrgnlPmtInfAndSts>
+  </CstmrPmtStsRpt>
+</Document>";
+
+		// Mandant mit Geschäftsjahr 2025, Lieferant mit IBAN, offene Kreditorenrechnung, Zahlungslauf über das Bankkonto
+		// des Mandanten, gesendeter pain.001-Auftrag mit einer Position (Lauf) und einer Transaktion (Rechnung)
+		sealed class Books : IDisposable
+		{
+			public TzNetClient Client;
+			public void Dispose() => Client.Close();
+			public int ClientID, FiscalYear, Supplier, BankAccount;
+			public Guid Invoice, PaymentRun, Order, Detail;
+			public DateTime OrderDate = new DateTime(2025, 3, 11, 9, 30, 0);
+			public const int OrderNum = 7;
+		}
+
+		static TzQuery Ask(TzNetClient client, TzCommand command, DataSet ds)
+		{
+			var query = new TzQuery(null, command) { DS = ds ?? new DataSet("DS") };
+			return client.ProcessQuery(query, false);
+		}
+
+		static object Scalar(TzNetClient c, string sql, params SqlParameter[] pars)
+		{
+			using (var cmd = new SqlCommand(sql, c.SQLConnection, c.SQLTransaction))
+			{
+				cmd.Parameters.AddRange(pars);
+				return cmd.ExecuteScalar();
+			}
+		}
+
+		static int Insert(TzNetClient c, string sql, params SqlParameter[] pars) =>
+			Convert.ToInt32(Scalar(c, sql + "; SELECT SCOPE_IDENTITY()", pars));
+
+		// Ende der Sitzung wie nach einem Handler ohne Fehler (Execute): die folgenden Befehle sehen die Testdaten
+		static void Done(TzNetClient client)
+		{
+			var helper = (TzSQLHelper)typeof(TzNetClient).GetField("sqlHelper", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(client);
+			Assert.Equal(TzCommandError.OK, helper.DoneSQL(TzCommandError.OK));
+		}
+
+		Books CreateBooks(string name, string code)
+		{
+			var books = new Books { Client = (TzNetClient)fixture.Server.CreateNetClient() };
+			var login = new TzDataRow(TzTable.GlobalLogin);
+			login[TzGlobalLoginFilter.login].Value = "TopUser";
+			login[TzGlobalLoginFilter.password].Value = string.Empty;
+			login[TzGlobalLoginFilter.isSysLogin].Value = false;
+			login[TzGlobalLoginFilter.version].Value = TzTypesSettings.LoginVersion.ToString();
+			var ds = new DataSet("DS");
+			ds.Tables.Add(login.ExportToDataTable());
+			using (TzQuery answer = Ask(books.Client, TzCommand.CMD_GLOBAL_LOGIN, ds))
+				Assert.Equal(TzCommandError.OK, answer.Result);
+
+			ds = new DataSet("DS");
+			var client = new TzDataRow(TzTable.Client);
+			client[TzClientFilter.name].Value = name;
+			client[TzClientFilter.code].Value = code;
+			ds.Tables.Add(client.ExportToDataTable());
+			var fy = new TzDataRow(TzTable.FiscalYear);
+			fy[TzFiscalYearFilter.name].Value = "2025";
+			fy[TzFiscalYearFilter.dateFrom].Value = new DateTime(2025, 1, 1);
+			fy[TzFiscalYearFilter.dateUntil].Value = new DateTime(2025, 12, 31);
+			fy[TzFiscalYearFilter.docdateFrom].Value = new DateTime(2025, 1, 1);
+			fy[TzFiscalYearFilter.docdateUntil].Value = new DateTime(2025, 12, 31);
+			ds.Tables.Add(fy.ExportToDataTable());
+			Guid clientGuid;
+			using (TzQuery answer = Ask(books.Client, TzCommand.CMD_CLIENT_NEW, ds))
+			{
+				Assert.Equal(TzCommandError.OK, answer.Result);
+				clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
+				books.ClientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
+			}
+			ds = new DataSet("DS");
+			DataTable current = ds.Tables.Add("Current");
+			current.Columns.Add("currClientGUID", typeof(Guid));
+			current.Rows.Add(clientGuid);
+			using (TzQuery answer = Ask(books.Client, TzCommand.CMD_GLOBAL_CLIENT_SET, ds))
+				Assert.Equal(TzCommandError.OK, answer.Result);
+
+			CommandSession.Open(books.Client);
+			TzNetClient c = books.Client;
+			int cl = books.ClientID;
+			books.FiscalYear = Convert.ToInt32(Scalar(c, $"SELECT [fiscalYearID] FROM [FiscalYear] WHERE [clientFID] = {cl}"));
+			int country = Insert(c, $"INSERT INTO [Country] ([clientFID], [code], [name]) VALUES ({cl}, 'CH', 'Schweiz')");
+			int chf = Insert(c, $"INSERT INTO [Currency] ([clientFID], [isoCode], [name], [rate], [unit]) VALUES ({cl}, 'CHF', 'Franken', 1, 1)");
+			int account = Insert(c, $"INSERT INTO [Account] ([currencyFID]) VALUES ({chf})");
+			int ourBank = Insert(c, $"INSERT INTO [Bank] ([clientFID], [code], [name], [swift], [city], [countryFID]) VALUES ({cl}, '00700', 'Zürcher Kantonalbank', 'ZKBKCHZZ80A', 'Zürich', {country})");
+			books.BankAccount = Insert(c, $"INSERT INTO [BankAccount] ([clientFID], [accountFID], [bankFID], [name], [iban], [isInactive]) " +
+				$"VALUES ({cl}, {account}, {ourBank}, 'Geschäftskonto', 'CH93 0076 2011 6238 5295 7', 0)");
+			books.Supplier = Insert(c, $"INSERT INTO [Party] ([clientFID], [countryFID], [partyNum], [shortName], [name], [zip], [city], [address1]) " +
+				$"VALUES ({cl}, {country}, 100, 'Muster', 'Muster Holz AG', '8000', 'Zürich', 'Sägestrasse 1')");
+			int supplierBank = Insert(c, $"INSERT INTO [Bank] ([clientFID], [code], [name], [swift], [city], [countryFID]) VALUES ({cl}, '00230', 'UBS', 'UBSWCHZH80A', 'Zürich', {country})");
+			int payMethod = Insert(c, $"INSERT INTO [PayMethod] ([partyFID], [payTypeFID], [bankFID], [personRole], [accountNum], [name]) " +
+				$"VALUES ({books.Supplier}, 1, {supplierBank}, 3, 'CH44 3199 9123 0008 8901 2', 'Muster Holz AG')");
+
+			// die Kreditorenrechnung (Rolle 3) über 1081.00, mit dem Zahlungsweg des Lieferanten
+			books.Invoice = Guid.NewGuid();
+			Scalar(c, "INSERT INTO [Invoice] ([invoiceID], [clientFID], [partyFID], [personRoleFID], [payMethodFID], [invoiceNum], [invoiceDate], " +
+				"[dueDate], [totalAmount], [totalAmountFC], [exchangeRate], [isDeleted]) " +
+				$"VALUES (@id, {cl}, {books.Supplier}, 3, {payMethod}, 1, '2025-03-01', '2025-03-31', 1081, 1081, 1, 0)",
+				new SqlParameter("@id", books.Invoice));
+			// der Zahlungslauf: Beleg, Zahlung und Lauf mit derselben ID, eine Buchung auf die Rechnung
+			books.PaymentRun = Guid.NewGuid();
+			Scalar(c, "INSERT INTO [Transaction] ([transactionID], [fiscalYearFID], [docNum], [docDate], [isConfirmed], [isDeleted]) " +
+				"VALUES (@t, @fy, 1, '2025-03-10', 0, 0)", new SqlParameter("@t", books.PaymentRun), new SqlParameter("@fy", books.FiscalYear));
+			Scalar(c, "INSERT INTO [Payment] ([paymentID], [accountFID], [personRoleFID], [partyFID], [paymentTransactionTypeFID], [amount], [fcAmount], [paymentRate]) " +
+				$"VALUES (@t, {account}, 3, -1, 3, 1081, 1081, 1)", new SqlParameter("@t", books.PaymentRun));
+			Scalar(c, "INSERT INTO [PaymentRun] ([paymentRunID], [bankAccountFID], [valueDate], [isPrinted], [isSent], [isInFile], [isInstant]) " +
+				$"VALUES (@t, {books.BankAccount}, '2025-03-12', 0, 0, 0, 0)", new SqlParameter("@t", books.PaymentRun));
+			Scalar(c, "INSERT INTO [Posting] ([postingID], [transactionFID], [invoiceFID], [accountFID], [amount], [fcAmount], [exchangeRate], [isDebit], [postingIndex]) " +
+				$"VALUES (@p, @t, @i, {account}, 1081, 1081, 1, 1, 0)",
+				new SqlParameter("@p", Guid.NewGuid()), new SqlParameter("@t", books.PaymentRun), new SqlParameter("@i", books.Invoice));
+			return books;
+		}
+
+		// der gesendete Auftrag (pain.001, Nummer 7) mit dem Lauf als Position 1 und der Rechnung als Transaktion 1
+		static void SentOrder(Books books)
+		{
+			TzNetClient c = books.Client;
+			books.Order = Guid.NewGuid();
+			books.Detail = Guid.NewGuid();
+			Guid transaction = Guid.NewGuid();
+			Scalar(c, "INSERT INTO [PaymentOrder] ([paymentOrderID], [fiscalYearFID], [userFID], [creationDate], [sendDate], [orderNum], [orderType], [state], [text]) " +
+				$"VALUES (@o, {books.FiscalYear}, -1, @date, @date, {Books.OrderNum}, {(int)TzPaymentOrderType.PAIN_001}, {(int)TzPaymentOrderState.SENT}, 'März')",
+				new SqlParameter("@o", books.Order), new SqlParameter("@date", books.OrderDate));
+			Scalar(c, "INSERT INTO [PaymentOrderDetail] ([paymentOrderDetailID], [paymentOrderFID], [paymentRunFID], [paymentNum], [state]) " +
+				$"VALUES (@d, @o, @r, 1, {(int)TzPaymentOrderState.SENT})",
+				new SqlParameter("@d", books.Detail), new SqlParameter("@o", books.Order), new SqlParameter("@r", books.PaymentRun));
+			Scalar(c, "INSERT INTO [PaymentOrderTransaction] ([paymentOrderTransactionID], [paymentOrderDetailFID], [transactionNum], [state]) " +
+				$"VALUES (@t, @d, 1, {(int)TzPaymentOrderState.SENT})", new SqlParameter("@t", transaction), new SqlParameter("@d", books.Detail));
+			Scalar(c, "INSERT INTO [PaymentOrderInvoice] ([paymentOrderInvoiceID], [paymentOrderTransactionFID], [invoiceFID]) VALUES (@x, @t, @i)",
+				new SqlParameter("@x", Guid.NewGuid()), new SqlParameter("@t", transaction), new SqlParameter("@i", books.Invoice));
+		}
+
+		static DataSet BankReport(string pain002)
+		{
+			var ds = new DataSet("DS");
+			DataTable dt = ds.Tables.Add("DocumentManager");
+			dt.Columns.Add("manager", typeof(string));
+			dt.Rows.Add(pain002);
+			return ds;
+		}
+
+		[Fact]
+		public void RejectionFromTheBankIsReadBackOntoTheOrder()
+		{
+			using (Books books = CreateBooks("Zahlungslauf Ablehnung AG", "ZA"))
+			{
+				SentOrder(books);
+				Done(books.Client);
+
+				string report = string.Format(Pain002, TzPaymentOrderHelper.GetOrderID(Books.OrderNum, books.OrderDate),
+					TzPaymentOrderHelper.GetOrderDetailID(Books.OrderNum, books.OrderDate, 1));
+				using (TzQuery answer = Ask(books.Client, TzCommand.CMD_PAYMENTORDER_SYNC, BankReport(report)))
+					Assert.Equal(TzCommandError.OK, answer.Result);
+
+				CommandSession.Open(books.Client);
+				TzNetClient c = books.Client;
+				var order = new SqlParameter("@o", books.Order);
+				Assert.Equal((int)TzPaymentOrderState.RJCT, Convert.ToInt32(Scalar(c, "SELECT [state] FROM [PaymentOrder] WHERE [paymentOrderID] = @o", order)));
+				using (var cmd = new SqlCommand("SELECT [paymentRunFID], [paymentNum], [state], [bankMessage] FROM [PaymentOrderDetail] WHERE [paymentOrderFID] = @o",
+					c.SQLConnection, c.SQLTransaction))
+				{
+					cmd.Parameters.AddWithValue("@o", books.Order);
+					var details = new DataTable();
+					new SqlDataAdapter(cmd).Fill(details);
+					// die Position bleibt beim Lauf, abgelehnt mit dem Grund der Bank
+					Assert.Equal(1, details.Rows.Count);
+					DataRow detail = details.Rows[0];
+					Assert.Equal(books.PaymentRun, (Guid)detail["paymentRunFID"]);
+					Assert.Equal(1, Convert.ToInt32(detail["paymentNum"]));
+					Assert.Equal((int)TzPaymentOrderState.RJCT, Convert.ToInt32(detail["state"]));
+					Assert.Contains("AC01", Convert.ToString(detail["bankMessage"]));
+				}
+				// die Transaktion der Position übernimmt den Zustand, ihre Rechnung bleibt zugeordnet
+				Assert.Equal((int)TzPaymentOrderState.RJCT, Convert.ToInt32(Scalar(c,
+					"SELECT [t].[state] FROM [PaymentOrderTransaction] [t] INNER JOIN [PaymentOrderDetail] [d] ON [d].[paymentOrderDetailID] = [t].[paymentOrderDetailFID] WHERE [d].[paymentOrderFID] = @o",
+					new SqlParameter("@o", books.Order))));
+				Assert.Equal(books.Invoice, (Guid)Scalar(c,
+					"SELECT [i].[invoiceFID] FROM [PaymentOrderInvoice] [i] INNER JOIN [PaymentOrderTransaction] [t] ON [t].[paymentOrderTransactionID] = [i].[paymentOrderTransactionFID] " +
+					"INNER JOIN [PaymentOrderDetail] [d] ON [d].[paymentOrderDetailID] = [t].[paymentOrderDetailFID] WHERE [d].[paymentOrderFID] = @o",
+					new SqlParameter("@o", books.Order)));
+			}
+		}
+	}
+}

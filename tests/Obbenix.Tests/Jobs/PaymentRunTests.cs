@@ -219,5 +219,56 @@ namespace Obbenix.Tests.Jobs
 					new SqlParameter("@o", books.Order)));
 			}
 		}
+
+		static TzCommandError DeleteOrder(Books books)
+		{
+			var ds = new DataSet("DS");
+			DataTable dt = ds.Tables.Add("PaymentOrder");
+			dt.Columns.Add("paymentOrderID", typeof(Guid));
+			dt.Rows.Add(books.Order);
+			using (TzQuery answer = Ask(books.Client, TzCommand.CMD_PAYMENTORDER_DELETE, ds))
+				return answer.Result;
+		}
+
+		static int RowsOfTheOrder(Books books)
+		{
+			CommandSession.Open(books.Client);
+			int rows = Convert.ToInt32(Scalar(books.Client, "SELECT COUNT(*) FROM [PaymentOrder] WHERE [paymentOrderID] = @o", new SqlParameter("@o", books.Order))) +
+				Convert.ToInt32(Scalar(books.Client, "SELECT COUNT(*) FROM [PaymentOrderDetail] WHERE [paymentOrderFID] = @o", new SqlParameter("@o", books.Order))) +
+				Convert.ToInt32(Scalar(books.Client, "SELECT COUNT(*) FROM [PaymentOrderTransaction] WHERE [paymentOrderDetailFID] = @d", new SqlParameter("@d", books.Detail))) +
+				Convert.ToInt32(Scalar(books.Client, "SELECT COUNT(*) FROM [PaymentOrderInvoice] WHERE [invoiceFID] = @i", new SqlParameter("@i", books.Invoice)));
+			Done(books.Client);
+			return rows;
+		}
+
+		[Fact]
+		public void OrderOfABookedPaymentRunIsNotDeleted()
+		{
+			using (Books books = CreateBooks("Zahlungslauf Gebucht AG", "ZG"))
+			{
+				SentOrder(books);
+				// der Zahlungslauf ist bestätigt (verbucht)
+				Scalar(books.Client, "UPDATE [Transaction] SET [isConfirmed] = 1 WHERE [transactionID] = @t", new SqlParameter("@t", books.PaymentRun));
+				Done(books.Client);
+
+				Assert.Equal(TzCommandError.CannotDeletePostedPaymentOrderDetails, DeleteOrder(books));
+				Assert.Equal(4, RowsOfTheOrder(books));
+			}
+		}
+
+		[Fact]
+		public void OrderOfAnOpenPaymentRunIsDeletedWithItsPositions()
+		{
+			using (Books books = CreateBooks("Zahlungslauf Offen AG", "ZO"))
+			{
+				SentOrder(books);
+				Done(books.Client);
+
+				Assert.Equal(TzCommandError.OK, DeleteOrder(books));
+				Assert.Equal(0, RowsOfTheOrder(books));
+				// ein zweites Mal: der Auftrag ist nicht mehr da
+				Assert.Equal(TzCommandError.PaymentOrderNotFound, DeleteOrder(books));
+			}
+		}
 	}
 }

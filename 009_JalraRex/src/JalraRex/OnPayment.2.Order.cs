@@ -9,7 +9,9 @@ using ZenveRa;
 namespace JalraRex
 {
   // Aus OnPayment.2.cs verschoben: SaveAndGeneratePaymentOrder braucht SavePaymentOrder/GeneratePaymentOrder
-  // (DataBase/Code/OnPayment.cs, JalraRex/OnPayment.cs), GetSyncOrders die Bankverbindungsart eines anderen Schemas
+  // (DataBase/Code/OnPayment.Order.cs) und damit die pain.001-Erzeugung GeneratePaymentOrderString (JalraRex/OnPayment.cs);
+  // GetSyncOrders wählt die Aufträge nach der Bankverbindungsart eines anderen Schemas
+  // (TzPaymentOrderFrnFilter.BankConnectionComParameterTypeID, BankConnectionComParameterType.MT940Import)
   internal partial class OnPayment : SQLTransaction
   {
     internal static TzCommandError SaveAndGeneratePaymentOrder(DataSet ds_in, DataSet ds_out, TzNetClient TZ_CI)

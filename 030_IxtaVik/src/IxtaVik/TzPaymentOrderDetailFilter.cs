@@ -42,6 +42,8 @@ namespace IxtaVik
         Status = state,
         ItemNum = paymentNum,
         Number = paymentNum,
+        Pos = paymentNum,
+        IncrementalNo = paymentNum,
         #endregion
     }
     #endregion

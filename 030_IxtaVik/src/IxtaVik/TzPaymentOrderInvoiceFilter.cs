@@ -23,6 +23,10 @@ namespace IxtaVik
         F_INVOICE = invoiceFID,
         InvoiceFID = invoiceFID,
         F_ORDER_TRANSACTION = paymentOrderTransactionFID,
+        // 009 OnPayment: der Schlüssel der Zuordnung aus PreparePostings ist die Rechnung, die Gruppe die Transaktion des Auftrags
+        PostingID = invoiceFID,
+        TransactionID = paymentOrderTransactionFID,
+        PostingFID = paymentOrderTransactionFID,
         #endregion
     }
     #endregion

@@ -51,5 +51,8 @@ namespace IxtaVik
         PAIN008 = PAIN_008,
         // Zahlungsauftrag der Kreditoren (009 OnPayment.SyncPaymentOrder: Aufträge, zu denen die Bank pain.002 meldet)
         Payment = PAIN_001,
+        // Lastschrift-Einzug (009 OnPayment.SavePaymentOrder: Transaktionen ab 0) und Überweisung per DTA-Datei
+        Collection = PAIN_008,
+        BankTransfer = DTA,
     }
 }

@@ -531,6 +531,9 @@ namespace IxtaVik
         InwardPayment = SALES_PAYMENT_ORDERS,
         CREDITOR_PAYMINT = PURCHASE_PAYMENT_ORDERS,
         Payment = PURCHASE_PAYMENT_ORDERS,
+        // Namen der Zahlungsaufträge in 009 OnPayment (Speichern und Erzeugen des Auftrags)
+        PAYMENTORDER = PURCHASE_PAYMENT_ORDERS,
+        BOOKINGORDER = SALES_PAYMENT_ORDERS,
         aPaymentESR = ESR_PAYMENTS,
         OwnClient = CLIENT,
         Clients = CLIENT_MANAGEMENT,

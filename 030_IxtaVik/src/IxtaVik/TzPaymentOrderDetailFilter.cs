@@ -41,6 +41,9 @@ namespace IxtaVik
         PaymentID = paymentRunFID,
         Status = state,
         ItemNum = paymentNum,
+        Number = paymentNum,
+        Pos = paymentNum,
+        IncrementalNo = paymentNum,
         #endregion
     }
     #endregion
@@ -80,6 +83,8 @@ namespace IxtaVik
         DateBooking = docDate,
         FISCALYEAR_CODE = fiscalYearFID,
         OrderTyp = orderType,
+        // verbucht: die Zahlung (Transaktion) des Zahlungslaufs ist bestätigt
+        PostingIsAppllied = isConfirmed,
     }
     #endregion
 }

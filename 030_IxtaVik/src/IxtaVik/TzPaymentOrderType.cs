@@ -49,5 +49,10 @@ namespace IxtaVik
         DirectDebit = DIRECT_DEBIT,
         PAIN001 = PAIN_001,
         PAIN008 = PAIN_008,
+        // Zahlungsauftrag der Kreditoren (009 OnPayment.SyncPaymentOrder: Aufträge, zu denen die Bank pain.002 meldet)
+        Payment = PAIN_001,
+        // Lastschrift-Einzug (009 OnPayment.SavePaymentOrder: Transaktionen ab 0) und Überweisung per DTA-Datei
+        Collection = PAIN_008,
+        BankTransfer = DTA,
     }
 }

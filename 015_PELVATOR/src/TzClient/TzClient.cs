@@ -138,6 +138,8 @@ namespace PelvaTor
 					ReportLanguageChanged();
 			}
 		}
+		/// <summary>Das gewählte Geldkonto (Kasse/Bank) der Geldseite; Buchungsformulare übernehmen es (-1: keines).</summary>
+		public int MoneyAccountID { get; set; } = -1;
 		/// <summary>Die Rechte des angemeldeten Benutzers (seiner Benutzergruppe).</summary>
 		public SaR SaR
 		{

@@ -160,8 +160,15 @@ namespace Obbenix.Tests.Server
                     Assert.False((bool)saved["isProject"]);
                     Assert.Equal(clientID, (int)saved["clientFID"]);
                 }
-                using (SqlConnection db = fixture.OpenDatabase())
-                    Assert.Equal("Verwaltung", SqlStandInFixture.Exec(db, $"SELECT [name] FROM [CostCenter] WHERE [costcenterID] = {id}"));
+                // gelesen wie 024 LoadCostCenters (CMD_CC_TREEITEM_GET): die Kostenstellen des Mandanten
+                using (TzQuery answer = c.Ask(TzCommand.CMD_CC_TREEITEM_GET))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    DataRow read = Assert.Single(answer.DS.Tables["CostCenter"].Rows.Cast<DataRow>());
+                    Assert.Equal(id, (int)read["costcenterID"]);
+                    Assert.Equal("Verwaltung", ((string)read["name"]).Trim());
+                    Assert.NotNull(answer.DS.Tables["CostCenterMethod"]);
+                }
 
                 costCenter[TzCostCenterFilter.name].Value = "Andere";
                 ds = new DataSet("DS");

@@ -126,9 +126,10 @@ namespace JalraRex
             { TzCommand.CMD_PROJECT_SET, c => c.bllSaveProject() },
             // Kontenplan (issue 15): Kontenliste mit Salden (TZNETCLIENT/TzNetClientAccountFunctions.Core.cs)
             { TzCommand.CMD_COA_ACCOUNTS_GET, c => c.bllGetAccounts() },
-            // Kontenplan (issue 15): neues Konto (TZNETCLIENT/TzNetClientAccountFunctions.NewAccount.cs), Kostenstelle speichern (slib/bll/Client/CTZNetClient.CostCenter.cs)
+            // Kontenplan (issue 15): neues Konto (TZNETCLIENT/TzNetClientAccountFunctions.NewAccount.cs), Kostenstellen speichern und lesen (slib/bll/Client/CTZNetClient.CostCenter.cs)
             { TzCommand.CMD_ACCOUNT_NEW, c => c.bllNewAccount() },
             { TzCommand.CMD_CC_TREEITEM_SAVE, c => c.bllSaveCostCenter() },
+            { TzCommand.CMD_CC_TREEITEM_GET, c => c.GetCostCenterList() },
             // Stammdaten (issue 15): MWST-Codes (JalraRex/Modules/Transactions/TransactionModuleData/TransactionModuleDataVAT/OnMDVat.cs)
             { TzCommand.CMD_MD_VATCODES_GET, c => OnMDVatCommon.OnMDVat.bllGet(c) },
             { TzCommand.CMD_MD_VATCODE_SAVE, c => OnMDVatCommon.OnMDVat.bllSave(c) },

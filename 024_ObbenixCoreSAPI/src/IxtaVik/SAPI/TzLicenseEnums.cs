@@ -137,6 +137,8 @@ namespace IxtaVik
 		TZLIZ_CONSOLIDA = Consolidation,
 		IntrnlDMSDocuWre = DocuWare,
 		TZLIZ_WEBACCOUNT = WebUsersPackage,
+		// Kostenstellenliste (GetCostCenterList): Kostenstellen und Projekte
+		ProjectAccounting = CostCenter,
 		// Datenanfragen der Webanwendung (PellaRex)
 		DataRequest = WebApplication,
 		// Namen, unter denen die Aufrufer (015 PelvaTor: Seiten und Menüs) die Lizenzposten verwenden

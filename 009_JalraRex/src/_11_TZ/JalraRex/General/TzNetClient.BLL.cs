@@ -306,48 +306,7 @@ namespace JalraRex
             return errorResult;
         }
 
-        /// <summary>
-        /// Get a CostCenter list
-        /// </summary>
-        /// <returns>commanderror</returns>
-        internal TzCommandError GetCostCenterList()
-        {
-            TzCommandError errorResult = TzCommandError.NoError;
-            TzDBManager Manager = new TzDBManager(this, false);
-
-            DataTable dtCostCenter = null;
-            errorResult = GetCostCenterTable(false, null, false, ref dtCostCenter);
-            if (errorResult != TzCommandError.NoError)
-            {
-                return errorResult;
-            }
-
-            Manager.Table = TzTable.CostCenterMethod;
-            Manager.SelFlt = Manager.SelFlt.All;
-            Manager.FrnFlt = Manager.FrnFlt.Empty | TzCostCenterMethodFrnFilter.MasterCostCenter | TzCostCenterMethodFrnFilter.ChildCostCenter;
-            Manager.Criteria.Add(TzCostCenterMethodFrnFilter.MasterCostCenterWorkgroupFID, TzSQLOperator.Equal, ClientID);
-            Manager.Order.Add(TzCostCenterMethodFrnFilter.ChildCostCenter);
-
-
-            DataTable dtCostCenterMethod = null;
-
-            errorResult = Manager.dbSelect(out dtCostCenterMethod);
-            if (errorResult != TzCommandError.NoError)
-            {
-                return errorResult;
-            }
-
-            if (!(TzLicenseManager.GetInstance(Login).AllLicenseItems[TzLicenseItemType.ProjectAccounting] as ITzLicenseItem).Licensed)
-            {
-                dtCostCenter.Rows.Clear();
-                dtCostCenterMethod.Rows.Clear();
-            }
-
-            ds_out.Tables.Add(dtCostCenter);
-            ds_out.Tables.Add(dtCostCenterMethod);
-
-            return TzCommandError.NoError;
-        }
+        // GetCostCenterList (CMD_CC_TREEITEM_GET): nach slib/bll/Client/CTZNetClient.CostCenter.cs verschoben
 
         /// <summary>
         /// Method to retrive a cost center.
@@ -600,61 +559,7 @@ namespace JalraRex
             return TzCommandError.NoError;
         }
 
-        internal TzCommandError GetCostCenterTable(bool isInactive, bool? isProject, bool withoutMethods, bool withoutGroup, ref DataTable dtCostCenter)
-        {
-            return GetCostCenterTable(isInactive, null, isProject, withoutMethods, withoutGroup, ref dtCostCenter);
-        }
-
-        internal TzCommandError GetCostCenterTable(bool isInactive, bool? isProject, bool withoutGroup, ref DataTable dtCostCenter)
-        {
-            return GetCostCenterTable(isInactive, null, isProject, false, withoutGroup, ref dtCostCenter);
-        }
-
-        internal TzCommandError GetCostCenterTable(bool isInactive, List<int> includedCC, bool? isProject, bool withoutMethod, bool withoutGroups, ref DataTable dtCostCenter)
-        {
-            TzCommandError errorResult = TzCommandError.NoError;
-            TzDBManager Manager = new TzDBManager(this, false);
-            Manager.Table = TzTable.CostCenter;
-            Manager.SelFlt = Manager.SelFlt.All;
-            Manager.FrnFlt = Manager.FrnFlt.All;
-
-            Manager.Criteria.Add(TzCostCenterFilter.Workgroup, TzSQLOperator.Equal, ClientID);
-
-            if (isProject != null)
-            {
-                Manager.Criteria.Add(TzCostCenterFilter.IsProject, TzSQLOperator.Equal, isProject.Value);
-            }
-            if (withoutMethod)
-            {
-                Manager.Criteria.Add(TzCostCenterFrnFilter.Method, TzSQLOperator.Equal, false);
-            }
-            if (withoutGroups)
-            {
-                Manager.Criteria.Add(TzCostCenterFilter.IsGroup, TzSQLOperator.Equal, false);
-            }
-
-            if (isInactive)
-            {
-                Manager.Criteria.BeginGroup();
-                Manager.Criteria.Add(TzCostCenterFilter.IsInactive, TzSQLOperator.Equal, false);
-                if (includedCC != null)
-                {
-                    Manager.Criteria.GroupOperator(TzSQLGroupOperator.Or);
-                    Manager.Criteria.Add(TzCostCenterFilter.CostCenterID, TzSQLOperator.In, includedCC);
-                }
-                Manager.Criteria.EndGroup();
-                Manager.Criteria.GroupOperator(TzSQLGroupOperator.And);
-            }
-            Manager.Order.Add(TzCostCenterFilter.Code);
-
-            errorResult = Manager.dbSelect(out dtCostCenter);
-            if (errorResult != TzCommandError.NoError)
-            {
-                return errorResult;
-            }
-
-            return TzCommandError.NoError;
-        }
+        // GetCostCenterTable (drei Formen): nach slib/bll/Client/CTZNetClient.CostCenter.cs verschoben
 
         /// <summary>
         /// Method to retrieve chilld CostCenter by CostCenter group.

@@ -54,6 +54,8 @@ namespace JalraRex
             // BizBus (issue 21): Parteien mit Rolle und Kartendaten
             { TzCommand.CMD_PARTY_GET_DETAIL, c => c.bllGetPartyDetail() },
             { TzCommand.CMD_PARTIES_GET, c => c.bllGetParties() },
+            // Client-APIs (issue 18): Kontenplan-Baum mit Salden für LoadCOATree (Server_Server/Core_Modules/CoaTreeViewManager.Tree.cs)
+            { TzCommand.CMD_COA_TREEVIEWS_GET_TREE, c => c.bllGetCOATree() },
             // Buchungen (JalraRex/OnAT.SaveTransaction.cs, Import über TzTransactionManager)
             { TzCommand.CMD_TRANSACTION_SAVE, c => OnAT.bllSaveTransaction(c) },
             // Datenansichten (AppCommon/BASE/TzDBDataViewManager.cs) und die Geschäftsjahre des Mandanten (TzNetClient.FYList.cs)
@@ -147,6 +149,11 @@ namespace JalraRex
             { TzCommand.CMD_REPORT_SETTINGS_GET, c => TzReportsManager.GetReportFilter(c) },
             { TzCommand.CMD_REPORT_SETTINGS_SET, c => TzReportsManager.SaveReportFilter(c) },
             { TzCommand.CMD_REPORT_COLLECTIONS_GET, c => TzReportsManager.GetReportCollections(c) },
+            // Zahlungsaufträge (issue 16): Statusmeldung der Bank (pain.002, 015 FormBankCommunicator sendet 5832), Zustand
+            // setzen, Auftrag löschen (015 TzPaymentOrderDVManager) (JalraRex/OnPayment.2.cs)
+            { TzCommand.CMD_PAYMENTORDER_SYNC, c => OnPayment.SyncPaymentOrder(c) },
+            { TzCommand.CMD_PAYMENTORDER_SET_STATE, c => OnPayment.SetOrderState(c) },
+            { TzCommand.CMD_PAYMENTORDER_DELETE, c => OnPayment.DeletePaymentOrder(c) },
             // Automatisierung (issue 21): Aufgaben der Instanz (JalraRex/Server/TzNetClient.Automation.cs, TzServer.Automation)
             { TzCommand.AUTOMATION_GET_TASKS, c => c.bllAutomationGetTasks() },
             { TzCommand.AUTOMATION_SAVE_TASK, c => c.bllAutomationSaveTask() },

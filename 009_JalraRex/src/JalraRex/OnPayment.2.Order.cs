@@ -8,32 +8,10 @@ using ZenveRa;
 
 namespace JalraRex
 {
-  // Aus OnPayment.2.cs verschoben: SaveAndGeneratePaymentOrder braucht SavePaymentOrder/GeneratePaymentOrder
-  // (DataBase/Code/OnPayment.Order.cs) und damit die pain.001-Erzeugung GeneratePaymentOrderString (JalraRex/OnPayment.cs);
-  // GetSyncOrders wählt die Aufträge nach der Bankverbindungsart eines anderen Schemas
+  // Aus OnPayment.2.cs verschoben: GetSyncOrders wählt die Aufträge nach der Bankverbindungsart eines anderen Schemas
   // (TzPaymentOrderFrnFilter.BankConnectionComParameterTypeID, BankConnectionComParameterType.MT940Import)
   internal partial class OnPayment : SQLTransaction
   {
-    internal static TzCommandError SaveAndGeneratePaymentOrder(DataSet ds_in, DataSet ds_out, TzNetClient TZ_CI)
-    {
-      TzCommandError tzCommandError = TzCommandError.NoError;
-
-      Guid guid;
-      tzCommandError = SavePaymentOrder(TZ_CI, out guid);
-      if (tzCommandError != TzCommandError.NoError)
-      {
-        return tzCommandError;
-      }
-
-      // WICHTIG: Erst wenn die Order in der Datenbank gespeichert wurde, darf die Order generiert werden.
-      //          Ansonsten wird im OnBankConnectionSetting nach der zu sendenden Order gesucht, wo sie ggf.
-      //          noch nicht gefunden werden kann.
-
-      string paymentOrder;
-      tzCommandError = GeneratePaymentOrder(TZ_CI, guid, out paymentOrder);
-      return tzCommandError;
-    }
-
     internal static TzCommandError GetSyncOrders(TzNetClient TZ_CI)
     {
       TzCommandError tzCommandError = TzCommandError.NoError;

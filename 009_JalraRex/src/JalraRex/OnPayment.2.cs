@@ -10,6 +10,26 @@ namespace JalraRex
 {
   internal partial class OnPayment : SQLTransaction
   {
+    internal static TzCommandError SaveAndGeneratePaymentOrder(DataSet ds_in, DataSet ds_out, TzNetClient TZ_CI)
+    {
+      TzCommandError tzCommandError = TzCommandError.NoError;
+
+      Guid guid;
+      tzCommandError = SavePaymentOrder(TZ_CI, out guid);
+      if (tzCommandError != TzCommandError.NoError)
+      {
+        return tzCommandError;
+      }
+
+      // WICHTIG: Erst wenn die Order in der Datenbank gespeichert wurde, darf die Order generiert werden.
+      //          Ansonsten wird im OnBankConnectionSetting nach der zu sendenden Order gesucht, wo sie ggf.
+      //          noch nicht gefunden werden kann.
+
+      string paymentOrder;
+      tzCommandError = GeneratePaymentOrder(TZ_CI, guid, out paymentOrder);
+      return tzCommandError;
+    }
+
     internal static TzCommandError SyncPaymentOrder(TzNetClient TZ_CI)
     {
       TzCommandError tzCommandError;

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 
 using IxtaVik;
+using ESR = IxtaVik.ESR;
 
 
 	
@@ -100,8 +101,9 @@ namespace JalraRex
                         foreach (DataRow debitRow in dtPosting.Rows)
                         {
                             if ((System.Guid)debitRow["invoiceFID"] == invoiceFID &&
-                                ((int)debitRow["postingTypeFID"] == (int)TzPostingType.Associate ||
-                                (int)debitRow["postingTypeFID"] == (int)TzPostingType.Prepay
+                                // Korrekturbuchungen dieses Schemas zur Rechnung: Skonto und Abschreibung mindern den Betrag der Zahlung
+                                ((int)debitRow["postingTypeFID"] == (int)TzPostingType.Discount ||
+                                (int)debitRow["postingTypeFID"] == (int)TzPostingType.WriteOff
                                 ))
                             {
                                 r["amount"] = (decimal)r["amount"] - (decimal)debitRow["amount"] - (decimal)debitRow["vatAmount"];

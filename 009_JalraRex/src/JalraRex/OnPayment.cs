@@ -25,7 +25,7 @@ namespace JalraRex
 
             #region Query data
             dbManager.Table = TzTable.PaymentOrder;
-            dbManager.SelFlt = TzPaymentOrderFilter.All;
+            dbManager.SelFlt = dbManager.SelFlt.All;
             dbManager.Criteria.Add(TzPaymentOrderFilter.PaymentOrderID, TzSQLOperator.Equal, paymentOrderID, true);
             returnValue = dbManager.dbSelect(out paymentorder);
             if (returnValue != TzCommandError.NoError)
@@ -34,7 +34,7 @@ namespace JalraRex
             }
             
             dbManager.Table = TzTable.PaymentOrderDetail;
-            dbManager.SelFlt = TzPaymentOrderDetailFilter.All;
+            dbManager.SelFlt = dbManager.SelFlt.All;
             dbManager.Criteria.Add(TzPaymentOrderDetailFilter.PaymentOrderFID, TzSQLOperator.Equal, paymentOrderID, true);
             dbManager.Order.Add(TzPaymentOrderDetailFilter.IncrementalNo);
             returnValue = dbManager.dbSelect(out paymentorderDetail);
@@ -44,7 +44,7 @@ namespace JalraRex
             }
 
             dbManager.Table = TzTable.PaymentOrderTransaction;
-            dbManager.SelFlt = TzPaymentOrderTransactionFilter.All;
+            dbManager.SelFlt = dbManager.SelFlt.All;
             dbManager.Criteria.Add(TzPaymentOrderTransactionFrnFilter.PaymentOrderFID, TzSQLOperator.Equal, paymentOrderID, true);
             dbManager.Order.Add(TzPaymentOrderTransactionFilter.PaymentOrderTransactionPosID);
             returnValue = dbManager.dbSelect(out paymentorderTransaction);
@@ -54,7 +54,7 @@ namespace JalraRex
             }
 
             dbManager.Table = TzTable.PaymentOrderInvoice;
-            dbManager.SelFlt = TzPaymentOrderInvoiceFilter.All;
+            dbManager.SelFlt = dbManager.SelFlt.All;
             dbManager.Criteria.Add(TzPaymentOrderInvoiceFrnFilter.PaymentOrderFID, TzSQLOperator.Equal, paymentOrderID, true);
             returnValue = dbManager.dbSelect(out paymentorderInvoice);
             if (returnValue != TzCommandError.NoError)
@@ -83,16 +83,17 @@ namespace JalraRex
             bool? isInstant = null;
 
             dbManager.Table = TzTable.Currency;
-            dbManager.SelFlt = TzCurrencyFilter.All;
+            dbManager.SelFlt = dbManager.SelFlt.All;
             dbManager.Criteria.Add(TzCurrencyFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
-            dbManager.Criteria.Add(TzCurrencyFilter.Currency, TzSQLOperator.Equal, "CHF", true);
+            dbManager.Criteria.Add(TzCurrencyFilter.isoCode, TzSQLOperator.Equal, "CHF", true);
             DataTable tmp = null;
             returnValue = dbManager.dbSelect(out tmp);
             if (returnValue != TzCommandError.NoError)
             {
                 return returnValue;
             }
-            TzJokerType type = TzJokerType.Error;
+            // keine Art (0): Aufträge ohne Vorgabetexte
+            TzJokerType type = default(TzJokerType);
             Type jokerSupport = null; //Joker subtype
 
             //Ermittlung, welche Buchungsdaten der Mpp verwenden soll
@@ -163,8 +164,9 @@ namespace JalraRex
             #region Datenselektion Sender
             TzDataTable dbClient = null;
             dbManager.Table = TzTable.Client;
-            dbManager.SelFlt = TzClientFilter.All;
-            dbManager.FrnFlt = TzClientFrnFilter.Empty | TzClientFrnFilter.WorkCountryCode;
+            dbManager.SelFlt = dbManager.SelFlt.All;
+            // der Mandant hat in diesem Schema kein Land: sein Land ist das Vorgabeland (IsDefault.defCountryFID, unten)
+            dbManager.FrnFlt = dbManager.FrnFlt.Empty;
             dbManager.Criteria.Add(TzClientFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
             returnValue = dbManager.dbSelect(out dbClient);
             if (returnValue != TzCommandError.NoError)
@@ -174,8 +176,9 @@ namespace JalraRex
 
             DataTable dbProfile = null;
             dbManager.Table = TzTable.IsDefault;
-            dbManager.SelFlt = TzIsDefaultFilter.Empty | TzIsDefaultFilter.IsDefPainSend | TzIsDefaultFilter.IsDefPainReceive | TzIsDefaultFilter.IsDefPainSendCh08;
-            dbManager.FrnFlt = TzIsDefaultFrnFilter.Empty | TzIsDefaultFrnFilter.PainSendCh08Path;
+            // Vorgaben des Mandanten, wie CreateOrderRecord sie liest (freie Rechnungsnummer), und sein Land
+            dbManager.SelFlt = dbManager.SelFlt.Empty | TzIsDefaultFilter.useDebtorFreeInvoiceNum;
+            dbManager.FrnFlt = dbManager.FrnFlt.Empty | TzIsDefaultFrnFilter.defCountryCode;
             dbManager.Criteria.Add(TzIsDefaultFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
             returnValue = dbManager.dbSelect(out dbProfile);
             if (returnValue != TzCommandError.NoError)
@@ -212,8 +215,9 @@ namespace JalraRex
 
                 #region Fill in payment transaction information
                 dbManager.Table = TzTable.Payment;
-                dbManager.SelFlt = TzPaymentFilter.All;
-                dbManager.FrnFlt = TzPaymentFrnFilter.Empty | TzPaymentFrnFilter.FID | TzPaymentFrnFilter.PFCode | TzPaymentFrnFilter.PaymentState | TzPaymentFrnFilter.IsInstant | TzPaymentFrnFilter.PaymentType;
+                dbManager.SelFlt = dbManager.SelFlt.All;
+                // Postfinance-Code, Zustand und Art der Zahlung eines anderen Schemas: hier liest der Auftrag Bank und Zahlungsweg der Rechnung
+                dbManager.FrnFlt = dbManager.FrnFlt.Empty | TzPaymentFrnFilter.IsInstant;
                 dbManager.Criteria.Add(TzPaymentFilter.PaymentID, TzSQLOperator.Equal, paymentOrderDetailRow[TzPaymentOrderDetailFilter.PaymentFID].GuidValue, true);
                 DataTable payments = null;
                 returnValue = dbManager.dbSelect(out payments);
@@ -225,8 +229,8 @@ namespace JalraRex
                 //Ermittlung is instant
                 DataTable dbPaymentRun = null;
                 dbManager.Table = TzTable.PaymentRun;
-                dbManager.SelFlt = TzPaymentRunFilter.All;
-                dbManager.FrnFlt = TzPaymentRunFrnFilter.All;
+                dbManager.SelFlt = dbManager.SelFlt.All;
+                dbManager.FrnFlt = dbManager.FrnFlt.All;
                 dbManager.Criteria.Add(TzPaymentRunFilter.PaymentRunID, TzSQLOperator.Equal, paymentOrderDetailRow[TzPaymentOrderDetailFilter.PaymentFID].GuidValue, true);
                 returnValue = dbManager.dbSelect(out dbPaymentRun);
                 if (returnValue != TzCommandError.NoError)
@@ -236,8 +240,9 @@ namespace JalraRex
 
                 #region GET AND CHECK FREE BANK ACCOUNTS
                 dbManager.Table = TzTable.BankAccount;
-                dbManager.SelFlt = TzBankAccountFilter.All;
-                dbManager.FrnFlt = TzBankAccountFrnFilter.Empty | TzBankAccountFrnFilter.MppDataGen;
+                dbManager.SelFlt = dbManager.SelFlt.All;
+                // die Einstellungen der Bank (MppDataGen = publicSettings) sind eine Spalte des Bankkontos
+                dbManager.FrnFlt = dbManager.FrnFlt.Empty;
                 dbManager.Criteria.Add(TzBankAccountFilter.BankAccountID, TzSQLOperator.Equal, (int)dbPaymentRun.Rows[0]["bankAccountFID"], true);
                 TzDataTable bankAccount = null;
                 returnValue = dbManager.dbSelect(out bankAccount);
@@ -304,7 +309,7 @@ namespace JalraRex
                 if ((TzPaymentOrderType)paymentOrderRow[TzPaymentOrderFilter.PaymentOrderType].IntValue != TzPaymentOrderType.LSVPlus)
                 {
                     dbManager.Table = TzTable.Bank;
-                    dbManager.SelFlt = TzBankFilter.Empty | TzBankFilter.BC | TzBankFilter.BICFI;
+                    dbManager.SelFlt = dbManager.SelFlt.Empty | TzBankFilter.BC | TzBankFilter.BICFI;
                     dbManager.Criteria.Add(TzBankFilter.BankID, TzSQLOperator.Equal, bankAccount.Rows[0][TzBankAccountFilter.BankFID].IntValue, true);
 
                     returnValue = dbManager.dbSelect(out bank);
@@ -337,8 +342,11 @@ namespace JalraRex
                         DataTable postingTable = null;
                         //Build posting table
                         dbManager.Table = TzTable.Posting;
-                        dbManager.SelFlt = TzPostingFilter.Empty | TzPostingFilter.PostingID | TzPostingFilter.InvoiceFID | TzPostingFilter.PostingStateFID | TzPostingFilter.Reference | TzPostingFilter.RefTypeCode | TzPostingFilter.ESRRefNo | TzPostingFilter.ESRType | TzPostingFilter.PersonFileID | TzPostingFilter.PaymentFID;
-                        dbManager.FrnFlt = TzPostingFrnFilter.Empty | TzPostingFrnFilter.BookingText | TzPostingFrnFilter.Invoice_Number | TzPostingFrnFilter.Invoice_Amount | TzPostingFrnFilter.CorName1 | TzPostingFrnFilter.DirectDebitSCRef | TzPostingFrnFilter.DirectDebitSCDate | TzPostingFrnFilter.CurrencyCode;
+                        // die Buchung des Laufs auf die Rechnung mit Partei, Zahlungsweg und Währung, wie PreparePostings sie
+                        // gruppiert (ESR-Art, Referenz und Gegenpartei der Buchung sind Spalten eines anderen Schemas: der Auftrag
+                        // liest sie aus Rechnung und Zahlungsweg, CreateOrderRecord)
+                        dbManager.SelFlt = dbManager.SelFlt.All;
+                        dbManager.FrnFlt = dbManager.FrnFlt.Empty | TzPostingFrnFilter.partyFID | TzPostingFrnFilter.payMethodFID | TzPostingFrnFilter.payTypeFID | TzPostingFrnFilter.currencyUnit | TzPostingFrnFilter.currencyCode;
                         dbManager.Criteria.Add(TzPostingFilter.PaymentFID, TzSQLOperator.Equal, (Guid)payments.Rows[0]["paymentID"], true);
                         dbManager.Criteria.Add(TzPostingFilter.InvoiceFID, TzSQLOperator.In, invoiceIDNumbers, true);
                         returnValue = dbManager.dbSelect(out postingTable);
@@ -374,8 +382,10 @@ namespace JalraRex
                                 DataTable dtInvoice = null;
 
                                 dbManager.Table = TzTable.Invoice;
-                                dbManager.SelFlt = TzInvoiceFilter.Empty | TzInvoiceFilter.InvoiceID | TzInvoiceFilter.PersonFID | TzInvoiceFilter.InvoiceNo | TzInvoiceFilter.CurrencyCode | TzInvoiceFilter.DueDate | TzInvoiceFilter.FcAmount | TzInvoiceFilter.ESRRefNo | TzInvoiceFilter.ESRType | TzInvoiceFilter.Reference | TzInvoiceFilter.InvoiceDate | TzInvoiceFilter.RefTypeCode | TzInvoiceFilter.PaymentConditionFID;
-                                dbManager.FrnFlt = TzInvoiceFrnFilter.Empty | TzInvoiceFrnFilter.Number | TzInvoiceFrnFilter.FID | TzInvoiceFrnFilter.IsTransferCSI | TzInvoiceFrnFilter.DelayPaymentReason | TzInvoiceFrnFilter.InvoiceType | TzInvoiceFrnFilter.CorName1 | TzInvoiceFrnFilter.CorIBAN;
+                                // die Rechnung mit Zahlungsweg, Referenz (payslipCode) und Währung, wie CreateOrderRecord und die
+                                // Vorgabetexte (TzPAIN001Jokers) sie lesen
+                                dbManager.SelFlt = dbManager.SelFlt.All;
+                                dbManager.FrnFlt = dbManager.FrnFlt.Empty | TzInvoiceFrnFilter.currencyCode | TzInvoiceFrnFilter.partyName | TzInvoiceFrnFilter.partyShortName | TzInvoiceFrnFilter.partyNum | TzInvoiceFrnFilter.docNum;
                                 dbManager.Criteria.Add(TzInvoiceFilter.InvoiceID, TzSQLOperator.Equal, postingTable.Rows[0]["invoiceFID"], true);
                                 dbManager.dbSelect(out dtInvoice);
                                 if (returnValue != TzCommandError.NoError)
@@ -407,11 +417,13 @@ namespace JalraRex
                                     int pTPosID = dr[TzPaymentOrderTransactionFilter.PaymentOrderTransactionPosID].IntValue;
                                     protokollListe = CreateOrderRecord(TZ_CI, x, currencyCode, generalSettings, dtInvoice.Rows[0], message, (TzPaymentOrderType)paymentOrderRow[TzPaymentOrderFilter.PaymentOrderType].IntValue, ref pTPosID, paymentOrderRow, paymentOrderDetailRow, dr, directDebitPostalRecords, dbPaymentRun, dbProfile, dbClient, bank, bankAccount, tmp, out generation, isPFCode, isInstant ?? false);
 
+                                    // die Zahlungsarten dieses Schemas (TzPaymentType) kennen keinen wiederkehrenden COR1-Einzug (pain.008 V2)
+                                    bool isRecurringCor1 = false;
                                     if (is008V2 == null)
                                     {
-                                        is008V2 = generation == TzPaymentType.DD_CH_Recurring_COR1;
+                                        is008V2 = isRecurringCor1;
                                     }
-                                    else if ((TzPaymentOrderType)paymentOrderRow[TzPaymentOrderFilter.PaymentOrderType].IntValue == TzPaymentOrderType.Pain008 && is008V2.Value != (generation == TzPaymentType.DD_CH_Recurring_COR1))
+                                    else if ((TzPaymentOrderType)paymentOrderRow[TzPaymentOrderFilter.PaymentOrderType].IntValue == TzPaymentOrderType.Pain008 && is008V2.Value != isRecurringCor1)
                                     {
                                         return TzCommandError.MixtureOfV1andV2RecurrencesDetected;
                                     }
@@ -481,7 +493,7 @@ namespace JalraRex
                     #region CreditorPayment
                     ZALVILIX.ICreditorPayment iCreditor = new ZALVILIX.CreditorPayment();
                     iCreditor.PmtInfId = TzPaymentOrderHelper.GetOrderDetailID(paymentOrderRow, paymentOrderDetailRow);
-                    iCreditor.PmtMtd = !paymentTypes.Contains(TzPaymentType.Cheque) ? ZALVILIX.PaymentMethodCode.Transfer : ZALVILIX.PaymentMethodCode.Cheque;
+                    iCreditor.PmtMtd = !paymentTypes.Contains(TzPaymentType.Cheque) ? ZALVILIX.PaymentMethodCode.TRF : ZALVILIX.PaymentMethodCode.CHK;
                     iCreditor.BtchBookg = pain001Settings.IsBatchBooking;
                     iCreditor.ReqdExctnDt = ((DateTime)dbPaymentRun.Rows[0]["docDate"]).Date;
 
@@ -518,7 +530,7 @@ namespace JalraRex
                     }
                     iCreditor.Dbtr.Nm = dbClient.Rows[0][TzClientFilter.Name1].StringTrimValue;
 
-                    List<TzCommandError> esrProtocolEsrList = FillPostalAddress(iCreditor.Dbtr.PstlAdr, dbClient.Rows[0][TzClientFilter.HouseNr].StringTrimValue, dbClient.Rows[0][TzClientFilter.PostalCode].StringTrimValue, dbClient.Rows[0][TzClientFilter.City].StringTrimValue, dbClient.Rows[0][TzClientFrnFilter.WorkCountryCode].StringTrimValue);
+                    List<TzCommandError> esrProtocolEsrList = FillPostalAddress(iCreditor.Dbtr.PstlAdr, dbClient.Rows[0][TzClientFilter.HouseNr].StringTrimValue, dbClient.Rows[0][TzClientFilter.PostalCode].StringTrimValue, dbClient.Rows[0][TzClientFilter.City].StringTrimValue, Convert.ToString(dbProfile.Rows[0]["defCountryCode"]).Trim());
                     if (esrProtocolEsrList.Count > 0)
                     {
                         foreach (TzCommandError item in esrProtocolEsrList)
@@ -530,7 +542,9 @@ namespace JalraRex
 
 
                     iCreditor.DbtrAcct.IBAN = bankAccount.Rows[0][TzBankAccountFilter.IBANCode].StringTrimValue.Replace(" ", String.Empty);
-                    iCreditor.Tp = iCreditor.BtchBookg ? ZALVILIX.CashAccountType.PoolingAccount : ZALVILIX.CashAccountType.DepositTransferAccount;
+                    // 006 schreibt die Kontoart als ISO-Code und kennt keine Art für Sammel- oder Einzelbuchung
+                    // (PoolingAccount/DepositTransferAccount): die Sammelbuchung steht in BtchBookg, die Kontoart bleibt leer
+                    iCreditor.Tp = ZALVILIX.CashAccountType.NONE;
 
                     if (bank == null || bank.Rows.Count == 0)
                     {
@@ -571,7 +585,7 @@ namespace JalraRex
                     iDebitor.Cdtr.Nm = dbClient.Rows[0][TzClientFilter.Name1].StringTrimValue;
 
                     //Check validity
-                    List<TzCommandError> esrProtocolEsrList = FillPostalAddress(iDebitor.Cdtr.PstlAdr, dbClient.Rows[0][TzClientFilter.HouseNr].StringTrimValue, dbClient.Rows[0][TzClientFilter.PostalCode].StringTrimValue, dbClient.Rows[0][TzClientFilter.City].StringTrimValue, dbClient.Rows[0][TzClientFrnFilter.WorkCountryCode].StringTrimValue);
+                    List<TzCommandError> esrProtocolEsrList = FillPostalAddress(iDebitor.Cdtr.PstlAdr, dbClient.Rows[0][TzClientFilter.HouseNr].StringTrimValue, dbClient.Rows[0][TzClientFilter.PostalCode].StringTrimValue, dbClient.Rows[0][TzClientFilter.City].StringTrimValue, Convert.ToString(dbProfile.Rows[0]["defCountryCode"]).Trim());
                     if (esrProtocolEsrList.Count > 0)
                     {
                         foreach (TzCommandError item in esrProtocolEsrList)
@@ -707,7 +721,7 @@ namespace JalraRex
                     #region new with enum
                     ZALVILIX.IParty body = new ZALVILIX.Party();
                     body.Nm = dbClient.Rows[0][TzClientFilter.Name1].StringTrimValue;
-                    FillPostalAddress(body.PstlAdr, dbClient.Rows[0][TzClientFilter.HouseNr].StringTrimValue, dbClient.Rows[0][TzClientFilter.PostalCode].StringTrimValue, dbClient.Rows[0][TzClientFilter.City].StringTrimValue, dbClient.Rows[0][TzClientFrnFilter.WorkCountryCode].StringTrimValue);
+                    FillPostalAddress(body.PstlAdr, dbClient.Rows[0][TzClientFilter.HouseNr].StringTrimValue, dbClient.Rows[0][TzClientFilter.PostalCode].StringTrimValue, dbClient.Rows[0][TzClientFilter.City].StringTrimValue, Convert.ToString(dbProfile.Rows[0]["defCountryCode"]).Trim());
                     ZALVILIX.pain_001_001Manager pain001ISOSEpaManager;
 
                     if (pain001SpecificationVersion >= ZALVILIX.SpecificationVersion.ISO_PAIN001_CH_2019_STAGING)
@@ -739,7 +753,7 @@ namespace JalraRex
                     ZALVILIX.IParty body008 = new ZALVILIX.Party();
 
                     body008.Nm = dbClient.Rows[0][TzClientFilter.Name1].StringTrimValue;
-                    FillPostalAddress(body008.PstlAdr, dbClient.Rows[0][TzClientFilter.HouseNr].StringTrimValue, dbClient.Rows[0][TzClientFilter.PostalCode].StringTrimValue, dbClient.Rows[0][TzClientFilter.City].StringTrimValue, dbClient.Rows[0][TzClientFrnFilter.WorkCountryCode].StringTrimValue);
+                    FillPostalAddress(body008.PstlAdr, dbClient.Rows[0][TzClientFilter.HouseNr].StringTrimValue, dbClient.Rows[0][TzClientFilter.PostalCode].StringTrimValue, dbClient.Rows[0][TzClientFilter.City].StringTrimValue, Convert.ToString(dbProfile.Rows[0]["defCountryCode"]).Trim());
                     ZALVILIX.pain_008_001Manager pain008_001ISOSEpaManager = null;
 
                     if (!is008V2.Value)
@@ -773,5 +787,14 @@ namespace JalraRex
             return TzCommandError.NoError;
         }
         #endregion
+
+        /// <summary>
+        /// Bankenclearing-Nummer der Postfinance (IID 9000): ihre Lastschriften laufen über Debit Direct (SDVA)
+        /// </summary>
+        private static bool IsPFCode(string bankCode)
+        {
+            string code = (bankCode ?? String.Empty).Trim().TrimStart('0');
+            return code == "9000";
+        }
     }
 }

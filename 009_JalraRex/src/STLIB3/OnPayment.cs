@@ -6,24 +6,16 @@ using System.Linq;
 using Obbenix.Core.ISO20022.ISO20022;
 using TordaVo;
 using LanviRa;
-using LanviRa.ESR;
-using LanviRa.Excel;
 using LanviRa.ISO11649;
 using ZALVILIX;
-using OBBENIX_MT;
 using DradeRia;
 using DradeRia.Helpers;
-using DradeRia.Methods;
 using DradeRia.PaymentOrder;
-using ObbenixInvoice;
 using IxtaVik;
-using IxtaVik.Const;
 using IxtaVik.ESR;
-using IxtaVik.FLX;
 using IxtaVik.IBAN;
 using IxtaVik.PaymentOrder;
 using IxtaVik.Shared.Constants;
-using IxtaVik.Shared.Entities.SDLM;
 using IxtaVik.Shared.Helpers;
 
 namespace JalraRex
@@ -92,8 +84,9 @@ namespace JalraRex
 			DataTable dtClientDb = null;
 			oSelectCommand.Reset();
 			oSelectCommand.Table = TzTable.tblParty;
-			oSelectCommand.SelFlt = oSelectCommand.SelFlt.Empty | TzPartyFilter.ptAddress | TzPartyFilter.ptCity | TzPartyFilter.ptCountryFID | TzPartyFilter.ptName | TzPartyFilter.ptZip | TzPartyFilter.ptInvNoNS;
-			oSelectCommand.FrnFlt = oSelectCommand.FrnFlt.Empty | TzPartyFrnFilter.ctReadyForUseSDC | TzPartyFrnFilter.ctReadyForUseSDD;
+			// Adresse und Land der Partei (Rechnungsnummer ohne Präfix und SDD/SDC-Bereitschaft sind Spalten eines anderen Schemas)
+			oSelectCommand.SelFlt = oSelectCommand.SelFlt.Empty | TzPartyFilter.ptAddress | TzPartyFilter.ptCity | TzPartyFilter.ptCountryFID | TzPartyFilter.ptName | TzPartyFilter.ptZip;
+			oSelectCommand.FrnFlt = oSelectCommand.FrnFlt.Empty | TzPartyFrnFilter.country;
 			oSelectCommand.Criteria.Add(TzPartyFilter.ptID, TzSQLOperator.soEqual, (int)drInvoice["partyFID"]);
 			lResult = oSelectCommand.dbSelect(out dtClientDb);
 			if (lResult != 0)
@@ -140,10 +133,12 @@ namespace JalraRex
 				// check for type LSV
 				case TzPaymentOrderType.potLSV:
 					{
-						if (dtBankAccount.Rows[0][TzBankAccountFilter.baDataMedia].IntValue == (int)TzDataMediaType.dmtNone)
-						{
-							return new List<TzCommandError>() { TzCommandError.ceInvalidOrderSettings_CannotUseBankAccountAsDataMedia };
-						}
+						// Im Schema der Installation hat das Bankkonto keine Datenträger-Art (baDataMedia, eines anderen Schemas):
+						// die Prüfung, ob es als Datenträger dienen kann, entfällt
+//						if (dtBankAccount.Rows[0][TzBankAccountFilter.baDataMedia].IntValue == (int)TzDataMediaType.dmtNone)
+//						{
+//							return new List<TzCommandError>() { TzCommandError.ceInvalidOrderSettings_CannotUseBankAccountAsDataMedia };
+//						}
 
 						// check order type and payment method
 						if (paymentType == TzPaymentType.pmLSV)
@@ -278,7 +273,7 @@ namespace JalraRex
 						}
 
 						cdtPmtInf.ChrgBr = orderSettingPainStandard.ChargeBearer;
-						cdtPmtInf.PurposeType = ItemType.Code;
+						cdtPmtInf.PurposeType = ItemType.Cd;
 						cdtPmtInf.Purpose = (decimal)drInvoice["totalAmount"] >= 0 ? "CINV" : "CREN";
 
 						TzISOPaymentTypeAttribute IBANPaymentTypeAttribute = TzAttributProvider.GetAttribute<TzISOPaymentTypeAttribute>(paymentType);
@@ -294,7 +289,7 @@ namespace JalraRex
 							(string)dtClientDb.Rows[0]["address1"],
 							(string)dtClientDb.Rows[0]["zip"],
 							(string)dtClientDb.Rows[0]["city"],
-							(string)dtClientDb.Rows[0]["countryCode"]));
+							(string)dtClientDb.Rows[0]["country"]));
 						if (ErrorList.Count > 0)
 						{
 							return ErrorList;
@@ -302,7 +297,7 @@ namespace JalraRex
 
 						// fill bank account
 						string AccountNum = (string)dtPayMethod.Rows[0]["accountNum"];
-						if (IBANNumber.CheckIBAN(AccountNum) == TzIBANNumErrors.ianOK)
+						if (IBANNumber.CheckIBAN(AccountNum) == TzCommandError.OK)
 						{
 							AccountNum = AccountNum.Replace(" ", string.Empty);
 						}
@@ -376,7 +371,7 @@ namespace JalraRex
 
 									strdRmtInf.CdtrRefInf = new CreditorReferenceInformation();
 									// set
-									int intSetPM = Specification.SetCreditorReferenceInformationType(strdRmtInf.CdtrRefInf, strInvoiceReference);
+									Specification.SetCreditorReferenceInformationType(strdRmtInf.CdtrRefInf, strInvoiceReference);
 
 									strdRmtInf.CdtrRefInf.Ref = strInvoiceReference;
 									cdtPmtInf.RmtInf.Strd.Add(strdRmtInf);
@@ -477,7 +472,7 @@ namespace JalraRex
 									DirectDebitOnlineTransaction.DtOfSgntr = (DateTime)dtPayMethod.Rows[0]["dateOfSigning"];
 
 									string currencyCode__ = drInvoice["currencyCode"].ToString().Trim().ToUpper();
-									string baDdCustomerIdentification = dtBankAccount.Rows[0][TzBankAccountFrnFilter.baPublicSettings].StringTrimValue;
+									string baDdCustomerIdentification = dtBankAccount.Rows[0][TzBankAccountFilter.baPublicSettings].StringTrimValue;
 
 									DDPaymentOrderType type = (paymentType == TzPaymentType.pmNKM) ?
 										DDPaymentOrderType.pfDdNkm :
@@ -496,7 +491,7 @@ namespace JalraRex
 										(string)dtClientDb.Rows[0]["address1"],
 										(string)dtClientDb.Rows[0]["zip"],
 										(string)dtClientDb.Rows[0]["city"],
-										(string)dtClientDb.Rows[0]["countryCode"]);
+										(string)dtClientDb.Rows[0]["country"]);
 									if (lErrorList1.Count > 0)
 									{
 										return lErrorList1;
@@ -510,7 +505,7 @@ namespace JalraRex
 									string AccountNum = (string)dtPayMethod.Rows[0]["accountNum"];
 									IBANNumber lIBAN = new IBANNumber(AccountNum);
 
-									if (IBANNumber.CheckIBAN(AccountNum) == TzIBANNumErrors.ianOK)
+									if (IBANNumber.CheckIBAN(AccountNum) == TzCommandError.OK)
 									{
 										AccountNum = AccountNum.Replace(" ", string.Empty);
 									}

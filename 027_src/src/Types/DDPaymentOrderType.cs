@@ -4,6 +4,10 @@ namespace IxtaVik
     {
         LSV,
         PostFinance,
-        SEPA
+        SEPA,
+        // Namen, unter denen 009 OnPayment.CreateOrderRecord die Werte verwendet
+        pfDdNkm = SEPA,
+        pfDdLsv = PostFinance,
+        DdLsv = LSV,
     }
 }

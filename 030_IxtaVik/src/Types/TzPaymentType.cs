@@ -91,6 +91,9 @@ namespace IxtaVik
 		AccountPayment = ESR,
 		LastSchecksVouchers = LSV,
 		Check = Manual,
+		Cheque = Manual,
+		// SEPA-Lastschrift über Postfinance (009 OnPayment.CreateOrderRecord: IBAN und RF-Referenz nötig)
+		pmNKM = SEPA,
 		BillExchange = Manual,
 		BankAdvice = IBAN,
 		Debit = LSV,

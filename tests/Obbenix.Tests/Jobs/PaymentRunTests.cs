@@ -1,7 +1,10 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
+using System.Linq;
 using System.Reflection;
+using System.Xml.Linq;
+using IxtaVik.PaymentOrder;
 using IxtaVik;
 using JalraRex;
 using Obbenix.Tests.Server;
@@ -44,7 +47,7 @@ namespace Obbenix.Tests.Jobs
 		{
 			public TzNetClient Client;
 			public void Dispose() => Client.Close();
-			public int ClientID, FiscalYear, Supplier, BankAccount;
+			public int ClientID, FiscalYear, Supplier, BankAccount, PayMethod;
 			public Guid Invoice, PaymentRun, Order, Detail;
 			public DateTime OrderDate = new DateTime(2025, 3, 11, 9, 30, 0);
 			public const int OrderNum = 7;
@@ -127,8 +130,11 @@ namespace Obbenix.Tests.Jobs
 			books.Supplier = Insert(c, $"INSERT INTO [Party] ([clientFID], [countryFID], [partyNum], [shortName], [name], [zip], [city], [address1]) " +
 				$"VALUES ({cl}, {country}, 100, 'Muster', 'Muster Holz AG', '8000', 'Zürich', 'Sägestrasse 1')");
 			int supplierBank = Insert(c, $"INSERT INTO [Bank] ([clientFID], [code], [name], [swift], [city], [countryFID]) VALUES ({cl}, '00230', 'UBS', 'UBSWCHZH80A', 'Zürich', {country})");
-			int payMethod = Insert(c, $"INSERT INTO [PayMethod] ([partyFID], [payTypeFID], [bankFID], [personRole], [accountNum], [name]) " +
-				$"VALUES ({books.Supplier}, 1, {supplierBank}, 3, 'CH44 3199 9123 0008 8901 2', 'Muster Holz AG')");
+			books.PayMethod = Insert(c, $"INSERT INTO [PayMethod] ([partyFID], [payTypeFID], [accountFID], [bankFID], [personRole], [accountNum], [name]) " +
+				$"VALUES ({books.Supplier}, {(int)TzPaymentType.IBAN}, {account}, {supplierBank}, 3, 'CH44 3199 9123 0008 8901 2', 'Muster Holz AG')");
+			int payMethod = books.PayMethod;
+			Scalar(c, $"UPDATE [IsDefault] SET [defCountryFID] = {country} WHERE [clientFID] = {cl}");
+			Scalar(c, $"UPDATE [Client] SET [street] = 'Bahnhofstrasse 10', [zip] = '8001', [city] = 'Zürich' WHERE [clientID] = {cl}");
 
 			// die Kreditorenrechnung (Rolle 3) über 1081.00, mit dem Zahlungsweg des Lieferanten
 			books.Invoice = Guid.NewGuid();
@@ -144,8 +150,10 @@ namespace Obbenix.Tests.Jobs
 				$"VALUES (@t, {account}, 3, -1, 3, 1081, 1081, 1)", new SqlParameter("@t", books.PaymentRun));
 			Scalar(c, "INSERT INTO [PaymentRun] ([paymentRunID], [bankAccountFID], [valueDate], [isPrinted], [isSent], [isInFile], [isInstant]) " +
 				$"VALUES (@t, {books.BankAccount}, '2025-03-12', 0, 0, 0, 0)", new SqlParameter("@t", books.PaymentRun));
-			Scalar(c, "INSERT INTO [Posting] ([postingID], [transactionFID], [invoiceFID], [accountFID], [amount], [fcAmount], [exchangeRate], [isDebit], [postingIndex]) " +
-				$"VALUES (@p, @t, @i, {account}, 1081, 1081, 1, 1, 0)",
+			Scalar(c, "INSERT INTO [Transaction] ([transactionID], [fiscalYearFID], [docNum], [docDate], [isConfirmed], [isDeleted]) " +
+				"VALUES (@t, @fy, 5, '2025-03-01', 1, 0)", new SqlParameter("@t", books.Invoice), new SqlParameter("@fy", books.FiscalYear));
+			Scalar(c, "INSERT INTO [Posting] ([postingID], [transactionFID], [invoiceFID], [accountFID], [postingTypeFID], [amount], [fcAmount], [exchangeRate], " +
+				$"[vatAmount], [vatFcAmount], [isDebit], [postingIndex]) VALUES (@p, @t, @i, {account}, {(int)TzPostingType.Payment}, 1081, 1081, 1, 0, 0, 1, 0)",
 				new SqlParameter("@p", Guid.NewGuid()), new SqlParameter("@t", books.PaymentRun), new SqlParameter("@i", books.Invoice));
 			return books;
 		}
@@ -183,22 +191,28 @@ namespace Obbenix.Tests.Jobs
 		{
 			using (Books books = CreateBooks("Zahlungslauf Ablehnung AG", "ZA"))
 			{
-				SentOrder(books);
 				Done(books.Client);
-
-				string report = string.Format(Pain002, TzPaymentOrderHelper.GetOrderID(Books.OrderNum, books.OrderDate),
-					TzPaymentOrderHelper.GetOrderDetailID(Books.OrderNum, books.OrderDate, 1));
+				// der Auftrag des Laufs als pain.001; die Bank meldet seine Zahlung mit den IDs der Datei als abgelehnt
+				XDocument pain;
+				using (TzQuery answer = SaveOrder(books))
+				{
+					Assert.Equal(TzCommandError.OK, answer.Result);
+					pain = XDocument.Parse((string)answer.DS.Tables["PaymentOrder"].Rows[0]["orderString"]);
+				}
+				XNamespace ns = pain.Root.Name.Namespace;
+				string report = string.Format(Pain002, (string)pain.Descendants(ns + "MsgId").Single(), (string)pain.Descendants(ns + "PmtInfId").Single());
 				using (TzQuery answer = Ask(books.Client, TzCommand.CMD_PAYMENTORDER_SYNC, BankReport(report)))
 					Assert.Equal(TzCommandError.OK, answer.Result);
 
 				CommandSession.Open(books.Client);
 				TzNetClient c = books.Client;
-				var order = new SqlParameter("@o", books.Order);
-				Assert.Equal((int)TzPaymentOrderState.RJCT, Convert.ToInt32(Scalar(c, "SELECT [state] FROM [PaymentOrder] WHERE [paymentOrderID] = @o", order)));
+				var run = new SqlParameter("@r", books.PaymentRun);
+				Guid order = (Guid)Scalar(c, "SELECT [paymentOrderFID] FROM [PaymentOrderDetail] WHERE [paymentRunFID] = @r", run);
+				Assert.Equal((int)TzPaymentOrderState.RJCT, Convert.ToInt32(Scalar(c, "SELECT [state] FROM [PaymentOrder] WHERE [paymentOrderID] = @o", new SqlParameter("@o", order))));
 				using (var cmd = new SqlCommand("SELECT [paymentRunFID], [paymentNum], [state], [bankMessage] FROM [PaymentOrderDetail] WHERE [paymentOrderFID] = @o",
 					c.SQLConnection, c.SQLTransaction))
 				{
-					cmd.Parameters.AddWithValue("@o", books.Order);
+					cmd.Parameters.AddWithValue("@o", order);
 					var details = new DataTable();
 					new SqlDataAdapter(cmd).Fill(details);
 					// die Position bleibt beim Lauf, abgelehnt mit dem Grund der Bank
@@ -212,11 +226,11 @@ namespace Obbenix.Tests.Jobs
 				// die Transaktion der Position übernimmt den Zustand, ihre Rechnung bleibt zugeordnet
 				Assert.Equal((int)TzPaymentOrderState.RJCT, Convert.ToInt32(Scalar(c,
 					"SELECT [t].[state] FROM [PaymentOrderTransaction] [t] INNER JOIN [PaymentOrderDetail] [d] ON [d].[paymentOrderDetailID] = [t].[paymentOrderDetailFID] WHERE [d].[paymentOrderFID] = @o",
-					new SqlParameter("@o", books.Order))));
+					new SqlParameter("@o", order))));
 				Assert.Equal(books.Invoice, (Guid)Scalar(c,
 					"SELECT [i].[invoiceFID] FROM [PaymentOrderInvoice] [i] INNER JOIN [PaymentOrderTransaction] [t] ON [t].[paymentOrderTransactionID] = [i].[paymentOrderTransactionFID] " +
 					"INNER JOIN [PaymentOrderDetail] [d] ON [d].[paymentOrderDetailID] = [t].[paymentOrderDetailFID] WHERE [d].[paymentOrderFID] = @o",
-					new SqlParameter("@o", books.Order)));
+					new SqlParameter("@o", order)));
 			}
 		}
 
@@ -268,6 +282,66 @@ namespace Obbenix.Tests.Jobs
 				Assert.Equal(0, RowsOfTheOrder(books));
 				// ein zweites Mal: der Auftrag ist nicht mehr da
 				Assert.Equal(TzCommandError.PaymentOrderNotFound, DeleteOrder(books));
+			}
+		}
+
+		// Auftrag aus dem Zahlungslauf speichern und seine Datei erzeugen, wie 015 FormPaymentOrder (CMD_PAYMENT_ORDER_SAVE)
+		static TzQuery SaveOrder(Books books)
+		{
+			var ds = new DataSet("DS");
+			DataTable order = ds.Tables.Add("PaymentOrder");
+			order.Columns.Add("paymentOrderID", typeof(Guid));
+			order.Columns.Add("text", typeof(string));
+			order.Columns.Add("orderSettings", typeof(string));
+			order.Rows.Add(Guid.Empty, "März", PaymentOrderSettingsManager.SettingsToString(new PayblesOrderSettings_Pain001 { IsBatchBooking = false }));
+			DataTable payments = ds.Tables.Add("Payment");
+			payments.Columns.Add("paymentID", typeof(Guid));
+			payments.Rows.Add(books.PaymentRun);
+			return Ask(books.Client, TzCommand.CMD_PAYMENT_ORDER_SAVE, ds);
+		}
+
+		[Fact]
+		public void PaymentRunWritesPain001WithTheAmountAndIbanOfTheInvoice()
+		{
+			using (Books books = CreateBooks("Zahlungslauf pain.001 AG", "ZP"))
+			{
+				Done(books.Client);
+				string xml;
+				using (TzQuery answer = SaveOrder(books))
+				{
+					Assert.Equal(TzCommandError.OK, answer.Result);
+					xml = (string)answer.DS.Tables["PaymentOrder"].Rows[0]["orderString"];
+				}
+				XDocument pain = XDocument.Parse(xml);
+				XNamespace ns = pain.Root.Name.Namespace;
+				Assert.StartsWith("urn:iso:std:iso:20022:tech:xsd:pain.001", ns.NamespaceName);
+				XElement payment = pain.Descendants(ns + "PmtInf").Single();
+				// Auftraggeber: der Mandant mit seinem Bankkonto
+				Assert.Equal("Zahlungslauf pain.001 AG", (string)payment.Element(ns + "Dbtr").Element(ns + "Nm"));
+				Assert.Equal("CH9300762011623852957", (string)payment.Element(ns + "DbtrAcct").Descendants(ns + "IBAN").Single());
+				Assert.Equal("2025-03-10", (string)payment.Descendants(ns + "ReqdExctnDt").Single().DescendantsAndSelf().Last());
+				// die Zahlung: Betrag, Gläubiger und IBAN der Rechnung
+				XElement transfer = payment.Descendants(ns + "CdtTrfTxInf").Single();
+				XElement amount = transfer.Descendants(ns + "InstdAmt").Single();
+				Assert.Equal("CHF", (string)amount.Attribute("Ccy"));
+				Assert.Equal(1081m, decimal.Parse(amount.Value, System.Globalization.CultureInfo.InvariantCulture));
+				Assert.Equal("Muster Holz AG", (string)transfer.Element(ns + "Cdtr").Element(ns + "Nm"));
+				Assert.Equal("CH4431999123000889012", (string)transfer.Element(ns + "CdtrAcct").Descendants(ns + "IBAN").Single());
+
+				// der Auftrag steht mit dem Lauf als Position in der Datenbank; die Nachrichten-ID der Datei nennt seine Nummer und Zeit
+				CommandSession.Open(books.Client);
+				TzNetClient c = books.Client;
+				var row = new DataTable();
+				using (var cmd = new SqlCommand("SELECT [o].[paymentOrderID], [o].[orderNum], [o].[creationDate], [o].[orderType] FROM [PaymentOrder] [o] " +
+					"INNER JOIN [PaymentOrderDetail] [d] ON [d].[paymentOrderFID] = [o].[paymentOrderID] WHERE [d].[paymentRunFID] = @r", c.SQLConnection, c.SQLTransaction))
+				{
+					cmd.Parameters.AddWithValue("@r", books.PaymentRun);
+					new SqlDataAdapter(cmd).Fill(row);
+				}
+				Assert.Equal(1, row.Rows.Count);
+				Assert.Equal((int)TzPaymentOrderType.PAIN_001, Convert.ToInt32(row.Rows[0]["orderType"]));
+				Assert.Equal(TzPaymentOrderHelper.GetOrderID(Convert.ToInt32(row.Rows[0]["orderNum"]), (DateTime)row.Rows[0]["creationDate"]),
+					(string)pain.Descendants(ns + "GrpHdr").Single().Element(ns + "MsgId"));
 			}
 		}
 	}

@@ -2,7 +2,7 @@ using System;
 
 namespace ZALVILIX
 {
-    public class DebtorPaymentDetail
+    public class DebtorPaymentDetail : IDebtorPaymentDetail
     {
         public DebtorPaymentDetail()
         {

@@ -20,7 +20,7 @@ namespace JalraRex
 				"textIndex", "System.Int32",
 				"text", "System.String", 64 );
 
- 			if(err != TC.tzOK)
+ 			if(err != TzCommandError.OK)
 				return err;
 
             TzDataTable dtDefaultText = new TzDataTable(TZ_CI.ds_in.Tables["DefaultText"]);
@@ -40,7 +40,7 @@ namespace JalraRex
 			dbm.Criteria.Add(TzDefaultTextFilter.DefaultsClientID, TzSQLOperator.EqualTo, TZ_CI.ClientID);
 
 			TzCommandError err = dbm.dbSelect(out DataTable dtDefaultText);
-			if(err != TC.tzOK)
+			if(err != TzCommandError.OK)
 				return err;
 
             TZ_CI.AddOutTable(dtDefaultText);
@@ -65,7 +65,7 @@ namespace JalraRex
  				dbmDefaultText.Criteria.Add(TzDefaultTextFilter.TextIndexNumber, TzSQLOperator.EqualTo, dr[TzDefaultTextFilter.TextIndexNumber].Value);
 
  				err = dbmDefaultText.dbDelete();
-				if(err != TC.tzOK)
+				if(err != TzCommandError.OK)
 					return err;
 
 				if(dr[TzDefaultTextFilter.Text].StringTrimValue != string.Empty) 
@@ -75,7 +75,7 @@ namespace JalraRex
 					dbmDefaultText.DataRow = dr;
 					dbmDefaultText.DataRow[TzDefaultTextFilter.DefaultsClientID].Value = TZ_CI.ClientID;
 					err = dbmDefaultText.dbInsert(out dtOut);
-					if(err != TC.tzOK)
+					if(err != TzCommandError.OK)
 						return err;
 				}
  			}

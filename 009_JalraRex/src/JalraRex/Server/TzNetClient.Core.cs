@@ -142,8 +142,10 @@ namespace JalraRex
             { TzCommand.CMD_REPORT_GET, c => TzReportsManager.GetReport(c) },
             { TzCommand.CMD_REPORT_SETTINGS_GET, c => TzReportsManager.GetReportFilter(c) },
             { TzCommand.CMD_REPORT_SETTINGS_SET, c => TzReportsManager.SaveReportFilter(c) },
-            // Zahlungsaufträge (issue 16): Statusmeldung der Bank (pain.002, 015 FormBankCommunicator sendet 5832), Zustand
-            // setzen, Auftrag löschen (015 TzPaymentOrderDVManager) (JalraRex/OnPayment.2.cs)
+            // Zahlungsaufträge (issue 16): Auftrag aus Zahlungsläufen speichern und als Datei (pain.001) zurückgeben (015
+            // FormPaymentOrder), Statusmeldung der Bank (pain.002, 015 FormBankCommunicator sendet 5832), Zustand setzen,
+            // Auftrag löschen (015 TzPaymentOrderDVManager) (JalraRex/OnPayment.2.cs, DataBase/Code/OnPayment.Order.cs)
+            { TzCommand.CMD_PAYMENT_ORDER_SAVE, c => OnPayment.SaveAndGeneratePaymentOrder(c.ds_in, c.ds_out, c) },
             { TzCommand.CMD_PAYMENTORDER_SYNC, c => OnPayment.SyncPaymentOrder(c) },
             { TzCommand.CMD_PAYMENTORDER_SET_STATE, c => OnPayment.SetOrderState(c) },
             { TzCommand.CMD_PAYMENTORDER_DELETE, c => OnPayment.DeletePaymentOrder(c) },

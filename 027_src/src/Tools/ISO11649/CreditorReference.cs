@@ -28,5 +28,17 @@ namespace LanviRa.ISO11649
             string digits = string.Concat((rf.Substring(4) + rf.Substring(0, 4)).Select(c => char.IsDigit(c) ? c.ToString() : (c - 'A' + 10).ToString()));
             return BigInteger.Parse(digits) % 97 == 1;
         }
+
+        // Gläubigerreferenz einer Rechnung (009 OnPayment: EndToEndId einer Postfinance-Lastschrift): Parteinummer,
+        // Rechnungsnummer (9 Stellen) und laufende Nummer, davor "RF" und die Prüfziffern (98 - Modulo 97)
+        public static string CreateInvoiceRfReference(int invoiceNum, int partyNum, int index)
+        {
+            string body = partyNum.ToString() + invoiceNum.ToString("D9") + index.ToString();
+            if (body.Length > 21)
+                throw new ArgumentOutOfRangeException(nameof(partyNum), "Creditor reference longer than 21 characters");
+            string digits = string.Concat((body + IsoCode + "00").Select(c => char.IsDigit(c) ? c.ToString() : (c - 'A' + 10).ToString()));
+            int check = 98 - (int)(BigInteger.Parse(digits) % 97);
+            return IsoCode + check.ToString("D2") + body;
+        }
     }
 }

@@ -539,6 +539,8 @@ namespace IxtaVik
         DebtorTurnover = DEBTOR_TURNOVER,
         CreditorTurnover = CREDITOR_TURNOVER,
         OrderForRemittancePreview = PAYABLES_ORDER_FOR_REMITANCE,
+        // 027 ReceivablesOrderSettings: Lastschrift-Aufträge ohne Bericht, nur die Datei (FilePath)
+        ByFilename = NONE,
         PayablesAdviceForSettlement = PAYABLES_ADVICE_OF_SETTLEMENT,
         GLBudget = BUDGET,
         CreditorStatement = CREDITOR_STATEMENT,

@@ -167,6 +167,8 @@ namespace IxtaVik {
         LastEdit = modifyDate,
         VATRounding = isVATSwissRounded,
         clAddress = street,
+        // Strasse mit Hausnummer (009 OnPayment: Adresse des Auftraggebers im Zahlungsauftrag)
+        HouseNr = street,
         clCity = city,
         clName = name,
         clZip = zip,

@@ -97,6 +97,8 @@ namespace IxtaVik
         PaymentSettings = publicSettings,
         PublicSettings = publicSettings,
         Group_Id = senderID,
+        // Kennung des Gläubigers bei der Bank (009 OnPayment: pain.008 V1, CdtrAgt.Id)
+        Org_ID = senderID,
         TADC_BNKA_ACCOUNT_FID = accountFID,
         AccountNm = accountNum,
         AccountNum = accountNum,

@@ -25,5 +25,7 @@ namespace IxtaVik {
   public enum TzLSVPPaymentType { ESR, IPI,
  // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
  ptESR9 = ESR,
+ // 027 ReceivablesOrderSettings_LSV: Vorgabe ohne ESR-Referenz (Lieferung direkt an die Bank)
+ DirectDelivery = IPI,
 }
 }

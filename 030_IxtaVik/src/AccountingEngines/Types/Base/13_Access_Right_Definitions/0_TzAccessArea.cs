@@ -534,6 +534,8 @@ namespace IxtaVik
         // Namen der Zahlungsaufträge in 009 OnPayment (Speichern und Erzeugen des Auftrags)
         PAYMENTORDER = PURCHASE_PAYMENT_ORDERS,
         BOOKINGORDER = SALES_PAYMENT_ORDERS,
+        // Vorgabetexte (Joker) wie CMD_JOKERS_SAVE (009 OnDefaultText)
+        DefaultText = TRANSACTION_OPTIONS,
         aPaymentESR = ESR_PAYMENTS,
         OwnClient = CLIENT,
         Clients = CLIENT_MANAGEMENT,

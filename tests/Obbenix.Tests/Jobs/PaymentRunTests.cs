@@ -78,7 +78,7 @@ namespace Obbenix.Tests.Jobs
 			Assert.Equal(TzCommandError.OK, helper.DoneSQL(TzCommandError.OK));
 		}
 
-		Books CreateBooks(string name, string code)
+		Books CreateBooks(string name, string code, TzPaymentType payType = TzPaymentType.IBAN, string reference = null)
 		{
 			var books = new Books { Client = (TzNetClient)fixture.Server.CreateNetClient() };
 			var login = new TzDataRow(TzTable.GlobalLogin);
@@ -131,7 +131,7 @@ namespace Obbenix.Tests.Jobs
 				$"VALUES ({cl}, {country}, 100, 'Muster', 'Muster Holz AG', '8000', 'Zürich', 'Sägestrasse 1')");
 			int supplierBank = Insert(c, $"INSERT INTO [Bank] ([clientFID], [code], [name], [swift], [city], [countryFID]) VALUES ({cl}, '00230', 'UBS', 'UBSWCHZH80A', 'Zürich', {country})");
 			books.PayMethod = Insert(c, $"INSERT INTO [PayMethod] ([partyFID], [payTypeFID], [accountFID], [bankFID], [personRole], [accountNum], [name]) " +
-				$"VALUES ({books.Supplier}, {(int)TzPaymentType.IBAN}, {account}, {supplierBank}, 3, 'CH44 3199 9123 0008 8901 2', 'Muster Holz AG')");
+				$"VALUES ({books.Supplier}, {(int)payType}, {account}, {supplierBank}, 3, 'CH44 3199 9123 0008 8901 2', 'Muster Holz AG')");
 			int payMethod = books.PayMethod;
 			Scalar(c, $"UPDATE [IsDefault] SET [defCountryFID] = {country} WHERE [clientFID] = {cl}");
 			Scalar(c, $"UPDATE [Client] SET [street] = 'Bahnhofstrasse 10', [zip] = '8001', [city] = 'Zürich' WHERE [clientID] = {cl}");
@@ -139,9 +139,9 @@ namespace Obbenix.Tests.Jobs
 			// die Kreditorenrechnung (Rolle 3) über 1081.00, mit dem Zahlungsweg des Lieferanten
 			books.Invoice = Guid.NewGuid();
 			Scalar(c, "INSERT INTO [Invoice] ([invoiceID], [clientFID], [partyFID], [personRoleFID], [payMethodFID], [invoiceNum], [invoiceDate], " +
-				"[dueDate], [totalAmount], [totalAmountFC], [exchangeRate], [isDeleted]) " +
-				$"VALUES (@id, {cl}, {books.Supplier}, 3, {payMethod}, 1, '2025-03-01', '2025-03-31', 1081, 1081, 1, 0)",
-				new SqlParameter("@id", books.Invoice));
+				"[dueDate], [totalAmount], [totalAmountFC], [exchangeRate], [payslipCode], [isDeleted]) " +
+				$"VALUES (@id, {cl}, {books.Supplier}, 3, {payMethod}, 1, '2025-03-01', '2025-03-31', 1081, 1081, 1, @ref, 0)",
+				new SqlParameter("@id", books.Invoice), new SqlParameter("@ref", (object)reference ?? DBNull.Value));
 			// der Zahlungslauf: Beleg, Zahlung und Lauf mit derselben ID, eine Buchung auf die Rechnung
 			books.PaymentRun = Guid.NewGuid();
 			Scalar(c, "INSERT INTO [Transaction] ([transactionID], [fiscalYearFID], [docNum], [docDate], [isConfirmed], [isDeleted]) " +
@@ -342,6 +342,47 @@ namespace Obbenix.Tests.Jobs
 				Assert.Equal((int)TzPaymentOrderType.PAIN_001, Convert.ToInt32(row.Rows[0]["orderType"]));
 				Assert.Equal(TzPaymentOrderHelper.GetOrderID(Convert.ToInt32(row.Rows[0]["orderNum"]), (DateTime)row.Rows[0]["creationDate"]),
 					(string)pain.Descendants(ns + "GrpHdr").Single().Element(ns + "MsgId"));
+			}
+		}
+
+		// QR-Zahlung an eine QR-IBAN: die Referenz der Rechnung kommt als strukturierte Gläubigerreferenz (QRR) in die Datei
+		[Fact]
+		public void QrPaymentCarriesTheQrReferenceOfTheInvoice()
+		{
+			using (Books books = CreateBooks("Zahlungslauf QR AG", "ZQ", TzPaymentType.QR, "210000000003139471430009017"))
+			{
+				Done(books.Client);
+				XDocument pain;
+				using (TzQuery answer = SaveOrder(books))
+				{
+					Assert.Equal(TzCommandError.OK, answer.Result);
+					pain = XDocument.Parse((string)answer.DS.Tables["PaymentOrder"].Rows[0]["orderString"]);
+				}
+				XNamespace ns = pain.Root.Name.Namespace;
+				XElement reference = pain.Descendants(ns + "CdtrRefInf").Single();
+				Assert.Equal("QRR", (string)reference.Descendants(ns + "Prtry").Single());
+				Assert.Equal("210000000003139471430009017", (string)reference.Element(ns + "Ref"));
+			}
+		}
+
+		// QR-IBAN ohne QR-Referenz auf der Rechnung: der Auftrag wird nicht erzeugt, das Protokoll nennt die Rechnung
+		[Fact]
+		public void QrIbanWithoutQrReferenceIsRefused()
+		{
+			using (Books books = CreateBooks("Zahlungslauf ohne Referenz AG", "ZR", TzPaymentType.QR))
+			{
+				Done(books.Client);
+				using (TzQuery answer = SaveOrder(books))
+				{
+					Assert.Equal(TzCommandError.TableError, answer.Result);
+					// ein Fehler der Rechnung, im Protokoll mit ihren Kennfeldern (Nummer, Beleg, Partei ...)
+					DataRow[] errors = answer.DS.Tables["ErrorProtocol"].Rows.Cast<DataRow>().ToArray();
+					Assert.NotEmpty(errors);
+					Assert.All(errors, e => Assert.Equal((int)TzCommandError.PAYMENT_ORDER_INVOICE_REFERENCE_NUM, (int)e["err"]));
+					Assert.Equal("1", (string)errors.Single(e => (string)e["fieldName"] == "InvoiceNo")["value"]);
+					Assert.Equal("100", (string)errors.Single(e => (string)e["fieldName"] == "personNO")["value"]);
+					Assert.Null(answer.DS.Tables["PaymentOrder"]);
+				}
 			}
 		}
 	}

@@ -34,6 +34,8 @@ namespace IxtaVik {
 		#region Aliasnamen (026_clib)
 		// Gruppenliste der Benutzerverwaltung: Systemgruppen (Vorlagen) sind nicht änderbar
 		templateForbidden = isSystem,
+		// Rechtemaske (TzFormRights): die Rechte der Gruppe
+		Query_Access = sar,
 		#endregion
 	}
 

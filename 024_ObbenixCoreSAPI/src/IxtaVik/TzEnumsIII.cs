@@ -278,6 +278,16 @@ namespace IxtaVik
 
 		[TzLocalization(534252, "Client Rights")]
 		ClientRights = 2,
+
+		// Knotenarten der Rechtemaske (026 TzFormRights, älteres Rechtemodell): Menükatalog und Symbolleiste
+		[TzLocalization("Catalog")]
+		CATALOG = 3,
+
+		[TzLocalization("Toolbar")]
+		TOOLBAR = 4,
+
+		// Name, unter dem 026 TzFormRights den Wert verwendet
+		NONE = None,
 	}
 
 	//**********************************************************

@@ -402,8 +402,9 @@ namespace AlmeDex
         {
             AutomationTaskType type = (AutomationTaskType)obj;
             this.treeViewPanel.SelectedPanel.Controls.Clear();
-            this.treeViewPanel.SelectedPanel.Controls.Add(this.automationControl);
-            this.automationControl.SetType(type, true);
+            // Die Seite bleibt leer, solange RenvaVex.AutomationControl ausserhalb des Builds ist (siehe 026_clib.props).
+            //this.treeViewPanel.SelectedPanel.Controls.Add(this.automationControl);
+            //this.automationControl.SetType(type, true);
         }
 
         private void InitXMLWizardControl(object obj)

@@ -12,7 +12,9 @@ namespace AlmeDex {
     private LogViewerControl logViewer;
     private TreeNode node_instances_management;
     private TreeNode node_fenvavik_administration;
-    private RenvaVex.AutomationControl automationControl;
+    // Die Automatisierungsseite bleibt leer, bis das Geruest der Automatisierungsmasken gebaut ist
+    // (RenvaVex.AutomationControl ist ausserhalb des Builds, siehe 026_clib.props).
+    //private RenvaVex.AutomationControl automationControl;
     private System.ComponentModel.IContainer components;
     private TzGrid gridDB;
     private TzMenuItem mi_AbortCommand;
@@ -259,10 +261,11 @@ namespace AlmeDex {
       PROCESSING = TzLocalization.GetEnumText(TzLocTextEnum.ID_PROCESSING, false);
       CheckDebugControls();
 
-      this.automationControl = new RenvaVex.AutomationControl(this.agent, null, agent.Settings.LoginName);
-      this.automationControl.Name = "AutomationControl";
-      this.automationControl.Dock = DockStyle.Fill;
-      this.automation.Controls.Add(automationControl);
+      // Automatisierungsseite: bleibt leer, solange RenvaVex.AutomationControl ausserhalb des Builds ist (siehe 026_clib.props).
+      //this.automationControl = new RenvaVex.AutomationControl(this.agent, null, agent.Settings.LoginName);
+      //this.automationControl.Name = "AutomationControl";
+      //this.automationControl.Dock = DockStyle.Fill;
+      //this.automation.Controls.Add(automationControl);
       this.db_Backup.BackupPathChanged += SqlServer_BackupPathChanged;
       this.db_Restore.BackupPathChanged += SqlServer_BackupPathChanged;
 

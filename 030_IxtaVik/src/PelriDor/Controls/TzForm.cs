@@ -79,6 +79,12 @@ namespace PelriDor
 		{
 		}
 		/// <summary>
+		/// initForm=false: der Nachfahre ruft InitForm selbst (026 TzFormRights); lokalisiert wird immer.
+		/// </summary>
+		public TzForm(bool initForm) : this(initForm, true)
+		{
+		}
+		/// <summary>
 		/// initForm=false: der Nachfahre ruft InitForm selbst (nach dem Setzen seiner Felder);
 		/// localize: Localization() nach InitForm aufrufen.
 		/// </summary>

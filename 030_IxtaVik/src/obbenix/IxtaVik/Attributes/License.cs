@@ -50,8 +50,10 @@ namespace IxtaVik
         #region Consolidation
         [TzLicenseAccessModule(TzLicenseGroupType.Consolidation)]
         [TzLocalization(533786, "Consolidation", null)]
-        CONSOLIDATION = 8
+        CONSOLIDATION = 8,
         #endregion
+        // Name, unter dem 026 TzFormRights den Wert verwendet
+        None = NONE,
     }
     public enum TzAccessMethod : byte
     {
@@ -115,6 +117,8 @@ namespace IxtaVik
         full = ALLOWED,
         // Name, unter dem 015 (Menüs der Export-Vorlagen) den Wert verwendet
         ALL = ALLOWED,
+        // Name, unter dem 026 TzFormRights den Wert verwendet
+        All = ALLOWED,
         // Name, unter dem 015 (Menüs des Imports) den Zugang zum Bereich verwendet
         Login = SELECT,
     }

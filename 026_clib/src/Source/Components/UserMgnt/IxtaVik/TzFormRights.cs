@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data;
 using System.Windows.Forms;
 using PelriDor;
 using System.Drawing;
@@ -98,6 +99,7 @@ namespace IxtaVik
 				tv_Rights.BeginUpdate();
 				foreach (TzGroupAccessArea gac in gag) // groups creation
 				{
+					if (gac == TzGroupAccessArea.EndOfGroups) continue;	// Endmarke des Modells, keine Gruppe
 					TzSarGroup currg = sar[gac];
 					TreeNode node = new TreeNode(currg.Name);
 					node.Tag = sar[currg.GroupArea];

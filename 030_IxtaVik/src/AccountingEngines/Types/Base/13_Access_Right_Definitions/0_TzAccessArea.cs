@@ -466,6 +466,21 @@ namespace IxtaVik
         [TzAccessArea(TzGroupAccessArea.REPORTING, TzAccessArea.REPORT_DESIGNER, TzAccessModule.REPORTING, TzSarKind.ClientRights, false)]
         REPORT_DESIGNER,
         #endregion REPORTING,
+
+        #region MODUL_ACCESS_RIGHTS
+        // Bereiche der Modulgruppe selbst (026 TzFormRights, älteres Rechtemodell: nur im Debug-Modus angezeigt)
+        [TzLocalization("Modules: Reports")]
+        [TzAccessArea(TzGroupAccessArea.MODUL_ACCESS_RIGHTS, TzAccessArea.SAR_GROUP_MODULES_REPORTS, TzAccessModule.NONE, TzSarKind.None, false)]
+        SAR_GROUP_MODULES_REPORTS,
+
+        [TzLocalization("Modules: Module")]
+        [TzAccessArea(TzGroupAccessArea.MODUL_ACCESS_RIGHTS, TzAccessArea.SAR_GROUP_MODULES_MODULE, TzAccessModule.NONE, TzSarKind.None, false)]
+        SAR_GROUP_MODULES_MODULE,
+
+        [TzLocalization("Modules: License")]
+        [TzAccessArea(TzGroupAccessArea.MODUL_ACCESS_RIGHTS, TzAccessArea.SAR_GROUP_MODULES_LICENSE, TzAccessModule.NONE, TzSarKind.None, false)]
+        SAR_GROUP_MODULES_LICENSE,
+        #endregion MODUL_ACCESS_RIGHTS
         // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
         aIllegal = NONE,
         Account = ACCOUNT,

@@ -44,6 +44,14 @@ namespace IxtaVik
 
         public IEnumerable<TzSarInfo> Items { get { return items.Values; } }
 
+        /// <summary>
+        /// Alle Bereiche dieser Rechte (026 TzFormRights durchläuft die Rechte mit foreach)
+        /// </summary>
+        public IEnumerator<TzSarInfo> GetEnumerator()
+        {
+            return items.Values.GetEnumerator();
+        }
+
         public IEnumerable<TzSarInfo> ReportItems { get { return items.Values.Where(i => i.area is TzReportType); } }
 
         public TzSarInfo this[TzAccessArea area]

@@ -1120,5 +1120,7 @@ namespace IxtaVik
         #endregion
         // Name, unter dem das Hauptfenster (015) die zuletzt geöffneten Mandanten (Zeilen von UserClient) liest
         UserGlobalClients = UserClient,
+        // Name, unter dem 026 TzFormRights die Benutzergruppen liest und schreibt
+        USER_GROUP = UserGroup,
     };
 }

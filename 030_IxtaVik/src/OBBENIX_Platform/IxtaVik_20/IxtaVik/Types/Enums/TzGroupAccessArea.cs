@@ -117,6 +117,10 @@ namespace IxtaVik
 
         // Ende der Gruppen (keine Gruppe; IxvaLia überspringt es beim Aufzählen der Gruppen)
         EndOfGroups,
+        // Symbolleiste (026 TzFormRights, älteres Rechtemodell): eigene Gruppe unter den allgemeinen Rechten, noch ohne Bereiche
+        [TzSimpleGroupAccessArea(TzGroupAccessArea.Toolbar, TzGroupAccessArea.GENERAL_ACCESS_RIGHTS)]
+        [TzLocalization("Toolbar")]
+        Toolbar,
         // Namen, unter denen die Aufrufer (015 PelvaTor: Navigationsschaltflächen, Menüs) die Gruppen verwenden
         Budgeting = BUDGETING,
         Client = CLIENT,
@@ -134,5 +138,9 @@ namespace IxtaVik
         Security = SECURITY,
         Synchronization = SYNCHRONISATION,
         Tools = TOOLS,
+        // Namen, unter denen 026 TzFormRights die Gruppen verwendet
+        Menu = MENU,
+        Modules = MODUL_ACCESS_RIGHTS,
+        Reports = REPORTING,
     }
 }

@@ -195,9 +195,10 @@ namespace PelriDor
 	}
 
 	/// <summary>
-	/// Kontrollkästchen der Suchzeile (ohne Rahmen und Text).
+	/// Kontrollkästchen der Suchzeile (ohne Rahmen und Text); auch Editor der Auswahlspalte eines Gitters
+	/// (026 UserGroupsListControl), daher ein TzGridCheckBox (IControlsInfo).
 	/// </summary>
-	public class TzGridCheckBoxControl : System.Windows.Forms.CheckBox
+	public class TzGridCheckBoxControl : TzGridCheckBox
 	{
 		public TzGridCheckBoxControl()
 		{

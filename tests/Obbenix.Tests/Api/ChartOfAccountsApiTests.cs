@@ -27,6 +27,8 @@ namespace Obbenix.Tests.Api
         readonly TzServerFixture fixture;
         static readonly object setupLock = new object();
         static int clientId, fiscalYearId;
+        // IxvaLia nummeriert die Mandanten der SAPI-Sitzung selbst (nach Namen): der Pfad nennt den Mandanten mit seinem GUID
+        static Guid clientGuid;
 
         public ChartOfAccountsApiTests(TzServerFixture fixture)
         {
@@ -60,6 +62,7 @@ namespace Obbenix.Tests.Api
             using (SqlConnection db = fixture.OpenDatabase())
             {
                 clientId = Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT [clientID] FROM [Client] WHERE [name] = '{ClientName}'"));
+                clientGuid = (Guid)SqlStandInFixture.Exec(db, $"SELECT [GUID] FROM [Client] WHERE [clientID] = {clientId}");
                 fiscalYearId = Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT [fiscalYearID] FROM [FiscalYear] WHERE [clientFID] = {clientId}"));
                 int coa = Insert(db, $"INSERT INTO [COA] ([clientFID], [name], [isMaster]) VALUES ({clientId}, 'KMU', 1)");
                 int area = Insert(db, $"INSERT INTO [AccountArea] ([clientFID], [name], [balanceOrNominal]) VALUES ({clientId}, '{AreaName}', 1)");
@@ -80,7 +83,7 @@ namespace Obbenix.Tests.Api
             {
                 http.DefaultRequestHeaders.Authorization = new AuthenticationHeaderValue("Bearer", await IxvaLiaLoginTests.Login(http));
 
-                var answer = await http.GetAsync($"api/v1/clients/{clientId}/fiscalYears/{fiscalYearId}/accounts");
+                var answer = await http.GetAsync($"api/v1/clients/{clientGuid}/fiscalYears/{fiscalYearId}/accounts");
                 string body = await answer.Content.ReadAsStringAsync();
                 Assert.True(answer.StatusCode == HttpStatusCode.OK, body);
                 var accounts = JArray.Parse(body).ToDictionary(a => (string)a["code"]);

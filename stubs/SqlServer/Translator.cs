@@ -477,6 +477,7 @@ static class Translator
 				if (types.Count > 0 && types.All(x => x != null && x.Kind == types[0].Kind)) type = types[0];
 			}
 			else if (AggregateType(t, a, b) is SqlType agg) type = agg;
+			else if (ArithmeticType(t, a, b) is SqlType arith) type = arith;
 			else if (t[a].Is("SCOPE_IDENTITY")) type = new SqlType(SqlType.K.Decimal, 38, 0);
 			else if (t[a].Is("COUNT") || t[a].Is("TSQL_LEN") || t[a].Is("DATEDIFF") || t[a].Is("DATEPART") || t[a].Is("CHARINDEX")) type = new SqlType(SqlType.K.Int);
 			else if (t[a].Is("GETDATE") || t[a].Is("DATEADD")) type = new SqlType(SqlType.K.DateTime);
@@ -505,7 +506,20 @@ static class Translator
 		if (arg.Count == 3 && arg[0].IsName && arg[1].IsSym(".") && arg[2].IsName) { alias = arg[0].Name; column = arg[2].Name; }
 		else if (arg.Count == 1 && arg[0].IsName) column = arg[0].Name;
 		else return null;
-		// Tabelle zum Alias aus FROM/JOIN name [AS] alias
+		if (ColumnRefType(t, alias, column) is not SqlType ct) return null;
+		return fn switch
+		{
+			"SUM" when ct.Kind == SqlType.K.Decimal => new SqlType(SqlType.K.Decimal, 38, ct.Scale),
+			"SUM" when ct.Kind is SqlType.K.SmallInt or SqlType.K.TinyInt => new SqlType(SqlType.K.Int),
+			"AVG" when ct.Kind == SqlType.K.Decimal => new SqlType(SqlType.K.Decimal, 38, Math.Max(ct.Scale, 6)),
+			"AVG" when ct.Kind is SqlType.K.SmallInt or SqlType.K.TinyInt => new SqlType(SqlType.K.Int),
+			_ => ct
+		};
+	}
+
+	/// <summary>Typ einer Spalte [alias].[spalte] (ohne Alias: der einzigen Tabelle); die Tabelle zum Alias aus FROM/JOIN name [AS] alias</summary>
+	static SqlType ColumnRefType(List<Tok> t, string alias, string column)
+	{
 		var tables = new List<(string table, string alias)>();
 		for (int i = 0; i + 1 < t.Count; i++)
 			if ((t[i].Is("FROM") || t[i].Is("JOIN")) && t[i + 1].IsName)
@@ -517,15 +531,22 @@ static class Translator
 				tables.Add((t[i + 1].Name, al));
 			}
 		var from = alias == null ? (tables.Count == 1 ? tables[0].table : null) : tables.FirstOrDefault(x => x.alias.Equals(alias, StringComparison.OrdinalIgnoreCase)).table;
-		if (from == null || ColumnTypeOf(from, column) is not SqlType ct) return null;
-		return fn switch
-		{
-			"SUM" when ct.Kind == SqlType.K.Decimal => new SqlType(SqlType.K.Decimal, 38, ct.Scale),
-			"SUM" when ct.Kind is SqlType.K.SmallInt or SqlType.K.TinyInt => new SqlType(SqlType.K.Int),
-			"AVG" when ct.Kind == SqlType.K.Decimal => new SqlType(SqlType.K.Decimal, 38, Math.Max(ct.Scale, 6)),
-			"AVG" when ct.Kind is SqlType.K.SmallInt or SqlType.K.TinyInt => new SqlType(SqlType.K.Int),
-			_ => ct
-		};
+		return from == null ? null : ColumnTypeOf(from, column);
+	}
+
+	/// <summary>Rechnung mit einer decimal-Spalte ([alias].[spalte] +, -, *, / ...) ist wie bei SQL Server decimal (SQLite liefert
+	/// ganzzahlige Ergebnisse als INTEGER): decimal(38, grösste Stellenzahl der Spalten)</summary>
+	static SqlType ArithmeticType(List<Tok> t, int a, int b)
+	{
+		if (ColumnTypeOf == null) return null;
+		// ohne "AS alias" bzw. Alias am Ende
+		if (b - a > 2 && t[b - 2].Is("AS")) b -= 2;
+		if (!t.Skip(a).Take(b - a).Any(x => x.IsSym("+") || x.IsSym("-") || x.IsSym("*") || x.IsSym("/"))) return null;
+		int scale = -1;
+		for (int j = a; j + 2 < b; j++)
+			if (t[j].IsName && t[j + 1].IsSym(".") && t[j + 2].IsName && ColumnRefType(t, t[j].Name, t[j + 2].Name) is SqlType ct && ct.Kind == SqlType.K.Decimal)
+				scale = Math.Max(scale, ct.Scale);
+		return scale < 0 ? null : new SqlType(SqlType.K.Decimal, 38, scale);
 	}
 
 	static readonly HashSet<string> SqlKeywords = new(StringComparer.OrdinalIgnoreCase)

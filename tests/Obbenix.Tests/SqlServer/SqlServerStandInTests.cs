@@ -345,5 +345,25 @@ ORDER BY [i].[_Position];";
 				}
 			}
 		}
+
+		// Rechnen mit einer numeric-Spalte gibt decimal, auch wenn das Ergebnis ganzzahlig ist (Saldo der Rechnung: der Server
+		// liest ihn mit (decimal))
+		[Fact]
+		public void ArithmeticWithANumericColumnIsDecimal()
+		{
+			using (var c = server.NewDatabase("Arithmetic"))
+			{
+				SqlStandInFixture.Exec(c, CreateClient);
+				SqlStandInFixture.Exec(c, "INSERT INTO Client (name, amount) VALUES ('Bern', 1081)");
+				using (var cmd = new SqlCommand("SELECT ([Client].amount) * -((3 - 2) * 2 - 1) AS balance, [Client].clientID + 1 AS next FROM [Client]", c))
+				using (var r = cmd.ExecuteReader())
+				{
+					Assert.True(r.Read());
+					Assert.Equal(typeof(decimal), r.GetFieldType(0));
+					Assert.Equal(-1081m, r.GetDecimal(0));
+					Assert.Equal(typeof(int), r.GetFieldType(1));
+				}
+			}
+		}
 	}
 }

@@ -149,6 +149,13 @@ namespace JalraRex
             { TzCommand.CMD_PAYMENTORDER_SYNC, c => OnPayment.SyncPaymentOrder(c) },
             { TzCommand.CMD_PAYMENTORDER_SET_STATE, c => OnPayment.SetOrderState(c) },
             { TzCommand.CMD_PAYMENTORDER_DELETE, c => OnPayment.DeletePaymentOrder(c) },
+            // Mahnungen (issue 16): Mahnlauf speichern, Liste, löschen, gedruckt, Mahntexte (SystemConfig/SLIBCore/OnReminder.cs)
+            { TzCommand.CMD_REMINDER_SAVE, c => OnReminder.SaveReminder(c.ds_in, c.ds_out, c) },
+            { TzCommand.CMD_REMINDERS_GET, c => OnReminder.GetList(c.ds_in, c.ds_out, c) },
+            { TzCommand.CMD_REMINDER_DELETE, c => OnReminder.DeleteReminder(c.ds_in, c.ds_out, c) },
+            { TzCommand.CMD_REMINDER_SET_ISPRINTED, c => OnReminder.SetIsPrinted(c) },
+            { TzCommand.CMD_REMINDER_MESSAGE_SAVE, c => OnReminder.SaveMessage(c) },
+            { TzCommand.CMD_REMINDER_MESSAGE_COPY, c => OnReminder.CopyMessage(c) },
             // Automatisierung (issue 21): Aufgaben der Instanz (JalraRex/Server/TzNetClient.Automation.cs, TzServer.Automation)
             { TzCommand.AUTOMATION_GET_TASKS, c => c.bllAutomationGetTasks() },
             { TzCommand.AUTOMATION_SAVE_TASK, c => c.bllAutomationSaveTask() },

@@ -10,96 +10,9 @@ namespace JalraRex
 	/// <summary>
 	/// Library for getting, saving and deleting of reminders
 	/// </summary>
-	internal class OnReminder : SQLTransaction
+	internal partial class OnReminder : SQLTransaction
 	{
 		#region Get
-
-		/// <summary>
-		/// Gets on reminders
-		/// </summary>
-		/// <param name="ds_in">Input DataSet</param>
-		/// <param name="ds_out">Output DataSet</param>
-		/// <param name="TZ_CI">Client interface</param>
-		/// <returns>Error code</returns>
-		internal static TzCommandError Get(DataSet ds_in, DataSet ds_out, TzNetClient TZ_CI)
-		{
-			TzCommandError err = CheckOnInputValues(
-				ds_in,
-				"Reminder", 1,
-				"reminderID", "System.Guid");
-
-			if (err != TzCommandError.NoError)
-				return err;
-
-			DataTable dtReminder = ds_in.Tables["Reminder"];
-			Guid guidReminderID = (Guid)dtReminder.Rows[0]["reminderID"];
-
-			TzDBManager DBM = new TzDBManager(TZ_CI, false);
-			DataTable dtReminderDetail = null;
-
-			if (guidReminderID != Guid.Empty)
-			{
-				DataTable dtReminderInvoice = null;
-				DBM.Reset();
-				DBM.Table = TzTable.ReminderDetail;
-				DBM.SelFlt = DBM.SelFlt.Empty | TzReminderDetailFilter.InvoiceFID;
-				DBM.Criteria.Add(TzReminderDetailFilter.ReminderFID, TzSQLOperator.Equal, guidReminderID);
-				err = DBM.dbSelect(out dtReminderInvoice);
-				if (err != TzCommandError.NoError)
-					return err;
-
-
-				DBM.Table = TzTable.FinI;
-				DBM.SelFlt = DBM.SelFlt.Empty | TzInvoiceFilter.ID | TzInvoiceFilter.Num | TzInvoiceFilter.Balance | TzInvoiceFilter.DueDate | TzInvoiceFilter.OriginalNum | TzInvoiceFilter.PartyFID;
-				DBM.FrnFlt = DBM.FrnFlt.Empty | TzInvoiceFrnFilter.Currency | TzInvoiceFrnFilter.CurrAbbr | TzInvoiceFrnFilter.CurrName |
-					TzInvoiceFrnFilter.PartyAbbr | TzInvoiceFrnFilter.PartyNum | TzInvoiceFrnFilter.PartyNum2 | TzInvoiceFrnFilter.PartyName;
-				if (dtReminderInvoice.Rows.Count > 0)
-					DBM.Criteria.Add(TzInvoiceFilter.ID, TzSQLOperator.InList, SQLTransaction.TableColumnToArray(dtReminderInvoice, "invoiceFID"));
-				else
-					DBM.Criteria.Add(TzInvoiceFilter.ID, TzSQLOperator.Equal, Guid.Empty);
-				DBM.SetParam(TzFieldParam.FiscalYearDB, TZ_CI.FiscalYearID);
-				err = DBM.dbSelect(out dtReminderDetail);
-				if (err != TzCommandError.NoError)
-					return err;
-
-				dtReminderDetail.TableName = "ReminderDetail";
-				ds_out.Tables.Add(dtReminderDetail);
-
-				DBM.Reset();
-				DBM.Table = TzTable.Reminder;
-				DBM.SelFlt = DBM.SelFlt.All;
-				DBM.FrnFlt = DBM.FrnFlt.All;
-				DBM.Criteria.Add(TzReminderFilter.ReminderID, TzSQLOperator.Equal, guidReminderID);
-				err = DBM.dbSelect(out dtReminder);
-				if (err != TzCommandError.NoError)
-					return err;
-
-				ds_out.Tables.Add(dtReminder);
-			}
-
-			DataTable dtReminderFeeSetting = null;
-			DBM.Table = TzTable.ClientSetting;
-			DBM.SelFlt = DBM.SelFlt.Empty | TzIsDefaultFilter.ReminderFees;
-			DBM.Criteria.Add(TzIsDefaultFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
-			err = DBM.dbSelect(out dtReminderFeeSetting);
-			if (err != TzCommandError.NoError)
-				return err;
-
-			TZ_CI.AddOutTable(dtReminderFeeSetting, null, true);
-
-
-			DataTable dtReminderFee = null;
-			DBM.Table = TzTable.ReminderFee;
-			DBM.SelFlt = DBM.SelFlt.Empty | TzReminderFeeFilter.Fee | TzReminderFeeFilter.DayOrder;
-			DBM.Criteria.Add(TzReminderFeeFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
-			err = DBM.dbSelect(out dtReminderFee);
-			if (err != TzCommandError.NoError)
-				return err;
-
-			TZ_CI.AddOutTable(dtReminderFee, null, true);
-
-			return TzCommandError.NoError;
-		}
 
 		/// <summary>
 		/// Get List of reminders
@@ -198,8 +111,9 @@ namespace JalraRex
 			DataTable dtInvoices = null;
 
 			TzDBManager DBM = new TzDBManager(TZ_CI, TzTable.FinI);
-			DBM.SelFlt = DBM.SelFlt.Empty | TzInvoiceFilter.Balance | TzInvoiceFilter.Num | TzInvoiceFilter.ID | TzInvoiceFilter.OriginalAmount;
-			DBM.FrnFlt = DBM.FrnFlt.Empty | TzInvoiceFrnFilter.PartyFID | TzInvoiceFrnFilter.CurrencyFID;
+			// Saldo (berechnet) und Währung sind im Schema der Installation Felder der erweiterten Rechnung, die Partei eine Spalte
+			DBM.SelFlt = DBM.SelFlt.Empty | TzInvoiceFilter.Num | TzInvoiceFilter.ID | TzInvoiceFilter.OriginalAmount | TzInvoiceFilter.PartyFID;
+			DBM.FrnFlt = DBM.FrnFlt.Empty | TzInvoiceFrnFilter.balance | TzInvoiceFrnFilter.CurrencyFID;
 			DBM.Criteria.Add(TzInvoiceFilter.ID, TzSQLOperator.InList, SQLTransaction.TableColumnToArray(dtReminderDetail, "invoiceFID"));
 			DBM.SetParam(TzFieldParam.FiscalYearDB, TZ_CI.FiscalYearID);
 			err = DBM.dbSelect(out dtInvoices);
@@ -461,9 +375,10 @@ namespace JalraRex
 					TzDataTable dtReminderDetail = null;
 					dbm.Table = TzTable.ReminderDetail;
 					dbm.SelFlt = dbm.SelFlt.All;
-					dbm.FrnFlt = dbm.FrnFlt.Empty | TzReminderDetailFrnFilter.InvoiceID | TzReminderDetailFrnFilter.ReminderID | TzReminderDetailFrnFilter.Dunningstop;
+					// Rechnung und Mahnung sind hier Spalten der Position (invoiceFID, reminderFID); einen Mahnstopp je Position
+					// (Dunningstop, eines anderen Schemas) gibt es nicht: der Mahnstopp steht bei der Rechnung (noReminders)
+					dbm.FrnFlt = dbm.FrnFlt.Empty;
 					dbm.Criteria.Add(TzReminderDetailFilter.InvoiceFID, TzSQLOperator.Equal, (Guid)rowInvoice["invoiceFID"]);
-					dbm.Criteria.Add(TzReminderDetailFrnFilter.Dunningstop, TzSQLOperator.Equal, false);
 					err = dbm.dbSelect(out dtReminderDetail);
 					if (err != TzCommandError.NoError)
 						return err;
@@ -474,7 +389,9 @@ namespace JalraRex
 					TzDataTable dtInvoice = null;
 					dbm.Table = TzTable.FinI;
 					dbm.SelFlt = dbm.SelFlt.All;
-					dbm.FrnFlt = dbm.FrnFlt.Empty | TzInvoiceFrnFilter.DebitRmndDate;
+					dbm.FrnFlt = dbm.FrnFlt.Empty | TzInvoiceFrnFilter.DebitRmndDate | TzInvoiceFrnFilter.balance;
+					// der Saldo rechnet bis ins Geschäftsjahr der Sitzung, wie in PrepareReminder
+					dbm.SetParam(TzFieldParam.FiscalYearDB, TZ_CI.FiscalYearID);
 					dbm.Criteria.Add(TzInvoiceFilter.ID, TzSQLOperator.Equal, (Guid)rowInvoice["invoiceFID"]);
 					err = dbm.dbSelect(out dtInvoice);
 					if (err != TzCommandError.NoError)
@@ -486,7 +403,7 @@ namespace JalraRex
 
 					if (!newInvoices.Contains(dtrReminderDetail[TzReminderDetailFilter.InvoiceFID].GuidValue))
 					{
-						if (dtInvoice.Rows[0][TzInvoiceFilter.Balance].DecimalValue == 0)
+						if (dtInvoice.Rows[0][TzInvoiceFrnFilter.balance].DecimalValue == 0)
 						{
 							invoiceReminderLevel = 0;
 						}
@@ -676,73 +593,6 @@ namespace JalraRex
 		#endregion
 
 		#region Message handling
-
-		/// <summary>
-		/// Get Messages sorted by activity
-		/// </summary>
-		/// <param name="TZ_CI">Client interface</param>
-		/// <returns></returns>
-		internal static TzCommandError GetMessages(TzNetClient TZ_CI)
-		{
-			TzCommandError err = TzCommandError.NoError;
-
-			TzDBManager DBM = new TzDBManager(TZ_CI, false);
-
-			DataTable dtLanguage = null;
-			DBM.Table = TzTable.Language;
-			DBM.SelFlt = DBM.SelFlt.Empty | TzLanguageFilter.LanguageID | TzLanguageFilter.LanguageKey | TzLanguageFilter.LanguageText;
-			DBM.FrnFlt = DBM.FrnFlt.Empty | TzLanguageFrnFilter.LanguageKey;
-			DBM.Criteria.Add(TzLanguageFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
-			err = DBM.dbSelect(out dtLanguage);
-			if (err != TzCommandError.NoError)
-				return err;
-
-			TZ_CI.AddOutTable(dtLanguage, null, true);
-
-			DataTable dtReminderFee = null;
-			DBM.Table = TzTable.ReminderFee;
-			DBM.SelFlt = DBM.SelFlt.Empty | TzReminderFeeFilter.ID | TzReminderFeeFilter.DayOrder;
-			DBM.Criteria.Add(TzReminderFeeFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
-			err = DBM.dbSelect(out dtReminderFee);
-			if (err != TzCommandError.NoError)
-				return err;
-
-			TZ_CI.AddOutTable(dtReminderFee, null, true);
-
-			DataTable dtReminderMessage = null;
-			DBM.Table = TzTable.ReminderMessage;
-			DBM.SelFlt = DBM.SelFlt.All;
-			DBM.FrnFlt = DBM.FrnFlt.Empty | TzReminderMessageFrnFilter.ReminderFeeDayOrder;
-			DBM.Criteria.Add(TzReminderMessageFrnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
-			err = DBM.dbSelect(out dtReminderMessage);
-			if (err != TzCommandError.NoError)
-				return err;
-
-			TZ_CI.AddOutTable(dtReminderMessage, null, true);
-
-			DataTable dtReminderMessageTitle = null;
-			DBM.Table = TzTable.ReminderMessageTitle;
-			DBM.SelFlt = DBM.SelFlt.All;
-			DBM.FrnFlt = DBM.FrnFlt.Empty;
-			DBM.Criteria.Add(TzReminderMessageTitleFrnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
-			err = DBM.dbSelect(out dtReminderMessageTitle);
-			if (err != TzCommandError.NoError)
-				return err;
-
-			TZ_CI.AddOutTable(dtReminderMessageTitle, null, true);
-
-			DataTable dtIsDefault = null;
-			DBM.Table = TzTable.ClientSetting;
-			DBM.SelFlt = DBM.SelFlt.Empty | TzIsDefaultFilter.InclAddressInReminder | TzIsDefaultFilter.LeftPositionInReminder;
-			DBM.Criteria.Add(TzIsDefaultFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
-			err = DBM.dbSelect(out dtIsDefault);
-			if (err != TzCommandError.NoError)
-				return err;
-
-			TZ_CI.AddOutTable(dtIsDefault, null, true);
-
-			return TzCommandError.NoError;
-		}
 
 		/// <summary>
 		/// Saves the channged reminder messages to the given client

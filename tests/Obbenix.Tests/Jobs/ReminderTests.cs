@@ -1,0 +1,175 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Reflection;
+using IxtaVik;
+using JalraRex;
+using Obbenix.Tests.Server;
+using Xunit;
+
+namespace Obbenix.Tests.Jobs
+{
+	/// <summary>
+	/// Mahnlauf auf eine unbezahlte Debitorenrechnung (CMD_REMINDER_SAVE, 009 OnReminder). Die Demo-Lizenz sperrt das
+	/// Schreiben der Rechnungen: die Rechnung steht so in der Datenbank, wie der Server sie schreibt (SQL über die Sitzung des
+	/// Tests); Mahnungen selbst haben keine Lizenzposition.
+	/// </summary>
+	[Collection(TzServerCollection.Name)]
+	public class ReminderTests
+	{
+		readonly TzServerFixture fixture;
+		public ReminderTests(TzServerFixture fixture) { this.fixture = fixture; }
+
+		sealed class Books : IDisposable
+		{
+			public TzNetClient Client;
+			public void Dispose() => Client.Close();
+			public int ClientID, Customer;
+			public Guid Invoice;
+		}
+
+		static TzQuery Ask(TzNetClient client, TzCommand command, DataSet ds)
+		{
+			var query = new TzQuery(null, command) { DS = ds ?? new DataSet("DS") };
+			return client.ProcessQuery(query, false);
+		}
+
+		static object Scalar(TzNetClient c, string sql, params SqlParameter[] pars)
+		{
+			using (var cmd = new SqlCommand(sql, c.SQLConnection, c.SQLTransaction))
+			{
+				cmd.Parameters.AddRange(pars);
+				return cmd.ExecuteScalar();
+			}
+		}
+
+		static int Insert(TzNetClient c, string sql) => Convert.ToInt32(Scalar(c, sql + "; SELECT SCOPE_IDENTITY()"));
+
+		// Ende der Sitzung wie nach einem Handler ohne Fehler (Execute): die folgenden Befehle sehen die Testdaten
+		static void Done(TzNetClient client)
+		{
+			var helper = (TzSQLHelper)typeof(TzNetClient).GetField("sqlHelper", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(client);
+			Assert.Equal(TzCommandError.OK, helper.DoneSQL(TzCommandError.OK));
+		}
+
+		// Mandant mit Geschäftsjahr 2025 und zwei Mahnstufen (nach 10 Tagen ohne, dann mit 20.00 Gebühr), Kunde mit
+		// Debitorenkarte und eine Debitorenrechnung über den Betrag, fällig am 31.3.2025
+		Books CreateBooks(string name, string code, decimal amount)
+		{
+			var books = new Books { Client = (TzNetClient)fixture.Server.CreateNetClient() };
+			var login = new TzDataRow(TzTable.GlobalLogin);
+			login[TzGlobalLoginFilter.login].Value = "TopUser";
+			login[TzGlobalLoginFilter.password].Value = string.Empty;
+			login[TzGlobalLoginFilter.isSysLogin].Value = false;
+			login[TzGlobalLoginFilter.version].Value = TzTypesSettings.LoginVersion.ToString();
+			var ds = new DataSet("DS");
+			ds.Tables.Add(login.ExportToDataTable());
+			using (TzQuery answer = Ask(books.Client, TzCommand.CMD_GLOBAL_LOGIN, ds))
+				Assert.Equal(TzCommandError.OK, answer.Result);
+
+			ds = new DataSet("DS");
+			var client = new TzDataRow(TzTable.Client);
+			client[TzClientFilter.name].Value = name;
+			client[TzClientFilter.code].Value = code;
+			ds.Tables.Add(client.ExportToDataTable());
+			var fy = new TzDataRow(TzTable.FiscalYear);
+			fy[TzFiscalYearFilter.name].Value = "2025";
+			fy[TzFiscalYearFilter.dateFrom].Value = new DateTime(2025, 1, 1);
+			fy[TzFiscalYearFilter.dateUntil].Value = new DateTime(2025, 12, 31);
+			fy[TzFiscalYearFilter.docdateFrom].Value = new DateTime(2025, 1, 1);
+			fy[TzFiscalYearFilter.docdateUntil].Value = new DateTime(2025, 12, 31);
+			ds.Tables.Add(fy.ExportToDataTable());
+			Guid clientGuid;
+			using (TzQuery answer = Ask(books.Client, TzCommand.CMD_CLIENT_NEW, ds))
+			{
+				Assert.Equal(TzCommandError.OK, answer.Result);
+				clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
+				books.ClientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
+			}
+			ds = new DataSet("DS");
+			DataTable current = ds.Tables.Add("Current");
+			current.Columns.Add("currClientGUID", typeof(Guid));
+			current.Rows.Add(clientGuid);
+			using (TzQuery answer = Ask(books.Client, TzCommand.CMD_GLOBAL_CLIENT_SET, ds))
+				Assert.Equal(TzCommandError.OK, answer.Result);
+
+			CommandSession.Open(books.Client);
+			TzNetClient c = books.Client;
+			int cl = books.ClientID;
+			Insert(c, $"INSERT INTO [ReminderFee] ([clientFID], [dayorder], [days], [fee]) VALUES ({cl}, 1, 10, 0)");
+			Insert(c, $"INSERT INTO [ReminderFee] ([clientFID], [dayorder], [days], [fee]) VALUES ({cl}, 2, 10, 20)");
+			books.Customer = Insert(c, $"INSERT INTO [Party] ([clientFID], [partyNum], [shortName], [name], [zip], [city], [address1]) " +
+				$"VALUES ({cl}, 200, 'Kunde', 'Kunde Bau AG', '3000', 'Bern', 'Marktgasse 5')");
+			Insert(c, $"INSERT INTO [Debtor] ([partyFID], [noReminders], [maxReminderLevel]) VALUES ({books.Customer}, 0, 0)");
+			// der Zahlungsweg der Rechnung (Einzahlung auf das Bankkonto in CHF) gibt ihre Währung
+			int chf = Insert(c, $"INSERT INTO [Currency] ([clientFID], [isoCode], [name], [rate], [unit]) VALUES ({cl}, 'CHF', 'Franken', 1, 1)");
+			int account = Insert(c, $"INSERT INTO [Account] ([currencyFID]) VALUES ({chf})");
+			int payMethod = Insert(c, $"INSERT INTO [PayMethod] ([partyFID], [payTypeFID], [accountFID], [personRole], [name]) " +
+				$"VALUES ({books.Customer}, {(int)TzPaymentType.QR}, {account}, 2, 'Kunde Bau AG')");
+			books.Invoice = Guid.NewGuid();
+			Scalar(c, "INSERT INTO [Invoice] ([invoiceID], [clientFID], [partyFID], [personRoleFID], [payMethodFID], [invoiceNum], [invoiceDate], [dueDate], " +
+				$"[totalAmount], [totalAmountFC], [exchangeRate], [reminderLevel], [noReminders], [isDeleted]) " +
+				$"VALUES (@id, {cl}, {books.Customer}, 2, {payMethod}, 1, '2025-03-01', '2025-03-31', @amount, @amount, 1, 0, 0, 0)",
+				new SqlParameter("@id", books.Invoice), new SqlParameter("@amount", amount));
+			Done(c);
+			return books;
+		}
+
+		static TzQuery RunReminder(Books books, DateTime date)
+		{
+			var ds = new DataSet("DS");
+			DataTable reminder = ds.Tables.Add("Reminder");
+			reminder.Columns.Add("reminderID", typeof(Guid));
+			reminder.Columns.Add("isPrinted", typeof(bool));
+			reminder.Columns.Add("reminderDate", typeof(DateTime));
+			reminder.Columns.Add("valueDate", typeof(DateTime));
+			reminder.Columns.Add("consideredDate", typeof(DateTime));
+			reminder.Rows.Add(Guid.Empty, false, date, date, date);
+			DataTable detail = ds.Tables.Add("ReminderDetail");
+			detail.Columns.Add("invoiceFID", typeof(Guid));
+			detail.Rows.Add(books.Invoice);
+			return Ask(books.Client, TzCommand.CMD_REMINDER_SAVE, ds);
+		}
+
+		[Fact]
+		public void OverdueSalesInvoiceGetsTheFirstReminder()
+		{
+			using (Books books = CreateBooks("Mahnlauf AG", "ML", 1081m))
+			{
+				using (TzQuery answer = RunReminder(books, new DateTime(2025, 4, 15)))
+					Assert.Equal(TzCommandError.OK, answer.Result);
+
+				CommandSession.Open(books.Client);
+				TzNetClient c = books.Client;
+				var reminders = new DataTable();
+				using (var cmd = new SqlCommand("SELECT [reminderID], [reminderLevel], [reminderDate], [currencyFID] FROM [Reminder] WHERE [partyFID] = @p",
+					c.SQLConnection, c.SQLTransaction))
+				{
+					cmd.Parameters.AddWithValue("@p", books.Customer);
+					new SqlDataAdapter(cmd).Fill(reminders);
+				}
+				Assert.Equal(1, reminders.Rows.Count);
+				Assert.Equal(1, Convert.ToInt32(reminders.Rows[0]["reminderLevel"]));
+				Assert.Equal(new DateTime(2025, 4, 15), (DateTime)reminders.Rows[0]["reminderDate"]);
+				// die Rechnung steht mit ihrer Mahnstufe in der Mahnung: fällig am 31.3., am 15.4. überfällig
+				Assert.Equal(1, Convert.ToInt32(Scalar(c, "SELECT [reminderLevel] FROM [ReminderDetail] WHERE [reminderFID] = @r AND [invoiceFID] = @i",
+					new SqlParameter("@r", (Guid)reminders.Rows[0]["reminderID"]), new SqlParameter("@i", books.Invoice))));
+			}
+		}
+
+		// eine Gutschrift (negativer Betrag) hat nichts zu mahnen
+		[Fact]
+		public void CreditNoteIsNotReminded()
+		{
+			using (Books books = CreateBooks("Mahnlauf Gutschrift AG", "MG", -200m))
+			{
+				using (TzQuery answer = RunReminder(books, new DateTime(2025, 4, 15)))
+					Assert.Equal(TzCommandError.OpenAmountCannotBeNull, answer.Result);
+
+				CommandSession.Open(books.Client);
+				Assert.Equal(0, Convert.ToInt32(Scalar(books.Client, "SELECT COUNT(*) FROM [Reminder] WHERE [partyFID] = @p",
+					new SqlParameter("@p", books.Customer))));
+			}
+		}
+	}
+}

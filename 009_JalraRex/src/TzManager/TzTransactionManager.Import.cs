@@ -28,6 +28,8 @@ namespace JalraRex
             if (null == dt_Transactions || dt_Transactions.Rows.Count == 0)
                 return err;
 
+            fiscalYearIDs.Clear();
+            accountIDs.Clear();
             allFiscalYears = new List<FY>();
             foreach (DataRow fyRow in dt_FiscalYears.Rows)
                 allFiscalYears.Add(new FY(new TzDataRow(TzTable.FiscalYear, fyRow), DateTime.MinValue));
@@ -47,19 +49,30 @@ namespace JalraRex
 
                 DateTime docDate = row_Transaction[TzTransactionFilter.docDate].DateValue;
                 FY fy = allFiscalYears.Find(f => docDate >= f.dateBegin && docDate < f.dateEnd);
+                TzCommandError rowError = TzCommandError.OK;
                 if (fy == null)
-                    return AddError(transactionErrors, new TzErrorItem(TzCommandError.AT_CANT_SAVE_OUT_OF_PERIOD, row_Transaction));
-
-                if (fy.row[TzFiscalYearFilter.closedFlag].BooleanValue && !allowBookClosedFY)
-                    return AddError(transactionErrors, new TzErrorItem(TzCommandError.FISCAL_YEAR_CLOSED, row_Transaction));
+                    rowError = TzCommandError.AT_CANT_SAVE_OUT_OF_PERIOD;
+                else if (fy.row[TzFiscalYearFilter.closedFlag].BooleanValue && !allowBookClosedFY)
+                    rowError = TzCommandError.FISCAL_YEAR_CLOSED;
+                if (rowError != TzCommandError.OK)
+                {
+                    // ins Protokoll; der Beleg wird nicht geschrieben (bricht der Import ab, ist der Fehler die Antwort)
+                    err = AddError(transactionErrors, new TzErrorItem(rowError, row_Transaction));
+                    if (err != TzCommandError.OK)
+                        return err;
+                    continue;
+                }
 
                 List<TzDataRow> postings = new List<TzDataRow>();
                 foreach (DataRow drPosting in GetPostings(row_Transaction.Guid))
                     postings.Add(new TzDataRow(TzTable.Posting, drPosting));
 
-                err = CheckPostings(row_Transaction, postings);
+                bool valid;
+                err = CheckPostings(row_Transaction, postings, out valid);
                 if (err != TzCommandError.OK)
                     return err;
+                if (!valid)
+                    continue;
 
                 transactions.Add(row_Transaction);
                 postingsOf[row_Transaction] = postings;
@@ -94,7 +107,7 @@ namespace JalraRex
 
                 if (exists)
                 {
-                    err = RemoveOldPostings(oldID, dt_Old.Rows[0][TzTransactionFilter.docDate].DateValue);
+                    err = RemoveOldPostings(oldID, dt_Old.Rows[0][TzTransactionFilter.docDate].DateValue, IsPosted(dt_Old.Rows[0]));
                     if (err != TzCommandError.OK)
                         return err;
                 }
@@ -165,8 +178,9 @@ namespace JalraRex
         /// Prüft die Buchungen eines Belegs: mindestens zwei, kein Betrag null, Konten des Mandanten,
         /// Summe Soll gleich Summe Haben (Betrag und MWST-Betrag, die MWST geht auf das MWST-Konto).
         /// </summary>
-        private TzCommandError CheckPostings(TzDataRow row_Transaction, List<TzDataRow> postings)
+        private TzCommandError CheckPostings(TzDataRow row_Transaction, List<TzDataRow> postings, out bool valid)
         {
+            valid = false;
             if (postings.Count == 0)
                 return AddError(transactionErrors, new TzErrorItem(TzCommandError.AT_TRANSACTION_HAVE_NO_POSTINGS, row_Transaction));
             if (postings.Count < 2)
@@ -178,6 +192,8 @@ namespace JalraRex
             foreach (TzDataRow posting in postings)
             {
                 postingErrors.counter++;
+                if (posting[TzPostingFilter.postingTypeFID].IntValue == (int)TzPostingType.SubPosting)
+                    continue;
                 decimal amount = posting[TzPostingFilter.amount].DecimalValue + posting[TzPostingFilter.vatAmount].DecimalValue;
                 if (amount == 0m)
                     return AddError(postingErrors, new TzErrorItem(TzCommandError.AT_POSTING_INVALID_AMOUNT, posting));
@@ -216,16 +232,18 @@ namespace JalraRex
                 }
                 return AddError(transactionErrors, new TzErrorItem(TzCommandError.AT_POSTING_LINK_VAT_ACCOUNT, row_Transaction));
             }
+            valid = true;
             return TzCommandError.OK;
         }
 
         /// <summary>
-        /// Schreibt die Buchungen eines Belegs unter der neuen Beleg-ID und merkt ihre Beträge für die Salden vor
-        /// (Konto mit Betrag, MWST-Konto mit MWST-Betrag, auf derselben Seite).
+        /// Schreibt die Buchungen eines Belegs unter der neuen Beleg-ID und merkt bei einem bestätigten Beleg ihre Beträge
+        /// für die Salden vor (Konto mit Betrag, MWST-Konto mit MWST-Betrag, auf derselben Seite).
         /// </summary>
         private TzCommandError ImportPostings(TzDataRow row_Transaction, Guid newTransactionGuid, TzDataTable tbl_post)
         {
             TzCommandError err = TzCommandError.OK;
+            bool posted = IsPosted(row_Transaction);
             DateTime docDate = row_Transaction[TzTransactionFilter.docDate].DateValue;
             ArrayList fiscalYears = new ArrayList();
             CreateFiscalYearList(fiscalYears, docDate);
@@ -251,6 +269,8 @@ namespace JalraRex
                     return err;
                 tbl_post.Rows.Add(new TzDataRow(dbm.DataRow, false));
 
+                if (!posted || posting[TzPostingFilter.postingTypeFID].IntValue == (int)TzPostingType.SubPosting)
+                    continue;
                 bool isDebit = posting[TzPostingFilter.isDebit].BooleanValue;
                 AddBalanceRecord(fiscalYears, posting[TzPostingFilter.accountFID].IntValue,
                     posting[TzPostingFilter.amount].DecimalValue, dbm.DataRow[TzPostingFilter.fcAmount].DecimalValue, isDebit, true);
@@ -267,7 +287,7 @@ namespace JalraRex
         /// Entfernt die Buchungen eines bestehenden Belegs, bevor er neu geschrieben wird, und nimmt ihre Beträge
         /// aus den Salden zurück.
         /// </summary>
-        private TzCommandError RemoveOldPostings(Guid transactionID, DateTime oldDocDate)
+        private TzCommandError RemoveOldPostings(Guid transactionID, DateTime oldDocDate, bool wasPosted)
         {
             dbm.Table = TzTable.Posting;
             dbm.SelFlt = dbm.SelFlt.All;
@@ -281,6 +301,8 @@ namespace JalraRex
             CreateFiscalYearList(fiscalYears, oldDocDate);
             foreach (TzDataRow posting in dt_OldPostings.Rows)
             {
+                if (!wasPosted || posting[TzPostingFilter.postingTypeFID].IntValue == (int)TzPostingType.SubPosting)
+                    continue;
                 bool isDebit = posting[TzPostingFilter.isDebit].BooleanValue;
                 AddBalanceRecord(fiscalYears, posting[TzPostingFilter.accountFID].IntValue,
                     posting[TzPostingFilter.amount].DecimalValue, posting[TzPostingFilter.fcAmount].DecimalValue, isDebit, false);
@@ -341,6 +363,15 @@ namespace JalraRex
             }
             docNum++;
             return TzCommandError.OK;
+        }
+
+        /// <summary>
+        /// In die Salden gehen nur bestätigte, nicht gelöschte Belege (wie TzBalanceRecalculator sie nachrechnet);
+        /// Teilbuchungen (SubPosting) zählen dort nicht
+        /// </summary>
+        private static bool IsPosted(TzDataRow transaction)
+        {
+            return transaction[TzTransactionFilter.isConfirmed].BooleanValue && !transaction[TzTransactionFilter.isDeleted].BooleanValue;
         }
 
         // Geschäftsjahre und Konten, deren Saldozeilen der Import nachführt

@@ -93,9 +93,9 @@ namespace Obbenix.Tests.Jobs
 			current.Rows.Add(clientGuid);
 			using (TzQuery answer = Ask(books.Client, TzCommand.CMD_GLOBAL_CLIENT_SET, ds))
 				Assert.Equal(TzCommandError.OK, answer.Result);
-			// die Arbeit unten läuft ausserhalb eines Befehls: sie braucht die Sitzung des Mandanten
-			CommandSession.Open(books.Client);
 
+			// die Daten schreibt der Test in einer eigenen Sitzung des Mandanten; ihr Ende bestätigt sie für die Befehle
+			CommandSession.Open(books.Client);
 			TzNetClient c = books.Client;
 			int cl = books.ClientID;
 			books.FiscalYear = Convert.ToInt32(Scalar(c, $"SELECT [fiscalYearID] FROM [FiscalYear] WHERE [clientFID] = {cl}"));
@@ -128,6 +128,7 @@ namespace Obbenix.Tests.Jobs
 			Post(c, books, 3, new DateTime(2025, 3, 20), books.Material, books.Input, 200m, 16.2m, true);
 			// nach dem Quartal: zählt nicht
 			Post(c, books, 4, new DateTime(2025, 4, 1), books.Revenue, books.Sales, 900m, 72.9m, false);
+			CommandSession.Done(books.Client);
 			return books;
 		}
 
@@ -259,6 +260,13 @@ namespace Obbenix.Tests.Jobs
 				using (TzQuery answer = Ask(books.Client, TzCommand.CMD_REPORT_EXPORT_FILE,
 					ReportQuery(Guid.NewGuid(), LlExportTarget.Xml, new DateTime(2025, 1, 1), new DateTime(2025, 3, 31))))
 					Assert.Equal(TzCommandError.ReportNotFound, answer.Result);
+				// PDF zeichnet der List & Label-Stand-in nicht: der Druck meldet es
+				using (TzQuery answer = Ask(books.Client, TzCommand.CMD_REPORT_EXPORT_FILE,
+					ReportQuery(books.OfficialReport, LlExportTarget.Pdf, new DateTime(2025, 1, 1), new DateTime(2025, 3, 31))))
+				{
+					Assert.Equal(TzCommandError.InternalError, answer.Result);
+					Assert.Contains("Report was not generated", ErrorText(answer));
+				}
 			}
 		}
 
@@ -308,6 +316,103 @@ namespace Obbenix.Tests.Jobs
 					Assert.Equal(900m, (decimal)groups["net_g_302"]);
 					Assert.Equal(72.9m, (decimal)groups["g_302"]);
 					Assert.Equal(0m, (decimal)groups["g_400"]);
+				}
+			}
+		}
+
+		[Fact]
+		public void SavedDeclarationOfTheFirstQuarterStartsTheNextXmlAndIsDeductedFromTheHalfYear()
+		{
+			using (Books books = CreateBooks("Mwst Gespeichert AG", "MG"))
+			{
+				// die Abrechnung des ersten Quartals gespeichert (benannter Filter): ihre Ziffern werden mit ihr gespeichert
+				DataSet ds = ReportQuery(books.Declaration, LlExportTarget.Xml, new DateTime(2025, 1, 1), new DateTime(2025, 3, 31));
+				ds.Tables["ReportFilter"].Columns.Add("filterName", typeof(string));
+				ds.Tables["ReportFilter"].Columns.Add("filterID", typeof(int));
+				ds.Tables["ReportFilter"].Rows[0]["filterName"] = "Q1 2025";
+				ds.Tables["ReportFilter"].Rows[0]["filterID"] = -1;
+				using (TzQuery answer = Ask(books.Client, TzCommand.CMD_REPORT_SETTINGS_SET, ds))
+					Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
+
+				// das XML des Halbjahres beginnt nach der gespeicherten Abrechnung
+				using (TzQuery answer = Ask(books.Client, TzCommand.CMD_REPORT_GET_VAT_REPORT_XML,
+					ReportQuery(books.Declaration, LlExportTarget.Xml, new DateTime(2025, 1, 1), new DateTime(2025, 6, 30))))
+				{
+					Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
+					XDocument doc = XDocument.Parse((string)answer.DS.Tables["ReportXml"].Rows[0]["xml"]);
+					Assert.Equal("2025-04-01", doc.Descendants().First(e => e.Name.LocalName == "reportingPeriodFrom").Value);
+				}
+
+				// die offizielle Abrechnung des Halbjahres ohne das gespeicherte Quartal: nur der Beleg vom 1. April bleibt
+				ds = ReportQuery(books.OfficialReport, LlExportTarget.Xml, new DateTime(2025, 1, 1), new DateTime(2025, 6, 30));
+				ds.Tables["ReportFilter"].Rows[0]["deductPreviousReports"] = true;
+				using (TzQuery answer = Ask(books.Client, TzCommand.CMD_REPORT_EXPORT_FILE, ds))
+				{
+					Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
+					string file = books.Client.sendQuery.Attachments["report"].filePath;
+					var printed = new DataSet();
+					printed.ReadXml(file);
+					File.Delete(file);
+					DataRow groups = printed.Tables["_Report_VatGroup"].Rows[0];
+					Assert.Equal(900m, (decimal)groups["net_g_302"]);
+					Assert.Equal(72.9m, (decimal)groups["g_302"]);
+					Assert.Equal(0m, (decimal)groups["g_400"]);
+				}
+			}
+		}
+
+		[Fact]
+		public void CollectionIsListedAndPrintsItsReportsIntoOneFileEachUnderItsNumber()
+		{
+			using (Books books = CreateBooks("Mwst Sammlung AG", "MS"))
+			{
+				// eine Berichtssammlung mit beiden Abrechnungen, je mit dem Vorgabefilter (das Geschäftsjahr)
+				TzNetClient c = books.Client;
+				CommandSession.Open(c);
+				int collection = Insert(c, $"INSERT INTO [ReportCollection] ([clientFID], [reportLanguageFID], [name]) VALUES ({books.ClientID}, {c.RepLanguageID}, 'MWST')");
+				int order = 0;
+				foreach (Guid report in new[] { books.OfficialReport, books.Declaration })
+					Scalar(c, "INSERT INTO [ReportCollectionItem] ([reportCollectionFID], [reportFID], [reportFilterFID], [reportOrder]) VALUES (@c, @r, -1, @o)",
+						new SqlParameter("@c", collection), new SqlParameter("@r", report), new SqlParameter("@o", ++order));
+				CommandSession.Done(c);
+
+				// die Sammlungen des Mandanten wie 024 TzClientManager.LoadReportJobs; ein unbekannter Mandantenname wird abgewiesen
+				using (TzQuery answer = Ask(c, TzCommand.CMD_REPORT_COLLECTIONS_GET, null))
+				{
+					Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
+					DataRow row = answer.DS.Tables["ReportCollection"].Rows.Cast<DataRow>().Single();
+					Assert.Equal(collection, (int)row["reportCollectionID"]);
+					Assert.Equal("MWST", ((string)row["name"]).Trim());
+				}
+				var other = new DataSet("DS");
+				DataTable byName = other.Tables.Add("Report");
+				byName.Columns.Add("clientName", typeof(string));
+				byName.Rows.Add("Niemand AG");
+				using (TzQuery answer = Ask(c, TzCommand.CMD_REPORT_COLLECTIONS_GET, other))
+					Assert.Equal(TzCommandError.TZ_CLIENT_NOT_FOUND, answer.Result);
+
+				var ds = new DataSet("DS");
+				DataTable dtCollection = ds.Tables.Add("ReportCollection");
+				dtCollection.Columns.Add("reportCollectionID", typeof(int));
+				dtCollection.Rows.Add(collection);
+				DataTable settings = ds.Tables.Add("ReportSettings");
+				settings.Columns.Add("exportTarget", typeof(int));
+				settings.Rows.Add((int)LlExportTarget.Xml);
+				using (TzQuery answer = Ask(c, TzCommand.CMD_REPORT_EXPORT_FILE, ds))
+				{
+					Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
+					string file = c.sendQuery.Attachments["report"].filePath;
+					var printed = new DataSet();
+					printed.ReadXml(file);
+					File.Delete(file);
+					// das ganze Jahr: alle vier Belege (Umsatz 1000 + 500 + 900, Vorsteuer auf 200)
+					foreach (string table in new[] { "1_Report_VatGroup", "2_Report_VatGroup" })
+					{
+						DataRow groups = printed.Tables[table].Rows[0];
+						Assert.Equal(2400m, (decimal)groups["net_g_302"]);
+						Assert.Equal(194.4m, (decimal)groups["g_302"]);
+						Assert.Equal(-16.2m, (decimal)groups["g_400"]);
+					}
 				}
 			}
 		}

@@ -54,6 +54,8 @@ namespace JalraRex
             // BizBus (issue 21): Parteien mit Rolle und Kartendaten
             { TzCommand.CMD_PARTY_GET_DETAIL, c => c.bllGetPartyDetail() },
             { TzCommand.CMD_PARTIES_GET, c => c.bllGetParties() },
+            // Client-APIs (issue 18): Kontenplan-Baum mit Salden für LoadCOATree (Server_Server/Core_Modules/CoaTreeViewManager.Tree.cs)
+            { TzCommand.CMD_COA_TREEVIEWS_GET_TREE, c => c.bllGetCOATree() },
             // Buchungen (JalraRex/OnAT.SaveTransaction.cs, Import über TzTransactionManager)
             { TzCommand.CMD_TRANSACTION_SAVE, c => OnAT.bllSaveTransaction(c) },
             // Datenansichten (AppCommon/BASE/TzDBDataViewManager.cs) und die Geschäftsjahre des Mandanten (TzNetClient.FYList.cs)
@@ -126,6 +128,10 @@ namespace JalraRex
             { TzCommand.CMD_PROJECT_SET, c => c.bllSaveProject() },
             // Kontenplan (issue 15): Kontenliste mit Salden (TZNETCLIENT/TzNetClientAccountFunctions.Core.cs)
             { TzCommand.CMD_COA_ACCOUNTS_GET, c => c.bllGetAccounts() },
+            // Kontenplan (issue 15): neues Konto (TZNETCLIENT/TzNetClientAccountFunctions.NewAccount.cs), Kostenstellen speichern und lesen (slib/bll/Client/CTZNetClient.CostCenter.cs)
+            { TzCommand.CMD_ACCOUNT_NEW, c => c.bllNewAccount() },
+            { TzCommand.CMD_CC_TREEITEM_SAVE, c => c.bllSaveCostCenter() },
+            { TzCommand.CMD_CC_TREEITEM_GET, c => c.GetCostCenterList() },
             // Stammdaten (issue 15): MWST-Codes (JalraRex/Modules/Transactions/TransactionModuleData/TransactionModuleDataVAT/OnMDVat.cs)
             { TzCommand.CMD_MD_VATCODES_GET, c => OnMDVatCommon.OnMDVat.bllGet(c) },
             { TzCommand.CMD_MD_VATCODE_SAVE, c => OnMDVatCommon.OnMDVat.bllSave(c) },
@@ -142,6 +148,7 @@ namespace JalraRex
             { TzCommand.CMD_REPORT_GET, c => TzReportsManager.GetReport(c) },
             { TzCommand.CMD_REPORT_SETTINGS_GET, c => TzReportsManager.GetReportFilter(c) },
             { TzCommand.CMD_REPORT_SETTINGS_SET, c => TzReportsManager.SaveReportFilter(c) },
+            { TzCommand.CMD_REPORT_COLLECTIONS_GET, c => TzReportsManager.GetReportCollections(c) },
             // Zahlungsaufträge (issue 16): Auftrag aus Zahlungsläufen speichern und als Datei (pain.001) zurückgeben (015
             // FormPaymentOrder), Statusmeldung der Bank (pain.002, 015 FormBankCommunicator sendet 5832), Zustand setzen,
             // Auftrag löschen (015 TzPaymentOrderDVManager) (JalraRex/OnPayment.2.cs, DataBase/Code/OnPayment.Order.cs)

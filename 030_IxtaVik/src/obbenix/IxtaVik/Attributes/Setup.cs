@@ -204,6 +204,8 @@ namespace IxtaVik
         flt_StartingBalanceForFirmAccount = startingBalanceFC,
         // TzFiscalYearManager: Kontoart 1/2 (Aktiven/Passiven) wird ins neue Jahr vorgetragen
         CumulationType = accTypeFID,
+        // bllNewAccount: Kontoart des neuen Kontos
+        BalanceType = accTypeFID,
         #endregion
         // Namen, unter denen der Kontenplan-Baum (015 TzCOATreeView) die Werte verwendet
         VATID = vatFID,
@@ -225,6 +227,8 @@ namespace IxtaVik
         // Konten 1000-1080 (flüssige Mittel) im Standard-TAF
         BSRelevance = isMoneyAcc,
         #endregion
+        // Name, unter dem die Geldseite des Clients (015 TzMoneyNavPane) ein inaktives Konto prüft
+        Inactive = isInactiv,
     }
     [TzSetupTable(TzTable.Account,true)]
     public enum TzAccountFrnFilter

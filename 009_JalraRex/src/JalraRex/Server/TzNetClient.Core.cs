@@ -122,6 +122,9 @@ namespace JalraRex
             { TzCommand.CMD_SYSTEM_DB_RESTORE_BATCH, c => c.bllDBRestoreBatch() },
             // Agent: Sicherungen je Datenbank für die Wiederherstellung (JalraRex/Server/TzNetClient.RestorePrepare.cs)
             { TzCommand.CMD_SYSTEM_DB_RESTORE_BATCH_PREPARE, c => c.bllDBRestorePrepare() },
+            // Agent (issue 19): Einstellungen der Instanz und Instanzen des Servers (TzNetClient.Core.cs, Server/TzNetClient.AgentInstances.cs)
+            { TzCommand.CMD_SYSTEM_GET_SERVER_SETTINGS, c => c.bllGetServerSettings() },
+            { TzCommand.CMD_SYSTEM_GET_OBBENIX_INSTANCES, c => c.bllGetObbenixInstances() },
             // Buchhaltung (issue 15): Projekte (Kostenstellen) speichern (slib/bll/Client/CTZNetClient.CostCenter.cs)
             { TzCommand.CMD_PROJECT_SET, c => c.bllSaveProject() },
             // Kontenplan (issue 15): Kontenliste mit Salden (TZNETCLIENT/TzNetClientAccountFunctions.Core.cs)

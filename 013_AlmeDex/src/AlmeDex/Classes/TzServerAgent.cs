@@ -204,6 +204,8 @@ namespace AlmeDex
             {
                 formMain = new TzFormMain(this);
                 formMain.FormClosed += (s, e) => formMain = null;
+                // Baum der Instanzen (GetServerSettings hat sie beim Start gelesen)
+                formMain.FillObbenixInstances();
             }
             formMain.Show();
             formMain.Activate();

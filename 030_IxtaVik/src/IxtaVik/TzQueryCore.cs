@@ -83,7 +83,7 @@ namespace IxtaVik
         /// <summary>
         /// DataSet nach der Verarbeitung freigeben
         /// </summary>
-        public bool AutoDisposingDS { get; set; }
+        public bool AutoDisposingDS { get; set; } = true;
 
         /// <summary>
         /// Anfrage wird nach einem Fehler wiederholt
@@ -246,7 +246,8 @@ namespace IxtaVik
         /// </summary>
         public void Dispose()
         {
-            if (DS != null)
+            // eine Anfrage in der Warteschlange (CallbackData: AutoDisposingDS = false) behält ihre Daten, bis sie gesendet ist
+            if (DS != null && AutoDisposingDS)
             {
                 DS.Dispose();
                 DS = null;

@@ -80,6 +80,13 @@ namespace AlmeDex
                 ObbenixSQLServer server = row.Tag as ObbenixSQLServer;
                 server.BackupPath = row["backupPath"].StringTrimValue;
             }
+            // Sicherungsdatei je Datenbank (Ordner des Servers, Datumsordner, PathID.backup), wie die Wiederherstellung sie sucht;
+            // ohne Ordner nimmt der SQL-Server sein Standardverzeichnis
+            foreach (DradeRen db in _settings.Databases)
+            {
+                ObbenixSQLServer server = _settings.GetServer(db.Instance);
+                db.BackupPath = server != null && !string.IsNullOrEmpty(server.BackupPath) ? _settings.GetBackupPath(db) : string.Empty;
+            }
 
             using (TzQuery query = new TzQuery(TzCommand.CMD_SYSTEM_DB_BACKUP_BATCH))
             {

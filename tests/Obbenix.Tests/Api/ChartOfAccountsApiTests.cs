@@ -29,6 +29,8 @@ namespace Obbenix.Tests.Api
         static int clientId, fiscalYearId;
         // IxvaLia nummeriert die Mandanten der SAPI-Sitzung selbst (nach Namen): der Pfad nennt den Mandanten mit seinem GUID
         static Guid clientGuid;
+        // der Mandant der Fixture ist geteilt: andere Tests legen ihm eigene Konten an, geprüft werden die dieses Tests
+        static readonly System.Collections.Generic.HashSet<int> ownAccounts = new System.Collections.Generic.HashSet<int>();
 
         public ChartOfAccountsApiTests(TzServerFixture fixture)
         {
@@ -51,6 +53,7 @@ namespace Obbenix.Tests.Api
             if (type == TzTreeItemType.Account)
             {
                 int account = Insert(db, $"INSERT INTO [Account] ([coaTreeViewFID], [accTypeFID], [startingBalance], [startingBalanceFC], [isInactiv]) VALUES ({node}, {(int)accType}, 0, 0, 0)");
+                ownAccounts.Add(account);
                 SqlStandInFixture.Exec(db, $"INSERT INTO [Balance] ([fiscalYearFID], [accountFID], [amountDebit], [amountCredit], [resultCFDebitAmount], [resultCFCreditAmount], [amountDebitFC], [amountCreditFC], [numDebit], [numCredit]) " +
                     $"VALUES ({fiscalYearId}, {account}, {debit}, {credit}, 0, 0, {debit}, {credit}, {(debit > 0 ? 1 : 0)}, {(credit > 0 ? 1 : 0)})");
             }
@@ -86,7 +89,7 @@ namespace Obbenix.Tests.Api
                 var answer = await http.GetAsync($"api/v1/clients/{clientGuid}/fiscalYears/{fiscalYearId}/accounts");
                 string body = await answer.Content.ReadAsStringAsync();
                 Assert.True(answer.StatusCode == HttpStatusCode.OK, body);
-                var accounts = JArray.Parse(body).ToDictionary(a => (string)a["code"]);
+                var accounts = JArray.Parse(body).Where(a => ownAccounts.Contains((int)a["id"])).ToDictionary(a => (string)a["code"]);
                 Assert.Equal(new[] { "1020", "1100", "2000" }, accounts.Keys.OrderBy(k => k));
                 Assert.Equal(700m, (decimal)accounts["1020"]["balance"]);
                 Assert.Equal(250m, (decimal)accounts["2000"]["balance"]);

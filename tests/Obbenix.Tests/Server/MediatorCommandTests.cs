@@ -98,6 +98,9 @@ namespace Obbenix.Tests.Server
                 // Seite des Auszugs (Gutschrift: isDebit 0), wie 015 ReconciliationManager sie aus einem Auszugseintrag anlegt
                 int revenueNode = Insert($"INSERT INTO [CoaTreeView] ([coaFID], [code], [name], [type]) VALUES ({coa}, '3200', 'Erlös', 1)");
                 int revenue = Insert($"INSERT INTO [Account] ([accTypeFID], [currencyFID], [coaTreeViewFID], [startingBalance], [startingBalanceFC]) VALUES (4, {chf}, {revenueNode}, 0, 0)");
+                // wie jedes Konto mit seiner Saldozeile im Geschäftsjahr (die Saldenrechnung des Servers setzt sie voraus)
+                SqlStandInFixture.Exec(c, "INSERT INTO [Balance] ([fiscalYearFID], [accountFID], [amountDebit], [amountCredit], [resultCFDebitAmount], [resultCFCreditAmount], [amountDebitFC], [amountCreditFC], [numDebit], [numCredit]) " +
+                    $"VALUES ({fiscalYear}, {revenue}, 0, 0, 0, 0, 0, 0, 0, 0)");
                 Guid transaction = Guid.NewGuid();
                 SqlStandInFixture.Exec(c, "INSERT INTO [Transaction] ([transactionID], [fiscalYearFID], [transactionTypeFID], [userFID], [creatorFID], [docNum], [docType], [docDate], [modifyDate], [creationDate], [isConfirmed], [isDeleted], [barCode], [hasDocument]) " +
                     $"VALUES (@t, {fiscalYear}, 1, 1, 1, 17, '', @d, @d, @d, 1, 0, '', 0)", null,

@@ -11,7 +11,7 @@ namespace Obbenix.Tests.Server
     /// <summary>
     /// Kontenplan (issue 15): neues Konto (CMD_ACCOUNT_NEW) und Kostenstelle (CMD_CC_TREEITEM_SAVE), geschickt wie
     /// 024 TzClientManager.NewAccount/SaveCostCenter. Ein neuer Mandant hat noch keinen Kontenplan: der Test legt den
-    /// Hauptkontenplan und einen Kontenbereich in der Datenbank an.
+    /// Hauptkontenplan und einen Kontenbereich über CMD_COA_SAVE und CMD_COA_ACCOUNTAREA_SAVE an.
     /// </summary>
     [Collection(TzServerCollection.Name)]
     public class TzChartOfAccountsTests
@@ -26,7 +26,7 @@ namespace Obbenix.Tests.Server
         static string Describe(TzQuery answer) =>
             (int)answer.Result + " " + string.Join(" | ", answer.DS.Tables.Cast<DataTable>().SelectMany(t => t.Rows.Cast<DataRow>().Select(r => t.TableName + ": " + string.Join("; ", r.ItemArray))));
 
-        /// <summary>Neuer Mandant mit Geschäftsjahr 2026, Hauptkontenplan und Kontenbereich; danach als aktueller Mandant gewählt</summary>
+        /// <summary>Neuer Mandant mit Geschäftsjahr 2026, als aktueller Mandant gewählt; dann sein Hauptkontenplan und Kontenbereich</summary>
         Guid OpenNewClient(Connection c, string name, string code, out int clientID)
         {
             using (TzQuery answer = c.Login("TopUser", string.Empty))
@@ -48,17 +48,30 @@ namespace Obbenix.Tests.Server
                 clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
                 clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
             }
-            using (SqlConnection db = fixture.OpenDatabase())
-            {
-                SqlStandInFixture.Exec(db, $"INSERT INTO [COA] ([clientFID], [name], [isMaster]) VALUES ({clientID}, 'KMU', 1)");
-                SqlStandInFixture.Exec(db, $"INSERT INTO [AccountArea] ([clientFID], [name], [balanceOrNominal]) VALUES ({clientID}, 'Bilanz', 1)");
-            }
             var current = new DataSet("DS");
             current.Tables.Add("Current").Columns.Add("currClientGUID", typeof(Guid));
             current.Tables[0].Rows.Add(clientGuid);
             using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, current))
                 Assert.Equal(TzCommandError.OK, answer.Result);
+            // Hauptkontenplan und Kontenbereich wie 024 TzClientManager.SaveCOA/SaveAccountArea
+            var coa = new TzDataRow(TzTable.COA);
+            coa[TzCOAFilter.name].Value = "KMU";
+            coa[TzCOAFilter.isMaster].Value = true;
+            using (TzQuery answer = c.Ask(TzCommand.CMD_COA_SAVE, Single(coa)))
+                Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+            var area = new TzDataRow(TzTable.AccountArea);
+            area[TzAccountAreaFilter.name].Value = "Bilanz";
+            area[TzAccountAreaFilter.balanceOrNominal].Value = true;
+            using (TzQuery answer = c.Ask(TzCommand.CMD_COA_ACCOUNTAREA_SAVE, Single(area)))
+                Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
             return clientGuid;
+        }
+
+        static DataSet Single(TzDataRow row)
+        {
+            var ds = new DataSet("DS");
+            ds.Tables.Add(row.ExportToDataTable());
+            return ds;
         }
 
         /// <summary>Anfrage wie 024 TzClientManager.NewAccount: Account, COATreeView und Settings (parentCode)</summary>

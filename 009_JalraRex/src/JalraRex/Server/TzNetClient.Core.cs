@@ -135,6 +135,9 @@ namespace JalraRex
             { TzCommand.CMD_ACCOUNT_NEW, c => c.bllNewAccount() },
             { TzCommand.CMD_CC_TREEITEM_SAVE, c => c.bllSaveCostCenter() },
             { TzCommand.CMD_CC_TREEITEM_GET, c => c.GetCostCenterList() },
+            // Kontenplan (issue 15): Kontenplan und Kontenbereich eines Mandanten speichern (JalraRex/Server/TzNetClient.COASave.cs)
+            { TzCommand.CMD_COA_SAVE, c => c.bllSaveCOA() },
+            { TzCommand.CMD_COA_ACCOUNTAREA_SAVE, c => c.bllSaveAccountArea() },
             // Stammdaten (issue 15): MWST-Codes (JalraRex/Modules/Transactions/TransactionModuleData/TransactionModuleDataVAT/OnMDVat.cs)
             { TzCommand.CMD_MD_VATCODES_GET, c => OnMDVatCommon.OnMDVat.bllGet(c) },
             { TzCommand.CMD_MD_VATCODE_SAVE, c => OnMDVatCommon.OnMDVat.bllSave(c) },

@@ -134,7 +134,7 @@ namespace Obbenix.Tests.Jobs
 		[Fact]
 		public void OverdueSalesInvoiceGetsTheFirstReminder()
 		{
-			using (Books books = CreateBooks("Mahnlauf AG", "ML", 1081m))
+			using (Books books = CreateBooks("Reminder Mahnlauf AG", "ML", 1081m))
 			{
 				using (TzQuery answer = RunReminder(books, new DateTime(2025, 4, 15)))
 					Assert.Equal(TzCommandError.OK, answer.Result);
@@ -161,7 +161,7 @@ namespace Obbenix.Tests.Jobs
 		[Fact]
 		public void CreditNoteIsNotReminded()
 		{
-			using (Books books = CreateBooks("Mahnlauf Gutschrift AG", "MG", -200m))
+			using (Books books = CreateBooks("Reminder Gutschrift AG", "MG", -200m))
 			{
 				using (TzQuery answer = RunReminder(books, new DateTime(2025, 4, 15)))
 					Assert.Equal(TzCommandError.OpenAmountCannotBeNull, answer.Result);

@@ -483,6 +483,9 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_GLOBAL_SAR_SET, TzAccessArea.GROUP_ACCOUNTS, TzAccessMethod.UPDATE, false, false, true, false)]
 		[TzLocalization(506014, "Set SAR")]
 		CMD_GLOBAL_SAR_SET = 0x6C,
+		// Rechtemaske der Gruppen (026 UserGroupsListControl, TzFormRights): Gruppe mit ihren Rechten lesen und die Rechte speichern
+		GetUserGroupData = CMD_GLOBAL_SAR_GET,
+		SET_GROUP_RIGHTS = CMD_GLOBAL_SAR_SET,
 
 		///<summary>Restarts the communication with the given client</summary>		
 		[TzModifyCommand(TzCommand.CMD_GLOBAL_RECONNECT, TzAccessArea.SYSTEM, TzAccessMethod.SELECT, false, false)]
@@ -684,7 +687,6 @@ namespace IxtaVik
 		[TzLocalization(506028, "Save user group")]
 		CMD_USER_GROUP_SAVE = 0x1FB,
 		InsertAndUpdateUserGroupInfo = CMD_USER_GROUP_SAVE,
-		SET_GROUP_RIGHTS = CMD_USER_GROUP_SAVE,
 
 		///<summary>Sets user gorup remove.</summary>
 		[TzCommand(TzCommand.CMD_USER_GROUP_DELETE, TzAccessArea.GROUP_ACCOUNTS, TzAccessMethod.DELETE, false, false, true, false)]
@@ -729,7 +731,6 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_USERS_GROUPS_GET, TzAccessArea.USER_ACCOUNTS, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization("Get user groups")]
 		CMD_USERS_GROUPS_GET = 0x203,
-		GetUserGroupData = CMD_USERS_GROUPS_GET,
 		GetUserGroupInfo = CMD_USERS_GROUPS_GET,
 
 		///<summary>Gets list of user's CUSTOM SETTINGS</summary>		

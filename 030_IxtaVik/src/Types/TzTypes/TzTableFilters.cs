@@ -17,12 +17,20 @@ namespace IxtaVik {
         // Name des Kontobereichs (TzAccountFrnFilter.accAreaName, Prüffeld beim Import der Konten)
         [TzReference("accAreaName", TzCOATreeViewFilter.accAreaFID, TzAccountAreaFilter.name)]
         accAreaName,
+        // Salden des Kontenplan-Baums (C_LOAD_AND_FILL_COA_TREE_VIEW), keine Spalten der Tabelle
+        [TzField("balance", TzFieldType.Decimal0, false)]
         balance,
+        [TzField("balanceCF", TzFieldType.Decimal0, false)]
         balanceCF,
+        [TzField("balanceOrNominal", TzFieldType.False, false)]
         balanceOrNominal,
+        [TzField("budget", TzFieldType.Decimal0, false)]
         budget,
+        [TzField("defBudget", TzFieldType.Decimal0, false)]
         defBudget,
+        [TzField("unsignedBalance", TzFieldType.Decimal0, false)]
         unsignedBalance,
+        [TzField("unsignedPrevBalance", TzFieldType.Decimal0, false)]
         unsignedPrevBalance,
         // Mandant über den Kontenplan (TzAccountFrnFilter.clientFID, TzBalanceRecalculator)
         [TzReference("clientFID", TzCOATreeViewFilter.coaFID, TzCOAFilter.clientFID)]

@@ -87,7 +87,9 @@ namespace Obbenix.Tests.Server
                 int chf = Insert($"INSERT INTO [Currency] ([clientFID], [isoCode], [name], [rate], [unit]) VALUES ({client}, 'CHF', 'Franken', 1, 1)");
                 SqlStandInFixture.Exec(c, $"UPDATE [IsDefault] SET [defCurrencyFID] = {chf} WHERE [clientFID] = {client}");
                 int coa = Insert($"INSERT INTO [Coa] ([clientFID], [name], [isMaster]) VALUES ({client}, 'KMU', 1)");
-                int node = Insert($"INSERT INTO [CoaTreeView] ([coaFID], [code], [name], [type]) VALUES ({coa}, '1020', 'Bank', 1)");
+                // jeder Knoten gehört zu einem Kontobereich (die Clients lesen ihn zu jedem Knoten, 024 LoadCOATreeCore)
+                int area = Insert($"INSERT INTO [AccountArea] ([clientFID], [name], [balanceOrNominal]) VALUES ({client}, 'Bank', 1)");
+                int node = Insert($"INSERT INTO [CoaTreeView] ([coaFID], [accAreaFID], [code], [name], [type]) VALUES ({coa}, {area}, '1020', 'Bank', 1)");
                 int account = Insert($"INSERT INTO [Account] ([accTypeFID], [currencyFID], [coaTreeViewFID], [startingBalance], [startingBalanceFC]) VALUES (1, {chf}, {node}, 0, 0)");
                 SqlStandInFixture.Exec(c, "INSERT INTO [BankAccount] ([clientFID], [accountFID], [bankFID], [bankConnectionSettingsFID], [bankAccountTypeFID], [accountNum], [name], [iban], [altIban]) " +
                     $"VALUES ({client}, {account}, 0, 0, 1, '', 'PostFinance', '{Iban}', '')");
@@ -96,7 +98,7 @@ namespace Obbenix.Tests.Server
                     $"VALUES ({fiscalYear}, {account}, 0, 0, 0, 0, 0, 0, 0, 0)");
                 // gebucht: Zahlungseingang von 250 am 5.5.2026 auf der Bank (Gegenkonto 3200); die Buchung auf der Bank trägt die
                 // Seite des Auszugs (Gutschrift: isDebit 0), wie 015 ReconciliationManager sie aus einem Auszugseintrag anlegt
-                int revenueNode = Insert($"INSERT INTO [CoaTreeView] ([coaFID], [code], [name], [type]) VALUES ({coa}, '3200', 'Erlös', 1)");
+                int revenueNode = Insert($"INSERT INTO [CoaTreeView] ([coaFID], [accAreaFID], [code], [name], [type]) VALUES ({coa}, {area}, '3200', 'Erlös', 1)");
                 int revenue = Insert($"INSERT INTO [Account] ([accTypeFID], [currencyFID], [coaTreeViewFID], [startingBalance], [startingBalanceFC]) VALUES (4, {chf}, {revenueNode}, 0, 0)");
                 // wie jedes Konto mit seiner Saldozeile im Geschäftsjahr (die Saldenrechnung des Servers setzt sie voraus)
                 SqlStandInFixture.Exec(c, "INSERT INTO [Balance] ([fiscalYearFID], [accountFID], [amountDebit], [amountCredit], [resultCFDebitAmount], [resultCFCreditAmount], [amountDebitFC], [amountCreditFC], [numDebit], [numCredit]) " +

@@ -118,6 +118,9 @@ namespace JalraRex
             { TzCommand.CMD_SYSTEM_GET_OBBENIX_USERS, c => c.bllGetObbenixUsers() },
             { TzCommand.CMD_SYSTEM_SEND_MESSAGE_TO_USERS, c => c.bllSendMessageToUsers() },
             { TzCommand.CMD_SYSTEM_KICK_USERS, c => c.bllKickUsers() },
+            // Agent und CLib (issue 19): Benutzer- und Gruppenliste (JalraRex/Server/TzNetClient.UserList.cs)
+            { TzCommand.CMD_USERS_GET, c => c.bllGetUserList() },
+            { TzCommand.CMD_USERS_GROUPS_GET, c => c.GetUserGroups() },
             // Agent: Sicherung der Datenbanken (JalraRex/Server/TzNetClient.Backup.cs)
             { TzCommand.CMD_SYSTEM_DB_BACKUP_BATCH, c => c.bllDBBackupBatch() },
             // Agent: Wiederherstellung der Datenbanken (JalraRex/Server/TzNetClient.Restore.cs)

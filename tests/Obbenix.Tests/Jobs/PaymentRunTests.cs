@@ -9,6 +9,7 @@ using IxtaVik;
 using JalraRex;
 using Obbenix.Tests.Server;
 using Xunit;
+using static Obbenix.Tests.Server.CommandSession;
 
 namespace Obbenix.Tests.Jobs
 {
@@ -53,45 +54,12 @@ namespace Obbenix.Tests.Jobs
 			public const int OrderNum = 7;
 		}
 
-		static TzQuery Ask(TzNetClient client, TzCommand command, DataSet ds)
-		{
-			var query = new TzQuery(null, command) { DS = ds ?? new DataSet("DS") };
-			return client.ProcessQuery(query, false);
-		}
-
-		static object Scalar(TzNetClient c, string sql, params SqlParameter[] pars)
-		{
-			using (var cmd = new SqlCommand(sql, c.SQLConnection, c.SQLTransaction))
-			{
-				cmd.Parameters.AddRange(pars);
-				return cmd.ExecuteScalar();
-			}
-		}
-
-		static int Insert(TzNetClient c, string sql, params SqlParameter[] pars) =>
-			Convert.ToInt32(Scalar(c, sql + "; SELECT SCOPE_IDENTITY()", pars));
-
-		// Ende der Sitzung wie nach einem Handler ohne Fehler (Execute): die folgenden Befehle sehen die Testdaten
-		static void Done(TzNetClient client)
-		{
-			var helper = (TzSQLHelper)typeof(TzNetClient).GetField("sqlHelper", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(client);
-			Assert.Equal(TzCommandError.OK, helper.DoneSQL(TzCommandError.OK));
-		}
-
 		Books CreateBooks(string name, string code, TzPaymentType payType = TzPaymentType.IBAN, string reference = null)
 		{
 			var books = new Books { Client = (TzNetClient)fixture.Server.CreateNetClient() };
-			var login = new TzDataRow(TzTable.GlobalLogin);
-			login[TzGlobalLoginFilter.login].Value = "TopUser";
-			login[TzGlobalLoginFilter.password].Value = string.Empty;
-			login[TzGlobalLoginFilter.isSysLogin].Value = false;
-			login[TzGlobalLoginFilter.version].Value = TzTypesSettings.LoginVersion.ToString();
-			var ds = new DataSet("DS");
-			ds.Tables.Add(login.ExportToDataTable());
-			using (TzQuery answer = Ask(books.Client, TzCommand.CMD_GLOBAL_LOGIN, ds))
-				Assert.Equal(TzCommandError.OK, answer.Result);
+			LoginTopUser(books.Client);
 
-			ds = new DataSet("DS");
+			var ds = new DataSet("DS");
 			var client = new TzDataRow(TzTable.Client);
 			client[TzClientFilter.name].Value = name;
 			client[TzClientFilter.code].Value = code;

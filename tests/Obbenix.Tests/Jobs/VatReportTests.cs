@@ -10,6 +10,7 @@ using IxtaVik;
 using JalraRex;
 using Obbenix.Tests.Server;
 using Xunit;
+using static Obbenix.Tests.Server.CommandSession;
 
 namespace Obbenix.Tests.Jobs
 {
@@ -40,34 +41,14 @@ namespace Obbenix.Tests.Jobs
 			return client.ProcessQuery(query, false);
 		}
 
-		static object Scalar(TzNetClient c, string sql, params SqlParameter[] pars)
-		{
-			using (var cmd = new SqlCommand(sql, c.SQLConnection, c.SQLTransaction))
-			{
-				cmd.Parameters.AddRange(pars);
-				return cmd.ExecuteScalar();
-			}
-		}
-
-		static int Insert(TzNetClient c, string sql, params SqlParameter[] pars) =>
-			Convert.ToInt32(Scalar(c, sql + "; SELECT SCOPE_IDENTITY()", pars));
-
 		// Mandant mit Geschäftsjahr 2025 (Import wie 024 TzClientManager), MWST-Nummer, Leitwährung CHF, die Codes USt (Ziffer 302)
 		// und VSt (Ziffer 400) zu 8.1 %, die Berichte (offizielle und eidgenössische Abrechnung) und die Buchungen des ersten Quartals
 		Books CreateBooks(string name, string code)
 		{
 			var books = new Books { Client = (TzNetClient)fixture.Server.CreateNetClient() };
-			var login = new TzDataRow(TzTable.GlobalLogin);
-			login[TzGlobalLoginFilter.login].Value = "TopUser";
-			login[TzGlobalLoginFilter.password].Value = string.Empty;
-			login[TzGlobalLoginFilter.isSysLogin].Value = false;
-			login[TzGlobalLoginFilter.version].Value = TzTypesSettings.LoginVersion.ToString();
-			var ds = new DataSet("DS");
-			ds.Tables.Add(login.ExportToDataTable());
-			using (TzQuery answer = Ask(books.Client, TzCommand.CMD_GLOBAL_LOGIN, ds))
-				Assert.Equal(TzCommandError.OK, answer.Result);
+			LoginTopUser(books.Client);
 
-			ds = new DataSet("DS");
+			var ds = new DataSet("DS");
 			var client = new TzDataRow(TzTable.Client);
 			client[TzClientFilter.name].Value = name;
 			client[TzClientFilter.code].Value = code;

@@ -1,3 +1,6 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
 using System.Reflection;
 using IxtaVik;
 using JalraRex;
@@ -25,5 +28,38 @@ namespace Obbenix.Tests.Server
 			var helper = (TzSQLHelper)typeof(TzNetClient).GetField("sqlHelper", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(client);
 			Assert.Equal(TzCommandError.OK, helper.DoneSQL(TzCommandError.OK));
 		}
+		/// <summary>Ein Befehl an den Server-Client im Prozess, wie ihn TzServer aus dem Netz weitergibt</summary>
+		public static TzQuery Ask(TzNetClient client, TzCommand command, DataSet ds = null)
+		{
+			var query = new TzQuery(null, command) { DS = ds ?? new DataSet("DS") };
+			return client.ProcessQuery(query, false);
+		}
+
+		/// <summary>Anmeldung als TopUser (leeres Passwort), wie 024 TzClientManager.Login sie sendet</summary>
+		public static void LoginTopUser(TzNetClient client)
+		{
+			var login = new TzDataRow(TzTable.GlobalLogin);
+			login[TzGlobalLoginFilter.login].Value = "TopUser";
+			login[TzGlobalLoginFilter.password].Value = string.Empty;
+			login[TzGlobalLoginFilter.isSysLogin].Value = false;
+			login[TzGlobalLoginFilter.version].Value = TzTypesSettings.LoginVersion.ToString();
+			var ds = new DataSet("DS");
+			ds.Tables.Add(login.ExportToDataTable());
+			using (TzQuery answer = Ask(client, TzCommand.CMD_GLOBAL_LOGIN, ds))
+				Assert.Equal(TzCommandError.OK, answer.Result);
+		}
+
+		/// <summary>SQL über die Verbindung der Sitzung</summary>
+		public static object Scalar(TzNetClient c, string sql, params SqlParameter[] pars)
+		{
+			using (var cmd = new SqlCommand(sql, c.SQLConnection, c.SQLTransaction))
+			{
+				cmd.Parameters.AddRange(pars);
+				return cmd.ExecuteScalar();
+			}
+		}
+
+		public static int Insert(TzNetClient c, string sql, params SqlParameter[] pars) =>
+			Convert.ToInt32(Scalar(c, sql + "; SELECT SCOPE_IDENTITY()", pars));
 	}
 }

@@ -5,6 +5,7 @@ using System.Linq;
 using IxtaVik;
 using JalraRex;
 using Xunit;
+using static Obbenix.Tests.Server.CommandSession;
 
 namespace Obbenix.Tests.Server
 {
@@ -18,12 +19,6 @@ namespace Obbenix.Tests.Server
 	{
 		readonly TzServerFixture fixture;
 		public InvoiceLicenceTests(TzServerFixture fixture) { this.fixture = fixture; }
-
-		static TzQuery Ask(TzNetClient client, TzCommand command, DataSet ds = null)
-		{
-			var query = new TzQuery(null, command) { DS = ds ?? new DataSet("DS") };
-			return client.ProcessQuery(query, false);
-		}
 
 		static TzCommandError InsertInvoice(TzNetClient c, TzPersonRole role)
 		{
@@ -55,15 +50,8 @@ namespace Obbenix.Tests.Server
 			var c = (TzNetClient)fixture.Server.CreateNetClient();
 			try
 			{
-				var login = new TzDataRow(TzTable.GlobalLogin);
-				login[TzGlobalLoginFilter.login].Value = "TopUser";
-				login[TzGlobalLoginFilter.password].Value = string.Empty;
-				login[TzGlobalLoginFilter.isSysLogin].Value = false;
-				login[TzGlobalLoginFilter.version].Value = TzTypesSettings.LoginVersion.ToString();
-				var ds = new DataSet("DS");
-				ds.Tables.Add(login.ExportToDataTable());
-				using (TzQuery answer = Ask(c, TzCommand.CMD_GLOBAL_LOGIN, ds))
-					Assert.Equal(TzCommandError.OK, answer.Result);
+				LoginTopUser(c);
+				DataSet ds;
 				Guid clientGuid;
 				using (TzQuery answer = Ask(c, TzCommand.C_READ_A_CLIENT_LIST))
 					clientGuid = (Guid)answer.DS.Tables["Client"].Rows.Cast<DataRow>()

@@ -188,6 +188,11 @@ namespace JalraRex
 
             FillCOATreeBalances(dt_COATreeView, dt_Accounts, balanceColumns, withoutMirrors);
 
+            // ohne Gruppe (groupID NULL): die Clients (020, 024, 025) erkennen die oberste Ebene an groupID 0
+            foreach (DataRow row in dt_COATreeView.Rows)
+                if (row["groupID"] == DBNull.Value)
+                    row["groupID"] = 0;
+
             AddOutTable(dt_COATreeView, null, true);
             AddOutTable(dt_COA, null, true);
             AddOutTable(dt_AccArea, null, true);

@@ -152,8 +152,7 @@ namespace PelvaTor {
 							if (dict.ContainsKey(ctv.GroupID)) {
 								dataRowList = dict[ctv.GroupID];
 							} else {
-								// ohne Gruppe (groupID NULL liest die Zelle als -1): oberste Ebene
-								if (ctv.GroupID <= 0) {
+								if (ctv.GroupID == 0) {
 									dataRowList = coa.Nodes;
 								} else {
 									dataRowList = ctvCache.GetData<COATreeView>(clientKey, balanceKey, new ObbenixCache.TzDataRowKey(ctv.GroupID)).Nodes;

@@ -11,5 +11,7 @@ namespace JalraRex
     {
         [TzVATOfficialReport] GL_VAT_OFFICIAL = 32,
         [TzVATOfficialSavedReport] GL_VAT_OFFICIAL_SAVED = 59,
+        [TzVATControlReport] GL_VAT_CONTROL = 33,
+        [TzGLBalanceSheetReport] GL_BALANCE_SHEET = 36,
     }
 }

@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 
-using JalraRex.SqlQueries.TransactionCommon;
+using static JalraRex.SqlQueries.TransactionCommon;
 using IxtaVik;
 
 using SLB = JalraRex;
@@ -740,7 +740,9 @@ namespace JalraRex
 			dbm.Table = TzTable.ftCOAView;
 			dbm.SelFlt = dbm.SelFlt.Empty | TzCOAFilter.flREC_ID;
 			dbm.Criteria.Add(TzCOAFilter.flCLI_ID, TzSQLOperator.opEqual, TZ_CI.ClientID, true);
-			dbm.Criteria.Add(TzCOAFilter.flSTATE, TzSQLOperator.opEqual, (int)TzCOAViewState.vs_active, true);
+			// der aktive Kontenplan ist in diesem Schema der Hauptkontenplan des Mandanten (COA.isMaster; einen Zustand
+			// der Kontenplanansicht hat die Tabelle COA nicht)
+			dbm.Criteria.Add(TzCOAFilter.isMaster, TzSQLOperator.opEqual, true, true);
 			DataTable dtActiveCOAView = null;
 			tzError = dbm.dbSelect(out dtActiveCOAView);
 			if (tzError != TzCommandError.cmNone) return tzError;
@@ -807,16 +809,21 @@ namespace JalraRex
 			if (tzError != TzCommandError.cmNone) return tzError;
 			AddOutReportFilterTable(TZ_CI, dtCOAView);
 
+			// die Ansichten hängen in diesem Schema am Kontenplan (COAView.coaFID), nicht am Mandanten
+			ArrayList coaFIDs = new ArrayList();
+			foreach (DataRow drCOA in dtCOAView.Rows) coaFIDs.Add(drCOA["coaID"]);
+			if (coaFIDs.Count == 0) coaFIDs.Add(-1);
 			dbm.Table = TzTable.ftCOAViewFrn;
 			dbm.SelFlt = dbm.SelFlt.All;
-			dbm.Criteria.Add(TzCOAViewFrnFilter.flCLI_ID, TzSQLOperator.opEqual, TZ_CI.ClientID, true);
+			dbm.Criteria.Add(TzCOAViewFilter.coaFID, TzSQLOperator.opIN, coaFIDs, true);
 			DataTable dtCOAViewFrn = null;
 			tzError = dbm.dbSelect(out dtCOAViewFrn);
 			if (tzError != TzCommandError.cmNone) return tzError;
 			AddOutReportFilterTable(TZ_CI, dtCOAViewFrn);
 
 			dbm.Table = TzTable.ftAccountArea;
-			dbm.SelFlt = dbm.SelFlt.Empty | TzAccountAreaFilter.flREC_ID | TzAccountAreaFilter.flCODE | TzAccountAreaFilter.flNAME;
+			// einen Code hat der Kontenbereich in diesem Schema nicht
+			dbm.SelFlt = dbm.SelFlt.Empty | TzAccountAreaFilter.flREC_ID | TzAccountAreaFilter.flNAME | TzAccountAreaFilter.balanceOrNominal;
 			dbm.Criteria.Add(TzAccountAreaFilter.flCLI_ID, TzSQLOperator.opEqual, TZ_CI.ClientID, true);
 			DataTable dtAccountArea = null;
 			tzError = dbm.dbSelect(out dtAccountArea);
@@ -825,8 +832,9 @@ namespace JalraRex
 
 			DataTable dtBudget = null;
 			dbm.Table = TzTable.ftBudget;
-			dbm.SelFlt = dbm.SelFlt.Empty | TzBudgetFilter.flREC_ID | TzBudgetFilter.flCODE | TzBudgetFilter.flNAME;
-			dbm.FrnFlt = dbm.FrnFlt.Empty | TzBudgetFrnFilter.flCOMMENT;
+			// einen Code hat das Budget in diesem Schema nicht, die Bemerkung ist eine Spalte des Budgets selbst
+			dbm.SelFlt = dbm.SelFlt.Empty | TzBudgetFilter.flREC_ID | TzBudgetFilter.flNAME | TzBudgetFilter.comment;
+			dbm.FrnFlt = dbm.FrnFlt.Empty;
 			dbm.Criteria.Add(TzBudgetFilter.flFIS_ID, TzSQLOperator.opEqual, TZ_CI.FiscalYearID, true);
 			tzError = dbm.dbSelect(out dtBudget);
 			if (tzError != TzCommandError.cmNone) return tzError;
@@ -853,7 +861,8 @@ namespace JalraRex
 
 			DataTable dtPrevFiscalYear = null;
 			dbm.Table = TzTable.ftFiscalYear;
-			dbm.SelFlt = dbm.SelFlt.Empty | TzFiscalYearFilter.flCODE | TzFiscalYearFilter.flWithFix | TzFiscalYearFilter.flNAME;
+			// Code und feste Kurse (WithFix) hat das Geschäftsjahr in diesem Schema nicht
+			dbm.SelFlt = dbm.SelFlt.Empty | TzFiscalYearFilter.flNAME;
 			dbm.Criteria.Add(TzFiscalYearFilter.flREC_ID, TzSQLOperator.opEqual, TZ_CI.PreviousFiscalYearID, true);
 			tzError = dbm.dbSelect(out dtPrevFiscalYear);
 			if (tzError != TzCommandError.cmNone) return tzError;
@@ -889,9 +898,9 @@ namespace JalraRex
 				m_reportFilter.Columns.Add("quarterBudget", typeof(bool));
 				m_reportFilter.Rows[0]["quarterBudget"] = false;
 			}
-			if (Type != TzReportType.rtACC_LIST && Type != TzReportType.rtCASH_FLOW && Type != TzReportType.rtCash_Flow &&
-				Type != TzReportType.rtDelta_Analysis && Type != TzReportType.rtEquity && Type != TzReportType.rtEquity_Change_Analysis &&
-				Type != TzReportType.rtProfit_Loss_Accounting && Type != TzReportType.rtProfit_Loss && Type != TzReportType.rtProfit_Loss_EquityType)
+			// die Typen rtACC_LIST, rtDelta_Analysis, rtEquity, rtEquity_Change_Analysis, rtProfit_Loss_Accounting und
+			// rtProfit_Loss_EquityType eines anderen Produkts gibt es hier nicht
+			if (Type != TzReportType.rtCASH_FLOW && Type != TzReportType.rtCash_Flow && Type != TzReportType.rtProfit_Loss)
 			{
 				m_reportFilter.Rows[0]["useForPreviousYear"] = false;
 			}
@@ -955,7 +964,8 @@ namespace JalraRex
 
 			DataTable dtAccountArea = null;
 			dbm.Table = TzTable.ftAccountArea;
-			dbm.SelFlt = dbm.SelFlt.Empty | TzAccountAreaFilter.flREC_ID | TzAccountAreaFilter.flCODE | TzAccountAreaFilter.flNAME;
+			// einen Code hat der Kontenbereich in diesem Schema nicht; gelesen wird unten, ob er Bilanz oder Erfolgsrechnung ist
+			dbm.SelFlt = dbm.SelFlt.Empty | TzAccountAreaFilter.flREC_ID | TzAccountAreaFilter.flNAME | TzAccountAreaFilter.balanceOrNominal;
 			if (accAreaFID == -1)
 				dbm.Criteria.Add(TzAccountAreaFilter.flCLI_ID, TzSQLOperator.opEqual, TZ_CI.ClientID, true);
 			else
@@ -972,7 +982,8 @@ namespace JalraRex
 			{
 				TzDataTable dtFYAll = null;
 				dbm.Table = TzTable.ftFiscalYear;
-				dbm.SelFlt = dbm.SelFlt.Empty | TzFiscalYearFilter.flREC_ID | TzFiscalYearFilter.flIS_FIX_VAL;
+				// feste Kurse (IS_FIX_VAL) hat das Geschäftsjahr in diesem Schema nicht
+				dbm.SelFlt = dbm.SelFlt.Empty | TzFiscalYearFilter.flREC_ID;
 				dbm.Criteria.Add(TzFiscalYearFilter.flREC_ID, TzSQLOperator.opEqual, TZ_CI.FiscalYearID, true);
 				if (TZ_CI.PreviousFiscalYearID != TZ_CI.PrePreviousFiscalYearID)
 				{
@@ -991,13 +1002,24 @@ namespace JalraRex
 				DataTable dtAccStates = null;
 				dbm.Table = TzTable.ftCOATreeView;
 				dbm.SelFlt = dbm.SelFlt.All;
-				dbm.FrnFlt = dbm.FrnFlt.Empty | TzCOATreeViewFrnFilter.flCOMMENT |
-					TzCOATreeViewFrnFilter.flFILTER2_ITEM | TzCOATreeViewFrnFilter.flSORT_ORDER | TzCOATreeViewFrnFilter.flCOMPARE_ITEM_ID;
+				// Bemerkung (remarks) und Vergleichselement (compareFID) sind in diesem Schema Spalten des Baums (SelFlt.All);
+				// Filterelement und Sortierfolge hat er nicht: die Reihenfolge gibt TzTreeBuilder.Sort (Gruppe und Vorgänger)
+				dbm.FrnFlt = dbm.FrnFlt.Empty;
 				dbm.Criteria.Add(TzCOATreeViewFilter.flCVIEW_ID, TzSQLOperator.opEqual, coaFID, true);
 				dbm.Criteria.Add(TzCOATreeViewFilter.flACC_AREA_ID, TzSQLOperator.opEqual, accAreaFID, true);
-				dbm.Order.Add(TzCOATreeViewFilter.flSORT_ORDER, SortOrder.Ascending);
+				dbm.Order.Add(TzCOATreeViewFilter.code, SortOrder.Ascending);
 				err = dbm.dbSelect(out m_dataMember);
 				if (err != TzCommandError.cmNone) return err;
+
+				// in diesem Schema steht NULL, wo der Bericht 0 (oberste Ebene, erstes Element) und -1 (kein Konto, kein
+				// Vergleich) liest, wie der Kontenplan-Baum des Servers (CoaTreeViewManager.Tree.cs) die Ebene sendet
+				foreach (DataRow dr in m_dataMember.Rows)
+				{
+					if (dr["groupID"] == DBNull.Value) dr["groupID"] = 0;
+					if (dr["parentID"] == DBNull.Value) dr["parentID"] = 0;
+					if (dr["accountFID"] == DBNull.Value) dr["accountFID"] = -1;
+					if (dr["compareFID"] == DBNull.Value) dr["compareFID"] = -1;
+				}
 
 				m_dataMember.Columns.Add("level", typeof(int));
 				m_dataMember.Columns.Add("state", typeof(bool));
@@ -1025,6 +1047,9 @@ namespace JalraRex
 					m_dataMember.Columns.Add("groupLevel" + groupLevel, typeof(string));
 				}
 				m_dataMember.Columns.Add("typeName", typeof(string));
+				// das Kennzeichen inaktiver Konten steht in diesem Schema am Konto (unten aus Account gelesen)
+				m_dataMember.Columns.Add("isInactiv", typeof(bool));
+				m_dataMember.Columns["isInactiv"].DefaultValue = false;
 				m_dataMember.Columns["state"].DefaultValue = true;
 				m_dataMember.Columns["balance"].DefaultValue = 0;
 				m_dataMember.Columns["prevBalance"].DefaultValue = 0;
@@ -1095,7 +1120,6 @@ namespace JalraRex
 					DataTable dtBalancesWithDataView = new DataTable();
 					DataTable dtPrevBalancesWithDataView = new DataTable();
 
-					DataTable dtAccs = null;
 					Hashtable dtMainResults = new Hashtable();
 
 					err = TzReportCalculator.GetAccountsBalanceWithDataView(
@@ -1106,22 +1130,11 @@ namespace JalraRex
 						TZ_CI, accountFIDs, prevDateFrom, prevDateUntil, (bool)drAccArea["balanceOrNominal"], CalculateNominalCF, ref dtPrevBalancesWithDataView);
 					if (err != TzCommandError.cmNone) return err;
 
-					dbm.Table = TzTable.ftAccount;
-					dbm.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.flREC_ID | TzAccountFilter.flACC_TYPE_ID | TzAccountFilter.flIS_DEBIT | TzAccountFilter.flALLOW_ACTIV;
-					dbm.FrnFlt = dbm.FrnFlt.Empty | TzAccountFrnFilter.flBALFW_ITEMS;
-					dbm.Criteria.Add(TzAccountFilter.flREC_ID, TzSQLOperator.opIN, accountFIDs, true);
-					err = dbm.dbSelect(out dtAccs);
-					if (err != TzCommandError.cmNone) return err;
+					// geheime Konten (OnAT.CheckAccountBalance über Account.isSecret, mit IS_DEBIT/ALLOW_ACTIV/BALFW_ITEMS) hat
+					// dieses Schema nicht, wie TzReportCalculator.GetAccountsBalance festhält: die Salden bleiben, wie sie sind
 
-					OnAT.CheckAccountBalance(TZ_CI, dtAccs);
-
+					// eine Datenansicht der Kostenstellendetails (dvCOSTCENTERDETAILS) hat dieses Produkt nicht
 					TzDBDataViewManager dvm = null;
-					if (TZ_CI.CurrentView != null && TZ_CI.CurrentView.DataViewEnum == TzDataViewEnum.dvCOSTCENTERDETAILS &&
-						TZ_CI.CurrentView.State != TzDataViewState.dsInsert && TZ_CI.CurrentView.State != TzDataViewState.dsUpdate)
-					{
-						err = TzDBDataViewManager.GetInstance(TZ_CI, TzDataViewEnum.dvCOSTCENTERDETAILS, false, ref dvm);
-						if (err != TzCommandError.cmNone) return err;
-					}
 					Hashtable htCostCenterResult = null;
 					err = GetCostCenterBalance(TZ_CI, dbm, dvm, accountFIDs, TZ_CI.FiscalYearID, dateFrom, dateUntil, false, ref htCostCenterResult);
 					if (err != TzCommandError.cmNone) return err;
@@ -1196,21 +1209,8 @@ namespace JalraRex
 					err = Posting.dbIsAccountsUsedInPostings(TZ_CI, ref dtPrevPostCount, ref isUsedInPostings, accountFIDs, TZ_CI.PreviousFiscalYearID.ToString());
 					if (err != TzCommandError.cmNone) return err;
 
-					dbm.Table = TzTable.ftBalance;
-					dbm.SelFlt = dbm.SelFlt.Empty | TzBalanceFilter.flITEM_BALANCE | TzBalanceFilter.flFIS_ID | TzBalanceFilter.flBALANCE_CF | TzBalanceFilter.flIS_EMPTY | TzBalanceFilter.flMONTH_DATE | TzBalanceFilter.flBALANCE | TzBalanceFilter.flBALANCE_FC | TzBalanceFilter.flITEM_BALANCE_FC;
-					dbm.FrnFlt = dbm.FrnFlt.Empty;
-					dbm.Criteria.Add(TzBalanceFrnFilter.flACC_AREA_ID, TzSQLOperator.opEqual, accAreaFID, true);
-
-					dbm.Criteria.BeginGroup();
-					dbm.Criteria.Add(TzBalanceFilter.flFIS_ID, TzSQLOperator.opEqual, TZ_CI.FiscalYearID, true);
-					dbm.Criteria.GroupOperator(TzSQLGroupOperator.gpOR);
-					dbm.Criteria.Add(TzBalanceFilter.flFIS_ID, TzSQLOperator.opEqual, TZ_CI.PreviousFiscalYearID, true);
-					dbm.Criteria.EndGroup();
-
-					DataTable dtLastBalanceDate = null;
-					err = dbm.dbSelect(out dtLastBalanceDate);
-					if (err != TzCommandError.cmNone) return err;
-
+					// die Monatssalden der Tabelle Balance (flITEM_BALANCE, flMONTH_DATE, flIS_EMPTY ... eines anderen Schemas) las der
+					// Bericht hier in dtLastBalanceDate und verwendete sie nirgends; die Salden kommen aus GetAccountsBalanceWithDataView
 
 					foreach (DataRow drAcc in m_dataMember.Rows)
 					{
@@ -1472,7 +1472,7 @@ namespace JalraRex
 				DataTable dtAccounts_tmp;
 				dbm.Table = TzTable.ftAccount;
 				dbm.SelFlt = dbm.SelFlt.All;
-				dbm.FrnFlt = dbm.FrnFlt.Empty | TzAccountFrnFilter.flSHORTCK;
+				dbm.FrnFlt = dbm.FrnFlt.Empty | TzAccountFrnFilter.currencyCode;
 				err = dbm.dbSelect(out dtAccounts_tmp);
 				if (err != TzCommandError.cmNone) return err;
 
@@ -1487,7 +1487,8 @@ namespace JalraRex
 						case TzTreeItemType.tcItem:
 						case TzTreeItemType.tcCopy:
 						case TzTreeItemType.tcMirror:
-							drMember["currencyCode"] = drAccount[TzAccountFrnFilter.flSHORTCK].StringTrimValue;
+							drMember["currencyCode"] = drAccount[TzAccountFrnFilter.currencyCode].StringTrimValue;
+							drMember["isInactiv"] = drAccount[TzAccountFilter.isInactiv].BooleanValue;
 							break;
 					}
 				}
@@ -1782,7 +1783,8 @@ namespace JalraRex
 		{
 			foreach (DataRow drItemState in dtItemState.Rows)
 			{
-				if ((int)drItemState["coaTreeViewFID"] == intItemID) return (bool)drItemState["state"];
+				// der Zustand heisst in diesem Schema isExpanded (COATreeViewState)
+				if ((int)drItemState["coaTreeViewFID"] == intItemID) return (bool)drItemState["isExpanded"];
 			}
 			return true;
 		}
@@ -2035,7 +2037,9 @@ namespace JalraRex
 			if (!IsProjectWhole) dbm.Criteria.Add(TzPostingFrnFilter.flPOST_DATE, TzSQLOperator.opLessEqual, dateUntil, true);
 			dbm.Criteria.Add(TzPostingFilter.flACCOUNT_ID, TzSQLOperator.opIN, accountList, true);
 			dbm.Criteria.Add(TzPostingFilter.flBal_Cost_Center_ID, TzSQLOperator.opIN, lstCCGroupsItem, true);
-			dbm.Criteria.Add(TzPostingFrnFilter.flIS_SHOW_IN_REP, TzSQLOperator.opEqual, false, true);
+			// ein Kennzeichen "im Bericht zeigen" hat die Buchung in diesem Schema nicht: gezählt werden die gebuchten
+			// (bestätigten) Belege wie in TzReportCalculator.GetAccountsBalance
+			dbm.Criteria.Add(TzPostingFrnFilter.StatusIsPosted, TzSQLOperator.opEqual, true, true);
 			if (dvm != null)
 			{
 				err = dvm.FillDBManagerCriteria(dbm);
@@ -2149,7 +2153,8 @@ namespace JalraRex
 			DataTable dtCCResuut = null;
 			dbm.Table = TzTable.ftBudgetPeriod;
 			dbm.SelFlt = dbm.SelFlt.Empty | TzBudgetPeriodFilter.flGL_ACCCOUNT_ID | TzBudgetPeriodFilter.flCOST_CENTER_ID | TzBudgetPeriodFilter.flPERIOD_DATE | TzBudgetPeriodFilter.flAMOUNT;
-			dbm.FrnFlt = dbm.FrnFlt.Empty | TzBudgetPeriodFrnFilter.flMODIFY_DATE | TzBudgetPeriodFrnFilter.flCOMMENT;
+			// Änderungsdatum und Bemerkung hat die Budgetperiode in diesem Schema nicht; die Schleife unten liest isCredit
+			dbm.FrnFlt = dbm.FrnFlt.Empty | TzBudgetPeriodFrnFilter.isCredit;
 			dbm.Criteria.Add(TzBudgetPeriodFilter.flBUDGET_ID, TzSQLOperator.opEqual, budgetFID, true);
 			dbm.Criteria.Add(TzBudgetPeriodFilter.flPERIOD_DATE, TzSQLOperator.opGreatEqual, dateFrom, true);
 			dbm.Criteria.Add(TzBudgetPeriodFilter.flPERIOD_DATE, TzSQLOperator.opLessEqual, dateUntil, true);

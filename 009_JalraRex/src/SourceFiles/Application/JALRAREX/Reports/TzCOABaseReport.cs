@@ -748,7 +748,8 @@ namespace JalraRex
 			if (tzError != TzCommandError.cmNone) return tzError;
 			if (dtActiveCOAView.Rows.Count == 0) return TzCommandError.cmNotFound;
 
-			int coaFID = (int)dtActiveCOAView.Rows[0][TzCOAFilter.flREC_ID.ToString()];
+			// Spaltenname statt TzCOAFilter.flREC_ID.ToString(): Mono nennt einen Wert mit Aliasnamen beliebig nach einem von ihnen
+			int coaFID = (int)dtActiveCOAView.Rows[0]["coaID"];
 
 
 			drFilterRow["coaFID"] = coaFID;

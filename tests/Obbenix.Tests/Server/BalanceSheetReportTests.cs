@@ -1,0 +1,316 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Text;
+using combit.Reporting;
+using IxtaVik;
+using JalraRex;
+using Xunit;
+using static Obbenix.Tests.Server.CommandSession;
+
+namespace Obbenix.Tests.Server
+{
+    /// <summary>
+    /// Die Bilanz (GL_BALANCE_SHEET, TzGLBalanceSheetReport über TzCOABaseReport) aus dem Kontenplan-Baum und den Buchungen:
+    /// Druck über den Befehl des Clients (CMD_REPORT_EXPORT_FILE, der List &amp; Label-Stand-in schreibt die Berichtsdaten als
+    /// XML), in-process auf einem TzNetClient des im Test gestarteten TzServer. Kontenplan, Konten und Belege legt der Test
+    /// mit den Befehlen von 024 TzClientManager an, die zwei Gruppen des Baums (Aktiven, Passiven) über SQL.
+    /// </summary>
+    [Collection(TzServerCollection.Name)]
+    public class BalanceSheetReportTests
+    {
+        readonly TzServerFixture fixture;
+        public BalanceSheetReportTests(TzServerFixture fixture) { this.fixture = fixture; }
+
+        sealed class Books : IDisposable
+        {
+            public TzNetClient Client;
+            public void Dispose() => Client.Close();
+            public int ClientID, Coa, Area;
+            public int Cash, Bank, Creditors, Equity;
+            public Guid BalanceSheet;
+        }
+
+        static TzQuery Ask(TzNetClient client, TzCommand command, DataSet ds)
+        {
+            // die Handler hängen ihre Dateien an die Antwort des laufenden Befehls (sendQuery); in-process gibt es sie nur so
+            client.sendQuery = new TzQuery(null, command);
+            return CommandSession.Ask(client, command, ds);
+        }
+
+        static DataSet Single(TzDataRow row)
+        {
+            var ds = new DataSet("DS");
+            ds.Tables.Add(row.ExportToDataTable());
+            return ds;
+        }
+
+        // Mandant mit Geschäftsjahr 2025, als aktueller Mandant gewählt; mit Kontenplan: Hauptkontenplan und Kontenbereich Bilanz
+        Books OpenClient(string name, string code, bool withChart)
+        {
+            var books = new Books { Client = (TzNetClient)fixture.Server.CreateNetClient() };
+            LoginTopUser(books.Client);
+            var ds = new DataSet("DS");
+            var client = new TzDataRow(TzTable.Client);
+            client[TzClientFilter.name].Value = name;
+            client[TzClientFilter.code].Value = code;
+            ds.Tables.Add(client.ExportToDataTable());
+            var fy = new TzDataRow(TzTable.FiscalYear);
+            fy[TzFiscalYearFilter.name].Value = "2025";
+            fy[TzFiscalYearFilter.dateFrom].Value = fy[TzFiscalYearFilter.docdateFrom].Value = new DateTime(2025, 1, 1);
+            fy[TzFiscalYearFilter.dateUntil].Value = fy[TzFiscalYearFilter.docdateUntil].Value = new DateTime(2025, 12, 31);
+            ds.Tables.Add(fy.ExportToDataTable());
+            Guid clientGuid;
+            using (TzQuery answer = Ask(books.Client, TzCommand.CMD_CLIENT_NEW, ds))
+            {
+                Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
+                clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
+                books.ClientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
+            }
+            ds = new DataSet("DS");
+            DataTable current = ds.Tables.Add("Current");
+            current.Columns.Add("currClientGUID", typeof(Guid));
+            current.Rows.Add(clientGuid);
+            using (TzQuery answer = Ask(books.Client, TzCommand.CMD_GLOBAL_CLIENT_SET, ds))
+                Assert.Equal(TzCommandError.OK, answer.Result);
+
+            if (withChart)
+            {
+                // Hauptkontenplan und Kontenbereich wie 024 TzClientManager.SaveCOA/SaveAccountArea
+                var coa = new TzDataRow(TzTable.COA);
+                coa[TzCOAFilter.name].Value = "KMU";
+                coa[TzCOAFilter.isMaster].Value = true;
+                using (TzQuery answer = Ask(books.Client, TzCommand.CMD_COA_SAVE, Single(coa)))
+                    Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
+                var area = new TzDataRow(TzTable.AccountArea);
+                area[TzAccountAreaFilter.name].Value = "Bilanz";
+                area[TzAccountAreaFilter.balanceOrNominal].Value = true;
+                using (TzQuery answer = Ask(books.Client, TzCommand.CMD_COA_ACCOUNTAREA_SAVE, Single(area)))
+                    Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
+            }
+
+            CommandSession.Open(books.Client);
+            TzNetClient c = books.Client;
+            if (withChart)
+            {
+                books.Coa = Convert.ToInt32(Scalar(c, $"SELECT [coaID] FROM [COA] WHERE [clientFID] = {books.ClientID}"));
+                books.Area = Convert.ToInt32(Scalar(c, $"SELECT [accAreaID] FROM [AccountArea] WHERE [clientFID] = {books.ClientID}"));
+            }
+            books.BalanceSheet = Report(c, books.ClientID, TzReportType.GL_BALANCE_SHEET, "Bilanz");
+            CommandSession.Done(books.Client);
+            return books;
+        }
+
+        // die Bilanz mit Kasse und Bank (Aktiven), Kreditoren und Eigenkapital (Passiven, im Bericht im Haben gezeigt); Bank und
+        // Eigenkapital mit Eröffnungssaldo 5000; Belege: Kasse an Bank 800 (10.2.), Bank an Kreditoren 1200 (5.3.)
+        Books CreateBooks(string name, string code)
+        {
+            Books books = OpenClient(name, code, true);
+            TzNetClient c = books.Client;
+            CommandSession.Open(c);
+            int assets = Group(c, books, "A", "Aktiven", false, null);
+            Group(c, books, "P", "Passiven", true, assets);
+            CommandSession.Done(c);
+
+            books.Cash = NewAccount(c, "1000", "Kasse", TzAccountTypeEnum.Assets, 0m, "A", false);
+            books.Bank = NewAccount(c, "1020", "Bank", TzAccountTypeEnum.Assets, 5000m, "1000", false);
+            books.Creditors = NewAccount(c, "2000", "Kreditoren", TzAccountTypeEnum.Liabilities, 0m, "P", true);
+            books.Equity = NewAccount(c, "2800", "Eigenkapital", TzAccountTypeEnum.Liabilities, 5000m, "2000", true);
+
+            Post(c, new DateTime(2025, 2, 10), (books.Cash, 800m, true), (books.Bank, 800m, false));
+            Post(c, new DateTime(2025, 3, 5), (books.Bank, 1200m, true), (books.Creditors, 1200m, false));
+            return books;
+        }
+
+        // eine Gruppe der obersten Ebene des Baums (groupID NULL; parentID NULL für die erste, sonst ihr Vorgänger)
+        static int Group(TzNetClient c, Books books, string code, string name, bool isCredit, int? previous) =>
+            Insert(c, "INSERT INTO [COATreeView] ([coaFID], [accAreaFID], [type], [code], [name], [name2], [parentID], [isCredit], " +
+                "[isInvisible], [name2usage], [pageBefore], [noAccBalance], [linesBefore]) VALUES (@coa, @area, @type, @code, @name, '', @prev, @credit, 0, 0, 0, 0, 0)",
+                new SqlParameter("@coa", books.Coa), new SqlParameter("@area", books.Area), new SqlParameter("@type", (int)TzTreeItemType.Group),
+                new SqlParameter("@code", code), new SqlParameter("@name", name), new SqlParameter("@credit", isCredit),
+                new SqlParameter("@prev", (object)previous ?? DBNull.Value));
+
+        // Konto wie 024 TzClientManager.NewAccount: Account, COATreeView (Vorzeichen im Bericht) und parentCode
+        static int NewAccount(TzNetClient c, string code, string name, TzAccountTypeEnum type, decimal startingBalance, string parentCode, bool isCredit)
+        {
+            var ds = new DataSet("DS");
+            var account = new TzDataRow(TzTable.Account);
+            account[TzAccountFrnFilter.code].Value = code;
+            account[TzAccountFrnFilter.name].Value = name;
+            account[TzAccountFilter.accTypeFID].Value = (int)type;
+            account[TzAccountFilter.startingBalance].Value = startingBalance;
+            var node = new TzDataRow(TzTable.COATreeView);
+            node[TzCOATreeViewFilter.code].Value = code;
+            node[TzCOATreeViewFilter.name].Value = name;
+            node[TzCOATreeViewFilter.isCredit].Value = isCredit;
+            ds.Tables.Add(account.ExportToDataTable());
+            ds.Tables.Add(node.ExportToDataTable());
+            DataTable settings = ds.Tables.Add("Settings");
+            settings.Columns.Add("parentCode", typeof(string));
+            settings.Rows.Add(parentCode);
+            using (TzQuery answer = Ask(c, TzCommand.CMD_ACCOUNT_NEW, ds))
+            {
+                Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
+                return (int)answer.DS.Tables["Account"].Rows[0]["accountID"];
+            }
+        }
+
+        // gebuchter Beleg wie 024 TzClientManager.SaveTransaction
+        static void Post(TzNetClient c, DateTime docDate, params (int account, decimal amount, bool isDebit)[] postings)
+        {
+            var ds = new DataSet("DS");
+            var transaction = new TzDataRow(TzTable.Transaction);
+            transaction[TzTransactionFilter.transactionTypeFID].Value = (int)TzTransactionType.Simple;
+            transaction[TzTransactionFilter.docDate].Value = docDate;
+            transaction[TzTransactionFilter.docNum].Value = -1;
+            transaction[TzTransactionFilter.isConfirmed].Value = true;
+            ds.Tables.Add(transaction.ExportToDataTable());
+            DataTable postingTable = null;
+            foreach (var p in postings)
+            {
+                var posting = new TzDataRow(TzTable.Posting);
+                posting.Guid = Guid.NewGuid();
+                posting[TzPostingFilter.accountFID].Value = p.account;
+                posting[TzPostingFilter.amount].Value = p.amount;
+                posting[TzPostingFilter.isDebit].Value = p.isDebit;
+                posting[TzPostingFilter.text].Value = "Beleg";
+                DataTable row = posting.ExportToDataTable();
+                if (postingTable == null)
+                    ds.Tables.Add(postingTable = row.Clone());
+                postingTable.ImportRow(row.Rows[0]);
+            }
+            using (TzQuery answer = Ask(c, TzCommand.CMD_TRANSACTION_SAVE, ds))
+                Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
+        }
+
+        // ein Bericht des Mandanten mit seinem Projekt in der Berichtssprache der Sitzung
+        static Guid Report(TzNetClient c, int client, TzReportType type, string name)
+        {
+            Guid report = Guid.NewGuid();
+            Scalar(c, "INSERT INTO [Report] ([reportID], [clientFID], [fiscalYearFID], [reportType]) VALUES (@r, @cl, -1, @type)",
+                new SqlParameter("@r", report), new SqlParameter("@cl", client), new SqlParameter("@type", (int)type));
+            Scalar(c, "INSERT INTO [ReportBody] ([reportFID], [repLanguageFID], [name], [reportBody], [isWithoutFrames], [isShowProperties]) " +
+                "VALUES (@r, @lang, @name, @body, 0, 0)",
+                new SqlParameter("@r", report), new SqlParameter("@lang", c.RepLanguageID), new SqlParameter("@name", name),
+                new SqlParameter("@body", Encoding.UTF8.GetBytes("[Project]\nName=" + name)));
+            return report;
+        }
+
+        // Anfrage wie 024 TzClientManager.PrintReport: Bericht, Ausgabeziel, Zeitraum (die übrigen Filterwerte gibt der Server vor)
+        static DataSet ReportQuery(Guid report, DateTime from, DateTime until)
+        {
+            var ds = new DataSet("DS");
+            DataTable dtReport = ds.Tables.Add("Report");
+            dtReport.Columns.Add("reportID", typeof(Guid));
+            dtReport.Columns.Add("reportFilterFID", typeof(int));
+            dtReport.Rows.Add(report, -1);
+            DataTable settings = ds.Tables.Add("ReportSettings");
+            settings.Columns.Add("exportTarget", typeof(int));
+            settings.Columns.Add("saveFilter", typeof(bool));
+            settings.Rows.Add((int)LlExportTarget.Xml, false);
+            DataTable filter = ds.Tables.Add("ReportFilter");
+            filter.Columns.Add("dateFrom", typeof(DateTime));
+            filter.Columns.Add("dateUntil", typeof(DateTime));
+            filter.Rows.Add(from, until);
+            return ds;
+        }
+
+        // die gedruckten Zeilen des Baums (Tabelle COATreeView der Berichtsdaten) nach Code
+        static DataRow[] Print(Books books, DateTime from, DateTime until)
+        {
+            string file;
+            using (TzQuery answer = Ask(books.Client, TzCommand.CMD_REPORT_EXPORT_FILE, ReportQuery(books.BalanceSheet, from, until)))
+            {
+                Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
+                file = books.Client.sendQuery.Attachments["report"].filePath;
+            }
+            try
+            {
+                var printed = new DataSet();
+                printed.ReadXml(file);
+                return printed.Tables["_Report_COATreeView"].Rows.Cast<DataRow>().ToArray();
+            }
+            finally
+            {
+                File.Delete(file);
+            }
+        }
+
+        // eine Gruppe steht zweimal im Druck: als Titel und (doubledGroup) als Summe nach ihren Konten, beide mit ihrem Saldo
+        static decimal Balance(DataRow[] rows, string code)
+        {
+            decimal[] balances = rows.Where(r => ((string)r["code"]).Trim() == code).Select(r => Convert.ToDecimal(r["balance"])).Distinct().ToArray();
+            return Assert.Single(balances);
+        }
+
+        // Saldo eines Kontos (Soll minus Haben) aus der Datenbank: Eröffnungssaldo (bei Passiven im Haben) und die gebuchten
+        // Belege bis zum Stichtag
+        static decimal PostedBalance(TzNetClient c, int account, DateTime until)
+        {
+            CommandSession.Open(c);
+            try
+            {
+                return Convert.ToDecimal(Scalar(c,
+                    "SELECT (SELECT CASE WHEN [accTypeFID] = @liabilities THEN -[startingBalance] ELSE [startingBalance] END FROM [Account] WHERE [accountID] = @a) + " +
+                    "ISNULL((SELECT SUM(CASE WHEN p.[isDebit] = 1 THEN p.[amount] ELSE -p.[amount] END) FROM [Posting] p " +
+                    "INNER JOIN [Transaction] t ON t.[transactionID] = p.[transactionFID] " +
+                    "WHERE p.[accountFID] = @a AND t.[isConfirmed] = 1 AND t.[isDeleted] = 0 AND t.[docDate] <= @until), 0)",
+                    new SqlParameter("@a", account), new SqlParameter("@until", until),
+                    new SqlParameter("@liabilities", (int)TzAccountTypeEnum.Liabilities)));
+            }
+            finally
+            {
+                CommandSession.Done(c);
+            }
+        }
+
+        [Fact]
+        public void PrintedBalanceSheetHoldsTheBalancesOfThePostingsPerAccountAndGroup()
+        {
+            using (Books books = CreateBooks("Bilanz AG", "BI"))
+            {
+                // das ganze Jahr (Salden der Tabelle Balance): Aktiven 800 + 5400, Passiven 1200 + 5000, die Passiven im Haben positiv
+                DateTime yearEnd = new DateTime(2025, 12, 31);
+                DataRow[] year = Print(books, new DateTime(2025, 1, 1), yearEnd);
+                Assert.Equal(new[] { "A", "1000", "1020", "A", "P", "2000", "2800", "P" }, year.Select(r => ((string)r["code"]).Trim()));
+                Assert.Equal(new[] { false, false, false, true, false, false, false, true }, year.Select(r => Convert.ToBoolean(r["doubledGroup"])));
+                Assert.Equal(PostedBalance(books.Client, books.Cash, yearEnd), Balance(year, "1000"));
+                Assert.Equal(PostedBalance(books.Client, books.Bank, yearEnd), Balance(year, "1020"));
+                Assert.Equal(-PostedBalance(books.Client, books.Creditors, yearEnd), Balance(year, "2000"));
+                Assert.Equal(-PostedBalance(books.Client, books.Equity, yearEnd), Balance(year, "2800"));
+                Assert.Equal(800m, Balance(year, "1000"));
+                Assert.Equal(5400m, Balance(year, "1020"));
+                Assert.Equal(6200m, Balance(year, "A"));
+                Assert.Equal(1200m, Balance(year, "2000"));
+                Assert.Equal(6200m, Balance(year, "P"));
+                Assert.Equal("group", (string)year[0]["typeName"]);
+                Assert.Equal("account", (string)year.Single(r => ((string)r["code"]).Trim() == "1020")["typeName"]);
+
+                // Ende Februar (Salden aus den Buchungen des Zeitraums): die Kreditoren ohne Saldo fallen weg (inclZeroAccount)
+                DateTime february = new DateTime(2025, 2, 28);
+                DataRow[] feb = Print(books, new DateTime(2025, 1, 1), february);
+                Assert.Equal(new[] { "A", "1000", "1020", "A", "P", "2800", "P" }, feb.Select(r => ((string)r["code"]).Trim()));
+                Assert.Equal(PostedBalance(books.Client, books.Bank, february), Balance(feb, "1020"));
+                Assert.Equal(4200m, Balance(feb, "1020"));
+                Assert.Equal(5000m, Balance(feb, "A"));
+                Assert.Equal(5000m, Balance(feb, "P"));
+            }
+        }
+
+        [Fact]
+        public void BalanceSheetOfAClientWithoutMasterChartOfAccountsIsRefused()
+        {
+            using (Books books = OpenClient("Ohne Kontenplan AG", "OK", false))
+            using (TzQuery answer = Ask(books.Client, TzCommand.CMD_REPORT_EXPORT_FILE,
+                ReportQuery(books.BalanceSheet, new DateTime(2025, 1, 1), new DateTime(2025, 12, 31))))
+                // CreateFilter findet keinen aktiven Kontenplan
+                Assert.Equal(TzCommandError.cmNotFound, answer.Result);
+        }
+
+        static string ErrorText(TzQuery answer) =>
+            answer.Result + " " + string.Join(" | ", answer.DS.Tables.Cast<DataTable>().Where(t => t.TableName.IndexOf("rror", StringComparison.Ordinal) >= 0)
+                .SelectMany(t => t.Rows.Cast<DataRow>()).Select(r => string.Join("; ", r.ItemArray)));
+    }
+}

@@ -154,7 +154,10 @@ namespace IxtaVik
                 row["msg"] = m_message;
                 row["tableEnum"] = Convert.ToInt32(m_row.TableEnum);
                 row["fieldName"] = field.ToString();
-                if( (m_row[field].Value.Equals(m_row[field].DefValue) && !m_row[field].Assigned) || 
+                // ein Kennfeld, das die Zeile nicht führt (ein Fremdfeld, das die Abfrage nicht las, z. B. COATreeView.originalCode
+                // einer gelesenen Zeile im Zähler von 009 TzCOABaseReport), bleibt leer
+                if( m_row[field] == null ||
+                    (m_row[field].Value.Equals(m_row[field].DefValue) && !m_row[field].Assigned) || 
                     (!field.Equals(TzGenericErrorFilter.errorMessage) && field.Equals(m_row.PKeyEnum)))
                     row["value"] = string.Empty;
                 else

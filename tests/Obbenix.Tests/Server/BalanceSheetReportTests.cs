@@ -300,6 +300,39 @@ namespace Obbenix.Tests.Server
         }
 
         [Fact]
+        public void CounterAddsAndSubtractsItsItemsAndACounterOfItselfIsRefused()
+        {
+            using (Books books = CreateBooks("Zaehler AG", "ZA"))
+            {
+                // Zähler "Aktiven ohne Kasse" nach den Passiven: die Gruppe Aktiven dazu, die Kasse ab (CounterDetail.state)
+                TzNetClient c = books.Client;
+                CommandSession.Open(c);
+                int passiven = Convert.ToInt32(Scalar(c, $"SELECT [coaTreeViewID] FROM [COATreeView] WHERE [coaFID] = {books.Coa} AND [code] = 'P'"));
+                int aktiven = Convert.ToInt32(Scalar(c, $"SELECT [coaTreeViewID] FROM [COATreeView] WHERE [coaFID] = {books.Coa} AND [code] = 'A'"));
+                int kasse = Convert.ToInt32(Scalar(c, $"SELECT [coaTreeViewID] FROM [COATreeView] WHERE [accountFID] = {books.Cash}"));
+                int counter = Insert(c, "INSERT INTO [COATreeView] ([coaFID], [accAreaFID], [type], [code], [name], [name2], [parentID], [isCredit], " +
+                    "[isInvisible], [name2usage], [pageBefore], [noAccBalance], [linesBefore]) VALUES (@coa, @area, @type, 'S', 'Aktiven ohne Kasse', '', @prev, 0, 0, 0, 0, 0, 0)",
+                    new SqlParameter("@coa", books.Coa), new SqlParameter("@area", books.Area), new SqlParameter("@type", (int)TzTreeItemType.Counter),
+                    new SqlParameter("@prev", passiven));
+                Scalar(c, $"INSERT INTO [CounterDetail] ([counterFID], [coaTreeViewFID], [state]) VALUES ({counter}, {aktiven}, 1)");
+                Scalar(c, $"INSERT INTO [CounterDetail] ([counterFID], [coaTreeViewFID], [state]) VALUES ({counter}, {kasse}, 0)");
+                CommandSession.Done(c);
+
+                DataRow[] year = Print(books, new DateTime(2025, 1, 1), new DateTime(2025, 12, 31));
+                Assert.Equal("counter", (string)year.Last()["typeName"]);
+                Assert.Equal(6200m - 800m, Balance(year, "S"));
+
+                // ein Zähler, der sich selbst zählt, wird abgewiesen
+                CommandSession.Open(c);
+                Scalar(c, $"INSERT INTO [CounterDetail] ([counterFID], [coaTreeViewFID], [state]) VALUES ({counter}, {counter}, 1)");
+                CommandSession.Done(c);
+                using (TzQuery answer = Ask(c, TzCommand.CMD_REPORT_EXPORT_FILE,
+                    ReportQuery(books.BalanceSheet, new DateTime(2025, 1, 1), new DateTime(2025, 12, 31))))
+                    Assert.True(answer.Result == TzCommandError.cmCOACounterReferensed, ErrorText(answer));
+            }
+        }
+
+        [Fact]
         public void BalanceSheetOfAClientWithoutMasterChartOfAccountsIsRefused()
         {
             using (Books books = OpenClient("Ohne Kontenplan AG", "OK", false))

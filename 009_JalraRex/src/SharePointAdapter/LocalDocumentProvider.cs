@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using RenvaVex;
 using TelbeNix;
-using DradeRia.Logging;
 using EldeTor;
 using IxtaVik;
 

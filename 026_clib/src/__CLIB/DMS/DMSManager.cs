@@ -9,10 +9,8 @@ namespace TelbeNix
 {
 	public class DMSManager
 	{
-		private IQueryManager _queryManager;
-		public DMSManager(IQueryManager queryManager, string settings = null)
+		public DMSManager(string settings = null)
 		{
-			this._queryManager = queryManager;
 			this.ResetSettings(settings);
 		}
 
@@ -60,7 +58,7 @@ namespace TelbeNix
 			var item = this.Providers.Where((DMSProviderItem p) => (p.Type == type)).SingleOrDefault();
 			if (item == null)
 			{
-				item = DMSProviderItem.GetByType(dmsType, this._queryManager);
+				item = DMSProviderItem.GetByType(dmsType);
 				this.Providers.Add(item);
 			}
 			if (settings != null)
@@ -73,7 +71,7 @@ namespace TelbeNix
 			var item = this.Providers.Where((DMSProviderItem p) => (p.Type == type)).SingleOrDefault();
 			if (item == null)
 			{
-				item = DMSProviderItem.GetByType(dmsType, this._queryManager);
+				item = DMSProviderItem.GetByType(dmsType);
 				this.Providers.Add(item);
 			}
 			if (settings != null)

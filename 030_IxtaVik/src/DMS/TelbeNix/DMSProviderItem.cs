@@ -24,5 +24,52 @@ namespace TelbeNix
         {
             return this.Name;
         }
+
+        private DMSProviderSettings _settings;
+
+        /// <summary>
+        /// Einstellungen des Anbieters (Profile); der Typ folgt immer dem Anbieter
+        /// </summary>
+        public DMSProviderSettings Settings
+        {
+            get
+            {
+                if (_settings == null)
+                {
+                    _settings = new DMSProviderSettings();
+                    _settings.Type = Type;
+                }
+                return _settings;
+            }
+
+            set
+            {
+                _settings = value;
+                if (value != null)
+                    _settings.Type = Type;
+            }
+        }
+
+        /// <summary>
+        /// Anbieter eines DMS-Typs (null, wenn es keinen gibt)
+        /// </summary>
+        public static DMSProviderItem GetByType(DMSType type)
+        {
+            switch (type)
+            {
+                case DMSType.Obbenix:
+                    return new ObbenixDMSProviderItem();
+                case DMSType.DocuWare:
+                    return new DocuwareDMSProviderItem();
+                case DMSType.ELO:
+                    return new EloDMSProviderItem();
+                case DMSType.Therefore:
+                    return new ThereforeDMSProviderItem();
+                case DMSType.Agorum:
+                    return new AgorumDMSProviderItem();
+                default:
+                    return null;
+            }
+        }
     }
 }

@@ -61,6 +61,10 @@ namespace TelbeNix
     public interface IDMSFileSettings : IDMSSettingsBase
     {
         Guid ProfileID { get; set; }
+        // die Datei im DMS: Kennung, Name und Änderungsdatum (OnTransactionFileManager gibt sie dem Client zurück)
+        string FileID { get; set; }
+        string FileName { get; set; }
+        DateTime ModifyDate { get; set; }
         bool IsCorrect { get; }
         void FromProxyFileSettings(IFileProxySettings proxyFileSettings);
         IFileProxySettings ToProxyFileSettings();

@@ -192,7 +192,8 @@ namespace RenvaVex
             }
 
             parts.AddRange(settings.FileParts.Where(p => !string.IsNullOrEmpty(p)));
-            if (!string.IsNullOrEmpty(fileName))
+            // ein gefundenes Dokument trägt seinen ganzen Pfad (mit dem Dateinamen) in FileParts
+            if (!string.IsNullOrEmpty(fileName) && !(settings.FileName == fileName && parts.LastOrDefault() == fileName))
             {
                 parts.Add(_fileManager.RemoveIllegalCharacters(fileName));
             }
@@ -206,7 +207,8 @@ namespace RenvaVex
         }
 
         /// <summary>
-        /// Einstellung eines gefundenen Dokuments: der ganze Pfad steht in FileParts, damit sie es wieder findet
+        /// Einstellung eines gefundenen Dokuments: der ganze Pfad (Mandant, Jahr, ..., Dateiname) steht in FileParts,
+        /// wie ihn die Ablage-Einstellungen (LocalDMSTransactionFileSettings ...) lesen, damit sie es wieder findet
         /// </summary>
         private IFileProxySettings CreateFoundSettings(string fullPath)
         {
@@ -220,7 +222,7 @@ namespace RenvaVex
                 FileName = parts.Last(),
                 ModifyDate = File.GetLastWriteTime(fullPath),
             };
-            found.FileParts.AddRange(parts.Take(parts.Length - 1));
+            found.FileParts.AddRange(parts);
             return found;
         }
 

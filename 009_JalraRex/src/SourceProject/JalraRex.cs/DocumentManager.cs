@@ -197,9 +197,9 @@ namespace EldeTor
 			return found == null ? null : CreateResult(InvoiceStorage(personRole), found);
 		}
 
-		public ISettings GetInvoiceDocument(INetClient netClient, string clientName, TzPersonRole personRole, string invoiceNum)
+		public ISettings GetInvoiceDocument(INetClient netClient, string clientName, TzPersonRole personRole, int invoiceNum)
 		{
-			return GetInvoice(netClient, clientName, personRole, invoiceNum);
+			return GetInvoice(netClient, clientName, personRole, invoiceNum.ToString());
 		}
 
 		public bool GetInvoiceDocument(INetClient netClient, string rootPath, string fileName, string clientName,

@@ -1,0 +1,443 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+using IxtaVik;
+
+namespace PelriDor
+{
+	#region TableButtonEditStyle
+
+	/// <summary>Art der Eingabe eines TableButtonEdit.</summary>
+	public enum TableButtonEditStyle
+	{
+		/// <summary>Text mit Suche in der Liste; die Liste klappt mit der Schaltfläche oder Alt+Ab auf.</summary>
+		ComboList,
+		/// <summary>Nur Auswahl aus der Liste, kein freier Text.</summary>
+		DropDownList,
+	}
+
+	#endregion
+	#region TableButtonEdit
+
+	/// <summary>
+	/// Auswahlfeld über einer DataTable: Textfeld, Schaltfläche mit Menü (Neu, Eigenschaften) und aufklappende Liste
+	/// (TableButtonEditGridView). Die gewählte Zeile ist SelectedRow (als TzDataRow: SelectedItem), ihr Schlüssel
+	/// (Spalte IDColumn) SelectedID; im Textfeld steht der Wert der Spalte DefaultColumn.
+	/// </summary>
+	public class TableButtonEdit : UserControl
+	{
+		#region Fields
+
+		private readonly TzTextBox edit = new TzTextBox();
+		private readonly TableButtonEditGridView grid = new TableButtonEditGridView();
+		private readonly ToolStripDropDown dropDown = new ToolStripDropDown();
+		private readonly TzLocalizationString m_Caption = new TzLocalizationString(0, String.Empty);
+		private readonly System.Collections.Generic.List<string[]> columns = new System.Collections.Generic.List<string[]>();
+
+		/// <summary>Die Schaltfläche mit ihrem Menü.</summary>
+		protected TableButtonEditButton m_Button;
+		protected ToolStripMenuItem mi_New;
+		protected ToolStripMenuItem mi_Properties;
+		protected ToolStripSeparator mi_Separator;
+		/// <summary>Die Zeilen der Auswahl.</summary>
+		protected DataTable dt;
+
+		private int m_SelectedIndex = -1;
+		private TableButtonEditStyle m_EditStyle = TableButtonEditStyle.ComboList;
+		private int m_ButtonWidth = 27;
+		private int m_ButtonWidthPercent = 20;
+		private bool m_FixedButton = true;
+		private bool m_Locked;
+
+		#endregion
+		#region Events
+
+		/// <summary>Die gewählte Zeile hat gewechselt.</summary>
+		public event EventHandler SelectedItemChanged;
+		/// <summary>Die Zeilen wurden neu gesetzt.</summary>
+		public event EventHandler DataRefreshed;
+
+		#endregion
+		#region Constructor
+
+		public TableButtonEdit() : this(true)
+		{
+		}
+
+		/// <param name="initControl">false: der Nachfahr ruft InitControl selbst (nach seinen eigenen Einstellungen).</param>
+		public TableButtonEdit(bool initControl)
+		{
+			m_Button = new TableButtonEditButton();
+			mi_New = new ToolStripMenuItem(TzLocalization.CreateText(100011, "New..."));
+			mi_Properties = new ToolStripMenuItem(TzLocalization.CreateText(100012, "Properties..."));
+			mi_Separator = new ToolStripSeparator();
+			m_Button.Items.Add(mi_New);
+			m_Button.Items.Add(mi_Properties);
+			m_Button.Items.Add(mi_Separator);
+			m_Button.Text = "...";
+			m_Button.Click += delegate { ShowList(); };
+
+			edit.TextChanged += new EventHandler(Edit_TextChanged);
+			edit.KeyDown += delegate (object sender, KeyEventArgs e)
+			{
+				if ((e.KeyCode == Keys.Down && e.Alt) || e.KeyCode == Keys.F4)
+					ShowList();
+				else if (ShowUpDown && e.KeyCode == Keys.Down && dt != null && SelectedIndex < dt.Rows.Count - 1)
+					SelectedIndex = SelectedIndex + 1;
+				else if (ShowUpDown && e.KeyCode == Keys.Up && SelectedIndex > 0)
+					SelectedIndex = SelectedIndex - 1;
+			};
+			grid.ReadOnly = true;
+			grid.Size = new Size(320, 200);
+			grid.CellDoubleClick += delegate { ChooseFromList(); };
+			grid.KeyDown += delegate (object sender, KeyEventArgs e) { if (e.KeyCode == Keys.Enter) { ChooseFromList(); e.Handled = true; } };
+			ToolStripControlHost host = new ToolStripControlHost(grid);
+			host.Margin = Padding.Empty;
+			host.Padding = Padding.Empty;
+			host.AutoSize = false;
+			host.Size = grid.Size;
+			dropDown.Padding = Padding.Empty;
+			dropDown.Items.Add(host);
+
+			Controls.Add(edit);
+			Controls.Add(m_Button);
+			Size = new Size(150, 21);
+			AllowRefresh = true;
+			if (initControl)
+				InitControl();
+		}
+
+		/// <summary>Aufbau in Nachfahren (Spalten, IDColumn, DefaultColumn).</summary>
+		protected virtual void InitControl()
+		{
+		}
+		/// <summary>Abbau in Nachfahren.</summary>
+		protected virtual void DoneControl()
+		{
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing)
+			{
+				DoneControl();
+				dropDown.Dispose();
+			}
+			base.Dispose(disposing);
+		}
+
+		#endregion
+		#region Properties
+
+		/// <summary>Die Zeilen der Auswahl; setzen behält die gewählte ID, wenn sie in den neuen Zeilen steht.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public DataTable DataTable
+		{
+			get { return dt; }
+			set
+			{
+				object id = SelectedID;
+				SetData(value);
+				m_SelectedIndex = -1;
+				if (id != null)
+					SelectIndex(FindIndex(IDColumn, id), false);
+				if (DataRefreshed != null)
+					DataRefreshed(this, EventArgs.Empty);
+			}
+		}
+		/// <summary>Spalte mit dem Schlüssel der Zeilen.</summary>
+		public string IDColumn { get; set; }
+		/// <summary>Spalte, deren Wert im Textfeld steht und in der Tippen sucht.</summary>
+		public string DefaultColumn { get; set; }
+		/// <summary>Spalte, nach der die Liste sortiert ist.</summary>
+		public string SortedColumn { get; set; }
+		/// <summary>Text, der bei leerer Auswahl im Feld steht.</summary>
+		public string DefaultDrawingText { get; set; }
+		/// <summary>Auf und Ab im Textfeld wählen die vorige und nächste Zeile.</summary>
+		public bool ShowUpDown { get; set; }
+		/// <summary>False: RefreshDataTable lädt nicht neu.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public bool AllowRefresh { get; set; }
+
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public int SelectedIndex
+		{
+			get { return m_SelectedIndex; }
+			set { SelectIndex(value, true); }
+		}
+		/// <summary>Die gewählte Zeile (null: keine).</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public DataRow SelectedRow
+		{
+			get { return dt != null && m_SelectedIndex >= 0 && m_SelectedIndex < dt.Rows.Count ? dt.Rows[m_SelectedIndex] : null; }
+		}
+		/// <summary>Die gewählte Zeile als TzDataRow ihrer Tabelle (null: keine).</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public TzDataRow SelectedItem
+		{
+			get
+			{
+				DataRow row = SelectedRow;
+				return row == null ? null : new TzDataRow(row);
+			}
+		}
+		/// <summary>Schlüssel (IDColumn) der gewählten Zeile, sonst null; setzen wählt die Zeile mit dem Schlüssel.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public object SelectedID
+		{
+			get
+			{
+				DataRow row = SelectedRow;
+				return row == null || String.IsNullOrEmpty(IDColumn) ? null : row[IDColumn];
+			}
+			set { SelectIndex(value == null ? -1 : FindIndex(IDColumn, value), true); }
+		}
+		/// <summary>Wert der Standardspalte der gewählten Zeile; setzen sucht die Zeile (SetValue).</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public object Value
+		{
+			get
+			{
+				DataRow row = SelectedRow;
+				return row == null || String.IsNullOrEmpty(DefaultColumn) ? null : row[DefaultColumn];
+			}
+			set { SetValue(value); }
+		}
+		public string EditText
+		{
+			get { return edit.Text; }
+			set { edit.Text = value ?? String.Empty; }
+		}
+		[DefaultValue(false)]
+		public bool ReadOnly
+		{
+			get { return edit.ReadOnly; }
+			set { edit.ReadOnly = value; m_Button.Enabled = !value; }
+		}
+		public string ButtonText
+		{
+			get { return m_Button.Text; }
+			set { m_Button.Text = value; }
+		}
+		public int ButtonTextID
+		{
+			get { return m_Button.TextID; }
+			set { m_Button.TextID = value; }
+		}
+		/// <summary>Titel der Liste.</summary>
+		public string Caption
+		{
+			get { return m_Caption.Text; }
+			set { m_Caption.Text = value; }
+		}
+		public int CaptionID
+		{
+			get { return m_Caption.LocalizationID; }
+			set { m_Caption.LocalizationID = value; }
+		}
+		public FlatStyle FlatStyle
+		{
+			get { return m_Button.FlatStyle; }
+			set { m_Button.FlatStyle = value; }
+		}
+		public TableButtonEditStyle EditStyle
+		{
+			get { return m_EditStyle; }
+			set { m_EditStyle = value; edit.ReadOnly = value == TableButtonEditStyle.DropDownList; }
+		}
+		public int ButtonWidth
+		{
+			get { return m_ButtonWidth; }
+			set { m_ButtonWidth = value; LayoutParts(); }
+		}
+		public int ButtonWidthPercent
+		{
+			get { return m_ButtonWidthPercent; }
+			set { m_ButtonWidthPercent = value; LayoutParts(); }
+		}
+		public bool FixedButton
+		{
+			get { return m_FixedButton; }
+			set { m_FixedButton = value; LayoutParts(); }
+		}
+
+		#endregion
+		#region Methods
+
+		/// <summary>Spalte der Liste.</summary>
+		public void AddColumn(string name, string caption, bool visible, int width)
+		{
+			columns.Add(new string[] { name, caption, visible ? "1" : "0", width.ToString() });
+		}
+
+		/// <summary>Setzt die Zeilen (Nachfahren ergänzen sie vorher).</summary>
+		protected virtual void SetData(DataTable table)
+		{
+			dt = table;
+		}
+
+		/// <summary>Lädt die Zeilen neu; Nachfahren holen sie beim Server und geben sie an OnRefreshDataTable.</summary>
+		public virtual bool RefreshDataTable()
+		{
+			return AllowRefresh;
+		}
+		protected void OnRefreshDataTable(DataTable table)
+		{
+			if (table != null)
+				DataTable = table;
+		}
+
+		/// <summary>Index der ersten Zeile, deren Spalte den Wert hat (-1: keine).</summary>
+		public int FindIndex(string column, object value)
+		{
+			if (dt == null || value == null || String.IsNullOrEmpty(column) || !dt.Columns.Contains(column))
+				return -1;
+			string text = Convert.ToString(value).Trim();
+			for (int i = 0; i < dt.Rows.Count; i++)
+			{
+				object cell = dt.Rows[i][column];
+				if (cell is DBNull)
+					continue;
+				if (cell.Equals(value) || String.Equals(Convert.ToString(cell).Trim(), text, StringComparison.OrdinalIgnoreCase))
+					return i;
+			}
+			return -1;
+		}
+		public DataRow FindRow(string column, object value)
+		{
+			int index = FindIndex(column, value);
+			return index < 0 ? null : dt.Rows[index];
+		}
+
+		/// <summary>Text der Zeile im Textfeld.</summary>
+		protected virtual string ComboItem(int index)
+		{
+			if (dt == null || index < 0 || index >= dt.Rows.Count || String.IsNullOrEmpty(DefaultColumn))
+				return String.Empty;
+			return Convert.ToString(dt.Rows[index][DefaultColumn]).Trim();
+		}
+
+		/// <summary>Wählt die Zeile mit dem Wert in der Standardspalte; ohne Treffer steht der Wert als Text.</summary>
+		public void SetValue(object value)
+		{
+			int index = FindIndex(DefaultColumn, value);
+			SelectIndex(index, true);
+			if (index < 0)
+			{
+				m_Locked = true;
+				edit.Text = value == null ? String.Empty : Convert.ToString(value);
+				m_Locked = false;
+			}
+		}
+
+		/// <summary>Zeigt die Liste zur Auswahl (der Parameter ist der Text, nach dem sie sucht).</summary>
+		public virtual void ShowEditForm(object value)
+		{
+			if (value != null)
+				SetValue(value);
+			ShowList();
+		}
+
+		/// <summary>Einstellung einer Spalte der Liste (Nachfahren richten Spalten aus).</summary>
+		public virtual void OnGridColumnProcessing(DataGridViewColumn gridColumn)
+		{
+		}
+		/// <summary>Die Liste ist neu gefüllt.</summary>
+		public virtual void OnRefreshGrid(TableButtonEditGridView listGrid)
+		{
+		}
+
+		protected virtual void OnSelectedItemChanged(EventArgs e)
+		{
+			if (SelectedItemChanged != null)
+				SelectedItemChanged(this, e);
+		}
+
+		private void SelectIndex(int index, bool notify)
+		{
+			if (dt == null || index >= dt.Rows.Count)
+				index = -1;
+			bool changed = index != m_SelectedIndex;
+			m_SelectedIndex = index;
+			m_Locked = true;
+			edit.Text = index < 0 ? String.Empty : ComboItem(index);
+			m_Locked = false;
+			if (changed && notify)
+				OnSelectedItemChanged(EventArgs.Empty);
+		}
+
+		private void Edit_TextChanged(object sender, EventArgs e)
+		{
+			if (m_Locked || EditStyle == TableButtonEditStyle.DropDownList)
+				return;
+			// Tippen wählt die Zeile, deren Standardspalte dem Text gleicht
+			int index = FindIndex(DefaultColumn, edit.Text);
+			if (index != m_SelectedIndex)
+			{
+				m_SelectedIndex = index;
+				OnSelectedItemChanged(EventArgs.Empty);
+			}
+		}
+
+		private void ShowList()
+		{
+			if (dt == null || ReadOnly)
+				return;
+			grid.DataSource = null;
+			grid.AutoGenerateColumns = false;
+			grid.Columns.Clear();
+			foreach (string[] c in columns)
+			{
+				if (!dt.Columns.Contains(c[0]))
+					continue;
+				DataGridViewTextBoxColumn col = new DataGridViewTextBoxColumn();
+				col.Name = c[0];
+				col.DataPropertyName = c[0];
+				col.HeaderText = c[1];
+				col.Visible = c[2] == "1";
+				int width = int.Parse(c[3]);
+				if (width > 0)
+					col.FillWeight = width;
+				OnGridColumnProcessing(col);
+				grid.Columns.Add(col);
+			}
+			grid.DataSource = new DataView(dt);
+			OnRefreshGrid(grid);
+			if (m_SelectedIndex >= 0 && m_SelectedIndex < grid.Rows.Count)
+				grid.Rows[m_SelectedIndex].Selected = true;
+			dropDown.Show(this, new Point(0, Height));
+			grid.Focus();
+		}
+
+		private void ChooseFromList()
+		{
+			if (grid.CurrentRow == null)
+				return;
+			DataRowView view = grid.CurrentRow.DataBoundItem as DataRowView;
+			dropDown.Close();
+			if (view != null)
+				SelectIndex(dt.Rows.IndexOf(view.Row), true);
+			edit.Focus();
+		}
+
+		private void LayoutParts()
+		{
+			int bw = m_FixedButton ? m_ButtonWidth : Width * m_ButtonWidthPercent / 100;
+			bw = Math.Max(0, Math.Min(bw, Width));
+			m_Button.SetBounds(0, 0, bw, Height);
+			edit.SetBounds(bw, 0, Width - bw, Height);
+		}
+
+		protected override void OnResize(EventArgs e)
+		{
+			base.OnResize(e);
+			LayoutParts();
+		}
+
+		#endregion
+	}
+
+	#endregion
+}

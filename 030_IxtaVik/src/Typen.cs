@@ -562,6 +562,8 @@ namespace IxtaVik
         Normal = None,
         OpPayment = Payment,
         PaymentDiscount = Discount,
+        // Buchungsmasken (015): gewöhnliche Buchung
+        Posting = None,
         #endregion
     }
 

@@ -18,6 +18,8 @@ namespace IxtaVik
 		#region Aliasnamen (009_JalraRex)
 		// Namen, unter denen 009_JalraRex die Spalten anspricht
 		Method = isMethod,
+		// Buchungsmasken (015): die gewählte Kostenstelle ist eine Methode
+		HasMethod = isMethod,
 		#endregion
     }
 }

@@ -57,7 +57,7 @@ namespace PelriDor
 		/// <summary>Die gewählte Zeile hat gewechselt.</summary>
 		public event EventHandler SelectedItemChanged;
 		/// <summary>Die Zeilen wurden neu gesetzt.</summary>
-		public event EventHandler DataRefreshed;
+		public event NullEventHandler DataRefreshed;
 
 		#endregion
 		#region Constructor
@@ -144,7 +144,7 @@ namespace PelriDor
 				if (id != null)
 					SelectIndex(FindIndex(IDColumn, id), false);
 				if (DataRefreshed != null)
-					DataRefreshed(this, EventArgs.Empty);
+					DataRefreshed();
 			}
 		}
 		/// <summary>Spalte mit dem Schlüssel der Zeilen.</summary>

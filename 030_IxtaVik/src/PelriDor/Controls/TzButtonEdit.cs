@@ -18,6 +18,8 @@ namespace PelriDor
 		Default = ButtonRight, Standard = ButtonRight, Normal = ButtonRight, DropDown = ButtonRight, DropDownList = ButtonRight,
 		// Name, unter dem der Client (015) die Auswahlliste eines Felds einstellt
 		List = ButtonRight,
+		// Name der Buchungsmasken (015) für das Kostenstellenfeld
+		ComboList = ButtonRight,
 	}
 
 	#endregion

@@ -191,6 +191,8 @@ namespace IxtaVik {
         VATPayer = vatRequired,
         VatRequired = vatRequired,
         VatSimplified = vatSimplefied,
+        // Buchungsmasken (015): MWST-Betrag auf 5 Rappen runden
+        RoundSwiss = isVATSwissRounded,
         Zip = zip,
         ZipCode = zip,
         cliCode = code,

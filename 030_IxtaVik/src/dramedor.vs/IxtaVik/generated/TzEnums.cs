@@ -380,6 +380,9 @@ namespace IxtaVik {
         ReceivablesESRPaymentRunWithPayment = PaymentESR,
         ReceivablesPrepayment = DebtorPrepayment,
         PayablesPrepayment = CreditorPrepayment,
+        // Namen der Buchungsmasken (015): Wechsel der einfachen zur Sammelbuchung
+        Simple = SimpleTransaction,
+        Compound = CompoundTransaction,
     }
     #endregion
 
@@ -1125,6 +1128,8 @@ namespace IxtaVik {
         GenericPayment = Payment,
         Money = Payment,
         Transaction = Payment,
+        // Name, unter dem die einfache Buchungsmaske (015 TzSimpleTransactionEditor) ihre Belegart angibt
+        SimpleTransaction = Simple,
     }
     #endregion
 

@@ -214,6 +214,8 @@ namespace IxtaVik
         Inactiv = isInactiv,
         CostCenterFID = costCenterFID,
         CcRequired = isCcRequired,
+        // Buchungsmasken (015): das Konto verlangt eine Kostenstelle
+        NeedCostCenter = isCcRequired,
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
         // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
@@ -455,6 +457,9 @@ namespace IxtaVik
         MonthBudgetFC = budgetAmount,
         MonthBudget2FC = budgetAmount2,
         PrvBalanceMonthFC = previousBalance,
+        // Buchungsmasken (015): Saldo in Leitwährung und in Kontowährung neben dem Kontenfeld
+        BalanceAmount = balance,
+        BalanceAccAmount = balanceFC,
         #endregion
     }
     public enum TzAccountDataView
@@ -541,6 +546,8 @@ namespace IxtaVik
         Debit = Liabilities,
         Credit = Revenue,
         Nominal = Cost,
+        // Buchungsmasken (015): Aufwandkonto
+        Expenditure = Cost,
         // Namen der Saldo-Neuberechnung (009 BizBus.cs, TzFiscalYearBalance)
         atAcessAct = Assets,
         atPassAct = Liabilities,

@@ -378,6 +378,20 @@ namespace PelvaTor
 		{
 			loadedData = ds;
 			dt_VAT = ds.Tables["VAT"];
+
+			// Autotexte des Mandanten (Kürzel name, ersetzt durch text)
+			DataTable dt_AutoText = ds.Tables["AutoText"];
+			if (TransactionForm != null && dt_AutoText != null)
+			{
+				TransactionForm.AutoTexts.Clear();
+				foreach (DataRow row in dt_AutoText.Rows)
+				{
+					TzDataRow autoText = new TzDataRow(TzTable.AutoText, row);
+					string name = autoText[TzAutoTextFilter.name].StringTrimValue;
+					if (name.Length > 0)
+						TransactionForm.AutoTexts[name] = autoText[TzAutoTextFilter.text].StringTrimValue;
+				}
+			}
 		}
 
 		/// <summary>Die Belegdaten, mit denen die Maske zuletzt gefüllt wurde (Wechsel der Maske übernimmt sie).</summary>
@@ -496,7 +510,7 @@ namespace PelvaTor
 				return;
 			string text = textBox.Text.Trim();
 			string replacement;
-			if (text.Length > 0 && TransactionForm.AutoTexts.TryGetValue(text, out replacement))
+			if (text.Length > 0 && TransactionForm.AutoTextOptionsVisible && TransactionForm.AutoTexts.TryGetValue(text, out replacement))
 			{
 				textBox.Text = replacement;
 				textBox.SelectionStart = replacement.Length;

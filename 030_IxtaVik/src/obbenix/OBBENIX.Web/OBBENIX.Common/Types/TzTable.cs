@@ -856,6 +856,7 @@ namespace IxtaVik
         Consolidation = ConsolidationClient,
         tzConsolidationClients = ConsolidationClient,
         CostCenters = CostCenter,
+        Costcenter = CostCenter,
         ftCostCenter = CostCenter,
         Project = CostCenter,
         tbCostCenter = CostCenter,

@@ -95,7 +95,8 @@ namespace PelriDor
         {
             get
             {
-                if (Items.Count > 1)
+                // Mono fragt DefaultPadding schon im Konstruktor von Control ab, bevor das Menü besteht
+                if (menu != null && Items.Count > 1)
                 {
                     padding.Right = 5;
                 }

@@ -1,0 +1,67 @@
+using System;
+using System.Data;
+using IxtaVik;
+using PelvaTor;
+using Xunit;
+
+namespace Obbenix.Tests.Client
+{
+	/// <summary>Kontenfeld der Buchungsmasken (AccountButtonEdit über PelriDor.TableButtonEdit).</summary>
+	public class AccountButtonEditTests
+	{
+		private static DataTable Accounts(params (int id, string code, string name)[] accounts)
+		{
+			DataTable dt = new DataTable("Account");
+			dt.Columns.Add("accountID", typeof(int));
+			dt.Columns.Add("code", typeof(string));
+			dt.Columns.Add("name", typeof(string));
+			dt.Columns.Add("currencyCode", typeof(string));
+			foreach (var a in accounts)
+				dt.Rows.Add(a.id, a.code, a.name, "CHF");
+			return dt;
+		}
+
+		[Fact]
+		public void TypingAnAccountNumberSelectsTheAccount()
+		{
+			using (AccountButtonEdit be = new AccountButtonEdit())
+			{
+				be.DataTable = Accounts((11, "1000", "Kasse"), (12, "1020", "Bank"));
+				int changed = 0;
+				be.SelectedItemChanged += delegate { changed++; };
+
+				be.EditText = "1020";
+				Assert.Equal(1, changed);
+				Assert.Equal(12, (int)be.SelectedID);
+				Assert.Equal("Bank", be.SelectedItem[TzAccountFrnFilter.Name].StringTrimValue);
+
+				// eine Nummer, die es nicht gibt, wählt kein Konto
+				be.EditText = "9999";
+				Assert.Equal(-1, be.SelectedIndex);
+				Assert.Null(be.SelectedID);
+				Assert.Equal(2, changed);
+			}
+		}
+
+		[Fact]
+		public void NewAccountListKeepsTheChosenAccountOnlyIfItIsStillThere()
+		{
+			using (AccountButtonEdit be = new AccountButtonEdit())
+			{
+				be.DataTable = Accounts((11, "1000", "Kasse"), (12, "1020", "Bank"));
+				be.SelectedID = 12;
+				Assert.Equal("1020", be.EditText);
+
+				// gefilterte Liste mit dem Konto (wie FillAccounts der einfachen Buchung)
+				be.DataTable = Accounts((12, "1020", "Bank"));
+				Assert.Equal(12, (int)be.SelectedID);
+				Assert.Equal(0, be.SelectedIndex);
+
+				// Liste ohne das Konto
+				be.DataTable = Accounts((11, "1000", "Kasse"));
+				Assert.Null(be.SelectedID);
+				Assert.Equal(string.Empty, be.EditText);
+			}
+		}
+	}
+}

@@ -172,6 +172,10 @@ namespace JalraRex
             { TzCommand.CMD_REMINDER_SET_ISPRINTED, c => OnReminder.SetIsPrinted(c) },
             { TzCommand.CMD_REMINDER_MESSAGE_SAVE, c => OnReminder.SaveMessage(c) },
             { TzCommand.CMD_REMINDER_MESSAGE_COPY, c => OnReminder.CopyMessage(c) },
+            // Rechnungen (issue 16): speichern (024 TzClientManager.SaveInvoice), Kreditorenrechnung aus einem QR-Beleg
+            // (024 SaveQrBillInvoice) (JalraRex/OnInvoice.SaveInvoice.cs, Common/JalraRex/TzOnInvoice.QrBill.cs)
+            { TzCommand.CMD_INVOICE_SAVE, c => OnInvoice.bllSaveInvoice(c) },
+            { TzCommand.CMD_INVOICE_CREATE_FROM_QRBILL, c => OnInvoice.CreateFromQrBill(c) },
             // Automatisierung (issue 21): Aufgaben der Instanz (JalraRex/Server/TzNetClient.Automation.cs, TzServer.Automation)
             { TzCommand.AUTOMATION_GET_TASKS, c => c.bllAutomationGetTasks() },
             { TzCommand.AUTOMATION_SAVE_TASK, c => c.bllAutomationSaveTask() },

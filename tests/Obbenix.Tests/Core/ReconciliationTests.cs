@@ -44,7 +44,7 @@ namespace Obbenix.Tests.Core
         private static DbTransaction Booked(string id, int day, decimal amount) => new DbTransaction
         {
             Id = id, TransactionID = Guid.NewGuid(), Date = new DateTime(2024, 3, day), Confirmed = true,
-            Postings = new[] { new DbPosting { Id = id, Amount = amount, IsDebit = false } }
+            Postings = new[] { new DbPosting { Id = id, Amount = amount, IsDebit = true } }
         };
 
         private static StatementCompareResult Reconcile(bool onlyUnprocessed)

@@ -20,6 +20,10 @@ using Obbenix.Core.Application.Queries.CamtReports.List;
 using Obbenix.Core.Application.Services.Accounting.Balance;
 using Obbenix.Core.Application.Services.CamtReports.Reconciliation;
 using Obbenix.Core.Application.Services.CamtReports.Reports.Autoprocess;
+using Obbenix.Core.Application.Providers.Invoices;
+using Obbenix.Core.Application.Repositories;
+using Obbenix.Core.Application.Services.Invoices;
+using Obbenix.Core.Application.Services.PaymentService;
 using Obbenix.Core.Infrastructure;
 using Obbenix.Core.Infrastructure.Extensions;
 using Obbenix.Core.Infrastructure.Providers;
@@ -58,10 +62,16 @@ namespace Obbenix.Tests.Server
         }
 
         // Die Registrierungen von Startup, soweit gebaut (CoreServices), mit den EF-Repositories und der Sitzung; die Regel,
-        // die zu offenen Rechnungen Zahlungen anlegt, ohne Rechnungen (CreatePaymentRule wartet auf die Rechnungs-DTOs und OnPayment)
+        // die zu offenen Rechnungen Zahlungen anlegt (CreatePaymentRule), findet die Rechnungen in der Datenbank (InvoicesProvider);
+        // das Anlegen der Zahlung selbst wartet (NoPayments)
         static IServiceProvider Services() => CoreServices.CreateProvider(services =>
         {
-            services.AddSingleton<ICreatePaymentRule>(new TestData());
+            services.AddTransient<ICreatePaymentRule, CreatePaymentRule>();
+            services.AddTransient<IInvoiceFinder, InvoiceFinder>();
+            services.AddTransient<IReferenceNumberParser, ReferenceNumberParser>();
+            services.AddTransient<IInvoicesProvider, InvoicesProvider>();
+            services.AddSingleton<IInvoiceReadOnlyRepository>(new NoPayments());
+            services.AddSingleton<IPaymentService>(new NoPayments());
             services.AddTransient<ITargetStatementSource, DbStatementSource>();
             services.AddScoped<IBalanceProvider, BalanceProvider>();
             services.AddTransient<IPostingsProvider, PostingsProvider>();
@@ -77,6 +87,18 @@ namespace Obbenix.Tests.Server
             services.AddScoped<IClientContextAccessor>(sp => sp.GetRequiredService<ObbenixContextAccessor>());
         });
 
+        // Zahlung zu einer Rechnung anlegen (CreatePaymentRule.Process, automatische Verarbeitung): wartet auf die Rechnung als
+        // Domänenobjekt (009 InvoiceRepository: Sicht InvoicePosKpi eines anderen Schemas) und OnPayment (PaymentRepository);
+        // der Abgleich (CanProcess) braucht beides nicht
+        sealed class NoPayments : IInvoiceReadOnlyRepository, IPaymentService
+        {
+            public System.Threading.Tasks.Task<Obbenix.Core.Domain.Invoices.Invoice> Get(Guid invoiceId, System.Threading.CancellationToken cancellationToken) =>
+                throw new NotSupportedException();
+            public System.Threading.Tasks.Task<Obbenix.Core.Domain.Payments.Payment> PayInvoices(Obbenix.Core.Domain.Shared.ValueObjects.PersonRole personRole, DateTime date,
+                string IBAN, string accountNum, bool isConfirmed, Obbenix.Core.Domain.Payments.PaymentDetail[] details, System.Threading.CancellationToken cancellationToken) =>
+                throw new NotSupportedException();
+        }
+
         // Bankkonto des Mandanten auf Konto 1020 in CHF, der Leitwährung
         void CreateBankAccount()
         {
@@ -85,6 +107,9 @@ namespace Obbenix.Tests.Server
                 int Insert(string sql) => Convert.ToInt32(SqlStandInFixture.Exec(c, sql + "; SELECT SCOPE_IDENTITY()"));
                 int client = Convert.ToInt32(SqlStandInFixture.Exec(c, "SELECT [clientID] FROM [Client]"));
                 int chf = Insert($"INSERT INTO [Currency] ([clientFID], [isoCode], [name], [rate], [unit]) VALUES ({client}, 'CHF', 'Franken', 1, 1)");
+                // die Einstellungen des Abgleichs (CreatePaymentRule) liest EF mit der ganzen Zeile des Mandanten, isInvoiceAuthorized
+                // als bool; das Anlegen des Mandanten schreibt die Spalte nicht (NULL; 014 Obbenix.sql: bit NULL)
+                SqlStandInFixture.Exec(c, $"UPDATE [Client] SET [isInvoiceAuthorized] = 0 WHERE [clientID] = {client}");
                 SqlStandInFixture.Exec(c, $"UPDATE [IsDefault] SET [defCurrencyFID] = {chf} WHERE [clientFID] = {client}");
                 int coa = Insert($"INSERT INTO [Coa] ([clientFID], [name], [isMaster]) VALUES ({client}, 'KMU', 1)");
                 // jeder Knoten gehört zu einem Kontobereich (die Clients lesen ihn zu jedem Knoten, 024 LoadCOATreeCore)
@@ -96,8 +121,8 @@ namespace Obbenix.Tests.Server
                 int fiscalYear = Convert.ToInt32(SqlStandInFixture.Exec(c, $"SELECT [fiscalYearID] FROM [FiscalYear] WHERE [clientFID] = {client}"));
                 SqlStandInFixture.Exec(c, "INSERT INTO [Balance] ([fiscalYearFID], [accountFID], [amountDebit], [amountCredit], [resultCFDebitAmount], [resultCFCreditAmount], [amountDebitFC], [amountCreditFC], [numDebit], [numCredit]) " +
                     $"VALUES ({fiscalYear}, {account}, 0, 0, 0, 0, 0, 0, 0, 0)");
-                // gebucht: Zahlungseingang von 250 am 5.5.2026 auf der Bank (Gegenkonto 3200); die Buchung auf der Bank trägt die
-                // Seite des Auszugs (Gutschrift: isDebit 0), wie 015 ReconciliationManager sie aus einem Auszugseintrag anlegt
+                // gebucht: Zahlungseingang von 250 am 5.5.2026, Bank an Erlös 3200 (die Gutschrift des Auszugs ist die Sollbuchung
+                // auf dem Bankkonto)
                 int revenueNode = Insert($"INSERT INTO [CoaTreeView] ([coaFID], [accAreaFID], [code], [name], [type]) VALUES ({coa}, {area}, '3200', 'Erlös', 1)");
                 int revenue = Insert($"INSERT INTO [Account] ([accTypeFID], [currencyFID], [coaTreeViewFID], [startingBalance], [startingBalanceFC]) VALUES (4, {chf}, {revenueNode}, 0, 0)");
                 // wie jedes Konto mit seiner Saldozeile im Geschäftsjahr (die Saldenrechnung des Servers setzt sie voraus)
@@ -108,7 +133,7 @@ namespace Obbenix.Tests.Server
                     $"VALUES (@t, {fiscalYear}, 1, 1, 1, 17, '', @d, @d, @d, 1, 0, '', 0)", null,
                     new SqlParameter("@t", transaction), new SqlParameter("@d", new DateTime(2026, 5, 5)));
                 int index = 0;
-                foreach (var (acc, contra, debit) in new[] { (account, revenue, false), (revenue, account, true) })
+                foreach (var (acc, contra, debit) in new[] { (account, revenue, true), (revenue, account, false) })
                     SqlStandInFixture.Exec(c, "INSERT INTO [Posting] ([postingID], [transactionFID], [accountFID], [contraAccountFID], [postingTypeFID], [amount], [fcAmount], [exchangeRate], [vatAmount], [vatFcAmount], [vatPercent], [vatQuote], [text], [freeCode], [isDebit], [isInclusive], [isInvisible], [postingIndex]) " +
                         $"VALUES (@p, @t, {acc}, {contra}, 1, 250, 250, 1, 0, 0, 0, 0, 'Zahlung Muster', '', {(debit ? 1 : 0)}, 0, 0, {index++})", null,
                         new SqlParameter("@p", Guid.NewGuid()), new SqlParameter("@t", transaction));
@@ -236,6 +261,97 @@ namespace Obbenix.Tests.Server
                     // nicht gebucht
                     Assert.Equal(JTokenType.Null, transactions["MED-5B"]["Target"]?.Type ?? JTokenType.Null);
                     Assert.NotEmpty(transactions["MED-5B"]["Errors"]);
+                }
+            }
+        }
+
+        // offene Kreditorenrechnung des Lieferanten auf seinen QR-Zahlungsweg (Konto in CHF), wie der Server sie schreibt (die
+        // Demo-Lizenz sperrt das Schreiben der Rechnungen: SQL über die Datenbank); bezahlt: Buchungen eines anderen Belegs
+        static Guid OpenInvoice(SqlConnection db, int party, int payMethod, int invoiceNum, decimal amount, string reference, decimal paid)
+        {
+            int client = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [clientID] FROM [Client]"));
+            int fiscalYear = Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT [fiscalYearID] FROM [FiscalYear] WHERE [clientFID] = {client}"));
+            int account = Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT [accountFID] FROM [PayMethod] WHERE [payMethodID] = {payMethod}"));
+            Guid invoice = Guid.NewGuid();
+            SqlStandInFixture.Exec(db, "INSERT INTO [Invoice] ([invoiceID], [clientFID], [partyFID], [personRoleFID], [payMethodFID], [payTermFID], [invoiceNum], [invoiceDate], " +
+                "[dueDate], [totalAmount], [totalAmountFC], [exchangeRate], [payslipCode], [isDeleted]) " +
+                $"VALUES (@i, {client}, {party}, 3, {payMethod}, -1, {invoiceNum}, '2026-06-01', '2026-06-30', @a, @a, 1, @r, 0)", null,
+                new SqlParameter("@i", invoice), new SqlParameter("@a", amount), new SqlParameter("@r", reference));
+            foreach (var (transaction, amountOf) in new[] { (invoice, 0m), (Guid.NewGuid(), paid) })
+            {
+                if (transaction != invoice && paid == 0m)
+                    continue;
+                SqlStandInFixture.Exec(db, "INSERT INTO [Transaction] ([transactionID], [fiscalYearFID], [transactionTypeFID], [userFID], [creatorFID], [docNum], [docType], [docDate], [modifyDate], [creationDate], [isConfirmed], [isDeleted], [barCode], [hasDocument]) " +
+                    $"VALUES (@t, {fiscalYear}, 1, 1, 1, {invoiceNum}, '', '2026-06-01', '2026-06-01', '2026-06-01', 1, 0, '', 0)", null, new SqlParameter("@t", transaction));
+                if (transaction != invoice)
+                    SqlStandInFixture.Exec(db, "INSERT INTO [Posting] ([postingID], [transactionFID], [invoiceFID], [accountFID], [contraAccountFID], [postingTypeFID], [amount], [fcAmount], [exchangeRate], [vatAmount], [vatFcAmount], [vatPercent], [vatQuote], [text], [freeCode], [isDebit], [isInclusive], [isInvisible], [postingIndex]) " +
+                        $"VALUES (@p, @t, @i, {account}, -1, {(int)TzPostingType.Payment}, @a, @a, 1, 0, 0, 0, 0, 'Anzahlung', '', 1, 0, 0, 0)", null,
+                        new SqlParameter("@p", Guid.NewGuid()), new SqlParameter("@t", transaction), new SqlParameter("@i", invoice), new SqlParameter("@a", amountOf));
+            }
+            return invoice;
+        }
+
+        // camt.053 mit Belastungen an Lieferanten, je mit der Referenz der Zahlung (TxDtls/RmtInf)
+        static string Camt053Debits(string iban, int month, params (string bankReference, string reference, int day, decimal amount)[] entries) =>
+            "<?xml version=\"1.0\" encoding=\"UTF-8\"?><Document xmlns=\"urn:iso:std:iso:20022:tech:xsd:camt.053.001.04\"><BkToCstmrStmt>" +
+            $"<GrpHdr><MsgId>STMT-2026-{month:00}</MsgId><CreDtTm>2026-{month + 1:00}-01T06:00:00</CreDtTm></GrpHdr><Stmt><Id>STMT-{month}</Id><CreDtTm>2026-{month + 1:00}-01T06:00:00</CreDtTm>" +
+            $"<Acct><Id><IBAN>{iban}</IBAN></Id></Acct>" +
+            "<Bal><Tp><CdOrPrtry><Cd>OPBD</Cd></CdOrPrtry></Tp><Amt Ccy=\"CHF\">" + Amount(entries.Sum(e => e.amount)) + $"</Amt><CdtDbtInd>CRDT</CdtDbtInd><Dt><Dt>2026-{month:00}-01</Dt></Dt></Bal>" +
+            $"<Bal><Tp><CdOrPrtry><Cd>CLBD</Cd></CdOrPrtry></Tp><Amt Ccy=\"CHF\">0.00</Amt><CdtDbtInd>CRDT</CdtDbtInd><Dt><Dt>2026-{month:00}-{DateTime.DaysInMonth(2026, month)}</Dt></Dt></Bal>" +
+            string.Concat(entries.Select(e =>
+                "<Ntry><Amt Ccy=\"CHF\">" + Amount(e.amount) + "</Amt><CdtDbtInd>DBIT</CdtDbtInd><Sts>BOOK</Sts>" +
+                $"<BookgDt><Dt>2026-{month:00}-{e.day:00}</Dt></BookgDt><ValDt><Dt>2026-{month:00}-{e.day:00}</Dt></ValDt><AcctSvcrRef>{e.bankReference}</AcctSvcrRef>" +
+                "<BkTxCd><Domn><Cd>PMNT</Cd><Fmly><Cd>ICDT</Cd><SubFmlyCd>AUTT</SubFmlyCd></Fmly></Domn></BkTxCd><NtryDtls><TxDtls>" +
+                "<Amt Ccy=\"CHF\">" + Amount(e.amount) + "</Amt><CdtDbtInd>DBIT</CdtDbtInd><RltdPties><Cdtr><Nm>Muster Holz AG</Nm></Cdtr></RltdPties>" +
+                $"<RmtInf><Strd><CdtrRefInf><Ref>{e.reference}</Ref></CdtrRefInf></Strd></RmtInf></TxDtls></NtryDtls></Ntry>")) +
+            "</Stmt></BkToCstmrStmt></Document>";
+
+        [Fact]
+        public void ImportedStatementIsReconciledAgainstTheOpenInvoicesOfTheSupplier()
+        {
+            const string paidInFull = "210000000003139471430009017", restAfterDeposit = "210000000003139471430009020", unknown = "210000000003139471430009033",
+                partly = "210000000003139471430009046";
+            using (SqlConnection db = fixture.OpenDatabase())
+            {
+                int client = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [clientID] FROM [Client]"));
+                // Kreditorenkonto in der Währung des Bankkontos
+                int currency = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [a].[currencyFID] FROM [Account] [a] JOIN [BankAccount] [b] ON [b].[accountFID] = [a].[accountID] WHERE [b].[iban] = @i",
+                    null, new SqlParameter("@i", Iban)));
+                int account = Convert.ToInt32(SqlStandInFixture.Exec(db, "INSERT INTO [Account] ([accTypeFID], [currencyFID], [startingBalance], [startingBalanceFC]) " +
+                    $"VALUES (2, {currency}, 0, 0); SELECT SCOPE_IDENTITY()"));
+                int party = Convert.ToInt32(SqlStandInFixture.Exec(db, "INSERT INTO [Party] ([clientFID], [partyNum], [shortName], [name], [normalName]) " +
+                    $"VALUES ({client}, 4100, 'Muster', 'Muster Holz AG', 'MUSTERHOLZAG'); SELECT SCOPE_IDENTITY()"));
+                int payMethod = Convert.ToInt32(SqlStandInFixture.Exec(db, "INSERT INTO [PayMethod] ([partyFID], [payTypeFID], [accountFID], [personRole], [accountNum], [name]) " +
+                    $"VALUES ({party}, {(int)TzPaymentType.QR}, {account}, 3, 'CH44 3199 9123 0008 8901 2', 'Muster Holz AG'); SELECT SCOPE_IDENTITY()"));
+                OpenInvoice(db, party, payMethod, 901, 1081m, paidInFull, 0m);
+                OpenInvoice(db, party, payMethod, 902, 600m, restAfterDeposit, 200m);
+                OpenInvoice(db, party, payMethod, 903, 800m, partly, 0m);
+            }
+            // Juni: bezahlt 1081 (ganze Rechnung), 400 (Rest nach der Anzahlung von 200), 300 auf eine Referenz ohne Rechnung,
+            // 500 an eine Rechnung über 800
+            string camt = Camt053Debits(Iban, 6, ("MED-6A", paidInFull, 10, 1081m), ("MED-6B", restAfterDeposit, 12, 400m), ("MED-6C", unknown, 15, 300m),
+                ("MED-6D", partly, 18, 500m));
+            using (Sitzung c = Session())
+            {
+                using (TzQuery answer = c.Ask(TzCommand.CMD_SEND_MEDIATOR_COMMAND,
+                    Message("Obbenix.Core.Messages.CamtReports.CreateCommand", new { Content = new[] { camt }, AutoResolve = false })))
+                    Assert.Single(JArray.Parse(Result(answer)));
+
+                using (TzQuery answer = c.Ask(TzCommand.CMD_SEND_MEDIATOR_QUERY,
+                    Message("Obbenix.Core.Messages.CamtReports.ReconciliationListQuery", new { IBAN = Iban, DateFrom = new DateTime(2026, 6, 1), DateUntil = new DateTime(2026, 6, 30) })))
+                {
+                    JToken statement = JArray.Parse(Result(answer)).Single();
+                    var transactions = statement["TransactionCompareResults"].ToDictionary(t => (string)t["Source"]["Id"]);
+                    Assert.Equal(new[] { "MED-6A", "MED-6B", "MED-6C", "MED-6D" }, transactions.Keys.OrderBy(k => k));
+                    // ungebucht, aber zu einer offenen Rechnung: die Zahlung kann angelegt werden (PaymentNotCreated, automatisch
+                    // lösbar); ohne Rechnung bleibt die Zahlung unerkannt (Unrecognized)
+                    foreach (string id in new[] { "MED-6A", "MED-6B", "MED-6D" })
+                        Assert.True((bool)transactions[id]["Errors"].Single()["AutoResolvable"], id);
+                    Assert.False((bool)transactions["MED-6C"]["Errors"].Single()["AutoResolvable"]);
+                    // der ganze Betrag bzw. der Rest nach der Anzahlung: die Buchung ohne Zahlungsfehler; 500 an 800: Teilzahlung
+                    Assert.Single(transactions["MED-6A"]["PostingCompareResults"].Single()["Errors"]);
+                    Assert.Single(transactions["MED-6B"]["PostingCompareResults"].Single()["Errors"]);
+                    Assert.Equal(2, transactions["MED-6D"]["PostingCompareResults"].Single()["Errors"].Count());
                 }
             }
         }

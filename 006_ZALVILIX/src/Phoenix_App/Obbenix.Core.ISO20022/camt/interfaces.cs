@@ -37,7 +37,10 @@ namespace ZALVILIX.camt
         CRDT,
         DBIT,
         // Namen, unter denen die Aufrufer (005, 015) dieselben Werte verwenden
-        Debit = DBIT,
+        // Debit: Sicht der Buchhaltung (005 CamtStatementSource): eine Gutschrift der Bank ist die Sollbuchung auf dem
+        // Bankkonto, die Zahlung eines Debitors, der Name der Gegenpartei steht beim Dbtr (wie in der älteren Fassung,
+        // die CRDT nennt); debitor: Sicht des Auszugs (015 ReconciliationManager: Belastung, an einen Lieferanten)
+        Debit = CRDT,
         debitor = DBIT,
         creditor = CRDT,
         notProvided = UNKNOWN,

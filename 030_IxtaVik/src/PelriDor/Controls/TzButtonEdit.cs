@@ -18,6 +18,14 @@ namespace PelriDor
 		Default = ButtonRight, Standard = ButtonRight, Normal = ButtonRight, DropDown = ButtonRight, DropDownList = ButtonRight,
 		// Name, unter dem der Client (015) die Auswahlliste eines Felds einstellt
 		List = ButtonRight,
+		// weitere Namen der 015-Designer: alle zeigen das Textfeld mit der Schaltfläche rechts
+		ButtonEdit = ButtonRight, ByListType = ButtonRight, CheckCombo = ButtonRight, Chooser = ButtonRight,
+		ComboBoxOnly = ButtonRight, ComboList = ButtonRight, DataGrid = ButtonRight, DropDownAndButton = ButtonRight,
+		DropDownReadOnly = ButtonRight, Edit = ButtonRight, EditBeforeButton = ButtonRight, ListExpand = ButtonRight,
+		LookupStyle = ButtonRight, None = ButtonRight, Plain = ButtonRight, Simple = ButtonRight, SimpleTextBox = ButtonRight,
+		Text = ButtonRight, TextBoxReadOnly = ButtonRight, WindowsDialog = ButtonRight, WithFixedButton = ButtonRight,
+		besFull = ButtonRight, besShowButton = ButtonRight, bsReadOnly = ButtonRight, dropDownList = ButtonRight,
+		esList = ButtonRight, esOnlyClick = ButtonRight,
 	}
 
 	#endregion

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using PelriDor;
-using ObbenixLocalisation;
 using IxtaVik;
 
 namespace PelvaTor

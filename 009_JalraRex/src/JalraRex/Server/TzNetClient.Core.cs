@@ -178,6 +178,9 @@ namespace JalraRex
             { TzCommand.AUTOMATION_DELETE_TASKS, c => c.bllAutomationDeleteTasks() },
             { TzCommand.AUTOMATION_START_TASK, c => c.bllAutomationStartTask() },
             { TzCommand.AUTOMATION_ABORT_TASK, c => c.bllAutomationAbortTask() },
+            // Client-Vorgaben (issue 17, 015 TzFormJoker): Default-Texte mit Jokern lesen und speichern (JalraRex/Auth/OnDefaultText.cs)
+            { TzCommand.CMD_JOKERS_GET, c => OnDefaultText.bllGet(c) },
+            { TzCommand.CMD_JOKERS_SAVE, c => OnDefaultText.bllSave(c) },
         };
 
         /// <summary>

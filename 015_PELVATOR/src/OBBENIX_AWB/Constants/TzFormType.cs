@@ -14,6 +14,17 @@ namespace PelvaTor
         ESR,
         Recurrent,
         Valuation,
-        NONE
+        NONE,
+        // Namen, unter denen die Aufrufer (TzFormDefaults) die Werte verwenden
+        Undefined = NONE,
+        Prepayment = PrePayment,
+        Batch = Payment,
+        Payment_Run = PaymentRun,
+        ESR_Payment = ESR,
+        LSV_Payment = LSV,
+        Pain001_Payment = PAIN001,
+        Pain008_Payment = PAIN008,
+        AutomaticTransaction = Recurrent,
+        JOKER_DEFAULT_VALUATION = Valuation,
     }
 }

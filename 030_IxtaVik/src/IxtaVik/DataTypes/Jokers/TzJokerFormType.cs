@@ -1,18 +1,6 @@
 namespace IxtaVik
 {
-  public enum TzJokerFormType { Invoice, PrePayment, DTA, PAIN001, LSV, EZAG, PAIN008, Payment, PaymentRun, ESR, Recurrent, Valuation, NONE,
- // Namen, unter denen die Aufrufer (015 TzFormDefaults) die Werte verwenden
- Undefined = NONE,
- Prepayment = PrePayment,
- Batch = Payment,
- Payment_Run = PaymentRun,
- ESR_Payment = ESR,
- LSV_Payment = LSV,
- Pain001_Payment = PAIN001,
- Pain008_Payment = PAIN008,
- AutomaticTransaction = Recurrent,
- JOKER_DEFAULT_VALUATION = Valuation,
- }
+  public enum TzJokerFormType { Invoice, PrePayment, DTA, PAIN001, LSV, EZAG, PAIN008, Payment, PaymentRun, ESR, Recurrent, Valuation, NONE }
 
   public enum TzJokerType { Invoice = 1, Payment = 2, PaymentRun = 3, ESR = 4, DTA = 5, EZAG = 6, LSV = 7, PrePayment = 8, Pain001 = 9, Pain008 = 10, Recurrent = 11, Valuation = 12,
  // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden

@@ -119,6 +119,7 @@ namespace PelvaTor
             }
 
             _jokerType = formType;
+            treeViewPanel.UpdatePanels();
             ScrollableControl panel = GetPanel(formType);
             if (panel != null)
                 treeViewPanel.SelectedPanel = panel;
@@ -127,7 +128,7 @@ namespace PelvaTor
         /// <summary>
         /// Die Texte der Felder als Tabelle DefaultText (leere Texte löscht der Server).
         /// </summary>
-        public DataTable GetDefaultTexts()
+        private DataTable GetDefaultTexts()
         {
             DataTable dtJokers = new DataTable("DefaultText");
             dtJokers.Columns.Add("text", typeof(string));
@@ -245,6 +246,7 @@ namespace PelvaTor
                 {
                     if (result.Result != TzCommandError.NONE)
                     {
+                        TzClient.ShowQueryMessage(result);
                         this.DialogResult = DialogResult.None;
                         return;
                     }

@@ -79,6 +79,14 @@ namespace PelvaTor
             InitControl();
         }
 
+        /// <summary>
+        /// Protokoll im PelvaTor (015 TzFormImport, TzFormImportConfirmation): Meldungen der Verbindung des Clients
+        /// </summary>
+        public TzImportProtocol()
+            : this(TzClient.Manager)
+        {
+        }
+
 
         #region Private Methods
 

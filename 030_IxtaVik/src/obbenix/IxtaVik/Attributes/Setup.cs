@@ -889,6 +889,16 @@ namespace IxtaVik
         NetAmountScript = formula,
         Calculation = formula,
         CostCenterBudget = costCenterBudget,
+        // Namen des Clients (015 TzFormReportMultiAmountEdit, TzReportCOAMultiAmountPropertiesControl)
+        Column = none,
+        BALANCE = balance,
+        BalanceHistory = balance,
+        BUDGET = budget,
+        COSTCENTER = costCenter,
+        COMPARE = formula,
+        Difference = formula,
+        COSTCENTERBUDGET = costCenterBudget,
+        CCBudget = costCenterBudget,
     }
     #endregion
 

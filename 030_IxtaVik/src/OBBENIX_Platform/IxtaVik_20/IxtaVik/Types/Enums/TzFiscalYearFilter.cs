@@ -218,6 +218,14 @@ namespace IxtaVik
 		FiscalYearBegin = dateFrom,
 		FiscalYearEnd = dateUntil,
 		SqlName = name,
+		// Namen des Geschäftsjahrfensters (015 TzFormFiscalYearDetail) und der Berichtseigenschaften (TzReportCOAPeriodsPropertiesControl)
+		PostFrom = docdateFrom,
+		PostUntil = docdateUntil,
+		Closed = closedFlag,
+		AccountID = resultAccountFID,
+		CreateDateTime = modifyDate,
+		DateOpen = dateFrom,
+		DateClose = dateUntil,
 	}
 
 	[TzSetupTable(TzTable.FiscalYear, true)]
@@ -252,5 +260,7 @@ namespace IxtaVik
 		// TzFiscalYearManager: die Fremdspalten, mit denen der Cache des Servers die Geschäftsjahre führt
 		WithAccounts = clientGUID,
 		#endregion
+		// Name des Geschäftsjahrfensters (015 TzFormFiscalYearDetail): Benutzer der letzten Änderung
+		CreateUser = userName,
 	}
 }

@@ -609,6 +609,8 @@ namespace IxtaVik
         // Fortschritt des Servers während der Sicherung der Datenbanken (bllDBBackupBatch): Systemanfragen
         Message = System,
         Empty = System,
+        // Anfrage der Aufgaben-Liste (026 AutomationControl) über QueryWithCallback: eine Anfrage mit Antwort, ohne zu warten
+        ManagerNonBlocking = Data,
         Data = 0,
         Abort = 1,
         System = 2,

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using IxtaVik;
 using RenvaVex;
 
@@ -82,6 +84,57 @@ namespace JalraRex
 			{
 				AddErrorMessage("Task is not running");
 				return TzCommandError.INVALID_INPUT_PARAMETR;
+			}
+
+			return TzCommandError.OK;
+		}
+
+		/// <summary>
+		/// Protokoll der Automatisierung (026 AutomationLogControl): Log(taskName, clientName, execution, successful, error),
+		/// die letzte Ausführung jeder Aufgabe, wie der Server sie führt; nie ausgeführte Aufgaben fehlen
+		/// </summary>
+		internal TzCommandError bllAutomationGetLog()
+		{
+			DataTable log = ds_out.Tables.Add("Log");
+			log.Columns.Add("taskName", typeof(string));
+			log.Columns.Add("clientName", typeof(string));
+			log.Columns.Add("execution", typeof(DateTime));
+			log.Columns.Add("successful", typeof(bool));
+			log.Columns.Add("error", typeof(string));
+
+			foreach (AutomationTask task in AutomationHelper.LoadTasks(TzServer.Automation.GetTasks()))
+			{
+				if (task.LastExecution == DateTime.MinValue)
+				{
+					continue;
+				}
+
+				string clients = task.IsAllClients ? "*" : string.Join(", ", task.GetClientNames());
+				log.Rows.Add(task.Name, clients, task.LastExecution, task.IsLastSuccessfull, (object)task.LastError ?? DBNull.Value);
+			}
+
+			return TzCommandError.OK;
+		}
+
+		/// <summary>
+		/// Daten der Aufgaben-Masken (026 AutomationControl.GetData): Client (die Mandanten des Benutzers, beim Systembenutzer
+		/// alle), FiscalYear (deren Geschäftsjahre), DataBase (die IDs der Datenbanken der Instanz, für Datenbank-Aufgaben)
+		/// </summary>
+		internal TzCommandError bllGetClientsAndOtherData()
+		{
+			TzDataTable clients = IsSysLogin ? TzDataTable.FromList(sqlHelper.ClientCache.Clients, "Client") : GetUserClients();
+			HashSet<Guid> clientGuids = new HashSet<Guid>(clients.Rows.Cast<TzDataRow>().Select(c => c[TzClientFilter.ClientGUID].GuidValue));
+			AddOutTable(clients);
+			AddOutTable(TzDataTable.FromList(sqlHelper.ClientCache.FiscalYears.Where(fy => clientGuids.Contains(fy[TzFiscalYearFrnFilter.ClientGUID].GuidValue)).ToList(), "FiscalYear"));
+
+			DataTable dbs = ds_out.Tables.Add("DataBase");
+			dbs.Columns.Add("id", typeof(string));
+			if (IsSysLogin)
+			{
+				foreach (DradeRen db in InstanceSettings.GetDatabases(true))
+				{
+					dbs.Rows.Add(db.ID);
+				}
 			}
 
 			return TzCommandError.OK;

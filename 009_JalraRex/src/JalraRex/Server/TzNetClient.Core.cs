@@ -178,6 +178,9 @@ namespace JalraRex
             { TzCommand.AUTOMATION_DELETE_TASKS, c => c.bllAutomationDeleteTasks() },
             { TzCommand.AUTOMATION_START_TASK, c => c.bllAutomationStartTask() },
             { TzCommand.AUTOMATION_ABORT_TASK, c => c.bllAutomationAbortTask() },
+            // Automatisierung (issue 19): Protokoll und Daten der Aufgaben-Masken (JalraRex/Server/TzNetClient.Automation.cs)
+            { TzCommand.CMD_AUTOMATION_GET_LOG, c => c.bllAutomationGetLog() },
+            { TzCommand.GET_CLIENTS_AND_OTHER_DATA, c => c.bllGetClientsAndOtherData() },
         };
 
         /// <summary>

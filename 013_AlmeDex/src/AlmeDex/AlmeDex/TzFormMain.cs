@@ -402,9 +402,8 @@ namespace AlmeDex
         {
             AutomationTaskType type = (AutomationTaskType)obj;
             this.treeViewPanel.SelectedPanel.Controls.Clear();
-            // Die Seite bleibt leer, solange RenvaVex.AutomationControl ausserhalb des Builds ist (siehe 026_clib.props).
-            //this.treeViewPanel.SelectedPanel.Controls.Add(this.automationControl);
-            //this.automationControl.SetType(type, true);
+            this.treeViewPanel.SelectedPanel.Controls.Add(this.automationControl);
+            this.automationControl.SetType(type, true);
         }
 
         private void InitXMLWizardControl(object obj)

@@ -12,9 +12,7 @@ namespace AlmeDex {
     private LogViewerControl logViewer;
     private TreeNode node_instances_management;
     private TreeNode node_fenvavik_administration;
-    // Die Automatisierungsseite bleibt leer, bis das Geruest der Automatisierungsmasken gebaut ist
-    // (RenvaVex.AutomationControl ist ausserhalb des Builds, siehe 026_clib.props).
-    //private RenvaVex.AutomationControl automationControl;
+    private RenvaVex.AutomationControl automationControl;
     private System.ComponentModel.IContainer components;
     private TzGrid gridDB;
     private TzMenuItem mi_AbortCommand;
@@ -261,11 +259,10 @@ namespace AlmeDex {
       PROCESSING = TzLocalization.GetEnumText(TzLocTextEnum.ID_PROCESSING, false);
       CheckDebugControls();
 
-      // Automatisierungsseite: bleibt leer, solange RenvaVex.AutomationControl ausserhalb des Builds ist (siehe 026_clib.props).
-      //this.automationControl = new RenvaVex.AutomationControl(this.agent, null, agent.Settings.LoginName);
-      //this.automationControl.Name = "AutomationControl";
-      //this.automationControl.Dock = DockStyle.Fill;
-      //this.automation.Controls.Add(automationControl);
+      this.automationControl = new RenvaVex.AutomationControl(this.agent, null, agent.Settings.LoginName);
+      this.automationControl.Name = "AutomationControl";
+      this.automationControl.Dock = DockStyle.Fill;
+      this.automation.Controls.Add(automationControl);
       this.db_Backup.BackupPathChanged += SqlServer_BackupPathChanged;
       this.db_Restore.BackupPathChanged += SqlServer_BackupPathChanged;
 

@@ -11,7 +11,6 @@ using TelneZa;
 using TelbeNix;
 using PelvaTor;
 using IxtaVik;
-using ObbenixLic;
 using RenvaVex;
 
 namespace RenvaVex

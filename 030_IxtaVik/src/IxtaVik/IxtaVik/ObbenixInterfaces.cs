@@ -168,7 +168,9 @@ namespace IxtaVik
   /// </summary>
   public enum AutomationTaskType { All, Maintenance, Client, Report,
     // Namen der Aufrufer (013, 026)
-    ALL = All, MAINTENANCE = Maintenance, CLIENT = Client, REPORT = Report }
+    ALL = All, MAINTENANCE = Maintenance, CLIENT = Client, REPORT = Report,
+    // Namen der Aufgaben-Liste (026 AutomationControl, IActionSettingsHelper): Wartung der Datenbanken, Mandanten-Aufgaben
+    System = Maintenance, Database = Maintenance, None = Client }
 
   /// <summary>
   /// Атрибуты окна DWM

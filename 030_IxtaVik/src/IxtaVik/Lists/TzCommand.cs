@@ -3214,6 +3214,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_AUTOMATION_END, TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506491, "Get Tasks")]
 		CMD_AUTOMATION_END = 0x1C23,
+		// Abmelden der Aufgaben-Liste beim Server (026 AutomationControl beim Schliessen)
+		AUTOMATION_UNREGISTER = CMD_AUTOMATION_END,
 
 		///<summary> Execute automation task</summary>								
 		[TzCommand(TzCommand.CMD_AUTOMATION_TASK_EXECUTE, TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.ALLOWED, false, false, false, false)]
@@ -3300,7 +3302,6 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_BIZBUS_UNREGISTER, TzAccessArea.NONE, TzAccessMethod.NONE)]
 		[TzLocalization("Unregister BizBus integration")]
 		CMD_BIZBUS_UNREGISTER = 0x2711,
-		AUTOMATION_UNREGISTER = CMD_BIZBUS_UNREGISTER,
 		BizBusUnregister = CMD_BIZBUS_UNREGISTER,
 
 		///<summary>Send mediator command</summary>		

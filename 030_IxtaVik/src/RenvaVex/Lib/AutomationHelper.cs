@@ -62,7 +62,9 @@ namespace RenvaVex
 			var fullName = settings.GetType().FullName;
 			var name = new StringBuilder(fullName);
 			name.Replace(replaceFrom, replaceTo, (fullName.Length - replaceFrom.Length), replaceFrom.Length);
-			return Activator.CreateInstance(ReflectionHelper.GetTypeFrom(name.ToString()));
+			// Nicht jede Aktion hat eine Maske (Setup) bzw. eine Ausführung (Action) in diesem Programm: dann null
+			var type = ReflectionHelper.GetTypeFrom(name.ToString());
+			return type == null ? null : Activator.CreateInstance(type);
 		}
 	}
 }

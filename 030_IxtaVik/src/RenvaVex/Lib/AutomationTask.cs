@@ -77,6 +77,14 @@ namespace RenvaVex
 			return Serialize(this);
 		}
 
+		/// <summary>Namen der Mandanten der Aufgabe: die gewählten, sonst der eine (ClientName)</summary>
+		public IEnumerable<string> GetClientNames()
+		{
+			if (this.Clients != null && this.Clients.Count > 0)
+				return this.Clients;
+			return string.IsNullOrEmpty(this.ClientName) ? new string[0] : new[] { this.ClientName };
+		}
+
 		public static new AutomationTask Deserialize(string task)
 		{
 			return Deserialize<AutomationTask>(task);

@@ -24,7 +24,20 @@ namespace RenvaVex
 		SyncCurrency = 2,
 		Reconciliation = 3,
 		// Datensicherung der Datenbanken (DBBackupSettings)
-		DatabaseBackup = 4
+		DatabaseBackup = 4,
+		// Indizes der Datenbanken neu aufbauen (DBRebuildIndexesSettings)
+		DatabaseRebuildIndexes = 5,
+		// Sicherung der Servereinstellungen in eine Datei (BackupDBSettingsSettings)
+		BackupDBSettings = 6,
+		// Suche nach Programm-Updates (CheckForUpdatesSettings)
+		CheckForUpdates = 7,
+		// Abgleich der Buchungen und Rechnungen mit dem DMS (DmsTransactionSynchronizationSettings)
+		DmsTransactionSynchronization = 8,
+		// Kontenabgleich aus Kontoauszügen (AccountSynchronizationSettings)
+		AccountSynchronization = 9,
+
+		// Name der Aufgaben-Liste (026 AutomationControl): Kurse für die Mandanten (SyncCurrencySettings)
+		SyncRatesForCurrentClient = SyncCurrency
 	}
 
 	/// <summary>

@@ -191,6 +191,8 @@ namespace IxtaVik {
         UserName = userName,
         // Name, unter dem der Client (015 TzFormAccountStartBalance) die Leitwährung des Mandanten liest
         PersonalCurrency = defCurrencyFID,
+        // Name, unter dem die Aufgaben-Maske (026 FormTask) die Auswahl eines Mandanten für eine Aufgabe führt
+        Wo_AutomationClientSelected = selected,
     }
         #endregion
 }

@@ -42,4 +42,20 @@ namespace RenvaVex
       return TzLocalization.CreateText(307070, "Backup Databases");
     }
   }
+
+  /// <summary>
+  /// Indizes der gewählten Datenbanken neu aufbauen (Server: DBRebuildIndexesAction)
+  /// </summary>
+  public class DBRebuildIndexesSettings : DatabaseJobSettings
+  {
+    public override ActionType OnGetActionType()
+    {
+      return RenvaVex.ActionType.DatabaseRebuildIndexes;
+    }
+
+    public override string OnGetDetails()
+    {
+      return TzLocalization.CreateText(284336, "Rebuild DB Indexes");
+    }
+  }
 }

@@ -646,5 +646,8 @@ namespace IxtaVik
         Budget = BUDGETING,
         Bank = BANK,
         Automation = AUTOMATION_TASKS,
+        // Namen der Aufgaben-Liste (026 AutomationControl)
+        Tasks = AUTOMATION_TASKS,
+        ReportTasks = REPORT_AUTOMATION_TASKS,
     }
 }

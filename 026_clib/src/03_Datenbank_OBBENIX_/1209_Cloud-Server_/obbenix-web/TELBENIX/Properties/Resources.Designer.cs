@@ -69,5 +69,30 @@ namespace TelbeNix.Properties
 		{
 			get { return ((global::System.Drawing.Icon)(ResourceManager.GetObject("Xls", resourceCulture))); }
 		}
+
+		internal static global::System.Drawing.Bitmap automationRun
+		{
+			get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("automationRun", resourceCulture))); }
+		}
+
+		internal static global::System.Drawing.Bitmap automationStop
+		{
+			get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("automationStop", resourceCulture))); }
+		}
+
+		internal static global::System.Drawing.Bitmap automationExecuting
+		{
+			get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("automationExecuting", resourceCulture))); }
+		}
+
+		internal static global::System.Drawing.Bitmap automationError
+		{
+			get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("automationError", resourceCulture))); }
+		}
+
+		internal static global::System.Drawing.Bitmap automationDone
+		{
+			get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("automationDone", resourceCulture))); }
+		}
 	}
 }

@@ -63,6 +63,14 @@ namespace RenvaVex
             InitializeComponent();
         }
 
+        /// <summary>
+        /// Aufgaben-Liste ohne Daten (Server-Agent 013): die Art und die Daten setzt SetType(type, true)
+        /// </summary>
+        public AutomationControl(TzBaseClientManager manager, string clientName, string userName)
+            : this(manager, clientName, userName, IxtaVik.AutomationTaskType.All)
+        {
+        }
+
         public AutomationControl(TzBaseClientManager manager, string clientName, string userName, IxtaVik.AutomationTaskType taskType, bool getData = false)
             : this()
             

@@ -218,6 +218,9 @@ namespace IxtaVik
 		FiscalYearBegin = dateFrom,
 		FiscalYearEnd = dateUntil,
 		SqlName = name,
+		// Namen, unter denen die Aufgaben-Maske (026 FormTask) Beginn und Namen des Geschäftsjahrs liest
+		Acc_FromDate = dateFrom,
+		Acc_FiscalYear_Name = name,
 	}
 
 	[TzSetupTable(TzTable.FiscalYear, true)]
@@ -252,5 +255,7 @@ namespace IxtaVik
 		// TzFiscalYearManager: die Fremdspalten, mit denen der Cache des Servers die Geschäftsjahre führt
 		WithAccounts = clientGUID,
 		#endregion
+		// Name, unter dem die Aufgaben-Maske (026 FormTask) die Geschäftsjahre eines Mandanten sucht
+		Acc_Client_GUID = clientGUID,
 	}
 }

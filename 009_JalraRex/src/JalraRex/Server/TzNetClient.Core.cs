@@ -185,6 +185,9 @@ namespace JalraRex
             // Client-Vorgaben (issue 17, 015 TzFormJoker): Default-Texte mit Jokern lesen und speichern (JalraRex/Auth/OnDefaultText.cs)
             { TzCommand.CMD_JOKERS_GET, c => OnDefaultText.bllGet(c) },
             { TzCommand.CMD_JOKERS_SAVE, c => OnDefaultText.bllSave(c) },
+            // Automatisierung (issue 19): Protokoll und Daten der Aufgaben-Masken (JalraRex/Server/TzNetClient.Automation.cs)
+            { TzCommand.CMD_AUTOMATION_GET_LOG, c => c.bllAutomationGetLog() },
+            { TzCommand.GET_CLIENTS_AND_OTHER_DATA, c => c.bllGetClientsAndOtherData() },
         };
 
         /// <summary>

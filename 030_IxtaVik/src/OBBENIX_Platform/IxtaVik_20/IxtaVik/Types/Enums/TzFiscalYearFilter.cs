@@ -226,6 +226,9 @@ namespace IxtaVik
 		CreateDateTime = modifyDate,
 		DateOpen = dateFrom,
 		DateClose = dateUntil,
+		// Namen, unter denen die Aufgaben-Maske (026 FormTask) Beginn und Namen des Geschäftsjahrs liest
+		Acc_FromDate = dateFrom,
+		Acc_FiscalYear_Name = name,
 	}
 
 	[TzSetupTable(TzTable.FiscalYear, true)]
@@ -262,5 +265,7 @@ namespace IxtaVik
 		#endregion
 		// Name des Geschäftsjahrfensters (015 TzFormFiscalYearDetail): Benutzer der letzten Änderung
 		CreateUser = userName,
+		// Name, unter dem die Aufgaben-Maske (026 FormTask) die Geschäftsjahre eines Mandanten sucht
+		Acc_Client_GUID = clientGUID,
 	}
 }

@@ -599,7 +599,6 @@ namespace IxtaVik
 		CMD_IMPORT_IMPORTER_PROCESS = 0x192,
 		CMD_AddImportTables_411 = CMD_IMPORT_IMPORTER_PROCESS,
 		IMP_PROCESSING = CMD_IMPORT_IMPORTER_PROCESS,
-		UpdateData = CMD_IMPORT_IMPORTER_PROCESS,
 
 		///<summary>Import down</summary>	
 		[TzCommand(TzCommand.CMD_IMPORT_IMPORTER_STOP, TzAccessArea.NONE, TzAccessMethod.NONE)]
@@ -864,6 +863,8 @@ namespace IxtaVik
 		CMD_CLIENT_IMPORT = 0x327,
 		ImportClientList = CMD_CLIENT_IMPORT,
 		Import_Client = CMD_CLIENT_IMPORT,
+		// 015 TzFormImport schickt die Tabellen des Parsers mit "ImportSettings" (bllImportClient), TzGridClients liest danach die Mandanten neu
+		UpdateData = CMD_CLIENT_IMPORT,
 
 		///<summary>Export client's data</summary>		
 		[TzCommand(TzCommand.CMD_CLIENT_EXPORT, TzAccessArea.EXPORT, TzAccessMethod.ALLOWED)]

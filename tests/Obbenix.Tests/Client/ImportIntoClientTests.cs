@@ -124,7 +124,7 @@ namespace Obbenix.Tests.Client
 			string path = Path.Combine(folder, "mandant.taf");
 			File.WriteAllLines(path, new[]
 			{
-				"{FCur CurId=JPY Rate=0.0061 Unit=100}",
+				"{FCur CurId=SEK Rate=0.0831 Unit=1}",
 				"{Acc AccId=K77 Text=\"Werkstatt\" Type=4}",
 			});
 
@@ -144,7 +144,7 @@ namespace Obbenix.Tests.Client
 
 				using (var db = fixture.OpenDatabase())
 				{
-					Assert.Equal(1, Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT COUNT(*) FROM [Currency] WHERE [clientFID] = {clientID} AND [isoCode] = 'JPY'")));
+					Assert.Equal(1, Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT COUNT(*) FROM [Currency] WHERE [clientFID] = {clientID} AND [isoCode] = 'SEK'")));
 					Assert.Equal("Werkstatt", SqlStandInFixture.Exec(db, $"SELECT [name] FROM [CostCenter] WHERE [clientFID] = {clientID} AND [code] = 'K77'"));
 				}
 			}

@@ -142,7 +142,8 @@ namespace JalraRex
             {
                 invoice[TzInvoiceFilter.invoiceNum].Value = existing.Rows[0][TzInvoiceFilter.invoiceNum].IntValue;
                 dbm.DataRow.Import(invoice);
-                dbm.UpdFlt = dbm.UpdFlt.All;
+                // ohne Schlüssel und Anlage (Datum, Ersteller)
+                dbm.UpdFlt = dbm.UpdFlt.All ^ TzInvoiceFilter.invoiceID ^ TzInvoiceFilter.creationDate ^ TzInvoiceFilter.creatorFID;
                 dbm.Criteria.Add(TzInvoiceFilter.invoiceID, TzSQLOperator.Equal, invoiceID);
                 TzDataTable updated;
                 return dbm.dbUpdate(out updated);

@@ -182,6 +182,14 @@ namespace JalraRex
             { TzCommand.AUTOMATION_DELETE_TASKS, c => c.bllAutomationDeleteTasks() },
             { TzCommand.AUTOMATION_START_TASK, c => c.bllAutomationStartTask() },
             { TzCommand.AUTOMATION_ABORT_TASK, c => c.bllAutomationAbortTask() },
+            // Client-Vorgaben (issue 17, 015 TzFormJoker): Default-Texte mit Jokern lesen und speichern (JalraRex/Auth/OnDefaultText.cs)
+            { TzCommand.CMD_JOKERS_GET, c => OnDefaultText.bllGet(c) },
+            { TzCommand.CMD_JOKERS_SAVE, c => OnDefaultText.bllSave(c) },
+            // Automatisierung (issue 19): Protokoll und Daten der Aufgaben-Masken (JalraRex/Server/TzNetClient.Automation.cs)
+            { TzCommand.CMD_AUTOMATION_GET_LOG, c => c.bllAutomationGetLog() },
+            { TzCommand.GET_CLIENTS_AND_OTHER_DATA, c => c.bllGetClientsAndOtherData() },
+            // Importe (issue 23): Tabellen eines Parsers in den Mandanten (015 TzFormImport, TzCommand.UpdateData) (JalraRex/Server/TzNetClient.ImportClient.cs)
+            { TzCommand.CMD_CLIENT_IMPORT, c => c.bllImportClient() },
         };
 
         /// <summary>

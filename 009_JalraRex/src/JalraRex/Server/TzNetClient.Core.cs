@@ -172,12 +172,24 @@ namespace JalraRex
             { TzCommand.CMD_REMINDER_SET_ISPRINTED, c => OnReminder.SetIsPrinted(c) },
             { TzCommand.CMD_REMINDER_MESSAGE_SAVE, c => OnReminder.SaveMessage(c) },
             { TzCommand.CMD_REMINDER_MESSAGE_COPY, c => OnReminder.CopyMessage(c) },
+            // Rechnungen (issue 16): speichern (024 TzClientManager.SaveInvoice), Kreditorenrechnung aus einem QR-Beleg
+            // (024 SaveQrBillInvoice) (JalraRex/OnInvoice.SaveInvoice.cs, Common/JalraRex/TzOnInvoice.QrBill.cs)
+            { TzCommand.CMD_INVOICE_SAVE, c => OnInvoice.bllSaveInvoice(c) },
+            { TzCommand.CMD_INVOICE_CREATE_FROM_QRBILL, c => OnInvoice.CreateFromQrBill(c) },
             // Automatisierung (issue 21): Aufgaben der Instanz (JalraRex/Server/TzNetClient.Automation.cs, TzServer.Automation)
             { TzCommand.AUTOMATION_GET_TASKS, c => c.bllAutomationGetTasks() },
             { TzCommand.AUTOMATION_SAVE_TASK, c => c.bllAutomationSaveTask() },
             { TzCommand.AUTOMATION_DELETE_TASKS, c => c.bllAutomationDeleteTasks() },
             { TzCommand.AUTOMATION_START_TASK, c => c.bllAutomationStartTask() },
             { TzCommand.AUTOMATION_ABORT_TASK, c => c.bllAutomationAbortTask() },
+            // Client-Vorgaben (issue 17, 015 TzFormJoker): Default-Texte mit Jokern lesen und speichern (JalraRex/Auth/OnDefaultText.cs)
+            { TzCommand.CMD_JOKERS_GET, c => OnDefaultText.bllGet(c) },
+            { TzCommand.CMD_JOKERS_SAVE, c => OnDefaultText.bllSave(c) },
+            // Automatisierung (issue 19): Protokoll und Daten der Aufgaben-Masken (JalraRex/Server/TzNetClient.Automation.cs)
+            { TzCommand.CMD_AUTOMATION_GET_LOG, c => c.bllAutomationGetLog() },
+            { TzCommand.GET_CLIENTS_AND_OTHER_DATA, c => c.bllGetClientsAndOtherData() },
+            // Importe (issue 23): Tabellen eines Parsers in den Mandanten (015 TzFormImport, TzCommand.UpdateData) (JalraRex/Server/TzNetClient.ImportClient.cs)
+            { TzCommand.CMD_CLIENT_IMPORT, c => c.bllImportClient() },
         };
 
         /// <summary>

@@ -599,7 +599,6 @@ namespace IxtaVik
 		CMD_IMPORT_IMPORTER_PROCESS = 0x192,
 		CMD_AddImportTables_411 = CMD_IMPORT_IMPORTER_PROCESS,
 		IMP_PROCESSING = CMD_IMPORT_IMPORTER_PROCESS,
-		UpdateData = CMD_IMPORT_IMPORTER_PROCESS,
 
 		///<summary>Import down</summary>	
 		[TzCommand(TzCommand.CMD_IMPORT_IMPORTER_STOP, TzAccessArea.NONE, TzAccessMethod.NONE)]
@@ -864,6 +863,8 @@ namespace IxtaVik
 		CMD_CLIENT_IMPORT = 0x327,
 		ImportClientList = CMD_CLIENT_IMPORT,
 		Import_Client = CMD_CLIENT_IMPORT,
+		// 015 TzFormImport schickt die Tabellen des Parsers mit "ImportSettings" (bllImportClient), TzGridClients liest danach die Mandanten neu
+		UpdateData = CMD_CLIENT_IMPORT,
 
 		///<summary>Export client's data</summary>		
 		[TzCommand(TzCommand.CMD_CLIENT_EXPORT, TzAccessArea.EXPORT, TzAccessMethod.ALLOWED)]
@@ -3214,6 +3215,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_AUTOMATION_END, TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506491, "Get Tasks")]
 		CMD_AUTOMATION_END = 0x1C23,
+		// Abmelden der Aufgaben-Liste beim Server (026 AutomationControl beim Schliessen)
+		AUTOMATION_UNREGISTER = CMD_AUTOMATION_END,
 
 		///<summary> Execute automation task</summary>								
 		[TzCommand(TzCommand.CMD_AUTOMATION_TASK_EXECUTE, TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.ALLOWED, false, false, false, false)]
@@ -3300,7 +3303,6 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_BIZBUS_UNREGISTER, TzAccessArea.NONE, TzAccessMethod.NONE)]
 		[TzLocalization("Unregister BizBus integration")]
 		CMD_BIZBUS_UNREGISTER = 0x2711,
-		AUTOMATION_UNREGISTER = CMD_BIZBUS_UNREGISTER,
 		BizBusUnregister = CMD_BIZBUS_UNREGISTER,
 
 		///<summary>Send mediator command</summary>		

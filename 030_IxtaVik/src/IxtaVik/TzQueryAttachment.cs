@@ -52,7 +52,17 @@ namespace IxtaVik
                 {
                     long totalLength = fs.Length;
 
-                    fs.Lock(0L, totalLength);
+                    // Mono sperrt eine nur lesend geöffnete Datei nicht (IOException "Lock violation", z.B. das Protokoll des
+                    // Servers): dann wird ohne Sperre bis zur gelesenen Länge kopiert
+                    bool locked = false;
+                    try
+                    {
+                        fs.Lock(0L, totalLength);
+                        locked = true;
+                    }
+                    catch (IOException)
+                    {
+                    }
 
                     try
                     {
@@ -77,7 +87,8 @@ namespace IxtaVik
                     }
                     finally
                     {
-                        fs.Unlock(0L, totalLength);
+                        if (locked)
+                            fs.Unlock(0L, totalLength);
                     }
                 }
             }

@@ -258,6 +258,8 @@ namespace IxtaVik
         #region Pfade
         public static string AppPath => AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);
         public static string AppDataDirectory => GetAppDataDirectory();
+        // Protokoll des Servers (WriteLog), das der Server-Agent ansieht (bllViewServerLog)
+        public static string ServerLogPath => GetLogFileFullPath(LogFileName, null);
         public static string LogDirectory => GetAppDataDirectory("Logs", true); // angelegt: Aufrufer (016 SQLUtility.log) schreiben ohne Prüfung hinein
         public static string LogDirectory2 => Path.Combine(GetCommonAppDirectory(), "Logs");
         public static string TempLogsDirectory => Path.Combine(GetTempDirectory(), "Logs");

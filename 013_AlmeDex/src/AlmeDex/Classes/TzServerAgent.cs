@@ -298,6 +298,16 @@ namespace AlmeDex
             return true;
         }
 
+        /// <summary>
+        /// Nach der Anmeldung: der Agent meldet sich als Systembenutzer an, den der Server ohne Rechteprüfung arbeiten lässt;
+        /// seine Seiten (z.B. RenvaVex.AutomationControl über TzAccessManager) sind darum mit allen Rechten zugänglich.
+        /// </summary>
+        protected override void OnLogined(TzQuery query)
+        {
+            base.OnLogined(query);
+            TzAccessManager.Instance.UpdateAccess(new SaR().SetAdminRights().Items);
+        }
+
         public void LogoutServer(bool withDisconnect)
         {
             if (IsLogined)

@@ -243,7 +243,8 @@ namespace IxvaLia.TelneZa
 
             var result = new UserGroupDetails { name = name };
             var dict = new Dictionary<TzGroupAccessArea, AccessAreaGroup>();
-            foreach (TzGroupAccessArea accessArea in Enum.GetValues(typeof(TzGroupAccessArea)).Cast<TzGroupAccessArea>())
+            // Distinct: die Aliase der Enums (z.B. Budgeting = BUDGETING) liefert GetValues ein zweites Mal
+            foreach (TzGroupAccessArea accessArea in Enum.GetValues(typeof(TzGroupAccessArea)).Cast<TzGroupAccessArea>().Distinct())
             {
                 switch (accessArea)
                 {
@@ -272,7 +273,7 @@ namespace IxvaLia.TelneZa
                 parent.groups.Add(group);
             }
 
-            foreach (TzAccessArea accEnum in Enum.GetValues(typeof(TzAccessArea)).Cast<TzAccessArea>())
+            foreach (TzAccessArea accEnum in Enum.GetValues(typeof(TzAccessArea)).Cast<TzAccessArea>().Distinct())
             {
                 switch (accEnum)
                 {

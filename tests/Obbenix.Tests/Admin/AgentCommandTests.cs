@@ -1,0 +1,111 @@
+using System.Data;
+using System.Linq;
+using IxtaVik;
+using Obbenix.Tests.Server;
+using Xunit;
+
+namespace Obbenix.Tests.Admin
+{
+    /// <summary>
+    /// Die Befehle der Seiten des Server-Agenten (SQL-Konsole, Protokoll, Zustand des Servers) gegen einen im Test gestarteten
+    /// TzServer: sie gehören dem Systembenutzer des Agenten.
+    /// </summary>
+    [Collection(TzServerCollection.Name)]
+    public class AgentCommandTests
+    {
+        readonly TzServerFixture fixture;
+
+        public AgentCommandTests(TzServerFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        static string Message(TzQuery answer)
+        {
+            string caption, message, description;
+            answer.GetErrorMessage(out caption, out message, out description);
+            return message + " " + description;
+        }
+
+        static DataSet SqlQuery(string sql)
+        {
+            var ds = new DataSet("DS");
+            DataTable t = ds.Tables.Add("Settings");
+            t.Columns.Add("sqlQuery", typeof(string));
+            t.Rows.Add(sql);
+            return ds;
+        }
+
+        // Die SQL-Konsole (ExecuteSqlQuery) antwortet dem Systembenutzer mit der Tabelle ResultTable; eine fehlerhafte
+        // Anweisung kommt als Fehler mit der Meldung des SQL Servers zurück.
+        [Fact]
+        public void SqlConsoleAnswersTheSystemUserAndReportsSqlErrors()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery login = c.Login(TzTypesSettings.SysLogin, TzTypesSettings.SysPassword, true))
+                    Assert.Equal(TzCommandError.OK, login.Result);
+
+                using (TzQuery answer = c.Ask(TzCommand.ExecuteSqlQuery, SqlQuery("SELECT [name] FROM [Client]")))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Message(answer));
+                    DataTable result = answer.DS.Tables["ResultTable"];
+                    Assert.Contains(result.Rows.Cast<DataRow>(), r => ((string)r["name"]).Trim() == TzServerFixture.ClientName);
+                }
+
+                using (TzQuery answer = c.Ask(TzCommand.ExecuteSqlQuery, SqlQuery("SELECT * FROM [KeineTabelle]")))
+                {
+                    Assert.NotEqual(TzCommandError.OK, answer.Result);
+                    Assert.Contains("KeineTabelle", Message(answer));
+                }
+            }
+        }
+
+        // Ein gewöhnlicher Benutzer darf weder SQL ausführen noch den Server anhalten noch sein Protokoll lesen.
+        [Fact]
+        public void AgentCommandsAreRefusedToOrdinaryUsers()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery login = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, login.Result);
+
+                using (TzQuery answer = c.Ask(TzCommand.ExecuteSqlQuery, SqlQuery("SELECT 1")))
+                    Assert.Equal(TzCommandError.SECURITY_OPERATION_NOT_ALLOWED, answer.Result);
+                var state = new DataSet("DS");
+                DataTable t = state.Tables.Add("ServerState");
+                t.Columns.Add("state", typeof(bool));
+                t.Rows.Add(false);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_SYSTEM_SERVER_STATE_SET, state))
+                    Assert.Equal(TzCommandError.SECURITY_OPERATION_NOT_ALLOWED, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.GetCommandLog))
+                    Assert.Equal(TzCommandError.SECURITY_OPERATION_NOT_ALLOWED, answer.Result);
+                c.Ask(TzCommand.CMD_GLOBAL_LOGOUT).Dispose();
+            }
+            Assert.True(fixture.Server.IsRunning);
+        }
+
+        // Start/Stopp ohne Tabelle ServerState wird als ungültige Eingabe abgewiesen, der Server läuft weiter; das Protokoll
+        // des Servers kommt als Anhang "log".
+        [Fact]
+        public void ServerStateNeedsItsTableAndTheLogComesAsAttachment()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery login = c.Login(TzTypesSettings.SysLogin, TzTypesSettings.SysPassword, true))
+                    Assert.Equal(TzCommandError.OK, login.Result);
+
+                using (TzQuery answer = c.Ask(TzCommand.CMD_SYSTEM_SERVER_STATE_SET))
+                    Assert.Equal(TzCommandError.INVALID_INPUT_TABLENAME, answer.Result);
+                Assert.True(fixture.Server.IsRunning);
+
+                using (TzQuery answer = c.Ask(TzCommand.GetCommandLog))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Message(answer));
+                    Assert.True(answer.Attachments.Count > 0);
+                    Assert.NotNull(answer.Attachments["log"]);
+                }
+            }
+        }
+    }
+}

@@ -61,6 +61,46 @@ namespace Obbenix.Tests.Admin
             }
         }
 
+        static DataSet SqlServer(string instance, ObbenixSQLServer server)
+        {
+            var ds = new DataSet("DS");
+            DataTable t = ds.Tables.Add("Settings");
+            t.Columns.Add("instance", typeof(string));
+            t.Columns.Add("login", typeof(string));
+            t.Columns.Add("password", typeof(string));
+            t.Columns.Add("sspi", typeof(bool));
+            t.Columns.Add("database", typeof(string));
+            t.Rows.Add(instance, server.Login, server.Password, false, string.Empty);
+            return ds;
+        }
+
+        // Die Datenbanken der SQL-Instanz (CMD_SYSTEM_GET_SQL_DATABASES) nennen die Firmendatenbank; eine Instanz, die nicht
+        // antwortet, kommt als Fehler mit Meldung zurück.
+        [Fact]
+        public void SqlDatabasesListTheCompanyDatabaseAndReportAnUnreachableInstance()
+        {
+            ObbenixSQLServer server = JalraRex.TzServer.Settings.Current.DBSettings.Servers[0];
+            DradeRen db = JalraRex.TzServer.Settings.Current.GetDatabases(true).Single();
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery login = c.Login(TzTypesSettings.SysLogin, TzTypesSettings.SysPassword, true))
+                    Assert.Equal(TzCommandError.OK, login.Result);
+
+                using (TzQuery answer = c.Ask(TzCommand.CMD_SYSTEM_GET_SQL_DATABASES, SqlServer(server.Name, server)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Message(answer));
+                    Assert.Contains(answer.DS.Tables["Database"].Rows.Cast<DataRow>(), r => (string)r["name"] == db.Database);
+                    Assert.Equal(server.Name, answer.DS.Tables["Instance"].Rows[0]["name"]);
+                }
+
+                using (TzQuery answer = c.Ask(TzCommand.CMD_SYSTEM_GET_SQL_DATABASES, SqlServer("127.0.0.1,1", server)))
+                {
+                    Assert.NotEqual(TzCommandError.OK, answer.Result);
+                    Assert.False(string.IsNullOrWhiteSpace(Message(answer)));
+                }
+            }
+        }
+
         // Ein gewöhnlicher Benutzer darf weder SQL ausführen noch den Server anhalten noch sein Protokoll lesen.
         [Fact]
         public void AgentCommandsAreRefusedToOrdinaryUsers()

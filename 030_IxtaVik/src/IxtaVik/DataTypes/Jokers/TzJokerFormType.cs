@@ -16,5 +16,15 @@ namespace IxtaVik
  MPP_MessagLines_CH02 = Pain001,
  MPP_MessagLines_CH03 = Pain008,
  RecurrentPosting = Recurrent,
+ // Namen der Default-Texte im Client (015 TzFormDefaults, TzFormJoker)
+ invoice = Invoice,
+ prepayment = PrePayment,
+ manual = Payment,
+ paymentrun = PaymentRun,
+ esr = ESR,
+ lSV = LSV,
+ pain001 = Pain001,
+ recurrentTransaction = Recurrent,
+ valuation = Valuation,
 };
 }

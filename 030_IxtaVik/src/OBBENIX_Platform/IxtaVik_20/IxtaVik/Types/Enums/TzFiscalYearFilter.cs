@@ -218,6 +218,14 @@ namespace IxtaVik
 		FiscalYearBegin = dateFrom,
 		FiscalYearEnd = dateUntil,
 		SqlName = name,
+		// Namen des Geschäftsjahrfensters (015 TzFormFiscalYearDetail) und der Berichtseigenschaften (TzReportCOAPeriodsPropertiesControl)
+		PostFrom = docdateFrom,
+		PostUntil = docdateUntil,
+		Closed = closedFlag,
+		AccountID = resultAccountFID,
+		CreateDateTime = modifyDate,
+		DateOpen = dateFrom,
+		DateClose = dateUntil,
 		// Namen, unter denen die Aufgaben-Maske (026 FormTask) Beginn und Namen des Geschäftsjahrs liest
 		Acc_FromDate = dateFrom,
 		Acc_FiscalYear_Name = name,
@@ -255,6 +263,8 @@ namespace IxtaVik
 		// TzFiscalYearManager: die Fremdspalten, mit denen der Cache des Servers die Geschäftsjahre führt
 		WithAccounts = clientGUID,
 		#endregion
+		// Name des Geschäftsjahrfensters (015 TzFormFiscalYearDetail): Benutzer der letzten Änderung
+		CreateUser = userName,
 		// Name, unter dem die Aufgaben-Maske (026 FormTask) die Geschäftsjahre eines Mandanten sucht
 		Acc_Client_GUID = clientGUID,
 	}

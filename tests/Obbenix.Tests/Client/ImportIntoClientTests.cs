@@ -49,7 +49,17 @@ namespace Obbenix.Tests.Client
 				Assert.True(client.CmdError == TzCommandError.NotCompatibleLogin && i < 20, message);
 				Thread.Sleep(1000);
 			}
+			// andere Tests wechseln den Mandanten des TopUser
+			Assert.Equal(TzCommandError.OK, client.SetGlobalClientByName(TzServerFixture.ClientName));
 			return client;
+		}
+
+		/// <summary>ID des Mandanten in der Firmendatenbank (der Client nummeriert seine Mandanten selbst)</summary>
+		int ClientID()
+		{
+			using (var db = fixture.OpenDatabase())
+				return Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [clientID] FROM [Client] WHERE [name] = @n", null,
+					new System.Data.SqlClient.SqlParameter("@n", TzServerFixture.ClientName)));
 		}
 
 		/// <summary>Einstellungen wie TzFormImport für den Import von Bestandteilen in den offenen Mandanten</summary>
@@ -124,7 +134,7 @@ namespace Obbenix.Tests.Client
 			string path = Path.Combine(folder, "mandant.taf");
 			File.WriteAllLines(path, new[]
 			{
-				"{FCur CurId=JPY Rate=0.0061 Unit=100}",
+				"{FCur CurId=SEK Rate=0.082 Unit=1}",
 				"{Acc AccId=K77 Text=\"Werkstatt\" Type=4}",
 			});
 
@@ -139,13 +149,55 @@ namespace Obbenix.Tests.Client
 					using (TzQuery answer = Import(client, parser, settings))
 						Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
 				}
-				int clientID = client.Client.ID;
+				int clientID = ClientID();
 				client.Disconnect();
 
 				using (var db = fixture.OpenDatabase())
 				{
-					Assert.Equal(1, Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT COUNT(*) FROM [Currency] WHERE [clientFID] = {clientID} AND [isoCode] = 'JPY'")));
+					Assert.Equal(1, Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT COUNT(*) FROM [Currency] WHERE [clientFID] = {clientID} AND [isoCode] = 'SEK'")));
 					Assert.Equal("Werkstatt", SqlStandInFixture.Exec(db, $"SELECT [name] FROM [CostCenter] WHERE [clientFID] = {clientID} AND [code] = 'K77'"));
+				}
+			}
+		}
+		/// <summary>Ein Abacus-Satz (56 Felder), belegt sind die, die der Parser liest</summary>
+		static string AbacusRecord(string nr, string date, string account, string contraAccount, string text, string amount)
+		{
+			string[] f = new string[56];
+			for (int i = 0; i < f.Length; i++) f[i] = string.Empty;
+			f[0] = nr; f[2] = date; f[3] = account; f[4] = contraAccount; f[5] = "\"" + text + "\"";
+			f[6] = amount; f[8] = "S"; f[15] = "B"; f[20] = "0"; f[23] = "CHF"; f[24] = "CHF";
+			f[36] = "0"; f[43] = "0"; f[55] = "0";
+			return string.Join(",", f);
+		}
+
+		[Fact]
+		public void AbacusBookingLandsAsTransactionWithItsPostings()
+		{
+			using (TzClient client = Login())
+			{
+				int clientID = ClientID();
+				string path = Path.Combine(folder, "journal.csv");
+				File.WriteAllLines(path, new[] { AbacusRecord("1", "15.03.2026", "1091", "3291", "Abacus Barverkauf", "250.00") });
+				TzImportSettings settings = Settings();
+				using (TzAbacusCSVParser parser = new TzAbacusCSVParser(settings, path))
+				{
+					parser.ClientFID = client.Client.ID;
+					parser.ClientGuid = client.Client.GUID;
+					Assert.Null(Parse(parser));
+					using (TzQuery answer = Import(client, parser, settings))
+						Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+				}
+				client.Disconnect();
+
+				using (var db = fixture.OpenDatabase())
+				{
+					// ein Beleg im Geschäftsjahr 2026 des Mandanten mit der Soll- und der Habenbuchung über 250
+					string postings = "FROM [Posting] p JOIN [Transaction] t ON t.[transactionID] = p.[transactionFID] " +
+						$"JOIN [FiscalYear] f ON f.[fiscalYearID] = t.[fiscalYearFID] WHERE f.[clientFID] = {clientID} AND p.[text] = 'Abacus Barverkauf'";
+					Assert.Equal(1, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT COUNT(DISTINCT p.[transactionFID]) " + postings)));
+					Assert.Equal(250m, Convert.ToDecimal(SqlStandInFixture.Exec(db, "SELECT SUM(p.[amount]) " + postings + " AND p.[isDebit] = 1")));
+					Assert.Equal(250m, Convert.ToDecimal(SqlStandInFixture.Exec(db, "SELECT SUM(p.[amount]) " + postings + " AND p.[isDebit] = 0")));
+					Assert.Equal(new DateTime(2026, 3, 15), Convert.ToDateTime(SqlStandInFixture.Exec(db, "SELECT MAX(t.[docDate]) " + postings)));
 				}
 			}
 		}

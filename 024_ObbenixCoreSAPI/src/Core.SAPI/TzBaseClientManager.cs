@@ -3471,6 +3471,28 @@ namespace PelvaTor
 		}
 
 		/// <summary>
+		///   Verbindet und meldet an (026 TzXMLWizard.SilentConnect); leitet der Server die Anmeldung an eine andere
+		///   Instanz weiter (Redirect), wird neu verbunden.
+		/// </summary>
+		/// <param name="msg">Meldung, wenn Verbindung oder Anmeldung misslingen</param>
+		/// <returns>True, wenn angemeldet</returns>
+		public bool ConnectAndLogin(out string msg)
+		{
+			bool redirect;
+			do
+			{
+				redirect = false;
+				if (this.Connect(out msg) && !this.Login(out msg))
+				{
+					this.Disconnect(false);
+					if (this.cmdError == TzCommandError.Redirect)
+						redirect = true;
+				}
+			} while (redirect);
+			return IsLogined;
+		}
+
+		/// <summary>
 		///   Logs in under the logged user.
 		///   You must be connected. If logged in method returns true.
 		/// </summary>

@@ -180,6 +180,10 @@ namespace JalraRex
             { TzCommand.AUTOMATION_ABORT_TASK, c => c.bllAutomationAbortTask() },
             // Importe (issue 23): Tabellen eines Parsers in den Mandanten (015 TzFormImport, TzCommand.UpdateData) (JalraRex/Server/TzNetClient.ImportClient.cs)
             { TzCommand.CMD_CLIENT_IMPORT, c => c.bllImportClient() },
+            // Importe (issue 23): XML-Sicherung eines Mandanten, Mandantenlisten der Assistenten (026 TzXMLBackupWizard, TzXMLRestoreWizard) (JalraRex/Server/TzNetClient.XmlBackup.cs)
+            { TzCommand.CMD_XML_BACKUP_WIZARD, c => c.bllXMLBackupWizard() },
+            { TzCommand.CMD_XML_BACKUP, c => c.bllXMLBackup() },
+            { TzCommand.CMD_XML_RESTORE_WIZARD, c => c.bllXMLRestoreWizard() },
         };
 
         /// <summary>

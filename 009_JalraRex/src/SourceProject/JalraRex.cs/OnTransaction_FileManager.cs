@@ -19,7 +19,7 @@ using Obbenix.Core.Common.DTO.Documents;
 
 namespace JalraRex
 {
-	internal static class OnTransactionFileManager
+	internal static partial class OnTransactionFileManager
 	{
         private const string archiveFileName = "Archive.zip";
 
@@ -2522,22 +2522,6 @@ namespace JalraRex
             return !Directory.Exists(path) || Directory.GetFiles(path, "*.zip", System.IO.SearchOption.AllDirectories).Length == 0;
         }
 
-        internal static string ArchiveClientFolder(IxtaVik.INetClient TZ_CI, string clientName)
-        {
-            FileManager _fileMgr = GetFileManager(TZ_CI.Server.Settings.Current.ArchivePath);
-            var clientPath = _fileMgr.RemoveIllegalCharacters(clientName);
-
-            var realClientPath = _fileMgr.GenerateFullPath(clientPath);
-
-            if (!Directory.Exists(realClientPath))
-                return null;
-
-            string archivePath = TzTypesSettings.GetTempFileFullPath(clientPath + ".zip");
-            TzUtils.ZipAll(TzZipCompression.Default, Directory.GetDirectories(realClientPath), archivePath);
-
-            return archivePath;
-        }
-
         internal static string ArchiveRootFolder(string path)
         {
             if (!Directory.Exists(path) ||
@@ -2607,11 +2591,6 @@ namespace JalraRex
         internal static void DeleteFiles(List<string> allPaths)
         {
             TzUtils.DeleteFiles(allPaths.ToArray());
-        }
-
-        private static FileManager GetFileManager(string path)
-        {
-            return new FileManager(path);
         }
 
         private static TzCommandError GetTransactionDocumentManager(TzNetClient TZ_CI, int clientID, out DocumentManager docManager)

@@ -1,4 +1,3 @@
-using DevExpress.Utils.Drawing.Helpers;
 using System;
 using System.Collections.Generic;
 using System.Data;

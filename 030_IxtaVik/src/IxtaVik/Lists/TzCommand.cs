@@ -621,6 +621,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_XML_BACKUP_WIZARD, TzAccessArea.XML_BACKUP, TzAccessMethod.ALLOWED, false, false, false, false)]
 		[TzLocalization(506270, "XML Backup Wizard")]
 		CMD_XML_BACKUP_WIZARD = 0x196,
+		// 026 TzXMLBackupWizard: Mandanten und Vorlagen für die Sicherung (Tabellen Client und TemplateSettings)
+		ExportClientList = CMD_XML_BACKUP_WIZARD,
 
 		///<summary>backp Obbenix DB to XML file</summary>
 		[TzModifyCommand(TzCommand.CMD_XML_BACKUP, TzAccessArea.XML_BACKUP, TzAccessMethod.ALLOWED, false, true)]
@@ -632,6 +634,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_XML_RESTORE_WIZARD, TzAccessArea.XML_RESTORE, TzAccessMethod.ALLOWED, false, false, false, false)]
 		[TzLocalization(506272, "XML Restore Wizard")]
 		CMD_XML_RESTORE_WIZARD = 0x198,
+		// 026 TzXMLRestoreWizard: Mandanten und Vorlagen für die Wiederherstellung (Tabellen Client und TemplateSettings)
+		ImportClientList = CMD_XML_RESTORE_WIZARD,
 
 		///<summary>Restore Obbenix DB from XML file</summary>
 		[TzModifyCommand(TzCommand.CMD_XML_RESTORE, TzAccessArea.XML_RESTORE, TzAccessMethod.ALLOWED, false, false)]
@@ -861,7 +865,6 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_CLIENT_IMPORT, TzAccessArea.IMPORT, TzAccessMethod.SELECT, false, false)]
 		[TzLocalization(506048, "Import client")]
 		CMD_CLIENT_IMPORT = 0x327,
-		ImportClientList = CMD_CLIENT_IMPORT,
 		Import_Client = CMD_CLIENT_IMPORT,
 		// 015 TzFormImport schickt die Tabellen des Parsers mit "ImportSettings" (bllImportClient), TzGridClients liest danach die Mandanten neu
 		UpdateData = CMD_CLIENT_IMPORT,
@@ -870,7 +873,6 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_CLIENT_EXPORT, TzAccessArea.EXPORT, TzAccessMethod.ALLOWED)]
 		[TzLocalization(506049, "Export client")]
 		CMD_CLIENT_EXPORT = 0x328,
-		ExportClientList = CMD_CLIENT_EXPORT,
 
 		///<summary>Prepare export client's data</summary>		
 		[TzCommand(TzCommand.CMD_CLIENT_EXPORT_PREPARE, TzAccessArea.EXPORT, TzAccessMethod.ALLOWED)]

@@ -206,6 +206,10 @@ namespace IxtaVik {
         ObbenixSourceVersion = version,
         ObbenixSourceDate = creationDate,
         ObbenixFileVersion = verificationVersion,
+        // XML-Sicherung (bllXMLBackup): Zeitpunkt der letzten Sicherung; XML-Assistent (026 TzXMLWizard): Dateiname aus Kürzel und Name
+        LastExportDateAndTime = backupTS,
+        Abbreviation = code,
+        FriendlyName = name,
         #endregion
 
         #region Aliasnamen (015_PELVATOR ATM-Import)

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
-using Obbenix.Utilities;
-using PelvaTor.ExtensionMethods;
 using PelriDor;
 using DradaVel;
 using IxtaVik;
@@ -328,7 +326,7 @@ namespace PelvaTor
                 TzPayTypeDataRow payTypeDr = new TzPayTypeDataRow();
                 payTypeDr.Import(dr, false);
 
-                if (payTypeDr[TzPayTypeFilter.PayMode].IntValue != (int)TzPayMode.Credit)
+                if (payTypeDr[TzPayTypeFilter.PayMode].IntValue != (int)TzPersonRole.CreditorPerson)
                 {
                     if (payTypeDr.ID == debPayType)
                     {
@@ -341,7 +339,7 @@ namespace PelvaTor
                 payTypeDr = new TzPayTypeDataRow();
                 payTypeDr.Import(dr, false);
 
-                if (payTypeDr[TzPayTypeFilter.PayMode].IntValue != (int)TzPayMode.Debit)
+                if (payTypeDr[TzPayTypeFilter.PayMode].IntValue != (int)TzPersonRole.DebtorPerson)
                 {
                     if (payTypeDr.ID == credPayType)
                     {

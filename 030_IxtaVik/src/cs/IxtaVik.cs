@@ -439,6 +439,8 @@ namespace IxtaVik
 		Name = name,
 		PayType = payTypeID,
 		PersonRoleFID = personRoleFID,
+		// Name der Vorgaben (015 TzFormDefaults): Zahlungsart für Debitoren oder Kreditoren
+		PayMode = personRoleFID,
 		#endregion
 	}
 	/* PayTypeFrnFilter */

@@ -18,7 +18,7 @@ namespace PelvaTor
 
         private TzClient _client;
 
-        private TzJokerFormType _jokerType;
+        // _jokerType steht im Teil OBBENIX/PelvaTor/Forms/TzFormDefaults.cs (mit dem Anfangswert Undefined)
         /// <summary>
         /// Das zuletzt angeklickte Textfeld
         /// </summary>

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
 using PelriDor;
-using ObbenixCSharpClientLibrary;
 using IxtaVik;
 
 namespace PelvaTor

@@ -720,6 +720,10 @@ namespace IxtaVik
         // Namen, unter denen 009_JalraRex die Spalten anspricht
         ClientID = clientFID,
         #endregion
+        // Namen des Clients (015 TzFormDefaults, TzFormAutomaticTexts)
+        AutoTextID = autoTextID,
+        Name = name,
+        Text = text,
     }
     #endregion
 

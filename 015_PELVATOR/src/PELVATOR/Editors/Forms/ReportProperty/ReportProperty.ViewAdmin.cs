@@ -14,7 +14,9 @@ namespace PelvaTor
     NONE = 0,
     JOKER,
     AUTOTEXT,
-    RECONCILIATION_SETTINGS
+    RECONCILIATION_SETTINGS,
+    // Name der Vorgaben (TzFormDefaults): alle Seiten, keine bestimmte
+    CLIENT = NONE
   }
 
 }

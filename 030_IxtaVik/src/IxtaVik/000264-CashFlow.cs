@@ -72,6 +72,15 @@ namespace IxtaVik
         [TzSelectField(true, false)]
         [TzCriteriaField()]
         isUsedInAccount,
+        // Namen der Währungsansicht im Client (015 TzCurrencyDVManager)
+        d_ISOCode = isoCode,
+        d_Symbol = symbol,
+        d_Name = name,
+        d_Rate = rate,
+        d_Unit = unit,
+        d_ProfitAccount = profitAccountCode,
+        d_LossAccount = lossAccountCode,
+        d_Default = isDefault,
     }
 
     // **************************************************
@@ -185,7 +194,15 @@ namespace IxtaVik
         EinheitLabel = symbol,
         KontoID = profitAccountFID,
         ResultAcc = lossAccountFID,
-        #endregion
+        #endregion,
+        // Namen der Währungsansicht im Client (015 TzCurrencyDVManager)
+        d_ISOCode = isoCode,
+        d_SYMBOL = symbol,
+        d_NAME = name,
+        d_RATE = rate,
+        d_UNIT = unit,
+        d_ProfitAccountFID = profitAccountFID,
+        d_LossAccountFID = lossAccountFID,
     }
 
     // **************************************************
@@ -235,7 +252,9 @@ namespace IxtaVik
         TzIsDefaultFrnProfit = accountFID,
         // der Code vor der Umwandlung in den ISO-Code (Warnung ecCurrencyIsoCodeConversionSucceeded)
         TzCurr_Abbrev = convertedCode,
-        #endregion
+        #endregion,
+        // Name der Währungsansicht im Client (015 TzCurrencyDVManager): Leitwährung des Mandanten
+        d_Default = isDefault,
     }
 
     // **************************************************
@@ -597,6 +616,8 @@ namespace IxtaVik
         CountriesSmallCard = Country,
         reportCountryView = Country,
         dvCurrency = Currency,
+        // Name der Währungsansicht im Client (015 TzCurrencyDVManager)
+        DV_CURRENCY = Currency,
         reportCurrencyView = Currency,
         dvDeprecInitValue = Depreciation,
         DepreciationMachinesSmallCard = Depreciation,

@@ -193,6 +193,8 @@ namespace IxtaVik {
         PersonalCurrency = defCurrencyFID,
         // Name, unter dem die Aufgaben-Maske (026 FormTask) die Auswahl eines Mandanten für eine Aufgabe führt
         Wo_AutomationClientSelected = selected,
+        // Name der Währungsansicht im Client (015 TzCurrencyDVManager): ISO-Codes der Stammdaten prüfen
+        d_automaticPMFInterface = controlMDISO,
     }
         #endregion
 }

@@ -6,7 +6,6 @@ namespace PelvaTor
 	using System.Drawing;
 	using System.Collections;
 	using System.Windows.Forms;
-	using ObbenixForm;
 	using PelriDor;
 	using IxtaVik;
 

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Windows.Forms;
 using PelriDor;
 using IxtaVik;
-using ObbenixAppCommon;
 
 namespace PelvaTor
 {

@@ -14,6 +14,8 @@ namespace PelriDor
 			InitializeComponent();
 			edit.CopyTo(be_From);
 			edit.CopyTo(be_To);
+			// neue Zeilen des Auswahlfelds übernehmen auch "von" und "bis"
+			edit.filterControl = this;
 			be_From.SelectedItemChanged += control_From_ValueChanged;
 			be_To.SelectedItemChanged += control_To_ValueChanged;
 		}

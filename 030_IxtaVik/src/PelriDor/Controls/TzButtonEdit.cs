@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -70,6 +71,7 @@ namespace PelriDor
 			edit.KeyDown += delegate (object sender, KeyEventArgs e)
 			{
 				if (e.KeyCode == Keys.Down && e.Alt) ShowList();
+				else if ((e.KeyCode == Keys.Down || e.KeyCode == Keys.Up) && !e.Alt && !m_Locked && SelectItem(e.KeyCode == Keys.Down)) e.Handled = true;
 				if (EditKeyDown != null) EditKeyDown(this, e);
 			};
 			grid.ReadOnly = true;
@@ -251,6 +253,74 @@ namespace PelriDor
 		{
 			return grid.NewRow();
 		}
+
+		#region Zeilen aus Tabellen (Nachfahren: TzAccountButtonEdit, TzCostCenterButtonEdit)
+
+		/// <summary>
+		/// Filter der Datenansicht, der dieses Auswahlfeld für "von" und "bis" kopiert (TzButtonEditFilter);
+		/// die Nachfahren übertragen neue Zeilen auch dorthin.
+		/// </summary>
+		protected internal TzButtonEditFilter filterControl;
+
+		/// <summary>Leert die Auswahl: keine Zeilen, keine gewählte Zeile.</summary>
+		public void Clear()
+		{
+			SelectedItem = null;
+			grid.Rows.Clear();
+		}
+
+		/// <summary>Eine Zeile der Auswahl zu einer Datenzeile: gleichnamige Spalten, die Datenzeile als Tag.</summary>
+		public virtual TzRow NewItem(TzDataRow dataRow)
+		{
+			TzRow row = grid.NewRow();
+			foreach (TzColumn column in grid.Columns)
+			{
+				TzDataCell cell = dataRow[column.Name];
+				if (cell != null)
+					row[column.Name].Value = cell.Value;
+			}
+			row.Tag = dataRow;
+			return row;
+		}
+
+		/// <summary>Ersetzt die Zeilen durch die Zeilen der Tabelle.</summary>
+		public virtual void ImportFromTable(DataTable dt)
+		{
+			BeginUpdate();
+			Clear();
+			List<TzRow> rows = new List<TzRow>();
+			foreach (DataRow dr in dt.Rows)
+				rows.Add(NewItem(new TzDataRow(dr)));
+			grid.Rows.AddRange(rows);
+			EndUpdate();
+		}
+
+		/// <summary>Ersetzt die Zeilen durch die Zeilen der Tabelle.</summary>
+		public virtual void ImportFromTable(TzDataTable dt)
+		{
+			BeginUpdate();
+			Clear();
+			List<TzRow> rows = new List<TzRow>();
+			foreach (TzDataRow dr in dt.Rows)
+				rows.Add(NewItem(dr));
+			grid.Rows.AddRange(rows);
+			EndUpdate();
+		}
+
+		/// <summary>Wählt die nächste (forward) oder vorherige Zeile; false, wenn es keine gibt.</summary>
+		protected virtual bool SelectItem(bool forward)
+		{
+			if (!Selectable || grid.Rows.Count == 0)
+				return false;
+			int index = m_SelectedItem == null ? -1 : grid.Rows.IndexOf(m_SelectedItem);
+			int next = index < 0 ? (forward ? 0 : grid.Rows.Count - 1) : index + (forward ? 1 : -1);
+			if (next < 0 || next >= grid.Rows.Count)
+				return false;
+			SelectedItem = grid.Rows[next];
+			return true;
+		}
+
+		#endregion
 		/// <summary>Spalte, in der Tippen und SetValue suchen.</summary>
 		public void AddSearchColumn(TzColumn column)
 		{

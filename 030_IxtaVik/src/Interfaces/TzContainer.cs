@@ -129,6 +129,12 @@ namespace IxtaVik
         nextValue = currNum,
         valueFrom = startNum,
         #endregion
+
+        #region Aliasnamen (015 TzNumRangeButtonEdit)
+        CURRENTNUMBER = currNum,
+        CODE = code,
+        NAME = name,
+        #endregion
     }
     #endregion
 

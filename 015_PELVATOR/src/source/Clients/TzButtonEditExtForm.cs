@@ -2,9 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-using Obbenix.LocalCache;
 using ObbenixEnums;
-using ObbenixTranslations;
 using IxtaVik;
 using PelriDor;
 

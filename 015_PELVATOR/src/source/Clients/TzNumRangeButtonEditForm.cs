@@ -1,9 +1,7 @@
 using System.Windows.Forms;
 
-using Obbenix.LocalCache;
 using ObbenixEnums;
 using IxtaVik;
-using ObbenixTranslations;
 using PelriDor;
 
 namespace PelvaTor

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using IxtaVik;
@@ -51,6 +52,8 @@ namespace PelriDor
 		private int m_ButtonWidthPercent = 20;
 		private bool m_FixedButton = true;
 		private bool m_Locked;
+		/// <summary>True: die Schaltfläche klappt die Liste auf; false: sie öffnet das Auswahlfenster (CreateForm).</summary>
+		protected bool isUsualForm = true;
 
 		#endregion
 		#region Events
@@ -229,6 +232,13 @@ namespace PelriDor
 			get { return m_FixedButton; }
 			set { m_FixedButton = value; LayoutParts(); }
 		}
+		/// <summary>True: die Schaltfläche klappt die Liste auf; false: sie öffnet das Auswahlfenster.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public bool IsUsualForm
+		{
+			get { return isUsualForm; }
+			set { isUsualForm = value; }
+		}
 
 		#endregion
 		#region Methods
@@ -250,6 +260,49 @@ namespace PelriDor
 		public TzRow NewItem()
 		{
 			return grid.NewRow();
+		}
+		/// <summary>Neue Zeile für einen Datensatz: Tag ist der Datensatz, die Spalten füllt FillRow.</summary>
+		public virtual TzRow NewItem(TzDataRow dataRow)
+		{
+			TzRow row = grid.NewRow();
+			FillRow(row, dataRow);
+			return row;
+		}
+		/// <summary>Füllt die Zeile aus dem Datensatz; Nachfahren setzen ihre Spalten.</summary>
+		protected virtual void FillRow(TzRow row, TzDataRow dataRow)
+		{
+			row.Tag = dataRow;
+		}
+		/// <summary>Ersetzt die Zeilen durch die der Tabelle.</summary>
+		public virtual void ImportFromTable(DataTable dt)
+		{
+			BeginUpdate();
+			Items.Clear();
+			if (dt != null)
+				foreach (DataRow dr in dt.Rows)
+					Items.Add(NewItem(new TzDataRow(dr)));
+			EndUpdate();
+		}
+		/// <summary>Ersetzt die Zeilen durch die der Tabelle.</summary>
+		public virtual void ImportFromTable(TzDataTable dt)
+		{
+			BeginUpdate();
+			Items.Clear();
+			if (dt != null)
+				foreach (TzDataRow dataRow in dt.Rows)
+					Items.Add(NewItem(dataRow));
+			EndUpdate();
+		}
+		/// <summary>Leert die Liste und die Auswahl.</summary>
+		public void Clear()
+		{
+			Items.Clear();
+			SelectedItem = null;
+		}
+		/// <summary>Auswahlfenster der Schaltfläche, wenn nicht IsUsualForm (null: die Liste).</summary>
+		protected virtual TzButtonEditForm CreateForm()
+		{
+			return null;
 		}
 		/// <summary>Spalte, in der Tippen und SetValue suchen.</summary>
 		public void AddSearchColumn(TzColumn column)
@@ -320,6 +373,8 @@ namespace PelriDor
 		}
 		private void ShowList()
 		{
+			if (!isUsualForm && ShowForm())
+				return;
 			if (UpdateDataHandler != null)
 				UpdateDataHandler(this, EventArgs.Empty);
 			grid.SelectedRow = m_SelectedItem;
@@ -336,6 +391,32 @@ namespace PelriDor
 			dropDown.Close();
 			edit.Focus();
 		}
+		/// <summary>Öffnet das Auswahlfenster; mit OK wird die Zeile seines Datensatzes gewählt.</summary>
+		private bool ShowForm()
+		{
+			TzButtonEditForm form = CreateForm();
+			if (form == null)
+				return false;
+			using (form)
+			{
+				if (form.ShowDialog(this.FindForm()) == DialogResult.OK && Selectable)
+				{
+					TzDataRow selected = form.SelectedRow;
+					if (selected != null)
+						foreach (TzRow row in grid.Rows)
+						{
+							TzDataRow dataRow = row.Tag as TzDataRow;
+							if (dataRow != null && dataRow.ID == selected.ID)
+							{
+								SelectedItem = row;
+								break;
+							}
+						}
+				}
+			}
+			edit.Focus();
+			return true;
+		}
 		void Edit_TextChanged(object sender, EventArgs e)
 		{
 			if (m_Locked || !AutoComplete)
@@ -349,8 +430,13 @@ namespace PelriDor
 		}
 		protected virtual void OnSelectedItemChanged(EventArgs e)
 		{
+			OnSelectedItemChanged();
+		}
+		/// <summary>Die Auswahl hat gewechselt: meldet SelectedItemChanged.</summary>
+		protected virtual void OnSelectedItemChanged()
+		{
 			if (SelectedItemChanged != null)
-				SelectedItemChanged(this, e);
+				SelectedItemChanged(this, EventArgs.Empty);
 		}
 		private void LayoutParts()
 		{

@@ -193,6 +193,8 @@ namespace IxtaVik {
         VatSimplified = vatSimplefied,
         // Buchungsmasken (015): MWST-Betrag auf 5 Rappen runden
         RoundSwiss = isVATSwissRounded,
+        // einfache Buchungsmaske (015): Rundung der Schlüsselwährung für den Währungsrechner (dessen Parameter isKCSwissRounded)
+        AllowInclusive = isKCSwissRounded,
         Zip = zip,
         ZipCode = zip,
         cliCode = code,

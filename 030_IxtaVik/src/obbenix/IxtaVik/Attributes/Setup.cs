@@ -210,6 +210,8 @@ namespace IxtaVik
         // Namen, unter denen der Kontenplan-Baum (015 TzCOATreeView) die Werte verwendet
         VATID = vatFID,
         NoDirectPosting = noDirectPosting,
+        // Buchungsmasken (015): vom Benutzer für direkte Buchungen gesperrtes Konto
+        UserLocked = noDirectPosting,
         NoAccDetails = noAccDetails,
         Inactiv = isInactiv,
         CostCenterFID = costCenterFID,

@@ -786,7 +786,8 @@ namespace PelvaTor
                     row.Tag = lr_CostCenter;
                     row["code"].Value = lr_CostCenter[IxtaVik.TzCostCenterFilter.Code].StringValue;
                     row["name"].Value = lr_CostCenter[IxtaVik.TzCostCenterFilter.Name].StringValue;
-                    row["isProject"].Value = lr_CostCenter[IxtaVik.TzCostCenterFilter.HasMethod].BooleanValue;
+                    // Spalte isProject: in diesem Schema die Spalte isProject der Kostenstelle
+                    row["isProject"].Value = lr_CostCenter[IxtaVik.TzCostCenterFilter.IsProject].BooleanValue;
                     Items.Add(row);
                 }
                 be_CostCenter.Items.AddRange(Items);
@@ -1199,7 +1200,7 @@ namespace PelvaTor
                 TransactionInfo[IxtaVik.TzTransactionFrnFilter.CounterID].Value = be_NumberRange.LastNumRangeID;
                 TransactionInfo[IxtaVik.TzTransactionFilter.DocNr].Value = be_NumberRange.EditText.Trim();
                 TransactionInfo[IxtaVik.TzTransactionFilter.BarCode].Value = tb_BarCode.Text.Trim();
-                TransactionInfo[IxtaVik.TzTransactionFilter.IsCompound].Value = false;
+                // IsCompound: in diesem Schema keine Spalte; zusammengesetzt ist eine Buchung mit mehr als zwei Buchungszeilen
 
                 DebitPosting[IxtaVik.TzPostingFilter.IsDebit].Value = true;
                 CreditPosting[IxtaVik.TzPostingFilter.IsDebit].Value = false;
@@ -1213,8 +1214,7 @@ namespace PelvaTor
                 DebitPosting[IxtaVik.TzPostingFilter.TransactionFID].Value = TransactionInfo.PKey.GuidValue;
                 CreditPosting[IxtaVik.TzPostingFilter.TransactionFID].Value = TransactionInfo.PKey.GuidValue;
 
-                DebitPosting[IxtaVik.TzPostingFilter.TransactionTypeFID].Value = (int)-1;
-                CreditPosting[IxtaVik.TzPostingFilter.TransactionTypeFID].Value = (int)-1;
+                // TransactionTypeFID der Buchungszeile: in diesem Schema keine Spalte (die Art steht im Buchungskopf)
 
                 if (TransactionInfo.PKey.GuidValue.Equals(System.Guid.Empty))
                 {		//nur bei neuen Posting
@@ -1724,9 +1724,9 @@ namespace PelvaTor
 
         private bool VATLinkRequired(IxtaVik.TzDataRow info)
         {
+            // VATLocked (MWST-Code des Kontos gesperrt): in diesem Schema keine Spalte, der Code des Kontos gilt
             return (info[IxtaVik.TzAccountFilter.ID].IntValue != -1
-                    && info[IxtaVik.TzAccountFilter.VATFID].IntValue != -1
-                    && !info[IxtaVik.TzAccountFilter.VATLocked].BooleanValue);
+                    && info[IxtaVik.TzAccountFilter.VATFID].IntValue != -1);
         }
 
         private void SetLinks(bool isDebitSender)
@@ -2231,11 +2231,8 @@ namespace PelvaTor
 
         private void CheckVatPossibility()
         {
-            if (rb_CreditVAT.Checked ? CreditAccountInfo[IxtaVik.TzAccountFilter.VATLocked].BooleanValue
-                                       : DebitAccountInfo[IxtaVik.TzAccountFilter.VATLocked].BooleanValue)
-                be_VATCode.Enabled = false;
-            else
-                be_VATCode.Enabled = true;
+            // VATLocked (MWST-Code des Kontos gesperrt): in diesem Schema keine Spalte, der MWST-Code bleibt wählbar
+            be_VATCode.Enabled = true;
         }
 
         #endregion
@@ -2278,7 +2275,8 @@ namespace PelvaTor
                 }
 
                 tb_DebitAccountName.Text = DebitAccountInfo[IxtaVik.TzAccountFrnFilter.Name].StringTrimValue;
-                tb_DebitAccountBalance.Text = IxtaVik.TzFormat.ConvertCurrencyToString(DebitAccountInfo[IxtaVik.TzAccountFrnFilter.BalanceAsDC].BooleanValue ? DebitAccountInfo[IxtaVik.TzAccountFrnFilter.BalanceAmount].DecimalValue : DebitAccountInfo[IxtaVik.TzAccountFrnFilter.BalanceAccAmount].DecimalValue);
+                // BalanceAsDC: in diesem Schema keine Spalte; Konten in Schlüsselwährung zeigen den Saldo, Fremdwährungskonten den Saldo in ihrer Währung
+                tb_DebitAccountBalance.Text = IxtaVik.TzFormat.ConvertCurrencyToString(DebitAccountInfo[IxtaVik.TzAccountFilter.CurrencyFID].IntValue == m_KeyCurrencyFID ? DebitAccountInfo[IxtaVik.TzAccountFrnFilter.BalanceAmount].DecimalValue : DebitAccountInfo[IxtaVik.TzAccountFrnFilter.BalanceAccAmount].DecimalValue);
 
                 SetLinks(true);
                 m_LockDebit.Unlock();
@@ -2303,7 +2301,8 @@ namespace PelvaTor
                 }
 
                 tb_CreditAccountName.Text = CreditAccountInfo[IxtaVik.TzAccountFrnFilter.Name].StringTrimValue;
-                tb_CreditAccountBalance.Text = IxtaVik.TzFormat.ConvertCurrencyToString(CreditAccountInfo[IxtaVik.TzAccountFrnFilter.BalanceAsDC].BooleanValue ? CreditAccountInfo[IxtaVik.TzAccountFrnFilter.BalanceAmount].DecimalValue : CreditAccountInfo[IxtaVik.TzAccountFrnFilter.BalanceAccAmount].DecimalValue);
+                // BalanceAsDC: in diesem Schema keine Spalte; Konten in Schlüsselwährung zeigen den Saldo, Fremdwährungskonten den Saldo in ihrer Währung
+                tb_CreditAccountBalance.Text = IxtaVik.TzFormat.ConvertCurrencyToString(CreditAccountInfo[IxtaVik.TzAccountFilter.CurrencyFID].IntValue == m_KeyCurrencyFID ? CreditAccountInfo[IxtaVik.TzAccountFrnFilter.BalanceAmount].DecimalValue : CreditAccountInfo[IxtaVik.TzAccountFrnFilter.BalanceAccAmount].DecimalValue);
 
                 SetLinks(false);
                 m_LockCredit.Locked = false;

@@ -6,12 +6,10 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using combit.Reporting;
-using combit.Reporting.Designer;
 using TelbeNix;
 using TelbeNix.UserManagement;
 using PelvaTor.Properties;
 using PelriDor;
-using TordaVo.Models;
 using DradaVel;
 using IxtaVik;
 

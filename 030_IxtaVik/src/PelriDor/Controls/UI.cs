@@ -341,10 +341,78 @@ namespace PelriDor
 	/// </summary>
 	public class UIDataPane : TzPanel
 	{
-		/// <summary>Entfernt die Controls der vorigen Seite (sie werden nicht entsorgt).</summary>
+		#region Fields
+
+		private readonly List<UIFavoritePage> m_FavoritePages = new List<UIFavoritePage>();
+		private ToolStrip m_FavoriteBar;
+		private bool m_ShowFavoriteIcons;
+
+		#endregion
+		#region Favoriten
+
+		/// <summary>Die Lieblingsseiten des Benutzers (Leiste oben im Datenbereich).</summary>
+		public List<UIFavoritePage> FavoritePages
+		{
+			get { return m_FavoritePages; }
+		}
+		/// <summary>Zeigt die Leiste der Lieblingsseiten (sofern es welche gibt).</summary>
+		public bool ShowFavoriteIcons
+		{
+			get { return m_ShowFavoriteIcons; }
+			set
+			{
+				m_ShowFavoriteIcons = value;
+				UpdateFavoriteBar();
+			}
+		}
+		/// <summary>Nimmt eine Lieblingsseite auf; ein Klick auf ihren Knopf öffnet die Seite.</summary>
+		public void AddFavoritePage(UIFavoritePage page)
+		{
+			if (page == null || page.link == null)
+				return;
+			m_FavoritePages.Add(page);
+			if (m_FavoriteBar == null)
+			{
+				m_FavoriteBar = new ToolStrip();
+				m_FavoriteBar.Dock = DockStyle.Top;
+				m_FavoriteBar.GripStyle = ToolStripGripStyle.Hidden;
+			}
+			ToolStripButton button = new ToolStripButton(page.Caption, page.link.Image);
+			button.Tag = page;
+			button.Click += delegate { page.link.Go(); };
+			m_FavoriteBar.Items.Add(button);
+			UpdateFavoriteBar();
+		}
+		private void UpdateFavoriteBar()
+		{
+			if (m_FavoriteBar == null)
+				return;
+			bool visible = m_ShowFavoriteIcons && m_FavoritePages.Count > 0;
+			if (visible && !this.Controls.Contains(m_FavoriteBar))
+				this.Controls.Add(m_FavoriteBar);
+			else if (!visible && this.Controls.Contains(m_FavoriteBar))
+				this.Controls.Remove(m_FavoriteBar);
+			m_FavoriteBar.Visible = visible;
+		}
+
+		#endregion
+		#region Methods
+
+		/// <summary>Entfernt die Controls der vorigen Seite (sie werden nicht entsorgt); die Favoritenleiste bleibt.</summary>
 		public void Clear()
 		{
 			this.Controls.Clear();
+			UpdateFavoriteBar();
+		}
+		/// <summary>Legt ein zweites Control neben die Seite (z. B. die Meldungen), vor die übrigen.</summary>
+		public void Control2Add(Control control)
+		{
+			ControlAdd(control);
+		}
+		/// <summary>Nimmt das zweite Control wieder heraus; dispose=true entsorgt es.</summary>
+		public void Control2Remove(Control control, bool dispose)
+		{
+			ControlRemove(control, dispose);
 		}
 		/// <summary>Zeigt ein Control im Datenbereich (vor den übrigen).</summary>
 		public void ControlAdd(Control control)
@@ -362,6 +430,38 @@ namespace PelriDor
 			this.Controls.Remove(control);
 			if (dispose)
 				control.Dispose();
+		}
+
+		#endregion
+	}
+
+	#endregion
+	#region UIFavoritePage
+
+	/// <summary>
+	/// Eine Lieblingsseite des Datenbereichs: die Verknüpfung auf die Seite und der Text, den der Benutzer ihr gab.
+	/// </summary>
+	public class UIFavoritePage
+	{
+		/// <summary>Die Seite (Verknüpfung der Navigationsleiste).</summary>
+		public ISpeedLink link;
+		/// <summary>Eigener Text des Benutzers; leer: der Text der Seite.</summary>
+		public string UserCaption;
+
+		public UIFavoritePage(ISpeedLink link)
+		{
+			this.link = link;
+		}
+
+		/// <summary>Der angezeigte Text.</summary>
+		public string Caption
+		{
+			get
+			{
+				if (!string.IsNullOrEmpty(UserCaption))
+					return UserCaption;
+				return link.TextID > 0 ? TzLocalization.CreateText(link.TextID, link.Text) : link.Text;
+			}
 		}
 	}
 

@@ -514,6 +514,7 @@ namespace IxtaVik
         CompiledPostings = TRANSACTION,
         Moneytransactions_Edit = MONEY_TRANSACTION,
         AccessTemplate = TRANSACTION_TEMPLATES,
+        TemplateList = TRANSACTION_TEMPLATES,
         REAT_NumberRange = NUM_RANGE,
         acPayMethod = TRANSACTION_METHOD,
         SalesInvoices = SALES_INVOICES,

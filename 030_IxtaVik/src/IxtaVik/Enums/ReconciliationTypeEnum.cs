@@ -1,0 +1,24 @@
+namespace IxtaVik
+{
+	/// <summary>
+	/// Art der Bankmeldungen, die der Bankabgleich (TzReconciliationNavPane, ReconciliationManager) lädt; der Wert geht als
+	/// Zahl an den Server (ReconciliationListQuery.Type).
+	/// </summary>
+	public enum ReconciliationTypeEnum
+	{
+		/// <summary>Noch nicht gewählt.</summary>
+		Unknown = 0,
+		/// <summary>Alle Meldungen.</summary>
+		All = 1,
+		/// <summary>Untertägige Meldungen (Intraday, camt.052).</summary>
+		DtaOut = 2,
+		/// <summary>Kontoauszüge (camt.053).</summary>
+		TvDtaOut = 3,
+		/// <summary>Gutschrift- und Belastungsanzeigen (camt.054).</summary>
+		CreditApplied = 4,
+		/// <summary>Nur, was noch abzugleichen ist (Vorgabe der Benutzer-Mandanten-Konfiguration).</summary>
+		NeceassaryToReconcilate = 5,
+		// Name, unter dem das Abgleichsraster die Kontoauszüge (mit Saldo) prüft
+		Camt = TvDtaOut,
+	}
+}

@@ -19,6 +19,9 @@ namespace PelvaTor
     private bool isSelectNode = true;
     private ImageList imageList;
     private ModeActionEnum modeEnum;
+    // Datenansicht der gewählten Stammdatenseite und Hilfe (F1) der Seite
+    private TzDataViewManager dvManager;
+    private TzHelpProvider helpProvider = new TzHelpProvider();
 
     #region Navigation Bar Button
     TzToolStrip currencyBar;

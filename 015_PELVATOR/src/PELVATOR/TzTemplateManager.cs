@@ -234,10 +234,40 @@ namespace PelvaTor
                 var sourceRow = (TzTemplateDataRow)tcb_Templates.Items[index];
 
                 template.Name = tcb_Templates.Text;
+                LoadTemplate(sourceRow[TzTemplateFilter.IndexID].GuidValue);
 
+                if (template.Actions.Count > 0)
+                {
+                    if (formTransaction != null && formTransaction.Visible)
+                        formTransaction.NewTransaction();
+
+                    RunTemplate();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Führt die Vorlage templateID aus (Vorlagenleiste des Hauptfensters; der Beleg ist schon neu).
+        /// </summary>
+        public void RunTemplate(Guid templateID, string templateName)
+        {
+            if (transactionControl == null)
+                return;
+            template.Name = templateName;
+            LoadTemplate(templateID);
+            if (template.Actions.Count > 0)
+                RunTemplate();
+        }
+
+        /// <summary>
+        /// Liest die Eingaben der Vorlage templateID (Tabelle TemplateRecord) in template.Actions.
+        /// </summary>
+        private void LoadTemplate(Guid templateID)
+        {
+            {
                 TzTemplateDataRow templateDataRow = new TzTemplateDataRow();
 
-                templateDataRow[TzTemplateFilter.IndexID].Value = sourceRow[TzTemplateFilter.IndexID].GuidValue;
+                templateDataRow[TzTemplateFilter.IndexID].Value = templateID;
 
                 using (TzQuery query = new TzQuery(this, TzCommand.GetTemplates))
                 {
@@ -269,14 +299,6 @@ namespace PelvaTor
                             }
                         }
                     }
-                }
-
-                if (template.Actions.Count > 0)
-                {
-                    if (formTransaction != null && formTransaction.Visible)
-                        formTransaction.NewTransaction();
-
-                    RunTemplate();
                 }
             }
         }
@@ -617,7 +639,8 @@ namespace PelvaTor
                     TzTemplateDataRow templateRow = new TzTemplateDataRow();
 
                     string templateName = formTemplateName.TemplateName;
-                    templateRow[TzTemplateFilter.Name].Value = templateName;
+                    // der Name der Vorlage ist in diesem Schema ihr Code (TzTemplateFilter.Name steht für die Beschreibung)
+                    templateRow[TzTemplateFilter.Code].Value = templateName;
                     templateRow[TzTemplateFilter.Description].Value = formTemplateName.Description;
                     templateRow[TzTemplateFilter.EditorID].Value = (int)transactionEditorType;
 
@@ -875,7 +898,7 @@ namespace PelvaTor
             for (int i = 1; i < tcb_Templates.Items.Count; i++) // First item is ""
             {
                 TzTemplateDataRow row = (TzTemplateDataRow) tcb_Templates.Items[i];
-                if (row[TzTemplateFilter.Name].StringValue == templateCode)
+                if (row[TzTemplateFilter.Code].StringValue == templateCode)
                 {
                     tcb_Templates.SelectedItem = row;
                     return;
@@ -1013,18 +1036,18 @@ namespace PelvaTor
 
             foreach (TzDataRow posting in Postings)
             {
-                bool rChange = posting[TzPostingFilter.ExchangeIsReverseChange].BooleanValue;
-                bool frnAmnt = posting[TzPostingFilter.ExchangeAmntIndicator].BooleanValue;
+                // In diesem Schema keine Spalten ExchangeIsReverseChange/ExchangeAmntIndicator (und keine Kursdifferenz-Beträge
+                // ExchangeValueFc/Lc): Soll/Haben und inklusive/exklusive MWST stehen in isDebit und isInclusive, die Beträge in fcAmount und amount
+                bool rChange = posting[TzPostingFilter.IsDebit].BooleanValue;
+                bool isInclusive = posting[TzPostingFilter.IsInclusive].BooleanValue;
 
                 string account = posting[TzPostingFrnFilter.AccountCode].StringValue;
                 string text = posting[TzPostingFilter.Text].StringValue;
                 string freeText = posting[TzPostingFilter.FreeText].StringValue;
                 string vatCode = posting[TzPostingFrnFilter.VATCode].StringValue;
                 string costCenter = posting[TzPostingFrnFilter.CodeKSTr].StringValue;
-                decimal amntFC = frnAmnt ? posting[TzPostingFrnFilter.ExchangeValueFc].DecimalValue :
-                                           posting[TzPostingFilter.ValueFc].DecimalValue;
-                decimal amnt = frnAmnt ? posting[TzPostingFrnFilter.ExchangeValueLc].DecimalValue :
-                                         posting[TzPostingFilter.ValueLc].DecimalValue;
+                decimal amntFC = posting[TzPostingFilter.ValueFc].DecimalValue;
+                decimal amnt = posting[TzPostingFilter.ValueLc].DecimalValue;
 
                 action = new TzTemplateAction();
                 action.ControlIndex = (int)CompoundControls.AccountCode;
@@ -1039,7 +1062,7 @@ namespace PelvaTor
                 action.Value = true.ToString();
                 template.AddAction(action);
 
-                radioButtonIndex = rChange ? (int)CompoundControls.RadioButtonInc : (int)CompoundControls.RadioButtonExcl;
+                radioButtonIndex = isInclusive ? (int)CompoundControls.RadioButtonInc : (int)CompoundControls.RadioButtonExcl;
                 action = new TzTemplateAction();
                 action.ControlIndex = radioButtonIndex;
                 action.IsForward = true;

@@ -134,6 +134,8 @@ namespace IxtaVik
         CURRENTNUMBER = currNum,
         CODE = code,
         NAME = name,
+        // Buchungsvorlagen (TzTemplateManager): der Nummernkreis des Belegs, unter seinem Namen
+        RangeName = name,
         #endregion
     }
     #endregion

@@ -12,7 +12,6 @@ namespace PelriDor
 		private bool m_ReadOnly;
 		private bool m_Reverting;
 		private DateTime m_ReadOnlyValue;
-		private Button m_TodayButton;
 
 		/// <summary>Kleinstes wählbares Datum (nicht vor DateTimePicker.MinimumDateTime).</summary>
 		public DateTime MinValue
@@ -38,35 +37,6 @@ namespace PelriDor
 			{
 				m_ReadOnly = value;
 				m_ReadOnlyValue = base.Value;
-			}
-		}
-		/// <summary>
-		/// Zeigt rechts im Feld eine Schaltfläche, die das heutige Datum setzt (Vorlagenmodus der Buchungsmaske:
-		/// der Aufrufer verbreitert das Feld dafür um 22 Punkte).
-		/// </summary>
-		[DefaultValue(false)]
-		public bool ButtonVisible
-		{
-			get { return m_TodayButton != null && m_TodayButton.Visible; }
-			set
-			{
-				if (value && m_TodayButton == null)
-				{
-					m_TodayButton = new Button();
-					m_TodayButton.Text = "\u00B7";
-					m_TodayButton.FlatStyle = FlatStyle.Flat;
-					m_TodayButton.TabStop = false;
-					m_TodayButton.Width = 20;
-					m_TodayButton.Dock = DockStyle.Right;
-					m_TodayButton.Click += delegate
-					{
-						if (!m_ReadOnly)
-							Value = DateTime.Today;
-					};
-					this.Controls.Add(m_TodayButton);
-				}
-				if (m_TodayButton != null)
-					m_TodayButton.Visible = value;
 			}
 		}
 		public new DateTime Value

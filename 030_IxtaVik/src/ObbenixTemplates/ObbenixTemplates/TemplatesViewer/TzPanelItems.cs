@@ -13,6 +13,8 @@ namespace PelriDor
     Text, Number, Integer, Percent, Decimal, Amount, Rate, VatRate, SpecialText, UID, NoZeroAmount,
     // von TzGridNumberEdit (026) getrennt von Integer/Decimal/Amount behandelt
     Long, Double, DateTime,
+    // Feld, das die Maske selbst füllt (keine Eingabe des Benutzers; die Buchungsvorlagen warten darauf nicht)
+    Automatic,
     // Namen der Aufrufer
     Int = Integer, Currency = Amount,
     Money = Amount, MONEY = Amount, money = Amount, MONEYBC = Amount, InputCurrency = Amount, currency = Amount, itCurrency = Amount,

@@ -121,6 +121,11 @@ namespace IxtaVik {
         TransactionTypeFID = transactionTypeFID,
         EditorTypeFID = transactionTypeFID,
         #endregion
+
+        #region Aliasnamen (015 TzTemplateManager)
+        IndexID = templateID,
+        EditorID = transactionTypeFID,
+        #endregion
     }
     #endregion
 

@@ -47,7 +47,7 @@ namespace PelvaTor
 		protected TzLabel lbl_Difference;
 		protected TzTextBox tb_DocType;
 		protected TzNumRangeButtonEdit be_NumberRange;
-		protected TzDateTimePicker dtp_DocumentDate;
+		protected TzDateTimeJoker dtp_DocumentDate;
 		protected TzTextBox edit_Difference;
 		protected TzPopupButton btn_SaveTransaction;
 
@@ -245,7 +245,7 @@ namespace PelvaTor
 			lbl_Difference = new TzLabel();
 			tb_DocType = new TzTextBox();
 			be_NumberRange = new TzNumRangeButtonEdit();
-			dtp_DocumentDate = new TzDateTimePicker();
+			dtp_DocumentDate = new TzDateTimeJoker();
 			edit_Difference = new TzTextBox();
 			btn_SaveTransaction = new TzPopupButton();
 

@@ -44,6 +44,26 @@ namespace PelvaTor
 			get { return TextMandatoryItem.Visible; }
 			set { TextMandatoryItem.Visible = value; }
 		}
+		/// <summary>
+		/// Führt eine Buchungsvorlage aus (Vorlagenleiste des Hauptfensters): neuer Beleg in der Maske der Vorlage,
+		/// dann spielt der TzTemplateManager ihre Eingaben ab.
+		/// </summary>
+		public void RunTemplate(TemplateItem item)
+		{
+			if (item == null)
+				return;
+			TzTransactionType type = item.editorType == TzTransactionEditorType.CompoundTransaction ? TzTransactionType.Compound : TzTransactionType.Simple;
+			NewTransaction(item.editorType, type);
+			if (TransactionEditor is ITemplateTransactionControl)
+				TemplateManager.RunTemplate(item.ID, item.code);
+		}
+		/// <summary>Ordnet die Werkzeugleisten neu, nachdem die Vorlagenleiste ein- oder ausgeblendet wurde.</summary>
+		public void ResizeToolbar()
+		{
+			PerformLayout();
+			if (TransactionEditor != null)
+				TransactionEditor.PerformLayout();
+		}
 		/// <summary>Die Autotexte des Mandanten werden im Buchungstext ersetzt.</summary>
 		public bool AutoTextOptionsVisible { get; set; }
 

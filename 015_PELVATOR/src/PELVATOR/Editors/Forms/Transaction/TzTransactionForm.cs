@@ -134,10 +134,18 @@ namespace PelvaTor
 		{
 			get { return editor; }
 		}
-		/// <summary>Art der gezeigten Maske.</summary>
+		/// <summary>Art der gezeigten Maske; gesetzt: die Art des nächsten Belegs (FillData, NewTransaction).</summary>
 		public TzTransactionEditorType TransactionEditorType
 		{
 			get { return editorType; }
+			set
+			{
+				if (editorType == value)
+					return;
+				if (editor != null && editorType != TzTransactionEditorType.None)
+					SetEditor(null);
+				editorType = value;
+			}
 		}
 		/// <summary>Fenster für einen Beleg, den diese Maske öffnet (z. B. die Rechnung einer Zahlung).</summary>
 		public TzTransactionForm SubForm
@@ -205,6 +213,21 @@ namespace PelvaTor
 		/// </summary>
 		public bool GetTransaction(TzTransactionEditorType editorType, TzTransactionType transactionType, Guid id, DataSet ds = null, FillAction action = FillAction.None)
 		{
+			return GetTransaction(editorType, transactionType, id, ds, action, true);
+		}
+		/// <summary>
+		/// Füllt die Maske der eingestellten Art (TransactionEditorType) mit den Belegdaten einer Serverantwort
+		/// (z. B. Zahlung offener Rechnungen, Zahlungsauftrag); show: das Fenster zeigen.
+		/// </summary>
+		public bool FillData(DataSet ds, bool show = true, FillAction action = FillAction.None)
+		{
+			if (ds == null)
+				return false;
+			TzTransactionEditorType type = editorType == TzTransactionEditorType.None ? TzTransactionEditorType.SimpleTransaction : editorType;
+			return GetTransaction(type, transactionType, Guid.Empty, ds, action, show);
+		}
+		private bool GetTransaction(TzTransactionEditorType editorType, TzTransactionType transactionType, Guid id, DataSet ds, FillAction action, bool show)
+		{
 			TzClient client = TzClient.Instance;
 			if (ds == null)
 			{
@@ -231,8 +254,10 @@ namespace PelvaTor
 
 			this.transactionType = transactionType;
 			if (editor == null || this.editorType != editorType)
+			{
+				this.editorType = editorType;
 				SetEditor(CreateEditor(editorType));
-			this.editorType = editorType;
+			}
 			if (editor == null)
 				return false;
 			editor.EditorType = editorType;
@@ -244,6 +269,8 @@ namespace PelvaTor
 
 			if (GetTransactionCallback != null)
 				GetTransactionCallback(this);
+			if (!show)
+				return true;
 			if (!Visible)
 			{
 				if (isSubForm)
@@ -345,6 +372,8 @@ namespace PelvaTor
 		{
 			if (editor != null)
 			{
+				if (editor is ITemplateTransactionControl && templateManager != null)
+					templateManager.DoneEditor();
 				editor.AccountSelected -= new EventHandler(Editor_AccountSelected);
 				editor.OnResetEditor();
 				panelEditor.Controls.Remove(editor);
@@ -357,6 +386,9 @@ namespace PelvaTor
 				panelEditor.Controls.Add(editor);
 				editor.AccountSelected += new EventHandler(Editor_AccountSelected);
 				editor.OnSetEditor();
+				// Masken mit Vorlagen: Vorlagenleiste und Auswahl der Vorlagen
+				if (editor is ITemplateTransactionControl)
+					TemplateManager.InitEditor(this, (ITemplateTransactionControl)editor);
 			}
 		}
 

@@ -16,6 +16,12 @@ namespace PelriDor
 		ComboList,
 		/// <summary>Nur Auswahl aus der Liste, kein freier Text.</summary>
 		DropDownList,
+		// Namen der 015-Aufrufer: Text mit Suche und Liste
+		Standard = ComboList, Default = ComboList, Normal = ComboList, Table = ComboList, Buttons = ComboList,
+		DropDownButton = ComboList, EditEllipsis = ComboList, OnlyEdit = ComboList, AccountTransaction = ComboList,
+		ExpressionOnly = ComboList, BUTTON_SEMI_EDITABLE = ComboList, StyleE = ComboList,
+		// Namen der 015-Aufrufer: nur Auswahl aus der Liste
+		StyleR = DropDownList,
 	}
 
 	#endregion
@@ -50,6 +56,8 @@ namespace PelriDor
 		private int m_ButtonWidthPercent = 20;
 		private bool m_FixedButton = true;
 		private bool m_Locked;
+		private ToolTip m_Hint;
+		private string m_HintMessage = String.Empty;
 
 		#endregion
 		#region Events
@@ -58,6 +66,8 @@ namespace PelriDor
 		public event EventHandler SelectedItemChanged;
 		/// <summary>Die Zeilen wurden neu gesetzt.</summary>
 		public event NullEventHandler DataRefreshed;
+		/// <summary>Das Feld wird verlassen (vor Leave; die Auswahl steht schon fest).</summary>
+		public event EventHandler BeforeLeaved;
 
 		#endregion
 		#region Constructor
@@ -77,7 +87,9 @@ namespace PelriDor
 			m_Button.Items.Add(mi_Properties);
 			m_Button.Items.Add(mi_Separator);
 			m_Button.Text = "...";
-			m_Button.Click += delegate { ShowList(); };
+			m_Button.Click += delegate { PerformClick(); };
+			mi_New.Click += delegate { NewData(); };
+			mi_Properties.Click += delegate { GetProperties(SelectedDataID); };
 
 			edit.TextChanged += new EventHandler(Edit_TextChanged);
 			edit.KeyDown += delegate (object sender, KeyEventArgs e)
@@ -131,7 +143,7 @@ namespace PelriDor
 		#endregion
 		#region Properties
 
-		/// <summary>Die Zeilen der Auswahl; setzen behält die gewählte ID, wenn sie in den neuen Zeilen steht.</summary>
+		/// <summary>Die Zeilen der Auswahl; setzen behält die gewählte ID, wenn sie in den neuen Zeilen steht (WithSelectLastValue).</summary>
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public DataTable DataTable
 		{
@@ -141,7 +153,7 @@ namespace PelriDor
 				object id = SelectedID;
 				SetData(value);
 				m_SelectedIndex = -1;
-				if (id != null)
+				if (id != null && WithSelectLastValue)
 					SelectIndex(FindIndex(IDColumn, id), false);
 				if (DataRefreshed != null)
 					DataRefreshed();
@@ -155,6 +167,9 @@ namespace PelriDor
 		public string SortedColumn { get; set; }
 		/// <summary>Text, der bei leerer Auswahl im Feld steht.</summary>
 		public string DefaultDrawingText { get; set; }
+		/// <summary>Neue Zeilen (DataTable): die gewählte Zeile bleibt gewählt, wenn ihr Schlüssel darin steht.</summary>
+		[DefaultValue(true)]
+		public bool WithSelectLastValue { get; set; } = true;
 		/// <summary>Auf und Ab im Textfeld wählen die vorige und nächste Zeile.</summary>
 		public bool ShowUpDown { get; set; }
 		/// <summary>False: RefreshDataTable lädt nicht neu.</summary>
@@ -262,6 +277,55 @@ namespace PelriDor
 			get { return m_FixedButton; }
 			set { m_FixedButton = value; LayoutParts(); }
 		}
+		/// <summary>Schlüssel der gewählten Zeile als Zahl (-1: keine); setzen wählt die Zeile mit dem Schlüssel.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public int SelectedDataID
+		{
+			get
+			{
+				object id = SelectedID;
+				return id == null || id is DBNull ? -1 : Convert.ToInt32(id);
+			}
+			set { SelectIndex(value == -1 ? -1 : FindIndex(IDColumn, value), true); }
+		}
+		/// <summary>Anzahl der Zeilen der Auswahl.</summary>
+		[Browsable(false)]
+		public int Count
+		{
+			get { return dt == null ? 0 : dt.Rows.Count; }
+		}
+		/// <summary>True: nach der Auswahlliste (ShowEditForm) wird das Fenster des Felds wieder aktiviert.</summary>
+		[DefaultValue(true)]
+		public bool IsEnableOwnerWindow { get; set; } = true;
+		/// <summary>Hinweis zum Feld (Tooltip des Textfelds).</summary>
+		[DefaultValue("")]
+		public string HintMessage
+		{
+			get { return m_HintMessage; }
+			set
+			{
+				m_HintMessage = value ?? String.Empty;
+				if (m_Hint == null && m_HintMessage.Length > 0)
+					m_Hint = new ToolTip();
+				if (m_Hint != null)
+					m_Hint.SetToolTip(edit, m_HintMessage);
+			}
+		}
+		/// <summary>Das Menü der Schaltfläche (Neu, Eigenschaften, ...).</summary>
+		[Browsable(false)]
+		public ToolStripItemCollection DropDownItems
+		{
+			get { return m_Button.Items; }
+		}
+		/// <summary>Das Feld oder seine Liste hat den Fokus.</summary>
+		[Browsable(false)]
+		public bool HasFocus
+		{
+			get { return ContainsFocus || grid.ContainsFocus; }
+		}
+		/// <summary>Zeilen, die nicht gewählt werden können (Index der Zeile; null: alle wählbar).</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public Func<int, bool> IsItemDisabledFunc { get; set; }
 
 		#endregion
 		#region Methods
@@ -332,12 +396,93 @@ namespace PelriDor
 			}
 		}
 
-		/// <summary>Zeigt die Liste zur Auswahl (der Parameter ist der Text, nach dem sie sucht).</summary>
-		public virtual void ShowEditForm(object value)
+		/// <summary>
+		/// Zeigt die Auswahlliste in einem eigenen Fenster (text: Suchtext der Standardspalte); OK wählt die Zeile.
+		/// </summary>
+		public virtual DialogResult ShowEditForm(string text = null)
 		{
-			if (value != null)
-				SetValue(value);
+			if (dt == null)
+				RefreshDataTable();
+			if (dt == null)
+				return DialogResult.Cancel;
+			using (Form form = new Form())
+			{
+				TableButtonEditGridView list = new TableButtonEditGridView();
+				list.ReadOnly = true;
+				list.Dock = DockStyle.Fill;
+				FillGrid(list);
+				int index = text == null ? m_SelectedIndex : FindStartIndex(text);
+				if (index >= 0 && index < list.Rows.Count)
+					list.CurrentCell = list.Rows[index].Cells[FirstVisibleColumn(list)];
+				list.CellDoubleClick += delegate { form.DialogResult = DialogResult.OK; };
+				list.KeyDown += delegate (object sender, KeyEventArgs e)
+				{
+					if (e.KeyCode == Keys.Enter) { form.DialogResult = DialogResult.OK; e.Handled = true; }
+					else if (e.KeyCode == Keys.Escape) form.DialogResult = DialogResult.Cancel;
+				};
+				form.Text = Caption;
+				form.ShowInTaskbar = false;
+				form.StartPosition = FormStartPosition.CenterParent;
+				form.ClientSize = new Size(Math.Max(Width, 420), 300);
+				form.Controls.Add(list);
+				form.FormClosing += delegate (object sender, FormClosingEventArgs e)
+				{
+					if (form.DialogResult == DialogResult.OK && (list.CurrentRow == null || IsItemDisabled(RowIndex(list.CurrentRow))))
+						e.Cancel = true;
+				};
+				Form owner = FindForm();
+				DialogResult result = owner == null ? form.ShowDialog() : form.ShowDialog(owner);
+				if (result == DialogResult.OK)
+					SelectIndex(RowIndex(list.CurrentRow), true);
+				if (IsEnableOwnerWindow && owner != null)
+					owner.Activate();
+				SetEditFocus();
+				return result;
+			}
+		}
+		/// <summary>Klick auf die Schaltfläche: klappt die Liste auf.</summary>
+		public virtual void PerformClick()
+		{
 			ShowList();
+		}
+		/// <summary>Menü Neu: Nachfahren öffnen das Fenster für einen neuen Datensatz.</summary>
+		public virtual void NewData(bool isModal = true)
+		{
+		}
+		/// <summary>Menü Eigenschaften: Nachfahren öffnen das Fenster des Datensatzes id.</summary>
+		public virtual void GetProperties(int id, bool isModal = true)
+		{
+		}
+		/// <summary>Entfernt Neu und Eigenschaften aus dem Menü der Schaltfläche.</summary>
+		public void RemoveMenuItems()
+		{
+			m_Button.Items.Remove(mi_New);
+			m_Button.Items.Remove(mi_Properties);
+			m_Button.Items.Remove(mi_Separator);
+		}
+		/// <summary>Index der Zeile mit dem Schlüssel (Spalte column, vorgegeben IDColumn; -1: keine).</summary>
+		public int FindID(object id, string column = null)
+		{
+			return FindIndex(column ?? IDColumn, id);
+		}
+		/// <summary>Hebt die Auswahl auf und leert das Textfeld.</summary>
+		public void Clear()
+		{
+			SelectIndex(-1, true);
+			m_Locked = true;
+			edit.Text = String.Empty;
+			m_Locked = false;
+		}
+		/// <summary>Setzt den Fokus ins Textfeld und markiert den Text.</summary>
+		public void SetEditFocus()
+		{
+			edit.Focus();
+			edit.SelectAll();
+		}
+		/// <summary>Die Zeile kann nicht gewählt werden (IsItemDisabledFunc).</summary>
+		public bool IsItemDisabled(int index)
+		{
+			return IsItemDisabledFunc != null && index >= 0 && IsItemDisabledFunc(index);
 		}
 
 		/// <summary>Einstellung einer Spalte der Liste (Nachfahren richten Spalten aus).</summary>
@@ -353,6 +498,13 @@ namespace PelriDor
 		{
 			if (SelectedItemChanged != null)
 				SelectedItemChanged(this, e);
+		}
+
+		protected override void OnLeave(EventArgs e)
+		{
+			if (BeforeLeaved != null)
+				BeforeLeaved(this, EventArgs.Empty);
+			base.OnLeave(e);
 		}
 
 		private void SelectIndex(int index, bool notify)
@@ -385,6 +537,16 @@ namespace PelriDor
 		{
 			if (dt == null || ReadOnly)
 				return;
+			FillGrid(grid);
+			if (m_SelectedIndex >= 0 && m_SelectedIndex < grid.Rows.Count)
+				grid.Rows[m_SelectedIndex].Selected = true;
+			dropDown.Show(this, new Point(0, Height));
+			grid.Focus();
+		}
+
+		/// <summary>Spalten und Zeilen der Liste.</summary>
+		private void FillGrid(TableButtonEditGridView grid)
+		{
 			grid.DataSource = null;
 			grid.AutoGenerateColumns = false;
 			grid.Columns.Clear();
@@ -405,21 +567,44 @@ namespace PelriDor
 			}
 			grid.DataSource = new DataView(dt);
 			OnRefreshGrid(grid);
-			if (m_SelectedIndex >= 0 && m_SelectedIndex < grid.Rows.Count)
-				grid.Rows[m_SelectedIndex].Selected = true;
-			dropDown.Show(this, new Point(0, Height));
-			grid.Focus();
 		}
 
 		private void ChooseFromList()
 		{
 			if (grid.CurrentRow == null)
 				return;
-			DataRowView view = grid.CurrentRow.DataBoundItem as DataRowView;
+			int index = RowIndex(grid.CurrentRow);
+			if (IsItemDisabled(index))
+				return;
 			dropDown.Close();
-			if (view != null)
-				SelectIndex(dt.Rows.IndexOf(view.Row), true);
+			if (index >= 0)
+				SelectIndex(index, true);
 			edit.Focus();
+		}
+
+		/// <summary>Index der Tabellenzeile hinter einer Zeile der Liste (-1: keine).</summary>
+		private int RowIndex(DataGridViewRow row)
+		{
+			DataRowView view = row == null ? null : row.DataBoundItem as DataRowView;
+			return view == null ? -1 : dt.Rows.IndexOf(view.Row);
+		}
+		/// <summary>Erste Zeile, deren Standardspalte mit dem Text beginnt (-1: keine).</summary>
+		private int FindStartIndex(string text)
+		{
+			int index = FindIndex(DefaultColumn, text);
+			if (index >= 0 || String.IsNullOrEmpty(DefaultColumn) || !dt.Columns.Contains(DefaultColumn))
+				return index;
+			for (int i = 0; i < dt.Rows.Count; i++)
+				if (Convert.ToString(dt.Rows[i][DefaultColumn]).Trim().StartsWith(text.Trim(), StringComparison.CurrentCultureIgnoreCase))
+					return i;
+			return -1;
+		}
+		private static int FirstVisibleColumn(DataGridView grid)
+		{
+			foreach (DataGridViewColumn column in grid.Columns)
+				if (column.Visible)
+					return column.Index;
+			return 0;
 		}
 
 		private void LayoutParts()

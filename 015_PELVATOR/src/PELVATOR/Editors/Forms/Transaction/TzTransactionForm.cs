@@ -56,6 +56,7 @@ namespace PelvaTor
 		private ToolStripMenuItem mi_ControlSettings;
 		private StatusStrip statusBar;
 		private ToolStripStatusLabel sl_Account;
+		private ToolStripStatusLabel sl_Information;
 		private Panel panelEditor;
 
 		private readonly bool isSubForm;
@@ -94,12 +95,17 @@ namespace PelvaTor
 			sl_Account = new ToolStripStatusLabel();
 			panelEditor = new Panel();
 
+			tddb_Options.Name = "tdb_Options";
 			tddb_Options.DropDownItems.Add(mi_ControlSettings);
 			BarLeft.Items.AddRange(new ToolStripItem[] { tbtn_New, tbtn_Save, sep_SaveAndPrint, tbtn_SaveAndPrint, tddb_Options });
 			tbtn_SaveAndPrint.Visible = false;
 			sep_SaveAndPrint.Visible = false;
 			mi_ControlSettings.Visible = false;
+			sl_Information = new ToolStripStatusLabel();
+			sl_Information.Spring = true;
+			sl_Information.TextAlign = ContentAlignment.MiddleRight;
 			statusBar.Items.Add(sl_Account);
+			statusBar.Items.Add(sl_Information);
 			panelEditor.Dock = DockStyle.Fill;
 
 			Controls.Add(panelEditor);
@@ -173,6 +179,28 @@ namespace PelvaTor
 		{
 			get { return mi_ControlSettings.Visible; }
 			set { mi_ControlSettings.Visible = value; }
+		}
+		/// <summary>Das Optionsmenü der Werkzeugleiste (die Masken fügen ihre Optionen ein).</summary>
+		public ToolStripDropDownButton DropButtonOptions
+		{
+			get { return tddb_Options; }
+		}
+		/// <summary>Nach dem Speichern schliesst das Fenster (statt einen neuen Beleg zu beginnen).</summary>
+		public bool IsCloseAfterSave { get; set; }
+		/// <summary>Das Fenster wird geschlossen (laufende Arbeiten der Maske brechen ab).</summary>
+		public bool IsCloseRequired { get; private set; }
+		/// <summary>Der Beleg entsteht aus einem Bericht (z. B. Kontoauszug) mit vorgegebenem Konto.</summary>
+		public bool IsCreatingTransactionFromReport { get; set; }
+		/// <summary>Die Buchungszeile, die die Maske nach dem Laden wählt (Guid.Empty: keine).</summary>
+		public Guid PostingID { get; set; }
+		/// <summary>Der Beleg wurde vom Programm erzeugt (Zahlungsauftrag, Abgleich), nicht von Hand erfasst.</summary>
+		public bool generatedTransaction;
+		/// <summary>Die Datei (Scan, Dokument), die mit dem Beleg verknüpft wird (null: keine).</summary>
+		public string linkedDocument;
+		/// <summary>Die Belegdaten, mit denen die Maske gefüllt ist (Konten, Kostenstellen, MWST-Codes ...).</summary>
+		public DataSet TransactionDataSet
+		{
+			get { return editor == null ? null : editor.LoadedData; }
 		}
 		/// <summary>Kürzel und ihre Texte, die die Masken im Buchungstext ersetzen.</summary>
 		public Dictionary<string, string> AutoTexts
@@ -331,7 +359,12 @@ namespace PelvaTor
 				if (SaveTransactionCallback != null && SaveTransactionCallback(this, answer))
 					return;
 			}
-			if (!IsDisposed)
+			if (IsCloseAfterSave)
+			{
+				IsCloseAfterSave = false;
+				CloseForm(true);
+			}
+			else if (!IsDisposed)
 				NewTransaction();
 		}
 
@@ -343,15 +376,45 @@ namespace PelvaTor
 				if (MessageBox.Show(this, TzLocalization.CreateText(103316, "Discard the transaction?"), Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
 					return;
 			}
-			if (editor != null)
+			IsCloseRequired = true;
+			try
 			{
-				editor.OnBeforeDiscardTransaction();
-				editor.OnAfterDiscardTransaction();
+				if (editor != null)
+				{
+					editor.OnBeforeDiscardTransaction();
+					editor.OnAfterDiscardTransaction();
+				}
+				ShowInformation(null);
+				IsCreatingTransactionFromReport = false;
+				PostingID = Guid.Empty;
+				generatedTransaction = false;
+				linkedDocument = null;
+				if (isSubForm)
+					Close();
+				else
+					Hide();
 			}
-			if (isSubForm)
-				Close();
-			else
-				Hide();
+			finally
+			{
+				IsCloseRequired = false;
+			}
+		}
+
+		/// <summary>Das Fenster steht über owner (Besitzer), z. B. über dem Fenster, das den Beleg öffnet.</summary>
+		public void SetOwner(Form owner)
+		{
+			if (owner != null && owner != this && Owner != owner && !owner.IsDisposed)
+				Owner = owner;
+		}
+		/// <summary>Hinweis der Maske in der Statusleiste (leer: keiner).</summary>
+		public void ShowInformation(string text)
+		{
+			sl_Information.Text = text ?? String.Empty;
+		}
+		/// <summary>Speichern und Drucken ist möglich (wenn der Beleg Berichte hat).</summary>
+		public void SetSaveAndPrintEnabled(bool enabled)
+		{
+			tbtn_SaveAndPrint.Enabled = enabled && reports.Count > 0;
 		}
 
 		/// <summary>Titel: Art der Maske und Belegnummer.</summary>

@@ -129,6 +129,14 @@ namespace IxtaVik
         nextValue = currNum,
         valueFrom = startNum,
         #endregion
+
+        #region Aliasnamen (015 TzNumRangeButtonEdit)
+        CURRENTNUMBER = currNum,
+        CODE = code,
+        NAME = name,
+        // Buchungsvorlagen (TzTemplateManager): der Nummernkreis des Belegs, unter seinem Namen
+        RangeName = name,
+        #endregion
     }
     #endregion
 

@@ -515,6 +515,10 @@ namespace IxtaVik
 		/// <summary>Fee of reminder </summary>
 		[TzItem(TzReminderFeeFilter.fee), TzSelectField(true, 2), TzCriteriaField(TzFilterDependentType.Client), TzOrderField()]
 		fee = 4,
+		// Namen, unter denen die Datenansicht des Clients (015 TzReminderFeeDVManager) die Spalten anspricht
+		Order = dayorder,
+		Days = days,
+		Fee = fee,
 	}
 	#endregion
 	#region Row(s) TzReminderFeeFilter

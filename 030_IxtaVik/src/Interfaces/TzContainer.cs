@@ -129,6 +129,9 @@ namespace IxtaVik
         nextValue = currNum,
         valueFrom = startNum,
         #endregion
+        // Name, unter dem die Konsolidierung des Clients (015 TzConsolidationDataSettings) den Nummernkreis der Zeile liest
+        numRangeFID = numRangeID,
+        
     }
     #endregion
 

@@ -469,6 +469,10 @@ namespace IxtaVik
         VST_EDIT = 6,
         // Bilanzseite: Auswahl nach Kalenderjahr statt Geschäftsjahr
         CalendarYearMode = 7,
+        // Namen der Stammdaten-Listen (015: Mahngebühren, Zinsen) und des Kontenplan-Baums: alle Einträge bzw. keine Auswahl
+        Visible = All,
+        Initialize = All,
+        dvsNonCashflow = No,
     };
 
     // **************************************************
@@ -669,6 +673,13 @@ namespace IxtaVik
         PayablesManualPaymentDataView = PayablesManualPayment,
         TzReceivablesPaymentOrderDataView = ReceivablesPaymentOrder,
         TzPayablesPaymentOrderDataView = PayablesPaymentOrder,
+        // Namen der Datenansicht-Manager des Clients (015: Debitoren/Kreditoren, Bewertung, Zahlungsaufträge, Kontenplan-Baum)
+        DebtorDV = Debtor,
+        CreditorDV = Creditor,
+        DV_SALE_VALUE = Valuation,
+        RECEIVABLES_PAYMENT_ORDER = ReceivablesPaymentOrder,
+        COATreeViewDataView = COATreeView,
+        _None_ = NONE,
     };
 
     // **************************************************
@@ -767,6 +778,7 @@ namespace IxtaVik
         T1_Single = GRID,
         PostingReport = GRID,
         ImgSmallMode = GRID,
+        dvmView = GRID,
         // Liste im virtuellen Raster (Zeilen blockweise vom Server, TzGridPane mit TzVirtualDataViewGrid)
         GridAndPreview = VIRTUAL_GRID,
         TransactionReport = VIRTUAL_GRID,

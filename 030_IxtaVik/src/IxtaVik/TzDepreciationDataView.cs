@@ -9,6 +9,9 @@ namespace IxtaVik
 		[TzSelectField(true, new object[] { 0 }), TzOrderField, TzTextCriteria(TzFilterDependentType.Client), TzItem(TzDepreciationFilter.name)]
 		name,
 		[TzSelectField(true, new object[] { 1 }), TzOrderField, TzCriteriaField(TzFilterDependentType.Client), TzItem(TzDepreciationFilter.rate)]
-		rate
+		rate,
+		// Namen, unter denen die Datenansicht des Clients (015 TzDepreciationDVManager) die Spalten anspricht
+		Name = name,
+		Rate = rate,
 	}
 }

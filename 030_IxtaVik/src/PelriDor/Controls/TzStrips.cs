@@ -138,6 +138,8 @@ namespace PelriDor
 		private TzLocalizationString m_Text;
 		private Enum[] m_AccessEnums;
 		private TzAccessMethod m_AccessMethod;
+		/// <summary>True: die Übersetzung (TextID) ersetzt den Text des Eintrags; false: der gesetzte Text bleibt.</summary>
+		public bool replaceText = true;
 
 		public TzMenuItem() : this(String.Empty)
 		{
@@ -208,7 +210,8 @@ namespace PelriDor
 
 		void Text_LocalizeString(object sender, TzLocalizeEventArgs args)
 		{
-			this.Text = args.Text;
+			if (replaceText)
+				this.Text = args.Text;
 			if (!String.IsNullOrEmpty(args.ToolTipText))
 				this.ToolTipText = args.ToolTipText;
 		}

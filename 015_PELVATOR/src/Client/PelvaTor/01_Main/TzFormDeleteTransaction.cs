@@ -6,12 +6,10 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using TordaVo;
-using ObbenixClasses;
 using DradaVel;
 using IxtaVik;
 using PelriDor;
 
-using Debug = IxtaVik.TzDebug;
 
 namespace PelvaTor
 {

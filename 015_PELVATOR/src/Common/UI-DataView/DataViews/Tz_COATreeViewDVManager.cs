@@ -1,6 +1,4 @@
 using System.Windows.Forms;
-using PelvaTor.Common;
-using PelvaTor.Common.Layout;
 using PelriDor;
 using IxtaVik;
 

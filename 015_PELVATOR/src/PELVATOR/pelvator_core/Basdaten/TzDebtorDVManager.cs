@@ -1,4 +1,3 @@
-using System.Windows.Controls;
 using IxtaVik;
 
 namespace PelvaTor

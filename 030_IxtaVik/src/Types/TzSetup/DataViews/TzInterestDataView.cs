@@ -10,6 +10,8 @@ namespace IxtaVik
         [TzSelectField((object)true, (object)0)]
         [TzTextCriteria(TzFilterDependentType.Client)]
         [TzOrderField]
-        name
+        name,
+        // Name, unter dem die Datenansicht des Clients (015 TzInterestDVManager) die Spalte anspricht
+        Name = name,
     }
 }

@@ -30,5 +30,7 @@ namespace IxtaVik
         ID = interestID,
         InterestName = name,
         #endregion
+        // Name, unter dem die Datenansicht des Clients (015 TzInterestDVManager) die Spalte anspricht
+        Name = name,
     }
 }

@@ -59,6 +59,8 @@ namespace IxtaVik
         CustomFilter = reportFilterID,
         FilterClientFID = clientFID,
         #endregion
+        // Name, unter dem die Berichtsverknüpfung des Clients (015 TzReportLink) den Namen des Filters liest
+        Designation = name,
     }
 
     /// <summary>

@@ -902,6 +902,8 @@ namespace IxtaVik
         dep = Depreciation,
         tblDepreciation = Depreciation,
         tDepreciation = Depreciation,
+        // Name, unter dem die Datenansicht des Clients (015 TzDepreciationDVManager) die Tabelle beim Löschen nennt
+        AccountingDepreciation = Depreciation,
         tblESRDetail = ESRDetail,
         FISCAL_YEAR = FiscalYear,
         fiscalYear = FiscalYear,

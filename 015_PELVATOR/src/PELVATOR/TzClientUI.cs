@@ -359,7 +359,7 @@ namespace PelvaTor {
 
 				mbi_CheckForUpdates = new TzMenuItem("Check for Updates", TzAccessArea.CheckForUpdates, this.mbi_CheckForUpdates_OnClick);
 				mbi_CheckForUpdates.TextID = 67;
-				mbi_CheckForUpdates.Visible = TzBaseClientManager.InstallationCode == netClient.ServerInstallationCode;
+				mbi_CheckForUpdates.Visible = netClient.InstallationCode == netClient.ServerInstallationCode;
 
 				mbi_SwitchVersion = new TzMenuItem(TzLocalization.CreateText(161, "Switch to {0}", Environment.Is64BitProcess ? "x86" : "x64"), TzAccessArea.CheckForUpdates, this.mbi_SwitchVersion_OnClick);
 

@@ -75,7 +75,7 @@ namespace PelvaTor {
 		}
 
 		string VATPeriod_ToString(TzDataRow row) {
-			return row[TzVATPeriodFilter.DateEnd].DateTimeValue.ToShortDateString();
+			return row[TzVATPeriodFrnFilter.DateEnd].DateTimeValue.ToShortDateString();
 		}
 
 		void RefreshRecentClients(TzQuery query) {

@@ -115,6 +115,16 @@ namespace IxtaVik
         public bool toChild { get; set; }
 
         /// <summary>
+        /// Zeitpunkt, zu dem die Anfrage zuletzt gesendet bzw. gelesen wurde (Statusleiste des Hauptfensters)
+        /// </summary>
+        public DateTime Time { get; private set; }
+
+        /// <summary>
+        /// Grösse der Daten (DataSet ohne Anhänge, Bytes) beim letzten Senden bzw. Lesen
+        /// </summary>
+        public int DataSize { get; private set; }
+
+        /// <summary>
         /// DataSet als XML mit Schema (sonst BinaryFormatter)
         /// </summary>
         public bool UseXML { get; set; } = true;
@@ -264,6 +274,8 @@ namespace IxtaVik
                 ReadBytes(stream, header, QUERY_HEADER_SIZE);
                 byte countAttachments;
                 int dataSize = ParseHeader(header, out countAttachments);
+                DataSize = dataSize;
+                Time = DateTime.Now;
 
                 // frische Anfrage: nichts von der Vorgängerin übernehmen
                 RetryOnError = false;
@@ -492,6 +504,8 @@ namespace IxtaVik
                     }
                 }
 
+                DataSize = dataSize;
+                Time = DateTime.Now;
                 stream.Write(CreateHeader(dataSize), 0, QUERY_HEADER_SIZE);
                 if (dataSize > 0)
                 {

@@ -170,6 +170,15 @@ namespace PelriDor
 			get { return m_NavigationPane.SelectedItem; }
 			set { m_NavigationPane.SelectedItem = value; }
 		}
+		/// <summary>Index der gewählten Seite unter den Seiten der gewählten Schaltfläche; -1: keine.</summary>
+		public int SelectedIndex
+		{
+			get
+			{
+				UIPaneItem item = SelectedItem;
+				return item == null ? -1 : Items.IndexOf(item);
+			}
+		}
 		/// <summary>Die gewählte Navigationsschaltfläche (als Verknüpfung).</summary>
 		[Browsable(false)]
 		public ISpeedLink SelectedLink

@@ -604,6 +604,13 @@ namespace IxtaVik
         #endregion
 
 
+        /// <summary>
+        /// Name des Befehls für die Anzeige (Statusleiste des Hauptfensters); ohne Namen die Nummer.
+        /// </summary>
+        public static string GetName(this TzCommand cmd)
+        {
+            return Enum.GetName(typeof(TzCommand), cmd) ?? ((int)cmd).ToString();
+        }
         public static string ToText(this Enum value)
         {
             var attribute = TzAttributProvider.GetAttribute(value, typeof(TzTextAttribute)) as TzTextAttribute;

@@ -71,6 +71,29 @@ namespace PelvaTor
 			if (ShowResult(DeleteClient(client)))
 				LoadClients();
 		}
+		/// <summary>Prüft den gewählten Mandanten (CMD_CLIENT_VERIFY); ein Fehler wird gemeldet.</summary>
+		public void VerifyClient()
+		{
+			ShowResult(VerifyClient(true));
+		}
+		/// <summary>Neues Geschäftsjahr: der Assistent mit den Vorgaben des Servers (CMD_FISCALYEAR_WIZARD).</summary>
+		public void NewFiscalYear()
+		{
+			using (TzQuery query = new TzQuery(this, TzCommand.GetFiscalYearWizardData))
+			using (TzQuery answer = ProcessQuery(query))
+			{
+				if (answer.Result != TzCommandError.OK)
+				{
+					ShowQueryMessage(answer);
+					return;
+				}
+				using (TzFormFiscalYear dlg = new TzFormFiscalYear { Name = "FiscalYearWizardForm" })
+				{
+					dlg.FillData(answer.DS);
+					dlg.ShowDialog(MainForm);
+				}
+			}
+		}
 		/// <summary>Löscht nach Rückfrage das gewählte Geschäftsjahr.</summary>
 		public void DeleteFiscalYear()
 		{

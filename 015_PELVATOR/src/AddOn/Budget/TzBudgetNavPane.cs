@@ -11,6 +11,7 @@ using PelvaTor.Action;
 using TelbeNix;
 using PelriDor;
 using IxtaVik;
+using SortOrder = System.Windows.Forms.SortOrder;
 
 namespace PelvaTor.Action.Budget
 {

@@ -22,6 +22,9 @@ namespace PelvaTor
 	{
 		#region Fields
 
+		/// <summary>True, sobald die Seite verlassen ist (laufende Abfragen der Seite brechen dann ab); InitMode setzt es zurück.</summary>
+		protected bool isDone = true;
+
 		protected UI ui;
 		protected TzClient client;
 		protected Panel m_Panel;
@@ -151,6 +154,7 @@ namespace PelvaTor
 		/// <summary>Die Seite wird gewählt: Konfiguration laden, den Wechseln folgen, Auswahlknöpfe anschliessen.</summary>
 		protected override void InitMode()
 		{
+			isDone = false;
 			client = TzClient.Instance;
 			if (SaveConfigState)
 				TzConfigManager.Instance.LoadItem(this);
@@ -169,6 +173,7 @@ namespace PelvaTor
 		/// <summary>Die Seite wird verlassen: Auswahl merken, Ereignisse lösen, Datenansicht abbauen.</summary>
 		protected override void DoneMode()
 		{
+			isDone = true;
 			BeforeDoneMode();
 
 			foreach (TzRadioButton button in rbuttons)

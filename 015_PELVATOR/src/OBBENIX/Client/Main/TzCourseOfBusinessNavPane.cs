@@ -6,6 +6,7 @@ using PelvaTor.TzListLabel;
 using IxtaVik;
 using PelriDor;
 using System.Drawing;
+using SortOrder = System.Windows.Forms.SortOrder;
 
 namespace PelvaTor
 {

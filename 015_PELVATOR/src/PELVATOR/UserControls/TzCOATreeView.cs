@@ -2573,7 +2573,7 @@ namespace PelvaTor
 					currNode.ImageIndex					= savedTreeItem.ImageIndex;
 					currNode.SelectedImageIndex			= savedTreeItem.ImageIndex;
 
-					int parentID						= (savedTreeItem.Info)[TzCOATreeViewFilter.ParentID].IntValue;
+					int parentID						= (savedTreeItem.Info)[TzCOATreeViewFilter.GroupID].IntValue;
 					int previousID						= (savedTreeItem.Info)[TzCOATreeViewFilter.PreviousID].IntValue;
 				
 					int index							= 0;
@@ -4188,7 +4188,7 @@ namespace PelvaTor
 				treeItem.Info.Import(movedRow);
 				treeItem.Update();
 
-				int parentID					= (treeItem.Info)[TzCOATreeViewFilter.ParentID].IntValue;
+				int parentID					= (treeItem.Info)[TzCOATreeViewFilter.GroupID].IntValue;
 				int previousID					= (treeItem.Info)[TzCOATreeViewFilter.PreviousID].IntValue;
 				
 				int index						= 0;

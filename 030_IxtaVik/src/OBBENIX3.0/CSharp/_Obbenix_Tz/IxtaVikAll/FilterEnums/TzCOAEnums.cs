@@ -370,6 +370,8 @@ namespace IxtaVik
         // Namen, unter denen der Kontenplan-Baum (015 TzCOATreeView) die Werte verwendet
         Name2Usage = name2usage,
         cCode = code,
+        // der Vorgänger des Knotens in seiner Gruppe (parentID; die Gruppe selbst ist groupID)
+        PreviousID = parentID,
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
         // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen

@@ -4,7 +4,6 @@ using PelriDor;
 using System.Data;
 using IxtaVik;
 using System.Collections.Generic;
-using PelvaTorCommon;
 
 
 

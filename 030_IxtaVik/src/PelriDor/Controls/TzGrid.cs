@@ -1466,6 +1466,11 @@ namespace PelriDor
 		/// <summary>Fügt einen Eintrag oben ins Kontextmenü ein.</summary>
 		public void AddMenuItem(TzMenuItem item, TzContextMenuItemEnabled menuEnabled, Image image = null)
 		{
+			AddMenuItem((ToolStripItem)item, menuEnabled, image);
+		}
+		/// <summary>Fügt einen beliebigen Eintrag (auch eine Trennlinie) oben ins Kontextmenü ein.</summary>
+		public void AddMenuItem(ToolStripItem item, TzContextMenuItemEnabled menuEnabled, Image image = null)
+		{
 			if (!userMenu)
 			{
 				contextMenu.Items.Insert(0, new ToolStripSeparator());

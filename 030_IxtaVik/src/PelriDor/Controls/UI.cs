@@ -100,14 +100,14 @@ namespace PelriDor
 		}
 		/// <summary>Breite des Navigationsbereichs in Prozent der Fensterbreite (die Benutzerkonfiguration merkt sie sich).</summary>
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
-		public int NavigationPaneWidthPercent
+		public float NavigationPaneWidthPercent
 		{
-			get { return this.ClientSize.Width <= 0 ? 0 : m_NavigationPane.Width * 100 / this.ClientSize.Width; }
+			get { return this.ClientSize.Width <= 0 ? 0f : m_NavigationPane.Width * 100f / this.ClientSize.Width; }
 			set
 			{
 				if (value <= 0 || value >= 100 || this.ClientSize.Width <= 0)
 					return;
-				m_NavigationPane.Width = Math.Max(m_Splitter.MinExtra, this.ClientSize.Width * value / 100);
+				m_NavigationPane.Width = Math.Max(m_Splitter.MinExtra, (int)(this.ClientSize.Width * value / 100));
 			}
 		}
 		/// <summary>Die Navigationsschaltflächen.</summary>
@@ -835,9 +835,14 @@ namespace PelriDor
 		}
 		public new void Add(UINavigationBarButton button)
 		{
+			Add(button, true);
+		}
+		/// <summary>Fügt eine Schaltfläche an; resize=false ordnet die Schaltflächen nicht neu (mehrere nacheinander).</summary>
+		public void Add(UINavigationBarButton button, bool resize)
+		{
 			button.Parent = m_Parent;
 			base.Add(button);
-			if (m_Parent != null)
+			if (resize && m_Parent != null)
 				m_Parent.ResizeItems();
 		}
 		/// <summary>Tauscht zwei Schaltflächen (Reihenfolge per Ziehen).</summary>

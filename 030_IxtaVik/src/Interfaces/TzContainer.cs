@@ -137,6 +137,9 @@ namespace IxtaVik
         // Buchungsvorlagen (TzTemplateManager): der Nummernkreis des Belegs, unter seinem Namen
         RangeName = name,
         #endregion
+        // Name, unter dem die Konsolidierung des Clients (015 TzConsolidationDataSettings) den Nummernkreis der Zeile liest
+        numRangeFID = numRangeID,
+        
     }
     #endregion
 

@@ -608,6 +608,8 @@ namespace IxtaVik
         Report = System,
         // Fortschritt des Servers während der Sicherung der Datenbanken (bllDBBackupBatch): Systemanfragen
         Message = System,
+        // Fortschritt des Servers beim Abgleich der Dokumente (OnTransactionFileManager.DocumentsProcess): Systemanfragen
+        Notification = System,
         Empty = System,
         Data = 0,
         Abort = 1,

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using RenvaVex;
 using TelbeNix;
 using IxtaVik;
-using IxtaVik.Utils;
 
 namespace JalraRex
 {

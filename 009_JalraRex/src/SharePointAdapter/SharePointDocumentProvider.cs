@@ -1,6 +1,5 @@
 using RenvaVex;
 using TelbeNix;
-using DradeRia.Logging;
 using JalraRex.Action.DMS.FileProxy.SharePoint;
 using IxtaVik;
 

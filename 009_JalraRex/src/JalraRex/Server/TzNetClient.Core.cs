@@ -178,6 +178,25 @@ namespace JalraRex
             { TzCommand.AUTOMATION_DELETE_TASKS, c => c.bllAutomationDeleteTasks() },
             { TzCommand.AUTOMATION_START_TASK, c => c.bllAutomationStartTask() },
             { TzCommand.AUTOMATION_ABORT_TASK, c => c.bllAutomationAbortTask() },
+            // DMS (issue 21): Dokumente der Buchungen, Rechnungen und des Mandanten im DMS des Mandanten
+            // (SourceProject/JalraRex.cs/OnTransaction_FileManager.cs); CMD_FILE_MANAGER_IMPORT_FILES und
+            // CMD_FILE_MANAGER_DOWNLOAD_FILE haben denselben Wert (0x1BF3, zwei Bedeutungen) und fehlen deshalb
+            { TzCommand.CMD_FILE_MANAGER_GET_TRANSACTION_FILE, c => OnTransactionFileManager.GetTransactionDocument(c) },
+            { TzCommand.CMD_FILE_MANAGER_SAVE_TRANSACTION_FILE, c => OnTransactionFileManager.LinkTransactionDocument(c) },
+            { TzCommand.CMD_FILE_MANAGER_DELETE_TRANSACTION_FILE, c => OnTransactionFileManager.DeleteTransactionDocument(c) },
+            { TzCommand.CMD_FILE_MANAGER_UPLOAD_TRANSACTION_FILE, c => OnTransactionFileManager.UploadTransactionDocument(c) },
+            { TzCommand.CMD_FILE_MANAGER_UPLOAD_INVOICE_FILE, c => OnTransactionFileManager.UploadInvoiceDocument(c) },
+            { TzCommand.CMD_FILE_MANAGER_SAVE_CLIENT_FILE, c => OnTransactionFileManager.LinkClientDocument(c) },
+            { TzCommand.CMD_FILE_MANAGER_GET_CONFIG, c => OnTransactionFileManager.GetDMSConfig(c) },
+            { TzCommand.CMD_FILE_MANAGER_GET_DOCUMENT, c => OnTransactionFileManager.GetDocument(c) },
+            { TzCommand.CMD_FILE_MANAGER_DELETE_DOCUMENT, c => OnTransactionFileManager.DeleteDocument(c) },
+            { TzCommand.CMD_FILE_MANAGER_GET_TRANSACTION_DOCUMENTS, c => OnTransactionFileManager.GetTransactionDocuments(c) },
+            { TzCommand.CMD_FILE_MANAGER_GET_INVOICE_DOCUMENTS, c => OnTransactionFileManager.GetInvoiceDocuments(c) },
+            { TzCommand.CMD_FILE_MANAGER_GET_CLIENT_DOCUMENTS, c => OnTransactionFileManager.GetClientDocuments(c) },
+            { TzCommand.CMD_FILE_MANAGER_GET_FILES_SETTINGS, c => OnTransactionFileManager.ConnectToDMS(c) },
+            { TzCommand.CMD_FILE_MANAGER_EXPORT_DOCUMENTS, c => OnTransactionFileManager.ExportDocuments(c) },
+            { TzCommand.CMD_FILE_MANAGER_SYNC_DOCUMENTS, c => OnTransactionFileManager.SyncDocuments(c) },
+            { TzCommand.CMD_FILE_MANAGER_MIGRATE_FILES, c => OnTransactionFileManager.MigrateDocuments(c) },
         };
 
         /// <summary>

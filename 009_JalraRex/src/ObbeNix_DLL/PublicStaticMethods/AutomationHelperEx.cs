@@ -24,7 +24,8 @@ namespace JalraRex
             
             dbm.SelFlt = dbm.SelFlt.All;
 
-            dbm.FrnFlt = dbm.FrnFlt.Empty | TzClientFrnFilter.BICPreferencesFrn;
+            // in dieses Schema gebracht: die Mandantenzeile hat kein Fremdfeld BICPreferencesFrn
+            dbm.FrnFlt = dbm.FrnFlt.Empty;
 
             dbm.Criteria.Add(TzClientFilter.ID, TzSQLOperator.opEqual, netClient.ClientID);
             TzCommandError er = dbm.dbSelect(out DataTable dt);

@@ -223,6 +223,14 @@ namespace EldeTor
             return RemoveIllegalCharacters(alias) == alias;
         }
 
+        /// <summary>
+        /// Verschiebt die Ablage in einen neuen Stammordner (die alte wird entfernt)
+        /// </summary>
+        public void ChangeRoot(string newPath)
+        {
+            ChangeRoot(newPath, true);
+        }
+
         public void ChangeRoot(string newPath, bool removeOld)
         {
             if (Directory.Exists(this.MappedPath))

@@ -14,7 +14,6 @@ using JalraRex.Utils;
 using RenvaVex;
 using JalraRex.MasterDB;
 using Obbenix.Core.Application.Services.PendingDocuments;
-using Obbenix.Core.Domain.Aggregates.PendingDocuments;
 using Obbenix.Core.Common.DTO.Documents;
 
 namespace JalraRex
@@ -1587,7 +1586,8 @@ namespace JalraRex
 
                     _sqlHelper.Table = TzTable.Invoice;
                     _sqlHelper.SelFlt = _sqlHelper.SelFlt.Empty | TzInvoiceFilter.invoiceNum | TzInvoiceFilter.guid | TzInvoiceFilter.invoiceDate;
-                    _sqlHelper.FrnFlt = _sqlHelper.FrnFlt.Empty | TzInvoiceFrnFilter.invoiceNumPrefix;
+                    // in dieses Schema gebracht: die Rechnungsnummer hat kein Präfix (invoiceNumPrefix)
+                    _sqlHelper.FrnFlt = _sqlHelper.FrnFlt.Empty;
                     _sqlHelper.Criteria.Add(TzInvoiceFilter.personFID, TzSQLOperator.E, clientID);
                     _sqlHelper.Criteria.Add(TzInvoiceFilter.personRoleFID, TzSQLOperator.E, (int)personRole);
                     _sqlHelper.Criteria.Add(TzInvoiceFilter.deleted, TzSQLOperator.E, false);
@@ -1665,7 +1665,8 @@ namespace JalraRex
 
                     _sqlHelper.Table = TzTable.Invoice;
                     _sqlHelper.SelFlt = _sqlHelper.SelFlt.Empty | TzInvoiceFilter.invoiceNum | TzInvoiceFilter.guid | TzInvoiceFilter.invoiceDate;
-                    _sqlHelper.FrnFlt = _sqlHelper.FrnFlt.Empty | TzInvoiceFrnFilter.invoiceNumPrefix;
+                    // in dieses Schema gebracht: die Rechnungsnummer hat kein Präfix (invoiceNumPrefix)
+                    _sqlHelper.FrnFlt = _sqlHelper.FrnFlt.Empty;
                     _sqlHelper.Criteria.Add(TzInvoiceFilter.personFID, TzSQLOperator.E, clientID);
                     _sqlHelper.Criteria.Add(TzInvoiceFilter.personRoleFID, TzSQLOperator.E, (int)personRole);
                     _sqlHelper.Criteria.Add(TzInvoiceFilter.deleted, TzSQLOperator.E, false);
@@ -2068,8 +2069,8 @@ namespace JalraRex
                     _sqlHelper.SelFlt = _sqlHelper.SelFlt.Empty | TzInvoiceFilter.invoiceNum |
                         TzInvoiceFilter.guid | TzInvoiceFilter.invoiceDate |
                         TzInvoiceFilter.hasDMSdoc | TzInvoiceFilter.personRoleFID;
-                    _sqlHelper.FrnFlt = _sqlHelper.FrnFlt.Empty | TzInvoiceFrnFilter.invoiceNumPrefix |
-                        TzInvoiceFrnFilter.personName;
+                    // in dieses Schema gebracht: die Rechnungsnummer hat kein Präfix (invoiceNumPrefix)
+                    _sqlHelper.FrnFlt = _sqlHelper.FrnFlt.Empty | TzInvoiceFrnFilter.personName;
                     _sqlHelper.Criteria.Add(TzInvoiceFilter.personFID, TzSQLOperator.E, clientID);
                     _sqlHelper.Criteria.Add(TzInvoiceFilter.personRoleFID, TzSQLOperator.E, (int)personRole);
                     _sqlHelper.Criteria.Add(TzInvoiceFilter.deleted, TzSQLOperator.E, false);
@@ -2153,7 +2154,8 @@ namespace JalraRex
                     _sqlHelper.SelFlt = _sqlHelper.SelFlt.Empty | TzInvoiceFilter.invoiceNum | TzInvoiceFilter.guid |
                         TzInvoiceFilter.invoiceDate | TzInvoiceFilter.hasDMSdoc | TzInvoiceFilter.personRoleFID |
                         TzInvoiceFilter.invAuthorized;
-                    _sqlHelper.FrnFlt = _sqlHelper.FrnFlt.Empty | TzInvoiceFrnFilter.invoiceNumPrefix |
+                    // in dieses Schema gebracht: die Rechnungsnummer hat kein Präfix (invoiceNumPrefix)
+                    _sqlHelper.FrnFlt = _sqlHelper.FrnFlt.Empty |
                         TzInvoiceFrnFilter.personName | TzInvoiceFrnFilter.authorizerLoginName;
                     _sqlHelper.Criteria.Add(TzInvoiceFilter.personFID, TzSQLOperator.E, clientID);
                     _sqlHelper.Criteria.Add(TzInvoiceFilter.personRoleFID, TzSQLOperator.E, (int)personRole);
@@ -2356,15 +2358,11 @@ namespace JalraRex
             var _sqlHelper = new TzDBManager(TZ_CI);
             TzDataTable clients = null;
 
-            _sqlHelper.Table = TzTable.UserClient;
-            _sqlHelper.FrnFlt = _sqlHelper.FrnFlt.Empty | TzUserClientFrnFilter.clientName;
-            _sqlHelper.Criteria.Add(TzUserClientFilter.personFID, TzSQLOperator.NE, clientID);
-
-            _sqlHelper.Criteria.BeginGroup();
-            _sqlHelper.Criteria.Add(TzUserClientFilter.assigned, TzSQLOperator.E, true);
-            _sqlHelper.Criteria.GroupOperator(TzSQLGroupOperator.Or);
-            _sqlHelper.Criteria.Add(TzUserClientFilter.active, TzSQLOperator.E, true);
-            _sqlHelper.Criteria.EndGroup();
+            // in dieses Schema gebracht: die Namen der anderen Mandanten stehen in der Tabelle Client (die
+            // zugewiesenen/aktiven Mandanten eines Benutzers, UserClient.assigned/active, gibt es nicht)
+            _sqlHelper.Table = TzTable.Client;
+            _sqlHelper.SelFlt = _sqlHelper.SelFlt.Empty | TzClientFilter.name;
+            _sqlHelper.Criteria.Add(TzClientFilter.clientID, TzSQLOperator.NE, clientID);
 
             TzCommandError error = _sqlHelper.dbSelect(out clients);
             if (error != 0)
@@ -2372,7 +2370,7 @@ namespace JalraRex
 
             foreach (var client in clients.Rows)
             {
-                string clientName2 = _fileMgr.RemoveIllegalCharacters(client[TzUserClientFrnFilter.clientName].StringTrimValue);
+                string clientName2 = _fileMgr.RemoveIllegalCharacters(client[TzClientFilter.name].StringTrimValue);
                 var comp = StringComparer.OrdinalIgnoreCase.Compare(clientPath, clientName2);
                 if (comp == 0)
                     return TzCommandError.e_7454_CLIENTNAME_ALREADY_EXISTS;
@@ -2409,17 +2407,12 @@ namespace JalraRex
                 var _sqlHelper = new TzDBManager(TZ_CI);
                 if (TZ_CI.UserID == -1)
                 {
+                    // in dieses Schema gebracht: der Mandant ist einem Benutzer zugewiesen, wenn es eine Zeile
+                    // UserClient zu ihm gibt (die Schalter assigned und die Rolle eines anderen Schemas gibt es nicht)
                     TzDataTable clients = null;
                     _sqlHelper.Table = TzTable.UserClient;
-                    _sqlHelper.SelFlt = _sqlHelper.SelFlt.Empty | TzUserClientFilter.assigned | TzUserClientFilter.active;
-                    _sqlHelper.Criteria.Add(TzUserClientFilter.personFID, TzSQLOperator.E, clientID);
-                    _sqlHelper.Criteria.GroupOperator(TzSQLGroupOperator.And);
-                    _sqlHelper.Criteria.BeginGroup();
-                    _sqlHelper.Criteria.Add(TzUserClientFilter.assigned, TzSQLOperator.E, true);
-                    _sqlHelper.Criteria.GroupOperator(TzSQLGroupOperator.Or);
-                    _sqlHelper.Criteria.Add(TzUserClientFrnFilter.roleID, TzSQLOperator.NE, 0);
-                    _sqlHelper.Criteria.EndGroup();
-                    _sqlHelper.SetParam(TzFieldParam.AssignedAccInfo, TZ_CI.UserID);
+                    _sqlHelper.SelFlt = _sqlHelper.SelFlt.Empty | TzUserClientFilter.userClientID;
+                    _sqlHelper.Criteria.Add(TzUserClientFilter.clientFID, TzSQLOperator.E, clientID);
 
                     error = _sqlHelper.dbSelect(out clients);
                     if (error != 0)
@@ -2436,12 +2429,13 @@ namespace JalraRex
                 {
                     TzDataTable clients = null;
                     _sqlHelper.Table = TzTable.Client;
-                    _sqlHelper.SelFlt = _sqlHelper.SelFlt.Empty | TzClientFilter.dmsType;
-                    _sqlHelper.FrnFlt = _sqlHelper.FrnFlt.Empty | TzClientFrnFilter.dmsEnabled |
-                        TzClientFrnFilter.archiveDMS | TzClientFrnFilter.targetDMS |
-                        TzClientFrnFilter.sourceDMS | TzClientFrnFilter.reportDMS;
-                    _sqlHelper.Criteria.Add(TzClientFilter.guid, TzSQLOperator.E, clientID);
-                    _sqlHelper.SetParam(TzFieldParam.AssignedAccInfo, TZ_CI.UserID);
+                    // in dieses Schema gebracht: "DMS aktiviert" ist isDMSUsed (DMS-Anbieter des Mandanten oder
+                    // Schalter des Benutzers), das Ziel-DMS des Benutzers ist useDMS (UserClient); die Schalter je
+                    // Ablageart eines anderen Schemas (archiveDMS, sourceDMS, reportDMS) sagen hier die DMS-Profile
+                    _sqlHelper.SelFlt = _sqlHelper.SelFlt.Empty | TzClientFilter.dmsProvider;
+                    _sqlHelper.FrnFlt = _sqlHelper.FrnFlt.Empty | TzClientFrnFilter.isDMSUsed | TzClientFrnFilter.useDMS;
+                    _sqlHelper.Criteria.Add(TzClientFilter.clientID, TzSQLOperator.E, clientID);
+                    _sqlHelper.SetParam(TzFieldParam.userFID, TZ_CI.UserID);
 
                     error = _sqlHelper.dbSelect(out clients);
 
@@ -2454,7 +2448,7 @@ namespace JalraRex
                         return TzCommandError.e_0_OK;
                     }
 
-                    if (row[TzClientFrnFilter.targetDMS].BooleanValue)
+                    if (row[TzClientFrnFilter.useDMS].BooleanValue)
                         error = TzCommandError.e_7459_TARGET_DMS_DISABLED;							// target DMS disabled
                     else
                         error = TzCommandError.e_7453_CLIENT_DENIED;							// no access to client
@@ -2778,22 +2772,24 @@ namespace JalraRex
 
         private static bool IsLicensed(TzNetClient TZ_CI, DMSType type)
         {
+            // in dieses Schema gebracht: die Lizenz für alle DMS-Anbieter ist der Posten DMS; für das interne
+            // Archiv gibt es hier nur die Posten DocuWare und Obbenix-Archiv (keine SharePoint-/Priterel-Posten)
             if (TZ_CI.IsSysLogin || TzLicenseManager.IsLicensed(TzLicenseItemType.AllDMSProviders, TZ_CI.Login))
                 return true;
 
             if (type == DMSType.Local
-                && (TzLicenseManager.IsLicensed(TzLicenseItemType.IntrnlDMSShrPoint, TZ_CI.Login)
-                    || TzLicenseManager.IsLicensed(TzLicenseItemType.IntrnlDMSDocuWre, TZ_CI.Login)
-                    || TzLicenseManager.IsLicensed(TzLicenseItemType.IntrnlDMSPriterel, TZ_CI.Login)))
+                && (TzLicenseManager.IsLicensed(TzLicenseItemType.ObbenixArchive, TZ_CI.Login)
+                    || TzLicenseManager.IsLicensed(TzLicenseItemType.IntrnlDMSDocuWre, TZ_CI.Login)))
                 return true;
 
-            if (IsActivatedForCurrentClient(TZ_CI, TzUserClientFilter.TargetDMSProviderType))
+            // Ziel-DMS des Benutzers für den Mandanten: useDMS (UserClient)
+            if (IsActivatedForCurrentClient(TZ_CI, TzUserClientFilter.useDMS))
                 return true;
 
+            // internes Archiv des Benutzers: useObbenixArchive (Quell- und Berichtsablage als eigene Schalter gibt es
+            // in diesem Schema nicht)
             if (type == DMSType.Local
-                && (IsActivatedForCurrentClient(TZ_CI, TzUserClientFilter.ArchiveProviderType)
-                    || IsActivatedForCurrentClient(TZ_CI, TzUserClientFilter.SourceProviderType)
-                    || IsActivatedForCurrentClient(TZ_CI, TzUserClientFilter.ReportProviderType)))
+                && IsActivatedForCurrentClient(TZ_CI, TzUserClientFilter.useObbenixArchive))
                 return true;
 
             return false;
@@ -2811,12 +2807,13 @@ namespace JalraRex
             dmsConfig = null;
             dmsType = DMSType.None;
 
+            // in dieses Schema gebracht: der DMS-Anbieter ist Client.dmsProvider, die DMS-Einstellungen stehen in
+            // der Mandantenkonfiguration (Tabelle IsDefault, ConfigHelper.GetConfig)
             var _sqlHelper = new TzDBManager(TZ_CI);
             _sqlHelper.Table = TzTable.Client;
             TzDataTable dmsConfigData = null;
-            _sqlHelper.SelFlt = _sqlHelper.SelFlt.Empty | TzClientFilter.dmsType;
-            _sqlHelper.FrnFlt = _sqlHelper.FrnFlt.Empty | TzClientFrnFilter.dmsConfig;
-            _sqlHelper.Criteria.Add(TzClientFilter.guid, TzSQLOperator.E, clientID);
+            _sqlHelper.SelFlt = _sqlHelper.SelFlt.Empty | TzClientFilter.dmsProvider;
+            _sqlHelper.Criteria.Add(TzClientFilter.clientID, TzSQLOperator.E, clientID);
 
             TzCommandError error = _sqlHelper.dbSelect(out dmsConfigData);
             if (error != 0)
@@ -2824,8 +2821,12 @@ namespace JalraRex
 
             if (dmsConfigData.Rows.Count > 0)
             {
-                dmsType = (DMSType)dmsConfigData.Rows[0][TzClientFilter.dmsType].IntValue;
-                dmsConfig = ConfigHelper.GetDMSSettings(dmsConfigData.Rows[0][TzClientFrnFilter.dmsConfig].BytesValue);
+                dmsType = (DMSType)dmsConfigData.Rows[0][TzClientFilter.dmsProvider].IntValue;
+                string config;
+                error = ConfigHelper.GetConfig(TZ_CI, out config, "", clientID);
+                if (error != 0)
+                    return error;
+                dmsConfig = ConfigHelper.GetDMSSettings(config);
             }
 
             return TzCommandError.e_0_OK;
@@ -2833,26 +2834,17 @@ namespace JalraRex
 
         public static TzCommandError SetClientSettings(IxtaVik.INetClient TZ_CI, int clientID, string dmsConfig)
         {
-            var _sqlHelper = new TzDBManager(TZ_CI);
-            _sqlHelper.Table = TzTable.Client;
-            TzDataTable dmsConfigData = null;
-            _sqlHelper.SelFlt = _sqlHelper.SelFlt.Empty | TzClientFilter.dmsType;
-            _sqlHelper.FrnFlt = _sqlHelper.FrnFlt.Empty | TzClientFrnFilter.dmsConfig;
-            _sqlHelper.Criteria.Add(TzClientFilter.guid, TzSQLOperator.E, clientID);
-
-            TzCommandError error = _sqlHelper.dbSelect(out dmsConfigData);
+            // in dieses Schema gebracht: die Mandantenkonfiguration steht in der Tabelle IsDefault
+            // (ConfigHelper.GetConfig/SaveClientConfig), nicht in einer Tabelle ClientConfig
+            string config;
+            TzCommandError error = ConfigHelper.GetConfig((TzNetClient)TZ_CI, out config, "", clientID, true);
             if (error != 0)
                 return error;
 
-            if (dmsConfigData.Rows.Count > 0)
-            {
-                string config = ConfigHelper.ExtractConfigString(dmsConfigData.Rows[0][TzClientFrnFilter.dmsConfig].BytesValue);
-                config = SetDMSSettings(config, dmsConfig);
-                _sqlHelper.Table = TzTable.ClientConfig;
-                error = ConfigHelper.SaveClientConfig(TZ_CI, config);
-                if (error != 0)
-                    return error;
-            }
+            config = SetDMSSettings(config, dmsConfig);
+            error = ConfigHelper.SaveClientConfig(TZ_CI, config, clientID);
+            if (error != 0)
+                return error;
 
             return TzCommandError.e_0_OK;
         }
@@ -2899,7 +2891,8 @@ namespace JalraRex
             {
                 _sqlHelper.Table = TzTable.Transaction;
                 _sqlHelper.SelFlt = _sqlHelper.SelFlt.Empty | TzTransactionFilter.docNum | TzTransactionFilter.transactionTypeFID;
-                _sqlHelper.FrnFlt = _sqlHelper.FrnFlt.Empty | TzTransactionFrnFilter.personShortName | TzTransactionFrnFilter.fiscalYearName |
+                // in dieses Schema gebracht: der Name des Mandanten ist clientName (personShortName ist die Partei)
+                _sqlHelper.FrnFlt = _sqlHelper.FrnFlt.Empty | TzTransactionFrnFilter.clientName | TzTransactionFrnFilter.fiscalYearName |
                     TzTransactionFrnFilter.invoiceNum | TzTransactionFrnFilter.personRoleFID;
                 _sqlHelper.Criteria.Add(TzTransactionFilter.guid, TzSQLOperator.E, tranasctionID);
 
@@ -2920,7 +2913,7 @@ namespace JalraRex
                         personRole = (TzPersonRole)transaction.Rows[0][TzTransactionFrnFilter.personRoleFID].IntValue;
                     }
 
-                    clientName = transaction.Rows[0][TzTransactionFrnFilter.personShortName].StringTrimValue;
+                    clientName = transaction.Rows[0][TzTransactionFrnFilter.clientName].StringTrimValue;
                 }
             }
 
@@ -2932,7 +2925,8 @@ namespace JalraRex
                 TzDataTable invoice = null;
                 _sqlHelper.Table = TzTable.Invoice;
                 _sqlHelper.SelFlt = _sqlHelper.SelFlt.Empty | TzInvoiceFilter.invoiceNum | TzInvoiceFilter.personRoleFID;
-                _sqlHelper.FrnFlt = _sqlHelper.FrnFlt.Empty | TzInvoiceFrnFilter.personShortName;
+                // in dieses Schema gebracht: der Name des Mandanten ist clientName (personShortName ist die Partei)
+                _sqlHelper.FrnFlt = _sqlHelper.FrnFlt.Empty | TzInvoiceFrnFilter.clientName;
                 _sqlHelper.Criteria.Add(TzInvoiceFilter.guid, TzSQLOperator.E, invoiceID);
                 error = _sqlHelper.dbSelect(out invoice);
 
@@ -2942,7 +2936,7 @@ namespace JalraRex
                 if (invoice.Rows.Count == 0)
                     return TzCommandError.e_6045_INVOICE_CANNOT_BE_FOUND;
 
-                clientName = invoice.Rows[0][TzInvoiceFrnFilter.personShortName].StringTrimValue;
+                clientName = invoice.Rows[0][TzInvoiceFrnFilter.clientName].StringTrimValue;
                 invoiceNum = invoice.Rows[0][TzInvoiceFilter.invoiceNum].IntValue;
                 personRole = (TzPersonRole)invoice.Rows[0][TzInvoiceFilter.personRoleFID].IntValue;
             }

@@ -295,16 +295,16 @@ namespace JalraRex
 
         private TzCommandError FillBaseDS(INetClient netClient, TzDSStringBuilder stringBuilder)
         {
+            // in dieses Schema gebracht: alle Spalten des Mandanten (der Name ist die Spalte name, kein
+            // Fremdfeld Client_MDTName), gesucht über clientID
             var manager = new TzDBManager(netClient, false, null)
             {
-                Table = TzTable.Client,
-                SelFlt = TzClientSelFilter.All,
-                FrnFlt = TzClientFrnFilter.Empty
-                         | TzClientFrnFilter.Client_MDTName
+                Table = TzTable.Client
             };
+            manager.SelFlt = manager.SelFlt.All;
 
             manager.Criteria.Add(
-                TzClientFilter.Client_CustomerNo,
+                TzClientFilter.clientID,
                 TzSQLOperator.Equal, netClient.ClientID);
 
             TzCommandError error;
@@ -342,12 +342,26 @@ namespace JalraRex
 
             if (transactionID != Guid.Empty)
             {
+                // in dieses Schema gebracht: die Felder der Vorlagen (TzTransactionStringAliases) sind Spalten und
+                // Fremdfelder der Buchung selbst (Betrag, Fremdwährungsbetrag, Kurs, Soll-/Habenkonto, MWST-Code und
+                // -Satz, Text, Freicode), nicht aus den Buchungszeilen errechnet; ohne Spalte in diesem Schema
+                // bleiben weg: Kontoname (Tran_Accn), Land der Partei (Comp_CountryCode), Warenaufwand
+                // (Post_COGSSum) und MWST-Satzänderung (Post_TaxRateMod)
                 TzDBManager manager = new TzDBManager(netClient, false, null);
                 manager.Table = TzTable.Transaction;
-                manager.SelFlt = TzTransactionSelFilter.All;
-                manager.FrnFlt = TzTransactionFrnFilter.Empty
-                                 | TzTransactionFrnFilter.Fiye_Name
-                                 | TzTransactionFrnFilter.Prtn_MDTNameShort;
+                manager.SelFlt = manager.SelFlt.All;
+                manager.FrnFlt = manager.FrnFlt.Empty
+                                 | TzTransactionFrnFilter.fiscalYearName
+                                 | TzTransactionFrnFilter.clientName
+                                 | TzTransactionFrnFilter.amount
+                                 | TzTransactionFrnFilter.fcAmount
+                                 | TzTransactionFrnFilter.exchangeRate
+                                 | TzTransactionFrnFilter.debitAccount
+                                 | TzTransactionFrnFilter.creditAccount
+                                 | TzTransactionFrnFilter.vatCode
+                                 | TzTransactionFrnFilter.vatRate
+                                 | TzTransactionFrnFilter.text
+                                 | TzTransactionFrnFilter.freeCode;
                 manager.Criteria.Add(
                     TzTransactionFilter.Tran_ID,
                     TzSQLOperator.Equal,
@@ -359,55 +373,6 @@ namespace JalraRex
 
                 if (error != TzCommandError.Ok) return error;
 
-                manager.Table = TzTable.Posting;
-                manager.SelFlt = TzPostingSelFilter.All;
-                manager.FrnFlt = TzPostingFrnFilter.Empty
-                                 | TzPostingFrnFilter.Accn_Number
-                                 | TzPostingFrnFilter.Accn_Name;
-                manager.Criteria.Add(
-                    TzPostingFilter.Post_TransactionID,
-                    TzSQLOperator.Equal,
-                    transactionID);
-                manager.Order.Add(
-                    TzPostingFilter.Post_LineNumber);
-
-                TzDataTable postings;
-                error = manager.dbSelect(out postings);
-
-                if (error != TzCommandError.Ok) return error;
-
-                var debitPosting = postings.Rows.Where(p => p[TzPostingFilter.Post_Debit].BooleanValue).FirstOrDefault();
-                var creitPosting = postings.Rows.Where(p => !p[TzPostingFilter.Post_Debit].BooleanValue).FirstOrDefault();
-
-                var tranRow = result.Rows[0];
-                tranRow[TzTransactionFrnFilter.Tran_AmountSum].Value =
-                    debitPosting[TzPostingFilter.Post_BCAmount].DecimalValue +
-                    debitPosting[TzPostingFilter.Post_BCPaymentCalculationSum]
-                        .DecimalValue;
-                tranRow[TzTransactionFrnFilter.Tran_AmountSum2].Value =
-                    debitPosting[TzPostingFilter.Post_RCAmount].DecimalValue +
-                    debitPosting[TzPostingFilter.Post_RCPaymentCalculationSum]
-                        .DecimalValue;
-                tranRow[TzTransactionFrnFilter.Tran_Type].Value =
-                    debitPosting[TzPostingFilter.Post_DocType].Value;
-                tranRow[TzTransactionFrnFilter.Tran_AccNoName].Value =
-                    debitPosting[TzPostingFrnFilter.Accn_Number].Value;
-                tranRow[TzTransactionFrnFilter.Tran_AccNoName2].Value =
-                    creitPosting[TzPostingFrnFilter.Accn_Number].Value;
-                tranRow[TzTransactionFrnFilter.Tran_Accn].Value =
-                    !string.IsNullOrEmpty(
-                        debitPosting[TzPostingFrnFilter.Accn_Name].StringValue)
-                        ? debitPosting[TzPostingFrnFilter.Accn_Name].StringValue
-                        : creitPosting[TzPostingFrnFilter.Accn_Name].StringValue;
-                tranRow[TzTransactionFrnFilter.Comp_CountryCode].Value =
-                    !string.IsNullOrEmpty(
-                        debitPosting[TzPostingFrnFilter.Accn_Name].StringValue)
-                        ? debitPosting[TzPostingFilter.Post_ContactInfoCountry].Value
-                        : creitPosting[TzPostingFilter.Post_ContactInfoCountry].Value;
-                tranRow[TzTransactionFrnFilter.Post_COGSSum].Value =
-                    debitPosting[TzPostingFilter.Post_COGS].Value;
-                tranRow[TzTransactionFrnFilter.Post_TaxRateMod].Value =
-                    debitPosting[TzPostingFilter.Post_VATRateModification].Value;
                 result.ExportToDataSet(builder.DS);
             }
 
@@ -423,30 +388,32 @@ namespace JalraRex
             FillBaseDS(netClient, builder);
             if (invoiceID != Guid.Empty)
             {
+                // in dieses Schema gebracht: die Felder der Vorlagen (TzInvoiceStringAliases) sind Spalten und
+                // Fremdfelder der Rechnung selbst (Partei, Währung, Saldo, Skonto, Abschreibung, offener Betrag,
+                // Zahlungsdatum, Zahlungsbedingung, Status, Geschäftsjahr); die aus den Buchungszeilen errechneten
+                // Felder eines anderen Schemas (Kontoname, Partei der Sammelrechnung, Restbetrag in Fremdwährung)
+                // und der Filter auf Schnellzahlungen (Invc_QuickPayed) haben hier keine Spalte und bleiben weg
                 TzDBManager manager = new TzDBManager(netClient, false, null);
                 manager.Table = TzTable.Invoice;
-                manager.SelFlt = TzInvoiceSelFilter.All;
-                manager.FrnFlt =
-                    TzInvoiceFrnFilter.Empty
-                    | TzInvoiceFrnFilter.Invc_PersName1
-                    | TzInvoiceFrnFilter.Invc_Country
-                    | TzInvoiceFrnFilter.Invc_DMSInvoicenum
-                    | TzInvoiceFrnFilter.Invc_PersName2
-                    | TzInvoiceFrnFilter.Invc_State
-                    | TzInvoiceFrnFilter.Invc_FCAmountSum
-                    | TzInvoiceFrnFilter.Invc_CollectiveInvoiceFlag
-                    | TzInvoiceFrnFilter.Invc_PayedBCAmount
-                    | TzInvoiceFrnFilter.Invc_PayedFCInterest
-                    | TzInvoiceFrnFilter.Invc_PayedFCAmount
-                    | TzInvoiceFrnFilter.Invc_PayedRCAmount
-                    | TzInvoiceFrnFilter.Invc_ContentCountry
-                    | TzInvoiceFrnFilter.Invc_RCAmountSum
-                    | TzInvoiceFrnFilter.Invc_InvoiceRoleShortCode;
-                manager.Criteria.Add(TzInvoiceFilter.Invc_Name,
+                manager.SelFlt = manager.SelFlt.All;
+                manager.FrnFlt = manager.FrnFlt.Empty
+                    | TzInvoiceFrnFilter.partyNum
+                    | TzInvoiceFrnFilter.freePartyNum
+                    | TzInvoiceFrnFilter.partyShortName
+                    | TzInvoiceFrnFilter.partyName
+                    | TzInvoiceFrnFilter.currencyCode
+                    | TzInvoiceFrnFilter.balance
+                    | TzInvoiceFrnFilter.balanceFC
+                    | TzInvoiceFrnFilter.totalDiscountAmount
+                    | TzInvoiceFrnFilter.totalWriteOffAmount
+                    | TzInvoiceFrnFilter.toPay
+                    | TzInvoiceFrnFilter.inPaymentDate
+                    | TzInvoiceFrnFilter.payTermCode
+                    | TzInvoiceFrnFilter.state
+                    | TzInvoiceFrnFilter.fiscalYearName;
+                manager.Criteria.Add(TzInvoiceFilter.invoiceID,
                     TzSQLOperator.Equal,
                     invoiceID);
-                manager.Criteria.Add(TzInvoiceFilter.Invc_QuickPayed,
-                    TzSQLOperator.Equal, false);
                 manager.SetParam(TzFieldParam.FiscalYear,
                     netClient.FiscalYearID);
 
@@ -454,66 +421,6 @@ namespace JalraRex
                 TzDataTable result;
                 error = manager.dbSelect(out result);
                 if (error != TzCommandError.Ok) return error;
-
-                if (result.Rows.Count > 0)
-                {
-                    manager.Table = TzTable.Posting;
-                    manager.SelFlt = TzPostingSelFilter.Empty
-                                     | TzPostingFilter.Post_LineNumber;
-                    manager.FrnFlt = TzPostingFrnFilter.Empty |
-                                     TzPostingFrnFilter.Prtn_PersonName2 |
-                                     TzPostingFrnFilter.Accn_Name |
-                                     TzPostingFrnFilter.Accn_Number;
-                    manager.Criteria.Add(TzPostingFilter.Post_TransactionID,
-                        TzSQLOperator.Equal,
-                        invoiceID);
-                    TzDataTable postings;
-                    error = manager.dbSelect(out postings);
-
-                    if (error != TzCommandError.Ok) return error;
-
-                    var accname = postings.Rows.Where(dr => !(string.IsNullOrEmpty(dr[TzPostingFrnFilter.Accn_Name].StringTrimValue))).Select(dr => dr[TzPostingFrnFilter.Accn_Name].StringTrimValue).FirstOrDefault();
-                    var lpPersName = postings.Rows.Where(dr => !(string.IsNullOrEmpty(dr[TzPostingFrnFilter.Prtn_PersonName2].StringTrimValue))).Select(dr => dr[TzPostingFrnFilter.Prtn_PersonName2].StringTrimValue).FirstOrDefault();
-                    var lpPersNameList = postings.Rows.Where(dr => dr[TzPostingFilter.Post_LineNumber].IntValue > 1).Select(dr => dr[TzPostingFrnFilter.Accn_Number].StringTrimValue).Distinct().ToList();
-                    string lpCollInvoicePersName = lpPersNameList.Count > 1 ? "Div." : lpPersNameList.FirstOrDefault();
-
-                    var row = result.Rows[0];
-                    decimal paidLeftoverFC = row[TzInvoiceFrnFilter.Invc_PayedFCAmount].DecimalValue;
-                    decimal interestLeftoverFC = row[TzInvoiceFrnFilter.Invc_PayedFCInterest].DecimalValue;
-                    if (row[TzInvoiceFilter.Invc_CurrencyFactor].DecimalValue != 1)
-                    {
-                        paidLeftoverFC = TzFormat.CalcFCAmount(paidLeftoverFC, row[TzInvoiceFilter.Invc_CurrencyFactor].DecimalValue, row[TzInvoiceFrnFilter.Invc_FCAmountSum].DecimalValue);
-                        interestLeftoverFC = TzFormat.CalcFCAmount(interestLeftoverFC, row[TzInvoiceFilter.Invc_CurrencyFactor].DecimalValue, row[TzInvoiceFrnFilter.Invc_FCAmountSum].DecimalValue);
-                    }
-
-                    row[TzInvoiceFrnFilter.Invc_LeftoverBCAmount].Value =
-                        row[TzInvoiceFilter.Invc_BCAmountSum].DecimalValue -
-                        row[TzInvoiceFrnFilter.Invc_PayedBCAmount].DecimalValue - paidLeftoverFC - interestLeftoverFC;
-
-                    if (row[TzInvoiceFrnFilter.Invc_CollectiveInvoiceFlag].DecimalValue == 0)
-                    {
-                        row[TzInvoiceFrnFilter.Invc_LocInvoiceState].Value = TzLocalization.GetEnumText(TzInvoiceState.InvoiceState_Undefined, false);
-                    }
-                    else
-                    {
-                        row[TzInvoiceFrnFilter.Invc_LocInvoiceState].Value = TzLocalization.GetEnumText(TzInvoiceState.InvoiceState_PreCoInvoice, false);
-                    }
-
-                    if (!string.IsNullOrEmpty(accname))
-                    {
-                        row[TzInvoiceFrnFilter.Invc_PersonName1].Value = accname;
-                    }
-
-                    if (!string.IsNullOrEmpty(lpPersName))
-                    {
-                        row[TzInvoiceFrnFilter.Invc_PersonName3].Value = lpPersName;
-                    }
-
-                    if (!string.IsNullOrEmpty(lpCollInvoicePersName))
-                    {
-                        row[TzInvoiceFrnFilter.Invc_PersonName5].Value = lpCollInvoicePersName;
-                    }
-                }
 
                 result.ExportToDataSet(builder.DS);
             }
@@ -527,12 +434,13 @@ namespace JalraRex
             builder = new TzClientDSStringBuilder { DS = new DataSet() };
             FillBaseDS(netClient, builder);
 
+            // in dieses Schema gebracht: alle Spalten des Mandanten, gesucht über clientID
             TzDBManager manager = new TzDBManager(netClient, false, null)
             {
-                Table = TzTable.Client,
-                SelFlt = TzClientSelFilter.All
+                Table = TzTable.Client
             };
-            manager.Criteria.Add(TzClientFilter.Client_CustomerNo,
+            manager.SelFlt = manager.SelFlt.All;
+            manager.Criteria.Add(TzClientFilter.clientID,
                 TzSQLOperator.Equal, netClient.ClientID);
 
             TzCommandError error;

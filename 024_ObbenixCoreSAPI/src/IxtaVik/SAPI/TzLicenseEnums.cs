@@ -136,6 +136,8 @@ namespace IxtaVik
 		TZLIZ_USERCLIENT = UserClient,
 		TZLIZ_CONSOLIDA = Consolidation,
 		IntrnlDMSDocuWre = DocuWare,
+		// Dokumentablage über den Server (OnTransactionFileManager.IsLicensed): die Lizenz für alle DMS-Anbieter
+		AllDMSProviders = DMS,
 		TZLIZ_WEBACCOUNT = WebUsersPackage,
 		// Kostenstellenliste (GetCostCenterList): Kostenstellen und Projekte
 		ProjectAccounting = CostCenter,

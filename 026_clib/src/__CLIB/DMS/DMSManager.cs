@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using RenvaVex;
-using TelbeNix.DMS;
 using IxtaVik;
 
 namespace TelbeNix
@@ -14,23 +13,21 @@ namespace TelbeNix
 			this.ResetSettings(settings);
 		}
 
+		// In dieses Schema gebracht: die Mandantenzeile hat keine DMS-Schalter je Ablageart (Vorlagen, Mandant,
+		// Kreditoren, Debitoren) und keinen Nur-Lese-Schalter. "DMS aktiviert" ist das berechnete Feld isDMSUsed
+		// der Mandantenzeile (DMS-Anbieter des Mandanten oder Schalter des Benutzers); welche Ablagen aktiv sind,
+		// sagen die Profile der DMS-Einstellungen (TransactionSettings, ClientSettings, ...).
 		public static bool IsDMSActivated(TzDataRow clientRow)
 		{
-
-			return clientRow[TzClientFrnFilter.ClientIsAvtvDMSTpl].BooleanValue ||
-					clientRow[TzClientFrnFilter.ClientIsAvtvDMSClnt].BooleanValue ||
-					clientRow[TzClientFrnFilter.ClientIsDMSReadOnly].BooleanValue ||
-					clientRow[TzClientFrnFilter.ClientIsAvtvDMSPyb].BooleanValue ||
-					clientRow[TzClientFrnFilter.ClientIsAvtvDMSRcb].BooleanValue;
+			return clientRow[TzClientFrnFilter.isDMSUsed].BooleanValue;
 		}
 
+		// In dieses Schema gebracht: nur lesend ist der Mandant für einen Benutzer, der den DMS-Viewer hat, aber
+		// kein DMS (Zeile des Benutzers zum Mandanten, UserClient).
 		public static bool IsDMSReadOnly(TzDataRow clientRow)
 		{
-			return clientRow[TzClientFrnFilter.ClientIsDMSReadOnly].BooleanValue &&
-				(!clientRow[TzClientFrnFilter.ClientIsAvtvDMSPyb].BooleanValue &&
-				!clientRow[TzClientFrnFilter.ClientIsAvtvDMSRcb].BooleanValue &&
-				!clientRow[TzClientFrnFilter.ClientIsAvtvDMSClnt].BooleanValue &&
-				!clientRow[TzClientFrnFilter.ClientIsAvtvDMSTpl].BooleanValue);
+			return clientRow[TzUserClientFilter.useDMSViewer].BooleanValue &&
+				!clientRow[TzUserClientFilter.useDMS].BooleanValue;
 		}
 
 		public List<DMSProviderItem> Providers { get; private set; }

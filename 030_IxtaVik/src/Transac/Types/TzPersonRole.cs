@@ -45,6 +45,8 @@ namespace IxtaVik
 		Seller = CreditorPerson,
 		Vendor = CreditorPerson,
 		Provider = CreditorPerson,
+		// DMSManager.ActivateSettings: Ablage der Debitoren (Empfänger der Rechnung)
+		Receiver = DebtorPerson,
 		eCreditor = CreditorPerson,
 		eRoleSupplier = CreditorPerson,
 		persRoleSupplier = CreditorPerson,

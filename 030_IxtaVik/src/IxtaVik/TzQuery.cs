@@ -269,6 +269,9 @@ namespace IxtaVik
             if (queryItem != null)
             {
                 queryItem.ReadQuery.Copy(query, false, true);
+                // die Anlagen gehören jetzt der wartenden Anfrage: der Leser gibt die gelesene Antwort gleich danach frei
+                // und entfernte sonst ihre Dateien, bevor der Wartende sie liest (024 DownloadDocument)
+                query.Attachments.Clear();
                 queryItem.OnResult();
             }
         }

@@ -64,10 +64,11 @@ namespace EldeTor
 			var targetFileName = DocumentProvider.FillTransactionSettings(netClient, fileName, DmsSettings.TransactionSettings,
 				fileSettings, clientName, fiscalYearName, docNum, transactionID);
 
+			var search = Copy(fileSettings);
 			if (!Upload(netClient, filePath, targetFileName, fileSettings))
 				return false;
 
-			settings = CreateResult(DmsSettings.TransactionSettings, Stored(netClient, targetFileName, fileSettings));
+			settings = CreateResult(DmsSettings.TransactionSettings, Stored(netClient, targetFileName, search, fileSettings));
 			return true;
 		}
 
@@ -174,10 +175,11 @@ namespace EldeTor
 			var targetFileName = DocumentProvider.FillInvoiceSettings(netClient, fileName, storage, fileSettings, clientName,
 				personRole, invoiceNum, invoiceID);
 
+			var search = Copy(fileSettings);
 			if (!Upload(netClient, filePath, targetFileName, fileSettings))
 				return false;
 
-			settings = CreateResult(storage, Stored(netClient, targetFileName, fileSettings));
+			settings = CreateResult(storage, Stored(netClient, targetFileName, search, fileSettings));
 			return true;
 		}
 
@@ -400,14 +402,22 @@ namespace EldeTor
 		}
 
 		/// <summary>
-		/// Das eben abgelegte Dokument, wie es das DMS findet (mit seinem ganzen Pfad bzw. seinen Indexfeldern)
+		/// Das eben abgelegte Dokument, wie es das DMS findet (mit seinem ganzen Pfad bzw. seinen Indexfeldern): gesucht
+		/// über die Indexfelder, wie sie vor dem Ablegen waren (nach dem Ablegen tragen die Einstellungen bei InfoShare die
+		/// Dokument-ID, und die Suche darüber liefert das Dokument ohne seine Eigenschaften), erkannt an seiner FileID
 		/// </summary>
-		private IFileProxySettings Stored(INetClient netClient, string targetFileName, IFileProxySettings fileSettings)
+		private IFileProxySettings Stored(INetClient netClient, string targetFileName, IFileProxySettings search,
+			IFileProxySettings uploaded)
 		{
-			var found = Find(netClient, targetFileName, fileSettings).ToList();
-			return found.FirstOrDefault(f => !string.IsNullOrEmpty(f.FileID) && f.FileID == fileSettings.FileID)
+			var found = Find(netClient, targetFileName, search).ToList();
+			return found.FirstOrDefault(f => !string.IsNullOrEmpty(f.FileID) && f.FileID == uploaded.FileID)
 				?? found.FirstOrDefault()
-				?? fileSettings;
+				?? uploaded;
+		}
+
+		private static IFileProxySettings Copy(IFileProxySettings fileSettings)
+		{
+			return (IFileProxySettings)Settings.Deserialize<ISettings>(Settings.Serialize<ISettings>(fileSettings));
 		}
 
 		private bool Download(INetClient netClient, string rootPath, IFileProxySettings fileSettings)

@@ -61,6 +61,8 @@ namespace TelbeNix
                     return new ObbenixDMSProviderItem();
                 case DMSType.DocuWare:
                     return new DocuwareDMSProviderItem();
+                case DMSType.Priterel:
+                    return new PriterelDMSProviderItem();
                 case DMSType.ELO:
                     return new EloDMSProviderItem();
                 case DMSType.Therefore:

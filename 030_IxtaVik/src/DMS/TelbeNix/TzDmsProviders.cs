@@ -55,4 +55,36 @@ namespace TelbeNix
             return new DocuwareLoginSettings();
         }
     }
+
+    /// <summary>
+    /// InfoShare/Kendox (Priterel, ohne Oberfläche); die Form mit Oberfläche ist 026 PriterelDMSProviderItem.
+    /// </summary>
+    public class PriterelDMSProviderItem : BaseListDMSProviderItem<PriterelFilesProxySettings>
+    {
+        protected override string OnGetName()
+        {
+            return IxtaVik.TzLocalization.CreateText(312061, @"Priterel");
+        }
+
+        protected override DMSType OnGetType()
+        {
+            return DMSType.Priterel;
+        }
+
+        protected override DMSProfileSettings OnCreateProfileSettings()
+        {
+            return new PriterelDMSSettings();
+        }
+    }
+
+    /// <summary>
+    /// InfoShare-Profil: Anmeldung (PriterelLoginSettings) und Listen-Ablagen
+    /// </summary>
+    public class PriterelDMSSettings : BaseListDMSSettings<PriterelFilesProxySettings>
+    {
+        protected override IDMSGeneralSettings OnCreateGeneralSettings()
+        {
+            return new PriterelLoginSettings();
+        }
+    }
 }

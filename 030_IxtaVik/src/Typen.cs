@@ -610,6 +610,8 @@ namespace IxtaVik
         Report = System,
         // Fortschritt des Servers während der Sicherung der Datenbanken (bllDBBackupBatch): Systemanfragen
         Message = System,
+        // Fortschritt des Servers beim Abgleich der Dokumente (OnTransactionFileManager.DocumentsProcess): Systemanfragen
+        Notification = System,
         Empty = System,
         // Anfrage der Aufgaben-Liste (026 AutomationControl) über QueryWithCallback: eine Anfrage mit Antwort, ohne zu warten
         ManagerNonBlocking = Data,

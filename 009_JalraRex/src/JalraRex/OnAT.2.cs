@@ -9,32 +9,7 @@ namespace JalraRex
 {
     internal partial class OnAT : SQLTransaction
     {
-        #region FindTransactionLinkTable
-        internal static TzCommandError FindTransactionLinkTable(INetClient TZ_CI, Guid transactionID, ref DataTable dt_TransactionLink)
-        {
-            TzCommandError tzError = TzCommandError.TZE_NO_ERROR;
-
-            TzDBManager dbManager = new TzDBManager(TZ_CI) { Table = TzTable.TransactionLink };
-            dbManager.SelFlt = dbManager.SelFlt.All;
-
-            dbManager.Criteria.BeginGroup();
-            dbManager.Criteria.Add(TzTransactionLinkFrnFilter.originTransactionFID, TzSQLOperator.equal, TZ_CI.ClientID, true);
-            dbManager.Criteria.GroupOperator(TzSQLGroupOperator.OR);
-            dbManager.Criteria.Add(TzTransactionLinkFrnFilter.destinationClientFID, TzSQLOperator.equal, TZ_CI.ClientID, true);
-            dbManager.Criteria.EndGroup();
-            dbManager.Criteria.GroupOperator(TzSQLGroupOperator.AND);
-            dbManager.Criteria.BeginGroup();
-            dbManager.Criteria.Add(TzTransactionLinkFilter.originTransactionFID, TzSQLOperator.equal, transactionID, true);
-            dbManager.Criteria.GroupOperator(TzSQLGroupOperator.OR);
-            dbManager.Criteria.Add(TzTransactionLinkFilter.linkedTransactionFID, TzSQLOperator.equal, transactionID, true);
-            dbManager.Criteria.EndGroup();
-
-            dt_TransactionLink = null;
-            tzError = dbManager.dbSelect(out dt_TransactionLink);
-
-            return tzError;
-        }
-        #endregion
+        // FindTransactionLinkTable steht im Build in SQLServer/SQLTransaction/Transaction/Transaction/OnAT.GetTransaction.cs (dorthin verschoben)
 
         #region bllSaveTransactions
         internal static TzCommandError bllSaveTransactions(TzNetClient TZ_CI)

@@ -1,0 +1,244 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using IxtaVik;
+
+namespace JalraRex
+{
+    internal partial class OnAT : SQLTransaction
+    {
+        /// <summary>
+        /// Die Tabellen, mit denen die Buchungsmaske einen Beleg zeigt (Account, Costcenter, CostCenterMethod, VAT,
+        /// AutoText, Currency, CurrencyRate, NumRange, IsDefault, UserSettings, Template, TransactionReport).
+        /// Aus OnAT.cs dieses Ordners hierher verschoben und an das Schema der Installation angepasst: der Nummernkreis
+        /// eines Belegs folgt aus Datum und Belegnummer (OnMDNumRange.GetByDocDateAndDocNum), die Leitwährung steht in
+        /// IsDefault.defCurrencyFID, Vorlagen hängen an der Maskenart (Template.transactionTypeFID), der Beleg-Bericht
+        /// ist der QR-Code-Beleg der Buchhaltung (GL_QRCODE).
+        /// </summary>
+        internal static TzCommandError GetTransactionTables(TzNetClient TZ_CI, DataTable dt_Posting, TzTransactionType Type, int vatPeriodID = -1)
+        {
+            TzCommandError tzErr;
+            DateTime dateDoc = DateTime.Today;
+            TzDBManager dbMgr = new TzDBManager(TZ_CI, TzTable.FiscalYear);
+            DataTable dt_in = TZ_CI.ds_out.Tables["Transaction"];
+            if (dt_in != null && dt_in.Rows.Count > 0)
+            {
+                // Nummernkreis, in dem die Belegnummer liegt
+                TzDataRow inRow = new TzDataRow(dt_in.Rows[0]);
+                dateDoc = inRow[TzTransactionFilter.docDate].DateValue;
+                int docNum = inRow[TzTransactionFilter.DocNum].IntValue;
+                if (inRow.Guid != Guid.Empty && docNum > 0)
+                {
+                    TzDataTable dt_NR = null, dt_Year = null;
+                    int numRangeID = -1;
+                    if ((tzErr = OnMDNumRange.GetByDocDateAndDocNum(TZ_CI, dateDoc, docNum, ref dt_Year, ref dt_NR, ref numRangeID)) != 0)
+                        return tzErr;
+
+                    if (!dt_in.Columns.Contains("numRangeFID"))
+                        dt_in.Columns.Add("numRangeFID", typeof(int));
+                    dt_in.Rows[0]["numRangeFID"] = numRangeID;
+                }
+            }
+            else
+            {
+                vatPeriodID = TZ_CI.VatPeriodID;
+            }
+
+            if (vatPeriodID == -1 && (tzErr = GetVatPeriodByDate(TZ_CI, dateDoc, out vatPeriodID)) != 0)
+                return tzErr;
+
+            DataTable dt_AccountingRS = null;
+            if ((tzErr = GetAccountTable(TZ_CI, Type, null, false, false, dt_Posting, ref dt_AccountingRS, -1)) != 0)
+                return tzErr;
+
+            if (dt_AccountingRS != null)
+                TZ_CI.ds_out.Tables.Add(dt_AccountingRS);
+
+            DataTable dt_CC = null;
+            List<int> costCenterIDArr = new List<int>();
+            foreach (DataRow row in dt_Posting.Rows)
+            {
+                if ((int)row["costCenterFID"] != -1 && !costCenterIDArr.Contains((int)row["costCenterFID"]))
+                    costCenterIDArr.Add((int)row["costCenterFID"]);
+            }
+            if ((tzErr = TZ_CI.GetCostCenterTable(true, costCenterIDArr, null, false, true, ref dt_CC)) != 0)
+                return tzErr;
+
+            TZ_CI.AddOutTable(dt_CC, null, true);
+
+            // Verteilschlüssel der Kostenstellen des Mandanten
+            dbMgr.Table = TzTable.CostCenterMethod;
+            dbMgr.SelFlt = dbMgr.SelFlt.All;
+            dbMgr.FrnFlt = dbMgr.FrnFlt.Empty | TzCostCenterMethodFrnFilter.clientFID | TzCostCenterMethodFrnFilter.costCenterChildCode | TzCostCenterMethodFrnFilter.costCenterChildName;
+            dbMgr.Criteria.Add(TzCostCenterMethodFrnFilter.clientID, TzSQLOperator.EQ, TZ_CI.ClientID);
+            dbMgr.Order.Add(TzCostCenterMethodFilter.costCenterMasterFID);
+            TzDataTable dt_CCM = null;
+            if ((tzErr = dbMgr.dbSelect(out dt_CCM)) != 0)
+                return tzErr;
+
+            TZ_CI.AddOutTable(dt_CCM);
+
+            DataTable dt_VAT = null;
+            if ((tzErr = GetVATTable(TZ_CI, dt_Posting, ref dt_VAT, vatPeriodID)) != 0)
+                return tzErr;
+
+            if (dt_VAT != null)
+                TZ_CI.AddOutTable(dt_VAT, null, true);
+
+            // -- check VatID equals with Account VatID
+            HashSet<int> vatIDArr = new HashSet<int>();
+            foreach (DataRow row in dt_VAT.Rows)
+            {
+                vatIDArr.Add((int)row["vatID"]);
+            }
+            foreach (DataRow row in dt_AccountingRS.Rows)
+            {
+                if (!vatIDArr.Contains((int)row["vatFID"]))
+                    row["vatFID"] = -1;
+            }
+
+            // Kurs der Buchungen als Kurs ihrer Fremdwährungskonten (die Währung einer Buchung ist die ihres Kontos)
+            if (dt_Posting != null && dt_Posting.Rows.Count > 0 && dt_Posting.Columns.Contains("currencyFID"))
+            {
+                if (!dt_AccountingRS.Columns.Contains("currencyRate"))
+                    dt_AccountingRS.Columns.Add("currencyRate", typeof(decimal));
+                Dictionary<int, decimal> fcIDArr = new Dictionary<int, decimal>();
+                foreach (DataRow row in dt_Posting.Rows)
+                {
+                    int fcID = (int)row["currencyFID"];
+                    if (!fcIDArr.ContainsKey(fcID))
+                    {
+                        decimal fcRate = (decimal)row["exchangeRate"];
+                        fcIDArr.Add(fcID, fcRate);
+                        if (fcRate != 1)
+                        {
+                            foreach (DataRow arRow in dt_AccountingRS.Select("currencyFID = '" + fcID + "'"))
+                            {
+                                arRow["currencyRate"] = fcRate;
+                            }
+                        }
+                    }
+                }
+            }
+
+            // ST_AutoText_SystemData
+            dbMgr.Table = TzTable.AutoText;
+            DataTable dt_AutoText = null;
+            dbMgr.SelFlt = dbMgr.SelFlt.All;
+            dbMgr.Criteria.Add(TzAutoTextFilter.ClientID, TzSQLOperator.EQ, TZ_CI.ClientID);
+            if ((tzErr = dbMgr.dbSelect(out dt_AutoText)) != 0)
+                return tzErr;
+            TZ_CI.AddOutTable(dt_AutoText, null, true);
+
+            // MD_Currency_SystemData
+            if (!TZ_CI.ds_out.Tables.Contains("Currency"))
+            {
+                if ((tzErr = GetCurrency(TZ_CI, out DataTable dtCurrency)) != 0)
+                    return tzErr;
+
+                TZ_CI.AddOutTable(dtCurrency, null, true);
+            }
+
+            // CO_CurrencyRate_MasterData
+            TzDataTable dt_FcRate = null;
+            if ((tzErr = GetCurrencyRate(TZ_CI, out dt_FcRate, true)) != 0)
+                return tzErr;
+
+            TZ_CI.AddOutTable(dt_FcRate);
+
+            // Nummernkreise des Geschäftsjahrs (isDefault: der Vorgabe-Nummernkreis des Geschäftsjahrs)
+            dbMgr.Table = TzTable.NumRange;
+            dbMgr.SelFlt = dbMgr.SelFlt.All;
+            dbMgr.FrnFlt = dbMgr.FrnFlt.Empty | TzNumRangeFrnFilter.isDefault | TzNumRangeFrnFilter.stopNum;
+            dbMgr.Criteria.Add(TzNumRangeFilter.FiscalYearFID, TzSQLOperator.EQ, TZ_CI.FiscalYearID);
+            dbMgr.Order.Add(TzNumRangeFilter.Description);
+            DataTable dt_TzNR = null;
+            if ((tzErr = dbMgr.dbSelect(out dt_TzNR)) != 0)
+                return tzErr;
+
+            TZ_CI.AddOutTable(dt_TzNR, null, true);
+
+            // Vorgaben des Mandanten (Leitwährung)
+            DataTable dt_DefNR = null;
+            dbMgr.Table = TzTable.IsDefault;
+            dbMgr.SelFlt = dbMgr.SelFlt.All;
+            dbMgr.FrnFlt = dbMgr.FrnFlt.Empty | TzIsDefaultFrnFilter.defCurrencyCode;
+            dbMgr.Criteria.Add(TzIsDefaultFilter.ClientFID, TzSQLOperator.EQ, TZ_CI.ClientID);
+            if ((tzErr = dbMgr.dbSelect(out dt_DefNR)) != 0)
+                return tzErr;
+
+            if (dt_DefNR != null)
+                TZ_CI.ds_out.Tables.Add(dt_DefNR);
+
+            DataTable dt_UserSettings = new DataTable("UserSettings");
+            dt_UserSettings.Columns.Add("keyCurrencyID", typeof(int));
+            dt_UserSettings.Columns.Add("keyCurrencyCode", typeof(string));
+            dt_UserSettings.Columns.Add("isNumRangeEditable", typeof(bool));
+            dt_UserSettings.Columns.Add("isNumRangeSelectable", typeof(bool));
+
+            DataRow dt_UserSettings_Row = dt_UserSettings.NewRow();
+            if (dt_DefNR != null && dt_DefNR.Rows.Count > 0)
+            {
+                TzDataRow dt_DefNRRow = new TzDataRow(dt_DefNR.Rows[0]);
+                dt_UserSettings_Row["keyCurrencyID"] = dt_DefNRRow[TzIsDefaultFilter.defCurrencyFID].IntValue;
+                dt_UserSettings_Row["keyCurrencyCode"] = dt_DefNRRow[TzIsDefaultFrnFilter.defCurrencyCode].StringTrimValue;
+            }
+            else
+            {
+                dt_UserSettings_Row["keyCurrencyID"] = -1;
+                dt_UserSettings_Row["keyCurrencyCode"] = string.Empty;
+            }
+            dt_UserSettings_Row["isNumRangeEditable"] = TZ_CI.Access(TzAccessArea.REAT_NumberRange, TzAccessMethod.Edit);
+            dt_UserSettings_Row["isNumRangeSelectable"] = TZ_CI.Access(TzAccessArea.REAT_NumberRange, TzAccessMethod.Select);
+            dt_UserSettings.Rows.Add(dt_UserSettings_Row);
+            TZ_CI.ds_out.Tables.Add(dt_UserSettings);
+
+            // der letzte Beleg dieser Art, den der Benutzer im Geschäftsjahr bearbeitet hat
+            DataTable dt_Trn = null;
+            dbMgr.Table = TzTable.Transaction;
+            dbMgr.SelFlt = dbMgr.SelFlt.Empty | TzTransactionFilter.ID;
+            dbMgr.TopValue = 1;
+            dbMgr.Criteria.Add(TzTransactionFilter.fiscalYearFID, TzSQLOperator.EQ, TZ_CI.FiscalYearID);
+            dbMgr.Criteria.Add(TzTransactionFilter.userFID, TzSQLOperator.EQ, TZ_CI.UserID);
+            dbMgr.Criteria.Add(TzTransactionFilter.transactionTypeFID, TzSQLOperator.EQ, (int)Type);
+            dbMgr.Criteria.Add(TzTransactionFilter.WasDeleted, TzSQLOperator.EQ, false);
+            dbMgr.Order.Add(TzTransactionFilter.modifyDate, SortOrder.Descending);
+            tzErr = dbMgr.dbSelect(out dt_Trn);
+            dbMgr.TopValue = 0;
+            if (tzErr != 0)
+                return tzErr;
+
+            dt_UserSettings.Columns.Add("lastTransactionFID", typeof(Guid));
+            if (dt_Trn.Rows.Count > 0)
+                dt_UserSettings.Rows[0]["lastTransactionFID"] = dt_Trn.Rows[0]["transactionID"];
+            else
+                dt_UserSettings.Rows[0]["lastTransactionFID"] = Guid.Empty;
+
+            bool isClientTmpl = TZ_CI.Access(TzAccessArea.TRANSACTION_TEMPLATES, TzAccessMethod.Select);
+            int typeID = -1;
+            if (CheckOnOptionalInputValues(TZ_CI.ds_in, "Transaction", 1, "transactionEditorTypeFID", "System.Int32") == 0)
+                typeID = (int)TZ_CI.ds_in.Tables["Transaction"].Rows[0]["transactionEditorTypeFID"];
+
+            // MD_AccountingTemplate_MasterData
+            dbMgr.Table = TzTable.Template;
+            dbMgr.SelFlt = dbMgr.SelFlt.Empty | TzTemplateFilter.ID | TzTemplateFilter.Code | TzTemplateFilter.Description;
+            dbMgr.Criteria.Add(TzTemplateFilter.EditorTypeFID, TzSQLOperator.EQ, typeID);
+            dbMgr.Criteria.Add(TzTemplateFilter.ClientFID, TzSQLOperator.EQ, (isClientTmpl ? TZ_CI.ClientID : -1));
+            dbMgr.Order.Add(TzTemplateFilter.Description);
+            DataTable dt_Tmpl = null;
+            if ((tzErr = dbMgr.dbSelect(out dt_Tmpl)) != 0)
+                return tzErr;
+
+            TZ_CI.AddOutTable(dt_Tmpl, null, true);
+
+            DataTable dt_Reports = null;
+            if ((tzErr = TzReportsManager.SelectReportList(TZ_CI, true, dbMgr, TzReportGroup.Accounting, new TzReportType[] { TzReportType.GL_QRCODE }, TZ_CI.ClientID, -1, vatPeriodID,
+                TZ_CI.RepLanguageID, null, TzReportHelper.GetNotAllowedTypes(TZ_CI), ref dt_Reports)) != 0)
+                return tzErr;
+
+            dt_Reports.TableName = "TransactionReport";
+            TZ_CI.AddOutTable(dt_Reports, null, true);
+            return tzErr;
+        }
+    }
+}

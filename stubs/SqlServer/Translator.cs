@@ -458,10 +458,17 @@ static class Translator
 		if (sel < 0) return res;
 		int start = sel + 1;
 		while (start < t.Count && (t[start].Is("DISTINCT") || t[start].Is("ALL"))) start++;
-		foreach (var (a, b) in SplitRanges(t, start, SelectListEnd(t, start)))
+		foreach (var (a0, b0) in SplitRanges(t, start, SelectListEnd(t, start)))
 		{
+			int a = a0, b = b0;
 			if (t.Skip(a).Take(b - a).Any(x => x.IsSym("*") && b - a <= 3)) break;
 			SqlType type = null;
+			// ( CAST(x AS bit) ) AS name, wie 030 die berechneten Felder schreibt: der Typ des Ausdrucks in der Klammer
+			while (t[a].IsSym("(") && Match(t, a) is int pc && pc > a && (pc == b - 1 || (pc + 1 < b && t[pc + 1].Is("AS")) || (pc + 2 == b && t[pc + 1].IsName)))
+			{
+				a++;
+				b = pc;
+			}
 			if (t[a].Is("CAST") && a + 1 < b && t[a + 1].IsSym("("))
 			{
 				int close = Match(t, a + 1);

@@ -20,7 +20,7 @@ namespace Obbenix.Tests.Server
             this.fixture = fixture;
         }
 
-        static DataSet NewClientQuery(string name, string code, DateTime? fyFrom)
+        internal static DataSet NewClientQuery(string name, string code, DateTime? fyFrom)
         {
             var ds = new DataSet("DS");
             var client = new TzDataRow(TzTable.Client);
@@ -42,7 +42,7 @@ namespace Obbenix.Tests.Server
         }
 
         /// <summary>Fehlercode und Meldungstabellen einer Antwort (für Fehlermeldungen der Tests)</summary>
-        static string Describe(TzQuery answer)
+        internal static string Describe(TzQuery answer)
         {
             var sb = new System.Text.StringBuilder(((int)answer.Result).ToString());
             foreach (DataTable t in answer.DS.Tables)
@@ -51,7 +51,7 @@ namespace Obbenix.Tests.Server
             return sb.ToString();
         }
 
-        static DataSet CurrentClient(Guid clientGuid)
+        internal static DataSet CurrentClient(Guid clientGuid)
         {
             var ds = new DataSet("DS");
             DataTable current = ds.Tables.Add("Current");
@@ -219,7 +219,7 @@ namespace Obbenix.Tests.Server
         }
 
         /// <summary>Ein Konto im Kontenplan des Mandanten (Zeilen COATreeView und Account, wie sie der Import anlegt)</summary>
-        static int InsertAccount(Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo info, int coaID, string code, string name, TzAccountTypeEnum type, decimal startingBalance, bool inactive = false)
+        internal static int InsertAccount(Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo info, int coaID, string code, string name, TzAccountTypeEnum type, decimal startingBalance, bool inactive = false)
         {
             var tree = new TzDBManager(info, TzTable.COATreeView);
             tree.DataRow[TzCOATreeViewFilter.coaFID].Value = coaID;
@@ -324,7 +324,7 @@ namespace Obbenix.Tests.Server
         }
 
         /// <summary>Beleg mit Buchungen, wie ihn 024 TzClientManager.SaveTransaction schickt (Tabellen Transaction und Posting)</summary>
-        static DataSet TransactionQuery(DateTime docDate, params (int account, decimal amount, bool isDebit)[] postings)
+        internal static DataSet TransactionQuery(DateTime docDate, params (int account, decimal amount, bool isDebit)[] postings)
         {
             var ds = new DataSet("DS");
             var transaction = new TzDataRow(TzTable.Transaction);

@@ -1,0 +1,258 @@
+using System;
+using System.Data;
+using System.Linq;
+using DradaVel;
+using IxtaVik;
+using PelvaTor;
+using Xunit;
+
+namespace Obbenix.Tests.Server
+{
+    /// <summary>
+    /// Belege lesen (OnAT): einen gespeicherten Beleg über 024 TzClientManager.LoadTransaction (MD_TRX_Transaction_SELECT,
+    /// derselbe Befehl wie CMD_TRANSACTION_GET der Buchungsmaske), die Tabellen der Maske, die Belege des Geschäftsjahrs
+    /// und die Buchungsliste, über TCP an den TzServer der Testsammlung.
+    /// </summary>
+    [Collection(TzServerCollection.Name)]
+    public class TzTransactionReadTests
+    {
+        readonly TzServerFixture fixture;
+
+        public TzTransactionReadTests(TzServerFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        /// <summary>Neuer Mandant mit Geschäftsjahr 2026, Kasse (1000) und Bank (1020), zwei gespeicherte Belege</summary>
+        (Guid clientGuid, int cashID, int bankID, Guid first, Guid second) ClientWithTwoTransactions(string name, string code)
+        {
+            Guid clientGuid;
+            int clientID;
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, TzBooksTests.NewClientQuery(name, code, new DateTime(2026, 1, 1))))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
+                    clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
+                }
+            }
+            int cashID, bankID;
+            using (var db = fixture.OpenDatabase())
+            {
+                var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
+                var coa = new TzDBManager(info, TzTable.COA);
+                coa.DataRow[TzCOAFilter.clientFID].Value = clientID;
+                coa.DataRow[TzCOAFilter.name].Value = "Kontenplan";
+                Assert.True(coa.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+                cashID = TzBooksTests.InsertAccount(info, coa.DataRow.ID, "1000", "Kasse", TzAccountTypeEnum.Assets, 0m);
+                bankID = TzBooksTests.InsertAccount(info, coa.DataRow.ID, "1020", "Bank", TzAccountTypeEnum.Assets, 0m);
+            }
+            Guid first, second;
+            using (Connection c = Open(clientGuid))
+            {
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_SAVE, TzBooksTests.TransactionQuery(new DateTime(2026, 3, 15), (cashID, 300m, true), (bankID, 300m, false))))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    first = (Guid)answer.DS.Tables["Transaction"].Rows[0]["transactionID"];
+                }
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_SAVE, TzBooksTests.TransactionQuery(new DateTime(2026, 4, 1), (bankID, 120m, true), (cashID, 120m, false))))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    second = (Guid)answer.DS.Tables["Transaction"].Rows[0]["transactionID"];
+                }
+            }
+            return (clientGuid, cashID, bankID, first, second);
+        }
+
+        /// <summary>Angemeldet als TopUser im Mandanten clientGuid</summary>
+        Connection Open(Guid clientGuid)
+        {
+            Connection c = fixture.Connect();
+            using (TzQuery answer = c.Login("TopUser", string.Empty))
+                Assert.Equal(TzCommandError.OK, answer.Result);
+            using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, TzBooksTests.CurrentClient(clientGuid)))
+                Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+            return c;
+        }
+
+        /// <summary>Ein Nummernkreis des Geschäftsjahrs ab startNum</summary>
+        static int InsertNumRange(Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo info, int fiscalYearID, string code, string name, int startNum)
+        {
+            var range = new TzDBManager(info, TzTable.NumRange);
+            range.DataRow[TzNumRangeFilter.fiscalYearFID].Value = fiscalYearID;
+            range.DataRow[TzNumRangeFilter.code].Value = code;
+            range.DataRow[TzNumRangeFilter.name].Value = name;
+            range.DataRow[TzNumRangeFilter.startNum].Value = startNum;
+            range.DataRow[TzNumRangeFilter.currNum].Value = startNum;
+            Assert.True(range.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+            return range.DataRow.ID;
+        }
+
+        /// <summary>Anfrage der Buchungsmaske (015 TzTransactionForm.GetTransaction): Tabelle Transaction mit ID und Art</summary>
+        static DataSet GetQuery(Guid id, TzTransactionType type, TzTransactionEditorType editorType)
+        {
+            var ds = new DataSet("DS");
+            DataTable filter = ds.Tables.Add("Transaction");
+            filter.Columns.Add("transactionID", typeof(Guid));
+            filter.Columns.Add("transactionTypeFID", typeof(int));
+            filter.Columns.Add("transactionEditorTypeFID", typeof(int));
+            filter.Rows.Add(id, (int)type, (int)editorType);
+            return ds;
+        }
+
+        [Fact]
+        public void SavedTransactionIsLoadedBackThroughTheClientManager()
+        {
+            var (clientGuid, cashID, bankID, _, _) = ClientWithTwoTransactions("Laden AG", "LD");
+
+            using (var manager = new TzClientManager(true, false))
+            {
+                manager.Settings.IsReadOnly = true;
+                manager.ServerAddress = "127.0.0.1:" + fixture.Server.Port;
+                manager.LoginName = "TopUser";
+                manager.Password = string.Empty;
+                string message;
+                Assert.True(manager.Connect(out message), message);
+                Assert.True(manager.Login(out message), message);
+                Assert.Equal(TzCommandError.OK, manager.LoadClients());
+                Assert.Equal(TzCommandError.OK, manager.SetGlobalClient(manager.Clients.Single(c => c.GUID == clientGuid)));
+
+                // Beleg über den Client speichern: Bank an Kasse 75.50
+                var saved = new Transaction();
+                saved.TransactionType = TzTransactionType.Simple;
+                saved.DocDate = new DateTime(2026, 5, 20);
+                saved.DocNum = -1;
+                saved.IsConfirmed = true;
+                saved.AddPosting(new Posting { AccountFID = bankID, Amount = 75.5m, IsDebit = true });
+                saved.AddPosting(new Posting { AccountFID = cashID, Amount = 75.5m, IsDebit = false });
+                Assert.Equal(TzCommandError.OK, manager.SaveTransaction(saved));
+                Assert.Equal(3, saved.DocNum);
+
+                // und zurücklesen: Kopf und Buchungen, wie sie gespeichert sind
+                var loaded = new Transaction { ID = saved.ID };
+                Assert.Equal(TzCommandError.OK, manager.LoadTransaction(loaded));
+                Assert.Equal(saved.ID, loaded.ID);
+                Assert.Equal(3, loaded.DocNum);
+                Assert.Equal(new DateTime(2026, 5, 20), loaded.DocDate.Date);
+                Assert.Equal(new[] { (bankID, 75.5m, true), (cashID, 75.5m, false) },
+                    loaded.Postings.Cast<Posting>().OrderBy(p => p.PostingIndex).Select(p => (p.AccountFID, p.Amount, p.IsDebit)));
+                Assert.All(loaded.Postings.Cast<Posting>(), p => Assert.Equal(saved.ID, p.TransactionFID));
+
+                // ein Beleg, den es nicht gibt
+                Assert.Equal(TzCommandError.TRANSACTION_NOT_FOUND, manager.LoadTransaction(new Transaction { ID = Guid.NewGuid() }));
+            }
+        }
+
+        [Fact]
+        public void BookingWindowGetsTheTransactionWithItsTablesAndANewOneWithoutPostings()
+        {
+            var (clientGuid, cashID, bankID, first, second) = ClientWithTwoTransactions("Maske AG", "MA");
+            int fiscalYearID;
+            using (Connection c = Open(clientGuid))
+            using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, TzBooksTests.CurrentClient(clientGuid)))
+                fiscalYearID = (int)answer.DS.Tables["Current"].Rows[0]["currFiscalYearFID"];
+
+            // zwei Nummernkreise: "Allgemein" ab 1 (darin die Belege 1 und 2) und "Bank" ab 100, die Vorgabe des Geschäftsjahrs
+            int generalRange, bankRange;
+            using (var db = fixture.OpenDatabase())
+            {
+                var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
+                generalRange = InsertNumRange(info, fiscalYearID, "AL", "Allgemein", 1);
+                bankRange = InsertNumRange(info, fiscalYearID, "BA", "Bank", 100);
+                var fy = new TzDBManager(info, TzTable.FiscalYear);
+                fy.UpdFlt = fy.UpdFlt.Empty | TzFiscalYearFilter.defDocumentNumberFID;
+                fy.DataRow[TzFiscalYearFilter.defDocumentNumberFID].Value = bankRange;
+                fy.Criteria.Add(TzFiscalYearFilter.fiscalYearID, TzSQLOperator.Equal, fiscalYearID);
+                Assert.True(fy.dbUpdate() == TzCommandError.OK, info.LastError?.Message);
+            }
+
+            using (Connection c = Open(clientGuid))
+            {
+                using (TzQuery answer = c.Ask(TzCommand.GetTransactionByGuid, GetQuery(first, TzTransactionType.Simple, TzTransactionEditorType.SimpleTransaction)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    DataRow transaction = Assert.Single(answer.DS.Tables["Transaction"].Rows.Cast<DataRow>());
+                    Assert.Equal(first, transaction["transactionID"]);
+                    Assert.Equal((int)TzTransactionEditorType.SimpleTransaction, transaction["transactionEditorTypeFID"]);
+                    Assert.False((bool)transaction["isClosedFY"]);
+                    Assert.Equal(new[] { ("1000", 300m, true), ("1020", 300m, false) },
+                        answer.DS.Tables["Posting"].Rows.Cast<DataRow>().Select(p => (((string)p["accountCode"]).Trim(), (decimal)p["amount"], (bool)p["isDebit"])));
+                    // die Konten des Mandanten mit ihren Salden: Kasse 300 - 120
+                    DataRow cash = answer.DS.Tables["Account"].Rows.Cast<DataRow>().Single(r => (int)r["accountID"] == cashID);
+                    Assert.Equal(180m, Convert.ToDecimal(cash["balance"]));
+                    // die Nummernkreise des Geschäftsjahrs: gewählt ist der, in dem die Belegnummer liegt
+                    Assert.Equal(generalRange, transaction["numRangeFID"]);
+                    DataRow numRange = Assert.Single(answer.DS.Tables["NumRange"].Rows.Cast<DataRow>(), r => (bool)r["isDefault"]);
+                    Assert.Equal(generalRange, numRange["numRangeID"]);
+                    foreach (string table in new[] { "VAT", "Costcenter", "AutoText", "Currency", "CurrencyRate", "Template", "TransactionReport" })
+                        Assert.True(answer.DS.Tables.Contains(table), table);
+                    // der zuletzt gespeicherte einfache Beleg des Benutzers
+                    Assert.Equal(second, answer.DS.Tables["UserSettings"].Rows[0]["lastTransactionFID"]);
+                }
+
+                // neuer Beleg: Kopf mit Datum im Geschäftsjahr, keine Buchungen
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_GET, GetQuery(Guid.Empty, TzTransactionType.Simple, TzTransactionEditorType.SimpleTransaction)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    DataRow transaction = Assert.Single(answer.DS.Tables["Transaction"].Rows.Cast<DataRow>());
+                    Assert.Equal(Guid.Empty, transaction["transactionID"]);
+                    Assert.Equal(2026, ((DateTime)transaction["docDate"]).Year);
+                    Assert.Empty(answer.DS.Tables["Posting"].Rows);
+                    Assert.Equal(2, answer.DS.Tables["Account"].Rows.Count);
+                    // ohne Vorgabe des Benutzers der Vorgabe-Nummernkreis des Geschäftsjahrs
+                    DataRow numRange = Assert.Single(answer.DS.Tables["NumRange"].Rows.Cast<DataRow>(), r => (bool)r["isDefault"]);
+                    Assert.Equal(bankRange, numRange["numRangeID"]);
+                }
+
+                // ohne Belegart weist die Eingabeprüfung die Anfrage ab
+                var incomplete = new DataSet("DS");
+                incomplete.Tables.Add("Transaction").Columns.Add("transactionID", typeof(Guid));
+                incomplete.Tables["Transaction"].Rows.Add(first);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_GET, incomplete))
+                    Assert.NotEqual(TzCommandError.OK, answer.Result);
+            }
+        }
+
+        [Fact]
+        public void TransactionsOfTheFiscalYearAreListedAndFoundByNumber()
+        {
+            var (clientGuid, cashID, bankID, first, second) = ClientWithTwoTransactions("Liste AG", "LI");
+            using (Connection c = Open(clientGuid))
+            {
+                // alle Belege des Geschäftsjahrs mit ihren Buchungen (024 LoadTransactions)
+                using (TzQuery answer = c.Ask(TzCommand.MD_TRX_Transaction_LOAD))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    Assert.Equal(new[] { first, second }, answer.DS.Tables["Transaction"].Rows.Cast<DataRow>().Select(r => (Guid)r["transactionID"]));
+                    Assert.Equal(4, answer.DS.Tables["Posting"].Rows.Count);
+                    Assert.Equal(new[] { first, first, second, second }, answer.DS.Tables["Posting"].Rows.Cast<DataRow>().Select(r => (Guid)r["transactionFID"]));
+                    Assert.Equal("1020", ((string)answer.DS.Tables["Posting"].Rows[2]["accountCode"]).Trim());
+                }
+
+                // die Buchungsliste der Datenansicht (GL-Bereich): die Buchungen beider Belege
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTIONS_GET))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    DataTable list = answer.DS.Tables.Cast<DataTable>().Single(t => t.Columns.Contains("transactionFID"));
+                    Assert.Equal(new[] { first, second }, list.Rows.Cast<DataRow>().Select(r => (Guid)r["transactionFID"]).Distinct().OrderBy(g => g == second));
+                }
+
+                // ein Beleg nach Belegnummer; eine Nummer, die es nicht gibt
+                var find = new DataSet("DS");
+                find.Tables.Add("Transaction").Columns.Add("docNum", typeof(int));
+                find.Tables["Transaction"].Rows.Add(2);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_FIND, find))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    Assert.Equal(second, answer.DS.Tables["Transaction"].Rows[0]["transactionID"]);
+                }
+                find.Tables["Transaction"].Rows[0]["docNum"] = 99;
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_FIND, find))
+                    Assert.Equal(TzCommandError.defErrCodeNoRecordsFound, answer.Result);
+            }
+        }
+    }
+}

@@ -193,8 +193,19 @@ namespace JalraRex
             // Automatisierung (issue 19): Protokoll und Daten der Aufgaben-Masken (JalraRex/Server/TzNetClient.Automation.cs)
             { TzCommand.CMD_AUTOMATION_GET_LOG, c => c.bllAutomationGetLog() },
             { TzCommand.GET_CLIENTS_AND_OTHER_DATA, c => c.bllGetClientsAndOtherData() },
+            // Agent (issue 19): Server starten/anhalten, SQL-Konsole, Protokoll des Servers; nur für den Systembenutzer des Agenten
+            // (_App/TZ/TZSLib/TzNetClient.SetState.cs, _bin/JalraRex/Commands/TzNetClientImpl/TzNetClientCommands1.Agent.cs)
+            { TzCommand.CMD_SYSTEM_SERVER_STATE_SET, c => c.IsSysLogin ? c.bllSetState() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.ExecuteSqlQuery, c => c.IsSysLogin ? c.bllExecuteSqlQuery() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.GetCommandLog, c => c.IsSysLogin ? c.bllViewServerLog() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.GetLogDirectory, c => c.IsSysLogin ? c.ViewServerLogDir() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.CMD_SYSTEM_GET_SQL_DATABASES, c => c.IsSysLogin ? c.bllGetSqlDatabases() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             // Importe (issue 23): Tabellen eines Parsers in den Mandanten (015 TzFormImport, TzCommand.UpdateData) (JalraRex/Server/TzNetClient.ImportClient.cs)
             { TzCommand.CMD_CLIENT_IMPORT, c => c.bllImportClient() },
+            // Importe (issue 23): XML-Sicherung eines Mandanten, Mandantenlisten der Assistenten (026 TzXMLBackupWizard, TzXMLRestoreWizard) (JalraRex/Server/TzNetClient.XmlBackup.cs)
+            { TzCommand.CMD_XML_BACKUP_WIZARD, c => c.bllXMLBackupWizard() },
+            { TzCommand.CMD_XML_BACKUP, c => c.bllXMLBackup() },
+            { TzCommand.CMD_XML_RESTORE_WIZARD, c => c.bllXMLRestoreWizard() },
         };
 
         /// <summary>

@@ -218,10 +218,12 @@ namespace Obbenix.Tests.Server
         }
 
         // die gedruckten Zeilen des Baums (Tabelle COATreeView der Berichtsdaten) nach Code
-        static DataRow[] Print(Books books, DateTime from, DateTime until)
+        static DataRow[] Print(Books books, DateTime from, DateTime until) => Print(books, books.BalanceSheet, from, until);
+
+        static DataRow[] Print(Books books, Guid report, DateTime from, DateTime until)
         {
             string file;
-            using (TzQuery answer = Ask(books.Client, TzCommand.CMD_REPORT_EXPORT_FILE, ReportQuery(books.BalanceSheet, from, until)))
+            using (TzQuery answer = Ask(books.Client, TzCommand.CMD_REPORT_EXPORT_FILE, ReportQuery(report, from, until)))
             {
                 Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
                 file = books.Client.sendQuery.Attachments["report"].filePath;
@@ -241,6 +243,7 @@ namespace Obbenix.Tests.Server
         // eine Gruppe steht zweimal im Druck: als Titel und (doubledGroup) als Summe nach ihren Konten, beide mit ihrem Saldo
         static decimal Balance(DataRow[] rows, string code)
         {
+            // die Codes sind über die Kontenbereiche eindeutig
             decimal[] balances = rows.Where(r => ((string)r["code"]).Trim() == code).Select(r => Convert.ToDecimal(r["balance"])).Distinct().ToArray();
             return Assert.Single(balances);
         }
@@ -296,6 +299,55 @@ namespace Obbenix.Tests.Server
                 Assert.Equal(4200m, Balance(feb, "1020"));
                 Assert.Equal(5000m, Balance(feb, "A"));
                 Assert.Equal(5000m, Balance(feb, "P"));
+            }
+        }
+
+        [Fact]
+        public void ProfitAndLossShowsTheResultOfThePeriodFromTheNominalAccountsAndTheBalancesFromTheYearsStart()
+        {
+            using (Books books = CreateBooks("Erfolg AG", "ER"))
+            {
+                // Kontenbereich Erfolgsrechnung mit Ertrag (im Haben gezeigt), Aufwand und dem Ergebnis (Gewinn, sonst Verlust)
+                TzNetClient c = books.Client;
+                var area = new TzDataRow(TzTable.AccountArea);
+                area[TzAccountAreaFilter.name].Value = "Erfolgsrechnung";
+                area[TzAccountAreaFilter.balanceOrNominal].Value = false;
+                using (TzQuery answer = Ask(c, TzCommand.CMD_COA_ACCOUNTAREA_SAVE, Single(area)))
+                    Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
+                Guid profitLoss;
+                CommandSession.Open(c);
+                var nominal = new Books { Coa = books.Coa, Area = Convert.ToInt32(Scalar(c, $"SELECT [accAreaID] FROM [AccountArea] WHERE [clientFID] = {books.ClientID} AND [name] = 'Erfolgsrechnung'")) };
+                int revenueGroup = Group(c, nominal, "E", "Ertrag", true, null);
+                int costGroup = Group(c, nominal, "K", "Aufwand", false, revenueGroup);
+                Insert(c, "INSERT INTO [COATreeView] ([coaFID], [accAreaFID], [type], [code], [name], [name2], [parentID], [isCredit], " +
+                    "[isInvisible], [name2usage], [pageBefore], [noAccBalance], [linesBefore]) VALUES (@coa, @area, @type, 'R', 'Gewinn', 'Verlust', @prev, 0, 0, 1, 0, 0, 0)",
+                    new SqlParameter("@coa", books.Coa), new SqlParameter("@area", nominal.Area), new SqlParameter("@type", (int)TzTreeItemType.Result),
+                    new SqlParameter("@prev", costGroup));
+                profitLoss = Report(c, books.ClientID, TzReportType.GL_PROFIT_LOSS, "Erfolgsrechnung");
+                CommandSession.Done(c);
+                int revenue = NewAccount(c, "3200", "Warenerlös", TzAccountTypeEnum.Revenue, 0m, "E", true);
+                int material = NewAccount(c, "4000", "Materialaufwand", TzAccountTypeEnum.Cost, 0m, "K", false);
+                Post(c, new DateTime(2025, 2, 15), (books.Bank, 3000m, true), (revenue, 3000m, false));
+                Post(c, new DateTime(2025, 3, 10), (material, 1200m, true), (books.Bank, 1200m, false));
+
+                // das erste Quartal: Ertrag 3000, Aufwand 1200, Gewinn 1800
+                DataRow[] quarter = Print(books, profitLoss, new DateTime(2025, 1, 1), new DateTime(2025, 3, 31));
+                Assert.Equal(3000m, Balance(quarter, "3200"));
+                Assert.Equal(3000m, Balance(quarter, "E"));
+                Assert.Equal(1200m, Balance(quarter, "K"));
+                Assert.Equal(1800m, Balance(quarter, "R"));
+                Assert.Equal("result", (string)quarter.Single(r => ((string)r["code"]).Trim() == "R")["typeName"]);
+                Assert.Equal("Gewinn", ((string)quarter.Single(r => ((string)r["code"]).Trim() == "R")["name"]).Trim());
+
+                // nur der März: die Erfolgskonten zählen den Monat (der Ertrag vom Februar fehlt, Verlust 1200), die Bilanzkonten
+                // den Saldo seit Jahresbeginn (Bank 5000 - 800 + 3000 + 1200 - 1200)
+                DataRow[] march = Print(books, profitLoss, new DateTime(2025, 3, 1), new DateTime(2025, 3, 31));
+                Assert.DoesNotContain(march, r => ((string)r["code"]).Trim() == "3200");
+                Assert.Equal(1200m, Balance(march, "4000"));
+                Assert.Equal(-1200m, Balance(march, "R"));
+                Assert.Equal("Verlust", ((string)march.Single(r => ((string)r["code"]).Trim() == "R")["name"]).Trim());
+                Assert.Equal(PostedBalance(c, books.Bank, new DateTime(2025, 3, 31)), Balance(march, "1020"));
+                Assert.Equal(7200m, Balance(march, "1020"));
             }
         }
 

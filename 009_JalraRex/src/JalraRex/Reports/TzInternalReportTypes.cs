@@ -13,5 +13,6 @@ namespace JalraRex
         [TzVATOfficialSavedReport] GL_VAT_OFFICIAL_SAVED = 59,
         [TzVATControlReport] GL_VAT_CONTROL = 33,
         [TzGLBalanceSheetReport] GL_BALANCE_SHEET = 36,
+        [TzGLProfitLossReport] GL_PROFIT_LOSS = 37,
     }
 }

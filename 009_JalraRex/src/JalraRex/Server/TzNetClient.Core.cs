@@ -404,8 +404,10 @@ namespace JalraRex
         public int PreviousFiscalYearID { get; protected set; }
         public int PrePreviousFiscalYearID { get; protected set; }
         public int NextFiscalYearID { get; protected set; }
-        public bool IsPrevFYExists { get { return PreviousFiscalYearID > 0; } }
-        public bool IsFirstFiscalYear { get { return PreviousFiscalYearID <= 0; } }
+        // im ersten Geschäftsjahr setzt SetPreviousFiscalYear das Vorjahr auf das Jahr selbst (so liest es 009 TzCOABaseReport:
+        // "Vorjahr nur, wenn es ein anderes Jahr ist"): dann gibt es kein Vorjahr
+        public bool IsPrevFYExists { get { return PreviousFiscalYearID > 0 && PreviousFiscalYearID != FiscalYearID; } }
+        public bool IsFirstFiscalYear { get { return !IsPrevFYExists; } }
         public int VatPeriodID { get; protected set; }
         public int RepLanguageID { get; set; }
         public int LocLanguageID { get; set; } = TzTypesSettings.ProductLanguageFID;

@@ -219,7 +219,7 @@ namespace Obbenix.Tests.Server
         [Fact]
         public void TransactionsOfTheFiscalYearAreListedAndFoundByNumber()
         {
-            var (clientGuid, cashID, bankID, first, second) = ClientWithTwoTransactions("Liste AG", "LI");
+            var (clientGuid, cashID, bankID, first, second) = ClientWithTwoTransactions("Leseliste AG", "LL");
             using (Connection c = Open(clientGuid))
             {
                 // alle Belege des Geschäftsjahrs mit ihren Buchungen (024 LoadTransactions)

@@ -38,7 +38,7 @@ namespace JalraRex
     /// jede Verbindung einem TcpNetClient. Als ApplicationContext läuft er im Dienst, im Tray (FenvaVik) oder
     /// im Einzelplatz-Client (TzSingleServer).
     /// </summary>
-    public class TzServer : ApplicationContext, IServer
+    public partial class TzServer : ApplicationContext, IServer
     {
         #region Statische Mitglieder
 
@@ -261,6 +261,9 @@ namespace JalraRex
                 StartCanceled?.Invoke();
                 return runningEvent;
             }
+            // Obbenix.Core (CMD_SEND_MEDIATOR_COMMAND/QUERY): die Dienste aus Startup, wenn der Host keine gesetzt hat
+            if (CoreServices == null)
+                CoreServices = CreateCoreServices();
             StartNetwork();
             Automation.Start();
             return runningEvent;

@@ -18,7 +18,7 @@ namespace Obbenix.Tests.Server
     [Collection(TzServerCollection.Name)]
     public class CoreStartupTests
     {
-        const string Iban = "CH5604835012345678009";
+        const string Iban = "CH3908704016075473007";
         readonly TzServerFixture fixture;
 
         public CoreStartupTests(TzServerFixture fixture)

@@ -141,7 +141,7 @@ namespace Obbenix.Tests.Dms
 					// der Benutzer hat für den Mandanten das DMS (ohne Lizenz der Instanz der einzige Weg durch die
 					// Lizenzprüfung der Ablage, OnTransactionFileManager.IsLicensed)
 					if (withDmsUser)
-						using (var cmd = new SqlCommand("UPDATE [UserClient] SET [useDMS] = 1 WHERE [clientFID] = @id", db))
+						using (var cmd = new SqlCommand("UPDATE [UserClient] SET [useDMS] = 1 WHERE [clientFID] = @id AND [userFID] = (SELECT [userID] FROM [UserAccount] WHERE [login] = 'TopUser')", db))
 						{
 							cmd.Parameters.AddWithValue("@id", clientID);
 							Assert.Equal(1, cmd.ExecuteNonQuery());

@@ -562,6 +562,8 @@ namespace IxtaVik
         Normal = None,
         OpPayment = Payment,
         PaymentDiscount = Discount,
+        // Buchungsmasken (015): gewöhnliche Buchung
+        Posting = None,
         #endregion
     }
 
@@ -611,6 +613,8 @@ namespace IxtaVik
         // Fortschritt des Servers beim Abgleich der Dokumente (OnTransactionFileManager.DocumentsProcess): Systemanfragen
         Notification = System,
         Empty = System,
+        // Anfrage der Aufgaben-Liste (026 AutomationControl) über QueryWithCallback: eine Anfrage mit Antwort, ohne zu warten
+        ManagerNonBlocking = Data,
         Data = 0,
         Abort = 1,
         System = 2,

@@ -72,6 +72,15 @@ namespace IxtaVik
         [TzSelectField(true, false)]
         [TzCriteriaField()]
         isUsedInAccount,
+        // Namen der Währungsansicht im Client (015 TzCurrencyDVManager)
+        d_ISOCode = isoCode,
+        d_Symbol = symbol,
+        d_Name = name,
+        d_Rate = rate,
+        d_Unit = unit,
+        d_ProfitAccount = profitAccountCode,
+        d_LossAccount = lossAccountCode,
+        d_Default = isDefault,
     }
 
     // **************************************************
@@ -185,7 +194,15 @@ namespace IxtaVik
         EinheitLabel = symbol,
         KontoID = profitAccountFID,
         ResultAcc = lossAccountFID,
-        #endregion
+        #endregion,
+        // Namen der Währungsansicht im Client (015 TzCurrencyDVManager)
+        d_ISOCode = isoCode,
+        d_SYMBOL = symbol,
+        d_NAME = name,
+        d_RATE = rate,
+        d_UNIT = unit,
+        d_ProfitAccountFID = profitAccountFID,
+        d_LossAccountFID = lossAccountFID,
     }
 
     // **************************************************
@@ -235,7 +252,9 @@ namespace IxtaVik
         TzIsDefaultFrnProfit = accountFID,
         // der Code vor der Umwandlung in den ISO-Code (Warnung ecCurrencyIsoCodeConversionSucceeded)
         TzCurr_Abbrev = convertedCode,
-        #endregion
+        #endregion,
+        // Name der Währungsansicht im Client (015 TzCurrencyDVManager): Leitwährung des Mandanten
+        d_Default = isDefault,
     }
 
     // **************************************************
@@ -469,6 +488,10 @@ namespace IxtaVik
         VST_EDIT = 6,
         // Bilanzseite: Auswahl nach Kalenderjahr statt Geschäftsjahr
         CalendarYearMode = 7,
+        // Namen der Stammdaten-Listen (015: Mahngebühren, Zinsen) und des Kontenplan-Baums: alle Einträge bzw. keine Auswahl
+        Visible = All,
+        Initialize = All,
+        dvsNonCashflow = No,
     };
 
     // **************************************************
@@ -597,6 +620,8 @@ namespace IxtaVik
         CountriesSmallCard = Country,
         reportCountryView = Country,
         dvCurrency = Currency,
+        // Name der Währungsansicht im Client (015 TzCurrencyDVManager)
+        DV_CURRENCY = Currency,
         reportCurrencyView = Currency,
         dvDeprecInitValue = Depreciation,
         DepreciationMachinesSmallCard = Depreciation,
@@ -669,6 +694,13 @@ namespace IxtaVik
         PayablesManualPaymentDataView = PayablesManualPayment,
         TzReceivablesPaymentOrderDataView = ReceivablesPaymentOrder,
         TzPayablesPaymentOrderDataView = PayablesPaymentOrder,
+        // Namen der Datenansicht-Manager des Clients (015: Debitoren/Kreditoren, Bewertung, Zahlungsaufträge, Kontenplan-Baum)
+        DebtorDV = Debtor,
+        CreditorDV = Creditor,
+        DV_SALE_VALUE = Valuation,
+        RECEIVABLES_PAYMENT_ORDER = ReceivablesPaymentOrder,
+        COATreeViewDataView = COATreeView,
+        _None_ = NONE,
     };
 
     // **************************************************
@@ -767,6 +799,7 @@ namespace IxtaVik
         T1_Single = GRID,
         PostingReport = GRID,
         ImgSmallMode = GRID,
+        dvmView = GRID,
         // Liste im virtuellen Raster (Zeilen blockweise vom Server, TzGridPane mit TzVirtualDataViewGrid)
         GridAndPreview = VIRTUAL_GRID,
         TransactionReport = VIRTUAL_GRID,

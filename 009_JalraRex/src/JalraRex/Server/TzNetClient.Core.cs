@@ -58,6 +58,11 @@ namespace JalraRex
             { TzCommand.CMD_COA_TREEVIEWS_GET_TREE, c => c.bllGetCOATree() },
             // Buchungen (JalraRex/OnAT.SaveTransaction.cs, Import über TzTransactionManager)
             { TzCommand.CMD_TRANSACTION_SAVE, c => OnAT.bllSaveTransaction(c) },
+            // Belege lesen (issue 16/23, slib/SLIB_NET/OnLnc/OAT.Transactions.cs): CMD_TRANSACTION_GET ist auch MD_TRX_Transaction_SELECT und GetTransactionByGuid
+            { TzCommand.CMD_TRANSACTION_GET, c => OnAT.bllGetTransaction(c) },
+            { TzCommand.CMD_TRANSACTIONS_LOAD, c => OnAT.bllLoadTransactions(c) },
+            { TzCommand.CMD_TRANSACTIONS_GET, c => OnAT.bllGetTransactions(c) },
+            { TzCommand.CMD_TRANSACTION_FIND, c => OnAT.bllFindTransaction(c) },
             // Datenansichten (AppCommon/BASE/TzDBDataViewManager.cs) und die Geschäftsjahre des Mandanten (TzNetClient.FYList.cs)
             { TzCommand.CMD_DATAVIEW_GET, c => TzDBDataViewManager.bllGet(c) },
             { TzCommand.CMD_DATAVIEW_SAVE, c => TzDBDataViewManager.bllOnSave(c) },
@@ -172,12 +177,35 @@ namespace JalraRex
             { TzCommand.CMD_REMINDER_SET_ISPRINTED, c => OnReminder.SetIsPrinted(c) },
             { TzCommand.CMD_REMINDER_MESSAGE_SAVE, c => OnReminder.SaveMessage(c) },
             { TzCommand.CMD_REMINDER_MESSAGE_COPY, c => OnReminder.CopyMessage(c) },
+            // Rechnungen (issue 16): speichern (024 TzClientManager.SaveInvoice), Kreditorenrechnung aus einem QR-Beleg
+            // (024 SaveQrBillInvoice) (JalraRex/OnInvoice.SaveInvoice.cs, Common/JalraRex/TzOnInvoice.QrBill.cs)
+            { TzCommand.CMD_INVOICE_SAVE, c => OnInvoice.bllSaveInvoice(c) },
+            { TzCommand.CMD_INVOICE_CREATE_FROM_QRBILL, c => OnInvoice.CreateFromQrBill(c) },
             // Automatisierung (issue 21): Aufgaben der Instanz (JalraRex/Server/TzNetClient.Automation.cs, TzServer.Automation)
             { TzCommand.AUTOMATION_GET_TASKS, c => c.bllAutomationGetTasks() },
             { TzCommand.AUTOMATION_SAVE_TASK, c => c.bllAutomationSaveTask() },
             { TzCommand.AUTOMATION_DELETE_TASKS, c => c.bllAutomationDeleteTasks() },
             { TzCommand.AUTOMATION_START_TASK, c => c.bllAutomationStartTask() },
             { TzCommand.AUTOMATION_ABORT_TASK, c => c.bllAutomationAbortTask() },
+            // Client-Vorgaben (issue 17, 015 TzFormJoker): Default-Texte mit Jokern lesen und speichern (JalraRex/Auth/OnDefaultText.cs)
+            { TzCommand.CMD_JOKERS_GET, c => OnDefaultText.bllGet(c) },
+            { TzCommand.CMD_JOKERS_SAVE, c => OnDefaultText.bllSave(c) },
+            // Automatisierung (issue 19): Protokoll und Daten der Aufgaben-Masken (JalraRex/Server/TzNetClient.Automation.cs)
+            { TzCommand.CMD_AUTOMATION_GET_LOG, c => c.bllAutomationGetLog() },
+            { TzCommand.GET_CLIENTS_AND_OTHER_DATA, c => c.bllGetClientsAndOtherData() },
+            // Agent (issue 19): Server starten/anhalten, SQL-Konsole, Protokoll des Servers; nur für den Systembenutzer des Agenten
+            // (_App/TZ/TZSLib/TzNetClient.SetState.cs, _bin/JalraRex/Commands/TzNetClientImpl/TzNetClientCommands1.Agent.cs)
+            { TzCommand.CMD_SYSTEM_SERVER_STATE_SET, c => c.IsSysLogin ? c.bllSetState() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.ExecuteSqlQuery, c => c.IsSysLogin ? c.bllExecuteSqlQuery() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.GetCommandLog, c => c.IsSysLogin ? c.bllViewServerLog() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.GetLogDirectory, c => c.IsSysLogin ? c.ViewServerLogDir() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.CMD_SYSTEM_GET_SQL_DATABASES, c => c.IsSysLogin ? c.bllGetSqlDatabases() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            // Importe (issue 23): Tabellen eines Parsers in den Mandanten (015 TzFormImport, TzCommand.UpdateData) (JalraRex/Server/TzNetClient.ImportClient.cs)
+            { TzCommand.CMD_CLIENT_IMPORT, c => c.bllImportClient() },
+            // Importe (issue 23): XML-Sicherung eines Mandanten, Mandantenlisten der Assistenten (026 TzXMLBackupWizard, TzXMLRestoreWizard) (JalraRex/Server/TzNetClient.XmlBackup.cs)
+            { TzCommand.CMD_XML_BACKUP_WIZARD, c => c.bllXMLBackupWizard() },
+            { TzCommand.CMD_XML_BACKUP, c => c.bllXMLBackup() },
+            { TzCommand.CMD_XML_RESTORE_WIZARD, c => c.bllXMLRestoreWizard() },
             // DMS (issue 21): Dokumente der Buchungen, Rechnungen und des Mandanten im DMS des Mandanten
             // (SourceProject/JalraRex.cs/OnTransaction_FileManager.cs); CMD_FILE_MANAGER_IMPORT_FILES und
             // CMD_FILE_MANAGER_DOWNLOAD_FILE haben denselben Wert (0x1BF3, zwei Bedeutungen) und fehlen deshalb
@@ -411,8 +439,10 @@ namespace JalraRex
         public int PreviousFiscalYearID { get; protected set; }
         public int PrePreviousFiscalYearID { get; protected set; }
         public int NextFiscalYearID { get; protected set; }
-        public bool IsPrevFYExists { get { return PreviousFiscalYearID > 0; } }
-        public bool IsFirstFiscalYear { get { return PreviousFiscalYearID <= 0; } }
+        // im ersten Geschäftsjahr setzt SetPreviousFiscalYear das Vorjahr auf das Jahr selbst (so liest es 009 TzCOABaseReport:
+        // "Vorjahr nur, wenn es ein anderes Jahr ist"): dann gibt es kein Vorjahr
+        public bool IsPrevFYExists { get { return PreviousFiscalYearID > 0 && PreviousFiscalYearID != FiscalYearID; } }
+        public bool IsFirstFiscalYear { get { return !IsPrevFYExists; } }
         public int VatPeriodID { get; protected set; }
         public int RepLanguageID { get; set; }
         public int LocLanguageID { get; set; } = TzTypesSettings.ProductLanguageFID;

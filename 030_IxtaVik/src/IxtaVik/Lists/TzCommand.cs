@@ -599,7 +599,6 @@ namespace IxtaVik
 		CMD_IMPORT_IMPORTER_PROCESS = 0x192,
 		CMD_AddImportTables_411 = CMD_IMPORT_IMPORTER_PROCESS,
 		IMP_PROCESSING = CMD_IMPORT_IMPORTER_PROCESS,
-		UpdateData = CMD_IMPORT_IMPORTER_PROCESS,
 
 		///<summary>Import down</summary>	
 		[TzCommand(TzCommand.CMD_IMPORT_IMPORTER_STOP, TzAccessArea.NONE, TzAccessMethod.NONE)]
@@ -622,6 +621,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_XML_BACKUP_WIZARD, TzAccessArea.XML_BACKUP, TzAccessMethod.ALLOWED, false, false, false, false)]
 		[TzLocalization(506270, "XML Backup Wizard")]
 		CMD_XML_BACKUP_WIZARD = 0x196,
+		// 026 TzXMLBackupWizard: Mandanten und Vorlagen für die Sicherung (Tabellen Client und TemplateSettings)
+		ExportClientList = CMD_XML_BACKUP_WIZARD,
 
 		///<summary>backp Obbenix DB to XML file</summary>
 		[TzModifyCommand(TzCommand.CMD_XML_BACKUP, TzAccessArea.XML_BACKUP, TzAccessMethod.ALLOWED, false, true)]
@@ -633,6 +634,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_XML_RESTORE_WIZARD, TzAccessArea.XML_RESTORE, TzAccessMethod.ALLOWED, false, false, false, false)]
 		[TzLocalization(506272, "XML Restore Wizard")]
 		CMD_XML_RESTORE_WIZARD = 0x198,
+		// 026 TzXMLRestoreWizard: Mandanten und Vorlagen für die Wiederherstellung (Tabellen Client und TemplateSettings)
+		ImportClientList = CMD_XML_RESTORE_WIZARD,
 
 		///<summary>Restore Obbenix DB from XML file</summary>
 		[TzModifyCommand(TzCommand.CMD_XML_RESTORE, TzAccessArea.XML_RESTORE, TzAccessMethod.ALLOWED, false, false)]
@@ -862,14 +865,14 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_CLIENT_IMPORT, TzAccessArea.IMPORT, TzAccessMethod.SELECT, false, false)]
 		[TzLocalization(506048, "Import client")]
 		CMD_CLIENT_IMPORT = 0x327,
-		ImportClientList = CMD_CLIENT_IMPORT,
 		Import_Client = CMD_CLIENT_IMPORT,
+		// 015 TzFormImport schickt die Tabellen des Parsers mit "ImportSettings" (bllImportClient), TzGridClients liest danach die Mandanten neu
+		UpdateData = CMD_CLIENT_IMPORT,
 
 		///<summary>Export client's data</summary>		
 		[TzCommand(TzCommand.CMD_CLIENT_EXPORT, TzAccessArea.EXPORT, TzAccessMethod.ALLOWED)]
 		[TzLocalization(506049, "Export client")]
 		CMD_CLIENT_EXPORT = 0x328,
-		ExportClientList = CMD_CLIENT_EXPORT,
 
 		///<summary>Prepare export client's data</summary>		
 		[TzCommand(TzCommand.CMD_CLIENT_EXPORT_PREPARE, TzAccessArea.EXPORT, TzAccessMethod.ALLOWED)]
@@ -3214,6 +3217,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_AUTOMATION_END, TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506491, "Get Tasks")]
 		CMD_AUTOMATION_END = 0x1C23,
+		// Abmelden der Aufgaben-Liste beim Server (026 AutomationControl beim Schliessen)
+		AUTOMATION_UNREGISTER = CMD_AUTOMATION_END,
 
 		///<summary> Execute automation task</summary>								
 		[TzCommand(TzCommand.CMD_AUTOMATION_TASK_EXECUTE, TzAccessArea.AUTOMATION_TASKS, TzAccessMethod.ALLOWED, false, false, false, false)]
@@ -3300,7 +3305,6 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_BIZBUS_UNREGISTER, TzAccessArea.NONE, TzAccessMethod.NONE)]
 		[TzLocalization("Unregister BizBus integration")]
 		CMD_BIZBUS_UNREGISTER = 0x2711,
-		AUTOMATION_UNREGISTER = CMD_BIZBUS_UNREGISTER,
 		BizBusUnregister = CMD_BIZBUS_UNREGISTER,
 
 		///<summary>Send mediator command</summary>		

@@ -191,6 +191,10 @@ namespace IxtaVik {
         VATPayer = vatRequired,
         VatRequired = vatRequired,
         VatSimplified = vatSimplefied,
+        // Buchungsmasken (015): MWST-Betrag auf 5 Rappen runden
+        RoundSwiss = isVATSwissRounded,
+        // einfache Buchungsmaske (015): Rundung der Schlüsselwährung für den Währungsrechner (dessen Parameter isKCSwissRounded)
+        AllowInclusive = isKCSwissRounded,
         Zip = zip,
         ZipCode = zip,
         cliCode = code,
@@ -206,6 +210,10 @@ namespace IxtaVik {
         ObbenixSourceVersion = version,
         ObbenixSourceDate = creationDate,
         ObbenixFileVersion = verificationVersion,
+        // XML-Sicherung (bllXMLBackup): Zeitpunkt der letzten Sicherung; XML-Assistent (026 TzXMLWizard): Dateiname aus Kürzel und Name
+        LastExportDateAndTime = backupTS,
+        Abbreviation = code,
+        FriendlyName = name,
         #endregion
 
         #region Aliasnamen (015_PELVATOR ATM-Import)

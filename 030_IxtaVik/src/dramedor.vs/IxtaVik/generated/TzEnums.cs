@@ -121,6 +121,11 @@ namespace IxtaVik {
         TransactionTypeFID = transactionTypeFID,
         EditorTypeFID = transactionTypeFID,
         #endregion
+
+        #region Aliasnamen (015 TzTemplateManager)
+        IndexID = templateID,
+        EditorID = transactionTypeFID,
+        #endregion
     }
     #endregion
 
@@ -380,6 +385,9 @@ namespace IxtaVik {
         ReceivablesESRPaymentRunWithPayment = PaymentESR,
         ReceivablesPrepayment = DebtorPrepayment,
         PayablesPrepayment = CreditorPrepayment,
+        // Namen der Buchungsmasken (015): Wechsel der einfachen zur Sammelbuchung
+        Simple = SimpleTransaction,
+        Compound = CompoundTransaction,
     }
     #endregion
 
@@ -1125,6 +1133,8 @@ namespace IxtaVik {
         GenericPayment = Payment,
         Money = Payment,
         Transaction = Payment,
+        // Name, unter dem die einfache Buchungsmaske (015 TzSimpleTransactionEditor) ihre Belegart angibt
+        SimpleTransaction = Simple,
     }
     #endregion
 

@@ -210,10 +210,14 @@ namespace IxtaVik
         // Namen, unter denen der Kontenplan-Baum (015 TzCOATreeView) die Werte verwendet
         VATID = vatFID,
         NoDirectPosting = noDirectPosting,
+        // Buchungsmasken (015): vom Benutzer für direkte Buchungen gesperrtes Konto
+        UserLocked = noDirectPosting,
         NoAccDetails = noAccDetails,
         Inactiv = isInactiv,
         CostCenterFID = costCenterFID,
         CcRequired = isCcRequired,
+        // Buchungsmasken (015): das Konto verlangt eine Kostenstelle
+        NeedCostCenter = isCcRequired,
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
         // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
@@ -455,7 +459,18 @@ namespace IxtaVik
         MonthBudgetFC = budgetAmount,
         MonthBudget2FC = budgetAmount2,
         PrvBalanceMonthFC = previousBalance,
-        #endregion
+        // Buchungsmasken (015): Saldo in Leitwährung und in Kontowährung neben dem Kontenfeld
+        BalanceAmount = balance,
+        BalanceAccAmount = balanceFC,
+        #endregion,
+        // Namen der Kontenauswahl im Client (015 TzAccountButtonEdit): Kontoart, Währung, Saldo in Leit- und Fremdwährung;
+        // ohne Saldo (noAccBalance) bleiben die Salden leer, bei Konten in Leitwährung (isKCAccount) der Fremdwährungssaldo verborgen
+        ExtAccountTypeName = accTypeName,
+        ExtCurrencyCode = currencyCode,
+        OurCurrency = balance,
+        OurCurrencyFC = balanceFC,
+        ReadOnlyTranGroup = noAccBalance,
+        FCVisible = isKCAccount,
     }
     public enum TzAccountDataView
     {
@@ -541,6 +556,8 @@ namespace IxtaVik
         Debit = Liabilities,
         Credit = Revenue,
         Nominal = Cost,
+        // Buchungsmasken (015): Aufwandkonto
+        Expenditure = Cost,
         // Namen der Saldo-Neuberechnung (009 BizBus.cs, TzFiscalYearBalance)
         atAcessAct = Assets,
         atPassAct = Liabilities,
@@ -713,6 +730,10 @@ namespace IxtaVik
         // Namen, unter denen 009_JalraRex die Spalten anspricht
         ClientID = clientFID,
         #endregion
+        // Namen des Clients (015 TzFormDefaults, TzFormAutomaticTexts)
+        AutoTextID = autoTextID,
+        Name = name,
+        Text = text,
     }
     #endregion
 
@@ -889,6 +910,16 @@ namespace IxtaVik
         NetAmountScript = formula,
         Calculation = formula,
         CostCenterBudget = costCenterBudget,
+        // Namen des Clients (015 TzFormReportMultiAmountEdit, TzReportCOAMultiAmountPropertiesControl)
+        Column = none,
+        BALANCE = balance,
+        BalanceHistory = balance,
+        BUDGET = budget,
+        COSTCENTER = costCenter,
+        COMPARE = formula,
+        Difference = formula,
+        COSTCENTERBUDGET = costCenterBudget,
+        CCBudget = costCenterBudget,
     }
     #endregion
 

@@ -514,6 +514,7 @@ namespace IxtaVik
         CompiledPostings = TRANSACTION,
         Moneytransactions_Edit = MONEY_TRANSACTION,
         AccessTemplate = TRANSACTION_TEMPLATES,
+        TemplateList = TRANSACTION_TEMPLATES,
         REAT_NumberRange = NUM_RANGE,
         acPayMethod = TRANSACTION_METHOD,
         SalesInvoices = SALES_INVOICES,
@@ -646,5 +647,8 @@ namespace IxtaVik
         Budget = BUDGETING,
         Bank = BANK,
         Automation = AUTOMATION_TASKS,
+        // Namen der Aufgaben-Liste (026 AutomationControl)
+        Tasks = AUTOMATION_TASKS,
+        ReportTasks = REPORT_AUTOMATION_TASKS,
     }
 }

@@ -254,5 +254,75 @@ namespace Obbenix.Tests.Server
                     Assert.Equal(TzCommandError.defErrCodeNoRecordsFound, answer.Result);
             }
         }
+
+        /// <summary>Saldo eines Bilanzkontos aus der Ansicht der Geschäftsjahre (Balance-Zeilen)</summary>
+        static decimal BalanceOf(Connection c, string code)
+        {
+            using (TzQuery answer = c.Ask(TzCommand.CMD_FISCALYEAR_LOAD))
+            {
+                Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                object balance = answer.DS.Tables["Account"].Rows.Cast<DataRow>().Single(r => ((string)r["code"]).Trim() == code)["balance"];
+                return balance == DBNull.Value ? 0m : Convert.ToDecimal(balance);
+            }
+        }
+
+        /// <summary>Löschanfrage wie 024 TzClientManager.DeleteTransactions (Tabellen Transaction und Settings)</summary>
+        static DataSet DeleteQuery(Guid id)
+        {
+            var ds = new DataSet("DS");
+            ds.Tables.Add("Transaction").Columns.Add("transactionID", typeof(Guid));
+            ds.Tables["Transaction"].Rows.Add(id);
+            ds.Tables.Add("Settings").Columns.Add("withWarning", typeof(bool));
+            ds.Tables["Settings"].Rows.Add(true);
+            return ds;
+        }
+
+        [Fact]
+        public void DeletedTransactionLeavesTheBalancesAndTheListButNotInALockedPeriod()
+        {
+            var (clientGuid, cashID, bankID, first, second) = ClientWithTwoTransactions("Storno AG", "ST");
+            using (Connection c = Open(clientGuid))
+            {
+                Assert.Equal(180m, BalanceOf(c, "1000"));
+
+                // der erste Beleg (Kasse an Bank 300) wird als gelöscht markiert: seine Buchungen gehen aus den Salden
+                using (TzQuery answer = c.Ask(TzCommand.MD_TRX_Transaction_DELETE, DeleteQuery(first)))
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                Assert.Equal(-120m, BalanceOf(c, "1000"));
+                Assert.Equal(120m, BalanceOf(c, "1020"));
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTIONS_LOAD))
+                    Assert.Equal(new[] { second }, answer.DS.Tables["Transaction"].Rows.Cast<DataRow>().Select(r => (Guid)r["transactionID"]));
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_GET, GetQuery(first, TzTransactionType.Simple, TzTransactionEditorType.SimpleTransaction)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    Assert.True((bool)answer.DS.Tables["Transaction"].Rows[0]["isDeleted"]);
+                }
+                // ein zweites Löschen ändert nichts mehr
+                using (TzQuery answer = c.Ask(TzCommand.MD_TRX_Transaction_DELETE, DeleteQuery(first)))
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                Assert.Equal(-120m, BalanceOf(c, "1000"));
+            }
+
+            // die Buchungsperiode des Mandanten ist bis Ende Juni gesperrt: der zweite Beleg (April) bleibt
+            using (var db = fixture.OpenDatabase())
+            {
+                var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
+                var client = new TzDBManager(info, TzTable.Client);
+                client.SelFlt = client.SelFlt.Empty | TzClientFilter.clientID;
+                client.Criteria.Add(TzClientFilter.GUID, TzSQLOperator.Equal, clientGuid);
+                Assert.True(client.dbSelect(out DataTable clients) == TzCommandError.OK, info.LastError?.Message);
+                var lockRow = new TzDBManager(info, TzTable.MandaLink);
+                lockRow.DataRow[TzMandaLinkFilter.clientFID].Value = (int)clients.Rows[0]["clientID"];
+                lockRow.DataRow[TzMandaLinkFilter.lockDocDate].Value = new DateTime(2026, 6, 30);
+                lockRow.DataRow[TzMandaLinkFilter.lockModifyDate].Value = DateTime.Now.AddDays(1);
+                Assert.True(lockRow.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+            }
+            using (Connection c = Open(clientGuid))
+            {
+                using (TzQuery answer = c.Ask(TzCommand.MD_TRX_Transaction_DELETE, DeleteQuery(second)))
+                    Assert.Equal(TzCommandError.ex_cantDelete_bookingPeriod, answer.Result);
+                Assert.Equal(-120m, BalanceOf(c, "1000"));
+            }
+        }
     }
 }

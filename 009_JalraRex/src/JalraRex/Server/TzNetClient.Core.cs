@@ -58,11 +58,12 @@ namespace JalraRex
             { TzCommand.CMD_COA_TREEVIEWS_GET_TREE, c => c.bllGetCOATree() },
             // Buchungen (JalraRex/OnAT.SaveTransaction.cs, Import über TzTransactionManager)
             { TzCommand.CMD_TRANSACTION_SAVE, c => OnAT.bllSaveTransaction(c) },
-            // Belege lesen (issue 16/23, slib/SLIB_NET/OnLnc/OAT.Transactions.cs): CMD_TRANSACTION_GET ist auch MD_TRX_Transaction_SELECT und GetTransactionByGuid
+            // Belege lesen und löschen (issue 16/23, OnAT: slib/SLIB_NET/OnLnc/OAT.Transactions.cs, slib/JalraRex/OnATAdd.DeleteTransaction.cs): CMD_TRANSACTION_GET ist auch MD_TRX_Transaction_SELECT und GetTransactionByGuid
             { TzCommand.CMD_TRANSACTION_GET, c => OnAT.bllGetTransaction(c) },
             { TzCommand.CMD_TRANSACTIONS_LOAD, c => OnAT.bllLoadTransactions(c) },
             { TzCommand.CMD_TRANSACTIONS_GET, c => OnAT.bllGetTransactions(c) },
             { TzCommand.CMD_TRANSACTION_FIND, c => OnAT.bllFindTransaction(c) },
+            { TzCommand.CMD_TRANSACTION_DELETE, c => OnAT.bllDeleteTransaction(c) },
             // Datenansichten (AppCommon/BASE/TzDBDataViewManager.cs) und die Geschäftsjahre des Mandanten (TzNetClient.FYList.cs)
             { TzCommand.CMD_DATAVIEW_GET, c => TzDBDataViewManager.bllGet(c) },
             { TzCommand.CMD_DATAVIEW_SAVE, c => TzDBDataViewManager.bllOnSave(c) },

@@ -269,6 +269,9 @@ namespace IxtaVik
             if (queryItem != null)
             {
                 queryItem.ReadQuery.Copy(query, false, true);
+                // die Anhänge gehören jetzt der wartenden Anfrage: die Empfangsschleife gibt die gelesene Anfrage danach
+                // frei und löschte sonst deren Dateien, bevor der Wartende sie nimmt (XML-Sicherung, Berichtsdateien)
+                query.Attachments.Clear();
                 queryItem.OnResult();
             }
         }

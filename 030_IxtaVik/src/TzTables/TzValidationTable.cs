@@ -115,7 +115,10 @@ namespace IxtaVik
         public void FillDbm(IDBManager db, int clientID, int fiscalYearFID, int vatPeriodFID)
         {
             db.SetTable((TzTable)m_tableInfo.Table);
-            db.SetSelFilter(m_tableInfo.Filter);
+            // eigene Felder als Auswahl, Fremdfelder (z.B. Account.code über den Kontenplan) als Fremdfilter: ein
+            // TzFilter nimmt nur Werte eines Enum-Typs
+            db.SetSelFilter(m_tableInfo.FilterPrimary);
+            db.SetFrnFilter(m_tableInfo.FilterSecondary);
             db.SetParam(TzFieldParam.clientFID, clientID);
             db.SetParam(TzFieldParam.fiscalYearFID, fiscalYearFID);
             db.SetParam(TzFieldParam.vatPeriodFID, vatPeriodFID);

@@ -117,5 +117,20 @@ namespace Obbenix.Tests.Client
 				File.Delete(parser.DocsFilePath);
 			}
 		}
+		[Fact]
+		public void ATruncatedBackupIsRefusedWithTheMessageOfTheXmlReader()
+		{
+			string path = WriteBackup("Mandant.xml", null);
+			string text = File.ReadAllText(path);
+			// die Sicherung bricht mitten in den Zeilen ab
+			File.WriteAllText(path, text.Substring(0, text.LastIndexOf("<Currency>")));
+
+			using (TzXMLParser parser = new TzXMLParser(Settings(), path))
+			{
+				// die Meldung des XML-Lesers, ohne Tabellen im Ergebnis
+				Assert.StartsWith("Unexpected end of file has occurred.", Parse(parser));
+				Assert.DoesNotContain(parser.ResultDS.Tables.Cast<DataTable>(), t => t.Rows.Count > 0);
+			}
+		}
 	}
 }

@@ -6,12 +6,10 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using combit.Reporting;
-using combit.Reporting.Designer;
 using TelbeNix;
 using TelbeNix.UserManagement;
 using PelvaTor.Properties;
 using PelriDor;
-using TordaVo.Models;
 using DradaVel;
 using IxtaVik;
 
@@ -77,7 +75,7 @@ namespace PelvaTor {
 		}
 
 		string VATPeriod_ToString(TzDataRow row) {
-			return row[TzVATPeriodFilter.DateEnd].DateTimeValue.ToShortDateString();
+			return row[TzVATPeriodFrnFilter.DateEnd].DateTimeValue.ToShortDateString();
 		}
 
 		void RefreshRecentClients(TzQuery query) {

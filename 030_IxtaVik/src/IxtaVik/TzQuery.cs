@@ -269,8 +269,8 @@ namespace IxtaVik
             if (queryItem != null)
             {
                 queryItem.ReadQuery.Copy(query, false, true);
-                // die Anhänge gehören jetzt der wartenden Anfrage: die Empfangsschleife gibt die gelesene Anfrage danach
-                // frei und löschte sonst deren Dateien, bevor der Wartende sie nimmt (XML-Sicherung, Berichtsdateien)
+                // die Anlagen gehören jetzt der wartenden Anfrage: der Leser gibt die gelesene Antwort gleich danach frei
+                // und entfernte sonst ihre Dateien, bevor der Wartende sie liest (024 DownloadDocument)
                 query.Attachments.Clear();
                 queryItem.OnResult();
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -51,6 +52,8 @@ namespace PelriDor
 		private int m_ButtonWidthPercent = 20;
 		private bool m_FixedButton = true;
 		private bool m_Locked;
+		/// <summary>True: die Schaltfläche klappt die Liste auf; false: sie öffnet das Auswahlfenster (CreateForm).</summary>
+		protected bool isUsualForm = true;
 
 		#endregion
 		#region Events
@@ -70,6 +73,7 @@ namespace PelriDor
 			edit.KeyDown += delegate (object sender, KeyEventArgs e)
 			{
 				if (e.KeyCode == Keys.Down && e.Alt) ShowList();
+				else if ((e.KeyCode == Keys.Down || e.KeyCode == Keys.Up) && !e.Alt && !m_Locked && SelectItem(e.KeyCode == Keys.Down)) e.Handled = true;
 				if (EditKeyDown != null) EditKeyDown(this, e);
 			};
 			grid.ReadOnly = true;
@@ -229,6 +233,13 @@ namespace PelriDor
 			get { return m_FixedButton; }
 			set { m_FixedButton = value; LayoutParts(); }
 		}
+		/// <summary>True: die Schaltfläche klappt die Liste auf; false: sie öffnet das Auswahlfenster.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public bool IsUsualForm
+		{
+			get { return isUsualForm; }
+			set { isUsualForm = value; }
+		}
 
 		#endregion
 		#region Methods
@@ -251,6 +262,86 @@ namespace PelriDor
 		{
 			return grid.NewRow();
 		}
+
+		#region Zeilen aus Tabellen (Nachfahren: TzAccountButtonEdit, TzCostCenterButtonEdit)
+
+		/// <summary>
+		/// Filter der Datenansicht, der dieses Auswahlfeld für "von" und "bis" kopiert (TzButtonEditFilter);
+		/// die Nachfahren übertragen neue Zeilen auch dorthin.
+		/// </summary>
+		protected internal TzButtonEditFilter filterControl;
+
+		/// <summary>Leert die Auswahl: keine Zeilen, keine gewählte Zeile.</summary>
+		public void Clear()
+		{
+			SelectedItem = null;
+			grid.Rows.Clear();
+		}
+
+		/// <summary>Eine Zeile der Auswahl zu einer Datenzeile: gleichnamige Spalten, die Datenzeile als Tag.</summary>
+		public virtual TzRow NewItem(TzDataRow dataRow)
+		{
+			TzRow row = grid.NewRow();
+			FillRow(row, dataRow);
+			return row;
+		}
+
+		/// <summary>Füllt die Zeile aus dem Datensatz (gleichnamige Spalten, der Datensatz als Tag); Nachfahren setzen ihre Spalten.</summary>
+		protected virtual void FillRow(TzRow row, TzDataRow dataRow)
+		{
+			foreach (TzColumn column in grid.Columns)
+			{
+				TzDataCell cell = dataRow[column.Name];
+				if (cell != null)
+					row[column.Name].Value = cell.Value;
+			}
+			row.Tag = dataRow;
+		}
+
+		/// <summary>Auswahlfenster der Schaltfläche, wenn nicht IsUsualForm (null: die Liste).</summary>
+		protected virtual TzButtonEditForm CreateForm()
+		{
+			return null;
+		}
+
+		/// <summary>Ersetzt die Zeilen durch die Zeilen der Tabelle.</summary>
+		public virtual void ImportFromTable(DataTable dt)
+		{
+			BeginUpdate();
+			Clear();
+			List<TzRow> rows = new List<TzRow>();
+			foreach (DataRow dr in dt.Rows)
+				rows.Add(NewItem(new TzDataRow(dr)));
+			grid.Rows.AddRange(rows);
+			EndUpdate();
+		}
+
+		/// <summary>Ersetzt die Zeilen durch die Zeilen der Tabelle.</summary>
+		public virtual void ImportFromTable(TzDataTable dt)
+		{
+			BeginUpdate();
+			Clear();
+			List<TzRow> rows = new List<TzRow>();
+			foreach (TzDataRow dr in dt.Rows)
+				rows.Add(NewItem(dr));
+			grid.Rows.AddRange(rows);
+			EndUpdate();
+		}
+
+		/// <summary>Wählt die nächste (forward) oder vorherige Zeile; false, wenn es keine gibt.</summary>
+		protected virtual bool SelectItem(bool forward)
+		{
+			if (!Selectable || grid.Rows.Count == 0)
+				return false;
+			int index = m_SelectedItem == null ? -1 : grid.Rows.IndexOf(m_SelectedItem);
+			int next = index < 0 ? (forward ? 0 : grid.Rows.Count - 1) : index + (forward ? 1 : -1);
+			if (next < 0 || next >= grid.Rows.Count)
+				return false;
+			SelectedItem = grid.Rows[next];
+			return true;
+		}
+
+		#endregion
 		/// <summary>Spalte, in der Tippen und SetValue suchen.</summary>
 		public void AddSearchColumn(TzColumn column)
 		{
@@ -320,6 +411,8 @@ namespace PelriDor
 		}
 		private void ShowList()
 		{
+			if (!isUsualForm && ShowForm())
+				return;
 			if (UpdateDataHandler != null)
 				UpdateDataHandler(this, EventArgs.Empty);
 			grid.SelectedRow = m_SelectedItem;
@@ -336,6 +429,32 @@ namespace PelriDor
 			dropDown.Close();
 			edit.Focus();
 		}
+		/// <summary>Öffnet das Auswahlfenster; mit OK wird die Zeile seines Datensatzes gewählt.</summary>
+		private bool ShowForm()
+		{
+			TzButtonEditForm form = CreateForm();
+			if (form == null)
+				return false;
+			using (form)
+			{
+				if (form.ShowDialog(this.FindForm()) == DialogResult.OK && Selectable)
+				{
+					TzDataRow selected = form.SelectedRow;
+					if (selected != null)
+						foreach (TzRow row in grid.Rows)
+						{
+							TzDataRow dataRow = row.Tag as TzDataRow;
+							if (dataRow != null && dataRow.ID == selected.ID)
+							{
+								SelectedItem = row;
+								break;
+							}
+						}
+				}
+			}
+			edit.Focus();
+			return true;
+		}
 		void Edit_TextChanged(object sender, EventArgs e)
 		{
 			if (m_Locked || !AutoComplete)
@@ -349,8 +468,13 @@ namespace PelriDor
 		}
 		protected virtual void OnSelectedItemChanged(EventArgs e)
 		{
+			OnSelectedItemChanged();
+		}
+		/// <summary>Die Auswahl hat gewechselt: meldet SelectedItemChanged.</summary>
+		protected virtual void OnSelectedItemChanged()
+		{
 			if (SelectedItemChanged != null)
-				SelectedItemChanged(this, e);
+				SelectedItemChanged(this, EventArgs.Empty);
 		}
 		private void LayoutParts()
 		{

@@ -214,6 +214,11 @@ namespace IxtaVik {
         LastExportDateAndTime = backupTS,
         Abbreviation = code,
         FriendlyName = name,
+        // XML-Sicherung des PelvaTor (015 TzFormXMLBackup): Liste der Mandanten mit letzter Sicherung und letzter Änderung
+        client_code = code,
+        client_name = name,
+        client_backupTS = backupTS,
+        client_lastTimestamp = lastTimestamp,
         #endregion
 
         #region Aliasnamen (015_PELVATOR ATM-Import)

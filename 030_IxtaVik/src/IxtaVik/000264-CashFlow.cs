@@ -194,7 +194,7 @@ namespace IxtaVik
         EinheitLabel = symbol,
         KontoID = profitAccountFID,
         ResultAcc = lossAccountFID,
-        #endregion,
+        #endregion
         // Namen der Währungsansicht im Client (015 TzCurrencyDVManager)
         d_ISOCode = isoCode,
         d_SYMBOL = symbol,
@@ -252,7 +252,7 @@ namespace IxtaVik
         TzIsDefaultFrnProfit = accountFID,
         // der Code vor der Umwandlung in den ISO-Code (Warnung ecCurrencyIsoCodeConversionSucceeded)
         TzCurr_Abbrev = convertedCode,
-        #endregion,
+        #endregion
         // Name der Währungsansicht im Client (015 TzCurrencyDVManager): Leitwährung des Mandanten
         d_Default = isDefault,
     }

@@ -149,6 +149,10 @@ namespace IxtaVik
 		FrTreeViewFID = frTreeViewFID,
 		ID = frFormulaItemID,
 		#endregion
+		// Namen des Formelbaums im Client (015 TzFCRFormulasTree)
+		Formula = formulaString,
+		FormulaType = formulaType,
+		IsDebit = isDebit,
 	}
 
 	[TzSetupTable((object)TzTable.FRFormulaItem, true)]
@@ -171,7 +175,10 @@ namespace IxtaVik
 	public enum TzFRFormulaItemTreeType
 	{
 		Structure,
-		SubStructure
+		SubStructure,
+		// Namen der Knotenarten des Formelbaums im Client (015 TzFCRFormulasTree)
+		Group = Structure,
+		Formula = SubStructure,
 	}
 
 	public enum TzFRFormulaType
@@ -221,6 +228,11 @@ namespace IxtaVik
 		ID = frGroupItemID,
 		FrTreeViewFID = frTreeViewFID,
 		#endregion
+		// Namen des Formelbaums im Client (015 TzFCRFormulasTree)
+		IsFounds = isFound,
+		Increase = increase,
+		Decrease = decrease,
+		Total = total,
 	}
 
 	[TzSetupTable((object)TzTable.FRGroupItem, true)]
@@ -276,6 +288,8 @@ namespace IxtaVik
 		CashFlow,
 		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
 		Cash_Flow = CashFlow,
+		// Namen des Formelbaums im Client (015 TzFCRFormulasTree)
+		CashFlowStatement = CashFlow,
 	}
 
 	public enum TzFRTreeViewDataView
@@ -284,6 +298,8 @@ namespace IxtaVik
 		frTreeFID = 0,
 		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
 		FRTreeViewFID = frTreeFID,
+		// Namen des Formelbaums im Client (015 TzFCRFormulasTree)
+		FRTreeFID = frTreeFID,
 	}
 
 	[TzSetupTable((object)TzTable.FRTreeView)]
@@ -319,6 +335,11 @@ namespace IxtaVik
 		ParentID = parentItemFID,
 		RowType = itemType,
 		#endregion
+		// Namen des Formelbaums im Client (015 TzFCRFormulasTree)
+		TreeType = itemType,
+		Order = itemOrder,
+		Name = name,
+		Description = description,
 	}
 
 	[TzSetupTable((object)TzTable.FRTreeView, true)]
@@ -352,6 +373,8 @@ namespace IxtaVik
 		ClientFID = clientFID,
 		Result = result,
 		#endregion
+		// Namen des Formelbaums im Client (015 TzFCRFormulasTree)
+		IsFounds = isFound,
 	}
 
     [TzSetupTable((object)TzTable.ESRDetail)]

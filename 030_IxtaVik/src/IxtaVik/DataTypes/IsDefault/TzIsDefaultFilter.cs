@@ -291,7 +291,7 @@ namespace IxtaVik
 				// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 				CurId = defCurrencyFID,
 				BuchID = defCurrencyFID,
-				#endregion,
+				#endregion
 		// Namen der Vorgaben im Client (015 TzFormDefaults, TzFormClientDetail)
 		PartieFID = defDebtorPartyFID,
 		Party = defDebtorPartyFID,

@@ -460,7 +460,7 @@ namespace IxtaVik
         // Buchungsmasken (015): Saldo in Leitwährung und in Kontowährung neben dem Kontenfeld
         BalanceAmount = balance,
         BalanceAccAmount = balanceFC,
-        #endregion,
+        #endregion
         // Namen der Kontenauswahl im Client (015 TzAccountButtonEdit): Kontoart, Währung, Saldo in Leit- und Fremdwährung;
         // ohne Saldo (noAccBalance) bleiben die Salden leer, bei Konten in Leitwährung (isKCAccount) der Fremdwährungssaldo verborgen
         ExtAccountTypeName = accTypeName,

@@ -201,6 +201,8 @@ namespace IxtaVik
         d_NAME = name,
         d_RATE = rate,
         d_UNIT = unit,
+        // Name der Berichtseigenschaften (015 TzReportPayablesCostCenterPropertiesControl)
+        Symbol = symbol,
         d_ProfitAccountFID = profitAccountFID,
         d_LossAccountFID = lossAccountFID,
     }

@@ -489,6 +489,8 @@ namespace IxtaVik
         AllReports = ALL,
         ty_all = ALL,
         bankList = MD_BANK,
+        // Name des Mehrspalten-Dialogs (015 TzFormReportMultiAmountEdit)
+        BANK = MD_BANK,
         bankAccountList = MD_BANK_ACCOUNT,
         countryList = MD_COUNTRY,
         currencyList = MD_CURRENCY,

@@ -42,6 +42,8 @@ namespace IxtaVik
         Year = fiscalYearFID,
         flNAME = name,
         #endregion
+        // Name der Budgetauswahl im Client (015 TzFormReportMultiAmountEdit): der Name steht für das Budget
+        Code = name,
     }
     #endregion
 

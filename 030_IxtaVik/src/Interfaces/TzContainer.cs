@@ -129,6 +129,17 @@ namespace IxtaVik
         nextValue = currNum,
         valueFrom = startNum,
         #endregion
+
+        #region Aliasnamen (015 TzNumRangeButtonEdit)
+        CURRENTNUMBER = currNum,
+        CODE = code,
+        NAME = name,
+        // Buchungsvorlagen (TzTemplateManager): der Nummernkreis des Belegs, unter seinem Namen
+        RangeName = name,
+        #endregion
+        // Name, unter dem die Konsolidierung des Clients (015 TzConsolidationDataSettings) den Nummernkreis der Zeile liest
+        numRangeFID = numRangeID,
+        
     }
     #endregion
 

@@ -52,6 +52,8 @@ namespace PelriDor
 		private int m_ButtonWidthPercent = 20;
 		private bool m_FixedButton = true;
 		private bool m_Locked;
+		/// <summary>True: die Schaltfläche klappt die Liste auf; false: sie öffnet das Auswahlfenster (CreateForm).</summary>
+		protected bool isUsualForm = true;
 
 		#endregion
 		#region Events
@@ -231,6 +233,13 @@ namespace PelriDor
 			get { return m_FixedButton; }
 			set { m_FixedButton = value; LayoutParts(); }
 		}
+		/// <summary>True: die Schaltfläche klappt die Liste auf; false: sie öffnet das Auswahlfenster.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public bool IsUsualForm
+		{
+			get { return isUsualForm; }
+			set { isUsualForm = value; }
+		}
 
 		#endregion
 		#region Methods
@@ -273,6 +282,13 @@ namespace PelriDor
 		public virtual TzRow NewItem(TzDataRow dataRow)
 		{
 			TzRow row = grid.NewRow();
+			FillRow(row, dataRow);
+			return row;
+		}
+
+		/// <summary>Füllt die Zeile aus dem Datensatz (gleichnamige Spalten, der Datensatz als Tag); Nachfahren setzen ihre Spalten.</summary>
+		protected virtual void FillRow(TzRow row, TzDataRow dataRow)
+		{
 			foreach (TzColumn column in grid.Columns)
 			{
 				TzDataCell cell = dataRow[column.Name];
@@ -280,7 +296,12 @@ namespace PelriDor
 					row[column.Name].Value = cell.Value;
 			}
 			row.Tag = dataRow;
-			return row;
+		}
+
+		/// <summary>Auswahlfenster der Schaltfläche, wenn nicht IsUsualForm (null: die Liste).</summary>
+		protected virtual TzButtonEditForm CreateForm()
+		{
+			return null;
 		}
 
 		/// <summary>Ersetzt die Zeilen durch die Zeilen der Tabelle.</summary>
@@ -390,6 +411,8 @@ namespace PelriDor
 		}
 		private void ShowList()
 		{
+			if (!isUsualForm && ShowForm())
+				return;
 			if (UpdateDataHandler != null)
 				UpdateDataHandler(this, EventArgs.Empty);
 			grid.SelectedRow = m_SelectedItem;
@@ -406,6 +429,32 @@ namespace PelriDor
 			dropDown.Close();
 			edit.Focus();
 		}
+		/// <summary>Öffnet das Auswahlfenster; mit OK wird die Zeile seines Datensatzes gewählt.</summary>
+		private bool ShowForm()
+		{
+			TzButtonEditForm form = CreateForm();
+			if (form == null)
+				return false;
+			using (form)
+			{
+				if (form.ShowDialog(this.FindForm()) == DialogResult.OK && Selectable)
+				{
+					TzDataRow selected = form.SelectedRow;
+					if (selected != null)
+						foreach (TzRow row in grid.Rows)
+						{
+							TzDataRow dataRow = row.Tag as TzDataRow;
+							if (dataRow != null && dataRow.ID == selected.ID)
+							{
+								SelectedItem = row;
+								break;
+							}
+						}
+				}
+			}
+			edit.Focus();
+			return true;
+		}
 		void Edit_TextChanged(object sender, EventArgs e)
 		{
 			if (m_Locked || !AutoComplete)
@@ -419,8 +468,13 @@ namespace PelriDor
 		}
 		protected virtual void OnSelectedItemChanged(EventArgs e)
 		{
+			OnSelectedItemChanged();
+		}
+		/// <summary>Die Auswahl hat gewechselt: meldet SelectedItemChanged.</summary>
+		protected virtual void OnSelectedItemChanged()
+		{
 			if (SelectedItemChanged != null)
-				SelectedItemChanged(this, e);
+				SelectedItemChanged(this, EventArgs.Empty);
 		}
 		private void LayoutParts()
 		{

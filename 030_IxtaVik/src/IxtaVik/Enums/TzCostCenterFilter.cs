@@ -112,5 +112,10 @@ namespace IxtaVik
 		#endregion
 		// Namen, unter denen der Client (015: Datenansichten, Navigationsseiten) die Werte verwendet
 		Comment = comment,
+		// Namen der Kostenstellen-Auswahl der Berichtseigenschaften (015 TzReportCostCenterStatement-, TzReportPayablesCostCenterPropertiesControl)
+		CostCenterCode = code,
+		CostCenterCodeAndName = name,
+		CostCenterTag = code,
+		ProjectAssets = isProject,
 	}
 }

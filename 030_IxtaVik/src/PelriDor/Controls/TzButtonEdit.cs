@@ -49,7 +49,7 @@ namespace PelriDor
 		private TzRow m_SelectedItem;
 		private TzButtonEditStyle m_EditStyle = TzButtonEditStyle.ButtonRight;
 		private int m_ButtonWidth = 27;
-		private int m_ButtonWidthPercent = 20;
+		private float m_ButtonWidthPercent = 20;
 		private bool m_FixedButton = true;
 		private bool m_Locked;
 		/// <summary>True: die Schaltfläche klappt die Liste auf; false: sie öffnet das Auswahlfenster (CreateForm).</summary>
@@ -223,7 +223,7 @@ namespace PelriDor
 			set { m_ButtonWidth = value; LayoutParts(); }
 		}
 		/// <summary>Breite der Schaltfläche in Prozent, wenn nicht FixedButton.</summary>
-		public int ButtonWidthPercent
+		public float ButtonWidthPercent
 		{
 			get { return m_ButtonWidthPercent; }
 			set { m_ButtonWidthPercent = value; LayoutParts(); }
@@ -478,7 +478,7 @@ namespace PelriDor
 		}
 		private void LayoutParts()
 		{
-			int width = m_FixedButton ? m_ButtonWidth : this.Width * m_ButtonWidthPercent / 100;
+			int width = m_FixedButton ? m_ButtonWidth : (int)(this.Width * m_ButtonWidthPercent / 100);
 			width = Math.Max(0, Math.Min(width, this.Width));
 			bool left = m_EditStyle == TzButtonEditStyle.ButtonLeft;
 			button.SetBounds(left ? 0 : this.Width - width, 0, width, this.Height);

@@ -6,5 +6,9 @@ namespace IxtaVik {
 		WhenChanged = 1,
 		[TzLocalization(3443, "Always", null)]
 		Always = 2,
+		// Namen der Mandanteneigenschaften (015 TzFormClientDetail)
+		NEVER = Never,
+		WHENCHANGED = WhenChanged,
+		ALWAYS = Always,
 	}
 }

@@ -320,6 +320,10 @@ namespace IxtaVik
         PeriodEnd = lockDocDate,
         PeriodEnd_TS = lockModifyDate,
         #endregion
+        // Namen der Mandanteneigenschaften (015 TzFormClientDetail): Sperrdatum der Buchhaltung und Zeitpunkt der Einstellung
+        DateClosedUntil = lockDocDate,
+        CALL_DATE = lockDocDate,
+        CONFIG_DATE = lockModifyDate,
    }
     #endregion //TzMandaLinkFilter
 

@@ -195,6 +195,28 @@ namespace IxtaVik {
         Wo_AutomationClientSelected = selected,
         // Name der Währungsansicht im Client (015 TzCurrencyDVManager): ISO-Codes der Stammdaten prüfen
         d_automaticPMFInterface = controlMDISO,
+        // Namen der Mandanteneigenschaften (015 TzFormClientDetail)
+        KEY_COUNTRY = defCountryFID,
+        KEY_CURRENCY = defCurrencyFID,
+        KEY_LANGUAGE = defLanguageFID,
+        D_USE_FREE_PARTY_NUM = useDebtorFreePartyNum,
+        D_USE_FREE_INVOICE_NUM = useDebtorFreeInvoiceNum,
+        C_USE_FREE_PARTY_NUM = useCreditorFreePartyNum,
+        C_USE_FREE_INVOICE_NUM = useCreditorFreeInvoiceNum,
+        UPDATE_DAILY_EXCHANGE_RATES = updateRate,
+        UpdateDailyRates = updateRate,
+        CONTROL_ISO_CODES = controlMDISO,
+        ControlISOcodes = controlMDISO,
+        APPLY_DISCOUNT = autoDiscountCreditNote,
+        AutoAddDiscountNotes = autoDiscountCreditNote,
+        USE_EINVOICE = useEInvoice,
+        EInvoiceActive = useEInvoice,
+        USE_DOCUWARE = useDocuWare,
+        DWIntegratorActive = useDocuWare,
+        ACTIVATE_SCAN = useTordaVo,
+        ActivateAIScanEnd = useTordaVo,
+        UsePassKey = isPasswordProtected,
+        Creator = userName,
     }
         #endregion
 }

@@ -1125,5 +1125,7 @@ namespace IxtaVik
         UserGlobalClients = UserClient,
         // Name, unter dem 026 TzFormRights die Benutzergruppen liest und schreibt
         USER_GROUP = UserGroup,
+        // Name der Mandanteneigenschaften (015 TzFormClientDetail)
+        MANDALINK = MandaLink,
     };
 }

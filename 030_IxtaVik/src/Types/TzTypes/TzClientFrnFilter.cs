@@ -189,12 +189,6 @@ namespace IxtaVik {
         LanguageCode = languageCode,
         CurrencyCode = currencyCode,
         UserName = userName,
-        // Name, unter dem der Client (015 TzFormAccountStartBalance) die Leitwährung des Mandanten liest
-        PersonalCurrency = defCurrencyFID,
-        // Name, unter dem die Aufgaben-Maske (026 FormTask) die Auswahl eines Mandanten für eine Aufgabe führt
-        Wo_AutomationClientSelected = selected,
-        // Name der Währungsansicht im Client (015 TzCurrencyDVManager): ISO-Codes der Stammdaten prüfen
-        d_automaticPMFInterface = controlMDISO,
         // Namen der Mandanteneigenschaften (015 TzFormClientDetail)
         KEY_COUNTRY = defCountryFID,
         KEY_CURRENCY = defCurrencyFID,
@@ -217,6 +211,12 @@ namespace IxtaVik {
         ActivateAIScanEnd = useTordaVo,
         UsePassKey = isPasswordProtected,
         Creator = userName,
+        // Name, unter dem der Client (015 TzFormAccountStartBalance) die Leitwährung des Mandanten liest
+        PersonalCurrency = defCurrencyFID,
+        // Name, unter dem die Aufgaben-Maske (026 FormTask) die Auswahl eines Mandanten für eine Aufgabe führt
+        Wo_AutomationClientSelected = selected,
+        // Name der Währungsansicht im Client (015 TzCurrencyDVManager): ISO-Codes der Stammdaten prüfen
+        d_automaticPMFInterface = controlMDISO,
     }
         #endregion
 }

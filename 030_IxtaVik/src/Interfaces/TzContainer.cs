@@ -129,6 +129,8 @@ namespace IxtaVik
         nextValue = currNum,
         valueFrom = startNum,
         #endregion
+        // Name, unter dem die Konsolidierung des Clients (015 TzConsolidationDataSettings) den Nummernkreis der Zeile liest
+        numRangeFID = numRangeID,
 
         #region Aliasnamen (015 TzNumRangeButtonEdit)
         CURRENTNUMBER = currNum,

@@ -516,7 +516,7 @@ namespace PelvaTor
             TransactionInfo[TzTransactionFilter.docNum].Value = be_NumberRange.EditText.Trim();
             TransactionInfo[TzTransactionFilter.docDate].Value = DocumentDate;
             TransactionInfo[TzTransactionFilter.transactionType].Value = TzTransactionType.PaymentRun;
-            TransactionInfo[TzTransactionFilter.inEditing].Value = false;
+            // inEditing (Beleg in Bearbeitung): in diesem Schema keine Spalte
 
             decimal rate = de_Rate.DecimalValue;
 

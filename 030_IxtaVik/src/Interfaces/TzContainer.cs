@@ -183,6 +183,8 @@ namespace IxtaVik
         Client = clientFID,
         Default = isDefault,
         IsDefault = isDefault,
+        // Name, unter dem die manuelle Zahlung (015 TzManualPaymentEditor) den Vorgabe-Nummernkreis erkennt
+        DefaultFlag = isDefault,
         RangeDateEnd = dateUntil,
         businessKindFID = clientFID,
         CompanyNumber = clientFID,

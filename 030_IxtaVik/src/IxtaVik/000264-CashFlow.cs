@@ -193,6 +193,8 @@ namespace IxtaVik
         CurrencyIdION = isoCode,
         EinheitLabel = symbol,
         KontoID = profitAccountFID,
+        // Name, unter dem die manuelle Zahlung (015 TzManualPaymentEditor) den ISO-Code der Währung setzt
+        Iso4217Code = isoCode,
         ResultAcc = lossAccountFID,
         #endregion,
         // Namen der Währungsansicht im Client (015 TzCurrencyDVManager)

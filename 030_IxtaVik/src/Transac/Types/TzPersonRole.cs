@@ -80,5 +80,8 @@ namespace IxtaVik
 		#endregion
 		// Name, unter dem die Seite der Fremdwährungsbewertung (015) Sachkonten (ohne Personenrolle) prüft
 		General = Undefined,
+		// Namen der Zahlungsmasken und der Parteiauswahl (015): Parteien beider Rollen
+		All = Undefined,
+		DebtorCreditor = Undefined,
 	}
 }

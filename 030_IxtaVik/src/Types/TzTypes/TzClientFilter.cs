@@ -195,6 +195,11 @@ namespace IxtaVik {
         RoundSwiss = isVATSwissRounded,
         // einfache Buchungsmaske (015): Rundung der Schlüsselwährung für den Währungsrechner (dessen Parameter isKCSwissRounded)
         AllowInclusive = isKCSwissRounded,
+        // Zahlungsmasken (015): Beträge in Leitwährung und Skonti auf 5 Rappen runden
+        RoundKeyCurrency = isKCSwissRounded,
+        RoundTo05Rappen = isKCSwissRounded,
+        RoundDiscount = isDiscountSwissRounded,
+        RoundDiscountTo05Rappen = isDiscountSwissRounded,
         Zip = zip,
         ZipCode = zip,
         cliCode = code,

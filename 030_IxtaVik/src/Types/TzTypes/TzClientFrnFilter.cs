@@ -195,6 +195,10 @@ namespace IxtaVik {
         Wo_AutomationClientSelected = selected,
         // Name der Währungsansicht im Client (015 TzCurrencyDVManager): ISO-Codes der Stammdaten prüfen
         d_automaticPMFInterface = controlMDISO,
+        // Namen, unter denen die Zahlungsmasken (015 TzManualPaymentEditor, TzPaymentRunEditor) Leitwährung und ihren Code lesen
+        CurrencyFID = defCurrencyFID,
+        KeyCurrencyFID = defCurrencyFID,
+        ClientCurrency = currencyCode,
     }
         #endregion
 }

@@ -335,5 +335,11 @@ namespace IxtaVik
 		DebitInvoiceNumFree = useDebtorFreeInvoiceNum,
 		CreditPartyNumFree = useCreditorFreePartyNum,
 		CreditInvoiceNumFree = useCreditorFreeInvoiceNum,
+		// Namen der Zahlungsmasken (015 TzManualPaymentEditor, TzPaymentRunEditor): Vorgabekonten für Skonto, Verlust, Spesen
+		DefDebtorWriteOffAccountFID = defDebtorWriteOffAccountFID,
+		DefCreditorWriteOffAccountFID = defCreditorWriteOffAccountFID,
+		DefDebtorDiscountAccountFID = defDebtorDiscountAccountFID,
+		DefCreditorDiscountAccountFID = defCreditorDiscountAccountFID,
+		feeAccountFID = defFeeAccountFID,
 	}
 }

@@ -388,6 +388,10 @@ namespace IxtaVik {
         // Namen der Buchungsmasken (015): Wechsel der einfachen zur Sammelbuchung
         Simple = SimpleTransaction,
         Compound = CompoundTransaction,
+        // Namen der Zahlungsmasken (015): die Rechnung der Partei öffnen (Debitor: Verkauf, Kreditor: Einkauf)
+        Unknown = None,
+        Debtor = SalesInvoice,
+        Creditor = PurchaseInvoice,
     }
     #endregion
 
@@ -1135,6 +1139,8 @@ namespace IxtaVik {
         Transaction = Payment,
         // Name, unter dem die einfache Buchungsmaske (015 TzSimpleTransactionEditor) ihre Belegart angibt
         SimpleTransaction = Simple,
+        // Name, unter dem die Zahlungslauf-Maske (015 TzPaymentRunEditor) ihre Belegart angibt (Zahlungen des Laufs)
+        PaymentRun = Payment,
     }
     #endregion
 

@@ -462,6 +462,9 @@ namespace IxtaVik
         // Buchungsmasken (015): Saldo in Leitwährung und in Kontowährung neben dem Kontenfeld
         BalanceAmount = balance,
         BalanceAccAmount = balanceFC,
+        // Namen, unter denen die Zahlungslauf-Maske (015 TzPaymentRunEditor) Kurs und Einheit der Kontowährung liest
+        rate = currencyRate,
+        unit = currencyUnit,
         #endregion
     }
     public enum TzAccountDataView

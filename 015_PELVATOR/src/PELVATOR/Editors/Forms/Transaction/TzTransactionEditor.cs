@@ -40,6 +40,10 @@ namespace PelvaTor
 		protected TzPanel panel2;
 		/// <summary>Fuss der Maske.</summary>
 		protected TzPanel panel3;
+		/// <summary>Bereich der Masken über dem Belegkopf (leer: ohne Höhe).</summary>
+		protected TzPanel panel1;
+		/// <summary>Zusätze der Masken unter ihren Feldern (leer: ohne Höhe).</summary>
+		protected TzPanel panelAddons;
 
 		protected TzLabel lbl_DocType;
 		protected TzLabel lbl_DocNumber;
@@ -237,8 +241,10 @@ namespace PelvaTor
 			csc = new TzControlSettingsComponent(transactionForm);
 
 			SuspendLayout();
+			panel1 = new TzPanel();
 			panel2 = new TzPanel();
 			panel3 = new TzPanel();
+			panelAddons = new TzPanel();
 			lbl_DocType = new TzLabel();
 			lbl_DocNumber = new TzLabel();
 			lbl_Date = new TzLabel();
@@ -293,8 +299,14 @@ namespace PelvaTor
 			panel2.Controls.Add(btn_SaveTransaction);
 			panel3.Dock = DockStyle.Bottom;
 			panel3.Height = 4;
+			panel1.Dock = DockStyle.Top;
+			panel1.Height = 0;
+			panelAddons.Dock = DockStyle.Bottom;
+			panelAddons.Height = 0;
 			Controls.Add(panel2);
+			Controls.Add(panelAddons);
 			Controls.Add(panel3);
+			Controls.Add(panel1);
 			ResumeLayout(false);
 
 			dtp_DocumentDate.Leave += new EventHandler(dtp_DocumentDate_Leave);
@@ -527,9 +539,22 @@ namespace PelvaTor
 				SaveEnabled = AllowSaveEnabled();
 		}
 
-		private void dtp_DocumentDate_Leave(object sender, EventArgs e)
+		/// <summary>Das Belegdatum wird verlassen: Masken prüfen das Datum (vorgegeben: OnDocDateLeaved).</summary>
+		protected virtual void OnDocDateLeave()
 		{
 			OnDocDateLeaved();
+		}
+
+		private void dtp_DocumentDate_Leave(object sender, EventArgs e)
+		{
+			OnDocDateLeave();
+		}
+
+		/// <summary>Ein Feld der Maske hat sich geändert: Speichern je nach Eingabe erlauben.</summary>
+		protected void TransactionControl_TextChanged(object sender, EventArgs e)
+		{
+			if (!IsDataLoading)
+				SaveEnabled = AllowSaveEnabled();
 		}
 
 		private void btn_SaveTransaction_Click(object sender, EventArgs e)

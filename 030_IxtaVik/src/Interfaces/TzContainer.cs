@@ -129,8 +129,6 @@ namespace IxtaVik
         nextValue = currNum,
         valueFrom = startNum,
         #endregion
-        // Name, unter dem die Konsolidierung des Clients (015 TzConsolidationDataSettings) den Nummernkreis der Zeile liest
-        numRangeFID = numRangeID,
 
         #region Aliasnamen (015 TzNumRangeButtonEdit)
         CURRENTNUMBER = currNum,
@@ -139,6 +137,8 @@ namespace IxtaVik
         // Buchungsvorlagen (TzTemplateManager): der Nummernkreis des Belegs, unter seinem Namen
         RangeName = name,
         #endregion
+        // Name, unter dem die Konsolidierung des Clients (015 TzConsolidationDataSettings) den Nummernkreis der Zeile liest
+        numRangeFID = numRangeID,
     }
     #endregion
 

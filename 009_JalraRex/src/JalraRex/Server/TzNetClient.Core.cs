@@ -58,6 +58,11 @@ namespace JalraRex
             { TzCommand.CMD_COA_TREEVIEWS_GET_TREE, c => c.bllGetCOATree() },
             // Buchungen (JalraRex/OnAT.SaveTransaction.cs, Import über TzTransactionManager)
             { TzCommand.CMD_TRANSACTION_SAVE, c => OnAT.bllSaveTransaction(c) },
+            // Belege lesen (issue 16/23, slib/SLIB_NET/OnLnc/OAT.Transactions.cs): CMD_TRANSACTION_GET ist auch MD_TRX_Transaction_SELECT und GetTransactionByGuid
+            { TzCommand.CMD_TRANSACTION_GET, c => OnAT.bllGetTransaction(c) },
+            { TzCommand.CMD_TRANSACTIONS_LOAD, c => OnAT.bllLoadTransactions(c) },
+            { TzCommand.CMD_TRANSACTIONS_GET, c => OnAT.bllGetTransactions(c) },
+            { TzCommand.CMD_TRANSACTION_FIND, c => OnAT.bllFindTransaction(c) },
             // Datenansichten (AppCommon/BASE/TzDBDataViewManager.cs) und die Geschäftsjahre des Mandanten (TzNetClient.FYList.cs)
             { TzCommand.CMD_DATAVIEW_GET, c => TzDBDataViewManager.bllGet(c) },
             { TzCommand.CMD_DATAVIEW_SAVE, c => TzDBDataViewManager.bllOnSave(c) },
@@ -188,8 +193,38 @@ namespace JalraRex
             // Automatisierung (issue 19): Protokoll und Daten der Aufgaben-Masken (JalraRex/Server/TzNetClient.Automation.cs)
             { TzCommand.CMD_AUTOMATION_GET_LOG, c => c.bllAutomationGetLog() },
             { TzCommand.GET_CLIENTS_AND_OTHER_DATA, c => c.bllGetClientsAndOtherData() },
+            // Agent (issue 19): Server starten/anhalten, SQL-Konsole, Protokoll des Servers; nur für den Systembenutzer des Agenten
+            // (_App/TZ/TZSLib/TzNetClient.SetState.cs, _bin/JalraRex/Commands/TzNetClientImpl/TzNetClientCommands1.Agent.cs)
+            { TzCommand.CMD_SYSTEM_SERVER_STATE_SET, c => c.IsSysLogin ? c.bllSetState() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.ExecuteSqlQuery, c => c.IsSysLogin ? c.bllExecuteSqlQuery() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.GetCommandLog, c => c.IsSysLogin ? c.bllViewServerLog() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.GetLogDirectory, c => c.IsSysLogin ? c.ViewServerLogDir() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.CMD_SYSTEM_GET_SQL_DATABASES, c => c.IsSysLogin ? c.bllGetSqlDatabases() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             // Importe (issue 23): Tabellen eines Parsers in den Mandanten (015 TzFormImport, TzCommand.UpdateData) (JalraRex/Server/TzNetClient.ImportClient.cs)
             { TzCommand.CMD_CLIENT_IMPORT, c => c.bllImportClient() },
+            // Importe (issue 23): XML-Sicherung eines Mandanten, Mandantenlisten der Assistenten (026 TzXMLBackupWizard, TzXMLRestoreWizard) (JalraRex/Server/TzNetClient.XmlBackup.cs)
+            { TzCommand.CMD_XML_BACKUP_WIZARD, c => c.bllXMLBackupWizard() },
+            { TzCommand.CMD_XML_BACKUP, c => c.bllXMLBackup() },
+            { TzCommand.CMD_XML_RESTORE_WIZARD, c => c.bllXMLRestoreWizard() },
+            // DMS (issue 21): Dokumente der Buchungen, Rechnungen und des Mandanten im DMS des Mandanten
+            // (SourceProject/JalraRex.cs/OnTransaction_FileManager.cs); CMD_FILE_MANAGER_IMPORT_FILES und
+            // CMD_FILE_MANAGER_DOWNLOAD_FILE haben denselben Wert (0x1BF3, zwei Bedeutungen) und fehlen deshalb
+            { TzCommand.CMD_FILE_MANAGER_GET_TRANSACTION_FILE, c => OnTransactionFileManager.GetTransactionDocument(c) },
+            { TzCommand.CMD_FILE_MANAGER_SAVE_TRANSACTION_FILE, c => OnTransactionFileManager.LinkTransactionDocument(c) },
+            { TzCommand.CMD_FILE_MANAGER_DELETE_TRANSACTION_FILE, c => OnTransactionFileManager.DeleteTransactionDocument(c) },
+            { TzCommand.CMD_FILE_MANAGER_UPLOAD_TRANSACTION_FILE, c => OnTransactionFileManager.UploadTransactionDocument(c) },
+            { TzCommand.CMD_FILE_MANAGER_UPLOAD_INVOICE_FILE, c => OnTransactionFileManager.UploadInvoiceDocument(c) },
+            { TzCommand.CMD_FILE_MANAGER_SAVE_CLIENT_FILE, c => OnTransactionFileManager.LinkClientDocument(c) },
+            { TzCommand.CMD_FILE_MANAGER_GET_CONFIG, c => OnTransactionFileManager.GetDMSConfig(c) },
+            { TzCommand.CMD_FILE_MANAGER_GET_DOCUMENT, c => OnTransactionFileManager.GetDocument(c) },
+            { TzCommand.CMD_FILE_MANAGER_DELETE_DOCUMENT, c => OnTransactionFileManager.DeleteDocument(c) },
+            { TzCommand.CMD_FILE_MANAGER_GET_TRANSACTION_DOCUMENTS, c => OnTransactionFileManager.GetTransactionDocuments(c) },
+            { TzCommand.CMD_FILE_MANAGER_GET_INVOICE_DOCUMENTS, c => OnTransactionFileManager.GetInvoiceDocuments(c) },
+            { TzCommand.CMD_FILE_MANAGER_GET_CLIENT_DOCUMENTS, c => OnTransactionFileManager.GetClientDocuments(c) },
+            { TzCommand.CMD_FILE_MANAGER_GET_FILES_SETTINGS, c => OnTransactionFileManager.ConnectToDMS(c) },
+            { TzCommand.CMD_FILE_MANAGER_EXPORT_DOCUMENTS, c => OnTransactionFileManager.ExportDocuments(c) },
+            { TzCommand.CMD_FILE_MANAGER_SYNC_DOCUMENTS, c => OnTransactionFileManager.SyncDocuments(c) },
+            { TzCommand.CMD_FILE_MANAGER_MIGRATE_FILES, c => OnTransactionFileManager.MigrateDocuments(c) },
         };
 
         /// <summary>

@@ -465,7 +465,15 @@ namespace IxtaVik
         // Namen, unter denen die Zahlungslauf-Maske (015 TzPaymentRunEditor) Kurs und Einheit der Kontowährung liest
         rate = currencyRate,
         unit = currencyUnit,
-        #endregion
+        #endregion,
+        // Namen der Kontenauswahl im Client (015 TzAccountButtonEdit): Kontoart, Währung, Saldo in Leit- und Fremdwährung;
+        // ohne Saldo (noAccBalance) bleiben die Salden leer, bei Konten in Leitwährung (isKCAccount) der Fremdwährungssaldo verborgen
+        ExtAccountTypeName = accTypeName,
+        ExtCurrencyCode = currencyCode,
+        OurCurrency = balance,
+        OurCurrencyFC = balanceFC,
+        ReadOnlyTranGroup = noAccBalance,
+        FCVisible = isKCAccount,
     }
     public enum TzAccountDataView
     {

@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using IxtaVik;
+using Obbenix.Tests.Server;
+using PelriDor;
+using PelvaTor;
+using Xunit;
+
+namespace Obbenix.Tests.Client
+{
+	/// <summary>
+	/// Einfache Buchung im Buchungsfenster (TzTransactionForm mit TzSimpleTransactionEditor), wie der Benutzer sie erfasst,
+	/// gegen einen im Test gestarteten TzServer (unter Xvfb): die Maske holt ihre Daten mit CMD_TRANSACTION_GET und
+	/// speichert mit CMD_TRANSACTION_SAVE; die Salden der Konten folgen.
+	/// Wartet auf den Hauptfenster-Ring (TzTransactionEditor braucht TzNumRangeButtonEdit und TzDataViewManager,
+	/// die Maske TzClient.ClientConfig): bis dahin in Obbenix.Tests.csproj ausgenommen.
+	/// </summary>
+	[Collection(TzServerCollection.Name)]
+	public class TzSimpleTransactionEditorTests
+	{
+		readonly TzServerFixture fixture;
+
+		public TzSimpleTransactionEditorTests(TzServerFixture fixture)
+		{
+			this.fixture = fixture;
+		}
+
+		/// <summary>Neuer Mandant mit Geschäftsjahr 2026 und den Konten Kasse (1000) und Bank (1020).</summary>
+		Guid NewClientWithTwoAccounts(string name, string code)
+		{
+			Guid clientGuid;
+			int clientID;
+			using (Connection c = fixture.Connect())
+			{
+				using (TzQuery answer = c.Login("TopUser", string.Empty))
+					Assert.Equal(TzCommandError.OK, answer.Result);
+				using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, TzBooksTests.NewClientQuery(name, code, new DateTime(2026, 1, 1))))
+				{
+					Assert.Equal(TzCommandError.OK, answer.Result);
+					clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
+					clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
+				}
+			}
+			using (var db = fixture.OpenDatabase())
+			{
+				var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
+				var coa = new TzDBManager(info, TzTable.COA);
+				coa.DataRow[TzCOAFilter.clientFID].Value = clientID;
+				coa.DataRow[TzCOAFilter.name].Value = "Kontenplan";
+				Assert.True(coa.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+				TzBooksTests.InsertAccount(info, coa.DataRow.ID, "1000", "Kasse", TzAccountTypeEnum.Assets, 0m);
+				TzBooksTests.InsertAccount(info, coa.DataRow.ID, "1020", "Bank", TzAccountTypeEnum.Assets, 0m);
+			}
+			return clientGuid;
+		}
+
+		/// <summary>Meldet den TopUser am Client an und öffnet den Mandanten.</summary>
+		void Login(TzClient client, Guid clientGuid)
+		{
+			client.UseSSL = false;
+			string message = null;
+			for (int i = 0; ; i++)
+			{
+				Assert.True(client.Connect("127.0.0.1:" + fixture.Server.Port, out message), message);
+				client.LoginName = "TopUser";
+				client.Password = string.Empty;
+				if (client.Login(out message))
+					break;
+				TzCommandError error = client.CmdError;
+				client.Disconnect();
+				Assert.True(error == TzCommandError.NotCompatibleLogin && i < 20, message);
+				System.Threading.Thread.Sleep(1000);
+			}
+			Assert.Equal(TzCommandError.OK, client.LoadClients());
+			Assert.Equal(TzCommandError.OK, client.SetGlobalClient(client.Clients.Single(c => c.GUID == clientGuid)));
+		}
+
+		/// <summary>Saldo eines Kontos aus der Ansicht des Geschäftsjahrs.</summary>
+		static decimal BalanceOf(TzClient client, string code)
+		{
+			using (TzQuery query = new TzQuery(client, TzCommand.CMD_FISCALYEAR_LOAD))
+			using (TzQuery answer = client.ProcessQuery(query))
+			{
+				Assert.Equal(TzCommandError.OK, answer.Result);
+				object balance = answer.DS.Tables["Account"].Rows.Cast<DataRow>().Single(r => ((string)r["code"]).Trim() == code)["balance"];
+				return balance == DBNull.Value ? 0m : Convert.ToDecimal(balance);
+			}
+		}
+
+		/// <summary>
+		/// Erfasst im Buchungsfenster eine einfache Buchung (Soll, Haben, Betrag, Text) und drückt Speichern; Meldungen
+		/// (Meldungsfenster, Fehler des Servers) schliesst der Test wie der Benutzer und gibt ihre Zahl zurück.
+		/// </summary>
+		static int PostInEditor(string debit, string credit, decimal amount, string text)
+		{
+			int messages = 0;
+			using (TzTransactionForm form = new TzTransactionForm())
+			using (Timer closer = new Timer { Interval = 200 })
+			{
+				closer.Tick += (s, e) =>
+				{
+					foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f is TzFormException || f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						messages++;
+						dialog.Close();
+					}
+				};
+				closer.Start();
+				Assert.True(form.GetTransaction(TzTransactionEditorType.SimpleTransaction, TzTransactionType.Simple, Guid.Empty));
+				TzTransactionEditor editor = form.TransactionEditor;
+				Assert.IsType<TzSimpleTransactionEditor>(editor);
+				((AccountButtonEdit)editor.Controls.Find("be_DebitAccount", true).Single()).EditText = debit;
+				((AccountButtonEdit)editor.Controls.Find("be_CreditAccount", true).Single()).EditText = credit;
+				((TzTextBox)editor.Controls.Find("edit_Amount", true).Single()).DecimalValue = amount;
+				editor.Controls.Find("tb_Text", true).Single().Text = text;
+				form.tbtn_Save.PerformClick();
+				Application.DoEvents();
+				closer.Stop();
+				form.CloseForm(true);
+			}
+			return messages;
+		}
+
+		[Fact]
+		public void SimpleTransactionEnteredInTheEditorIsPostedToBothAccounts()
+		{
+			Guid clientGuid = NewClientWithTwoAccounts("Buchungsmaske AG", "BM1");
+			using (TzClient client = new TzClient())
+			{
+				Login(client, clientGuid);
+				Assert.Equal(0, PostInEditor("1000", "1020", 300m, "Einlage"));
+				Assert.Equal(300m, BalanceOf(client, "1000"));
+				Assert.Equal(-300m, BalanceOf(client, "1020"));
+			}
+		}
+
+		[Fact]
+		public void AnAccountCodeNotInTheChartOfAccountsPostsNothing()
+		{
+			Guid clientGuid = NewClientWithTwoAccounts("Buchungsmaske Fehler AG", "BM2");
+			using (TzClient client = new TzClient())
+			{
+				Login(client, clientGuid);
+				PostInEditor("1000", "9999", 120m, "Unbekanntes Konto");
+				Assert.Equal(0m, BalanceOf(client, "1000"));
+				Assert.Equal(0m, BalanceOf(client, "1020"));
+			}
+		}
+	}
+}

@@ -25,6 +25,13 @@ namespace IxtaVik
 			return Replace(text, jokerType, row, null);
 		}
 
+		/// <summary>Joker aus einem Datensatz (alle Felder der Tabelle und die Fremdfelder).</summary>
+		public static string GetString(string text, Type jokerType, TzDataRow row)
+		{
+			DataTable table = row == null ? null : row.ExportToFullDataTable();
+			return Replace(text, jokerType, table == null || table.Rows.Count == 0 ? null : table.Rows[0], null);
+		}
+
 		public static string GetString(string text, Type jokerType, DataTable table)
 		{
 			return Replace(text, jokerType, null, table);

@@ -205,6 +205,8 @@ namespace IxtaVik
         Comment = remarks,
         NOTE = remarks,
         Remarks = remarks,
+        // Name, unter dem die manuelle Zahlung (015 TzManualPaymentEditor) die Bemerkungen zur Partei zeigt (bis 4000 Zeichen)
+        PartyInfo = remarks,
         Description = shortName,
         SEARCH_NAME = shortName,
         fax = telefax,

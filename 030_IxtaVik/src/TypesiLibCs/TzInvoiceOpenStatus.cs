@@ -12,5 +12,8 @@ namespace IxtaVik
 		INVALID = -1,
 		// nur offene Rechnungen, deren Zahlung noch nicht bestätigt ist
 		OPEN = (int)TzInvoiceSelectEnum.NotConfirmedOpen,
+		// Namen der Zahlungslauf-Maske (015 TzPaymentRunEditor): nur offene bzw. alle Rechnungen
+		ShowOpen = OPEN,
+		ShowAll = INVALID,
 	}
 }

@@ -417,6 +417,9 @@ namespace IxtaVik
 		Konto_Sachsbearbeiter = accountCode,
 		AccountIdION = accountCode,
 		#endregion
+		// Name, unter dem die manuelle Zahlung (015 TzManualPaymentEditor) den offenen Betrag der Rechnung (auch nach
+		// unbestätigten Zahlungen) in ihrer Währung als Zahlbetrag vorschlägt
+		EquBalanceFC = notConfirmedBalanceFC,
 	}
 
 	public enum TzInvoiceJokers
@@ -468,6 +471,9 @@ namespace IxtaVik
 		CustomOpen,
 		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
 		invselStatusAll = All,
+		// Namen der manuellen Zahlung (015 TzManualPaymentEditor): alle bzw. nur offene Rechnungen (wie TzInvoiceOpenStatus.OPEN)
+		NoFilter = All,
+		OnlyOpen = NotConfirmedOpen,
 	}
 
 	public enum TzInvoiceReportOrder

@@ -13,7 +13,7 @@ using TelbeNix;
 using PelriDor;
 using DradaVel;
 using IxtaVik;
-using IxtaVik.Enums;
+using PelriDor.WaitForm;
 
 namespace PelvaTor
 {
@@ -1784,7 +1784,7 @@ namespace PelvaTor
             TransactionInfo[TzTransactionFilter.DocNum].Value = be_NumberRange.EditText.Trim();
             TransactionInfo[TzTransactionFilter.DocDate].Value = DocumentDate;
             TransactionInfo[TzTransactionFilter.TransactionType].Value = TzTransactionType.Payment;
-            TransactionInfo[TzTransactionFilter.IsOrderTransaction].Value = false;
+            // IsOrderTransaction (Beleg eines Zahlungsauftrags): in diesem Schema keine Spalte
 
             if (TransactionInfo.PKey.GuidValue == Guid.Empty)
             {

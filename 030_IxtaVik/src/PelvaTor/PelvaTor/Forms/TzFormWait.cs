@@ -25,7 +25,10 @@ namespace PelvaTor
     CloneClient                 = 11,
     SetPortableObbenix            = 12,
     RegisterPortable            = SetPortableObbenix,
-    ScanDocument                = 13
+    ScanDocument                = 13,
+    // Namen der manuellen Zahlung (015 TzManualPaymentEditor): Rechnungen laden, zu zahlende Rechnungen suchen
+    Invoices                    = ManualInvoices,
+    Search                      = SearchInoicesToPay
   };
 
   public enum TzWaitOptionsEnum
@@ -34,6 +37,8 @@ namespace PelvaTor
     WithOK                      = 1,
     WithCancel                  = 2,
     ShowProgressBar             = 4,
+    // Name der manuellen Zahlung (015 TzManualPaymentEditor): Fortschritt der Suche anzeigen
+    Increase                    = ShowProgressBar,
   };
 
   public delegate void TzFormWaitEventHandler(object sender, TzFormWaitEventArgs args);

@@ -207,6 +207,11 @@ namespace PelvaTor
 			get { return vatVisible; }
 			set { vatVisible = value; }
 		}
+		/// <summary>Nach dem Wechsel der MWST-Periode beginnt das Fenster einen neuen Beleg (wenn noch nichts erfasst ist).</summary>
+		public virtual bool CallNewTransactionWhenVatPeriodChanged
+		{
+			get { return true; }
+		}
 		/// <summary>Die Wahl eines Kontos setzt dessen MWST-Code.</summary>
 		public virtual bool VATAutoDefault
 		{

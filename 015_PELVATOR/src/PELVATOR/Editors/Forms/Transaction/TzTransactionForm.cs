@@ -119,10 +119,12 @@ namespace PelvaTor
 			tbtn_Save.Click += delegate { if (editor != null) editor.PerformSave(); };
 			tbtn_SaveAndPrint.Click += delegate { if (editor != null) editor.PerformSave(); };
 			mi_ControlSettings.Click += delegate { if (editor != null) editor.ShowControlSettings(); };
+			TzClient.VATPeriodChanged += new EventHandler(Client_VATPeriodChanged);
 		}
 
 		protected override void DoneForm()
 		{
+			TzClient.VATPeriodChanged -= new EventHandler(Client_VATPeriodChanged);
 			SetEditor(null);
 			if (subForm != null)
 			{
@@ -453,6 +455,13 @@ namespace PelvaTor
 				if (editor is ITemplateTransactionControl)
 					TemplateManager.InitEditor(this, (ITemplateTransactionControl)editor);
 			}
+		}
+
+		/// <summary>Neue MWST-Periode: ein Fenster ohne Eingabe beginnt einen neuen Beleg (Codes und Sätze der Periode).</summary>
+		private void Client_VATPeriodChanged(object sender, EventArgs e)
+		{
+			if (Visible && editor != null && editor.CallNewTransactionWhenVatPeriodChanged && !editor.AllreadyStarted)
+				NewTransaction();
 		}
 
 		private void Editor_AccountSelected(object sender, EventArgs e)

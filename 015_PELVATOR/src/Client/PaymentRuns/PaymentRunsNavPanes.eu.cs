@@ -112,8 +112,8 @@ namespace PelvaTor
 		protected override List<ISpeedLink> GetLinks()
 		{
 			return new List<ISpeedLink>() {
-			   this.lastPayments = new UIPaneItemSubMode(this, ModeActionEnum.LastReceivablesESRPayments),
-				this.allPayments = new UIPaneItemSubMode(this, ModeActionEnum.AllReceivablesESRPayments) ,
+			   (this.lastPayments = new UIPaneItemSubMode(this, ModeActionEnum.LastReceivablesESRPayments)),
+				(this.allPayments = new UIPaneItemSubMode(this, ModeActionEnum.AllReceivablesESRPayments)) ,
 				new UIPaneItemSubMode(this, ModeActionEnum.NewReceivablesESRPayment, NewESRPayment)};
 		}
 

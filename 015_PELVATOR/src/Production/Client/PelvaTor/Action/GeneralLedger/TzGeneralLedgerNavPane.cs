@@ -13,8 +13,6 @@ namespace PelvaTor.Action.GeneralLedger
   using CLIB;
   using PelriDor;
   using IxtaVik;
-  using TzClient;
-  using TzCommon;
 
   /// <summary>
   /// TzGeneralLedgerNavPane provides the new situational Design.
@@ -319,9 +317,9 @@ namespace PelvaTor.Action.GeneralLedger
     {
       return new List<ISpeedLink>
              {
-               this.noSubMode = new UIPaneItemSubMode(this, ModeActionEnum.NoTransactions),
-               this.lastSubMode = new UIPaneItemSubMode(this, ModeActionEnum.LastTransactions),
-               this.allSubMode = new UIPaneItemSubMode(this, ModeActionEnum.AllTransactions),
+               (this.noSubMode = new UIPaneItemSubMode(this, ModeActionEnum.NoTransactions)),
+               (this.lastSubMode = new UIPaneItemSubMode(this, ModeActionEnum.LastTransactions)),
+               (this.allSubMode = new UIPaneItemSubMode(this, ModeActionEnum.AllTransactions)),
                new UIPaneItemSubMode(this, ModeActionEnum.CreateSimpleTransaction, NewSimpleTransaction),
                new UIPaneItemSubMode(this, ModeActionEnum.CreateCompoundTransaction, NewCompoundTransaction),
                new UIPaneItemSubMode(this, ModeActionEnum.EditTransactionTemplates, EditTransactionTemplates),

@@ -194,13 +194,15 @@ namespace IxtaVik
         EinheitLabel = symbol,
         KontoID = profitAccountFID,
         ResultAcc = lossAccountFID,
-        #endregion,
+        #endregion
         // Namen der Währungsansicht im Client (015 TzCurrencyDVManager)
         d_ISOCode = isoCode,
         d_SYMBOL = symbol,
         d_NAME = name,
         d_RATE = rate,
         d_UNIT = unit,
+        // Name der Berichtseigenschaften (015 TzReportPayablesCostCenterPropertiesControl)
+        Symbol = symbol,
         d_ProfitAccountFID = profitAccountFID,
         d_LossAccountFID = lossAccountFID,
     }
@@ -252,7 +254,7 @@ namespace IxtaVik
         TzIsDefaultFrnProfit = accountFID,
         // der Code vor der Umwandlung in den ISO-Code (Warnung ecCurrencyIsoCodeConversionSucceeded)
         TzCurr_Abbrev = convertedCode,
-        #endregion,
+        #endregion
         // Name der Währungsansicht im Client (015 TzCurrencyDVManager): Leitwährung des Mandanten
         d_Default = isDefault,
     }

@@ -461,6 +461,14 @@ namespace IxtaVik
         BalanceAmount = balance,
         BalanceAccAmount = balanceFC,
         #endregion
+        // Namen der Kontenauswahl im Client (015 TzAccountButtonEdit): Kontoart, Währung, Saldo in Leit- und Fremdwährung;
+        // ohne Saldo (noAccBalance) bleiben die Salden leer, bei Konten in Leitwährung (isKCAccount) der Fremdwährungssaldo verborgen
+        ExtAccountTypeName = accTypeName,
+        ExtCurrencyCode = currencyCode,
+        OurCurrency = balance,
+        OurCurrencyFC = balanceFC,
+        ReadOnlyTranGroup = noAccBalance,
+        FCVisible = isKCAccount,
     }
     public enum TzAccountDataView
     {

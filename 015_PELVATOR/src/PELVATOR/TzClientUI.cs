@@ -28,7 +28,7 @@ namespace PelvaTor {
 
 		/// <summary>Das Hauptfenster als Oberfläche (PelriDor.UI), wie Formulare, Seiten und Konfiguration es über
 		/// TzClient.MainForm.UI ansprechen.</summary>
-		public UI UI {
+		public TzClientUI UI {
 			get { return this; }
 		}
 

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using PelvaTor.TzListLabel;
 using IxtaVik;
 using PelriDor;
 using System.Drawing;

@@ -81,10 +81,10 @@ namespace PelvaTor
         {
             return new List<ISpeedLink>
                 {
-                    this.notConfirmedReminders = new UIPaneItemSubMode(this, ModeActionEnum.NotConfirmedReminders),
-                    this.confirmedReminders    = new UIPaneItemSubMode(this, ModeActionEnum.ConfirmedReminders),
-                    this.maxReminders          = new UIPaneItemSubMode(this, ModeActionEnum.MaxReminders),
-                    this.allReminders          = new UIPaneItemSubMode(this, ModeActionEnum.AllReminders),
+                    (this.notConfirmedReminders = new UIPaneItemSubMode(this, ModeActionEnum.NotConfirmedReminders)),
+                    (this.confirmedReminders    = new UIPaneItemSubMode(this, ModeActionEnum.ConfirmedReminders)),
+                    (this.maxReminders          = new UIPaneItemSubMode(this, ModeActionEnum.MaxReminders)),
+                    (this.allReminders          = new UIPaneItemSubMode(this, ModeActionEnum.AllReminders)),
                     new UIPaneItemSubMode(this, ModeActionEnum.NewReminders, this.NewReminders)
                 };
         }

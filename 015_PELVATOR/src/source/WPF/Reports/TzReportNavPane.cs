@@ -119,8 +119,8 @@ namespace PelvaTor
             
             if (reportControl.WasChanged && reportControl.Visible)
             {
-                if (MessageBox.Show(TzLocalization.CreateText(lid: 97211, text: "Report collection was changed. Save changes?"),
-                        TzLocalization.CreateText(lid: 520040, text: "Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
+                if (MessageBox.Show(TzLocalization.CreateText(97211, "Report collection was changed. Save changes?"),
+                        TzLocalization.CreateText(520040, "Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
 
                 {
                     reportControl.TrySave();

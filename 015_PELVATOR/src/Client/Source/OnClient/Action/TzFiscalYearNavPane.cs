@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using IxtaVik;
-using ObbenixApplication;
 using PelriDor;
 using IxtaVik;
 

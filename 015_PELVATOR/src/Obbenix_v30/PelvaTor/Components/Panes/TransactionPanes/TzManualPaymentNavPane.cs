@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using PelvaTor.Templates;
 using PelriDor;
 using IxtaVik;
 

@@ -229,5 +229,30 @@ namespace IxtaVik {
         BuildNumber = buildNumber,
         // Name, unter dem die Mandantenkonfiguration des Clients (015 TzClientConfig) den Namen des Mandanten liest
         Designation = name,
+        // Namen der Eigenschaften eines Mandanten in der Mandantenseite (015 TzClientGridPane)
+        ClientNumber = code,
+        ClientAddress = street,
+        ClientPostCode = zip,
+        ClientAddress2 = city,
+        ClientPhone = telephone,
+        Info = remarks,
+        ClientTaxPayNo = vatNumber,
+        ClientTaxMandatory = vatRequired,
+        ClientTaxSimplified = vatSimplefied,
+        ClientTaxTemplate = isTemplate,
+        // Namen der Spalten der Mandantenliste (015 TzGridClients)
+        Client_Code_5 = code,
+        Client_Name_15 = name,
+        ZIP = zip,
+        Street_1 = street,
+        Contact_Person = person,
+        RemarkString = remarks,
+        VAT_No = vatNumber,
+        VAT_Warning = vatRequired,
+        VAT_Simplyfied = vatSimplefied,
+        BackupTS = backupTS,
+        Timestamp = lastTimestamp,
+        CreateDate = creationDate,
+        BackupAuto = xmlBackupState,
     }
 }

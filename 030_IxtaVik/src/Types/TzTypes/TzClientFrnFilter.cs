@@ -195,6 +195,15 @@ namespace IxtaVik {
         Wo_AutomationClientSelected = selected,
         // Name der Währungsansicht im Client (015 TzCurrencyDVManager): ISO-Codes der Stammdaten prüfen
         d_automaticPMFInterface = controlMDISO,
+        // Namen der Eigenschaften eines Mandanten in der Mandantenseite (015 TzClientGridPane): Land, Leitwährung, Sprache
+        ClientPlace = countryCode,
+        ClientCurrency = currencyCode,
+        ClientLanguage = languageCode,
+        // Namen der Spalten der Mandantenliste (015 TzGridClients)
+        Country_Code = countryCode,
+        Language_Code_2 = languageCode,
+        Currency_Code_3 = currencyCode,
+        CFM_Grd_Name_1 = dbID,
     }
         #endregion
 }

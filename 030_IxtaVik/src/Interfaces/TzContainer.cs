@@ -129,6 +129,14 @@ namespace IxtaVik
         nextValue = currNum,
         valueFrom = startNum,
         #endregion
+
+        #region Aliasnamen (015 TzNumRangeButtonEdit)
+        CURRENTNUMBER = currNum,
+        CODE = code,
+        NAME = name,
+        // Buchungsvorlagen (TzTemplateManager): der Nummernkreis des Belegs, unter seinem Namen
+        RangeName = name,
+        #endregion
         // Name, unter dem die Konsolidierung des Clients (015 TzConsolidationDataSettings) den Nummernkreis der Zeile liest
         numRangeFID = numRangeID,
         
@@ -312,6 +320,10 @@ namespace IxtaVik
         PeriodEnd = lockDocDate,
         PeriodEnd_TS = lockModifyDate,
         #endregion
+        // Namen der Mandanteneigenschaften (015 TzFormClientDetail): Sperrdatum der Buchhaltung und Zeitpunkt der Einstellung
+        DateClosedUntil = lockDocDate,
+        CALL_DATE = lockDocDate,
+        CONFIG_DATE = lockModifyDate,
    }
     #endregion //TzMandaLinkFilter
 

@@ -254,6 +254,9 @@ namespace PelvaTor
 		public event QueryEventHandler OnMDSaveVATPeriod;
 		/// <summary>Partei gelesen (CMD_PARTY_GET).</summary>
 		public event QueryEventHandler OnGetParty;
+		/// <summary>Ein Mandant wurde gespeichert bzw. gelöscht (die Mandantenliste liest neu).</summary>
+		public event QueryEventHandler OnSaveClient;
+		public event QueryEventHandler OnDeleteClient;
 		/// <summary>Buchung gespeichert bzw. gelöscht (CMD_TRANSACTION_SAVE/DELETE), gelöschte Buchungen endgültig
 		/// entfernt (CMD_COMMIT_DELETED_TRANSACTION): die Listen der Seiten lesen neu.</summary>
 		public event QueryEventHandler OnSaveTransaction;
@@ -297,6 +300,8 @@ namespace PelvaTor
 				case TzCommand.CMD_BUDGET_DELETE:			handler = OnDeleteBudget; break;
 				case TzCommand.CMD_MD_VATPERIOD_SAVE:		queryHandler = OnMDSaveVATPeriod; break;
 				case TzCommand.CMD_PARTY_GET:				queryHandler = OnGetParty; break;
+				case TzCommand.CMD_CLIENT_SAVE:				queryHandler = OnSaveClient; break;
+				case TzCommand.CMD_CLIENT_DELETE:			queryHandler = OnDeleteClient; break;
 				case TzCommand.CMD_TRANSACTION_SAVE:		queryHandler = OnSaveTransaction; break;
 				case TzCommand.CMD_TRANSACTION_DELETE:		queryHandler = OnDeleteTransaction; break;
 				case TzCommand.CMD_COMMIT_DELETED_TRANSACTION: queryHandler = OnCommitDeletedTransactions; break;

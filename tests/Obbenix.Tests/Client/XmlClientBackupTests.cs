@@ -139,5 +139,29 @@ namespace Obbenix.Tests.Client
 			}
 			Assert.Equal("Sicherung", Scalar($"SELECT [name] FROM [CostCenter] WHERE [clientFID] = {clientID} AND [code] = 'XB1'"));
 		}
+		[Fact]
+		public void TheWizardPageOfTheAgentWritesTheBackupOfTheCheckedClient()
+		{
+			using (TzClient client = Login())
+			using (var control = new TzXMLWizardControl())
+			{
+				control.Init(new TzXMLWizardSettings { BackupPath = folder, UseDateFolder = false, UseZIPArchive = false }, client, null);
+				// Art und Mandanten des Servers (CMD_XML_BACKUP_WIZARD), gesichert wird nur der Mandant der Testsammlung
+				control.Start(new[] { TzXMLWizardAction.ChooseBackup, TzXMLWizardAction.Data });
+				for (int i = 0; i < control.Items.Items.Count; i++)
+					control.Items.SetItemChecked(i, control.Items.Items[i].ToString() == TzServerFixture.ClientName);
+				control.Start(new[] { TzXMLWizardAction.Options, TzXMLWizardAction.Process });
+
+				Assert.Contains(TzServerFixture.ClientName + ": OK", control.LogText);
+				string file = Path.Combine(folder, TzServerFixture.ClientName + ".xml");
+				Assert.True(File.Exists(file), control.LogText);
+				using (DataSet backup = new DataSet())
+				{
+					backup.ReadXml(file);
+					Assert.Equal(TzServerFixture.ClientName, ((string)backup.Tables[TzTableProvider.Instance[TzTable.Client].TableName].Rows[0]["name"]).Trim());
+				}
+				client.Disconnect();
+			}
+		}
 	}
 }

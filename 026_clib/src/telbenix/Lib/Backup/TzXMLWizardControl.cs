@@ -248,12 +248,26 @@ namespace TelbeNix
             ReadOptions();
             bool ok = true;
             int count = 0;
+            // die Sicherung geht über den Assistenten (026 TzXMLBackupWizard): Vorlage der Sicherung, Datei aus dem Anhang
+            // der Antwort im Sicherungsordner
+            TzXMLBackupWizard backup = Settings.WizardType == TzXMLWizardType.Restore ? null : CreateBackupWizard();
             foreach (object item in clb_Items.CheckedItems)
             {
                 count++;
-                using (TzQuery query = Settings.WizardType == TzXMLWizardType.Restore
-                    ? CreateRestoreQuery((TzDateFolder)item)
-                    : CreateBackupQuery((ClientItem)item))
+                if (backup != null)
+                {
+                    ClientItem client = (ClientItem)item;
+                    TzCommandError error = backup.OnProcessClient(client.GUID, BackupFileName(client));
+                    if (error == TzCommandError.OK)
+                        AddLog(item + ": OK");
+                    else
+                    {
+                        AddLog(item + ": " + TzLocalization.GetEnumText(error));
+                        ok = false;
+                    }
+                    continue;
+                }
+                using (TzQuery query = CreateRestoreQuery((TzDateFolder)item))
                 using (TzQuery result = m_manager.ProcessQuery(query))
                 {
                     if (result.Result == TzCommandError.OK)
@@ -273,15 +287,21 @@ namespace TelbeNix
             return ok;
         }
 
-        private TzQuery CreateBackupQuery(ClientItem client)
+        /// <summary>Der Assistent der Sicherung auf der Verbindung und mit den Einstellungen dieses Schritts.</summary>
+        private TzXMLBackupWizard CreateBackupWizard()
+        {
+            if (Settings.LogManager == null)
+                Settings.LogManager = new TzLogManager(TzXMLWizard.ErrorLogPath, TzXMLWizard.ErrorSourceName, m_owner as Form, true);
+            return new TzXMLBackupWizard(m_manager, false) { Settings = Settings };
+        }
+
+        /// <summary>Datei der Sicherung eines Mandanten: Sicherungsordner (mit Datumsordner), Name des Mandanten.</summary>
+        private string BackupFileName(ClientItem client)
         {
             string folder = Settings.BackupPath ?? string.Empty;
             if (Settings.UseDateFolder)
                 folder = Path.Combine(folder, DateTime.Today.ToString("yyyy-MM-dd"));
-            TzQuery query = new TzQuery(TzCommand.CMD_XML_BACKUP);
-            AddClient(query, client.GUID);
-            AddSettings(query, Path.Combine(folder, client.Name));
-            return query;
+            return Path.Combine(folder, client.Name);
         }
 
         private TzQuery CreateRestoreQuery(TzDateFolder file)

@@ -347,8 +347,8 @@ namespace Obbenix.Tests.Jobs
 					DataRow[] errors = answer.DS.Tables["ErrorProtocol"].Rows.Cast<DataRow>().ToArray();
 					Assert.NotEmpty(errors);
 					Assert.All(errors, e => Assert.Equal((int)TzCommandError.PAYMENT_ORDER_INVOICE_REFERENCE_NUM, (int)e["err"]));
-					Assert.Equal("1", (string)errors.Single(e => (string)e["fieldName"] == "InvoiceNo")["value"]);
-					Assert.Equal("100", (string)errors.Single(e => (string)e["fieldName"] == "personNO")["value"]);
+					Assert.Equal("1", (string)errors.Single(e => (string)e["fieldName"] == TzInvoiceFilter.invoiceNum.ToString())["value"]);
+					Assert.Equal("100", (string)errors.Single(e => (string)e["fieldName"] == TzInvoiceFrnFilter.partyNum.ToString())["value"]);
 					Assert.Null(answer.DS.Tables["PaymentOrder"]);
 				}
 			}

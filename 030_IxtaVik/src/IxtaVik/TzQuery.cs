@@ -270,8 +270,10 @@ namespace IxtaVik
             {
                 queryItem.ReadQuery.Copy(query, false, true);
                 // die Anlagen gehören jetzt der wartenden Anfrage: der Leser gibt die gelesene Antwort gleich danach frei
-                // und entfernte sonst ihre Dateien, bevor der Wartende sie liest (024 DownloadDocument)
-                query.Attachments.Clear();
+                // und entfernte sonst ihre Dateien, bevor der Wartende sie liest (024 DownloadDocument); unter der Sperre der
+                // Anfrage, mit der der Leser sie für die nächste Antwort kopiert (024 TzBaseClientManager.ResetData)
+                lock (query.SyncRoot)
+                    query.Attachments.Clear();
                 queryItem.OnResult();
             }
         }

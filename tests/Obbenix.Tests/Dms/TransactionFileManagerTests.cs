@@ -8,6 +8,7 @@ using DradaVel;
 using IxtaVik;
 using JalraRex;
 using JalraRex.Utils;
+using Obbenix.Tests.Automation;
 using Obbenix.Tests.Server;
 using Obbenix.Tests.SqlServer;
 using PelvaTor;
@@ -101,7 +102,11 @@ namespace Obbenix.Tests.Dms
 		/// <summary>Neuer Mandant mit Kasse und Bank und der Buchung Kasse an Bank 300 (Beleg 1); gibt ihre ID zurück</summary>
 		Guid ClientWithPosting(string name, string code, DMSType type, DMSProfileSettings profile, bool withDmsUser = true)
 		{
-			Guid clientGuid;
+			return ClientWithPosting(name, code, type, profile, out Guid clientGuid, withDmsUser);
+		}
+
+		Guid ClientWithPosting(string name, string code, DMSType type, DMSProfileSettings profile, out Guid clientGuid, bool withDmsUser = true)
+		{
 			int clientID;
 			using (Connection c = fixture.Connect())
 			{
@@ -282,6 +287,43 @@ namespace Obbenix.Tests.Dms
 		{
 			Guid transactionID = ClientWithPosting("Archiv DocuWare AG", "AD", DMSType.DocuWare, DocuwareProfile());
 			ArchiveFindAndDownload("Archiv DocuWare AG", transactionID, "Beleg-DocuWare.pdf");
+		}
+
+		static bool HasDocument(SqlConnection db, Guid transactionID)
+		{
+			using (var cmd = new SqlCommand("SELECT [hasDocument] FROM [Transaction] WHERE [transactionID] = @id", db))
+			{
+				cmd.Parameters.AddWithValue("@id", transactionID);
+				return Convert.ToBoolean(cmd.ExecuteScalar());
+			}
+		}
+
+		[Fact]
+		public void ScheduledDmsSync_MarksThePostingWhoseDocumentIsInTheDms()
+		{
+			ObbenixDMSSettings profile = LocalProfile();
+			Guid transactionID = ClientWithPosting("Archiv Abgleich AG", "AA", DMSType.Obbenix, profile, out Guid clientGuid);
+			// der Beleg kommt ohne die Befehle ins Archiv (z.B. zurückgespielt): die Buchung weiss nichts davon
+			using (TzNetClient session = CurrencySyncTests.NetClientOf(fixture, clientGuid))
+			using (var manager = new EldeTor.DocumentManager(new LocalDocumentProvider(session), profile))
+			{
+				IDMSTransactionFileSettings stored;
+				Assert.True(manager.LinkTransactionDocument(session, archives.NewFile("Beleg-Abgleich.pdf", "%PDF"), "Beleg-Abgleich.pdf",
+					"Archiv Abgleich AG", TzServerFixture.FiscalYearName, "1", Guid.Empty, out stored));
+			}
+			using (SqlConnection db = fixture.OpenDatabase())
+				Assert.False(HasDocument(db, transactionID));
+
+			// die Aufgabe "DMS-Abgleich" der Automatisierung, fällig nach ihren Einstellungen
+			var task = new AutomationTask(new DmsTransactionSynchronizationSettings { SyncPayables = false, SyncReceivables = false })
+			{ Name = "DMS", Frequency = TaskFrequency.Daily, ValueDate = DateTime.Now.AddMinutes(-5) };
+			var automation = new AutomationManager(() => CurrencySyncTests.NetClientOf(fixture, clientGuid));
+			automation.Tasks.Add(task);
+			int done = automation.RunDueTasks(DateTime.Now, System.Threading.CancellationToken.None).GetAwaiter().GetResult();
+			Assert.True(task.IsLastSuccessfull, task.LastError);
+			Assert.Equal(1, done);
+			using (SqlConnection db = fixture.OpenDatabase())
+				Assert.True(HasDocument(db, transactionID));
 		}
 
 		[Fact]

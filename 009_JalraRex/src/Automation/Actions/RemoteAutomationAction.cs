@@ -31,7 +31,10 @@ namespace RenvaVex
                 throw new Exception($"{ActionName}: no client selected");
             }
 
-            TzCommandError err = OnExecute(netClient, settings as IActionSettings);
+            // InitSQL: die Aktion arbeitet in der SQL-Sitzung des Mandanten, die sonst ein Befehl öffnet
+            TzCommandError err = InitSQL
+                ? netClient.ExecuteInSession(() => OnExecute(netClient, settings as IActionSettings))
+                : OnExecute(netClient, settings as IActionSettings);
             if (err != TzCommandError.NoError)
             {
                 throw new Exception($"{ActionName}: {TzLocalization.GetEnumText(err, false)} ({(int)err})");

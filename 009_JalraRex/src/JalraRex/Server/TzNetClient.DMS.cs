@@ -1,4 +1,5 @@
 using System;
+using IxtaVik;
 using TelbeNix;
 
 namespace JalraRex
@@ -17,6 +18,31 @@ namespace JalraRex
         public DMSManager GetDMSManager(string dmsSettings)
         {
             return new DMSManager(string.IsNullOrWhiteSpace(dmsSettings) ? null : dmsSettings);
+        }
+
+        #endregion
+
+        #region Sitzung ausserhalb eines Befehls
+
+        /// <summary>
+        /// Führt eine Arbeit in der SQL-Sitzung des Mandanten aus, wie Execute es für einen Befehl tut: die Datenbank des
+        /// Mandanten (ohne Mandant die des Benutzers) mit Transaktion; sie endet mit dem Ergebnis (Commit, bei Fehler
+        /// Rollback). Für die Aktionen der Automatisierung mit InitSQL (RemoteAutomationAction), die ohne Befehl laufen.
+        /// </summary>
+        internal TzCommandError ExecuteInSession(Func<TzCommandError> work)
+        {
+            TzCommandError err = sqlHelper.InitSQL(sqlHelper.GetDB());
+            if (err != TzCommandError.OK)
+                return err;
+            try
+            {
+                err = work();
+            }
+            finally
+            {
+                err = sqlHelper.DoneSQL(err);
+            }
+            return err;
         }
 
         #endregion

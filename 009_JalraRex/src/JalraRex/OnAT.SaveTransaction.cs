@@ -97,6 +97,9 @@ namespace JalraRex
                 TZ_CI.AddOutTable(dt_Posting);
                 TZ_CI.AddOutTable(dt_UserSettings);
                 TZ_CI.AddOutTable(dt_tNumRange);
+
+                // die Vorgabe-Nummernkreise des Benutzers (024 TzClientManager.SaveTransaction: FillDefaultsFromUserFiscalYear)
+                sqlExc = GetFiscalYearDefaults(TZ_CI, TZ_CI.ds_out);
             }
 
             return sqlExc;

@@ -207,6 +207,17 @@ namespace Obbenix.Tests.Server
                     Assert.Equal(bankRange, numRange["numRangeID"]);
                 }
 
+                // ein neuer Beleg bekommt die nächste Nummer des Vorgabe-Nummernkreises; die Antwort trägt die Vorgaben
+                // des Benutzers (UserFiscalYear, wie 024 FillDefaultsFromUserFiscalYear sie liest)
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_SAVE, TzBooksTests.TransactionQuery(new DateTime(2026, 5, 4), (cashID, 10m, true), (bankID, 10m, false))))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    Assert.Equal(101, answer.DS.Tables["Transaction"].Rows[0]["docNum"]);
+                    DataRow defaults = Assert.Single(answer.DS.Tables["UserFiscalYear"].Rows.Cast<DataRow>());
+                    Assert.Equal(bankRange, defaults["defSimpleNumRangeFID"]);
+                    Assert.Equal(101, defaults["defSimpleCurrNum"]);
+                }
+
                 // ohne Belegart weist die Eingabeprüfung die Anfrage ab
                 var incomplete = new DataSet("DS");
                 incomplete.Tables.Add("Transaction").Columns.Add("transactionID", typeof(Guid));

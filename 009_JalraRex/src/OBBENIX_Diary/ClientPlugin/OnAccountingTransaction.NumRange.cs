@@ -7,7 +7,8 @@ namespace JalraRex
 
     /// <summary>
     /// Vorgabe-Nummernkreis und MWST-Codes der Buchungsmaske: aus OnAccountingTransaction.cs dieses Ordners hierher
-    /// verschoben und an das Schema der Installation angepasst (UserFiscalYear.def*NumRangeFID je Maskenart,
+    /// verschoben und an das Schema der Installation angepasst (UserFiscalYear.def*NumRangeFID je Maskenart, auch für
+    /// die Vorgaben des Benutzers (GetFiscalYearDefaults),
     /// FiscalYear.defDocumentNumberFID, NumRange mit Ende stopNum; VAT mit den Sätzen der MWST-Periode aus VATRate).
     /// </summary>
     internal partial class OnAT : SQLTransaction
@@ -128,6 +129,91 @@ namespace JalraRex
             }
 
             return TzCommandError.NoError;
+        }
+
+        /// <summary>
+        /// Die Vorgabe-Nummernkreise des Benutzers (Spalten def*NumRangeFID von UserFiscalYear) mit ihrer aktuellen
+        /// Nummer (Fremdfelder def*CurrNum); aus ObbeNix_DLL/OnDocuments/OnAT.cs verschoben, die Paare dieses Schemas
+        /// (wie sie 024 Defaults.FillFromUserFiscalYear liest)
+        /// </summary>
+        private static readonly List<KeyValuePair<Enum, Enum>> listFYEnums = new List<KeyValuePair<Enum, Enum>>()
+            {
+                new KeyValuePair<Enum, Enum>(TzUserFiscalYearFilter.defSimpleNumRangeFID, TzUserFiscalYearFrnFilter.defSimpleCurrNum),
+                new KeyValuePair<Enum, Enum>(TzUserFiscalYearFilter.defCompoundNumRangeFID, TzUserFiscalYearFrnFilter.defCompoundCurrNum),
+                new KeyValuePair<Enum, Enum>(TzUserFiscalYearFilter.defPurchaseInvoiceNumRangeFID, TzUserFiscalYearFrnFilter.defPurchaseInvoiceCurrNum),
+                new KeyValuePair<Enum, Enum>(TzUserFiscalYearFilter.defSalesInvoiceNumRangeFID, TzUserFiscalYearFrnFilter.defSalesInvoiceCurrNum),
+                new KeyValuePair<Enum, Enum>(TzUserFiscalYearFilter.defPurchaseManualNumRangeFID, TzUserFiscalYearFrnFilter.defPurchaseManualCurrNum),
+                new KeyValuePair<Enum, Enum>(TzUserFiscalYearFilter.defSalesManualNumRangeFID, TzUserFiscalYearFrnFilter.defSalesManualCurrNum),
+                new KeyValuePair<Enum, Enum>(TzUserFiscalYearFilter.defPurchasePaymentRunNumRangeFID, TzUserFiscalYearFrnFilter.defPurchasePaymentRunCurrNum),
+                new KeyValuePair<Enum, Enum>(TzUserFiscalYearFilter.defSalesPaymentRunNumRangeFID, TzUserFiscalYearFrnFilter.defSalesPaymentRunCurrNum),
+                new KeyValuePair<Enum, Enum>(TzUserFiscalYearFilter.defESRPaymentNumRangeFID, TzUserFiscalYearFrnFilter.defESRPaymentCurrNum)};
+
+        /// <summary>
+        /// Default Num Ranges via profile settings: die Vorgaben des Benutzers im geöffneten Geschäftsjahr als Tabelle
+        /// UserFiscalYear in ds; wo der Benutzer keine hat, der Vorgabe-Nummernkreis des Geschäftsjahrs
+        /// (defDocumentNumberFID) mit seiner aktuellen Nummer (aus OnAccountingTransaction.cs verschoben)
+        /// </summary>
+        public static TzCommandError GetFiscalYearDefaults(TzNetClient TZ_CI, DataSet ds)
+        {
+            TzDBManager dbm = new TzDBManager(TZ_CI, TzTable.UserFiscalYear);
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.FrnFlt = dbm.FrnFlt.Empty;
+            foreach (KeyValuePair<Enum, Enum> FYRange in listFYEnums)
+                dbm.FrnFlt = dbm.FrnFlt | FYRange.Value;
+
+            dbm.Criteria.Add(TzUserFiscalYearFilter.FiscalyearID, TzSQLOperator.eq, TZ_CI.FiscalYearID);
+            dbm.Criteria.Add(TzUserFiscalYearFilter.UserID, TzSQLOperator.eq, TZ_CI.UserID);
+            TzCommandError Error = dbm.dbSelect(out TzDataTable dt_Profile);
+            if (Error != TzCommandError.NoError) return Error;
+            if (dt_Profile.Rows.Count == 0)
+            {
+                TzDataRow newProfile = dt_Profile.NewRow();
+                newProfile[TzUserFiscalYearFilter.FiscalyearID].Value = TZ_CI.FiscalYearID;
+                newProfile[TzUserFiscalYearFilter.UserID].Value = TZ_CI.UserID;
+                dt_Profile.Rows.Add(newProfile);
+            }
+            TzDataRow dr_Profile = dt_Profile.Rows[0];
+            List<KeyValuePair<Enum, Enum>> ReadyList = new List<KeyValuePair<Enum, Enum>>();
+            foreach (KeyValuePair<Enum, Enum> FYRange in listFYEnums)
+            {
+                if (dr_Profile[FYRange.Key].IntValue == -1)
+                    ReadyList.Add(FYRange);
+            }
+            if (ReadyList.Count > 0)
+            {
+                // der Vorgabe-Nummernkreis des Geschäftsjahrs und seine aktuelle Nummer
+                dbm.Table = TzTable.FiscalYear;
+                dbm.SelFlt = dbm.SelFlt.Empty | TzFiscalYearFilter.defDocumentNumberFID;
+                dbm.Criteria.Add(TzFiscalYearFilter.ID, TzSQLOperator.eq, TZ_CI.FiscalYearID);
+                Error = dbm.dbSelect(out TzDataTable dt_FiscalYear);
+                if (Error != TzCommandError.NoError) return Error;
+                int defNumRangeID = dt_FiscalYear.Rows.Count > 0 ? dt_FiscalYear.Rows[0][TzFiscalYearFilter.defDocumentNumberFID].IntValue : -1;
+
+                dbm.Table = TzTable.NumRange;
+                dbm.SelFlt = dbm.SelFlt.Empty | TzNumRangeFilter.ID | TzNumRangeFilter.currNum;
+                dbm.Criteria.Add(TzNumRangeFilter.FYID, TzSQLOperator.eq, TZ_CI.FiscalYearID);
+                dbm.Criteria.Add(TzNumRangeFilter.ID, TzSQLOperator.eq, defNumRangeID);
+
+                Error = dbm.dbSelect(out TzDataTable dt_Result);
+                if (Error != TzCommandError.NoError) return Error;
+                if (dt_Result.Rows.Count > 0)
+                {
+                    int NWSpID = dt_Result.Rows[0].ID;
+                    int NWSpNr = dt_Result.Rows[0][TzNumRangeFilter.currNum].IntValue;
+                    foreach (KeyValuePair<Enum, Enum> FYRange in ReadyList)
+                    {
+                        dr_Profile[FYRange.Key].Value = NWSpID;
+                        dr_Profile[FYRange.Value].Value = NWSpNr;
+                    }
+                }
+            }
+
+            if (ds.Tables.Contains(dt_Profile.TableName))
+            {
+                ds.Tables.Remove(dt_Profile.TableName);
+            }
+            dt_Profile.ExportToDataSet(ds);
+            return Error;
         }
 
         /// <summary>

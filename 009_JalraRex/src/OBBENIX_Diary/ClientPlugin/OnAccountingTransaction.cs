@@ -10,63 +10,7 @@ namespace JalraRex
     {
         // AnalizeDefNumRange steht im Build in OnAccountingTransaction.NumRange.cs (dorthin verschoben)
 
-        /// <summary>
-        /// Default Num Ranges via profile settings
-        /// </summary>
-        public static TzCommandError GetFiscalYearDefaults(TzNetClient TZ_CI, DataSet ds)
-        {
-            TzDBManager dbm = new TzDBManager(TZ_CI, TzTable.UserFiscalYear);
-            dbm.SelFlt = dbm.SelFlt.All;
-            dbm.FrnFlt = dbm.FrnFlt.Empty |
-                TzUserFiscalYearFrnFilter.DefNumRangeDebitor | TzUserFiscalYearFrnFilter.DefNumRangeCreditor |
-                TzUserFiscalYearFrnFilter.DefNumRangeInvoiceCreditor | TzUserFiscalYearFrnFilter.DefNumRangeInvoiceDebitor |
-                TzUserFiscalYearFrnFilter.DefNumRangePaymentCashCreditor | TzUserFiscalYearFrnFilter.DefNumRangePaymentCashDebitor |
-                TzUserFiscalYearFrnFilter.DefNumRangePaymentBillCreditor | TzUserFiscalYearFrnFilter.DefNumRangePaymentBillDebitor |
-                TzUserFiscalYearFrnFilter.DefNumRangePayment;
-
-            dbm.Criteria.Add(TzUserFiscalYearFilter.FiscalyearID, TzSQLOperator.eq, TZ_CI.FiscalYearID);
-            dbm.Criteria.Add(TzUserFiscalYearFilter.UserID, TzSQLOperator.eq, TZ_CI.UserID);
-            TzCommandError Error = dbm.dbSelect(out TzDataTable dt_Profile);
-            if (Error != TzCommandError.NoError) return Error;
-            if (dt_Profile.Rows.Count == 0)
-            {
-                dt_Profile.Rows.Add(dt_Profile.NewRow());
-            }
-            TzDataRow dr_Profile = dt_Profile.Rows[0];
-            List<KeyValuePair<Enum, Enum>> ReadyList = new List<KeyValuePair<Enum, Enum>>();
-            foreach (KeyValuePair<Enum, Enum> FYRange in listFYEnums)
-            {
-                if (dr_Profile[FYRange.Key].IntValue == -1)
-                    ReadyList.Add(FYRange);
-            }
-            if (ReadyList.Count > 0)
-            {
-                dbm.Table = TzTable.NumRange;
-                dbm.SelFlt = dbm.SelFlt.Empty | TzNumRangeFilter.ID | TzNumRangeFilter.Nr;
-                dbm.Criteria.Add(TzNumRangeFilter.FYID, TzSQLOperator.eq, TZ_CI.FiscalYearID);
-                dbm.Criteria.Add(TzNumRangeFrnFilter.Default, TzSQLOperator.eq, true);
-
-                Error = dbm.dbSelect(out TzDataTable dt_Result);
-                if (Error != TzCommandError.NoError) return Error;
-                if (dt_Result.Rows.Count > 0)
-                {
-                    int NWSpID = dt_Result.Rows[0].ID;
-                    int NWSpNr = dt_Result.Rows[0][TzNumRangeFilter.Nr].IntValue;
-                    foreach (KeyValuePair<Enum, Enum> FYRange in ReadyList)
-                    {
-                        dr_Profile[FYRange.Key].Value = NWSpID;
-                        dr_Profile[FYRange.Value].Value = NWSpNr;
-                    }
-                }
-            }
-
-            if (ds.Tables.Contains(dt_Profile.TableName))
-            {
-                ds.Tables.Remove(dt_Profile.TableName);
-            }
-            dt_Profile.ExportToDataSet(ds);
-            return Error;
-        }
+        // GetFiscalYearDefaults steht im Build in OnAccountingTransaction.NumRange.cs (dorthin verschoben)
 
         /// <summary>
         /// Account balances with carry forward and the num ranges of the fiscal year

@@ -7,17 +7,7 @@ namespace JalraRex
 {
     internal partial class OnAT : SQLTransaction
     {
-        private static readonly List<KeyValuePair<Enum, Enum>> listFYEnums = new List<KeyValuePair<Enum, Enum>>()
-            {
-                new KeyValuePair<Enum, Enum>(TzUserFiscalYearFilter.StartAtDate, TzUserFiscalYearFrnFilter.StartAtDate),
-                new KeyValuePair<Enum, Enum>(TzUserFiscalYearFilter.EndAtDate, TzUserFiscalYearFrnFilter.EndAtDate),
-                new KeyValuePair<Enum, Enum>(TzUserFiscalYearFilter.MinPeriod, TzUserFiscalYearFrnFilter.MinPeriodFrnName),
-                new KeyValuePair<Enum, Enum>(TzUserFiscalYearFilter.MaxPeriod, TzUserFiscalYearFrnFilter.MaxPeriodFrnName),
-                new KeyValuePair<Enum, Enum>(TzUserFiscalYearFilter.MinMonth, TzUserFiscalYearFrnFilter.MinMonthFrnName),
-                new KeyValuePair<Enum, Enum>(TzUserFiscalYearFilter.MaxMonth, TzUserFiscalYearFrnFilter.MaxMonthFrnName),
-                new KeyValuePair<Enum, Enum>(TzUserFiscalYearFilter.SecondMinMonth, TzUserFiscalYearFrnFilter.SecondMinMonthFrnName),
-                new KeyValuePair<Enum, Enum>(TzUserFiscalYearFilter.SecondMaxMonth, TzUserFiscalYearFrnFilter.SecondMaxMonthFrnName),
-                new KeyValuePair<Enum, Enum>(TzUserFiscalYearFilter.ThirdMinMonth, TzUserFiscalYearFrnFilter.ThirdMinMonthFrnName)};
+        // listFYEnums steht im Build (für dieses Schema) in OBBENIX_Diary/ClientPlugin/OnAccountingTransaction.NumRange.cs (dorthin verschoben)
 
         private static bool PreparePostingVATAmounts(decimal diffAmount, TzDataRow[] postings, bool vatSimplified, ref Pad p)
         {

@@ -151,6 +151,13 @@ namespace Obbenix.Tests.Server
             }
         }
 
+        /// <summary>Nur schicken; Antwort und Systemanfragen liest Read</summary>
+        public void Send(TzCommand cmd, DataSet ds)
+        {
+            using (var send = new TzQuery(null, cmd) { DS = ds })
+                Assert.True(send.Send(stream, null), send.exception?.ToString());
+        }
+
         /// <summary>Das Nächste, was der Server schickt (auch Systemanfragen wie Meldungen)</summary>
         public TzQuery Read()
         {

@@ -335,5 +335,88 @@ namespace Obbenix.Tests.Server
                 Assert.Equal(-120m, BalanceOf(c, "1000"));
             }
         }
+
+        /// <summary>Vorlage wie 015 TzTemplateManager.SaveTemplate sie schickt: Template und ihre Eingaben TemplateRecord</summary>
+        static DataSet TemplateQuery(Guid id, string code, TzTransactionEditorType editorType, params (int control, string value)[] records)
+        {
+            var ds = new DataSet("DS");
+            DataTable template = ds.Tables.Add("Template");
+            template.Columns.Add("templateID", typeof(Guid));
+            template.Columns.Add("transactionTypeFID", typeof(int));
+            template.Columns.Add("code", typeof(string));
+            template.Columns.Add("description", typeof(string));
+            template.Rows.Add(id, (int)editorType, code, "Vorlage " + code);
+            DataTable record = ds.Tables.Add("TemplateRecord");
+            record.Columns.Add("sessionIndex", typeof(int));
+            record.Columns.Add("orderID", typeof(int));
+            record.Columns.Add("controlID", typeof(int));
+            record.Columns.Add("controlValue", typeof(string));
+            record.Columns.Add("actionID", typeof(int));
+            for (int i = 0; i < records.Length; i++)
+                record.Rows.Add(-1, i, records[i].control, records[i].value, 1);
+            return ds;
+        }
+
+        [Fact]
+        public void TemplateIsSavedReadAndDeletedAndAnnouncedToTheWindowsOfTheClient()
+        {
+            var (clientGuid, _, _, _, _) = ClientWithTwoTransactions("Vorlagen AG", "VO");
+            using (Connection c = Open(clientGuid))
+            {
+                // gespeichert; die Fenster des Mandanten (auch das eigene) bekommen die Vorlagen des Mandanten für ihre
+                // Vorlagenleiste als Systemanfrage
+                c.Send(TzCommand.CMD_TEMPLATE_SAVE, TemplateQuery(Guid.Empty, "MIETE", TzTransactionEditorType.SimpleTransaction, (10, "01.05.2026"), (20, "1000"), (30, "1500")));
+                Guid templateID = Guid.Empty;
+                TzQuery announced = null;
+                for (int i = 0; i < 6 && (announced == null || templateID == Guid.Empty); i++)
+                {
+                    TzQuery next = c.Read();
+                    if (next.Cmd == TzCommand.CMD_SYSTEM_TEMPLATES_UPDATED)
+                    {
+                        announced = next;
+                        continue;
+                    }
+                    if (next.Cmd == TzCommand.CMD_TEMPLATE_SAVE && next.QueryType != TzQueryType.System)
+                    {
+                        Assert.True(next.Result == TzCommandError.OK, TzBooksTests.Describe(next));
+                        templateID = (Guid)next.DS.Tables["Template"].Rows[0]["templateID"];
+                        Assert.Equal(3, next.DS.Tables["TemplateRecord"].Rows.Count);
+                    }
+                    next.Dispose();
+                }
+                Assert.NotEqual(Guid.Empty, templateID);
+                Assert.NotNull(announced);
+                Assert.Equal(new[] { "MIETE" }, announced.DS.Tables["Template"].Rows.Cast<DataRow>().Select(r => ((string)r["code"]).Trim()));
+                announced.Dispose();
+
+                // die Vorlage mit ihren Eingaben in ihrer Reihenfolge; die Liste der Vorlagen einer Maskenart
+                var get = new DataSet("DS");
+                get.Tables.Add("Template").Columns.Add("templateID", typeof(Guid));
+                get.Tables["Template"].Rows.Add(templateID);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TEMPLATE_GET, get))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    Assert.Equal(new[] { "01.05.2026", "1000", "1500" },
+                        answer.DS.Tables["TemplateRecord"].Rows.Cast<DataRow>().OrderBy(r => (int)r["orderID"]).Select(r => ((string)r["controlValue"]).Trim()));
+                }
+                var list = new DataSet("DS");
+                list.Tables.Add("Template").Columns.Add("transactionTypeFID", typeof(int));
+                list.Tables["Template"].Rows.Add((int)TzTransactionEditorType.CompoundTransaction);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TEMPLATE_GET_LIST, list))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    Assert.Empty(answer.DS.Tables["Template"].Rows);
+                }
+
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TEMPLATE_DELETE, get))
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TEMPLATE_GET, get))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    Assert.Empty(answer.DS.Tables["Template"].Rows);
+                    Assert.Empty(answer.DS.Tables["TemplateRecord"].Rows);
+                }
+            }
+        }
     }
 }

@@ -64,6 +64,11 @@ namespace JalraRex
             { TzCommand.CMD_TRANSACTIONS_GET, c => OnAT.bllGetTransactions(c) },
             { TzCommand.CMD_TRANSACTION_FIND, c => OnAT.bllFindTransaction(c) },
             { TzCommand.CMD_TRANSACTION_DELETE, c => OnAT.bllDeleteTransaction(c) },
+            // Buchungsvorlagen (issue 23, JalraRex/OnAT_TemplateReversion.Templates.cs)
+            { TzCommand.CMD_TEMPLATE_GET, c => OnAT.bllOnGetTemplate(c) },
+            { TzCommand.CMD_TEMPLATE_GET_LIST, c => OnAT.bllOnGetTemplateList(c) },
+            { TzCommand.CMD_TEMPLATE_SAVE, c => OnAT.bllOnSaveTemplate(c) },
+            { TzCommand.CMD_TEMPLATE_DELETE, c => OnAT.bllOnDeleteTemplate(c) },
             // Datenansichten (AppCommon/BASE/TzDBDataViewManager.cs) und die Geschäftsjahre des Mandanten (TzNetClient.FYList.cs)
             { TzCommand.CMD_DATAVIEW_GET, c => TzDBDataViewManager.bllGet(c) },
             { TzCommand.CMD_DATAVIEW_SAVE, c => TzDBDataViewManager.bllOnSave(c) },

@@ -139,7 +139,6 @@ namespace IxtaVik
         #endregion
         // Name, unter dem die Konsolidierung des Clients (015 TzConsolidationDataSettings) den Nummernkreis der Zeile liest
         numRangeFID = numRangeID,
-        
     }
     #endregion
 
@@ -184,6 +183,8 @@ namespace IxtaVik
         Client = clientFID,
         Default = isDefault,
         IsDefault = isDefault,
+        // Name, unter dem die manuelle Zahlung (015 TzManualPaymentEditor) den Vorgabe-Nummernkreis erkennt
+        DefaultFlag = isDefault,
         RangeDateEnd = dateUntil,
         businessKindFID = clientFID,
         CompanyNumber = clientFID,
@@ -320,6 +321,10 @@ namespace IxtaVik
         PeriodEnd = lockDocDate,
         PeriodEnd_TS = lockModifyDate,
         #endregion
+        // Namen der Mandanteneigenschaften (015 TzFormClientDetail): Sperrdatum der Buchhaltung und Zeitpunkt der Einstellung
+        DateClosedUntil = lockDocDate,
+        CALL_DATE = lockDocDate,
+        CONFIG_DATE = lockModifyDate,
    }
     #endregion //TzMandaLinkFilter
 

@@ -189,12 +189,46 @@ namespace IxtaVik {
         LanguageCode = languageCode,
         CurrencyCode = currencyCode,
         UserName = userName,
+        // Namen der Mandanteneigenschaften (015 TzFormClientDetail)
+        KEY_COUNTRY = defCountryFID,
+        KEY_CURRENCY = defCurrencyFID,
+        KEY_LANGUAGE = defLanguageFID,
+        D_USE_FREE_PARTY_NUM = useDebtorFreePartyNum,
+        D_USE_FREE_INVOICE_NUM = useDebtorFreeInvoiceNum,
+        C_USE_FREE_PARTY_NUM = useCreditorFreePartyNum,
+        C_USE_FREE_INVOICE_NUM = useCreditorFreeInvoiceNum,
+        UPDATE_DAILY_EXCHANGE_RATES = updateRate,
+        UpdateDailyRates = updateRate,
+        CONTROL_ISO_CODES = controlMDISO,
+        ControlISOcodes = controlMDISO,
+        APPLY_DISCOUNT = autoDiscountCreditNote,
+        AutoAddDiscountNotes = autoDiscountCreditNote,
+        USE_EINVOICE = useEInvoice,
+        EInvoiceActive = useEInvoice,
+        USE_DOCUWARE = useDocuWare,
+        DWIntegratorActive = useDocuWare,
+        ACTIVATE_SCAN = useTordaVo,
+        ActivateAIScanEnd = useTordaVo,
+        UsePassKey = isPasswordProtected,
+        Creator = userName,
         // Name, unter dem der Client (015 TzFormAccountStartBalance) die Leitwährung des Mandanten liest
         PersonalCurrency = defCurrencyFID,
         // Name, unter dem die Aufgaben-Maske (026 FormTask) die Auswahl eines Mandanten für eine Aufgabe führt
         Wo_AutomationClientSelected = selected,
         // Name der Währungsansicht im Client (015 TzCurrencyDVManager): ISO-Codes der Stammdaten prüfen
         d_automaticPMFInterface = controlMDISO,
+        // Namen, unter denen die Zahlungsmasken (015 TzManualPaymentEditor, TzPaymentRunEditor) Leitwährung und ihren Code lesen
+        CurrencyFID = defCurrencyFID,
+        KeyCurrencyFID = defCurrencyFID,
+        ClientCurrency = currencyCode,
+        // Namen der Eigenschaften eines Mandanten in der Mandantenseite (015 TzClientGridPane): Land, Leitwährung, Sprache
+        ClientPlace = countryCode,
+        ClientLanguage = languageCode,
+        // Namen der Spalten der Mandantenliste (015 TzGridClients)
+        Country_Code = countryCode,
+        Language_Code_2 = languageCode,
+        Currency_Code_3 = currencyCode,
+        CFM_Grd_Name_1 = dbID,
     }
         #endregion
 }

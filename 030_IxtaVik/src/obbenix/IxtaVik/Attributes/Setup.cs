@@ -462,7 +462,10 @@ namespace IxtaVik
         // Buchungsmasken (015): Saldo in Leitwährung und in Kontowährung neben dem Kontenfeld
         BalanceAmount = balance,
         BalanceAccAmount = balanceFC,
-        #endregion,
+        // Namen, unter denen die Zahlungslauf-Maske (015 TzPaymentRunEditor) Kurs und Einheit der Kontowährung liest
+        rate = currencyRate,
+        unit = currencyUnit,
+        #endregion
         // Namen der Kontenauswahl im Client (015 TzAccountButtonEdit): Kontoart, Währung, Saldo in Leit- und Fremdwährung;
         // ohne Saldo (noAccBalance) bleiben die Salden leer, bei Konten in Leitwährung (isKCAccount) der Fremdwährungssaldo verborgen
         ExtAccountTypeName = accTypeName,

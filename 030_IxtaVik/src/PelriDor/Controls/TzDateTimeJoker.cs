@@ -6,14 +6,14 @@ using System.Windows.Forms;
 namespace PelriDor
 {
 	/// <summary>
-	/// Datumsfeld, das statt eines festen Datums einen Datums-Joker halten kann (Buchungsvorlagen: "[D].[M].[Y]" ist
+	/// Datumsfeld, das statt eines festen Datums einen Datums-Joker halten kann (Buchungsvorlagen: "[d].[m].[yyyy]" ist
 	/// der Tag, an dem die Vorlage läuft). Die Schaltfläche (ButtonVisible, im Vorlagenmodus) schaltet den Joker des
 	/// Tages ein und aus; eine Eingabe von Hand löscht den Joker.
 	/// </summary>
 	public class TzDateTimeJoker : TzDateTimePicker
 	{
-		/// <summary>Joker des Tages, an dem die Vorlage läuft.</summary>
-		public const string TodayJoker = "[D].[M].[Y]";
+		/// <summary>Joker des Tages, an dem die Vorlage läuft (Tag, Monat, Jahr: TzDateStringJokerManager).</summary>
+		public const string TodayJoker = "[d].[m].[yyyy]";
 
 		private Button m_JokerButton;
 		private string m_Joker;

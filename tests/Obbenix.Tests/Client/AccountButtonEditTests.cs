@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.Linq;
+using System.Windows.Forms;
 using IxtaVik;
 using PelvaTor;
 using Xunit;
@@ -61,6 +63,56 @@ namespace Obbenix.Tests.Client
 				be.DataTable = Accounts((11, "1000", "Kasse"));
 				Assert.Null(be.SelectedID);
 				Assert.Equal(string.Empty, be.EditText);
+			}
+		}
+
+		/// <summary>
+		/// Öffnet die Auswahlliste mit einem Suchtext und drückt OK, bis das Fenster schliesst (höchstens 20 Versuche);
+		/// gibt das Ergebnis und die Zahl der abgewiesenen OK zurück.
+		/// </summary>
+		private static DialogResult ChooseInList(AccountButtonEdit be, string text, out int refused)
+		{
+			int tries = 0;
+			using (Timer ok = new Timer { Interval = 200 })
+			{
+				ok.Tick += delegate
+				{
+					foreach (Form list in Application.OpenForms.Cast<Form>().Where(f => f != be.FindForm()).ToList())
+					{
+						if (++tries > 20)
+							list.DialogResult = DialogResult.Cancel;
+						else
+							list.DialogResult = DialogResult.OK;
+					}
+				};
+				ok.Start();
+				DialogResult result = be.ShowEditForm(text);
+				refused = tries - 1;
+				return result;
+			}
+		}
+
+		[Fact]
+		public void TheSelectionWindowChoosesTheSearchedAccountButNoDisabledOne()
+		{
+			using (Form owner = new Form())
+			using (AccountButtonEdit be = new AccountButtonEdit())
+			{
+				owner.Controls.Add(be);
+				owner.Show();
+				be.DataTable = Accounts((11, "1000", "Kasse"), (12, "1020", "Bank"));
+				int refused;
+
+				Assert.Equal(DialogResult.OK, ChooseInList(be, "102", out refused));
+				Assert.Equal(0, refused);
+				Assert.Equal(12, be.SelectedDataID);
+				Assert.Equal("1020", be.EditText);
+
+				// ein gesperrtes Konto (wie Bankkonten der Sofortzahlung) lässt das Fenster nicht mit OK schliessen
+				be.IsItemDisabledFunc = index => index == 0;
+				Assert.Equal(DialogResult.Cancel, ChooseInList(be, "100", out refused));
+				Assert.Equal(20, refused);
+				Assert.Equal(12, be.SelectedDataID);
 			}
 		}
 	}

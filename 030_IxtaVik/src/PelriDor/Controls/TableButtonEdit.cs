@@ -412,8 +412,12 @@ namespace PelriDor
 				list.Dock = DockStyle.Fill;
 				FillGrid(list);
 				int index = text == null ? m_SelectedIndex : FindStartIndex(text);
-				if (index >= 0 && index < list.Rows.Count)
-					list.CurrentCell = list.Rows[index].Cells[FirstVisibleColumn(list)];
+				// die Zeilen der Liste entstehen erst mit dem Fenster: die Zeile beim Anzeigen wählen
+				form.Shown += delegate
+				{
+					if (index >= 0 && index < list.Rows.Count)
+						list.CurrentCell = list.Rows[index].Cells[FirstVisibleColumn(list)];
+				};
 				list.CellDoubleClick += delegate { form.DialogResult = DialogResult.OK; };
 				list.KeyDown += delegate (object sender, KeyEventArgs e)
 				{

@@ -58,11 +58,12 @@ namespace JalraRex
             { TzCommand.CMD_COA_TREEVIEWS_GET_TREE, c => c.bllGetCOATree() },
             // Buchungen (JalraRex/OnAT.SaveTransaction.cs, Import über TzTransactionManager)
             { TzCommand.CMD_TRANSACTION_SAVE, c => OnAT.bllSaveTransaction(c) },
-            // Belege lesen (issue 16/23, slib/SLIB_NET/OnLnc/OAT.Transactions.cs): CMD_TRANSACTION_GET ist auch MD_TRX_Transaction_SELECT und GetTransactionByGuid
+            // Belege lesen und löschen (issue 16/23, OnAT: slib/SLIB_NET/OnLnc/OAT.Transactions.cs, slib/JalraRex/OnATAdd.DeleteTransaction.cs): CMD_TRANSACTION_GET ist auch MD_TRX_Transaction_SELECT und GetTransactionByGuid
             { TzCommand.CMD_TRANSACTION_GET, c => OnAT.bllGetTransaction(c) },
             { TzCommand.CMD_TRANSACTIONS_LOAD, c => OnAT.bllLoadTransactions(c) },
             { TzCommand.CMD_TRANSACTIONS_GET, c => OnAT.bllGetTransactions(c) },
             { TzCommand.CMD_TRANSACTION_FIND, c => OnAT.bllFindTransaction(c) },
+            { TzCommand.CMD_TRANSACTION_DELETE, c => OnAT.bllDeleteTransaction(c) },
             // Datenansichten (AppCommon/BASE/TzDBDataViewManager.cs) und die Geschäftsjahre des Mandanten (TzNetClient.FYList.cs)
             { TzCommand.CMD_DATAVIEW_GET, c => TzDBDataViewManager.bllGet(c) },
             { TzCommand.CMD_DATAVIEW_SAVE, c => TzDBDataViewManager.bllOnSave(c) },
@@ -439,8 +440,10 @@ namespace JalraRex
         public int PreviousFiscalYearID { get; protected set; }
         public int PrePreviousFiscalYearID { get; protected set; }
         public int NextFiscalYearID { get; protected set; }
-        public bool IsPrevFYExists { get { return PreviousFiscalYearID > 0; } }
-        public bool IsFirstFiscalYear { get { return PreviousFiscalYearID <= 0; } }
+        // im ersten Geschäftsjahr setzt SetPreviousFiscalYear das Vorjahr auf das Jahr selbst (so liest es 009 TzCOABaseReport:
+        // "Vorjahr nur, wenn es ein anderes Jahr ist"): dann gibt es kein Vorjahr
+        public bool IsPrevFYExists { get { return PreviousFiscalYearID > 0 && PreviousFiscalYearID != FiscalYearID; } }
+        public bool IsFirstFiscalYear { get { return !IsPrevFYExists; } }
         public int VatPeriodID { get; protected set; }
         public int RepLanguageID { get; set; }
         public int LocLanguageID { get; set; } = TzTypesSettings.ProductLanguageFID;

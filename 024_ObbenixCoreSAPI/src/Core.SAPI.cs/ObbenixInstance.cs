@@ -362,6 +362,17 @@ namespace IxtaVik
 			}
 		}
 
+		/// <summary>
+		/// Neuer Hash des Systemlogins (nach einer Änderung von SysLogin): SHA256 aus Login (klein) und Passwort mit neuem Salt, wie die
+		/// Hashes der Benutzer. Ohne Passwort das der Instanz (SysPassword). GeneratePassKey baut daraus den Passkey, den die
+		/// Systemanmeldung mit Passkey prüft: ein vorher ausgegebener Passkey gilt danach nicht mehr.
+		/// </summary>
+		public void GeneratePassHash(string password)
+		{
+			Salt = TzUtils.generateSalt();
+			SysPassHash = TzUtils.getHashSHA256(SysLogin.ToLower() + (password ?? SysPassword), Salt);
+		}
+
 		public string GeneratePassKey(string installCode, string login = null, string pass = null, byte[] salt = null)
 		{
 			if (String.IsNullOrEmpty(login))

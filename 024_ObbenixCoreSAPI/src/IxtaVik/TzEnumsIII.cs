@@ -380,7 +380,9 @@ namespace IxtaVik
 		Backup = withBackupPath,
 		Status = withBackupInfo,
 		// Name des Agenten (TzRestoreDBControl): Datenbanken mit Sicherungspfad zur Vorbereitung der Wiederherstellung
-		DB = withBackupPath
+		DB = withBackupPath,
+		// nur die Grundfelder (Verbindung der Datenbank), kein Zusatz: bllSetServerSettings vergleicht damit alte und neue Datenbanken
+		Base = withoutDatabases + 1
 	}
 
 	//**********************************************************

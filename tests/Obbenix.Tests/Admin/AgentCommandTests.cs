@@ -101,7 +101,7 @@ namespace Obbenix.Tests.Admin
             }
         }
 
-        // Ein gewöhnlicher Benutzer darf weder SQL ausführen noch den Server anhalten noch sein Protokoll lesen.
+        // Ein gewöhnlicher Benutzer darf weder SQL ausführen noch den Server anhalten noch sein Protokoll lesen noch seine Einstellungen speichern.
         [Fact]
         public void AgentCommandsAreRefusedToOrdinaryUsers()
         {
@@ -119,6 +119,8 @@ namespace Obbenix.Tests.Admin
                 using (TzQuery answer = c.Ask(TzCommand.CMD_SYSTEM_SERVER_STATE_SET, state))
                     Assert.Equal(TzCommandError.SECURITY_OPERATION_NOT_ALLOWED, answer.Result);
                 using (TzQuery answer = c.Ask(TzCommand.GetCommandLog))
+                    Assert.Equal(TzCommandError.SECURITY_OPERATION_NOT_ALLOWED, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_SYSTEM_SET_SERVER_SETTINGS))
                     Assert.Equal(TzCommandError.SECURITY_OPERATION_NOT_ALLOWED, answer.Result);
                 c.Ask(TzCommand.CMD_GLOBAL_LOGOUT).Dispose();
             }

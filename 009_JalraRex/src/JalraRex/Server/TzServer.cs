@@ -459,7 +459,7 @@ namespace JalraRex
         /// <summary>
         /// Liest Benutzergruppen und Benutzer einer Datenbank in die Stammdatenbank (RefreshUserGroups/RefreshUsers)
         /// </summary>
-        static TzCommandError RefreshUsersFromDatabase(TzSQLHelper sqlHelper, DradeRen db)
+        internal static TzCommandError RefreshUsersFromDatabase(TzSQLHelper sqlHelper, DradeRen db)
         {
             TzCommandError err = sqlHelper.InitSQL(db, withLock: false, withTran: false);
             if (err != TzCommandError.OK)

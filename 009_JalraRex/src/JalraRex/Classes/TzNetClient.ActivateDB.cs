@@ -1,0 +1,98 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using IxtaVik;
+
+namespace JalraRex {
+	/// <summary>
+	/// Datenbanken der Instanz ein- und ausschalten (ActivateDB/DeactivateDB), aus Classes/TzNetClient.cs hierher geteilt: jene Datei
+	/// braucht noch CheckDatabase, ReportSynchronization und Spalten eines anderen Schemas. Die Prüfung beim Einschalten ist die,
+	/// die der Server beim Start mit jeder Datenbank macht (TzServer.InitServerData: Version, Mandanten, Geschäftsjahre und
+	/// MWST-Perioden in den Cache, Gruppen und Benutzer in die Stammdatenbank).
+	/// </summary>
+	public partial class TzNetClient {
+
+		#region Database
+
+		internal TzCommandError ActivateDB(DradeRen db, bool inform = true, bool assignUsers = false, bool allowErrors = false, DataSet ds = null, bool withReportSynchronization = true) {
+			var sysdb = InstanceSettings.DBSettings.GetDB(db.ID);
+			if (sysdb != null) {
+				sysdb.IsInactive = false;
+			}
+			var rslt = TzCommandError.ceNone;
+			try {
+				// statt CheckDatabase: die Prüfung beim Start des Servers, wie dort mit einem internen Client des Systems (eine noch
+				// ungeprüfte Datenbank weist InitSQL sonst ab)
+				using (var checkClient = new TzNetClient(TzServer, true)) {
+					checkClient.LoginAsSystem();
+					rslt = checkClient.InitClientCache(db);
+					if (rslt == TzCommandError.ceNone) {
+						try {
+							rslt = TzServer.RefreshUsersFromDatabase(checkClient.sqlHelper, db);
+						}
+						finally {
+							checkClient.sqlHelper.DoneSQL(rslt);
+						}
+					}
+				}
+				if (sysdb != null) {
+					sysdb.Error = rslt;
+					sysdb.Message = rslt == TzCommandError.ceNone ? string.Empty : TzErrorProvider.ErrorMessage(rslt);
+				}
+				if (rslt != TzCommandError.ceNone) {
+					TzServer.LogMessage(null, string.Format("{0} DB: {1} - activate failed: {2}", IDString, db, rslt));
+					if (allowErrors) {
+						rslt = TzCommandError.ceNone;
+					}
+					return rslt;
+				}
+				if (inform) {
+					// Benutzer der Datenbank bekommen die neue Mandantenliste (wie DeactivateDB)
+					foreach (INetClient client in Server.GetLoginedClients(x => !x.IsSysLogin && !x.IsChild)) {
+						client.SendGlobalClients(this);
+					}
+				}
+				// Berichtsabgleich nach dem Einschalten (ReportSynchronizationAfterDBRestore): ReportSynchronization (TZ_SLIB/TzNetClient.cs)
+				// ist noch nicht im Build
+				return rslt;
+			}
+			finally {
+				if (rslt != TzCommandError.ceNone && sysdb != null) {
+					sysdb.IsInactive = true;
+				}
+			}
+		}
+
+		internal TzCommandError DeactivateDB(DradeRen db, bool inform = true) {
+			TzCommandError rslt = TzCommandError.ceNone;
+			if (!TzSQLHelper.isCacheInited || sqlHelper == null) {
+				return TzCommandError.ceNone;
+			}
+			string dbId = db.ID;
+
+			if (sqlHelper.InitSQL(db, null, true, null, false, false, true, null, true) == 0) {
+				sqlHelper.DBM.dbTest();
+				sqlHelper.DoneSQL(TzCommandError.ceNone, true);
+			}
+			DradeRen cacheDb = InstanceSettings.DBSettings.GetDB(dbId);
+			if (cacheDb != null) {
+				cacheDb.IsInactive = true;
+				cacheDb.Error = TzCommandError.ceDBIsInactive;
+				cacheDb.Message = TzLocalization.GetEnumText(cacheDb.Error);
+			}
+
+			sqlHelper.CleanCache(dbId, out List<string> logins);
+			if (inform) {
+				foreach (string login in logins) {
+					// alle Benutzer der Datenbank (keine Systemclients) benachrichtigen
+					foreach (INetClient client in Server.FindClientsByUserID(login)) {
+						client.SendGlobalClients(this);
+					}
+				}
+			}
+			return rslt;
+		}
+
+		#endregion
+	}
+}

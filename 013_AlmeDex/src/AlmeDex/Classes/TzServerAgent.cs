@@ -204,8 +204,9 @@ namespace AlmeDex
             {
                 formMain = new TzFormMain(this);
                 formMain.FormClosed += (s, e) => formMain = null;
-                // Baum der Instanzen (GetServerSettings hat sie beim Start gelesen)
+                // Baum der Instanzen und die Felder der Seiten (GetServerSettings hat beides beim Start gelesen); Speichern liest die Felder
                 formMain.FillObbenixInstances();
+                formMain.FillData();
             }
             formMain.Show();
             formMain.Activate();

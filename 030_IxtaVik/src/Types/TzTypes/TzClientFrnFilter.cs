@@ -221,6 +221,14 @@ namespace IxtaVik {
         CurrencyFID = defCurrencyFID,
         KeyCurrencyFID = defCurrencyFID,
         ClientCurrency = currencyCode,
+        // Namen der Eigenschaften eines Mandanten in der Mandantenseite (015 TzClientGridPane): Land, Leitwährung, Sprache
+        ClientPlace = countryCode,
+        ClientLanguage = languageCode,
+        // Namen der Spalten der Mandantenliste (015 TzGridClients)
+        Country_Code = countryCode,
+        Language_Code_2 = languageCode,
+        Currency_Code_3 = currencyCode,
+        CFM_Grd_Name_1 = dbID,
     }
         #endregion
 }

@@ -56,6 +56,11 @@ namespace JalraRex
             { TzCommand.CMD_PARTIES_GET, c => c.bllGetParties() },
             // Client-APIs (issue 18): Kontenplan-Baum mit Salden für LoadCOATree (Server_Server/Core_Modules/CoaTreeViewManager.Tree.cs)
             { TzCommand.CMD_COA_TREEVIEWS_GET_TREE, c => c.bllGetCOATree() },
+            // Befehle der Bildschirme von 015 PelvaTor ohne gebauten Handler (srv8): Kontenplan-Baum einer Ansicht
+            // (Server_Server/Core_Modules/CoaTreeViewManager.View.cs)
+            { TzCommand.CMD_COA_TREEVIEWS_GET, c => c.bllGetCOATreeView() },
+            // MWST-Periode löschen (TransactionModuleDataVAT/OnMDVatCommon.Period.cs)
+            { TzCommand.CMD_MD_VATPERIOD_DELETE, c => OnMDVatCommon.OnMDVatPeriod.bllDelete(c) },
             // Buchungen (JalraRex/OnAT.SaveTransaction.cs, Import über TzTransactionManager)
             { TzCommand.CMD_TRANSACTION_SAVE, c => OnAT.bllSaveTransaction(c) },
             // Belege lesen und löschen (issue 16/23, OnAT: slib/SLIB_NET/OnLnc/OAT.Transactions.cs, slib/JalraRex/OnATAdd.DeleteTransaction.cs): CMD_TRANSACTION_GET ist auch MD_TRX_Transaction_SELECT und GetTransactionByGuid

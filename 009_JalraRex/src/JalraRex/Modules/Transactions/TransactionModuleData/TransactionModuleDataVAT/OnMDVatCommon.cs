@@ -8,7 +8,7 @@ namespace JalraRex
 {
     internal partial class OnMDVatCommon : SQLTransaction
     {
-        internal class OnMDVatPeriod : SQLTransaction
+        internal partial class OnMDVatPeriod : SQLTransaction
         {
             #region Methods
             #region Wizard
@@ -475,78 +475,8 @@ namespace JalraRex
                 return err;
             }
             #endregion save
-            #region delete
-            internal static TzCommandError bllDelete(TzNetClient TZ_CI)
-            {
-                TzCommandError err = TzCommandError.Ok;
-
-                TzTable tblVATPeriod = TzTable.VATPeriod;
-                TzTableProvider.Instance.GetTableName(tblVATPeriod);
-
-                err = TzDataManager.CheckInputValues(TZ_CI, tblVATPeriod, 1, TzFilter.EmptyFilter | TzVATPeriodFilter.vatperiodID);
-                if (err != TzCommandError.Ok)
-                    return err;
-
-                DataTable dt_Vatperiod = TZ_CI.GetDataTableIn(tblVATPeriod);
-
-                TzDataRow tzrVATPeriod = new TzDataRow(dt_Vatperiod.Rows[0]);
-                int vatPeriodID = tzrVATPeriod.ID;
-
-                TzDBManager dbMan = new TzDBManager(TZ_CI, TzTable.VATPeriod);
-
-                dbMan.SelFlt = dbMan.SelFlt.Empty | TzVATPeriodFilter.vatperiodID;
-
-                dbMan.Criteria.Add(TzVATPeriodFilter.clientID, TzSQLOperator.EqualTo, TZ_CI.ClientID, true);
-                dbMan.Order.Add(TzVATPeriodFilter.dateTo);
-
-                TzDataTable dt_Sql = null;
-                err = dbMan.dbSelect(out dt_Sql);
-                if (err != TzCommandError.Ok)
-                    return err;
-
-                // only the last VAT period can be deleted
-                int cnt = dt_Sql.Rows.Count;
-                if (cnt <= 1 || dt_Sql.Rows[cnt - 1].ID != vatPeriodID)
-                    return TzCommandError.RM_VATPeriodDetails_CannotDelete;
-
-                /******Delete******/
-                TzRemover remover = new TzRemover(dt_Vatperiod);
-
-                err = remover.Remove(TZ_CI, TZ_CI.ds_out);
-                if (err != TzCommandError.Ok)
-                    return err;
-
-
-
-
-                /******GLOBALS******/
-                // global vatperiod client
-                ClientDataCache clientData = TZ_CI.sqlHelper.ClientCache.GetData(TZ_CI.ClientGUID);
-                TzDataRow tzrClientVATPeriod = clientData.VATPeriods.Find(delegate(TzDataRow vp)
-                                                                                    {
-                                                                                        return vp.ID == vatPeriodID;
-                                                                                    });
-                clientData.DeleteVATPeriods(new List<int> { vatPeriodID });
-
-
-                // the preceding VAT period becomes the global one
-                vatPeriodID = dt_Sql.Rows[cnt - 2].ID;
-                err = TZ_CI.SetGlobalVatPeriod(vatPeriodID, DateTime.MinValue);
-                if (err != TzCommandError.Ok)
-                    return err;
-
-                /******UPDATE******/
-                foreach (INetClient tzc in TZ_CI.Server.FindClientsByClientGUID(TZ_CI.ClientGUID))
-                {
-                    tzc.SendGlobalClients(TZ_CI);
-                }
-
-                TZ_CI.QueueClearClientCache(false, true);
-
-                return err;
-            }
-
-            #endregion delete
+            // bllDelete (CMD_MD_VATPERIOD_DELETE) mit den Spaltennamen: im Build in OnMDVatCommon.Period.cs
+            // (dorthin verschoben und an dieses Schema angepasst)
             #region deletebydate
             internal static TzCommandError bllDeleteByDate(TzNetClient TZ_CI)
             {

@@ -1,0 +1,159 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using IxtaVik;
+using Xunit;
+
+namespace Obbenix.Tests.Server
+{
+    /// <summary>
+    /// Befehle der Bildschirme von 015 PelvaTor, geschickt wie diese sie schicken: der Kontenplan-Baum einer Ansicht
+    /// (CMD_COA_TREEVIEWS_GET wie TzCOATreeView.GetCoaTreeView).
+    /// </summary>
+    [Collection(TzServerCollection.Name)]
+    public class PelvaTorCommandTests
+    {
+        readonly TzServerFixture fixture;
+
+        public PelvaTorCommandTests(TzServerFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        static string Describe(TzQuery answer) =>
+            (int)answer.Result + " " + string.Join(" | ", answer.DS.Tables.Cast<DataTable>().SelectMany(t => t.Rows.Cast<DataRow>().Select(r => t.TableName + ": " + string.Join("; ", r.ItemArray))));
+
+        static DataSet Single(TzDataRow row)
+        {
+            var ds = new DataSet("DS");
+            ds.Tables.Add(row.ExportToDataTable());
+            return ds;
+        }
+
+        /// <summary>Neuer Mandant (gewählt) mit Hauptkontenplan und Kontenbereich, wie TzChartOfAccountsTests</summary>
+        static void OpenNewClient(Connection c, string name, string code)
+        {
+            using (TzQuery answer = c.Login("TopUser", string.Empty))
+                Assert.Equal(TzCommandError.OK, answer.Result);
+            var ds = new DataSet("DS");
+            var client = new TzDataRow(TzTable.Client);
+            client[TzClientFilter.name].Value = name;
+            client[TzClientFilter.code].Value = code;
+            ds.Tables.Add(client.ExportToDataTable());
+            var fy = new TzDataRow(TzTable.FiscalYear);
+            fy[TzFiscalYearFilter.name].Value = "2026";
+            fy[TzFiscalYearFilter.dateFrom].Value = fy[TzFiscalYearFilter.docdateFrom].Value = new DateTime(2026, 1, 1);
+            fy[TzFiscalYearFilter.dateUntil].Value = fy[TzFiscalYearFilter.docdateUntil].Value = new DateTime(2026, 12, 31);
+            ds.Tables.Add(fy.ExportToDataTable());
+            Guid clientGuid;
+            using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, ds))
+            {
+                Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
+            }
+            var current = new DataSet("DS");
+            current.Tables.Add("Current").Columns.Add("currClientGUID", typeof(Guid));
+            current.Tables[0].Rows.Add(clientGuid);
+            using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, current))
+                Assert.Equal(TzCommandError.OK, answer.Result);
+            var coa = new TzDataRow(TzTable.COA);
+            coa[TzCOAFilter.name].Value = "KMU";
+            coa[TzCOAFilter.isMaster].Value = true;
+            using (TzQuery answer = c.Ask(TzCommand.CMD_COA_SAVE, Single(coa)))
+                Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+            var area = new TzDataRow(TzTable.AccountArea);
+            area[TzAccountAreaFilter.name].Value = "Bilanz";
+            area[TzAccountAreaFilter.balanceOrNominal].Value = true;
+            using (TzQuery answer = c.Ask(TzCommand.CMD_COA_ACCOUNTAREA_SAVE, Single(area)))
+                Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+        }
+
+        /// <summary>Neues Konto wie 024 TzClientManager.NewAccount; gibt seinen Knoten zurück</summary>
+        static DataRow NewAccount(Connection c, string code, string name, string parentCode)
+        {
+            var ds = new DataSet("DS");
+            var account = new TzDataRow(TzTable.Account);
+            account[TzAccountFrnFilter.code].Value = code;
+            account[TzAccountFrnFilter.name].Value = name;
+            account[TzAccountFilter.accTypeFID].Value = (int)TzAccountTypeEnum.Assets;
+            var node = new TzDataRow(TzTable.COATreeView);
+            node[TzCOATreeViewFilter.code].Value = code;
+            node[TzCOATreeViewFilter.name].Value = name;
+            ds.Tables.Add(account.ExportToDataTable());
+            ds.Tables.Add(node.ExportToDataTable());
+            DataTable settings = ds.Tables.Add("Settings");
+            settings.Columns.Add("parentCode", typeof(string));
+            settings.Rows.Add(parentCode);
+            using (TzQuery answer = c.Ask(TzCommand.CMD_ACCOUNT_NEW, ds))
+            {
+                Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                return answer.DS.Tables["COATreeView"].Rows[0];
+            }
+        }
+
+        /// <summary>Anfrage wie 015 TzCOATreeView.GetCoaTreeView: Tabelle COATreeView mit Kontenplan, Ansicht, Kontenbereich</summary>
+        static DataSet TreeViewQuery(int coaID, int coaViewID, int accAreaID, bool showInactive)
+        {
+            var ds = new DataSet("DS");
+            DataTable t = ds.Tables.Add("COATreeView");
+            t.Columns.Add("coaFID", typeof(int));
+            t.Columns.Add("coaViewFID", typeof(int));
+            t.Columns.Add("accAreaFID", typeof(int));
+            t.Columns.Add("isCoaTreeViewRequired", typeof(bool));
+            t.Columns.Add("IsShowInactivAccounts", typeof(bool));
+            t.Rows.Add(coaID, coaViewID, accAreaID, true, showInactive);
+            return ds;
+        }
+
+        [Fact]
+        public void CoaTreeViewListsTheNodesOfTheAreaInTreeOrderWithoutInactiveAccounts()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                OpenNewClient(c, "Baumansicht AG", "BA");
+                DataRow bank = NewAccount(c, "1020", "Bank", null);
+                DataRow cash = NewAccount(c, "1000", "Kasse", "1020");
+                int coaID = (int)bank["coaFID"], areaID = (int)bank["accAreaFID"];
+
+                using (TzQuery answer = c.Ask(TzCommand.CMD_COA_TREEVIEWS_GET, TreeViewQuery(coaID, 0, areaID, false)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    DataRow[] rows = answer.DS.Tables["COATreeView"].Rows.Cast<DataRow>().ToArray();
+                    // die Kasse folgt der Bank (parentID), nicht der Nummer nach
+                    Assert.Equal(new[] { "1020", "1000" }, rows.Select(r => ((string)r["code"]).Trim()));
+                    Assert.All(rows, r => Assert.Equal(0, (int)r["groupID"]));
+                    Assert.Equal((int)TzAccountTypeEnum.Assets, (int)rows[0]["accTypeFID"]);
+                    Assert.NotNull(answer.DS.Tables["COATreeViewState"]);
+                }
+
+                // ein inaktives Konto fehlt, ausser der Client verlangt inaktive Konten
+                using (SqlConnection db = fixture.OpenDatabase())
+                using (var cmd = new SqlCommand("UPDATE Account SET isInactiv = 1 WHERE accountID = @id", db))
+                {
+                    cmd.Parameters.AddWithValue("@id", (int)cash["accountFID"]);
+                    Assert.Equal(1, cmd.ExecuteNonQuery());
+                }
+                using (TzQuery answer = c.Ask(TzCommand.CMD_COA_TREEVIEWS_GET, TreeViewQuery(coaID, 0, areaID, false)))
+                    Assert.Equal(new[] { "1020" }, answer.DS.Tables["COATreeView"].Rows.Cast<DataRow>().Select(r => ((string)r["code"]).Trim()));
+                using (TzQuery answer = c.Ask(TzCommand.CMD_COA_TREEVIEWS_GET, TreeViewQuery(coaID, 0, areaID, true)))
+                {
+                    DataRow inactive = answer.DS.Tables["COATreeView"].Rows.Cast<DataRow>().Single(r => ((string)r["code"]).Trim() == "1000");
+                    Assert.True((bool)inactive["isInactiv"]);
+                }
+            }
+        }
+
+        [Fact]
+        public void CoaTreeViewWithoutItsQueryTableIsRefused()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_COA_TREEVIEWS_GET))
+                    Assert.Equal(TzCommandError.INVALID_INPUT_TABLENAME, answer.Result);
+            }
+        }
+    }
+}

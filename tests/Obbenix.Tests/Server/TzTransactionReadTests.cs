@@ -207,6 +207,17 @@ namespace Obbenix.Tests.Server
                     Assert.Equal(bankRange, numRange["numRangeID"]);
                 }
 
+                // ein neuer Beleg bekommt die nächste Nummer des Vorgabe-Nummernkreises; die Antwort trägt die Vorgaben
+                // des Benutzers (UserFiscalYear, wie 024 FillDefaultsFromUserFiscalYear sie liest)
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_SAVE, TzBooksTests.TransactionQuery(new DateTime(2026, 5, 4), (cashID, 10m, true), (bankID, 10m, false))))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    Assert.Equal(101, answer.DS.Tables["Transaction"].Rows[0]["docNum"]);
+                    DataRow defaults = Assert.Single(answer.DS.Tables["UserFiscalYear"].Rows.Cast<DataRow>());
+                    Assert.Equal(bankRange, defaults["defSimpleNumRangeFID"]);
+                    Assert.Equal(101, defaults["defSimpleCurrNum"]);
+                }
+
                 // ohne Belegart weist die Eingabeprüfung die Anfrage ab
                 var incomplete = new DataSet("DS");
                 incomplete.Tables.Add("Transaction").Columns.Add("transactionID", typeof(Guid));
@@ -252,6 +263,159 @@ namespace Obbenix.Tests.Server
                 find.Tables["Transaction"].Rows[0]["docNum"] = 99;
                 using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_FIND, find))
                     Assert.Equal(TzCommandError.defErrCodeNoRecordsFound, answer.Result);
+            }
+        }
+
+        /// <summary>Saldo eines Bilanzkontos aus der Ansicht der Geschäftsjahre (Balance-Zeilen)</summary>
+        static decimal BalanceOf(Connection c, string code)
+        {
+            using (TzQuery answer = c.Ask(TzCommand.CMD_FISCALYEAR_LOAD))
+            {
+                Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                object balance = answer.DS.Tables["Account"].Rows.Cast<DataRow>().Single(r => ((string)r["code"]).Trim() == code)["balance"];
+                return balance == DBNull.Value ? 0m : Convert.ToDecimal(balance);
+            }
+        }
+
+        /// <summary>Löschanfrage wie 024 TzClientManager.DeleteTransactions (Tabellen Transaction und Settings)</summary>
+        static DataSet DeleteQuery(Guid id)
+        {
+            var ds = new DataSet("DS");
+            ds.Tables.Add("Transaction").Columns.Add("transactionID", typeof(Guid));
+            ds.Tables["Transaction"].Rows.Add(id);
+            ds.Tables.Add("Settings").Columns.Add("withWarning", typeof(bool));
+            ds.Tables["Settings"].Rows.Add(true);
+            return ds;
+        }
+
+        [Fact]
+        public void DeletedTransactionLeavesTheBalancesAndTheListButNotInALockedPeriod()
+        {
+            var (clientGuid, cashID, bankID, first, second) = ClientWithTwoTransactions("Storno AG", "ST");
+            using (Connection c = Open(clientGuid))
+            {
+                Assert.Equal(180m, BalanceOf(c, "1000"));
+
+                // der erste Beleg (Kasse an Bank 300) wird als gelöscht markiert: seine Buchungen gehen aus den Salden
+                using (TzQuery answer = c.Ask(TzCommand.MD_TRX_Transaction_DELETE, DeleteQuery(first)))
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                Assert.Equal(-120m, BalanceOf(c, "1000"));
+                Assert.Equal(120m, BalanceOf(c, "1020"));
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTIONS_LOAD))
+                    Assert.Equal(new[] { second }, answer.DS.Tables["Transaction"].Rows.Cast<DataRow>().Select(r => (Guid)r["transactionID"]));
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_GET, GetQuery(first, TzTransactionType.Simple, TzTransactionEditorType.SimpleTransaction)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    Assert.True((bool)answer.DS.Tables["Transaction"].Rows[0]["isDeleted"]);
+                }
+                // ein zweites Löschen ändert nichts mehr
+                using (TzQuery answer = c.Ask(TzCommand.MD_TRX_Transaction_DELETE, DeleteQuery(first)))
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                Assert.Equal(-120m, BalanceOf(c, "1000"));
+            }
+
+            // die Buchungsperiode des Mandanten ist bis Ende Juni gesperrt: der zweite Beleg (April) bleibt
+            using (var db = fixture.OpenDatabase())
+            {
+                var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
+                var client = new TzDBManager(info, TzTable.Client);
+                client.SelFlt = client.SelFlt.Empty | TzClientFilter.clientID;
+                client.Criteria.Add(TzClientFilter.GUID, TzSQLOperator.Equal, clientGuid);
+                Assert.True(client.dbSelect(out DataTable clients) == TzCommandError.OK, info.LastError?.Message);
+                var lockRow = new TzDBManager(info, TzTable.MandaLink);
+                lockRow.DataRow[TzMandaLinkFilter.clientFID].Value = (int)clients.Rows[0]["clientID"];
+                lockRow.DataRow[TzMandaLinkFilter.lockDocDate].Value = new DateTime(2026, 6, 30);
+                lockRow.DataRow[TzMandaLinkFilter.lockModifyDate].Value = DateTime.Now.AddDays(1);
+                Assert.True(lockRow.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+            }
+            using (Connection c = Open(clientGuid))
+            {
+                using (TzQuery answer = c.Ask(TzCommand.MD_TRX_Transaction_DELETE, DeleteQuery(second)))
+                    Assert.Equal(TzCommandError.ex_cantDelete_bookingPeriod, answer.Result);
+                Assert.Equal(-120m, BalanceOf(c, "1000"));
+            }
+        }
+
+        /// <summary>Vorlage wie 015 TzTemplateManager.SaveTemplate sie schickt: Template und ihre Eingaben TemplateRecord</summary>
+        static DataSet TemplateQuery(Guid id, string code, TzTransactionEditorType editorType, params (int control, string value)[] records)
+        {
+            var ds = new DataSet("DS");
+            DataTable template = ds.Tables.Add("Template");
+            template.Columns.Add("templateID", typeof(Guid));
+            template.Columns.Add("transactionTypeFID", typeof(int));
+            template.Columns.Add("code", typeof(string));
+            template.Columns.Add("description", typeof(string));
+            template.Rows.Add(id, (int)editorType, code, "Vorlage " + code);
+            DataTable record = ds.Tables.Add("TemplateRecord");
+            record.Columns.Add("sessionIndex", typeof(int));
+            record.Columns.Add("orderID", typeof(int));
+            record.Columns.Add("controlID", typeof(int));
+            record.Columns.Add("controlValue", typeof(string));
+            record.Columns.Add("actionID", typeof(int));
+            for (int i = 0; i < records.Length; i++)
+                record.Rows.Add(-1, i, records[i].control, records[i].value, 1);
+            return ds;
+        }
+
+        [Fact]
+        public void TemplateIsSavedReadAndDeletedAndAnnouncedToTheWindowsOfTheClient()
+        {
+            var (clientGuid, _, _, _, _) = ClientWithTwoTransactions("Vorlagen AG", "VO");
+            using (Connection c = Open(clientGuid))
+            {
+                // gespeichert; die Fenster des Mandanten (auch das eigene) bekommen die Vorlagen des Mandanten für ihre
+                // Vorlagenleiste als Systemanfrage
+                c.Send(TzCommand.CMD_TEMPLATE_SAVE, TemplateQuery(Guid.Empty, "MIETE", TzTransactionEditorType.SimpleTransaction, (10, "01.05.2026"), (20, "1000"), (30, "1500")));
+                Guid templateID = Guid.Empty;
+                TzQuery announced = null;
+                for (int i = 0; i < 6 && (announced == null || templateID == Guid.Empty); i++)
+                {
+                    TzQuery next = c.Read();
+                    if (next.Cmd == TzCommand.CMD_SYSTEM_TEMPLATES_UPDATED)
+                    {
+                        announced = next;
+                        continue;
+                    }
+                    if (next.Cmd == TzCommand.CMD_TEMPLATE_SAVE && next.QueryType != TzQueryType.System)
+                    {
+                        Assert.True(next.Result == TzCommandError.OK, TzBooksTests.Describe(next));
+                        templateID = (Guid)next.DS.Tables["Template"].Rows[0]["templateID"];
+                        Assert.Equal(3, next.DS.Tables["TemplateRecord"].Rows.Count);
+                    }
+                    next.Dispose();
+                }
+                Assert.NotEqual(Guid.Empty, templateID);
+                Assert.NotNull(announced);
+                Assert.Equal(new[] { "MIETE" }, announced.DS.Tables["Template"].Rows.Cast<DataRow>().Select(r => ((string)r["code"]).Trim()));
+                announced.Dispose();
+
+                // die Vorlage mit ihren Eingaben in ihrer Reihenfolge; die Liste der Vorlagen einer Maskenart
+                var get = new DataSet("DS");
+                get.Tables.Add("Template").Columns.Add("templateID", typeof(Guid));
+                get.Tables["Template"].Rows.Add(templateID);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TEMPLATE_GET, get))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    Assert.Equal(new[] { "01.05.2026", "1000", "1500" },
+                        answer.DS.Tables["TemplateRecord"].Rows.Cast<DataRow>().OrderBy(r => (int)r["orderID"]).Select(r => ((string)r["controlValue"]).Trim()));
+                }
+                var list = new DataSet("DS");
+                list.Tables.Add("Template").Columns.Add("transactionTypeFID", typeof(int));
+                list.Tables["Template"].Rows.Add((int)TzTransactionEditorType.CompoundTransaction);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TEMPLATE_GET_LIST, list))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    Assert.Empty(answer.DS.Tables["Template"].Rows);
+                }
+
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TEMPLATE_DELETE, get))
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TEMPLATE_GET, get))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    Assert.Empty(answer.DS.Tables["Template"].Rows);
+                    Assert.Empty(answer.DS.Tables["TemplateRecord"].Rows);
+                }
             }
         }
     }

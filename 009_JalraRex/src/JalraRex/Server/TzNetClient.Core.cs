@@ -56,13 +56,24 @@ namespace JalraRex
             { TzCommand.CMD_PARTIES_GET, c => c.bllGetParties() },
             // Client-APIs (issue 18): Kontenplan-Baum mit Salden für LoadCOATree (Server_Server/Core_Modules/CoaTreeViewManager.Tree.cs)
             { TzCommand.CMD_COA_TREEVIEWS_GET_TREE, c => c.bllGetCOATree() },
+            // Befehle der Bildschirme von 015 PelvaTor ohne gebauten Handler (srv8): Kontenplan-Baum einer Ansicht
+            // (Server_Server/Core_Modules/CoaTreeViewManager.View.cs)
+            { TzCommand.CMD_COA_TREEVIEWS_GET, c => c.bllGetCOATreeView() },
+            // MWST-Periode löschen (TransactionModuleDataVAT/OnMDVatCommon.Period.cs)
+            { TzCommand.CMD_MD_VATPERIOD_DELETE, c => OnMDVatCommon.OnMDVatPeriod.bllDelete(c) },
             // Buchungen (JalraRex/OnAT.SaveTransaction.cs, Import über TzTransactionManager)
             { TzCommand.CMD_TRANSACTION_SAVE, c => OnAT.bllSaveTransaction(c) },
-            // Belege lesen (issue 16/23, slib/SLIB_NET/OnLnc/OAT.Transactions.cs): CMD_TRANSACTION_GET ist auch MD_TRX_Transaction_SELECT und GetTransactionByGuid
+            // Belege lesen und löschen (issue 16/23, OnAT: slib/SLIB_NET/OnLnc/OAT.Transactions.cs, slib/JalraRex/OnATAdd.DeleteTransaction.cs): CMD_TRANSACTION_GET ist auch MD_TRX_Transaction_SELECT und GetTransactionByGuid
             { TzCommand.CMD_TRANSACTION_GET, c => OnAT.bllGetTransaction(c) },
             { TzCommand.CMD_TRANSACTIONS_LOAD, c => OnAT.bllLoadTransactions(c) },
             { TzCommand.CMD_TRANSACTIONS_GET, c => OnAT.bllGetTransactions(c) },
             { TzCommand.CMD_TRANSACTION_FIND, c => OnAT.bllFindTransaction(c) },
+            { TzCommand.CMD_TRANSACTION_DELETE, c => OnAT.bllDeleteTransaction(c) },
+            // Buchungsvorlagen (issue 23, JalraRex/OnAT_TemplateReversion.Templates.cs)
+            { TzCommand.CMD_TEMPLATE_GET, c => OnAT.bllOnGetTemplate(c) },
+            { TzCommand.CMD_TEMPLATE_GET_LIST, c => OnAT.bllOnGetTemplateList(c) },
+            { TzCommand.CMD_TEMPLATE_SAVE, c => OnAT.bllOnSaveTemplate(c) },
+            { TzCommand.CMD_TEMPLATE_DELETE, c => OnAT.bllOnDeleteTemplate(c) },
             // Datenansichten (AppCommon/BASE/TzDBDataViewManager.cs) und die Geschäftsjahre des Mandanten (TzNetClient.FYList.cs)
             { TzCommand.CMD_DATAVIEW_GET, c => TzDBDataViewManager.bllGet(c) },
             { TzCommand.CMD_DATAVIEW_SAVE, c => TzDBDataViewManager.bllOnSave(c) },
@@ -200,6 +211,9 @@ namespace JalraRex
             { TzCommand.GetCommandLog, c => c.IsSysLogin ? c.bllViewServerLog() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.GetLogDirectory, c => c.IsSysLogin ? c.ViewServerLogDir() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_GET_SQL_DATABASES, c => c.IsSysLogin ? c.bllGetSqlDatabases() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            // Agent (issue 19, adm8): Einstellungen der Instanz speichern; nur für den Systembenutzer des Agenten
+            // (Obbenix_Utilities/net/TzNetClient.ServerSettings.cs, JalraRex/Classes/TzNetClient.ActivateDB.cs)
+            { TzCommand.CMD_SYSTEM_SET_SERVER_SETTINGS, c => c.IsSysLogin ? c.bllSetServerSettings() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             // Importe (issue 23): Tabellen eines Parsers in den Mandanten (015 TzFormImport, TzCommand.UpdateData) (JalraRex/Server/TzNetClient.ImportClient.cs)
             { TzCommand.CMD_CLIENT_IMPORT, c => c.bllImportClient() },
             // Importe (issue 23): XML-Sicherung eines Mandanten, Mandantenlisten der Assistenten (026 TzXMLBackupWizard, TzXMLRestoreWizard) (JalraRex/Server/TzNetClient.XmlBackup.cs)
@@ -225,6 +239,8 @@ namespace JalraRex
             { TzCommand.CMD_FILE_MANAGER_EXPORT_DOCUMENTS, c => OnTransactionFileManager.ExportDocuments(c) },
             { TzCommand.CMD_FILE_MANAGER_SYNC_DOCUMENTS, c => OnTransactionFileManager.SyncDocuments(c) },
             { TzCommand.CMD_FILE_MANAGER_MIGRATE_FILES, c => OnTransactionFileManager.MigrateDocuments(c) },
+            // Mandanteneigenschaften (issue 17, 015 TzFormClientDetail): Daten eines Mandanten (slib/bll/Client/CTZNetClient.GetClient.cs)
+            { TzCommand.CMD_CLIENT_GET, c => c.bllGetClient() },
         };
 
         /// <summary>

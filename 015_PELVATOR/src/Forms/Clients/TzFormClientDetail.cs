@@ -118,10 +118,9 @@ namespace PelvaTor
             tb_Zip.Text = clientInfo[TzClientFilter.Zip].StringTrimValue;
             tb_Tag.Text = clientInfo[TzClientFilter.Tag].StringTrimValue;
 
-            var uid = clientInfo[TzClientFilter.UID].IntValue;
-            tb_UID.Text = uid > 0 ? uid.ToString() : string.Empty;
-
-            tb_LEI.Text = clientInfo[TzClientFilter.LEICode].StringTrimValue;
+            // UID und LEI haben beim Mandanten keine Spalte (014 Obbenix.sql: nur bei der Partei): Felder bleiben leer
+            tb_UID.Text = string.Empty;
+            tb_LEI.Text = string.Empty;
 
             chb_TemplateClient.Checked =
                 clientInfo[TzClientFilter.TemplateDB].BooleanValue;

@@ -140,6 +140,10 @@ namespace IxtaVik {
         [TzField("isCreditorsMonitoring", TzFieldType.False)]
         isCreditorsMonitoring,
 
+        // Spalte isInvoiceAuthorized der Tabelle Client (014 Obbenix.sql): Mandant für E-Rechnungen freigegeben
+        [TzField("isInvoiceAuthorized", TzFieldType.False)]
+        isInvoiceAuthorized,
+
         #region Aliasnamen (009_JalraRex)
         // Namen, unter denen 009_JalraRex die Spalten anspricht
         Validity = GUID,
@@ -197,6 +201,9 @@ namespace IxtaVik {
         Tag = tag,
         TELEPHONE = telephone,
         TEMPLATE_CLIENT = isTemplate,
+        TemplateDB = isTemplate,
+        INVOICE_AUTHORIZED = isInvoiceAuthorized,
+        InvoiceAuthorized = isInvoiceAuthorized,
         USE_PASS_IN_API = usePassInAPI,
         UsePassKeyInAPI = usePassInAPI,
         VAT_NUMBER = vatNumber,

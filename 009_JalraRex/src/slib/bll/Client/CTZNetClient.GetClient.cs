@@ -74,11 +74,29 @@ namespace JalraRex
             TzDBManager dbManager = new TzDBManager(this);
             dbManager.Table = TzTable.Client;
 
-            // Alle Felder des Mandanten; die Zugriffsstatistik (LastSuccessDac, LastAccessDate, LastAccessLogin,
-            // AccessCount, IsUserAssigned) und IsSimpleMode/IsClientChanges haben in diesem Schema keine Spalte, die
-            // Verknüpfungen (Benutzer, Währung, Land, Sprache, Module, Passwort) kommen alle mit
+            // Alle Felder des Mandanten; von den verknüpften die, welche die Mandanteneigenschaften zeigen (Vorgaben,
+            // Module des Benutzers, Passwort, Ersteller). Die Zugriffsstatistik (LastSuccessDac, LastAccessDate,
+            // LastAccessLogin, AccessCount, IsUserAssigned) und IsSimpleMode/IsClientChanges haben in diesem Schema
+            // keine Spalte
             dbManager.SelFlt = dbManager.SelFlt.All;
-            dbManager.FrnFlt = dbManager.FrnFlt.All;
+            dbManager.FrnFlt = dbManager.FrnFlt.Empty
+                | TzClientFrnFilter.Creator
+                | TzClientFrnFilter.KEY_COUNTRY
+                | TzClientFrnFilter.KEY_CURRENCY
+                | TzClientFrnFilter.KEY_LANGUAGE
+                | TzClientFrnFilter.D_USE_FREE_PARTY_NUM
+                | TzClientFrnFilter.D_USE_FREE_INVOICE_NUM
+                | TzClientFrnFilter.C_USE_FREE_PARTY_NUM
+                | TzClientFrnFilter.C_USE_FREE_INVOICE_NUM
+                | TzClientFrnFilter.UpdateDailyRates
+                | TzClientFrnFilter.ControlISOcodes
+                | TzClientFrnFilter.AutoAddDiscountNotes
+                | TzClientFrnFilter.IsSimpleMode
+                | TzClientFrnFilter.IsPowerMode
+                | TzClientFrnFilter.IsAccounting
+                | TzClientFrnFilter.IsArchive
+                | TzClientFrnFilter.IsPersonal
+                | TzClientFrnFilter.UsePassKey;
 
             dbManager.Criteria.Add(TzClientFilter.ID, TzSQLOperator.Equal, clientID, true);
             dbManager.SetParam(TzFieldParam.CurrentAppLoginIgnoreCase1, TZ_CI.UserID);

@@ -94,8 +94,7 @@ namespace PelvaTor
 			clientInfo[TzClientFilter.VAT_SIMPLIFIED].Value = chb_VATSimplified.Checked;
 			clientInfo[TzClientFilter.ZIP].Value = tb_Zip.Text.Trim();
 			clientInfo[TzClientFilter.TAG].Value = tb_Tag.Text.Trim();
-			clientInfo[TzClientFilter.UID].Value = tb_UID.IntValue;
-			clientInfo[TzClientFilter.LEI].Value = tb_LEI.Text.Trim();
+			// UID und LEI: beim Mandanten keine Spalte (014 Obbenix.sql), werden nicht gespeichert
 			clientInfo[TzClientFilter.KC_ROUNDING].Value = chb_KCRounded.Checked;
 			clientInfo[TzClientFilter.DISC_ROUNDING].Value = chb_DiscountRounded.Checked;
 			clientInfo[TzClientFilter.VAT_ROUNDED].Value = chb_VatRounded.Checked;
@@ -115,7 +114,7 @@ namespace PelvaTor
 			clientInfo[TzClientFrnFilter.ACTIVATE_SCAN].Value = chb_ActivateScan.Checked;
 			clientInfo[TzClientFrnFilter.USE_EINVOICE].Value = chb_UseEInvoice.Checked;
 			clientInfo[TzClientFrnFilter.USE_DOCUWARE].Value = chb_UseDocuware.Checked;
-			clientInfo[TzClientFrnFilter.CHECK_DOCUWARE_CONNECTIVITY].Value = checkDWConnectivity;
+			// Prüfung der DocuWare-Verbindung (checkDWConnectivity): keine Spalte in diesem Schema, wird nicht gesendet
 			clientInfo[TzClientFilter.PROVIDER_TYPE].Value = _dmsManager.GetProviderTypes();
 			clientConfig.DMSManagerSettings = _dmsManager.GetDMSManagerSettings();
 

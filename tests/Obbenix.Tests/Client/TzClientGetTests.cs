@@ -58,7 +58,7 @@ namespace Obbenix.Tests.Client
 			{
 				LoginTopUser(client, "127.0.0.1:" + fixture.Server.Port);
 
-				// ein Mandant des Servers (die Lizenz begrenzt, wie viele die Tests anlegen können)
+				// ein Mandant des Servers, wie ihn die Mandantenliste des Clients führt
 				Assert.Equal(TzCommandError.OK, client.LoadClients());
 				DradaVel.Client listed = client.Clients[0];
 				Guid guid = listed.GUID;

@@ -4,6 +4,11 @@ namespace IxtaVik
     {
         OPEN,
         DOWNLOAD,
-        DOWNLOAD_AND_OPEN
+        DOWNLOAD_AND_OPEN,
+        // Namen, unter denen die Mandanteneigenschaften (015 TzFormClientDetail) die Aktionen führen
+        ACTION_OPEN = OPEN,
+        ACTION_DOWNLOAD = DOWNLOAD,
+        ACTION_OPEN_DOWNLOAD = DOWNLOAD_AND_OPEN,
+        OPENMD5 = DOWNLOAD_AND_OPEN,
     }
 }

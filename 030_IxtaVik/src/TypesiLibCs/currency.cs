@@ -417,9 +417,6 @@ namespace IxtaVik
 		Konto_Sachsbearbeiter = accountCode,
 		AccountIdION = accountCode,
 		#endregion
-		// Name, unter dem die manuelle Zahlung (015 TzManualPaymentEditor) den offenen Betrag der Rechnung (auch nach
-		// unbestätigten Zahlungen) in ihrer Währung als Zahlbetrag vorschlägt
-		EquBalanceFC = notConfirmedBalanceFC,
 	}
 
 	public enum TzInvoiceJokers

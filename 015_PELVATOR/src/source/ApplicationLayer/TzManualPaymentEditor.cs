@@ -2274,7 +2274,8 @@ namespace PelvaTor
 
                 TzPaymentDetailInfo dInfo = FindPaymentInvoice(info);
 
-                dInfo["payAmount"].Value = info[TzInvoiceFrnFilter.EquBalanceFC].Value;
+                // EquBalanceFC heisst in diesem Schema notConfirmedBalanceFC (offen auch nach unbestätigten Zahlungen, Rechnungswährung)
+                dInfo["payAmount"].Value = info[TzInvoiceFrnFilter.notConfirmedBalanceFC].Value;
 
                 dInfo["writeOff"].Value = 0;
                 dInfo["difference"].Value = 0;

@@ -275,7 +275,12 @@ namespace RenvaVex
         {
             string path = TasksFilePath;
             Directory.CreateDirectory(Path.GetDirectoryName(path));
-            File.WriteAllText(path, AutomationHelper.SaveTasks(Manager.Tasks));
+            string tasks = AutomationHelper.SaveTasks(Manager.Tasks);
+            File.WriteAllText(path, tasks);
+            // angemeldete Aufgaben-Listen (AUTOMATION_GET_TASKS mit ihrer id) bekommen die geänderten Aufgaben; nebenher, denn die
+            // Verbindung, deren Befehl hier speichert, sendet erst nach ihrer Antwort wieder
+            if (_server != null)
+                System.Threading.Tasks.Task.Run(() => _server.SendAutomationTasks(tasks));
         }
 
         #endregion

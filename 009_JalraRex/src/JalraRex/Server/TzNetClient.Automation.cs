@@ -25,7 +25,56 @@ namespace JalraRex
 			tasks.Columns.Add("id", typeof(Guid));
 			tasks.Columns.Add("tasks", typeof(string));
 			tasks.Rows.Add(id, TzServer.Automation.GetTasks());
+			// die Liste ist damit angemeldet: sie bekommt jede Änderung der Aufgaben, bis CMD_AUTOMATION_END sie abmeldet
+			if (id is Guid listId && listId != Guid.Empty)
+			{
+				lock (automationLists)
+					automationLists.Add(listId);
+			}
 			return TzCommandError.OK;
+		}
+
+		/// <summary>Aufgaben-Listen dieser Verbindung, die Änderungen der Aufgaben bekommen (id der Liste)</summary>
+		readonly HashSet<Guid> automationLists = new HashSet<Guid>();
+
+		/// <summary>
+		/// CMD_AUTOMATION_END (026 AutomationControl beim Schliessen, AUTOMATION_UNREGISTER): meldet die Aufgaben-Listen dieser
+		/// Verbindung ab; mit Settings(id) nur diese Liste
+		/// </summary>
+		internal TzCommandError bllAutomationEnd()
+		{
+			DataTable settings = ds_in?.Tables["Settings"];
+			lock (automationLists)
+			{
+				if (settings != null && settings.Rows.Count > 0 && settings.Columns.Contains("id") && settings.Rows[0]["id"] is Guid id)
+					automationLists.Remove(id);
+				else
+					automationLists.Clear();
+			}
+			return TzCommandError.OK;
+		}
+
+		/// <summary>
+		/// Schickt jeder angemeldeten Aufgaben-Liste dieser Verbindung die Aufgaben als Systemabfrage AUTOMATION_GET_TASKS
+		/// (Tasks(id, tasks), wie die Antwort auf ihre Anfrage)
+		/// </summary>
+		internal void SendAutomationTasks(string tasksXml)
+		{
+			Guid[] ids;
+			lock (automationLists)
+				ids = automationLists.ToArray();
+			foreach (Guid id in ids)
+			{
+				using (var query = new TzQuery(TzCommand.AUTOMATION_GET_TASKS))
+				{
+					query.QueryType = TzQueryType.System;
+					DataTable tasks = query.DS.Tables.Add("Tasks");
+					tasks.Columns.Add("id", typeof(Guid));
+					tasks.Columns.Add("tasks", typeof(string));
+					tasks.Rows.Add(id, tasksXml);
+					SendQuery(query);
+				}
+			}
 		}
 
 		/// <summary>

@@ -653,6 +653,16 @@ namespace JalraRex
                 c.SendMessage(message);
         }
 
+        /// <summary>
+        /// Geänderte Aufgaben an die angemeldeten Aufgaben-Listen aller Verbindungen (TzAutomationService nach dem Speichern)
+        /// </summary>
+        public void SendAutomationTasks(string tasksXml)
+        {
+            // Benutzer und Systemanmeldungen (der Agent steht nicht in loginedClients)
+            foreach (var c in GetLoginedClients().Concat(GetSysClients()).Distinct().OfType<TzNetClient>())
+                c.SendAutomationTasks(tasksXml);
+        }
+
         public void SendSystemInfo(ObbenixInstance instance)
         {
             LogMessage("TzServer.SendSystemInfo", $"Instance '{instance?.Name}': sendSystemInfo={instance?.SendSystemInfo}");

@@ -2791,12 +2791,13 @@ namespace IxtaVik
 		TZ_CMD_GET_PAYMENT_TEMPLATE = CMD_TEMPLATE_GET,
 		TemplateGet = CMD_TEMPLATE_GET,
 		needImportTemplate = CMD_TEMPLATE_GET,
+		// 015 TzTemplateManager.LoadTemplate schickt eine templateID und liest nur die Zeilen dieser Vorlage
+		GetTemplates = CMD_TEMPLATE_GET,
 
 		///<summary>Get All invalid Templates</summary>	
 		[TzCommand(TzCommand.CMD_TEMPLATE_GET_LIST, TzAccessArea.TRANSACTION_TEMPLATES, TzAccessMethod.SELECT)]
 		[TzLocalization(506232, "Get Template List")]
 		CMD_TEMPLATE_GET_LIST = 0x1904,
-		GetTemplates = CMD_TEMPLATE_GET_LIST,
 		TemplateSelect = CMD_TEMPLATE_GET_LIST,
 
 		///<summary>Get Import/Export Template Settings</summary>	

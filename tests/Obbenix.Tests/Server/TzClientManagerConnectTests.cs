@@ -64,9 +64,9 @@ namespace Obbenix.Tests.Server
                     }
                 }
             }
-            catch (SocketException)
+            catch (Exception e) when (e is SocketException || e is InvalidOperationException || e is ObjectDisposedException)
             {
-                // Listener gestoppt
+                // Listener gestoppt (je nach Zeitpunkt meldet Mono das als "Not listening")
             }
         }
 

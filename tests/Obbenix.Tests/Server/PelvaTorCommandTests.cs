@@ -9,7 +9,8 @@ namespace Obbenix.Tests.Server
 {
     /// <summary>
     /// Befehle der Bildschirme von 015 PelvaTor, geschickt wie diese sie schicken: der Kontenplan-Baum einer Ansicht
-    /// (CMD_COA_TREEVIEWS_GET wie TzCOATreeView.GetCoaTreeView).
+    /// (CMD_COA_TREEVIEWS_GET wie TzCOATreeView.GetCoaTreeView) und das Löschen einer MWST-Periode
+    /// (CMD_MD_VATPERIOD_DELETE wie TzFormVATDeletePeriods).
     /// </summary>
     [Collection(TzServerCollection.Name)]
     public class PelvaTorCommandTests
@@ -32,7 +33,7 @@ namespace Obbenix.Tests.Server
         }
 
         /// <summary>Neuer Mandant (gewählt) mit Hauptkontenplan und Kontenbereich, wie TzChartOfAccountsTests</summary>
-        static void OpenNewClient(Connection c, string name, string code)
+        static int OpenNewClient(Connection c, string name, string code)
         {
             using (TzQuery answer = c.Login("TopUser", string.Empty))
                 Assert.Equal(TzCommandError.OK, answer.Result);
@@ -47,10 +48,12 @@ namespace Obbenix.Tests.Server
             fy[TzFiscalYearFilter.dateUntil].Value = fy[TzFiscalYearFilter.docdateUntil].Value = new DateTime(2026, 12, 31);
             ds.Tables.Add(fy.ExportToDataTable());
             Guid clientGuid;
+            int clientID;
             using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, ds))
             {
                 Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
                 clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
+                clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
             }
             var current = new DataSet("DS");
             current.Tables.Add("Current").Columns.Add("currClientGUID", typeof(Guid));
@@ -67,6 +70,7 @@ namespace Obbenix.Tests.Server
             area[TzAccountAreaFilter.balanceOrNominal].Value = true;
             using (TzQuery answer = c.Ask(TzCommand.CMD_COA_ACCOUNTAREA_SAVE, Single(area)))
                 Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+            return clientID;
         }
 
         /// <summary>Neues Konto wie 024 TzClientManager.NewAccount; gibt seinen Knoten zurück</summary>
@@ -153,6 +157,54 @@ namespace Obbenix.Tests.Server
                     Assert.Equal(TzCommandError.OK, answer.Result);
                 using (TzQuery answer = c.Ask(TzCommand.CMD_COA_TREEVIEWS_GET))
                     Assert.Equal(TzCommandError.INVALID_INPUT_TABLENAME, answer.Result);
+            }
+        }
+
+        /// <summary>Anfrage wie 015 TzFormVATDeletePeriods: eine Zeile VATPeriod mit der ID</summary>
+        static DataSet VatPeriodQuery(int vatPeriodID)
+        {
+            var row = new TzDataRow(TzTable.VATPeriod);
+            row[TzVATPeriodFilter.vatPeriodID].Value = vatPeriodID;
+            return Single(row);
+        }
+
+        [Fact]
+        public void OnlyTheLastOfSeveralVatPeriodsCanBeDeleted()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                // der neue Mandant hat seine erste MWST-Periode; eine zweite ab Juli
+                int clientID = OpenNewClient(c, "MWST-Perioden AG", "MP");
+                int first, second;
+                using (SqlConnection db = fixture.OpenDatabase())
+                {
+                    using (var cmd = new SqlCommand("SELECT vatPeriodID FROM VATPeriod WHERE clientFID = @c", db))
+                    {
+                        cmd.Parameters.AddWithValue("@c", clientID);
+                        first = Convert.ToInt32(cmd.ExecuteScalar());
+                    }
+                    using (var cmd = new SqlCommand("INSERT INTO VATPeriod (clientFID, dateFrom) VALUES (@c, @d); SELECT SCOPE_IDENTITY()", db))
+                    {
+                        cmd.Parameters.AddWithValue("@c", clientID);
+                        cmd.Parameters.AddWithValue("@d", new DateTime(2026, 7, 1));
+                        second = Convert.ToInt32(cmd.ExecuteScalar());
+                    }
+                }
+
+                // die erste ist nicht die letzte
+                using (TzQuery answer = c.Ask(TzCommand.CMD_MD_VATPERIOD_DELETE, VatPeriodQuery(first)))
+                    Assert.Equal(TzCommandError.RM_VATPeriodDetails_CannotDelete, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_MD_VATPERIOD_DELETE, VatPeriodQuery(second)))
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                using (SqlConnection db = fixture.OpenDatabase())
+                using (var cmd = new SqlCommand("SELECT vatPeriodID FROM VATPeriod WHERE clientFID = @c", db))
+                {
+                    cmd.Parameters.AddWithValue("@c", clientID);
+                    Assert.Equal(first, Convert.ToInt32(cmd.ExecuteScalar()));
+                }
+                // die einzige bleibt
+                using (TzQuery answer = c.Ask(TzCommand.CMD_MD_VATPERIOD_DELETE, VatPeriodQuery(first)))
+                    Assert.Equal(TzCommandError.RM_VATPeriodDetails_CannotDelete, answer.Result);
             }
         }
     }

@@ -10,7 +10,8 @@ namespace Obbenix.Tests.Server
     /// <summary>
     /// Befehle der Bildschirme von 015 PelvaTor, geschickt wie diese sie schicken: der Kontenplan-Baum einer Ansicht
     /// (CMD_COA_TREEVIEWS_GET wie TzCOATreeView.GetCoaTreeView) und das Löschen einer MWST-Periode
-    /// (CMD_MD_VATPERIOD_DELETE wie TzFormVATDeletePeriods).
+    /// (CMD_MD_VATPERIOD_DELETE wie TzFormVATDeletePeriods), das Benutzerprofil (CMD_USER_GET_PROFILE,
+    /// CMD_USER_CHANGE_PROFILE wie TzFormUserProfile).
     /// </summary>
     [Collection(TzServerCollection.Name)]
     public class PelvaTorCommandTests
@@ -206,6 +207,85 @@ namespace Obbenix.Tests.Server
                 using (TzQuery answer = c.Ask(TzCommand.CMD_MD_VATPERIOD_DELETE, VatPeriodQuery(first)))
                     Assert.Equal(TzCommandError.RM_VATPeriodDetails_CannotDelete, answer.Result);
             }
+        }
+
+        static readonly string[] profileFields =
+            { "name", "street", "zipCode", "city", "country", "businessEMail", "businessEMail2", "privateEMail", "businessPhone", "mobilePhone" };
+
+        /// <summary>Profil lesen wie TzFormUserProfile.LoadProfile</summary>
+        static DataRow GetProfile(Connection c, string login)
+        {
+            var ds = new DataSet("DS");
+            ds.Tables.Add("UserAccount").Columns.Add("login", typeof(string));
+            ds.Tables[0].Rows.Add(login);
+            using (TzQuery answer = c.Ask(TzCommand.CMD_USER_GET_PROFILE, ds))
+            {
+                Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                return Assert.Single(answer.DS.Tables[0].Rows.Cast<DataRow>());
+            }
+        }
+
+        /// <summary>Profil speichern wie TzFormUserProfile.SaveProfile</summary>
+        static TzCommandError ChangeProfile(Connection c, string login, DataRow profile, bool changePassword, string passwordUser, string passwordNew)
+        {
+            var ds = new DataSet("DS");
+            DataTable dt = ds.Tables.Add("UserAccount");
+            dt.Columns.Add("login", typeof(string));
+            foreach (string field in profileFields)
+                dt.Columns.Add(field, typeof(string));
+            dt.Columns.Add("changePassword", typeof(bool));
+            dt.Columns.Add("passwordUser", typeof(string));
+            dt.Columns.Add("passwordNew", typeof(string));
+            dt.Columns.Add("passwordConfirm", typeof(string));
+            DataRow row = dt.NewRow();
+            row["login"] = login;
+            foreach (string field in profileFields)
+                row[field] = Convert.ToString(profile[field]).Trim();
+            row["changePassword"] = changePassword;
+            row["passwordUser"] = passwordUser;
+            row["passwordNew"] = row["passwordConfirm"] = passwordNew;
+            dt.Rows.Add(row);
+            using (TzQuery answer = c.Ask(TzCommand.CMD_USER_CHANGE_PROFILE, ds))
+                return answer.Result;
+        }
+
+        [Fact]
+        public void UserProfileIsSavedAndReadBackWithoutPasswordColumns()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                DataRow profile = GetProfile(c, "TopUser");
+                Assert.False(profile.Table.Columns.Contains("passHash"));
+                Assert.False(profile.Table.Columns.Contains("salt"));
+
+                profile["street"] = "Bahnhofstrasse 1";
+                profile["city"] = "Zürich";
+                Assert.Equal(TzCommandError.OK, ChangeProfile(c, "TopUser", profile, false, string.Empty, string.Empty));
+                DataRow saved = GetProfile(c, "TopUser");
+                Assert.Equal("Bahnhofstrasse 1", ((string)saved["street"]).Trim());
+                Assert.Equal("Zürich", ((string)saved["city"]).Trim());
+            }
+        }
+
+        [Fact]
+        public void ProfileWithWrongCurrentPasswordIsRefusedAndChangesNothing()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                DataRow profile = GetProfile(c, "TopUser");
+                string mobile = Convert.ToString(profile["mobilePhone"]).Trim();
+                profile["mobilePhone"] = "079 000 00 00";
+                Assert.Equal(TzCommandError.c_password_does_not_match, ChangeProfile(c, "TopUser", profile, true, "falsch", "neu"));
+                Assert.Equal(mobile, Convert.ToString(GetProfile(c, "TopUser")["mobilePhone"]).Trim());
+            }
+            // das leere Passwort gilt weiter
+            using (Connection again = fixture.Connect())
+            using (TzQuery answer = again.Login("TopUser", string.Empty))
+                Assert.Equal(TzCommandError.OK, answer.Result);
         }
     }
 }

@@ -88,7 +88,6 @@ namespace JalraRex
 					user.Row.TableInfo.FilterPrimary.All
 					^ TzUserAccountFilter.Salt
 					^ TzUserAccountFilter.PassHash
-					^ TzUserAccountFilter.ClientGUID
 					^ TzUserAccountFilter.CustomUserSettings));
 			
 			return err;
@@ -174,7 +173,6 @@ namespace JalraRex
 					user.Row.TableInfo.FilterPrimary.All
 					^ TzUserAccountFilter.Salt
 					^ TzUserAccountFilter.PassHash
-					^ TzUserAccountFilter.ClientGUID
 					^ TzUserAccountFilter.CustomUserSettings));
 			
 			return error;

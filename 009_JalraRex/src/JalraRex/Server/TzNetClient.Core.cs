@@ -61,6 +61,9 @@ namespace JalraRex
             { TzCommand.CMD_COA_TREEVIEWS_GET, c => c.bllGetCOATreeView() },
             // MWST-Periode löschen (TransactionModuleDataVAT/OnMDVatCommon.Period.cs)
             { TzCommand.CMD_MD_VATPERIOD_DELETE, c => OnMDVatCommon.OnMDVatPeriod.bllDelete(c) },
+            // Benutzerprofil lesen und ändern (Code/SttLib/TzNetClient.cs)
+            { TzCommand.CMD_USER_GET_PROFILE, c => c.bllGetProfile() },
+            { TzCommand.CMD_USER_CHANGE_PROFILE, c => c.bllChangeProfile() },
             // Buchungen (JalraRex/OnAT.SaveTransaction.cs, Import über TzTransactionManager)
             { TzCommand.CMD_TRANSACTION_SAVE, c => OnAT.bllSaveTransaction(c) },
             // Belege lesen und löschen (issue 16/23, OnAT: slib/SLIB_NET/OnLnc/OAT.Transactions.cs, slib/JalraRex/OnATAdd.DeleteTransaction.cs): CMD_TRANSACTION_GET ist auch MD_TRX_Transaction_SELECT und GetTransactionByGuid

@@ -128,61 +128,9 @@ namespace JalraRex {
 			}
 		}
 
-		internal TzCommandError ActivateDB(DradeRen db, bool inform = true, bool assignUsers = false, bool allowErrors = false, DataSet ds = null, bool withReportSynchronization = true) {
-			var sysdb = InstanceSettings.DBSettings.GetDB(db.ID);
-			if (sysdb != null) {
-				sysdb.IsInactive = false;
-			}
-			var rslt = TzCommandError.ceNone;
-			try {
-				rslt = CheckDatabase(db: db, getdb: null, msg: out _, updateMetadata: true, inform: inform, assignUsers: assignUsers, resetPassword: false, ds, initSysClients: true);
-				if (rslt != TzCommandError.ceNone) {
-					if (allowErrors) {
-						rslt = TzCommandError.ceNone;
-					}
-					return rslt;
-				}
-				if (withReportSynchronization) {
-					ReportSynchronizationAfterDBRestore(new DradeRen[] { db });
-				}
-				return err;
-			}
-			finally {
-				if (rslt != TzCommandError.ceNone && sysdb != null) {
-					sysdb.IsInactive = true;
-				}
-			}
-		}
+		// ActivateDB: nach TzNetClient.ActivateDB.cs verschoben (im Build; statt CheckDatabase die Prüfung beim Serverstart)
 
-		internal TzCommandError DeactivateDB(DradeRen db, bool inform = true) {
-			TzCommandError rslt = TzCommandError.ceNone;
-			if (!TzSQLHelper.isCacheInited || sqlHelper == null) {
-				return TzCommandError.ceNone;
-			}
-			string dbId = db.ID;
-
-			if (sqlHelper.InitSQL(db, null, true, null, false, false, true, null, true) == 0) {
-				sqlHelper.DBM.dbTest();
-				sqlHelper.DoneSQL(TzCommandError.ceNone, true);
-			}
-			DradeRen cacheDb = InstanceSettings.DBSettings.GetDB(dbId);
-			if (cacheDb != null) {
-				cacheDb.IsInactive = true;
-				cacheDb.Error = TzCommandError.ceDBIsInactive;
-				cacheDb.Message = TzLocalization.GetEnumText(cacheDb.Error);
-			}
-
-			sqlHelper.CleanCache(dbId, out List<string> logins);
-			if (inform) {
-				foreach (string login in logins) {
-					//Уведомляем всех не системных клиентов
-					foreach (INetClient client in Server.FindClientsByUserID(login)) {
-						client.SendGlobalClients(this);
-					}
-				}
-			}
-			return rslt;
-		}
+		// DeactivateDB: nach TzNetClient.ActivateDB.cs verschoben (im Build)
 
 		internal TzCommandError GetSQLServerVersion(out string sqlServerVersion) {
 			var rslt = TzCommandError.ceNone;

@@ -517,76 +517,7 @@ namespace JalraRex
             return retVal;
         }
 
-        /// <summary>
-        /// SQL-Datenbanken einer Instanz ermitteln, die von diesem Nutzer zugriffbar sind
-        /// </summary>
-        /// <returns></returns>
-        internal TzCommandError bllGetSqlDatabases()
-        {
-            string errorMessage = null;
-            TzCommandError retVal = TzCommandError.ce_OK;
-
-            DataRow dr_settings = ds_in.Tables[@"Settings"].Rows[0];
-
-            DradeRen sqlDB = new DradeRen();
-
-            sqlDB.Database = @"";
-            sqlDB.Instance = (string)dr_settings[@"instance"];
-            sqlDB.Login = (string)dr_settings[@"login"];
-            sqlDB.Password = (string)dr_settings[@"password"];
-            sqlDB.SSPI = (bool)dr_settings[@"sspi"];
-
-            try
-            {
-                List<string> list = new List<string>();
-
-                retVal = GetSqlDatabases(sqlDB, list, true, out var databasePath, out var backupPath, out var isLocal, out errorMessage);
-                if (retVal != TzCommandError.ce_OK)
-                {
-                    return retVal;
-                }
-
-                DataTable dt_instance = ds_out.Tables.Add(@"Instance");
-                dt_instance.Columns.Add(@"name", typeof(string));
-                dt_instance.Columns.Add(@"dbPath", typeof(string));
-                dt_instance.Columns.Add(@"backupPath", typeof(string));
-                dt_instance.Columns.Add(@"isLocal", typeof(bool));
-
-                DataRow row1 = dt_instance.NewRow();
-                row1[@"name"] = sqlDB.Instance;
-                row1[@"dbPath"] = databasePath;
-                row1[@"backupPath"] = backupPath;
-                if (isLocal != null)
-                {
-                    row1[@"isLocal"] = isLocal.Value;
-                }
-                else
-                {
-                    row1[@"isLocal"] = DBNull.Value;
-                }
-
-                dt_instance.Rows.Add(row1);
-
-                DataTable dt_result = ds_out.Tables.Add(@"Database");
-                dt_result.Columns.Add(@"name", typeof(string));
-
-                foreach (string item in list)
-                {
-                    DataRow row = dt_result.NewRow();
-                    row[@"name"] = item;
-                    dt_result.Rows.Add(row);
-                }
-            }
-            finally
-            {
-                if (retVal != TzCommandError.ce_OK && errorMessage != null)
-                {
-                    AddErrorMessage(errorMessage);
-                }
-            }
-
-            return retVal;
-        }
+        // bllGetSqlDatabases: nach TzNetClient.SqlDatabases.cs verschoben (im Build)
 
         #endregion
     }

@@ -146,62 +146,7 @@ namespace JalraRex
     }
 
     //--------------------------------------------------------------------------
-    internal TzCommandError bllImportClient()
-    {
-      DataSet ds_in = this.ds_in;
-
-      // Do save opened clientconfig
-      if (ClientGUID != Guid.Empty)
-      {
-        TzCommandError errRet = sqlHelper.InitSQL(useServerMirror: true, writeEnabled: false, isTransaction: true);
-        if (errRet != TzCommandError.OK)
-          return errRet;
-
-        errRet = SaveClientConfig();
-        if (errRet != TzCommandError.OK)
-          return errRet;
-      }
-
-      TzImportSettings importSettings = new TzImportSettings
-      {
-        TableFilter = TzFilter.DefTableFilter,
-        withConfirmation = true,
-        ignoreErrors = false
-      };
-
-      TzCustomImportSettings customSettings = ds_in.GetObject<TzCustomImportSettings>();
-      if (customSettings == null)
-      {
-        DataTable settingsTable = ds_in.Tables["ImportSettings"];
-        if (settingsTable != null && settingsTable.Rows.Count == 1)
-        {
-          TzConfigManager.Deserialize(importSettings, settingsTable);
-        }
-      }
-      else
-      {
-        customSettings.ToSettings(importSettings);
-      }
-
-      DradeRen targetDB = sqlHelper.FindDB(ClientGUID);
-      if (importSettings.ImportKind == TzImportKind.NewClient)
-      {
-        if (string.IsNullOrEmpty(importSettings.DBStorage))
-        {
-          targetDB.Database = string.Empty;
-        }
-        else
-        {
-          targetDB = sqlHelper.dbCache[importSettings.DBStorage];
-          if (targetDB == null)
-          {
-            targetDB = DradeRen.FromID(importSettings.DBStorage);
-            targetDB.GetCredentialsFrom(sqlHelper.serverCache[targetDB.Instance]);
-          }
-        }
-      }
-      return ImportClient(ds_in, targetDB, importSettings, null);
-    }
+    // bllImportClient: nach JalraRex/Server/TzNetClient.ImportClient.cs verschoben (im Build)
 
     //--------------------------------------------------------------------------
     internal TzCommandError bllExportClient()

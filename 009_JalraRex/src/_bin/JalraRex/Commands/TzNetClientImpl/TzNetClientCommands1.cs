@@ -32,27 +32,7 @@ namespace JalraRex
     public partial class TzNetClient : INetClient
     {
         //------------------------------------------------------------------------------------------------------------------------------------------
-        internal TzCommandError bllExecuteSqlQuery()
-        {
-            TzCommandError error = TzCommandError.NONE;
-            string sqlQuery = (string)ds_in.Tables["Settings"].Rows[0]["sqlQuery"];
-            DataTable datatable = null;
-            TzDBManager dbManager = new TzDBManager(this);
-            dbManager.catchExceptions = false;
-
-            try
-            {
-                error = dbManager.dbExecToDataTable(sqlQuery, out datatable, "ResultTable");
-                if (error != TzCommandError.NONE)
-                    return error;
-            }
-            catch (Exception exc) { return AddErrorMessage(exc.Message); }
-
-
-            AddOutTable(datatable);
-            
-            return error;
-        }
+        // bllExecuteSqlQuery: nach TzNetClientCommands1.Agent.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
         internal TzCommandError bllViewServerErrorLog()
         {
@@ -64,15 +44,7 @@ namespace JalraRex
             return TzCommandError.NONE;
         }
         //------------------------------------------------------------------------------------------------------------------------------------------
-        internal TzCommandError bllViewServerLog()
-        {
-            string ObbenixSettings_LogFile = defaults.ServerLogPath;
-            if (!File.Exists(ObbenixSettings_LogFile))
-                return TzCommandError.ERR_FILE_NOT_FOUND;
-            TzQueryAttachment attach = new TzQueryAttachment("log", ObbenixSettings_LogFile, true);
-            sendQuery.Attachments.Add(attach);
-            return TzCommandError.NONE;
-        }
+        // bllViewServerLog: nach TzNetClientCommands1.Agent.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
         internal TzCommandError bllClearServerErrorLog()
         {
@@ -98,16 +70,7 @@ namespace JalraRex
             return TzCommandError.NONE;
         }
         //------------------------------------------------------------------------------------------------------------------------------------------
-        internal TzCommandError ViewServerLogDir()
-        {
-            DataTable dt = new DataTable("Info");
-            dt.Columns.Add("logDir", typeof(string));
-            DataRow dr = dt.NewRow();
-            dr["logDir"] = defaults.LogDirectory;
-            dt.Rows.Add(dr);
-            AddOutTable(dt);
-            return TzCommandError.NONE;
-        }
+        // ViewServerLogDir: nach TzNetClientCommands1.Agent.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
         internal TzCommandError bllSetServerMode()
         {

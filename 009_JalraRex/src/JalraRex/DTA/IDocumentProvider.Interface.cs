@@ -6,9 +6,8 @@ using IxtaVik;
 
 namespace JalraRex
 {
-    // Die Schnittstelle der Dokumentenanbieter aus DTA/IDocumentProvider.cs: jene Datei ist nicht im Build, weil ihre
-    // Aufzählung TzInternalReportTypes alle Berichtsklassen nennt (gebaut ist Reports/TzInternalReportTypes.cs);
-    // sobald sie übersetzt, tritt sie an die Stelle dieser Datei.
+    // Die Schnittstelle der Dokumentenanbieter, aus DTA/IDocumentProvider.cs hierher verschoben: jene Datei ist nicht im
+    // Build, weil ihre Aufzählung TzInternalReportTypes alle Berichtsklassen nennt (gebaut ist Reports/TzInternalReportTypes.cs).
     public interface IDocumentProvider
         : IFilesProxy
     {

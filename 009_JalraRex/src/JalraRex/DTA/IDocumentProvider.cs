@@ -6,60 +6,7 @@ using IxtaVik;
 
 namespace JalraRex
 {
-    public interface IDocumentProvider
-        : IFilesProxy
-    {
-        IFileProxySettings CreateFileSettings();
-
-        string FillTransactionSettings(
-            INetClient netClient,
-            string fileName,
-            IDMSTransactionFileSettings transactionDMSSettings,
-            ISettings transactionFileSettings,
-            string clientName,
-            string fiscalYearName,
-            string docNum,
-            Guid transactionID,
-            IDMSTransactionFileSettings filterSettings = null);
-
-        string FillInvoiceSettings(
-            INetClient netClient,
-            string fileName,
-            IDMSInvoiceFileSettings invoiceDMSSettings,
-            ISettings invoiceFileSettings,
-            string clientName,
-            TzPersonRole personRole,
-            string invoiceNum,
-            Guid invoiceID,
-            IDMSInvoiceFileSettings filterSettings = null);
-
-        string FillReportSettings(
-            INetClient netClient,
-            string fileName,
-            IDMSReportFileSettings reportDMSSettings,
-            ISettings reportFileSettings,
-            string clientName,
-            int reportCollectionID);
-
-        string FillClientSettings(
-            INetClient netClient,
-            string fileName,
-            IDMSClientFileSettings clientDMSSettings,
-            ISettings clientFileSettings,
-            string clientName,
-            bool isMandate);
-
-        Dictionary<string, string> GetInvoiceMetaData(
-            IDMSInvoiceFileSettings dmsSettings,
-            ISettings fileSettings);
-
-        Dictionary<string, string> GetTransactionMetaData(
-            IDMSTransactionFileSettings dmsSettings,
-            ISettings fileSettings);
-        Dictionary<string, string> GetClientMetaData(
-            IDMSClientFileSettings dmsSettings,
-            ISettings fileSettings);
-    }
+    // IDocumentProvider: nach IDocumentProvider.Interface.cs verschoben (im Build); diese Datei hält noch die ganze Liste TzInternalReportTypes
 
     internal enum TzInternalReportTypes
     {

@@ -33,44 +33,10 @@ namespace Obbenix.Tests.Server
             return ds;
         }
 
-        /// <summary>Neuer Mandant (gewählt) mit Hauptkontenplan und Kontenbereich, wie TzChartOfAccountsTests</summary>
+        /// <summary>Neuer Mandant (gewählt) mit Hauptkontenplan und Kontenbereich (TzChartOfAccountsTests.OpenNewClient)</summary>
         static int OpenNewClient(Connection c, string name, string code)
         {
-            using (TzQuery answer = c.Login("TopUser", string.Empty))
-                Assert.Equal(TzCommandError.OK, answer.Result);
-            var ds = new DataSet("DS");
-            var client = new TzDataRow(TzTable.Client);
-            client[TzClientFilter.name].Value = name;
-            client[TzClientFilter.code].Value = code;
-            ds.Tables.Add(client.ExportToDataTable());
-            var fy = new TzDataRow(TzTable.FiscalYear);
-            fy[TzFiscalYearFilter.name].Value = "2026";
-            fy[TzFiscalYearFilter.dateFrom].Value = fy[TzFiscalYearFilter.docdateFrom].Value = new DateTime(2026, 1, 1);
-            fy[TzFiscalYearFilter.dateUntil].Value = fy[TzFiscalYearFilter.docdateUntil].Value = new DateTime(2026, 12, 31);
-            ds.Tables.Add(fy.ExportToDataTable());
-            Guid clientGuid;
-            int clientID;
-            using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, ds))
-            {
-                Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
-                clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
-                clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
-            }
-            var current = new DataSet("DS");
-            current.Tables.Add("Current").Columns.Add("currClientGUID", typeof(Guid));
-            current.Tables[0].Rows.Add(clientGuid);
-            using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, current))
-                Assert.Equal(TzCommandError.OK, answer.Result);
-            var coa = new TzDataRow(TzTable.COA);
-            coa[TzCOAFilter.name].Value = "KMU";
-            coa[TzCOAFilter.isMaster].Value = true;
-            using (TzQuery answer = c.Ask(TzCommand.CMD_COA_SAVE, Single(coa)))
-                Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
-            var area = new TzDataRow(TzTable.AccountArea);
-            area[TzAccountAreaFilter.name].Value = "Bilanz";
-            area[TzAccountAreaFilter.balanceOrNominal].Value = true;
-            using (TzQuery answer = c.Ask(TzCommand.CMD_COA_ACCOUNTAREA_SAVE, Single(area)))
-                Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+            TzChartOfAccountsTests.OpenNewClient(c, name, code, out int clientID);
             return clientID;
         }
 

@@ -27,7 +27,7 @@ namespace Obbenix.Tests.Server
             (int)answer.Result + " " + string.Join(" | ", answer.DS.Tables.Cast<DataTable>().SelectMany(t => t.Rows.Cast<DataRow>().Select(r => t.TableName + ": " + string.Join("; ", r.ItemArray))));
 
         /// <summary>Neuer Mandant mit Geschäftsjahr 2026, als aktueller Mandant gewählt; dann sein Hauptkontenplan und Kontenbereich</summary>
-        Guid OpenNewClient(Connection c, string name, string code, out int clientID)
+        internal static Guid OpenNewClient(Connection c, string name, string code, out int clientID)
         {
             using (TzQuery answer = c.Login("TopUser", string.Empty))
                 Assert.Equal(TzCommandError.OK, answer.Result);

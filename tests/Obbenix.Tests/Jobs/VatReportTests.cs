@@ -113,7 +113,7 @@ namespace Obbenix.Tests.Jobs
 			return books;
 		}
 
-		static int Account(TzNetClient c, int coa, int currency, string code, string name)
+		internal static int Account(TzNetClient c, int coa, int currency, string code, string name)
 		{
 			int account = Insert(c, $"INSERT INTO [Account] ([currencyFID]) VALUES ({currency})");
 			int node = Insert(c, $"INSERT INTO [COATreeView] ([coaFID], [accountFID], [code], [name]) VALUES ({coa}, {account}, @code, @name)",
@@ -123,7 +123,7 @@ namespace Obbenix.Tests.Jobs
 		}
 
 		// ein Bericht des Mandanten mit seinem Projekt in der Berichtssprache der Sitzung
-		static Guid Report(TzNetClient c, int client, TzReportType type, string name)
+		internal static Guid Report(TzNetClient c, int client, TzReportType type, string name)
 		{
 			Guid report = Guid.NewGuid();
 			Scalar(c, "INSERT INTO [Report] ([reportID], [clientFID], [fiscalYearFID], [reportType]) VALUES (@r, @cl, -1, @type)",

@@ -185,18 +185,9 @@ namespace Obbenix.Tests.Server
                 Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
         }
 
-        // ein Bericht des Mandanten mit seinem Projekt in der Berichtssprache der Sitzung
-        static Guid Report(TzNetClient c, int client, TzReportType type, string name)
-        {
-            Guid report = Guid.NewGuid();
-            Scalar(c, "INSERT INTO [Report] ([reportID], [clientFID], [fiscalYearFID], [reportType]) VALUES (@r, @cl, -1, @type)",
-                new SqlParameter("@r", report), new SqlParameter("@cl", client), new SqlParameter("@type", (int)type));
-            Scalar(c, "INSERT INTO [ReportBody] ([reportFID], [repLanguageFID], [name], [reportBody], [isWithoutFrames], [isShowProperties]) " +
-                "VALUES (@r, @lang, @name, @body, 0, 0)",
-                new SqlParameter("@r", report), new SqlParameter("@lang", c.RepLanguageID), new SqlParameter("@name", name),
-                new SqlParameter("@body", Encoding.UTF8.GetBytes("[Project]\nName=" + name)));
-            return report;
-        }
+        // ein Bericht des Mandanten wie im Test des MWST-Berichts (Jobs.VatReportTests)
+        static Guid Report(TzNetClient c, int client, TzReportType type, string name) =>
+            Jobs.VatReportTests.Report(c, client, type, name);
 
         // Anfrage wie 024 TzClientManager.PrintReport: Bericht, Ausgabeziel, Zeitraum (die übrigen Filterwerte gibt der Server vor)
         static DataSet ReportQuery(Guid report, DateTime from, DateTime until)

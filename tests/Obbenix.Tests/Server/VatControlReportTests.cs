@@ -98,27 +98,12 @@ namespace Obbenix.Tests.Server
             return books;
         }
 
-        static int Account(TzNetClient c, int coa, int currency, string code, string name)
-        {
-            int account = Insert(c, $"INSERT INTO [Account] ([currencyFID]) VALUES ({currency})");
-            int node = Insert(c, $"INSERT INTO [COATreeView] ([coaFID], [accountFID], [code], [name]) VALUES ({coa}, {account}, @code, @name)",
-                new SqlParameter("@code", code), new SqlParameter("@name", name));
-            Scalar(c, $"UPDATE [Account] SET [coaTreeViewFID] = {node} WHERE [accountID] = {account}");
-            return account;
-        }
+        // Konto und Bericht wie im Test des MWST-Berichts (Jobs.VatReportTests)
+        static int Account(TzNetClient c, int coa, int currency, string code, string name) =>
+            Jobs.VatReportTests.Account(c, coa, currency, code, name);
 
-        // ein Bericht des Mandanten mit seinem Projekt in der Berichtssprache der Sitzung
-        static Guid Report(TzNetClient c, int client, TzReportType type, string name)
-        {
-            Guid report = Guid.NewGuid();
-            Scalar(c, "INSERT INTO [Report] ([reportID], [clientFID], [fiscalYearFID], [reportType]) VALUES (@r, @cl, -1, @type)",
-                new SqlParameter("@r", report), new SqlParameter("@cl", client), new SqlParameter("@type", (int)type));
-            Scalar(c, "INSERT INTO [ReportBody] ([reportFID], [repLanguageFID], [name], [reportBody], [isWithoutFrames], [isShowProperties]) " +
-                "VALUES (@r, @lang, @name, @body, 0, 0)",
-                new SqlParameter("@r", report), new SqlParameter("@lang", c.RepLanguageID), new SqlParameter("@name", name),
-                new SqlParameter("@body", Encoding.UTF8.GetBytes("[Project]\nName=" + name)));
-            return report;
-        }
+        static Guid Report(TzNetClient c, int client, TzReportType type, string name) =>
+            Jobs.VatReportTests.Report(c, client, type, name);
 
         static void Post(TzNetClient c, Books books, int docNum, DateTime date, int account, int vat, decimal net, decimal tax, bool isDebit)
         {

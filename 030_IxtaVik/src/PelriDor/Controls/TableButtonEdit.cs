@@ -58,6 +58,7 @@ namespace PelriDor
 		private bool m_Locked;
 		private ToolTip m_Hint;
 		private string m_HintMessage = String.Empty;
+		private string m_Filter;
 
 		#endregion
 		#region Events
@@ -288,7 +289,22 @@ namespace PelriDor
 			}
 			set { SelectIndex(value == -1 ? -1 : FindIndex(IDColumn, value), true); }
 		}
-		/// <summary>Anzahl der Zeilen der Auswahl.</summary>
+		/// <summary>
+		/// Bedingung der wählbaren Zeilen (wie DataView.RowFilter, z. B. "[accountID]=5"); null: alle Zeilen.
+		/// Zeilen ausserhalb der Bedingung stehen nicht in der Liste und können nicht gewählt werden.
+		/// </summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public string Filter
+		{
+			get { return m_Filter; }
+			set { m_Filter = String.IsNullOrEmpty(value) ? null : value; }
+		}
+		/// <summary>Hebt die Bedingung der wählbaren Zeilen auf.</summary>
+		public void RemoveFilter()
+		{
+			m_Filter = null;
+		}
+				/// <summary>Anzahl der Zeilen der Auswahl.</summary>
 		[Browsable(false)]
 		public int Count
 		{
@@ -486,6 +502,8 @@ namespace PelriDor
 		/// <summary>Die Zeile kann nicht gewählt werden (IsItemDisabledFunc).</summary>
 		public bool IsItemDisabled(int index)
 		{
+			if (index >= 0 && m_Filter != null && dt != null && index < dt.Rows.Count && Array.IndexOf(dt.Select(m_Filter), dt.Rows[index]) < 0)
+				return true;
 			return IsItemDisabledFunc != null && index >= 0 && IsItemDisabledFunc(index);
 		}
 
@@ -569,7 +587,10 @@ namespace PelriDor
 				OnGridColumnProcessing(col);
 				grid.Columns.Add(col);
 			}
-			grid.DataSource = new DataView(dt);
+			DataView view = new DataView(dt);
+			if (m_Filter != null)
+				view.RowFilter = m_Filter;
+			grid.DataSource = view;
 			OnRefreshGrid(grid);
 		}
 

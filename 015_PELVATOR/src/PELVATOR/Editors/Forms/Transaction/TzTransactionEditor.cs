@@ -86,11 +86,18 @@ namespace PelvaTor
 		protected bool sizable = true;
 		/// <summary>Die Wahl eines Kontos zeigt dessen Buchungen im Kontofenster.</summary>
 		protected bool WithAccountsForm;
+		/// <summary>Die Maske kann Belege aus der Belegerkennung (TordaVo) übernehmen.</summary>
+		protected bool isTordaVoVisibility = true;
+		/// <summary>Der Beleg entsteht aus einem Bericht (Speichern über den Befehl der Berichtsbuchungen).</summary>
+		protected bool wasCreatedFromReport;
+		/// <summary>Dialog, den das Fenster nach dem Speichern zeigt (z. B. Abgrenzungen erzeugen); null: keiner.</summary>
+		protected Action<TzTransactionForm> PostSaveDialog;
 
 		private readonly TzTransactionForm transactionForm;
 		private bool isDataLoading;
 		private bool allreadyStarted;
 		private bool vatVisible;
+		private bool? vatRequired;
 		private DataSet loadedData;
 
 		#endregion
@@ -194,7 +201,14 @@ namespace PelvaTor
 		/// <summary>Der Mandant rechnet die MWST ab.</summary>
 		protected bool VATRequired
 		{
-			get { return client != null && client.Client != null && client.Client[TzClientFilter.vatRequired].BooleanValue; }
+			get
+			{
+				if (vatRequired.HasValue)
+					return vatRequired.Value;
+				return client != null && client.Client != null && client.Client[TzClientFilter.vatRequired].BooleanValue;
+			}
+			// Masken ohne MWST (wiederkehrende Buchungen) schalten sie für sich ab
+			set { vatRequired = value; }
 		}
 		/// <summary>Der Mandant rechnet die MWST nach Saldosteuersätzen ab.</summary>
 		protected bool VATSimplefied
@@ -394,6 +408,7 @@ namespace PelvaTor
 		internal virtual void FillTransaction(DataSet ds)
 		{
 			loadedData = ds;
+			wasCreatedFromReport = TransactionForm != null && TransactionForm.IsCreatingTransactionFromReport;
 			dt_VAT = ds.Tables["VAT"];
 
 			// Autotexte des Mandanten (Kürzel name, ersetzt durch text)
@@ -473,6 +488,14 @@ namespace PelvaTor
 			allreadyStarted = false;
 		}
 
+		/// <summary>Nimmt den Dialog nach dem Speichern (PostSaveDialog) ab; das Fenster zeigt ihn.</summary>
+		internal Action<TzTransactionForm> TakePostSaveDialog()
+		{
+			Action<TzTransactionForm> dialog = PostSaveDialog;
+			PostSaveDialog = null;
+			return dialog;
+		}
+
 		/// <summary>Der Server hat das Speichern abgewiesen (Meldung zeigt das Fenster).</summary>
 		protected virtual void OnErrorProcessing(TzQuery readQuery)
 		{
@@ -536,6 +559,26 @@ namespace PelvaTor
 
 		#endregion
 		#region Events
+
+		/// <summary>Zusätze zum Titel des Fensters (z. B. das Geldkonto des Kassenbuchs).</summary>
+		public virtual string SetCaptionAddons(string addons)
+		{
+			return addons;
+		}
+
+		/// <summary>Das Fenster setzt seinen Titel: Masken passen die Beschriftung von Soll und Haben an.</summary>
+		public virtual void OnSetCaptionsDebitCredit()
+		{
+		}
+
+		/// <summary>Ein Feld des Belegkopfs hat sich geändert (Datumsgrenzen, Vorgaben): Speichern je nach Eingabe erlauben.</summary>
+		protected void OnTransactionHeaderChanged()
+		{
+			if (IsDataLoading)
+				return;
+			allreadyStarted = true;
+			SaveEnabled = AllowSaveEnabled();
+		}
 
 		/// <summary>Das Belegdatum wurde verlassen.</summary>
 		protected virtual void OnDocDateLeaved()

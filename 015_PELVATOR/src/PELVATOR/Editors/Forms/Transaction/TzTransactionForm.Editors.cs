@@ -16,6 +16,12 @@ namespace PelvaTor
 			{
 				case TzTransactionEditorType.SimpleTransaction:
 					return new TzSimpleTransactionEditor(this);
+				// Sammelbuchung und Kassenbuch (eine Maske; das Kassenbuch bucht gegen das Geldkonto des Benutzers)
+				case TzTransactionEditorType.CompoundTransaction:
+				case TzTransactionEditorType.MoneyTransaction:
+					return new TzCompoundTransactionEditor(this);
+				case TzTransactionEditorType.RecurrentTransaction:
+					return new TzRecurrentTransactionEditor(this);
 				default:
 					return null;
 			}

@@ -358,6 +358,10 @@ namespace PelvaTor
 				sender.OnSaveTransaction(answer);
 				if (TransactionSaved != null)
 					TransactionSaved(answer);
+				// Dialog der Maske nach dem Speichern (z. B. Abgrenzungen der wiederkehrenden Buchung erzeugen)
+				Action<TzTransactionForm> postSaveDialog = sender.TakePostSaveDialog();
+				if (postSaveDialog != null)
+					postSaveDialog(this);
 				if (SaveTransactionCallback != null && SaveTransactionCallback(this, answer))
 					return;
 			}
@@ -422,7 +426,13 @@ namespace PelvaTor
 		/// <summary>Titel: Art der Maske und Belegnummer.</summary>
 		public void UpdateCaption()
 		{
-			Text = editor == null ? String.Empty : TzLocalization.GetEnumText(editorType);
+			if (editor == null)
+			{
+				Text = String.Empty;
+				return;
+			}
+			Text = editor.SetCaptionAddons(TzLocalization.GetEnumText(editorType));
+			editor.OnSetCaptionsDebitCredit();
 		}
 
 		internal void SetSaveEnabled(bool enabled)

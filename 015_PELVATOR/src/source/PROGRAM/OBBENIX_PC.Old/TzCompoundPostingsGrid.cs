@@ -1,0 +1,82 @@
+#region Using directives
+
+using System.Windows.Forms;
+using PelriDor;
+using IxtaVik;
+
+#endregion
+
+namespace PelvaTor
+{
+	/// <summary>
+	/// Liste der Buchungszeilen einer Sammelbuchung (TzCompoundTransactionEditor und seine Masken): Konto, Text,
+	/// Soll, Haben, MWST, Kostenstelle, Fremdwährung. Jede Zeile trägt ihre Buchung (TzDataRow) im Tag; die Maske
+	/// füllt die Zellen (FillGridRow) und bearbeitet die Buchung in ihren Feldern.
+	/// </summary>
+	public class TzCompoundPostingsGrid : TzGrid
+	{
+		#region Constants
+
+		public const string COL_ACCOUNT = "accountCode";
+		public const string COL_TEXT = "text";
+		public const string COL_DEBIT = "debitAmount";
+		public const string COL_CREDIT = "creditAmount";
+		public const string COL_VAT = "vatCode";
+		public const string COL_VATAMOUNT = "vatAmount";
+		public const string COL_COSTCENTER = "costCenterCode";
+		public const string COL_CURRENCY = "currencyCode";
+		public const string COL_FCAMOUNT = "fcAmount";
+		public const string COL_EXCHANGERATE = "exchangeRate";
+		public const string COL_FREECODE = "freeCode";
+
+		#endregion
+		#region Constructor
+
+		public TzCompoundPostingsGrid()
+		{
+			ReadOnly = true;
+			CanAddNewRow = false;
+			AllowDelete = true;
+			Sortable = false;
+
+			BeginUpdate();
+			Columns.Clear();
+			AddColumn(COL_ACCOUNT, "Acc", 103210, 60, HorizontalAlignment.Center);
+			AddColumn(COL_TEXT, "Text", 103211, 280, HorizontalAlignment.Left);
+			AddColumn(COL_DEBIT, "Debit", 103212, 80, HorizontalAlignment.Right);
+			AddColumn(COL_CREDIT, "Credit", 103213, 80, HorizontalAlignment.Right);
+			AddColumn(COL_VAT, "VAT Code", 103215, 60, HorizontalAlignment.Left);
+			AddColumn(COL_VATAMOUNT, "VAT Amount", 103214, 70, HorizontalAlignment.Right);
+			AddColumn(COL_COSTCENTER, "CC#", 34618, 60, HorizontalAlignment.Left);
+			AddColumn(COL_CURRENCY, "Curr.", 103216, 40, HorizontalAlignment.Center);
+			AddColumn(COL_FCAMOUNT, "F.-Amount", 103217, 80, HorizontalAlignment.Right);
+			AddColumn(COL_EXCHANGERATE, "Ex.-Rate", 103218, 60, HorizontalAlignment.Right);
+			AddColumn(COL_FREECODE, "Free", 103200, 50, HorizontalAlignment.Left);
+			EndUpdate();
+		}
+
+		#endregion
+		#region Methods
+
+		/// <summary>
+		/// Die Hauptzeile: die erste Buchung des Belegs (bei Rechnungen die Buchung auf das Konto der Partei,
+		/// bei wiederkehrenden Buchungen die Abgrenzung); null ohne Zeilen.
+		/// </summary>
+		public TzRow GetMainRow()
+		{
+			return Rows.Count > 0 ? Rows[0] : null;
+		}
+
+		private void AddColumn(string name, string caption, int captionID, int width, HorizontalAlignment align)
+		{
+			TzColumn column = new TzColumn(name, caption);
+			column.CaptionID = captionID;
+			column.Width = width;
+			column.TextAlign = align;
+			column.AllowEdit = false;
+			Columns.Add(column);
+		}
+
+		#endregion
+	}
+}

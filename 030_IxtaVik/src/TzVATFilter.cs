@@ -60,6 +60,9 @@ namespace IxtaVik {
 		#endregion
 		// Namen, unter denen der Client (015: Datenansichten, Navigationsseiten) die Werte verwendet
 		IsInclusive = isInclusive,
+		// Namen der Sammelbuchung (015 TzCompoundTransactionEditor)
+		VAT_Code = code,
+		VAT_ID = vatID,
 	}
 
 	[TzSetupTable(TzTable.VAT, true)]

@@ -139,6 +139,8 @@ namespace IxtaVik
         #endregion
         // Name, unter dem die Konsolidierung des Clients (015 TzConsolidationDataSettings) den Nummernkreis der Zeile liest
         numRangeFID = numRangeID,
+        // Namen der Sammelbuchung (015 TzCompoundTransactionEditor)
+        NumRange_FiscalYearFID = fiscalYearFID,
     }
     #endregion
 
@@ -191,6 +193,8 @@ namespace IxtaVik
         fid_Client = clientFID,
         rgn_end_date = dateUntil,
         #endregion
+        // Namen der Sammelbuchung (015 TzCompoundTransactionEditor): Vorgabe-Nummernkreis
+        NumRange_IsUsualForm = isDefault,
     }
     #endregion
 

@@ -207,6 +207,8 @@ namespace IxtaVik
         Symbol = symbol,
         d_ProfitAccountFID = profitAccountFID,
         d_LossAccountFID = lossAccountFID,
+        // Namen der Sammelbuchung (015 TzCompoundTransactionEditor)
+        Currency_Code = isoCode,
     }
 
     // **************************************************

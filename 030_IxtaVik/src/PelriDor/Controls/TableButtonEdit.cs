@@ -391,6 +391,15 @@ namespace PelriDor
 			return index < 0 ? null : dt.Rows[index];
 		}
 
+		/// <summary>Wert der Spalte column in der Zeile index (String.Empty: keine solche Zeile oder Spalte).</summary>
+		protected object GetValue(int index, string column)
+		{
+			if (dt == null || index < 0 || index >= dt.Rows.Count || String.IsNullOrEmpty(column) || !dt.Columns.Contains(column))
+				return String.Empty;
+			object value = dt.Rows[index][column];
+			return value is DBNull ? String.Empty : value;
+		}
+
 		/// <summary>Text der Zeile im Textfeld.</summary>
 		protected virtual string ComboItem(int index)
 		{

@@ -370,5 +370,7 @@ namespace IxtaVik
 		POS_VAT_CALC_VAL = vatQuote,
 		POS_IS_VATCALC = isDebit,
 		#endregion
+		// Namen der Sammelbuchung (015 TzCompoundTransactionEditor): Feld Frei
+		Posting_Text2 = freeCode,
 	}
 }

@@ -157,7 +157,7 @@ namespace PelvaTor
 			// 
 			// edit_Amount
 			// 
-			this.edit_Amount.InputType = IxtaVik.TzInputType.Amount;
+			this.edit_Amount.InputType = PelriDor.TzInputType.Amount;
 			this.edit_Amount.Location = new System.Drawing.Point(182, 58);
 			this.edit_Amount.Name = "edit_Amount";
 			this.edit_Amount.Size = new System.Drawing.Size(90, 20);
@@ -175,7 +175,7 @@ namespace PelvaTor
 			// 
 			// edit_ExchangeRate
 			// 
-			this.edit_ExchangeRate.InputType = IxtaVik.TzInputType.Rate;
+			this.edit_ExchangeRate.InputType = PelriDor.TzInputType.Rate;
 			this.edit_ExchangeRate.Location = new System.Drawing.Point(346, 58);
 			this.edit_ExchangeRate.Name = "edit_ExchangeRate";
 			this.edit_ExchangeRate.Size = new System.Drawing.Size(90, 20);
@@ -201,7 +201,7 @@ namespace PelvaTor
 			// 
 			// edit_FCAmount
 			// 
-			this.edit_FCAmount.InputType = IxtaVik.TzInputType.Amount;
+			this.edit_FCAmount.InputType = PelriDor.TzInputType.Amount;
 			this.edit_FCAmount.Location = new System.Drawing.Point(476, 58);
 			this.edit_FCAmount.Name = "edit_FCAmount";
 			this.edit_FCAmount.Size = new System.Drawing.Size(90, 20);
@@ -249,7 +249,7 @@ namespace PelvaTor
 			// 
 			// edit_VATAmount
 			// 
-			this.edit_VATAmount.InputType = IxtaVik.TzInputType.Amount;
+			this.edit_VATAmount.InputType = PelriDor.TzInputType.Amount;
 			this.edit_VATAmount.Location = new System.Drawing.Point(282, 84);
 			this.edit_VATAmount.Name = "edit_VATAmount";
 			this.edit_VATAmount.ReadOnly = true;

@@ -235,7 +235,7 @@ namespace PelvaTor
 
 			if (client != null)
 			{
-				_dataContext = new DataContext(client);
+				_dataContext = new DataContext(client as DradaVel.IClientQueryManager);
 				m_PostingCalculator = new CurrencyCalculator();
 				m_PostingCalculator.Setup(unitControl, edit_Amount, edit_FCAmount, edit_ExchangeRate, chb_ExchangeRate,
 					client.Client[TzClientFilter.AllowInclusive].BooleanValue);
@@ -539,16 +539,16 @@ namespace PelvaTor
 
 			row[TzCompoundPostingsGrid.COL_ACCOUNT].Value = isCostCenterDistribution ? string.Empty : posting[TzPostingFrnFilter.accountCode].StringTrimValue;
 			row[TzCompoundPostingsGrid.COL_TEXT].Value = posting[TzPostingFilter.text].StringTrimValue;
-			row[TzCompoundPostingsGrid.COL_DEBIT].Value = isDebit ? TzFormat.FormatAmount(amount) : string.Empty;
-			row[TzCompoundPostingsGrid.COL_CREDIT].Value = isDebit ? string.Empty : TzFormat.FormatAmount(amount);
+			row[TzCompoundPostingsGrid.COL_DEBIT].Value = isDebit ? TzFormat.ConvertCurrencyToString(amount) : string.Empty;
+			row[TzCompoundPostingsGrid.COL_CREDIT].Value = isDebit ? string.Empty : TzFormat.ConvertCurrencyToString(amount);
 			row[TzCompoundPostingsGrid.COL_VAT].Value = posting[TzPostingFrnFilter.vatCode].StringTrimValue;
-			row[TzCompoundPostingsGrid.COL_VATAMOUNT].Value = posting[TzPostingFilter.vatFID].IntValue == -1 ? string.Empty : TzFormat.FormatAmount(posting[TzPostingFilter.vatAmount].DecimalValue);
+			row[TzCompoundPostingsGrid.COL_VATAMOUNT].Value = posting[TzPostingFilter.vatFID].IntValue == -1 ? string.Empty : TzFormat.ConvertCurrencyToString(posting[TzPostingFilter.vatAmount].DecimalValue);
 			row[TzCompoundPostingsGrid.COL_COSTCENTER].Value = posting[TzPostingFrnFilter.costCenterCode].StringTrimValue;
 			row[TzCompoundPostingsGrid.COL_FREECODE].Value = posting[TzPostingFilter.freeCode].StringTrimValue;
 
 			bool isForeign = posting[TzPostingFrnFilter.currencyFID].IntValue > 0 && posting[TzPostingFrnFilter.currencyFID].IntValue != KeyCurrency.ID;
 			row[TzCompoundPostingsGrid.COL_CURRENCY].Value = isForeign ? posting[TzPostingFrnFilter.currencyCode].StringTrimValue : string.Empty;
-			row[TzCompoundPostingsGrid.COL_FCAMOUNT].Value = isForeign ? TzFormat.FormatAmount(fcAmount) : string.Empty;
+			row[TzCompoundPostingsGrid.COL_FCAMOUNT].Value = isForeign ? TzFormat.ConvertCurrencyToString(fcAmount) : string.Empty;
 			row[TzCompoundPostingsGrid.COL_EXCHANGERATE].Value = isForeign ? posting[TzPostingFilter.exchangeRate].DecimalValue.ToString("0.######") : string.Empty;
 		}
 
@@ -665,9 +665,9 @@ namespace PelvaTor
 			decimal vatAmount = 0, netAmount = enteredAmount, vatFcAmount = 0, netFcAmount = enteredFcAmount;
 			if (VATInfo.ID != -1)
 			{
-				TzFormat.CalcVATAmount(enteredAmount, VATInfo[TzVATFilter.rate].DecimalValue, VATInfo[TzVATFilter.quote].DecimalValue,
+				TzFormat.CalcVATAmount(enteredAmount, VATInfo["rate"].DecimalValue, VATInfo["quote"].DecimalValue,
 					isInclusive, ref netAmount, ref vatAmount);
-				TzFormat.CalcVATAmount(enteredFcAmount, VATInfo[TzVATFilter.rate].DecimalValue, VATInfo[TzVATFilter.quote].DecimalValue,
+				TzFormat.CalcVATAmount(enteredFcAmount, VATInfo["rate"].DecimalValue, VATInfo["quote"].DecimalValue,
 					isInclusive, ref netFcAmount, ref vatFcAmount);
 			}
 
@@ -682,9 +682,9 @@ namespace PelvaTor
 			posting[TzPostingFilter.freeCode].Value = tb_Free.Text.Trim();
 			posting[TzPostingFilter.isInclusive].Value = isInclusive;
 			posting[TzPostingFilter.vatFID].Value = VATInfo.ID;
-			posting[TzPostingFilter.vatAccountFID].Value = VATInfo.ID == -1 ? -1 : VATInfo[TzVATFilter.accountFID].IntValue;
-			posting[TzPostingFilter.vatPercent].Value = VATInfo.ID == -1 ? 0m : VATInfo[TzVATFilter.rate].DecimalValue;
-			posting[TzPostingFilter.vatQuote].Value = VATInfo.ID == -1 ? 0m : VATInfo[TzVATFilter.quote].DecimalValue;
+			posting[TzPostingFilter.vatAccountFID].Value = VATInfo.ID == -1 ? -1 : VATInfo["accountFID"].IntValue;
+			posting[TzPostingFilter.vatPercent].Value = VATInfo.ID == -1 ? 0m : VATInfo["rate"].DecimalValue;
+			posting[TzPostingFilter.vatQuote].Value = VATInfo.ID == -1 ? 0m : VATInfo["quote"].DecimalValue;
 			posting[TzPostingFrnFilter.vatCode].Value = VATInfo.ID == -1 ? string.Empty : VATInfo[TzVATFilter.code].StringTrimValue;
 			posting[TzPostingFilter.amount].Value = netAmount;
 			posting[TzPostingFilter.vatAmount].Value = vatAmount;
@@ -903,10 +903,10 @@ namespace PelvaTor
 				VATInfo.Reset();
 
 			// MWST auf das eigene MWST-Konto: der ganze Betrag ist Steuer
-			if (VATInfo.ID != -1 && VATInfo[TzVATFilter.accountFID].IntValue == AccountInfo.ID)
+			if (VATInfo.ID != -1 && VATInfo["accountFID"].IntValue == AccountInfo.ID)
 			{
-				VATInfo[TzVATFilter.rate].Value = 100;
-				VATInfo[TzVATFilter.quote].Value = 100;
+				VATInfo["rate"].Value = 100;
+				VATInfo["quote"].Value = 100;
 			}
 			panel_InclExcl.Enabled = VATInfo.ID != -1;
 			edit_VATAmount.Enabled = VATInfo.ID != -1;
@@ -925,8 +925,8 @@ namespace PelvaTor
 				return;
 			}
 			decimal amount = 0, vatAmount = 0;
-			TzFormat.CalcVATAmount(Math.Abs(edit_Amount.DecimalValue), VATInfo[TzVATFilter.rate].DecimalValue,
-				VATInfo[TzVATFilter.quote].DecimalValue, rb_Inclusive.Checked, ref amount, ref vatAmount);
+			TzFormat.CalcVATAmount(Math.Abs(edit_Amount.DecimalValue), VATInfo["rate"].DecimalValue,
+				VATInfo["quote"].DecimalValue, rb_Inclusive.Checked, ref amount, ref vatAmount);
 			edit_VATAmount.DecimalValue = vatAmount;
 		}
 

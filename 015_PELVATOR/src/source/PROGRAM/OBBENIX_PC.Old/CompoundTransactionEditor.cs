@@ -324,7 +324,7 @@ namespace PelvaTor
 			TransactionInfo[ TzTransactionFilter.Transaction_DocumentType].Value = this.tb_DocType.Text.Trim();
 			TransactionInfo[ TzTransactionFilter.Transaction_DocumentDate].Value = this.DocumentDate;
 			TransactionInfo[ TzTransactionFilter.Transaction_BarCode].Value = this.tb_BarCode.Text.Trim();
-			TransactionInfo[ TzTransactionFilter.Transaction_IsLocked].Value = false;
+			// IsLocked: in diesem Schema keine Spalte des Belegs (gesperrt werden Konten und Perioden)
 
 			TzCommand command = this.wasCreatedFromReport ?
 				TzCommand._WritePostingsByReport :
@@ -699,8 +699,7 @@ namespace PelvaTor
 				int valueSign = isDebit ? -1 : 1;
 				decimal value = valueSign * dif;
 				decimal valueFc = valueSign * restFc;
-				if (client.Client[TzClientFilter.Client_IsEUR].BooleanValue)
-					valueFc = TzFormat.CalcConvertion(valueFc, true);
+				// IsEUR (Rundung des Fremdwährungsbetrags für Mandanten in Euro): in diesem Schema keine Spalte des Mandanten
 
 				edit_Amount.DecimalValue = value;
 				edit_FCAmount.DecimalValue = valueFc;

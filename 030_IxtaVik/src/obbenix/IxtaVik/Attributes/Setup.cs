@@ -233,6 +233,10 @@ namespace IxtaVik
         #endregion
         // Name, unter dem die Geldseite des Clients (015 TzMoneyNavPane) ein inaktives Konto prüft
         Inactive = isInactiv,
+        // Namen der Sammelbuchung (015 TzCompoundTransactionEditor); gesperrt: keine direkte Buchung
+        Account_IsMoneyAccount = isMoneyAcc,
+        Account_Lock = noDirectPosting,
+        Account_CurrencyFID = currencyFID,
     }
     [TzSetupTable(TzTable.Account,true)]
     public enum TzAccountFrnFilter
@@ -474,6 +478,11 @@ namespace IxtaVik
         OurCurrencyFC = balanceFC,
         ReadOnlyTranGroup = noAccBalance,
         FCVisible = isKCAccount,
+        // Namen der Sammelbuchung (015 TzCompoundTransactionEditor)
+        Account_Code = code,
+        Account_CurrencyCode = currencyCode,
+        Account_LastCurrencyRate = currencyRate,
+        Account_Unit = currencyUnit,
     }
     public enum TzAccountDataView
     {

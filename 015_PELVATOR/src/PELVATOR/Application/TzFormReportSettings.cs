@@ -64,7 +64,7 @@ namespace PelvaTor
 		{
 			get
 			{
-				if (currentControl != null && currentControl.ReportSettings == TzReportSettingsType.RsCOAVATControlSettings)
+				if (currentControl != null && currentControl.ReportSettings == TzReportSettingsType.VATControl)
 					return TzHelpTopic.RsVATControlSettings;
 				else
 					return TzHelpTopic.RsGeneralSettings;
@@ -73,89 +73,88 @@ namespace PelvaTor
 
 		private IReportPropertyControl GetReportPropertiesControl(TzReportType reportType)
 		{
-			TzReportInfo reportInfo = TzReportUtils.GetReport(reportType);
+			TzReportAttribute reportInfo = TzReportUtils.GetReport(reportType);
 			TzReportSettingsType reportSettingsType = reportInfo.ReportSettingsType;
+			// Berichtsart (ReportSettingsType des TzReportAttribute) -> Eigenschaften-Steuerelement
 			switch (reportSettingsType)
 			{
-				case TzReportSettingsType.RsBalanceSheetRatios:
-				case TzReportSettingsType.RsIncomeStatementRatios:
+				case TzReportSettingsType.FinancialRatio:
 					return new TzReportFinancialRatioPropertiesControl(reportSettingsType);
-				case TzReportSettingsType.RsCOAPeriods:
+				case TzReportSettingsType.COA_Periods:
 					return new TzReportCOAPeriodsPropertiesControl(reportSettingsType);
-				case TzReportSettingsType.RsPaymentRun:
-				case TzReportSettingsType.RsPaymentRunReminder:
-				case TzReportSettingsType.RsPaymentRunAdvice:
+				case TzReportSettingsType.PaymentRun:
+				case TzReportSettingsType.PaymentRunWithDetails:
+				case TzReportSettingsType.PayablesOrder:
 					return new TzReportPaymentRunPropertiesControl(reportSettingsType);
-				case TzReportSettingsType.RsCapitalStatement:
+				case TzReportSettingsType.CapitalStatement:
 					return new TzReportCapitalStatementPropertiesReport(reportSettingsType);
-				case TzReportSettingsType.RsTurnover:
+				case TzReportSettingsType.TurnOver:
 					return new TzReportTurnoverPropertiesControl(reportSettingsType);
-				case TzReportSettingsType.RsPayment:
+				case TzReportSettingsType.Payment:
 					return new TzReportPaymentPropertiesControl(reportSettingsType);
-				case TzReportSettingsType.RsPaymentESR:
+				case TzReportSettingsType.PaymentESR:
 					return new TzReportPaymentESRPropertiesControl(reportSettingsType);
-				case TzReportSettingsType.RsCOASettings:
-				case TzReportSettingsType.RsCOATransactionSettings:
-				case TzReportSettingsType.RsCOASummarySettings:
-				case TzReportSettingsType.RsCOASummaryTransactionSettings:
-				case TzReportSettingsType.RsDynamicCOASummaryTransactionSettings:
-				case TzReportSettingsType.RsDynamicCOASummarySettings:
-				case TzReportSettingsType.RsCOABreakEvenSettings:
-				case TzReportSettingsType.RsCOAVarianceSettings:
-				case TzReportSettingsType.CompareSettings:
-				case TzReportSettingsType.RsCOAVATControlSettings:
-				case TzReportSettingsType.RsCOAActualPlan:
+				case TzReportSettingsType.coa:
+				case TzReportSettingsType.coa_withPrevFY:
+				case TzReportSettingsType.coa_withPrevFYandBudget:
+				case TzReportSettingsType.COA_Budget:
+				case TzReportSettingsType.COA_Technical:
+				case TzReportSettingsType.COA_StartingBalance:
+				case TzReportSettingsType.CostCenter:
+				case TzReportSettingsType.CostCenterSingle:
+				case TzReportSettingsType.ProjectSingle:
+				case TzReportSettingsType.FinancialStatement:
 					return new TzReportCOAPropertiesControl(reportSettingsType);
-				case TzReportSettingsType.RsVATOfficialSettings:
+				case TzReportSettingsType.VATOfficial:
 					return new TzReportVATOfficialPropertiesControl(reportSettingsType);
-				case TzReportSettingsType.RsVATControlSettings:
+				case TzReportSettingsType.VATControl:
 					return new TzReportVATControlPropertiesControl(reportSettingsType);
-				case TzReportSettingsType.RsInvoiceGarmentsSettings:
-				case TzReportSettingsType.RsInvoiceGarmentsTransactionSettings:
-				case TzReportSettingsType.RsInvoiceItemsSettings:
-				case TzReportSettingsType.RsInvoiceItemsTransactionSettings:
-				case TzReportSettingsType.RsDynamicInvoiceItemsSettings:
-				case TzReportSettingsType.RsDynamicInvoiceItemsTransactionSettings:
+				case TzReportSettingsType.PayablesInvoices:
+				case TzReportSettingsType.PayablesInvoicesWithDueDate:
+				case TzReportSettingsType.PayablesJournalList:
+				case TzReportSettingsType.ReceivablesInvoices:
+				case TzReportSettingsType.ReceivablesInvoicesWithDueDate:
+				case TzReportSettingsType.ReceivablesJournalList:
 					return new TzReportInvoicePropertiesControl(reportSettingsType);
-				case TzReportSettingsType.SsCustomerSettings:
-				case TzReportSettingsType.SsVendorSettings:
+				case TzReportSettingsType.Party:
+				case TzReportSettingsType.PartyAdressLabels:
 					return new TzReportPartyPropertiesControl(reportSettingsType);
-				case TzReportSettingsType.RsClientSettings:
+				case TzReportSettingsType.ClientList:
 					return new TzReportClientPropertiesControl(reportSettingsType);
-				case TzReportSettingsType.RsTransactionSettings:
+				case TzReportSettingsType.TransactionList:
 					return new TzReportTransactionPropertiesControl(reportSettingsType);
-				case TzReportSettingsType.RsTransactionBarcodeSettings:
+				case TzReportSettingsType.DocumentQRcode:
 					return new TzReportDocumentBarcodePorpertiesControl(reportSettingsType);
-				case TzReportSettingsType.RsTransactionLogSettings:
+				case TzReportSettingsType.TransactionLog:
 					return new TzReportTransactionLogPropertiesControl(reportSettingsType);
-				case TzReportSettingsType.SsAccountSettings:
-				case TzReportSettingsType.RsJournalSettings:
-				case TzReportSettingsType.RsIntercompanySettings:
+				case TzReportSettingsType.AccountStatement:
+				case TzReportSettingsType.AccountStatementCostCenter:
+				case TzReportSettingsType.AccountStatementBudget:
 					return new TzReportAccStatementPropertiesControl(reportSettingsType);
-				case TzReportSettingsType.SsDocumentSettings:
+				case TzReportSettingsType.Document:
 					return new TzReportDocumentPropertiesControl(reportType);
-				case TzReportSettingsType.SsCostCenterSettings:
-				case TzReportSettingsType.RsCostCenterSettings:
+				case TzReportSettingsType.CostCenterStatement:
+				case TzReportSettingsType.ProjectStatement:
 					return new TzReportCostCenterStatementPropertiesControl(reportSettingsType);
-				case TzReportSettingsType.SsCustAmountSettings:
-				case TzReportSettingsType.SsVendAmountSettings:
+				case TzReportSettingsType.PartyStatementPayables:
+				case TzReportSettingsType.PartyStatementReceivables:
 					return new TzReportPartyStatementPropertiesControl(reportSettingsType);
-				case TzReportSettingsType.RsInterestSettings:
+				case TzReportSettingsType.InterestComputation:
 					return new TzReportInterestComputationPropertiesControl(reportSettingsType);
-				case TzReportSettingsType.RsDepreciationSettings:
+				case TzReportSettingsType.DepreciationTable:
 					return new TzReportDepreciationPropertiesControl(reportSettingsType);
-				case TzReportSettingsType.RsLiquidityLevels:
+				case TzReportSettingsType.LiquidityLevels:
 					return new TzReportLiquidityLevelsPropertiesControl(reportSettingsType);
-				case TzReportSettingsType.RsLiquidityPlanning:
+				case TzReportSettingsType.LiquidityPlanning:
 					return new TzReportLiquidityPlanningPropertiesControl(reportSettingsType);
-				case TzReportSettingsType.RsCOAMultiAmountSettings:
-				case TzReportSettingsType.RsCOAMultiAmountPeriodSettings:
+				case TzReportSettingsType.COA_MultiAmount:
+				case TzReportSettingsType.COA_CostCenterAmount:
 					return new TzReportCOAMultiAmountPropertiesControl(reportSettingsType);
-				case TzReportSettingsType.RsValuationSettings:
+				case TzReportSettingsType.Valuation:
 					return new TzReportValuationPropertiesControl(reportSettingsType);
-				case TzReportSettingsType.SsReceivablesInvoicesSettings:
+				case TzReportSettingsType.ReceivablesSingleInvoice:
 					return new TzReportSingleReceivablesInvoicePropertiesControl(reportSettingsType);
-				case TzReportSettingsType.SsCostCenterSummaryVendorSettings:
+				case TzReportSettingsType.PayablesCostCenterInvoices:
 					return new TzReportPayablesCostCenterPropertiesControl(reportSettingsType);
 				default:
 					return new TzBaseReportPropertiesControl(reportSettingsType);

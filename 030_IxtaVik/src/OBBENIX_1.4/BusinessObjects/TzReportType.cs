@@ -588,5 +588,17 @@ namespace IxtaVik
         // Namen, unter denen der Berichtsdruck des Clients (015 TzReportManager) Dokumente und ihre Vorlagen anspricht
         Documents = DOCUMENT,
         Framework = DOCUMENT_TEMPLATE,
+        // Namen, unter denen die Berichte des PelvaTor (015) die Werte verwenden
+        // mehrere Beträge: Salden/Budget (Bilanz) oder Kostenstellen (Erfolg)
+        BalanceSheet = MULTI_AMOUNT,
+        MakingBalanceSheet = MULTI_AMOUNT,
+        COAResults = MULTI_COSTCENTER,
+        Cashflow = CASH_FLOW,
+        // Dokumente (Datei als Objekt oder als Bild im Bericht)
+        OLEObject = DOCUMENT,
+        BMP = DOCUMENT_TEMPLATE,
+        // Jahresrechnung: Export als HTML-Archiv (lokal, gezippt)
+        HTMLArchive = GL_FINANCIAL_STATEMENT,
+        IcArchive = GL_FINANCIAL_STATEMENT,
     }
 }

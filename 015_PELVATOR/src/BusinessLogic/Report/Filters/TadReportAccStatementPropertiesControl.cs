@@ -8,6 +8,9 @@ using TelneZa;
 using PelvaTor;
 using PelriDor;
 using IxtaVik;
+// TzDataRow und TzUtils gibt es auch in TelneZa: hier die des IxtaVik (Zeilen der Datenansichten, Serialisierung)
+using TzDataRow = IxtaVik.TzDataRow;
+using TzUtils = IxtaVik.TzUtils;
 
 namespace PelvaTor
 {

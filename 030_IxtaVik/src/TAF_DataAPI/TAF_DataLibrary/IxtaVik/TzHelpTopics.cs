@@ -904,6 +904,10 @@ namespace IxtaVik
         HightFromCBFImport = Konsolidierung,
         BudgetPane = Budget_budget,
         BudgetTreeView = Budget_context_menu_navigation,
+        // Berichte (PelvaTor 015): Einstellungen eines Berichts, MWST-Kontrolle (Spezialbericht), Berichtssammlungen
+        RsGeneralSettings = Obbenix_Reporting_System_reports,
+        RsVATControlSettings = Obbenix_Reporting_System_Spezial_reports,
+        ClientReportsPrint = Obbenix_Reporting_System_report_sets,
     }
     #endregion //-----------------------------------------------------------  
 }

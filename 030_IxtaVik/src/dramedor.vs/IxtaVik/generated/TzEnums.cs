@@ -1238,6 +1238,10 @@ namespace IxtaVik {
         eGroup = AccountGroup,
         eResult = Result,
         #endregion
+        // Bilanz mit mehreren Beträgen (015 TzBalanceSheet): Gruppe (GRPA), Kopie (ALIA), Spiegelkonto (DRAU)
+        TreeNode = AccountGroup,
+        Alias = AccountCopy,
+        Mirror = AccountMirror,
     }
     #endregion
 

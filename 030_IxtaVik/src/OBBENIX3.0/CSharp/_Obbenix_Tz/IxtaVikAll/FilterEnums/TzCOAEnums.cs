@@ -399,6 +399,10 @@ namespace IxtaVik
         ctType = type,
         TreeInfoID = coaFID,
         #endregion
+        // Bilanz mit mehreren Beträgen (015 TzBalanceSheet): Konto des Elements (auch des Spiegelkontos), Code, Name
+        Configid = accountFID,
+        Configcode = code,
+        Configname = name,
     }
     //---------------------------------------------------------------------------
     [TzSetupTable(TzTable.COABalance)]

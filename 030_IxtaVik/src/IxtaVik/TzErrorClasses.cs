@@ -188,7 +188,11 @@ namespace IxtaVik
 		[TzLocalizationAttribute(534301, "Percentage", null)]
 		Percentage = 2,
 		[TzLocalizationAttribute(534302, "Absolute", null)]
-		Absolute = 3
+		Absolute = 3,
+		// Formeln der Finanzberichte (015 TzFormFCRFormulas): Anzeige des Ergebnisses als Betrag, Prozent, ganze Zahl
+		Decimal = Amount,
+		Percent = Percentage,
+		Integer = Absolute,
 	}
 
 	[TzSetupTable((object)TzTable.FRGroupItem)]

@@ -471,6 +471,9 @@ namespace IxtaVik
 		// Namen der manuellen Zahlung (015 TzManualPaymentEditor): alle bzw. nur offene Rechnungen (wie TzInvoiceOpenStatus.OPEN)
 		NoFilter = All,
 		OnlyOpen = NotConfirmedOpen,
+		// Rechnungsberichte (015 TzReportInvoicePropertiesControl): offene Rechnungen ohne bzw. mit denen im Zahlungslauf
+		NotClosed = NotConfirmedOpen,
+		AlsoInPaymentRun = ConfirmedOpen,
 	}
 
 	public enum TzInvoiceReportOrder
@@ -481,6 +484,10 @@ namespace IxtaVik
 		PartyFreeNum = 3,
 		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
 		Unknown = None,
+		// Rechnungsberichte (015 TzReportInvoicePropertiesControl): Sortierung nach Personennummer, Kurzname, freier Nummer
+		OrderByPartyNum = PartyNum,
+		OrderByPartyShortName = PartyShortName,
+		OrderByFreeSortCode = PartyFreeNum,
 	}
 
 	public enum TzInvoiceState

@@ -117,5 +117,10 @@ namespace IxtaVik
 		CostCenterCodeAndName = name,
 		CostCenterTag = code,
 		ProjectAssets = isProject,
+		// Kostenstellen-Auswahl der Berichtseigenschaften (015 TzReportCOAPropertiesControl, TzFormReportMultiAmount): ID, Name, Projekt
+		ccID = costcenterID,
+		description = name,
+		LongName = name,
+		IsItemFinMgmt = isProject,
 	}
 }

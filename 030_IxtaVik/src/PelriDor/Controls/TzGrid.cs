@@ -628,7 +628,7 @@ namespace PelriDor
 			if (ConfirmDelete && !OnShowDeleteMessage(new GridDeleteMessageEventArgs(DeleteCaption, DeleteMessage, null)))
 				return;
 			TzRow[] toDelete = SelectedRows;
-			GridRowsEventArgs args = new GridRowsEventArgs();
+			GridRowsEventArgs args = new GridRowsEventArgs { grid = this };
 			OnBeforeRowsDeleted(args, toDelete);
 			if (args.Cancel)
 				return;
@@ -1046,7 +1046,7 @@ namespace PelriDor
 				return;
 			}
 			object value = info.IsCorrectValue(editorValue);
-			GridEventArgs args = new GridEventArgs();
+			GridEventArgs args = new GridEventArgs { grid = this };
 			if (row == rowNew)
 			{
 				OnBeforeNewRowEdited(args, row, column.Name);
@@ -1103,7 +1103,7 @@ namespace PelriDor
 			Rectangle rect = GetCellRectangle(row, column);
 			if (rect.IsEmpty)
 				return;
-			GridEventArgs args = new GridEventArgs();
+			GridEventArgs args = new GridEventArgs { grid = this };
 			if (BeforeRowEditing != null && row != rowSearch)
 				BeforeRowEditing(args, row, column.Name);
 			if (args.Cancel)

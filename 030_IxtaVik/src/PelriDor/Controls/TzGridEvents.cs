@@ -36,6 +36,8 @@ namespace PelriDor
 	/// <summary>Abbrechbares Ereignis des Gitters.</summary>
 	public class GridEventArgs : CancelEventArgs
 	{
+		/// <summary>Das Gitter, das das Ereignis auslöst.</summary>
+		public TzGrid grid;
 	}
 
 	/// <summary>Abbrechbares Ereignis für mehrere Zeilen (z.B. Löschen).</summary>

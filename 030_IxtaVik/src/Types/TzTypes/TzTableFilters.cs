@@ -78,6 +78,8 @@ namespace IxtaVik {
         #endregion
         // Name, unter dem der Kontenplan-Baum (015) den Vorjahressaldo auf Null prüft
         BalancePY = unsignedPrevBalance,
+        // Jahresrechnung (015 TzFinancialStatementControl): Saldo des Elements
+        BalanceAmountCalculatedInBalanceCurrencyOfSelectedBooksCalculated = balance,
     }
 
     [TzSetupTable(TzTable.COATreeViewState)]

@@ -6,15 +6,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-using CLDatabase;
-using CLUserControl;
-
-using Dux.DataU;
-using Dux.Utilities;
-
-using ObbenixCBA;
-using DradeRen;
-
 using PelriDor;
 using IxtaVik;
 

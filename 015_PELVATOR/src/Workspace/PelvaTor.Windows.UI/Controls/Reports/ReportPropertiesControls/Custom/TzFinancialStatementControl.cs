@@ -6,17 +6,10 @@ using System.Drawing;
 using System.Collections.Generic;
 
 using TelneZa;
-using ObbenixAtmCL;
 using TelbeNix;
-using TelbeNix.FormFunctions;
 using DradeRia;
 using PelriDor;
 using IxtaVik;
-using TelbeNix.WinForms;
-using PelvaTor.ReportFunctions;
-using PelvaTor.Resources;
-using vrl = PelvaTor.ViewModels.ReportLogic;
-using mod = PelvaTor.Models;
 
 namespace PelvaTor.Controls.Reports.ReportPropertiesControls.Custom
 {

@@ -164,8 +164,13 @@ namespace PelvaTor
 						query.DS.Tables.Add(table.Copy());
 					using (TzQuery result = TzClient.Manager.ProcessQuery(query))
 					{
-						if (result.Result == TzCommandError.NoError && tree != null)
-							tree.GetReports();
+						if (result.Result == TzCommandError.NoError)
+						{
+							if (reportType == TzReportType.Document && result.DS.Tables.Contains("Report"))
+								TzClient.Manager.DocumentSaved(result.DS);
+							if (tree != null)
+								tree.GetReports();
+						}
 					}
 				}
 			}

@@ -705,6 +705,8 @@ namespace IxtaVik
         RECEIVABLES_PAYMENT_ORDER = ReceivablesPaymentOrder,
         COATreeViewDataView = COATreeView,
         _None_ = NONE,
+        // Kennzahlen (015 TzFinancialRatioDVManager): Baum der Kennzahl-Formeln
+        FinancialRatio = FRTreeView,
     };
 
     // **************************************************

@@ -448,6 +448,12 @@ namespace IxtaVik
             return String.Format(str, _values.ToArray());
         }
 
+        /// <summary>Text zur ID ohne Vorgabetext (leer, wenn die ID keinen Text hat)</summary>
+        public static string CreateText(int contextId)
+        {
+            return CreateText(contextId, string.Empty);
+        }
+
         public static string CreateText(int contextId, string defUserVal, params object[] args)
         {
             var str = TzLocalization.GetLocalization(contextId, true);

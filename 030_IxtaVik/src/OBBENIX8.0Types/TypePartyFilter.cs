@@ -566,6 +566,8 @@ namespace IxtaVik
         Comman1 = debtorFreeCode,
         Comman2 = creditorFreeCode,
         HasPMWarnings = hasWarning,
+        // Personenkontoauszug (015 TzReportPartyStatementPropertiesControl): Bereich der freien Nummer
+        FreeNum = freePartyNum,
     }
 
     /// <summary>

@@ -6,5 +6,8 @@ namespace IxtaVik {
         }
 
         public TzReportDataRow() { }
+
+        /// <summary>Name (Titel) des Berichts</summary>
+        public TzDataCell ReportTitle { get { return this[ TzReportFrnFilter.name ]; } }
     }
 }

@@ -522,6 +522,21 @@ namespace PelriDor
 		{
 			return GetRowAt(new Point(x, y));
 		}
+		/// <summary>Die angezeigte Zeile auf der Höhe y (Clientkoordinaten) oder null.</summary>
+		public TzRow GetRowAt(int y)
+		{
+			return GetRowAt(new Point(0, y));
+		}
+		/// <summary>true, wenn der Mauszeiger über den Spaltenköpfen steht.</summary>
+		[Browsable(false)]
+		public bool OnColumns
+		{
+			get
+			{
+				Point point = PointToClient(Cursor.Position);
+				return point.Y >= 0 && point.Y < HeaderHeight && point.X >= 0 && point.X < Width;
+			}
+		}
 		/// <summary>Die Zelle unter dem Mauszeiger (mit Spalte und Zeile) oder null.</summary>
 		public TzCell FindCellByCursorPosition(out TzColumn column, out TzRow row)
 		{

@@ -69,7 +69,9 @@ namespace PelriDor
 		Move,
 		Visibility,
 		Width,
-		Name
+		Name,
+		// Bilanz mit mehreren Beträgen (015 TzBalanceSheet): Reihenfolge der Spalten geändert
+		OrderChanged = Move,
 	}
 
 	/// <summary>Wofür ein Export-Wert bestimmt ist.</summary>

@@ -85,5 +85,7 @@ namespace IxtaVik
 		// Namen der Zahlungsmasken und der Parteiauswahl (015): Parteien beider Rollen
 		All = Undefined,
 		DebtorCreditor = Undefined,
+		// Vorgabe der Parteiauswahl im Designer (015 TzReportPartyStatementPropertiesControl): Partei ohne Rolle
+		PersonRole = PartyPerson,
 	}
 }

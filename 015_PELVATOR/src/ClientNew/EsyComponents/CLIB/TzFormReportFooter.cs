@@ -213,8 +213,8 @@ namespace PelvaTor
 			#region fill aliases grid
 			grid_Alias.BeginRefresh();
 
-			List<TzDSStringAlias> publicAliases = builder.GetPublicAliases();
-			foreach (TzDSStringAlias alias in publicAliases)
+			List<TzDSStringAliasAttribute> publicAliases = builder.GetPublicAliases();
+			foreach (TzDSStringAliasAttribute alias in publicAliases)
 			{
 				TzRow row = grid_Alias.NewRow();
 
@@ -334,7 +334,7 @@ namespace PelvaTor
 				if ((currentTextBoxSelectionStart == -1) || (currentTextBoxSelectionStart >= txtLength))
 					currentTextBoxSelectionStart = txtLength;
 			
-				TzDSStringAlias alias = grid_Alias.SelectedRow.Tag as TzDSStringAlias;
+				TzDSStringAliasAttribute alias = grid_Alias.SelectedRow.Tag as TzDSStringAliasAttribute;
 				string insertedAlias = "";
 				if (alias.LocName != string.Empty)
 				{

@@ -811,7 +811,7 @@ namespace PelvaTor
 		/// <param name="textBox"></param>
 		/// <param name="alias"></param>
 		/// zie ook TzFormReportColumnEdit
-		void AddAliasToTextBox(TzTextBox textBox, TzDSStringAlias alias)
+		void AddAliasToTextBox(TzTextBox textBox, TzDSStringAliasAttribute alias)
 		{
 			if (alias == null)
 				return;

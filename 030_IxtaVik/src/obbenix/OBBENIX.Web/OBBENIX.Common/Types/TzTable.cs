@@ -1127,5 +1127,7 @@ namespace IxtaVik
         USER_GROUP = UserGroup,
         // Name der Mandanteneigenschaften (015 TzFormClientDetail)
         MANDALINK = MandaLink,
+        // Texte eines Berichts (Kopf-/Fusszeilen, je Mandant oder für alle: clientFID -1) im Fusszeilen-Dialog (015 TzFormReportFooter)
+        FixedReports = ReportString,
     };
 }

@@ -61,6 +61,9 @@ namespace IxtaVik
         #endregion
         // Name, unter dem die Berichtsverknüpfung des Clients (015 TzReportLink) den Namen des Filters liest
         Designation = name,
+        // Berichtsliste (015 TzReportListView): Filter eines Berichts und sein Bericht
+        ParentID = reportFilterID,
+        FRNGuid = reportFID,
     }
 
     /// <summary>
@@ -129,5 +132,7 @@ namespace IxtaVik
         // TzReportBase.GetFilter: ohne Filter des Jahres der jüngste Filter eines früheren Jahres (nach dem Beginn seines Geschäftsjahres)
         ModDate = fiscalYearDateFrom,
         #endregion
+        // Berichtsliste (015 TzReportListView): Art des Berichts eines Filters
+        FRNType = reportType,
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for combit List & Label 28 (report renderer, not served): the members that 009's TzReportManagerCore calls.
+// Stand-in for combit List & Label 28 (report renderer, not served): the members that 009's TzReportManagerCore and 015's TzReportManagerCoreExt call.
 // The renderer is not here, so the stand-in does not lay out the report project (the "reportBody" of the report): an
 // export writes the report's data, the tables of its data source, in the chosen target format (XML, CSV, text, HTML),
 // so that a run can be read. Other targets are refused with ListLabelException.
@@ -57,6 +57,13 @@ namespace combit.Reporting
 		XrmGzipBase64,
 	}
 
+	// Fortschrittsfenster während einer Ausgabe: keines oder das Standardfenster mit Abbrechen
+	public enum LlBoxType
+	{
+		None,
+		StandardAbort,
+	}
+
 	// Art des Projekts (Liste, Etikett, Karteikarte)
 	public enum LlProject
 	{
@@ -102,6 +109,8 @@ namespace combit.Reporting
 		public string ProjectFile { get; }
 		public LlProject ProjectType { get; set; }
 		public bool ShowResult { get; set; }
+		// Fortschrittsfenster des Exports; der Stand-in schreibt ohne Fenster
+		public LlBoxType BoxType { get; set; }
 	}
 
 	// Der Renderer: Datenquelle (ein DataSet), Hauptdatenbereich, Export

@@ -488,7 +488,9 @@ namespace PelvaTor
 		BackPostingsForm,
 		TransactionForm,
 		DataViewForm,
-		DataViewToolbar
+		DataViewToolbar,
+		// Druck ohne bestimmten Ausgangspunkt (TzReportManager: druckt mit der Datenansicht des Berichts)
+		None
 	}
 
 	public enum TzReportAction

@@ -14,18 +14,40 @@ namespace IxtaVik
     /// Projekt reportBody, Hauptdatenbereich dataMember, Etikett isLabel; Daten in den Tabellen _Report_*) und exportiert
     /// ihn in eine Datei (TzReportsManager.PrintListReportInAttachment, die Druckaktion der Automatisierung).
     /// </summary>
-    public class TzReportManagerCore : IDisposable
+    public partial class TzReportManagerCore : IDisposable
     {
         #region Felder
 
         const string ReportTableName = "_Report_Report";
         const string DataTablePrefix = "_Report_";
 
-        protected readonly LlLanguage language;
+        protected LlLanguage language;
         protected readonly NLogger logger;
         protected ListLabel ll;
         protected LlProject llProject = LlProject.List;
         protected DataSet reportData;
+
+        /// <summary>Kennung der Berichtsausgabe in den Protokollzeilen (Prozess)</summary>
+        public static readonly string id = "Report" + System.Diagnostics.Process.GetCurrentProcess().Id;
+
+        // Vorschaudateien, die Print angelegt hat (RemoveTemporaryFiles löscht sie)
+        readonly List<string> printFiles = new List<string>();
+
+        #endregion
+
+        #region Ereignisse
+
+        /// <summary>Ort und Format eines Exports (Dialog des Clients) lesen oder merken</summary>
+        public delegate void TzExportSettingsEventHandler(TzExportSettingsEventArgs e);
+
+        /// <summary>Fortschritt beim Druck mehrerer Berichte (Index des Berichts, Abbruch)</summary>
+        public delegate void TzPrintProgressEventHandler(TzPrintProgressEventArgs e);
+
+        /// <summary>Vor der Ausgabe eines Berichts von Print; Cancel bricht ab</summary>
+        public event TzPrintProgressEventHandler OnBeforePrintProgress;
+
+        /// <summary>Nach der Ausgabe eines Berichts von Print</summary>
+        public event TzPrintProgressEventHandler OnAfterPrintProgress;
 
         #endregion
 
@@ -52,6 +74,15 @@ namespace IxtaVik
 
         /// <summary>Hauptdatenbereich des Berichts</summary>
         public string DataMember { get; private set; }
+
+        /// <summary>ID des geladenen Berichts (Guid.Empty, wenn der Bericht neu ist)</summary>
+        public Guid ReportID { get; private set; }
+
+        /// <summary>Mandant des geladenen Berichts (-1: für alle Mandanten)</summary>
+        public int ClientFID { get; private set; } = -1;
+
+        /// <summary>Projekt des geladenen Berichts, wie es vom Server kam</summary>
+        public string ReportBody { get; private set; }
 
         #endregion
 
@@ -130,6 +161,54 @@ namespace IxtaVik
             return false;
         }
 
+        /// <summary>
+        /// Gibt mehrere Berichte (je ein DataSet des Servers) zusammen aus: die Daten aller Berichte in eine Vorschaudatei
+        /// (HTML); meldet jeden Bericht vor und nach seiner Ausgabe. Gibt den Pfad der Datei zurück, leer bei Abbruch.
+        /// </summary>
+        public string Print(List<DataSet> dataSets)
+        {
+            if (dataSets == null || dataSets.Count == 0)
+                return string.Empty;
+
+            for (int i = 0; i < dataSets.Count; i++)
+            {
+                var args = new TzPrintProgressEventArgs(false, i);
+                OnBeforePrintProgress?.Invoke(args);
+                if (args.Cancel)
+                    return string.Empty;
+                Load(dataSets[i]);
+                OnAfterPrintProgress?.Invoke(new TzPrintProgressEventArgs(false, i));
+            }
+
+            string fileName = Path.ChangeExtension(TzTypesSettings.GetTempFileName(), ".html");
+            if (!Export(dataSets, fileName, LlExportTarget.Html, out string message))
+                throw new ListLabelException(message);
+            printFiles.Add(fileName);
+            return fileName;
+        }
+
+        #endregion
+
+        #region Sprache, temporäre Dateien
+
+        /// <summary>Sprache des Renderers für die nächste Ausgabe</summary>
+        public void SetLanguage(LlLanguage lang)
+        {
+            language = lang;
+        }
+
+        /// <summary>Löscht die Projektdatei des geladenen Berichts; mit withPrintFiles auch die Vorschaudateien von Print</summary>
+        public void RemoveTemporaryFiles(bool withPrintFiles)
+        {
+            DeleteProjectFile();
+            if (!withPrintFiles)
+                return;
+            foreach (string file in printFiles)
+                if (File.Exists(file))
+                    File.Delete(file);
+            printFiles.Clear();
+        }
+
         #endregion
 
         #region Laden
@@ -150,7 +229,10 @@ namespace IxtaVik
 
             DeleteProjectFile();
             FileName = TzTypesSettings.GetTempFileName();
-            File.WriteAllText(FileName, Value(report, "reportBody"), Encoding.UTF8);
+            ReportBody = Value(report, "reportBody");
+            ReportID = report.Table.Columns.Contains("reportID") && report["reportID"] is Guid reportID ? reportID : Guid.Empty;
+            ClientFID = report.Table.Columns.Contains("clientFID") && report["clientFID"] != DBNull.Value ? Convert.ToInt32(report["clientFID"]) : -1;
+            File.WriteAllText(FileName, ReportBody, Encoding.UTF8);
 
             // Daten des Berichts: die Tabellen _Report_* (ohne sie alle ausser der Berichtstabelle) mit ihren Beziehungen
             reportData = ds.Copy();

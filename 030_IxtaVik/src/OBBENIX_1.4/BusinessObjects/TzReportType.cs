@@ -600,5 +600,7 @@ namespace IxtaVik
         // Jahresrechnung: Export als HTML-Archiv (lokal, gezippt)
         HTMLArchive = GL_FINANCIAL_STATEMENT,
         IcArchive = GL_FINANCIAL_STATEMENT,
+        // Dokumentvorlage: mit den Einstellungen der DocuWare-Anbindung (wie Framework im TzReportManager)
+        Docuware = DOCUMENT_TEMPLATE,
     }
 }

@@ -121,6 +121,8 @@ namespace IxtaVik
         All = ALLOWED,
         // Name, unter dem 015 (Menüs des Imports) den Zugang zum Bereich verwendet
         Login = SELECT,
+        // Name, unter dem 015 (TzReportTotalControl: Berichtssammlung als Aufgabe speichern) das Anlegen verwendet
+        add = INSERT,
     }
     public enum TzAccessKind
     {

@@ -29,6 +29,8 @@ namespace IxtaVik
         ReportCollectionFID = reportCollectionID,
         ViewName = name,
         #endregion
+        // Titel einer Berichtssammlung (015 TzReportTotalControl)
+        title = name,
     }
 
     /// <summary>

@@ -64,6 +64,8 @@ namespace IxtaVik
         // Berichtsliste (015 TzReportListView): Filter eines Berichts und sein Bericht
         ParentID = reportFilterID,
         FRNGuid = reportFID,
+        // Berichtssammlung (015 TzReportTotalControl): Bericht eines Filters
+        reportID = reportFID,
     }
 
     /// <summary>

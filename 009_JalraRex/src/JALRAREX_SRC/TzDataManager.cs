@@ -190,11 +190,9 @@ namespace JalraRex
                 // Import übergangen wie die Tabellen ohne Fall (default)
                 switch (tableEnum)
                 {
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Account:
                         manager = new TzAccountManager();
                         break;
-#endif
                     case TzTable.AccountArea:
                         manager = new TzAccountAreaManager();
                         break;

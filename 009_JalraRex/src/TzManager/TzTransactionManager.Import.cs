@@ -63,8 +63,16 @@ namespace JalraRex
                     continue;
                 }
 
+                DataRow[] drPostings = GetPostings(row_Transaction.Guid);
+                if (!parent.IsLocal)
+                {
+                    err = MapPostingLinks(drPostings);
+                    if (err != TzCommandError.OK)
+                        return err;
+                }
+
                 List<TzDataRow> postings = new List<TzDataRow>();
-                foreach (DataRow drPosting in GetPostings(row_Transaction.Guid))
+                foreach (DataRow drPosting in drPostings)
                     postings.Add(new TzDataRow(TzTable.Posting, drPosting));
 
                 bool valid;
@@ -172,6 +180,55 @@ namespace JalraRex
             }
 
             return UpdateBalances();
+        }
+
+        /// <summary>
+        /// Beim Import zeigen Konto, Gegenkonto, MWST-Konto und Kostenstelle einer Buchung auf Zeilen der Importdaten
+        /// (die IDs des Parsers): sie werden auf die IDs gesetzt, die TzAccountManager und TzCostCenterManager im
+        /// Mandanten vergeben haben. Nennt eine Buchung ihr Konto nur mit der Nummer (accountCode, wie der Abacus-Parser),
+        /// bekommt sie das Konto des Mandanten mit dieser Nummer. Was sich nicht zuordnen lässt, bleibt stehen: die
+        /// Prüfung der Buchungen meldet ein Konto, das nicht zum Mandanten gehört.
+        /// </summary>
+        private TzCommandError MapPostingLinks(DataRow[] drPostings)
+        {
+            if (drPostings.Length == 0)
+                return TzCommandError.OK;
+            DataColumnCollection columns = drPostings[0].Table.Columns;
+            string codeColumn = TzAttributProvider.GetShortName(TzPostingFrnFilter.accountCode);
+            foreach (DataRow drPosting in drPostings)
+            {
+                foreach (Enum link in new Enum[] { TzPostingFilter.accountFID, TzPostingFilter.contraAccountFID, TzPostingFilter.vatAccountFID, TzPostingFilter.costCenterFID })
+                {
+                    string column = TzAttributProvider.GetShortName(link);
+                    if (!columns.Contains(column) || drPosting.IsNull(column))
+                        continue;
+                    int sourceID = Convert.ToInt32(drPosting[column]);
+                    int destID = -1;
+                    TzTable table = link.Equals(TzPostingFilter.costCenterFID) ? TzTable.CostCenter : TzTable.Account;
+                    if (sourceID > 0 && parent.FindID(table, sourceID, ref destID))
+                        drPosting[column] = destID;
+                }
+
+                string accountColumn = TzAttributProvider.GetShortName(TzPostingFilter.accountFID);
+                if (!columns.Contains(codeColumn) || !columns.Contains(accountColumn) || drPosting.IsNull(codeColumn))
+                    continue;
+                if (!drPosting.IsNull(accountColumn) && Convert.ToInt32(drPosting[accountColumn]) > 0)
+                    continue;
+                string code = drPosting[codeColumn].ToString().Trim();
+                if (code.Length == 0)
+                    continue;
+                dbm.Table = TzTable.Account;
+                dbm.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.accountID;
+                dbm.Criteria.Add(TzAccountFrnFilter.code, TzSQLOperator.Equal, code);
+                dbm.Criteria.Add(TzAccountFrnFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+                DataTable dt_Account = null;
+                TzCommandError err = dbm.dbSelect(out dt_Account);
+                if (err != TzCommandError.OK)
+                    return err;
+                if (dt_Account.Rows.Count > 0)
+                    drPosting[accountColumn] = dt_Account.Rows[0][0];
+            }
+            return TzCommandError.OK;
         }
 
         /// <summary>

@@ -159,6 +159,113 @@ namespace Obbenix.Tests.Client
 				}
 			}
 		}
+		/// <summary>TAF-Datei mit einem Kassen- und einem Ertragskonto und einem Beleg, der vom einen aufs andere bucht</summary>
+		string TafWithAccountsAndBooking(string cash, string revenue, string text)
+		{
+			string path = Path.Combine(folder, Guid.NewGuid().ToString("N") + ".taf");
+			File.WriteAllLines(path, new[]
+			{
+				$"{{Acc AccId={cash} Text=\"Kasse Filiale\" Type=0}}",
+				$"{{Acc AccId={revenue} Text=\"Ertrag Filiale\" Type=3}}",
+				"{Blg BlgNr=7 Date=15.03.2026",
+				$"  {{Bk AccId={cash} CAcc={revenue} Type=0 ValNt=80 Text=\"{text}\"}}",
+				$"  {{Bk AccId={revenue} CAcc={cash} Type=1 ValNt=80 Text=\"{text}\"}}",
+				"}",
+			});
+			return path;
+		}
+
+		/// <summary>
+		/// Der Mandant der Testsammlung hat keinen Kontenplan: neue Konten kommen in den Hauptkontenplan (isMaster) und je
+		/// nach Art in den Kontobereich der Bilanz oder der Erfolgsrechnung; fehlen sie, werden sie hier angelegt.
+		/// </summary>
+		void EnsureChartOfAccounts()
+		{
+			int clientID = ClientID();
+			using (var db = fixture.OpenDatabase())
+			{
+				if (Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT COUNT(*) FROM [COA] WHERE [clientFID] = {clientID} AND [isMaster] = 1")) == 0)
+					SqlStandInFixture.Exec(db, $"INSERT INTO [COA] ([clientFID], [name], [isMaster]) VALUES ({clientID}, 'Kontenplan', 1)");
+				if (Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT COUNT(*) FROM [AccountArea] WHERE [clientFID] = {clientID}")) == 0)
+				{
+					SqlStandInFixture.Exec(db, $"INSERT INTO [AccountArea] ([clientFID], [name], [balanceOrNominal]) VALUES ({clientID}, 'Bilanz', 1)");
+					SqlStandInFixture.Exec(db, $"INSERT INTO [AccountArea] ([clientFID], [name], [balanceOrNominal]) VALUES ({clientID}, 'Erfolgsrechnung', 0)");
+				}
+			}
+		}
+
+		void ImportTaf(string path)
+		{
+			EnsureChartOfAccounts();
+			using (TzClient client = Login())
+			{
+				TzImportSettings settings = Settings();
+				using (TAFParser parser = new TAFParser(settings, path, TAFParserSource.TAF))
+				{
+					parser.ClientFID = client.Client.ID;
+					parser.ClientGuid = client.Client.GUID;
+					Assert.Null(Parse(parser));
+					using (TzQuery answer = Import(client, parser, settings))
+						Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+				}
+				client.Disconnect();
+			}
+		}
+
+		/// <summary>Konten des Mandanten mit dieser Nummer im Hauptkontenplan (Knoten und Konto)</summary>
+		static string AccountsWithCode(int clientID, string code)
+		{
+			return "FROM [Account] a JOIN [COATreeView] n ON n.[coaTreeViewID] = a.[coaTreeViewFID] JOIN [COA] c ON c.[coaID] = n.[coaFID] " +
+				$"WHERE c.[clientFID] = {clientID} AND c.[isMaster] = 1 AND n.[code] = '{code}'";
+		}
+
+		[Fact]
+		public void TafAccountsLandInTheChartOfAccountsAndTheBookingPostsOnThem()
+		{
+			string suffix = Guid.NewGuid().ToString("N").Substring(0, 6);
+			string cash = "KA" + suffix, revenue = "ER" + suffix;
+			ImportTaf(TafWithAccountsAndBooking(cash, revenue, "TAF Barverkauf " + suffix));
+			int clientID = ClientID();
+
+			using (var db = fixture.OpenDatabase())
+			{
+				// je ein Konto mit Art, Bezeichnung und einem Kontoknoten, der auf das Konto zeigt
+				Assert.Equal(1, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT COUNT(*) " + AccountsWithCode(clientID, cash))));
+				int cashID = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT a.[accountID] " + AccountsWithCode(clientID, cash)));
+				int revenueID = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT a.[accountID] " + AccountsWithCode(clientID, revenue)));
+				Assert.Equal((int)TzAccountTypeEnum.Assets, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT a.[accTypeFID] " + AccountsWithCode(clientID, cash))));
+				Assert.Equal((int)TzAccountTypeEnum.Revenue, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT a.[accTypeFID] " + AccountsWithCode(clientID, revenue))));
+				Assert.Equal("Kasse Filiale", SqlStandInFixture.Exec(db, "SELECT n.[name] " + AccountsWithCode(clientID, cash)));
+				Assert.Equal(cashID, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT n.[accountFID] " + AccountsWithCode(clientID, cash))));
+				Assert.Equal((int)TzTreeItemType.Account, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT n.[type] " + AccountsWithCode(clientID, cash))));
+				// eine Saldozeile je Geschäftsjahr des Mandanten
+				Assert.Equal(Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT COUNT(*) FROM [FiscalYear] WHERE [clientFID] = {clientID}")),
+					Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT COUNT(*) FROM [Balance] WHERE [accountFID] = {cashID}")));
+
+				// die Buchungen des Belegs zeigen auf die neuen Konten, nicht auf die Nummern des Parsers
+				string postings = $"FROM [Posting] WHERE [text] = 'TAF Barverkauf {suffix}'";
+				Assert.Equal(cashID, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [accountFID] " + postings + " AND [isDebit] = 1")));
+				Assert.Equal(revenueID, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [accountFID] " + postings + " AND [isDebit] = 0")));
+			}
+		}
+
+		[Fact]
+		public void ATafAccountWhoseNumberTheClientHasIsNotCreatedAgainAndItsBookingUsesTheExistingOne()
+		{
+			string suffix = Guid.NewGuid().ToString("N").Substring(0, 6);
+			string cash = "KA" + suffix, revenue = "ER" + suffix;
+			ImportTaf(TafWithAccountsAndBooking(cash, revenue, "TAF erster " + suffix));
+			ImportTaf(TafWithAccountsAndBooking(cash, revenue, "TAF zweiter " + suffix));
+			int clientID = ClientID();
+
+			using (var db = fixture.OpenDatabase())
+			{
+				Assert.Equal(1, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT COUNT(*) " + AccountsWithCode(clientID, cash))));
+				int cashID = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT a.[accountID] " + AccountsWithCode(clientID, cash)));
+				Assert.Equal(cashID, Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT [accountFID] FROM [Posting] WHERE [text] = 'TAF zweiter {suffix}' AND [isDebit] = 1")));
+			}
+		}
+
 		/// <summary>Ein Abacus-Satz (56 Felder), belegt sind die, die der Parser liest</summary>
 		static string AbacusRecord(string nr, string date, string account, string contraAccount, string text, string amount)
 		{

@@ -36,6 +36,8 @@ namespace IxtaVik {
         [TzReference("clientFID", TzCOATreeViewFilter.coaFID, TzCOAFilter.clientFID)]
         clientFID,
         clientGUID,
+        // Knoten im Hauptkontenplan (TzCOAAccountValidationInfoAttribute: der Knoten, den die Prüfung zu einem neuen Konto anlegt)
+        [TzReference("isMaster", TzCOATreeViewFilter.coaFID, TzCOAFilter.isMaster)]
         isMaster,
         capitalPartnerFID,
         privatePartnerFID,

@@ -2,9 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
-using System.Linq;
-using System.Runtime.Remoting.Messaging;
-using System.Security.Cryptography.X509Certificates;
 using IxtaVik;
 
 namespace JalraRex
@@ -12,6 +9,18 @@ namespace JalraRex
   /// <summary>
   /// Acount manager Object
   /// </summary>
+  /// <remarks>
+  /// An dieses Schema angepasst (Import in den Mandanten, CMD_CLIENT_IMPORT): der Kontenplan-Baum ist hier eine Liste je
+  /// Gruppe (groupID = Gruppe, parentID = Vorgänger, wie 024 TzClientManagerCORE ihn liest); einen Tabellenmanager des
+  /// Baums (TzCOATreeViewManager) und der Bankkonten (TzBankAccountManager) gibt es in diesem Build nicht. Darum legt
+  /// OnImportRow zu jedem neuen Konto seinen Knoten selbst an, wie bllNewAccount (CMD_ACCOUNT_NEW): Knoten am Ende der
+  /// obersten Ebene des Hauptkontenplans, Konto, eine Saldozeile je Geschäftsjahr, Anfangssaldo, Verweis des Knotens auf
+  /// das Konto. Nummer und Bezeichnung kommen aus den Spalten code/name der Zeile (TAF) oder aus dem Knoten, auf den
+  /// coaTreeViewFID in der Tabelle COATreeView der Importdaten zeigt (Abacus). Ein Konto, dessen Nummer der Mandant schon
+  /// hat, wird nicht neu angelegt: seine ID gilt für die Zeile (Buchungen, Währungen, MWST-Sätze zeigen dann darauf).
+  /// Die Teile des anderen Schemas (Spalten BusinessID/InfoText/CurrentBalance/BankAccountFID, Baumstufen TreeLevel/
+  /// AccountGrpFID, Export der Saldovorträge mit TzExportKind.OutcomingMovements) stehen nicht mehr hier.
+  /// </remarks>
   internal class TzAccountManager : TzTableManager
   {
     #region Internal Prop
@@ -28,7 +37,8 @@ namespace JalraRex
 
       hash_COATreeView_Account = new Hashtable();
 
-      updFilter = updFilter ^ TzAccountFilter.CurrentBalance ^ TzAccountFilter.CurrentBalanceFC;
+      // der Anfangssaldo wird über die Saldozeilen gesetzt (TzResultManager.SetStartingBalance), nicht mit der Zeile
+      updFilter = updFilter ^ TzAccountFilter.startingBalance ^ TzAccountFilter.startingBalanceFC;
     }
 
     internal override TzCommandError PreImport()
@@ -53,21 +63,6 @@ namespace JalraRex
         hash_Account_VATRate = vm.Accounts;
       }
 
-      tm = parent.GetManager(TzTable.BankAccount);
-      if (tm != null)
-      {
-        TzBankAccountManager bm = (TzBankAccountManager)tm;
-        hash_Account_BankAccount = bm.Accounts;
-      }
-
-      tm = parent.GetManager(TzTable.COATreeView);
-      if (tm != null)
-      {
-        TzCOATreeViewManager cm = (TzCOATreeViewManager)tm;
-        hash_Account_COATreeView = cm.Accounts;
-        AccCoaTreeViewIDs = cm.AccCoaTreeViewIDs;
-      }
-
       tm = parent.GetManager(TzTable.FiscalYear);
       if (tm != null)
       {
@@ -76,304 +71,72 @@ namespace JalraRex
         hash_Account_FiscalYear = fm.Accounts;
       }
 
-      if (hash_Account_BankAccount == null ||
-          hash_Account_ProfitCurrency == null ||
+      if (hash_Account_ProfitCurrency == null ||
           hash_Account_LossCurrency == null ||
           hash_Account_VATRate == null ||
-          hash_Account_COATreeView == null ||
           dt_FiscalYears == null ||
-          hash_Account_FiscalYear == null ||
-          AccCoaTreeViewIDs == null) { return TzCommandError.Import_CouldNotHookToRelatedTable; }
+          hash_Account_FiscalYear == null) { return TzCommandError.Import_CouldNotHookToRelatedTable; }
+
+      // die Knoten des Kontenplans aus den Importdaten (Abacus liefert sie; ohne Tabellenmanager des Baums werden sie
+      // nur gelesen, um Nummer und Bezeichnung der Konten zu finden)
+      dt_COATreeView = DS_IN.Tables[TzTableProvider.Instance[TzTable.COATreeView].TableName];
 
       return e;
-
-
     }
-
-    internal override TzCommandError Export()
-    {
-      TzCommandError e = base.Export();
-      if (e != TzCommandError.OK) return e;
-
-      if (parent.ExportKind == TzExportKind.OutcomingMovements) //move balances
-      {
-
-        DataTable exp=parent.DS_OUT.Tables["Account"];
-        exp.PrimaryKey = new DataColumn[] { exp.Columns[pKey.Name] };
-
-        int sourceFiscalYearID = -1;
-        TzDBManager dbm = new TzDBManager(TZ_CI);
-        dbm.Table = TzTable.FiscalYear;
-        dbm.SelFlt = dbm.SelFlt.Empty |
-            TzFiscalYearFilter.FiscalYearID |
-            TzFiscalYearFilter.StartDate;
-        dbm.Criteria.Add(TzFiscalYearFilter.ClientFID, TzSQLOperator.Equal, parent.clientID);
-        dbm.Order.Add(TzFiscalYearFilter.StartDate);
-        e = dbm.dbSelect(out TzDataTable dtFY);
-        if (e != TzCommandError.OK) return e;
-
-
-        foreach (TzDataRow row in dtFY) // compute prev fiscalYearID of Export
-        {
-          if (row.ID == parent.fiscalYearID)
-          {
-            break;
-          }
-          sourceFiscalYearID = row.ID;
-        }
-
-        dbm.Table = TzTable.Balance;
-        dbm.SelFlt = dbm.SelFlt.All;
-        dbm.Criteria.Add(TzBalanceFrnFilter.AccountTypeID, TzSQLOperator.In, new object[] { TzAccountTypeEnum.Active, TzAccountTypeEnum.Passive });
-        dbm.Criteria.Add(TzBalanceFilter.FiscalYearFID, TzSQLOperator.Equal, sourceFiscalYearID);
-        e = dbm.dbSelect(out TzDataTable dtSourceBalance);
-        if (e != TzCommandError.OK) return e;
-
-        dbm.Table = TzTable.Balance;
-        dbm.SelFlt = dbm.SelFlt.All;
-        dbm.Criteria.Add(TzBalanceFrnFilter.AccountTypeID, TzSQLOperator.In, new object[] { TzAccountTypeEnum.Active, TzAccountTypeEnum.Passive });
-        dbm.Criteria.Add(TzBalanceFilter.FiscalYearFID, TzSQLOperator.Equal, parent.fiscalYearID);
-        e = dbm.dbSelect(out DataTable dtTargetBalance);
-        if (e != TzCommandError.OK) return e;
-
-        dtTargetBalance.PrimaryKey = new DataColumn[] { dtTargetBalance.Columns["accountFID"] };
-
-        foreach (TzDataRow row in dtSourceBalance.Rows)
-        {
-          var foundRows = exp.Select(string.Format("accountID = {0}", row[TzBalanceFilter.AccountFID].IntValue));
-          var foundRowsTaget = dtTargetBalance.Select(string.Format("accountFID = {0}", row[TzBalanceFilter.AccountFID].IntValue));
-
-          decimal resultCFDebit = (decimal)foundRowsTaget[0]["resultCFDebitAmount"];
-          decimal resultCFCredit = (decimal)foundRowsTaget[0]["resultCFCreditAmount"];
-
-          decimal deltaBalance = row[TzBalanceFilter.TrnDebitAmount].DecimalValue + resultCFDebit - (row[TzBalanceFilter.TrnCreditAmount].DecimalValue + resultCFCredit);
-          decimal deltaBalanceFC = row[TzBalanceFilter.TrnDebitAmountFC].DecimalValue + resultCFDebit - (row[TzBalanceFilter.TrnCreditAmountFC].DecimalValue + resultCFCredit);
-
-          decimal previusStartBalance = foundRows[0].Field<decimal>("startingBalance");
-          decimal previusStartBalanceFC = foundRows[0].Field<decimal>("startingBalanceFC");
-
-          decimal closingBalance = (foundRows[0].Field<TzAccountTypeEnum>("accTypeFID") == TzAccountTypeEnum.Active ? deltaBalance : -deltaBalance) + previusStartBalance;
-          decimal closingBalanceFC = (foundRows[0].Field<TzAccountTypeEnum>("accTypeFID") == TzAccountTypeEnum.Active ? deltaBalanceFC : -deltaBalanceFC) + previusStartBalanceFC;
-
-
-
-          foundRows[0]["startingBalance"] = closingBalance;
-          foundRows[0]["startingBalanceFC"] = closingBalanceFC;
-        }
-
-
-
-      }
-
-      return TzCommandError.OK;
-    }
-
 
     internal override TzCommandError Import()
     {
       TzCommandError e = TzCommandError.OK;
       TzDataTable dtTmp;
 
-      if (parent.IsNewClient)
+      if (dt != null)
       {
-        e = base.Import();
+        e = CheckDataTable(dt, TableEnum);
         if (e != TzCommandError.OK) { return e; }
 
-      }
-      else if (parent.isClientVerify)
-      {
-        if (listToFix.Count > 0)
+        foreach (DataRow r in dt.Rows)
         {
-          foreach (TzDataRow row in listToFix)
+          TzDataRow row = new TzDataRow(r);
+          row.Tag = r;
+          int sourceAccID = row.ID;
+
+          e = OnCheckRow(row);
+          if (e != TzCommandError.OK)
           {
-            e = ImportRow(row, false);
+            e = AddError(new TzErrorItem(e, row));
             if (e != TzCommandError.OK) { return e; }
-
-            AddError(new TzWarningItem(TzCommandError.Import_CreatingNewBalance, row));
-          }
-        }
-
-        e = base.Import();
-        if (e != TzCommandError.OK) { return e; }
-
-      }
-      else
-      {
-        if (dt != null)
-        {
-
-          foreach (DataRow r in dt.Rows)
-          {
-
-            TzDataRow row = new TzDataRow(r);
-            int newAccID = row.ID;
-            int COATFID = row[TzAccountFilter.COATreeViewFID].IntValue;
-            int destCOATFID = -1;
-            if (!parent.FindID(TzTable.COATreeView, COATFID, ref destCOATFID))
-            {
-              e = AddError(new TzErrorItem(TzCommandError.Import_Element_NotFound, row));
-              if (e != TzCommandError.OK) { return e; }
-
-              continue;
-            }
-
-            dbm.Table = TzTable.Account;
-            dbm.SelFlt = dbm.SelFlt.Empty |
-                TzAccountFilter.AccountFID;
-            dbm.Criteria.Add(TzAccountFrnFilter.ClientFID, TzSQLOperator.Equal, parent.clientID);
-            dbm.Criteria.Add(TzAccountFilter.COATreeViewFID, TzSQLOperator.Equal, destCOATFID);
-
-            e = dbm.dbSelect(out dtTmp);
-            if (e != TzCommandError.OK) { return e; }
-
-            if (dtTmp.Rows.Count == 0)
-            {
-              e = OnCheckRow(row);
-              if (e != TzCommandError.OK)
-              {
-                e = AddError(new TzErrorItem(e,row));
-                return e;
-              }
-              e = OnImportRow(row);
-              if (e != TzCommandError.OK) { return e; }
-            }
-            else
-            {
-              e = AddElement(newAccID, dtTmp.Rows[0].ID);
-              if (e != TzCommandError.OK) { return e; }
-            }
-          }//End FOR
-        }
-      }
-
-      dtTmp = null;
-
-      if (AccCoaTreeViewIDs.Count > 0)
-      {
-        ArrayList aList = new ArrayList();
-        foreach (int key in AccCoaTreeViewIDs)
-        {
-          Object ftmp = hash_COATreeView_Account[key];
-          if (ftmp == null)
-          {
-            aList.Add(key);
             continue;
           }
 
-          int fid = (int)ftmp;
+          // gibt es das Konto (die Nummer) im Hauptkontenplan des Mandanten schon?
           dbm.Table = TzTable.COATreeView;
-          dbm.DataRow[TzCOATreeViewFilter.AccountFID].Value = fid;
-          dbm.UpdFlt = dbm.UpdFlt.Empty |
-              TzCOATreeViewFilter.AccountFID;
-          dbm.Criteria.Add(TzCOATreeViewFilter.COATreeViewFID, TzSQLOperator.Equal, key);
-          e = dbm.dbUpdate();
+          dbm.SelFlt = dbm.SelFlt.Empty | TzCOATreeViewFilter.ID | TzCOATreeViewFilter.AccountFID;
+          dbm.Criteria.Add(TzCOATreeViewFilter.COAID, TzSQLOperator.Equal, primaryCoaID);
+          dbm.Criteria.Add(TzCOATreeViewFilter.Code, TzSQLOperator.Equal, row[TzAccountFrnFilter.code].StringTrimValue);
+          dbm.Criteria.Add(TzCOATreeViewFilter.Type, TzSQLOperator.Equal, (int)TzTreeItemType.Account);
+          e = dbm.dbSelect(out dtTmp);
           if (e != TzCommandError.OK) { return e; }
 
-        }
-        if (aList.Count > 0)
-        {
-          dbm.Table = TzTable.COATreeView;
-          dbm.Criteria.Add(TzCOATreeViewFilter.COATreeViewFID, TzSQLOperator.In, aList);
-          e = dbm.dbDelete();
-          if (e != TzCommandError.OK) { return e; }
-
-          TzCOATreeViewManager cm = (TzCOATreeViewManager)parent.GetManager(TzTable.COATreeView);
-          foreach (int i in aList)
+          if (dtTmp.Rows.Count > 0 && dtTmp.Rows[0][TzCOATreeViewFilter.AccountFID].IntValue > 0)
           {
-            TzDataRow atr = (TzDataRow)cm.COATreeViews[i];
-            AddError(new TzErrorItem(TzCommandError.Import_COATreeView_NotFound, atr));
-          }
-          e = cm.CheckTreeBuilding();
-          if (e != TzCommandError.OK) { return e; }
-        }
-      }
-
-      if (hash_Account_COATreeView.Count > 0)
-      {
-        dtTmp = null;
-
-        foreach (int key in hash_Account_COATreeView.Keys)
-        {
-          int AccountFID = -1;
-          Object ftmp = hashIDs[key];
-          if (ftmp != null)
-          {
-            AccountFID = (int)ftmp;
-          }
-          int[] ar = (int[])hash_Account_COATreeView[key];
-          foreach (int childFID in ar)
-          {
-            if (AccountFID == -1)
-            {
-              dbm.Table = TzTable.COATreeView;
-              dbm.SelFlt = dbm.SelFlt.All;
-              dbm.Criteria.Add(TzCOATreeViewFilter.COATreeViewFID, TzSQLOperator.Equal, childFID);
-              e = dbm.dbSelect(out dtTmp);
-              if (e != TzCommandError.OK) { return e; }
-
-              TzErrorItem ei = new TzErrorItem(TzCommandError.Import_COATreeView_NotFound, dtTmp.Rows[0]);
-              e = AddError(ei);
-              if (e != TzCommandError.OK) { return e; }
-              continue;
-            }
-
-            dbm.Table = TzTable.COATreeView;
-            dbm.DataRow[TzCOATreeViewFilter.AccountFID].Value = AccountFID;
-            dbm.Criteria.Add(TzCOATreeViewFilter.COATreeViewFID, TzSQLOperator.Equal, childFID);
-            dbm.UpdFlt = dbm.UpdFlt.Empty |
-              TzCOATreeViewFilter.AccountFID;
-            e = dbm.dbUpdate();
+            e = OnUseRow(sourceAccID, dtTmp.Rows[0][TzCOATreeViewFilter.AccountFID].IntValue);
             if (e != TzCommandError.OK) { return e; }
-
+            continue;
           }
-          if (AccountFID == -1)
+
+          // ein Kontoknoten mit dieser Nummer ohne Konto bekommt das neue Konto, statt dass ein zweiter Knoten entsteht
+          nodeToLink = dtTmp.Rows.Count > 0 ? dtTmp.Rows[0].ID : -1;
+          e = OnImportRow(row);
+          nodeToLink = -1;
+          if (e != TzCommandError.OK)
           {
-            e = TzCommandError.Import_COATreeView_NotFound;
-            return e;
-          }
-        }
-      }
-
-      if (hash_Account_BankAccount.Count > 0)
-      {
-        dtTmp = null;
-
-        foreach (int key in hash_Account_BankAccount.Keys)
-        {
-          int AccountFID = -1;
-          Object ftmp = hashIDs[key];
-          if (ftmp != null)
-          {
-            AccountFID = (int)ftmp;
-          }
-          int[] ar = (int[])hash_Account_BankAccount[key];
-          foreach (int childFID in ar)
-          {
-            if (AccountFID == -1)
-            {
-              dbm.Table = TzTable.BankAccount;
-              dbm.SelFlt = dbm.SelFlt.All;
-              dbm.Criteria.Add(TzBankAccountFilter.BankAccountFID, TzSQLOperator.Equal, childFID);
-              e = dbm.dbSelect(out dtTmp);
-              if (e != TzCommandError.OK) { return e; }
-
-              TzErrorItem ei = new TzErrorItem(TzCommandError.Import_BankAccount_NotFound, dtTmp.Rows[0]);
-              e = AddError(ei);
-              if (e != TzCommandError.OK) { return e; }
-              continue;
-            }
-
-            dbm.Table = TzTable.BankAccount;
-            dbm.DataRow[TzBankAccountFilter.AccountFID].Value = AccountFID;
-            dbm.Criteria.Add(TzBankAccountFilter.BankAccountFID, TzSQLOperator.Equal, childFID);
-            dbm.UpdFlt = dbm.UpdFlt.Empty |
-              TzBankAccountFilter.AccountFID;
-            e = dbm.dbUpdate();
+            e = AddError(new TzErrorItem(e, row));
             if (e != TzCommandError.OK) { return e; }
-
           }
-        }
+        }//End FOR
       }
+
+      dtTmp = null;
 
       if (hash_Account_ProfitCurrency.Count > 0)
       {
@@ -387,7 +150,7 @@ namespace JalraRex
           {
             AccountFID = (int)ftmp;
           }
-          int[] ar = (int[])hash_Account_ProfitCurrency[key];
+          List<int> ar = hash_Account_ProfitCurrency[key];
           foreach (int childFID in ar)
           {
             if (AccountFID == -1)
@@ -428,7 +191,7 @@ namespace JalraRex
           {
             AccountFID = (int)ftmp;
           }
-          int[] ar = (int[])hash_Account_LossCurrency[key];
+          List<int> ar = hash_Account_LossCurrency[key];
           foreach (int childFID in ar)
           {
             if (AccountFID == -1)
@@ -469,7 +232,7 @@ namespace JalraRex
           {
             AccountFID = (int)ftmp;
           }
-          int[] ar = (int[])hash_Account_VATRate[key];
+          List<int> ar = hash_Account_VATRate[key];
           foreach (int childFID in ar)
           {
             if (AccountFID == -1)
@@ -519,7 +282,7 @@ namespace JalraRex
               dbm.Table = TzTable.Account;
               dbm.SelFlt = dbm.SelFlt.Empty |
                 TzAccountFilter.AccountFID;
-              dbm.Criteria.Add(TzAccountFrnFilter.BusinessID, TzSQLOperator.Equal, "2900");
+              dbm.Criteria.Add(TzAccountFrnFilter.code, TzSQLOperator.Equal, "2900");
               dbm.Criteria.Add(TzAccountFilter.AccountTypeID, TzSQLOperator.Equal, 2);
 
               dbm.Criteria.Add(TzAccountFrnFilter.ClientFID, TzSQLOperator.Equal, parent.clientID);
@@ -534,7 +297,7 @@ namespace JalraRex
             }
           }
 
-          int[] childFIDs = (int[])hash_Account_FiscalYear[key];
+          List<int> childFIDs = hash_Account_FiscalYear[key];
           foreach (int childFID in childFIDs)
           {
             if (AccountFID == -1)
@@ -737,12 +500,12 @@ namespace JalraRex
         if (e != TzCommandError.OK) { return e; }
       }
 
+
       if (parent.IsNewClient || parent.isClientVerify)
       {
         dbm.Table = TzTable.Currency;
         dbm.SelFlt = dbm.SelFlt.All;
         dbm.Criteria.Add(TzCurrencyFilter.ClientFID, TzSQLOperator.Equal, parent.clientID);
-        dbm.Criteria.Add(TzCurrencyFrnFilter.IsActive, TzSQLOperator.Equal, true);
         dbm.Criteria.BeginGroup();
         dbm.Criteria.Add(TzCurrencyFilter.ProfitAccountFID, TzSQLOperator.Equal, -1);
         dbm.Criteria.GroupOperator(TzSQLGroupOperator.OR);
@@ -761,24 +524,12 @@ namespace JalraRex
           }
         }
 
+        // Kontoknoten des Kontenplans ohne Konto
         dbm.Table = TzTable.COATreeView;
         dbm.SelFlt = dbm.SelFlt.All;
-        dbm.FrnFlt = dbm.FrnFlt.Empty |
-          TzCOATreeViewFrnFilter.AccountTypeID |
-          TzCOATreeViewFrnFilter.IsGroup;
-        dbm.Criteria.Add(TzCOATreeViewFrnFilter.ClientFID, TzSQLOperator.Equal, parent.clientID);
-        dbm.Criteria.GroupOperator(TzSQLGroupOperator.AND);
-        dbm.Criteria.BeginGroup();
-        dbm.Criteria.BeginGroup();
-        dbm.Criteria.Add(TzCOATreeViewFrnFilter.IsGroup, TzSQLOperator.Equal, 0);
-        dbm.Criteria.Add(TzCOATreeViewFrnFilter.AccountTypeID, TzSQLOperator.In, new int[] { (int)TzAccountTypeEnum.Active, (int)TzAccountTypeEnum.Passive });
-        dbm.Criteria.EndGroup();
-        dbm.Criteria.GroupOperator(TzSQLGroupOperator.OR);
-        dbm.Criteria.BeginGroup();
-        dbm.Criteria.Add(TzCOATreeViewFrnFilter.IsGroup, TzSQLOperator.Equal, 1);
-        dbm.Criteria.Add(TzCOATreeViewFrnFilter.AccountTypeID, TzSQLOperator.In, new int[] { (int)TzAccountTypeEnum.Revenue, (int)TzAccountTypeEnum.Costs });
-        dbm.Criteria.EndGroup();
-        dbm.Criteria.EndGroup();
+        dbm.Criteria.Add(TzCOATreeViewFilter.COAID, TzSQLOperator.Equal, primaryCoaID);
+        dbm.Criteria.Add(TzCOATreeViewFilter.Type, TzSQLOperator.Equal, (int)TzTreeItemType.Account);
+        dbm.Criteria.Add(TzCOATreeViewFilter.AccountFID, TzSQLOperator.LessEqual, 0);
         e = dbm.dbSelect(out dtTmp);
         if (e != TzCommandError.OK) { return e; }
 
@@ -788,99 +539,11 @@ namespace JalraRex
           {
             e = AddError(new TzWarningItem(TzCommandError.Import_Account_NotLinked, row));
             if (e != TzCommandError.OK) { return e; }
-
-          }
-        }
-
-      }
-
-      dbm.Table = TzTable.Account;
-      dbm.SelFlt = dbm.SelFlt.Empty |
-            TzAccountFilter.AccountFID;
-      dbm.FrnFlt = dbm.FrnFlt.Empty |
-          TzAccountFrnFilter.BusinessID |
-          TzAccountFrnFilter.InfoText;
-      dbm.Criteria.Add(TzAccountFrnFilter.ClientFID, TzSQLOperator.Equal, parent.clientID);
-      dbm.Criteria.BeginGroup();
-      dbm.Criteria.Add(TzAccountFrnFilter.COATreeViewIsStillMissing, TzSQLOperator.Equal, false);
-      dbm.Criteria.GroupOperator(TzSQLGroupOperator.OR);
-      dbm.Criteria.Add(TzAccountFrnFilter.ParentAccountFID, TzSQLOperator.NotEqual, 1);
-      dbm.Criteria.EndGroup();
-      e = dbm.dbSelect(out dtTmp);
-      if (e != TzCommandError.OK) { return e; }
-
-      if (dtTmp.Rows.Count > 0)
-      {
-        foreach (TzDataRow row in dtTmp.Rows)
-        {
-          int accountFID = row.ID;
-          string businessID = row[TzAccountFrnFilter.BusinessID].StringValue;
-          if (parent.isClientVerify || parent.IsNewClient)
-          {
-            dbm.Table = TzTable.COATreeView;
-            dbm.SelFlt = dbm.SelFlt.Empty |
-              TzCOATreeViewFilter.AccountFID;
-            dbm.Criteria.Add(TzCOATreeViewFilter.AccountGrpFID, TzSQLOperator.Equal, 1);
-            dbm.Criteria.Add(TzCOATreeViewFrnFilter.ClientFID, TzSQLOperator.Equal, parent.clientID);
-            dbm.Criteria.Add(TzCOATreeViewFrnFilter.ShowsIsLocked, TzSQLOperator.Equal, true);
-            dbm.Criteria.Add(TzCOATreeViewFilter.TreeLevel, TzSQLOperator.Equal, businessID);
-            e = dbm.dbSelect(out TzDataTable dtFnd);
-            if (e != TzCommandError.OK) { return e; }
-
-            if (dtFnd.Rows.Count == 0)
-            {
-              e = AddError(new TzErrorItem(TzCommandError.Import_Account_Corrupted, row));
-              if (e != TzCommandError.OK) { return e; }
-              continue;
-            }
-            else
-            {
-              e = AddError(new TzWarningItem(TzCommandError.Import_Account_Nolonger_Corrupted, row));
-              if (e != TzCommandError.OK) { return e; }
-            }
-
-            // Vymaz Account
-            dbm.Table = TzTable.Account;
-            dbm.Criteria.Add(TzAccountFrnFilter.ClientFID, TzSQLOperator.Equal, parent.clientID);
-            dbm.Criteria.Add(TzAccountFilter.AccountFID, TzSQLOperator.Equal, accountFID);
-            e = dbm.dbDelete();
-            if (e != TzCommandError.OK) { return e; }
-
-            // Vymaz Balance
-
-            dbm.Table = TzTable.Balance;
-            dbm.Criteria.Add(TzBalanceFrnFilter.ClientFID, TzSQLOperator.Equal, parent.clientID);
-            dbm.Criteria.Add(TzBalanceFilter.AccountFID, TzSQLOperator.Equal, accountFID);
-            e = dbm.dbDelete();
-            if (e != TzCommandError.OK) { return e; }
-
-
-
-            int coatfid = dtFnd.Rows[0][TzCOATreeViewFilter.AccountFID].IntValue;
-            List<object> keysToUpdate = new List<object>();
-            foreach (object key in IDs.Keys)
-            {
-              if (IDs[key].Equals(accountFID))
-              {
-                keysToUpdate.Add(key);
-              }
-            }
-            foreach (object key in keysToUpdate)
-            {
-              IDs[key] = coatfid;
-            }
-          }
-          else
-          {
-            e = AddError(new TzErrorItem(TzCommandError.Import_Account_Corrupted, row));
-            if (e != TzCommandError.OK) { return e; }
           }
         }
       }
-
 
       return e;
-
     }
 
     internal override TzCommandError OnCheckRow(TzDataRow row)
@@ -894,34 +557,30 @@ namespace JalraRex
           accountType != TzAccountTypeEnum.Revenue &&
           accountType != TzAccountTypeEnum.Costs)
       {
-        r = TzCommandError.Import_ColumnValue_Is_Invalid;
-        AddError(new TzErrorItem(r, row));
-        return r;
+        return TzCommandError.Import_ColumnValue_Is_Invalid;
       }
 
+      // Nummer und Bezeichnung: aus der Zeile oder aus ihrem Knoten in den Importdaten
       int COATreeViewID = row[TzAccountFilter.COATreeViewFID].IntValue;
-      int COATreeViewFID = -1;
-      if (parent.FindID(TzTable.COATreeView, COATreeViewID, ref COATreeViewFID))
+      TzDataRow dr = COATreeViewID == -1 ? null : GetCOATreeView(COATreeViewID);
+      if ((object)dr != null)
       {
-        row[TzAccountFilter.COATreeViewFID].Value = COATreeViewFID;
-        TzDataRow dr = parent.FindRow(TzTable.COATreeView,TzCOATreeViewFilter.COATreeViewFID, COATreeViewFID);
-        if ((object)dr== null) { dr= GetCOATreeView(COATreeViewID);}
-        if ((object)dr != null) {
+        if (row[TzAccountFrnFilter.code].StringTrimValue.Length == 0)
+          row[TzAccountFrnFilter.code].Value = dr[TzCOATreeViewFilter.Code].StringTrimValue;
+        if (row[TzAccountFrnFilter.name].StringTrimValue.Length == 0)
+          row[TzAccountFrnFilter.name].Value = dr[TzCOATreeViewFilter.Title].StringTrimValue;
+      }
+      if (row[TzAccountFrnFilter.code].StringTrimValue.Length == 0)
+      {
+        return TzCommandError.Import_Element_NotFound;
+      }
+      if (row[TzAccountFrnFilter.name].StringTrimValue.Length == 0)
+      {
+        row[TzAccountFrnFilter.name].Value = row[TzAccountFrnFilter.code].StringTrimValue;
+      }
 
-          row[TzAccountFrnFilter.BusinessID].Value = dr[TzCOATreeViewFilter.TreeLevel].Value;
-
-          row[TzAccountFrnFilter.InfoText].Value= dr[TzCOATreeViewFilter.InfoText].Value;
-
-          if (dr[TzCOATreeViewFilter.AccountGrpFID].IntValue != 1) // 1 is equivalent for ACCOUNT
-            {
-              r = TzCommandError.Import_Element_NotFound;
-              AddError(new TzErrorItem(r, row));
-              return r;
-            }
-          } 
-       }
-       else { return TzCommandError.Import_Element_NotFound; }
-      
+      r = GetClientDefaults();
+      if (r != TzCommandError.OK) { return r; }
 
       int currencyFID = row[TzAccountFilter.CurrencyFID].IntValue;
       if (currencyFID != -1)
@@ -937,7 +596,7 @@ namespace JalraRex
         }
       }
       else
-        row[TzAccountFilter.CurrencyFID].Value = parent.defCurrencyFID;
+        row[TzAccountFilter.CurrencyFID].Value = clientCurrencyFID;
 
 
       int vatRateFID = row[TzAccountFilter.VATRateFID].IntValue;
@@ -959,30 +618,17 @@ namespace JalraRex
         row[TzAccountFilter.VATRateFID].Value = destVATRateFID;
       }
 
-
-      int bankAccountFID = row[TzAccountFilter.BankAccountFID].IntValue;
-      if (bankAccountFID != -1)
+      int costCenterFID = row[TzAccountFilter.costCenterFID].IntValue;
+      if (costCenterFID != -1)
       {
-        int destBankAccountFID = -1;
-        if (!parent.FindID(TzTable.ClientBankAccount, bankAccountFID, ref destBankAccountFID))
-        {
-          if (parent.IsLocal)
-          {
-            return TzCommandError.Import_ClientBankAccount_NotFound;
-          }
-          AddError(new TzWarningItem(TzCommandError.Import_ClientBankAccount_NotFound, row));
-        }
-        row[TzAccountFilter.BankAccountFID].Value = destBankAccountFID;
+        int destCostCenterFID = -1;
+        parent.FindID(TzTable.CostCenter, costCenterFID, ref destCostCenterFID);
+        row[TzAccountFilter.costCenterFID].Value = destCostCenterFID;
       }
 
-      if (parent.defCurrencyFID == row[TzAccountFilter.CurrencyFID].IntValue)
+      if (parent.defCurrencyFID == row[TzAccountFilter.CurrencyFID].IntValue || row[TzAccountFilter.startingBalanceFC].DecimalValue == 0)
       {
-        row[TzAccountFilter.CurrentBalanceFC].Value = row[TzAccountFilter.CurrentBalance].Value;
-      }
-      else
-        if (row[TzAccountFilter.CurrentBalanceFC].DecimalValue == 0)
-      {
-        row[TzAccountFilter.CurrentBalanceFC].Value = row[TzAccountFilter.CurrentBalance].Value;
+        row[TzAccountFilter.startingBalanceFC].Value = row[TzAccountFilter.startingBalance].Value;
       }
 
       return base.OnCheckRow(row);
@@ -990,64 +636,109 @@ namespace JalraRex
 
     internal override TzCommandError OnImportRow(TzDataRow row)
     {
-      decimal startBalance = row[TzAccountFilter.CurrentBalance].DecimalValue;
-
-      
-
+      decimal startBalance = row[TzAccountFilter.startingBalance].DecimalValue;
 
       if (parent.dvAction == TzImporterActionEnum.Update)
       {
         AddError(new TzErrorItem(TzCommandError.Import_UpdateNotSupported, row));
         return TzCommandError.Import_UpdateNotSupported;
       }
-      TzCommandError r = base.OnImportRow(row);
+
+      int COATreeViewID = row[TzAccountFilter.COATreeViewFID].IntValue;
+      string accCode = row[TzAccountFrnFilter.code].StringTrimValue;
+      TzAccountTypeEnum accType = (TzAccountTypeEnum)row[TzAccountFilter.AccountTypeID].IntValue;
+
+      TzCommandError r = TzCommandError.OK;
+      int destCoaID = nodeToLink;
+      if (destCoaID <= 0)
+      {
+        // Knoten am Ende der obersten Ebene des Hauptkontenplans: hinter das Element, dem keines folgt
+        dbm.Table = TzTable.COATreeView;
+        dbm.SelFlt = dbm.SelFlt.Empty | TzCOATreeViewFilter.ID | TzCOATreeViewFilter.parentID;
+        dbm.Criteria.Add(TzCOATreeViewFilter.COAID, TzSQLOperator.Equal, primaryCoaID);
+        dbm.Criteria.Add(TzCOATreeViewFilter.groupID, TzSQLOperator.Equal, 0);
+        TzDataTable siblingsDT = null;
+        r = dbm.dbSelect(out siblingsDT);
+        if (r != TzCommandError.OK) { return r; }
+        var predecessors = new HashSet<int>();
+        foreach (TzDataRow sibling in siblingsDT.Rows)
+        {
+          predecessors.Add(sibling[TzCOATreeViewFilter.parentID].IntValue);
+        }
+        int lastID = 0;
+        foreach (TzDataRow sibling in siblingsDT.Rows)
+        {
+          if (!predecessors.Contains(sibling.ID))
+          {
+            lastID = sibling.ID;
+            break;
+          }
+        }
+
+        bool isBalance = accType == TzAccountTypeEnum.Active || accType == TzAccountTypeEnum.Passive;
+        TzDataRow coaRow = new TzDataRow(TzTable.COATreeView);
+        coaRow[TzCOATreeViewFilter.Type].Value = (int)TzTreeItemType.Account;
+        coaRow[TzCOATreeViewFilter.COAID].Value = primaryCoaID;
+        coaRow[TzCOATreeViewFilter.AccountingAreaID].Value = isBalance ? balanceAreaID : nominalAreaID;
+        coaRow[TzCOATreeViewFilter.groupID].Value = 0;
+        coaRow[TzCOATreeViewFilter.parentID].Value = lastID;
+        coaRow[TzCOATreeViewFilter.Code].Value = accCode;
+        coaRow[TzCOATreeViewFilter.Title].Value = row[TzAccountFrnFilter.name].StringTrimValue;
+        coaRow[TzCOATreeViewFilter.userFID].Value = parent.userID;
+        coaRow[TzCOATreeViewFilter.modifyDate].Value = DateTime.Now;
+        dbm.Table = TzTable.COATreeView;
+        dbm.DataRow = coaRow;
+        dbm.SelFlt = dbm.SelFlt.Empty;
+        dbm.FrnFlt = dbm.FrnFlt.Empty;
+        r = dbm.dbInsert();
+        if (r != TzCommandError.OK) { return r; }
+        destCoaID = coaRow.ID;
+      }
+
+      // das Konto
+      row[TzAccountFilter.COATreeViewFID].Value = destCoaID;
+      r = base.OnImportRow(row);
       if (r != TzCommandError.OK) { return r; }
 
-      int sourceID = (int)this.sourceID;
       int destID = (int)this.dbID;
-      int COATreeViewID = row[TzAccountFilter.COATreeViewFID].IntValue;
 
-      DataTable dtName = null;
+      dbm.Table = TzTable.COATreeView;
+      dbm.DataRow[TzCOATreeViewFilter.AccountFID].Value = destID;
+      dbm.UpdFlt = dbm.UpdFlt.Empty | TzCOATreeViewFilter.AccountFID;
+      dbm.Criteria.Add(TzCOATreeViewFilter.ID, TzSQLOperator.Equal, destCoaID);
+      r = dbm.dbUpdate();
+      if (r != TzCommandError.OK) { return r; }
 
+      // eine Saldozeile je Geschäftsjahr des Mandanten und der Anfangssaldo
       foreach (DataRow r1 in dt_FiscalYears.Rows)
       {
         TzDataRow fyRow = new TzDataRow(r1);
         dbm.Table = TzTable.Balance;
         dbm.DataRow[TzBalanceFilter.AccountFID].Value = destID;
         dbm.DataRow[TzBalanceFilter.FiscalYearFID].Value = fyRow.ID;
-        r = dbm.dbInsert(out dtName);
+        r = dbm.dbInsert();
         if (r != TzCommandError.OK) { return r; }
 
       }
-      TzResultManager.SetStartingBalance(dbm.DBInfo, destID, startBalance);
+      r = TzResultManager.SetStartingBalance(dbm.DBInfo, destID, startBalance, parent.clientID);
       if (r != TzCommandError.OK) { return r; }
 
-
-      try
+      if (COATreeViewID != -1 && !hash_COATreeView_Account.ContainsKey(COATreeViewID))
       {
         hash_COATreeView_Account.Add(COATreeViewID, destID);
       }
-      catch
-      {
-        return TzCommandError.Import_NameCheck_AlreadyUsedName;
-      }
-
 
       return r;
     }
     #endregion
 
-
-
-
     #region Private Methods
     private TzDataRow GetCOATreeView(int coaTreeViewFID)
     {
-      TzCOATreeViewManager cm = (TzCOATreeViewManager)parent.GetManager(TzTable.COATreeView);
-      if (cm.dt != null && cm.dt.Rows.Count > 0)
+      if (dt_COATreeView != null && dt_COATreeView.Rows.Count > 0 && dt_COATreeView.Columns.Contains(coaTreeViewID_name))
       {
         DataRow[] foundRows;
-        foundRows = cm.dt.Select(coaTreeViewID_name + " = " + coaTreeViewFID.ToString(),
+        foundRows = dt_COATreeView.Select(coaTreeViewID_name + " = " + coaTreeViewFID.ToString(),
             "", DataViewRowState.CurrentRows);
         if (foundRows != null && foundRows.Length == 1)
         {
@@ -1058,34 +749,80 @@ namespace JalraRex
       return null;
     }
 
+    /// <summary>
+    /// Liest einmal je Import den Hauptkontenplan, die Kontobereiche (Bilanz und Erfolgsrechnung) und die Leitwährung
+    /// des Mandanten, in den die Konten kommen.
+    /// </summary>
+    private TzCommandError GetClientDefaults()
+    {
+      if (primaryCoaID != -1) { return TzCommandError.OK; }
+
+      dbm.Table = TzTable.COA;
+      dbm.SelFlt = dbm.SelFlt.Empty | TzCOAFilter.ID;
+      dbm.Criteria.Add(TzCOAFilter.IsPrimary, TzSQLOperator.Equal, true);
+      dbm.Criteria.Add(TzCOAFilter.ClientID, TzSQLOperator.Equal, parent.clientID);
+      TzDataTable coaDT = null;
+      TzCommandError r = dbm.dbSelect(out coaDT);
+      if (r != TzCommandError.OK) { return r; }
+      if (coaDT.Rows.Count == 0) { return TzCommandError.TZ_PRIMARY_COA_DOESNT_EXIST; }
+
+      dbm.Table = TzTable.AccountArea;
+      dbm.SelFlt = dbm.SelFlt.Empty | TzAccountAreaFilter.ID | TzAccountAreaFilter.balanceOrNominal;
+      dbm.Criteria.Add(TzAccountAreaFilter.ClientID, TzSQLOperator.Equal, parent.clientID);
+      TzDataTable areaDT = null;
+      r = dbm.dbSelect(out areaDT);
+      if (r != TzCommandError.OK) { return r; }
+      if (areaDT.Rows.Count == 0) { return TzCommandError.TZ_MAIN_ACCOUNTING_AREA_DOESNT_EXIST; }
+      foreach (TzDataRow area in areaDT.Rows)
+      {
+        if (area[TzAccountAreaFilter.balanceOrNominal].BooleanValue)
+        {
+          if (balanceAreaID == -1) balanceAreaID = area.ID;
+        }
+        else if (nominalAreaID == -1) nominalAreaID = area.ID;
+      }
+      if (balanceAreaID == -1) balanceAreaID = areaDT.Rows[0].ID;
+      if (nominalAreaID == -1) nominalAreaID = areaDT.Rows[0].ID;
+
+      clientCurrencyFID = parent.defCurrencyFID;
+      if (clientCurrencyFID == -1)
+      {
+        dbm.Table = TzTable.Client;
+        dbm.SelFlt = dbm.SelFlt.Empty | TzClientFilter.clientID;
+        dbm.FrnFlt = dbm.FrnFlt.Empty | TzClientFrnFilter.defCurrencyFID;
+        dbm.Criteria.Add(TzClientFilter.clientID, TzSQLOperator.Equal, parent.clientID);
+        TzDataTable clientDT = null;
+        r = dbm.dbSelect(out clientDT);
+        if (r != TzCommandError.OK) { return r; }
+        if (clientDT.Rows.Count > 0)
+        {
+          clientCurrencyFID = clientDT.Rows[0][TzClientFrnFilter.defCurrencyFID].IntValue;
+        }
+      }
+
+      primaryCoaID = coaDT.Rows[0].ID;
+      return TzCommandError.OK;
+    }
 
     #endregion
-
-
-
 
     #region Private Data
     private readonly string coaTreeViewID_name = TzAttributProvider.GetShortName(TzCOATreeViewFilter.COATreeViewFID);
     private DataTable dt_FiscalYears;
+    private DataTable dt_COATreeView;
 
-    private TzImportHashtable hash_Account_BankAccount;
     private TzImportHashtable hash_Account_ProfitCurrency;
     private TzImportHashtable hash_Account_LossCurrency;
     private TzImportHashtable hash_Account_VATRate;
-    private TzImportHashtable hash_Account_COATreeView;
     private TzImportHashtable hash_Account_FiscalYear;
 
     private Hashtable hash_COATreeView_Account;
 
-    private ArrayList AccCoaTreeViewIDs;
-    #endregion
-
-
-
-    #region Internal Data
-
-    internal List<TzDataRow> listToFix = new List<TzDataRow>();
-
+    private int primaryCoaID = -1;
+    private int balanceAreaID = -1;
+    private int nominalAreaID = -1;
+    private int clientCurrencyFID = -1;
+    private int nodeToLink = -1;
     #endregion
   }
 }

@@ -614,7 +614,7 @@ namespace IxtaVik {
         Committed = isConfirmed,
         IS_CONFIRMED = isConfirmed,
         RawId = rawId,
-        PostingID = transactionID,
+        PostingID = docNum,
         BelegTyp = transactionTypeFID,
         Transaction_Type = transactionTypeFID,
         transactionType = transactionTypeFID,

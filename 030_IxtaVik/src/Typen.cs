@@ -523,6 +523,8 @@ namespace IxtaVik
         POS_INVCREDIT_TO = invoiceVATCode,
         POS_ACCCURRENCYFACT = currencyUnit,
         #endregion
+        // Konto der Buchungszeile (015 ReconciliationManager)
+        SK_paccount = accountCode,
     }
 
 

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Collections;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using PelriDor;
 using IxtaVik;
@@ -211,6 +212,23 @@ namespace PelvaTor
             }
             EndUpdate();
         }
+        /// <summary>Ordnet die Konten der Auswahl nach ihrer Kontonummer.</summary>
+        public void Sort()
+        {
+            BeginUpdate();
+            ArrayList items = new ArrayList(Items);
+            items.Sort(Comparer<object>.Create((a, b) => String.Compare(AccountCode(a), AccountCode(b), StringComparison.CurrentCulture)));
+            Items.Clear();
+            Items.AddRange(items);
+            EndUpdate();
+        }
+
+        private static string AccountCode(object item)
+        {
+            TzDataRow dataRow = (item as TzRow)?.Tag as TzDataRow;
+            return dataRow == null ? String.Empty : dataRow[TzAccountFrnFilter.Code].StringTrimValue;
+        }
+
         public override TzRow NewItem(TzDataRow dataRow)
 		{
 			TzRow row = base.NewItem(dataRow);

@@ -1,9 +1,6 @@
 using System;
 using System.ComponentModel;
 using System.Windows.Forms;
-using TAS.Client;
-using TASSetup;
-using OBBENIX.Lib;
 using PelriDor;
 using IxtaVik;
 
@@ -153,7 +150,7 @@ namespace PelvaTor.Controls
             if (!DesignMode && !this.IsRealDesignerMode() && Site == null)
             {
                 _manager = TzClient.Manager;
-                _calculator.Setup(null, de_toPayInvKC, de_toPayInvFC, de_rate, chb_Invoice_Rate, _manager.Client[TzClientFilter.AllowManualExchangeRate].BooleanValue);
+                _calculator.Setup(null, de_toPayInvKC, de_toPayInvFC, de_rate, chb_Invoice_Rate, _manager.Client[TzClientFilter.isKCSwissRounded].BooleanValue);
                 _calculator.AmountChanged += Calculator_AmountChanged;
                 _calculator.Bind();
             }

@@ -1978,7 +1978,7 @@ namespace PelvaTor
         }
         bool AllowProposal()
         {
-            if (TransactionInfo.IsNew || !m_payment[TzPaymentFrnFilter.IsInPaymentRun].BooleanValue)
+            if (TransactionInfo.IsNew || !m_payment[TzPaymentFrnFilter.isSent].BooleanValue)
             {
                 return true;
             }

@@ -6,8 +6,6 @@ using System.Data.SqlTypes;
 using System.Windows.Forms;
 using System.Collections;
 using System.Collections.Generic;
-using SAPInvoiceExport;
-using CommonExtensions;
 using SelviRel;
 
 namespace PelvaTor
@@ -204,11 +202,11 @@ namespace PelvaTor
 
     public class TzPayablesPaymentOrderDVManager : TzPaymentOrderDVManager
     {
-        public TzPayablesPaymentOrderDVManager(UI ui, TzDataViewMode mode) : base(ui, TzDataViewEnum.SubsidiaryPayablesPaymentOrder, mode) 
+        public TzPayablesPaymentOrderDVManager(UI ui, TzDataViewMode mode) : base(ui, TzDataViewEnum.PayablesPaymentOrder, mode) 
         {
         }
 
-        public TzPayablesPaymentOrderDVManager(UI ui, TzDataViewMode mode, TzDVStateEnum initState) : base(ui, TzDataViewEnum.SubsidiaryPayablesPaymentOrder, mode, initState) 
+        public TzPayablesPaymentOrderDVManager(UI ui, TzDataViewMode mode, TzDVStateEnum initState) : base(ui, TzDataViewEnum.PayablesPaymentOrder, mode, initState) 
         {
         }
 
@@ -317,7 +315,7 @@ namespace PelvaTor
             col.Width = 100;
             col.AllowEdit = false;
             col.CaptionID = 47371;
-            Schema.Add(TzReceivablesPaymentOrderDataView.Comment, col);
+            Schema.Add(TzPayablesPaymentOrderDataView.bankMessage, col);
 
             //***********************************************************************
             datePicker = new TzGridDatePicker();

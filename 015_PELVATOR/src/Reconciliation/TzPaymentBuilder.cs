@@ -160,7 +160,7 @@ namespace PelvaTor.Reconciliation
 
         public DataSet BuildDataSet(TzPersonRole personRole)
         {
-            bool isForeignCurrency = _bankAccount[TzBankAccountFrnFilter.IsForeignCurrency].BooleanValue;
+            bool isForeignCurrency = !_bankAccount[TzBankAccountFrnFilter.isKCAccount].BooleanValue;
             DataSet ds = new DataSet();
             TzDataTable paymentTable = new TzDataTable(TzTable.Payment);
             TzDataRow paymentRow = paymentTable.NewRow();

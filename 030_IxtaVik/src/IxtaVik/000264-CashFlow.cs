@@ -496,6 +496,11 @@ namespace IxtaVik
         Visible = All,
         Initialize = All,
         dvsNonCashflow = No,
+        // Anfangszustände der Liste der manuellen Zahlungen (015 TzManualPaymentDVManager): letzte Einträge, neue bzw. geänderte Zahlung
+        StaticView = Last,
+        NewStaticView = Last,
+        NewReceipt = VST_INSERT,
+        NewZeroBalances = VST_EDIT,
     };
 
     // **************************************************
@@ -919,6 +924,11 @@ namespace IxtaVik
         DVS_Browse = NONE,
         DVS_TempToModify = TEMP,
         DVS_Modify = 64,
+        // Namen der Zahlungslisten (015 TzManualPaymentDVManager, TzPaymentOrderDVManager): Standardansicht, statische Ansicht (letzte Einträge), ungespeicherter Filter einer neuen Zahlung, gespeicherte Ansicht des Benutzers
+        Ready = NONE,
+        LoadingSchema = STATIC,
+        Cancelled = TEMP,
+        InitCustom = USER_DEF,
     }
 
     // **************************************************

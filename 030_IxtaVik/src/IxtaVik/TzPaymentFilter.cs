@@ -82,6 +82,8 @@ namespace IxtaVik
         personRole = personRoleFID,
         tPersonRole = personRoleFID,
         #endregion
+        // Betrag in der Währung der Zahlung (015 FormPaymentOrder)
+        currencyAmount = fcAmount,
     }
     #endregion
 
@@ -220,6 +222,8 @@ namespace IxtaVik
         PartyNum = partyNum,
         PartyShortName = partyShortName,
         #endregion 
+        // Gebühren der Zahlung (015 TzFormReconcilationPaymentRun)
+        totalFee = fee,
     }
     #endregion
 

@@ -54,5 +54,12 @@ namespace IxtaVik
         // Lastschrift-Einzug (009 OnPayment.SavePaymentOrder: Transaktionen ab 0) und Überweisung per DTA-Datei
         Collection = PAIN_008,
         BankTransfer = DTA,
+        // Namen der Zahlungsaufträge und ihrer Einstellungen (015 FormPaymentOrder, PaymentOrderSettingsControl_*, TzPaymentOrderDVManager)
+        DEBITDIRECT = DIRECT_DEBIT,
+        RECEIVABLES_DEBIT_DIRECT = DIRECT_DEBIT,
+        RECEIVABLES_LSV = LSV,
+        Receivables_Pain008 = PAIN_008,
+        PayablePAIN001 = PAIN_001,
+        TA = DTA,
     }
 }

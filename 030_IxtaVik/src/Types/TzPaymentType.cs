@@ -98,6 +98,11 @@ namespace IxtaVik
 		BankAdvice = IBAN,
 		Debit = LSV,
 		#endregion
+		// Namen der Zahlungsverbindungen (015 TzGridPayMethod): ohne Art, IBAN, QR-IBAN, roter Einzahlungsschein Post (Bank 9000)
+		Undef = None,
+		IBANOwn = IBAN,
+		BarcodeIBANQR = QR,
+		Online = RoterESPost,
 	}
 
 	/// <summary>

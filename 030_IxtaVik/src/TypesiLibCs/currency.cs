@@ -417,6 +417,8 @@ namespace IxtaVik
 		Konto_Sachsbearbeiter = accountCode,
 		AccountIdION = accountCode,
 		#endregion
+		// Währung der Rechnung (015 TzFormReconcilationPaymentRun)
+		defaultExchScale = currencyFID,
 	}
 
 	public enum TzInvoiceJokers

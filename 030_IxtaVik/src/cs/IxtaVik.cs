@@ -158,6 +158,8 @@ namespace IxtaVik
 		// ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
 		BAccNr = isWished + 1,
 		#endregion
+		// veraltete Zahlungsverbindung (015 TzGridPayMethod)
+		payslipCodeFormatIsObsolete = isObsolete,
 	}
 	/* PayTermDataView */
 	public enum TzPayTermDataView
@@ -442,6 +444,8 @@ namespace IxtaVik
 		// Name der Vorgaben (015 TzFormDefaults): Zahlungsart für Debitoren oder Kreditoren
 		PayMode = personRoleFID,
 		#endregion
+		// Rolle der Zahlungsart (015 TzGridPayMethod)
+		personRole = personRoleFID,
 	}
 	/* PayTypeFrnFilter */
 	[TzSetupTable(TzTable.PayType, true)]
@@ -861,6 +865,9 @@ namespace IxtaVik
 		Confirmed = isConfirmed,
 		// Name, unter dem die Seite der manuellen Zahlungen (015) das Buchungsdatum filtert
 		PostingDate = docDate,
+		// Namen der Liste der manuellen Zahlungen (015 TzManualPaymentDVManager): Datumsfilter, gelöschte (abgewählte) Zahlungen
+		DateFilter = docDate,
+		Unselected = isDeleted,
 	}
 	/* PayablesPaymentOrderDataView */
 	public enum TzPayablesPaymentOrderDataView
@@ -930,6 +937,18 @@ namespace IxtaVik
 		[TzSelectField(true, 8)]
 		[TzOrderField]
 		[TzDateTimeJockerCriteria]
-		creationDate
+		creationDate,
+		// Namen der Zahlungsauftragsliste (015 TzPaymentOrderDVManager, TzPaymentOrderNavPane): Spalten, pendente Aufträge, alle Aufträge nach Erstellungsdatum
+		OrderNum = orderNum,
+		SendDate = sendDate,
+		State = state,
+		OrderType = orderType,
+		UserName = userName,
+		Text = text,
+		InvoiceCount = invoiceCount,
+		TotalAmount = totalAmount,
+		Date = creationDate,
+		tzExportDetailDataView = isPending,
+		tzAllPayablesPaymentOrder = creationDate,
 	}
 }

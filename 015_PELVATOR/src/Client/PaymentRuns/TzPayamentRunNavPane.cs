@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using IxtaVik;
 using PelriDor;
 using TelbeNix;
-using ObbenixBL.Data;
 using System.Drawing;
 
 namespace PelvaTor
@@ -161,7 +160,7 @@ namespace PelvaTor
 				}
 				else
 				{
-					(this.enumItem == TzDataViewEnum.PaymentRuns ? this.yz.DataView[(int) TzReceivablesPaymentRunDataView.NotConfirmed] : this.yz.DataView[(int) TzPayablesPaymentRunDataView.NotConfirmed]).CriteriaField.SingleValue = false;
+					(this.enumItem == TzDataViewEnum.PaymentRuns ? this.yz.DataView[TzReceivablesPaymentRunDataView.NotConfirmed] : this.yz.DataView[TzPayablesPaymentRunDataView.NotConfirmed]).CriteriaField.SingleValue = false;
 
 					if (this.afterClientChanged)
 					{
@@ -182,12 +181,12 @@ namespace PelvaTor
 				}
 				else
 				{
-					TzDataViewItem DataViewScaRunsPayments = (this.enumItem == TzDataViewEnum.PaymentRuns ? this.yz.DataView[(int)TzReceivablesPaymentRunDataView.NotConfirmed] : this.yz.DataView[(int)TzPayablesPaymentRunDataView.NotConfirmed]);
+					TzDataViewItem DataViewScaRunsPayments = (this.enumItem == TzDataViewEnum.PaymentRuns ? this.yz.DataView[TzReceivablesPaymentRunDataView.NotConfirmed] : this.yz.DataView[TzPayablesPaymentRunDataView.NotConfirmed]);
 					if (!this.isDVchanging)
 					{
 						DataViewScaRunsPayments.CriteriaField.SingleValue = null;
 					}
-					DataViewScaRunsPayments = (this.enumItem == TzDataViewEnum.PaymentRuns ? this.yz.DataView[(int)TzReceivablesPaymentRunDataView.ID] : this.yz.DataView[(int)TzPayablesPaymentRunDataView.ID]);
+					DataViewScaRunsPayments = (this.enumItem == TzDataViewEnum.PaymentRuns ? this.yz.DataView[TzReceivablesPaymentRunDataView.ID] : this.yz.DataView[TzPayablesPaymentRunDataView.ID]);
 					DataViewScaRunsPayments.CriteriaField.SingleValue = null;
 					DataViewScaRunsPayments.CriteriaField.FirstValue = "</</<";
 					DataViewScaRunsPayments.CriteriaField.LastValue = ">/>/>";

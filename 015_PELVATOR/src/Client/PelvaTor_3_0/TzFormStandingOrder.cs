@@ -116,7 +116,7 @@ namespace PelvaTor
 
         // Инициализация курса
         _currencyCalculator.Leave += _currencyCalculator_Leave;
-        _currencyCalculator.Setup(null, de_AmountKC, de_AmountFC, de_Rate, chb_Rate, TzClient.Instance.Client[TzClientFilter.FLag1].BooleanValue);
+        _currencyCalculator.Setup(null, de_AmountKC, de_AmountFC, de_Rate, chb_Rate, TzClient.Instance.Client[TzClientFilter.isKCSwissRounded].BooleanValue);
         _currencyCalculator.SetCalcFCAmount();
         _currencyCalculator.Bind();
 
@@ -422,7 +422,7 @@ namespace PelvaTor
         {
           foreach (var currency in _currencies)
           {
-            if (currency[TzCurrencyFrnFilter.IsTransactionCurrency].BooleanValue)
+            if (currency[TzCurrencyFrnFilter.isUsed].BooleanValue)
             {
               cb_CurrencyFC.Items.Add(currency);
               cb_CurrencyKC.Items.Add(currency);

@@ -1038,13 +1038,13 @@ namespace PelvaTor {
                 row.Import(dr);
                 TzPersonRole pr = (TzPersonRole)row[TzPayTypeFilter.personRole].IntValue;
                 if (pr == PersonRole || pr == TzPersonRole.Blank) {
-                    row[TzPayTypeFrnFilter.isDefault].Value = (defPayTypeFID == row.ID);
+                    row[PersonRole == TzPersonRole.DebtorPerson ? TzPayTypeFrnFilter.isDefaultDebit : TzPayTypeFrnFilter.isDefaultCredit].Value = (defPayTypeFID == row.ID);
                     if (PaymentTypeHelper.IsPaymethodSupported(
                             (TzPaymentType)row[TzPayTypeFilter.payTypeID].IntValue, manager.FiscalYear.DateFrom)) {
                         ((ComboBox)gcb_PayType).Items.Add(row);
                     }
 
-                    if (row[TzPayTypeFrnFilter.isDefault].BooleanValue) {
+                    if (row[PersonRole == TzPersonRole.DebtorPerson ? TzPayTypeFrnFilter.isDefaultDebit : TzPayTypeFrnFilter.isDefaultCredit].BooleanValue) {
                         gcb_PayType.DefaultValue = row;
                         RowNew["payType"].Value = row;
                     }

@@ -1,4 +1,3 @@
-using MelroVik.ClientLibrary.Serilog;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -8,14 +7,10 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using PelvaTor;
-using PelvaTor.Classes.BC.EBICS.PrintLetter;
 using TelbeNix.Core.Online;
-using TelbeNix.MVVM;
 using PelriDor;
 using IxtaVik;
 using ZALVILIX;
-using IxtaVik.ObbenixDataFormsConverters;
-using IxtaVik.ObbenixDataFormsConverters.Model;
 
 namespace SelviRel
 {
@@ -26,7 +21,7 @@ namespace SelviRel
         {
             this.InitializeComponent();
             this.IsGenerateCloseEvent = false;
-            this.isConfigActive = false;
+            this.IsConfigActive = false;
         }
 
         private class BCOrderData

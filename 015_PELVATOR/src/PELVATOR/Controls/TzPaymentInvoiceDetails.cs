@@ -301,7 +301,7 @@ namespace PelvaTor.Controls
 			dt.Columns.Add("defValue", typeof(int));
 
 			DataRow row = dt.NewRow();
-			row["defTable"] = (int)TzDataTable.Account;
+			row["defTable"] = (int)TzTable.Account;
 			row["defEnum"] = (int)filter;
 			row["defValue"] = value;
 

@@ -65,6 +65,11 @@ namespace PelriDor
 			get { return m_ConfigActive; }
 			set { m_ConfigActive = value; }
 		}
+		/// <summary>
+		/// false: das Formular schliesst ohne OnCloseRequired (etwa nach dem Senden, wenn nichts mehr zu sichern ist).
+		/// </summary>
+		[Browsable(false)]
+		public bool IsGenerateCloseEvent { get; set; } = true;
 		[Browsable(false)]
 		public System.Drawing.Size NormalSize
 		{
@@ -212,7 +217,7 @@ namespace PelriDor
 		}
 		protected override void OnClosing(CancelEventArgs e)
 		{
-			if (!DesignMode)
+			if (!DesignMode && IsGenerateCloseEvent)
 				OnCloseRequired(e);
 			base.OnClosing(e);
 		}

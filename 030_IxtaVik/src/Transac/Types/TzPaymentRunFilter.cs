@@ -147,5 +147,8 @@ namespace IxtaVik
 		fiscalYearID = fiscalYearFID,
 		Charge = fee,
 		totalFee = fee,
+		// Kurs und Währung der Rechnungen des Zahlungslaufs (015 TzFormReconcilationPaymentRun)
+		defaultExchangeRateFID = rate,
+		defaultExchangeScaleFID = invoiceCurrencyFID,
 	}
 }

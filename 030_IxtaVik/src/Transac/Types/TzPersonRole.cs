@@ -85,5 +85,10 @@ namespace IxtaVik
 		// Namen der Zahlungsmasken und der Parteiauswahl (015): Parteien beider Rollen
 		All = Undefined,
 		DebtorCreditor = Undefined,
+		// Namen der Zahlungsaufträge und Zahlungsverbindungen (015 FormPaymentOrder, TzGridPayMethod): Debitor, Kreditor (Rechnungssteller der QR-Rechnung), ohne Rolle
+		TZ_PERSON_ROLE_DEBTOR = DebtorPerson,
+		TZ_PERSON_ROLE_CREDITOR = CreditorPerson,
+		Biller = CreditorPerson,
+		Blank = Undefined,
 	}
 }

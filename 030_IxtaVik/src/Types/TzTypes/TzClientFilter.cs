@@ -320,5 +320,7 @@ namespace IxtaVik {
         Timestamp = lastTimestamp,
         CreateDate = creationDate,
         BackupAuto = xmlBackupState,
+        // Rundung des Skontos (015 TzPaymentInvoiceDetails)
+        ClientCustomerInvoiceToBaseRound = isDiscountSwissRounded,
     }
 }

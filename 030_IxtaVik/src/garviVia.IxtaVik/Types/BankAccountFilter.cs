@@ -142,6 +142,8 @@ namespace IxtaVik
         BankAccount = accountNum,
         IsPostGiro = bankAccountTypeFID,
         #endregion
+        // Konto des Bankkontos (015 ReconciliationManager)
+        SK_accountFID = accountFID,
     }
     #endregion
 
@@ -267,6 +269,15 @@ namespace IxtaVik
         AccID = accountCode,
         BankID = bankCode,
         #endregion
+        // Namen der Abgleichsseite und -masken (015 TzReconciliationNavPane, ReconciliationManager, CamtReportSynchronizer, TzFormReconcilationPaymentRun, TzBankAccountButtonEdit): Konto, Bankschnittstelle, Saldo in Leit- bzw. Fremdwährung, Kurs
+        SK_number = accountCode,
+        NM_Name = bcName,
+        ReadOnlyTranGroup = noAccBalance,
+        TZDLBALAHALV_Use = isKCAccount,
+        Bei_Lastschriftlimit_Ist = accountBalance,
+        Bei_Lastschriftlimit_Min = accountBalanceFC,
+        zfBookRate = currencyRate,
+        zfBookRateScale = currencyUnit,
     }
     #endregion
 

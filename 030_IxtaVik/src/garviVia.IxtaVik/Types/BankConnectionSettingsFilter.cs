@@ -31,6 +31,8 @@ namespace IxtaVik
         ClientID = clientFID,
         bbsColumn_Description = description,
         bbsColumn_Name = name,
+        // verschlüsselte Einstellungen der Bankschnittstelle (015 BankCommunicator)
+        bbsColumn_EBICSSettings_Encrypted = settings,
     }
     #endregion
 

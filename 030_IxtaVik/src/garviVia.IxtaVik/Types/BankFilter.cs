@@ -103,6 +103,8 @@ namespace IxtaVik
         bfCountryCode = countryCode,
         CountryCode = countryCode,
         TADC_FTBK_COUNTRY_CODE = countryCode,
+        // Land der Bank für die IBAN (015 TzGridPayMethod)
+        ibanCountryCode = countryCode,
     }
     #endregion
 }

@@ -24,6 +24,8 @@ namespace IxtaVik
         EntryId = entryID,
         EntryReference = entryID,
         TransactionID = transactionFID,
+        // Zahlung (Buchung) der Verknüpfung (015 TzPaymentBuilder)
+        PaymentGuid = transactionFID,
     }
     #endregion
 

@@ -83,6 +83,9 @@ namespace IxtaVik {
 		Confirmed = isConfirmed,
     // Name, unter dem die Seite der manuellen Zahlungen (015) das Buchungsdatum filtert
     PostingDate = docDate,
+    // Namen der Liste der manuellen Zahlungen (015 TzManualPaymentDVManager): Datumsfilter, gelöschte (abgewählte) Zahlungen
+    DateFilter = docDate,
+    Unselected = isDeleted,
   }
 
   public enum TzReceivablesPaymentOrderDataView {
@@ -97,7 +100,10 @@ namespace IxtaVik {
     [TzItem(TzPaymentOrderFrnFilter.totalAmount)]                     [TzSelectField(true, 6)]          [TzOrderField]    [TzCriteriaField(TzFilterDependentType.Client)] totalAmount,
     [TzItem(TzPaymentOrderFrnFilter.isPending)]                                                         [TzCriteriaField(TzFilterDependentType.Client)] isPending,
     [TzItem(TzPaymentOrderFilter.bankMessage)]                        [TzSelectField(true, 7)]          [TzOrderField]    [TzCriteriaField(TzFilterDependentType.Client)] bankMessage,
-    [TzItem(TzPaymentOrderFilter.creationDate)]                       [TzSelectField(true, 8)]          [TzOrderField]   [TzDateTimeJockerCriteria]                creationDate
+    [TzItem(TzPaymentOrderFilter.creationDate)]                       [TzSelectField(true, 8)]          [TzOrderField]   [TzDateTimeJockerCriteria]                creationDate,
+		// Namen der Zahlungsauftragsseite (015 TzPaymentOrderNavPane): pendente Aufträge, alle Aufträge nach Erstellungsdatum
+		tzExportDetailDataView = isPending,
+		tzAllReceivablesPaymentOrder = creationDate,
   }
 
   public enum TzReceivablesPaymentRunDataView {
@@ -133,6 +139,9 @@ namespace IxtaVik {
     // Namen, unter denen die Zahlungslaufseite des Clients (015) die Kriterien setzt (NotConfirmed: Kriterium false)
     ID = paymentID,
     NotConfirmed = isConfirmed,
+    // Namen der Zahlungslaufliste (015 TzReceivablesPaymentRunDVManager): letzter Zustand und Meldung der Bank
+    state = latestState,
+    bankMessage = latestBankMessage,
   }
 
   // Joker-Enums

@@ -62,7 +62,8 @@ namespace PelvaTor
 
 		private TzPaymentInvoiceDetails control_paymentInvoiceDetails;
 
-		public TzPersonRole PersonRole { get { return TzPersonRole.CREDITOR; } }
+		// ESR-Zahlungen sind Eingänge von Debitoren (Einzahlungsscheine)
+		public TzPersonRole PersonRole { get { return TzPersonRole.DebtorPerson; } }
 		public override bool AllreadyStarted { get { return btn_SaveTransaction.Enabled; } }
 
 		public string DefaultPostingText { set { this.defaultPostingText = value; } }
@@ -74,14 +75,14 @@ namespace PelvaTor
 
 		private int KeyCurrencyFID { get { return KeyCurrencyInfo.PKey.IntValue; } }
 		
-		public override TzTransactionType TransactionType { get { return TzTransactionType.RFES; } }
+		public override TzTransactionType TransactionType { get { return TzTransactionType.Payment; } }
 
 		#endregion
 		#region Constructors
 		public TzPaymentESREditor(TzTransactionForm form)
 			: base(form)
 		{
-			toRoundKC = TzClient.Instance.Client[TzClientFilter.bRoundToLinePrecision].BooleanValue;
+			toRoundKC = TzClient.Instance.Client[TzClientFilter.isKCSwissRounded].BooleanValue;
 			control_paymentInvoiceDetails.PersonRole = this.PersonRole;
 		}
 		#endregion
@@ -136,7 +137,7 @@ namespace PelvaTor
 
 			TransactionInfo.Import(dtTransaction.Rows[0], false);
 			this.lbl_Date.Visible = this.dtp_DocumentDate.Visible = false;
-			if (this.PersonRole == TzPersonRole.CREDITOR)
+			if (this.PersonRole == TzPersonRole.DebtorPerson)
 			{
 				control_paymentInvoiceDetails.DefWriteOffAccountFID = Convert.ToInt32(dtCompanySettings.Rows[0]["defDebtorWriteOffAccountFID"]);
 				control_paymentInvoiceDetails.DefDiscountAccountFID = Convert.ToInt32(dtCompanySettings.Rows[0]["defDebtorDiscountAccountFID"]);
@@ -152,7 +153,7 @@ namespace PelvaTor
 			toleranceWriteOff = Convert.ToDecimal(dtESRDetail.Rows[0]["writeOffToleranceAmount"]);
 
 			KeyCurrencyInfo.PKey.Value = Convert.ToInt32(dtUserSettings.Rows[0]["keyCurrencyID"]);
-			KeyCurrencyInfo[TzCurrencyFilter.sCode].Value = Convert.ToString(dtUserSettings.Rows[0]["keyCurrencyCode"]).Trim();
+			KeyCurrencyInfo[TzCurrencyFilter.isoCode].Value = Convert.ToString(dtUserSettings.Rows[0]["keyCurrencyCode"]).Trim();
 			KeyCurrencyInfo.InvokeUpdate();
 			be_BankAccount.BeginUpdate();
 			be_BankAccount.Items.Clear();
@@ -181,7 +182,7 @@ namespace PelvaTor
 			be_NumberRange.ImportFromTable(dtNumRange);
 			foreach(TzRow row in be_NumberRange.Items)
 			{
-				if((row.Tag as TzDataRow)[TzNumRangeFrnFilter.bIsDefault].BooleanValue)
+				if((row.Tag as TzDataRow)[TzNumRangeFrnFilter.isDefault].BooleanValue)
 				{
 					be_NumberRange.SelectedItem = row;
 					break;
@@ -225,12 +226,12 @@ namespace PelvaTor
 				PaymentInfo.Import(dtPayment, dtPayment.Rows[0]);
 				ProcessInvoices(dtInvoice, dtPaymentDetail);
 				this.tb_DocType.Text = TransactionInfo["docType"].StringTrimValue;
-				de_TotalPay.DecimalValue = PaymentInfo[TzPaymentFilter.fcAmount].DecimalValue;
-				de_TotalPayFC.DecimalValue = PaymentInfo[TzPaymentFilter.fcAmountFC].DecimalValue;
-				de_PayAmount.DecimalValue = PaymentInfo[TzPaymentFilter.fcAmount].DecimalValue;
+				de_TotalPay.DecimalValue = PaymentInfo["amount"].DecimalValue;
+				de_TotalPayFC.DecimalValue = PaymentInfo["fcAmount"].DecimalValue;
+				de_PayAmount.DecimalValue = PaymentInfo["amount"].DecimalValue;
 			}
 			DataTable dtReports = ds.Tables["Report"];
-			TzPopupAlwaysButton bt = btn_SaveTransaction;
+			TzPopupButton bt = btn_SaveTransaction;
 			bt.Items.Clear();
 			foreach(DataRow dr in dtReports.Rows)
 			{
@@ -257,14 +258,14 @@ namespace PelvaTor
 				if(Convert.ToBoolean(row[TzInvoiceGridColumnNames.SELECTED].Value))
 				{
 					TzPaymentDetailInfo info = row.Tag as TzPaymentDetailInfo;
-					string text = info[TzPaymentDetailFilter.sText].StringTrimValue;
+					string text = info["text"].StringTrimValue;
 					if(text == string.Empty)
 					{
 						checkDocText = true;
 					}
 					else if(text.Length > 64)
 					{
-						info[TzPaymentDetailFilter.sText].Value = text.Substring(0, 64);
+						info["text"].Value = text.Substring(0, 64);
 					}
 				}
 			}
@@ -283,7 +284,7 @@ namespace PelvaTor
 					if(Convert.ToBoolean(row[TzInvoiceGridColumnNames.SELECTED].Value))
 					{
 						TzPaymentDetailInfo info = row.Tag as TzPaymentDetailInfo;
-						newTotalToPay += info[TzPaymentDetailFilter.fcToPay].DecimalValue;
+						newTotalToPay += info["toPay"].DecimalValue;
 					}
 				}
 				if(totalToPay != newTotalToPay)
@@ -298,15 +299,15 @@ namespace PelvaTor
 				}
 			}
 
-			TransactionInfo[TzTransactionFilter.sDocType].Value = this.tb_DocType.Text; 
-			TransactionInfo[TzTransactionFilter.iDocNum].Value = this.be_NumberRange.EditText.Trim();
+			TransactionInfo["docType"].Value = this.tb_DocType.Text; 
+			TransactionInfo["docNum"].Value = this.be_NumberRange.EditText.Trim();
 
-			TransactionInfo[TzTransactionFilter.dtDocDate].Value = DocumentDate;
-			TransactionInfo[TzTransactionFilter.tTransactionType].Value = TzTransactionType.RFES;
-			TransactionInfo[TzTransactionFilter.bManualCheck].Value = false;
+			TransactionInfo["docDate"].Value = DocumentDate;
+			TransactionInfo["transactionTypeFID"].Value = TzTransactionType.Payment;
+			// TzTransactionInfo führt kein Feld für die manuelle Prüfung (bManualCheck): der Server prüft die Belegnummer selbst
 			
-			PaymentInfo[TzPaymentFilter.tPersonRole].Value = TzPersonRole.CREDITOR;
-			PaymentInfo[TzPaymentFilter.tPaymentTransType].Value = TzPaymentTransactionType.IP;
+			PaymentInfo["personRoleFID"].Value = TzPersonRole.DebtorPerson;
+			PaymentInfo["paymentTransactionTypeFID"].Value = TzPaymentTransactionType.ESR;
 
 			using(TzQuery query = new TzQuery(this, TzCommand.ESRPaymentEditorSave))
 			{
@@ -340,7 +341,7 @@ namespace PelvaTor
 					if(Convert.ToBoolean(row[TzInvoiceGridColumnNames.SELECTED].Value))
 					{
 						TzPaymentDetailInfo info = row.Tag as TzPaymentDetailInfo;
-						if(info[TzPaymentDetailFilter.fcToPay].DecimalValue != 0)
+						if(info["toPay"].DecimalValue != 0)
 						{
 							TzInvoiceDataRow invoiceInfo = FindInvoice(info);
 							DataRow dr = info.Export(dtPaymentDetail);
@@ -398,14 +399,14 @@ namespace PelvaTor
 			bool newRow = manualInvoice != null;
 			if (manualInvoice != null)
 			{
-				info[TzPaymentDetailFilter.fcPayAmount].Value = manualInvoice[TzInvoiceFilter.fcOpenFC].DecimalValue;
-				manualInvoice[TzInvoiceFilter.bSelected].Value = newRow;
+				info["payAmount"].Value = manualInvoice[TzInvoiceFrnFilter.balanceFC].DecimalValue;
+				manualInvoice[TzInvoiceFrnFilter.selected].Value = newRow;
 				if (IsNewTransaction)
 				{
-					manualInvoice[TzInvoiceFilter.fcExchangeRate].Value = info[TzPaymentDetailFilter.fcPaymentRate].DecimalValue;
+					manualInvoice[TzInvoiceFilter.fcExchangeRate].Value = info["paymentRate"].DecimalValue;
 				}
 			}
-			info[TzPaymentDetailFilter.fcToPayKC].Value = info[TzPaymentDetailFilter.fcToPay].DecimalValue * info[TzPaymentDetailFilter.fcPaymentRate].DecimalValue;
+			info["toPayKC"].Value = info["toPay"].DecimalValue * info["paymentRate"].DecimalValue;
 
 			row.Tag = info;
 			FillRow(row);
@@ -421,25 +422,25 @@ namespace PelvaTor
 			if (invoiceInfo != null && this.IsNewTransaction)
 			{
 				bool discountRoutine = false;
-				if (invoiceInfo[TzInvoiceFilter.fcOpenFC].DecimalValue > info[TzPaymentDetailFilter.fcToPay].DecimalValue)
+				if (invoiceInfo[TzInvoiceFrnFilter.balanceFC].DecimalValue > info["toPay"].DecimalValue)
 				{
 					if (invoiceInfo.Discount > 0)
 					{
-						DateTime maxDate = invoiceInfo[TzInvoiceFilter.dtInvoiceDate].DateTimeValue.AddDays(invoiceInfo[TzInvoiceFilter.iMaxWithinDays].IntValue);
-						if (maxDate >= info[TzPaymentDetailFilter.dtPaymentDate].DateTimeValue.AddDays(-control_paymentInvoiceDetails.ToleranceDays))
+						DateTime maxDate = invoiceInfo[TzInvoiceFilter.dtInvoiceDate].DateTimeValue.AddDays(invoiceInfo[TzInvoiceFrnFilter.maxWithinDays].IntValue);
+						if (maxDate >= info["paymentDate"].DateTimeValue.AddDays(-control_paymentInvoiceDetails.ToleranceDays))
 						{
 							discountRoutine = true;
-							if (invoiceInfo[TzInvoiceFilter.fcOpenFC].DecimalValue - info[TzPaymentDetailFilter.fcToPay].DecimalValue <= invoiceInfo.Discount + this.ToleranceDiscount)
+							if (invoiceInfo[TzInvoiceFrnFilter.balanceFC].DecimalValue - info["toPay"].DecimalValue <= invoiceInfo.Discount + this.ToleranceDiscount)
 							{
-								info[TzPaymentDetailFilter.fcDiscount].Value = invoiceInfo[TzInvoiceFilter.fcOpenFC].DecimalValue - info[TzPaymentDetailFilter.fcToPay].DecimalValue;
+								info["discount"].Value = invoiceInfo[TzInvoiceFrnFilter.balanceFC].DecimalValue - info["toPay"].DecimalValue;
 							}
 							else
 							{
-								decimal decDiscount = invoiceInfo[TzInvoiceFilter.fcOpenFC].DecimalValue - info[TzPaymentDetailFilter.fcToPay].DecimalValue - (invoiceInfo.Discount + this.ToleranceDiscount);
+								decimal decDiscount = invoiceInfo[TzInvoiceFrnFilter.balanceFC].DecimalValue - info["toPay"].DecimalValue - (invoiceInfo.Discount + this.ToleranceDiscount);
 								if (decDiscount <= ToleranceWriteOff)
 								{
-									info[TzPaymentDetailFilter.fcDiscount].Value = invoiceInfo[TzInvoiceFilter.fcOpenFC].DecimalValue - info[TzPaymentDetailFilter.fcToPay].DecimalValue - decDiscount;
-									info[TzPaymentDetailFilter.fcWriteOff].Value = decDiscount;
+									info["discount"].Value = invoiceInfo[TzInvoiceFrnFilter.balanceFC].DecimalValue - info["toPay"].DecimalValue - decDiscount;
+									info["writeOff"].Value = decDiscount;
 								}
 								else
 								{
@@ -450,11 +451,11 @@ namespace PelvaTor
 					}
 					if (!discountRoutine)
 					{
-						decimal decToleranceWriteOff = Math.Min(ToleranceWriteOff, invoiceInfo[TzInvoiceFilter.fcOpenFC].DecimalValue - info[TzPaymentDetailFilter.fcToPay].DecimalValue - info[TzPaymentDetailFilter.fcDiscount].DecimalValue);
+						decimal decToleranceWriteOff = Math.Min(ToleranceWriteOff, invoiceInfo[TzInvoiceFrnFilter.balanceFC].DecimalValue - info["toPay"].DecimalValue - info["discount"].DecimalValue);
 						if (decToleranceWriteOff > 0 && 
-							invoiceInfo[TzInvoiceFilter.fcOpenFC].DecimalValue - info[TzPaymentDetailFilter.fcToPay].DecimalValue - info[TzPaymentDetailFilter.fcDiscount].DecimalValue - decToleranceWriteOff == 0)
+							invoiceInfo[TzInvoiceFrnFilter.balanceFC].DecimalValue - info["toPay"].DecimalValue - info["discount"].DecimalValue - decToleranceWriteOff == 0)
 						{
-							info[TzPaymentDetailFilter.fcWriteOff].Value = decToleranceWriteOff;
+							info["writeOff"].Value = decToleranceWriteOff;
 						}
 						else
 						{
@@ -463,34 +464,34 @@ namespace PelvaTor
 					}
 				}
 			}
-			info[TzPaymentDetailFilter.fcDifference].Value = info[TzPaymentDetailFilter.fcPayAmount].DecimalValue - 
-				info[TzPaymentDetailFilter.fcToPay].DecimalValue - info[TzPaymentDetailFilter.fcWriteOff].DecimalValue - 
-				info[TzPaymentDetailFilter.fcDiscount].DecimalValue;
+			info["difference"].Value = info["payAmount"].DecimalValue - 
+				info["toPay"].DecimalValue - info["writeOff"].DecimalValue - 
+				info["discount"].DecimalValue;
 
 			dg_ESRInvoice.BeginUpdate();
 
-			row[TzInvoiceGridColumnNames.INVOICENUM].Value = info[TzPaymentDetailFilter.iInvoiceNum].IntValue;
-			row[TzInvoiceGridColumnNames.PARTYNUM].Value = info[TzPaymentDetailFilter.iPartyNum].IntValue;
-			row[TzInvoiceGridColumnNames.DISCOUNT].Value = info[TzPaymentDetailFilter.fcDiscount].DecimalValue;
-			row[TzInvoiceGridColumnNames.WRITEOFF].Value = info[TzPaymentDetailFilter.fcWriteOff].DecimalValue;
-			row[TzInvoiceGridColumnNames.TOPAY].Value = info[TzPaymentDetailFilter.fcToPay].DecimalValue;
-			row[TzInvoiceGridColumnNames.TEXT].Value = info[TzPaymentDetailFilter.sText].StringTrimValue;
-			row[TzInvoiceGridColumnNames.DIFFERENCE].Value = info[TzPaymentDetailFilter.fcDifference].DecimalValue;
-			row[TzInvoiceGridColumnNames.DIFFERENCE].ForeColor = info[TzPaymentDetailFilter.fcDifference].DecimalValue == 0 ? Color.Black : Color.Red;
-			DateTime dtDocDate = info[TzPaymentDetailFilter.dtPaymentDate].DateTimeValue;
+			row[TzInvoiceGridColumnNames.INVOICENUM].Value = info["invoiceNum"].IntValue;
+			row[TzInvoiceGridColumnNames.PARTYNUM].Value = info["partyNum"].IntValue;
+			row[TzInvoiceGridColumnNames.DISCOUNT].Value = info["discount"].DecimalValue;
+			row[TzInvoiceGridColumnNames.WRITEOFF].Value = info["writeOff"].DecimalValue;
+			row[TzInvoiceGridColumnNames.TOPAY].Value = info["toPay"].DecimalValue;
+			row[TzInvoiceGridColumnNames.TEXT].Value = info["text"].StringTrimValue;
+			row[TzInvoiceGridColumnNames.DIFFERENCE].Value = info["difference"].DecimalValue;
+			row[TzInvoiceGridColumnNames.DIFFERENCE].ForeColor = info["difference"].DecimalValue == 0 ? Color.Black : Color.Red;
+			DateTime dtDocDate = info["paymentDate"].DateTimeValue;
 			row[TzInvoiceGridColumnNames.DOCUMENTDATE].Value = dtDocDate;
 			row[TzInvoiceGridColumnNames.DOCUMENTDATE].ForeColor = 
 				TzClient.Instance.FiscalYear.DateFrom > dtDocDate || TzClient.Instance.FiscalYear.DateUntil < dtDocDate ? Color.Red : Color.Empty;
-			row[TzInvoiceGridColumnNames.FREEINVOICENUM].Value = info[TzPaymentDetailFilter.sFreeInvoiceNum].StringTrimValue;
-			row[TzInvoiceGridColumnNames.FREEPARTYNUM].Value = info[TzPaymentDetailFilter.sFreePartyNum].StringTrimValue;
-			row[TzInvoiceGridColumnNames.PAYSLIPCODE].Value = info[TzPaymentDetailFilter.sPayslipCode].StringTrimValue;
+			row[TzInvoiceGridColumnNames.FREEINVOICENUM].Value = info["freeInvoiceNum"].StringTrimValue;
+			row[TzInvoiceGridColumnNames.FREEPARTYNUM].Value = info["freePartyNum"].StringTrimValue;
+			row[TzInvoiceGridColumnNames.PAYSLIPCODE].Value = info["payslipCode"].StringTrimValue;
 			row[TzInvoiceGridColumnNames.CURRENTREMINDER].Value = (invoiceInfo == null ? 0 : invoiceInfo[TzInvoiceFrnFilter.iCurrentReminder].IntValue);
 
 			if (invoiceInfo != null)
 			{
-				row[TzInvoiceGridColumnNames.SELECTED].Value = invoiceInfo[TzInvoiceFilter.bSelected].BooleanValue;
+				row[TzInvoiceGridColumnNames.SELECTED].Value = invoiceInfo[TzInvoiceFrnFilter.selected].BooleanValue;
 				row[TzInvoiceGridColumnNames.INVOICENUM].Value = invoiceInfo[TzInvoiceFilter.iInvoiceNum].IntValue;
-				row[TzInvoiceGridColumnNames.OPENFC].Value = invoiceInfo[TzInvoiceFilter.fcOpenFC].DecimalValue;
+				row[TzInvoiceGridColumnNames.OPENFC].Value = invoiceInfo[TzInvoiceFrnFilter.balanceFC].DecimalValue;
 				row[TzInvoiceGridColumnNames.TOTALAMOUNT].Value = invoiceInfo[TzInvoiceFilter.fcTotalAmountFC].DecimalValue;
 				row[TzInvoiceGridColumnNames.INVOICEDATE].Value = invoiceInfo[TzInvoiceFilter.dtInvoiceDate].DateTimeValue;
 				row[TzInvoiceGridColumnNames.DUEDATE].Value = invoiceInfo[TzInvoiceFilter.dtDueDate].DateTimeValue;
@@ -504,11 +505,11 @@ namespace PelvaTor
 
 			row[TzInvoiceGridColumnNames.SELECTED].Editable = (invoiceInfo != null);
 
-			row[TzInvoiceGridColumnNames.INVOICENUM].Visible = !(info[TzPaymentDetailFilter.iInvoiceNum].IntValue == -1);
-			row[TzInvoiceGridColumnNames.PARTYNUM].Visible = !(info[TzPaymentDetailFilter.iPartyNum].IntValue == -1);
+			row[TzInvoiceGridColumnNames.INVOICENUM].Visible = !(info["invoiceNum"].IntValue == -1);
+			row[TzInvoiceGridColumnNames.PARTYNUM].Visible = !(info["partyNum"].IntValue == -1);
 
-			row[TzInvoiceGridColumnNames.FREEINVOICENUM].Visible = info[TzPaymentDetailFilter.sFreeInvoiceNum].StringTrimValue != "-1";
-			row[TzInvoiceGridColumnNames.FREEPARTYNUM].Visible = info[TzPaymentDetailFilter.sFreePartyNum].StringTrimValue != "-1";
+			row[TzInvoiceGridColumnNames.FREEINVOICENUM].Visible = info["freeInvoiceNum"].StringTrimValue != "-1";
+			row[TzInvoiceGridColumnNames.FREEPARTYNUM].Visible = info["freePartyNum"].StringTrimValue != "-1";
 
 			row[TzInvoiceGridColumnNames.INVOICENUM].ForeColor = Color.Black;
 			row[TzInvoiceGridColumnNames.PARTYNUM].ForeColor = Color.Black;
@@ -522,9 +523,9 @@ namespace PelvaTor
 			row[TzInvoiceGridColumnNames.FREEPARTYNUM].ForeColor = Color.Black;
 			row[TzInvoiceGridColumnNames.PAYSLIPCODE].ForeColor = Color.Black;
 
-			if (info[TzPaymentDetailFilter.GuidInvoiceFID].GuidValue == Guid.Empty)
+			if (info["invoiceFID"].GuidValue == Guid.Empty)
 			{
-				byte bInvoiceStatus = (byte)info[TzPaymentDetailFilter.iInvoiceStatus].IntValue;
+				byte bInvoiceStatus = (byte)info["invoiceStatus"].IntValue;
 				if ((bInvoiceStatus & 2) != 0)
 				{
 					row[TzInvoiceGridColumnNames.INVOICENUM].ForeColor = Color.Red;
@@ -566,14 +567,14 @@ namespace PelvaTor
 				info.Import(dt_PaymentDetail, dr);
 				if (IsNewTransaction)
 				{
-					info[TzPaymentDetailFilter.fcPaymentRate].Value = InvoiceCurrencyInfo[TzCurrencyFilter.fcRate].DecimalValue;
+					info["paymentRate"].Value = InvoiceCurrencyInfo[TzCurrencyFilter.rate].DecimalValue;
 				}
 				else
 				{
-					info[TzPaymentDetailFilter.dtPaymentDate].Value = TransactionInfo["docDate"].DateTimeValue;
+					info["paymentDate"].Value = TransactionInfo["docDate"].DateTimeValue;
 				}
 				alreadyAdded.Add(info);
-				this.totalToPay += info[TzPaymentDetailFilter.fcToPay].DecimalValue;
+				this.totalToPay += info["toPay"].DecimalValue;
 			}
 			foreach (DataRow dr in dt_Invoice.Rows)
 			{
@@ -582,7 +583,7 @@ namespace PelvaTor
 				TzPaymentDetailInfo pdInfo = null;
 				foreach (TzPaymentDetailInfo info in alreadyAdded)
 				{
-					if (invoiceInfo[TzInvoiceFilter.GuidInvoiceID].GuidValue == info[TzPaymentDetailFilter.GuidInvoiceFID].GuidValue)
+					if (invoiceInfo[TzInvoiceFilter.GuidInvoiceID].GuidValue == info["invoiceFID"].GuidValue)
 					{
 						pdInfo = info;
 						break;
@@ -615,7 +616,7 @@ namespace PelvaTor
 			}
 			if (!allTheSameDts)
 			{
-				this.dg_ESRInvoice.Sort(TzInvoiceGridColumnNames.DOCUMENTDATE, SortOrder.Ascending);
+				this.dg_ESRInvoice.Sort(TzInvoiceGridColumnNames.DOCUMENTDATE, System.Windows.Forms.SortOrder.Ascending);
 			}
 
 			dg_ESRInvoice.EndUpdate();
@@ -624,7 +625,7 @@ namespace PelvaTor
 		}
 		TzInvoiceDataRow FindInvoice(TzPaymentDetailInfo info)
 		{
-			Guid guidInvoiceFID = info[TzPaymentDetailFilter.GuidInvoiceFID].GuidValue;
+			Guid guidInvoiceFID = info["invoiceFID"].GuidValue;
 			foreach(TzInvoiceDataRow invoiceInfo in AllInvoices)
 			{
 				if(invoiceInfo[TzInvoiceFilter.GuidInvoiceID].GuidValue == guidInvoiceFID)
@@ -641,13 +642,13 @@ namespace PelvaTor
 				TzPaymentDetailInfo info = row.Tag as TzPaymentDetailInfo;
 				TzInvoiceDataRow invoiceInfo = FindInvoice(info);
 
-				control_paymentInvoiceDetails.FillCalcControls(info[TzPaymentDetailFilter.sText].StringTrimValue,
+				control_paymentInvoiceDetails.FillCalcControls(info["text"].StringTrimValue,
 						 invoiceInfo[TzInvoiceFilter.fcExchangeRate].DecimalValue,
-						 info[TzPaymentDetailFilter.fcToPay].DecimalValue,
-						 info[TzPaymentDetailFilter.fcDiscount].DecimalValue,
-						 info[TzPaymentDetailFilter.fcWriteOff].DecimalValue,
-						 info[TzPaymentDetailFilter.fcDifference].DecimalValue,
-						 invoiceInfo[TzInvoiceFrnFilter.fcAllocated].DecimalValue, IsNewTransaction);
+						 info["toPay"].DecimalValue,
+						 info["discount"].DecimalValue,
+						 info["writeOff"].DecimalValue,
+						 info["difference"].DecimalValue,
+						 invoiceInfo[TzInvoiceFrnFilter.balanceFC].DecimalValue, IsNewTransaction);
 			}
 			else
 			{
@@ -656,9 +657,9 @@ namespace PelvaTor
 		}
 		decimal CalcTotalPay(TzPaymentDetailInfo info)
 		{
-			decimal toPay = FindInvoice(info)[TzInvoiceFilter.fcOpenFC].DecimalValue - 
-				info[TzPaymentDetailFilter.fcDiscount].DecimalValue - 
-				info[TzPaymentDetailFilter.fcWriteOff].DecimalValue;
+			decimal toPay = FindInvoice(info)[TzInvoiceFrnFilter.balanceFC].DecimalValue - 
+				info["discount"].DecimalValue - 
+				info["writeOff"].DecimalValue;
 			return toPay;
 		}
 		void CalculatePaymentInvoices()
@@ -669,7 +670,7 @@ namespace PelvaTor
 			int bankAccountCurrencyFID = -1;
 			if (be_BankAccount.SelectedItem != null)
 			{
-				bankAccountCurrencyFID = (be_BankAccount.SelectedItem.Tag as TzBankAccountDataRow)[TzBankAccountFilter.iCurrencyFID].IntValue;
+				bankAccountCurrencyFID = (be_BankAccount.SelectedItem.Tag as TzBankAccountDataRow)[TzBankAccountFrnFilter.currencyFID].IntValue;
 			}
 			
 			foreach (TzRow row in dg_ESRInvoice.Rows)
@@ -678,8 +679,8 @@ namespace PelvaTor
 				if (selected)
 				{
 					TzPaymentDetailInfo info = row.Tag as TzPaymentDetailInfo;
-					tTotalPay += info[TzPaymentDetailFilter.fcToPay].DecimalValue;
-					tTotalPaymKC += info[TzPaymentDetailFilter.fcToPayKC].DecimalValue;
+					tTotalPay += info["toPay"].DecimalValue;
+					tTotalPaymKC += info["toPayKC"].DecimalValue;
 				}
 			}
 			if (bankAccountCurrencyFID == KeyCurrencyFID)
@@ -712,27 +713,27 @@ namespace PelvaTor
 					case TzPaymentInvoiceDetails.TzPaymentInvoicePropertyType.ToPay:
 						decimal rate = control_paymentInvoiceDetails.Rate;
 						decimal toPay = control_paymentInvoiceDetails.ToPay;
-						info[TzPaymentDetailFilter.fcToPay].Value = toPay;
-						info[TzPaymentDetailFilter.fcToPayKC].Value = toPay * rate;
-						row[TzInvoiceGridColumnNames.TOPAY].Value = info[TzPaymentDetailFilter.fcToPay].DecimalValue;
+						info["toPay"].Value = toPay;
+						info["toPayKC"].Value = toPay * rate;
+						row[TzInvoiceGridColumnNames.TOPAY].Value = info["toPay"].DecimalValue;
 						control_paymentInvoiceDetails.Difference = this.CalcTotalPay(info) - toPay;
 						FillRow(this.dg_ESRInvoice.SelectedRow);
 						break;
 					case TzPaymentInvoiceDetails.TzPaymentInvoicePropertyType.Discount:
-						info[TzPaymentDetailFilter.fcDiscount].Value = control_paymentInvoiceDetails.Discount;
-						row[TzInvoiceGridColumnNames.DISCOUNT].Value = info[TzPaymentDetailFilter.fcDiscount].DecimalValue;
+						info["discount"].Value = control_paymentInvoiceDetails.Discount;
+						row[TzInvoiceGridColumnNames.DISCOUNT].Value = info["discount"].DecimalValue;
 						control_paymentInvoiceDetails.Difference = this.CalcTotalPay(info) - control_paymentInvoiceDetails.ToPay;
 						break;
 					case TzPaymentInvoiceDetails.TzPaymentInvoicePropertyType.WriteOff:
-						info[TzPaymentDetailFilter.fcWriteOff].Value = control_paymentInvoiceDetails.WriteOff;
-						row[TzInvoiceGridColumnNames.WRITEOFF].Value = info[TzPaymentDetailFilter.fcWriteOff].DecimalValue;
+						info["writeOff"].Value = control_paymentInvoiceDetails.WriteOff;
+						row[TzInvoiceGridColumnNames.WRITEOFF].Value = info["writeOff"].DecimalValue;
 						control_paymentInvoiceDetails.Difference = this.CalcTotalPay(info) - control_paymentInvoiceDetails.ToPay;
 						break;
 					case TzPaymentInvoiceDetails.TzPaymentInvoicePropertyType.Difference:
 						this.dg_ESRInvoice.BeginUpdate();
-						info[TzPaymentDetailFilter.fcDifference].Value = control_paymentInvoiceDetails.Difference;
-						row[TzInvoiceGridColumnNames.DIFFERENCE].Value = info[TzPaymentDetailFilter.fcDifference].DecimalValue;
-						row[TzInvoiceGridColumnNames.DIFFERENCE].ForeColor = info[TzPaymentDetailFilter.fcDifference].DecimalValue == 0 ? Color.Black : Color.Red;
+						info["difference"].Value = control_paymentInvoiceDetails.Difference;
+						row[TzInvoiceGridColumnNames.DIFFERENCE].Value = info["difference"].DecimalValue;
+						row[TzInvoiceGridColumnNames.DIFFERENCE].ForeColor = info["difference"].DecimalValue == 0 ? Color.Black : Color.Red;
 						this.dg_ESRInvoice.EndUpdate();
 
 						decimal maxDif = this.CalcTotalPay(info);
@@ -749,7 +750,7 @@ namespace PelvaTor
 							(control_paymentInvoiceDetails.Difference == 0 ? String.Empty : dif.ToString() + "%");
 						break;
 					case TzPaymentInvoiceDetails.TzPaymentInvoicePropertyType.Text:
-						info[TzPaymentDetailFilter.sText].Value = control_paymentInvoiceDetails.PayText;
+						info["text"].Value = control_paymentInvoiceDetails.PayText;
 						row[TzInvoiceGridColumnNames.TEXT].Value = control_paymentInvoiceDetails.PayText;
 						break;
 				}
@@ -801,7 +802,7 @@ namespace PelvaTor
 			int bankAccountCurrencyFID = -1;
 			if (be_BankAccount.SelectedItem != null)
 			{
-				bankAccountCurrencyFID = (be_BankAccount.SelectedItem.Tag as TzBankAccountDataRow)[TzBankAccountFilter.iCurrencyFID].IntValue;
+				bankAccountCurrencyFID = (be_BankAccount.SelectedItem.Tag as TzBankAccountDataRow)[TzBankAccountFrnFilter.currencyFID].IntValue;
 			}
 
 			if (bankAccountCurrencyFID == -1 || KeyCurrencyFID == -1)
@@ -833,9 +834,9 @@ namespace PelvaTor
 			TzPaymentDetailInfo info = row == null ? new TzPaymentDetailInfo() : row.Tag as TzPaymentDetailInfo;
 
 			using (TzFormChooseInvoice frm = new TzFormChooseInvoice(
-				InvoiceCurrencyInfo.ID, info[TzPaymentDetailFilter.GuidInvoiceFID].GuidValue,
-				row == null ? -1 : info[TzPaymentDetailFilter.iPartyNum].IntValue, 
-				info[TzPaymentDetailFilter.fcToPay].DecimalValue,
+				InvoiceCurrencyInfo.ID, info["invoiceFID"].GuidValue,
+				row == null ? -1 : info["partyNum"].IntValue, 
+				info["toPay"].DecimalValue,
 				this.PersonRole,
 				ChooseInvoiceMode.ESRPayments))
 			{
@@ -846,7 +847,7 @@ namespace PelvaTor
 					TzInvoiceDataRow invoiceInfo = frm.InvoiceInfo;
 					if (invoiceInfo != null)
 					{
-						info[TzPaymentDetailFilter.GuidInvoiceFID].Value = invoiceInfo[TzInvoiceFilter.GuidInvoiceID].GuidValue;
+						info["invoiceFID"].Value = invoiceInfo[TzInvoiceFilter.GuidInvoiceID].GuidValue;
 						TzInvoiceDataRow mergedInvoice = FindInvoice(info);
 						if (mergedInvoice == null)
 						{
@@ -855,37 +856,37 @@ namespace PelvaTor
 						}
 						invoiceInfo.CopyTo(mergedInvoice);
 						bool selected = row != null ? row[TzInvoiceGridColumnNames.SELECTED].BoolValue : false;
-						mergedInvoice[TzInvoiceFilter.bSelected].Value = Convert.ToBoolean(selected);
+						mergedInvoice[TzInvoiceFrnFilter.selected].Value = Convert.ToBoolean(selected);
 						if (Convert.ToBoolean(selected))
 						{
-							info[TzPaymentDetailFilter.sText].Value = ParseDefaultText(mergedInvoice);
+							info["text"].Value = ParseDefaultText(mergedInvoice);
 						}
 						else
 						{
-							info[TzPaymentDetailFilter.sText].Value = string.Empty;
+							info["text"].Value = string.Empty;
 						}
 						if (row == null)
 						{
 							info.IsGeneratedEmpty = true;
 							foreach (TzRow r in dg_ESRInvoice.Rows)
 							{
-								info[TzPaymentDetailFilter.dtPaymentDate].Value = r[TzInvoiceGridColumnNames.DOCUMENTDATE].DateValue;
+								info["paymentDate"].Value = r[TzInvoiceGridColumnNames.DOCUMENTDATE].DateValue;
 								break;
 							}
-							info[TzPaymentDetailFilter.fcPaymentRate].Value = mergedInvoice[TzInvoiceFilter.fcExchangeRate].DecimalValue;
-							info[TzPaymentDetailFilter.fcToPay].Value = mergedInvoice[TzInvoiceFilter.fcOpenLC].DecimalValue;
+							info["paymentRate"].Value = mergedInvoice[TzInvoiceFilter.fcExchangeRate].DecimalValue;
+							info["toPay"].Value = mergedInvoice[TzInvoiceFrnFilter.balance].DecimalValue;
 						}
-						info[TzPaymentDetailFilter.iPartyNum].Value = mergedInvoice[TzInvoiceFilter.iPartyNum].IntValue;
-						info[TzPaymentDetailFilter.iInvoiceNum].Value = mergedInvoice[TzInvoiceFilter.iInvoiceNum].IntValue;
-						info[TzPaymentDetailFilter.sText].Value = info[TzPaymentDetailFilter.sText].StringTrimValue;
-						info[TzPaymentDetailFilter.fcPayAmount].Value = mergedInvoice[TzInvoiceFilter.fcOpenFC].DecimalValue;
-						info[TzPaymentDetailFilter.fcToPayKC].Value = info[TzPaymentDetailFilter.fcToPay].DecimalValue * mergedInvoice[TzInvoiceFilter.fcExchangeRate].DecimalValue;
-						info[TzPaymentDetailFilter.fcDifference].Value = info[TzPaymentDetailFilter.fcPayAmount].DecimalValue - 
-							info[TzPaymentDetailFilter.fcToPay].DecimalValue - info[TzPaymentDetailFilter.fcWriteOff].DecimalValue - 
-							info[TzPaymentDetailFilter.fcDiscount].DecimalValue;
-						info[TzPaymentDetailFilter.sFreeInvoiceNum].Value = mergedInvoice[TzInvoiceFilter.sFreeInvoiceNum].StringTrimValue;
-						info[TzPaymentDetailFilter.sFreePartyNum].Value = mergedInvoice[TzInvoiceFilter.sFreePartyNum].StringTrimValue;
-						info[TzPaymentDetailFilter.sPayslipCode].Value = mergedInvoice[TzInvoiceFilter.sPayslipCode].StringTrimValue;
+						info["partyNum"].Value = mergedInvoice[TzInvoiceFrnFilter.partyNum].IntValue;
+						info["invoiceNum"].Value = mergedInvoice[TzInvoiceFilter.iInvoiceNum].IntValue;
+						info["text"].Value = info["text"].StringTrimValue;
+						info["payAmount"].Value = mergedInvoice[TzInvoiceFrnFilter.balanceFC].DecimalValue;
+						info["toPayKC"].Value = info["toPay"].DecimalValue * mergedInvoice[TzInvoiceFilter.fcExchangeRate].DecimalValue;
+						info["difference"].Value = info["payAmount"].DecimalValue - 
+							info["toPay"].DecimalValue - info["writeOff"].DecimalValue - 
+							info["discount"].DecimalValue;
+						info["freeInvoiceNum"].Value = mergedInvoice[TzInvoiceFilter.sFreeInvoiceNum].StringTrimValue;
+						info["freePartyNum"].Value = mergedInvoice[TzInvoiceFrnFilter.freePartyNum].StringTrimValue;
+						info["payslipCode"].Value = mergedInvoice[TzInvoiceFilter.sPayslipCode].StringTrimValue;
 
 						if (row == null)
 						{
@@ -894,7 +895,7 @@ namespace PelvaTor
 						}
 						else
 						{
-							row[TzInvoiceGridColumnNames.OPENFC].Value = mergedInvoice[TzInvoiceFilter.fcOpenFC].DecimalValue;
+							row[TzInvoiceGridColumnNames.OPENFC].Value = mergedInvoice[TzInvoiceFrnFilter.balanceFC].DecimalValue;
 							FillRow(row);
 						}
 						FillCalcControls(row);
@@ -905,8 +906,8 @@ namespace PelvaTor
 		}
 		void CheckCurrencies()
 		{
-			string strKeyCurrencyCode = KeyCurrencyInfo[TzCurrencyFilter.sCode].StringTrimValue;
-			string strInvoiceCurrencyCode = InvoiceCurrencyInfo[TzCurrencyFilter.sCode].StringTrimValue;
+			string strKeyCurrencyCode = KeyCurrencyInfo[TzCurrencyFilter.isoCode].StringTrimValue;
+			string strInvoiceCurrencyCode = InvoiceCurrencyInfo[TzCurrencyFilter.isoCode].StringTrimValue;
 			
 			lbl_TotalPayAmountFC.Text = loc_TotalToPayKC.Text + " " + strKeyCurrencyCode;
 			lbl_TotalPayAmount.Text = loc_TotalToPay.Text + " " + strInvoiceCurrencyCode;
@@ -930,7 +931,7 @@ namespace PelvaTor
 				return;
 			}
 
-			TzReportType reportType = TzReportType.BankPayment;
+			TzReportType reportType = TzReportType.RECEIVABLES_ESR_JOURNAL;
 			DataTable repFilter = new DataTable("ReportFilter");
 			repFilter.Columns.Add(TzTransPaymentSchema.PAYMENTFID, typeof(Guid));
 			foreach (DataRow dr in paymentTable.Rows)
@@ -1134,7 +1135,7 @@ namespace PelvaTor
 
 			TzMenuItem mi = new TzMenuItem("Add invoice", new EventHandler(menuItem_AddInvoice_Clicked));
 			mi.TextID = 113428;
-			dg_ESRInvoice.AddMenuItemToBottom(mi, TzContextMenuItemEnabled.VIS, false);
+			dg_ESRInvoice.AddMenuItemToBottom(mi, TzContextMenuItemEnabled.Always, false);
 
 			be_BankAccount.SelectedItemChanged += new EventHandler(be_BankAccount_SelectedItemChanged);
 
@@ -1324,38 +1325,38 @@ namespace PelvaTor
 				TzPaymentDetailInfo info = row.Tag as TzPaymentDetailInfo;
 				TzInvoiceDataRow invoiceInfo = this.FindInvoice(info);
 
-				invoiceInfo[TzInvoiceFilter.bSelected].Value = Convert.ToDecimal(row[TzInvoiceGridColumnNames.SELECTED].Value);
+				invoiceInfo[TzInvoiceFrnFilter.selected].Value = Convert.ToDecimal(row[TzInvoiceGridColumnNames.SELECTED].Value);
 
-				if (invoiceInfo[TzInvoiceFilter.bSelected].BooleanValue)
+				if (invoiceInfo[TzInvoiceFrnFilter.selected].BooleanValue)
 				{
 					decimal toPay = CalcTotalPay(info);
-					if (info[TzPaymentDetailFilter.fcToPay].DecimalValue == 0)
+					if (info["toPay"].DecimalValue == 0)
 					{
-						info[TzPaymentDetailFilter.fcToPay].Value = toPay;
-						info[TzPaymentDetailFilter.fcToPayKC].Value = toPay * info[TzPaymentDetailFilter.fcPaymentRate].DecimalValue;
-						info[TzPaymentDetailFilter.fcDifference].Value = info[TzPaymentDetailFilter.fcPayAmount].DecimalValue -
-							info[TzPaymentDetailFilter.fcToPay].DecimalValue - info[TzPaymentDetailFilter.fcWriteOff].DecimalValue -
-							info[TzPaymentDetailFilter.fcDiscount].DecimalValue;
+						info["toPay"].Value = toPay;
+						info["toPayKC"].Value = toPay * info["paymentRate"].DecimalValue;
+						info["difference"].Value = info["payAmount"].DecimalValue -
+							info["toPay"].DecimalValue - info["writeOff"].DecimalValue -
+							info["discount"].DecimalValue;
 					}
-					if (info[TzPaymentDetailFilter.sText].StringTrimValue == string.Empty)
+					if (info["text"].StringTrimValue == string.Empty)
 					{
-						info[TzPaymentDetailFilter.sText].Value = this.ParseDefaultText(invoiceInfo);
+						info["text"].Value = this.ParseDefaultText(invoiceInfo);
 					}
 				}
 				else
 				{
-					info[TzPaymentDetailFilter.fcToPay].Value = 0;
-					info[TzPaymentDetailFilter.fcToPayKC].Value = 0;
-					info[TzPaymentDetailFilter.sText].Value = string.Empty;
+					info["toPay"].Value = 0;
+					info["toPayKC"].Value = 0;
+					info["text"].Value = string.Empty;
 				}
-				row[TzInvoiceGridColumnNames.TEXT].Value = info[TzPaymentDetailFilter.sText].Value;
-				row[TzInvoiceGridColumnNames.TOPAY].Value = info[TzPaymentDetailFilter.fcToPay].DecimalValue;
+				row[TzInvoiceGridColumnNames.TEXT].Value = info["text"].Value;
+				row[TzInvoiceGridColumnNames.TOPAY].Value = info["toPay"].DecimalValue;
 				this.FillCalcControls(row);
 				this.CalculatePaymentInvoices();
 			}
 			else if(columnName == TzInvoiceGridColumnNames.DOCUMENTDATE)
 			{
-				((TzPaymentDetailInfo)row.Tag)[TzPaymentDetailFilter.dtPaymentDate].Value = row[TzInvoiceGridColumnNames.DOCUMENTDATE].DateValue;
+				((TzPaymentDetailInfo)row.Tag)["paymentDate"].Value = row[TzInvoiceGridColumnNames.DOCUMENTDATE].DateValue;
 			}
 		}
 		void be_BankAccount_SelectedItemChanged(object sender, EventArgs e)
@@ -1365,7 +1366,7 @@ namespace PelvaTor
 			if (be_BankAccount.SelectedItem != null)
 			{
 				TzBankAccountDataRow drBankAccount = be_BankAccount.SelectedItem.Tag as TzBankAccountDataRow;
-				bankAccountCurrencyFID = drBankAccount[TzBankAccountFilter.iCurrencyFID].IntValue;
+				bankAccountCurrencyFID = drBankAccount[TzBankAccountFrnFilter.currencyFID].IntValue;
 				this.tb_IBAName.Text = drBankAccount[TzBankAccountFilter.sName].StringTrimValue;
 			}
 			else
@@ -1379,9 +1380,9 @@ namespace PelvaTor
 				if (be_BankAccount.SelectedItem != null)
 				{
 					TzBankAccountDataRow drBankAccount = be_BankAccount.SelectedItem.Tag as TzBankAccountDataRow;
-					InvoiceCurrencyInfo[TzCurrencyFilter.GuidCurrencyID].Value = drBankAccount[TzBankAccountFilter.iCurrencyFID].IntValue;
-					InvoiceCurrencyInfo[TzCurrencyFilter.sCode].Value = drBankAccount[TzBankAccountFilter.sCurrencyCode].StringTrimValue;
-					InvoiceCurrencyInfo[TzCurrencyFilter.fcRate].Value = drBankAccount[TzBankAccountFilter.fcCurrencyRate].DecimalValue;
+					InvoiceCurrencyInfo[TzCurrencyFilter.currencyID].Value = drBankAccount[TzBankAccountFrnFilter.currencyFID].IntValue;
+					InvoiceCurrencyInfo[TzCurrencyFilter.isoCode].Value = drBankAccount[TzBankAccountFrnFilter.currencyCode].StringTrimValue;
+					InvoiceCurrencyInfo[TzCurrencyFilter.rate].Value = drBankAccount[TzBankAccountFrnFilter.currencyRate].DecimalValue;
 				}
 				if (bankAccountCurrencyFID != -1)
 				{
@@ -1916,7 +1917,7 @@ namespace PelvaTor
 			this.control_paymentInvoiceDetails.MinimumSize = new System.Drawing.Size(779, 91);
 			this.control_paymentInvoiceDetails.Name = "control_paymentInvoiceDetails";
 			this.control_paymentInvoiceDetails.PayDifferenceEnabled = false;
-			this.control_paymentInvoiceDetails.PersonRole = IxtaVik.TzPersonRole.DEBITOR;
+			this.control_paymentInvoiceDetails.PersonRole = IxtaVik.TzPersonRole.DebtorPerson;
 			this.control_paymentInvoiceDetails.Size = new System.Drawing.Size(824, 92);
 			this.control_paymentInvoiceDetails.TabIndex = 1;
 			this.control_paymentInvoiceDetails.ToleranceDays = 0;

@@ -16,13 +16,13 @@ namespace PelvaTor
 		///<summary>
 		///	DV manager constructor
 		///</summary>
-		public TzReceivablesPaymentRunDVManager(UI ui, TzDataViewMode mode) : base(ui, TzDataViewEnum.Receivables_Payment_Run_View, mode) { }
+		public TzReceivablesPaymentRunDVManager(UI ui, TzDataViewMode mode) : base(ui, TzDataViewEnum.ReceivablesPaymentRun, mode) { }
 
 		///<summary>
 		///	DV manager constructor. Initial state is supplied as an argument.
 		///</summary>
 		public TzReceivablesPaymentRunDVManager(UI ui, TzDataViewMode mode, TzDVStateEnum initState) :
-		base(ui, TzDataViewEnum.Receivables_Payment_Run_View, mode, initState)
+		base(ui, TzDataViewEnum.ReceivablesPaymentRun, mode, initState)
 		{}
 
 		#region Properties

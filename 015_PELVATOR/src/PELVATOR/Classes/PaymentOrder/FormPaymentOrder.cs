@@ -20,7 +20,6 @@ using IxtaVik;
 using IxtaVik.PaymentOrder;
 using PelvaTor.Features.BankPublicSettings;
 using System.Data;
-using IxtaVik.Soda;
 
 namespace PelvaTor.Classes.PaymentOrder
 {

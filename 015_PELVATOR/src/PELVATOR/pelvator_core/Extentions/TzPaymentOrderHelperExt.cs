@@ -6,7 +6,7 @@ namespace PelvaTor
 {
     public static class TzPaymentOrderHelperExt
     {
-        public static Color GetOrderStateColor(int status)
+        public static Color GetOrderStateColor(this int status)
         {
             if (Enum.IsDefined(typeof(TzPaymentOrderState), status))
             {
@@ -14,12 +14,12 @@ namespace PelvaTor
 
                 switch (state)
                 {
-                    case TzPaymentOrderState.NEW: return Color.Blue;
-                    case TzPaymentOrderState.NEW_TRANSFER: return SystemColors.ControlText;
-                    case TzPaymentOrderState.ERROR:
-                    case TzPaymentOrderState.CANCELED:
+                    // Zustände dieses Schemas: nicht gesendet (neu), gesendet, abgewiesen, pendent (Freigabe nötig)
+                    case TzPaymentOrderState.NOT_SENT: return Color.Blue;
+                    case TzPaymentOrderState.SENT: return SystemColors.ControlText;
+                    case TzPaymentOrderState.RJCT:
                         return Color.Red;
-                    case TzPaymentOrderState.AUTHORIZATION_REQUIRED:
+                    case TzPaymentOrderState.PDNG:
                         return Color.Yellow;
                     default:
                         return Color.Green;

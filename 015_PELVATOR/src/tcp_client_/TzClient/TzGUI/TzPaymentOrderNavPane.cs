@@ -3,16 +3,10 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
-using DradeRiaDef;
-using ObbenixDynClasses;
-using PelvaTorObjLib;
 using IxtaVik;
 using PelriDor;
 using DradeRia;
-using ObbenixDataPane;
-using ObbenixReport;
 using SelviRel;
-using TzClient;
 
 namespace PelvaTor
 {

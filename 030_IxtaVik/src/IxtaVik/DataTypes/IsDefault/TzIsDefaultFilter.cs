@@ -341,5 +341,18 @@ namespace IxtaVik
 		DefDebtorDiscountAccountFID = defDebtorDiscountAccountFID,
 		DefCreditorDiscountAccountFID = defCreditorDiscountAccountFID,
 		feeAccountFID = defFeeAccountFID,
+		// Namen der Zahlungs- und Abgleichsmasken (015 ReconciliationManager, TzFormReconcilationPaymentRun, TzPaymentInvoiceDetails): Vorgabekonten Debitor/Kreditor/Kasse, Skonto- und Abschreibungskonten, Vorgabe-Debitor
+		DB_FID = defDebtorAccountFID,
+		CR_FID = defCreditorAccountFID,
+		NAT_FID = defCashAccountFID,
+		IS_DefaultDebtor = defDebtorPartyFID,
+		IsDefaultCustomerDiscountAFID = defDebtorDiscountAccountFID,
+		IsDefaultCustomerWriteOffAFID = defDebtorWriteOffAccountFID,
+		IsDefaultSupplierDiscountAFID = defCreditorDiscountAccountFID,
+		IsDefaultSupplierWriteOffAFID = defCreditorWriteOffAccountFID,
+		defaultDiscDebitor = defDebtorDiscountAccountFID,
+		defaultDiscCreditor = defCreditorDiscountAccountFID,
+		defaultWriteOffDebitor = defDebtorWriteOffAccountFID,
+		defaultWriteOffCreditor = defCreditorWriteOffAccountFID,
 	}
 }

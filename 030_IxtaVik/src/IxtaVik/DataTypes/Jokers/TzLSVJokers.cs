@@ -27,5 +27,8 @@ namespace IxtaVik {
  ptESR9 = ESR,
  // 027 ReceivablesOrderSettings_LSV: Vorgabe ohne ESR-Referenz (Lieferung direkt an die Bank)
  DirectDelivery = IPI,
+ // Namen der Einstellungen des LSV-Auftrags (015 PaymentOrderSettingsControl_Receivables_LSV): Referenz ESR bzw. IPI-Angaben
+ ESRReference = ESR,
+ IPIDetails = IPI,
 }
 }

@@ -904,6 +904,8 @@ namespace IxtaVik
         HightFromCBFImport = Konsolidierung,
         BudgetPane = Budget_budget,
         BudgetTreeView = Budget_context_menu_navigation,
+        // Hilfethema des Fensters der Zahlungsaufträge (015 FormPaymentOrder)
+        HELP_TOPIC_PAYMENT_ORDER = Kreditoren_paymentOrder_create,
     }
     #endregion //-----------------------------------------------------------  
 }

@@ -392,6 +392,27 @@ namespace IxtaVik {
         Unknown = None,
         Debtor = SalesInvoice,
         Creditor = PurchaseInvoice,
+        // Namen der Zahlungs- und Abgleichsmasken (015 ReconciliationManager, TzFormReconcilationPaymentRun, ReconciliationGrid, Zahlungsläufe, Daueraufträge): Rechnung Einkauf/Verkauf, Zahlung Kreditor/Debitor, Zahlungslauf, ESR
+        StandardTransaction = SimpleTransaction,
+        CollectiveTransaction = CompoundTransaction,
+        IncomingInvoice = PurchaseInvoice,
+        OutgoingInvoice = SalesInvoice,
+        OutgoingCreditNote = CreditNote,
+        OutgoingPayment = CreditorPayment,
+        IncomingPayment = DebtorPayment,
+        ForeignPaymentSent = CreditorPaymentRun,
+        ForeignPaymentReceived = DebtorPaymentRun,
+        SalaryAccountEntry = PaymentESR,
+        Payment = DebtorPaymentRun,
+        SalesTransaction = SalesInvoice,
+        PurchaseTransaction = PurchaseInvoice,
+        SalesPayment = DebtorPayment,
+        PurchasePayment = CreditorPayment,
+        Receivables_Run = DebtorPaymentRun,
+        DEBTOR_PAYMENTRUN = DebtorPaymentRun,
+        CREDITOR_PAYMENTRUN = CreditorPaymentRun,
+        InvoiceFakturaBezDPH = SalesInvoice,
+        InvoiceProdejSluzBezDPH = PurchaseInvoice,
     }
     #endregion
 
@@ -901,6 +922,8 @@ namespace IxtaVik {
         editorType = transactionEditorTypeFID,
         VatCode = vatCode,
         VatRate = vatRate,
+        // Buchungsmaske der Saldobuchung (015 ReconciliationManager)
+        SK_transType = transactionEditorTypeFID,
     }
     #endregion
 
@@ -1141,6 +1164,11 @@ namespace IxtaVik {
         SimpleTransaction = Simple,
         // Name, unter dem die Zahlungslauf-Maske (015 TzPaymentRunEditor) ihre Belegart angibt (Zahlungen des Laufs)
         PaymentRun = Payment,
+        // Namen der Zahlungsmasken (015 manuelle Zahlungen, Abgleich, Daueraufträge): Zahlung; bestehende Buchung ohne bestimmte Art
+        ManualPayment = Payment,
+        IncomingPayment = Payment,
+        PAYMENT = Payment,
+        Existing = None,
     }
     #endregion
 

@@ -233,6 +233,9 @@ namespace IxtaVik
         #endregion
         // Name, unter dem die Geldseite des Clients (015 TzMoneyNavPane) ein inaktives Konto prüft
         Inactive = isInactiv,
+        // Namen der Abgleichs- und Zahlungsmasken (015 ReconciliationManager, TzGridPayMethod): Konto, Geldkonto
+        FID = accountID,
+        equivalent = isMoneyAcc,
     }
     [TzSetupTable(TzTable.Account,true)]
     public enum TzAccountFrnFilter
@@ -474,6 +477,9 @@ namespace IxtaVik
         OurCurrencyFC = balanceFC,
         ReadOnlyTranGroup = noAccBalance,
         FCVisible = isKCAccount,
+        // Nummer und Bezeichnung des Kontos (015 ReconciliationManager, TzPaymentInvoiceDetails)
+        Number = code,
+        FrnAccountDescription = name,
     }
     public enum TzAccountDataView
     {

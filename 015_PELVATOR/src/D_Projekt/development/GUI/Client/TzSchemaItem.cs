@@ -9,7 +9,7 @@ namespace PelvaTor {
 	/// <summary>
 	/// Collection class for a search schematic
 	/// </summary>
-	public class TzSchema : CollectionBase {
+	public partial class TzSchema : CollectionBase {
 
 		#region Construction
 

@@ -516,7 +516,7 @@ namespace PelvaTor.Action.GeneralLedger
 
                 foreach (var account in accounts)
                 {
-                    account.ToStringMethod = x => x[TzBankAccountFilter.Bei_Bank_Name].StringTrimValue + " - " + x[TzBankAccountFrnFilter.Bei_IBAN].StringTrimValue;
+                    account.ToStringMethod = x => x[TzBankAccountFilter.Bei_Bank_Name].StringTrimValue + " - " + x[TzBankAccountFilter.Bei_IBAN].StringTrimValue;
                     items.Add(account);
 
                     if (account[TzBankAccountFilter.Bei_Bank_Name].StringTrimValue.EqualNoCase(client.UserClientCfg.ReconcilationBankName))
@@ -580,7 +580,7 @@ namespace PelvaTor.Action.GeneralLedger
             else if (rb_DebitCreditNote.Checked)
                 type = ReconciliationTypeEnum.CreditApplied;
 
-            var bankAccountId = (cb_BankAccount.SelectedItem as TzBankAccountDataRow)?[TzBankAccountFrnFilter.Bei_IBAN].StringTrimValue;
+            var bankAccountId = (cb_BankAccount.SelectedItem as TzBankAccountDataRow)?[TzBankAccountFilter.Bei_IBAN].StringTrimValue;
             var period = cb_Period.SelectedItem as ReconciliationPeriod;
 
             var unprocessed = rb_Unprocessed.Checked;
@@ -693,7 +693,7 @@ namespace PelvaTor.Action.GeneralLedger
         private async void cb_BankAccount_SelectedIndexChanged(object sender, EventArgs e)
         {
             var bankAccountRow = cb_BankAccount.SelectedItem as TzDataRow ?? new TzBankAccountDataRow();
-            var bankAccountId = bankAccountRow[TzBankAccountFrnFilter.Bei_IBAN].StringTrimValue;
+            var bankAccountId = bankAccountRow[TzBankAccountFilter.Bei_IBAN].StringTrimValue;
 
             var balance = TzFormat.ConvertCurrencyToString(
                 bankAccountRow[TzBankAccountFrnFilter.TZDLBALAHALV_Use].BooleanValue

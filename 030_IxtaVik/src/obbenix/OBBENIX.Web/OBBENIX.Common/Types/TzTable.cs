@@ -1127,5 +1127,8 @@ namespace IxtaVik
         USER_GROUP = UserGroup,
         // Name der Mandanteneigenschaften (015 TzFormClientDetail)
         MANDALINK = MandaLink,
+        // Namen der Bankverbindung (015 PublicSettingsHelper, BankCommunicator)
+        bankaccount = BankAccount,
+        tbBankConnectionSettings = BankConnectionSettings,
     };
 }

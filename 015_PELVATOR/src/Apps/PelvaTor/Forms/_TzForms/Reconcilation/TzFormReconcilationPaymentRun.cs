@@ -271,7 +271,7 @@ namespace PelvaTor
          gridInvoice.AfterRowsDeleted += new RowsEventHandler(gridInvoice_AfterRowsDeleted);
          gridInvoice.LoadConfig();
 
-         toPayControl.Updated += new Action<TzPaymentInvoicePropertyType>(toPayControlUpdated);
+         toPayControl.Updated += new System.Action<TzPaymentInvoicePropertyType>(toPayControlUpdated);
 
          errorProvider.SetIconAlignment(de_Total, ErrorIconAlignment.MiddleLeft);
       }
@@ -404,8 +404,9 @@ namespace PelvaTor
                      be_WriteOffAccount.DataTable = dtAccount;
                      be_WriteOffAccount.SelectedDataID = writeOffAccountFID;
 
-                     TzDataTable dt_CurrRate = new TzDataTable(TzTable.RateCurr, qrResult.DS);
-                     TzDataTable dt_CurrRateScaled = new TzDataTable(TzTable.RateCurrScaled, qrResult.DS);
+                     TzDataTable dt_CurrRate = new TzDataTable(TzTable.CurrencyRate, qrResult.DS);
+                     // die Kurse stehen in diesem Schema je Einheit der Währung in einer Tabelle (CurrencyRate)
+                     TzDataTable dt_CurrRateScaled = null;
                      this._manager.FillCurrencyRates(dt_CurrRate, dt_CurrRateScaled);
 
                      dicCurrency = new Dictionary<int, TzDataRow>();
@@ -441,7 +442,7 @@ namespace PelvaTor
 
             foreach (TzRow item in be_NumberRange.Items)
             {
-               if ((item.Tag as TzDataRow)[TzNumRangeFrnFilter.ispf].BooleanValue)
+               if ((item.Tag as TzDataRow)[TzNumRangeFrnFilter.isDefault].BooleanValue)
                {
                   be_NumberRange.SelectedItem = item;
                   break;
@@ -683,11 +684,11 @@ namespace PelvaTor
                         var isSpecialDiscount = false;
                         if (invoiceToStore[TzInvoiceFrnFilter.balanceRate].DecimalValue > paymentDetail[TzPaymentDetailFilter.amount].DecimalValue)
                         {
-                           var discountAmount = InvoiceHelper.GetInvoiceDiscount(new Obbenix.Core.Common.DTO.Invoices.Invoice(invoiceToStore[TzInvoiceFilter.id].GuidValue, invoiceToStore[TzInvoiceFilter.docType].IntValue, invoiceToStore[TzInvoiceFilter.bankAccountFID].IntValue, invoiceToStore[TzInvoiceFilter.invoiceDate].DateValue, invoiceToStore[TzInvoiceFilter.invoiceNum].IntValue, invoiceToStore[TzInvoiceFilter.amount].DecimalValue, invoiceToStore[TzInvoiceFilter.amountFC].DecimalValue, invoiceToStore[TzInvoiceFrnFilter.partyName].StringTrimValue, invoiceToStore[TzInvoiceFilter.qr].StringTrimValue, invoiceToStore[TzInvoiceFrnFilter.isReversed].BooleanValue, invoiceToStore[TzInvoiceFrnFilter.balance].DecimalValue, invoiceToStore[TzInvoiceFrnFilter.balanceRate].DecimalValue, invoiceToStore[TzInvoiceFrnFilter.valueInclTax].DateTimeValue, invoiceToStore[TzInvoiceFrnFilter.taxKeyCurr].DecimalValue, invoiceToStore[TzInvoiceFrnFilter.currencyCode].StringTrimValue), TzClient.Manager.Client.IsDiscountSwissRounded);
+                           var discountAmount = Obbenix.Core.Common.Helpers.InvoiceHelper.GetInvoiceDiscount(new Obbenix.Core.Common.DTO.Invoices.Invoice(invoiceToStore[TzInvoiceFilter.id].GuidValue, invoiceToStore[TzInvoiceFrnFilter.fiscalYearFID].IntValue, invoiceToStore[TzInvoiceFilter.partyFID].IntValue, invoiceToStore[TzInvoiceFilter.invoiceDate].DateValue, invoiceToStore[TzInvoiceFilter.invoiceNum].IntValue, invoiceToStore[TzInvoiceFilter.amount].DecimalValue, invoiceToStore[TzInvoiceFrnFilter.notConfirmedBalance].DecimalValue, invoiceToStore[TzInvoiceFrnFilter.partyName].StringTrimValue, invoiceToStore[TzInvoiceFilter.payslipCode].StringTrimValue, invoiceToStore[TzInvoiceFrnFilter.discountPercent].DecimalValue > 0, invoiceToStore[TzInvoiceFrnFilter.discountPercent].DecimalValue, invoiceToStore[TzInvoiceFrnFilter.notConfirmedBalanceFC].DecimalValue, invoiceToStore[TzInvoiceFilter.invoiceDate].DateTimeValue.AddDays(invoiceToStore[TzInvoiceFrnFilter.maxWithinDays].IntValue), invoiceToStore[TzInvoiceFilter.exchangeRate].DecimalValue, invoiceToStore[TzInvoiceFrnFilter.currencyCode].StringTrimValue), TzClient.Manager.Client.IsDiscountSwissRounded);
 
                            if (discountAmount > 0)
                            {
-                              DateTime dtToleranceDate = invoiceToStore[TzInvoiceFilter.invoiceDate].DateTimeValue.AddDays(invoiceToStore[TzInvoiceFrnFilter.discDays].IntValue);
+                              DateTime dtToleranceDate = invoiceToStore[TzInvoiceFilter.invoiceDate].DateTimeValue.AddDays(invoiceToStore[TzInvoiceFrnFilter.maxWithinDays].IntValue);
                               int iTolerance = TzClient.ClientConfig.ESRSettings.ToleranceDays;
                               if (dtToleranceDate >= dtp_DocumentDate.Value.AddDays(-iTolerance))
                               {
@@ -728,7 +729,7 @@ namespace PelvaTor
                         row["invoiceDate"].Value = invoiceToStore[TzInvoiceFilter.invoiceDate].DateValue;
                         row["dueDate"].Value = invoiceToStore[TzInvoiceFilter.dueDate].DateValue;
                         row["payTermCode"].Value = invoiceToStore[TzInvoiceFrnFilter.payPackageCode].StringTrimValue;
-                        row["exchangeRate"].Visible = row["exchangeRate"].Editable = !invoiceToStore[TzInvoiceFrnFilter.keyCurrConv].BooleanValue;
+                        row["exchangeRate"].Visible = row["exchangeRate"].Editable = !invoiceToStore[TzInvoiceFrnFilter.isKCAccount].BooleanValue;
 
                         if (string.IsNullOrEmpty(paymentDetail[TzPaymentDetailFilter.partyName].StringTrimValue))
                         {
@@ -748,14 +749,14 @@ namespace PelvaTor
                      row["currencyCode"].Value = invoiceToStore[TzInvoiceFrnFilter.currencyCode].StringTrimValue;
 
                      if (!string.IsNullOrWhiteSpace(paymentDetail[TzPaymentDetailFilter.reference].StringTrimValue) &&
-                         IxtaVik.ESR.ESRNumber.PadPayslip(paymentDetail[TzPaymentDetailFilter.reference].StringTrimValue) != invoiceToStore[TzInvoiceFilter.qr].StringTrimValue)
+                         IxtaVik.ESR.ESRNumber.PadPayslip(paymentDetail[TzPaymentDetailFilter.reference].StringTrimValue) != invoiceToStore[TzInvoiceFilter.payslipCode].StringTrimValue)
                      {
                         row["payslip"].ForeColor = Color.Red;
                         errorSb.Append(errorSb.Length > 0 ? "," : String.Empty);
                         errorSb.Append(TzLocalization.CreateText(520161, "Wrong reference number"));
                      }
 
-                     if (!string.IsNullOrWhiteSpace(paymentDetail[TzPaymentDetailFilter.partyName].StringTrimValue) && !InvoiceHelper.AreEqualWithoutUmlauds(paymentDetail[TzPaymentDetailFilter.partyName].StringTrimValue, invoiceToStore[TzInvoiceFrnFilter.partyName].StringTrimValue))
+                     if (!string.IsNullOrWhiteSpace(paymentDetail[TzPaymentDetailFilter.partyName].StringTrimValue) && !Obbenix.Core.Common.Helpers.InvoiceHelper.AreEqualWithoutUmlauds(paymentDetail[TzPaymentDetailFilter.partyName].StringTrimValue, invoiceToStore[TzInvoiceFrnFilter.partyName].StringTrimValue))
                      {
                         row["partyName"].ForeColor = Color.Red;
                         errorSb.Append(errorSb.Length > 0 ? "," : String.Empty);
@@ -862,7 +863,7 @@ namespace PelvaTor
 
       private void CheckTotalAmount()
       {
-         bool isInvoice = _bankAccount[TzBankAccountFrnFilter.payIsCredit].BooleanValue;
+         bool isInvoice = _bankAccount[TzBankAccountFrnFilter.isKCAccount].BooleanValue;
          decimal totalAmount = paymentRun[TzPaymentRunFrnFilter.totalFee].DecimalValue;
 
          decimal totalToPay = 0m;
@@ -935,7 +936,7 @@ namespace PelvaTor
          var currencyRow = dicCurrency[currencyFID];
          string code = currencyRow[TzCurrencyFilter.code].StringTrimValue;
          decimal rate = currencyRow[TzCurrencyFilter.rate].DecimalValue;
-         decimal nominal = currencyRow[TzCurrencyFilter.nominal].DecimalValue;
+         decimal nominal = currencyRow[TzCurrencyFilter.unit].DecimalValue;
 
          if (currencyFID != -1 && currencyFID != keyCurrencyFID)
          {
@@ -994,7 +995,7 @@ namespace PelvaTor
             return;
 
          #region Smart Calculation
-         Action calcToPayKC = () =>
+         System.Action calcToPayKC = () =>
          {
             var toPay = row["toPay"].DecimalValue;
 
@@ -1008,7 +1009,7 @@ namespace PelvaTor
             payment[TzPaymentDetailFilter.amountKeyCurr].Value = toPayKC - payment[TzPaymentDetailFilter.feeKeyCurr].DecimalValue;
          };
 
-         Action calcToPay = () =>
+         System.Action calcToPay = () =>
          {
             var toPayKC = row["toPayKC"].DecimalValue;
 
@@ -1021,7 +1022,7 @@ namespace PelvaTor
             payment[TzPaymentDetailFilter.amountKeyCurr].Value = toPayKC - payment[TzPaymentDetailFilter.feeKeyCurr].DecimalValue;
          };
 
-         Action calcRate = () =>
+         System.Action calcRate = () =>
          {
             var toPay = row["toPay"].DecimalValue;
             var toPayKC = row["toPayKC"].DecimalValue;
@@ -1031,7 +1032,7 @@ namespace PelvaTor
             row["exchangeRate"].Value = rate;
          };
 
-         Action setRate = () =>
+         System.Action setRate = () =>
          {
             var rate = row["exchangeRate"].DecimalValue;
 

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using IxtaVik;
 using IxtaVik.Encryption;
-using PelvaTor.Services;
 using System.Threading.Tasks;
 
 namespace PelvaTor.Reconciliation

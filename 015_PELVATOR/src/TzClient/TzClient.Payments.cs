@@ -124,6 +124,15 @@ namespace PelvaTor
 		}
 
 		#endregion
+		#region Messages
+
+		/// <summary>Meldung eines Moduls (etwa des Abgleichs) im Meldungsfenster, mit dem Namen des Moduls davor.</summary>
+		public void AddMessage(string module, string msg, bool show, TzCommandError result)
+		{
+			AddMessage(String.IsNullOrEmpty(module) ? msg : module + ": " + msg, show, result);
+		}
+
+		#endregion
 		#region Dates
 
 		/// <summary>Vorgabe des Zeitraums (Abgleich): vom ersten Tag des laufenden Monats bis heute.</summary>

@@ -1,6 +1,12 @@
 namespace Obbenix.Core.Common.Reconciliation.CompareResults;
 
-public abstract class CompareResult<TSource, TTarget>
+/// <summary>Ergebnis eines Vergleichs im Abgleich (Auszug, Transaktion, Buchung) ohne seine Typen.</summary>
+public interface ICompareResult
+{
+    CompareError[] Errors { get; }
+}
+
+public abstract class CompareResult<TSource, TTarget> : ICompareResult
 {
     public TSource Source { get; set; }
     public TTarget Target { get; set; }

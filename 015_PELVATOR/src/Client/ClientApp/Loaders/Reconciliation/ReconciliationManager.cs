@@ -14,7 +14,6 @@ using Obbenix.Core.Common.Reconciliation.Entities;
 using Obbenix.Core.Common.Reconciliation.Extension;
 using Obbenix.Core.Messages.Accounting.Synchronization;
 using Obbenix.Core.Messages.CamtReports;
-using PelvaTor.Services;
 using TelbeNix;
 using DradaVel;
 using IxtaVik;
@@ -260,7 +259,7 @@ namespace PelvaTor.Reconciliation
                 {
                     var token = CancelAndTakeToken();
 
-                    ReportFilter query = new ReportFilter()
+                    Obbenix.Core.Common.DTO.CamtReports.ReportFilter query = new Obbenix.Core.Common.DTO.CamtReports.ReportFilter()
                     {
                         ReportIds = new int[0],
                         DateFrom = tcResult.Source.Date,

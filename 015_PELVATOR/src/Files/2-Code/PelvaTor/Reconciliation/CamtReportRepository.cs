@@ -120,5 +120,12 @@ namespace PelvaTor.Reconciliation
             TzIxtaVikHelper.CopyPropertiesTo(filter, command, false);
             return proxyClient.Send<bool>(manager.ClientGUID, command, token);
         }
+
+        public async Task<IList<Obbenix.Core.Common.DTO.Accounting.Syncronization.SynchronizationPosting>> ParseCamtReport(Obbenix.Core.Messages.Accounting.Synchronization.ParseCamtReportQuery query, CancellationToken token)
+        {
+            IProxyClient proxyClient = new ObbenixProxyClient(manager);
+            var result = await proxyClient.Send(manager.ClientGUID, query, token);
+            return result?.Postings ?? new List<Obbenix.Core.Common.DTO.Accounting.Syncronization.SynchronizationPosting>();
+        }
     }
 }

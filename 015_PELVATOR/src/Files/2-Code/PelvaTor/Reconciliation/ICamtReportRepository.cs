@@ -26,5 +26,7 @@ namespace PelvaTor.Reconciliation
         Task<bool> DeleteCamtReport(int reportID, CancellationToken token);
         Task<StatementCompareResult[]> ParseStatement(string statement, CancellationToken token);
         Task AutoResolve(ReportFilter filter, Guid? transactionId, string camtTransactionId, CancellationToken token);
+        // Buchungen der Auszüge für den Abgleich mit der Buchhaltung (Ansicht AccSync)
+        Task<IList<Obbenix.Core.Common.DTO.Accounting.Syncronization.SynchronizationPosting>> ParseCamtReport(Obbenix.Core.Messages.Accounting.Synchronization.ParseCamtReportQuery query, CancellationToken token);
     }
 }

@@ -908,6 +908,8 @@ namespace IxtaVik
         RsGeneralSettings = Obbenix_Reporting_System_reports,
         RsVATControlSettings = Obbenix_Reporting_System_Spezial_reports,
         ClientReportsPrint = Obbenix_Reporting_System_report_sets,
+        // Hilfethema des Fensters der Zahlungsaufträge (015 FormPaymentOrder)
+        HELP_TOPIC_PAYMENT_ORDER = Kreditoren_paymentOrder_create,
     }
     #endregion //-----------------------------------------------------------  
 }

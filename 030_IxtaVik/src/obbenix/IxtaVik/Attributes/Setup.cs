@@ -237,6 +237,9 @@ namespace IxtaVik
         Account_IsMoneyAccount = isMoneyAcc,
         Account_Lock = noDirectPosting,
         Account_CurrencyFID = currencyFID,
+        // Namen der Abgleichs- und Zahlungsmasken (015 ReconciliationManager, TzGridPayMethod): Konto, Geldkonto
+        FID = accountID,
+        equivalent = isMoneyAcc,
     }
     [TzSetupTable(TzTable.Account,true)]
     public enum TzAccountFrnFilter
@@ -483,6 +486,9 @@ namespace IxtaVik
         Account_CurrencyCode = currencyCode,
         Account_LastCurrencyRate = currencyRate,
         Account_Unit = currencyUnit,
+        // Nummer und Bezeichnung des Kontos (015 ReconciliationManager, TzPaymentInvoiceDetails)
+        Number = code,
+        FrnAccountDescription = name,
     }
     public enum TzAccountDataView
     {

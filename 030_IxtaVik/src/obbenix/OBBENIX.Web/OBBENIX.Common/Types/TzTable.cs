@@ -1129,5 +1129,8 @@ namespace IxtaVik
         MANDALINK = MandaLink,
         // Texte eines Berichts (Kopf-/Fusszeilen, je Mandant oder für alle: clientFID -1) im Fusszeilen-Dialog (015 TzFormReportFooter)
         FixedReports = ReportString,
+        // Namen der Bankverbindung (015 PublicSettingsHelper, BankCommunicator)
+        bankaccount = BankAccount,
+        tbBankConnectionSettings = BankConnectionSettings,
     };
 }

@@ -59,5 +59,8 @@ namespace IxtaVik {
 		VATIsInputTax = isInputTax,
 		VATRate = rate,
 		VATQuote = quote,
+
+		// MWST-Liste (015)
+		VATNotUsed = isUsed,
 	}
 }

@@ -20,6 +20,11 @@ namespace IxtaVik {
 		[TzCriteriaField(TzFilterDependentType.Client)]
 		[TzOrderField]
 		country = 3,
+
+		// Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+		City = city,
+		Country = country,
+		ZIP = zip,
 	}
 
 	[TzSetupTable(TzTable.ZipCode)]
@@ -43,6 +48,10 @@ namespace IxtaVik {
 		Autonumber = zipcodeID,
 		City = city,
 		ID = zipcodeID,
-		#endregion
+		#endregion,
+
+		// Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+		Country = country,
+		ZIP = zip,
 	}
 }

@@ -234,8 +234,15 @@ namespace IxtaVik
         [TzSelectField(true, 4)]
         [TzCriteriaField(TzFilterDependentType.FiscalYear)]
         [TzOrderField]
-        isDefault
+        isDefault,
         #endregion
+
+        // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+        Code = code,
+        Name = name,
+        StartNum = startNum,
+        CurrNum = currNum,
+        IsDefault = isDefault,
     }
     #endregion
 
@@ -380,8 +387,13 @@ namespace IxtaVik
         [TzSelectField(true, 2)]
         [TzCriteriaField(TzFilterDependentType.Client)]
         [TzOrderField]
-        participation
+        participation,
         #endregion
+
+        // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+        PartnerName = name,
+        PartnerDescription = description,
+        Participation = participation,
     }
     #endregion //TzPartnerDataView
 

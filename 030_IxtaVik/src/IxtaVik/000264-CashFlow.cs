@@ -496,6 +496,12 @@ namespace IxtaVik
         Visible = All,
         Initialize = All,
         dvsNonCashflow = No,
+
+        // Stammdaten-Listen (015): ohne Anfangsauswahl
+        Normal = No,
+        Ready = No,
+        dvNoSplit = No,
+        undefined = No,
     };
 
     // **************************************************
@@ -705,6 +711,16 @@ namespace IxtaVik
         RECEIVABLES_PAYMENT_ORDER = ReceivablesPaymentOrder,
         COATreeViewDataView = COATreeView,
         _None_ = NONE,
+
+        // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+        Accounts = Account,
+        BankDataView = Bank,
+        CashFlowDataView = CashFlow,
+        CountryDataView = Country,
+        CreateList = BankAccount,
+        dvNumRange = NumRange,
+        receivablesInvoiceDataView = ReceivablesInvoice,
+        receivablesManualPaymentDataView = ReceivablesManualPayment,
     };
 
     // **************************************************
@@ -812,6 +828,12 @@ namespace IxtaVik
         BothFilter = PROPERTY_WINDOW,
         // Auswahl in einem modalen Dialog (Buchungsliste eines Formulars, 015 TzTransactionDVManager)
         DVM_ModalBrowse = 6,
+
+        // Stammdaten-Listen (015): bearbeitbare Liste im Raster bzw. ohne Liste (Bankkonten-Liste des Servers)
+        Editing = GRID,
+        dvEdit = GRID,
+        dvmEdit = GRID,
+        OpenNone = NONE,
     }
 
     // **************************************************
@@ -919,6 +941,9 @@ namespace IxtaVik
         DVS_Browse = NONE,
         DVS_TempToModify = TEMP,
         DVS_Modify = 64,
+
+        // Bankkonten-Liste (015): ungespeicherte Kriterien (nur aktive)
+        ShowCriteria = TEMP,
     }
 
     // **************************************************

@@ -99,6 +99,9 @@ namespace IxtaVik
 		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 		SteuerId = accountFID,
 		#endregion
+
+		// Parteifenster (015): höchste Mahnstufe
+		lastDebtorReminderLevel = maxReminderLevel,
 	}
 
 	[TzSetupTable((object)TzTable.Debtor, true)]
@@ -158,5 +161,9 @@ namespace IxtaVik
 		Frn_Steuercode = contraAccountCode,
 		DiA_Account_No = contraAccountCode,
 		#endregion
+
+		// Parteifenster (015): letzter Bearbeiter; verwendet (Debitor lässt sich nicht entfernen)
+		pn_Uid = userName,
+		AllowOnEPayment = isUsed,
 	}
 }

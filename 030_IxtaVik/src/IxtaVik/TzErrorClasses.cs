@@ -660,6 +660,17 @@ namespace IxtaVik
 		[TzItem(TzFiscalYearFilter.modifyDate), TzOrderField, TzSelectField(true, new object[] { 7 }), TzTextCriteria(TzFilterDependentType.Client)]
 		modifyDate = 10,
 		[TzItem(TzFiscalYearFrnFilter.userName), TzOrderField, TzSelectField(true, new object[] { 8 }), TzTextCriteria(TzFilterDependentType.Client)]
-		userName = 11
+		userName = 11,
+
+		// Geschäftsjahr-Liste (015)
+		Name = name,
+		DateFrom = dateFrom,
+		DateUntil = dateUntil,
+		DocDateFrom = docdateFrom,
+		DocDateUntil = docdateUntil,
+		ClosedFlag = closedFlag,
+		ResultAccount = accountCode,
+		ModifyDate = modifyDate,
+		UserName = userName,
 	}
 }

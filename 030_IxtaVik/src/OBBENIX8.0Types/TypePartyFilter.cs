@@ -39,6 +39,9 @@ namespace IxtaVik
 		PartnerName = name,
 		PartnerType = partType,
 		#endregion
+
+		// Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+		PartnerDescription = description,
     }
 
     /// <summary>
@@ -393,6 +396,10 @@ namespace IxtaVik
         TelN = personMobile,
         TelP = personTelephone,
         #endregion
+
+        // Parteifenster (015): letzter Bearbeiter, freie Nummer
+        pn_Uid = userName,
+        freePartyNum = creditorPartyFreeNum,
     }
 
     #endregion Party filters 

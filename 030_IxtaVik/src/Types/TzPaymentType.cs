@@ -98,6 +98,10 @@ namespace IxtaVik
 		BankAdvice = IBAN,
 		Debit = LSV,
 		#endregion
+
+		// Parteifenster (015): Zahlungsarten, die eine Bank verlangen (Lastschrift, Gutschrift)
+		DebitNote = LSV,
+		CreditNote = SEPA,
 	}
 
 	/// <summary>

@@ -442,6 +442,9 @@ namespace IxtaVik
 		// Name der Vorgaben (015 TzFormDefaults): Zahlungsart für Debitoren oder Kreditoren
 		PayMode = personRoleFID,
 		#endregion
+
+		// Parteifenster (015): die Zahlungsart (TzPaymentType) ist die ID der Zahlungsart
+		paymentType = payTypeID,
 	}
 	/* PayTypeFrnFilter */
 	[TzSetupTable(TzTable.PayType, true)]

@@ -30,8 +30,13 @@ namespace IxtaVik
         [TzSelectField(true, 2)]
         [TzCriteriaField(TzFilterDependentType.Client)]
         [TzOrderField]
-        isDefault
+        isDefault,
         #endregion
+
+        // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+        Code = code,
+        Name = name,
+        Default = isDefault,
     }
     #endregion
 
@@ -83,6 +88,11 @@ namespace IxtaVik
         Catalog = code,
         LangId = code,
         #endregion
+
+        // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+        Name = name,
+        ts_Code = code,
+        ts_Language = code,
     }
     #endregion
 
@@ -102,7 +112,10 @@ namespace IxtaVik
 
         [TzField("convertedCode",TzFieldType.String,1,3,false)]
         [TzLocalization(533113, "Code before convertion")]
-        convertedCode
+        convertedCode,
+
+        // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+        IsDefault = isDefault,
     }
     #endregion
 

@@ -17,6 +17,11 @@ namespace IxtaVik
 		/// <summary>
 		/// CurrentBudget
 		/// </summary>
-		CurrentBudget = 2
+		CurrentBudget = 2,
+
+		// Geschäftsjahr-Assistent (015): Budget gleichmässig verteilt, aus dem Saldo bzw. aus dem Budget
+		EquallyToHundretPercent = Zero,
+		FromBalance = CurrentBalance,
+		FromAmount = CurrentBudget,
     }
 }

@@ -26,5 +26,10 @@ namespace IxtaVik
         [TzCriteriaField(TzFilterDependentType.Client)]
         [TzOrderField]
         isDefault = 4,
+
+        // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+        dvCountry_Code = code,
+        dvCountry_Name = name,
+        dvCountry_IsDefault = isDefault,
     }
 }

@@ -52,6 +52,12 @@ namespace IxtaVik
 		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 		Catalog = code,
 		CtryId = code,
-		#endregion
+		#endregion,
+
+		// Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+		cyFID = countryID,
+		cyName = name,
+		ts_Code = code,
+		ts_CountryCode = code,
 	}
 }

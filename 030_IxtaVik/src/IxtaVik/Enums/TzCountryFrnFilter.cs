@@ -23,6 +23,9 @@ namespace IxtaVik
 		/// </summary>
 		[TzLocalization(533113, "Code before convertion", null)]
 		[TzField("convertedCode", TzFieldType.String, 1, 3, false)]
-		convertedCode = 2
+		convertedCode = 2,
+
+		// Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+		cyIsDefault = isDefault,
     }
 }

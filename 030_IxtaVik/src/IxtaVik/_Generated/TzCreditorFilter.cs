@@ -143,5 +143,8 @@ namespace IxtaVik
 		Creditor_VARef = ourCustomerNum,
 		SteuerId = accountFID,
 		#endregion
+
+		// Parteifenster (015): MWST-Nummer
+		NoTaxNumber = vatNumber,
 	}
 }

@@ -83,5 +83,9 @@ namespace IxtaVik
 		Frn_Steuercode = contraAccountCode,
 		KrA_Account_No = contraAccountCode,
 		#endregion
+
+		// Parteifenster (015): letzter Bearbeiter; verwendet (Kreditor lässt sich nicht entfernen)
+		pn_Uid = userName,
+		AllowOnEPayment = isUsed,
 	}
 }

@@ -588,5 +588,11 @@ namespace IxtaVik
         // Namen, unter denen der Berichtsdruck des Clients (015 TzReportManager) Dokumente und ihre Vorlagen anspricht
         Documents = DOCUMENT,
         Framework = DOCUMENT_TEMPLATE,
+
+        // Debitoren-Rechnungsliste (015)
+        receivablesSingleInvoice = RECEIVABLES_SINGLE_INVOICE,
+
+        // Parteifenster (015): Berichte der Kreditoren-Seite
+        OpenItemsCreditor = PAYABLES_OPEN_INVOICES,
     }
 }

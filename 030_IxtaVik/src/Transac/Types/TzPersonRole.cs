@@ -85,5 +85,8 @@ namespace IxtaVik
 		// Namen der Zahlungsmasken und der Parteiauswahl (015): Parteien beider Rollen
 		All = Undefined,
 		DebtorCreditor = Undefined,
+
+		// Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+		DebitorCreditor = Undefined,
 	}
 }

@@ -229,6 +229,13 @@ namespace IxtaVik {
         Language_Code_2 = languageCode,
         Currency_Code_3 = currencyCode,
         CFM_Grd_Name_1 = dbID,
+
+        // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+        cfControlEn = controlMDISO,
+        ControlMDISO = controlMDISO,
+        DefaultLanguageID = defLanguageFID,
+        debtorUseFreeNumbers = useDebtorFreePartyNum,
+        creditorUserFreeNumbers = useCreditorFreePartyNum,
     }
         #endregion
 }

@@ -267,6 +267,10 @@ namespace IxtaVik
         AccID = accountCode,
         BankID = bankCode,
         #endregion
+
+        // Bankkonten-Liste (015): Nummer des Kontos im Kontenplan
+        AccountLongNm = accountCode,
+        AccountID = accountCode,
     }
     #endregion
 

@@ -71,6 +71,15 @@ namespace IxtaVik
 
         [TzItem(TzBankFilter.countryFID)]
         [TzSelectField(true, false, -1)]
-        countryFID
+        countryFID,
+
+        // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+        dvBank_Code = code,
+        dvBank_Name = name,
+        dvBank_Address = address,
+        dvBank_City = city,
+        dvBank_SWIFT = swift,
+        dvBank_ZipCode = zipCode,
+        dvBank_Country = countryFID,
     }
 }

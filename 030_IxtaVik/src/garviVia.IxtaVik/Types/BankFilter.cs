@@ -89,6 +89,9 @@ namespace IxtaVik
         bfZipCode = zipCode,
         TADC_BK_ZIP = zipCode,
         ZipCode = zipCode,
+
+        // Bankkonten-Liste (015)
+        Bank = name,
     }
     #endregion
 

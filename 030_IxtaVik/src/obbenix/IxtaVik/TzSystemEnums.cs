@@ -53,6 +53,12 @@ namespace IxtaVik {
 		View = isOpen,
     // Name, unter dem die Rechnungsseite des Clients (015) die Anfangsauswahl setzt (offene Rechnungen)
     InitialSelectionCriterion = isOpen,
+
+    // Debitoren-Rechnungsliste (015)
+    isOpenItem = isOpen,
+
+    // Debitoren-Rechnungsliste (015)
+    lastPaymentDate = inPaymentDate,
   }
 
   public enum TzReceivablesManualPaymentDataView {

@@ -341,5 +341,17 @@ namespace IxtaVik
 		DefDebtorDiscountAccountFID = defDebtorDiscountAccountFID,
 		DefCreditorDiscountAccountFID = defCreditorDiscountAccountFID,
 		feeAccountFID = defFeeAccountFID,
+
+		// Parteifenster (015): Vorgaben einer neuen Partei
+		CountryID = defPartyCountryFID,
+		LanguageID = defPartyLanguageFID,
+		PartyNum = currPartyNum,
+		PayMethodID = defDebitPaymentTypeFID,
+		PayTypeID = defDebitPaymentTypeFID,
+		DebtorPayTermID = defDebtorPaymentTermFID,
+		DebtorAccountID = defDebtorAccountFID,
+		CreditorPayMethodID = defCreditPaymentTypeFID,
+		CreditorPayTermID = defCreditorPaymentTermFID,
+		CreditorAccountID = defCreditorAccountFID,
 	}
 }

@@ -904,6 +904,16 @@ namespace IxtaVik
         HightFromCBFImport = Konsolidierung,
         BudgetPane = Budget_budget,
         BudgetTreeView = Budget_context_menu_navigation,
+
+        // Hilfethemen der Parteien-, Konsolidierungs- und Vorlagenfenster (015)
+        PARTY_PARTYDATA = Adressen_Personenkonten_party_address,
+        asitop_info_party_main = Adressen_Personenkonten_party_address,
+        PARTY_DEBTOR = Adressen_Personenkonten_debitor,
+        asitop_info_party_paymethod = Adressen_Personenkonten_debitor_transaction_method,
+        PARTY_CREDITOR = Adressen_Personenkonten_creditor,
+        PARTY_STATISTICS = Adressen_Personenkonten_debitor_creditor_details,
+        ObbenixOf_FormConsolidationData = Konsolidierung_set,
+        TemplateSettings = Import_template_edit,
     }
     #endregion //-----------------------------------------------------------  
 }

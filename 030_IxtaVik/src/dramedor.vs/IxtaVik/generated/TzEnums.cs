@@ -286,6 +286,9 @@ namespace IxtaVik {
         FormatName = name,
         KeyName = name,
         #endregion
+
+        // Vorlagen-Reparatur (015)
+        ClientID = clientFID,
     }
     #endregion
 
@@ -392,6 +395,14 @@ namespace IxtaVik {
         Unknown = None,
         Debtor = SalesInvoice,
         Creditor = PurchaseInvoice,
+
+        // Debitoren-Listen (015)
+        receivableInvoice = SalesInvoice,
+        receivablePayment = DebtorPayment,
+        receivablePrepayment = DebtorPrepayment,
+
+        // Konsolidierung (015): in die Hauptbuch-Ansicht wechseln
+        HaveDebitCredit = SimpleTransaction,
     }
     #endregion
 

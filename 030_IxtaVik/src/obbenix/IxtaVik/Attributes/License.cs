@@ -121,6 +121,9 @@ namespace IxtaVik
         All = ALLOWED,
         // Name, unter dem 015 (Menüs des Imports) den Zugang zum Bereich verwendet
         Login = SELECT,
+
+        // Bankkonten-Liste (015): alle Rechte
+        ACCEPT_ALL = ALLOWED,
     }
     public enum TzAccessKind
     {

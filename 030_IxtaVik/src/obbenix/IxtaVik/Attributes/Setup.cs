@@ -474,6 +474,17 @@ namespace IxtaVik
         OurCurrencyFC = balanceFC,
         ReadOnlyTranGroup = noAccBalance,
         FCVisible = isKCAccount,
+
+        // Parteifenster und Bankkonten-Liste (015): Name, Nummer und Saldo des Gegenkontos (Fremdwährungskonto: Saldo in Fremdwährung)
+        AccountNm = code,
+        ts_Name = name,
+        RC_Name = name,
+        bo_RestrictedToCT = isKCAccount,
+        RC_IsDebet = isKCAccount,
+        de_DebLineCT = balanceFC,
+        RC_DebetBalance = balanceFC,
+        de_DebLineBOOK = balance,
+        RC_CreditBalance = balance,
     }
     public enum TzAccountDataView
     {
@@ -515,7 +526,16 @@ namespace IxtaVik
 
         [TzItem(TzAccountFrnFilter.accTypeName)]
         [TzCriteriaField(TzFilterDependentType.Client)]
-        accTypeName = 9
+        accTypeName = 9,
+
+        // Kontenliste (015): Spalten und Kriterien
+        Account = code,
+        Currency = currencyCode,
+        FilterCode = code,
+        FilterActiveOnly = isMoneyAcc,
+        FilterCurrency = currencyCode,
+        FilterStatementDated = startingBalance,
+        FilterDated = startingBalanceFC,
     }
     #endregion
 
@@ -1086,7 +1106,30 @@ namespace IxtaVik
         [TzSelectField(false,false,-1)]
         [TzCriteriaField(TzFilterDependentType.Client)]
         [TzOrderField]
-        hasWarning = 29
+        hasWarning = 29,
+
+        // Bankkonten-Liste (015)
+        Name = name,
+        BankID = bankFID,
+        Currency = currencyCode,
+        AccountID = accountFID,
+        AccountName = accountName,
+        AccountNm = accountNum,
+        Iban = iban,
+        AltIban = altIban,
+        CreditLine = creditLine,
+        BankAccountTypeID = bankAccountTypeFID,
+        IsDefault = isDefault,
+        IsInactive = isInactive,
+        Balance = accountBalance,
+        Disposable = disposable,
+        PaymentRun = paymentRun,
+        Available = available,
+        BankConnectionID = bankConnectionSettingsFID,
+        SenderID = senderID,
+        PublicSettings = publicSettings,
+        EsrPartyNm = esrPartyNum,
+        CheckForErrors = hasWarning,
     };
     #endregion
 }

@@ -650,5 +650,8 @@ namespace IxtaVik
         // Namen der Aufgaben-Liste (026 AutomationControl)
         Tasks = AUTOMATION_TASKS,
         ReportTasks = REPORT_AUTOMATION_TASKS,
+
+        // Bankkonten-Liste (015): Einstellungen der Bankverbindung
+        MD_BankConnectionSettings = BANK_SETTINGS,
     }
 }

@@ -1127,5 +1127,21 @@ namespace IxtaVik
         USER_GROUP = UserGroup,
         // Name der Mandanteneigenschaften (015 TzFormClientDetail)
         MANDALINK = MandaLink,
+
+        // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+        PartyPerson = Person,
+        cns = Party,
+        cnq = Person,
+        dors = Debtor,
+        cors = Creditor,
+        NumRangeType = NumRange,
+        ResBankAccountType = BankAccountType,
+        cc = Currency,
+        cp = PayTerm,
+        co = Country,
+        LP = Language,
+        ZU = ZipCode,
+        dy = PayType,
+        sn = Bank,
     };
 }

@@ -229,6 +229,15 @@ namespace IxtaVik
 		// Namen, unter denen die Aufgaben-Maske (026 FormTask) Beginn und Namen des Geschäftsjahrs liest
 		Acc_FromDate = dateFrom,
 		Acc_FiscalYear_Name = name,
+
+		// Geschäftsjahr-Assistent (015): die Felder, die er für das neue Jahr sendet
+		IgnoreID = fiscalYearID,
+		BudgetDist = name,
+		JournalAccess = dateFrom,
+		ViewPermission = dateUntil,
+		CostCandDistReceipt = docdateFrom,
+		CostCandDistIssue = docdateUntil,
+		Status = closedFlag,
 	}
 
 	[TzSetupTable(TzTable.FiscalYear, true)]

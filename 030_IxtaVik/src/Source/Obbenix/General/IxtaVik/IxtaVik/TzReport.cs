@@ -150,5 +150,8 @@ namespace IxtaVik
         CommonBody = reportBodyFID,
         Report = reportBodyFID,
         #endregion
+
+        // Listen-Symbolleiste (015): Bericht mit Kopf (ohne Rahmen)
+        Header = isWithoutFrames,
     }
 }

@@ -82,5 +82,8 @@ namespace IxtaVik
         // die Seite des Berichtssystems (alle Gruppen, TzReportNavPane im vollen Modus)
         System = ALL,
         Total = ALL,
+
+        // Debitoren-Rechnungsliste (015): Einzelrechnung
+        reports = RECEIVABLES,
     }
 }

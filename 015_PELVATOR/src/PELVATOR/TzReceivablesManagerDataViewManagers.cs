@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using PelriDor;
 using IxtaVik;
 using TelbeNix;
-using TzClient = TelbeNix.TzClient;
 
 
 namespace PelvaTor

@@ -7,7 +7,6 @@ using System.Threading;
 using System.Windows.Forms;
 using TordaVo.Parsers.QrBillData;
 using PelvaTor.Classes;
-using PelvaTor.Extensions;
 using PelriDor;
 using IxtaVik;
 
@@ -18,7 +17,7 @@ namespace PelvaTor
 		private void FillInfo(TabPage page)
 		{
 			LoadControlSettings();
-			helpProvider.SetShowHelp(this, show: false);
+			helpProvider.SetShowHelp(this, false);
 			if (page == tab_Party)
 			{
 				if (m_PartyInfo.IsNew)
@@ -62,7 +61,7 @@ namespace PelvaTor
 				base.FillModifyInfo();
 				if (HaveDebtor)
 				{
-					GetStatistics(debtor: true);
+					GetStatistics(true);
 				}
 				helpProvider.SetHelpKeyword(tab_Control, TzHelpTopic.PARTY_STATISTICS);
 			}
@@ -71,7 +70,7 @@ namespace PelvaTor
 				base.FillModifyInfo();
 				if (HaveCreditor)
 				{
-					GetStatistics(debtor: false);
+					GetStatistics(false);
 				}
 				helpProvider.SetHelpKeyword(tab_Control, TzHelpTopic.PARTY_STATISTICS);
 			}
@@ -141,7 +140,7 @@ namespace PelvaTor
 			else
 			{
 				string text4 = (values.ContainsKey(PartyValue.creditorBillerID) ? ((string)values[PartyValue.creditorBillerID]) : null);
-				if (qrBill != null || !string.IsNullOrEmpty(text4) || (base.PartyAction & PartyAction.FocusCreditorContraAccount) != 0)
+				if (qrBill != null || !string.IsNullOrEmpty(text4) || (PartyAction & PartyAction.FocusCreditorContraAccount) != 0)
 				{
 					if (tzPersonRole == TzPersonRole.Creditor && tab_Control.SelectedTab != tab_Creditor)
 					{
@@ -171,7 +170,7 @@ namespace PelvaTor
 					return false;
 				}
 			}
-			if ((base.PartyAction & PartyAction.FocusDebtorContraAccount) != 0)
+			if ((PartyAction & PartyAction.FocusDebtorContraAccount) != 0)
 			{
 				be_DebtorContraAccount.Focus();
 				be_DebtorContraAccount.ShowEditForm();
@@ -238,7 +237,7 @@ namespace PelvaTor
 					}
 				}
 			}
-			if ((base.PartyAction & PartyAction.FocusCreditorContraAccount) != 0)
+			if ((PartyAction & PartyAction.FocusCreditorContraAccount) != 0)
 			{
 				be_CreditorContraAccount.Focus();
 				be_CreditorContraAccount.ShowEditForm();
@@ -385,17 +384,17 @@ namespace PelvaTor
 			DataRow dataRow = dataTable.NewRow();
 			dataRow["partyFID"] = m_PartyInfo.ID;
 			dataTable.Rows.Add(dataRow);
-			TzClient.ReportManager.PrintReport(guidValue, -1, null, null, showSource: false, dataTable, null, showPrinterSelectDialog: false, booleanValue, intValue, TzReportPrintFromSource.PartyForm);
+			TzClient.ReportManager.PrintReport(guidValue, -1, null, null, false, dataTable, null, false, booleanValue, intValue, TzReportPrintFromSource.PartyForm);
 		}
 
 		private void chb_DebtorAllInvoices_CheckedChanged(object sender, EventArgs e)
 		{
-			GetInvoices(debtor: true);
+			GetInvoices(true);
 		}
 
 		private void chb_CreditorAllInvoices_CheckedChanged(object sender, EventArgs e)
 		{
-			GetInvoices(debtor: false);
+			GetInvoices(false);
 		}
 
 		private void grid_DebtorPartyInvoices_SelectedIndexChanged(TzRow row)
@@ -596,7 +595,7 @@ namespace PelvaTor
 			}
 			else
 			{
-				IsDiscardData(ask: true);
+				IsDiscardData(true);
 			}
 		}
 
@@ -613,7 +612,7 @@ namespace PelvaTor
 		private void btn_PartyNew_Click(object sender, EventArgs e)
 		{
 			bool flag = true;
-			if (btn_PartySave.Enabled && !IsDiscardData(ask: false))
+			if (btn_PartySave.Enabled && !IsDiscardData(false))
 			{
 				flag = false;
 				SaveParty();
@@ -675,7 +674,7 @@ namespace PelvaTor
 			}
 			else
 			{
-				IsDiscardData(ask: true);
+				IsDiscardData(true);
 			}
 		}
 

@@ -11,34 +11,6 @@ namespace PelvaTor
 {
 	public partial class TzFormParty : TzFormModify
 	{
-		private class Cache
-		{
-			public Party Party
-			{
-				get;
-				set;
-			}
-
-			public Party Debtor
-			{
-				get;
-				set;
-			}
-
-			public Party Creditor
-			{
-				get;
-				set;
-			}
-
-			public void Clear()
-			{
-				Party = null;
-				Debtor = null;
-				Creditor = null;
-			}
-		}
-
 		private TzTabPage tab_Debtor;
 
 		private TzTabPage tab_Creditor;
@@ -603,13 +575,13 @@ namespace PelvaTor
 
 		private bool m_IsNewCreditor = true;
 
-		private TzEventLocker m_LockCheckbox = new TzEventLocker(isLocked: true);
+		private TzEventLocker m_LockCheckbox = new TzEventLocker(true);
 
 		private string m_Title = string.Empty;
 
-		protected TzEventLocker lockCloseDialog = new TzEventLocker(isLocked: true);
+		protected TzEventLocker lockCloseDialog = new TzEventLocker(true);
 
-		private TzEventLocker lockUpDown = new TzEventLocker(isLocked: true);
+		private TzEventLocker lockUpDown = new TzEventLocker(true);
 
 		private Dictionary<PartyValue, object> values = new Dictionary<PartyValue, object>();
 

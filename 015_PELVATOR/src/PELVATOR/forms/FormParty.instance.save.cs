@@ -94,8 +94,8 @@ public partial class TzFormParty
                 var r = t.Rows[0];
                 var r2 = p.Rows[0];
 
-                _ = m_PartyInfo.Import(r);
-                _ = m_PartyPersonInfo.Import(r2);
+                m_PartyInfo.Import(r);
+                m_PartyPersonInfo.Import(r2);
 
                 PartyEnabled = false;
                 btn_PartyCancel.Enabled = true;
@@ -254,9 +254,9 @@ public partial class TzFormParty
                 var r2 = p.Rows[0];
                 var r3 = p2.Rows[0];
 
-                _ = m_PartyInfo.Import(r);
-                _ = m_DebtorInfo.Import(r2);
-                _ = m_DebtorPersonInfo.Import(r3);
+                m_PartyInfo.Import(r);
+                m_DebtorInfo.Import(r2);
+                m_DebtorPersonInfo.Import(r3);
 
                 DebtorEnabled = false;
                 btn_DebtorCancel.Enabled = true;
@@ -412,9 +412,9 @@ public partial class TzFormParty
                 var r2 = p.Rows[0];
                 var r3 = p2.Rows[0];
 
-                _ = m_PartyInfo.Import(r);
-                _ = m_CreditorInfo.Import(r2);
-                _ = m_CreditorPersonInfo.Import(r3);
+                m_PartyInfo.Import(r);
+                m_CreditorInfo.Import(r2);
+                m_CreditorPersonInfo.Import(r3);
 
                 CreditorEnabled = false;
                 btn_CreditorCancel.Enabled = true;

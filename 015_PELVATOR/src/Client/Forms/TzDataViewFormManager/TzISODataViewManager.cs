@@ -4,9 +4,6 @@ namespace PelvaTor
 	using System.Data;
 	using System.Windows.Forms;
 	using System.Drawing.Design;
-	using System.Web.Services;
-	using System.Web.Services.Configuration;
-	using System.Web.Services.Description;
 	using IxtaVik;
 	using PelriDor;
 

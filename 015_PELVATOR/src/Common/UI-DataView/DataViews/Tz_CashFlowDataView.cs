@@ -1,8 +1,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using PelvaTor.Common;
-using PelvaTor.Common.Layout;
 using PelriDor;
 using IxtaVik;
 

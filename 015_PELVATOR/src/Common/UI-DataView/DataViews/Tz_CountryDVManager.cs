@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using PelvaTor.Common;
 using System.Collections;
 using System.Data;
 using System.Drawing;

@@ -3,22 +3,9 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-using CLIB;
 using PelriDor;
-using PelriDor.Search;
 using IxtaVik;
-using PelvaTor.Localization;
 using PelvaTor.Controls;
-using PelvaTor.Utils;
-using System.Reactive.Subjects;
-using ReactiveUI;
-using System.Reactive.Linq;
-using System.Reactive.Concurrency;
-using LinkButton = PelriDor.TzLinkButton;
-using StackPanel = PelriDor.TzStackPanel;
-using TextBlock = System.Windows.Controls.TextBlock;
-using Image = PelriDor.TzImage;
-using ComboBoxItem = System.Windows.Controls.ComboBoxItem;
 
 
 namespace PelvaTor

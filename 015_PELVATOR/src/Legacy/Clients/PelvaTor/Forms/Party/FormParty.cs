@@ -34,7 +34,7 @@ namespace PelvaTor
             dr["personRoleFID"] = isDebtor ? 2 : 3;
             dr["isOpen"] = isDebtor ? !chb_DebtorAllInvoices.Checked : !chb_CreditorAllInvoices.Checked;
             dt.Rows.Add(dr);
-            _ = query.DS.Tables.Add(dt);
+            query.DS.Tables.Add(dt);
             result = client.ProcessQuery(query);
             commandError = result.Result;
             ds = result.DS;
@@ -119,7 +119,7 @@ namespace PelvaTor
             dr["isOpen"] = isDebtor ? !chb_DebtorAllInvoices.Checked : !chb_CreditorAllInvoices.Checked;
             dr["invoiceID"] = Guid.Empty;
             dt.Rows.Add(dr);
-            _ = query.DS.Tables.Add(dt);
+            query.DS.Tables.Add(dt);
             result = client.ProcessQuery(query);
             commandError = result.Result;
             if (commandError == TzCommandError.None)
@@ -193,101 +193,101 @@ namespace PelvaTor
 
             if (tab_Control.SelectedTab == tab_Party)
             {
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PartyNum.TextID, "PartyNum", edit_PartyNum, true, true, true, lbl_PartyNum));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_FreePartyNum.TextID, "FreePartyNum", tb_FreePartyNum, true, true, false, lbl_FreePartyNum));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PartyUID.TextID, "PartyUID", tb_PartyUID, true, true, false, lbl_PartyUID));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PartyLEI.TextID, "PartyLEI", tb_PartyLEI, true, true, false, lbl_PartyLEI));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PartyShortName.TextID, "PartyShortName", tb_PartyShortName, true, true, false, lbl_PartyShortName));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PartyName.TextID, "PartyName", tb_PartyName, true, true, true, lbl_PartyName));
-                _ = csc.AddItem(new TzControlSettingsItem(27527, "Line1", tb_PartyLine1, true, true, false));
-                _ = csc.AddItem(new TzControlSettingsItem(27528, "Line2", tb_PartyLine2, true, true, false));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PartyCountry.TextID, "PartyCountry", ce_PartyCountry, true, true, false, lbl_PartyCountry));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PartyZIPCode.TextID, "PartyZIPCode", tb_PartyZIPCode, true, true, false, lbl_PartyZIPCode));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PartyCity.TextID, "PartyCity", cb_PartyCity, true, true, false, lbl_PartyCity));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PartyAddress.TextID, "PartyAddress", tb_PartyAddress, true, true, false, lbl_PartyAddress));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PartyAddress2.TextID, "PartyAddress2", tb_PartyAddress2, true, true, false, lbl_PartyAddress2));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PartyLanguage.TextID, "PartyLanguage", ce_PartyLanguage, true, true, false, lbl_PartyLanguage));
-                _ = csc.AddItem(new TzControlSettingsItem(chb_PartyPrivate.TextID, "PartyPrivate", chb_PartyPrivate, true, true, false));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PTitle.TextID, "PTitle", cb_PTitle, true, true, false, lbl_PTitle));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PFirstName.TextID, "PFirstName", tb_PFirstName, true, true, false, lbl_PFirstName));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PMiddleName.TextID, "PMiddleName", tb_PMiddleName, true, true, false, lbl_PMiddleName));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PLastName.TextID, "PLastName", tb_PLastName, true, true, false, lbl_PLastName));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PTitleSuffix.TextID, "PTitleSuffix", tb_PTitleSuffix, true, true, false, lbl_PTitleSuffix));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PJobTitle.TextID, "PJobTitle", tb_PJobTitle, true, true, false, lbl_PJobTitle));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PTel.TextID, "PTel", tb_PTel, true, true, false, lbl_PTel));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PMobileTel.TextID, "PMobileTel", tb_PMobileTel, true, true, false, lbl_PMobileTel));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PEMail.TextID, "PEMail", tb_PEMail, true, true, false, lbl_PEMail));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PartyTel.TextID, "PartyTel", tb_PartyTel, true, true, false, lbl_PartyTel));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PartyFax.TextID, "PartyFax", tb_PartyFax, true, true, false, lbl_PartyFax));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PartyEMail.TextID, "PartyEMail", tb_PartyEMail, true, true, false, lbl_PartyEMail));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_PartyWeb.TextID, "PartyWeb", tb_PartyWeb, true, true, false, lbl_PartyWeb));
-                _ = csc.AddItem(new TzControlSettingsItem(line_PSalutation.TextID, "PSalutation", tb_PSalutation, true, true, false, line_PSalutation));
-                _ = csc.AddItem(new TzControlSettingsItem(line_PNotes.TextID, "PNotes", tb_PartyRemarks, true, true, false, line_PNotes));
+                csc.AddItem(new TzControlSettingsItem(lbl_PartyNum.TextID, "PartyNum", edit_PartyNum, true, true, true, lbl_PartyNum));
+                csc.AddItem(new TzControlSettingsItem(lbl_FreePartyNum.TextID, "FreePartyNum", tb_FreePartyNum, true, true, false, lbl_FreePartyNum));
+                csc.AddItem(new TzControlSettingsItem(lbl_PartyUID.TextID, "PartyUID", tb_PartyUID, true, true, false, lbl_PartyUID));
+                csc.AddItem(new TzControlSettingsItem(lbl_PartyLEI.TextID, "PartyLEI", tb_PartyLEI, true, true, false, lbl_PartyLEI));
+                csc.AddItem(new TzControlSettingsItem(lbl_PartyShortName.TextID, "PartyShortName", tb_PartyShortName, true, true, false, lbl_PartyShortName));
+                csc.AddItem(new TzControlSettingsItem(lbl_PartyName.TextID, "PartyName", tb_PartyName, true, true, true, lbl_PartyName));
+                csc.AddItem(new TzControlSettingsItem(27527, "Line1", tb_PartyLine1, true, true, false));
+                csc.AddItem(new TzControlSettingsItem(27528, "Line2", tb_PartyLine2, true, true, false));
+                csc.AddItem(new TzControlSettingsItem(lbl_PartyCountry.TextID, "PartyCountry", ce_PartyCountry, true, true, false, lbl_PartyCountry));
+                csc.AddItem(new TzControlSettingsItem(lbl_PartyZIPCode.TextID, "PartyZIPCode", tb_PartyZIPCode, true, true, false, lbl_PartyZIPCode));
+                csc.AddItem(new TzControlSettingsItem(lbl_PartyCity.TextID, "PartyCity", cb_PartyCity, true, true, false, lbl_PartyCity));
+                csc.AddItem(new TzControlSettingsItem(lbl_PartyAddress.TextID, "PartyAddress", tb_PartyAddress, true, true, false, lbl_PartyAddress));
+                csc.AddItem(new TzControlSettingsItem(lbl_PartyAddress2.TextID, "PartyAddress2", tb_PartyAddress2, true, true, false, lbl_PartyAddress2));
+                csc.AddItem(new TzControlSettingsItem(lbl_PartyLanguage.TextID, "PartyLanguage", ce_PartyLanguage, true, true, false, lbl_PartyLanguage));
+                csc.AddItem(new TzControlSettingsItem(chb_PartyPrivate.TextID, "PartyPrivate", chb_PartyPrivate, true, true, false));
+                csc.AddItem(new TzControlSettingsItem(lbl_PTitle.TextID, "PTitle", cb_PTitle, true, true, false, lbl_PTitle));
+                csc.AddItem(new TzControlSettingsItem(lbl_PFirstName.TextID, "PFirstName", tb_PFirstName, true, true, false, lbl_PFirstName));
+                csc.AddItem(new TzControlSettingsItem(lbl_PMiddleName.TextID, "PMiddleName", tb_PMiddleName, true, true, false, lbl_PMiddleName));
+                csc.AddItem(new TzControlSettingsItem(lbl_PLastName.TextID, "PLastName", tb_PLastName, true, true, false, lbl_PLastName));
+                csc.AddItem(new TzControlSettingsItem(lbl_PTitleSuffix.TextID, "PTitleSuffix", tb_PTitleSuffix, true, true, false, lbl_PTitleSuffix));
+                csc.AddItem(new TzControlSettingsItem(lbl_PJobTitle.TextID, "PJobTitle", tb_PJobTitle, true, true, false, lbl_PJobTitle));
+                csc.AddItem(new TzControlSettingsItem(lbl_PTel.TextID, "PTel", tb_PTel, true, true, false, lbl_PTel));
+                csc.AddItem(new TzControlSettingsItem(lbl_PMobileTel.TextID, "PMobileTel", tb_PMobileTel, true, true, false, lbl_PMobileTel));
+                csc.AddItem(new TzControlSettingsItem(lbl_PEMail.TextID, "PEMail", tb_PEMail, true, true, false, lbl_PEMail));
+                csc.AddItem(new TzControlSettingsItem(lbl_PartyTel.TextID, "PartyTel", tb_PartyTel, true, true, false, lbl_PartyTel));
+                csc.AddItem(new TzControlSettingsItem(lbl_PartyFax.TextID, "PartyFax", tb_PartyFax, true, true, false, lbl_PartyFax));
+                csc.AddItem(new TzControlSettingsItem(lbl_PartyEMail.TextID, "PartyEMail", tb_PartyEMail, true, true, false, lbl_PartyEMail));
+                csc.AddItem(new TzControlSettingsItem(lbl_PartyWeb.TextID, "PartyWeb", tb_PartyWeb, true, true, false, lbl_PartyWeb));
+                csc.AddItem(new TzControlSettingsItem(line_PSalutation.TextID, "PSalutation", tb_PSalutation, true, true, false, line_PSalutation));
+                csc.AddItem(new TzControlSettingsItem(line_PNotes.TextID, "PNotes", tb_PartyRemarks, true, true, false, line_PNotes));
 
-                _ = csc.AddItem(new TzControlSettingsItem(btn_PartyNew.TextID, "PartyNew", btn_PartyNew, true, true, true));
-                _ = csc.AddItem(new TzControlSettingsItem(btn_PartyApply.TextID, "PartyApply", btn_PartyApply, true, true, true));
-                _ = csc.AddItem(new TzControlSettingsItem(btn_PartySave.TextID, "PartySave", btn_PartySave, true, true, true));
-                _ = csc.AddItem(new TzControlSettingsItem(btn_PartyCancel.TextID, "PartyCancel", btn_PartyCancel, true, true, true));
+                csc.AddItem(new TzControlSettingsItem(btn_PartyNew.TextID, "PartyNew", btn_PartyNew, true, true, true));
+                csc.AddItem(new TzControlSettingsItem(btn_PartyApply.TextID, "PartyApply", btn_PartyApply, true, true, true));
+                csc.AddItem(new TzControlSettingsItem(btn_PartySave.TextID, "PartySave", btn_PartySave, true, true, true));
+                csc.AddItem(new TzControlSettingsItem(btn_PartyCancel.TextID, "PartyCancel", btn_PartyCancel, true, true, true));
 
-                _ = csc.LoadConfig(TzClient.ClientConfig.PartyControlSettings);
+                csc.LoadConfig(TzClient.ClientConfig.PartyControlSettings);
                 return;
             }
 
             if (tab_Control.SelectedTab == tab_Debtor)
             {
-                _ = csc.AddItem(new TzControlSettingsItem(chb_Debtor.TextID, "Debtor", chb_Debtor, true, true, true));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_DebtorCreditLine.TextID, "DebtorCreditLine", edit_DebtorCreditLine, true, true, false, lbl_DebtorCreditLine));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_DebtorTerms.TextID, "DebtorTerms", ce_DebtorTerms, true, true, false, lbl_DebtorTerms));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_DebtorFreeCode.TextID, "DebtorFreeCode", tb_DebtorFree, true, true, false, lbl_DebtorFreeCode));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_MaximumReminderLevel.TextID, "DebtorMaxReminderLevel", cmb_ReminderLevel, true, true, false, lbl_MaximumReminderLevel));
-                _ = csc.AddItem(new TzControlSettingsItem(chb_IsDebtorInactiv.TextID, "IsDebtorInactiv", chb_IsDebtorInactiv, true, true, false));
-                _ = csc.AddItem(new TzControlSettingsItem(chb_DebtorNoReminders.TextID, "DebtorNoReminders", chb_DebtorNoReminders, true, true, false));
-                _ = csc.AddItem(new TzControlSettingsItem(be_DebtorContraAccount.ButtonTextID, "DebtorContraAccount", be_DebtorContraAccount, true, true, false, tb_DebtorAccountName, de_DebtorAccountBalance));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_DTitle.TextID, "DTitle", cb_DTitle, true, true, false, lbl_DTitle));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_DFirstName.TextID, "DFirstName", tb_DFirstName, true, true, false, lbl_DFirstName));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_DMiddleName.TextID, "DMiddleName", tb_DMiddleName, true, true, false, lbl_DMiddleName));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_DLastName.TextID, "DLastName", tb_DLastName, true, true, false, lbl_DLastName));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_DTitleSuffix.TextID, "DTitleSuffix", tb_DTitleSuffix, true, true, false, lbl_DTitleSuffix));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_DJobTitle.TextID, "DJobTitle", tb_DJobTitle, true, true, false, lbl_DJobTitle));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_DTel.TextID, "DTel", tb_DTel, true, true, false, lbl_DTel));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_DMobileTel.TextID, "DMobileTel", tb_DMobilTel, true, true, false, lbl_DMobileTel));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_DEMail.TextID, "DEMail", tb_DEMail, true, true, false, lbl_DEMail));
-                _ = csc.AddItem(new TzControlSettingsItem(line_DebtorSalutation.TextID, "DebtorSalutation", tb_DSalutation, true, true, false, line_DebtorSalutation));
-                _ = csc.AddItem(new TzControlSettingsItem(line_DebtorPayMethods.TextID, "DebtorPayMethods", grid_Debtor, true, true, false, line_DebtorPayMethods));
+                csc.AddItem(new TzControlSettingsItem(chb_Debtor.TextID, "Debtor", chb_Debtor, true, true, true));
+                csc.AddItem(new TzControlSettingsItem(lbl_DebtorCreditLine.TextID, "DebtorCreditLine", edit_DebtorCreditLine, true, true, false, lbl_DebtorCreditLine));
+                csc.AddItem(new TzControlSettingsItem(lbl_DebtorTerms.TextID, "DebtorTerms", ce_DebtorTerms, true, true, false, lbl_DebtorTerms));
+                csc.AddItem(new TzControlSettingsItem(lbl_DebtorFreeCode.TextID, "DebtorFreeCode", tb_DebtorFree, true, true, false, lbl_DebtorFreeCode));
+                csc.AddItem(new TzControlSettingsItem(lbl_MaximumReminderLevel.TextID, "DebtorMaxReminderLevel", cmb_ReminderLevel, true, true, false, lbl_MaximumReminderLevel));
+                csc.AddItem(new TzControlSettingsItem(chb_IsDebtorInactiv.TextID, "IsDebtorInactiv", chb_IsDebtorInactiv, true, true, false));
+                csc.AddItem(new TzControlSettingsItem(chb_DebtorNoReminders.TextID, "DebtorNoReminders", chb_DebtorNoReminders, true, true, false));
+                csc.AddItem(new TzControlSettingsItem(be_DebtorContraAccount.ButtonTextID, "DebtorContraAccount", be_DebtorContraAccount, true, true, false, tb_DebtorAccountName, de_DebtorAccountBalance));
+                csc.AddItem(new TzControlSettingsItem(lbl_DTitle.TextID, "DTitle", cb_DTitle, true, true, false, lbl_DTitle));
+                csc.AddItem(new TzControlSettingsItem(lbl_DFirstName.TextID, "DFirstName", tb_DFirstName, true, true, false, lbl_DFirstName));
+                csc.AddItem(new TzControlSettingsItem(lbl_DMiddleName.TextID, "DMiddleName", tb_DMiddleName, true, true, false, lbl_DMiddleName));
+                csc.AddItem(new TzControlSettingsItem(lbl_DLastName.TextID, "DLastName", tb_DLastName, true, true, false, lbl_DLastName));
+                csc.AddItem(new TzControlSettingsItem(lbl_DTitleSuffix.TextID, "DTitleSuffix", tb_DTitleSuffix, true, true, false, lbl_DTitleSuffix));
+                csc.AddItem(new TzControlSettingsItem(lbl_DJobTitle.TextID, "DJobTitle", tb_DJobTitle, true, true, false, lbl_DJobTitle));
+                csc.AddItem(new TzControlSettingsItem(lbl_DTel.TextID, "DTel", tb_DTel, true, true, false, lbl_DTel));
+                csc.AddItem(new TzControlSettingsItem(lbl_DMobileTel.TextID, "DMobileTel", tb_DMobilTel, true, true, false, lbl_DMobileTel));
+                csc.AddItem(new TzControlSettingsItem(lbl_DEMail.TextID, "DEMail", tb_DEMail, true, true, false, lbl_DEMail));
+                csc.AddItem(new TzControlSettingsItem(line_DebtorSalutation.TextID, "DebtorSalutation", tb_DSalutation, true, true, false, line_DebtorSalutation));
+                csc.AddItem(new TzControlSettingsItem(line_DebtorPayMethods.TextID, "DebtorPayMethods", grid_Debtor, true, true, false, line_DebtorPayMethods));
 
-                _ = csc.AddItem(new TzControlSettingsItem(btn_DebtorApply.TextID, "DebtorApply", btn_DebtorApply, true, true, true));
-                _ = csc.AddItem(new TzControlSettingsItem(btn_DebtorSave.TextID, "DebtorSave", btn_DebtorSave, true, true, true));
-                _ = csc.AddItem(new TzControlSettingsItem(btn_DebtorCancel.TextID, "DebtorCancel", btn_DebtorCancel, true, true, true));
-                _ = csc.LoadConfig(TzClient.ClientConfig.DebtorControlSettings);
+                csc.AddItem(new TzControlSettingsItem(btn_DebtorApply.TextID, "DebtorApply", btn_DebtorApply, true, true, true));
+                csc.AddItem(new TzControlSettingsItem(btn_DebtorSave.TextID, "DebtorSave", btn_DebtorSave, true, true, true));
+                csc.AddItem(new TzControlSettingsItem(btn_DebtorCancel.TextID, "DebtorCancel", btn_DebtorCancel, true, true, true));
+                csc.LoadConfig(TzClient.ClientConfig.DebtorControlSettings);
                 return;
             }
 
             if (tab_Control.SelectedTab == tab_Creditor)
             {
-                _ = csc.AddItem(new TzControlSettingsItem(chb_Creditor.TextID, "Creditor", chb_Creditor, true, true, true));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_CreditorCreditLine.TextID, "CreditorCreditLine", edit_CreditorCreditLine, true, true, false, lbl_CreditorCreditLine));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_CreditorTerms.TextID, "CreditorTerms", ce_CreditorTerms, true, true, false, lbl_CreditorTerms));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_CreditorFreeCode.TextID, "CreditorFreeCode", tb_CreditorFree, true, true, false, lbl_CreditorFreeCode));
-                _ = csc.AddItem(new TzControlSettingsItem(chb_IsCreditorInactiv.TextID, "IsCreditorInactiv", chb_IsCreditorInactiv, true, true, false));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_CreditorVATNumber.TextID, "CreditorVATNumber", tb_CreditorVATNumber, true, true, false, lbl_CreditorVATNumber));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_CreditorOurCustomerNo.TextID, "CreditorOurCustomerNo", tb_CreditorOurCustomNum, true, true, false, lbl_CreditorOurCustomerNo));
-                _ = csc.AddItem(new TzControlSettingsItem(be_CreditorContraAccount.ButtonTextID, "CreditorContraAccount", be_CreditorContraAccount, true, true, false, tb_CreditorAccountName, de_CreditorAccountBalance));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_CTitle.TextID, "CTitle", cb_CTitle, true, true, false, lbl_CTitle));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_CFirstName.TextID, "CFirstName", tb_CFirstName, true, true, false, lbl_CFirstName));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_CMiddleName.TextID, "CMiddleName", tb_CMiddleName, true, true, false, lbl_CMiddleName));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_CLastName.TextID, "CLastName", tb_CLastName, true, true, false, lbl_CLastName));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_CTitleSuffix.TextID, "CTitleSuffix", tb_CTitleSuffix, true, true, false, lbl_CTitleSuffix));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_CJobTitle.TextID, "CJobTitle", tb_CJobTitle, true, true, false, lbl_CJobTitle));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_CTel.TextID, "CTel", tb_CTel, true, true, false, lbl_CTel));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_CMobileTel.TextID, "CMobileTel", tb_CMobilTel, true, true, false, lbl_CMobileTel));
-                _ = csc.AddItem(new TzControlSettingsItem(lbl_CEMail.TextID, "CEMail", tb_CEMail, true, true, false, lbl_CEMail));
-                _ = csc.AddItem(new TzControlSettingsItem(line_CreditorSalutation.TextID, "CreditorSalutation", tb_CSalutation, true, true, false, line_CreditorSalutation));
-                _ = csc.AddItem(new TzControlSettingsItem(line_CreditorPayMethods.TextID, "CreditorPayMethods", grid_Creditor, true, true, false, line_CreditorPayMethods));
+                csc.AddItem(new TzControlSettingsItem(chb_Creditor.TextID, "Creditor", chb_Creditor, true, true, true));
+                csc.AddItem(new TzControlSettingsItem(lbl_CreditorCreditLine.TextID, "CreditorCreditLine", edit_CreditorCreditLine, true, true, false, lbl_CreditorCreditLine));
+                csc.AddItem(new TzControlSettingsItem(lbl_CreditorTerms.TextID, "CreditorTerms", ce_CreditorTerms, true, true, false, lbl_CreditorTerms));
+                csc.AddItem(new TzControlSettingsItem(lbl_CreditorFreeCode.TextID, "CreditorFreeCode", tb_CreditorFree, true, true, false, lbl_CreditorFreeCode));
+                csc.AddItem(new TzControlSettingsItem(chb_IsCreditorInactiv.TextID, "IsCreditorInactiv", chb_IsCreditorInactiv, true, true, false));
+                csc.AddItem(new TzControlSettingsItem(lbl_CreditorVATNumber.TextID, "CreditorVATNumber", tb_CreditorVATNumber, true, true, false, lbl_CreditorVATNumber));
+                csc.AddItem(new TzControlSettingsItem(lbl_CreditorOurCustomerNo.TextID, "CreditorOurCustomerNo", tb_CreditorOurCustomNum, true, true, false, lbl_CreditorOurCustomerNo));
+                csc.AddItem(new TzControlSettingsItem(be_CreditorContraAccount.ButtonTextID, "CreditorContraAccount", be_CreditorContraAccount, true, true, false, tb_CreditorAccountName, de_CreditorAccountBalance));
+                csc.AddItem(new TzControlSettingsItem(lbl_CTitle.TextID, "CTitle", cb_CTitle, true, true, false, lbl_CTitle));
+                csc.AddItem(new TzControlSettingsItem(lbl_CFirstName.TextID, "CFirstName", tb_CFirstName, true, true, false, lbl_CFirstName));
+                csc.AddItem(new TzControlSettingsItem(lbl_CMiddleName.TextID, "CMiddleName", tb_CMiddleName, true, true, false, lbl_CMiddleName));
+                csc.AddItem(new TzControlSettingsItem(lbl_CLastName.TextID, "CLastName", tb_CLastName, true, true, false, lbl_CLastName));
+                csc.AddItem(new TzControlSettingsItem(lbl_CTitleSuffix.TextID, "CTitleSuffix", tb_CTitleSuffix, true, true, false, lbl_CTitleSuffix));
+                csc.AddItem(new TzControlSettingsItem(lbl_CJobTitle.TextID, "CJobTitle", tb_CJobTitle, true, true, false, lbl_CJobTitle));
+                csc.AddItem(new TzControlSettingsItem(lbl_CTel.TextID, "CTel", tb_CTel, true, true, false, lbl_CTel));
+                csc.AddItem(new TzControlSettingsItem(lbl_CMobileTel.TextID, "CMobileTel", tb_CMobilTel, true, true, false, lbl_CMobileTel));
+                csc.AddItem(new TzControlSettingsItem(lbl_CEMail.TextID, "CEMail", tb_CEMail, true, true, false, lbl_CEMail));
+                csc.AddItem(new TzControlSettingsItem(line_CreditorSalutation.TextID, "CreditorSalutation", tb_CSalutation, true, true, false, line_CreditorSalutation));
+                csc.AddItem(new TzControlSettingsItem(line_CreditorPayMethods.TextID, "CreditorPayMethods", grid_Creditor, true, true, false, line_CreditorPayMethods));
 
-                _ = csc.AddItem(new TzControlSettingsItem(btn_CreditorApply.TextID, "CreditorApply", btn_CreditorApply, true, true, true));
-                _ = csc.AddItem(new TzControlSettingsItem(btn_CreditorSave.TextID, "CreditorSave", btn_CreditorSave, true, true, true));
-                _ = csc.AddItem(new TzControlSettingsItem(btn_CreditorCancel.TextID, "CreditorCancel", btn_CreditorCancel, true, true, true));
-                _ = csc.LoadConfig(TzClient.ClientConfig.CreditorControlSettings);
+                csc.AddItem(new TzControlSettingsItem(btn_CreditorApply.TextID, "CreditorApply", btn_CreditorApply, true, true, true));
+                csc.AddItem(new TzControlSettingsItem(btn_CreditorSave.TextID, "CreditorSave", btn_CreditorSave, true, true, true));
+                csc.AddItem(new TzControlSettingsItem(btn_CreditorCancel.TextID, "CreditorCancel", btn_CreditorCancel, true, true, true));
+                csc.LoadConfig(TzClient.ClientConfig.CreditorControlSettings);
             }
         }
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data;
 using System.Windows.Forms;
 
-using Obbenix.Utilities;
 
 using PelriDor;
 using IxtaVik;

@@ -503,6 +503,12 @@ namespace IxtaVik
         NewStaticView = Last,
         NewReceipt = VST_INSERT,
         NewZeroBalances = VST_EDIT,
+
+        // Stammdaten-Listen (015): ohne Anfangsauswahl
+        Normal = No,
+        Ready = No,
+        dvNoSplit = No,
+        undefined = No,
     };
 
     // **************************************************
@@ -714,6 +720,16 @@ namespace IxtaVik
         _None_ = NONE,
         // Kennzahlen (015 TzFinancialRatioDVManager): Baum der Kennzahl-Formeln
         FinancialRatio = FRTreeView,
+
+        // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+        Accounts = Account,
+        BankDataView = Bank,
+        CashFlowDataView = CashFlow,
+        CountryDataView = Country,
+        CreateList = BankAccount,
+        dvNumRange = NumRange,
+        receivablesInvoiceDataView = ReceivablesInvoice,
+        receivablesManualPaymentDataView = ReceivablesManualPayment,
     };
 
     // **************************************************
@@ -821,6 +837,12 @@ namespace IxtaVik
         BothFilter = PROPERTY_WINDOW,
         // Auswahl in einem modalen Dialog (Buchungsliste eines Formulars, 015 TzTransactionDVManager)
         DVM_ModalBrowse = 6,
+
+        // Stammdaten-Listen (015): bearbeitbare Liste im Raster bzw. ohne Liste (Bankkonten-Liste des Servers)
+        Editing = GRID,
+        dvEdit = GRID,
+        dvmEdit = GRID,
+        OpenNone = NONE,
     }
 
     // **************************************************
@@ -933,6 +955,9 @@ namespace IxtaVik
         LoadingSchema = STATIC,
         Cancelled = TEMP,
         InitCustom = USER_DEF,
+
+        // Bankkonten-Liste (015): ungespeicherte Kriterien (nur aktive)
+        ShowCriteria = TEMP,
     }
 
     // **************************************************

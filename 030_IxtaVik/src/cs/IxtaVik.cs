@@ -446,6 +446,9 @@ namespace IxtaVik
 		#endregion
 		// Rolle der Zahlungsart (015 TzGridPayMethod)
 		personRole = personRoleFID,
+
+		// Parteifenster (015): die Zahlungsart (TzPaymentType) ist die ID der Zahlungsart
+		paymentType = payTypeID,
 	}
 	/* PayTypeFrnFilter */
 	[TzSetupTable(TzTable.PayType, true)]

@@ -92,5 +92,8 @@ namespace IxtaVik
 		TZ_PERSON_ROLE_CREDITOR = CreditorPerson,
 		Biller = CreditorPerson,
 		Blank = Undefined,
+
+		// Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+		DebitorCreditor = Undefined,
 	}
 }

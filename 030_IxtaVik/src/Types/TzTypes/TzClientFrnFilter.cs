@@ -232,6 +232,13 @@ namespace IxtaVik {
         // Leitwährung des Mandanten (015 ReconciliationManager)
         SK_currencyCode = currencyCode,
         Currency = currencyCode,
+
+        // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+        cfControlEn = controlMDISO,
+        ControlMDISO = controlMDISO,
+        DefaultLanguageID = defLanguageFID,
+        debtorUseFreeNumbers = useDebtorFreePartyNum,
+        creditorUserFreeNumbers = useCreditorFreePartyNum,
     }
         #endregion
 }

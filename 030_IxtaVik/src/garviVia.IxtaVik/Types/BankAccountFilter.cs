@@ -278,6 +278,10 @@ namespace IxtaVik
         Bei_Lastschriftlimit_Min = accountBalanceFC,
         zfBookRate = currencyRate,
         zfBookRateScale = currencyUnit,
+
+        // Bankkonten-Liste (015): Nummer des Kontos im Kontenplan
+        AccountLongNm = accountCode,
+        AccountID = accountCode,
     }
     #endregion
 

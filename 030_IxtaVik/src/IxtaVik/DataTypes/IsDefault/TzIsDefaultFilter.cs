@@ -354,5 +354,17 @@ namespace IxtaVik
 		defaultDiscCreditor = defCreditorDiscountAccountFID,
 		defaultWriteOffDebitor = defDebtorWriteOffAccountFID,
 		defaultWriteOffCreditor = defCreditorWriteOffAccountFID,
+
+		// Parteifenster (015): Vorgaben einer neuen Partei
+		CountryID = defPartyCountryFID,
+		LanguageID = defPartyLanguageFID,
+		PartyNum = currPartyNum,
+		PayMethodID = defDebitPaymentTypeFID,
+		PayTypeID = defDebitPaymentTypeFID,
+		DebtorPayTermID = defDebtorPaymentTermFID,
+		DebtorAccountID = defDebtorAccountFID,
+		CreditorPayMethodID = defCreditPaymentTypeFID,
+		CreditorPayTermID = defCreditorPaymentTermFID,
+		CreditorAccountID = defCreditorAccountFID,
 	}
 }

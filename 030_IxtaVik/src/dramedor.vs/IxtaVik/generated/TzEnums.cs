@@ -286,6 +286,9 @@ namespace IxtaVik {
         FormatName = name,
         KeyName = name,
         #endregion
+
+        // Vorlagen-Reparatur (015)
+        ClientID = clientFID,
     }
     #endregion
 
@@ -413,6 +416,14 @@ namespace IxtaVik {
         CREDITOR_PAYMENTRUN = CreditorPaymentRun,
         InvoiceFakturaBezDPH = SalesInvoice,
         InvoiceProdejSluzBezDPH = PurchaseInvoice,
+
+        // Debitoren-Listen (015)
+        receivableInvoice = SalesInvoice,
+        receivablePayment = DebtorPayment,
+        receivablePrepayment = DebtorPrepayment,
+
+        // Konsolidierung (015): in die Hauptbuch-Ansicht wechseln
+        HaveDebitCredit = SimpleTransaction,
     }
     #endregion
 

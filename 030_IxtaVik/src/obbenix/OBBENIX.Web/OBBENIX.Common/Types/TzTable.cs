@@ -1132,5 +1132,21 @@ namespace IxtaVik
         // Namen der Bankverbindung (015 PublicSettingsHelper, BankCommunicator)
         bankaccount = BankAccount,
         tbBankConnectionSettings = BankConnectionSettings,
+
+        // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+        PartyPerson = Person,
+        cns = Party,
+        cnq = Person,
+        dors = Debtor,
+        cors = Creditor,
+        NumRangeType = NumRange,
+        ResBankAccountType = BankAccountType,
+        cc = Currency,
+        cp = PayTerm,
+        co = Country,
+        LP = Language,
+        ZU = ZipCode,
+        dy = PayType,
+        sn = Bank,
     };
 }

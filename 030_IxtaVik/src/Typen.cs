@@ -523,6 +523,13 @@ namespace IxtaVik
         POS_INVCREDIT_TO = invoiceVATCode,
         POS_ACCCURRENCYFACT = currencyUnit,
         #endregion
+        // Namen der Fremdwährungsbewertung und der Fehlbuchungs-Masken von 015
+        AmountTC = debitAmount,
+        NewConverted = creditAmount,
+        Text = invoiceText,
+        ValuationText = invoiceText,
+        CurrencyType = currencyFID,
+        CompanyCurrencyID = currencyFID,
     }
 
 

@@ -323,7 +323,7 @@ namespace PelvaTor
 
             decimal amount = posting[TzPostingFilter.GrossHomeAmount].DecimalValue;
 
-            bool isDebit = posting[TzPostingFilter.CreditAmount].BooleanValue;
+            bool isDebit = posting[TzPostingFilter.IsDebit].BooleanValue;
 
             decimal debitAmount = isDebit ? amount : System.Decimal.Zero;
 

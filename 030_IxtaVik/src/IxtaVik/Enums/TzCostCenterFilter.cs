@@ -117,5 +117,15 @@ namespace IxtaVik
 		CostCenterCodeAndName = name,
 		CostCenterTag = code,
 		ProjectAssets = isProject,
+		// Namen des Kostenstellen-Baums von 015 (CCTreeBuilder, CCTreeItem, CCTreeView) und der Budget-Eigenschaften
+		CCParID = parentFID,
+		CCGroupID = groupFID,
+		IsCCGroup = isGroup,
+		// rot bzw. ausgeblendet: die Kostenstelle ist inaktiv
+		Deleted = isInactive,
+		IsActiv = isInactive,
+		costCenterID = costcenterID,
+		// CCTreeView: Schlüssel, mit dem die Kostenstelle (samt Verfahren) gelesen/gelöscht wird
+		CC_HasMethods = costcenterID,
 	}
 }

@@ -370,5 +370,20 @@ namespace IxtaVik
 		POS_VAT_CALC_VAL = vatQuote,
 		POS_IS_VATCALC = isDebit,
 		#endregion
+		// Namen der Hauptbuch-Masken von 015 (Budget, Fremdwährungsbewertung, MWST-/Bewertungs-Fehlbuchungen)
+		// Budget-Tabelle des Servers (009 OnBudget): die Konto-Spalte neben den Periodenspalten
+		Current = accountFID,
+		DebitCreditFX = isDebit,
+		DebitCreditForHome = isDebit,
+		// MWST-Code der Buchung (-1: ohne MWST)
+		VATBasedOn = vatFID,
+		VAT_Mode = vatFID,
+		// Buchung eines Personenkontos: Verweis auf die Rechnung (Guid)
+		PartyID = invoiceFID,
+		ParentPersonID = invoiceFID,
+		GrossAmount = amount,
+		GrossHomeAmount = amount,
+		// Bewertung: Kostenstellen-Teilbuchung (TzPostingType.SubPosting)
+		RecPartFID = postingTypeFID,
 	}
 }

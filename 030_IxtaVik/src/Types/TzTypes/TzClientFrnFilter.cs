@@ -229,6 +229,9 @@ namespace IxtaVik {
         Language_Code_2 = languageCode,
         Currency_Code_3 = currencyCode,
         CFM_Grd_Name_1 = dbID,
+        // Leitwährung des Mandanten, mit der die Fehlbuchungs-Masken (015) die Buchungswährung vergleichen
+        HomeCurrencyType = defCurrencyFID,
+        INVAL_CurrencyID = defCurrencyFID,
     }
         #endregion
 }

@@ -72,10 +72,20 @@ namespace IxtaVik {
         #region Aliasnamen (015_PELVATOR ATM-Import)
         // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         // ohne Gegenstück in Obbenix (neue Bedeutung): neue Werte nach dem letzten
+        // Kontotyp des Kontos eines Knotens: Spalte accTypeFID, die CMD_COA_TREEVIEWS_GET (009 CoaTreeViewManager.View) anfügt
+        [TzField("accTypeFID", TzFieldType.Integer1m, false)]
         AccountType = liquidityGroupFID + 1,
         COAType = liquidityGroupFID + 2,
         skip = liquidityGroupFID + 3,
         #endregion
+        // Konto eines Knotens inaktiv: Spalte isInactiv von CMD_COA_TREEVIEWS_GET (015 TzCOATreeView färbt rot)
+        [TzField("isInactiv", TzFieldType.False, false)]
+        IsInactiv = liquidityGroupFID + 4,
+        // Fehlerstufe eines Knotens (1 Warnung, 2 Fehler), wenn die Antwort die Tabelle COATreeViewErrors enthält
+        [TzField("errors", TzFieldType.Integer0, false)]
+        Errors = liquidityGroupFID + 5,
+        // Kontenplan-Baum (015): Bilanz (true) oder Erfolgsrechnung des Kontobereichs, gegen den Kontotyp geprüft
+        Sign = balanceOrNominal,
         // Name, unter dem der Kontenplan-Baum (015) den Vorjahressaldo auf Null prüft
         BalancePY = unsignedPrevBalance,
     }

@@ -51,9 +51,21 @@ namespace JalraRex
             {
                 DataTable sorted = SortCOATree(coaTreeView);
 
+                // Bilanz oder Erfolgsrechnung des Kontobereichs: der Client prüft damit den Kontotyp der Konten
+                bool balanceOrNominal = false;
+                dbMan = new TzDBManager(this) { Table = TzTable.AccountArea };
+                dbMan.SelFlt = dbMan.SelFlt.Empty | TzAccountAreaFilter.accAreaID | TzAccountAreaFilter.balanceOrNominal;
+                dbMan.Criteria.Add(TzAccountAreaFilter.accAreaID, TzSQLOperator.Equal, accAreaFID);
+                DataTable dtArea = null;
+                err = dbMan.dbSelect(out dtArea);
+                if (err != TzCommandError.NoError) return err;
+                if (dtArea.Rows.Count > 0 && dtArea.Rows[0]["balanceOrNominal"] != DBNull.Value)
+                    balanceOrNominal = (bool)dtArea.Rows[0]["balanceOrNominal"];
+
                 // Kontotyp und "inaktiv" der Konten der Knoten
                 sorted.Columns.Add("accTypeFID", typeof(int));
                 sorted.Columns.Add("isInactiv", typeof(bool));
+                sorted.Columns.Add("balanceOrNominal", typeof(bool));
                 List<int> accountIDs = (from DataRow r in sorted.Rows where r["accountFID"] != DBNull.Value select (int)r["accountFID"]).Distinct().ToList();
                 var accounts = new Dictionary<int, DataRow>();
                 if (accountIDs.Count > 0)
@@ -72,6 +84,7 @@ namespace JalraRex
                 for (int i = 0; i < sorted.Rows.Count; )
                 {
                     DataRow row = sorted.Rows[i];
+                    row["balanceOrNominal"] = balanceOrNominal;
                     DataRow account = null;
                     if (row["accountFID"] != DBNull.Value)
                         accounts.TryGetValue((int)row["accountFID"], out account);

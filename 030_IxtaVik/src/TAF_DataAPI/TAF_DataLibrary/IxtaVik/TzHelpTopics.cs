@@ -904,6 +904,13 @@ namespace IxtaVik
         HightFromCBFImport = Konsolidierung,
         BudgetPane = Budget_budget,
         BudgetTreeView = Budget_context_menu_navigation,
+        // Namen der Budget-, Kostenstellen-, MWST- und Kontenplan-Dialoge von 015
+        ht1902_BudgetProperties = Budget_create_new_budget,
+        ht1905_BudgetProperties = Budget_accounts,
+        OBBENIX10_CC_OVERVIEW = Kontenplan_cost_centres,
+        CostCenterDialog = Kontenplan_cost_centres_methods,
+        VAT_Wizard = Stammdaten_tax_keys,
+        ChartsOfAccounts = Kontenplan_new_account_chart,
     }
     #endregion //-----------------------------------------------------------  
 }

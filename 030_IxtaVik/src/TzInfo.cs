@@ -73,7 +73,17 @@ namespace IxtaVik
 
 		protected void AddField(string name, Type type, object defValue)
 		{
-			TzDataCell cell = new TzDataCell(new TzDataColumn(name, type, m_fields.Count));
+			// das Feld nach seinem Typ (TzIntItem, TzStringItem, TzBoolItem), sonst ein allgemeines Feld
+			TzDataColumn column = new TzDataColumn(name, type, m_fields.Count);
+			TzDataCell cell;
+			if (type == typeof(int))
+				cell = new TzIntItem(column);
+			else if (type == typeof(string))
+				cell = new TzStringItem(column);
+			else if (type == typeof(bool))
+				cell = new TzBoolItem(column);
+			else
+				cell = new TzDataCell(column);
 			if (defValue != null && defValue.GetType() != type && defValue is IConvertible && typeof(IConvertible).IsAssignableFrom(type))
 				defValue = Convert.ChangeType(defValue, type);
 			m_defValues[name] = defValue;

@@ -15,6 +15,9 @@ using SortOrder = System.Windows.Forms.SortOrder;
 
 namespace PelvaTor.Action.Budget
 {
+	// Ja/Nein-Feld der Budget-Info (nicht PelvaTor.TzBoolItem der Import-Einstellungen)
+	using TzBoolItem = IxtaVik.TzBoolItem;
+
 	/// <summary>
 	/// The budget pane
 	/// </summary>

@@ -14,6 +14,9 @@ using PelvaTor;
 using PelriDor;
 using System.Linq;
 using PelvaTor.Controls;
+using TzCommand = IxtaVik.TzCommand;
+using TzCommandError = IxtaVik.TzCommandError;
+using TzDataRow = IxtaVik.TzDataRow;
 
 namespace PelvaTor
 {

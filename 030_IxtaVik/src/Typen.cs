@@ -525,6 +525,13 @@ namespace IxtaVik
         #endregion
         // Konto der Buchungszeile (015 ReconciliationManager)
         SK_paccount = accountCode,
+        // Namen der Fremdwährungsbewertung und der Fehlbuchungs-Masken von 015
+        AmountTC = debitAmount,
+        NewConverted = creditAmount,
+        Text = invoiceText,
+        ValuationText = invoiceText,
+        CurrencyType = currencyFID,
+        CompanyCurrencyID = currencyFID,
     }
 
 

@@ -239,6 +239,9 @@ namespace IxtaVik {
         DefaultLanguageID = defLanguageFID,
         debtorUseFreeNumbers = useDebtorFreePartyNum,
         creditorUserFreeNumbers = useCreditorFreePartyNum,
+        // Leitwährung des Mandanten, mit der die Fehlbuchungs-Masken (015) die Buchungswährung vergleichen
+        HomeCurrencyType = defCurrencyFID,
+        INVAL_CurrencyID = defCurrencyFID,
     }
         #endregion
 }

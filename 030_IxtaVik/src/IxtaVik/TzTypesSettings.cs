@@ -48,6 +48,8 @@ namespace IxtaVik
         public static bool EnabledFileLog = true;
 
         public static string LogFileName = "Obbenix.log";
+        // Fehlerprotokoll: nur die Ausnahmen (LogException), das der Server-Agent ansieht und leert (bllViewServerErrorLog)
+        public static string ErrorsLogFileName = "ObbenixErrors.log";
 
         public static void LogMessage(string source, string message)
         {
@@ -64,7 +66,9 @@ namespace IxtaVik
 
         public static void LogException(string source, Exception ex)
         {
-            WriteLog(string.Format("{0}\tEXCEPTION\t{1}", source, ex));
+            string line = string.Format("{0}\tEXCEPTION\t{1}", source, ex);
+            WriteLog(line);
+            WriteLog(line, ErrorsLogFileName);
         }
 
         public static void Trace(string message, params object[] data)
@@ -76,9 +80,10 @@ namespace IxtaVik
             WriteLog(string.Format("{0}\tTRACE\t{1}{2}", source, message, data == null || data.Length == 0 ? "" : "\t" + string.Join("\t", data)));
         }
 
-        static void WriteLog(string line)
+        static void WriteLog(string line, string fileName = null)
         {
-            System.Diagnostics.Trace.WriteLine(line);
+            if (fileName == null)
+                System.Diagnostics.Trace.WriteLine(line);
             if (!EnabledFileLog)
                 return;
             try
@@ -86,7 +91,7 @@ namespace IxtaVik
                 lock (m_logLock)
                 {
                     Directory.CreateDirectory(LogDirectory);
-                    File.AppendAllText(GetLogFileFullPath(LogFileName, null), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + "\t" + line + Environment.NewLine);
+                    File.AppendAllText(GetLogFileFullPath(fileName ?? LogFileName, null), DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff") + "\t" + line + Environment.NewLine);
                 }
             }
             catch (IOException) { }
@@ -260,6 +265,8 @@ namespace IxtaVik
         public static string AppDataDirectory => GetAppDataDirectory();
         // Protokoll des Servers (WriteLog), das der Server-Agent ansieht (bllViewServerLog)
         public static string ServerLogPath => GetLogFileFullPath(LogFileName, null);
+        // Fehlerprotokoll des Servers (LogException), das der Server-Agent ansieht und leert (bllViewServerErrorLog, bllClearServerErrorLog)
+        public static string ServerErrorsLogPath => GetLogFileFullPath(ErrorsLogFileName, null);
         public static string LogDirectory => GetAppDataDirectory("Logs", true); // angelegt: Aufrufer (016 SQLUtility.log) schreiben ohne Prüfung hinein
         public static string LogDirectory2 => Path.Combine(GetCommonAppDirectory(), "Logs");
         public static string TempLogsDirectory => Path.Combine(GetTempDirectory(), "Logs");

@@ -101,7 +101,8 @@ namespace Obbenix.Tests.Admin
             }
         }
 
-        // Ein gewöhnlicher Benutzer darf weder SQL ausführen noch den Server anhalten noch sein Protokoll lesen noch seine Einstellungen speichern.
+        // Ein gewöhnlicher Benutzer darf weder SQL ausführen noch den Server anhalten noch sein Protokoll lesen noch sein
+        // Fehlerprotokoll leeren noch seine Einstellungen speichern.
         [Fact]
         public void AgentCommandsAreRefusedToOrdinaryUsers()
         {
@@ -120,11 +121,43 @@ namespace Obbenix.Tests.Admin
                     Assert.Equal(TzCommandError.SECURITY_OPERATION_NOT_ALLOWED, answer.Result);
                 using (TzQuery answer = c.Ask(TzCommand.GetCommandLog))
                     Assert.Equal(TzCommandError.SECURITY_OPERATION_NOT_ALLOWED, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.ClearErrorLog))
+                    Assert.Equal(TzCommandError.SECURITY_OPERATION_NOT_ALLOWED, answer.Result);
                 using (TzQuery answer = c.Ask(TzCommand.CMD_SYSTEM_SET_SERVER_SETTINGS))
                     Assert.Equal(TzCommandError.SECURITY_OPERATION_NOT_ALLOWED, answer.Result);
                 c.Ask(TzCommand.CMD_GLOBAL_LOGOUT).Dispose();
             }
             Assert.True(fixture.Server.IsRunning);
+        }
+
+        // Eine Ausnahme, die der Server protokolliert, steht im Fehlerprotokoll, das der Agent als Anhang "log" bekommt
+        // (GetErrorLog); nach dem Leeren (ClearErrorLog) ist sie nicht mehr darin.
+        [Fact]
+        public void TheErrorLogShowsALoggedExceptionUntilItIsCleared()
+        {
+            string marker = "Fehlerprotokoll-" + System.Guid.NewGuid().ToString("N");
+            JalraRex.TzServer.LogException("AgentCommandTests", new System.InvalidOperationException(marker));
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery login = c.Login(TzTypesSettings.SysLogin, TzTypesSettings.SysPassword, true))
+                    Assert.Equal(TzCommandError.OK, login.Result);
+
+                using (TzQuery answer = c.Ask(TzCommand.GetErrorLog))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Message(answer));
+                    string log = System.IO.File.ReadAllText(answer.Attachments["log"].filePath);
+                    Assert.Contains(marker, log);
+                    Assert.Contains("EXCEPTION", log);
+                }
+
+                using (TzQuery answer = c.Ask(TzCommand.ClearErrorLog))
+                    Assert.True(answer.Result == TzCommandError.OK, Message(answer));
+                using (TzQuery answer = c.Ask(TzCommand.GetErrorLog))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Message(answer));
+                    Assert.DoesNotContain(marker, System.IO.File.ReadAllText(answer.Attachments["log"].filePath));
+                }
+            }
         }
 
         // Start/Stopp ohne Tabelle ServerState wird als ungültige Eingabe abgewiesen, der Server läuft weiter; das Protokoll

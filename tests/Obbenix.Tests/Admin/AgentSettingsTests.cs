@@ -84,6 +84,42 @@ namespace Obbenix.Tests.Admin
             }
         }
 
+        // Der Agent bekommt den Zustand einer Datenbank, die beim Speichern seiner Einstellungen geprüft wird, vom Server
+        // gemeldet (CMD_SYSTEM_DB_INFO, wie die Seite der Datenbanken ihn liest): eine, die es nicht gibt, mit dem Fehler und
+        // der Meldung der Prüfung.
+        [Fact]
+        public void TheAgentIsToldTheStateOfADatabaseCheckedOnSaving()
+        {
+            DradeRen missing = null;
+            try
+            {
+                using (TzServerAgent agent = Connect())
+                {
+                    Assert.True(agent.GetServerSettings(null, false));
+                    object settings = AgentSettings(agent);
+                    var dbSettings = (TzDBSettings)settings.GetType().GetField("dbSettings").GetValue(settings);
+                    DradeRen served = dbSettings.Databases[0];
+                    missing = new DradeRen(served) { Database = "Fehlt" + Guid.NewGuid().ToString("N").Substring(0, 8) };
+                    dbSettings.AddDB(missing, true);
+                    Assert.True(agent.SaveServerSettings(null));
+
+                    SystemDBInfoQueryData info = null;
+                    for (int i = 0; i < 100 && (info = agent.FindDBInfo(missing.ID)) == null; i++)
+                        System.Threading.Thread.Sleep(100);
+                    Assert.NotNull(info);
+                    Assert.NotEqual(TzCommandError.OK, info.err);
+                    Assert.False(string.IsNullOrEmpty(info.errMessage));
+                    Assert.Null(agent.FindDBInfo(served.ID));
+                }
+            }
+            finally
+            {
+                DradeRen db = missing == null ? null : TzServer.Settings.Current.DBSettings.GetDB(missing.ID);
+                if (db != null)
+                    TzServer.Settings.Current.DBSettings.RemoveDB(db);
+            }
+        }
+
         // Eine neue Datenbank wird beim Speichern geprüft (ActivateDB, die Prüfung beim Start des Servers): eine, die es auf dem
         // SQL Server nicht gibt, steht danach mit dem Fehler der Prüfung in der Liste (das Speichern lässt Fehler zu, wie
         // bllSetServerSettings es verlangt), die bediente Datenbank bleibt bedient.

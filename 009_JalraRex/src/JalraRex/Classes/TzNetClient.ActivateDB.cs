@@ -34,6 +34,11 @@ namespace JalraRex {
 							checkClient.sqlHelper.DoneSQL(rslt);
 						}
 					}
+					if (rslt == TzCommandError.ceNone && inform) {
+						// Grösse, Mandanten und Benutzer für die Meldung an die Systemclients (unten)
+						DradeRen infoDb = sysdb ?? db;
+						checkClient.GetDBInfo(ref infoDb, true, true, false);
+					}
 				}
 				if (sysdb != null) {
 					sysdb.Error = rslt;
@@ -60,6 +65,10 @@ namespace JalraRex {
 				if (rslt != TzCommandError.ceNone && sysdb != null) {
 					sysdb.IsInactive = true;
 				}
+				if (inform) {
+					// der Zustand nach der Prüfung an die Systemclients (Server-Agent), wie CheckDatabase mit inform
+					InformDBInfo(sysdb ?? db);
+				}
 			}
 		}
 
@@ -83,6 +92,7 @@ namespace JalraRex {
 
 			sqlHelper.CleanCache(dbId, out List<string> logins);
 			if (inform) {
+				InformDBInfo(cacheDb ?? db);
 				foreach (string login in logins) {
 					// alle Benutzer der Datenbank (keine Systemclients) benachrichtigen
 					foreach (INetClient client in Server.FindClientsByUserID(login)) {

@@ -5,7 +5,8 @@ using IxtaVik;
 namespace JalraRex {
 	/// <summary>
 	/// Datenbankinfo und Änderung der Servereinstellungen, aus Classes/TzNetClient.cs hierher geteilt: der Kern
-	/// und die Benutzer-Handler rufen sie auf; der Rest jener Datei ist noch nicht im Build.
+	/// und die Benutzer-Handler rufen sie auf; der Rest jener Datei ist noch nicht im Build. Dazu die Meldung des Zustands
+	/// einer Datenbank an die Systemclients (InformDBInfo).
 	/// </summary>
 	public partial class TzNetClient {
 
@@ -63,6 +64,30 @@ namespace JalraRex {
 						}
 					}
 				}
+			}
+		}
+
+		/// <summary>
+		/// Meldet den Systemclients (Server-Agent: Seite der Datenbanken) den Zustand einer Datenbank nach ihrer Prüfung
+		/// (CMD_SYSTEM_DB_INFO: Fehler und Meldung, Grösse, Anzahl Mandanten und Benutzer, ausgeschaltet), wie CheckDatabase
+		/// (TRUNK/JALRAREX/Server/TzNetClient.cs, noch nicht im Build) es am Ende der Prüfung tut.
+		/// </summary>
+		internal void InformDBInfo(DradeRen db) {
+			SystemDBInfoQueryData qi = new SystemDBInfoQueryData();
+			using (TzQuery localQ = qi.CreateQuery()) {
+				qi.dbID = db.ID;
+				qi.err = db.Error;
+				qi.dbSize = db.DatabaseSize;
+				qi.errMessage = db.Message;
+				qi.countClients = db.CountClients;
+				qi.countUsers = db.CountUsers;
+				qi.isInactive = db.IsInactive;
+
+				qi.ServerSend(localQ);
+				// ohne Anfrage des Clients: als Systemabfrage (der Agent liest sie in OnSystemQuery)
+				localQ.QueryType = TzQueryType.System;
+
+				Server.SendToSysClients(localQ);
 			}
 		}
 

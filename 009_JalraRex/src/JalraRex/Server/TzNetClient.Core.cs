@@ -213,6 +213,11 @@ namespace JalraRex
             { TzCommand.ExecuteSqlQuery, c => c.IsSysLogin ? c.bllExecuteSqlQuery() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.GetCommandLog, c => c.IsSysLogin ? c.bllViewServerLog() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.GetLogDirectory, c => c.IsSysLogin ? c.ViewServerLogDir() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            // Agent (issue 19): Fehlerprotokoll des Servers ansehen und leeren, Protokoll leeren; nur für den Systembenutzer des Agenten
+            // (_bin/JalraRex/Commands/TzNetClientImpl/TzNetClientCommands1.Agent.cs)
+            { TzCommand.GetErrorLog, c => c.IsSysLogin ? c.bllViewServerErrorLog() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.ClearErrorLog, c => c.IsSysLogin ? c.bllClearServerErrorLog() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.ClearCommandLog, c => c.IsSysLogin ? c.bllClearServerLog() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_GET_SQL_DATABASES, c => c.IsSysLogin ? c.bllGetSqlDatabases() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             // Agent (issue 19, adm8): Einstellungen der Instanz speichern; nur für den Systembenutzer des Agenten
             // (Obbenix_Utilities/net/TzNetClient.ServerSettings.cs, JalraRex/Classes/TzNetClient.ActivateDB.cs)

@@ -9,8 +9,8 @@ using defaults = IxtaVik.TzTypesSettings;
 namespace JalraRex
 {
     /// <summary>
-    /// SQL-Konsole und Protokoll des Servers für den Server-Agenten (013), aus TzNetClientCommands1.cs hierher geteilt: der Rest jener
-    /// Datei ist noch nicht im Build.
+    /// SQL-Konsole, Protokoll und Fehlerprotokoll des Servers (ansehen, leeren) für den Server-Agenten (013), aus
+    /// TzNetClientCommands1.cs hierher geteilt: der Rest jener Datei ist noch nicht im Build.
     /// </summary>
     public partial class TzNetClient
     {
@@ -53,6 +53,40 @@ namespace JalraRex
                 return TzCommandError.ERR_FILE_NOT_FOUND;
             TzQueryAttachment attach = new TzQueryAttachment("log", ObbenixSettings_LogFile, true);
             sendQuery.Attachments.Add(attach);
+            return TzCommandError.NONE;
+        }
+
+        internal TzCommandError bllViewServerErrorLog()
+        {
+            string ObbenixSettings_LogFile = defaults.ServerErrorsLogPath;
+            if (!File.Exists(ObbenixSettings_LogFile))
+                return TzCommandError.ERR_FILE_NOT_FOUND;
+            TzQueryAttachment attach = new TzQueryAttachment("log", ObbenixSettings_LogFile, true);
+            sendQuery.Attachments.Add(attach);
+            return TzCommandError.NONE;
+        }
+
+        internal TzCommandError bllClearServerErrorLog()
+        {
+            string ObbenixSettings_LogFile = defaults.ServerErrorsLogPath;
+            if (File.Exists(ObbenixSettings_LogFile))
+                TzUtils.DeleteFile(ObbenixSettings_LogFile);
+            string directoryPath = Path.GetDirectoryName(ObbenixSettings_LogFile);
+            if (!Directory.Exists(directoryPath))
+                Directory.CreateDirectory(directoryPath);
+            File.Create(ObbenixSettings_LogFile).Close();
+            return TzCommandError.NONE;
+        }
+
+        internal TzCommandError bllClearServerLog()
+        {
+            string ObbenixSettings_LogFile = defaults.ServerLogPath;
+            if (File.Exists(ObbenixSettings_LogFile))
+                TzUtils.DeleteFile(ObbenixSettings_LogFile);
+            string directoryPath = Path.GetDirectoryName(ObbenixSettings_LogFile);
+            if (!Directory.Exists(directoryPath))
+                Directory.CreateDirectory(directoryPath);
+            File.Create(ObbenixSettings_LogFile).Close();
             return TzCommandError.NONE;
         }
 

@@ -34,41 +34,13 @@ namespace JalraRex
         //------------------------------------------------------------------------------------------------------------------------------------------
         // bllExecuteSqlQuery: nach TzNetClientCommands1.Agent.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
-        internal TzCommandError bllViewServerErrorLog()
-        {
-            string ObbenixSettings_LogFile = defaults.ServerErrorsLogPath;
-            if (!File.Exists(ObbenixSettings_LogFile))
-                return TzCommandError.ERR_FILE_NOT_FOUND;
-            TzQueryAttachment attach = new TzQueryAttachment("log", ObbenixSettings_LogFile, true);
-            sendQuery.Attachments.Add(attach);
-            return TzCommandError.NONE;
-        }
+        // bllViewServerErrorLog: nach TzNetClientCommands1.Agent.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
         // bllViewServerLog: nach TzNetClientCommands1.Agent.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
-        internal TzCommandError bllClearServerErrorLog()
-        {
-            string ObbenixSettings_LogFile = defaults.ServerErrorsLogPath;
-            if (File.Exists(ObbenixSettings_LogFile))
-                TzUtils.DeleteFile(ObbenixSettings_LogFile);
-            string directoryPath = Path.GetDirectoryName(ObbenixSettings_LogFile);
-            if (!Directory.Exists(directoryPath))
-                Directory.CreateDirectory(directoryPath);
-            File.Create(ObbenixSettings_LogFile).Close();
-            return TzCommandError.NONE;
-        }
+        // bllClearServerErrorLog: nach TzNetClientCommands1.Agent.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
-        internal TzCommandError bllClearServerLog()
-        {
-            string ObbenixSettings_LogFile = defaults.ServerLogPath;
-            if (File.Exists(ObbenixSettings_LogFile))
-                TzUtils.DeleteFile(ObbenixSettings_LogFile);
-            string directoryPath = Path.GetDirectoryName(ObbenixSettings_LogFile);
-            if (!Directory.Exists(directoryPath))
-                Directory.CreateDirectory(directoryPath);
-            File.Create(ObbenixSettings_LogFile).Close();
-            return TzCommandError.NONE;
-        }
+        // bllClearServerLog: nach TzNetClientCommands1.Agent.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
         // ViewServerLogDir: nach TzNetClientCommands1.Agent.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------

@@ -266,6 +266,38 @@ namespace Obbenix.Tests.Client
 			}
 		}
 
+		// Ein Konto, dessen Art keine der vier Kontoarten ist (aus einer Datei eines anderen Programms), weist der Server ab:
+		// der Import wird abgebrochen, vom Konto wird nichts geschrieben.
+		[Fact]
+		public void AnAccountOfUnknownTypeIsRefusedAndNothingOfItIsWritten()
+		{
+			EnsureChartOfAccounts();
+			string code = "UA" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			string path = Path.Combine(folder, "unbekannt.taf");
+			File.WriteAllLines(path, new[] { $"{{Acc AccId={code} Text=\"Unbekannte Art\" Type=0}}" });
+			using (TzClient client = Login())
+			{
+				TzImportSettings settings = Settings();
+				using (TAFParser parser = new TAFParser(settings, path, TAFParserSource.TAF))
+				{
+					parser.ClientFID = client.Client.ID;
+					parser.ClientGuid = client.Client.GUID;
+					Assert.Null(Parse(parser));
+					DataTable accounts = parser.ResultDS.Tables[TzTableProvider.Instance[TzTable.Account].TableName];
+					accounts.Rows[0][TzAttributProvider.GetShortName(TzAccountFilter.accTypeFID)] = 9;
+					using (TzQuery answer = Import(client, parser, settings))
+						Assert.Equal(TzCommandError.JS_ImportCanceled, answer.Result);
+				}
+				client.Disconnect();
+			}
+			int clientID = ClientID();
+			using (var db = fixture.OpenDatabase())
+			{
+				Assert.Equal(0, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT COUNT(*) " + AccountsWithCode(clientID, code))));
+				Assert.Equal(0, Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT COUNT(*) FROM [COATreeView] WHERE [code] = '{code}'")));
+			}
+		}
+
 		/// <summary>Ein Abacus-Satz (56 Felder), belegt sind die, die der Parser liest</summary>
 		static string AbacusRecord(string nr, string date, string account, string contraAccount, string text, string amount)
 		{

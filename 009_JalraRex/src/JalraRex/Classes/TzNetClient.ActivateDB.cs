@@ -92,7 +92,10 @@ namespace JalraRex {
 
 			sqlHelper.CleanCache(dbId, out List<string> logins);
 			if (inform) {
-				InformDBInfo(cacheDb ?? db);
+				// eine ausgeschaltete Datenbank bleibt in der Liste: ihr Zustand an die Systemclients (eine entfernte fehlt dem Agenten danach ohnehin)
+				if (cacheDb != null) {
+					InformDBInfo(cacheDb);
+				}
 				foreach (string login in logins) {
 					// alle Benutzer der Datenbank (keine Systemclients) benachrichtigen
 					foreach (INetClient client in Server.FindClientsByUserID(login)) {

@@ -309,6 +309,39 @@ namespace Obbenix.Tests.Client
 			return string.Join(",", f);
 		}
 
+		// Eine Abacus-Buchung nennt ihre Konten nur mit der Nummer: ihre Buchungen bekommen die Konten des Mandanten mit diesen Nummern.
+		[Fact]
+		public void AnAbacusBookingPostsOnTheClientsAccountsOfItsNumbers()
+		{
+			string suffix = new Random().Next(10000, 99999).ToString();
+			string cash = "8" + suffix, revenue = "9" + suffix;
+			ImportTaf(TafWithAccountsAndBooking(cash, revenue, "TAF Vorlauf " + suffix));
+			int clientID = ClientID();
+			using (TzClient client = Login())
+			{
+				string path = Path.Combine(folder, "nummern.csv");
+				File.WriteAllLines(path, new[] { AbacusRecord("1", "16.03.2026", cash, revenue, "Abacus Nummern " + suffix, "40.00") });
+				TzImportSettings settings = Settings();
+				using (TzAbacusCSVParser parser = new TzAbacusCSVParser(settings, path))
+				{
+					parser.ClientFID = client.Client.ID;
+					parser.ClientGuid = client.Client.GUID;
+					Assert.Null(Parse(parser));
+					using (TzQuery answer = Import(client, parser, settings))
+						Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+				}
+				client.Disconnect();
+			}
+			using (var db = fixture.OpenDatabase())
+			{
+				int cashID = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT a.[accountID] " + AccountsWithCode(clientID, cash)));
+				int revenueID = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT a.[accountID] " + AccountsWithCode(clientID, revenue)));
+				string postings = $"FROM [Posting] WHERE [text] = 'Abacus Nummern {suffix}'";
+				Assert.Equal(cashID, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [accountFID] " + postings + " AND [isDebit] = 1")));
+				Assert.Equal(revenueID, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [accountFID] " + postings + " AND [isDebit] = 0")));
+			}
+		}
+
 		[Fact]
 		public void AbacusBookingLandsAsTransactionWithItsPostings()
 		{

@@ -207,6 +207,9 @@ namespace IxtaVik
         Symbol = symbol,
         d_ProfitAccountFID = profitAccountFID,
         d_LossAccountFID = lossAccountFID,
+        // MWST-Abrechnung (015 TzBaseReportVATOfficialPropertiesControl): ISO-Code für die Kurssuche, Kurs zur Leitwährung
+        Description = isoCode,
+        RateToBase = rate,
     }
 
     // **************************************************

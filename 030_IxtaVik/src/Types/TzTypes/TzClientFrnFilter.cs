@@ -229,6 +229,8 @@ namespace IxtaVik {
         Language_Code_2 = languageCode,
         Currency_Code_3 = currencyCode,
         CFM_Grd_Name_1 = dbID,
+        // MWST-Abrechnung (015 TzBaseReportVATOfficialPropertiesControl): Leitwährung des Mandanten
+        BaseCurrencyFID = defCurrencyFID,
     }
         #endregion
 }

@@ -90,6 +90,36 @@ namespace Obbenix.Tests.Jobs
 		}
 
 		[Fact]
+		public void PrintOfACollectionReportsEachReportAndStopsWhenCancelled()
+		{
+			var reports = new List<DataSet> { BalanceSheet("Muster AG", 100m), BalanceSheet("Beispiel GmbH", 200m) };
+			var before = new List<int>();
+			var after = new List<int>();
+			string preview;
+			using (var manager = new TzReportManagerCore(LlLanguage.Default))
+			{
+				manager.OnBeforePrintProgress += e => before.Add(e.Index);
+				manager.OnAfterPrintProgress += e => after.Add(e.Index);
+				preview = manager.Print(reports);
+
+				Assert.Equal(new[] { 0, 1 }, before);
+				Assert.Equal(new[] { 0, 1 }, after);
+				string html = File.ReadAllText(preview);
+				Assert.Contains("Muster AG", html);
+				Assert.Contains("Beispiel GmbH", html);
+
+				// der Abbruch beim zweiten Bericht gibt keine Vorschau
+				before.Clear();
+				manager.OnBeforePrintProgress += e => e.Cancel = e.Index == 1;
+				Assert.Equal(string.Empty, manager.Print(reports));
+				Assert.Equal(new[] { 0, 1 }, before);
+
+				manager.RemoveTemporaryFiles(true);
+				Assert.False(File.Exists(preview));
+			}
+		}
+
+		[Fact]
 		public void DataSetWithoutReportOrAnUnservedTargetFailsWithItsMessage()
 		{
 			string message;

@@ -203,4 +203,30 @@ namespace Obbenix.Tests.PelriDor
 			}
 		}
 	}
+
+	public class TzDatesFromToJokerTests
+	{
+		[Fact]
+		public void JokersGiveTheDaysOfTheFiscalYearAndOfThePreviousOne()
+		{
+			using (TzDatesFromToJoker dates = new TzDatesFromToJoker())
+			{
+				// Geschäftsjahr Juli bis Juni
+				dates.SetFiscalYear(new DateTime(2025, 7, 1), new DateTime(2026, 6, 30));
+				dates.DateFromJoker = "</</<-1";
+				dates.DateToJoker = ">/>/>";
+				Assert.Equal(new DateTime(2024, 7, 1), dates.DateFrom);
+				Assert.Equal(new DateTime(2026, 6, 30), dates.DateTo);
+
+				// Ende Februar eines früheren Jahres ohne 29. Tag; ein Text ohne Platzhalter ist ein Tag
+				dates.SetFiscalYear(new DateTime(2024, 3, 1), new DateTime(2025, 2, 28));
+				dates.DateToJoker = "29.>.>-1";
+				Assert.Equal(new DateTime(2024, 2, 29), dates.DateTo);
+				dates.DateToJoker = "29.>.>-2";
+				Assert.Equal(new DateTime(2023, 2, 28), dates.DateTo);
+				dates.DateFromJoker = new DateTime(2025, 1, 15).ToString("d");
+				Assert.Equal(new DateTime(2025, 1, 15), dates.DateFrom);
+			}
+		}
+	}
 }

@@ -139,6 +139,8 @@ namespace IxtaVik
         #endregion
         // Name, unter dem die Konsolidierung des Clients (015 TzConsolidationDataSettings) den Nummernkreis der Zeile liest
         numRangeFID = numRangeID,
+        // Namen der Sammelbuchung (015 TzCompoundTransactionEditor)
+        NumRange_FiscalYearFID = fiscalYearFID,
     }
     #endregion
 
@@ -191,6 +193,8 @@ namespace IxtaVik
         fid_Client = clientFID,
         rgn_end_date = dateUntil,
         #endregion
+        // Namen der Sammelbuchung (015 TzCompoundTransactionEditor): Vorgabe-Nummernkreis
+        NumRange_IsUsualForm = isDefault,
     }
     #endregion
 
@@ -234,8 +238,15 @@ namespace IxtaVik
         [TzSelectField(true, 4)]
         [TzCriteriaField(TzFilterDependentType.FiscalYear)]
         [TzOrderField]
-        isDefault
+        isDefault,
         #endregion
+
+        // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+        Code = code,
+        Name = name,
+        StartNum = startNum,
+        CurrNum = currNum,
+        IsDefault = isDefault,
     }
     #endregion
 
@@ -380,8 +391,13 @@ namespace IxtaVik
         [TzSelectField(true, 2)]
         [TzCriteriaField(TzFilterDependentType.Client)]
         [TzOrderField]
-        participation
+        participation,
         #endregion
+
+        // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+        PartnerName = name,
+        PartnerDescription = description,
+        Participation = participation,
     }
     #endregion //TzPartnerDataView
 

@@ -207,6 +207,8 @@ namespace IxtaVik
         Symbol = symbol,
         d_ProfitAccountFID = profitAccountFID,
         d_LossAccountFID = lossAccountFID,
+        // Namen der Sammelbuchung (015 TzCompoundTransactionEditor)
+        Currency_Code = isoCode,
         // MWST-Abrechnung (015 TzBaseReportVATOfficialPropertiesControl): ISO-Code für die Kurssuche, Kurs zur Leitwährung
         Description = isoCode,
         RateToBase = rate,
@@ -499,6 +501,17 @@ namespace IxtaVik
         Visible = All,
         Initialize = All,
         dvsNonCashflow = No,
+        // Anfangszustände der Liste der manuellen Zahlungen (015 TzManualPaymentDVManager): letzte Einträge, neue bzw. geänderte Zahlung
+        StaticView = Last,
+        NewStaticView = Last,
+        NewReceipt = VST_INSERT,
+        NewZeroBalances = VST_EDIT,
+
+        // Stammdaten-Listen (015): ohne Anfangsauswahl
+        Normal = No,
+        Ready = No,
+        dvNoSplit = No,
+        undefined = No,
     };
 
     // **************************************************
@@ -710,6 +723,16 @@ namespace IxtaVik
         _None_ = NONE,
         // Kennzahlen (015 TzFinancialRatioDVManager): Baum der Kennzahl-Formeln
         FinancialRatio = FRTreeView,
+
+        // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+        Accounts = Account,
+        BankDataView = Bank,
+        CashFlowDataView = CashFlow,
+        CountryDataView = Country,
+        CreateList = BankAccount,
+        dvNumRange = NumRange,
+        receivablesInvoiceDataView = ReceivablesInvoice,
+        receivablesManualPaymentDataView = ReceivablesManualPayment,
     };
 
     // **************************************************
@@ -817,6 +840,12 @@ namespace IxtaVik
         BothFilter = PROPERTY_WINDOW,
         // Auswahl in einem modalen Dialog (Buchungsliste eines Formulars, 015 TzTransactionDVManager)
         DVM_ModalBrowse = 6,
+
+        // Stammdaten-Listen (015): bearbeitbare Liste im Raster bzw. ohne Liste (Bankkonten-Liste des Servers)
+        Editing = GRID,
+        dvEdit = GRID,
+        dvmEdit = GRID,
+        OpenNone = NONE,
     }
 
     // **************************************************
@@ -924,6 +953,14 @@ namespace IxtaVik
         DVS_Browse = NONE,
         DVS_TempToModify = TEMP,
         DVS_Modify = 64,
+        // Namen der Zahlungslisten (015 TzManualPaymentDVManager, TzPaymentOrderDVManager): Standardansicht, statische Ansicht (letzte Einträge), ungespeicherter Filter einer neuen Zahlung, gespeicherte Ansicht des Benutzers
+        Ready = NONE,
+        LoadingSchema = STATIC,
+        Cancelled = TEMP,
+        InitCustom = USER_DEF,
+
+        // Bankkonten-Liste (015): ungespeicherte Kriterien (nur aktive)
+        ShowCriteria = TEMP,
     }
 
     // **************************************************

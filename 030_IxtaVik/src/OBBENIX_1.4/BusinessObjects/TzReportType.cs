@@ -602,5 +602,11 @@ namespace IxtaVik
         IcArchive = GL_FINANCIAL_STATEMENT,
         // Dokumentvorlage: mit den Einstellungen der DocuWare-Anbindung (wie Framework im TzReportManager)
         Docuware = DOCUMENT_TEMPLATE,
+
+        // Debitoren-Rechnungsliste (015)
+        receivablesSingleInvoice = RECEIVABLES_SINGLE_INVOICE,
+
+        // Parteifenster (015): Berichte der Kreditoren-Seite
+        OpenItemsCreditor = PAYABLES_OPEN_INVOICES,
     }
 }

@@ -87,5 +87,13 @@ namespace IxtaVik
 		DebtorCreditor = Undefined,
 		// Vorgabe der Parteiauswahl im Designer (015 TzReportPartyStatementPropertiesControl): Partei ohne Rolle
 		PersonRole = PartyPerson,
+		// Namen der Zahlungsaufträge und Zahlungsverbindungen (015 FormPaymentOrder, TzGridPayMethod): Debitor, Kreditor (Rechnungssteller der QR-Rechnung), ohne Rolle
+		TZ_PERSON_ROLE_DEBTOR = DebtorPerson,
+		TZ_PERSON_ROLE_CREDITOR = CreditorPerson,
+		Biller = CreditorPerson,
+		Blank = Undefined,
+
+		// Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+		DebitorCreditor = Undefined,
 	}
 }

@@ -89,6 +89,9 @@ namespace IxtaVik
         bfZipCode = zipCode,
         TADC_BK_ZIP = zipCode,
         ZipCode = zipCode,
+
+        // Bankkonten-Liste (015)
+        Bank = name,
     }
     #endregion
 
@@ -103,6 +106,8 @@ namespace IxtaVik
         bfCountryCode = countryCode,
         CountryCode = countryCode,
         TADC_FTBK_COUNTRY_CODE = countryCode,
+        // Land der Bank für die IBAN (015 TzGridPayMethod)
+        ibanCountryCode = countryCode,
     }
     #endregion
 }

@@ -123,6 +123,9 @@ namespace IxtaVik
         Login = SELECT,
         // Name, unter dem 015 (TzReportTotalControl: Berichtssammlung als Aufgabe speichern) das Anlegen verwendet
         add = INSERT,
+
+        // Bankkonten-Liste (015): alle Rechte
+        ACCEPT_ALL = ALLOWED,
     }
     public enum TzAccessKind
     {

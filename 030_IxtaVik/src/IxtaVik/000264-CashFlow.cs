@@ -209,6 +209,9 @@ namespace IxtaVik
         d_LossAccountFID = lossAccountFID,
         // Namen der Sammelbuchung (015 TzCompoundTransactionEditor)
         Currency_Code = isoCode,
+        // MWST-Abrechnung (015 TzBaseReportVATOfficialPropertiesControl): ISO-Code für die Kurssuche, Kurs zur Leitwährung
+        Description = isoCode,
+        RateToBase = rate,
     }
 
     // **************************************************

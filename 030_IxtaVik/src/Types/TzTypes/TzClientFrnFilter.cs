@@ -242,6 +242,8 @@ namespace IxtaVik {
         // Leitwährung des Mandanten, mit der die Fehlbuchungs-Masken (015) die Buchungswährung vergleichen
         HomeCurrencyType = defCurrencyFID,
         INVAL_CurrencyID = defCurrencyFID,
+        // MWST-Abrechnung (015 TzBaseReportVATOfficialPropertiesControl): Leitwährung des Mandanten
+        BaseCurrencyFID = defCurrencyFID,
     }
         #endregion
 }

@@ -41,7 +41,7 @@ namespace PelvaTor {
     /// Achtung! Virtuelle Funktion.  Wird für unterschiedliche Module in den Maintainables überschrieben
     /// </summary> 
     protected virtual int GetParentID(TzDataRow row) {
-      return row[(int)TzCostCenterFilter.CCParID].IntValue;
+      return row[TzCostCenterFilter.CCParID].IntValue;
     }
     
     /// <summary>
@@ -49,7 +49,7 @@ namespace PelvaTor {
     /// Achtung! Virtuelle Funktion.  Wird für unterschiedliche Module in den Maintainables überschrieben
     /// </summary> 
     protected virtual int GetGroupID(TzDataRow row) {
-      return row[(int)TzCostCenterFilter.CCGroupID].IntValue;
+      return row[TzCostCenterFilter.CCGroupID].IntValue;
     }
     
     /// <summary>
@@ -57,7 +57,7 @@ namespace PelvaTor {
     /// Achtung! Virtuelle Funktion.  Wird für unterschiedliche Module in den Maintainables überschrieben
     /// </summary> 
     protected virtual bool IsGroup(TzDataRow row) {
-      return row[(int)TzCostCenterFilter.IsCCGroup].BooleanValue;
+      return row[TzCostCenterFilter.IsCCGroup].BooleanValue;
     }
 
     
@@ -68,7 +68,7 @@ namespace PelvaTor {
     protected virtual TreeNode CreateNode (TzDataRow row) {
       CCTreeItem item = new CCTreeItem();
       item.Row.Import(row);
-      if (item.Row[(int)TzCostCenterFilter.Deleted].BooleanValue) {
+      if (item.Row[TzCostCenterFilter.Deleted].BooleanValue) {
         item.Node.ForeColor = System.Drawing.Color.Red;
       }
       item.Update();

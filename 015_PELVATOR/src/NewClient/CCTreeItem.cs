@@ -78,13 +78,13 @@ namespace PelvaTor {
     }
 
     public int GroupID {
-      get { return row[(int)TzCostCenterFilter.CCGroupID].IntValue; }
-      set { row[(int)TzCostCenterFilter.CCGroupID].Value = value; }
+      get { return row[TzCostCenterFilter.CCGroupID].IntValue; }
+      set { row[TzCostCenterFilter.CCGroupID].Value = value; }
     }
 
     public int ParentID {
-      get { return row[(int)TzCostCenterFilter.CCParID].IntValue; }
-      set { row[(int)TzCostCenterFilter.CCParID].Value = value; }
+      get { return row[TzCostCenterFilter.CCParID].IntValue; }
+      set { row[TzCostCenterFilter.CCParID].Value = value; }
     }
 
     public bool IsNew { get { return Row.IsNew; } }

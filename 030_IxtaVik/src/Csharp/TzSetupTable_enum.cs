@@ -726,6 +726,8 @@ namespace IxtaVik
 		ClientID = clientFID,
 		PartyName = partyName,
 		PartyCode = partyNum,
+		// Mahnungsmaske (015 TzFormReminder): wer die Mahnung angelegt bzw. zuletzt geändert hat
+		createEDI = userName,
 	}
 	#endregion
 }

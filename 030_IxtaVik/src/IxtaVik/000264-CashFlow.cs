@@ -461,6 +461,8 @@ namespace IxtaVik
         Show = NONE,
         // die gewählte Ansicht (DefaultID) zur Vorgabe machen und neu lesen
         SetDefault = Reset,
+        // Export der Datenansicht (015 TzFCRFormulasTree): nur lesen wie der Export des Kontenplans (Show)
+        Export = NONE,
     };
 
     // **************************************************
@@ -919,6 +921,8 @@ namespace IxtaVik
         DVS_Browse = NONE,
         DVS_TempToModify = TEMP,
         DVS_Modify = 64,
+        // Export der Bildschirmansicht (015 TzFCRFormulasTree), wie ExportScreen
+        DataView = TEMP,
     }
 
     // **************************************************

@@ -73,6 +73,11 @@ namespace IxtaVik
         public object Sender { get; set; }
 
         /// <summary>
+        /// Fenster, über dem ShowMessage den Fehler der Anfrage zeigt (null: ohne Besitzer)
+        /// </summary>
+        public IWin32Window Owner { get; set; }
+
+        /// <summary>
         /// Anhänge (Dateien), die mit der Anfrage gehen
         /// </summary>
         public TzQueryAttachments Attachments
@@ -141,6 +146,14 @@ namespace IxtaVik
             QueryType = TzQueryType.Data;
             Result = TzCommandError.NONE;
             DS = new DataSet("DS");
+        }
+
+        /// <summary>
+        /// Anfrage eines Fensters (015 TzFormReminder): owner ist das Fenster, über dem ShowMessage den Fehler zeigt
+        /// </summary>
+        public TzQuery(object sender, IWin32Window owner, TzCommand cmd) : this(sender, cmd)
+        {
+            Owner = owner;
         }
 
         /// <summary>
@@ -222,6 +235,11 @@ namespace IxtaVik
         /// </summary>
         public void ShowMessage()
         {
+            if (Owner != null)
+            {
+                ShowMessage(Owner);
+                return;
+            }
             string msg = String.Format("{0}: {1}", Cmd, GetErrorMessage());
             TzTypesSettings.LogMessage("TzQuery", msg);
             if (Application.MessageLoop)

@@ -170,7 +170,9 @@ namespace IxtaVik
     // Namen der Aufrufer (013, 026)
     ALL = All, MAINTENANCE = Maintenance, CLIENT = Client, REPORT = Report,
     // Namen der Aufgaben-Liste (026 AutomationControl, IActionSettingsHelper): Wartung der Datenbanken, Mandanten-Aufgaben
-    System = Maintenance, Database = Maintenance, None = Client }
+    System = Maintenance, Database = Maintenance, None = Client,
+    // Name der Automatisierung im Client (015 TzFormAutomation): Aufgaben, die Berichte (Dokumente) erzeugen
+    DocumentGenerating = Report }
 
   /// <summary>
   /// Атрибуты окна DWM

@@ -139,9 +139,15 @@ namespace PelriDor
 
 		/// <summary>Die Spalten des Gitters.</summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public TzColumnCollection Columns
+		public virtual TzColumnCollection Columns
 		{
 			get { return columns; }
+		}
+
+		/// <summary>Die senkrechte Bildlaufleiste (abgeleitete Gitter ziehen ihre Breite von der Spaltenbreite ab).</summary>
+		protected VScrollBar vScrollBar
+		{
+			get { return vScroll; }
 		}
 		/// <summary>Die Zeilen des Gitters (sortiert).</summary>
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]

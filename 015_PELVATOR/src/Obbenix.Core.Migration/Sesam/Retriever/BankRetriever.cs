@@ -27,14 +27,15 @@ namespace Obbenix.Core.Migration.Sesam
                     {
                         return qryT.DS.Tables["Bank"].AsEnumerable().Select(row => new Model.Bank
                         (
+                            // Felder des Bank-Modells der Migration (Model/Bank.cs): Strasse, Postadresse, Ort, PC-Konto
                             code: row.GetSafeValue<string>(TzBankFilter.bfCode),
-                            iban: row.GetSafeValue<string>(TzBankFilter.bfIBAN),
                             name: row.GetSafeValue<string>(TzBankFilter.bfName),
-                            place: row.GetSafeValue<string>(TzBankFilter.bfPlace),
-                            street: row.GetSafeValue<string>(TzBankFilter.bfStreet),
-                            swiftBic: row.GetSafeValue<string>(TzBankFilter.bfSWIFT),
-                            postalNumber: row.GetSafeValue<string>(TzBankFilter.bfPostNo),
-                            zip: row.GetSafeValue<string>(TzBankFilter.bfZipCode)
+                            address: row.GetSafeValue<string>(TzBankFilter.bfStreet),
+                            postAddress: row.GetSafeValue<string>(TzBankFilter.PostAddress),
+                            city: row.GetSafeValue<string>(TzBankFilter.bfPlace),
+                            bankPC: row.GetSafeValue<string>(TzBankFilter.bfPostNo),
+                            swift: row.GetSafeValue<string>(TzBankFilter.bfSWIFT),
+                            zipCode: row.GetSafeValue<string>(TzBankFilter.bfZipCode)
                         )).ToArray();
                     }
                     else

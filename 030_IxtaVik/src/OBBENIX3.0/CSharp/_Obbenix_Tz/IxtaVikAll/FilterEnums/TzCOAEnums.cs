@@ -69,6 +69,8 @@ namespace IxtaVik
         IsCompanyCOA = isMaster,
         coaYear = creationDate,
         #endregion
+        // Namen des Dialogs "Neuer Kontenplan" (015 TzFormCOAWizard)
+        NAME = name,
     }
     //---------------------------------------------------------------------------
     [TzSetupTable(TzTable.COA, true)]
@@ -85,6 +87,8 @@ namespace IxtaVik
         clientGUID,
         // Name, unter dem der Kontenplan-Baum (015 TzCOATree) den Kontenplan als Vorlage (Master) verknüpft
         MasterCOAFID = templateFID,
+        // TzFormCOAWizard: Kontenplan, von dem der neue kopiert wird (-1: leer)
+        FRN_COA_ID = templateFID,
     }
     //---------------------------------------------------------------------------
     [TzSetupTable(TzTable.COAGridColumn)]

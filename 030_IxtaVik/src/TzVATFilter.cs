@@ -60,6 +60,9 @@ namespace IxtaVik {
 		#endregion
 		// Namen, unter denen der Client (015: Datenansichten, Navigationsseiten) die Werte verwendet
 		IsInclusive = isInclusive,
+		// Namen des MWST-Assistenten (015 tzFormVATWizard)
+		name = description,
+		incl = isInclusive,
 	}
 
 	[TzSetupTable(TzTable.VAT, true)]
@@ -143,5 +146,7 @@ namespace IxtaVik {
 		VATRate = rate,
 		VATVATPeriodFID = vatPeriodFID,
 		#endregion
+		// Name des MWST-Assistenten (015 tzFormVATWizard): Vorsteuer der letzten Periode
+		lastIsInputTax = lastisInputTax,
 	}
 }

@@ -27,5 +27,8 @@ namespace IxtaVik {
 		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
 		BarCode = code,
 		#endregion
+		// Namen des MWST-Assistenten (015 tzFormVATWizard)
+		guid = vatGroupID,
+		name = description,
 	}
 }

@@ -62,6 +62,8 @@ namespace IxtaVik {
 		VATPeriodDateFrom = dateFrom,
 		VATPeriodFID = vatPeriodID,
 		#endregion
+		// Name des MWST-Assistenten (015 tzFormVATWizard): der amtliche MWST-Bericht der Periode
+		billNumbersReportFID = vatReportFID,
 	}
 
 	[TzSetupTable(TzTable.VATPeriod, true)]

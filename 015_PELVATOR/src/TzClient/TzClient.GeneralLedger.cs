@@ -1,34 +1,38 @@
 #region Using directives
 
 using System;
+using IxtaVik;
 
 #endregion
 
 namespace PelvaTor
 {
 	/// <summary>
-	/// Masken des Hauptbuchs und der Debitoren, die der Client einmal hält (Mahnungen der Mahnungsseite TzReminderNavPane).
+	/// Antworten des Servers für die Masken des Hauptbuchs, die nicht auf die Antwort warten (Budget-Konten der
+	/// Budget-Eigenschaften, gespeicherte Import-Einstellungen).
 	/// </summary>
 	public partial class TzClient
 	{
-		#region Fields
+		#region Events
 
-		private TzFormReminder reminderForm;
-
-		#endregion
-		#region Properties
+		/// <summary>Konten eines Budgets je Kostenstelle (Antwort auf CMD_BUDGET_ACCOUNTS_GET, 015 TzFormBudgetProperties).</summary>
+		public event DataSetEventHandler OnGetBudgetAccounts;
+		/// <summary>Einstellungen des Imports gespeichert (Antwort auf CMD_IMPORT_SAVE_MODES, 015 TzFormImport).</summary>
+		public event DataSetEventHandler OnSaveImportModes;
 
 		/// <summary>
-		/// Die Mahnungsmaske: eine für den Client, nach dem Schliessen neu angelegt.
+		/// Gibt die Antworten der Budget-Konten und der Import-Einstellungen an ihre Ereignisse weiter (aus GenerateEvents).
 		/// </summary>
-		public TzFormReminder ReminderForm
+		private void GenerateGeneralLedgerEvents(TzQuery query)
 		{
-			get
+			DataSetEventHandler handler = null;
+			switch (query.Cmd)
 			{
-				if (reminderForm == null || reminderForm.IsDisposed)
-					reminderForm = new TzFormReminder();
-				return reminderForm;
+				case TzCommand.CMD_BUDGET_ACCOUNTS_GET:		handler = OnGetBudgetAccounts; break;
+				case TzCommand.CMD_IMPORT_SAVE_MODES:		handler = OnSaveImportModes; break;
 			}
+			if (handler != null)
+				handler(query.DS);
 		}
 
 		#endregion

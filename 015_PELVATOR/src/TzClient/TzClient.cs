@@ -280,6 +280,8 @@ namespace PelvaTor
 				return;
 			if (query.QueryType == TzQueryType.Data && query.Result != TzCommandError.NONE)
 				return;
+			// Budget-Konten, Import-Einstellungen (TzClient.GeneralLedger.cs)
+			GenerateGeneralLedgerEvents(query);
 
 			DataSetEventHandler handler = null;
 			QueryEventHandler queryHandler = null;

@@ -14,6 +14,9 @@ namespace IxtaVik {
         Replace = UPDATE_EXISTING,
         UpdateNew = UPDATE_EXISTING,
         Append = UPDATE_EXISTING,
+        // Auswahl "bei Übereinstimmung" des Imports (015 TzFormImport): abweisen bzw. den vorhandenen Eintrag verwenden
+        Cancel = DENIAL,
+        Coincidence = USE_EXISTING,
     }
     
 }

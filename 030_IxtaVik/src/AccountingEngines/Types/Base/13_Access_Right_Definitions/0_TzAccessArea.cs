@@ -650,5 +650,7 @@ namespace IxtaVik
         // Namen der Aufgaben-Liste (026 AutomationControl)
         Tasks = AUTOMATION_TASKS,
         ReportTasks = REPORT_AUTOMATION_TASKS,
+        // Seiten des MWST-Assistenten (015 tzFormVATWizard): MWST-Codes der Stammdaten
+        Logistics = VAT_CODE,
     }
 }

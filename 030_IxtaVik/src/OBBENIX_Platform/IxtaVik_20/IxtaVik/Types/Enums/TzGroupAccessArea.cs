@@ -142,5 +142,7 @@ namespace IxtaVik
         Menu = MENU,
         Modules = MODUL_ACCESS_RIGHTS,
         Reports = REPORTING,
+        // Vorgabe des Bereichs eines Import-Eintrags (015 TzFormImport, TzAreaInfo): die allgemeinen Rechte
+        Admin = GENERAL_ACCESS_RIGHTS,
     }
 }

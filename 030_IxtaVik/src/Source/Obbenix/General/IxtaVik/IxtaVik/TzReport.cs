@@ -150,5 +150,7 @@ namespace IxtaVik
         CommonBody = reportBodyFID,
         Report = reportBodyFID,
         #endregion
+        // Name, unter dem der MWST-Assistent (015 tzFormVATWizard) einen Bericht in der Berichtsliste zeigt
+        code = name,
     }
 }

@@ -233,6 +233,8 @@ namespace IxtaVik
 		Increase = increase,
 		Decrease = decrease,
 		Total = total,
+		// Gruppen-Dialog des Formelbaums (015 TzFormFCRGroup)
+		IsFunds = isFound,
 	}
 
 	[TzSetupTable((object)TzTable.FRGroupItem, true)]
@@ -290,6 +292,8 @@ namespace IxtaVik
 		Cash_Flow = CashFlow,
 		// Namen des Formelbaums im Client (015 TzFCRFormulasTree)
 		CashFlowStatement = CashFlow,
+		// Kennzahlen-Baum (015 TzFormFCRGroup: ohne Fonds-Angaben)
+		FCR = FinancialRatio,
 	}
 
 	public enum TzFRTreeViewDataView
@@ -340,6 +344,8 @@ namespace IxtaVik
 		Order = itemOrder,
 		Name = name,
 		Description = description,
+		// Gruppen-Dialog (015 TzFormFCRGroup): gespeicherte Zeile (-1: neu, noch ohne Ergebnis)
+		ID_FS_Row = frTreeViewID,
 	}
 
 	[TzSetupTable((object)TzTable.FRTreeView, true)]
@@ -375,6 +381,9 @@ namespace IxtaVik
 		#endregion
 		// Namen des Formelbaums im Client (015 TzFCRFormulasTree)
 		IsFounds = isFound,
+		// Gruppen-Dialog (015 TzFormFCRGroup): Soll/Haben und Ergebnis der Zeile
+		ID_Base_Type_Balance = isDebit,
+		TotalEndPeriod = result,
 	}
 
     [TzSetupTable((object)TzTable.ESRDetail)]

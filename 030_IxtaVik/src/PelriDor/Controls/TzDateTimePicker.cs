@@ -39,6 +39,11 @@ namespace PelriDor
 				m_ReadOnlyValue = base.Value;
 			}
 		}
+		/// <summary>Das gewählte Datum ohne Uhrzeit (Stichtag der Fremdwährungsbewertung, 015 TzValuationFCAccountsNavPane).</summary>
+		public DateTime TempDate
+		{
+			get { return base.Value.Date; }
+		}
 		public new DateTime Value
 		{
 			get { return base.Value; }

@@ -403,7 +403,7 @@ namespace PelvaTor.Action.GeneralLedger
 			}
 			finally
 			{
-				Grid.ControlLostFocus(notify: false);
+				Grid.ControlLostFocus(withUpdate: false);
 				Grid.EndUpdate();
 			}
 		}

@@ -233,6 +233,8 @@ namespace IxtaVik
         #endregion
         // Name, unter dem die Geldseite des Clients (015 TzMoneyNavPane) ein inaktives Konto prüft
         Inactive = isInactiv,
+        // Fremdwährungsbewertung (015 TzValuationFCAccountsNavPane): Konto verlangt eine Kostenstelle
+        Accredit = isCcRequired,
     }
     [TzSetupTable(TzTable.Account,true)]
     public enum TzAccountFrnFilter
@@ -474,6 +476,8 @@ namespace IxtaVik
         OurCurrencyFC = balanceFC,
         ReadOnlyTranGroup = noAccBalance,
         FCVisible = isKCAccount,
+        // Fremdwährungsbewertung (015 TzValuationFCAccountsNavPane): Code der Kostenstelle des Kontos
+        Swift = costCenterCode,
     }
     public enum TzAccountDataView
     {

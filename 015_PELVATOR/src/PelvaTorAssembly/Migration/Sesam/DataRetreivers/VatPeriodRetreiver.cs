@@ -17,7 +17,7 @@ namespace Obbenix.Core.Migration.Sesam.DataRetreivers
 
         public override IEnumerable<TemplateVatPeriod> GetData(Guid templateClientGuid)
         {
-            using (TzQuery query = new TzQuery(null, TzQueryPackage.cq_VATPeriod))
+            using (TzQuery query = new TzQuery(null, TzCommand.CMD_MD_VATPERIOD_GET))
             {
                 DataTable clientTable = query.DS.Tables.Add("Client");
                 clientTable.Columns.Add("clientGuid", typeof(Guid));
@@ -39,7 +39,7 @@ namespace Obbenix.Core.Migration.Sesam.DataRetreivers
                         return result.DS.Tables["VatPeriod"].AsEnumerable()
                             .Select(p => new TemplateVatPeriod(
                                 dateFrom: p.GetSafeValue<DateTime>(TzVATPeriodFilter.VATPeriodDateFrom),
-                                vats: vatRatesDict[p.GetSafeValue<int>(TzVATPeriodFilter.VATPeriodFID)],
+                                vatRates: vatRatesDict[p.GetSafeValue<int>(TzVATPeriodFilter.VATPeriodFID)],
                                 vatGroups: vatGroupsDict[p.GetSafeValue<int>(TzVATPeriodFilter.VATPeriodFID)]));
                     }
                     else
@@ -92,8 +92,8 @@ namespace Obbenix.Core.Migration.Sesam.DataRetreivers
                 {
                     vat = new Vat(
                         code: vatCode,
-                        text: item[TzVATFilter.VATText].StringValue,
-                        isExcemption: item[TzVATFilter.VATExcemption].BooleanValue);
+                        description: item[TzVATFilter.VATText].StringValue,
+                        isInclusive: item[TzVATFilter.IsInclusive].BooleanValue);
 
                     vatDictionary[vatCode] = vat;
                 }
@@ -107,11 +107,12 @@ namespace Obbenix.Core.Migration.Sesam.DataRetreivers
                 }
 
                 rateList.Add(new TemplateVatRate(
+                    // Satz, Quote, Vorsteuer und Konto der Periode (Modell Model/Vats/TemplateVatRate.cs)
                     rate: item[TzVATFrnFilter.VATRate].DecimalValue,
-                    taxableBase: item[TzVATFrnFilter.VATTaxableBase].DecimalValue,
-                    fromGross: item[TzVATFrnFilter.VATFromGross].BooleanValue,
+                    quota: item[TzVATFrnFilter.Quote].DecimalValue,
+                    isInputTax: item[TzVATFrnFilter.IsInputTax].BooleanValue,
                     vat: vat,
-                    vatCodeInvoice: item[TzVATFrnFilter.VATCodeInvoice].StringTrimValue));
+                    accountCode: item[TzVATFrnFilter.accountCode].StringTrimValue));
             }
 
             return dic;

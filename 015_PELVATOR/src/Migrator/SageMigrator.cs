@@ -9,6 +9,8 @@ using Obbenix.Core.Migration.Sesam;
 using Obbenix.Core.Migration.Sesam.Parsers.Vats;
 using DradaVel;
 using IxtaVik;
+// der Mandanten-Client (TzClient) ist ein DradaVel.IClientQueryManager
+using IClientQueryManager = DradaVel.IClientQueryManager;
 
 namespace PelvaTor.Features.Migration
 {

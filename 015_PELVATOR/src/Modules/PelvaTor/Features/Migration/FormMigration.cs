@@ -25,6 +25,10 @@ using Client = DradaVel.Client;
 
 namespace PelvaTor.Features.Migration
 {
+    // System.Action (nicht der Namensraum PelvaTor.Action); Konten der Migration (nicht DradaVel.Account)
+    using Action = System.Action;
+    using Account = Obbenix.Core.Migration.Model.Coas.Account;
+
     public class FormMigration : TzForm, IVatConversionTableDialog, IAccountConvertionDialog
     {
         private TzClient _netClient;
@@ -107,9 +111,9 @@ namespace PelvaTor.Features.Migration
             {
                 MinimumSize = new Size(MinimumSize.Width, MinimumSize.Height - 27);
                 if (multiPathControl.Paths.Length == 0)
-                    ShowInfo(Localize("ID_SAGE_MIGRATION_INFO"));
+                    ShowInfo(TzLocalization.Localize("ID_SAGE_MIGRATION_INFO"));
             };
-            multiPathControl.SetAddPathCaption(Localize("ID_SAGE_MIGRATION_ADD_FOLDER"));
+            multiPathControl.SetAddPathCaption(TzLocalization.Localize("ID_SAGE_MIGRATION_ADD_FOLDER"));
             multiPathControl.AddPath(_netClient.UserCfg.SageMigrationDir);
 
             cb_TargetClient.SelectedIndexChanged += (sender, e) =>
@@ -153,7 +157,7 @@ namespace PelvaTor.Features.Migration
                 (sender, e) =>
                 {
                     toolStrip.Visible = true;
-                    wizard.SetNextCaption(Localize("ID_SAGE_MIGRATION_MIGRATE"));
+                    wizard.SetNextCaption(TzLocalization.Localize("ID_SAGE_MIGRATION_MIGRATE"));
                 };
             pageSource.ShowFromNext += showSourceHandler;
             pageSource.ShowFromBack += showSourceHandler;
@@ -206,7 +210,7 @@ namespace PelvaTor.Features.Migration
                             wizard.NextEnabled = true;
                             wizard.BackEnabled = true;
                             wizard.CancelEnabled = false;
-                            wizard.SetFinishCaption(Localize("ID_CLOSE"));
+                            wizard.SetFinishCaption(TzLocalization.Localize("ID_CLOSE"));
                             ShowInfo(infoControl: llLog);
                         }
                     }
@@ -271,7 +275,7 @@ namespace PelvaTor.Features.Migration
         protected override void Localization()
         {
             base.Localization();
-            this.Text = Localize("ID_SAGE_MIGRATION_TITLE");
+            this.Text = TzLocalization.Localize("ID_SAGE_MIGRATION_TITLE");
             gb_Defaults.TextID = 150325;
             lbl_CopyDefaultsFrom.TextID = 150326;
             lbl_DBServer.TextID = 150417;
@@ -282,7 +286,7 @@ namespace PelvaTor.Features.Migration
             TzLocalization.Localize(tsb_ChooseVatConvert, "ID_SAGE_VAT_CONVERT_MENUITEM", null, false);
             TzLocalization.Localize(gb_TargetClient, "ID_SAGE_MIGRATION_GB_TARGET_CLIENT", null, false);
             TzLocalization.Localize(lbl_TargetClient, "ID_SAGE_MIGRATION_LBL_TARGET_CLIENT", null, false);
-            llLog.Text = Localize("ID_SAGE_MIGRATION_LOG_OPEN");
+            llLog.Text = TzLocalization.Localize("ID_SAGE_MIGRATION_LOG_OPEN");
             TzLocalization.Localize(lbl_VatPeriodConversion, "ID_SAGE_MIGRATION_VAT_CONVERSION_FOR_PERIOD", null, false);
             TzLocalization.Localize(chb_UserNameToBarcode, "ID_SAGE_MIGRATION_MIGRATE_USER_TO_BARCODE", null, false);
         }
@@ -504,13 +508,13 @@ namespace PelvaTor.Features.Migration
                     }
                 };
 
-                Text = Localize("ID_SAGE_MIGRATION_VAT_CONVERSION");
-                lbl_AccountConvert.Text = Localize("ID_SAGE_MIGRATION_ACCOUNT_CONVERTION_CAPTION");
+                Text = TzLocalization.Localize("ID_SAGE_MIGRATION_VAT_CONVERSION");
+                lbl_AccountConvert.Text = TzLocalization.Localize("ID_SAGE_MIGRATION_ACCOUNT_CONVERTION_CAPTION");
                 wizard.ActivatePage(pageVatConversion);
                 wizard.NextEnabled = true;
                 wizard.BackVisible = false;
                 progressBar.Visible = false;
-                wizard.SetNextCaption(Localize("ID_SAGE_MIGRATION_CONVERT"));
+                wizard.SetNextCaption(TzLocalization.Localize("ID_SAGE_MIGRATION_CONVERT"));
 
                 vatConversionGrid.FillData(notMappedCodes, templateVats, enabled =>
                 {
@@ -524,7 +528,7 @@ namespace PelvaTor.Features.Migration
                 wizard.BackVisible = true;
                 wizard.BackEnabled = false;
                 progressBar.Visible = true;
-                wizard.SetNextCaption(Localize("ID_SAGE_MIGRATION_MIGRATE"));
+                wizard.SetNextCaption(TzLocalization.Localize("ID_SAGE_MIGRATION_MIGRATE"));
             }
             ExecuteAction(action);
             return tcs.Task.Result;
@@ -560,12 +564,12 @@ namespace PelvaTor.Features.Migration
                     }
                 };
 
-                Text = Localize("ID_SAGE_MIGRATION_ACCOUNT_CONVERTION");
+                Text = TzLocalization.Localize("ID_SAGE_MIGRATION_ACCOUNT_CONVERTION");
                 wizard.ActivatePage(pageAccountConvert);
                 wizard.NextEnabled = true;
                 wizard.BackVisible = false;
                 progressBar.Visible = false;
-                wizard.SetNextCaption(Localize("ID_SAGE_MIGRATION_CONVERT"));
+                wizard.SetNextCaption(TzLocalization.Localize("ID_SAGE_MIGRATION_CONVERT"));
 
                 accountConvertGrid1.FillAccounts(accounts);
 
@@ -576,7 +580,7 @@ namespace PelvaTor.Features.Migration
                 wizard.BackVisible = true;
                 wizard.BackEnabled = false;
                 progressBar.Visible = true;
-                wizard.SetNextCaption(Localize("ID_SAGE_MIGRATION_MIGRATE"));
+                wizard.SetNextCaption(TzLocalization.Localize("ID_SAGE_MIGRATION_MIGRATE"));
             }
             ExecuteAction(action);
             return tcs.Task.Result;
@@ -1226,7 +1230,7 @@ namespace PelvaTor.Features.Migration
         {
             public override string ToString()
             {
-                return Localize("ID_NEW_CLIENT");
+                return TzLocalization.Localize("ID_NEW_CLIENT");
             }
         }
     }

@@ -79,9 +79,10 @@ namespace PelvaTor
 				dt.Columns.Add(TzBudgetFilter.budgetID.ToString(), typeof(Int32));
 				dt.Columns.Add(TzBudgetFilter.name.ToString(), typeof(String));
 				dt.Columns.Add(TzBudgetFilter.comment.ToString(), typeof(String));
-				dt.Columns.Add(TzBudgetFilter.templateFID.ToString(), typeof(Int32)).DefaultValue = -1;
+				// Spalten der Anfrage (009 OnBudget.SaveBudget liest sie), keine Spalten der Tabelle Budget
+				dt.Columns.Add("templateFID", typeof(Int32)).DefaultValue = -1;
 				dt.Columns.Add(TzBudgetFilter.fiscalYearFID.ToString(), typeof(Int32)).DefaultValue = -1;
-				dt.Columns.Add(TzBudgetFilter.updateAmounts.ToString(), typeof(Boolean)).DefaultValue = false;
+				dt.Columns.Add("updateAmounts", typeof(Boolean)).DefaultValue = false;
 
 				DataRow row = dt.NewRow();
 				row[TzBudgetFilter.budgetID.ToString()] = budgetID;
@@ -90,7 +91,7 @@ namespace PelvaTor
 
                 if (budgetID == -1 && this.chb_updateAmounts.Checked)
 				{
-					if (this.rb_SetAmountsToZero.Checked) row[TzBudgetFilter.updateAmounts.ToString()] = true;
+					if (this.rb_SetAmountsToZero.Checked) row["updateAmounts"] = true;
 					else if (this.rb_SetAmountsFromBalance.Checked)
 					{
 						int fiscalYearID = ((TzFiscalYearInfo)this.be_FiscalYear.SelectedItem.Tag)[TzFiscalYearFilter.fiscalYearID].IntValue;
@@ -99,7 +100,7 @@ namespace PelvaTor
 					else
 					{
 						int budgetID = ((TzBudgetInfo)this.be_Budget.SelectedItem.Tag)[TzBudgetFilter.budgetID].IntValue;
-						row[TzBudgetFilter.templateFID.ToString()] = budgetID;
+						row["templateFID"] = budgetID;
 					}
 				}
 				dt.Rows.Add(row);

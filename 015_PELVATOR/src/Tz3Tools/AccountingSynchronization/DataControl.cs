@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using Obbenix.Utils;
 
 namespace AccountingSynchronization
 {
@@ -66,7 +65,7 @@ namespace AccountingSynchronization
             base.OnResize(e);
             foreach (var page in TabPages)
             {
-                (((TabPage)page).Controls[0] as PelvaTor.Controls.BindingGrid).AutoResizeColumns();
+                (((TabPage)page).Controls[0] as BindingGrid).AutoResizeColumns();
             }
         }
     }

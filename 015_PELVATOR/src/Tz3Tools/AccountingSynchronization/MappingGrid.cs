@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using PelvaTor.Controls;
 using Obbenix.Core.Common.DTO.Accounting.Syncronization;
-using Obbenix.Utils;
 using PelriDor;
 using IxtaVik;
 using System;

@@ -10,7 +10,6 @@ namespace PelvaTor.Action.GeneralLedger
   using System.Threading;
   using System.Threading.Tasks;
   using System.Windows.Forms;
-  using CLIB;
   using PelriDor;
   using IxtaVik;
 

@@ -96,6 +96,12 @@ namespace Obbenix.Tests.Server
                     Assert.All(rows, r => Assert.Equal(0, (int)r["groupID"]));
                     Assert.Equal((int)TzAccountTypeEnum.Assets, (int)rows[0]["accTypeFID"]);
                     Assert.NotNull(answer.DS.Tables["COATreeViewState"]);
+                    // der Kontenplan-Baum (015 TzCOATreeView) liest Kontotyp, inaktiv und Bilanz/Erfolg über TzCOATreeViewFrnFilter
+                    TzDataRow info = new TzDataRow(TzTable.COATreeView);
+                    info.Import(rows[0], false);
+                    Assert.Equal((int)TzAccountTypeEnum.Assets, info[TzCOATreeViewFrnFilter.AccountType].IntValue);
+                    Assert.False(info[TzCOATreeViewFrnFilter.IsInactiv].BooleanValue);
+                    Assert.True(info[TzCOATreeViewFrnFilter.Sign].BooleanValue);
                 }
 
                 // ein inaktives Konto fehlt, ausser der Client verlangt inaktive Konten

@@ -117,6 +117,11 @@ namespace IxtaVik
 		CostCenterCodeAndName = name,
 		CostCenterTag = code,
 		ProjectAssets = isProject,
+		// Kostenstellen-Auswahl der Berichtseigenschaften (015 TzReportCOAPropertiesControl, TzFormReportMultiAmount): ID, Name, Projekt
+		ccID = costcenterID,
+		description = name,
+		LongName = name,
+		IsItemFinMgmt = isProject,
 		// Namen des Kostenstellen-Baums von 015 (CCTreeBuilder, CCTreeItem, CCTreeView) und der Budget-Eigenschaften
 		CCParID = parentFID,
 		CCGroupID = groupFID,

@@ -528,6 +528,21 @@ namespace PelriDor
 		{
 			return GetRowAt(new Point(x, y));
 		}
+		/// <summary>Die angezeigte Zeile auf der Höhe y (Clientkoordinaten) oder null.</summary>
+		public TzRow GetRowAt(int y)
+		{
+			return GetRowAt(new Point(0, y));
+		}
+		/// <summary>true, wenn der Mauszeiger über den Spaltenköpfen steht.</summary>
+		[Browsable(false)]
+		public bool OnColumns
+		{
+			get
+			{
+				Point point = PointToClient(Cursor.Position);
+				return point.Y >= 0 && point.Y < HeaderHeight && point.X >= 0 && point.X < Width;
+			}
+		}
 		/// <summary>Die Zelle unter dem Mauszeiger (mit Spalte und Zeile) oder null.</summary>
 		public TzCell FindCellByCursorPosition(out TzColumn column, out TzRow row)
 		{
@@ -634,7 +649,7 @@ namespace PelriDor
 			if (ConfirmDelete && !OnShowDeleteMessage(new GridDeleteMessageEventArgs(DeleteCaption, DeleteMessage, null)))
 				return;
 			TzRow[] toDelete = SelectedRows;
-			GridRowsEventArgs args = new GridRowsEventArgs();
+			GridRowsEventArgs args = new GridRowsEventArgs { grid = this };
 			OnBeforeRowsDeleted(args, toDelete);
 			if (args.Cancel)
 				return;
@@ -1052,7 +1067,7 @@ namespace PelriDor
 				return;
 			}
 			object value = info.IsCorrectValue(editorValue);
-			GridEventArgs args = new GridEventArgs();
+			GridEventArgs args = new GridEventArgs { grid = this };
 			if (row == rowNew)
 			{
 				OnBeforeNewRowEdited(args, row, column.Name);
@@ -1109,7 +1124,7 @@ namespace PelriDor
 			Rectangle rect = GetCellRectangle(row, column);
 			if (rect.IsEmpty)
 				return;
-			GridEventArgs args = new GridEventArgs();
+			GridEventArgs args = new GridEventArgs { grid = this };
 			if (BeforeRowEditing != null && row != rowSearch)
 				BeforeRowEditing(args, row, column.Name);
 			if (args.Cancel)

@@ -36,6 +36,8 @@ namespace IxtaVik {
         [TzReference("clientFID", TzCOATreeViewFilter.coaFID, TzCOAFilter.clientFID)]
         clientFID,
         clientGUID,
+        // Knoten im Hauptkontenplan (TzCOAAccountValidationInfoAttribute: der Knoten, den die Prüfung zu einem neuen Konto anlegt)
+        [TzReference("isMaster", TzCOATreeViewFilter.coaFID, TzCOAFilter.isMaster)]
         isMaster,
         capitalPartnerFID,
         privatePartnerFID,
@@ -88,6 +90,8 @@ namespace IxtaVik {
         Sign = balanceOrNominal,
         // Name, unter dem der Kontenplan-Baum (015) den Vorjahressaldo auf Null prüft
         BalancePY = unsignedPrevBalance,
+        // Jahresrechnung (015 TzFinancialStatementControl): Saldo des Elements
+        BalanceAmountCalculatedInBalanceCurrencyOfSelectedBooksCalculated = balance,
     }
 
     [TzSetupTable(TzTable.COATreeViewState)]

@@ -650,6 +650,9 @@ namespace IxtaVik
         // Namen der Aufgaben-Liste (026 AutomationControl)
         Tasks = AUTOMATION_TASKS,
         ReportTasks = REPORT_AUTOMATION_TASKS,
+
+        // Bankkonten-Liste (015): Einstellungen der Bankverbindung
+        MD_BankConnectionSettings = BANK_SETTINGS,
         // Seiten des MWST-Assistenten (015 tzFormVATWizard): MWST-Codes der Stammdaten
         Logistics = VAT_CODE,
     }

@@ -1127,5 +1127,26 @@ namespace IxtaVik
         USER_GROUP = UserGroup,
         // Name der Mandanteneigenschaften (015 TzFormClientDetail)
         MANDALINK = MandaLink,
+        // Texte eines Berichts (Kopf-/Fusszeilen, je Mandant oder für alle: clientFID -1) im Fusszeilen-Dialog (015 TzFormReportFooter)
+        FixedReports = ReportString,
+        // Namen der Bankverbindung (015 PublicSettingsHelper, BankCommunicator)
+        bankaccount = BankAccount,
+        tbBankConnectionSettings = BankConnectionSettings,
+
+        // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+        PartyPerson = Person,
+        cns = Party,
+        cnq = Person,
+        dors = Debtor,
+        cors = Creditor,
+        NumRangeType = NumRange,
+        ResBankAccountType = BankAccountType,
+        cc = Currency,
+        cp = PayTerm,
+        co = Country,
+        LP = Language,
+        ZU = ZipCode,
+        dy = PayType,
+        sn = Bank,
     };
 }

@@ -150,6 +150,9 @@ namespace IxtaVik
         CommonBody = reportBodyFID,
         Report = reportBodyFID,
         #endregion
+
+        // Listen-Symbolleiste (015): Bericht mit Kopf (ohne Rahmen)
+        Header = isWithoutFrames,
         // Name, unter dem der MWST-Assistent (015 tzFormVATWizard) einen Bericht in der Berichtsliste zeigt
         code = name,
     }

@@ -21,6 +21,28 @@ namespace PelvaTor
 		public event DataSetEventHandler OnSaveImportModes;
 
 		/// <summary>
+		/// Dateien wurden auf das Hauptfenster gezogen (Hauptbuch-, Geld- und Kreditorenseite legen damit eine Buchung mit
+		/// Beleg an); ein Handler gibt true zurück, wenn er die Dateien übernommen hat.
+		/// </summary>
+		public event Func<string[], bool> FileDragged;
+
+		/// <summary>
+		/// Meldet auf das Hauptfenster gezogene Dateien an die offene Seite (FileDragged); true, wenn eine sie übernahm.
+		/// </summary>
+		public bool OnFileDragged(string[] files)
+		{
+			Func<string[], bool> handler = FileDragged;
+			if (handler == null || files == null || files.Length == 0)
+				return false;
+			foreach (Func<string[], bool> h in handler.GetInvocationList())
+			{
+				if (h(files))
+					return true;
+			}
+			return false;
+		}
+
+		/// <summary>
 		/// Gibt die Antworten der Budget-Konten und der Import-Einstellungen an ihre Ereignisse weiter (aus GenerateEvents).
 		/// </summary>
 		private void GenerateGeneralLedgerEvents(TzQuery query)

@@ -63,6 +63,9 @@ namespace IxtaVik {
 		// Namen der Sammelbuchung (015 TzCompoundTransactionEditor)
 		VAT_Code = code,
 		VAT_ID = vatID,
+		// Namen des MWST-Assistenten (015 tzFormVATWizard)
+		name = description,
+		incl = isInclusive,
 	}
 
 	[TzSetupTable(TzTable.VAT, true)]
@@ -146,5 +149,7 @@ namespace IxtaVik {
 		VATRate = rate,
 		VATVATPeriodFID = vatPeriodFID,
 		#endregion
+		// Name des MWST-Assistenten (015 tzFormVATWizard): Vorsteuer der letzten Periode
+		lastIsInputTax = lastisInputTax,
 	}
 }

@@ -466,6 +466,8 @@ namespace IxtaVik
         Show = NONE,
         // die gewählte Ansicht (DefaultID) zur Vorgabe machen und neu lesen
         SetDefault = Reset,
+        // Export der Datenansicht (015 TzFCRFormulasTree): nur lesen wie der Export des Kontenplans (Show)
+        Export = NONE,
     };
 
     // **************************************************
@@ -961,6 +963,8 @@ namespace IxtaVik
 
         // Bankkonten-Liste (015): ungespeicherte Kriterien (nur aktive)
         ShowCriteria = TEMP,
+        // Export der Bildschirmansicht (015 TzFCRFormulasTree), wie ExportScreen
+        DataView = TEMP,
     }
 
     // **************************************************

@@ -172,7 +172,9 @@ namespace IxtaVik
     // Namen der Aufgaben-Liste (026 AutomationControl, IActionSettingsHelper): Wartung der Datenbanken, Mandanten-Aufgaben
     System = Maintenance, Database = Maintenance, None = Client,
     // Name der Druckaufgabe (015 TzReportTotalControl: Berichtssammlung drucken)
-    PrintReport = Report }
+    PrintReport = Report,
+    // Name der Automatisierung im Client (015 TzFormAutomation): Aufgaben, die Berichte (Dokumente) erzeugen
+    DocumentGenerating = Report }
 
   /// <summary>
   /// Атрибуты окна DWM

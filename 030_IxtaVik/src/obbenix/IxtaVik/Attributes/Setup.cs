@@ -240,6 +240,8 @@ namespace IxtaVik
         // Namen der Abgleichs- und Zahlungsmasken (015 ReconciliationManager, TzGridPayMethod): Konto, Geldkonto
         FID = accountID,
         equivalent = isMoneyAcc,
+        // Fremdwährungsbewertung (015 TzValuationFCAccountsNavPane): Konto verlangt eine Kostenstelle
+        Accredit = isCcRequired,
     }
     [TzSetupTable(TzTable.Account,true)]
     public enum TzAccountFrnFilter
@@ -500,6 +502,8 @@ namespace IxtaVik
         RC_DebetBalance = balanceFC,
         de_DebLineBOOK = balance,
         RC_CreditBalance = balance,
+        // Fremdwährungsbewertung (015 TzValuationFCAccountsNavPane): Code der Kostenstelle des Kontos
+        Swift = costCenterCode,
     }
     public enum TzAccountDataView
     {

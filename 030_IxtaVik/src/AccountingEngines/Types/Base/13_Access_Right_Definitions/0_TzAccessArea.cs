@@ -653,5 +653,7 @@ namespace IxtaVik
 
         // Bankkonten-Liste (015): Einstellungen der Bankverbindung
         MD_BankConnectionSettings = BANK_SETTINGS,
+        // Seiten des MWST-Assistenten (015 tzFormVATWizard): MWST-Codes der Stammdaten
+        Logistics = VAT_CODE,
     }
 }

@@ -144,24 +144,24 @@ namespace PelvaTor
 		{
 			csc.ClearItems();
 
-			csc.AddItem(new TzControlSettingsItem(lbl_BeginDate.TextID, "BeginDate", dtp_BeginDate, controlCfgData: true, useAsParameter: false, alwaysVisible: true, lbl_BeginDate));
-			csc.AddItem(new TzControlSettingsItem(lbl_EndDate.TextID, "EndDate", dtp_EndDate, controlCfgData: true, useAsParameter: false, alwaysVisible: true, lbl_EndDate));
-			csc.AddItem(new TzControlSettingsItem(be_CreditAccount.ButtonTextID, "AccrualAcc", be_CreditAccount, controlCfgData: true, useAsParameter: false, alwaysVisible: true, (Control[])null));
-			csc.AddItem(new TzControlSettingsItem(be_DebitAccount.ButtonTextID, "DeferralAcc", be_DebitAccount, controlCfgData: true, useAsParameter: false, alwaysVisible: true, (Control[])null));
+			csc.AddItem(new TzControlSettingsItem(lbl_BeginDate.TextID, "BeginDate", dtp_BeginDate, true, false, true, lbl_BeginDate));
+			csc.AddItem(new TzControlSettingsItem(lbl_EndDate.TextID, "EndDate", dtp_EndDate, true, false, true, lbl_EndDate));
+			csc.AddItem(new TzControlSettingsItem(be_CreditAccount.ButtonTextID, "AccrualAcc", be_CreditAccount, true, false, true, (Control[])null));
+			csc.AddItem(new TzControlSettingsItem(be_DebitAccount.ButtonTextID, "DeferralAcc", be_DebitAccount, true, false, true, (Control[])null));
 
 			csc.AddItem(new TzControlSettingsItem(this.lbl_DocType.TextID, "DocType", this.tb_DocType, true, false, false, lbl_DocType));
-			csc.AddItem(new TzControlSettingsItem(lbl_DocNumber.TextID, "DocNumber", be_NumberRange, controlCfgData: true, useAsParameter: false, alwaysVisible: true, lbl_DocNumber));
-			csc.AddItem(new TzControlSettingsItem(lbl_Date.TextID, "DocDate", dtp_DocumentDate, controlCfgData: true, useAsParameter: true, alwaysVisible: true, lbl_Date));
-			csc.AddItem(new TzControlSettingsItem(lbl_Text.TextID, "Text", tb_Text, controlCfgData: true, useAsParameter: true, alwaysVisible: true, lbl_Text));
-			csc.AddItem(new TzControlSettingsItem(be_Account.ButtonTextID, "Account", be_Account, controlCfgData: true, useAsParameter: true, alwaysVisible: true));
-			csc.AddItem(new TzControlSettingsItem(103311, "AmountFC", edit_FCAmount, controlCfgData: true, useAsParameter: true, alwaysVisible: true, lbl_AccountCurrency));
-			csc.AddItem(new TzControlSettingsItem(103312, "Amount", edit_Amount, controlCfgData: true, useAsParameter: true, alwaysVisible: true, lbl_KeyCurrency));
-			csc.AddItem(new TzControlSettingsItem(chb_ExchangeRate.TextID, "ExchangeRate", edit_ExchangeRate, controlCfgData: true, useAsParameter: true, alwaysVisible: true, chb_ExchangeRate));
-			csc.AddItem(new TzControlSettingsItem(be_CostCenter.ButtonTextID, "CostCenter", be_CostCenter, controlCfgData: false, useAsParameter: false, alwaysVisible: false, tb_CostCenterName));
+			csc.AddItem(new TzControlSettingsItem(lbl_DocNumber.TextID, "DocNumber", be_NumberRange, true, false, true, lbl_DocNumber));
+			csc.AddItem(new TzControlSettingsItem(lbl_Date.TextID, "DocDate", dtp_DocumentDate, true, true, true, lbl_Date));
+			csc.AddItem(new TzControlSettingsItem(lbl_Text.TextID, "Text", tb_Text, true, true, true, lbl_Text));
+			csc.AddItem(new TzControlSettingsItem(be_Account.ButtonTextID, "Account", be_Account, true, true, true));
+			csc.AddItem(new TzControlSettingsItem(103311, "AmountFC", edit_FCAmount, true, true, true, lbl_AccountCurrency));
+			csc.AddItem(new TzControlSettingsItem(103312, "Amount", edit_Amount, true, true, true, lbl_KeyCurrency));
+			csc.AddItem(new TzControlSettingsItem(chb_ExchangeRate.TextID, "ExchangeRate", edit_ExchangeRate, true, true, true, chb_ExchangeRate));
+			csc.AddItem(new TzControlSettingsItem(be_CostCenter.ButtonTextID, "CostCenter", be_CostCenter, false, false, false, tb_CostCenterName));
 			csc.AddItem(new TzControlSettingsItem(this.lbl_Free.TextID, "Free", this.tb_Free, false, false, false, lbl_Free));
 			csc.AddItem(new TzControlSettingsItem(this.lbl_BarCode.TextID, "BarCode", this.tb_BarCode, false, false, false, lbl_BarCode));
-			csc.AddItem(new TzControlSettingsItem(103313, "AddUpdate", btn_AddUpdatePosting, controlCfgData: true, useAsParameter: false, alwaysVisible: true));
-			csc.AddItem(new TzControlSettingsItem(btn_SaveTransaction.TextID, "Save", btn_SaveTransaction, controlCfgData: true, useAsParameter: false, alwaysVisible: true));
+			csc.AddItem(new TzControlSettingsItem(103313, "AddUpdate", btn_AddUpdatePosting, true, false, true));
+			csc.AddItem(new TzControlSettingsItem(btn_SaveTransaction.TextID, "Save", btn_SaveTransaction, true, false, true));
 
 			if (TzClient.ClientConfig != null)
 				csc.LoadConfig(TzClient.ClientConfig.RecurrentControlSettings);
@@ -369,32 +369,17 @@ namespace PelvaTor
 				TzRecurrentPostingDataRow tzRecurrentPostingDataRow = new TzRecurrentPostingDataRow();
 				tzRecurrentPostingDataRow.Import(dataRow, false);
 				TzPostingDataRow tzPostingDataRow = new TzPostingDataRow();
-				tzPostingDataRow[TzPostingFilter.pfTaxCode].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFilter.repostVATCode].Value;
-				tzPostingDataRow[TzPostingFilter.pfTaxable].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFilter.repostTaxable].Value;
-				tzPostingDataRow[TzPostingFilter.pfInclExcl].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFilter.repostInclExcl].Value;
-				tzPostingDataRow[TzPostingFilter.pfQuantity].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFilter.repostQuantity].Value;
+				// MWST, Menge, Währung, Kontoart und die Beträge der Ausgabewährung: in diesem Schema keine Spalten der wiederkehrenden Buchung (sie bucht ohne MWST in der Währung des Kontos)
 				tzPostingDataRow[TzPostingFilter.pfReferenceFID].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFilter.repostReferenceFID].Value;
 				tzPostingDataRow[TzPostingFilter.pfAccountCode].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFilter.repostAccountCode].Value;
-				tzPostingDataRow[TzPostingFilter.pfCurrency].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFilter.repostCurrency].Value;
 				tzPostingDataRow[TzPostingFilter.pfAmount].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFilter.repostAmount].Value;
 				tzPostingDataRow[TzPostingFilter.pfCostCenter].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFilter.repostCostCenter].Value;
-				tzPostingDataRow[TzPostingFrnFilter.pfrnAccountType].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFrnFilter.repostfrnAccountType].Value;
-				tzPostingDataRow[TzPostingFrnFilter.pfrnAccountDescription].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFrnFilter.repostfrnAccountDescription].Value;
-				tzPostingDataRow[TzPostingFrnFilter.pfrnVATCode].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFrnFilter.repostfrnVATCode].Value;
 				tzPostingDataRow[TzPostingFrnFilter.pfrnReferenceAmount].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFilter.repostAmount].Value;
 				tzPostingDataRow[TzPostingFilter.pfFCAmount].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFilter.repostFCAmount].Value;
 				tzPostingDataRow[TzPostingFrnFilter.pfrnReferenceFCAmount].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFilter.repostFCAmount].Value;
 				tzPostingDataRow[TzPostingFilter.pfDebitCredit].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFilter.repostDebitCredit].Value;
 				tzPostingDataRow[TzPostingFilter.pfExchangeRate].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFilter.repostExchangeRate].Value;
-				tzPostingDataRow[TzPostingFrnFilter.pfrnInclAmount].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFrnFilter.repostfrnInclAmount].Value;
-				tzPostingDataRow[TzPostingFilter.pfTaxableFCAmount].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFilter.repostTaxableFCAmount].Value;
-				tzPostingDataRow[TzPostingFilter.pfTaxableAmount].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFilter.repostTaxableAmount].Value;
-				tzPostingDataRow[TzPostingFrnFilter.pfrnOutCurrency].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFrnFilter.repostfrnOutCurrency].Value;
-				tzPostingDataRow[TzPostingFrnFilter.pfrnOutExchangeRate].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFrnFilter.repostfrnOutExchangeRate].Value;
 				tzPostingDataRow[TzPostingFrnFilter.pfrnAccountName].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFrnFilter.repostfrnAccountName].Value;
-				tzPostingDataRow[TzPostingFrnFilter.pfrnSecondaryCurrency].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFrnFilter.repostfrnSecondaryCurrency].Value;
-				tzPostingDataRow[TzPostingFrnFilter.pfrnOutFCAmount].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFrnFilter.repostfrnOutFCAmount].Value;
-				tzPostingDataRow[TzPostingFrnFilter.pfrnOutAmount].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFrnFilter.repostfrnOutAmount].Value;
 				int num = tzPostingDataRow[TzPostingFilter.pfAccountCode].IntValue;
 				if (num == -1)
 				{
@@ -414,12 +399,12 @@ namespace PelvaTor
 				if (account == null)
 				{
 					account = new TzDataRow(TzTable.tAccount);
-					tzPostingDataRow[TzPostingFilter.pfCostCenter].Value = account[TzAccountFrnFilter.afrnAccVATFreeFinConCode].DecimalValue;
+					// Konto nicht mehr vorhanden: ohne Kostenstelle
+					tzPostingDataRow[TzPostingFilter.pfCostCenter].Value = -1;
 				}
 				tzPostingDataRow[TzPostingFrnFilter.pfrnAccountName].Value = account[TzAccountFrnFilter.afrnAccAccountName].StringTrimValue;
 				tzPostingDataRow[TzPostingFrnFilter.pfrnAccountDescription].Value = account[TzAccountFrnFilter.afrnAccAccountDescriptions].StringTrimValue;
-				tzPostingDataRow[TzPostingFrnFilter.pfrnAccountType].Value = account[TzAccountFilter.afAccountType].IntValue;
-				tzPostingDataRow[TzPostingFrnFilter.pfrnVATCode].Value = account[TzAccountFrnFilter.afrnAccVATCode].DecimalValue;
+				tzPostingDataRow[TzPostingFrnFilter.pfrnVATCode].Value = account[TzAccountFrnFilter.afrnAccVATCode].StringTrimValue;
 				Postings.Add(tzPostingDataRow);
 			}
 		}

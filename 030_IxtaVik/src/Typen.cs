@@ -523,6 +523,13 @@ namespace IxtaVik
         POS_INVCREDIT_TO = invoiceVATCode,
         POS_ACCCURRENCYFACT = currencyUnit,
         #endregion
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor): Bezugsbetrag der Abgrenzung (ohne MWST gleich dem Betrag)
+        pfrnReferenceAmount = grossAmount,
+        pfrnReferenceFCAmount = grossFcAmount,
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor): Zusatzname des Kontos
+        pfrnAccountDescription = accountName2,
+        // Namen der Rückbuchungen (015 TzFormBackPostingsCF): Bruttobetrag in Fremdwährung der Zeile
+        Amount = grossFcAmount,
     }
 
 

@@ -88,6 +88,9 @@ namespace IxtaVik
 		PostingTypeFID = postingTypeFID,
 		TransactionID = recurrentTransactionFID,
 		TextTrimmed = text,
+		// Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor)
+		repostReferenceFID = postingTypeFID,
+		repostAccountCode = accountFID,
 	}
 	#endregion
 	#region Row(s) TzRecurrentPostingFrnFilter

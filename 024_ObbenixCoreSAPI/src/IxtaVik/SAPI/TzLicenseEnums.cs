@@ -179,5 +179,13 @@ namespace IxtaVik
         Sales = SalesInvoice,
         DMS_Import = TordaVo,
         DMS_Works = DMS,
+        // Namen der Belegarten des Buchungsfensters (015 ObbenixTransactionType)
+        EnableInvoice = SalesInvoice,
+        EnableInvoicePayment = SalesManualPayment,
+        EnableInvoicePaymentRun = SalesPaymentRun,
+        EnableInvoicePaymentRunEsr = ESR,
+        EnableBill = PurchaseInvoice,
+        EnableBillPayment = PurchaseManualPayment,
+        EnableBillPaymentRun = PurchasePaymentRun,
 	};
 }

@@ -141,6 +141,10 @@ namespace IxtaVik
         GeneralLedger = GenerealLedger,
         Budget = Budgeting,
         General = MasterData,
+        // Namen der Buchungsvorlagen (015 TzFormTemplate): Vorlagen gehören zum Hauptbuch
+        Template = GenerealLedger,
+        // Namen der Belegarten des Buchungsfensters (015 ObbenixTransactionType): Buchungen des Hauptbuchs
+        Administrative = GenerealLedger,
     }
     #endregion 
 }

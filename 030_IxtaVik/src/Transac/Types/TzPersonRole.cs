@@ -85,5 +85,9 @@ namespace IxtaVik
 		// Namen der Zahlungsmasken und der Parteiauswahl (015): Parteien beider Rollen
 		All = Undefined,
 		DebtorCreditor = Undefined,
+		// Namen der Rechnungsdaten der Belegerkennung (015 InvoiceData) und der wiederkehrenden Buchungen (015 TzFormRecurrentTransactionCreate)
+		Default = Undefined,
+		Receivable = DebtorPerson,
+		Payable = CreditorPerson,
 	}
 }

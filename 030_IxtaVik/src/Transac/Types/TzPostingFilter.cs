@@ -372,5 +372,11 @@ namespace IxtaVik
 		#endregion
 		// Namen der Sammelbuchung (015 TzCompoundTransactionEditor): Feld Frei
 		Posting_Text2 = freeCode,
+		// Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor): Art der Zeile, Konto
+		pfReferenceFID = postingTypeFID,
+		pfAccountCode = accountFID,
+		// Namen der Rückbuchungen (015 TzFormBackPostingsCF): Betrag der Seite (Rückbuchungen ohne MWST)
+		DebitGrossAmount = amount,
+		DebitGrossFcAmount = fcAmount,
 	}
 }

@@ -229,6 +229,14 @@ namespace IxtaVik {
         Language_Code_2 = languageCode,
         Currency_Code_3 = currencyCode,
         CFM_Grd_Name_1 = dbID,
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor): Vorgaben des Mandanten
+        cfrnFromDate = defRecurrentDateFrom,
+        cfrnUntilDate = defRecurrentDateUntil,
+        cfrnDefAccrualAccountFID = defAccrualAccountFID,
+        cfrnDefDeferralAccountFID = defDeferralAccountFID,
+        // Namen der Rückbuchungen (015 TzFormBackPostings, TzFormBackPostingsCF): Leitwährung des Mandanten
+        BaseCurrencyID = defCurrencyFID,
+        CurrencyID = defCurrencyFID,
     }
         #endregion
 }

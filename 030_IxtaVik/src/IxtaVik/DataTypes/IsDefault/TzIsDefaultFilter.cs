@@ -341,5 +341,10 @@ namespace IxtaVik
 		DefDebtorDiscountAccountFID = defDebtorDiscountAccountFID,
 		DefCreditorDiscountAccountFID = defCreditorDiscountAccountFID,
 		feeAccountFID = defFeeAccountFID,
+		// Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor)
+		idefDefAccrualAccountFID = defAccrualAccountFID,
+		idefDefDeferralAccountFID = defDeferralAccountFID,
+		idefRecurringFromDate = defRecurrentDateFrom,
+		idefRecurringUntilDate = defRecurrentDateUntil,
 	}
 }

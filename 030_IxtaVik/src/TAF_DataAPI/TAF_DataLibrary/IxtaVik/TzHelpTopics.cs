@@ -904,6 +904,8 @@ namespace IxtaVik
         HightFromCBFImport = Konsolidierung,
         BudgetPane = Budget_budget,
         BudgetTreeView = Budget_context_menu_navigation,
+        // Namen der Buchungsvorlagen (015 TzFormTemplate)
+        AddOnTouch_TransactionTemplate = Hauptbuch_template,
     }
     #endregion //-----------------------------------------------------------  
 }

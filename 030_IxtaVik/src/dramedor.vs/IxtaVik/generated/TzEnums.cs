@@ -126,6 +126,8 @@ namespace IxtaVik {
         IndexID = templateID,
         EditorID = transactionTypeFID,
         #endregion
+        // Namen der Buchungsvorlagen (015 TzFormTemplate): Art der Maske der Vorlage
+        transactionEditorType = transactionTypeFID,
     }
     #endregion
 
@@ -392,6 +394,22 @@ namespace IxtaVik {
         Unknown = None,
         Debtor = SalesInvoice,
         Creditor = PurchaseInvoice,
+        // Namen der Buchungsvorlagen (015 TzFormTemplate): Kassenbuch
+        Money = MoneyTransaction,
+        // Namen der Belegarten des Buchungsfensters (015 ObbenixTransactionType)
+        gridTransaction = SimpleTransaction,
+        gridMultidimensional = CompoundTransaction,
+        moneyTransaction = MoneyTransaction,
+        invoice = SalesInvoice,
+        invoice_sales_prepayment = DebtorPrepayment,
+        manualPaymentOneToOne = DebtorPayment,
+        eBankingOtherPaymentRun = DebtorPaymentRun,
+        creditCardPayment = PaymentESR,
+        bill = PurchaseInvoice,
+        bill_purchase_prepayment = CreditorPrepayment,
+        manualBillPaymentOneToOne = CreditorPayment,
+        eBankingBillPaymentRun = CreditorPaymentRun,
+        recurrentTransaction = RecurrentTransaction,
     }
     #endregion
 
@@ -625,6 +643,8 @@ namespace IxtaVik {
         // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         ValueDate = docDate,
         #endregion
+        // Namen der Rückbuchungen (015 TzFormBackPostingsCF): Belegart
+        DocGroup = docType,
     }
     #endregion
 
@@ -1141,6 +1161,10 @@ namespace IxtaVik {
         SimpleTransaction = Simple,
         // Name, unter dem die Zahlungslauf-Maske (015 TzPaymentRunEditor) ihre Belegart angibt (Zahlungen des Laufs)
         PaymentRun = Payment,
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor): wiederkehrende Buchungen erzeugen Sammelbuchungen
+        ttRecurrentTransaction = Compound,
+        // Namen der Belegarten des Buchungsfensters (015 ObbenixTransactionType)
+        SalesPayment = Payment,
     }
     #endregion
 

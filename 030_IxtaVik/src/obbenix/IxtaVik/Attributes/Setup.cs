@@ -237,6 +237,8 @@ namespace IxtaVik
         Account_IsMoneyAccount = isMoneyAcc,
         Account_Lock = noDirectPosting,
         Account_CurrencyFID = currencyFID,
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor)
+        afAccountFID = accountID,
     }
     [TzSetupTable(TzTable.Account,true)]
     public enum TzAccountFrnFilter
@@ -483,6 +485,10 @@ namespace IxtaVik
         Account_CurrencyCode = currencyCode,
         Account_LastCurrencyRate = currencyRate,
         Account_Unit = currencyUnit,
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor)
+        afrnAccAccountName = name,
+        afrnAccAccountDescriptions = name2,
+        afrnAccVATCode = vatCode,
     }
     public enum TzAccountDataView
     {
@@ -621,6 +627,9 @@ namespace IxtaVik
         // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         Undef = None,
         #endregion
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor): Abgrenzungskonten (transitorische Passiven, transitorische Aktiven)
+        chtCreditor = Liabilities,
+        chtDebitor = Assets,
     }
     #endregion
 

@@ -650,5 +650,17 @@ namespace IxtaVik
         // Namen der Aufgaben-Liste (026 AutomationControl)
         Tasks = AUTOMATION_TASKS,
         ReportTasks = REPORT_AUTOMATION_TASKS,
+        // Namen der Buchungsvorlagen (015 TzFormTemplate)
+        TouchOther_Template = TRANSACTION_TEMPLATES,
+        // Namen der Belegarten des Buchungsfensters (015 ObbenixTransactionType)
+        BankTransaction = TRANSACTION,
+        MoneyTransaction = MONEY_TRANSACTION,
+        InvoiceTransaction = SALES_INVOICES,
+        InvoiceOneToOne = SALES_MANUAL_PAYMENTS,
+        InvoicePaymentRun = SALES_PAYMENT_RUNS,
+        CreditCardPay = ESR_PAYMENTS,
+        BillTransaction = PURCHASE_INVOICES,
+        BillOneToOne = PURCHASE_MANUAL_PAYMENTS,
+        BillPaymentRun = PURCHASE_PAYMENT_RUNS,
     }
 }

@@ -1127,5 +1127,11 @@ namespace IxtaVik
         USER_GROUP = UserGroup,
         // Name der Mandanteneigenschaften (015 TzFormClientDetail)
         MANDALINK = MandaLink,
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor)
+        tIsDefault = IsDefault,
+        // Namen der Belegarten des Buchungsfensters (015 ObbenixTransactionType): Tabellen des Rechnungs- und Zahlungsspeichers
+        Customers = Debtor,
+        Suppliers = Creditor,
+        TransactionPrototypes = Template,
     };
 }

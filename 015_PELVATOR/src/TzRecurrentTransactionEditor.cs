@@ -474,6 +474,14 @@ namespace PelvaTor
 				}
 				tzQuery.DS.Tables.Add(dataTable);
 
+				// über das Buchungsfenster: Meldung des Servers, TransactionSaved (Seite der wiederkehrenden Buchungen)
+				// und der Dialog nach dem Speichern (PostSaveDialog: Abgrenzungen erzeugen)
+				if (TransactionForm != null)
+				{
+					TransactionForm.SaveTransaction(this, tzQuery);
+					return;
+				}
+
 				using (TzQuery query = client.ProcessQuery(tzQuery))
 				{
 					if (query.Result == TzCommandError.Success)

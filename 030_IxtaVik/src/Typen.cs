@@ -530,6 +530,9 @@ namespace IxtaVik
         pfrnAccountDescription = accountName2,
         // Namen der Rückbuchungen (015 TzFormBackPostingsCF): Bruttobetrag in Fremdwährung der Zeile
         Amount = grossFcAmount,
+        // Namen der Rückbuchungen (015 TzFormBackPostings): Bruttobetrag Soll und Haben
+        GrossAmount1 = debitGrossAmount,
+        GrossAmount2 = creditGrossAmount,
     }
 
 

@@ -195,6 +195,8 @@ namespace IxtaVik
         #endregion
         // Namen der Sammelbuchung (015 TzCompoundTransactionEditor): Vorgabe-Nummernkreis
         NumRange_IsUsualForm = isDefault,
+        // Namen der Rückbuchungen (015 TzFormBackPostings): Vorgabe-Nummernkreis
+        InUse = isDefault,
     }
     #endregion
 

@@ -46,6 +46,26 @@ namespace Obbenix.Tests.Client
 		}
 
 		[Fact]
+		public void FilterLeavesOnlyTheMatchingAccountsSelectable()
+		{
+			using (AccountButtonEdit be = new AccountButtonEdit())
+			{
+				be.DataTable = Accounts((11, "1000", "Kasse"), (12, "1020", "Bank"), (13, "3000", "Ertrag"));
+
+				// wie die Sammelbuchung für die gesperrte erste Zeile: nur ihr Konto bleibt wählbar
+				be.Filter = "[accountID]=12";
+				Assert.True(be.IsItemDisabled(0));
+				Assert.False(be.IsItemDisabled(1));
+				Assert.True(be.IsItemDisabled(2));
+
+				be.RemoveFilter();
+				Assert.Null(be.Filter);
+				Assert.False(be.IsItemDisabled(0));
+				Assert.False(be.IsItemDisabled(2));
+			}
+		}
+
+		[Fact]
 		public void NewAccountListKeepsTheChosenAccountOnlyIfItIsStillThere()
 		{
 			using (AccountButtonEdit be = new AccountButtonEdit())

@@ -378,5 +378,9 @@ namespace IxtaVik
 		// Namen der Rückbuchungen (015 TzFormBackPostingsCF): Betrag der Seite (Rückbuchungen ohne MWST)
 		DebitGrossAmount = amount,
 		DebitGrossFcAmount = fcAmount,
+		// Namen der Rückbuchungen (015 TzFormBackPostings): Soll-Seite, Zeile im Beleg (1: erste Zeile, wie QueueNum in TzFormBackPostingsCF), Rechnung der Zeile
+		Sign = isDebit,
+		Confirmed = postingIndex,
+		PartyID = invoiceFID,
 	}
 }

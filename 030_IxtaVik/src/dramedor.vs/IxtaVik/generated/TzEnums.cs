@@ -921,6 +921,8 @@ namespace IxtaVik {
         editorType = transactionEditorTypeFID,
         VatCode = vatCode,
         VatRate = vatRate,
+        // Namen der Rückbuchungen (015 TzFormBackPostings): Buchen im abgeschlossenen Geschäftsjahr erlaubt
+        AllowEdit = allowBookClosedFY,
     }
     #endregion
 

@@ -49,7 +49,7 @@ namespace PelvaTor
 			this.be_NumberRange.ImportFromTable(tb_currentNumRange);
 			foreach (TzRow item in this.be_NumberRange.Items)
 			{
-				if ((item.Tag as TzDataRow)[(int)TzNumRangeFrnFilter.InUse].BooleanValue)
+				if ((item.Tag as TzDataRow)[TzNumRangeFrnFilter.InUse].BooleanValue)
 				{
 					this.be_NumberRange.SelectedItem = item;
 					break;
@@ -59,13 +59,13 @@ namespace PelvaTor
 			Int32 VATPeriodIndex = -1;
 			foreach (VATPeriod period in TzClient.Instance.VATPeriods)
 			{
-				if (period[(Int32)TzVATPeriodFilter.DateFrom].DateValue == TzClient.Instance.VatPeriod[(Int32)TzVATPeriodFilter.DateFrom].DateValue)
+				if (period[TzVATPeriodFilter.DateFrom].DateValue == TzClient.Instance.VatPeriod[TzVATPeriodFilter.DateFrom].DateValue)
 				{
 					VATPeriodIndex = TzClient.Instance.VATPeriods.IndexOf(period);
 					break;
 				}
 			}
-			DateTime NextVATPeriodFrom = VATPeriodIndex != TzClient.Instance.VATPeriods.Count - 1 ? TzClient.Instance.VATPeriods[VATPeriodIndex + 1][(Int32)TzVATPeriodFilter.DateFrom].DateValue : DateTime.MaxValue.Date;
+			DateTime NextVATPeriodFrom = VATPeriodIndex != TzClient.Instance.VATPeriods.Count - 1 ? TzClient.Instance.VATPeriods[VATPeriodIndex + 1][TzVATPeriodFilter.DateFrom].DateValue : DateTime.MaxValue.Date;
 
 			DataTable tb_NextPeriodVAT = ds.Tables["VATNextPeriod"];
 			TzFormVATConversion form = null;
@@ -100,7 +100,7 @@ namespace PelvaTor
 
 				// New posting from  row
 				TzPostingDataRow posting = new TzPostingDataRow(); posting.Import(row);
-				if (tb_NextPeriodVAT != null && posting[(Int32)TzPostingFrnFilter.DocDate].DateValue == NextVATPeriodFrom && posting[(Int32)TzPostingFilter.VatID].IntValue != -1)
+				if (tb_NextPeriodVAT != null && posting[TzPostingFrnFilter.DocDate].DateValue == NextVATPeriodFrom && posting[TzPostingFilter.VatID].IntValue != -1)
 				{
 					if (askQuestion == false)
 					{
@@ -112,8 +112,8 @@ namespace PelvaTor
 					}
 					if (cancel)
 					{
-						Int32 vatp_id = posting[(Int32)TzPostingFilter.VatID].IntValue;
-						String vatp_code = posting[(Int32)TzPostingFrnFilter.VatCode].StringTrimValue;
+						Int32 vatp_id = posting[TzPostingFilter.VatID].IntValue;
+						String vatp_code = posting[TzPostingFrnFilter.VatCode].StringTrimValue;
 						if (!this.ht_convertedVAT.ContainsKey(vatp_id) && !ExludedCodes.Contains(vatp_code))
 						{
 							form.tb_From.Text = vatp_code;
@@ -140,14 +140,14 @@ namespace PelvaTor
 						{
 							Int32 vatOriginalID = ht_convertedVAT[vatp_id];
 							String code = NextPeriodVATCodes_ID_CODE[vatOriginalID];
-							posting[(Int32)TzPostingFilter.VatID].Value = vatOriginalID;
-							posting[(Int32)TzPostingFrnFilter.VatCode].Value = code;
+							posting[TzPostingFilter.VatID].Value = vatOriginalID;
+							posting[TzPostingFrnFilter.VatCode].Value = code;
 						}
 					}
 				}
 
-				Boolean visibleCells = posting[(Int32)TzPostingFilter.Confirmed].IntValue == 1;
-				Color cellBackColor = posting[(Int32)TzPostingFilter.Confirmed].IntValue != 1 ? Color.FromArgb(255, 255, 255) : Color.FromArgb(235, 235, 235);
+				Boolean visibleCells = posting[TzPostingFilter.Confirmed].IntValue == 1;
+				Color cellBackColor = posting[TzPostingFilter.Confirmed].IntValue != 1 ? Color.FromArgb(255, 255, 255) : Color.FromArgb(235, 235, 235);
 				TzRow NewRow = CreateNewGridRow(posting, cellBackColor, visibleCells);
 				this.grid_BackPostings.Rows.Add(NewRow);
 				this.ht_posting.Add(posting, row);
@@ -382,7 +382,7 @@ namespace PelvaTor
 			TzRow gridRow = this.grid_BackPostings.NewRow();
 			gridRow.Tag = posting;
 			gridRow["checked"].Value = Convert.ToBoolean(true);
-			if (posting[(Int32)TzPostingFilter.VatID].IntValue != -1)
+			if (posting[TzPostingFilter.VatID].IntValue != -1)
 			{
 				gridRow["vatAmount"].Visible = true;
 				gridRow["vatCode"].Visible = true;
@@ -395,7 +395,7 @@ namespace PelvaTor
 				gridRow["vatPercent"].Visible = false;
 			}
 
-			if (posting[(Int32)TzPostingFrnFilter.CurrencyID].IntValue != TzClient.Instance.Client[(Int32)TzClientFrnFilter.CurrencyID].IntValue)
+			if (posting[TzPostingFrnFilter.CurrencyID].IntValue != TzClient.Instance.Client[TzClientFrnFilter.CurrencyID].IntValue)
 			{
 				gridRow["grossFcAmount"].Visible = true;
 				gridRow["exchangeRate"].Visible = true;
@@ -405,7 +405,7 @@ namespace PelvaTor
 				gridRow["grossFcAmount"].Visible = false;
 				gridRow["exchangeRate"].Visible = false;
 			}
-			if (posting[(Int32)TzPostingFilter.PartyID].GuidValue != Guid.Empty)
+			if (posting[TzPostingFilter.PartyID].GuidValue != Guid.Empty)
 			{
 				gridRow["partyNum"].Visible = true;
 				gridRow["partyName"].Visible = true;
@@ -420,24 +420,24 @@ namespace PelvaTor
 				gridRow["invoiceDate"].Visible = false;
 			}
 
-			gridRow["docDate"].Value = posting[(Int32)TzPostingFrnFilter.DocDate].DateTimeValue;
-			gridRow["accountCode"].Value = posting[(Int32)TzPostingFrnFilter.AccountCode].StringTrimValue;
-			gridRow["contraAccount"].Value = posting[(Int32)TzPostingFrnFilter.ContraAccountCode].StringTrimValue;
-			gridRow["text"].Value = posting[(Int32)TzPostingFilter.Text].StringTrimValue;
-			gridRow["vatAmount"].Value = posting[(Int32)TzPostingFilter.VatAmount].DecimalValue;
-			gridRow["vatCode"].Value = posting[(Int32)TzPostingFrnFilter.VatCode].StringTrimValue;
-			gridRow["vatPercent"].Value = posting[(Int32)TzPostingFilter.VatPercentage].DecimalValue;
-			gridRow["currencyCode"].Value = posting[(Int32)TzPostingFrnFilter.CurrencyCode].StringTrimValue;
-			gridRow["exchangeRate"].Value = posting[(Int32)TzPostingFilter.ExchangeRate].DecimalValue;
-			gridRow["partyNum"].Value = posting[(Int32)TzPostingFrnFilter.PartyNumber].StringTrimValue;
-			gridRow["partyName"].Value = posting[(Int32)TzPostingFrnFilter.SearchName].StringTrimValue;
-			gridRow["invoiceNum"].Value = posting[(Int32)TzPostingFrnFilter.InvoiceNumber].StringTrimValue;
-			gridRow["invoiceDate"].Value = posting[(Int32)TzPostingFrnFilter.InvoiceDate].DateTimeValue;
-			gridRow["freeCode"].Value = posting[(Int32)TzPostingFilter.FreeField1].StringTrimValue;
-			gridRow["costCenterCode"].Value = posting[(Int32)TzPostingFrnFilter.CostCenterCode].StringTrimValue;
-			gridRow["userName"].Value = posting[(Int32)TzPostingFrnFilter.UserName].StringTrimValue;
-			gridRow["modifyDate"].Value = posting[(Int32)TzPostingFrnFilter.ModifyDate].DateTimeValue;
-			gridRow["isConfirmed"].Value = posting[(Int32)TzPostingFrnFilter.IsConfirmed].BooleanValue;
+			gridRow["docDate"].Value = posting[TzPostingFrnFilter.DocDate].DateTimeValue;
+			gridRow["accountCode"].Value = posting[TzPostingFrnFilter.AccountCode].StringTrimValue;
+			gridRow["contraAccount"].Value = posting[TzPostingFrnFilter.ContraAccountCode].StringTrimValue;
+			gridRow["text"].Value = posting[TzPostingFilter.Text].StringTrimValue;
+			gridRow["vatAmount"].Value = posting[TzPostingFilter.VatAmount].DecimalValue;
+			gridRow["vatCode"].Value = posting[TzPostingFrnFilter.VatCode].StringTrimValue;
+			gridRow["vatPercent"].Value = posting[TzPostingFilter.VatPercentage].DecimalValue;
+			gridRow["currencyCode"].Value = posting[TzPostingFrnFilter.CurrencyCode].StringTrimValue;
+			gridRow["exchangeRate"].Value = posting[TzPostingFilter.ExchangeRate].DecimalValue;
+			gridRow["partyNum"].Value = posting[TzPostingFrnFilter.PartyNumber].StringTrimValue;
+			gridRow["partyName"].Value = posting[TzPostingFrnFilter.SearchName].StringTrimValue;
+			gridRow["invoiceNum"].Value = posting[TzPostingFrnFilter.InvoiceNumber].StringTrimValue;
+			gridRow["invoiceDate"].Value = posting[TzPostingFrnFilter.InvoiceDate].DateTimeValue;
+			gridRow["freeCode"].Value = posting[TzPostingFilter.FreeField1].StringTrimValue;
+			gridRow["costCenterCode"].Value = posting[TzPostingFrnFilter.CostCenterCode].StringTrimValue;
+			gridRow["userName"].Value = posting[TzPostingFrnFilter.UserName].StringTrimValue;
+			gridRow["modifyDate"].Value = posting[TzPostingFrnFilter.ModifyDate].DateTimeValue;
+			gridRow["isConfirmed"].Value = posting[TzPostingFrnFilter.IsConfirmed].BooleanValue;
 			gridRow["vatAmount"].ForeColor = Convert.ToDecimal(gridRow["vatAmount"].Value) >= 0 ? Color.Blue : Color.Red;
 			gridRow.BackColor = backColor;
 			gridRow["docType"].Visible = visibleCells;
@@ -464,18 +464,18 @@ namespace PelvaTor
 			{
 				TzPostingDataRow posting = (row.Tag as TzPostingDataRow);
 				DataRow postingDataRow = this.ht_posting[posting];
-				Guid transactionID = posting[(Int32)TzPostingFilter.TransactionID].GuidValue;
+				Guid transactionID = posting[TzPostingFilter.TransactionID].GuidValue;
 				if (transactionID != prevOriginalTransactionID)
 				{
 					prevOriginalTransactionID = transactionID;
 					docNum++;
 				}
 
-				String text = this.rb_useOrigin.Checked ? posting[(Int32)TzPostingFilter.Text].StringTrimValue : this.tb_Text.Text.Trim();
+				String text = this.rb_useOrigin.Checked ? posting[TzPostingFilter.Text].StringTrimValue : this.tb_Text.Text.Trim();
 				row["text"].Value = text;
 				postingDataRow["text"] = text;
 
-				if ((posting[(Int32)TzPostingFilter.Sign].BooleanValue && !swapDebitCredit) || (!posting[(Int32)TzPostingFilter.Sign].BooleanValue && swapDebitCredit))
+				if ((posting[TzPostingFilter.Sign].BooleanValue && !swapDebitCredit) || (!posting[TzPostingFilter.Sign].BooleanValue && swapDebitCredit))
 				{
 					row["debitGrossAmount"].Visible = true;
 					row["creditGrossAmount"].Visible = false;
@@ -493,19 +493,19 @@ namespace PelvaTor
 				row["docType"].Value = docGroup;
 				postingDataRow["docType"] = docGroup;
 
-				Decimal tempValue1 = swapDebitCredit ? posting[(Int32)TzPostingFrnFilter.GrossAmount2].DecimalValue : -posting[(Int32)TzPostingFrnFilter.GrossAmount1].DecimalValue;
+				Decimal tempValue1 = swapDebitCredit ? posting[TzPostingFrnFilter.GrossAmount2].DecimalValue : -posting[TzPostingFrnFilter.GrossAmount1].DecimalValue;
 				row["debitGrossAmount"].Value = tempValue1;
 				postingDataRow["debitGrossAmount"] = tempValue1;
 
-				Decimal tempValue2 = swapDebitCredit ? posting[(Int32)TzPostingFrnFilter.GrossAmount1].DecimalValue : -posting[(Int32)TzPostingFrnFilter.GrossAmount2].DecimalValue;
+				Decimal tempValue2 = swapDebitCredit ? posting[TzPostingFrnFilter.GrossAmount1].DecimalValue : -posting[TzPostingFrnFilter.GrossAmount2].DecimalValue;
 				row["creditGrossAmount"].Value = tempValue2;
 				postingDataRow["creditGrossAmount"] = tempValue2;
 
-				Decimal tempValue3 = swapDebitCredit ? posting[(Int32)TzPostingFilter.VatAmount].DecimalValue : -posting[(Int32)TzPostingFilter.VatAmount].DecimalValue;
+				Decimal tempValue3 = swapDebitCredit ? posting[TzPostingFilter.VatAmount].DecimalValue : -posting[TzPostingFilter.VatAmount].DecimalValue;
 				row["vatAmount"].Value = tempValue3;
 				postingDataRow["vatAmount"] = tempValue3;
 
-				Decimal tempValue4 = swapDebitCredit ? posting[(Int32)TzPostingFrnFilter.GrossFCAmount].DecimalValue : -posting[(Int32)TzPostingFrnFilter.GrossFCAmount].DecimalValue;
+				Decimal tempValue4 = swapDebitCredit ? posting[TzPostingFrnFilter.GrossFCAmount].DecimalValue : -posting[TzPostingFrnFilter.GrossFCAmount].DecimalValue;
 				row["grossFcAmount"].Value = tempValue4;
 				postingDataRow["grossFcAmount"] = tempValue4;
 
@@ -560,7 +560,7 @@ namespace PelvaTor
 					{
 						TzPostingDataRow posting = (gridRow.Tag as TzPostingDataRow);
 						row = tb_transaction.NewRow();
-						row["transactionID"] = posting[(Int32)TzPostingFilter.TransactionID].GuidValue;
+						row["transactionID"] = posting[TzPostingFilter.TransactionID].GuidValue;
 						row["docNum"] = Convert.ToInt32(gridRow["docNum"].Value);
 						row["numRangeFID"] = numRangeFID;
 						tb_transaction.Rows.Add(row);
@@ -603,7 +603,7 @@ namespace PelvaTor
 								case TzCommandError.FiscalYearClosed:
 									again = false;
 									TzDataTable transactions = new TzDataTable(TzTable.Transaction, tzQuery.DS);
-									if (!transactions.Rows[0][(Int32)TzTransactionFrnFilter.AllowEdit].BooleanValue)
+									if (!transactions.Rows[0][TzTransactionFrnFilter.AllowEdit].BooleanValue)
 									{
 										query.ShowMessage();
 										return false;
@@ -615,7 +615,7 @@ namespace PelvaTor
 										{
 											foreach (TzDataRow transaction in transactions.Rows)
 											{
-												transaction[(Int32)TzTransactionFrnFilter.AllowEdit].Value = false;
+												transaction[TzTransactionFrnFilter.AllowEdit].Value = false;
 											}
 											tzQuery.DS.Tables.Remove("Transaction");
 											transactions.ExportToDataSet(tzQuery.DS);
@@ -630,7 +630,7 @@ namespace PelvaTor
 								case TzCommandError.DateBeyondRange:
 									again = false;
 									TzDataTable transactionsOutOfRange = new TzDataTable(TzTable.Transaction, tzQuery.DS);
-									if (!transactionsOutOfRange.Rows[0][(Int32)TzTransactionFrnFilter.AllowEdit].BooleanValue)
+									if (!transactionsOutOfRange.Rows[0][TzTransactionFrnFilter.AllowEdit].BooleanValue)
 									{
 										query.ShowMessage();
 										return false;
@@ -643,7 +643,7 @@ namespace PelvaTor
 										{
 											foreach (TzDataRow transaction in transactionsOutOfRange.Rows)
 											{
-												transaction[(Int32)TzTransactionFrnFilter.AllowEdit].Value = false;
+												transaction[TzTransactionFrnFilter.AllowEdit].Value = false;
 											}
 											tzQuery.DS.Tables.Remove("Transaction");
 											transactionsOutOfRange.ExportToDataSet(tzQuery.DS);
@@ -779,7 +779,7 @@ namespace PelvaTor
 				if (row["checked"].Visible && Convert.ToBoolean(row["checked"].Value))
 				{
 					TzPostingDataRow posting = (row.Tag as TzPostingDataRow);
-					GridPostingIDList.Add(posting[(Int32)TzPostingFilter.TransactionID].GuidValue);
+					GridPostingIDList.Add(posting[TzPostingFilter.TransactionID].GuidValue);
 				}
 			}
 			DataTable tb_postings = tempDS.Tables["Posting"];

@@ -575,6 +575,8 @@ namespace IxtaVik
         // Buchungsmasken (015): gewöhnliche Buchung
         Posting = None,
         #endregion
+        // Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate): Zeile mit dem Restbetrag (MWST-Zeilen, TzRecurrentTransaction.GetPostings)
+        RemainingAmountResidualPosting = SubPosting,
     }
 
     #endregion

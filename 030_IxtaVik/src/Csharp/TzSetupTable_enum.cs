@@ -91,6 +91,8 @@ namespace IxtaVik
 		// Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor)
 		repostReferenceFID = postingTypeFID,
 		repostAccountCode = accountFID,
+		// Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate): Abgrenzungszeile (Konto aus dem Kopf: accountFID -1, TzRecurrentPostingClass)
+		PostingClassFID = accountFID,
 	}
 	#endregion
 	#region Row(s) TzRecurrentPostingFrnFilter
@@ -226,6 +228,8 @@ namespace IxtaVik
 		ExecutionDate = lastExecutionDate,
 		EditNumberFID = numRangeFID,
 		TransactionPersonRoleFID = transactionPersonRoleFID,
+		// Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate)
+		ContraFinancialAccountCodeTrimmed = contraAccount,
 	}
 	#endregion
 	#region Row(s) TzRecurrentTransactionFilter
@@ -288,6 +292,9 @@ namespace IxtaVik
 		RecurrentTransactionID = recurrentTransactionID,
 		UserFID = userFID,
 		TransactionID = recurrentTransactionID,
+		// Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate): Abgrenzungskonten (Reihenfolge des Konstruktors von TzRecurrentTransaction)
+		RoundingTypeFID = deferralAccountFID,
+		RoundingModeFID = accrualAccountFID,
 	}
 	#endregion
 	#region Row(s) TzRecurrentTransactionFrnFilter
@@ -326,6 +333,9 @@ namespace IxtaVik
 		personRoleFID = 8,
 		// Spaltennamen der Aufrufer (009 und ältere Schemata)
 		rertrnIsGenerated = isGenerated,
+		// Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate): Konto der Abgrenzungszeile im Soll (transitorische Passiven) und im Haben (transitorische Aktiven), wie TzRecurrentTransaction.GetPostings
+		DebitAccountCodeTrimmed = accrualAccountCode,
+		CreditAccountCodeTrimmed = deferralAccountCode,
 	}
 	#endregion
 	#region Row(s) TzRecurrentTransactionLinkFilter
@@ -351,6 +361,8 @@ namespace IxtaVik
 		RecurrentTransactionFID = recurrentTransactionFID,
 		TransactionFID = transactionFID,
 		transactionID = transactionFID,
+		// Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate): die erzeugende wiederkehrende Buchung
+		PostingID = recurrentTransactionFID,
 	}
 	#endregion
 	#region Row(s) TzRecurrentTransactionLinkFrnFilter

@@ -141,6 +141,9 @@ namespace IxtaVik
         numRangeFID = numRangeID,
         // Namen der Sammelbuchung (015 TzCompoundTransactionEditor)
         NumRange_FiscalYearFID = fiscalYearFID,
+        // Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate)
+        CodeTrimmed = code,
+        NextNumber = currNum,
     }
     #endregion
 
@@ -197,6 +200,8 @@ namespace IxtaVik
         NumRange_IsUsualForm = isDefault,
         // Namen der Rückbuchungen (015 TzFormBackPostings): Vorgabe-Nummernkreis
         InUse = isDefault,
+        // Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate): Vorgabe-Nummernkreis
+        IsStandard = isDefault,
     }
     #endregion
 

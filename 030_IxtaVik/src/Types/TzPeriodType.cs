@@ -7,5 +7,8 @@ namespace IxtaVik
 		// Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
 		daily = Days,
 		monthly = Monthes,
+		// Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate)
+		Month = Monthes,
+		Day = Days,
 	}
 }

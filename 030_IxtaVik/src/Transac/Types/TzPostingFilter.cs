@@ -382,5 +382,7 @@ namespace IxtaVik
 		Sign = isDebit,
 		Confirmed = postingIndex,
 		PartyID = invoiceFID,
+		// Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate)
+		DebitCreditFlag = isDebit,
 	}
 }

@@ -237,6 +237,8 @@ namespace IxtaVik {
         // Namen der Rückbuchungen (015 TzFormBackPostings, TzFormBackPostingsCF): Leitwährung des Mandanten
         BaseCurrencyID = defCurrencyFID,
         CurrencyID = defCurrencyFID,
+        // Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate): Leitwährung
+        LocalCurrencyFID = defCurrencyFID,
     }
         #endregion
 }

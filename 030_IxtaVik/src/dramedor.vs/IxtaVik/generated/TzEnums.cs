@@ -1167,6 +1167,8 @@ namespace IxtaVik {
         ttRecurrentTransaction = Compound,
         // Namen der Belegarten des Buchungsfensters (015 ObbenixTransactionType)
         SalesPayment = Payment,
+        // Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate): erzeugte Buchungen sind Sammelbuchungen
+        Recurrent = Compound,
     }
     #endregion
 

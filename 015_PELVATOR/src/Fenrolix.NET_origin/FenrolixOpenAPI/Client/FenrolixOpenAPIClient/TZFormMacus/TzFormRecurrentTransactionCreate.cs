@@ -796,9 +796,8 @@ namespace PelvaTor
                 text = tzRow[TzPostingFilter.TextTrimmed].StringTrimValue;
               }
 
-              tzRow[TzPostingFilter.HasContraPosting].Value = hasBackPosting;
+              // HasContraPosting, PostingClassFID: in diesem Schema keine Spalten der Buchung (die Rückbuchung verknüpft RecurrentTransactionLink)
               tzRow[TzPostingFilter.TransactionFID].Value = transactionID;
-              tzRow[TzPostingFilter.PostingClassFID].Value = Guid.Empty;
 
               tzRow.ExportToDataRow(tzQuery.DS.Tables["Posting"])["text"] = text;
             }
@@ -829,9 +828,8 @@ namespace PelvaTor
                 }
 
 
-                tzRow[TzPostingFilter.HasContraPosting].Value = true;
+                // HasContraPosting, PostingClassFID: in diesem Schema keine Spalten der Buchung
                 tzRow[TzPostingFilter.TransactionFID].Value = backPostingID;
-                tzRow[TzPostingFilter.PostingClassFID].Value = Guid.Empty;
 
                 tzRow.ExportToDataRow(tzQuery.DS.Tables["Posting"])["text"] = backtext;
               }

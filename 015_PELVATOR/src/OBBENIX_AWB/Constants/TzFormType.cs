@@ -26,5 +26,7 @@ namespace PelvaTor
         Pain008_Payment = PAIN008,
         AutomaticTransaction = Recurrent,
         JOKER_DEFAULT_VALUATION = Valuation,
+        // Name des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate)
+        RecurrentPostings = Recurrent,
     }
 }

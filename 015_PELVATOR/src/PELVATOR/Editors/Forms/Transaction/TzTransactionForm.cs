@@ -263,12 +263,24 @@ namespace PelvaTor
 			{
 				if (client == null)
 					return false;
-				using (TzQuery query = new TzQuery(client, TzCommand.GetTransactionByGuid))
+				// wiederkehrende Buchungen stehen in eigenen Tabellen (RecurrentTransaction, RecurrentPosting)
+				bool isRecurrent = editorType == TzTransactionEditorType.RecurrentTransaction;
+				using (TzQuery query = new TzQuery(client, isRecurrent ? TzCommand.CMD_RECURRENT_TRANSACTION_GET : TzCommand.GetTransactionByGuid))
 				{
-					DataTable filterTable = new DataTable("Transaction");
-					filterTable.Columns.Add("transactionID", typeof(Guid));
-					filterTable.Columns.Add("transactionTypeFID", typeof(Int32));
-					filterTable.Rows.Add(id, (int)transactionType);
+					DataTable filterTable;
+					if (isRecurrent)
+					{
+						filterTable = new DataTable("RecurrentTransaction");
+						filterTable.Columns.Add("recurrentTransactionID", typeof(Guid));
+						filterTable.Rows.Add(id);
+					}
+					else
+					{
+						filterTable = new DataTable("Transaction");
+						filterTable.Columns.Add("transactionID", typeof(Guid));
+						filterTable.Columns.Add("transactionTypeFID", typeof(Int32));
+						filterTable.Rows.Add(id, (int)transactionType);
+					}
 					query.DS.Tables.Add(filterTable);
 					using (TzQuery answer = client.ProcessQuery(query))
 					{

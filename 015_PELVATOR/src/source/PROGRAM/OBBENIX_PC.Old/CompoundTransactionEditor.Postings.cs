@@ -914,7 +914,7 @@ namespace PelvaTor
 		}
 
 		/// <summary>MWST-Betrag der Felder (setup: Inklusive/Exklusive nach dem MWST-Code setzen).</summary>
-		protected void CalculateVATAmount(bool setup)
+		protected void CalculateVATAmount(bool setup = false)
 		{
 			if (setup && VATInfo.ID != -1)
 				SetInclExcl(VATInfo[TzVATFilter.isInclusive].BooleanValue);

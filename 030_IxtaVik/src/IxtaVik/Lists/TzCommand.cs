@@ -2036,6 +2036,8 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_TRANSACTIONS_SAVE, TzAccessArea.TRANSACTION, TzAccessMethod.UPSERT, true, true)]
 		[TzLocalization(506236, "Save Transactions")]
 		CMD_TRANSACTIONS_SAVE = 0x1524,
+		// Name des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate): Belege, Buchungen und RecurrentTransactionLink
+		CreateRecurrentTransaction = CMD_TRANSACTIONS_SAVE,
 
 		///<summary>Get valuation data. Sent when OK was pressed in Currency date dialog. Descriptors: ID-FROM: to date ID-TO: from date-into date ID-ValuationFID: account valuation fid To get valid dates use C_GetMaxAccountingPeriodEnd function </summary>		
 		[TzCommand(TzCommand.CMD_VALUATION_DATA_GET, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT)]
@@ -2892,7 +2894,6 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_RECURRENT_TRANSACTION_SAVE, TzAccessArea.RECURRENT_TRANSACTION, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506263, "Save Recurrent Transaction")]
 		CMD_RECURRENT_TRANSACTION_SAVE = 0x19CB,
-		CreateRecurrentTransaction = CMD_RECURRENT_TRANSACTION_SAVE,
 		cWriteRecurrentTransaction = CMD_RECURRENT_TRANSACTION_SAVE,
 
 		///<summary>Delete single recurrent transaction</summary>				

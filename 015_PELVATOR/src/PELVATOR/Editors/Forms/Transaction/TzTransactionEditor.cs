@@ -507,6 +507,15 @@ namespace PelvaTor
 			OnErrorProcessing(readQuery);
 		}
 
+		/// <summary>Das Fenster wird geschlossen (vor dem Verwerfen des Belegs).</summary>
+		public virtual void OnBeforeFormClosing()
+		{
+		}
+		/// <summary>Das Fenster ist geschlossen (verborgen).</summary>
+		public virtual void OnAfterFormClosing()
+		{
+		}
+
 		/// <summary>Vor dem Verwerfen des Belegs.</summary>
 		public virtual void OnBeforeDiscardTransaction()
 		{

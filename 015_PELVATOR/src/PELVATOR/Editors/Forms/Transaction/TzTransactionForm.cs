@@ -399,6 +399,7 @@ namespace PelvaTor
 			{
 				if (editor != null)
 				{
+					editor.OnBeforeFormClosing();
 					editor.OnBeforeDiscardTransaction();
 					editor.OnAfterDiscardTransaction();
 				}
@@ -411,6 +412,8 @@ namespace PelvaTor
 					Close();
 				else
 					Hide();
+				if (editor != null)
+					editor.OnAfterFormClosing();
 			}
 			finally
 			{

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Windows.Forms;
 using IxtaVik;
 using IxtaVik.Encryption;
-using PelvaTor.Services;
 using System.Threading.Tasks;
 
 namespace PelvaTor.Reconciliation
@@ -160,7 +159,7 @@ namespace PelvaTor.Reconciliation
 
         public DataSet BuildDataSet(TzPersonRole personRole)
         {
-            bool isForeignCurrency = _bankAccount[TzBankAccountFrnFilter.IsForeignCurrency].BooleanValue;
+            bool isForeignCurrency = !_bankAccount[TzBankAccountFrnFilter.isKCAccount].BooleanValue;
             DataSet ds = new DataSet();
             TzDataTable paymentTable = new TzDataTable(TzTable.Payment);
             TzDataRow paymentRow = paymentTable.NewRow();

@@ -498,6 +498,17 @@ namespace IxtaVik
         Visible = All,
         Initialize = All,
         dvsNonCashflow = No,
+        // Anfangszustände der Liste der manuellen Zahlungen (015 TzManualPaymentDVManager): letzte Einträge, neue bzw. geänderte Zahlung
+        StaticView = Last,
+        NewStaticView = Last,
+        NewReceipt = VST_INSERT,
+        NewZeroBalances = VST_EDIT,
+
+        // Stammdaten-Listen (015): ohne Anfangsauswahl
+        Normal = No,
+        Ready = No,
+        dvNoSplit = No,
+        undefined = No,
     };
 
     // **************************************************
@@ -707,6 +718,18 @@ namespace IxtaVik
         RECEIVABLES_PAYMENT_ORDER = ReceivablesPaymentOrder,
         COATreeViewDataView = COATreeView,
         _None_ = NONE,
+        // Kennzahlen (015 TzFinancialRatioDVManager): Baum der Kennzahl-Formeln
+        FinancialRatio = FRTreeView,
+
+        // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+        Accounts = Account,
+        BankDataView = Bank,
+        CashFlowDataView = CashFlow,
+        CountryDataView = Country,
+        CreateList = BankAccount,
+        dvNumRange = NumRange,
+        receivablesInvoiceDataView = ReceivablesInvoice,
+        receivablesManualPaymentDataView = ReceivablesManualPayment,
     };
 
     // **************************************************
@@ -814,6 +837,12 @@ namespace IxtaVik
         BothFilter = PROPERTY_WINDOW,
         // Auswahl in einem modalen Dialog (Buchungsliste eines Formulars, 015 TzTransactionDVManager)
         DVM_ModalBrowse = 6,
+
+        // Stammdaten-Listen (015): bearbeitbare Liste im Raster bzw. ohne Liste (Bankkonten-Liste des Servers)
+        Editing = GRID,
+        dvEdit = GRID,
+        dvmEdit = GRID,
+        OpenNone = NONE,
     }
 
     // **************************************************
@@ -921,6 +950,14 @@ namespace IxtaVik
         DVS_Browse = NONE,
         DVS_TempToModify = TEMP,
         DVS_Modify = 64,
+        // Namen der Zahlungslisten (015 TzManualPaymentDVManager, TzPaymentOrderDVManager): Standardansicht, statische Ansicht (letzte Einträge), ungespeicherter Filter einer neuen Zahlung, gespeicherte Ansicht des Benutzers
+        Ready = NONE,
+        LoadingSchema = STATIC,
+        Cancelled = TEMP,
+        InitCustom = USER_DEF,
+
+        // Bankkonten-Liste (015): ungespeicherte Kriterien (nur aktive)
+        ShowCriteria = TEMP,
     }
 
     // **************************************************

@@ -98,6 +98,15 @@ namespace IxtaVik
 		BankAdvice = IBAN,
 		Debit = LSV,
 		#endregion
+		// Namen der Zahlungsverbindungen (015 TzGridPayMethod): ohne Art, IBAN, QR-IBAN, roter Einzahlungsschein Post (Bank 9000)
+		Undef = None,
+		IBANOwn = IBAN,
+		BarcodeIBANQR = QR,
+		Online = RoterESPost,
+
+		// Parteifenster (015): Zahlungsarten, die eine Bank verlangen (Lastschrift, Gutschrift)
+		DebitNote = LSV,
+		CreditNote = SEPA,
 	}
 
 	/// <summary>

@@ -36,6 +36,8 @@ namespace PelriDor
 	/// <summary>Abbrechbares Ereignis des Gitters.</summary>
 	public class GridEventArgs : CancelEventArgs
 	{
+		/// <summary>Das Gitter, das das Ereignis auslöst.</summary>
+		public TzGrid grid;
 	}
 
 	/// <summary>Abbrechbares Ereignis für mehrere Zeilen (z.B. Löschen).</summary>
@@ -67,7 +69,9 @@ namespace PelriDor
 		Move,
 		Visibility,
 		Width,
-		Name
+		Name,
+		// Bilanz mit mehreren Beträgen (015 TzBalanceSheet): Reihenfolge der Spalten geändert
+		OrderChanged = Move,
 	}
 
 	/// <summary>Wofür ein Export-Wert bestimmt ist.</summary>

@@ -229,6 +229,19 @@ namespace IxtaVik {
         Language_Code_2 = languageCode,
         Currency_Code_3 = currencyCode,
         CFM_Grd_Name_1 = dbID,
+        // Leitwährung des Mandanten (015 ReconciliationManager)
+        SK_currencyCode = currencyCode,
+        Currency = currencyCode,
+
+        // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+        cfControlEn = controlMDISO,
+        ControlMDISO = controlMDISO,
+        DefaultLanguageID = defLanguageFID,
+        debtorUseFreeNumbers = useDebtorFreePartyNum,
+        creditorUserFreeNumbers = useCreditorFreePartyNum,
+        // Leitwährung des Mandanten, mit der die Fehlbuchungs-Masken (015) die Buchungswährung vergleichen
+        HomeCurrencyType = defCurrencyFID,
+        INVAL_CurrencyID = defCurrencyFID,
         // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor): Vorgaben des Mandanten
         cfrnFromDate = defRecurrentDateFrom,
         cfrnUntilDate = defRecurrentDateUntil,

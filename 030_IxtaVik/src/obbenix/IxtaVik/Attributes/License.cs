@@ -121,6 +121,11 @@ namespace IxtaVik
         All = ALLOWED,
         // Name, unter dem 015 (Menüs des Imports) den Zugang zum Bereich verwendet
         Login = SELECT,
+        // Name, unter dem 015 (TzReportTotalControl: Berichtssammlung als Aufgabe speichern) das Anlegen verwendet
+        add = INSERT,
+
+        // Bankkonten-Liste (015): alle Rechte
+        ACCEPT_ALL = ALLOWED,
     }
     public enum TzAccessKind
     {

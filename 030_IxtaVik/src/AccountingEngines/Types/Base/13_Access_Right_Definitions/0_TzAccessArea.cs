@@ -650,6 +650,9 @@ namespace IxtaVik
         // Namen der Aufgaben-Liste (026 AutomationControl)
         Tasks = AUTOMATION_TASKS,
         ReportTasks = REPORT_AUTOMATION_TASKS,
+
+        // Bankkonten-Liste (015): Einstellungen der Bankverbindung
+        MD_BankConnectionSettings = BANK_SETTINGS,
         // Namen der Buchungsvorlagen (015 TzFormTemplate)
         TouchOther_Template = TRANSACTION_TEMPLATES,
         // Namen der Belegarten des Buchungsfensters (015 ObbenixTransactionType)

@@ -532,6 +532,16 @@ namespace IxtaVik
         ValuationText = invoiceText,
         CurrencyType = currencyFID,
         CompanyCurrencyID = currencyFID,
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor): Bezugsbetrag der Abgrenzung (ohne MWST gleich dem Betrag)
+        pfrnReferenceAmount = grossAmount,
+        pfrnReferenceFCAmount = grossFcAmount,
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor): Zusatzname des Kontos
+        pfrnAccountDescription = accountName2,
+        // Namen der Rückbuchungen (015 TzFormBackPostingsCF): Bruttobetrag in Fremdwährung der Zeile
+        Amount = grossFcAmount,
+        // Namen der Rückbuchungen (015 TzFormBackPostings): Bruttobetrag Soll und Haben
+        GrossAmount1 = debitGrossAmount,
+        GrossAmount2 = creditGrossAmount,
     }
 
 
@@ -574,6 +584,8 @@ namespace IxtaVik
         // Buchungsmasken (015): gewöhnliche Buchung
         Posting = None,
         #endregion
+        // Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate): Zeile mit dem Restbetrag (MWST-Zeilen, TzRecurrentTransaction.GetPostings)
+        RemainingAmountResidualPosting = SubPosting,
     }
 
     #endregion

@@ -28,5 +28,7 @@ namespace PelvaTor
         JOKER_DEFAULT_VALUATION = Valuation,
         // Texte der Fremdwährungsbewertung (TzFormValuationFCAccounts)
         FrnCurrency = Valuation,
+        // Name des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate)
+        RecurrentPostings = Recurrent,
     }
 }

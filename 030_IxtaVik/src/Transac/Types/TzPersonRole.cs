@@ -95,5 +95,9 @@ namespace IxtaVik
 
 		// Namen aus den Stammdaten-Listen und dem Parteifenster (015)
 		DebitorCreditor = Undefined,
+		// Namen der Rechnungsdaten der Belegerkennung (015 InvoiceData) und der wiederkehrenden Buchungen (015 TzFormRecurrentTransactionCreate)
+		Default = Undefined,
+		Receivable = DebtorPerson,
+		Payable = CreditorPerson,
 	}
 }

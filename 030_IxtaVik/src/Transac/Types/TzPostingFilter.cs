@@ -387,5 +387,16 @@ namespace IxtaVik
 		GrossHomeAmount = amount,
 		// Bewertung: Kostenstellen-Teilbuchung (TzPostingType.SubPosting)
 		RecPartFID = postingTypeFID,
+		// Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor): Art der Zeile, Konto
+		pfReferenceFID = postingTypeFID,
+		pfAccountCode = accountFID,
+		// Namen der Rückbuchungen (015 TzFormBackPostingsCF): Betrag der Seite (Rückbuchungen ohne MWST)
+		DebitGrossAmount = amount,
+		DebitGrossFcAmount = fcAmount,
+		// Namen der Rückbuchungen (015 TzFormBackPostings): Soll-Seite, Zeile im Beleg (1: erste Zeile, wie QueueNum in TzFormBackPostingsCF), Rechnung der Zeile
+		Sign = isDebit,
+		Confirmed = postingIndex,
+		// Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate)
+		DebitCreditFlag = isDebit,
 	}
 }

@@ -244,6 +244,16 @@ namespace IxtaVik {
         INVAL_CurrencyID = defCurrencyFID,
         // MWST-Abrechnung (015 TzBaseReportVATOfficialPropertiesControl): Leitwährung des Mandanten
         BaseCurrencyFID = defCurrencyFID,
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor): Vorgaben des Mandanten
+        cfrnFromDate = defRecurrentDateFrom,
+        cfrnUntilDate = defRecurrentDateUntil,
+        cfrnDefAccrualAccountFID = defAccrualAccountFID,
+        cfrnDefDeferralAccountFID = defDeferralAccountFID,
+        // Namen der Rückbuchungen (015 TzFormBackPostings, TzFormBackPostingsCF): Leitwährung des Mandanten
+        BaseCurrencyID = defCurrencyFID,
+        CurrencyID = defCurrencyFID,
+        // Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate): Leitwährung
+        LocalCurrencyFID = defCurrencyFID,
     }
         #endregion
 }

@@ -366,5 +366,10 @@ namespace IxtaVik
 		CreditorPayMethodID = defCreditPaymentTypeFID,
 		CreditorPayTermID = defCreditorPaymentTermFID,
 		CreditorAccountID = defCreditorAccountFID,
+		// Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor)
+		idefDefAccrualAccountFID = defAccrualAccountFID,
+		idefDefDeferralAccountFID = defDeferralAccountFID,
+		idefRecurringFromDate = defRecurrentDateFrom,
+		idefRecurringUntilDate = defRecurrentDateUntil,
 	}
 }

@@ -126,6 +126,8 @@ namespace IxtaVik {
         IndexID = templateID,
         EditorID = transactionTypeFID,
         #endregion
+        // Namen der Buchungsvorlagen (015 TzFormTemplate): Art der Maske der Vorlage
+        transactionEditorType = transactionTypeFID,
     }
     #endregion
 
@@ -424,6 +426,22 @@ namespace IxtaVik {
 
         // Konsolidierung (015): in die Hauptbuch-Ansicht wechseln
         HaveDebitCredit = SimpleTransaction,
+        // Namen der Buchungsvorlagen (015 TzFormTemplate): Kassenbuch
+        Money = MoneyTransaction,
+        // Namen der Belegarten des Buchungsfensters (015 ObbenixTransactionType)
+        gridTransaction = SimpleTransaction,
+        gridMultidimensional = CompoundTransaction,
+        moneyTransaction = MoneyTransaction,
+        invoice = SalesInvoice,
+        invoice_sales_prepayment = DebtorPrepayment,
+        manualPaymentOneToOne = DebtorPayment,
+        eBankingOtherPaymentRun = DebtorPaymentRun,
+        creditCardPayment = PaymentESR,
+        bill = PurchaseInvoice,
+        bill_purchase_prepayment = CreditorPrepayment,
+        manualBillPaymentOneToOne = CreditorPayment,
+        eBankingBillPaymentRun = CreditorPaymentRun,
+        recurrentTransaction = RecurrentTransaction,
     }
     #endregion
 
@@ -657,6 +675,8 @@ namespace IxtaVik {
         // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         ValueDate = docDate,
         #endregion
+        // Namen der Rückbuchungen (015 TzFormBackPostingsCF): Belegart
+        DocGroup = docType,
     }
     #endregion
 
@@ -935,6 +955,8 @@ namespace IxtaVik {
         VatRate = vatRate,
         // Buchungsmaske der Saldobuchung (015 ReconciliationManager)
         SK_transType = transactionEditorTypeFID,
+        // Namen der Rückbuchungen (015 TzFormBackPostings): Buchen im abgeschlossenen Geschäftsjahr erlaubt
+        AllowEdit = allowBookClosedFY,
     }
     #endregion
 
@@ -1180,6 +1202,12 @@ namespace IxtaVik {
         IncomingPayment = Payment,
         PAYMENT = Payment,
         Existing = None,
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor): wiederkehrende Buchungen erzeugen Sammelbuchungen
+        ttRecurrentTransaction = Compound,
+        // Namen der Belegarten des Buchungsfensters (015 ObbenixTransactionType)
+        SalesPayment = Payment,
+        // Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate): erzeugte Buchungen sind Sammelbuchungen
+        Recurrent = Compound,
     }
     #endregion
 

@@ -242,6 +242,8 @@ namespace IxtaVik
         equivalent = isMoneyAcc,
         // Fremdwährungsbewertung (015 TzValuationFCAccountsNavPane): Konto verlangt eine Kostenstelle
         Accredit = isCcRequired,
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor)
+        afAccountFID = accountID,
     }
     [TzSetupTable(TzTable.Account,true)]
     public enum TzAccountFrnFilter
@@ -504,6 +506,10 @@ namespace IxtaVik
         RC_CreditBalance = balance,
         // Fremdwährungsbewertung (015 TzValuationFCAccountsNavPane): Code der Kostenstelle des Kontos
         Swift = costCenterCode,
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor)
+        afrnAccAccountName = name,
+        afrnAccAccountDescriptions = name2,
+        afrnAccVATCode = vatCode,
     }
     public enum TzAccountDataView
     {
@@ -651,6 +657,9 @@ namespace IxtaVik
         // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         Undef = None,
         #endregion
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor): Abgrenzungskonten (transitorische Passiven, transitorische Aktiven)
+        chtCreditor = Liabilities,
+        chtDebitor = Assets,
     }
     #endregion
 

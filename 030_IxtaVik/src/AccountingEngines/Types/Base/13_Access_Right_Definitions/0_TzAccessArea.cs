@@ -655,5 +655,17 @@ namespace IxtaVik
         MD_BankConnectionSettings = BANK_SETTINGS,
         // Seiten des MWST-Assistenten (015 tzFormVATWizard): MWST-Codes der Stammdaten
         Logistics = VAT_CODE,
+        // Namen der Buchungsvorlagen (015 TzFormTemplate)
+        TouchOther_Template = TRANSACTION_TEMPLATES,
+        // Namen der Belegarten des Buchungsfensters (015 ObbenixTransactionType)
+        BankTransaction = TRANSACTION,
+        MoneyTransaction = MONEY_TRANSACTION,
+        InvoiceTransaction = SALES_INVOICES,
+        InvoiceOneToOne = SALES_MANUAL_PAYMENTS,
+        InvoicePaymentRun = SALES_PAYMENT_RUNS,
+        CreditCardPay = ESR_PAYMENTS,
+        BillTransaction = PURCHASE_INVOICES,
+        BillOneToOne = PURCHASE_MANUAL_PAYMENTS,
+        BillPaymentRun = PURCHASE_PAYMENT_RUNS,
     }
 }

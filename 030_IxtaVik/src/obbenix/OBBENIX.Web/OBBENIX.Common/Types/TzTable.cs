@@ -1148,5 +1148,11 @@ namespace IxtaVik
         ZU = ZipCode,
         dy = PayType,
         sn = Bank,
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor)
+        tIsDefault = IsDefault,
+        // Namen der Belegarten des Buchungsfensters (015 ObbenixTransactionType): Tabellen des Rechnungs- und Zahlungsspeichers
+        Customers = Debtor,
+        Suppliers = Creditor,
+        TransactionPrototypes = Template,
     };
 }

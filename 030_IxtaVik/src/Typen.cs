@@ -523,6 +523,14 @@ namespace IxtaVik
         POS_INVCREDIT_TO = invoiceVATCode,
         POS_ACCCURRENCYFACT = currencyUnit,
         #endregion
+        // Namen, unter denen die Buchungsliste einer Rechnung (015 TzGridInvoiceDetail) die Fremdwährungsbeträge liest
+        ForeignCurDebitAmount = debitGrossFCAmount,
+        ForeignCurCreditAmount = creditGrossFCAmount,
+        ClientCommercialRoleFID = personRoleFID,
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet (Bruttobetrag einer Buchung mit MWST aus dem Code, Einheit der Währung)
+        XNettoBetrag = isVatGenerated,
+        fNettoBetrag = grossAmount,
+        fExchangeUnit = currencyUnit,
     }
 
 
@@ -565,6 +573,8 @@ namespace IxtaVik
         // Buchungsmasken (015): gewöhnliche Buchung
         Posting = None,
         #endregion
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet (Kostenstellenbuchung)
+        CostSeparation = SubPosting,
     }
 
     #endregion

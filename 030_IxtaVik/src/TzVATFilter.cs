@@ -60,6 +60,8 @@ namespace IxtaVik {
 		#endregion
 		// Namen, unter denen der Client (015: Datenansichten, Navigationsseiten) die Werte verwendet
 		IsInclusive = isInclusive,
+		// Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
+		sBezeichnung = code,
 	}
 
 	[TzSetupTable(TzTable.VAT, true)]
@@ -143,5 +145,9 @@ namespace IxtaVik {
 		VATRate = rate,
 		VATVATPeriodFID = vatPeriodFID,
 		#endregion
+		// Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet (Satz und Anteil eines MWST-Codes aus der Buchung)
+		Betrag = rate,
+		sUmsatz = rate,
+		fUmsAnteil = quote,
 	}
 }

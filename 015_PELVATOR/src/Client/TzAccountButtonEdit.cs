@@ -211,6 +211,12 @@ namespace PelvaTor
             }
             EndUpdate();
         }
+        /// <summary>Sortiert die Konten der Auswahlliste nach ihrem Code.</summary>
+        public void Sort()
+        {
+            Grid.Sort("code");
+        }
+
         public override TzRow NewItem(TzDataRow dataRow)
 		{
 			TzRow row = base.NewItem(dataRow);

@@ -284,7 +284,7 @@ namespace PelvaTor
 			{
 				var rowData = (TzDataRow)row.Tag;
 				Guid postingFID = (Guid)rowData[TzPostingFilter.TransactionFID].Value;
-				if (rowData[TzPostingFilter.PaymentTransactionType].IntValue == (int)TzPaymentTransactionType.BankSettlement && !paymentFIDs.Contains(postingFID))
+				if (rowData[TzPostingFrnFilter.PaymentTransactionType].IntValue == (int)TzPaymentTransactionType.BankSettlement && !paymentFIDs.Contains(postingFID))
 					paymentFIDs.Add(postingFID);
 			}
 			if (paymentFIDs.Count == 0)
@@ -346,6 +346,16 @@ namespace PelvaTor
 			List<Guid> trxGuids = new List<Guid>();
 			trxGuids.Add(invoiceFID);
 
+			// Anzahl Buchungen je Beleg: die Belegnummer steht bei der Rechnung selbst nur, wenn sie eine Buchung hat
+			Dictionary<Guid, int> transactionPostings = new Dictionary<Guid, int>();
+			foreach (DataRow row in table.Rows)
+			{
+				Guid trxGuid = new TzDataRow(row)[TzPostingFilter.TransactionFID].GuidValue;
+				int count;
+				transactionPostings.TryGetValue(trxGuid, out count);
+				transactionPostings[trxGuid] = count + 1;
+			}
+
 			foreach (DataRow row in table.Rows)
 			{
 				TzRow gridRow = NewRow();
@@ -370,14 +380,15 @@ namespace PelvaTor
 				FillAmountCell("vatAmount", gridRow, vatAmount);
 				FillAmountCell("amount", gridRow, amount);
 
-				if (dataRow[TzPostingFilter.PaymentTransactionType].IntValue == 8)
+				if (dataRow[TzPostingFrnFilter.PaymentTransactionType].IntValue == 8)
 				{
 					gridRow["debitGrossAmount"].ForeColor = System.Drawing.Color.Gray;
 					gridRow["creditGrossAmount"].ForeColor = System.Drawing.Color.Gray;
 					gridRow["vatAmount"].ForeColor = System.Drawing.Color.Gray;
 				}
 
-				int transactionRoleCount = dataRow[TzPostingFilter.TransactionRoleCount].IntValue;
+				int transactionRoleCount = transactionPostings[transactionGuid];
+
 				gridRow["docNum"].Visible = (transactionRoleCount == 1) || (transactionGuid != invoiceFID);
 				gridRow["docNum"].Value = dataRow[TzPostingFrnFilter.Number].IntValue;
 				gridRow["docDate"].Value = dataRow[TzPostingFrnFilter.TransactionDate].DateValue;
@@ -393,7 +404,7 @@ namespace PelvaTor
 				gridRow["exchangeRate"].Visible = dataRow[TzPostingFrnFilter.CurrencyFID].IntValue != netClient.Client.CurrencyFID;
 				gridRow["grossFcAmount"].Visible = dataRow[TzPostingFrnFilter.CurrencyFID].IntValue != netClient.Client.CurrencyFID;
 				gridRow["exchangeRate"].Value = dataRow[TzPostingFilter.ExchangeRate].StringValue;
-				gridRow["grossFcAmount"].Value = dataRow[TzPostingFilter.ForeignCurDebitAmount].DecimalValue + dataRow[TzPostingFilter.ForeignCurCreditAmount].DecimalValue;
+				gridRow["grossFcAmount"].Value = dataRow[TzPostingFrnFilter.ForeignCurDebitAmount].DecimalValue + dataRow[TzPostingFrnFilter.ForeignCurCreditAmount].DecimalValue;
 
 				gridRows.Add(gridRow);
 			}

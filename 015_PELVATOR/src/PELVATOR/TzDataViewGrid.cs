@@ -64,9 +64,20 @@ namespace PelvaTor
             isUsualFiltering = false;
         }
 
+        /// <summary>Vor einem Klick mit der rechten Maustaste (vor dem Kontextmenü): die Seiten setzen ihre Menüeinträge frei.</summary>
+        public event MouseEventHandler BeforeMouseRightButtonDown;
+
+        protected override void OnBeforeRightMouseClick(MouseEventArgs e)
+        {
+            base.OnBeforeRightMouseClick(e);
+            if (BeforeMouseRightButtonDown != null)
+                BeforeMouseRightButtonDown(this, e);
+        }
+
         public virtual void InitDataViewGrid(DataSet ds)
         {
         }
+
 
         public override void BeginRefresh()
         {

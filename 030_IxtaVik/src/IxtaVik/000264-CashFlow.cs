@@ -207,6 +207,13 @@ namespace IxtaVik
         Symbol = symbol,
         d_ProfitAccountFID = profitAccountFID,
         d_LossAccountFID = lossAccountFID,
+        // Name, unter dem die Rechnungsliste (015 TzInvoiceDVManager) den Währungscode liest
+        KurzBez_Waehrung = isoCode,
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
+        fAUSRate = rate,
+        cFWAEKurzBez = isoCode,
+        cFWAEBezeichnung = name,
+        fEinheit = unit,
     }
 
     // **************************************************
@@ -328,6 +335,10 @@ namespace IxtaVik
         ModifyDate = modifyDate,
         // Name, unter dem die Stammdatenseite (015) die Währung eines Kurses setzt
         CurrencyID = currencyFID,
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
+        iFID_FRNCURR = currencyFID,
+        fWechselkurs = rate,
+        dWechselkursAb = dateFrom,
     }
 
     // **************************************************
@@ -475,7 +486,9 @@ namespace IxtaVik
         None = No,
         NONE = No,
         ItemsByLastPeriod = Last,
-        Window = Last,
+        // Rechnungsseite (015 TzInvoiceNavPane): "offene Rechnungen" (Last: alle Rechnungen)
+        Window = Open,
+
         AllItems = All,
         PaymentRunAll = All,
         Hidden = All,
@@ -496,6 +509,12 @@ namespace IxtaVik
         Visible = All,
         Initialize = All,
         dvsNonCashflow = No,
+        // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden (Rechnungsliste: dvsDrawn offene, dvsReduced alle Rechnungen)
+        dvsNone = No,
+        dvsDrawing = All,
+        dvsDrawn = Open,
+        dvsReduced = Last,
+        DV_SS_NORMAL = No,
     };
 
     // **************************************************
@@ -705,6 +724,9 @@ namespace IxtaVik
         RECEIVABLES_PAYMENT_ORDER = ReceivablesPaymentOrder,
         COATreeViewDataView = COATreeView,
         _None_ = NONE,
+        // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden
+        deReceivablesInvoice = ReceivablesInvoice,
+        DATAVIEW_PAYABLE_INVOICE = PayablesInvoice,
     };
 
     // **************************************************
@@ -919,6 +941,10 @@ namespace IxtaVik
         DVS_Browse = NONE,
         DVS_TempToModify = TEMP,
         DVS_Modify = 64,
+        // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden (ungespeicherter Filter, statische Ansicht, gespeicherte Ansicht)
+        Editing = TEMP,
+        Filtered = STATIC,
+        Saved = USER_DEF,
     }
 
     // **************************************************

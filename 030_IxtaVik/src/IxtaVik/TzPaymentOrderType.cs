@@ -54,5 +54,7 @@ namespace IxtaVik
         // Lastschrift-Einzug (009 OnPayment.SavePaymentOrder: Transaktionen ab 0) und Überweisung per DTA-Datei
         Collection = PAIN_008,
         BankTransfer = DTA,
+        // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden (Zahlungsauftrag aus einem Zahlungslauf)
+        PAYMENT_RUN = PAIN_001,
     }
 }

@@ -368,5 +368,7 @@ namespace IxtaVik
         DdMwStBetrag = totalAmountFC,
         DdSystemBetrag = exchangeRate,
         #endregion
+        // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden
+        RNrnLNrfw_ID = partyFID,
     }
 }

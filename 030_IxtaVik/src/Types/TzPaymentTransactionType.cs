@@ -15,5 +15,9 @@ namespace IxtaVik
 		eESR = ESR,
 		BVR = ESR,
 		PaymentRun_PayableLeave = PaymentRun,
+		// Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden (Bar-, Bank- und Kreditkartenzahlungen der Rechnungsbuchungen)
+		Outgoing = Manual,
+		BankSettlement = PaymentRun,
+		CreditCard = ESR,
 	}
 }

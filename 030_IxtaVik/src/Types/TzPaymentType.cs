@@ -98,6 +98,8 @@ namespace IxtaVik
 		BankAdvice = IBAN,
 		Debit = LSV,
 		#endregion
+		// Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden (QR-Rechnung)
+		inSepa = QR,
 	}
 
 	/// <summary>

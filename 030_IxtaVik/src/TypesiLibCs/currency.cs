@@ -417,6 +417,11 @@ namespace IxtaVik
 		Konto_Sachsbearbeiter = accountCode,
 		AccountIdION = accountCode,
 		#endregion
+		// Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden
+		SelektionNr = inPaymentRunNum,
+		HatRxP = hasAccrual,
+		invoice_vatList_rn = vatCode,
+		invoice_paymentconditions_rn = payTermCode,
 	}
 
 	public enum TzInvoiceJokers
@@ -471,6 +476,10 @@ namespace IxtaVik
 		// Namen der manuellen Zahlung (015 TzManualPaymentEditor): alle bzw. nur offene Rechnungen (wie TzInvoiceOpenStatus.OPEN)
 		NoFilter = All,
 		OnlyOpen = NotConfirmedOpen,
+		// Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden
+		Open = NotConfirmedOpen,
+		AllType = All,
+		NotConfirmedOpenProforma = NotConfirmedOpen,
 	}
 
 	public enum TzInvoiceReportOrder

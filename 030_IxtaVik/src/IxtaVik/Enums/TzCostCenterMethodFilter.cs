@@ -40,5 +40,9 @@ namespace IxtaVik
 		fammilyCCID = costCenterMasterFID,
 		CostCenterMethodPercent = percentage,
 		#endregion
+		// Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
+		iFID_Kost1 = costCenterMasterFID,
+		iFID_Kost2 = costCenterChildFID,
+		fProzent1 = percentage,
     }
 }

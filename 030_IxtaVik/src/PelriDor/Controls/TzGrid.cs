@@ -1481,8 +1481,23 @@ namespace PelriDor
 			contextMenu.Items.Insert(0, item);
 			menuItems[item] = menuEnabled;
 		}
+		/// <summary>Fügt einen Eintrag im Kontextmenü direkt nach einem anderen ein (fehlt der andere: oben).
+		/// Generisch, damit Aufrufe mit null als Bild eindeutig bleiben.</summary>
+		public void AddMenuItem<T>(TzMenuItem item, TzContextMenuItemEnabled menuEnabled, T after) where T : ToolStripItem
+		{
+
+			int index = after != null ? contextMenu.Items.IndexOf(after) : -1;
+			if (index < 0)
+			{
+				AddMenuItem(item, menuEnabled);
+				return;
+			}
+			contextMenu.Items.Insert(index + 1, item);
+			menuItems[item] = menuEnabled;
+		}
 		/// <summary>Fügt einen Eintrag unten ins Kontextmenü ein.</summary>
 		public void AddMenuItemToBottom(TzMenuItem item)
+
 		{
 			AddMenuItemToBottom(item, TzContextMenuItemEnabled.Always, false);
 		}

@@ -97,7 +97,9 @@ namespace PelriDor
 		Rows = OnRows, MultiRow = OnRows, MultiRows = OnRows, MULTIPLE = OnRows, AtLeastOneRowSelected = OnRows,
 		MinimumOneRowSelectedVisible = OnRows, OnSelection = OnRows, WhenMarked = OnRows, DefaultAndMultiEnabled = OnRows, EnableBoth = OnRows,
 		CELL = OnCell, SelectedCells = OnCell,
-		ALWAYS_ENABLED = Always, MULTIPLE_SELECTED_ROWS = OnRows, ENABLED_WHEN_ONE_ROW = OnRow, TZ_CONTEXT_MENU_ITEM_ENABLED_SINGLE_SELECT_ROW = OnRow
+		ALWAYS_ENABLED = Always, MULTIPLE_SELECTED_ROWS = OnRows, ENABLED_WHEN_ONE_ROW = OnRow, TZ_CONTEXT_MENU_ITEM_ENABLED_SINGLE_SELECT_ROW = OnRow,
+		// Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden
+		CompanyViewAccess = OnRow,
 	}
 
 	/// <summary>Editor der Suchzeile.</summary>

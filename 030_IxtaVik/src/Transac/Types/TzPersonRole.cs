@@ -85,5 +85,8 @@ namespace IxtaVik
 		// Namen der Zahlungsmasken und der Parteiauswahl (015): Parteien beider Rollen
 		All = Undefined,
 		DebtorCreditor = Undefined,
+		// Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden
+		Patient = Undefined,
+		pRole_Vendor = CreditorPerson,
 	}
 }

@@ -370,5 +370,10 @@ namespace IxtaVik
 		POS_VAT_CALC_VAL = vatQuote,
 		POS_IS_VATCALC = isDebit,
 		#endregion
+		// Name, unter dem die Buchungsliste einer Rechnung (015 TzGridInvoiceDetail) den Buchungstext liest
+		AccruedFinanceText = text,
+		// Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet (MWST-Satz und -Anteil der Buchung)
+		Umsatz = vatPercent,
+		PercentAmount = vatQuote,
 	}
 }

@@ -320,5 +320,10 @@ namespace IxtaVik {
         Timestamp = lastTimestamp,
         CreateDate = creationDate,
         BackupAuto = xmlBackupState,
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
+        XMehrwertsteuer = vatRequired,
+        XVereinfachteUmsatzbesteuerung = vatSimplefied,
+        xRundenSchweiz = isKCSwissRounded,
+        xMwStRundenSchweiz = isVATSwissRounded,
     }
 }

@@ -229,6 +229,12 @@ namespace IxtaVik {
         Language_Code_2 = languageCode,
         Currency_Code_3 = currencyCode,
         CFM_Grd_Name_1 = dbID,
+        // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden
+        FreierRNrnZeigen = useDebtorFreeInvoiceNum,
+        FreierLNrnZeigen = useCreditorFreeInvoiceNum,
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
+        cFWAEKurzBez = currencyCode,
+        iFIDKurs = defCurrencyFID,
     }
         #endregion
 }

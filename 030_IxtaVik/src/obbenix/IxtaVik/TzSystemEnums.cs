@@ -53,6 +53,11 @@ namespace IxtaVik {
 		View = isOpen,
     // Name, unter dem die Rechnungsseite des Clients (015) die Anfangsauswahl setzt (offene Rechnungen)
     InitialSelectionCriterion = isOpen,
+    // Namen, unter denen die Rechnungslisten (015 TzInvoiceDVManager, TzPayablesInvoiceDVManager, TzInvoiceNavPane) die Spalten und Kriterien ansprechen
+    IsOpen = invoiceDate,
+    TransactionTypeCriterion = invoiceDate,
+    OmitDeletedRows = isOpen,
+    AddPosten = isDeleted,
   }
 
   public enum TzReceivablesManualPaymentDataView {

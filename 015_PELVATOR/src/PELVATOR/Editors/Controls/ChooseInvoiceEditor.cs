@@ -6,7 +6,9 @@ namespace PelvaTor
     public enum ChooseInvoiceMode
     {
         ESRPayments,
-        StandingOrder
+        StandingOrder,
+        // Name der Rechnungsauswahl (015 TzFormChooseInvoice): offene Rechnung zu einer Zahlung wählen
+        Order = ESRPayments,
     }
 
 }

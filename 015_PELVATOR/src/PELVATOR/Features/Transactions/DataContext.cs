@@ -7,7 +7,7 @@ namespace PelvaTor.Features.Transactions
 {
     public class DataContext : IDisposable
     {
-        IClientQueryManager _manager;
+        DradaVel.IClientQueryManager _manager;
         public CostCenterProvider CostCenterProvider { get; private set; }
         public CurrencyProvider CurrencyProvider { get; private set; }
         public VatProvider VatProvider { get; private set; }
@@ -19,7 +19,7 @@ namespace PelvaTor.Features.Transactions
         public bool IsKCSwissRounded => _manager.Client[TzClientFilter.xRundenSchweiz].BooleanValue;
         public bool isVATSwissRounded => _manager.Client[TzClientFilter.xMwStRundenSchweiz].BooleanValue;
         public bool WithVat { get; set; }
-        public DataContext(IClientQueryManager manager)
+        public DataContext(DradaVel.IClientQueryManager manager)
         {
             _manager = manager;
         }

@@ -392,6 +392,21 @@ namespace IxtaVik {
         Unknown = None,
         Debtor = SalesInvoice,
         Creditor = PurchaseInvoice,
+        // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden (VCInvoice: Einkaufsrechnungen mit Freigabe)
+        VCInvoice = PurchaseInvoice,
+        VCReceiptRefund = CreditorPayment,
+        VCPaymentRefund = DebtorPayment,
+        PAYABLE_INVOICES = PurchaseInvoice,
+        SUPPLIER_PREPAYMENT = CreditorPrepayment,
+        PAYMENT_T = CreditorPaymentRun,
+        Invoice_Creditor = PurchaseInvoice,
+        Invoice_Debtor = SalesInvoice,
+        FinIncomingInvoice = PurchaseInvoice,
+        FinIncomingCashPayment = DebtorPayment,
+        FinOutgoingCashPayment = CreditorPayment,
+        FinIncomingBankSettlement = DebtorPaymentRun,
+        FinOutgoingBankSettlement = CreditorPaymentRun,
+        FinIncomingCreditCardPayment = PaymentESR,
     }
     #endregion
 
@@ -1141,6 +1156,10 @@ namespace IxtaVik {
         SimpleTransaction = Simple,
         // Name, unter dem die Zahlungslauf-Maske (015 TzPaymentRunEditor) ihre Belegart angibt (Zahlungen des Laufs)
         PaymentRun = Payment,
+        // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden (neue Rechnung, Zahlungslauf ansehen, Rechnung ohne Registerkarten)
+        Input = Invoice,
+        View = Payment,
+        TabsNone = Invoice,
     }
     #endregion
 

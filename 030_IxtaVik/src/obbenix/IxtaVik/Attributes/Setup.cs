@@ -233,6 +233,10 @@ namespace IxtaVik
         #endregion
         // Name, unter dem die Geldseite des Clients (015 TzMoneyNavPane) ein inaktives Konto prüft
         Inactive = isInactiv,
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
+        iFID_FRNCurrency = currencyFID,
+        iFID_AUSVATS = vatFID,
+        iFID_Costs1 = costCenterFID,
     }
     [TzSetupTable(TzTable.Account,true)]
     public enum TzAccountFrnFilter
@@ -474,6 +478,9 @@ namespace IxtaVik
         OurCurrencyFC = balanceFC,
         ReadOnlyTranGroup = noAccBalance,
         FCVisible = isKCAccount,
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
+        ExchangeRate = currencyRate,
+        AccountCurrency = currencyCode,
     }
     public enum TzAccountDataView
     {

@@ -19,8 +19,8 @@ namespace PelvaTor
                 if (posting.AccountFID <= 0 && !string.IsNullOrEmpty(accountCode))
                 {
                     posting.AccountFID = dt_Account.AsEnumerable()
-                        .Where(a => a.GetSafeValue<string>(TzAccountFrnFilter.code, "") == accountCode)
-                        .FirstOrDefault()?.GetSafeValue(TzAccountFilter.FID, -1) ?? -1;
+                        .Where(a => a.GetSafeValue<string>("code", "") == accountCode)
+                        .FirstOrDefault()?.GetSafeValue("accountID", -1) ?? -1;
                 }
 
                 // VAT FID
@@ -28,8 +28,8 @@ namespace PelvaTor
                 if (posting.VatFID <= 0 && !string.IsNullOrEmpty(vatCode))
                 {
                     posting.VatFID = dt_Vat.AsEnumerable()
-                        .Where(a => a.GetSafeValue<string>(TzVATFilter.code, "") == vatCode)
-                        .FirstOrDefault()?.GetSafeValue(TzVATFilter.FID, -1) ?? -1;
+                        .Where(a => a.GetSafeValue<string>("code", "") == vatCode)
+                        .FirstOrDefault()?.GetSafeValue("vatID", -1) ?? -1;
                 }
 
                 // Costcenter
@@ -37,8 +37,8 @@ namespace PelvaTor
                 if (posting.CostCenterFID <= 0 && !string.IsNullOrEmpty(costCenterCode))
                 {
                     posting.CostCenterFID = dt_CostCenter.AsEnumerable()
-                        .Where(a => a.GetSafeValue<string>(TzCostCenterFilter.Code, "") == costCenterCode)
-                        .FirstOrDefault()?.GetSafeValue(TzCostCenterFilter.FID, -1) ?? -1;
+                        .Where(a => a.GetSafeValue<string>("code", "") == costCenterCode)
+                        .FirstOrDefault()?.GetSafeValue("costcenterID", -1) ?? -1;
                 }
 
 

@@ -1127,5 +1127,9 @@ namespace IxtaVik
         USER_GROUP = UserGroup,
         // Name der Mandanteneigenschaften (015 TzFormClientDetail)
         MANDALINK = MandaLink,
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet (Währungen, MWST-Codes mit Satz, leere Kostenstelle)
+        FRNCurrency = Currency,
+        VATPostings = VAT,
+        NA = CostCenter,
     };
 }

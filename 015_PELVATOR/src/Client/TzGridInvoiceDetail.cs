@@ -269,7 +269,7 @@ namespace PelvaTor
 				else if (pmtType == TzPaymentTransactionType.CreditCard)
 					editorType = TzTransactionEditorType.FinIncomingCreditCardPayment;
 
-				TzClient.TransactionForm.GetTransaction(editorType, trxType, row[TzPostingFilter.TransactionFID].GuidValue, row);
+				TzClient.TransactionForm.GetTransaction(editorType, trxType, row[TzPostingFilter.TransactionFID].GuidValue);
 			}
 		}
 

@@ -6,28 +6,14 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using ReactiveUI;
 using LanviRa;
 using LanviRa.ISO11649;
-using LanviRa.QRBill.Enums;
 using TelbeNix;
-using TelbeNix.Calculates;
 using PelriDor;
-using ZenveRa.QRBill.Internal;
-using ObbenixRules;
 using IxtaVik;
-using IxtaVik.Currency;
 using IxtaVik.ESR;
 using static PelvaTor.TzTransactionEditor;
-using MelroVik.ClientLibrary.Clients;
-using MelroVik.ClientLibrary.Models.Document;
 using MelroVik.ClientLibrary.AuthorizationProviders;
-using MelroVik.ClientLibrary.Models.Content;
-using PelvaTor.Reports;
-using PelvaTor.TzHttpClientFiles.DynamicQrCodes;
-using PelvaTor.TzHttpClientFiles.DynamicQrCodes.Models;
-using PaySlipQRInfo = PelvaTor.TzHttpClientFiles.DynamicQrCodes.PaySlipQRInfo;
-using AccountItem = PelvaTor.TzHttpClientFiles.DynamicQrCodes.AccountItem;
 
 namespace PelvaTor
 {

@@ -9,12 +9,8 @@ using PelvaTor.Controls.SearchBox;
 using PelvaTor.Controls.SearchBox.SubControls;
 using PelriDor;
 using IxtaVik;
-using PelvaTor.Model;
 using PelvaTor.Forms;
-using PelvaTor.ws_ClientPrinting;
 using PelvaTor.Controls;
-using PelvaTor.DocuWareIntegration.MediatR;
-using PelvaTor.Api;
 
 namespace PelvaTor
 {

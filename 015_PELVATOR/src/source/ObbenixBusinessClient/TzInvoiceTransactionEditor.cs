@@ -4,17 +4,12 @@ using System.Resources;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using ObbenixApp;
 using DradeRia;
-using PelvaTorCommon;
 using IxtaVik;
 
 using PelriDor;
 
-using CLib;
 
-using ActionsGUI;
-using DBMatcher;
 
 namespace PelvaTor
 {

@@ -3,13 +3,10 @@ using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Windows.Forms;
-using Obbenix.Utilities;
 using PelvaTor.Controls.SearchBox;
 using PelvaTor.Controls.SearchBox.SubControls;
 using PelriDor;
-using ObbenixNative;
 using DradaVel;
-using DradaVel.Composites;
 using IxtaVik;
 
 namespace PelvaTor

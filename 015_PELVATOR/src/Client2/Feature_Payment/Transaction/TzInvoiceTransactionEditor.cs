@@ -7,8 +7,6 @@ using PelriDor;
 using IxtaVik;
 using PelvaTor.Controls.SearchBox;
 using DradaVel;
-using ObbenixHomebanking;
-using PelvaTor.Features.Payment;
 using PelvaTor.Features.Transactions;
 
 namespace PelvaTor

@@ -6,7 +6,6 @@ using System.Linq;
 using System.Windows.Forms;
 using IxtaVik;
 using PelriDor;
-using PelvaTor.Command;
 
 namespace PelvaTor.Action
 {

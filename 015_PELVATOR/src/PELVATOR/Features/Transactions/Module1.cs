@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using PelriDor;
 using IxtaVik;
 using DradaVel;
-using PelvaTor.Features.Party;
 
 namespace PelvaTor
 {

@@ -531,6 +531,9 @@ namespace IxtaVik
         XNettoBetrag = isVatGenerated,
         fNettoBetrag = grossAmount,
         fExchangeUnit = currencyUnit,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (erzeugte MWST-Buchung und ihr Satz)
+        isVATPosting = isVatGenerated,
+        dbl_VATRateFC = generatedVatRate,
     }
 
 

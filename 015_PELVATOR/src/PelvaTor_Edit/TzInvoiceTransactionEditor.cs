@@ -25,6 +25,9 @@ using static IxtaVik.TzTable;
 using static IxtaVik.TzTransactionFilter;
 using static IxtaVik.TzTransactionFrnFilter;
 using static IxtaVik.TzTransactionType;
+using TzDataRow = IxtaVik.TzDataRow;
+using TzCommand = IxtaVik.TzCommand;
+using Invoice = DradaVel.Invoice;
 
 namespace PelvaTor
 {
@@ -49,7 +52,7 @@ namespace PelvaTor
                     var postingAccRate = $"{p[dbl_VATRate].DecimalValue:G29}%";
                     var vatRate = $"{p[dbl_VATRateFC].DecimalValue:G29}%";
 
-                    var message = String.Format(Localize("ID_SEL_VAT_RATE_DOES_NOT_CORRESPOND") ?? "", postingAccRate, vatRate);
+                    var message = String.Format(TzLocalization.Localize("ID_SEL_VAT_RATE_DOES_NOT_CORRESPOND") ?? "", postingAccRate, vatRate);
 
                     if (client.Client[doNotUseProForma].BooleanValue == false &&
                         MessageBox.Show(
@@ -91,7 +94,7 @@ namespace PelvaTor
             TransactionInfo[lastNumRangeID].Value = be_NumberRange.LastNumRangeID;
             TransactionInfo[trn_IsClosed].Value = false;
 
-            if (InvoiceInfo["invoiceID"].GuidValue == Guid.Empty)
+            if (InvoiceInfo["invoiceID"].GuidValue == System.Guid.Empty)
             {
                 if (cb_Level.SelectedIndex != -1)
                 {
@@ -116,13 +119,13 @@ namespace PelvaTor
             InvoiceInfo["partyFID"].Value = be_Parties.SelectedID;
             if (be_GLAccounts.SelectedItem == null)
             {
-                InvoiceInfo[accountFID].Value = -1;
+                InvoiceInfo[TzInvoiceFrnFilter.accountFID].Value = -1;
                 InvoiceInfo["currencyFID"].Value = -1;
                 InvoiceInfo["accountFID"].Value = -1;
             }
             else
             {
-                InvoiceInfo[accountFID].Value = GLAccount.ID;
+                InvoiceInfo[TzInvoiceFrnFilter.accountFID].Value = GLAccount.ID;
                 InvoiceInfo["currencyFID"].Value = GLAccount["currencyFID"].Value;
                 InvoiceInfo["accountFID"].Value = GLAccount["accountFID"].Value;
             }
@@ -142,8 +145,8 @@ namespace PelvaTor
             InvoiceInfo[invBarCode].Value = tb_InvoiceBarCode.Text.Trim();
             InvoiceInfo[invRemarks].Value = tb_Remarks.Text.Trim();
             InvoiceInfo[isInvoiceClosed].Value = false;
-            if ((PersonRole == TzPersonRole.Customer) &&
-                (GLAccount[payMethodFID].IntValue == 1) &&
+            if ((PersonRole == IxtaVik.TzPersonRole.Customer) &&
+                (GLAccount[TzPayMethodFilter.payTypeFID].IntValue == 1) &&
                 string.IsNullOrEmpty(InvoiceInfo["payslipCode"].StringValue))
             {
                 if (MessageBox.Show(TransactionForm, CreateText(107435, "The invoice with payment type ISR does not contain an ISR#." + "{x}" +
@@ -192,13 +195,13 @@ namespace PelvaTor
         {
             var isInvoiceInPayment = InvoiceInfo[isInPayment].GuidValue;
 
-            if (TransactionID != Guid.Empty && isInvoiceInPayment != Guid.Empty && !isInvoiceOpenedFromPayment)
+            if (TransactionID != System.Guid.Empty && isInvoiceInPayment != System.Guid.Empty && !isInvoiceOpenedFromPayment)
             {
                 if (MessageBox.Show(this, CreateText(107456, "This invoice is in payment. To open payment?"), CreateText(520040, "Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     using (var frm = TransactionForm.SubForm)
                     {
-                        frm.GetTransaction(PersonRole == TzPersonRole.Customer ? TzTransactionEditorType.CustomerPayment : TzTransactionEditorType.SupplierPayment,
+                        frm.GetTransaction(PersonRole == IxtaVik.TzPersonRole.Customer ? TzTransactionEditorType.CustomerPayment : TzTransactionEditorType.SupplierPayment,
                             TzTransactionType.Payment, isInvoiceInPayment, null, FillAction.None, false, null, null, null, null, default, true);
                         frm.ShowDialog(this);
                     }
@@ -242,7 +245,7 @@ namespace PelvaTor
                     PostSaveDialog = (f) => f.SingleAccrualDialog(f.Owner, invoiceID);
                     break;
                 case SaveEvent.PeriodicalAccrual:
-                    PostSaveDialog = (f) => f.PeriodicalAccrualDialog(f.Owner, new List<Guid> { invoiceID }, Guid.Empty);
+                    PostSaveDialog = (f) => f.PeriodicalAccrualDialog(f.Owner, new List<Guid> { invoiceID }, System.Guid.Empty);
                     break;
             }
 
@@ -307,7 +310,7 @@ namespace PelvaTor
 
             invoice.Guid = TransactionID;
             invoice.PartyFID = be_Parties.SelectedID;
-            invoice[invPartyName].Value = PartyInfo[partyName].StringTrimValue;
+            invoice[invPartyName].Value = PartyInfo[TzPartyFilter.partyName].StringTrimValue;
             invoice.InvoiceDate = dtp_InvoiceDate.Value.Date;
             invoice.DueDate = dtp_DueDate.Value.Date;
             invoice.TotalAmount = de_KeyTotal.DecimalValue;
@@ -397,9 +400,9 @@ namespace PelvaTor
 
             foreach (TzDataRow posting in Postings)
             {
-                posting.Guid = Guid.Empty;
-                posting[postingFID].Value = Guid.Empty;
-                posting[entryFID].Value = Guid.Empty;
+                posting.Guid = System.Guid.Empty;
+                posting[postingFID].Value = System.Guid.Empty;
+                posting[entryFID].Value = System.Guid.Empty;
             }
             de_InvoiceNum.Text = defInvoiceNum.ToString();
             tb_FreeInvoiceNum.Text = defFreeInvoiceNum;

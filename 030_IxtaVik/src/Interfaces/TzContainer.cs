@@ -139,6 +139,8 @@ namespace IxtaVik
         #endregion
         // Name, unter dem die Konsolidierung des Clients (015 TzConsolidationDataSettings) den Nummernkreis der Zeile liest
         numRangeFID = numRangeID,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet
+        rangeName = name,
     }
     #endregion
 

@@ -370,5 +370,12 @@ namespace IxtaVik
         #endregion
         // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden
         RNrnLNrfw_ID = partyFID,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Rechnung liest (Gesamtbetrag in Buchungs- und Fremdwährung)
+        invoiceKeyTotalDuty = totalAmount,
+        invoiceTotalCHF = totalAmountFC,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (MWST-Code, Strichcode, Bemerkung)
+        inv_VATCurrencyFID = vatFID,
+        invBarCode = barCode,
+        invRemarks = remarks,
     }
 }

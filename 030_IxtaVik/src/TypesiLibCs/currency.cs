@@ -422,6 +422,21 @@ namespace IxtaVik
 		HatRxP = hasAccrual,
 		invoice_vatList_rn = vatCode,
 		invoice_paymentconditions_rn = payTermCode,
+		// Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Rechnung liest (Mahnstufe, E-Rechnungssteller, Partei erfragen, Zusatztext)
+		invoiceCMLevelSRC = currentReminder,
+		barcode = creditorBillerID,
+		payslipCodeSRC = payMethodPayslipCode,
+		isEInvoicingCreditor = isEInvoice,
+		needOpenSpecialWindow = askParty,
+		invoiceText1String = additionalText,
+		// Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Zahlung der Rechnung, offener Betrag, erzeugte Rechnung, Parteiname, Zahlungen vorhanden)
+		isInPayment = inPaymentID,
+		invPayOffAmount = balance,
+		isAutomaticInvoice = isGenerated,
+		invPartyName = partyName,
+		isLinkedTransactionGenerated = isRecurrentGenerated,
+		invDSPaid = isPaymentExist,
+		HasPayments = isPaymentExist,
 	}
 
 	public enum TzInvoiceJokers

@@ -375,5 +375,12 @@ namespace IxtaVik
 		// Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet (MWST-Satz und -Anteil der Buchung)
 		Umsatz = vatPercent,
 		PercentAmount = vatQuote,
+		// Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Gegenkonto, Beleg- und Rechnungsbezug, Konto, MWST-Satz, Text)
+		bookAccountFID = contraAccountFID,
+		postingFID = transactionFID,
+		entryFID = invoiceFID,
+		postingAccountFID = accountFID,
+		dbl_VATRate = vatPercent,
+		posting_Text = text,
 	}
 }

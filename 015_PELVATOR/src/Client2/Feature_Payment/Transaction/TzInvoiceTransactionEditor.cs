@@ -8,6 +8,9 @@ using IxtaVik;
 using PelvaTor.Controls.SearchBox;
 using DradaVel;
 using PelvaTor.Features.Transactions;
+using Account = DradaVel.Account;
+using IPosting = PelvaTor.Features.Transactions.IPosting;
+
 
 namespace PelvaTor
 {

@@ -7,7 +7,9 @@ namespace PelvaTor
         {
             FirstPosting,
             UpdatePosting,
-            SaveInvoice
+            SaveInvoice,
+            // Name, unter dem die Schaltfläche der ersten Buchung (Client/transactioneditors) den Zustand prüft
+            CreatePosting = FirstPosting,
         }
     }
 }

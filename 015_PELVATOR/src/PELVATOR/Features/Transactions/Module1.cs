@@ -71,8 +71,8 @@ namespace PelvaTor
 
             bool isCreditorsMonitoring =
                 PersonRole == TzPersonRole.Debtor ?
-                ((TzClientDataRow)this.client.Client)[TzClientFilter.isDebtorsMonitoring].BooleanValue :
-                ((TzClientDataRow)this.client.Client)[TzClientFilter.isCreditorsMonitoring].BooleanValue;
+                this.client.Client[TzClientFilter.isDebtorsMonitoring].BooleanValue :
+                this.client.Client[TzClientFilter.isCreditorsMonitoring].BooleanValue;
 
             int defDebtorPaymentTermFID   = -1;
             int defCreditorPaymentTermFID = -1;

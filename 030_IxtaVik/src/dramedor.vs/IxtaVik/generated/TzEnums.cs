@@ -407,6 +407,9 @@ namespace IxtaVik {
         FinIncomingBankSettlement = DebtorPaymentRun,
         FinOutgoingBankSettlement = CreditorPaymentRun,
         FinIncomingCreditCardPayment = PaymentESR,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Zahlung der Rechnung öffnen)
+        CustomerPayment = DebtorPayment,
+        SupplierPayment = CreditorPayment,
     }
     #endregion
 
@@ -640,6 +643,11 @@ namespace IxtaVik {
         // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         ValueDate = docDate,
         #endregion
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Belegart, Belegdatum, Art, bestätigt)
+        descriptionCode = docType,
+        dateCompletion = docDate,
+        trn_Type = transactionTypeFID,
+        trn_IsClosed = isConfirmed,
     }
     #endregion
 
@@ -916,6 +924,8 @@ namespace IxtaVik {
         editorType = transactionEditorTypeFID,
         VatCode = vatCode,
         VatRate = vatRate,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Nummernkreis des Belegs)
+        lastNumRangeID = numRangeFID,
     }
     #endregion
 
@@ -1160,6 +1170,8 @@ namespace IxtaVik {
         Input = Invoice,
         View = Payment,
         TabsNone = Invoice,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Beleg einer Rechnung)
+        Document = Invoice,
     }
     #endregion
 

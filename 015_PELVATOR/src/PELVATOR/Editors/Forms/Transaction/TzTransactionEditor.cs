@@ -29,7 +29,12 @@ namespace PelvaTor
 			None,
 			/// <summary>Nach dem Speichern die Abgrenzungsbuchungen erzeugen (wiederkehrende Buchungen).</summary>
 			GenerateAccrualTransactions,
+			/// <summary>Nach dem Speichern einer Rechnung die einmalige Abgrenzung erfassen (Rechnungsmaske).</summary>
+			SingleAccrual,
+			/// <summary>Nach dem Speichern einer Rechnung die periodische Abgrenzung erfassen (Rechnungsmaske).</summary>
+			PeriodicalAccrual,
 		}
+
 
 		#endregion
 		#region Fields

@@ -534,6 +534,10 @@ namespace IxtaVik
         // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (erzeugte MWST-Buchung und ihr Satz)
         isVATPosting = isVatGenerated,
         dbl_VATRateFC = generatedVatRate,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Rechnungsnummer, Parteinummer, Vorgabetext)
+        InvoiceType = invoiceNum,
+        PayTermNum = partyNum,
+        NeedSetText = isDefaultText,
     }
 
 
@@ -578,6 +582,8 @@ namespace IxtaVik
         #endregion
         // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet (Kostenstellenbuchung)
         CostSeparation = SubPosting,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Hauptbuchung der Rechnung)
+        MAINPOSTING = Invoice,
     }
 
     #endregion

@@ -214,6 +214,8 @@ namespace IxtaVik
         cFWAEKurzBez = isoCode,
         cFWAEBezeichnung = name,
         fEinheit = unit,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet
+        Code_ID = isoCode,
     }
 
     // **************************************************

@@ -237,6 +237,8 @@ namespace IxtaVik
         TelF = telefax,
         FirstName = line1,
         #endregion
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Kurzname der Partei)
+        CName = shortName,
     }
 
     /// <summary>

@@ -694,7 +694,7 @@ namespace PelvaTor
       this.invUnitControl.Size = new System.Drawing.Size(46, 20);
       this.invUnitControl.TabIndex = 65;
       this.invUnitControl.Text = "1";
-      this.invUnitControl.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+      this.invUnitControl.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
       this.invUnitControl.Unit = new decimal(new int[] {
             1,
             0,

@@ -60,6 +60,8 @@ namespace PelriDor
 
 		public event EventHandler SelectedItemChanged;
 		public event EventHandler EditKeyDown;
+		/// <summary>Der Text im Eingabefeld hat sich geändert (auch durch Programm; die Belegmasken erkennen so Änderungen des Kopfs).</summary>
+		public event EventHandler EditTextChanged;
 
 		#endregion
 		#region Constructor
@@ -457,7 +459,10 @@ namespace PelriDor
 		}
 		void Edit_TextChanged(object sender, EventArgs e)
 		{
+			if (EditTextChanged != null)
+				EditTextChanged(this, e);
 			if (m_Locked || !AutoComplete)
+
 				return;
 			TzRow row = Find(edit.Text, false) ?? Find(edit.Text, true);
 			if (row != m_SelectedItem)

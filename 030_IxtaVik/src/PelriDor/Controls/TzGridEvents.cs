@@ -140,6 +140,8 @@ namespace PelriDor
 		// Namen der Aufrufer
 		NONE = None, ROWS = Rows,
 		// 013 TzImportProtocol: nur die Zeilenliste neu zeichnen
-		ListOnly = Rows
+		ListOnly = Rows,
+		// Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Zeile und folgende neu zeichnen)
+		ROW_AND_SUBSEQ = Rows,
 	}
 }

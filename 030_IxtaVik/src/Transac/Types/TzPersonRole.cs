@@ -88,5 +88,7 @@ namespace IxtaVik
 		// Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden
 		Patient = Undefined,
 		pRole_Vendor = CreditorPerson,
+		// Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet
+		RoleUnknown = Undefined,
 	}
 }

@@ -325,5 +325,7 @@ namespace IxtaVik {
         XVereinfachteUmsatzbesteuerung = vatSimplefied,
         xRundenSchweiz = isKCSwissRounded,
         xMwStRundenSchweiz = isVATSwissRounded,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Rundung der Rechnungsbeträge)
+        CurrencyExchageRate = isKCSwissRounded,
     }
 }

@@ -20,7 +20,38 @@ namespace IxtaVik
 			m_RefreshLock++;
 		}
 
+		/// <summary>
+		/// Ersetzt den Inhalt durch Kopien der Einträge von source (Datensätze als eigene Kopien, damit spätere Änderungen
+		/// der einen Liste die andere nicht berühren) und meldet die Änderung.
+		/// </summary>
+		public void Copy(ICollection source)
+		{
+			LockRefresh();
+			Clear();
+			if (source != null)
+			{
+				foreach (object item in source)
+				{
+					TzDataRow row = item as TzDataRow;
+					if (row == null)
+						Add(item);
+					else if (row.GetType() == typeof(TzDataRow))
+						Add(new TzDataRow(row));
+					else
+					{
+						// abgeleitete Datensätze (Buchung, Rechnung) behalten ihre Klasse
+						TzDataRow copy = (TzDataRow)Activator.CreateInstance(row.GetType());
+						copy.Import(row);
+						Add(copy);
+					}
+
+				}
+			}
+			UnlockRefresh(true);
+		}
+
 		/// <summary>Gibt die Änderungsmeldung frei; refresh: melden, sobald keine Sperre mehr besteht.</summary>
+
 		public void UnlockRefresh(bool refresh)
 		{
 			if (m_RefreshLock > 0)

@@ -39,8 +39,27 @@ namespace PelvaTor
             return escaped.Substring(0, index) + DEF_TEXT_MASK + escaped.Substring(index + escapedDefault.Length);
         }
 
+        /// <summary>
+        /// Ersetzt die Autotexte des Mandanten (Tabelle AutoText der Belegdaten) im Buchungstext; Datumsjoker gelten für das
+        /// gewählte Geschäftsjahr und das Rechnungsdatum.
+        /// </summary>
+        AutoTextReplacer AutoTextReplacer
+        {
+            get
+            {
+                DateTime date = dtp_InvoiceDate.Value.Date;
+                FiscalYear fiscalYear = client != null ? client.FiscalYear : null;
+                AutoTextReplacer replacer = new AutoTextReplacer(fiscalYear != null ? fiscalYear.DateFrom : date,
+                    fiscalYear != null ? fiscalYear.DateUntil : date, date);
+                if (LoadedData != null)
+                    replacer.FillAutoTexts(LoadedData);
+                return replacer;
+            }
+        }
+
         #endregion
         #region Numbers
+
 
         /// <summary>Die Rechnungsnummer darf von Hand geändert werden (Rechnungen vor dem ersten Geschäftsjahr ohne Nummernkreis).</summary>
         bool isNumRangeEditable

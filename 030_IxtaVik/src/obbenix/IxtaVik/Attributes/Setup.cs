@@ -481,6 +481,8 @@ namespace IxtaVik
         // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
         ExchangeRate = currencyRate,
         AccountCurrency = currencyCode,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet
+        AccountNum = code,
     }
     public enum TzAccountDataView
     {

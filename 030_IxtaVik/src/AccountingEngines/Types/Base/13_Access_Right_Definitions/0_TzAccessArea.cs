@@ -650,5 +650,7 @@ namespace IxtaVik
         // Namen der Aufgaben-Liste (026 AutomationControl)
         Tasks = AUTOMATION_TASKS,
         ReportTasks = REPORT_AUTOMATION_TASKS,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Speichern und abgrenzen der Einkaufsrechnung)
+        i110 = PURCHASE_INVOICES,
     }
 }

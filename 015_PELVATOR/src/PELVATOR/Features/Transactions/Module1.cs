@@ -42,7 +42,7 @@ namespace PelvaTor
             DataTable dt_TransactionLink  = ds.Tables["TransactionLink"];
             DataTable dt_Account          = ds.Tables["Account"];
 
-            TzDataTable ditMediaFolder = new TzDataTable(TzTable.MediaFoldersGLAccounts, ds);  // MediaFolder-GLAccount DataTable (for GLAccount Search)
+
             this.be_GLAccounts.dt_Accounts = dt_Account.Copy();
 
             if (dt_TransactionLink != null && dt_TransactionLink.Rows.Count > 0)

@@ -538,6 +538,12 @@ namespace IxtaVik
         InvoiceType = invoiceNum,
         PayTermNum = partyNum,
         NeedSetText = isDefaultText,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Buchungen liest (Bruttobeträge, Satz der erzeugten MWST)
+        ConvAmount = grossAmount,
+        ConvFCAmount = grossFcAmount,
+        VATRate = generatedVatRate,
+        // Name, unter dem die Rechnungsmaske (015) markiert, dass der Buchungstext der Vorgabetext ist
+        isCustomPostingText = isDefaultText,
     }
 
 

@@ -117,7 +117,7 @@ namespace PelvaTor
             de_KeyTotal.DecimalValue = (decimal)num * posting[TzPostingFilter.Amount].DecimalValue;
             de_Total.DecimalValue = (decimal)num * posting[TzPostingFilter.fcAmount].DecimalValue;
             de_ExchangeRate.DecimalValue = posting[TzPostingFilter.ExchangeRate].DecimalValue;
-            AnalizeInvoiceType(deleteFirstPosting: false);
+            AnalizeInvoiceType(false);
             m_Calculator.Bind();
             m_LockType.Unlock();
         }

@@ -18,9 +18,15 @@ namespace IxtaVik
     GLOBALALLOWANCEANDCHARGE,
     SHIPPINGANDHANDLING,
     ROUNDING,
+    // MWST-Zeilen und Gesamtbetrag einer E-Rechnung (Buchungen ohne eigenes Konto der Partei; 015 Rechnungsmaske, 009 GetInvoice)
+    VAT,
+    TotalAmount,
     // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
     Discount_Line = LINEITEMALLOWANCEANDCHARGE,
     Discount_Global = GLOBALALLOWANCEANDCHARGE,
+    VATMerge = VAT,
+    Total = TotalAmount,
+
   }
 
   #endregion Проводки по выгрузке документов для эл. счетов

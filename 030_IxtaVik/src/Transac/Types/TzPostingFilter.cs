@@ -382,5 +382,11 @@ namespace IxtaVik
 		postingAccountFID = accountFID,
 		dbl_VATRate = vatPercent,
 		posting_Text = text,
+		// Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Buchungen liest (MWST-Beträge als Differenz brutto - netto, Soll/Haben der ersten Buchung)
+		KeyAmount = vatAmount,
+		KeyFCAmount = vatFcAmount,
+		Contra = isDebit,
+		// Name, unter dem die Rechnungsmaske (015) die erste Buchung erkennt (Vorgabetext 1)
+		postingTextIndex = postingIndex,
 	}
 }

@@ -14,6 +14,7 @@ namespace PelvaTor.Features.Transactions
         string Text { get; }
         bool IsDebit { get; }
         TzPostingType PostingType { get; }
+        int PostingIndex { get; set; }
         PostingAmount PostingAmount { get; }
         Account Account { get; }
         Vat Vat { get; }

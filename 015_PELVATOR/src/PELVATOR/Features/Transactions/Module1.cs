@@ -427,7 +427,7 @@ namespace PelvaTor
             }
 
             // LinkChanged anpassen mit der Anzeige Informationsfelder in der Kopfzeile der Buchung.
-            bool isVATReadOnly = InvoiceInfo[TzInvoiceFilter.Link].BooleanValue;
+            bool isVATReadOnly = InvoiceInfo[TzInvoiceFrnFilter.isAutomaticInvoice].BooleanValue;
             this.LinkChanged(isVATReadOnly, false); // Important to call after we added postings and have completed header
 
             // Show VAT settings only for old invoices

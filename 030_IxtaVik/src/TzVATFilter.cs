@@ -60,6 +60,9 @@ namespace IxtaVik {
 		#endregion
 		// Namen, unter denen der Client (015: Datenansichten, Navigationsseiten) die Werte verwendet
 		IsInclusive = isInclusive,
+		// Namen der Sammelbuchung (015 TzCompoundTransactionEditor)
+		VAT_Code = code,
+		VAT_ID = vatID,
 		// Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
 		sBezeichnung = code,
 	}

@@ -207,6 +207,8 @@ namespace IxtaVik
         Symbol = symbol,
         d_ProfitAccountFID = profitAccountFID,
         d_LossAccountFID = lossAccountFID,
+        // Namen der Sammelbuchung (015 TzCompoundTransactionEditor)
+        Currency_Code = isoCode,
         // Name, unter dem die Rechnungsliste (015 TzInvoiceDVManager) den Währungscode liest
         KurzBez_Waehrung = isoCode,
         // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
@@ -511,6 +513,17 @@ namespace IxtaVik
         Visible = All,
         Initialize = All,
         dvsNonCashflow = No,
+        // Anfangszustände der Liste der manuellen Zahlungen (015 TzManualPaymentDVManager): letzte Einträge, neue bzw. geänderte Zahlung
+        StaticView = Last,
+        NewStaticView = Last,
+        NewReceipt = VST_INSERT,
+        NewZeroBalances = VST_EDIT,
+
+        // Stammdaten-Listen (015): ohne Anfangsauswahl
+        Normal = No,
+        Ready = No,
+        dvNoSplit = No,
+        undefined = No,
         // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden (Rechnungsliste: dvsDrawn offene, dvsReduced alle Rechnungen)
         dvsNone = No,
         dvsDrawing = All,
@@ -726,6 +739,18 @@ namespace IxtaVik
         RECEIVABLES_PAYMENT_ORDER = ReceivablesPaymentOrder,
         COATreeViewDataView = COATreeView,
         _None_ = NONE,
+        // Kennzahlen (015 TzFinancialRatioDVManager): Baum der Kennzahl-Formeln
+        FinancialRatio = FRTreeView,
+
+        // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+        Accounts = Account,
+        BankDataView = Bank,
+        CashFlowDataView = CashFlow,
+        CountryDataView = Country,
+        CreateList = BankAccount,
+        dvNumRange = NumRange,
+        receivablesInvoiceDataView = ReceivablesInvoice,
+        receivablesManualPaymentDataView = ReceivablesManualPayment,
         // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden
         deReceivablesInvoice = ReceivablesInvoice,
         DATAVIEW_PAYABLE_INVOICE = PayablesInvoice,
@@ -836,6 +861,12 @@ namespace IxtaVik
         BothFilter = PROPERTY_WINDOW,
         // Auswahl in einem modalen Dialog (Buchungsliste eines Formulars, 015 TzTransactionDVManager)
         DVM_ModalBrowse = 6,
+
+        // Stammdaten-Listen (015): bearbeitbare Liste im Raster bzw. ohne Liste (Bankkonten-Liste des Servers)
+        Editing = GRID,
+        dvEdit = GRID,
+        dvmEdit = GRID,
+        OpenNone = NONE,
     }
 
     // **************************************************
@@ -943,6 +974,14 @@ namespace IxtaVik
         DVS_Browse = NONE,
         DVS_TempToModify = TEMP,
         DVS_Modify = 64,
+        // Namen der Zahlungslisten (015 TzManualPaymentDVManager, TzPaymentOrderDVManager): Standardansicht, statische Ansicht (letzte Einträge), ungespeicherter Filter einer neuen Zahlung, gespeicherte Ansicht des Benutzers
+        Ready = NONE,
+        LoadingSchema = STATIC,
+        Cancelled = TEMP,
+        InitCustom = USER_DEF,
+
+        // Bankkonten-Liste (015): ungespeicherte Kriterien (nur aktive)
+        ShowCriteria = TEMP,
         // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden (ungespeicherter Filter, statische Ansicht, gespeicherte Ansicht)
         Editing = TEMP,
         Filtered = STATIC,

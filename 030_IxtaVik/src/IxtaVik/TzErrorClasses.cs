@@ -188,7 +188,11 @@ namespace IxtaVik
 		[TzLocalizationAttribute(534301, "Percentage", null)]
 		Percentage = 2,
 		[TzLocalizationAttribute(534302, "Absolute", null)]
-		Absolute = 3
+		Absolute = 3,
+		// Formeln der Finanzberichte (015 TzFormFCRFormulas): Anzeige des Ergebnisses als Betrag, Prozent, ganze Zahl
+		Decimal = Amount,
+		Percent = Percentage,
+		Integer = Absolute,
 	}
 
 	[TzSetupTable((object)TzTable.FRGroupItem)]
@@ -660,6 +664,17 @@ namespace IxtaVik
 		[TzItem(TzFiscalYearFilter.modifyDate), TzOrderField, TzSelectField(true, new object[] { 7 }), TzTextCriteria(TzFilterDependentType.Client)]
 		modifyDate = 10,
 		[TzItem(TzFiscalYearFrnFilter.userName), TzOrderField, TzSelectField(true, new object[] { 8 }), TzTextCriteria(TzFilterDependentType.Client)]
-		userName = 11
+		userName = 11,
+
+		// Geschäftsjahr-Liste (015)
+		Name = name,
+		DateFrom = dateFrom,
+		DateUntil = dateUntil,
+		DocDateFrom = docdateFrom,
+		DocDateUntil = docdateUntil,
+		ClosedFlag = closedFlag,
+		ResultAccount = accountCode,
+		ModifyDate = modifyDate,
+		UserName = userName,
 	}
 }

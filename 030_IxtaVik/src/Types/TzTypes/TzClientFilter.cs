@@ -320,6 +320,8 @@ namespace IxtaVik {
         Timestamp = lastTimestamp,
         CreateDate = creationDate,
         BackupAuto = xmlBackupState,
+        // Rundung des Skontos (015 TzPaymentInvoiceDetails)
+        ClientCustomerInvoiceToBaseRound = isDiscountSwissRounded,
         // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
         XMehrwertsteuer = vatRequired,
         XVereinfachteUmsatzbesteuerung = vatSimplefied,

@@ -904,6 +904,29 @@ namespace IxtaVik
         HightFromCBFImport = Konsolidierung,
         BudgetPane = Budget_budget,
         BudgetTreeView = Budget_context_menu_navigation,
+        // Berichte (PelvaTor 015): Einstellungen eines Berichts, MWST-Kontrolle (Spezialbericht), Berichtssammlungen
+        RsGeneralSettings = Obbenix_Reporting_System_reports,
+        RsVATControlSettings = Obbenix_Reporting_System_Spezial_reports,
+        ClientReportsPrint = Obbenix_Reporting_System_report_sets,
+        // Hilfethema des Fensters der Zahlungsaufträge (015 FormPaymentOrder)
+        HELP_TOPIC_PAYMENT_ORDER = Kreditoren_paymentOrder_create,
+
+        // Hilfethemen der Parteien-, Konsolidierungs- und Vorlagenfenster (015)
+        PARTY_PARTYDATA = Adressen_Personenkonten_party_address,
+        asitop_info_party_main = Adressen_Personenkonten_party_address,
+        PARTY_DEBTOR = Adressen_Personenkonten_debitor,
+        asitop_info_party_paymethod = Adressen_Personenkonten_debitor_transaction_method,
+        PARTY_CREDITOR = Adressen_Personenkonten_creditor,
+        PARTY_STATISTICS = Adressen_Personenkonten_debitor_creditor_details,
+        ObbenixOf_FormConsolidationData = Konsolidierung_set,
+        TemplateSettings = Import_template_edit,
+        // Namen der Budget-, Kostenstellen-, MWST- und Kontenplan-Dialoge von 015
+        ht1902_BudgetProperties = Budget_create_new_budget,
+        ht1905_BudgetProperties = Budget_accounts,
+        OBBENIX10_CC_OVERVIEW = Kontenplan_cost_centres,
+        CostCenterDialog = Kontenplan_cost_centres_methods,
+        VAT_Wizard = Stammdaten_tax_keys,
+        ChartsOfAccounts = Kontenplan_new_account_chart,
     }
     #endregion //-----------------------------------------------------------  
 }

@@ -286,6 +286,9 @@ namespace IxtaVik {
         FormatName = name,
         KeyName = name,
         #endregion
+
+        // Vorlagen-Reparatur (015)
+        ClientID = clientFID,
     }
     #endregion
 
@@ -392,6 +395,35 @@ namespace IxtaVik {
         Unknown = None,
         Debtor = SalesInvoice,
         Creditor = PurchaseInvoice,
+        // Namen der Zahlungs- und Abgleichsmasken (015 ReconciliationManager, TzFormReconcilationPaymentRun, ReconciliationGrid, Zahlungsläufe, Daueraufträge): Rechnung Einkauf/Verkauf, Zahlung Kreditor/Debitor, Zahlungslauf, ESR
+        StandardTransaction = SimpleTransaction,
+        CollectiveTransaction = CompoundTransaction,
+        IncomingInvoice = PurchaseInvoice,
+        OutgoingInvoice = SalesInvoice,
+        OutgoingCreditNote = CreditNote,
+        OutgoingPayment = CreditorPayment,
+        IncomingPayment = DebtorPayment,
+        ForeignPaymentSent = CreditorPaymentRun,
+        ForeignPaymentReceived = DebtorPaymentRun,
+        SalaryAccountEntry = PaymentESR,
+        Payment = DebtorPaymentRun,
+        SalesTransaction = SalesInvoice,
+        PurchaseTransaction = PurchaseInvoice,
+        SalesPayment = DebtorPayment,
+        PurchasePayment = CreditorPayment,
+        Receivables_Run = DebtorPaymentRun,
+        DEBTOR_PAYMENTRUN = DebtorPaymentRun,
+        CREDITOR_PAYMENTRUN = CreditorPaymentRun,
+        InvoiceFakturaBezDPH = SalesInvoice,
+        InvoiceProdejSluzBezDPH = PurchaseInvoice,
+
+        // Debitoren-Listen (015)
+        receivableInvoice = SalesInvoice,
+        receivablePayment = DebtorPayment,
+        receivablePrepayment = DebtorPrepayment,
+
+        // Konsolidierung (015): in die Hauptbuch-Ansicht wechseln
+        HaveDebitCredit = SimpleTransaction,
         // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden (VCInvoice: Einkaufsrechnungen mit Freigabe)
         VCInvoice = PurchaseInvoice,
         VCReceiptRefund = CreditorPayment,
@@ -632,7 +664,7 @@ namespace IxtaVik {
         Committed = isConfirmed,
         IS_CONFIRMED = isConfirmed,
         RawId = rawId,
-        PostingID = transactionID,
+        PostingID = docNum,
         BelegTyp = transactionTypeFID,
         Transaction_Type = transactionTypeFID,
         transactionType = transactionTypeFID,
@@ -924,6 +956,8 @@ namespace IxtaVik {
         editorType = transactionEditorTypeFID,
         VatCode = vatCode,
         VatRate = vatRate,
+        // Buchungsmaske der Saldobuchung (015 ReconciliationManager)
+        SK_transType = transactionEditorTypeFID,
         // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Nummernkreis des Belegs)
         lastNumRangeID = numRangeFID,
     }
@@ -1166,6 +1200,11 @@ namespace IxtaVik {
         SimpleTransaction = Simple,
         // Name, unter dem die Zahlungslauf-Maske (015 TzPaymentRunEditor) ihre Belegart angibt (Zahlungen des Laufs)
         PaymentRun = Payment,
+        // Namen der Zahlungsmasken (015 manuelle Zahlungen, Abgleich, Daueraufträge): Zahlung; bestehende Buchung ohne bestimmte Art
+        ManualPayment = Payment,
+        IncomingPayment = Payment,
+        PAYMENT = Payment,
+        Existing = None,
         // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden (neue Rechnung, Zahlungslauf ansehen, Rechnung ohne Registerkarten)
         Input = Invoice,
         View = Payment,
@@ -1269,6 +1308,10 @@ namespace IxtaVik {
         eGroup = AccountGroup,
         eResult = Result,
         #endregion
+        // Bilanz mit mehreren Beträgen (015 TzBalanceSheet): Gruppe (GRPA), Kopie (ALIA), Spiegelkonto (DRAU)
+        TreeNode = AccountGroup,
+        Alias = AccountCopy,
+        Mirror = AccountMirror,
     }
     #endregion
 

@@ -650,6 +650,9 @@ namespace IxtaVik
         // Namen der Aufgaben-Liste (026 AutomationControl)
         Tasks = AUTOMATION_TASKS,
         ReportTasks = REPORT_AUTOMATION_TASKS,
+
+        // Bankkonten-Liste (015): Einstellungen der Bankverbindung
+        MD_BankConnectionSettings = BANK_SETTINGS,
         // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Speichern und abgrenzen der Einkaufsrechnung)
         i110 = PURCHASE_INVOICES,
     }

@@ -273,20 +273,13 @@ namespace PelvaTor
 		/// Gibt gelungene Antworten und die Mitteilungen des Servers an die Ereignisse weiter, auf die der Kontenplan-Baum
 		/// und die Seiten hören (sie schicken ihre Änderungen mit Query, ohne auf die Antwort zu warten).
 		/// </summary>
-		/// <summary>Meldet gespeicherte und gelöschte Rechnungen (TzClient.Invoices.cs).</summary>
-		partial void GenerateInvoiceEvents(TzQuery query);
-
 		public override void GenerateEvents(TzQuery query)
-
 		{
 			base.GenerateEvents(query);
 			if (query.IsDisposed || query.DS == null)
 				return;
 			if (query.QueryType == TzQueryType.Data && query.Result != TzCommandError.NONE)
 				return;
-			// Rechnungen (TzClient.Invoices.cs, kommt mit dem Hauptfenster-Ring)
-			GenerateInvoiceEvents(query);
-
 
 			DataSetEventHandler handler = null;
 			QueryEventHandler queryHandler = null;

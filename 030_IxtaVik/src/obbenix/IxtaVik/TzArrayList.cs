@@ -50,7 +50,15 @@ namespace IxtaVik
 			UnlockRefresh(true);
 		}
 
+		/// <summary>Meldet die Änderung der Liste (ausser während einer Sperre).</summary>
+		public void Refresh()
+		{
+			LockRefresh();
+			UnlockRefresh(true);
+		}
+
 		/// <summary>Gibt die Änderungsmeldung frei; refresh: melden, sobald keine Sperre mehr besteht.</summary>
+
 
 		public void UnlockRefresh(bool refresh)
 		{

@@ -18,17 +18,17 @@ namespace PelvaTor
 	{
         protected override Boolean OnAddUpdatePosting(ref TzRow currRow)
         {
-            if (PostingInfo[(int)TzPostingFilter.PostingType].IntValue == (int)TzPostingType.SARG)
+            if (PostingInfo[TzPostingFilter.PostingType].IntValue == (int)TzPostingType.SARG)
                 return base.OnAddUpdatePosting(ref currRow);
 
-            InvoiceInfo[(int)TzInvoiceFilter.InvoiceNum].Value = de_InvoiceNum.IntValue;
+            InvoiceInfo[TzInvoiceFilter.InvoiceNum].Value = de_InvoiceNum.IntValue;
 
-            PostingInfo[(int)TzPostingFilter.InvoiceGuid].Value = InvoiceInfo.PKey.GuidValue;
-            PostingInfo[(int)TzPostingFrnFilter.InvoiceType].Value = InvoiceInfo[(int)TzInvoiceFilter.InvoiceNum].IntValue;
+            PostingInfo[TzPostingFilter.InvoiceGuid].Value = InvoiceInfo.PKey.GuidValue;
+            PostingInfo[TzPostingFrnFilter.InvoiceType].Value = InvoiceInfo[TzInvoiceFilter.InvoiceNum].IntValue;
 
-            PostingInfo[(int)TzPostingFrnFilter.PartyNum].Value = PartyInfo.ID;
-            PostingInfo[(int)TzPostingFrnFilter.PayTermNum].Value = PartyInfo[(int)TzPartyFilter.PartyNum].IntValue;
-            PostingInfo[(int)TzPostingFrnFilter.PartyName].Value = PartyInfo[(int)TzPartyFilter.PartyName].StringValue;
+            PostingInfo[TzPostingFrnFilter.PartyNum].Value = PartyInfo.ID;
+            PostingInfo[TzPostingFrnFilter.PayTermNum].Value = PartyInfo[TzPartyFilter.PartyNum].IntValue;
+            PostingInfo[TzPostingFrnFilter.PartyName].Value = PartyInfo[TzPartyFilter.PartyName].StringValue;
 
             String text;
             TzRow mainRow = dg_Postings.GetMainRow();
@@ -46,7 +46,7 @@ namespace PelvaTor
             }
 
 
-            PostingInfo[(int)TzPostingFrnFilter.NeedSetText].Value = text == tb_Text.Text;
+            PostingInfo[TzPostingFrnFilter.NeedSetText].Value = text == tb_Text.Text;
 
 
 
@@ -56,7 +56,7 @@ namespace PelvaTor
 
                 if(mainRow != currRow)
                 {
-                    if(MainPostingRow[(int)TzPostingFilter.AccountNum].IntValue == AccountInfo.ID)
+                    if(MainPostingRow[TzPostingFilter.AccountNum].IntValue == AccountInfo.ID)
                     {
                         MessageBox.Show(this, TzLocalization.CreateText(107439, "Can't create posting with account of invoice posting."), TzLocalization.CreateText(107438, "Add / Update posting"),
                             MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -68,8 +68,8 @@ namespace PelvaTor
                 {
                     foreach (TzDataRow Row in Postings)
                     {
-                        if (Row[(int)TzPostingFilter.AccountNum].IntValue == AccountInfo.ID
-                            && MainPostingRow != Row && Row[(int)TzPostingFilter.PostingType].IntValue != (int)TzPostingType.TEXTPOSTING)
+                        if (Row[TzPostingFilter.AccountNum].IntValue == AccountInfo.ID
+                            && MainPostingRow != Row && Row[TzPostingFilter.PostingType].IntValue != (int)TzPostingType.TEXTPOSTING)
                         {
                             MessageBox.Show(this, TzLocalization.CreateText(107440, "Can't change invoice posting - there is already posting on invoice account."), TzLocalization.CreateText(107438, "Add / Update posting"),
                                 MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -84,9 +84,9 @@ namespace PelvaTor
                 return false;
 
 
-            currRow["invoiceNum"].Value = InvoiceInfo[(int)TzInvoiceFilter.InvoiceNum].IntValue;
-            currRow["partyNum"].Value = PartyInfo[(int)TzPartyFilter.PartyNum].IntValue;
-            currRow["partyName"].Value = PartyInfo[(int)TzPartyFilter.PartyName].StringValue;
+            currRow["invoiceNum"].Value = InvoiceInfo[TzInvoiceFilter.InvoiceNum].IntValue;
+            currRow["partyNum"].Value = PartyInfo[TzPartyFilter.PartyNum].IntValue;
+            currRow["partyName"].Value = PartyInfo[TzPartyFilter.PartyName].StringValue;
 
             if (mainRow == currRow)
                 tb_Text.Text = GetText(tb_InvoiceText.Text);
@@ -109,7 +109,7 @@ namespace PelvaTor
             if (Postings.Count > 0)
             {
                 foreach (TzDataRow Row in Postings)
-                    Row[(int)TzPostingFilter.InvoiceGuid].Value = Guid.Empty;
+                    Row[TzPostingFilter.InvoiceGuid].Value = Guid.Empty;
             }
         }
 
@@ -186,7 +186,7 @@ namespace PelvaTor
         protected override void Undelete()
 		{
             base.Undelete();
-			InvoiceInfo[(int)TzInvoiceFilter.BlockInvoice].Value = false;
+			InvoiceInfo[TzInvoiceFilter.BlockInvoice].Value = false;
 		}
 
         protected override void OnDocDateLeaved()
@@ -216,7 +216,7 @@ namespace PelvaTor
 
             TzDataRow currRow = row.Tag as TzDataRow;
 
-            if(currRow[(int)TzPostingFilter.PostingType].IntValue == (int)TzPostingType.MAINPOSTING)
+            if(currRow[TzPostingFilter.PostingType].IntValue == (int)TzPostingType.MAINPOSTING)
             {
                 AdjustFirstPosting(currRow);
                 if (FirstButtonState == InvoiceButtonState.UpdatePosting)
@@ -247,10 +247,10 @@ namespace PelvaTor
 
         protected override void OnSetVatFromAccountChanged(Int32 vatId)
         {
-            if (PostingInfo[(int)TzPostingFilter.PostingType].IntValue > 0 &&
-                !String.IsNullOrEmpty(InvoiceInfo[(int)TzInvoiceFrnFilter.MandVatCode].StringTrimValue))
+            if (PostingInfo[TzPostingFilter.PostingType].IntValue > 0 &&
+                !String.IsNullOrEmpty(InvoiceInfo[TzInvoiceFrnFilter.MandVatCode].StringTrimValue))
             {
-                SetVATCode(InvoiceInfo[(int)TzInvoiceFrnFilter.MandVatCode].StringTrimValue);
+                SetVATCode(InvoiceInfo[TzInvoiceFrnFilter.MandVatCode].StringTrimValue);
             }
             else
                 base.OnSetVatFromAccountChanged(vatId);
@@ -258,10 +258,10 @@ namespace PelvaTor
 
         protected override void OnSetCCFromAccountChanged(Int32 ccId)
         {
-            if (PostingInfo[(int)TzPostingFilter.PostingType].IntValue > 0 &&
-                !String.IsNullOrEmpty(InvoiceInfo[(int)TzInvoiceFrnFilter.MandCCCode].StringTrimValue))
+            if (PostingInfo[TzPostingFilter.PostingType].IntValue > 0 &&
+                !String.IsNullOrEmpty(InvoiceInfo[TzInvoiceFrnFilter.MandCCCode].StringTrimValue))
             {
-                SetCostCenter(InvoiceInfo[(int)TzInvoiceFrnFilter.MandCCCode].StringTrimValue);
+                SetCostCenter(InvoiceInfo[TzInvoiceFrnFilter.MandCCCode].StringTrimValue);
             }
             else
                 base.OnSetCCFromAccountChanged(ccId);
@@ -273,12 +273,12 @@ namespace PelvaTor
 
             if(posting.PostingIndex > 0)
             {
-               String ccCode = InvoiceInfo[(int)TzInvoiceFrnFilter.MandCCCode].StringTrimValue;
+               String ccCode = InvoiceInfo[TzInvoiceFrnFilter.MandCCCode].StringTrimValue;
 
                 if (! String.IsNullOrEmpty(ccCode) && posting.CostCenter.Code != ccCode)
                     dg_Postings.TransactionModel.ChangeCostCenter(posting, ccCode);
 
-                String vatCode = InvoiceInfo[(int)TzInvoiceFrnFilter.MandVatCode].StringTrimValue;
+                String vatCode = InvoiceInfo[TzInvoiceFrnFilter.MandVatCode].StringTrimValue;
 
                 if (! String.IsNullOrEmpty(vatCode) && posting.Vat.Code != vatCode)
                     dg_Postings.TransactionModel.ChangeVat(posting, vatCode);

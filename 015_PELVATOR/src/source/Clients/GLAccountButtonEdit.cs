@@ -1,0 +1,58 @@
+namespace PelvaTor
+{
+    using System;
+    using System.Data;
+    using IxtaVik;
+    using PelriDor;
+    using DradaVel;
+
+    /// <summary>
+    /// Auswahl der Zahlungsverbindung einer Rechnung (Zahlungsart der Partei mit ihrem Geldkonto): die Liste kommt aus den
+    /// Zahlungsverbindungen der gewählten Partei (DataTable), die Eigenschaften zeigt das Parteifenster.
+    /// </summary>
+    public class GLAccountButtonEdit : TableButtonEdit
+    {
+        /// <summary>Die Partei, deren Zahlungsverbindungen die Liste zeigt.</summary>
+        public Party party = new Party();
+        /// <summary>Die Konten des Mandanten (Belegdaten), zum Suchen nach Kontonummer.</summary>
+        public DataTable dt_Accounts;
+
+        /// <summary>Rolle der Partei (Debitor/Kreditor) der Rechnung.</summary>
+        public TzPersonRole PersonRole { get; set; }
+        /// <summary>True: die Schaltfläche öffnet die Auswahl in einem eigenen Fenster statt der aufklappenden Liste.</summary>
+        public bool OverrideClick { get; set; }
+
+        protected override void InitControl()
+        {
+            base.InitControl();
+            if (!DesignMode)
+            {
+                this.ButtonTextID = 111000; //"Accounts...";
+                this.CaptionID = 111001; //"Accounts";
+            }
+            AddColumn("accountCode", TzLocalization.CreateText(7603, "Acc. Code"), true, 55);
+            AddColumn("name", TzLocalization.CreateText(7600, "Name"), true, 170);
+            AddColumn("accountNum", TzLocalization.CreateText(7604, "Acc.#"), true, 120);
+            AddColumn("currencyCode", TzLocalization.CreateText(7602, "Curr."), true, 50);
+            DefaultColumn = "accountCode";
+            IDColumn = "payMethodID";
+            SortedColumn = "accountCode";
+        }
+
+        public override void PerformClick()
+        {
+            if (OverrideClick)
+                ShowEditForm();
+            else
+                base.PerformClick();
+        }
+
+        /// <summary>Zeigt die Partei mit ihren Zahlungsverbindungen im Parteifenster.</summary>
+        public void ShowProperties()
+        {
+            if (party == null || party.ID <= 0 || TzClient.Instance == null)
+                return;
+            TzClient.Instance.GetParty(party.ID);
+        }
+    }
+}

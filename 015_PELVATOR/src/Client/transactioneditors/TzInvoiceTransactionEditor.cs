@@ -666,7 +666,7 @@ namespace PelvaTor
         {
             if (be_GLAccounts.SelectedIndex != -1)
             {
-                GLAccount.Import(be_GLAccounts.SelectedRow, updateListener: false);
+                GLAccount.Import(be_GLAccounts.SelectedRow, false);
                 TzDataRow tzDataRow = new TzAccountDataRow();
                 tzDataRow[TzAccountFilter.AccountFID].Value = GLAccount[TzPayMethodFilter.FK_AccountFID].Value;
                 tzDataRow[TzAccountFrnFilter.AccountNum].Value = GLAccount[TzPayMethodFrnFilter.AccountNum].Value;

@@ -105,8 +105,20 @@ namespace PelvaTor
             }
         }
 
+        /// <summary>Die Zeile der Buchungsliste, die die Buchung posting zeigt (null: keine).</summary>
+        TzRow FindPostingRow(TzDataRow posting)
+        {
+            foreach (TzRow row in dg_Postings.Rows)
+            {
+                if (row.Tag == posting)
+                    return row;
+            }
+            return null;
+        }
+
         #endregion
         #region Linked document
+
 
         /// <summary>Öffnet den mit der Rechnung verknüpften Beleg (die andere Seite der Verknüpfung) in einem eigenen Buchungsfenster.</summary>
         void OpenLinkedDocument()

@@ -66,6 +66,8 @@ namespace IxtaVik {
 		// Namen des MWST-Assistenten (015 tzFormVATWizard)
 		name = description,
 		incl = isInclusive,
+		// Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
+		sBezeichnung = code,
 	}
 
 	[TzSetupTable(TzTable.VAT, true)]
@@ -151,5 +153,9 @@ namespace IxtaVik {
 		#endregion
 		// Name des MWST-Assistenten (015 tzFormVATWizard): Vorsteuer der letzten Periode
 		lastIsInputTax = lastisInputTax,
+		// Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet (Satz und Anteil eines MWST-Codes aus der Buchung)
+		Betrag = rate,
+		sUmsatz = rate,
+		fUmsAnteil = quote,
 	}
 }

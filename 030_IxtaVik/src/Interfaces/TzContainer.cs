@@ -144,6 +144,8 @@ namespace IxtaVik
         // Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate)
         CodeTrimmed = code,
         NextNumber = currNum,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet
+        rangeName = name,
     }
     #endregion
 

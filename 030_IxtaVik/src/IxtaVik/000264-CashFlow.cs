@@ -212,6 +212,15 @@ namespace IxtaVik
         // MWST-Abrechnung (015 TzBaseReportVATOfficialPropertiesControl): ISO-Code für die Kurssuche, Kurs zur Leitwährung
         Description = isoCode,
         RateToBase = rate,
+        // Name, unter dem die Rechnungsliste (015 TzInvoiceDVManager) den Währungscode liest
+        KurzBez_Waehrung = isoCode,
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
+        fAUSRate = rate,
+        cFWAEKurzBez = isoCode,
+        cFWAEBezeichnung = name,
+        fEinheit = unit,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet
+        Code_ID = isoCode,
     }
 
     // **************************************************
@@ -333,6 +342,10 @@ namespace IxtaVik
         ModifyDate = modifyDate,
         // Name, unter dem die Stammdatenseite (015) die Währung eines Kurses setzt
         CurrencyID = currencyFID,
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
+        iFID_FRNCURR = currencyFID,
+        fWechselkurs = rate,
+        dWechselkursAb = dateFrom,
     }
 
     // **************************************************
@@ -482,7 +495,9 @@ namespace IxtaVik
         None = No,
         NONE = No,
         ItemsByLastPeriod = Last,
-        Window = Last,
+        // Rechnungsseite (015 TzInvoiceNavPane): "offene Rechnungen" (Last: alle Rechnungen)
+        Window = Open,
+
         AllItems = All,
         PaymentRunAll = All,
         Hidden = All,
@@ -514,6 +529,12 @@ namespace IxtaVik
         Ready = No,
         dvNoSplit = No,
         undefined = No,
+        // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden (Rechnungsliste: dvsDrawn offene, dvsReduced alle Rechnungen)
+        dvsNone = No,
+        dvsDrawing = All,
+        dvsDrawn = Open,
+        dvsReduced = Last,
+        DV_SS_NORMAL = No,
     };
 
     // **************************************************
@@ -735,6 +756,9 @@ namespace IxtaVik
         dvNumRange = NumRange,
         receivablesInvoiceDataView = ReceivablesInvoice,
         receivablesManualPaymentDataView = ReceivablesManualPayment,
+        // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden
+        deReceivablesInvoice = ReceivablesInvoice,
+        DATAVIEW_PAYABLE_INVOICE = PayablesInvoice,
     };
 
     // **************************************************
@@ -965,6 +989,10 @@ namespace IxtaVik
         ShowCriteria = TEMP,
         // Export der Bildschirmansicht (015 TzFCRFormulasTree), wie ExportScreen
         DataView = TEMP,
+        // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden (ungespeicherter Filter, statische Ansicht, gespeicherte Ansicht)
+        Editing = TEMP,
+        Filtered = STATIC,
+        Saved = USER_DEF,
     }
 
     // **************************************************

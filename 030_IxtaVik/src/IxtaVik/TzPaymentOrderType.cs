@@ -61,5 +61,7 @@ namespace IxtaVik
         Receivables_Pain008 = PAIN_008,
         PayablePAIN001 = PAIN_001,
         TA = DTA,
+        // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden (Zahlungsauftrag aus einem Zahlungslauf)
+        PAYMENT_RUN = PAIN_001,
     }
 }

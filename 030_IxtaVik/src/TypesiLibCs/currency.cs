@@ -419,6 +419,26 @@ namespace IxtaVik
 		#endregion
 		// Währung der Rechnung (015 TzFormReconcilationPaymentRun)
 		defaultExchScale = currencyFID,
+		// Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden
+		SelektionNr = inPaymentRunNum,
+		HatRxP = hasAccrual,
+		invoice_vatList_rn = vatCode,
+		invoice_paymentconditions_rn = payTermCode,
+		// Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Rechnung liest (Mahnstufe, E-Rechnungssteller, Partei erfragen, Zusatztext)
+		invoiceCMLevelSRC = currentReminder,
+		barcode = creditorBillerID,
+		payslipCodeSRC = payMethodPayslipCode,
+		isEInvoicingCreditor = isEInvoice,
+		needOpenSpecialWindow = askParty,
+		invoiceText1String = additionalText,
+		// Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Zahlung der Rechnung, offener Betrag, erzeugte Rechnung, Parteiname, Zahlungen vorhanden)
+		isInPayment = inPaymentID,
+		invPayOffAmount = balance,
+		isAutomaticInvoice = isGenerated,
+		invPartyName = partyName,
+		isLinkedTransactionGenerated = isRecurrentGenerated,
+		invDSPaid = isPaymentExist,
+		HasPayments = isPaymentExist,
 	}
 
 	public enum TzInvoiceJokers
@@ -476,6 +496,10 @@ namespace IxtaVik
 		// Rechnungsberichte (015 TzReportInvoicePropertiesControl): offene Rechnungen ohne bzw. mit denen im Zahlungslauf
 		NotClosed = NotConfirmedOpen,
 		AlsoInPaymentRun = ConfirmedOpen,
+		// Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden
+		Open = NotConfirmedOpen,
+		AllType = All,
+		NotConfirmedOpenProforma = NotConfirmedOpen,
 	}
 
 	public enum TzInvoiceReportOrder

@@ -4,17 +4,12 @@ using System.Resources;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using ObbenixApp;
 using DradeRia;
-using PelvaTorCommon;
 using IxtaVik;
 
 using PelriDor;
 
-using CLib;
 
-using ActionsGUI;
-using DBMatcher;
 
 namespace PelvaTor
 {
@@ -699,7 +694,7 @@ namespace PelvaTor
       this.invUnitControl.Size = new System.Drawing.Size(46, 20);
       this.invUnitControl.TabIndex = 65;
       this.invUnitControl.Text = "1";
-      this.invUnitControl.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+      this.invUnitControl.TextAlign = System.Windows.Forms.HorizontalAlignment.Center;
       this.invUnitControl.Unit = new decimal(new int[] {
             1,
             0,

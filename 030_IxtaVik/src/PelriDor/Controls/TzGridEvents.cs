@@ -101,7 +101,9 @@ namespace PelriDor
 		Rows = OnRows, MultiRow = OnRows, MultiRows = OnRows, MULTIPLE = OnRows, AtLeastOneRowSelected = OnRows,
 		MinimumOneRowSelectedVisible = OnRows, OnSelection = OnRows, WhenMarked = OnRows, DefaultAndMultiEnabled = OnRows, EnableBoth = OnRows,
 		CELL = OnCell, SelectedCells = OnCell,
-		ALWAYS_ENABLED = Always, MULTIPLE_SELECTED_ROWS = OnRows, ENABLED_WHEN_ONE_ROW = OnRow, TZ_CONTEXT_MENU_ITEM_ENABLED_SINGLE_SELECT_ROW = OnRow
+		ALWAYS_ENABLED = Always, MULTIPLE_SELECTED_ROWS = OnRows, ENABLED_WHEN_ONE_ROW = OnRow, TZ_CONTEXT_MENU_ITEM_ENABLED_SINGLE_SELECT_ROW = OnRow,
+		// Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden
+		CompanyViewAccess = OnRow,
 	}
 
 	/// <summary>Editor der Suchzeile.</summary>
@@ -142,6 +144,8 @@ namespace PelriDor
 		// Namen der Aufrufer
 		NONE = None, ROWS = Rows,
 		// 013 TzImportProtocol: nur die Zeilenliste neu zeichnen
-		ListOnly = Rows
+		ListOnly = Rows,
+		// Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Zeile und folgende neu zeichnen)
+		ROW_AND_SUBSEQ = Rows,
 	}
 }

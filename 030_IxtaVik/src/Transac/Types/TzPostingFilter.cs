@@ -398,5 +398,23 @@ namespace IxtaVik
 		Confirmed = postingIndex,
 		// Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate)
 		DebitCreditFlag = isDebit,
+		// Name, unter dem die Buchungsliste einer Rechnung (015 TzGridInvoiceDetail) den Buchungstext liest
+		AccruedFinanceText = text,
+		// Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet (MWST-Satz und -Anteil der Buchung)
+		Umsatz = vatPercent,
+		PercentAmount = vatQuote,
+		// Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Gegenkonto, Beleg- und Rechnungsbezug, Konto, MWST-Satz, Text)
+		bookAccountFID = contraAccountFID,
+		postingFID = transactionFID,
+		entryFID = invoiceFID,
+		postingAccountFID = accountFID,
+		dbl_VATRate = vatPercent,
+		posting_Text = text,
+		// Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Buchungen liest (MWST-Beträge als Differenz brutto - netto, Soll/Haben der ersten Buchung)
+		KeyAmount = vatAmount,
+		KeyFCAmount = vatFcAmount,
+		Contra = isDebit,
+		// Name, unter dem die Rechnungsmaske (015) die erste Buchung erkennt (Vorgabetext 1)
+		postingTextIndex = postingIndex,
 	}
 }

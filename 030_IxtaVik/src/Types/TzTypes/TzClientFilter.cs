@@ -322,5 +322,12 @@ namespace IxtaVik {
         BackupAuto = xmlBackupState,
         // Rundung des Skontos (015 TzPaymentInvoiceDetails)
         ClientCustomerInvoiceToBaseRound = isDiscountSwissRounded,
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
+        XMehrwertsteuer = vatRequired,
+        XVereinfachteUmsatzbesteuerung = vatSimplefied,
+        xRundenSchweiz = isKCSwissRounded,
+        xMwStRundenSchweiz = isVATSwissRounded,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Rundung der Rechnungsbeträge)
+        CurrencyExchageRate = isKCSwissRounded,
     }
 }

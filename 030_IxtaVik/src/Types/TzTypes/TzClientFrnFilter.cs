@@ -254,6 +254,12 @@ namespace IxtaVik {
         CurrencyID = defCurrencyFID,
         // Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate): Leitwährung
         LocalCurrencyFID = defCurrencyFID,
+        // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden
+        FreierRNrnZeigen = useDebtorFreeInvoiceNum,
+        FreierLNrnZeigen = useCreditorFreeInvoiceNum,
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
+        cFWAEKurzBez = currencyCode,
+        iFIDKurs = defCurrencyFID,
     }
         #endregion
 }

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using PelriDor;
 using IxtaVik;
 using DradaVel;
-using PelvaTor.Features.Party;
 
 namespace PelvaTor
 {
@@ -43,7 +42,7 @@ namespace PelvaTor
             DataTable dt_TransactionLink  = ds.Tables["TransactionLink"];
             DataTable dt_Account          = ds.Tables["Account"];
 
-            TzDataTable ditMediaFolder = new TzDataTable(TzTable.MediaFoldersGLAccounts, ds);  // MediaFolder-GLAccount DataTable (for GLAccount Search)
+
             this.be_GLAccounts.dt_Accounts = dt_Account.Copy();
 
             if (dt_TransactionLink != null && dt_TransactionLink.Rows.Count > 0)
@@ -72,8 +71,8 @@ namespace PelvaTor
 
             bool isCreditorsMonitoring =
                 PersonRole == TzPersonRole.Debtor ?
-                ((TzClientDataRow)this.client.Client)[TzClientFilter.isDebtorsMonitoring].BooleanValue :
-                ((TzClientDataRow)this.client.Client)[TzClientFilter.isCreditorsMonitoring].BooleanValue;
+                this.client.Client[TzClientFilter.isDebtorsMonitoring].BooleanValue :
+                this.client.Client[TzClientFilter.isCreditorsMonitoring].BooleanValue;
 
             int defDebtorPaymentTermFID   = -1;
             int defCreditorPaymentTermFID = -1;
@@ -428,7 +427,7 @@ namespace PelvaTor
             }
 
             // LinkChanged anpassen mit der Anzeige Informationsfelder in der Kopfzeile der Buchung.
-            bool isVATReadOnly = InvoiceInfo[TzInvoiceFilter.Link].BooleanValue;
+            bool isVATReadOnly = InvoiceInfo[TzInvoiceFrnFilter.isAutomaticInvoice].BooleanValue;
             this.LinkChanged(isVATReadOnly, false); // Important to call after we added postings and have completed header
 
             // Show VAT settings only for old invoices

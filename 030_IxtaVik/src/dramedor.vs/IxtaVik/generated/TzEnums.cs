@@ -442,6 +442,24 @@ namespace IxtaVik {
         manualBillPaymentOneToOne = CreditorPayment,
         eBankingBillPaymentRun = CreditorPaymentRun,
         recurrentTransaction = RecurrentTransaction,
+        // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden (VCInvoice: Einkaufsrechnungen mit Freigabe)
+        VCInvoice = PurchaseInvoice,
+        VCReceiptRefund = CreditorPayment,
+        VCPaymentRefund = DebtorPayment,
+        PAYABLE_INVOICES = PurchaseInvoice,
+        SUPPLIER_PREPAYMENT = CreditorPrepayment,
+        PAYMENT_T = CreditorPaymentRun,
+        Invoice_Creditor = PurchaseInvoice,
+        Invoice_Debtor = SalesInvoice,
+        FinIncomingInvoice = PurchaseInvoice,
+        FinIncomingCashPayment = DebtorPayment,
+        FinOutgoingCashPayment = CreditorPayment,
+        FinIncomingBankSettlement = DebtorPaymentRun,
+        FinOutgoingBankSettlement = CreditorPaymentRun,
+        FinIncomingCreditCardPayment = PaymentESR,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Zahlung der Rechnung öffnen)
+        CustomerPayment = DebtorPayment,
+        SupplierPayment = CreditorPayment,
     }
     #endregion
 
@@ -677,6 +695,11 @@ namespace IxtaVik {
         #endregion
         // Namen der Rückbuchungen (015 TzFormBackPostingsCF): Belegart
         DocGroup = docType,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Belegart, Belegdatum, Art, bestätigt)
+        descriptionCode = docType,
+        dateCompletion = docDate,
+        trn_Type = transactionTypeFID,
+        trn_IsClosed = isConfirmed,
     }
     #endregion
 
@@ -957,6 +980,8 @@ namespace IxtaVik {
         SK_transType = transactionEditorTypeFID,
         // Namen der Rückbuchungen (015 TzFormBackPostings): Buchen im abgeschlossenen Geschäftsjahr erlaubt
         AllowEdit = allowBookClosedFY,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Nummernkreis des Belegs)
+        lastNumRangeID = numRangeFID,
     }
     #endregion
 
@@ -1208,6 +1233,12 @@ namespace IxtaVik {
         SalesPayment = Payment,
         // Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate): erzeugte Buchungen sind Sammelbuchungen
         Recurrent = Compound,
+        // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden (neue Rechnung, Zahlungslauf ansehen, Rechnung ohne Registerkarten)
+        Input = Invoice,
+        View = Payment,
+        TabsNone = Invoice,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Beleg einer Rechnung)
+        Document = Invoice,
     }
     #endregion
 

@@ -244,6 +244,10 @@ namespace IxtaVik
         Accredit = isCcRequired,
         // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor)
         afAccountFID = accountID,
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
+        iFID_FRNCurrency = currencyFID,
+        iFID_AUSVATS = vatFID,
+        iFID_Costs1 = costCenterFID,
     }
     [TzSetupTable(TzTable.Account,true)]
     public enum TzAccountFrnFilter
@@ -510,6 +514,11 @@ namespace IxtaVik
         afrnAccAccountName = name,
         afrnAccAccountDescriptions = name2,
         afrnAccVATCode = vatCode,
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
+        ExchangeRate = currencyRate,
+        AccountCurrency = currencyCode,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet
+        AccountNum = code,
     }
     public enum TzAccountDataView
     {

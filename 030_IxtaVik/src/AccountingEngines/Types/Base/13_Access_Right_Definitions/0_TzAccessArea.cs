@@ -667,5 +667,7 @@ namespace IxtaVik
         BillTransaction = PURCHASE_INVOICES,
         BillOneToOne = PURCHASE_MANUAL_PAYMENTS,
         BillPaymentRun = PURCHASE_PAYMENT_RUNS,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Speichern und abgrenzen der Einkaufsrechnung)
+        i110 = PURCHASE_INVOICES,
     }
 }

@@ -1154,5 +1154,9 @@ namespace IxtaVik
         Customers = Debtor,
         Suppliers = Creditor,
         TransactionPrototypes = Template,
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet (Währungen, MWST-Codes mit Satz, leere Kostenstelle)
+        FRNCurrency = Currency,
+        VATPostings = VAT,
+        NA = CostCenter,
     };
 }

@@ -280,7 +280,7 @@ namespace PelvaTor
       this.lbl_ToolName.TabIndex = 5;
       this.lbl_ToolName.Text = "Tool Name";
       this.lbl_ToolName.TextAlign = ContentAlignment.MiddleLeft;
-      this.lbl_ToolName.TextID = 0U;
+      this.lbl_ToolName.TextID = 0;
       this.lbl_ToolName.TooltipText = "";
       this.tb_ToolName.AllowPaste = true;
       this.tb_ToolName.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Bottom;
@@ -304,7 +304,7 @@ namespace PelvaTor
       this.lbl_ToolPath.TabIndex = 7;
       this.lbl_ToolPath.Text = "Executable File Path";
       this.lbl_ToolPath.TextAlign = ContentAlignment.MiddleLeft;
-      this.lbl_ToolPath.TextID = 0U;
+      this.lbl_ToolPath.TextID = 0;
       this.lbl_ToolPath.TooltipText = "";
       this.btn_FilePath.Anchor = AnchorStyles.Right | AnchorStyles.Bottom;
       this.btn_FilePath.BackColor = System.Drawing.SystemColors.Control;
@@ -313,7 +313,7 @@ namespace PelvaTor
       this.btn_FilePath.Size = new System.Drawing.Size(25, 23);
       this.btn_FilePath.TabIndex = 9;
       this.btn_FilePath.Text = "...";
-      this.btn_FilePath.TextID = 0U;
+      this.btn_FilePath.TextID = 0;
       this.btn_FilePath.TooltipText = "";
       this.btn_FilePath.UseVisualStyleBackColor = true;
       this.btn_FilePath.Click += new EventHandler(this.btn_FilePath_Click);
@@ -325,7 +325,7 @@ namespace PelvaTor
       this.lbl_WorkDir.TabIndex = 10;
       this.lbl_WorkDir.Text = "Work Directory";
       this.lbl_WorkDir.TextAlign = ContentAlignment.MiddleLeft;
-      this.lbl_WorkDir.TextID = 0U;
+      this.lbl_WorkDir.TextID = 0;
       this.lbl_WorkDir.TooltipText = "";
       this.tb_ToolWorkDir.AllowPaste = true;
       this.tb_ToolWorkDir.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Bottom;
@@ -341,7 +341,7 @@ namespace PelvaTor
       this.btn_WorkDir.Size = new System.Drawing.Size(25, 23);
       this.btn_WorkDir.TabIndex = 12;
       this.btn_WorkDir.Text = "...";
-      this.btn_WorkDir.TextID = 0U;
+      this.btn_WorkDir.TextID = 0;
       this.btn_WorkDir.TooltipText = "";
       this.btn_WorkDir.UseVisualStyleBackColor = true;
       this.btn_WorkDir.Click += new EventHandler(this.btn_WorkDir_Click);
@@ -352,7 +352,7 @@ namespace PelvaTor
       this.btn_OK.Size = new System.Drawing.Size(97, 23);
       this.btn_OK.TabIndex = 15;
       this.btn_OK.Text = "OK";
-      this.btn_OK.TextID = 0U;
+      this.btn_OK.TextID = 0;
       this.btn_OK.TooltipText = "";
       this.btn_OK.UseVisualStyleBackColor = true;
       this.btn_OK.Click += new EventHandler(this.btn_OK_Click);
@@ -364,7 +364,7 @@ namespace PelvaTor
       this.btn_Cancel.Size = new System.Drawing.Size(100, 23);
       this.btn_Cancel.TabIndex = 16;
       this.btn_Cancel.Text = "Cancel";
-      this.btn_Cancel.TextID = 0U;
+      this.btn_Cancel.TextID = 0;
       this.btn_Cancel.TooltipText = "";
       this.btn_Cancel.UseVisualStyleBackColor = true;
       this.btn_Cancel.Click += new EventHandler(this.btn_Cancel_Click);
@@ -375,7 +375,7 @@ namespace PelvaTor
       this.btn_Apply.Size = new System.Drawing.Size(97, 23);
       this.btn_Apply.TabIndex = 14;
       this.btn_Apply.Text = "Apply";
-      this.btn_Apply.TextID = 0U;
+      this.btn_Apply.TextID = 0;
       this.btn_Apply.TooltipText = "";
       this.btn_Apply.UseVisualStyleBackColor = true;
       this.btn_Apply.Click += new EventHandler(this.btn_Apply_Click);
@@ -394,7 +394,7 @@ namespace PelvaTor
       this.btn_AddTool.Size = new System.Drawing.Size(88, 23);
       this.btn_AddTool.TabIndex = 1;
       this.btn_AddTool.Text = "Add";
-      this.btn_AddTool.TextID = 0U;
+      this.btn_AddTool.TextID = 0;
       this.btn_AddTool.TooltipText = "";
       this.btn_AddTool.UseVisualStyleBackColor = true;
       this.btn_AddTool.Click += new EventHandler(this.btn_AddTool_Click);
@@ -406,7 +406,7 @@ namespace PelvaTor
       this.btn_DeleteTool.Size = new System.Drawing.Size(88, 23);
       this.btn_DeleteTool.TabIndex = 2;
       this.btn_DeleteTool.Text = "Delete";
-      this.btn_DeleteTool.TextID = 0U;
+      this.btn_DeleteTool.TextID = 0;
       this.btn_DeleteTool.TooltipText = "";
       this.btn_DeleteTool.UseVisualStyleBackColor = true;
       this.btn_DeleteTool.Click += new EventHandler(this.btn_DeleteTool_Click);
@@ -418,7 +418,7 @@ namespace PelvaTor
       this.btn_MoveDown.Size = new System.Drawing.Size(88, 23);
       this.btn_MoveDown.TabIndex = 4;
       this.btn_MoveDown.Text = "Move Down";
-      this.btn_MoveDown.TextID = 0U;
+      this.btn_MoveDown.TextID = 0;
       this.btn_MoveDown.TooltipText = "";
       this.btn_MoveDown.UseVisualStyleBackColor = true;
       this.btn_MoveDown.Click += new EventHandler(this.btn_MoveDown_Click);
@@ -430,7 +430,7 @@ namespace PelvaTor
       this.btn_MoveUp.Size = new System.Drawing.Size(88, 23);
       this.btn_MoveUp.TabIndex = 3;
       this.btn_MoveUp.Text = "Move Up";
-      this.btn_MoveUp.TextID = 0U;
+      this.btn_MoveUp.TextID = 0;
       this.btn_MoveUp.TooltipText = "";
       this.btn_MoveUp.UseVisualStyleBackColor = true;
       this.btn_MoveUp.Click += new EventHandler(this.btn_MoveUp_Click);
@@ -444,7 +444,7 @@ namespace PelvaTor
       this.line1.Name = "line1";
       this.line1.Size = new System.Drawing.Size(386, 10);
       this.line1.TabIndex = 13;
-      this.line1.TextID = 0U;
+      this.line1.TextID = 0;
       this.line2.Anchor = AnchorStyles.Right | AnchorStyles.Top;
       this.line2.Caption = "";
       this.line2.LineColor = System.Drawing.Color.Black;
@@ -455,7 +455,7 @@ namespace PelvaTor
       this.line2.Name = "line2";
       this.line2.Size = new System.Drawing.Size(45, 10);
       this.line2.TabIndex = 17;
-      this.line2.TextID = 0U;
+      this.line2.TextID = 0;
       this.tb_ToolArg.AllowPaste = true;
       this.tb_ToolArg.Anchor = AnchorStyles.Left | AnchorStyles.Right | AnchorStyles.Bottom;
       this.tb_ToolArg.Location = new System.Drawing.Point(148, 245);
@@ -471,7 +471,7 @@ namespace PelvaTor
       this.lbl_ToolArg.TabIndex = 18;
       this.lbl_ToolArg.Text = "Arguments";
       this.lbl_ToolArg.TextAlign = ContentAlignment.MiddleLeft;
-      this.lbl_ToolArg.TextID = 0U;
+      this.lbl_ToolArg.TextID = 0;
       this.lbl_ToolArg.TooltipText = "";
       this.AcceptButton = (IButtonControl) this.btn_OK;
       this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);

@@ -422,7 +422,7 @@ namespace PelvaTor
 		public void OnAfterLogined()
 		{
 			mbi_LicenseEmergency.Enabled = !netClient.UserAccount[TzUserAccountFilter.IsEmergency].BooleanValue;
-			mbi_LicenseErrors.Enabled = TzLicenseManager.LicenseInstance.ErrorManager.Error != TzErrorLicense.Success;
+			mbi_LicenseErrors.Enabled = TzLicenseManager.LicenseInstance.ErrorManager.Error != TzCommandError.NONE;
 			ClientSelection(netClient.Client.IsNew);
 			StartMonitor(true);
 			CheckOnlineServices();

@@ -142,7 +142,7 @@ namespace PelvaTor {
 			}
 
 			if (mbi_LicenseErrors != null)
-				mbi_LicenseErrors.Enabled = TzLicenseManager.LicenseInstance.ErrorManager.Error != TzLicenseError.Ok;
+				mbi_LicenseErrors.Enabled = TzLicenseManager.LicenseInstance.ErrorManager.Error != TzCommandError.NONE;
 		}
 		void ApplyReportLanguage(LlLanguage lang) {
 			foreach (TzMenuItem menuItem in mbi_ReportDesignerLanguage.DropDownItems)

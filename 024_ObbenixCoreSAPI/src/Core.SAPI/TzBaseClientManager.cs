@@ -3049,8 +3049,9 @@ namespace PelvaTor
 			Thread.SpinWait(1);
 		}
 
-		public Task<TzQuery> TaskQuery(TzQuery sendQuery, TzQueryExecuteOptions options = null)
+		public Task<TzQuery> TaskQuery(TzQuery sendQuery, TzQueryExecuteOptions ExecuteOptions = null)
 		{
+			TzQueryExecuteOptions options = ExecuteOptions;
 			if (options == null)
 			{
 				options = TzQueryExecuteOptions.Default;

@@ -73,6 +73,11 @@ namespace IxtaVik
         public object Sender { get; set; }
 
         /// <summary>
+        /// Das Fenster, zu dem die Anfrage gehört (null: keines)
+        /// </summary>
+        public object Owner { get; set; }
+
+        /// <summary>
         /// Anhänge (Dateien), die mit der Anfrage gehen
         /// </summary>
         public TzQueryAttachments Attachments
@@ -141,6 +146,14 @@ namespace IxtaVik
             QueryType = TzQueryType.Data;
             Result = TzCommandError.NONE;
             DS = new DataSet("DS");
+        }
+
+        /// <summary>
+        /// Anfrage eines Fensters: owner ist das Fenster, zu dem die Anfrage gehört (Owner)
+        /// </summary>
+        public TzQuery(object sender, object owner, TzCommand cmd) : this(sender, cmd)
+        {
+            Owner = owner;
         }
 
         /// <summary>

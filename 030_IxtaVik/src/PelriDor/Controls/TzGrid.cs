@@ -139,7 +139,7 @@ namespace PelriDor
 
 		/// <summary>Die Spalten des Gitters.</summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public TzColumnCollection Columns
+		public virtual TzColumnCollection Columns
 		{
 			get { return columns; }
 		}

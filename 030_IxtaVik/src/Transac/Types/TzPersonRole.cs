@@ -85,5 +85,7 @@ namespace IxtaVik
 		// Namen der Zahlungsmasken und der Parteiauswahl (015): Parteien beider Rollen
 		All = Undefined,
 		DebtorCreditor = Undefined,
+		// Vorbelegungen (015 TzFormDefaults): noch keine Rolle gewählt
+		Anrede = Undefined,
 	}
 }

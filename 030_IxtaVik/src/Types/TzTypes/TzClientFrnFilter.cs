@@ -229,6 +229,12 @@ namespace IxtaVik {
         Language_Code_2 = languageCode,
         Currency_Code_3 = currencyCode,
         CFM_Grd_Name_1 = dbID,
+        // Warnungen der Mandantenliste (015 TzGridClients): Bankkonto, EBICS-Benutzer, Zahlungsart
+        BankAccountWarning = warningBankAccount,
+        EBICSUserWarning = warningEBICS,
+        PaymentWarning = warningPaymethod,
+        // Mandantenkonfiguration (015 TzClientConfig): der Posteingang (E-Rechnungen per Mail) ist in Gebrauch
+        Pop3InboxUsage = useEInvoice,
     }
         #endregion
 }

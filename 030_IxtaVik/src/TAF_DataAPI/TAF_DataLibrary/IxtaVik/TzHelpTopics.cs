@@ -904,6 +904,8 @@ namespace IxtaVik
         HightFromCBFImport = Konsolidierung,
         BudgetPane = Budget_budget,
         BudgetTreeView = Budget_context_menu_navigation,
+        // Vorbelegungen des Mandanten (015 TzFormDefaults): Hilfe der Mandanteneigenschaften
+        KlientenVorbelegung = Mandanten_Geschaeftsjahre_client_details,
     }
     #endregion //-----------------------------------------------------------  
 }

@@ -286,6 +286,8 @@ namespace IxtaVik {
         FormatName = name,
         KeyName = name,
         #endregion
+        // Name, unter dem die Beam-Einstellungen (015 TzFormBeamSettings) den Inhalt der Vorlage schreiben
+        Body = body,
     }
     #endregion
 

@@ -155,7 +155,7 @@ namespace PelvaTor.Features.Notifications
 		{
 			if(Parent.InvokeRequired)
 			{
-				Parent.Invoke(new Action(OnNotificationsCleared));
+				Parent.Invoke(new System.Action(OnNotificationsCleared));
 			}
 			else
 			{

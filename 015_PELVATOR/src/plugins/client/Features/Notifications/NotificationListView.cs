@@ -45,6 +45,30 @@ namespace PelvaTor.Features.Notifications
 			}
 		}
 
+		/// <summary>
+		/// Welche Bildlaufleisten die Liste zeigt: senkrecht, wenn die Zeilen nicht in die Fläche passen,
+		/// waagrecht, wenn die Spalten breiter sind als die Fläche.
+		/// </summary>
+		public ScrollBars GetVisibleScrollbars()
+		{
+			bool vertical = false;
+			bool horizontal = false;
+			if( Items.Count > 0 )
+			{
+				Rectangle first = GetItemRect( 0 );
+				Rectangle last = GetItemRect( Items.Count - 1 );
+				vertical = first.Top < 0 || last.Bottom > ClientSize.Height;
+			}
+			int width = 0;
+			foreach( ColumnHeader column in Columns )
+				width += column.Width;
+			horizontal = width > ClientSize.Width;
+			if( vertical && horizontal ) return ScrollBars.Both;
+			if( vertical ) return ScrollBars.Vertical;
+			if( horizontal ) return ScrollBars.Horizontal;
+			return ScrollBars.None;
+		}
+
 		public void ClearNotifications()
 		{
 			if( IsDisposed ) return;

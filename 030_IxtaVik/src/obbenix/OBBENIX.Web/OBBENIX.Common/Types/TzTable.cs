@@ -1127,5 +1127,7 @@ namespace IxtaVik
         USER_GROUP = UserGroup,
         // Name der Mandanteneigenschaften (015 TzFormClientDetail)
         MANDALINK = MandaLink,
+        // Name, unter dem die Beam-Einstellungen (015 TzFormBeamSettings) die Vorlagen (TemplateSettings) schreiben
+        Templates = TemplateSettings,
     };
 }

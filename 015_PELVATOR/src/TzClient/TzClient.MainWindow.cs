@@ -1,10 +1,13 @@
 #region Using directives
 
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.Windows.Forms;
 using PelriDor;
 using DradaVel;
 using IxtaVik;
+using TelbeNix;
 using TelbeNix.UserManagement;
 
 #endregion
@@ -21,6 +24,9 @@ namespace PelvaTor
 
 		private TzTransactionForm formTransaction;
 		private UserManagementForm usersForm;
+		private TzFormUserProfile userProfileForm;
+		private List<TzTemplateSettings> importTemplates;
+		private List<TzTemplateSettings> exportTemplates;
 
 		#endregion
 		#region Properties
@@ -43,6 +49,16 @@ namespace PelvaTor
 				if (usersForm == null || usersForm.IsDisposed)
 					usersForm = new UserManagementForm();
 				return usersForm;
+			}
+		}
+		/// <summary>Das Benutzerprofil des angemeldeten Benutzers (ein Fenster je Client, nicht modal).</summary>
+		public TzFormUserProfile UserProfileForm
+		{
+			get
+			{
+				if (userProfileForm == null || userProfileForm.IsDisposed)
+					userProfileForm = new TzFormUserProfile();
+				return userProfileForm;
 			}
 		}
 		/// <summary>
@@ -137,6 +153,239 @@ namespace PelvaTor
 			MessageBox.Show(MainForm, result.Localize(), TzLocalization.CreateText(520040, "Warning"),
 				MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			return false;
+		}
+
+		#endregion
+		#region Client list
+
+		/// <summary>
+		/// Löscht die Mandanten clients (CMD_CLIENT_DELETE, eine Zeile je Mandant; removeArchive: auch die Ablage
+		/// des DMS) und lädt die Mandantenliste neu. Ein Fehler wird gemeldet.
+		/// </summary>
+		public TzCommandError DeleteClients(List<TzDataRow> clients, bool removeArchive)
+		{
+			if (clients == null || clients.Count == 0)
+				return TzCommandError.OK;
+			using (TzQuery query = new TzQuery(this, TzCommand.CMD_CLIENT_DELETE))
+			{
+				DataTable table = query.DS.Tables.Add("Client");
+				table.Columns.Add("clientID", typeof(int));
+				table.Columns.Add("GUID", typeof(Guid));
+				table.Columns.Add("removeDMS", typeof(bool));
+				foreach (TzDataRow client in clients)
+				{
+					if (client != null)
+						table.Rows.Add(client.ID, client.Guid, removeArchive);
+				}
+				using (TzQuery answer = ProcessQuery(query))
+				{
+					if (answer.Result != TzCommandError.OK)
+					{
+						ShowQueryMessage(answer);
+						return answer.Result;
+					}
+					GenerateEvents(answer);
+				}
+			}
+			LoadClients();
+			return TzCommandError.OK;
+		}
+		/// <summary>
+		/// Legt eine Kopie des Mandanten client an (CMD_CLIENT_CLONE: der Server exportiert ihn und legt ihn unter
+		/// dem Namen mit "_copy" neu an) und lädt die Mandantenliste neu. Ein Fehler wird gemeldet.
+		/// </summary>
+		public TzCommandError CloneClient(Client client)
+		{
+			if (client == null)
+				return TzCommandError.OK;
+			using (TzQuery query = new TzQuery(this, TzCommand.CMD_CLIENT_CLONE))
+			{
+				DataTable table = query.DS.Tables.Add("Client");
+				table.Columns.Add("clientGUID", typeof(Guid));
+				table.Rows.Add(client.Guid);
+				using (TzQuery answer = ProcessQuery(query))
+				{
+					if (answer.Result != TzCommandError.OK)
+					{
+						ShowQueryMessage(answer);
+						return answer.Result;
+					}
+				}
+			}
+			LoadClients();
+			return TzCommandError.OK;
+		}
+
+		#endregion
+		#region Fiscal year properties
+
+		/// <summary>
+		/// Zeigt die Eigenschaften des gewählten Geschäftsjahres (CMD_FISCALYEAR_GET liefert das Geschäftsjahr und die
+		/// Konten für das Ergebniskonto); der Dialog speichert selbst.
+		/// </summary>
+		public void FiscalYearProperties()
+		{
+			FiscalYear fy = this.FiscalYear;
+			if (fy == null)
+				return;
+			using (TzQuery query = new TzQuery(this, TzCommand.FiscalYearGetDialog))
+			{
+				query.DS.Tables.Add(fy.ExportToDataTable());
+				using (TzQuery answer = ProcessQuery(query))
+				{
+					if (answer.Result != TzCommandError.OK)
+					{
+						ShowQueryMessage(answer);
+						return;
+					}
+					using (TzFormFiscalYearDetail dlg = new TzFormFiscalYearDetail { Name = "FormFiscalYearDetail" })
+					{
+						dlg.FillData(answer.DS);
+						dlg.ShowDialog(MainForm);
+					}
+				}
+			}
+		}
+
+		#endregion
+		#region Queries and client configuration
+
+		/// <summary>
+		/// Bricht die laufende Anfrage taskId ab (eine mit TaskQuery gesendete): der Server erhält den Abbruch
+		/// des Befehls mit dieser Kennung.
+		/// </summary>
+		public void AbortQuery(Guid taskId)
+		{
+			if (taskId == Guid.Empty || !IsLogined)
+				return;
+			TzQuery query = new TzQuery(this, Cmd);
+			query.CmdGUID = taskId;
+			query.Abort();
+			SendQuery(query);
+		}
+		/// <summary>
+		/// Legt die Mandantenkonfiguration in die Anfrage query (Tabelle ClientConfig: value, returnVersionError),
+		/// mit der nächsten Version: der Server speichert sie mit dem Befehl der Anfrage und meldet, wenn ein
+		/// anderer Benutzer sie inzwischen gespeichert hat.
+		/// </summary>
+		public void SaveClientConfig(TzQuery query)
+		{
+			clientCfg.Version++;
+			DataTable table = query.DS.Tables["ClientConfig"];
+			if (table != null)
+				query.DS.Tables.Remove(table);
+			table = query.DS.Tables.Add("ClientConfig");
+			table.Columns.Add("value", typeof(string));
+			table.Columns.Add("returnVersionError", typeof(bool));
+			table.Rows.Add(TzConfigManager.Serialize(clientCfg), true);
+		}
+
+		#endregion
+		#region Import and export templates
+
+		/// <summary>Die Importvorlagen des Benutzers (beim ersten Gebrauch vom Server gelesen).</summary>
+		public List<TzTemplateSettings> ImportTemplates
+		{
+			get
+			{
+				if (importTemplates == null)
+					LoadImportExportSettings();
+				return importTemplates;
+			}
+		}
+		/// <summary>Die Exportvorlagen des Benutzers (beim ersten Gebrauch vom Server gelesen).</summary>
+		public List<TzTemplateSettings> ExportTemplates
+		{
+			get
+			{
+				if (exportTemplates == null)
+					LoadImportExportSettings();
+				return exportTemplates;
+			}
+		}
+		/// <summary>Liest die Import- und Exportvorlagen (CMD_TEMPLATE_SETTINGS_GET).</summary>
+		public void LoadImportExportSettings()
+		{
+			importTemplates = new List<TzTemplateSettings>();
+			exportTemplates = new List<TzTemplateSettings>();
+			using (TzQuery query = new TzQuery(this, TzCommand.CMD_TEMPLATE_SETTINGS_GET))
+			using (TzQuery answer = ProcessQuery(query))
+			{
+				if (answer.Result == TzCommandError.OK)
+					RefreshImportExportSettings(answer);
+			}
+		}
+		/// <summary>
+		/// Übernimmt die Vorlagen einer Serverantwort (Tabelle TemplateSettings: templateSettingsID, typeFID, body):
+		/// eine Vorlage mit derselben Kennung wird ersetzt, eine neue angehängt; danach zeigt das Hauptfenster die
+		/// Menüs neu.
+		/// </summary>
+		public void RefreshImportExportSettings(TzQuery query)
+		{
+			if (importTemplates == null)
+				importTemplates = new List<TzTemplateSettings>();
+			if (exportTemplates == null)
+				exportTemplates = new List<TzTemplateSettings>();
+			DataTable table = query == null || query.DS == null ? null : query.DS.Tables["TemplateSettings"];
+			if (table != null)
+			{
+				foreach (DataRow row in table.Rows)
+				{
+					TzTemplateSettingsType type = (TzTemplateSettingsType)Convert.ToInt32(row["typeFID"]);
+					TzTemplateSettings settings;
+					List<TzTemplateSettings> list;
+					if (type == TzTemplateSettingsType.Import)
+					{
+						settings = new TzImportSettings();
+						list = importTemplates;
+					}
+					else if (type == TzTemplateSettingsType.Export)
+					{
+						settings = new TzExportSettings();
+						list = exportTemplates;
+					}
+					else
+						continue;
+					settings.body = row["body"] as string ?? String.Empty;
+					settings.Load();
+					settings.GUID = (Guid)row["templateSettingsID"];
+					int index = list.FindIndex(x => x.GUID == settings.GUID);
+					if (index >= 0)
+						list[index] = settings;
+					else
+						list.Add(settings);
+				}
+			}
+			if (MainForm != null)
+				MainForm.FillImportExport();
+		}
+		/// <summary>
+		/// Löscht nach Rückfrage die Vorlage settings (CMD_TEMPLATE_SETTINGS_DELETE) und nimmt sie aus den Menüs.
+		/// </summary>
+		public void DeleteTemplateSettings(TzTemplateSettings settings)
+		{
+			if (settings == null || !Confirm(TzLocalization.CreateText(0, "Delete template {0}?", settings.Name)))
+				return;
+			using (TzQuery query = new TzQuery(this, TzCommand.CMD_TEMPLATE_SETTINGS_DELETE))
+			{
+				DataTable table = query.DS.Tables.Add("TemplateSettings");
+				table.Columns.Add("templateSettingsID", typeof(Guid));
+				table.Rows.Add(settings.GUID);
+				using (TzQuery answer = ProcessQuery(query))
+				{
+					if (answer.Result != TzCommandError.OK)
+					{
+						ShowQueryMessage(answer);
+						return;
+					}
+				}
+			}
+			if (importTemplates != null)
+				importTemplates.RemoveAll(x => x.GUID == settings.GUID);
+			if (exportTemplates != null)
+				exportTemplates.RemoveAll(x => x.GUID == settings.GUID);
+			if (MainForm != null)
+				MainForm.FillImportExport();
 		}
 
 		#endregion

@@ -25,6 +25,7 @@ namespace PelvaTor
 		private TzTransactionForm formTransaction;
 		private UserManagementForm usersForm;
 		private TzFormUserProfile userProfileForm;
+		private TzDWIntegrationManager docuWareManager;
 		private List<TzTemplateSettings> importTemplates;
 		private List<TzTemplateSettings> exportTemplates;
 
@@ -49,6 +50,19 @@ namespace PelvaTor
 				if (usersForm == null || usersForm.IsDisposed)
 					usersForm = new UserManagementForm();
 				return usersForm;
+			}
+		}
+		/// <summary>Die DocuWare-Anbindung des gewählten Mandanten (Einstellungen aus der Mandantenkonfiguration).</summary>
+		public TzDWIntegrationManager DocuWareManager
+		{
+			get
+			{
+				if (docuWareManager == null)
+				{
+					docuWareManager = new TzDWIntegrationManager();
+					docuWareManager.LoadSettings();
+				}
+				return docuWareManager;
 			}
 		}
 		/// <summary>Das Benutzerprofil des angemeldeten Benutzers (ein Fenster je Client, nicht modal).</summary>

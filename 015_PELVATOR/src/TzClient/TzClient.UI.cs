@@ -168,6 +168,8 @@ namespace PelvaTor
 			clientCfg = new TzClientConfig();
 			if (!String.IsNullOrEmpty(clientConfigString))
 				TzConfigManager.Deserialize(clientCfg, clientConfigString);
+			if (docuWareManager != null)
+				docuWareManager.LoadSettings();
 		}
 		/// <summary>Konfiguration des Benutzers beim Mandanten aus der Serverantwort (userClientConfigString).</summary>
 		public void LoadUserClientConfig(string userClientConfigString)

@@ -129,6 +129,30 @@ namespace IxtaVik
 
         #endregion Properties
 
+        /// <summary>
+        /// Die Anbindung an DocuWare ist eingerichtet: alle Angaben für den Aufruf des Web-Clients sind gesetzt.
+        /// </summary>
+        public bool IsIntegrated
+        {
+            get { return IsValid; }
+        }
+
+        /// <summary>
+        /// Das Feld der Maske, dessen Wert in DocuWare gesucht wird (die Rechnungsnummer oder der Barcode).
+        /// </summary>
+        public TzDWControl InvoiceControl
+        {
+            get { return this.field; }
+        }
+
+        /// <summary>
+        /// Übernimmt den Suchwert aus den Feldern der Maske; die Basis kennt keine Felder (die Ableitung des Clients
+        /// verbindet die Textfelder der Buchungsmaske).
+        /// </summary>
+        public virtual void Processing()
+        {
+        }
+
         public bool IsValid
         {
             get

@@ -10,5 +10,9 @@ namespace IxtaVik
         ACTION_DOWNLOAD = DOWNLOAD,
         ACTION_OPEN_DOWNLOAD = DOWNLOAD_AND_OPEN,
         OPENMD5 = DOWNLOAD_AND_OPEN,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Aktionen im Menü führt
+        OpenWindow = OPEN,
+        Download = DOWNLOAD,
+        OpenWindowDownload = DOWNLOAD_AND_OPEN,
     }
 }

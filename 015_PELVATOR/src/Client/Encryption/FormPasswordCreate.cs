@@ -50,7 +50,7 @@ namespace PelvaTor.Encryption
         protected override void InitForm()
         {
             base.InitForm();
-            isConfigActive = false;
+            IsConfigActive = false;
 
             InitializeComponent();
 

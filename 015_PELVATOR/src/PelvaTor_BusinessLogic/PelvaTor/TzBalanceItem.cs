@@ -4,9 +4,6 @@ namespace PelvaTor
     using System;
     
 
-    using TBBNotifyService;
-    using Obbenix.CLib;
-    using TBB.PrintNotifyService;
     #endregion
 
 

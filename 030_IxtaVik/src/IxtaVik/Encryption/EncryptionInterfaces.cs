@@ -79,4 +79,14 @@ namespace IxtaVik.Encryption
         string Decrypt(string setting);
         string GetPassword(bool useCache = false, bool onlyCache = false);
     }
+
+    /// <summary>
+    /// Ablage der verschlüsselten Zellen: liest die Zeilen mit verschlüsselten Einstellungen und speichert sie
+    /// (nach dem Wechsel des Master-Passworts) zurück
+    /// </summary>
+    public interface ITzDataRowStorage
+    {
+        IList<TzDataRow> GetSettingsDataRows();
+        bool SaveSettingsDataRows(IList<TzDataRow> dataRows);
+    }
 }

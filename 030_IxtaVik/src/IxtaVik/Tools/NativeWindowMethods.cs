@@ -12,8 +12,8 @@ namespace IxtaVik
 	/// </summary>
 	public static class NativeWindowMethods
 	{
-		const int WM_NCLBUTTONDOWN = 0xA1;
-		const int HT_CAPTION = 0x2;
+		public const int WM_NCLBUTTONDOWN = 0xA1;
+		public const int HT_CAPTION = 0x2;
 
 		[DllImport("user32.dll", EntryPoint = "ReleaseCapture")]
 		static extern bool ReleaseCaptureWin32();

@@ -76,7 +76,7 @@ namespace PelvaTor
             }
         }
 
-        private void createAutoText(GridEventArgs args, TzRow row)
+        private void grid_AutoText_BeforeRowCreated(GridEventArgs args, TzRow row)
         {
             _tuple tuple = new _tuple
             {
@@ -97,12 +97,12 @@ namespace PelvaTor
             }
         }
 
-        private void grid_AutoText_EditValidating(GridEventArgs args, TzRow row, string columnName)
+        private void grid_AutoText_BeforeRowEdited(GridEventArgs args, TzRow row, string columnName)
         {
-            createAutoText(args, row);
+            grid_AutoText_BeforeRowCreated(args, row);
         }
 
-        private void grid_AutoText_Row_SelectedRow(TzRow row)
+        private void grid_AutoText_SelectedIndexChanged(TzRow row)
         {
             if (grid_AutoText.SelectedRow == null || row == grid_AutoText.RowNew)
             {
@@ -114,12 +114,12 @@ namespace PelvaTor
             tb_PreviewAutoText.Text = jokerManager.GetString(autotext);
         }
 
-        private void grid_AutoText_Row_Updated(TzRow row, string columnName)
+        private void grid_AutoText_AfterRowEdited(TzRow row, string columnName)
         {
             // Wenn der Name geändert wird, dann wird nichts aktualisiert.
             if (row != grid_AutoText.RowNew && columnName == "text")
             {
-                grid_AutoText_Row_SelectedRow(grid_AutoText.SelectedRow);
+                grid_AutoText_SelectedIndexChanged(grid_AutoText.SelectedRow);
             }
         }
 

@@ -42,6 +42,30 @@ namespace PelvaTor
             this.parent.Controls.Add(pb_DocuWare);
         }
 
+        /// <summary>
+        /// Liest die DocuWare-Einstellungen aus der Konfiguration des gewählten Mandanten; ohne gespeicherte
+        /// Einstellungen die Vorgaben.
+        /// </summary>
+        public void LoadSettings()
+        {
+            TzClientConfig config = TzClient.ClientConfig;
+            if (config == null || string.IsNullOrEmpty(config.DocuWareSettings))
+                Reset();
+            else
+                Load(config.DocuWareSettings);
+        }
+
+        /// <summary>
+        /// Schreibt die DocuWare-Einstellungen in die Konfiguration des gewählten Mandanten; der Client speichert
+        /// sie mit der Mandantenkonfiguration auf dem Server.
+        /// </summary>
+        public void SaveSettings()
+        {
+            TzClientConfig config = TzClient.ClientConfig;
+            if (config != null)
+                config.DocuWareSettings = Save();
+        }
+
         public List<TzDWControlsItem> Controls
         {
             get { return this.controls; }

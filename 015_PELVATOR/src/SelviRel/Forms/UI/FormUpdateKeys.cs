@@ -138,8 +138,8 @@ namespace SelviRel
         {
             if (e.Button == MouseButtons.Left)
             {
-                NativeWindowMethods.ReleaseCapture();
-                NativeWindowMethods.SendMessage(Handle, NativeWindowMethods.WM_NCLBUTTONDOWN, NativeWindowMethods.HT_CAPTION, 0);
+                IxtaVik.NativeWindowMethods.ReleaseCapture();
+                IxtaVik.NativeWindowMethods.SendMessage(Handle, IxtaVik.NativeWindowMethods.WM_NCLBUTTONDOWN, IxtaVik.NativeWindowMethods.HT_CAPTION, 0);
             }
         }
 

@@ -298,6 +298,7 @@ namespace PelvaTor
             this.toolStripContainer.TopToolStripPanel.AllowDrop = true;
             this.toolStripContainer.TopToolStripPanel.DragEnter += TopToolStripPanel_DragEnter;
             this.toolStripContainer.TopToolStripPanel.DragLeave += TopToolStripPanel_DragLeave;
+            InitFileDrop();
 
             this.obbenixTreeMap = new TzObbenixTreeMap();
             this.obbenixTreeMap.BorderStyle = BorderStyle.None;

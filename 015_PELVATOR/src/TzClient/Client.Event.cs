@@ -610,5 +610,48 @@ namespace PelvaTor {
 			Client item = (Client)this.tcb_Clients.SelectedItem;
 			netClient.SetGlobalClient(item);
 		}
+			#region Window state and file drop
+		/// <summary>
+		/// Sperrt das Hauptfenster oder gibt es frei (ein nicht modales Fenster wie die Migration arbeitet darüber);
+		/// aus einem anderen Thread über die Nachrichtenschleife.
+		/// </summary>
+		public void EnableWindow(bool enable) {
+			if (IsDisposed) return;
+			if (InvokeRequired)
+				BeginInvoke(new Action<bool>(EnableWindow), enable);
+			else
+				Enabled = enable;
+		}
+		/// <summary>Wie EnableWindow, wartet aber, bis das Fenster gesperrt bzw. freigegeben und neu gezeichnet ist.</summary>
+		public void EnableWindowNow(bool enable) {
+			if (IsDisposed) return;
+			if (InvokeRequired) {
+				Invoke(new Action<bool>(EnableWindowNow), enable);
+				return;
+			}
+			Enabled = enable;
+			Update();
+		}
+		/// <summary>Dateien, die auf das Hauptfenster gezogen werden, gehen an die Seiten (TzClient.FileDragged).</summary>
+		void InitFileDrop() {
+			AllowDrop = true;
+			DragEnter += FileDrop_DragEnter;
+			DragDrop += FileDrop_DragDrop;
+			toolStripContainer.ContentPanel.AllowDrop = true;
+			toolStripContainer.ContentPanel.DragEnter += FileDrop_DragEnter;
+			toolStripContainer.ContentPanel.DragDrop += FileDrop_DragDrop;
+		}
+		void FileDrop_DragEnter(object sender, DragEventArgs e) {
+			if (e.Data.GetDataPresent(DataFormats.FileDrop))
+				e.Effect = DragDropEffects.Copy;
+		}
+		void FileDrop_DragDrop(object sender, DragEventArgs e) {
+			if (netClient == null || !e.Data.GetDataPresent(DataFormats.FileDrop))
+				return;
+			string[] files = e.Data.GetData(DataFormats.FileDrop) as string[];
+			if (files != null && files.Length > 0)
+				netClient.OnFileDragged(files);
+		}
+		#endregion
 	}
 }

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using PelriDor;
 using DradaVel;
@@ -170,6 +171,40 @@ namespace PelvaTor
 		}
 
 		#endregion
+		#region Files dropped on the main window
+
+		/// <summary>Dateien wurden auf das Hauptfenster gezogen; true: die Seite hat sie übernommen.</summary>
+		public delegate bool FileDraggedEventHandler(string[] files);
+
+		/// <summary>Die Seiten hören darauf (Geldseite, Rechnungen, Hauptbuch: Import aus Excel, Scan, Kontoauszug).</summary>
+		public event FileDraggedEventHandler FileDragged;
+
+		/// <summary>
+		/// Gibt die auf das Hauptfenster gezogenen Dateien der Reihe nach an die Seiten, bis eine sie übernimmt;
+		/// false: keine Seite wollte sie.
+		/// </summary>
+		public bool OnFileDragged(string[] files)
+		{
+			FileDraggedEventHandler handler = FileDragged;
+			if (handler == null || files == null || files.Length == 0)
+				return false;
+			foreach (FileDraggedEventHandler item in handler.GetInvocationList())
+			{
+				try
+				{
+					if (item(files))
+						return true;
+				}
+				catch (Exception ex)
+				{
+					ShowException(ex);
+					return true;
+				}
+			}
+			return false;
+		}
+
+		#endregion
 		#region Client list
 
 		/// <summary>
@@ -261,8 +296,67 @@ namespace PelvaTor
 			}
 		}
 
+		/// <summary>
+		/// Archiviert das Geschäftsjahr fiscalYearFID (CMD_FISCALYEAR_ARCHIVE); true, wenn es gelungen ist, sonst
+		/// wird der Fehler gemeldet.
+		/// </summary>
+		public bool ArchiveFiscalYear(int fiscalYearFID)
+		{
+			FiscalYear fy = null;
+			foreach (FiscalYear item in FiscalYears)
+			{
+				if (item.ID == fiscalYearFID)
+				{
+					fy = item;
+					break;
+				}
+			}
+			if (fy == null)
+				return false;
+			using (TzQuery query = new TzQuery(this, TzCommand.CMD_FISCALYEAR_ARCHIVE))
+			{
+				query.DS.Tables.Add(fy.ExportToDataTable());
+				using (TzQuery answer = ProcessQuery(query))
+				{
+					if (answer.Result != TzCommandError.OK)
+					{
+						ShowQueryMessage(answer);
+						return false;
+					}
+					GenerateEvents(answer);
+					return true;
+				}
+			}
+		}
+		/// <summary>
+		/// Vorgabe eines Zeitraums: das gewählte Geschäftsjahr (ohne Geschäftsjahr das laufende Kalenderjahr).
+		/// </summary>
+		public void DefaultDates(out DateTime dateFrom, out DateTime dateUntil)
+		{
+			FiscalYear fy = this.FiscalYear;
+			if (fy != null)
+			{
+				dateFrom = fy.DateFrom;
+				dateUntil = fy.DateUntil;
+				return;
+			}
+			dateFrom = new DateTime(DateTime.Today.Year, 1, 1);
+			dateUntil = new DateTime(DateTime.Today.Year, 12, 31);
+		}
+
 		#endregion
 		#region Queries and client configuration
+
+		/// <summary>True, wenn der Benutzer (seine Benutzergruppe) im Bereich area das Recht method hat.</summary>
+		public bool Access(TzAccessArea area, TzAccessMethod method)
+		{
+			return sar.Access(area, method);
+		}
+		/// <summary>Schickt die Anfrage, ohne den Aufrufer zu blockieren; die Antwort kommt mit den Ereignissen.</summary>
+		public Task<TzQuery> ProcessQueryAsync(TzQuery query)
+		{
+			return TaskQuery(query);
+		}
 
 		/// <summary>
 		/// Bricht die laufende Anfrage taskId ab (eine mit TaskQuery gesendete): der Server erhält den Abbruch

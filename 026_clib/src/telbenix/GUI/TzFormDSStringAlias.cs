@@ -15,7 +15,7 @@ namespace TelbeNix
         private TzGrid grid;
         private TzPanel pnl_Bottom;
         
-        public TzDSStringAlias SelectedAlias
+        public TzDSStringAliasAttribute SelectedAlias
         {
             get
             {
@@ -25,7 +25,7 @@ namespace TelbeNix
                 }
                 else
                 {
-                    return grid.SelectedRow.Tag as TzDSStringAlias;
+                    return grid.SelectedRow.Tag as TzDSStringAliasAttribute;
                 }
             }
         }

@@ -6,7 +6,6 @@ using System.Collections.Generic;
 using System.Drawing;
 using PelriDor;
 using IxtaVik;
-using PelvaTor.Commands;
 
 #endregion
 

@@ -104,5 +104,7 @@ namespace IxtaVik
 		pRole_Vendor = CreditorPerson,
 		// Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet
 		RoleUnknown = Undefined,
+		// Vorbelegungen (015 TzFormDefaults): noch keine Rolle gewählt
+		Anrede = Undefined,
 	}
 }

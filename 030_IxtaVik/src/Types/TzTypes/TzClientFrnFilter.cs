@@ -260,6 +260,12 @@ namespace IxtaVik {
         // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
         cFWAEKurzBez = currencyCode,
         iFIDKurs = defCurrencyFID,
+        // Warnungen der Mandantenliste (015 TzGridClients): Bankkonto, EBICS-Benutzer, Zahlungsart
+        BankAccountWarning = warningBankAccount,
+        EBICSUserWarning = warningEBICS,
+        PaymentWarning = warningPaymethod,
+        // Mandantenkonfiguration (015 TzClientConfig): der Posteingang (E-Rechnungen per Mail) ist in Gebrauch
+        Pop3InboxUsage = useEInvoice,
     }
         #endregion
 }

@@ -929,6 +929,8 @@ namespace IxtaVik
         ChartsOfAccounts = Kontenplan_new_account_chart,
         // Namen der Buchungsvorlagen (015 TzFormTemplate)
         AddOnTouch_TransactionTemplate = Hauptbuch_template,
+        // Vorbelegungen des Mandanten (015 TzFormDefaults): Hilfe der Mandanteneigenschaften
+        KlientenVorbelegung = Mandanten_Geschaeftsjahre_client_details,
     }
     #endregion //-----------------------------------------------------------  
 }

@@ -291,6 +291,8 @@ namespace IxtaVik {
 
         // Vorlagen-Reparatur (015)
         ClientID = clientFID,
+        // Name, unter dem die Beam-Einstellungen (015 TzFormBeamSettings) den Inhalt der Vorlage schreiben
+        Body = body,
     }
     #endregion
 

@@ -1158,5 +1158,7 @@ namespace IxtaVik
         FRNCurrency = Currency,
         VATPostings = VAT,
         NA = CostCenter,
+        // Name, unter dem die Beam-Einstellungen (015 TzFormBeamSettings) die Vorlagen (TemplateSettings) schreiben
+        Templates = TemplateSettings,
     };
 }

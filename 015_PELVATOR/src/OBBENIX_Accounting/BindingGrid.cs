@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using PelriDor;
 using System.Windows.Forms;
 using System.ComponentModel;
@@ -10,6 +12,8 @@ namespace AccountingSynchronization
     public class BindingGrid : TzGrid
     {
         protected DataTable _dataSource;
+        // Objekte, aus denen SetSource die Tabelle gebaut hat (je Zeile der Tabelle eines); Tag der Zeilen
+        private IList _sourceItems;
 
         public BindingGrid()
         {
@@ -28,9 +32,43 @@ namespace AccountingSynchronization
             }
             set
             {
+                _sourceItems = null;
                 _dataSource = value;
                 FillData();
             }
+        }
+
+        /// <summary>
+        /// Zeigt Objekte an: je öffentliche Eigenschaft eine Spalte (Nullable als ihr Grundtyp), je Objekt eine Zeile,
+        /// deren Tag das Objekt ist.
+        /// </summary>
+        public void SetSource<T>(IEnumerable<T> items)
+        {
+            var properties = typeof(T).GetProperties().Where(p => p.CanRead && p.GetIndexParameters().Length == 0).ToArray();
+            DataTable table = new DataTable(typeof(T).Name);
+            foreach (var property in properties)
+            {
+                table.Columns.Add(property.Name, Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType);
+            }
+            List<T> list = (items ?? Enumerable.Empty<T>()).ToList();
+            foreach (T item in list)
+            {
+                DataRow row = table.NewRow();
+                foreach (var property in properties)
+                {
+                    row[property.Name] = property.GetValue(item, null) ?? DBNull.Value;
+                }
+                table.Rows.Add(row);
+            }
+            _sourceItems = list;
+            _dataSource = table;
+            FillData();
+        }
+
+        /// <summary>Die Spalten der Quelle, die das Gitter zeigt (Ableitungen blenden Spalten aus).</summary>
+        protected virtual DataColumn[] GetDataColumns()
+        {
+            return _dataSource == null ? new DataColumn[0] : _dataSource.Columns.Cast<DataColumn>().ToArray();
         }
 
         public void Clear()
@@ -85,9 +123,14 @@ namespace AccountingSynchronization
 
                 InitColumns();
 
-                foreach (DataRow dr in _dataSource.Rows)
+                for (int index = 0; index < _dataSource.Rows.Count; index++)
                 {
+                    DataRow dr = _dataSource.Rows[index];
                     TzRow row = this.NewRow();
+                    if (_sourceItems != null && index < _sourceItems.Count)
+                    {
+                        row.Tag = _sourceItems[index];
+                    }
                     this.OnBeforeFillRow(row, dr);
 
                     foreach (TzColumn column in Columns)
@@ -109,10 +152,11 @@ namespace AccountingSynchronization
 
         protected virtual void InitColumns(bool autoWidth = true)
         {
-            int width = this.Width / _dataSource.Columns.Count - 3;
+            DataColumn[] dataColumns = GetDataColumns();
+            int width = this.Width / Math.Max(1, dataColumns.Length) - 3;
             HashSet<string> columnNames = new HashSet<string>();
 
-            foreach (DataColumn dc in _dataSource.Columns)
+            foreach (DataColumn dc in dataColumns)
             {
                 bool alreadyExists = false;
                 TzColumn column = null;

@@ -11,5 +11,13 @@ namespace IxtaVik
         {
             MessageBox.Show(owner, message, TzLocalization.GetEnumText(title, true), MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
+
+        /// <summary>
+        /// Zeigt die Meldung eines Fehlers mit seinem Titel und Symbol (TzErrorProvider).
+        /// </summary>
+        public static void ShowErrorMessage(IWin32Window owner, TzCommandError error)
+        {
+            MessageBox.Show(owner, TzErrorProvider.ErrorMessage(error), TzErrorProvider.ErrorCaption(error), MessageBoxButtons.OK, TzErrorProvider.Icon(error));
+        }
     }
 }

@@ -85,7 +85,7 @@ namespace PelvaTor.Action.GeneralLedger
         //---------------------------------------------------------------
         protected override void DoneMode()
         {
-            gridInvoices.SaveConfig(saveActualLayout: false);
+            gridInvoices.SaveConfig(false);
             splitContainer.Panel1.Controls.Remove(dataViewManager.GridPane);
             splitContainer.Panel2.Controls.Remove(gridInvoices);
             Parent.DataControlRemove(splitContainer, false);

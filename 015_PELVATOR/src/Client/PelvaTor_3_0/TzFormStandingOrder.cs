@@ -388,8 +388,8 @@ namespace PelvaTor
           tb_Name.Text = standingOrder.Name;
         }
         de_AmountKC.DecimalValue = standingOrder.Amount;
-        de_AmountFC.DecimalValue = standingOrder.ForeignAmount;
-        de_Rate.DecimalValue = standingOrder.ExchangeRate;
+        de_AmountFC.DecimalValue = standingOrder.ForeignAmount ?? 0m;
+        de_Rate.DecimalValue = standingOrder.ExchangeRate ?? 1m;
         tb_Recurrences.IntValue = standingOrder.Recurrences;
         dtp_StartDate.Value = standingOrder.StartDate;
         cmb_Periodicity.SelectedIndex = (int)standingOrder.Periodicity;
@@ -441,7 +441,7 @@ namespace PelvaTor
         #region Подгрузка курсов
         foreach (var invoice in standingOrder.Invoices)
         {
-          TzClient.Instance.GetCurrencyRate(fCCurrency.IsoCode, invoice.Date, invoice.ExchangeRate);
+          TzClient.Instance.GetCurrencyRate(fCCurrency.IsoCode, invoice.Date, invoice.ExchangeRate ?? 1m);
         }
         #endregion
       }
@@ -716,7 +716,7 @@ namespace PelvaTor
         {
           _currencyCalculator.Unbind();
           de_AmountKC.DecimalValue = invoices.Select(i => i.Amount).Aggregate((x, y) => x + y);
-          de_AmountFC.DecimalValue = invoices.Select(i => i.ForeignAmount).Aggregate((x, y) => x + y);
+          de_AmountFC.DecimalValue = invoices.Select(i => i.ForeignAmount ?? 0m).Aggregate((x, y) => x + y);
           de_Rate.DecimalValue = TzFormat.CalcRate(de_AmountKC.DecimalValue, de_AmountFC.DecimalValue, 1, 1);
           _currencyCalculator.Bind();
 
@@ -724,7 +724,7 @@ namespace PelvaTor
         }
 
         var difKC = de_AmountKC.DecimalValue - invoices.Select(i => i.Amount).Aggregate((x, y) => x + y);
-        var difFC = de_AmountFC.DecimalValue - invoices.Select(i => i.ForeignAmount).Aggregate((x, y) => x + y);
+        var difFC = de_AmountFC.DecimalValue - invoices.Select(i => i.ForeignAmount ?? 0m).Aggregate((x, y) => x + y);
 
         gridInvoices.DistributeDifference(difFC, difKC);
       }
@@ -798,8 +798,8 @@ namespace PelvaTor
         {
           _currencyCalculator.Unbind();
           de_AmountKC.DecimalValue = _lastStandingOrder.Amount;
-          de_AmountFC.DecimalValue = _lastStandingOrder.ForeignAmount;
-          de_Rate.DecimalValue = _lastStandingOrder.ExchangeRate;
+          de_AmountFC.DecimalValue = _lastStandingOrder.ForeignAmount ?? 0m;
+          de_Rate.DecimalValue = _lastStandingOrder.ExchangeRate ?? 1m;
           _currencyCalculator.Bind();
           return;
         }

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Obbenix.Core.Common.DTO.StandingOrders;
+using AccountingSynchronization;
 using PelvaTor.Controls;
 using PelriDor;
 using IxtaVik;
@@ -100,7 +101,7 @@ namespace PelvaTor
         {
             base.OnAfterFillRow(row, dr);
 
-            bool isKeyCurrency = (bool)((DataRow)row.Tag)[COL_IS_KEY_CURRENCY];
+            bool isKeyCurrency = (bool)dr[COL_IS_KEY_CURRENCY];
             row[COL_FOREIGN_AMOUNT].Visible = row[COL_EXCHANGE_RATE].Visible = !isKeyCurrency;
             row[COL_EXCHANGE_RATE].Editable = !ReadOnly && !_isRateReadonly;
             
@@ -217,8 +218,9 @@ namespace PelvaTor
             {
                 SelectedRow = null;
                 base.FillData();
-                LoadConfig(restoreFilter: false);
-                Sort(COL_DATE, SortOrder.Ascending);
+                // die gespeicherte Einstellung enthält nur Breite, Sichtbarkeit und Reihenfolge der Spalten, keine Filter
+                LoadConfig();
+                Sort(COL_DATE, System.Windows.Forms.SortOrder.Ascending);
             }
             finally
             {

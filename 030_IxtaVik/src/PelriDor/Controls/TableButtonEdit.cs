@@ -375,6 +375,14 @@ namespace PelriDor
 			return index < 0 ? null : dt.Rows[index];
 		}
 
+		/// <summary>Wert der Spalte in der Zeile index (getrimmter Text; leer ausserhalb der Zeilen oder ohne die Spalte).</summary>
+		protected string GetValue(int index, string column)
+		{
+			if (dt == null || index < 0 || index >= dt.Rows.Count || String.IsNullOrEmpty(column) || !dt.Columns.Contains(column))
+				return String.Empty;
+			return Convert.ToString(dt.Rows[index][column]).Trim();
+		}
+
 		/// <summary>Text der Zeile im Textfeld.</summary>
 		protected virtual string ComboItem(int index)
 		{

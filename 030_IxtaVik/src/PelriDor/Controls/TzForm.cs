@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -190,6 +191,23 @@ namespace PelriDor
 		{
 			SaveConfig(this.Controls);
 		}
+		/// <summary>
+		/// Lädt die Einstellungen des Formulars: die Spalten seiner Gitter mit ConfigActive (Gegenstück zu SaveConfig).
+		/// </summary>
+		public virtual void LoadConfig()
+		{
+			LoadConfig(this.Controls);
+		}
+		private static void LoadConfig(Control.ControlCollection controls)
+		{
+			foreach (Control control in controls)
+			{
+				TzGrid grid = control as TzGrid;
+				if (grid != null && grid.ConfigActive)
+					grid.LoadConfig();
+				LoadConfig(control.Controls);
+			}
+		}
 		private static void SaveConfig(Control.ControlCollection controls)
 		{
 			foreach (Control control in controls)
@@ -199,6 +217,47 @@ namespace PelriDor
 					grid.SaveConfig();
 				SaveConfig(control.Controls);
 			}
+		}
+
+		#endregion
+		#region Single instances
+
+		private static readonly Dictionary<Type, TzForm> instances = new Dictionary<Type, TzForm>();
+
+		/// <summary>
+		/// Das eine offene Fenster der Art T: das bestehende (nach vorn geholt) oder ein neues, das init einrichtet;
+		/// closed läuft, wenn das neue Fenster geschlossen ist.
+		/// </summary>
+		public static T GetInstance<T>(Action<T> init = null, Action<T> closed = null) where T : TzForm, new()
+		{
+			TzForm existing;
+			if (instances.TryGetValue(typeof(T), out existing) && !existing.IsDisposed)
+			{
+				if (existing.WindowState == FormWindowState.Minimized)
+					existing.WindowState = FormWindowState.Normal;
+				existing.Activate();
+				return (T)existing;
+			}
+			T form = new T();
+			instances[typeof(T)] = form;
+			form.FormClosed += (s, e) =>
+			{
+				TzForm current;
+				if (instances.TryGetValue(typeof(T), out current) && current == form)
+					instances.Remove(typeof(T));
+				if (closed != null)
+					closed(form);
+			};
+			if (init != null)
+				init(form);
+			return form;
+		}
+
+		/// <summary>Schliesst das Formular (Handler für Ereignisse wie den Wechsel des Mandanten).</summary>
+		protected void CloseHandler(object sender, EventArgs e)
+		{
+			if (!IsDisposed)
+				Close();
 		}
 
 		#endregion

@@ -149,6 +149,22 @@ namespace PelriDor
 		{
 			get { return rows; }
 		}
+		/// <summary>Die letzte angezeigte Zeile (in Reihenfolge und Filter der Anzeige), null ohne Zeilen.</summary>
+		public TzRow GetLastRow()
+		{
+			return viewRows.Count == 0 ? null : viewRows[viewRows.Count - 1];
+		}
+		/// <summary>true, wenn row die letzte angezeigte Zeile ist.</summary>
+		public bool IsLastRow(TzRow row)
+		{
+			return row != null && row == GetLastRow();
+		}
+		/// <summary>Der Editor der Zelle, die gerade bearbeitet wird (null, wenn keine bearbeitet wird).</summary>
+		[Browsable(false)]
+		public Control WorkControl
+		{
+			get { return editingRow == null || editingColumn == null ? null : editingColumn.EditControl; }
+		}
 		/// <summary>Die Suchzeile: ihre Zellen halten die Filter der Spalten.</summary>
 		[Browsable(false)]
 		public TzRow RowSearch
@@ -1036,6 +1052,31 @@ namespace PelriDor
 			if (this.ContainsFocus && leaveEditor)
 				this.Focus();
 			Invalidate();
+		}
+		/// <summary>
+		/// Übernimmt die Zeile für einen neuen Eintrag (CanAddNewRow) mit ihren eingegebenen Werten als Zeile, wie
+		/// beim Abschluss der Eingabe (BeforeRowCreated kann abbrechen).
+		/// </summary>
+		public void RaiseNewRow()
+		{
+			// eine offene Eingabe in der neuen Zeile legt die Zeile beim Übernehmen selbst an
+			if (editingRow == rowNew && editingColumn != null)
+			{
+				ControlLostFocus(true);
+				return;
+			}
+			if (!rows.Contains(rowNew))
+			{
+				GridEventArgs args = new GridEventArgs();
+				OnBeforeRowCreated(ref args, rowNew);
+				if (args.Cancel)
+					return;
+				TzRow created = rowNew;
+				rowNew = NewRow();
+				rows.Add(created);
+				OnAfterRowCreated(created);
+				SelectedRow = created;
+			}
 		}
 		private void CommitValue(TzRow row, TzColumn column, object editorValue)
 		{

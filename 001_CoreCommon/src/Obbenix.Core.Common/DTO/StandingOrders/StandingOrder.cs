@@ -31,6 +31,8 @@ namespace Obbenix.Core.Common.DTO.StandingOrders
         public decimal? ExchangeRate { get; set; }
         public string CurrencyCode { get; set; }
         public bool Paid { get; set; }
+        // Rechnung in der Leitwährung des Mandanten (der Client setzt es nach dem Laden; ohne Fremdwährung und Kurs)
+        public bool IsKeyCurrency { get; set; }
     }
 
     public class StandinOrderListItem

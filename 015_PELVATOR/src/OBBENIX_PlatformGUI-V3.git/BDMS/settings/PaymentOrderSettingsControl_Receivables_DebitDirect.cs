@@ -66,7 +66,7 @@ namespace PelvaTor.Classes.PaymentOrder
             bool invalidCheckDigit = false;
             if (tb_SenderID.Text.Length == 6) {
                 try {
-                    invalidCheckDigit = ESRCheckDigit.GetCheckDigit(tb_SenderID.Text.Substring(0, 5)).ToString() != tb_SenderID.Text.Substring(5, 1);
+                    invalidCheckDigit = ESRCheckDigit.GetCheckDigit(tb_SenderID.Text.Substring(0, 5), TzCommandError.ESR_INVALID_REFERENCE_NUM).ToString() != tb_SenderID.Text.Substring(5, 1);
                 }
                 catch {
                     invalidCheckDigit = true;

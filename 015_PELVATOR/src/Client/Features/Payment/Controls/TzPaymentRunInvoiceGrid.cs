@@ -196,7 +196,7 @@ namespace PelvaTor
                  this.InvoiceOpened?.Invoke(row);
              });
             mItemOpenInvoice.TextID = 109327;
-            this.AddMenuItem(mItemOpenInvoice);
+            this.AddMenuItem(mItemOpenInvoice, TzContextMenuItemEnabled.OnRow);
 
             this.LoadConfig(false);
 

@@ -15,6 +15,8 @@ namespace PelvaTor.Classes.PaymentOrder
         }
 
         public override TzPaymentOrderType PaymentOrderType => TzPaymentOrderType.Receivables_Pain008;
+        // Lastschrift (pain.008): Auftrag der Debitoren
+        public override bool IsDebtor => true;
 
         public DebtorInstrument PaymentInstrument
         {

@@ -26,5 +26,11 @@ namespace PelvaTor
         Pain008_Payment = PAIN008,
         AutomaticTransaction = Recurrent,
         JOKER_DEFAULT_VALUATION = Valuation,
+        // Namen der Vorgabetexte der Zahlungsaufträge (FormPaymentOrder): DTA, pain.001, pain.008, Lastschriften (LSV+ und Debit Direct teilen die Texte der Lastschrift)
+        TAYEAR = DTA,
+        PAIN001POR = PAIN001,
+        PAIN008POR = PAIN008,
+        LSVPOR = LSV,
+        DEBITDIRECTPOR = LSV,
     }
 }

@@ -1,13 +1,6 @@
 namespace IxtaVik
 {
-  public enum TzJokerFormType { Invoice, PrePayment, DTA, PAIN001, LSV, EZAG, PAIN008, Payment, PaymentRun, ESR, Recurrent, Valuation, NONE,
-    // Namen der Vorgabetexte der Zahlungsaufträge (015 FormPaymentOrder): DTA, pain.001, pain.008, Lastschriften (LSV+ und Debit Direct teilen die Texte der Lastschrift)
-    TAYEAR = DTA,
-    PAIN001POR = PAIN001,
-    PAIN008POR = PAIN008,
-    LSVPOR = LSV,
-    DEBITDIRECTPOR = LSV,
-  }
+  public enum TzJokerFormType { Invoice, PrePayment, DTA, PAIN001, LSV, EZAG, PAIN008, Payment, PaymentRun, ESR, Recurrent, Valuation, NONE }
 
   public enum TzJokerType { Invoice = 1, Payment = 2, PaymentRun = 3, ESR = 4, DTA = 5, EZAG = 6, LSV = 7, PrePayment = 8, Pain001 = 9, Pain008 = 10, Recurrent = 11, Valuation = 12,
  // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden

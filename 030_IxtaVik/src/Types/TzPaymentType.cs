@@ -103,6 +103,10 @@ namespace IxtaVik
 		IBANOwn = IBAN,
 		BarcodeIBANQR = QR,
 		Online = RoterESPost,
+
+		// Parteifenster (015): Zahlungsarten, die eine Bank verlangen (Lastschrift, Gutschrift)
+		DebitNote = LSV,
+		CreditNote = SEPA,
 	}
 
 	/// <summary>

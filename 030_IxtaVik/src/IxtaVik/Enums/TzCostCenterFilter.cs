@@ -117,5 +117,20 @@ namespace IxtaVik
 		CostCenterCodeAndName = name,
 		CostCenterTag = code,
 		ProjectAssets = isProject,
+		// Kostenstellen-Auswahl der Berichtseigenschaften (015 TzReportCOAPropertiesControl, TzFormReportMultiAmount): ID, Name, Projekt
+		ccID = costcenterID,
+		description = name,
+		LongName = name,
+		IsItemFinMgmt = isProject,
+		// Namen des Kostenstellen-Baums von 015 (CCTreeBuilder, CCTreeItem, CCTreeView) und der Budget-Eigenschaften
+		CCParID = parentFID,
+		CCGroupID = groupFID,
+		IsCCGroup = isGroup,
+		// rot bzw. ausgeblendet: die Kostenstelle ist inaktiv
+		Deleted = isInactive,
+		IsActiv = isInactive,
+		costCenterID = costcenterID,
+		// CCTreeView: Schlüssel, mit dem die Kostenstelle (samt Verfahren) gelesen/gelöscht wird
+		CC_HasMethods = costcenterID,
 	}
 }

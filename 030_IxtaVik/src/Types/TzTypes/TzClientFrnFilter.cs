@@ -232,6 +232,16 @@ namespace IxtaVik {
         // Leitwährung des Mandanten (015 ReconciliationManager)
         SK_currencyCode = currencyCode,
         Currency = currencyCode,
+
+        // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
+        cfControlEn = controlMDISO,
+        ControlMDISO = controlMDISO,
+        DefaultLanguageID = defLanguageFID,
+        debtorUseFreeNumbers = useDebtorFreePartyNum,
+        creditorUserFreeNumbers = useCreditorFreePartyNum,
+        // Leitwährung des Mandanten, mit der die Fehlbuchungs-Masken (015) die Buchungswährung vergleichen
+        HomeCurrencyType = defCurrencyFID,
+        INVAL_CurrencyID = defCurrencyFID,
     }
         #endregion
 }

@@ -286,6 +286,9 @@ namespace IxtaVik {
         FormatName = name,
         KeyName = name,
         #endregion
+
+        // Vorlagen-Reparatur (015)
+        ClientID = clientFID,
     }
     #endregion
 
@@ -413,6 +416,14 @@ namespace IxtaVik {
         CREDITOR_PAYMENTRUN = CreditorPaymentRun,
         InvoiceFakturaBezDPH = SalesInvoice,
         InvoiceProdejSluzBezDPH = PurchaseInvoice,
+
+        // Debitoren-Listen (015)
+        receivableInvoice = SalesInvoice,
+        receivablePayment = DebtorPayment,
+        receivablePrepayment = DebtorPrepayment,
+
+        // Konsolidierung (015): in die Hauptbuch-Ansicht wechseln
+        HaveDebitCredit = SimpleTransaction,
     }
     #endregion
 
@@ -635,7 +646,7 @@ namespace IxtaVik {
         Committed = isConfirmed,
         IS_CONFIRMED = isConfirmed,
         RawId = rawId,
-        PostingID = transactionID,
+        PostingID = docNum,
         BelegTyp = transactionTypeFID,
         Transaction_Type = transactionTypeFID,
         transactionType = transactionTypeFID,
@@ -1266,6 +1277,10 @@ namespace IxtaVik {
         eGroup = AccountGroup,
         eResult = Result,
         #endregion
+        // Bilanz mit mehreren Beträgen (015 TzBalanceSheet): Gruppe (GRPA), Kopie (ALIA), Spiegelkonto (DRAU)
+        TreeNode = AccountGroup,
+        Alias = AccountCopy,
+        Mirror = AccountMirror,
     }
     #endregion
 

@@ -71,5 +71,16 @@ public class EBICSServerSettings : EBICSBankSettings, IBCServerSettings
     }
   }
 
+  // Dateinamen der gesicherten Schlüssel des Teilnehmers (je Schlüssel sein Verfahren: Authentifikation,
+  // Verschlüsselung, Signatur): bis H004 RSA-Schlüssel als Text (.key), ab H005 Zertifikate als PKCS#12 (.p12)
+  public string AuthorizationFileName { get { return KeyFileName(AuthenticationVersion.ToString()); } }
+  public string EncryptionFileName { get { return KeyFileName(EncryptionVersion.ToString()); } }
+  public string SignatureFileName { get { return KeyFileName(SignatureVersion.ToString()); } }
+
+  private string KeyFileName(string keyType)
+  {
+    return string.Format("{0}_{1}_{2}_{3}{4}", HostID, PartnerID, UserID, keyType, Version < EbicsVersion.H005 ? ".key" : ".p12");
+  }
+
   public EBICSServerSettings() : base() { }
 }

@@ -96,6 +96,11 @@ namespace PelvaTor.Properties
 			get { return (System.Drawing.Bitmap)ResourceManager.GetObject("EN_w7_comp_rgb_S", resourceCulture); }
 		}
 
+		internal static System.Drawing.Icon error
+		{
+			get { return (System.Drawing.Icon)ResourceManager.GetObject("error", resourceCulture); }
+		}
+
 		internal static System.Drawing.Bitmap error1
 		{
 			get { return (System.Drawing.Bitmap)ResourceManager.GetObject("error1", resourceCulture); }
@@ -119,6 +124,11 @@ namespace PelvaTor.Properties
 		internal static System.Drawing.Icon info1
 		{
 			get { return (System.Drawing.Icon)ResourceManager.GetObject("info1", resourceCulture); }
+		}
+
+		internal static System.Drawing.Bitmap invoiceWarning
+		{
+			get { return (System.Drawing.Bitmap)ResourceManager.GetObject("invoiceWarning", resourceCulture); }
 		}
 
 		internal static System.Drawing.Bitmap invoiceError

@@ -161,7 +161,8 @@ namespace PelvaTor.Reconciliation
         {
             bool isForeignCurrency = !_bankAccount[TzBankAccountFrnFilter.isKCAccount].BooleanValue;
             DataSet ds = new DataSet();
-            TzDataTable paymentTable = new TzDataTable(TzTable.Payment);
+            // Buchung (Transaction), Zahlung (Payment), Rechnungen der Zahlung (PaymentDetail), Zahlungslauf, Verknüpfung zum Auszug
+            TzDataTable paymentTable = new TzDataTable(TzTable.Transaction);
             TzDataRow paymentRow = paymentTable.NewRow();
             paymentTable.Rows.Add(paymentRow);
             paymentRow.Guid = Guid.NewGuid();
@@ -169,7 +170,7 @@ namespace PelvaTor.Reconciliation
             paymentRow[TzTransactionFilter.Committed].Value = _isConfirmed;
             paymentRow[TzTransactionFilter.RawId].Value = _rawId;
 
-            TzDataTable paymentDetailTable = new TzDataTable(TzTable.PaymentDetail);
+            TzDataTable paymentDetailTable = new TzDataTable(TzTable.Payment);
             TzDataRow paymentDetailRow = paymentDetailTable.NewRow();
             paymentDetailRow.Guid = paymentRow.Guid;
             if (_amount.HasValue && _fcAmount.HasValue)
@@ -178,7 +179,8 @@ namespace PelvaTor.Reconciliation
                 paymentDetailRow[TzPaymentFilter.FcAmount].Value = GetAmount(isForeignCurrency ? _fcAmount.Value : _amount.Value, _isDebit, personRole);
             }
             paymentDetailRow[TzPaymentFilter.PersonRole].Value = (int)personRole;
-            paymentDetailRow[TzPaymentFilter.TransactionType].Value = TzPaymentTransactionType.Unspecified;
+            // die Zahlung aus dem Auszug bucht wie ein Zahlungslauf (mit Bankkonto, Valuta und Gebühr)
+            paymentDetailRow[TzPaymentFilter.TransactionType].Value = TzPaymentTransactionType.PaymentRun;
             paymentDetailTable.Rows.Add(paymentDetailRow);
 
             TzDataTable paymentRunTable = new TzDataTable(TzTable.PaymentRun);
@@ -195,7 +197,7 @@ namespace PelvaTor.Reconciliation
             bankLinkRow[TzBankLinkFilter.EntryId].Value = _entryId;
 
 
-            TzDataTable paymentCreditTable = new TzDataTable(TzTable.PaymentCredit);
+            TzDataTable paymentCreditTable = new TzDataTable(TzTable.PaymentDetail);
             foreach (PaymentDetail paymentDetail in _paymentDetails)
             {
                 TzDataRow paymentCreditRow = paymentCreditTable.NewRow();

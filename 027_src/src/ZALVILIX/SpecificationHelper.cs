@@ -27,6 +27,39 @@ namespace ZALVILIX
         }
 
         /// <summary>
+        /// Version der Swiss Payment Standards, wie der Bankenstamm (MelroVik) sie nennt (SPS2019, SPS2020, SPS2022):
+        /// pain.001/camt ab 2019 Version 03, 2020 die Version der Übergangszeit, ab 2022 Version 08
+        /// </summary>
+        public static SpecificationVersion GetSpecificationVersion(string specification)
+        {
+            switch ((specification ?? string.Empty).Trim().ToUpperInvariant())
+            {
+                case "SPS2019":
+                    return SpecificationVersion.V03;
+                case "SPS2020":
+                    return SpecificationVersion.ISO_PAIN001_CH_2019_STAGING;
+                case "SPS2022":
+                    return SpecificationVersion.V08;
+                default:
+                    return SpecificationVersion.None;
+            }
+        }
+
+        /// <summary>
+        /// Version für Lastschriften (pain.008) zur SPS-Version des Bankenstamms; unterstützt ist pain.008 Version 08 (SPS2022)
+        /// </summary>
+        public static Pain008SpecificationVersion GetPain008SpecificationVersion(string specification)
+        {
+            switch ((specification ?? string.Empty).Trim().ToUpperInvariant())
+            {
+                case "SPS2022":
+                    return Pain008SpecificationVersion.V08;
+                default:
+                    return Pain008SpecificationVersion.None;
+            }
+        }
+
+        /// <summary>
         /// Regeln für pain.008 (die Lastschrift-Datei der Version)
         /// </summary>
         public static Pain008Specification GetSpecification(Pain008SpecificationVersion version)

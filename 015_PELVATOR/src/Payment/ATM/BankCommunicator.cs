@@ -15,7 +15,6 @@ using System.Threading;
 using LanviRa.EBICS;
 using LanviRa.EBICS.Keys;
 using DradeRia.PaymentOrder;
-using System.Windows.Input;
 using IxtaVik.Telemetry;
 
 namespace SelviRel
@@ -275,7 +274,8 @@ namespace SelviRel
 
       var minDays = Math.Min(expAuthDays, Math.Min(expEncrDays, expSignDays));
 
-      if ((TzTypesSettings.isDebugMode && (Keyboard.IsKeyDown(Key.LeftShift) || Keyboard.IsKeyDown(Key.RightShift)) && Keyboard.IsKeyDown(Key.E)) || minDays < manager.Settings.CertExpWarningDays)
+      // im Fehlersuchmodus zeigt Umschalt+Strg die Frage nach neuen Zertifikaten auch vor ihrem Ablauf (WinForms kennt den Zustand der Taste E nicht)
+      if ((TzTypesSettings.isDebugMode && (Control.ModifierKeys & (Keys.Shift | Keys.Control)) == (Keys.Shift | Keys.Control)) || minDays < manager.Settings.CertExpWarningDays)
       {
         Func<Task<bool>> saveSettingsAct = () => { return SaveBankConnectionSettingsAsync(namedSettings, owner, manager); };
 

@@ -463,8 +463,12 @@ namespace PelriDor
 		{
 			if (ContextMenuOpening != null) ContextMenuOpening(sender, e);
 		}
+		/// <summary>Die rechte Maustaste wurde im Gitter gedrückt, bevor das Kontextmenü erscheint (Menüpunkte anpassen).</summary>
+		public event MouseEventHandler BeforeMouseRightButtonDown;
 		protected virtual void OnBeforeRightMouseClick(MouseEventArgs e)
 		{
+			if (BeforeMouseRightButtonDown != null)
+				BeforeMouseRightButtonDown(this, e);
 		}
 		/// <summary>Fragt vor dem Löschen nach; true: löschen.</summary>
 		/// <summary>Der Filter einer Spalte wurde über die Suchzeile gesetzt oder aufgehoben.</summary>

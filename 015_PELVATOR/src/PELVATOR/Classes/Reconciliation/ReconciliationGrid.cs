@@ -19,7 +19,7 @@ namespace PelvaTor.Classes.Reconciliation
 {
     public class ReconciliationGrid : TzGrid, ICamtCompareResultControl
     {
-        public event Action OnAccSync;
+        public event System.Action OnAccSync;
 
         private IReconciliationManager manager;
         private int lastSelectedIndex = -1;
@@ -227,7 +227,7 @@ namespace PelvaTor.Classes.Reconciliation
                         List<TzRow> tempTzRowList = new List<TzRow>();
                         foreach (TransactionCompareResult tcr in scr.TransactionCompareResults.Where(t => t.Source != null))
                         {
-                            Int32 posId = tcr.Source.Id;
+                            String posId = tcr.Source.Id;
 
                             #region transactions
 
@@ -368,7 +368,7 @@ namespace PelvaTor.Classes.Reconciliation
             //camtStatus
             gridTreeStatus = new TzGridTreeNodeControl(this, "status");
             TzColumn col = Columns["status"];
-            col.SortType = SortOrder.Ascending;
+            col.SortType = System.Windows.Forms.SortOrder.Ascending;
             col.Width = 100;
 
             col = new TzColumn("docDate", "Date");

@@ -9,6 +9,11 @@ namespace IxtaVik
     {
         public int AutoLoginTimeout { get; set; }
 
+        /// <summary>
+        /// So viele Tage vor dem Ablauf der Zertifikate einer Bankverbindung (EBICS) warnt der Client und bietet neue an
+        /// </summary>
+        public int CertExpWarningDays = 30;
+
         [XmlIgnore]
         public bool AllowNonCompatibleLogin = false;
         public string CertThumbprint;

@@ -18,10 +18,17 @@ namespace PelvaTor.Reconciliation
     public class CamtReportRepository : ICamtReportRepository
     {
         private IClientQueryManager manager;
+        // Einstellungen für das Lesen einer Auszugsdatei (Belegdatum, Buchungstext)
+        private readonly CamtParsingSettings parsingSettings;
 
         public CamtReportRepository(IClientQueryManager manager)
         {
             this.manager = manager ?? throw new ArgumentNullException(nameof(manager));
+        }
+
+        public CamtReportRepository(IClientQueryManager manager, CamtParsingSettings parsingSettings) : this(manager)
+        {
+            this.parsingSettings = parsingSettings;
         }
 
         public async Task<IEnumerable<Obbenix.Core.Common.DTO.CamtReports.Report>> LoadCamtReports(string bankAccountNum = null, string iban = null, string altIban = null, DateTime dateFrom = default(DateTime), DateTime dateTo = default(DateTime), int? type = null, bool onlyUnprocessed = true, CancellationToken token = default(CancellationToken))
@@ -105,6 +112,10 @@ namespace PelvaTor.Reconciliation
             IProxyClient proxyClient = new ObbenixProxyClient(manager);
             var query = new ParseQuery();
             query.Statement = statement;
+            if (parsingSettings != null)
+            {
+                query.ParsingSettings = parsingSettings;
+            }
             return proxyClient.Send(manager.ClientGUID, query, token);
         }
 

@@ -8,6 +8,7 @@ using System.IO;
 using System.Threading;
 using System.Threading.Tasks;
 using IxtaVik.Encryption;
+using TelbeNix.Core.Online;
 using ZALVILIX;
 
 namespace PelvaTor.Reconciliation
@@ -52,11 +53,11 @@ namespace PelvaTor.Reconciliation
                             return isOK;
                         }
 
-                        IBCServerSettings settings = null;
+                        BankConnectionSettings settings = null;
 
                         try
                         {
-                            settings = (await BankCommunicator.GetBankConnectionSettingsAsync(bcs.ID, owner, manager)).Settings;
+                            settings = await BankCommunicator.GetBankConnectionSettingsAsync(bcs.ID, owner, manager);
                         }
                         catch (WrongPasswordException)
                         {
@@ -92,7 +93,7 @@ namespace PelvaTor.Reconciliation
                         }
                         manager.AddMessage(TzLocalization.Localize("Current bank connection settings Name: {0}", bcs.Name), true, TzCommandError.SAPI_SubInformation);
 
-                        using (var bc = new BankCommunicator(settings, bcs.Name, true))
+                        using (var bc = new BankCommunicator(settings, manager, ServiceLocator.TelemetryClient, true))
                         {
                             List<DocumentManager> docManagers = new List<DocumentManager>();
                             try
@@ -144,10 +145,11 @@ namespace PelvaTor.Reconciliation
         {
             string cancelMsg = TzLocalization.Localize("Command cancelled by user");
             manager.AddMessage(TzLocalization.Localize("Synchronization file started"), true, TzCommandError.SAPI_SubInformation);
-            TzTypesSettings.StatementsPath = Path.GetDirectoryName(fileName);
+            // ein ZIP wird neben der Datei in ein Verzeichnis ihres Namens entpackt (danach gelöscht)
+            string statementsPath = Path.GetDirectoryName(fileName);
             string statementsFileName = Path.GetFileNameWithoutExtension(fileName);
             string statementsFileExt = Path.GetExtension(fileName);
-            string statementsSubPath = TzUtils.CreateDirectory(TzTypesSettings.StatementsPath, statementsFileName);
+            string statementsSubPath = TzUtils.CreateDirectory(statementsPath, statementsFileName);
             bool zip = TzIxtaVikHelper.EqualNoCase(statementsFileExt, ".zip", false);
             List<DocumentManager> docManagers = new List<DocumentManager>();
 

@@ -293,7 +293,7 @@ namespace PelvaTor.Action.GeneralLedger
 
             bankAccountsLoader = new BankAccountsLoader();
 
-            camtReportSynchronizer = new CamtReportSynchronizer(client, this, camtRepository);
+            camtReportSynchronizer = new CamtReportSynchronizer(client, this, bankAccountsLoader, camtRepository);
 
             reconciliationManager = new ReconciliationManager(
                 client,
@@ -307,6 +307,12 @@ namespace PelvaTor.Action.GeneralLedger
 
             SetPanelVisible(true);
             await InitCamtReports();
+        }
+
+        /// <summary>Zeigt bzw. verbirgt die Auswahl der Seite (Bankkonto, Zeitraum, Ansicht), solange sie aktiv ist.</summary>
+        private void SetPanelVisible(bool visible)
+        {
+            m_Panel.Visible = visible;
         }
 
         protected override void DoneMode()
@@ -630,11 +636,12 @@ namespace PelvaTor.Action.GeneralLedger
                 return false;
             }
 
-            int? info = await camtReportSynchronizer.SynchronizeFromFile(fileName, mi_AutoConfirm.Checked, token);
+            // null: gelesen und gespeichert; sonst der Grund (keine Auszüge in der Datei, abgebrochen)
+            string error = await camtReportSynchronizer.SynchronizeFromFile(fileName, mi_AutoConfirm.Checked, token);
 
-            if (info is null)
+            if (error is not null)
             {
-                MessageBox.Show(this, TzLocalization.Localize("No documents found"),
+                MessageBox.Show(this, error,
                     TzLocalization.Localize("Synchronize camt reports from file"),
                     MessageBoxButtons.OK,
                     MessageBoxIcon.Information);

@@ -270,7 +270,7 @@ namespace PelvaTor
             {
                 TzDataRow bankAccountRow = new TzDataRow((DataRow)item);
                 bankAccountRow.ToStringMethod = TzBankAccountDataRow.NameStringMethod;
-                dict_paymentMethodID_code.Add(bankAccountRow.ID, bankAccountRow[TzBankAccountFilter.accountCode].StringTrimValue);
+                dict_paymentMethodID_code.Add(bankAccountRow.ID, bankAccountRow[TzBankAccountFrnFilter.accountCode].StringTrimValue);
 
                 dg_Proposal.cmb_DownBankAccount.Items.Add(bankAccountRow);
                 dg_Proposal.cmb_UpBankAccount.Items.Add(bankAccountRow);
@@ -1323,7 +1323,8 @@ namespace PelvaTor
                         {
                             var row = new TzDataRow(dataRow);
 
-                            if (row[TzInvoiceFrnFilter.supportedFilter].BooleanValue)
+                            // nur offene Rechnungen kommen in den Zahlungslauf
+                            if (row[TzInvoiceFrnFilter.isOpen].BooleanValue)
                             {
                                 var result = PaymentTypeHelper.IsPaymethodSupported(dataRow, currentDate);
 
@@ -1659,7 +1660,7 @@ namespace PelvaTor
                         }
                     }
 
-                    bool withoutManualPaymentsCondition = payTypeFID != (int)TzPaymentWayMode.ManualPayment || !WithoutManualPayments;
+                    bool withoutManualPaymentsCondition = payTypeFID != (int)TzPaymentType.Manual || !WithoutManualPayments;
 
                     var paymethodResult = PaymentTypeHelper.IsPaymethodSupported(dataRow, DocumentDate);
                     bool eSRESSupportCondition = !TzIxtaVikHelper.HasFalse(paymethodResult);

@@ -22,6 +22,27 @@ namespace IxtaVik
       }
 
       /// <summary>
+      /// Zahlungsart einer Rechnungszeile (Spalte payTypeFID der Zahlungsverbindung): null, wenn sie kein Einzahlungsschein
+      /// ESR/ES ist (nichts zu melden); sonst true, solange ESR/ES am Datum noch verarbeitet werden, danach false
+      /// </summary>
+      public static bool? IsPaymethodSupported(System.Data.DataRow invoice, DateTime date)
+      {
+         if (invoice == null || !invoice.Table.Columns.Contains("payTypeFID") || invoice["payTypeFID"] == DBNull.Value)
+            return null;
+         TzPaymentType paymentType = (TzPaymentType)Convert.ToInt32(invoice["payTypeFID"]);
+         switch (paymentType)
+         {
+            case TzPaymentType.ESR:
+            case TzPaymentType.RoterESBank:
+            case TzPaymentType.RoterESPost:
+            case TzPaymentType.RoterESTreuhand:
+               return IsEsrPaymethodSupported(date);
+            default:
+               return null;
+         }
+      }
+
+      /// <summary>
       /// true, wenn die Zahlungsart heute unterstützt ist
       /// </summary>
       public static bool IsPaymethodSupported(TzPaymentType paymentType)

@@ -98,6 +98,15 @@ namespace DradaVel
             set { this[TzTransactionFilter.docDate].Value = value.Date; }
         }
 
+        /// <summary>
+        /// Kennung der Buchung im Kontoauszug (camt), aus dem die Buchung entstand
+        /// </summary>
+        public string RawId
+        {
+            get { return this[TzTransactionFilter.rawId].StringTrimValue; }
+            set { this[TzTransactionFilter.rawId].Value = value ?? string.Empty; }
+        }
+
         public DateTime ModifyDate
         {
             get { return this[TzTransactionFilter.modifyDate].DateTimeValue; }

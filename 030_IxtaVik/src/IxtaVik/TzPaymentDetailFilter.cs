@@ -89,6 +89,10 @@ namespace IxtaVik
         fcToPayKC = toPayKC,
         fcWriteOff = writeOff,
         Amount = toPay,
+        // Namen der Rechnungsauswahl des Abgleichs (015 TzFormReconciliationInvoiceSelect): Partei, Zahlungsreferenz und Betrag der Zahlung aus dem Auszug
+        RECON_DebtorFID = partyFID,
+        RECON_ExtID = payslip,
+        BANK_Amount = toPay,
     }
     #endregion
 }

@@ -6,13 +6,9 @@ using PelriDor;
 using TelbeNix;
 using System.Drawing;
 
-using ObbenixBL.Data;
-using ObbenixBL.Data.DataSetInvoice;
 using IxtaVik.Shared.Helpers;
-using BelraZo;
 using MediatR;
 using DradeRia;
-using IxtaVik.Shared.Interfaces.TransactionDataView;
 
 
 namespace PelvaTor

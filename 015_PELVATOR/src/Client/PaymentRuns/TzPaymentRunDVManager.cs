@@ -136,12 +136,12 @@ namespace PelvaTor
 					if (Grid.Columns.Contains(column.ColumnName) && existingRow[column] != DBNull.Value)
 						newRow[column.ColumnName].Value = existingRow[column];
 				}
-				if (dt.Columns.Contains("state"))
+				if (dt.Columns.Contains("state") && Grid.Columns.Contains("state"))
 				{
 					int state = existingRow["state"] == DBNull.Value ? (int)TzPaymentOrderState.NOT_SENT : Convert.ToInt32(existingRow["state"]);
 					newRow["state"].Value = TzPaymentOrderHelper.GetOrderState(state);
 					newRow["state"].ForeColor = state.GetOrderStateColor();
-					if (dt.Columns.Contains("bankMessage"))
+					if (dt.Columns.Contains("bankMessage") && Grid.Columns.Contains("bankMessage"))
 					{
 						newRow["bankMessage"].Value = TzPaymentOrderHelper.GetOrderBankMessageText(Convert.ToString(existingRow["bankMessage"]));
 						newRow["bankMessage"].ForeColor = state.GetOrderStateColor();
@@ -305,6 +305,73 @@ namespace PelvaTor
 			Schema.Add(new TzSchemaItem(TzPayablesPaymentRunDataView.latestState, column));
 			column = new TzColumn("bankMessage", "Bank Message") { AllowEdit = false, Width = 333, CaptionID = 47371 };
 			Schema.Add(new TzSchemaItem(TzPayablesPaymentRunDataView.latestBankMessage, column));
+		}
+	}
+
+	///<summary>
+	///	Liste der ESR-Zahlungen der Debitoren (Zahlungen aus Einzahlungsscheinen, wie Zahlungsläufe mit ihren Rechnungen).
+	///</summary>
+	public class TzReceivablesESRPaymentDVManager : TzPaymentRunDVManager
+	{
+		public TzReceivablesESRPaymentDVManager(UI ui, TzDataViewMode mode) : base(ui, TzDataViewEnum.ReceivablesESRPayment, mode) { }
+
+		public TzReceivablesESRPaymentDVManager(UI ui, TzDataViewMode mode, TzDVStateEnum initState) : base(ui, TzDataViewEnum.ReceivablesESRPayment, mode, initState) { }
+
+		public override TzTransactionEditorType TransactionEditorType { get { return TzTransactionEditorType.PaymentESR; } }
+
+		public override bool IsConfirmed
+		{
+			get
+			{
+				return DataView[TzReceivablesESRPaymentDataView.isConfirmed].CriteriaField.SingleValue != null &&
+					!(bool)DataView[TzReceivablesESRPaymentDataView.isConfirmed].CriteriaField.SingleValue;
+			}
+		}
+
+		protected override void InitSchema()
+		{
+			base.InitSchema();
+
+			TzColumn column;
+			gdp_PayDate = new TzGridDatePicker();
+			gne_PayAmount = new TzGridNumberEdit();
+			gne_PayAmount.InputType = TzInputType.Money;
+			gne_InvoicesCount = new TzGridNumberEdit();
+			gne_InvoicesCount.InputType = TzInputType.Int;
+			gcb_Confirmed = new TzGridCheckBox();
+
+			column = new TzColumn("paymentNum", "Payment#") { AllowEdit = false, Width = 80, CaptionID = 47300, TextAlign = HorizontalAlignment.Right };
+			Schema.Add(TzReceivablesESRPaymentDataView.paymentNum, column);
+			column = new TzColumn("docDate", "Date") { AllowEdit = false, Width = 80, CaptionID = 47301, EditControl = gdp_PayDate };
+			Schema.Add(TzReceivablesESRPaymentDataView.docDate, column);
+			column = new TzColumn("accountCode", "Acc.") { AllowEdit = false, Width = 60, CaptionID = 47302, EditControl = gbe_Account, TextAlign = HorizontalAlignment.Center };
+			Schema.Add(TzReceivablesESRPaymentDataView.accountCode, column);
+			column = new TzColumn("amount", "Amount") { AllowEdit = false, Width = 80, CaptionID = 47304, EditControl = gne_PayAmount, TextAlign = HorizontalAlignment.Right };
+			Schema.Add(TzReceivablesESRPaymentDataView.amount, column);
+			column = new TzColumn("currencyCode", "Curr.") { AllowEdit = false, Width = 60, CaptionID = 47303 };
+			Schema.Add(TzReceivablesESRPaymentDataView.currencyCode, column);
+			TzGridNumberEdit gne_FAmount = new TzGridNumberEdit();
+			gne_FAmount.InputType = TzInputType.Money;
+			column = new TzColumn("fcAmount", "F. Amount") { AllowEdit = false, Width = 80, CaptionID = 47306, EditControl = gne_FAmount, TextAlign = HorizontalAlignment.Right };
+			Schema.Add(TzReceivablesESRPaymentDataView.fcAmount, column);
+			TzGridNumberEdit gne_Rate = new TzGridNumberEdit();
+			gne_Rate.InputType = TzInputType.PaymentRate;
+			column = new TzColumn("paymentRate", "Rate") { AllowEdit = false, Width = 60, CaptionID = 47307, EditControl = gne_Rate, TextAlign = HorizontalAlignment.Right };
+			Schema.Add(TzReceivablesESRPaymentDataView.paymentRate, column);
+			column = new TzColumn("invoiceCount", "Invoices") { AllowEdit = false, Width = 70, CaptionID = 47305, EditControl = gne_InvoicesCount, TextAlign = HorizontalAlignment.Right };
+			Schema.Add(TzReceivablesESRPaymentDataView.invoiceCount, column);
+			column = new TzColumn("isConfirmed", "Is Confirmed") { AllowEdit = false, Width = 60, CaptionID = 47350, EditControl = gcb_Confirmed, TextAlign = HorizontalAlignment.Center };
+			Schema.Add(new TzSchemaItem(TzReceivablesESRPaymentDataView.isConfirmed, column, (int)TzStaticObbenixId.TZ_IS_CONFIRMED));
+			column = new TzColumn("text", "Text") { AllowEdit = false, Width = 333, CaptionID = 47368 };
+			Schema.Add(new TzSchemaItem(TzReceivablesESRPaymentDataView.text, column));
+			column = new TzColumn("userName", "User") { AllowEdit = false, Width = 60, CaptionID = 34620 };
+			Schema.Add(new TzSchemaItem(TzReceivablesESRPaymentDataView.userName, column));
+			column = new TzColumn("modifyDate", "Timestamp") { AllowEdit = false, Width = 70, CaptionID = 34621, EditControl = new TzGridDatePicker() };
+			Schema.Add(new TzSchemaItem(TzReceivablesESRPaymentDataView.modifyDate, column));
+			column = new TzColumn("freePartyNum", "FreeParty#") { AllowEdit = false, Width = 40, CaptionID = 34674, Visible = false, TextAlign = HorizontalAlignment.Right };
+			Schema.Add(TzReceivablesESRPaymentDataView.freePartyNum, column);
+			column = new TzColumn("isDeleted", "Is Deleted") { AllowEdit = false, Width = 25, CaptionID = 46583, Visible = false, EditControl = new TzGridCheckBox() };
+			Schema.Add(TzReceivablesESRPaymentDataView.isDeleted, column);
 		}
 	}
 }

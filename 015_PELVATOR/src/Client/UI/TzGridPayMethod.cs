@@ -992,10 +992,10 @@ namespace PelvaTor {
                 dr_IsDefault["defTable"] = (int)TzTable.Account;
                 dr_IsDefault["defValue"] = accountID;
                 if (PersonRole == TzPersonRole.Debtor) {
-                    dr_IsDefault["defEnum"] = (int)TzDefaultEnum.DefDebtorAccount;
+                    dr_IsDefault["defEnum"] = (int)TzIsDefaultFilter.defDebtorAccountFID;
                 }
                 else if (PersonRole == TzPersonRole.Creditor) {
-                    dr_IsDefault["defEnum"] = (int)TzDefaultEnum.DefCreditorAccount;
+                    dr_IsDefault["defEnum"] = (int)TzIsDefaultFilter.defCreditorAccountFID;
                 }
                 dt_IsDefault.Rows.Add(dr_IsDefault);
 

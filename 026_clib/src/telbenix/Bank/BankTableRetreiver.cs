@@ -9,7 +9,7 @@ namespace IxtaVik
 {
     public class BankTableRetreiver
     {
-        public async Task<DataTable> GetBankTable(CancellationToken cancellationToken)
+        public static async Task<DataTable> GetBankTable(CancellationToken cancellationToken)
         {
             var bankRecords = await ServiceLocator.BanksService.GetBankRecords(cancellationToken);
             

@@ -17,16 +17,16 @@ namespace PelvaTor.Reconciliation
 {
     public class CamtReportRepository : ICamtReportRepository
     {
-        private IClientQueryManager manager;
+        private DradaVel.IClientQueryManager manager;
         // Einstellungen für das Lesen einer Auszugsdatei (Belegdatum, Buchungstext)
         private readonly CamtParsingSettings parsingSettings;
 
-        public CamtReportRepository(IClientQueryManager manager)
+        public CamtReportRepository(DradaVel.IClientQueryManager manager)
         {
             this.manager = manager ?? throw new ArgumentNullException(nameof(manager));
         }
 
-        public CamtReportRepository(IClientQueryManager manager, CamtParsingSettings parsingSettings) : this(manager)
+        public CamtReportRepository(DradaVel.IClientQueryManager manager, CamtParsingSettings parsingSettings) : this(manager)
         {
             this.parsingSettings = parsingSettings;
         }

@@ -657,6 +657,8 @@ namespace IxtaVik {
         // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         ValueDate = docDate,
         #endregion
+        // Buchung bestätigt (gebucht) in der Zahlung aus dem Auszug (015 TzFormReconcilationPaymentRun)
+        isPosted = isConfirmed,
     }
     #endregion
 

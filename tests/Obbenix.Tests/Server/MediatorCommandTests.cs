@@ -203,6 +203,43 @@ namespace Obbenix.Tests.Server
         }
 
         [Fact]
+        public void ClientProxySendsCoreMessagesAndReadsTheirTypedAnswers()
+        {
+            // wie der Client (015 CamtReportRepository, StandingOrderService): Befehl und Anfrage über ObbenixProxyClient
+            string camt = Camt053(Iban, "PXY-1", 42m);
+            Guid clientGuid;
+            using (SqlConnection db = fixture.OpenDatabase())
+                clientGuid = (Guid)SqlStandInFixture.Exec(db, "SELECT [GUID] FROM [Client]");
+            using (var manager = new PelvaTor.TzClientManager(true, false))
+            {
+                manager.Settings.IsReadOnly = true;
+                manager.ServerAddress = "127.0.0.1:" + fixture.Server.Port;
+                manager.LoginName = "TopUser";
+                manager.Password = string.Empty;
+                string message;
+                Assert.True(manager.Connect(out message), message);
+                Assert.True(manager.Login(out message), message);
+                Assert.Equal(TzCommandError.OK, manager.LoadClients());
+                Assert.Equal(TzCommandError.OK, manager.SetGlobalClient(manager.Clients.Single(c => c.GUID == clientGuid)));
+
+                var proxy = new PelvaTor.ObbenixProxyClient(manager);
+                int[] ids = proxy.Send(clientGuid, new Obbenix.Core.Messages.CamtReports.CreateCommand { Content = new[] { camt } }).Result;
+                int id = Assert.Single(ids);
+
+                var list = proxy.Send(clientGuid, new Obbenix.Core.Messages.CamtReports.ListQuery
+                    { IBAN = Iban, DateFrom = new DateTime(2026, 3, 1), DateUntil = new DateTime(2026, 3, 31), OnlyUnprocessed = false }).Result;
+                Obbenix.Core.Common.DTO.CamtReports.Report report = Assert.Single(list.Reports, r => r.camtReportId == id);
+                Assert.Equal(camt, report.Content);
+
+                // ohne gewählten Mandanten schickt der Proxy nichts
+                var ex = Assert.ThrowsAny<Exception>(() => proxy.Send(Guid.Empty, new Obbenix.Core.Messages.CamtReports.ListQuery()).Wait());
+                Assert.IsType<ObbenixException>(ex is AggregateException agg ? agg.InnerException : ex);
+
+                manager.Logout();
+            }
+        }
+
+        [Fact]
         public void Camt053ImportedThroughTheCoreCommandIsStoredInTheClientsDatabase()
         {
             string camt = Camt053(Iban, "MED-1", 250m);

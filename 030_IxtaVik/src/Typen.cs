@@ -532,6 +532,37 @@ namespace IxtaVik
         ValuationText = invoiceText,
         CurrencyType = currencyFID,
         CompanyCurrencyID = currencyFID,
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor): Bezugsbetrag der Abgrenzung (ohne MWST gleich dem Betrag)
+        pfrnReferenceAmount = grossAmount,
+        pfrnReferenceFCAmount = grossFcAmount,
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor): Zusatzname des Kontos
+        pfrnAccountDescription = accountName2,
+        // Namen der Rückbuchungen (015 TzFormBackPostingsCF): Bruttobetrag in Fremdwährung der Zeile
+        Amount = grossFcAmount,
+        // Namen der Rückbuchungen (015 TzFormBackPostings): Bruttobetrag Soll und Haben
+        GrossAmount1 = debitGrossAmount,
+        GrossAmount2 = creditGrossAmount,
+        // Namen, unter denen die Buchungsliste einer Rechnung (015 TzGridInvoiceDetail) die Fremdwährungsbeträge liest
+        ForeignCurDebitAmount = debitGrossFCAmount,
+        ForeignCurCreditAmount = creditGrossFCAmount,
+        ClientCommercialRoleFID = personRoleFID,
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet (Bruttobetrag einer Buchung mit MWST aus dem Code, Einheit der Währung)
+        XNettoBetrag = isVatGenerated,
+        fNettoBetrag = grossAmount,
+        fExchangeUnit = currencyUnit,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (erzeugte MWST-Buchung und ihr Satz)
+        isVATPosting = isVatGenerated,
+        dbl_VATRateFC = generatedVatRate,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Rechnungsnummer, Parteinummer, Vorgabetext)
+        InvoiceType = invoiceNum,
+        PayTermNum = partyNum,
+        NeedSetText = isDefaultText,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Buchungen liest (Bruttobeträge, Satz der erzeugten MWST)
+        ConvAmount = grossAmount,
+        ConvFCAmount = grossFcAmount,
+        VATRate = generatedVatRate,
+        // Name, unter dem die Rechnungsmaske (015) markiert, dass der Buchungstext der Vorgabetext ist
+        isCustomPostingText = isDefaultText,
     }
 
 
@@ -574,6 +605,12 @@ namespace IxtaVik
         // Buchungsmasken (015): gewöhnliche Buchung
         Posting = None,
         #endregion
+        // Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate): Zeile mit dem Restbetrag (MWST-Zeilen, TzRecurrentTransaction.GetPostings)
+        RemainingAmountResidualPosting = SubPosting,
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet (Kostenstellenbuchung)
+        CostSeparation = SubPosting,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Hauptbuchung der Rechnung)
+        MAINPOSTING = Invoice,
     }
 
     #endregion

@@ -63,6 +63,11 @@ namespace IxtaVik {
 		// Namen der Sammelbuchung (015 TzCompoundTransactionEditor)
 		VAT_Code = code,
 		VAT_ID = vatID,
+		// Namen des MWST-Assistenten (015 tzFormVATWizard)
+		name = description,
+		incl = isInclusive,
+		// Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
+		sBezeichnung = code,
 	}
 
 	[TzSetupTable(TzTable.VAT, true)]
@@ -146,5 +151,11 @@ namespace IxtaVik {
 		VATRate = rate,
 		VATVATPeriodFID = vatPeriodFID,
 		#endregion
+		// Name des MWST-Assistenten (015 tzFormVATWizard): Vorsteuer der letzten Periode
+		lastIsInputTax = lastisInputTax,
+		// Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet (Satz und Anteil eines MWST-Codes aus der Buchung)
+		Betrag = rate,
+		sUmsatz = rate,
+		fUmsAnteil = quote,
 	}
 }

@@ -141,6 +141,11 @@ namespace IxtaVik
         numRangeFID = numRangeID,
         // Namen der Sammelbuchung (015 TzCompoundTransactionEditor)
         NumRange_FiscalYearFID = fiscalYearFID,
+        // Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate)
+        CodeTrimmed = code,
+        NextNumber = currNum,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet
+        rangeName = name,
     }
     #endregion
 
@@ -195,6 +200,10 @@ namespace IxtaVik
         #endregion
         // Namen der Sammelbuchung (015 TzCompoundTransactionEditor): Vorgabe-Nummernkreis
         NumRange_IsUsualForm = isDefault,
+        // Namen der Rückbuchungen (015 TzFormBackPostings): Vorgabe-Nummernkreis
+        InUse = isDefault,
+        // Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate): Vorgabe-Nummernkreis
+        IsStandard = isDefault,
     }
     #endregion
 

@@ -209,6 +209,18 @@ namespace IxtaVik
         d_LossAccountFID = lossAccountFID,
         // Namen der Sammelbuchung (015 TzCompoundTransactionEditor)
         Currency_Code = isoCode,
+        // MWST-Abrechnung (015 TzBaseReportVATOfficialPropertiesControl): ISO-Code für die Kurssuche, Kurs zur Leitwährung
+        Description = isoCode,
+        RateToBase = rate,
+        // Name, unter dem die Rechnungsliste (015 TzInvoiceDVManager) den Währungscode liest
+        KurzBez_Waehrung = isoCode,
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
+        fAUSRate = rate,
+        cFWAEKurzBez = isoCode,
+        cFWAEBezeichnung = name,
+        fEinheit = unit,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet
+        Code_ID = isoCode,
     }
 
     // **************************************************
@@ -330,6 +342,10 @@ namespace IxtaVik
         ModifyDate = modifyDate,
         // Name, unter dem die Stammdatenseite (015) die Währung eines Kurses setzt
         CurrencyID = currencyFID,
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
+        iFID_FRNCURR = currencyFID,
+        fWechselkurs = rate,
+        dWechselkursAb = dateFrom,
     }
 
     // **************************************************
@@ -463,6 +479,8 @@ namespace IxtaVik
         Show = NONE,
         // die gewählte Ansicht (DefaultID) zur Vorgabe machen und neu lesen
         SetDefault = Reset,
+        // Export der Datenansicht (015 TzFCRFormulasTree): nur lesen wie der Export des Kontenplans (Show)
+        Export = NONE,
     };
 
     // **************************************************
@@ -477,7 +495,9 @@ namespace IxtaVik
         None = No,
         NONE = No,
         ItemsByLastPeriod = Last,
-        Window = Last,
+        // Rechnungsseite (015 TzInvoiceNavPane): "offene Rechnungen" (Last: alle Rechnungen)
+        Window = Open,
+
         AllItems = All,
         PaymentRunAll = All,
         Hidden = All,
@@ -509,6 +529,12 @@ namespace IxtaVik
         Ready = No,
         dvNoSplit = No,
         undefined = No,
+        // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden (Rechnungsliste: dvsDrawn offene, dvsReduced alle Rechnungen)
+        dvsNone = No,
+        dvsDrawing = All,
+        dvsDrawn = Open,
+        dvsReduced = Last,
+        DV_SS_NORMAL = No,
     };
 
     // **************************************************
@@ -730,6 +756,9 @@ namespace IxtaVik
         dvNumRange = NumRange,
         receivablesInvoiceDataView = ReceivablesInvoice,
         receivablesManualPaymentDataView = ReceivablesManualPayment,
+        // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden
+        deReceivablesInvoice = ReceivablesInvoice,
+        DATAVIEW_PAYABLE_INVOICE = PayablesInvoice,
     };
 
     // **************************************************
@@ -958,6 +987,12 @@ namespace IxtaVik
 
         // Bankkonten-Liste (015): ungespeicherte Kriterien (nur aktive)
         ShowCriteria = TEMP,
+        // Export der Bildschirmansicht (015 TzFCRFormulasTree), wie ExportScreen
+        DataView = TEMP,
+        // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden (ungespeicherter Filter, statische Ansicht, gespeicherte Ansicht)
+        Editing = TEMP,
+        Filtered = STATIC,
+        Saved = USER_DEF,
     }
 
     // **************************************************

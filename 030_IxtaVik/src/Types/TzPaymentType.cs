@@ -107,6 +107,8 @@ namespace IxtaVik
 		// Parteifenster (015): Zahlungsarten, die eine Bank verlangen (Lastschrift, Gutschrift)
 		DebitNote = LSV,
 		CreditNote = SEPA,
+		// Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden (QR-Rechnung)
+		inSepa = QR,
 	}
 
 	/// <summary>

@@ -266,6 +266,38 @@ namespace Obbenix.Tests.Client
 			}
 		}
 
+		// Ein Konto, dessen Art keine der vier Kontoarten ist (aus einer Datei eines anderen Programms), weist der Server ab:
+		// der Import wird abgebrochen, vom Konto wird nichts geschrieben.
+		[Fact]
+		public void AnAccountOfUnknownTypeIsRefusedAndNothingOfItIsWritten()
+		{
+			EnsureChartOfAccounts();
+			string code = "UA" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			string path = Path.Combine(folder, "unbekannt.taf");
+			File.WriteAllLines(path, new[] { $"{{Acc AccId={code} Text=\"Unbekannte Art\" Type=0}}" });
+			using (TzClient client = Login())
+			{
+				TzImportSettings settings = Settings();
+				using (TAFParser parser = new TAFParser(settings, path, TAFParserSource.TAF))
+				{
+					parser.ClientFID = client.Client.ID;
+					parser.ClientGuid = client.Client.GUID;
+					Assert.Null(Parse(parser));
+					DataTable accounts = parser.ResultDS.Tables[TzTableProvider.Instance[TzTable.Account].TableName];
+					accounts.Rows[0][TzAttributProvider.GetShortName(TzAccountFilter.accTypeFID)] = 9;
+					using (TzQuery answer = Import(client, parser, settings))
+						Assert.Equal(TzCommandError.JS_ImportCanceled, answer.Result);
+				}
+				client.Disconnect();
+			}
+			int clientID = ClientID();
+			using (var db = fixture.OpenDatabase())
+			{
+				Assert.Equal(0, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT COUNT(*) " + AccountsWithCode(clientID, code))));
+				Assert.Equal(0, Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT COUNT(*) FROM [COATreeView] WHERE [code] = '{code}'")));
+			}
+		}
+
 		/// <summary>Ein Abacus-Satz (56 Felder), belegt sind die, die der Parser liest</summary>
 		static string AbacusRecord(string nr, string date, string account, string contraAccount, string text, string amount)
 		{
@@ -275,6 +307,39 @@ namespace Obbenix.Tests.Client
 			f[6] = amount; f[8] = "S"; f[15] = "B"; f[20] = "0"; f[23] = "CHF"; f[24] = "CHF";
 			f[36] = "0"; f[43] = "0"; f[55] = "0";
 			return string.Join(",", f);
+		}
+
+		// Eine Abacus-Buchung nennt ihre Konten nur mit der Nummer: ihre Buchungen bekommen die Konten des Mandanten mit diesen Nummern.
+		[Fact]
+		public void AnAbacusBookingPostsOnTheClientsAccountsOfItsNumbers()
+		{
+			string suffix = new Random().Next(10000, 99999).ToString();
+			string cash = "8" + suffix, revenue = "9" + suffix;
+			ImportTaf(TafWithAccountsAndBooking(cash, revenue, "TAF Vorlauf " + suffix));
+			int clientID = ClientID();
+			using (TzClient client = Login())
+			{
+				string path = Path.Combine(folder, "nummern.csv");
+				File.WriteAllLines(path, new[] { AbacusRecord("1", "16.03.2026", cash, revenue, "Abacus Nummern " + suffix, "40.00") });
+				TzImportSettings settings = Settings();
+				using (TzAbacusCSVParser parser = new TzAbacusCSVParser(settings, path))
+				{
+					parser.ClientFID = client.Client.ID;
+					parser.ClientGuid = client.Client.GUID;
+					Assert.Null(Parse(parser));
+					using (TzQuery answer = Import(client, parser, settings))
+						Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+				}
+				client.Disconnect();
+			}
+			using (var db = fixture.OpenDatabase())
+			{
+				int cashID = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT a.[accountID] " + AccountsWithCode(clientID, cash)));
+				int revenueID = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT a.[accountID] " + AccountsWithCode(clientID, revenue)));
+				string postings = $"FROM [Posting] WHERE [text] = 'Abacus Nummern {suffix}'";
+				Assert.Equal(cashID, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [accountFID] " + postings + " AND [isDebit] = 1")));
+				Assert.Equal(revenueID, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [accountFID] " + postings + " AND [isDebit] = 0")));
+			}
 		}
 
 		[Fact]

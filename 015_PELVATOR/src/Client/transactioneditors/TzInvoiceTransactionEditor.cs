@@ -6,28 +6,14 @@ using System.Drawing;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using ReactiveUI;
 using LanviRa;
 using LanviRa.ISO11649;
-using LanviRa.QRBill.Enums;
 using TelbeNix;
-using TelbeNix.Calculates;
 using PelriDor;
-using ZenveRa.QRBill.Internal;
-using ObbenixRules;
 using IxtaVik;
-using IxtaVik.Currency;
 using IxtaVik.ESR;
 using static PelvaTor.TzTransactionEditor;
-using MelroVik.ClientLibrary.Clients;
-using MelroVik.ClientLibrary.Models.Document;
 using MelroVik.ClientLibrary.AuthorizationProviders;
-using MelroVik.ClientLibrary.Models.Content;
-using PelvaTor.Reports;
-using PelvaTor.TzHttpClientFiles.DynamicQrCodes;
-using PelvaTor.TzHttpClientFiles.DynamicQrCodes.Models;
-using PaySlipQRInfo = PelvaTor.TzHttpClientFiles.DynamicQrCodes.PaySlipQRInfo;
-using AccountItem = PelvaTor.TzHttpClientFiles.DynamicQrCodes.AccountItem;
 
 namespace PelvaTor
 {
@@ -131,7 +117,7 @@ namespace PelvaTor
             de_KeyTotal.DecimalValue = (decimal)num * posting[TzPostingFilter.Amount].DecimalValue;
             de_Total.DecimalValue = (decimal)num * posting[TzPostingFilter.fcAmount].DecimalValue;
             de_ExchangeRate.DecimalValue = posting[TzPostingFilter.ExchangeRate].DecimalValue;
-            AnalizeInvoiceType(deleteFirstPosting: false);
+            AnalizeInvoiceType(false);
             m_Calculator.Bind();
             m_LockType.Unlock();
         }
@@ -680,7 +666,7 @@ namespace PelvaTor
         {
             if (be_GLAccounts.SelectedIndex != -1)
             {
-                GLAccount.Import(be_GLAccounts.SelectedRow, updateListener: false);
+                GLAccount.Import(be_GLAccounts.SelectedRow, false);
                 TzDataRow tzDataRow = new TzAccountDataRow();
                 tzDataRow[TzAccountFilter.AccountFID].Value = GLAccount[TzPayMethodFilter.FK_AccountFID].Value;
                 tzDataRow[TzAccountFrnFilter.AccountNum].Value = GLAccount[TzPayMethodFrnFilter.AccountNum].Value;

@@ -32,5 +32,9 @@ namespace PelvaTor
         PAIN008POR = PAIN008,
         LSVPOR = LSV,
         DEBITDIRECTPOR = LSV,
+        // Texte der Fremdwährungsbewertung (TzFormValuationFCAccounts)
+        FrnCurrency = Valuation,
+        // Name des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate)
+        RecurrentPostings = Recurrent,
     }
 }

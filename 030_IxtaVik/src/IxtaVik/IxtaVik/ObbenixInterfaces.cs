@@ -18,9 +18,15 @@ namespace IxtaVik
     GLOBALALLOWANCEANDCHARGE,
     SHIPPINGANDHANDLING,
     ROUNDING,
+    // MWST-Zeilen und Gesamtbetrag einer E-Rechnung (Buchungen ohne eigenes Konto der Partei; 015 Rechnungsmaske, 009 GetInvoice)
+    VAT,
+    TotalAmount,
     // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
     Discount_Line = LINEITEMALLOWANCEANDCHARGE,
     Discount_Global = GLOBALALLOWANCEANDCHARGE,
+    VATMerge = VAT,
+    Total = TotalAmount,
+
   }
 
   #endregion Проводки по выгрузке документов для эл. счетов
@@ -172,7 +178,9 @@ namespace IxtaVik
     // Namen der Aufgaben-Liste (026 AutomationControl, IActionSettingsHelper): Wartung der Datenbanken, Mandanten-Aufgaben
     System = Maintenance, Database = Maintenance, None = Client,
     // Name der Druckaufgabe (015 TzReportTotalControl: Berichtssammlung drucken)
-    PrintReport = Report }
+    PrintReport = Report,
+    // Name der Automatisierung im Client (015 TzFormAutomation): Aufgaben, die Berichte (Dokumente) erzeugen
+    DocumentGenerating = Report }
 
   /// <summary>
   /// Атрибуты окна DWM

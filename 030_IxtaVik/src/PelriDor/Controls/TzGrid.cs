@@ -139,9 +139,15 @@ namespace PelriDor
 
 		/// <summary>Die Spalten des Gitters.</summary>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Content)]
-		public TzColumnCollection Columns
+		public virtual TzColumnCollection Columns
 		{
 			get { return columns; }
+		}
+
+		/// <summary>Die senkrechte Bildlaufleiste (abgeleitete Gitter ziehen ihre Breite von der Spaltenbreite ab).</summary>
+		protected VScrollBar vScrollBar
+		{
+			get { return vScroll; }
 		}
 		/// <summary>Die Zeilen des Gitters (sortiert).</summary>
 		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -1541,8 +1547,23 @@ namespace PelriDor
 			contextMenu.Items.Insert(0, item);
 			menuItems[item] = menuEnabled;
 		}
+		/// <summary>Fügt einen Eintrag im Kontextmenü direkt nach einem anderen ein (fehlt der andere: oben).
+		/// Generisch, damit Aufrufe mit null als Bild eindeutig bleiben.</summary>
+		public void AddMenuItem<T>(TzMenuItem item, TzContextMenuItemEnabled menuEnabled, T after) where T : ToolStripItem
+		{
+
+			int index = after != null ? contextMenu.Items.IndexOf(after) : -1;
+			if (index < 0)
+			{
+				AddMenuItem(item, menuEnabled);
+				return;
+			}
+			contextMenu.Items.Insert(index + 1, item);
+			menuItems[item] = menuEnabled;
+		}
 		/// <summary>Fügt einen Eintrag unten ins Kontextmenü ein.</summary>
 		public void AddMenuItemToBottom(TzMenuItem item)
+
 		{
 			AddMenuItemToBottom(item, TzContextMenuItemEnabled.Always, false);
 		}

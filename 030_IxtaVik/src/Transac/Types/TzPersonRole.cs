@@ -95,5 +95,14 @@ namespace IxtaVik
 
 		// Namen aus den Stammdaten-Listen und dem Parteifenster (015)
 		DebitorCreditor = Undefined,
+		// Namen der Rechnungsdaten der Belegerkennung (015 InvoiceData) und der wiederkehrenden Buchungen (015 TzFormRecurrentTransactionCreate)
+		Default = Undefined,
+		Receivable = DebtorPerson,
+		Payable = CreditorPerson,
+		// Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden
+		Patient = Undefined,
+		pRole_Vendor = CreditorPerson,
+		// Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet
+		RoleUnknown = Undefined,
 	}
 }

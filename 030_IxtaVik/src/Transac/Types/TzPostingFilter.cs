@@ -387,5 +387,34 @@ namespace IxtaVik
 		GrossHomeAmount = amount,
 		// Bewertung: Kostenstellen-Teilbuchung (TzPostingType.SubPosting)
 		RecPartFID = postingTypeFID,
+		// Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor): Art der Zeile, Konto
+		pfReferenceFID = postingTypeFID,
+		pfAccountCode = accountFID,
+		// Namen der Rückbuchungen (015 TzFormBackPostingsCF): Betrag der Seite (Rückbuchungen ohne MWST)
+		DebitGrossAmount = amount,
+		DebitGrossFcAmount = fcAmount,
+		// Namen der Rückbuchungen (015 TzFormBackPostings): Soll-Seite, Zeile im Beleg (1: erste Zeile, wie QueueNum in TzFormBackPostingsCF), Rechnung der Zeile
+		Sign = isDebit,
+		Confirmed = postingIndex,
+		// Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate)
+		DebitCreditFlag = isDebit,
+		// Name, unter dem die Buchungsliste einer Rechnung (015 TzGridInvoiceDetail) den Buchungstext liest
+		AccruedFinanceText = text,
+		// Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet (MWST-Satz und -Anteil der Buchung)
+		Umsatz = vatPercent,
+		PercentAmount = vatQuote,
+		// Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Gegenkonto, Beleg- und Rechnungsbezug, Konto, MWST-Satz, Text)
+		bookAccountFID = contraAccountFID,
+		postingFID = transactionFID,
+		entryFID = invoiceFID,
+		postingAccountFID = accountFID,
+		dbl_VATRate = vatPercent,
+		posting_Text = text,
+		// Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Buchungen liest (MWST-Beträge als Differenz brutto - netto, Soll/Haben der ersten Buchung)
+		KeyAmount = vatAmount,
+		KeyFCAmount = vatFcAmount,
+		Contra = isDebit,
+		// Name, unter dem die Rechnungsmaske (015) die erste Buchung erkennt (Vorgabetext 1)
+		postingTextIndex = postingIndex,
 	}
 }

@@ -242,6 +242,24 @@ namespace IxtaVik {
         // Leitwährung des Mandanten, mit der die Fehlbuchungs-Masken (015) die Buchungswährung vergleichen
         HomeCurrencyType = defCurrencyFID,
         INVAL_CurrencyID = defCurrencyFID,
+        // MWST-Abrechnung (015 TzBaseReportVATOfficialPropertiesControl): Leitwährung des Mandanten
+        BaseCurrencyFID = defCurrencyFID,
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor): Vorgaben des Mandanten
+        cfrnFromDate = defRecurrentDateFrom,
+        cfrnUntilDate = defRecurrentDateUntil,
+        cfrnDefAccrualAccountFID = defAccrualAccountFID,
+        cfrnDefDeferralAccountFID = defDeferralAccountFID,
+        // Namen der Rückbuchungen (015 TzFormBackPostings, TzFormBackPostingsCF): Leitwährung des Mandanten
+        BaseCurrencyID = defCurrencyFID,
+        CurrencyID = defCurrencyFID,
+        // Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate): Leitwährung
+        LocalCurrencyFID = defCurrencyFID,
+        // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden
+        FreierRNrnZeigen = useDebtorFreeInvoiceNum,
+        FreierLNrnZeigen = useCreditorFreeInvoiceNum,
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
+        cFWAEKurzBez = currencyCode,
+        iFIDKurs = defCurrencyFID,
     }
         #endregion
 }

@@ -59,6 +59,11 @@ namespace IxtaVik {
 
     // Debitoren-Rechnungsliste (015)
     lastPaymentDate = inPaymentDate,
+    // Namen, unter denen die Rechnungslisten (015 TzInvoiceDVManager, TzPayablesInvoiceDVManager, TzInvoiceNavPane) die Spalten und Kriterien ansprechen
+    IsOpen = invoiceDate,
+    TransactionTypeCriterion = invoiceDate,
+    OmitDeletedRows = isOpen,
+    AddPosten = isDeleted,
   }
 
   public enum TzReceivablesManualPaymentDataView {

@@ -927,6 +927,8 @@ namespace IxtaVik
         CostCenterDialog = Kontenplan_cost_centres_methods,
         VAT_Wizard = Stammdaten_tax_keys,
         ChartsOfAccounts = Kontenplan_new_account_chart,
+        // Namen der Buchungsvorlagen (015 TzFormTemplate)
+        AddOnTouch_TransactionTemplate = Hauptbuch_template,
     }
     #endregion //-----------------------------------------------------------  
 }

@@ -126,6 +126,8 @@ namespace IxtaVik {
         IndexID = templateID,
         EditorID = transactionTypeFID,
         #endregion
+        // Namen der Buchungsvorlagen (015 TzFormTemplate): Art der Maske der Vorlage
+        transactionEditorType = transactionTypeFID,
     }
     #endregion
 
@@ -424,6 +426,40 @@ namespace IxtaVik {
 
         // Konsolidierung (015): in die Hauptbuch-Ansicht wechseln
         HaveDebitCredit = SimpleTransaction,
+        // Namen der Buchungsvorlagen (015 TzFormTemplate): Kassenbuch
+        Money = MoneyTransaction,
+        // Namen der Belegarten des Buchungsfensters (015 ObbenixTransactionType)
+        gridTransaction = SimpleTransaction,
+        gridMultidimensional = CompoundTransaction,
+        moneyTransaction = MoneyTransaction,
+        invoice = SalesInvoice,
+        invoice_sales_prepayment = DebtorPrepayment,
+        manualPaymentOneToOne = DebtorPayment,
+        eBankingOtherPaymentRun = DebtorPaymentRun,
+        creditCardPayment = PaymentESR,
+        bill = PurchaseInvoice,
+        bill_purchase_prepayment = CreditorPrepayment,
+        manualBillPaymentOneToOne = CreditorPayment,
+        eBankingBillPaymentRun = CreditorPaymentRun,
+        recurrentTransaction = RecurrentTransaction,
+        // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden (VCInvoice: Einkaufsrechnungen mit Freigabe)
+        VCInvoice = PurchaseInvoice,
+        VCReceiptRefund = CreditorPayment,
+        VCPaymentRefund = DebtorPayment,
+        PAYABLE_INVOICES = PurchaseInvoice,
+        SUPPLIER_PREPAYMENT = CreditorPrepayment,
+        PAYMENT_T = CreditorPaymentRun,
+        Invoice_Creditor = PurchaseInvoice,
+        Invoice_Debtor = SalesInvoice,
+        FinIncomingInvoice = PurchaseInvoice,
+        FinIncomingCashPayment = DebtorPayment,
+        FinOutgoingCashPayment = CreditorPayment,
+        FinIncomingBankSettlement = DebtorPaymentRun,
+        FinOutgoingBankSettlement = CreditorPaymentRun,
+        FinIncomingCreditCardPayment = PaymentESR,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Zahlung der Rechnung öffnen)
+        CustomerPayment = DebtorPayment,
+        SupplierPayment = CreditorPayment,
     }
     #endregion
 
@@ -659,6 +695,13 @@ namespace IxtaVik {
         #endregion
         // Buchung bestätigt (gebucht) in der Zahlung aus dem Auszug (015 TzFormReconcilationPaymentRun)
         isPosted = isConfirmed,
+        // Namen der Rückbuchungen (015 TzFormBackPostingsCF): Belegart
+        DocGroup = docType,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Belegart, Belegdatum, Art, bestätigt)
+        descriptionCode = docType,
+        dateCompletion = docDate,
+        trn_Type = transactionTypeFID,
+        trn_IsClosed = isConfirmed,
     }
     #endregion
 
@@ -937,6 +980,10 @@ namespace IxtaVik {
         VatRate = vatRate,
         // Buchungsmaske der Saldobuchung (015 ReconciliationManager)
         SK_transType = transactionEditorTypeFID,
+        // Namen der Rückbuchungen (015 TzFormBackPostings): Buchen im abgeschlossenen Geschäftsjahr erlaubt
+        AllowEdit = allowBookClosedFY,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Nummernkreis des Belegs)
+        lastNumRangeID = numRangeFID,
     }
     #endregion
 
@@ -1182,6 +1229,18 @@ namespace IxtaVik {
         IncomingPayment = Payment,
         PAYMENT = Payment,
         Existing = None,
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor): wiederkehrende Buchungen erzeugen Sammelbuchungen
+        ttRecurrentTransaction = Compound,
+        // Namen der Belegarten des Buchungsfensters (015 ObbenixTransactionType)
+        SalesPayment = Payment,
+        // Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate): erzeugte Buchungen sind Sammelbuchungen
+        Recurrent = Compound,
+        // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden (neue Rechnung, Zahlungslauf ansehen, Rechnung ohne Registerkarten)
+        Input = Invoice,
+        View = Payment,
+        TabsNone = Invoice,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Beleg einer Rechnung)
+        Document = Invoice,
     }
     #endregion
 

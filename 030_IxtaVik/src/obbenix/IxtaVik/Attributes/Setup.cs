@@ -240,6 +240,14 @@ namespace IxtaVik
         // Namen der Abgleichs- und Zahlungsmasken (015 ReconciliationManager, TzGridPayMethod): Konto, Geldkonto
         FID = accountID,
         equivalent = isMoneyAcc,
+        // Fremdwährungsbewertung (015 TzValuationFCAccountsNavPane): Konto verlangt eine Kostenstelle
+        Accredit = isCcRequired,
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor)
+        afAccountFID = accountID,
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
+        iFID_FRNCurrency = currencyFID,
+        iFID_AUSVATS = vatFID,
+        iFID_Costs1 = costCenterFID,
     }
     [TzSetupTable(TzTable.Account,true)]
     public enum TzAccountFrnFilter
@@ -500,6 +508,17 @@ namespace IxtaVik
         RC_DebetBalance = balanceFC,
         de_DebLineBOOK = balance,
         RC_CreditBalance = balance,
+        // Fremdwährungsbewertung (015 TzValuationFCAccountsNavPane): Code der Kostenstelle des Kontos
+        Swift = costCenterCode,
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor)
+        afrnAccAccountName = name,
+        afrnAccAccountDescriptions = name2,
+        afrnAccVATCode = vatCode,
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet
+        ExchangeRate = currencyRate,
+        AccountCurrency = currencyCode,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet
+        AccountNum = code,
     }
     public enum TzAccountDataView
     {
@@ -647,6 +666,9 @@ namespace IxtaVik
         // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         Undef = None,
         #endregion
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor): Abgrenzungskonten (transitorische Passiven, transitorische Aktiven)
+        chtCreditor = Liabilities,
+        chtDebitor = Assets,
     }
     #endregion
 

@@ -29,7 +29,12 @@ namespace PelvaTor
 			None,
 			/// <summary>Nach dem Speichern die Abgrenzungsbuchungen erzeugen (wiederkehrende Buchungen).</summary>
 			GenerateAccrualTransactions,
+			/// <summary>Nach dem Speichern einer Rechnung die einmalige Abgrenzung erfassen (Rechnungsmaske).</summary>
+			SingleAccrual,
+			/// <summary>Nach dem Speichern einer Rechnung die periodische Abgrenzung erfassen (Rechnungsmaske).</summary>
+			PeriodicalAccrual,
 		}
+
 
 		#endregion
 		#region Fields
@@ -505,6 +510,15 @@ namespace PelvaTor
 		internal void ErrorProcessing(TzQuery readQuery)
 		{
 			OnErrorProcessing(readQuery);
+		}
+
+		/// <summary>Das Fenster wird geschlossen (vor dem Verwerfen des Belegs).</summary>
+		public virtual void OnBeforeFormClosing()
+		{
+		}
+		/// <summary>Das Fenster ist geschlossen (verborgen).</summary>
+		public virtual void OnAfterFormClosing()
+		{
 		}
 
 		/// <summary>Vor dem Verwerfen des Belegs.</summary>

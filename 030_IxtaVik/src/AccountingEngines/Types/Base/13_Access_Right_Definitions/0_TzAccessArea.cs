@@ -653,5 +653,21 @@ namespace IxtaVik
 
         // Bankkonten-Liste (015): Einstellungen der Bankverbindung
         MD_BankConnectionSettings = BANK_SETTINGS,
+        // Seiten des MWST-Assistenten (015 tzFormVATWizard): MWST-Codes der Stammdaten
+        Logistics = VAT_CODE,
+        // Namen der Buchungsvorlagen (015 TzFormTemplate)
+        TouchOther_Template = TRANSACTION_TEMPLATES,
+        // Namen der Belegarten des Buchungsfensters (015 ObbenixTransactionType)
+        BankTransaction = TRANSACTION,
+        MoneyTransaction = MONEY_TRANSACTION,
+        InvoiceTransaction = SALES_INVOICES,
+        InvoiceOneToOne = SALES_MANUAL_PAYMENTS,
+        InvoicePaymentRun = SALES_PAYMENT_RUNS,
+        CreditCardPay = ESR_PAYMENTS,
+        BillTransaction = PURCHASE_INVOICES,
+        BillOneToOne = PURCHASE_MANUAL_PAYMENTS,
+        BillPaymentRun = PURCHASE_PAYMENT_RUNS,
+        // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Speichern und abgrenzen der Einkaufsrechnung)
+        i110 = PURCHASE_INVOICES,
     }
 }

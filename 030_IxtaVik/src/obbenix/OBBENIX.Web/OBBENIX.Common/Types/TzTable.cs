@@ -1148,5 +1148,15 @@ namespace IxtaVik
         ZU = ZipCode,
         dy = PayType,
         sn = Bank,
+        // Namen der wiederkehrenden Buchung (015 TzRecurrentTransactionEditor)
+        tIsDefault = IsDefault,
+        // Namen der Belegarten des Buchungsfensters (015 ObbenixTransactionType): Tabellen des Rechnungs- und Zahlungsspeichers
+        Customers = Debtor,
+        Suppliers = Creditor,
+        TransactionPrototypes = Template,
+        // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet (Währungen, MWST-Codes mit Satz, leere Kostenstelle)
+        FRNCurrency = Currency,
+        VATPostings = VAT,
+        NA = CostCenter,
     };
 }

@@ -153,5 +153,7 @@ namespace IxtaVik
 
         // Listen-Symbolleiste (015): Bericht mit Kopf (ohne Rahmen)
         Header = isWithoutFrames,
+        // Name, unter dem der MWST-Assistent (015 tzFormVATWizard) einen Bericht in der Berichtsliste zeigt
+        code = name,
     }
 }

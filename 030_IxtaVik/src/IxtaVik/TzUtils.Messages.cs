@@ -15,14 +15,6 @@ namespace IxtaVik
         }
 
         /// <summary>
-        /// Zeigt den Text des Fehlers error ([TzLocalization] von TzCommandError) als Fehlermeldung.
-        /// </summary>
-        public static void ShowErrorMessage(IWin32Window owner, TzCommandError error)
-        {
-            MessageBox.Show(owner, TzErrorProvider.ErrorMessage(error), TzLocalization.Localize("ID_ERROR"), MessageBoxButtons.OK, MessageBoxIcon.Error);
-        }
-
-        /// <summary>
         /// Zeigt die Fehlermeldung einer Serverantwort (Tabelle ErrorMessage: message, description) mit dem Titel title;
         /// ohne Tabelle den allgemeinen Fehlertext.
         /// </summary>
@@ -41,6 +33,14 @@ namespace IxtaVik
                 }
             }
             ShowErrorMessage(owner, title, message);
+        }
+
+        /// <summary>
+        /// Zeigt die Meldung eines Fehlers mit seinem Titel und Symbol (TzErrorProvider).
+        /// </summary>
+        public static void ShowErrorMessage(IWin32Window owner, TzCommandError error)
+        {
+            MessageBox.Show(owner, TzErrorProvider.ErrorMessage(error), TzErrorProvider.ErrorCaption(error), MessageBoxButtons.OK, TzErrorProvider.Icon(error));
         }
     }
 }

@@ -155,6 +155,22 @@ namespace PelriDor
 		{
 			get { return rows; }
 		}
+		/// <summary>Die letzte angezeigte Zeile (in Reihenfolge und Filter der Anzeige), null ohne Zeilen.</summary>
+		public TzRow GetLastRow()
+		{
+			return viewRows.Count == 0 ? null : viewRows[viewRows.Count - 1];
+		}
+		/// <summary>true, wenn row die letzte angezeigte Zeile ist.</summary>
+		public bool IsLastRow(TzRow row)
+		{
+			return row != null && row == GetLastRow();
+		}
+		/// <summary>Der Editor der Zelle, die gerade bearbeitet wird (null, wenn keine bearbeitet wird).</summary>
+		[Browsable(false)]
+		public Control WorkControl
+		{
+			get { return editingRow == null || editingColumn == null ? null : editingColumn.EditControl; }
+		}
 		/// <summary>Die Suchzeile: ihre Zellen halten die Filter der Spalten.</summary>
 		[Browsable(false)]
 		public TzRow RowSearch
@@ -453,8 +469,12 @@ namespace PelriDor
 		{
 			if (ContextMenuOpening != null) ContextMenuOpening(sender, e);
 		}
+		/// <summary>Die rechte Maustaste wurde im Gitter gedrückt, bevor das Kontextmenü erscheint (Menüpunkte anpassen).</summary>
+		public event MouseEventHandler BeforeMouseRightButtonDown;
 		protected virtual void OnBeforeRightMouseClick(MouseEventArgs e)
 		{
+			if (BeforeMouseRightButtonDown != null)
+				BeforeMouseRightButtonDown(this, e);
 		}
 		/// <summary>Fragt vor dem Löschen nach; true: löschen.</summary>
 		/// <summary>Der Filter einer Spalte wurde über die Suchzeile gesetzt oder aufgehoben.</summary>
@@ -1057,6 +1077,31 @@ namespace PelriDor
 			if (this.ContainsFocus && leaveEditor)
 				this.Focus();
 			Invalidate();
+		}
+		/// <summary>
+		/// Übernimmt die Zeile für einen neuen Eintrag (CanAddNewRow) mit ihren eingegebenen Werten als Zeile, wie
+		/// beim Abschluss der Eingabe (BeforeRowCreated kann abbrechen).
+		/// </summary>
+		public void RaiseNewRow()
+		{
+			// eine offene Eingabe in der neuen Zeile legt die Zeile beim Übernehmen selbst an
+			if (editingRow == rowNew && editingColumn != null)
+			{
+				ControlLostFocus(true);
+				return;
+			}
+			if (!rows.Contains(rowNew))
+			{
+				GridEventArgs args = new GridEventArgs();
+				OnBeforeRowCreated(ref args, rowNew);
+				if (args.Cancel)
+					return;
+				TzRow created = rowNew;
+				rowNew = NewRow();
+				rows.Add(created);
+				OnAfterRowCreated(created);
+				SelectedRow = created;
+			}
 		}
 		private void CommitValue(TzRow row, TzColumn column, object editorValue)
 		{

@@ -695,6 +695,8 @@ namespace IxtaVik {
         // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         ValueDate = docDate,
         #endregion
+        // Buchung bestätigt (gebucht) in der Zahlung aus dem Auszug (015 TzFormReconcilationPaymentRun)
+        isPosted = isConfirmed,
         // Namen der Rückbuchungen (015 TzFormBackPostingsCF): Belegart
         DocGroup = docType,
         // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Belegart, Belegdatum, Art, bestätigt)

@@ -427,7 +427,7 @@ namespace PelvaTor
             btn_DebtorCancel.Enabled = true;
             btn_CreditorCancel.Enabled = true;
 
-            await ExecuteAction(new Action(() =>
+            await ExecuteAction(new System.Action(() =>
             {
                 if (IsDisposed) return;
                 if (values.Count > 0)

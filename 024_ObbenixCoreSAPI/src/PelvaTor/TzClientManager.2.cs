@@ -1159,6 +1159,46 @@ namespace PelvaTor
 		}
 
 		/// <summary>
+		/// Sucht die Partei über ihre UID (Unternehmens-Identifikationsnummer, CMD_PARTY_FIND mit uid).
+		/// </summary>
+		/// <param name="uid">UID der Partei (ohne Präfix und Prüfzeichen)</param>
+		/// <param name="party">Ergebnis: die gefundene Partei</param>
+		/// <param name="withEvents">false: die Antwort löst keine Client-Ereignisse aus</param>
+		public TzCommandError FindPartyByUID(int uid, out Party party, bool withEvents = true)
+		{
+			TzCommandError rval = TzCommandError.OK;
+			try
+			{
+				party = new Party();
+				using (TzQuery q = new TzQuery(this, TzCommand.GetPartyByNum))
+				{
+					DataTable ptbl = q.DS.Tables.Add("Party");
+					ptbl.Columns.Add("uid", typeof(int));
+
+					DataRow ptblRow = ptbl.NewRow();
+					ptblRow["uid"] = uid;
+					ptbl.Rows.Add(ptblRow);
+
+					using (TzQuery rq = ProcessQuery(q, withEvents))
+					{
+						rval = rq.Result;
+						if (rval == TzCommandError.OK)
+						{
+							FillPartyData(party, rq.DS);
+						}
+					}
+				}
+				return rval;
+			}
+			catch (Exception e)
+			{
+				party = null;
+				OnExceptionCatched("TzClientManager.FindPartyByUID", e);
+				return TzCommandError.INTERNAL_API_EXCEPTION;
+			}
+		}
+
+		/// <summary>
 		/// Find a party by free party number and return party buffer on success
 		/// </summary>
 		/// <param name="freePartyNum">Free party number</param>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using PelvaTor.Controls;
 using PelriDor;
@@ -725,6 +726,117 @@ namespace PelvaTor
 			get;
 			set;
 		}
+
+		#region Öffnen und Vorgaben
+
+		/// <summary>Liest die Partei und zeigt sie (AutoShow); after läuft, wenn die Felder gefüllt sind.</summary>
+		public void GetParty(int partyID, System.Action<TzFormParty> after = null)
+		{
+			_ = GetPartyAsync(partyID, after);
+		}
+
+		/// <summary>Leert das Fenster für eine neue Partei mit den Vorgaben des Mandanten (der Server antwortet auf partyID -1).</summary>
+		public void NewParty()
+		{
+			_ = GetPartyAsync(-1);
+		}
+
+		/// <summary>
+		/// Übernimmt die Werte, die der Aufrufer (Beleg, QR-Rechnung, E-Rechnung) in die Partei tragen will;
+		/// sie werden nach dem Lesen der Partei eingesetzt (ProcessValues).
+		/// </summary>
+		public void SetValues(Dictionary<PartyValue, object> newValues)
+		{
+			values.Clear();
+			if (newValues == null)
+				return;
+			foreach (KeyValuePair<PartyValue, object> item in newValues)
+				values[item.Key] = item.Value;
+		}
+
+		/// <summary>Das Fenster, über dem das nicht modale Parteifenster steht.</summary>
+		public void SetOwner(Form owner)
+		{
+			if (owner != null && owner != this && !owner.IsDisposed)
+				Owner = owner;
+		}
+
+		/// <summary>Füllt die Adresse aus dem Firmenverzeichnis (UID oder bereits gelesene Firmendaten).</summary>
+		private void FillByCompany(string companyUid, PelvaTor.Classes.CompanySettings companySettings = null)
+		{
+			SetCompanyUid(companyUid, companySettings);
+		}
+
+		/// <summary>
+		/// Lädt die Einstellungen des Fensters: die Spalten der Gitter, die ihre Einstellungen speichern
+		/// (Gegenstück zu SaveConfig beim Schliessen).
+		/// </summary>
+		public void LoadConfig()
+		{
+			LoadConfig(Controls);
+		}
+
+		private static void LoadConfig(Control.ControlCollection controls)
+		{
+			foreach (Control control in controls)
+			{
+				TzGrid grid = control as TzGrid;
+				if (grid != null && grid.ConfigActive)
+					grid.LoadConfig(false);
+				LoadConfig(control.Controls);
+			}
+		}
+
+		#endregion
+
+		#region Cache und verzögerte Aktionen
+
+		/// <summary>
+		/// Übernimmt die Tabellen einer Antwort von CMD_PARTY_GET in den Cache: jede gelieferte Tabelle ersetzt die
+		/// gleichnamige; was der Server nur beim ersten Lesen schickt (Länder, Sprachen, Konditionen, Konten, Banken,
+		/// Vorgaben, Berichte), bleibt aus dem ersten Lesen stehen.
+		/// </summary>
+		private void UpdateCache(DataSet answer)
+		{
+			if (cache.DS == null)
+				cache.DS = new DataSet();
+			foreach (DataTable table in answer.Tables)
+			{
+				if (cache.DS.Tables.Contains(table.TableName))
+					cache.DS.Tables.Remove(table.TableName);
+				cache.DS.Tables.Add(table.Copy());
+			}
+			cache.isNeedData = false;
+		}
+
+		/// <summary>
+		/// Führt die Aktion aus, sobald das Fenster die anstehenden Meldungen verarbeitet hat (nach dem Wechsel des
+		/// Registers bzw. nach dem Füllen der Felder); der Task endet mit der Aktion.
+		/// </summary>
+		private Task ExecuteAction(System.Action action)
+		{
+			TaskCompletionSource<bool> tcs = new TaskCompletionSource<bool>();
+			System.Action run = delegate
+			{
+				try
+				{
+					if (!IsDisposed)
+						action();
+				}
+				catch (Exception ex)
+				{
+					TzClient.ShowException(this, ex);
+				}
+				tcs.TrySetResult(true);
+			};
+			if (IsHandleCreated && !IsDisposed)
+				BeginInvoke(run);
+			else
+				run();
+			return tcs.Task;
+		}
+
+		#endregion
 
 		public TzFormParty()
 		{

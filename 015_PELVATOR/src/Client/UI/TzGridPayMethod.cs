@@ -613,6 +613,36 @@ namespace PelvaTor {
             base.Dispose(disposing);
         }
 
+        /// <summary>
+        /// Legt aus den Vorgaben der Zeile für neue Einträge (Konto, Zahlungsart, Bank) einen Zahlungsweg an, wie
+        /// wenn der Benutzer die neue Zeile bestätigt hätte (neuer Debitor/Kreditor ohne Zahlungsweg).
+        /// </summary>
+        /// <returns>true, wenn die Zeile angelegt ist.</returns>
+        public bool RaiseNewRow() {
+            TzRow row = NewRow();
+            TzRow template = RowNew;
+            if (template != null) {
+                foreach (TzColumn column in Columns) {
+                    if (template[column.Name].Value != null) {
+                        row[column.Name].Value = template[column.Name].Value;
+                    }
+                }
+            }
+            // ohne Konto, Zahlungsart oder Bank lässt sich kein Zahlungsweg bilden
+            if (row["account"].Value == null || row["payType"].Value == null || row["bank"].Value == null || row["bankAccount"].Value == null) {
+                return false;
+            }
+            GridEventArgs args = new GridEventArgs();
+            OnBeforeRowCreated(ref args, row);
+            if (args.Cancel) {
+                return false;
+            }
+            Rows.Add(row);
+            OnAfterRowCreated(row);
+            SelectedRow = row;
+            return true;
+        }
+
         public bool Check() {
             return (err == ERROR.OK);
         }

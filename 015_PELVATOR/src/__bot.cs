@@ -34,7 +34,7 @@ namespace PelvaTor {
 
       if (companySettings == null) {
         companySettings = await PelvaTor.Classes.MelroVikManager.GetCompanyByUid(
-            companyUid, promptForSettingsOnMissingSettings: true, CancellationToken.None, owner: this);
+            companyUid, true, CancellationToken.None, this);
 
         if (companySettings == null)
           return;

@@ -405,9 +405,9 @@ namespace PelriDor
 				RefreshDataTable();
 			if (dt == null)
 				return DialogResult.Cancel;
-			using (Form form = new Form())
+			TableButtonEditGridView list = new TableButtonEditGridView();
+			using (TableButtonEditForm form = new TableButtonEditForm(this, list))
 			{
-				TableButtonEditGridView list = new TableButtonEditGridView();
 				list.ReadOnly = true;
 				list.Dock = DockStyle.Fill;
 				FillGrid(list);
@@ -435,7 +435,16 @@ namespace PelriDor
 						e.Cancel = true;
 				};
 				Form owner = FindForm();
-				DialogResult result = owner == null ? form.ShowDialog() : form.ShowDialog(owner);
+				DialogResult result;
+				dataForm = _form = form;
+				try
+				{
+					result = owner == null ? form.ShowDialog() : form.ShowDialog(owner);
+				}
+				finally
+				{
+					dataForm = _form = null;
+				}
 				if (result == DialogResult.OK)
 					SelectIndex(RowIndex(list.CurrentRow), true);
 				if (IsEnableOwnerWindow && owner != null)
@@ -506,7 +515,7 @@ namespace PelriDor
 
 		protected override void OnLeave(EventArgs e)
 		{
-			if (BeforeLeaved != null)
+			if (BeforeLeaved != null && m_ModalCount == 0)
 				BeforeLeaved(this, EventArgs.Empty);
 			base.OnLeave(e);
 		}
@@ -520,7 +529,7 @@ namespace PelriDor
 			m_Locked = true;
 			edit.Text = index < 0 ? String.Empty : ComboItem(index);
 			m_Locked = false;
-			if (changed && notify)
+			if (changed && notify && m_LockIndex.Unlocked)
 				OnSelectedItemChanged(EventArgs.Empty);
 		}
 
@@ -569,7 +578,10 @@ namespace PelriDor
 				OnGridColumnProcessing(col);
 				grid.Columns.Add(col);
 			}
-			grid.DataSource = new DataView(dt);
+			DataView view = new DataView(dt);
+			if (!String.IsNullOrEmpty(SortedColumn) && dt.Columns.Contains(SortedColumn))
+				view.Sort = SortedColumn;
+			grid.DataSource = view;
 			OnRefreshGrid(grid);
 		}
 
@@ -611,6 +623,103 @@ namespace PelriDor
 			return 0;
 		}
 
+		#endregion
+		#region Members of the descendants (PartyButtonEdit)
+
+		/// <summary>Gesperrt: die Wahl einer Zeile meldet kein SelectedItemChanged (Umbau der Spalten).</summary>
+		protected TzEventLocker m_LockIndex = new TzEventLocker(true);
+		/// <summary>Das offene Auswahlfenster (ShowEditForm), sonst null.</summary>
+		protected TableButtonEditForm dataForm;
+		/// <summary>Das offene Auswahlfenster, das ein Unterfenster nach OK schliesst (sonst null).</summary>
+		protected TableButtonEditForm _form;
+
+		/// <summary>Standardspalte (DefaultColumn).</summary>
+		protected string defColumnName
+		{
+			get { return DefaultColumn; }
+			set { DefaultColumn = value; }
+		}
+		/// <summary>Schlüsselspalte (IDColumn).</summary>
+		protected string idColumnName
+		{
+			get { return IDColumn; }
+			set { IDColumn = value; }
+		}
+		/// <summary>Schlüsselspalte, unter der die Auswahl gespeichert wird (IDColumn).</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public string IDColumnDef
+		{
+			get { return IDColumn; }
+			set { IDColumn = value; }
+		}
+		/// <summary>True: neue Zeilen (DataTable) behalten die gewählte Sortierspalte.</summary>
+		protected bool isRestoreSortColumn;
+
+		/// <summary>Die Spalten der Liste (Nachfahren entfernen Spalten, die sie nicht zeigen).</summary>
+		protected TableButtonEditColumns Columns
+		{
+			get { return new TableButtonEditColumns(columns); }
+		}
+
+		/// <summary>Das Fenster, über dem die Unterfenster stehen: das offene Auswahlfenster, sonst das eigene Formular.</summary>
+		protected Form ActiveForm
+		{
+			get { return dataForm != null && !dataForm.IsDisposed ? (Form)dataForm : FindForm(); }
+		}
+
+		/// <summary>Ergebnis des zuletzt modal gezeigten Unterfensters.</summary>
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public DialogResult ModalResult { get; set; } = DialogResult.None;
+
+		/// <summary>True, solange ein Unterfenster modal offen ist.</summary>
+		[Browsable(false)]
+		public bool IsModalDialog
+		{
+			get { return m_ModalCount > 0; }
+		}
+		private int m_ModalCount;
+
+		/// <summary>Vor einem modalen Unterfenster: das Verlassen des Feldes meldet nichts, solange es offen ist.</summary>
+		protected virtual void OnBeforeModalDialog()
+		{
+			m_ModalCount++;
+		}
+		/// <summary>Nach einem modalen Unterfenster: der Fokus kehrt ins Textfeld zurück.</summary>
+		protected virtual void OnAfterModalDialog()
+		{
+			if (m_ModalCount > 0)
+				m_ModalCount--;
+			if (!IsDisposed)
+				SetEditFocus();
+		}
+
+		/// <summary>Sortiert die Liste nach der Spalte (SortedColumn).</summary>
+		protected void ChangeSort(string column)
+		{
+			if (dt != null && !String.IsNullOrEmpty(column) && !dt.Columns.Contains(column))
+				return;
+			SortedColumn = column;
+		}
+
+		/// <summary>Wert der Spalte in der Zeile index (null: keine Zeile oder Spalte).</summary>
+		public object GetValue(int index, string column)
+		{
+			if (dt == null || index < 0 || index >= dt.Rows.Count || String.IsNullOrEmpty(column) || !dt.Columns.Contains(column))
+				return null;
+			object value = dt.Rows[index][column];
+			return value is DBNull ? null : value;
+		}
+
+		/// <summary>Die Liste im Auswahlfenster neu füllen (nach dem Neuladen der Zeilen).</summary>
+		internal void FillList(TableButtonEditGridView list)
+		{
+			if (dt != null)
+				FillGrid(list);
+		}
+
+		#endregion
+		#region Layout
+
 		private void LayoutParts()
 		{
 			int bw = m_FixedButton ? m_ButtonWidth : Width * m_ButtonWidthPercent / 100;
@@ -626,6 +735,84 @@ namespace PelriDor
 		}
 
 		#endregion
+	}
+
+	/// <summary>Die Spalten der Liste eines TableButtonEdit (Name, Text, sichtbar, Breite).</summary>
+	public class TableButtonEditColumns
+	{
+		private readonly System.Collections.Generic.List<string[]> columns;
+
+		internal TableButtonEditColumns(System.Collections.Generic.List<string[]> columns)
+		{
+			this.columns = columns;
+		}
+		public int Count
+		{
+			get { return columns.Count; }
+		}
+		public bool Contains(string name)
+		{
+			return columns.Exists(c => c[0] == name);
+		}
+		/// <summary>Entfernt die Spalte; true, wenn es sie gab.</summary>
+		public bool Remove(string name)
+		{
+			return columns.RemoveAll(c => c[0] == name) > 0;
+		}
+	}
+
+	/// <summary>
+	/// Das Auswahlfenster eines TableButtonEdit (ShowEditForm): zeigt die Liste; Unterfenster (Neu, Eigenschaften)
+	/// lassen es neu füllen, eine Zeile wählen oder es schliessen.
+	/// </summary>
+	public class TableButtonEditForm : Form
+	{
+		private readonly TableButtonEdit owner;
+		private readonly TableButtonEditGridView list;
+
+		public TableButtonEditForm(TableButtonEdit owner, TableButtonEditGridView list)
+		{
+			this.owner = owner;
+			this.list = list;
+		}
+
+		/// <summary>Lädt die Zeilen des Feldes neu und füllt die Liste.</summary>
+		public void RefreshGrid()
+		{
+			owner.RefreshDataTable();
+			owner.FillList(list);
+		}
+
+		/// <summary>Wählt die Zeile mit dem Schlüssel (IDColumn).</summary>
+		public void SelectRow(int id)
+		{
+			int index = owner.FindID(id);
+			if (index < 0)
+				return;
+			foreach (DataGridViewRow row in list.Rows)
+			{
+				DataRowView view = row.DataBoundItem as DataRowView;
+				if (view != null && owner.DataTable != null && owner.DataTable.Rows.IndexOf(view.Row) == index)
+				{
+					foreach (DataGridViewCell cell in row.Cells)
+					{
+						if (cell.Visible)
+						{
+							list.CurrentCell = cell;
+							break;
+						}
+					}
+					return;
+				}
+			}
+		}
+
+		/// <summary>Schliesst das Fenster: cancel false wählt die aktuelle Zeile (OK), true bricht ab.</summary>
+		public void ToCloseForm(bool cancel)
+		{
+			DialogResult = cancel ? DialogResult.Cancel : DialogResult.OK;
+			Close();
+		}
 	}
 
 	#endregion

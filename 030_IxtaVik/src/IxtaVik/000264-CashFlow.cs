@@ -207,6 +207,8 @@ namespace IxtaVik
         Symbol = symbol,
         d_ProfitAccountFID = profitAccountFID,
         d_LossAccountFID = lossAccountFID,
+        // Namen der Sammelbuchung (015 TzCompoundTransactionEditor)
+        Currency_Code = isoCode,
     }
 
     // **************************************************
@@ -496,6 +498,11 @@ namespace IxtaVik
         Visible = All,
         Initialize = All,
         dvsNonCashflow = No,
+        // Anfangszustände der Liste der manuellen Zahlungen (015 TzManualPaymentDVManager): letzte Einträge, neue bzw. geänderte Zahlung
+        StaticView = Last,
+        NewStaticView = Last,
+        NewReceipt = VST_INSERT,
+        NewZeroBalances = VST_EDIT,
 
         // Stammdaten-Listen (015): ohne Anfangsauswahl
         Normal = No,
@@ -711,6 +718,8 @@ namespace IxtaVik
         RECEIVABLES_PAYMENT_ORDER = ReceivablesPaymentOrder,
         COATreeViewDataView = COATreeView,
         _None_ = NONE,
+        // Kennzahlen (015 TzFinancialRatioDVManager): Baum der Kennzahl-Formeln
+        FinancialRatio = FRTreeView,
 
         // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
         Accounts = Account,
@@ -941,6 +950,11 @@ namespace IxtaVik
         DVS_Browse = NONE,
         DVS_TempToModify = TEMP,
         DVS_Modify = 64,
+        // Namen der Zahlungslisten (015 TzManualPaymentDVManager, TzPaymentOrderDVManager): Standardansicht, statische Ansicht (letzte Einträge), ungespeicherter Filter einer neuen Zahlung, gespeicherte Ansicht des Benutzers
+        Ready = NONE,
+        LoadingSchema = STATIC,
+        Cancelled = TEMP,
+        InitCustom = USER_DEF,
 
         // Bankkonten-Liste (015): ungespeicherte Kriterien (nur aktive)
         ShowCriteria = TEMP,

@@ -395,6 +395,27 @@ namespace IxtaVik {
         Unknown = None,
         Debtor = SalesInvoice,
         Creditor = PurchaseInvoice,
+        // Namen der Zahlungs- und Abgleichsmasken (015 ReconciliationManager, TzFormReconcilationPaymentRun, ReconciliationGrid, Zahlungsläufe, Daueraufträge): Rechnung Einkauf/Verkauf, Zahlung Kreditor/Debitor, Zahlungslauf, ESR
+        StandardTransaction = SimpleTransaction,
+        CollectiveTransaction = CompoundTransaction,
+        IncomingInvoice = PurchaseInvoice,
+        OutgoingInvoice = SalesInvoice,
+        OutgoingCreditNote = CreditNote,
+        OutgoingPayment = CreditorPayment,
+        IncomingPayment = DebtorPayment,
+        ForeignPaymentSent = CreditorPaymentRun,
+        ForeignPaymentReceived = DebtorPaymentRun,
+        SalaryAccountEntry = PaymentESR,
+        Payment = DebtorPaymentRun,
+        SalesTransaction = SalesInvoice,
+        PurchaseTransaction = PurchaseInvoice,
+        SalesPayment = DebtorPayment,
+        PurchasePayment = CreditorPayment,
+        Receivables_Run = DebtorPaymentRun,
+        DEBTOR_PAYMENTRUN = DebtorPaymentRun,
+        CREDITOR_PAYMENTRUN = CreditorPaymentRun,
+        InvoiceFakturaBezDPH = SalesInvoice,
+        InvoiceProdejSluzBezDPH = PurchaseInvoice,
 
         // Debitoren-Listen (015)
         receivableInvoice = SalesInvoice,
@@ -625,7 +646,7 @@ namespace IxtaVik {
         Committed = isConfirmed,
         IS_CONFIRMED = isConfirmed,
         RawId = rawId,
-        PostingID = transactionID,
+        PostingID = docNum,
         BelegTyp = transactionTypeFID,
         Transaction_Type = transactionTypeFID,
         transactionType = transactionTypeFID,
@@ -912,6 +933,8 @@ namespace IxtaVik {
         editorType = transactionEditorTypeFID,
         VatCode = vatCode,
         VatRate = vatRate,
+        // Buchungsmaske der Saldobuchung (015 ReconciliationManager)
+        SK_transType = transactionEditorTypeFID,
     }
     #endregion
 
@@ -1152,6 +1175,11 @@ namespace IxtaVik {
         SimpleTransaction = Simple,
         // Name, unter dem die Zahlungslauf-Maske (015 TzPaymentRunEditor) ihre Belegart angibt (Zahlungen des Laufs)
         PaymentRun = Payment,
+        // Namen der Zahlungsmasken (015 manuelle Zahlungen, Abgleich, Daueraufträge): Zahlung; bestehende Buchung ohne bestimmte Art
+        ManualPayment = Payment,
+        IncomingPayment = Payment,
+        PAYMENT = Payment,
+        Existing = None,
     }
     #endregion
 
@@ -1249,6 +1277,10 @@ namespace IxtaVik {
         eGroup = AccountGroup,
         eResult = Result,
         #endregion
+        // Bilanz mit mehreren Beträgen (015 TzBalanceSheet): Gruppe (GRPA), Kopie (ALIA), Spiegelkonto (DRAU)
+        TreeNode = AccountGroup,
+        Alias = AccountCopy,
+        Mirror = AccountMirror,
     }
     #endregion
 

@@ -233,6 +233,13 @@ namespace IxtaVik
         #endregion
         // Name, unter dem die Geldseite des Clients (015 TzMoneyNavPane) ein inaktives Konto prüft
         Inactive = isInactiv,
+        // Namen der Sammelbuchung (015 TzCompoundTransactionEditor); gesperrt: keine direkte Buchung
+        Account_IsMoneyAccount = isMoneyAcc,
+        Account_Lock = noDirectPosting,
+        Account_CurrencyFID = currencyFID,
+        // Namen der Abgleichs- und Zahlungsmasken (015 ReconciliationManager, TzGridPayMethod): Konto, Geldkonto
+        FID = accountID,
+        equivalent = isMoneyAcc,
     }
     [TzSetupTable(TzTable.Account,true)]
     public enum TzAccountFrnFilter
@@ -474,6 +481,14 @@ namespace IxtaVik
         OurCurrencyFC = balanceFC,
         ReadOnlyTranGroup = noAccBalance,
         FCVisible = isKCAccount,
+        // Namen der Sammelbuchung (015 TzCompoundTransactionEditor)
+        Account_Code = code,
+        Account_CurrencyCode = currencyCode,
+        Account_LastCurrencyRate = currencyRate,
+        Account_Unit = currencyUnit,
+        // Nummer und Bezeichnung des Kontos (015 ReconciliationManager, TzPaymentInvoiceDetails)
+        Number = code,
+        FrnAccountDescription = name,
 
         // Parteifenster und Bankkonten-Liste (015): Name, Nummer und Saldo des Gegenkontos (Fremdwährungskonto: Saldo in Fremdwährung)
         AccountNm = code,

@@ -1127,6 +1127,11 @@ namespace IxtaVik
         USER_GROUP = UserGroup,
         // Name der Mandanteneigenschaften (015 TzFormClientDetail)
         MANDALINK = MandaLink,
+        // Texte eines Berichts (Kopf-/Fusszeilen, je Mandant oder für alle: clientFID -1) im Fusszeilen-Dialog (015 TzFormReportFooter)
+        FixedReports = ReportString,
+        // Namen der Bankverbindung (015 PublicSettingsHelper, BankCommunicator)
+        bankaccount = BankAccount,
+        tbBankConnectionSettings = BankConnectionSettings,
 
         // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
         PartyPerson = Person,

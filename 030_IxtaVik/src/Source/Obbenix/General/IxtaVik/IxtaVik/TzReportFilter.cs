@@ -61,6 +61,11 @@ namespace IxtaVik
         #endregion
         // Name, unter dem die Berichtsverknüpfung des Clients (015 TzReportLink) den Namen des Filters liest
         Designation = name,
+        // Berichtsliste (015 TzReportListView): Filter eines Berichts und sein Bericht
+        ParentID = reportFilterID,
+        FRNGuid = reportFID,
+        // Berichtssammlung (015 TzReportTotalControl): Bericht eines Filters
+        reportID = reportFID,
     }
 
     /// <summary>
@@ -129,5 +134,7 @@ namespace IxtaVik
         // TzReportBase.GetFilter: ohne Filter des Jahres der jüngste Filter eines früheren Jahres (nach dem Beginn seines Geschäftsjahres)
         ModDate = fiscalYearDateFrom,
         #endregion
+        // Berichtsliste (015 TzReportListView): Art des Berichts eines Filters
+        FRNType = reportType,
     }
 }

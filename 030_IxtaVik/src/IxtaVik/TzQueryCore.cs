@@ -72,6 +72,9 @@ namespace IxtaVik
         /// </summary>
         public object Sender { get; set; }
 
+        /// <summary>Fenster, über dem Rückfragen und Meldungen zur Anfrage stehen (null: das aktive Fenster)</summary>
+        public object Owner { get; set; }
+
         /// <summary>
         /// Anhänge (Dateien), die mit der Anfrage gehen
         /// </summary>
@@ -144,6 +147,14 @@ namespace IxtaVik
         }
 
         /// <summary>
+        /// Anfrage eines Fensters: owner ist das Fenster, über dem die Rückfragen und Meldungen zur Anfrage stehen
+        /// </summary>
+        public TzQuery(object sender, object owner, TzCommand cmd) : this(sender, cmd)
+        {
+            Owner = owner;
+        }
+
+        /// <summary>
         /// Kopie einer Anfrage (Kopf und Daten)
         /// </summary>
         public TzQuery(TzQuery query)
@@ -172,6 +183,7 @@ namespace IxtaVik
                 CmdGUID = query.CmdGUID;
                 QueryType = query.QueryType;
                 Sender = query.Sender;
+                Owner = query.Owner;
                 UseMemory = query.UseMemory;
                 UseCompression = query.UseCompression;
                 RetryOnError = query.RetryOnError;

@@ -25,6 +25,10 @@ namespace IxtaVik {
 				table.Rows.Add(table.NewRow());
 			table.Rows[0][name] = JsonConvert.SerializeObject(value);
 		}
+		/// <summary>Legt das Objekt (als JSON) in die Daten der Anfrage.</summary>
+		public static void AddObject<T>(this TzQuery query, T value) {
+			query.DS.AddObject(value);
+		}
 		public static DataTable GetObjectsTable(this DataSet ds) {
 			return ds.Tables[JsonObjectsTableName];
 		}

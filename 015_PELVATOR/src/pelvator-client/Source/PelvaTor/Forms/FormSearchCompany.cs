@@ -11,6 +11,8 @@ using PelvaTor.Classes;
 using PelvaTor.Controls;
 using PelriDor;
 using IxtaVik;
+using CompanyDescription = PelvaTor.Classes.CompanyDescription;
+using Utils = TordaVo.Core.Utils;
 
 namespace PelvaTor.Forms
 {

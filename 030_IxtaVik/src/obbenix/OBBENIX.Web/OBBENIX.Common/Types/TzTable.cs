@@ -1139,7 +1139,7 @@ namespace IxtaVik
         cnq = Person,
         dors = Debtor,
         cors = Creditor,
-        NumRangeType = NumRange,
+        NumRangeType = FiscalYear,
         ResBankAccountType = BankAccountType,
         cc = Currency,
         cp = PayTerm,

@@ -3115,6 +3115,31 @@ namespace PelvaTor
 		}
 
 		/// <summary>
+		///   Bricht eine laufende Anfrage ab (Kennung CmdGUID der gesendeten Anfrage): ihr Rückruf entfällt; ist sie
+		///   schon beim Server, geht ihr der Abbruch nach. False, wenn keine solche Anfrage läuft.
+		/// </summary>
+		public bool AbortQuery(Guid cmdGuid)
+		{
+			bool found = false;
+			lock (this.syncDictRegisteredQueries)
+			{
+				foreach (CallbackData callbackData in this.listRegisteredQueries)
+				{
+					if (callbackData.sendQuery == null || callbackData.sendQuery.CmdGUID != cmdGuid)
+						continue;
+					found = true;
+					callbackData.Cancel();
+					if (callbackData.isSended && !callbackData.isReaded)
+					{
+						callbackData.sendQuery.Abort();
+						this.SendQuery(callbackData.sendQuery);
+					}
+				}
+			}
+			return found;
+		}
+
+		/// <summary>
 		///   Processes a query.
 		/// </summary>
 		/// <param name="sendQuery">

@@ -719,6 +719,13 @@ namespace PelriDor
 				rowSearch[column].Value = column.IEditInfo.TextValue(min) + ".." + column.IEditInfo.TextValue(max);
 			UpdateView();
 		}
+		/// <summary>Filtert die Spalte mit dem Namen nach dem Text (wie die Suchzeile); ohne solche Spalte nichts.</summary>
+		public void FilterColumn(string columnName, string text)
+		{
+			TzColumn column = columns[columnName];
+			if (column != null)
+				Filter(column, text);
+		}
 		/// <summary>Hebt alle Filter auf.</summary>
 		public void FilterDisable()
 		{

@@ -9,7 +9,6 @@ using PelvaTor.Properties;
 
 using PelriDor;
 
-using ObbenixGlobalClient;
 
 using IxtaVik;
 

@@ -650,6 +650,11 @@ namespace PelriDor
 			rows.Remove(toDelete);
 			OnAfterRowsDeleted(toDelete);
 		}
+		/// <summary>Löscht die ausgewählten Zeilen (Menü "Entfernen" der Nachfahren; wie RemoveSelectedRows).</summary>
+		protected void RemoveRows()
+		{
+			RemoveSelectedRows();
+		}
 
 		#endregion
 		#region Sort and filter

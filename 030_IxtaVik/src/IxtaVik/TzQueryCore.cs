@@ -185,6 +185,7 @@ namespace IxtaVik
                 CmdGUID = query.CmdGUID;
                 QueryType = query.QueryType;
                 Sender = query.Sender;
+                Owner = query.Owner;
                 UseMemory = query.UseMemory;
                 UseCompression = query.UseCompression;
                 RetryOnError = query.RetryOnError;

@@ -676,6 +676,11 @@ namespace PelriDor
 			rows.Remove(toDelete);
 			OnAfterRowsDeleted(toDelete);
 		}
+		/// <summary>Löscht die ausgewählten Zeilen (Menü "Entfernen" der Nachfahren; wie RemoveSelectedRows).</summary>
+		protected void RemoveRows()
+		{
+			RemoveSelectedRows();
+		}
 
 		#endregion
 		#region Sort and filter
@@ -744,6 +749,13 @@ namespace PelriDor
 			else
 				rowSearch[column].Value = column.IEditInfo.TextValue(min) + ".." + column.IEditInfo.TextValue(max);
 			UpdateView();
+		}
+		/// <summary>Filtert die Spalte mit dem Namen nach dem Text (wie die Suchzeile); ohne solche Spalte nichts.</summary>
+		public void FilterColumn(string columnName, string text)
+		{
+			TzColumn column = columns[columnName];
+			if (column != null)
+				Filter(column, text);
 		}
 		/// <summary>Hebt alle Filter auf.</summary>
 		public void FilterDisable()

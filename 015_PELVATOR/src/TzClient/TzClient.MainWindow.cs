@@ -171,40 +171,6 @@ namespace PelvaTor
 		}
 
 		#endregion
-		#region Files dropped on the main window
-
-		/// <summary>Dateien wurden auf das Hauptfenster gezogen; true: die Seite hat sie übernommen.</summary>
-		public delegate bool FileDraggedEventHandler(string[] files);
-
-		/// <summary>Die Seiten hören darauf (Geldseite, Rechnungen, Hauptbuch: Import aus Excel, Scan, Kontoauszug).</summary>
-		public event FileDraggedEventHandler FileDragged;
-
-		/// <summary>
-		/// Gibt die auf das Hauptfenster gezogenen Dateien der Reihe nach an die Seiten, bis eine sie übernimmt;
-		/// false: keine Seite wollte sie.
-		/// </summary>
-		public bool OnFileDragged(string[] files)
-		{
-			FileDraggedEventHandler handler = FileDragged;
-			if (handler == null || files == null || files.Length == 0)
-				return false;
-			foreach (FileDraggedEventHandler item in handler.GetInvocationList())
-			{
-				try
-				{
-					if (item(files))
-						return true;
-				}
-				catch (Exception ex)
-				{
-					ShowException(ex);
-					return true;
-				}
-			}
-			return false;
-		}
-
-		#endregion
 		#region Client list
 
 		/// <summary>
@@ -266,92 +232,8 @@ namespace PelvaTor
 		}
 
 		#endregion
-		#region Fiscal year properties
-
-		/// <summary>
-		/// Zeigt die Eigenschaften des gewählten Geschäftsjahres (CMD_FISCALYEAR_GET liefert das Geschäftsjahr und die
-		/// Konten für das Ergebniskonto); der Dialog speichert selbst.
-		/// </summary>
-		public void FiscalYearProperties()
-		{
-			FiscalYear fy = this.FiscalYear;
-			if (fy == null)
-				return;
-			using (TzQuery query = new TzQuery(this, TzCommand.FiscalYearGetDialog))
-			{
-				query.DS.Tables.Add(fy.ExportToDataTable());
-				using (TzQuery answer = ProcessQuery(query))
-				{
-					if (answer.Result != TzCommandError.OK)
-					{
-						ShowQueryMessage(answer);
-						return;
-					}
-					using (TzFormFiscalYearDetail dlg = new TzFormFiscalYearDetail { Name = "FormFiscalYearDetail" })
-					{
-						dlg.FillData(answer.DS);
-						dlg.ShowDialog(MainForm);
-					}
-				}
-			}
-		}
-
-		/// <summary>
-		/// Archiviert das Geschäftsjahr fiscalYearFID (CMD_FISCALYEAR_ARCHIVE); true, wenn es gelungen ist, sonst
-		/// wird der Fehler gemeldet.
-		/// </summary>
-		public bool ArchiveFiscalYear(int fiscalYearFID)
-		{
-			FiscalYear fy = null;
-			foreach (FiscalYear item in FiscalYears)
-			{
-				if (item.ID == fiscalYearFID)
-				{
-					fy = item;
-					break;
-				}
-			}
-			if (fy == null)
-				return false;
-			using (TzQuery query = new TzQuery(this, TzCommand.CMD_FISCALYEAR_ARCHIVE))
-			{
-				query.DS.Tables.Add(fy.ExportToDataTable());
-				using (TzQuery answer = ProcessQuery(query))
-				{
-					if (answer.Result != TzCommandError.OK)
-					{
-						ShowQueryMessage(answer);
-						return false;
-					}
-					GenerateEvents(answer);
-					return true;
-				}
-			}
-		}
-		/// <summary>
-		/// Vorgabe eines Zeitraums: das gewählte Geschäftsjahr (ohne Geschäftsjahr das laufende Kalenderjahr).
-		/// </summary>
-		public void DefaultDates(out DateTime dateFrom, out DateTime dateUntil)
-		{
-			FiscalYear fy = this.FiscalYear;
-			if (fy != null)
-			{
-				dateFrom = fy.DateFrom;
-				dateUntil = fy.DateUntil;
-				return;
-			}
-			dateFrom = new DateTime(DateTime.Today.Year, 1, 1);
-			dateUntil = new DateTime(DateTime.Today.Year, 12, 31);
-		}
-
-		#endregion
 		#region Queries and client configuration
 
-		/// <summary>True, wenn der Benutzer (seine Benutzergruppe) im Bereich area das Recht method hat.</summary>
-		public bool Access(TzAccessArea area, TzAccessMethod method)
-		{
-			return sar.Access(area, method);
-		}
 		/// <summary>Schickt die Anfrage, ohne den Aufrufer zu blockieren; die Antwort kommt mit den Ereignissen.</summary>
 		public Task<TzQuery> ProcessQueryAsync(TzQuery query)
 		{

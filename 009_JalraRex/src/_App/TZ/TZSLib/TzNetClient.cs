@@ -526,45 +526,7 @@ namespace JalraRex
             return err;
         }
 
-        internal TzCommandError bllSetState()
-        {
-            TzCommandError err = TzCommandError.ecNone;
-
-            if(!ds_in.Tables.Contains("ServerState"))
-                return ErrorHelper.InvalidInputTableName("ServerState");
-
-            var dataTable = ds_in.Tables["ServerState"];
-            if (dataTable.Rows.Count == 0)
-                return ErrorHelper.InvalidInputRowsCount(dataTable,  1);
-
-            if(!dataTable.Columns.Contains("state"))
-                return ErrorHelper.InvalidInputFieldName(dataTable, "state");
-
-
-            if ((bool) dataTable.Rows[0]["state"])
-            {
-                if (Server.IsInitServer)
-                    return TzCommandError.ecATLAS_SERVER_BUZZY;
-                
-                QueueMethod(
-                    (e, o) =>
-                    {
-                        if (e == TzCommandError.ecNone)
-                            Server.Start();
-                    });
-            }
-            else
-            {
-                QueueMethod(
-                    (e, o) =>
-                    {
-                        if (e == TzCommandError.ecNone)
-                            Server.Stop();
-                    });
-            }
-
-            return err;
-        }
+        // bllSetState: nach TzNetClient.SetState.cs verschoben (im Build)
 
         #endregion
 

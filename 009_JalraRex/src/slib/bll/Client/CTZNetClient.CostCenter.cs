@@ -70,8 +70,30 @@ namespace JalraRex
                     return TzCommandError.OperatingWithProjectNotPossible;
             }
 
+            error = SaveCostCenterRow(dbManager, TzTable.Project, projectInputRow, out inTable);
+            if (error != TzCommandError.None)
+                return error;
+
+            error = CheckIsInactiveCostCenter(projectInputRow.ID);
+            if (error != TzCommandError.None)
+                return error;
+
+            ds_out.Tables.Add(inTable);
+
+            return TzCommandError.None;
+        }
+
+        /// <summary>
+        /// Kostenstelle oder Projekt des Mandanten einfügen (ID -1) oder ändern, mit der Rechteprüfung; aus bllSaveProject
+        /// herausgelöst, damit bllSaveCostCenter dasselbe tut.
+        /// </summary>
+        private TzCommandError SaveCostCenterRow(TzDBManager dbManager, TzTable table, TzDataRow projectInputRow, out DataTable inTable)
+        {
+            TzCommandError error;
+            inTable = null;
+
             projectInputRow[TzCostCenterFilter.ClientID].Value = ClientID;
-            dbManager.Table = TzTable.Project;
+            dbManager.Table = table;
             dbManager.DataRow = projectInputRow;
             dbManager.SelFlt = dbManager.SelFlt.All;
 
@@ -103,13 +125,7 @@ namespace JalraRex
             if (error != TzCommandError.None)
                 return error;
 
-            error = CheckIsInactiveCostCenter(projectInputRow.ID);
-            if (error != TzCommandError.None)
-                return error;
-
-            ds_out.Tables.Add(inTable);
-
-            return TzCommandError.None;
+            return error;
         }
 
 
@@ -262,30 +278,9 @@ namespace JalraRex
                     return TzCommandError.CostMethodPercentageExceeded;
             }
 
-            costCenterRow[TzCostCenterFilter.ClientID].Value = ClientID;
             costCenterRow[TzCostCenterFilter.userFID].Value = UserID;
             costCenterRow[TzCostCenterFilter.modifyDate].Value = DateTime.Now;
-            dbManager.Table = TzTable.CostCenter;
-            dbManager.DataRow = costCenterRow;
-            dbManager.SelFlt = dbManager.SelFlt.All;
-            dbManager.FrnFlt = dbManager.FrnFlt.Empty;
-
-            if (costCenterRow.PKey.IntValue != -1)
-            {
-                if (!Access(TzAccessMethod.Edit))
-                    return TzCommandError.NoAccessToform;
-
-                dbManager.UpdFlt = dbManager.UpdFlt.All ^ TzCostCenterFilter.ID ^ TzCostCenterFilter.ClientID;
-                dbManager.Criteria.Add(TzCostCenterFilter.ID, TzSQLOperator.Equal, costCenterRow.PKey.IntValue, true);
-                error = dbManager.dbUpdate(out inTable);
-            }
-            else
-            {
-                if (!Access(TzAccessMethod.Add))
-                    return TzCommandError.NoAccessToform;
-
-                error = dbManager.dbInsert(out inTable);
-            }
+            error = SaveCostCenterRow(dbManager, TzTable.CostCenter, costCenterRow, out inTable);
             if (error != TzCommandError.None)
                 return error;
 

@@ -36,31 +36,7 @@ namespace Obbenix.Tests.Jobs
 			var books = new Books { Client = (TzNetClient)fixture.Server.CreateNetClient() };
 			LoginTopUser(books.Client);
 
-			var ds = new DataSet("DS");
-			var client = new TzDataRow(TzTable.Client);
-			client[TzClientFilter.name].Value = name;
-			client[TzClientFilter.code].Value = code;
-			ds.Tables.Add(client.ExportToDataTable());
-			var fy = new TzDataRow(TzTable.FiscalYear);
-			fy[TzFiscalYearFilter.name].Value = "2025";
-			fy[TzFiscalYearFilter.dateFrom].Value = new DateTime(2025, 1, 1);
-			fy[TzFiscalYearFilter.dateUntil].Value = new DateTime(2025, 12, 31);
-			fy[TzFiscalYearFilter.docdateFrom].Value = new DateTime(2025, 1, 1);
-			fy[TzFiscalYearFilter.docdateUntil].Value = new DateTime(2025, 12, 31);
-			ds.Tables.Add(fy.ExportToDataTable());
-			Guid clientGuid;
-			using (TzQuery answer = Ask(books.Client, TzCommand.CMD_CLIENT_NEW, ds))
-			{
-				Assert.Equal(TzCommandError.OK, answer.Result);
-				clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
-				books.ClientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
-			}
-			ds = new DataSet("DS");
-			DataTable current = ds.Tables.Add("Current");
-			current.Columns.Add("currClientGUID", typeof(Guid));
-			current.Rows.Add(clientGuid);
-			using (TzQuery answer = Ask(books.Client, TzCommand.CMD_GLOBAL_CLIENT_SET, ds))
-				Assert.Equal(TzCommandError.OK, answer.Result);
+			books.ClientID = NewCurrentClient(books.Client, TzBooksTests.NewClientQuery(name, code, new DateTime(2025, 1, 1)));
 
 			CommandSession.Open(books.Client);
 			TzNetClient c = books.Client;

@@ -39,31 +39,7 @@ namespace Obbenix.Tests.Jobs
 			LoginTopUser(books.Client);
 
 			// neuer Mandant mit Geschäftsjahr über den Import (wie 024 TzClientManager)
-			var ds = new DataSet("DS");
-			var client = new TzDataRow(TzTable.Client);
-			client[TzClientFilter.name].Value = name;
-			client[TzClientFilter.code].Value = code;
-			ds.Tables.Add(client.ExportToDataTable());
-			var fy = new TzDataRow(TzTable.FiscalYear);
-			fy[TzFiscalYearFilter.name].Value = "2025";
-			fy[TzFiscalYearFilter.dateFrom].Value = new DateTime(2025, 1, 1);
-			fy[TzFiscalYearFilter.dateUntil].Value = new DateTime(2025, 12, 31);
-			fy[TzFiscalYearFilter.docdateFrom].Value = new DateTime(2025, 1, 1);
-			fy[TzFiscalYearFilter.docdateUntil].Value = new DateTime(2025, 12, 31);
-			ds.Tables.Add(fy.ExportToDataTable());
-			Guid clientGuid;
-			using (TzQuery answer = Ask(books.Client, TzCommand.CMD_CLIENT_NEW, ds))
-			{
-				Assert.Equal(TzCommandError.OK, answer.Result);
-				clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
-				books.ClientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
-			}
-			ds = new DataSet("DS");
-			DataTable current = ds.Tables.Add("Current");
-			current.Columns.Add("currClientGUID", typeof(Guid));
-			current.Rows.Add(clientGuid);
-			using (TzQuery answer = Ask(books.Client, TzCommand.CMD_GLOBAL_CLIENT_SET, ds))
-				Assert.Equal(TzCommandError.OK, answer.Result);
+			books.ClientID = NewCurrentClient(books.Client, TzBooksTests.NewClientQuery(name, code, new DateTime(2025, 1, 1)));
 			Assert.Equal(books.ClientID, books.Client.ClientID);
 			// die Arbeit unten läuft ausserhalb eines Befehls: sie braucht die Sitzung des Mandanten
 			CommandSession.Open(books.Client);

@@ -49,6 +49,23 @@ namespace Obbenix.Tests.Server
 				Assert.Equal(TzCommandError.OK, answer.Result);
 		}
 
+		/// <summary>Neuer Mandant (CMD_CLIENT_NEW mit der Anfrage von TzBooksTests.NewClientQuery), als aktueller Mandant
+		/// der Sitzung gewählt (CMD_GLOBAL_CLIENT_SET); zurück seine ID</summary>
+		public static int NewCurrentClient(TzNetClient client, DataSet newClientQuery)
+		{
+			Guid clientGuid;
+			int clientID;
+			using (TzQuery answer = Ask(client, TzCommand.CMD_CLIENT_NEW, newClientQuery))
+			{
+				Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+				clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
+				clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
+			}
+			using (TzQuery answer = Ask(client, TzCommand.CMD_GLOBAL_CLIENT_SET, TzBooksTests.CurrentClient(clientGuid)))
+				Assert.Equal(TzCommandError.OK, answer.Result);
+			return clientID;
+		}
+
 		/// <summary>SQL über die Verbindung der Sitzung</summary>
 		public static object Scalar(TzNetClient c, string sql, params SqlParameter[] pars)
 		{

@@ -26,16 +26,7 @@ namespace Obbenix.Tests.Server
         {
             var client = (TzNetClient)fixture.Server.CreateNetClient();
             CommandSession.LoginTopUser(client);
-            Guid clientGuid;
-            int clientID;
-            using (TzQuery answer = CommandSession.Ask(client, TzCommand.CMD_CLIENT_NEW, TzBooksTests.NewClientQuery(name, code, new DateTime(2026, 1, 1))))
-            {
-                Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
-                clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
-                clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
-            }
-            using (TzQuery answer = CommandSession.Ask(client, TzCommand.CMD_GLOBAL_CLIENT_SET, TzBooksTests.CurrentClient(clientGuid)))
-                Assert.Equal(TzCommandError.OK, answer.Result);
+            int clientID = CommandSession.NewCurrentClient(client, TzBooksTests.NewClientQuery(name, code, new DateTime(2026, 1, 1)));
             using (var db = fixture.OpenDatabase())
             {
                 var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");

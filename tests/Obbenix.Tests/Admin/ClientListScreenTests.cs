@@ -46,17 +46,7 @@ namespace Obbenix.Tests.Admin
             using (var manager = new TzClientManager(true, false))
             using (var control = new ClientListControl())
             {
-                manager.ServerAddress = "127.0.0.1:" + fixture.Server.Port;
-                manager.LoginName = "TopUser";
-                manager.Password = string.Empty;
-                manager.UseSSL = false;
-                string message;
-                Assert.True(manager.Connect(out message), message);
-                if (!manager.Login(out message))
-                {
-                    System.Threading.Thread.Sleep(1500);
-                    Assert.True(manager.Login(out message), message);
-                }
+                UserListScreenTests.LoginTopUser(manager, fixture);
 
                 control.RefreshData(manager, "LI");
                 var grid = (TzGrid)typeof(ClientListControl).GetField("gridClients", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);

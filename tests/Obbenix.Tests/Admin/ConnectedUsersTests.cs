@@ -37,18 +37,7 @@ namespace Obbenix.Tests.Admin
             using (var manager = new TzClientManager(true, false))
             using (var control = new ActiveConnectionsControl())
             {
-                manager.ServerAddress = "127.0.0.1:" + fixture.Server.Port;
-                manager.LoginName = "TopUser";
-                manager.Password = string.Empty;
-                manager.UseSSL = false;
-                string message;
-                Assert.True(manager.Connect(out message), message);
-                // ein Test mit falschem Passwort sperrt TopUser eine Sekunde lang: dann einmal nachher wieder versuchen
-                if (!manager.Login(out message))
-                {
-                    System.Threading.Thread.Sleep(1500);
-                    Assert.True(manager.Login(out message), message);
-                }
+                UserListScreenTests.LoginTopUser(manager, fixture);
 
                 control.RefreshData(manager);
                 TzRow row = Assert.Single(Grid(control).Rows.Cast<TzRow>());
@@ -81,17 +70,7 @@ namespace Obbenix.Tests.Admin
             using (var control = new ActiveConnectionsControl())
             using (Connection sysConnection = fixture.Connect())
             {
-                manager.ServerAddress = "127.0.0.1:" + fixture.Server.Port;
-                manager.LoginName = "TopUser";
-                manager.Password = string.Empty;
-                manager.UseSSL = false;
-                string message;
-                Assert.True(manager.Connect(out message), message);
-                if (!manager.Login(out message))
-                {
-                    System.Threading.Thread.Sleep(1500);
-                    Assert.True(manager.Login(out message), message);
-                }
+                UserListScreenTests.LoginTopUser(manager, fixture);
                 using (TzQuery answer = sysConnection.Login(TzTypesSettings.SysLogin, TzTypesSettings.SysPassword, true))
                     Assert.Equal(TzCommandError.OK, answer.Result);
 

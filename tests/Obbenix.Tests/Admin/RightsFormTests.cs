@@ -99,17 +99,7 @@ namespace Obbenix.Tests.Admin
         {
             using (var manager = new TzClientManager(true, false))
             {
-                manager.ServerAddress = "127.0.0.1:" + fixture.Server.Port;
-                manager.LoginName = "TopUser";
-                manager.Password = string.Empty;
-                manager.UseSSL = false;
-                string message;
-                Assert.True(manager.Connect(out message), message);
-                if (!manager.Login(out message))
-                {
-                    System.Threading.Thread.Sleep(1500);
-                    Assert.True(manager.Login(out message), message);
-                }
+                UserListScreenTests.LoginTopUser(manager, fixture);
 
                 DataSet before = ReadGroup(manager, "Guest");
                 string original = new TzDataTable(TzTable.USER_GROUP, before).Rows[0][TzUserGroupFilter.Query_Access].StringValue;

@@ -23,6 +23,23 @@ namespace Obbenix.Tests.Admin
             this.fixture = fixture;
         }
 
+        /// <summary>Anmeldung des TzClientManager als TopUser am Server der Testsammlung; ein Test mit falschem Passwort
+        /// sperrt TopUser eine Sekunde lang: dann einmal nachher wieder versuchen</summary>
+        internal static void LoginTopUser(TzClientManager manager, TzServerFixture fixture)
+        {
+            manager.ServerAddress = "127.0.0.1:" + fixture.Server.Port;
+            manager.LoginName = "TopUser";
+            manager.Password = string.Empty;
+            manager.UseSSL = false;
+            string message;
+            Assert.True(manager.Connect(out message), message);
+            if (!manager.Login(out message))
+            {
+                System.Threading.Thread.Sleep(1500);
+                Assert.True(manager.Login(out message), message);
+            }
+        }
+
         // Der Systembenutzer TopUser erscheint mit dem Namen seiner Gruppe und ist gewählt.
         [Fact]
         public void TopUserIsListedWithGroup()
@@ -30,17 +47,7 @@ namespace Obbenix.Tests.Admin
             using (var manager = new TzClientManager(true, false))
             using (var control = new UserListControl())
             {
-                manager.ServerAddress = "127.0.0.1:" + fixture.Server.Port;
-                manager.LoginName = "TopUser";
-                manager.Password = string.Empty;
-                manager.UseSSL = false;
-                string message;
-                Assert.True(manager.Connect(out message), message);
-                if (!manager.Login(out message))
-                {
-                    System.Threading.Thread.Sleep(1500);
-                    Assert.True(manager.Login(out message), message);
-                }
+                LoginTopUser(manager, fixture);
 
                 control.RefreshData(manager, "TopUser");
                 var grid = (TzGrid)typeof(UserListControl).GetField("gridUsers", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);

@@ -34,8 +34,10 @@ namespace Obbenix.Tests.Client
 			Directory.Delete(folder, true);
 		}
 
+		TzClient Login() => Login(fixture);
+
 		/// <summary>Anmeldung des PelvaTor-Clients als TopUser im Mandanten der Testsammlung</summary>
-		TzClient Login()
+		internal static TzClient Login(TzServerFixture fixture)
 		{
 			TzClient client = new TzClient();
 			client.UseSSL = false;

@@ -35,23 +35,7 @@ namespace Obbenix.Tests.Client
 			Directory.Delete(folder, true);
 		}
 
-		TzClient Login()
-		{
-			TzClient client = new TzClient();
-			client.UseSSL = false;
-			string message;
-			Assert.True(client.Connect("127.0.0.1:" + fixture.Server.Port, out message), message);
-			client.LoginName = "TopUser";
-			client.Password = string.Empty;
-			for (int i = 0; !client.Login(out message); i++)
-			{
-				// nach einem falschen Passwort anderer Tests sperrt der Server den TopUser einige Sekunden
-				Assert.True(client.CmdError == TzCommandError.NotCompatibleLogin && i < 20, message);
-				Thread.Sleep(1000);
-			}
-			Assert.Equal(TzCommandError.OK, client.SetGlobalClientByName(TzServerFixture.ClientName));
-			return client;
-		}
+		TzClient Login() => ImportIntoClientTests.Login(fixture);
 
 		object Scalar(string sql)
 		{

@@ -18,7 +18,7 @@ namespace Obbenix.Tests.Server
         }
 
         /// <summary>Anmelden und den Mandanten des Servers wählen (wie 024 SetGlobalClientQuery)</summary>
-        static void LoginWithClient(Connection c)
+        internal static void LoginWithClient(Connection c)
         {
             using (TzQuery answer = c.Login("TopUser", string.Empty))
                 Assert.Equal(TzCommandError.OK, answer.Result);
@@ -34,7 +34,7 @@ namespace Obbenix.Tests.Server
                 Assert.Equal(TzCommandError.OK, answer.Result);
         }
 
-        static DataSet In(DataTable table)
+        internal static DataSet In(DataTable table)
         {
             var ds = new DataSet("DS");
             ds.Tables.Add(table);

@@ -5,6 +5,7 @@ using System.Linq;
 using IxtaVik;
 using Obbenix.Tests.SqlServer;
 using Xunit;
+using static Obbenix.Tests.Server.DataViewTests;
 
 namespace Obbenix.Tests.Server
 {
@@ -20,30 +21,6 @@ namespace Obbenix.Tests.Server
         public MasterDataTests(TzServerFixture fixture)
         {
             this.fixture = fixture;
-        }
-
-        /// <summary>Anmelden und den Mandanten des Servers wählen (wie 024 SetGlobalClientQuery)</summary>
-        static void LoginWithClient(Connection c)
-        {
-            using (TzQuery answer = c.Login("TopUser", string.Empty))
-                Assert.Equal(TzCommandError.OK, answer.Result);
-            Guid clientGuid;
-            using (TzQuery answer = c.Ask(TzCommand.C_READ_A_CLIENT_LIST))
-                clientGuid = (Guid)answer.DS.Tables["Client"].Rows.Cast<DataRow>()
-                    .First(r => ((string)r["name"]).Trim() == TzServerFixture.ClientName)["GUID"];
-            var ds = new DataSet("DS");
-            DataTable current = ds.Tables.Add("Current");
-            current.Columns.Add("currClientGUID", typeof(Guid));
-            current.Rows.Add(clientGuid);
-            using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, ds))
-                Assert.Equal(TzCommandError.OK, answer.Result);
-        }
-
-        static DataSet In(DataTable table)
-        {
-            var ds = new DataSet("DS");
-            ds.Tables.Add(table);
-            return ds;
         }
 
         /// <summary>Eine Währung des Mandanten direkt in der Datenbank (einen Befehl zum Anlegen einer Währung hat der Server nicht)</summary>

@@ -122,12 +122,9 @@ namespace Obbenix.Tests.Dms
 				using (SqlConnection db = fixture.OpenDatabase())
 				{
 					var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
-					var coa = new TzDBManager(info, TzTable.COA);
-					coa.DataRow[TzCOAFilter.clientFID].Value = clientID;
-					coa.DataRow[TzCOAFilter.name].Value = "Kontenplan";
-					Assert.True(coa.dbInsert() == TzCommandError.OK, info.LastError?.Message);
-					cashID = TzBooksTests.InsertAccount(info, coa.DataRow.ID, "1000", "Kasse", TzAccountTypeEnum.Assets, 0m);
-					bankID = TzBooksTests.InsertAccount(info, coa.DataRow.ID, "1020", "Bank", TzAccountTypeEnum.Assets, 0m);
+					int coaID = TzBooksTests.InsertChart(info, clientID);
+					cashID = TzBooksTests.InsertAccount(info, coaID, "1000", "Kasse", TzAccountTypeEnum.Assets, 0m);
+					bankID = TzBooksTests.InsertAccount(info, coaID, "1020", "Bank", TzAccountTypeEnum.Assets, 0m);
 
 					// das DMS des Mandanten: sein Anbieter (Client.dmsProvider) und die Einstellungen des DMSManagers in
 					// der Mandantenkonfiguration, wie der Client sie speichert

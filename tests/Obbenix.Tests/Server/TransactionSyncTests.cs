@@ -30,12 +30,9 @@ namespace Obbenix.Tests.Server
             using (var db = fixture.OpenDatabase())
             {
                 var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
-                var coa = new TzDBManager(info, TzTable.COA);
-                coa.DataRow[TzCOAFilter.clientFID].Value = clientID;
-                coa.DataRow[TzCOAFilter.name].Value = "Kontenplan";
-                Assert.True(coa.dbInsert() == TzCommandError.OK, info.LastError?.Message);
-                TzBooksTests.InsertAccount(info, coa.DataRow.ID, "1000", "Kasse", TzAccountTypeEnum.Assets, 0m);
-                TzBooksTests.InsertAccount(info, coa.DataRow.ID, "1020", "Bank", TzAccountTypeEnum.Assets, 0m);
+                int coaID = TzBooksTests.InsertChart(info, clientID);
+                TzBooksTests.InsertAccount(info, coaID, "1000", "Kasse", TzAccountTypeEnum.Assets, 0m);
+                TzBooksTests.InsertAccount(info, coaID, "1020", "Bank", TzAccountTypeEnum.Assets, 0m);
             }
             return client;
         }

@@ -218,6 +218,16 @@ namespace Obbenix.Tests.Server
             }
         }
 
+        /// <summary>Der Kontenplan des Mandanten (Zeile COA "Kontenplan"); zurück seine ID</summary>
+        internal static int InsertChart(Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo info, int clientID)
+        {
+            var coa = new TzDBManager(info, TzTable.COA);
+            coa.DataRow[TzCOAFilter.clientFID].Value = clientID;
+            coa.DataRow[TzCOAFilter.name].Value = "Kontenplan";
+            Assert.True(coa.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+            return coa.DataRow.ID;
+        }
+
         /// <summary>Ein Konto im Kontenplan des Mandanten (Zeilen COATreeView und Account, wie sie der Import anlegt)</summary>
         internal static int InsertAccount(Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo info, int coaID, string code, string name, TzAccountTypeEnum type, decimal startingBalance, bool inactive = false)
         {
@@ -263,13 +273,10 @@ namespace Obbenix.Tests.Server
             using (var db = fixture.OpenDatabase())
             {
                 var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
-                var coa = new TzDBManager(info, TzTable.COA);
-                coa.DataRow[TzCOAFilter.clientFID].Value = clientID;
-                coa.DataRow[TzCOAFilter.name].Value = "Kontenplan";
-                Assert.True(coa.dbInsert() == TzCommandError.OK, info.LastError?.Message);
-                bankID = InsertAccount(info, coa.DataRow.ID, "1020", "Bank", TzAccountTypeEnum.Assets, 1000m);
-                InsertAccount(info, coa.DataRow.ID, "6000", "Miete", TzAccountTypeEnum.Cost, 0m);
-                InsertAccount(info, coa.DataRow.ID, "1099", "Altes Konto", TzAccountTypeEnum.Assets, 0m, inactive: true);
+                int coaID = InsertChart(info, clientID);
+                bankID = InsertAccount(info, coaID, "1020", "Bank", TzAccountTypeEnum.Assets, 1000m);
+                InsertAccount(info, coaID, "6000", "Miete", TzAccountTypeEnum.Cost, 0m);
+                InsertAccount(info, coaID, "1099", "Altes Konto", TzAccountTypeEnum.Assets, 0m, inactive: true);
                 var balance = new TzDBManager(info, TzTable.Balance);
                 balance.DataRow[TzBalanceFilter.fiscalYearFID].Value = fiscalYearID;
                 balance.DataRow[TzBalanceFilter.accountFID].Value = bankID;
@@ -374,12 +381,9 @@ namespace Obbenix.Tests.Server
             using (var db = fixture.OpenDatabase())
             {
                 var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
-                var coa = new TzDBManager(info, TzTable.COA);
-                coa.DataRow[TzCOAFilter.clientFID].Value = clientID;
-                coa.DataRow[TzCOAFilter.name].Value = "Kontenplan";
-                Assert.True(coa.dbInsert() == TzCommandError.OK, info.LastError?.Message);
-                int cashID = InsertAccount(info, coa.DataRow.ID, "1000", "Kasse", TzAccountTypeEnum.Assets, 0m);
-                int bankID = InsertAccount(info, coa.DataRow.ID, "1020", "Bank", TzAccountTypeEnum.Assets, 0m);
+                int coaID = InsertChart(info, clientID);
+                int cashID = InsertAccount(info, coaID, "1000", "Kasse", TzAccountTypeEnum.Assets, 0m);
+                int bankID = InsertAccount(info, coaID, "1020", "Bank", TzAccountTypeEnum.Assets, 0m);
                 return (clientGuid, fiscalYearID, cashID, bankID);
             }
         }

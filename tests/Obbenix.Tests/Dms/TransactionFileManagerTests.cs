@@ -112,12 +112,7 @@ namespace Obbenix.Tests.Dms
 			{
 				using (TzQuery answer = c.Login("TopUser", string.Empty))
 					Assert.Equal(TzCommandError.OK, answer.Result);
-				using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, TzBooksTests.NewClientQuery(name, code, new DateTime(2026, 1, 1))))
-				{
-					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
-					clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
-					clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
-				}
+				clientGuid = TzBooksTests.NewClient(c, TzBooksTests.NewClientQuery(name, code, new DateTime(2026, 1, 1)), out clientID);
 				int cashID, bankID;
 				using (SqlConnection db = fixture.OpenDatabase())
 				{

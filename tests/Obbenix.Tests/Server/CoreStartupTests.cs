@@ -46,12 +46,7 @@ namespace Obbenix.Tests.Server
                     Assert.Equal(TzCommandError.OK, answer.Result);
                 Guid clientGuid;
                 int clientID;
-                using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, TzBooksTests.NewClientQuery("Startup AG", "ST", new DateTime(2026, 1, 1))))
-                {
-                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
-                    clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
-                    clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
-                }
+                clientGuid = TzBooksTests.NewClient(c, TzBooksTests.NewClientQuery("Startup AG", "ST", new DateTime(2026, 1, 1)), out clientID);
                 using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, TzBooksTests.CurrentClient(clientGuid)))
                     Assert.Equal(TzCommandError.OK, answer.Result);
 

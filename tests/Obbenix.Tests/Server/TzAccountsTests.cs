@@ -69,22 +69,7 @@ namespace Obbenix.Tests.Server
             {
                 using (TzQuery answer = c.Login("TopUser", string.Empty))
                     Assert.Equal(TzCommandError.OK, answer.Result);
-                var ds = new DataSet("DS");
-                var client = new TzDataRow(TzTable.Client);
-                client[TzClientFilter.name].Value = "Saldo AG";
-                client[TzClientFilter.code].Value = "SA";
-                ds.Tables.Add(client.ExportToDataTable());
-                var fy = new TzDataRow(TzTable.FiscalYear);
-                fy[TzFiscalYearFilter.name].Value = "2026";
-                fy[TzFiscalYearFilter.dateFrom].Value = fy[TzFiscalYearFilter.docdateFrom].Value = new DateTime(2026, 1, 1);
-                fy[TzFiscalYearFilter.dateUntil].Value = fy[TzFiscalYearFilter.docdateUntil].Value = new DateTime(2026, 12, 31);
-                ds.Tables.Add(fy.ExportToDataTable());
-                using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, ds))
-                {
-                    Assert.Equal(TzCommandError.OK, answer.Result);
-                    clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
-                    clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
-                }
+                clientGuid = TzBooksTests.NewClient(c, TzBooksTests.NewClientQuery("Saldo AG", "SA", new DateTime(2026, 1, 1)), out clientID);
             }
 
             int bank, creditors, rent;

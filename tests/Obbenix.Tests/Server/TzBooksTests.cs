@@ -41,6 +41,17 @@ namespace Obbenix.Tests.Server
             return ds;
         }
 
+        /// <summary>Neuer Mandant über die Verbindung (CMD_CLIENT_NEW); zurück seine GUID und ID</summary>
+        internal static Guid NewClient(Connection c, DataSet newClientQuery, out int clientID)
+        {
+            using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, newClientQuery))
+            {
+                Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
+                return (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
+            }
+        }
+
         /// <summary>Fehlercode und Meldungstabellen einer Antwort (für Fehlermeldungen der Tests)</summary>
         internal static string Describe(TzQuery answer)
         {
@@ -255,12 +266,7 @@ namespace Obbenix.Tests.Server
             {
                 using (TzQuery answer = c.Login("TopUser", string.Empty))
                     Assert.Equal(TzCommandError.OK, answer.Result);
-                using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, NewClientQuery("Konten AG", "KO", new DateTime(2026, 1, 1))))
-                {
-                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
-                    clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
-                    clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
-                }
+                clientGuid = NewClient(c, NewClientQuery("Konten AG", "KO", new DateTime(2026, 1, 1)), out clientID);
                 using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, CurrentClient(clientGuid)))
                 {
                     Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
@@ -369,12 +375,7 @@ namespace Obbenix.Tests.Server
             {
                 using (TzQuery answer = c.Login("TopUser", string.Empty))
                     Assert.Equal(TzCommandError.OK, answer.Result);
-                using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, NewClientQuery(name, code, new DateTime(2026, 1, 1))))
-                {
-                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
-                    clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
-                    clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
-                }
+                clientGuid = NewClient(c, NewClientQuery(name, code, new DateTime(2026, 1, 1)), out clientID);
                 using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, CurrentClient(clientGuid)))
                     fiscalYearID = (int)answer.DS.Tables["Current"].Rows[0]["currFiscalYearFID"];
             }

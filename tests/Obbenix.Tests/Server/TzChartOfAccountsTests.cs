@@ -31,27 +31,8 @@ namespace Obbenix.Tests.Server
         {
             using (TzQuery answer = c.Login("TopUser", string.Empty))
                 Assert.Equal(TzCommandError.OK, answer.Result);
-            var ds = new DataSet("DS");
-            var client = new TzDataRow(TzTable.Client);
-            client[TzClientFilter.name].Value = name;
-            client[TzClientFilter.code].Value = code;
-            ds.Tables.Add(client.ExportToDataTable());
-            var fy = new TzDataRow(TzTable.FiscalYear);
-            fy[TzFiscalYearFilter.name].Value = "2026";
-            fy[TzFiscalYearFilter.dateFrom].Value = fy[TzFiscalYearFilter.docdateFrom].Value = new DateTime(2026, 1, 1);
-            fy[TzFiscalYearFilter.dateUntil].Value = fy[TzFiscalYearFilter.docdateUntil].Value = new DateTime(2026, 12, 31);
-            ds.Tables.Add(fy.ExportToDataTable());
-            Guid clientGuid;
-            using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, ds))
-            {
-                Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
-                clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
-                clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
-            }
-            var current = new DataSet("DS");
-            current.Tables.Add("Current").Columns.Add("currClientGUID", typeof(Guid));
-            current.Tables[0].Rows.Add(clientGuid);
-            using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, current))
+            Guid clientGuid = TzBooksTests.NewClient(c, TzBooksTests.NewClientQuery(name, code, new DateTime(2026, 1, 1)), out clientID);
+            using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, TzBooksTests.CurrentClient(clientGuid)))
                 Assert.Equal(TzCommandError.OK, answer.Result);
             // Hauptkontenplan und Kontenbereich wie 024 TzClientManager.SaveCOA/SaveAccountArea
             var coa = new TzDataRow(TzTable.COA);

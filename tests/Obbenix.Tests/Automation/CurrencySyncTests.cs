@@ -16,6 +16,7 @@ using TzServer = JalraRex.TzServer;
 using RenvaVex;
 using TelbeNix.Core.Online;
 using Xunit;
+using static Obbenix.Tests.Server.DataViewTests;
 
 namespace Obbenix.Tests.Automation
 {
@@ -33,24 +34,6 @@ namespace Obbenix.Tests.Automation
 		{
 			this.fixture = fixture;
 			this.cloud = cloud;
-		}
-
-		/// <summary>Anmelden und den Mandanten des Servers wählen; liefert seine GUID</summary>
-		static Guid LoginWithClient(Connection c)
-		{
-			using (TzQuery answer = c.Login("TopUser", string.Empty))
-				Assert.Equal(TzCommandError.OK, answer.Result);
-			Guid clientGuid;
-			using (TzQuery answer = c.Ask(TzCommand.C_READ_A_CLIENT_LIST))
-				clientGuid = (Guid)answer.DS.Tables["Client"].Rows.Cast<DataRow>()
-					.First(r => ((string)r["name"]).Trim() == TzServerFixture.ClientName)["GUID"];
-			var ds = new DataSet("DS");
-			DataTable current = ds.Tables.Add("Current");
-			current.Columns.Add("currClientGUID", typeof(Guid));
-			current.Rows.Add(clientGuid);
-			using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, ds))
-				Assert.Equal(TzCommandError.OK, answer.Result);
-			return clientGuid;
 		}
 
 		static DataSet SyncInput(Guid clientGuid, DataTable rates)

@@ -7,6 +7,7 @@ using ATM;
 using IxtaVik;
 using TelbeNix;
 using Xunit;
+using static Obbenix.Tests.Client.ImportIntoClientTests;
 
 namespace Obbenix.Tests.Client
 {
@@ -37,25 +38,6 @@ namespace Obbenix.Tests.Client
 			f[6] = amount; f[8] = debitCredit; f[15] = kind; f[20] = lines; f[23] = currency; f[24] = currency;
 			f[36] = "0"; f[43] = "0"; f[55] = "0";
 			return string.Join(",", f);
-		}
-
-		/// <summary>Führt den Parser wie TzFormImport aus und gibt Ergebnis oder Abbruchmeldung zurück.</summary>
-		static string Parse(TzParser parser)
-		{
-			string breakMessage = null;
-			using (ManualResetEvent done = new ManualResetEvent(false))
-			{
-				parser.NeedData += delegate(TzParserEventArgs e)
-				{
-					// leere Mandantentabellen: der Mandant hat noch keine MWST-Codes und Konten
-					e.DataTable = new TzDataRow(e.TableEnum).CreateTableSchema();
-				};
-				parser.DataParsed += delegate { done.Set(); };
-				parser.BreakParsed += delegate(string message, bool byUser, Exception ex) { breakMessage = message; done.Set(); };
-				parser.Start();
-				Assert.True(done.WaitOne(30000), "Parser endet nicht");
-			}
-			return breakMessage;
 		}
 
 		static TzImportSettings Settings()

@@ -65,7 +65,7 @@ namespace Obbenix.Tests.Client
 		}
 
 		/// <summary>Einstellungen wie TzFormImport für den Import von Bestandteilen in den offenen Mandanten</summary>
-		static TzImportSettings Settings()
+		internal static TzImportSettings Settings()
 		{
 			TzImportSettings settings = new TzImportSettings();
 			settings.ImportKind = TzImportKind.CUSTOM;
@@ -75,7 +75,7 @@ namespace Obbenix.Tests.Client
 		}
 
 		/// <summary>Führt den Parser aus wie TzFormImport; die Tabellen des Mandanten, nach denen er fragt, kommen leer</summary>
-		static string Parse(TzParser parser)
+		internal static string Parse(TzParser parser)
 		{
 			string breakMessage = null;
 			using (ManualResetEvent done = new ManualResetEvent(false))

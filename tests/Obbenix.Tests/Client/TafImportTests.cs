@@ -7,6 +7,7 @@ using ATM;
 using IxtaVik;
 using TelbeNix;
 using Xunit;
+using static Obbenix.Tests.Client.ImportIntoClientTests;
 
 namespace Obbenix.Tests.Client
 {
@@ -26,34 +27,6 @@ namespace Obbenix.Tests.Client
 		public void Dispose()
 		{
 			Directory.Delete(folder, true);
-		}
-
-		/// <summary>Import in den geöffneten Mandanten (ohne Mandantentabelle), wie TzFormImport ihn einstellt.</summary>
-		static TzImportSettings Settings()
-		{
-			TzImportSettings settings = new TzImportSettings();
-			settings.ImportKind = TzImportKind.CUSTOM;
-			settings.TableFilter = TzTypesSettings.DefaultTableFilter ^ TzTable.Client;
-			settings.CodePage = 65001;
-			return settings;
-		}
-
-		/// <summary>Führt den Parser wie TzFormImport aus und gibt die Abbruchmeldung zurück (null: fertig).</summary>
-		static string Parse(TzParser parser)
-		{
-			string breakMessage = null;
-			using (ManualResetEvent done = new ManualResetEvent(false))
-			{
-				parser.NeedData += delegate(TzParserEventArgs e)
-				{
-					e.DataTable = new TzDataRow(e.TableEnum).CreateTableSchema();
-				};
-				parser.DataParsed += delegate { done.Set(); };
-				parser.BreakParsed += delegate(string message, bool byUser, Exception ex) { breakMessage = message; done.Set(); };
-				parser.Start();
-				Assert.True(done.WaitOne(30000), "Parser endet nicht");
-			}
-			return breakMessage;
 		}
 
 		[Fact]

@@ -8,6 +8,7 @@ using ATM;
 using IxtaVik;
 using TelbeNix;
 using Xunit;
+using static Obbenix.Tests.Client.ImportIntoClientTests;
 
 namespace Obbenix.Tests.Client
 {
@@ -46,15 +47,6 @@ namespace Obbenix.Tests.Client
 				ds.WriteXml(path, XmlWriteMode.WriteSchema);
 				return path;
 			}
-		}
-
-		static TzImportSettings Settings()
-		{
-			TzImportSettings settings = new TzImportSettings();
-			settings.ImportKind = TzImportKind.CUSTOM;
-			settings.TableFilter = TzTypesSettings.DefaultTableFilter ^ TzTable.Client;
-			settings.CodePage = 65001;
-			return settings;
 		}
 
 		/// <summary>Führt den Parser wie TzFormImport aus; gibt die Abbruchmeldung zurück (null: fertig).</summary>

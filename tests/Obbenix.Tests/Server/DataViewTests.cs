@@ -17,8 +17,8 @@ namespace Obbenix.Tests.Server
             this.fixture = fixture;
         }
 
-        /// <summary>Anmelden und den Mandanten des Servers wählen (wie 024 SetGlobalClientQuery)</summary>
-        internal static void LoginWithClient(Connection c)
+        /// <summary>Anmelden und den Mandanten des Servers wählen (wie 024 SetGlobalClientQuery); liefert seine GUID</summary>
+        internal static Guid LoginWithClient(Connection c)
         {
             using (TzQuery answer = c.Login("TopUser", string.Empty))
                 Assert.Equal(TzCommandError.OK, answer.Result);
@@ -32,6 +32,7 @@ namespace Obbenix.Tests.Server
             current.Rows.Add(clientGuid);
             using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, ds))
                 Assert.Equal(TzCommandError.OK, answer.Result);
+            return clientGuid;
         }
 
         internal static DataSet In(DataTable table)

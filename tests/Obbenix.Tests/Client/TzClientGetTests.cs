@@ -4,6 +4,7 @@ using IxtaVik;
 using Obbenix.Tests.Server;
 using PelvaTor;
 using Xunit;
+using static Obbenix.Tests.Client.TzFormClientSelectionTests;
 
 namespace Obbenix.Tests.Client
 {
@@ -19,25 +20,6 @@ namespace Obbenix.Tests.Client
 		public TzClientGetTests(TzServerFixture fixture)
 		{
 			this.fixture = fixture;
-		}
-
-		static void LoginTopUser(TzClient client, string address)
-		{
-			client.UseSSL = false;
-			string message = null;
-			for (int i = 0; i < 20; i++)
-			{
-				Assert.True(client.Connect(address, out message), message);
-				client.LoginName = "TopUser";
-				client.Password = string.Empty;
-				if (client.Login(out message))
-					return;
-				TzCommandError error = client.CmdError;
-				client.Disconnect();
-				Assert.True(error == TzCommandError.NotCompatibleLogin, message);
-				System.Threading.Thread.Sleep(1000);
-			}
-			Assert.True(false, message);
 		}
 
 		static TzQuery GetClient(TzClient client, Guid guid)

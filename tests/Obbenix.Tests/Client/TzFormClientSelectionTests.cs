@@ -26,7 +26,7 @@ namespace Obbenix.Tests.Client
 		}
 
 		/// <summary>Meldet den TopUser an; ein falsches Passwort anderer Tests sperrt ihn einige Sekunden.</summary>
-		static void LoginTopUser(TzClient client, string address)
+		internal static void LoginTopUser(TzClient client, string address)
 		{
 			client.UseSSL = false;
 			string message = null;

@@ -25,7 +25,10 @@ namespace Obbenix.Tests.Admin
             this.fixture = fixture;
         }
 
-        TzServerAgent Connect()
+        TzServerAgent Connect() => Connect(fixture);
+
+        /// <summary>Der Agent mit seiner Systemanmeldung am Server der Testsammlung</summary>
+        internal static TzServerAgent Connect(TzServerFixture fixture)
         {
             var agent = new TzServerAgent();
             agent.Settings.IsReadOnly = true;

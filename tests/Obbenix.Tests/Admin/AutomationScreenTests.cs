@@ -28,17 +28,7 @@ namespace Obbenix.Tests.Admin
             this.fixture = fixture;
         }
 
-        TzServerAgent Connect()
-        {
-            var agent = new TzServerAgent();
-            agent.Settings.IsReadOnly = true;
-            agent.ServerAddress = "127.0.0.1:" + fixture.Server.Port;
-            agent.UseSSL = false;
-            string message;
-            Assert.True(agent.Connect(out message), message);
-            Assert.True(agent.Login(out message), message);
-            return agent;
-        }
+        TzServerAgent Connect() => AgentServerTests.Connect(fixture);
 
         static T Field<T>(object o, string name)
         {

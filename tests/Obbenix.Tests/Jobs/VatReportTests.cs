@@ -33,13 +33,7 @@ namespace Obbenix.Tests.Jobs
 			public Guid OfficialReport, Declaration;
 		}
 
-		static TzQuery Ask(TzNetClient client, TzCommand command, DataSet ds)
-		{
-			// die Handler hängen ihre Dateien an die Antwort des laufenden Befehls (sendQuery); in-process gibt es sie nur so
-			client.sendQuery = new TzQuery(null, command);
-			var query = new TzQuery(null, command) { DS = ds ?? new DataSet("DS") };
-			return client.ProcessQuery(query, false);
-		}
+		static TzQuery Ask(TzNetClient client, TzCommand command, DataSet ds) => AskWithFiles(client, command, ds);
 
 		// Mandant mit Geschäftsjahr 2025 (Import wie 024 TzClientManager), MWST-Nummer, Leitwährung CHF, die Codes USt (Ziffer 302)
 		// und VSt (Ziffer 400) zu 8.1 %, die Berichte (offizielle und eidgenössische Abrechnung) und die Buchungen des ersten Quartals

@@ -33,12 +33,7 @@ namespace Obbenix.Tests.Server
             public Guid BalanceSheet;
         }
 
-        static TzQuery Ask(TzNetClient client, TzCommand command, DataSet ds)
-        {
-            // die Handler hängen ihre Dateien an die Antwort des laufenden Befehls (sendQuery); in-process gibt es sie nur so
-            client.sendQuery = new TzQuery(null, command);
-            return CommandSession.Ask(client, command, ds);
-        }
+        static TzQuery Ask(TzNetClient client, TzCommand command, DataSet ds) => AskWithFiles(client, command, ds);
 
         static DataSet Single(TzDataRow row)
         {

@@ -35,6 +35,14 @@ namespace Obbenix.Tests.Server
 			return client.ProcessQuery(query, false);
 		}
 
+		/// <summary>Wie Ask, mit der Antwort des laufenden Befehls (sendQuery): an sie hängen die Handler ihre Dateien; in-process
+		/// gibt es sie nur so</summary>
+		public static TzQuery AskWithFiles(TzNetClient client, TzCommand command, DataSet ds)
+		{
+			client.sendQuery = new TzQuery(null, command);
+			return Ask(client, command, ds);
+		}
+
 		/// <summary>Anmeldung als TopUser (leeres Passwort), wie 024 TzClientManager.Login sie sendet</summary>
 		public static void LoginTopUser(TzNetClient client)
 		{

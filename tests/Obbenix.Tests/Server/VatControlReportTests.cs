@@ -32,12 +32,7 @@ namespace Obbenix.Tests.Server
             public Guid Report;
         }
 
-        static TzQuery Ask(TzNetClient client, TzCommand command, DataSet ds)
-        {
-            // die Handler hängen ihre Dateien an die Antwort des laufenden Befehls (sendQuery); in-process gibt es sie nur so
-            client.sendQuery = new TzQuery(null, command);
-            return CommandSession.Ask(client, command, ds);
-        }
+        static TzQuery Ask(TzNetClient client, TzCommand command, DataSet ds) => AskWithFiles(client, command, ds);
 
         // Mandant mit Geschäftsjahr 2025, Leitwährung CHF, den Codes USt und VSt zu 8.1 %, dem Bericht und den Buchungen des
         // ersten Quartals (eine mit falsch gerechneter Steuer) und einer danach

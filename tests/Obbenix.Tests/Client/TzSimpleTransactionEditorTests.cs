@@ -37,22 +37,14 @@ namespace Obbenix.Tests.Client
 			{
 				using (TzQuery answer = c.Login("TopUser", string.Empty))
 					Assert.Equal(TzCommandError.OK, answer.Result);
-				using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, TzBooksTests.NewClientQuery(name, code, new DateTime(2026, 1, 1))))
-				{
-					Assert.Equal(TzCommandError.OK, answer.Result);
-					clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
-					clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
-				}
+				clientGuid = TzBooksTests.NewClient(c, TzBooksTests.NewClientQuery(name, code, new DateTime(2026, 1, 1)), out clientID);
 			}
 			using (var db = fixture.OpenDatabase())
 			{
 				var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
-				var coa = new TzDBManager(info, TzTable.COA);
-				coa.DataRow[TzCOAFilter.clientFID].Value = clientID;
-				coa.DataRow[TzCOAFilter.name].Value = "Kontenplan";
-				Assert.True(coa.dbInsert() == TzCommandError.OK, info.LastError?.Message);
-				TzBooksTests.InsertAccount(info, coa.DataRow.ID, "1000", "Kasse", TzAccountTypeEnum.Assets, 0m);
-				TzBooksTests.InsertAccount(info, coa.DataRow.ID, "1020", "Bank", TzAccountTypeEnum.Assets, 0m);
+				int coaID = TzBooksTests.InsertChart(info, clientID);
+				TzBooksTests.InsertAccount(info, coaID, "1000", "Kasse", TzAccountTypeEnum.Assets, 0m);
+				TzBooksTests.InsertAccount(info, coaID, "1020", "Bank", TzAccountTypeEnum.Assets, 0m);
 			}
 			return clientGuid;
 		}

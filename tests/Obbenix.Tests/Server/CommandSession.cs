@@ -35,6 +35,14 @@ namespace Obbenix.Tests.Server
 			return client.ProcessQuery(query, false);
 		}
 
+		/// <summary>Wie Ask, mit der Antwort des laufenden Befehls (sendQuery): an sie hängen die Handler ihre Dateien; in-process
+		/// gibt es sie nur so</summary>
+		public static TzQuery AskWithFiles(TzNetClient client, TzCommand command, DataSet ds)
+		{
+			client.sendQuery = new TzQuery(null, command);
+			return Ask(client, command, ds);
+		}
+
 		/// <summary>Anmeldung als TopUser (leeres Passwort), wie 024 TzClientManager.Login sie sendet</summary>
 		public static void LoginTopUser(TzNetClient client)
 		{
@@ -47,6 +55,23 @@ namespace Obbenix.Tests.Server
 			ds.Tables.Add(login.ExportToDataTable());
 			using (TzQuery answer = Ask(client, TzCommand.CMD_GLOBAL_LOGIN, ds))
 				Assert.Equal(TzCommandError.OK, answer.Result);
+		}
+
+		/// <summary>Neuer Mandant (CMD_CLIENT_NEW mit der Anfrage von TzBooksTests.NewClientQuery), als aktueller Mandant
+		/// der Sitzung gewählt (CMD_GLOBAL_CLIENT_SET); zurück seine ID</summary>
+		public static int NewCurrentClient(TzNetClient client, DataSet newClientQuery)
+		{
+			Guid clientGuid;
+			int clientID;
+			using (TzQuery answer = Ask(client, TzCommand.CMD_CLIENT_NEW, newClientQuery))
+			{
+				Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+				clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
+				clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
+			}
+			using (TzQuery answer = Ask(client, TzCommand.CMD_GLOBAL_CLIENT_SET, TzBooksTests.CurrentClient(clientGuid)))
+				Assert.Equal(TzCommandError.OK, answer.Result);
+			return clientID;
 		}
 
 		/// <summary>SQL über die Verbindung der Sitzung</summary>

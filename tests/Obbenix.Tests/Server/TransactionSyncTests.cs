@@ -26,25 +26,13 @@ namespace Obbenix.Tests.Server
         {
             var client = (TzNetClient)fixture.Server.CreateNetClient();
             CommandSession.LoginTopUser(client);
-            Guid clientGuid;
-            int clientID;
-            using (TzQuery answer = CommandSession.Ask(client, TzCommand.CMD_CLIENT_NEW, TzBooksTests.NewClientQuery(name, code, new DateTime(2026, 1, 1))))
-            {
-                Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
-                clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
-                clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
-            }
-            using (TzQuery answer = CommandSession.Ask(client, TzCommand.CMD_GLOBAL_CLIENT_SET, TzBooksTests.CurrentClient(clientGuid)))
-                Assert.Equal(TzCommandError.OK, answer.Result);
+            int clientID = CommandSession.NewCurrentClient(client, TzBooksTests.NewClientQuery(name, code, new DateTime(2026, 1, 1)));
             using (var db = fixture.OpenDatabase())
             {
                 var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
-                var coa = new TzDBManager(info, TzTable.COA);
-                coa.DataRow[TzCOAFilter.clientFID].Value = clientID;
-                coa.DataRow[TzCOAFilter.name].Value = "Kontenplan";
-                Assert.True(coa.dbInsert() == TzCommandError.OK, info.LastError?.Message);
-                TzBooksTests.InsertAccount(info, coa.DataRow.ID, "1000", "Kasse", TzAccountTypeEnum.Assets, 0m);
-                TzBooksTests.InsertAccount(info, coa.DataRow.ID, "1020", "Bank", TzAccountTypeEnum.Assets, 0m);
+                int coaID = TzBooksTests.InsertChart(info, clientID);
+                TzBooksTests.InsertAccount(info, coaID, "1000", "Kasse", TzAccountTypeEnum.Assets, 0m);
+                TzBooksTests.InsertAccount(info, coaID, "1020", "Bank", TzAccountTypeEnum.Assets, 0m);
             }
             return client;
         }

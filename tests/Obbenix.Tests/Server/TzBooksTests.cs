@@ -41,6 +41,17 @@ namespace Obbenix.Tests.Server
             return ds;
         }
 
+        /// <summary>Neuer Mandant über die Verbindung (CMD_CLIENT_NEW); zurück seine GUID und ID</summary>
+        internal static Guid NewClient(Connection c, DataSet newClientQuery, out int clientID)
+        {
+            using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, newClientQuery))
+            {
+                Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
+                return (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
+            }
+        }
+
         /// <summary>Fehlercode und Meldungstabellen einer Antwort (für Fehlermeldungen der Tests)</summary>
         internal static string Describe(TzQuery answer)
         {
@@ -218,6 +229,16 @@ namespace Obbenix.Tests.Server
             }
         }
 
+        /// <summary>Der Kontenplan des Mandanten (Zeile COA "Kontenplan"); zurück seine ID</summary>
+        internal static int InsertChart(Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo info, int clientID)
+        {
+            var coa = new TzDBManager(info, TzTable.COA);
+            coa.DataRow[TzCOAFilter.clientFID].Value = clientID;
+            coa.DataRow[TzCOAFilter.name].Value = "Kontenplan";
+            Assert.True(coa.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+            return coa.DataRow.ID;
+        }
+
         /// <summary>Ein Konto im Kontenplan des Mandanten (Zeilen COATreeView und Account, wie sie der Import anlegt)</summary>
         internal static int InsertAccount(Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo info, int coaID, string code, string name, TzAccountTypeEnum type, decimal startingBalance, bool inactive = false)
         {
@@ -245,12 +266,7 @@ namespace Obbenix.Tests.Server
             {
                 using (TzQuery answer = c.Login("TopUser", string.Empty))
                     Assert.Equal(TzCommandError.OK, answer.Result);
-                using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, NewClientQuery("Konten AG", "KO", new DateTime(2026, 1, 1))))
-                {
-                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
-                    clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
-                    clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
-                }
+                clientGuid = NewClient(c, NewClientQuery("Konten AG", "KO", new DateTime(2026, 1, 1)), out clientID);
                 using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, CurrentClient(clientGuid)))
                 {
                     Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
@@ -263,13 +279,10 @@ namespace Obbenix.Tests.Server
             using (var db = fixture.OpenDatabase())
             {
                 var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
-                var coa = new TzDBManager(info, TzTable.COA);
-                coa.DataRow[TzCOAFilter.clientFID].Value = clientID;
-                coa.DataRow[TzCOAFilter.name].Value = "Kontenplan";
-                Assert.True(coa.dbInsert() == TzCommandError.OK, info.LastError?.Message);
-                bankID = InsertAccount(info, coa.DataRow.ID, "1020", "Bank", TzAccountTypeEnum.Assets, 1000m);
-                InsertAccount(info, coa.DataRow.ID, "6000", "Miete", TzAccountTypeEnum.Cost, 0m);
-                InsertAccount(info, coa.DataRow.ID, "1099", "Altes Konto", TzAccountTypeEnum.Assets, 0m, inactive: true);
+                int coaID = InsertChart(info, clientID);
+                bankID = InsertAccount(info, coaID, "1020", "Bank", TzAccountTypeEnum.Assets, 1000m);
+                InsertAccount(info, coaID, "6000", "Miete", TzAccountTypeEnum.Cost, 0m);
+                InsertAccount(info, coaID, "1099", "Altes Konto", TzAccountTypeEnum.Assets, 0m, inactive: true);
                 var balance = new TzDBManager(info, TzTable.Balance);
                 balance.DataRow[TzBalanceFilter.fiscalYearFID].Value = fiscalYearID;
                 balance.DataRow[TzBalanceFilter.accountFID].Value = bankID;
@@ -362,24 +375,16 @@ namespace Obbenix.Tests.Server
             {
                 using (TzQuery answer = c.Login("TopUser", string.Empty))
                     Assert.Equal(TzCommandError.OK, answer.Result);
-                using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, NewClientQuery(name, code, new DateTime(2026, 1, 1))))
-                {
-                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
-                    clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
-                    clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
-                }
+                clientGuid = NewClient(c, NewClientQuery(name, code, new DateTime(2026, 1, 1)), out clientID);
                 using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, CurrentClient(clientGuid)))
                     fiscalYearID = (int)answer.DS.Tables["Current"].Rows[0]["currFiscalYearFID"];
             }
             using (var db = fixture.OpenDatabase())
             {
                 var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
-                var coa = new TzDBManager(info, TzTable.COA);
-                coa.DataRow[TzCOAFilter.clientFID].Value = clientID;
-                coa.DataRow[TzCOAFilter.name].Value = "Kontenplan";
-                Assert.True(coa.dbInsert() == TzCommandError.OK, info.LastError?.Message);
-                int cashID = InsertAccount(info, coa.DataRow.ID, "1000", "Kasse", TzAccountTypeEnum.Assets, 0m);
-                int bankID = InsertAccount(info, coa.DataRow.ID, "1020", "Bank", TzAccountTypeEnum.Assets, 0m);
+                int coaID = InsertChart(info, clientID);
+                int cashID = InsertAccount(info, coaID, "1000", "Kasse", TzAccountTypeEnum.Assets, 0m);
+                int bankID = InsertAccount(info, coaID, "1020", "Bank", TzAccountTypeEnum.Assets, 0m);
                 return (clientGuid, fiscalYearID, cashID, bankID);
             }
         }

@@ -1,4 +1,5 @@
-// Stand-in for combit List & Label 28 (report renderer, not served): the members that 009's TzReportManagerCore and 015's TzReportManagerCoreExt call.
+// Stand-in for combit List & Label 28 (report renderer, not served): the members that 009's TzReportManagerCore and 015's TzReportManagerCoreExt call
+// (the preview and print members of 015's TzReportSeparateWindow are in ListLabelPreview.cs).
 // The renderer is not here, so the stand-in does not lay out the report project (the "reportBody" of the report): an
 // export writes the report's data, the tables of its data source, in the chosen target format (XML, CSV, text, HTML),
 // so that a run can be read. Other targets are refused with ListLabelException.
@@ -80,8 +81,8 @@ namespace combit.Reporting
 	}
 
 	// Kern des Renderers: seine Version (das Info-Fenster des PelvaTor zeigt sie); hier die der Ersatz-Implementierung,
-	// die für List & Label 28 steht
-	public static class LlCore
+	// die für List & Label 28 steht. Optionen und Abbruch eines Drucks: ListLabelPreview.cs
+	public partial class LlCore
 	{
 		public static int LlGetVersion(LlVersion part)
 		{
@@ -114,14 +115,15 @@ namespace combit.Reporting
 	}
 
 	// Der Renderer: Datenquelle (ein DataSet), Hauptdatenbereich, Export
-	public class ListLabel : IDisposable
+	public partial class ListLabel : IDisposable
 	{
 		public ListLabel(LlLanguage language)
 		{
 			Language = language;
+			Core = new LlCore();
 		}
 
-		public LlLanguage Language { get; }
+		public LlLanguage Language { get; set; }
 		public object DataSource { get; set; }
 		public string DataMember { get; set; }
 
@@ -157,7 +159,7 @@ namespace combit.Reporting
 			}
 		}
 
-		static string Value(object value) =>
+		internal static string Value(object value) =>
 			value == null || value == DBNull.Value ? string.Empty : Convert.ToString(value, CultureInfo.InvariantCulture);
 
 		static string Csv(string value) =>
@@ -179,7 +181,7 @@ namespace combit.Reporting
 			return sb.ToString();
 		}
 
-		static string Html(string title, IEnumerable<DataTable> tables)
+		internal static string Html(string title, IEnumerable<DataTable> tables)
 		{
 			var sb = new StringBuilder();
 			sb.Append("<html><head><meta charset=\"utf-8\"/><title>").Append(WebUtility.HtmlEncode(title)).Append("</title></head><body>");
@@ -203,6 +205,11 @@ namespace combit.Reporting
 		}
 
 		public void Dispose()
+		{
+			Dispose(true);
+		}
+
+		protected virtual void Dispose(bool disposing)
 		{
 			DataSource = null;
 		}

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Text;
-using combit.ListLabel18;
+using combit.Reporting;
 using IxtaVik;
 using System.Data;
 using System.Windows.Forms;
@@ -43,7 +43,7 @@ namespace PelvaTor
     public class TzReportSeparateWindow : TzForm
     {
         //////////////////////////////////////////////////////////////////////////////////////////
-        private combit.ListLabel18.ListLabelPreviewControl control;
+        private combit.Reporting.ListLabelPreviewControl control;
 
         private TzListLabel ll;
 
@@ -99,6 +99,59 @@ namespace PelvaTor
         {
             this.Name = "FormReportSeparateWindow";
             this.WindowState = FormWindowState.Maximized;
+        }
+
+        // Zoomstufe der Vorschau (TzUserCfg.ReportZoomLevel) und Sprache des Renderers, wie sie der Benutzer eingestellt hat
+        private readonly int zoom = 1;
+        private readonly LlLanguage language = LlLanguage.German;
+
+        /// <summary>Fenster mit der Zoomstufe und der Sprache des Benutzers</summary>
+        public TzReportSeparateWindow(int zoom, LlLanguage language)
+            : this()
+        {
+            this.zoom = zoom;
+            this.language = language;
+        }
+
+        /// <summary>Das Bild eines Dokuments (Bericht BMP/OLE) ist neu gezeichnet worden und soll auf dem Server gespeichert werden</summary>
+        public event TzNeedSaveImageEventHandler OnNeedSaveImage;
+
+        /// <summary>
+        /// Meldet das neu gezeichnete Bild über OnNeedSaveImage; false, wenn niemand das Ereignis abonniert hat
+        /// </summary>
+        internal bool RaiseNeedSaveImage(Image image)
+        {
+            TzNeedSaveImageEventHandler handler = this.OnNeedSaveImage;
+            if (handler == null)
+                return false;
+
+            TzNeedSaveImageEventArgs args = new TzNeedSaveImageEventArgs();
+            args.reportID = this.reportID;
+            args.documentIsLink = false;
+            args.documentFileName = this.documentFileName;
+            using (MemoryStream ms = new MemoryStream())
+            {
+                image.Save(ms, ImageFormat.Bmp);
+                args.documentImage = ms.ToArray();
+            }
+            handler(args);
+            return true;
+        }
+
+        /// <summary>Zeigt einen Bericht (DataSet des Servers) in der Vorschau</summary>
+        public void Run(DataSet ds)
+        {
+            this.Run(ds, Action.Print);
+        }
+
+        /// <summary>
+        /// Zeigt die Vorschaudatei fileName (Druck einer Berichtssammlung) modal mit dem Titel title; die Datei wird beim Schliessen gelöscht
+        /// </summary>
+        public void PreviewFile(string title, string fileName)
+        {
+            this.llFilePath = fileName;
+            this.action = Action.PreviewLLFile;
+            this.InitForm(this.llFilePath, true, title);
         }
 
         public void Run(string reportJob)
@@ -224,7 +277,7 @@ namespace PelvaTor
                                 {
                                     errors += msg + System.Environment.NewLine;
                                 }
-                                TzFormException.ShowException(IxtaVik.TzLocalization.CreateText(4, "Exception"), e.Message, errors);
+                                TzFormException.ShowMessage(IxtaVik.TzLocalization.CreateText(4, "Exception"), e.Message, errors);
                             }
                             else
                             {
@@ -320,6 +373,8 @@ namespace PelvaTor
                                         image = TzOleDialog.GetOleBitmapFromFile(e.ClipRectangle.Width / factor, 
                                             e.ClipRectangle.Height / factor, parent.documentFileName);
 
+                                        // Speichern über OnNeedSaveImage (TzReportManager), sonst direkt
+                                        if (!parent.RaiseNeedSaveImage(image))
                                         using (TzQuery query = new TzQuery(TzCommand.ReportActionSaveAs))
                                         {
                                             DataSet dataSet = query.DS;
@@ -396,7 +451,7 @@ namespace PelvaTor
                     }
                     else
                     {
-                        PreviewFile pf = new PreviewFile(TotalFileName, false);
+                        combit.Reporting.PreviewFile pf = new combit.Reporting.PreviewFile(TotalFileName, false);
                         pf.Append(temp);
                         pf.Close();
                     }
@@ -444,7 +499,7 @@ namespace PelvaTor
             control2.Dock = DockStyle.Fill;
             control2.ButtonPress +=
                 new ListLabelPreviewControl.ButtonPressHandler(control_ButtonPress);
-            if (TzClient.UserConfig.reportDesignerLanguageEnglish)
+            if (this.language == LlLanguage.English)
                 control2.Language = LlLanguage.English;
             else control2.Language = LlLanguage.German;
             if (action != Action.Print && action != Action.PreviewLLFile)
@@ -488,7 +543,7 @@ namespace PelvaTor
 
         private void SetListLabel(ListLabel listLabel)
         {
-            if (TzClient.UserConfig.reportDesignerLanguageEnglish)
+            if (this.language == LlLanguage.English)
             {
                 listLabel.LicensingInfo = @"YOUR_LICENSING_INFO_EN";
                 listLabel.Language = LlLanguage.English;
@@ -642,7 +697,7 @@ namespace PelvaTor
 
         private void ll_AutoDefineNewPage(object sender, AutoDefineNewPageEventArgs e)
         {
-            combit.ListLabel18.ListLabel ll = (combit.ListLabel18.ListLabel)sender;
+            combit.Reporting.ListLabel ll = (combit.Reporting.ListLabel)sender;
             if (ll == null)
             {
                 return;
@@ -667,18 +722,18 @@ namespace PelvaTor
         {
             if (!this.isSizeChanged)
             {
-                if (TzClient.UserConfig.reportZoom > 1)
+                if (this.zoom > 1)
                 {
-                    int zoomInPercent = (TzClient.UserConfig.reportZoom == 2) ? 50 : 
-                        ((TzClient.UserConfig.reportZoom == 3) ? 100 : (TzClient.UserConfig.reportZoom == 4) ? 150 : 300);
+                    int zoomInPercent = (this.zoom == 2) ? 50 : 
+                        ((this.zoom == 3) ? 100 : (this.zoom == 4) ? 150 : 300);
                     this.control.SetZoom(LlZoomMode.CustomZoom, zoomInPercent);
                 }
                 else
                 {
-                    LlZoomPredefined zoom = (TzClient.UserConfig.reportZoom == 0) ? 
+                    LlZoomPredefined zoomPredefined = (this.zoom == 0) ? 
                         LlZoomPredefined.PageWidth : LlZoomPredefined.WholePage;
 
-                    this.control.SetZoom(zoom);
+                    this.control.SetZoom(zoomPredefined);
                 }
                 this.isSizeChanged = true;
             }
@@ -744,6 +799,8 @@ namespace PelvaTor
                         {
                             picture = TzOleDialog.GetOleBitmapFromFile(targetWidth, targetHeight, this.documentFileName);
 
+                            // Speichern über OnNeedSaveImage (TzReportManager), sonst direkt
+                            if (!this.RaiseNeedSaveImage(picture))
                             using (TzQuery saveQuery = new TzQuery(TzCommand.ReportActionSaveAs))
                             {
                                 DataTable imageTable = saveQuery.DS.Tables.Add("ReportFilter");

@@ -1148,5 +1148,7 @@ namespace IxtaVik
         ZU = ZipCode,
         dy = PayType,
         sn = Bank,
+        // Tabelle der Textsymbole eines Berichts (die aufgelösten Berichtstexte, TzDSStringBuilder.GetParsedStringDataTable) in der Vorschau (015 TzReportSeparateWindow)
+        Symbol = ReportString,
     };
 }

@@ -638,7 +638,7 @@ namespace PelvaTor
                     {
                         foreach (TzReportSeparateWindow sepWindow in windows)
                         {
-                          sepWindow.OnNeedSaveImage -= this.reportManager_OnNeedSaveImage;
+                          sepWindow.OnNeedSaveImage -= reportManager_OnNeedSaveImage;
                           sepWindow.Dispose();
                         }
                         reportManager.Dispose();

@@ -177,6 +177,7 @@ namespace IxtaVik
                 if (args.Cancel)
                     return string.Empty;
                 Load(dataSets[i]);
+                CheckDocumentImage(dataSets[i]);
                 OnAfterPrintProgress?.Invoke(new TzPrintProgressEventArgs(false, i));
             }
 
@@ -186,6 +187,12 @@ namespace IxtaVik
             printFiles.Add(fileName);
             return fileName;
         }
+
+        /// <summary>
+        /// Bericht mit einem Dokument (Typ DOCUMENT, DOCUMENT_TEMPLATE): das Bild des Dokuments auf dem Server mit der Datei
+        /// abgleichen (TzReportManagerCore.Client.cs: OnNeedSaveImage)
+        /// </summary>
+        partial void CheckDocumentImage(DataSet ds);
 
         #endregion
 

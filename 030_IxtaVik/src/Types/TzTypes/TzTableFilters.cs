@@ -92,6 +92,8 @@ namespace IxtaVik {
         BalancePY = unsignedPrevBalance,
         // Jahresrechnung (015 TzFinancialStatementControl): Saldo des Elements
         BalanceAmountCalculatedInBalanceCurrencyOfSelectedBooksCalculated = balance,
+        // Bilanz (015 TzBalanceSheet): Konto des Knotens inaktiv (rot, ausgeblendet ohne "inaktive Konten zeigen")
+        ClosedInactive = IsInactiv,
     }
 
     [TzSetupTable(TzTable.COATreeViewState)]

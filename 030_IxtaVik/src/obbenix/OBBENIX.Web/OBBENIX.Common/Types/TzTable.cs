@@ -1160,5 +1160,7 @@ namespace IxtaVik
         NA = CostCenter,
         // Name, unter dem die Beam-Einstellungen (015 TzFormBeamSettings) die Vorlagen (TemplateSettings) schreiben
         Templates = TemplateSettings,
+        // Tabelle der Textsymbole eines Berichts (die aufgelösten Berichtstexte, TzDSStringBuilder.GetParsedStringDataTable) in der Vorschau (015 TzReportSeparateWindow)
+        Symbol = ReportString,
     };
 }

@@ -34,6 +34,8 @@ namespace PelvaTor
 		protected PelriDor.TzRadioButton rb_Inclusive;
 		protected PelriDor.TzRadioButton rb_Exclusive;
 		protected PelriDor.TzButton btn_AddUpdatePosting;
+		/// <summary>Differenz buchen (gleicht Soll und Haben mit einer Zeile auf dem Konto der Felder aus).</summary>
+		protected PelriDor.TzButton btn_PostDifference;
 
 		#endregion
 
@@ -68,6 +70,7 @@ namespace PelvaTor
 			this.rb_Inclusive = new PelriDor.TzRadioButton();
 			this.rb_Exclusive = new PelriDor.TzRadioButton();
 			this.btn_AddUpdatePosting = new PelriDor.TzButton();
+			this.btn_PostDifference = new PelriDor.TzButton();
 			this.panel1.SuspendLayout();
 			this.panel2.SuspendLayout();
 			this.panel_DebitCredit.SuspendLayout();
@@ -310,6 +313,17 @@ namespace PelvaTor
 			this.btn_AddUpdatePosting.TabIndex = 16;
 			this.btn_AddUpdatePosting.Text = "Add";
 			// 
+			// btn_PostDifference
+			// 
+			this.btn_PostDifference.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right;
+			this.btn_PostDifference.Location = new System.Drawing.Point(470, 108);
+			this.btn_PostDifference.Name = "btn_PostDifference";
+			this.btn_PostDifference.Size = new System.Drawing.Size(176, 22);
+			this.btn_PostDifference.TabIndex = 17;
+			this.btn_PostDifference.TabStop = false;
+			this.btn_PostDifference.Text = "Post difference";
+			this.btn_PostDifference.Click += new System.EventHandler(this.btn_PostDifference_Click);
+			// 
 			// panel2
 			// 
 			this.panel2.Controls.Add(this.be_Account);
@@ -333,6 +347,7 @@ namespace PelvaTor
 			this.panel2.Controls.Add(this.lbl_BarCode);
 			this.panel2.Controls.Add(this.tb_BarCode);
 			this.panel2.Controls.Add(this.btn_AddUpdatePosting);
+			this.panel2.Controls.Add(this.btn_PostDifference);
 			this.panel2.Location = new System.Drawing.Point(0, 153);
 			// 
 			// TzCompoundTransactionEditor

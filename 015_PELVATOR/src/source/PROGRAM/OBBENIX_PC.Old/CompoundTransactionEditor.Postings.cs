@@ -504,6 +504,11 @@ namespace PelvaTor
 				dg_Postings.Rows.Add(row);
 			}
 			dg_Postings.EndUpdate();
+
+			TzDataRow[] rows = new TzDataRow[Postings.Count];
+			for (int i = 0; i < Postings.Count; i++)
+				rows[i] = (TzDataRow)Postings[i];
+			OnPostingsRecreated(rows);
 		}
 
 		/// <summary>Füllt die Kontenauswahl aus den Konten der Belegdaten (withFilter: nur buchbare, nicht gesperrte Konten).</summary>
@@ -571,7 +576,10 @@ namespace PelvaTor
 		{
 			if (templateWriting)
 				return be_Account.SelectedIndex != -1;
-			return be_Account.SelectedIndex != -1 && edit_Amount.DecimalValue != 0;
+			// die Hauptzeile darf mit m_AllowZeroFirstPosting den Betrag 0 haben
+			bool isFirstPosting = Postings.Count == 0 || (m_ButtonState == TzButtonState.Update && dg_Postings.SelectedRow != null
+				&& dg_Postings.SelectedRow.Tag == Postings[0]);
+			return be_Account.SelectedIndex != -1 && (edit_Amount.DecimalValue != 0 || (m_AllowZeroFirstPosting && isFirstPosting));
 		}
 
 		public override void OnSaveTransaction(TzQuery readQuery)
@@ -617,6 +625,7 @@ namespace PelvaTor
 			if (!OnAddUpdatePosting(ref currRow))
 				return false;
 
+			OnPostingChanged(currRow);
 			OnAfterAddUpdatePosting();
 
 			dg_Postings.SelectedRow = null;
@@ -847,9 +856,9 @@ namespace PelvaTor
 			if (controlLocker.Unlocked)
 			{
 				if (VATAutoDefault && VATVisible)
-					SetVATCode(AccountInfo[TzAccountFilter.vatFID].IntValue);
+					OnSetVatFromAccountChanged(AccountInfo[TzAccountFilter.vatFID].IntValue);
 				if (lockCC.Unlocked && AccountInfo[TzAccountFilter.costCenterFID].IntValue != -1)
-					SetCostCenter(AccountInfo[TzAccountFilter.costCenterFID].IntValue);
+					OnSetCCFromAccountChanged(AccountInfo[TzAccountFilter.costCenterFID].IntValue);
 			}
 			DefineFCPosting(AccountInfo);
 			AddEnabled = AllowAddEnabled();
@@ -969,7 +978,17 @@ namespace PelvaTor
 		/// <summary>Das Konto kann bebucht werden (nicht gesperrt).</summary>
 		private bool IsAllowedAccount(TzDataRow account)
 		{
-			return !account[TzAccountFilter.UserLocked].BooleanValue;
+			if (account[TzAccountFilter.UserLocked].BooleanValue)
+				return false;
+			// Währungsfilter: nach der ersten Zeile nur Leitwährung oder die Währung der ersten Zeile
+			if (m_CurrencyFilter && Postings.Count > 0)
+			{
+				int currencyFID = account[TzAccountFilter.currencyFID].IntValue;
+				int firstCurrencyFID = ((TzDataRow)Postings[0])[TzPostingFrnFilter.currencyFID].IntValue;
+				if (currencyFID > 0 && currencyFID != KeyCurrency.ID && currencyFID != firstCurrencyFID)
+					return false;
+			}
+			return true;
 		}
 
 		private TzDataRow FindAccount(int accountFID)
@@ -1078,6 +1097,7 @@ namespace PelvaTor
 			AllreadyStarted = true;
 			SelectedRow(null);
 			HandleAddButtonState();
+			OnPostingsRemoved(rows);
 		}
 
 		private void tbtn_SwapDebitCredit_OnClick(object sender, EventArgs e)

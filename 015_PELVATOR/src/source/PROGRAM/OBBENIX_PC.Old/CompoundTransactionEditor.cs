@@ -42,6 +42,8 @@ namespace PelvaTor
 				{
 					dr_TransactionLink = null;
 				}
+				// nur die Anzeige der Verknüpfung nachführen
+				LinkChanged( dr_TransactionLink != null, true );
 
 				TzDataRow dr_costcenter = new TzDataRow( TzTable.Costcenter );
 				dr_costcenter.ExportToDataRow( dtCostCenter, null, 0 );
@@ -262,6 +264,13 @@ namespace PelvaTor
 		internal override void FillTransactionEnd( FillAction action )
 		{
 			base.FillTransactionEnd( action );
+
+			// Kopie eines Belegs: neue Guids, und die Kopie ist nicht gelöscht
+			if( (action & (FillAction.GuidReset | FillAction.CloneTransaction)) != 0 )
+			{
+				OnResetGuid();
+				Undelete();
+			}
 
 			this.m_PostingCalculator.Bind();
 

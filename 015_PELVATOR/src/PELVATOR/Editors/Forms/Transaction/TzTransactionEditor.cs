@@ -547,6 +547,15 @@ namespace PelvaTor
 				AccountSelected(be, EventArgs.Empty);
 		}
 
+		/// <summary>Meldet ein Konto (Zeile der Tabelle Account, z. B. das Geldkonto) dem Kontofenster.</summary>
+		protected void GetPostings(TzDataRow account)
+		{
+			if (!WithAccountsForm || lockGetAccPostings.Locked || account == null || account.ID == -1)
+				return;
+			if (AccountSelected != null)
+				AccountSelected(account, EventArgs.Empty);
+		}
+
 		/// <summary>Die MWST-Felder wurden ein- oder ausgeblendet.</summary>
 		protected virtual void OnVatVisibleChanged()
 		{

@@ -491,6 +491,13 @@ namespace PelvaTor
 
 		private void Editor_AccountSelected(object sender, EventArgs e)
 		{
+			// gemeldet wird ein Kontenfeld oder direkt die Zeile eines Kontos
+			TzDataRow account = sender as TzDataRow;
+			if (account != null)
+			{
+				sl_Account.Text = account[TzAccountFrnFilter.code].StringTrimValue + " " + account[TzAccountFrnFilter.name].StringTrimValue;
+				return;
+			}
 			AccountButtonEdit be = sender as AccountButtonEdit;
 			DataRow row = be == null ? null : be.SelectedRow;
 			sl_Account.Text = row == null ? String.Empty : Convert.ToString(row["code"]).Trim() + " " + Convert.ToString(row["name"]).Trim();

@@ -329,6 +329,9 @@ namespace PelvaTor
 		/// <summary>Wechselt die Maske (z. B. einfache zu Sammelbuchung) und übernimmt den Beleg.</summary>
 		public void ChangeType(TzTransactionEditorType editorType, DradaVel.Transaction transaction)
 		{
+			// gesperrte Arten (TypesEnabled, TypesRemove): die Maske bleibt
+			if (!IsTypeAllowed(editorType))
+				return;
 			DataSet ds = editor != null ? editor.LoadedData : null;
 			if (ds == null || !GetTransaction(editorType, transactionType, Guid.Empty, ds, FillAction.None))
 				return;

@@ -67,6 +67,38 @@ namespace PelvaTor
 			return Rows.Count > 0 ? Rows[0] : null;
 		}
 
+		/// <summary>
+		/// Beleg mit zwei Zeilen auf verschiedenen Seiten: die Gegenbuchung (zweite Zeile, Leitwährung, ohne MWST)
+		/// übernimmt den Bruttobetrag der Hauptzeile, damit der Beleg ausgeglichen bleibt.
+		/// </summary>
+		public void AdjustContraPostingIfNeeded()
+		{
+			if (Rows.Count != 2)
+				return;
+			TzDataRow main = Rows[0].Tag as TzDataRow;
+			TzDataRow contra = Rows[1].Tag as TzDataRow;
+			if (main == null || contra == null)
+				return;
+			bool isDebit = contra[TzPostingFilter.isDebit].BooleanValue;
+			if (main[TzPostingFilter.isDebit].BooleanValue == isDebit
+				|| contra[TzPostingFilter.fcAmount].DecimalValue != 0 || contra[TzPostingFilter.vatFID].IntValue > 0)
+				return;
+
+			// Bruttobetrag der Hauptzeile (100%-Codes buchen den ganzen Betrag als Steuer)
+			decimal amount = main[TzPostingFilter.amount].DecimalValue;
+			if (main[TzPostingFilter.vatPercent].DecimalValue != 100)
+				amount += main[TzPostingFilter.vatAmount].DecimalValue;
+			if (contra[TzPostingFilter.amount].DecimalValue == amount)
+				return;
+
+			contra[TzPostingFilter.amount].Value = amount;
+			contra[TzPostingFilter.vatAmount].Value = 0m;
+			contra[TzPostingFrnFilter.grossAmount].Value = amount;
+			Rows[1][COL_DEBIT].Value = isDebit ? TzFormat.ConvertCurrencyToString(amount) : string.Empty;
+			Rows[1][COL_CREDIT].Value = isDebit ? string.Empty : TzFormat.ConvertCurrencyToString(amount);
+			Invalidate();
+		}
+
 		private void AddColumn(string name, string caption, int captionID, int width, HorizontalAlignment align)
 		{
 			TzColumn column = new TzColumn(name, caption);

@@ -329,6 +329,9 @@ namespace PelvaTor
 		/// <summary>Wechselt die Maske (z. B. einfache zu Sammelbuchung) und übernimmt den Beleg.</summary>
 		public void ChangeType(TzTransactionEditorType editorType, DradaVel.Transaction transaction)
 		{
+			// gesperrte Arten (TypesEnabled, TypesRemove): die Maske bleibt
+			if (!IsTypeAllowed(editorType))
+				return;
 			DataSet ds = editor != null ? editor.LoadedData : null;
 			if (ds == null || !GetTransaction(editorType, transactionType, Guid.Empty, ds, FillAction.None))
 				return;
@@ -491,6 +494,13 @@ namespace PelvaTor
 
 		private void Editor_AccountSelected(object sender, EventArgs e)
 		{
+			// gemeldet wird ein Kontenfeld oder direkt die Zeile eines Kontos
+			TzDataRow account = sender as TzDataRow;
+			if (account != null)
+			{
+				sl_Account.Text = account[TzAccountFrnFilter.code].StringTrimValue + " " + account[TzAccountFrnFilter.name].StringTrimValue;
+				return;
+			}
 			AccountButtonEdit be = sender as AccountButtonEdit;
 			DataRow row = be == null ? null : be.SelectedRow;
 			sl_Account.Text = row == null ? String.Empty : Convert.ToString(row["code"]).Trim() + " " + Convert.ToString(row["name"]).Trim();

@@ -1,5 +1,5 @@
 using System.Threading.Tasks;
-using PelvaTor.Services;
+using PelvaTor.Reconciliation;
 
 namespace AccountingSynchronization
 {

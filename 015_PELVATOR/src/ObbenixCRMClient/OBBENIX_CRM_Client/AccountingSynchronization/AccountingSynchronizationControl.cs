@@ -27,7 +27,7 @@ namespace AccountingSynchronization
         private TzToolStripButton chbIgnoreErrors;
         private ErrorProvider infoProvider;
         public event Action Synchronized;
-        public PelvaTor.Services.ICamtReportRepository CamtReportRepository { get; set; }
+        public PelvaTor.Reconciliation.ICamtReportRepository CamtReportRepository { get; set; }
         public string AccountCode { get { return _syncManager.MoneyAccountCode; } set { _syncManager.MoneyAccountCode = value; } }
         public string FilePath { get { return _syncManager.FilePath; } set { _syncManager.FilePath = value; } }
         public bool HasChanges { get { return TzIxtaVikHelper.HasTrue(accountingGrid.HasChanges); } }

@@ -40,5 +40,9 @@ namespace IxtaVik
 		fammilyCCID = costCenterMasterFID,
 		CostCenterMethodPercent = percentage,
 		#endregion
+		// Namen im Kostenstellen-Formular von 015 (CCElementForm): Methode, verteilte Kostenstelle, Prozent
+		MethodID = costCenterMasterFID,
+		CostCenterID = costCenterChildFID,
+		Percent = percentage,
     }
 }

@@ -32,5 +32,8 @@ namespace IxtaVik
 		MasterCostCenterWorkgroupFID = clientFID,
 		clientID = clientFID,
 		#endregion
+		// Namen im Kostenstellen-Formular von 015 (CCElementForm): Code und Name der verteilten Kostenstelle
+		CostCenter_Code = costCenterChildCode,
+		CostCenter_Name = costCenterChildName,
     }
 }

@@ -13,5 +13,7 @@ namespace IxtaVik
 		CC_Counter = CostCenter,
 		CC_Group = CostCenterGroup,
 		CC_Element = CostCenterMethod,
+		// Name im Kostenstellen-Formular von 015 (CCElementForm)
+		METHOD = CostCenterMethod,
 	}
 }

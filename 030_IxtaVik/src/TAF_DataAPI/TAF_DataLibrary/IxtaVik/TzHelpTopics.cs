@@ -927,6 +927,10 @@ namespace IxtaVik
         CostCenterDialog = Kontenplan_cost_centres_methods,
         VAT_Wizard = Stammdaten_tax_keys,
         ChartsOfAccounts = Kontenplan_new_account_chart,
+        // Namen der Kostenstellen-Formulare von 015 (CCElementForm, CCGroupForm)
+        SCREEN_OBBENIX_COSTCENTER = Kontenplan_cost_center_properties_KST,
+        SCREEN_OBBENIX_COSTUNIT = Kontenplan_cost_unit,
+        SCREEN_OBBENIX_CCGROUP = Kontenplan_cost_center_properties_group,
     }
     #endregion //-----------------------------------------------------------  
 }

@@ -133,6 +133,58 @@ namespace Obbenix.Tests.Server
             }
         }
 
+        /// <summary>Anfrage wie 015 TzFormCOAViewWizard: eine Zeile COAView (coaViewID -1 für eine neue Ansicht)</summary>
+        static DataSet CoaViewQuery(int coaViewID, int coaID, string name)
+        {
+            var view = new TzCOAViewInfo();
+            view["coaViewID"].Value = coaViewID;
+            view["coaFID"].Value = coaID;
+            view["name"].Value = name;
+            var ds = new DataSet("DS");
+            DataTable dt = view.CreateDataTable("COAView");
+            dt.Rows.Add(view.Export(dt));
+            ds.Tables.Add(dt);
+            return ds;
+        }
+
+        [Fact]
+        public void CoaViewIsCreatedAndRenamedOnlyWithANameAndInTheClientsChart()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                OpenNewClient(c, "Ansichten AG", "AN");
+                int coaID = (int)NewAccount(c, "1020", "Bank", null)["coaFID"];
+
+                int viewID;
+                using (TzQuery answer = c.Ask(TzCommand.CMD_COA_VIEW_SAVE, CoaViewQuery(-1, coaID, " Liquidität ")))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    DataRow view = Assert.Single(answer.DS.Tables["COAView"].Rows.Cast<DataRow>());
+                    viewID = (int)view["coaViewID"];
+                    Assert.True(viewID > 0);
+                    Assert.Equal(coaID, (int)view["coaFID"]);
+                    Assert.Equal("Liquidität", ((string)view["name"]).Trim());
+                }
+
+                using (TzQuery answer = c.Ask(TzCommand.CMD_COA_VIEW_SAVE, CoaViewQuery(viewID, coaID, "Bankkonten")))
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                using (SqlConnection db = fixture.OpenDatabase())
+                using (var cmd = new SqlCommand("SELECT name FROM COAView WHERE coaViewID = @id", db))
+                {
+                    cmd.Parameters.AddWithValue("@id", viewID);
+                    Assert.Equal("Bankkonten", ((string)cmd.ExecuteScalar()).Trim());
+                }
+
+                // ohne Namen, in einem fremden Kontenplan oder für eine fremde Ansicht nicht
+                using (TzQuery answer = c.Ask(TzCommand.CMD_COA_VIEW_SAVE, CoaViewQuery(viewID, coaID, "  ")))
+                    Assert.Equal(TzCommandError.COA_TitleNameNotSet, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_COA_VIEW_SAVE, CoaViewQuery(-1, coaID + 100000, "Fremd")))
+                    Assert.Equal(TzCommandError.ACCOUNT_COA_NOT_EXIST, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_COA_VIEW_SAVE, CoaViewQuery(viewID + 100000, coaID, "Fremd")))
+                    Assert.Equal(TzCommandError.COAVIEW_NOT_EXIST, answer.Result);
+            }
+        }
+
         /// <summary>Anfrage wie 015 TzFormVATDeletePeriods: eine Zeile VATPeriod mit der ID</summary>
         static DataSet VatPeriodQuery(int vatPeriodID)
         {

@@ -59,6 +59,8 @@ namespace JalraRex
             // Befehle der Bildschirme von 015 PelvaTor ohne gebauten Handler (srv8): Kontenplan-Baum einer Ansicht
             // (Server_Server/Core_Modules/CoaTreeViewManager.View.cs)
             { TzCommand.CMD_COA_TREEVIEWS_GET, c => c.bllGetCOATreeView() },
+            // Ring E2 (015 Kontenplan-Ansichten): Ansicht anlegen oder umbenennen (Server_Server/Core_Modules/CoaTreeViewManager.ViewSave.cs)
+            { TzCommand.CMD_COA_VIEW_SAVE, c => c.bllSaveCOAView() },
             // MWST-Periode löschen (TransactionModuleDataVAT/OnMDVatCommon.Period.cs)
             { TzCommand.CMD_MD_VATPERIOD_DELETE, c => OnMDVatCommon.OnMDVatPeriod.bllDelete(c) },
             // Benutzerprofil lesen und ändern (Code/SttLib/TzNetClient.cs)

@@ -44,5 +44,9 @@ namespace IxtaVik
 		iFID_Kost1 = costCenterMasterFID,
 		iFID_Kost2 = costCenterChildFID,
 		fProzent1 = percentage,
+		// Namen im Kostenstellen-Formular von 015 (CCElementForm): Methode, verteilte Kostenstelle, Prozent
+		MethodID = costCenterMasterFID,
+		CostCenterID = costCenterChildFID,
+		Percent = percentage,
     }
 }

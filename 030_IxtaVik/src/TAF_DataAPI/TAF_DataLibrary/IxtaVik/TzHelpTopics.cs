@@ -931,6 +931,10 @@ namespace IxtaVik
         AddOnTouch_TransactionTemplate = Hauptbuch_template,
         // Vorbelegungen des Mandanten (015 TzFormDefaults): Hilfe der Mandanteneigenschaften
         KlientenVorbelegung = Mandanten_Geschaeftsjahre_client_details,
+        // Namen der Kostenstellen-Formulare von 015 (CCElementForm, CCGroupForm)
+        SCREEN_OBBENIX_COSTCENTER = Kontenplan_cost_center_properties_KST,
+        SCREEN_OBBENIX_COSTUNIT = Kontenplan_cost_unit,
+        SCREEN_OBBENIX_CCGROUP = Kontenplan_cost_center_properties_group,
     }
     #endregion //-----------------------------------------------------------  
 }

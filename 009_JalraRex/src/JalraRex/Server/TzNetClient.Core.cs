@@ -77,6 +77,9 @@ namespace JalraRex
             { TzCommand.CMD_TEMPLATE_GET_LIST, c => OnAT.bllOnGetTemplateList(c) },
             { TzCommand.CMD_TEMPLATE_SAVE, c => OnAT.bllOnSaveTemplate(c) },
             { TzCommand.CMD_TEMPLATE_DELETE, c => OnAT.bllOnDeleteTemplate(c) },
+            // Wiederkehrende Buchungen (srv9): lesen und löschen (slib/SLIB/lib/Functions/RecurrentTransaction/OnRecurrentTransaction.Commands.cs)
+            { TzCommand.CMD_RECURRENT_TRANSACTION_GET, c => OnRecurrentTransaction.GetRecurrentTransaction(c) },
+            { TzCommand.CMD_RECURRENT_TRANSACTION_DELETE, c => OnRecurrentTransaction.Delete(c) },
             // Datenansichten (AppCommon/BASE/TzDBDataViewManager.cs) und die Geschäftsjahre des Mandanten (TzNetClient.FYList.cs)
             { TzCommand.CMD_DATAVIEW_GET, c => TzDBDataViewManager.bllGet(c) },
             { TzCommand.CMD_DATAVIEW_SAVE, c => TzDBDataViewManager.bllOnSave(c) },

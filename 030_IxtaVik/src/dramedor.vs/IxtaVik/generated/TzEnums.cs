@@ -1239,6 +1239,8 @@ namespace IxtaVik {
         TabsNone = Invoice,
         // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Beleg einer Rechnung)
         Document = Invoice,
+        // Name, unter dem 009 OnRecurrentTransaction (Befehl CMD_RECURRENT_TRANSACTION_GET) die Kontentabelle der wiederkehrenden Buchung liest: Sammelbuchung
+        RecurrentTransaction = Compound,
     }
     #endregion
 

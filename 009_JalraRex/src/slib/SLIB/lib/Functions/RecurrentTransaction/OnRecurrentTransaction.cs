@@ -10,7 +10,7 @@ using IxtaVik;
 
 namespace JalraRex
 {
-	internal static class OnRecurrentTransaction
+	internal static partial class OnRecurrentTransaction
 	{
 		#region RecurrentTransaction
 
@@ -367,117 +367,6 @@ namespace JalraRex
 			TZ_CI.AddOutTable(dtRecurrentTransactions);
 			TZ_CI.AddOutTable(dtRecurrentPostings, null, true);
 
-			return error;
-		}
-
-		/// <summary>
-		/// Methode zum Ermitteln einer Wiederkehrenden Transaktion.
-		/// </summary>
-		/// <param name="TZ_CI">Clientinformationen</param>
-		/// <returns>Fehlermeldung.</returns>
-		internal static TzCommandError GetRecurrentTransaction(TzNetClient TZ_CI)
-		{
-			TzCommandError error = TzDataManager.CheckInputValues(TZ_CI, TzTable.RecurrentTransaction, 1, TzFilter.EmptyFilter | TzRecurrentTransactionFilter.RecurrentTransactionID);
-			if (error != TzCommandError.None)
-			{
-				return error;
-			}
-
-			string tn_RecurrentTransaction = TzTableProvider.Instance.GetTableName(TzTable.RecurrentTransaction);
-
-			TzDataRow dr_RecurrentTransactionInGuid = new TzDataRow(TZ_CI.ds_in.Tables[tn_RecurrentTransaction].Rows[0]);
-			Guid id = dr_RecurrentTransactionInGuid.Guid;
-
-			TzDBManager dbManager = new TzDBManager(TZ_CI);
-			DataTable dt_RecurrentPosting = new TzDataRow(TzTable.RecurrentTransaction).CreateTableSchema(null);
-
-			DataTable dt_PositionNumber = new DataTable();
-			dt_PositionNumber.Columns.Add("accountFID", typeof(int));
-
-			if (id == Guid.Empty)
-			{
-				TZ_CI.AddOutTable((new TzRecurrentTransactionDataRow()).ExportToDataTable(), null, true);
-				TZ_CI.AddOutTable((new TzRecurrentPostingDataRow()).CreateTableSchema(null), null, true);
-			}
-			else
-			{
-				DataTable dt_RecurrentTransaction = null;
-				dbManager.Table = TzTable.RecurrentTransaction;
-				dbManager.SelFlt = dbManager.SelFlt.All;
-				dbManager.FrnFlt = dbManager.FrnFlt.Empty | TzRecurrentTransactionFrnFilter.RecurrentTransactionNumber;
-				dbManager.Criteria.Add(TzRecurrentTransactionFilter.RecurrentTransactionID, TzSQLOperator.Equal, id);
-				error = dbManager.dbSelect(out dt_RecurrentTransaction);
-
-				if (error != TzCommandError.None)
-				{
-					return error;
-				}
-
-				dbManager.Table = TzTable.RecurrentPosting;
-				dbManager.SelFlt = dbManager.SelFlt.All;
-				dbManager.FrnFlt = dbManager.FrnFlt.Empty
-													 | TzRecurrentPostingFrnFilter.AccountNr
-													 | TzRecurrentPostingFrnFilter.AccountTitle
-													 | TzRecurrentPostingFrnFilter.AccountIsCashAccount
-													 | TzRecurrentPostingFrnFilter.AccountIsTaxAccount
-													 | TzRecurrentPostingFrnFilter.CurrencyNumber
-													 | TzRecurrentPostingFrnFilter.CurrencySymbol
-													 | TzRecurrentPostingFrnFilter.CurrencyUnit
-													 | TzRecurrentPostingFrnFilter.CurrencyRate;
-
-				dbManager.Criteria.Add(TzRecurrentPostingFilter.RecurrentTransactionFID, TzSQLOperator.Equal, id);
-				dbManager.Order.Add(TzRecurrentPostingFilter.PositionNumber);
-
-				error = dbManager.dbSelect(out dt_RecurrentPosting);
-				if (error != TzCommandError.None)
-				{
-					return error;
-				}
-
-				TZ_CI.AddOutTable(dt_RecurrentTransaction, null, true);
-				TZ_CI.AddOutTable(dt_RecurrentPosting, null, true);
-
-				foreach (DataRow row in dt_RecurrentPosting.Rows)
-				{
-					dt_PositionNumber.Rows.Add(dt_PositionNumber.NewRow());
-					dt_PositionNumber.Rows[dt_PositionNumber.Rows.Count - 1]["accountFID"] = row["accountFID"];
-				}
-			}
-
-			DataTable positionNumberTable = new TzDataTable(TzTable.Posting).Export();
-
-			error = OnAT.GetTransactionTables(TZ_CI, positionNumberTable, TzTransactionType.RecurrentTransaction);
-			return error;
-		}
-
-		/// <summary>
-		/// Methode zum Löschen einzelner wiederkehrenden Transaktionen.
-		/// </summary>
-		/// <param name="TZ_CI">Clientinformationen</param>
-		/// <returns>Fehlermeldung.</returns>
-		internal static TzCommandError Delete(TzNetClient TZ_CI)
-		{
-			TzCommandError error = TzDataManager.CheckInputValues(TZ_CI, TzTable.RecurrentTransaction, -1, TzFilter.EmptyFilter | TzRecurrentTransactionFilter.RecurrentTransactionID);
-			if (error != TzCommandError.None)
-			{
-				return error;
-			}
-
-			error = DeleteRecurrentTransactions(TZ_CI, TZ_CI.ds_in.Tables["RecurrentTransaction"]);
-			return error;
-		}
-
-		/// <summary>
-		/// Zentrale Methode zum Löschen von wiederkehrenden Transaktionen.
-		/// </summary>
-		/// <param name="TZ_CI">Client Information</param>
-		/// <param name="dt_RecurrentTransactions">Tabelle mit zu löschenden wiederkehrenden Transaktionen</param>
-		/// <returns>Fehlermeldung.</returns>
-		private static TzCommandError DeleteRecurrentTransactions(TzNetClient TZ_CI, DataTable dt_RecurrentTransactions)
-		{
-			TzRemover remover = new TzRemover(dt_RecurrentTransactions);
-
-			TzCommandError error = remover.Remove(TZ_CI, TZ_CI.ds_out);
 			return error;
 		}
 

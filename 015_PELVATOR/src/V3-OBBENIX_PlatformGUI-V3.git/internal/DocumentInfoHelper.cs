@@ -3,7 +3,6 @@ using System.IO;
 using IxtaVik;
 using TelbeNix;
 using System;
-using DocumentStorage;
 
 namespace PelvaTor.Classes.DMSDocuments.DocumentManagement
 {

@@ -750,6 +750,11 @@ namespace PelriDor
 				rowSearch[column].Value = column.IEditInfo.TextValue(min) + ".." + column.IEditInfo.TextValue(max);
 			UpdateView();
 		}
+		/// <summary>Setzt den Filter einer Spalte auf den Bereich min bis max, ohne OnSetFilter.</summary>
+		public void Filter(TzColumn column, object min, object max, bool isEqual, bool isInvert, bool isEmpty)
+		{
+			Filter(column, null, min, max, isEqual, isInvert, isEmpty);
+		}
 		/// <summary>Filtert die Spalte mit dem Namen nach dem Text (wie die Suchzeile); ohne solche Spalte nichts.</summary>
 		public void FilterColumn(string columnName, string text)
 		{

@@ -12,6 +12,7 @@ using TelbeNix.Controls;
 using PelvaTor.Classes.DMSDocuments.DocumentManagement;
 using PelriDor;
 using IxtaVik;
+using SortOrder = System.Windows.Forms.SortOrder;
 
 namespace PelvaTor.Controls.ClientDocumentsControl
 {
@@ -41,7 +42,7 @@ namespace PelvaTor.Controls.ClientDocumentsControl
         protected ToolStripSeparator toolStripSeparator;
         protected int rowIndex = -1;
         protected bool _isFirstLoading = true;
-        protected TordaVo.Services.ILogger _logger = TordaVo.Services.LoggerFactory.CreateLogger(string.Empty);
+        protected TordaVo.Core.Services.ILogger _logger = TordaVo.Core.Services.LoggerFactory.CreateLogger(string.Empty);
         #endregion Fields
 
         #region Constructor
@@ -222,7 +223,7 @@ namespace PelvaTor.Controls.ClientDocumentsControl
 
         #region Protected methods
 
-        protected void AddMainAction(Action action)
+        protected void AddMainAction(System.Action action)
         {
             if (_cancellationToken.IsCancellationRequested)
                 return;

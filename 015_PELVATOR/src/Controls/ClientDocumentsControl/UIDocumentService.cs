@@ -47,7 +47,7 @@ namespace PelvaTor.Controls.ClientDocumentsControl
 
         #region Public methods
         /// <summary>Alle Dokumente; null bei einem Fehler.</summary>
-        public async Task<IEnumerable<T>> LoadDocuments(Action<string> progress, CancellationToken cancellationToken)
+        public async Task<IEnumerable<T>> LoadDocuments(Action<string> progress = null, CancellationToken cancellationToken = default(CancellationToken))
         {
             progress?.Invoke(TzLocalization.Localize("ID_DOCSGRID_LOAD_DOCS"));
             try
@@ -61,7 +61,7 @@ namespace PelvaTor.Controls.ClientDocumentsControl
         }
 
         /// <summary>Holt die Datei des Dokuments (wenn sie noch nicht da ist); true, wenn sie lokal vorliegt.</summary>
-        public async Task<bool> DownloadDocument(T document, Action<string> progress, CancellationToken cancellationToken)
+        public async Task<bool> DownloadDocument(T document, Action<string> progress = null, CancellationToken cancellationToken = default(CancellationToken))
         {
             if (document == null)
                 return false;
@@ -77,7 +77,7 @@ namespace PelvaTor.Controls.ClientDocumentsControl
         }
 
         /// <summary>Öffnet die Dokumente mit dem Programm, das das System für ihre Dateiart vorsieht.</summary>
-        public async Task OpenDocuments(T[] documents, Action<string> progress, CancellationToken cancellationToken)
+        public async Task OpenDocuments(T[] documents, Action<string> progress = null, CancellationToken cancellationToken = default(CancellationToken))
         {
             foreach (T document in (documents ?? new T[0]).Where(doc => doc != null))
             {
@@ -101,7 +101,7 @@ namespace PelvaTor.Controls.ClientDocumentsControl
         }
 
         /// <summary>Speichert die Dokumente unter ihrem Namen in einen Ordner, den der Benutzer wählt.</summary>
-        public async Task DownloadDocuments(T[] documents, Action<string> progress, CancellationToken cancellationToken)
+        public async Task DownloadDocuments(T[] documents, Action<string> progress = null, CancellationToken cancellationToken = default(CancellationToken))
         {
             documents = (documents ?? new T[0]).Where(doc => doc != null).ToArray();
             if (documents.Length == 0)
@@ -124,20 +124,20 @@ namespace PelvaTor.Controls.ClientDocumentsControl
         }
 
         /// <summary>
-        /// Legt Dateien in der Ablage ab: filePaths, oder (null) die im Dialog gewählten (mehrere, wenn multiselect).
-        /// Jedes abgelegte Dokument geht an uploaded. true, wenn alle Dateien abgelegt sind.
+        /// Legt die im Dialog gewählten Dateien (mehrere, wenn multiselect) in der Ablage ab. prepare setzt vor dem
+        /// Ablegen die Angaben jedes Dokuments (z.B. IsMandate); jedes abgelegte Dokument geht an uploaded.
+        /// true, wenn alle Dateien abgelegt sind.
         /// </summary>
-        public async Task<bool> UploadDocuments(bool multiselect, Action<string> progress, string[] filePaths, Action<T> uploaded, CancellationToken cancellationToken)
+        public async Task<bool> UploadDocuments(bool multiselect, Action<string> progress = null, Action<T> prepare = null, Action<T> uploaded = null,
+            CancellationToken cancellationToken = default(CancellationToken))
         {
-            if (filePaths == null)
+            string[] filePaths;
+            using (OpenFileDialog dialog = new OpenFileDialog())
             {
-                using (OpenFileDialog dialog = new OpenFileDialog())
-                {
-                    dialog.Multiselect = multiselect;
-                    if (dialog.ShowDialog(Owner) != DialogResult.OK)
-                        return false;
-                    filePaths = dialog.FileNames;
-                }
+                dialog.Multiselect = multiselect;
+                if (dialog.ShowDialog(Owner) != DialogResult.OK)
+                    return false;
+                filePaths = dialog.FileNames;
             }
 
             progress?.Invoke(TzLocalization.Localize("ID_DOCSGRID_UPLOAD_DOCS"));
@@ -149,7 +149,11 @@ namespace PelvaTor.Controls.ClientDocumentsControl
                         return false;
 
                     progress?.Invoke(string.Format(TzLocalization.Localize("ID_DOCSGRID_UPLOAD_DOC"), Path.GetFileName(filePath)));
-                    T document = await DocumentService.UploadDocument(filePath, cancellationToken);
+                    T newDocument = new T();
+                    newDocument.Metadata["fileName"] = Path.GetFileName(filePath);
+                    prepare?.Invoke(newDocument);
+
+                    T document = await DocumentService.UploadDocument(filePath, newDocument, cancellationToken);
                     if (document == null)
                         return false;
                     uploaded?.Invoke(document);
@@ -163,7 +167,7 @@ namespace PelvaTor.Controls.ClientDocumentsControl
         }
 
         /// <summary>Löscht die Dokumente (nach Rückfrage, wenn confirm); jedes gelöschte geht an deleted. true, wenn alle gelöscht sind.</summary>
-        public async Task<bool> DeleteDocuments(T[] documents, bool confirm, Action<T> deleted, Action<string> progress, CancellationToken cancellationToken)
+        public async Task<bool> DeleteDocuments(T[] documents, bool confirm, Action<T> deleted = null, Action<string> progress = null, CancellationToken cancellationToken = default(CancellationToken))
         {
             documents = (documents ?? new T[0]).Where(doc => doc != null).ToArray();
             if (documents.Length == 0)

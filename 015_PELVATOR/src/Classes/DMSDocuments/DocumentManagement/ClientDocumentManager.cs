@@ -87,14 +87,14 @@ namespace PelvaTor.Classes.DMSDocuments.DocumentManagement
             }
         }
 
-        public async Task<ClientDocumentInfo> UploadDocument(string filePath, IWin32Window owner, CancellationToken cancellationToken)
+        public async Task<ClientDocumentInfo> UploadDocument(string filePath, ClientDocumentInfo document, IWin32Window owner, CancellationToken cancellationToken)
         {
             string zipPath = TzTypesSettings.GetTempFileFullPath(Path.GetFileName(filePath) + ".zip", true);
             TzUtils.ZipFile(TzZipCompression.Default, filePath, zipPath);
 
             using (TzQuery sendQuery = new TzQuery(this, TzCommand.CMD_FILE_MANAGER_SAVE_CLIENT_FILE))
             {
-                AddClientTable(sendQuery, Path.GetFileName(filePath), false);
+                AddClientTable(sendQuery, Path.GetFileName(filePath), document.IsMandate);
 
                 TzQueryAttachment attach = new TzQueryAttachment(DOCUMENT_FILE, zipPath, false);
                 attach.removable = true;

@@ -18,8 +18,8 @@ namespace PelvaTor.Classes.DMSDocuments.DocumentManagement
         /// <summary>Lädt das Dokument in die Datei filePath herunter; liefert den Pfad der Datei, null bei einem Fehler.</summary>
         Task<string> DownloadDocument(T document, string filePath, IWin32Window owner, CancellationToken cancellationToken);
 
-        /// <summary>Legt die Datei filePath in der Ablage ab; liefert das neue Dokument, null bei einem Fehler.</summary>
-        Task<T> UploadDocument(string filePath, IWin32Window owner, CancellationToken cancellationToken);
+        /// <summary>Legt die Datei filePath mit den Angaben von document in der Ablage ab; liefert das abgelegte Dokument, null bei einem Fehler.</summary>
+        Task<T> UploadDocument(string filePath, T document, IWin32Window owner, CancellationToken cancellationToken);
 
         /// <summary>Ersetzt die Angaben des Dokuments document durch die von newDocument.</summary>
         Task<bool> UpdateDocument(T document, T newDocument, IWin32Window owner, CancellationToken cancellationToken);
@@ -72,9 +72,9 @@ namespace PelvaTor.Classes.DMSDocuments.DocumentManagement
             return true;
         }
 
-        public Task<T> UploadDocument(string filePath, CancellationToken cancellationToken)
+        public Task<T> UploadDocument(string filePath, T document, CancellationToken cancellationToken)
         {
-            return _documentManager.UploadDocument(filePath, Owner, cancellationToken);
+            return _documentManager.UploadDocument(filePath, document, Owner, cancellationToken);
         }
 
         public async Task<bool> UpdateDocumentInfo(T document, T newDocument, CancellationToken cancellationToken)

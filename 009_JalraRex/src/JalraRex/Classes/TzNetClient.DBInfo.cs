@@ -69,8 +69,8 @@ namespace JalraRex {
 
 		/// <summary>
 		/// Meldet den Systemclients (Server-Agent: Seite der Datenbanken) den Zustand einer Datenbank nach ihrer Prüfung
-		/// (CMD_SYSTEM_DB_INFO: Fehler und Meldung, Grösse, Anzahl Mandanten und Benutzer, ausgeschaltet), wie CheckDatabase
-		/// (TRUNK/JALRAREX/Server/TzNetClient.cs, noch nicht im Build) es am Ende der Prüfung tut.
+		/// (CMD_SYSTEM_DB_INFO: Fehler und Meldung, Grösse, Anzahl Mandanten und Benutzer, ausgeschaltet); aus CheckDatabase
+		/// (TRUNK/JALRAREX/Server/TzNetClient.cs, noch nicht im Build) hierher verschoben, das es am Ende der Prüfung ruft.
 		/// </summary>
 		internal void InformDBInfo(DradeRen db) {
 			SystemDBInfoQueryData qi = new SystemDBInfoQueryData();

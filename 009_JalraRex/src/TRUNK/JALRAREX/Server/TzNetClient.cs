@@ -863,23 +863,7 @@ deallocate cmds";
                 }
 
                 if (inform && db != null)
-                {
-                    SystemDBInfoQueryData qi = new SystemDBInfoQueryData();
-                    using (TzQuery localQ = qi.CreateQuery())
-                    {
-                        qi.dbID = db.ID;
-                        qi.err = db.Error;
-                        qi.dbSize = db.DatabaseSize;
-                        qi.errMessage = db.Message;
-                        qi.countClients = db.CountClients;
-                        qi.countUsers = db.CountUsers;
-                        qi.isInactive = db.IsInactive;
-
-                        qi.ServerSend(localQ);
-
-                        _ = Server.SendToSysClients(localQ);
-                    }
-                }
+                    InformDBInfo(db); // Meldung an die Systemclients: nach Classes/TzNetClient.DBInfo.cs verschoben (im Build)
             }
 
             return (err);

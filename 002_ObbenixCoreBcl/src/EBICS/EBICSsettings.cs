@@ -28,6 +28,12 @@ public class EBICSServerSettings : EBICSBankSettings, IBCServerSettings
   public string AuthorizationPublicKeyDigest_V3 { get; set; }
   public string EncryptionPulbicKeyDigest_V3 { get; set; }
 
+  /// <summary>
+  /// Der Teilnehmer verwendet den Authentifikationsschlüssel auch zur Verschlüsselung (ein Schlüssel statt zwei;
+  /// KeyHelper.GenerateKeys erzeugt dann einen gemeinsamen Schlüssel)
+  /// </summary>
+  public bool UseAuthenticationSerfForEncryption { get; set; }
+
   public string pain001OrderType { get; set; } = "XE2";
   public string pain008OrderType { get; set; } = "XE3";
   public string pain002OrderType { get; set; } = "Z01";

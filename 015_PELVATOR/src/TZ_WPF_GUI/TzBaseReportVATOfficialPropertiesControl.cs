@@ -86,7 +86,8 @@ namespace PelvaTor
 
         private void btn_VATGroups_Click(object sender, EventArgs e)
         {
-            TzClient.Instance.UI.OpenVatProperties(onlyReporting: false, selectwholegroup: true);
+            // die aktuelle MWST-Periode (nicht neu) mit ihren MWST-Gruppen (Reiter der Gruppen) öffnen
+            TzClient.Instance.UI.OpenVatProperties(isNew: false, toSelectBillingNumbers: true);
         }
 
         public override void Fill(DataSet ds)

@@ -608,5 +608,9 @@ namespace IxtaVik
 
         // Parteifenster (015): Berichte der Kreditoren-Seite
         OpenItemsCreditor = PAYABLES_OPEN_INVOICES,
+
+        // Name, unter dem der Berichtsdruck (015 TzReportManager.PrintReport) einen Bericht ohne eigenen Berichtstyp
+        // anspricht, der ohne Eigenschaftendialog gedruckt wird (kein Monatsjournal unter den Berichtstypen)
+        MonthJournal = NONE,
     }
 }

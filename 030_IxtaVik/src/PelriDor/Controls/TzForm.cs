@@ -71,6 +71,22 @@ namespace PelriDor
 		/// </summary>
 		[Browsable(false)]
 		public bool IsGenerateCloseEvent { get; set; } = true;
+		/// <summary>
+		/// True: die Hintergrundfarbe des Formulars folgt dem Farbschema (SchemaManager.Current.BackgroundColor, auch nach
+		/// einem Wechsel des Schemas). Vorgabe: nein, das Formular behält seine eigene Hintergrundfarbe.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool UseSchemaBackColor
+		{
+			get { return m_UseSchemaBackColor; }
+			set
+			{
+				m_UseSchemaBackColor = value;
+				if (value)
+					BackColor = SchemaManager.Current.BackgroundColor;
+			}
+		}
+		private bool m_UseSchemaBackColor;
 		[Browsable(false)]
 		public System.Drawing.Size NormalSize
 		{
@@ -300,6 +316,8 @@ namespace PelriDor
 		}
 		void SchemaManager_SchemaChanged()
 		{
+			if (m_UseSchemaBackColor)
+				BackColor = SchemaManager.Current.BackgroundColor;
 			ApplySchema();
 		}
 		protected virtual void Text_LocalizeString(object sender, TzLocalizeEventArgs args)

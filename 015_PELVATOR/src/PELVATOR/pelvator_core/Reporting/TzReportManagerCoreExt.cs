@@ -18,6 +18,44 @@ namespace PelvaTor
 
         public TzReportManagerCoreExt() : base(LlLanguage.Default, null) { }
 
+        /// <summary>
+        /// Öffnet den Bericht des Servers (DataSet mit Bericht und Daten) im Designer des Renderers; der Designer speichert
+        /// das bearbeitete Projekt in FileName (der Aufrufer vergleicht es mit ReportBody).
+        /// </summary>
+        /// <param name="ds">Bericht und Daten, wie sie der Server zum Bearbeiten liefert</param>
+        /// <param name="parentHandle">Fenster, über dem der Designer steht</param>
+        public void Design(DataSet ds, IntPtr parentHandle)
+        {
+            var methodName = $"{TzReportManagerCore.id}\tDesign";
+            base.LogMessage(methodName, "start");
+
+            base.Load(ds);
+            base.SetListLabel();
+
+            ll.AutoProjectFile = base.FileName;
+            ll.AutoProjectType = llProject;
+            ll.Design();
+
+            base.LogMessage(methodName, "success");
+        }
+
+        /// <summary>
+        /// Macht die Rahmen der Objekte des Berichtsprojekts durchsichtig und schreibt das Projekt nach FileName.
+        /// Die Objekte eines Projekts bearbeitet nur das Objektmodell des Designers von List &amp; Label; der Ersatz des
+        /// Renderers (stubs/ListLabel) hat es nicht: der Bericht wird geladen, das Projekt bleibt unverändert und die
+        /// Methode meldet das mit ListLabelException.
+        /// </summary>
+        public void MakeFramesTransparent(DataSet ds)
+        {
+            var methodName = $"{TzReportManagerCore.id}\tMakeFramesTransparent";
+            base.LogMessage(methodName, "start");
+
+            base.Load(ds);
+            base.SetListLabel();
+
+            throw new ListLabelException("The report project " + base.Name + " cannot be changed: the List & Label designer object model is not available");
+        }
+
         public void Export(DataSet ds, TzDWIntegrationManager dwManager)
         {
             action = TzReportPrintAction.Export;

@@ -1,5 +1,6 @@
 namespace PelvaTor
 {
+    using System;
     using System.IO;
 
     using IxtaVik;
@@ -115,5 +116,25 @@ namespace PelvaTor
         /// Konfiguration laden.
         /// </summary>
         public bool isLoadConfig = true;
+
+        /// <summary>
+        /// Gültigkeit (Tage) der Zertifikate, die der Client für die EBICS-Schlüssel selbst erzeugt (FormUpdateKeys);
+        /// Registry-Wert CertExpPeriodDays, Vorgabe 5 Jahre.
+        /// </summary>
+        public int CertExpPeriodDays = 5 * 365;
+
+        protected override bool LoadValue(Microsoft.Win32.RegistryKey key, string keyValueName)
+        {
+            if (keyValueName.ToUpper() == "CERTEXPPERIODDAYS")
+            {
+                int days;
+                if (int.TryParse(Convert.ToString(key.GetValue(keyValueName)), out days) && days > 0)
+                {
+                    CertExpPeriodDays = days;
+                }
+                return true;
+            }
+            return base.LoadValue(key, keyValueName);
+        }
     }
 }

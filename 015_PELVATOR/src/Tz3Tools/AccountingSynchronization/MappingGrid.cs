@@ -32,7 +32,8 @@ namespace AccountingSynchronization
             foreach (var syncColumnType in Enum.GetValues(typeof(AccountingSynchronizationColumnType)).OfType<AccountingSynchronizationColumnType>())
             {
                 var name = syncColumnType.Localize();
-                ColumnType type = syncColumnType;
+                // gleiche Werte: ColumnType der Vorlage hat die Werte dieser Spaltenarten
+                ColumnType type = (ColumnType)syncColumnType;
                 _dictNameType.Add(name, type);
                 _dictTypeName.Add(type, name);
             }

@@ -316,6 +316,18 @@ namespace PelriDor
 		{
 			btn_Cancel.Text = caption;
 		}
+		public void SetCancelCaption(int textID, string caption)
+		{
+			SetCancelCaption(textID > 0 ? TzLocalization.CreateText(textID, caption) : caption);
+		}
+		/// <summary>
+		/// Hinweis neben der Schaltfläche Weiter (mit dem Symbol des provider); leerer Text nimmt ihn weg.
+		/// </summary>
+		public void SetInfo(ErrorProvider provider, string text)
+		{
+			provider.SetIconAlignment(btn_Next, ErrorIconAlignment.MiddleLeft);
+			provider.SetError(btn_Next, text ?? string.Empty);
+		}
 		public void RestoreCancelCaption()
 		{
 			btn_Cancel.Text = TzLocalization.CreateText(520001, "Cancel");

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Data;
 using PelvaTor;
-using PelvaTor.Services;
+using PelvaTor.Reconciliation;
 using Obbenix.Core.Common.DTO.Accounting.Syncronization;
 
 namespace AccountingSynchronization

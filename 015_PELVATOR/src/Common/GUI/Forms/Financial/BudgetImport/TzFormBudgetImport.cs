@@ -720,7 +720,7 @@ namespace PelvaTor
                 dr = dt.NewRow();
                 dr["name"] = this.tb_Name.Text.Trim();
                 dr["comment"] = this.tb_Comment.Text.Trim();
-                dr["periodType"] = this.rb_Quoter.Checked ? (int)TzCalculationPeriodType.Quoter : (int)TzCalculationPeriodType.Month;
+                dr["periodType"] = this.rb_Quoter.Checked ? (int)TzBudgetPeriods.Quarter : (int)TzBudgetPeriods.Month;
                 dr["isDefault"] = this.chb_Default.Checked;
 
                 dt.Rows.Add(dr);

@@ -241,9 +241,9 @@ namespace PelvaTor
         private PelriDor.TzRadioButton rb_Quoter;
         private PelriDor.TzRadioButton rb_Month;
         private PelriDor.TzLabel lbl_Name;
-        private PelriDor.TzCheckBox chb_Default;
+        protected PelriDor.TzCheckBox chb_Default;
         private PelriDor.TzTextBox tb_Comment;
-        private PelriDor.TzTextBox tb_Name;
+        protected PelriDor.TzTextBox tb_Name;
         private PelriDor.TzLabel lbl_Comment;
         private PelriDor.TzCheckBox chb_withOutHeader;
         private PelriDor.TzGroupBox gb_QuorterMonth;

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using Newtonsoft.Json;
 
 namespace Obbenix.Core.Common.DTO.Accounting.Syncronization
 {
@@ -48,6 +49,8 @@ namespace Obbenix.Core.Common.DTO.Accounting.Syncronization
     {
         public Guid? PostingId { get; set; }
         public int? DocNum { get; set; }
+        // die Befunde gehen mit ihrer Klasse (JSON $type) zum Client: IPostingError allein lässt sich nicht anlegen
+        [JsonProperty(ItemTypeNameHandling = TypeNameHandling.Auto)]
         public IPostingError[] PostingErrors { get; set; } = new IPostingError[0];
     }
 }

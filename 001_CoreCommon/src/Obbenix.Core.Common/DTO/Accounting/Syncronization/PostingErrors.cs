@@ -1,4 +1,5 @@
 using System.Linq;
+using Newtonsoft.Json;
 
 namespace Obbenix.Core.Common.DTO.Accounting.Syncronization
 {
@@ -69,13 +70,13 @@ namespace Obbenix.Core.Common.DTO.Accounting.Syncronization
 
     public class InvalidAccount : PostingError, IPostingErrorWithDetails
     {
-        public InvalidAccount(string accountCode) { ErrorDetails = accountCode; }
+        public InvalidAccount([JsonProperty(nameof(ErrorDetails))] string accountCode) { ErrorDetails = accountCode; }
         public string ErrorDetails { get; }
     }
 
     public class InvalidVat : PostingError, IPostingErrorWithDetails
     {
-        public InvalidVat(string vatCode) { ErrorDetails = vatCode; }
+        public InvalidVat([JsonProperty(nameof(ErrorDetails))] string vatCode) { ErrorDetails = vatCode; }
         public string ErrorDetails { get; }
     }
 

@@ -563,6 +563,12 @@ namespace IxtaVik
         VATRate = generatedVatRate,
         // Name, unter dem die Rechnungsmaske (015) markiert, dass der Buchungstext der Vorgabetext ist
         isCustomPostingText = isDefaultText,
+        // Name, unter dem die Kostenstellen-Auszüge (015 TzGridCCStatement) die Saldo- und Zwischensummenzeilen erkennen
+        SubTotal = isBalancePosting,
+        // Fremdwährungsbewertung (015 TzValuationFCAccountsNavPane): Finanzkonto (Code) der erzeugten Bewertungsbuchung;
+        // keine Spalte, nur in den Buchungen, die der Client für die Bewertung erzeugt
+        [TzField("financialAccount", TzFieldType.String, false)]
+        FinancialAccount = generatedVatRate + 1,
     }
 
 

@@ -109,6 +109,8 @@ namespace IxtaVik
 		CreditNote = SEPA,
 		// Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden (QR-Rechnung)
 		inSepa = QR,
+		// Scan eines Einzahlungsscheins (015 ScanPayslipInvoice): Einzahlungsschein mit ESR-Referenz
+		inPayslip = ESR,
 	}
 
 	/// <summary>

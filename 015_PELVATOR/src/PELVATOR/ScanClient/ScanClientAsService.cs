@@ -17,8 +17,8 @@ namespace PelvaTor
     [CallbackBehavior(ConcurrencyMode = ConcurrencyMode.Multiple)]
     public class ScanServiceClient : IScanServiceCallback, IDisposable
     {
-        public event Action<OCREventArg> ScanCompleted;
-        public event Action ScanFilesCompleted;
+        public event System.Action<OCREventArg> ScanCompleted;
+        public event System.Action ScanFilesCompleted;
 
         private ConcurrentDictionary<string, OCREventArg> _dictArgs = new ConcurrentDictionary<string, OCREventArg>(StringComparer.OrdinalIgnoreCase);
         private string _scanId            = string.Empty;

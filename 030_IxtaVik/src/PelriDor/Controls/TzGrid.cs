@@ -780,6 +780,11 @@ namespace PelriDor
 			UpdateView();
 			OnSetFilter(column, new TzSearchInfo(null, null, null, false, false, false, false));
 		}
+		/// <summary>true: die Zeile passt zu den Filtern der Spalten und wird angezeigt; abgeleitete Gitter können Zeilen immer zeigen.</summary>
+		protected virtual bool FilterRow(TzRow row)
+		{
+			return Matches(row);
+		}
 		private bool Matches(TzRow row)
 		{
 			foreach (TzColumn column in columns)
@@ -874,7 +879,7 @@ namespace PelriDor
 				BeforeFilterRows();
 			viewRows.Clear();
 			for (int i = 0; i < rows.Count; i++)
-				if (!filtered || Matches(rows[i]))
+				if (!filtered || FilterRow(rows[i]))
 					viewRows.Add(rows[i]);
 			if (filtered && AfterFilterRows != null)
 				AfterFilterRows();
@@ -1682,13 +1687,17 @@ namespace PelriDor
 		/// <summary>Die angezeigten Zeilen als Text mit Trennzeichen (Kopfzeile = Spaltentitel).</summary>
 		public string GetCSVText(string separator)
 		{
+			return GetCSVText(separator, viewRows, VisibleColumns());
+		}
+		/// <summary>Die Zeilen exportRows mit den Spalten visible als Text mit Trennzeichen (Kopfzeile = Spaltentitel).</summary>
+		private string GetCSVText(string separator, IEnumerable<TzRow> exportRows, List<TzColumn> visible)
+		{
 			StringBuilder sb = new StringBuilder();
-			List<TzColumn> visible = VisibleColumns();
 			List<string> cells = new List<string>();
 			foreach (TzColumn column in visible)
 				cells.Add(Quote(column.Caption, separator));
 			sb.AppendLine(String.Join(separator, cells.ToArray()));
-			foreach (TzRow row in viewRows)
+			foreach (TzRow row in exportRows)
 			{
 				cells.Clear();
 				foreach (TzColumn column in visible)
@@ -1725,15 +1734,32 @@ namespace PelriDor
 		/// <summary>Exportiert die angezeigten Zeilen als Tabelle, die Excel öffnet (Tabulator-getrennt).</summary>
 		public void ExportToExcel()
 		{
+			ExportToExcel(false, false);
+		}
+		/// <summary>
+		/// Exportiert Zeilen als Tabelle, die Excel öffnet (Tabulator-getrennt); onlySelected: nur die ausgewählten
+		/// Zeilen (sonst alle angezeigten), allColumns: auch die ausgeblendeten Spalten (sonst nur die sichtbaren).
+		/// </summary>
+		public void ExportToExcel(bool onlySelected, bool allColumns)
+		{
 			using (SaveFileDialog dialog = new SaveFileDialog())
 			{
 				dialog.Filter = "Excel (*.xls)|*.xls";
 				if (dialog.ShowDialog(this) != DialogResult.OK)
 					return;
-				bool reloaded = BeforeExportAllRowsToExcelOrCSV(false);
+				List<TzColumn> exportColumns = VisibleColumns();
+				if (allColumns)
+				{
+					exportColumns.Clear();
+					for (int i = 0; i < columns.Count; i++)
+						exportColumns.Add(columns[i]);
+				}
+				// die ausgewählten Zeilen sind geladen; für alle Zeilen lädt die Datenquelle (virtuelle Ansichten) sie zuerst
+				bool reloaded = !onlySelected && BeforeExportAllRowsToExcelOrCSV(false);
 				try
 				{
-					File.WriteAllText(dialog.FileName, GetCSVText("\t"), Encoding.Unicode);
+					IEnumerable<TzRow> exportRows = onlySelected ? (IEnumerable<TzRow>)SelectedRows : viewRows;
+					File.WriteAllText(dialog.FileName, GetCSVText("\t", exportRows, exportColumns), Encoding.Unicode);
 				}
 				finally
 				{

@@ -416,5 +416,19 @@ namespace IxtaVik
 		Contra = isDebit,
 		// Name, unter dem die Rechnungsmaske (015) die erste Buchung erkennt (Vorgabetext 1)
 		postingTextIndex = postingIndex,
+		// Fehlbuchungen der Bewertung (015 TzFormValuationWrongPostings): die Soll-Buchung trägt Belegnummer und Auswahl
+		// des Belegs (wie DebitCreditForHome in TzFormVATWrongPostings)
+		IsClosed = isDebit,
+
+		// Fremdwährungsbewertung (015 TzValuationFCAccountsNavPane, TzFormValuationFCAccounts): die Buchung ist eine
+		// Rückbuchung oder wird von einer Rückbuchung aufgehoben; keine Spalte, nur in den Buchungen der Bewertung
+		[TzField("isBackPosting", TzFieldType.False, false)]
+		isBackPosting = postingIndex + 1,
+		Backposting = isBackPosting,
+		IsClosing = isBackPosting,
+		// Fremdwährungsbewertung (015 TzFormValuationFCAccounts): Art der Buchung zum Saldo (BalanceType, z. B.
+		// Eröffnungsbuchung); keine Spalte, nur in den Buchungen der Bewertung
+		[TzField("balanceType", TzFieldType.Integer0, false)]
+		BalanceType = postingIndex + 2,
 	}
 }

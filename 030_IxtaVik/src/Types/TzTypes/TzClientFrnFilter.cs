@@ -266,6 +266,14 @@ namespace IxtaVik {
         PaymentWarning = warningPaymethod,
         // Mandantenkonfiguration (015 TzClientConfig): der Posteingang (E-Rechnungen per Mail) ist in Gebrauch
         Pop3InboxUsage = useEInvoice,
+        // Leitwährung des Mandanten, mit der die Kostenstellen-Auszüge (015 TzGridCCStatement) die Kontowährung vergleichen
+        ClientCurrencyID = defCurrencyFID,
+        // Hauptbuch (015 TzGeneralLedgerNavPane): auf die Seite gezogene Belege werden gescannt (Scan mit TordaVo aktiv)
+        DoNotScanDirectImports = useTordaVo,
+        // Fremdwährungsbewertung (015 TzValuationFCAccountsNavPane): Finanzkonto der Bewertungsbuchungen; keine Spalte des
+        // Servers, der Client liest es nur aus der Zeile des Mandanten (leer, solange der Server es nicht liefert)
+        [TzField("valuationFinancialAccount", TzFieldType.String, false)]
+        ValuationFinancialAccount = warningPaymethod + 1,
     }
         #endregion
 }

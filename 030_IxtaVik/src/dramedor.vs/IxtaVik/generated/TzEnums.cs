@@ -462,6 +462,10 @@ namespace IxtaVik {
         // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Zahlung der Rechnung öffnen)
         CustomerPayment = DebtorPayment,
         SupplierPayment = CreditorPayment,
+        // Namen der Kostenstellen-Auszüge (015 TzGridCCStatement): einfache Buchung, Sammelbuchung (Aufwand auf Kostenstellen), Einkaufsrechnung
+        Generic = SimpleTransaction,
+        Expenses = CompoundTransaction,
+        Purchase = PurchaseInvoice,
     }
     #endregion
 
@@ -1245,6 +1249,11 @@ namespace IxtaVik {
         Document = Invoice,
         // Name, unter dem 009 OnRecurrentTransaction (Befehl CMD_RECURRENT_TRANSACTION_GET) die Kontentabelle der wiederkehrenden Buchung liest: Sammelbuchung
         RecurrentTransaction = Compound,
+        // Namen der Kostenstellen-Auszüge (015 TzGridCCStatement): einfache Buchung, Sammelbuchung (Aufwand), Einkaufsbeleg (Rechnung), übrige Kostenbuchungen (Zahlung)
+        Generic = Simple,
+        Expenses = Compound,
+        Receipt = Invoice,
+        Cost = Payment,
     }
     #endregion
 

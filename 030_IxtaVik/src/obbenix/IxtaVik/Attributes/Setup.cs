@@ -519,6 +519,11 @@ namespace IxtaVik
         AccountCurrency = currencyCode,
         // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet
         AccountNum = code,
+        // Kassenbuch (015 TzMoneyNavPane): Saldo des Geldkontos in seiner Währung; Konto in Leitwährung: Saldo in
+        // Leitwährung, sonst der Saldo in Fremdwährung
+        StateDC = isKCAccount,
+        Debit = balance,
+        Credit = balanceFC,
     }
     public enum TzAccountDataView
     {

@@ -20,6 +20,9 @@ namespace PelvaTor
 		/// <summary>Arten, zu denen das Fenster nicht wechseln darf (TypesRemove).</summary>
 		private readonly List<TzTransactionEditorType> removedTypes = new List<TzTransactionEditorType>();
 
+		/// <summary>Der Zahlungsauftrag, mit dem der nächste Beleg vom Server geladen wird (Guid.Empty: keiner).</summary>
+		private Guid paymentOrderID = Guid.Empty;
+
 		#endregion
 		#region Properties
 
@@ -88,6 +91,30 @@ namespace PelvaTor
 				editor.SetAmountAndDate(amount, invoiceData.InvoiceDate);
 			}
 			return TzCommandError.OK;
+		}
+
+		/// <summary>
+		/// Wie GetTransaction mit Scan und Rechnungsdaten, dazu: saveTransactionCallback wird nach dem Speichern gerufen
+		/// (null: der bisherige bleibt); paymentOrderID: der Zahlungsauftrag, aus dem der Beleg geöffnet wird (der Server
+		/// lädt den Beleg mit den Zahlungen und Rechnungen des Auftrags; Guid.Empty: keiner); generatedTransaction: der
+		/// Beleg wird vom Programm erzeugt, nicht von Hand erfasst.
+		/// </summary>
+		public TzCommandError GetTransaction(TzTransactionEditorType editorType, TzTransactionType transactionType, Guid id, DataSet ds,
+			FillAction action, bool insertNewGuid, string linkedDocument, IScanInvoice scanInvoice, InvoiceData invoiceData,
+			Func<TzTransactionForm, TzQuery, bool> saveTransactionCallback, Guid paymentOrderID, bool generatedTransaction = false)
+		{
+			if (saveTransactionCallback != null)
+				SaveTransactionCallback = saveTransactionCallback;
+			this.generatedTransaction = generatedTransaction;
+			this.paymentOrderID = paymentOrderID;
+			try
+			{
+				return GetTransaction(editorType, transactionType, id, ds, action, insertNewGuid, linkedDocument, scanInvoice, invoiceData);
+			}
+			finally
+			{
+				this.paymentOrderID = Guid.Empty;
+			}
 		}
 
 		/// <summary>

@@ -21,6 +21,17 @@ namespace PelvaTor
 			return GetTransaction(editorType, transactionType, Guid.Empty);
 		}
 
+		/// <summary>
+		/// Öffnet den Beleg id in der Maske der Art editorType und wählt darin die Buchungszeile posting (eine Zeile einer
+		/// Buchungsliste, z. B. des Kostenstellen-Auszugs).
+		/// </summary>
+		public bool GetTransaction<TRow>(TzTransactionEditorType editorType, TzTransactionType transactionType, Guid id, TRow posting, FillAction action)
+			where TRow : TzDataRow
+		{
+			PostingID = posting == null ? Guid.Empty : posting.Guid;
+			return GetTransaction(editorType, transactionType, id, null, action);
+		}
+
 		/// <summary>Öffnet die Rechnung einer Liste: Verkauf (Debitor) oder Einkauf (Kreditor) nach ihrer Personenrolle.</summary>
 		public bool GetInvoice(TzInvoiceDataRow invoice)
 		{

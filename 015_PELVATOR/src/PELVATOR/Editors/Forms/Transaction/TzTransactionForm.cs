@@ -280,6 +280,12 @@ namespace PelvaTor
 						filterTable.Columns.Add("transactionID", typeof(Guid));
 						filterTable.Columns.Add("transactionTypeFID", typeof(Int32));
 						filterTable.Rows.Add(id, (int)transactionType);
+						// aus einem Zahlungsauftrag geöffnet: der Server liefert dazu dessen Zahlungen und Rechnungen
+						if (paymentOrderID != Guid.Empty)
+						{
+							filterTable.Columns.Add("paymentOrderID", typeof(Guid));
+							filterTable.Rows[0]["paymentOrderID"] = paymentOrderID;
+						}
 					}
 					query.DS.Tables.Add(filterTable);
 					using (TzQuery answer = client.ProcessQuery(query))

@@ -57,6 +57,40 @@ namespace Obbenix.Tests.PelriDor
 			}
 		}
 
+		/// <summary>Gitter wie der Kostenstellen-Auszug: Zeilen ohne Tag (Zwischensummen) bleiben unter jedem Filter sichtbar.</summary>
+		private class SubTotalGrid : TzGrid
+		{
+			protected override bool FilterRow(TzRow row)
+			{
+				return row.Tag == null || base.FilterRow(row);
+			}
+		}
+
+		[Fact]
+		public void FilterRowOfADerivedGridDecidesWhichRowsStayShown()
+		{
+			using (SubTotalGrid grid = new SubTotalGrid())
+			{
+				grid.Columns.Add(new TzColumn("name", "Name"));
+				List<TzRow> rows = new List<TzRow>();
+				foreach (string name in new[] { "Meier", "Huber", "Total" })
+				{
+					TzRow row = grid.NewRow();
+					row["name"].Value = name;
+					row.Tag = name == "Total" ? null : name;
+					rows.Add(row);
+				}
+				grid.Rows.AddRange(rows);
+
+				grid.Filter(grid.Columns["name"], "mei");
+				Assert.Equal(2, grid.RowsCount);
+				grid.Filter(grid.Columns["name"], "=Huber");
+				Assert.Equal(2, grid.RowsCount);
+				grid.FilterDisable();
+				Assert.Equal(3, grid.RowsCount);
+			}
+		}
+
 		private class KeyGrid : TzGrid
 		{
 			public void Press(Keys key) { Message msg = new Message(); ProcessCmdKey(ref msg, key); }

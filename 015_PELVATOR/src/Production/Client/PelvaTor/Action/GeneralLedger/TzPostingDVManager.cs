@@ -5,6 +5,7 @@ namespace PelvaTor
   using System.Collections.Generic;
   using System.Data;
   using System.Drawing;
+  using System.Windows.Forms;
   using PelriDor;
   using IxtaVik;
 
@@ -61,6 +62,42 @@ namespace PelvaTor
         netClient.OnDeleteTransaction -= OnDeleteTransaction;
       }
       base.DoneControl();
+    }
+
+    #endregion
+
+    #region Schema
+
+    /// <summary>Die Spalten der Liste zu den Feldern der Ansicht (Namen wie die Spalten der Tabelle Posting des Servers).</summary>
+    protected override void InitSchema()
+    {
+      base.InitSchema();
+
+      Schema.Add(TzPostingDataView.docNum, new TzColumn("docNum", "Doc.#") { AllowEdit = false, Width = 50, CaptionID = 35001, EditControl = NumberEdit(TzInputType.Long), TextAlign = HorizontalAlignment.Right });
+      Schema.Add(TzPostingDataView.docDate, new TzColumn("docDate", "D.-Date") { AllowEdit = false, Width = 70, CaptionID = 35000, EditControl = new TzGridDatePicker() });
+      Schema.Add(TzPostingDataView.accountCode, new TzColumn("accountCode", "Acc") { AllowEdit = false, Width = 60, CaptionID = 103210, TextAlign = HorizontalAlignment.Center });
+      Schema.Add(TzPostingDataView.contraAccount, new TzColumn("contraAccount", "C/Acc") { AllowEdit = false, Width = 60, CaptionID = 35003, TextAlign = HorizontalAlignment.Center });
+      Schema.Add(TzPostingDataView.text, new TzColumn("text", "Text") { AllowEdit = false, Width = 245, CaptionID = 35002 });
+      Schema.Add(TzPostingDataView.debitDisplayAmount, new TzColumn("debitDisplayAmount", "Debit") { AllowEdit = false, Width = 85, CaptionID = 35004, EditControl = NumberEdit(TzInputType.Decimal), TextAlign = HorizontalAlignment.Right });
+      Schema.Add(TzPostingDataView.creditDisplayAmount, new TzColumn("creditDisplayAmount", "Credit") { AllowEdit = false, Width = 85, CaptionID = 35005, EditControl = NumberEdit(TzInputType.Decimal), TextAlign = HorizontalAlignment.Right });
+      Schema.Add(TzPostingDataView.vatAmount, new TzColumn("vatAmount", "VAT Amount") { AllowEdit = false, Width = 80, CaptionID = 35006, EditControl = NumberEdit(TzInputType.Decimal), TextAlign = HorizontalAlignment.Right });
+      Schema.Add(TzPostingDataView.vatCode, new TzColumn("vatCode", "VAT Code") { AllowEdit = false, Width = 60, CaptionID = 35007 });
+      Schema.Add(TzPostingDataView.currencyCode, new TzColumn("currencyCode", "Curr.") { AllowEdit = false, Width = 40, CaptionID = 35009, TextAlign = HorizontalAlignment.Center });
+      Schema.Add(TzPostingDataView.grossFcAmount, new TzColumn("grossFcAmount", "F.-Amount") { AllowEdit = false, Width = 80, CaptionID = 35010, EditControl = NumberEdit(TzInputType.Decimal), TextAlign = HorizontalAlignment.Right });
+      Schema.Add(TzPostingDataView.exchangeRate, new TzColumn("exchangeRate", "Ex.-Rate") { AllowEdit = false, Width = 60, CaptionID = 35011, EditControl = NumberEdit(TzInputType.ExchangeRate), TextAlign = HorizontalAlignment.Right });
+      Schema.Add(TzPostingDataView.costCenterCode, new TzColumn("costCenterCode", "CC#") { AllowEdit = false, Width = 50, CaptionID = 34618 });
+      Schema.Add(TzPostingDataView.partyNum, new TzColumn("partyNum", "Party#") { AllowEdit = false, Width = 50, CaptionID = 35014, TextAlign = HorizontalAlignment.Right });
+      Schema.Add(TzPostingDataView.invoiceNum, new TzColumn("invoiceNum", "Invoice#") { AllowEdit = false, Width = 50, CaptionID = 35016, TextAlign = HorizontalAlignment.Right });
+      Schema.Add(TzPostingDataView.freeCode, new TzColumn("freeCode", "Free Code") { AllowEdit = false, Width = 60, CaptionID = 34619 });
+      Schema.Add(TzPostingDataView.userName, new TzColumn("userName", "User") { AllowEdit = false, Width = 60, CaptionID = 34620 });
+      Schema.Add(TzPostingDataView.modifyDate, new TzColumn("modifyDate", "Modify Date") { AllowEdit = false, Width = 70, CaptionID = 34621, EditControl = new TzGridDatePicker() });
+    }
+
+    private static TzGridNumberEdit NumberEdit(TzInputType inputType)
+    {
+      TzGridNumberEdit edit = new TzGridNumberEdit();
+      edit.InputType = inputType;
+      return edit;
     }
 
     #endregion

@@ -419,16 +419,12 @@ namespace IxtaVik
 		// Fehlbuchungen der Bewertung (015 TzFormValuationWrongPostings): die Soll-Buchung trägt Belegnummer und Auswahl
 		// des Belegs (wie DebitCreditForHome in TzFormVATWrongPostings)
 		IsClosed = isDebit,
-
-		// Fremdwährungsbewertung (015 TzValuationFCAccountsNavPane, TzFormValuationFCAccounts): die Buchung ist eine
-		// Rückbuchung oder wird von einer Rückbuchung aufgehoben; keine Spalte, nur in den Buchungen der Bewertung
-		[TzField("isBackPosting", TzFieldType.False, false)]
-		isBackPosting = postingIndex + 1,
-		Backposting = isBackPosting,
-		IsClosing = isBackPosting,
-		// Fremdwährungsbewertung (015 TzFormValuationFCAccounts): Art der Buchung zum Saldo (BalanceType, z. B.
-		// Eröffnungsbuchung); keine Spalte, nur in den Buchungen der Bewertung
-		[TzField("balanceType", TzFieldType.Integer0, false)]
-		BalanceType = postingIndex + 2,
+		// Fremdwährungsbewertung (015 TzValuationFCAccountsNavPane, TzFormValuationFCAccounts): Merker der Buchungen mit
+		// Rückbuchung (Bewertungs- und Rückbuchung, die Maske zeigt dort Belegnummer und Auswahl). Die Bewertungsbuchungen
+		// sind ohne MWST, ihr MWST-Merker "inklusive" ist frei (keine eigene Spalte im Schema)
+		Backposting = isInclusive,
+		IsClosing = isInclusive,
+		// Fremdwährungsbewertung (015 TzFormValuationFCAccounts): Art der Buchung (BalanceType.OpeningTransaction grau)
+		BalanceType = postingTypeFID,
 	}
 }

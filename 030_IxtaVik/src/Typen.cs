@@ -563,6 +563,11 @@ namespace IxtaVik
         VATRate = generatedVatRate,
         // Name, unter dem die Rechnungsmaske (015) markiert, dass der Buchungstext der Vorgabetext ist
         isCustomPostingText = isDefaultText,
+        // Namen, unter denen die Rechnungsmasken (015 TzInvoiceTransactionEditor) die Werte verwenden: Buchungstext ist der Vorgabetext (folgt dem Rechnungstext), MWST der Buchung erzeugt (Satz prüfen), Produktcode einer E-Rechnungszeile ohne Konto
+        TextOverride = isDefaultText,
+        FOREIGN = isDefaultText,
+        IsForeignCurrency = isVatGenerated,
+        prodCategory = accountCode,
     }
 
 
@@ -611,6 +616,10 @@ namespace IxtaVik
         CostSeparation = SubPosting,
         // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Hauptbuchung der Rechnung)
         MAINPOSTING = Invoice,
+        // Namen, unter denen die Rechnungsmasken (015 TzInvoiceTransactionEditor) die Werte verwenden: Buchung ohne Rechnungsbezug, Teilbuchungen (Kostenstellenzeilen) einer Buchung mit deren Konto
+        SARG = Compound,
+        TEXTPOSTING = SubPosting,
+        Credit = SubPosting,
     }
 
     #endregion

@@ -7,6 +7,10 @@ namespace IxtaVik
         [TzLocalization(TzLocalizationItem.InfoInvoiceNum, "invoiceNum")]
         invoiceNum,
         [TzLocalization(TzLocalizationItem.InfoFreeInvoiceNum, "freeInvoiceNum")]
-        freeInvoiceNum
+        freeInvoiceNum,
+        // Namen, unter denen die Rechnungsmaske (015 InvoiceTransactionEditor) ihre Felder an DocuWare meldet
+        InvoiceNum = invoiceNum,
+        InvoiceLink = freeInvoiceNum,
+        InvoiceBarCode = barCode,
     }
 }

@@ -402,6 +402,8 @@ namespace IxtaVik
         // Parteifenster (015): letzter Bearbeiter, freie Nummer
         pn_Uid = userName,
         freePartyNum = creditorPartyFreeNum,
+        // Rechnungsmaske (015): die Partei hat keine Vorgabe-MWST (MWST nicht automatisch vorschlagen)
+        IsInvoiceNotTaxable = noDefaultVAT,
     }
 
     #endregion Party filters 
@@ -646,6 +648,8 @@ namespace IxtaVik
         defaultAccountFID = accountFID,
         PartyFID = partyFID,
         ID = partyProductID,
+        // Rechnungsmaske (015): Produktcode der Zuordnung Partei-Produkt-Konto
+        flt_ProductCategory = productCode,
     }
 
     /// <summary>

@@ -377,5 +377,9 @@ namespace IxtaVik
         inv_VATCurrencyFID = vatFID,
         invBarCode = barCode,
         invRemarks = remarks,
+        // Namen, unter denen die Rechnungsmasken (015 TzInvoiceTransactionEditor) die Werte verwenden: Rechnung gelöscht (Kopie/Speichern setzt zurück), als freigegeben gelesen (Freigeber vorwählen)
+        BlockInvoice = isDeleted,
+        isInvoiceClosed = isDeleted,
+        authorizationReqFID = isAuthorized,
     }
 }

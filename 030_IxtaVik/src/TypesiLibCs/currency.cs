@@ -439,6 +439,10 @@ namespace IxtaVik
 		isLinkedTransactionGenerated = isRecurrentGenerated,
 		invDSPaid = isPaymentExist,
 		HasPayments = isPaymentExist,
+		// Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet: Rechnung vom Server aus einer Vorlage erzeugt (Einzahlungsschein, QR-Rechnung, E-Rechnung, DMS), Rechnung hat Abgrenzungen
+		hasOrderBarCode = isGenerated,
+		HasSetInvoiceText = isGenerated,
+		hasOrderOldOrder = hasAccrual,
 	}
 
 	public enum TzInvoiceJokers

@@ -161,13 +161,13 @@ namespace PelvaTor
                 TzDataRow tzDataRow = row.Tag as TzDataRow;
                 int intValue = tzDataRow[TzPostingFilter.Type].IntValue;
                 string stringTrimValue = tzDataRow[TzPostingFilter.Text].StringTrimValue;
-                bool flag2 = tzDataRow[TzPostingFilter.TextOverride].IntValue == 1;
+                bool flag2 = tzDataRow[TzPostingFrnFilter.TextOverride].IntValue == 1;
                 if (intValue == 8)
                 {
                     TzDataRow tzDataRow2 = SearchCCMainPosting(tzDataRow);
                     if (tzDataRow2 != null)
                     {
-                        flag2 = tzDataRow2[TzPostingFilter.TextOverride].IntValue == 1;
+                        flag2 = tzDataRow2[TzPostingFrnFilter.TextOverride].IntValue == 1;
                     }
                 }
 

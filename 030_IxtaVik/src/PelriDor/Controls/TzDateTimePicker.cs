@@ -12,6 +12,8 @@ namespace PelriDor
 		private bool m_ReadOnly;
 		private bool m_Reverting;
 		private DateTime m_ReadOnlyValue;
+		private IxtaVik.TzLocalizationString m_OtherDateText;
+		private ToolTip m_OtherDateToolTip;
 
 		/// <summary>Kleinstes wählbares Datum (nicht vor DateTimePicker.MinimumDateTime).</summary>
 		public DateTime MinValue
@@ -54,11 +56,44 @@ namespace PelriDor
 					if (value < MinDate) MinValue = value;
 					if (value > MaxDate) MaxValue = value;
 				}
+				if (value.Date < MinDate.Date && m_OtherDateText != null)
+					ShowOtherDateText();
 				if (value < MinDate) value = MinDate;
 				if (value > MaxDate) value = MaxDate;
 				m_ReadOnlyValue = value;
 				base.Value = value;
 			}
+		}
+
+		/// <summary>
+		/// Das Datum hängt von einem anderen Datum ab, das als MinValue gesetzt wird (z. B. Fälligkeit nach dem
+		/// Rechnungsdatum): wird ein früheres Datum gesetzt, bleibt MinValue und text erscheint als Hinweis am Feld.
+		/// </summary>
+		public void SetOtherDate(IxtaVik.TzLocalizationString text)
+		{
+			m_OtherDateText = text;
+		}
+
+		private void ShowOtherDateText()
+		{
+			if (!IsHandleCreated || !Visible)
+				return;
+			if (m_OtherDateToolTip == null)
+			{
+				m_OtherDateToolTip = new ToolTip();
+				m_OtherDateToolTip.ToolTipIcon = ToolTipIcon.Warning;
+			}
+			m_OtherDateToolTip.Show(m_OtherDateText.Text, this, 0, Height, 3000);
+		}
+
+		protected override void Dispose(bool disposing)
+		{
+			if (disposing && m_OtherDateToolTip != null)
+			{
+				m_OtherDateToolTip.Dispose();
+				m_OtherDateToolTip = null;
+			}
+			base.Dispose(disposing);
 		}
 
 		protected override void OnValueChanged(EventArgs eventargs)

@@ -29,6 +29,19 @@ namespace PelvaTor
 
         public TzDWIntegrationManager(ContainerControl parent)
         {
+            Init(parent);
+        }
+
+        /// <summary>
+        /// Verbindet die Anbindung mit der Maske parent: das DocuWare-Symbol (öffnet den Beleg in DocuWare) steht neben
+        /// dem Feld, dessen Wert gesucht wird; die Felder meldet die Maske mit SetControl. Eine vorher verbundene Maske
+        /// wird gelöst.
+        /// </summary>
+        public void Init(ContainerControl parent)
+        {
+            if (this.parent != null)
+                Done(true);
+
             this.parent = parent;
             toolTip = new ToolTip();
             pb_DocuWare = new PictureBox();
@@ -40,6 +53,52 @@ namespace PelvaTor
             pb_DocuWare.MouseEnter += new EventHandler(pb_DocuWare_MouseEnter);
             pb_DocuWare.MouseLeave += new EventHandler(pb_DocuWare_MouseLeave);
             this.parent.Controls.Add(pb_DocuWare);
+        }
+
+        /// <summary>
+        /// Meldet das Textfeld textControl der Maske als Feld field (Rechnungsnummer, freie Nummer, Strichcode): ist es
+        /// das Suchfeld der Einstellungen, steht das DocuWare-Symbol daneben und sein Wert wird gesucht.
+        /// </summary>
+        public void SetControl(TzDWControl field, TextBox textControl)
+        {
+            controls.RemoveAll(item => item.textControl == textControl);
+            textControl.TextChanged -= new EventHandler(textControl_TextChanged);
+            textControl.TextChanged += new EventHandler(textControl_TextChanged);
+            this.controls.Add(new TzDWControlsItem(field, textControl));
+            Processing();
+        }
+
+        /// <summary>
+        /// Löst die Anbindung von der Maske (beim Schliessen der Maske): die Felder werden nicht mehr beobachtet, das
+        /// Symbol verschwindet aus der Maske; disposing: Symbol und Hinweis werden freigegeben.
+        /// </summary>
+        public void Done(bool disposing)
+        {
+            foreach (TzDWControlsItem item in controls)
+                item.textControl.TextChanged -= new EventHandler(textControl_TextChanged);
+            controls.Clear();
+
+            if (pb_DocuWare != null)
+            {
+                // das Suchfeld bekommt die Breite zurück, die das Symbol belegt hat
+                TextBox tbSerchField = pb_DocuWare.Tag as TextBox;
+                if (tbSerchField != null)
+                    tbSerchField.Width += 18;
+                pb_DocuWare.Tag = null;
+                if (parent != null)
+                    parent.Controls.Remove(pb_DocuWare);
+                pb_DocuWare.Click -= new EventHandler(pb_DocuWare_Click);
+                pb_DocuWare.MouseEnter -= new EventHandler(pb_DocuWare_MouseEnter);
+                pb_DocuWare.MouseLeave -= new EventHandler(pb_DocuWare_MouseLeave);
+                if (disposing)
+                {
+                    pb_DocuWare.Dispose();
+                    toolTip.Dispose();
+                }
+                pb_DocuWare = null;
+                toolTip = null;
+            }
+            parent = null;
         }
 
         /// <summary>
@@ -135,7 +194,7 @@ namespace PelvaTor
             {
                 foreach (TzDWControlsItem item in controls)
                 {
-                    if ( (InvoiceControl.ToString() == item.Name))
+                    if (item.Field.HasValue ? item.Field.Value == InvoiceControl : InvoiceControl.ToString() == item.Name)
                     {
                         tbSerchField = item.textControl;
                         _searchFieldValue = item.Value;
@@ -197,6 +256,8 @@ namespace PelvaTor
     {
         public readonly TextBox textControl;
         public readonly Label labelControl;
+        /// <summary>Das Feld, als das die Maske das Textfeld gemeldet hat (SetControl); null: über den Namen des Textfelds.</summary>
+        public readonly TzDWControl? Field;
 
         public string Name
         {
@@ -204,7 +265,12 @@ namespace PelvaTor
         }
         public string Text
         {
-            get { return labelControl.Text.Replace("&", ""); }
+            get
+            {
+                if (labelControl == null && Field.HasValue)
+                    return TzLocalization.GetEnumText(Field.Value, false).Replace("&", "");
+                return labelControl.Text.Replace("&", "");
+            }
         }
         public string Value
         {
@@ -214,6 +280,11 @@ namespace PelvaTor
         {
             this.textControl = textControl;
             this.labelControl = labelControl;
+        }
+        public TzDWControlsItem(TzDWControl field, TextBox textControl)
+        {
+            this.Field = field;
+            this.textControl = textControl;
         }
         public override string ToString()
         {

@@ -13,7 +13,7 @@ namespace PelvaTor
 	/// Soll, Haben, MWST, Kostenstelle, Fremdwährung. Jede Zeile trägt ihre Buchung (TzDataRow) im Tag; die Maske
 	/// füllt die Zellen (FillGridRow) und bearbeitet die Buchung in ihren Feldern.
 	/// </summary>
-	public class TzCompoundPostingsGrid : TzGrid
+	public partial class TzCompoundPostingsGrid : TzGrid
 	{
 		#region Constants
 

@@ -309,6 +309,22 @@ namespace PelriDor
 
 		#endregion
 
+		/// <summary>
+		/// Führt die Aktion im UI-Thread aus (auch aus einem Hintergrund-Thread gerufen): als Aufgabe des _taskManager
+		/// nach den anstehenden, ohne ihn über BeginInvoke; der Task endet mit dem Aufruf der Aktion.
+		/// </summary>
+		protected Task ExecuteAction(Action action)
+		{
+			if (_taskManager != null)
+				return _taskManager.AddTask(action, 0, "ExecuteAction");
+			if (!IsHandleCreated || !InvokeRequired)
+			{
+				action();
+				return Task.CompletedTask;
+			}
+			return Task.Factory.FromAsync(BeginInvoke(action), r => EndInvoke(r));
+		}
+
 		#region TzFormTaskManager
 
 		/// <summary>

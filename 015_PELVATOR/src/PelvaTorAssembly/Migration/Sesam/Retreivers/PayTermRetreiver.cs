@@ -23,7 +23,8 @@ namespace Obbenix.Core.Migration.Sesam
 
         public override IEnumerable<PayTerm> GetData(Guid templateClientGuid)
         {
-            using (TzQuery query = new TzQuery(null, TzQueryPackage.cq_PayTerms))
+            // Zahlungsbedingungen des Vorlage-Mandanten (nach seiner GUID): der Server liefert die Tabellen PayTerm und PayTermDetail
+            using (TzQuery query = new TzQuery(null, TzCommand.CMD_MD_PAYTERM_BY_CLIENTFID_GET))
             {
                 DataTable clientTable = query.DS.Tables.Add("Client");
                 clientTable.Columns.Add("clientGuid", typeof(Guid));
@@ -42,21 +43,24 @@ namespace Obbenix.Core.Migration.Sesam
 
                         foreach (DataRow r in pyTermDataTable.Rows)
                         {
+                            // Spalten beim Namen: ToString() eines Filterwerts mit Aliasnamen liefert unter Mono einen Alias (z.B. "plusDays")
+                            // Felder des Modells der Migration (Model/PayTerm.cs): Code, Bezeichnung, Fälligkeit und die
+                            // Vorgaben für Debitoren/Kreditoren, die der Server mitliefert (isDefaultDebtor, isDefaultCreditor)
                             PayTerm pyTerm = new PayTerm(
-                                code: r.GetSafeValue<string>(TzPayTermFilter.payTermCode),
-                                text: r.GetSafeValue<string>(TzPayTermFilter.payTermText),
-                                days: r.GetSafeValue<int>(TzPayTermFilter.payTermDays),
-                                percent: null,
-                                discountPercentWithVat: r.GetSafeValue<bool>(TzPayTermFrnFilter.payTermDiscountPercentWithVat),
-                                useDiscountPercentWithVat: r.GetSafeValue<bool>(TzPayTermFrnFilter.payTermDiscountPercentWithVat));
+                                code: r.GetSafeValue<string>("code"),
+                                description: r.GetSafeValue<string>("description"),
+                                dueDays: r.GetSafeValue<int>("dueDays"),
+                                debtorDefault: r.GetSafeValue<bool>("isDefaultDebtor"),
+                                creditorDefault: r.GetSafeValue<bool>("isDefaultCreditor"));
 
                             retList.Add(pyTerm);
 
-                            foreach (DataRow dr in pyTermDetailDc.Select($"{TzPayTermDetailFrnFilter.payTermFID} = {r.GetSafeValue<int>(TzPayTermDetailFilter.payTermDetailFID)}"))
+                            // Skontostufen der Zahlungsbedingung (payTermFID verweist auf ihre payTermID)
+                            foreach (DataRow dr in pyTermDetailDc.Select($"payTermFID = {r.GetSafeValue<int>("payTermID")}"))
                             {
                                 PayTermDetail pyTermDetail = new PayTermDetail(
-                                    percentage: dr.GetSafeValue<decimal>(TzPayTermDetailFilter.payTermDetailPercent),
-                                    days: dr.GetSafeValue<int>(TzPayTermDetailFilter.payTermDetailDays));
+                                    discount: dr.GetSafeValue<decimal>("discount"),
+                                    withinDays: dr.GetSafeValue<int>("withinDays"));
 
                                 pyTerm.Details.Add(pyTermDetail);
                             }

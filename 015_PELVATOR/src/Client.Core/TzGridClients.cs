@@ -336,10 +336,9 @@ namespace PelvaTor
             gridRow["creationDate"].Value = clientInfo[TzClientFilter.CreateDate].DateTimeValue;
 
             gridRow["db"].Value = clientInfo[TzClientFrnFilter.CFM_Grd_Name_1].StringTrimValue;
-            // uid, lei
-            var uid = clientInfo[TzClientFilter.UID].IntValue;
-            gridRow["uid"].Value = uid > 0 ? uid.ToString() : String.Empty;
-            gridRow["lei"].Value = clientInfo[TzClientFilter.LEI].StringTrimValue;
+            // uid, lei: beim Mandanten keine Spalte (014 Obbenix.sql: nur bei der Partei), die Spalten bleiben leer
+            gridRow["uid"].Value = String.Empty;
+            gridRow["lei"].Value = String.Empty;
             // evaluation of client warnings
             gridRow["baWarning"].Value = clientInfo[TzClientFrnFilter.BankAccountWarning].BooleanValue;
             gridRow["ebicsWarning"].Value = clientInfo[TzClientFrnFilter.EBICSUserWarning].BooleanValue;

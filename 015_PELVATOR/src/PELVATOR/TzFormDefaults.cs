@@ -465,7 +465,8 @@ namespace PelvaTor
 
             this.chb_ReconciliationWithoutSubledgers.Checked = _client.ClientCfg.ReconciliationWithoutSubledgers;
             this.chb_ReconciliationCheckingForBookingDate.Checked = !_client.ClientCfg.CamtValueDateAsDocDate;
-            chbAutoVatAssignment.Checked = _client.ClientCfg.AccSyncAutoResolveVat.HasValue ? _client.ClientCfg.AccSyncAutoResolveVat.Value : _client.Client[TzClientFilter.AutoVATAssignment].BooleanValue;
+            // automatische MWST-Zuordnung: nur in der Mandantenkonfiguration (der Mandant hat dafür keine Spalte, 014 Obbenix.sql); ohne Eintrag aus
+            chbAutoVatAssignment.Checked = _client.ClientCfg.AccSyncAutoResolveVat.HasValue && _client.ClientCfg.AccSyncAutoResolveVat.Value;
             this.chbEnableAutoDistribution.Checked = _client.ClientCfg.AutoDistributeBudgetAmounts;
 
             RFSettings.TableESRDetail = _client.ClientCfg.ESRSettings.ToDataTable().Export();

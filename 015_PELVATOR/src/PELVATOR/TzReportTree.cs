@@ -175,6 +175,17 @@ namespace PelvaTor
 				}
 			}
 		}
+
+		/// <summary>
+		/// Menü "MWST-Periode speichern": die Eigenschaften der amtlichen MWST-Abrechnung (GL_VAT_OFFICIAL) mit Speichern
+		/// und Vorschau; die Abrechnung wird mit den gewählten Eigenschaften gedruckt und gespeichert.
+		/// </summary>
+		public static void SaveVATOfficialReport()
+		{
+			if (TzClient.Manager == null || TzClient.Manager.VatPeriod == null)
+				return;
+			ShowProperties(Instance, Guid.Empty, -1, TzReportType.GL_VAT_OFFICIAL, true, false, null, TzReportPrintFromSource.ReportTree);
+		}
 		#endregion
 
 		#region Antworten des Berichtsmanagers

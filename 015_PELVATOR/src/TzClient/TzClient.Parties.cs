@@ -67,7 +67,7 @@ namespace PelvaTor
 		/// Legt das Parteifenster an, wenn es noch keines gibt (oder das alte geschlossen ist), hängt den Hörer
 		/// auf sein Schliessen an und ruft initHandler; show zeigt es gleich (nicht modal).
 		/// </summary>
-		public void CreateFormParty(ref TzFormParty form, Form owner, Action initHandler, FormClosedEventHandler closedHandler, bool show)
+		public void CreateFormParty(ref TzFormParty form, Form owner, System.Action initHandler, FormClosedEventHandler closedHandler, bool show)
 		{
 			if (form == null || form.IsDisposed)
 			{

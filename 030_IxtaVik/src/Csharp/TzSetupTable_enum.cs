@@ -434,6 +434,8 @@ namespace IxtaVik
 		// Namen, unter denen die Mahnungsseite des Clients (015) die Kriterien setzt: gedruckt, höchste Mahnstufe
 		ReminderReported = isPrinted,
 		ReminderLevelMax = isMaxReminder,
+		// Mahnungsseite (015 TzReminderNavPane): Datumsbereich (Joker <.<.< bis >.>.>) der gedruckten Mahnungen
+		ReferenceNumber = reminderDate,
 	}
 	#endregion
 	#region Row(s) TzReminderDetailFilter

@@ -286,6 +286,8 @@ namespace IxtaVik
 		SortNumber = treeOrder,
 		Type = treeType,
 		#endregion
+		// Name der Formelseite des Hauptfensters (015 TzMISNavPane)
+		Name = name,
 	}
 
 	public enum TzFRTreeType
@@ -298,6 +300,9 @@ namespace IxtaVik
 		CashFlowStatement = CashFlow,
 		// Kennzahlen-Baum (015 TzFormFCRGroup: ohne Fonds-Angaben)
 		FCR = FinancialRatio,
+		// Namen der Formelseite des Hauptfensters (015 TzMISNavPane): Kennzahlen- und Geldflussbaum
+		frtFR = FinancialRatio,
+		frtCF = CashFlow,
 	}
 
 	public enum TzFRTreeViewDataView

@@ -187,5 +187,7 @@ namespace IxtaVik
         EnableBill = PurchaseInvoice,
         EnableBillPayment = PurchaseManualPayment,
         EnableBillPaymentRun = PurchasePaymentRun,
+        // Formelseite (MIS) des Berichtswesens (015 TzMISNavPane): Lizenzposition des Berichtswesens
+        TL_BusinessPortal = OtherReports,
 	};
 }

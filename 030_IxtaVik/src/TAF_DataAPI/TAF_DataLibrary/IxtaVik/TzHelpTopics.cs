@@ -935,6 +935,8 @@ namespace IxtaVik
         SCREEN_OBBENIX_COSTCENTER = Kontenplan_cost_center_properties_KST,
         SCREEN_OBBENIX_COSTUNIT = Kontenplan_cost_unit,
         SCREEN_OBBENIX_CCGROUP = Kontenplan_cost_center_properties_group,
+        // Formelseite des Berichtswesens (015 TzMISNavPane): Kennzahlen und Geldfluss (MIS)
+        misFormulas = Obbenix_Reporting_System_MIS,
     }
     #endregion //-----------------------------------------------------------  
 }

@@ -131,6 +131,15 @@ namespace PelvaTor {
             ShowPartyForm(id, isModal);
         }
 
+        /// <summary>Zeigt die gewählte Partei im Parteifenster (modal); ohne Auswahl nichts.</summary>
+        public void ShowProperties() {
+            int partyID = this.SelectedDataID;
+            if(partyID <= 0) {
+                return;
+            }
+            GetProperties(partyID);
+        }
+
         protected override string ComboItem(int index) {
             return $"{base.ComboItem(index)} - {this.GetValue(index, "name")}";
         }

@@ -188,6 +188,15 @@ namespace JalraRex
                             SendQuery(query);
                         }
                     }
+                    // die Datenbanken der Instanz hat der Server beim Start ohne angemeldeten Agenten geprüft: ihr Zustand
+                    // jetzt an die Systemclients (CMD_SYSTEM_DB_INFO, wie nach ActivateDB)
+                    foreach (DradeRen listed in InstanceSettings.DBSettings.Databases.ToList())
+                    {
+                        DradeRen db = listed;
+                        if (!db.IsInactive)
+                            GetDBInfo(ref db, true, true);
+                        InformDBInfo(db);
+                    }
                 }, null);
             }
             else

@@ -109,7 +109,6 @@ namespace Obbenix.Tests.Admin
                     Assert.NotNull(info);
                     Assert.NotEqual(TzCommandError.OK, info.err);
                     Assert.False(string.IsNullOrEmpty(info.errMessage));
-                    Assert.Null(agent.FindDBInfo(served.ID));
                 }
             }
             finally
@@ -117,6 +116,25 @@ namespace Obbenix.Tests.Admin
                 DradeRen db = missing == null ? null : TzServer.Settings.Current.DBSettings.GetDB(missing.ID);
                 if (db != null)
                     TzServer.Settings.Current.DBSettings.RemoveDB(db);
+            }
+        }
+
+        // Die Datenbanken, die der Server beim Start geprüft hat, meldet er dem Agenten nach dessen Anmeldung (CMD_SYSTEM_DB_INFO):
+        // die bediente Datenbank mit OK, ihrer Grösse und ihren Mandanten.
+        [Fact]
+        public void TheAgentIsToldTheStateOfTheServedDatabaseAfterItsLogin()
+        {
+            using (TzServerAgent agent = Connect())
+            {
+                DradeRen served = TzServer.Settings.Current.DBSettings.Databases[0];
+                SystemDBInfoQueryData info = null;
+                for (int i = 0; i < 100 && (info = agent.FindDBInfo(served.ID)) == null; i++)
+                    System.Threading.Thread.Sleep(100);
+                Assert.NotNull(info);
+                Assert.Equal(TzCommandError.OK, info.err);
+                Assert.False(info.isInactive);
+                Assert.False(string.IsNullOrEmpty(info.dbSize));
+                Assert.True(info.countClients > 0);
             }
         }
 

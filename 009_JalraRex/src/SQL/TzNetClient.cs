@@ -189,7 +189,9 @@ namespace JalraRex
                         }
                     }
                     // die Datenbanken der Instanz hat der Server beim Start ohne angemeldeten Agenten geprüft: ihr Zustand
-                    // jetzt an die Systemclients (CMD_SYSTEM_DB_INFO, wie nach ActivateDB)
+                    // jetzt an die Systemclients (CMD_SYSTEM_DB_INFO, wie nach ActivateDB); vor dem Ende des Starts gibt es keinen
+                    if (!Server.IsRunning)
+                        return;
                     foreach (DradeRen listed in InstanceSettings.DBSettings.Databases.ToList())
                     {
                         DradeRen db = listed;

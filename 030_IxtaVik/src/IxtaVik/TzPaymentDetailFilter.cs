@@ -93,6 +93,9 @@ namespace IxtaVik
         RECON_DebtorFID = partyFID,
         RECON_ExtID = payslip,
         BANK_Amount = toPay,
+        // Steuernummer (NPWP) des Zahlers aus dem Auszug, mit der die Rechnungsauswahl des Abgleichs (015) die Partei sucht; keine Spalte der Tabelle
+        [TzField("npwp", TzFieldType.String, false)]
+        RECON_NPWP = currencyCode + 1,
     }
     #endregion
 }

@@ -439,6 +439,9 @@ namespace IxtaVik
 		isLinkedTransactionGenerated = isRecurrentGenerated,
 		invDSPaid = isPaymentExist,
 		HasPayments = isPaymentExist,
+		// Steuernummer (NPWP) der Partei, nach der eine neue Rechnung aus dem Abgleich (015 TzFormReconciliationInvoiceSelect) die Partei sucht; keine Spalte
+		[TzField("npwp", TzFieldType.String, false)]
+		FRN_NPWP = askParty + 1,
 	}
 
 	public enum TzInvoiceJokers

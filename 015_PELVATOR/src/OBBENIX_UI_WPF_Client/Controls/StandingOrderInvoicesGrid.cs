@@ -7,6 +7,8 @@ using System.Windows.Forms;
 using Obbenix.Core.Common.DTO.StandingOrders;
 using AccountingSynchronization;
 using PelvaTor.Controls;
+// BindingGrid gibt es in beiden Namensräumen (PelvaTor.Controls.BindingGrid leitet davon ab): gemeint ist das Gitter von AccountingSynchronization
+using BindingGrid = AccountingSynchronization.BindingGrid;
 using PelriDor;
 using IxtaVik;
 

@@ -12,7 +12,6 @@ using PelriDor;
 using IxtaVik;
 using SelviRel;
 using PelvaTor.Features.BC;
-using PelvaTor.Controls.ButtonEdits;
 
 namespace PelvaTor {
 

@@ -12,6 +12,7 @@ using IxtaVik;
 using PelvaTor.Controls.SearchBox.Services;
 using PelvaTor.Controls.SearchBox.ViewModel;
 using PelvaTor.Controls.SearchBox.Views;
+using SortOrder = System.Windows.Forms.SortOrder;
 
 namespace PelvaTor.Controls.SearchBox
 {

@@ -986,6 +986,9 @@ namespace IxtaVik {
         AllowEdit = allowBookClosedFY,
         // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Nummernkreis des Belegs)
         lastNumRangeID = numRangeFID,
+        // Kennzeichen der Quellbuchung, das die Zahlung aus dem Abgleich (015 TzFormReconcilationPaymentRun) mitschickt; keine Spalte
+        [TzFieldAttribute("srcTransType", TzFieldType.False, false)]
+        srcTransType = hasFYRights + 1,
     }
     #endregion
 

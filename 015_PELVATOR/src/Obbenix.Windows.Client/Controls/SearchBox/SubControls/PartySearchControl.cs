@@ -2,8 +2,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using System.ServiceModel;
-using Obbenix.WcfContract;
-using Obbenix.SAPI2;
 
 
 namespace PelvaTor.Controls.SearchBox.SubControls

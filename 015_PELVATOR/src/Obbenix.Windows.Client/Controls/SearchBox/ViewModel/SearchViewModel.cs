@@ -9,9 +9,6 @@ using System.Threading.Tasks;
 using PelvaTor.Controls.SearchBox.Services;
 using PelvaTor.Controls.SearchBox.Model;
 using ReactiveUI;
-using System.MCProvider;
-using Obbenix.SAPI2;
-using Obbenix.WcfContract;
 
 namespace PelvaTor.Controls.SearchBox.ViewModel
 {

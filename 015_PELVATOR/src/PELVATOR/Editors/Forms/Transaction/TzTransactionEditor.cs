@@ -253,6 +253,15 @@ namespace PelvaTor
 				OnFillPostings(transaction);
 				return transaction;
 			}
+			// Übernimmt Belegkopf und Buchungen eines von aussen gebauten Belegs (z. B. aus dem Abgleich) in die Maske
+			set
+			{
+				if (value == null)
+					return;
+				TransactionInfo.Import(value);
+				tb_DocType.Text = value[TzTransactionFilter.docType].StringTrimValue;
+				OnLoadPostings(value);
+			}
 		}
 
 		#endregion

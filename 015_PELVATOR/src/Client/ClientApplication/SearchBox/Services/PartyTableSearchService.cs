@@ -14,12 +14,13 @@ namespace PelvaTor.Controls.SearchBox.Services
 	/// Tabelle Party) und sucht, sortiert und blättert darin; der Suchtext passt auf Nummer, freie Nummer, Name
 	/// oder Kurzname. Die Rolle (Debitor/Kreditor) schränkt ein, wenn die Liste die Spalten isHaveDebtor/isHaveCreditor hat.
 	/// </summary>
-	class PartyTableSearchService : ISearchService
+	public class PartyTableSearchService : ISearchService
 	{
 		private static readonly string[] SearchColumns = { "partyNum", "freePartyNum", "name", "shortName" };
 
 		private readonly Func<TzPersonRole> _personRole;
 		private DataTable _parties;
+		private Guid _partiesClientGuid = Guid.Empty;
 
 		public PartyTableSearchService(Func<TzPersonRole> personRole)
 		{
@@ -77,15 +78,19 @@ namespace PelvaTor.Controls.SearchBox.Services
 			return "[" + parts[0] + "]" + (desc ? " DESC" : " ASC");
 		}
 
-		/// <summary>Die Parteien des Mandanten; ohne Antwort eine leere Liste, die beim nächsten Suchen neu gelesen wird.</summary>
+		/// <summary>
+		/// Die Parteien des geöffneten Mandanten (nach einem Wechsel des Mandanten neu gelesen); ohne Antwort eine leere
+		/// Liste, die beim nächsten Suchen neu gelesen wird.
+		/// </summary>
 		private async Task<DataTable> GetParties()
 		{
-			if (_parties != null)
+			TzClient manager = TzClient.Manager;
+			Guid clientGuid = manager != null && manager.Client != null ? manager.Client.GUID : Guid.Empty;
+			if (_parties != null && clientGuid == _partiesClientGuid)
 				return _parties;
 
 			DataTable empty = new DataTable("Party");
 			empty.Columns.Add("partyID", typeof(int));
-			TzClient manager = TzClient.Manager;
 			if (manager == null)
 				return empty;
 
@@ -97,6 +102,7 @@ namespace PelvaTor.Controls.SearchBox.Services
 					return empty;
 				result.DS.Tables.Remove(table);
 				_parties = table;
+				_partiesClientGuid = clientGuid;
 				return table;
 			}
 		}

@@ -443,6 +443,9 @@ namespace IxtaVik
 		hasOrderBarCode = isGenerated,
 		HasSetInvoiceText = isGenerated,
 		hasOrderOldOrder = hasAccrual,
+		// Steuernummer (NPWP) der Partei, nach der eine neue Rechnung aus dem Abgleich (015 TzFormReconciliationInvoiceSelect) die Partei sucht; keine Spalte
+		[TzField("npwp", TzFieldType.String, false)]
+		FRN_NPWP = askParty + 1,
 	}
 
 	public enum TzInvoiceJokers

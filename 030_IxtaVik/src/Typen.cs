@@ -569,6 +569,11 @@ namespace IxtaVik
         // keine Spalte, nur in den Buchungen, die der Client für die Bewertung erzeugt
         [TzField("financialAccount", TzFieldType.String, false)]
         FinancialAccount = generatedVatRate + 1,
+        // Namen, unter denen die Rechnungsmasken (015 TzInvoiceTransactionEditor) die Werte verwenden: Buchungstext ist der Vorgabetext (folgt dem Rechnungstext), MWST der Buchung erzeugt (Satz prüfen), Produktcode einer E-Rechnungszeile ohne Konto
+        TextOverride = isDefaultText,
+        FOREIGN = isDefaultText,
+        IsForeignCurrency = isVatGenerated,
+        prodCategory = accountCode,
     }
 
 
@@ -617,6 +622,10 @@ namespace IxtaVik
         CostSeparation = SubPosting,
         // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Hauptbuchung der Rechnung)
         MAINPOSTING = Invoice,
+        // Namen, unter denen die Rechnungsmasken (015 TzInvoiceTransactionEditor) die Werte verwenden: Buchung ohne Rechnungsbezug, Teilbuchungen (Kostenstellenzeilen) einer Buchung mit deren Konto
+        SARG = Compound,
+        TEXTPOSTING = SubPosting,
+        Credit = SubPosting,
     }
 
     #endregion

@@ -439,6 +439,13 @@ namespace IxtaVik
 		isLinkedTransactionGenerated = isRecurrentGenerated,
 		invDSPaid = isPaymentExist,
 		HasPayments = isPaymentExist,
+		// Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet: Rechnung vom Server aus einer Vorlage erzeugt (Einzahlungsschein, QR-Rechnung, E-Rechnung, DMS), Rechnung hat Abgrenzungen
+		hasOrderBarCode = isGenerated,
+		HasSetInvoiceText = isGenerated,
+		hasOrderOldOrder = hasAccrual,
+		// Steuernummer (NPWP) der Partei, nach der eine neue Rechnung aus dem Abgleich (015 TzFormReconciliationInvoiceSelect) die Partei sucht; keine Spalte
+		[TzField("npwp", TzFieldType.String, false)]
+		FRN_NPWP = askParty + 1,
 	}
 
 	public enum TzInvoiceJokers

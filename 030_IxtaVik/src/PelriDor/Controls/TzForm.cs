@@ -71,6 +71,22 @@ namespace PelriDor
 		/// </summary>
 		[Browsable(false)]
 		public bool IsGenerateCloseEvent { get; set; } = true;
+		/// <summary>
+		/// True: die Hintergrundfarbe des Formulars folgt dem Farbschema (SchemaManager.Current.BackgroundColor, auch nach
+		/// einem Wechsel des Schemas). Vorgabe: nein, das Formular behält seine eigene Hintergrundfarbe.
+		/// </summary>
+		[DefaultValue(false)]
+		public bool UseSchemaBackColor
+		{
+			get { return m_UseSchemaBackColor; }
+			set
+			{
+				m_UseSchemaBackColor = value;
+				if (value)
+					BackColor = SchemaManager.Current.BackgroundColor;
+			}
+		}
+		private bool m_UseSchemaBackColor;
 		[Browsable(false)]
 		public System.Drawing.Size NormalSize
 		{
@@ -300,6 +316,8 @@ namespace PelriDor
 		}
 		void SchemaManager_SchemaChanged()
 		{
+			if (m_UseSchemaBackColor)
+				BackColor = SchemaManager.Current.BackgroundColor;
 			ApplySchema();
 		}
 		protected virtual void Text_LocalizeString(object sender, TzLocalizeEventArgs args)
@@ -308,6 +326,22 @@ namespace PelriDor
 		}
 
 		#endregion
+
+		/// <summary>
+		/// Führt die Aktion im UI-Thread aus (auch aus einem Hintergrund-Thread gerufen): als Aufgabe des _taskManager
+		/// nach den anstehenden, ohne ihn über BeginInvoke; der Task endet mit dem Aufruf der Aktion.
+		/// </summary>
+		protected Task ExecuteAction(Action action)
+		{
+			if (_taskManager != null)
+				return _taskManager.AddTask(action, 0, "ExecuteAction");
+			if (!IsHandleCreated || !InvokeRequired)
+			{
+				action();
+				return Task.CompletedTask;
+			}
+			return Task.Factory.FromAsync(BeginInvoke(action), r => EndInvoke(r));
+		}
 
 		#region TzFormTaskManager
 

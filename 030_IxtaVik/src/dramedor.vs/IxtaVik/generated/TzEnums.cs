@@ -990,6 +990,9 @@ namespace IxtaVik {
         AllowEdit = allowBookClosedFY,
         // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Nummernkreis des Belegs)
         lastNumRangeID = numRangeFID,
+        // Kennzeichen der Quellbuchung, das die Zahlung aus dem Abgleich (015 TzFormReconcilationPaymentRun) mitschickt; keine Spalte
+        [TzFieldAttribute("srcTransType", TzFieldType.False, false)]
+        srcTransType = hasFYRights + 1,
     }
     #endregion
 
@@ -1682,6 +1685,12 @@ namespace IxtaVik {
         UseUserLog = isObbenixUser,
         userIsActive = isObbenixUser,
         #endregion
+        // Felder ohne Spalte (der Server füllt sie nicht): das Hauptfenster (015) liest sie aus dem Benutzerkonto;
+        // Restricted: der Benutzer darf die Lizenz nicht aktualisieren; IsEmergency: der Notfallcode ist schon eingelöst
+        [TzFieldAttribute("isRestricted", TzFieldType.False, false)]
+        Restricted = userAccountToken + 1,
+        [TzFieldAttribute("isEmergency", TzFieldType.False, false)]
+        IsEmergency = userAccountToken + 2,
     }
     #endregion
 

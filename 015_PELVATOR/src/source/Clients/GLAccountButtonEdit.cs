@@ -1,7 +1,9 @@
 namespace PelvaTor
 {
     using System;
+    using System.Collections.Generic;
     using System.Data;
+    using System.Windows.Forms;
     using IxtaVik;
     using PelriDor;
     using DradaVel;
@@ -53,6 +55,40 @@ namespace PelvaTor
             if (party == null || party.ID <= 0 || TzClient.Instance == null)
                 return;
             TzClient.Instance.GetParty(party.ID);
+        }
+
+        /// <summary>
+        /// Produkte einer Rechnung ohne Konto (Produktcodes einer E-Rechnung): zeigt sie im Fenster der Produkte der
+        /// Partei, damit der Benutzer jedem Produkt ein Konto zuordnet (für die Partei gespeichert). OK: das Fenster
+        /// wurde geschlossen, die Rechnung ist neu zu lesen; None: keine Partei oder keine Produkte.
+        /// </summary>
+        public DialogResult ShowPartyProducts(List<TzPartyProductDataRow> products)
+        {
+            if (party == null || party.ID <= 0 || products == null || products.Count == 0)
+                return DialogResult.None;
+
+            DataTable table = new DataTable("PartyProduct");
+            table.Columns.Add("partyFID", typeof(int));
+            table.Columns.Add("productCode", typeof(string));
+            table.Columns.Add("accountFID", typeof(int));
+            List<string> codes = new List<string>();
+            foreach (TzPartyProductDataRow product in products)
+            {
+                // jedes Produkt einmal (mehrere Buchungen können dasselbe Produkt haben)
+                string code = product[TzPartyProductFilter.productCode].StringTrimValue;
+                if (string.IsNullOrEmpty(code) || codes.Contains(code))
+                    continue;
+                codes.Add(code);
+                table.Rows.Add(party.ID, code, product[TzPartyProductFilter.accountFID].IntValue);
+            }
+            if (table.Rows.Count == 0)
+                return DialogResult.None;
+
+            using (TzFormPartyProduct form = new TzFormPartyProduct())
+            {
+                form.FillData(party.ID, dt_Accounts, table);
+                return form.ShowDialog(FindForm());
+            }
         }
     }
 }

@@ -232,7 +232,7 @@ namespace PelvaTor
             if (clearInvoice != null)
             {
                 noteInvoice = new TzDataRow(InvoiceRow, false);
-                noteInvoice[invoiceFID].Value = clearInvoice.Guid;
+                noteInvoice[clearInvoiceID].Value = clearInvoice.Guid;
                 if (clearInvoice[invPayOffAmount].DecimalValue + noteInvoice[invPayOffAmount].DecimalValue == 0
                     && MessageBox.Show(this, CreateToolTipText(107445, "Clear the invoice with the credit note ?"),
                     CreateText(107444, "Save Invoice"), MessageBoxButtons.OKCancel, MessageBoxIcon.Question) == DialogResult.OK)

@@ -84,8 +84,8 @@ namespace PelvaTor
 		}
 
 		/// <summary>
-		/// Import mit der Vorlage settings. edit: die Vorlage bearbeiten (custom: als neue eigene Vorlage) statt
-		/// importieren. Sonst liest der Parser der Importquelle die Datei (DataPath der Vorlage, sonst wählt sie der
+		/// Import mit der Vorlage settings. edit: die Vorlage bearbeiten statt importieren (aus der Standardvorlage wird
+		/// eine neue eigene). Sonst liest der Parser der Importquelle die Datei (DataPath der Vorlage, sonst wählt sie der
 		/// Benutzer) und der Server übernimmt seine Tabellen (TzCommand.UpdateData mit den Einstellungen als Tabelle
 		/// "ImportSettings"); custom ohne edit ist der Import der Überwachung (Beam): ohne Dialoge, nur mit Protokoll.
 		/// </summary>
@@ -95,7 +95,7 @@ namespace PelvaTor
 				settings = TzImportSettings.Default;
 			if (edit)
 			{
-				EditTemplateSettings(settings, custom, TzTemplateSettingsType.Import);
+				EditTemplateSettings(settings, TzTemplateSettingsType.Import);
 				return;
 			}
 
@@ -246,7 +246,7 @@ namespace PelvaTor
 				settings = TzExportSettings.Default;
 			if (edit)
 			{
-				EditTemplateSettings(settings, false, TzTemplateSettingsType.Export);
+				EditTemplateSettings(settings, TzTemplateSettingsType.Export);
 				return;
 			}
 			if (!string.IsNullOrEmpty(fileName))
@@ -258,14 +258,14 @@ namespace PelvaTor
 		#region Vorlagen bearbeiten
 
 		/// <summary>
-		/// Bearbeitet die Import- oder Exportvorlage settings im Formular TzFormTemplateSettings; asNew (oder die
-		/// Standardvorlage) legt eine neue eigene Vorlage an. Gespeichert wird mit CMD_TEMPLATE_SETTINGS_SAVE (Tabelle
+		/// Bearbeitet die Import- oder Exportvorlage settings im Formular TzFormTemplateSettings; aus der Standardvorlage
+		/// (ohne Kennung) wird eine neue eigene Vorlage. Gespeichert wird mit CMD_TEMPLATE_SETTINGS_SAVE (Tabelle
 		/// TemplateSettings: templateSettingsID, typeFID, body); die Menüs zeigen danach die Vorlage.
 		/// </summary>
-		private void EditTemplateSettings(TzTemplateSettings settings, bool asNew, TzTemplateSettingsType type)
+		private void EditTemplateSettings(TzTemplateSettings settings, TzTemplateSettingsType type)
 		{
 			TzTemplateSettings edited = (TzTemplateSettings)settings.Clone();
-			if (asNew || settings.GUID == Guid.Empty)
+			if (settings.GUID == Guid.Empty)
 				edited.GUID = Guid.NewGuid();
 			using (TzFormTemplateSettings dlg = new TzFormTemplateSettings(edited))
 			{

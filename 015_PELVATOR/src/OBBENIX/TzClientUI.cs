@@ -421,7 +421,8 @@ namespace PelvaTor
 
 		public void OnAfterLogined()
 		{
-			mbi_LicenseEmergency.Enabled = !netClient.UserAccount[TzUserAccountFilter.IsEmergency].BooleanValue;
+			// ein schon eingelöster Notfallcode (Lizenz im Notfallmodus) lässt sich nicht nochmals einlösen
+			mbi_LicenseEmergency.Enabled = TzLicenseManager.LicenseInstance.Status != TzLicenseStatus.Emergency;
 			mbi_LicenseErrors.Enabled = TzLicenseManager.LicenseInstance.ErrorManager.Error != TzCommandError.NONE;
 			ClientSelection(netClient.Client.IsNew);
 			StartMonitor(true);

@@ -348,7 +348,8 @@ namespace PelvaTor {
 		#endregion
 		#region License
 		void mbi_UpdateLicense_Click(object sender, EventArgs e) {
-			if (netClient.UserAccount[TzUserAccountFilter.Restricted].BooleanValue) {
+			// ohne das Recht, die Lizenz zu speichern (CMD_LICENSE_INFO_SET: Lizenzierung, UPSERT), kein Lizenzdialog
+			if (!netClient.SaR.Access(TzAccessArea.LICENSING, TzAccessMethod.UPSERT)) {
 				MessageBox.Show(
 					TzClient.MainForm,
 					TzLocalization.CreateText(520078, "You are not allowed to update license. Please contact your Obbenix administrator"),

@@ -1673,12 +1673,6 @@ namespace IxtaVik {
         UseUserLog = isObbenixUser,
         userIsActive = isObbenixUser,
         #endregion
-        // Felder ohne Spalte (der Server füllt sie nicht): das Hauptfenster (015) liest sie aus dem Benutzerkonto;
-        // Restricted: der Benutzer darf die Lizenz nicht aktualisieren; IsEmergency: der Notfallcode ist schon eingelöst
-        [TzFieldAttribute("isRestricted", TzFieldType.False, false)]
-        Restricted = userAccountToken + 1,
-        [TzFieldAttribute("isEmergency", TzFieldType.False, false)]
-        IsEmergency = userAccountToken + 2,
     }
     #endregion
 

@@ -1,6 +1,4 @@
 using System.Data;
-using OBBENIX_STD_PROC;
-using ObbenixResources;
 using IxtaVik;
 
 namespace JalraRex
@@ -15,8 +13,6 @@ namespace JalraRex
         internal static TzCommandError GetList(TzNetClient TZ_CI)
         {
             TzCommandError Result = TzCommandError.Success;
-            DataTable ds_in = TZ_CI.ds_in;
-            DataTable ds_out = TZ_CI.ds_out;
             TzDataViewEnum DataView = TzDataViewEnum.StandingOrderList;
             TzDBDataViewManager mngr = null;
             //отримати менеджер для читання даних з представлення відповідно до перерахованої константи

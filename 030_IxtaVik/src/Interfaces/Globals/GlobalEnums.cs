@@ -69,7 +69,8 @@ namespace IxtaVik
         // Namen, unter denen 009_JalraRex die Spalten anspricht
         ClientFID = clientFID,
         LanguageID = languageID,
-        LanguageKey = languageID,
+        // der Schlüssel der Sprache ist ihr Code: OnReminder vergleicht ihn mit dem Sprachcode der Mahntexte
+        LanguageKey = code,
         ClientGUID = clientFID,
         Key = languageID,
         fid_Client = clientFID,

@@ -10,7 +10,8 @@ namespace Obbenix.Tests.Server
     /// <summary>
     /// Befehle der Bildschirme von 015 PelvaTor, die bis srv10 keinen Handler hatten, geschickt wie die Bildschirme sie
     /// schicken: die Mahntexte (CMD_REMINDER_MESSAGE_GET wie TzFormReminder, TzFormDefaults) und die Liste der
-    /// Daueraufträge (CMD_STANDING_ORDER_GET_LIST wie TzStandingOrderDVManager).
+    /// Daueraufträge (CMD_STANDING_ORDER_GET_LIST wie TzStandingOrderDVManager), Parteien löschen (CMD_PARTY_DELETE wie
+    /// TzClient.DeleteParties) und die Produkte eines Kreditors (CMD_PARTY_PARTYPRODUCT* wie TzFormPartyProduct).
     /// </summary>
     [Collection(TzServerCollection.Name)]
     public class ScreenCommandTests
@@ -125,6 +126,148 @@ namespace Obbenix.Tests.Server
                 Assert.Equal("Miete Lager", ((string)order["name"]).Trim());
                 Assert.Equal(1500m, Convert.ToDecimal(order["amount"]));
                 Assert.Equal(12, Convert.ToInt32(order["recurrence"]));
+            }
+        }
+
+        static int Count(SqlConnection db, string sql)
+        {
+            using (var cmd = new SqlCommand(sql, db))
+                return Convert.ToInt32(cmd.ExecuteScalar());
+        }
+
+        static DataSet PartyIDs(params int[] ids)
+        {
+            var ds = new DataSet("DS");
+            DataTable table = ds.Tables.Add("Party");
+            table.Columns.Add("partyID", typeof(int));
+            foreach (int id in ids)
+                table.Rows.Add(id);
+            return ds;
+        }
+
+        static int InsertParty(SqlConnection db, int clientID, int partyNum, string name) =>
+            Insert(db, $"INSERT INTO [Party] ([clientFID], [partyNum], [shortName], [name], [zip], [city]) VALUES ({clientID}, {partyNum}, '{name}', '{name}', '3000', 'Bern')");
+
+        [Fact]
+        public void PartyIsDeletedWithItsDebtorCardAndProducts()
+        {
+            Guid clientGuid = NewClient("Parteien AG", "PA", out int clientID);
+            int partyID;
+            using (var db = fixture.OpenDatabase())
+            {
+                partyID = InsertParty(db, clientID, 300, "Kunde Alt");
+                Insert(db, $"INSERT INTO [Debtor] ([partyFID], [noReminders], [maxReminderLevel]) VALUES ({partyID}, 0, 0)");
+                Insert(db, $"INSERT INTO [PartyProduct] ([partyFID], [productCode]) VALUES ({partyID}, 'P-1')");
+            }
+
+            using (Connection c = Open(clientGuid))
+            using (TzQuery answer = c.Ask(TzCommand.DeleteParties, PartyIDs(partyID)))
+                Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+
+            using (var db = fixture.OpenDatabase())
+            {
+                Assert.Equal(0, Count(db, $"SELECT COUNT(*) FROM [Party] WHERE [partyID] = {partyID}"));
+                Assert.Equal(0, Count(db, $"SELECT COUNT(*) FROM [Debtor] WHERE [partyFID] = {partyID}"));
+                Assert.Equal(0, Count(db, $"SELECT COUNT(*) FROM [PartyProduct] WHERE [partyFID] = {partyID}"));
+            }
+        }
+
+        [Fact]
+        public void PartyWithAnInvoiceOrOfAnotherClientIsNotDeleted()
+        {
+            Guid clientGuid = NewClient("Rechnungspartei AG", "RP", out int clientID);
+            NewClient("Fremdpartei AG", "FP", out int otherID);
+            int withInvoice, foreign;
+            using (var db = fixture.OpenDatabase())
+            {
+                withInvoice = InsertParty(db, clientID, 400, "Kunde mit Rechnung");
+                foreign = InsertParty(db, otherID, 401, "Kunde anderer Mandant");
+                using (var cmd = new SqlCommand($"INSERT INTO [Invoice] ([invoiceID], [clientFID], [partyFID], [invoiceNum], [invoiceDate], [dueDate], [totalAmount], [isDeleted]) " +
+                    $"VALUES (NEWID(), {clientID}, {withInvoice}, 1, '2026-03-01', '2026-03-31', 100, 0)", db))
+                    cmd.ExecuteNonQuery();
+            }
+
+            using (Connection c = Open(clientGuid))
+            {
+                // die Rechnung braucht die Partei: der TzRemover bricht ab und schickt sein Protokoll
+                using (TzQuery answer = c.Ask(TzCommand.CMD_PARTY_DELETE, PartyIDs(withInvoice)))
+                {
+                    Assert.NotEqual(TzCommandError.OK, answer.Result);
+                    Assert.NotEmpty(answer.DS.Tables.Cast<DataTable>().SelectMany(t => t.Rows.Cast<DataRow>()));
+                }
+                // die Partei eines anderen Mandanten gibt es für diesen nicht
+                using (TzQuery answer = c.Ask(TzCommand.CMD_PARTY_DELETE, PartyIDs(foreign)))
+                    Assert.Equal(TzCommandError.PARTY_NOT_FOUND, answer.Result);
+            }
+
+            using (var db = fixture.OpenDatabase())
+                Assert.Equal(2, Count(db, $"SELECT COUNT(*) FROM [Party] WHERE [partyID] IN ({withInvoice}, {foreign})"));
+        }
+
+        static DataSet Product(int partyID, int productID, string code, int accountID)
+        {
+            var row = new TzDataRow(TzTable.PartyProduct);
+            row[TzPartyProductFilter.partyProductID].Value = productID;
+            row[TzPartyProductFilter.partyFID].Value = partyID;
+            row[TzPartyProductFilter.productCode].Value = code;
+            row[TzPartyProductFilter.accountFID].Value = accountID;
+            var ds = new DataSet("DS");
+            ds.Tables.Add(row.ExportToDataTable());
+            return ds;
+        }
+
+        static DataSet Column(string column, int value)
+        {
+            var ds = new DataSet("DS");
+            DataTable table = ds.Tables.Add("PartyProduct");
+            table.Columns.Add(column, typeof(int));
+            table.Rows.Add(value);
+            return ds;
+        }
+
+        [Fact]
+        public void CreditorProductIsSavedOnceReadChangedAndDeleted()
+        {
+            Guid clientGuid = NewClient("Produkte AG", "PR", out int clientID);
+            NewClient("Fremdprodukte AG", "FR", out int otherID);
+            int partyID, foreign;
+            using (var db = fixture.OpenDatabase())
+            {
+                partyID = InsertParty(db, clientID, 500, "Lieferant");
+                foreign = InsertParty(db, otherID, 501, "Fremder Lieferant");
+            }
+
+            using (Connection c = Open(clientGuid))
+            {
+                int productID;
+                using (TzQuery answer = c.Ask(TzCommand.CMD_PARTY_PARTYPRODUCT_SAVE, Product(partyID, -1, " Papier A4 ", 4200)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    productID = (int)answer.DS.Tables["PartyProduct"].Rows[0]["partyProductID"];
+                    Assert.True(productID > 0);
+                }
+                // derselbe Code ein zweites Mal bei derselben Partei
+                using (TzQuery answer = c.Ask(TzCommand.CMD_PARTY_PARTYPRODUCT_SAVE, Product(partyID, -1, "Papier A4", 4300)))
+                    Assert.Equal(TzCommandError.PartyProductContainsDuplicateRow, answer.Result);
+                // ein anderes Konto für das Produkt
+                using (TzQuery answer = c.Ask(TzCommand.CMD_PARTY_PARTYPRODUCT_SAVE, Product(partyID, productID, "Papier A4", 4300)))
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                // die Partei eines anderen Mandanten
+                using (TzQuery answer = c.Ask(TzCommand.CMD_PARTY_PARTYPRODUCT_SAVE, Product(foreign, -1, "Toner", 4200)))
+                    Assert.Equal(TzCommandError.PARTY_NOT_FOUND, answer.Result);
+
+                using (TzQuery answer = c.Ask(TzCommand.CMD_PARTY_PARTYPRODUCTS_GET, Column("partyFID", partyID)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    DataRow product = Assert.Single(answer.DS.Tables["PartyProduct"].Rows.Cast<DataRow>());
+                    Assert.Equal("Papier A4", ((string)product["productCode"]).Trim());
+                    Assert.Equal(4300, (int)product["accountFID"]);
+                }
+
+                using (TzQuery answer = c.Ask(TzCommand.CMD_PARTY_PARTYPRODUCT_DELETE, Column("partyProductID", productID)))
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                using (TzQuery answer = c.Ask(TzCommand.CMD_PARTY_PARTYPRODUCTS_GET, Column("partyFID", partyID)))
+                    Assert.Empty(answer.DS.Tables["PartyProduct"].Rows);
             }
         }
     }

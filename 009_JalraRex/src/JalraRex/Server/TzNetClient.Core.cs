@@ -261,6 +261,12 @@ namespace JalraRex
             { TzCommand.CMD_REMINDER_MESSAGE_GET, c => OnReminder.GetMessages(c) },
             // Liste der Daueraufträge (015 TzStandingOrderDVManager; src/FrmStdOrder.cs)
             { TzCommand.CMD_STANDING_ORDER_GET_LIST, c => OnStandingOrder.GetList(c) },
+            // Parteien löschen (015 PartyDVManager, 025 TzClientManager.DeleteParty; JalraRex/Server/TzNetClient.Parties.cs)
+            { TzCommand.CMD_PARTY_DELETE, c => c.bllDeleteParty() },
+            // Produkte eines Kreditors (015 TzFormPartyProduct; JalraRex/Server/TzNetClient.PartyProducts.cs)
+            { TzCommand.CMD_PARTY_PARTYPRODUCTS_GET, c => c.bllGetPartyProducts() },
+            { TzCommand.CMD_PARTY_PARTYPRODUCT_SAVE, c => c.bllSavePartyProduct() },
+            { TzCommand.CMD_PARTY_PARTYPRODUCT_DELETE, c => c.bllDeletePartyProducts() },
         };
 
         /// <summary>

@@ -125,6 +125,35 @@ namespace JalraRex
         }
 
         /// <summary>
+        /// Löscht Parteien des globalen Mandanten (CMD_PARTY_DELETE: Tabelle Party mit partyID, von 015 PartyDVManager über
+        /// TzClient.DeleteParties und 025 TzClientManager.DeleteParty). Der TzRemover löscht die abhängigen Zeilen (Debitor,
+        /// Kreditor, Zahlungswege, Produkte) mit und lehnt ab, wo eine Zeile die Partei noch braucht (Rechnungen, Zahlungen);
+        /// sein Protokoll geht mit der Antwort zurück.
+        /// </summary>
+        internal TzCommandError bllDeleteParty()
+        {
+            if (ClientID <= 0)
+                return TzCommandError.GLOBAL_SET_CLIENT_CANT_FIND_CLIENT;
+
+            TzCommandError e = TzDataManager.CheckInputValues(this, TzTable.Party, -1, TzFilter.EmptyFilter | TzPartyFilter.partyID);
+            if (e != TzCommandError.OK)
+                return e;
+            DataTable partyIn = GetDataTableIn("Party");
+
+            // nur Parteien des globalen Mandanten
+            foreach (DataRow row in partyIn.Rows)
+            {
+                TzDataRow party;
+                if ((e = SelectParty(TzPartyFilter.partyID, Convert.ToInt32(row["partyID"]), out party)) != TzCommandError.OK)
+                    return e;
+                if (party == null)
+                    return TzCommandError.PARTY_NOT_FOUND;
+            }
+
+            return new TzRemover(partyIn).Remove(this, ds_out);
+        }
+
+        /// <summary>
         /// Alle Parteien des globalen Mandanten, nach Nummer (Tabelle Party)
         /// </summary>
         internal TzCommandError bllGetParties()

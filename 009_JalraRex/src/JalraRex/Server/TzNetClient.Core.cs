@@ -264,6 +264,17 @@ namespace JalraRex
             { TzCommand.CMD_FILE_MANAGER_MIGRATE_FILES, c => OnTransactionFileManager.MigrateDocuments(c) },
             // Mandanteneigenschaften (issue 17, 015 TzFormClientDetail): Daten eines Mandanten (slib/bll/Client/CTZNetClient.GetClient.cs)
             { TzCommand.CMD_CLIENT_GET, c => c.bllGetClient() },
+            // Befehle der Bildschirme von 015 PelvaTor ohne Handler (issue 23, srv10): Mahntexte lesen (015 TzFormReminder,
+            // TzFormDefaults; SystemConfig/SLIBCore/OnReminder.Messages.cs)
+            { TzCommand.CMD_REMINDER_MESSAGE_GET, c => OnReminder.GetMessages(c) },
+            // Liste der Daueraufträge (015 TzStandingOrderDVManager; src/FrmStdOrder.cs)
+            { TzCommand.CMD_STANDING_ORDER_GET_LIST, c => OnStandingOrder.GetList(c) },
+            // Parteien löschen (015 PartyDVManager, 025 TzClientManager.DeleteParty; JalraRex/Server/TzNetClient.Parties.cs)
+            { TzCommand.CMD_PARTY_DELETE, c => c.bllDeleteParty() },
+            // Produkte eines Kreditors (015 TzFormPartyProduct; JalraRex/Server/TzNetClient.PartyProducts.cs)
+            { TzCommand.CMD_PARTY_PARTYPRODUCTS_GET, c => c.bllGetPartyProducts() },
+            { TzCommand.CMD_PARTY_PARTYPRODUCT_SAVE, c => c.bllSavePartyProduct() },
+            { TzCommand.CMD_PARTY_PARTYPRODUCT_DELETE, c => c.bllDeletePartyProducts() },
         };
 
         /// <summary>

@@ -290,52 +290,7 @@ namespace JalraRex
                 AddErrorMessage(errStr);
             }
         }
-        internal TzCommandError bllCheckDatabase()
-        {
-            bool doClientDependent = false;
-            DradeRen dradeRen = new DradeRen();
-            if (ds_in.Tables.Contains(TzTable.Init.ToString()))
-            {
-                doClientDependent = true;
-                string id = ds_in.Tables[TzTable.Init.ToString()].Rows[0]["dbID"].ToString();
-                dradeRen = InstanceSettings.DBSettings[id];
-            }
-            if (ds_in.Tables.Contains("ServerSettings"))
-            {
-                DradeRen settings = DradeRen.FromXML((string)ds_in.Tables["ServerSettings"].Rows[0]["dbSettings"]);
-                CopyFieldsTo(settings, dradeRen, false);
-            }
-
-            if (ds_in.Tables.Contains("Settings"))
-            {
-                string id = (string)ds_in.Tables["Settings"].Rows[0]["dbID"];
-                dradeRen = sqlHelper.dbCache[id];
-            }
-
-            if (dradeRen == null)
-            {
-                return TzCommandError.DBSettingsNotLoaded;
-            }
-
-            string errStr = string.Empty;
-            try
-            {
-                sqlHelper.ignoreStrongLock = doClientDependent;
-                DradeRen iSettingsDB = InstanceSettings.DBSettings.GetDB(dradeRen.ID);
-                bool disableChecking = iSettingsDB == null || iSettingsDB.IsInactive || !Server.IsRunning;
-                err = CheckDatabase(dradeRen, ds_out, out errStr, doClientDependent, doClientDependent, false, false, null, disableChecking);
-                return err;
-            }
-            finally
-            {
-                if (err != TzCommandError.OK && string.IsNullOrEmpty(errStr))
-                {
-                    errStr = TzErrorProvider.ErrorMessage(err);
-                }
-
-                AddErrorMessage(errStr);
-            }
-        }
+        // bllCheckDatabase: nach TzNetClient.CheckDatabase.cs verschoben (im Build; statt CheckDatabase die Prüfung beim Start oder CheckDatabaseVersion)
         internal TzCommandError bllCheckConnectionDatabase()
         {
             DradeRen dradeRen = new DradeRen();

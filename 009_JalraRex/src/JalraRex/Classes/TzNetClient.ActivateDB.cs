@@ -21,25 +21,8 @@ namespace JalraRex {
 			}
 			var rslt = TzCommandError.ceNone;
 			try {
-				// statt CheckDatabase: die Prüfung beim Start des Servers, wie dort mit einem internen Client des Systems (eine noch
-				// ungeprüfte Datenbank weist InitSQL sonst ab)
-				using (var checkClient = new TzNetClient(TzServer, true)) {
-					checkClient.LoginAsSystem();
-					rslt = checkClient.InitClientCache(db);
-					if (rslt == TzCommandError.ceNone) {
-						try {
-							rslt = TzServer.RefreshUsersFromDatabase(checkClient.sqlHelper, db);
-						}
-						finally {
-							checkClient.sqlHelper.DoneSQL(rslt);
-						}
-					}
-					if (rslt == TzCommandError.ceNone && inform) {
-						// Grösse, Mandanten und Benutzer für die Meldung an die Systemclients (unten)
-						DradeRen infoDb = sysdb ?? db;
-						checkClient.GetDBInfo(ref infoDb, true, true, false);
-					}
-				}
+				// statt CheckDatabase: die Prüfung beim Start des Servers
+				rslt = CheckDatabaseAsAtStart(db, inform ? (sysdb ?? db) : null);
 				if (sysdb != null) {
 					sysdb.Error = rslt;
 					sysdb.Message = rslt == TzCommandError.ceNone ? string.Empty : TzErrorProvider.ErrorMessage(rslt);
@@ -70,6 +53,31 @@ namespace JalraRex {
 					InformDBInfo(sysdb ?? db);
 				}
 			}
+		}
+
+		/// <summary>
+		/// Die Prüfung, die der Server beim Start mit jeder Datenbank der Instanz macht, mit einem internen Client des Systems (eine noch
+		/// ungeprüfte Datenbank weist InitSQL sonst ab): Version, Mandanten, Geschäftsjahre und MWST-Perioden in den Cache, Gruppen und
+		/// Benutzer in die Stammdatenbank; mit infoDb dazu Grösse, Mandanten und Benutzer für die Meldung an die Systemclients.
+		/// </summary>
+		internal TzCommandError CheckDatabaseAsAtStart(DradeRen db, DradeRen infoDb) {
+			TzCommandError rslt;
+			using (var checkClient = new TzNetClient(TzServer, true)) {
+				checkClient.LoginAsSystem();
+				rslt = checkClient.InitClientCache(db);
+				if (rslt == TzCommandError.ceNone) {
+					try {
+						rslt = TzServer.RefreshUsersFromDatabase(checkClient.sqlHelper, db);
+					}
+					finally {
+						checkClient.sqlHelper.DoneSQL(rslt);
+					}
+				}
+				if (rslt == TzCommandError.ceNone && infoDb != null) {
+					checkClient.GetDBInfo(ref infoDb, true, true, false);
+				}
+			}
+			return rslt;
 		}
 
 		internal TzCommandError DeactivateDB(DradeRen db, bool inform = true) {

@@ -32,36 +32,7 @@ namespace JalraRex {
 
 		#region Database
 
-		internal TzCommandError DBCreate(DradeRen db, out string msg, bool checkDB = true) {
-			TzCommandError rslt = TzCommandError.ceNone;
-			msg = null;
-			using(TzSQLManager dbm = new TzSQLManager()) {
-				msg = dbm.Connect(db.Instance, db.SSPI, db.Login, db.Password);
-				if(msg != null) {
-					rslt = TzCommandError.ceSQLError;
-					return rslt;
-				}
-				if(db.WithData) {
-					msg = dbm.CreateDradeRen(db.Database, db.IsDefaultPath, db.UseScript, db.DataPath, db.LogPath, true, db.IncludeTemplateClients);
-					if(msg != null) {
-						rslt = TzCommandError.ceSQLError;
-						return rslt;
-					}
-				}
-				else {
-					msg = dbm.CreateDB(db.Database, db.IsDefaultPath, db.DataPath, db.LogPath);
-					if(msg != null) {
-						rslt = TzCommandError.ceSQLError;
-						return rslt;
-					}
-				}
-				dbm.Disconnect();
-			}
-			if (checkDB && db.WithData && sqlHelper != null) {
-				rslt = CheckDatabase(db: db, getdb: null, msg: out _, updateMetadata: false, inform: false, assignUsers: false, resetPassword: false, null, initSysClients: true);
-			}
-			return rslt;
-		}
+		// DBCreate: nach TzNetClient.DBCreate.cs verschoben (im Build; statt CheckDatabase CheckDatabaseVersion)
 
 		internal TzCommandError DBIncludeTemplateClients(DradeRen db, out string msg) {
 			TzCommandError rslt = TzCommandError.ceNone;

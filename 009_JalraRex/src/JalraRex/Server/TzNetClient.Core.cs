@@ -235,6 +235,11 @@ namespace JalraRex
             { TzCommand.CMD_SYSTEM_REMOVE_OBBENIX_INSTANCE, c => c.IsSysLogin ? c.bllRemoveObbenixInstance() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_START_OBBENIX_INSTANCE, c => c.IsSysLogin ? c.bllStartObbenixInstance() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_STOP_OBBENIX_INSTANCE, c => c.IsSysLogin ? c.bllStopObbenixInstance() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            // Agent (issue 19, adm11): Datenbank anlegen und prüfen, Archivpfad ändern; nur für den Systembenutzer des Agenten
+            // (Obbenix_Utilities/net/TzNetClient.DBCreate.cs, TZ_SLIB/TzNetClient.CheckDatabase.cs, TzNetClientCommands1.ArchivePath.cs)
+            { TzCommand.CMD_SYSTEM_DB_CREATE, c => c.IsSysLogin ? c.bllDBCreate() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.CMD_SYSTEM_CHECK_DB, c => c.IsSysLogin ? c.bllCheckDatabase() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.CMD_SYSTEM_SET_ARCHIVE_PATH, c => c.IsSysLogin ? c.bllSetArchivePath() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             // Automatisierung (issue 19, adm8): Abmelden der Aufgaben-Liste (JalraRex/Server/TzNetClient.Automation.cs)
             { TzCommand.CMD_AUTOMATION_END, c => c.bllAutomationEnd() },
             // Importe (issue 23): Tabellen eines Parsers in den Mandanten (015 TzFormImport, TzCommand.UpdateData) (JalraRex/Server/TzNetClient.ImportClient.cs)

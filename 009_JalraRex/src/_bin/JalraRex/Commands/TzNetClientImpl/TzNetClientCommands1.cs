@@ -74,17 +74,7 @@ namespace JalraRex
         //------------------------------------------------------------------------------------------------------------------------------------------
         // bllEditObbenixInstance: nach TzNetClientCommands1.Instances.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
-        internal TzCommandError bllSetArchivePath()
-        {
-            var inst = Server.Settings.Current;
-            var newArchivePath = (string)ds_in.Tables["Settings"].Rows[0]["archivePath"];
-            var error = OnTransactionFileManager.ChangeRootPath(TZ_CI, ref newArchivePath);
-            if (error != TzCommandError.NONE)
-                return error;
-            inst.ArchivePath = newArchivePath;
-            ServiceLocator.SettingsProvider.SaveInstanceSettings(inst, OnServerSettingsChanged);
-            return TzCommandError.NONE;
-        }
+        // bllSetArchivePath: nach TzNetClientCommands1.ArchivePath.cs verschoben (im Build)
 
         internal TzCommandError CheckSqlInstance(TzSQLHelper sqlHelper, ObbenixSQLServer server, out string message)
         {

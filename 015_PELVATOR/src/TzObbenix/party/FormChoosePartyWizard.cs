@@ -47,9 +47,11 @@ namespace PelvaTor
 		#endregion
 		#region Constructor
 
-		public FormChoosePartyWizard(TzPersonRole personRole)
+		public FormChoosePartyWizard(TzPersonRole personRole) : base(false)
 		{
+			// der Titel hängt von der Rolle ab: InitForm erst nach dem Setzen der Rolle
 			this.personRole = personRole;
+			InitForm();
 		}
 
 		#endregion
@@ -166,6 +168,7 @@ namespace PelvaTor
 			grid_PayMethods.EndUpdate();
 			if (selected != null)
 				grid_PayMethods.SelectedRow = selected;
+			grid_PayMethods_SelectedIndexChanged(selected);
 
 			return ShowDialog(owner);
 		}

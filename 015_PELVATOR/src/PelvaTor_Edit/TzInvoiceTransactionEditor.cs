@@ -54,7 +54,7 @@ namespace PelvaTor
 
                     var message = String.Format(TzLocalization.Localize("ID_SEL_VAT_RATE_DOES_NOT_CORRESPOND") ?? "", postingAccRate, vatRate);
 
-                    if (client.Client[doNotUseProForma].BooleanValue == false &&
+                    if (client.Client[TzClientFrnFilter.doNotUseProForma].BooleanValue == false &&
                         MessageBox.Show(
                             this,
                             message,

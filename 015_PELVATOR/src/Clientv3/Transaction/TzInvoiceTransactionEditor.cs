@@ -327,7 +327,7 @@ namespace PelvaTor
                         string settedVatRate = string.Format("{0} {1}%", VATInfo[TzVATFilter.VATCode].StringTrimValue, VATInfo[TzVATFrnFilter.Rate].DecimalValue).TrimStart();
                         string originalVatRate = string.Format("{0}%", posting[TzPostingFrnFilter.VATRate].DecimalValue);
                         string msg = String.Format(TzLocalization.Localize("ID_SEL_VAT_RATE_DOES_NOT_CORRESPOND") ?? "", settedVatRate, originalVatRate);
-                        if (!client.Client[TzClientFilter.ALLOW_POSTING_RELOAD].BooleanValue)
+                        if (!client.Client[TzClientFrnFilter.ALLOW_POSTING_RELOAD].BooleanValue)
                             if (MessageBox.Show(this, msg, TzLocalization.CreateText(103315, "Edit Transaction"), MessageBoxButtons.YesNo, MessageBoxIcon.Information) == DialogResult.No)
                             {
                                 be_VATCode.Focus();

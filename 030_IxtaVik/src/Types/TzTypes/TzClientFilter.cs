@@ -329,10 +329,5 @@ namespace IxtaVik {
         xMwStRundenSchweiz = isVATSwissRounded,
         // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Rundung der Rechnungsbeträge)
         CurrencyExchageRate = isKCSwissRounded,
-        // Rechnungsmasken (015 TzInvoiceTransactionEditor): abweichender MWST-Satz einer Buchung mit erzeugter MWST ohne Rückfrage übernehmen;
-        // keine Spalte der Tabelle Client (nur gelesen, der Server liefert sie nicht: dann wird gefragt)
-        [TzField("allowPostingReload", TzFieldType.False, false)]
-        ALLOW_POSTING_RELOAD = isInvoiceAuthorized + 1,
-        doNotUseProForma = ALLOW_POSTING_RELOAD,
     }
 }

@@ -266,6 +266,11 @@ namespace IxtaVik {
         PaymentWarning = warningPaymethod,
         // Mandantenkonfiguration (015 TzClientConfig): der Posteingang (E-Rechnungen per Mail) ist in Gebrauch
         Pop3InboxUsage = useEInvoice,
+        // Rechnungsmasken (015 TzInvoiceTransactionEditor): abweichender MWST-Satz einer Buchung mit erzeugter MWST ohne
+        // Rückfrage übernehmen; keine Spalte (nur gelesen, der Server liefert sie nicht: dann wird gefragt)
+        [TzField("allowPostingReload", TzFieldType.False, false)]
+        ALLOW_POSTING_RELOAD = warningPaymethod + 1,
+        doNotUseProForma = ALLOW_POSTING_RELOAD,
     }
         #endregion
 }

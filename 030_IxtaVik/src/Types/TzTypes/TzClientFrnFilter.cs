@@ -274,6 +274,11 @@ namespace IxtaVik {
         // Servers, der Client liest es nur aus der Zeile des Mandanten (leer, solange der Server es nicht liefert)
         [TzField("valuationFinancialAccount", TzFieldType.String, false)]
         ValuationFinancialAccount = warningPaymethod + 1,
+        // Rechnungsmasken (015 TzInvoiceTransactionEditor): abweichender MWST-Satz einer Buchung mit erzeugter MWST ohne
+        // Rückfrage übernehmen; keine Spalte (nur gelesen, der Server liefert sie nicht: dann wird gefragt)
+        [TzField("allowPostingReload", TzFieldType.False, false)]
+        ALLOW_POSTING_RELOAD = warningPaymethod + 2,
+        doNotUseProForma = ALLOW_POSTING_RELOAD,
     }
         #endregion
 }

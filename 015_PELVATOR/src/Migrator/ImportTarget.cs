@@ -38,7 +38,7 @@ namespace PelvaTor.Features.Migration
         {
             var dataSet = new DataSet(_dbName);
             var context = new MappingContext(dataSet, new IdentityManager(), modelData);
-            foreach (IDataSetMapper mapper in GetMappers(view))
+            foreach (IDataSetMapper mapper in GetMappers(view, modelData))
             {
                 cancellationToken.ThrowIfCancellationRequested();
                 mapper.Map(context);
@@ -49,13 +49,26 @@ namespace PelvaTor.Features.Migration
         }
 
         /// <summary>
-        /// Die Mapper in der Reihenfolge der Abhängigkeiten (Stammdaten, Kontenplan, MWST, Parteien, Buchungen).
+        /// Die Mapper in der Reihenfolge der Abhängigkeiten (Stammdaten, Geschäftsjahr, Kontenplan, MWST, Parteien,
+        /// Buchungen). Der Mandant selbst (ClientDataSetMapper) fehlt: er braucht die Spalte ToolTips, die Obbenix nicht hat.
         /// </summary>
-        private IEnumerable<IDataSetMapper> GetMappers(IView view)
+        private IEnumerable<IDataSetMapper> GetMappers(IView view, ModelData modelData)
         {
+            yield return new CountryDataSetMapper();
+            yield return new LanguageDataSetMapper();
+            yield return new CurrencyDataSetMapper();
+            if (modelData.FiscalYear != null)
+            {
+                yield return new FiscalYearDataSetMapper();
+                yield return new NumRangeDataSetMapper();
+            }
             yield return new BankDataSetMapper();
+            yield return new PayTermDataSetMapper();
             yield return new AccountAreaDataSetMapper();
+            yield return new CostCenterDataSetMapper();
+            yield return new CoaDataSetMapper();
             yield return new VatDataSetMapper();
+            yield return new BudgetDataSetMapper();
             yield return new BankAccountDataSetMapper();
             yield return new PartyDataSetMapper();
             yield return new TransactionDataSetMapper(_mappingSettings.MapUserNameToBarcode, view);

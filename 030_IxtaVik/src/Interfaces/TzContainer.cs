@@ -146,6 +146,10 @@ namespace IxtaVik
         NextNumber = currNum,
         // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet
         rangeName = name,
+        // Spaltennamen der Sage-Migration (015 Target-Mapper)
+        Code = code,
+        StartNum = startNum,
+        CurrNum = currNum,
     }
     #endregion
 

@@ -221,6 +221,9 @@ namespace IxtaVik
         fEinheit = unit,
         // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet
         Code_ID = isoCode,
+        // Spaltennamen der Sage-Migration (015 Target-Mapper)
+        ProfitAccountID = profitAccountFID,
+        LossAccountID = lossAccountFID,
     }
 
     // **************************************************

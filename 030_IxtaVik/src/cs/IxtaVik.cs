@@ -247,6 +247,8 @@ namespace IxtaVik
 		WithinDays = withinDays,
 		// Reihenfolge der Skontostufen (nach Tagen; 009 OnMDPayTerm)
 		PayOrder = withinDays,
+		// Spaltennamen der Sage-Migration (015 Target-Mapper)
+		ParentID = payTermFID,
 	}
 	/* PayTermDetailFrnFilter */
 	[TzSetupTable(TzTable.PayTermDetail, true)]

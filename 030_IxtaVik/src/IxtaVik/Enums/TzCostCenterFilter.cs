@@ -132,5 +132,8 @@ namespace IxtaVik
 		costCenterID = costcenterID,
 		// CCTreeView: Schlüssel, mit dem die Kostenstelle (samt Verfahren) gelesen/gelöscht wird
 		CC_HasMethods = costcenterID,
+		// Spaltennamen der Sage-Migration (015 Target-Mapper): Vorgänger wie COATreeView.parentID
+		GroupID = groupFID,
+		PrevCostCenterID = parentFID,
 	}
 }

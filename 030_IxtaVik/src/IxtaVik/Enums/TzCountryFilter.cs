@@ -59,5 +59,8 @@ namespace IxtaVik
 		cyName = name,
 		ts_Code = code,
 		ts_CountryCode = code,
+		// Spaltennamen der Sage-Migration (015 Target-Mapper)
+		Code = code,
+		Name = name,
 	}
 }

@@ -61,6 +61,9 @@ namespace IxtaVik
         budgetID = budgetFID,
         tzID = budgetPeriodID,
         #endregion
+        // Spaltennamen der Sage-Migration (015 Target-Mapper)
+        CostCenterID = costCenterFID,
+        BudgetID = budgetFID,
     }
     #endregion
 

@@ -248,6 +248,19 @@ namespace IxtaVik
         iFID_FRNCurrency = currencyFID,
         iFID_AUSVATS = vatFID,
         iFID_Costs1 = costCenterFID,
+        // Spaltennamen der Sage-Migration (015 Target-Mapper)
+        actTypeFID = accTypeFID,
+        actCOAFID = coaTreeViewFID,
+        actCCFID = costCenterFID,
+        actCurrencyFID = currencyFID,
+        actCCRequired = isCcRequired,
+        actMoneyAccount = isMoneyAcc,
+        actNoAccDetails = noAccDetails,
+        actNoDirectPosting = noDirectPosting,
+        actNoZeroPrint = noZeroPrint,
+        actStartingBalance = startingBalance,
+        actStartingBalanceCC = startingBalanceFC,
+        actVATFID = vatFID,
     }
     [TzSetupTable(TzTable.Account,true)]
     public enum TzAccountFrnFilter

@@ -1162,5 +1162,9 @@ namespace IxtaVik
         Templates = TemplateSettings,
         // Tabelle der Textsymbole eines Berichts (die aufgelösten Berichtstexte, TzDSStringBuilder.GetParsedStringDataTable) in der Vorschau (015 TzReportSeparateWindow)
         Symbol = ReportString,
+        // Tabellennamen der Sage-Migration (015 Target-Mapper: Kontenplan, Konten, Zahlungsbedingungen)
+        latCOA = COA,
+        latAccount = Account,
+        Payterm = PayTerm,
     };
 }

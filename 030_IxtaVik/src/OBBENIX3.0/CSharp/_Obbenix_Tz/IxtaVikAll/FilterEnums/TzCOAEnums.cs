@@ -71,6 +71,10 @@ namespace IxtaVik
         #endregion
         // Namen des Dialogs "Neuer Kontenplan" (015 TzFormCOAWizard)
         NAME = name,
+        // Spaltennamen der Sage-Migration (015 Target-Mapper)
+        ctName = name,
+        ctIsMaster = isMaster,
+        ctCreationDate = creationDate,
     }
     //---------------------------------------------------------------------------
     [TzSetupTable(TzTable.COA, true)]
@@ -407,6 +411,11 @@ namespace IxtaVik
         Configid = accountFID,
         Configcode = code,
         Configname = name,
+        // Spaltennamen der Sage-Migration (015 Target-Mapper): Gruppe und Vorgänger im Baum
+        ctAccID = accountFID,
+        ctCOAFID = coaFID,
+        ctCOATIDGroupFID = groupID,
+        ctCOATIDBeforeFID = parentID,
     }
     //---------------------------------------------------------------------------
     [TzSetupTable(TzTable.COABalance)]

@@ -238,6 +238,8 @@ namespace IxtaVik
 		CostCandDistReceipt = docdateFrom,
 		CostCandDistIssue = docdateUntil,
 		Status = closedFlag,
+		// Spaltennamen der Sage-Migration (015 Target-Mapper)
+		ResultAccID = resultAccountFID,
 	}
 
 	[TzSetupTable(TzTable.FiscalYear, true)]

@@ -230,11 +230,12 @@ namespace Obbenix.Tests.Server
         {
             Guid clientGuid = NewClient("Produkte AG", "PR", out int clientID);
             NewClient("Fremdprodukte AG", "FR", out int otherID);
-            int partyID, foreign;
+            int partyID, foreign, foreignProduct;
             using (var db = fixture.OpenDatabase())
             {
                 partyID = InsertParty(db, clientID, 500, "Lieferant");
                 foreign = InsertParty(db, otherID, 501, "Fremder Lieferant");
+                foreignProduct = Insert(db, $"INSERT INTO [PartyProduct] ([partyFID], [productCode]) VALUES ({foreign}, 'Toner')");
             }
 
             using (Connection c = Open(clientGuid))
@@ -264,11 +265,17 @@ namespace Obbenix.Tests.Server
                     Assert.Equal(4300, (int)product["accountFID"]);
                 }
 
+                // das Produkt eines anderen Mandanten bleibt
+                using (TzQuery answer = c.Ask(TzCommand.CMD_PARTY_PARTYPRODUCT_DELETE, Column("partyProductID", foreignProduct)))
+                    Assert.Equal(TzCommandError.PARTY_NOT_FOUND, answer.Result);
+
                 using (TzQuery answer = c.Ask(TzCommand.CMD_PARTY_PARTYPRODUCT_DELETE, Column("partyProductID", productID)))
                     Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
                 using (TzQuery answer = c.Ask(TzCommand.CMD_PARTY_PARTYPRODUCTS_GET, Column("partyFID", partyID)))
                     Assert.Empty(answer.DS.Tables["PartyProduct"].Rows);
             }
+            using (var db = fixture.OpenDatabase())
+                Assert.Equal(1, Count(db, $"SELECT COUNT(*) FROM [PartyProduct] WHERE [partyProductID] = {foreignProduct}"));
         }
     }
 }

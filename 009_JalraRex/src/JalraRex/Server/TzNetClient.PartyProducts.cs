@@ -88,14 +88,35 @@ namespace JalraRex
         }
 
         /// <summary>
-        /// Löscht Produkte (Tabelle PartyProduct mit partyProductID) über den TzRemover
+        /// Löscht Produkte (Tabelle PartyProduct mit partyProductID) über den TzRemover; nur Produkte von Parteien des
+        /// globalen Mandanten
         /// </summary>
         internal TzCommandError bllDeletePartyProducts()
         {
             TzCommandError e = TzDataManager.CheckInputValues(this, TzTable.PartyProduct, -1, TzFilter.EmptyFilter | TzPartyProductFilter.partyProductID);
             if (e != TzCommandError.OK)
                 return e;
-            return new TzRemover(GetDataTableIn("PartyProduct")).Remove(this, ds_out);
+            if (ClientID <= 0)
+                return TzCommandError.GLOBAL_SET_CLIENT_CANT_FIND_CLIENT;
+            DataTable productsIn = GetDataTableIn("PartyProduct");
+
+            var ids = new System.Collections.Generic.List<int>();
+            foreach (DataRow row in productsIn.Rows)
+            {
+                int id = Convert.ToInt32(row["partyProductID"]);
+                if (!ids.Contains(id))
+                    ids.Add(id);
+            }
+            var dbm = new TzDBManager(this, TzTable.PartyProduct);
+            dbm.Criteria.Add(TzPartyProductFilter.partyProductID, TzSQLOperator.In, ids);
+            dbm.Criteria.Add(TzPartyProductFrnFilter.clientFID, TzSQLOperator.Equal, ClientID);
+            int count;
+            if ((e = dbm.dbCount(out count)) != TzCommandError.OK)
+                return e;
+            if (count != ids.Count)
+                return TzCommandError.PARTY_NOT_FOUND;
+
+            return new TzRemover(productsIn).Remove(this, ds_out);
         }
 
         /// <summary>

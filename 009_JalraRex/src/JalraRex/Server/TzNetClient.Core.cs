@@ -227,6 +227,19 @@ namespace JalraRex
             // Agent (issue 19, adm8): Einstellungen der Instanz speichern; nur für den Systembenutzer des Agenten
             // (Obbenix_Utilities/net/TzNetClient.ServerSettings.cs, JalraRex/Classes/TzNetClient.ActivateDB.cs)
             { TzCommand.CMD_SYSTEM_SET_SERVER_SETTINGS, c => c.IsSysLogin ? c.bllSetServerSettings() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            // Agent (issue 19, adm10): Instanzen anlegen, ändern, entfernen, starten, anhalten; nur für den Systembenutzer des Agenten
+            // (_bin/JalraRex/Commands/TzNetClientImpl/TzNetClientCommands1.Instances.cs)
+            { TzCommand.CMD_SYSTEM_CHECK_OBBENIX_INSTANCE_NAME, c => c.IsSysLogin ? c.bllCheckObbenixInstanceName() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.CMD_SYSTEM_NEW_OBBENIX_INSTANCE, c => c.IsSysLogin ? c.bllNewObbenixInstance() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.CMD_SYSTEM_EDIT_OBBENIX_INSTANCE, c => c.IsSysLogin ? c.bllEditObbenixInstance() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.CMD_SYSTEM_REMOVE_OBBENIX_INSTANCE, c => c.IsSysLogin ? c.bllRemoveObbenixInstance() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.CMD_SYSTEM_START_OBBENIX_INSTANCE, c => c.IsSysLogin ? c.bllStartObbenixInstance() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.CMD_SYSTEM_STOP_OBBENIX_INSTANCE, c => c.IsSysLogin ? c.bllStopObbenixInstance() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            // Agent (issue 19, adm11): Datenbank anlegen und prüfen, Archivpfad ändern; nur für den Systembenutzer des Agenten
+            // (Obbenix_Utilities/net/TzNetClient.DBCreate.cs, TZ_SLIB/TzNetClient.CheckDatabase.cs, TzNetClientCommands1.ArchivePath.cs)
+            { TzCommand.CMD_SYSTEM_DB_CREATE, c => c.IsSysLogin ? c.bllDBCreate() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.CMD_SYSTEM_CHECK_DB, c => c.IsSysLogin ? c.bllCheckDatabase() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.CMD_SYSTEM_SET_ARCHIVE_PATH, c => c.IsSysLogin ? c.bllSetArchivePath() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             // Automatisierung (issue 19, adm8): Abmelden der Aufgaben-Liste (JalraRex/Server/TzNetClient.Automation.cs)
             { TzCommand.CMD_AUTOMATION_END, c => c.bllAutomationEnd() },
             // Importe (issue 23): Tabellen eines Parsers in den Mandanten (015 TzFormImport, TzCommand.UpdateData) (JalraRex/Server/TzNetClient.ImportClient.cs)
@@ -256,6 +269,17 @@ namespace JalraRex
             { TzCommand.CMD_FILE_MANAGER_MIGRATE_FILES, c => OnTransactionFileManager.MigrateDocuments(c) },
             // Mandanteneigenschaften (issue 17, 015 TzFormClientDetail): Daten eines Mandanten (slib/bll/Client/CTZNetClient.GetClient.cs)
             { TzCommand.CMD_CLIENT_GET, c => c.bllGetClient() },
+            // Befehle der Bildschirme von 015 PelvaTor ohne Handler (issue 23, srv10): Mahntexte lesen (015 TzFormReminder,
+            // TzFormDefaults; SystemConfig/SLIBCore/OnReminder.Messages.cs)
+            { TzCommand.CMD_REMINDER_MESSAGE_GET, c => OnReminder.GetMessages(c) },
+            // Liste der Daueraufträge (015 TzStandingOrderDVManager; src/FrmStdOrder.cs)
+            { TzCommand.CMD_STANDING_ORDER_GET_LIST, c => OnStandingOrder.GetList(c) },
+            // Parteien löschen (015 PartyDVManager, 025 TzClientManager.DeleteParty; JalraRex/Server/TzNetClient.Parties.cs)
+            { TzCommand.CMD_PARTY_DELETE, c => c.bllDeleteParty() },
+            // Produkte eines Kreditors (015 TzFormPartyProduct; JalraRex/Server/TzNetClient.PartyProducts.cs)
+            { TzCommand.CMD_PARTY_PARTYPRODUCTS_GET, c => c.bllGetPartyProducts() },
+            { TzCommand.CMD_PARTY_PARTYPRODUCT_SAVE, c => c.bllSavePartyProduct() },
+            { TzCommand.CMD_PARTY_PARTYPRODUCT_DELETE, c => c.bllDeletePartyProducts() },
         };
 
         /// <summary>

@@ -416,5 +416,15 @@ namespace IxtaVik
 		Contra = isDebit,
 		// Name, unter dem die Rechnungsmaske (015) die erste Buchung erkennt (Vorgabetext 1)
 		postingTextIndex = postingIndex,
+		// Fehlbuchungen der Bewertung (015 TzFormValuationWrongPostings): die Soll-Buchung trägt Belegnummer und Auswahl
+		// des Belegs (wie DebitCreditForHome in TzFormVATWrongPostings)
+		IsClosed = isDebit,
+		// Fremdwährungsbewertung (015 TzValuationFCAccountsNavPane, TzFormValuationFCAccounts): Merker der Buchungen mit
+		// Rückbuchung (Bewertungs- und Rückbuchung, die Maske zeigt dort Belegnummer und Auswahl). Die Bewertungsbuchungen
+		// sind ohne MWST, ihr MWST-Merker "inklusive" ist frei (keine eigene Spalte im Schema)
+		Backposting = isInclusive,
+		IsClosing = isInclusive,
+		// Fremdwährungsbewertung (015 TzFormValuationFCAccounts): Art der Buchung (BalanceType.OpeningTransaction grau)
+		BalanceType = postingTypeFID,
 	}
 }

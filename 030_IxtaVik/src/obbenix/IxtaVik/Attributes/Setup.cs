@@ -248,6 +248,19 @@ namespace IxtaVik
         iFID_FRNCurrency = currencyFID,
         iFID_AUSVATS = vatFID,
         iFID_Costs1 = costCenterFID,
+        // Spaltennamen der Sage-Migration (015 Target-Mapper)
+        actTypeFID = accTypeFID,
+        actCOAFID = coaTreeViewFID,
+        actCCFID = costCenterFID,
+        actCurrencyFID = currencyFID,
+        actCCRequired = isCcRequired,
+        actMoneyAccount = isMoneyAcc,
+        actNoAccDetails = noAccDetails,
+        actNoDirectPosting = noDirectPosting,
+        actNoZeroPrint = noZeroPrint,
+        actStartingBalance = startingBalance,
+        actStartingBalanceCC = startingBalanceFC,
+        actVATFID = vatFID,
     }
     [TzSetupTable(TzTable.Account,true)]
     public enum TzAccountFrnFilter
@@ -519,6 +532,11 @@ namespace IxtaVik
         AccountCurrency = currencyCode,
         // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet
         AccountNum = code,
+        // Kassenbuch (015 TzMoneyNavPane): Saldo des Geldkontos in seiner Währung; Konto in Leitwährung: Saldo in
+        // Leitwährung, sonst der Saldo in Fremdwährung
+        StateDC = isKCAccount,
+        Debit = balance,
+        Credit = balanceFC,
     }
     public enum TzAccountDataView
     {

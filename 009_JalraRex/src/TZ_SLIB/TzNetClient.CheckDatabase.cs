@@ -25,8 +25,7 @@ namespace JalraRex
             if (ds_in.Tables.Contains("ServerSettings"))
             {
                 DradeRen settings = DradeRen.FromXML((string)ds_in.Tables["ServerSettings"].Rows[0]["dbSettings"]);
-                // CopyFieldsTo (TzPublicFuncs.cs, nicht im Build) übernahm die Felder: DradeRen.Import tut es hier
-                dradeRen.Import(settings);
+                settings.CopyFieldsTo(dradeRen, false);
             }
 
             if (ds_in.Tables.Contains("Settings"))

@@ -301,12 +301,14 @@ namespace IxtaVik
         /**********************************************************************/
         public static Boolean IsSubfolder(this String parentPath, String childPath)
         {
-            Uri parentUri = new Uri(parentPath);
+            // gegen file:/// aufgelöst: Mono lehnt new Uri("/") (die Wurzel, bei der die Suche endet) als Format ab
+            Uri root = new Uri("file:///");
+            Uri parentUri = new Uri(root, parentPath);
 
             DirectoryInfo child = new DirectoryInfo(childPath).Parent;
 
             while (child != null) {
-                if (new Uri(child.FullName) == parentUri)
+                if (new Uri(root, child.FullName) == parentUri)
                     return true;
 
                 child = child.Parent;

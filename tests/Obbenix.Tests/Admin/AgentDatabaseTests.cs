@@ -20,6 +20,9 @@ namespace Obbenix.Tests.Admin
         public AgentDatabaseTests(TzServerFixture fixture)
         {
             this.fixture = fixture;
+            // die Instanz steht in der Liste der Instanzen, wie FenvaVik -install sie schreibt (der Archivpfad wird dort gespeichert)
+            if (TzServer.Settings.GetInstanceByName(TzServer.Settings.Current.Name) == null)
+                TzServer.Settings.Instances.Add(TzServer.Settings.Current);
         }
 
         /// <summary>Eine Datenbank auf dem SQL Server der Instanz (Anmeldung wie die Firmendatenbank)</summary>
@@ -49,7 +52,10 @@ namespace Obbenix.Tests.Admin
                 Assert.Contains("AgentNeu", agent.GetSQLDatabases(db, out dbPath, out backupPath, out isLocal, out message));
                 Assert.Equal(TzCommandError.None, agent.CheckDB(db, out message));
 
-                Assert.False(agent.CreateDB(db, out message));
+                DradeRen noServer = OnSqlServer("AgentNeu2");
+                noServer.Instance = "127.0.0.1,1";
+                noServer.WithData = true;
+                Assert.False(agent.CreateDB(noServer, out message));
                 Assert.False(string.IsNullOrEmpty(message));
 
                 DradeRen missing = OnSqlServer("AgentFehlt");
@@ -89,7 +95,7 @@ namespace Obbenix.Tests.Admin
                 using (TzServerAgent agent = AgentServerTests.Connect(fixture))
                 {
                     using (TzQuery answer = agent.ProcessQuery(ArchivePathQuery(target), false))
-                        Assert.Equal(TzCommandError.None, answer.Result);
+                        Assert.True(answer.Result == TzCommandError.None, Message(answer));
                     Assert.Equal(target, TzServer.Settings.Current.ArchivePath);
                     Assert.True(File.Exists(Path.Combine(target, "Muster AG", "beleg.pdf")));
                     Assert.False(Directory.Exists(old));
@@ -106,6 +112,13 @@ namespace Obbenix.Tests.Admin
                     if (Directory.Exists(dir))
                         Directory.Delete(dir, true);
             }
+        }
+
+        static string Message(TzQuery answer)
+        {
+            string caption, message, description;
+            answer.GetErrorMessage(out caption, out message, out description);
+            return message;
         }
 
         /// <summary>Die Anfrage wie 013 TzFormMain.SetArchivePath</summary>

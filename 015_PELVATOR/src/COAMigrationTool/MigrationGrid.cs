@@ -7,7 +7,6 @@ using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using PelriDor;
-using PelriDor.MetroControls;
 using DradaVel;
 using IxtaVik;
 using static System.Windows.Forms.ListViewItem;

@@ -104,6 +104,8 @@ namespace PelriDor
 		ALWAYS_ENABLED = Always, MULTIPLE_SELECTED_ROWS = OnRows, ENABLED_WHEN_ONE_ROW = OnRow, TZ_CONTEXT_MENU_ITEM_ENABLED_SINGLE_SELECT_ROW = OnRow,
 		// Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden
 		CompanyViewAccess = OnRow,
+		// Kontenplan-Migration (MigrationGrid): Untermenü "Neu", auch ohne gewählte Zeile
+		Move = Always,
 	}
 
 	/// <summary>Editor der Suchzeile.</summary>

@@ -21,6 +21,11 @@ namespace DradaVel
 
     protected string _initCode = string.Empty;
 
+    /// <summary>
+    /// Wert von Type für eine Kontengruppe.
+    /// </summary>
+    public const int TYPE_ACCOUNTGROUP = (int)COATreeViewType.AccountGroup;
+
     public COATreeView(AccountArea accArea = null)
       : base(TzTable.COATreeView)
     {

@@ -40,6 +40,9 @@ namespace DradaVel
         /// <summary>
         /// Comment
         /// </summary>
-        Comment = 7
+        Comment = 7,
+        // Namen der Kontenplan-Migration (COAMigrationTool.MigrationGrid)
+        ACCOUNT = Account,
+        ACCOUNTGROUP = AccountGroup
     }
 }

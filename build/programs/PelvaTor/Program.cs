@@ -6,7 +6,7 @@ namespace PelvaTor
 {
 	/// <summary>
 	/// Start des PelvaTor: Übersetzungen und Anmeldeeinstellungen laden, anmelden (TzFormLogin), die Anmeldung
-	/// merken und die Rechte des Benutzers übernehmen.
+	/// merken, die Rechte des Benutzers übernehmen und das Hauptfenster (TzClientUI) zeigen.
 	/// </summary>
 	internal static class Program
 	{
@@ -30,6 +30,7 @@ namespace PelvaTor
 
 				TzClient.ClientSettings.Save();
 				client.UpdateAccess();
+				Application.Run(new TzClientUI());
 			}
 		}
 	}

@@ -94,7 +94,7 @@ namespace PelvaTor
 			this.wpfHost.Name = "wpfHost";
 			this.wpfHost.Size = new System.Drawing.Size(642, 187);
 			this.wpfHost.TabIndex = 3;
-			this.wpfHost.Child = null;
+			((System.Windows.Forms.Integration.ElementHost)this.wpfHost).Child = null;
 			// 
 			// FormOrderReport
 			// 
@@ -120,6 +120,8 @@ namespace PelvaTor
 		private PelriDor.TzPanel pn_bottom;
 		private PelriDor.TzButton btn_Close;
 		private System.Windows.Forms.Panel panel;
-		private System.Windows.Forms.Integration.ElementHost wpfHost;
+		// als Control deklariert: Mono hat WPF nicht, ein Feld vom Typ ElementHost liesse die Typen der ganzen Assembly
+		// nicht laden (Assembly.GetTypes des Servers); das Fenster selbst öffnet sich dort nicht
+		private System.Windows.Forms.Control wpfHost;
 	}
 }

@@ -37,7 +37,7 @@ namespace PelvaTor
 			{
 				xmlDocument.LoadXml(content);
 				xmlViewer.xmlDocument = xmlDocument;
-				this.wpfHost.Child = (UIElement)xmlViewer;
+				((System.Windows.Forms.Integration.ElementHost)this.wpfHost).Child = (UIElement)xmlViewer;
 				tb_Content.Visible = false;
 				wpfHost.Visible = true;
 			}

@@ -457,8 +457,9 @@ namespace IxtaVik
         public static string CreateText(int contextId, string defUserVal, params object[] args)
         {
             var str = TzLocalization.GetLocalization(contextId, true);
+            // ohne Text der ID der Vorgabetext; fehlt auch er (Text eines neuen ToolStripItem ist unter Mono null): leer
             var text = (str == null) ? defUserVal : str.Text;
-            return TzFormat.CreateText(text, args);
+            return TzFormat.CreateText(text ?? string.Empty, args);
         }
 
         public static string CreateToolTipText(int stringID, string defaultText, params object[] values)

@@ -131,6 +131,14 @@ namespace PelvaTor
 		{
 			controlDone = false;
 			TzTypesSettings.OnDebugModeChanged += OnDebugModeChanged;
+			// der Name der Seite für die Navigationsleiste gleich, die übrigen Texte in OnCreateControl
+			LocalizeTitle();
+		}
+		/// <summary>Die Texte, wenn die Seite erstmals angezeigt wird: erst dann stehen die Controls der Nachfahren
+		/// (ihr InitializeComponent folgt auf base.InitControl()).</summary>
+		protected override void OnCreateControl()
+		{
+			base.OnCreateControl();
 			Localization();
 		}
 		/// <summary>Abbau der Seite; einmal beim Entsorgen.</summary>
@@ -140,6 +148,10 @@ namespace PelvaTor
 		}
 		/// <summary>Setzt die Texte der Seite (TextID der Controls); ohne TextID den Text der Seitenart.</summary>
 		protected virtual void Localization()
+		{
+			LocalizeTitle();
+		}
+		private void LocalizeTitle()
 		{
 			if (TextID == 0 && actionEnum != ModeActionEnum.None)
 				Text = TzLocalization.GetEnumText(actionEnum, false);

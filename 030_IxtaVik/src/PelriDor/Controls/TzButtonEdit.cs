@@ -36,7 +36,7 @@ namespace PelriDor
 	/// Auswahlfeld: Text mit Schaltfläche, die eine Liste (TzGrid mit Columns und Items) aufklappt;
 	/// die gewählte Zeile ist SelectedItem, Tippen sucht in den Suchspalten.
 	/// </summary>
-	public class TzButtonEdit : System.Windows.Forms.UserControl
+	public class TzButtonEdit : System.Windows.Forms.UserControl, IControlsInfo
 	{
 		#region Fields
 
@@ -241,6 +241,34 @@ namespace PelriDor
 		{
 			get { return isUsualForm; }
 			set { isUsualForm = value; }
+		}
+
+		#endregion
+		#region IControlsInfo
+
+		// als Editor einer Gitterspalte (TzColumn.EditControl, z.B. das Ergebniskonto der Geschäftsjahre): die Zelle zeigt
+		// den Wert als Text, die Suchzeile filtert wie ein Textfeld
+		public event EventHandler ValueChanged;
+		string IControlsInfo.ToolTipText { get { return String.Empty; } }
+		bool IControlsInfo.EmulateMouseClick { get { return false; } }
+		TzFilterControl IControlsInfo.FilterControl { get { return filterControl; } }
+		bool IControlsInfo.GenerateValueChangedOnLeaving { get { return true; } }
+		bool IControlsInfo.IsDefaultDrawing { get { return true; } }
+		string IControlsInfo.TextValue(object value)
+		{
+			return value == null || value is DBNull ? String.Empty : value.ToString();
+		}
+		object IControlsInfo.IsCorrectValue(object value)
+		{
+			return value;
+		}
+		bool IControlsInfo.ParseFilter(string text, ref object value, ref object minValue, ref object maxValue, ref bool isEqual, ref bool isInvert, ref bool isEmpty)
+		{
+			value = (text ?? String.Empty).Trim();
+			return ((string)value).Length > 0;
+		}
+		void IControlsInfo.Draw(Graphics g, Rectangle DisplayRectangle, object value, Font font, Color foreColor, Color backColor, bool editable)
+		{
 		}
 
 		#endregion
@@ -480,6 +508,8 @@ namespace PelriDor
 		{
 			if (SelectedItemChanged != null)
 				SelectedItemChanged(this, EventArgs.Empty);
+			if (ValueChanged != null)
+				ValueChanged(this, EventArgs.Empty);
 		}
 		private void LayoutParts()
 		{

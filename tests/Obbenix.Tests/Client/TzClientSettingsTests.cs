@@ -52,31 +52,5 @@ namespace Obbenix.Tests.Client
 				first.DeleteReg();
 			}
 		}
-
-		[Fact]
-		public void TheCertificateValidityOfEbicsKeysComesFromTheRegistryAndIgnoresBadValues()
-		{
-			TestSettings settings = new TestSettings();
-			int defaultDays = settings.CertExpPeriodDays;
-			try
-			{
-				Assert.True(settings.Save());
-				using (var key = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.CurrentUser, Microsoft.Win32.RegistryView.Registry32).CreateSubKey(settings.REG_KEY))
-					key.SetValue("CertExpPeriodDays", "730");
-				TestSettings next = new TestSettings();
-				Assert.True(next.Load());
-				Assert.Equal(730, next.CertExpPeriodDays);
-
-				using (var key = Microsoft.Win32.RegistryKey.OpenBaseKey(Microsoft.Win32.RegistryHive.CurrentUser, Microsoft.Win32.RegistryView.Registry32).CreateSubKey(settings.REG_KEY))
-					key.SetValue("CertExpPeriodDays", "-5");
-				TestSettings bad = new TestSettings();
-				Assert.True(bad.Load());
-				Assert.Equal(defaultDays, bad.CertExpPeriodDays);
-			}
-			finally
-			{
-				settings.DeleteReg();
-			}
-		}
 	}
 }

@@ -108,6 +108,8 @@ namespace Obbenix.Tests.Client
 				((AccountButtonEdit)editor.Controls.Find("be_CreditAccount", true).Single()).EditText = credit;
 				((TzTextBox)editor.Controls.Find("edit_Amount", true).Single()).DecimalValue = amount;
 				editor.Controls.Find("tb_Text", true).Single().Text = text;
+				// der Mandant des Tests hat keine Nummernkreise: die Belegnummer tippt der Benutzer
+				((TzNumRangeButtonEdit)typeof(TzTransactionEditor).GetField("be_NumberRange", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(editor)).EditText = "1";
 				form.tbtn_Save.PerformClick();
 				Application.DoEvents();
 				closer.Stop();

@@ -490,7 +490,8 @@ namespace PelvaTor
 		/// <summary>Sendet die Speicheranfrage der Maske über das Fenster an den Server.</summary>
 		protected void OnBeforeSaveTransaction(TzQuery query)
 		{
-			query.DS.Tables["Transaction"].Rows[0][TzTransactionFilter.transactionTypeFID.ToString()] = (int)TransactionType;
+			// die Spalte beim Namen: ToString() des Enum-Werts gibt unter Mono einen Aliasnamen (BookType)
+			query.DS.Tables["Transaction"].Rows[0]["transactionTypeFID"] = (int)TransactionType;
 			if (TransactionForm != null)
 				TransactionForm.SaveTransaction(this, query);
 		}

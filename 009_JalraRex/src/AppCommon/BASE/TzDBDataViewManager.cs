@@ -1254,6 +1254,15 @@ namespace JalraRex
                             _tmpCommandError = dvm.InitDataViewFromDB();
                         }
                         break;
+
+                    case TzDVActionEnum.Select:
+                        {
+                            // erste Abfrage des Clients (Datenansicht mit Schema): gespeicherte Ansicht und die Liste
+                            // der Ansichten (DataViews, Auswahl der Werkzeugleiste) aus der Datenbank lesen
+                            if (TZ_CI.ds_in.Tables.Contains("DataView"))
+                                _tmpCommandError = dvm.InitDataViewFromDB();
+                        }
+                        break;
                 }
 
                 if (_tmpCommandError != TzCommandError.OK)

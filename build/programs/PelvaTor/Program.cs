@@ -30,7 +30,10 @@ namespace PelvaTor
 
 				TzClient.ClientSettings.Save();
 				client.UpdateAccess();
-				Application.Run(new TzClientUI());
+				// das Hauptfenster beim Client eintragen (TzClient.MainForm): die Seiten erreichen es darüber
+				TzClientUI mainForm = new TzClientUI();
+				client.UI = mainForm;
+				Application.Run(mainForm);
 			}
 		}
 	}

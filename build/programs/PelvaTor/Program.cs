@@ -32,6 +32,8 @@ namespace PelvaTor
 				client.UpdateAccess();
 				// das Hauptfenster beim Client eintragen (TzClient.MainForm): die Seiten erreichen es darüber
 				TzClientUI mainForm = new TzClientUI();
+				// unter diesem Namen legt TzConfigManager die Einstellungen des Fensters ab (TzUISettings)
+				mainForm.Name = "TzClientUI";
 				client.UI = mainForm;
 				Application.Run(mainForm);
 			}

@@ -30,7 +30,12 @@ namespace PelvaTor
 
 				TzClient.ClientSettings.Save();
 				client.UpdateAccess();
-				Application.Run(new TzClientUI());
+				// das Hauptfenster beim Client eintragen (TzClient.MainForm): die Seiten erreichen es darüber
+				TzClientUI mainForm = new TzClientUI();
+				// unter diesem Namen legt TzConfigManager die Einstellungen des Fensters ab (TzUISettings)
+				mainForm.Name = "TzClientUI";
+				client.UI = mainForm;
+				Application.Run(mainForm);
 			}
 		}
 	}

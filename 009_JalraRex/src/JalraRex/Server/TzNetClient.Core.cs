@@ -280,6 +280,9 @@ namespace JalraRex
             { TzCommand.CMD_PARTY_PARTYPRODUCTS_GET, c => c.bllGetPartyProducts() },
             { TzCommand.CMD_PARTY_PARTYPRODUCT_SAVE, c => c.bllSavePartyProduct() },
             { TzCommand.CMD_PARTY_PARTYPRODUCT_DELETE, c => c.bllDeletePartyProducts() },
+            // Mandanten-Assistent und Mandanteneigenschaften (issue 17, wiz19; 015 TzClient.ClientProperties, 024 SaveClient):
+            // Stammdaten des Mandanten speichern (JalraRex/Server/TzNetClient.SaveClient.cs)
+            { TzCommand.CMD_CLIENT_SAVE, c => c.bllSaveClient() },
         };
 
         /// <summary>

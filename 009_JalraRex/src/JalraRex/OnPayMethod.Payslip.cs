@@ -11,7 +11,7 @@ namespace JalraRex
 	/// (Logo/Beispielbild/Text des Einzahlungsscheins, Adressen der Lieferanten und Mitarbeiter) und ist nicht im
 	/// Build; hier steht nur die Methode, die der Build braucht.
 	/// </summary>
-	internal class OnPayMethod : SQLTransaction
+	internal partial class OnPayMethod : SQLTransaction
 	{
 		internal static TzCommandError GetAllPayMethodsForPayslip(TzNetClient TZ_CI)
 		{

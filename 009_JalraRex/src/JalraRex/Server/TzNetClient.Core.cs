@@ -280,6 +280,9 @@ namespace JalraRex
             { TzCommand.CMD_PARTY_PARTYPRODUCTS_GET, c => c.bllGetPartyProducts() },
             { TzCommand.CMD_PARTY_PARTYPRODUCT_SAVE, c => c.bllSavePartyProduct() },
             { TzCommand.CMD_PARTY_PARTYPRODUCT_DELETE, c => c.bllDeletePartyProducts() },
+            // Befehle der Bildschirme von 015 PelvaTor ohne Handler (issue 17/23, srv11): Zahlungswege einer Partei für die
+            // Rechnungsmaske (015 TzClient.GetPayMethods; JalraRex/OnPayMethod.Party.cs)
+            { TzCommand.CMD_PAYMETHODS_GET, c => OnPayMethod.bllGetPayMethods(c) },
         };
 
         /// <summary>

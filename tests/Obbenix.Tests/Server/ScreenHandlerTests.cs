@@ -1,0 +1,116 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using IxtaVik;
+using Xunit;
+
+namespace Obbenix.Tests.Server
+{
+    /// <summary>
+    /// Befehle der Bildschirme von 015 PelvaTor, die bis srv11 keinen Handler hatten, geschickt wie die Bildschirme sie
+    /// schicken: die Zahlungswege einer Partei (CMD_PAYMETHODS_GET wie TzClient.GetPayMethods der Rechnungsmaske).
+    /// </summary>
+    [Collection(TzServerCollection.Name)]
+    public class ScreenHandlerTests
+    {
+        readonly TzServerFixture fixture;
+
+        public ScreenHandlerTests(TzServerFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        /// <summary>Neuer Mandant; zurück seine GUID und ID</summary>
+        Guid NewClient(string name, string code, out int clientID)
+        {
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, TzBooksTests.NewClientQuery(name, code, new DateTime(2026, 1, 1))))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
+                    return (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
+                }
+            }
+        }
+
+        /// <summary>Angemeldet als TopUser im Mandanten clientGuid</summary>
+        Connection Open(Guid clientGuid)
+        {
+            Connection c = fixture.Connect();
+            using (TzQuery answer = c.Login("TopUser", string.Empty))
+                Assert.Equal(TzCommandError.OK, answer.Result);
+            using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, TzBooksTests.CurrentClient(clientGuid)))
+                Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+            return c;
+        }
+
+        static int Insert(SqlConnection db, string sql)
+        {
+            using (var cmd = new SqlCommand(sql + "; SELECT SCOPE_IDENTITY()", db))
+                return Convert.ToInt32(cmd.ExecuteScalar());
+        }
+
+        static void Exec(SqlConnection db, string sql)
+        {
+            using (var cmd = new SqlCommand(sql, db))
+                cmd.ExecuteNonQuery();
+        }
+
+        #region Zahlungswege
+
+        /// <summary>Die Anfrage von TzClient.GetPayMethods</summary>
+        static DataSet PayMethodQuery(int partyID, TzPersonRole role, bool withAddons = false)
+        {
+            var ds = new DataSet("DS");
+            DataTable table = ds.Tables.Add("PayMethod");
+            table.Columns.Add("partyFID", typeof(int));
+            table.Columns.Add("personRoleFID", typeof(int));
+            table.Columns.Add("withAddons", typeof(bool));
+            table.Columns.Add("docDate", typeof(DateTime));
+            table.Rows.Add(partyID, (int)role, withAddons, new DateTime(2026, 3, 1));
+            return ds;
+        }
+
+        [Fact]
+        public void PayMethodsOfThePartyInTheRoleComeWithTheirDefault()
+        {
+            Guid clientGuid = NewClient("Zahlungsweg AG", "ZW", out int clientID);
+            int partyID, postal, bank;
+            using (var db = fixture.OpenDatabase())
+            {
+                int chf = Insert(db, $"INSERT INTO [Currency] ([clientFID], [isoCode], [name], [rate], [unit]) VALUES ({clientID}, 'CHF', 'Franken', 1, 1)");
+                int account = Insert(db, $"INSERT INTO [Account] ([currencyFID]) VALUES ({chf})");
+                partyID = Insert(db, $"INSERT INTO [Party] ([clientFID], [partyNum], [shortName], [name], [zip], [city]) VALUES ({clientID}, 700, 'Kunde', 'Kunde AG', '3000', 'Bern')");
+                postal = Insert(db, "INSERT INTO [PayMethod] ([partyFID], [payTypeFID], [accountFID], [personRole], [accountNum], [name]) " +
+                    $"VALUES ({partyID}, {(int)TzPaymentType.ESR}, {account}, 2, '', 'Post')");
+                bank = Insert(db, "INSERT INTO [PayMethod] ([partyFID], [payTypeFID], [accountFID], [personRole], [accountNum], [name]) " +
+                    $"VALUES ({partyID}, {(int)TzPaymentType.QR}, {account}, 2, 'CH44 3199 9123 0008 8901 2', 'Bank')");
+                // derselbe Partner als Kreditor: sein Zahlungsweg gehört nicht zur Debitorenrolle
+                Insert(db, "INSERT INTO [PayMethod] ([partyFID], [payTypeFID], [accountFID], [personRole], [accountNum], [name]) " +
+                    $"VALUES ({partyID}, {(int)TzPaymentType.QR}, {account}, 3, 'CH93 0076 2011 6238 5295 7', 'Lieferung')");
+                Insert(db, $"INSERT INTO [Debtor] ([partyFID], [payMethodFID], [noReminders], [maxReminderLevel]) VALUES ({partyID}, {bank}, 0, 0)");
+            }
+
+            using (Connection c = Open(clientGuid))
+            {
+                using (TzQuery answer = c.Ask(TzCommand.CMD_PAYMETHODS_GET, PayMethodQuery(partyID, TzPersonRole.Debtor)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    DataRow[] rows = answer.DS.Tables["PayMethod"].Rows.Cast<DataRow>().ToArray();
+                    Assert.Equal(new[] { postal, bank }, rows.Select(r => Convert.ToInt32(r["payMethodID"])));
+                    Assert.Equal(new[] { false, true }, rows.Select(r => Convert.ToInt32(r["isDefault"]) != 0));
+                    Assert.Equal("CHF", ((string)rows[1]["currencyCode"]).Trim());
+                }
+                // die Zusätze der alten Maske (Banken, Zahlungsarten ...) gibt es nicht
+                using (TzQuery answer = c.Ask(TzCommand.CMD_PAYMETHODS_GET, PayMethodQuery(partyID, TzPersonRole.Debtor, true)))
+                    Assert.Equal(TzCommandError.ValueIncorrect, answer.Result);
+            }
+        }
+
+        #endregion
+    }
+}

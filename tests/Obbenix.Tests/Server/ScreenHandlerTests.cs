@@ -9,7 +9,8 @@ namespace Obbenix.Tests.Server
 {
     /// <summary>
     /// Befehle der Bildschirme von 015 PelvaTor, die bis srv11 keinen Handler hatten, geschickt wie die Bildschirme sie
-    /// schicken: die Zahlungswege einer Partei (CMD_PAYMETHODS_GET wie TzClient.GetPayMethods der Rechnungsmaske).
+    /// schicken: die Zahlungswege einer Partei (CMD_PAYMETHODS_GET wie TzClient.GetPayMethods der Rechnungsmaske),
+    /// Zahlungsläufe bestätigen (CMD_PAYMENT_SET_MODIFY wie TzClient.ConfirmPaymentRuns).
     /// </summary>
     [Collection(TzServerCollection.Name)]
     public class ScreenHandlerTests
@@ -108,6 +109,88 @@ namespace Obbenix.Tests.Server
                 // die Zusätze der alten Maske (Banken, Zahlungsarten ...) gibt es nicht
                 using (TzQuery answer = c.Ask(TzCommand.CMD_PAYMETHODS_GET, PayMethodQuery(partyID, TzPersonRole.Debtor, true)))
                     Assert.Equal(TzCommandError.ValueIncorrect, answer.Result);
+            }
+        }
+
+        #endregion
+
+        #region Buchhaltung
+
+        /// <summary>Neuer Mandant mit Geschäftsjahr 2026, Kasse (1000) und Bank (1020)</summary>
+        (Guid clientGuid, int clientID, int cashID, int bankID) ClientWithTwoAccounts(string name, string code)
+        {
+            Guid clientGuid = NewClient(name, code, out int clientID);
+            using (var db = fixture.OpenDatabase())
+            {
+                var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
+                int coaID = TzBooksTests.InsertChart(info, clientID);
+                int cashID = TzBooksTests.InsertAccount(info, coaID, "1000", "Kasse", TzAccountTypeEnum.Assets, 0m);
+                int bankID = TzBooksTests.InsertAccount(info, coaID, "1020", "Bank", TzAccountTypeEnum.Assets, 0m);
+                return (clientGuid, clientID, cashID, bankID);
+            }
+        }
+
+        /// <summary>Speichert einen Beleg wie 024 TzClientManager.SaveTransaction; zurück seine ID</summary>
+        static Guid Save(Connection c, DateTime docDate, bool isConfirmed, params (int account, decimal amount, bool isDebit)[] postings)
+        {
+            DataSet ds = TzBooksTests.TransactionQuery(docDate, postings);
+            ds.Tables["Transaction"].Rows[0]["isConfirmed"] = isConfirmed;
+            using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_SAVE, ds))
+            {
+                Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                return (Guid)answer.DS.Tables["Transaction"].Rows[0]["transactionID"];
+            }
+        }
+
+        /// <summary>Saldo eines Bilanzkontos aus der Ansicht der Geschäftsjahre</summary>
+        static decimal BalanceOf(Connection c, string code)
+        {
+            using (TzQuery answer = c.Ask(TzCommand.CMD_FISCALYEAR_LOAD))
+            {
+                Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                object balance = answer.DS.Tables["Account"].Rows.Cast<DataRow>().Single(r => ((string)r["code"]).Trim() == code)["balance"];
+                return balance == DBNull.Value ? 0m : Convert.ToDecimal(balance);
+            }
+        }
+
+        /// <summary>Die Anfrage von TzClient.ConfirmPaymentRuns</summary>
+        static DataSet PaymentRunQuery(bool isConfirmed, params Guid[] runs)
+        {
+            var ds = new DataSet("DS");
+            DataTable table = ds.Tables.Add("PaymentRun");
+            table.Columns.Add("paymentRunID", typeof(Guid));
+            table.Columns.Add("isConfirmed", typeof(bool));
+            foreach (Guid id in runs)
+                table.Rows.Add(id, isConfirmed);
+            return ds;
+        }
+
+        [Fact]
+        public void ConfirmedPaymentRunCountsInTheBalanceAndUnconfirmedNoLonger()
+        {
+            var books = ClientWithTwoAccounts("Zahlungslauf AG", "ZL");
+            using (Connection c = Open(books.clientGuid))
+            {
+                Guid run = Save(c, new DateTime(2026, 3, 20), false, (books.bankID, 250m, true), (books.cashID, 250m, false));
+                Assert.Equal(0m, BalanceOf(c, "1020"));
+
+                using (TzQuery answer = c.Ask(TzCommand.CMD_PAYMENT_SET_MODIFY, PaymentRunQuery(true, run)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    DataRow row = Assert.Single(answer.DS.Tables["PaymentRun"].Rows.Cast<DataRow>());
+                    Assert.Equal(run, (Guid)row["paymentRunID"]);
+                    Assert.True((bool)row["isConfirmed"]);
+                }
+                Assert.Equal(250m, BalanceOf(c, "1020"));
+
+                using (TzQuery answer = c.Ask(TzCommand.CMD_PAYMENT_SET_MODIFY, PaymentRunQuery(false, run)))
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                Assert.Equal(0m, BalanceOf(c, "1020"));
+
+                // ein Lauf, den es im Mandanten nicht gibt: nichts wird geändert
+                using (TzQuery answer = c.Ask(TzCommand.CMD_PAYMENT_SET_MODIFY, PaymentRunQuery(true, run, Guid.NewGuid())))
+                    Assert.Equal(TzCommandError.DATA_NOT_AVAILABLE, answer.Result);
+                Assert.Equal(0m, BalanceOf(c, "1020"));
             }
         }
 

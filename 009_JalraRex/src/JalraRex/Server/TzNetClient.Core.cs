@@ -283,6 +283,8 @@ namespace JalraRex
             // Befehle der Bildschirme von 015 PelvaTor ohne Handler (issue 17/23, srv11): Zahlungswege einer Partei für die
             // Rechnungsmaske (015 TzClient.GetPayMethods; JalraRex/OnPayMethod.Party.cs)
             { TzCommand.CMD_PAYMETHODS_GET, c => OnPayMethod.bllGetPayMethods(c) },
+            // Zahlungsläufe bestätigen oder die Bestätigung zurücknehmen (015 TzClient.ConfirmPaymentRuns; JalraRex/OnPayment.Modify.cs)
+            { TzCommand.CMD_PAYMENT_SET_MODIFY, c => OnPayment.Modify(c) },
         };
 
         /// <summary>

@@ -10,7 +10,8 @@ namespace Obbenix.Tests.Server
     /// <summary>
     /// Befehle der Bildschirme von 015 PelvaTor, die bis srv11 keinen Handler hatten, geschickt wie die Bildschirme sie
     /// schicken: die Zahlungswege einer Partei (CMD_PAYMETHODS_GET wie TzClient.GetPayMethods der Rechnungsmaske),
-    /// Zahlungsläufe bestätigen (CMD_PAYMENT_SET_MODIFY wie TzClient.ConfirmPaymentRuns).
+    /// Zahlungsläufe bestätigen (CMD_PAYMENT_SET_MODIFY wie TzClient.ConfirmPaymentRuns), Rückbuchungen
+    /// (CMD_TRANSACTION_REVERSE_GET/SAVE wie TzGeneralLedgerNavPane.CreateBackPostings und TzFormBackPostings).
     /// </summary>
     [Collection(TzServerCollection.Name)]
     public class ScreenHandlerTests
@@ -191,6 +192,83 @@ namespace Obbenix.Tests.Server
                 using (TzQuery answer = c.Ask(TzCommand.CMD_PAYMENT_SET_MODIFY, PaymentRunQuery(true, run, Guid.NewGuid())))
                     Assert.Equal(TzCommandError.DATA_NOT_AVAILABLE, answer.Result);
                 Assert.Equal(0m, BalanceOf(c, "1020"));
+            }
+        }
+
+        /// <summary>Die Anfrage von TzFormBackPostings.ReverseTransactions (Tabellen Transaction und ReverseFilter)</summary>
+        static DataSet ReverseQuery(bool swapDebit, string customText, params (Guid id, int docNum)[] transactions)
+        {
+            var ds = new DataSet("DS");
+            DataTable table = ds.Tables.Add("Transaction");
+            table.Columns.Add("transactionID", typeof(Guid));
+            table.Columns.Add("docNum", typeof(int));
+            table.Columns.Add("numRangeFID", typeof(int));
+            foreach (var t in transactions)
+                table.Rows.Add(t.id, t.docNum, -1);
+            DataTable filter = ds.Tables.Add("ReverseFilter");
+            filter.Columns.Add("swapDebit", typeof(bool));
+            filter.Columns.Add("useCustomText", typeof(bool));
+            filter.Columns.Add("customText", typeof(string));
+            filter.Columns.Add("docGroup", typeof(string));
+            filter.Rows.Add(swapDebit, customText != null, customText ?? string.Empty, "ST");
+            return ds;
+        }
+
+        [Fact]
+        public void BackPostingsOfTheSelectionAreBookedTheNextDayAndLinkedToTheirOriginals()
+        {
+            var books = ClientWithTwoAccounts("Storno AG", "SA");
+            Guid first;
+            using (Connection c = Open(books.clientGuid))
+            {
+                first = Save(c, new DateTime(2026, 6, 30), true, (books.cashID, 300m, true), (books.bankID, 300m, false));
+                Guid second = Save(c, new DateTime(2026, 6, 30), true, (books.bankID, 120m, true), (books.cashID, 120m, false));
+                Assert.Equal(180m, BalanceOf(c, "1000"));
+
+                // die Auswahl des Journals (ohne gehaltenen Filter: alle Buchungen des Geschäftsjahrs), wie CreateBackPostings sie liest
+                using (TzQuery answer = c.Ask(TzCommand.GeneralLedgerBackpostingData))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    DataRow info = answer.DS.Tables["ReferenceInfo"].Rows[0];
+                    Assert.Equal(2, Convert.ToInt32(info["selectionResult"]));
+                    Assert.True(Convert.ToInt32(info["reverseSelectionCount"]) >= 2);
+                    Assert.Equal(4, answer.DS.Tables["Posting"].Rows.Count);
+                    Assert.NotNull(answer.DS.Tables["NumRange"]);
+                }
+
+                // Vorzeichen umgekehrt, eigener Text: der Saldo ist wieder null, die Stornobelege stehen am 1. Juli
+                using (TzQuery answer = c.Ask(TzCommand.BackPostingsReverse, ReverseQuery(false, "Storno", (first, 50), (second, 51))))
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                Assert.Equal(0m, BalanceOf(c, "1000"));
+                Assert.Equal(0m, BalanceOf(c, "1020"));
+
+                // ein Beleg an einem anderen Tag kommt nicht mit den beiden in einen Storno
+                Guid third = Save(c, new DateTime(2026, 7, 2), true, (books.cashID, 80m, true), (books.bankID, 80m, false));
+                using (TzQuery answer = c.Ask(TzCommand.BackPostingsReverse, ReverseQuery(true, null, (first, 52), (third, 53))))
+                    Assert.Equal(TzCommandError.ReverseDatesNotEqual, answer.Result);
+            }
+
+            using (var db = fixture.OpenDatabase())
+            using (var cmd = new SqlCommand("SELECT [T].[docNum], [T].[docDate], [T].[docType], [P].[amount], [P].[isDebit], [P].[text], [L].[originTransactionFID] " +
+                "FROM [TransactionLink] [L] JOIN [Transaction] [T] ON [T].[transactionID] = [L].[linkedTransactionFID] " +
+                "JOIN [Posting] [P] ON [P].[transactionFID] = [T].[transactionID] ORDER BY [T].[docNum], [P].[postingIndex]", db))
+            using (var reader = cmd.ExecuteReader())
+            {
+                var rows = new System.Collections.Generic.List<object[]>();
+                while (reader.Read())
+                {
+                    var values = new object[reader.FieldCount];
+                    reader.GetValues(values);
+                    rows.Add(values);
+                }
+                Assert.Equal(4, rows.Count);
+                Assert.All(rows, r => Assert.Equal(new DateTime(2026, 7, 1), Convert.ToDateTime(r[1])));
+                Assert.All(rows, r => Assert.Equal("ST", ((string)r[2]).Trim()));
+                Assert.All(rows, r => Assert.Equal("Storno", ((string)r[5]).Trim()));
+                Assert.Equal(new[] { 50, 50, 51, 51 }, rows.Select(r => Convert.ToInt32(r[0])));
+                Assert.Equal(-300m, Convert.ToDecimal(rows[0][3]));
+                Assert.True(Convert.ToBoolean(rows[0][4]));
+                Assert.Equal(first, (Guid)rows[0][6]);
             }
         }
 

@@ -285,6 +285,10 @@ namespace JalraRex
             { TzCommand.CMD_PAYMETHODS_GET, c => OnPayMethod.bllGetPayMethods(c) },
             // Zahlungsläufe bestätigen oder die Bestätigung zurücknehmen (015 TzClient.ConfirmPaymentRuns; JalraRex/OnPayment.Modify.cs)
             { TzCommand.CMD_PAYMENT_SET_MODIFY, c => OnPayment.Modify(c) },
+            // Rückbuchungen: Belege der Auswahl im Journal und ihre Stornobelege (015 TzGeneralLedgerNavPane, TzFormBackPostings;
+            // JalraRex/OnAT_TemplateReversion.Reverse.cs)
+            { TzCommand.CMD_TRANSACTION_REVERSE_GET, c => OnAT.bllGetReversedTransaction(c) },
+            { TzCommand.CMD_TRANSACTION_REVERSE_SAVE, c => OnAT.bllReverseTransaction(c) },
         };
 
         /// <summary>

@@ -71,7 +71,7 @@ namespace JalraRex
 				dbMgr.SelFlt = dbMgr.SelFlt.Empty | TzFiscalYearFilter.fiscalYearID;
 				dbMgr.Criteria.Add(TzFiscalYearFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
 				dbMgr.Criteria.Add(TzFiscalYearFilter.dateFrom, TzSQLOperator.LowerEqual, reverseDate);
-				dbMgr.Criteria.Add(TzFiscalYearFilter.dateUntil, TzSQLOperator.GreaterEqual, reverseDate);
+				dbMgr.Criteria.Add(TzFiscalYearFilter.dateUntil, TzSQLOperator.Greater, reverseDate);	// dateUntil ist der erste Tag danach
 				if ((ret = dbMgr.dbSelect(out fiscalYears)) != TzCommandError.OK)
 					return ret;
 				if (fiscalYears.Rows.Count == 0)

@@ -11,7 +11,8 @@ namespace Obbenix.Tests.Server
     /// Befehle der Bildschirme von 015 PelvaTor, die bis srv11 keinen Handler hatten, geschickt wie die Bildschirme sie
     /// schicken: die Zahlungswege einer Partei (CMD_PAYMETHODS_GET wie TzClient.GetPayMethods der Rechnungsmaske),
     /// Zahlungsläufe bestätigen (CMD_PAYMENT_SET_MODIFY wie TzClient.ConfirmPaymentRuns), Rückbuchungen
-    /// (CMD_TRANSACTION_REVERSE_GET/SAVE wie TzGeneralLedgerNavPane.CreateBackPostings und TzFormBackPostings).
+    /// (CMD_TRANSACTION_REVERSE_GET/SAVE wie TzGeneralLedgerNavPane.CreateBackPostings und TzFormBackPostings), Abgrenzung
+    /// einer Rechnung (CMD_SINGLE_ACCRUAL wie TzTransactionForm.SingleAccrualDialog).
     /// </summary>
     [Collection(TzServerCollection.Name)]
     public class ScreenHandlerTests
@@ -269,6 +270,60 @@ namespace Obbenix.Tests.Server
                 Assert.Equal(-300m, Convert.ToDecimal(rows[0][3]));
                 Assert.True(Convert.ToBoolean(rows[0][4]));
                 Assert.Equal(first, (Guid)rows[0][6]);
+            }
+        }
+
+        /// <summary>Die Anfrage von TzTransactionForm.SingleAccrualDialog</summary>
+        static DataSet AccrualQuery(Guid invoiceID, DateTime date, bool isUserDate)
+        {
+            var ds = new DataSet("DS");
+            DataTable accrual = ds.Tables.Add("Accrual");
+            accrual.Columns.Add("invoiceID", typeof(Guid));
+            accrual.Columns.Add("date", typeof(DateTime));
+            accrual.Columns.Add("isUserDate", typeof(bool));
+            accrual.Rows.Add(invoiceID, date, isUserDate);
+            return ds;
+        }
+
+        [Fact]
+        public void AccrualOfAnInvoiceMovesThePartyLineToTheAccrualAccountAtTheMonthEnd()
+        {
+            var books = ClientWithTwoAccounts("Abgrenzung AG", "AB");
+            int accrualID;
+            using (var db = fixture.OpenDatabase())
+            {
+                var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
+                int coaID = Convert.ToInt32(new SqlCommand($"SELECT [coaFID] FROM [COATreeView] [T] JOIN [Account] [A] ON [A].[coaTreeViewFID] = [T].[coaTreeViewID] WHERE [A].[accountID] = {books.cashID}", db).ExecuteScalar());
+                accrualID = TzBooksTests.InsertAccount(info, coaID, "1300", "Aktive Rechnungsabgrenzung", TzAccountTypeEnum.Assets, 0m);
+                Assert.Equal(1, new SqlCommand($"UPDATE [IsDefault] SET [defAccrualAccountFID] = {accrualID} WHERE [clientFID] = {books.clientID}", db).ExecuteNonQuery());
+            }
+            using (Connection c = Open(books.clientGuid))
+            {
+                // ein Rechnungsbeleg: Debitorenzeile (Kasse als Debitorenkonto) an Ertrag (Bank)
+                DataSet invoice = TzBooksTests.TransactionQuery(new DateTime(2026, 3, 12), (books.cashID, 500m, true), (books.bankID, 500m, false));
+                invoice.Tables["Transaction"].Rows[0]["transactionTypeFID"] = (int)TzTransactionType.Invoice;
+                invoice.Tables["Posting"].Rows[0]["postingTypeFID"] = (int)TzPostingType.Invoice;
+                Guid invoiceID;
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_SAVE, invoice))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    invoiceID = (Guid)answer.DS.Tables["Transaction"].Rows[0]["transactionID"];
+                }
+
+                using (TzQuery answer = c.Ask(TzCommand.CMD_SINGLE_ACCRUAL, AccrualQuery(invoiceID, new DateTime(2026, 3, 20), false)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    DataRow transaction = Assert.Single(answer.DS.Tables["Transaction"].Rows.Cast<DataRow>());
+                    Assert.NotEqual(invoiceID, (Guid)transaction["transactionID"]);
+                    Assert.Equal(new DateTime(2026, 3, 31), (DateTime)transaction["docDate"]);
+                    DataRow[] postings = answer.DS.Tables["Posting"].Rows.Cast<DataRow>().ToArray();
+                    Assert.Equal(new[] { accrualID, books.bankID }, postings.Select(p => Convert.ToInt32(p["accountFID"])));
+                    Assert.Equal("1300", ((string)postings[0]["accountCode"]).Trim());
+                    Assert.All(postings, p => Assert.Equal(transaction["transactionID"], p["transactionFID"]));
+                }
+                // ein Beleg, den es nicht gibt
+                using (TzQuery answer = c.Ask(TzCommand.CMD_SINGLE_ACCRUAL, AccrualQuery(Guid.NewGuid(), new DateTime(2026, 3, 20), true)))
+                    Assert.Equal(TzCommandError.TRANSACTION_NOT_FOUND, answer.Result);
             }
         }
 

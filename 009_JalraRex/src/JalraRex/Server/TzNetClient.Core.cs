@@ -289,6 +289,8 @@ namespace JalraRex
             // JalraRex/OnAT_TemplateReversion.Reverse.cs)
             { TzCommand.CMD_TRANSACTION_REVERSE_GET, c => OnAT.bllGetReversedTransaction(c) },
             { TzCommand.CMD_TRANSACTION_REVERSE_SAVE, c => OnAT.bllReverseTransaction(c) },
+            // Abgrenzung einer Rechnung als neuer Sammelbeleg (015 TzTransactionForm.SingleAccrualDialog; JalraRex/OnAT.Accrual.cs)
+            { TzCommand.CMD_SINGLE_ACCRUAL, c => OnAT.bllSingleAccrual(c) },
         };
 
         /// <summary>

@@ -12,7 +12,8 @@ namespace Obbenix.Tests.Server
     /// schicken: die Zahlungswege einer Partei (CMD_PAYMETHODS_GET wie TzClient.GetPayMethods der Rechnungsmaske),
     /// Zahlungsläufe bestätigen (CMD_PAYMENT_SET_MODIFY wie TzClient.ConfirmPaymentRuns), Rückbuchungen
     /// (CMD_TRANSACTION_REVERSE_GET/SAVE wie TzGeneralLedgerNavPane.CreateBackPostings und TzFormBackPostings), Abgrenzung
-    /// einer Rechnung (CMD_SINGLE_ACCRUAL wie TzTransactionForm.SingleAccrualDialog).
+    /// einer Rechnung (CMD_SINGLE_ACCRUAL wie TzTransactionForm.SingleAccrualDialog), wiederkehrende Buchung speichern
+    /// (CMD_RECURRENT_TRANSACTION_SAVE wie TzRecurrentTransactionEditor, hinter der Demo-Lizenz).
     /// </summary>
     [Collection(TzServerCollection.Name)]
     public class ScreenHandlerTests
@@ -325,6 +326,39 @@ namespace Obbenix.Tests.Server
                 using (TzQuery answer = c.Ask(TzCommand.CMD_SINGLE_ACCRUAL, AccrualQuery(Guid.NewGuid(), new DateTime(2026, 3, 20), true)))
                     Assert.Equal(TzCommandError.TRANSACTION_NOT_FOUND, answer.Result);
             }
+        }
+
+        [Fact]
+        public void SavingARecurrentTransactionStopsAtTheDemoLicence()
+        {
+            var books = ClientWithTwoAccounts("Dauerbuchung AG", "DB");
+            // die Anfrage von TzRecurrentTransactionEditor.SaveTransaction: Kopf und Buchungen im Schema der Datenzeilen
+            var header = new TzRecurrentTransactionDataRow();
+            header[TzRecurrentTransactionFilter.docType].Value = "WK";
+            header[TzRecurrentTransactionFilter.dateValue].Value = new DateTime(2026, 1, 31);
+            header[TzRecurrentTransactionFilter.dateFrom].Value = new DateTime(2026, 1, 1);
+            header[TzRecurrentTransactionFilter.dateUntil].Value = new DateTime(2026, 12, 31);
+            header[TzRecurrentTransactionFilter.accrualAccountFID].Value = books.cashID;
+            header[TzRecurrentTransactionFilter.deferralAccountFID].Value = books.bankID;
+            var ds = new DataSet("DS");
+            ds.Tables.Add(header.ExportToDataTable());
+            DataTable postings = new TzRecurrentPostingDataRow().CreateTableSchema(null);
+            foreach (var (account, debit) in new[] { (books.cashID, true), (books.bankID, false) })
+            {
+                var posting = new TzRecurrentPostingDataRow();
+                posting[TzRecurrentPostingFilter.accountFID].Value = account;
+                posting[TzRecurrentPostingFilter.amount].Value = 100m;
+                posting[TzRecurrentPostingFilter.isDebit].Value = debit;
+                posting.ExportToDataRow(postings, null, -1);
+            }
+            ds.Tables.Add(postings);
+
+            // die Demo-Lizenz enthält keine wiederkehrenden Buchungen: der Handler schreibt nichts
+            using (Connection c = Open(books.clientGuid))
+            using (TzQuery answer = c.Ask(TzCommand.cWriteRecurrentTransaction, ds))
+                Assert.Equal(TzCommandError.LICENSE_NO_LICENSE, answer.Result);
+            using (var db = fixture.OpenDatabase())
+                Assert.Equal(0, Convert.ToInt32(new SqlCommand($"SELECT COUNT(*) FROM [RecurrentTransaction] WHERE [clientFID] = {books.clientID}", db).ExecuteScalar()));
         }
 
         #endregion

@@ -291,6 +291,8 @@ namespace JalraRex
             { TzCommand.CMD_TRANSACTION_REVERSE_SAVE, c => OnAT.bllReverseTransaction(c) },
             // Abgrenzung einer Rechnung als neuer Sammelbeleg (015 TzTransactionForm.SingleAccrualDialog; JalraRex/OnAT.Accrual.cs)
             { TzCommand.CMD_SINGLE_ACCRUAL, c => OnAT.bllSingleAccrual(c) },
+            // Wiederkehrende Buchung speichern (015 TzRecurrentTransactionEditor; slib/SLIB/lib/Functions/RecurrentTransaction/OnRecurrentTransaction.Save.cs)
+            { TzCommand.CMD_RECURRENT_TRANSACTION_SAVE, c => OnRecurrentTransaction.Save(c) },
         };
 
         /// <summary>

@@ -132,7 +132,7 @@ namespace JalraRex
                 if (string.IsNullOrEmpty(client_passkey))
                 {
                     if (StringComparer.OrdinalIgnoreCase.Compare(InstanceSettings.SysLogin, user_name) != 0 ||
-                        StringComparer.OrdinalIgnoreCase.Compare(TzTypesSettings.SysPassword, user_psw) != 0)
+                        StringComparer.OrdinalIgnoreCase.Compare(InstanceSettings.SysPassword, user_psw) != 0)
                     {
                         return TzCommandError.InvalidLoginOrPassword;
                     }
@@ -685,7 +685,7 @@ namespace JalraRex
 
             if (isSysLogin)
             {
-                if (Server.Settings.Current.SysLogin != user || user_psw != TzTypesSettings.SysPassword)
+                if (Server.Settings.Current.SysLogin != user || user_psw != Server.Settings.Current.SysPassword)
                 {
                     return TzCommandError.InvalidLoginOrPassword;
                 }

@@ -240,6 +240,16 @@ namespace JalraRex
             { TzCommand.CMD_SYSTEM_DB_CREATE, c => c.IsSysLogin ? c.bllDBCreate() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_CHECK_DB, c => c.IsSysLogin ? c.bllCheckDatabase() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_SET_ARCHIVE_PATH, c => c.IsSysLogin ? c.bllSetArchivePath() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            // Agent (issue 19, adm12): SQL-Instanzen, Passwort des Systemlogins, BizBus an-/abmelden, Mandanten für die Migration; nur für den
+            // Systembenutzer des Agenten (belvedex/WscCALIB/TzNetClient.SqlDatabases.cs, Obbenix_Utilities/net/TzNetClient.SysPassword.cs,
+            // JalraRex/Server/TzNetClient.BizBus.cs, TZ_SLIB/TzNetClient.DBMigration.cs); Vorbereitung der Sicherung (026 TzFormDBBackup,
+            // Obbenix_Utilities/net/TzNetClient.BackupPrepare.cs)
+            { TzCommand.CMD_SYSTEM_GET_SQL_INSTANCES, c => c.IsSysLogin ? c.bllGetSqlInstances() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.CMD_SYSTEM_SET_PASSWORD, c => c.IsSysLogin ? c.bllSetPassword() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.CMD_BIZBUS_REGISTER, c => c.IsSysLogin ? c.bllBizBusRegister() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.CMD_BIZBUS_UNREGISTER, c => c.IsSysLogin ? c.bllBizBusUnregister() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.CMD_SYSTEM_DB_MIGRATION_INIT, c => c.IsSysLogin ? c.bllDatabaseMigrationInit() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.CMD_SYSTEM_DB_BACKUP_PREPARE, c => c.bllDBBackupPrepare() },
             // Automatisierung (issue 19, adm8): Abmelden der Aufgaben-Liste (JalraRex/Server/TzNetClient.Automation.cs)
             { TzCommand.CMD_AUTOMATION_END, c => c.bllAutomationEnd() },
             // Importe (issue 23): Tabellen eines Parsers in den Mandanten (015 TzFormImport, TzCommand.UpdateData) (JalraRex/Server/TzNetClient.ImportClient.cs)

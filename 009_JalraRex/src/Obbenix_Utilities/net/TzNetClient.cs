@@ -35,62 +35,11 @@ namespace JalraRex {
 			return result;
 		}
 
-		internal TzCommandError bllSetPassword() {
-			TzCommandError result = TzCommandError.None;
-
-			// INFO: check current password
-			var loginRow = ds_in.Tables["SystemLogin"].Rows[0];
-			string curPassword = (string)loginRow["password"];
-			string newPassword = (string)loginRow["newPassword"];
-			string verifyPassword = (string)loginRow["verifyPassword"];
-			string installCode = (string)loginRow["installCode"];
-			if (curPassword != Server.Settings.Current.SysPassword) {
-				return TzCommandError.InvalidPassword;
-			}
-			// INFO: Check verify
-			if (newPassword != verifyPassword) {
-				return TzCommandError.PasswordVerifyMismatch;
-			}
-			// INFO: Save new password
-			var currentInstance = Server.Settings.Current;
-			currentInstance.SysPassword = newPassword;
-			ServiceLocator.SettingsProvider.SaveInstanceSettings(currentInstance, OnServerSettingsChanged);
-			var resultTable = new DataTable("Info");
-			resultTable.Columns.Add("passkey", typeof(string));
-			var resulttable_row = resultTable.NewRow();
-			resulttable_row["passkey"] = currentInstance.GeneratePassKey(installCode.ToUpper());
-			resultTable.Rows.Add(resulttable_row);
-			AddOutTable(resultTable, null, true);
-			return result;
-		}
+		// bllSetPassword: nach TzNetClient.SysPassword.cs verschoben (im Build)
 
 		// bllDBCreate: nach TzNetClient.DBCreate.cs verschoben (im Build)
 
-		internal TzCommandError bllDBBackupPrepare() {
-			bool sameDB = true;
-			var settingsTable = ds_in.Tables["Settings"];
-			if (settingsTable != null && settingsTable.Rows.Count > 0) {
-				var queryDb = (InstanceSettings.DBSettings.Databases.Count > 0 ? InstanceSettings.DBSettings.Databases[0] : new DradeRen());
-				var row = settingsTable.Rows[0];
-				string instance = queryDb.Instance;
-				string database = queryDb.Database;
-				if (settingsTable.Columns.Contains("instance")) {
-					instance = (string)row["instance"];
-				}
-				if (settingsTable.Columns.Contains("database")) {
-					database = (string)row["database"];
-				}
-				sameDB = queryDb.Instance == instance && queryDb.Database == database;
-			}
-
-			DataTable resultsTable = ds_out.Tables.Add("Settings");
-			resultsTable.Columns.Add("withDocs", typeof(bool));
-			var resultsRow = resultsTable.NewRow();
-			resultsRow["withDocs"] = (sameDB && !OnTransactionFileManager.IsArchiveEmpty(Server.Settings.Current.ArchivePath));
-			resultsTable.Rows.Add(resultsRow);
-
-			return TzCommandError.None;
-		}
+		// bllDBBackupPrepare: nach TzNetClient.BackupPrepare.cs verschoben (im Build)
 
 		internal TzCommandError bllDBBackup() {
 			if (!IsSysLogin && !Access(TzAccessArea.Settings, TzAccessMethod.AccessAllData)) {

@@ -8,7 +8,7 @@ namespace JalraRex
     /// <summary>
     /// Datenbanken einer SQL-Instanz für den Server-Agenten (013 GetSQLDatabases, CheckConnectionToDB), bllGetSqlDatabases aus
     /// belvedex/WscCALIB/TzNetClient.cs hierher geteilt (der Rest jener Datei ist noch nicht im Build); GetSqlDatabases über
-    /// den SQL-Verwalter (014 TzSQLManager).
+    /// den SQL-Verwalter (014 TzSQLManager). Dazu die SQL-Instanzen (013 GetSQLInstances, bllGetSqlInstances ebenfalls von dort).
     /// </summary>
     public partial class TzNetClient
     {
@@ -114,6 +114,73 @@ namespace JalraRex
                 }
             }
 
+            return TzCommandError.ce_OK;
+        }
+
+        /// <summary>
+        /// SQL-Instanzen ermitteln, die diese Maschine nutzen darf und abfragbar sind
+        /// </summary>
+        /// <returns></returns>
+        internal TzCommandError bllGetSqlInstances()
+        {
+            TzCommandError retVal = TzCommandError.ce_OK;
+            string errorMessage = null;
+
+            try
+            {
+                bool useCache = false;
+                DataTable dt_settings = ds_in.Tables[@"Settings"];
+                if (dt_settings != null && dt_settings.Rows.Count > 0 && dt_settings.Columns.Contains(@"useCache") && dt_settings.Columns[@"useCache"].DataType == typeof(bool) && !dt_settings.Rows[0].IsNull(@"useCache"))
+                {
+                    useCache = (bool)dt_settings.Rows[0][@"useCache"];
+                }
+
+                List<string> list = new List<string>();
+                retVal = GetSqlInstances(list, useCache, out errorMessage);
+
+                DataTable dt_result = ds_out.Tables.Add(@"SqlServer");
+                dt_result.Columns.Add(@"instance", typeof(string));
+
+                foreach (string item in list)
+                {
+                    DataRow row = dt_result.NewRow();
+                    row[@"instance"] = item;
+                    dt_result.Rows.Add(row);
+                }
+            }
+            finally
+            {
+                if (retVal != TzCommandError.ce_OK && errorMessage != null)
+                {
+                    AddErrorMessage(errorMessage);
+                }
+            }
+
+            return retVal;
+        }
+
+        // die zuletzt ermittelten SQL-Instanzen (useCache: ohne neue Suche)
+        static List<string> sqlInstances;
+        static readonly object sqlInstancesLock = new object();
+
+        /// <summary>
+        /// Die SQL-Instanzen, die der SQL-Verwalter findet (die registrierten und die im Netz gemeldeten); mit useCache die der
+        /// letzten Suche, wenn es eine gab
+        /// </summary>
+        internal TzCommandError GetSqlInstances(List<string> list, bool useCache, out string errorMessage)
+        {
+            errorMessage = null;
+            lock (sqlInstancesLock)
+            {
+                if (!useCache || sqlInstances == null)
+                {
+                    using (TzSQLManager sqlManager = new TzSQLManager())
+                    {
+                        sqlInstances = new List<string>(sqlManager.ListAvailableSQLServers());
+                    }
+                }
+                list.AddRange(sqlInstances);
+            }
             return TzCommandError.ce_OK;
         }
     }

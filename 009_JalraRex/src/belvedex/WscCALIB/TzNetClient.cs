@@ -475,47 +475,7 @@ namespace JalraRex
 
         #region BLL SQL  account
 
-        /// <summary>
-        /// SQL-Instanzen ermitteln, die diese Maschine nutzen darf und abfragbar sind
-        /// </summary>
-        /// <returns></returns>
-        internal TzCommandError bllGetSqlInstances()
-        {
-            TzCommandError retVal = TzCommandError.ce_OK;
-            string errorMessage = null;
-
-            try
-            {
-                bool useCache = false;
-                DataTable dt_settings = ds_in.Tables[@"Settings"];
-                if (dt_settings != null && dt_settings.Rows.Count > 0 && dt_settings.Columns.Contains(@"useCache") && dt_settings.Columns[@"useCache"].DataType == typeof(bool) && !dt_settings.Rows[0].IsNull(@"useCache"))
-                {
-                    useCache = (bool)dt_settings.Rows[0][@"useCache"];
-                }
-
-                List<string> list = new List<string>();
-                retVal = GetSqlInstances(list, useCache, out errorMessage);
-
-                DataTable dt_result = ds_out.Tables.Add(@"SqlServer");
-                dt_result.Columns.Add(@"instance", typeof(string));
-
-                foreach (string item in list)
-                {
-                    DataRow row = dt_result.NewRow();
-                    row[@"instance"] = item;
-                    dt_result.Rows.Add(row);
-                }
-            }
-            finally
-            {
-                if (retVal != TzCommandError.ce_OK && errorMessage != null)
-                {
-                    AddErrorMessage(errorMessage);
-                }
-            }
-
-            return retVal;
-        }
+        // bllGetSqlInstances: nach TzNetClient.SqlDatabases.cs verschoben (im Build)
 
         // bllGetSqlDatabases: nach TzNetClient.SqlDatabases.cs verschoben (im Build)
 

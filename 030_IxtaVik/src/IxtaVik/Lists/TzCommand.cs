@@ -283,7 +283,6 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_GET_OBBENIX_INSTANCES, TzAccessArea.SYSTEM, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506425, "Get Obbenix Instances")]
 		CMD_SYSTEM_GET_OBBENIX_INSTANCES = 0x33,
-		GetCDInstances = CMD_SYSTEM_GET_OBBENIX_INSTANCES,
 
 		///<summary>Open Obbenix Log Directory</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_VIEW_SERVER_LOG_DIR, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
@@ -307,6 +306,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_DB_BACKUP_PREPARE)]
 		[TzLocalization(506451, "Backup Database Prepare")]
 		CMD_SYSTEM_DB_BACKUP_PREPARE = 0x37,
+		// 026 TzFormDBBackup: Settings (instance, database) hin, Settings.withDocs zurück
+		GetDBInformation = CMD_SYSTEM_DB_BACKUP_PREPARE,
 
 		[TzCommand(TzCommand.CMD_SYSTEM_QUERY_PROCESSING, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506469, "Query processing")]
@@ -329,7 +330,6 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_DB_INFO, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506523, "Get database info")]
 		CMD_SYSTEM_DB_INFO = 0x3B,
-		GetDBInformation = CMD_SYSTEM_DB_INFO,
 
 		///<summary>Reindex/Shrink SQL database. Input: DB Name </summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_REINDEX_SHRINK_DB, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
@@ -340,14 +340,15 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_DB_MIGRATION_INIT, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506525, "Init client database migration")]
 		CMD_SYSTEM_DB_MIGRATION_INIT = 0x3D,
-		ClientMigrateDBBegin = CMD_SYSTEM_DB_MIGRATION_INIT,
-		MigMgrStart = CMD_SYSTEM_DB_MIGRATION_INIT,
+		// 013 TzFormMain.Migrate: Mandanten (Client) und Datenbankeinstellungen (DB) für TzFormDBClientMigration
+		GetCDInstances = CMD_SYSTEM_DB_MIGRATION_INIT,
 
 		///<summary>Client database migration</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_DB_MIGRATION, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506526, "Client database migration")]
 		CMD_SYSTEM_DB_MIGRATION = 0x3E,
-		MigMgrProgress = CMD_SYSTEM_DB_MIGRATION,
+		// 013 TzFormDBClientMigration: einen Mandanten in die Zieldatenbank migrieren (clientGUID, dbSettings, isNew)
+		ClientMigrateDBBegin = CMD_SYSTEM_DB_MIGRATION,
 
 		///<summary>Check if a client database is on a SQL instance and return the instance if exists</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_CHECK_SQL_INSTANCE)]
@@ -592,19 +593,24 @@ namespace IxtaVik
 		[TzLocalization(506017, "Import Started")]
 		CMD_IMPORT_IMPORTER_START = 0x191,
 		IMP_START = CMD_IMPORT_IMPORTER_START,
+		// 009 TzBaseManager: Tabelle "Manager" (table, rows) an TzImportProtocol
+		MigMgrStart = CMD_IMPORT_IMPORTER_START,
 
 		///<summary>Import process</summary>	
 		[TzCommand(TzCommand.CMD_IMPORT_IMPORTER_PROCESS, TzAccessArea.NONE, TzAccessMethod.NONE)]
 		[TzLocalization(506018, "Import Proccessing")]
 		CMD_IMPORT_IMPORTER_PROCESS = 0x192,
-		CMD_AddImportTables_411 = CMD_IMPORT_IMPORTER_PROCESS,
 		IMP_PROCESSING = CMD_IMPORT_IMPORTER_PROCESS,
+		// 009 TzBaseManager: Tabelle "Manager" (table, counter, errors) und das Fehlerprotokoll an TzImportProtocol
+		MigMgrProgress = CMD_IMPORT_IMPORTER_PROCESS,
 
 		///<summary>Import down</summary>	
 		[TzCommand(TzCommand.CMD_IMPORT_IMPORTER_STOP, TzAccessArea.NONE, TzAccessMethod.NONE)]
 		[TzLocalization(506019, "Import Stopped")]
 		CMD_IMPORT_IMPORTER_STOP = 0x193,
 		IMP_END = CMD_IMPORT_IMPORTER_STOP,
+		// 009 TzBaseManager: Tabelle "Manager" (table, err) an TzImportProtocol
+		MigMgrStop = CMD_IMPORT_IMPORTER_STOP,
 
 		///<summary>Returns import modes and conflict resolution modes (arrays of strings).</summary>		
 		[TzCommand(TzCommand.CMD_IMPORT_GET_MODES, TzAccessArea.IMPORT, TzAccessMethod.SELECT)]
@@ -648,6 +654,8 @@ namespace IxtaVik
 		[TzLocalization(506444, "Import Inited")]
 		CMD_IMPORT_IMPORTER_INIT = 0x19B,
 		IMP_INIT = CMD_IMPORT_IMPORTER_INIT,
+		// 009 TzDataManager: die Tabellen des Imports (Manager.table) an TzImportProtocol (411 = 0x19B)
+		CMD_AddImportTables_411 = CMD_IMPORT_IMPORTER_INIT,
 
 		///<summary>Returns users (set of User objects).</summary>		
 		[TzCommand(TzCommand.CMD_USERS_GET, TzAccessArea.USER_ACCOUNTS, TzAccessMethod.SELECT, false, false, false, false)]
@@ -3377,7 +3385,6 @@ namespace IxtaVik
 		GetLicText = 0x2723,
 		GetRules = 0x2724,
 		INSERTORUPDATE = 0x2725,
-		MigMgrStop = 0x2726,
 		QueryCamtReportSave = 0x2727,
 		RunImportCamtParse = 0x2728,
 		QuerySBInvoice = 0x2729,

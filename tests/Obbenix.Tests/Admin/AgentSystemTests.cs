@@ -1,0 +1,270 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using AlmeDex;
+using IxtaVik;
+using JalraRex;
+using Obbenix.Tests.Server;
+using Xunit;
+
+namespace Obbenix.Tests.Admin
+{
+    /// <summary>
+    /// Befehle der Seiten des Server-Agenten ohne bisherigen Handler (SQL-Instanzen, Passwort des Systemlogins, BizBus-Registrierung,
+    /// Mandanten für die Migration) und die Vorbereitung der Sicherung von 026 TzFormDBBackup gegen einen im Test gestarteten TzServer.
+    /// </summary>
+    [Collection(TzServerCollection.Name)]
+    public class AgentSystemTests
+    {
+        readonly TzServerFixture fixture;
+
+        public AgentSystemTests(TzServerFixture fixture)
+        {
+            this.fixture = fixture;
+            // die Instanz steht in der Liste der Instanzen, wie FenvaVik -install sie schreibt (ihre Einstellungen werden dort gespeichert)
+            if (TzServer.Settings.GetInstanceByName(TzServer.Settings.Current.Name) == null)
+                TzServer.Settings.Instances.Add(TzServer.Settings.Current);
+        }
+
+        static string Message(TzQuery answer)
+        {
+            string caption, message, description;
+            answer.GetErrorMessage(out caption, out message, out description);
+            return answer.Result + " " + message + " " + description;
+        }
+
+        // Die Auswahl der SQL-Instanz (TzServerAgent.GetSQLInstances) bekommt die Instanzen, die der SQL-Verwalter des Servers findet:
+        // die registrierten, jede einmal; mit useCache dieselbe Liste ohne neue Suche.
+        [Fact]
+        public void AgentListsTheSqlInstancesOfTheServer()
+        {
+            using (TzServerAgent agent = AgentServerTests.Connect(fixture))
+            {
+                string message;
+                List<string> instances = agent.GetSQLInstances(false, out message);
+                Assert.Null(message);
+                Assert.Equal(TzTypesSettings.RegInstances.Distinct(StringComparer.OrdinalIgnoreCase).OrderBy(i => i), instances.OrderBy(i => i));
+                Assert.Equal(instances, agent.GetSQLInstances(true, out message));
+            }
+        }
+
+        /// <summary>Die Anfrage der Seite "System User" (TzFormMain.btn_SysOK_Click)</summary>
+        static TzQuery SysPasswordQuery(string password, string newPassword, string verifyPassword)
+        {
+            TzQuery sendQuery = new TzQuery(TzCommand.UpdateSysPassword);
+            DataTable settingsTable = sendQuery.DS.Tables.Add("SystemLogin");
+            settingsTable.Columns.Add("password", typeof(string));
+            settingsTable.Columns.Add("newPassword", typeof(string));
+            settingsTable.Columns.Add("verifyPassword", typeof(string));
+            settingsTable.Columns.Add("installCode", typeof(string));
+            settingsTable.Rows.Add(password, newPassword, verifyPassword, "agent-test");
+            return sendQuery;
+        }
+
+        // Der Agent ändert das Passwort des Systemlogins: ein falsches altes Passwort und eine abweichende Wiederholung weist der Server
+        // mit den Fehlern ab, auf die die Seite ihre Felder setzt; sonst gilt das neue Passwort für die Anmeldung, das alte nicht mehr,
+        // und der zurückgegebene Passkey ist der des neuen Hashes.
+        [Fact]
+        public void AgentChangesTheSystemPassword()
+        {
+            ObbenixInstance current = TzServer.Settings.Current;
+            string oldHash = current.SysPassHash;
+            byte[] oldSalt = current.Salt;
+            string oldPassKey = current.GeneratePassKey("AGENT-TEST");
+            try
+            {
+                using (TzServerAgent agent = AgentServerTests.Connect(fixture))
+                {
+                    using (TzQuery q = SysPasswordQuery("falsch", "Neu-1", "Neu-1"))
+                    using (TzQuery answer = agent.ProcessQuery(q, false))
+                        Assert.Equal(TzCommandError.SysPasswordNotValid, answer.Result);
+                    using (TzQuery q = SysPasswordQuery(TzTypesSettings.SysPassword, "Neu-1", "Neu-2"))
+                    using (TzQuery answer = agent.ProcessQuery(q, false))
+                        Assert.Equal(TzCommandError.NewSysPasswordNotValid, answer.Result);
+                    using (TzQuery q = SysPasswordQuery(TzTypesSettings.SysPassword, "Neu-1", "Neu-1"))
+                    using (TzQuery answer = agent.ProcessQuery(q, false))
+                    {
+                        Assert.True(answer.Result == TzCommandError.None, Message(answer));
+                        string passKey = (string)answer.DS.Tables["Info"].Rows[0]["passkey"];
+                        Assert.Equal(current.GeneratePassKey("AGENT-TEST"), passKey);
+                        Assert.NotEqual(oldPassKey, passKey);
+                    }
+                }
+                using (Connection c = fixture.Connect())
+                using (TzQuery login = c.Login(TzTypesSettings.SysLogin, TzTypesSettings.SysPassword, true))
+                    Assert.Equal(TzCommandError.InvalidLoginOrPassword, login.Result);
+                using (Connection c = fixture.Connect())
+                using (TzQuery login = c.Login(TzTypesSettings.SysLogin, "Neu-1", true))
+                    Assert.Equal(TzCommandError.OK, login.Result);
+            }
+            finally
+            {
+                current.SysPassword = null;
+                current.SysPassHash = oldHash;
+                current.Salt = oldSalt;
+                ServiceLocator.SettingsProvider.SaveInstanceSettings(current, null);
+            }
+        }
+
+        /// <summary>Die BizBus-Plattform: beantwortet eine Bestätigung der Registrierung mit Verbindungsdaten oder mit 401</summary>
+        sealed class Platform : IDisposable
+        {
+            readonly HttpListener listener = new HttpListener();
+            public readonly string Url;
+            public string Authorization, Body;
+
+            public Platform(bool accept)
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+                Url = "http://127.0.0.1:" + port + "/registration/";
+                listener.Prefixes.Add(Url);
+                listener.Start();
+                Task.Run(() =>
+                {
+                    HttpListenerContext context = listener.GetContext();
+                    Authorization = context.Request.Headers["Authorization"];
+                    using (var reader = new StreamReader(context.Request.InputStream))
+                        Body = reader.ReadToEnd();
+                    context.Response.StatusCode = accept ? 200 : 401;
+                    byte[] answer = Encoding.UTF8.GetBytes(accept ? "{\"rabbitMqHost\":\"mq.bizbus.test\",\"rabbitMqPort\":5671,\"rabbitMqVhost\":\"obbenix\",\"useTls\":true}" : "");
+                    context.Response.OutputStream.Write(answer, 0, answer.Length);
+                    context.Response.Close();
+                });
+            }
+
+            public void Dispose() => listener.Close();
+        }
+
+        /// <summary>Die Anfrage von TzFormMain.BizBusRegister mit den Angaben des Registrierungsdialogs</summary>
+        static TzQuery RegisterQuery(string url)
+        {
+            var settings = new AlmeDex.Classes.BizBusRegisterSettings { Url = url, PlatformId = "P-17", IntegrationKey = "key-1", ActivatingUser = "anna", Bearer = "token-1" };
+            TzQuery sendQuery = new TzQuery(TzCommand.BizBusRegister);
+            DataTable settingsTable = sendQuery.DS.Tables.Add("Settings");
+            settingsTable.Columns.Add("bbSettings", typeof(string));
+            settingsTable.Rows.Add(new ObbenixObjectSerializer().Serialize(settings));
+            return sendQuery;
+        }
+
+        // Der Agent registriert die Instanz bei BizBus: der Server bestätigt bei der Plattform (mit dem Token des Benutzers) und
+        // speichert die Verbindungsdaten, die sie liefert, in der Instanz; eine abgelehnte Bestätigung kommt mit dem Grund beim
+        // Agenten an und ändert nichts; die Abmeldung setzt die Einstellungen zurück.
+        [Fact]
+        public void AgentRegistersAndUnregistersBizBus()
+        {
+            BizBusSettings before = TzServer.Settings.Current.BizBusSettings;
+            try
+            {
+                using (TzServerAgent agent = AgentServerTests.Connect(fixture))
+                {
+                    using (Platform refusing = new Platform(false))
+                    using (TzQuery q = RegisterQuery(refusing.Url))
+                    using (TzQuery answer = agent.ProcessQuery(q, false))
+                    {
+                        Assert.Equal(TzCommandError.ERROR_MESSAGE, answer.Result);
+                        Assert.Contains("Unauthorized", Message(answer));
+                        Assert.Same(before, TzServer.Settings.Current.BizBusSettings);
+                    }
+
+                    using (Platform platform = new Platform(true))
+                    {
+                        using (TzQuery q = RegisterQuery(platform.Url))
+                        using (TzQuery answer = agent.ProcessQuery(q, false))
+                        {
+                            Assert.True(answer.Result == TzCommandError.None, Message(answer));
+                            var answered = (BizBusSettings)new ObbenixObjectSerializer().Deserialize((string)answer.DS.Tables["Settings"].Rows[0]["bbSettings"], typeof(BizBusSettings));
+                            Assert.Equal("mq.bizbus.test", answered.rabbitMqHost);
+                            Assert.Equal("P-17", answered.platformId);
+                        }
+                        Assert.Equal("Bearer token-1", platform.Authorization);
+                        Assert.Contains("\"BizBusApplicationIntegrationKey\":\"key-1\"", platform.Body);
+                        BizBusSettings saved = TzServer.Settings.Current.BizBusSettings;
+                        Assert.True(saved.Enabled);
+                        Assert.Equal(5671, saved.rabbitMqPort);
+                        Assert.Equal(platform.Url, saved.url);
+                    }
+
+                    using (TzQuery q = new TzQuery(TzCommand.BizBusUnregister))
+                    using (TzQuery answer = agent.ProcessQuery(q, false))
+                        Assert.True(answer.Result == TzCommandError.None, Message(answer));
+                    Assert.False(TzServer.Settings.Current.BizBusSettings.Enabled);
+                    Assert.Null(TzServer.Settings.Current.BizBusSettings.rabbitMqHost);
+                }
+            }
+            finally
+            {
+                TzServer.Settings.Current.BizBusSettings = before;
+            }
+        }
+
+        // Vor der Mandantenmigration (TzFormMain.Migrate) holt der Agent die Mandanten mit ihrer Datenbank und die Datenbanken der
+        // Instanz: der Mandant der Testsammlung steht darin mit der ID einer dieser Datenbanken.
+        [Fact]
+        public void AgentGetsTheClientsForTheMigration()
+        {
+            using (TzServerAgent agent = AgentServerTests.Connect(fixture))
+            using (TzQuery q = new TzQuery(TzCommand.GetCDInstances))
+            using (TzQuery answer = agent.ProcessQuery(q, false))
+            {
+                Assert.True(answer.Result == TzCommandError.None, Message(answer));
+                TzDBSettings dbSettings = TzSettings.FromXML<TzDBSettings>(answer.DS.Tables["DB"].Rows[0][0].ToString());
+                DataRow client = answer.DS.Tables["Client"].Rows.Cast<DataRow>().Single(r => (string)r["name"] == TzServerFixture.ClientName);
+                Assert.Contains(dbSettings.Databases, d => d.ID == (string)client["dbID"]);
+            }
+        }
+
+        // Die Befehle des Agenten gehören dem Systembenutzer; die Vorbereitung der Sicherung (026 TzFormDBBackup beim Öffnen) darf
+        // auch ein Benutzer: Dokumente werden nur mit der Datenbank des Servers mitgesichert, wenn seine Ablage welche hat.
+        [Fact]
+        public void UserIsRefusedTheAgentsCommandsButPreparesABackup()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery login = c.Login("TopUser", ""))
+                    Assert.Equal(TzCommandError.OK, login.Result);
+                foreach (TzCommand cmd in new[] { TzCommand.CMD_SYSTEM_GET_SQL_INSTANCES, TzCommand.UpdateSysPassword, TzCommand.BizBusRegister,
+                    TzCommand.BizBusUnregister, TzCommand.GetCDInstances })
+                    using (TzQuery answer = c.Ask(cmd))
+                        Assert.Equal(TzCommandError.SECURITY_OPERATION_NOT_ALLOWED, answer.Result);
+
+                var ds = new DataSet("DS");
+                DataTable settings = ds.Tables.Add("Settings");
+                settings.Columns.Add("instance", typeof(string));
+                settings.Columns.Add("database", typeof(string));
+                settings.Rows.Add(TzServer.Settings.Current.DBSettings.Databases[0].Instance, "AndereDB");
+                using (TzQuery answer = c.Ask(TzCommand.GetDBInformation, ds))
+                {
+                    Assert.True(answer.Result == TzCommandError.None, Message(answer));
+                    Assert.False((bool)answer.DS.Tables["Settings"].Rows[0]["withDocs"]);
+                }
+
+                // die Datenbank des Servers mit Dokumenten in seiner Ablage: sie werden mitgesichert
+                string before = TzServer.Settings.Current.ArchivePath;
+                string archive = Path.Combine(Path.GetTempPath(), "obbenix-archiv-" + Guid.NewGuid().ToString("N"));
+                try
+                {
+                    Directory.CreateDirectory(Path.Combine(archive, "Muster AG"));
+                    File.WriteAllText(Path.Combine(archive, "Muster AG", "belege.zip"), "PK");
+                    TzServer.Settings.Current.ArchivePath = archive;
+                    settings.Rows[0]["database"] = TzServer.Settings.Current.DBSettings.Databases[0].Database;
+                    using (TzQuery answer = c.Ask(TzCommand.GetDBInformation, ds))
+                        Assert.True((bool)answer.DS.Tables["Settings"].Rows[0]["withDocs"], Message(answer));
+                }
+                finally
+                {
+                    TzServer.Settings.Current.ArchivePath = before;
+                    Directory.Delete(archive, true);
+                }
+            }
+        }
+    }
+}

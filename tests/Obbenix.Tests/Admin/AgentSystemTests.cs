@@ -8,6 +8,7 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading.Tasks;
 using AlmeDex;
+using ATM;
 using IxtaVik;
 using JalraRex;
 using Obbenix.Tests.Server;
@@ -264,6 +265,56 @@ namespace Obbenix.Tests.Admin
                     TzServer.Settings.Current.ArchivePath = before;
                     Directory.Delete(archive, true);
                 }
+            }
+        }
+
+        // Ein Import in den Mandanten meldet dem Client seinen Verlauf, wie das Importprotokoll (013 TzImportProtocol) ihn liest:
+        // IMP_INIT mit den Tabellen des Imports, je Tabelle IMP_START (Zeilen), IMP_PROCESSING (Zähler) und IMP_END, alle mit der
+        // Tabelle "Manager".
+        [Fact]
+        public void ImportReportsItsProgressToTheImportProtocol()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "obbenix-imp-" + Guid.NewGuid().ToString("N") + ".taf");
+            File.WriteAllLines(path, new[] { "{FCur CurId=NOK Rate=0.09 Unit=1}" });
+            var received = new List<TzQuery>();
+            try
+            {
+                using (PelvaTor.TzClient client = Client.ImportIntoClientTests.Login(fixture))
+                {
+                    client.QueryProcessed += q =>
+                    {
+                        if (q.Cmd == TzCommand.IMP_INIT || q.Cmd == TzCommand.IMP_START || q.Cmd == TzCommand.IMP_PROCESSING || q.Cmd == TzCommand.IMP_END)
+                            lock (received)
+                            {
+                                q.AutoDisposingDS = false;
+                                received.Add(q);
+                            }
+                    };
+                    TelbeNix.TzImportSettings settings = Client.ImportIntoClientTests.Settings();
+                    using (TAFParser parser = new TAFParser(settings, path, TAFParserSource.TAF))
+                    {
+                        parser.ClientFID = client.Client.ID;
+                        parser.ClientGuid = client.Client.GUID;
+                        Assert.Null(Client.ImportIntoClientTests.Parse(parser));
+                        using (TzQuery answer = Client.ImportIntoClientTests.Import(client, parser, settings))
+                            Assert.True(answer.Result == TzCommandError.OK, Message(answer));
+                    }
+                    client.Disconnect();
+                }
+                lock (received)
+                {
+                    TzQuery init = received.First();
+                    Assert.Equal(TzCommand.IMP_INIT, init.Cmd);
+                    Assert.Contains(init.DS.Tables["Manager"].Rows.Cast<DataRow>(), r => (TzTable)(int)r["table"] == TzTable.Currency);
+                    TzQuery start = received.First(q => q.Cmd == TzCommand.IMP_START && (TzTable)(int)q.DS.Tables["Manager"].Rows[0]["table"] == TzTable.Currency);
+                    Assert.Equal(1, (int)start.DS.Tables["Manager"].Rows[0]["rows"]);
+                    Assert.Contains(received, q => q.Cmd == TzCommand.IMP_PROCESSING);
+                    Assert.Contains(received, q => q.Cmd == TzCommand.IMP_END && (TzTable)(int)q.DS.Tables["Manager"].Rows[0]["table"] == TzTable.Currency);
+                }
+            }
+            finally
+            {
+                File.Delete(path);
             }
         }
     }

@@ -96,7 +96,7 @@ namespace Obbenix.Tests.Client
 		/// Schickt das Ergebnis des Parsers wie TzFormImport.ImportData: nur Tabellen mit Zeilen, die der Tabellenfilter
 		/// nennt, dazu die Einstellungen als Tabelle "ImportSettings"
 		/// </summary>
-		static TzQuery Import(TzClient client, TzParser parser, TzImportSettings settings)
+		internal static TzQuery Import(TzClient client, TzParser parser, TzImportSettings settings)
 		{
 			DataSet ds = parser.ResultDS;
 			using (TzQuery query = new TzQuery(null, TzCommand.UpdateData))

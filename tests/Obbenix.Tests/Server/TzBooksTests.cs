@@ -86,6 +86,15 @@ namespace Obbenix.Tests.Server
         /// </summary>
         void GroupAndUserWithoutRights()
         {
+            var sar = new SaR().SetAdminRights();
+            sar[TzAccessArea.CLIENT_MANAGEMENT].access = TzAccessMethod.SELECT;
+            sar[TzAccessArea.TRANSACTION].access = TzAccessMethod.SELECT;
+            GroupAndUser(fixture, sar);
+        }
+
+        /// <summary>Gruppe "Erfasser" mit den Rechten sar und ihr Benutzer "erfasser" (Kennwort "geheim"); siehe oben</summary>
+        internal static void GroupAndUser(TzServerFixture fixture, SaR sar)
+        {
             using (Connection c = fixture.Connect())
             {
                 using (TzQuery answer = c.Login("TopUser", string.Empty))
@@ -98,10 +107,7 @@ namespace Obbenix.Tests.Server
                 using (TzQuery answer = c.Ask(TzCommand.CMD_USER_GROUP_SAVE, Query(group)))
                     Assert.True(answer.Result == TzCommandError.OK || answer.Result == TzCommandError.c_dms_group_exists, Describe(answer));
 
-                // ihr werden die Mandantenverwaltung und die Buchungen bis aufs Lesen genommen (CMD_GLOBAL_SAR_SET)
-                var sar = new SaR().SetAdminRights();
-                sar[TzAccessArea.CLIENT_MANAGEMENT].access = TzAccessMethod.SELECT;
-                sar[TzAccessArea.TRANSACTION].access = TzAccessMethod.SELECT;
+                // ihre Rechte (CMD_GLOBAL_SAR_SET)
                 var rights = new TzDataRow(TzTable.UserGroup);
                 rights[TzUserGroupFilter.name].Value = "Erfasser";
                 rights[TzUserGroupFilter.sar].Value = sar.SarToString();

@@ -10,8 +10,9 @@ namespace IxtaVik
         Emergency = 3,
         OK = Normal,
         Licensed = Normal,
-        // ungültige Lizenz: wie Demo, die Module bleiben gesperrt
-        NOT_VALID = Demo,
+        // ungültige Lizenz: sperrt auch das Basispaket (TzBaseLicenseAccessModule); eigener Wert, im Demo-Modus
+        // bleibt das Basispaket offen (das Hauptfenster bietet "Switch to Demo Mode" an und zeigt "Demo mode")
+        NOT_VALID = 4,
         // keine Lizenz gelesen (022 TzTempDownloadingAction über TzLicenseServer.Status)
         Empty = 2,
         // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden

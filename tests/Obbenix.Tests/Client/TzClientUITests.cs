@@ -1,0 +1,208 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using IxtaVik;
+using Obbenix.Tests.Server;
+using PelriDor;
+using PelvaTor;
+using PelvaTor.Action.ChartOfAccounts;
+using PelvaTor.Action.OnClient;
+using Xunit;
+
+namespace Obbenix.Tests.Client
+{
+	/// <summary>
+	/// Das Hauptfenster des PelvaTor (TzClientUI) gegen einen im Test gestarteten TzServer (unter Xvfb), aufgebaut wie
+	/// build/programs/PelvaTor/Program.cs: anmelden, Rechte übernehmen (TzClient.UpdateAccess), Hauptfenster beim Client
+	/// eintragen und zeigen. Seine erste Navigationsschaltfläche (Mandant) öffnet die Seite Mandanten mit der Liste der
+	/// Mandanten des Servers; die Rechte der Benutzergruppe blenden Schaltflächen aus.
+	/// </summary>
+	[Collection(TzServerCollection.Name)]
+	public class TzClientUITests
+	{
+		readonly TzServerFixture fixture;
+
+		public TzClientUITests(TzServerFixture fixture)
+		{
+			this.fixture = fixture;
+		}
+
+		string Address => "127.0.0.1:" + fixture.Server.Port;
+
+		/// <summary>
+		/// Zeigt das Hauptfenster wie Program.cs (Rechte übernehmen, Name, beim Client eintragen) und ruft check, solange es
+		/// offen ist; Meldungen (Meldungsfenster, Fehlerdialog) schliesst der Test wie der Benutzer und zählt sie.
+		/// </summary>
+		static int WithMainWindow(TzClient client, Action<TzClientUI> check)
+		{
+			int messages = 0;
+			client.UpdateAccess();
+			try
+			{
+				using (TzClientUI mainForm = new TzClientUI())
+				using (Timer closer = new Timer { Interval = 200 })
+				{
+					closer.Tick += (s, e) =>
+					{
+						foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f is TzFormException || f.GetType().Name == "MessageBoxForm").ToList())
+						{
+							messages++;
+							dialog.Close();
+						}
+					};
+					closer.Start();
+					mainForm.Name = "TzClientUI";
+					client.UI = mainForm;
+					mainForm.Show();
+					Application.DoEvents();
+					try
+					{
+						check(mainForm);
+					}
+					finally
+					{
+						closer.Stop();
+						mainForm.Close();
+						client.UI = null;
+					}
+				}
+			}
+			finally
+			{
+				TzAccessManager.Instance.UpdateAccess(new TzSarInfo[0]);
+			}
+			return messages;
+		}
+
+		/// <summary>Die Schaltfläche der Navigation, unter der die Seite T steht.</summary>
+		static UINavigationBarButton ButtonOf<T>(TzClientUI mainForm)
+		{
+			return mainForm.NavigationPane.Buttons.Cast<UINavigationBarButton>().Single(b => b.Items.OfType<T>().Any());
+		}
+
+		/// <summary>Die Liste der Seite Mandanten (TzClientNavPane legt sie beim Wählen der Seite in den Datenbereich).</summary>
+		static TzGridClients ClientsGrid(TzClientUI mainForm)
+		{
+			TzClientNavPane pane = Assert.IsType<TzClientNavPane>(mainForm.NavigationPane.SelectedItem);
+			var gridPane = (TzClientGridPane)typeof(TzClientNavPane).GetField("grid", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pane);
+			Assert.NotNull(gridPane);
+			return gridPane.Grid;
+		}
+
+		static string[] ClientNames(TzGridClients grid)
+		{
+			return grid.Rows.Cast<TzRow>().Select(r => ((DradaVel.Client)r.Tag).Name.Trim()).ToArray();
+		}
+
+		/// <summary>Neuer Mandant mit Geschäftsjahr 2026 über den Server (CMD_CLIENT_NEW).</summary>
+		Guid NewClient(string name, string code)
+		{
+			using (Connection c = fixture.Connect())
+			{
+				using (TzQuery answer = c.Login("TopUser", string.Empty))
+					Assert.Equal(TzCommandError.OK, answer.Result);
+				return TzBooksTests.NewClient(c, TzBooksTests.NewClientQuery(name, code, new DateTime(2026, 1, 1)), out int clientID);
+			}
+		}
+
+		[Fact]
+		public void TheLoginWindowLeadsToTheMainWindowWithTheClientsOfTheServer()
+		{
+			TzClient.ClientSettings.Ip = Address;
+			TzClient.ClientSettings.Login = "TopUser";
+			TzClient.ClientSettings.Password = string.Empty;
+			TzClient.ClientSettings.PassKey = string.Empty;
+			TzClient.ClientSettings.UseSSL = false;
+			// ein falsches Passwort anderer Tests sperrt den TopUser einige Sekunden
+			using (TzClient probe = new TzClient())
+				TzFormClientSelectionTests.LoginTopUser(probe, Address);
+
+			using (TzClient client = new TzClient())
+			{
+				using (TzFormLogin login = new TzFormLogin(client))
+				{
+					login.isAutoLogin = true;
+					Assert.Equal(DialogResult.OK, login.ShowDialog());
+					Assert.True(login.IsLogined);
+				}
+
+				int messages = WithMainWindow(client, mainForm =>
+				{
+					Assert.True(mainForm.IsReadyUI);
+					// die Seiten erreichen das Hauptfenster über den Client
+					Assert.Same(mainForm, TzClient.MainForm);
+					// die erste Schaltfläche (Mandant) ist gewählt; ihre Seiten: Mandanten, Geschäftsjahre, Berichte
+					UINavigationBarButton clientButton = ButtonOf<TzClientNavPane>(mainForm);
+					Assert.True(clientButton.Visible);
+					Assert.Same(clientButton, mainForm.NavigationPane.SelectedButton);
+					Assert.Equal(3, mainForm.NavigationPane.Items.Count);
+					// die Rechte des Administrators zeigen auch den Kontenplan (im Demo-Modus das Basispaket)
+					Assert.True(ButtonOf<TzCOANavPane>(mainForm).Visible);
+					// die Seite Mandanten listet den Mandanten, den der Server beim Start geladen hat
+					Assert.Contains(TzServerFixture.ClientName, ClientNames(ClientsGrid(mainForm)));
+				});
+				Assert.Equal(0, messages);
+				client.Disconnect();
+			}
+		}
+
+		[Fact]
+		public void TheClientsPaneListsEveryClientOfTheServerAndMarksTheOpenOne()
+		{
+			NewClient("Liste AG", "LI");
+			using (TzClient client = new TzClient())
+			{
+				// die Anmeldung bringt die Mandanten des Benutzers und den offenen Mandanten mit
+				TzFormClientSelectionTests.LoginTopUser(client, Address);
+				string[] onServer = client.Clients.Select(c => c.Name.Trim()).OrderBy(n => n).ToArray();
+				Assert.Contains("Liste AG", onServer);
+				Guid open = client.Client.GUID;
+
+				int messages = WithMainWindow(client, mainForm =>
+				{
+					TzGridClients grid = ClientsGrid(mainForm);
+					Assert.Equal(onServer, ClientNames(grid).OrderBy(n => n).ToArray());
+					// die Zeile des offenen Mandanten ist gewählt
+					Assert.NotNull(grid.SelectedRow);
+					Assert.Equal(open, ((DradaVel.Client)((TzRow)grid.SelectedRow).Tag).GUID);
+				});
+				Assert.Equal(0, messages);
+				client.Disconnect();
+			}
+		}
+
+		[Fact]
+		public void AUserWhoseGroupLacksTheChartOfAccountsRightsDoesNotSeeItsPanes()
+		{
+			// die Gruppe "Erfasser" hat die Rechte der Administratoren ohne die des Kontenplans
+			var sar = new SaR().SetAdminRights();
+			foreach (TzSarInfo item in sar.Items.Where(i => i.groupArea.Equals(TzGroupAccessArea.COA)))
+				item.access = TzAccessMethod.NONE;
+			TzBooksTests.GroupAndUser(fixture, sar);
+
+			using (TzClient client = new TzClient())
+			{
+				client.UseSSL = false;
+				string message;
+				Assert.True(client.Connect(Address, out message), message);
+				client.LoginName = "erfasser";
+				client.Password = "geheim";
+				Assert.True(client.Login(out message), message);
+
+				int messages = WithMainWindow(client, mainForm =>
+				{
+					// die Schaltfläche Kontenplan (mit den Seiten Kontenplan, Kostenstellen, Projekte) ist ausgeblendet,
+					// die der Mandanten nicht
+					UINavigationBarButton coaButton = ButtonOf<TzCOANavPane>(mainForm);
+					Assert.False(coaButton.Visible);
+					Assert.DoesNotContain(coaButton, mainForm.NavigationPane.ActiveButtons);
+					Assert.True(ButtonOf<TzClientNavPane>(mainForm).Visible);
+					Assert.False(coaButton.Items.OfType<TzCOANavPane>().Single().Accessed);
+				});
+				Assert.Equal(0, messages);
+				client.Disconnect();
+			}
+		}
+	}
+}

@@ -27,6 +27,8 @@ namespace AlmeDex.Forms
             this.tb_BizBusIntegrationKey.DataBindings.Add("Text", settings, nameof(Classes.BizBusRegisterSettings.IntegrationKey));
             this.tb_BizBusActivatingUser.DataBindings.Add("Text", settings, nameof(Classes.BizBusRegisterSettings.ActivatingUser));
             this.tb_BizBusBearer.DataBindings.Add("Text", settings, nameof(Classes.BizBusRegisterSettings.Bearer));
+            // Mono schliesst den Dialog schon mit dem DialogResult des Knopfs, bevor die Registrierung antwortet; OK setzt btn_Register_Click
+            this.btn_Register.DialogResult = DialogResult.None;
 
             _model.url = "https://app.treuhandplattform.ch/bbopman/v1/platform/confirmfenvavikregistration.json";
             _model.activatingUser = "System User";

@@ -41,6 +41,8 @@ namespace AlmeDex.Controls
             tb_ServerName.DataBindings.Add(nameof(TextBox.Text), ViewModel, nameof(ViewModel.ServerName));
             cb_SslVersions.DataSource = ViewModel.SslProtocols;
             cb_SslVersions.DataBindings.Add(nameof(ComboBox.SelectedItem), ViewModel, nameof(ViewModel.SslVersion));
+            // Mono liest gebundene Werte auf PropertyChanged des Modells nicht neu: nach neuen Einstellungen (Registrierung) selbst lesen
+            ViewModel.PropertyChanged += (s, e) => { foreach (Control c in tlp.Controls) foreach (Binding b in c.DataBindings) b.ReadValue(); };
         }
 
         private void chb_UseTls_CheckedChanged(object sender, EventArgs e)

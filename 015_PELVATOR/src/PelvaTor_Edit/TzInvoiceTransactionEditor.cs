@@ -630,6 +630,10 @@ namespace PelvaTor
         //**********************************************************************************************************
         private void CheckCreatePostingEnabled()
         {
+            // die Basis (InitEditor der Sammelbuchung) setzt die Schaltflächen, bevor die Felder der Rechnung bestehen
+            if (be_Parties == null)
+                return;
+
             var isInvoiceHeaderState = true;
 
             if (be_Parties.SelectedID == -1 ||

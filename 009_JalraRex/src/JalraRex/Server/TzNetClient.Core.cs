@@ -280,6 +280,9 @@ namespace JalraRex
             { TzCommand.CMD_PARTY_PARTYPRODUCTS_GET, c => c.bllGetPartyProducts() },
             { TzCommand.CMD_PARTY_PARTYPRODUCT_SAVE, c => c.bllSavePartyProduct() },
             { TzCommand.CMD_PARTY_PARTYPRODUCT_DELETE, c => c.bllDeletePartyProducts() },
+            // Kreditorenrechnungen und offene Posten (issue 23, inv23): Liste der Rechnungen einer Ansicht (015 TzInvoiceNavPane,
+            // TzPayablesInvoiceDVManager; JalraRex/OnInvoice.GetInvoices.cs)
+            { TzCommand.CMD_INVOICES_GET, c => OnInvoice.bllGetInvoices(c) },
         };
 
         /// <summary>

@@ -23,13 +23,15 @@ namespace PelvaTor
         private ConcurrentDictionary<string, OCREventArg> _dictArgs = new ConcurrentDictionary<string, OCREventArg>(StringComparer.OrdinalIgnoreCase);
         private string _scanId            = string.Empty;
         private ScanServiceContractClient _service;
+        // unter Linux (Mono) gibt es keinen net.pipe-Duplex-Kanal: die Erkennung läuft im Prozess des Clients
+        private IScanServiceContract _localService;
         private bool _isDisposed = false;
 
         public void Cancel()
         {
-            if (_dictArgs.Count > 0 && _service.State != CommunicationState.Faulted)
+            if (_dictArgs.Count > 0 && (_localService != null || _service.State != CommunicationState.Faulted))
             {
-                _service?.Cancel();
+                if (_localService != null) _localService.Cancel(null); else _service?.Cancel();
                 foreach(var arg in _dictArgs.Values)
                 {
                     arg.State = OCRState.Cancelled;
@@ -49,7 +51,7 @@ namespace PelvaTor
                 _dictArgs.TryAdd(arg.FileName, arg);
                 paths.Add(arg.FileName);
             }      
-            _service.ScanFiles(paths.ToArray());
+            (_localService ?? _service).ScanFiles(paths.ToArray());
         }
 
         // IScanServiceCallback
@@ -142,6 +144,10 @@ namespace PelvaTor
 
         private void CheckServiceClient()
         {
+            if (_localService == null && TzTypesSettings.IsLinux)
+                _localService = BelviTor.ScanService.Create(System.IO.Path.Combine(TzTypesSettings.GetTempDirectory(), "BelviTor"), this);
+            if (_localService != null)
+                return;
             if (_service != null && _service.State == CommunicationState.Faulted)
             {
                 bool isServiceDisposed = false;

@@ -22,6 +22,10 @@ namespace PelvaTor
 					return new TzCompoundTransactionEditor(this);
 				case TzTransactionEditorType.RecurrentTransaction:
 					return new TzRecurrentTransactionEditor(this);
+				// Rechnungen: Verkauf (Debitor) und Einkauf (Kreditor); die Rolle kommt mit der Rechnung des Servers
+				case TzTransactionEditorType.SalesInvoice:
+				case TzTransactionEditorType.PurchaseInvoice:
+					return new TzInvoiceTransactionEditor(this);
 				default:
 					return null;
 			}

@@ -365,6 +365,11 @@ namespace PelvaTor
                     return TzPersonRole.Debitor;
                 else if (InvoiceType == TzInvoiceType.PurchaseInvoice || InvoiceType == TzInvoiceType.DebitNote)
                     return TzPersonRole.Creditor;
+                // vor der ersten Rechnung (Aufbau der Maske): die Art der Maske im Belegfenster
+                else if (TransactionForm != null && TransactionForm.TransactionEditorType == TzTransactionEditorType.SalesInvoice)
+                    return TzPersonRole.Debitor;
+                else if (TransactionForm != null && TransactionForm.TransactionEditorType == TzTransactionEditorType.PurchaseInvoice)
+                    return TzPersonRole.Creditor;
                 else
                     throw (new Exception("PersonRole"));
             }

@@ -124,10 +124,14 @@ namespace PelvaTor
             lbl_DueDate.TextID = 107419;
             lbl_InvoiceBarCode.TextID = 107437;
             lbl_Remarks.TextID = 107459;
-            mi_SwapInvoiceNumbers.TextID = 100039;
-            tdb_SaveAndAccrue.TextID = 107441;
-            mi_SingleAccrual.TextID = 107442;
-            mi_PeriodicalAccrual.TextID = 107443;
+            // die Schaltflächen der Werkzeugleiste bestehen erst mit InitToolbar (das Fenster zeigt die Maske)
+            if (tdb_SaveAndAccrue != null)
+            {
+                mi_SwapInvoiceNumbers.TextID = 100039;
+                tdb_SaveAndAccrue.TextID = 107441;
+                mi_SingleAccrual.TextID = 107442;
+                mi_PeriodicalAccrual.TextID = 107443;
+            }
             be_InvoiceVAT.ButtonTextID = 103202;
             be_InvoiceVAT.CaptionID = 103202;
 
@@ -191,6 +195,7 @@ namespace PelvaTor
             tdb_SaveAndAccrue_VisibleChanged(null, EventArgs.Empty);
 
             client.DocuWareManager.Processing();
+            Localization();
         }
 
         protected override void DoneToolbar()

@@ -303,6 +303,9 @@ namespace JalraRex
             { TzCommand.CMD_SINGLE_ACCRUAL, c => OnAT.bllSingleAccrual(c) },
             // Wiederkehrende Buchung speichern (015 TzRecurrentTransactionEditor; slib/SLIB/lib/Functions/RecurrentTransaction/OnRecurrentTransaction.Save.cs)
             { TzCommand.CMD_RECURRENT_TRANSACTION_SAVE, c => OnRecurrentTransaction.Save(c) },
+            // Kreditorenrechnungen und offene Posten (issue 23, inv23): Liste der Rechnungen einer Ansicht (015 TzInvoiceNavPane,
+            // TzPayablesInvoiceDVManager; JalraRex/OnInvoice.GetInvoices.cs)
+            { TzCommand.CMD_INVOICES_GET, c => OnInvoice.bllGetInvoices(c) },
         };
 
         /// <summary>

@@ -147,7 +147,8 @@ namespace PelvaTor
                 }
                 else if (Grid.Rows.Count > 0)
                 {
-                    int newSelectedIndex = Grid.FirstVisibleRowNumber + Grid.OrientedSelectedRowIndex;
+                    // ohne gewählte Zeile (OrientedSelectedRowIndex -1) die erste sichtbare
+                    int newSelectedIndex = Grid.FirstVisibleRowNumber + Math.Max(0, Grid.OrientedSelectedRowIndex);
                     if (newSelectedIndex >= Grid.Rows.Count)
                     {
                         newSelectedIndex = Grid.Rows.Count - 1;

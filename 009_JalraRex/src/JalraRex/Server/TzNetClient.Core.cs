@@ -63,6 +63,7 @@ namespace JalraRex
             { TzCommand.CMD_COA_VIEW_SAVE, c => c.bllSaveCOAView() },
             // Hauptbuch und Kontenplan (gl23): Kontenpläne, Ansichten und Kontenbereiche der Kontenplan-Seite (Server_Server/Core_Modules/CoaTreeViewManager.List.cs)
             { TzCommand.CMD_COA_LIST_GET, c => c.bllGetCOAList() },
+            { TzCommand.CMD_COA_TREEITEM_NEW, c => c.bllNewCOATreeItem() },
             // MWST-Periode löschen (TransactionModuleDataVAT/OnMDVatCommon.Period.cs)
             { TzCommand.CMD_MD_VATPERIOD_DELETE, c => OnMDVatCommon.OnMDVatPeriod.bllDelete(c) },
             // Benutzerprofil lesen und ändern (Code/SttLib/TzNetClient.cs)

@@ -711,6 +711,7 @@ namespace PelvaTor
 				manager.OnCOAGetCOATreeItem		+= new DataSetEventHandler(Manager_OnCOAGetCOATreeItem);
 				manager.OnCOASetCOACounterDetails += new DataSetEventHandler(Manager_OnCOASetCOACounterDetails);
 				manager.OnCOASaveAccountArea	+= new DataSetEventHandler(Manager_OnCOASaveAccountArea);
+				manager.OnCOANewCOATreeItem		+= new DataSetEventHandler(Manager_OnCOANewCOATreeItem);
 			}
 
 			TzClient.FiscalYearChanged	+= new EventHandler(TzClient_FiscalYearChanged);
@@ -868,6 +869,7 @@ namespace PelvaTor
 				manager.OnCOAGetCOATreeItem		-= new DataSetEventHandler(Manager_OnCOAGetCOATreeItem);
 				manager.OnCOASetCOACounterDetails -= new DataSetEventHandler(Manager_OnCOASetCOACounterDetails);
 				manager.OnCOASaveAccountArea	-= new DataSetEventHandler(Manager_OnCOASaveAccountArea);
+				manager.OnCOANewCOATreeItem		-= new DataSetEventHandler(Manager_OnCOANewCOATreeItem);
 
 				manager							= null;
 			}
@@ -4287,6 +4289,13 @@ namespace PelvaTor
 			{
 				m_ReadingPane.Items["balance"].SubItems["balance"].Value = TzFormat.ConvertCurrencyToString(balance);
 			}
+		}
+
+		// der Server hat den neuen Eintrag angelegt: Baum neu lesen und den Eintrag wählen
+		private void Manager_OnCOANewCOATreeItem(DataSet ds)
+		{
+			GetCoaTreeView();
+			SelectedNode = FindTreeNode((int)ds.Tables["COATreeView"].Rows[0]["coaTreeViewID"]);
 		}
 
 		private void Manager_OnCOASaveAccountArea(DataSet ds)

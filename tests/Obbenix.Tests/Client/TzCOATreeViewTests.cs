@@ -83,6 +83,7 @@ namespace Obbenix.Tests.Client
 
 			using (Form form = new Form())
 			using (TzClient client = new TzClient())
+			using (var dvManager = new TzCOATreeViewDVManager())
 			{
 				client.UseSSL = false;
 				string message;
@@ -102,7 +103,7 @@ namespace Obbenix.Tests.Client
 				Assert.Equal(TzCommandError.OK, client.SetGlobalClient(client.Clients.Single(c => c.GUID == clientGuid)));
 
 				// wie TzCOANavPane.InitMode
-				TzCOATreeView tree = new TzCOATreeView { Dock = DockStyle.Fill, DataViewManager = new TzCOATreeViewDVManager() };
+				TzCOATreeView tree = new TzCOATreeView { Dock = DockStyle.Fill, DataViewManager = dvManager };
 				form.Controls.Add(tree);
 				form.Controls.Add(tree.COATree);
 				form.Show();

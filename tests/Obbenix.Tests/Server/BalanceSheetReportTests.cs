@@ -266,6 +266,55 @@ namespace Obbenix.Tests.Server
             }
         }
 
+        // Export der Berichtsseite des PelvaTor (015 TzReportManager.PrintReport mit isExport): der Bericht mit seinen Daten
+        // über PrintFilteredReport (Bericht, Einstellungen, Filter der Eigenschaften), dann schreibt der Berichtsmanager des
+        // Clients (TzReportManagerCore, List & Label-Stand-in) die Daten in die gewählte Exportdatei
+        [Fact]
+        public void BalanceSheetExportedLikeTheReportsPaneWritesItsBalancesToTheExportFile()
+        {
+            using (Books books = CreateBooks("Export AG", "EX"))
+            {
+                var ds = new DataSet("DS");
+                DataTable report = ds.Tables.Add("Report");
+                report.Columns.Add("reportID", typeof(Guid));
+                report.Columns.Add("reportFilterID", typeof(int));
+                report.Rows.Add(books.BalanceSheet, -1);
+                DataTable settings = ds.Tables.Add("ReportSettings");
+                settings.Columns.Add("saveFilter", typeof(bool));
+                settings.Columns.Add("useReportDataview", typeof(bool));
+                settings.Rows.Add(false, false);
+                DataTable filter = ds.Tables.Add("ReportFilter");
+                filter.Columns.Add("dateFrom", typeof(DateTime));
+                filter.Columns.Add("dateUntil", typeof(DateTime));
+                filter.Rows.Add(new DateTime(2025, 1, 1), new DateTime(2025, 12, 31));
+
+                string file = Path.Combine(Path.GetTempPath(), "bilanz-" + Guid.NewGuid().ToString("N") + ".xml");
+                try
+                {
+                    using (TzQuery answer = Ask(books.Client, TzCommand.PrintFilteredReport, ds))
+                    {
+                        Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
+                        using (var manager = new TzReportManagerCore(LlLanguage.Default, null))
+                        {
+                            string message;
+                            Assert.True(manager.Export(answer.DS, file, LlExportTarget.Xml, false, out message), message);
+                        }
+                    }
+                    var exported = new DataSet();
+                    exported.ReadXml(file);
+                    DataRow[] rows = exported.Tables["_Report_COATreeView"].Rows.Cast<DataRow>().ToArray();
+                    Assert.Equal(800m, Balance(rows, "1000"));
+                    Assert.Equal(5400m, Balance(rows, "1020"));
+                    Assert.Equal(6200m, Balance(rows, "A"));
+                    Assert.Equal(6200m, Balance(rows, "P"));
+                }
+                finally
+                {
+                    File.Delete(file);
+                }
+            }
+        }
+
         [Fact]
         public void ProfitAndLossShowsTheResultOfThePeriodFromTheNominalAccountsAndTheBalancesFromTheYearsStart()
         {

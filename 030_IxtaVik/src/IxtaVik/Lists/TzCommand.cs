@@ -2590,6 +2590,8 @@ namespace IxtaVik
 		[TzLocalization(506174, "Get report")]
 		CMD_REPORT_GET = 0x1775,
 		PrintReport = CMD_REPORT_GET,
+		// 015 TzReportManager.PrintReport: der Bericht mit den Daten zum Filter der Eigenschaften (Vorschau, Export)
+		PrintFilteredReport = CMD_REPORT_GET,
 
 		///<summary>Edit report.</summary>		
 		[TzCommand(TzCommand.CMD_REPORT_EDIT, TzAccessArea.REPORT_DESIGNER, TzAccessMethod.UPDATE)]
@@ -2691,7 +2693,6 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_REPORT_DOCUMENT_CREATE, TzAccessArea.REPORTING, TzAccessMethod.INSERT)]
 		[TzLocalization(506360, "Create Document Report")]
 		CMD_REPORT_DOCUMENT_CREATE = 0x1787,
-		PrintFilteredReport = CMD_REPORT_DOCUMENT_CREATE,
 
 		///<summary>Delete report filter</summary>		
 		[TzCommand(TzCommand.CMD_REPORT_FILTER_DELETE, TzAccessArea.REPORTING, TzAccessMethod.DELETE)]

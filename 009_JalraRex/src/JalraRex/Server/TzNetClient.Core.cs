@@ -248,6 +248,10 @@ namespace JalraRex
             { TzCommand.CMD_XML_BACKUP_WIZARD, c => c.bllXMLBackupWizard() },
             { TzCommand.CMD_XML_BACKUP, c => c.bllXMLBackup() },
             { TzCommand.CMD_XML_RESTORE_WIZARD, c => c.bllXMLRestoreWizard() },
+            // Importe (issue 23): Import- und Exportvorlagen der Menüs (015 TzClient.LoadImportExportSettings, EditTemplateSettings) (JalraRex/Server/TzNetClient.ImportTemplates.cs)
+            { TzCommand.CMD_TEMPLATE_SETTINGS_GET, c => c.bllGetTemplateSettings() },
+            { TzCommand.CMD_TEMPLATE_SETTINGS_SAVE, c => c.bllSaveTemplateSettings() },
+            { TzCommand.CMD_TEMPLATE_SETTINGS_DELETE, c => c.bllDeleteTemplateSettings() },
             // DMS (issue 21): Dokumente der Buchungen, Rechnungen und des Mandanten im DMS des Mandanten
             // (SourceProject/JalraRex.cs/OnTransaction_FileManager.cs); CMD_FILE_MANAGER_IMPORT_FILES und
             // CMD_FILE_MANAGER_DOWNLOAD_FILE haben denselben Wert (0x1BF3, zwei Bedeutungen) und fehlen deshalb

@@ -1,0 +1,115 @@
+using System;
+using System.Data;
+using System.Linq;
+using IxtaVik;
+using Obbenix.Tests.Server;
+using PelvaTor;
+using TelbeNix;
+using Xunit;
+
+namespace Obbenix.Tests.Client
+{
+	/// <summary>
+	/// Importvorlagen des Menüs "Import to client": gespeichert wie 015 TzClient.EditTemplateSettings sie schickt
+	/// (CMD_TEMPLATE_SETTINGS_SAVE, Tabelle TemplateSettings), gelesen mit TzClient.LoadImportExportSettings (die Liste,
+	/// aus der TzClientUI.FillImportExport das Menü baut), gelöscht wie DeleteTemplateSettings (CMD_TEMPLATE_SETTINGS_DELETE).
+	/// </summary>
+	[Collection(TzServerCollection.Name)]
+	public class ImportTemplateTests
+	{
+		readonly TzServerFixture fixture;
+
+		public ImportTemplateTests(TzServerFixture fixture)
+		{
+			this.fixture = fixture;
+		}
+
+		/// <summary>Importvorlage wie TzFormTemplateSettings sie anlegt: Quelle und Tabellen des Imports in den offenen Mandanten</summary>
+		static TzImportSettings Template(string name, TzImportSource source)
+		{
+			TzImportSettings settings = ImportIntoClientTests.Settings();
+			settings.GUID = Guid.NewGuid();
+			settings.Name = name;
+			settings.ImportSource = source;
+			return settings;
+		}
+
+		static TzQuery Save(TzClient client, TzTemplateSettings settings, TzTemplateSettingsType type)
+		{
+			using (TzQuery query = new TzQuery(client, TzCommand.CMD_TEMPLATE_SETTINGS_SAVE))
+			{
+				DataTable table = query.DS.Tables.Add("TemplateSettings");
+				table.Columns.Add("templateSettingsID", typeof(Guid));
+				table.Columns.Add("typeFID", typeof(int));
+				table.Columns.Add("body", typeof(string));
+				table.Rows.Add(settings.GUID, (int)type, settings.Save());
+				return client.ProcessQuery(query);
+			}
+		}
+
+		static TzCommandError Delete(TzClient client, Guid guid)
+		{
+			using (TzQuery query = new TzQuery(client, TzCommand.CMD_TEMPLATE_SETTINGS_DELETE))
+			{
+				DataTable table = query.DS.Tables.Add("TemplateSettings");
+				table.Columns.Add("templateSettingsID", typeof(Guid));
+				table.Rows.Add(guid);
+				using (TzQuery answer = client.ProcessQuery(query))
+					return answer.Result;
+			}
+		}
+
+		[Fact]
+		public void ASavedImportTemplateIsInTheMenusListWithItsSourceAndCanBeDeleted()
+		{
+			string name = "Sesam " + Guid.NewGuid().ToString("N").Substring(0, 6);
+			using (TzClient client = ImportIntoClientTests.Login(fixture))
+			{
+				TzImportSettings template = Template(name, TzImportSource.TAF);
+				using (TzQuery answer = Save(client, template, TzTemplateSettingsType.Import))
+				{
+					Assert.Equal(TzCommandError.OK, answer.Result);
+					Assert.Equal(template.GUID, (Guid)answer.DS.Tables["TemplateSettings"].Rows.Cast<DataRow>().Single()["templateSettingsID"]);
+				}
+
+				client.LoadImportExportSettings();
+				TzImportSettings loaded = (TzImportSettings)client.ImportTemplates.Single(t => t.GUID == template.GUID);
+				Assert.Equal(name, loaded.Name);
+				Assert.Equal(TzImportSource.TAF, loaded.ImportSource);
+				Assert.True(loaded.IsClientDependent());
+				Assert.Empty(client.ExportTemplates.Where(t => t.GUID == template.GUID));
+
+				// geändert unter derselben Kennung: ersetzt die Vorlage
+				template.ImportSource = TzImportSource.ABACUS_CSV;
+				using (TzQuery answer = Save(client, template, TzTemplateSettingsType.Import))
+					Assert.Equal(TzCommandError.OK, answer.Result);
+				client.LoadImportExportSettings();
+				Assert.Equal(TzImportSource.ABACUS_CSV, ((TzImportSettings)client.ImportTemplates.Single(t => t.GUID == template.GUID)).ImportSource);
+
+				Assert.Equal(TzCommandError.OK, Delete(client, template.GUID));
+				client.LoadImportExportSettings();
+				Assert.DoesNotContain(client.ImportTemplates, t => t.GUID == template.GUID);
+				client.Disconnect();
+			}
+		}
+
+		[Fact]
+		public void ASecondTemplateWithTheSameNameIsRefused()
+		{
+			string name = "Abacus " + Guid.NewGuid().ToString("N").Substring(0, 6);
+			using (TzClient client = ImportIntoClientTests.Login(fixture))
+			{
+				TzImportSettings first = Template(name, TzImportSource.ABACUS_CSV);
+				using (TzQuery answer = Save(client, first, TzTemplateSettingsType.Import))
+					Assert.Equal(TzCommandError.OK, answer.Result);
+				using (TzQuery answer = Save(client, Template(name, TzImportSource.TAF), TzTemplateSettingsType.Import))
+					Assert.Equal(TzCommandError.CLIENT_TEMPLATE_SETTINGS_EXIST_NAME, answer.Result);
+
+				client.LoadImportExportSettings();
+				Assert.Single(client.ImportTemplates.Where(t => t.Name == name));
+				Assert.Equal(TzCommandError.OK, Delete(client, first.GUID));
+				client.Disconnect();
+			}
+		}
+	}
+}

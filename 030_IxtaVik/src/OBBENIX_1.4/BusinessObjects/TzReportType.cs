@@ -583,8 +583,8 @@ namespace IxtaVik
         PreCalculation_ADM_Zone = 98,
         // QR-Code-Beleg der Buchungen (TzPostingDVManager, Tabelle QRCodeReport)
         VatQR = GL_QRCODE,
-        // Name, unter dem 015 (Berichtsseiten ohne festen Berichtstyp) den Wert verwendet
-        Undefined = NONE,
+        // Name, unter dem 015 (Berichtsseiten ohne festen Berichtstyp) alle Berichte der Gruppe abfragt (CMD_REPORTS_GET)
+        Undefined = ALL,
         // Namen, unter denen der Berichtsdruck des Clients (015 TzReportManager) Dokumente und ihre Vorlagen anspricht
         Documents = DOCUMENT,
         Framework = DOCUMENT_TEMPLATE,

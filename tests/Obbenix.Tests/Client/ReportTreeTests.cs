@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using IxtaVik;
+using Obbenix.Tests.Server;
+using Obbenix.Tests.SqlServer;
+using PelvaTor;
+using Xunit;
+
+namespace Obbenix.Tests.Client
+{
+	/// <summary>
+	/// Der Berichtsbaum einer Berichtsseite des Hauptfensters (015 TzReportNavPane: TzReportTree mit der Gruppe der Seite und
+	/// ohne festen Berichtstyp, TzReportType.Undefined) holt die Berichte der Gruppe vom Server (CMD_REPORTS_GET).
+	/// </summary>
+	[Collection(TzServerCollection.Name)]
+	public class ReportTreeTests
+	{
+		readonly TzServerFixture fixture;
+
+		public ReportTreeTests(TzServerFixture fixture)
+		{
+			this.fixture = fixture;
+		}
+
+		static IEnumerable<TreeNode> AllNodes(TreeNodeCollection nodes)
+		{
+			foreach (TreeNode node in nodes)
+			{
+				yield return node;
+				foreach (TreeNode child in AllNodes(node.Nodes))
+					yield return child;
+			}
+		}
+
+		[Fact]
+		public void TheGeneralLedgerReportsPaneShowsTheClientsBalanceSheet()
+		{
+			string name = "Bilanz " + Guid.NewGuid().ToString("N").Substring(0, 6);
+			using (TzClient client = ImportIntoClientTests.Login(fixture))
+			{
+				// ein Bericht des Mandanten (das Installationsskript schreibt keine) mit seinem Namen in den Berichtssprachen
+				using (var db = fixture.OpenDatabase())
+				{
+					int clientID = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [clientID] FROM [Client] WHERE [name] = @n", null,
+						new SqlParameter("@n", TzServerFixture.ClientName)));
+					Guid report = Guid.NewGuid();
+					SqlStandInFixture.Exec(db, "INSERT INTO [Report] ([reportID], [clientFID], [fiscalYearFID], [reportType]) VALUES (@r, @c, -1, @t)", null,
+						new SqlParameter("@r", report), new SqlParameter("@c", clientID), new SqlParameter("@t", (int)TzReportType.GL_BALANCE_SHEET));
+					foreach (int language in new[] { -1, client.ReportLanguageFID }.Distinct())
+						SqlStandInFixture.Exec(db, "INSERT INTO [ReportBody] ([reportFID], [repLanguageFID], [name], [reportBody], [isWithoutFrames], [isShowProperties]) " +
+							"VALUES (@r, @l, @n, @b, 0, 0)", null, new SqlParameter("@r", report), new SqlParameter("@l", language),
+							new SqlParameter("@n", name), new SqlParameter("@b", Encoding.UTF8.GetBytes("[Project]\nName=" + name)));
+				}
+
+				using (TzReportTree tree = new TzReportTree())
+				{
+					tree.Setup(null, TzReportGroup.GeneralLedger, TzReportType.Undefined);
+					tree.GetReports();
+					Assert.Contains(AllNodes(tree.Nodes), n => n.Text == name);
+				}
+				client.Disconnect();
+			}
+		}
+	}
+}

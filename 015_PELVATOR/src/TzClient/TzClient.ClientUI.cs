@@ -95,6 +95,14 @@ namespace PelvaTor
 				settings = TzImportSettings.Default;
 			if (edit)
 			{
+				// neue Vorlage aus "Import to client": Import in den offenen Mandanten, ohne die Tabelle Client (sonst legt der
+				// Parser einen neuen Mandanten an, TzImportSettings.IsNewClient)
+				if (custom && settings.GUID == Guid.Empty && settings.TableFilter.Contains(TzTable.Client))
+				{
+					settings = (TzImportSettings)settings.Clone();
+					settings.ImportKind = TzImportKind.CUSTOM;
+					settings.TableFilter = settings.TableFilter ^ TzTable.Client;
+				}
 				EditTemplateSettings(settings, TzTemplateSettingsType.Import);
 				return;
 			}

@@ -101,7 +101,7 @@ namespace PelvaTor
 				{
 					settings = (TzImportSettings)settings.Clone();
 					settings.ImportKind = TzImportKind.CUSTOM;
-					settings.TableFilter = settings.TableFilter ^ TzTable.Client;
+					settings.TableFilter = new TzFilter(settings.TableFilter) ^ TzTable.Client;
 				}
 				EditTemplateSettings(settings, TzTemplateSettingsType.Import);
 				return;

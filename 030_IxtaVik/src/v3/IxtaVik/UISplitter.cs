@@ -207,6 +207,7 @@ namespace PelriDor
 			{
 				this.components.Dispose();
 			}
+			SchemaManager.SchemaChanged -= new SchemaManager.SchemaChangedEventHandler(this.UISchema_SchemaChanged);
 			base.Dispose(false);
 		}
 

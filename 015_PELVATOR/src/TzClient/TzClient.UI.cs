@@ -181,6 +181,45 @@ namespace PelvaTor
 		}
 
 		#endregion
+		#region Main window
+
+		/// <summary>Mandantenliste gelesen (Anmeldung, LoadClients): das Hauptfenster füllt seine Auswahllisten.</summary>
+		protected override void OnLoadGlobalClients(TzQuery query)
+		{
+			base.OnLoadGlobalClients(query);
+			ToUI(() => ui.OnGlobalGetClients(query));
+		}
+		/// <summary>Mandant gewählt (CMD_GLOBAL_CLIENT_SET): das Hauptfenster zeigt ihn, seine Geschäftsjahre und MWST-Perioden.</summary>
+		protected override TzCommandError SetGlobalClientResult(TzQuery readQuery)
+		{
+			TzCommandError result = base.SetGlobalClientResult(readQuery);
+			ToUI(() => ui.OnSetGlobalClient(readQuery));
+			return result;
+		}
+		protected override TzCommandError SetGlobalFiscalYearResult(TzQuery readQuery)
+		{
+			TzCommandError result = base.SetGlobalFiscalYearResult(readQuery);
+			ToUI(() => ui.OnSetGlobalFiscalYear(readQuery));
+			return result;
+		}
+		protected override TzCommandError SetGlobalVATPeriodResult(TzQuery readQuery)
+		{
+			TzCommandError result = base.SetGlobalVATPeriodResult(readQuery);
+			ToUI(() => ui.OnSetGlobalVATPeriod(readQuery));
+			return result;
+		}
+		/// <summary>Gibt eine Änderung an das aufgebaute Hauptfenster (in seinem Thread); vor dem Aufbau nicht.</summary>
+		private void ToUI(System.Action action)
+		{
+			if (ui == null || !ui.IsReadyUI || ui.IsDisposed)
+				return;
+			if (ui.InvokeRequired)
+				ui.Invoke(action);
+			else
+				action();
+		}
+
+		#endregion
 		#region Created and disposing
 
 		partial void OnCreated()

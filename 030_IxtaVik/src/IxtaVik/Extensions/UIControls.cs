@@ -226,6 +226,8 @@ public class TzToolStripStatusItem : TzToolStripStatusLabel
             if (value != this.value)
             {
                 this.value = value;
+                // Mono misst und zeichnet das Textfeld der Basisklasse: den ganzen Text dort ablegen
+                base.Text = Text;
                 OnTextChanged(EventArgs.Empty);
             }
         }
@@ -250,6 +252,7 @@ public class TzToolStripStatusItem : TzToolStripStatusLabel
             else
             {
                 locText.Text = value;
+                base.Text = Text;
                 OnTextChanged(EventArgs.Empty);
             }
         }

@@ -1202,7 +1202,8 @@ namespace PelvaTor
 								}
 								callbackData.Dispose();
 							}
-							return;
+							// weitere Antworten in der Warteschlange: ReadQuery startet keinen Leser, solange dieser läuft
+							continue;
 						}
 						else if (tzQuery.QueryType == TzQueryType.System)
 						{

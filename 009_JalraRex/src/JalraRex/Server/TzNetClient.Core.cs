@@ -61,6 +61,8 @@ namespace JalraRex
             { TzCommand.CMD_COA_TREEVIEWS_GET, c => c.bllGetCOATreeView() },
             // Ring E2 (015 Kontenplan-Ansichten): Ansicht anlegen oder umbenennen (Server_Server/Core_Modules/CoaTreeViewManager.ViewSave.cs)
             { TzCommand.CMD_COA_VIEW_SAVE, c => c.bllSaveCOAView() },
+            // Hauptfenster (issue 17, run19): Kontenpläne, Ansichten und Kontenbereiche des Mandanten für den Kontenplan-Baum (JalraRex/Server/TzNetClient.COAList.cs)
+            { TzCommand.CMD_COA_LIST_GET, c => c.bllGetCOAList() },
             // MWST-Periode löschen (TransactionModuleDataVAT/OnMDVatCommon.Period.cs)
             { TzCommand.CMD_MD_VATPERIOD_DELETE, c => OnMDVatCommon.OnMDVatPeriod.bllDelete(c) },
             // Benutzerprofil lesen und ändern (Code/SttLib/TzNetClient.cs)

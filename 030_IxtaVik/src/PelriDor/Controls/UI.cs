@@ -534,7 +534,8 @@ namespace PelriDor
 		/// <summary>Die Seite wird angezeigt (ihre Schaltfläche wurde gewählt).</summary>
 		public void InitPane()
 		{
-			if (m_Active)
+			// nur die gewählte Seite baut ihre Daten auf, die übrigen beim Wählen (UIPane.SelectedItem)
+			if (m_Active || (m_UI != null && m_UI.SelectedItem != this))
 				return;
 			m_Active = true;
 			InitMode();
@@ -674,8 +675,16 @@ namespace PelriDor
 					if (args.Cancel)
 						return;
 				}
+				UIPaneItem old = m_SelectedItem;
 				m_SelectedItem = value;
 				LayoutItems();
+				// die verlassene Seite baut ihre Daten ab, die gewählte auf (nur, solange ihre Schaltfläche gewählt ist)
+				if (old != null && old != value && old.IsActive)
+				{
+					old.DonePane();
+					if (value != null)
+						value.InitPane();
+				}
 			}
 		}
 		private int HeaderHeight

@@ -86,6 +86,9 @@ namespace IxtaVik {
         // Fehlerstufe eines Knotens (1 Warnung, 2 Fehler), wenn die Antwort die Tabelle COATreeViewErrors enthält
         [TzField("errors", TzFieldType.Integer0, false)]
         Errors = liquidityGroupFID + 5,
+        // Konto des Knotens hat einen Spiegelknoten: Spalte hasMirror von CMD_COA_TREEVIEWS_GET (015 TreeItem.HasMirror, Bild des Knotens)
+        [TzField("hasMirror", TzFieldType.False, false)]
+        hasMirror = liquidityGroupFID + 6,
         // Kontenplan-Baum (015): Bilanz (true) oder Erfolgsrechnung des Kontobereichs, gegen den Kontotyp geprüft
         Sign = balanceOrNominal,
         // Name, unter dem der Kontenplan-Baum (015) den Vorjahressaldo auf Null prüft

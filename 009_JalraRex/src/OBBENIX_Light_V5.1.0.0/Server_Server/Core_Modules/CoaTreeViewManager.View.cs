@@ -80,11 +80,17 @@ namespace JalraRex
                         accounts[(int)acc["accountID"]] = acc;
                 }
 
+                // Konten mit Spiegelknoten (AccountMirror auf dasselbe Konto): der Client wählt danach das Bild des Knotens
+                sorted.Columns.Add("hasMirror", typeof(bool));
+                List<int> mirrored = (from DataRow r in sorted.Rows where (TzTreeItemType)Convert.ToInt32(r["type"]) == TzTreeItemType.AccountMirror
+                                      && r["accountFID"] != DBNull.Value select (int)r["accountFID"]).ToList();
+
                 // Konten ohne Recht und inaktive Konten (ausser auf Wunsch) fallen weg
                 for (int i = 0; i < sorted.Rows.Count; )
                 {
                     DataRow row = sorted.Rows[i];
                     row["balanceOrNominal"] = balanceOrNominal;
+                    row["hasMirror"] = row["accountFID"] != DBNull.Value && mirrored.Contains((int)row["accountFID"]);
                     DataRow account = null;
                     if (row["accountFID"] != DBNull.Value)
                         accounts.TryGetValue((int)row["accountFID"], out account);

@@ -185,6 +185,38 @@ namespace Obbenix.Tests.Server
             }
         }
 
+        /// <summary>Der Kontenplan-Baum des Hauptfensters (015 TzCOATree.GetCOAList, CMD_COA_LIST_GET) bekommt die Kontenpläne,
+        /// Ansichten und Kontenbereiche nur des gewählten Mandanten</summary>
+        [Fact]
+        public void CoaListHasTheChartsViewsAndAreasOfTheCurrentClientOnly()
+        {
+            int otherCoaID;
+            using (Connection other = fixture.Connect())
+            {
+                OpenNewClient(other, "Fremdplan AG", "FP");
+                otherCoaID = (int)NewAccount(other, "1020", "Bank", null)["coaFID"];
+            }
+            using (Connection c = fixture.Connect())
+            {
+                OpenNewClient(c, "Planliste AG", "PL");
+                int coaID = (int)NewAccount(c, "1000", "Kasse", null)["coaFID"];
+                using (TzQuery answer = c.Ask(TzCommand.CMD_COA_VIEW_SAVE, CoaViewQuery(-1, coaID, "Liquidität")))
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+
+                using (TzQuery answer = c.Ask(TzCommand.CMD_COA_LIST_GET))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    DataRow coa = Assert.Single(answer.DS.Tables["COA"].Rows.Cast<DataRow>());
+                    Assert.Equal(coaID, (int)coa["coaID"]);
+                    Assert.NotEqual(otherCoaID, coaID);
+                    DataRow[] views = answer.DS.Tables["COAView"].Rows.Cast<DataRow>().ToArray();
+                    Assert.All(views, v => Assert.Equal(coaID, (int)v["coaFID"]));
+                    Assert.Contains("Liquidität", views.Select(v => ((string)v["name"]).Trim()));
+                    Assert.Equal("Bilanz", ((string)Assert.Single(answer.DS.Tables["AccountArea"].Rows.Cast<DataRow>())["name"]).Trim());
+                }
+            }
+        }
+
         /// <summary>Anfrage wie 015 TzFormVATDeletePeriods: eine Zeile VATPeriod mit der ID</summary>
         static DataSet VatPeriodQuery(int vatPeriodID)
         {

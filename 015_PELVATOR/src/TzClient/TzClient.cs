@@ -173,6 +173,22 @@ namespace PelvaTor
 		{
 			base.OnLogined(query);
 			ApplySar(query, false);
+			ApplyOnlineServices(query);
+		}
+		/// <summary>
+		/// Die Online-Dienste (MelroVik): Erlaubnis und Adressen der Instanz aus der Antwort auf die Anmeldung (Tabelle Info);
+		/// ohne Adressen bleiben sie aus.
+		/// </summary>
+		private static void ApplyOnlineServices(TzQuery query)
+		{
+			DataTable info = query.DS == null ? null : query.DS.Tables["Info"];
+			if (info == null || info.Rows.Count != 1 || !info.Columns.Contains("allowMelroVikServices"))
+				return;
+			DataRow row = info.Rows[0];
+			if (row.IsNull("apiGateWayUrl") || row.IsNull("identityUrl"))
+				PelvaTor.Classes.MelroVikManager.AllowMelroVikServices = false;
+			else
+				PelvaTor.Classes.MelroVikManager.InitializeMelroVik((string)row["apiGateWayUrl"], (string)row["identityUrl"], (bool)row["allowMelroVikServices"]);
 		}
 		/// <summary>Der Server schickt die Rechte neu, wenn die Benutzergruppe geändert wurde.</summary>
 		protected override void OnSystemQuery(TzQuery query)

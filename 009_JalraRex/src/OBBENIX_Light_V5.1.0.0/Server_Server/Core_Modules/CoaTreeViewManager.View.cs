@@ -22,6 +22,9 @@ namespace JalraRex
         /// </summary>
         internal TzCommandError bllGetCOATreeView()
         {
+            // die Datenansicht des Kontenplans (015 TzCOATreeViewDVManager) fragt unter demselben Befehl mit der Tabelle DataView
+            if (!ds_in.Tables.Contains("COATreeView") && ds_in.Tables.Contains("DataView"))
+                return TzDBDataViewManager.bllGet(this);
             TzCommandError err = CheckOnInputValues(ds_in, "COATreeView", 1, "coaFID", "System.Int32", "coaViewFID", "System.Int32",
                 "accAreaFID", "System.Int32", "isCoaTreeViewRequired", "System.Boolean", "IsShowInactivAccounts", "System.Boolean");
             if (err != TzCommandError.NoError) return err;

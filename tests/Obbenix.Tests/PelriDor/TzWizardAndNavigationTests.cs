@@ -80,5 +80,24 @@ namespace Obbenix.Tests.PelriDor
 				Assert.Equal(new[] { "init postings", "done postings", "init invoices" }, log);
 			}
 		}
+
+		[Fact]
+		public void OnlyTheChosenPageOfAButtonBuildsItsDataAndChoosingAnotherLeavesIt()
+		{
+			using (UI ui = new UI())
+			{
+				var log = new List<string>();
+				UINavigationBarButton client = new UINavigationBarButton("Client");
+				Page clients = new Page(ui, "clients", log), years = new Page(ui, "years", log);
+				client.Items.Add(clients);
+				client.Items.Add(years);
+				ui.AddButton(client);
+
+				ui.NavigationPane.SelectedIndex = 0;
+				Assert.Equal(new[] { "init clients" }, log);
+				ui.SelectedItem = years;
+				Assert.Equal(new[] { "init clients", "done clients", "init years" }, log);
+			}
+		}
 	}
 }

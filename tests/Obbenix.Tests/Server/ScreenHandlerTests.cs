@@ -13,7 +13,8 @@ namespace Obbenix.Tests.Server
     /// Zahlungsläufe bestätigen (CMD_PAYMENT_SET_MODIFY wie TzClient.ConfirmPaymentRuns), Rückbuchungen
     /// (CMD_TRANSACTION_REVERSE_GET/SAVE wie TzGeneralLedgerNavPane.CreateBackPostings und TzFormBackPostings), Abgrenzung
     /// einer Rechnung (CMD_SINGLE_ACCRUAL wie TzTransactionForm.SingleAccrualDialog), wiederkehrende Buchung speichern
-    /// (CMD_RECURRENT_TRANSACTION_SAVE wie TzRecurrentTransactionEditor, hinter der Demo-Lizenz).
+    /// (CMD_RECURRENT_TRANSACTION_SAVE wie TzRecurrentTransactionEditor, hinter der Demo-Lizenz), Konsolidierung
+    /// (CMD_CONSOLIDATION_* wie TzGridConsolidation und TzFormConsolidationAddClient, hinter der Demo-Lizenz).
     /// </summary>
     [Collection(TzServerCollection.Name)]
     public class ScreenHandlerTests
@@ -359,6 +360,67 @@ namespace Obbenix.Tests.Server
                 Assert.Equal(TzCommandError.LICENSE_NO_LICENSE, answer.Result);
             using (var db = fixture.OpenDatabase())
                 Assert.Equal(0, Convert.ToInt32(new SqlCommand($"SELECT COUNT(*) FROM [RecurrentTransaction] WHERE [clientFID] = {books.clientID}", db).ExecuteScalar()));
+        }
+
+        #endregion
+
+        #region Konsolidierung
+
+        /// <summary>Tabelle Client mit den GUIDs, wie TzFormConsolidationAddClient und TzGridConsolidation sie schicken</summary>
+        static DataSet ClientGuids(params Guid[] guids)
+        {
+            var ds = new DataSet("DS");
+            DataTable table = ds.Tables.Add("Client");
+            table.Columns.Add("GUID", typeof(Guid));
+            foreach (Guid guid in guids)
+                table.Rows.Add(guid);
+            return ds;
+        }
+
+        /// <summary>Neuer Mandant mit Kontenplan und den Konten codes; zurück seine GUID</summary>
+        Guid ClientWithAccounts(string name, string code, params string[] codes)
+        {
+            Guid clientGuid = NewClient(name, code, out int clientID);
+            using (var db = fixture.OpenDatabase())
+            {
+                var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
+                int coaID = TzBooksTests.InsertChart(info, clientID);
+                foreach (string account in codes)
+                    TzBooksTests.InsertAccount(info, coaID, account, "Konto " + account, TzAccountTypeEnum.Assets, 0m);
+            }
+            return clientGuid;
+        }
+
+        [Fact]
+        public void ConsolidationChecksTheMembersAccountsAndStopsAtTheDemoLicence()
+        {
+            Guid master = ClientWithAccounts("Holding AG", "HO", "1000", "1020");
+            Guid member = ClientWithAccounts("Tochter AG", "TO", "1000");
+            Guid stranger = ClientWithAccounts("Fremd AG", "FR", "1000", "1099");
+            using (Connection c = Open(master))
+            {
+                // ein Mitglied mit einem Konto, das die Holding nicht hat: das Protokoll nennt es
+                using (TzQuery answer = c.Ask(TzCommand.ConsolidationValidateClient, ClientGuids(stranger)))
+                {
+                    Assert.True(answer.Result == TzCommandError.CONSOLIDATION_ERROR_PROTOCOL, TzBooksTests.Describe(answer));
+                    DataRow[] protocol = answer.DS.Tables["ErrorProtocol"].Rows.Cast<DataRow>().ToArray();
+                    Assert.All(protocol, r => Assert.Equal((int)TzCommandError.tcConsolidationChildAccountNotFound, (int)r["err"]));
+                    // ein Eintrag (1099); 1000 hat die Holding
+                    Assert.Single(protocol.Select(r => (Guid)r["id"]).Distinct());
+                }
+                // ein passendes Mitglied: die Demo-Lizenz enthält keine Konsolidierung, es wird nicht eingetragen
+                using (TzQuery answer = c.Ask(TzCommand.ConsolidationAdd, ClientGuids(member)))
+                    Assert.Equal(TzCommandError.LICENSE_NO_LICENSE, answer.Result);
+                // die Liste der Konsolidierung für beide Aufrufer (Client für 024, ConsolidationClient für 015)
+                using (TzQuery answer = c.Ask(TzCommand.ConsolidationGetClient))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    Assert.Empty(answer.DS.Tables["Client"].Rows);
+                    Assert.Empty(answer.DS.Tables["ConsolidationClient"].Rows);
+                }
+            }
+            using (var db = fixture.OpenDatabase())
+                Assert.Equal(0, Convert.ToInt32(new SqlCommand("SELECT COUNT(*) FROM [ConsolidationClient]", db).ExecuteScalar()));
         }
 
         #endregion

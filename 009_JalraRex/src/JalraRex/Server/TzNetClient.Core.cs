@@ -293,6 +293,14 @@ namespace JalraRex
             { TzCommand.CMD_SINGLE_ACCRUAL, c => OnAT.bllSingleAccrual(c) },
             // Wiederkehrende Buchung speichern (015 TzRecurrentTransactionEditor; slib/SLIB/lib/Functions/RecurrentTransaction/OnRecurrentTransaction.Save.cs)
             { TzCommand.CMD_RECURRENT_TRANSACTION_SAVE, c => OnRecurrentTransaction.Save(c) },
+            // Konsolidierung: die Mandanten der Konsolidierung (024 LoadConsolidatedClients liest Client, 015 TzGridConsolidation
+            // ConsolidationClient), hinzufügen, entfernen, prüfen, Daten für den Lauf (PrivoRix/.../TransactionSQL_consolidation.Clients.cs)
+            { TzCommand.CMD_CONSOLIDATION_GET_CLIENTS, c => { TzCommandError e = OnConsolidation.GetConsolidationClients(c); return e != TzCommandError.OK ? e : OnConsolidation.GetConsolidatedClientList(c); } },
+            { TzCommand.CMD_CONSOLIDATION_ADD_CLIENT, c => OnConsolidation.AddConsolidatedClient(c) },
+            { TzCommand.CMD_CONSOLIDATION_REMOVE_CLIENT, c => OnConsolidation.RemoveConsolidatedClient(c) },
+            { TzCommand.CMD_CONSOLIDATION_GET_DATA, c => OnConsolidation.GetConsolidationData(c) },
+            { TzCommand.CMD_CONSOLIDATION_GET_ERRORS, c => OnConsolidation.GetConsolidationClientError(c) },
+            { TzCommand.CMD_CONSOLIDATION_GET_CLIENTS_LIST, c => OnConsolidation.GetConsolidatedClientList(c) },
         };
 
         /// <summary>

@@ -14,7 +14,8 @@ namespace Obbenix.Tests.Server
     /// (CMD_TRANSACTION_REVERSE_GET/SAVE wie TzGeneralLedgerNavPane.CreateBackPostings und TzFormBackPostings), Abgrenzung
     /// einer Rechnung (CMD_SINGLE_ACCRUAL wie TzTransactionForm.SingleAccrualDialog), wiederkehrende Buchung speichern
     /// (CMD_RECURRENT_TRANSACTION_SAVE wie TzRecurrentTransactionEditor, hinter der Demo-Lizenz), Konsolidierung
-    /// (CMD_CONSOLIDATION_* wie TzGridConsolidation und TzFormConsolidationAddClient, hinter der Demo-Lizenz).
+    /// (CMD_CONSOLIDATION_* wie TzGridConsolidation und TzFormConsolidationAddClient, hinter der Demo-Lizenz), Bewertung der
+    /// Fremdwährungskonten (TzCommand.Valuation wie TzFormValuationFCAccounts).
     /// </summary>
     [Collection(TzServerCollection.Name)]
     public class ScreenHandlerTests
@@ -360,6 +361,51 @@ namespace Obbenix.Tests.Server
                 Assert.Equal(TzCommandError.LICENSE_NO_LICENSE, answer.Result);
             using (var db = fixture.OpenDatabase())
                 Assert.Equal(0, Convert.ToInt32(new SqlCommand($"SELECT COUNT(*) FROM [RecurrentTransaction] WHERE [clientFID] = {books.clientID}", db).ExecuteScalar()));
+        }
+
+        [Fact]
+        public void ValuationTransactionsOfTheFormAreBooked()
+        {
+            var books = ClientWithTwoAccounts("Bewertung AG", "BW");
+            // die Anfrage von TzFormValuationFCAccounts: ValuationSettings, Transaction (TzTransactionInfo) und Posting
+            var ds = new DataSet("DS");
+            DataTable settings = ds.Tables.Add("ValuationSettings");
+            settings.Columns.Add("withWarnings", typeof(bool));
+            settings.Rows.Add(true);
+            Guid transactionID = Guid.NewGuid();
+            var info = new TzTransactionInfo();
+            info["transactionID"].Value = transactionID;
+            info["transactionTypeFID"].Value = 1;
+            info["docType"].Value = "BW";
+            info["docNum"].Value = 90;
+            info["docDate"].Value = new DateTime(2026, 6, 30);
+            info["isConfirmed"].Value = true;
+            ds.Tables.Add(info.CreateDataTable("Transaction"));
+            ds.Tables["Transaction"].Rows.Add(info.Export(ds.Tables["Transaction"]));
+            foreach (var (account, debit) in new[] { (books.bankID, true), (books.cashID, false) })
+            {
+                var posting = new TzPostingDataRow();
+                posting.Guid = Guid.NewGuid();
+                posting[TzPostingFilter.transactionFID].Value = transactionID;
+                posting[TzPostingFilter.accountFID].Value = account;
+                posting[TzPostingFilter.amount].Value = 45m;
+                posting[TzPostingFilter.isDebit].Value = debit;
+                posting[TzPostingFilter.text].Value = "Kursdifferenz";
+                if (!ds.Tables.Contains("Posting"))
+                    ds.Tables.Add(posting.CreateTableSchema());
+                posting.ExportToDataRow(ds.Tables["Posting"], null, -1);
+            }
+
+            using (Connection c = Open(books.clientGuid))
+            {
+                using (TzQuery answer = c.Ask(TzCommand.Valuation, ds))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    Assert.Equal(transactionID, (Guid)answer.DS.Tables["UserSettings"].Rows[0]["lastTransactionFID"]);
+                }
+                Assert.Equal(45m, BalanceOf(c, "1020"));
+                Assert.Equal(-45m, BalanceOf(c, "1000"));
+            }
         }
 
         #endregion

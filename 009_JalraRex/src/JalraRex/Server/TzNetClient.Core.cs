@@ -301,6 +301,8 @@ namespace JalraRex
             { TzCommand.CMD_CONSOLIDATION_GET_DATA, c => OnConsolidation.GetConsolidationData(c) },
             { TzCommand.CMD_CONSOLIDATION_GET_ERRORS, c => OnConsolidation.GetConsolidationClientError(c) },
             { TzCommand.CMD_CONSOLIDATION_GET_CLIENTS_LIST, c => OnConsolidation.GetConsolidatedClientList(c) },
+            // Bewertung der Fremdwährungskonten: die gerechneten Belege speichern (015 TzFormValuationFCAccounts; JalraRex/OnAT.Valuation.cs)
+            { TzCommand.Valuation, c => OnAT.bllSaveValuation(c) },
         };
 
         /// <summary>

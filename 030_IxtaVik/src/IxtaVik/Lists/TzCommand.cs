@@ -3389,6 +3389,8 @@ namespace IxtaVik
 		UpdateFileCopy = 0x272F,
 		ValuationInsertFCAccounts = 0x2730,
 		cmdDV_CashFlowDataView = 0x2731,
+		// Bewertung der Fremdwährungskonten speichern (015 TzFormValuationFCAccounts): schreibt Belege wie CMD_TRANSACTION_SAVE, mit SQL-Sitzung
+		[TzModifyCommand(TzCommand.Valuation, TzAccessArea.TRANSACTION, TzAccessMethod.NONE, true, true)]
 		Valuation = 0x2732,
 	}
 }

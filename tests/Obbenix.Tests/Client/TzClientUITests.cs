@@ -55,7 +55,6 @@ namespace Obbenix.Tests.Client
 					mainForm.Name = "TzClientUI";
 					client.UI = mainForm;
 					mainForm.Show();
-					Application.DoEvents();
 					try
 					{
 						check(mainForm);
@@ -95,14 +94,14 @@ namespace Obbenix.Tests.Client
 			return grid.Rows.Cast<TzRow>().Select(r => ((DradaVel.Client)r.Tag).Name.Trim()).ToArray();
 		}
 
-		/// <summary>Neuer Mandant mit Geschäftsjahr 2026 über den Server (CMD_CLIENT_NEW).</summary>
-		Guid NewClient(string name, string code)
+		/// <summary>Neuer Mandant mit einem Geschäftsjahr ab fyFrom über den Server (CMD_CLIENT_NEW).</summary>
+		Guid NewClient(string name, string code, DateTime fyFrom)
 		{
 			using (Connection c = fixture.Connect())
 			{
 				using (TzQuery answer = c.Login("TopUser", string.Empty))
 					Assert.Equal(TzCommandError.OK, answer.Result);
-				return TzBooksTests.NewClient(c, TzBooksTests.NewClientQuery(name, code, new DateTime(2026, 1, 1)), out int clientID);
+				return TzBooksTests.NewClient(c, TzBooksTests.NewClientQuery(name, code, fyFrom), out int clientID);
 			}
 		}
 
@@ -150,7 +149,7 @@ namespace Obbenix.Tests.Client
 		[Fact]
 		public void TheClientsPaneListsEveryClientOfTheServerAndMarksTheOpenOne()
 		{
-			NewClient("Liste AG", "LI");
+			NewClient("Liste AG", "LI", new DateTime(2026, 1, 1));
 			using (TzClient client = new TzClient())
 			{
 				// die Anmeldung bringt die Mandanten des Benutzers und den offenen Mandanten mit

@@ -45,6 +45,28 @@ namespace Obbenix.Tests.Client
 			Assert.True(false, message);
 		}
 
+		/// <summary>
+		/// Das Hauptfenster liest die Mandantenliste nach der Anmeldung neu (TzClientManager.LoadClients): dabei bleibt der
+		/// offene Mandant mit seinen Geschäftsjahren gewählt (die Antwort trägt die Tabellen Current und FiscalYear).
+		/// </summary>
+		[Fact]
+		public void ReloadingTheClientListKeepsTheOpenClientAndItsFiscalYears()
+		{
+			using (TzClient client = new TzClient())
+			{
+				LoginTopUser(client, "127.0.0.1:" + fixture.Server.Port);
+				Assert.Equal(TzCommandError.OK, client.SetGlobalClientByName(TzServerFixture.ClientName));
+				Guid open = client.Client.GUID;
+				Assert.NotEqual(Guid.Empty, open);
+
+				Assert.Equal(TzCommandError.OK, client.LoadClients());
+				Assert.Equal(open, client.Client.GUID);
+				Assert.Contains(client.Clients, c => c.GUID == open);
+				Assert.Equal(TzServerFixture.FiscalYearName, Assert.Single(client.FiscalYears)[TzFiscalYearFilter.name].StringTrimValue);
+				client.Disconnect();
+			}
+		}
+
 		[Fact]
 		public void TheChosenClientOfTheSelectionBecomesTheOpenClient()
 		{

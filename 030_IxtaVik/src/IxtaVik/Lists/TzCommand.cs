@@ -452,6 +452,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_GLOBAL_CLIENTS_GET, TzAccessArea.SYSTEM, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506002, "Get global options")]
 		CMD_GLOBAL_CLIENTS_GET = 0x67,
+		// 024 TzClientManager.LoadClients (LoadGlobalClients) liest damit Mandanten, Geschäftsjahre, MWST-Perioden und den offenen Mandanten (Tabelle Current)
+		C_READ_A_CLIENT_LIST = CMD_GLOBAL_CLIENTS_GET,
 
 		///<summary>Sets current client (struct GlobalClient).</summary>		
 		[TzModifyCommand(TzCommand.CMD_GLOBAL_CLIENT_SET, TzAccessArea.SYSTEM, TzAccessMethod.NONE, false, false)]
@@ -820,7 +822,6 @@ namespace IxtaVik
 		[TzLocalization(506041, "Get clients")]
 		CMD_CLIENTS_GET = 0x321,
 		BLGetClientTable = CMD_CLIENTS_GET,
-		C_READ_A_CLIENT_LIST = CMD_CLIENTS_GET,
 		GetClientList = CMD_CLIENTS_GET,
 		GetClients = CMD_CLIENTS_GET,
 		ReadClients = CMD_CLIENTS_GET,

@@ -149,13 +149,13 @@ namespace Obbenix.Tests.Client
 		[Fact]
 		public void TheClientsPaneListsEveryClientOfTheServerAndMarksTheOpenOne()
 		{
-			NewClient("Liste AG", "LI", new DateTime(2026, 1, 1));
+			NewClient("Hauptfenster Liste AG", "HF", new DateTime(2026, 1, 1));
 			using (TzClient client = new TzClient())
 			{
 				// die Anmeldung bringt die Mandanten des Benutzers und den offenen Mandanten mit
 				TzFormClientSelectionTests.LoginTopUser(client, Address);
 				string[] onServer = client.Clients.Select(c => c.Name.Trim()).OrderBy(n => n).ToArray();
-				Assert.Contains("Liste AG", onServer);
+				Assert.Contains("Hauptfenster Liste AG", onServer);
 				Guid open = client.Client.GUID;
 
 				int messages = WithMainWindow(client, mainForm =>

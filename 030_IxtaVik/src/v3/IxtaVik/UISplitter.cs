@@ -203,6 +203,8 @@ namespace PelriDor
 
 		protected override void Dispose(bool disposing)
 		{
+			// ein geschlossenes Hauptfenster antwortet nicht mehr auf Schemawechsel (Invoke ohne Fenster brach den Wechsel ab)
+			SchemaManager.SchemaChanged -= new SchemaManager.SchemaChangedEventHandler(this.UISchema_SchemaChanged);
 			if (disposing && this.components != null)
 			{
 				this.components.Dispose();

@@ -209,7 +209,6 @@ namespace PelriDor
 			{
 				this.components.Dispose();
 			}
-			SchemaManager.SchemaChanged -= new SchemaManager.SchemaChangedEventHandler(this.UISchema_SchemaChanged);
 			base.Dispose(false);
 		}
 

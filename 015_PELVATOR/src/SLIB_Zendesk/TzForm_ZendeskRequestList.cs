@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using PelriDor;
 using IxtaVik;
 using ZendeskApi_v2;
-using ZendeskApi_v2.Models.Macros;
 using ZendeskApi_v2.Models.Requests;
 
 namespace SelteVo

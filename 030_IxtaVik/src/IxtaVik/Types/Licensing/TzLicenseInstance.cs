@@ -80,6 +80,9 @@ namespace IxtaVik
         public string LicenseCode { get; set; } = string.Empty;
         [TzConfigItem]
         public string Email { get; set; } = string.Empty;
+        /// <summary>Version des SQL-Servers der Instanz (Support-Anfrage, TzForm_ZendeskRequest).</summary>
+        [TzConfigItem]
+        public string SqlServerVersion { get; set; } = string.Empty;
 
         #endregion License Info
 

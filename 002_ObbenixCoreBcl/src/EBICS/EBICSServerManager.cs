@@ -35,7 +35,8 @@ public class EBICSServerManager : IBCManager, IDisposable
   public IBCResult Connect(IBCServerSettings settings, PublicSettings publicSettings)
   {
     // Create EBICS Client
-    _ebicClient = new EBICSClient(settings as EBICSServerSettings);
+    var serverSettings = settings as EBICSServerSettings;
+    _ebicClient = new EBICSClient(serverSettings, new EbicsHttpTransactionSender(serverSettings?.GetServerUrl()));
     _publicSettings = publicSettings;
     return new BCResult() { CommandOK = true };
   }

@@ -21,6 +21,21 @@ public class EBICSServerSettings : EBICSBankSettings, IBCServerSettings
 
   public string BankName { get; set; }
 
+  /// <summary>
+  /// Port des EBICS-Servers; 0: der Port der Url
+  /// </summary>
+  public int Port { get; set; }
+
+  /// <summary>
+  /// Adresse des EBICS-Servers: die Url, mit dem Port, wenn einer angegeben ist und die Url keinen eigenen nennt
+  /// </summary>
+  public string GetServerUrl()
+  {
+    if (Port <= 0 || string.IsNullOrEmpty(Url) || !Uri.TryCreate(Url, UriKind.Absolute, out Uri uri) || !uri.IsDefaultPort)
+      return Url;
+    return new UriBuilder(uri) { Port = Port }.Uri.ToString();
+  }
+
   public const int DEFAULT_KEY_SIZE = 2048;
 
   public string AuthorizationPublicKeyDigest { get; set; }

@@ -12,6 +12,12 @@ namespace PelriDor
 	/// </summary>
 	public class TzForm : System.Windows.Forms.Form
 	{
+		/// <summary>Symbol des Programms für Fenster, die keine TzForm sind (Druckvorschau des Initialisierungsbriefs)</summary>
+		public static System.Drawing.Icon ObbenixIcon
+		{
+			get { return TzTypesSettings.AppIcon; }
+		}
+
 		#region Fields
 
 		private System.ComponentModel.IContainer components = null;

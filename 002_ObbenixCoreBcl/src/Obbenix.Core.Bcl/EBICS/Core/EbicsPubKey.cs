@@ -38,6 +38,44 @@ namespace LanviRa.EBICS
         public IKey Key { get; private set; }
 
         /// <summary>
+        /// X.509-Zertifikat (DER) eines Bankschlüssels, wie es die Bank in X509Data mitsendet (ab H005), sonst null
+        /// </summary>
+        public byte[] CertificateData { get; set; }
+
+        /// <summary>
+        /// Der Schlüssel ist ein Zertifikat (eigener Zertifikatsschlüssel oder Bankschlüssel mit X509Data)
+        /// </summary>
+        [Newtonsoft.Json.JsonIgnore]
+        public bool IsCertificate
+        {
+            get { return GetCertificateData() != null; }
+        }
+
+        /// <summary>
+        /// Die Zertifikatsdaten des Schlüssels, null wenn er kein Zertifikat hat
+        /// </summary>
+        public ICertificateData GetCertificateData()
+        {
+            if (Key is ICertificateData own)
+                return own;
+            if (CertificateData != null)
+                return new CertificateKey(new System.Security.Cryptography.X509Certificates.X509Certificate2(CertificateData));
+            return null;
+        }
+
+        /// <summary>
+        /// SHA-256 über das Zertifikat (DER), der Hashwert eines Zertifikats im Initialisierungsbrief und in BankPubKeyDigests (H005)
+        /// </summary>
+        public byte[] GetCertificateDigest()
+        {
+            ICertificateData certificate = GetCertificateData();
+            if (certificate == null)
+                throw new InvalidOperationException("Key has no certificate");
+            using (var sha = SHA256.Create())
+                return sha.ComputeHash(certificate.RawData);
+        }
+
+        /// <summary>
         /// Hash-Algorithmus der Version (URI), null wenn die Version keinen angibt
         /// </summary>
         public string GetAlgorithm()
@@ -137,6 +175,9 @@ namespace LanviRa.EBICS
 
             Modulus = Convert.FromBase64String(rsaKeyValue["Modulus"].InnerText.Trim());
             Exponent = Convert.FromBase64String(rsaKeyValue["Exponent"].InnerText.Trim());
+
+            XmlElement x509Certificate = info["X509Data", XmlDsigNamespace]?["X509Certificate", XmlDsigNamespace];
+            CertificateData = x509Certificate == null ? null : Convert.FromBase64String(x509Certificate.InnerText.Trim());
 
             XmlElement version = info["AuthenticationVersion"] ?? info["EncryptionVersion"] ?? info["SignatureVersion"];
             if (version == null)

@@ -44,7 +44,7 @@ namespace LanviRa.EBICS.Keys
                 }
                 catch (CryptographicException)
                 {
-                    throw new CryptographicException("Wrong password for the key file");
+                    throw new CantReadPrivateKeyExeption("Wrong password for the key file");
                 }
             }
 
@@ -67,6 +67,16 @@ namespace LanviRa.EBICS.Keys
             var rsa = new RSACryptoServiceProvider { PersistKeyInCsp = false };
             rsa.ImportParameters(parameters);
             return new RsaKey(rsa);
+        }
+    }
+
+    /// <summary>
+    /// Der private Schlüssel einer Schlüsseldatei lässt sich mit dem Passwort nicht lesen (EBICSManagerSettingsControl.GetKey)
+    /// </summary>
+    public class CantReadPrivateKeyExeption : CryptographicException
+    {
+        public CantReadPrivateKeyExeption(string message) : base(message)
+        {
         }
     }
 }

@@ -108,6 +108,8 @@ namespace IxtaVik
         Stammdaten_postal_codes = 1216,
         [TzHelp("bankkonten.htm#MasterData.internalbank.connection")]
         Stammdaten_internal_bank_connection = 1217,
+        // Einstellungen der EBICS-Verbindung einer Bankverbindung (015 EBICSManagerSettingsControl)
+        BCSSettingsEbics = Stammdaten_internal_bank_connection,
 
         //
         // ------------------------------------------------------- Kontenplan

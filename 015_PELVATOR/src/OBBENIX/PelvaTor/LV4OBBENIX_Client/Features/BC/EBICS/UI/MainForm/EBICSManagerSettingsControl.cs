@@ -9,7 +9,6 @@ using PelriDor;
 using IxtaVik;
 using SelviRel;
 using LanviRa.EBICS;
-using PelvaTor.Utils;
 
 namespace PelvaTor
 {

@@ -218,6 +218,7 @@ namespace SelteVo
             this.btn_OK.TextID = 0;
             this.btn_OK.TooltipText = "";
             this.btn_OK.UseVisualStyleBackColor = true;
+            this.btn_OK.DialogResult = System.Windows.Forms.DialogResult.OK;
             // 
             // TzForm_ZendeskRequestList
             // 

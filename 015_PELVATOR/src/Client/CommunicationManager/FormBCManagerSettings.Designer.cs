@@ -63,7 +63,7 @@ namespace PelvaTor
 			// 
 			this.btn_OK.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
 			this.btn_OK.BackColor = System.Drawing.SystemColors.Control;
-			this.btn_OK.DialogResult = System.Windows.Forms.DialogResult.OK;
+			// kein DialogResult: btn_OK_Click setzt OK erst nach dem Speichern (Mono schliesst sonst schon beim Klick)
 			this.btn_OK.Location = new System.Drawing.Point(571, 6);
 			this.btn_OK.Name = "btn_OK";
 			this.btn_OK.Size = new System.Drawing.Size(100, 23);

@@ -72,6 +72,13 @@ namespace PelriDor
 			get { return m_ConfigActive; }
 			set { m_ConfigActive = value; }
 		}
+
+		/// <summary>Dasselbe wie IsConfigActive (Schreibweise von FormBCManagerSettings)</summary>
+		protected bool isConfigActive
+		{
+			get { return IsConfigActive; }
+			set { IsConfigActive = value; }
+		}
 		/// <summary>
 		/// false: das Formular schliesst ohne OnCloseRequired (etwa nach dem Senden, wenn nichts mehr zu sichern ist).
 		/// </summary>

@@ -110,6 +110,8 @@ namespace IxtaVik
         Stammdaten_internal_bank_connection = 1217,
         // Einstellungen der EBICS-Verbindung einer Bankverbindung (015 EBICSManagerSettingsControl)
         BCSSettingsEbics = Stammdaten_internal_bank_connection,
+        // Allgemeine Einstellungen einer Bankverbindung (015 FormBCManagerSettings)
+        BC_GENERAL_MANAGER_SETTINGS = Stammdaten_internal_bank_connection,
 
         //
         // ------------------------------------------------------- Kontenplan

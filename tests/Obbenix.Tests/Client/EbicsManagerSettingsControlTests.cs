@@ -97,7 +97,7 @@ namespace Obbenix.Tests.Client
 					Application.DoEvents();
 					System.Threading.Thread.Sleep(20);
 				}
-				timer.Stop();
+				timer.Dispose();
 
 				Assert.Contains("INI", shown);
 				string subscriber = Path.Combine(bank.DataDir, "subscribers", "PARTNER1_USER7");

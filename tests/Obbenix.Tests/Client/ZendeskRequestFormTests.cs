@@ -79,5 +79,41 @@ namespace Obbenix.Tests.Client
 				Assert.Equal(Environment.OSVersion.VersionString, request.CustomFields.Single(f => f.Id == 22544072).Value);
 			}
 		}
+			[Fact]
+		public void CommentAddedInTheEditFormIsShownWithTheFirstOne()
+		{
+			ZendeskSettings.User = "beat@example.ch/token";
+			var api = new ZendeskApi_v2.ZendeskApi(ZendeskSettings.Url, ZendeskSettings.User, ZendeskSettings.Password);
+			api.Requests.CreateRequest(new ZendeskApi_v2.Models.Requests.Request
+			{
+				Subject = "Zahlungsauftrag offen",
+				Comment = new ZendeskApi_v2.Models.Tickets.Comment { Body = "Der Auftrag steht noch auf offen" }
+			});
+			var request = api.Requests.GetAllRequests().Requests.Single();
+
+			using (var form = new TzForm_ZendeskRequest(request))
+			{
+				var comments = Field<ListView>(form, "lw_AllComments");
+				form.Show();
+				PumpUntil(() => comments.Items.Count == 1);
+
+				// der Kommentar-Dialog ist modal: der Zeitgeber schreibt den Text und bestätigt
+				var timer = new Timer { Interval = 100 };
+				timer.Tick += (s, e) =>
+				{
+					foreach (var dialog in Application.OpenForms.OfType<TzForm_ZendeskComment>().ToList())
+					{
+						Field<TextBox>(dialog, "tb_Body").Text = "Betrifft Mandant Muster AG";
+						Field<Button>(dialog, "btn_OK").PerformClick();
+					}
+				};
+				timer.Start();
+				Field<Button>(form, "btn_AddComments").PerformClick();
+				PumpUntil(() => comments.Items.Count == 2);
+				timer.Dispose();
+
+				Assert.Equal(new[] { "Der Auftrag steht noch auf offen", "Betrifft Mandant Muster AG" }, comments.Items.Cast<ListViewItem>().Select(i => i.Text).ToArray());
+			}
+		}
 	}
 }

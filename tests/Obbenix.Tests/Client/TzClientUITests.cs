@@ -55,6 +55,8 @@ namespace Obbenix.Tests.Client
 					mainForm.Name = "TzClientUI";
 					client.UI = mainForm;
 					mainForm.Show();
+					// wie Program.cs beim Anzeigen: die Mandantenliste lesen, das Fenster füllt seine Auswahllisten
+					client.LoadClients();
 					try
 					{
 						check(mainForm);
@@ -165,6 +167,38 @@ namespace Obbenix.Tests.Client
 					// die Zeile des offenen Mandanten ist gewählt
 					Assert.NotNull(grid.SelectedRow);
 					Assert.Equal(open, ((DradaVel.Client)((TzRow)grid.SelectedRow).Tag).GUID);
+				});
+				Assert.Equal(0, messages);
+				client.Disconnect();
+			}
+		}
+
+		[Fact]
+		public void AClientSetInTheClientsPaneBecomesTheOpenClientOfTheMainWindow()
+		{
+			Guid chosen = NewClient("Hauptfenster Wahl AG", "HW", new DateTime(2025, 1, 1));
+			using (TzClient client = new TzClient())
+			{
+				TzFormClientSelectionTests.LoginTopUser(client, Address);
+				// offen ist zuerst der Mandant des Servers (der neue Mandant wurde beim Anlegen der offene des TopUser)
+				Assert.Equal(TzCommandError.OK, client.SetGlobalClientByName(TzServerFixture.ClientName));
+				Assert.NotEqual(chosen, client.Client.GUID);
+
+				int messages = WithMainWindow(client, mainForm =>
+				{
+					// wie der Benutzer: die Zeile wählen und im Kontextmenü der Liste "Set Client"
+					TzGridClients grid = ClientsGrid(mainForm);
+					grid.SelectedRow = grid.Rows.Cast<TzRow>().Single(r => ((DradaVel.Client)r.Tag).GUID == chosen);
+					var setClient = (TzMenuItem)typeof(TzGridClients).GetField("mi_SetClient", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(grid);
+					setClient.PerformClick();
+
+					// der Server hat den Mandanten geöffnet
+					Assert.Equal(chosen, client.Client.GUID);
+					// das Hauptfenster zeigt ihn in seiner Mandantenauswahl, in der Auswahl der Geschäftsjahre dessen Jahr
+					DradaVel.Client shown = Assert.IsType<DradaVel.Client>(mainForm.tcb_Clients.SelectedItem);
+					Assert.Equal(chosen, shown.GUID);
+					var fiscalYears = (ToolStripComboBox)typeof(TzClientUI).GetField("tcb_FiscalYears", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mainForm);
+					Assert.Equal(new[] { "2025" }, fiscalYears.Items.Cast<TzDataRow>().Select(fy => fy[TzFiscalYearFilter.name].StringTrimValue).ToArray());
 				});
 				Assert.Equal(0, messages);
 				client.Disconnect();

@@ -326,6 +326,10 @@ namespace JalraRex
             // Mandanten-Assistent und Mandanteneigenschaften (issue 17, wiz19; 015 TzClient.ClientProperties, 024 SaveClient):
             // Stammdaten des Mandanten speichern (JalraRex/Server/TzNetClient.SaveClient.cs)
             { TzCommand.CMD_CLIENT_SAVE, c => c.bllSaveClient() },
+            // GL (gl24): Auszug einer Kostenstelle (015 TzGridCCStatement; slib/bll/Client/CTZNetClient.CostCenter.Statement.cs)
+            { TzCommand.CMD_CC_STATEMENT_GET, c => c.bllGetCCStatement() },
+            // GL (gl24): periodische Abgrenzung als wiederkehrende Buchung (015 TzTransactionForm.PeriodicalAccrualDialog; slib/SLIB/lib/Functions/RecurrentTransaction/OnRecurrentTransaction.Accrual.cs)
+            { TzCommand.CMD_PERIODICAL_ACCRUAL, c => OnRecurrentTransaction.bllPeriodicalAccrual(c) },
         };
 
         /// <summary>

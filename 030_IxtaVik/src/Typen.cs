@@ -626,6 +626,9 @@ namespace IxtaVik
         SARG = Compound,
         TEXTPOSTING = SubPosting,
         Credit = SubPosting,
+        // Massenänderung (015 TzFormMassChange): Startwert (Eröffnungsbuchung), deren Beträge grau erscheinen; ohne Gegenstück
+        // in diesem Schema (Anfangssalden stehen am Konto): neuer Wert nach dem letzten
+        START_VALUE = SubPosting + 1,
     }
 
     #endregion

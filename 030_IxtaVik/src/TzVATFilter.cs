@@ -157,5 +157,8 @@ namespace IxtaVik {
 		Betrag = rate,
 		sUmsatz = rate,
 		fUmsAnteil = quote,
+		// Satz und Anteil des neuen MWST-Codes der Massenänderung (015 TzFormMassChange)
+		PC_TAX = rate,
+		PC_DEDUCT = quote,
 	}
 }

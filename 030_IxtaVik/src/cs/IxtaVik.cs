@@ -160,6 +160,9 @@ namespace IxtaVik
 		#endregion
 		// veraltete Zahlungsverbindung (015 TzGridPayMethod)
 		payslipCodeFormatIsObsolete = isObsolete,
+		// Saldo des Kontos verborgen, Fremdwährungssaldo verborgen beim Konto in Leitwährung (015 TzGLAccountButtonEdit)
+		HIDDEN = noAccBalance,
+		HIDDEN_FC = isKCAccount,
 	}
 	/* PayTermDataView */
 	public enum TzPayTermDataView

@@ -5,9 +5,7 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 
-using Obbenix.LocalCache;
 using ObbenixEnums;
-using ObbenixTranslations;
 using IxtaVik;
 using PelriDor;
 using DradaVel;

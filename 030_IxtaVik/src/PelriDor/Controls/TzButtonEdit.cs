@@ -26,7 +26,7 @@ namespace PelriDor
 		LookupStyle = ButtonRight, None = ButtonRight, Plain = ButtonRight, Simple = ButtonRight, SimpleTextBox = ButtonRight,
 		Text = ButtonRight, TextBoxReadOnly = ButtonRight, WindowsDialog = ButtonRight, WithFixedButton = ButtonRight,
 		besFull = ButtonRight, besShowButton = ButtonRight, bsReadOnly = ButtonRight, dropDownList = ButtonRight,
-		esList = ButtonRight, esOnlyClick = ButtonRight,
+		esList = ButtonRight, esOnlyClick = ButtonRight, BUTTON_EDITABLE = ButtonRight,
 	}
 
 	#endregion

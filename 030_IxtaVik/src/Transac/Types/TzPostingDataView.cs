@@ -324,5 +324,26 @@ namespace IxtaVik
 
 		// Name, unter dem 009 (TzPostingDVManager.UseCCFilter) das Kriterium der Kostenstelle anspricht
 		CompanyContact = costCenterCode,
+		// Namen der Gruppen des Auswahlfensters der Buchungsansicht (015 TzFormPostingDataView)
+		PST_DOCNUM = docNum,
+		PST_DATE = docDate,
+		PST_MODIFIED = modifyDate,
+		PST_ACCOUNT = accountCode,
+		PST_C_ACC = contraAccount,
+		PST_PERSONROLE = personRoleFID,
+		PST_PERS = partyNum,
+		PST_AUSGNUM = invoiceNum,
+		PST_BETRAG = amount,
+		PST_MWSTBETRAG = vatAmount,
+		PST_F_MWSTBETRAG = vatFcAmount,
+		PST_F_BETRAG = fcAmount,
+		PST_GROSSFCAMOUNT = grossFcAmount,
+		PST_GROSSAMOUNT = grossAmount,
+		PST_TEXT = text,
+		PST_BELEGGATTUNG = docType,
+		PST_FREE_CODE1 = freeCode,
+		PST_MWST = vatCode,
+		PST_COST1 = costCenterCode,
+		PST_ISINVISIBLE = isInvisible,
 	}
 }

@@ -329,5 +329,9 @@ namespace IxtaVik {
         xMwStRundenSchweiz = isVATSwissRounded,
         // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Rundung der Rechnungsbeträge)
         CurrencyExchageRate = isKCSwissRounded,
+        // Massenänderung (015 TzFormMassChange): mehrwertsteuerpflichtig, Saldosteuersatz, MWST schweizerisch gerundet
+        GET_BIT_TAX = vatRequired,
+        IS_NET_TAX = vatSimplefied,
+        GET_BIT_DEDUCT = isVATSwissRounded,
     }
 }

@@ -268,6 +268,8 @@ namespace IxtaVik {
         Pop3InboxUsage = useEInvoice,
         // Leitwährung des Mandanten, mit der die Kostenstellen-Auszüge (015 TzGridCCStatement) die Kontowährung vergleichen
         ClientCurrencyID = defCurrencyFID,
+        // Leitwährung des Mandanten in der Massenänderung (015 TzFormMassChange)
+        CURRENCY_FID = defCurrencyFID,
         // Hauptbuch (015 TzGeneralLedgerNavPane): auf die Seite gezogene Belege werden gescannt (Scan mit TordaVo aktiv)
         DoNotScanDirectImports = useTordaVo,
         // Fremdwährungsbewertung (015 TzValuationFCAccountsNavPane): Finanzkonto der Bewertungsbuchungen; keine Spalte des

@@ -937,6 +937,8 @@ namespace IxtaVik
         SCREEN_OBBENIX_CCGROUP = Kontenplan_cost_center_properties_group,
         // Formelseite des Berichtswesens (015 TzMISNavPane): Kennzahlen und Geldfluss (MIS)
         misFormulas = Obbenix_Reporting_System_MIS,
+        // Auswahl der Buchungsansicht (015 TzFormTransactionDataView): Hilfe der Hauptbuchungen
+        qda_dataviews = Hauptbuch_main_bookings,
     }
     #endregion //-----------------------------------------------------------  
 }

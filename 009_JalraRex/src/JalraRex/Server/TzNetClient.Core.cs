@@ -64,6 +64,8 @@ namespace JalraRex
             // Hauptbuch und Kontenplan (gl23): Kontenpläne, Ansichten und Kontenbereiche der Kontenplan-Seite (Server_Server/Core_Modules/CoaTreeViewManager.List.cs)
             { TzCommand.CMD_COA_LIST_GET, c => c.bllGetCOAList() },
             { TzCommand.CMD_COA_TREEITEM_NEW, c => c.bllNewCOATreeItem() },
+            // COA (coa24): ein Eintrag des Kontenplan-Baums für Eigenschaften und Vorschau (Server_Server/Core_Modules/CoaTreeViewManager.ItemGet.cs)
+            { TzCommand.CMD_COA_TREEITEM_GET, c => c.bllGetCOATreeItem() },
             // MWST-Periode löschen (TransactionModuleDataVAT/OnMDVatCommon.Period.cs)
             { TzCommand.CMD_MD_VATPERIOD_DELETE, c => OnMDVatCommon.OnMDVatPeriod.bllDelete(c) },
             // Benutzerprofil lesen und ändern (Code/SttLib/TzNetClient.cs)

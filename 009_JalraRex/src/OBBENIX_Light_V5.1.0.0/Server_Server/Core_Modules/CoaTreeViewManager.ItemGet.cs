@@ -1,0 +1,282 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using IxtaVik;
+
+namespace JalraRex
+{
+    /// <summary>
+    /// Ein Eintrag des Kontenplan-Baums mit seinen Angaben (CMD_COA_TREEITEM_GET, 015 TzFormCOAElement.GetTreeItem für
+    /// die Eigenschaften und die Vorschau von TzCOATreeView). Aus den Aufrufern geschrieben: bllGetCOATreeItem in
+    /// Databases/JALRAREX/LIB/TzNetClient_.cs ist für ein anderes Schema (Kontoarten, Kammern, Explosionen). Der Client
+    /// schickt die Tabelle COATreeView mit coaTreeViewID und withElements. Die Antwort: COATreeView (der Knoten),
+    /// Settings (TzCOATreeViewSettingsConfig), Compare (die Knoten des Kontenplans, mit denen er vergleichen kann),
+    /// Balance (Salden des Geschäftsjahrs: ein Kontoknoten die seines Kontos, eine Gruppe die Summe ihrer Konten), bei
+    /// Kontoknoten dazu Account, Currency, Costcenter, VATCode und AccountType, bei Kopie und Spiegel MasterAccount (die
+    /// Konten des Kontenplans); mit withElements COATreeView2 (die Knoten der Gruppe).
+    /// </summary>
+    partial class TzNetClient
+    {
+        /// <summary>
+        /// call: netMessageSystem CoaTreeViewManager GetCOATreeItem
+        /// </summary>
+        internal TzCommandError bllGetCOATreeItem()
+        {
+            TzCommandError err = CheckOnInputValues(ds_in, "COATreeView", 1, "coaTreeViewID", "System.Int32", "withElements", "System.Boolean");
+            if (err != TzCommandError.NoError) return err;
+            int nodeID = (int)ds_in.Tables["COATreeView"].Rows[0]["coaTreeViewID"];
+            bool withElements = (bool)ds_in.Tables["COATreeView"].Rows[0]["withElements"];
+
+            // der Knoten; er muss zu einem Kontenplan dieses Mandanten gehören
+            TzDBManager dbm = new TzDBManager(this) { Table = TzTable.COATreeView };
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.Criteria.Add(TzCOATreeViewFilter.coaTreeViewID, TzSQLOperator.EqualTo, nodeID);
+            DataTable node = null;
+            err = dbm.dbSelect(out node);
+            if (err != TzCommandError.NoError) return err;
+            if (node.Rows.Count != 1)
+                return TzCommandError.RecordNotFound;
+            DataRow nodeRow = node.Rows[0];
+            int coaFID = (int)nodeRow["coaFID"];
+
+            dbm = new TzDBManager(this) { Table = TzTable.COA };
+            dbm.SelFlt = dbm.SelFlt.Empty | TzCOAFilter.coaID;
+            dbm.Criteria.Add(TzCOAFilter.coaID, TzSQLOperator.EqualTo, coaFID);
+            dbm.Criteria.Add(TzCOAFilter.clientFID, TzSQLOperator.EqualTo, ClientID);
+            DataTable coa = null;
+            err = dbm.dbSelect(out coa);
+            if (err != TzCommandError.NoError) return err;
+            if (coa.Rows.Count != 1)
+                return TzCommandError.RecordNotFound;
+
+            // alle Knoten des Kontenplans: Vergleichsknoten, Gruppe, Konten
+            dbm = new TzDBManager(this) { Table = TzTable.COATreeView };
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.Criteria.Add(TzCOATreeViewFilter.coaFID, TzSQLOperator.EqualTo, coaFID);
+            dbm.Order.Add(TzCOATreeViewFilter.code);
+            DataTable nodes = null;
+            err = dbm.dbSelect(out nodes);
+            if (err != TzCommandError.NoError) return err;
+
+            TzTreeItemType type = (TzTreeItemType)Convert.ToInt32(nodeRow["type"]);
+            bool isAccount = type == TzTreeItemType.Account || type == TzTreeItemType.AccountCopy || type == TzTreeItemType.AccountMirror;
+
+            // die Konten, deren Salden der Knoten zeigt
+            List<int> accountIDs = new List<int>();
+            if (isAccount && nodeRow["accountFID"] != DBNull.Value)
+                accountIDs.Add((int)nodeRow["accountFID"]);
+            else if (type == TzTreeItemType.AccountGroup)
+                accountIDs = GroupAccounts(nodes, nodeID);
+
+            DataTable balance = null;
+            err = GetCOATreeItemBalance(accountIDs, out balance);
+            if (err != TzCommandError.NoError) return err;
+
+            TzCOATreeViewSettingsConfig settings = new TzCOATreeViewSettingsConfig();
+            settings.isModifiable = isAccount ? !IsCOATreeItemAccountPosted(accountIDs) : true;
+
+            DataTable compare = nodes.DefaultView.ToTable("Compare", false, "coaTreeViewID", "code", "name");
+
+            if (type == TzTreeItemType.Account)
+            {
+                err = AddCOATreeItemAccountTables(accountIDs.DefaultIfEmpty(-1).First());
+                if (err != TzCommandError.NoError) return err;
+            }
+            else if (type == TzTreeItemType.AccountCopy || type == TzTreeItemType.AccountMirror)
+            {
+                DataView accounts = new DataView(nodes, "type = " + (int)TzTreeItemType.Account + " AND accountFID IS NOT NULL", "code", DataViewRowState.CurrentRows);
+                AddOutTable(accounts.ToTable("MasterAccount", false, "accountFID", "code", "name"), null, true);
+            }
+
+            if (withElements)
+            {
+                DataView elements = new DataView(nodes, "groupID = " + nodeID, "code", DataViewRowState.CurrentRows);
+                AddOutTable(elements.ToTable("COATreeView2"), null, true);
+            }
+
+            node.TableName = "COATreeView";
+            AddOutTable(node, null, true);
+            AddOutTable(TzConfigManager.Serialize(settings, "Settings"), null, true);
+            AddOutTable(compare, null, true);
+            AddOutTable(balance, null, true);
+            return err;
+        }
+
+        /// <summary>Die Konten unter einer Gruppe (auch in ihren Untergruppen), ohne Spiegelkonten.</summary>
+        static List<int> GroupAccounts(DataTable nodes, int groupID)
+        {
+            List<int> accounts = new List<int>();
+            foreach (DataRow row in nodes.Rows)
+            {
+                if (row["groupID"] == DBNull.Value || (int)row["groupID"] != groupID)
+                    continue;
+                TzTreeItemType type = (TzTreeItemType)Convert.ToInt32(row["type"]);
+                if (type == TzTreeItemType.AccountGroup)
+                    accounts.AddRange(GroupAccounts(nodes, (int)row["coaTreeViewID"]));
+                else if ((type == TzTreeItemType.Account || type == TzTreeItemType.AccountCopy) && row["accountFID"] != DBNull.Value)
+                    accounts.Add((int)row["accountFID"]);
+            }
+            return accounts;
+        }
+
+        /// <summary>
+        /// Salden der Konten im Geschäftsjahr (Tabelle Balance, eine Zeile nach TzCOABalanceFilter): Saldo, Vortrag, Soll
+        /// und Haben des Jahres mit ihrer Anzahl, Eröffnungssaldo, Saldo des Vorjahrs und Standardbudget des Jahres.
+        /// </summary>
+        TzCommandError GetCOATreeItemBalance(List<int> accountIDs, out DataTable balance)
+        {
+            TzDataRow total = new TzDataRow(TzTable.COABalance);
+            foreach (TzCOABalanceFilter column in new[] { TzCOABalanceFilter.balance, TzCOABalanceFilter.balancePY, TzCOABalanceFilter.balanceFC,
+                TzCOABalanceFilter.balanceCF, TzCOABalanceFilter.balanceCFFC, TzCOABalanceFilter.budget, TzCOABalanceFilter.amountDebit,
+                TzCOABalanceFilter.amountCredit, TzCOABalanceFilter.startingBalance })
+                total[column].Value = 0m;
+            foreach (TzCOABalanceFilter column in new[] { TzCOABalanceFilter.numDebit, TzCOABalanceFilter.numCredit, TzCOABalanceFilter.numBalance })
+                total[column].Value = 0;
+            balance = total.ExportToDataTable();
+            balance.TableName = "Balance";
+            if (accountIDs.Count == 0)
+                return TzCommandError.NoError;
+
+            DateTime dateFrom, dateUntil;
+            TzCommandError err = GetFiscalYearDates(FiscalYearID, out dateFrom, out dateUntil);
+            if (err != TzCommandError.NoError) return err;
+
+            DataTable year = null;
+            err = TzReportCalculator.GetAccountsBalancesNoDataView(this, ClientID, true, accountIDs, dateFrom, dateUntil, ref year);
+            if (err != TzCommandError.NoError) return err;
+            DataRow row = balance.Rows[0];
+            foreach (DataRow acc in year.Rows)
+            {
+                row["balance"] = (decimal)row["balance"] + (decimal)acc["balance"];
+                row["balanceFC"] = (decimal)row["balanceFC"] + (decimal)acc["balanceFC"];
+                row["balanceCF"] = (decimal)row["balanceCF"] + (decimal)acc["balanceCF"];
+                row["balanceCFFC"] = (decimal)row["balanceCFFC"] + (decimal)acc["balanceCFFC"];
+                row["amountDebit"] = (decimal)row["amountDebit"] + (decimal)acc["currDebitAmount"];
+                row["amountCredit"] = (decimal)row["amountCredit"] + (decimal)acc["currCreditAmount"];
+                row["numDebit"] = (int)row["numDebit"] + (int)acc["debitPostingsCount"];
+                row["numCredit"] = (int)row["numCredit"] + (int)acc["creditPostingsCount"];
+            }
+            row["numBalance"] = (int)row["numDebit"] + (int)row["numCredit"];
+
+            TzDBManager dbm = new TzDBManager(this) { Table = TzTable.Account };
+            dbm.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.accountID | TzAccountFilter.startingBalance;
+            dbm.Criteria.Add(TzAccountFilter.accountID, TzSQLOperator.MultipleValuesIn, accountIDs);
+            DataTable accounts = null;
+            err = dbm.dbSelect(out accounts);
+            if (err != TzCommandError.NoError) return err;
+            foreach (DataRow acc in accounts.Rows)
+                if (acc["startingBalance"] != DBNull.Value)
+                    row["startingBalance"] = (decimal)row["startingBalance"] + (decimal)acc["startingBalance"];
+
+            if (IsPrevFYExists)
+            {
+                DateTime prevFrom, prevUntil;
+                err = GetFiscalYearDates(PreviousFiscalYearID, out prevFrom, out prevUntil);
+                if (err != TzCommandError.NoError) return err;
+                DataTable previous = null;
+                err = TzReportCalculator.GetAccountsBalancesNoDataView(this, ClientID, true, accountIDs, prevFrom, prevUntil, ref previous);
+                if (err != TzCommandError.NoError) return err;
+                row["balancePY"] = previous.Rows.Cast<DataRow>().Sum(r => (decimal)r["balance"]);
+            }
+
+            // Standardbudget des Mandanten im Geschäftsjahr
+            dbm = new TzDBManager(this) { Table = TzTable.BudgetPeriod };
+            dbm.SelFlt = dbm.SelFlt.Empty | TzBudgetPeriodFilter.amount;
+            dbm.Criteria.Add(TzBudgetPeriodFrnFilter.clientFID, TzSQLOperator.Equal, ClientID);
+            dbm.Criteria.Add(TzBudgetPeriodFrnFilter.isDefaultBudget, TzSQLOperator.Equal, true);
+            dbm.Criteria.Add(TzBudgetPeriodFilter.accountFID, TzSQLOperator.MultipleValuesIn, accountIDs);
+            dbm.Criteria.Add(TzBudgetPeriodFilter.periodDate, TzSQLOperator.GreaterOrEqual, dateFrom);
+            dbm.Criteria.Add(TzBudgetPeriodFilter.periodDate, TzSQLOperator.LessOrEqual, dateUntil);
+            DataTable budgets = null;
+            err = dbm.dbSelect(out budgets);
+            if (err != TzCommandError.NoError) return err;
+            row["budget"] = budgets.Rows.Cast<DataRow>().Sum(r => r["amount"] == DBNull.Value ? 0m : (decimal)r["amount"]);
+            return err;
+        }
+
+        /// <summary>Beginn und Ende eines Geschäftsjahrs.</summary>
+        TzCommandError GetFiscalYearDates(int fiscalYearID, out DateTime dateFrom, out DateTime dateUntil)
+        {
+            dateFrom = dateUntil = DateTime.MinValue;
+            TzDBManager dbm = new TzDBManager(this) { Table = TzTable.FiscalYear };
+            dbm.SelFlt = dbm.SelFlt.Empty | TzFiscalYearFilter.dateFrom | TzFiscalYearFilter.dateUntil;
+            dbm.Criteria.Add(TzFiscalYearFilter.fiscalYearID, TzSQLOperator.EqualTo, fiscalYearID);
+            DataTable year = null;
+            TzCommandError err = dbm.dbSelect(out year);
+            if (err != TzCommandError.NoError) return err;
+            if (year.Rows.Count != 1)
+                return TzCommandError.RecordNotFound;
+            dateFrom = (DateTime)year.Rows[0]["dateFrom"];
+            dateUntil = (DateTime)year.Rows[0]["dateUntil"];
+            return err;
+        }
+
+        /// <summary>Ob auf eines der Konten gebucht ist (dann sind Kontoart und Währung nicht mehr zu ändern).</summary>
+        bool IsCOATreeItemAccountPosted(List<int> accountIDs)
+        {
+            if (accountIDs.Count == 0)
+                return false;
+            TzDBManager dbm = new TzDBManager(this) { Table = TzTable.Posting };
+            dbm.SelFlt = dbm.SelFlt.Empty | TzPostingFilter.postingID;
+            dbm.Criteria.Add(TzPostingFilter.accountFID, TzSQLOperator.MultipleValuesIn, accountIDs);
+            DataTable postings = null;
+            return dbm.dbSelect(out postings) == TzCommandError.NoError && postings.Rows.Count > 0;
+        }
+
+        /// <summary>
+        /// Die Tabellen eines Kontoknotens: sein Konto (Account) und die Auswahllisten des Kontos: Währungen, Kostenstellen
+        /// und MWST-Codes des Mandanten, die Kontoarten.
+        /// </summary>
+        TzCommandError AddCOATreeItemAccountTables(int accountID)
+        {
+            TzDBManager dbm = new TzDBManager(this) { Table = TzTable.Account };
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.Criteria.Add(TzAccountFilter.accountID, TzSQLOperator.EqualTo, accountID);
+            DataTable account = null;
+            TzCommandError err = dbm.dbSelect(out account);
+            if (err != TzCommandError.NoError) return err;
+            if (account.Rows.Count != 1)
+                return TzCommandError.RecordNotFound;
+            account.TableName = "Account";
+
+            dbm = new TzDBManager(this) { Table = TzTable.Currency };
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.Criteria.Add(TzCurrencyFilter.clientFID, TzSQLOperator.EqualTo, ClientID);
+            DataTable currency = null;
+            err = dbm.dbSelect(out currency);
+            if (err != TzCommandError.NoError) return err;
+            currency.TableName = "Currency";
+
+            dbm = new TzDBManager(this) { Table = TzTable.CostCenter };
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.Criteria.Add(TzCostCenterFilter.clientFID, TzSQLOperator.EqualTo, ClientID);
+            DataTable costCenter = null;
+            err = dbm.dbSelect(out costCenter);
+            if (err != TzCommandError.NoError) return err;
+            costCenter.TableName = "Costcenter";
+
+            dbm = new TzDBManager(this) { Table = TzTable.VAT };
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.Criteria.Add(TzVATFilter.clientFID, TzSQLOperator.EqualTo, ClientID);
+            DataTable vat = null;
+            err = dbm.dbSelect(out vat);
+            if (err != TzCommandError.NoError) return err;
+            vat.TableName = "VATCode";
+
+            dbm = new TzDBManager(this) { Table = TzTable.AccountType };
+            dbm.SelFlt = dbm.SelFlt.All;
+            DataTable accountType = null;
+            err = dbm.dbSelect(out accountType);
+            if (err != TzCommandError.NoError) return err;
+            accountType.TableName = "AccountType";
+
+            AddOutTable(account, null, true);
+            AddOutTable(currency, null, true);
+            AddOutTable(costCenter, null, true);
+            AddOutTable(vat, null, true);
+            AddOutTable(accountType, null, true);
+            return err;
+        }
+    }
+}

@@ -1,4 +1,3 @@
-using Obbenix.SAPI;
 
 namespace Obbenix.Core.Migration.Sesam
 {

@@ -49,6 +49,9 @@ namespace PelvaTor.Features.Migration
             {
                 await Task.Factory.StartNew(() =>
                 {
+                    // Sesam-COM-Server (FibuNT.Mandant) prüfen; ohne ihn gibt es keinen Mandanten. Der Programmordner ist der des
+                    // Exchange-Hosts, über den AlibabaMandant den Server ausserhalb des Prozesses erreicht
+                    AlibabaMandant.InitFibuNT(TzTypesSettings.AppPath);
                     var provider = new TemplateModelProvider(_netClient, templateClientGuid);
                     var parser = new ParsingVatPeriodFactory(provider, () => new VatConversionTableSource(File.ReadAllText(vatConversionPath)), _vatConversionTableDialog);
                     var migrator = new Migrator(_view);

@@ -1,0 +1,382 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using IxtaVik;
+using LORRADEX;
+using Obbenix.Core.Migration;
+using Obbenix.Core.Migration.Abstractions;
+using Obbenix.Core.Migration.Model;
+using Obbenix.Core.Migration.Model.Coas;
+using Obbenix.Core.Migration.Sesam;
+using Obbenix.Core.Migration.Sesam.Parsers.Vats;
+using Obbenix.Tests.Server;
+using Obbenix.Tests.SqlServer;
+using PelvaTor;
+using PelvaTor.Features.Migration;
+using Xunit;
+
+namespace Obbenix.Tests.Client
+{
+	/// <summary>
+	/// Sage-Migration wie sie der Assistent (FormMigration) startet: SageMigrator öffnet die Sesam-Mandanten über den
+	/// Sesam-COM-Server; SesamSource liest sie mit den Parsern in das Modell, Migrator gibt es an ImportTarget, der Importer
+	/// schreibt es über den Import des Servers in den Mandanten. Den Sesam-COM-Server (und den Exchange-Host von 011) gibt es
+	/// hier nicht: SesamSource bekommt die Mandanten über ihre Fabrik, hier einen Sesam-Mandanten im Speicher, der die
+	/// Antworten des Servers gibt.
+	/// </summary>
+	[Collection(TzServerCollection.Name)]
+	public class SesamMigrationTests
+	{
+		readonly TzServerFixture fixture;
+
+		public SesamMigrationTests(TzServerFixture fixture)
+		{
+			this.fixture = fixture;
+		}
+
+		#region Protokoll und Dialoge des Assistenten
+
+		class Log : IView
+		{
+			public readonly List<string> Errors = new List<string>();
+			public readonly List<string> Warnings = new List<string>();
+			public string SavedTo;
+			public bool HasErrors => Errors.Count > 0;
+			public bool HasWarnings => Warnings.Count > 0;
+			public void ShowInfo(string caption, string message, object infoObject = null) { }
+			public void ShowError(string caption, string message, Exception exception = null) { Errors.Add(message); }
+			public void ShowWarning(string caption, string message) { Warnings.Add(message); }
+			public void ClearLog() { }
+			public void SaveLog(string logPath) { SavedTo = logPath; }
+		}
+
+		class Progress : IProgressor
+		{
+			public int Value { get; set; }
+			public string CustomText { get; set; }
+		}
+
+		/// <summary>Der Benutzer übernimmt keine MWST-Umwandlung und kein Konto unbekannten Typs</summary>
+		class Dialogs : IVatConversionTableDialog, IAccountConvertionDialog
+		{
+			public IDictionary<string, Vat> GetVatMapping(ParsingVatPeriod period, string[] notMappedCodes, Obbenix.Core.Migration.Model.Vats.TemplateVatRate[] templateVats) => null;
+			public IEnumerable<Account> GetConvertingAccounts(IEnumerable<Account> accounts) => new Account[0];
+		}
+
+		#endregion
+
+		#region Sesam-Mandant im Speicher (Antworten des Sesam-COM-Servers)
+
+		class Konto : IAlibabaKonto
+		{
+			public Konto(string kontoNr, string bezeichnung, short typ) { KontoNr = kontoNr; Bezeichnung = bezeichnung; Typ = typ; }
+			public string Bezeichnung { get; set; }
+			public string Bezeichnung2 { get; set; } = string.Empty;
+			public decimal Budget => 0;
+			public string Code => string.Empty;
+			public bool FlagKeineLeeren => false;
+			public string FwID => "CHF";
+			public bool IstGeheim => false;
+			public bool IstKstZwingend => false;
+			public string KontoNr { get; }
+			public string KostenStelle => string.Empty;
+			public string SteuerID => string.Empty;
+			public short Typ { get; }
+			public decimal Vortrag => 0;
+			public decimal VortragFW => 0;
+			public decimal Saldo => 0;
+			public decimal SaldoFW => 0;
+			public short LoadByKontoNr(string kontoNr) => throw new NotSupportedException();
+			public short Einfugen(object mandant) => throw new NotSupportedException();
+			public short Schreiben(object mandant) => throw new NotSupportedException();
+		}
+
+		/// <summary>Ein Element der Kontenstruktur (Typ 0 Gruppe, 3 Konto; Wurzeln mit WurzelTyp)</summary>
+		class Knoten
+		{
+			public int KeyNr, KeySohn, KeyBruder;
+			public short Typ, WurzelTyp;
+			public string KeyId, Bezeichnung;
+		}
+
+		/// <summary>Das eine Struktur-Objekt des Servers: LoadByKeyNr setzt es auf ein Element</summary>
+		class Struktur : IAlibabaStruktur
+		{
+			readonly Dictionary<int, Knoten> knoten;
+			Knoten k;
+			public Struktur(Dictionary<int, Knoten> knoten, Knoten start = null) { this.knoten = knoten; k = start; }
+			public short AbstandVorher => 0;
+			public string Bezeichnung { get => k.Bezeichnung; set => throw new NotSupportedException(); }
+			public string Bezeichnung2 { get => string.Empty; set => throw new NotSupportedException(); }
+			public string CompareID => string.Empty;
+			public bool FlagNeueSeite => false;
+			public bool IstHaben => false;
+			public string KeyId { get => k.KeyId; set => throw new NotSupportedException(); }
+			public int KeyNr => k.KeyNr;
+			public int KeyBruder => k.KeyBruder;
+			public int KeySohn => k.KeySohn;
+			public short Typ { get => k.Typ; set => throw new NotSupportedException(); }
+			public bool Unsichtbar => false;
+			public int KeyVater => 0;
+			public short WurzelTyp { get => k.WurzelTyp; set => throw new NotSupportedException(); }
+			public bool Vergleichen => false;
+			public string Zaehler1 => string.Empty;
+			public string Zaehler2 => string.Empty;
+			public short ZaehlerTyp1 => 0;
+			public short ZaehlerTyp2 => 0;
+			public short LoadByKeyNr(int keyNr)
+			{
+				if (!knoten.TryGetValue(keyNr, out Knoten gefunden))
+					return 1;
+				k = gefunden;
+				return 0;
+			}
+			public short LoadByKeyId(string keyId, int typ) => throw new NotSupportedException();
+			public short Einfugen(object mandant, long keyNr, int wie) => throw new NotSupportedException();
+			public void SelectCoa(int coaId) { }
+		}
+
+		class Kontenplan : IAlibabaCoa
+		{
+			public string Name => "Kontenplan";
+			public int Id => 1;
+			public bool IsMaster => true;
+			public DateTime CreationDate => new DateTime(2026, 1, 1);
+		}
+
+		class Adresse : IAlibabaAdresse
+		{
+			public Adresse(string id, string firma) { ID = id; Firma = firma; }
+			public string Anrede => string.Empty;
+			public string Briefanrede => string.Empty;
+			public string Code => string.Empty;
+			public string EMail => string.Empty;
+			public string Homepage => string.Empty;
+			public string ID { get; }
+			public string Firma { get; }
+			public string Land => "CH";
+			public string PLZ => "3000";
+			public string Ort => "Bern";
+			public string SortID => string.Empty;
+			public string Sprache => "D";
+			public string Strasse => "Marktgasse 1";
+			public string Telefon1 => string.Empty;
+			public string Telefon2 => string.Empty;
+			public string Telefon3 => string.Empty;
+			public string Telefon4 => string.Empty;
+			public string Zusatz1 => string.Empty;
+			public string Zusatz2 => string.Empty;
+			public short LoadByID(string id) => throw new NotSupportedException();
+		}
+
+		/// <summary>Personenkonto eines Debitors (Barzahlung, Sammelkonto 1100)</summary>
+		class Debitor : IAlibabaPK
+		{
+			public Debitor(int pkNr, string adressID) { PKNr = pkNr; AdressID = adressID; }
+			public string AdressID { get; }
+			public string BankId => string.Empty;
+			public string BankKto => string.Empty;
+			public string BankNr => string.Empty;
+			public string Code => "D" + PKNr;
+			public string GKontoNr => "1100";
+			public bool IstKredi => false;
+			public string KontaktPerson => "Herr Hans Muster";
+			public string KontaktTelefon => string.Empty;
+			public string KontoNr => string.Empty;
+			public decimal Kreditlimite => 5000;
+			public string KundenNr => string.Empty;
+			public short Mahnlock => 0;
+			public string PkIndex => string.Empty;
+			public int PKNr { get; }
+			public decimal Umsatz => 0;
+			public decimal Umsatz1 => 0;
+			public decimal Umsatz2 => 0;
+			public string Zahlungsbedingung => string.Empty;
+			public short Zahlungsart => 0;
+			public string IBAN => string.Empty;
+			public short LoadByPKNr(int pkNr) => throw new NotSupportedException();
+		}
+
+		/// <summary>
+		/// Sesam-Mandant mit einem Kontenplan (Bilanz: Gruppe Aktiven mit Kasse und Debitoren; Erfolgsrechnung: Ertrag), einer
+		/// Adresse und den Debitoren; die Anmeldung als Debi liefert die Personenkonten der Debitoren.
+		/// </summary>
+		class SesamMandant : IAlibabaMandant
+		{
+			readonly Dictionary<int, Knoten> knoten = new Dictionary<int, Knoten>();
+			readonly Dictionary<string, Konto> kontos = new Dictionary<string, Konto>();
+			readonly List<IAlibabaAdresse> adressen = new List<IAlibabaAdresse> { new Adresse("A1", "Muster AG") };
+			readonly List<IAlibabaPK> debitoren;
+			AccessType zugriff;
+
+			public SesamMandant(string praefix, params IAlibabaPK[] debitoren)
+			{
+				this.debitoren = debitoren.ToList();
+				Add(new Knoten { KeyNr = 1, WurzelTyp = 1, Bezeichnung = "Bilanz", KeySohn = 2 });
+				Add(new Knoten { KeyNr = 2, Typ = 0, KeyId = praefix + "G1", Bezeichnung = "Aktiven", KeySohn = 3 });
+				Add(new Knoten { KeyNr = 3, Typ = 3, KeyId = praefix + "1000", KeyBruder = 4 });
+				Add(new Knoten { KeyNr = 4, Typ = 3, KeyId = praefix + "1100" });
+				Add(new Knoten { KeyNr = 5, WurzelTyp = 2, Bezeichnung = "Erfolgsrechnung", KeySohn = 6 });
+				Add(new Knoten { KeyNr = 6, Typ = 3, KeyId = praefix + "3000" });
+				kontos[praefix + "1000"] = new Konto(praefix + "1000", "Kasse", 0);
+				kontos[praefix + "1100"] = new Konto(praefix + "1100", "Debitoren", 0);
+				kontos[praefix + "3000"] = new Konto(praefix + "3000", "Ertrag", 3);
+			}
+
+			void Add(Knoten k) => knoten[k.KeyNr] = k;
+
+			public Guid ID => Guid.Empty;
+			public string ObjectName => "Mandant";
+			public object Obj => this;
+			public object GetProperty(string property) => throw new NotSupportedException();
+			public object SetProperty(string property, object value) => throw new NotSupportedException();
+			public object InvokeMethod(string method, object[] args) => throw new NotSupportedException();
+			public void SetProxy(IAlibabaProxy proxy) { }
+
+			public string Passwort => string.Empty;
+			public string Name => "Sesam Test AG";
+			public string ZipAndCity => "8001 Zürich";
+			public string Street => "Bahnhofstrasse";
+			public string Number => "1";
+			// das Jahr nach dem des neuen Mandanten (der Server nimmt nur ein anschliessendes Geschäftsjahr an)
+			public DateTime DatumAnfang => new DateTime(DateTime.Today.Year + 1, 1, 1);
+			public DateTime DatumEnde => new DateTime(DateTime.Today.Year + 1, 12, 31);
+			public string Currency => "CHF";
+			public string ResultAccountCode => string.Empty;
+			public void Login(string path, AccessType accessType, string password) { zugriff = accessType; Opened = true; }
+			public void Logout() { Opened = false; }
+			public bool Opened { get; private set; }
+			public int LetzteBlgNrLesen(string numRangeCode) => 0;
+
+			public IEnumerable<IAlibabaWaehrung> GetWaehrungs() => Enumerable.Empty<IAlibabaWaehrung>();
+			public IEnumerable<IAlibabaNummernkreis> GetNummernkreises() => Enumerable.Empty<IAlibabaNummernkreis>();
+			public IEnumerable<IAlibabaBankstamm> GetBankstamms() => Enumerable.Empty<IAlibabaBankstamm>();
+			public IEnumerable<IAlibabaBank> GetBanks() => Enumerable.Empty<IAlibabaBank>();
+			public IEnumerable<IAlibabaCoa> GetCoas() => new IAlibabaCoa[] { new Kontenplan() };
+			public IEnumerable<IAlibabaStruktur> GetStrukturs(int coaId) =>
+				knoten.Values.Where(k => k.WurzelTyp != 0).Select(k => (IAlibabaStruktur)new Struktur(knoten, k)).ToList();
+			public IAlibabaStruktur GetStruktur() => new Struktur(knoten);
+			public IEnumerable<IAlibabaZahlbed> GetZahlbeds() => Enumerable.Empty<IAlibabaZahlbed>();
+			public IEnumerable<IAlibabaBuchung> GetBuchungs() => Enumerable.Empty<IAlibabaBuchung>();
+			public IEnumerable<IAlibabaPK> GetPKs() => zugriff == AccessType.Debi ? debitoren : Enumerable.Empty<IAlibabaPK>();
+			public IEnumerable<IAlibabaAdresse> GetAdresses() => adressen;
+			public IAlibabaBuchung GetBuchung(int belegNr, short belegIndex) => null;
+			public IEnumerable<IAlibabaSteuer> GetSteuers() => Enumerable.Empty<IAlibabaSteuer>();
+			public IAlibabaKonto GetKonto(string kontoNr) => kontos.TryGetValue(kontoNr, out Konto konto) ? konto : null;
+			public IEnumerable<IAlibabaOP> GetOPs() => Enumerable.Empty<IAlibabaOP>();
+			public IEnumerable<IAlibabaBudget> GetBudgets() => Enumerable.Empty<IAlibabaBudget>();
+		}
+
+		#endregion
+
+		/// <summary>Quelle wie SageMigrator sie baut (ohne Vorlage-Mandant, leere MWST-Umwandlungstabelle)</summary>
+		static SesamSource Source(TzClient client, Func<IAlibabaMandant> mandant)
+		{
+			var provider = new TemplateModelProvider(client, Guid.Empty);
+			var dialogs = new Dialogs();
+			var vatPeriods = new ParsingVatPeriodFactory(provider, () => new VatConversionTableSource(string.Empty), dialogs);
+			return new SesamSource(mandant, "sesam", provider, vatPeriods, dialogs);
+		}
+
+		/// <summary>Ein eigener Mandant für die Migration (Code je Test neu), am Server der offene</summary>
+		static void OpenNewClient(TzClient client, string code)
+		{
+			Guid guid;
+			using (TzQuery query = new TzQuery(client, TzCommand.CMD_CLIENT_NEW))
+			{
+				var row = new TzDataRow(TzTable.Client);
+				row[TzClientFilter.name].Value = "Sesam " + code;
+				row[TzClientFilter.code].Value = code;
+				query.DS.Tables.Add(row.ExportToDataTable());
+				using (TzQuery answer = client.ProcessQuery(query))
+				{
+					Assert.Equal(TzCommandError.OK, answer.Result);
+					guid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
+				}
+			}
+			Assert.Equal(TzCommandError.OK, client.LoadClients());
+			Assert.Equal(TzCommandError.OK, client.SetGlobalClient(client.Clients.Single(c => c.GUID == guid)));
+		}
+
+		/// <summary>Konten des Mandanten mit ihrem Element im Kontenplan (Nummer und Name stehen im Element)</summary>
+		const string accounts = "SELECT COUNT(*) FROM [Account] a JOIN [COATreeView] t ON t.[coaTreeViewID] = a.[coaTreeViewFID] " +
+			"JOIN [COA] o ON o.[coaID] = t.[coaFID] JOIN [Client] c ON c.[clientID] = o.[clientFID] ";
+
+		object Scalar(string sql, string clientName, string value)
+		{
+			using (var db = fixture.OpenDatabase())
+				return SqlStandInFixture.Exec(db, sql, null,
+					new System.Data.SqlClient.SqlParameter("@c", clientName), new System.Data.SqlClient.SqlParameter("@v", value));
+		}
+
+		/// <summary>
+		/// Kontenplan, Kontobereiche und Geschäftsjahr kommen in den Mandanten. Die Parteien schickt der Importer mit; der
+		/// Server übernimmt sie noch nicht (sein TzPartyManager steht unter TABELLENMANAGER_AUSSTEHEND).
+		/// </summary>
+		[Fact]
+		public void TheChartOfAccountsOfASesamClientLandsInTheTargetClient()
+		{
+			string code = "S" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			var log = new Log();
+			var progress = new Progress();
+			using (TzClient client = ImportIntoClientTests.Login(fixture))
+			{
+				OpenNewClient(client, code);
+				using (SesamSource source = Source(client, () => new SesamMandant(code, new Debitor(1, "A1"))))
+				{
+					var importer = new Importer(client, log, progress, Guid.Empty, false, string.Empty, "sesam");
+					new Migrator(log).Migrate(source, new ImportTarget(client, importer, "sesam", new MappingSettings(false)), CancellationToken.None);
+				}
+				client.Disconnect();
+			}
+
+			Assert.Empty(log.Errors);
+			Assert.Equal(100, progress.Value);
+			string clientName = "Sesam " + code;
+			Assert.Equal(3, Convert.ToInt32(Scalar(accounts + "WHERE c.[name] = @c AND t.[code] LIKE @v", clientName, code + "%")));
+			Assert.Equal("Kasse", Convert.ToString(Scalar(accounts.Replace("COUNT(*)", "t.[name]") + "WHERE c.[name] = @c AND t.[code] = @v",
+				clientName, code + "1000")).Trim());
+		}
+
+		[Fact]
+		public void ADebtorWhoseAddressSesamDoesNotHaveIsReportedAndLeftOut()
+		{
+			var log = new Log();
+			ModelData model;
+			using (SesamSource source = Source(null, () => new SesamMandant("X", new Debitor(1, "A1"), new Debitor(2, "A9"))))
+				model = source.GetModelData(log, CancellationToken.None);
+
+			Assert.Single(log.Errors);
+			Assert.Single(model.Parties);
+			Assert.NotNull(model.Parties.Single().Debtor);
+		}
+
+		[Fact]
+		public void WithoutTheSesamServerTheMigrationEndsWithAnErrorInItsLog()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "obbenix-sesam-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			File.WriteAllText(Path.Combine(folder, "Sfbini.dat"), string.Empty);
+			var log = new Log();
+			try
+			{
+				using (TzClient client = ImportIntoClientTests.Login(fixture))
+				{
+					var migrator = new SageMigrator(client, log, new Progress(), new Dialogs(), new Dialogs());
+					migrator.Migrate(new[] { folder }, Path.Combine(folder, "vat.txt"), string.Empty, false, Guid.Empty,
+						Path.Combine(folder, "sage.log"), new MappingSettings(false), CancellationToken.None).Wait();
+					client.Disconnect();
+				}
+			}
+			finally
+			{
+				Directory.Delete(folder, true);
+			}
+
+			Assert.Single(log.Errors);
+			Assert.Equal(Path.Combine(folder, "sage.log"), log.SavedTo);
+		}
+	}
+}

@@ -1,5 +1,4 @@
 using System;
-using OBBENIX.AtmTypes;
 
 namespace ATM.AlibabaData
 {

@@ -4,12 +4,10 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using TordaVo;
-using ObbenixClasses;
 using DradaVel;
 using IxtaVik;
 using PelriDor;
 
-using Debug = IxtaVik.TzDebug;
 
 namespace PelvaTor
 {

@@ -532,7 +532,8 @@ namespace ATM
         Rate =  3,
         [TAFField(null, typeof(decimal))]
         RateS =  4,
-        [TAFField(TzVATFilter.VATID, typeof(string))]
+        // TaxId der TAF-Datei ist der Steuercode ("UStn"), nicht die Zahl vatID, die VATID bei 009 meint
+        [TAFField(TzVATFilter.TaxID, typeof(string))]
         TaxId =  5,
         [TAFField(null, typeof(string))]
         Text =  6,

@@ -15,6 +15,7 @@ using PelriDor;
 using IxtaVik;
 using PelvaTor.Properties;
 using TelbeNix;
+using PelvaTor.Classes.DMSDocuments;
 using System.Drawing;
 using System.Runtime.InteropServices;
 
@@ -259,7 +260,7 @@ namespace PelvaTor
                     }
                 });
             };
-            _grid.AddMenuItemToBottom(mn_item, TzContextMenuItemEnabled.CELL);
+            _grid.AddMenuItemToBottom(mn_item, TzContextMenuItemEnabled.CELL, false);
 
             mi_SaveAllFiles = new TzMenuItem("Save all files");
             mi_SaveAllFiles.Localize("ID_SAVE_ALL_FILES");
@@ -707,7 +708,7 @@ namespace PelvaTor
         {
             Done();
         }
-        public Task AddMainAction(Action action)
+        public Task AddMainAction(System.Action action)
         {
             if (_grid.IsDisposed)
                 return null;

@@ -5,6 +5,7 @@ using TelbeNix;
 using PelriDor;
 using DradaVel;
 using IxtaVik;
+using Document = PelvaTor.Classes.DMSDocuments.Document;
 
 namespace PelvaTor
 {
@@ -12,7 +13,8 @@ namespace PelvaTor
     {
         private Guid? _transactionID;
 
-        public override TzCommand DocumentsCommand => TzCommand.GetTransactions;
+        // die Buchungsdokumente im DMS (GetTransactions ist der Name der Buchungsliste, CMD_TRANSACTIONS_GET)
+        public override TzCommand DocumentsCommand => TzCommand.CMD_FILE_MANAGER_GET_TRANSACTION_DOCUMENTS;
 
         public TransactionRetreiver(Guid? transactionID = null) : base(null, null, Guid.Empty)
         {

@@ -2,7 +2,6 @@ using System.Windows.Forms;
 using IxtaVik;
 using System.Security.Principal;
 using System.DirectoryServices;
-using ObbenixSAPI;
 
 namespace TelbeNix
 {

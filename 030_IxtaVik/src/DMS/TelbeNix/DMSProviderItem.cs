@@ -69,6 +69,8 @@ namespace TelbeNix
                     return new ThereforeDMSProviderItem();
                 case DMSType.Agorum:
                     return new AgorumDMSProviderItem();
+                case DMSType.MFiles:
+                    return new MFilesDMSProviderItem();
                 default:
                     return null;
             }

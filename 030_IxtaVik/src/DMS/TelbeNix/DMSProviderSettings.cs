@@ -63,6 +63,24 @@ namespace TelbeNix
             get { return DMSProfilesSettings.Select(p => p.ClientSettings).FirstOrDefault(s => s != null); }
         }
 
+        /// <summary>
+        /// Allgemeine Einstellungen des Profils, das gerade bearbeitet wird (nicht gespeichert)
+        /// </summary>
+        public IDMSGeneralSettings CurrentGeneralSettings
+        {
+            get { return _currentGeneralSettings; }
+        }
+
+        private IDMSGeneralSettings _currentGeneralSettings;
+
+        /// <summary>
+        /// Setzt das Profil, das gerade bearbeitet wird
+        /// </summary>
+        public void SetCurrentSettings(IDMSGeneralSettings settings)
+        {
+            _currentGeneralSettings = settings;
+        }
+
         #endregion
 
         #region Ablagen aller Profile

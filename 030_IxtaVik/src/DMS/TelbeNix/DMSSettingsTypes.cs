@@ -70,6 +70,8 @@ namespace TelbeNix
         IFileProxySettings ToProxyFileSettings();
         string GetFileName(string fileName);
         void Minimize();
+        // Indexfelder (Filter beim Suchen, Werte beim Ablegen); alle Ablagen haben sie
+        List<FieldValue> FieldValues { get; set; }
     }
 
     public interface IDMSClientFileSettings : IDMSFileSettings

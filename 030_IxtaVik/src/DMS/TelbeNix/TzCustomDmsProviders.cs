@@ -57,4 +57,25 @@ namespace TelbeNix
         }
 
     }
+
+    /// <summary>
+    /// M-Files (ohne Oberfläche); die Anmeldung mit Oberfläche ist 026 MFilesDMSEditorProviderItem
+    /// </summary>
+    public class MFilesDMSProviderItem : BaseListDMSProviderItem<MFilesProxySettings>
+    {
+        protected override string OnGetName()
+        {
+            return "M-Files";
+        }
+
+        protected override DMSType OnGetType()
+        {
+            return DMSType.MFiles;
+        }
+
+        protected override DMSProfileSettings OnCreateProfileSettings()
+        {
+            return new MFilesDMSSettings();
+        }
+    }
 }

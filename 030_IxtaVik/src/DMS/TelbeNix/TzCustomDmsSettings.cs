@@ -50,4 +50,15 @@ namespace TelbeNix
         }
     }
 
+    /// <summary>
+    /// M-Files-Profil: Anmeldung (MFilesLoginSettings) und Listen-Ablagen (Tresore)
+    /// </summary>
+    public class MFilesDMSSettings : BaseListDMSSettings<MFilesProxySettings>
+    {
+        protected override IDMSGeneralSettings OnCreateGeneralSettings()
+        {
+            return new MFilesLoginSettings();
+        }
+    }
+
 }

@@ -106,6 +106,8 @@ namespace PelriDor
 		CompanyViewAccess = OnRow,
 		// Kontenplan-Migration (MigrationGrid): Untermenü "Neu", auch ohne gewählte Zeile
 		Move = Always,
+		// Dokumentenliste des DMS (015 DocumentRetreiver): auch auf der leeren Liste
+		EMPTY = Always,
 	}
 
 	/// <summary>Editor der Suchzeile.</summary>

@@ -94,5 +94,21 @@ namespace TelbeNix.Properties
 		{
 			get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("automationDone", resourceCulture))); }
 		}
+	
+		// Bilder der DMS-Anbieter (026 DMSEditorProviderItem)
+		internal static global::System.Drawing.Bitmap elo
+		{
+			get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("elo", resourceCulture))); }
+		}
+
+		internal static global::System.Drawing.Bitmap therefore_32
+		{
+			get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("therefore_32", resourceCulture))); }
+		}
+
+		internal static global::System.Drawing.Icon MFiles
+		{
+			get { return ((global::System.Drawing.Icon)(ResourceManager.GetObject("MFiles", resourceCulture))); }
+		}
 	}
 }

@@ -101,7 +101,7 @@ namespace TelbeNix
                 {
                     DataTable dt = sendQuery.DS.Tables.Add("Settings");
                     dt.Columns.Add("dmsSettings", typeof(string));
-                    dt.Rows.Add(RenvaVex.Settings.Serialize<ISettings>(_settings));
+                    dt.Rows.Add(RenvaVex.Settings.Serialize<DMSProfileSettings>(_settings));
 
                     using (TzQuery result = _queryManager.ProcessQuery(sendQuery, false))
                     {
@@ -116,7 +116,7 @@ namespace TelbeNix
                         DataTable dtSettings = result.DS.Tables["Settings"];
                         if (dtSettings != null && dtSettings.Rows.Count > 0)
                         {
-                            var general = RenvaVex.Settings.Deserialize<ISettings>(dtSettings.Rows[0]["dmsSettings"].ToString()) as IDMSGeneralSettings;
+                            var general = RenvaVex.Settings.Deserialize<IDMSGeneralSettings>(dtSettings.Rows[0]["dmsSettings"].ToString());
                             if (general != null)
                                 _settings.GeneralSettings = general;
                         }
@@ -126,7 +126,7 @@ namespace TelbeNix
                         {
                             foreach (DataRow row in dtFiles.Rows)
                             {
-                                var fileSettings = RenvaVex.Settings.Deserialize<ISettings>(row["fileSettings"].ToString()) as IDMSFileSettings;
+                                var fileSettings = RenvaVex.Settings.Deserialize<IDMSFileSettings>(row["fileSettings"].ToString());
                                 if (fileSettings != null)
                                     _fileSettings.Add(fileSettings);
                             }

@@ -16,15 +16,20 @@ namespace Obbenix.Tests.Client
 	{
 		readonly string folder = Path.Combine(Path.GetTempPath(), "zendesk-" + Guid.NewGuid().ToString("N"));
 		readonly string oldUrl = ZendeskSettings.Url, oldUser = ZendeskSettings.User;
+		readonly System.Threading.SynchronizationContext oldContext = System.Threading.SynchronizationContext.Current;
 
 		public ZendeskRequestFormTests()
 		{
+			// wie Application.Run im Programm: die BackgroundWorker der Formulare melden sich in der Nachrichtenschleife
+			// dieses Threads (ein Kontext eines früheren Tests auf einem anderen Thread stellte sie nie zu)
+			System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
 			ZendeskSettings.Url = folder;
 			ZendeskSettings.User = string.Empty;
 		}
 
 		public void Dispose()
 		{
+			System.Threading.SynchronizationContext.SetSynchronizationContext(oldContext);
 			ZendeskSettings.Url = oldUrl;
 			ZendeskSettings.User = oldUser;
 			try { Directory.Delete(folder, true); } catch (IOException) { }

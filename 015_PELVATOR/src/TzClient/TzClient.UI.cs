@@ -189,11 +189,24 @@ namespace PelvaTor
 			base.OnLoadGlobalClients(query);
 			ToUI(() => ui.OnGlobalGetClients(query));
 		}
-		/// <summary>Mandant gewählt (CMD_GLOBAL_CLIENT_SET): das Hauptfenster zeigt ihn, seine Geschäftsjahre und MWST-Perioden.</summary>
+		/// <summary>
+		/// Mandant gewählt (CMD_GLOBAL_CLIENT_SET): das Hauptfenster zeigt ihn, seine Geschäftsjahre und MWST-Perioden;
+		/// ist es ein anderer Mandant, erfahren es die Seiten wie beim Lesen der Mandantenliste (Before/Change/AfterChangeClient).
+		/// </summary>
 		protected override TzCommandError SetGlobalClientResult(TzQuery readQuery)
 		{
+			System.Data.DataTable current = readQuery.Result == TzCommandError.OK ? readQuery.DS.Tables["Current"] : null;
+			bool changed = current != null && current.Rows.Count > 0 && current.Columns.Contains("currClientGUID")
+				&& (Guid)current.Rows[0]["currClientGUID"] != Client.GUID;
+			if (changed)
+				Generate_BeforeChangeClient();
 			TzCommandError result = base.SetGlobalClientResult(readQuery);
 			ToUI(() => ui.OnSetGlobalClient(readQuery));
+			if (changed)
+			{
+				Generate_ChangeClient();
+				Generate_AfterChangeClient();
+			}
 			return result;
 		}
 		protected override TzCommandError SetGlobalFiscalYearResult(TzQuery readQuery)

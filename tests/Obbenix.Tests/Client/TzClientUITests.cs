@@ -184,22 +184,35 @@ namespace Obbenix.Tests.Client
 				Assert.Equal(TzCommandError.OK, client.SetGlobalClientByName(TzServerFixture.ClientName));
 				Assert.NotEqual(chosen, client.Client.GUID);
 
-				int messages = WithMainWindow(client, mainForm =>
+				// die Seiten (Listen, Navigationsseiten) lesen sich auf AfterChangeClient neu
+				Guid afterChange = Guid.Empty;
+				EventHandler onAfterChange = (s, e) => afterChange = client.Client.GUID;
+				TzClient.AfterChangeClient += onAfterChange;
+				int messages;
+				try
 				{
-					// wie der Benutzer: die Zeile wählen und im Kontextmenü der Liste "Set Client"
-					TzGridClients grid = ClientsGrid(mainForm);
-					grid.SelectedRow = grid.Rows.Cast<TzRow>().Single(r => ((DradaVel.Client)r.Tag).GUID == chosen);
-					var setClient = (TzMenuItem)typeof(TzGridClients).GetField("mi_SetClient", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(grid);
-					setClient.PerformClick();
+					messages = WithMainWindow(client, mainForm =>
+					{
+						// wie der Benutzer: die Zeile wählen und im Kontextmenü der Liste "Set Client"
+						TzGridClients grid = ClientsGrid(mainForm);
+						grid.SelectedRow = grid.Rows.Cast<TzRow>().Single(r => ((DradaVel.Client)r.Tag).GUID == chosen);
+						var setClient = (TzMenuItem)typeof(TzGridClients).GetField("mi_SetClient", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(grid);
+						setClient.PerformClick();
 
-					// der Server hat den Mandanten geöffnet
-					Assert.Equal(chosen, client.Client.GUID);
-					// das Hauptfenster zeigt ihn in seiner Mandantenauswahl, in der Auswahl der Geschäftsjahre dessen Jahr
-					DradaVel.Client shown = Assert.IsType<DradaVel.Client>(mainForm.tcb_Clients.SelectedItem);
-					Assert.Equal(chosen, shown.GUID);
-					var fiscalYears = (ToolStripComboBox)typeof(TzClientUI).GetField("tcb_FiscalYears", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mainForm);
-					Assert.Equal(new[] { "2025" }, fiscalYears.Items.Cast<TzDataRow>().Select(fy => fy[TzFiscalYearFilter.name].StringTrimValue).ToArray());
-				});
+						// der Server hat den Mandanten geöffnet
+						Assert.Equal(chosen, client.Client.GUID);
+						// das Hauptfenster zeigt ihn in seiner Mandantenauswahl, in der Auswahl der Geschäftsjahre dessen Jahr
+						DradaVel.Client shown = Assert.IsType<DradaVel.Client>(mainForm.tcb_Clients.SelectedItem);
+						Assert.Equal(chosen, shown.GUID);
+						var fiscalYears = (ToolStripComboBox)typeof(TzClientUI).GetField("tcb_FiscalYears", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mainForm);
+						Assert.Equal(new[] { "2025" }, fiscalYears.Items.Cast<TzDataRow>().Select(fy => fy[TzFiscalYearFilter.name].StringTrimValue).ToArray());
+					});
+				}
+				finally
+				{
+					TzClient.AfterChangeClient -= onAfterChange;
+				}
+				Assert.Equal(chosen, afterChange);
 				Assert.Equal(0, messages);
 				client.Disconnect();
 			}

@@ -240,42 +240,24 @@ namespace JalraRex
                 return TzCommandError.RecordNotFound;
             account.TableName = "Account";
 
-            dbm = new TzDBManager(this) { Table = TzTable.Currency };
-            dbm.SelFlt = dbm.SelFlt.All;
-            dbm.Criteria.Add(TzCurrencyFilter.clientFID, TzSQLOperator.EqualTo, ClientID);
-            DataTable currency = null;
-            err = dbm.dbSelect(out currency);
-            if (err != TzCommandError.NoError) return err;
-            currency.TableName = "Currency";
-
-            dbm = new TzDBManager(this) { Table = TzTable.CostCenter };
-            dbm.SelFlt = dbm.SelFlt.All;
-            dbm.Criteria.Add(TzCostCenterFilter.clientFID, TzSQLOperator.EqualTo, ClientID);
-            DataTable costCenter = null;
-            err = dbm.dbSelect(out costCenter);
-            if (err != TzCommandError.NoError) return err;
-            costCenter.TableName = "Costcenter";
-
-            dbm = new TzDBManager(this) { Table = TzTable.VAT };
-            dbm.SelFlt = dbm.SelFlt.All;
-            dbm.Criteria.Add(TzVATFilter.clientFID, TzSQLOperator.EqualTo, ClientID);
-            DataTable vat = null;
-            err = dbm.dbSelect(out vat);
-            if (err != TzCommandError.NoError) return err;
-            vat.TableName = "VATCode";
-
-            dbm = new TzDBManager(this) { Table = TzTable.AccountType };
-            dbm.SelFlt = dbm.SelFlt.All;
-            DataTable accountType = null;
-            err = dbm.dbSelect(out accountType);
-            if (err != TzCommandError.NoError) return err;
-            accountType.TableName = "AccountType";
-
+            // Auswahllisten: die des Mandanten (Währungen, Kostenstellen, MWST-Codes), die Kontoarten für alle
+            var lists = new[] { Tuple.Create(TzTable.Currency, (object)TzCurrencyFilter.clientFID, "Currency"),
+                Tuple.Create(TzTable.CostCenter, (object)TzCostCenterFilter.clientFID, "Costcenter"),
+                Tuple.Create(TzTable.VAT, (object)TzVATFilter.clientFID, "VATCode"),
+                Tuple.Create(TzTable.AccountType, (object)null, "AccountType") };
             AddOutTable(account, null, true);
-            AddOutTable(currency, null, true);
-            AddOutTable(costCenter, null, true);
-            AddOutTable(vat, null, true);
-            AddOutTable(accountType, null, true);
+            foreach (var list in lists)
+            {
+                dbm = new TzDBManager(this) { Table = list.Item1 };
+                dbm.SelFlt = dbm.SelFlt.All;
+                if (list.Item2 != null)
+                    dbm.Criteria.Add((Enum)list.Item2, TzSQLOperator.EqualTo, ClientID);
+                DataTable table = null;
+                err = dbm.dbSelect(out table);
+                if (err != TzCommandError.NoError) return err;
+                table.TableName = list.Item3;
+                AddOutTable(table, null, true);
+            }
             return err;
         }
     }

@@ -3,9 +3,7 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 
-using Obbenix.LocalCache;
 using ObbenixEnums;
-using ObbenixTranslations;
 using IxtaVik;
 using PelriDor;
 

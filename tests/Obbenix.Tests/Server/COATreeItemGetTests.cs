@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using IxtaVik;
 using Xunit;
 
@@ -84,6 +85,9 @@ namespace Obbenix.Tests.Server
 				{
 					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
 					Assert.Equal(bankID, (int)answer.DS.Tables["Account"].Rows[0]["accountID"]);
+					// die Vorschau zeigt die Kontoart mit ihrem Namen
+					Assert.Contains(answer.DS.Tables["AccountType"].Rows.Cast<DataRow>(), r => (int)r["accTypeID"] == (int)TzAccountTypeEnum.Assets
+						&& !string.IsNullOrWhiteSpace(r["locName"] as string));
 					DataRow balance = answer.DS.Tables["Balance"].Rows[0];
 					Assert.Equal(300m, Convert.ToDecimal(balance["balance"]));
 					Assert.Equal(300m, Convert.ToDecimal(balance["amountDebit"]));

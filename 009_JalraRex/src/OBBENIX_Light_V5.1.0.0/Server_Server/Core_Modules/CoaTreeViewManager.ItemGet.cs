@@ -240,7 +240,8 @@ namespace JalraRex
                 return TzCommandError.RecordNotFound;
             account.TableName = "Account";
 
-            // Auswahllisten: die des Mandanten (Währungen, Kostenstellen, MWST-Codes), die Kontoarten für alle
+            // Auswahllisten: die des Mandanten (Währungen, Kostenstellen, MWST-Codes), die Kontoarten für alle (mit ihrem
+            // übersetzten Namen locName, den die Vorschau zeigt)
             var lists = new[] { Tuple.Create(TzTable.Currency, (object)TzCurrencyFilter.clientFID, "Currency"),
                 Tuple.Create(TzTable.CostCenter, (object)TzCostCenterFilter.clientFID, "Costcenter"),
                 Tuple.Create(TzTable.VAT, (object)TzVATFilter.clientFID, "VATCode"),
@@ -252,6 +253,8 @@ namespace JalraRex
                 dbm.SelFlt = dbm.SelFlt.All;
                 if (list.Item2 != null)
                     dbm.Criteria.Add((Enum)list.Item2, TzSQLOperator.EqualTo, ClientID);
+                else
+                    dbm.FrnFlt = dbm.FrnFlt.Empty | TzAccountTypeFrnFilter.locName;
                 DataTable table = null;
                 err = dbm.dbSelect(out table);
                 if (err != TzCommandError.NoError) return err;

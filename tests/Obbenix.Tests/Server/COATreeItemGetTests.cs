@@ -87,7 +87,7 @@ namespace Obbenix.Tests.Server
 					Assert.Equal(bankID, (int)answer.DS.Tables["Account"].Rows[0]["accountID"]);
 					// die Vorschau zeigt die Kontoart mit ihrem Namen
 					Assert.Contains(answer.DS.Tables["AccountType"].Rows.Cast<DataRow>(), r => (int)r["accTypeID"] == (int)TzAccountTypeEnum.Assets
-						&& !string.IsNullOrWhiteSpace(r["locName"] as string));
+						&& (string)r["locName"] == TzLocalization.GetEnumText(TzAccountTypeEnum.Assets, true));
 					DataRow balance = answer.DS.Tables["Balance"].Rows[0];
 					Assert.Equal(300m, Convert.ToDecimal(balance["balance"]));
 					Assert.Equal(300m, Convert.ToDecimal(balance["amountDebit"]));

@@ -259,6 +259,10 @@ namespace JalraRex
                 err = dbm.dbSelect(out table);
                 if (err != TzCommandError.NoError) return err;
                 table.TableName = list.Item3;
+                // locName der Kontoarten ist die Text-ID (TzCriteriaFilter.accountTypeName): die Vorschau zeigt den Text
+                if (list.Item2 == null)
+                    foreach (DataRow row in table.Rows)
+                        row["locName"] = TzLocalization.GetEnumText((TzAccountTypeEnum)(int)row["accTypeID"], true);
                 AddOutTable(table, null, true);
             }
             return err;

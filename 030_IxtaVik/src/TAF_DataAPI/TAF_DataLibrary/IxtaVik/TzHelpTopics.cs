@@ -108,6 +108,10 @@ namespace IxtaVik
         Stammdaten_postal_codes = 1216,
         [TzHelp("bankkonten.htm#MasterData.internalbank.connection")]
         Stammdaten_internal_bank_connection = 1217,
+        // Einstellungen der EBICS-Verbindung einer Bankverbindung (015 EBICSManagerSettingsControl)
+        BCSSettingsEbics = Stammdaten_internal_bank_connection,
+        // Allgemeine Einstellungen einer Bankverbindung (015 FormBCManagerSettings)
+        BC_GENERAL_MANAGER_SETTINGS = Stammdaten_internal_bank_connection,
 
         //
         // ------------------------------------------------------- Kontenplan
@@ -937,6 +941,8 @@ namespace IxtaVik
         SCREEN_OBBENIX_CCGROUP = Kontenplan_cost_center_properties_group,
         // Formelseite des Berichtswesens (015 TzMISNavPane): Kennzahlen und Geldfluss (MIS)
         misFormulas = Obbenix_Reporting_System_MIS,
+        // Auswahl der Buchungsansicht (015 TzFormTransactionDataView): Hilfe der Hauptbuchungen
+        qda_dataviews = Hauptbuch_main_bookings,
     }
     #endregion //-----------------------------------------------------------  
 }

@@ -326,6 +326,9 @@ namespace JalraRex
             // Mandanten-Assistent und Mandanteneigenschaften (issue 17, wiz19; 015 TzClient.ClientProperties, 024 SaveClient):
             // Stammdaten des Mandanten speichern (JalraRex/Server/TzNetClient.SaveClient.cs)
             { TzCommand.CMD_CLIENT_SAVE, c => c.bllSaveClient() },
+            // Sage-Migration (issue 23, ses24): SQL-Instanzen und Datenablagen eines neuen Mandanten (015 FormMigration,
+            // TzCommand.SQLINSTANCES; slib/bll/Client/CTZNetClient.Storages.cs)
+            { TzCommand.CMD_CLIENT_WIZARD, c => c.bllClientWizard() },
         };
 
         /// <summary>

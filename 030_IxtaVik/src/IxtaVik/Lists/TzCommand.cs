@@ -90,7 +90,6 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_GET_SQL_INSTANCES, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506330, "Get SQL Instances")]
 		CMD_SYSTEM_GET_SQL_INSTANCES = 0x12,
-		SQLINSTANCES = CMD_SYSTEM_GET_SQL_INSTANCES,
 
 		///<summary>Get list of databases on a SQL instance</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_GET_SQL_DATABASES, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
@@ -840,6 +839,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_CLIENT_WIZARD, TzAccessArea.CLIENT_MANAGEMENT, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506042, "Client wizard")]
 		CMD_CLIENT_WIZARD = 0x322,
+		// 015 FormMigration: SQL-Instanzen und Datenablagen des Benutzers für einen neuen Mandanten (Tabellen "Instance", "DB")
+		SQLINSTANCES = CMD_CLIENT_WIZARD,
 
 		///<summary>Create new client. Required parameters Topaclient name and client path; if descriptors are empty, use standards.</summary>		
 		[TzModifyCommand(TzCommand.CMD_CLIENT_NEW, TzAccessArea.CLIENT_MANAGEMENT, TzAccessMethod.INSERT, false, false)]

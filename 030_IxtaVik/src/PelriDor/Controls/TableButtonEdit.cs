@@ -32,7 +32,7 @@ namespace PelriDor
 	/// (TableButtonEditGridView). Die gewählte Zeile ist SelectedRow (als TzDataRow: SelectedItem), ihr Schlüssel
 	/// (Spalte IDColumn) SelectedID; im Textfeld steht der Wert der Spalte DefaultColumn.
 	/// </summary>
-	public class TableButtonEdit : UserControl
+	public class TableButtonEdit : UserControl, IControlsInfo
 	{
 		#region Fields
 
@@ -344,6 +344,38 @@ namespace PelriDor
 		public Func<int, bool> IsItemDisabledFunc { get; set; }
 
 		#endregion
+		#region IControlsInfo
+
+		// als Editor einer Gitterspalte (TzColumn.EditControl, z.B. der Obbenix-MWST-Code der MWST-Umwandlung der
+		// Sage-Migration): die Zelle zeigt den Wert als Text, die Suchzeile filtert wie ein Textfeld
+		public event EventHandler ValueChanged;
+		[DefaultValue(false)]
+		public bool IsBindingGrid { get; set; }
+		[Browsable(false), DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
+		public object DefaultValue { get; set; }
+		string IControlsInfo.ToolTipText { get { return String.Empty; } }
+		bool IControlsInfo.EmulateMouseClick { get { return false; } }
+		TzFilterControl IControlsInfo.FilterControl { get { return null; } }
+		bool IControlsInfo.GenerateValueChangedOnLeaving { get { return true; } }
+		bool IControlsInfo.IsDefaultDrawing { get { return true; } }
+		string IControlsInfo.TextValue(object value)
+		{
+			return value == null || value is DBNull ? String.Empty : value.ToString();
+		}
+		object IControlsInfo.IsCorrectValue(object value)
+		{
+			return value;
+		}
+		bool IControlsInfo.ParseFilter(string text, ref object value, ref object minValue, ref object maxValue, ref bool isEqual, ref bool isInvert, ref bool isEmpty)
+		{
+			value = (text ?? String.Empty).Trim();
+			return ((string)value).Length > 0;
+		}
+		void IControlsInfo.Draw(Graphics g, Rectangle DisplayRectangle, object value, Font font, Color foreColor, Color backColor, bool editable)
+		{
+		}
+
+		#endregion
 		#region Methods
 
 		/// <summary>Spalte der Liste.</summary>
@@ -538,6 +570,8 @@ namespace PelriDor
 		{
 			if (SelectedItemChanged != null)
 				SelectedItemChanged(this, e);
+			if (ValueChanged != null)
+				ValueChanged(this, e);
 		}
 
 		protected override void OnLeave(EventArgs e)

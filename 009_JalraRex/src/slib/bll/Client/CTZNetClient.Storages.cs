@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using IxtaVik;
 
@@ -88,6 +89,56 @@ namespace JalraRex
             {
                 instances.Add(instance);
             }
+        }
+
+        /// <summary>
+        /// Antwort des Assistenten (CMD_CLIENT_WIZARD; 015 FormMigration fragt damit die Datenablagen eines neuen Mandanten der
+        /// Sage-Migration ab): Tabellen "DB" (instance, database), "Instance" (name) und die Mandanten des Benutzers.
+        /// Aus CTZNetClient.cs verschoben; die Ausgabe der Mandanten ohne POP3ServerReceivePort (keine Spalte dieses Schemas).
+        /// </summary>
+        internal TzCommandError GetDBStoragesAndClients()
+        {
+
+            List<TzDataRow> clients;
+            List<DradeRen> dbStorages;
+            List<String> instances;
+            GetDBStoragesAndClients(Login, out clients, out dbStorages, out instances);
+
+
+            DataTable dbTable = ds_out.Tables.Add("DB");
+            dbTable.Columns.Add("instance", typeof(string));
+            dbTable.Columns.Add("database", typeof(string));
+            DataTable instanceTable = ds_out.Tables.Add("Instance");
+            instanceTable.Columns.Add("name", typeof(string));
+
+            var outFilter = TzFilter.EmptyFilter
+                | TzClientFilter.ID
+                | TzClientFilter.Name
+                | TzClientFilter.Validity
+                | TzClientFrnFilter.GUID
+            ;
+
+            var clientTable = new TzDataTable(TzTable.Client).Export(outFilter);
+            AddOutTable(clientTable);
+
+            foreach (var client in clients)
+                client.ExportToDataRow(clientTable, outFilter);
+
+            foreach (var instance in instances)
+            {
+                instanceTable.Rows.Add(instance);
+            }
+
+            foreach (var db in dbStorages)
+            {
+                dbTable.Rows.Add(db.Instance, db.Database);
+            }
+            return err;
+        }
+
+        internal TzCommandError bllClientWizard()
+        {
+            return GetDBStoragesAndClients();
         }
     }
 }

@@ -67,51 +67,7 @@ namespace JalraRex
 
         //*****************************************************************************
 
-        internal TzCommandError GetDBStoragesAndClients()
-        {
-
-            List<TzDataRow> clients;
-            List<DradeRen> dbStorages;
-            List<String> instances;
-            GetDBStoragesAndClients(Login, out clients, out dbStorages, out instances);
-
-
-            DataTable dbTable = ds_out.Tables.Add("DB");
-            dbTable.Columns.Add("instance", typeof(string));
-            dbTable.Columns.Add("database", typeof(string));
-            DataTable instanceTable = ds_out.Tables.Add("Instance");
-            instanceTable.Columns.Add("name", typeof(string));
-
-            var outFilter = TzFilter.EmptyFilter
-                | TzClientFilter.ID
-                | TzClientFilter.Name
-                | TzClientFilter.POP3ServerReceivePort
-                | TzClientFilter.Validity
-                | TzClientFrnFilter.GUID
-            ;
-
-            var clientTable = new TzDataTable(TzTable.Client).Export(outFilter);
-            AddOutTable(clientTable);
-
-            foreach (var client in clients)
-                client.ExportToDataRow(clientTable, outFilter);
-
-            foreach (var instance in instances)
-            {
-                instanceTable.Rows.Add(instance);
-            }
-
-            foreach (var db in dbStorages)
-            {
-                dbTable.Rows.Add(db.Instance, db.Database);
-            }
-            return err;
-        }
-
-        internal TzCommandError bllClientWizard()
-        {
-            return GetDBStoragesAndClients();
-        }
+        // GetDBStoragesAndClients() und bllClientWizard: nach CTZNetClient.Storages.cs verschoben (im Build)
 
         //*****************************************************************************
         // bllGetClient: nach CTZNetClient.GetClient.cs verschoben (im Build, an dieses Schema angepasst)

@@ -340,6 +340,29 @@ namespace Obbenix.Tests.Client
 				clientName, code + "1000")).Trim());
 		}
 
+		/// <summary>
+		/// Die erste Frage des Assistenten (FormMigration.PrepareToMigration, TzCommand.SQLINSTANCES): SQL-Instanzen und
+		/// Datenablagen für einen neuen Mandanten; jede Datenablage liegt auf einer der genannten Instanzen.
+		/// </summary>
+		[Fact]
+		public void TheWizardGetsTheSqlInstancesAndDataStoragesOfTheServer()
+		{
+			using (TzClient client = ImportIntoClientTests.Login(fixture))
+			{
+				using (TzQuery query = new TzQuery(TzCommand.SQLINSTANCES))
+				using (TzQuery answer = client.ProcessQuery(query))
+				{
+					Assert.Equal(TzCommandError.OK, answer.Result);
+					var instances = answer.DS.Tables["Instance"].Rows.Cast<System.Data.DataRow>().Select(r => (string)r["name"]).ToList();
+					Assert.NotEmpty(instances);
+					Assert.NotEmpty(answer.DS.Tables["DB"].Rows);
+					foreach (System.Data.DataRow db in answer.DS.Tables["DB"].Rows)
+						Assert.Contains((string)db["instance"], instances);
+				}
+				client.Disconnect();
+			}
+		}
+
 		[Fact]
 		public void ADebtorWhoseAddressSesamDoesNotHaveIsReportedAndLeftOut()
 		{

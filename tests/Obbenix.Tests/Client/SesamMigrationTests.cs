@@ -271,10 +271,10 @@ namespace Obbenix.Tests.Client
 
 		#endregion
 
-		/// <summary>Quelle wie SageMigrator sie baut (ohne Vorlage-Mandant, leere MWST-Umwandlungstabelle)</summary>
-		static SesamSource Source(TzClient client, Func<IAlibabaMandant> mandant)
+		/// <summary>Quelle wie SageMigrator sie baut (Vorgaben des Vorlage-Mandanten, leere MWST-Umwandlungstabelle)</summary>
+		static SesamSource Source(TzClient client, Func<IAlibabaMandant> mandant, Guid templateClientGuid = default(Guid))
 		{
-			var provider = new TemplateModelProvider(client, Guid.Empty);
+			var provider = new TemplateModelProvider(client, templateClientGuid);
 			var dialogs = new Dialogs();
 			var vatPeriods = new ParsingVatPeriodFactory(provider, () => new VatConversionTableSource(string.Empty), dialogs);
 			return new SesamSource(mandant, "sesam", provider, vatPeriods, dialogs);
@@ -323,8 +323,10 @@ namespace Obbenix.Tests.Client
 			var progress = new Progress();
 			using (TzClient client = ImportIntoClientTests.Login(fixture))
 			{
+				// Vorgaben (Banken, Zahlungsbedingungen, MWST-Perioden) aus dem Mandanten der Testsammlung wie "Vorgaben kopieren von"
+				Guid template = client.Clients.Single(c => c.Name == TzServerFixture.ClientName).GUID;
 				OpenNewClient(client, code);
-				using (SesamSource source = Source(client, () => new SesamMandant(code, new Debitor(1, "A1"))))
+				using (SesamSource source = Source(client, () => new SesamMandant(code, new Debitor(1, "A1")), template))
 				{
 					var importer = new Importer(client, log, progress, Guid.Empty, false, string.Empty, "sesam");
 					new Migrator(log).Migrate(source, new ImportTarget(client, importer, "sesam", new MappingSettings(false)), CancellationToken.None);
@@ -361,6 +363,42 @@ namespace Obbenix.Tests.Client
 				}
 				client.Disconnect();
 			}
+		}
+
+		/// <summary>
+		/// Vorgaben des Vorlage-Mandanten ("Vorgaben kopieren von"), die die Parser der Sage-Migration ergänzen: MWST-Perioden
+		/// (mit Sätzen und Gruppen, auch ohne), Zahlungsbedingungen und Banken kommen vom Server nach der GUID des Mandanten.
+		/// </summary>
+		[Fact]
+		public void TheDefaultsOfTheTemplateClientComeFromTheServer()
+		{
+			List<DateTime> periods;
+			int payTerms, banks;
+			using (TzClient client = ImportIntoClientTests.Login(fixture))
+			{
+				var provider = new TemplateModelProvider(client, client.Clients.Single(c => c.Name == TzServerFixture.ClientName).GUID);
+				periods = provider.GetVatPeriods().Select(p => p.DateFrom).ToList();
+				payTerms = provider.GetPayTerms().Count();
+				banks = provider.GetBanks().Count();
+				client.Disconnect();
+			}
+
+			var dates = new List<DateTime>();
+			using (var db = fixture.OpenDatabase())
+			using (var cmd = new System.Data.SqlClient.SqlCommand("SELECT p.[dateFrom] FROM [VATPeriod] p JOIN [Client] c ON c.[clientID] = p.[clientFID] " +
+				"WHERE c.[name] = @c ORDER BY p.[dateFrom]", db))
+			{
+				cmd.Parameters.AddWithValue("@c", TzServerFixture.ClientName);
+				using (var reader = cmd.ExecuteReader())
+					while (reader.Read())
+						dates.Add(reader.GetDateTime(0).Date);
+			}
+			Assert.NotEmpty(periods);
+			Assert.Equal(dates, periods.Select(d => d.Date));
+			Assert.Equal(Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [PayTerm] t JOIN [Client] c ON c.[clientID] = t.[clientFID] WHERE c.[name] = @c AND @v = ''",
+				TzServerFixture.ClientName, string.Empty)), payTerms);
+			Assert.Equal(Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [Bank] b JOIN [Client] c ON c.[clientID] = b.[clientFID] WHERE c.[name] = @c AND @v = ''",
+				TzServerFixture.ClientName, string.Empty)), banks);
 		}
 
 		[Fact]

@@ -329,6 +329,8 @@ namespace JalraRex
             // Sage-Migration (issue 23, ses24): SQL-Instanzen und Datenablagen eines neuen Mandanten (015 FormMigration,
             // TzCommand.SQLINSTANCES; slib/bll/Client/CTZNetClient.Storages.cs)
             { TzCommand.CMD_CLIENT_WIZARD, c => c.bllClientWizard() },
+            // Vorgaben des Vorlage-Mandanten: Banken (015 BankRetreiver; JalraRex/DATA_LIB1/D0/Tz0INetClient.NetClient.Banks.cs)
+            { TzCommand.CMD_MD_BANKS_BY_CLIENTFID_GET, c => c.bllGetBanksByClientID() },
         };
 
         /// <summary>

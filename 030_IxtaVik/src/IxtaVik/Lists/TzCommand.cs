@@ -1038,13 +1038,14 @@ namespace IxtaVik
 		CMD_BANK_GET = CMD_MD_BANKS_GET,
 		LoadBanks = CMD_MD_BANKS_GET,
 		SelBanks = CMD_MD_BANKS_GET,
-		cdListBanksMD = CMD_MD_BANKS_GET,
 		cmdDV_Bank = CMD_MD_BANKS_GET,
 
 		///<summary>Returns banks of the client, very similar to TZ_CMD_MD_BANKS_GET, but filters for the CTFID</summary>		
 		[TzCommand(TzCommand.CMD_MD_BANKS_BY_CLIENTFID_GET, TzAccessArea.BANK, TzAccessMethod.SELECT)]
 		[TzLocalization(506195, "Get banks of client")]
 		CMD_MD_BANKS_BY_CLIENTFID_GET = 0x44E,
+		// 015 BankRetreiver (Sage-Migration): Banken des Vorlage-Mandanten nach seiner GUID (Tabelle "Client", clientGuid)
+		cdListBanksMD = CMD_MD_BANKS_BY_CLIENTFID_GET,
 
 		///<summary>Saves bank (struct TzMDBank)</summary>		
 		[TzCommand(TzCommand.CMD_MD_BANK_SAVE, TzAccessArea.BANK, TzAccessMethod.NONE, true, true, false, false)]

@@ -40,37 +40,7 @@ namespace JalraRex
             return err;
         }
 
-        internal TzCommandError bllGetBanksByClientID()
-        {
-
-            TzCommandError err = this.CheckOnInputValues(this.TZ_CI.ds_in, "Client", 1, new object[] { "clientGUID", "System.Guid" });
-            if (err != TzCommandError.NoError)
-                return err;
-
-            var clientGuid = ((Guid)this.TZ_CI.ds_in.Tables["Client"].Rows[0]["clientGuid"]);
-            var dradeRen = this.sqlHelper.FindDB(clientGuid);
-            if (dradeRen == null)
-                return TzCommandError.NoError;
-
-            err = sqlHelper.InitSQL(dradeRen);
-            if (err != TzCommandError.NoError)
-                return err;
-
-            var client = sqlHelper.ClientCache.FindClient(clientGuid);
-            var DBM = new TzDBManager(this, TzTable.Bank);
-            DBM.SelFlt = DBM.SelFlt.All ^ TzBankFilter.Client ^ TzBankFilter.ID;
-            DBM.Criteria.Add(TzBankFilter.Client, TzSQLOperator.OpEqual, client.ID);
-
-            DataTable dtBank = null;
-            err = DBM.dbSelect(out dtBank);
-            if (err != TzCommandError.NoError)
-                return err;
-
-            AddOutTable(dtBank);
-            return err;
-        }
-
-
+        // bllGetBanksByClientID: nach Tz0INetClient.NetClient.BanksByClient.cs verschoben (im Build)
 
         /// <summary>
         /// Осуществляет передачу в БД данных о банках выбранного клиента

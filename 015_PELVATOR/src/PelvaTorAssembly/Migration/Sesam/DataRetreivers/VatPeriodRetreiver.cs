@@ -17,7 +17,9 @@ namespace Obbenix.Core.Migration.Sesam.DataRetreivers
 
         public override IEnumerable<TemplateVatPeriod> GetData(Guid templateClientGuid)
         {
-            using (TzQuery query = new TzQuery(null, TzCommand.CMD_MD_VATPERIOD_GET))
+            // MWST-Perioden, -Codes und -Gruppen eines Mandanten nach seiner GUID (Tabellen VatPeriod, VATGroupDetail, Vat;
+            // Server: OnMDVat.bllGetByClientID); CMD_MD_VATPERIOD_GET liefert nur die Perioden des offenen Mandanten
+            using (TzQuery query = new TzQuery(null, TzCommand.CMD_MD_VATCODES_BY_CLIENTFID_GET))
             {
                 DataTable clientTable = query.DS.Tables.Add("Client");
                 clientTable.Columns.Add("clientGuid", typeof(Guid));
@@ -36,11 +38,12 @@ namespace Obbenix.Core.Migration.Sesam.DataRetreivers
                         IDictionary<int, List<VatGroup>> vatGroupsDict =
                             GetVatGroupDictionary(new TzDataTable(result.DS.Tables["VATGroupDetail"]), vatDictionary);
 
+                        // Spalten beim Namen: der Name eines Filterwerts mit Aliasnamen ist unter Mono oft ein Alias
                         return result.DS.Tables["VatPeriod"].AsEnumerable()
                             .Select(p => new TemplateVatPeriod(
-                                dateFrom: p.GetSafeValue<DateTime>(TzVATPeriodFilter.VATPeriodDateFrom),
-                                vatRates: vatRatesDict[p.GetSafeValue<int>(TzVATPeriodFilter.VATPeriodFID)],
-                                vatGroups: vatGroupsDict[p.GetSafeValue<int>(TzVATPeriodFilter.VATPeriodFID)]));
+                                dateFrom: p.GetSafeValue<DateTime>("dateFrom"),
+                                vatRates: GetOrEmpty(vatRatesDict, p.GetSafeValue<int>("vatPeriodID")),
+                                vatGroups: GetOrEmpty(vatGroupsDict, p.GetSafeValue<int>("vatPeriodID"))));
                     }
                     else
                     {
@@ -48,6 +51,12 @@ namespace Obbenix.Core.Migration.Sesam.DataRetreivers
                     }
                 }
             }
+        }
+
+        /// <summary>Sätze bzw. Gruppen einer Periode; eine Periode ohne MWST-Codes oder Gruppen hat keine</summary>
+        private static List<T> GetOrEmpty<T>(IDictionary<int, List<T>> dictionary, int vatPeriodID)
+        {
+            return dictionary.TryGetValue(vatPeriodID, out List<T> list) ? list : new List<T>();
         }
 
         private IDictionary<int, List<VatGroup>> GetVatGroupDictionary(TzDataTable dtVATGroupDetail, IDictionary<string, Vat> vatDictionary)

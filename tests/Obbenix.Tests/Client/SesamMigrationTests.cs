@@ -271,10 +271,10 @@ namespace Obbenix.Tests.Client
 
 		#endregion
 
-		/// <summary>Quelle wie SageMigrator sie baut (ohne Vorlage-Mandant, leere MWST-Umwandlungstabelle)</summary>
-		static SesamSource Source(TzClient client, Func<IAlibabaMandant> mandant)
+		/// <summary>Quelle wie SageMigrator sie baut (Vorgaben des Vorlage-Mandanten, leere MWST-Umwandlungstabelle)</summary>
+		static SesamSource Source(TzClient client, Func<IAlibabaMandant> mandant, Guid templateClientGuid = default(Guid))
 		{
-			var provider = new TemplateModelProvider(client, Guid.Empty);
+			var provider = new TemplateModelProvider(client, templateClientGuid);
 			var dialogs = new Dialogs();
 			var vatPeriods = new ParsingVatPeriodFactory(provider, () => new VatConversionTableSource(string.Empty), dialogs);
 			return new SesamSource(mandant, "sesam", provider, vatPeriods, dialogs);
@@ -323,8 +323,10 @@ namespace Obbenix.Tests.Client
 			var progress = new Progress();
 			using (TzClient client = ImportIntoClientTests.Login(fixture))
 			{
+				// Vorgaben (Banken, Zahlungsbedingungen, MWST-Perioden) aus dem Mandanten der Testsammlung wie "Vorgaben kopieren von"
+				Guid template = client.Clients.Single(c => c.Name == TzServerFixture.ClientName).GUID;
 				OpenNewClient(client, code);
-				using (SesamSource source = Source(client, () => new SesamMandant(code, new Debitor(1, "A1"))))
+				using (SesamSource source = Source(client, () => new SesamMandant(code, new Debitor(1, "A1")), template))
 				{
 					var importer = new Importer(client, log, progress, Guid.Empty, false, string.Empty, "sesam");
 					new Migrator(log).Migrate(source, new ImportTarget(client, importer, "sesam", new MappingSettings(false)), CancellationToken.None);
@@ -338,6 +340,65 @@ namespace Obbenix.Tests.Client
 			Assert.Equal(3, Convert.ToInt32(Scalar(accounts + "WHERE c.[name] = @c AND t.[code] LIKE @v", clientName, code + "%")));
 			Assert.Equal("Kasse", Convert.ToString(Scalar(accounts.Replace("COUNT(*)", "t.[name]") + "WHERE c.[name] = @c AND t.[code] = @v",
 				clientName, code + "1000")).Trim());
+		}
+
+		/// <summary>
+		/// Die erste Frage des Assistenten (FormMigration.PrepareToMigration, TzCommand.SQLINSTANCES): SQL-Instanzen und
+		/// Datenablagen für einen neuen Mandanten; jede Datenablage liegt auf einer der genannten Instanzen.
+		/// </summary>
+		[Fact]
+		public void TheWizardGetsTheSqlInstancesAndDataStoragesOfTheServer()
+		{
+			using (TzClient client = ImportIntoClientTests.Login(fixture))
+			{
+				using (TzQuery query = new TzQuery(TzCommand.SQLINSTANCES))
+				using (TzQuery answer = client.ProcessQuery(query))
+				{
+					Assert.Equal(TzCommandError.OK, answer.Result);
+					var instances = answer.DS.Tables["Instance"].Rows.Cast<System.Data.DataRow>().Select(r => (string)r["name"]).ToList();
+					Assert.NotEmpty(instances);
+					Assert.NotEmpty(answer.DS.Tables["DB"].Rows);
+					foreach (System.Data.DataRow db in answer.DS.Tables["DB"].Rows)
+						Assert.Contains((string)db["instance"], instances);
+				}
+				client.Disconnect();
+			}
+		}
+
+		/// <summary>
+		/// Vorgaben des Vorlage-Mandanten ("Vorgaben kopieren von"), die die Parser der Sage-Migration ergänzen: MWST-Perioden
+		/// (mit Sätzen und Gruppen, auch ohne), Zahlungsbedingungen und Banken kommen vom Server nach der GUID des Mandanten.
+		/// </summary>
+		[Fact]
+		public void TheDefaultsOfTheTemplateClientComeFromTheServer()
+		{
+			List<DateTime> periods;
+			int payTerms, banks;
+			using (TzClient client = ImportIntoClientTests.Login(fixture))
+			{
+				var provider = new TemplateModelProvider(client, client.Clients.Single(c => c.Name == TzServerFixture.ClientName).GUID);
+				periods = provider.GetVatPeriods().Select(p => p.DateFrom).ToList();
+				payTerms = provider.GetPayTerms().Count();
+				banks = provider.GetBanks().Count();
+				client.Disconnect();
+			}
+
+			var dates = new List<DateTime>();
+			using (var db = fixture.OpenDatabase())
+			using (var cmd = new System.Data.SqlClient.SqlCommand("SELECT p.[dateFrom] FROM [VATPeriod] p JOIN [Client] c ON c.[clientID] = p.[clientFID] " +
+				"WHERE c.[name] = @c ORDER BY p.[dateFrom]", db))
+			{
+				cmd.Parameters.AddWithValue("@c", TzServerFixture.ClientName);
+				using (var reader = cmd.ExecuteReader())
+					while (reader.Read())
+						dates.Add(reader.GetDateTime(0).Date);
+			}
+			Assert.NotEmpty(periods);
+			Assert.Equal(dates, periods.Select(d => d.Date));
+			Assert.Equal(Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [PayTerm] t JOIN [Client] c ON c.[clientID] = t.[clientFID] WHERE c.[name] = @c AND @v = ''",
+				TzServerFixture.ClientName, string.Empty)), payTerms);
+			Assert.Equal(Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [Bank] b JOIN [Client] c ON c.[clientID] = b.[clientFID] WHERE c.[name] = @c AND @v = ''",
+				TzServerFixture.ClientName, string.Empty)), banks);
 		}
 
 		[Fact]

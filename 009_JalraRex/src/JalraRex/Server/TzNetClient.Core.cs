@@ -332,6 +332,11 @@ namespace JalraRex
             { TzCommand.CMD_CC_STATEMENT_GET, c => c.bllGetCCStatement() },
             // GL (gl24): periodische Abgrenzung als wiederkehrende Buchung (015 TzTransactionForm.PeriodicalAccrualDialog; slib/SLIB/lib/Functions/RecurrentTransaction/OnRecurrentTransaction.Accrual.cs)
             { TzCommand.CMD_PERIODICAL_ACCRUAL, c => OnRecurrentTransaction.bllPeriodicalAccrual(c) },
+            // Sage-Migration (issue 23, ses24): SQL-Instanzen und Datenablagen eines neuen Mandanten (015 FormMigration,
+            // TzCommand.SQLINSTANCES; slib/bll/Client/CTZNetClient.Storages.cs)
+            { TzCommand.CMD_CLIENT_WIZARD, c => c.bllClientWizard() },
+            // Vorgaben des Vorlage-Mandanten: Banken (015 BankRetreiver; JalraRex/DATA_LIB1/D0/Tz0INetClient.NetClient.Banks.cs)
+            { TzCommand.CMD_MD_BANKS_BY_CLIENTFID_GET, c => c.bllGetBanksByClientID() },
         };
 
         /// <summary>

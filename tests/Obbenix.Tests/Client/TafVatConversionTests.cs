@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using ATM;
 using IxtaVik;
 using TelbeNix;
@@ -77,6 +78,84 @@ namespace Obbenix.Tests.Client
 				Assert.NotNull(message);
 				Assert.Contains("fehlt.txt", message);
 			}
+		}
+			/// <summary>
+		/// Ruft TzVATConverter.GetVATConverted für einen Code ohne Regel auf, wie die TAF-Objekte es tun; der Dialog
+		/// TzFormVATConversion, der sich dann öffnet, wird von answer bedient (null: ohne Wahl schliessen).
+		/// </summary>
+		static string ConvertAsking(TzVATConverter converter, string vatCode, Func<TzFormVATConversion, string> answer, out int dialogs)
+		{
+			int shown = 0;
+			Exception failure = null;
+			string result;
+			using (Timer driver = new Timer { Interval = 200 })
+			{
+				driver.Tick += (s, e) =>
+				{
+					foreach (TzFormVATConversion dialog in Application.OpenForms.OfType<TzFormVATConversion>().Where(f => f.Visible).ToList())
+					{
+						shown++;
+						try
+						{
+							string target = answer(dialog);
+							if (target == null)
+								dialog.Close();
+							else
+							{
+								((ComboBox)dialog.Controls.Find("cmb_To", true).Single()).SelectedItem = target;
+								((Button)dialog.Controls.Find("btn_Add", true).Single()).PerformClick();
+							}
+						}
+						catch (Exception ex)
+						{
+							failure = ex;
+							dialog.Close();
+						}
+					}
+				};
+				driver.Start();
+				result = converter.GetVATConverted(vatCode, true, new DateTime(2026, 1, 1));
+			}
+			Assert.Null(failure);
+			dialogs = shown;
+			return result;
+		}
+
+		[Fact]
+		public void AnUnknownCodeIsAskedForOnceAndGetsTheTargetChosenAmongTheFilesTargets()
+		{
+			string conversion = Path.Combine(folder, "vatconv.txt");
+			File.WriteAllText(conversion, "[vat]\nUSt81 = N81\nVSt81 = V81\n");
+			TzVATConverter converter = new TzVATConverter(TzImportVatConversionKind.File, conversion, null);
+			string[] offered = null;
+
+			int dialogs;
+			Assert.Equal("N81", ConvertAsking(converter, "UStn", dialog =>
+			{
+				Assert.Equal("UStn", dialog.tb_From.Text);
+				offered = ((ComboBox)dialog.Controls.Find("cmb_To", true).Single()).Items.Cast<string>().ToArray();
+				return "N81";
+			}, out dialogs));
+			Assert.Equal(1, dialogs);
+			Assert.Equal(new[] { "N81", "V81" }, offered);
+
+			// die gewählte Regel gilt für die weiteren Sätze der Datei: kein zweiter Dialog
+			Assert.Equal("N81", ConvertAsking(converter, "UStn", dialog => "V81", out dialogs));
+			Assert.Equal(0, dialogs);
+		}
+
+		[Fact]
+		public void ACodeLeftWithoutChoiceStaysUnconvertedAndIsNotAskedAgain()
+		{
+			string conversion = Path.Combine(folder, "vatconv.txt");
+			File.WriteAllText(conversion, "[vat]\nUSt81 = N81\n");
+			TzVATConverter converter = new TzVATConverter(TzImportVatConversionKind.File, conversion, null);
+
+			int dialogs;
+			Assert.Null(ConvertAsking(converter, "VSMn", dialog => null, out dialogs));
+			Assert.Equal(1, dialogs);
+			Assert.Null(ConvertAsking(converter, "VSMn", dialog => "N81", out dialogs));
+			Assert.Equal(0, dialogs);
 		}
 	}
 }

@@ -64,6 +64,8 @@ namespace Obbenix.Tests.Client
 				DataTable rates = parser.ResultDS.Tables[TzTableProvider.Instance[TzTable.VATRate].TableName];
 				string rate = TzAttributProvider.GetShortName(TzVATRateFrnFilter.VATrate);
 				Assert.Equal(new[] { "N81", "VSMn" }, rates.Rows.Cast<DataRow>().Select(r => Convert.ToString(r[rate])).OrderBy(c => c).ToArray());
+				// mit dem Satz der Datei
+				Assert.All(rates.Rows.Cast<DataRow>(), r => Assert.Equal(8.1m, Convert.ToDecimal(r[TzAttributProvider.GetShortName(TzVATRateFilter.rate)])));
 			}
 		}
 

@@ -69,6 +69,8 @@ namespace ATM
                 rowVATRate[TzVATRateFilter.Vatrate_ID].Value = row.ID;
                 rowVATRate[TzVATRateFilter.TaxKindMnID].Value = row[TzVATFrnFilter.TaxKindMnID].Value;
                 rowVATRate[TzVATRateFilter.MDP].Value = row[TzVATFrnFilter.VatFactor].Value;
+                // Satz der TAF-Datei (Rate): sonst bliebe der Pflichtwert rate des Satzes leer
+                rowVATRate[TzVATRateFilter.rate].Value = row[TzVATFrnFilter.VAT_Rate].Value;
                 rowVATRate[TzVATRateFrnFilter.VATrate].Value = vatCodeConv;
                 dtVATRate.Rows.Add(rowVATRate);
             }

@@ -64,6 +64,8 @@ namespace JalraRex
             // Hauptbuch und Kontenplan (gl23): Kontenpläne, Ansichten und Kontenbereiche der Kontenplan-Seite (Server_Server/Core_Modules/CoaTreeViewManager.List.cs)
             { TzCommand.CMD_COA_LIST_GET, c => c.bllGetCOAList() },
             { TzCommand.CMD_COA_TREEITEM_NEW, c => c.bllNewCOATreeItem() },
+            // COA (coa24): ein Eintrag des Kontenplan-Baums für Eigenschaften und Vorschau (Server_Server/Core_Modules/CoaTreeViewManager.ItemGet.cs)
+            { TzCommand.CMD_COA_TREEITEM_GET, c => c.bllGetCOATreeItem() },
             // MWST-Periode löschen (TransactionModuleDataVAT/OnMDVatCommon.Period.cs)
             { TzCommand.CMD_MD_VATPERIOD_DELETE, c => OnMDVatCommon.OnMDVatPeriod.bllDelete(c) },
             // Benutzerprofil lesen und ändern (Code/SttLib/TzNetClient.cs)
@@ -326,6 +328,10 @@ namespace JalraRex
             // Mandanten-Assistent und Mandanteneigenschaften (issue 17, wiz19; 015 TzClient.ClientProperties, 024 SaveClient):
             // Stammdaten des Mandanten speichern (JalraRex/Server/TzNetClient.SaveClient.cs)
             { TzCommand.CMD_CLIENT_SAVE, c => c.bllSaveClient() },
+            // GL (gl24): Auszug einer Kostenstelle (015 TzGridCCStatement; slib/bll/Client/CTZNetClient.CostCenter.Statement.cs)
+            { TzCommand.CMD_CC_STATEMENT_GET, c => c.bllGetCCStatement() },
+            // GL (gl24): periodische Abgrenzung als wiederkehrende Buchung (015 TzTransactionForm.PeriodicalAccrualDialog; slib/SLIB/lib/Functions/RecurrentTransaction/OnRecurrentTransaction.Accrual.cs)
+            { TzCommand.CMD_PERIODICAL_ACCRUAL, c => OnRecurrentTransaction.bllPeriodicalAccrual(c) },
         };
 
         /// <summary>

@@ -450,20 +450,25 @@ namespace PelvaTor
             }
         }
 
+        // die Spalte mit ihrem Namen (unter Mono liefert der Name eines Enum-Werts mit Aliasnamen einen der Aliasnamen)
         private bool SelectPartyByID(int partyFID)
         {
-            if (be_Parties.SelectedRow.GetSafeValue(TzPartyFilter.PartyFID, -1) == partyFID)
+            if (be_Parties.SelectedRow.GetSafeValue("partyID", -1) == partyFID)
             {
                 return true;
             }
 
             var timer = new Stopwatch();
 
+            // das Suchfeld wird erst mit seinem Fenster-Handle aktiv (WhenActivated): vor dem ersten Zeigen des Fensters anlegen
+            if (!be_Parties.IsHandleCreated)
+                be_Parties.Handle.ToInt64();
+
             var isEnabled = be_Parties.Enabled;
             bool isPartySelectionHandled = false;
             EventHandler partySelectedHandler = (s, e) =>
             {
-                if (be_Parties.SelectedRow.GetSafeValue(TzPartyFilter.PartyFID, -1) == partyFID)
+                if (be_Parties.SelectedRow.GetSafeValue("partyID", -1) == partyFID)
                 {
                     isPartySelectionHandled = true;
                 }
@@ -486,7 +491,8 @@ namespace PelvaTor
                         throw new Exception("Set party failed: timeout 5 second");
                     }
                 }
-                while (!isPartySelectionHandled);
+                // das Suchfeld kann die Partei schon beim Anlegen (vor dem Abonnieren) gewählt haben
+                while (!isPartySelectionHandled && be_Parties.SelectedRow.GetSafeValue("partyID", -1) != partyFID);
                 return true;
             }
             finally

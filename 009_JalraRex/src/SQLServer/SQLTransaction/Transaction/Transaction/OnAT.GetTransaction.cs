@@ -256,6 +256,14 @@ namespace JalraRex
             if (errCode != TzCommandError.NO_ERROR)
                 return errCode;
 
+            // Rechnung: die Tabellen der Rechnungsmaske (Invoice, PayMethod, PayTerm, DefaultText)
+            if (transType == TzTransactionType.Invoice)
+            {
+                errCode = OnInvoice.GetInvoiceTables(TZ_CI, transaction);
+                if (errCode != TzCommandError.NO_ERROR)
+                    return errCode;
+            }
+
             // Zahlungsdaten (OnPayment.Get) kommen mit OnPayment in den Build; Belegverknüpfungen (TransactionLink)
             // liest die Maske aus der Tabelle TransactionLink
             if (transaction.Guid != Guid.Empty)

@@ -200,6 +200,28 @@ namespace Obbenix.Tests.Jobs
 		}
 
 		[Fact]
+		public void SentOrderIsListedInThePayablesPaymentOrderView()
+		{
+			using (Books books = CreateBooks("Zahlungslauf Liste AG", "ZL"))
+			{
+				SentOrder(books);
+				Done(books.Client);
+				// wie 015 TzPayablesPaymentOrderDVManager: die Ansicht der Kreditoren-Zahlungsaufträge
+				var ds = new DataSet("DS");
+				DataTable view = ds.Tables.Add("DataView");
+				view.Columns.Add("dataViewEnumFID", typeof(int));
+				view.Rows.Add((int)TzDataViewEnum.PayablesPaymentOrder);
+				using (TzQuery answer = Ask(books.Client, TzCommand.CustomPaymentOrderGetDataView, ds))
+				{
+					Assert.Equal(TzCommandError.OK, answer.Result);
+					DataRow order = Assert.Single(answer.DS.Tables["PaymentOrder"].Rows.Cast<DataRow>());
+					Assert.Equal(books.Order, (Guid)order["paymentOrderID"]);
+					Assert.Equal(Books.OrderNum, Convert.ToInt32(order["orderNum"]));
+				}
+			}
+		}
+
+		[Fact]
 		public void OrderOfABookedPaymentRunIsNotDeleted()
 		{
 			using (Books books = CreateBooks("Zahlungslauf Gebucht AG", "ZG"))

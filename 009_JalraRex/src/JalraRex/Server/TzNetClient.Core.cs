@@ -192,6 +192,9 @@ namespace JalraRex
             { TzCommand.CMD_PAYMENTORDER_SYNC, c => OnPayment.SyncPaymentOrder(c) },
             { TzCommand.CMD_PAYMENTORDER_SET_STATE, c => OnPayment.SetOrderState(c) },
             { TzCommand.CMD_PAYMENTORDER_DELETE, c => OnPayment.DeletePaymentOrder(c) },
+            // Payments (inv24): Listen der Zahlungsaufträge (015 TzPaymentOrderDVManager, TzFormPaymentOrder) und der manuellen Zahlungen (015 TzManualPaymentDVManager)
+            { TzCommand.CMD_PAYMENTORDER_GET_LIST, c => OnPayment.bllGetPaymentOrders(c) },
+            { TzCommand.CMD_PAYMENTS_GET, c => OnPayment.bllGetManualPayments(c) },
             // Mahnungen (issue 16): Mahnlauf speichern, Liste, löschen, gedruckt, Mahntexte (SystemConfig/SLIBCore/OnReminder.cs)
             { TzCommand.CMD_REMINDER_SAVE, c => OnReminder.SaveReminder(c.ds_in, c.ds_out, c) },
             { TzCommand.CMD_REMINDERS_GET, c => OnReminder.GetList(c.ds_in, c.ds_out, c) },

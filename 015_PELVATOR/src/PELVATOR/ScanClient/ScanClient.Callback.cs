@@ -14,8 +14,8 @@ namespace PelvaTor
     [CallbackBehavior(ConcurrencyMode = ConcurrencyMode.Multiple)]
     public class ScanClient : IScanServiceCallback, IDisposable
     {
-        public event Action<IScanArg> ScanCompleted;
-        public event Action ScanFilesCompleted;
+        public event System.Action<IScanArg> ScanCompleted;
+        public event System.Action ScanFilesCompleted;
 
         private ConcurrentDictionary<string, IScanArg> _dictArgs = new ConcurrentDictionary<string, IScanArg>(StringComparer.OrdinalIgnoreCase);
         private string _scanId = string.Empty;

@@ -1,6 +1,5 @@
 using System;
 using ZALVILIX;
-using ObbenixCCOV3ISO;
 using IxtaVik;
 namespace PelvaTor
 {

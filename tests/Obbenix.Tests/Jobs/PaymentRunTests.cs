@@ -222,6 +222,32 @@ namespace Obbenix.Tests.Jobs
 		}
 
 		[Fact]
+		public void ManualPaymentViewOfThePayablesStaysEmptyUnderTheDemoLicence()
+		{
+			using (Books books = CreateBooks("Zahlungslauf Manuell AG", "ZM"))
+			{
+				// eine manuelle Zahlung an den Lieferanten neben dem Zahlungslauf
+				Guid manual = Guid.NewGuid();
+				Scalar(books.Client, "INSERT INTO [Transaction] ([transactionID], [fiscalYearFID], [docNum], [docDate], [isConfirmed], [isDeleted]) " +
+					"VALUES (@t, @fy, 2, '2025-03-05', 1, 0)", new SqlParameter("@t", manual), new SqlParameter("@fy", books.FiscalYear));
+				Scalar(books.Client, "INSERT INTO [Payment] ([paymentID], [accountFID], [personRoleFID], [partyFID], [paymentTransactionTypeFID], [amount], [fcAmount], [paymentRate]) " +
+					$"VALUES (@t, -1, 3, {books.Supplier}, {(int)TzPaymentTransactionType.Manual}, 500, 500, 1)", new SqlParameter("@t", manual));
+				Done(books.Client);
+				// wie 015 TzManualPaymentDVManager: die Ansicht der manuellen Kreditorenzahlungen
+				var ds = new DataSet("DS");
+				DataTable view = ds.Tables.Add("DataView");
+				view.Columns.Add("dataViewEnumFID", typeof(int));
+				view.Rows.Add((int)TzDataViewEnum.PayablesManualPayment);
+				using (TzQuery answer = Ask(books.Client, TzCommand.GetManualPaymentsDV, ds))
+				{
+					Assert.Equal(TzCommandError.OK, answer.Result);
+					// die Zahlungen der Kreditoren liest die Demo-Lizenz nicht (TzPaymentTableLicense, ohne Meldung)
+					Assert.Empty(answer.DS.Tables["Payment"].Rows);
+				}
+			}
+		}
+
+		[Fact]
 		public void OrderOfABookedPaymentRunIsNotDeleted()
 		{
 			using (Books books = CreateBooks("Zahlungslauf Gebucht AG", "ZG"))

@@ -2,6 +2,8 @@ using System;
 using System.Data;
 using System.Linq;
 using IxtaVik;
+using System.Windows.Forms;
+using TelbeNix;
 
 namespace JalraRex
 {
@@ -35,6 +37,187 @@ namespace JalraRex
             dt_DB.Rows.Add(dbSettings);
             AddOutTable(dt_DB);
             return err;
+        }
+
+        internal TzCommandError bllDatabaseMigration()
+        {
+            DataTable dt = ds_in.Tables["Settings"];
+            if (dt == null || dt.Rows.Count != 1)
+            {
+                return ErrorHelper.InvalidInputTableName("Settings");
+            }
+            else
+            {
+                Guid clientGUID = (Guid)dt.Rows[0]["clientGUID"];
+                if (sqlHelper.ClientCache[clientGUID] == null)
+                {
+                    return TzCommandError.ClientNotFound;
+                }
+                else
+                {
+                    TzCommandError err;
+
+                    DradeRen tgtDB = DradeRen.FromXML((string)dt.Rows[0]["dbSettings"]);
+                    tgtDB.isNew = (bool)dt.Rows[0]["isNew"];
+
+                    // Zieldatenbank: eine neue wird angelegt (mit Daten), eine der Instanz noch unbekannte angemeldet und geprüft,
+                    // wie ImportClient in CL_SLIB30/TZ_CI.cs es für eine Sicherung in eine Datenbank tut (das ImportClient dieses Builds tut es nicht)
+                    if (!InstanceSettings.DBSettings.IsDBExists(tgtDB))
+                    {
+                        if (tgtDB.isNew)
+                        {
+                            string msg;
+                            tgtDB.WithData = true;
+                            err = DBCreate(tgtDB, out msg, false);
+                            if (err != TzCommandError.OK)
+                            {
+                                return AddErrorMessage(msg);
+                            }
+                        }
+                        InstanceSettings.DBSettings.AddDB(tgtDB, true);
+                        err = ActivateDB(tgtDB, true, false, false, null, true);
+                        if (err != TzCommandError.OK)
+                        {
+                            InstanceSettings.DBSettings.RemoveDB(tgtDB);
+                            return err;
+                        }
+                        ServiceLocator.SettingsProvider.SaveInstanceSettings(InstanceSettings, OnServerSettingsChanged);
+                    }
+
+                    err = SetClient(clientGUID);
+                    if (err != TzCommandError.OK)
+                    {
+                        return err;
+                    }
+
+                    DradeRen srcDB = null;
+                    int tgtIdx;
+                    srcDB = sqlHelper.FindDB(clientGUID, out tgtIdx);
+                    if (srcDB == null)
+                    {
+                        return TzCommandError.DBSettingsNotLoaded;
+                    }
+                    // Die Berichtssprachen der Benutzer (repLanguageName) hat UserClient dieses Schemas nicht; ImportClient nimmt an dieser
+                    // Stelle die Anmeldungen für die Sitzung auf der Zieldatenbank (ohne: die des Benutzers, der Systembenutzer keine)
+
+                    try
+                    {
+                        // Database export
+                        TzExportSettings srcSettings = new TzExportSettings();
+                        srcSettings.ExportKind = TzExportKind.WithSelectedData;
+                        srcSettings.SystemDataState = CheckState.Unchecked;
+                        srcSettings.isMigration = true;
+                        srcSettings.WithUserData = true;
+
+                        TzImportSettings tgtSettings = new TzImportSettings();
+                        tgtSettings.isMigration = true;
+                        tgtSettings.ImportKind = TzImportKind.WithSelectedData;
+                        tgtSettings.WithUserData = true;
+                        tgtSettings.SystemDataState = CheckState.Unchecked;
+
+                        using (DataSet ds = new DataSet("Export"))
+                        {
+                            err = ExportClient(ds, srcSettings);
+                            if (err != TzCommandError.OK)
+                            {
+                                return err;
+                            }
+                            // Switch to a new GUID for the client being moved
+                            string srcClientDataName = IxtaVik.DataRowHelper.GetSafeValue(ds.Tables["Client"].Rows[0], "name", (string)null);
+                            Guid oldGuid = DataRowHelper.GetSafeValue<Guid>(ds.Tables["Client"].Rows[0], "GUID");
+                            Guid newGuid = Guid.NewGuid();
+                            ds.Tables["Client"].Rows[0]["name"] = srcClientDataName + "_migrating";
+                            ds.Tables["Client"].Rows[0]["GUID"] = newGuid;
+                            // Proceed with the import
+                            // (auf der Zieldatenbank: ImportClient dieses Builds öffnet seine Sitzung nur, wenn keine offen ist)
+                            err = sqlHelper.InitSQL(tgtDB);
+                            if (err != TzCommandError.OK)
+                            {
+                                return err;
+                            }
+                            err = ImportClient(ds, tgtDB, tgtSettings);
+                            if (err != TzCommandError.OK)
+                            {
+                                return err;
+                            }
+
+                            // We don't want to export/import the source database since it's going to be dropped
+                            TzDataRow row;
+                            err = DeleteClient(clientGUID, out row);
+                            if (err != TzCommandError.OK)
+                            {
+                                return err;
+                            }
+
+                            RemoveDBIfNoClients(srcDB);
+
+                            // Init SQL for the target database again not to use the source database
+                            err = sqlHelper.InitSQL(tgtDB);
+                            if (err != TzCommandError.OK)
+                            {
+                                return err;
+                            }
+
+                            TzDBManager m = sqlHelper.DBM;
+                            // Fix new client GUID
+                            m.Table = TzTable.Client;
+                            m.DataRow[TzClientFilter.name].Value = srcClientDataName;
+                            m.DataRow[TzClientFilter.GUID].Value = oldGuid;
+                            m.UpdFlt = m.UpdFlt.Empty | TzClientFilter.name | TzClientFilter.GUID;
+                            m.Criteria.Add(TzClientFilter.GUID, TzSQLOperator.Equal, newGuid, true);
+                            err = m.dbUpdate();
+                            if (err != TzCommandError.OK)
+                            {
+                                return err;
+                            }
+                            // Fix the cache
+                            sqlHelper.UserClientCache.Delete(newGuid);
+                            sqlHelper.ClientCache.Delete(newGuid);
+
+                            // Refresh caches
+                            m.Table = TzTable.UserClient;
+                            m.AutoSetDBID = true;
+                            m.SelFlt = m.SelFlt.All;
+                            m.FrnFlt = m.FrnFlt.All;
+                            m.Criteria.Add(TzUserClientFrnFilter.clientGUID, TzSQLOperator.Equal, oldGuid, true);
+                            err = m.dbSelect(out TzDataTable dt_uc);
+                            if (err != TzCommandError.OK)
+                            {
+                                return err;
+                            }
+
+                            m.Table = TzTable.FiscalYear;
+                            m.SelFlt = m.SelFlt.All;
+                            m.FrnFlt = m.FrnFlt.Empty | TzFiscalYearFrnFilter.Client;
+                            m.Order.Add(TzFiscalYearFilter.startDate);
+                            m.Order.Add(TzFiscalYearFilter.endDate);
+                            err = m.dbSelect(out TzDataTable dt_fy);
+                            if (err != TzCommandError.OK)
+                            {
+                                return err;
+                            }
+
+                            m.Table = TzTable.VATPeriod;
+                            m.SelFlt = m.SelFlt.All;
+                            m.FrnFlt = m.FrnFlt.All;
+                            m.Order.Add(TzVATPeriodFilter.startDate); // das Ende (endDate) ist hier keine Spalte
+                            err = m.dbSelect(out TzDataTable dt_vp);
+
+                            err = ClientHelper.RefreshClientCache(this, oldGuid, dt_fy, dt_vp, tgtDB);
+                            if (err != TzCommandError.OK)
+                            {
+                                return err;
+                            }
+                            sqlHelper.UserClientCache.Refresh(dt_uc, false);
+                        }
+                    }
+                    finally
+                    {
+                        SetClient(Guid.Empty);
+                    }
+                    return err;
+                }
+            }
         }
     }
 }

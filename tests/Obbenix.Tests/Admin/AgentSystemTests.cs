@@ -223,6 +223,56 @@ namespace Obbenix.Tests.Admin
             }
         }
 
+        /// <summary>Die Anfrage der Migration eines Mandanten wie 013 TzFormDBClientMigration.btn_Migrate_Click</summary>
+        static TzQuery MigrationQuery(Guid clientGUID, DradeRen target, bool isNew)
+        {
+            var query = new TzQuery(TzCommand.ClientMigrateDBBegin);
+            DataTable table = query.DS.Tables.Add("Settings");
+            table.Columns.Add("clientGUID", typeof(Guid));
+            table.Columns.Add("dbSettings", typeof(string));
+            table.Columns.Add("isNew", typeof(bool));
+            table.Rows.Add(clientGUID, DradeRen.ToXML(target), isNew);
+            return query;
+        }
+
+        // Der Agent zieht einen Mandanten mit seinem Geschäftsjahr in eine neue Datenbank um: der Server legt sie an, meldet sie in der
+        // Instanz an, lädt den Mandanten unter seinem Namen und seiner GUID hinein und löscht ihn in der alten Datenbank (DeleteClient);
+        // die Firmendatenbank, die noch Mandanten hat, bleibt. Ein unbekannter Mandant wird abgewiesen.
+        [Fact]
+        public void AgentMigratesAClientIntoANewDatabase()
+        {
+            Guid clientGUID;
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery login = c.Login("TopUser", ""))
+                    Assert.Equal(TzCommandError.OK, login.Result);
+                clientGUID = TzBooksTests.NewClient(c, TzBooksTests.NewClientQuery("Umzug AG", "UMZ", new DateTime(2026, 1, 1)), out int clientID);
+            }
+            DradeRen served = TzServer.Settings.Current.DBSettings.Databases[0];
+            var target = new DradeRen { Instance = served.Instance, Login = served.Login, Password = served.Password, SSPI = false, Database = "UmzugZiel", IsDefaultPath = true, UseScript = true };
+
+            using (TzServerAgent agent = AgentServerTests.Connect(fixture))
+            {
+                using (TzQuery answer = agent.ProcessQuery(MigrationQuery(clientGUID, target, true), false))
+                    Assert.True(answer.Result == TzCommandError.None, Message(answer));
+
+                using (TzQuery q = new TzQuery(TzCommand.GetCDInstances))
+                using (TzQuery answer = agent.ProcessQuery(q, false))
+                {
+                    DataRow client = answer.DS.Tables["Client"].Rows.Cast<DataRow>().Single(r => (string)r["name"] == "Umzug AG");
+                    Assert.Equal(clientGUID, (Guid)client["clientGUID"]);
+                    Assert.Equal(target.ID, (string)client["dbID"]);
+                    Assert.Contains(answer.DS.Tables["Client"].Rows.Cast<DataRow>(), r => (string)r["name"] == TzServerFixture.ClientName && (string)r["dbID"] == served.ID);
+                }
+                using (var db = fixture.OpenDatabase())
+                using (var cmd = new System.Data.SqlClient.SqlCommand("SELECT COUNT(*) FROM [Client] WHERE [name] LIKE 'Umzug AG%'", db))
+                    Assert.Equal(0, Convert.ToInt32(cmd.ExecuteScalar()));
+
+                using (TzQuery answer = agent.ProcessQuery(MigrationQuery(Guid.NewGuid(), target, false), false))
+                    Assert.Equal(TzCommandError.ClientNotFound, answer.Result);
+            }
+        }
+
         // Die Befehle des Agenten gehören dem Systembenutzer; die Vorbereitung der Sicherung (026 TzFormDBBackup beim Öffnen) darf
         // auch ein Benutzer: Dokumente werden nur mit der Datenbank des Servers mitgesichert, wenn seine Ablage welche hat.
         [Fact]
@@ -233,7 +283,7 @@ namespace Obbenix.Tests.Admin
                 using (TzQuery login = c.Login("TopUser", ""))
                     Assert.Equal(TzCommandError.OK, login.Result);
                 foreach (TzCommand cmd in new[] { TzCommand.CMD_SYSTEM_GET_SQL_INSTANCES, TzCommand.UpdateSysPassword, TzCommand.BizBusRegister,
-                    TzCommand.BizBusUnregister, TzCommand.GetCDInstances })
+                    TzCommand.BizBusUnregister, TzCommand.GetCDInstances, TzCommand.ClientMigrateDBBegin })
                     using (TzQuery answer = c.Ask(cmd))
                         Assert.Equal(TzCommandError.SECURITY_OPERATION_NOT_ALLOWED, answer.Result);
 

@@ -55,40 +55,7 @@ namespace JalraRex {
 		
 		// DBRestore steht in Server/TzNetClient.Restore.cs (im Build)
 
-		internal TzCommandError DBDelete(DradeRen db, bool unregisterDB, out string msg) {
-			TzCommandError rslt = TzCommandError.ceNone;
-			msg = null;
-			if(InstanceSettings.DBSettings.IsDBExists(db.ID)) {
-				db = InstanceSettings.DBSettings.GetDB(db.ID);
-			}
-			if (sqlHelper != null && db != null && !db.IsInactive) {
-				rslt = DeactivateDB(db);
-				if(rslt != TzCommandError.ceNone) {
-					return rslt;
-				}
-			}
-			using(TzSQLManager dbm = new TzSQLManager()) {
-				msg = dbm.Connect(db.Instance, db.SSPI, db.Login, db.Password);
-				if(msg != null) {
-					rslt = TzCommandError.ceSQLError;
-					return rslt;
-				}
-				msg = dbm.DeleteDB(db.Database);
-				if(msg != null) {
-					rslt = TzCommandError.ceSQLError;
-					return rslt;
-				}
-				dbm.Disconnect();
-			}
-			if(rslt == TzCommandError.ceNone && sqlHelper != null) {
-				sqlHelper.dbCache.Remove(db.ID);
-				if(unregisterDB) {
-					InstanceSettings.DBSettings.RemoveDB(db);
-				}
-				ServiceLocator.SettingsProvider.SaveInstanceSettings(InstanceSettings, OnServerSettingsChanged);
-			}
-			return rslt;
-		}
+		// DBDelete: nach TzNetClient.DBDelete.cs verschoben (im Build)
 
 		internal void ReportSynchronizationAfterDBRestore(DradeRen[] databases) {
 			if (InstanceSettings.UseReportSynchronizationAfterDBRestore) {
@@ -237,17 +204,7 @@ namespace JalraRex {
 		#endregion
 
 
-		internal void RemoveDBIfNoClients(DradeRen db) {
-			db = InstanceSettings.DBSettings.GetDB(db.ID);
-			if(db.CountClients == 0 && db.Error == TzCommandError.ceNone) {
-				string msg;
-				var rslt = DBDelete(db, true, out msg);
-				if(rslt != TzCommandError.ceNone) {
-					msg = $"Delete db '{db}' failed. Message: {msg}";
-					TzServer.LogMessage(nameof(TzNetClient) + ".RemoveDBIfNoClients", msg, TzTraceFilterEnum.tlErrors);
-				}
-			}
-		}
+		// RemoveDBIfNoClients: nach TzNetClient.DBDelete.cs verschoben (im Build)
 
 		#region Help
 

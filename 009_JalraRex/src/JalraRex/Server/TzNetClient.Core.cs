@@ -253,6 +253,9 @@ namespace JalraRex
             { TzCommand.CMD_BIZBUS_UNREGISTER, c => c.IsSysLogin ? c.bllBizBusUnregister() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_DB_MIGRATION_INIT, c => c.IsSysLogin ? c.bllDatabaseMigrationInit() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_DB_BACKUP_PREPARE, c => c.bllDBBackupPrepare() },
+            // Agent (issue 19, adm13): Migration eines Mandanten in eine andere Datenbank (013 TzFormDBClientMigration), nur für den
+            // Systembenutzer (TZ_SLIB/TzNetClient.DBMigration.cs mit DeleteClient aus S_LIB/TzRemoteClient/TzNetClient.DeleteClient.cs)
+            { TzCommand.CMD_SYSTEM_DB_MIGRATION, c => c.IsSysLogin ? c.bllDatabaseMigration() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             // Automatisierung (issue 19, adm8): Abmelden der Aufgaben-Liste (JalraRex/Server/TzNetClient.Automation.cs)
             { TzCommand.CMD_AUTOMATION_END, c => c.bllAutomationEnd() },
             // Importe (issue 23): Tabellen eines Parsers in den Mandanten (015 TzFormImport, TzCommand.UpdateData) (JalraRex/Server/TzNetClient.ImportClient.cs)

@@ -40,6 +40,31 @@ namespace JalraRex
             return scope;
         }
 
+        /// <summary>
+        /// Anfrage an den Mediator in einem Scope dieser Sitzung (ihre Verbindung und Transaktion), z.B. die
+        /// Kontoauszüge eines Mandanten, den DeleteClient löscht; gibt Fehlercode, Antwort und Fehlertext zurück
+        /// </summary>
+        internal (TzCommandError ret, TResponse data, string errorMsg) Send<TResponse>(MediatR.IRequest<TResponse> request)
+        {
+            try
+            {
+                using (IServiceScope scope = GetServiceScope())
+                {
+                    TResponse data = scope.ServiceProvider.GetRequiredService<MediatR.IMediator>().Send(request).GetAwaiter().GetResult();
+                    return (TzCommandError.OK, data, null);
+                }
+            }
+            catch (Exception ex)
+            {
+                ex = ex.GetBaseException();
+                TzServer.LogException("TzNetClient.Send", ex);
+                if (ex is ObbenixException obbenixException)
+                    return (obbenixException.CommandError, default(TResponse), ex.Message);
+                AddErrorMessage(ex.Message, string.Empty);
+                return (TzCommandError.ServerInternal, default(TResponse), ex.Message);
+            }
+        }
+
         #endregion
 
         #region Handler

@@ -106,6 +106,7 @@ namespace IxtaVik {
         [TzField("coaTreeViewFID", TzFieldType.Integer1m)]
         coaTreeViewFID,
         [TzField("coaViewFID", TzFieldType.Integer1m)]
+        [TzJoin(TzCOAViewFilter.coaViewID)]
         coaViewFID,
         [TzField("isExpanded", TzFieldType.False)]
         isExpanded,
@@ -132,6 +133,10 @@ namespace IxtaVik {
 
     [TzSetupTable(TzTable.COATreeViewState)]
     public enum TzCOATreeViewStateFrnFilter {
+        // Mandant über die Ansicht und ihren Kontenplan (009 DeleteClient löscht damit die Zustände des Mandanten)
+        [TzReference("clientFID", TzCOATreeViewStateFilter.coaViewFID, TzCOAViewFrnFilter.clientFID)]
+        clientFID,
+        ClientFID = clientFID,
     }
 
     [TzSetupTable(TzTable.COAView)]
@@ -139,6 +144,7 @@ namespace IxtaVik {
         [TzField("coaViewID", TzFieldType.Integer1m)]
         coaViewID,
         [TzField("coaFID", TzFieldType.Integer1m)]
+        [TzJoin(TzCOAFilter.coaID)]
         coaFID,
         [TzField("name", TzFieldType.String, 1, 100)]
         name,
@@ -159,6 +165,10 @@ namespace IxtaVik {
 
     [TzSetupTable(TzTable.COAView)]
     public enum TzCOAViewFrnFilter {
+        // Mandant über den Kontenplan der Ansicht (009 DeleteClient löscht damit die Ansichten des Mandanten)
+        [TzReference("clientFID", TzCOAViewFilter.coaFID, TzCOAFilter.clientFID)]
+        clientFID,
+        ClientFID = clientFID,
     }
 
     [TzSetupTable(TzTable.CamtReport)]

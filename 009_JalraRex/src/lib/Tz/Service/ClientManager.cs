@@ -200,6 +200,14 @@ namespace JalraRex
             }
         }
 
+        // Export eines Mandanten: nur seine Zeile (ohne Verweis enumClientFID nähme GetData alle Mandanten der Datenbank, und
+        // der Import in einen neuen Mandanten, z.B. bei der Migration, wiese mehr als einen ab)
+        internal override TzCommandError PrepareExportCriteria(TzCriteria criteria)
+        {
+            criteria.Add(TzClientFilter.ID, TzSQLOperator.Equal, parent.clientID);
+            return TzCommandError.None;
+        }
+
         internal override bool OnGetImportCheckLicense()
         {
             return parent.checkLicense;

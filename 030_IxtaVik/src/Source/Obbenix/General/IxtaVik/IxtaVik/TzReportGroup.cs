@@ -82,6 +82,8 @@ namespace IxtaVik
         // die Seite des Berichtssystems (alle Gruppen, TzReportNavPane im vollen Modus)
         System = ALL,
         Total = ALL,
+        // alle Gruppen unter ihrem Zahlenwert 2046 (0x7FE), Vorgabe des Berichtsbaums (026 TzReportTreeControlBase)
+        Group_2046 = ALL,
 
         // Debitoren-Rechnungsliste (015): Einzelrechnung
         reports = RECEIVABLES,

@@ -569,6 +569,13 @@ namespace IxtaVik
         }
 
         /**********************************************************************/
+        // Löscht die Datei (z. B. ein heruntergeladenes DMS-Dokument); wie TzUtils.DeleteFile
+        public static Boolean DeleteFile(this String filePath, Boolean logError)
+        {
+            return TzUtils.DeleteFile(filePath, logError);
+        }
+
+        /**********************************************************************/
         public static Boolean EmptyOrNull<T>(this T[] arr)
         {
             return arr == null || arr.Length == 0;

@@ -239,6 +239,8 @@ namespace IxtaVik
         Hauptbuch_GeneralLedger_money_transaction_kassabuch = 1430,
         [TzHelp("dms_transaktionen_laden.htm#GeneralLedger.mainbookings.dms")]
         Hauptbuch_GeneralLedger_mainbookings_dms = 1431,
+        // Dokumentenliste des DMS (015 FormDMSDocuments: Buchungen aus DMS-Dokumenten laden)
+        DMSDocuments = Hauptbuch_GeneralLedger_mainbookings_dms,
         [TzHelp("kontextmenu_funktionen.htm#GeneralLedger.mainbookings.contextmenu")]
         Hauptbuch_GeneralLedger_mainbookings_contextmenu = 1432,
         [TzHelp("qrcode_drucken.htm#GeneralLedger.mainbookings.qrcode")]

@@ -1211,6 +1211,8 @@ namespace IxtaVik {
         CashPosting = Payment,
         // Namen, unter denen die Aufrufer (024 TzClientManager) die Werte verwenden
         Standard = Simple,
+        // Buchung (015 TransactionRetreiver: Beleg aus einem DMS-Dokument mit Soll- und Habenbuchung)
+        B = Simple,
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
         // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen

@@ -482,6 +482,12 @@ namespace PelvaTor
 			return DocumentDate >= DocumentDateMimimum.Date && DocumentDate <= DocumentDateMaximum.Date;
 		}
 
+		/// <summary>Speichern je nach Eingabe erlauben (nach einem von aussen gesetzten Beleg, z. B. aus einem DMS-Dokument).</summary>
+		public void CheckSave()
+		{
+			SaveEnabled = AllowSaveEnabled();
+		}
+
 		/// <summary>Baut die Speicheranfrage; die Masken geben sie an OnBeforeSaveTransaction.</summary>
 		internal virtual void SaveTransaction()
 		{

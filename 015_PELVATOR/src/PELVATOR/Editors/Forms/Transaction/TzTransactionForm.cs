@@ -377,6 +377,7 @@ namespace PelvaTor
 					return;
 				}
 				sender.OnSaveTransaction(answer);
+				LinkSavedDMSDocument(answer);
 				if (TransactionSaved != null)
 					TransactionSaved(answer);
 				// Dialog der Maske nach dem Speichern (z. B. Abgrenzungen der wiederkehrenden Buchung erzeugen)
@@ -417,6 +418,7 @@ namespace PelvaTor
 				PostingID = Guid.Empty;
 				generatedTransaction = false;
 				linkedDocument = null;
+				linkedDMSDocument = null;
 				if (isSubForm)
 					Close();
 				else

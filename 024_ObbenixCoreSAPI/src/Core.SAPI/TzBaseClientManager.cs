@@ -3063,6 +3063,8 @@ namespace PelvaTor
 				this.cmdError = x.GetErrorMessage(out this.errorCaption, out this.errorMessage, out this.errorDescription);
 				queryMRE.Query = (TzQuery)x.Clone();
 				queryMRE.Query.Copy(x, true, true);
+				// die Anlagen (z. B. ein geladenes DMS-Dokument) gehören jetzt der Kopie: die Antwort x wird nach dem Rückruf entsorgt
+				x.Attachments.Clear();
 				if (options.withEvents)
 				{
 					if (this.synchronizationContext != null)

@@ -64,6 +64,8 @@ namespace JalraRex
             // Hauptbuch und Kontenplan (gl23): Kontenpläne, Ansichten und Kontenbereiche der Kontenplan-Seite (Server_Server/Core_Modules/CoaTreeViewManager.List.cs)
             { TzCommand.CMD_COA_LIST_GET, c => c.bllGetCOAList() },
             { TzCommand.CMD_COA_TREEITEM_NEW, c => c.bllNewCOATreeItem() },
+            // COA (coa24): ein Eintrag des Kontenplan-Baums für Eigenschaften und Vorschau (Server_Server/Core_Modules/CoaTreeViewManager.ItemGet.cs)
+            { TzCommand.CMD_COA_TREEITEM_GET, c => c.bllGetCOATreeItem() },
             // MWST-Periode löschen (TransactionModuleDataVAT/OnMDVatCommon.Period.cs)
             { TzCommand.CMD_MD_VATPERIOD_DELETE, c => OnMDVatCommon.OnMDVatPeriod.bllDelete(c) },
             // Benutzerprofil lesen und ändern (Code/SttLib/TzNetClient.cs)
@@ -192,6 +194,9 @@ namespace JalraRex
             { TzCommand.CMD_PAYMENTORDER_SYNC, c => OnPayment.SyncPaymentOrder(c) },
             { TzCommand.CMD_PAYMENTORDER_SET_STATE, c => OnPayment.SetOrderState(c) },
             { TzCommand.CMD_PAYMENTORDER_DELETE, c => OnPayment.DeletePaymentOrder(c) },
+            // Payments (inv24): Listen der Zahlungsaufträge (015 TzPaymentOrderDVManager, TzFormPaymentOrder) und der manuellen Zahlungen (015 TzManualPaymentDVManager)
+            { TzCommand.CMD_PAYMENTORDER_GET_LIST, c => OnPayment.bllGetPaymentOrders(c) },
+            { TzCommand.CMD_PAYMENTS_GET, c => OnPayment.bllGetManualPayments(c) },
             // Mahnungen (issue 16): Mahnlauf speichern, Liste, löschen, gedruckt, Mahntexte (SystemConfig/SLIBCore/OnReminder.cs)
             { TzCommand.CMD_REMINDER_SAVE, c => OnReminder.SaveReminder(c.ds_in, c.ds_out, c) },
             { TzCommand.CMD_REMINDERS_GET, c => OnReminder.GetList(c.ds_in, c.ds_out, c) },
@@ -326,6 +331,15 @@ namespace JalraRex
             // Mandanten-Assistent und Mandanteneigenschaften (issue 17, wiz19; 015 TzClient.ClientProperties, 024 SaveClient):
             // Stammdaten des Mandanten speichern (JalraRex/Server/TzNetClient.SaveClient.cs)
             { TzCommand.CMD_CLIENT_SAVE, c => c.bllSaveClient() },
+            // GL (gl24): Auszug einer Kostenstelle (015 TzGridCCStatement; slib/bll/Client/CTZNetClient.CostCenter.Statement.cs)
+            { TzCommand.CMD_CC_STATEMENT_GET, c => c.bllGetCCStatement() },
+            // GL (gl24): periodische Abgrenzung als wiederkehrende Buchung (015 TzTransactionForm.PeriodicalAccrualDialog; slib/SLIB/lib/Functions/RecurrentTransaction/OnRecurrentTransaction.Accrual.cs)
+            { TzCommand.CMD_PERIODICAL_ACCRUAL, c => OnRecurrentTransaction.bllPeriodicalAccrual(c) },
+            // Sage-Migration (issue 23, ses24): SQL-Instanzen und Datenablagen eines neuen Mandanten (015 FormMigration,
+            // TzCommand.SQLINSTANCES; slib/bll/Client/CTZNetClient.Storages.cs)
+            { TzCommand.CMD_CLIENT_WIZARD, c => c.bllClientWizard() },
+            // Vorgaben des Vorlage-Mandanten: Banken (015 BankRetreiver; JalraRex/DATA_LIB1/D0/Tz0INetClient.NetClient.Banks.cs)
+            { TzCommand.CMD_MD_BANKS_BY_CLIENTFID_GET, c => c.bllGetBanksByClientID() },
         };
 
         /// <summary>

@@ -90,7 +90,6 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_SYSTEM_GET_SQL_INSTANCES, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
 		[TzLocalization(506330, "Get SQL Instances")]
 		CMD_SYSTEM_GET_SQL_INSTANCES = 0x12,
-		SQLINSTANCES = CMD_SYSTEM_GET_SQL_INSTANCES,
 
 		///<summary>Get list of databases on a SQL instance</summary>
 		[TzCommand(TzCommand.CMD_SYSTEM_GET_SQL_DATABASES, TzAccessArea.NONE, TzAccessMethod.NONE, false, false, false, false)]
@@ -840,6 +839,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_CLIENT_WIZARD, TzAccessArea.CLIENT_MANAGEMENT, TzAccessMethod.SELECT, false, false, false, false)]
 		[TzLocalization(506042, "Client wizard")]
 		CMD_CLIENT_WIZARD = 0x322,
+		// 015 FormMigration: SQL-Instanzen und Datenablagen des Benutzers für einen neuen Mandanten (Tabellen "Instance", "DB")
+		SQLINSTANCES = CMD_CLIENT_WIZARD,
 
 		///<summary>Create new client. Required parameters Topaclient name and client path; if descriptors are empty, use standards.</summary>		
 		[TzModifyCommand(TzCommand.CMD_CLIENT_NEW, TzAccessArea.CLIENT_MANAGEMENT, TzAccessMethod.INSERT, false, false)]
@@ -1037,13 +1038,14 @@ namespace IxtaVik
 		CMD_BANK_GET = CMD_MD_BANKS_GET,
 		LoadBanks = CMD_MD_BANKS_GET,
 		SelBanks = CMD_MD_BANKS_GET,
-		cdListBanksMD = CMD_MD_BANKS_GET,
 		cmdDV_Bank = CMD_MD_BANKS_GET,
 
 		///<summary>Returns banks of the client, very similar to TZ_CMD_MD_BANKS_GET, but filters for the CTFID</summary>		
 		[TzCommand(TzCommand.CMD_MD_BANKS_BY_CLIENTFID_GET, TzAccessArea.BANK, TzAccessMethod.SELECT)]
 		[TzLocalization(506195, "Get banks of client")]
 		CMD_MD_BANKS_BY_CLIENTFID_GET = 0x44E,
+		// 015 BankRetreiver (Sage-Migration): Banken des Vorlage-Mandanten nach seiner GUID (Tabelle "Client", clientGuid)
+		cdListBanksMD = CMD_MD_BANKS_BY_CLIENTFID_GET,
 
 		///<summary>Saves bank (struct TzMDBank)</summary>		
 		[TzCommand(TzCommand.CMD_MD_BANK_SAVE, TzAccessArea.BANK, TzAccessMethod.NONE, true, true, false, false)]

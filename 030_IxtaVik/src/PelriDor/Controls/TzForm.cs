@@ -12,6 +12,12 @@ namespace PelriDor
 	/// </summary>
 	public class TzForm : System.Windows.Forms.Form
 	{
+		/// <summary>Symbol des Programms für Fenster, die keine TzForm sind (Druckvorschau des Initialisierungsbriefs)</summary>
+		public static System.Drawing.Icon ObbenixIcon
+		{
+			get { return TzTypesSettings.AppIcon; }
+		}
+
 		#region Fields
 
 		private System.ComponentModel.IContainer components = null;
@@ -65,6 +71,13 @@ namespace PelriDor
 		{
 			get { return m_ConfigActive; }
 			set { m_ConfigActive = value; }
+		}
+
+		/// <summary>Dasselbe wie IsConfigActive (Schreibweise von FormBCManagerSettings)</summary>
+		protected bool isConfigActive
+		{
+			get { return IsConfigActive; }
+			set { IsConfigActive = value; }
 		}
 		/// <summary>
 		/// false: das Formular schliesst ohne OnCloseRequired (etwa nach dem Senden, wenn nichts mehr zu sichern ist).

@@ -335,6 +335,8 @@ namespace JalraRex
             { TzCommand.CMD_CC_STATEMENT_GET, c => c.bllGetCCStatement() },
             // GL (gl24): periodische Abgrenzung als wiederkehrende Buchung (015 TzTransactionForm.PeriodicalAccrualDialog; slib/SLIB/lib/Functions/RecurrentTransaction/OnRecurrentTransaction.Accrual.cs)
             { TzCommand.CMD_PERIODICAL_ACCRUAL, c => OnRecurrentTransaction.bllPeriodicalAccrual(c) },
+            // GL (gl25): Massenänderung von Belegen speichern (015 TzFormMassChange; slib/SLIB_NET/OnLnc/OAT.MassChange.cs)
+            { TzCommand.CMD_TRANSACTIONS_MASS_CHANGE_SAVE, c => OnAT.bllSaveMassChangedTransactions(c) },
             // Sage-Migration (issue 23, ses24): SQL-Instanzen und Datenablagen eines neuen Mandanten (015 FormMigration,
             // TzCommand.SQLINSTANCES; slib/bll/Client/CTZNetClient.Storages.cs)
             { TzCommand.CMD_CLIENT_WIZARD, c => c.bllClientWizard() },

@@ -2079,7 +2079,6 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_VAT_WRONG_POSTING_UPDATE, TzAccessArea.TRANSACTION, TzAccessMethod.UPDATE, true, true, false, false)]
 		[TzLocalization(506276, "Update wrong VAT postings")]
 		CMD_VAT_WRONG_POSTING_UPDATE = 0x152A,
-		POSTINGS_UPDATE = CMD_VAT_WRONG_POSTING_UPDATE,
 
 		///<summary>Select COA Grid</summary>		
 		[TzCommand(TzCommand.CMD_GET_COA_GRID, TzAccessArea.BALANCE_SHEET, TzAccessMethod.SELECT, true, true, false, false)]
@@ -2223,6 +2222,8 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_TRANSACTIONS_MASS_CHANGE_SAVE, TzAccessArea.TRANSACTION, TzAccessMethod.UPSERT, true, true)]
 		[TzLocalization(506440, "Save mass changed transactions")]
 		CMD_TRANSACTIONS_MASS_CHANGE_SAVE = 0x1541,
+		// 015 TzFormMassChange speichert damit die geänderten Belege mit ihren Buchungen
+		POSTINGS_UPDATE = CMD_TRANSACTIONS_MASS_CHANGE_SAVE,
 
 		//Get bank synchronisation data
 		[TzModifyCommand(TzCommand.CMD_GET_BANK_SYNC_DATA, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT, false, true)]

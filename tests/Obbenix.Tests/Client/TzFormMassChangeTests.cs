@@ -13,7 +13,8 @@ namespace Obbenix.Tests.Client
 	/// <summary>
 	/// Massenänderung von Buchungen (015 TzFormMassChange) gegen einen im Test gestarteten TzServer: das Fenster zeigt die
 	/// Buchungen der übergebenen Belege (FillData, Mandant des angemeldeten Clients für die Leitwährung) und setzt mit
-	/// «Anwenden» den neuen Text auf die angekreuzten Buchungen.
+	/// «Anwenden» den neuen Text auf die angekreuzten Buchungen; «Speichern» schickt die geänderten Belege
+	/// (POSTINGS_UPDATE = CMD_TRANSACTIONS_MASS_CHANGE_SAVE, OnAT.bllSaveMassChangedTransactions) in die Datenbank.
 	/// </summary>
 	[Collection(TzServerCollection.Name)]
 	public class TzFormMassChangeTests

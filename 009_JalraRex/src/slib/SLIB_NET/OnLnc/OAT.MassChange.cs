@@ -18,7 +18,6 @@ namespace JalraRex
             TzCommandError returnValue = TzCommandError.OK;
             DataSet ds_in = TZ_CI.ds_in;
 
-
             TzDataTable trans = new TzDataTable(ds_in.Tables["Transaction"]);
             TzDataTable posts = new TzDataTable(ds_in.Tables["Posting"]);
 

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
-using PelvaTor.Classes.OCR;
 using PelvaTor.Properties;
 using TelbeNix;
 using PelriDor;
@@ -157,9 +156,7 @@ namespace PelvaTor
             toolstrip.Items.Add(new ToolStripSeparator());
             toolstrip.Items.Add(tsb_CreateInvoices);
 
-            tssi_ModifyUser.Visible = false;
-            tssi_ModifyDate.Visible = false;
-            tssi_Separator.Visible = false;
+            lbl_ModifyInfo.Visible = false;
             
             toolStripContainer.TopToolStripPanel.Controls.Add(toolstrip);
 
@@ -324,7 +321,7 @@ namespace PelvaTor
             filesGrid.Columns.Add(column);
 #endregion //status column
 
-            filesGrid.LoadConfig(ignorePersonalConfig: false);
+            filesGrid.LoadConfig(useDefault: false);
             filesGrid.EndUpdate();
 
             filesGrid.MenuItemDelete = "Rename file(s) with *.bak extension";
@@ -427,7 +424,7 @@ namespace PelvaTor
 
         #region private methods
 
-        private void AddMainAction(Action action)
+        private void AddMainAction(System.Action action)
         {
             lock (_syncObj)
             {
@@ -659,12 +656,12 @@ namespace PelvaTor
                 var arg = _currCreatingRow.Tag as OCREventArg;
 
                 var payslip = arg.InvoiceData.PayslipCode;
-                if (!RefNumberHelper.IsValidRefOrPayslip(payslip))
+                if (!RefNumberHelper.IsValidReferenceNum(payslip, out _) && new PayslipNumber(payslip).CheckResult != ESRCheckResult.OK)
                 {
                     arg.InvoiceData.PayslipCode = null;
-                    _form.FillTransactionEditorCallback = x =>
+                    _form.GetTransactionCallback = x =>
                     {
-                        _form.FillTransactionEditorCallback = null;
+                        _form.GetTransactionCallback = null;
 
                         var editor = _form.TransactionEditor as TzInvoiceTransactionEditor;
 
@@ -687,7 +684,7 @@ namespace PelvaTor
                     return;
                 }
 
-                string findFile = ((TzDataRow)_client.Client)[TzClientFrnFilter.saveScanAndAttachFile].BooleanValue ? arg.FileName : null;
+                string findFile = arg.FileName;
                 _form.SaveTransactionCallback = SaveTransactionCallback;
                 _form.NewInvoiceAsync(findFile, null, arg.InvoiceData, TzPersonRole.Creditor, null, FillAction.None);
                 _form.Closed += (s, e) => _currCreatingRow["createInvoice"].Value = Resources.automationRun;
@@ -803,8 +800,8 @@ namespace PelvaTor
                             }
                             else
                             {
-                                gridRow[COL_METADATA].Editable = arg.Invoice.InvoiceType == TordaVo.Core.DTO.InvoiceType.Payslip;
-                                gridRow[COL_METADATA].Value = arg.Invoice.Metadata.MetaDataSource;
+                                gridRow[COL_METADATA].Editable = arg.Invoice.InvoiceType == TordaVo.DTO.InvoiceType.Payslip;
+                                gridRow[COL_METADATA].Value = arg.Invoice.MetaDataSource;
                                 if (arg.Invoice.Amount != null)
                                 {
                                     gridRow["amount"].Visible = true;
@@ -919,7 +916,7 @@ namespace PelvaTor
                 return;
             }
 
-            if (doc.Invoice.InvoiceType == TordaVo.Core.DTO.InvoiceType.Payslip)
+            if (doc.Invoice.InvoiceType == TordaVo.DTO.InvoiceType.Payslip)
             {
                 var payslip = ((ScanPayslipInvoice)doc.Invoice).Payslip;
                 if (!string.IsNullOrEmpty(payslip))
@@ -928,7 +925,7 @@ namespace PelvaTor
                     CheckDocPayslip(doc, payslip);
                 }
             }
-            else if (doc.Invoice.InvoiceType == TordaVo.Core.DTO.InvoiceType.QRBill)
+            else if (doc.Invoice.InvoiceType == TordaVo.DTO.InvoiceType.QRBill)
             {
                 var invoice = doc.Invoice as ScanQrBillInvoice;
                 if (invoice.Metadata.QrBill != null)
@@ -976,9 +973,9 @@ namespace PelvaTor
                 if (arg.InvoiceData.payMethodFID == -1)
                 {
                     PreparePartyValues(arg);
-                    DataRow[] paymethods = be_Parties.GetPaymethods(arg.InvoiceData.partyFID, null, fromBank: false);
+                    DataRow[] paymethods = be_Parties.GetPaymethods(arg.InvoiceData.partyFID);
 
-                    string creditorName = arg.Invoice.CreditorName;
+                    string creditorName = arg.Invoice.PartyName;
                     if (paymethods != null && paymethods.Length > 1)
                     {
                         int[] partyNums = paymethods.Select(i => (int)i["partyNum"]).Distinct().ToArray();
@@ -1075,7 +1072,7 @@ namespace PelvaTor
                     }
                 }
 
-                string partyName = arg.Invoice?.CreditorName;
+                string partyName = arg.Invoice?.PartyName;
                 if (string.IsNullOrEmpty(partyName))
                 {
                     partyName = arg.InvoiceData.partyName;
@@ -1134,17 +1131,17 @@ namespace PelvaTor
                 filesGrid.BeginUpdate();
                 try
                 {
-                    DataRow[] paymethods = be_Parties.GetPaymethods(arg.InvoiceData.partyFID, null, fromBank: false);
+                    DataRow[] paymethods = be_Parties.GetPaymethods(arg.InvoiceData.partyFID);
                     if (TzIxtaVikHelper.EmptyOrNull(paymethods))
                     {
                         arg.WarningMessage = TzLocalization.Localize("ID_THERE_NO_PAYMETHODS");
                         if (arg.Invoice != null)
                         {
-                            if (arg.Invoice.InvoiceType == TordaVo.Core.DTO.InvoiceType.QRBill)
+                            if (arg.Invoice.InvoiceType == TordaVo.DTO.InvoiceType.QRBill)
                             {
                                 arg.WarningMessage = string.Format(TzLocalization.Localize("ID_CANT_FIND_IBAN_PAYMETHOD_0_IN_1_FOR_PARTY_2"), arg.Invoice.IBAN, arg.Invoice.CurrencyCode, partyName);
                             }
-                            else if (arg.Invoice.InvoiceType == TordaVo.Core.DTO.InvoiceType.Payslip)
+                            else if (arg.Invoice.InvoiceType == TordaVo.DTO.InvoiceType.Payslip)
                             {
                                 arg.WarningMessage = string.Format(TzLocalization.Localize("ID_CANT_FIND_PAYSLIP_PAYMETHOD_0_FOR_PARTY_1"), ((ScanPayslipInvoice)arg.Invoice).Payslip, partyName);
                             }
@@ -1161,7 +1158,7 @@ namespace PelvaTor
                         int partyFID = (int)paymethods[0]["partyFID"];
                         DataTable table;
 
-                        if (arg.Invoice != null && !_client.GetPayMethods(partyFID, TzPersonRole.Creditor, partyName, out table, ref payMethodFID, arrPayMethodFIDs))
+                        if (arg.Invoice != null && !_client.GetPayMethods(DateTime.Today, partyFID, TzPersonRole.Creditor, partyName, out table, ref payMethodFID))
                         {
                             return false;
                         }
@@ -1255,7 +1252,7 @@ namespace PelvaTor
             {
                 if (arg.InvoiceData.partyFID != -1)
                 {
-                    var row = be_Parties.FindByID(arg.InvoiceData.partyFID);
+                    var row = be_Parties.FindRow("partyID", arg.InvoiceData.partyFID);
                     if (row != null)
                     {
                         var party = new Party();
@@ -1286,7 +1283,7 @@ namespace PelvaTor
             {
                 if (columnName == "info")
                 {
-                    args.TooltipText = arg.Invoice?.Metadata?.MetaDataSource;
+                    args.TooltipText = arg.Invoice?.MetaDataSource;
                 }
                 else if (columnName == "status")
                 {
@@ -1401,7 +1398,7 @@ namespace PelvaTor
         { 
             if (row == null)
             {
-                imageViewer.LoadImage(null);
+                imageViewer.LoadImage(null, null);
                 return;
             }
 
@@ -1409,26 +1406,26 @@ namespace PelvaTor
 
             if (StringComparer.OrdinalIgnoreCase.Compare(Path.GetExtension(arg.FileName), ".pdf") != 0)
             {
-                imageViewer.LoadImage(arg.FileName);
+                imageViewer.LoadImage(arg.FileName, null);
                 return;
             }
 
             if (arg.ImagePath != null)
             {
-                imageViewer.LoadImage(arg.ImagePath);
+                imageViewer.LoadImage(arg.ImagePath, null);
                 return;
             }
 
-            imageViewer.LoadImage(null);
+            imageViewer.LoadImage(null, null);
             new PdfToImageFileConverter()
-                .Convert(arg.FileName, _cancellationToken)
+                .Convert(TordaVo.Core.Services.LoggerFactory.CreateLogger(arg.FileName), arg.FileName, new TordaVo.Core.ScanContext(150, false, TordaVo.Core.ScanTarget.ALL), _cancellationToken)
                 .ContinueWith(
                     (t) => AddMainAction(()=>
                     {
                         try
                         {
                             arg.ImagePath = t.Result;
-                            imageViewer.LoadImage(arg.ImagePath);
+                            imageViewer.LoadImage(arg.ImagePath, null);
                         }
                         catch (Exception ex)
                         {
@@ -1441,7 +1438,7 @@ namespace PelvaTor
 
         }
 
-        private void filesGrid_CellActivated(TzColumn column)
+        private void filesGrid_CellActivated(TzCell cell, TzColumn column)
         {
             if (IsInvoiceCreation)
             {
@@ -1557,9 +1554,9 @@ namespace PelvaTor
                 arg.State = OCRState.Recognized;
                 try
                 {
-                    var parser = new TordaVo.Core.Parsers.PayslipParser();
+                    var parser = new TordaVo.Parsers.PayslipParser();
                     var metadata = parser.Parse(payslip);
-                    var invoice = new TordaVo.Core.DTO.PayslipInvoice(new TordaVo.Core.DTO.PayslipMetadata(metadata, payslip));
+                    var invoice = new TordaVo.DTO.PayslipInvoice(new TordaVo.DTO.PayslipMetadata(metadata, payslip));
                     arg.Invoice = InvoiceHelper.CreateScanInvoice<ScanPayslipInvoice>(new ObbenixObjectSerializer().Serialize(invoice));
                 }
                 catch (Exception)
@@ -1645,13 +1642,13 @@ namespace PelvaTor
             {
                 if (TzTypesSettings.isDebugMode)
                 {
-                    if (arg.Invoice.InvoiceType == TordaVo.Core.DTO.InvoiceType.Payslip)
+                    if (arg.Invoice.InvoiceType == TordaVo.DTO.InvoiceType.Payslip)
                     {
                         var payslipInvoice = arg.Invoice as ScanPayslipInvoice;
                         var serializer = new ObbenixObjectSerializer();
                         metadata = serializer.Serialize(payslipInvoice);
                     }
-                    else if (arg.Invoice.InvoiceType == TordaVo.Core.DTO.InvoiceType.QRBill)
+                    else if (arg.Invoice.InvoiceType == TordaVo.DTO.InvoiceType.QRBill)
                     {
                         var qrBillInvoice = arg.Invoice as ScanQrBillInvoice;
                         var serializer = new ObbenixObjectSerializer();
@@ -1660,7 +1657,7 @@ namespace PelvaTor
                 }
                 else
                 {
-                    metadata = arg.Invoice.Metadata.MetaDataSource;
+                    metadata = arg.Invoice.MetaDataSource;
                 }
             }
 

@@ -93,6 +93,19 @@ namespace PelvaTor
 			ProcessInboxFolder(ClientCfg.DebtorScanInboxPath, TzPersonRole.Debtor, FormScanFiles.scanExt);
 		}
 
+		/// <summary>
+		/// Ordner der Kreditorenrechnungen (ScanInboxPath), die FormPayslipOCR erkennt; fehlt er, eine Meldung an owner und null.
+		/// </summary>
+		public string GetScanInboxPath(IWin32Window owner)
+		{
+			string folder = ClientCfg.ScanInboxPath;
+			if (!string.IsNullOrEmpty(folder) && Directory.Exists(folder))
+				return folder;
+			MessageBox.Show(owner, TzLocalization.CreateText(0, "The inbox folder is not set up or does not exist: {0}", folder ?? string.Empty),
+				TzLocalization.CreateText(520076, "Information"), MessageBoxButtons.OK, MessageBoxIcon.Information);
+			return null;
+		}
+
 		// Dateien des Ordners (mit den Endungen extensions, null: alle) in den Posteingang; ohne Ordner eine Meldung
 		private void ProcessInboxFolder(string folder, TzPersonRole role, ICollection<string> extensions)
 		{

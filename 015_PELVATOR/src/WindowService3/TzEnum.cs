@@ -410,7 +410,8 @@ namespace PelvaTor
 		partyName,
 		qrBill,
 		partyData,
-		personRole
+		personRole,
+		payslipCode
 	}
 
 	public enum ReportIconEnum

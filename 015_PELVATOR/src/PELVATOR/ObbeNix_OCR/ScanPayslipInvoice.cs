@@ -30,6 +30,7 @@ namespace PelvaTor
         }
 
         public string UnstructuredMessage => null;
+        public string MetaDataSource => Metadata.MetaDataSource;
         
 
         public void FillInvoiceData(InvoiceDocument invoice)

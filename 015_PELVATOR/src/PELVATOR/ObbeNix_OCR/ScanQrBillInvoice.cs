@@ -24,6 +24,7 @@ namespace PelvaTor
         public string FreeInvoiceNum => Metadata.QrBill.BillingInformation?.BillNumber;
         public DateTime? InvoiceDate => Metadata.QrBill.BillingInformation?.VaucherDate;
         public string UnstructuredMessage => Metadata.QrBill.UnstructuredMessage;
+        public string MetaDataSource => Metadata.MetaDataSource;
 
         public void FillInvoiceData(InvoiceDocument invoice)
         {

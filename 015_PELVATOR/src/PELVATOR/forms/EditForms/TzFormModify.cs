@@ -17,7 +17,7 @@ namespace PelvaTor
 		protected ToolStripContainer toolStripContainer;
 		protected Panel panel_Editor;
 		private StatusStrip statusStrip;
-		private ToolStripStatusLabel lbl_ModifyInfo;
+		protected ToolStripStatusLabel lbl_ModifyInfo;
 
 		#endregion
 

@@ -609,6 +609,8 @@ namespace IxtaVik
         //
         [TzHelp("obbenix_scan1.htm#TordaVo")]
         TordaVo = 2600,
+        // Erkennung der Rechnungen (015 FormPayslipOCR)
+        obbenixOCR = TordaVo,
         [TzHelp("obbenix_scan1.htm#TordaVo.prerequisites.scanner")]
         TordaVo_prerequisites_scanner = 2601,
         [TzHelp("obbenix_scan2.htm#TordaVo.configuration")]

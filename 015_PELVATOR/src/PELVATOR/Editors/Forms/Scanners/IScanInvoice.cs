@@ -15,6 +15,8 @@ namespace PelvaTor
     
     DateTime? InvoiceDate { get; }
     String UnstructuredMessage { get; }
+    // gelesener Inhalt (Codierzeile oder QR-Code), den FormPayslipOCR zeigt
+    String MetaDataSource { get; }
 
     void FillInvoiceData(InvoiceDocument invoice);
     void FillInvoiceData(InvoiceData invoiceData);

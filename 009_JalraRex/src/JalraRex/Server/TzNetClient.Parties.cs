@@ -171,6 +171,21 @@ namespace JalraRex
                 return e;
             parties.TableName = "Party";
             AddOutTable(parties);
+
+            // mit Settings.withPayMethods: die Zahlungswege aller Parteien des Mandanten (015 PartyButtonEdit, Tabelle Paymethod)
+            DataTable settings = ds_in == null ? null : ds_in.Tables["Settings"];
+            if (settings == null || settings.Rows.Count == 0 || !settings.Columns.Contains("withPayMethods") || !true.Equals(settings.Rows[0]["withPayMethods"]))
+                return TzCommandError.OK;
+            var pm = new TzDBManager(this, TzTable.PayMethod);
+            pm.SelFlt = pm.SelFlt.All;
+            pm.FrnFlt = pm.FrnFlt.Empty | TzPayMethodFrnFilter.partyNum | TzPayMethodFrnFilter.partyName | TzPayMethodFrnFilter.currencyCode | TzPayMethodFrnFilter.isDefault;
+            pm.Criteria.Add(TzPayMethodFrnFilter.ClientFID, TzSQLOperator.EQ, ClientID, true);
+            DataTable payMethods;
+            e = pm.dbSelect(out payMethods);
+            if (e != TzCommandError.OK)
+                return e;
+            payMethods.TableName = "Paymethod";
+            AddOutTable(payMethods);
             return TzCommandError.OK;
         }
 

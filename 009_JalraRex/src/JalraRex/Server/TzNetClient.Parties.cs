@@ -174,7 +174,7 @@ namespace JalraRex
 
             // mit Settings.withPayMethods: die Zahlungswege aller Parteien des Mandanten (015 PartyButtonEdit, Tabelle Paymethod)
             DataTable settings = ds_in == null ? null : ds_in.Tables["Settings"];
-            if (settings == null || settings.Rows.Count == 0 || !settings.Columns.Contains("withPayMethods") || !true.Equals(settings.Rows[0]["withPayMethods"]))
+            if (settings == null || settings.Rows.Count == 0 || !settings.Columns.Contains("withPayMethods") || !bool.TrueString.Equals(Convert.ToString(settings.Rows[0]["withPayMethods"]), StringComparison.OrdinalIgnoreCase))
                 return TzCommandError.OK;
             var pm = new TzDBManager(this, TzTable.PayMethod);
             pm.SelFlt = pm.SelFlt.All;

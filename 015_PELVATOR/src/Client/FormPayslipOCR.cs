@@ -975,7 +975,7 @@ namespace PelvaTor
                     PreparePartyValues(arg);
                     DataRow[] paymethods = be_Parties.GetPaymethods(arg.InvoiceData.partyFID);
 
-                    string creditorName = arg.Invoice.PartyName;
+                    string creditorName = arg.Invoice.CreditorName;
                     if (paymethods != null && paymethods.Length > 1)
                     {
                         int[] partyNums = paymethods.Select(i => (int)i["partyNum"]).Distinct().ToArray();
@@ -1072,7 +1072,7 @@ namespace PelvaTor
                     }
                 }
 
-                string partyName = arg.Invoice?.PartyName;
+                string partyName = arg.Invoice?.CreditorName;
                 if (string.IsNullOrEmpty(partyName))
                 {
                     partyName = arg.InvoiceData.partyName;

@@ -31,6 +31,7 @@ namespace PelvaTor
 
         public string UnstructuredMessage => null;
         public string MetaDataSource => Metadata.MetaDataSource;
+        public string CreditorName => PartyName;
         
 
         public void FillInvoiceData(InvoiceDocument invoice)

@@ -25,6 +25,7 @@ namespace PelvaTor
         public DateTime? InvoiceDate => Metadata.QrBill.BillingInformation?.VaucherDate;
         public string UnstructuredMessage => Metadata.QrBill.UnstructuredMessage;
         public string MetaDataSource => Metadata.MetaDataSource;
+        public string CreditorName => Metadata.QrBill.Creditor?.Name;
 
         public void FillInvoiceData(InvoiceDocument invoice)
         {

@@ -15,8 +15,9 @@ namespace PelvaTor
     
     DateTime? InvoiceDate { get; }
     String UnstructuredMessage { get; }
-    // gelesener Inhalt (Codierzeile oder QR-Code), den FormPayslipOCR zeigt
+    // gelesener Inhalt (Codierzeile oder QR-Code) und Name des Zahlungsempfängers, die FormPayslipOCR zeigt
     String MetaDataSource { get; }
+    String CreditorName { get; }
 
     void FillInvoiceData(InvoiceDocument invoice);
     void FillInvoiceData(InvoiceData invoiceData);

@@ -30,6 +30,8 @@ namespace PelvaTor
         }
 
         public string UnstructuredMessage => null;
+        public string MetaDataSource => Metadata.MetaDataSource;
+        public string CreditorName => PartyName;
         
 
         public void FillInvoiceData(InvoiceDocument invoice)

@@ -24,6 +24,8 @@ namespace PelvaTor
         public string FreeInvoiceNum => Metadata.QrBill.BillingInformation?.BillNumber;
         public DateTime? InvoiceDate => Metadata.QrBill.BillingInformation?.VaucherDate;
         public string UnstructuredMessage => Metadata.QrBill.UnstructuredMessage;
+        public string MetaDataSource => Metadata.MetaDataSource;
+        public string CreditorName => Metadata.QrBill.Creditor?.Name;
 
         public void FillInvoiceData(InvoiceDocument invoice)
         {

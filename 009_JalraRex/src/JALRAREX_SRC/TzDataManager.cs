@@ -263,11 +263,9 @@ namespace JalraRex
                     case TzTable.FRGroupItem:
                         manager = new TzFRGroupItemManager();
                         break;
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Country:
                         manager = new TzCountryManager();
                         break;
-#endif
                     case TzTable.CostCenter:
                         manager = new TzCostCenterManager();
                         break;
@@ -332,11 +330,9 @@ namespace JalraRex
                     case TzTable.IsDefault:
                         manager = new TzIsDefaultManager();
                         break;
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Language:
                         manager = new TzLanguageManager();
                         break;
-#endif
 #if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.NumRange:
                         manager = new TzNumRangeManager();
@@ -345,11 +341,9 @@ namespace JalraRex
                     case TzTable.Partner:
                         manager = new TzPartnerManager();
                         break;
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Party:
                         manager = new TzPartyManager();
                         break;
-#endif
 #if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.PayMethod:
                         manager = new TzPayMethodManager();

@@ -114,7 +114,7 @@ namespace JalraRex
     internal override TzCommandError OnCheckRow(TzDataRow row)
     {
       // Party UID
-      if (row[TzPartyFilter.UID].IntValue < 0 || ((row[TzPartyFilter.UID].IntValue != 0) && !PartyHelper.IsValidUID(row[TzPartyFilter.UID].StringTrimValue)))
+      if (row[TzPartyFilter.UID].IntValue < 0 || ((row[TzPartyFilter.UID].IntValue != 0) && !IxtaVik.PartyHelper.IsValidUID(row[TzPartyFilter.UID].StringTrimValue)))
       {
         if (parent.IsLocal)
           return TzCommandError.err_import_invalid_party_uid;

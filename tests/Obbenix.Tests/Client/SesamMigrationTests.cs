@@ -312,8 +312,8 @@ namespace Obbenix.Tests.Client
 		}
 
 		/// <summary>
-		/// Kontenplan, Kontobereiche und Geschäftsjahr kommen in den Mandanten. Die Parteien schickt der Importer mit; der
-		/// Server übernimmt sie noch nicht (sein TzPartyManager steht unter TABELLENMANAGER_AUSSTEHEND).
+		/// Kontenplan, Kontobereiche und Geschäftsjahr kommen in den Mandanten, die Adresse des Debitors als Partei (der
+		/// TzPartyManager des Server-Imports).
 		/// </summary>
 		[Fact]
 		public void TheChartOfAccountsOfASesamClientLandsInTheTargetClient()
@@ -340,6 +340,8 @@ namespace Obbenix.Tests.Client
 			Assert.Equal(3, Convert.ToInt32(Scalar(accounts + "WHERE c.[name] = @c AND t.[code] LIKE @v", clientName, code + "%")));
 			Assert.Equal("Kasse", Convert.ToString(Scalar(accounts.Replace("COUNT(*)", "t.[name]") + "WHERE c.[name] = @c AND t.[code] = @v",
 				clientName, code + "1000")).Trim());
+			Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [Party] p JOIN [Client] c ON c.[clientID] = p.[clientFID] " +
+				"WHERE c.[name] = @c AND p.[name] = @v", clientName, "Muster AG")));
 		}
 
 		/// <summary>

@@ -117,6 +117,9 @@ namespace IxtaVik
 
         // Namen aus den Stammdaten-Listen und dem Parteifenster (015)
         IsDefault = isDefault,
+
+        // TzLanguageManager (009): der Code vor der Umwandlung
+        Code = convertedCode,
     }
     #endregion
 

@@ -27,5 +27,8 @@ namespace IxtaVik
 
 		// Namen aus den Stammdaten-Listen und dem Parteifenster (015)
 		cyIsDefault = isDefault,
+
+		// TzCountryManager (009): der Code vor der Umwandlung
+		isoCode = convertedCode,
     }
 }

@@ -50,10 +50,12 @@ namespace PelvaTor.Features.Migration
 
         /// <summary>
         /// Die Mapper in der Reihenfolge der Abhängigkeiten (Stammdaten, Geschäftsjahr, Kontenplan, MWST, Parteien,
-        /// Buchungen). Der Mandant selbst (ClientDataSetMapper) fehlt: er braucht die Spalte ToolTips, die Obbenix nicht hat.
+        /// Buchungen), zuerst der Mandant mit seinen Vorgaben (in den offenen Mandanten nimmt der Importer die Tabelle
+        /// Client nicht mit).
         /// </summary>
         private IEnumerable<IDataSetMapper> GetMappers(IView view, ModelData modelData)
         {
+            yield return new ClientDataSetMapper();
             yield return new CountryDataSetMapper();
             yield return new LanguageDataSetMapper();
             yield return new CurrencyDataSetMapper();

@@ -345,6 +345,34 @@ namespace Obbenix.Tests.Client
 		}
 
 		/// <summary>
+		/// Die Vorgabe des Assistenten: die Migration legt einen neuen Mandanten an (ClientDataSetMapper: Name, Kurzzeichen und
+		/// Adresse des Sesam-Mandanten, seine Vorgaben mit der Leitwährung) mit dem Kontenplan.
+		/// </summary>
+		[Fact]
+		public void ASesamClientBecomesANewClient()
+		{
+			string code = "N" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			var log = new Log();
+			using (TzClient client = ImportIntoClientTests.Login(fixture))
+			{
+				Guid template = client.Clients.Single(c => c.Name == TzServerFixture.ClientName).GUID;
+				using (SesamSource source = Source(client, () => new SesamMandant(code, new Debitor(1, "A1")), template))
+				{
+					var importer = new Importer(client, log, new Progress(), template, true, string.Empty, "sesam");
+					new Migrator(log).Migrate(source, new ImportTarget(client, importer, "sesam", new MappingSettings(false)), CancellationToken.None);
+				}
+				Assert.Empty(log.Errors);
+				Assert.Contains(client.Clients, c => c.Name == "Sesam Test AG");
+				client.Disconnect();
+			}
+
+			Assert.Equal("8001", Convert.ToString(Scalar("SELECT c.[zip] FROM [Client] c WHERE c.[name] = @c AND @v = ''", "Sesam Test AG", string.Empty)).Trim());
+			Assert.Equal("CHF", Convert.ToString(Scalar("SELECT y.[isoCode] FROM [IsDefault] d JOIN [Client] c ON c.[clientID] = d.[clientFID] " +
+				"JOIN [Currency] y ON y.[currencyID] = d.[defCurrencyFID] WHERE c.[name] = @c AND @v = ''", "Sesam Test AG", string.Empty)).Trim());
+			Assert.Equal(3, Convert.ToInt32(Scalar(accounts + "WHERE c.[name] = @c AND t.[code] LIKE @v", "Sesam Test AG", code + "%")));
+		}
+
+		/// <summary>
 		/// Die erste Frage des Assistenten (FormMigration.PrepareToMigration, TzCommand.SQLINSTANCES): SQL-Instanzen und
 		/// Datenablagen für einen neuen Mandanten; jede Datenablage liegt auf einer der genannten Instanzen.
 		/// </summary>

@@ -829,22 +829,24 @@ namespace IxtaVik
                         sbCondition.Append(" AND ");
                     // получаем значение поля, взятого за условие для фильтрации
                     object value = this[key].Value;
+                    // Spaltenname aus dem TzField-Attribut (Monos Enum.ToString() kann einen Aliasnamen liefern)
+                    string column = TzAttributProvider.GetShortName(key);
 
                     if (value is decimal)
                     {
                         string based_value = TzIxtaVikHelper.EscapeLikeValue(value.ToString());
-                        sbCondition.Append(string.Format("Convert([{0}], 'System.String')='{1}'", key, based_value));
+                        sbCondition.Append(string.Format("Convert([{0}], 'System.String')='{1}'", column, based_value));
                     }
                     else if (value is DateTime)
                     {
                         string based_value = this[key].DateValue.ToString("", dt.Locale);
-                        sbCondition.Append(string.Format("[{0}]='{1}'", key, based_value));
+                        sbCondition.Append(string.Format("[{0}]='{1}'", column, based_value));
                     }
                     else
                     {
                         // остальные проверяем на равенство строкам
                         string based_value = TzIxtaVikHelper.EscapeLikeValue(value.ToString());
-                        sbCondition.Append(string.Format("[{0}]='{1}'", key, based_value));
+                        sbCondition.Append(string.Format("[{0}]='{1}'", column, based_value));
                     }
                 }
              

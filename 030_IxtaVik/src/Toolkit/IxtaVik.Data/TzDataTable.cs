@@ -257,7 +257,8 @@ namespace IxtaVik
             bool first = false;
             foreach (Enum col in TableInfo.FilterPrimary)
             {
-                sb.Append(string.Format("{0}[{1}]", (first ? ", " : string.Empty), col));
+                // Spaltenname aus dem TzField-Attribut (Monos Enum.ToString() kann einen Aliasnamen liefern)
+                sb.Append(string.Format("{0}[{1}]", (first ? ", " : string.Empty), TzAttributProvider.GetShortName(col)));
                 if (!first)
                     first = true;
             }

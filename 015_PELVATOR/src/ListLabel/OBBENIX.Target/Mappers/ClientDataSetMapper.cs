@@ -22,11 +22,13 @@ namespace Obbenix.Core.Migration.Target.Mappers
             mappingContext.DataSet.Tables.Add(client.ExportPrimaryToDataTable());
 
             var clientsDef = new TzDataRow(TzTable.IsDefault);
-            clientsDef[TzIsDefaultFilter.ChildID].Value = mappingContext.IdentityManager.GetIntId(sourceClient);
-            clientsDef[TzIsDefaultFilter.CountryID].Value = mappingContext.IdentityManager.GetIntId(sourceClient.Country);
-            clientsDef[TzIsDefaultFilter.CurrencyID].Value = mappingContext.IdentityManager.GetIntId(sourceClient.Currency);
-            clientsDef[TzIsDefaultFilter.LanguageID].Value = mappingContext.IdentityManager.GetIntId(sourceClient.Language);
-            clientsDef[TzIsDefaultFilter.ToolTips].Value = true;
+            // Spalten dieses Schemas: der Mandant und seine Vorgaben für Land, Währung und Sprache (CountryID/LanguageID
+            // heissen hier die Vorgaben einer neuen Partei)
+            clientsDef[TzIsDefaultFilter.clientFID].Value = mappingContext.IdentityManager.GetIntId(sourceClient);
+            clientsDef[TzIsDefaultFilter.defCountryFID].Value = mappingContext.IdentityManager.GetIntId(sourceClient.Country);
+            clientsDef[TzIsDefaultFilter.defCurrencyFID].Value = mappingContext.IdentityManager.GetIntId(sourceClient.Currency);
+            clientsDef[TzIsDefaultFilter.defLanguageFID].Value = mappingContext.IdentityManager.GetIntId(sourceClient.Language);
+            // ToolTips (Tooltips anzeigen) hat in den Vorgaben dieses Schemas keine Spalte: weggelassen
             mappingContext.DataSet.Tables.Add(clientsDef.ExportPrimaryToDataTable());
         }
     }

@@ -55,7 +55,8 @@ namespace PelvaTor.Features.Migration
         /// </summary>
         private IEnumerable<IDataSetMapper> GetMappers(IView view, ModelData modelData)
         {
-            yield return new ClientDataSetMapper();
+            if (modelData.Client != null)
+                yield return new ClientDataSetMapper();
             yield return new CountryDataSetMapper();
             yield return new LanguageDataSetMapper();
             yield return new CurrencyDataSetMapper();

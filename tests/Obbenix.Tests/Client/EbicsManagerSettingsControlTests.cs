@@ -61,6 +61,7 @@ namespace Obbenix.Tests.Client
 		[Fact]
 		public void SendIni_ReachesTheBankOnThePortOfThePage()
 		{
+			using var ui = new ThreadUiContext();
 			var ebics = bank.CreateSettings("USER7");
 			var bankUri = new Uri(bank.Url);
 			ebics.Url = "http://127.0.0.1/";

@@ -117,6 +117,7 @@ namespace Obbenix.Tests.Client
 		[Fact]
 		public void QrBillImageInTheInboxFillsItsRowAndFindsTheSupplierByQrIban()
 		{
+			using var ui = new ThreadUiContext();
 			Guid clientGuid = NewClientWithSupplier("OCR-Kreditor AG", "OC1");
 			var writer = new BarcodeWriter { Format = BarcodeFormat.QR_CODE, Options = new QrCodeEncodingOptions { Width = 600, Height = 600, Margin = 4 } };
 			using (var bitmap = writer.Write(QrBill(QrIban)))
@@ -148,6 +149,7 @@ namespace Obbenix.Tests.Client
 		[Fact]
 		public void ImageWithoutCodeStaysWithoutInvoiceAndShowsTheCancelMessage()
 		{
+			using var ui = new ThreadUiContext();
 			Guid clientGuid = NewClientWithSupplier("OCR-Leer AG", "OC2");
 			using (var bitmap = new System.Drawing.Bitmap(600, 600))
 			{

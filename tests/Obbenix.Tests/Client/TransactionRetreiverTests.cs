@@ -137,6 +137,7 @@ namespace Obbenix.Tests.Client
 		[Fact]
 		public void GetDocuments_ListsTheNotLinkedPostingDocumentsOfTheClientsDms()
 		{
+			using var ui = new ThreadUiContext();
 			// ein Eingangsbeleg ohne Belegnummer (noch keine Buchung) und ein schon verbuchter (Belegnummer 7)
 			Upload(string.Empty, "Eingang-Quittung.pdf");
 			Upload("7", "Beleg-7.pdf");

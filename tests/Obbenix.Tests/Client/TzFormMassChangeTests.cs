@@ -63,6 +63,7 @@ namespace Obbenix.Tests.Client
 		[Fact]
 		public void ApplyingANewTextChangesTheCheckedPostingsOnly()
 		{
+			using var ui = new ThreadUiContext();
 			Guid clientGuid;
 			int clientID;
 			using (Connection c = fixture.Connect())
@@ -211,6 +212,7 @@ namespace Obbenix.Tests.Client
 		[Fact]
 		public void SavedMassChangeLandsInTheDatabaseForTheCheckedPostingsOnly()
 		{
+			using var ui = new ThreadUiContext();
 			var (clientGuid, fiscalYearID, cashID, bankID, postID) = ClientWithTwoTransactions("Massenänderung Speichern AG", "MA2");
 			using (TzClient client = new TzClient())
 			{
@@ -229,6 +231,7 @@ namespace Obbenix.Tests.Client
 		[Fact]
 		public void MassChangeInAClosedFiscalYearIsRefusedAndNothingChanges()
 		{
+			using var ui = new ThreadUiContext();
 			var (clientGuid, fiscalYearID, cashID, bankID, postID) = ClientWithTwoTransactions("Massenänderung Abschluss AG", "MA3");
 			using (TzClient client = new TzClient())
 			{

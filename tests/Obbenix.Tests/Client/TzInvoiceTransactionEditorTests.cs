@@ -90,6 +90,7 @@ namespace Obbenix.Tests.Client
 		[Fact]
 		public void PurchaseInvoiceOpenedInTheEditorShowsItsNumbersAndText()
 		{
+			using var ui = new ThreadUiContext();
 			Guid invoice;
 			Guid clientGuid = NewClientWithPurchaseInvoice("Rechnungsmaske AG", "RM1", out invoice);
 			var messages = new System.Collections.Generic.List<string>();
@@ -123,6 +124,7 @@ namespace Obbenix.Tests.Client
 		[Fact]
 		public void AnInvoiceTransactionWithoutItsInvoiceIsRefused()
 		{
+			using var ui = new ThreadUiContext();
 			Guid invoice;
 			Guid clientGuid = NewClientWithPurchaseInvoice("Rechnungsmaske Ohne AG", "RM2", out invoice);
 			using (SqlConnection db = fixture.OpenDatabase())

@@ -16,20 +16,15 @@ namespace Obbenix.Tests.Client
 	{
 		readonly string folder = Path.Combine(Path.GetTempPath(), "zendesk-" + Guid.NewGuid().ToString("N"));
 		readonly string oldUrl = ZendeskSettings.Url, oldUser = ZendeskSettings.User;
-		readonly System.Threading.SynchronizationContext oldContext = System.Threading.SynchronizationContext.Current;
 
 		public ZendeskRequestFormTests()
 		{
-			// wie Application.Run im Programm: die BackgroundWorker der Formulare melden sich in der Nachrichtenschleife
-			// dieses Threads (ein Kontext eines früheren Tests auf einem anderen Thread stellte sie nie zu)
-			System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
 			ZendeskSettings.Url = folder;
 			ZendeskSettings.User = string.Empty;
 		}
 
 		public void Dispose()
 		{
-			System.Threading.SynchronizationContext.SetSynchronizationContext(oldContext);
 			ZendeskSettings.Url = oldUrl;
 			ZendeskSettings.User = oldUser;
 			try { Directory.Delete(folder, true); } catch (IOException) { }
@@ -55,6 +50,7 @@ namespace Obbenix.Tests.Client
 		[Fact]
 		public void RequestCreatedInTheFormIsListedWithItsDescriptionAndSystemData()
 		{
+			using var ui = new ThreadUiContext();
 			using (var form = new TzForm_ZendeskRequest((ZendeskApi_v2.Models.Requests.Request)null))
 			{
 				Field<TextBox>(form, "tb_eMail").Text = "anna@example.ch";
@@ -87,6 +83,7 @@ namespace Obbenix.Tests.Client
 			[Fact]
 		public void CommentAddedInTheEditFormIsShownWithTheFirstOne()
 		{
+			using var ui = new ThreadUiContext();
 			ZendeskSettings.User = "beat@example.ch/token";
 			var api = new ZendeskApi_v2.ZendeskApi(ZendeskSettings.Url, ZendeskSettings.User, ZendeskSettings.Password);
 			api.Requests.CreateRequest(new ZendeskApi_v2.Models.Requests.Request

@@ -96,6 +96,24 @@ namespace IxtaVik
         public bool RetryOnError { get; set; }
 
         /// <summary>
+        /// Fehler, die der Server bei der Wiederholung dieser Anfrage hinnehmen soll (der Benutzer hat sie bestätigt,
+        /// 015 TzCOAElementEditor.SaveClick); sie gehen als Tabelle AllowError (Spalte error) mit.
+        /// </summary>
+        public void AllowError(System.Collections.Generic.IEnumerable<TzCommandError> errors)
+        {
+            if (DS == null)
+                DS = new DataSet("DS");
+            DataTable table = DS.Tables["AllowError"];
+            if (table == null)
+            {
+                table = DS.Tables.Add("AllowError");
+                table.Columns.Add("error", typeof(int));
+            }
+            foreach (TzCommandError error in errors)
+                table.Rows.Add((int)error);
+        }
+
+        /// <summary>
         /// Daten im Speicher halten (sonst über eine temporäre Datei)
         /// </summary>
         public bool UseMemory { get; set; } = true;

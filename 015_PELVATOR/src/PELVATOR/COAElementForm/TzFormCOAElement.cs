@@ -10,7 +10,9 @@ namespace PelvaTor
 	/// <summary>
 	/// Eigenschaften eines Eintrags des Kontenplan-Baums. Hält die Auswahl des Baums (Kontenplan, Ansicht,
 	/// Kontenbereich: COASettings) und den Stand des Ziehens (COADragSettings), fragt den Eintrag beim Server ab
-	/// (CMD_COA_TREEITEM_GET; die Antwort geht auch an die Vorschau des Baums) und zeigt seine Felder.
+	/// (CMD_COA_TREEITEM_GET; die Antwort geht auch an die Vorschau des Baums) und zeigt seine Felder. Für die Arten,
+	/// zu denen es einen Editor gibt (Gruppe, Zähler, Erfolg, Kommentar), zeigt es statt der Felder den Editor
+	/// (TzCOAElementEditor), der den Eintrag mit CMD_COA_TREEITEM_SAVE speichert.
 	/// </summary>
 	public class TzFormCOAElement : TzForm
 	{
@@ -22,6 +24,9 @@ namespace PelvaTor
 		private ListView lv_Properties;
 		private TzButton btn_Close;
 		private bool showOnAnswer;
+		private readonly TzCOATreeViewDataRow coaTreeItemInfo = new TzCOATreeViewDataRow();
+		private TzCOAElementEditor editor;
+		private Label lbl_ModifyInfo;
 
 		#endregion
 		#region Initialization
@@ -36,6 +41,7 @@ namespace PelvaTor
 		{
 			lv_Properties = new ListView();
 			btn_Close = new TzButton();
+			lbl_ModifyInfo = new Label();
 			SuspendLayout();
 
 			lv_Properties.Dock = DockStyle.Top;
@@ -53,9 +59,14 @@ namespace PelvaTor
 			btn_Close.TextID = 520000;
 			btn_Close.Click += delegate { Hide(); };
 
+			lbl_ModifyInfo.Location = new Point(8, 312);
+			lbl_ModifyInfo.Size = new Size(256, 20);
+			lbl_ModifyInfo.Name = "lbl_ModifyInfo";
+
 			ClientSize = new Size(360, 340);
 			Controls.Add(lv_Properties);
 			Controls.Add(btn_Close);
+			Controls.Add(lbl_ModifyInfo);
 			FormBorderStyle = FormBorderStyle.FixedToolWindow;
 			ShowInTaskbar = false;
 			StartPosition = FormStartPosition.CenterParent;
@@ -101,6 +112,21 @@ namespace PelvaTor
 		{
 			get { return coaSettings; }
 		}
+		/// <summary>Die Vorschau des Baums, zu dem das Fenster gehört.</summary>
+		public TzReadingPane Pane
+		{
+			get { return coaTreeView == null ? null : coaTreeView.ReadingPane; }
+		}
+		/// <summary>Der Eintrag, den das Fenster zeigt und sein Editor bearbeitet.</summary>
+		public TzCOATreeViewDataRow COATreeItemInfo
+		{
+			get { return coaTreeItemInfo; }
+		}
+		/// <summary>Der Editor des gezeigten Eintrags (null: die Art hat keinen, das Fenster zeigt die Felder).</summary>
+		public TzCOAElementEditor Editor
+		{
+			get { return editor; }
+		}
 		/// <summary>Stand des Ziehens oder Einfügens eines Eintrags (Quelle, neues Elternelement).</summary>
 		public TzCOADragInfo COADragSettings
 		{
@@ -139,6 +165,7 @@ namespace PelvaTor
 			DataTable table = ds.Tables["COATreeView"];
 			if (table == null || table.Rows.Count == 0)
 				return;
+			ShowEditor((TzTreeItemType)Convert.ToInt32(table.Rows[0]["type"]), ds);
 			lv_Properties.BeginUpdate();
 			try
 			{
@@ -159,6 +186,69 @@ namespace PelvaTor
 				showOnAnswer = false;
 				Show(Owner);
 			}
+		}
+
+		/// <summary>Neuer Eintrag: keine Änderungsangaben.</summary>
+		public void FillModifyInfo()
+		{
+			lbl_ModifyInfo.Text = String.Empty;
+		}
+
+		/// <summary>Zeigt, wer den Eintrag wann zuletzt geändert hat.</summary>
+		public void FillModifyInfo(string user, DateTime date)
+		{
+			lbl_ModifyInfo.Text = (user ?? String.Empty).Trim() + (date == DateTime.MinValue ? String.Empty : "  " + date.ToString("g"));
+		}
+
+		/// <summary>
+		/// Legt den Editor der Art an (einmal je Art) und füllt ihn mit der Antwort; ohne Editor bleiben die Felder.
+		/// </summary>
+		private void ShowEditor(TzTreeItemType type, DataSet ds)
+		{
+			if (editor == null || editor.ElementType != type)
+			{
+				TzCOAElementEditor created = CreateEditor(type);
+				if (editor != null)
+				{
+					Controls.Remove(editor);
+					editor.Dispose();
+				}
+				editor = created;
+				if (editor != null)
+				{
+					editor.OwnerForm = this;
+					editor.ElementType = type;
+					editor.Dock = DockStyle.Fill;
+					ClientSize = editor.MinimumSize;
+					Controls.Add(editor);
+					editor.BringToFront();
+				}
+				else
+				{
+					ClientSize = new Size(360, 340);
+					AcceptButton = null;
+					CancelButton = btn_Close;
+				}
+				lv_Properties.Visible = btn_Close.Visible = editor == null;
+			}
+			if (editor == null)
+				return;
+			editor.Perepare();
+			editor.GetData(ds);
+			editor.FillElements(ds.Tables["COATreeView2"]);
+			Text = TzLocalization.GetEnumText(type);
+		}
+
+		private static TzCOAElementEditor CreateEditor(TzTreeItemType type)
+		{
+			switch (type)
+			{
+				case TzTreeItemType.AccountGroup:	return new TzCOAAccountGroupEditor();
+				case TzTreeItemType.Counter:		return new TzCOACounterEditor();
+				case TzTreeItemType.Result:			return new TzCOAResultEditor();
+				case TzTreeItemType.Comment:		return new TzCOACommentEditor();
+			}
+			return null;
 		}
 
 		#endregion

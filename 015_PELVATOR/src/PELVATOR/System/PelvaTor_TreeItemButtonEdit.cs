@@ -43,5 +43,34 @@ namespace PelvaTor
 
         #endregion //---------------( InitControl)
 
+        #region Blättern
+
+        /// <summary>Wählt den vorigen Eintrag der Liste (Alt+Bild auf im Editor des Kontenplan-Elements).</summary>
+        public void SelectPrevItem()
+        {
+            SelectItemAt(-1);
+        }
+
+        /// <summary>Wählt den nächsten Eintrag der Liste (Alt+Bild ab im Editor des Kontenplan-Elements).</summary>
+        public void SelectNextItem()
+        {
+            SelectItemAt(1);
+        }
+
+        private void SelectItemAt(int step)
+        {
+            if (base.Items.Count == 0)
+                return;
+            int index = step > 0 ? -1 : base.Items.Count;
+            for (int i = 0; i < base.Items.Count; i++)
+                if (base.Items[i] == base.SelectedItem)
+                    index = i;
+            index += step;
+            if (index >= 0 && index < base.Items.Count)
+                base.SelectedItem = base.Items[index];
+        }
+
+        #endregion
+
     }
 }

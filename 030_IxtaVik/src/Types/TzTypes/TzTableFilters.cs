@@ -89,6 +89,21 @@ namespace IxtaVik {
         // Konto eines Knotens hat ein Spiegelkonto (015 TreeItem.HasMirror wählt damit das Bild des Knotens); keine Spalte
         [TzField("hasMirror", TzFieldType.False, false)]
         hasMirror = liquidityGroupFID + 6,
+        // was der Editor des Kontenplan-Elements (015 TzCOAElementEditor.SaveData) mitschickt: der Knoten, sein neues
+        // Elternelement, die Art des Einfügens; dazu der Benutzer der letzten Änderung (keine Spalten)
+        [TzField("coaTreeViewID_Src", TzFieldType.Integer1m, false)]
+        coaTreeViewID_Src = liquidityGroupFID + 7,
+        [TzField("coaTreeViewID_Dst", TzFieldType.Integer1m, false)]
+        coaTreeViewID_Dst = liquidityGroupFID + 8,
+        [TzField("action", TzFieldType.False, false)]
+        action = liquidityGroupFID + 9,
+        [TzField("modifyUserName", TzFieldType.String, 0, 64, false)]
+        modifyUserName = liquidityGroupFID + 10,
+        Filter_coaTreeViewID_Src = coaTreeViewID_Src,
+        Filter_coaTreeViewID_Dst = coaTreeViewID_Dst,
+        Filter_modifyUserName = modifyUserName,
+        // der Kontenplan des Knotens (die Verweise über coaFID); coaFID selbst gehört zu den Feldern der Tabelle
+        Filter_coaFID = clientFID,
         // Kontenplan-Baum (015): Bilanz (true) oder Erfolgsrechnung des Kontobereichs, gegen den Kontotyp geprüft
         Sign = balanceOrNominal,
         // Name, unter dem der Kontenplan-Baum (015) den Vorjahressaldo auf Null prüft

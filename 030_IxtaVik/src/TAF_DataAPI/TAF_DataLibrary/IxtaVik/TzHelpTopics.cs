@@ -943,6 +943,14 @@ namespace IxtaVik
         misFormulas = Obbenix_Reporting_System_MIS,
         // Auswahl der Buchungsansicht (015 TzFormTransactionDataView): Hilfe der Hauptbuchungen
         qda_dataviews = Hauptbuch_main_bookings,
+        // Editoren des Eigenschaften-Fensters im Kontenplan-Baum (015 TzCOAElementEditor und Nachfahren)
+        Default = None,
+        EL_ACLGroup = Kontenplan_group_dialogue,
+        COA_COMMENTS = Kontenplan_comment_dialogue,
+        rdgcoa_die_counter_name = Kontenplan_counter_dialogue,
+        COAResultEditor = Kontenplan_result_dialogue,
+        COAMirror = Kontenplan_mirror_account_dialogue,
+        httCOAAccountCopy = Kontenplan_account_copy_dialogue,
     }
     #endregion //-----------------------------------------------------------  
 }

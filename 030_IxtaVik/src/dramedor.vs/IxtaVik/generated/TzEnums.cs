@@ -1316,6 +1316,8 @@ namespace IxtaVik {
         Group = AccountGroup,
         COAGroup = AccountGroup,
         tcCounter = Counter,
+        // Name, unter dem der Editor des Kontenplan-Elements (015 TzCOAElementEditor) den Zähler anspricht
+        Tally = Counter,
         COUNTER = Counter,
         CounterGroup = Counter,
         Formula = Counter,

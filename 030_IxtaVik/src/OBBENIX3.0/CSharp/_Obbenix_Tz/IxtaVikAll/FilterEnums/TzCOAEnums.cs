@@ -416,6 +416,9 @@ namespace IxtaVik
         ctCOAFID = coaFID,
         ctCOATIDGroupFID = groupID,
         ctCOATIDBeforeFID = parentID,
+        // Namen, unter denen der Editor des Kontenplan-Elements (015 TzCOAElementEditor) die Spalten anspricht
+        Filter_parentFID = parentID,
+        Filter_modifyDate = modifyDate,
     }
     //---------------------------------------------------------------------------
     [TzSetupTable(TzTable.COABalance)]

@@ -1538,7 +1538,6 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_COA_VIEW_SAVE, TzAccessArea.COA_VIEW, TzAccessMethod.NONE, true, true, false, false)]
 		[TzLocalization(506105, "Save chart of account view")]
 		CMD_COA_VIEW_SAVE = 0x138C,
-		COATreeViewEdit = CMD_COA_VIEW_SAVE,
 		DashboardCOA_ViewUpdate = CMD_COA_VIEW_SAVE,
 		SAVE_COA_VIEW = CMD_COA_VIEW_SAVE,
 		SaveCOAView = CMD_COA_VIEW_SAVE,
@@ -1586,6 +1585,8 @@ namespace IxtaVik
 		[TzLocalization(506112, "Save chart of account element")]
 		CMD_COA_TREEITEM_SAVE = 0x1393,
 		CMD_COATREEVIEW_SAVE = CMD_COA_TREEITEM_SAVE,
+		// der Editor des Kontenplan-Elements (015 TzCOAElementEditor.SaveClick) speichert damit einen Eintrag des Baums
+		COATreeViewEdit = CMD_COA_TREEITEM_SAVE,
 		COA_TREE_VIEW_UPDATE = CMD_COA_TREEITEM_SAVE,
 		ChartOfAccountsSaveTreeView = CMD_COA_TREEITEM_SAVE,
 		SaveCOATreeView = CMD_COA_TREEITEM_SAVE,

@@ -340,6 +340,9 @@ namespace JalraRex
             { TzCommand.CMD_CLIENT_WIZARD, c => c.bllClientWizard() },
             // Vorgaben des Vorlage-Mandanten: Banken (015 BankRetreiver; JalraRex/DATA_LIB1/D0/Tz0INetClient.NetClient.Banks.cs)
             { TzCommand.CMD_MD_BANKS_BY_CLIENTFID_GET, c => c.bllGetBanksByClientID() },
+            // Consolidation (cons25): der Lauf, Salden der Mitglieder als Belege der Konsolidierung (015 TzFormConsolidationData;
+            // PrivoRix/.../TransactionSQL_consolidation.Generate.cs)
+            { TzCommand.CMD_CONSOLIDATION_GENERATE, c => OnConsolidation.GenerateConsolidationTransaction(c) },
         };
 
         /// <summary>

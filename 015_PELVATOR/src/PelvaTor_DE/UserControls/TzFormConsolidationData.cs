@@ -125,7 +125,7 @@ namespace PelvaTor
                 return ret;
             }
             // Daten speichern
-            using (TzQuery q = new TzQuery(this, TzCommand.ConsolidationAdd))
+            using (TzQuery q = new TzQuery(this, TzCommand.CMD_CONSOLIDATION_GENERATE))
             {
                 if (this.be_Account.SelectedItem == null)
                 {

@@ -3047,12 +3047,13 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_CONSOLIDATION_GENERATE, TzAccessArea.CONSOLIDATION, TzAccessMethod.UPSERT)]
 		[TzLocalization(506317, "Generate consolidation transactions")]
 		CMD_CONSOLIDATION_GENERATE = 0x1B5C,
-		ConsolidationRunToGenerateData = CMD_CONSOLIDATION_GENERATE,
 
 		///<summary>Get consolidation data</summary>		
 		[TzCommand(TzCommand.CMD_CONSOLIDATION_GET_DATA, TzAccessArea.CONSOLIDATION, TzAccessMethod.SELECT)]
 		[TzLocalization(506318, "Get consolidation data")]
 		CMD_CONSOLIDATION_GET_DATA = 0x1B5D,
+		// 015 TzGridConsolidation.GenerateConsolidation: Nummernkreise und Konten für die Maske des Laufs (TzFormConsolidationData.Fill)
+		ConsolidationRunToGenerateData = CMD_CONSOLIDATION_GET_DATA,
 
 		///<summary>Get consolidation errors</summary>		
 		[TzCommand(TzCommand.CMD_CONSOLIDATION_GET_ERRORS, TzAccessArea.CONSOLIDATION, TzAccessMethod.SELECT)]

@@ -426,5 +426,8 @@ namespace IxtaVik
 		IsClosing = isInclusive,
 		// Fremdwährungsbewertung (015 TzFormValuationFCAccounts): Art der Buchung (BalanceType.OpeningTransaction grau)
 		BalanceType = postingTypeFID,
+		// Konsolidierungslauf (009 TransactionSQL_consolidation.Generate.cs): Betrag der Buchung, Soll/Haben steht in isDebit
+		DebitAmount = amount,
+		DebitAmountFC = fcAmount,
 	}
 }

@@ -6,9 +6,9 @@ using IxtaVik;
 
 namespace JalraRex {
     /// <summary>
-    /// Der Lauf der Konsolidierung (CMD_CONSOLIDATION_GENERATE) aus TransactionSQL_consolidation.cs, hierher gelegt, weil er
-    /// noch nicht übersetzt: er liest Code und Name am Konto, Soll und Haben an der Buchung, den Status am Beleg und
-    /// SqlQueries.Balance eines anderen Schemas.
+    /// Der Lauf der Konsolidierung (CMD_CONSOLIDATION_GENERATE) aus TransactionSQL_consolidation.cs, in dieses Schema
+    /// gebracht: Code und Name des Kontos aus dem Kontenplan (TzAccountFrnFilter), die Monatssalden aus
+    /// TzReportCalculator statt SqlQueries.Balance.
     /// </summary>
     internal partial class OnConsolidation {
        #region GenerateConsolidationTransaction 
@@ -146,8 +146,8 @@ namespace JalraRex {
          DataTable dataTableAccounts;
          
          dbm.Table = TzTable.Account;
-         dbm.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.Code | TzAccountFilter.Name;
-         dbm.FrnFlt = dbm.FrnFlt.Empty | TzAccountFrnFilter.FullNumber ;
+         dbm.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.ID;
+         dbm.FrnFlt = dbm.FrnFlt.Empty | TzAccountFrnFilter.FullNumber | TzAccountFrnFilter.Name;
          dbm.Criteria.Add(TzAccountFrnFilter.ClientFID, TzSQLOperator.isEqual, TZ_CI.ClientID);
 
          err = dbm.dbSelect(out dataTableAccounts);
@@ -170,8 +170,9 @@ namespace JalraRex {
                DataTable dtChildAccount = null;
                TzDBManager dbmChild = TZ_CI.sqlHelper.DBM;
                dbmChild.Table = TzTable.Account;
-               dbmChild.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.Code | TzAccountFilter.Name;
-               dbmChild.Criteria.Add(TzAccountFrnFilter.ClientGUID, TzSQLOperator.isEqual, childGUID);
+               dbmChild.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.ID;
+               dbmChild.FrnFlt = dbm.FrnFlt.Empty | TzAccountFrnFilter.Code | TzAccountFrnFilter.Name;
+               dbmChild.Criteria.Add(TzAccountFrnFilter.ClientFID, TzSQLOperator.isEqual, iChildClientID);
                err = dbmChild.dbSelect(out dtChildAccount);
                if(err != TzCommandError.tcNoError) return err;
                //Database Done
@@ -195,9 +196,11 @@ namespace JalraRex {
                   dtNewTransaction.Rows.Add(drTransaction);
                   dtPosting.Rows.Add(drContraPosting);
 
+                  // die Salden haben keinen Kontonamen: aus der Kontenliste des Mitglieds
+                  DataTable dtChildAccountNames = dtChildAccount;
                   err = TzReportCalculator.GetAccountsBalancesNoDataView(
                         TZ_CI, iChildClientID, false,
-                        SQLTransaction.TableColumnToArray(dtChildAccount, TzAccountFilter.Code),
+                        SQLTransaction.TableColumnToArray(dtChildAccount, TzAccountFilter.ID),
                         dtFistDateT, dtFistDateT,
                         ref dtChildAccount
                   );
@@ -210,10 +213,12 @@ namespace JalraRex {
                   dtChildAccount.Columns["ca"].ColumnName = "creditAmount";
                   dtChildAccount.Columns["dafc"].ColumnName = "debitAmountfc";
                   dtChildAccount.Columns["cafc"].ColumnName = "creditAmountfc";
+                  dtChildAccount.Columns.Add("name", typeof(string));
 
                   foreach(DataRow drChildAccount in dtChildAccount.Rows) {
                      decimal balanceCF = (decimal)drChildAccount["balanceCF"];
                      decimal balanceCFFC = (decimal)drChildAccount["balanceCFFC"];
+                     drChildAccount["name"] = dtChildAccountNames.Select("accountID = " + drChildAccount["accountID"])[0]["name"];
 
                      if(balanceCF >= 0) {                    
                         drChildAccount["debitAmount"] = balanceCF; drChildAccount["creditAmount"] = 0;
@@ -231,7 +236,7 @@ namespace JalraRex {
                   if(err != TzCommandError.tcNoError) return err;
                }
                // Range Get Account Sums Of Start End Of Month 
-               err = SqlQueries.Balance.dbGetMonthlyAccountBalances(TZ_CI, ref dtChildAccount, SQLTransaction.TableRowsToList(dtChildAccount, "accountID"), dtFistDateT, dtLastDateT, !separateMonth);
+               err = GetMonthlyAccountBalances(TZ_CI, iChildClientID, ref dtChildAccount, SQLTransaction.TableColumnToArray(dtChildAccount, TzAccountFilter.ID), dtFistDateT, dtLastDateT, !separateMonth);
                if(err != TzCommandError.tcNoError) return err;
 
                dtChildAccount.Columns.Add("code", typeof(string));
@@ -252,8 +257,8 @@ namespace JalraRex {
 
 
                dbmChild.Table = TzTable.Account;
-               dbmChild.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.Code | TzAccountFilter.Name;
-               dbmChild.FrnFlt = dbm.FrnFlt.Empty | TzAccountFrnFilter.FullNumber | TzAccountFrnFilter.AccountNumberType;
+               dbmChild.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.ID;
+               dbmChild.FrnFlt = dbm.FrnFlt.Empty | TzAccountFrnFilter.FullNumber | TzAccountFrnFilter.Name;
                dbmChild.Criteria.Add(TzAccountFrnFilter.ClientFID, TzSQLOperator.isEqual, iChildClientID);
 
                DataTable dtChildAccountList;
@@ -329,6 +334,37 @@ namespace JalraRex {
        #endregion
 
        #region Subs
+       /// <summary>
+       /// Soll und Haben je Konto und Monat (combineAmounts: über den ganzen Zeitraum) aus den Salden, die der Server
+       /// liest (TzReportCalculator.GetAccountsBalancesNoDataView, wie die Monatsspalten von CoaTreeViewManager.Tree.cs);
+       /// Spalten wie SqlQueries.Balance.dbGetMonthlyAccountBalances: accountFID, year, month, debitAmount, creditAmount,
+       /// debitAmountFC, creditAmountFC
+       /// </summary>
+       private static TzCommandError GetMonthlyAccountBalances(TzNetClient TZ_CI, int clientFID, ref DataTable dt, System.Collections.IList accIDList, DateTime dateFrom, DateTime dateUntil, bool combineAmounts) {
+          dt = new DataTable("AccountBalances") {
+             Columns = {
+                { "accountFID", typeof(int) }, { "year", typeof(int) }, { "month", typeof(int) },
+                { "debitAmount", typeof(decimal) }, { "creditAmount", typeof(decimal) },
+                { "debitAmountFC", typeof(decimal) }, { "creditAmountFC", typeof(decimal) }
+             }
+          };
+          DateTime from = dateFrom.Date;
+          while(from <= dateUntil.Date) {
+             DateTime until = combineAmounts ? dateUntil.Date : new DateTime(from.Year, from.Month, 1).AddMonths(1).AddDays(-1);
+             if(until > dateUntil.Date) until = dateUntil.Date;
+             DataTable dtBalances = null;
+             TzCommandError err = TzReportCalculator.GetAccountsBalancesNoDataView(TZ_CI, clientFID, false, accIDList, from, until, ref dtBalances);
+             if(err != TzCommandError.tcNoError) return err;
+             foreach(DataRow drBalance in dtBalances.Rows) {
+                if((decimal)drBalance["debitAmount"] == 0 && (decimal)drBalance["creditAmount"] == 0) continue;
+                dt.Rows.Add(drBalance["accountID"], from.Year, from.Month, drBalance["debitAmount"], drBalance["creditAmount"],
+                   drBalance["debitAmountFC"], drBalance["creditAmountFC"]);
+             }
+             from = until.AddDays(1);
+          }
+          return TzCommandError.tcNoError;
+       }
+
        private static TzCommandError GeneratePostings(
             string postingText, bool separateDebitCredit, TzDataRow drClient, TzDataTable dtPosting, TzDataRow drTrasnaction,
             TzDataRow drContraPosting, DataTable dtMasterAccount, DataTable dtAccount

@@ -708,6 +708,8 @@ namespace IxtaVik {
         dateCompletion = docDate,
         trn_Type = transactionTypeFID,
         trn_IsClosed = isConfirmed,
+        // Konsolidierungslauf (009 TransactionSQL_consolidation.Generate.cs): Beleg abgeschlossen (gebucht)
+        state = isConfirmed,
     }
     #endregion
 

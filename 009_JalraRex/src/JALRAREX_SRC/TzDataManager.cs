@@ -569,7 +569,7 @@ namespace JalraRex
                         continue;
                     foreach (DataRow row in dataTable.Rows)
                     {
-                        int userFID = (int)row["userFID"];
+                        int userFID = row["userFID"] is int id ? id : -1; // ohne Benutzer (NULL) wie -1
                         if (userFID == -1 || linkedUserIDs.Contains(userFID))
                             continue;
                         linkedUserIDs.Add(userFID);

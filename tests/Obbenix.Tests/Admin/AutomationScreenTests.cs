@@ -63,8 +63,8 @@ namespace Obbenix.Tests.Admin
                 {
                     control.SetType(AutomationTaskType.MAINTENANCE, true);
 
-                    DradeRen db = TzServer.Settings.Current.GetDatabases(true).Single();
-                    Assert.Equal(new[] { db.ID }, Field<List<string>>(control, "_dbs"));
+                    // die Datenbanken der Instanz (ein anderer Test der Sammlung kann eine weitere angelegt haben)
+                    Assert.Equal(TzServer.Settings.Current.GetDatabases(true).Select(db => db.ID), Field<List<string>>(control, "_dbs"));
                     Assert.Contains(Field<List<DradaVel.Client>>(control, "_clients"), c => c.Name.Trim() == TzServerFixture.ClientName);
 
                     TzGrid grid = Field<TzGrid>(control, "tasksGrid");

@@ -29,29 +29,14 @@ namespace JalraRex
             bool withElements = (bool)ds_in.Tables["COATreeView"].Rows[0]["withElements"];
 
             // der Knoten; er muss zu einem Kontenplan dieses Mandanten gehören
-            TzDBManager dbm = new TzDBManager(this) { Table = TzTable.COATreeView };
-            dbm.SelFlt = dbm.SelFlt.All;
-            dbm.Criteria.Add(TzCOATreeViewFilter.coaTreeViewID, TzSQLOperator.EqualTo, nodeID);
-            DataTable node = null;
-            err = dbm.dbSelect(out node);
+            DataTable node;
+            err = ReadClientCOATreeItem(nodeID, TzCommandError.RecordNotFound, TzCommandError.RecordNotFound, out node);
             if (err != TzCommandError.NoError) return err;
-            if (node.Rows.Count != 1)
-                return TzCommandError.RecordNotFound;
             DataRow nodeRow = node.Rows[0];
             int coaFID = (int)nodeRow["coaFID"];
 
-            dbm = new TzDBManager(this) { Table = TzTable.COA };
-            dbm.SelFlt = dbm.SelFlt.Empty | TzCOAFilter.coaID;
-            dbm.Criteria.Add(TzCOAFilter.coaID, TzSQLOperator.EqualTo, coaFID);
-            dbm.Criteria.Add(TzCOAFilter.clientFID, TzSQLOperator.EqualTo, ClientID);
-            DataTable coa = null;
-            err = dbm.dbSelect(out coa);
-            if (err != TzCommandError.NoError) return err;
-            if (coa.Rows.Count != 1)
-                return TzCommandError.RecordNotFound;
-
             // alle Knoten des Kontenplans: Vergleichsknoten, Gruppe, Konten
-            dbm = new TzDBManager(this) { Table = TzTable.COATreeView };
+            TzDBManager dbm = new TzDBManager(this) { Table = TzTable.COATreeView };
             dbm.SelFlt = dbm.SelFlt.All;
             dbm.Criteria.Add(TzCOATreeViewFilter.coaFID, TzSQLOperator.EqualTo, coaFID);
             dbm.Order.Add(TzCOATreeViewFilter.code);
@@ -266,6 +251,30 @@ namespace JalraRex
                 AddOutTable(table, null, true);
             }
             return err;
+        }
+
+        /// <summary>
+        /// Liest den Knoten nodeID des Kontenplan-Baums (eine Zeile, alle Felder), wenn er zu einem Kontenplan dieses Mandanten
+        /// gehört; sonst notFound (kein Knoten) bzw. notClients (Kontenplan eines anderen Mandanten).
+        /// </summary>
+        private TzCommandError ReadClientCOATreeItem(int nodeID, TzCommandError notFound, TzCommandError notClients, out DataTable node)
+        {
+            TzDBManager dbm = new TzDBManager(this) { Table = TzTable.COATreeView };
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.Criteria.Add(TzCOATreeViewFilter.coaTreeViewID, TzSQLOperator.EqualTo, nodeID);
+            TzCommandError err = dbm.dbSelect(out node);
+            if (err != TzCommandError.NoError) return err;
+            if (node.Rows.Count != 1)
+                return notFound;
+
+            dbm = new TzDBManager(this) { Table = TzTable.COA };
+            dbm.SelFlt = dbm.SelFlt.Empty | TzCOAFilter.coaID;
+            dbm.Criteria.Add(TzCOAFilter.coaID, TzSQLOperator.EqualTo, (int)node.Rows[0]["coaFID"]);
+            dbm.Criteria.Add(TzCOAFilter.clientFID, TzSQLOperator.EqualTo, ClientID);
+            DataTable coa = null;
+            err = dbm.dbSelect(out coa);
+            if (err != TzCommandError.NoError) return err;
+            return coa.Rows.Count != 1 ? notClients : TzCommandError.NoError;
         }
     }
 }

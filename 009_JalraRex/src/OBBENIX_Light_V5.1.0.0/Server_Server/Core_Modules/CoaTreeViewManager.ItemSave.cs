@@ -34,26 +34,12 @@ namespace JalraRex
             int nodeID = input["coaTreeViewID"] == DBNull.Value ? -1 : (int)input["coaTreeViewID"];
 
             // der Knoten; er gehört zu einem Kontenplan dieses Mandanten
-            TzDBManager dbm = new TzDBManager(this) { Table = TzTable.COATreeView };
-            dbm.SelFlt = dbm.SelFlt.All;
-            dbm.Criteria.Add(TzCOATreeViewFilter.coaTreeViewID, TzSQLOperator.EqualTo, nodeID);
-            DataTable node = null;
-            err = dbm.dbSelect(out node);
+            DataTable node;
+            err = ReadClientCOATreeItem(nodeID, TzCommandError.COA_TREE_CANT_FIND_ITEM, TzCommandError.COA_DOES_NOT_EXIST, out node);
             if (err != TzCommandError.NoError) return err;
-            if (node.Rows.Count != 1)
-                return TzCommandError.COA_TREE_CANT_FIND_ITEM;
             DataRow nodeRow = node.Rows[0];
             int coaFID = (int)nodeRow["coaFID"];
-
-            dbm = new TzDBManager(this) { Table = TzTable.COA };
-            dbm.SelFlt = dbm.SelFlt.Empty | TzCOAFilter.coaID;
-            dbm.Criteria.Add(TzCOAFilter.coaID, TzSQLOperator.EqualTo, coaFID);
-            dbm.Criteria.Add(TzCOAFilter.clientFID, TzSQLOperator.EqualTo, ClientID);
-            DataTable coa = null;
-            err = dbm.dbSelect(out coa);
-            if (err != TzCommandError.NoError) return err;
-            if (coa.Rows.Count != 1)
-                return TzCommandError.COA_DOES_NOT_EXIST;
+            TzDBManager dbm;
 
             // die geschickten Felder des Knotens
             TzDataRow row = new TzDataRow(TzTable.COATreeView);

@@ -426,7 +426,10 @@ namespace IxtaVik
         Payee,
 
         [TzText("")]
-        Split
+        Split,
+
+        // Name der DTA-Einstellungen (027 PayblesOrderSettings_DTA): Gebühren gemeinsam von Auftraggeber und Begünstigtem
+        GemeinsamVon = Split
     }
 
     // **************************************************

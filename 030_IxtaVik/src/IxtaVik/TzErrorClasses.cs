@@ -483,7 +483,12 @@ namespace IxtaVik
 		[TzText("OUR")]
 		Issuer,
 		[TzText("BEN")]
-		Payee
+		Payee,
+		// Namen der EZAG-Einstellungen (027 PayblesOrderSettings_EZAG: Vorgabe "zu Lasten unserer Bank" = OUR,
+		// 015 PaymentOrderSettingsControl_Payables_EZAG: Gebühren beim Auftraggeber bzw. beim Begünstigten)
+		ZuLastenUnsererBank = Issuer,
+		EZAG_Issuer = Issuer,
+		EZAG_Payee = Payee
 	}
 
 	public enum TzEZAGJokers

@@ -63,5 +63,7 @@ namespace IxtaVik
         TA = DTA,
         // Namen, unter denen die Rechnungsmaske und die Rechnungslisten (015) die Werte verwenden (Zahlungsauftrag aus einem Zahlungslauf)
         PAYMENT_RUN = PAIN_001,
+        // Name des EZAG-Auftrags der Kreditoren (015 PaymentOrderSettingsControl_Payables_EZAG)
+        POT_PAYABLES_EZAG = EZAG,
     }
 }

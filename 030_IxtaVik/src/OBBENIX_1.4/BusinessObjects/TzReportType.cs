@@ -612,5 +612,10 @@ namespace IxtaVik
         // Name, unter dem der Berichtsdruck (015 TzReportManager.PrintReport) einen Bericht ohne eigenen Berichtstyp
         // anspricht, der ohne Eigenschaftendialog gedruckt wird (kein Monatsjournal unter den Berichtstypen)
         MonthJournal = NONE,
+        // Namen der älteren Einstellungen der Kreditoren-Aufträge (027 PayblesOrderSettings*): ohne Bericht bzw. der
+        // Zahlungsbeleg des DTA- und des EZAG-Auftrags (deren Journal)
+        Unknown = NONE,
+        BillOfPayments = PAYABLES_DTA_JOURNAL,
+        BillOfPayments_EZAG = PAYABLES_EZAG_JOURNAL,
     }
 }

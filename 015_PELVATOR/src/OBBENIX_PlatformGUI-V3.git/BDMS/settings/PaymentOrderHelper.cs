@@ -28,6 +28,13 @@ namespace PelvaTor.Classes.PaymentOrder {
             if (settingsType.Equals(typeof(ReceivablesOrderSettings_DebitDirect))) {
                 return new PaymentOrderSettingsControl_Receivables_DebitDirect();
             }
+            // DTA- und EZAG-Aufträge der Kreditoren (ältere Einstellungen PayblesOrderSettings_DTA/_EZAG)
+            if (settingsType.Equals(typeof(PayblesOrderSettings_DTA))) {
+                return new PaymentOrderSettingsControl_Payables_DTA();
+            }
+            if (settingsType.Equals(typeof(PayblesOrderSettings_EZAG))) {
+                return new PaymentOrderSettingsControl_Payables_EZAG();
+            }
             throw new ArgumentException("Unknown Settings Type");
         }
 

@@ -231,6 +231,13 @@ namespace PelvaTor.Classes.PaymentOrder
                 case TzPaymentOrderType.DEBITDIRECT:
                     baseSettings = new ReceivablesOrderSettings_DebitDirect();
                     break;
+                // DTA- und EZAG-Aufträge der Kreditoren (Einstellungen PaymentOrderSettingsControl_Payables_DTA/_EZAG)
+                case TzPaymentOrderType.DTA:
+                    baseSettings = new PayblesOrderSettings_DTA();
+                    break;
+                case TzPaymentOrderType.EZAG:
+                    baseSettings = new PayblesOrderSettings_EZAG();
+                    break;
                 default:
                     throw new System.ArgumentException("Unknown Order Type: " + paymentOrderType.ToString());
             }

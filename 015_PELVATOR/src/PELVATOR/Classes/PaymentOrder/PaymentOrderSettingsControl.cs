@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 using IxtaVik;
 using IxtaVik.PaymentOrder;
@@ -19,8 +20,20 @@ namespace PelvaTor.Classes.PaymentOrder
 		#endregion
 		#region Properties
 
-		/// <summary>Art des Zahlungsauftrags, den das Steuerelement einstellt.</summary>
-		public abstract TzPaymentOrderType PaymentOrderType { get; }
+		/// <summary>
+		/// Art des Zahlungsauftrags, den das Steuerelement einstellt; eine gemeinsame Grundlage mehrerer Arten
+		/// (PaymentOrderSettingsControl_Payables für DTA und EZAG) hat keine.
+		/// </summary>
+		public virtual TzPaymentOrderType PaymentOrderType
+		{
+			get { throw new NotSupportedException(GetType().Name + ".PaymentOrderType"); }
+		}
+
+		/// <summary>Werte für den Bericht des Auftrags (Name des Berichtsfilters, Wert); ohne Angaben leer.</summary>
+		public virtual Dictionary<string, object> ReportProperties
+		{
+			get { return new Dictionary<string, object>(); }
+		}
 
 		/// <summary>true für Aufträge der Debitoren (Lastschriften), false für Zahlungen an Kreditoren.</summary>
 		public abstract bool IsDebtor { get; }
@@ -62,8 +75,11 @@ namespace PelvaTor.Classes.PaymentOrder
 				settings.FilePath = loadedSettings.FilePath;
 		}
 
-		/// <summary>Neue Einstellungen der Auftragsart des Steuerelements.</summary>
-		protected abstract IPaymentOrderSettings CreateSettings();
+		/// <summary>Neue Einstellungen der Auftragsart des Steuerelements (die Ableitung einer Auftragsart legt sie an).</summary>
+		protected virtual IPaymentOrderSettings CreateSettings()
+		{
+			throw new NotSupportedException(GetType().Name + ".CreateSettings");
+		}
 
 		#endregion
 		#region Localization

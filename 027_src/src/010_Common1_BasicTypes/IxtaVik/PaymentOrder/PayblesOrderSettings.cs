@@ -1,7 +1,6 @@
 using System;
 using System.Text;
 using IxtaVik;
-using IxtaVik.Business;
 using IxtaVik.PaymentOrder;
 
 namespace IxtaVik.PaymentOrder
@@ -17,6 +16,18 @@ namespace IxtaVik.PaymentOrder
       CombineRoterES = false;
       CombineFremdwahrung = false;
       CombineIBAN = false;
+      FilePath = OnGetDefaultFilePath();
+    }
+
+    // Zieldatei des Auftrags (IPaymentOrderSettings); anfangs der Vorgabename der Auftragsart
+    public string FilePath { get; set; }
+
+    // DTA und EZAG kennen keine Einstellungen der Bank (nur pain.001/pain.008 werden abgeglichen)
+    public bool CanSynchronize => false;
+
+    public void Synchronize(SelviRel.PublicSettings publicSettings)
+    {
+      throw new NotSupportedException();
     }
 
     public bool Sendable => OnGetSendable();

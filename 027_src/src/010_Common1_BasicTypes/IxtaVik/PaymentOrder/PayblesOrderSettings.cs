@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using Newtonsoft.Json;
 using IxtaVik;
 using IxtaVik.PaymentOrder;
 
@@ -56,6 +57,8 @@ namespace IxtaVik.PaymentOrder
     public bool SingleDate => OnGetSingleDate();
 
     public string DefaultFilePath => OnGetDefaultFilePath();
+    // folgt aus der Auftragsart, keine Einstellung: nicht im gespeicherten Text des Auftrags (orderSettings)
+    [JsonIgnore]
     public Encoding Encoding => OnGetEncoding();
 
     public virtual void OnResetDefault()

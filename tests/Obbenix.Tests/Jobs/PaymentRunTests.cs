@@ -221,6 +221,46 @@ namespace Obbenix.Tests.Jobs
 			}
 		}
 
+		// wie 015 FormPaymentOrder.GetPaymentOrder: Auftrag (leer = neuer Auftrag) mit den Zahlungsläufen seiner Rolle
+		static DataSet OrderQuery(TzPaymentOrderType orderType, Guid orderID)
+		{
+			var ds = new DataSet("DS");
+			DataTable dt = ds.Tables.Add("PaymentOrder");
+			dt.Columns.Add("orderType", typeof(int));
+			dt.Columns.Add("paymentOrderID", typeof(Guid));
+			dt.Columns.Add("showAll", typeof(bool));
+			dt.Rows.Add((int)orderType, orderID, false);
+			return ds;
+		}
+
+		[Fact]
+		public void OrderWindowGetsTheOrderWithItsPositionAndTheBankAccounts()
+		{
+			using (Books books = CreateBooks("Zahlungslauf Fenster AG", "ZF"))
+			{
+				SentOrder(books);
+				Done(books.Client);
+				using (TzQuery answer = Ask(books.Client, TzCommand.COMMAND_GET_PAYMENT_ORDER, OrderQuery(TzPaymentOrderType.PAIN_001, books.Order)))
+				{
+					Assert.Equal(TzCommandError.OK, answer.Result);
+					Assert.Equal(Books.OrderNum, Convert.ToInt32(Assert.Single(answer.DS.Tables["PaymentOrder"].Rows.Cast<DataRow>())["orderNum"]));
+					Assert.Equal(books.PaymentRun, (Guid)Assert.Single(answer.DS.Tables["PaymentOrderDetail"].Rows.Cast<DataRow>())["paymentRunFID"]);
+					Assert.Equal(books.BankAccount, Convert.ToInt32(Assert.Single(answer.DS.Tables["BankAccount"].Rows.Cast<DataRow>())["bankAccountID"]));
+					// die Zahlungsläufe liest die Demo-Lizenz nicht (wie die manuellen Zahlungen): die Tabelle kommt leer
+					Assert.Empty(answer.DS.Tables["Payment"].Rows);
+				}
+				// ein neuer DTA-Auftrag der Kreditoren: ohne die Positionen des gesendeten pain.001-Auftrags
+				using (TzQuery answer = Ask(books.Client, TzCommand.COMMAND_GET_PAYMENT_ORDER, OrderQuery(TzPaymentOrderType.DTA, Guid.Empty)))
+				{
+					Assert.Equal(TzCommandError.OK, answer.Result);
+					Assert.Null(answer.DS.Tables["PaymentOrder"]);
+					Assert.Empty(answer.DS.Tables["PaymentOrderDetail"].Rows);
+				}
+				using (TzQuery answer = Ask(books.Client, TzCommand.COMMAND_GET_PAYMENT_ORDER, OrderQuery(TzPaymentOrderType.DTA, Guid.NewGuid())))
+					Assert.Equal(TzCommandError.PaymentOrderNotFound, answer.Result);
+			}
+		}
+
 		[Fact]
 		public void ManualPaymentViewOfThePayablesStaysEmptyUnderTheDemoLicence()
 		{

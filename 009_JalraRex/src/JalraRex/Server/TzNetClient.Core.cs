@@ -198,6 +198,8 @@ namespace JalraRex
             { TzCommand.CMD_PAYMENTORDER_DELETE, c => OnPayment.DeletePaymentOrder(c) },
             // Payments (inv24): Listen der Zahlungsaufträge (015 TzPaymentOrderDVManager, TzFormPaymentOrder) und der manuellen Zahlungen (015 TzManualPaymentDVManager)
             { TzCommand.CMD_PAYMENTORDER_GET_LIST, c => OnPayment.bllGetPaymentOrders(c) },
+            // Zahlungsaufträge (pay26): ein Auftrag mit den Zahlungsläufen seiner Rolle für sein Fenster (015 FormPaymentOrder)
+            { TzCommand.CMD_PAYMENTORDER_GET, c => OnPayment.bllGetPaymentOrder(c) },
             { TzCommand.CMD_PAYMENTS_GET, c => OnPayment.bllGetManualPayments(c) },
             // Mahnungen (issue 16): Mahnlauf speichern, Liste, löschen, gedruckt, Mahntexte (SystemConfig/SLIBCore/OnReminder.cs)
             { TzCommand.CMD_REMINDER_SAVE, c => OnReminder.SaveReminder(c.ds_in, c.ds_out, c) },

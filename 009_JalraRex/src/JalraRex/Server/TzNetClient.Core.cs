@@ -350,6 +350,9 @@ namespace JalraRex
             // Consolidation (cons25): der Lauf, Salden der Mitglieder als Belege der Konsolidierung (015 TzFormConsolidationData;
             // PrivoRix/.../TransactionSQL_consolidation.Generate.cs)
             { TzCommand.CMD_CONSOLIDATION_GENERATE, c => OnConsolidation.GenerateConsolidationTransaction(c) },
+            // Admin (issue 19, bank26): Abgleich der Banken mit dem Bankenstamm, Mandanten zur Auswahl und Abgleich (015 mbi_SynchronizeBanks_Click;
+            // JalraRex/DATA_LIB1/D0/Tz0INetClient.NetClient.BankSync.cs, Server/Banking/TzBankSynchronizer.cs)
+            { TzCommand.CMD_MD_BANK_SYNCHRONIZE, c => c.bllSynchronizeBanks() },
         };
 
         /// <summary>

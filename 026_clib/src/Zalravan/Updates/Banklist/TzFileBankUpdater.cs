@@ -1,6 +1,5 @@
 using System.IO;
 using System.IO.Compression;
-using IxtaVik.DataProvider;
 
 namespace IxtaVik
 {

@@ -113,6 +113,30 @@ namespace Obbenix.Tests.Admin
             }
         }
 
+        // Ein Bankenstamm ohne eine seiner Spalten (swift) weist der Server ab, bevor er einen Mandanten anfasst.
+        [Fact]
+        public void BankTableWithoutAColumnIsRefused()
+        {
+            var sync = new DataSet("DS");
+            DataTable source = new TzASCIIBankSyncTable().Bank.Clone();
+            sync.Tables.Add(source);
+            source.Columns.Remove("swift");
+            source.Rows.Add("8390", "", "0", "Alternative Bank Schweiz AG", "Amthausquai 21", "", "Olten", "", "4601", "CH");
+            DataTable chosen = sync.Tables.Add("Client");
+            chosen.Columns.Add("GUID", typeof(Guid));
+            chosen.Rows.Add(Guid.NewGuid());
+
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.SynchronizeBanks, sync))
+                    Assert.Equal(TzCommandError.INVALID_INPUT_FIELD_NAME, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_LOGOUT))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+            }
+        }
+
         // Eine Zeile kürzer als die festen Spalten des Bankenstamms: das Lesen bricht ab, der Mandant bleibt unberührt.
         [Fact]
         public void MalformedBankFileIsRefused()

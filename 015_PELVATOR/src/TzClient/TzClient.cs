@@ -259,6 +259,8 @@ namespace PelvaTor
 		public event DataSetEventHandler OnCOASaveAccountArea;
 		/// <summary>Neuer Eintrag des Baums angelegt (Antwort auf CMD_COA_TREEITEM_NEW, Tabelle COATreeView).</summary>
 		public event DataSetEventHandler OnCOANewCOATreeItem;
+		/// <summary>Angaben eines Kontos für Kopie und Spiegel (CMD_COA_ACCOUNTINFO_GET: Account, COATreeView).</summary>
+		public event DataSetEventHandler OnCOAGetAccountInfo;
 
 		#endregion
 		#region Answers for the pages
@@ -311,6 +313,7 @@ namespace PelvaTor
 				case TzCommand.CMD_COA_COUNTER_DETAIL_SET:	handler = OnCOASetCOACounterDetails; break;
 				case TzCommand.CMD_COA_ACCOUNTAREA_SAVE:	handler = OnCOASaveAccountArea; break;
 				case TzCommand.CMD_COA_TREEITEM_NEW:		handler = OnCOANewCOATreeItem; break;
+				case TzCommand.CMD_COA_ACCOUNTINFO_GET:		handler = OnCOAGetAccountInfo; break;
 				case TzCommand.CMD_MD_CURRENCY_RATE_GET:	handler = OnMDGetCurrencyRates; break;
 				case TzCommand.CMD_MD_INTERESTRATES_GET:	handler = OnMDGetInterestRates; break;
 				case TzCommand.CMD_MD_PAYTERMDETAILS_GET:	handler = OnMDGetPayTermDetails; break;

@@ -11,7 +11,7 @@ namespace PelvaTor
 	/// Eigenschaften eines Eintrags des Kontenplan-Baums. Hält die Auswahl des Baums (Kontenplan, Ansicht,
 	/// Kontenbereich: COASettings) und den Stand des Ziehens (COADragSettings), fragt den Eintrag beim Server ab
 	/// (CMD_COA_TREEITEM_GET; die Antwort geht auch an die Vorschau des Baums) und zeigt seine Felder. Für die Arten,
-	/// zu denen es einen Editor gibt (Gruppe, Zähler, Erfolg, Kommentar), zeigt es statt der Felder den Editor
+	/// zu denen es einen Editor gibt (Gruppe, Zähler, Erfolg, Kommentar, Kopie, Spiegel), zeigt es statt der Felder den Editor
 	/// (TzCOAElementEditor), der den Eintrag mit CMD_COA_TREEITEM_SAVE speichert.
 	/// </summary>
 	public class TzFormCOAElement : TzForm
@@ -247,6 +247,8 @@ namespace PelvaTor
 				case TzTreeItemType.Counter:		return new TzCOACounterEditor();
 				case TzTreeItemType.Result:			return new TzCOAResultEditor();
 				case TzTreeItemType.Comment:		return new TzCOACommentEditor();
+				case TzTreeItemType.AccountCopy:	return new TzCOAAccountCopyEditor();
+				case TzTreeItemType.AccountMirror:	return new TzCOAAccountMirrorEditor();
 			}
 			return null;
 		}

@@ -14,7 +14,8 @@ namespace JalraRex
     /// Settings (TzCOATreeViewSettingsConfig), Compare (die Knoten des Kontenplans, mit denen er vergleichen kann),
     /// Balance (Salden des Geschäftsjahrs: ein Kontoknoten die seines Kontos, eine Gruppe die Summe ihrer Konten), bei
     /// Kontoknoten dazu Account, Currency, Costcenter, VATCode und AccountType, bei Kopie und Spiegel MasterAccount (die
-    /// Konten des Kontenplans); mit withElements COATreeView2 (die Knoten der Gruppe).
+    /// Konten des Kontenplans); bei Gruppe, Zähler, Erfolg und Spiegel die Zuordnung (Assignment) mit Partner, Interest,
+    /// Depreciation und LiquidityGroupType; mit withElements COATreeView2 (die Knoten der Gruppe).
     /// </summary>
     partial class TzNetClient
     {
@@ -72,6 +73,14 @@ namespace JalraRex
             {
                 DataView accounts = new DataView(nodes, "type = " + (int)TzTreeItemType.Account + " AND accountFID IS NOT NULL", "code", DataViewRowState.CurrentRows);
                 AddOutTable(accounts.ToTable("MasterAccount", false, "accountFID", "code", "name"), null, true);
+            }
+
+            // Gruppe, Zähler, Erfolg und Spiegelkonto: Zuordnung mit ihren Auswahllisten (TzCOATreeViewAssignmentControl)
+            if (type == TzTreeItemType.AccountGroup || type == TzTreeItemType.Counter || type == TzTreeItemType.Result
+                || type == TzTreeItemType.AccountMirror)
+            {
+                err = AddCOATreeItemAssignmentTables(nodeID);
+                if (err != TzCommandError.NoError) return err;
             }
 
             if (withElements)
@@ -248,6 +257,55 @@ namespace JalraRex
                 if (list.Item2 == null)
                     foreach (DataRow row in table.Rows)
                         row["locName"] = TzLocalization.GetEnumText((TzAccountTypeEnum)(int)row["accTypeID"], true);
+                AddOutTable(table, null, true);
+            }
+            return err;
+        }
+
+        /// <summary>Die Spalten der Zuordnung, die der Editor liest und schickt (-1: keine).</summary>
+        static readonly string[] COATreeItemAssignmentFields = { "capitalPartnerFID", "privatePartnerFID", "liquidityGroupFID",
+            "depreciationFID", "interestFID" };
+
+        /// <summary>
+        /// Die Tabellen der Zuordnung eines Knotens (TzCOATreeViewAssignmentControl.FillData): Assignment (seine Zeile, wenn er
+        /// eine hat; leere Verweise als -1), die Auswahllisten des Mandanten Partner, Interest und Depreciation und die
+        /// Liquiditätsgruppen (LiquidityGroupType mit ihrem übersetzten Namen locName).
+        /// </summary>
+        TzCommandError AddCOATreeItemAssignmentTables(int nodeID)
+        {
+            TzDBManager dbm = new TzDBManager(this) { Table = TzTable.Assignment };
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.Criteria.Add(TzAssignmentFilter.coaTreeViewFID, TzSQLOperator.EqualTo, nodeID);
+            DataTable assignment = null;
+            TzCommandError err = dbm.dbSelect(out assignment);
+            if (err != TzCommandError.NoError) return err;
+            foreach (DataRow row in assignment.Rows)
+                foreach (string column in COATreeItemAssignmentFields)
+                    if (row[column] == DBNull.Value)
+                        row[column] = -1;
+            assignment.TableName = "Assignment";
+            AddOutTable(assignment, null, true);
+
+            var lists = new[] { Tuple.Create(TzTable.Partner, (object)TzPartnerFilter.clientFID, "Partner"),
+                Tuple.Create(TzTable.Interest, (object)TzInterestFilter.clientFID, "Interest"),
+                Tuple.Create(TzTable.Depreciation, (object)TzDepreciationFilter.clientFID, "Depreciation"),
+                Tuple.Create(TzTable.LiquidityGroupType, (object)null, "LiquidityGroupType") };
+            foreach (var list in lists)
+            {
+                dbm = new TzDBManager(this) { Table = list.Item1 };
+                dbm.SelFlt = dbm.SelFlt.All;
+                if (list.Item2 != null)
+                    dbm.Criteria.Add((Enum)list.Item2, TzSQLOperator.EqualTo, ClientID);
+                else
+                    dbm.FrnFlt = dbm.FrnFlt.Empty | TzLiquidityGroupTypeFrnFilter.locName;
+                DataTable table = null;
+                err = dbm.dbSelect(out table);
+                if (err != TzCommandError.NoError) return err;
+                table.TableName = list.Item3;
+                // locName ist die Text-ID (TzCriteriaFilter.liquidityGroupTypeName): die Auswahl zeigt den Text
+                if (list.Item2 == null)
+                    foreach (DataRow row in table.Rows)
+                        row["locName"] = TzLocalization.GetEnumText((TzLiquidityGroup)(int)row["liquidityGroupTypeID"], true);
                 AddOutTable(table, null, true);
             }
             return err;

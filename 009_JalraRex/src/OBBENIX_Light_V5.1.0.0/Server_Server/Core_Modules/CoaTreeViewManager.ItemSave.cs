@@ -8,7 +8,8 @@ namespace JalraRex
     /// Speichern eines Eintrags des Kontenplan-Baums (CMD_COA_TREEITEM_SAVE, 015 TzCOAElementEditor.SaveClick aus dem
     /// Eigenschaften-Fenster TzFormCOAElement). Aus den Aufrufern geschrieben: der Editor schickt die Tabelle COATreeView
     /// (die Felder des Knotens mit coaTreeViewID_Src, coaTreeViewID_Dst, coaFID und action), ein Kontoknoten dazu die
-    /// Tabelle Account (Kontoart und Einstellungen des Kontos). Neue Knoten legt CMD_COA_TREEITEM_NEW an; gespeichert wird
+    /// Tabelle Account (Kontoart und Einstellungen des Kontos), Gruppe, Zähler, Erfolg und Spiegel die Tabelle Assignment
+    /// (Zuordnung), Kopie und Spiegel im Knoten accountFID (das gewählte Konto). Neue Knoten legt CMD_COA_TREEITEM_NEW an; gespeichert wird
     /// ein bestehender Knoten eines Kontenplans des Mandanten. Der Code eines Kontos ist im Kontenplan eindeutig, die
     /// Kontoart eines bebuchten Kontos bleibt. Die Antwort: COATreeView mit dem gespeicherten Knoten
     /// (TzCOATreeView.OnCOASaveCOATreeItem).
@@ -57,10 +58,11 @@ namespace JalraRex
             }
             string code = input.Table.Columns.Contains("code") ? Convert.ToString(input["code"]).Trim() : (string)nodeRow["code"];
             string name = input.Table.Columns.Contains("name") ? Convert.ToString(input["name"]).Trim() : Convert.ToString(nodeRow["name"]);
-            if (code.Length == 0 || name.Length == 0)
+            // ein Kommentar hat keinen Code (TzCOACommentEditor schickt "")
+            TzTreeItemType type = (TzTreeItemType)Convert.ToInt32(nodeRow["type"]);
+            if ((code.Length == 0 && type != TzTreeItemType.Comment) || name.Length == 0)
                 return TzCommandError.INVALID_INPUT_PARAMETR;
 
-            TzTreeItemType type = (TzTreeItemType)Convert.ToInt32(nodeRow["type"]);
             if (type == TzTreeItemType.Account)
             {
                 // kein zweites Konto mit diesem Code im Kontenplan
@@ -83,6 +85,32 @@ namespace JalraRex
                     if (err != TzCommandError.NoError) return err;
                 }
             }
+            else if ((type == TzTreeItemType.AccountCopy || type == TzTreeItemType.AccountMirror) && input.Table.Columns.Contains("accountFID"))
+            {
+                // Kopie und Spiegel: das gewählte Konto muss ein Konto dieses Kontenplans sein
+                int accountFID = input["accountFID"] == DBNull.Value ? -1 : Convert.ToInt32(input["accountFID"]);
+                dbm = new TzDBManager(this) { Table = TzTable.COATreeView };
+                dbm.SelFlt = dbm.SelFlt.Empty | TzCOATreeViewFilter.coaTreeViewID;
+                dbm.Criteria.Add(TzCOATreeViewFilter.coaFID, TzSQLOperator.EqualTo, coaFID);
+                dbm.Criteria.Add(TzCOATreeViewFilter.type, TzSQLOperator.EqualTo, (byte)TzTreeItemType.Account);
+                dbm.Criteria.Add(TzCOATreeViewFilter.accountFID, TzSQLOperator.EqualTo, accountFID);
+                DataTable master = null;
+                err = dbm.dbSelect(out master);
+                if (err != TzCommandError.NoError) return err;
+                if (master.Rows.Count == 0)
+                    return TzCommandError.COA_TREE_CANT_FIND_ITEM;
+                row[TzCOATreeViewFilter.accountFID].Value = accountFID;
+                updFlt |= TzCOATreeViewFilter.accountFID;
+            }
+
+            // Gruppe, Zähler, Erfolg und Spiegel: die Zuordnung (TzCOATreeViewAssignmentControl.Save)
+            DataTable assignment = ds_in.Tables["Assignment"];
+            if (assignment != null && assignment.Rows.Count > 0 && (type == TzTreeItemType.AccountGroup || type == TzTreeItemType.Counter
+                || type == TzTreeItemType.Result || type == TzTreeItemType.AccountMirror))
+            {
+                err = SaveCOATreeItemAssignment(nodeID, assignment.Rows[0]);
+                if (err != TzCommandError.NoError) return err;
+            }
 
             row[TzCOATreeViewFilter.coaTreeViewID].Value = nodeID;
             row[TzCOATreeViewFilter.userFID].Value = UserID;
@@ -102,6 +130,50 @@ namespace JalraRex
             saved.TableName = "COATreeView";
             AddOutTable(saved, null, true);
             return err;
+        }
+
+        /// <summary>
+        /// Die Zuordnung des Knotens: seine Zeile in Assignment wird angelegt oder geändert (-1: kein Verweis, NULL);
+        /// verweist sie auf nichts mehr, wird sie gelöscht.
+        /// </summary>
+        TzCommandError SaveCOATreeItemAssignment(int nodeID, DataRow input)
+        {
+            TzDBManager dbm = new TzDBManager(this) { Table = TzTable.Assignment };
+            dbm.SelFlt = dbm.SelFlt.Empty | TzAssignmentFilter.assignmentID;
+            dbm.Criteria.Add(TzAssignmentFilter.coaTreeViewFID, TzSQLOperator.EqualTo, nodeID);
+            DataTable existing = null;
+            TzCommandError err = dbm.dbSelect(out existing);
+            if (err != TzCommandError.NoError) return err;
+            int assignmentID = existing.Rows.Count > 0 ? (int)existing.Rows[0]["assignmentID"] : -1;
+
+            TzDataRow row = new TzDataRow(TzTable.Assignment);
+            dbm = new TzDBManager(this) { Table = TzTable.Assignment };
+            TzFilter updFlt = dbm.UpdFlt.Empty;
+            bool any = false;
+            foreach (string column in COATreeItemAssignmentFields)
+            {
+                TzAssignmentFilter field = (TzAssignmentFilter)Enum.Parse(typeof(TzAssignmentFilter), column);
+                int value = input.Table.Columns.Contains(column) && input[column] != DBNull.Value ? Convert.ToInt32(input[column]) : -1;
+                row[field].Value = value == -1 ? (object)DBNull.Value : value;
+                updFlt |= field;
+                any |= value != -1;
+            }
+
+            if (!any)
+            {
+                if (assignmentID == -1)
+                    return TzCommandError.NoError;
+                dbm.Criteria.Add(TzAssignmentFilter.assignmentID, TzSQLOperator.EqualTo, assignmentID);
+                return dbm.dbDelete();
+            }
+            row[TzAssignmentFilter.coaTreeViewFID].Value = nodeID;
+            dbm.DataRow = row;
+            if (assignmentID == -1)
+                return dbm.dbInsert();
+            row[TzAssignmentFilter.assignmentID].Value = assignmentID;
+            dbm.UpdFlt = updFlt;
+            dbm.Criteria.Add(TzAssignmentFilter.assignmentID, TzSQLOperator.EqualTo, assignmentID);
+            return dbm.dbUpdate();
         }
 
         /// <summary>

@@ -114,5 +114,42 @@ namespace Obbenix.Tests.Server
 					Assert.NotEqual(TzCommandError.OK, answer.Result);
 			}
 		}
+
+		[Fact]
+		public void AnAccountsInfoPrefillsACopyOrMirror()
+		{
+			using (Connection c = fixture.Connect())
+			{
+				using (TzQuery answer = c.Login("TopUser", string.Empty))
+					Assert.Equal(TzCommandError.OK, answer.Result);
+				int clientID;
+				Guid clientGuid = TzBooksTests.NewClient(c, TzBooksTests.NewClientQuery("Spiegel AG", "SP1", new DateTime(2026, 1, 1)), out clientID);
+				using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, TzBooksTests.CurrentClient(clientGuid)))
+					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+				int cashID;
+				using (var db = fixture.OpenDatabase())
+				{
+					var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
+					cashID = TzBooksTests.InsertAccount(info, TzBooksTests.InsertChart(info, clientID), "1000", "Kasse", TzAccountTypeEnum.Assets, 0m);
+				}
+
+				// wie 024 TzBaseClientManager.Query_COAAccountInfoGet
+				Func<int, DataSet> query = accountID =>
+				{
+					var ds = new DataSet("DS");
+					ds.Tables.Add("AccountInfo").Columns.Add("accountID", typeof(int));
+					ds.Tables[0].Rows.Add(accountID);
+					return ds;
+				};
+				using (TzQuery answer = c.Ask(TzCommand.CMD_COA_ACCOUNTINFO_GET, query(cashID)))
+				{
+					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+					Assert.Equal(cashID, (int)answer.DS.Tables["Account"].Rows[0]["accountID"]);
+					Assert.Equal("Kasse", ((string)answer.DS.Tables["COATreeView"].Rows[0]["name"]).Trim());
+				}
+				using (TzQuery answer = c.Ask(TzCommand.CMD_COA_ACCOUNTINFO_GET, query(int.MaxValue)))
+					Assert.Equal(TzCommandError.RecordNotFound, answer.Result);
+			}
+		}
 	}
 }

@@ -77,5 +77,76 @@ namespace Obbenix.Tests.Server
 				Assert.Equal("1001", Scalar("SELECT [code] FROM [COATreeView] WHERE [coaTreeViewID] = " + cashNodeID));
 			}
 		}
+
+		/// <summary>Die Zuordnung einer Gruppe (TzCOATreeViewAssignmentControl.Save) mit den Verweisen, -1: keiner.</summary>
+		static DataSet GroupQuery(int coaTreeViewID, int capitalPartnerFID)
+		{
+			DataSet ds = SaveQuery(coaTreeViewID, "10", "Flüssige Mittel");
+			DataTable table = ds.Tables.Add("Assignment");
+			foreach (string column in new[] { "capitalPartnerFID", "privatePartnerFID", "liquidityGroupFID", "depreciationFID", "interestFID" })
+				table.Columns.Add(column, typeof(int));
+			table.Rows.Add(capitalPartnerFID, -1, -1, -1, -1);
+			return ds;
+		}
+
+		[Fact]
+		public void AGroupKeepsItsAssignmentAndLosesItWhenNothingIsChosen()
+		{
+			using (Connection c = fixture.Connect())
+			{
+				using (TzQuery answer = c.Login("TopUser", string.Empty))
+					Assert.Equal(TzCommandError.OK, answer.Result);
+				int clientID;
+				Guid clientGuid = TzBooksTests.NewClient(c, TzBooksTests.NewClientQuery("Zuordnung AG", "ZU1", new DateTime(2026, 1, 1)), out clientID);
+				using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, TzBooksTests.CurrentClient(clientGuid)))
+					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+
+				int groupID, partnerID;
+				using (var db = fixture.OpenDatabase())
+				{
+					var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
+					int coaID = TzBooksTests.InsertChart(info, clientID);
+					var group = new TzDBManager(info, TzTable.COATreeView);
+					group.DataRow[TzCOATreeViewFilter.coaFID].Value = coaID;
+					group.DataRow[TzCOATreeViewFilter.type].Value = (byte)TzTreeItemType.AccountGroup;
+					group.DataRow[TzCOATreeViewFilter.code].Value = "10";
+					group.DataRow[TzCOATreeViewFilter.name].Value = "Flüssige Mittel";
+					Assert.True(group.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+					groupID = group.DataRow.ID;
+					var partner = new TzDBManager(info, TzTable.Partner);
+					partner.DataRow[TzPartnerFilter.clientFID].Value = clientID;
+					partner.DataRow[TzPartnerFilter.name].Value = "Muster";
+					partner.DataRow[TzPartnerFilter.participation].Value = 50m;
+					Assert.True(partner.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+					partnerID = partner.DataRow.ID;
+				}
+
+				using (TzQuery answer = c.Ask(TzCommand.CMD_COA_TREEITEM_SAVE, GroupQuery(groupID, partnerID)))
+					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+				Assert.Equal(partnerID, Convert.ToInt32(Scalar("SELECT [capitalPartnerFID] FROM [Assignment] WHERE [coaTreeViewFID] = " + groupID)));
+
+				// das Eigenschaften-Fenster liest die Zuordnung mit ihren Auswahllisten
+				DataSet get = new DataSet("DS");
+				get.Tables.Add("COATreeView").Columns.Add("coaTreeViewID", typeof(int));
+				get.Tables[0].Columns.Add("withElements", typeof(bool));
+				get.Tables[0].Rows.Add(groupID, false);
+				using (TzQuery answer = c.Ask(TzCommand.CMD_COA_TREEITEM_GET, get))
+				{
+					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+					DataRow assignment = answer.DS.Tables["Assignment"].Rows[0];
+					Assert.Equal(partnerID, Convert.ToInt32(assignment["capitalPartnerFID"]));
+					Assert.Equal(-1, Convert.ToInt32(assignment["depreciationFID"]));
+					Assert.Equal("Muster", ((string)answer.DS.Tables["Partner"].Rows[0]["name"]).Trim());
+					Assert.NotNull(answer.DS.Tables["Interest"]);
+					Assert.NotNull(answer.DS.Tables["Depreciation"]);
+					Assert.NotNull(answer.DS.Tables["LiquidityGroupType"]);
+				}
+
+				// nichts mehr gewählt: die Zuordnung fällt weg
+				using (TzQuery answer = c.Ask(TzCommand.CMD_COA_TREEITEM_SAVE, GroupQuery(groupID, -1)))
+					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+				Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [Assignment] WHERE [coaTreeViewFID] = " + groupID)));
+			}
+		}
 	}
 }

@@ -228,6 +228,7 @@ namespace PelvaTor
 					ClientSize = new Size(360, 340);
 					AcceptButton = null;
 					CancelButton = btn_Close;
+					Text = TzLocalization.CreateText(506111, "Get chart of account element properties");
 				}
 				lv_Properties.Visible = btn_Close.Visible = editor == null;
 			}

@@ -68,6 +68,8 @@ namespace JalraRex
             { TzCommand.CMD_COA_TREEITEM_GET, c => c.bllGetCOATreeItem() },
             // COA (coa25): einen Eintrag des Kontenplan-Baums aus dem Eigenschaften-Fenster speichern (Server_Server/Core_Modules/CoaTreeViewManager.ItemSave.cs)
             { TzCommand.CMD_COA_TREEITEM_SAVE, c => c.bllSaveCOATreeItem() },
+            // Kontenplan-Migration (coamig26): Migrationsdatei des COAMigrationTool anwenden (Server_Server/Core_Modules/CoaTreeViewManager.Migration.cs)
+            { TzCommand.CMD_COA_MIGRATION, c => c.bllCoaMigration() },
             // MWST-Periode löschen (TransactionModuleDataVAT/OnMDVatCommon.Period.cs)
             { TzCommand.CMD_MD_VATPERIOD_DELETE, c => OnMDVatCommon.OnMDVatPeriod.bllDelete(c) },
             // Benutzerprofil lesen und ändern (Code/SttLib/TzNetClient.cs)

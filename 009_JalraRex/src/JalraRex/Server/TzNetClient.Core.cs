@@ -350,6 +350,9 @@ namespace JalraRex
             // Consolidation (cons25): der Lauf, Salden der Mitglieder als Belege der Konsolidierung (015 TzFormConsolidationData;
             // PrivoRix/.../TransactionSQL_consolidation.Generate.cs)
             { TzCommand.CMD_CONSOLIDATION_GENERATE, c => OnConsolidation.GenerateConsolidationTransaction(c) },
+            // Berichtsverwaltung (issue 19, rep26): alle Berichtssprachen mit dem Standardsatz (-1) für die Druckaufgabe der
+            // Automatisierung (026 RenvaVex.PrintReportSetup; IxteRio.ObbenixC.TelbeNix/TzReportsManager.cs GetReportLanguages)
+            { TzCommand.CMD_REPORT_LANGUAGE_GET_ALL, c => TzReportsManager.GetReportLanguages(c, c.ds_out) },
         };
 
         /// <summary>

@@ -144,7 +144,7 @@ namespace PelvaTor
 
             be_Strings.SelectedItem = defStringRow;
 
-            be_Strings.Grid.Sort("stringID", SortOrder.Ascending);
+            be_Strings.Grid.Sort("stringID", System.Windows.Forms.SortOrder.Ascending);
 
             be_Strings.EndUpdate();
         }

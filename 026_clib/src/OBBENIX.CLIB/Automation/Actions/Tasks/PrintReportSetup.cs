@@ -283,7 +283,7 @@ namespace RenvaVex
 
 		private void cmb_ExportTo_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			_settings.FileType = (cmb_ExportTo.SelectedItem as TzFormReportExport.LLExportExtItem).target;
+			_settings.FileType = (ListLabelExportTarget)(cmb_ExportTo.SelectedItem as TzFormReportExport.LLExportExtItem).target;
 		}
 
 		private void be_ReporJob_SelectedItemChanged(object sender, EventArgs e)
@@ -303,7 +303,7 @@ namespace RenvaVex
 		private TzComboBox cmb_ExportTo;
 		private TzTextBox tb_ReportName;
 		private TzLabel lbl_ReportName;
-		private TzButtonFixedEdit be_ReporJob;
+		private TzButtonEdit be_ReporJob;
 		private DMSReportSettingsControl dmsReportSettingsControl;
 
 		protected override void Dispose(bool disposing)
@@ -318,7 +318,7 @@ namespace RenvaVex
 			this.pn_Adapter = new TzPanel();
 			this.dmsReportSettingsControl = new DMSReportSettingsControl();
 			this.panelMain = new TzPanel();
-			this.be_ReporJob = new TzButtonFixedEdit();
+			this.be_ReporJob = new TzButtonEdit();
 			this.cmb_ExportTo = new TzComboBox();
 			this.tb_ReportName = new TzTextBox();
 			this.lbl_ReportName = new TzLabel();

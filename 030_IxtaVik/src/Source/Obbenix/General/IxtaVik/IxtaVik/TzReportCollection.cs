@@ -31,6 +31,10 @@ namespace IxtaVik
         #endregion
         // Titel einer Berichtssammlung (015 TzReportTotalControl)
         title = name,
+        // Namen der Druckaufgabe der Automatisierung (026 RenvaVex.PrintReportSetup)
+        Name = name,
+        Description = description,
+        ReportCollectionID = reportCollectionID,
     }
 
     /// <summary>

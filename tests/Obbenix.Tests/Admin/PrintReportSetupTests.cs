@@ -74,5 +74,26 @@ namespace Obbenix.Tests.Admin
 				client.Disconnect();
 			}
 		}
+
+		// Ohne Berichtsauftrag und ohne Berichtsablage (der Mandant hat keine DMS-Berichtseinstellungen) lässt die Maske
+		// die Aufgabe nicht speichern und nennt beides.
+		[Fact]
+		public void NewTaskWithoutJobAndStorageCannotBeSaved()
+		{
+			using (TzClient client = ImportIntoClientTests.Login(fixture))
+			{
+				var task = new AutomationTask(new PrintReportSettings { ReportLanguage = -1 }) { Name = "Druck", ClientName = TzServerFixture.ClientName, UserName = "TopUser" };
+				using (var form = new FormTask())
+				{
+					form.Init(task, client, TzServerFixture.ClientName, "TopUser", new List<DradaVel.Client>(), new List<TzFiscalYearDataRow>(), new List<string>());
+					PrintReportSetup setup = Assert.IsType<PrintReportSetup>(Field<object>(form, "_actionSetup"));
+
+					string message = setup.CanSave(task);
+					Assert.Contains("Storage not selected", message);
+					Assert.Contains("You must select report job", message);
+				}
+				client.Disconnect();
+			}
+		}
 	}
 }

@@ -52,26 +52,34 @@ namespace Obbenix.Tests.Admin
 					new SqlParameter("@n", job)));
 			}
 
-			using (TzClient client = ImportIntoClientTests.Login(fixture))
+			try
 			{
-				var settings = new PrintReportSettings { ReportLanguage = -1, ReportCollectionID = collectionID };
-				var task = new AutomationTask(settings) { Name = "Druck", ClientName = TzServerFixture.ClientName, UserName = "TopUser" };
-				using (var form = new FormTask())
+				using (TzClient client = ImportIntoClientTests.Login(fixture))
 				{
-					form.Init(task, client, TzServerFixture.ClientName, "TopUser", new List<DradaVel.Client>(), new List<TzFiscalYearDataRow>(), new List<string>());
+					var settings = new PrintReportSettings { ReportLanguage = -1, ReportCollectionID = collectionID };
+					var task = new AutomationTask(settings) { Name = "Druck", ClientName = TzServerFixture.ClientName, UserName = "TopUser" };
+					using (var form = new FormTask())
+					{
+						form.Init(task, client, TzServerFixture.ClientName, "TopUser", new List<DradaVel.Client>(), new List<TzFiscalYearDataRow>(), new List<string>());
 
-					PrintReportSetup setup = Assert.IsType<PrintReportSetup>(Field<object>(form, "_actionSetup"));
-					ToolStripComboBox languages = Field<ToolStripComboBox>(setup, "cmb_repLang");
-					TzRepLanguageDataRow none = Assert.IsType<TzRepLanguageDataRow>(languages.SelectedItem);
-					Assert.Equal(-1, none[TzRepLanguageFilter.RepLanguageID].IntValue);
+						PrintReportSetup setup = Assert.IsType<PrintReportSetup>(Field<object>(form, "_actionSetup"));
+						ToolStripComboBox languages = Field<ToolStripComboBox>(setup, "cmb_repLang");
+						TzRepLanguageDataRow none = Assert.IsType<TzRepLanguageDataRow>(languages.SelectedItem);
+						Assert.Equal(-1, none[TzRepLanguageFilter.RepLanguageID].IntValue);
 
-					TzButtonEdit jobs = Field<TzButtonEdit>(setup, "be_ReporJob");
-					TzRow row = Assert.Single(jobs.Items.Cast<TzRow>(), r => (string)r["name"].Value == job);
-					Assert.Equal("Bilanz und ER", row["description"].Value);
-					Assert.Same(row, jobs.SelectedItem);
-					Assert.Equal(collectionID, settings.ReportCollectionID);
+						TzButtonEdit jobs = Field<TzButtonEdit>(setup, "be_ReporJob");
+						TzRow row = Assert.Single(jobs.Items.Cast<TzRow>(), r => (string)r["name"].Value == job);
+						Assert.Equal("Bilanz und ER", row["description"].Value);
+						Assert.Same(row, jobs.SelectedItem);
+						Assert.Equal(collectionID, settings.ReportCollectionID);
+					}
+					client.Disconnect();
 				}
-				client.Disconnect();
+			}
+			finally
+			{
+				using (var db = fixture.OpenDatabase())
+					SqlStandInFixture.Exec(db, "DELETE FROM [ReportCollection] WHERE [reportCollectionID] = @id", null, new SqlParameter("@id", collectionID));
 			}
 		}
 

@@ -70,6 +70,8 @@ namespace JalraRex
             { TzCommand.CMD_COA_TREEITEM_SAVE, c => c.bllSaveCOATreeItem() },
             // COA (coa26): Angaben eines Kontos für Kopie und Spiegel (Server_Server/Core_Modules/CoaTreeViewManager.AccountInfo.cs)
             { TzCommand.CMD_COA_ACCOUNTINFO_GET, c => c.bllGetCOAAccountInfo() },
+            // Kontenplan-Migration (coamig26): Migrationsdatei des COAMigrationTool anwenden (Server_Server/Core_Modules/CoaTreeViewManager.Migration.cs)
+            { TzCommand.CMD_COA_MIGRATION, c => c.bllCoaMigration() },
             // MWST-Periode löschen (TransactionModuleDataVAT/OnMDVatCommon.Period.cs)
             { TzCommand.CMD_MD_VATPERIOD_DELETE, c => OnMDVatCommon.OnMDVatPeriod.bllDelete(c) },
             // Benutzerprofil lesen und ändern (Code/SttLib/TzNetClient.cs)
@@ -352,6 +354,9 @@ namespace JalraRex
             // Consolidation (cons25): der Lauf, Salden der Mitglieder als Belege der Konsolidierung (015 TzFormConsolidationData;
             // PrivoRix/.../TransactionSQL_consolidation.Generate.cs)
             { TzCommand.CMD_CONSOLIDATION_GENERATE, c => OnConsolidation.GenerateConsolidationTransaction(c) },
+            // Berichtsverwaltung (issue 19, rep26): alle Berichtssprachen mit dem Standardsatz (-1) für die Druckaufgabe der
+            // Automatisierung (026 RenvaVex.PrintReportSetup; IxteRio.ObbenixC.TelbeNix/TzReportsManager.cs GetReportLanguages)
+            { TzCommand.CMD_REPORT_LANGUAGE_GET_ALL, c => TzReportsManager.GetReportLanguages(c, c.ds_out) },
         };
 
         /// <summary>

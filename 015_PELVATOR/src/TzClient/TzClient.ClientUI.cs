@@ -51,9 +51,10 @@ namespace PelvaTor
 		}
 
 		/// <summary>
-		/// Eigenschaften des Mandanten client (null: der gewählte): die Stammdaten im Formular TzFormClientProperties
-		/// (immer modal, über owner), gespeichert mit CMD_CLIENT_SAVE; ein Fehler wird gemeldet und die Werte des
-		/// Servers gelten weiter. data (Firmendaten eines Imports) hat in diesem Formular kein Feld.
+		/// Eigenschaften des Mandanten client (null: der gewählte) im Formular TzFormClientDetail (ClientForm): gelesen mit
+		/// CMD_CLIENT_GET, gespeichert vom Formular (Stammdaten, Vorgaben, Mandantenkonfiguration). action: MODAL zeigt es
+		/// modal über owner, sonst neben dem Hauptfenster; data: Firmendaten eines Imports. Nach dem Speichern wird die
+		/// Mandantenliste neu gelesen.
 		/// </summary>
 		public void ClientProperties(IWin32Window owner, ClientAction action, Client client, object data)
 		{
@@ -61,15 +62,32 @@ namespace PelvaTor
 				client = this.Client;
 			if (client == null || client.ID <= 0)
 				return;
-			// auf einer Kopie arbeiten: bei Abbruch oder Fehler bleibt der Mandant unverändert
-			Client copy = new Client(client);
-			using (TzFormClientProperties dlg = new TzFormClientProperties(copy, false))
+			using (TzQuery query = new TzQuery(this, TzCommand.GetClient))
 			{
-				if (dlg.ShowDialog(owner ?? MainForm) != DialogResult.OK)
-					return;
+				query.DS.Tables.Add(client.ExportToDataTable());
+				using (TzQuery answer = ProcessQuery(query))
+				{
+					if (answer.Result != TzCommandError.OK)
+					{
+						ShowQueryMessage(answer);
+						return;
+					}
+					TzFormClientDetail form = ClientForm;
+					form.FillData(answer.DS, action, data);
+					if ((action & ClientAction.MODAL) == ClientAction.MODAL)
+					{
+						if (form.ShowDialog(owner ?? MainForm) == DialogResult.OK)
+							LoadClients();
+					}
+					else if (form.Visible)
+						form.Activate();
+					else
+					{
+						form.FormClosed += delegate { if (form.DialogResult == DialogResult.OK) LoadClients(); };
+						form.Show(owner ?? MainForm);
+					}
+				}
 			}
-			if (ShowResult(SaveClient(copy)))
-				client.Import((TzDataRow)copy);
 		}
 
 		#endregion

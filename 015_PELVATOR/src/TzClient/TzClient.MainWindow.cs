@@ -27,6 +27,7 @@ namespace PelvaTor
 		private UserManagementForm usersForm;
 		private TzFormUserProfile userProfileForm;
 		private TzDWIntegrationManager docuWareManager;
+		private TzFormClientDetail clientForm;
 		private List<TzTemplateSettings> importTemplates;
 		private List<TzTemplateSettings> exportTemplates;
 
@@ -51,6 +52,16 @@ namespace PelvaTor
 				if (usersForm == null || usersForm.IsDisposed)
 					usersForm = new UserManagementForm();
 				return usersForm;
+			}
+		}
+		/// <summary>Die Mandanteneigenschaften (ein Fenster je Client; wird beim ersten Gebrauch oder nach dem Schliessen neu angelegt).</summary>
+		public TzFormClientDetail ClientForm
+		{
+			get
+			{
+				if (clientForm == null || clientForm.IsDisposed)
+					clientForm = new TzFormClientDetail(this);
+				return clientForm;
 			}
 		}
 		/// <summary>Die DocuWare-Anbindung des gewählten Mandanten (Einstellungen aus der Mandantenkonfiguration).</summary>
@@ -260,14 +271,22 @@ namespace PelvaTor
 		/// </summary>
 		public void SaveClientConfig(TzQuery query)
 		{
-			clientCfg.Version++;
+			SaveClientConfig(clientCfg, query, true);
+		}
+		/// <summary>
+		/// Wie SaveClientConfig(query), für die Konfiguration config eines Mandanten (Mandanteneigenschaften);
+		/// returnVersionError: der Server meldet eine inzwischen gespeicherte Version als Fehler, statt sie still zu behalten.
+		/// </summary>
+		public void SaveClientConfig(TzClientConfig config, TzQuery query, bool returnVersionError)
+		{
+			config.Version++;
 			DataTable table = query.DS.Tables["ClientConfig"];
 			if (table != null)
 				query.DS.Tables.Remove(table);
 			table = query.DS.Tables.Add("ClientConfig");
 			table.Columns.Add("value", typeof(string));
 			table.Columns.Add("returnVersionError", typeof(bool));
-			table.Rows.Add(TzConfigManager.Serialize(clientCfg), true);
+			table.Rows.Add(TzConfigManager.Serialize(config), returnVersionError);
 		}
 
 		#endregion

@@ -171,6 +171,24 @@ namespace PelvaTor
 			if (docuWareManager != null)
 				docuWareManager.LoadSettings();
 		}
+		/// <summary>
+		/// Konfiguration config eines Mandanten (Mandanteneigenschaften) aus der Serverantwort (clientConfigString; leer:
+		/// die Vorgaben), nachgeführt für die Zeile client; danach lesen die E-Rechnungs- und die DocuWare-Anbindung ihre
+		/// Einstellungen daraus neu.
+		/// </summary>
+		public void LoadClientConfig(TzClientConfig config, string clientConfigString, EInvoiceManager eInvoiceManager,
+			TzDWIntegrationManager docuWareManager, TzDataRow client)
+		{
+			config.Reset();
+			if (!String.IsNullOrEmpty(clientConfigString))
+				TzConfigManager.Deserialize(config, clientConfigString);
+			if (client != null)
+				config.UpdateIfNeeded(client);
+			if (eInvoiceManager != null)
+				eInvoiceManager.LoadSettings(false);
+			if (docuWareManager != null)
+				docuWareManager.LoadSettings();
+		}
 		/// <summary>Konfiguration des Benutzers beim Mandanten aus der Serverantwort (userClientConfigString).</summary>
 		public void LoadUserClientConfig(string userClientConfigString)
 		{

@@ -14,5 +14,9 @@ namespace IxtaVik
         OpenWindow = OPEN,
         Download = DOWNLOAD,
         OpenWindowDownload = DOWNLOAD_AND_OPEN,
+        // Namen, unter denen die DocuWare-Einstellungen (015 TzDWSettingsControl) ihre Test-Knöpfe führen
+        CustomResult = OPEN,
+        CustomResultButDownload = DOWNLOAD,
+        DefaultResult = DOWNLOAD_AND_OPEN,
     }
 }

@@ -950,7 +950,13 @@ namespace JalraRex
         /// </summary>
         internal TzCommandError SaveClientConfig()
         {
-            if (ClientID <= 0)
+            return SaveClientConfig(ClientID);
+        }
+
+        /// <summary>Wie SaveClientConfig(), für den Mandanten clientFID (Mandanteneigenschaften, CMD_CLIENT_SAVE).</summary>
+        internal TzCommandError SaveClientConfig(int clientFID)
+        {
+            if (clientFID <= 0)
                 return TzCommandError.OK;
             if (CheckOnInputValues(ds_in, "ClientConfig", 1, new object[] { new object[] { "value", typeof(string), -1 }, new object[] { "returnVersionError", typeof(bool), -1 } }) != TzCommandError.OK)
                 return TzCommandError.OK;
@@ -961,7 +967,7 @@ namespace JalraRex
                 return TzCommandError.OK;
 
             string prevConfig;
-            var err = JalraRex.Utils.ConfigHelper.GetConfig(this, out prevConfig, "", ClientID);
+            var err = JalraRex.Utils.ConfigHelper.GetConfig(this, out prevConfig, "", clientFID);
             if (err != TzCommandError.OK)
                 return err;
             int curVersion = JalraRex.Utils.ConfigHelper.GetClientConfigVersion(config);
@@ -974,7 +980,7 @@ namespace JalraRex
             if (!string.IsNullOrEmpty(prevConfig) && JalraRex.Utils.ConfigHelper.GetDMSSettings(prevConfig) != JalraRex.Utils.ConfigHelper.GetDMSSettings(config)
                 && !Access(TzAccessArea.SharePointConnectionSettings, TzAccessMethod.Exec))
                 return TzCommandError.er_18_InsufficientAccessRights;
-            return JalraRex.Utils.ConfigHelper.SaveClientConfig(this, config, ClientID, "");
+            return JalraRex.Utils.ConfigHelper.SaveClientConfig(this, config, clientFID, "");
         }
 
         #endregion

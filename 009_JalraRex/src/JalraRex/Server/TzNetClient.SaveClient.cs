@@ -8,7 +8,8 @@ namespace JalraRex
     /// <summary>
     /// Mandanteneigenschaften speichern (CMD_CLIENT_SAVE), aus den Aufrufern geschrieben: 015 TzClient.ClientProperties
     /// (Formular TzFormClientProperties) und 024 TzClientManager.SaveClient schicken die ganze Zeile des Mandanten
-    /// (Tabelle Client) und lesen die gespeicherte Zeile aus der Antwort (Tabelle Client) zurück.
+    /// (Tabelle Client) und lesen die gespeicherte Zeile aus der Antwort (Tabelle Client) zurück; 015 TzFormClientDetail
+    /// (CLIENT_CREATE_DIRECT) schickt dazu die Mandantenkonfiguration (Tabelle ClientConfig).
     /// </summary>
     public partial class TzNetClient
     {
@@ -63,6 +64,11 @@ namespace JalraRex
             dbm.Criteria.Add(TzClientFilter.ID, TzSQLOperator.Equal, clientID, true);
             DataTable saved;
             err = dbm.dbUpdate(out saved);
+            if (err != TzCommandError.OK)
+                return err;
+
+            // Mandanteneigenschaften (015 TzFormClientDetail): die mitgeschickte Mandantenkonfiguration (ClientConfig)
+            err = SaveClientConfig(clientID);
             if (err != TzCommandError.OK)
                 return err;
 

@@ -846,7 +846,6 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_CLIENT_NEW, TzAccessArea.CLIENT_MANAGEMENT, TzAccessMethod.INSERT, false, false)]
 		[TzLocalization(506043, "Create new client")]
 		CMD_CLIENT_NEW = 0x323,
-		CLIENT_CREATE_DIRECT = CMD_CLIENT_NEW,
 		ClientCreate = CMD_CLIENT_NEW,
 		NewClient = CMD_CLIENT_NEW,
 
@@ -863,6 +862,8 @@ namespace IxtaVik
 		[TzLocalization(506045, "Save client properties")]
 		CMD_CLIENT_SAVE = 0x325,
 		SaveClient = CMD_CLIENT_SAVE,
+		// 015 TzFormClientDetail: speichert die Eigenschaften eines bestehenden Mandanten (Zeile, Konfiguration, MandaLink)
+		CLIENT_CREATE_DIRECT = CMD_CLIENT_SAVE,
 
 		///<summary>Deletes client by OBBENIX Client ID</summary>		
 		[TzModifyCommand(TzCommand.CMD_CLIENT_DELETE, TzAccessArea.CLIENT_MANAGEMENT, TzAccessMethod.NONE, false, false)]

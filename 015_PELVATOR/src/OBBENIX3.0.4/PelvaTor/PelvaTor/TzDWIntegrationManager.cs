@@ -29,7 +29,18 @@ namespace PelvaTor
 
         public TzDWIntegrationManager(ContainerControl parent)
         {
+            // die Mandanteneigenschaften (015 TzFormClientDetail) halten die Einstellungen eines anderen Mandanten selbst
+            owner = parent as IDWIntegrationManager;
             Init(parent);
+        }
+
+        // Besitzer der Einstellungen (Mandanteneigenschaften); null: die Konfiguration des gewählten Mandanten
+        private readonly IDWIntegrationManager owner;
+
+        /// <summary>Die Felder der Rechnungsmaske, deren Wert in DocuWare gesucht werden kann (Auswahl der Einstellungen).</summary>
+        public IEnumerable<TzDWControl> Items
+        {
+            get { return Enum.GetValues(typeof(TzDWControl)).Cast<TzDWControl>().Distinct(); }
         }
 
         /// <summary>
@@ -108,10 +119,11 @@ namespace PelvaTor
         public void LoadSettings()
         {
             TzClientConfig config = TzClient.ClientConfig;
-            if (config == null || string.IsNullOrEmpty(config.DocuWareSettings))
+            string settings = owner != null ? owner.Settings : config == null ? null : config.docuwareSettings;
+            if (string.IsNullOrEmpty(settings))
                 Reset();
             else
-                Load(config.DocuWareSettings);
+                Load(settings);
         }
 
         /// <summary>
@@ -121,8 +133,10 @@ namespace PelvaTor
         public void SaveSettings()
         {
             TzClientConfig config = TzClient.ClientConfig;
-            if (config != null)
-                config.DocuWareSettings = Save();
+            if (owner != null)
+                owner.Settings = Save();
+            else if (config != null)
+                config.docuwareSettings = Save();
         }
 
         public List<TzDWControlsItem> Controls

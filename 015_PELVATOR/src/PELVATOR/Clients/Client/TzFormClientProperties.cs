@@ -11,8 +11,8 @@ using PelriDor;
 namespace PelvaTor
 {
 	/// <summary>
-	/// Stammdaten eines Mandanten für "Neuer Mandant" und "Mandanteneigenschaften" des Hauptfensters (TzClient.NewClient,
-	/// TzClient.ClientProperties): Kürzel, Name, Adresse, Kontaktperson, Telefon, MWST-Nummer und -Pflicht, Bemerkungen.
+	/// Stammdaten eines Mandanten für "Neuer Mandant" des Hauptfensters (TzClient.NewClient; die Mandanteneigenschaften
+	/// zeigt TzFormClientDetail): Kürzel, Name, Adresse, Kontaktperson, Telefon, MWST-Nummer und -Pflicht, Bemerkungen.
 	/// Das Formular schreibt die Werte beim OK in den Mandanten (Client); speichern tut der Aufrufer.
 	/// </summary>
 	public class TzFormClientProperties : TzForm

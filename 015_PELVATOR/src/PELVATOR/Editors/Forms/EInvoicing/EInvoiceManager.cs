@@ -1,5 +1,6 @@
 using System;
 using System.Xml.Linq;
+using IxtaVik;
 
 namespace PelvaTor
 {
@@ -57,6 +58,31 @@ namespace PelvaTor
       }
       if (askCredentials && UserName.Length == 0 && owner != null)
         owner.SetCredentials();
+    }
+
+    /// <summary>
+    /// Prüft die Zugangsdaten (Mandanteneigenschaften vor dem Speichern): Benutzer und Kontonummer sind Pflicht.
+    /// Rückgabe: null, wenn sie vollständig sind, sonst der Fehler mit dem Text für den Benutzer.
+    /// </summary>
+    public Exception CheckSettings(string userName, string password, string accountNum)
+    {
+      if (string.IsNullOrEmpty(userName))
+        return new ArgumentException(TzLocalization.CreateText(3488, "User Name is empty"));
+      if (string.IsNullOrEmpty(accountNum))
+        return new ArgumentException(TzLocalization.CreateText(3489, "Account Num is empty"));
+      return null;
+    }
+
+    /// <summary>
+    /// Prüft die Verbindung zum E-Rechnungsdienst mit den Zugangsdaten: erst die Zugangsdaten selbst; der Dienst
+    /// (SOAP) gehört nicht zu dieser Installation, die Anmeldung an ihm scheitert deshalb immer mit seinem Fehler.
+    /// </summary>
+    public Exception CheckConnection(string userName, string password, string accountNum)
+    {
+      Exception error = CheckSettings(userName, password, accountNum);
+      if (error != null)
+        return error;
+      return new InvalidOperationException(TzLocalization.CreateText(0, "The e-invoice service cannot be reached from this installation."));
     }
 
     /// <summary>Schreibt die Zugangsdaten in die Einstellungen des Besitzers.</summary>

@@ -27,8 +27,6 @@ namespace PelvaTor
         public TzConsolidationDataSettings ConsolidationSettings = new TzConsolidationDataSettings();
 
         public ESRSettings ESRSettings = new ESRSettings();
-        /// <summary>Die Einstellungen der DocuWare-Anbindung des Mandanten (TzDWIntegrationManager.Save).</summary>
-        public string DocuWareSettings = string.Empty;
         public bool isTransactionTextMandatory;
 
         [TzConfigIgnoreItem]

@@ -350,6 +350,9 @@ namespace JalraRex
             // Consolidation (cons25): der Lauf, Salden der Mitglieder als Belege der Konsolidierung (015 TzFormConsolidationData;
             // PrivoRix/.../TransactionSQL_consolidation.Generate.cs)
             { TzCommand.CMD_CONSOLIDATION_GENERATE, c => OnConsolidation.GenerateConsolidationTransaction(c) },
+            // Mandanteneigenschaften (cd26): Hash des Masterpassworts der Bankverbindungen (015 TzHashStorage; JalraRex/Server/TzNetClient.MasterHash.cs)
+            { TzCommand.CMD_GET_MASTER_HASH, c => c.bllGetMasterHash() },
+            { TzCommand.CMD_SAVE_MASTER_HASH, c => c.bllSaveMasterHash() },
         };
 
         /// <summary>
@@ -958,7 +961,7 @@ namespace JalraRex
         {
             if (clientFID <= 0)
                 return TzCommandError.OK;
-            if (CheckOnInputValues(ds_in, "ClientConfig", 1, new object[] { new object[] { "value", typeof(string), -1 }, new object[] { "returnVersionError", typeof(bool), -1 } }) != TzCommandError.OK)
+            if (CheckOnInputValues(ds_in, "ClientConfig", 1, "value", typeof(string), -1, "returnVersionError", typeof(bool)) != TzCommandError.OK)
                 return TzCommandError.OK;
             DataRow row = ds_in.Tables["ClientConfig"].Rows[0];
             string config = (string)row["value"];

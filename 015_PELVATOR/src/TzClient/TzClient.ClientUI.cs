@@ -76,7 +76,10 @@ namespace PelvaTor
 					form.FillData(answer.DS, action, data);
 					if ((action & ClientAction.MODAL) == ClientAction.MODAL)
 					{
-						if (form.ShowDialog(owner ?? MainForm) == DialogResult.OK)
+						// modal gezeigt wird das Fenster nur versteckt: freigeben, das nächste Öffnen baut es neu auf
+						DialogResult result = form.ShowDialog(owner ?? MainForm);
+						form.Dispose();
+						if (result == DialogResult.OK)
 							LoadClients();
 					}
 					else if (form.Visible)

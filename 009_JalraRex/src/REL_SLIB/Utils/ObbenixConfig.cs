@@ -151,7 +151,11 @@ namespace JalraRex.Utils
                 return err;
             }
 
-            var config = TzUtils.UnZipWithNames((int)TzTypesSettings.CompressionLevel, dt.Rows[0][TzIsDefaultFilter.defaultValue].BytesValue);
+            // ein neuer Mandant hat noch keine gespeicherte Konfiguration: die Teile beginnen leer
+            byte[] stored = dt.Rows[0][TzIsDefaultFilter.defaultValue].BytesValue;
+            var config = stored == null || stored.Length == 0
+                ? new Dictionary<string, byte[]>()
+                : TzUtils.UnZipWithNames((int)TzTypesSettings.CompressionLevel, stored);
             
             config[configName] = Encoding.UTF8.GetBytes(configString);
 

@@ -27,7 +27,8 @@ namespace JalraRex
             TzDBManager tzdbm = new TzDBManager(TZ_CI);
             tzdbm.Table = TzTable.BankConnectionSettings;
             tzdbm.SelFlt = tzdbm.SelFlt.All;
-            tzdbm.FrnFlt = tzdbm.FrnFlt.Empty | TzBankConnectionSettingsFrnFilter.GUID;
+            // die öffentlichen Einstellungen (publicSettings) haben in diesem Schema keine Spalte: der Client nimmt die Vorgaben
+            tzdbm.FrnFlt = tzdbm.FrnFlt.Empty;
             tzdbm.Criteria.Add(TzBankConnectionSettingsFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID);
             if (dtIn != null && dtIn.Rows.Count > 0)
                 tzdbm.Criteria.Add(TzBankConnectionSettingsFilter.GUID, TzSQLOperator.InList, TZ_CI.TableColumnToArray(dtIn, TzBankConnectionSettingsFilter.GUID));

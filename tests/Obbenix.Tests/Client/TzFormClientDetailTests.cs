@@ -131,5 +131,69 @@ namespace Obbenix.Tests.Client
 				client.Disconnect();
 			}
 		}
+
+		/// <summary>Die Bankverbindungen des offenen Mandanten, gelesen wie BankCommunicator (Tabelle BankConnectionSettings)</summary>
+		static TzDataTable ReadBankConnections(TzClient client)
+		{
+			using (TzQuery query = new TzQuery(client, TzCommand.cmdQueryBankConnectionSettings))
+			using (TzQuery answer = client.ProcessQuery(query))
+			{
+				Assert.Equal(TzCommandError.OK, answer.Result);
+				return new TzDataTable(answer.DS.Tables["BankConnectionSettings"]);
+			}
+		}
+
+		/// <summary>
+		/// Eine Bankverbindung, gespeichert wie BankCommunicator.SaveBankConnectionSettingsAsync sie schickt (neue Zeile
+		/// mit Kennung -1, verschlüsselte Einstellungen): sie bekommt eine Kennung, steht in der Liste ihres Mandanten,
+		/// nicht in der eines anderen, und ist nach dem Löschen weg.
+		/// </summary>
+		[Fact]
+		public void ABankConnectionIsSavedListedForItsClientAndDeleted()
+		{
+			using (TzClient client = Open("Bankverbindung AG", "BV"))
+			{
+				TzDataTable table = new TzDataTable(TzTable.tbBankConnectionSettings);
+				TzDataRow row = table.NewRow();
+				table.Rows.Add(row);
+				row.ID = -1;
+				row[TzBankConnectionSettingsFilter.bbsColumn_EBICSSettings_Encrypted].Value = "verschluesselt";
+				row[TzBankConnectionSettingsFilter.bbsColumn_Name].Value = "Hausbank";
+				row[TzBankConnectionSettingsFilter.bbsColumn_Description].Value = "SFTP";
+				int id;
+				using (TzQuery query = new TzQuery(client, TzCommand.cmdInsertUpdateBankConnectionSettings))
+				{
+					query.DS.Tables.Add(table.Export());
+					using (TzQuery answer = client.ProcessQuery(query))
+					{
+						Assert.Equal(TzCommandError.OK, answer.Result);
+						id = new TzDataTable(answer.DS.Tables["BankConnectionSettings"]).Rows[0].ID;
+					}
+				}
+				Assert.True(id > 0);
+
+				TzDataRow listed = ReadBankConnections(client).Rows.Cast<TzDataRow>().Single();
+				Assert.Equal(id, listed.ID);
+				Assert.Equal("Hausbank", listed[TzBankConnectionSettingsFilter.bbsColumn_Name].StringTrimValue);
+				Assert.Equal("verschluesselt", listed[TzBankConnectionSettingsFilter.bbsColumn_EBICSSettings_Encrypted].StringValue);
+
+				// ein anderer Mandant sieht sie nicht
+				Assert.Equal(TzCommandError.OK, client.SetGlobalClient(client.Clients.Cast<DradaVel.Client>().First(c => c.Name.Trim() != "Bankverbindung AG")));
+				Assert.DoesNotContain(ReadBankConnections(client).Rows.Cast<TzDataRow>(), r => r.ID == id);
+				Assert.Equal(TzCommandError.OK, client.SetGlobalClient(client.Clients.Cast<DradaVel.Client>().Single(c => c.Name.Trim() == "Bankverbindung AG")));
+
+				System.Data.DataTable delete = new System.Data.DataTable("BankConnectionSettings");
+				delete.Columns.Add("bankConnectionSettingsID", typeof(int));
+				delete.Rows.Add(id);
+				using (TzQuery query = new TzQuery(client, TzCommand.cmdDeleteBankConnectionSettings))
+				{
+					query.DS.Tables.Add(delete);
+					using (TzQuery answer = client.ProcessQuery(query))
+						Assert.Equal(TzCommandError.OK, answer.Result);
+				}
+				Assert.Empty(ReadBankConnections(client).Rows);
+				client.Disconnect();
+			}
+		}
 	}
 }

@@ -353,6 +353,10 @@ namespace JalraRex
             // Mandanteneigenschaften (cd26): Hash des Masterpassworts der Bankverbindungen (015 TzHashStorage; JalraRex/Server/TzNetClient.MasterHash.cs)
             { TzCommand.CMD_GET_MASTER_HASH, c => c.bllGetMasterHash() },
             { TzCommand.CMD_SAVE_MASTER_HASH, c => c.bllSaveMasterHash() },
+            // Mandanteneigenschaften (cd26): Bankverbindungen des Mandanten (015 BankCommunicator; secureNetworking/OnBankConnectionSettings.cs)
+            { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_GET, c => BankConnectionSettings.bllGetBankConnectionSettings(c) },
+            { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_SAVE, c => BankConnectionSettings.bllSaveBankConnectionSettings(c) },
+            { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_DELETE, c => BankConnectionSettings.bllDeleteBankConnectionSettings(c) },
         };
 
         /// <summary>

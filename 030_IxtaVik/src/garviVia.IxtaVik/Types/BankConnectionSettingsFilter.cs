@@ -33,6 +33,8 @@ namespace IxtaVik
         bbsColumn_Name = name,
         // verschlüsselte Einstellungen der Bankschnittstelle (015 BankCommunicator)
         bbsColumn_EBICSSettings_Encrypted = settings,
+        // Schlüssel der Zeile, unter dem 009 OnBankConnectionSettings die Verbindungen liest und löscht
+        GUID = bankConnectionSettingsID,
     }
     #endregion
 

@@ -68,6 +68,8 @@ namespace JalraRex
             { TzCommand.CMD_COA_TREEITEM_GET, c => c.bllGetCOATreeItem() },
             // COA (coa25): einen Eintrag des Kontenplan-Baums aus dem Eigenschaften-Fenster speichern (Server_Server/Core_Modules/CoaTreeViewManager.ItemSave.cs)
             { TzCommand.CMD_COA_TREEITEM_SAVE, c => c.bllSaveCOATreeItem() },
+            // Kontenplan-Migration (coamig26): Migrationsdatei des COAMigrationTool anwenden (Server_Server/Core_Modules/CoaTreeViewManager.Migration.cs)
+            { TzCommand.CMD_COA_MIGRATION, c => c.bllCoaMigration() },
             // MWST-Periode löschen (TransactionModuleDataVAT/OnMDVatCommon.Period.cs)
             { TzCommand.CMD_MD_VATPERIOD_DELETE, c => OnMDVatCommon.OnMDVatPeriod.bllDelete(c) },
             // Benutzerprofil lesen und ändern (Code/SttLib/TzNetClient.cs)
@@ -350,6 +352,9 @@ namespace JalraRex
             // Consolidation (cons25): der Lauf, Salden der Mitglieder als Belege der Konsolidierung (015 TzFormConsolidationData;
             // PrivoRix/.../TransactionSQL_consolidation.Generate.cs)
             { TzCommand.CMD_CONSOLIDATION_GENERATE, c => OnConsolidation.GenerateConsolidationTransaction(c) },
+            // Berichtsverwaltung (issue 19, rep26): alle Berichtssprachen mit dem Standardsatz (-1) für die Druckaufgabe der
+            // Automatisierung (026 RenvaVex.PrintReportSetup; IxteRio.ObbenixC.TelbeNix/TzReportsManager.cs GetReportLanguages)
+            { TzCommand.CMD_REPORT_LANGUAGE_GET_ALL, c => TzReportsManager.GetReportLanguages(c, c.ds_out) },
             // Mandanteneigenschaften (cd26): Hash des Masterpassworts der Bankverbindungen (015 TzHashStorage; JalraRex/Server/TzNetClient.MasterHash.cs)
             { TzCommand.CMD_GET_MASTER_HASH, c => c.bllGetMasterHash() },
             { TzCommand.CMD_SAVE_MASTER_HASH, c => c.bllSaveMasterHash() },

@@ -66,13 +66,15 @@ namespace PelvaTor.Classes.BC
 		#endregion
 		#region Loading
 
-		protected override void OnVisibleChanged(EventArgs e)
+		// Die Seite wird beim Wählen in den Baum der Eigenschaften gehängt (TreeViewPanel), nicht sichtbar geschaltet:
+		// gelesen wird beim ersten Zeichnen, nach dem Zeichnen (die Passwortabfrage ist ein eigenes Fenster)
+		protected override void OnPaint(PaintEventArgs e)
 		{
-			base.OnVisibleChanged(e);
-			if (Visible && !isLoaded && !DesignMode && TzClient.Manager != null && TzClient.Manager.IsLogined)
+			base.OnPaint(e);
+			if (!isLoaded && !DesignMode && TzClient.Manager != null && TzClient.Manager.IsLogined)
 			{
 				isLoaded = true;
-				LoadSettings();
+				BeginInvoke(new MethodInvoker(LoadSettings));
 			}
 		}
 

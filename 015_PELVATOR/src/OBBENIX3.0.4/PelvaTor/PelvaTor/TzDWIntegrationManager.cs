@@ -113,8 +113,8 @@ namespace PelvaTor
         }
 
         /// <summary>
-        /// Liest die DocuWare-Einstellungen aus der Konfiguration des gewählten Mandanten; ohne gespeicherte
-        /// Einstellungen die Vorgaben.
+        /// Liest die DocuWare-Einstellungen aus der Konfiguration des gewählten Mandanten (mit Besitzer: aus dessen
+        /// Einstellungen); ohne gespeicherte Einstellungen die Vorgaben.
         /// </summary>
         public void LoadSettings()
         {
@@ -127,7 +127,8 @@ namespace PelvaTor
         }
 
         /// <summary>
-        /// Schreibt die DocuWare-Einstellungen in die Konfiguration des gewählten Mandanten; der Client speichert
+        /// Schreibt die DocuWare-Einstellungen in die Konfiguration des gewählten Mandanten (mit Besitzer: in dessen
+        /// Einstellungen); der Client speichert
         /// sie mit der Mandantenkonfiguration auf dem Server.
         /// </summary>
         public void SaveSettings()

@@ -360,6 +360,13 @@ namespace JalraRex
             // Admin (issue 19, bank26): Abgleich der Banken mit dem Bankenstamm, Mandanten zur Auswahl und Abgleich (015 mbi_SynchronizeBanks_Click;
             // JalraRex/DATA_LIB1/D0/Tz0INetClient.NetClient.BankSync.cs, Server/Banking/TzBankSynchronizer.cs)
             { TzCommand.CMD_MD_BANK_SYNCHRONIZE, c => c.bllSynchronizeBanks() },
+            // Mandanteneigenschaften (cd26): Hash des Masterpassworts der Bankverbindungen (015 TzHashStorage; JalraRex/Server/TzNetClient.MasterHash.cs)
+            { TzCommand.CMD_GET_MASTER_HASH, c => c.bllGetMasterHash() },
+            { TzCommand.CMD_SAVE_MASTER_HASH, c => c.bllSaveMasterHash() },
+            // Mandanteneigenschaften (cd26): Bankverbindungen des Mandanten (015 BankCommunicator; secureNetworking/OnBankConnectionSettings.cs)
+            { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_GET, c => BankConnectionSettings.bllGetBankConnectionSettings(c) },
+            { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_SAVE, c => BankConnectionSettings.bllSaveBankConnectionSettings(c) },
+            { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_DELETE, c => BankConnectionSettings.bllDeleteBankConnectionSettings(c) },
         };
 
         /// <summary>
@@ -960,9 +967,15 @@ namespace JalraRex
         /// </summary>
         internal TzCommandError SaveClientConfig()
         {
-            if (ClientID <= 0)
+            return SaveClientConfig(ClientID);
+        }
+
+        /// <summary>Wie SaveClientConfig(), für den Mandanten clientFID (Mandanteneigenschaften, CMD_CLIENT_SAVE).</summary>
+        internal TzCommandError SaveClientConfig(int clientFID)
+        {
+            if (clientFID <= 0)
                 return TzCommandError.OK;
-            if (CheckOnInputValues(ds_in, "ClientConfig", 1, new object[] { new object[] { "value", typeof(string), -1 }, new object[] { "returnVersionError", typeof(bool), -1 } }) != TzCommandError.OK)
+            if (CheckOnInputValues(ds_in, "ClientConfig", 1, "value", typeof(string), -1, "returnVersionError", typeof(bool)) != TzCommandError.OK)
                 return TzCommandError.OK;
             DataRow row = ds_in.Tables["ClientConfig"].Rows[0];
             string config = (string)row["value"];
@@ -971,7 +984,7 @@ namespace JalraRex
                 return TzCommandError.OK;
 
             string prevConfig;
-            var err = JalraRex.Utils.ConfigHelper.GetConfig(this, out prevConfig, "", ClientID);
+            var err = JalraRex.Utils.ConfigHelper.GetConfig(this, out prevConfig, "", clientFID);
             if (err != TzCommandError.OK)
                 return err;
             int curVersion = JalraRex.Utils.ConfigHelper.GetClientConfigVersion(config);
@@ -984,7 +997,7 @@ namespace JalraRex
             if (!string.IsNullOrEmpty(prevConfig) && JalraRex.Utils.ConfigHelper.GetDMSSettings(prevConfig) != JalraRex.Utils.ConfigHelper.GetDMSSettings(config)
                 && !Access(TzAccessArea.SharePointConnectionSettings, TzAccessMethod.Exec))
                 return TzCommandError.er_18_InsufficientAccessRights;
-            return JalraRex.Utils.ConfigHelper.SaveClientConfig(this, config, ClientID, "");
+            return JalraRex.Utils.ConfigHelper.SaveClientConfig(this, config, clientFID, "");
         }
 
         #endregion

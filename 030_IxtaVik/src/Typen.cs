@@ -611,7 +611,8 @@ namespace IxtaVik
         #region Aliasnamen (015_PELVATOR ATM-Import)
         // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen
         Normal = None,
-        OpPayment = Payment,
+        // Sesam-Migration (TransactionParser): Buchung eines Rechnungsbelegs (erste Buchung des offenen Postens)
+        OpPayment = Invoice,
         PaymentDiscount = Discount,
         // Buchungsmasken (015): gewöhnliche Buchung
         Posting = None,

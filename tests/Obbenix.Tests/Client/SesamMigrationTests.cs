@@ -199,6 +199,55 @@ namespace Obbenix.Tests.Client
 			public short LoadByPKNr(int pkNr) => throw new NotSupportedException();
 		}
 
+		/// <summary>Eine Zeile einer Sesam-Buchung (Beleg und Index)</summary>
+		class Zeile
+		{
+			public int BelegNr;
+			public short BelegIndex;
+			public DateTime Datum;
+			public string KontoNr, GKontoNr = string.Empty, SteuerID = string.Empty, Text;
+			public decimal Betrag;
+			public bool IstHaben;
+		}
+
+		/// <summary>Das Buchungs-Objekt des Servers: LoadByBelegNr setzt es auf eine Zeile</summary>
+		class Buchung : IAlibabaBuchung
+		{
+			readonly List<Zeile> zeilen;
+			Zeile z;
+			public Buchung(List<Zeile> zeilen, Zeile start) { this.zeilen = zeilen; z = start; }
+			public int BelegNr => z.BelegNr;
+			public short BelegIndex => z.BelegIndex;
+			public decimal Betrag => z.Betrag;
+			public decimal BetragSteuer => 0;
+			public decimal BetragFW => z.Betrag;
+			public string Code => string.Empty;
+			public DateTime Datum => z.Datum;
+			public char Gruppe => '\0';
+			public bool IstHaben => z.IstHaben;
+			public string KontoNr => z.KontoNr;
+			public string GKontoNr => z.GKontoNr;
+			public short KstIndex => 0;
+			public string OPNr => string.Empty;
+			public int TypTrans => 0;
+			public int PKNr => 0;
+			public string SteuerID => z.SteuerID;
+			public short SteuerIndex => 0;
+			public string Text => z.Text;
+			public short Typ => 0;
+			public bool IstErsteBOP => false;
+			public short Ursprung => 0;
+			public string LastUserChanged => "TopUser";
+			public short LoadByBelegNr(int nr, short index)
+			{
+				Zeile gefunden = zeilen.FirstOrDefault(x => x.BelegNr == nr && x.BelegIndex == index);
+				if (gefunden == null)
+					return 1;
+				z = gefunden;
+				return 0;
+			}
+		}
+
 		/// <summary>
 		/// Sesam-Mandant mit einem Kontenplan (Bilanz: Gruppe Aktiven mit Kasse und Debitoren; Erfolgsrechnung: Ertrag), einer
 		/// Adresse und den Debitoren; die Anmeldung als Debi liefert die Personenkonten der Debitoren.
@@ -209,10 +258,24 @@ namespace Obbenix.Tests.Client
 			readonly Dictionary<string, Konto> kontos = new Dictionary<string, Konto>();
 			readonly List<IAlibabaAdresse> adressen = new List<IAlibabaAdresse> { new Adresse("A1", "Muster AG") };
 			readonly List<IAlibabaPK> debitoren;
+			readonly List<Zeile> buchungen = new List<Zeile>();
 			AccessType zugriff;
+
+			/// <summary>Bucht einen Beleg mit einer Soll- und einer Habenzeile (Konten ohne das Präfix des Mandanten)</summary>
+			public SesamMandant Buche(int belegNr, DateTime datum, string soll, string haben, decimal betrag, string text, string steuerID = "")
+			{
+				buchungen.Add(new Zeile { BelegNr = belegNr, BelegIndex = 0, Datum = datum, KontoNr = praefix + soll, GKontoNr = praefix + haben,
+					Betrag = betrag, Text = text, SteuerID = steuerID });
+				buchungen.Add(new Zeile { BelegNr = belegNr, BelegIndex = 1, Datum = datum, KontoNr = praefix + haben, GKontoNr = praefix + soll,
+					Betrag = betrag, Text = text, SteuerID = steuerID, IstHaben = true });
+				return this;
+			}
+
+			readonly string praefix;
 
 			public SesamMandant(string praefix, params IAlibabaPK[] debitoren)
 			{
+				this.praefix = praefix;
 				this.debitoren = debitoren.ToList();
 				Add(new Knoten { KeyNr = 1, WurzelTyp = 1, Bezeichnung = "Bilanz", KeySohn = 2 });
 				Add(new Knoten { KeyNr = 2, Typ = 0, KeyId = praefix + "G1", Bezeichnung = "Aktiven", KeySohn = 3 });
@@ -259,10 +322,15 @@ namespace Obbenix.Tests.Client
 				knoten.Values.Where(k => k.WurzelTyp != 0).Select(k => (IAlibabaStruktur)new Struktur(knoten, k)).ToList();
 			public IAlibabaStruktur GetStruktur() => new Struktur(knoten);
 			public IEnumerable<IAlibabaZahlbed> GetZahlbeds() => Enumerable.Empty<IAlibabaZahlbed>();
-			public IEnumerable<IAlibabaBuchung> GetBuchungs() => Enumerable.Empty<IAlibabaBuchung>();
+			public IEnumerable<IAlibabaBuchung> GetBuchungs() =>
+				zugriff == AccessType.Fibu ? buchungen.Select(z => (IAlibabaBuchung)new Buchung(buchungen, z)).ToList() : new List<IAlibabaBuchung>();
 			public IEnumerable<IAlibabaPK> GetPKs() => zugriff == AccessType.Debi ? debitoren : Enumerable.Empty<IAlibabaPK>();
 			public IEnumerable<IAlibabaAdresse> GetAdresses() => adressen;
-			public IAlibabaBuchung GetBuchung(int belegNr, short belegIndex) => null;
+			public IAlibabaBuchung GetBuchung(int belegNr, short belegIndex)
+			{
+				Zeile z = buchungen.FirstOrDefault(x => x.BelegNr == belegNr && x.BelegIndex == belegIndex);
+				return z == null ? null : new Buchung(buchungen, z);
+			}
 			public IEnumerable<IAlibabaSteuer> GetSteuers() => Enumerable.Empty<IAlibabaSteuer>();
 			public IAlibabaKonto GetKonto(string kontoNr) => kontos.TryGetValue(kontoNr, out Konto konto) ? konto : null;
 			public IEnumerable<IAlibabaOP> GetOPs() => Enumerable.Empty<IAlibabaOP>();
@@ -429,6 +497,83 @@ namespace Obbenix.Tests.Client
 				TzServerFixture.ClientName, string.Empty)), payTerms);
 			Assert.Equal(Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [Bank] b JOIN [Client] c ON c.[clientID] = b.[clientFID] WHERE c.[name] = @c AND @v = ''",
 				TzServerFixture.ClientName, string.Empty)), banks);
+		}
+
+		/// <summary>Belege und Buchungen des migrierten Geschäftsjahrs, wie der Server sie liest (CMD_TRANSACTIONS_LOAD)</summary>
+		static System.Data.DataSet LoadTransactions(TzClient client, string clientName, int year)
+		{
+			var target = client.Clients.Single(c => c.Name == clientName);
+			Assert.Equal(TzCommandError.OK, client.LoadFiscalYears(target));
+			Assert.Equal(TzCommandError.OK, client.SetGlobalFiscalYear(target.FiscalYears.Single(f => f.DateFrom.Year == year)));
+			using (TzQuery query = new TzQuery(client, TzCommand.CMD_TRANSACTIONS_LOAD))
+			using (TzQuery answer = client.ProcessQuery(query))
+			{
+				Assert.Equal(TzCommandError.OK, answer.Result);
+				return answer.DS.Copy();
+			}
+		}
+
+		/// <summary>Konto, Soll/Haben und Betrag jeder Buchung eines Belegs (Kontonummer aus dem Kontenplan des Mandanten)</summary>
+		static string[] Postings(System.Data.DataSet ds, int docNum) =>
+			ds.Tables["Posting"].Rows.Cast<System.Data.DataRow>().Where(r => (int)r["docNum"] == docNum)
+				.OrderBy(r => (int)r["postingIndex"])
+				.Select(r => string.Format("{0} {1} {2:0.00} {3}", ((string)r["accountCode"]).Trim(), (bool)r["isDebit"] ? "S" : "H",
+					(decimal)r["amount"], ((string)r["text"]).Trim())).ToArray();
+
+		/// <summary>
+		/// Die Buchungen des Sesam-Mandanten (TransactionParser) kommen über den Import des Servers als Belege mit ihren
+		/// Nummern und Buchungen in das Geschäftsjahr des Mandanten; der Server liest sie zurück.
+		/// </summary>
+		[Fact]
+		public void TheTransactionsOfASesamClientLandInTheTargetClient()
+		{
+			string code = "T" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			int year = DateTime.Today.Year + 1;
+			var log = new Log();
+			System.Data.DataSet ds;
+			using (TzClient client = ImportIntoClientTests.Login(fixture))
+			{
+				Guid template = client.Clients.Single(c => c.Name == TzServerFixture.ClientName).GUID;
+				OpenNewClient(client, code);
+				using (SesamSource source = Source(client, () => new SesamMandant(code, new Debitor(1, "A1"))
+					.Buche(7, new DateTime(year, 2, 3), "1000", "3000", 120.50m, "Barverkauf")
+					.Buche(8, new DateTime(year, 3, 4), "1100", "1000", 40m, "Einzahlung"), template))
+				{
+					var importer = new Importer(client, log, new Progress(), Guid.Empty, false, string.Empty, "sesam");
+					new Migrator(log).Migrate(source, new ImportTarget(client, importer, "sesam", new MappingSettings(false)), CancellationToken.None);
+				}
+				Assert.Empty(log.Errors);
+				Assert.Empty(log.Warnings);
+				ds = LoadTransactions(client, "Sesam " + code, year);
+				client.Disconnect();
+			}
+
+			Assert.Equal(new[] { 7, 8 }, ds.Tables["Transaction"].Rows.Cast<System.Data.DataRow>().Select(r => (int)r["docNum"]).OrderBy(n => n));
+			Assert.Equal(new[] { code + "1000 S 120.50 Barverkauf", code + "3000 H 120.50 Barverkauf" }, Postings(ds, 7));
+			Assert.Equal(new[] { code + "1100 S 40.00 Einzahlung", code + "1000 H 40.00 Einzahlung" }, Postings(ds, 8));
+			Assert.Equal(new DateTime(year, 3, 4), ds.Tables["Transaction"].Rows.Cast<System.Data.DataRow>().Single(r => (int)r["docNum"] == 8)["docDate"]);
+		}
+
+		/// <summary>
+		/// Eine Buchung mit einem Steuercode, den der Sesam-Mandant nicht führt: der VatParser meldet den Code im Protokoll, der
+		/// TransactionParser übernimmt die Buchung ohne MWST (vorher brach die Migration an der fehlenden Steuer ab).
+		/// </summary>
+		[Fact]
+		public void ABookingWithATaxCodeSesamDoesNotHaveIsReportedAndTakenWithoutVat()
+		{
+			var log = new Log();
+			ModelData model;
+			using (SesamSource source = Source(null, () => new SesamMandant("V")
+				.Buche(1, new DateTime(2026, 5, 6), "1000", "3000", 80m, "Verkauf", "U77")))
+				model = source.GetModelData(log, CancellationToken.None);
+
+			Assert.Empty(log.Errors);
+			// je Zeile des Belegs eine Meldung des VatParsers (ID_SAGE_VAT_CODE_NOT_FOUND)
+			Assert.Equal(2, log.Warnings.Count);
+			var transaction = model.Transactions.Single();
+			Assert.Equal(1, transaction.DocNum);
+			Assert.Equal(new[] { "V1000", "V3000" }, transaction.Postings.Select(p => p.Account.Code));
+			Assert.All(transaction.Postings, p => Assert.Null(p.Vat));
 		}
 
 		[Fact]

@@ -8,6 +8,7 @@ using Obbenix.Core.Migration.Model.Transactions;
 using Obbenix.Core.Migration.Sesam.Parsers;
 using Obbenix.Core.Migration.Sesam.Parsers.Coas;
 using Obbenix.Core.Migration.Sesam.Parsers.Parties;
+using Obbenix.Core.Migration.Sesam.Parsers.Transactions;
 using Obbenix.Core.Migration.Sesam.Parsers.Vats;
 using IxtaVik;
 
@@ -58,10 +59,14 @@ namespace Obbenix.Core.Migration.Sesam
             var partyParser = new PartyParser(mandant, debitMandant, creditMandant, view, countryParser, languageParser, coaParser,
                 bankParser, bankAccountParser, payTermParser);
             var budgetParser = new BudgetParser(mandant, clientParser, coaParser, view);
+            var transactionParser = new TransactionParser(mandant, debitMandant, creditMandant, view, clientParser, partyParser,
+                payTermParser, vatParser, bankAccountParser, coaParser);
 
-            // Reihenfolge der Abhängigkeiten: Währungen vor den Konten, Konten vor MWST, Banken und Parteien
+            // Reihenfolge der Abhängigkeiten: Währungen vor den Konten, Konten vor MWST, Banken und Parteien, zuletzt die
+            // Buchungen (mit den offenen Posten der Debitoren und Kreditoren und den Zahlungen)
             foreach (ISesamDataParser parser in new ISesamDataParser[] { countryParser, languageParser, currencyParser, clientParser,
-                coaParser, vatParser, bankParser, bankAccountParser, payTermParser, numRangeParser, partyParser, budgetParser })
+                coaParser, vatParser, bankParser, bankAccountParser, payTermParser, numRangeParser, partyParser, budgetParser,
+                transactionParser })
             {
                 cancellationToken.ThrowIfCancellationRequested();
                 view.ShowInfo(caption, parser.GetType().Name);
@@ -85,11 +90,10 @@ namespace Obbenix.Core.Migration.Sesam
             model.Budgets = budgetParser.GetModel(clientParser);
             model.BankAccounts = bankAccountParser.GetBankAccounts();
             model.Parties = partyParser.GetParties();
-            // Buchungen, Rechnungen und Zahlungen liest der TransactionParser (noch nicht im Build)
-            model.Transactions = new Transaction[0];
-            model.Invoices = new Invoice[0];
-            model.Payments = new Payment[0];
-            model.PaymentRuns = new PaymentRun[0];
+            model.Transactions = transactionParser.GetTransactions();
+            model.Invoices = transactionParser.GetInvoices();
+            model.Payments = transactionParser.GetPayment();
+            model.PaymentRuns = transactionParser.GetPaymentRuns();
             return model;
         }
 

@@ -1227,7 +1227,8 @@ namespace IxtaVik {
         PL_Div = Compound,
         Glgeneral = Compound,
         BillEntry = Simple,
-        OpPayment = Payment,
+        // Sesam-Migration (TransactionParser): die erste Buchung eines offenen Postens ist der Beleg der Rechnung
+        OpPayment = Invoice,
         #endregion
         // Namen, unter denen die Navigationsseiten (015) die Art der neuen Buchung angeben (Zahlungen, Kassabuch, Zahlungsläufe)
         GenericPayment = Payment,

@@ -233,9 +233,11 @@ namespace Obbenix.Core.Migration.Sesam.Parsers.Transactions
             {
                 var vatRate = new Model.Transactions.PostingVatLinkedItem(posting, transaction.DocDate);
                 var vat = _vatParser.GetVatRate(vatCode, vatRate);
-                vatRate.SetVatRate(vat);
+                // einen Steuercode, den der Sesam-Mandant nicht führt, hat der VatParser gemeldet: die Buchung bleibt ohne MWST
+                if (vat != null)
+                    vatRate.SetVatRate(vat);
 
-                if (posting.VatPercent == 100.00M && posting.VatAmount != posting.Amount)
+                if (vat != null && posting.VatPercent == 100.00M && posting.VatAmount != posting.Amount)
                 {
                     if (posting.Amount == 0 && vat.Account != null)
                     {

@@ -282,11 +282,9 @@ namespace JalraRex
                         manager = new TzCounterDetailManager();
                         break;
 #endif
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Creditor:
                         manager = new TzCreditorManager();
                         break;
-#endif
                     case TzTable.Currency:
                         manager = new TzCurrencyManager();
                         break;
@@ -298,11 +296,9 @@ namespace JalraRex
                         manager = new TzDataViewManager();
                         break;
 #endif
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Debtor:
                         manager = new TzDebtorManager();
                         break;
-#endif
 #if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.DefaultText:
                         manager = new TzDefaultTextManager();
@@ -344,11 +340,9 @@ namespace JalraRex
                     case TzTable.Party:
                         manager = new TzPartyManager();
                         break;
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.PayMethod:
                         manager = new TzPayMethodManager();
                         break;
-#endif
                     case TzTable.PayTerm:
                         manager = new TzPayTermManager();
                         break;
@@ -357,11 +351,9 @@ namespace JalraRex
                         manager = new TzPayTermDetailManager();
                         break;
 #endif
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Person:
                         manager = new TzPersonManager();
                         break;
-#endif
 #if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.PartyProduct:
                         manager = new TzPartyProductManager();

@@ -102,6 +102,8 @@ namespace IxtaVik
 
 		// Parteifenster (015): höchste Mahnstufe
 		lastDebtorReminderLevel = maxReminderLevel,
+		// Import des Servers (009 TzDebtorManager): Sammelkonto des Debitors
+		TzMainDeDebtorID = accountFID,
 	}
 
 	[TzSetupTable((object)TzTable.Debtor, true)]
@@ -142,8 +144,11 @@ namespace IxtaVik
 		userName,
 		[TzField("isUsed", TzFieldType.False, new object[] { TzCriteriaFilter.isUsed_Debtor })]
 		isUsed,
-		[TzField("isHavePerson", TzFieldType.False, new object[] { TzCriteriaFilter.debtorIsHavePerson })]
+		[TzField("isHavePerson", TzFieldType.False, TzCriteriaFilter.debtorIsHavePerson)]
 		isHavePerson,
+		// Import des Servers (009 TzDebtorManager.ErrorProcessing): zweite Namenszeile der Partei im Fehlerprotokoll
+		[TzField("partyLine1", TzFieldType.String, false)]
+		partyLine1,
 		// Spaltennamen der Aufrufer (009 und ältere Schemata)
 		ClientFID = clientFID,
 		PaytermNumber = payTermCode,
@@ -165,5 +170,9 @@ namespace IxtaVik
 		// Parteifenster (015): letzter Bearbeiter; verwendet (Debitor lässt sich nicht entfernen)
 		pn_Uid = userName,
 		AllowOnEPayment = isUsed,
+		// Import des Servers (009 TzDebtorManager, TzPersonManager): Name der Partei, Debitor mit Person
+		TzPartnerCmn1 = partyName,
+		TzPartnerCmn3 = partyLine1,
+		PersonDefault = isHavePerson,
 	}
 }

@@ -242,6 +242,9 @@ namespace IxtaVik
         #endregion
         // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Kurzname der Partei)
         CName = shortName,
+        // Import des Servers (009 TzPersonManager.ErrorProcessing): Land der Partei
+        ISO2 = countryFID,
+        ISO3 = countryFID,
     }
 
     /// <summary>
@@ -404,6 +407,8 @@ namespace IxtaVik
         freePartyNum = creditorPartyFreeNum,
         // Rechnungsmaske (015): die Partei hat keine Vorgabe-MWST (MWST nicht automatisch vorschlagen)
         IsInvoiceNotTaxable = noDefaultVAT,
+        // Import des Servers (009 TzPersonManager): Partei mit Person
+        PersonDefault = isHavePerson,
     }
 
     #endregion Party filters 
@@ -759,6 +764,8 @@ namespace IxtaVik
         iBeznKontoverbdg = name,
         Seriennummer = personRole,
         #endregion
+        // Import des Servers (009 TzDebtorManager, TzCreditorManager): Zahlungsverbindungen der Partei
+        TzPayTermID = partyFID,
     }
 
     #endregion Party views and related filters

@@ -163,6 +163,8 @@ namespace IxtaVik
 		// Saldo des Kontos verborgen, Fremdwährungssaldo verborgen beim Konto in Leitwährung (015 TzGLAccountButtonEdit)
 		HIDDEN = noAccBalance,
 		HIDDEN_FC = isKCAccount,
+		// Import des Servers (009 TzDebtorManager, TzCreditorManager: FindData): Mandant der Zahlungsverbindung
+		All = clientFID,
 	}
 	/* PayTermDataView */
 	public enum TzPayTermDataView

@@ -171,20 +171,32 @@ namespace Obbenix.Tests.Client
 			public short LoadByID(string id) => throw new NotSupportedException();
 		}
 
-		/// <summary>Personenkonto eines Debitors (Barzahlung, Sammelkonto 1100)</summary>
+		/// <summary>Zahlungsbedingung "30 Tage netto" (ohne Skonto)</summary>
+		class Zahlbed : IAlibabaZahlbed
+		{
+			public string ID => "30N";
+			public string Text => "30 Tage netto";
+			public short TageNetto => 30;
+			public short Tage(int level) => 0;
+			public short MahnTage(int level) => 0;
+			public decimal MahnGebuer(int level) => 0;
+			public float Skonto(int level) => 0;
+		}
+
+		/// <summary>Personenkonto eines Debitors (Barzahlung, Sammelkonto 1100) oder eines Kreditors; Zahlungen über das Konto, das der Mandant setzt</summary>
 		class Debitor : IAlibabaPK
 		{
-			public Debitor(int pkNr, string adressID) { PKNr = pkNr; AdressID = adressID; }
+			public Debitor(int pkNr, string adressID, bool kredi = false) { PKNr = pkNr; AdressID = adressID; IstKredi = kredi; }
 			public string AdressID { get; }
 			public string BankId => string.Empty;
 			public string BankKto => string.Empty;
 			public string BankNr => string.Empty;
-			public string Code => "D" + PKNr;
+			public string Code => (IstKredi ? "K" : "D") + PKNr;
 			public string GKontoNr => "1100";
-			public bool IstKredi => false;
+			public bool IstKredi { get; }
 			public string KontaktPerson => "Herr Hans Muster";
 			public string KontaktTelefon => string.Empty;
-			public string KontoNr => string.Empty;
+			public string KontoNr { get; set; } = string.Empty;
 			public decimal Kreditlimite => 5000;
 			public string KundenNr => string.Empty;
 			public short Mahnlock => 0;
@@ -193,7 +205,7 @@ namespace Obbenix.Tests.Client
 			public decimal Umsatz => 0;
 			public decimal Umsatz1 => 0;
 			public decimal Umsatz2 => 0;
-			public string Zahlungsbedingung => string.Empty;
+			public string Zahlungsbedingung => "30N";
 			public short Zahlungsart => 0;
 			public string IBAN => string.Empty;
 			public short LoadByPKNr(int pkNr) => throw new NotSupportedException();
@@ -277,6 +289,9 @@ namespace Obbenix.Tests.Client
 			{
 				this.praefix = praefix;
 				this.debitoren = debitoren.ToList();
+				// Barzahlung über die Kasse
+				foreach (Debitor pk in this.debitoren.OfType<Debitor>())
+					pk.KontoNr = praefix + "1000";
 				Add(new Knoten { KeyNr = 1, WurzelTyp = 1, Bezeichnung = "Bilanz", KeySohn = 2 });
 				Add(new Knoten { KeyNr = 2, Typ = 0, KeyId = praefix + "G1", Bezeichnung = "Aktiven", KeySohn = 3 });
 				Add(new Knoten { KeyNr = 3, Typ = 3, KeyId = praefix + "1000", KeyBruder = 4 });
@@ -321,10 +336,10 @@ namespace Obbenix.Tests.Client
 			public IEnumerable<IAlibabaStruktur> GetStrukturs(int coaId) =>
 				knoten.Values.Where(k => k.WurzelTyp != 0).Select(k => (IAlibabaStruktur)new Struktur(knoten, k)).ToList();
 			public IAlibabaStruktur GetStruktur() => new Struktur(knoten);
-			public IEnumerable<IAlibabaZahlbed> GetZahlbeds() => Enumerable.Empty<IAlibabaZahlbed>();
+			public IEnumerable<IAlibabaZahlbed> GetZahlbeds() => new IAlibabaZahlbed[] { new Zahlbed() };
 			public IEnumerable<IAlibabaBuchung> GetBuchungs() =>
 				zugriff == AccessType.Fibu ? buchungen.Select(z => (IAlibabaBuchung)new Buchung(buchungen, z)).ToList() : new List<IAlibabaBuchung>();
-			public IEnumerable<IAlibabaPK> GetPKs() => zugriff == AccessType.Debi ? debitoren : Enumerable.Empty<IAlibabaPK>();
+			public IEnumerable<IAlibabaPK> GetPKs() => debitoren.Where(pk => zugriff == (pk.IstKredi ? AccessType.Kredi : AccessType.Debi)).ToList();
 			public IEnumerable<IAlibabaAdresse> GetAdresses() => adressen;
 			public IAlibabaBuchung GetBuchung(int belegNr, short belegIndex)
 			{
@@ -513,6 +528,24 @@ namespace Obbenix.Tests.Client
 			}
 		}
 
+		/// <summary>Parteien in der Rolle mit ihrer Debitoren- bzw. Kreditorenzeile, Zahlungswegen und Personen, wie der Server sie liest</summary>
+		static System.Data.DataSet PartyDetail(TzClient client, TzPersonRole role)
+		{
+			using (TzQuery query = new TzQuery(client, TzCommand.CMD_PARTY_GET_DETAIL))
+			{
+				var settings = query.DS.Tables.Add("Settings");
+				foreach (string name in new[] { "withDebtorCreditor", "withPayMethods", "withPerson" })
+					settings.Columns.Add(name, typeof(bool));
+				settings.Columns.Add("personRoleFID", typeof(int));
+				settings.Rows.Add(true, true, true, (int)role);
+				using (TzQuery answer = client.ProcessQuery(query))
+				{
+					Assert.Equal(TzCommandError.OK, answer.Result);
+					return answer.DS.Copy();
+				}
+			}
+		}
+
 		/// <summary>Konto, Soll/Haben und Betrag jeder Buchung eines Belegs (Kontonummer aus dem Kontenplan des Mandanten)</summary>
 		static string[] Postings(System.Data.DataSet ds, int docNum) =>
 			ds.Tables["Posting"].Rows.Cast<System.Data.DataRow>().Where(r => (int)r["docNum"] == docNum)
@@ -522,7 +555,9 @@ namespace Obbenix.Tests.Client
 
 		/// <summary>
 		/// Die Buchungen des Sesam-Mandanten (TransactionParser) kommen über den Import des Servers als Belege mit ihren
-		/// Nummern und Buchungen in das Geschäftsjahr des Mandanten; der Server liest sie zurück.
+		/// Nummern und Buchungen in das Geschäftsjahr des Mandanten, die Personenkonten als Debitor und Kreditor der Partei
+		/// mit Zahlungsweg und Person (TzDebtorManager, TzCreditorManager, TzPayMethodManager, TzPersonManager); der Server
+		/// liest sie zurück.
 		/// </summary>
 		[Fact]
 		public void TheTransactionsOfASesamClientLandInTheTargetClient()
@@ -530,12 +565,12 @@ namespace Obbenix.Tests.Client
 			string code = "T" + Guid.NewGuid().ToString("N").Substring(0, 6);
 			int year = DateTime.Today.Year + 1;
 			var log = new Log();
-			System.Data.DataSet ds;
+			System.Data.DataSet ds, debtors, creditors;
 			using (TzClient client = ImportIntoClientTests.Login(fixture))
 			{
 				Guid template = client.Clients.Single(c => c.Name == TzServerFixture.ClientName).GUID;
 				OpenNewClient(client, code);
-				using (SesamSource source = Source(client, () => new SesamMandant(code, new Debitor(1, "A1"))
+				using (SesamSource source = Source(client, () => new SesamMandant(code, new Debitor(1, "A1"), new Debitor(2, "A1", true))
 					.Buche(7, new DateTime(year, 2, 3), "1000", "3000", 120.50m, "Barverkauf")
 					.Buche(8, new DateTime(year, 3, 4), "1100", "1000", 40m, "Einzahlung"), template))
 				{
@@ -545,8 +580,21 @@ namespace Obbenix.Tests.Client
 				Assert.Empty(log.Errors);
 				Assert.Empty(log.Warnings);
 				ds = LoadTransactions(client, "Sesam " + code, year);
+				debtors = PartyDetail(client, TzPersonRole.Debtor);
+				creditors = PartyDetail(client, TzPersonRole.Creditor);
 				client.Disconnect();
 			}
+
+			// eine Adresse, ein Debitor und ein Kreditor: eine Partei in beiden Rollen
+			foreach (var (party, role, table, freeCode) in new[] { (debtors, TzPersonRole.Debtor, "Debtor", "D1"), (creditors, TzPersonRole.Creditor, "Creditor", "K2") })
+			{
+				var row = party.Tables["Party"].Rows.Cast<System.Data.DataRow>().Single();
+				Assert.Equal("Muster AG", ((string)row["name"]).Trim());
+				Assert.Equal(freeCode, ((string)party.Tables[table].Rows.Cast<System.Data.DataRow>().Single()["freeCode"]).Trim());
+				Assert.Equal((int)TzPaymentType.Cash, (int)party.Tables["PayMethod"].Rows.Cast<System.Data.DataRow>().Single()["payTypeFID"]);
+				Assert.Contains(party.Tables["Person"].Rows.Cast<System.Data.DataRow>(), p => (int)p["personRoleFID"] == (int)role);
+			}
+			Assert.Equal(5000m, debtors.Tables["Debtor"].Rows[0]["creditLine"]);
 
 			Assert.Equal(new[] { 7, 8 }, ds.Tables["Transaction"].Rows.Cast<System.Data.DataRow>().Select(r => (int)r["docNum"]).OrderBy(n => n));
 			Assert.Equal(new[] { code + "1000 S 120.50 Barverkauf", code + "3000 H 120.50 Barverkauf" }, Postings(ds, 7));

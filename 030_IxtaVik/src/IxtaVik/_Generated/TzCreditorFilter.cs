@@ -146,5 +146,7 @@ namespace IxtaVik
 
 		// Parteifenster (015): MWST-Nummer
 		NoTaxNumber = vatNumber,
+		// Import des Servers (009 TzCreditorManager): Sammelkonto des Kreditors
+		TzMainCreditorID = accountFID,
 	}
 }

@@ -66,6 +66,10 @@ namespace IxtaVik
 
 		[TzField("isHavePerson", TzFieldType.False, TzCriteriaFilter.creditorIsHavePerson)]
 		isHavePerson = 12,
+
+		// Import des Servers (009 TzCreditorManager.ErrorProcessing): zweite Namenszeile der Partei im Fehlerprotokoll
+		[TzField("partyLine1", TzFieldType.String, false)]
+		partyLine1 = 13,
 		// Spaltennamen der Aufrufer (009 und ältere Schemata)
 		ClientFID = clientFID,
 		PaytermNumber = payTermCode,
@@ -87,5 +91,9 @@ namespace IxtaVik
 		// Parteifenster (015): letzter Bearbeiter; verwendet (Kreditor lässt sich nicht entfernen)
 		pn_Uid = userName,
 		AllowOnEPayment = isUsed,
+		// Import des Servers (009 TzCreditorManager, TzPersonManager): Name der Partei, Kreditor mit Person
+		TzPartnerCmn1 = partyName,
+		TzPartnerCmn3 = partyLine1,
+		PersonDefault = isHavePerson,
 	}
 }

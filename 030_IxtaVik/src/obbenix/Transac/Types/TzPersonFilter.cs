@@ -48,6 +48,10 @@ namespace IxtaVik
 		NameParty = partyName,
 		CodeParty = partyNum,
 		AdrNr = partyNum,
+		// Import des Servers (009 TzPersonManager): Person mit Partei, Debitor, Kreditor
+		PersonDefault = isHaveParty,
+		DebitorDefault = isHaveDebtor,
+		CreditorDefault = isHaveCreditor,
 
 		#region Aliasnamen (015_PELVATOR ATM-Import)
 		// Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen

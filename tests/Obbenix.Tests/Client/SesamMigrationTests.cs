@@ -217,9 +217,39 @@ namespace Obbenix.Tests.Client
 			public int BelegNr;
 			public short BelegIndex;
 			public DateTime Datum;
-			public string KontoNr, GKontoNr = string.Empty, SteuerID = string.Empty, Text;
+			public string KontoNr, GKontoNr = string.Empty, SteuerID = string.Empty, Text, OPNr = string.Empty;
 			public decimal Betrag;
-			public bool IstHaben;
+			public bool IstHaben, IstErsteBOP;
+			public short Ursprung;
+		}
+
+		/// <summary>Offener Posten (Rechnung) eines Debitors</summary>
+		class OffenerPosten : IAlibabaOP
+		{
+			public OffenerPosten(string opNr, int pkNr, DateTime datum, decimal betrag) { OPNr = opNr; PKNr = pkNr; Datum = datum; BetragFaktura = betrag; }
+			public string AdressId => string.Empty;
+			public string BankId => string.Empty;
+			public string BankKto => string.Empty;
+			public string BankNr => string.Empty;
+			public decimal BetragFaktura { get; }
+			public decimal Saldo => BetragFaktura;
+			public decimal SaldoFW => BetragFaktura;
+			public decimal BetragFakturaFW => BetragFaktura;
+			public DateTime Datum { get; }
+			public DateTime FibuDatum => Datum;
+			public DateTime Faellig => Datum.AddDays(30);
+			public bool IstKredi => false;
+			public string OPNr { get; }
+			public int PKNr { get; }
+			public string Referenz => string.Empty;
+			public string SteuerID => string.Empty;
+			public string Text => "Rechnung " + OPNr;
+			public decimal Vortrag => 0;
+			public decimal VortragFW => 0;
+			public short Zahlungsart => 0;
+			public string ZbID => "30N";
+			public short MahnStufe => 0;
+			public short LoadByOPNr(string opNr) => throw new NotSupportedException();
 		}
 
 		/// <summary>Das Buchungs-Objekt des Servers: LoadByBelegNr setzt es auf eine Zeile</summary>
@@ -240,15 +270,15 @@ namespace Obbenix.Tests.Client
 			public string KontoNr => z.KontoNr;
 			public string GKontoNr => z.GKontoNr;
 			public short KstIndex => 0;
-			public string OPNr => string.Empty;
+			public string OPNr => z.OPNr;
 			public int TypTrans => 0;
 			public int PKNr => 0;
 			public string SteuerID => z.SteuerID;
 			public short SteuerIndex => 0;
 			public string Text => z.Text;
 			public short Typ => 0;
-			public bool IstErsteBOP => false;
-			public short Ursprung => 0;
+			public bool IstErsteBOP => z.IstErsteBOP;
+			public short Ursprung => z.Ursprung;
 			public string LastUserChanged => "TopUser";
 			public short LoadByBelegNr(int nr, short index)
 			{
@@ -271,7 +301,24 @@ namespace Obbenix.Tests.Client
 			readonly List<IAlibabaAdresse> adressen = new List<IAlibabaAdresse> { new Adresse("A1", "Muster AG") };
 			readonly List<IAlibabaPK> debitoren;
 			readonly List<Zeile> buchungen = new List<Zeile>();
+			readonly List<IAlibabaOP> ops = new List<IAlibabaOP>();
 			AccessType zugriff;
+
+			/// <summary>
+			/// Der letzte Beleg bucht den offenen Posten (Zeile auf den Debitoren 1100, aus den Debitoren): als erste Buchung die
+			/// Rechnung, sonst eine Zahlung; die erste Buchung legt den offenen Posten an.
+			/// </summary>
+			public SesamMandant MitOp(string opNr, int pkNr, bool ersteBuchung)
+			{
+				int belegNr = buchungen.Last().BelegNr;
+				Zeile zeile = buchungen.Single(z => z.BelegNr == belegNr && z.KontoNr == praefix + "1100");
+				zeile.OPNr = opNr;
+				zeile.Ursprung = 1;
+				zeile.IstErsteBOP = ersteBuchung;
+				if (ersteBuchung)
+					ops.Add(new OffenerPosten(opNr, pkNr, zeile.Datum, zeile.Betrag));
+				return this;
+			}
 
 			/// <summary>Bucht einen Beleg mit einer Soll- und einer Habenzeile (Konten ohne das Präfix des Mandanten)</summary>
 			public SesamMandant Buche(int belegNr, DateTime datum, string soll, string haben, decimal betrag, string text, string steuerID = "")
@@ -348,7 +395,7 @@ namespace Obbenix.Tests.Client
 			}
 			public IEnumerable<IAlibabaSteuer> GetSteuers() => Enumerable.Empty<IAlibabaSteuer>();
 			public IAlibabaKonto GetKonto(string kontoNr) => kontos.TryGetValue(kontoNr, out Konto konto) ? konto : null;
-			public IEnumerable<IAlibabaOP> GetOPs() => Enumerable.Empty<IAlibabaOP>();
+			public IEnumerable<IAlibabaOP> GetOPs() => zugriff == AccessType.Debi ? ops : new List<IAlibabaOP>();
 			public IEnumerable<IAlibabaBudget> GetBudgets() => Enumerable.Empty<IAlibabaBudget>();
 		}
 
@@ -622,6 +669,33 @@ namespace Obbenix.Tests.Client
 			Assert.Equal(1, transaction.DocNum);
 			Assert.Equal(new[] { "V1000", "V3000" }, transaction.Postings.Select(p => p.Account.Code));
 			Assert.All(transaction.Postings, p => Assert.Null(p.Vat));
+		}
+
+		/// <summary>
+		/// Ein offener Posten eines Debitors: die erste Buchung darauf ist der Beleg der Rechnung, eine weitere eine Zahlung
+		/// (PaymentParser) der Partei über das Gegenkonto, hier die Kasse.
+		/// </summary>
+		[Fact]
+		public void TheFirstBookingOfAnOpenItemIsItsInvoiceAndALaterOneAPayment()
+		{
+			var log = new Log();
+			ModelData model;
+			using (SesamSource source = Source(null, () => new SesamMandant("P", new Debitor(1, "A1"))
+				.Buche(10, new DateTime(2026, 4, 1), "1100", "3000", 200m, "Rechnung R100").MitOp("R100", 1, true)
+				.Buche(11, new DateTime(2026, 4, 20), "1000", "1100", 200m, "Zahlung R100").MitOp("R100", 1, false)))
+				model = source.GetModelData(log, CancellationToken.None);
+
+			Assert.Empty(log.Errors);
+			var invoice = model.Invoices.Single();
+			Assert.Equal(10, invoice.Transaction.DocNum);
+			Assert.Equal((int)TzTransactionType.Invoice, invoice.Transaction.TransactionType);
+			Assert.Equal((int)TzTransactionType.Payment, model.Transactions.Single(t => t.DocNum == 11).TransactionType);
+			var payment = model.Payments.Single();
+			Assert.Equal(11, payment.Transaction.DocNum);
+			Assert.Equal(200m, payment.Amount);
+			Assert.Equal("P1000", payment.Account.Code);
+			Assert.Same(invoice.Party, payment.Party);
+			Assert.Equal((int)TzPersonRole.Debtor, payment.PersonRole);
 		}
 
 		[Fact]

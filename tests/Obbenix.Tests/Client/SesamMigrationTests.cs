@@ -171,20 +171,32 @@ namespace Obbenix.Tests.Client
 			public short LoadByID(string id) => throw new NotSupportedException();
 		}
 
-		/// <summary>Personenkonto eines Debitors (Barzahlung, Sammelkonto 1100)</summary>
+		/// <summary>Zahlungsbedingung "30 Tage netto" (ohne Skonto)</summary>
+		class Zahlbed : IAlibabaZahlbed
+		{
+			public string ID => "30N";
+			public string Text => "30 Tage netto";
+			public short TageNetto => 30;
+			public short Tage(int level) => 0;
+			public short MahnTage(int level) => 0;
+			public decimal MahnGebuer(int level) => 0;
+			public float Skonto(int level) => 0;
+		}
+
+		/// <summary>Personenkonto eines Debitors (Barzahlung, Sammelkonto 1100) oder eines Kreditors; Zahlungen über das Konto, das der Mandant setzt</summary>
 		class Debitor : IAlibabaPK
 		{
-			public Debitor(int pkNr, string adressID) { PKNr = pkNr; AdressID = adressID; }
+			public Debitor(int pkNr, string adressID, bool kredi = false) { PKNr = pkNr; AdressID = adressID; IstKredi = kredi; }
 			public string AdressID { get; }
 			public string BankId => string.Empty;
 			public string BankKto => string.Empty;
 			public string BankNr => string.Empty;
-			public string Code => "D" + PKNr;
+			public string Code => (IstKredi ? "K" : "D") + PKNr;
 			public string GKontoNr => "1100";
-			public bool IstKredi => false;
+			public bool IstKredi { get; }
 			public string KontaktPerson => "Herr Hans Muster";
 			public string KontaktTelefon => string.Empty;
-			public string KontoNr => string.Empty;
+			public string KontoNr { get; set; } = string.Empty;
 			public decimal Kreditlimite => 5000;
 			public string KundenNr => string.Empty;
 			public short Mahnlock => 0;
@@ -193,10 +205,89 @@ namespace Obbenix.Tests.Client
 			public decimal Umsatz => 0;
 			public decimal Umsatz1 => 0;
 			public decimal Umsatz2 => 0;
-			public string Zahlungsbedingung => string.Empty;
+			public string Zahlungsbedingung => "30N";
 			public short Zahlungsart => 0;
 			public string IBAN => string.Empty;
 			public short LoadByPKNr(int pkNr) => throw new NotSupportedException();
+		}
+
+		/// <summary>Eine Zeile einer Sesam-Buchung (Beleg und Index)</summary>
+		class Zeile
+		{
+			public int BelegNr;
+			public short BelegIndex;
+			public DateTime Datum;
+			public string KontoNr, GKontoNr = string.Empty, SteuerID = string.Empty, Text, OPNr = string.Empty;
+			public decimal Betrag;
+			public bool IstHaben, IstErsteBOP;
+			public short Ursprung;
+		}
+
+		/// <summary>Offener Posten (Rechnung) eines Debitors</summary>
+		class OffenerPosten : IAlibabaOP
+		{
+			public OffenerPosten(string opNr, int pkNr, DateTime datum, decimal betrag) { OPNr = opNr; PKNr = pkNr; Datum = datum; BetragFaktura = betrag; }
+			public string AdressId => string.Empty;
+			public string BankId => string.Empty;
+			public string BankKto => string.Empty;
+			public string BankNr => string.Empty;
+			public decimal BetragFaktura { get; }
+			public decimal Saldo => BetragFaktura;
+			public decimal SaldoFW => BetragFaktura;
+			public decimal BetragFakturaFW => BetragFaktura;
+			public DateTime Datum { get; }
+			public DateTime FibuDatum => Datum;
+			public DateTime Faellig => Datum.AddDays(30);
+			public bool IstKredi => false;
+			public string OPNr { get; }
+			public int PKNr { get; }
+			public string Referenz => string.Empty;
+			public string SteuerID => string.Empty;
+			public string Text => "Rechnung " + OPNr;
+			public decimal Vortrag => 0;
+			public decimal VortragFW => 0;
+			public short Zahlungsart => 0;
+			public string ZbID => "30N";
+			public short MahnStufe => 0;
+			public short LoadByOPNr(string opNr) => throw new NotSupportedException();
+		}
+
+		/// <summary>Das Buchungs-Objekt des Servers: LoadByBelegNr setzt es auf eine Zeile</summary>
+		class Buchung : IAlibabaBuchung
+		{
+			readonly List<Zeile> zeilen;
+			Zeile z;
+			public Buchung(List<Zeile> zeilen, Zeile start) { this.zeilen = zeilen; z = start; }
+			public int BelegNr => z.BelegNr;
+			public short BelegIndex => z.BelegIndex;
+			public decimal Betrag => z.Betrag;
+			public decimal BetragSteuer => 0;
+			public decimal BetragFW => z.Betrag;
+			public string Code => string.Empty;
+			public DateTime Datum => z.Datum;
+			public char Gruppe => '\0';
+			public bool IstHaben => z.IstHaben;
+			public string KontoNr => z.KontoNr;
+			public string GKontoNr => z.GKontoNr;
+			public short KstIndex => 0;
+			public string OPNr => z.OPNr;
+			public int TypTrans => 0;
+			public int PKNr => 0;
+			public string SteuerID => z.SteuerID;
+			public short SteuerIndex => 0;
+			public string Text => z.Text;
+			public short Typ => 0;
+			public bool IstErsteBOP => z.IstErsteBOP;
+			public short Ursprung => z.Ursprung;
+			public string LastUserChanged => "TopUser";
+			public short LoadByBelegNr(int nr, short index)
+			{
+				Zeile gefunden = zeilen.FirstOrDefault(x => x.BelegNr == nr && x.BelegIndex == index);
+				if (gefunden == null)
+					return 1;
+				z = gefunden;
+				return 0;
+			}
 		}
 
 		/// <summary>
@@ -209,11 +300,45 @@ namespace Obbenix.Tests.Client
 			readonly Dictionary<string, Konto> kontos = new Dictionary<string, Konto>();
 			readonly List<IAlibabaAdresse> adressen = new List<IAlibabaAdresse> { new Adresse("A1", "Muster AG") };
 			readonly List<IAlibabaPK> debitoren;
+			readonly List<Zeile> buchungen = new List<Zeile>();
+			readonly List<IAlibabaOP> ops = new List<IAlibabaOP>();
 			AccessType zugriff;
+
+			/// <summary>
+			/// Der letzte Beleg bucht den offenen Posten (Zeile auf den Debitoren 1100, aus den Debitoren): als erste Buchung die
+			/// Rechnung, sonst eine Zahlung; die erste Buchung legt den offenen Posten an.
+			/// </summary>
+			public SesamMandant MitOp(string opNr, int pkNr, bool ersteBuchung)
+			{
+				int belegNr = buchungen.Last().BelegNr;
+				Zeile zeile = buchungen.Single(z => z.BelegNr == belegNr && z.KontoNr == praefix + "1100");
+				zeile.OPNr = opNr;
+				zeile.Ursprung = 1;
+				zeile.IstErsteBOP = ersteBuchung;
+				if (ersteBuchung)
+					ops.Add(new OffenerPosten(opNr, pkNr, zeile.Datum, zeile.Betrag));
+				return this;
+			}
+
+			/// <summary>Bucht einen Beleg mit einer Soll- und einer Habenzeile (Konten ohne das Präfix des Mandanten)</summary>
+			public SesamMandant Buche(int belegNr, DateTime datum, string soll, string haben, decimal betrag, string text, string steuerID = "")
+			{
+				buchungen.Add(new Zeile { BelegNr = belegNr, BelegIndex = 0, Datum = datum, KontoNr = praefix + soll, GKontoNr = praefix + haben,
+					Betrag = betrag, Text = text, SteuerID = steuerID });
+				buchungen.Add(new Zeile { BelegNr = belegNr, BelegIndex = 1, Datum = datum, KontoNr = praefix + haben, GKontoNr = praefix + soll,
+					Betrag = betrag, Text = text, SteuerID = steuerID, IstHaben = true });
+				return this;
+			}
+
+			readonly string praefix;
 
 			public SesamMandant(string praefix, params IAlibabaPK[] debitoren)
 			{
+				this.praefix = praefix;
 				this.debitoren = debitoren.ToList();
+				// Barzahlung über die Kasse
+				foreach (Debitor pk in this.debitoren.OfType<Debitor>())
+					pk.KontoNr = praefix + "1000";
 				Add(new Knoten { KeyNr = 1, WurzelTyp = 1, Bezeichnung = "Bilanz", KeySohn = 2 });
 				Add(new Knoten { KeyNr = 2, Typ = 0, KeyId = praefix + "G1", Bezeichnung = "Aktiven", KeySohn = 3 });
 				Add(new Knoten { KeyNr = 3, Typ = 3, KeyId = praefix + "1000", KeyBruder = 4 });
@@ -258,14 +383,19 @@ namespace Obbenix.Tests.Client
 			public IEnumerable<IAlibabaStruktur> GetStrukturs(int coaId) =>
 				knoten.Values.Where(k => k.WurzelTyp != 0).Select(k => (IAlibabaStruktur)new Struktur(knoten, k)).ToList();
 			public IAlibabaStruktur GetStruktur() => new Struktur(knoten);
-			public IEnumerable<IAlibabaZahlbed> GetZahlbeds() => Enumerable.Empty<IAlibabaZahlbed>();
-			public IEnumerable<IAlibabaBuchung> GetBuchungs() => Enumerable.Empty<IAlibabaBuchung>();
-			public IEnumerable<IAlibabaPK> GetPKs() => zugriff == AccessType.Debi ? debitoren : Enumerable.Empty<IAlibabaPK>();
+			public IEnumerable<IAlibabaZahlbed> GetZahlbeds() => new IAlibabaZahlbed[] { new Zahlbed() };
+			public IEnumerable<IAlibabaBuchung> GetBuchungs() =>
+				zugriff == AccessType.Fibu ? buchungen.Select(z => (IAlibabaBuchung)new Buchung(buchungen, z)).ToList() : new List<IAlibabaBuchung>();
+			public IEnumerable<IAlibabaPK> GetPKs() => debitoren.Where(pk => zugriff == (pk.IstKredi ? AccessType.Kredi : AccessType.Debi)).ToList();
 			public IEnumerable<IAlibabaAdresse> GetAdresses() => adressen;
-			public IAlibabaBuchung GetBuchung(int belegNr, short belegIndex) => null;
+			public IAlibabaBuchung GetBuchung(int belegNr, short belegIndex)
+			{
+				Zeile z = buchungen.FirstOrDefault(x => x.BelegNr == belegNr && x.BelegIndex == belegIndex);
+				return z == null ? null : new Buchung(buchungen, z);
+			}
 			public IEnumerable<IAlibabaSteuer> GetSteuers() => Enumerable.Empty<IAlibabaSteuer>();
 			public IAlibabaKonto GetKonto(string kontoNr) => kontos.TryGetValue(kontoNr, out Konto konto) ? konto : null;
-			public IEnumerable<IAlibabaOP> GetOPs() => Enumerable.Empty<IAlibabaOP>();
+			public IEnumerable<IAlibabaOP> GetOPs() => zugriff == AccessType.Debi ? ops : new List<IAlibabaOP>();
 			public IEnumerable<IAlibabaBudget> GetBudgets() => Enumerable.Empty<IAlibabaBudget>();
 		}
 
@@ -429,6 +559,143 @@ namespace Obbenix.Tests.Client
 				TzServerFixture.ClientName, string.Empty)), payTerms);
 			Assert.Equal(Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [Bank] b JOIN [Client] c ON c.[clientID] = b.[clientFID] WHERE c.[name] = @c AND @v = ''",
 				TzServerFixture.ClientName, string.Empty)), banks);
+		}
+
+		/// <summary>Belege und Buchungen des migrierten Geschäftsjahrs, wie der Server sie liest (CMD_TRANSACTIONS_LOAD)</summary>
+		static System.Data.DataSet LoadTransactions(TzClient client, string clientName, int year)
+		{
+			var target = client.Clients.Single(c => c.Name == clientName);
+			Assert.Equal(TzCommandError.OK, client.LoadFiscalYears(target));
+			Assert.Equal(TzCommandError.OK, client.SetGlobalFiscalYear(target.FiscalYears.Single(f => f.DateFrom.Year == year)));
+			using (TzQuery query = new TzQuery(client, TzCommand.CMD_TRANSACTIONS_LOAD))
+			using (TzQuery answer = client.ProcessQuery(query))
+			{
+				Assert.Equal(TzCommandError.OK, answer.Result);
+				return answer.DS.Copy();
+			}
+		}
+
+		/// <summary>Parteien in der Rolle mit ihrer Debitoren- bzw. Kreditorenzeile, Zahlungswegen und Personen, wie der Server sie liest</summary>
+		static System.Data.DataSet PartyDetail(TzClient client, TzPersonRole role)
+		{
+			using (TzQuery query = new TzQuery(client, TzCommand.CMD_PARTY_GET_DETAIL))
+			{
+				var settings = query.DS.Tables.Add("Settings");
+				foreach (string name in new[] { "withDebtorCreditor", "withPayMethods", "withPerson" })
+					settings.Columns.Add(name, typeof(bool));
+				settings.Columns.Add("personRoleFID", typeof(int));
+				settings.Rows.Add(true, true, true, (int)role);
+				using (TzQuery answer = client.ProcessQuery(query))
+				{
+					Assert.Equal(TzCommandError.OK, answer.Result);
+					return answer.DS.Copy();
+				}
+			}
+		}
+
+		/// <summary>Konto, Soll/Haben und Betrag jeder Buchung eines Belegs (Kontonummer aus dem Kontenplan des Mandanten)</summary>
+		static string[] Postings(System.Data.DataSet ds, int docNum) =>
+			ds.Tables["Posting"].Rows.Cast<System.Data.DataRow>().Where(r => (int)r["docNum"] == docNum)
+				.OrderBy(r => (int)r["postingIndex"])
+				.Select(r => string.Format("{0} {1} {2:0.00} {3}", ((string)r["accountCode"]).Trim(), (bool)r["isDebit"] ? "S" : "H",
+					(decimal)r["amount"], ((string)r["text"]).Trim())).ToArray();
+
+		/// <summary>
+		/// Die Buchungen des Sesam-Mandanten (TransactionParser) kommen über den Import des Servers als Belege mit ihren
+		/// Nummern und Buchungen in das Geschäftsjahr des Mandanten, die Personenkonten als Debitor und Kreditor der Partei
+		/// mit Zahlungsweg und Person (TzDebtorManager, TzCreditorManager, TzPayMethodManager, TzPersonManager); der Server
+		/// liest sie zurück.
+		/// </summary>
+		[Fact]
+		public void TheTransactionsOfASesamClientLandInTheTargetClient()
+		{
+			string code = "T" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			int year = DateTime.Today.Year + 1;
+			var log = new Log();
+			System.Data.DataSet ds, debtors, creditors;
+			using (TzClient client = ImportIntoClientTests.Login(fixture))
+			{
+				Guid template = client.Clients.Single(c => c.Name == TzServerFixture.ClientName).GUID;
+				OpenNewClient(client, code);
+				using (SesamSource source = Source(client, () => new SesamMandant(code, new Debitor(1, "A1"), new Debitor(2, "A1", true))
+					.Buche(7, new DateTime(year, 2, 3), "1000", "3000", 120.50m, "Barverkauf")
+					.Buche(8, new DateTime(year, 3, 4), "1100", "1000", 40m, "Einzahlung"), template))
+				{
+					var importer = new Importer(client, log, new Progress(), Guid.Empty, false, string.Empty, "sesam");
+					new Migrator(log).Migrate(source, new ImportTarget(client, importer, "sesam", new MappingSettings(false)), CancellationToken.None);
+				}
+				Assert.Empty(log.Errors);
+				Assert.Empty(log.Warnings);
+				ds = LoadTransactions(client, "Sesam " + code, year);
+				debtors = PartyDetail(client, TzPersonRole.Debtor);
+				creditors = PartyDetail(client, TzPersonRole.Creditor);
+				client.Disconnect();
+			}
+
+			// eine Adresse, ein Debitor und ein Kreditor: eine Partei in beiden Rollen
+			foreach (var (party, role, table, freeCode) in new[] { (debtors, TzPersonRole.Debtor, "Debtor", "D1"), (creditors, TzPersonRole.Creditor, "Creditor", "K2") })
+			{
+				var row = party.Tables["Party"].Rows.Cast<System.Data.DataRow>().Single();
+				Assert.Equal("Muster AG", ((string)row["name"]).Trim());
+				Assert.Equal(freeCode, ((string)party.Tables[table].Rows.Cast<System.Data.DataRow>().Single()["freeCode"]).Trim());
+				Assert.Equal((int)TzPaymentType.Cash, (int)party.Tables["PayMethod"].Rows.Cast<System.Data.DataRow>().Single()["payTypeFID"]);
+				Assert.Contains(party.Tables["Person"].Rows.Cast<System.Data.DataRow>(), p => (int)p["personRoleFID"] == (int)role);
+			}
+			Assert.Equal(5000m, debtors.Tables["Debtor"].Rows[0]["creditLine"]);
+
+			Assert.Equal(new[] { 7, 8 }, ds.Tables["Transaction"].Rows.Cast<System.Data.DataRow>().Select(r => (int)r["docNum"]).OrderBy(n => n));
+			Assert.Equal(new[] { code + "1000 S 120.50 Barverkauf", code + "3000 H 120.50 Barverkauf" }, Postings(ds, 7));
+			Assert.Equal(new[] { code + "1100 S 40.00 Einzahlung", code + "1000 H 40.00 Einzahlung" }, Postings(ds, 8));
+			Assert.Equal(new DateTime(year, 3, 4), ds.Tables["Transaction"].Rows.Cast<System.Data.DataRow>().Single(r => (int)r["docNum"] == 8)["docDate"]);
+		}
+
+		/// <summary>
+		/// Eine Buchung mit einem Steuercode, den der Sesam-Mandant nicht führt: der VatParser meldet den Code im Protokoll, der
+		/// TransactionParser übernimmt die Buchung ohne MWST (vorher brach die Migration an der fehlenden Steuer ab).
+		/// </summary>
+		[Fact]
+		public void ABookingWithATaxCodeSesamDoesNotHaveIsReportedAndTakenWithoutVat()
+		{
+			var log = new Log();
+			ModelData model;
+			using (SesamSource source = Source(null, () => new SesamMandant("V")
+				.Buche(1, new DateTime(2026, 5, 6), "1000", "3000", 80m, "Verkauf", "U77")))
+				model = source.GetModelData(log, CancellationToken.None);
+
+			Assert.Empty(log.Errors);
+			// je Zeile des Belegs eine Meldung des VatParsers (ID_SAGE_VAT_CODE_NOT_FOUND)
+			Assert.Equal(2, log.Warnings.Count);
+			var transaction = model.Transactions.Single();
+			Assert.Equal(1, transaction.DocNum);
+			Assert.Equal(new[] { "V1000", "V3000" }, transaction.Postings.Select(p => p.Account.Code));
+			Assert.All(transaction.Postings, p => Assert.Null(p.Vat));
+		}
+
+		/// <summary>
+		/// Ein offener Posten eines Debitors: die erste Buchung darauf ist der Beleg der Rechnung, eine weitere eine Zahlung
+		/// (PaymentParser) der Partei über das Gegenkonto, hier die Kasse.
+		/// </summary>
+		[Fact]
+		public void TheFirstBookingOfAnOpenItemIsItsInvoiceAndALaterOneAPayment()
+		{
+			var log = new Log();
+			ModelData model;
+			using (SesamSource source = Source(null, () => new SesamMandant("P", new Debitor(1, "A1"))
+				.Buche(10, new DateTime(2026, 4, 1), "1100", "3000", 200m, "Rechnung R100").MitOp("R100", 1, true)
+				.Buche(11, new DateTime(2026, 4, 20), "1000", "1100", 200m, "Zahlung R100").MitOp("R100", 1, false)))
+				model = source.GetModelData(log, CancellationToken.None);
+
+			Assert.Empty(log.Errors);
+			var invoice = model.Invoices.Single();
+			Assert.Equal(10, invoice.Transaction.DocNum);
+			Assert.Equal((int)TzTransactionType.Invoice, invoice.Transaction.TransactionType);
+			Assert.Equal((int)TzTransactionType.Payment, model.Transactions.Single(t => t.DocNum == 11).TransactionType);
+			var payment = model.Payments.Single();
+			Assert.Equal(11, payment.Transaction.DocNum);
+			Assert.Equal(200m, payment.Amount);
+			Assert.Equal("P1000", payment.Account.Code);
+			Assert.Same(invoice.Party, payment.Party);
+			Assert.Equal((int)TzPersonRole.Debtor, payment.PersonRole);
 		}
 
 		[Fact]

@@ -68,6 +68,10 @@ namespace JalraRex
             { TzCommand.CMD_COA_TREEITEM_GET, c => c.bllGetCOATreeItem() },
             // COA (coa25): einen Eintrag des Kontenplan-Baums aus dem Eigenschaften-Fenster speichern (Server_Server/Core_Modules/CoaTreeViewManager.ItemSave.cs)
             { TzCommand.CMD_COA_TREEITEM_SAVE, c => c.bllSaveCOATreeItem() },
+            // COA (coa26): Angaben eines Kontos für Kopie und Spiegel (Server_Server/Core_Modules/CoaTreeViewManager.AccountInfo.cs)
+            { TzCommand.CMD_COA_ACCOUNTINFO_GET, c => c.bllGetCOAAccountInfo() },
+            // Kontenplan-Migration (coamig26): Migrationsdatei des COAMigrationTool anwenden (Server_Server/Core_Modules/CoaTreeViewManager.Migration.cs)
+            { TzCommand.CMD_COA_MIGRATION, c => c.bllCoaMigration() },
             // MWST-Periode löschen (TransactionModuleDataVAT/OnMDVatCommon.Period.cs)
             { TzCommand.CMD_MD_VATPERIOD_DELETE, c => OnMDVatCommon.OnMDVatPeriod.bllDelete(c) },
             // Benutzerprofil lesen und ändern (Code/SttLib/TzNetClient.cs)
@@ -352,6 +356,19 @@ namespace JalraRex
             // Consolidation (cons25): der Lauf, Salden der Mitglieder als Belege der Konsolidierung (015 TzFormConsolidationData;
             // PrivoRix/.../TransactionSQL_consolidation.Generate.cs)
             { TzCommand.CMD_CONSOLIDATION_GENERATE, c => OnConsolidation.GenerateConsolidationTransaction(c) },
+            // Berichtsverwaltung (issue 19, rep26): alle Berichtssprachen mit dem Standardsatz (-1) für die Druckaufgabe der
+            // Automatisierung (026 RenvaVex.PrintReportSetup; IxteRio.ObbenixC.TelbeNix/TzReportsManager.cs GetReportLanguages)
+            { TzCommand.CMD_REPORT_LANGUAGE_GET_ALL, c => TzReportsManager.GetReportLanguages(c, c.ds_out) },
+            // Admin (issue 19, bank26): Abgleich der Banken mit dem Bankenstamm, Mandanten zur Auswahl und Abgleich (015 mbi_SynchronizeBanks_Click;
+            // JalraRex/DATA_LIB1/D0/Tz0INetClient.NetClient.BankSync.cs, Server/Banking/TzBankSynchronizer.cs)
+            { TzCommand.CMD_MD_BANK_SYNCHRONIZE, c => c.bllSynchronizeBanks() },
+            // Mandanteneigenschaften (cd26): Hash des Masterpassworts der Bankverbindungen (015 TzHashStorage; JalraRex/Server/TzNetClient.MasterHash.cs)
+            { TzCommand.CMD_GET_MASTER_HASH, c => c.bllGetMasterHash() },
+            { TzCommand.CMD_SAVE_MASTER_HASH, c => c.bllSaveMasterHash() },
+            // Mandanteneigenschaften (cd26): Bankverbindungen des Mandanten (015 BankCommunicator; secureNetworking/OnBankConnectionSettings.cs)
+            { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_GET, c => BankConnectionSettings.bllGetBankConnectionSettings(c) },
+            { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_SAVE, c => BankConnectionSettings.bllSaveBankConnectionSettings(c) },
+            { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_DELETE, c => BankConnectionSettings.bllDeleteBankConnectionSettings(c) },
         };
 
         /// <summary>
@@ -952,9 +969,15 @@ namespace JalraRex
         /// </summary>
         internal TzCommandError SaveClientConfig()
         {
-            if (ClientID <= 0)
+            return SaveClientConfig(ClientID);
+        }
+
+        /// <summary>Wie SaveClientConfig(), für den Mandanten clientFID (Mandanteneigenschaften, CMD_CLIENT_SAVE).</summary>
+        internal TzCommandError SaveClientConfig(int clientFID)
+        {
+            if (clientFID <= 0)
                 return TzCommandError.OK;
-            if (CheckOnInputValues(ds_in, "ClientConfig", 1, new object[] { new object[] { "value", typeof(string), -1 }, new object[] { "returnVersionError", typeof(bool), -1 } }) != TzCommandError.OK)
+            if (CheckOnInputValues(ds_in, "ClientConfig", 1, "value", typeof(string), -1, "returnVersionError", typeof(bool)) != TzCommandError.OK)
                 return TzCommandError.OK;
             DataRow row = ds_in.Tables["ClientConfig"].Rows[0];
             string config = (string)row["value"];
@@ -963,7 +986,7 @@ namespace JalraRex
                 return TzCommandError.OK;
 
             string prevConfig;
-            var err = JalraRex.Utils.ConfigHelper.GetConfig(this, out prevConfig, "", ClientID);
+            var err = JalraRex.Utils.ConfigHelper.GetConfig(this, out prevConfig, "", clientFID);
             if (err != TzCommandError.OK)
                 return err;
             int curVersion = JalraRex.Utils.ConfigHelper.GetClientConfigVersion(config);
@@ -976,7 +999,7 @@ namespace JalraRex
             if (!string.IsNullOrEmpty(prevConfig) && JalraRex.Utils.ConfigHelper.GetDMSSettings(prevConfig) != JalraRex.Utils.ConfigHelper.GetDMSSettings(config)
                 && !Access(TzAccessArea.SharePointConnectionSettings, TzAccessMethod.Exec))
                 return TzCommandError.er_18_InsufficientAccessRights;
-            return JalraRex.Utils.ConfigHelper.SaveClientConfig(this, config, ClientID, "");
+            return JalraRex.Utils.ConfigHelper.SaveClientConfig(this, config, clientFID, "");
         }
 
         #endregion

@@ -4,6 +4,8 @@ using System.Windows.Forms;
 using IxtaVik;
 using PelriDor;
 using TelbeNix;
+// das Eigenschaftenfenster einer Vorlage ist 015 TzFormTemplateSettings (Name, Beschreibung, Einstellungen)
+using TzFormTemplateProperties = PelvaTor.TzFormTemplateSettings;
 
 namespace PelvaTor
 {

@@ -275,6 +275,9 @@ namespace JalraRex
             { TzCommand.CMD_TEMPLATE_SETTINGS_GET, c => c.bllGetTemplateSettings() },
             { TzCommand.CMD_TEMPLATE_SETTINGS_SAVE, c => c.bllSaveTemplateSettings() },
             { TzCommand.CMD_TEMPLATE_SETTINGS_DELETE, c => c.bllDeleteTemplateSettings() },
+            // Vorlagen (chart26): besitzerlose Importvorlagen reparieren (015 "Fix import templates")
+            { TzCommand.CMD_TEMPLATE_SETTINGS_INVALID_GET, c => c.bllGetInvalidTemplateSettings() },
+            { TzCommand.CMD_TEMPLATE_SETTINGS_INVALID_SAVE, c => c.bllSaveInvalidTemplateSettings() },
             // DMS (issue 21): Dokumente der Buchungen, Rechnungen und des Mandanten im DMS des Mandanten
             // (SourceProject/JalraRex.cs/OnTransaction_FileManager.cs); CMD_FILE_MANAGER_IMPORT_FILES und
             // CMD_FILE_MANAGER_DOWNLOAD_FILE haben denselben Wert (0x1BF3, zwei Bedeutungen) und fehlen deshalb

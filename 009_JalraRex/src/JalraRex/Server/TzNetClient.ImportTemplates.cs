@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using IxtaVik;
 using TelbeNix;
@@ -53,6 +54,29 @@ namespace JalraRex
             TzCommandError err = dbm.dbSelect(out table);
             if (err == TzCommandError.OK)
                 table.TableName = "TemplateSettings";
+            return err;
+        }
+
+        /// <summary>
+        /// CMD_TEMPLATE_SETTINGS_INVALID_GET (015 "Fix import templates", TzFormFixImportTemplates): die Importvorlagen ohne
+        /// Besitzer, weder einem Benutzer noch einem Mandanten zugeordnet (Tabelle TemplateSettings)
+        /// </summary>
+        internal TzCommandError bllGetInvalidTemplateSettings()
+        {
+            TzDBManager dbm = new TzDBManager(this);
+            dbm.Table = TzTable.TemplateSettings;
+            dbm.SelFlt = dbm.SelFlt.Empty | TzTemplateSettingsFilter.templateSettingsID | TzTemplateSettingsFilter.userFID |
+                TzTemplateSettingsFilter.clientFID | TzTemplateSettingsFilter.typeFID | TzTemplateSettingsFilter.name | TzTemplateSettingsFilter.body;
+            dbm.Criteria.Add(TzTemplateSettingsFilter.clientFID, TzSQLOperator.Equal, -1, true);
+            dbm.Criteria.Add(TzTemplateSettingsFilter.userFID, TzSQLOperator.Equal, -1, true);
+            dbm.Criteria.Add(TzTemplateSettingsFilter.typeFID, TzSQLOperator.Equal, (int)TzTemplateSettingsType.Import, true);
+            dbm.Order.Add(TzTemplateSettingsFilter.name);
+            DataTable table;
+            TzCommandError err = dbm.dbSelect(out table);
+            if (err != TzCommandError.OK)
+                return err;
+            table.TableName = "TemplateSettings";
+            AddOutTable(table);
             return err;
         }
 
@@ -146,6 +170,84 @@ namespace JalraRex
 
             DataTable table;
             err = GetTemplateSettings(guid, out table);
+            if (err != TzCommandError.OK)
+                return err;
+            AddOutTable(table);
+            return err;
+        }
+
+        /// <summary>
+        /// CMD_TEMPLATE_SETTINGS_INVALID_SAVE (015 TzFormFixImportTemplates.Save): je Zeile mit Mandant (clientFID) eine Kopie
+        /// der besitzerlosen Vorlage für diesen Mandanten (neue Kennung, der Mandant als ImportClient); danach sind die
+        /// besitzerlosen Vorlagen der Eingabe gelöscht. Gibt die Vorlagen des Benutzers und des aktuellen Mandanten zurück.
+        /// </summary>
+        internal TzCommandError bllSaveInvalidTemplateSettings()
+        {
+            TzCommandError err = CheckInputValues(ds_in, "TemplateSettings", 1, new TzParameter[] {
+                new TzParameter("templateSettingsID", typeof(Guid)), new TzParameter("clientFID", typeof(int)),
+                new TzParameter("name", typeof(string)), new TzParameter("body", typeof(string)) });
+            if (err != TzCommandError.OK)
+                return err;
+
+            TzDBManager dbm = new TzDBManager(this);
+            List<Guid> guids = new List<Guid>();
+            foreach (DataRow input in ds_in.Tables["TemplateSettings"].Rows)
+            {
+                Guid guid = (Guid)input["templateSettingsID"];
+                if (!guids.Contains(guid))
+                    guids.Add(guid);
+                int clientFID = input.IsNull("clientFID") ? -1 : Convert.ToInt32(input["clientFID"]);
+                if (clientFID == -1)
+                    continue;
+
+                // der Mandant, dem die Kopie gehört
+                dbm.Reset();
+                dbm.Table = TzTable.Client;
+                dbm.SelFlt = dbm.SelFlt.Empty | TzClientFilter.Name;
+                dbm.Criteria.Add(TzClientFilter.ID, TzSQLOperator.Equal, clientFID, true);
+                DataTable clients;
+                err = dbm.dbSelect(out clients);
+                if (err != TzCommandError.OK)
+                    return err;
+                if (clients.Rows.Count == 0)
+                    return TzCommandError.cmNotFound;
+
+                TzImportSettings import = new TzImportSettings();
+                import.body = input["body"] as string ?? string.Empty;
+                import.Load();
+                import.GUID = Guid.NewGuid();
+                import.ImportClient = Convert.ToString(clients.Rows[0][0]).Trim();
+
+                TzDataRow row = new TzDataRow(TzTable.TemplateSettings);
+                row[TzTemplateSettingsFilter.templateSettingsID].Value = import.GUID;
+                row[TzTemplateSettingsFilter.userFID].Value = -1;
+                row[TzTemplateSettingsFilter.clientFID].Value = clientFID;
+                row[TzTemplateSettingsFilter.typeFID].Value = (int)TzTemplateSettingsType.Import;
+                row[TzTemplateSettingsFilter.name].Value = input["name"] as string ?? import.Name;
+                row[TzTemplateSettingsFilter.body].Value = import.Save();
+                dbm.Reset();
+                dbm.Table = TzTable.TemplateSettings;
+                dbm.DataRow = row;
+                err = dbm.dbInsertWithID();
+                if (err != TzCommandError.OK)
+                    return err;
+            }
+
+            // die besitzerlosen Vorlagen sind jetzt den Mandanten zugeordnet oder entfernt
+            foreach (Guid guid in guids)
+            {
+                dbm.Reset();
+                dbm.Table = TzTable.TemplateSettings;
+                dbm.Criteria.Add(TzTemplateSettingsFilter.templateSettingsID, TzSQLOperator.Equal, guid, true);
+                dbm.Criteria.Add(TzTemplateSettingsFilter.clientFID, TzSQLOperator.Equal, -1, true);
+                dbm.Criteria.Add(TzTemplateSettingsFilter.userFID, TzSQLOperator.Equal, -1, true);
+                err = dbm.dbDelete();
+                if (err != TzCommandError.OK)
+                    return err;
+            }
+
+            DataTable table;
+            err = GetTemplateSettings(Guid.Empty, out table);
             if (err != TzCommandError.OK)
                 return err;
             AddOutTable(table);

@@ -2826,7 +2826,6 @@ namespace IxtaVik
 		[TzLocalization(506292, "Save Template Settings")]
 		CMD_TEMPLATE_SETTINGS_SAVE = 0x1906,
 		TMPL_Change = CMD_TEMPLATE_SETTINGS_SAVE,
-		TemplateSettings_Save = CMD_TEMPLATE_SETTINGS_SAVE,
 
 		///<summary>Delete Import/Export Template Settings</summary>	
 		[TzCommand(TzCommand.CMD_TEMPLATE_SETTINGS_DELETE, TzAccessArea.NONE, TzAccessMethod.NONE, true, true, false, false)]
@@ -2848,6 +2847,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_TEMPLATE_SETTINGS_INVALID_SAVE, TzAccessArea.ADJUST_IMPORT_TEMPLATES, TzAccessMethod.ALLOWED, true, true, false, false)]
 		[TzLocalization(506446, "Save Invalid Template Settings")]
 		CMD_TEMPLATE_SETTINGS_INVALID_SAVE = 0x190A,
+		// 015 TzFormFixImportTemplates.Save: die reparierten Importvorlagen ohne Besitzer
+		TemplateSettings_Save = CMD_TEMPLATE_SETTINGS_INVALID_SAVE,
 
 		///<summary> Get License Information </summary>		
 		[TzCommand(TzCommand.CMD_LICENSE_INFO_GET, TzAccessArea.LICENSING, TzAccessMethod.SELECT, false, false, false, false)]

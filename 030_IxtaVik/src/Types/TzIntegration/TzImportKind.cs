@@ -52,6 +52,8 @@ namespace IxtaVik
         GLInit = FISCAL_YEAR,
         Parameterized = CUSTOM,
         ImportiereAbschluesse = FISCAL_YEAR,
+        // 015 TzTemplateBar.NewTemplate: eine neue Vorlage des Imports in den offenen Mandanten
+        Custom = CUSTOM,
         #endregion
     }
 }

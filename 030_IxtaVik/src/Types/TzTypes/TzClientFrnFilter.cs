@@ -215,6 +215,8 @@ namespace IxtaVik {
         PersonalCurrency = defCurrencyFID,
         // Name, unter dem die Aufgaben-Maske (026 FormTask) die Auswahl eines Mandanten für eine Aufgabe führt
         Wo_AutomationClientSelected = selected,
+        // Name, unter dem die Mehrfachauswahl der Mandanten (026 TelbeNix.TzFormClientSelection) die Auswahl führt
+        Selected = selected,
         // Name der Währungsansicht im Client (015 TzCurrencyDVManager): ISO-Codes der Stammdaten prüfen
         d_automaticPMFInterface = controlMDISO,
         // Namen, unter denen die Zahlungsmasken (015 TzManualPaymentEditor, TzPaymentRunEditor) Leitwährung und ihren Code lesen

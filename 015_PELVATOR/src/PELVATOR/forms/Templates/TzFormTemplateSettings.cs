@@ -17,7 +17,7 @@ namespace PelvaTor
 	/// </summary>
 	public class TzFormTemplateSettings : TzForm
 	{
-		private readonly TzTemplateSettings settings;
+		private TzTemplateSettings settings;
 		private TzTextBox tb_Name, tb_Description;
 		private PropertyGrid propertyGrid;
 		private TzButton btn_OK, btn_Cancel;
@@ -25,10 +25,25 @@ namespace PelvaTor
 		/// <summary>Formular für die Vorlage settings (wird beim OK verändert).</summary>
 		public TzFormTemplateSettings(TzTemplateSettings settings)
 		{
-			this.settings = settings;
-			tb_Name.Text = settings.Name;
-			tb_Description.Text = settings.Description;
-			propertyGrid.SelectedObject = settings;
+			Template = settings;
+		}
+
+		/// <summary>Formular ohne Vorlage: die Eigenschaften der Vorlagenleiste (015 TzTemplateBar) setzen sie mit Template.</summary>
+		public TzFormTemplateSettings()
+		{
+		}
+
+		/// <summary>Die bearbeitete Vorlage (wird beim OK verändert).</summary>
+		public TzTemplateSettings Template
+		{
+			get { return settings; }
+			set
+			{
+				settings = value;
+				tb_Name.Text = settings.Name;
+				tb_Description.Text = settings.Description;
+				propertyGrid.SelectedObject = settings;
+			}
 		}
 
 		public override TzHelpTopic HelpTopic

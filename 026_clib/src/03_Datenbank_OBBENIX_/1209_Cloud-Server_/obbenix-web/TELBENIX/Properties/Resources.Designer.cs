@@ -110,5 +110,11 @@ namespace TelbeNix.Properties
 		{
 			get { return ((global::System.Drawing.Icon)(ResourceManager.GetObject("MFiles", resourceCulture))); }
 		}
+
+		// Fragezeichen der Meldung (026 IxtaVik.TzFormMbox)
+		internal static global::System.Drawing.Bitmap Question
+		{
+			get { return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("Question", resourceCulture))); }
+		}
 	}
 }

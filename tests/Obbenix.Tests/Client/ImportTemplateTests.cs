@@ -34,7 +34,7 @@ namespace Obbenix.Tests.Client
 			return settings;
 		}
 
-		static TzQuery Save(TzClient client, TzTemplateSettings settings, TzTemplateSettingsType type)
+		internal static TzQuery Save(TzClient client, TzTemplateSettings settings, TzTemplateSettingsType type)
 		{
 			using (TzQuery query = new TzQuery(client, TzCommand.CMD_TEMPLATE_SETTINGS_SAVE))
 			{
@@ -47,7 +47,7 @@ namespace Obbenix.Tests.Client
 			}
 		}
 
-		static TzCommandError Delete(TzClient client, Guid guid)
+		internal static TzCommandError Delete(TzClient client, Guid guid)
 		{
 			using (TzQuery query = new TzQuery(client, TzCommand.CMD_TEMPLATE_SETTINGS_DELETE))
 			{

@@ -1,0 +1,113 @@
+using System;
+using System.Linq;
+using IxtaVik;
+using Obbenix.Tests.Server;
+using PelvaTor;
+using TelbeNix;
+using Xunit;
+
+namespace Obbenix.Tests.Client
+{
+	/// <summary>
+	/// Vorlagenleiste des Importassistenten (015 TzTemplateBar) über den Importvorlagen des Servers
+	/// (TzClient.ImportTemplates, CMD_TEMPLATE_SETTINGS_GET): eine Vorlage wählen, ändern und über TemplateSaved speichern
+	/// (CMD_TEMPLATE_SETTINGS_SAVE, wie TzClient.EditTemplateSettings sie schickt), danach neu gelesen wieder wählen.
+	/// </summary>
+	[Collection(TzServerCollection.Name)]
+	public class TzTemplateBarTests
+	{
+		readonly TzServerFixture fixture;
+
+		public TzTemplateBarTests(TzServerFixture fixture)
+		{
+			this.fixture = fixture;
+		}
+
+		// die Leiste wie der Importassistent: Standardvorlage und die Importvorlagen des Clients
+		static TzTemplateBar Bar(TzClient client)
+		{
+			TzTemplateBar bar = new TzTemplateBar();
+			bar.InitTemplates(typeof(TzImportSettings), new TzImportSettings().Save(), client.ImportTemplates);
+			bar.FillTemplates();
+			bar.TemplateSaved += t =>
+			{
+				using (TzQuery answer = ImportTemplateTests.Save(client, t, TzTemplateSettingsType.Import))
+					return answer.Result == TzCommandError.OK;
+			};
+			return bar;
+		}
+
+		static TzImportSettings Saved(TzClient client, string name)
+		{
+			TzImportSettings template = new TzImportSettings();
+			template.GUID = Guid.NewGuid();
+			template.Name = name;
+			template.ImportKind = TzImportKind.CUSTOM;
+			template.ImportSource = TzImportSource.TAF;
+			using (TzQuery answer = ImportTemplateTests.Save(client, template, TzTemplateSettingsType.Import))
+				Assert.Equal(TzCommandError.OK, answer.Result);
+			return template;
+		}
+
+		[Fact]
+		public void AChangedTemplateIsSavedFromTheBarAndPickedAgainAfterReloading()
+		{
+			string name = "Leiste " + Guid.NewGuid().ToString("N").Substring(0, 6);
+			using (TzClient client = ImportIntoClientTests.Login(fixture))
+			{
+				TzImportSettings template = Saved(client, name);
+				client.LoadImportExportSettings();
+
+				using (TzTemplateBar bar = Bar(client))
+				{
+					Assert.True(bar.IsDefaultTemplate);
+					bar.CurrTemplate = bar.Templates.Cast<TzTemplateSettings>().Single(t => t.GUID == template.GUID);
+					Assert.Equal(template.GUID, bar.Settings.GUID);
+					Assert.False(bar.IsModified);
+
+					((TzImportSettings)bar.Settings).ImportSource = TzImportSource.ABACUS_CSV;
+					Assert.True(bar.IsModified);
+					Assert.True(bar.SaveSelected());
+					Assert.False(bar.IsModified);
+				}
+
+				client.LoadImportExportSettings();
+				using (TzTemplateBar bar = Bar(client))
+				{
+					bar.CurrTemplate = bar.Templates.Cast<TzTemplateSettings>().Single(t => t.GUID == template.GUID);
+					Assert.Equal(name, bar.Settings.Name);
+					Assert.Equal(TzImportSource.ABACUS_CSV, ((TzImportSettings)bar.Settings).ImportSource);
+				}
+				Assert.Equal(TzCommandError.OK, ImportTemplateTests.Delete(client, template.GUID));
+				client.Disconnect();
+			}
+		}
+
+		[Fact]
+		public void ARenameTheServerRefusesStaysModifiedWithTheFormerText()
+		{
+			string first = "Erste " + Guid.NewGuid().ToString("N").Substring(0, 6);
+			using (TzClient client = ImportIntoClientTests.Login(fixture))
+			{
+				TzImportSettings one = Saved(client, first);
+				TzImportSettings two = Saved(client, "Zweite " + Guid.NewGuid().ToString("N").Substring(0, 6));
+				client.LoadImportExportSettings();
+
+				using (TzTemplateBar bar = Bar(client))
+				{
+					bar.CurrTemplate = bar.Templates.Cast<TzTemplateSettings>().Single(t => t.GUID == two.GUID);
+					string before = bar.Settings.body;
+					// der Name der ersten Vorlage: der Server weist ihn ab (CLIENT_TEMPLATE_SETTINGS_EXIST_NAME)
+					bar.Settings.Name = first;
+					Assert.True(bar.IsModified);
+					Assert.False(bar.SaveSelected());
+					Assert.True(bar.IsModified);
+					Assert.Equal(before, bar.Settings.body);
+				}
+				Assert.Equal(TzCommandError.OK, ImportTemplateTests.Delete(client, one.GUID));
+				Assert.Equal(TzCommandError.OK, ImportTemplateTests.Delete(client, two.GUID));
+				client.Disconnect();
+			}
+		}
+	}
+}

@@ -69,7 +69,6 @@ namespace Obbenix.Tests.Client
 
 			using (TzClient client = ImportIntoClientTests.Login(fixture))
 			{
-				Assert.Equal(TzCommandError.OK, client.SetGlobalClientByName(TzServerFixture.ClientName));
 				DataTable invalid = Invalid(client);
 				Assert.Contains(invalid.Rows.Cast<DataRow>(), r => (Guid)r["templateSettingsID"] == template.GUID);
 

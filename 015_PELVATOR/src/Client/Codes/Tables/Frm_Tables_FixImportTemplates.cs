@@ -129,7 +129,8 @@ namespace PelvaTor
 
                         if (kv.Value.Count > 0)// linked to clients
                         {
-                            kv.Key[TzTemplateSettingsFilter.ClientID].Value = kv.Value[i].ID;
+                            // die Kennung des Mandanten beim Server (ID ist im Client eine laufende Nummer der Liste)
+                            kv.Key[TzTemplateSettingsFilter.ClientID].Value = kv.Value[i].originalID;
                         }
 
                         kv.Key.CopyToDataRow(newRow);

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Windows.Forms;
 using IxtaVik;
 using Obbenix.Tests.Server;
 using PelvaTor;
@@ -106,6 +107,67 @@ namespace Obbenix.Tests.Client
 				}
 				Assert.Equal(TzCommandError.OK, ImportTemplateTests.Delete(client, one.GUID));
 				Assert.Equal(TzCommandError.OK, ImportTemplateTests.Delete(client, two.GUID));
+				client.Disconnect();
+			}
+		}
+		[Fact]
+		public void ANewTemplateFromTheBarTakesTheChosenTemplatesSettingsAndIsSaved()
+		{
+			string baseName = "Basis " + Guid.NewGuid().ToString("N").Substring(0, 6);
+			string newName = "Neu " + Guid.NewGuid().ToString("N").Substring(0, 6);
+			using (TzClient client = ImportIntoClientTests.Login(fixture))
+			{
+				TzImportSettings source = Saved(client, baseName);
+				client.LoadImportExportSettings();
+
+				using (TzTemplateBar bar = Bar(client))
+				using (Timer timer = new Timer { Interval = 100 })
+				{
+					bar.CurrTemplate = bar.Templates.Cast<TzTemplateSettings>().Single(t => t.GUID == source.GUID);
+					// wie der Benutzer im Fenster "New Template": erst der Name einer vorhandenen Vorlage, dann ein neuer
+					bool refused = false;
+					Exception failure = null;
+					timer.Tick += (s, e) =>
+					{
+						TzFormNewTemplate form = Application.OpenForms.OfType<TzFormNewTemplate>().FirstOrDefault();
+						if (form == null)
+							return;
+						timer.Stop();
+						try
+						{
+							Control name = form.Controls.Find("tb_Name", true).Single();
+							Button ok = (Button)form.AcceptButton;
+							name.Text = baseName;
+							ok.PerformClick();
+							refused = form.DialogResult == DialogResult.None;
+							name.Text = newName;
+							ok.PerformClick();
+						}
+						catch (Exception ex)
+						{
+							failure = ex;
+						}
+						if (form.DialogResult == DialogResult.None)
+							form.DialogResult = DialogResult.Cancel;
+					};
+					timer.Start();
+					Assert.True(bar.NewTemplate());
+					Assert.Null(failure);
+					Assert.True(refused);
+
+					// die neue Vorlage ist gewählt, hat die Einstellungen der gewählten und ist noch nicht gespeichert
+					Assert.Equal(newName, bar.CurrTemplate.Name);
+					Assert.Equal(TzImportSource.TAF, ((TzImportSettings)bar.CurrTemplate).ImportSource);
+					Assert.True(bar.IsModified);
+					Assert.True(bar.SaveSelected());
+				}
+
+				client.LoadImportExportSettings();
+				TzImportSettings saved = (TzImportSettings)client.ImportTemplates.Single(t => t.Name == newName);
+				Assert.NotEqual(source.GUID, saved.GUID);
+				Assert.Equal(TzImportSource.TAF, saved.ImportSource);
+				Assert.Equal(TzCommandError.OK, ImportTemplateTests.Delete(client, saved.GUID));
+				Assert.Equal(TzCommandError.OK, ImportTemplateTests.Delete(client, source.GUID));
 				client.Disconnect();
 			}
 		}

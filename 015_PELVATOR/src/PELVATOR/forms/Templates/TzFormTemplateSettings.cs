@@ -36,7 +36,6 @@ namespace PelvaTor
 		/// <summary>Die bearbeitete Vorlage (wird beim OK verändert).</summary>
 		public TzTemplateSettings Template
 		{
-			get { return settings; }
 			set
 			{
 				settings = value;

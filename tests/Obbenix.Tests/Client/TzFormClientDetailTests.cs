@@ -109,6 +109,52 @@ namespace Obbenix.Tests.Client
 		}
 
 		/// <summary>
+		/// Die Vorgaben des Mandanten (Tabelle IsDefault): Tageskurse und freie Debitoren-Rechnungsnummern einschalten,
+		/// speichern; wieder geöffnet sind beide eingeschaltet (der Server schreibt sie in IsDefault, nicht in Client).
+		/// </summary>
+		[Fact]
+		public void DefaultsAreKeptAfterSave()
+		{
+			using (TzClient client = Open("Vorgaben AG", "VG"))
+			{
+				bool saved = false, shownRates = false, shownFreeNum = false;
+				using (var timer = new Timer { Interval = 200 })
+				{
+					timer.Tick += (s, e) =>
+					{
+						foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
+						{
+							if (!(open is TzFormClientDetail form))
+								open.Close();
+							else if (!saved)
+							{
+								saved = true;
+								Field<CheckBox>(form, "chb_UpdateDailyRates").Checked = true;
+								Field<CheckBox>(form, "chb_DUseFreeInvoiceNum").Checked = true;
+								typeof(TzFormClientDetail).GetMethod("btn_Save_Click", BindingFlags.Instance | BindingFlags.NonPublic)
+									.Invoke(form, new object[] { form, EventArgs.Empty });
+							}
+							else
+							{
+								shownRates = Field<CheckBox>(form, "chb_UpdateDailyRates").Checked;
+								shownFreeNum = Field<CheckBox>(form, "chb_DUseFreeInvoiceNum").Checked;
+								form.Close();
+							}
+						}
+					};
+					timer.Start();
+					client.ClientProperties(null, ClientAction.MODAL, null, null);
+					client.ClientProperties(null, ClientAction.MODAL, null, null);
+					timer.Stop();
+				}
+				Assert.True(saved);
+				Assert.True(shownRates);
+				Assert.True(shownFreeNum);
+				client.Disconnect();
+			}
+		}
+
+		/// <summary>
 		/// Das Masterpasswort der Bankverbindungen (TzHashStorage, wie TzSettingsManager es braucht): der gespeicherte
 		/// Hash gilt nur für den Mandanten, in dem er gespeichert wurde; ein anderer Mandant hat noch keinen.
 		/// </summary>

@@ -67,6 +67,32 @@ namespace JalraRex
             if (err != TzCommandError.OK)
                 return err;
 
+            // Mandanteneigenschaften (015 TzFormClientDetail): die Vorgaben (Land, Leitwährung, Sprache, freie Nummern,
+            // Tageskurse, ISO-Prüfung, Skonto-Gutschriften) kommen als verknüpfte Felder der Zeile Client und stehen in IsDefault
+            if (ds_in.Tables[TzTableProvider.Instance.GetTableName(TzTable.Client)].Columns.Contains("currencyFID"))
+            {
+                TzDBManager defaults = new TzDBManager(this, false);
+                defaults.Table = TzTable.IsDefault;
+                defaults.DataRow[TzIsDefaultFilter.defCountryFID].Value = client[TzClientFrnFilter.defCountryFID].Value;
+                defaults.DataRow[TzIsDefaultFilter.defCurrencyFID].Value = client[TzClientFrnFilter.defCurrencyFID].Value;
+                defaults.DataRow[TzIsDefaultFilter.defLanguageFID].Value = client[TzClientFrnFilter.defLanguageFID].Value;
+                defaults.DataRow[TzIsDefaultFilter.useDebtorFreePartyNum].Value = client[TzClientFrnFilter.useDebtorFreePartyNum].Value;
+                defaults.DataRow[TzIsDefaultFilter.useDebtorFreeInvoiceNum].Value = client[TzClientFrnFilter.useDebtorFreeInvoiceNum].Value;
+                defaults.DataRow[TzIsDefaultFilter.useCreditorFreePartyNum].Value = client[TzClientFrnFilter.useCreditorFreePartyNum].Value;
+                defaults.DataRow[TzIsDefaultFilter.useCreditorFreeInvoiceNum].Value = client[TzClientFrnFilter.useCreditorFreeInvoiceNum].Value;
+                defaults.DataRow[TzIsDefaultFilter.updateRate].Value = client[TzClientFrnFilter.updateRate].Value;
+                defaults.DataRow[TzIsDefaultFilter.controlMDISO].Value = client[TzClientFrnFilter.controlMDISO].Value;
+                defaults.DataRow[TzIsDefaultFilter.autoDiscountCreditNote].Value = client[TzClientFrnFilter.autoDiscountCreditNote].Value;
+                defaults.UpdFlt = defaults.UpdFlt.Empty | TzIsDefaultFilter.defCountryFID | TzIsDefaultFilter.defCurrencyFID
+                    | TzIsDefaultFilter.defLanguageFID | TzIsDefaultFilter.useDebtorFreePartyNum | TzIsDefaultFilter.useDebtorFreeInvoiceNum
+                    | TzIsDefaultFilter.useCreditorFreePartyNum | TzIsDefaultFilter.useCreditorFreeInvoiceNum | TzIsDefaultFilter.updateRate
+                    | TzIsDefaultFilter.controlMDISO | TzIsDefaultFilter.autoDiscountCreditNote;
+                defaults.Criteria.Add(TzIsDefaultFilter.clientFID, TzSQLOperator.Equal, clientID, true);
+                err = defaults.dbUpdate();
+                if (err != TzCommandError.OK)
+                    return err;
+            }
+
             // Mandanteneigenschaften (015 TzFormClientDetail): die mitgeschickte Mandantenkonfiguration (ClientConfig)
             err = SaveClientConfig(clientID);
             if (err != TzCommandError.OK)

@@ -27,7 +27,7 @@ namespace Obbenix.Tests.Client
 		}
 
 		/// <summary>Legt eine Partei über die SAPI an (wie ein Fremdprogramm).</summary>
-		static void SaveParties(string address, params string[] names)
+		internal static void SaveParties(string address, params string[] names)
 		{
 			IManager manager = new ManagerNoGUI();
 			try

@@ -164,6 +164,19 @@ namespace JalraRex
             var dbm = new TzDBManager(this, TzTable.Party);
             dbm.SelFlt = dbm.SelFlt.All;
             dbm.Criteria.Add(TzPartyFilter.clientFID, TzSQLOperator.Equal, ClientID);
+            // Anfrage der Datenansicht (015 TzPartyDVManager, Seite Party Address): Antwort über den Datenansicht-Manager der verlangten Ansicht (Party/Debtor/Creditor)
+            if (ds_in != null && ds_in.Tables.Contains("DataView") && ds_in.Tables["DataView"].Rows.Count > 0)
+            {
+                TzDBDataViewManager dvm = null;
+                TzCommandError dvError = TzDBDataViewManager.GetInstance(this, (TzDataViewEnum)Convert.ToInt32(ds_in.Tables["DataView"].Rows[0]["dataViewEnumFID"]), ref dvm);
+                if (dvError != TzCommandError.OK)
+                    return dvError;
+                dvm.FillDBManager(dbm, true);
+                DataTable view = null;
+                if ((dvError = dvm.FillDBTable(dbm, ref view)) == TzCommandError.OK)
+                    AddOutTable(view);
+                return dvError;
+            }
             dbm.Order.Add(TzPartyFilter.partyNum);
             DataTable parties;
             TzCommandError e = dbm.dbSelect(out parties);

@@ -241,22 +241,33 @@ namespace JalraRex
                 Tuple.Create(TzTable.VAT, (object)TzVATFilter.clientFID, "VATCode"),
                 Tuple.Create(TzTable.AccountType, (object)null, "AccountType") };
             AddOutTable(account, null, true);
+            // locName der Kontoarten ist die Text-ID (TzCriteriaFilter.accountTypeName): die Vorschau zeigt den Text
+            return AddCOATreeItemLists(lists, TzAccountTypeFrnFilter.locName,
+                row => TzLocalization.GetEnumText((TzAccountTypeEnum)(int)row["accTypeID"], true));
+        }
+
+        /// <summary>
+        /// Schickt die Auswahllisten (Tabelle, Spalte des Mandanten, Name der Ausgabe); eine Liste ohne Mandantenspalte gilt
+        /// für alle und bekommt in locName (frnLocName) den Text ihrer Text-ID (locText).
+        /// </summary>
+        TzCommandError AddCOATreeItemLists(Tuple<TzTable, object, string>[] lists, Enum frnLocName, Func<DataRow, string> locText)
+        {
+            TzCommandError err = TzCommandError.NoError;
             foreach (var list in lists)
             {
-                dbm = new TzDBManager(this) { Table = list.Item1 };
+                var dbm = new TzDBManager(this) { Table = list.Item1 };
                 dbm.SelFlt = dbm.SelFlt.All;
                 if (list.Item2 != null)
                     dbm.Criteria.Add((Enum)list.Item2, TzSQLOperator.EqualTo, ClientID);
                 else
-                    dbm.FrnFlt = dbm.FrnFlt.Empty | TzAccountTypeFrnFilter.locName;
+                    dbm.FrnFlt = dbm.FrnFlt.Empty | frnLocName;
                 DataTable table = null;
                 err = dbm.dbSelect(out table);
                 if (err != TzCommandError.NoError) return err;
                 table.TableName = list.Item3;
-                // locName der Kontoarten ist die Text-ID (TzCriteriaFilter.accountTypeName): die Vorschau zeigt den Text
                 if (list.Item2 == null)
                     foreach (DataRow row in table.Rows)
-                        row["locName"] = TzLocalization.GetEnumText((TzAccountTypeEnum)(int)row["accTypeID"], true);
+                        row["locName"] = locText(row);
                 AddOutTable(table, null, true);
             }
             return err;
@@ -290,25 +301,9 @@ namespace JalraRex
                 Tuple.Create(TzTable.Interest, (object)TzInterestFilter.clientFID, "Interest"),
                 Tuple.Create(TzTable.Depreciation, (object)TzDepreciationFilter.clientFID, "Depreciation"),
                 Tuple.Create(TzTable.LiquidityGroupType, (object)null, "LiquidityGroupType") };
-            foreach (var list in lists)
-            {
-                dbm = new TzDBManager(this) { Table = list.Item1 };
-                dbm.SelFlt = dbm.SelFlt.All;
-                if (list.Item2 != null)
-                    dbm.Criteria.Add((Enum)list.Item2, TzSQLOperator.EqualTo, ClientID);
-                else
-                    dbm.FrnFlt = dbm.FrnFlt.Empty | TzLiquidityGroupTypeFrnFilter.locName;
-                DataTable table = null;
-                err = dbm.dbSelect(out table);
-                if (err != TzCommandError.NoError) return err;
-                table.TableName = list.Item3;
-                // locName ist die Text-ID (TzCriteriaFilter.liquidityGroupTypeName): die Auswahl zeigt den Text
-                if (list.Item2 == null)
-                    foreach (DataRow row in table.Rows)
-                        row["locName"] = TzLocalization.GetEnumText((TzLiquidityGroup)(int)row["liquidityGroupTypeID"], true);
-                AddOutTable(table, null, true);
-            }
-            return err;
+            // locName ist die Text-ID (TzCriteriaFilter.liquidityGroupTypeName): die Auswahl zeigt den Text
+            return AddCOATreeItemLists(lists, TzLiquidityGroupTypeFrnFilter.locName,
+                row => TzLocalization.GetEnumText((TzLiquidityGroup)(int)row["liquidityGroupTypeID"], true));
         }
 
         /// <summary>

@@ -362,6 +362,19 @@ namespace Obbenix.Tests.Server
                 return new CspParameters { KeyContainerName = BitConverter.ToString(sha.ComputeHash(der, tbsStart, tbsLength)).Replace("-", "") };
         }
 
+        /// <summary>Ob ein frisch geöffneter Speicher My das Zertifikat mit privatem Schlüssel liefert, wie ihn der Server liest.</summary>
+        static bool StoreServesPrivateKey(X509Certificate2 cert)
+        {
+            var store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
+            store.Open(OpenFlags.ReadOnly);
+            try
+            {
+                X509Certificate2Collection found = store.Certificates.Find(X509FindType.FindByThumbprint, cert.Thumbprint, false);
+                return found.Count == 1 && found[0].HasPrivateKey;
+            }
+            finally { store.Close(); }
+        }
+
         static int DerHeaderLength(byte[] der, int at) => der[at + 1] < 0x80 ? 2 : 2 + (der[at + 1] & 0x7f);
 
         static int DerContentLength(byte[] der, int at)
@@ -404,11 +417,26 @@ namespace Obbenix.Tests.Server
         {
             // Serverzertifikat der Instanz mit Schlüssel im Speicher My des Benutzers, der Client vertraut ihm; der Client von 024
             // (UseSSL) schickt InitSSL, beide Seiten handeln TLS aus, Anmeldung und Abmeldung laufen dann über den SslStream.
-            X509Certificate2 cert = CreateServerCertificate();
             ObbenixInstance settings = TzServer.Settings.Current;
             var store = new X509Store(StoreName.My, StoreLocation.CurrentUser);
             store.Open(OpenFlags.ReadWrite);
-            var key = new RSACryptoServiceProvider(MonoKeyContainer(cert));
+            X509Certificate2 cert;
+            RSACryptoServiceProvider key;
+            for (int attempt = 1; ; attempt++)
+            {
+                cert = CreateServerCertificate();
+                key = new RSACryptoServiceProvider(MonoKeyContainer(cert));
+                key.ImportParameters(((RSA)cert.PrivateKey).ExportParameters(true));
+                key.PersistKeyInCsp = true; // erst nach dem Import: das Setzen speichert den Schlüssel, den der Container gerade hat
+                store.Add(cert);
+                if (StoreServesPrivateKey(cert) || attempt == 5)
+                    break;
+                // Monos X509Store gibt den Schlüssel an BTLS weiter, das manche Schlüssel nicht annimmt (etwa 1 von 20,
+                // bei jedem Lesen desselben Zertifikats): dann sieht auch der Server keinen, ein anderes Zertifikat nehmen
+                store.Remove(cert);
+                key.PersistKeyInCsp = false;
+                key.Clear();
+            }
             string[] trusted = new string[0];
             // die Anmeldung speichert die Client-Einstellungen (UseSSL) in TelneZa.xml: danach wiederherstellen,
             // sonst wollen die späteren Anmeldungen anderer Tests TLS
@@ -416,9 +444,6 @@ namespace Obbenix.Tests.Server
             string savedClientSettings = File.Exists(clientSettings) ? File.ReadAllText(clientSettings) : null;
             try
             {
-                key.ImportParameters(((RSA)cert.PrivateKey).ExportParameters(true));
-                key.PersistKeyInCsp = true; // erst nach dem Import: das Setzen speichert den Schlüssel, den der Container gerade hat
-                store.Add(cert);
                 trusted = TrustCertificate(cert);
                 settings.CertThumbprint = cert.Thumbprint;
                 using (var manager = new TzClientManager(true, false))

@@ -101,5 +101,36 @@ namespace Obbenix.Tests.Admin
                 Directory.Delete(folder, true);
             }
         }
+
+        // Die Protokollseite des Agenten (026 ServerLogRetreiver über den Agenten): die Protokolle des Servers mit ihren
+        // Archiven und ihrem Text; Leeren lässt die Datei leer stehen und nimmt die Archive weg.
+        [Fact]
+        public void LogPageListsReadsAndClearsTheServerLogs()
+        {
+            string name = "AgentLog" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string log = Path.Combine(TzTypesSettings.LogDirectory, name + ".log");
+            string archives = Path.Combine(TzTypesSettings.LogDirectory, "Archives");
+            Directory.CreateDirectory(archives);
+            File.WriteAllText(log, "Zeile des Protokolls");
+            File.WriteAllText(Path.Combine(archives, name + "-20261201.log"), "alt");
+            try
+            {
+                using (TzServerAgent agent = Connect())
+                {
+                    var logs = new ServerLogRetreiver(agent);
+                    LogInfo info = Assert.Single(logs.GetExistingLogs(), l => l.LogName == name);
+                    Assert.Equal("Zeile des Protokolls", logs.GetLogContent(info));
+                    Assert.Equal(name + "-20261201.log", Assert.Single(logs.GetLogArchives(info)).FileName);
+
+                    logs.ClearLog(info);
+                    Assert.Equal(string.Empty, File.ReadAllText(log));
+                    Assert.Empty(logs.GetLogArchives(info));
+                }
+            }
+            finally
+            {
+                File.Delete(log);
+            }
+        }
     }
 }

@@ -101,107 +101,7 @@ namespace JalraRex {
 		#endregion
 
 
-		#region Log
-
-		internal TzCommandError GetLogList() {
-			DataTable list = new DataTable("Logs");
-			list.Columns.Add("fileName");
-
-			//log
-			if (Directory.Exists(GetLogPath())) {
-				foreach (var fndFile in Directory.GetFiles(GetLogPath(), "*.log")) {
-					var logInfo = new LogInfo(fndFile);
-					if (logInfo.IsArchive) {
-						continue;
-					}
-					list.Rows.Add(fndFile);
-				}
-			}
-
-			AddOutTable(list);
-
-			return TzCommandError.ceNone;
-		}
-
-		internal TzCommandError GetLogArchives() {
-			TzCommandError rslt = CheckInputValues(ds_in, "Logs", 1, new TzParameter("fileName", typeof(string)));
-			if (rslt != TzCommandError.ceNone) {
-				return rslt;
-			}
-
-			string fileName = ds_in.Tables["Logs"].Rows[0]["fileName"].ToString();
-			DataTable list = new DataTable("Logs");
-			list.Columns.Add("fileName");
-
-			if (Directory.Exists(GetLogArchivePath())) {
-				string prefix = Path.GetFileNameWithoutExtension(fileName) + "-";
-				foreach (var fndFile in Directory.GetFiles(GetLogArchivePath())) {
-					string fndName = Path.GetFileName(fndFile);
-					if (fndName.StartsWith(prefix)) {
-						list.Rows.Add(fndName);
-					}
-				}
-			}
-
-			AddOutTable(list);
-
-			return TzCommandError.ceNone;
-		}
-
-		internal TzCommandError GetLogContent() {
-			TzCommandError rslt = CheckInputValues(ds_in, "Logs", 1, new TzParameter("fileName", typeof(string)));
-			if (rslt != TzCommandError.ceNone) {
-				return rslt;
-			}
-
-			string fileName = ds_in.Tables["Logs"].Rows[0]["fileName"].ToString();
-			DataTable dt = new DataTable("Logs");
-			dt.Columns.Add("content");
-			string logFileName = Path.GetFileName(fileName);
-			string path =
-				new LogInfo(fileName).IsArchive ?
-				Path.Combine(GetLogArchivePath(), logFileName) :
-				Path.Combine(GetLogPath(), logFileName);
-			dt.Rows.Add(File.ReadAllText(path));
-			AddOutTable(dt);
-			return TzCommandError.ceNone;
-		}
-
-		internal TzCommandError ClearLog() {
-			TzCommandError rslt = CheckInputValues(ds_in, "Logs", 1, new TzParameter("fileName", typeof(string)));
-			if (rslt != TzCommandError.ceNone) {
-				return rslt;
-			}
-
-			string fileName = ds_in.Tables["Logs"].Rows[0]["fileName"].ToString();
-			var logInfo = new LogInfo(fileName);
-			List<string> fileList = new List<string>();
-			string path = Path.Combine(GetLogPath(), Path.GetFileName(logInfo.LogName + Path.GetExtension(fileName)));
-			fileList.Add(path);
-			if (Directory.Exists(GetLogArchivePath())) {
-				string prefix = Path.GetFileNameWithoutExtension(fileName) + "-";
-				foreach (var fndFile in Directory.GetFiles(GetLogArchivePath())) {
-					string fndName = Path.GetFileName(fndFile);
-					if (fndName.StartsWith(prefix)) {
-						fileList.Add(fndFile);
-					}
-				}
-			}
-
-			foreach (var item in fileList) {
-				if (File.Exists(item)) {
-					TzUtils.DeleteFile(item);
-				}
-			}
-
-			if (!File.Exists(path)) {
-				File.Create(path).Close();
-			}
-
-			return TzCommandError.ceNone;
-		}
-
-		#endregion
+		// #region Log (GetLogList, GetLogArchives, GetLogContent, ClearLog): nach TzNetClient.Logs.cs verschoben (im Build)
 
 
 		// RemoveDBIfNoClients: nach TzNetClient.DBDelete.cs verschoben (im Build)
@@ -227,14 +127,6 @@ namespace JalraRex {
 				}
 			}
 			return rslt;
-		}
-
-		private string GetLogPath() {
-			return TzTypesSettings.LogDirectory;
-		}
-
-		private string GetLogArchivePath() {
-			return Path.Combine(TzTypesSettings.LogDirectory, "Archives");
 		}
 
 		internal TzCommandError bllGetUserList() {

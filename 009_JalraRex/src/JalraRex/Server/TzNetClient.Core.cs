@@ -165,6 +165,11 @@ namespace JalraRex
             // Agent (issue 19): Einstellungen der Instanz und Instanzen des Servers (TzNetClient.Core.cs, Server/TzNetClient.AgentInstances.cs)
             { TzCommand.CMD_SYSTEM_GET_SERVER_SETTINGS, c => c.bllGetServerSettings() },
             { TzCommand.CMD_SYSTEM_GET_OBBENIX_INSTANCES, c => c.bllGetObbenixInstances() },
+            // Agent (issue 19): Protokolldateien des Servers für die Protokollseite (JalraRex/Classes/TzNetClient.Logs.cs)
+            { TzCommand.CMD_GLOBAL_GET_LOGS, c => c.GetLogList() },
+            { TzCommand.CMD_GLOBAL_GET_LOG_ARCHIVES, c => c.GetLogArchives() },
+            { TzCommand.CMD_GLOBAL_GET_LOG_CONTENT, c => c.GetLogContent() },
+            { TzCommand.CMD_GLOBAL_CLEAR_LOG, c => c.ClearLog() },
             // Buchhaltung (issue 15): Projekte (Kostenstellen) speichern (slib/bll/Client/CTZNetClient.CostCenter.cs)
             { TzCommand.CMD_PROJECT_SET, c => c.bllSaveProject() },
             // Kontenplan (issue 15): Kontenliste mit Salden (TZNETCLIENT/TzNetClientAccountFunctions.Core.cs)

@@ -372,6 +372,12 @@ namespace JalraRex
             { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_GET, c => BankConnectionSettings.bllGetBankConnectionSettings(c) },
             { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_SAVE, c => BankConnectionSettings.bllSaveBankConnectionSettings(c) },
             { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_DELETE, c => BankConnectionSettings.bllDeleteBankConnectionSettings(c) },
+            // PelvaTor II (cli28): Mandanten löschen, kopieren, prüfen (015 Mandantenliste und Menü Mandant; JalraRex/Server/TzNetClient.ClientDelete.cs),
+            // Server in den Demo-Modus schalten (015 Menü Datei; JalraRex/Server/TzNetClient.ServerMode.cs)
+            { TzCommand.CMD_CLIENT_DELETE, c => c.bllDeleteClient() },
+            { TzCommand.CMD_CLIENT_CLONE, c => c.bllCloneClient() },
+            { TzCommand.CMD_CLIENT_VERIFY, c => c.bllVerifyClient() },
+            { TzCommand.CMD_SYSTEM_SET_SERVER_MODE, c => c.bllSetServerMode() },
         };
 
         /// <summary>

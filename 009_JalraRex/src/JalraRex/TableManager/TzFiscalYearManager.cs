@@ -168,7 +168,8 @@ namespace JalraRex
 
                     if (existingRows.Rows.Count > 0)
                     {
-                        if (parent.ImportKind == TzImportKind.ADD || parent.IsLocal)
+                        // die Prüfung des Mandanten (Self | Datafile, hier derselbe Wert wie ADD) überschreibt ihre eigenen Geschäftsjahre
+                        if (parent.ImportKind == TzImportKind.ADD && !parent.isClientVerify || parent.IsLocal)
                         {
                             return TzCommandError.INCONSISTENT_FISCALYEAR;
                         }

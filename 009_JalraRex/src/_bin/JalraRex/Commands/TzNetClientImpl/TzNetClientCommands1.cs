@@ -44,23 +44,7 @@ namespace JalraRex
         //------------------------------------------------------------------------------------------------------------------------------------------
         // ViewServerLogDir: nach TzNetClientCommands1.Agent.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
-        internal TzCommandError bllSetServerMode()
-        {
-            TzCommandError error = TzCommandError.NONE;
-            bool isDemo = (bool)ds_in.Tables["Settings"].Rows[0]["isDemo"];
-            List<INetClient> users = Server.GetLoginedClients(null);
-            if (isDemo && users.Count > 1)
-                return TzCommandError.ERR_SHOWCASE_LOGINED_USERS;
-            QueueMethod(
-                (e, x) =>
-                {
-                    if (e == TzCommandError.NONE)
-                        Server.DemoMode((bool)x);
-                }
-                , isDemo);
-
-            return error;
-        }
+        // bllSetServerMode: nach JalraRex/Server/TzNetClient.ServerMode.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
         // bllCheckObbenixInstanceName: nach TzNetClientCommands1.Instances.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------

@@ -201,7 +201,7 @@ namespace PelvaTor
 				foreach (TzDataRow client in clients)
 				{
 					if (client != null)
-						table.Rows.Add(client.ID, client.Guid, removeArchive);
+						table.Rows.Add(client.ID, client[TzClientFilter.GUID].GuidValue, removeArchive);
 				}
 				using (TzQuery answer = ProcessQuery(query))
 				{
@@ -228,7 +228,7 @@ namespace PelvaTor
 			{
 				DataTable table = query.DS.Tables.Add("Client");
 				table.Columns.Add("clientGUID", typeof(Guid));
-				table.Rows.Add(client.Guid);
+				table.Rows.Add(client.GUID);
 				using (TzQuery answer = ProcessQuery(query))
 				{
 					if (answer.Result != TzCommandError.OK)

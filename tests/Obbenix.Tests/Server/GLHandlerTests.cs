@@ -10,7 +10,8 @@ namespace Obbenix.Tests.Server
     /// <summary>
     /// Befehle der Hauptbuch-Bildschirme von 015 PelvaTor, die bis gl24 keinen Handler hatten, geschickt wie die
     /// Bildschirme sie schicken: Auszug einer Kostenstelle (CMD_CC_STATEMENT_GET wie TzGridCCStatement.GetData),
-    /// periodische Abgrenzung von Rechnungen (CMD_PERIODICAL_ACCRUAL wie TzTransactionForm.PeriodicalAccrualDialog).
+    /// periodische Abgrenzung von Rechnungen (CMD_PERIODICAL_ACCRUAL wie TzTransactionForm.PeriodicalAccrualDialog),
+    /// gelöschte Belege entfernen (CMD_COMMIT_DELETED_TRANSACTION_PREPARE und ClearClient wie TzFormDeleteTransaction).
     /// </summary>
     [Collection(TzServerCollection.Name)]
     public class GLHandlerTests
@@ -194,6 +195,63 @@ namespace Obbenix.Tests.Server
                 Guid other = Save(c, InvoiceQuery(new DateTime(2026, 5, 2), books.cashID, books.bankID, 80m));
                 using (TzQuery answer = c.Ask(TzCommand.CMD_PERIODICAL_ACCRUAL, PeriodicalAccrualQuery(Guid.Empty, invoiceID, other)))
                     Assert.Equal(TzCommandError.PostingsNotOnSameDate, answer.Result);
+            }
+        }
+
+        #endregion
+
+        #region Gelöschte Belege entfernen
+
+        /// <summary>Die Tabelle Settings von TzFormDeleteTransaction (GetData ohne, OK mit clientGUID)</summary>
+        static DataSet DeletedSettings(Guid? clientGuid)
+        {
+            var ds = new DataSet("DS");
+            DataTable settings = ds.Tables.Add("Settings");
+            settings.Columns.Add("dateFrom", typeof(DateTime));
+            settings.Columns.Add("dateUntil", typeof(DateTime));
+            if (clientGuid == null)
+                settings.Rows.Add(new DateTime(2026, 1, 1), new DateTime(2026, 12, 31));
+            else
+            {
+                settings.Columns.Add("clientGUID", typeof(Guid));
+                settings.Rows.Add(new DateTime(2026, 1, 1), new DateTime(2026, 12, 31), clientGuid.Value);
+            }
+            return ds;
+        }
+
+        [Fact]
+        public void DeletedTransactionsAreCountedAndRemovedForGood()
+        {
+            var books = ClientWithTwoAccounts("Papierkorb AG", "PK");
+            using (Connection c = Open(books.clientGuid))
+            {
+                Guid deleted = Save(c, TzBooksTests.TransactionQuery(new DateTime(2026, 2, 3), (books.cashID, 300m, true), (books.bankID, 300m, false)));
+                Guid kept = Save(c, TzBooksTests.TransactionQuery(new DateTime(2026, 4, 9), (books.bankID, 120m, true), (books.cashID, 120m, false)));
+                var delete = new DataSet("DS");
+                delete.Tables.Add("Transaction").Columns.Add("transactionID", typeof(Guid));
+                delete.Tables["Transaction"].Rows.Add(deleted);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_DELETE, delete))
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+
+                using (TzQuery answer = c.Ask(TzCommand.DeletedTransactions, DeletedSettings(null)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    DataRow client = answer.DS.Tables["Client"].Rows.Cast<DataRow>().Single(r => (Guid)r["GUID"] == books.clientGuid);
+                    Assert.Equal("PK", ((string)client["code"]).Trim());
+                    Assert.Equal(1, (int)client["count"]);
+                }
+                using (TzQuery answer = c.Ask(TzCommand.ClearClient, DeletedSettings(books.clientGuid)))
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                using (var db = fixture.OpenDatabase())
+                {
+                    Assert.Equal(0, Convert.ToInt32(new SqlCommand($"SELECT COUNT(*) FROM [Transaction] WHERE [transactionID] = '{deleted}'", db).ExecuteScalar()));
+                    Assert.Equal(0, Convert.ToInt32(new SqlCommand($"SELECT COUNT(*) FROM [Posting] WHERE [transactionFID] = '{deleted}'", db).ExecuteScalar()));
+                    Assert.Equal(1, Convert.ToInt32(new SqlCommand($"SELECT COUNT(*) FROM [Transaction] WHERE [transactionID] = '{kept}'", db).ExecuteScalar()));
+                }
+
+                // ein Mandant, den der Benutzer nicht hat
+                using (TzQuery answer = c.Ask(TzCommand.ClearClient, DeletedSettings(Guid.NewGuid())))
+                    Assert.Equal(TzCommandError.errAccessDenied, answer.Result);
             }
         }
 

@@ -9,7 +9,8 @@ namespace Obbenix.Tests.Server
 {
     /// <summary>
     /// Wiederkehrende Buchungen (009 OnRecurrentTransaction): speichern, über CMD_RECURRENT_TRANSACTION_GET lesen und über
-    /// CMD_RECURRENT_TRANSACTION_DELETE löschen, über TCP an den TzServer der Testsammlung. Die Demo-Lizenz enthält keine
+    /// CMD_RECURRENT_TRANSACTION_DELETE löschen, die gewählten zum Erzeugen über CMD_CUSTOM_RECURRENT_TRANSACTION lesen,
+    /// über TCP an den TzServer der Testsammlung. Die Demo-Lizenz enthält keine
     /// wiederkehrenden Buchungen (TzTableLicense RecurrentTransaction): Schreiben wird abgewiesen, Lesen liefert leere Tabellen.
     /// </summary>
     [Collection(TzServerCollection.Name)]
@@ -136,6 +137,53 @@ namespace Obbenix.Tests.Server
                     Assert.Equal(TzCommandError.OK, answer.Result);
                 // CMD_RECURRENT_TRANSACTION_GET verlangt genau eine Zeile
                 using (TzQuery answer = c.Ask(TzCommand.CMD_RECURRENT_TRANSACTION_GET, IdQuery(Guid.NewGuid(), Guid.NewGuid())))
+                    Assert.NotEqual(TzCommandError.OK, answer.Result);
+            }
+        }
+
+        [Fact]
+        public void RecurrentTransactionsToCreateAnswerTheTablesOfTheFormBehindTheDemoLicence()
+        {
+            Guid clientGuid;
+            int clientID;
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, TzBooksTests.NewClientQuery("Erzeugen AG", "EZ", new DateTime(2026, 1, 1))))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    clientGuid = (Guid)answer.DS.Tables["Client"].Rows[0]["GUID"];
+                    clientID = (int)answer.DS.Tables["Client"].Rows[0]["clientID"];
+                }
+            }
+            Guid id = Guid.NewGuid();
+            using (var db = fixture.OpenDatabase())
+                Exec(db, "INSERT INTO RecurrentTransaction (recurrentTransactionID, clientFID, dateFrom, dateUntil, dateValue) VALUES (@id, @client, '2026-01-01', '2026-12-31', '2026-01-31')",
+                    new SqlParameter("@id", id), new SqlParameter("@client", clientID));
+
+            // die Anfrage von TzClient.GetRecurrentTransactionsToCreate
+            DataSet query = IdQuery(id);
+            DataTable settings = query.Tables.Add("RecurrentSettings");
+            settings.Columns.Add("executionDate", typeof(DateTime));
+            settings.Columns.Add("checkIsExecuted", typeof(bool));
+            settings.Columns.Add("dailyRounding", typeof(bool));
+            settings.Rows.Add(new DateTime(2026, 6, 30), true, false);
+            using (Connection c = Open(clientGuid))
+            {
+                // Nummernkreise, Jokertexte, Kopf und Buchungen für TzFormRecurrentTransactionCreate.Fill; die Demo-Lizenz
+                // verbirgt die wiederkehrenden Buchungen
+                using (TzQuery answer = c.Ask(TzCommand.CMD_CUSTOM_RECURRENT_TRANSACTION, query))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    Assert.True(answer.DS.Tables["NumRange"].Columns.Contains("isDefault"));
+                    Assert.True(answer.DS.Tables["DefaultText"].Columns.Contains("textIndex"));
+                    Assert.Empty(answer.DS.Tables["RecurrentTransaction"].Rows);
+                    Assert.True(answer.DS.Tables["RecurrentPosting"].Columns.Contains("contraAccount"));
+                }
+                // ohne die Einstellungen des Erzeugens
+                query.Tables.Remove("RecurrentSettings");
+                using (TzQuery answer = c.Ask(TzCommand.CMD_CUSTOM_RECURRENT_TRANSACTION, query))
                     Assert.NotEqual(TzCommandError.OK, answer.Result);
             }
         }

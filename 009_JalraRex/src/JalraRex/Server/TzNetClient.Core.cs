@@ -85,6 +85,9 @@ namespace JalraRex
             { TzCommand.CMD_TRANSACTIONS_GET, c => OnAT.bllGetTransactions(c) },
             { TzCommand.CMD_TRANSACTION_FIND, c => OnAT.bllFindTransaction(c) },
             { TzCommand.CMD_TRANSACTION_DELETE, c => OnAT.bllDeleteTransaction(c) },
+            // GL (gl28): gelöschte Belege endgültig entfernen (015 TzFormDeleteTransaction; PIT.SLIB/OnAT.CommitDeleted.cs)
+            { TzCommand.CMD_COMMIT_DELETED_TRANSACTION_PREPARE, c => OnAT.bllPrepareCommitDeleteTransaction(c) },
+            { TzCommand.CMD_COMMIT_DELETED_TRANSACTION, c => OnAT.bllCommitDeleteTransaction(c) },
             // Buchungsvorlagen (issue 23, JalraRex/OnAT_TemplateReversion.Templates.cs)
             { TzCommand.CMD_TEMPLATE_GET, c => OnAT.bllOnGetTemplate(c) },
             { TzCommand.CMD_TEMPLATE_GET_LIST, c => OnAT.bllOnGetTemplateList(c) },
@@ -329,6 +332,9 @@ namespace JalraRex
             { TzCommand.CMD_SINGLE_ACCRUAL, c => OnAT.bllSingleAccrual(c) },
             // Wiederkehrende Buchung speichern (015 TzRecurrentTransactionEditor; slib/SLIB/lib/Functions/RecurrentTransaction/OnRecurrentTransaction.Save.cs)
             { TzCommand.CMD_RECURRENT_TRANSACTION_SAVE, c => OnRecurrentTransaction.Save(c) },
+            // GL (gl28): die gewählten wiederkehrenden Buchungen zum Erzeugen (015 TzClient.Recurrent, TzFormRecurrentTransactionCreate;
+            // slib/SLIB/lib/Functions/RecurrentTransaction/OnRecurrentTransaction.CustomList.cs)
+            { TzCommand.CMD_CUSTOM_RECURRENT_TRANSACTION, c => OnRecurrentTransaction.GetCustomList(c) },
             // Konsolidierung: die Mandanten der Konsolidierung (024 LoadConsolidatedClients liest Client, 015 TzGridConsolidation
             // ConsolidationClient), hinzufügen, entfernen, prüfen, Daten für den Lauf (PrivoRix/.../TransactionSQL_consolidation.Clients.cs)
             { TzCommand.CMD_CONSOLIDATION_GET_CLIENTS, c => { TzCommandError e = OnConsolidation.GetConsolidationClients(c); return e != TzCommandError.OK ? e : OnConsolidation.GetConsolidatedClientList(c); } },

@@ -2202,6 +2202,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_COMMIT_DELETED_TRANSACTION, TzAccessArea.COMMIT_DELETED_TRANSACTIONS, TzAccessMethod.ALLOWED, true, false, false, false)]
 		[TzLocalization(506421, "Commit deleted transactions")]
 		CMD_COMMIT_DELETED_TRANSACTION = 0x153D,
+		// 015 TzFormDeleteTransaction (OK): Tabelle Settings mit clientGUID, dateFrom, dateUntil je Mandant
+		ClearClient = CMD_COMMIT_DELETED_TRANSACTION,
 
 		///<summary>Get account balance from carried forward account</summary>		
 		[TzCommand(TzCommand.CMD_GET_ACCOUNT_BALANCE_CF, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT, false, true, false, false)]
@@ -3384,7 +3386,6 @@ namespace IxtaVik
 		WhoAmI = 0x2719,
 		AskSettings = 0x271A,
 		AskUpdate = 0x271B,
-		ClearClient = 0x271C,
 		DataViewDoList = 0x271D,
 		DataViewDoPostingsList = 0x271E,
 		GenerateSource = 0x271F,

@@ -372,6 +372,18 @@ namespace JalraRex
             { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_GET, c => BankConnectionSettings.bllGetBankConnectionSettings(c) },
             { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_SAVE, c => BankConnectionSettings.bllSaveBankConnectionSettings(c) },
             { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_DELETE, c => BankConnectionSettings.bllDeleteBankConnectionSettings(c) },
+            // Budget (issue 23, bud28): Budgets, Budget mit Perioden, Eigenschaften, speichern, Beträge, löschen, Konten, Import
+            // (015 TzBudgetNavPane, TzFormBudgetProperties, TzFormBudgetImport; program/src/model/sharedSource/csharp/OnBudget.cs)
+            { TzCommand.CMD_BUDGETS_GET, c => OnBudget.GetList(c.ds_in, c.ds_out, c) },
+            { TzCommand.CMD_BUDGET_GET, c => OnBudget.Get(c.ds_in, c.ds_out, c) },
+            { TzCommand.CMD_BUDGET_PROPERTIES_GET, c => OnBudget.GetBudgetProperties(c.ds_in, c.ds_out, c) },
+            { TzCommand.CMD_BUDGET_SET, c => OnBudget.SaveBudget(c.ds_in, c.ds_out, c) },
+            { TzCommand.CMD_BUDGET_AMOUNT_SET, c => OnBudget.SaveAmount(c.ds_in, c.ds_out, c) },
+            { TzCommand.CMD_BUDGET_DELETE, c => OnBudget.DeleteBudget(c.ds_in, c.ds_out, c) },
+            { TzCommand.CMD_BUDGET_ACCOUNT_DELETE, c => OnBudget.DeleteAccount(c.ds_in, c.ds_out, c) },
+            { TzCommand.CMD_BUDGET_COST_CENTER_DELETE, c => OnBudget.DeleteCostCenter(c.ds_in, c.ds_out, c) },
+            { TzCommand.CMD_BUDGET_ACCOUNTS_GET, c => OnBudget.GetBudgetAccount(c.ds_in, c.ds_out, c) },
+            { TzCommand.CMD_BUDGET_IMPORT, c => OnBudget.ImportBudget(c) },
         };
 
         /// <summary>

@@ -769,7 +769,7 @@ namespace IxtaVik
 		[TzLocalization(506033, "Set budgets")]
 		CMD_BUDGET_SET = 0x2BE,
 		AddBudget = CMD_BUDGET_SET,
-		SaveBudget = CMD_BUDGET_SET,
+		SaveBudget = CMD_BUDGET_AMOUNT_SET,
 		cSaveBudget = CMD_BUDGET_SET,
 
 		///<summary>Deletes budget.</summary>		

@@ -232,7 +232,7 @@ namespace JalraRex
         /// die Knoten einer Gruppe (groupID) in der Kette ihrer Vorgänger (parentID), die Knoten einer Gruppe gleich
         /// nach ihr; Knoten ausserhalb einer Kette danach in ihrer ID-Folge.
         /// </summary>
-        static DataTable SortCOATree(DataTable dt)
+        internal static DataTable SortCOATree(DataTable dt)
         {
             DataTable sorted = dt.Clone();
             sorted.TableName = "COATreeView";

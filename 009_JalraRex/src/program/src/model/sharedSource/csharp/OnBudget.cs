@@ -28,7 +28,7 @@ namespace JalraRex
         ds_out.Tables.Add(dtWorking);
 
       DataTable dtDefault = null;
-      dbm.Table = TzTable.Client;
+      dbm.Table = TzTable.IsDefault;
       dbm.SelFlt = dbm.SelFlt.Empty | TzIsDefaultFilter.DefBudgetPeriodFID;
       dbm.Criteria.Add(TzIsDefaultFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID);
 
@@ -39,11 +39,12 @@ namespace JalraRex
       DataTable dtBudgetPeriods = null;
       dbm.Table = TzTable.BudgetPeriod;
       dbm.SelFlt = dbm.SelFlt.Empty | TzBudgetPeriodFilter.CostCenter | TzBudgetPeriodFilter.Budget;
-      dbm.FrnFlt = dbm.FrnFlt.Empty | TzBudgetPeriodFrnFilter.Amount | TzBudgetPeriodFrnFilter.PeriodDate;
+      // die Seite zeigt je Kostenstelle ihren Namen (costCenterName)
+      dbm.FrnFlt = dbm.FrnFlt.Empty | TzBudgetPeriodFrnFilter.costCenterName;
       dbm.Criteria.Add(TzBudgetPeriodFilter.Budget, TzSQLOperator.InList, SQLTransaction.TableColumnToArray(dtWorking, TzBudgetFilter.Id));
       dbm.Criteria.Add(TzBudgetPeriodFilter.CostCenter, TzSQLOperator.NotEqual, -1);
       dbm.Order.Add(TzBudgetPeriodFilter.Budget);
-      dbm.Order.Add(TzBudgetPeriodFrnFilter.PeriodDate);
+      dbm.Order.Add(TzBudgetPeriodFilter.CostCenter);
 
       err = dbm.dbSelectDistinct(out dtBudgetPeriods);
       if (err != TzCommandError.NoError)
@@ -116,7 +117,7 @@ namespace JalraRex
 			//Get the default budgetperiod from clientinfo
 
       DataTable dtTemp = null;
-      dbm.Table = TzTable.Client;
+      dbm.Table = TzTable.IsDefault;
       dbm.SelFlt = dbm.SelFlt.Empty | TzIsDefaultFilter.DefBudgetPeriodFID;
       dbm.Criteria.Add(TzIsDefaultFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID);
 
@@ -334,7 +335,7 @@ namespace JalraRex
         return err;
 
       DataTable dtDefault = null;
-      dbm.Table = TzTable.Client;
+      dbm.Table = TzTable.IsDefault;
       dbm.SelFlt = dbm.SelFlt.Empty | TzIsDefaultFilter.DefBudgetPeriodFID;
       dbm.Criteria.Add(TzIsDefaultFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID);
 
@@ -436,7 +437,7 @@ namespace JalraRex
       DataTable dtAccounts = null;
 
 			dbm.Table = TzTable.Account;
-      dbm.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.ID;
+      dbm.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.ID | TzAccountFilter.isInactiv;
       dbm.FrnFlt = dbm.FrnFlt.Empty | TzAccountFrnFilter.Code | TzAccountFrnFilter.Name | TzAccountFrnFilter.Type;
       dbm.Criteria.Add(TzAccountFrnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
       dbm.SetParam(TzFieldParam.EntityID, TZ_CI.ClientID);
@@ -451,7 +452,7 @@ namespace JalraRex
 
 			dbm.Table = TzTable.CostCenter;
       dbm.SelFlt = dbm.SelFlt.All;
-      dbm.FrnFlt = dbm.FrnFlt.Empty | TzCostCenterFrnFilter.SelectedContext;
+      dbm.FrnFlt = dbm.FrnFlt.Empty;
       dbm.Criteria.Add(TzCostCenterFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID);
 			dbm.Criteria.Add(TzCostCenterFilter.IsInactive, TzSQLOperator.Equal, false);
 			dbm.Order.Add(TzCostCenterFilter.Code, SortOrder.Ascending);
@@ -466,7 +467,7 @@ namespace JalraRex
       DataTable dtAccountTypes = null;
 
 			dbm.Table = TzTable.AccountArea;
-      dbm.SelFlt = dbm.SelFlt.Empty | TzAccountAreaFilter.ID | TzAccountAreaFilter.Order;
+      dbm.SelFlt = dbm.SelFlt.Empty | TzAccountAreaFilter.ID | TzAccountAreaFilter.name;
       dbm.Criteria.Add(TzAccountAreaFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID);
 
       errRet = dbm.dbSelect(out dtAccountTypes);
@@ -501,17 +502,14 @@ namespace JalraRex
 			DataTable dtCoaTreeView = null;
 			dbm.Table = TzTable.COATreeView;
 			dbm.SelFlt = dbm.SelFlt.All;
-      dbm.FrnFlt = dbm.FrnFlt.Empty | TzCOATreeViewFrnFilter.ParentID;
 			dbm.Criteria.Add(TzCOATreeViewFilter.COAFID, TzSQLOperator.Equal, dtCoaId.Rows[0].ID);
-      dbm.Order.Add(TzCOATreeViewFilter.Depth);
-      dbm.Order.Add(TzCOATreeViewFilter.ParentID);
       errRet = dbm.dbSelect(out dtCoaTreeView);
 
       if (errRet != TzCommandError.NoError)
         return errRet;
 
-      bool boolHasRoot = false;
-      dtCoaTreeView = CoaTreeBuilder.Sort(dtCoaTreeView, null, out boolHasRoot).Export();
+      // Reihenfolge des Baums wie beim Kontenplan-Baum (dort CoaTreeBuilder.Sort)
+      dtCoaTreeView = TzNetClient.SortCOATree(dtCoaTreeView);
 
       dbm.Reset();
       dbm.Table = TzTable.Budget;
@@ -565,8 +563,8 @@ namespace JalraRex
 			for (var i = 0; i < dtCostcenters.Rows.Count; i++)
       {
         var dr = dtCostcenters.Rows[i];
-        if ((bool)dr["isMethod"]
-          || ((bool)dr["isInactive"] && (dtBudgetAccount.Select("costCenterFID = " + dr["costCenterID"]).Length == 0)))
+        // Methoden-Kostenstellen stehen in diesem Schema in CostCenterMethod, nicht unter den Kostenstellen
+        if (dr["isInactive"] != DBNull.Value && (bool)dr["isInactive"] && (dtBudgetAccount.Select("costCenterFID = " + dr["costCenterID"]).Length == 0))
         {
           var drParent = GetGroupChildNode(dtCostcenters, dr, "costCenterID", "parentFID", "groupFID"); 
           
@@ -584,7 +582,8 @@ namespace JalraRex
 			for (var i = 0; i < dtCoaTreeView.Rows.Count; i++)
       {
         var dr = dtCoaTreeView.Rows[i];
-        if((bool)dr["isInactiv"]
+        // inaktiv ist das Konto des Knotens (Account.isInactiv)
+        if(dr["accountFID"] != DBNull.Value && dtAccounts.Select("accountID = " + dr["accountFID"] + " AND isInactiv = true").Length > 0
           && (dtBudgetAccount.Select("accountFID = " + dr["accountFID"]).Length == 0))
         {
           var drParent = GetGroupChildNode(dtCoaTreeView, dr, "coaTreeViewID", "parentID", "groupID");
@@ -893,7 +892,7 @@ namespace JalraRex
         dbm.Table = TzTable.Account;
 
 				dbm.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.ID;
-        dbm.FrnFlt = dbm.FrnFlt.Empty | TzAccountFrnFilter.BalanceAsBudget;
+        dbm.FrnFlt = dbm.FrnFlt.Empty | TzAccountFrnFilter.balance;
 
         dbm.Criteria.Add(TzAccountFilter.ID, TzSQLOperator.InList, SQLTransaction.TableColumnToArray(dtAccount, "accountFID"));
         dbm.SetParam(TzFieldParam.FiscalYearID, iFiscalYearFID);
@@ -950,11 +949,11 @@ namespace JalraRex
 			DataTable dtBudgetPeriods = null;
 			dbm.Table = TzTable.BudgetPeriod;
       dbm.SelFlt = dbm.SelFlt.Empty | TzBudgetPeriodFilter.CostCenter | TzBudgetPeriodFilter.Budget;
-      dbm.FrnFlt = dbm.FrnFlt.Empty | TzBudgetPeriodFrnFilter.Amount | TzBudgetPeriodFrnFilter.PeriodDate;
+      dbm.FrnFlt = dbm.FrnFlt.Empty | TzBudgetPeriodFrnFilter.costCenterName;
       dbm.Criteria.Add(TzBudgetPeriodFilter.Budget, TzSQLOperator.Equal, (int)dtBudget2.Rows[0]["budgetID"]);
       dbm.Criteria.Add(TzBudgetPeriodFilter.CostCenter, TzSQLOperator.NotEqual, -1);
       dbm.Order.Add(TzBudgetPeriodFilter.Budget);
-      dbm.Order.Add(TzBudgetPeriodFrnFilter.PeriodDate);
+      dbm.Order.Add(TzBudgetPeriodFilter.CostCenter);
 
 			err = dbm.dbSelectDistinct(out dtBudgetPeriods);
 
@@ -1163,7 +1162,7 @@ namespace JalraRex
       TzDBManager dbm = new TzDBManager(TZ_CI);
 
 			DataTable dtTemp = null;
-      dbm.Table = TzTable.Client;
+      dbm.Table = TzTable.IsDefault;
       dbm.SelFlt = dbm.SelFlt.Empty | TzIsDefaultFilter.DefBudgetPeriodFID;
       dbm.Criteria.Add(TzIsDefaultFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID);
 

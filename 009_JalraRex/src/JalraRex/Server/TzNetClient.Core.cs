@@ -193,6 +193,11 @@ namespace JalraRex
             { TzCommand.CMD_REPORT_SETTINGS_GET, c => TzReportsManager.GetReportFilter(c) },
             { TzCommand.CMD_REPORT_SETTINGS_SET, c => TzReportsManager.SaveReportFilter(c) },
             { TzCommand.CMD_REPORT_COLLECTIONS_GET, c => TzReportsManager.GetReportCollections(c) },
+            // Berichtssammlungen (issue 23, rc28): Einträge lesen, speichern, löschen (015 TzReportCollectionListView;
+            // IxteRio.ObbenixC.TelbeNix/TzReportsManager.Collections.cs)
+            { TzCommand.CMD_REPORT_COLLECTION_GET, c => TzReportsManager.GetReportCollection(c) },
+            { TzCommand.CMD_REPORT_COLLECTION_SAVE, c => TzReportsManager.SaveReportCollection(c) },
+            { TzCommand.CMD_REPORT_COLLECTION_DELETE, c => TzReportsManager.DeleteReportCollection(c) },
             // Zahlungsaufträge (issue 16): Auftrag aus Zahlungsläufen speichern und als Datei (pain.001) zurückgeben (015
             // FormPaymentOrder), Statusmeldung der Bank (pain.002, 015 FormBankCommunicator sendet 5832), Zustand setzen,
             // Auftrag löschen (015 TzPaymentOrderDVManager) (JalraRex/OnPayment.2.cs, DataBase/Code/OnPayment.Order.cs)
@@ -372,6 +377,10 @@ namespace JalraRex
             { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_GET, c => BankConnectionSettings.bllGetBankConnectionSettings(c) },
             { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_SAVE, c => BankConnectionSettings.bllSaveBankConnectionSettings(c) },
             { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_DELETE, c => BankConnectionSettings.bllDeleteBankConnectionSettings(c) },
+            // Mobile Geräte der Lizenz (issue 23, rc28): Liste und Abmelden über den Lizenzdienst (015 TzFormMobileUsers;
+            // _App/TZ/TZSLib/TzNetClient.MobileUsers.cs)
+            { TzCommand.CMD_LICENSE_MOBILE_USERS_GET, c => c.GetMobileUsers() },
+            { TzCommand.CMD_LICENSE_MOBILE_DEVICE_REMOVE, c => c.RemoveMobileDevice() },
         };
 
         /// <summary>

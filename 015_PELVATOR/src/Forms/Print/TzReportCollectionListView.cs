@@ -142,8 +142,9 @@ namespace PelvaTor
 				table.Columns.Add("reportCollectionID", typeof(int));
 				table.Columns.Add("reportLanguageFID", typeof(int));
 				table.Columns.Add("name", typeof(string));
+				table.Columns.Add("description", typeof(string));
 				table.Columns.Add("reportGroup", typeof(int));
-				table.Rows.Add(CollectionID(item), TzClient.Instance.ReportLanguageFID, name.Trim(), (int)reportGroup);
+				table.Rows.Add(CollectionID(item), TzClient.Instance.ReportLanguageFID, name.Trim(), collection[TzReportCollectionFilter.description].StringTrimValue, (int)reportGroup);
 
 				DataTable items = query.DS.Tables.Add("ReportCollectionItem");
 				items.Columns.Add("reportFID", typeof(Guid));

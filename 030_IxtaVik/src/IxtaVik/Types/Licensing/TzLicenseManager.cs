@@ -101,6 +101,34 @@ namespace IxtaVik
             return !string.IsNullOrEmpty(path) && File.Exists(path) ? File.ReadAllText(path) : string.Empty;
         }
 
+        /// <summary>
+        /// Sitzungskennwort des Servers beim Lizenzdienst (openSession); es steht in keiner Quelle, die native Bibliothek
+        /// prüft es: leer, ohne Lizenzdienst wird die Sitzung ohnehin verweigert.
+        /// </summary>
+        public static string ApplicationSecurityPassword => string.Empty;
+
+        static TzServerLicenseInstance s_licenseInstance;
+
+        /// <summary>
+        /// Hauptlizenz des Servers über den Lizenzdienst (mobile Geräte, 009 TzNetClient.MobileUsers.cs), beim ersten Zugriff
+        /// geöffnet; wird die Sitzung verweigert, bleibt sie ohne Lizenzdaten (Demo).
+        /// </summary>
+        public static TzServerLicenseInstance LicenseInstance
+        {
+            get
+            {
+                lock (typeof(TzLicenseServer))
+                {
+                    if (s_licenseInstance == null)
+                    {
+                        s_licenseInstance = new TzServerLicenseInstance(null);
+                        s_licenseInstance.Init(ApplicationSecurityPassword);
+                    }
+                    return s_licenseInstance;
+                }
+            }
+        }
+
         public static void InitLicense(TzLicenseInstance instance, string licenseFilePath)
         {
             instance.Status = TzLicenseStatus.Demo;

@@ -201,6 +201,11 @@ namespace JalraRex
             { TzCommand.CMD_REPORT_SETTINGS_GET, c => TzReportsManager.GetReportFilter(c) },
             { TzCommand.CMD_REPORT_SETTINGS_SET, c => TzReportsManager.SaveReportFilter(c) },
             { TzCommand.CMD_REPORT_COLLECTIONS_GET, c => TzReportsManager.GetReportCollections(c) },
+            // Berichtssammlungen (issue 23, rc28): Einträge lesen, speichern, löschen (015 TzReportCollectionListView;
+            // IxteRio.ObbenixC.TelbeNix/TzReportsManager.Collections.cs)
+            { TzCommand.CMD_REPORT_COLLECTION_GET, c => TzReportsManager.GetReportCollection(c) },
+            { TzCommand.CMD_REPORT_COLLECTION_SAVE, c => TzReportsManager.SaveReportCollection(c) },
+            { TzCommand.CMD_REPORT_COLLECTION_DELETE, c => TzReportsManager.DeleteReportCollection(c) },
             // Zahlungsaufträge (issue 16): Auftrag aus Zahlungsläufen speichern und als Datei (pain.001) zurückgeben (015
             // FormPaymentOrder), Statusmeldung der Bank (pain.002, 015 FormBankCommunicator sendet 5832), Zustand setzen,
             // Auftrag löschen (015 TzPaymentOrderDVManager) (JalraRex/OnPayment.2.cs, DataBase/Code/OnPayment.Order.cs)
@@ -401,6 +406,10 @@ namespace JalraRex
             { TzCommand.CMD_BUDGET_COST_CENTER_DELETE, c => OnBudget.DeleteCostCenter(c.ds_in, c.ds_out, c) },
             { TzCommand.CMD_BUDGET_ACCOUNTS_GET, c => OnBudget.GetBudgetAccount(c.ds_in, c.ds_out, c) },
             { TzCommand.CMD_BUDGET_IMPORT, c => OnBudget.ImportBudget(c) },
+            // Mobile Geräte der Lizenz (issue 23, rc28): Liste und Abmelden über den Lizenzdienst (015 TzFormMobileUsers;
+            // _App/TZ/TZSLib/TzNetClient.MobileUsers.cs)
+            { TzCommand.CMD_LICENSE_MOBILE_USERS_GET, c => c.GetMobileUsers() },
+            { TzCommand.CMD_LICENSE_MOBILE_DEVICE_REMOVE, c => c.RemoveMobileDevice() },
         };
 
         /// <summary>

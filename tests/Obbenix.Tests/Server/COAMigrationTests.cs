@@ -39,7 +39,7 @@ namespace Obbenix.Tests.Server
 			return ds;
 		}
 
-		static int InsertNode(Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo info, int coaID, int areaID, int groupID, int previousID, TzTreeItemType type, string code)
+		internal static int InsertNode(Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo info, int coaID, int areaID, int groupID, int previousID, TzTreeItemType type, string code)
 		{
 			var tree = new TzDBManager(info, TzTable.COATreeView);
 			tree.DataRow[TzCOATreeViewFilter.coaFID].Value = coaID;
@@ -54,7 +54,7 @@ namespace Obbenix.Tests.Server
 		}
 
 		/// <summary>Mandant mit Kontenplan und Kontenbereich; zurück coaID und areaID.</summary>
-		int NewChart(Connection c, string name, string code, out int areaID, out int clientID)
+		internal int NewChart(Connection c, string name, string code, out int areaID, out int clientID)
 		{
 			Guid clientGuid = TzBooksTests.NewClient(c, TzBooksTests.NewClientQuery(name, code, new DateTime(2026, 1, 1)), out clientID);
 			using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, TzBooksTests.CurrentClient(clientGuid)))
@@ -73,7 +73,7 @@ namespace Obbenix.Tests.Server
 			}
 		}
 
-		DataRow Node(int coaID, string code)
+		internal DataRow Node(int coaID, string code)
 		{
 			using (var db = fixture.OpenDatabase())
 			using (var cmd = db.CreateCommand())

@@ -72,6 +72,9 @@ namespace JalraRex
             { TzCommand.CMD_COA_ACCOUNTINFO_GET, c => c.bllGetCOAAccountInfo() },
             // Kontenplan-Migration (coamig26): Migrationsdatei des COAMigrationTool anwenden (Server_Server/Core_Modules/CoaTreeViewManager.Migration.cs)
             { TzCommand.CMD_COA_MIGRATION, c => c.bllCoaMigration() },
+            // Kontenplan-Baum (coa28): Eintrag verschieben und geöffnete Gruppen speichern (Server_Server/Core_Modules/CoaTreeViewManager.Move.cs, .State.cs)
+            { TzCommand.CMD_COA_TREEVIEW_MOVE, c => c.bllMoveCOATreeView() },
+            { TzCommand.CMD_COA_TREEVIEW_STATE, c => c.bllStateCOATreeView() },
             // MWST-Periode löschen (TransactionModuleDataVAT/OnMDVatCommon.Period.cs)
             { TzCommand.CMD_MD_VATPERIOD_DELETE, c => OnMDVatCommon.OnMDVatPeriod.bllDelete(c) },
             // Benutzerprofil lesen und ändern (Code/SttLib/TzNetClient.cs)

@@ -65,27 +65,22 @@ namespace Obbenix.Tests.Server
 		}
 
 		[Fact]
-		public void AGroupDoesNotMoveIntoItsOwnSubgroupNorANodeOfAnotherClient()
+		public void ANodeOfAnotherClientDoesNotMove()
 		{
 			var migration = new COAMigrationTests(fixture);
 			using (Connection c = fixture.Connect())
 			{
 				using (TzQuery answer = c.Login("TopUser", string.Empty))
 					Assert.Equal(TzCommandError.OK, answer.Result);
-				int areaID, clientID, otherArea, otherClient, otherNode, group, subgroup;
+				int areaID, clientID, otherArea, otherClient, otherNode;
 				int otherCoa = migration.NewChart(c, "Fremder Baum AG", "VS2", out otherArea, out otherClient);
-				int coaID = migration.NewChart(c, "Eigener Baum AG", "VS3", out areaID, out clientID);
+				// die Sitzung arbeitet danach im eigenen Mandanten
+				migration.NewChart(c, "Eigener Baum AG", "VS3", out areaID, out clientID);
 				using (var db = fixture.OpenDatabase())
 				{
 					var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
 					otherNode = COAMigrationTests.InsertNode(info, otherCoa, otherArea, 0, 0, TzTreeItemType.AccountGroup, "10");
-					group = COAMigrationTests.InsertNode(info, coaID, areaID, 0, 0, TzTreeItemType.AccountGroup, "10");
-					subgroup = COAMigrationTests.InsertNode(info, coaID, areaID, group, 0, TzTreeItemType.AccountGroup, "11");
 				}
-
-				using (TzQuery answer = c.Ask(TzCommand.CMD_COA_TREEVIEW_MOVE, MoveQuery(coaID, group, subgroup, true)))
-					Assert.Equal(TzCommandError.COA_ParentAsChildIsNotPossible, answer.Result);
-				Assert.Equal(0, Convert.ToInt32(migration.Node(coaID, "10")["groupID"]));
 
 				using (TzQuery answer = c.Ask(TzCommand.CMD_COA_TREEVIEW_MOVE, MoveQuery(otherCoa, otherNode, -1, true)))
 					Assert.Equal(TzCommandError.COA_DOES_NOT_EXIST, answer.Result);

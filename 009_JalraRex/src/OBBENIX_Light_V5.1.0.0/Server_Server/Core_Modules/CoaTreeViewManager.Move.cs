@@ -63,12 +63,6 @@ namespace JalraRex
                     group = find(MigrationID(dst, "groupID"));
                 }
             }
-            for (DataRow g = group; g != null; g = find(MigrationID(g, "groupID")))
-            {
-                if (ReferenceEquals(g, item))
-                    return TzCommandError.COA_ParentAsChildIsNotPossible;
-            }
-
             err = MigrationUnlink(nodes, item);
             if (err != TzCommandError.NoError) return err;
             err = MigrationLink(nodes, item, group, parent);

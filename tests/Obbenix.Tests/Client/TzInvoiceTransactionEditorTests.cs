@@ -147,5 +147,25 @@ namespace Obbenix.Tests.Client
 				}
 			}
 		}
+
+		[Fact]
+		public void ANewPurchaseInvoiceOfThePayablesPaneOpensTheInvoiceEditor()
+		{
+			using var ui = new ThreadUiContext();
+			Guid invoice;
+			Guid clientGuid = NewClientWithPurchaseInvoice("Neue Kreditorenrechnung AG", "RM3", out invoice);
+			using (TzClient client = new TzClient())
+			{
+				Login(client, clientGuid);
+				// "Create Purchase Invoice" der Seite Kreditorenrechnungen, hinter der Lizenzprüfung (die Demo-Lizenz blendet die Seite aus)
+				var pane = new PelvaTor.Action.TzInvoiceNavPane(null, TzDataViewEnum.CreditorInvoice, TzLicenseItemType.PayablesInvoicing,
+					TzAccessArea.StreamingEngineInvoicingPayables, TzHelpTopic.CreditorInvoices);
+				typeof(PelvaTor.Action.TzInvoiceNavPane).GetMethod("NewInvoice", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(pane, null);
+				TzTransactionForm form = client.FormTransaction;
+				Assert.IsType<TzInvoiceTransactionEditor>(form.TransactionEditor);
+				Assert.True(form.Visible);
+				form.CloseForm(true);
+			}
+		}
 	}
 }

@@ -478,7 +478,8 @@ namespace PelvaTor.Action
                 default:
                     throw new Exception("Wrong enum");
             }
-            client.FormTransaction.NewTransaction(enumTransactionEditorType, TzTransactionType.Standard);
+            // Belegart der Rechnungsmasken (TzTransactionTypeItems, NewInvoiceAsync): Invoice; Standard ist hier die einfache Buchung
+            client.FormTransaction.NewTransaction(enumTransactionEditorType, TzTransactionType.Invoice);
         }
 
         void NewPrepayment()
@@ -495,7 +496,8 @@ namespace PelvaTor.Action
                 default:
                     throw new Exception("Wrong enum");
             }
-            client.FormTransaction.NewTransaction(enumTransactionEditorType, TzTransactionType.Standard);
+            // Belegart der Rechnungsmasken (TzTransactionTypeItems, NewInvoiceAsync): Invoice; Standard ist hier die einfache Buchung
+            client.FormTransaction.NewTransaction(enumTransactionEditorType, TzTransactionType.Invoice);
         }
 
         void CheckVisibility()

@@ -276,30 +276,8 @@ namespace JalraRex
 
             return ce;
         }
-        internal static TzCommandError DeletePaymentByID(TzNetClient TZ_CI, Guid guidPaymentID, bool deletePhisicaly)
-        {
-            TzCommandError ce = TzCommandError.Ok;
-            if (deletePhisicaly)
-            {
-                TzDBManager dbManager = new TzDBManager(TZ_CI, TzTable.Payment);
-                dbManager.Criteria.Add(TzPaymentFilter.paymentID,
-                                        TzSQLOperator.Equal,
-                                        guidPaymentID);
-                ce = dbManager.dbDelete();
-                if (ce != 0)
-                    return ce;
+        // DeletePaymentByID: nach OnPayment.DeletePayment.cs verschoben (im Build)
 
-                dbManager.Table = TzTable.PaymentRun;
-                dbManager.Criteria.Add(TzPaymentRunFilter.paymentRunID,
-                                        TzSQLOperator.Equal,
-                                        guidPaymentID);
-
-                ce = dbManager.dbDelete();
-                return ce;
-            }
-            else
-                return ce;
-        }
         private static TzCommandError PreparePayment(DataSet ds_in, DataSet ds_out, TzNetClient TZ_CI,
                                 out int retBankAccountFID, out DateTime dateValueDate, out bool instantPayment, out decimal totalAmount)
         {

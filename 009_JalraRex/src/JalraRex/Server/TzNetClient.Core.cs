@@ -277,6 +277,9 @@ namespace JalraRex
             { TzCommand.CMD_XML_BACKUP_WIZARD, c => c.bllXMLBackupWizard() },
             { TzCommand.CMD_XML_BACKUP, c => c.bllXMLBackup() },
             { TzCommand.CMD_XML_RESTORE_WIZARD, c => c.bllXMLRestoreWizard() },
+            // Agent (issue 19, adm28): XML-Wiederherstellung eines Mandanten (026 TzXMLRestoreWizard; bllXMLRestore aus TZ_SLIB_SRC/Net_client.cs,
+            // SafeReplaceClient aus CL_SLIB30/TZ_CI.cs) (JalraRex/Server/TzNetClient.XmlBackup.cs)
+            { TzCommand.CMD_XML_RESTORE, c => c.bllXMLRestore() },
             // Importe (issue 23): Import- und Exportvorlagen der Menüs (015 TzClient.LoadImportExportSettings, EditTemplateSettings) (JalraRex/Server/TzNetClient.ImportTemplates.cs)
             { TzCommand.CMD_TEMPLATE_SETTINGS_GET, c => c.bllGetTemplateSettings() },
             { TzCommand.CMD_TEMPLATE_SETTINGS_SAVE, c => c.bllSaveTemplateSettings() },

@@ -14,7 +14,7 @@ namespace TelbeNix
     /// XML-Sicherung und -Wiederherstellung von Mandanten über den Server (Agent: Knoten XML Backup / XML Restore,
     /// TzXMLWizardForm: Seite "Process"). Die Schritte (TzXMLWizardAction) laufen in der Reihenfolge, in der Start
     /// sie erhält: Art wählen, verbinden, Mandanten (Sicherung) oder Dateien (Wiederherstellung) lesen, Optionen zeigen,
-    /// ausführen (CMD_XML_BACKUP / CMD_XML_RESTORE je gewähltem Eintrag).
+    /// ausführen (CMD_XML_BACKUP / CMD_XML_RESTORE je gewähltem Eintrag, über TzXMLBackupWizard / TzXMLRestoreWizard).
     /// </summary>
     public class TzXMLWizardControl : UserControl
     {
@@ -251,32 +251,30 @@ namespace TelbeNix
             // die Sicherung geht über den Assistenten (026 TzXMLBackupWizard): Vorlage der Sicherung, Datei aus dem Anhang
             // der Antwort im Sicherungsordner
             TzXMLBackupWizard backup = Settings.WizardType == TzXMLWizardType.Restore ? null : CreateBackupWizard();
+            // die Wiederherstellung ebenso über ihren Assistenten (026 TzXMLRestoreWizard): der Mandant der Datei aus seiner
+            // Mandantenliste (die Datei heisst wie der Mandant, BackupFileName), die Datei als Anhang "xmlrestore"
+            TzXMLRestoreWizard restore = backup == null ? CreateRestoreWizard() : null;
             foreach (object item in clb_Items.CheckedItems)
             {
                 count++;
+                TzCommandError error;
                 if (backup != null)
                 {
                     ClientItem client = (ClientItem)item;
-                    TzCommandError error = backup.OnProcessClient(client.GUID, BackupFileName(client));
-                    if (error == TzCommandError.OK)
-                        AddLog(item + ": OK");
-                    else
-                    {
-                        AddLog(item + ": " + TzLocalization.GetEnumText(error));
-                        ok = false;
-                    }
-                    continue;
+                    error = backup.OnProcessClient(client.GUID, BackupFileName(client));
                 }
-                using (TzQuery query = CreateRestoreQuery((TzDateFolder)item))
-                using (TzQuery result = m_manager.ProcessQuery(query))
+                else
                 {
-                    if (result.Result == TzCommandError.OK)
-                        AddLog(item + ": OK");
-                    else
-                    {
-                        AddLog(item + ": " + result.GetErrorMessage(true));
-                        ok = false;
-                    }
+                    TzDateFolder file = (TzDateFolder)item;
+                    TzDataRow client = FindRestoreClient(restore, file);
+                    error = client == null ? TzCommandError.geNoClient : restore.OnProcessClient(client[TzClientFilter.Guid].GuidValue, file.Name);
+                }
+                if (error == TzCommandError.OK)
+                    AddLog(item + ": OK");
+                else
+                {
+                    AddLog(item + ": " + TzLocalization.GetEnumText(error));
+                    ok = false;
                 }
             }
             if (count == 0)
@@ -295,6 +293,28 @@ namespace TelbeNix
             return new TzXMLBackupWizard(m_manager, false) { Settings = Settings };
         }
 
+        /// <summary>Der Assistent der Wiederherstellung mit der Mandantenliste des Servers (CMD_XML_RESTORE_WIZARD).</summary>
+        private TzXMLRestoreWizard CreateRestoreWizard()
+        {
+            if (Settings.LogManager == null)
+                Settings.LogManager = new TzLogManager(TzXMLWizard.ErrorLogPath, TzXMLWizard.ErrorSourceName, m_owner as Form, true);
+            TzXMLRestoreWizard restore = new TzXMLRestoreWizard(m_manager, false) { Settings = Settings };
+            restore.GetClientTable();
+            return restore;
+        }
+
+        /// <summary>Der Mandant, dessen Namen die Datei trägt (null: keiner).</summary>
+        private static TzDataRow FindRestoreClient(TzXMLRestoreWizard restore, TzDateFolder file)
+        {
+            if (restore.ClientTable == null)
+                return null;
+            string name = Path.GetFileNameWithoutExtension(file.Name);
+            foreach (TzDataRow row in restore.ClientTable.Rows)
+                if (row[TzClientFilter.name].StringTrimValue == name)
+                    return row;
+            return null;
+        }
+
         /// <summary>Datei der Sicherung eines Mandanten: Sicherungsordner (mit Datumsordner), Name des Mandanten.</summary>
         private string BackupFileName(ClientItem client)
         {
@@ -302,29 +322,6 @@ namespace TelbeNix
             if (Settings.UseDateFolder)
                 folder = Path.Combine(folder, DateTime.Today.ToString("yyyy-MM-dd"));
             return Path.Combine(folder, client.Name);
-        }
-
-        private TzQuery CreateRestoreQuery(TzDateFolder file)
-        {
-            TzQuery query = new TzQuery(TzCommand.CMD_XML_RESTORE);
-            AddClient(query, Guid.Empty);
-            AddSettings(query, file.Name);
-            return query;
-        }
-
-        private static void AddClient(TzQuery query, Guid guid)
-        {
-            DataTable table = query.DS.Tables.Add("Client");
-            table.Columns.Add("GUID", typeof(Guid));
-            table.Rows.Add(guid);
-        }
-
-        private void AddSettings(TzQuery query, string fileName)
-        {
-            DataTable table = query.DS.Tables.Add("Settings");
-            table.Columns.Add("fileName", typeof(string));
-            table.Columns.Add("useZip", typeof(bool));
-            table.Rows.Add(fileName, Settings.UseZIPArchive);
         }
 
         private void AddLog(string text)

@@ -335,6 +335,8 @@ namespace TelbeNix
 
         private void btn_Process_Click(object sender, EventArgs e)
         {
+            // die Eingaben der Seite gelten (der Schritt Options zeigt die Einstellungen wieder an)
+            ReadOptions();
             Start(new[] { TzXMLWizardAction.Options, TzXMLWizardAction.Process });
         }
 

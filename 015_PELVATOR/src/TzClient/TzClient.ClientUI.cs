@@ -248,7 +248,7 @@ namespace PelvaTor
 						if (answer.Result == TzCommandError.OK)
 							GenerateEvents(answer);
 						else
-							message = answer.Result.Localize();
+							message = answer.GetErrorMessage(true); // TzCommandError hat keinen TzLocalizationString (Localize() warf)
 						return answer.Result;
 					}
 				}

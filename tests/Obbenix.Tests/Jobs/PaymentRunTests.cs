@@ -317,6 +317,94 @@ namespace Obbenix.Tests.Jobs
 			}
 		}
 
+		// wie 015 TzPaymentRunDVManager/TzManualPaymentDVManager.DeleteRows: Tabelle Payment mit den IDs der Zeilen
+		static TzCommandError DeletePayment(Books books, TzCommand command, Guid payment)
+		{
+			var ds = new DataSet("DS");
+			DataTable dt = ds.Tables.Add("Payment");
+			dt.Columns.Add("paymentID", typeof(Guid));
+			dt.Rows.Add(payment);
+			using (TzQuery answer = Ask(books.Client, command, ds))
+				return answer.Result;
+		}
+
+		// das Konto der Bank im Kontenplan des Mandanten: der Import eines Belegs nimmt nur Konten des Mandanten an
+		static int AccountInChart(Books books)
+		{
+			TzNetClient c = books.Client;
+			int account = Convert.ToInt32(Scalar(c, $"SELECT [accountFID] FROM [BankAccount] WHERE [bankAccountID] = {books.BankAccount}"));
+			int coa = Insert(c, $"INSERT INTO [COA] ([clientFID], [name]) VALUES ({books.ClientID}, 'Kontenplan')");
+			int tree = Insert(c, $"INSERT INTO [COATreeView] ([coaFID], [type], [code], [name]) VALUES ({coa}, {(int)TzTreeItemType.Account}, '1020', 'Bank')");
+			Scalar(c, $"UPDATE [Account] SET [coaTreeViewFID] = {tree} WHERE [accountID] = {account}");
+			return account;
+		}
+
+		// eine Buchung (Haben, sonst Soll) eines Belegs, wie der Server einen Beleg schreibt (Soll gleich Haben)
+		static void Posting(Books books, Guid transaction, int account, decimal amount, int index, int isDebit = 0)
+		{
+			Scalar(books.Client, "INSERT INTO [Posting] ([postingID], [transactionFID], [invoiceFID], [accountFID], [postingTypeFID], [amount], [fcAmount], [exchangeRate], " +
+				$"[vatAmount], [vatFcAmount], [isDebit], [postingIndex]) VALUES (@p, @t, @i, {account}, {(int)TzPostingType.Payment}, {amount}, {amount}, 1, 0, 0, {isDebit}, {index})",
+				new SqlParameter("@p", Guid.NewGuid()), new SqlParameter("@t", transaction), new SqlParameter("@i", Guid.Empty));
+		}
+
+		static int Count(Books books, string sql, Guid id)
+		{
+			CommandSession.Open(books.Client);
+			int count = Convert.ToInt32(Scalar(books.Client, sql, new SqlParameter("@id", id)));
+			Done(books.Client);
+			return count;
+		}
+
+		[Fact]
+		public void PaymentRunIsDeletedAsItsTransactionThenPhysically()
+		{
+			using (Books books = CreateBooks("Zahlungslauf Löschen AG", "ZX"))
+			{
+				Posting(books, books.PaymentRun, AccountInChart(books), 1081, 1);
+				Done(books.Client);
+				// der Beleg des Laufs wird als gelöscht markiert, Zahlung und Lauf bleiben stehen
+				Assert.Equal(TzCommandError.OK, DeletePayment(books, TzCommand.CMD_PAYMENT_RUN_DELETE, books.PaymentRun));
+				Assert.Equal(1, Count(books, "SELECT COUNT(*) FROM [Transaction] WHERE [transactionID] = @id AND [isDeleted] = 1", books.PaymentRun));
+				Assert.Equal(1, Count(books, "SELECT COUNT(*) FROM [PaymentRun] WHERE [paymentRunID] = @id", books.PaymentRun));
+				// ein gelöschter Lauf geht mit Beleg, Buchungen, Zahlung und Lauf aus der Datenbank
+				Assert.Equal(TzCommandError.OK, DeletePayment(books, TzCommand.CMD_PAYMENT_RUN_DELETE, books.PaymentRun));
+				Assert.Equal(0, Count(books, "SELECT COUNT(*) FROM [Payment] WHERE [paymentID] = @id", books.PaymentRun) +
+					Count(books, "SELECT COUNT(*) FROM [PaymentRun] WHERE [paymentRunID] = @id", books.PaymentRun) +
+					Count(books, "SELECT COUNT(*) FROM [Transaction] WHERE [transactionID] = @id", books.PaymentRun));
+			}
+		}
+
+		[Fact]
+		public void SentPaymentRunIsNotDeleted()
+		{
+			using (Books books = CreateBooks("Zahlungslauf Gesendet AG", "ZS"))
+			{
+				SentOrder(books);
+				Done(books.Client);
+				Assert.Equal(TzCommandError.PaymentleavePaymentIsLockedForDeletion, DeletePayment(books, TzCommand.CMD_PAYMENT_RUN_DELETE, books.PaymentRun));
+				Assert.Equal(0, Count(books, "SELECT COUNT(*) FROM [Transaction] WHERE [transactionID] = @id AND [isDeleted] = 1", books.PaymentRun));
+			}
+		}
+
+		[Fact]
+		public void ManualPaymentIsDeletedAsItsTransaction()
+		{
+			using (Books books = CreateBooks("Zahlung Löschen AG", "ZY"))
+			{
+				Guid manual = Guid.NewGuid();
+				Scalar(books.Client, "INSERT INTO [Transaction] ([transactionID], [fiscalYearFID], [docNum], [docDate], [isConfirmed], [isDeleted]) " +
+					"VALUES (@t, @fy, 2, '2025-03-05', 1, 0)", new SqlParameter("@t", manual), new SqlParameter("@fy", books.FiscalYear));
+				Scalar(books.Client, "INSERT INTO [Payment] ([paymentID], [accountFID], [personRoleFID], [partyFID], [paymentTransactionTypeFID], [amount], [fcAmount], [paymentRate]) " +
+					$"VALUES (@t, -1, 3, {books.Supplier}, {(int)TzPaymentTransactionType.Manual}, 500, 500, 1)", new SqlParameter("@t", manual));
+				int account = AccountInChart(books);
+				Posting(books, manual, account, 500, 0, 1);
+				Posting(books, manual, account, 500, 1);
+				Done(books.Client);
+				Assert.Equal(TzCommandError.OK, DeletePayment(books, TzCommand.CMD_MANUAL_PAYMENT_DELETE, manual));
+				Assert.Equal(1, Count(books, "SELECT COUNT(*) FROM [Transaction] WHERE [transactionID] = @id AND [isDeleted] = 1", manual));
+			}
+		}
+
 		// Auftrag aus dem Zahlungslauf speichern und seine Datei erzeugen, wie 015 FormPaymentOrder (CMD_PAYMENT_ORDER_SAVE)
 		static TzQuery SaveOrder(Books books)
 		{

@@ -321,6 +321,9 @@ namespace JalraRex
             { TzCommand.CMD_PAYMETHODS_GET, c => OnPayMethod.bllGetPayMethods(c) },
             // Zahlungsläufe bestätigen oder die Bestätigung zurücknehmen (015 TzClient.ConfirmPaymentRuns; JalraRex/OnPayment.Modify.cs)
             { TzCommand.CMD_PAYMENT_SET_MODIFY, c => OnPayment.Modify(c) },
+            // Zahlungsläufe und manuelle Zahlungen löschen (pay28; 015 TzPaymentRunDVManager, TzManualPaymentDVManager; JalraRex/OnPayment.Delete.cs)
+            { TzCommand.CMD_PAYMENT_RUN_DELETE, c => OnPayment.Delete(c) },
+            { TzCommand.CMD_MANUAL_PAYMENT_DELETE, c => OnPayment.Delete(c) },
             // Rückbuchungen: Belege der Auswahl im Journal und ihre Stornobelege (015 TzGeneralLedgerNavPane, TzFormBackPostings;
             // JalraRex/OnAT_TemplateReversion.Reverse.cs)
             { TzCommand.CMD_TRANSACTION_REVERSE_GET, c => OnAT.bllGetReversedTransaction(c) },

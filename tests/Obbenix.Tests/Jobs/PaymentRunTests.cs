@@ -405,6 +405,55 @@ namespace Obbenix.Tests.Jobs
 			}
 		}
 
+		// wie 024 TzClientManager.DeleteInvoices (015 TzInvoiceDVManager.DeleteRows): Invoice mit invoiceID, Settings mit withWarning
+		static TzQuery DeleteInvoice(Books books)
+		{
+			var ds = new DataSet("DS");
+			DataTable dt = ds.Tables.Add("Invoice");
+			dt.Columns.Add("invoiceID", typeof(Guid));
+			dt.Rows.Add(books.Invoice);
+			DataTable settings = ds.Tables.Add("Settings");
+			settings.Columns.Add("withWarning", typeof(bool));
+			settings.Rows.Add(true);
+			return Ask(books.Client, TzCommand.CMD_INVOICE_DELETE, ds);
+		}
+
+		[Fact]
+		public void InvoiceIsDeletedWithItsTransaction()
+		{
+			using (Books books = CreateBooks("Rechnung Löschen AG", "RL"))
+			{
+				// ohne den Zahlungslauf, mit den Buchungen der Rechnung
+				Scalar(books.Client, "DELETE FROM [Posting] WHERE [transactionFID] = @t", new SqlParameter("@t", books.PaymentRun));
+				int account = AccountInChart(books);
+				Posting(books, books.Invoice, account, 1081, 0, 1);
+				Posting(books, books.Invoice, account, 1081, 1);
+				Done(books.Client);
+				using (TzQuery answer = DeleteInvoice(books))
+					Assert.Equal(TzCommandError.OK, answer.Result);
+				Assert.Equal(1, Count(books, "SELECT COUNT(*) FROM [Invoice] WHERE [invoiceID] = @id AND [isDeleted] = 1", books.Invoice));
+				Assert.Equal(1, Count(books, "SELECT COUNT(*) FROM [Transaction] WHERE [transactionID] = @id AND [isDeleted] = 1", books.Invoice));
+			}
+		}
+
+		[Fact]
+		public void InvoiceWithAPaymentIsNotDeleted()
+		{
+			using (Books books = CreateBooks("Rechnung Bezahlt AG", "RB"))
+			{
+				Done(books.Client);
+				using (TzQuery answer = DeleteInvoice(books))
+				{
+					Assert.Equal(TzCommandError.ErrorNegativeInfo, answer.Result);
+					// das Protokoll nennt die Rechnung mit ihren Kennfeldern
+					DataRow[] errors = answer.DS.Tables["ErrorProtocol"].Rows.Cast<DataRow>().ToArray();
+					Assert.NotEmpty(errors);
+					Assert.All(errors, e => Assert.Equal((int)TzCommandError.ErrorPaymentInvoiceDoesNotExist, (int)e["err"]));
+				}
+				Assert.Equal(0, Count(books, "SELECT COUNT(*) FROM [Invoice] WHERE [invoiceID] = @id AND [isDeleted] = 1", books.Invoice));
+			}
+		}
+
 		// Auftrag aus dem Zahlungslauf speichern und seine Datei erzeugen, wie 015 FormPaymentOrder (CMD_PAYMENT_ORDER_SAVE)
 		static TzQuery SaveOrder(Books books)
 		{

@@ -345,6 +345,8 @@ namespace JalraRex
             // Kreditorenrechnungen und offene Posten (issue 23, inv23): Liste der Rechnungen einer Ansicht (015 TzInvoiceNavPane,
             // TzPayablesInvoiceDVManager; JalraRex/OnInvoice.GetInvoices.cs)
             { TzCommand.CMD_INVOICES_GET, c => OnInvoice.bllGetInvoices(c) },
+            // Rechnungen löschen (pay28; 015 TzInvoiceDVManager.DeleteRows über 024 TzClientManager.DeleteInvoices; JalraRex/OnInvoice.DeleteInvoice.cs)
+            { TzCommand.CMD_INVOICE_DELETE, c => OnInvoice.bllDeleteInvoice(c) },
             // Mandanten-Assistent und Mandanteneigenschaften (issue 17, wiz19; 015 TzClient.ClientProperties, 024 SaveClient):
             // Stammdaten des Mandanten speichern (JalraRex/Server/TzNetClient.SaveClient.cs)
             { TzCommand.CMD_CLIENT_SAVE, c => c.bllSaveClient() },

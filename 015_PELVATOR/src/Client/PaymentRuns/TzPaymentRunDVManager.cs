@@ -180,7 +180,8 @@ namespace PelvaTor
 
 		public override void DeleteRows(GridRowsEventArgs args, TzRow[] rows)
 		{
-			args.Cancel = TzDataViewManager.RemoveRowsFromInfo(rows, TzCommand.CMD_PAYMENT_RUN_DELETE, TzTable.Payment, GridPane);
+			// die Zeilen tragen TzDataRow (nicht TzInfo wie bei RemoveRowsFromInfo): Tabelle Payment mit paymentID
+			args.Cancel = TzDataViewManager.RemoveRows(rows, TzCommand.CMD_PAYMENT_RUN_DELETE, this);
 			base.DeleteRows(args, rows);
 		}
 

@@ -276,7 +276,7 @@ namespace JalraRex
 
             return ce;
         }
-        // DeletePaymentByID: nach OnPayment.DeletePayment.cs verschoben (im Build)
+        // DeletePaymentByID: nach JalraRex/OnPayment.Delete.cs verschoben (im Build)
 
         private static TzCommandError PreparePayment(DataSet ds_in, DataSet ds_out, TzNetClient TZ_CI,
                                 out int retBankAccountFID, out DateTime dateValueDate, out bool instantPayment, out decimal totalAmount)

@@ -340,6 +340,9 @@ namespace JalraRex
             { TzCommand.CMD_PAYMETHODS_GET, c => OnPayMethod.bllGetPayMethods(c) },
             // Zahlungsläufe bestätigen oder die Bestätigung zurücknehmen (015 TzClient.ConfirmPaymentRuns; JalraRex/OnPayment.Modify.cs)
             { TzCommand.CMD_PAYMENT_SET_MODIFY, c => OnPayment.Modify(c) },
+            // Zahlungsläufe und manuelle Zahlungen löschen (pay28; 015 TzPaymentRunDVManager, TzManualPaymentDVManager; JalraRex/OnPayment.Delete.cs)
+            { TzCommand.CMD_PAYMENT_RUN_DELETE, c => OnPayment.Delete(c) },
+            { TzCommand.CMD_MANUAL_PAYMENT_DELETE, c => OnPayment.Delete(c) },
             // Rückbuchungen: Belege der Auswahl im Journal und ihre Stornobelege (015 TzGeneralLedgerNavPane, TzFormBackPostings;
             // JalraRex/OnAT_TemplateReversion.Reverse.cs)
             { TzCommand.CMD_TRANSACTION_REVERSE_GET, c => OnAT.bllGetReversedTransaction(c) },
@@ -364,6 +367,8 @@ namespace JalraRex
             // Kreditorenrechnungen und offene Posten (issue 23, inv23): Liste der Rechnungen einer Ansicht (015 TzInvoiceNavPane,
             // TzPayablesInvoiceDVManager; JalraRex/OnInvoice.GetInvoices.cs)
             { TzCommand.CMD_INVOICES_GET, c => OnInvoice.bllGetInvoices(c) },
+            // Rechnungen löschen (pay28; 015 TzInvoiceDVManager.DeleteRows über 024 TzClientManager.DeleteInvoices; JalraRex/OnInvoice.DeleteInvoice.cs)
+            { TzCommand.CMD_INVOICE_DELETE, c => OnInvoice.bllDeleteInvoice(c) },
             // Mandanten-Assistent und Mandanteneigenschaften (issue 17, wiz19; 015 TzClient.ClientProperties, 024 SaveClient):
             // Stammdaten des Mandanten speichern (JalraRex/Server/TzNetClient.SaveClient.cs)
             { TzCommand.CMD_CLIENT_SAVE, c => c.bllSaveClient() },

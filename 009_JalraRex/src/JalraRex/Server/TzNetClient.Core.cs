@@ -101,6 +101,13 @@ namespace JalraRex
             { TzCommand.CMD_DATAVIEW_SAVE, c => TzDBDataViewManager.bllOnSave(c) },
             { TzCommand.CMD_DATAVIEW_DELETE, c => TzDBDataViewManager.bllOnDelete(c) },
             { TzCommand.CMD_FISCALYEAR_LOAD, c => c.bllGetFYList() },
+            // Geschäftsjahre (issue 23): Assistent, neues Jahr, Eigenschaften (obbenix-core/SLIB/FiscalYear/TzNetClient.FiscalYear.cs),
+            // speichern und löschen (TzNetClient.FiscalYear.Save.cs)
+            { TzCommand.CMD_FISCALYEAR_WIZARD, c => c.bllFYWizard() },
+            { TzCommand.CMD_FISCALYEAR_NEW, c => c.bllNewFY() },
+            { TzCommand.CMD_FISCALYEAR_SAVE, c => c.bllSaveFY() },
+            { TzCommand.CMD_FISCALYEAR_DELETE, c => c.bllDeleteFY() },
+            { TzCommand.CMD_FISCALYEAR_GET, c => c.bllGetFY() },
             // Stammdaten (OnMD*)
             { TzCommand.CMD_MD_COUNTRIES_GET, c => OnMDCountry.bllGetCountries(c) },
             { TzCommand.CMD_MD_COUNTRY_SAVE, c => OnMDCountry.bllSaveCountries(c) },

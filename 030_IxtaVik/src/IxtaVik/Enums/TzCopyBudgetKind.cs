@@ -23,5 +23,8 @@ namespace IxtaVik
 		EquallyToHundretPercent = Zero,
 		FromBalance = CurrentBalance,
 		FromAmount = CurrentBudget,
+		// Namen des Servers (009 TzNetClient.FiscalYear.cs, bllNewFY): Beträge aus dem Budget bzw. aus dem Saldo
+		FiscalYearWithAmounts = CurrentBudget,
+		BudgetWithAmountsSummarized = CurrentBalance,
     }
 }

@@ -5,7 +5,6 @@ using System.Data;
 using System.Linq;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
-using JalraRex.Logging;
 using Microsoft.Extensions.Logging;
 using System.Transactions;
 using IxtaVik;
@@ -42,6 +41,10 @@ namespace JalraRex
 
 
         #region Fiscal Year Functions
+        // Code und Name des Nummernkreises, den ein neues Geschäftsjahr ohne kopierte Nummernkreise erhält
+        const string defNumRangeCode = "1";
+        const string defNumRangeName = "Standard";
+
         internal TzCommandError bllFYWizard()
         {
             TzCommandError retValue = TzCommandError.Success;
@@ -57,7 +60,7 @@ namespace JalraRex
             if (retValue != TzCommandError.Success) return retValue;
 
             DataTable atDT = null;
-            retValue = OnAT.GetAccountTable(this, TzAccountTypeEnum.GeneralLedger, ref atDT);
+            retValue = OnAT.GetAccountTable(this, ref atDT);
             if (retValue != TzCommandError.Success) return retValue;
 
             AddOutTable(fyDT);
@@ -94,12 +97,13 @@ namespace JalraRex
             {
                 TzDataTable rowDT = null;
                 DBManager.Table = TzTable.Account;
-                DBManager.SelFlt = DBManager.SelFlt.Empty | TzAccountFilter.AccountType;
+                DBManager.SelFlt = DBManager.SelFlt.Empty | TzAccountFilter.AccountID;
                 DBManager.Criteria.Add(TzAccountFilter.AccountID, TzSQLOperator.IsEqual, FYRow[TzFiscalYearFilter.ResultAccountFID].IntValue);
                 retValue = DBManager.dbSelect(out rowDT);
                 if (retValue != TzCommandError.Success) return retValue;
 
-                if (rowDT.Rows.Count == 0 || rowDT.Rows[0][TzAccountFilter.AccountType].IntValue != (int)TzAccountTypeEnum.GeneralLedger)
+                // in diesem Schema gibt es keine Kontoart "Hauptbuch": das Konto muss bestehen
+                if (rowDT.Rows.Count == 0)
                     return TzCommandError.c_prtSetACRequried;
             }
 
@@ -194,8 +198,7 @@ namespace JalraRex
                 {
                     DataTable budgetDT = null;
                     DBManager.Table = TzTable.Budget;
-                    DBManager.SelFlt = DBManager.SelFlt.Empty | TzBudgetFilter.BudgetName | TzBudgetFilter.BudgetCode | TzBudgetFilter.BudgetID;
-                    DBManager.FrnFlt = DBManager.FrnFlt.Empty | TzBudgetFrnFilter.AccountType;
+                    DBManager.SelFlt = DBManager.SelFlt.Empty | TzBudgetFilter.BudgetName | TzBudgetFilter.Comment | TzBudgetFilter.BudgetID;
 
                     DBManager.Criteria.Add(TzBudgetFilter.FiscalYearFID, TzSQLOperator.IsEqual, FiscalYearID);
 
@@ -212,10 +215,12 @@ namespace JalraRex
                         budgetRow[TzBudgetFilter.FiscalYearFID].Value = FYRow.PKey.IntValue;
 
                         int refBudgetFID = (int)budgetDR["budgetID"];
+                        int refBudgetID = refBudgetFID;
 
                         DataTable BPDT = null;
                         DBManager.Table = TzTable.BudgetPeriod;
-                        DBManager.SelFlt = DBManager.SelFlt.Empty | TzBudgetPeriodFilter.BudgetFromDate | TzBudgetPeriodFilter.BudgetToDate;
+                        // Konten und Kostenstellen des Budgets (so liest sie OnBudget.SaveBudget)
+                        DBManager.SelFlt = DBManager.SelFlt.Empty | TzBudgetPeriodFilter.Account | TzBudgetPeriodFilter.CostCenter;
                         DBManager.Criteria.Add(TzBudgetPeriodFilter.BudgetFID, TzSQLOperator.IsEqual, refBudgetFID);
                         retValue = DBManager.dbSelectDistinct(out BPDT);
                         if (retValue != TzCommandError.Success) return retValue;
@@ -228,16 +233,16 @@ namespace JalraRex
                         DataTable BGDT = null;
                         Dictionary<int, List<int>> tbg = null;
 
-                        retValue = OnBudget.SaveBudget(this, budgetRow, (bool)budgetDR["isDefault"], true, refBudgetFID, BPDT, ref BGDT, ref BDT, out tbg);
+                        retValue = OnBudget.SaveBudget(this, budgetRow, refBudgetID == FiscalYearRow[TzFiscalYearFilter.DefaultBudget].IntValue, true, refBudgetFID, BPDT, ref BGDT, ref BDT, out tbg);
                         if (retValue != TzCommandError.Success) return retValue;
 
                         if (copyBudgetKind == TzCopyBudgetKind.BudgetWithAmountsSummarized)
                         {
                             DBManager.Table = TzTable.Account;
                             DBManager.SelFlt = DBManager.SelFlt.Empty | TzAccountFilter.AccountID;
-                            DBManager.FrnFlt = DBManager.FrnFlt.Empty | TzAccountFrnFilter.DefaultResultGroup;
-                            DBManager.Criteria.Add(TzAccountFilter.AccountID, TzSQLOperator.IsIn, TableColumnToArray(BPDT, "accountFID"));
-                            DBManager.SetParam(TzFieldParam.FiscalYearFilter, FiscalYearID);
+                            DBManager.FrnFlt = DBManager.FrnFlt.Empty | TzAccountFrnFilter.balance;
+                            DBManager.Criteria.Add(TzAccountFilter.AccountID, TzSQLOperator.IsIn, TableColumnToArray(BPDT, TzBudgetPeriodFilter.Account));
+                            DBManager.SetParam(TzFieldParam.fiscalYearFID, FiscalYearID);
                             retValue = DBManager.dbSelect(out BPDT);
                             if (retValue != TzCommandError.Success) return retValue;
                             foreach (int accountFID in tbg.Keys)
@@ -260,7 +265,7 @@ namespace JalraRex
                                     DataTable BODT = null;
                                     retValue = OnBudget.SaveAmount(this, (int)BDT.Rows[0]["budgetID"], accountFID,
                                                                                     tbg[accountFID][i], FYRow.PKey.IntValue,
-                                                                                    DateTime.Now, splitAmount, TzBudgetPeriods.JanPeriod,
+                                                                                    DateTime.Now, splitAmount, TzBudgetPeriods.Total,
                                                                                     TzBudgetPeriods.Total, ref BODT);
                                     if (retValue != TzCommandError.Success) return retValue;
 
@@ -301,7 +306,7 @@ namespace JalraRex
 
             DBManager.Table = TzTable.FiscalYear;
             DBManager.SelFlt = DBManager.SelFlt.All;
-            DBManager.FrnFlt = DBManager.FrnFlt.Empty | TzFiscalYearFrnFilter.AccountType;
+            DBManager.FrnFlt = DBManager.FrnFlt.Empty | TzFiscalYearFrnFilter.WithAccounts;
             DBManager.Criteria.Add(TzFiscalYearFilter.FiscalYearID, TzSQLOperator.IsEqual, FYRow.ID);
 
             TzDataTable fyDT;
@@ -349,7 +354,7 @@ namespace JalraRex
                 return retValue;
             this.AddOutTable(outDT);
             DataTable AccountTypeDT = null;
-            retValue = OnAT.GetAccountTable(this, TzAccountTypeEnum.GeneralLedger, ref AccountTypeDT);
+            retValue = OnAT.GetAccountTable(this, ref AccountTypeDT);
             if (retValue != TzCommandError.Success) return retValue;
             this.AddOutTable(AccountTypeDT);
 

@@ -116,15 +116,16 @@ namespace Obbenix.Tests.Server
         {
             using (Connection c = ClientWithBalances("FYS", out _, out _, out int fyID))
             {
-                DataSet ds;
-                using (TzQuery answer = c.Ask(TzCommand.FiscalYearGetDialog, YearQuery(fyID)))
+                // die Zeile der Geschäftsjahr-Seite (CMD_FISCALYEAR_LOAD), geändert wie TzFiscalYearDVManager.SaveRow
+                var ds = new DataSet("DS");
+                using (TzQuery answer = c.Ask(TzCommand.FiscalYearGetData))
                 {
-                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
-                    ds = new DataSet("DS");
-                    ds.Tables.Add(answer.DS.Tables["FiscalYear"].Copy());
+                    var fyr = new TzFiscalYearDataRow(answer.DS.Tables["FiscalYear"].Rows[0]);
+                    fyr["name"].Value = "GJ 2026";
+                    fyr["closedFlag"].Value = true;
+                    fyr["resultAccountFID"].Value = -1;
+                    ds.Tables.Add(fyr.ExportToDataTable());
                 }
-                ds.Tables[0].Rows[0]["name"] = "GJ 2026";
-                ds.Tables[0].Rows[0]["closedFlag"] = true;
                 using (TzQuery answer = c.Ask(TzCommand.FiscalYearSave, ds))
                 {
                     Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));

@@ -98,7 +98,8 @@ namespace PelriDor
 
 		protected override void OnValueChanged(EventArgs eventargs)
 		{
-			if (m_ReadOnly && !m_Reverting && base.Value != m_ReadOnlyValue)
+			// nur Eingaben zurücknehmen: hat MinDate/MaxDate den Wert verschoben, ist der alte Wert nicht mehr wählbar
+			if (m_ReadOnly && !m_Reverting && base.Value != m_ReadOnlyValue && m_ReadOnlyValue >= MinDate && m_ReadOnlyValue <= MaxDate)
 			{
 				m_Reverting = true;
 				base.Value = m_ReadOnlyValue;

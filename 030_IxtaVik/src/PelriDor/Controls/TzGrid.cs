@@ -1151,10 +1151,15 @@ namespace PelriDor
 				SelectedRow = created;
 				return;
 			}
+			// die Handler (SaveRow der Datenansichten) lesen den neuen Wert aus der Zeile; abgebrochen gilt wieder der alte
+			object oldValue = row[column].Value;
+			row[column].Value = value;
 			OnBeforeRowEdited(args, row, column.Name);
 			if (args.Cancel)
+			{
+				row[column].Value = oldValue;
 				return;
-			row[column].Value = value;
+			}
 			OnCellEndEdit(row, column.Name);
 			OnAfterRowEdited(row, column.Name);
 		}

@@ -75,6 +75,11 @@ namespace JalraRex
             // Kontenplan-Baum (coa28): Eintrag verschieben und geöffnete Gruppen speichern (Server_Server/Core_Modules/CoaTreeViewManager.Move.cs, .State.cs)
             { TzCommand.CMD_COA_TREEVIEW_MOVE, c => c.bllMoveCOATreeView() },
             { TzCommand.CMD_COA_TREEVIEW_STATE, c => c.bllStateCOATreeView() },
+            // COA (cc28): Eintrag des Kontenplan-Baums löschen (Server_Server/Core_Modules/CoaTreeViewManager.ItemDelete.cs)
+            { TzCommand.CMD_COA_TREEITEM_DELETE, c => c.bllDeleteCOATreeItem() },
+            // COA (cc28): Anfangsbestände eines Kontenbereichs lesen und speichern (Server_Server/Core_Modules/CoaTreeViewManager.StartBalance.cs)
+            { TzCommand.CMD_COA_ACCOUNT_STARTING_BALANCE_GET, c => c.GetAccountStartingBalance() },
+            { TzCommand.CMD_COA_ACCOUNT_STARTING_BALANCE_SAVE, c => c.SaveAccountStartingBalance() },
             // MWST-Periode löschen (TransactionModuleDataVAT/OnMDVatCommon.Period.cs)
             { TzCommand.CMD_MD_VATPERIOD_DELETE, c => OnMDVatCommon.OnMDVatPeriod.bllDelete(c) },
             // Benutzerprofil lesen und ändern (Code/SttLib/TzNetClient.cs)

@@ -183,6 +183,9 @@ namespace JalraRex
             { TzCommand.CMD_GLOBAL_CLEAR_LOG, c => c.ClearLog() },
             // Buchhaltung (issue 15): Projekte (Kostenstellen) speichern (slib/bll/Client/CTZNetClient.CostCenter.cs)
             { TzCommand.CMD_PROJECT_SET, c => c.bllSaveProject() },
+            // Projekte lesen und löschen (cc28, 015 TzCOANavPane; slib/bll/Client/CTZNetClient.CostCenter.cs)
+            { TzCommand.CMD_PROJECT_GET, c => c.bllGetProjectList() },
+            { TzCommand.CMD_PROJECT_DELETE, c => c.bllDeleteProject() },
             // Kontenplan (issue 15): Kontenliste mit Salden (TZNETCLIENT/TzNetClientAccountFunctions.Core.cs)
             { TzCommand.CMD_COA_ACCOUNTS_GET, c => c.bllGetAccounts() },
             // Kontenplan (issue 15): neues Konto (TZNETCLIENT/TzNetClientAccountFunctions.NewAccount.cs), Kostenstellen speichern und lesen (slib/bll/Client/CTZNetClient.CostCenter.cs)

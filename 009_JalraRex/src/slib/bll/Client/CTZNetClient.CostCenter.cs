@@ -129,6 +129,44 @@ namespace JalraRex
         }
 
 
+        // Projekte lesen (CMD_PROJECT_GET, 015 TzCOANavPane.GetProjects), aus slib/bll/netClient/TzNetClient.cs hierher verschoben
+        internal TzCommandError bllGetProjectList()
+        {
+            TzCommandError error = TzCommandError.Failed;
+            TzDBManager dbMgr = new TzDBManager(this);
+            DataTable dtCOATreeView = null;
+
+            error = GetCostCenterTable(false, true, true, ref dtCOATreeView);
+            if (error != TzCommandError.Successful)
+                return error;
+
+            this.ds_out.Tables.Add(dtCOATreeView);
+
+            return TzCommandError.Successful;
+        }
+
+        // Projekte löschen (CMD_PROJECT_DELETE, 015 TzCOANavPane über TzDataViewManager.RemoveRows), aus CTZNetClient.cs hierher verschoben
+        internal TzCommandError bllDeleteProject()
+        {
+            TzCommandError error = CheckOnInputValues(ds_in, "CostCenter", -1,
+                    "costCenterID", typeof(Int32)
+                );
+
+            if (error != TzCommandError.None)
+                return error;
+
+            DataTable inTable = ds_in.Tables["CostCenter"];
+            TzRemover remover = new TzRemover(inTable);
+
+            error = remover.Remove(this, ds_out);
+
+            if (error != TzCommandError.None)
+                return error;
+            ds_out.Tables.Add(inTable.Copy());
+
+            return TzCommandError.None;
+        }
+
         /// <summary>
         /// Get a CostCenter list (CMD_CC_TREEITEM_GET, 024 TzClientManager.LoadCostCenters); aus
         /// _11_TZ/JalraRex/General/TzNetClient.BLL.cs hierher verschoben

@@ -12,26 +12,7 @@ namespace JalraRex
         #region Client
         //*****************************************************************************
         //*****************************************************************************
-        internal TzCommandError bllDeleteProject()
-        {
-            TzCommandError error = CheckOnInputValues(ds_in, "CostCenter", -1,
-                    "costCenterID", typeof(Int32)
-                );
-
-            if (error != TzCommandError.None)
-                return error;
-
-            DataTable inTable = ds_in.Tables["CostCenter"];
-            TzRemover remover = new TzRemover(inTable);
-
-            error = remover.Remove(this, ds_out);
-
-            if (error != TzCommandError.None)
-                return error;
-            ds_out.Tables.Add(inTable.Copy());
-
-            return TzCommandError.None;
-        }
+        // bllDeleteProject (CMD_PROJECT_DELETE): nach CTZNetClient.CostCenter.cs verschoben
 
         internal TzCommandError bllGetAssignedUsers()
         {

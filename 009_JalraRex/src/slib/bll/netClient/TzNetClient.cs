@@ -14,20 +14,7 @@ namespace JalraRex
 {
     public partial class TzNetClient : INetClient
     {
-        internal TzCommandError bllGetProjectList()
-        {
-            TzCommandError error = TzCommandError.Failed;
-            TzDBManager dbMgr = new TzDBManager(this);
-            DataTable dtCOATreeView = null;
-
-            error = GetCostCenterTable(false, true, true, ref dtCOATreeView);
-            if (error != TzCommandError.Successful)
-                return error;
-
-            this.ds_out.Tables.Add(dtCOATreeView);
-
-            return TzCommandError.Successful;
-        }
+        // bllGetProjectList (CMD_PROJECT_GET): nach slib/bll/Client/CTZNetClient.CostCenter.cs verschoben
 
         internal TzCommandError bllSaveFRTreeViewItem()
         {

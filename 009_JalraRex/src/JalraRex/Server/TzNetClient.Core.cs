@@ -410,6 +410,15 @@ namespace JalraRex
             // _App/TZ/TZSLib/TzNetClient.MobileUsers.cs)
             { TzCommand.CMD_LICENSE_MOBILE_USERS_GET, c => c.GetMobileUsers() },
             { TzCommand.CMD_LICENSE_MOBILE_DEVICE_REMOVE, c => c.RemoveMobileDevice() },
+            // PelvaTor II (party28): Debitor und Kreditor einer Partei speichern und löschen (015 TzFormParty, PartyButtonEdit;
+            // JalraRex/Server/TzNetClient.PartyRoles.cs, Zahlungswege wie OnPayMethod.SavePayMethods)
+            { TzCommand.CMD_PARTY_DEBTOR_SAVE, c => c.bllSavePartyRole(TzPersonRole.DebtorPerson) },
+            { TzCommand.CMD_PARTY_DEBTOR_DELETE, c => c.bllDeletePartyRole(TzPersonRole.DebtorPerson) },
+            { TzCommand.CMD_PARTY_CREDITOR_SAVE, c => c.bllSavePartyRole(TzPersonRole.CreditorPerson) },
+            { TzCommand.CMD_PARTY_CREDITOR_DELETE, c => c.bllDeletePartyRole(TzPersonRole.CreditorPerson) },
+            // Vorschau der Seite Party Address (015 PartyDVManager) und Orte einer Postleitzahl (015 TzFormParty; JalraRex/Server/TzNetClient.PartyInfo.cs)
+            { TzCommand.CMD_PARTY_GET_PARTY_INFO, c => c.bllGetPartyInfo() },
+            { TzCommand.CMD_PA_CITY_GET, c => c.bllGetCitiesByZip() },
         };
 
         /// <summary>

@@ -98,12 +98,63 @@ namespace JalraRex
                 return TzCommandError.INVALID_INPUT_PARAMETR;
 
             TzDataRow party;
-            TzCommandError e = SelectParty(TzPartyFilter.partyID, Convert.ToInt32(partyIn.Rows[0]["partyID"]), out party);
+            int partyID = Convert.ToInt32(partyIn.Rows[0]["partyID"]);
+            TzCommandError e = SelectParty(TzPartyFilter.partyID, partyID, out party);
             if (e != TzCommandError.OK)
                 return e;
-            if (party == null)
+            // partyID -1: eine neue Partei (015 TzFormParty.NewParty) mit der nächsten Nummer und leerer Person
+            if (party == null && partyID != -1)
                 return TzCommandError.PARTY_NOT_FOUND;
-            return AddPartyOut(party.ID);
+            if ((e = AddPartyOut(partyID)) != TzCommandError.OK)
+                return e;
+            if (partyID == -1)
+            {
+                int partyNum;
+                if ((e = NextPartyNum(out partyNum)) != TzCommandError.OK)
+                    return e;
+                DataRow row = ds_out.Tables["Party"].Rows.Add();
+                row["partyID"] = -1;
+                row["partyNum"] = partyNum;
+                ds_out.Tables["PartyPerson"].Rows.Add()["personID"] = -1;
+            }
+            return AddPartyWindowData();
+        }
+
+        /// <summary>
+        /// Mit Settings.withAdditionalData (015 TzFormParty beim ersten Lesen): was das Parteifenster zur Auswahl braucht,
+        /// die Vorgaben (IsDefault), Zahlungsarten, -bedingungen, Konten, Banken, Bankkonten, Länder, Sprachen und
+        /// Mahngebühren des Mandanten.
+        /// </summary>
+        TzCommandError AddPartyWindowData()
+        {
+            DataTable settings = GetDataTableIn("Settings");
+            if (settings == null || settings.Rows.Count == 0 || !settings.Columns.Contains("withAdditionalData") || settings.Rows[0].IsNull("withAdditionalData") || !Convert.ToBoolean(settings.Rows[0]["withAdditionalData"]))
+                return TzCommandError.OK;
+            var tables = new[]
+            {
+                Tuple.Create(TzTable.IsDefault, (Enum)TzIsDefaultFilter.clientFID, "IsDefault"), Tuple.Create(TzTable.PayType, (Enum)null, "PayType"),
+                Tuple.Create(TzTable.PayTerm, (Enum)TzPayTermFilter.clientFID, "PayTerm"), Tuple.Create(TzTable.Account, (Enum)TzAccountFrnFilter.clientFID, "Account"),
+                Tuple.Create(TzTable.Bank, (Enum)TzBankFilter.clientFID, "Bank"), Tuple.Create(TzTable.BankAccount, (Enum)TzBankAccountFilter.clientFID, "BankAccount"),
+                Tuple.Create(TzTable.Country, (Enum)TzCountryFilter.clientFID, "Country"), Tuple.Create(TzTable.Language, (Enum)TzLanguageFilter.clientFID, "Language"),
+                Tuple.Create(TzTable.ReminderFee, (Enum)TzReminderFeeFilter.clientFID, "ReminderFee"),
+            };
+            foreach (var table in tables)
+            {
+                var dbm = new TzDBManager(this, table.Item1);
+                dbm.SelFlt = dbm.SelFlt.All;
+                if (table.Item2 != null)
+                    dbm.Criteria.Add(table.Item2, TzSQLOperator.Equal, ClientID);
+                DataTable dt;
+                TzCommandError e = dbm.dbSelect(out dt);
+                if (e != TzCommandError.OK)
+                    return e;
+                dt.TableName = table.Item3;
+                // ein Mandant ohne Vorgaben: eine leere Zeile, das Fenster liest sie immer
+                if (table.Item1 == TzTable.IsDefault && dt.Rows.Count == 0)
+                    dt.Rows.Add();
+                AddOutTable(dt);
+            }
+            return TzCommandError.OK;
         }
 
         /// <summary>

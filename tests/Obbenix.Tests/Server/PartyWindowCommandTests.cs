@@ -143,6 +143,29 @@ namespace Obbenix.Tests.Server
         }
 
         [Fact]
+        public void PartyWindowReadsANewPartyWithItsSelectionData()
+        {
+            using (Connection c = Open("Fenster AG", "FE", out int clientID))
+            {
+                using (var db = fixture.OpenDatabase())
+                    Insert(db, $"INSERT INTO [Party] ([clientFID], [partyNum], [shortName], [name]) VALUES ({clientID}, 4, 'Vier', 'Vier AG')");
+                // wie TzFormParty.GetPartyAsync beim ersten Lesen (NewParty: partyID -1)
+                DataSet ds = PartyFID("Party", -1);
+                DataTable settings = ds.Tables.Add("Settings");
+                settings.Columns.Add("withAdditionalData", typeof(bool));
+                settings.Rows.Add(true);
+                using (TzQuery answer = c.Ask(TzCommand.GetParty, ds))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    Assert.Equal(5, (int)answer.DS.Tables["Party"].Rows[0]["partyNum"]);
+                    Assert.Single(answer.DS.Tables["PartyPerson"].Rows);
+                    Assert.Single(answer.DS.Tables["IsDefault"].Rows);
+                    Assert.NotEmpty(answer.DS.Tables["PayType"].Rows);
+                }
+            }
+        }
+
+        [Fact]
         public void PartyInfoAndCitiesOfAZipCodeAreAnswered()
         {
             using (Connection c = Open("Vorschau AG", "VO", out int clientID))

@@ -76,7 +76,8 @@ namespace PelriDor
 		{
 			get
 			{
-				return ((DateTime) this.Value).Date;
+				// eine leere Zelle (neue Zeile des Rasters) wie IxtaVik.TzDataColumn.DateValue: das kleinste SQL-Datum
+				return this.Value is DateTime ? ((DateTime) this.Value).Date : IxtaVik.TzDataColumn.SqlMinDateTime.Date;
 			}
 		}
 

@@ -358,6 +358,9 @@ namespace JalraRex
             // Kreditorenrechnungen und offene Posten (issue 23, inv23): Liste der Rechnungen einer Ansicht (015 TzInvoiceNavPane,
             // TzPayablesInvoiceDVManager; JalraRex/OnInvoice.GetInvoices.cs)
             { TzCommand.CMD_INVOICES_GET, c => OnInvoice.bllGetInvoices(c) },
+            // Zahlungslauf (issue 23, inv28): offene Rechnungen für die Zahlungslauf-Maske (015 TzPaymentRunEditor,
+            // TzInvoiceViewControl; JalraRex/OnInvoice.PaymentRun.cs aus TordaVo/.../OnInvoice.cs bllGetPaymentInvoiceList)
+            { TzCommand.CMD_PAYMENT_GET_INVOICE_FOR_PAYMENT_RUN, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },
             // Mandanten-Assistent und Mandanteneigenschaften (issue 17, wiz19; 015 TzClient.ClientProperties, 024 SaveClient):
             // Stammdaten des Mandanten speichern (JalraRex/Server/TzNetClient.SaveClient.cs)
             { TzCommand.CMD_CLIENT_SAVE, c => c.bllSaveClient() },

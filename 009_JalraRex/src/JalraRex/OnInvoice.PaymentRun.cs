@@ -1,0 +1,99 @@
+using System;
+using System.Data;
+using IxtaVik;
+
+namespace JalraRex
+{
+    /// <summary>
+    /// Rechnungen für einen Zahlungslauf (CMD_PAYMENT_GET_INVOICE_FOR_PAYMENT_RUN): die Zahlungslauf-Maske (015
+    /// TzPaymentRunEditor) und die Rechnungswahl des Abgleichs (015 TzInvoiceViewControl) senden die Tabelle
+    /// "InvoiceFilter" (openStatus, discDate, personRoleFID, optional invoiceFID) und lesen die Tabelle "Invoice".
+    /// Aus bllGetPaymentInvoiceList (TordaVo/src/application/documents/OnInvoice.cs, Schema einer anderen Fassung) in
+    /// dieses Schema gebracht. Das Lesen je Rolle unterliegt der Lizenz der Debitoren/Kreditoren (TzDBManager).
+    /// </summary>
+    internal partial class OnInvoice
+    {
+        internal static TzCommandError bllGetInvoicesForPaymentRun(TzNetClient TZ_CI)
+        {
+            TzDBManager DBMgr = new TzDBManager(TZ_CI, TzTable.Invoice);
+            DBMgr.SelFlt = DBMgr.SelFlt.All;
+            DBMgr.FrnFlt = DBMgr.FrnFlt.Empty |
+                            TzInvoiceFrnFilter.docDate |
+                            TzInvoiceFrnFilter.docNum |
+                            TzInvoiceFrnFilter.partyNum |
+                            TzInvoiceFrnFilter.partyName |
+                            TzInvoiceFrnFilter.partyShortName |
+                            TzInvoiceFrnFilter.payMethodName |
+                            TzInvoiceFrnFilter.payMethodAccountCode |
+                            TzInvoiceFrnFilter.payMethodAccountNum |
+                            TzInvoiceFrnFilter.payMethodBankCode |
+                            TzInvoiceFrnFilter.payMethodBankSwift |
+                            TzInvoiceFrnFilter.payMethodDateOfSigning |
+                            TzInvoiceFrnFilter.payMethodMandanteID |
+                            TzInvoiceFrnFilter.payTypeFID |
+                            TzInvoiceFrnFilter.isKCAccount |
+                            TzInvoiceFrnFilter.currencyFID |
+                            TzInvoiceFrnFilter.currencyCode |
+                            TzInvoiceFrnFilter.currencyUnit |
+                            TzInvoiceFrnFilter.bankAccountFID |
+                            TzInvoiceFrnFilter.bankAccountName |
+                            TzInvoiceFrnFilter.payTermCode |
+                            TzInvoiceFrnFilter.notConfirmedBalance |
+                            TzInvoiceFrnFilter.notConfirmedBalanceFC |
+                            TzInvoiceFrnFilter.discountPercent |
+                            TzInvoiceFrnFilter.maxWithinDays |
+                            TzInvoiceFrnFilter.isOpen;
+
+            DateTime lastFiscalPeriodFrom = DateTime.Now;
+            DateTime lastFiscalPeriodUntil = DateTime.Now;
+            TzCommandError tmpError = GetDates(TZ_CI, ref lastFiscalPeriodFrom, ref lastFiscalPeriodUntil);
+            if (tmpError != TzCommandError.OK)
+                return tmpError;
+
+            // Stichtag des Skontos
+            DateTime discountDate = DateTime.Today;
+            if (TZ_CI.ds_in.Tables.Contains("InvoiceFilter"))
+            {
+                DataTable filterTable = TZ_CI.ds_in.Tables["InvoiceFilter"];
+                DataRow filter = filterTable.Rows[0];
+
+                if (filterTable.Columns.Contains("personRoleFID") && !filter.IsNull("personRoleFID"))
+                    DBMgr.Criteria.Add(TzInvoiceFilter.personRoleFID, TzSQLOperator.Equal, (int)filter["personRoleFID"]);
+
+                if (filterTable.Columns.Contains("invoiceFID") && !filter.IsNull("invoiceFID"))
+                    DBMgr.Criteria.Add(TzInvoiceFilter.invoiceID, TzSQLOperator.Equal, (Guid)filter["invoiceFID"]);
+
+                if (filterTable.Columns.Contains("openStatus") && !filter.IsNull("openStatus"))
+                {
+                    switch ((TzInvoiceSelectEnum)(int)filter["openStatus"])
+                    {
+                        case TzInvoiceSelectEnum.All:
+                            DBMgr.Criteria.Add(TzInvoiceFilter.dueDate, TzSQLOperator.LessOrEqual, lastFiscalPeriodUntil);
+                            break;
+                        case TzInvoiceSelectEnum.NotConfirmedOpen:
+                            // offen, auch nach den noch nicht bestätigten Zahlungen (Zahlungsläufe)
+                            DBMgr.Criteria.Add(TzInvoiceFrnFilter.notConfirmedBalance, TzSQLOperator.NotEqual, 0);
+                            DBMgr.Criteria.Add(TzInvoiceFilter.dueDate, TzSQLOperator.LessOrEqual, lastFiscalPeriodUntil);
+                            break;
+                    }
+                }
+
+                if (filterTable.Columns.Contains("discDate") && !filter.IsNull("discDate"))
+                    discountDate = (DateTime)filter["discDate"];
+            }
+
+            DBMgr.Criteria.Add(TzInvoiceFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+            DBMgr.Order.Add(TzInvoiceFilter.invoiceNum);
+            DBMgr.SetParam(TzFieldParam.fiscalYearFID, TZ_CI.FiscalYearID);
+            DBMgr.SetParam(TzFieldParam.discountDate, discountDate);
+
+            DataTable invoiceTable;
+            tmpError = DBMgr.dbSelect(out invoiceTable);
+            if (tmpError != TzCommandError.OK)
+                return tmpError;
+
+            TZ_CI.AddOutTable(invoiceTable);
+            return TzCommandError.OK;
+        }
+    }
+}

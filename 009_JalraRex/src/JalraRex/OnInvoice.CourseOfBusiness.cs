@@ -38,8 +38,10 @@ namespace JalraRex
             foreach (string column in new[] { "turnoverCY", "turnoverPY", "turnoverPPY", "turnoverAY", "currentBalance" })
                 dtPersons.Columns.Add(column, typeof(decimal)).DefaultValue = 0m;
             foreach (string column in new[] { "invoiceCountCY", "invoiceCountPY", "invoiceCountPPY", "invoiceCountAY",
-                "averagePaymentDaysAY", "averagePaymentDaysCY", "closeInvoiceCountCY", "closeInvoiceCountAY", "personRoleFID" })
+                "averagePaymentDaysAY", "averagePaymentDaysCY", "closeInvoiceCountCY", "closeInvoiceCountAY" })
                 dtPersons.Columns.Add(column, typeof(int)).DefaultValue = 0;
+            // ohne Debitor und Kreditor bleibt die Rolle leer
+            dtPersons.Columns.Add("personRoleFID", typeof(int));
 
             // je Partei eine Zeile je Rolle (ohne Rolle: Kreditor und Debitor, soweit die Partei sie hat)
             List<int> partyIDs = new List<int>();

@@ -5,11 +5,12 @@ using IxtaVik;
 namespace JalraRex
 {
     /// <summary>
-    /// Rechnungen für einen Zahlungslauf (CMD_PAYMENT_GET_INVOICE_FOR_PAYMENT_RUN): die Zahlungslauf-Maske (015
-    /// TzPaymentRunEditor) und die Rechnungswahl des Abgleichs (015 TzInvoiceViewControl) senden die Tabelle
-    /// "InvoiceFilter" (openStatus, discDate, personRoleFID, optional invoiceFID) und lesen die Tabelle "Invoice".
-    /// Aus bllGetPaymentInvoiceList (TordaVo/src/application/documents/OnInvoice.cs, Schema einer anderen Fassung) in
-    /// dieses Schema gebracht. Das Lesen je Rolle unterliegt der Lizenz der Debitoren/Kreditoren (TzDBManager).
+    /// Rechnungen für einen Zahlungslauf (CMD_PAYMENT_GET_INVOICE_FOR_PAYMENT_RUN) und für eine manuelle Zahlung
+    /// (CMD_PAYMENT_INVOICE_LIST_GET): die Zahlungslauf-Maske (015 TzPaymentRunEditor), die Rechnungswahl des Abgleichs
+    /// (015 TzInvoiceViewControl) und die manuelle Zahlung (015 TzManualPaymentEditor) senden die Tabelle "InvoiceFilter"
+    /// (openStatus, discDate, personRoleFID, optional invoiceFID, partyFID, selectNextFY) und lesen die Tabelle "Invoice".
+    /// Aus bllGetPaymentInvoiceList und bllGetInvoiceList (selectNextFY) von TordaVo/src/application/documents/OnInvoice.cs
+    /// (Schema einer anderen Fassung) in dieses Schema gebracht. Das Lesen je Rolle unterliegt der Lizenz der Debitoren/Kreditoren (TzDBManager).
     /// </summary>
     internal partial class OnInvoice
     {
@@ -21,6 +22,7 @@ namespace JalraRex
                             TzInvoiceFrnFilter.docDate |
                             TzInvoiceFrnFilter.docNum |
                             TzInvoiceFrnFilter.partyNum |
+                            TzInvoiceFrnFilter.freePartyNum |
                             TzInvoiceFrnFilter.partyName |
                             TzInvoiceFrnFilter.partyShortName |
                             TzInvoiceFrnFilter.payMethodName |
@@ -60,6 +62,12 @@ namespace JalraRex
                 if (filterTable.Columns.Contains("personRoleFID") && !filter.IsNull("personRoleFID"))
                     DBMgr.Criteria.Add(TzInvoiceFilter.personRoleFID, TzSQLOperator.Equal, (int)filter["personRoleFID"]);
 
+                if (filterTable.Columns.Contains("partyFID") && !filter.IsNull("partyFID"))
+                    DBMgr.Criteria.Add(TzInvoiceFilter.partyFID, TzSQLOperator.Equal, (int)filter["partyFID"]);
+
+                // mit den Rechnungen der folgenden Geschäftsjahre (manuelle Zahlung): ohne Grenze der Fälligkeit
+                bool selectNextFY = filterTable.Columns.Contains("selectNextFY") && !filter.IsNull("selectNextFY") && (bool)filter["selectNextFY"];
+
                 if (filterTable.Columns.Contains("invoiceFID") && !filter.IsNull("invoiceFID"))
                     DBMgr.Criteria.Add(TzInvoiceFilter.invoiceID, TzSQLOperator.Equal, (Guid)filter["invoiceFID"]);
 
@@ -68,12 +76,14 @@ namespace JalraRex
                     switch ((TzInvoiceSelectEnum)(int)filter["openStatus"])
                     {
                         case TzInvoiceSelectEnum.All:
-                            DBMgr.Criteria.Add(TzInvoiceFilter.dueDate, TzSQLOperator.LessOrEqual, lastFiscalPeriodUntil);
+                            if (!selectNextFY)
+                                DBMgr.Criteria.Add(TzInvoiceFilter.dueDate, TzSQLOperator.LessOrEqual, lastFiscalPeriodUntil);
                             break;
                         case TzInvoiceSelectEnum.NotConfirmedOpen:
                             // offen, auch nach den noch nicht bestätigten Zahlungen (Zahlungsläufe)
                             DBMgr.Criteria.Add(TzInvoiceFrnFilter.notConfirmedBalance, TzSQLOperator.NotEqual, 0);
-                            DBMgr.Criteria.Add(TzInvoiceFilter.dueDate, TzSQLOperator.LessOrEqual, lastFiscalPeriodUntil);
+                            if (!selectNextFY)
+                                DBMgr.Criteria.Add(TzInvoiceFilter.dueDate, TzSQLOperator.LessOrEqual, lastFiscalPeriodUntil);
                             break;
                     }
                 }

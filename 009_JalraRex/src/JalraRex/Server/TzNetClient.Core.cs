@@ -361,6 +361,8 @@ namespace JalraRex
             // Zahlungslauf (issue 23, inv28): offene Rechnungen für die Zahlungslauf-Maske (015 TzPaymentRunEditor,
             // TzInvoiceViewControl; JalraRex/OnInvoice.PaymentRun.cs aus TordaVo/.../OnInvoice.cs bllGetPaymentInvoiceList)
             { TzCommand.CMD_PAYMENT_GET_INVOICE_FOR_PAYMENT_RUN, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },
+            // offene Rechnungen einer Partei für die manuelle Zahlung (015 TzManualPaymentEditor), derselbe Handler
+            { TzCommand.CMD_PAYMENT_INVOICE_LIST_GET, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },
             // Geschäftsverlauf der Parteien (inv28, 015 TzCourseOfBusinessNavPane; JalraRex/OnInvoice.CourseOfBusiness.cs aus
             // _GeneratedFiles/Customer/OnInvoice.2.cs)
             { TzCommand.CMD_COURSE_OF_BUSINESS_GET, c => OnInvoice.GetCourseOfBusiness(c) },

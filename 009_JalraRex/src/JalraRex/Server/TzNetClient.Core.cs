@@ -363,6 +363,8 @@ namespace JalraRex
             { TzCommand.CMD_PAYMENT_GET_INVOICE_FOR_PAYMENT_RUN, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },
             // offene Rechnungen einer Partei für die manuelle Zahlung (015 TzManualPaymentEditor), derselbe Handler
             { TzCommand.CMD_PAYMENT_INVOICE_LIST_GET, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },
+            // ESR-Einstellungen des Mandanten für die ESR-Zahlungen (015 TzPaymentESREditor; JalraRex/OnPayment.3.cs, gebaut, ohne Eintrag)
+            { TzCommand.CMD_ESR_DETAIL_GET, c => OnPayment.GetESRDetail(c) },
             // Geschäftsverlauf der Parteien (inv28, 015 TzCourseOfBusinessNavPane; JalraRex/OnInvoice.CourseOfBusiness.cs aus
             // _GeneratedFiles/Customer/OnInvoice.2.cs)
             { TzCommand.CMD_COURSE_OF_BUSINESS_GET, c => OnInvoice.GetCourseOfBusiness(c) },

@@ -384,6 +384,16 @@ namespace JalraRex
             { TzCommand.CMD_INVOICES_GET, c => OnInvoice.bllGetInvoices(c) },
             // Rechnungen löschen (pay28; 015 TzInvoiceDVManager.DeleteRows über 024 TzClientManager.DeleteInvoices; JalraRex/OnInvoice.DeleteInvoice.cs)
             { TzCommand.CMD_INVOICE_DELETE, c => OnInvoice.bllDeleteInvoice(c) },
+            // Zahlungslauf (issue 23, inv28): offene Rechnungen für die Zahlungslauf-Maske (015 TzPaymentRunEditor,
+            // TzInvoiceViewControl; JalraRex/OnInvoice.PaymentRun.cs aus TordaVo/.../OnInvoice.cs bllGetPaymentInvoiceList)
+            { TzCommand.CMD_PAYMENT_GET_INVOICE_FOR_PAYMENT_RUN, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },
+            // offene Rechnungen einer Partei für die manuelle Zahlung (015 TzManualPaymentEditor), derselbe Handler
+            { TzCommand.CMD_PAYMENT_INVOICE_LIST_GET, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },
+            // ESR-Einstellungen des Mandanten für die ESR-Zahlungen (015 TzPaymentESREditor; JalraRex/OnPayment.3.cs, gebaut, ohne Eintrag)
+            { TzCommand.CMD_ESR_DETAIL_GET, c => OnPayment.GetESRDetail(c) },
+            // Geschäftsverlauf der Parteien (inv28, 015 TzCourseOfBusinessNavPane; JalraRex/OnInvoice.CourseOfBusiness.cs aus
+            // _GeneratedFiles/Customer/OnInvoice.2.cs)
+            { TzCommand.CMD_COURSE_OF_BUSINESS_GET, c => OnInvoice.GetCourseOfBusiness(c) },
             // Mandanten-Assistent und Mandanteneigenschaften (issue 17, wiz19; 015 TzClient.ClientProperties, 024 SaveClient):
             // Stammdaten des Mandanten speichern (JalraRex/Server/TzNetClient.SaveClient.cs)
             { TzCommand.CMD_CLIENT_SAVE, c => c.bllSaveClient() },

@@ -168,6 +168,9 @@ namespace JalraRex
             { TzCommand.CMD_SYSTEM_DB_RESTORE_BATCH, c => c.bllDBRestoreBatch() },
             // Agent: Sicherungen je Datenbank für die Wiederherstellung (JalraRex/Server/TzNetClient.RestorePrepare.cs)
             { TzCommand.CMD_SYSTEM_DB_RESTORE_BATCH_PREPARE, c => c.bllDBRestorePrepare() },
+            // Sicherung und Wiederherstellung einer Datenbank (issue 19, adm29: 026 TzFormDBBackup, TzFormDBRestore) (JalraRex/Server/TzNetClient.DBBackupRestore.cs)
+            { TzCommand.CMD_SYSTEM_DB_BACKUP, c => c.bllDBBackup() },
+            { TzCommand.CMD_SYSTEM_DB_RESTORE, c => c.bllDBRestore() },
             // Agent (issue 19): Einstellungen der Instanz und Instanzen des Servers (TzNetClient.Core.cs, Server/TzNetClient.AgentInstances.cs)
             { TzCommand.CMD_SYSTEM_GET_SERVER_SETTINGS, c => c.bllGetServerSettings() },
             { TzCommand.CMD_SYSTEM_GET_OBBENIX_INSTANCES, c => c.bllGetObbenixInstances() },

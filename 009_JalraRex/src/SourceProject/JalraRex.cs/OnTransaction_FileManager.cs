@@ -20,7 +20,7 @@ namespace JalraRex
 {
 	internal static partial class OnTransactionFileManager
 	{
-        private const string archiveFileName = "Archive.zip";
+        // archiveFileName: nach OnTransaction_FileManager.Archive.cs verschoben (im Build)
 
         internal static TzCommandError GetTransactionDocument(TzNetClient TZ_CI)
         {
@@ -2516,28 +2516,9 @@ namespace JalraRex
             return !Directory.Exists(path) || Directory.GetFiles(path, "*.zip", System.IO.SearchOption.AllDirectories).Length == 0;
         }
 
-        internal static string ArchiveRootFolder(string path)
-        {
-            if (!Directory.Exists(path) ||
-                (Directory.GetDirectories(path).Length == 0 && Directory.GetFiles(path).Length == 0))
-            {
-                return null;
-            }
+        // ArchiveRootFolder: nach OnTransaction_FileManager.Archive.cs verschoben (im Build)
 
-            string archivePath = TzTypesSettings.GetTempFileFullPath(archiveFileName);
-            TzUtils.ZipAll(TzZipCompression.Default, Directory.GetDirectories(path), archivePath);
-
-            return archivePath;
-        }
-
-        internal static string UnArchiveRootFolder(string path, string archivePath)
-        {
-            FileManager _fileMgr = GetFileManager(path);
-
-            TzUtils.UnZipAll(archivePath, path);
-
-            return path;
-        }
+        // UnArchiveRootFolder: nach OnTransaction_FileManager.Archive.cs verschoben (im Build)
 
         internal static void GetLists(DataSet ds, out Dictionary<string, List<string>> transactions, out List<string> receivablesInvocies, out List<string> payablesInvoices)
         {

@@ -171,6 +171,9 @@ namespace JalraRex
             // Sicherung und Wiederherstellung einer Datenbank (issue 19, adm29: 026 TzFormDBBackup, TzFormDBRestore) (JalraRex/Server/TzNetClient.DBBackupRestore.cs)
             { TzCommand.CMD_SYSTEM_DB_BACKUP, c => c.bllDBBackup() },
             { TzCommand.CMD_SYSTEM_DB_RESTORE, c => c.bllDBRestore() },
+            // Lizenz des Servers und Firmenlizenzen (issue 19, adm29: 030 TzControlLicenseInfo, 026 LicenseManagementControl) (JalraRex/Server/TzNetClient.License.cs)
+            { TzCommand.CMD_LICENSE_INFO_GET, c => c.bllGetLicenseInfo() },
+            { TzCommand.CMD_COMPANY_LICENSE_GET, c => c.bllGetCompanyLicenseInfo() },
             // Agent (issue 19): Einstellungen der Instanz und Instanzen des Servers (TzNetClient.Core.cs, Server/TzNetClient.AgentInstances.cs)
             { TzCommand.CMD_SYSTEM_GET_SERVER_SETTINGS, c => c.bllGetServerSettings() },
             { TzCommand.CMD_SYSTEM_GET_OBBENIX_INSTANCES, c => c.bllGetObbenixInstances() },

@@ -174,6 +174,9 @@ namespace JalraRex
             // Lizenz des Servers und Firmenlizenzen (issue 19, adm29: 030 TzControlLicenseInfo, 026 LicenseManagementControl) (JalraRex/Server/TzNetClient.License.cs)
             { TzCommand.CMD_LICENSE_INFO_GET, c => c.bllGetLicenseInfo() },
             { TzCommand.CMD_COMPANY_LICENSE_GET, c => c.bllGetCompanyLicenseInfo() },
+            // Aktualisierung des Clients: Versionsliste und Setup-Datei des Servers (issue 19, adm29: 026 UpdateWindow, FenvaVikFileProvider) (ObbeNix_DLL/OnDocuments/OnUpdate.cs)
+            { TzCommand.EnumUpdatesVersions, c => OnUpdate.GetVersionList(c) },
+            { TzCommand.UpdateFileCopy, c => OnUpdate.GetSetupFile(c) },
             // Agent (issue 19): Einstellungen der Instanz und Instanzen des Servers (TzNetClient.Core.cs, Server/TzNetClient.AgentInstances.cs)
             { TzCommand.CMD_SYSTEM_GET_SERVER_SETTINGS, c => c.bllGetServerSettings() },
             { TzCommand.CMD_SYSTEM_GET_OBBENIX_INSTANCES, c => c.bllGetObbenixInstances() },

@@ -78,7 +78,7 @@ namespace JalraRex
                 return TzCommandError.FileNotFound;
             }
 
-            if (TzVersionUtils.GetVersion(serverPath, out ver) && ver == new Version(TzUtils.GetFileVersion()) && new Version(version) == new Version(TzUtils.GetFileVersion()))
+            if (TzVersionUtils.GetVersion(serverPath, out ver) && ver.Value == new Version(TzUtils.GetFileVersion()) && new Version(version) == new Version(TzUtils.GetFileVersion()))
             {//αν η έκδοση που πολεί ο πελάτης είναι αυτή που έχει ο σέρβερ και είναι ίδια με του cleint
                 
                 if (SQLTransaction.CheckOnOptionalInputValues(TZ_CI.ds_in, "Version", 1, new object[] { "withZip", typeof(bool).ToString() }) == TzCommandError.NoError &&

@@ -121,7 +121,7 @@ namespace JalraRex
                 if (tzcError != TzCommandError.None)
                     return tzcError;
 
-                TzDataManager l_dataManager = new TzDataManager(TZ_CI);
+                TzDataManager l_dataManager = new TzDataManager(TZ_CI, false);
                 using (DataSet dsInput = new DataSet())
                 {
                     dsInput.Tables.Add(dtAutoText.Copy());
@@ -153,7 +153,7 @@ namespace JalraRex
             // evaluate query arguments & returns list of DataTables or TzCommandError
 
             tzcError = TzDataManager.CheckInputValues(TZ_CI, l_tzTable, -1,
-                TzFilter.EmptyFilter | TzAutoTextFilter.GUID);
+                TzFilter.EmptyFilter | TzAutoTextFilter.autoTextID);
 
             if (tzcError != TzCommandError.None)
                 return tzcError;

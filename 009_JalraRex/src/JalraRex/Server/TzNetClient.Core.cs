@@ -410,6 +410,14 @@ namespace JalraRex
             // _App/TZ/TZSLib/TzNetClient.MobileUsers.cs)
             { TzCommand.CMD_LICENSE_MOBILE_USERS_GET, c => c.GetMobileUsers() },
             { TzCommand.CMD_LICENSE_MOBILE_DEVICE_REMOVE, c => c.RemoveMobileDevice() },
+            // PelvaTor II (md28): Vorgaben des Mandanten (015 Mandant ▸ Set Defaults, TzFormDefaults; JalraRex/Auth/OnDefaultsManager.Get.cs)
+            // und automatische Texte: Liste, anlegen, löschen, in andere Mandanten kopieren (015 TzFormDefaults, AutoTextReplacer;
+            // secureNetworking/OnAutoText.cs)
+            { TzCommand.CMD_DEFAULTS_GET, c => OnDefaultsManager.GetDefaults(c) },
+            { TzCommand.CMD_AUTOTEXT_GET_LIST, c => OnAutoText.GetList(c) },
+            { TzCommand.CMD_AUTOTEXT_SAVE, c => OnAutoText.Save(c) },
+            { TzCommand.CMD_AUTOTEXT_DELETE, c => OnAutoText.Delete(c) },
+            { TzCommand.CMD_AUTOTEXT_COPY_TO, c => OnAutoText.CopyTo(c) },
         };
 
         /// <summary>

@@ -3076,7 +3076,6 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_AUTOTEXT_GET_LIST, TzAccessArea.TRANSACTION_OPTIONS, TzAccessMethod.SELECT)]
 		[TzLocalization(506349, "Get Autotext list")]
 		CMD_AUTOTEXT_GET_LIST = 0x1BBD,
-		SendAutomaticTexts = CMD_AUTOTEXT_GET_LIST,
 		autoText = CMD_AUTOTEXT_GET_LIST,
 
 		///<summary> Save Autotext</summary>	
@@ -3085,19 +3084,22 @@ namespace IxtaVik
 		CMD_AUTOTEXT_SAVE = 0x1BBE,
 		CreateAutoText = CMD_AUTOTEXT_SAVE,
 		SaveAutoText = CMD_AUTOTEXT_SAVE,
-		SetAutomaticTexts = CMD_AUTOTEXT_SAVE,
 
 		///<summary> Delete Autotext</summary>
 		[TzCommand(TzCommand.CMD_AUTOTEXT_DELETE, TzAccessArea.TRANSACTION_OPTIONS, TzAccessMethod.DELETE)]
 		[TzLocalization(506351, "Delete Autotext")]
 		CMD_AUTOTEXT_DELETE = 0x1BBF,
 		DeleteAutoText = CMD_AUTOTEXT_DELETE,
+		// 015 TzFormDefaults: Zeilen der automatischen Texte löschen (nur autoTextID)
+		SetAutomaticTexts = CMD_AUTOTEXT_DELETE,
 
 		///<summary> Copy Autotext</summary>
 		[TzCommand(TzCommand.CMD_AUTOTEXT_COPY_TO, TzAccessArea.TRANSACTION_OPTIONS, TzAccessMethod.UPSERT)]
 		[TzLocalization(506430, "Copy autotext to other clients")]
 		CMD_AUTOTEXT_COPY_TO = 0x1BC0,
 		CopyAutoTexts = CMD_AUTOTEXT_COPY_TO,
+		// 015 TzFormDefaults: automatische Texte in andere Mandanten kopieren (Tabelle Client mit GUID)
+		SendAutomaticTexts = CMD_AUTOTEXT_COPY_TO,
 
 		///<summary> Get TransactionDocument </summary>		
 		[TzCommand(TzCommand.CMD_FILE_MANAGER_GET_TRANSACTION_FILE, TzAccessArea.DMS_DOCUMENTS, TzAccessMethod.SELECT, false, true, false, true)]

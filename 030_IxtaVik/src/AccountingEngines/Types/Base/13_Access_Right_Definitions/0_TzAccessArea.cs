@@ -552,6 +552,8 @@ namespace IxtaVik
         BOOKINGORDER = SALES_PAYMENT_ORDERS,
         // Vorgabetexte (Joker) wie CMD_JOKERS_SAVE (009 OnDefaultText)
         DefaultText = TRANSACTION_OPTIONS,
+        // automatische Texte wie CMD_AUTOTEXT_SAVE (009 OnAutoText)
+        SecureNetworking = TRANSACTION_OPTIONS,
         // Mahntexte speichern und kopieren wie CMD_REMINDER_MESSAGE_SAVE/COPY (009 OnReminder)
         Trigger = REMINDERS,
         aPaymentESR = ESR_PAYMENTS,

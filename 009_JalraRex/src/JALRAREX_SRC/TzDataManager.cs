@@ -204,11 +204,9 @@ namespace JalraRex
                     case TzTable.AutoText:
                         manager = new TzAutoTextManager();
                         break;
-#if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.Bank:
                         manager = new TzBankManager();
                         break;
-#endif
 #if TABELLENMANAGER_AUSSTEHEND
                     case TzTable.BankAccount:
                         manager = new TzBankAccountManager();

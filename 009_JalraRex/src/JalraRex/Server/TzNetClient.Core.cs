@@ -418,6 +418,13 @@ namespace JalraRex
             { TzCommand.CMD_AUTOTEXT_SAVE, c => OnAutoText.Save(c) },
             { TzCommand.CMD_AUTOTEXT_DELETE, c => OnAutoText.Delete(c) },
             { TzCommand.CMD_AUTOTEXT_COPY_TO, c => OnAutoText.CopyTo(c) },
+            // PelvaTor II (md28): Banken und Bankkonten der Stammdaten (015 TzBankDVManager, TzBankAccountDVManager, BankAccountsLoader;
+            // JalraRex/DATA_LIB1/D0/Tz0INetClient.NetClient.BankList.cs)
+            { TzCommand.CMD_MD_BANKS_GET, c => c.bllGetBanks() },
+            { TzCommand.CMD_MD_BANK_SAVE, c => c.bllSaveBank() },
+            { TzCommand.CMD_MD_BANK_DELETE, c => c.bllDeleteBank() },
+            { TzCommand.CMD_MD_BANKACCOUNTS_GET, c => c.bllGetBankAccounts() },
+            { TzCommand.CMD_MD_BANK_ACCOUNT_PUBLIC_SETTINGS_SAVE, c => c.SavePublicSettings() },
         };
 
         /// <summary>

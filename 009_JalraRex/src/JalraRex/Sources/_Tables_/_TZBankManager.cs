@@ -36,30 +36,8 @@ namespace JalraRex
 				{
 					row[TzBankFilter.tzCountry_ID].Value	= tmpID;
 
-					if (row[TzBankFilter.tzIBAN].StringTrimValue.Length > 0 &&
-						row[TzBankFilter.tzIBAN].StringTrimValue.Length != 11)	// Bankleitzahl für IBAN-Trick abfangen
-					{
-						TzDataRow drCountry		= parent.FindRow(TzTable.tzStammLand,
-																 TzCountryFilter.tzID, tmpID, true);
-
-						if (drCountry == null)
-							return TzCommandError.tzBANK_COUNTRY_NOT_FOUND;
-
-						if (drCountry[TzCountryFilter.tzISOCode].StringValue.ToUpper() != "CH")
-						{
-							if (parent.IsLocal)
-								return TzCommandError.tzIBAN_FORMAT_FUER_SWIFT_EMPFOHLEN;
-							else
-							{
-								TzCommandError cerr		= AddError(
-									new TzWarningItem(TzCommandError.tzIBAN_FORMAT_FUER_SWIFT_EMPFOHLEN,
-													  row)
-								);
-								if (cerr != TzCommandError.None)
-									return cerr;
-							}
-						}
-					}
+					// die Prüfung der IBAN der Bank (Hinweis IBAN-Format für SWIFT außerhalb CH) entfällt: die Bank hat in diesem
+					// Schema keine Spalte IBAN (014 Obbenix.sql)
 				}
 				else
 				{

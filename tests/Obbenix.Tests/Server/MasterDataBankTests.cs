@@ -1,0 +1,70 @@
+using System;
+using System.Data;
+using System.Linq;
+using IxtaVik;
+using Xunit;
+
+namespace Obbenix.Tests.Server
+{
+    /// <summary>
+    /// Banken der Stammdaten (009 bllGetBanks, bllSaveBank, bllDeleteBank), geschickt wie 015 TzBankDVManager (Seite Banks des
+    /// Stammdaten-Bereichs): neue Bank (cmdAdd_Bank), Liste (cmdDV_Bank), löschen (cmdDel_Bank), über TCP an den TzServer der Testsammlung.
+    /// </summary>
+    [Collection(TzServerCollection.Name)]
+    public class MasterDataBankTests
+    {
+        readonly TzServerFixture fixture;
+
+        public MasterDataBankTests(TzServerFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
+        [Fact]
+        public void BankIsSavedListedAndDeleted()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                Guid clientGuid = TzBooksTests.NewClient(c, TzBooksTests.NewClientQuery("Banken AG", "BK", new DateTime(2026, 1, 1)), out _);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, TzBooksTests.CurrentClient(clientGuid)))
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+
+                // wie TzBankDVManager.NewRow
+                TzDataRow bank = new TzBankDataRow();
+                bank["code"].Value = "700";
+                bank["name"].Value = "Zürcher Kantonalbank";
+                bank["city"].Value = "Zürich";
+                bank["swift"].Value = "ZKBKCHZZ80A";
+                var save = new DataSet("DS");
+                save.Tables.Add(bank.ExportToDataTable());
+                int bankID;
+                using (TzQuery answer = c.Ask(TzCommand.cmdAdd_Bank, save))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    bankID = Convert.ToInt32(answer.DS.Tables["Bank"].Rows[0]["bankID"]);
+                }
+
+                using (TzQuery answer = c.Ask(TzCommand.cmdDV_Bank))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    DataRow row = Assert.Single(answer.DS.Tables["Bank"].Rows.Cast<DataRow>());
+                    Assert.Equal("Zürcher Kantonalbank", row["name"]);
+                }
+
+                var del = new DataSet("DS");
+                del.Tables.Add("Bank").Columns.Add("bankID", typeof(int));
+                del.Tables["Bank"].Rows.Add(bankID);
+                using (TzQuery answer = c.Ask(TzCommand.cmdDel_Bank, del))
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                using (TzQuery answer = c.Ask(TzCommand.cmdDV_Bank))
+                    Assert.Empty(answer.DS.Tables["Bank"].Rows);
+
+                // eine Bank, die es nicht (mehr) gibt, wird nicht gelöscht
+                using (TzQuery answer = c.Ask(TzCommand.cmdDel_Bank, del))
+                    Assert.NotEqual(TzCommandError.OK, answer.Result);
+            }
+        }
+    }
+}

@@ -117,7 +117,7 @@ namespace PelvaTor.Controls
             TzLocalization.Localize(this.btn_ShowPartyIndex, "ID_SHOW");
 
             errorProvider.BlinkStyle = ErrorBlinkStyle.NeverBlink;
-            errorProvider.BlinkRate = 0;
+            // BlinkRate 0 fällt weg: NeverBlink blinkt ohnehin nicht, und Mono setzt die Rate beim SetError als Timer-Intervall (0 wirft)
 
             this.errorProvider.SetIconPadding(this.tb_RefNumber, 8);
             this.errorProvider.SetError(this.tb_RefNumber, TzLocalization.Localize("ID_REF_USE_INFO"));

@@ -425,6 +425,9 @@ namespace JalraRex
             { TzCommand.CMD_MD_BANK_DELETE, c => c.bllDeleteBank() },
             { TzCommand.CMD_MD_BANKACCOUNTS_GET, c => c.bllGetBankAccounts() },
             { TzCommand.CMD_MD_BANK_ACCOUNT_PUBLIC_SETTINGS_SAVE, c => c.SavePublicSettings() },
+            // PelvaTor II (md28): ISO-Codes der Stammdaten prüfen, gefragt beim Öffnen der Seiten Land und Sprache (015 TzCountryDVManager;
+            // obbenix-core/SLIB/FiscalYear/TzNetClient.ControlISO.cs)
+            { TzCommand.CMD_SET_CONTROL_MD_ISO, c => c.SetControlISO() },
         };
 
         /// <summary>

@@ -19,27 +19,7 @@ namespace JalraRex
     /// </summary>
     public partial class TzNetClient : INetClient
     {
-        internal TzCommandError SetControlISO()
-        {
-
-            TzCommandError returnValue = CheckOnInputValues(ds_in, "Client", 1, "controlMDISO", "System.Boolean");
-            if (returnValue != TzCommandError.Success)
-                return returnValue;
-
-            bool controlMDISO = (bool)ds_in.Tables["Client"].Rows[0]["controlMDISO"];
-          
-            TzDBManager dbManager = new TzDBManager(this, false) { Table = TzTable.Client };
-
-            dbManager.UpdFlt = dbManager.UpdFlt.Empty | TzIsDefaultFilter.ControlMDISO;
-            dbManager.DataRow[TzIsDefaultFilter.ControlMDISO].Value = controlMDISO;
-            dbManager.Criteria.Add(TzIsDefaultFilter.ClientID, TzSQLOperator.IsEqual, this.ClientID);
-
-            returnValue = dbManager.dbUpdate();
-                if (returnValue != TzCommandError.Success) return returnValue;
-
-            return TzCommandError.Success;
-        }
-
+        // SetControlISO: nach TzNetClient.ControlISO.cs verschoben (im Build)
 
         #region Fiscal Year Functions
         internal TzCommandError bllFYWizard()

@@ -7,15 +7,16 @@ using Xunit;
 namespace Obbenix.Tests.Server
 {
     /// <summary>
-    /// Banken der Stammdaten (009 bllGetBanks, bllSaveBank, bllDeleteBank), geschickt wie 015 TzBankDVManager (Seite Banks des
-    /// Stammdaten-Bereichs): neue Bank (cmdAdd_Bank), Liste (cmdDV_Bank), löschen (cmdDel_Bank), über TCP an den TzServer der Testsammlung.
+    /// Seiten des Stammdaten-Bereichs von 015, über TCP an den TzServer der Testsammlung: Banken (009 bllGetBanks, bllSaveBank,
+    /// bllDeleteBank), geschickt wie TzBankDVManager: neue Bank (cmdAdd_Bank), Liste (cmdDV_Bank), löschen (cmdDel_Bank); die Frage
+    /// nach der Prüfung der ISO-Codes der Seiten Land und Sprache (cmdControlISOCode, 009 SetControlISO).
     /// </summary>
     [Collection(TzServerCollection.Name)]
-    public class MasterDataBankTests
+    public class MasterDataPageTests
     {
         readonly TzServerFixture fixture;
 
-        public MasterDataBankTests(TzServerFixture fixture)
+        public MasterDataPageTests(TzServerFixture fixture)
         {
             this.fixture = fixture;
         }
@@ -63,6 +64,32 @@ namespace Obbenix.Tests.Server
 
                 // eine Bank, die es nicht (mehr) gibt, wird nicht gelöscht
                 using (TzQuery answer = c.Ask(TzCommand.cmdDel_Bank, del))
+                    Assert.NotEqual(TzCommandError.OK, answer.Result);
+            }
+        }
+    
+        [Fact]
+        public void ControlOfIsoCodesIsKeptInTheClientDefaults()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                Guid clientGuid = TzBooksTests.NewClient(c, TzBooksTests.NewClientQuery("ISO Codes AG", "IS", new DateTime(2026, 1, 1)), out _);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, TzBooksTests.CurrentClient(clientGuid)))
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+
+                // wie TzCountryDVManager.FillData nach "Yes"
+                var ds = new DataSet("DS");
+                ds.Tables.Add("Client").Columns.Add("controlMDISO", typeof(bool));
+                ds.Tables["Client"].Rows.Add(true);
+                using (TzQuery answer = c.Ask(TzCommand.cmdControlISOCode, ds))
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                using (TzQuery answer = c.Ask(TzCommand.COMCMD_LOAD_DEFAULTS))
+                    Assert.True(Convert.ToBoolean(answer.DS.Tables["IsDefault"].Rows[0]["controlMDISO"]));
+
+                // ohne die Tabelle Client
+                using (TzQuery answer = c.Ask(TzCommand.cmdControlISOCode, new DataSet("DS")))
                     Assert.NotEqual(TzCommandError.OK, answer.Result);
             }
         }

@@ -20,7 +20,8 @@ namespace PelriDor
 		private string m_Value = String.Empty;
 		private ReadingItem m_Parent;
 
-		public ReadingSubItem(string caption, string name)
+		// (Name, Beschriftung) wie die Aufrufer mit verschiedenen Werten sie schreiben (015 TzBankDVManager, TzCountryDVManager, TzDepreciationDVManager)
+		public ReadingSubItem(string name, string caption)
 		{
 			m_Name = name;
 			m_Caption = new TzLocalizationString(caption);

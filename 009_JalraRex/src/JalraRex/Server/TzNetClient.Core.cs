@@ -464,6 +464,24 @@ namespace JalraRex
             // Vorschau der Seite Party Address (015 PartyDVManager) und Orte einer Postleitzahl (015 TzFormParty; JalraRex/Server/TzNetClient.PartyInfo.cs)
             { TzCommand.CMD_PARTY_GET_PARTY_INFO, c => c.bllGetPartyInfo() },
             { TzCommand.CMD_PA_CITY_GET, c => c.bllGetCitiesByZip() },
+            // PelvaTor II (md28): Vorgaben des Mandanten (015 Mandant ▸ Set Defaults, TzFormDefaults; JalraRex/Auth/OnDefaultsManager.Get.cs)
+            // und automatische Texte: Liste, anlegen, löschen, in andere Mandanten kopieren (015 TzFormDefaults, AutoTextReplacer;
+            // secureNetworking/OnAutoText.cs)
+            { TzCommand.CMD_DEFAULTS_GET, c => OnDefaultsManager.GetDefaults(c) },
+            { TzCommand.CMD_AUTOTEXT_GET_LIST, c => OnAutoText.GetList(c) },
+            { TzCommand.CMD_AUTOTEXT_SAVE, c => OnAutoText.Save(c) },
+            { TzCommand.CMD_AUTOTEXT_DELETE, c => OnAutoText.Delete(c) },
+            { TzCommand.CMD_AUTOTEXT_COPY_TO, c => OnAutoText.CopyTo(c) },
+            // PelvaTor II (md28): Banken und Bankkonten der Stammdaten (015 TzBankDVManager, TzBankAccountDVManager, BankAccountsLoader;
+            // JalraRex/DATA_LIB1/D0/Tz0INetClient.NetClient.BankList.cs)
+            { TzCommand.CMD_MD_BANKS_GET, c => c.bllGetBanks() },
+            { TzCommand.CMD_MD_BANK_SAVE, c => c.bllSaveBank() },
+            { TzCommand.CMD_MD_BANK_DELETE, c => c.bllDeleteBank() },
+            { TzCommand.CMD_MD_BANKACCOUNTS_GET, c => c.bllGetBankAccounts() },
+            { TzCommand.CMD_MD_BANK_ACCOUNT_PUBLIC_SETTINGS_SAVE, c => c.SavePublicSettings() },
+            // PelvaTor II (md28): ISO-Codes der Stammdaten prüfen, gefragt beim Öffnen der Seiten Land und Sprache (015 TzCountryDVManager;
+            // obbenix-core/SLIB/FiscalYear/TzNetClient.ControlISO.cs)
+            { TzCommand.CMD_SET_CONTROL_MD_ISO, c => c.SetControlISO() },
         };
 
         /// <summary>

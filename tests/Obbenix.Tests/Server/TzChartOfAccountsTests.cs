@@ -56,7 +56,7 @@ namespace Obbenix.Tests.Server
         }
 
         /// <summary>Anfrage wie 024 TzClientManager.NewAccount: Account, COATreeView und Settings (parentCode)</summary>
-        static DataSet NewAccountQuery(string code, string name, TzAccountTypeEnum type, decimal startingBalance, string parentCode)
+        internal static DataSet NewAccountQuery(string code, string name, TzAccountTypeEnum type, decimal startingBalance, string parentCode)
         {
             var ds = new DataSet("DS");
             var account = new TzDataRow(TzTable.Account);

@@ -358,6 +358,9 @@ namespace JalraRex
             { TzCommand.CMD_CONSOLIDATION_GET_CLIENTS_LIST, c => OnConsolidation.GetConsolidatedClientList(c) },
             // Bewertung der Fremdwährungskonten: die gerechneten Belege speichern (015 TzFormValuationFCAccounts; JalraRex/OnAT.Valuation.cs)
             { TzCommand.Valuation, c => OnAT.bllSaveValuation(c) },
+            // Hauptbuch, Seite "Bilanz" (val28): Kontenplan-Baum mit Betragsspalten, Standardspalten (015 TzBalanceSheet; src/OnAT.2.COAGrid.cs)
+            { TzCommand.CMD_GET_COA_GRID, c => OnAT.GetCOAGrid(c) },
+            { TzCommand.CMD_CREATE_DEFAULT_COA_GRID_COLUMN, c => OnAT.CreateDefaultCOAGridColumn(c) },
             // Kreditorenrechnungen und offene Posten (issue 23, inv23): Liste der Rechnungen einer Ansicht (015 TzInvoiceNavPane,
             // TzPayablesInvoiceDVManager; JalraRex/OnInvoice.GetInvoices.cs)
             { TzCommand.CMD_INVOICES_GET, c => OnInvoice.bllGetInvoices(c) },

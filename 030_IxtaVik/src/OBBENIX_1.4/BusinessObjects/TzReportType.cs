@@ -390,6 +390,8 @@ namespace IxtaVik
         [TzLocalization(530877, "Multy Amount")]
         [TzAccessItem(TzLicenseItemType.OtherReports, TzAccessArea.COA)]
         MULTI_AMOUNT = 78,
+        // 009 OnAT.GetCOAGrid: Berichte, deren Spalten die Bilanz-Seite übernimmt (Spalten columnType1..12 im Filter)
+        Free = MULTI_AMOUNT,
 
         [TzCostCenterAmountDSStringBuilder]
         [TzReport(TzReportType.MULTI_COSTCENTER, TzReportGroup.GL, TzDataViewEnum.Posting, TzReportSettingsType.COA_CostCenterAmount)]

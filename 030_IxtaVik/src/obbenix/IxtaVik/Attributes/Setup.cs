@@ -988,6 +988,9 @@ namespace IxtaVik
         NetAmountScript = formula,
         Calculation = formula,
         CostCenterBudget = costCenterBudget,
+        // 009 OnAT.CreateDefaultCOAGridColumn: Saldo aus der Datenbank; Formelspalte ohne Formel (Differenz der Spalten davor)
+        Database = balance,
+        Plain = formula,
         // Namen des Clients (015 TzFormReportMultiAmountEdit, TzReportCOAMultiAmountPropertiesControl)
         Column = none,
         BALANCE = balance,

@@ -1,0 +1,326 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using IxtaVik;
+
+namespace JalraRex
+{
+	/// <summary>
+	/// Seite "Bilanz" des Hauptbuchs (015 TzBalanceSheet): der Kontenplan-Baum eines Kontenbereichs mit den Betragsspalten
+	/// des Mandanten (CMD_GET_COA_GRID = COA_GL_BALANCE_SHEET_SELECT/COA_BALANCESHEET_COLUMN_FILL) und die Standardspalten
+	/// (CMD_CREATE_DEFAULT_COA_GRID_COLUMN = COA_GL_BALANCE_SHEET_RESET_COLUMN). GetCOAGrid aus src/OnAT.2.cs,
+	/// CreateDefaultCOAGridColumn und FillCOAColumnDateByJoker aus ZenveRaESNE/OnAT.cs, an dieses Schema angepasst: die Knoten
+	/// wie CMD_COA_TREEVIEWS_GET (SortCOATree; der Client hängt sie an parentID, hier die Gruppe groupID), die Salden aus
+	/// TzReportCalculator.GetAccountsBalanceWithDataView, Gruppen als Summe ihrer Knoten (dort COAItemManager.BuildCOA, nicht im
+	/// Build). Budget-, Kostenstellen- und Formelspalten mit Formel (dort BudgetPeriod und TzScriptManagerPolish_CoaAmount)
+	/// bleiben 0, eine Formelspalte ohne Formel ist wie dort die Differenz der Spalten davor.
+	/// </summary>
+	internal partial class OnAT
+	{
+		/******************************* COA (Chart of accounts) *******************************/
+		public static TzCommandError GetCOAGrid(TzNetClient TZ_CI)
+		{
+			TzCommandError iError = CheckOnInputValues(TZ_CI.ds_in, "COATreeView", 1, "coaFID", "System.Int32", "coaViewFID", "System.Int32", "accAreaFID", "System.Int32");
+			if (iError != TzCommandError._cErr_OK)
+				return iError;
+
+			DataRow input = TZ_CI.ds_in.Tables["COATreeView"].Rows[0];
+			int coaFID = (int)input["coaFID"];
+			int coaViewFID = (int)input["coaViewFID"];
+			int accAreaFID = (int)input["accAreaFID"];
+			if (coaFID == -1 || coaViewFID == -1 || accAreaFID == -1)
+				return TzCommandError._cErr_COA_BadArgs;
+
+			DataTable dtOut1 = null;
+			DataTable dtOut2 = null;
+			iError = GetCOAGrid(TZ_CI, coaFID, coaViewFID, accAreaFID, ref dtOut1, ref dtOut2);
+			if (iError != TzCommandError._cErr_OK)
+				return iError;
+
+			// Geschäftsjahre und Budgets für die Spalten-Maske
+			TzDBManager dbMan = new TzDBManager(TZ_CI, false);
+			DataTable dtFiscalYear = null;
+			dbMan.Table = TzTable.FiscalYear;
+			dbMan.SelFlt = dbMan.SelFlt.All;
+			dbMan.Criteria.Add(TzFiscalYearFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID);
+			dbMan.Order.Add(TzFiscalYearFilter.DateFrom);
+			iError = dbMan.dbSelect(out dtFiscalYear);
+			if (iError != TzCommandError._cErr_OK)
+				return iError;
+			dtFiscalYear.TableName = "AllFiscalYears";
+
+			// Budgets hängen in diesem Schema am Geschäftsjahr
+			DataTable dtBudgets = null;
+			dbMan = new TzDBManager(TZ_CI, false) { Table = TzTable.Budget };
+			dbMan.SelFlt = dbMan.SelFlt.All;
+			dbMan.Criteria.Add(TzBudgetFilter.FiscalYearFID, TzSQLOperator.MultipleValuesIn,
+				(from DataRow r in dtFiscalYear.Rows select (int)r["fiscalYearID"]).DefaultIfEmpty(-1).ToList());
+			iError = dbMan.dbSelect(out dtBudgets);
+			if (iError != TzCommandError._cErr_OK)
+				return iError;
+			dtBudgets.TableName = "AllBudgets";
+
+			// freie Berichte (Menü "Spalten kopieren von")
+			DataTable dtReports = null;
+			dbMan = new TzDBManager(TZ_CI, false);
+			iError = TzReportsManager.SelectReportList(TZ_CI, true, dbMan, TzReportGroup.Accounting, new TzReportType[] { TzReportType.Free },
+				TZ_CI.ClientID, TZ_CI.FiscalYearID, TZ_CI.VatPeriodID, TZ_CI.RepLanguageID,
+				TzReportHelper.GetNotAllowedGroups(TZ_CI), TzReportHelper.GetNotAllowedTypes(TZ_CI), ref dtReports, false, null);
+			if (iError != TzCommandError._cErr_OK)
+				return iError;
+			dtReports.TableName = "Report";
+
+			TZ_CI.AddOutTable(dtFiscalYear);
+			TZ_CI.AddOutTable(dtBudgets);
+			TZ_CI.AddOutTable(dtOut1);
+			TZ_CI.AddOutTable(dtOut2);
+			TZ_CI.AddOutTable(dtReports);
+			return TzCommandError._cErr_OK;
+		}
+
+		public static TzCommandError GetCOAGrid(TzNetClient TZ_CI, int coaFID, int coaViewFID, int accAreaFID, ref DataTable dtCOATreeView, ref DataTable dtGridSchema)
+		{
+			// Knoten des Kontenplans im Kontenbereich, Reihenfolge wie im Kontenplan-Baum
+			TzDBManager dbMan = new TzDBManager(TZ_CI, false) { Table = TzTable.COATreeView };
+			dbMan.SelFlt = dbMan.SelFlt.All;
+			dbMan.Criteria.Add(TzCOATreeViewFilter.coaFID, TzSQLOperator.Equal, coaFID);
+			dbMan.Criteria.Add(TzCOATreeViewFilter.accAreaFID, TzSQLOperator.Equal, accAreaFID);
+			dbMan.Order.Add(TzCOATreeViewFilter.coaTreeViewID);
+			DataTable dtNodes = null;
+			TzCommandError iError = dbMan.dbSelect(out dtNodes);
+			if (iError != TzCommandError._cErr_OK)
+				return iError;
+			dtCOATreeView = TzNetClient.SortCOATree(dtNodes);
+
+			bool balanceOrNominal = true;
+			dbMan = new TzDBManager(TZ_CI, false) { Table = TzTable.AccountArea };
+			dbMan.SelFlt = dbMan.SelFlt.All;
+			dbMan.Criteria.Add(TzAccountAreaFilter.accAreaID, TzSQLOperator.Equal, accAreaFID);
+			DataTable dtAccountArea = null;
+			iError = dbMan.dbSelect(out dtAccountArea);
+			if (iError != TzCommandError._cErr_OK)
+				return iError;
+			if (dtAccountArea.Rows.Count > 0 && dtAccountArea.Rows[0]["balanceOrNominal"] != DBNull.Value)
+				balanceOrNominal = (bool)dtAccountArea.Rows[0]["balanceOrNominal"];
+
+			// Zustand der Gruppen in der Ansicht
+			dbMan = new TzDBManager(TZ_CI, false) { Table = TzTable.COATreeViewState };
+			dbMan.SelFlt = dbMan.SelFlt.All;
+			dbMan.Criteria.Add(TzCOATreeViewStateFilter.coaViewFID, TzSQLOperator.Equal, coaViewFID);
+			DataTable dtState = null;
+			iError = dbMan.dbSelect(out dtState);
+			if (iError != TzCommandError._cErr_OK)
+				return iError;
+			var expanded = new HashSet<int>(from DataRow r in dtState.Rows where r["isExpanded"] != DBNull.Value && (bool)r["isExpanded"] select (int)r["coaTreeViewFID"]);
+
+			DateTime RealFiscalDateFrom = DateTime.Now;
+			DateTime RealFiscalDateUntil = DateTime.Now;
+			iError = SQLTransaction.GetDates(TZ_CI, ref RealFiscalDateFrom, ref RealFiscalDateUntil, TZ_CI.FiscalYearID);
+			if (iError != TzCommandError._cErr_OK)
+				return iError;
+
+			TzDataTable dtCOAGridColumn;
+			dbMan = new TzDBManager(TZ_CI, false) { Table = TzTable.COAGridColumn };
+			dbMan.SelFlt = dbMan.SelFlt.All;
+			dbMan.Criteria.Add(TzCOAGridColumnFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID);
+			dbMan.Order.Add(TzCOAGridColumnFilter.OrderIndex);
+			iError = dbMan.dbSelect(out dtCOAGridColumn);
+			if (iError != TzCommandError._cErr_OK)
+				return iError;
+			FillCOAColumnDateByJoker(dtCOAGridColumn, RealFiscalDateFrom, RealFiscalDateUntil);
+
+			List<int> lsAccounts = (from DataRow r in dtCOATreeView.Rows where r["accountFID"] != DBNull.Value select (int)r["accountFID"]).Distinct().ToList();
+
+			dtGridSchema = new DataTable("COAGridSchema");
+			dtGridSchema.Columns.Add("columnName", typeof(string));
+			dtGridSchema.Columns.Add("columnText", typeof(string));
+			dtGridSchema.Columns.Add("value", typeof(string));
+			dtGridSchema.Columns.Add("columnID", typeof(int));
+			dtGridSchema.Columns.Add("columnType", typeof(int));
+
+			// Saldo des Geschäftsjahrs (Spalte balance) und je Spalte die Salden der Konten
+			var columns = new List<KeyValuePair<string, Dictionary<int, decimal>>>();
+			Dictionary<int, decimal> yearBalance;
+			iError = GetCOAGridBalances(TZ_CI, lsAccounts, RealFiscalDateFrom, RealFiscalDateUntil, balanceOrNominal, out yearBalance);
+			if (iError != TzCommandError._cErr_OK)
+				return iError;
+			columns.Add(new KeyValuePair<string, Dictionary<int, decimal>>("balance", yearBalance));
+			foreach (TzDataRow dr in dtCOAGridColumn.Rows)
+			{
+				string sColumnName = GetColumnName(dtCOAGridColumn, dr);
+				DataRow newSchema = dtGridSchema.Rows.Add(sColumnName,
+					(balanceOrNominal ? dr[TzCOAGridColumnFilter.BalanceColumnText] : dr[TzCOAGridColumnFilter.IncomeExpenseColumnText]).StringTrimValue,
+					dr[TzCOAGridColumnFilter.CalcFormulaAmount].StringTrimValue, dr.ID, dr[TzCOAGridColumnFilter.Type].IntValue);
+				Dictionary<int, decimal> balances = new Dictionary<int, decimal>();
+				if ((TzAmountReportColumnType)dr[TzCOAGridColumnFilter.Type].IntValue == TzAmountReportColumnType.Balance)
+				{
+					DateTime dtDateFrom = dr[TzCOAGridColumnFilter.DateFrom].DateValue;
+					DateTime dtDateUntil = dr[TzCOAGridColumnFilter.DateUntil].DateValue;
+					iError = GetCOAGridBalances(TZ_CI, lsAccounts, dtDateFrom, dtDateUntil, balanceOrNominal, out balances);
+					if (iError != TzCommandError._cErr_OK)
+						return iError;
+					if (newSchema["columnText"].ToString() == String.Empty)
+						newSchema["columnText"] = String.Format("{0:d} - {1:d}", dtDateFrom, dtDateUntil);
+				}
+				columns.Add(new KeyValuePair<string, Dictionary<int, decimal>>(sColumnName, balances));
+			}
+
+			// Zeilen: state, isInactiv, Beträge; Gruppen summieren ihre Knoten (von unten nach oben)
+			dtCOATreeView.Columns.Add("state", typeof(bool));
+			dtCOATreeView.Columns.Add("isInactiv", typeof(bool));
+			foreach (var column in columns)
+				dtCOATreeView.Columns.Add(column.Key, typeof(decimal));
+			var inactive = GetCOAGridInactive(TZ_CI, lsAccounts);
+			var rows = dtCOATreeView.Rows.Cast<DataRow>().ToList();
+			foreach (DataRow row in rows)
+			{
+				int groupID = row["groupID"] == DBNull.Value ? 0 : (int)row["groupID"];
+				row["parentID"] = groupID;
+				row["state"] = expanded.Contains((int)row["coaTreeViewID"]);
+				row["isInactiv"] = row["accountFID"] != DBNull.Value && inactive.Contains((int)row["accountFID"]);
+				if (row["noAccBalance"] == DBNull.Value)
+					row["noAccBalance"] = false;
+				foreach (var column in columns)
+				{
+					decimal amount;
+					row[column.Key] = row["accountFID"] != DBNull.Value && column.Value.TryGetValue((int)row["accountFID"], out amount) ? amount : 0m;
+				}
+			}
+			for (int i = rows.Count - 1; i >= 0; i--)
+			{
+				DataRow parent = rows.FirstOrDefault(r => (int)r["coaTreeViewID"] == (int)rows[i]["parentID"]);
+				if (parent == null || (TzTreeItemType)Convert.ToInt32(rows[i]["type"]) == TzTreeItemType.AccountMirror)
+					continue;
+				foreach (var column in columns)
+					parent[column.Key] = (decimal)parent[column.Key] + (decimal)rows[i][column.Key];
+			}
+
+			// Formelspalte ohne Formel: die erste Betragsspalte davor weniger die folgenden (Formeln selbst bleiben 0)
+			foreach (DataRow row in rows)
+			{
+				decimal? d1 = null;
+				foreach (TzDataRow tzRow in dtCOAGridColumn.Rows)
+				{
+					string sName = GetColumnName(dtCOAGridColumn, tzRow);
+					if (tzRow[TzCOAGridColumnFilter.Type].IntValue == (int)TzAmountReportColumnType.Calculation)
+					{
+						if (tzRow[TzCOAGridColumnFilter.CalcFormulaAmount].StringTrimValue == String.Empty)
+						{
+							row[sName] = d1 ?? decimal.Zero;
+							d1 = null;
+						}
+					}
+					else if (d1 == null)
+						d1 = (decimal)row[sName];
+					else
+						d1 -= (decimal)row[sName];
+				}
+			}
+			return TzCommandError._cErr_OK;
+		}
+
+		/// <summary>Salden der Konten im Zeitraum (accountID → balance)</summary>
+		static TzCommandError GetCOAGridBalances(TzNetClient TZ_CI, List<int> accounts, DateTime dateFrom, DateTime dateUntil, bool balanceOrNominal, out Dictionary<int, decimal> balances)
+		{
+			balances = new Dictionary<int, decimal>();
+			if (accounts.Count == 0)
+				return TzCommandError._cErr_OK;
+			DataTable dtBalances = null;
+			TzCommandError iError = TzReportCalculator.GetAccountsBalanceWithDataView(TZ_CI, accounts, dateFrom, dateUntil, balanceOrNominal, false, ref dtBalances);
+			if (iError != TzCommandError._cErr_OK)
+				return iError;
+			foreach (DataRow r in dtBalances.Rows)
+				balances[(int)r["accountID"]] = r["balance"] == DBNull.Value ? 0m : (decimal)r["balance"];
+			return TzCommandError._cErr_OK;
+		}
+
+		static HashSet<int> GetCOAGridInactive(TzNetClient TZ_CI, List<int> accounts)
+		{
+			var result = new HashSet<int>();
+			if (accounts.Count == 0)
+				return result;
+			TzDBManager dbMan = new TzDBManager(TZ_CI, false) { Table = TzTable.Account };
+			dbMan.SelFlt = dbMan.SelFlt.Empty | TzAccountFilter.accountID | TzAccountFilter.isInactiv;
+			dbMan.Criteria.Add(TzAccountFilter.accountID, TzSQLOperator.MultipleValuesIn, accounts);
+			DataTable dtAccounts = null;
+			if (dbMan.dbSelect(out dtAccounts) == TzCommandError._cErr_OK)
+				foreach (DataRow r in dtAccounts.Rows)
+					if (r["isInactiv"] != DBNull.Value && (bool)r["isInactiv"])
+						result.Add((int)r["accountID"]);
+			return result;
+		}
+
+		private static string GetColumnName(TzDataTable dtAllColumns, TzDataRow drCurrentColumn)
+		{
+			return "amount" + (dtAllColumns.Rows.IndexOf(drCurrentColumn) + 1);
+		}
+
+		/// <summary>
+		/// Standardspalten des Mandanten anlegen: Saldo des Geschäftsjahrs, des Vorjahrs und eine leere Spalte.
+		/// </summary>
+		public static TzCommandError CreateDefaultCOAGridColumn(TzNetClient TZ_CI)
+		{
+			TzCommandError lastError = TzCommandError.Ok;
+
+			TzDBManager DBMan = new TzDBManager(TZ_CI);
+
+			TzDataRow drEditField = new TzDataRow(TzTable.COAGridColumns);
+
+			drEditField[TzCOAGridColumnFilter.ColumnOrder].Value = 1;
+			drEditField[TzCOAGridColumnFilter.ColumnType].Value = TzAmountReportColumnType.Database;
+			drEditField[TzCOAGridColumnFilter.ClientFID].Value = TZ_CI.ClientID;
+			drEditField[TzCOAGridColumnFilter.DateFromJoker].Value = "<.<.<";
+			drEditField[TzCOAGridColumnFilter.DateUntilJoker].Value = ">.>.>";
+			DBMan.DataRow = drEditField;
+			lastError = DBMan.dbInsert();
+			if (lastError != TzCommandError.Ok)
+				return lastError;
+
+			drEditField = new TzDataRow(TzTable.COAGridColumns);
+			drEditField[TzCOAGridColumnFilter.ColumnOrder].Value = 2;
+			drEditField[TzCOAGridColumnFilter.ColumnIsPY].Value = true;
+			drEditField[TzCOAGridColumnFilter.ColumnType].Value = TzAmountReportColumnType.Database;
+			drEditField[TzCOAGridColumnFilter.ClientFID].Value = TZ_CI.ClientID;
+			drEditField[TzCOAGridColumnFilter.DateFromJoker].Value = "<.<.<-1";
+			drEditField[TzCOAGridColumnFilter.DateUntilJoker].Value = ">.>.>-1";
+			DBMan.DataRow = drEditField;
+			lastError = DBMan.dbInsert();
+			if (lastError != TzCommandError.Ok)
+				return lastError;
+
+			drEditField = new TzDataRow(TzTable.COAGridColumns);
+			drEditField[TzCOAGridColumnFilter.ColumnOrder].Value = 3;
+			drEditField[TzCOAGridColumnFilter.ColumnType].Value = TzAmountReportColumnType.Plain;
+			drEditField[TzCOAGridColumnFilter.ClientFID].Value = TZ_CI.ClientID;
+			DBMan.DataRow = drEditField;
+			lastError = DBMan.dbInsert();
+			if (lastError != TzCommandError.Ok)
+				return lastError;
+
+			return TzCommandError.Ok;
+		}
+
+		private static void FillCOAColumnDateByJoker(TzDataTable dtCOAGridColumn, DateTime dateFromCurr, DateTime dateUntilCurr)
+		{
+			TzDateTimeJockerManager manager = new TzDateTimeJockerManager(dateFromCurr, dateUntilCurr);
+			foreach (TzDataRow drCOAGridColumn in dtCOAGridColumn.Rows)
+			{
+				DateTime dtDateFrom;
+				if (manager.GetDate(drCOAGridColumn[TzCOAGridColumnFilter.DateFromJoker].StringTrimValue, out dtDateFrom))
+					drCOAGridColumn[TzCOAGridColumnFilter.DateFrom].Value = dtDateFrom;
+				else
+					drCOAGridColumn[TzCOAGridColumnFilter.DateFrom].Value = DateTime.Today;
+
+				DateTime dtDateUntil;
+				if (manager.GetDate(drCOAGridColumn[TzCOAGridColumnFilter.DateUntilJoker].StringTrimValue, out dtDateUntil))
+					drCOAGridColumn[TzCOAGridColumnFilter.DateUntil].Value = dtDateUntil;
+				else
+					drCOAGridColumn[TzCOAGridColumnFilter.DateUntil].Value = DateTime.Today;
+
+				drCOAGridColumn[TzCOAGridColumnFilter.FiscalYearFID].Value = -1; //new initializations
+				drCOAGridColumn[TzCOAGridColumnFilter.ColumnIsPY].Value = false;
+			}
+		}
+	}
+}

@@ -175,7 +175,9 @@ namespace JalraRex
 			var rows = dtCOATreeView.Rows.Cast<DataRow>().ToList();
 			foreach (DataRow row in rows)
 			{
+				// ohne Gruppe (groupID NULL): der Client liest groupID 0 als oberste Ebene
 				int groupID = row["groupID"] == DBNull.Value ? 0 : (int)row["groupID"];
+				row["groupID"] = groupID;
 				row["parentID"] = groupID;
 				row["state"] = expanded.Contains((int)row["coaTreeViewID"]);
 				row["isInactiv"] = row["accountFID"] != DBNull.Value && inactive.Contains((int)row["accountFID"]);
@@ -195,6 +197,12 @@ namespace JalraRex
 				foreach (var column in columns)
 					parent[column.Key] = (decimal)parent[column.Key] + (decimal)rows[i][column.Key];
 			}
+
+			// Vorzeichen wie der Knoten sagt (isCredit: Haben positiv), wie der Bilanz-Bericht (TzCOABaseReport)
+			foreach (DataRow row in rows)
+				if (row["isCredit"] != DBNull.Value && (bool)row["isCredit"])
+					foreach (var column in columns)
+						row[column.Key] = -(decimal)row[column.Key];
 
 			// Formelspalte ohne Formel: die erste Betragsspalte davor weniger die folgenden (Formeln selbst bleiben 0)
 			foreach (DataRow row in rows)
@@ -258,6 +266,7 @@ namespace JalraRex
 
 		/// <summary>
 		/// Standardspalten des Mandanten anlegen: Saldo des Geschäftsjahrs, des Vorjahrs und eine leere Spalte.
+		/// Die Joker in der Schreibweise von TzDateTimeJockerManager (dort "<.<.<", das er nicht liest).
 		/// </summary>
 		public static TzCommandError CreateDefaultCOAGridColumn(TzNetClient TZ_CI)
 		{
@@ -270,8 +279,8 @@ namespace JalraRex
 			drEditField[TzCOAGridColumnFilter.ColumnOrder].Value = 1;
 			drEditField[TzCOAGridColumnFilter.ColumnType].Value = TzAmountReportColumnType.Database;
 			drEditField[TzCOAGridColumnFilter.ClientFID].Value = TZ_CI.ClientID;
-			drEditField[TzCOAGridColumnFilter.DateFromJoker].Value = "<.<.<";
-			drEditField[TzCOAGridColumnFilter.DateUntilJoker].Value = ">.>.>";
+			drEditField[TzCOAGridColumnFilter.DateFromJoker].Value = "[<d.<m.<yyyy]";
+			drEditField[TzCOAGridColumnFilter.DateUntilJoker].Value = "[>d.>m.>yyyy]";
 			DBMan.DataRow = drEditField;
 			lastError = DBMan.dbInsert();
 			if (lastError != TzCommandError.Ok)
@@ -282,8 +291,8 @@ namespace JalraRex
 			drEditField[TzCOAGridColumnFilter.ColumnIsPY].Value = true;
 			drEditField[TzCOAGridColumnFilter.ColumnType].Value = TzAmountReportColumnType.Database;
 			drEditField[TzCOAGridColumnFilter.ClientFID].Value = TZ_CI.ClientID;
-			drEditField[TzCOAGridColumnFilter.DateFromJoker].Value = "<.<.<-1";
-			drEditField[TzCOAGridColumnFilter.DateUntilJoker].Value = ">.>.>-1";
+			drEditField[TzCOAGridColumnFilter.DateFromJoker].Value = "[<d.<m.<yyyy-1]";
+			drEditField[TzCOAGridColumnFilter.DateUntilJoker].Value = "[>d.>m.>yyyy-1]";
 			DBMan.DataRow = drEditField;
 			lastError = DBMan.dbInsert();
 			if (lastError != TzCommandError.Ok)

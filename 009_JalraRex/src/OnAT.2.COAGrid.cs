@@ -8,9 +8,10 @@ namespace JalraRex
 {
 	/// <summary>
 	/// Seite "Bilanz" des Hauptbuchs (015 TzBalanceSheet): der Kontenplan-Baum eines Kontenbereichs mit den Betragsspalten
-	/// des Mandanten (CMD_GET_COA_GRID = COA_GL_BALANCE_SHEET_SELECT/COA_BALANCESHEET_COLUMN_FILL) und die Standardspalten
+	/// des Mandanten (CMD_GET_COA_GRID = COA_GL_BALANCE_SHEET_SELECT) und die Standardspalten
 	/// (CMD_CREATE_DEFAULT_COA_GRID_COLUMN = COA_GL_BALANCE_SHEET_RESET_COLUMN). GetCOAGrid aus src/OnAT.2.cs,
-	/// CreateDefaultCOAGridColumn und FillCOAColumnDateByJoker aus ZenveRaESNE/OnAT.cs, an dieses Schema angepasst: die Knoten
+	/// CreateDefaultCOAGridColumn, FillCOAColumnDateByJoker und die Spalten-Befehle (speichern, Reihenfolge, löschen, lesen:
+	/// AddCOAGridColumn, UpdateCOAGridColumnsOrder, DeleteCOAGridColumn, GetCOAGridColumn) aus ZenveRaESNE/OnAT.cs, an dieses Schema angepasst: die Knoten
 	/// wie CMD_COA_TREEVIEWS_GET (SortCOATree; der Client hängt sie an parentID, hier die Gruppe groupID), die Salden aus
 	/// TzReportCalculator.GetAccountsBalanceWithDataView, Gruppen als Summe ihrer Knoten (dort COAItemManager.BuildCOA, nicht im
 	/// Build). Budget-, Kostenstellen- und Formelspalten mit Formel (dort BudgetPeriod und TzScriptManagerPolish_CoaAmount)
@@ -308,6 +309,248 @@ namespace JalraRex
 				return lastError;
 
 			return TzCommandError.Ok;
+		}
+
+		/// <summary>
+		/// Insert or update the COA Grid Column in the database.
+		/// Input values: TzCOAGridColumnFilter, TzTable.COAGridColumns
+		/// Returns an error number indicating the I/O result.
+		/// </summary>
+		/// <param name="TZ_CI">Reference to the Obbenix networked client class.</param> 
+		public static TzCommandError AddCOAGridColumn(TzNetClient TZ_CI)
+		{
+			TzCommandError lastError = TzCommandError.Ok;
+
+			TzTable tbTable = TzTable.COAGridColumns;
+
+			lastError = TzDataManager.CheckInputValues(TZ_CI, tbTable, 1, new TzFilter(typeof(TzCOAGridColumnFilter)).All
+																																		^ TzCOAGridColumnFilter.ClientFID);
+			if (lastError != TzCommandError.Ok) return lastError;
+
+			TzDataRow drCOAGridColumnIn = new TzDataRow(TZ_CI.GetDataTableIn(tbTable).Rows[0]);
+			drCOAGridColumnIn = CheckCOAGridColumnJoker(drCOAGridColumnIn);
+
+			TzDataTable dtnewColumn = null;
+			TzDBManager DBMan = new TzDBManager(TZ_CI);
+			DBMan.Table = TzTable.COAGridColumns;
+			DBMan.SelFlt = (DBMan.SelFlt.Empty | TzCOAGridColumnFilter.ID | TzCOAGridColumnFilter.ColumnOrder);
+			DBMan.Criteria.Add(TzCOAGridColumnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+			DBMan.Criteria.Add(TzCOAGridColumnFilter.ID, TzSQLOperator.NotEqual, drCOAGridColumnIn.ID);
+			DBMan.Order.Add(TzCOAGridColumnFilter.ColumnOrder);
+			lastError = DBMan.dbSelect(out dtnewColumn);
+			if (lastError != TzCommandError.Ok)
+				return lastError;
+			int nOrder = 1;
+			foreach (TzDataRow drCurrentColumn in dtnewColumn.Rows)
+			{
+				if (nOrder == drCOAGridColumnIn[TzCOAGridColumnFilter.ColumnOrder].IntValue)
+					nOrder++;
+				if (drCurrentColumn[TzCOAGridColumnFilter.ColumnOrder].IntValue != nOrder)
+				{
+					DBMan.Table = TzTable.COAGridColumns;
+					DBMan.DataRow[TzCOAGridColumnFilter.ColumnOrder].Value = nOrder;
+					DBMan.UpdFlt = (DBMan.UpdFlt.Empty | TzCOAGridColumnFilter.ColumnOrder);
+					DBMan.Criteria.Add(TzCOAGridColumnFilter.ID, TzSQLOperator.Equal, drCurrentColumn.ID);
+					lastError = DBMan.dbUpdate();
+					if (lastError != TzCommandError.Ok)
+						return lastError;
+				}
+				nOrder++;
+			}
+
+			drCOAGridColumnIn[TzCOAGridColumnFilter.ClientFID].Value = TZ_CI.ClientID;
+			DBMan.DataRow = drCOAGridColumnIn;
+
+			if (drCOAGridColumnIn.ID != -1)
+			{
+				DBMan.UpdFlt = DBMan.UpdFlt.All ^ TzCOAGridColumnFilter.ID;
+				DBMan.Criteria.Add(TzCOAGridColumnFilter.ID, TzSQLOperator.Equal, drCOAGridColumnIn.ID);
+				DBMan.Criteria.Add(TzCOAGridColumnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+				lastError = DBMan.dbUpdate();
+				if (lastError != TzCommandError.Ok)
+					return lastError;
+			}
+			else
+			{
+				drCOAGridColumnIn[TzCOAGridColumnFilter.ColumnOrder].Value = nOrder;
+				lastError = DBMan.dbInsert();
+				if (lastError != TzCommandError.Ok)
+					return lastError;
+			}
+
+			return TzCommandError.Ok;
+		}
+
+		public static TzCommandError UpdateCOAGridColumnsOrder(TzNetClient TZ_CI)
+		{
+			TzCommandError lastError = TzCommandError.Ok;
+
+			TzTable tbTable = TzTable.COAGridColumns;
+			lastError = TzDataManager.CheckInputValues(TZ_CI, tbTable, -1,
+																								new TzFilter(typeof(TzCOAGridColumnFilter)).Empty |
+																								TzCOAGridColumnFilter.ID |
+																								TzCOAGridColumnFilter.ColumnOrder |
+																								TzCOAGridColumnFilter.Value);
+			if (lastError != TzCommandError.Ok) return lastError;
+
+			DataTable dt = TZ_CI.GetDataTableIn(tbTable);
+
+			TzDataTable dtCOAGridColumns = null;
+			TzDBManager DBMan = new TzDBManager(TZ_CI);
+			DBMan.Table = TzTable.COAGridColumns;
+			DBMan.SelFlt = (DBMan.SelFlt.Empty | TzCOAGridColumnFilter.ID | TzCOAGridColumnFilter.ColumnOrder |
+											TzCOAGridColumnFilter.Value);
+			DBMan.Criteria.Add(TzCOAGridColumnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+			lastError = DBMan.dbSelect(out dtCOAGridColumns);
+			if (lastError != TzCommandError.Ok)
+				return lastError;
+
+			foreach (TzDataRow drCurrentColumn in dtCOAGridColumns.Rows)
+			{
+				DataRow[] rows = dt.Select("coaGridColumnID = " + drCurrentColumn.ID);
+				if (rows.Length > 0)
+				{
+					drCurrentColumn[TzCOAGridColumnFilter.ColumnOrder].Value = rows[0]["columnOrder"];
+					drCurrentColumn[TzCOAGridColumnFilter.Value].Value = rows[0]["value"];
+				}
+			}
+
+			foreach (TzDataRow drCurrentColumn in dtCOAGridColumns.Rows)
+			{
+				{
+					DBMan.DataRow = drCurrentColumn;
+					DBMan.UpdFlt = (DBMan.UpdFlt.Empty | TzCOAGridColumnFilter.ColumnOrder | TzCOAGridColumnFilter.Value);
+					DBMan.Criteria.Add(TzCOAGridColumnFilter.ID, TzSQLOperator.Equal, drCurrentColumn.ID);
+					lastError = DBMan.dbUpdate();
+					if (lastError != TzCommandError.Ok)
+						return lastError;
+				}
+			}
+
+			return TzCommandError.Ok;
+		}
+
+		/// <summary>
+		/// Delete the COA Grid Column from the database.
+		/// Input values: TzCOAGridColumn.ID, TzTable.COAGridColumns.
+		/// Returns an error number indicating the I/O result.
+		/// </summary>
+		/// <param name="TZ_CI">Reference to the Obbenix networked client class.</param> 
+		public static TzCommandError DeleteCOAGridColumn(TzNetClient TZ_CI)
+		{
+			TzCommandError lastError = TzCommandError.Ok;
+
+			TzTable tbTable = TzTable.COAGridColumns;
+
+			lastError = TzDataManager.CheckInputValues(TZ_CI, tbTable, 1,
+																								new TzFilter(typeof(TzCOAGridColumnFilter)).Empty | TzCOAGridColumnFilter.ID);
+			if (lastError != TzCommandError.Ok) return lastError;
+
+			TzDataRow drColumn = new TzDataRow(TZ_CI.GetDataTableIn(tbTable).Rows[0]);
+
+			TzDataTable dtReportLayout = null;
+			TzDBManager DBMan = new TzDBManager(TZ_CI);
+			DBMan.Table = TzTable.COAGridColumns;
+			DBMan.Criteria.Add(TzCOAGridColumnFilter.ID, TzSQLOperator.Equal, drColumn.ID);
+			DBMan.Criteria.Add(TzCOAGridColumnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+			lastError = DBMan.dbDelete();
+			if (lastError != TzCommandError.Ok)
+				return lastError;
+
+			DBMan.Table = TzTable.COAGridColumns;
+			DBMan.SelFlt = (DBMan.SelFlt.Empty | TzCOAGridColumnFilter.ID | TzCOAGridColumnFilter.ColumnOrder);
+			DBMan.Criteria.Add(TzCOAGridColumnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+			DBMan.Order.Add(TzCOAGridColumnFilter.ColumnOrder);
+			lastError = DBMan.dbSelect(out dtReportLayout);
+			if (lastError != TzCommandError.Ok)
+				return lastError;
+			int nOrder = 1;
+
+			foreach (TzDataRow drCurrentColumn in dtReportLayout.Rows)
+			{
+				if (drCurrentColumn[TzCOAGridColumnFilter.ColumnOrder].IntValue != nOrder)
+				{
+					DBMan.Table = TzTable.COAGridColumns;
+					DBMan.DataRow[TzCOAGridColumnFilter.ColumnOrder].Value = nOrder;
+					DBMan.UpdFlt = (DBMan.UpdFlt.Empty | TzCOAGridColumnFilter.ColumnOrder);
+					DBMan.Criteria.Add(TzCOAGridColumnFilter.ID, TzSQLOperator.Equal, drCurrentColumn.ID);
+					lastError = DBMan.dbUpdate();
+					if (lastError != TzCommandError.Ok)
+						return lastError;
+				}
+				nOrder++;
+			}
+
+			return TzCommandError.Ok;
+		}
+
+		/// <summary>
+		/// Get the COA Grid column, for the given client, from database.
+		/// Input values: TzCOAGridColumn.ID, TzTable.COAGridColumns.
+		/// Returns COA Grid row data and an error number indicating the I/O result.
+		/// </summary>
+		/// <param name="TZ_CI">Reference to the Obbenix networked client class.</param> 
+		public static TzCommandError GetCOAGridColumn(TzNetClient TZ_CI)
+		{
+			TzCommandError lastError = TzCommandError.Ok;
+
+			TzTable tbTable = TzTable.COAGridColumns;
+
+			lastError = TzDataManager.CheckInputValues(TZ_CI, tbTable, 1,
+																								new TzFilter(typeof(TzCOAGridColumnFilter)).Empty | TzCOAGridColumnFilter.ID);
+			if (lastError != TzCommandError.Ok) return lastError;
+
+			TzDataRow drCOAGridColumnIn = new TzDataRow(TZ_CI.GetDataTableIn(tbTable).Rows[0]);
+
+			TzDataTable dtCOAGridColumns = null;
+			TzDBManager DBMan = new TzDBManager(TZ_CI);
+			DBMan.Table = TzTable.COAGridColumns;
+			DBMan.SelFlt = (DBMan.SelFlt.All);
+			DBMan.Criteria.Add(TzCOAGridColumnFilter.ID, TzSQLOperator.Equal, drCOAGridColumnIn.ID);
+			DBMan.Criteria.Add(TzCOAGridColumnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+			DBMan.Order.Add(TzCOAGridColumnFilter.ColumnOrder);
+			lastError = DBMan.dbSelect(out dtCOAGridColumns);
+			if (lastError != TzCommandError.Ok)
+				return lastError;
+
+			TZ_CI.AddOutTable(dtCOAGridColumns);
+
+			return TzCommandError.Ok;
+		}
+
+		internal static TzDataRow CheckCOAGridColumnJoker(TzDataRow drCOAGridColumn)
+		{
+			TzDataRow drFilter = new TzDataRow(drCOAGridColumn, false);
+
+			if (drFilter[TzCOAGridColumnFilter.DateFromJoker].StringTrimValue == String.Empty
+					|| drFilter[TzCOAGridColumnFilter.DateUntilJoker].StringTrimValue == string.Empty)
+			{
+				if (drFilter[TzCOAGridColumnFilter.FiscalYearFID].IntValue == -1)
+				{
+					//current or previous
+					if (drFilter[TzCOAGridColumnFilter.ColumnIsPY].BooleanValue)
+					{
+						//previous 
+						drFilter[TzCOAGridColumnFilter.DateFromJoker].Value = "[<d.<m.<yyyy-1]";
+						drFilter[TzCOAGridColumnFilter.DateUntilJoker].Value = "[>d.>m.>yyyy-1]";
+					}
+					else
+					{
+						//current 
+						drFilter[TzCOAGridColumnFilter.DateFromJoker].Value = "[<d.<m.<yyyy]";
+						drFilter[TzCOAGridColumnFilter.DateUntilJoker].Value = "[>d.>m.>yyyy]";
+					}
+				}
+				else
+				{
+					drFilter[TzCOAGridColumnFilter.DateFromJoker].Value = drCOAGridColumn[TzCOAGridColumnFilter.DateFrom]
+																																			.DateValue.ToString("dd.MM.yyyy");
+					drFilter[TzCOAGridColumnFilter.DateUntilJoker].Value = drCOAGridColumn[TzCOAGridColumnFilter.DateUntil]
+																																				.DateValue.ToString("dd.MM.yyyy");
+				}
+			}
+
+			return drFilter;
 		}
 
 		private static void FillCOAColumnDateByJoker(TzDataTable dtCOAGridColumn, DateTime dateFromCurr, DateTime dateUntilCurr)

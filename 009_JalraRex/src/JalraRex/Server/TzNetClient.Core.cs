@@ -358,9 +358,13 @@ namespace JalraRex
             { TzCommand.CMD_CONSOLIDATION_GET_CLIENTS_LIST, c => OnConsolidation.GetConsolidatedClientList(c) },
             // Bewertung der Fremdwährungskonten: die gerechneten Belege speichern (015 TzFormValuationFCAccounts; JalraRex/OnAT.Valuation.cs)
             { TzCommand.Valuation, c => OnAT.bllSaveValuation(c) },
-            // Hauptbuch, Seite "Bilanz" (val28): Kontenplan-Baum mit Betragsspalten, Standardspalten (015 TzBalanceSheet; src/OnAT.2.COAGrid.cs)
+            // Hauptbuch, Seite "Bilanz" (val28): Kontenplan-Baum mit Betragsspalten, Standardspalten, Spalte speichern/löschen/lesen, Reihenfolge (015 TzBalanceSheet; src/OnAT.2.COAGrid.cs)
             { TzCommand.CMD_GET_COA_GRID, c => OnAT.GetCOAGrid(c) },
             { TzCommand.CMD_CREATE_DEFAULT_COA_GRID_COLUMN, c => OnAT.CreateDefaultCOAGridColumn(c) },
+            { TzCommand.CMD_ADD_COA_GRID_COLUMN, c => OnAT.AddCOAGridColumn(c) },
+            { TzCommand.CMD_DELETE_COA_GRID_COLUMN, c => OnAT.DeleteCOAGridColumn(c) },
+            { TzCommand.CMD_GET_COA_GRID_COLUMN, c => OnAT.GetCOAGridColumn(c) },
+            { TzCommand.CMD_UPDATE_COA_GRID_COLUMNS_ORDER, c => OnAT.UpdateCOAGridColumnsOrder(c) },
             // Kreditorenrechnungen und offene Posten (issue 23, inv23): Liste der Rechnungen einer Ansicht (015 TzInvoiceNavPane,
             // TzPayablesInvoiceDVManager; JalraRex/OnInvoice.GetInvoices.cs)
             { TzCommand.CMD_INVOICES_GET, c => OnInvoice.bllGetInvoices(c) },

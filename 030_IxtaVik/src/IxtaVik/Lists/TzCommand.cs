@@ -1569,6 +1569,9 @@ namespace IxtaVik
 		[TzLocalization(506109, "Save state chart of account element")]
 		CMD_COA_TREEVIEW_STATE = 0x1390,
 		COATreeViewStateProcessing = CMD_COA_TREEVIEW_STATE,
+		// 015 TzBalanceSheet.StateProcessing: geöffnete Gruppen (COATreeViewState, COAView, AccountArea) wie 015 TzCOATreeView
+		// (war CMD_UPDATE_COA_GRID_COLUMNS_ORDER)
+		COA_GL_BALANCE_SHEET_SAVE = CMD_COA_TREEVIEW_STATE,
 
 		///<summary>Creates new a subtree in chart of account with new DID in FID descriptor.</summary>		
 		[TzCommand(TzCommand.CMD_COA_TREEITEM_NEW, TzAccessArea.COA_TREE_VIEW, TzAccessMethod.NONE)]
@@ -2086,7 +2089,6 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_GET_COA_GRID, TzAccessArea.BALANCE_SHEET, TzAccessMethod.SELECT, true, true, false, false)]
 		[TzLocalization(506306, "Select COA Grid")]
 		CMD_GET_COA_GRID = 0x152B,
-		COA_BALANCESHEET_COLUMN_FILL = CMD_GET_COA_GRID,
 		COA_GL_BALANCE_SHEET_SELECT = CMD_GET_COA_GRID,
 
 		///<summary>Get Custom Account Balance</summary>		
@@ -2196,7 +2198,9 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_UPDATE_COA_GRID_COLUMNS_ORDER, TzAccessArea.BALANCE_SHEET, TzAccessMethod.UPDATE, true, true, false, false)]
 		[TzLocalization(506389, "Update Column order")]
 		CMD_UPDATE_COA_GRID_COLUMNS_ORDER = 0x153C,
-		COA_GL_BALANCE_SHEET_SAVE = CMD_UPDATE_COA_GRID_COLUMNS_ORDER,
+		// 015 TzBalanceSheet schickt unter diesem Namen Reihenfolge und Formel der Spalten (COAGridColumn: coaGridColumnID,
+		// columnOrder, value), die Eingabe von OnAT.UpdateCOAGridColumnsOrder (war CMD_GET_COA_GRID)
+		COA_BALANCESHEET_COLUMN_FILL = CMD_UPDATE_COA_GRID_COLUMNS_ORDER,
 
 		///<summary>Commit deleted transaction</summary>		
 		[TzCommand(TzCommand.CMD_COMMIT_DELETED_TRANSACTION, TzAccessArea.COMMIT_DELETED_TRANSACTIONS, TzAccessMethod.ALLOWED, true, false, false, false)]

@@ -171,6 +171,12 @@ namespace JalraRex
 
         #region Private methods
 
+        /// <summary>
+        /// Wie ihre Aufrufer ihn schreiben (Export einer Datenansicht in andere Mandanten, TzDBDataViewManager.Export):
+        /// isLocal bleibt beim Vorgabewert des Felds
+        /// </summary>
+        internal TzDataManager(TzNetClient TZ_CI) : this(TZ_CI, true) { }
+
         internal TzDataManager(TzNetClient TZ_CI, bool isLocal)
         {
             this.isLocal = isLocal;

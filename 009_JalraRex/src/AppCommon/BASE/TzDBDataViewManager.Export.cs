@@ -7,7 +7,7 @@ namespace JalraRex
 {
     /// <summary>
     /// Export von Zeilen einer Datenansicht in andere Mandanten (Import dort über TzDataManager), aus TzDBDataViewManager.cs
-    /// hierher geteilt: braucht den Konstruktor TzDataManager(TzNetClient), der noch fehlt; nicht im Build.
+    /// hierher geteilt (CMD_DATAVIEW_EXPORT; ohne Mandanten in ImportSettings gehen die Tabellen an den Client zurück).
     /// </summary>
     abstract partial class TzDBDataViewManager : SQLTransaction
     {
@@ -71,7 +71,7 @@ namespace JalraRex
 
             _tmpCommandError = CheckOnInputValues(TZ_CI.ds_in, "ImportSettings", -1,
                  "GUID", typeof(Guid),
-                 "ignoreFilter", typeof(string),
+                 "ignoreFilter", typeof(string), -1,
                  "action", typeof(int),
                  "checkExportedDS", typeof(bool),
                  "docHandlingKind", typeof(int));

@@ -99,10 +99,11 @@ namespace JalraRex
             // Wiederkehrende Buchungen (srv9): lesen und löschen (slib/SLIB/lib/Functions/RecurrentTransaction/OnRecurrentTransaction.Commands.cs)
             { TzCommand.CMD_RECURRENT_TRANSACTION_GET, c => OnRecurrentTransaction.GetRecurrentTransaction(c) },
             { TzCommand.CMD_RECURRENT_TRANSACTION_DELETE, c => OnRecurrentTransaction.Delete(c) },
-            // Datenansichten (AppCommon/BASE/TzDBDataViewManager.cs) und die Geschäftsjahre des Mandanten (TzNetClient.FYList.cs)
+            // Datenansichten (AppCommon/BASE/TzDBDataViewManager.cs, Export: .Export.cs) und die Geschäftsjahre des Mandanten (TzNetClient.FYList.cs)
             { TzCommand.CMD_DATAVIEW_GET, c => TzDBDataViewManager.bllGet(c) },
             { TzCommand.CMD_DATAVIEW_SAVE, c => TzDBDataViewManager.bllOnSave(c) },
             { TzCommand.CMD_DATAVIEW_DELETE, c => TzDBDataViewManager.bllOnDelete(c) },
+            { TzCommand.CMD_DATAVIEW_EXPORT, c => TzDBDataViewManager.Export(c) },
             { TzCommand.CMD_FISCALYEAR_LOAD, c => c.bllGetFYList() },
             // Stammdaten (OnMD*)
             { TzCommand.CMD_MD_COUNTRIES_GET, c => OnMDCountry.bllGetCountries(c) },

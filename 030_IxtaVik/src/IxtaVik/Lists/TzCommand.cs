@@ -2174,7 +2174,6 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_GET_DYNAMIC_REPORT, TzAccessArea.BALANCE_SHEET, TzAccessMethod.SELECT, false, true, false, false)]
 		[TzLocalization(506377, "Get dynamic report")]
 		CMD_GET_DYNAMIC_REPORT = 0x1538,
-		GetReportDataSet = CMD_GET_DYNAMIC_REPORT,
 
 		///<summary>Create default COA grid</summary>		
 		[TzCommand(TzCommand.CMD_CREATE_DEFAULT_COA_GRID_COLUMN, TzAccessArea.BALANCE_SHEET, TzAccessMethod.UPSERT, true, true, false, false)]
@@ -2608,6 +2607,8 @@ namespace IxtaVik
 		PrintReport = CMD_REPORT_GET,
 		// 015 TzReportManager.PrintReport: der Bericht mit den Daten zum Filter der Eigenschaften (Vorschau, Export)
 		PrintFilteredReport = CMD_REPORT_GET,
+		// 015 TzReportTotalControl: die Berichte einer Berichtssammlung mit ihren Daten zum Druck (Server: GetReportDataSet)
+		GetReportDataSet = CMD_REPORT_GET,
 
 		///<summary>Edit report.</summary>		
 		[TzCommand(TzCommand.CMD_REPORT_EDIT, TzAccessArea.REPORT_DESIGNER, TzAccessMethod.UPDATE)]

@@ -3395,12 +3395,14 @@ namespace IxtaVik
 		DataViewDoList = 0x271D,
 		DataViewDoPostingsList = 0x271E,
 		GenerateSource = 0x271F,
-		GetAddressPlaceholders = 0x2720,
+		// Mandanten zur Auswahl der Konsolidierung (015 TzGridConsolidation.AddClient): Tabelle Client mit GUID, code, name, zip, city
+		GetAddressPlaceholders = CMD_CLIENTS_GET,
 		GetConvertPayablesInvoicesParams = 0x2721,
 		GetConvertReceivablesInvoicesParams = 0x2722,
 		GetLicText = 0x2723,
 		GetRules = 0x2724,
-		INSERTORUPDATE = 0x2725,
+		// öffentliche Einstellungen des Bankkontos abgleichen (015 PublicSettingsHelper): Tabelle BankAccount mit ID und publicSettings
+		INSERTORUPDATE = CMD_MD_BANK_ACCOUNT_PUBLIC_SETTINGS_SAVE,
 		QueryCamtReportSave = 0x2727,
 		RunImportCamtParse = 0x2728,
 		QuerySBInvoice = 0x2729,
@@ -3410,7 +3412,8 @@ namespace IxtaVik
 		SAP_Import_VATGrouper = 0x272D,
 		SqlOperMisc = 0x272E,
 		UpdateFileCopy = 0x272F,
-		ValuationInsertFCAccounts = 0x2730,
+		// nach dem Speichern der Bewertung (Valuation, 015 TzFormValuationFCAccounts) lädt TzValuationFCAccountsNavPane die Konten neu
+		ValuationInsertFCAccounts = Valuation,
 		cmdDV_CashFlowDataView = 0x2731,
 		// Bewertung der Fremdwährungskonten speichern (015 TzFormValuationFCAccounts): schreibt Belege wie CMD_TRANSACTION_SAVE, mit SQL-Sitzung
 		[TzModifyCommand(TzCommand.Valuation, TzAccessArea.TRANSACTION, TzAccessMethod.NONE, true, true)]

@@ -52,5 +52,49 @@ namespace JalraRex
             TZ_CI.AddOutTable(dtRates);
             return err;
         }
+
+        /// <summary>
+        /// Speichert die Währung, die 015 CountryType (TzCurrencyDVManager.NewRow/SaveRow mit D_RECORD_SAVE_CURRENCY)
+        /// schickt, über den Import wie OnMDCurrencyRate.bllSave, und gibt sie aus der Datenbank zurück.
+        /// </summary>
+        static internal TzCommandError bllSave(TzNetClient TZ_CI)
+        {
+            TzCommandError err = TzDataManager.CheckInputValues(TZ_CI, TzTable.Currency, 1, new TzFilter(typeof(TzCurrencyFilter)).All);
+            if (err != TzCommandError._OK)
+                return err;
+
+            TzDataRow dataRow = new TzDataRow(TZ_CI.GetDataTableIn(TzTable.Currency).Rows[0]);
+            // der Client schickt die neue Währung ohne Mandanten
+            if (dataRow[TzCurrencyFilter.clientFID].Value == null || dataRow[TzCurrencyFilter.clientFID].Value is DBNull)
+                dataRow[TzCurrencyFilter.clientFID].Value = TZ_CI.ClientID;
+            if ((err = new TzDataManager(TZ_CI, true).ImportLocalRow(dataRow)) != TzCommandError._OK)
+                return err;
+
+            TzDBManager dbm = new TzDBManager(TZ_CI);
+            dbm.Table = TzTable.Currency;
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.Criteria.Add(TzCurrencyFilter.currencyID, TzSQLOperator.Equal, dataRow.ID);
+            DataTable dtCurrency;
+            if ((err = dbm.dbSelect(out dtCurrency)) != TzCommandError._OK)
+                return err;
+            TZ_CI.AddOutTable(dtCurrency);
+            return err;
+        }
+
+        /// <summary>
+        /// Löscht die Währungen (015 CountryType.DeleteRows mit D_RECORD_REMOVE_CURRENCY) über TzRemover wie
+        /// OnMDCurrencyRate.bllDelete; eine benutzte Währung weist der Remover ab (TzRemoveConstraint der Verweise).
+        /// </summary>
+        static internal TzCommandError bllDelete(TzNetClient TZ_CI)
+        {
+            TzCommandError err = TzDataManager.CheckInputValues(TZ_CI, TzTable.Currency, -1, TzFilter.EmptyFilter | TzCurrencyFilter.currencyID);
+            if (err != TzCommandError._OK)
+                return err;
+            DataTable dtInputItem = TZ_CI.GetDataTableIn(TzTable.Currency);
+            if ((err = new TzRemover(dtInputItem).Remove(TZ_CI, TZ_CI.ds_out)) != TzCommandError._OK)
+                return err;
+            TZ_CI.AddOutTable(dtInputItem.Copy());
+            return err;
+        }
     }
 }

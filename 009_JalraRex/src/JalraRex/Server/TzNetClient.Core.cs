@@ -220,6 +220,10 @@ namespace JalraRex
             { TzCommand.CMD_MD_VAT_GET_ALL_RATES, c => OnMDVatCommon.OnMDVat.bllGetAllRates(c) },
             // Stammdaten (issue 15): Währungen mit Tageskursen (JALRAREX_Net/OnMDCurrency.cs)
             { TzCommand.CMD_MD_CURRENCIES_GET, c => OnMDCurrency.bllGet(c) },
+            // Stammdaten (issue 23): Währung speichern/löschen (JALRAREX_Net/OnMDCurrency.cs), "als Standard setzen" (JALRAREX_Net/OnMDDefault.cs)
+            { TzCommand.CMD_MD_CURRENCY_SAVE, c => OnMDCurrency.bllSave(c) },
+            { TzCommand.CMD_MD_CURRENCY_DELETE, c => OnMDCurrency.bllDelete(c) },
+            { TzCommand.CMD_MD_DEFAULT_SAVE, c => OnMDDefault.bllSave(c) },
             // Berichte (issue 16): Druck über List & Label als Anhang, MWST-Abrechnung als XML (IxteRio.ObbenixC.TelbeNix/TzReportsManager.Print.cs)
             { TzCommand.CMD_REPORT_EXPORT_FILE, c => TzReportsManager.ExportReportFile(c) },
             { TzCommand.CMD_REPORT_GET_VAT_REPORT_XML, c => TzReportsManager.GetVatReportXml(c) },

@@ -196,5 +196,84 @@ namespace Obbenix.Tests.Server
                     Assert.Equal(TzCommandError.ERROR_SL_CoincedenceDataTable, answer.Result);
             }
         }
+
+        /// <summary>Eine Währung, wie 015 CountryType (TzCurrencyDVManager.NewRow) sie mit D_RECORD_SAVE_CURRENCY schickt</summary>
+        static DataTable CurrencyRow(int currencyID, string isoCode)
+        {
+            var row = new TzDataRow(TzTable.Currency);
+            row[TzCurrencyFilter.currencyID].Value = currencyID;
+            row[TzCurrencyFilter.isoCode].Value = isoCode;
+            row[TzCurrencyFilter.symbol].Value = isoCode;
+            row[TzCurrencyFilter.name].Value = "Test " + isoCode;
+            row[TzCurrencyFilter.rate].Value = 1.25m;
+            row[TzCurrencyFilter.unit].Value = 1m;
+            return row.ExportToDataTable();
+        }
+
+        [Fact]
+        public void CurrencyIsSavedAndDeleted()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                LoginWithClient(c);
+                int id;
+                using (TzQuery answer = c.Ask(TzCommand.CMD_MD_CURRENCY_SAVE, In(CurrencyRow(-1, "SEK"))))
+                {
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                    DataRow saved = Assert.Single(answer.DS.Tables["Currency"].Rows.Cast<DataRow>());
+                    id = (int)saved["currencyID"];
+                    Assert.Equal("SEK", ((string)saved["isoCode"]).Trim());
+                }
+                var remove = new DataTable("Currency");
+                remove.Columns.Add("currencyID", typeof(int));
+                remove.Rows.Add(id);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_MD_CURRENCY_DELETE, In(remove)))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+            }
+            using (SqlConnection db = fixture.OpenDatabase())
+                Assert.Equal(0, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT COUNT(*) FROM [Currency] WHERE [isoCode] = 'SEK'")));
+        }
+
+        /// <summary>"Als Standard setzen", wie 015 CountryType.DefaultRow es mit D_SERVER_SET_DEFAULT schickt</summary>
+        static DataTable DefaultRow(int defEnum, int defTable, int defValue)
+        {
+            var table = new DataTable("IsDefault");
+            table.Columns.Add("defEnum", typeof(int));
+            table.Columns.Add("defTable", typeof(int));
+            table.Columns.Add("defValue", typeof(int));
+            table.Rows.Add(defEnum, defTable, defValue);
+            return table;
+        }
+
+        [Fact]
+        public void DefaultCurrencyIsSet()
+        {
+            int dkk = AddCurrency("DKK");
+            string ofClient = $"FROM [IsDefault] JOIN [Client] ON [clientID] = [clientFID] WHERE [name] = '{TzServerFixture.ClientName}'";
+            object before;
+            using (SqlConnection db = fixture.OpenDatabase())
+                before = SqlStandInFixture.Exec(db, "SELECT [defCurrencyFID] " + ofClient);
+            using (Connection c = fixture.Connect())
+            {
+                LoginWithClient(c);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_MD_DEFAULT_SAVE, In(DefaultRow((int)TzCurrencyFrnFilter.d_Default, 47, dkk))))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                // eine andere Tabelle als IsDefault kennt der Handler nicht
+                using (TzQuery answer = c.Ask(TzCommand.CMD_MD_DEFAULT_SAVE, In(DefaultRow(3, 12, dkk))))
+                    Assert.Equal(TzCommandError.INVALID_INPUT_FIELDNAME, answer.Result);
+                // die Standardwährung des Mandanten löscht der Remover nicht
+                var remove = new DataTable("Currency");
+                remove.Columns.Add("currencyID", typeof(int));
+                remove.Rows.Add(dkk);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_MD_CURRENCY_DELETE, In(remove)))
+                    Assert.Equal(TzCommandError.ItemRemovedButProtocol, answer.Result);
+            }
+            using (SqlConnection db = fixture.OpenDatabase())
+            {
+                Assert.Equal(1, Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT COUNT(*) FROM [Currency] WHERE [currencyID] = {dkk}")));
+                Assert.Equal(dkk, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [defCurrencyFID] " + ofClient)));
+                SqlStandInFixture.Exec(db, $"UPDATE [IsDefault] SET [defCurrencyFID] = {(before is DBNull ? "NULL" : before)} WHERE [clientFID] = (SELECT [clientID] FROM [Client] WHERE [name] = '{TzServerFixture.ClientName}')");
+            }
+        }
     }
 }

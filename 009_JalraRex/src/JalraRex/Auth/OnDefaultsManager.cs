@@ -9,38 +9,7 @@ namespace JalraRex
     {
         // GetDefaults: nach OnDefaultsManager.Get.cs verschoben (md28)
 
-        internal static TzCommandError SaveDefaults(TzNetClient TZ_CI)
-        {
-            
-            // check for mandatory fields
-            TzCommandError err = TzDataManager.CheckInputValues(TZ_CI, TzTable.Defaults, 1, new TzFilter(typeof(TzIsDefaultFilter)).All ^ TzIsDefaultFilter.DefaultsClientID);
-            if (err != TC.tzOK)
-            {
-                return err;
-            }
-
-            // and update
-            DataTable dataTable = TZ_CI.GetDataTableIn(TzTable.Defaults);
-
-            TzDBManager dbmDef = new TzDBManager(TZ_CI) {Table = TzTable.Defaults};
-            dbmDef.UpdFlt = dbmDef.UpdFlt.All ^ TzIsDefaultFilter.DefaultsClientID ^ TzIsDefaultFilter.Unknown;
-            dbmDef.DataRow.Import(dataTable.Rows[0],false);
-            dbmDef.Criteria.Add(TzIsDefaultFilter.DefaultsClientID, TzSQLOperator.EqualTo, TZ_CI.ClientID);
-            err = dbmDef.dbUpdate();
-            if (err != TC.tzOK)
-            {
-                return err;
-            }
-
-            // Save Configuration String
-            err = TZ_CI.SaveClientConfig();
-            if (err != TC.tzOK)
-            {
-                return err;
-            }
-
-            return TC.tzOK;
-        }
+        // SaveDefaults: nach OnDefaultsManager.Save.cs verschoben (im Build)
 
     internal static TzCommandError CopyDefaults(TzNetClient TZ_CI)
     {

@@ -408,6 +408,9 @@ namespace JalraRex
             { TzCommand.CMD_PAYMENT_INVOICE_LIST_GET, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },
             // ESR-Einstellungen des Mandanten für die ESR-Zahlungen (015 TzPaymentESREditor; JalraRex/OnPayment.3.cs, gebaut, ohne Eintrag)
             { TzCommand.CMD_ESR_DETAIL_GET, c => OnPayment.GetESRDetail(c) },
+            // Vorgaben und ESR-Einstellungen speichern (issue 23, esr28; 015 TzFormDefaults ▸ OK sendet IsDefault und ClientConfig;
+            // JalraRex/Auth/OnDefaultsManager.Save.cs aus OnDefaultsManager.cs)
+            { TzCommand.CMD_ESR_DETAIL_SAVE, c => OnDefaultsManager.SaveDefaults(c) },
             // Geschäftsverlauf der Parteien (inv28, 015 TzCourseOfBusinessNavPane; JalraRex/OnInvoice.CourseOfBusiness.cs aus
             // _GeneratedFiles/Customer/OnInvoice.2.cs)
             { TzCommand.CMD_COURSE_OF_BUSINESS_GET, c => OnInvoice.GetCourseOfBusiness(c) },

@@ -6,51 +6,7 @@ namespace JalraRex
 {
     internal class OnPayment : SQLTransaction
     {
-        internal static TzCommandError SetIsSent(TzNetClient TZ_CI)
-        {
-            TzCommandError ce;
-            ce = CheckOnInputValues(TZ_CI.ds_in, "PaymentRun", -1,
-                         "paymentID", "System.Guid",
-                         "sentDate", "System.DateTime");
-            if (ce != 0)
-                return ce;
-            DataTable dtPaymentRun = TZ_CI.ds_in.Tables["PaymentRun"];
-            if (dtPaymentRun.Rows.Count == 0)
-                return 0;
-            DateTime dtSent = (DateTime)dtPaymentRun.Rows[0]["sentDate"];
-            System.Collections.IList arrPaymentID = TableColumnToArray(dtPaymentRun, "paymentID");
-            TzDBManager dbManager = new TzDBManager(TZ_CI);
-            TzDataTable dtPayment = null;
-            dbManager.Table = TzTable.Payment;
-            dbManager.SelFlt = TzPaymentFilter.paymentType;
-            dbManager.Criteria.Add(TzPaymentFilter.paymentID,
-                                   TzSQLOperator.In,
-                                   arrPaymentID);
-            ce = dbManager.dbSelect(out dtPayment);
-            if (ce != 0)
-                return ce;
-            foreach (TzDataRow dr in dtPayment.Rows)
-            {
-                TzPersonRole type = (TzPersonRole)dr[TzPaymentFilter.paymentType].IntValue;
-                switch (type)
-                {
-                    case TzPersonRole.Customer:
-                        if (!TZ_CI.Access(TzAccessArea.CustomerPayment, TzAccessMethod.Mod))
-                            return TzCommandError.PaymentNoAccessWrite;
-                        break;
-                    case TzPersonRole.Supplier:
-                        if (!TZ_CI.Access(TzAccessArea.SupplierPayment, TzAccessMethod.Mod))
-                            return TzCommandError.PaymentNoAccessWrite;
-                        break;
-                }
-            }
-            dbManager.Table = TzTable.PaymentRun;
-            dbManager.UpdFlt = TzPaymentRunFilter.isSent | TzPaymentRunFilter.sentDate;
-            dbManager.DataRow[TzPaymentRunFilter.isSent].Value = true;
-            dbManager.DataRow[TzPaymentRunFilter.sentDate].Value = dtSent;
-            dbManager.Criteria.Add(TzPaymentRunFilter.paymentRunID, TzSQLOperator.In, arrPaymentID);
-            return dbManager.dbUpdate();
-        }
+        // SetIsSent: nach JalraRex/OnPayment.SetIsSent.cs verschoben (im Build)
         internal static TzCommandError Modify(TzNetClient TZ_CI, DataSet ds_in, DataSet ds_out)
         {
             TzCommandError ce;

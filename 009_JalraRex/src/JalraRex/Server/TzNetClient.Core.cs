@@ -241,6 +241,9 @@ namespace JalraRex
             { TzCommand.CMD_PAYMENTORDER_SYNC, c => OnPayment.SyncPaymentOrder(c) },
             { TzCommand.CMD_PAYMENTORDER_SET_STATE, c => OnPayment.SetOrderState(c) },
             { TzCommand.CMD_PAYMENTORDER_DELETE, c => OnPayment.DeletePaymentOrder(c) },
+            // Zahlungsläufe eines geschriebenen Zahlungsauftrags als gesendet markieren (issue 23, esr28; 015 FormPaymentOrder;
+            // JalraRex/OnPayment.SetIsSent.cs aus JALRAREX_3.0/OnPayment.cs)
+            { TzCommand.CMD_PAYMENT_SET_IS_SENT, c => OnPayment.SetIsSent(c) },
             // Payments (inv24): Listen der Zahlungsaufträge (015 TzPaymentOrderDVManager, TzFormPaymentOrder) und der manuellen Zahlungen (015 TzManualPaymentDVManager)
             { TzCommand.CMD_PAYMENTORDER_GET_LIST, c => OnPayment.bllGetPaymentOrders(c) },
             // Zahlungsaufträge (pay26): ein Auftrag mit den Zahlungsläufen seiner Rolle für sein Fenster (015 FormPaymentOrder)

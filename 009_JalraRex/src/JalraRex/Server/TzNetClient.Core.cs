@@ -245,6 +245,9 @@ namespace JalraRex
             { TzCommand.CMD_PAYMENTORDER_SYNC, c => OnPayment.SyncPaymentOrder(c) },
             { TzCommand.CMD_PAYMENTORDER_SET_STATE, c => OnPayment.SetOrderState(c) },
             { TzCommand.CMD_PAYMENTORDER_DELETE, c => OnPayment.DeletePaymentOrder(c) },
+            // Zahlungsläufe eines geschriebenen Zahlungsauftrags als gesendet markieren (issue 23, esr28; 015 FormPaymentOrder;
+            // JalraRex/OnPayment.SetIsSent.cs aus JALRAREX_3.0/OnPayment.cs)
+            { TzCommand.CMD_PAYMENT_SET_IS_SENT, c => OnPayment.SetIsSent(c) },
             // Payments (inv24): Listen der Zahlungsaufträge (015 TzPaymentOrderDVManager, TzFormPaymentOrder) und der manuellen Zahlungen (015 TzManualPaymentDVManager)
             { TzCommand.CMD_PAYMENTORDER_GET_LIST, c => OnPayment.bllGetPaymentOrders(c) },
             // Zahlungsaufträge (pay26): ein Auftrag mit den Zahlungsläufen seiner Rolle für sein Fenster (015 FormPaymentOrder)
@@ -412,6 +415,9 @@ namespace JalraRex
             { TzCommand.CMD_PAYMENT_INVOICE_LIST_GET, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },
             // ESR-Einstellungen des Mandanten für die ESR-Zahlungen (015 TzPaymentESREditor; JalraRex/OnPayment.3.cs, gebaut, ohne Eintrag)
             { TzCommand.CMD_ESR_DETAIL_GET, c => OnPayment.GetESRDetail(c) },
+            // Vorgaben und ESR-Einstellungen speichern (issue 23, esr28; 015 TzFormDefaults ▸ OK sendet IsDefault und ClientConfig;
+            // JalraRex/Auth/OnDefaultsManager.Save.cs aus OnDefaultsManager.cs)
+            { TzCommand.CMD_ESR_DETAIL_SAVE, c => OnDefaultsManager.SaveDefaults(c) },
             // Geschäftsverlauf der Parteien (inv28, 015 TzCourseOfBusinessNavPane; JalraRex/OnInvoice.CourseOfBusiness.cs aus
             // _GeneratedFiles/Customer/OnInvoice.2.cs)
             { TzCommand.CMD_COURSE_OF_BUSINESS_GET, c => OnInvoice.GetCourseOfBusiness(c) },

@@ -67,5 +67,139 @@ namespace JalraRex
 			TZ_CI.AddOutTable(dtLastUserTransaction);
 			return TzCommandError.OK;
 		}
+
+		/// <summary>
+		/// Fremdwährungskonten zur Bewertung lesen (TzCommand.ValuationGetFCAccounts, 015 TzValuationFCAccountsNavPane): aus
+		/// src/OnAT.cs hierher verschoben und an dieses Schema angepasst. Eingabe: ValuationInfo [0..1] (valuationDate,
+		/// useDailyRates; ohne sie gelten defValuationDate/defUseDailyRates des Geschäftsjahrs, mit ihr werden sie dort
+		/// gespeichert). Ausgabe: ValuationInfo, Account (alle Konten), ValuationAccount (die Konten mit Bewertung in
+		/// Fremdwährung ausser der Leitwährung: Saldo FW, Saldo, Kurs am Bewertungsdatum, gerechneter Saldo, Differenz,
+		/// Kursdifferenzkonto der Währung) und ValuationInvoices. Statt GetValuation (Only_1_0/ZShared/JALRAREX/SL.AT.cs,
+		/// Spalten eines anderen Schemas) rechnet hier der Saldo des Geschäftsjahrs; offene Rechnungen in Fremdwährung
+		/// (Zahlungskonten) bewertet die Maske hier nicht: ValuationInvoices bleibt leer.
+		/// </summary>
+		internal static TzCommandError GetValuationAccount(TzNetClient TZ_CI)
+		{
+			TzCommandError err = TzCommandError.None;
+			DateTime valuationDate = DateTime.MinValue;
+			bool boolUseDailyRates = false;
+			TzDBManager dbManager = new TzDBManager(TZ_CI);
+
+			TzDataTable dtFiscalYear = null;
+
+			dbManager.Table = TzTable.FiscalYear;
+			dbManager.SelFlt = TzFilter.EmptyFilter | TzFiscalYearFilter.defValuationDate | TzFiscalYearFilter.defUseDailyRates | TzFiscalYearFilter.dateFrom | TzFiscalYearFilter.dateUntil;
+			dbManager.Criteria.Add(TzFiscalYearFilter.ID, TzSQLOperator.Is, TZ_CI.FiscalYearID);
+			err = dbManager.dbSelect(out dtFiscalYear);
+			if (err != TzCommandError.None)
+				return err;
+			if (dtFiscalYear.Rows.Count == 0)
+				return TzCommandError.DATA_NOT_AVAILABLE;
+
+			// Bewertungsdatum und Kursart übergeben?
+			err = CheckOnOptionalInputValues(TZ_CI.ds_in, "ValuationInfo", 1, "valuationDate", typeof(DateTime).ToString(), "useDailyRates", typeof(bool).ToString());
+			if (err != TzCommandError.None)
+			{
+				valuationDate = dtFiscalYear.Rows[0][TzFiscalYearFilter.defValuationDate].DateValue;
+				boolUseDailyRates = dtFiscalYear.Rows[0][TzFiscalYearFilter.defUseDailyRates].BooleanValue;
+			}
+			else
+			{
+				valuationDate = (DateTime)TZ_CI.ds_in.Tables["ValuationInfo"].Rows[0]["valuationDate"];
+				boolUseDailyRates = (bool)TZ_CI.ds_in.Tables["ValuationInfo"].Rows[0]["useDailyRates"];
+
+				dbManager.Table = TzTable.FiscalYear;
+				dbManager.UpdFlt = TzFilter.EmptyFilter | TzFiscalYearFilter.defValuationDate | TzFiscalYearFilter.defUseDailyRates;
+				dbManager.DataRow[TzFiscalYearFilter.defValuationDate].Value = valuationDate;
+				dbManager.DataRow[TzFiscalYearFilter.defUseDailyRates].Value = boolUseDailyRates;
+				dbManager.Criteria.Add(TzFiscalYearFilter.ID, TzSQLOperator.Is, TZ_CI.FiscalYearID);
+				err = dbManager.dbUpdate();
+				if (err != TzCommandError.None)
+					return err;
+			}
+
+			if (valuationDate < dtFiscalYear.Rows[0][TzFiscalYearFilter.dateFrom].DateValue)
+				valuationDate = dtFiscalYear.Rows[0][TzFiscalYearFilter.dateFrom].DateValue;
+			if (valuationDate > dtFiscalYear.Rows[0][TzFiscalYearFilter.dateUntil].DateValue)
+				valuationDate = dtFiscalYear.Rows[0][TzFiscalYearFilter.dateUntil].DateValue;
+
+			// 1. Währungen (Einheit, Kursdifferenzkonten) und ihre Kurse: je Währung der Grundkurs, dann die Tageskurse aufsteigend
+			DataTable dtCurrency;
+			if ((err = GetCurrency(TZ_CI, out dtCurrency)) != TzCommandError.None)
+				return err;
+			TzDataTable dtCurrencyRate;
+			if ((err = GetCurrencyRate(TZ_CI, out dtCurrencyRate)) != TzCommandError.None)
+				return err;
+			DataTable dtRates = dtCurrencyRate.Export(TzFilter.EmptyFilter | TzCurrencyRateFilter.CurrencyFID | TzCurrencyRateFilter.ExchangeRate | TzCurrencyRateFilter.DateFrom);
+
+			// 2. Konten mit Saldo und Saldo FW des Geschäftsjahrs
+			DataTable dtAllAccounts = null;
+			if ((err = GetAccountTable(TZ_CI, ref dtAllAccounts)) != TzCommandError.None)
+				return err;
+
+			DataTable dtValuationAccount = new DataTable("ValuationAccount");
+			dtValuationAccount.Columns.Add("accountID", typeof(int));
+			dtValuationAccount.Columns.Add("code", typeof(string));
+			dtValuationAccount.Columns.Add("name", typeof(string));
+			dtValuationAccount.Columns.Add("accTypeFID", typeof(int));
+			dtValuationAccount.Columns.Add("isPaymentAccount", typeof(bool));
+			dtValuationAccount.Columns.Add("CurrencyCode", typeof(string));
+			dtValuationAccount.Columns.Add("CurrencyRate", typeof(decimal));
+			dtValuationAccount.Columns.Add("balanceFC", typeof(decimal));
+			dtValuationAccount.Columns.Add("balance", typeof(decimal));
+			dtValuationAccount.Columns.Add("calBalance", typeof(decimal));
+			dtValuationAccount.Columns.Add("difference", typeof(decimal));
+			dtValuationAccount.Columns.Add("currencyAccountFID", typeof(int));
+
+			foreach (DataRow dr in dtAllAccounts.Rows)
+			{
+				if (dr["currencyFID"] == DBNull.Value || dr["isKCAccount"] as bool? == true || dr["inclInValuation"] as bool? != true)
+					continue;
+				int accType = Convert.ToInt32(dr["accTypeFID"]);
+				if (accType != (int)TzAccountTypeEnum.Assets && accType != (int)TzAccountTypeEnum.Liabilities)
+					continue;
+				int currencyFID = Convert.ToInt32(dr["currencyFID"]);
+				DataRow[] currency = dtCurrency.Select("currencyID = " + currencyFID);
+				if (currency.Length == 0)
+					continue;
+
+				// Kurs: Grundkurs der Währung, mit Tageskursen der letzte bis zum Bewertungsdatum
+				decimal rate = 0;
+				foreach (DataRow r in dtRates.Select("currencyFID = " + currencyFID, "dateFrom ASC"))
+				{
+					if ((DateTime)r["dateFrom"] == DateTime.MinValue || (boolUseDailyRates && (DateTime)r["dateFrom"] <= valuationDate))
+						rate = Convert.ToDecimal(r["rate"]);
+				}
+				decimal unit = currency[0]["unit"] == DBNull.Value || Convert.ToDecimal(currency[0]["unit"]) == 0 ? 1 : Convert.ToDecimal(currency[0]["unit"]);
+
+				decimal balanceFC = Convert.ToDecimal(dr["balanceFC"]);
+				decimal balance = Convert.ToDecimal(dr["balance"]);
+				decimal calBalance = TzFormat.CalcAmount(balanceFC, rate, unit);
+				decimal diff = accType == (int)TzAccountTypeEnum.Assets ? calBalance - balance : balance - calBalance;
+				// exclude Accounts with no valuation
+				if (Decimal.Round(diff, 2) == 0)
+					continue;
+
+				object currencyAccount = diff >= decimal.Zero ? currency[0]["profitAccountFID"] : currency[0]["lossAccountFID"];
+				dtValuationAccount.Rows.Add(dr["accountID"], dr["code"], dr["name"], accType, false, currency[0]["isoCode"], rate,
+					balanceFC, balance, calBalance, diff, currencyAccount == DBNull.Value ? -1 : Convert.ToInt32(currencyAccount));
+			}
+
+			DataTable dtValuationInvoices = new DataTable("ValuationInvoices");
+			dtValuationInvoices.Columns.Add("accountFID", typeof(int));
+
+			DataTable dtInfo = new DataTable("ValuationInfo");
+			dtInfo.Columns.Add("valuationDate", typeof(DateTime));
+			dtInfo.Columns.Add("useDailyRates", typeof(bool));
+			dtInfo.Rows.Add(valuationDate, boolUseDailyRates);
+
+			// Tabellen in die Ausgabe
+			TZ_CI.AddOutTable(dtInfo);
+			TZ_CI.AddOutTable(dtAllAccounts);
+			TZ_CI.AddOutTable(dtValuationAccount);
+			TZ_CI.AddOutTable(dtValuationInvoices);
+
+			return TzCommandError.None;
+		}
 	}
 }

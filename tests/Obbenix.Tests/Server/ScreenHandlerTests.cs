@@ -408,6 +408,67 @@ namespace Obbenix.Tests.Server
             }
         }
 
+        /// <summary>Die Anfrage von TzValuationFCAccountsNavPane.GetValuationAccounts (ValuationInfo ab dem zweiten Aufruf)</summary>
+        static DataSet ValuationInfo(DateTime valuationDate, bool useDailyRates)
+        {
+            var ds = new DataSet("DS");
+            DataTable table = ds.Tables.Add("ValuationInfo");
+            table.Columns.Add("valuationDate", typeof(DateTime));
+            table.Columns.Add("useDailyRates", typeof(bool));
+            table.Rows.Add(valuationDate, useDailyRates);
+            return ds;
+        }
+
+        [Fact]
+        public void ValuationListsTheEuroAccountWithRateAndDifference()
+        {
+            var books = ClientWithTwoAccounts("Bewertung FW AG", "BF");
+            int euroID;
+            using (var db = fixture.OpenDatabase())
+            {
+                euroID = Insert(db, $"INSERT INTO [Currency] ([clientFID], [isoCode], [name], [rate], [unit], [profitAccountFID], [lossAccountFID]) VALUES ({books.clientID}, 'EUR', 'Euro', 1.05, 1, {books.cashID}, {books.cashID})");
+                Exec(db, $"UPDATE [Account] SET [currencyFID] = {euroID}, [inclInValuation] = 1 WHERE [accountID] = {books.bankID}");
+                Exec(db, $"INSERT INTO [CurrencyRate] ([currencyFID], [dateFrom], [rate]) VALUES ({euroID}, '2026-06-01', 0.95)");
+            }
+            using (Connection c = Open(books.clientGuid))
+            {
+                // 1000 EUR zu 1.08 auf die Bank
+                DataSet ds = TzBooksTests.TransactionQuery(new DateTime(2026, 3, 1), (books.bankID, 1080m, true), (books.cashID, 1080m, false));
+                ds.Tables["Posting"].Rows[0]["fcAmount"] = 1000m;
+                using (TzQuery answer = c.Ask(TzCommand.CMD_TRANSACTION_SAVE, ds))
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+
+                // Tageskurs 0.95 am 30.6.: 950 statt 1080, Differenz -130 auf das Kursdifferenzkonto (Kasse)
+                using (TzQuery answer = c.Ask(TzCommand.ValuationGetFCAccounts, ValuationInfo(new DateTime(2026, 6, 30), true)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    DataRow row = Assert.Single(answer.DS.Tables["ValuationAccount"].Rows.Cast<DataRow>());
+                    Assert.Equal(books.bankID, (int)row["accountID"]);
+                    Assert.Equal("EUR", ((string)row["CurrencyCode"]).Trim());
+                    Assert.Equal(new[] { 0.95m, 1000m, 1080m, 950m, -130m }, new[] { "CurrencyRate", "balanceFC", "balance", "calBalance", "difference" }.Select(n => Convert.ToDecimal(row[n])));
+                    Assert.Equal(books.cashID, (int)row["currencyAccountFID"]);
+                    Assert.Equal(0, answer.DS.Tables["ValuationInvoices"].Rows.Count);
+                }
+
+                // der erste Aufruf der Maske ohne ValuationInfo: Datum und Kursart, wie sie das Geschäftsjahr gespeichert hat
+                using (TzQuery answer = c.Ask(TzCommand.ValuationGetFCAccounts))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    Assert.Equal(new DateTime(2026, 6, 30), (DateTime)answer.DS.Tables["ValuationInfo"].Rows[0]["valuationDate"]);
+                    Assert.True((bool)answer.DS.Tables["ValuationInfo"].Rows[0]["useDailyRates"]);
+                }
+            }
+
+            // ohne geöffneten Mandanten kein Geschäftsjahr: die Anfrage wird abgewiesen
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.ValuationGetFCAccounts))
+                    Assert.NotEqual(TzCommandError.OK, answer.Result);
+            }
+        }
+
         #endregion
 
         #region Konsolidierung

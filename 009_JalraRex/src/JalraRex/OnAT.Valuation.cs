@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using IxtaVik;
@@ -199,6 +200,78 @@ namespace JalraRex
 			TZ_CI.AddOutTable(dtValuationAccount);
 			TZ_CI.AddOutTable(dtValuationInvoices);
 
+			return TzCommandError.None;
+		}
+
+		/// <summary>
+		/// Daten der Belegmaske der Bewertung (TzCommand.GetValuation, 015 TzFormValuationFCAccounts.FillAsync): aus
+		/// Only_1_0/ZShared/JALRAREX/SL.AT.cs (GetValuationData) hierher verschoben und an dieses Schema angepasst.
+		/// Ausgabe: NumRange (Nummernkreise des Geschäftsjahrs mit isDefault), DefaultText (Texte der Bewertung, textIndex
+		/// 1/2) und FreeNums (die freien Belegnummern des Geschäftsjahrs als serialisierte List&lt;Range&lt;int&gt;&gt;).
+		/// </summary>
+		internal static TzCommandError GetValuationData(TzNetClient TZ_CI)
+		{
+			TzCommandError retVal = TzCommandError.None;
+			var dbm = new TzDBManager(TZ_CI);
+
+			TzDataTable dtNumRanges = null;
+			dbm.Table = TzTable.NumRange;
+			dbm.SelFlt = dbm.SelFlt.All;
+			dbm.FrnFlt = dbm.FrnFlt.Empty | TzNumRangeFrnFilter.isDefault;
+			dbm.Criteria.Add(TzNumRangeFilter.fiscalYearFID, TzSQLOperator.Equal, TZ_CI.FiscalYearID);
+			dbm.Order.Add(TzNumRangeFilter.startNum);
+			retVal = dbm.dbSelect(out dtNumRanges);
+			if (retVal != TzCommandError.None) return retVal;
+			TZ_CI.AddOutTable(dtNumRanges);
+
+			// Texte der Bewertung
+			DataTable dtText = null;
+			retVal = OnDefaultText.GetTextByType(TZ_CI, TzJokerType.Valuation, ref dtText);
+			if (retVal != TzCommandError.None) return retVal;
+			dtText.TableName = "DefaultText";
+			TZ_CI.AddOutTable(dtText);
+
+			// freie Belegnummern
+			DataTable dt = null;
+			dbm.Table = TzTable.Transaction;
+			dbm.SelFlt = dbm.SelFlt.Empty | TzTransactionFilter.docNum;
+			dbm.Order.Add(TzTransactionFilter.docNum, SortOrder.Ascending);
+			dbm.Criteria.Add(TzTransactionFilter.fiscalYearFID, TzSQLOperator.Equal, TZ_CI.FiscalYearID);
+			dbm.Criteria.Add(TzTransactionFilter.isDeleted, TzSQLOperator.Equal, false);
+			retVal = dbm.dbSelect(out dt);
+			if (retVal != TzCommandError.None) return retVal;
+
+			int i = 1;
+			List<Range<int>> docNumRanges = new List<Range<int>>();
+			foreach (DataRow row in dt.Rows)
+			{
+				if (row["docNum"] == DBNull.Value)
+					continue;
+				int num = (int)row["docNum"];
+				if (num < i)
+					continue;
+				if (num == i)
+				{
+					i++;
+					continue;
+				}
+
+				// gap found!!
+				docNumRanges.Add(new Range<int> { Minimum = i, Maximum = num - 1 });
+				i = num + 1; // don't want to add this number too!
+			}
+
+			if (i != int.MaxValue)
+			{
+				// The last free number goes to max!
+				docNumRanges.Add(new Range<int> { Minimum = i, Maximum = int.MaxValue });
+			}
+
+			var serializer = new ObbenixObjectSerializer();
+			var resultTable = new DataTable("FreeNums");
+			resultTable.Columns.Add("value", typeof(string));
+			resultTable.Rows.Add(new object[] { serializer.Serialize(docNumRanges) });
+			TZ_CI.AddOutTable(resultTable);
 			return TzCommandError.None;
 		}
 	}

@@ -457,6 +457,16 @@ namespace Obbenix.Tests.Server
                     Assert.Equal(new DateTime(2026, 6, 30), (DateTime)answer.DS.Tables["ValuationInfo"].Rows[0]["valuationDate"]);
                     Assert.True((bool)answer.DS.Tables["ValuationInfo"].Rows[0]["useDailyRates"]);
                 }
+
+                // die Belegmaske (TzFormValuationFCAccounts.FillAsync): Nummernkreise, Texte und die freien Belegnummern ab 2
+                using (TzQuery answer = c.Ask(TzCommand.GetValuation))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    Assert.NotNull(answer.DS.Tables["NumRange"]);
+                    Assert.NotNull(answer.DS.Tables["DefaultText"]);
+                    var free = (System.Collections.Generic.List<Range<int>>)new ObbenixObjectSerializer().Deserialize((string)answer.DS.Tables["FreeNums"].Rows[0][0], typeof(System.Collections.Generic.List<Range<int>>));
+                    Assert.Equal(2, free.Single().Minimum);
+                }
             }
 
             // ohne geöffneten Mandanten kein Geschäftsjahr: die Anfrage wird abgewiesen

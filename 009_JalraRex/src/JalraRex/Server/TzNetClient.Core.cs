@@ -391,6 +391,8 @@ namespace JalraRex
             { TzCommand.Valuation, c => OnAT.bllSaveValuation(c) },
             // Bewertung der Fremdwährungskonten: die Konten mit Saldo, Kurs und Differenz lesen (015 TzValuationFCAccountsNavPane; JalraRex/OnAT.Valuation.cs)
             { TzCommand.ValuationGetFCAccounts, c => OnAT.GetValuationAccount(c) },
+            // Bewertung der Fremdwährungskonten: Nummernkreise, Texte und freie Belegnummern der Belegmaske (015 TzFormValuationFCAccounts; JalraRex/OnAT.Valuation.cs)
+            { TzCommand.GetValuation, c => OnAT.GetValuationData(c) },
             // Hauptbuch, Seite "Bilanz" (val28): Kontenplan-Baum mit Betragsspalten, Standardspalten, Spalte speichern/löschen/lesen, Reihenfolge (015 TzBalanceSheet; src/OnAT.2.COAGrid.cs)
             { TzCommand.CMD_GET_COA_GRID, c => OnAT.GetCOAGrid(c) },
             { TzCommand.CMD_CREATE_DEFAULT_COA_GRID_COLUMN, c => OnAT.CreateDefaultCOAGridColumn(c) },

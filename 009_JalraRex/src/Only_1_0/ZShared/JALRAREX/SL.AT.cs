@@ -338,76 +338,7 @@ namespace JalraRex
             return TzCommandError.cmderrOK;
         }
         
-        /// <summary>
-        /// functionID: 0010000000278<br />
-        /// Get cluster data for valuation<br />
-        /// Params IN: --- | Params OUT: in/out tables!
-        /// </summary>
-        internal static TzCommandError GetValuationData(TzNetClient TZ_CI)
-        {
-            TzCommandError retVal = TzCommandError.cmderrOK;
-            var dbm = new TzDBManager(TZ_CI, false, null);
-
-            TzDataTable dtNumRanges = null;
-            dbm.Table = TzTable.tblNUMERICRANGE;
-            dbm.SelFlt = dbm.SelFlt.All;
-            dbm.FrnFlt = dbm.FrnFlt.Empty |
-                         TzNumRangeFrnFilter.fldRANGEDESC;
-
-            dbm.Criteria.Add(TzNumRangeFilter.fldFISCALYEARFID, TzSQLOperator.opEQ, TZ_CI.FiscalYearID);
-            dbm.Order.Add(TzNumRangeFilter.fldRANGEFROM);
-            retVal = dbm.dbSelect(out dtNumRanges);
-            if (retVal != TzCommandError.cmderrOK) return retVal;
-            TZ_CI.AddOutTable(dtNumRanges);
-
-            // get AT-texts
-            DataTable dtText = null;
-            retVal = OnDefaultText.GetTextByType(TZ_CI, TzJokerType.jtAT, ref dtText);
-            if (retVal != TzCommandError.cmderrOK) return retVal;
-            TZ_CI.AddOutTable(dtText, null, true);
-
-            // find free displaynumbers
-            DataTable dt = null;
-            dbm.Table = TzTable.tblTRANSACTION;
-            dbm.SelFlt = dbm.SelFlt.Empty | TzTransactionFilter.fldDOCUMENTNUMBER;
-            dbm.Order.Add(TzTransactionFilter.fldDOCUMENTNUMBER, SortOrder.soAscending);
-            dbm.Criteria.Add(TzTransactionFilter.fldFISCALYEARstFID, TzSQLOperator.opEQ, TZ_CI.FiscalYearID);
-            dbm.Criteria.Add(TzTransactionFilter.fldISCANCELED, TzSQLOperator.opEQ, false);
-            retVal = dbm.dbSelect(out dt);
-            if (retVal != TzCommandError.cmderrOK) return retVal;
-
-            int i = 1;
-            List<Range<int>> docNumRanges = new List<Range<int>>();
-            foreach (DataRow row in dt.Rows)
-            {
-                int num = (int)row["docNum"];
-                if (num == i)
-                {
-                    i++;
-                    continue;
-                }
-
-                // gap found!!
-                docNumRanges.Add(new Range<int> {Minimum = i, Maximum = num - 1});
-                i = num + 1; // don't want to add this number too!
-            }
-
-            if (i != int.MaxValue)
-            {
-                // The last free number goes to max!
-                docNumRanges.Add(new Range<int> { Minimum = i, Maximum = int.MaxValue });
-            }
-
-            var serializer = new ObbenixObjectSerializer();
-
-
-            string serialized = serializer.Serialize(docNumRanges);
-            var resultTable = new DataTable("FreeNums");
-            resultTable.Columns.Add("value", typeof(string));
-            resultTable.Rows.Add(new object[] { serialized });
-            TZ_CI.AddOutTable(resultTable, null, true);
-            return TzCommandError.cmderrOK;
-        }
+        // GetValuationData: nach JalraRex/OnAT.Valuation.cs verschoben (im Build)
 
         /// <summary>
         /// functionID: 0010000000363<br />

@@ -44,6 +44,8 @@ namespace JalraRex
             services.AddTransient<ISynchronizeUseCase, SynchronizeUseCase>();
             // Belege der Buchungs-Synchronisation (SyncronizeUseCase)
             services.AddTransient<ITransactionRepository, JalraRex.Core.Data.Repositories.TransactionRepository>();
+            // Belege bestätigen (camt-Import, AutoConfirmationRule)
+            services.AddTransient<Obbenix.Core.Application.Services.CamtReports.Reports.ITransactionModifier, JalraRex.Core.TransactionModifier>();
 
             return services.BuildServiceProvider();
         }

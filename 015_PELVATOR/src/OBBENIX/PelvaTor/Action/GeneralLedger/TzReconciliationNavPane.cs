@@ -582,13 +582,13 @@ namespace PelvaTor.Action.GeneralLedger
             else if (rb_DebitCreditNote.Checked)
                 type = ReconciliationTypeEnum.CreditApplied;
 
-            var bankAccountId = (cb_BankAccount.SelectedItem as TzBankAccountDataRow)?[TzBankAccountFilter.Bei_IBAN].StringTrimValue;
+            var bankAccountId = (cb_BankAccount.SelectedItem as TzBankAccountDataRow)?[TzBankAccountFrnFilter.SK_number].StringTrimValue;
             var period = cb_Period.SelectedItem as ReconciliationPeriod;
 
             var unprocessed = rb_Unprocessed.Checked;
             var view = client.ClientCfg.ReconciliationWithoutSubledgers ? 
                 ReconciliationView.AccSync : 
-                ReconciliationView.Grid;
+                ReconciliationView.Reconciliation;
 
             var loadTask = reconciliationManager.GetCamtReports(bankAccountId, unprocessed, type, period, view);
 

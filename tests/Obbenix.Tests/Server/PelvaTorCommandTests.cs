@@ -10,7 +10,8 @@ namespace Obbenix.Tests.Server
     /// <summary>
     /// Befehle der Bildschirme von 015 PelvaTor, geschickt wie diese sie schicken: der Kontenplan-Baum einer Ansicht
     /// (CMD_COA_TREEVIEWS_GET wie TzCOATreeView.GetCoaTreeView) und das Löschen einer MWST-Periode
-    /// (CMD_MD_VATPERIOD_DELETE wie TzFormVATDeletePeriods), das Benutzerprofil (CMD_USER_GET_PROFILE,
+    /// (CMD_MD_VATPERIOD_DELETE wie TzFormVATDeletePeriods), der MWST-Assistent (CMD_MD_VATPERIOD_GET und _SAVE wie
+    /// tzFormVATWizard), das Benutzerprofil (CMD_USER_GET_PROFILE,
     /// CMD_USER_CHANGE_PROFILE wie TzFormUserProfile).
     /// </summary>
     [Collection(TzServerCollection.Name)]
@@ -262,6 +263,76 @@ namespace Obbenix.Tests.Server
                 // die einzige bleibt
                 using (TzQuery answer = c.Ask(TzCommand.CMD_MD_VATPERIOD_DELETE, VatPeriodQuery(first)))
                     Assert.Equal(TzCommandError.RM_VATPeriodDetails_CannotDelete, answer.Result);
+            }
+        }
+
+        /// <summary>Anfrage wie 015 TzClientUI.OpenVatProperties: Tabelle VATPeriod mit nur der ID (-1: neue Periode)</summary>
+        static DataSet VatWizardQuery(int vatPeriodID)
+        {
+            var ds = new DataSet("DS");
+            ds.Tables.Add("VATPeriod").Columns.Add("vatPeriodID", typeof(int));
+            ds.Tables["VATPeriod"].Rows.Add(vatPeriodID);
+            return ds;
+        }
+
+        /// <summary>Speichern wie 015 tzFormVATWizard.btn_Save_Click: Periode, MWST-Codes, Periodengruppen, Gruppendetails</summary>
+        static DataSet VatSaveQuery(DataRow period, DateTime from)
+        {
+            var periodRow = new TzDataRow(period);
+            periodRow[TzVATPeriodFilter.vatPeriodID].Value = -1;
+            periodRow["dateFrom"].Value = from;
+            var ds = Single(periodRow);
+            var vat = new TzVATDataRow();
+            vat[TzVATFilter.code].Value = "N81";
+            vat[TzVATFilter.name].Value = "Normalsatz";
+            vat[TzVATFilter.incl].Value = true;
+            vat[TzVATFrnFilter.isInputTax].Value = false;
+            vat[TzVATFrnFilter.rate].Value = 8.1m;
+            vat[TzVATFrnFilter.quote].Value = 100m;
+            vat[TzVATFrnFilter.accountFID].Value = -1;
+            ds.Tables.Add(vat.ExportToDataTable());
+            DataTable groups = ds.Tables.Add("VATPeriodGroup");
+            groups.Columns.Add("vatGroupFID", typeof(Guid));
+            groups.Columns.Add("groupDescription", typeof(string));
+            groups.Columns.Add("groupCode", typeof(string));
+            groups.Columns.Add("useInReportTransaction", typeof(bool));
+            DataTable details = ds.Tables.Add("VATGroupDetail");
+            details.Columns.Add("groupCode", typeof(string));
+            details.Columns.Add("vatCode", typeof(string));
+            return ds;
+        }
+
+        [Fact]
+        public void VatWizardSavesANewPeriodAfterTheLast()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                int clientID = OpenNewClient(c, "MWST-Assistent AG", "MA");
+                DataRow period;
+                using (TzQuery answer = c.Ask(TzCommand.CMD_MD_VATPERIOD_GET, VatWizardQuery(-1)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    foreach (string table in new[] { "Account", "VAT", "VATLast", "VATPeriodGroup", "VATGroup", "VATGroupDetail", "Report" })
+                        Assert.True(answer.DS.Tables.Contains(table), table);
+                    period = answer.DS.Tables["VATPeriod"].Rows[0];
+                }
+                using (TzQuery answer = c.Ask(TzCommand.CMD_MD_VATPERIOD_SAVE, VatSaveQuery(period, new DateTime(2027, 1, 1))))
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                using (SqlConnection db = fixture.OpenDatabase())
+                using (var cmd = new SqlCommand("SELECT p.dateFrom, r.rate FROM VATPeriod p JOIN VATRate r ON r.vatPeriodFID = p.vatPeriodID " +
+                    "JOIN VAT v ON v.vatID = r.vatFID WHERE p.clientFID = @c AND v.code = 'N81'", db))
+                {
+                    cmd.Parameters.AddWithValue("@c", clientID);
+                    using (SqlDataReader r = cmd.ExecuteReader())
+                    {
+                        Assert.True(r.Read());
+                        Assert.Equal(new DateTime(2027, 1, 1), r.GetDateTime(0));
+                        Assert.Equal(8.1m, r.GetDecimal(1));
+                    }
+                }
+                // eine Periode, die nicht nach der letzten beginnt, wird abgewiesen
+                using (TzQuery answer = c.Ask(TzCommand.CMD_MD_VATPERIOD_SAVE, VatSaveQuery(period, new DateTime(2026, 7, 1))))
+                    Assert.Equal(TzCommandError.VATReportPeriodDoesAlreadyExist, answer.Result);
             }
         }
 

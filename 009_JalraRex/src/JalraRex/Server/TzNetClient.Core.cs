@@ -80,7 +80,9 @@ namespace JalraRex
             // COA (cc28): Anfangsbestände eines Kontenbereichs lesen und speichern (Server_Server/Core_Modules/CoaTreeViewManager.StartBalance.cs)
             { TzCommand.CMD_COA_ACCOUNT_STARTING_BALANCE_GET, c => c.GetAccountStartingBalance() },
             { TzCommand.CMD_COA_ACCOUNT_STARTING_BALANCE_SAVE, c => c.SaveAccountStartingBalance() },
-            // MWST-Periode löschen (TransactionModuleDataVAT/OnMDVatCommon.Period.cs)
+            // MWST-Periode: Assistent, speichern, löschen (TransactionModuleDataVAT/OnMDVatCommon.Period.cs)
+            { TzCommand.CMD_MD_VATPERIOD_GET, c => OnMDVatCommon.OnMDVatPeriod.bllWizard(c, c.ds_in, c.ds_out) },
+            { TzCommand.CMD_MD_VATPERIOD_SAVE, c => OnMDVatCommon.OnMDVatPeriod.bllSave(c, c.ds_in, c.ds_out) },
             { TzCommand.CMD_MD_VATPERIOD_DELETE, c => OnMDVatCommon.OnMDVatPeriod.bllDelete(c) },
             // Benutzerprofil lesen und ändern (Code/SttLib/TzNetClient.cs)
             { TzCommand.CMD_USER_GET_PROFILE, c => c.bllGetProfile() },

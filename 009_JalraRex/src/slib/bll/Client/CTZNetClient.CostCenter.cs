@@ -367,6 +367,77 @@ namespace JalraRex
         }
 
         /// <summary>
+        /// Kostenstelle im Baum löschen (CMD_CC_TREEITEM_DELETE, 015 CCTreeView.DeleteTreeItem): ein Handler dafür steht in
+        /// keinem Teil; geschrieben aus dem Aufrufer wie bllDeleteProject. Geschickt wird die Tabelle CostCenter mit der ID;
+        /// die folgende Kostenstelle (parentFID = ID) rückt an ihren Platz, dann löscht der TzRemover (samt Gliedern einer
+        /// Gruppe, bebuchte bleiben). Zurück: CostCenter (die verbliebenen) und CostCenterRemoved (die gelöschten).
+        /// </summary>
+        internal TzCommandError bllDeleteCostCenter()
+        {
+            TzCommandError error = CheckOnInputValues(ds_in, "CostCenter", 1,
+                    "costCenterID", typeof(Int32)
+                );
+            if (error != TzCommandError.None)
+                return error;
+
+            DataTable inTable = ds_in.Tables["CostCenter"];
+            int costCenterID = Convert.ToInt32(inTable.Rows[0]["costCenterID"]);
+
+            DataTable dtBefore = null;
+            error = GetCostCenterTable(false, null, false, ref dtBefore);
+            if (error != TzCommandError.None)
+                return error;
+            DataRow[] deleted = dtBefore.Select("costcenterID = " + costCenterID);
+            if (deleted.Length == 0)
+                return TzCommandError.ObjectNotFound;
+            int previousID = deleted[0]["parentFID"] == DBNull.Value ? 0 : Convert.ToInt32(deleted[0]["parentFID"]);
+
+            // die folgende Kostenstelle hängt an der gelöschten: an deren Vorgängerin hängen
+            List<int> followers = new List<int>();
+            foreach (DataRow dr in dtBefore.Select("parentFID = " + costCenterID))
+                followers.Add(Convert.ToInt32(dr["costcenterID"]));
+            error = SetCostCenterParent(followers, previousID);
+            if (error != TzCommandError.None)
+                return error;
+
+            TzRemover remover = new TzRemover(inTable);
+            error = remover.Remove(this, ds_out);
+            if (error != TzCommandError.None)
+            {
+                SetCostCenterParent(followers, costCenterID);
+                return error;
+            }
+
+            DataTable dtAfter = null;
+            error = GetCostCenterTable(false, null, false, ref dtAfter);
+            if (error != TzCommandError.None)
+                return error;
+
+            DataTable dtRemoved = dtBefore.Clone();
+            dtRemoved.TableName = "CostCenterRemoved";
+            foreach (DataRow dr in dtBefore.Rows)
+                if (dtAfter.Select("costcenterID = " + dr["costcenterID"]).Length == 0)
+                    dtRemoved.ImportRow(dr);
+
+            ds_out.Tables.Add(dtAfter);
+            ds_out.Tables.Add(dtRemoved);
+            return TzCommandError.None;
+        }
+
+        // parentFID (Vorgängerin im Baum) der Kostenstellen setzen, 0 ohne Vorgängerin
+        private TzCommandError SetCostCenterParent(List<int> costCenterIDs, int parentID)
+        {
+            if (costCenterIDs.Count == 0)
+                return TzCommandError.None;
+            TzDBManager dbManager = new TzDBManager(this);
+            dbManager.Table = TzTable.CostCenter;
+            dbManager.DataRow[TzCostCenterFilter.parentFID].Value = parentID == 0 ? (object)DBNull.Value : parentID;
+            dbManager.UpdFlt = dbManager.UpdFlt.Empty | TzCostCenterFilter.parentFID;
+            dbManager.Criteria.Add(TzCostCenterFilter.ID, TzSQLOperator.In, costCenterIDs, true);
+            return dbManager.dbUpdate();
+        }
+
+        /// <summary>
         /// Method to check if inactive CostCenter used - if true is used, the user could not deactivate the CostCenter.
         /// </summary>
         /// <param name="costCenterID">the CostCenter</param>

@@ -390,7 +390,7 @@ namespace JalraRex
             DataRow[] deleted = dtBefore.Select("costcenterID = " + costCenterID);
             if (deleted.Length == 0)
                 return TzCommandError.ObjectNotFound;
-            int previousID = deleted[0]["parentFID"] == DBNull.Value ? 0 : Convert.ToInt32(deleted[0]["parentFID"]);
+            object previousID = deleted[0]["parentFID"];
 
             // die folgende Kostenstelle hängt an der gelöschten: an deren Vorgängerin hängen
             List<int> followers = new List<int>();
@@ -424,14 +424,14 @@ namespace JalraRex
             return TzCommandError.None;
         }
 
-        // parentFID (Vorgängerin im Baum) der Kostenstellen setzen, 0 ohne Vorgängerin
-        private TzCommandError SetCostCenterParent(List<int> costCenterIDs, int parentID)
+        // parentFID (Vorgängerin im Baum, 0 ohne) der Kostenstellen setzen
+        private TzCommandError SetCostCenterParent(List<int> costCenterIDs, object parentID)
         {
             if (costCenterIDs.Count == 0)
                 return TzCommandError.None;
             TzDBManager dbManager = new TzDBManager(this);
             dbManager.Table = TzTable.CostCenter;
-            dbManager.DataRow[TzCostCenterFilter.parentFID].Value = parentID == 0 ? (object)DBNull.Value : parentID;
+            dbManager.DataRow[TzCostCenterFilter.parentFID].Value = parentID;
             dbManager.UpdFlt = dbManager.UpdFlt.Empty | TzCostCenterFilter.parentFID;
             dbManager.Criteria.Add(TzCostCenterFilter.ID, TzSQLOperator.In, costCenterIDs, true);
             return dbManager.dbUpdate();

@@ -1,0 +1,88 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using IxtaVik;
+using Xunit;
+
+namespace Obbenix.Tests.Server
+{
+	/// <summary>
+	/// Kostenstellen-Baum lesen und Eintrag löschen (CMD_CC_TREEITEMS_GET/_DELETE, 009 CTZNetClient.CostCenter), wie sie
+	/// 015 CCTreeView.GetCostCenters/DeleteTreeItem schickt.
+	/// </summary>
+	[Collection(TzServerCollection.Name)]
+	public class CostCenterTreeTests
+	{
+		readonly TzServerFixture fixture;
+
+		public CostCenterTreeTests(TzServerFixture fixture)
+		{
+			this.fixture = fixture;
+		}
+
+		// Mandant mit K1 und K2 (K2 folgt K1 im Baum, 0: oben bzw. ohne Vorgängerin, wie der Baum speichert); liefert die IDs
+		int[] NewCostCenters(Connection c, string name, string code)
+		{
+			using (TzQuery answer = c.Login("TopUser", string.Empty))
+				Assert.Equal(TzCommandError.OK, answer.Result);
+			int areaID, clientID;
+			new COAMigrationTests(fixture).NewChart(c, name, code, out areaID, out clientID);
+			using (var db = fixture.OpenDatabase())
+			{
+				new SqlCommand("INSERT INTO [CostCenter] (clientFID, code, name, isProject, isGroup, isInactive, groupFID, parentFID) VALUES (" + clientID + ", 'K1', 'Verwaltung', 0, 0, 0, 0, 0)", db).ExecuteNonQuery();
+				int k1 = Convert.ToInt32(new SqlCommand("SELECT costcenterID FROM [CostCenter] WHERE code = 'K1' AND clientFID = " + clientID, db).ExecuteScalar());
+				new SqlCommand("INSERT INTO [CostCenter] (clientFID, code, name, isProject, isGroup, isInactive, groupFID, parentFID) VALUES (" + clientID + ", 'K2', 'Werkstatt', 0, 0, 0, 0, " + k1 + ")", db).ExecuteNonQuery();
+				int k2 = Convert.ToInt32(new SqlCommand("SELECT costcenterID FROM [CostCenter] WHERE code = 'K2' AND clientFID = " + clientID, db).ExecuteScalar());
+				return new[] { k1, k2 };
+			}
+		}
+
+		static TzQuery Delete(Connection c, int id)
+		{
+			var ds = new DataSet("DS");
+			ds.Tables.Add("CostCenter").Columns.Add("costcenterID", typeof(int));
+			ds.Tables["CostCenter"].Rows.Add(id);
+			return c.Ask(TzCommand.DeleteCC, ds);
+		}
+
+		[Fact]
+		public void TheTreeIsReadAndAnItemDeleted()
+		{
+			using (Connection c = fixture.Connect())
+			{
+				int[] ids = NewCostCenters(c, "Kostenstellen AG", "CC1");
+				using (TzQuery answer = c.Ask(TzCommand.GetCCs, new DataSet("DS")))
+				{
+					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+					Assert.Equal(new[] { "K1", "K2" }, answer.DS.Tables["CostCenter"].Rows.Cast<DataRow>().Select(r => ((string)r["code"]).Trim()));
+				}
+
+				using (TzQuery answer = Delete(c, ids[0]))
+				{
+					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+					Assert.Equal(new[] { ids[0] }, answer.DS.Tables["CostCenterRemoved"].Rows.Cast<DataRow>().Select(r => (int)r["costcenterID"]));
+					Assert.Equal(new[] { ids[1] }, answer.DS.Tables["CostCenter"].Rows.Cast<DataRow>().Select(r => (int)r["costcenterID"]));
+				}
+				using (var db = fixture.OpenDatabase())
+					Assert.Equal(0, (int)new SqlCommand("SELECT parentFID FROM [CostCenter] WHERE costcenterID = " + ids[1], db).ExecuteScalar());
+			}
+		}
+
+		[Fact]
+		public void ACostCenterWithPostingsStays()
+		{
+			using (Connection c = fixture.Connect())
+			{
+				int[] ids = NewCostCenters(c, "Kostenstellen Gebucht AG", "CC2");
+				using (var db = fixture.OpenDatabase())
+					new SqlCommand("INSERT INTO [Posting] (postingID, costCenterFID, amount, isDebit) VALUES (NEWID(), " + ids[0] + ", 10, 1)", db).ExecuteNonQuery();
+
+				using (TzQuery answer = Delete(c, ids[0]))
+					Assert.True(answer.Result != TzCommandError.OK, TzBooksTests.Describe(answer));
+				using (var db = fixture.OpenDatabase())
+					Assert.Equal(ids[0], Convert.ToInt32(new SqlCommand("SELECT parentFID FROM [CostCenter] WHERE costcenterID = " + ids[1], db).ExecuteScalar()));
+			}
+		}
+	}
+}

@@ -8,8 +8,8 @@ using Xunit;
 namespace Obbenix.Tests.Server
 {
 	/// <summary>
-	/// Kostenstellen-Baum lesen und Eintrag löschen (CMD_CC_TREEITEMS_GET/_DELETE, 009 CTZNetClient.CostCenter), wie sie
-	/// 015 CCTreeView.GetCostCenters/DeleteTreeItem schickt.
+	/// Kostenstellen-Baum lesen, Eintrag löschen und verschieben (CMD_CC_TREEITEMS_GET/_DELETE/_MOVE, 009 CTZNetClient.CostCenter), wie sie
+	/// 015 CCTreeView.GetCostCenters/DeleteTreeItem/OnNodeDragged schickt.
 	/// </summary>
 	[Collection(TzServerCollection.Name)]
 	public class CostCenterTreeTests
@@ -66,6 +66,26 @@ namespace Obbenix.Tests.Server
 				}
 				using (var db = fixture.OpenDatabase())
 					Assert.Equal(0, (int)new SqlCommand("SELECT parentFID FROM [CostCenter] WHERE costcenterID = " + ids[1], db).ExecuteScalar());
+			}
+		}
+
+		[Fact]
+		public void AnItemMovedBeforeItsPredecessor()
+		{
+			using (Connection c = fixture.Connect())
+			{
+				int[] ids = NewCostCenters(c, "Kostenstellen Verschoben AG", "CC3");
+				var ds = new DataSet("DS");
+				DataTable t = ds.Tables.Add("CostCenter");
+				t.Columns.Add("costcenterID", typeof(int)); t.Columns.Add("groupFID", typeof(int)); t.Columns.Add("parentFID", typeof(int));
+				t.Rows.Add(ids[1], 0, 0);
+				using (TzQuery answer = c.Ask(TzCommand.MoveCC, ds))
+				{
+					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+					Assert.Equal(new[] { ids[1], ids[0] }, answer.DS.Tables["CostCenter"].Rows.Cast<DataRow>().Select(r => (int)r["costcenterID"]));
+				}
+				using (var db = fixture.OpenDatabase())
+					Assert.Equal(ids[1], Convert.ToInt32(new SqlCommand("SELECT parentFID FROM [CostCenter] WHERE costcenterID = " + ids[0], db).ExecuteScalar()));
 			}
 		}
 

@@ -424,6 +424,73 @@ namespace JalraRex
             return TzCommandError.None;
         }
 
+        /// <summary>
+        /// Kostenstelle im Baum verschieben (CMD_CC_TREEITEM_MOVE, 015 CCTreeView.OnNodeDragged): ein Handler dafür steht in
+        /// keinem Teil; geschrieben aus dem Aufrufer. Geschickt wird die Zeile CostCenter mit neuer Gruppe (groupFID) und
+        /// Vorgängerin (parentFID); die folgende rückt an den alten Platz, die am neuen Platz folgende hängt sich an die
+        /// verschobene. Zurück: CostCenter, die verschobene zuerst, dann die übrigen des Mandanten.
+        /// </summary>
+        internal TzCommandError bllMoveCostCenter()
+        {
+            TzCommandError error = CheckOnInputValues(ds_in, "CostCenter", 1,
+                    "costCenterID", typeof(Int32)
+                );
+            if (error != TzCommandError.None)
+                return error;
+
+            DataRow inRow = ds_in.Tables["CostCenter"].Rows[0];
+            int costCenterID = Convert.ToInt32(inRow["costCenterID"]);
+            object groupID = inRow["groupFID"], parentID = inRow["parentFID"];
+
+            DataTable dtCostCenter = null;
+            error = GetCostCenterTable(false, null, false, ref dtCostCenter);
+            if (error != TzCommandError.None)
+                return error;
+            DataRow[] moved = dtCostCenter.Select("costcenterID = " + costCenterID);
+            if (moved.Length == 0)
+                return TzCommandError.ObjectNotFound;
+
+            // alten Platz verlassen
+            List<int> followers = new List<int>();
+            foreach (DataRow dr in dtCostCenter.Select("parentFID = " + costCenterID))
+                followers.Add(Convert.ToInt32(dr["costcenterID"]));
+            error = SetCostCenterParent(followers, moved[0]["parentFID"]);
+            if (error != TzCommandError.None)
+                return error;
+
+            // am neuen Platz einreihen
+            error = GetCostCenterTable(false, null, false, ref dtCostCenter);
+            if (error != TzCommandError.None)
+                return error;
+            followers.Clear();
+            foreach (DataRow dr in dtCostCenter.Select("groupFID = " + groupID + " AND parentFID = " + parentID + " AND costcenterID <> " + costCenterID))
+                followers.Add(Convert.ToInt32(dr["costcenterID"]));
+            error = SetCostCenterParent(followers, costCenterID);
+            if (error != TzCommandError.None)
+                return error;
+
+            TzDBManager dbManager = new TzDBManager(this);
+            dbManager.Table = TzTable.CostCenter;
+            dbManager.DataRow[TzCostCenterFilter.groupFID].Value = groupID;
+            dbManager.DataRow[TzCostCenterFilter.parentFID].Value = parentID;
+            dbManager.UpdFlt = dbManager.UpdFlt.Empty | TzCostCenterFilter.groupFID | TzCostCenterFilter.parentFID;
+            dbManager.Criteria.Add(TzCostCenterFilter.ID, TzSQLOperator.Equal, costCenterID, true);
+            error = dbManager.dbUpdate();
+            if (error != TzCommandError.None)
+                return error;
+
+            error = GetCostCenterTable(false, null, false, ref dtCostCenter);
+            if (error != TzCommandError.None)
+                return error;
+            DataTable outTable = dtCostCenter.Clone();
+            foreach (DataRow dr in dtCostCenter.Select("costcenterID = " + costCenterID))
+                outTable.ImportRow(dr);
+            foreach (DataRow dr in dtCostCenter.Select("costcenterID <> " + costCenterID))
+                outTable.ImportRow(dr);
+            ds_out.Tables.Add(outTable);
+            return TzCommandError.None;
+        }
+
         // parentFID (Vorgängerin im Baum, 0 ohne) der Kostenstellen setzen
         private TzCommandError SetCostCenterParent(List<int> costCenterIDs, object parentID)
         {

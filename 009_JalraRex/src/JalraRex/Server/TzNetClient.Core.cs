@@ -209,11 +209,12 @@ namespace JalraRex
             { TzCommand.CMD_ACCOUNT_NEW, c => c.bllNewAccount() },
             { TzCommand.CMD_CC_TREEITEM_SAVE, c => c.bllSaveCostCenter() },
             { TzCommand.CMD_CC_TREEITEM_GET, c => c.GetCostCenterList() },
-            // Kostenstellen (cc29): Baum und Auswahlliste lesen, Eintrag löschen und verschieben (015 CCTreeView, CostCenterButtonEdit; slib/bll/Client/CTZNetClient.CostCenter.cs)
+            // Kostenstellen (cc29): Baum und Auswahlliste lesen, Eintrag löschen, verschieben und neu anlegen (015 CCTreeView, CostCenterButtonEdit; slib/bll/Client/CTZNetClient.CostCenter.cs)
             { TzCommand.CMD_CC_TREEITEMS_GET, c => c.GetCostCenterList() },
             { TzCommand.CMD_COSTCENTERS_GET, c => c.GetCostCenterList() },
             { TzCommand.CMD_CC_TREEITEM_DELETE, c => c.bllDeleteCostCenter() },
             { TzCommand.CMD_CC_TREEITEM_MOVE, c => c.bllMoveCostCenter() },
+            { TzCommand.CMD_CC_TREEITEM_NEW, c => c.bllNewCostCenter() },
             // Kontenplan (issue 15): Kontenplan und Kontenbereich eines Mandanten speichern (JalraRex/Server/TzNetClient.COASave.cs)
             { TzCommand.CMD_COA_SAVE, c => c.bllSaveCOA() },
             { TzCommand.CMD_COA_ACCOUNTAREA_SAVE, c => c.bllSaveAccountArea() },

@@ -425,6 +425,22 @@ namespace JalraRex
         }
 
         /// <summary>
+        /// Angaben für einen neuen Eintrag des Baums (CMD_CC_TREEITEM_NEW, 015 CCTreeView.OnNodeDragged mit ID -1): ein
+        /// Handler dafür steht in keinem Teil; das Formular (CCElementForm) liest nur die Kostenstellen des Mandanten aus
+        /// der Tabelle CostCenters (die aktiven als Auswahl der Umlage).
+        /// </summary>
+        internal TzCommandError bllNewCostCenter()
+        {
+            DataTable dtCostCenter = null;
+            TzCommandError error = GetCostCenterTable(false, null, false, ref dtCostCenter);
+            if (error != TzCommandError.None)
+                return error;
+            dtCostCenter.TableName = "CostCenters";
+            ds_out.Tables.Add(dtCostCenter);
+            return TzCommandError.None;
+        }
+
+        /// <summary>
         /// Kostenstelle im Baum verschieben (CMD_CC_TREEITEM_MOVE, 015 CCTreeView.OnNodeDragged): ein Handler dafür steht in
         /// keinem Teil; geschrieben aus dem Aufrufer. Geschickt wird die Zeile CostCenter mit neuer Gruppe (groupFID) und
         /// Vorgängerin (parentFID); die folgende rückt an den alten Platz, die am neuen Platz folgende hängt sich an die

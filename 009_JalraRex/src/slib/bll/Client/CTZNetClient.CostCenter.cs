@@ -367,6 +367,160 @@ namespace JalraRex
         }
 
         /// <summary>
+        /// Kostenstelle im Baum löschen (CMD_CC_TREEITEM_DELETE, 015 CCTreeView.DeleteTreeItem): ein Handler dafür steht in
+        /// keinem Teil; geschrieben aus dem Aufrufer wie bllDeleteProject. Geschickt wird die Tabelle CostCenter mit der ID;
+        /// die folgende Kostenstelle (parentFID = ID) rückt an ihren Platz, dann löscht der TzRemover (samt Gliedern einer
+        /// Gruppe, bebuchte bleiben). Zurück: CostCenter (die verbliebenen) und CostCenterRemoved (die gelöschten).
+        /// </summary>
+        internal TzCommandError bllDeleteCostCenter()
+        {
+            TzCommandError error = CheckOnInputValues(ds_in, "CostCenter", 1,
+                    "costCenterID", typeof(Int32)
+                );
+            if (error != TzCommandError.None)
+                return error;
+
+            DataTable inTable = ds_in.Tables["CostCenter"];
+            int costCenterID = Convert.ToInt32(inTable.Rows[0]["costCenterID"]);
+
+            DataTable dtBefore = null;
+            error = GetCostCenterTable(false, null, false, ref dtBefore);
+            if (error != TzCommandError.None)
+                return error;
+            DataRow[] deleted = dtBefore.Select("costcenterID = " + costCenterID);
+            if (deleted.Length == 0)
+                return TzCommandError.ObjectNotFound;
+            object previousID = deleted[0]["parentFID"];
+
+            // die folgende Kostenstelle hängt an der gelöschten: an deren Vorgängerin hängen
+            List<int> followers = new List<int>();
+            foreach (DataRow dr in dtBefore.Select("parentFID = " + costCenterID))
+                followers.Add(Convert.ToInt32(dr["costcenterID"]));
+            error = SetCostCenterParent(followers, previousID);
+            if (error != TzCommandError.None)
+                return error;
+
+            TzRemover remover = new TzRemover(inTable);
+            error = remover.Remove(this, ds_out);
+            if (error != TzCommandError.None)
+            {
+                SetCostCenterParent(followers, costCenterID);
+                return error;
+            }
+
+            DataTable dtAfter = null;
+            error = GetCostCenterTable(false, null, false, ref dtAfter);
+            if (error != TzCommandError.None)
+                return error;
+
+            DataTable dtRemoved = dtBefore.Clone();
+            dtRemoved.TableName = "CostCenterRemoved";
+            foreach (DataRow dr in dtBefore.Rows)
+                if (dtAfter.Select("costcenterID = " + dr["costcenterID"]).Length == 0)
+                    dtRemoved.ImportRow(dr);
+
+            ds_out.Tables.Add(dtAfter);
+            ds_out.Tables.Add(dtRemoved);
+            return TzCommandError.None;
+        }
+
+        /// <summary>
+        /// Angaben für einen neuen Eintrag des Baums (CMD_CC_TREEITEM_NEW, 015 CCTreeView.OnNodeDragged mit ID -1): ein
+        /// Handler dafür steht in keinem Teil; das Formular (CCElementForm) liest nur die Kostenstellen des Mandanten aus
+        /// der Tabelle CostCenters (die aktiven als Auswahl der Umlage).
+        /// </summary>
+        internal TzCommandError bllNewCostCenter()
+        {
+            DataTable dtCostCenter = null;
+            TzCommandError error = GetCostCenterTable(false, null, false, ref dtCostCenter);
+            if (error != TzCommandError.None)
+                return error;
+            dtCostCenter.TableName = "CostCenters";
+            ds_out.Tables.Add(dtCostCenter);
+            return TzCommandError.None;
+        }
+
+        /// <summary>
+        /// Kostenstelle im Baum verschieben (CMD_CC_TREEITEM_MOVE, 015 CCTreeView.OnNodeDragged): ein Handler dafür steht in
+        /// keinem Teil; geschrieben aus dem Aufrufer. Geschickt wird die Zeile CostCenter mit neuer Gruppe (groupFID) und
+        /// Vorgängerin (parentFID); die folgende rückt an den alten Platz, die am neuen Platz folgende hängt sich an die
+        /// verschobene. Zurück: CostCenter, die verschobene zuerst, dann die übrigen des Mandanten.
+        /// </summary>
+        internal TzCommandError bllMoveCostCenter()
+        {
+            TzCommandError error = CheckOnInputValues(ds_in, "CostCenter", 1,
+                    "costCenterID", typeof(Int32)
+                );
+            if (error != TzCommandError.None)
+                return error;
+
+            DataRow inRow = ds_in.Tables["CostCenter"].Rows[0];
+            int costCenterID = Convert.ToInt32(inRow["costCenterID"]);
+            object groupID = inRow["groupFID"], parentID = inRow["parentFID"];
+
+            DataTable dtCostCenter = null;
+            error = GetCostCenterTable(false, null, false, ref dtCostCenter);
+            if (error != TzCommandError.None)
+                return error;
+            DataRow[] moved = dtCostCenter.Select("costcenterID = " + costCenterID);
+            if (moved.Length == 0)
+                return TzCommandError.ObjectNotFound;
+
+            // alten Platz verlassen
+            List<int> followers = new List<int>();
+            foreach (DataRow dr in dtCostCenter.Select("parentFID = " + costCenterID))
+                followers.Add(Convert.ToInt32(dr["costcenterID"]));
+            error = SetCostCenterParent(followers, moved[0]["parentFID"]);
+            if (error != TzCommandError.None)
+                return error;
+
+            // am neuen Platz einreihen
+            error = GetCostCenterTable(false, null, false, ref dtCostCenter);
+            if (error != TzCommandError.None)
+                return error;
+            followers.Clear();
+            foreach (DataRow dr in dtCostCenter.Select("groupFID = " + groupID + " AND parentFID = " + parentID + " AND costcenterID <> " + costCenterID))
+                followers.Add(Convert.ToInt32(dr["costcenterID"]));
+            error = SetCostCenterParent(followers, costCenterID);
+            if (error != TzCommandError.None)
+                return error;
+
+            TzDBManager dbManager = new TzDBManager(this);
+            dbManager.Table = TzTable.CostCenter;
+            dbManager.DataRow[TzCostCenterFilter.groupFID].Value = groupID;
+            dbManager.DataRow[TzCostCenterFilter.parentFID].Value = parentID;
+            dbManager.UpdFlt = dbManager.UpdFlt.Empty | TzCostCenterFilter.groupFID | TzCostCenterFilter.parentFID;
+            dbManager.Criteria.Add(TzCostCenterFilter.ID, TzSQLOperator.Equal, costCenterID, true);
+            error = dbManager.dbUpdate();
+            if (error != TzCommandError.None)
+                return error;
+
+            error = GetCostCenterTable(false, null, false, ref dtCostCenter);
+            if (error != TzCommandError.None)
+                return error;
+            DataTable outTable = dtCostCenter.Clone();
+            foreach (DataRow dr in dtCostCenter.Select("costcenterID = " + costCenterID))
+                outTable.ImportRow(dr);
+            foreach (DataRow dr in dtCostCenter.Select("costcenterID <> " + costCenterID))
+                outTable.ImportRow(dr);
+            ds_out.Tables.Add(outTable);
+            return TzCommandError.None;
+        }
+
+        // parentFID (Vorgängerin im Baum, 0 ohne) der Kostenstellen setzen
+        private TzCommandError SetCostCenterParent(List<int> costCenterIDs, object parentID)
+        {
+            if (costCenterIDs.Count == 0)
+                return TzCommandError.None;
+            TzDBManager dbManager = new TzDBManager(this);
+            dbManager.Table = TzTable.CostCenter;
+            dbManager.DataRow[TzCostCenterFilter.parentFID].Value = parentID;
+            dbManager.UpdFlt = dbManager.UpdFlt.Empty | TzCostCenterFilter.parentFID;
+            dbManager.Criteria.Add(TzCostCenterFilter.ID, TzSQLOperator.In, costCenterIDs, true);
+            return dbManager.dbUpdate();
+        }
+
+        /// <summary>
         /// Method to check if inactive CostCenter used - if true is used, the user could not deactivate the CostCenter.
         /// </summary>
         /// <param name="costCenterID">the CostCenter</param>

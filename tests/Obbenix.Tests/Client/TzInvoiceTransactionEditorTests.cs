@@ -158,13 +158,16 @@ namespace Obbenix.Tests.Client
 			{
 				Login(client, clientGuid);
 				// "Create Purchase Invoice" der Seite Kreditorenrechnungen, hinter der Lizenzprüfung (die Demo-Lizenz blendet die Seite aus)
-				var pane = new PelvaTor.Action.TzInvoiceNavPane(null, TzDataViewEnum.CreditorInvoice, TzLicenseItemType.PayablesInvoicing,
-					TzAccessArea.StreamingEngineInvoicingPayables, TzHelpTopic.CreditorInvoices);
-				typeof(PelvaTor.Action.TzInvoiceNavPane).GetMethod("NewInvoice", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(pane, null);
-				TzTransactionForm form = client.FormTransaction;
-				Assert.IsType<TzInvoiceTransactionEditor>(form.TransactionEditor);
-				Assert.True(form.Visible);
-				form.CloseForm(true);
+				// die Seite wird freigegeben: ihre Knöpfe hängen sonst am TzAccessManager und rufen später Invoke auf diesen Thread
+				using (var pane = new PelvaTor.Action.TzInvoiceNavPane(null, TzDataViewEnum.CreditorInvoice, TzLicenseItemType.PayablesInvoicing,
+					TzAccessArea.StreamingEngineInvoicingPayables, TzHelpTopic.CreditorInvoices))
+				{
+					typeof(PelvaTor.Action.TzInvoiceNavPane).GetMethod("NewInvoice", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(pane, null);
+					TzTransactionForm form = client.FormTransaction;
+					Assert.IsType<TzInvoiceTransactionEditor>(form.TransactionEditor);
+					Assert.True(form.Visible);
+					form.CloseForm(true);
+				}
 			}
 		}
 	}

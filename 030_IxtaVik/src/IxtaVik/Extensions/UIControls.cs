@@ -467,7 +467,8 @@ public class TzToolStripButton : ToolStripButton, ILocItem, ITzAccessItem
     {
         if (this.Parent != null && this.Parent.InvokeRequired)
         {
-            this.Parent.Invoke(new NullEventHandler(UpdateAccess));
+            // ohne zu warten: ein Login auf einem anderen Thread blieb stehen, wenn der Thread der Leiste keine Nachrichten mehr abholt
+            this.Parent.BeginInvoke(new NullEventHandler(UpdateAccess));
         }
         else
         {

@@ -287,7 +287,7 @@ namespace PelriDor
 		{
 			if (this.Parent != null && this.Parent.InvokeRequired)
 			{
-				this.Parent.Invoke(new NullEventHandler(UpdateAccess));
+				this.Parent.BeginInvoke(new NullEventHandler(UpdateAccess)); // ohne zu warten (siehe TzToolStripButton)
 				return;
 			}
 

@@ -604,7 +604,7 @@ public class TzToolStripDropDownButton : ToolStripDropDownButton, ITzAccessItem
 	{
 		if (this.Parent != null && this.Parent.InvokeRequired)
 		{
-			this.Parent.Invoke(new NullEventHandler(UpdateAccess));
+			this.Parent.BeginInvoke(new NullEventHandler(UpdateAccess)); // ohne zu warten (siehe TzToolStripButton)
 		}
 		else
 		{

@@ -830,7 +830,7 @@ namespace RenvaVex
         {
             if (this.Parent != null && this.Parent.InvokeRequired)
             {
-                this.Parent.Invoke(new NullEventHandler(UpdateAccess));
+                this.Parent.BeginInvoke(new NullEventHandler(UpdateAccess)); // ohne zu warten (siehe TzToolStripButton)
                 return;
             }
             else

@@ -512,6 +512,15 @@ namespace JalraRex
             // PelvaTor II (md28): ISO-Codes der Stammdaten prüfen, gefragt beim Öffnen der Seiten Land und Sprache (015 TzCountryDVManager;
             // obbenix-core/SLIB/FiscalYear/TzNetClient.ControlISO.cs)
             { TzCommand.CMD_SET_CONTROL_MD_ISO, c => c.SetControlISO() },
+            // MIS (fr30): Kennzahlen- und Geldflussbäume der Formelseite (015 TzMISNavPane), ein Baum als Datenansicht
+            // (TzFinancialRatioDVManager, TzCashFlowDVManager) und seine Einträge (TzFCRFormulasTree) (JalraRex/Server/TzNetClient.FRTree.cs)
+            { TzCommand.CMD_FR_TREES, c => c.bllGetFRTrees() },
+            { TzCommand.CMD_FR_TREE_SAVE, c => c.bllSaveFRTree() },
+            { TzCommand.CMD_FR_TREE_DELETE, c => c.bllDeleteFRTree() },
+            { TzCommand.CMD_FR_TREEVIEW_GET, c => c.bllGetFRTreeView() },
+            { TzCommand.CMD_FR_TREEVIEW_ITEM_SAVE, c => c.bllSaveFRTreeViewItem() },
+            { TzCommand.CMD_FR_TREEVIEW_ITEM_DELETE, c => c.bllDeleteFRTreeViewItem() },
+            { TzCommand.CMD_FR_TREEVIEW_ITEM_GET, c => c.bllGetFRFormula() },
         };
 
         /// <summary>

@@ -2939,6 +2939,9 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_FR_TREEVIEW_GET, TzAccessArea.FINANCIAL_RATIO, TzAccessMethod.SELECT)]
 		[TzLocalization(506285, "Get FR tree view")]
 		CMD_FR_TREEVIEW_GET = 0x1A2D,
+		// Baum einer Formelseite als Datenansicht (015 TzFinancialRatioDVManager, TzCashFlowDVManager: FRTreeView mit frTreeFID)
+		GetTreeData = CMD_FR_TREEVIEW_GET,
+		cmdDV_CashFlowDataView = CMD_FR_TREEVIEW_GET,
 
 		///<summary>Save or update MIS tree item</summary>		
 		[TzCommand(TzCommand.CMD_FR_TREEVIEW_ITEM_SAVE, TzAccessArea.FINANCIAL_RATIO, TzAccessMethod.UPSERT)]
@@ -2982,7 +2985,6 @@ namespace IxtaVik
 		[TzLocalization(506513, "Get MIS Tree Data")]
 		CMD_FR_TREE_GET_DATA = 0x1A34,
 		GENERATE_COA_TREE_VIEW = CMD_FR_TREE_GET_DATA,
-		GetTreeData = CMD_FR_TREE_GET_DATA,
 
 		///<summary>Get financial ratio treeviw with data</summary>		
 		[TzCommand(TzCommand.CMD_FR_TREE_VIEW_GET_NO_DATA, TzAccessArea.FINANCIAL_RATIO, TzAccessMethod.SELECT, false, false, false, false)]
@@ -3415,7 +3417,6 @@ namespace IxtaVik
 		UpdateFileCopy = 0x272F,
 		// nach dem Speichern der Bewertung (Valuation, 015 TzFormValuationFCAccounts) lädt TzValuationFCAccountsNavPane die Konten neu
 		ValuationInsertFCAccounts = Valuation,
-		cmdDV_CashFlowDataView = 0x2731,
 		// Bewertung der Fremdwährungskonten speichern (015 TzFormValuationFCAccounts): schreibt Belege wie CMD_TRANSACTION_SAVE, mit SQL-Sitzung
 		[TzModifyCommand(TzCommand.Valuation, TzAccessArea.TRANSACTION, TzAccessMethod.NONE, true, true)]
 		Valuation = 0x2732,

@@ -25,7 +25,7 @@ namespace Obbenix.Tests.Client
 			this.fixture = fixture;
 		}
 
-		void Login(TzClient client, Guid clientGuid)
+		internal void Login(TzClient client, Guid clientGuid)
 		{
 			client.UseSSL = false;
 			string message = null;

@@ -82,6 +82,29 @@ namespace Obbenix.Tests.Server
 		static DataRow Item(DataTable tree, string name) => tree.Rows.Cast<DataRow>().Single(r => ((string)r["name"]).Trim() == name);
 
 		[Fact]
+		public void AnItemDraggedAboveItsPredecessor()
+		{
+			using (Connection c = fixture.Connect())
+			{
+				NewClient(c, "Formelfolge AG", "FR4");
+				int treeID = SaveTree(c, "Kennzahlen", TzFRTreeType.frtFR, 0);
+				SaveItem(c, treeID, -1, TzFRFormulaItemTreeType.Group, "Liquidität");
+				DataTable items = SaveItem(c, treeID, -1, TzFRFormulaItemTreeType.Group, "Rentabilität");
+
+				// wie TzFCRFormulasTree.OnDragDrop: die Zeile mit neuer Stelle (itemOrder) unter demselben Elternteil
+				var item = new TzFRTreeViewDataRow();
+				item.Import(Item(items, "Rentabilität"), false);
+				item[TzFRTreeViewFilter.Order].Value = 0;
+				using (TzQuery answer = c.Ask(TzCommand.FRTreeView_InsertUpdate, With(item)))
+				{
+					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+					Assert.Equal(new[] { "Rentabilität", "Liquidität" }, answer.DS.Tables["FRTreeView"].Rows.Cast<DataRow>()
+						.OrderBy(r => (int)r["itemOrder"]).Select(r => ((string)r["name"]).Trim()));
+				}
+			}
+		}
+
+		[Fact]
 		public void TreesAreSavedListedAndDeleted()
 		{
 			using (Connection c = fixture.Connect())

@@ -229,7 +229,8 @@ namespace JalraRex
             TzDataTable dtFrTreeView;
             error = SelectFRTreeView(treeFID, dr.ID, out dtFrTreeView);
             if (error != TzCommandError.OK) return error;
-            dtFrTreeView.Rows.Add(dr);
+            // vorne: bei gleicher Stelle steht der gespeicherte Eintrag vor dem, der sie schon hat (Ziehen nach oben)
+            dtFrTreeView.Rows.Insert(0, dr);
             dtFrTreeView = new TzDBTree(new TzFRTreeViewDataRow()).BuildFixed(dtFrTreeView);
             int itemID = dr.ID;
             error = FixFRTreeView(dtFrTreeView, treeFID, ref itemID);

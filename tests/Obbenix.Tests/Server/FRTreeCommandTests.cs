@@ -113,6 +113,7 @@ namespace Obbenix.Tests.Server
 				int first = SaveTree(c, "Liquidität", TzFRTreeType.frtFR, 0);
 				int second = SaveTree(c, "Rentabilität", TzFRTreeType.frtFR, 0);
 				SaveTree(c, "Geldfluss", TzFRTreeType.frtCF, 0);
+				SaveItem(c, second, -1, TzFRFormulaItemTreeType.Formula, "Marge", "1");
 
 				using (TzQuery answer = c.Ask(TzCommand.MisFormulasGet, new DataSet("DS")))
 				{
@@ -130,6 +131,7 @@ namespace Obbenix.Tests.Server
 					DataRow left = answer.DS.Tables["FRTree"].Rows.Cast<DataRow>().Single(r => (int)r["treeType"] == 0);
 					Assert.Equal(first, (int)left["frTreeID"]);
 					Assert.Equal(0, (int)left["treeOrder"]);
+					Assert.Empty(answer.DS.Tables["FRTreeView"].Rows.Cast<DataRow>().Where(r => (int)r["frTreeFID"] == second));
 				}
 			}
 		}

@@ -80,6 +80,13 @@ namespace JalraRex
             // COA (cc28): Anfangsbestände eines Kontenbereichs lesen und speichern (Server_Server/Core_Modules/CoaTreeViewManager.StartBalance.cs)
             { TzCommand.CMD_COA_ACCOUNT_STARTING_BALANCE_GET, c => c.GetAccountStartingBalance() },
             { TzCommand.CMD_COA_ACCOUNT_STARTING_BALANCE_SAVE, c => c.SaveAccountStartingBalance() },
+            // COA (coa30): Zählermodus des Kontenplan-Baums, Einträge eines Zählers lesen und setzen (Server_Server/Core_Modules/CoaTreeViewManager.Counter.cs)
+            { TzCommand.CMD_COA_COUNTER_DETAILS_GET, c => c.bllGetCOACounter() },
+            { TzCommand.CMD_COA_COUNTER_DETAIL_SET, c => c.bllSetCOACounter() },
+            // COA (coa30): Kontenplan, Ansicht und Kontenbereich löschen (JalraRex/Server/TzNetClient.COADelete.cs)
+            { TzCommand.CMD_COA_DELETE, c => c.bllDeleteCOA() },
+            { TzCommand.CMD_COA_VIEW_DELETE, c => c.bllDeleteCoaView() },
+            { TzCommand.CMD_COA_ACCOUNTAREA_DELETE, c => c.bllDeleteAccountArea() },
             // MWST-Periode: Assistent, speichern, löschen (TransactionModuleDataVAT/OnMDVatCommon.Period.cs)
             { TzCommand.CMD_MD_VATPERIOD_GET, c => OnMDVatCommon.OnMDVatPeriod.bllWizard(c, c.ds_in, c.ds_out) },
             { TzCommand.CMD_MD_VATPERIOD_SAVE, c => OnMDVatCommon.OnMDVatPeriod.bllSave(c, c.ds_in, c.ds_out) },

@@ -86,7 +86,7 @@ namespace Obbenix.Tests.Client
 		/// Erfasst im Buchungsfenster eine einfache Buchung (Soll, Haben, Betrag, Text) und drückt Speichern; Meldungen
 		/// (Meldungsfenster, Fehler des Servers) schliesst der Test wie der Benutzer und gibt ihre Zahl zurück.
 		/// </summary>
-		static int PostInEditor(string debit, string credit, decimal amount, string text)
+		static int PostInEditor(string debit, string credit, decimal amount, string text, string docNum = "1")
 		{
 			int messages = 0;
 			using (TzTransactionForm form = new TzTransactionForm())
@@ -109,7 +109,7 @@ namespace Obbenix.Tests.Client
 				((TzTextBox)editor.Controls.Find("edit_Amount", true).Single()).DecimalValue = amount;
 				editor.Controls.Find("tb_Text", true).Single().Text = text;
 				// der Mandant des Tests hat keine Nummernkreise: die Belegnummer tippt der Benutzer
-				((TzNumRangeButtonEdit)typeof(TzTransactionEditor).GetField("be_NumberRange", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(editor)).EditText = "1";
+				((TzNumRangeButtonEdit)typeof(TzTransactionEditor).GetField("be_NumberRange", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(editor)).EditText = docNum;
 				form.tbtn_Save.PerformClick();
 				Application.DoEvents();
 				closer.Stop();
@@ -128,6 +128,19 @@ namespace Obbenix.Tests.Client
 				Assert.Equal(0, PostInEditor("1000", "1020", 300m, "Einlage"));
 				Assert.Equal(300m, BalanceOf(client, "1000"));
 				Assert.Equal(-300m, BalanceOf(client, "1020"));
+			}
+		}
+
+		/// <summary>Leere Belegnummer ohne Nummernkreis: die Maske speichert (früher FormatException beim Speichern).</summary>
+		[Fact]
+		public void AnEmptyDocumentNumberWithoutNumberRangeIsPosted()
+		{
+			Guid clientGuid = NewClientWithTwoAccounts("Buchungsmaske Leer AG", "BM3");
+			using (TzClient client = new TzClient())
+			{
+				Login(client, clientGuid);
+				Assert.Equal(0, PostInEditor("1000", "1020", 50m, "Ohne Nummer", ""));
+				Assert.Equal(50m, BalanceOf(client, "1000"));
 			}
 		}
 

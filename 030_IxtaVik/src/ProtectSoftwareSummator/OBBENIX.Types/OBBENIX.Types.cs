@@ -88,6 +88,8 @@ namespace IxtaVik
                                     // просто строка
                                     if (Column.Type == typeof(string))
                                         m_Value = value.ToString();
+                                    else if (svalue.Length == 0) // leere Eingabe (z. B. Belegnummer ohne Nummernkreis): Vorgabewert wie bei null
+                                        m_Value = this.Column.DefValue;
                                     else // числовое свойство
                                         m_Value = Convert.ChangeType(value, Column.Type);
                                     break;

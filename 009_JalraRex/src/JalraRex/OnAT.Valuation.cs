@@ -70,6 +70,28 @@ namespace JalraRex
 		}
 
 		/// <summary>
+		/// Belege speichern (CMD_TRANSACTIONS_SAVE = CreateRecurrentTransaction, 015 TzFormRecurrentTransactionCreate): wie
+		/// bllSaveTransactions von JalraRex/OnAT.2.cs die Belege mit Buchungen und TransactionLink (oben), dazu die Verbindung
+		/// der erzeugten Belege zu ihrer wiederkehrenden Buchung (RecurrentTransactionLink [0..N]: transactionFID,
+		/// recurrentTransactionFID), hier direkt geschrieben (einen Import-Manager für RecurrentTransactionLink gibt es nicht).
+		/// </summary>
+		internal static TzCommandError bllSaveTransactions(TzNetClient TZ_CI)
+		{
+			TzCommandError tzError = bllSaveValuation(TZ_CI);
+			if (tzError != TzCommandError.OK || !TZ_CI.ds_in.Tables.Contains("RecurrentTransactionLink"))
+				return tzError;
+			foreach (DataRow link in TZ_CI.ds_in.Tables["RecurrentTransactionLink"].Rows)
+			{
+				TzDBManager linkMgr = new TzDBManager(TZ_CI, TzTable.RecurrentTransactionLink);
+				linkMgr.DataRow[TzRecurrentTransactionLinkFilter.transactionFID].Value = link["transactionFID"];
+				linkMgr.DataRow[TzRecurrentTransactionLinkFilter.recurrentTransactionFID].Value = link["recurrentTransactionFID"];
+				if ((tzError = linkMgr.dbInsert()) != TzCommandError.OK)
+					return tzError;
+			}
+			return TzCommandError.OK;
+		}
+
+		/// <summary>
 		/// Fremdwährungskonten zur Bewertung lesen (TzCommand.ValuationGetFCAccounts, 015 TzValuationFCAccountsNavPane): aus
 		/// src/OnAT.cs hierher verschoben und an dieses Schema angepasst. Eingabe: ValuationInfo [0..1] (valuationDate,
 		/// useDailyRates; ohne sie gelten defValuationDate/defUseDailyRates des Geschäftsjahrs, mit ihr werden sie dort

@@ -256,5 +256,94 @@ namespace Obbenix.Tests.Server
         }
 
         #endregion
+
+        #region Salden, Saldovorträge, erzeugte Belege (gl30)
+
+        /// <summary>Buchung 500 Kasse an Bank im Januar 2026 über CMD_TRANSACTION_SAVE</summary>
+        static void PostCashFromBank(Connection c, int cashID, int bankID)
+        {
+            Save(c, TzBooksTests.TransactionQuery(new DateTime(2026, 1, 15), (cashID, 500m, true), (bankID, 500m, false)));
+        }
+
+        [Fact]
+        public void RecalculateBalancesMendsAWrongBalanceRowAndThenFindsThemCorrect()
+        {
+            var books = ClientWithTwoAccounts("Saldenrechnung AG", "SR");
+            using (Connection c = Open(books.clientGuid))
+            {
+                PostCashFromBank(c, books.cashID, books.bankID);
+                using (var db = fixture.OpenDatabase())
+                    new SqlCommand($"UPDATE [Balance] SET amountDebit = 900 WHERE accountFID = {books.cashID}", db).ExecuteNonQuery();
+
+                // wie 015 mbi_RecalculateBalances_Click: ohne Tabellen, Antwort Result.changed
+                using (TzQuery answer = c.Ask(TzCommand.RecalculateBalances, new DataSet("DS")))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    Assert.True((bool)answer.DS.Tables["Result"].Rows[0]["changed"]);
+                }
+                using (var db = fixture.OpenDatabase())
+                    Assert.Equal(500m, Convert.ToDecimal(new SqlCommand($"SELECT amountDebit FROM [Balance] WHERE accountFID = {books.cashID}", db).ExecuteScalar()));
+                using (TzQuery answer = c.Ask(TzCommand.RecalculateBalances, new DataSet("DS")))
+                    Assert.False((bool)answer.DS.Tables["Result"].Rows[0]["changed"]);
+            }
+        }
+
+        [Fact]
+        public void BackPostingsCFAnswerTheBalanceAccountsWithTheirBalanceAndTheNumRanges()
+        {
+            var books = ClientWithTwoAccounts("Rückbuchung AG", "RB");
+            using (Connection c = Open(books.clientGuid))
+            {
+                PostCashFromBank(c, books.cashID, books.bankID);
+                // wie TzFormBackPostingsCF.Get: Settings.date
+                var ds = new DataSet("DS");
+                ds.Tables.Add("Settings").Columns.Add("date", typeof(DateTime));
+                ds.Tables["Settings"].Rows.Add(new DateTime(2026, 12, 31));
+                using (TzQuery answer = c.Ask(TzCommand.GetBackPostingsCF, ds))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    Assert.True(answer.DS.Tables.Contains("NumRange"));
+                    DataRow cash = answer.DS.Tables["Account"].Rows.Cast<DataRow>().Single(r => (int)r["accountID"] == books.cashID);
+                    Assert.Equal(500m, (decimal)cash["balanceCF"]);
+                    Assert.Equal((int)TzAccountTypeEnum.Assets, (int)cash["accTypeFID"]);
+                }
+                // ohne Settings
+                using (TzQuery answer = c.Ask(TzCommand.GetBackPostingsCF, new DataSet("DS")))
+                    Assert.NotEqual(TzCommandError.OK, answer.Result);
+            }
+        }
+
+        [Fact]
+        public void RecurrentTransactionsCreatedAreSavedWithTheirLink()
+        {
+            var books = ClientWithTwoAccounts("Erzeugte Belege AG", "EB");
+            Guid recurrentID = Guid.NewGuid(), transactionID = Guid.NewGuid();
+            using (var db = fixture.OpenDatabase())
+                new SqlCommand($"INSERT INTO RecurrentTransaction (recurrentTransactionID, clientFID, dateFrom, dateUntil, dateValue) VALUES ('{recurrentID}', {books.clientID}, '2026-01-01', '2026-12-31', '2026-01-01')", db).ExecuteNonQuery();
+            using (Connection c = Open(books.clientGuid))
+            {
+                // wie TzFormRecurrentTransactionCreate.Save: Transaction, Posting und RecurrentTransactionLink
+                DataSet ds = TzBooksTests.TransactionQuery(new DateTime(2026, 2, 1), (books.cashID, 100m, true), (books.bankID, 100m, false));
+                ds.Tables["Transaction"].Rows[0]["transactionID"] = transactionID;
+                ds.Tables["Transaction"].Rows[0]["transactionTypeFID"] = (int)TzTransactionType.Recurrent;
+                foreach (DataRow posting in ds.Tables["Posting"].Rows)
+                    posting["transactionFID"] = transactionID;
+                var link = new TzDataTable(TzTable.RecurrentTransactionLink);
+                TzDataRow row = link.NewRow();
+                row[TzRecurrentTransactionLinkFilter.PostingID].Value = recurrentID;
+                row[TzRecurrentTransactionLinkFilter.TransactionFID].Value = transactionID;
+                link.Rows.Add(row);
+                ds.Tables.Add(link.ExportPrimary());
+                using (TzQuery answer = c.Ask(TzCommand.CreateRecurrentTransaction, ds))
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+            }
+            using (var db = fixture.OpenDatabase())
+            {
+                Assert.Equal(2, Convert.ToInt32(new SqlCommand($"SELECT COUNT(*) FROM [Posting] WHERE [transactionFID] = '{transactionID}'", db).ExecuteScalar()));
+                Assert.Equal(recurrentID, (Guid)new SqlCommand($"SELECT recurrentTransactionFID FROM RecurrentTransactionLink WHERE transactionFID = '{transactionID}'", db).ExecuteScalar());
+            }
+        }
+
+        #endregion
     }
 }

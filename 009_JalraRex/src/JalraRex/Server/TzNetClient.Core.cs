@@ -408,6 +408,13 @@ namespace JalraRex
             { TzCommand.ValuationGetFCAccounts, c => OnAT.GetValuationAccount(c) },
             // Bewertung der Fremdwährungskonten: Nummernkreise, Texte und freie Belegnummern der Belegmaske (015 TzFormValuationFCAccounts; JalraRex/OnAT.Valuation.cs)
             { TzCommand.GetValuation, c => OnAT.GetValuationData(c) },
+            // GL (gl30): Salden neu berechnen (015 Extras ▸ Recalculate ▸ Recalculate Balances; Only_1_0/ZShared/JALRAREX/SL.AT.Recalculate.cs)
+            { TzCommand.CMD_COA_ACCOUNT_BALANCE_RECALCULATE, c => OnAT.RecalculateCOABalances(c) },
+            // GL (gl30): Saldovorträge der Bilanzkonten mit Nummernkreisen (015 Fiscal Year ▾ Backpost Balance CF, TzFormBackPostingsCF;
+            // OBBENIX_Diary/ClientPlugin/OnAccountingTransaction.BalanceCF.cs)
+            { TzCommand.CMD_GET_ACCOUNT_BALANCE_CF, c => OnAT.GetAccountBalanceCF(c) },
+            // GL (gl30): erzeugte wiederkehrende Buchungen speichern (015 TzFormRecurrentTransactionCreate; JalraRex/OnAT.Valuation.cs)
+            { TzCommand.CMD_TRANSACTIONS_SAVE, c => OnAT.bllSaveTransactions(c) },
             // Hauptbuch, Seite "Bilanz" (val28): Kontenplan-Baum mit Betragsspalten, Standardspalten, Spalte speichern/löschen/lesen, Reihenfolge (015 TzBalanceSheet; src/OnAT.2.COAGrid.cs)
             { TzCommand.CMD_GET_COA_GRID, c => OnAT.GetCOAGrid(c) },
             { TzCommand.CMD_CREATE_DEFAULT_COA_GRID_COLUMN, c => OnAT.CreateDefaultCOAGridColumn(c) },

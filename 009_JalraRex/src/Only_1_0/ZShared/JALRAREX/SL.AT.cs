@@ -340,35 +340,7 @@ namespace JalraRex
         
         // GetValuationData: nach JalraRex/OnAT.Valuation.cs verschoben (im Build)
 
-        /// <summary>
-        /// functionID: 0010000000363<br />
-        /// Recalculates the COA Balance of all invoices<br />
-        /// Params IN: --- | Params OUT:
-        /// </summary>
-        internal static TzCommandError RecalculateCOABalances(TzNetClient TZ_CI)
-        {
-            TzCommandError retVal = TzCommandError.cmderrOK;
-
-            if (TzTypesSettings.isDebugMode)
-            {
-                var compare = new TzBalanceRecalculator(TZ_CI);
-                retVal = compare.Compare(TZ_CI.ClientID);
-                if (retVal != TzCommandError.cmderrOK) return retVal;
-            }
-
-            var calc = new TzBalanceRecalculator(TZ_CI);
-            bool hasChanged;
-            retVal = calc.UpdateClientBalance(TZ_CI.ClientID, out hasChanged);
-            if (retVal != TzCommandError.cmderrOK) return retVal;
-
-            DataTable resultTable = new DataTable("Result");
-            resultTable.Columns.Add("changed", typeof(bool));
-            resultTable.Rows.Add(resultTable.NewRow());
-            resultTable.Rows[0]["changed"] = hasChanged;
-            TZ_CI.AddOutTable(resultTable, null, true);
-
-            return TzCommandError.cmderrOK;
-        }
+        // RecalculateCOABalances: nach SL.AT.Recalculate.cs verschoben (im Build)
 
         /// <summary>
         /// functionID: 0010000000366<br />

@@ -206,6 +206,25 @@ namespace JalraRex
                 dtCostCenterMethod.Rows.Clear();
             }
 
+            // eine Kostenstelle (015 CCTreeView.ShowProperties, für das Formular): sie zuerst, nur ihre Umlagen, alle in CostCenters
+            DataTable inTable = ds_in.Tables["CostCenter"];
+            if (inTable != null && inTable.Rows.Count == 1 && inTable.Columns.Contains("costCenterID"))
+            {
+                object id = inTable.Rows[0]["costCenterID"];
+                DataTable dtAll = dtCostCenter.Copy();
+                dtAll.TableName = "CostCenters";
+                ds_out.Tables.Add(dtAll);
+                foreach (DataRow dr in dtCostCenter.Select("costcenterID <> " + id))
+                {
+                    dtCostCenter.ImportRow(dr);
+                    dr.Delete();
+                }
+                foreach (DataRow dr in dtCostCenterMethod.Select("costCenterMasterFID <> " + id))
+                    dr.Delete();
+                dtCostCenter.AcceptChanges();
+                dtCostCenterMethod.AcceptChanges();
+            }
+
             ds_out.Tables.Add(dtCostCenter);
             ds_out.Tables.Add(dtCostCenterMethod);
 
@@ -316,13 +335,28 @@ namespace JalraRex
                     return TzCommandError.CostMethodPercentageExceeded;
             }
 
+            // eine neue Kostenstelle reiht sich hinter ihre Vorgängerin ein: die dort folgende hängt sich an sie (wie bllMoveCostCenter)
+            bool isNew = costCenterRow.PKey.IntValue == -1;
+            DataTable dtCostCenter = null;
+            if (isNew && (error = GetCostCenterTable(false, null, false, ref dtCostCenter)) != TzCommandError.None)
+                return error;
+
             costCenterRow[TzCostCenterFilter.userFID].Value = UserID;
             costCenterRow[TzCostCenterFilter.modifyDate].Value = DateTime.Now;
             error = SaveCostCenterRow(dbManager, TzTable.CostCenter, costCenterRow, out inTable);
             if (error != TzCommandError.None)
                 return error;
 
-            int costCenterID = costCenterRow.PKey.IntValue;
+            int costCenterID = isNew ? Convert.ToInt32(inTable.Rows[0]["costcenterID"]) : costCenterRow.PKey.IntValue;
+            if (isNew && !(inTable.Rows[0]["groupFID"] is DBNull) && !(inTable.Rows[0]["parentFID"] is DBNull))
+            {
+                List<int> followers = new List<int>();
+                foreach (DataRow dr in dtCostCenter.Select("groupFID = " + inTable.Rows[0]["groupFID"] + " AND parentFID = " + inTable.Rows[0]["parentFID"]))
+                    followers.Add(Convert.ToInt32(dr["costcenterID"]));
+                error = SetCostCenterParent(followers, costCenterID);
+                if (error != TzCommandError.None)
+                    return error;
+            }
             if (methodTable != null)
             {
                 dbManager.Table = TzTable.CostCenterMethod;
@@ -360,8 +394,18 @@ namespace JalraRex
             if (error != TzCommandError.None)
                 return error;
 
+            // das Formular des Baums (015 CCTreeView.OnTreeItemSaved) liest die gespeicherte zuerst, dann die übrigen (für den Baum),
+            // und alle Kostenstellen des Mandanten als Auswahl der Umlage in der Tabelle CostCenters
+            error = GetCostCenterTable(false, null, false, ref dtCostCenter);
+            if (error != TzCommandError.None)
+                return error;
+            foreach (DataRow dr in dtCostCenter.Select("costcenterID <> " + costCenterID))
+                inTable.ImportRow(dr);
+            dtCostCenter.TableName = "CostCenters";
+
             ds_out.Tables.Add(inTable);
             ds_out.Tables.Add(outMethods);
+            ds_out.Tables.Add(dtCostCenter);
 
             return TzCommandError.None;
         }

@@ -512,6 +512,14 @@ namespace JalraRex
             // PelvaTor II (md28): ISO-Codes der Stammdaten prüfen, gefragt beim Öffnen der Seiten Land und Sprache (015 TzCountryDVManager;
             // obbenix-core/SLIB/FiscalYear/TzNetClient.ControlISO.cs)
             { TzCommand.CMD_SET_CONTROL_MD_ISO, c => c.SetControlISO() },
+            // Stammdaten (stop 34): ISO-Prüfung ein/aus auch von der Währungsseite (015 TzCurrencyDVManager, Tabelle Client wie oben),
+            // ISO-Codes umsetzen (015 TzISODataViewManager.ConvertMethod; obbenix-core/SLIB/ISO/TzNetClient.ISO.cs),
+            // Mandantenpasswort (015 TzFormClientDetail; JalraRex/Server/TzNetClient.ClientPass.cs)
+            { TzCommand.D_SERVER_SET_CLIENT_GEN_CONFIG, c => c.SetControlISO() },
+            { TzCommand.CMD_ISO_CONVERT, c => c.ConvertISO() },
+            { TzCommand.CMD_SET_CLIENT_PASS, c => c.bllSetClientPass() },
+            // Parteien zusammenführen (stop 34, 015 FormPartyMergeWizard; JalraRex/Server/TzNetClient.PartyMerge.cs)
+            { TzCommand.CMD_PARTY_MERGE, c => c.bllMergeParties() },
         };
 
         /// <summary>

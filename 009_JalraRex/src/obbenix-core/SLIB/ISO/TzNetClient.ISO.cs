@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using IxtaVik;
 using System.ServiceModel;
 using System.ServiceModel.Channels;
-using JalraRex.Logging;
 using Microsoft.Extensions.Logging;
 
 

@@ -372,71 +372,7 @@ namespace JalraRex
 
     // bllVerifyClient, bllCloneClient: nach JalraRex/Server/TzNetClient.ClientDelete.cs verschoben (im Build)
 
-    internal TzCommandError bllSetClientPass()
-    {
-      TzCommandError cmdError = TzDataManager.CheckInputValues(this, "Client", 1, "clientGUID", "passKey");
-
-      if (cmdError != TzCommandError.OK)
-      {
-        return cmdError;
-      }
-
-      DataTable dtbClient = ds_in.Tables["Client"];
-      Guid clientGUID = (Guid)dtbClient.Rows[0]["clientGUID"];
-      string passKey = (string)dtbClient.Rows[0]["passKey"];
-      if (!string.IsNullOrEmpty(passKey))
-      {
-        passKey = ObbenixUtils.EncodePassKey(passKey);
-      }
-
-      var findUserClient = sqlHelper.FindUserClient(Login, clientGUID);
-      if (findUserClient == null)
-      {
-        return TzCommandError.ClientNotFound;
-      }
-
-      var foundClientRow = sqlHelper.ClientCache.FindClient(clientGUID);
-      if (foundClientRow == null)
-      {
-        return TzCommandError.ClientNotFound;
-      }
-
-      cmdError = sqlHelper.InitSQL(useServerMirror: true, dbName: foundClientRow[TzClientFrnFilter.FBDatabase].StringTrimValue, writeEnabled: false, isTransaction: true);
-
-      if (cmdError != TzCommandError.OK)
-      {
-        return cmdError;
-      }
-
-      if (!string.IsNullOrEmpty(foundClientRow[TzClientFilter.PassKey].StringTrimValue) && string.IsNullOrEmpty(passKey))
-      {
-        cmdError = VerifyClientPass(clientGUID);
-        if (cmdError != TzCommandError.OK)
-        {
-          return cmdError;
-        }
-      }
-
-
-      TzDBManager dbMgr = sqlHelper.DBM;
-      dbMgr.Table = TzTable.Client;
-      dbMgr.DataRow[TzClientFilter.ClientLogin].Value = UserID;
-      dbMgr.DataRow[TzClientFilter.ClientLoginFY].Value = DateTime.Now;
-      dbMgr.DataRow[TzClientFilter.PassKey].Value = passKey;
-      dbMgr.UpdFlt = dbMgr.UpdFlt.Empty | TzClientFilter.ClientLogin | TzClientFilter.ClientLoginFY | TzClientFilter.PassKey;
-      dbMgr.Criteria.Add(TzClientFilter.ClientGUID, TzSQLOperator.EqualTo, ClientID);
-      cmdError = dbMgr.dbUpdate();
-
-      if (cmdError != TzCommandError.OK)
-      {
-        return cmdError;
-      }
-
-      foundClientRow[TzClientFilter.ClientLogin].Value = dbMgr.DataRow[TzClientFilter.ClientLogin].Value;
-      foundClientRow[TzClientFilter.ClientLoginFY].Value = dbMgr.DataRow[TzClientFilter.ClientLoginFY].Value;
-      foundClientRow[TzClientFilter.PassKey].Value = dbMgr.DataRow[TzClientFilter.PassKey].Value;
-      return cmdError;
-    }
+    // bllSetClientPass: nach JalraRex/Server/TzNetClient.ClientPass.cs verschoben (im Build)
 
     internal TzCommandError bllCheckClientsArchive()
     {

@@ -9,7 +9,7 @@ namespace Obbenix.Tests.Server
 {
 	/// <summary>
 	/// Kostenstellen-Baum lesen, Eintrag löschen und verschieben (CMD_CC_TREEITEMS_GET/_DELETE/_MOVE, 009 CTZNetClient.CostCenter), wie sie
-	/// 015 CCTreeView.GetCostCenters/DeleteTreeItem/OnNodeDragged schickt.
+	/// 015 CCTreeView.GetCostCenters/DeleteTreeItem/OnNodeDragged schickt; speichern aus dem Formular (CMD_CC_TREEITEM_SAVE, OnTreeItemSaved).
 	/// </summary>
 	[Collection(TzServerCollection.Name)]
 	public class CostCenterTreeTests
@@ -102,6 +102,51 @@ namespace Obbenix.Tests.Server
 					Assert.True(answer.Result != TzCommandError.OK, TzBooksTests.Describe(answer));
 				using (var db = fixture.OpenDatabase())
 					Assert.Equal(ids[0], Convert.ToInt32(new SqlCommand("SELECT parentFID FROM [CostCenter] WHERE costcenterID = " + ids[1], db).ExecuteScalar()));
+			}
+		}
+
+		[Fact]
+		public void ANewItemSavedFromTheFormIsAnsweredAsTheTreeReadsIt()
+		{
+			using (Connection c = fixture.Connect())
+			{
+				int[] ids = NewCostCenters(c, "Kostenstellen Formular AG", "CC4");
+				// wie CCTreeView.OnTreeItemSaved: die Zeile des neuen Eintrags hinter K1, dazu die Umlagen des Formulars (keine)
+				var row = new TzDataRow(TzTable.CostCenter);
+				row[TzCostCenterFilter.code].Value = "K3";
+				row[TzCostCenterFilter.name].Value = "Lager";
+				row[TzCostCenterFilter.groupFID].Value = 0;
+				row[TzCostCenterFilter.parentFID].Value = ids[0];
+				var ds = new DataSet("DS");
+				ds.Tables.Add(row.ExportToDataTable());
+				ds.Tables.Add(new TzDataTable(TzTable.CostCenterMethods).Export());
+				int k3;
+				using (TzQuery answer = c.Ask(TzCommand.UpdateCC, ds))
+				{
+					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+					DataRow saved = answer.DS.Tables["CostCenter"].Rows[0];
+					Assert.Equal("K3", ((string)saved["code"]).Trim());
+					k3 = (int)saved["costcenterID"];
+					Assert.Equal(new[] { "K1", "K2", "K3" }, answer.DS.Tables["CostCenters"].Rows.Cast<DataRow>().Select(r => ((string)r["code"]).Trim()));
+					Assert.NotNull(answer.DS.Tables["CostCenterMethod"]);
+				}
+				using (var db = fixture.OpenDatabase())
+					Assert.Equal(k3, Convert.ToInt32(new SqlCommand("SELECT parentFID FROM [CostCenter] WHERE costcenterID = " + ids[1], db).ExecuteScalar()));
+
+				// das Formular einer Kostenstelle (CCTreeView.ShowProperties): sie zuerst, alle in CostCenters
+				var get = new DataSet("DS");
+				get.Tables.Add("CostCenter").Columns.Add("costCenterID", typeof(int));
+				get.Tables["CostCenter"].Rows.Add(ids[1]);
+				using (TzQuery answer = c.Ask(TzCommand.GetCC, get))
+				{
+					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+					Assert.Equal(ids[1], (int)answer.DS.Tables["CostCenter"].Rows[0]["costcenterID"]);
+					Assert.Equal(3, answer.DS.Tables["CostCenters"].Rows.Count);
+				}
+
+				// derselbe Code ein zweites Mal
+				using (TzQuery answer = c.Ask(TzCommand.UpdateCC, ds))
+					Assert.Equal(TzCommandError.COST_CENTER_CODE_DUPLICATION, answer.Result);
 			}
 		}
 	}

@@ -535,6 +535,14 @@ namespace JalraRex
             { TzCommand.CMD_FR_TREEVIEW_ITEM_SAVE, c => c.bllSaveFRTreeViewItem() },
             { TzCommand.CMD_FR_TREEVIEW_ITEM_DELETE, c => c.bllDeleteFRTreeViewItem() },
             { TzCommand.CMD_FR_TREEVIEW_ITEM_GET, c => c.bllGetFRFormula() },
+            // Stammdaten (stop 34): ISO-Prüfung ein/aus auch von der Währungsseite (015 TzCurrencyDVManager, Tabelle Client wie oben),
+            // ISO-Codes umsetzen (015 TzISODataViewManager.ConvertMethod; obbenix-core/SLIB/ISO/TzNetClient.ISO.cs),
+            // Mandantenpasswort (015 TzFormClientDetail; JalraRex/Server/TzNetClient.ClientPass.cs)
+            { TzCommand.D_SERVER_SET_CLIENT_GEN_CONFIG, c => c.SetControlISO() },
+            { TzCommand.CMD_ISO_CONVERT, c => c.ConvertISO() },
+            { TzCommand.CMD_SET_CLIENT_PASS, c => c.bllSetClientPass() },
+            // Parteien zusammenführen (stop 34, 015 FormPartyMergeWizard; JalraRex/Server/TzNetClient.PartyMerge.cs)
+            { TzCommand.CMD_PARTY_MERGE, c => c.bllMergeParties() },
         };
 
         /// <summary>

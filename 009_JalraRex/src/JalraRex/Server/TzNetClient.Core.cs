@@ -420,6 +420,10 @@ namespace JalraRex
             { TzCommand.CMD_INVOICES_GET, c => OnInvoice.bllGetInvoices(c) },
             // Rechnungen löschen (pay28; 015 TzInvoiceDVManager.DeleteRows über 024 TzClientManager.DeleteInvoices; JalraRex/OnInvoice.DeleteInvoice.cs)
             { TzCommand.CMD_INVOICE_DELETE, c => OnInvoice.bllDeleteInvoice(c) },
+            // Kreditorenrechnungen freigeben/Freigabe aufheben (015 TzPayablesInvoiceDVManager.Release; JalraRex/OnInvoice.Release.cs)
+            { TzCommand.CMD_INVOICE_RELEASE, c => OnInvoice.bllReleaseInvoices(c) },
+            // Rechnungen und ihre Parteien für den eigenen Export (015 TzInvoiceDVManager ▸ Export ▸ Custom Export; JalraRex/OnInvoice.CustomExport.cs)
+            { TzCommand.CMD_INVOICE_GET_CUSTOM_EXPORT, c => OnInvoice.bllGetInvoicesForCustomExport(c) },
             // Zahlungslauf (issue 23, inv28): offene Rechnungen für die Zahlungslauf-Maske (015 TzPaymentRunEditor,
             // TzInvoiceViewControl; JalraRex/OnInvoice.PaymentRun.cs aus TordaVo/.../OnInvoice.cs bllGetPaymentInvoiceList)
             { TzCommand.CMD_PAYMENT_GET_INVOICE_FOR_PAYMENT_RUN, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },

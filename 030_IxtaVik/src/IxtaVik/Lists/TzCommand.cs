@@ -2303,6 +2303,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_INVOICE_SELECT_FOR_RECALCULATION, TzAccessArea.RECALC_INVOICE, TzAccessMethod.ALLOWED)]
 		[TzLocalization(506233, "Select invoice for recalculation")]
 		CMD_INVOICE_SELECT_FOR_RECALCULATION = 0x15E8,
+		// 015 Menü "Recalculate invoice amounts" (mbi_ConvertInvoices_Click), danach InvoiceRecalculateAmount
+		GetConvertReceivablesInvoicesParams = CMD_INVOICE_SELECT_FOR_RECALCULATION,
 
 		///<summary>Recalc invoice amounts.</summary>		
 		[TzCommand(TzCommand.CMD_INVOICE_RECALCULATE_AMOUNTS, TzAccessArea.RECALC_INVOICE, TzAccessMethod.ALLOWED, true, true, false, false)]
@@ -2314,6 +2316,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_INVOICE_SELECT_FOR_DUPLICATE_RECALCULATION, TzAccessArea.RECALC_INVOICE, TzAccessMethod.ALLOWED)]
 		[TzLocalization(506233, "Select invoice for recalculation")]
 		CMD_INVOICE_SELECT_FOR_DUPLICATE_RECALCULATION = 0x15EA,
+		// 015 Menü "Recalculate invoice postings" (mbi_ConvertInvoices_Click), danach InvoiceRecalculateText
+		GetConvertPayablesInvoicesParams = CMD_INVOICE_SELECT_FOR_DUPLICATE_RECALCULATION,
 
 		///<summary>Recalc invoice duplicate amounts.</summary>		
 		[TzModifyCommand(TzCommand.CMD_INVOICE_RECALCULATE_DUPLICATE_AMOUNTS, TzAccessArea.RECALC_INVOICE, TzAccessMethod.ALLOWED, true, true)]
@@ -3398,8 +3402,6 @@ namespace IxtaVik
 		GenerateSource = 0x271F,
 		// Mandanten zur Auswahl der Konsolidierung (015 TzGridConsolidation.AddClient): Tabelle Client mit GUID, code, name, zip, city
 		GetAddressPlaceholders = CMD_CLIENTS_GET,
-		GetConvertPayablesInvoicesParams = 0x2721,
-		GetConvertReceivablesInvoicesParams = 0x2722,
 		GetLicText = 0x2723,
 		GetRules = 0x2724,
 		// öffentliche Einstellungen des Bankkontos abgleichen (015 PublicSettingsHelper): Tabelle BankAccount mit ID und publicSettings

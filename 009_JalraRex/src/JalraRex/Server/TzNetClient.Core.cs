@@ -424,6 +424,12 @@ namespace JalraRex
             { TzCommand.CMD_INVOICE_RELEASE, c => OnInvoice.bllReleaseInvoices(c) },
             // Rechnungen und ihre Parteien für den eigenen Export (015 TzInvoiceDVManager ▸ Export ▸ Custom Export; JalraRex/OnInvoice.CustomExport.cs)
             { TzCommand.CMD_INVOICE_GET_CUSTOM_EXPORT, c => OnInvoice.bllGetInvoicesForCustomExport(c) },
+            // Buchungen einer Rechnung (015 TzGridInvoiceDetail: Vorschau der Rechnungslisten, Buchungen im Parteifenster; JalraRex/OnInvoice.Postings.cs)
+            { TzCommand.CMD_PARTY_GET_INVOICES, c => OnInvoice.GetInvoicePostings(c) },
+            // Rechnungsbeträge neu berechnen: Auswahl und Schreiben (015 Menü Recalculate, Debug-Modus: mbi_ConvertInvoices_Click,
+            // TzFormInvoiceConvert; JalraRex/OnInvoice.Recalculate.cs)
+            { TzCommand.CMD_INVOICE_SELECT_FOR_RECALCULATION, c => OnInvoice.SelectRecalculationInvoices(c) },
+            { TzCommand.CMD_INVOICE_RECALCULATE_AMOUNTS, c => OnInvoice.RecalculateInvoiceAmounts(c) },
             // Zahlungslauf (issue 23, inv28): offene Rechnungen für die Zahlungslauf-Maske (015 TzPaymentRunEditor,
             // TzInvoiceViewControl; JalraRex/OnInvoice.PaymentRun.cs aus TordaVo/.../OnInvoice.cs bllGetPaymentInvoiceList)
             { TzCommand.CMD_PAYMENT_GET_INVOICE_FOR_PAYMENT_RUN, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },

@@ -1,0 +1,229 @@
+using System;
+using System.Data;
+using IxtaVik;
+
+namespace JalraRex
+{
+	/// <summary>
+	/// Rechnungsbeträge neu berechnen (015 Menü Recalculate ▸ "Recalculate invoice amounts", nur im Debug-Modus):
+	/// CMD_INVOICE_SELECT_FOR_RECALCULATION liefert die Rechnungen, deren Betrag nicht zur Buchung auf ihrem Konto passt,
+	/// mit newTotalAmount/newTotalAmountFC/newExchangeRate; CMD_INVOICE_RECALCULATE_AMOUNTS schreibt sie für die gewählten
+	/// (Tabelle "Invoice" mit invoiceID). SelectRecalculationInvoices/RecalculateInvoiceAmounts aus
+	/// Common/JalraRex/TzOnInvoice.CreateFromQrBill.cs, die Rechnung aus Background/TzInvoiceCalculator.cs, in dieses Schema
+	/// gebracht: die Buchung in Hauswährung amount (DocAmounttoBA), in Fremdwährung fcAmount (DocAmount), Haben ist
+	/// nicht isDebit; Storno-Rechnungen (Reversing), Hauptbuch (Ledger) und Eröffnungsbuchungen (OpeningBalance) kennt
+	/// dieses Schema nicht. Das Konto der Rechnung ist das ihrer Zahlungsart (accountFID).
+	/// </summary>
+	internal partial class OnInvoice
+	{
+		internal static TzCommandError SelectRecalculationInvoices(TzNetClient TZ_CI)
+		{
+			DataTable invoices = null;
+			TzCommandError result = TzInvoiceCalculator.SelectRecalculatedAmounts(TZ_CI, TzPersonRole.role_Customer, ref invoices);
+			if (result != TzCommandError.errNone)
+				return result;
+
+			TZ_CI.AddOutTable(invoices);
+			return TzCommandError.errNone;
+		}
+
+		internal static TzCommandError RecalculateInvoiceAmounts(TzNetClient TZ_CI)
+		{
+			// check input values
+			TzCommandError result = CheckOnInputValues(TZ_CI.ds_in, "Invoice", -1, "invoiceID", "System.Guid");
+			if (result != TzCommandError.errNone)
+				return result;
+			DataTable newInv = TZ_CI.ds_in.Tables["Invoice"];
+			result = TzInvoiceCalculator.UpdateRecalculatedAmounts(TZ_CI, TzPersonRole.role_Customer, newInv);
+			if (result != TzCommandError.errNone)
+				return result;
+
+			return TzCommandError.errNone;
+		}
+	}
+
+	static class TzInvoiceCalculator
+	{
+		public static TzCommandError SelectRecalculatedAmounts(TzNetClient TZ_CI, TzPersonRole personRole,
+			ref DataTable dtResultInvoice)
+		{
+			TzCommandError errorCode;
+
+			DataTable dtInvoice;
+			DataTable dtPosting;
+
+			errorCode = GetTables(TZ_CI, personRole, out dtInvoice, out dtPosting);
+
+			if (errorCode != TzCommandError.None)
+				return errorCode;
+
+			dtResultInvoice = GetResultInvoices(dtInvoice, dtPosting);
+
+			return TzCommandError.None;
+		}
+
+		public static TzCommandError UpdateRecalculatedAmounts(TzNetClient TZ_CI, TzPersonRole personRole, DataTable dtInvoiceIn)
+		{
+			TzCommandError errorCode;
+
+			DataTable dtInvoice;
+			DataTable dtPosting;
+
+			errorCode = GetTables(TZ_CI, personRole, out dtInvoice, out dtPosting);
+
+			if (errorCode != TzCommandError.None)
+				return errorCode;
+
+			DataTable dtRecalc = GetResultInvoices(dtInvoice, dtPosting);
+
+
+			for (int i = 0; i < dtRecalc.Rows.Count; i++)
+			{
+				DataRow[] rows = dtInvoiceIn.Select($"invoiceID = '{dtRecalc.Rows[i]["invoiceID"]}'");
+				if (rows.Length == 0)
+					dtRecalc.Rows.RemoveAt(i--); //Delete that row
+			}
+
+			TzDBManager dbManager = new TzDBManager(TZ_CI, false);
+			foreach (DataRow rRow in dtRecalc.Rows)
+			{
+				dbManager.Table = TzTable.CInvoice;
+
+				dbManager.DataRow[TzInvoiceFilter.TotalAmount].Value = rRow["newTotalAmount"];
+				dbManager.DataRow[TzInvoiceFilter.TotalAmountFC].Value = rRow["newTotalAmountFC"];
+				dbManager.DataRow[TzInvoiceFilter.ExchangeRate].Value = rRow["newExchangeRate"];
+
+				dbManager.UpdFlt = dbManager.UpdFlt.Empty
+					| TzInvoiceFilter.TotalAmount
+					| TzInvoiceFilter.TotalAmountFC
+					| TzInvoiceFilter.ExchangeRate;
+
+
+				dbManager.Criteria.Add(TzInvoiceFilter.InvoiceID, TzSQLOperator.Is, (Guid)rRow["invoiceID"]);
+
+				errorCode = dbManager.dbUpdate();
+
+				if (errorCode != TzCommandError.None)
+					return errorCode;
+
+			}
+
+			return TzCommandError.None;
+		}
+
+		private static TzCommandError GetTables(TzNetClient TZ_CI, TzPersonRole personRole, out DataTable dtInvoice, out DataTable dtPosting)
+		{
+			dtInvoice = null;
+			dtPosting = null;
+
+			TzDBManager dbManager = new TzDBManager(TZ_CI, false);
+
+
+			DateTime start = DateTime.Now;
+			DateTime stop = DateTime.Now;
+
+			TzCommandError errorCode = SQLTransaction.GetDates(TZ_CI, ref start, ref stop);
+			if (errorCode != TzCommandError.None)
+				return errorCode;
+
+			//Selecting Invoice
+			dbManager.Table = TzTable.CInvoice;
+			dbManager.SelFlt = dbManager.SelFlt.All;
+			dbManager.FrnFlt = dbManager.FrnFlt.Empty 
+				| TzInvoiceFrnFilter.accountFID 
+				| TzInvoiceFrnFilter.currencyCode 
+				| TzInvoiceFrnFilter.partyShortName 
+				| TzInvoiceFrnFilter.personNO;
+
+			dbManager.Criteria.Add(TzInvoiceFilter.ClientID, TzSQLOperator.Is, TZ_CI.ClientID);
+			if (personRole != TzPersonRole.None)
+				dbManager.Criteria.Add(TzInvoiceFilter.PersonRole, TzSQLOperator.Is, (int)personRole);
+
+			dbManager.Criteria.Add(TzInvoiceFilter.Date, TzSQLOperator.Ge, start.Date);
+			dbManager.Criteria.Add(TzInvoiceFilter.Date, TzSQLOperator.Le, stop.Date );
+
+			errorCode = dbManager.dbSelect(out dtInvoice);
+
+			if (errorCode != TzCommandError.None)
+				return errorCode;
+
+			//Selecting Posting
+			dbManager.Table = TzTable.CPosting;
+			dbManager.SelFlt = dbManager.SelFlt.All;
+
+			dbManager.Criteria.Add(TzPostingFrnFilter.ClientID, TzSQLOperator.Is, TZ_CI.ClientID);
+
+			if (personRole != TzPersonRole.None)
+				dbManager.Criteria.Add(TzPostingFrnFilter.personRole, TzSQLOperator.Is, (int)personRole);
+
+			dbManager.Criteria.Add(TzPostingFrnFilter.Date, TzSQLOperator.Ge, start.Date);
+			dbManager.Criteria.Add(TzPostingFrnFilter.Date, TzSQLOperator.Le, stop.Date);
+
+			errorCode = dbManager.dbSelect(out dtPosting);
+
+			if (errorCode != TzCommandError.None)
+				return errorCode;
+
+
+			return TzCommandError.None;
+
+		}
+
+		private static DataTable GetResultInvoices(DataTable dtInvoice, DataTable dtPosting)
+		{
+			DataTable result = dtInvoice.Clone();
+
+			result.Columns.Add("newTotalAmount", typeof(Decimal));
+			result.Columns.Add("newTotalAmountFC", typeof(Decimal));
+			result.Columns.Add("newExchangeRate", typeof(Decimal));
+
+			foreach (DataRow rInvoice in dtInvoice.Rows)
+			{
+				TzDataRow dR = new TzDataRow(rInvoice);
+
+				DataRow[] postings = dtPosting.Select("invoiceFID = '" + dR.PKey.GuidValue.ToString() +
+					"' AND accountFID = " + dR[TzInvoiceFrnFilter.accountFID].StringTrimValue, "postingIndex");
+
+				// No postings to the bankaccount for this invoice
+				if (postings.Length == 0)
+					continue;
+
+				TzDataRow pR = new TzDataRow(postings[0]);
+
+				decimal newTotalAmount = Decimal.Round(pR[TzPostingFilter.amount].DecimalValue, 2);
+				decimal newTotalAmountFC = Decimal.Round(pR[TzPostingFilter.fcAmount].DecimalValue, 2);
+				decimal newExchangeRate = Decimal.Round(pR[TzPostingFilter.DocExchangeRate].DecimalValue, 6);
+
+				// Determine correct signs
+				if ((dR[TzInvoiceFilter.PersonRole].IntValue == (int)TzPersonRole.Customer
+					&& !pR[TzPostingFilter.isDebit].BooleanValue)
+					|| (dR[TzInvoiceFilter.PersonRole].IntValue == (int)TzPersonRole.Supplier
+					&& pR[TzPostingFilter.isDebit].BooleanValue))
+
+				{
+					newTotalAmount = -newTotalAmount;
+					newTotalAmountFC = -newTotalAmountFC;
+				}
+
+				if (newTotalAmount != Decimal.Round(dR[TzInvoiceFilter.TotalAmount].DecimalValue, 2)
+					|| newTotalAmountFC != Decimal.Round(dR[TzInvoiceFilter.TotalAmountFC].DecimalValue, 2))
+				{
+
+					// If the foreign currency amount is zero then something is wrong in the read
+					if (newTotalAmount != 0 && newTotalAmountFC == 0)
+						continue;
+
+					result.ImportRow(rInvoice);
+
+					result.Rows[result.Rows.Count - 1]["newTotalAmount"] = pR[TzPostingFilter.amount].DecimalValue;
+					result.Rows[result.Rows.Count - 1]["newTotalAmountFC"] = pR[TzPostingFilter.fcAmount].DecimalValue;
+					result.Rows[result.Rows.Count - 1]["newExchangeRate"] = pR[TzPostingFilter.DocExchangeRate].DecimalValue;
+				}
+
+
+			}
+
+			return result;
+		}
+	}
+}

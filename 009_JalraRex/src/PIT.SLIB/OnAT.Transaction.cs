@@ -227,54 +227,5 @@ namespace JalraRex
 
             return err;
         }
-        /// <summary>
-        /// Получение сведений о банковских счетах и периодах
-        /// </summary>
-        internal static TzCommandError bllGetMoneyInfo(TzNetClient TZ_CI)
-        {
-            TzCommandError err = TzCommandError.New;
-
-            TzDBManager dbM = new TzDBManager(TZ_CI);
-            DataTable tableAccounts = null;
-
-            err = GetAccountTable(TZ_CI, TzTransactionType.Unknown, null, true, true, null, ref tableAccounts);
-            if (err != TzCommandError.OK)
-                return err;
-
-            if (tableAccounts == null)
-                return TzCommandError.New;
-
-            tableAccounts.TableName = "MoneyAccount";
-
-            DateTime fyBegin = DateTime.Now; DateTime fyEnd = DateTime.Now;
-            err = GetDates(TZ_CI, ref fyBegin, ref fyEnd);
-            if (err != TzCommandError.OK)
-                return err;
-
-            DataTable dateTable = new DataTable("Period");
-            dateTable.Columns.Add("periodID", typeof(int));
-            dateTable.Columns.Add("name", typeof(string));
-            dateTable.Columns.Add("dateFrom", typeof(DateTime));
-            dateTable.Columns.Add("dateUntil", typeof(DateTime));
-
-            int code = 1;
-            DataRow row = dateTable.NewRow(); row["periodID"] = code; row["name"] = "FiscalYear"; row["dateFrom"] = fyBegin; row["dateUntil"] = fyEnd; dateTable.Rows.Add(row);
-            IEnumerable<DateTimePeriod> monthlyPeriods = DateHelper.GetMonthlyPeriods(fyBegin, fyEnd);
-            foreach (DateTimePeriod m in monthlyPeriods)
-            {
-                code++;
-                row = dateTable.NewRow();
-                row["periodID"] = code;
-                row["name"] = DateHelper1.LocalizeMonthWithYear(m.DateFrom, TZ_CI);
-                row["dateFrom"] = m.DateFrom;
-                row["dateUntil"] = m.DateUntil;
-                dateTable.Rows.Add(row);
-            }
-
-            TZ_CI.AddOutTable(tableAccounts);
-            TZ_CI.AddOutTable(dateTable);
-
-            return TzCommandError.OK;
-        }
     }
 }

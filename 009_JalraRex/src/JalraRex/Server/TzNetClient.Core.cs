@@ -408,6 +408,14 @@ namespace JalraRex
             { TzCommand.ValuationGetFCAccounts, c => OnAT.GetValuationAccount(c) },
             // Bewertung der Fremdwährungskonten: Nummernkreise, Texte und freie Belegnummern der Belegmaske (015 TzFormValuationFCAccounts; JalraRex/OnAT.Valuation.cs)
             { TzCommand.GetValuation, c => OnAT.GetValuationData(c) },
+            // Geldseite des Hauptbuchs: Geldkonten und Perioden, Buchungen des Geldkontos (015 TzMoneyNavPane; JalraRex/OnAT.Money.cs)
+            { TzCommand.CMD_MONEYINFO_GET, c => OnAT.bllGetMoneyInfo(c) },
+            { TzCommand.CMD_MONEYVIEW_GET, c => OnAT.GetAccountStatement(c) },
+            // Wartung, Neuberechnung: Fehlbuchungen der Bewertung und der MWST (015 TzClientUI, TzFormValuationWrongPostings; JalraRex/OnAT.WrongPostings.cs)
+            { TzCommand.CMD_VALUATION_WRONG_POSTING_GET, c => OnAT.bllGetWrongValuationPostings(c) },
+            { TzCommand.CMD_VALUATION_WRONG_POSTING_UPDATE, c => OnAT.bllUpdateWrongValuationPostings(c) },
+            { TzCommand.CMD_VAT_WRONG_POSTING_GET, c => OnAT.bllGetWrongVatPostings(c) },
+            { TzCommand.CMD_VAT_POSTING_PERCENT_UPDATE, c => OnAT.bllUpdateVatPostingsPercent(c) },
             // Hauptbuch, Seite "Bilanz" (val28): Kontenplan-Baum mit Betragsspalten, Standardspalten, Spalte speichern/löschen/lesen, Reihenfolge (015 TzBalanceSheet; src/OnAT.2.COAGrid.cs)
             { TzCommand.CMD_GET_COA_GRID, c => OnAT.GetCOAGrid(c) },
             { TzCommand.CMD_CREATE_DEFAULT_COA_GRID_COLUMN, c => OnAT.CreateDefaultCOAGridColumn(c) },

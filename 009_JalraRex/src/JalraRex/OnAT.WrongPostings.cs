@@ -12,8 +12,7 @@ namespace JalraRex
 	/// TzFormVATWrongPostings): bllGetWrongValuationPostings aus Only_1_0/ZShared/JALRAREX/SL.AT.cs,
 	/// bllUpdateWrongValuationPostings, bllGetWrongVatPostings und bllUpdateVatPostingsPercent aus src/OnAT_cs.cs, hierher
 	/// verschoben und an dieses Schema angepasst: die Währung einer Buchung ist die ihres Kontos (ohne Währung oder mit der
-	/// Leitwährung IsDefault.defCurrencyFID: Leitwährung), der MWST-Satz gilt ab VATPeriod.dateFrom; geschrieben wird über den
-	/// Import der Belege (TzTransactionManager, der die Salden nachführt).
+	/// Leitwährung IsDefault.defCurrencyFID: Leitwährung), der MWST-Satz gilt ab VATPeriod.dateFrom.
 	/// </summary>
 	internal partial class OnAT
 	{
@@ -99,7 +98,9 @@ namespace JalraRex
 
 		/// <summary>
 		/// Eingabe: Transaction [1..N] (transactionID). Die Buchungen dieser Belege auf Fremdwährungskonten mit Betrag FW
-		/// gleich Betrag bekommen Betrag FW 0 und den Kurs der Währung des Kontos (Currency.rate); die Belege werden ersetzt.
+		/// gleich Betrag bekommen Betrag FW 0 und den Kurs der Währung des Kontos (Currency.rate). Geschrieben wird die Buchung
+		/// selbst (der Import der Belege setzt einen Betrag FW 0 auf den Betrag), die Salden FW der Geschäftsjahre ab dem
+		/// Belegdatum werden wie im Import (BalanceManager.ChangeBalance) um den Betrag vermindert.
 		/// </summary>
 		internal static IxtaVik.TzCommandError bllUpdateWrongValuationPostings(TzNetClient TZ_CI)
 		{
@@ -123,49 +124,44 @@ namespace JalraRex
 				rates[(int)currency["currencyID"]] = currency["rate"] == DBNull.Value ? 0m : (decimal)currency["rate"];
 
 			var dbManager = new TzDBManager(TZ_CI);
-			DataTable dtTransactions = null;
-			dbManager.Table = TzTable.Transaction;
-			dbManager.SelFlt = dbManager.SelFlt.All;
-			dbManager.Criteria.Add(TzTransactionFilter.transactionID, TzSQLOperator.MultipleValuesIn, transactionIDs);
-			error = dbManager.dbSelect(out dtTransactions);
-			if (error != TzCommandError.OK)
-				return error;
-
-			DataTable dtPostings = null;
+			TzDataTable dtPostings = null;
 			dbManager.Table = TzTable.Posting;
-			dbManager.SelFlt = dbManager.SelFlt.All;
-			dbManager.FrnFlt = dbManager.FrnFlt.Empty | TzPostingFrnFilter.currencyFID;
+			dbManager.SelFlt = dbManager.SelFlt.Empty | TzPostingFilter.postingID | TzPostingFilter.accountFID | TzPostingFilter.amount
+				| TzPostingFilter.fcAmount | TzPostingFilter.isDebit;
+			dbManager.FrnFlt = dbManager.FrnFlt.Empty | TzPostingFrnFilter.currencyFID | TzPostingFrnFilter.docDate
+				| TzPostingFrnFilter.isConfirmed | TzPostingFrnFilter.isDeleted;
 			dbManager.Criteria.Add(TzPostingFilter.transactionFID, TzSQLOperator.MultipleValuesIn, transactionIDs);
+			dbManager.Criteria.Add(TzPostingFrnFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
 			error = dbManager.dbSelect(out dtPostings);
 			if (error != TzCommandError.OK)
 				return error;
 
-			foreach (DataRow posting in dtPostings.Rows)
+			foreach (TzDataRow dataRow in dtPostings.Rows)
 			{
-				TzDataRow dataRow = new TzDataRow(TzTable.Posting, posting);
 				int currencyFID = dataRow[TzPostingFrnFilter.currencyFID].IntValue;
-				if (dataRow[TzPostingFilter.amount].DecimalValue != 0
-					&& dataRow[TzPostingFilter.amount].DecimalValue == dataRow[TzPostingFilter.fcAmount].DecimalValue
-					&& currencyFID != defaultCurrencyFID && rates.Contains(currencyFID))
-				{
-					posting["fcAmount"] = 0m;
-					posting["exchangeRate"] = (decimal)rates[currencyFID];
-				}
-			}
-			dtPostings.Columns.Remove("currencyFID");
+				decimal amount = dataRow[TzPostingFilter.amount].DecimalValue;
+				if (amount == 0 || amount != dataRow[TzPostingFilter.fcAmount].DecimalValue
+					|| currencyFID == defaultCurrencyFID || !rates.Contains(currencyFID))
+					continue;
 
-			using (DataSet ds = new DataSet())
-			{
-				dtTransactions.TableName = "Transaction";
-				dtPostings.TableName = "Posting";
-				ds.Tables.Add(dtTransactions);
-				ds.Tables.Add(dtPostings);
+				var update = new TzDBManager(TZ_CI, TzTable.Posting);
+				update.UpdFlt = update.UpdFlt.Empty | TzPostingFilter.fcAmount | TzPostingFilter.exchangeRate;
+				update.DataRow[TzPostingFilter.fcAmount].Value = 0m;
+				update.DataRow[TzPostingFilter.exchangeRate].Value = (decimal)rates[currencyFID];
+				update.Criteria.Add(TzPostingFilter.postingID, TzSQLOperator.Equal, dataRow.Guid);
+				if ((error = update.dbUpdate()) != TzCommandError.OK)
+					return error;
 
-				TzDataManager clsTzDataManger = new TzDataManager(TZ_CI, true);
-				clsTzDataManger.errHandling = TzDataManager.ErrorHandling.Break;
-				error = clsTzDataManger.Import(TzImportKind.Update, TzFilter.EmptyFilter | TzTable.Transaction, ds, false);
+				if (!dataRow[TzPostingFrnFilter.isConfirmed].BooleanValue || dataRow[TzPostingFrnFilter.isDeleted].BooleanValue)
+					continue;
+				string column = dataRow[TzPostingFilter.isDebit].BooleanValue ? "amountDebitFC" : "amountCreditFC";
+				var balance = new TzDBManager(TZ_CI) { CommandText = $@"UPDATE [Balance] SET [{column}] = [{column}] - {amount.ToString(System.Globalization.CultureInfo.InvariantCulture)}
+                                WHERE [accountFID] = {dataRow[TzPostingFilter.accountFID].IntValue} AND [fiscalYearFID] IN (SELECT [fiscalYearID] FROM [FiscalYear]
+                                WHERE [clientFID] = {TZ_CI.ClientID} AND [dateUntil] >= '{dataRow[TzPostingFrnFilter.docDate].DateValue:yyyy-MM-dd}')" };
+				if ((error = balance.dbExec()) != TzCommandError.OK)
+					return error;
 			}
-			return error;
+			return TzCommandError.OK;
 		}
 
 		/// <summary>

@@ -28,7 +28,7 @@ namespace PelvaTor
 			AddColumn("docDate", "Date", 70, 103214, new TzGridDatePicker());
 			AddColumn("docNum", "Doc #", 60, 103215, null);
 			AddColumn("text", "Text", 260, 103211, null);
-			AddColumn("contraAccount", "Contra acc.", 70, 103210, null);
+			AddColumn("contraAccountCode", "Contra acc.", 70, 103210, null);
 			AddColumn("debitAmount", "Debit", 90, 103212, MoneyEdit());
 			AddColumn("creditAmount", "Credit", 90, 103213, MoneyEdit());
 			AddColumn("balance", "Balance", 90, 103222, MoneyEdit());

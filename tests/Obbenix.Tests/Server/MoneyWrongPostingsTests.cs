@@ -103,6 +103,7 @@ namespace Obbenix.Tests.Server
                     DataRow row = Assert.Single(answer.DS.Tables["Posting"].Rows.Cast<DataRow>());
                     Assert.Equal(new[] { 0m, 120m, 380m }, new[] { "debitAmount", "creditAmount", "balance" }.Select(n => (decimal)row[n]));
                     Assert.Equal(new DateTime(2026, 3, 5), (DateTime)row["docDate"]);
+                    Assert.Equal("Div.", ((string)row["contraAccountCode"]).Trim());
                 }
 
                 // ohne Konto wird die Anfrage abgewiesen

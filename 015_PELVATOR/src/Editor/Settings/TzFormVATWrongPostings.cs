@@ -47,9 +47,9 @@ namespace PelvaTor
                     TzPostingDataRow posting = new TzPostingDataRow();
                     posting.Import(dr, false);
 
-                    bool visibleCells = posting[TzPostingFilter.DebitCreditForHome].IntValue == (int)TzDebitCreditForHome.Debit;
+                    bool visibleCells = Convert.ToInt32(posting[TzPostingFilter.DebitCreditForHome].Value) == (int)TzDebitCreditForHome.Debit;
 
-                    Color backColor = posting[TzPostingFilter.DebitCreditForHome].IntValue != 
+                    Color backColor = Convert.ToInt32(posting[TzPostingFilter.DebitCreditForHome].Value) != 
                         (int)TzDebitCreditForHome.Debit ? Color.FromArgb(255, 255, 255) : Color.FromArgb(235, 235, 235);
 
                     TzRow newRow = CreateNewGridRow(posting, backColor, visibleCells);

@@ -63,7 +63,7 @@ namespace PelvaTor
                     Color colorBackColor;
 
                     // Check IsClosed Posting
-                    if (rowPosting[TzPostingFilter.IsClosed].IntValue != 1)
+                    if (Convert.ToInt32(rowPosting[TzPostingFilter.IsClosed].Value) != 1)
                     {
                         colorBackColor = Color.FromArgb(255, 255, 255);
                     }

@@ -10,7 +10,8 @@ namespace JalraRex
 	/// Fehlbuchungen der Bewertung und der MWST (Menü Wartung, Neuberechnung: 015 TzClientUI mbi_RecalculatePostings,
 	/// mbi_RecalculateVATPostings, mbi_RecalculateVATPostingsPercent; Masken TzFormValuationWrongPostings und
 	/// TzFormVATWrongPostings): bllGetWrongValuationPostings aus Only_1_0/ZShared/JALRAREX/SL.AT.cs,
-	/// bllUpdateWrongValuationPostings, bllGetWrongVatPostings und bllUpdateVatPostingsPercent aus src/OnAT_cs.cs, hierher
+	/// bllUpdateWrongValuationPostings, bllGetWrongVatPostings, bllUpdateWrongVatPostings und bllUpdateVatPostingsPercent aus
+	/// src/OnAT_cs.cs, hierher
 	/// verschoben und an dieses Schema angepasst: die Währung einer Buchung ist die ihres Kontos (ohne Währung oder mit der
 	/// Leitwährung IsDefault.defCurrencyFID: Leitwährung), der MWST-Satz gilt ab VATPeriod.dateFrom.
 	/// </summary>
@@ -206,6 +207,97 @@ namespace JalraRex
 				return error;
 
 			TZ_CI.AddOutTable(dtPostings);
+			return error;
+		}
+
+		/// <summary>
+		/// Eingabe: Transaction [1..N] (transactionID, die in TzFormVATWrongPostings gewählten Belege). Die Buchungen mit
+		/// MWST-Code bekommen Satz und Anteil, die am Belegdatum gelten; ohne vereinfachte Abrechnung wird die Steuer aus dem
+		/// Betrag neu gerechnet (inklusive/exklusive wie die Buchung). Die Belege ersetzt der Import, der die Salden nachführt
+		/// (statt PostingHelper.SetPostingVatRate und der Gruppen nach mistakePostingCategoryFID eines anderen Schemas).
+		/// </summary>
+		internal static IxtaVik.TzCommandError bllUpdateWrongVatPostings(TzNetClient TZ_CI)
+		{
+			var error = CheckOnInputValues(TZ_CI.ds_in, "Transaction", -1, "transactionID", typeof(System.Guid));
+			if ((int)error > 0)
+				return error;
+
+			var transactionIDs = TableColumnToArray(TZ_CI.ds_in.Tables["Transaction"], TzTransactionFilter.transactionID);
+			if (transactionIDs.Count <= 0)
+				return error;
+
+			var dbManager = new TzDBManager(TZ_CI);
+			TzDataTable dtClient;
+			dbManager.Table = TzTable.Client;
+			dbManager.SelFlt = dbManager.SelFlt.Empty | TzClientFilter.vatSimplefied | TzClientFilter.isVATSwissRounded;
+			dbManager.Criteria.Add(TzClientFilter.ID, TzSQLOperator.EqualTo, TZ_CI.ClientID);
+			if ((error = dbManager.dbSelect(out dtClient)) != TzCommandError.OK)
+				return error;
+			if (dtClient.Rows.Count == 0)
+				return TzCommandError.ClientNotFound;
+			bool vatSimplified = dtClient.Rows[0][TzClientFilter.vatSimplefied].BooleanValue;
+			bool swissRounded = dtClient.Rows[0][TzClientFilter.isVATSwissRounded].BooleanValue;
+
+			DataTable dtRates;
+			dbManager.Table = TzTable.VATRate;
+			dbManager.SelFlt = dbManager.SelFlt.Empty | TzVATRateFilter.vatFID | TzVATRateFilter.rate | TzVATRateFilter.quote;
+			dbManager.FrnFlt = dbManager.FrnFlt.Empty | TzVATRateFrnFilter.dateFrom;
+			dbManager.Criteria.Add(TzVATRateFrnFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+			if ((error = dbManager.dbSelect(out dtRates)) != TzCommandError.OK)
+				return error;
+
+			DataTable dtTransactions;
+			dbManager.Table = TzTable.Transaction;
+			dbManager.SelFlt = dbManager.SelFlt.All;
+			dbManager.Criteria.Add(TzTransactionFilter.transactionID, TzSQLOperator.MultipleValuesIn, transactionIDs);
+			if ((error = dbManager.dbSelect(out dtTransactions)) != TzCommandError.OK)
+				return error;
+
+			DataTable dtPostings;
+			dbManager.Table = TzTable.Posting;
+			dbManager.SelFlt = dbManager.SelFlt.All;
+			dbManager.Criteria.Add(TzPostingFilter.transactionFID, TzSQLOperator.MultipleValuesIn, transactionIDs);
+			dbManager.Order.Add(TzPostingFilter.postingIndex);
+			if ((error = dbManager.dbSelect(out dtPostings)) != TzCommandError.OK)
+				return error;
+
+			foreach (DataRow posting in dtPostings.Rows)
+			{
+				if (posting["vatFID"] == DBNull.Value || (int)posting["vatFID"] == -1)
+					continue;
+				DataRow[] transaction = dtTransactions.Select($"transactionID = '{posting["transactionFID"]}'");
+				if (transaction.Length == 0)
+					continue;
+				DataRow[] rate = dtRates.Select($"vatFID = {posting["vatFID"]} AND dateFrom <= #{((DateTime)transaction[0]["docDate"]).ToString("MM/dd/yyyy")}#", "dateFrom DESC");
+				if (rate.Length == 0 || (posting["vatPercent"] != DBNull.Value && Convert.ToDecimal(rate[0]["rate"]) == (decimal)posting["vatPercent"]))
+					continue;
+
+				decimal value = Convert.ToDecimal(rate[0]["rate"]);
+				decimal quote = rate[0]["quote"] == DBNull.Value ? 100m : Convert.ToDecimal(rate[0]["quote"]);
+				posting["vatPercent"] = value;
+				posting["vatQuote"] = quote;
+				if (!vatSimplified)
+				{
+					bool isInclusive = posting["isInclusive"] != DBNull.Value && (bool)posting["isInclusive"];
+					decimal net = 0, vat = 0;
+					TzFormat.CalcVATAmount(posting["amount"] == DBNull.Value ? 0m : (decimal)posting["amount"], value, quote, isInclusive, swissRounded, ref net, ref vat);
+					posting["vatAmount"] = vat;
+					TzFormat.CalcVATAmount(posting["fcAmount"] == DBNull.Value ? 0m : (decimal)posting["fcAmount"], value, quote, isInclusive, swissRounded, ref net, ref vat);
+					posting["vatFcAmount"] = vat;
+				}
+			}
+
+			using (DataSet ds = new DataSet())
+			{
+				dtTransactions.TableName = "Transaction";
+				dtPostings.TableName = "Posting";
+				ds.Tables.Add(dtTransactions);
+				ds.Tables.Add(dtPostings);
+
+				TzDataManager clsTzDataManger = new TzDataManager(TZ_CI, true);
+				clsTzDataManger.errHandling = TzDataManager.ErrorHandling.Break;
+				error = clsTzDataManger.Import(TzImportKind.Update, TzFilter.EmptyFilter | TzTable.Transaction, ds, false);
+			}
 			return error;
 		}
 

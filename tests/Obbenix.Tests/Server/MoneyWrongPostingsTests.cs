@@ -195,6 +195,14 @@ namespace Obbenix.Tests.Server
                 }
                 using (TzQuery answer = c.Ask(TzCommand.VatValuationViceDei))
                     Assert.Equal(new[] { old }, answer.DS.Tables["Posting"].Rows.Cast<DataRow>().Select(r => (Guid)r["transactionFID"]).Distinct());
+
+                // TzFormVATWrongPostings OK: der gewählte Beleg bekommt den Satz 8.1, danach ist die Liste leer
+                using (TzQuery answer = c.Ask(TzCommand.Recalculate_VAT_Failed_Postings, Table("Transaction", ("transactionID", old))))
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                using (var db = fixture.OpenDatabase())
+                    Assert.Equal(8.1m, Convert.ToDecimal(Exec(db, $"SELECT [vatPercent] FROM [Posting] WHERE [transactionFID] = '{old}' AND [vatFID] = {vatID}")));
+                using (TzQuery answer = c.Ask(TzCommand.VatValuationViceDei))
+                    Assert.Equal(0, answer.DS.Tables["Posting"].Rows.Count);
             }
         }
     }

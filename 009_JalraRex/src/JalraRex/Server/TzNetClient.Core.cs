@@ -415,6 +415,7 @@ namespace JalraRex
             { TzCommand.CMD_VALUATION_WRONG_POSTING_GET, c => OnAT.bllGetWrongValuationPostings(c) },
             { TzCommand.CMD_VALUATION_WRONG_POSTING_UPDATE, c => OnAT.bllUpdateWrongValuationPostings(c) },
             { TzCommand.CMD_VAT_WRONG_POSTING_GET, c => OnAT.bllGetWrongVatPostings(c) },
+            { TzCommand.CMD_VAT_WRONG_POSTING_UPDATE, c => OnAT.bllUpdateWrongVatPostings(c) },
             { TzCommand.CMD_VAT_POSTING_PERCENT_UPDATE, c => OnAT.bllUpdateVatPostingsPercent(c) },
             // Hauptbuch, Seite "Bilanz" (val28): Kontenplan-Baum mit Betragsspalten, Standardspalten, Spalte speichern/löschen/lesen, Reihenfolge (015 TzBalanceSheet; src/OnAT.2.COAGrid.cs)
             { TzCommand.CMD_GET_COA_GRID, c => OnAT.GetCOAGrid(c) },

@@ -2084,6 +2084,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_VAT_WRONG_POSTING_UPDATE, TzAccessArea.TRANSACTION, TzAccessMethod.UPDATE, true, true, false, false)]
 		[TzLocalization(506276, "Update wrong VAT postings")]
 		CMD_VAT_WRONG_POSTING_UPDATE = 0x152A,
+		// die gewählten Belege von 015 TzFormVATWrongPostings (Tabelle Transaction mit transactionID, wie bllUpdateWrongVatPostings sie liest)
+		Recalculate_VAT_Failed_Postings = CMD_VAT_WRONG_POSTING_UPDATE,
 
 		///<summary>Select COA Grid</summary>		
 		[TzCommand(TzCommand.CMD_GET_COA_GRID, TzAccessArea.BALANCE_SHEET, TzAccessMethod.SELECT, true, true, false, false)]
@@ -2135,7 +2137,6 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_VAT_POSTING_PERCENT_UPDATE, TzAccessArea.TRANSACTION, TzAccessMethod.UPDATE, true, true, false, false)]
 		[TzLocalization(506276, "Update wrong VAT postings")]
 		CMD_VAT_POSTING_PERCENT_UPDATE = 0x1531,
-		Recalculate_VAT_Failed_Postings = CMD_VAT_POSTING_PERCENT_UPDATE,
 		VatValuationAmountConvertToPercent = CMD_VAT_POSTING_PERCENT_UPDATE,
 
 		///<summary>Clone a transaction</summary>		

@@ -212,8 +212,8 @@ namespace JalraRex
 
 		/// <summary>
 		/// Eingabe: Transaction [1..N] (transactionID, die in TzFormVATWrongPostings gewählten Belege). Die Buchungen mit
-		/// MWST-Code bekommen Satz und Anteil, die am Belegdatum gelten; ohne vereinfachte Abrechnung wird die Steuer aus dem
-		/// Betrag neu gerechnet (inklusive/exklusive wie die Buchung). Die Belege ersetzt der Import, der die Salden nachführt
+		/// MWST-Code bekommen Satz und Anteil, die am Belegdatum gelten; ohne vereinfachte Abrechnung wird die Steuer aus Betrag
+		/// und Steuer zusammen neu gerechnet (der Import prüft Soll gleich Haben über beide). Die Belege ersetzt der Import, der die Salden nachführt
 		/// (statt PostingHelper.SetPostingVatRate und der Gruppen nach mistakePostingCategoryFID eines anderen Schemas).
 		/// </summary>
 		internal static IxtaVik.TzCommandError bllUpdateWrongVatPostings(TzNetClient TZ_CI)
@@ -278,12 +278,16 @@ namespace JalraRex
 				posting["vatQuote"] = quote;
 				if (!vatSimplified)
 				{
-					bool isInclusive = posting["isInclusive"] != DBNull.Value && (bool)posting["isInclusive"];
-					decimal net = 0, vat = 0;
-					TzFormat.CalcVATAmount(posting["amount"] == DBNull.Value ? 0m : (decimal)posting["amount"], value, quote, isInclusive, swissRounded, ref net, ref vat);
-					posting["vatAmount"] = vat;
-					TzFormat.CalcVATAmount(posting["fcAmount"] == DBNull.Value ? 0m : (decimal)posting["fcAmount"], value, quote, isInclusive, swissRounded, ref net, ref vat);
-					posting["vatFcAmount"] = vat;
+					// der Beleg bleibt ausgeglichen: Betrag und Steuer zusammen (brutto) bleiben, die Steuer wird daraus neu gerechnet
+					foreach (var (amountColumn, vatColumn) in new[] { ("amount", "vatAmount"), ("fcAmount", "vatFcAmount") })
+					{
+						decimal gross = (posting[amountColumn] == DBNull.Value ? 0m : (decimal)posting[amountColumn])
+							+ (posting[vatColumn] == DBNull.Value ? 0m : (decimal)posting[vatColumn]);
+						decimal net = 0, vat = 0;
+						TzFormat.CalcVATAmount(gross, value, quote, true, swissRounded, ref net, ref vat);
+						posting[amountColumn] = net;
+						posting[vatColumn] = vat;
+					}
 				}
 			}
 

@@ -156,7 +156,7 @@ namespace Obbenix.Tests.Server
         }
 
         [Fact]
-        public void VatPostingWithAnOldRateIsListedAndZeroPercentsOfASimplifiedClientGetTheRate()
+        public void VatPostingWithAnOldRateIsRecalculatedAndZeroPercentsOfASimplifiedClientGetTheRate()
         {
             using (Connection c = Books("MWST Satz AG", "MS", out int clientID, out int cashID, out int bankID))
             {
@@ -167,7 +167,6 @@ namespace Obbenix.Tests.Server
                     vatID = Convert.ToInt32(Exec(db, $"INSERT INTO [VAT] ([clientFID], [code], [description], [isInclusive]) VALUES ({clientID}, 'USt', 'Umsatzsteuer', 0); SELECT SCOPE_IDENTITY()"));
                     Exec(db, $"INSERT INTO [VATRate] ([vatFID], [vatPeriodFID], [isInputTax], [rate], [quote]) VALUES ({vatID}, {period}, 0, 8.1, 100)");
                     Exec(db, $"UPDATE [VATPeriod] SET [dateFrom] = '2024-01-01' WHERE [vatPeriodID] = {period}");
-                    Exec(db, $"UPDATE [Client] SET [vatSimplefied] = 1 WHERE [clientID] = {clientID}");
                 }
                 DataSet ds = TzBooksTests.TransactionQuery(new DateTime(2026, 2, 2), (cashID, 108.1m, true), (bankID, 108.1m, false));
                 ds.Tables["Posting"].Rows[1]["vatFID"] = vatID;
@@ -178,31 +177,34 @@ namespace Obbenix.Tests.Server
                 ds.Tables["Posting"].Rows[1]["vatPercent"] = 0m;
                 Guid zero = Save(c, ds);
 
-                // Wartung ▸ Recalculate VAT Postings: beide Belege haben nicht den Satz 8.1
+                // Extras ▸ Recalculate ▸ Recalculate VAT Postings: beide Belege haben nicht den Satz 8.1
                 using (TzQuery answer = c.Ask(TzCommand.VatValuationViceDei))
                 {
                     Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
                     Assert.Equal(new[] { old, zero }, answer.DS.Tables["Posting"].Rows.Cast<DataRow>().Select(r => (Guid)r["transactionFID"]).Distinct());
                 }
 
-                // MWST-Periode ▸ Recalculate VAT Postings Percent: der Satz 0 bekommt 8.1, der Satz 7.7 bleibt
-                using (TzQuery answer = c.Ask(TzCommand.VatValuationAmountConvertToPercent))
-                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
-                using (var db = fixture.OpenDatabase())
-                {
-                    Assert.Equal(8.1m, Convert.ToDecimal(Exec(db, $"SELECT [vatPercent] FROM [Posting] WHERE [transactionFID] = '{zero}' AND [vatFID] = {vatID}")));
-                    Assert.Equal(7.7m, Convert.ToDecimal(Exec(db, $"SELECT [vatPercent] FROM [Posting] WHERE [transactionFID] = '{old}' AND [vatFID] = {vatID}")));
-                }
-                using (TzQuery answer = c.Ask(TzCommand.VatValuationViceDei))
-                    Assert.Equal(new[] { old }, answer.DS.Tables["Posting"].Rows.Cast<DataRow>().Select(r => (Guid)r["transactionFID"]).Distinct());
-
-                // TzFormVATWrongPostings OK: der gewählte Beleg bekommt den Satz 8.1, danach ist die Liste leer
+                // TzFormVATWrongPostings OK mit dem ersten Beleg: Satz 8.1, 108.10 brutto = 100.00 + 8.10 Steuer
                 using (TzQuery answer = c.Ask(TzCommand.Recalculate_VAT_Failed_Postings, Table("Transaction", ("transactionID", old))))
                     Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
                 using (var db = fixture.OpenDatabase())
-                    Assert.Equal(8.1m, Convert.ToDecimal(Exec(db, $"SELECT [vatPercent] FROM [Posting] WHERE [transactionFID] = '{old}' AND [vatFID] = {vatID}")));
+                {
+                    string where = $"FROM [Posting] WHERE [transactionFID] = '{old}' AND [vatFID] = {vatID}";
+                    Assert.Equal(new[] { 8.1m, 100m, 8.1m }, new[] { "vatPercent", "amount", "vatAmount" }.Select(n => Convert.ToDecimal(Exec(db, $"SELECT [{n}] {where}"))));
+                    Exec(db, $"UPDATE [Client] SET [vatSimplefied] = 1 WHERE [clientID] = {clientID}");
+                }
+
+                // VAT Period ▸ Recalculate VAT Postings Percent (vereinfachte Abrechnung): der Satz 0 bekommt 8.1
+                using (TzQuery answer = c.Ask(TzCommand.VatValuationAmountConvertToPercent))
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                using (var db = fixture.OpenDatabase())
+                    Assert.Equal(8.1m, Convert.ToDecimal(Exec(db, $"SELECT [vatPercent] FROM [Posting] WHERE [transactionFID] = '{zero}' AND [vatFID] = {vatID}")));
                 using (TzQuery answer = c.Ask(TzCommand.VatValuationViceDei))
                     Assert.Equal(0, answer.DS.Tables["Posting"].Rows.Count);
+
+                // ohne Belege wird die Anfrage abgewiesen
+                using (TzQuery answer = c.Ask(TzCommand.Recalculate_VAT_Failed_Postings))
+                    Assert.NotEqual(TzCommandError.OK, answer.Result);
             }
         }
     }

@@ -342,63 +342,6 @@ namespace JalraRex
 
         // RecalculateCOABalances: nach SL.AT.Recalculate.cs verschoben (im Build)
 
-        /// <summary>
-        /// functionID: 0010000000366<br />
-        /// Get all valuation postings that don't belong to apaz<br />
-        /// Params IN: --- | Params OUT: ---
-        /// </summary>
-        internal static TzCommandError bllGetWrongValuationPostings(TzNetClient TZ_CI)
-        {
-            TzCommandError retVal = TzCommandError.cmderrOK;
-            var dbm = new TzDBManager(TZ_CI, false, null);
-            TzDataTable clientData;
-
-            // get default currency
-            dbm.Table = TzTable.tblCLIENT;
-            dbm.SelFlt = dbm.SelFlt.Empty | TzIsDefaultFilter.fldDEFCURRENCYFID;
-            dbm.Criteria.Add(TzIsDefaultFilter.fldCLIENTFID, TzSQLOperator.soEQ, TZ_CI.ClientID);
-            retVal = dbm.dbSelect(out clientData);
-            if (retVal != TzCommandError.cmderrOK) return retVal;
-
-            // get account-transaction-keys
-            DataTable dtTrKeys; // TransactionKey + -FID
-            dbm.Table = TzTable.tblPOSTING;
-            dbm.SelFlt = dbm.SelFlt.Empty | TzPostingFilter.fldTRANSACTIONFID;
-            dbm.Criteria.Add(TzPostingFilter.fldPOSTINGTYPE, TzSQLOperator.opEQ, 1);
-            dbm.Criteria.Add(TzPostingFilter.fldAMOUNT, TzSQLOperator.opEQ, TzPostingFilter.fldAMOUNTFC);
-            dbm.Criteria.Add(TzPostingFilter.fldAMOUNT, TzSQLOperator.opNE, 0);
-            dbm.Criteria.Add(TzPostingFrnFilter.fldCURRENCYFID, TzSQLOperator.opNE, clientData.Rows[0][TzIsDefaultFilter.fldDEFCURRENCYFID].IntValue);
-            dbm.Criteria.Add(TzPostingFrnFilter.fldCLIENTFID, TzSQLOperator.opEQ, TZ_CI.ClientID);
-            retVal = dbm.dbSelectDistinct(out dtTrKeys);
-            if (retVal != TzCommandError.cmderrOK) return retVal;
-
-            var trkIDs = TableColumnToArray(dtTrKeys, TzPostingFilter.fldTRANSACTIONFID);
-            if (trkIDs.Count == 0) trkIDs.Add(Guid.Empty);
-
-            // get wrong valuations!
-            dbm.Table = TzTable.tblPOSTING;
-            dbm.SelFlt = dbm.SelFlt.All;
-            dbm.FrnFlt = dbm.FrnFlt.Empty |
-                                        TzPostingFrnFilter.fldACCOUNTFID |
-                                        TzPostingFrnFilter.fldACCOUNTCODE |
-                                        TzPostingFrnFilter.fldCREATIONBATCHFID |
-                                        TzPostingFrnFilter.fldCREATIONBATCHCODE |
-                                        TzPostingFrnFilter.fldCREATIONBATCHDATE |
-                                        TzPostingFrnFilter.fldVALUTAEXCEPTIONCODE |
-                                        TzPostingFrnFilter.fldVALUTAEXCEPTIONSTATE |
-                                        TzPostingFrnFilter.fldCURRENCYFID |
-                                        TzPostingFrnFilter.fldCURRENCYCODE |
-                                        TzPostingFrnFilter.fldPOSTINGTYPECODE;
-            dbm.Criteria.Add(TzPostingFilter.fldTRANSACTIONFID, TzSQLOperator.soIN, trkIDs);
-            // ORDER BY CreationBatchCode ASC, PostingDate ASC
-            dbm.Order.Add(TzPostingFrnFilter.fldCREATIONBATCHCODE);
-            dbm.Order.Add(TzPostingFilter.fldPOSTINGDATE);
-            dbm.Order.Add(TzPostingFilter.fldMAINPOSTINGFID);
-            retVal = dbm.dbSelect(out dtTrKeys);
-            if (retVal != TzCommandError.cmderrOK) return retVal;
-
-            TZ_CI.AddOutTable(dtTrKeys, null, true);
-            return retVal;
-        }
+        // bllGetWrongValuationPostings: nach JalraRex/OnAT.WrongPostings.cs verschoben (im Build)
     }
 }

@@ -6,8 +6,8 @@ using IxtaVik;
 namespace JalraRex
 {
     /// <summary>
-    /// Datenansicht der MWST-Codes, aus TzVATDVManager.cs hierher geteilt: Konstruktor und die Übernahme des Datums beim
-    /// Export. Dort bleiben das Schema (FillSchema: braucht OnAT.GetAccountTable, das noch fehlt) und die Prüfung beim
+    /// Datenansicht der MWST-Codes, aus TzVATDVManager.cs hierher geteilt: Konstruktor, das Schema (Konten, mit
+    /// OnAT.GetAccountTable aus JalraRex/OnAT.Accounts.cs) und die Übernahme des Datums beim Export. Dort bleibt die Prüfung beim
     /// Import in andere Mandanten (OnCheckImportedDS: gegen ein anderes Schema geschrieben, MWST-Sätze mit Korrektur- und
     /// Mischprozent).
     /// </summary>
@@ -18,6 +18,20 @@ namespace JalraRex
         protected override TzDataViewEnum DataViewType
         {
             get { return TzDataViewEnum.VAT; }
+        }
+
+        internal override TzCommandError FillSchema() {
+            TzCommandError err = base.FillSchema();
+
+            #region Get all Accounts
+            DataTable dtAccount = null;
+            err = OnAT.GetAccountTable(TZ_CI, ref dtAccount);
+            if (err != TzCommandError.Ok)
+                return err;
+            TZ_CI.AddOutTable(dtAccount);
+            #endregion
+
+            return err;
         }
 
         protected override void OnPrepareExportedDS(TzNetClient TZ_CI, DataRow drImportSettings, DataSet ds, bool isForImport) {

@@ -7,20 +7,6 @@ namespace JalraRex
 {
     internal partial class TzVATDVManager : TzDBDataViewManager // Page TzVATDataView
     {
-        internal override TzCommandError FillSchema() {
-            TzCommandError err = base.FillSchema();
-
-            #region Get all Accounts
-            DataTable dtAccount = null;
-            err = OnAT.GetAccountTable(TZ_CI, ref dtAccount);
-            if (err != TzCommandError.SUCCEEDED)
-                return err;
-            TZ_CI.AddOutTable(dtAccount);
-            #endregion
-
-            return err;
-        }
-
         protected override TzCommandError OnCheckImportedDS(TzNetClient TZ_CI, DataSet ds, Guid clientGuid) {
 
             TzDataTable ImportedTable = new TzDataTable(ds.Tables["VATPeriod"]);

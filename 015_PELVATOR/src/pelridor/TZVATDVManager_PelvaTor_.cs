@@ -208,7 +208,7 @@ namespace PelvaTor
       this.Grid.BeginUpdate();
       this.Grid.ClearRows();
 
-      string tbname = TzTableProvider.Instance.GetTableName(TzTable.VATPeriod);
+      string tbname = TzTableProvider.Instance.GetTableName(TzTable.VAT);
       DataTable tb = ds.Tables[tbname];
 
       ArrayList rows = new ArrayList(tb.Rows.Count);

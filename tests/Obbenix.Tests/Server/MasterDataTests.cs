@@ -47,7 +47,7 @@ namespace Obbenix.Tests.Server
         }
 
         /// <summary>Ein neuer MWST-Code mit seinem Satz, wie 015 TZVATDVManager ihn mit NewVAT schickt</summary>
-        static DataTable VatRow(int vatID, string code, decimal rate)
+        internal static DataTable VatRow(int vatID, string code, decimal rate)
         {
             var table = new DataTable("VAT");
             table.Columns.Add("vatID", typeof(int));

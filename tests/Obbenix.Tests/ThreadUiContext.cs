@@ -35,5 +35,23 @@ namespace Obbenix.Tests
 		{
 			SynchronizationContext.SetSynchronizationContext(previous);
 		}
+
+		/// <summary>
+		/// Löst die Texte von Controls anderer Threads aus der Lokalisierung (TzLocalizationString.Unbind): Controls früherer
+		/// Tests, die nicht freigegeben wurden, gehören Threads ohne Nachrichtenschleife; ein Sprachwechsel (TzLocalization.Load)
+		/// bliebe in ihrem Control.Invoke stehen.
+		/// </summary>
+		public static void UnbindStringsOfOtherThreads()
+		{
+			var objects = (System.Collections.Concurrent.ConcurrentDictionary<int, global::IxtaVik.ITzLocalization>)typeof(global::IxtaVik.TzLocalization)
+				.GetField("hashObjects", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+			FieldInfo context = typeof(global::IxtaVik.TzLocalizationString).GetField("context", BindingFlags.NonPublic | BindingFlags.Instance);
+			var strings = new System.Collections.Generic.List<global::IxtaVik.TzLocalizationString>();
+			foreach (var first in objects.Values)
+				for (var item = first; item != null; item = item.LinkNext)
+					if (item is global::IxtaVik.TzLocalizationString text && context.GetValue(text) is Control control && control.InvokeRequired)
+						strings.Add(text);
+			strings.ForEach(text => text.Unbind());
+		}
 	}
 }

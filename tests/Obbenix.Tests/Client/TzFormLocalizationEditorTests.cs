@@ -30,6 +30,7 @@ namespace Obbenix.Tests.Client
 				{
 					using (TzFormLocalization editor = new TzFormLocalization())
 					{
+						ThreadUiContext.UnbindStringsOfOtherThreads();
 						editor.Init(2);
 
 						Assert.Equal(2, editor.CurrentLanguageID);

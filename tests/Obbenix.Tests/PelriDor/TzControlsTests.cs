@@ -224,6 +224,7 @@ namespace Obbenix.Tests.PelriDor
 				label.TextID = 265001;
 				try
 				{
+					ThreadUiContext.UnbindStringsOfOtherThreads();
 					Assert.True(global::IxtaVik.TzLocalization.Load(2));
 					Assert.Equal("Datenbank erstellen", form.Text);
 					Assert.Equal("Erstellen", button.Text);

@@ -393,6 +393,116 @@ namespace Obbenix.Tests.Server
             }
         }
 
+        // Lieferant mit QR-Zahlungsweg auf ein Kreditorenkonto in CHF (wie oben)
+        static int SupplierPayMethod(SqlConnection db, int partyNum, string name)
+        {
+            int client = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [clientID] FROM [Client]"));
+            int currency = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [a].[currencyFID] FROM [Account] [a] JOIN [BankAccount] [b] ON [b].[accountFID] = [a].[accountID] WHERE [b].[iban] = @i",
+                null, new SqlParameter("@i", Iban)));
+            // im Kontenplan des Mandanten und mit Saldozeile (die Buchung der Zahlung prüft beides)
+            int node = Convert.ToInt32(SqlStandInFixture.Exec(db, "INSERT INTO [CoaTreeView] ([coaFID], [accAreaFID], [code], [name], [type]) " +
+                $"SELECT [coaID], (SELECT MIN([accAreaID]) FROM [AccountArea] WHERE [clientFID] = {client}), '{2000 + partyNum % 100}', '{name}', 1 FROM [Coa] WHERE [clientFID] = {client}; SELECT SCOPE_IDENTITY()"));
+            int account = Convert.ToInt32(SqlStandInFixture.Exec(db, $"INSERT INTO [Account] ([accTypeFID], [currencyFID], [coaTreeViewFID], [startingBalance], [startingBalanceFC]) VALUES (2, {currency}, {node}, 0, 0); SELECT SCOPE_IDENTITY()"));
+            SqlStandInFixture.Exec(db, "INSERT INTO [Balance] ([fiscalYearFID], [accountFID], [amountDebit], [amountCredit], [resultCFDebitAmount], [resultCFCreditAmount], [amountDebitFC], [amountCreditFC], [numDebit], [numCredit]) " +
+                $"SELECT [fiscalYearID], {account}, 0, 0, 0, 0, 0, 0, 0, 0 FROM [FiscalYear] WHERE [clientFID] = {client}");
+            int party = Convert.ToInt32(SqlStandInFixture.Exec(db, "INSERT INTO [Party] ([clientFID], [partyNum], [shortName], [name], [normalName]) " +
+                $"VALUES ({client}, {partyNum}, '{name}', '{name}', '{name.Replace(" ", "").ToUpperInvariant()}'); SELECT SCOPE_IDENTITY()"));
+            return Convert.ToInt32(SqlStandInFixture.Exec(db, "INSERT INTO [PayMethod] ([partyFID], [payTypeFID], [accountFID], [personRole], [accountNum], [name]) " +
+                $"VALUES ({party}, {(int)TzPaymentType.QR}, {account}, 3, 'CH44 3199 9123 0008 8901 2', '{name}'); SELECT SCOPE_IDENTITY()"));
+        }
+
+        [Fact]
+        public void Camt053ImportedWithTheServersServicesPaysTheOpenInvoice()
+        {
+            // die Registrierungen des Servers selbst (TzServer.CreateCoreServices, wie FenvaVik sie setzt)
+            TzServer.CoreServices = TzServer.CreateCoreServices();
+            const string reference = "210000000003139471430009059";
+            Guid invoice;
+            using (SqlConnection db = fixture.OpenDatabase())
+            {
+                int payMethod = SupplierPayMethod(db, 4107, "Tanne Holz AG");
+                invoice = OpenInvoice(db, Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT [partyFID] FROM [PayMethod] WHERE [payMethodID] = {payMethod}")), payMethod, 907, 700m, reference, 0m);
+            }
+            using (Sitzung c = Session())
+            {
+                // mit automatischer Verarbeitung: die Regel legt zur Rechnung die Zahlung an (PaymentService, PaymentRepository)
+                using (TzQuery answer = c.Ask(TzCommand.CMD_SEND_MEDIATOR_COMMAND,
+                    Message("Obbenix.Core.Messages.CamtReports.CreateCommand", new { Content = new[] { Camt053Debits(Iban, 8, ("MED-8A", reference, 9, 700m)) }, AutoResolve = true })))
+                    Assert.Single(JArray.Parse(Result(answer)));
+
+                using (SqlConnection db = fixture.OpenDatabase())
+                {
+                    Assert.Equal(700m, Convert.ToDecimal(SqlStandInFixture.Exec(db, "SELECT SUM([amount]) FROM [Posting] WHERE [invoiceFID] = @i AND [transactionFID] <> @i", null, new SqlParameter("@i", invoice))));
+                    Assert.Equal(1, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT COUNT(*) FROM [PaymentRun] [r] JOIN [Posting] [p] ON [p].[transactionFID] = [r].[paymentRunID] WHERE [p].[invoiceFID] = @i", null, new SqlParameter("@i", invoice))));
+                }
+
+                // in der Abgleichsliste steht der Eintrag nun bei seiner Zahlung
+                using (TzQuery answer = c.Ask(TzCommand.CMD_SEND_MEDIATOR_QUERY,
+                    Message("Obbenix.Core.Messages.CamtReports.ReconciliationListQuery", new { IBAN = Iban, DateFrom = new DateTime(2026, 8, 1), DateUntil = new DateTime(2026, 8, 31) })))
+                {
+                    JToken entry = JArray.Parse(Result(answer)).Single()["TransactionCompareResults"].Single();
+                    Assert.Equal("MED-8A", (string)entry["Source"]["Id"]);
+                    Assert.Equal(JTokenType.Object, entry["Target"].Type);
+                }
+            }
+        }
+
+        [Fact]
+        public void PaymentOfTheStatementIsSavedWithItsInvoicePostings()
+        {
+            // wie 015 TzFormReconcilationPaymentRun (SaveReconciliationPayment): Beleg, Zahlung, Lauf, Verknüpfung zum Auszug, Rechnungen
+            Guid invoice;
+            int bankAccount;
+            using (SqlConnection db = fixture.OpenDatabase())
+            {
+                int payMethod = SupplierPayMethod(db, 4108, "Eiche Holz AG");
+                invoice = OpenInvoice(db, Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT [partyFID] FROM [PayMethod] WHERE [payMethodID] = {payMethod}")), payMethod, 908, 450m, "210000000003139471430009062", 0m);
+                bankAccount = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [bankAccountID] FROM [BankAccount] WHERE [iban] = @i", null, new SqlParameter("@i", Iban)));
+            }
+            DataSet Payment(Guid invoiceId)
+            {
+                var ds = new DataSet("DS");
+                ds.Tables.Add("Transaction").Columns.Add("transactionID", typeof(Guid));
+                ds.Tables["Transaction"].Columns.Add("docDate", typeof(DateTime));
+                ds.Tables["Transaction"].Rows.Add(Guid.NewGuid(), new DateTime(2026, 9, 3));
+                DataTable payment = ds.Tables.Add("Payment");
+                payment.Columns.Add("personRoleFID", typeof(int));
+                payment.Rows.Add((int)TzPersonRole.PPRole_Creditor);
+                DataTable run = ds.Tables.Add("PaymentRun");
+                run.Columns.Add("bankAccountFID", typeof(int));
+                run.Rows.Add(bankAccount);
+                ds.Tables.Add("BankLink").Columns.Add("entryID", typeof(string));
+                ds.Tables["BankLink"].Rows.Add("MED-9A");
+                DataTable detail = ds.Tables.Add("PaymentDetail");
+                detail.Columns.Add("invoiceFID", typeof(Guid));
+                foreach (string column in new[] { "toPay", "toPayKC", "discount", "writeOff", "paymentRate" })
+                    detail.Columns.Add(column, typeof(decimal));
+                detail.Rows.Add(invoiceId, 450m, 450m, 0m, 0m, 1m);
+                return ds;
+            }
+            using (Sitzung c = Session())
+            {
+                Guid paymentId;
+                using (TzQuery answer = c.Ask(TzCommand.CMD_MANUAL_PAYMENT_SAVE, Payment(invoice)))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, answer.Result + " " + answer.GetErrorMessage());
+                    paymentId = (Guid)answer.DS.Tables["Payment"].Rows[0]["paymentID"];
+                    Assert.Equal(450m, (decimal)answer.DS.Tables["Payment"].Rows[0]["amount"]);
+                }
+                using (SqlConnection db = fixture.OpenDatabase())
+                {
+                    // Buchung auf das Konto des Zahlungswegs mit der Rechnung, gegen das Bankkonto; Lauf und Verknüpfung zum Auszug
+                    Assert.Equal(450m, Convert.ToDecimal(SqlStandInFixture.Exec(db, "SELECT SUM([amount]) FROM [Posting] WHERE [invoiceFID] = @i AND [transactionFID] = @p", null,
+                        new SqlParameter("@i", invoice), new SqlParameter("@p", paymentId))));
+                    Assert.Equal(bankAccount, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [bankAccountFID] FROM [PaymentRun] WHERE [paymentRunID] = @p", null, new SqlParameter("@p", paymentId))));
+                    Assert.Equal("MED-9A", (string)SqlStandInFixture.Exec(db, "SELECT [entryID] FROM [BankLink] WHERE [transactionFID] = @p", null, new SqlParameter("@p", paymentId)));
+                }
+                // ohne Rechnung keine Zahlung
+                using (TzQuery answer = c.Ask(TzCommand.CMD_MANUAL_PAYMENT_SAVE, Payment(Guid.Empty)))
+                    Assert.Equal(TzCommandError.BankPaymentMissingInvoices, answer.Result);
+            }
+        }
+
         [Fact]
         public void StatementsOfTheBankAreFetchedOverEbicsAndStoredBySynchronize()
         {

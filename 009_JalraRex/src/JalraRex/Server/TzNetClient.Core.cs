@@ -383,6 +383,8 @@ namespace JalraRex
             // Zahlungsläufe und manuelle Zahlungen löschen (pay28; 015 TzPaymentRunDVManager, TzManualPaymentDVManager; JalraRex/OnPayment.Delete.cs)
             { TzCommand.CMD_PAYMENT_RUN_DELETE, c => OnPayment.Delete(c) },
             { TzCommand.CMD_MANUAL_PAYMENT_DELETE, c => OnPayment.Delete(c) },
+            // Zahlung aus dem Auszug speichern (rec30; 015 TzFormReconcilationPaymentRun, SaveReconciliationPayment; JalraRex/OnPayment.Save.cs)
+            { TzCommand.CMD_MANUAL_PAYMENT_SAVE, c => OnPayment.SavePayment(c.ds_in, c.ds_out, c) },
             // Rückbuchungen: Belege der Auswahl im Journal und ihre Stornobelege (015 TzGeneralLedgerNavPane, TzFormBackPostings;
             // JalraRex/OnAT_TemplateReversion.Reverse.cs)
             { TzCommand.CMD_TRANSACTION_REVERSE_GET, c => OnAT.bllGetReversedTransaction(c) },

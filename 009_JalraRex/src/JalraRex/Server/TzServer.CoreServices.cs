@@ -46,6 +46,9 @@ namespace JalraRex
             services.AddTransient<ITransactionRepository, JalraRex.Core.Data.Repositories.TransactionRepository>();
             // Belege bestätigen (camt-Import, AutoConfirmationRule)
             services.AddTransient<Obbenix.Core.Application.Services.CamtReports.Reports.ITransactionModifier, JalraRex.Core.TransactionModifier>();
+            // Rechnung und Zahlung der Regeln des camt-Imports (CreatePaymentRule, PaymentService, FixPaymentRunRule)
+            services.AddTransient<IInvoiceReadOnlyRepository, Obbenix.Core.Infrastructure.Repositories.InvoiceRepository>();
+            services.AddTransient<IPaymentRepository, JalraRex.Core.Data.Repositories.PaymentRepository>();
 
             return services.BuildServiceProvider();
         }

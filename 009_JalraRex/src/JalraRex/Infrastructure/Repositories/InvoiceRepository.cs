@@ -22,114 +22,76 @@ namespace Obbenix.Core.Infrastructure.Repositories
         private readonly IClientContextAccessor _clientContext = clientContext ?? throw new ArgumentNullException(nameof(clientContext));
 
 
+        // In diesem Schema ohne die Sicht InvoicePosKpi: die Rechnung des Mandanten mit Zahlungsweg (Konto, Währung),
+        // Zahlungsbedingung und der Skonto-Rundung des Mandanten; der offene Rest nach den Zahlungen wie in InvoicesProvider
+        // (Buchungen anderer, nicht gelöschter Belege auf die Rechnung); die Positionen braucht der Abgleich nicht (leer)
         public async Task<Invoice> Get(Guid invoiceId, CancellationToken cancellationToken)
         {
-            var postings =
-                    await GetPostings(invoiceId, cancellationToken);
-
-            var invoices = await (from invoicePos in _context.InvoicePosKpi
-                
-
-                    where invoicePos.InvoiceID == invoiceId
-
+            var invoice = await (from i in _context.Invoices
+                    where i.InvoiceID == invoiceId && i.ClientFID == _clientContext.ClientId
                     select new
                     {
-                        invoicePos.InvoiceID,
-                        invoicePos.InvoiceNum,
-                        invoicePos.PersonRoleFID,
-                        invoicePos.PayMethodID,
-                        invoicePos.CurrencyCode,
-                        invoicePos.PayslipCode,
-                        invoicePos.InvoiceDate,
-                        invoicePos.Text,
-                        invoicePos.TotalAmount,
-                        invoicePos.PayTerm,
-                        invoicePos.PayTerm.PayTermDetails,
-                        invoicePos.NotConfirmedBalance,
-                        invoicePos.PaymethodAccountCode,
-                        invoicePos.TotalAmountFC,
-                        invoicePos.FcNotConfirmedBalance,
-                        invoicePos.ExchangeRate,
-                        invoicePos.CurrencyUnit,
-                        invoicePos.isDiscountSwissRounded,
-                        invoicePos.IsDeleted,
-                        invoicePos.IsPaid,
-                    }).ToListAsync(cancellationToken);
+                        i.InvoiceID,
+                        i.InvoiceNum,
+                        i.PersonRoleFID,
+                        PayMethodID = i.PayMethodFID,
+                        CurrencyCode = i.Paymethod.Account.Currency.IsoCode,
+                        i.PayslipCode,
+                        i.InvoiceDate,
+                        i.Text,
+                        i.TotalAmount,
+                        i.PayTermFID,
+                        PaymethodAccountCode = i.Paymethod.Account.CoaTreeView.code,
+                        i.TotalAmountFC,
+                        i.ExchangeRate,
+                        CurrencyUnit = i.Paymethod.Account.Currency.Unit,
+                        i.IsDeleted,
+                    }).FirstOrDefaultAsync(cancellationToken);
+            if (invoice == null)
+                return null!;
 
-            return invoices.Select(invoice =>
-                    Invoice.Load(
+            var paid = await _context.Postings
+                    .Where(p => p.InvoiceFID == invoiceId && p.TransactionFID != p.InvoiceFID && !p.Transaction.IsDeleted)
+                    .Select(p => new { p.Amount, p.FcAmount })
+                    .ToListAsync(cancellationToken);
+            decimal notConfirmedBalance = invoice.TotalAmount - paid.Sum(p => p.Amount);
+            decimal fcNotConfirmedBalance = invoice.TotalAmountFC - paid.Sum(p => p.FcAmount);
+            bool isDiscountSwissRounded = await _context.Clients.Where(c => c.ClientID == _clientContext.ClientId)
+                    .Select(c => c.isDiscountSwissRounded).FirstOrDefaultAsync(cancellationToken);
+            string currencyCode = invoice.CurrencyCode?.Trim();
+            // Zahlungsbedingung (die Rechnung kann ohne sein: payTermFID -1)
+            var payTerm = await _context.PayTerms.Where(t => t.PayTermID == invoice.PayTermFID).FirstOrDefaultAsync(cancellationToken);
+            var payTermDetails = await _context.PayTermDetails.Where(d => d.PayTermFID == invoice.PayTermFID).ToListAsync(cancellationToken);
+
+            return Invoice.Load(
                         invoice.InvoiceID,
                         PersonRole.OfId(invoice.PersonRoleFID),
                         invoice.InvoiceNum,
-                        new PaymentMethod(invoice.PayMethodID, new Account(invoice.PaymethodAccountCode, Currency.Of(invoice.CurrencyCode))),
+                        new PaymentMethod(invoice.PayMethodID, new Account(invoice.PaymethodAccountCode?.Trim(), Currency.Of(currencyCode))),
                         invoice.PayslipCode,
                         (Date)invoice.InvoiceDate,
                         invoice.Text,
                         AccountingAmountBuilder.Create().
                             WithAmount(invoice.TotalAmount).
                             WithForeignAmount(invoice.TotalAmountFC).
-                            OfCurrency(invoice.CurrencyCode).
+                            OfCurrency(currencyCode).
                             WithExchangeRate(invoice.ExchangeRate, (int)invoice.CurrencyUnit).
                             Build(),
                         AccountingAmountBuilder.Create().
-                            WithAmount(invoice.NotConfirmedBalance).
-                            WithForeignAmount(invoice.FcNotConfirmedBalance).
-                            OfCurrency(invoice.CurrencyCode).
+                            WithAmount(notConfirmedBalance).
+                            WithForeignAmount(fcNotConfirmedBalance).
+                            OfCurrency(currencyCode).
                             WithExchangeRate(null, (int)invoice.CurrencyUnit).
                             Build(),
-                        invoice.isDiscountSwissRounded,
+                        isDiscountSwissRounded,
                         new PaymentTerm(
-                            invoice.PayTerm.PayTermID,
-                            invoice.PayTerm.Code,
-                            invoice.PayTerm.DueDays,
-                            invoice.PayTermDetails.Select(pd => new PaymentTermDetail(pd.WithinDays, pd.Discount))),
+                            invoice.PayTermFID,
+                            payTerm?.Code ?? string.Empty,
+                            payTerm?.DueDays ?? 0,
+                            payTermDetails.Select(pd => new PaymentTermDetail(pd.WithinDays, pd.Discount))),
                         invoice.IsDeleted,
-                        invoice.IsPaid,
-                        postings)).FirstOrDefault()!;
-        }
-
-        private async Task<List<InvoicePosition>> GetPostings(Guid invoiceId, CancellationToken cancellationToken)
-        {
-            var postings = await (
-                from invoiceMvPosPlus in _context.InvoicePosKpi
-
-                where invoiceMvPosPlus.InvoiceID == invoiceId
-
-                select new
-                {
-                    invoiceMvPosPlus.AccountCode,
-                    invoiceMvPosPlus.PartCode,
-                    invoiceMvPosPlus.UserText,
-                    invoiceMvPosPlus.TotalAmount,
-                    invoiceMvPosPlus.OriginalAmount,
-                    invoiceMvPosPlus.BalanceReceivable,
-                    invoiceMvPosPlus.BalancePayable,
-                    invoiceMvPosPlus.BalanceReceivableFC,
-                    invoiceMvPosPlus.BalancePayableFC,
-                    invoiceMvPosPlus.PayAmountFC,
-                    invoiceMvPosPlus.PayAmount,
-                    invoiceMvPosPlus.PayIsSent,
-                    invoiceMvPosPlus.InvoicePosHasWithdrawal,
-                    invoiceMvPosPlus.PaySendFailure,
-                    invoiceMvPosPlus.PayIsBooked,
-                    invoiceMvPosPlus.InvoicePosHasBooking,
-                    invoiceMvPosPlus.ManualPayMethodId,
-                    invoiceMvPosPlus.ManualPayMethodName,
-                }).ToListAsync(cancellationToken);
-
-            return postings.Select(p =>
-                new InvoicePosition(
-                    new Account(p.AccountCode),
-                    p.PartCode == null ? null : new Part(p.PartCode, null, null),
-                    p.UserText,
-                    new Amount(p.TotalAmount, p.OriginalAmount, p.TotalAmount == default ? null : new DebitCreditBalance(p.BalanceReceivable, p.BalancePayable), new DebitCreditBalance(p.BalanceReceivableFC, p.BalancePayableFC)),
-                    new Amount(p.PayAmount, p.PayAmountFC),
-                    p.PayIsSent,
-                    p.InvoicePosHasWithdrawal,
-                    p.PaySendFailure,
-                    p.PayIsBooked,
-                    p.InvoicePosHasBooking,
-                    p.ManualPayMethodId == null ? null : new PaymentMethod(p.ManualPayMethodId.Value, p.ManualPayMethodName))).ToList();
+                        notConfirmedBalance == 0,
+                        new List<InvoicePosition>());
         }
     }
 }

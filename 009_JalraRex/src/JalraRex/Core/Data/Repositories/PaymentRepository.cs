@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Obbenix.Core.Application.Exceptions;
@@ -8,10 +9,13 @@ using Obbenix.Core.Common.Localization;
 using Obbenix.Core.Domain.Payments;
 using Obbenix.Core.Domain.Shared.ValueObjects;
 using IxtaVik;
-using static Obbenix.Core.Common.Localization.TextLocalizerExtensions;
 
 namespace JalraRex.Core.Data.Repositories;
 
+/// <summary>
+/// Zahlungen der camt-Verarbeitung über OnPayment.Get/SavePayment in der Sitzung selbst (ihre Verbindung und Transaktion,
+/// wie TransactionRepository), mit eigenen DataSets; Skonto und Abschreibung hat in diesem Schema nur die Rechnung der Zahlung.
+/// </summary>
 public class PaymentRepository : IPaymentRepository
 {
 	private readonly INetClientProvider _netClientProvider;
@@ -25,11 +29,12 @@ public class PaymentRepository : IPaymentRepository
 
 	public Task<Payment> Get(Guid paymentId, CancellationToken cancellationToken)
 	{
-		var netClient = _netClientProvider.GetClone();
+		var netClient = _netClientProvider.TZ_CI;
+		var ds_out = new System.Data.DataSet("DS");
 
 		TzDataRow id = new TzDataRow(TzTable.Payment);
 		id.Guid = paymentId;
-		var error = OnPayment.Get(netClient, id);
+		var error = OnPayment.Get(netClient, id, ds_out);
 		if (error != TzCommandError.Ok)
 		{
 			throw new Exception(netClient.LocalizeEnum(error));
@@ -37,9 +42,9 @@ public class PaymentRepository : IPaymentRepository
 
 		Payment payment = null;
 
-		TzDataRow paymentRow = new TzDataRow(netClient.ds_out.Tables["Payment"].Rows[0]);
-		TzDataRow transactionRow = new TzDataRow(netClient.ds_out.Tables["Transaction"].Rows[0]);
-		TzDataTable paymentDetails = new TzDataTable(netClient.ds_out.Tables["PaymentDetail"]);
+		TzDataRow paymentRow = new TzDataRow(ds_out.Tables["Payment"].Rows[0]);
+		TzDataRow transactionRow = new TzDataRow(ds_out.Tables["Transaction"].Rows[0]);
+		TzDataTable paymentDetails = new TzDataTable(ds_out.Tables["PaymentDetail"]);
 		IList<PaymentDetail> details = new List<PaymentDetail>();
 		foreach (TzDataRow paymentDetail in paymentDetails.Rows)
 		{
@@ -62,14 +67,14 @@ public class PaymentRepository : IPaymentRepository
 					paymentRow[TzPaymentFilter.PartyID].IntValue,
 					transactionRow[TzTransactionFilter.Date].DateValue,
 					paymentRow[TzPaymentFilter.FcAmount].DecimalValue,
-					paymentRow[TzPaymentFilter.FcDiscount].DecimalValue,
-					paymentRow[TzPaymentFilter.FcWriteOff].DecimalValue,
+					details.Sum(d => d.FcDiscount),
+					details.Sum(d => d.FcWriteOff),
 					details);
 		}
 		else
 		{
-			TzDataTable bankAccountTable = new TzDataTable(netClient.ds_out.Tables["BankAccount"]);
-			TzDataRow paymentRunRow = new TzDataRow(netClient.ds_out.Tables["PaymentRun"].Rows[0]);
+			TzDataTable bankAccountTable = new TzDataTable(ds_out.Tables["BankAccount"]);
+			TzDataRow paymentRunRow = new TzDataRow(ds_out.Tables["PaymentRun"].Rows[0]);
 
 			var bankAccountId = paymentRunRow[TzPaymentRunFilter.BankAccountId].IntValue;
 			var bankAccount = (Obbenix.Core.Domain.Shared.ValueObjects.BankAccount)null;
@@ -92,8 +97,8 @@ public class PaymentRepository : IPaymentRepository
 				paymentRunRow[TzPaymentRunFilter.Guid].GuidValue,
 				transactionRow[TzTransactionFilter.Date].DateValue,
 				paymentRow[TzPaymentFilter.FcAmount].DecimalValue,
-				paymentRow[TzPaymentFilter.FcDiscount].DecimalValue,
-				paymentRow[TzPaymentFilter.FcWriteOff].DecimalValue,
+				details.Sum(d => d.FcDiscount),
+				details.Sum(d => d.FcWriteOff),
 				transactionRow[TzTransactionFilter.Confirmed].BooleanValue,
 				details);
 		}
@@ -103,14 +108,15 @@ public class PaymentRepository : IPaymentRepository
 
 	public Task<Payment> Add(Payment payment, CancellationToken cancellationToken)
 	{
-		var netClient = _netClientProvider.GetClone();
+		var netClient = _netClientProvider.TZ_CI;
+		var ds_in = new System.Data.DataSet("DS");
+		var ds_out = new System.Data.DataSet("DS");
 
 		TzTransactionDataRow transaction = new TzTransactionDataRow();
 		transaction[TzTransactionFilter.Guid].Value = payment.Id;
 		transaction[TzTransactionFilter.Date].Value = payment.Date;
 		transaction[TzTransactionFilter.Type].Value = TzTransactionType.Payment;
-		transaction[TzTransactionFilter.Cancelled].Value = false;
-		transaction[TzTransactionFrnFilter.Booked].Value = false;
+		transaction[TzTransactionFilter.isDeleted].Value = false;
 
 		TzPaymentDataRow p = new TzPaymentDataRow();
 		p[TzPaymentFilter.Guid].Value = payment.Id;
@@ -167,7 +173,7 @@ public class PaymentRepository : IPaymentRepository
 
 			pr[TzPaymentRunFilter.BankAccountId].Value = dtBankAccount.Rows[0].ID;
 
-			netClient.ds_in.Tables.Add(pr.ExportToFullDataTable());
+			ds_in.Tables.Add(pr.ExportToFullDataTable());
 		}
 		else
 		{
@@ -205,15 +211,15 @@ public class PaymentRepository : IPaymentRepository
 			paymentDetails.Rows.Add(detail);
 		}
 
-		netClient.ds_in.Tables.Add(transaction.ExportToFullDataTable());
-		netClient.ds_in.Tables.Add(p.ExportToFullDataTable());
-		paymentDetails.ExportToDataSet(netClient.ds_in);
+		ds_in.Tables.Add(transaction.ExportToFullDataTable());
+		ds_in.Tables.Add(p.ExportToFullDataTable());
+		paymentDetails.ExportToDataSet(ds_in);
 
-		OnPayment.SavePayment(netClient.ds_in, netClient.ds_out, netClient).
+		OnPayment.SavePayment(ds_in, ds_out, netClient).
 			ThrowExceptionIfError();
 
-		var paymentRow = new TzDataRow(netClient.ds_out.Tables["Payment"].Rows[0]);
-		var transactionRow = new TzDataRow(netClient.ds_out.Tables["Transaction"].Rows[0]);
+		var paymentRow = new TzDataRow(ds_out.Tables["Payment"].Rows[0]);
+		var transactionRow = new TzDataRow(ds_out.Tables["Transaction"].Rows[0]);
 
 		return Task.FromResult((Payment)ManualPayment.Load(
 			PersonRole.OfId(paymentRow[TzPaymentFilter.PersonType].IntValue),
@@ -222,8 +228,8 @@ public class PaymentRepository : IPaymentRepository
 			payment.PartyId,
 			transactionRow[TzTransactionFilter.Date].DateValue,
 			paymentRow[TzPaymentFilter.FcAmount].DecimalValue,
-			paymentRow[TzPaymentFilter.FcDiscount].DecimalValue,
-			paymentRow[TzPaymentFilter.FcWriteOff].DecimalValue,
+			payment.GetPaymentDetails().Sum(d => d.FcDiscount),
+			payment.GetPaymentDetails().Sum(d => d.FcWriteOff),
 			payment.GetPaymentDetails()));
 	}
 }

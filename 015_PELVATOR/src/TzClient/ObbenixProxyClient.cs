@@ -54,7 +54,8 @@ namespace PelvaTor
 			string body = await SendMessage(clientGuid, request, token, onError).ConfigureAwait(false);
 			if (body == null)
 				return default(TResult);
-			return JsonConvert.DeserializeObject<TResult>(body);
+			// die Antwort trägt die Typen abgeleiteter Werte (Server: ObjectSerializer, TypeNameHandling.Auto)
+			return JsonConvert.DeserializeObject<TResult>(body, new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto });
 		}
 
 		public Task Send(Guid clientGuid, IRequest request, CancellationToken token = default(CancellationToken), Func<TzQuery, bool> onError = null)

@@ -231,6 +231,12 @@ namespace Obbenix.Tests.Server
                 Obbenix.Core.Common.DTO.CamtReports.Report report = Assert.Single(list.Reports, r => r.camtReportId == id);
                 Assert.Equal(camt, report.Content);
 
+                // die Abgleichsliste mit den Fehlern in ihren Typen (CompareError[], wie der Abgleich des Clients sie liest)
+                var statements = proxy.Send(clientGuid, new Obbenix.Core.Messages.CamtReports.ReconciliationListQuery
+                    { IBAN = Iban, DateFrom = new DateTime(2026, 3, 1), DateUntil = new DateTime(2026, 3, 31) }).Result;
+                var entry = statements.SelectMany(st => st.TransactionCompareResults).Single(t => t.Source.Id == "PXY-1");
+                Assert.IsType<Obbenix.Core.Common.Reconciliation.Unrecognized>(Assert.Single(entry.Errors));
+
                 // ohne gewählten Mandanten schickt der Proxy nichts
                 var ex = Assert.ThrowsAny<Exception>(() => proxy.Send(Guid.Empty, new Obbenix.Core.Messages.CamtReports.ListQuery()).Wait());
                 Assert.IsType<ObbenixException>(ex is AggregateException agg ? agg.InnerException : ex);

@@ -6,8 +6,11 @@ namespace Obbenix.Core.Server.Infrastructure
 {
     public class ObjectSerializer : IObjectSerializer
     {
-        public string Serialize(object value) => JsonConvert.SerializeObject(value);
+        // mit den Typen abgeleiteter Werte (die Fehler der Abgleichsliste sind CompareError[]), wie die Serializer der Clients
+        static readonly JsonSerializerSettings settings = new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.Auto };
 
-        public object Deserialize(string value, Type type) => JsonConvert.DeserializeObject(value, type);
+        public string Serialize(object value) => JsonConvert.SerializeObject(value, settings);
+
+        public object Deserialize(string value, Type type) => JsonConvert.DeserializeObject(value, type, settings);
     }
 }

@@ -8,7 +8,8 @@ namespace JalraRex
     /// Rechnungen für einen Zahlungslauf (CMD_PAYMENT_GET_INVOICE_FOR_PAYMENT_RUN) und für eine manuelle Zahlung
     /// (CMD_PAYMENT_INVOICE_LIST_GET): die Zahlungslauf-Maske (015 TzPaymentRunEditor), die Rechnungswahl des Abgleichs
     /// (015 TzInvoiceViewControl) und die manuelle Zahlung (015 TzManualPaymentEditor) senden die Tabelle "InvoiceFilter"
-    /// (openStatus, discDate, personRoleFID, optional invoiceFID, partyFID, selectNextFY) und lesen die Tabelle "Invoice".
+    /// (openStatus, discDate, personRoleFID, optional invoiceFID, partyFID, selectNextFY) und lesen die Tabelle "Invoice";
+    /// ebenso CMD_INVOICE_LIST_GET (bllGetInvoiceList: 015 TzFormReminder; die Rechnungen einer Liste "Invoice" für den Abgleich).
     /// Aus bllGetPaymentInvoiceList und bllGetInvoiceList (selectNextFY) von TordaVo/src/application/documents/OnInvoice.cs
     /// (Schema einer anderen Fassung) in dieses Schema gebracht. Das Lesen je Rolle unterliegt der Lizenz der Debitoren/Kreditoren (TzDBManager).
     /// </summary>
@@ -91,6 +92,10 @@ namespace JalraRex
                 if (filterTable.Columns.Contains("discDate") && !filter.IsNull("discDate"))
                     discountDate = (DateTime)filter["discDate"];
             }
+
+            // die gewählten Rechnungen (Tabelle "Invoice" mit invoiceID; 015 TzFormReconcilationPaymentRun, FillReconciliationInvoices)
+            if (TZ_CI.ds_in.Tables.Contains("Invoice") && TZ_CI.ds_in.Tables["Invoice"].Columns.Contains("invoiceID"))
+                DBMgr.Criteria.Add(TzInvoiceFilter.invoiceID, TzSQLOperator.IN, TableColumnToArray(TZ_CI.ds_in.Tables["Invoice"], "invoiceID"));
 
             DBMgr.Criteria.Add(TzInvoiceFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
             DBMgr.Order.Add(TzInvoiceFilter.invoiceNum);

@@ -93,5 +93,30 @@ namespace Obbenix.Tests.Server
 				c.Close();
 			}
 		}
+
+		[Fact]
+		public void ReconciliationPaymentReadsItsChosenInvoices()
+		{
+			// wie 015 TzFormReconcilationPaymentRun.OnSelectInvoices: die gewählten Rechnungen voll vom Server (CMD_INVOICE_LIST_GET)
+			var c = (TzNetClient)fixture.Server.CreateNetClient();
+			try
+			{
+				var books = Books(c, "Abgleich Rechnungen AG", "ABR", 2);
+				var ds = new DataSet("DS");
+				ds.Tables.Add("Invoice").Columns.Add("invoiceID", typeof(Guid));
+				ds.Tables["Invoice"].Rows.Add(books[1].invoice);
+				using (TzQuery answer = CommandSession.Ask(c, TzCommand.FillReconciliationInvoices, ds))
+				{
+					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+					DataRow row = Assert.Single(answer.DS.Tables["Invoice"].Rows.Cast<DataRow>());
+					Assert.Equal("Lieferant 2 AG", ((string)row["partyName"]).Trim());
+					Assert.Equal(500m, Convert.ToDecimal(row["notConfirmedBalance"]));
+				}
+			}
+			finally
+			{
+				c.Close();
+			}
+		}
 	}
 }

@@ -427,6 +427,8 @@ namespace JalraRex
             { TzCommand.CMD_PAYMENT_GET_INVOICE_FOR_PAYMENT_RUN, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },
             // offene Rechnungen einer Partei für die manuelle Zahlung (015 TzManualPaymentEditor), derselbe Handler
             { TzCommand.CMD_PAYMENT_INVOICE_LIST_GET, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },
+            // Rechnungsliste (rec30; 015 TzFormReminder ReadInvoiceList, TzFormReconcilationPaymentRun FillReconciliationInvoices: bllGetInvoiceList)
+            { TzCommand.CMD_INVOICE_LIST_GET, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },
             // ESR-Einstellungen des Mandanten für die ESR-Zahlungen (015 TzPaymentESREditor; JalraRex/OnPayment.3.cs, gebaut, ohne Eintrag)
             { TzCommand.CMD_ESR_DETAIL_GET, c => OnPayment.GetESRDetail(c) },
             // Vorgaben und ESR-Einstellungen speichern (issue 23, esr28; 015 TzFormDefaults ▸ OK sendet IsDefault und ClientConfig;

@@ -97,6 +97,9 @@ namespace IxtaVik {
 		CurrentViewDataForwarder = currentViewDataForwarder,
 		CurrentViewDataWarehouse = currentViewDataWarehouse,
 		CurrentViewDateDataPrice = currentViewDateDataPrice,
+		// Nummernkreis der Zahlung aus dem Auszug (009 Paymtran: bucht wie ein Zahlungslauf)
+		NumRangeCashReceiptDebitorID = defSalesPaymentRunNumRangeFID,
+		NumRangeCashReceiptCreditorID = defPurchasePaymentRunNumRangeFID,
 		#endregion
 	}
 

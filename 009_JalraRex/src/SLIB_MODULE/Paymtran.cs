@@ -4,14 +4,16 @@ using System.Data;
 using System.Linq;
 using IxtaVik;
 using IxtaVik.ESR;
-using TSI.DO;
 using Obbenix.Core.Common.Helpers;
 using Obbenix.Core.Common.DTO.Invoices;
 using Obbenix.Core.Application.Services.Invoices;
 
 namespace JalraRex
 {
-    internal class OnPayment : SQLTransaction
+    // Zahlung aus dem Auszug vorbereiten (CMD_PAYMENT_RUN_PREPARE_DATA, 015 TzFormReconcilationPaymentRun FillPaymentRun_Detail;
+    // rec30): die Rechnungen der Zeilen (Referenz, Partei) in diesem Schema über die offenen Beträge der Rechnung
+    // (notConfirmedBalance, Skonto am Belegdatum, Währung des Zahlungswegs) wie OnInvoice.bllGetInvoicesForPaymentRun
+    internal partial class OnPayment : SQLTransaction
     {
         internal static TzCommandError PreparePaymentRunData(TzNetClient TZ_CI)
         {
@@ -84,7 +86,7 @@ namespace JalraRex
 
             dbm.Table = TzTable.BankAccountTable;
             dbm.SelFlt = dbm.SelFlt.Empty;
-            dbm.FrnFlt = dbm.FrnFlt.Empty | TzBankAccountFrnFilter.CurrencyID | TzBankAccountFrnFilter.CurrencyRoundUpInPrompt;
+            dbm.FrnFlt = dbm.FrnFlt.Empty | TzBankAccountFrnFilter.CurrencyID | TzBankAccountFrnFilter.isKCAccount;
             dbm.Criteria.Add(TzBankAccountFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID);
             dbm.Criteria.Add(TzBankAccountFilter.ID, TzSQLOperator.Equal, bankAccountID);
 
@@ -97,13 +99,23 @@ namespace JalraRex
             if (bankAccount.Rows.Count == 0)
                 return TzCommandError.BankAccountNotFound;
 
+            // Skonto-Rundung des Mandanten
+            dbm.Table = TzTable.Client;
+            dbm.SelFlt = dbm.SelFlt.Empty | TzClientFilter.isDiscountSwissRounded;
+            dbm.Criteria.Add(TzClientFilter.clientID, TzSQLOperator.Equal, TZ_CI.ClientID);
+            TzDataTable clientTable;
+            err = dbm.dbSelect(out clientTable);
+            if (err != TzCommandError.NoError)
+                return err;
+            bool isDiscountSwissRounded = clientTable.Rows.Count > 0 && clientTable.Rows[0][TzClientFilter.isDiscountSwissRounded].BooleanValue;
+
             var finder = new PreferredInvoiceFinder(
                 setting.Rows[0][TzESRDetailFilter.DiscountToleranceAmount].DecimalValue,
                 setting.Rows[0][TzESRDetailFilter.WriteOffToleranceAmount].DecimalValue,
                 setting.Rows[0][TzESRDetailFilter.ToleranceDays].IntValue,
-                TZ_CI.isDiscountSwissRounded,
+                isDiscountSwissRounded,
                 bankAccount.Rows[0][TzBankAccountFrnFilter.CurrencyID].StringTrimValue,
-                bankAccount.Rows[0][TzBankAccountFrnFilter.CurrencyRoundUpInPrompt].BooleanValue);
+                bankAccount.Rows[0][TzBankAccountFrnFilter.isKCAccount].BooleanValue);
 
             var partyIdCache = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
 
@@ -120,17 +132,17 @@ namespace JalraRex
                     dbm.Table = TzTable.InvoiceTable;
                     dbm.SelFlt = dbm.SelFlt.All;
                     dbm.FrnFlt = dbm.FrnFlt.Empty |
-                                    TzInvoiceFrnFilter.AccountNumber |
-                                    TzInvoiceFrnFilter.CurrencyNumber |
-                                    TzInvoiceFrnFilter.CurrencyRoundUpInPrompt |
-                                    TzInvoiceFrnFilter.CurrencyID |
-                                    TzInvoiceFrnFilter.DueDateCondition |
-                                    TzInvoiceFrnFilter.DueDateHintValue |
-                                    TzInvoiceFrnFilter.DueDateReference;
+                                    TzInvoiceFrnFilter.partyName |
+                                    TzInvoiceFrnFilter.currencyCode |
+                                    TzInvoiceFrnFilter.notConfirmedBalance |
+                                    TzInvoiceFrnFilter.notConfirmedBalanceFC |
+                                    TzInvoiceFrnFilter.discountPercent |
+                                    TzInvoiceFrnFilter.maxWithinDays;
 
                     dbm.Criteria.Add(TzInvoiceFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID);
-                    dbm.Criteria.Add(TzInvoiceFilter.Type, TzSQLOperator.Equal, (int)personRole);
-                    dbm.Criteria.Add(TzInvoiceFilter.IsOutstanding, TzSQLOperator.Equal, false);
+                    dbm.Criteria.Add(TzInvoiceFilter.personRoleFID, TzSQLOperator.Equal, (int)personRole);
+                    dbm.Criteria.Add(TzInvoiceFilter.isDeleted, TzSQLOperator.Equal, false);
+                    dbm.Criteria.Add(TzInvoiceFrnFilter.notConfirmedBalance, TzSQLOperator.NotEqual, 0);
 
                     // Party or invoice freenumber
                     bool idLookupSucceeded = false;
@@ -195,30 +207,31 @@ namespace JalraRex
 
                     dbm.Order.Add(TzInvoiceFilter.DueDate, SortOrder.Descending);
 
-                    dbm.SetParam(TzFieldParam.FiscalYearID, TZ_CI.FiscalYearID);
-                    dbm.SetParam(TzFieldParam.Date, docDate.AddDays(-setting.Rows[0][TzESRDetailFilter.ToleranceDays].IntValue));
+                    dbm.SetParam(TzFieldParam.fiscalYearFID, TZ_CI.FiscalYearID);
+                    dbm.SetParam(TzFieldParam.discountDate, docDate.AddDays(-setting.Rows[0][TzESRDetailFilter.ToleranceDays].IntValue));
 
                     TzDataTable invoices;
                     err = dbm.dbSelect(out invoices);
                     if (err != TzCommandError.NoError)
                         return err;
 
+                    // die Beträge liest die Datenbank nicht immer als decimal (wie OnInvoice.bllGetInvoicesForPaymentRun)
                     var invoicesForPayment = invoices.Rows.Select(row => new Obbenix.Core.Common.DTO.Invoices.Invoice(
                             row[TzInvoiceFilter.ID].GuidValue,
-                            row[TzInvoiceFilter.FiscalYearID].IntValue,
+                            TZ_CI.FiscalYearID,
                             row[TzInvoiceFilter.PartyID].IntValue,
-                            row[TzInvoiceFilter.DueDate].DateValue,
+                            row[TzInvoiceFilter.invoiceDate].DateValue,
                             row[TzInvoiceFilter.Number].IntValue,
-                            row[TzInvoiceFilter.OutstandingAmount].DecimalValue,
-                            row[TzInvoiceFilter.ToPay].DecimalValue,
-                            row[TzInvoiceFrnFilter.AccountNumber].StringTrimValue,
+                            Convert.ToDecimal(row[TzInvoiceFilter.totalAmount].Value is DBNull ? 0m : row[TzInvoiceFilter.totalAmount].Value),
+                            Convert.ToDecimal(row[TzInvoiceFrnFilter.notConfirmedBalance].Value is DBNull ? 0m : row[TzInvoiceFrnFilter.notConfirmedBalance].Value),
+                            row[TzInvoiceFrnFilter.partyName].StringTrimValue,
                             row[TzInvoiceFilter.ReferenceNumber].StringTrimValue,
-                            row[TzInvoiceFrnFilter.DueDateCondition].BooleanValue,
-                            row[TzInvoiceFrnFilter.DueDateHintValue].DecimalValue,
-                            row[TzInvoiceFrnFilter.CurrencyThreshold].DecimalValue,
-                            row[TzInvoiceFrnFilter.DueDateReference].DateTimeValue,
-                            row[TzInvoiceFrnFilter.CurrencyNumber].DecimalValue,
-                            row[TzInvoiceFrnFilter.CurrencyID].StringTrimValue)).ToList();
+                            Convert.ToDecimal(row[TzInvoiceFrnFilter.discountPercent].Value is DBNull ? 0m : row[TzInvoiceFrnFilter.discountPercent].Value) != 0,
+                            Convert.ToDecimal(row[TzInvoiceFrnFilter.discountPercent].Value is DBNull ? 0m : row[TzInvoiceFrnFilter.discountPercent].Value),
+                            Convert.ToDecimal(row[TzInvoiceFrnFilter.notConfirmedBalanceFC].Value is DBNull ? 0m : row[TzInvoiceFrnFilter.notConfirmedBalanceFC].Value),
+                            Convert.ToDecimal(row[TzInvoiceFrnFilter.discountPercent].Value is DBNull ? 0m : row[TzInvoiceFrnFilter.discountPercent].Value) != 0 ? row[TzInvoiceFilter.invoiceDate].DateValue.AddDays(row[TzInvoiceFrnFilter.maxWithinDays].IntValue) : (DateTime?)null,
+                            Convert.ToDecimal(row[TzInvoiceFilter.exchangeRate].Value is DBNull ? 0m : row[TzInvoiceFilter.exchangeRate].Value),
+                            row[TzInvoiceFrnFilter.currencyCode].StringTrimValue)).ToList();
 
                     var bestInvoice = finder.GetPreferredPaymentDetail(invoicesForPayment, 
                                                                             ESRNumber.PadPayslip(payslip),
@@ -342,19 +355,17 @@ namespace JalraRex
 
             // Account
             DataTable account = null;
-            err = OnAT.GetAccountTable(TZ_CI, TzTransactionType.BankCashCash, null, false, false, null, ref account);
+            err = OnAT.GetAccountTable(TZ_CI, ref account);
             if (err != TzCommandError.NoError)
                 return err;
             TZ_CI.AddOutTable(account, null, true);
 
-            // VAT Codes            
+            // Vorgabekonten für Skonto und Abschreibung (die MWST-Vorgaben des anderen Schemas gibt es hier nicht)
             DataTable vatCodes = null;
             dbm.Table = TzTable.IsDefaultTable;
             dbm.SelFlt = dbm.SelFlt.Empty |
-                            TzIsDefaultFilter.DefaultVATCodeDebitAccountID | TzIsDefaultFilter.DefaultVATCodePaymentDifferenceAccountID |
-                            TzIsDefaultFilter.DefaultVATCodeDebitID | TzIsDefaultFilter.DefaultVATCodePaymentDifferenceID |
-                            TzIsDefaultFilter.DefaultVATCodeDebitPercentage |
-                            TzIsDefaultFilter.VATMethod;
+                            TzIsDefaultFilter.defaultDiscDebitor | TzIsDefaultFilter.defaultDiscCreditor |
+                            TzIsDefaultFilter.defaultWriteOffDebitor | TzIsDefaultFilter.defaultWriteOffCreditor;
             dbm.Criteria.Add(TzIsDefaultFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID);
 
             err = dbm.dbSelect(out vatCodes);
@@ -380,17 +391,15 @@ namespace JalraRex
 
             dbm.SelFlt = dbm.SelFlt.All;
             dbm.FrnFlt = dbm.FrnFlt.Empty |
-                            TzInvoiceFrnFilter.AccountNumber |
-                            TzInvoiceFrnFilter.CurrencyThreshold |
-                            TzInvoiceFrnFilter.DueDateHintValue |
-                            TzInvoiceFrnFilter.CurrencyID;
+                            TzInvoiceFrnFilter.currencyCode |
+                            TzInvoiceFrnFilter.notConfirmedBalance;
 
             dbm.Criteria.Add(TzInvoiceFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID);
-            dbm.Criteria.Add(TzInvoiceFilter.IsOutstanding, TzSQLOperator.Equal, false);
+            dbm.Criteria.Add(TzInvoiceFrnFilter.notConfirmedBalance, TzSQLOperator.NotEqual, 0);
             dbm.Criteria.Add(TzInvoiceFilter.ID, TzSQLOperator.EqualOr, SQLTransaction.TableColumnToArray(invIDs, TzInvoiceFilter.ID));
             dbm.Order.Add(TzInvoiceFilter.DueDate, SortOrder.Descending);
 
-            dbm.SetParam(TzFieldParam.FiscalYearID, TZ_CI.FiscalYearID);
+            dbm.SetParam(TzFieldParam.fiscalYearFID, TZ_CI.FiscalYearID);
 
             TzDataTable invoices = null;
 

@@ -204,6 +204,7 @@ namespace IxtaVik
         #endregion
         // Namen der Sammelbuchung (015 TzCompoundTransactionEditor): Vorgabe-Nummernkreis
         NumRange_IsUsualForm = isDefault,
+        Current = isDefault,
         // Namen der Rückbuchungen (015 TzFormBackPostings): Vorgabe-Nummernkreis
         InUse = isDefault,
         // Namen des Erzeugens wiederkehrender Buchungen (015 TzFormRecurrentTransactionCreate): Vorgabe-Nummernkreis

@@ -510,6 +510,61 @@ namespace Obbenix.Tests.Server
         }
 
         [Fact]
+        public void PaymentOfTheStatementFindsItsInvoiceByReference()
+        {
+            // wie 015 TzFormReconcilationPaymentRun beim Öffnen (FillPaymentRun_Detail): Zeile mit Referenz und Betrag
+            const string reference = "210000000003139471430009075";
+            Guid invoice;
+            int bankAccount;
+            using (SqlConnection db = fixture.OpenDatabase())
+            {
+                int payMethod = SupplierPayMethod(db, 4109, "Linde Holz AG");
+                invoice = OpenInvoice(db, Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT [partyFID] FROM [PayMethod] WHERE [payMethodID] = {payMethod}")), payMethod, 909, 320m, reference, 0m);
+                bankAccount = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [bankAccountID] FROM [BankAccount] WHERE [iban] = @i", null, new SqlParameter("@i", Iban)));
+            }
+            var ds = new DataSet("DS");
+            DataTable settings = ds.Tables.Add("Settings");
+            settings.Columns.Add("personRole", typeof(int));
+            settings.Columns.Add("docDate", typeof(DateTime));
+            settings.Columns.Add("bankAccountID", typeof(int));
+            settings.Rows.Add((int)TzPersonRole.PPRole_Creditor, new DateTime(2026, 6, 20), bankAccount);
+            new global::IxtaVik.ESR.ESRSettings().ToDataTable().ExportToDataSet(ds);
+            DataTable detail = ds.Tables.Add("PaymentDetail");
+            detail.Columns.Add("payslip", typeof(string));
+            detail.Columns.Add("partyName", typeof(string));
+            detail.Columns.Add("toPay", typeof(decimal));
+            detail.Columns.Add("toPayKC", typeof(decimal));
+            detail.Rows.Add(reference, "Linde Holz AG", 320m, 320m);
+            var c = (TzNetClient)fixture.Server.CreateNetClient();
+            try
+            {
+                CommandSession.LoginTopUser(c);
+                var current = new DataSet("DS");
+                current.Tables.Add("Current").Columns.Add("currClientGUID", typeof(Guid));
+                using (SqlConnection db = fixture.OpenDatabase())
+                    current.Tables["Current"].Rows.Add((Guid)SqlStandInFixture.Exec(db, "SELECT [GUID] FROM [Client]"));
+                using (TzQuery answer = CommandSession.Ask(c, TzCommand.CMD_GLOBAL_CLIENT_SET, current))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                // die Demo-Lizenz verbirgt die Kreditorenrechnungen (Rolle im Kriterium, TzDBManager.CheckLicensing): die Zeile
+                // bleibt ohne Rechnung; ohne die Rolle fand der Handler sie (Lauf rec30)
+                Guid Found(DataSet query)
+                {
+                    using (TzQuery answer = CommandSession.Ask(c, TzCommand.FillPaymentRun_Detail, query.Copy()))
+                    {
+                        Assert.True(answer.Result == TzCommandError.OK, answer.Result + " " + answer.GetErrorMessage());
+                        Assert.True(answer.DS.Tables.Contains("Account") && answer.DS.Tables.Contains("IsDefault") && answer.DS.Tables.Contains("NumRange"));
+                        return (Guid)Assert.Single(answer.DS.Tables["PaymentDetail"].Rows.Cast<DataRow>())["invoiceFID"];
+                    }
+                }
+                Assert.Equal(Guid.Empty, Found(ds));
+            }
+            finally
+            {
+                c.Close();
+            }
+        }
+
+        [Fact]
         public void StatementsOfTheBankAreFetchedOverEbicsAndStoredBySynchronize()
         {
             // Bankverbindung des Bankkontos mit den Einstellungen des Abrufs (EBICS-Teilnehmer USER1, mit dem Master-Passwort

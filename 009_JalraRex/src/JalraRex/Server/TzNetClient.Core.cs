@@ -385,6 +385,8 @@ namespace JalraRex
             { TzCommand.CMD_MANUAL_PAYMENT_DELETE, c => OnPayment.Delete(c) },
             // Zahlung aus dem Auszug speichern (rec30; 015 TzFormReconcilationPaymentRun, SaveReconciliationPayment; JalraRex/OnPayment.Save.cs)
             { TzCommand.CMD_MANUAL_PAYMENT_SAVE, c => OnPayment.SavePayment(c.ds_in, c.ds_out, c) },
+            // ihre Rechnungen zu Referenz und Partei der Zeilen (rec30; FillPaymentRun_Detail; SLIB_MODULE/Paymtran.cs)
+            { TzCommand.CMD_PAYMENT_RUN_PREPARE_DATA, c => OnPayment.PreparePaymentRunData(c) },
             // Rückbuchungen: Belege der Auswahl im Journal und ihre Stornobelege (015 TzGeneralLedgerNavPane, TzFormBackPostings;
             // JalraRex/OnAT_TemplateReversion.Reverse.cs)
             { TzCommand.CMD_TRANSACTION_REVERSE_GET, c => OnAT.bllGetReversedTransaction(c) },

@@ -390,6 +390,10 @@ namespace JalraRex
             // Zahlungsläufe und manuelle Zahlungen löschen (pay28; 015 TzPaymentRunDVManager, TzManualPaymentDVManager; JalraRex/OnPayment.Delete.cs)
             { TzCommand.CMD_PAYMENT_RUN_DELETE, c => OnPayment.Delete(c) },
             { TzCommand.CMD_MANUAL_PAYMENT_DELETE, c => OnPayment.Delete(c) },
+            // Zahlung aus dem Auszug speichern (rec30; 015 TzFormReconcilationPaymentRun, SaveReconciliationPayment; JalraRex/OnPayment.Save.cs)
+            { TzCommand.CMD_MANUAL_PAYMENT_SAVE, c => OnPayment.SavePayment(c.ds_in, c.ds_out, c) },
+            // ihre Rechnungen zu Referenz und Partei der Zeilen (rec30; FillPaymentRun_Detail; SLIB_MODULE/Paymtran.cs)
+            { TzCommand.CMD_PAYMENT_RUN_PREPARE_DATA, c => OnPayment.PreparePaymentRunData(c) },
             // Rückbuchungen: Belege der Auswahl im Journal und ihre Stornobelege (015 TzGeneralLedgerNavPane, TzFormBackPostings;
             // JalraRex/OnAT_TemplateReversion.Reverse.cs)
             { TzCommand.CMD_TRANSACTION_REVERSE_GET, c => OnAT.bllGetReversedTransaction(c) },
@@ -458,6 +462,8 @@ namespace JalraRex
             { TzCommand.CMD_PAYMENT_GET_INVOICE_FOR_PAYMENT_RUN, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },
             // offene Rechnungen einer Partei für die manuelle Zahlung (015 TzManualPaymentEditor), derselbe Handler
             { TzCommand.CMD_PAYMENT_INVOICE_LIST_GET, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },
+            // Rechnungsliste (rec30; 015 TzFormReminder ReadInvoiceList, TzFormReconcilationPaymentRun FillReconciliationInvoices: bllGetInvoiceList)
+            { TzCommand.CMD_INVOICE_LIST_GET, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },
             // ESR-Einstellungen des Mandanten für die ESR-Zahlungen (015 TzPaymentESREditor; JalraRex/OnPayment.3.cs, gebaut, ohne Eintrag)
             { TzCommand.CMD_ESR_DETAIL_GET, c => OnPayment.GetESRDetail(c) },
             // Vorgaben und ESR-Einstellungen speichern (issue 23, esr28; 015 TzFormDefaults ▸ OK sendet IsDefault und ClientConfig;

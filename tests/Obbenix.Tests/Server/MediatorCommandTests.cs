@@ -231,9 +231,10 @@ namespace Obbenix.Tests.Server
                 Obbenix.Core.Common.DTO.CamtReports.Report report = Assert.Single(list.Reports, r => r.camtReportId == id);
                 Assert.Equal(camt, report.Content);
 
-                // die Abgleichsliste mit den Fehlern in ihren Typen (CompareError[], wie der Abgleich des Clients sie liest)
+                // die Abgleichsliste mit den Fehlern in ihren Typen (CompareError[], wie der Abgleich des Clients sie liest), für die
+                // Vorgabe der Seite "Kontoauszüge" (TzReconciliationNavPane)
                 var statements = proxy.Send(clientGuid, new Obbenix.Core.Messages.CamtReports.ReconciliationListQuery
-                    { IBAN = Iban, DateFrom = new DateTime(2026, 3, 1), DateUntil = new DateTime(2026, 3, 31) }).Result;
+                    { IBAN = Iban, DateFrom = new DateTime(2026, 3, 1), DateUntil = new DateTime(2026, 3, 31), Type = (int)global::IxtaVik.ReconciliationTypeEnum.TvDtaOut }).Result;
                 var entry = statements.SelectMany(st => st.TransactionCompareResults).Single(t => t.Source.Id == "PXY-1");
                 Assert.IsType<Obbenix.Core.Common.Reconciliation.Unrecognized>(Assert.Single(entry.Errors));
 

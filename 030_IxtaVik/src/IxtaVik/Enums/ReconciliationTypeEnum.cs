@@ -8,14 +8,15 @@ namespace IxtaVik
 	{
 		/// <summary>Noch nicht gewählt.</summary>
 		Unknown = 0,
-		/// <summary>Alle Meldungen.</summary>
-		All = 1,
-		/// <summary>Untertägige Meldungen (Intraday, camt.052).</summary>
-		DtaOut = 2,
+		// Kontoauszüge und Anzeigen mit den Zahlen, unter denen der Server sie speichert (005 ReportSaver: camt.053 1, camt.054 2)
 		/// <summary>Kontoauszüge (camt.053).</summary>
-		TvDtaOut = 3,
+		TvDtaOut = 1,
 		/// <summary>Gutschrift- und Belastungsanzeigen (camt.054).</summary>
-		CreditApplied = 4,
+		CreditApplied = 2,
+		/// <summary>Alle Meldungen.</summary>
+		All = 3,
+		/// <summary>Untertägige Meldungen (Intraday, camt.052).</summary>
+		DtaOut = 4,
 		/// <summary>Nur, was noch abzugleichen ist (Vorgabe der Benutzer-Mandanten-Konfiguration).</summary>
 		NeceassaryToReconcilate = 5,
 		// Name, unter dem das Abgleichsraster die Kontoauszüge (mit Saldo) prüft

@@ -1,4 +1,5 @@
 using System.Data;
+using System.IO;
 using IxtaVik;
 using Obbenix.Tests.Server;
 using Xunit;
@@ -41,6 +42,45 @@ namespace Obbenix.Tests.Admin
                         answer.GetErrorMessage(out caption, out message, out description);
                         Assert.False(string.IsNullOrEmpty(message + description));
                     }
+            }
+        }
+
+        // Firmenlizenz speichern, umbenennen und löschen (LicenseManagementControl: SetCompanyLicense, DeleteCompanyLicense):
+        // der Lizenzdienst verweigert die Sitzung, der Server antwortet mit seiner Meldung und lässt die Lizenzdatei stehen.
+        [Fact]
+        public void CompanyLicenseSaveRenameAndDeleteAreRefused()
+        {
+            string file = TzLicenseManager.GetFileNameByGroup("adm30filiale");
+            File.WriteAllText(file, "<license/>");
+            try
+            {
+                using (Connection c = fixture.Connect())
+                {
+                    using (TzQuery answer = c.Login("TopUser", string.Empty))
+                        Assert.Equal(TzCommandError.OK, answer.Result);
+                    foreach (var ask in new[] { (TzCommand.SetCompanyLicense, "licenseXML", "<license/>"), (TzCommand.SetCompanyLicense, "newCompanyName", "adm30neu"), (TzCommand.DeleteCompanyLicense, (string)null, (string)null) })
+                    {
+                        var ds = new DataSet("DS");
+                        DataTable t = ds.Tables.Add("LicenseInfo");
+                        t.Columns.Add("companyName", typeof(string));
+                        DataRow row = t.Rows.Add("adm30filiale");
+                        if (ask.Item2 != null)
+                            row[t.Columns.Add(ask.Item2, typeof(string))] = ask.Item3;
+                        using (TzQuery answer = c.Ask(ask.Item1, ds))
+                        {
+                            Assert.Equal(TzCommandError.LICENSE_ERROR, answer.Result);
+                            Assert.False(answer.DS.Tables.Contains("CompanyLicense"));
+                            string caption, message, description;
+                            answer.GetErrorMessage(out caption, out message, out description);
+                            Assert.False(string.IsNullOrEmpty(message + description));
+                        }
+                    }
+                }
+                Assert.Equal("<license/>", File.ReadAllText(file));
+            }
+            finally
+            {
+                File.Delete(file);
             }
         }
     }

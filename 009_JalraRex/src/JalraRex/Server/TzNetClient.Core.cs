@@ -196,6 +196,9 @@ namespace JalraRex
             // Lizenz des Servers und Firmenlizenzen (issue 19, adm29: 030 TzControlLicenseInfo, 026 LicenseManagementControl) (JalraRex/Server/TzNetClient.License.cs)
             { TzCommand.CMD_LICENSE_INFO_GET, c => c.bllGetLicenseInfo() },
             { TzCommand.CMD_COMPANY_LICENSE_GET, c => c.bllGetCompanyLicenseInfo() },
+            // Firmenlizenz speichern/umbenennen und löschen (adm30: 026 LicenseManagementControl) (JalraRex/Server/TzNetClient.License.cs)
+            { TzCommand.SetCompanyLicense, c => c.bllSetCompanyLicense() },
+            { TzCommand.CMD_COMPANY_LICENSE_REMOVE, c => c.bllDeleteCompanyLicense() },
             // Aktualisierung des Clients: Versionsliste und Setup-Datei des Servers (issue 19, adm29: 026 UpdateWindow, FenvaVikFileProvider) (ObbeNix_DLL/OnDocuments/OnUpdate.cs)
             { TzCommand.EnumUpdatesVersions, c => OnUpdate.GetVersionList(c) },
             { TzCommand.UpdateFileCopy, c => OnUpdate.GetSetupFile(c) },

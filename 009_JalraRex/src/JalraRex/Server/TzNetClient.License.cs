@@ -1,11 +1,12 @@
 using System.Data;
+using System.IO;
 using IxtaVik;
 
 namespace JalraRex
 {
 	/// <summary>
 	/// Lizenz des Servers für die Lizenzseiten (030 TzControlLicenseInfo, TzUtils.LicenseUpdate: CMD_LICENSE_INFO_GET;
-	/// 026 LicenseManagementControl: CMD_COMPANY_LICENSE_GET). Einen Handler dafür gibt es in keiner Quelle; geschrieben wie
+	/// 026 LicenseManagementControl: CMD_COMPANY_LICENSE_GET, SetCompanyLicense, CMD_COMPANY_LICENSE_REMOVE). Einen Handler dafür gibt es in keiner Quelle; geschrieben wie
 	/// die mobilen Geräte (TzNetClient.MobileUsers.cs): der Server öffnet die Lizenz (Hauptlizenz oder Firmenlizenz
 	/// "companyName") beim Lizenzdienst; verweigert er die Sitzung, geht dessen Meldung an den Client.
 	/// </summary>
@@ -47,9 +48,16 @@ namespace JalraRex
 			TzCommandError result = OpenLicense(out license);
 			if (result != TzCommandError.OK)
 				return result;
-			// die Firmenlizenzen im Lizenzverzeichnis; die Anzahl Benutzer nennt keine Quelle (bleibt -1)
+			AddOutTable(CompanyLicenseTable(null));
+			AddOutTable(LicenseInfoTable(license));
+			return result;
+		}
+
+		/// <summary>Die Firmenlizenzen im Lizenzverzeichnis (mit Namen nur diese); die Anzahl Benutzer nennt keine Quelle (bleibt -1).</summary>
+		static DataTable CompanyLicenseTable(string licenseName)
+		{
 			DataTable companies = new TzCompanyLicenseInfo().CreateDataTable("CompanyLicense");
-			foreach (TzLicenseInstance company in TzLicenseManager.GetCompanyLicenses(null))
+			foreach (TzLicenseInstance company in TzLicenseManager.GetCompanyLicenses(licenseName))
 			{
 				TzCompanyLicenseInfo info = new TzCompanyLicenseInfo();
 				info["licenseName"].Value = company.GroupName;
@@ -60,8 +68,44 @@ namespace JalraRex
 				info["isActive"].Value = !company.IsExpired;
 				companies.Rows.Add(info.Export(companies));
 			}
-			AddOutTable(companies);
-			AddOutTable(LicenseInfoTable(license));
+			return companies;
+		}
+
+		/// <summary>
+		/// Firmenlizenz speichern (026 LicenseManagementControl, SetCompanyLicense): die neue Lizenz "licenseXML" geht an den
+		/// Lizenzdienst der Firmenlizenz "companyName", die Antwort ist ihre Zeile; mit "newCompanyName" wird sie umbenannt.
+		/// </summary>
+		internal TzCommandError bllSetCompanyLicense()
+		{
+			TzServerLicenseInstance license;
+			TzCommandError result = OpenLicense(out license);
+			if (result != TzCommandError.OK)
+				return result;
+			DataRow row = ds_in.Tables["LicenseInfo"].Rows[0];
+			string name = (string)row["companyName"];
+			if (row.Table.Columns.Contains("newCompanyName"))
+			{
+				File.Move(TzLicenseManager.GetFileNameByGroup(name), TzLicenseManager.GetFileNameByGroup((string)row["newCompanyName"]));
+				return result;
+			}
+			if (license.ImportXMLLicense((string)row["licenseXML"]) != 0)
+			{
+				AddErrorMessage(license.GetLastErrorMsg());
+				return TzCommandError.LICENSE_ERROR;
+			}
+			AddOutTable(CompanyLicenseTable(name));
+			return result;
+		}
+
+		/// <summary>Firmenlizenzen löschen (026 LicenseManagementControl, CMD_COMPANY_LICENSE_REMOVE): je Zeile "companyName" die Lizenzdatei.</summary>
+		internal TzCommandError bllDeleteCompanyLicense()
+		{
+			TzServerLicenseInstance license;
+			TzCommandError result = OpenLicense(out license);
+			if (result != TzCommandError.OK)
+				return result;
+			foreach (DataRow row in ds_in.Tables["LicenseInfo"].Rows)
+				File.Delete(TzLicenseManager.GetFileNameByGroup((string)row["companyName"]));
 			return result;
 		}
 	}

@@ -253,6 +253,9 @@ namespace JalraRex
             { TzCommand.CMD_REPORT_COLLECTION_GET, c => TzReportsManager.GetReportCollection(c) },
             { TzCommand.CMD_REPORT_COLLECTION_SAVE, c => TzReportsManager.SaveReportCollection(c) },
             { TzCommand.CMD_REPORT_COLLECTION_DELETE, c => TzReportsManager.DeleteReportCollection(c) },
+            // Typ und isShowProperties eines Berichts (015 TzReportLink.Go, Berichtsknopf der Schnellstartleiste;
+            // IxteRio.ObbenixC.TelbeNix/TzReportsManager.Attributes.cs)
+            { TzCommand.CMD_REPORT_ATTRIBUTES_GET, c => TzReportsManager.GetReportAttributes(c) },
             // Zahlungsaufträge (issue 16): Auftrag aus Zahlungsläufen speichern und als Datei (pain.001) zurückgeben (015
             // FormPaymentOrder), Statusmeldung der Bank (pain.002, 015 FormBankCommunicator sendet 5832), Zustand setzen,
             // Auftrag löschen (015 TzPaymentOrderDVManager) (JalraRex/OnPayment.2.cs, DataBase/Code/OnPayment.Order.cs)

@@ -2734,6 +2734,8 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_REPORT_ATTRIBUTES_GET, TzAccessArea.REPORTING, TzAccessMethod.SELECT)]
 		[TzLocalization(506385, "Get report attributes")]
 		CMD_REPORT_ATTRIBUTES_GET = 0x178A,
+		// Typ und isShowProperties des Berichts eines Knopfs der Schnellstartleiste (015 TzReportLink.Go)
+		ReportInfoLast = CMD_REPORT_ATTRIBUTES_GET,
 
 		///<summary>Copy report colection</summary>		
 		[TzCommand(TzCommand.CMD_REPORT_COLLECTION_COPY, TzAccessArea.REPORTING, TzAccessMethod.INSERT)]
@@ -3414,7 +3416,6 @@ namespace IxtaVik
 		QuerySBInvoice = 0x2729,
 		QuerySBUser = 0x272A,
 		ReadImportLog = 0x272B,
-		ReportInfoLast = 0x272C,
 		SAP_Import_VATGrouper = 0x272D,
 		SqlOperMisc = 0x272E,
 		UpdateFileCopy = 0x272F,

@@ -66,6 +66,8 @@ namespace IxtaVik
         FRNGuid = reportFID,
         // Berichtssammlung (015 TzReportTotalControl): Bericht eines Filters
         reportID = reportFID,
+        // Filter gleich beim Aufruf zeigen (009 TzReportsManager.GetReportAttributes)
+        IsClientDependentFilter = isShowProperties,
     }
 
     /// <summary>

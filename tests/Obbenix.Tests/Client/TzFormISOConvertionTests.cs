@@ -43,5 +43,19 @@ namespace Obbenix.Tests.Client
 				Assert.Equal("SZ", form.ConverionValues["SW"]);
 			}
 		}
+
+		/// <summary>Stammdaten ▸ Sprache (015 TzLanguageDVManager): dieselbe Prüfung gegen die Liste [iso] von LanguageConv (ISO 639-1)</summary>
+		[Fact]
+		public void TheLanguagePageChecksLanguageCodesAgainstTheIso639List()
+		{
+			var converter = new TzLanguageFileConverter();
+			var languages = new DataTable("Language");
+			languages.Columns.Add("code");
+			languages.Columns.Add("name");
+			languages.Rows.Add("DE", "Deutsch");
+			languages.Rows.Add("GE", "German");
+			Assert.Equal(new[] { "GE" }, converter.CheckISOTable(languages, null).Keys);
+			Assert.Contains("FR", converter.GetNewISOCodes(languages));
+		}
 	}
 }

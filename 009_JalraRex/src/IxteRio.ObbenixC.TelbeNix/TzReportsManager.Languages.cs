@@ -2,7 +2,8 @@ namespace JalraRex
 {
     /// <summary>
     /// Berichtssprachen, aus TzReportsManager.cs hierher geteilt: alle Berichtssprachen der Datenbank mit dem Standardsatz (-1)
-    /// für die Druckaufgabe der Automatisierung (026 RenvaVex.PrintReportSetup, CMD_REPORT_LANGUAGE_GET_ALL).
+    /// für die Druckaufgabe der Automatisierung (026 RenvaVex.PrintReportSetup, CMD_REPORT_LANGUAGE_GET_ALL); die aktuelle
+    /// Berichtssprache des Benutzers für die Excel-Vorlagen (015 Extras ▸ Excel Online-Tool, CMD_REPORT_LANGUAGE_CURRENT_GET).
     /// </summary>
     partial class TzReportsManager
     {
@@ -43,6 +44,27 @@ namespace JalraRex
             dtReplanguage.Rows.Insert(0, drLungDefault);
 
             ds.Tables.Add(dtReplanguage.Export());
+
+            return er;
+        }
+
+        internal static IxtaVik.TzCommandError GetCurrentReportLanguage(TzNetClient TZ_CI)
+        {
+            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
+            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
+            System.Data.DataTable dtReplanguage = null;
+
+            dbm.Table = IxtaVik.TzTable.RepLanguage;
+            dbm.SelFlt = dbm.SelFlt.All;
+            dbm.Criteria.Add(IxtaVik.TzRepLanguageFilter.RepLanguageID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
+
+            er = dbm.dbSelect(out dtReplanguage);
+            if (er != IxtaVik.TzCommandError.OK)
+            {
+                return er;
+            }
+
+            TZ_CI.AddOutTable(dtReplanguage);
 
             return er;
         }

@@ -486,6 +486,9 @@ namespace JalraRex
             // Berichtsverwaltung (issue 19, rep26): alle Berichtssprachen mit dem Standardsatz (-1) für die Druckaufgabe der
             // Automatisierung (026 RenvaVex.PrintReportSetup; IxteRio.ObbenixC.TelbeNix/TzReportsManager.cs GetReportLanguages)
             { TzCommand.CMD_REPORT_LANGUAGE_GET_ALL, c => TzReportsManager.GetReportLanguages(c, c.ds_out) },
+            // Sprache der Excel-Vorlagen (015 Extras ▸ Excel Online-Tool, SqlOperMisc): die aktuelle Berichtssprache des Benutzers
+            // (IxteRio.ObbenixC.TelbeNix/TzReportsManager.cs GetCurrentReportLanguage)
+            { TzCommand.CMD_REPORT_LANGUAGE_CURRENT_GET, c => TzReportsManager.GetCurrentReportLanguage(c) },
             // Admin (issue 19, bank26): Abgleich der Banken mit dem Bankenstamm, Mandanten zur Auswahl und Abgleich (015 mbi_SynchronizeBanks_Click;
             // JalraRex/DATA_LIB1/D0/Tz0INetClient.NetClient.BankSync.cs, Server/Banking/TzBankSynchronizer.cs)
             { TzCommand.CMD_MD_BANK_SYNCHRONIZE, c => c.bllSynchronizeBanks() },

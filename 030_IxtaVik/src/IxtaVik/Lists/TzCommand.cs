@@ -3416,7 +3416,8 @@ namespace IxtaVik
 		ReadImportLog = 0x272B,
 		ReportInfoLast = 0x272C,
 		SAP_Import_VATGrouper = 0x272D,
-		SqlOperMisc = 0x272E,
+		// Sprache der Excel-Vorlagen (015 TzClientUI Extras ▸ Excel Online-Tool): Tabelle RepLanguage mit der aktuellen Berichtssprache
+		SqlOperMisc = CMD_REPORT_LANGUAGE_CURRENT_GET,
 		UpdateFileCopy = 0x272F,
 		// nach dem Speichern der Bewertung (Valuation, 015 TzFormValuationFCAccounts) lädt TzValuationFCAccountsNavPane die Konten neu
 		ValuationInsertFCAccounts = Valuation,

@@ -17,8 +17,13 @@ namespace JalraRex
     {
         internal static TzCommandError GetCourseOfBusiness(TzNetClient TZ_CI)
         {
+            return GetCourseOfBusiness(TZ_CI, (TzPersonRole)(int)TZ_CI.ds_in.Tables["Invoice"].Rows[0]["personRoleFID"], -1);
+        }
+
+        /// <summary>partyID &gt; 0: nur diese Partei (Statistik des Parteifensters, OnInvoice.PartyStatistics.cs)</summary>
+        internal static TzCommandError GetCourseOfBusiness(TzNetClient TZ_CI, TzPersonRole personRole, int partyID)
+        {
             TzCommandError tzCommandError;
-            TzPersonRole personRole = (TzPersonRole)(int)TZ_CI.ds_in.Tables["Invoice"].Rows[0]["personRoleFID"];
             bool bothRoles = personRole != TzPersonRole.DebtorPerson && personRole != TzPersonRole.CreditorPerson;
             TzDBManager dbInfo = new TzDBManager(TZ_CI);
             DataTable dtPersons;
@@ -27,6 +32,8 @@ namespace JalraRex
                             TzPartyFilter.shortName | TzPartyFilter.name | TzPartyFilter.zip | TzPartyFilter.city;
             dbInfo.FrnFlt = dbInfo.FrnFlt.Empty | TzPartyFrnFilter.country | TzPartyFrnFilter.isHaveDebtor | TzPartyFrnFilter.isHaveCreditor;
             dbInfo.Criteria.Add(TzPartyFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+            if (partyID > 0)
+                dbInfo.Criteria.Add(TzPartyFilter.partyID, TzSQLOperator.Equal, partyID);
             if (personRole == TzPersonRole.CreditorPerson)
                 dbInfo.Criteria.Add(TzPartyFrnFilter.isHaveCreditor, TzSQLOperator.Equal, 1);
             else if (personRole == TzPersonRole.DebtorPerson)

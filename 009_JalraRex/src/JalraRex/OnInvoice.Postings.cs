@@ -19,6 +19,9 @@ namespace JalraRex
 			if (error != TzCommandError.NoError)
 				return error;
 			Guid invoiceID = (Guid)TZ_CI.ds_in.Tables["Party"].Rows[0]["invoiceID"];
+			// ohne Rechnung: die Rechnungen der Partei (Parteifenster, QuerySBInvoice; OnInvoice.PartyStatistics.cs)
+			if (invoiceID == Guid.Empty && TZ_CI.ds_in.Tables["Party"].Columns.Contains("partyID"))
+				return GetPartyInvoices(TZ_CI);
 
 			TzDBManager dbm = new TzDBManager(TZ_CI, TzTable.Posting);
 			dbm.SelFlt = dbm.SelFlt.All;

@@ -449,6 +449,9 @@ namespace JalraRex
             { TzCommand.CMD_INVOICE_GET_CUSTOM_EXPORT, c => OnInvoice.bllGetInvoicesForCustomExport(c) },
             // Buchungen einer Rechnung (015 TzGridInvoiceDetail: Vorschau der Rechnungslisten, Buchungen im Parteifenster; JalraRex/OnInvoice.Postings.cs)
             { TzCommand.CMD_PARTY_GET_INVOICES, c => OnInvoice.GetInvoicePostings(c) },
+            // Kennzahlen und Rechnungen der Partei im Register "Details" des Parteifensters (015 TzFormParty.GetStatistics;
+            // JalraRex/OnInvoice.PartyStatistics.cs, Kennzahlen wie CMD_COURSE_OF_BUSINESS_GET)
+            { TzCommand.QuerySBUser, c => OnInvoice.GetPartyStatistics(c) },
             // Rechnungsbeträge neu berechnen: Auswahl und Schreiben (015 Menü Recalculate, Debug-Modus: mbi_ConvertInvoices_Click,
             // TzFormInvoiceConvert; JalraRex/OnInvoice.Recalculate.cs)
             { TzCommand.CMD_INVOICE_SELECT_FOR_RECALCULATION, c => OnInvoice.SelectRecalculationInvoices(c) },

@@ -3411,7 +3411,10 @@ namespace IxtaVik
 		INSERTORUPDATE = CMD_MD_BANK_ACCOUNT_PUBLIC_SETTINGS_SAVE,
 		QueryCamtReportSave = 0x2727,
 		RunImportCamtParse = 0x2728,
-		QuerySBInvoice = 0x2729,
+		// Rechnungen der Partei im Parteifenster (015 TzFormParty.GetInvoices): Tabelle Party mit partyID, personRoleFID, isOpen, leerer invoiceID
+		QuerySBInvoice = CMD_PARTY_GET_INVOICES,
+		// Kennzahlen und Rechnungen der Partei im Register "Details" des Parteifensters (015 TzFormParty.GetStatistics), mit SQL-Sitzung
+		[TzCommand(TzCommand.QuerySBUser, TzAccessArea.PARTY, TzAccessMethod.SELECT)]
 		QuerySBUser = 0x272A,
 		ReadImportLog = 0x272B,
 		ReportInfoLast = 0x272C,

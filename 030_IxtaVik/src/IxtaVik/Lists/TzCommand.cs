@@ -3413,11 +3413,15 @@ namespace IxtaVik
 		INSERTORUPDATE = CMD_MD_BANK_ACCOUNT_PUBLIC_SETTINGS_SAVE,
 		QueryCamtReportSave = 0x2727,
 		RunImportCamtParse = 0x2728,
-		QuerySBInvoice = 0x2729,
+		// Rechnungen der Partei im Parteifenster (015 TzFormParty.GetInvoices): Tabelle Party mit partyID, personRoleFID, isOpen, leerer invoiceID
+		QuerySBInvoice = CMD_PARTY_GET_INVOICES,
+		// Kennzahlen und Rechnungen der Partei im Register "Details" des Parteifensters (015 TzFormParty.GetStatistics), mit SQL-Sitzung
+		[TzCommand(TzCommand.QuerySBUser, TzAccessArea.PARTY, TzAccessMethod.SELECT)]
 		QuerySBUser = 0x272A,
 		ReadImportLog = 0x272B,
 		SAP_Import_VATGrouper = 0x272D,
-		SqlOperMisc = 0x272E,
+		// Sprache der Excel-Vorlagen (015 TzClientUI Extras ▸ Excel Online-Tool): Tabelle RepLanguage mit der aktuellen Berichtssprache
+		SqlOperMisc = CMD_REPORT_LANGUAGE_CURRENT_GET,
 		UpdateFileCopy = 0x272F,
 		// nach dem Speichern der Bewertung (Valuation, 015 TzFormValuationFCAccounts) lädt TzValuationFCAccountsNavPane die Konten neu
 		ValuationInsertFCAccounts = Valuation,

@@ -1282,7 +1282,8 @@ namespace PelriDor
 
     private Rectangle t_rect = Rectangle.Empty;
 
-    private StringFormat t_StrFormat = StringFormat.GenericTypographic;
+    // eigene Kopie: GenericTypographic ist ein gemeinsames GDI+-Objekt (Mono zeichnet damit den Text der TextBoxen)
+    private StringFormat t_StrFormat = (StringFormat)StringFormat.GenericTypographic.Clone();
 
     private Bitmap t_saveBitmap;
     private Graphics t_control_graphics;

@@ -16,7 +16,7 @@ namespace PelriDor
 		public Size _szHeader = Size.Empty;
 		private SolidBrush brush = new SolidBrush(Color.FromArgb(236, 233, 216));
 		private SolidBrush brushBlack = new SolidBrush(Color.Black);
-		private StringFormat strFormat = StringFormat.GenericTypographic;
+		private StringFormat strFormat = (StringFormat)StringFormat.GenericTypographic.Clone();
 
 		public TzGridDrawReadOnly(Form form, TzGridReadOnly grid)
 		{

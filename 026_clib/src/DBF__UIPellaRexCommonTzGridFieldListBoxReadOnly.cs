@@ -28,7 +28,7 @@ namespace PelriDor
 		}
 
 		private int indColumn = -1;
-		private StringFormat stringFormat = StringFormat.GenericTypographic;
+		private StringFormat stringFormat = (StringFormat)StringFormat.GenericTypographic.Clone();
 		private Rectangle rectColumn = Rectangle.Empty;
 		private Rectangle rectColumnText = Rectangle.Empty;
 		private SolidBrush brushWhite = new SolidBrush(Color.White);

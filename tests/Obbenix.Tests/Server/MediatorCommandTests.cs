@@ -464,7 +464,7 @@ namespace Obbenix.Tests.Server
             {
                 int payMethod = SupplierPayMethod(db, 4108, "Eiche Holz AG");
                 invoice = OpenInvoice(db, Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT [partyFID] FROM [PayMethod] WHERE [payMethodID] = {payMethod}")), payMethod, 908, 450m, "210000000003139471430009062", 0m);
-                bankAccount = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [bankAccountID] FROM [BankAccount] WHERE [iban] = @i", null, new SqlParameter("@i", Iban)));
+                bankAccount = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [b].[bankAccountID] FROM [BankAccount] [b] JOIN [Account] [a] ON [a].[accountID] = [b].[accountFID] WHERE [b].[iban] = @i", null, new SqlParameter("@i", Iban)));
             }
             DataSet Payment(Guid invoiceId)
             {
@@ -521,7 +521,7 @@ namespace Obbenix.Tests.Server
             {
                 int payMethod = SupplierPayMethod(db, 4109, "Linde Holz AG");
                 invoice = OpenInvoice(db, Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT [partyFID] FROM [PayMethod] WHERE [payMethodID] = {payMethod}")), payMethod, 909, 320m, reference, 0m);
-                bankAccount = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [bankAccountID] FROM [BankAccount] WHERE [iban] = @i", null, new SqlParameter("@i", Iban)));
+                bankAccount = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [b].[bankAccountID] FROM [BankAccount] [b] JOIN [Account] [a] ON [a].[accountID] = [b].[accountFID] WHERE [b].[iban] = @i", null, new SqlParameter("@i", Iban)));
             }
             var ds = new DataSet("DS");
             DataTable settings = ds.Tables.Add("Settings");

@@ -39,6 +39,11 @@ namespace Obbenix.Tests.Admin
 			{
 				using (TzQuery answer = c.Login("TopUser", string.Empty))
 					Assert.Equal(TzCommandError.OK, answer.Result);
+				// der neue Mandant kommt in die Datenbank des offenen (wie in PelvaTor); die Migration des Agenten (AgentSystemTests)
+				// hat der Instanz eine zweite Datenbank gegeben
+				Guid open = (Guid)Scalar("SELECT [GUID] FROM [Client] WHERE [name] = @n", TzServerFixture.ClientName);
+				using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, TzBooksTests.CurrentClient(open)))
+					Assert.Equal(TzCommandError.OK, answer.Result);
 				TzBooksTests.NewClient(c, TzBooksTests.NewClientQuery(name, code, new DateTime(2026, 1, 1)), out int clientID);
 				return clientID;
 			}

@@ -37,7 +37,7 @@ namespace Obbenix.Tests
 		}
 
 		/// <summary>
-		/// Löst die Texte von Controls anderer Threads aus der Lokalisierung (TzLocalizationString.Unbind): Controls früherer
+		/// Löst die Texte und Ereignisse von Controls anderer Threads aus der Lokalisierung (TzLocalizationString.Unbind): Controls früherer
 		/// Tests, die nicht freigegeben wurden, gehören Threads ohne Nachrichtenschleife; ein Sprachwechsel (TzLocalization.Load)
 		/// bliebe in ihrem Control.Invoke stehen.
 		/// </summary>
@@ -52,6 +52,15 @@ namespace Obbenix.Tests
 					if (item is global::IxtaVik.TzLocalizationString text && context.GetValue(text) is Control control && control.InvokeRequired)
 						strings.Add(text);
 			strings.ForEach(text => text.Unbind());
+			// ebenso die Controls anderer Threads an den Ereignissen des Sprachwechsels (z. B. TzComboBox an EndLocalization)
+			foreach (string name in new[] { "BeginLocalization", "EndLocalization" })
+			{
+				FieldInfo field = typeof(global::IxtaVik.TzLocalization).GetField(name, BindingFlags.NonPublic | BindingFlags.Static);
+				var handlers = (Delegate)field.GetValue(null);
+				foreach (Delegate handler in handlers?.GetInvocationList() ?? new Delegate[0])
+					if (handler.Target is Control control && control.InvokeRequired)
+						field.SetValue(null, Delegate.Remove((Delegate)field.GetValue(null), handler));
+			}
 		}
 	}
 }

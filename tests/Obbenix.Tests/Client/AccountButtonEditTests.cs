@@ -97,7 +97,7 @@ namespace Obbenix.Tests.Client
 			{
 				ok.Tick += delegate
 				{
-					foreach (Form list in Application.OpenForms.Cast<Form>().Where(f => f != be.FindForm()).ToList())
+					foreach (Form list in Application.OpenForms.Cast<Form>().Where(f => f != be.FindForm() && f.Modal).ToList())
 					{
 						if (++tries > 20)
 							list.DialogResult = DialogResult.Cancel;

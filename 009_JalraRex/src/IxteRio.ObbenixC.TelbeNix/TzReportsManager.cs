@@ -1855,26 +1855,8 @@ namespace JalraRex
             return er;
         }
 
-        internal static IxtaVik.TzCommandError GetCurrentReportLanguage(TzNetClient TZ_CI)
-        {
-            IxtaVik.TzCommandError er = IxtaVik.TzCommandError.OK;
-            IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(TZ_CI);
-            System.Data.DataTable dtReplanguage = null;
+        // GetCurrentReportLanguage: nach TzReportsManager.Languages.cs verschoben (im Build)
 
-            dbm.Table = IxtaVik.TzTable.RepLanguage;
-            dbm.SelFlt = dbm.SelFlt.All;
-            dbm.Criteria.Add(IxtaVik.TzRepLanguageFilter.RepLanguageID, IxtaVik.TzSQLOperator.EQ, TZ_CI.RepLanguageID, true);
-
-            er = dbm.dbSelect(out dtReplanguage);
-            if (er != IxtaVik.TzCommandError.OK)
-            {
-                return er;
-            }
-
-            TZ_CI.AddOutTable(dtReplanguage);
-
-            return er;
-        }
         #endregion
         #region Business Logic (the Functions)
 

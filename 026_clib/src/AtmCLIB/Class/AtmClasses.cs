@@ -1,8 +1,5 @@
 using System;
 using System.Web;
-using OBBENIX;
-using OBBENIX.Base;
-using OBBENIX.Gui;
 
 namespace ATM.AlibabaData
 {
@@ -191,7 +188,7 @@ namespace ATM.AlibabaData
                     return (string)Type.InvokeMember("IBAN",
                     System.Reflection.BindingFlags.DeclaredOnly |
                     System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic |
-                    System.Reflection.BindingFlags.GetProperty, null, _Obj, emptyArgs);
+                    System.Reflection.BindingFlags.GetProperty, null, obj, emptyArgs);
                 } catch (System.Threading.ThreadAbortException) {
                     throw;
                 } catch (Exception) {

@@ -64,5 +64,26 @@ namespace Obbenix.Tests.Admin
                     File.WriteAllText(path, saved);
             }
         }
+
+        // Die Instanz, die der laufende Server bedient, steht in der Liste des Agenten als laufend (sonst fragt "Switch To",
+        // ob die gestoppte Instanz gestartet werden soll).
+        [Fact]
+        public void AgentListsTheServedInstanceAsRunning()
+        {
+            string path = TzTypesSettings.FenvaVikSettingsXML;
+            string saved = File.Exists(path) ? File.ReadAllText(path) : null;
+            try
+            {
+                TzSettings.LoadSettings<TzServerSettings>(true, null, false);
+                using (TzServerAgent agent = AgentServerTests.Connect(fixture))
+                    Assert.Contains(agent.GetInstances(), i => i.NameIs(TzTypesSettings.ServerInstance) && i.IsRunning);
+            }
+            finally
+            {
+                File.Delete(path);
+                if (saved != null)
+                    File.WriteAllText(path, saved);
+            }
+        }
     }
 }

@@ -36,7 +36,7 @@ namespace JalraRex
                     dr["name"] = i.Name;
                     dr["isInstance"] = i.IsInstance;
                     dr["aliasName"] = i.AliasName;
-                    dr["isRunning"] = i.IsRunning;
+                    dr["isRunning"] = i.FindProcess() != null;
                     dr["autoStart"] = i.AutoStart;
                     dr["serverIP"] = i.ServerIP;
                     dr["serverPort"] = i.ServerPort;

@@ -218,6 +218,31 @@ namespace Obbenix.Tests.Client
 			}
 		}
 
+		/// <summary>
+		/// Die Stammdaten (TzMasterDataNavPane) legen ihre Liste selbst in DataSplitContainer.Panel1 und leeren es beim
+		/// Verlassen: die erste Seite (Land) liegt frei, und danach zeigt Party Address seine Liste wieder im Fenster
+		/// (vorher blieb der Datenbereich leer, es gab keine Zeile für den Doppelklick).
+		/// </summary>
+		[Fact]
+		public void AfterTheMasterDataThePartyListIsShownInTheWindow()
+		{
+			using (TzClient client = new TzClient())
+			{
+				TzFormClientSelectionTests.LoginTopUser(client, Address);
+				Assert.Equal(TzCommandError.OK, client.SetGlobalClientByName(TzServerFixture.ClientName));
+				WithMainWindow(client, mainForm =>
+				{
+					mainForm.NavigationPane.SelectedButton = ButtonOf<TzMasterDataNavPane>(mainForm);
+					Assert.IsType<TzGridPane>(mainForm.DataSplitContainer.Panel1.Controls.Cast<Control>().Single());
+					// die Schaltfläche Party Address (Debitoren und Kreditoren haben auch eine Seite TzPartyNavPane)
+					mainForm.NavigationPane.SelectedButton = mainForm.NavigationPane.Buttons.Cast<UINavigationBarButton>().First(b => b.Items.OfType<TzPartyNavPane>().Any());
+					var parties = (TzDataViewManager)typeof(TzNavPane).GetField("yz", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mainForm.NavigationPane.SelectedItem);
+					Assert.Same(mainForm, parties.Grid.FindForm());
+				});
+				client.Disconnect();
+			}
+		}
+
 		[Fact]
 		public void AUserWhoseGroupLacksTheChartOfAccountsRightsDoesNotSeeItsPanes()
 		{

@@ -62,7 +62,8 @@ namespace PelriDor
 			m_DataSplitContainer.Dock = DockStyle.Fill;
 			m_DataSplitContainer.Orientation = Orientation.Horizontal;
 			m_DataSplitContainer.Panel2Collapsed = true;
-			m_DataSplitContainer.Panel1.Controls.Add(m_DataPane);
+			// die Stammdaten legen ihre Listen selbst in Panel1/Panel2 und leeren sie: der Datenbereich trägt den Splitcontainer, nicht umgekehrt
+			m_DataPane.Controls.Add(m_DataSplitContainer);
 
 			m_NavigationPane = new UINavigationPane(this);
 			m_NavigationPane.Dock = DockStyle.Left;
@@ -77,7 +78,7 @@ namespace PelriDor
 
 			this.SuspendLayout();
 			Control content = toolStripContainer.ContentPanel;
-			content.Controls.Add(m_DataSplitContainer);
+			content.Controls.Add(m_DataPane);
 			content.Controls.Add(m_DataHeader);
 			content.Controls.Add(m_Splitter);
 			content.Controls.Add(m_NavigationPane);
@@ -132,7 +133,7 @@ namespace PelriDor
 		{
 			get { return statusStrip; }
 		}
-		/// <summary>Liste (Panel1, mit dem Datenbereich) und Vorschau (Panel2) der gewählten Seite.</summary>
+		/// <summary>Liste (Panel1) und Vorschau (Panel2) der Seite, die sie selbst füllt (Stammdaten); liegt im Datenbereich hinter dessen Controls.</summary>
 		[Browsable(false)]
 		public SplitContainer DataSplitContainer
 		{
@@ -407,10 +408,12 @@ namespace PelriDor
 		#endregion
 		#region Methods
 
-		/// <summary>Entfernt die Controls der vorigen Seite (sie werden nicht entsorgt); die Favoritenleiste bleibt.</summary>
+		/// <summary>Entfernt die Controls der vorigen Seite (sie werden nicht entsorgt); die Favoritenleiste und der Splitcontainer des Fensters bleiben.</summary>
 		public void Clear()
 		{
-			this.Controls.Clear();
+			for (int i = this.Controls.Count - 1; i >= 0; i--)
+				if (!(this.Controls[i] is SplitContainer))
+					this.Controls.RemoveAt(i);
 			UpdateFavoriteBar();
 		}
 		/// <summary>Legt ein zweites Control neben die Seite (z. B. die Meldungen), vor die übrigen.</summary>

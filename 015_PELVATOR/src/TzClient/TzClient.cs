@@ -174,6 +174,7 @@ namespace PelvaTor
 			base.OnLogined(query);
 			ApplySar(query, false);
 			ApplyOnlineServices(query);
+			LoadUserConfig();
 		}
 		/// <summary>
 		/// Die Online-Dienste (MelroVik): Erlaubnis und Adressen der Instanz aus der Antwort auf die Anmeldung (Tabelle Info);

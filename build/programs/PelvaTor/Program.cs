@@ -38,6 +38,8 @@ namespace PelvaTor
 				// nach dem Aufbau: Mandantenliste in die Auswahllisten, Mandantenwahl nach der Anmeldung
 				mainForm.Shown += delegate { client.LoadClients(); mainForm.OnAfterLogined(); };
 				Application.Run(mainForm);
+				// das Hauptfenster hat beim Schliessen (DoneMode) seine Einstellungen in die Benutzerkonfiguration gegeben
+				client.SaveUserConfig();
 			}
 		}
 	}

@@ -850,6 +850,9 @@ namespace PelriDor
 		public void Add(UINavigationBarButton button, bool resize)
 		{
 			button.Parent = m_Parent;
+			// die Stelle beim ersten Anfügen; unter ihr merkt sich die Benutzerkonfiguration die Reihenfolge (TzUISettings)
+			if (button.OrderIndex < 0)
+				button.OrderIndex = Count;
 			base.Add(button);
 			if (resize && m_Parent != null)
 				m_Parent.ResizeItems();

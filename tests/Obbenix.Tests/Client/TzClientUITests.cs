@@ -243,6 +243,30 @@ namespace Obbenix.Tests.Client
 			}
 		}
 
+		/// <summary>
+		/// Die Statusleiste zeigt in "Rows count" die Zeilen der Liste, die eine Seite beim Öffnen lädt (vorher 0: gezählt
+		/// wurde, während das Raster noch in BeginUpdate stand).
+		/// </summary>
+		[Fact]
+		public void TheStatusBarCountsTheRowsOfTheOpenedPartyList()
+		{
+			PartySearchServiceTests.SaveParties(Address, "Zeilenzahl Huber", "Zeilenzahl Keller");
+			using (TzClient client = new TzClient())
+			{
+				TzFormClientSelectionTests.LoginTopUser(client, Address);
+				Assert.Equal(TzCommandError.OK, client.SetGlobalClientByName(TzServerFixture.ClientName));
+				WithMainWindow(client, mainForm =>
+				{
+					mainForm.NavigationPane.SelectedButton = mainForm.NavigationPane.Buttons.Cast<UINavigationBarButton>().First(b => b.Items.OfType<TzPartyNavPane>().Any());
+					var parties = (TzDataViewManager)typeof(TzNavPane).GetField("yz", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mainForm.NavigationPane.SelectedItem);
+					Assert.True(parties.Grid.RowsCount >= 2);
+					var rows = (TzToolStripStatusItem)typeof(TzClientUI).GetField("sbi_Rows", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mainForm);
+					Assert.Equal(parties.Grid.RowsCount.ToString(), rows.Value);
+				});
+				client.Disconnect();
+			}
+		}
+
 		[Fact]
 		public void AUserWhoseGroupLacksTheChartOfAccountsRightsDoesNotSeeItsPanes()
 		{

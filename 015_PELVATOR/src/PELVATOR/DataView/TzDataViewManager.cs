@@ -484,6 +484,8 @@ namespace PelvaTor
                 //call dataArivved
                 if (autoGetDataView) GetDataView();
                 Grid.EndUpdate(TzGridRedrawObjectType.All);
+                //die Zeilen zählt das Raster erst nach EndUpdate (beim Laden oben war RowsCount noch 0)
+                if (autoGetDataView) UpdateRowsCount();
             }
             else
             {

@@ -62,7 +62,7 @@ namespace PelvaTor
 
         private void CheckPath()
         {
-            String path = Path.Combine(TzClient.Instance.LocalConfig.BackupDatabaseDirectory,TzClient.UserConfig.BackupFileName+".backup");
+            String path = Path.Combine(TzClient.Instance.LocalConfig.BackupPath,TzClient.UserConfig.BackupFileName+".backup");
             tb_BackupNote.Text = path;
         }
 
@@ -74,12 +74,12 @@ namespace PelvaTor
                 saveFileDialog.FileName = tb_BackupNote.Text;
                 saveFileDialog.DefaultExt = "backup";
                 saveFileDialog.Filter = "Backups (*.backup)|*.backup";
-                saveFileDialog.InitialDirectory = TzClient.Instance.LocalConfig.BackupDatabaseDirectory;
+                saveFileDialog.InitialDirectory = TzClient.Instance.LocalConfig.BackupPath;
                 saveFileDialog.CheckFileExists = false;
 
                 if (saveFileDialog.ShowDialog(this) == DialogResult.OK)
                 {
-                    TzClient.Instance.LocalConfig.BackupDatabaseDirectory = Path.GetDirectoryName(saveFileDialog.FileName);
+                    TzClient.Instance.LocalConfig.BackupPath = Path.GetDirectoryName(saveFileDialog.FileName);
                     TzClient.UserConfig.BackupFileName = Path.GetFileNameWithoutExtension(saveFileDialog.FileName);
 
                     tb_BackupName.Text = TzClient.UserConfig.BackupFileName;

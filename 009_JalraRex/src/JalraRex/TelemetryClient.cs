@@ -4,7 +4,7 @@ using System.Net.NetworkInformation;
 
 namespace IxtaVik.Telemetry
 {
-    public static class TelemetryExtensions
+    public static partial class TelemetryExtensions
     {
         public static void TrackReportUsage(this IObbenixTelemetryClient telemetryClient, Guid reportID, string reportName, TzReportType reportType)
         {

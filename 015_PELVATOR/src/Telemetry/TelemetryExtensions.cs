@@ -3,7 +3,7 @@ using PelvaTor;
 
 namespace IxtaVik.Telemetry
 {
-	internal static class TelemetryExtensions
+	static partial class TelemetryExtensions
 	{
 		public static void TrackNavigation(this IObbenixTelemetryClient telemetryClient, TzNavPane navigationPane)
 		{

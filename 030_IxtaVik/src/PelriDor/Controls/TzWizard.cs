@@ -194,10 +194,15 @@ namespace PelriDor
 		public void Next()
 		{
 			int index = m_Pages.IndexOf(m_Page);
-			NextTo(index >= 0 && index + 1 < m_Pages.Count ? m_Pages[index + 1] : null);
+			NextTo(index >= 0 && index + 1 < m_Pages.Count ? m_Pages[index + 1] : null, true);
 		}
-		/// <summary>Weiter zu einer bestimmten Seite.</summary>
+		/// <summary>Weiter zu einer bestimmten Seite, ohne BeforeCloseFromNext der Seite: die Masken springen so aus diesem
+		/// Ereignis heraus (026 TzXMLWizardForm.Stop, TzFormObbenixInstances.pageSQL_BeforeCloseFromNext).</summary>
 		public void NextTo(TzWizardPage page)
+		{
+			NextTo(page, false);
+		}
+		private void NextTo(TzWizardPage page, bool ask)
 		{
 			if (m_Page == null)
 			{
@@ -205,7 +210,8 @@ namespace PelriDor
 				return;
 			}
 			PageEventArgs e = new PageEventArgs(page);
-			m_Page.OnBeforeCloseFromNext(this, e);
+			if (ask)
+				m_Page.OnBeforeCloseFromNext(this, e);
 			if (e.Cancel)
 				return;
 			if (m_Page.IsFinishPage || e.Page == null)

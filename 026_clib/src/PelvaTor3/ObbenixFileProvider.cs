@@ -174,8 +174,8 @@ namespace IxtaVik
                 m_manager.PassKey = m_passKey;
                 m_manager.CertThumbprint = m_certThumbprint;
                 m_manager.UseSSL = m_useSSL;
-                result = m_manager.Login(m_owner, true);
-                message = m_manager.LoginMsg;
+                // der eigene Manager hat keine Anmeldemaske (withGUI false): verbinden und still anmelden
+                result = m_manager.ConnectAndLogin(out message);
                 if (m_manager.CmdError == TzCommandError.ECLoggedTwice)
                 {
                     if (MessageBox.Show(message + Environment.NewLine +

@@ -33,5 +33,24 @@ namespace Obbenix.Tests.Admin
                 manager.Logout();
             }
         }
+
+        // Das Update bei der Anmeldung (TzFormLogin → UpdateWindow) hat einen eigenen Manager ohne Anmeldemaske: er meldet
+        // sich still an und fragt den Server.
+        [Fact]
+        public void OwnManagerLogsInAndAsksTheServer()
+        {
+            var provider = new FenvaVikFileProvider(null, "127.0.0.1:" + fixture.Server.Port, "TopUser", string.Empty, null, null, false, true);
+            try
+            {
+                string message;
+                Assert.True(provider.Connect(out message), message);
+                Exception ex = Assert.ThrowsAny<Exception>(() => provider.GetFolders());
+                Assert.Equal(TzErrorProvider.ErrorMessage(TzCommandError.FileNotFound), ex.Message);
+            }
+            finally
+            {
+                provider.Disconnect();
+            }
+        }
     }
 }

@@ -77,7 +77,11 @@ namespace IxtaVik {
         // Kontotyp des Kontos eines Knotens: Spalte accTypeFID, die CMD_COA_TREEVIEWS_GET (009 CoaTreeViewManager.View) anfügt
         [TzField("accTypeFID", TzFieldType.Integer1m, false)]
         AccountType = liquidityGroupFID + 1,
+        // Gruppencode eines Knotens beim Abacus-Import (015 TzAbacusCSVParser, Feld 8 der Zeile; keine Spalte der Tabelle)
+        [TzField("coaType", TzFieldType.String, 0, 64, false)]
         COAType = liquidityGroupFID + 2,
+        // Knoten, den der Abacus-Import beim Aufbau des Baums weglässt (015 TzAbacusCSVParser.FillTree; keine Spalte der Tabelle)
+        [TzField("skip", TzFieldType.False, false)]
         skip = liquidityGroupFID + 3,
         #endregion
         // Konto eines Knotens inaktiv: Spalte isInactiv von CMD_COA_TREEVIEWS_GET (015 TzCOATreeView färbt rot)

@@ -428,13 +428,14 @@ namespace PelvaTor
 
 		protected override void Dispose(bool disposing)
 		{
+			// zuerst die Basis: sie meldet Disposed (das Hauptfenster schliesst sich, DoneMode), solange der Client noch gilt
+			base.Dispose(disposing);
 			if (disposing)
 			{
 				OnDisposing();
 				if (instance == this)
 					instance = null;
 			}
-			base.Dispose(disposing);
 		}
 
 		#endregion

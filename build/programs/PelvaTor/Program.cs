@@ -35,6 +35,8 @@ namespace PelvaTor
 				// unter diesem Namen legt TzConfigManager die Einstellungen des Fensters ab (TzUISettings)
 				mainForm.Name = "TzClientUI";
 				client.UI = mainForm;
+				// Datei ▸ Beenden entsorgt den Client (netClient.Close): dann schliesst sich das Hauptfenster
+				client.Disposed += mainForm.Close;
 				// nach dem Aufbau: Mandantenliste in die Auswahllisten, Mandantenwahl nach der Anmeldung
 				mainForm.Shown += delegate { client.LoadClients(); mainForm.OnAfterLogined(); };
 				Application.Run(mainForm);

@@ -275,5 +275,27 @@ namespace Obbenix.Tests.Client
 				client.Disconnect();
 			}
 		}
+
+		/// <summary>
+		/// Datei ▸ Beenden (mbi_Exit: netClient.Close) mit dem Hauptfenster wie Program.cs (Disposed des Clients schliesst es):
+		/// das Fenster schliesst sich, solange der Client noch gilt, und gibt seine Einstellungen in die Benutzerkonfiguration.
+		/// </summary>
+		[Fact]
+		public void ExitClosesTheMainWindowWhichSavesItsSettingsIntoTheUserConfig()
+		{
+			using (TzClient client = new TzClient())
+			{
+				TzFormClientSelectionTests.LoginTopUser(client, Address);
+				client.UserCfg.UISettings.ArrayOrder.Clear();
+				WithMainWindow(client, mainForm =>
+				{
+					client.Disposed += mainForm.Close;
+					typeof(TzClientUI).GetMethod("mbi_Exit_OnItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mainForm, new object[] { null, EventArgs.Empty });
+					Assert.True(mainForm.IsDisposed);
+				});
+				// die Reihenfolge der Schaltflächen (TzUISettings.Save über TzClient.MainForm)
+				Assert.NotEmpty(client.UserCfg.UISettings.ArrayOrder);
+			}
+		}
 	}
 }

@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Obbenix.Tests.Server;
@@ -10,7 +11,8 @@ namespace Obbenix.Tests.Admin
 {
     /// <summary>
     /// Der XML-Assistent als Fenster, wie PelvaTor ihn öffnet (Tools ▸ XML Backup: 026 TzXMLWizardForm.GetWizardWindow):
-    /// "Weiter" auf der Willkommensseite verbindet (über den angemeldeten Manager) und springt auf die Seite der Sicherung.
+    /// beim Zeigen verbindet er (über den angemeldeten Manager), springt auf die Seite der Sicherung und listet die Mandanten
+    /// (CMD_XML_BACKUP_WIZARD, wie AlmeDex' Schritt Data); "Weiter" dort sicherte die Mandanten.
     /// </summary>
     [Collection(TzServerCollection.Name)]
     public class XmlWizardFormTests
@@ -23,7 +25,7 @@ namespace Obbenix.Tests.Admin
         }
 
         [Fact]
-        public void NextOnTheWelcomePageGoesToTheBackupPage()
+        public void ShowingTheWizardGoesToTheBackupPageWithTheClients()
         {
             using (var manager = new TzClientManager(true, false))
             {
@@ -32,9 +34,8 @@ namespace Obbenix.Tests.Admin
                 {
                     form.Show();
                     Application.DoEvents();
-                    var wizard = (TzWizard)Field(form, "wizardXML");
-                    wizard.Next();
-                    Assert.Same(Field(form, "pageProcess"), wizard.Page);
+                    Assert.Same(Field(form, "pageProcess"), ((TzWizard)Field(form, "wizardXML")).Page);
+                    Assert.Contains(TzServerFixture.ClientName, ((TzXMLWizardControl)Field(form, "m_wizardControl")).Items.Items.Cast<object>().Select(i => i.ToString()));
                 }
                 manager.Logout();
             }

@@ -153,7 +153,8 @@ namespace TelbeNix
                 case TzXMLWizardAction.ChooseRestore:
                     return SetWizard(TzXMLWizardType.Restore);
                 case TzXMLWizardAction.Connect:
-                    return Connect();
+                    // die Sicherung zeigt nach dem Verbinden die Mandanten (TzXMLWizardForm: Seite Process, auch -auto)
+                    return Connect() && (Settings.WizardType != TzXMLWizardType.Backup || LoadClients());
                 case TzXMLWizardAction.Data:
                     return Connect() && LoadClients();
                 case TzXMLWizardAction.File:

@@ -680,6 +680,8 @@ namespace IxtaVik
         Empty = System,
         // Anfrage der Aufgaben-Liste (026 AutomationControl) über QueryWithCallback: eine Anfrage mit Antwort, ohne zu warten
         ManagerNonBlocking = Data,
+        // Anfrage mit Antwort der Aufgaben der Automatisierung (RenvaVex SleepAction, PrintReportAction)
+        UpdateDataTable = Data,
         Data = 0,
         Abort = 1,
         System = 2,

@@ -1072,6 +1072,8 @@ namespace IxtaVik
 		CMD_MD_BANK_SYNCHRONIZE = 0x451,
 		GetSynchronizeBanksParams = CMD_MD_BANK_SYNCHRONIZE,
 		SynchronizeBanks = CMD_MD_BANK_SYNCHRONIZE,
+		// RenvaVex SyncBankAction: Client (GUID) und SourceBank wie bllSynchronizeBankFile
+		BankSync = CMD_MD_BANK_SYNCHRONIZE,
 
 		///<summary>Returns internal bank accounts ( orders by Bank IBAN ascending).</summary>		
 		[TzCommand(TzCommand.CMD_MD_BANKACCOUNTS_GET, TzAccessArea.BANK_ACCOUNT, TzAccessMethod.SELECT)]
@@ -2237,7 +2239,6 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_GET_BANK_SYNC_DATA, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT, false, true)]
 		[TzLocalization(506510, "Get bank synchronization data")]
 		CMD_GET_BANK_SYNC_DATA = 0x1542,
-		BankSync = CMD_GET_BANK_SYNC_DATA,
 		TZ_CS_ACCOUNTING_RECONCILIATION_GET_BANKDATA = CMD_GET_BANK_SYNC_DATA,
 
 		//Update linked postings

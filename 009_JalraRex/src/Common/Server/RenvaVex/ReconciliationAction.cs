@@ -25,7 +25,7 @@ namespace RenvaVex
                 DateUntil = TZ_CI.FiscalYearRow[TzFiscalYearFilter.EndDate].DateValue,
             };
 
-            (TzCommandError err, MediatR.Unit result, string ErrorString) = TZ_CI.Send<MediatR.Unit>(command, TZ_CI.ClientGUID, TZ_CI.ClientID, TZ_CI.FiscalYearID);
+            (TzCommandError err, MediatR.Unit result, string ErrorString) = TZ_CI.Send<MediatR.Unit>(command);
 
             if (err != TzCommandError.None)
             {

@@ -143,6 +143,7 @@ namespace IxtaVik
 		EqualsTo = EQUAL,
 		Is = EQUAL,
 		IsEqual = EQUAL,
+		Is_Equal = EQUAL,
 		OpEqual = EQUAL,
 		PCompatibleEqual = EQUAL,
 		S = EQUAL,

@@ -1018,6 +1018,7 @@ namespace IxtaVik
         reportTitle = ReportTitle,
         ReportTypeDefaultFormat = ReportType,
         repLanguages = RepLanguage,
+        tRepLanguages = RepLanguage,
         REPORT_LANGUAGE = RepLanguage,
         tbTemplateSettings = TemplateSettings,
         tzTemplateSettings = TemplateSettings,

@@ -7,6 +7,7 @@ using Microsoft.EntityFrameworkCore;
 using Obbenix.Core.Application.Repositories;
 using Obbenix.Core.Common.Infrastructure;
 using Obbenix.Core.Domain.BankAccounts;
+using Obbenix.Core.Infrastructure;
 using Obbenix.Core.Server.Infrastructure;
 
 namespace Obbenix.Core.Data.Repositories

@@ -37,46 +37,7 @@ namespace JalraRex
     {
         // bllDatabaseMigrationInit: nach TzNetClient.DBMigration.cs verschoben (im Build)
         // bllDatabaseMigration: nach TzNetClient.DBMigration.cs verschoben (im Build)
-        internal TzCommandError bllGetDBClients()
-        {
-            DBClientsQueryData queryData = new DBClientsQueryData();
-            try
-            {
-                err = queryData.ServerRead(readQuery);
-                if (err != TzCommandError.OK)
-                {
-                    return err;
-                }
-
-                queryData.clients = sqlHelper.ClientCache.Where(c => TzIxtaVikHelper.EqualNoCase(c[TzClientFrnFilter.dbID].StringTrimValue, queryData.dbID)).OrderBy(x => x[TzClientFilter.name].StringTrimValue).ToList();
-
-                return err;
-            }
-            finally
-            {
-                queryData.err = err;
-                queryData.ServerSend(sendQuery);
-            }
-        }
-        internal TzCommandError bllGetDBUsers()
-        {
-            DBUsersQueryData queryData = new DBUsersQueryData();
-            try
-            {
-                err = queryData.ServerRead(readQuery);
-                if (err != TzCommandError.OK)
-                {
-                    return err;
-                }
-                queryData.users = sqlHelper.GetDBUsersByDBID(queryData.dbID).Select(x => x.Row).ToList();
-                return err;
-            }
-            finally
-            {
-                queryData.err = err;
-                queryData.ServerSend(sendQuery);
-            }
-        }
+        // bllGetDBClients, bllGetDBUsers: nach Server/TzNetClient.DBLists.cs verschoben (im Build)
         internal TzCommandError bllCheckSqlInstance()
         {
             TzCommandError err = TzCommandError.OK;

@@ -499,36 +499,7 @@ namespace JalraRex
             }
         }
 
-        internal TzCommandError bllReindexShrinkDB()
-        {
-            DradeRen dBCache = null;
-            var cmdData = new ShrinkDBQueryData();
-            try
-            {
-                if ((err = cmdData.ServerRead(readQuery)) > 0) return err;
-
-                dBCache = sqlHelper.GetDB(cmdData.dbID);
-                if (dBCache == null)
-                {
-                    return err = TzCommandError.ecATLAS_DB_DOES_NOT_EXIST;
-                }
-
-                return err = SqlQueries.SQLServerQueries.ReindexShrinkDB(this, dBCache);
-            }
-            finally
-            {
-                cmdData.err = err;
-                if (dBCache != null)
-                {
-                    cmdData.dbSize = dBCache.DatabaseSize;
-                    cmdData.errMessage = dBCache.Message;
-                    cmdData.countClients = dBCache.CountClients;
-                    cmdData.countUsers = dBCache.CountUsers;
-                }
-
-                cmdData.ServerSend(sendQuery);
-            }
-        }
+        // bllReindexShrinkDB: nach Server/TzNetClient.DBLists.cs verschoben (im Build)
 
 
         #endregion

@@ -578,10 +578,14 @@ namespace JalraRex
             { TzCommand.CMD_FR_TREEVIEW_ITEM_SAVE, c => c.bllSaveFRTreeViewItem() },
             { TzCommand.CMD_FR_TREEVIEW_ITEM_DELETE, c => c.bllDeleteFRTreeViewItem() },
             { TzCommand.CMD_FR_TREEVIEW_ITEM_GET, c => c.bllGetFRFormula() },
-            // Stammdaten (stop 34): ISO-Prüfung ein/aus auch von der Währungsseite (015 TzCurrencyDVManager, Tabelle Client wie oben),
-            // ISO-Codes umsetzen (015 TzISODataViewManager.ConvertMethod; obbenix-core/SLIB/ISO/TzNetClient.ISO.cs),
+            // Stammdaten (stop 34): ISO-Prüfung ein/aus auch von der Währungsseite (015 TzCurrencyDVManager: D_SERVER_SET_CLIENT_GEN_CONFIG
+            // = CMD_SET_CONTROL_MD_ISO, oben), ISO-Codes umsetzen (015 TzISODataViewManager.ConvertMethod; obbenix-core/SLIB/ISO/TzNetClient.ISO.cs),
             // Mandantenpasswort (015 TzFormClientDetail; JalraRex/Server/TzNetClient.ClientPass.cs)
-            { TzCommand.D_SERVER_SET_CLIENT_GEN_CONFIG, c => c.SetControlISO() },
+            // Eigene Einstellungen des Mandanten (028 IxvaLia ClientSettingsController; JalraRex/Server/TzNetClient.CustomSettings.cs)
+            { TzCommand.CMD_CUSTOM_CLIENT_SETTINGS_GET, c => c.GetClientConfigCustomSettings(c) },
+            { TzCommand.CMD_CUSTOM_CLIENT_SETTINGS_NAMES_GET, c => c.GetClientConfigCustomSettingsNames(c) },
+            { TzCommand.CMD_CUSTOM_CLIENT_SETTINGS_SAVE, c => c.SaveClientConfigCustomSettings(c) },
+            { TzCommand.CMD_CUSTOM_CLIENT_SETTINGS_DELETE, c => c.DeleteClientConfigCustomSettings(c) },
             { TzCommand.CMD_ISO_CONVERT, c => c.ConvertISO() },
             { TzCommand.CMD_SET_CLIENT_PASS, c => c.bllSetClientPass() },
             // Parteien zusammenführen (stop 34, 015 FormPartyMergeWizard; JalraRex/Server/TzNetClient.PartyMerge.cs)

@@ -913,6 +913,8 @@ namespace IxtaVik
 		CMD_SET_CONTROL_MD_ISO = 0x32D,
 		MD_SaveControlISOCodes = CMD_SET_CONTROL_MD_ISO,
 		cmdControlISOCode = CMD_SET_CONTROL_MD_ISO,
+		// 015 CountryType/TzCurrencyDVManager: ISO-Prüfung der Stammdaten (Tabelle Client wie SetControlISO)
+		D_SERVER_SET_CLIENT_GEN_CONFIG = CMD_SET_CONTROL_MD_ISO,
 
 		///<summary>Set client password on Obbenix server</summary>		
 		[TzCommand(TzCommand.CMD_SET_CLIENT_PASS, TzAccessArea.CLIENT, TzAccessMethod.UPDATE, false, false, false, false)]
@@ -954,7 +956,6 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_CUSTOM_CLIENT_SETTINGS_SAVE, TzAccessArea.CLIENT, TzAccessMethod.NONE)]
 		[TzLocalization(506541, "Save custom client settings")]
 		CMD_CUSTOM_CLIENT_SETTINGS_SAVE = 0x334,
-		D_SERVER_SET_CLIENT_GEN_CONFIG = CMD_CUSTOM_CLIENT_SETTINGS_SAVE,
 		SAVE_CLIENT_CUSTOM_SETTINGS = CMD_CUSTOM_CLIENT_SETTINGS_SAVE,
 
 		///<summary>Get assigned users for client</summary>

@@ -565,6 +565,8 @@ namespace JalraRex
             { TzCommand.CMD_MD_BANK_SAVE, c => c.bllSaveBank() },
             { TzCommand.CMD_MD_BANK_DELETE, c => c.bllDeleteBank() },
             { TzCommand.CMD_MD_BANKACCOUNTS_GET, c => c.bllGetBankAccounts() },
+            // Bankkonto löschen (028 IxvaLia BankAccountController; DATA_LIB1/D0/Tz0INetClient.NetClient.BankAccountDelete.cs)
+            { TzCommand.CMD_MD_BANKACCOUNT_DELETE, c => c.bllDeleteBankAccount() },
             { TzCommand.CMD_MD_BANK_ACCOUNT_PUBLIC_SETTINGS_SAVE, c => c.SavePublicSettings() },
             // PelvaTor II (md28): ISO-Codes der Stammdaten prüfen, gefragt beim Öffnen der Seiten Land und Sprache (015 TzCountryDVManager;
             // obbenix-core/SLIB/FiscalYear/TzNetClient.ControlISO.cs)

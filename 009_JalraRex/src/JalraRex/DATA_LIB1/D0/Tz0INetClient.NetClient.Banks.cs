@@ -155,40 +155,7 @@ namespace JalraRex
         }
 
 
-        /// <summary>
-        /// Осуществляет удаление выбранных банковских счетов в выбранной БД. 
-        /// Если при этом удаленные счета использовались, доступна опция авторматического перепривязывания 
-        /// на другие необходимые позиции
-        /// </summary>
-        /// <returns>Описание ошибки</returns>
-        internal TzCommandError bllDeleteBankAccount()
-        {
-            TzCommandError err = TzCommandError.NoError;
-
-            //Описываем таблицу
-            TzTable Table = TzTable.BankAccount;
-            TzTableProvider.Instance.GetTableName(Table);
-
-
-            err = (TzDataManager.CheckInputValues(this, Table, -1,
-                TzFilter.EmptyFilter |
-                TzBankAccountFilter.ID));
-            if (err != TzCommandError.NoError)
-                return err;
-            DataTable dtIn = GetDataTableIn(Table);
-
-            err = SQLTransaction.CheckIfEntitiesExists(TZ_CI, dtIn);
-            if (err != TzCommandError.NoError)
-                return err;
-
-            TzRemover remover = new TzRemover(dtIn);
-            err = remover.Remove(this, ds_out);
-            if (err != TzCommandError.NoError)
-                return err;
-
-            AddOutTable(dtIn.Copy());
-            return err;
-        }
+        // bllDeleteBankAccount: nach Tz0INetClient.NetClient.BankAccountDelete.cs verschoben (im Build)
 
         /// <summary>
         /// Переносит информацию обо всех банковских счетах выбранного клиента

@@ -47,30 +47,30 @@ namespace RenvaVex
                         FileData = ReadAllBytes(filePath)
                     };
 
-                    var result = TZ_CI.Send<ParsingResult>(parseQuery, TZ_CI.ClientGUID, TZ_CI.ClientID, TZ_CI.FiscalYearID);
+                    var result = TZ_CI.Send<ParsingResult>(parseQuery);
 
-                    if (result.Err != TzCommandError.NoError)
+                    if (result.ret != TzCommandError.NoError)
                     {
-                        TZ_CI.AddErrorMessage(result.ErrMessage);
-                        return result.Err;
+                        TZ_CI.AddErrorMessage(result.errorMsg);
+                        return result.ret;
                     }
 
                     // get validated postings
                     var syncPreviewQuery = new SyncPreviewQuery
                     {
                         MoneyAccountCode = _settings.AccountCode,
-                        Postings = result.Data.Postings
+                        Postings = result.data.Postings
                     };
 
-                    var validatedPostings = TZ_CI.Send<IList<SynchronizationPosting>>(syncPreviewQuery, TZ_CI.ClientGUID, TZ_CI.ClientID, TZ_CI.FiscalYearID);
+                    var validatedPostings = TZ_CI.Send<IList<SynchronizationPosting>>(syncPreviewQuery);
 
-                    if (validatedPostings.Err != TzCommandError.NoError)
+                    if (validatedPostings.ret != TzCommandError.NoError)
                     {
-                        TZ_CI.AddErrorMessage(validatedPostings.ErrMessage);
-                        return validatedPostings.Err;
+                        TZ_CI.AddErrorMessage(validatedPostings.errorMsg);
+                        return validatedPostings.ret;
                     }
 
-                    var validItems = validatedPostings.Data
+                    var validItems = validatedPostings.data
                         .Where(p => !p.DocNum.HasValue || _settings.OverrideExistTransactions)
                         .OfType<ParsedPosting>().ToList();
 
@@ -81,12 +81,12 @@ namespace RenvaVex
                         Postings = validItems
                     };
 
-                    var syncResult = TZ_CI.Send<bool>(syncCommand, TZ_CI.ClientGUID, TZ_CI.ClientID, TZ_CI.FiscalYearID);
+                    var syncResult = TZ_CI.Send<bool>(syncCommand);
 
-                    if (syncResult.Err != TzCommandError.NoError)
+                    if (syncResult.ret != TzCommandError.NoError)
                     {
-                        TZ_CI.AddErrorMessage(syncResult.ErrMessage);
-                        return syncResult.Err;
+                        TZ_CI.AddErrorMessage(syncResult.errorMsg);
+                        return syncResult.ret;
                     }
 
                     var new_path = Path.Combine(Path.GetDirectoryName(filePath), $"Statement_{DateTime.Now.ToString("yyMMddHHmmssfff")}{Path.GetExtension(filePath)}.bak");

@@ -9,7 +9,7 @@ namespace Obbenix.Tests.Admin
 {
     /// <summary>
     /// Mandanten, Benutzer und Verkleinern einer Datenbank über den Server-Agenten (013 TzFormMain: CMD_SYSTEM_DB_CLIENTS,
-    /// CMD_SYSTEM_DB_USERS, CMD_SYSTEM_REINDEX_SHRINK_DB) gegen einen im Test gestarteten TzServer.
+    /// CMD_SYSTEM_DB_USERS, CMD_SYSTEM_REINDEX_SHRINK_DB) und Löschen einer Datenbank (CMD_SYSTEM_DB_DELETE) gegen einen im Test gestarteten TzServer.
     /// </summary>
     [Collection(TzServerCollection.Name)]
     public class AgentDBListTests
@@ -46,6 +46,20 @@ namespace Obbenix.Tests.Admin
                 using (TzQuery answer = agent.ProcessQuery(shrink.ClientSend(db), false))
                     Assert.Equal(TzCommandError.OK, shrink.ClientRead(answer));
                 Assert.False(string.IsNullOrEmpty(shrink.dbSize));
+            }
+        }
+
+        [Fact]
+        public void TheAgentDeletesADatabaseItCreated()
+        {
+            using (TzServerAgent agent = AgentServerTests.Connect(fixture))
+            {
+                DradeRen served = TzServer.Settings.Current.DBSettings.Databases[0];
+                var db = new DradeRen { Instance = served.Instance, Login = served.Login, Password = served.Password, SSPI = false, Database = "AgentWeg", WithData = true, UseScript = true, IsDefaultPath = true };
+                string message;
+                Assert.True(agent.CreateDB(db, out message), message);
+                Assert.True(agent.DeleteDB(db, out message), message);
+                Assert.DoesNotContain("AgentWeg", agent.GetSQLDatabases(db, out _, out _, out bool? _, out message));
             }
         }
     }

@@ -340,7 +340,8 @@ namespace JalraRex
             // Agent (issue 19, adm13): Migration eines Mandanten in eine andere Datenbank (013 TzFormDBClientMigration), nur für den
             // Systembenutzer (TZ_SLIB/TzNetClient.DBMigration.cs mit DeleteClient aus S_LIB/TzRemoteClient/TzNetClient.DeleteClient.cs)
             { TzCommand.CMD_SYSTEM_DB_MIGRATION, c => c.IsSysLogin ? c.bllDatabaseMigration() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
-            // Agent: Mandanten und Benutzer einer Datenbank, Reorganisieren und Verkleinern (013 TzFormMain; JalraRex/Server/TzNetClient.DBLists.cs)
+            // Agent: Mandanten und Benutzer einer Datenbank, Reorganisieren und Verkleinern, Löschen (013 TzFormMain; JalraRex/Server/TzNetClient.DBLists.cs)
+            { TzCommand.CMD_SYSTEM_DB_DELETE, c => c.IsSysLogin ? c.bllDBDelete() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_DB_CLIENTS, c => c.IsSysLogin ? c.bllGetDBClients() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_DB_USERS, c => c.IsSysLogin ? c.bllGetDBUsers() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_REINDEX_SHRINK_DB, c => c.IsSysLogin ? c.bllReindexShrinkDB() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },

@@ -6,7 +6,7 @@ namespace JalraRex
     /// <summary>
     /// Datenbanken des Server-Agenten (013 AlmeDex TzFormMain): Mandanten und Benutzer einer Datenbank (CMD_SYSTEM_DB_CLIENTS,
     /// CMD_SYSTEM_DB_USERS, aus TZ_SLIB/TzNetClient.cs verschoben), Reorganisieren und Verkleinern (CMD_SYSTEM_REINDEX_SHRINK_DB,
-    /// aus _App/TZ/TZSLib/TzNetClient.cs verschoben)
+    /// aus _App/TZ/TZSLib/TzNetClient.cs verschoben), Löschen (CMD_SYSTEM_DB_DELETE, aus Obbenix_Utilities/net/TzNetClient.cs verschoben)
     /// </summary>
     public partial class TzNetClient
     {
@@ -79,6 +79,27 @@ namespace JalraRex
                 }
 
                 cmdData.ServerSend(sendQuery);
+            }
+        }
+
+        internal TzCommandError bllDBDelete() {
+            var queryData = new DeleteDBQueryData();
+            try {
+                TzCommandError result;
+                if ((err = result = queryData.ServerRead(readQuery)) != TzCommandError.None) {
+                    return result;
+                }
+                string message;
+                err = DBDelete(queryData.db, queryData.unregisterDB, out message);
+                if (err != TzCommandError.None) {
+                    if (message != null) {
+                        AddErrorMessage(message, null, null);
+                    }
+                }
+                return result = err;
+            } finally {
+                queryData.err = err;
+                queryData.ServerSend(sendQuery);
             }
         }
     }

@@ -45,26 +45,7 @@ namespace JalraRex {
 
 		// bllDBRestore: nach TzNetClient.DBBackupRestore.cs verschoben (im Build)
 
-		internal TzCommandError bllDBDelete() {
-			var queryData = new DeleteDBQueryData();
-			try {
-				TzCommandError result;
-				if ((err = result = queryData.ServerRead(readQuery)) != TzCommandError.None) {
-					return result;
-				}
-				string message;
-				err = DBDelete(queryData.db, queryData.unregisterDB, out message);
-				if (err != TzCommandError.None) {
-					if (message != null) {
-						AddErrorMessage(message, null, null);
-					}
-				}
-				return result = err;
-			} finally {
-				queryData.err = err;
-				queryData.ServerSend(sendQuery);
-			}
-		}
+		// bllDBDelete: nach JalraRex/Server/TzNetClient.DBLists.cs verschoben (im Build)
 
 		#endregion
 

@@ -39,6 +39,8 @@ namespace JalraRex
             { TzCommand.CMD_GLOBAL_SAR_SET, c => c.bllSetSaR() },
             // Mandantenliste (slib/bll/Client/CTZNetClient.ClientList.cs)
             { TzCommand.CMD_CLIENTS_GET, c => c.bllGetClientList() },
+            // Benutzer eines Mandanten (slib/bll/Client/CTZNetClient.cs)
+            { TzCommand.CMD_CLIENT_GET_ASSIGNED_USERS, c => c.bllGetAssignedUsers() },
             // Zustand des Servers
             { TzCommand.CMD_SYSTEM_SERVER_STATE_GET, c => c.bllGetState() },
             // Testbefehl: warten (RenvaVex SleepAction; JalraRex/Server/TzNetClient.Sleep.cs)

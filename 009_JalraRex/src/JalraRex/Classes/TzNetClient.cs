@@ -87,7 +87,16 @@ namespace JalraRex {
 			return rslt;
 		}
 
-		// bllSleep: nach Server/TzNetClient.Sleep.cs verschoben (im Build)
+		internal TzCommandError bllSleep(int sleepTime = 0) {
+			if(TZ_CI.ds_in != null) {
+				DataTable table = TZ_CI.ds_in.Tables["Settings"];
+				if(table !=  null && table.Rows.Count == 1) {
+					sleepTime = (int)table.Rows[0]["sleepTime"];
+				}
+			}
+			Thread.Sleep(TimeSpan.FromMilliseconds(sleepTime));
+			return TzCommandError.ceNone;
+		}
 
 		#endregion
 

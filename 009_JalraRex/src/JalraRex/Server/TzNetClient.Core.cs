@@ -43,8 +43,6 @@ namespace JalraRex
             { TzCommand.CMD_CLIENT_GET_ASSIGNED_USERS, c => c.bllGetAssignedUsers() },
             // Zustand des Servers
             { TzCommand.CMD_SYSTEM_SERVER_STATE_GET, c => c.bllGetState() },
-            // Testbefehl: warten (RenvaVex SleepAction; JalraRex/Server/TzNetClient.Sleep.cs)
-            { TzCommand.CMD_SLEEP, c => c.bllSleep() },
             // Benutzer (slib/TzNetClient.2.cs)
             { TzCommand.CMD_USER_ACCOUNT_DELETE, c => c.bllDeleteUserAccount() },
             { TzCommand.CMD_USER_GROUP_DELETE, c => c.bllDeleteUserGroup() },

@@ -39,6 +39,8 @@ namespace JalraRex
             { TzCommand.CMD_GLOBAL_SAR_SET, c => c.bllSetSaR() },
             // Mandantenliste (slib/bll/Client/CTZNetClient.ClientList.cs)
             { TzCommand.CMD_CLIENTS_GET, c => c.bllGetClientList() },
+            // Benutzer eines Mandanten (slib/bll/Client/CTZNetClient.cs)
+            { TzCommand.CMD_CLIENT_GET_ASSIGNED_USERS, c => c.bllGetAssignedUsers() },
             // Zustand des Servers
             { TzCommand.CMD_SYSTEM_SERVER_STATE_GET, c => c.bllGetState() },
             // Benutzer (slib/TzNetClient.2.cs)
@@ -338,6 +340,11 @@ namespace JalraRex
             // Agent (issue 19, adm13): Migration eines Mandanten in eine andere Datenbank (013 TzFormDBClientMigration), nur für den
             // Systembenutzer (TZ_SLIB/TzNetClient.DBMigration.cs mit DeleteClient aus S_LIB/TzRemoteClient/TzNetClient.DeleteClient.cs)
             { TzCommand.CMD_SYSTEM_DB_MIGRATION, c => c.IsSysLogin ? c.bllDatabaseMigration() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            // Agent: Mandanten und Benutzer einer Datenbank, Reorganisieren und Verkleinern, Löschen (013 TzFormMain; JalraRex/Server/TzNetClient.DBLists.cs)
+            { TzCommand.CMD_SYSTEM_DB_DELETE, c => c.IsSysLogin ? c.bllDBDelete() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.CMD_SYSTEM_DB_CLIENTS, c => c.IsSysLogin ? c.bllGetDBClients() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.CMD_SYSTEM_DB_USERS, c => c.IsSysLogin ? c.bllGetDBUsers() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.CMD_SYSTEM_REINDEX_SHRINK_DB, c => c.IsSysLogin ? c.bllReindexShrinkDB() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             // Automatisierung (issue 19, adm8): Abmelden der Aufgaben-Liste (JalraRex/Server/TzNetClient.Automation.cs)
             { TzCommand.CMD_AUTOMATION_END, c => c.bllAutomationEnd() },
             // Importe (issue 23): Tabellen eines Parsers in den Mandanten (015 TzFormImport, TzCommand.UpdateData) (JalraRex/Server/TzNetClient.ImportClient.cs)
@@ -559,6 +566,8 @@ namespace JalraRex
             { TzCommand.CMD_MD_BANK_SAVE, c => c.bllSaveBank() },
             { TzCommand.CMD_MD_BANK_DELETE, c => c.bllDeleteBank() },
             { TzCommand.CMD_MD_BANKACCOUNTS_GET, c => c.bllGetBankAccounts() },
+            // Bankkonto löschen (028 IxvaLia BankAccountController; DATA_LIB1/D0/Tz0INetClient.NetClient.BankAccountDelete.cs)
+            { TzCommand.CMD_MD_BANKACCOUNT_DELETE, c => c.bllDeleteBankAccount() },
             { TzCommand.CMD_MD_BANK_ACCOUNT_PUBLIC_SETTINGS_SAVE, c => c.SavePublicSettings() },
             // PelvaTor II (md28): ISO-Codes der Stammdaten prüfen, gefragt beim Öffnen der Seiten Land und Sprache (015 TzCountryDVManager;
             // obbenix-core/SLIB/FiscalYear/TzNetClient.ControlISO.cs)
@@ -572,10 +581,14 @@ namespace JalraRex
             { TzCommand.CMD_FR_TREEVIEW_ITEM_SAVE, c => c.bllSaveFRTreeViewItem() },
             { TzCommand.CMD_FR_TREEVIEW_ITEM_DELETE, c => c.bllDeleteFRTreeViewItem() },
             { TzCommand.CMD_FR_TREEVIEW_ITEM_GET, c => c.bllGetFRFormula() },
-            // Stammdaten (stop 34): ISO-Prüfung ein/aus auch von der Währungsseite (015 TzCurrencyDVManager, Tabelle Client wie oben),
-            // ISO-Codes umsetzen (015 TzISODataViewManager.ConvertMethod; obbenix-core/SLIB/ISO/TzNetClient.ISO.cs),
+            // Stammdaten (stop 34): ISO-Prüfung ein/aus auch von der Währungsseite (015 TzCurrencyDVManager: D_SERVER_SET_CLIENT_GEN_CONFIG
+            // = CMD_SET_CONTROL_MD_ISO, oben), ISO-Codes umsetzen (015 TzISODataViewManager.ConvertMethod; obbenix-core/SLIB/ISO/TzNetClient.ISO.cs),
             // Mandantenpasswort (015 TzFormClientDetail; JalraRex/Server/TzNetClient.ClientPass.cs)
-            { TzCommand.D_SERVER_SET_CLIENT_GEN_CONFIG, c => c.SetControlISO() },
+            // Eigene Einstellungen des Mandanten (028 IxvaLia ClientSettingsController; JalraRex/Server/TzNetClient.CustomSettings.cs)
+            { TzCommand.CMD_CUSTOM_CLIENT_SETTINGS_GET, c => c.GetClientConfigCustomSettings(c) },
+            { TzCommand.CMD_CUSTOM_CLIENT_SETTINGS_NAMES_GET, c => c.GetClientConfigCustomSettingsNames(c) },
+            { TzCommand.CMD_CUSTOM_CLIENT_SETTINGS_SAVE, c => c.SaveClientConfigCustomSettings(c) },
+            { TzCommand.CMD_CUSTOM_CLIENT_SETTINGS_DELETE, c => c.DeleteClientConfigCustomSettings(c) },
             { TzCommand.CMD_ISO_CONVERT, c => c.ConvertISO() },
             { TzCommand.CMD_SET_CLIENT_PASS, c => c.bllSetClientPass() },
             // Parteien zusammenführen (stop 34, 015 FormPartyMergeWizard; JalraRex/Server/TzNetClient.PartyMerge.cs)

@@ -913,6 +913,8 @@ namespace IxtaVik
 		CMD_SET_CONTROL_MD_ISO = 0x32D,
 		MD_SaveControlISOCodes = CMD_SET_CONTROL_MD_ISO,
 		cmdControlISOCode = CMD_SET_CONTROL_MD_ISO,
+		// 015 CountryType/TzCurrencyDVManager: ISO-Prüfung der Stammdaten (Tabelle Client wie SetControlISO)
+		D_SERVER_SET_CLIENT_GEN_CONFIG = CMD_SET_CONTROL_MD_ISO,
 
 		///<summary>Set client password on Obbenix server</summary>		
 		[TzCommand(TzCommand.CMD_SET_CLIENT_PASS, TzAccessArea.CLIENT, TzAccessMethod.UPDATE, false, false, false, false)]
@@ -954,7 +956,6 @@ namespace IxtaVik
 		[TzCommand(TzCommand.CMD_CUSTOM_CLIENT_SETTINGS_SAVE, TzAccessArea.CLIENT, TzAccessMethod.NONE)]
 		[TzLocalization(506541, "Save custom client settings")]
 		CMD_CUSTOM_CLIENT_SETTINGS_SAVE = 0x334,
-		D_SERVER_SET_CLIENT_GEN_CONFIG = CMD_CUSTOM_CLIENT_SETTINGS_SAVE,
 		SAVE_CLIENT_CUSTOM_SETTINGS = CMD_CUSTOM_CLIENT_SETTINGS_SAVE,
 
 		///<summary>Get assigned users for client</summary>
@@ -1072,6 +1073,8 @@ namespace IxtaVik
 		CMD_MD_BANK_SYNCHRONIZE = 0x451,
 		GetSynchronizeBanksParams = CMD_MD_BANK_SYNCHRONIZE,
 		SynchronizeBanks = CMD_MD_BANK_SYNCHRONIZE,
+		// RenvaVex SyncBankAction: Client (GUID) und SourceBank wie bllSynchronizeBankFile
+		BankSync = CMD_MD_BANK_SYNCHRONIZE,
 
 		///<summary>Returns internal bank accounts ( orders by Bank IBAN ascending).</summary>		
 		[TzCommand(TzCommand.CMD_MD_BANKACCOUNTS_GET, TzAccessArea.BANK_ACCOUNT, TzAccessMethod.SELECT)]
@@ -2237,7 +2240,6 @@ namespace IxtaVik
 		[TzModifyCommand(TzCommand.CMD_GET_BANK_SYNC_DATA, TzAccessArea.TRANSACTION, TzAccessMethod.SELECT, false, true)]
 		[TzLocalization(506510, "Get bank synchronization data")]
 		CMD_GET_BANK_SYNC_DATA = 0x1542,
-		BankSync = CMD_GET_BANK_SYNC_DATA,
 		TZ_CS_ACCOUNTING_RECONCILIATION_GET_BANKDATA = CMD_GET_BANK_SYNC_DATA,
 
 		//Update linked postings

@@ -455,6 +455,18 @@ namespace Obbenix.Tests.Server
         }
 
         [Fact]
+        public void AccountSynchronizationRunsWithTheServersServices()
+        {
+            // wie die Aufgabe "Account synchronization" (AccountSynchronizationAction): SyncCommand mit den Registrierungen des
+            // Servers; die Regeln der Vorschau fragen nach MWST-Code und Vorgabekonten (VatRule, AccountValidationRule)
+            TzServer.CoreServices = TzServer.CreateCoreServices();
+            using (Sitzung c = Session())
+            using (TzQuery answer = c.Ask(TzCommand.CMD_SEND_MEDIATOR_COMMAND, Message("Obbenix.Core.Messages.Accounting.Synchronization.SyncCommand",
+                new { MoneyAccountCode = "1020", IgnoreErrors = true, Postings = new[] { new { Date = new DateTime(2026, 10, 2), Text = "Miete Oktober", Amount = 1200m, VatCode = "UN81" } } })))
+                Assert.Equal("true", Result(answer));
+        }
+
+        [Fact]
         public void PaymentOfTheStatementIsSavedWithItsInvoicePostings()
         {
             // wie 015 TzFormReconcilationPaymentRun (SaveReconciliationPayment): Beleg, Zahlung, Lauf, Verknüpfung zum Auszug, Rechnungen

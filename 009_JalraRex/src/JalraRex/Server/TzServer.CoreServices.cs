@@ -5,8 +5,10 @@ using Microsoft.Extensions.DependencyInjection;
 using Obbenix.Core.Application;
 using Obbenix.Core.Application.Commands.CamtReports.Synchronize;
 using Obbenix.Core.Application.Providers.BankAccounts;
+using Obbenix.Core.Application.Providers.Defaults;
 using Obbenix.Core.Application.Providers.Invoices;
 using Obbenix.Core.Application.Providers.Postings;
+using Obbenix.Core.Application.Providers.Vats;
 using Obbenix.Core.Application.Repositories;
 using Obbenix.Core.Application.Services.CamtReports.Reports;
 using Obbenix.Core.Common.Infrastructure;
@@ -49,6 +51,9 @@ namespace JalraRex
             // Rechnung und Zahlung der Regeln des camt-Imports (CreatePaymentRule, PaymentService, FixPaymentRunRule)
             services.AddTransient<IInvoiceReadOnlyRepository, Obbenix.Core.Infrastructure.Repositories.InvoiceRepository>();
             services.AddTransient<IPaymentRepository, JalraRex.Core.Data.Repositories.PaymentRepository>();
+            // MWST-Codes und Vorgabekonten des Mandanten der Konten-Synchronisation (VatRule, VatValidationRule, AccountValidationRule)
+            services.AddTransient<IVatsProvider, VatsProvider>();
+            services.AddTransient<IDefaultsProvider, DefaultsProvider>();
 
             return services.BuildServiceProvider();
         }

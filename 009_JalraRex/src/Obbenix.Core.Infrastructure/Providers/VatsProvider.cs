@@ -6,12 +6,6 @@ using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using Obbenix.Core.Application;
 using Obbenix.Core.Application.Providers.Vats;
-using Obbenix.Core.Application.Providers.Vats.AutoMapper;
-using Obbenix.Core.Application.Providers.Vats.DTO;
-using Obbenix.Core.Application.Providers.Vats.Extensions;
-using Obbenix.Core.Application.Providers.Vats.Extensions.IListExtensions;
-using Obbenix.Core.Domain.Shared.ValueObjects;
-using Obbenix.Core.Infrastructure.Model;
 using Vat = Obbenix.Core.Application.Providers.Vats.DTO.Vat;
 
 namespace Obbenix.Core.Infrastructure.Providers
@@ -29,24 +23,26 @@ namespace Obbenix.Core.Infrastructure.Providers
 
         public async Task<Vat> GetByCode(string code, DateTime date, CancellationToken cancellationToken)
         {
-            var vatsForClient = await _context.Vats
-                .Where(vat => vat.Code == code && vat.ClientFID == _clientContext.ClientId)
-                .ToListAsync(cancellationToken).ConfigureAwait(false);
-
             // if we don't have all fine data for the respetive client, fall back to standards
-            if (vatsForClient == null || !vatsForClient.HaveRates() || vatsForClient.CountRates() != vatsForClient[0].VatTypes.Count)
-                return null;
-            
-            var vat = vatsForClient.MapToDTO();
-                
-            vat.SetVatValueForDate(date);
-            return vat;
+            return await _context.Vats
+                .Where(vat => vat.code == code && vat.clientFID == _clientContext.ClientId
+                    && _context.VatRates.Any(r => r.vatFID == vat.vatID && _context.VatPeriods.Any(p => p.vatPeriodID == r.vatPeriodFID && p.dateFrom <= date)))
+                .Select(vat => new Vat { Id = vat.vatID, Code = vat.code })
+                .FirstOrDefaultAsync(cancellationToken).ConfigureAwait(false);
         }
 
         public async Task<IList<Core.Domain.Shared.ValueObjects.Vat>> GetAllVatRatesByCode(string code, CancellationToken cancellationToken)
         {
-            return (await _context.Vats.Where(v => v.Code == code && v.ClientFID == _clientContext.ClientId)
-                .ToListAsync(cancellationToken).ConfigureAwait(false)).MapEFListToBALList();
+            return (await (from v in _context.Vats
+                           join r in _context.VatRates on v.vatID equals r.vatFID
+                           join p in _context.VatPeriods on r.vatPeriodFID equals p.vatPeriodID
+                           join a in _context.Accounts on r.accountFID equals a.AccountID
+                           where v.code == code && v.clientFID == _clientContext.ClientId
+                           select new { v.code, AccountCode = a.CoaTreeView.code, a.Currency.IsoCode, p.dateFrom, r.rate, r.quote, v.isInclusive })
+                    .ToListAsync(cancellationToken).ConfigureAwait(false))
+                .Select(x => new Core.Domain.Shared.ValueObjects.Vat(x.code, new Core.Domain.Shared.ValueObjects.Account(x.AccountCode, Core.Domain.Shared.ValueObjects.Currency.Of(x.IsoCode)),
+                    x.dateFrom, x.rate, x.quote, x.isInclusive, false, false))
+                .ToList();
         }
     }
 }

@@ -67,6 +67,9 @@ namespace Obbenix.Core.Data.Model
         public int DefChargeAccountFID { get; set; }
         public int DefDiscountAccountFID { get; set; }
         public int DefDebtorPartyFID { get; set; }
+        public int? DefCashAccountFID { get; set; }
+        public int? DefCostAccountFID { get; set; }
+        public int? DefRevenueAccountFID { get; set; }
 
         public Currency DefaultCurrency { get; set; }
         public Client Client { get; set; }

@@ -1,8 +1,11 @@
 using System;
+using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using Microsoft.EntityFrameworkCore;
 using Obbenix.Core.Application;
 using Obbenix.Core.Application.Providers.Defaults;
-using Obbenix.Core.Common.DTO.Defaults;
+using Obbenix.Core.Application.Providers.Defaults.DTO;
 
 namespace Obbenix.Core.Infrastructure.Providers
 {
@@ -17,6 +20,21 @@ namespace Obbenix.Core.Infrastructure.Providers
         {
             _context = context ?? throw new ArgumentNullException(nameof(context));
             _clientContext = clientContext ?? throw new ArgumentNullException(nameof(clientContext));
+        }
+
+        public async Task<DefaultsInfo> Get(CancellationToken cancellationToken)
+        {
+            var defaults = await _context.IsDefault.FirstOrDefaultAsync(d => d.ClientFID == _clientContext.ClientId, cancellationToken).ConfigureAwait(false);
+            var codes = await _context.Accounts
+                .Where(a => a.AccountID == defaults.DefCashAccountFID || a.AccountID == defaults.DefCostAccountFID || a.AccountID == defaults.DefRevenueAccountFID)
+                .Select(a => new { a.AccountID, a.CoaTreeView.code })
+                .ToDictionaryAsync(a => a.AccountID, a => a.code, cancellationToken).ConfigureAwait(false);
+            return new DefaultsInfo
+            {
+                CashAccountCode = codes.TryGetValue(defaults.DefCashAccountFID ?? 0, out var cash) ? cash : null,
+                CostAccountCode = codes.TryGetValue(defaults.DefCostAccountFID ?? 0, out var cost) ? cost : null,
+                RevenueAccountCode = codes.TryGetValue(defaults.DefRevenueAccountFID ?? 0, out var revenue) ? revenue : null
+            };
         }
     }
 }

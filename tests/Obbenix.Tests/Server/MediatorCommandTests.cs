@@ -458,12 +458,27 @@ namespace Obbenix.Tests.Server
         public void AccountSynchronizationRunsWithTheServersServices()
         {
             // wie die Aufgabe "Account synchronization" (AccountSynchronizationAction): SyncCommand mit den Registrierungen des
-            // Servers; die Regeln der Vorschau fragen nach MWST-Code und Vorgabekonten (VatRule, AccountValidationRule)
+            // Servers; die Regeln fragen nach MWST-Code und Vorgabekonto (VatsProvider, DefaultsProvider): Erlös 3200, UN81 ab 1.1.2026
             TzServer.CoreServices = TzServer.CreateCoreServices();
+            int vat;
+            using (SqlConnection db = fixture.OpenDatabase())
+            {
+                int client = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [clientID] FROM [Client]"));
+                int revenue = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [a].[accountID] FROM [Account] [a] JOIN [CoaTreeView] [n] ON [n].[coaTreeViewID] = [a].[coaTreeViewFID] WHERE [n].[code] = '3200'"));
+                SqlStandInFixture.Exec(db, $"UPDATE [IsDefault] SET [defCostAccountFID] = {revenue}, [defRevenueAccountFID] = {revenue} WHERE [clientFID] = {client}");
+                vat = Convert.ToInt32(SqlStandInFixture.Exec(db, $"INSERT INTO [VAT] ([clientFID], [code], [description], [isInclusive]) VALUES ({client}, 'UN81', 'Normalsatz', 1); SELECT SCOPE_IDENTITY()"));
+                int period = Convert.ToInt32(SqlStandInFixture.Exec(db, $"INSERT INTO [VATPeriod] ([clientFID], [dateFrom]) VALUES ({client}, '2026-01-01'); SELECT SCOPE_IDENTITY()"));
+                SqlStandInFixture.Exec(db, $"INSERT INTO [VATRate] ([vatFID], [vatPeriodFID], [accountFID], [isInputTax], [rate], [quote]) VALUES ({vat}, {period}, {revenue}, 0, 8.1, 100)");
+            }
+            // Vorschau, dann die Buchungen der Vorschau buchen
             using (Sitzung c = Session())
+            using (TzQuery preview = c.Ask(TzCommand.CMD_SEND_MEDIATOR_QUERY, Message("Obbenix.Core.Messages.Accounting.Synchronization.SyncPreviewQuery",
+                new { MoneyAccountCode = "1020", Postings = new[] { new { Date = new DateTime(2026, 10, 2), Text = "Miete Oktober", Amount = 1200m, IsDebit = true, VatCode = "UN81", IsValid = true } } })))
             using (TzQuery answer = c.Ask(TzCommand.CMD_SEND_MEDIATOR_COMMAND, Message("Obbenix.Core.Messages.Accounting.Synchronization.SyncCommand",
-                new { MoneyAccountCode = "1020", IgnoreErrors = true, Postings = new[] { new { Date = new DateTime(2026, 10, 2), Text = "Miete Oktober", Amount = 1200m, VatCode = "UN81" } } })))
+                new { MoneyAccountCode = "1020", IgnoreErrors = true, Postings = JArray.Parse(Result(preview)) })))
                 Assert.Equal("true", Result(answer));
+            using (SqlConnection db = fixture.OpenDatabase())
+                Assert.NotEqual(0, Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT COUNT(*) FROM [Posting] WHERE [vatFID] = {vat} AND [text] = 'Miete Oktober'")));
         }
 
         [Fact]

@@ -24,7 +24,9 @@ namespace Obbenix.Core.Infrastructure.Providers
 
         public async Task<DefaultsInfo> Get(CancellationToken cancellationToken)
         {
-            var defaults = await _context.IsDefault.FirstOrDefaultAsync(d => d.ClientFID == _clientContext.ClientId, cancellationToken).ConfigureAwait(false);
+            var defaults = await _context.IsDefault.Where(d => d.ClientFID == _clientContext.ClientId)
+                .Select(d => new { d.DefCashAccountFID, d.DefCostAccountFID, d.DefRevenueAccountFID })
+                .FirstOrDefaultAsync(cancellationToken).ConfigureAwait(false);
             var codes = await _context.Accounts
                 .Where(a => a.AccountID == defaults.DefCashAccountFID || a.AccountID == defaults.DefCostAccountFID || a.AccountID == defaults.DefRevenueAccountFID)
                 .Select(a => new { a.AccountID, a.CoaTreeView.code })

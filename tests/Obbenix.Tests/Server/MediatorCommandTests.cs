@@ -458,27 +458,47 @@ namespace Obbenix.Tests.Server
         public void AccountSynchronizationRunsWithTheServersServices()
         {
             // wie die Aufgabe "Account synchronization" (AccountSynchronizationAction): SyncCommand mit den Registrierungen des
-            // Servers; die Regeln fragen nach MWST-Code und Vorgabekonto (VatsProvider, DefaultsProvider): Erlös 3200, UN81 ab 1.1.2026
+            // Servers; die Regeln fragen nach MWST-Code und Vorgabekonto (VatsProvider, DefaultsProvider): Erlös 3200, UN81 ab
+            // 1.1.2026, in einem eigenen Mandanten (MWST-Periode und Vorgaben des Mandanten der anderen Tests bleiben)
             TzServer.CoreServices = TzServer.CreateCoreServices();
-            int vat;
-            using (SqlConnection db = fixture.OpenDatabase())
-            {
-                int client = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [clientID] FROM [Client]"));
-                int revenue = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [a].[accountID] FROM [Account] [a] JOIN [CoaTreeView] [n] ON [n].[coaTreeViewID] = [a].[coaTreeViewFID] WHERE [n].[code] = '3200'"));
-                SqlStandInFixture.Exec(db, $"UPDATE [IsDefault] SET [defCostAccountFID] = {revenue}, [defRevenueAccountFID] = {revenue} WHERE [clientFID] = {client}");
-                vat = Convert.ToInt32(SqlStandInFixture.Exec(db, $"INSERT INTO [VAT] ([clientFID], [code], [description], [isInclusive]) VALUES ({client}, 'UN81', 'Normalsatz', 1); SELECT SCOPE_IDENTITY()"));
-                int period = Convert.ToInt32(SqlStandInFixture.Exec(db, $"INSERT INTO [VATPeriod] ([clientFID], [dateFrom]) VALUES ({client}, '2026-01-01'); SELECT SCOPE_IDENTITY()"));
-                SqlStandInFixture.Exec(db, $"INSERT INTO [VATRate] ([vatFID], [vatPeriodFID], [accountFID], [isInputTax], [rate], [quote]) VALUES ({vat}, {period}, {revenue}, 0, 8.1, 100)");
-            }
-            // Vorschau, dann die Buchungen der Vorschau buchen
             using (Sitzung c = Session())
-            using (TzQuery preview = c.Ask(TzCommand.CMD_SEND_MEDIATOR_QUERY, Message("Obbenix.Core.Messages.Accounting.Synchronization.SyncPreviewQuery",
-                new { MoneyAccountCode = "1020", Postings = new[] { new { Date = new DateTime(2026, 10, 2), Text = "Miete Oktober", Amount = 1200m, IsDebit = true, VatCode = "UN81", IsValid = true } } })))
-            using (TzQuery answer = c.Ask(TzCommand.CMD_SEND_MEDIATOR_COMMAND, Message("Obbenix.Core.Messages.Accounting.Synchronization.SyncCommand",
-                new { MoneyAccountCode = "1020", IgnoreErrors = true, Postings = JArray.Parse(Result(preview)) })))
-                Assert.Equal("true", Result(answer));
-            using (SqlConnection db = fixture.OpenDatabase())
-                Assert.NotEqual(0, Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT COUNT(*) FROM [Posting] WHERE [vatFID] = {vat} AND [text] = 'Miete Oktober'")));
+            {
+                Guid guid = TzBooksTests.NewClient(c.Connection, TzBooksTests.NewClientQuery("Sync AG", "SYN", new DateTime(2026, 1, 1)), out int client);
+                int vat;
+                using (SqlConnection db = fixture.OpenDatabase())
+                {
+                    int Insert(string sql) => Convert.ToInt32(SqlStandInFixture.Exec(db, sql + "; SELECT SCOPE_IDENTITY()"));
+                    int chf = Insert($"INSERT INTO [Currency] ([clientFID], [isoCode], [name], [rate], [unit]) VALUES ({client}, 'CHF', 'Franken', 1, 1)");
+                    SqlStandInFixture.Exec(db, $"UPDATE [Client] SET [isInvoiceAuthorized] = 0 WHERE [clientID] = {client}");
+                    int coa = Insert($"INSERT INTO [Coa] ([clientFID], [name], [isMaster]) VALUES ({client}, 'KMU', 1)");
+                    int area = Insert($"INSERT INTO [AccountArea] ([clientFID], [name], [balanceOrNominal]) VALUES ({client}, 'Bank', 1)");
+                    int fiscalYear = Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT [fiscalYearID] FROM [FiscalYear] WHERE [clientFID] = {client}"));
+                    int Account(string code, int type)
+                    {
+                        int node = Insert($"INSERT INTO [CoaTreeView] ([coaFID], [accAreaFID], [code], [name], [type]) VALUES ({coa}, {area}, '{code}', '{code}', 1)");
+                        int account = Insert($"INSERT INTO [Account] ([accTypeFID], [currencyFID], [coaTreeViewFID], [startingBalance], [startingBalanceFC]) VALUES ({type}, {chf}, {node}, 0, 0)");
+                        SqlStandInFixture.Exec(db, "INSERT INTO [Balance] ([fiscalYearFID], [accountFID], [amountDebit], [amountCredit], [resultCFDebitAmount], [resultCFCreditAmount], [amountDebitFC], [amountCreditFC], [numDebit], [numCredit]) " +
+                            $"VALUES ({fiscalYear}, {account}, 0, 0, 0, 0, 0, 0, 0, 0)");
+                        return account;
+                    }
+                    Account("1020", 1);
+                    int revenue = Account("3200", 4);
+                    SqlStandInFixture.Exec(db, $"UPDATE [IsDefault] SET [defCurrencyFID] = {chf}, [defCostAccountFID] = {revenue}, [defRevenueAccountFID] = {revenue} WHERE [clientFID] = {client}");
+                    vat = Insert($"INSERT INTO [VAT] ([clientFID], [code], [description], [isInclusive]) VALUES ({client}, 'UN81', 'Normalsatz', 1)");
+                    int period = Insert($"INSERT INTO [VATPeriod] ([clientFID], [dateFrom]) VALUES ({client}, '2026-01-01')");
+                    SqlStandInFixture.Exec(db, $"INSERT INTO [VATRate] ([vatFID], [vatPeriodFID], [accountFID], [isInputTax], [rate], [quote]) VALUES ({vat}, {period}, {revenue}, 0, 8.1, 100)");
+                }
+                using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, TzBooksTests.CurrentClient(guid)))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                // Vorschau, dann die Buchungen der Vorschau buchen
+                using (TzQuery preview = c.Ask(TzCommand.CMD_SEND_MEDIATOR_QUERY, Message("Obbenix.Core.Messages.Accounting.Synchronization.SyncPreviewQuery",
+                    new { MoneyAccountCode = "1020", Postings = new[] { new { Date = new DateTime(2026, 10, 2), Text = "Miete Oktober", Amount = 1200m, IsDebit = true, VatCode = "UN81", IsValid = true } } })))
+                using (TzQuery answer = c.Ask(TzCommand.CMD_SEND_MEDIATOR_COMMAND, Message("Obbenix.Core.Messages.Accounting.Synchronization.SyncCommand",
+                    new { MoneyAccountCode = "1020", IgnoreErrors = true, Postings = JArray.Parse(Result(preview)) })))
+                    Assert.Equal("true", Result(answer));
+                using (SqlConnection db = fixture.OpenDatabase())
+                    Assert.NotEqual(0, Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT COUNT(*) FROM [Posting] WHERE [vatFID] = {vat} AND [text] = 'Miete Oktober'")));
+            }
         }
 
         [Fact]

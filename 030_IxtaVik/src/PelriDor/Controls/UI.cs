@@ -412,7 +412,7 @@ namespace PelriDor
 		public void Clear()
 		{
 			for (int i = this.Controls.Count - 1; i >= 0; i--)
-				if (!(this.Controls[i] is SplitContainer))
+				if (this.Controls[i] != (FindForm() as UI)?.DataSplitContainer)
 					this.Controls.RemoveAt(i);
 			UpdateFavoriteBar();
 		}

@@ -146,6 +146,38 @@ namespace JalraRex
 			if (valuationDate > dtFiscalYear.Rows[0][TzFiscalYearFilter.dateUntil].DateValue)
 				valuationDate = dtFiscalYear.Rows[0][TzFiscalYearFilter.dateUntil].DateValue;
 
+			DataTable dtAllAccounts = null, dtValuationAccount = null, dtValuationInvoices = null;
+			if ((err = GetValuation(TZ_CI, valuationDate, boolUseDailyRates, ref dtAllAccounts, ref dtValuationAccount, ref dtValuationInvoices)) != TzCommandError.None)
+				return err;
+
+			DataTable dtInfo = new DataTable("ValuationInfo");
+			dtInfo.Columns.Add("valuationDate", typeof(DateTime));
+			dtInfo.Columns.Add("useDailyRates", typeof(bool));
+			dtInfo.Rows.Add(valuationDate, boolUseDailyRates);
+
+			// Tabellen in die Ausgabe
+			TZ_CI.AddOutTable(dtInfo);
+			TZ_CI.AddOutTable(dtAllAccounts);
+			TZ_CI.AddOutTable(dtValuationAccount);
+			TZ_CI.AddOutTable(dtValuationInvoices);
+
+			return TzCommandError.None;
+		}
+
+		/// <summary>
+		/// Die Konten mit Bewertung in Fremdwährung am Bewertungsdatum (ValuationAccount) und die bewerteten Rechnungen
+		/// (ValuationInvoices, hier leer), aus GetValuationAccount hierher gezogen: auch der Bewertungsbericht
+		/// (TzGLValuationReport) liest sie.
+		/// </summary>
+		internal static TzCommandError GetValuation(TzNetClient TZ_CI, DateTime valuationDate, bool boolUseDailyRates, ref DataTable dtValuationAccount, ref DataTable dtValuationInvoices)
+		{
+			DataTable dtAllAccounts = null;
+			return GetValuation(TZ_CI, valuationDate, boolUseDailyRates, ref dtAllAccounts, ref dtValuationAccount, ref dtValuationInvoices);
+		}
+
+		private static TzCommandError GetValuation(TzNetClient TZ_CI, DateTime valuationDate, bool boolUseDailyRates, ref DataTable dtAllAccounts, ref DataTable dtValuationAccount, ref DataTable dtValuationInvoices)
+		{
+			TzCommandError err;
 			// 1. Währungen (Einheit, Kursdifferenzkonten) und ihre Kurse: je Währung der Grundkurs, dann die Tageskurse aufsteigend
 			DataTable dtCurrency;
 			if ((err = GetCurrency(TZ_CI, out dtCurrency)) != TzCommandError.None)
@@ -156,11 +188,10 @@ namespace JalraRex
 			DataTable dtRates = dtCurrencyRate.Export(TzFilter.EmptyFilter | TzCurrencyRateFilter.CurrencyFID | TzCurrencyRateFilter.ExchangeRate | TzCurrencyRateFilter.DateFrom);
 
 			// 2. Konten mit Saldo und Saldo FW des Geschäftsjahrs
-			DataTable dtAllAccounts = null;
 			if ((err = GetAccountTable(TZ_CI, ref dtAllAccounts)) != TzCommandError.None)
 				return err;
 
-			DataTable dtValuationAccount = new DataTable("ValuationAccount");
+			dtValuationAccount = new DataTable("ValuationAccount");
 			dtValuationAccount.Columns.Add("accountID", typeof(int));
 			dtValuationAccount.Columns.Add("code", typeof(string));
 			dtValuationAccount.Columns.Add("name", typeof(string));
@@ -208,19 +239,8 @@ namespace JalraRex
 					balanceFC, balance, calBalance, diff, currencyAccount == DBNull.Value ? -1 : Convert.ToInt32(currencyAccount));
 			}
 
-			DataTable dtValuationInvoices = new DataTable("ValuationInvoices");
+			dtValuationInvoices = new DataTable("ValuationInvoices");
 			dtValuationInvoices.Columns.Add("accountFID", typeof(int));
-
-			DataTable dtInfo = new DataTable("ValuationInfo");
-			dtInfo.Columns.Add("valuationDate", typeof(DateTime));
-			dtInfo.Columns.Add("useDailyRates", typeof(bool));
-			dtInfo.Rows.Add(valuationDate, boolUseDailyRates);
-
-			// Tabellen in die Ausgabe
-			TZ_CI.AddOutTable(dtInfo);
-			TZ_CI.AddOutTable(dtAllAccounts);
-			TZ_CI.AddOutTable(dtValuationAccount);
-			TZ_CI.AddOutTable(dtValuationInvoices);
 
 			return TzCommandError.None;
 		}

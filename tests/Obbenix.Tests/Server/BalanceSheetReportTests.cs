@@ -24,7 +24,7 @@ namespace Obbenix.Tests.Server
         readonly TzServerFixture fixture;
         public BalanceSheetReportTests(TzServerFixture fixture) { this.fixture = fixture; }
 
-        sealed class Books : IDisposable
+        internal sealed class Books : IDisposable
         {
             public TzNetClient Client;
             public void Dispose() => Client.Close();
@@ -78,7 +78,7 @@ namespace Obbenix.Tests.Server
 
         // die Bilanz mit Kasse und Bank (Aktiven), Kreditoren und Eigenkapital (Passiven, im Bericht im Haben gezeigt); Bank und
         // Eigenkapital mit Eröffnungssaldo 5000; Belege: Kasse an Bank 800 (10.2.), Bank an Kreditoren 1200 (5.3.)
-        Books CreateBooks(string name, string code)
+        internal Books CreateBooks(string name, string code)
         {
             Books books = OpenClient(name, code, true);
             TzNetClient c = books.Client;
@@ -131,7 +131,7 @@ namespace Obbenix.Tests.Server
         }
 
         // gebuchter Beleg wie 024 TzClientManager.SaveTransaction
-        static void Post(TzNetClient c, DateTime docDate, params (int account, decimal amount, bool isDebit)[] postings)
+        internal static void Post(TzNetClient c, DateTime docDate, params (int account, decimal amount, bool isDebit)[] postings)
         {
             var ds = new DataSet("DS");
             var transaction = new TzDataRow(TzTable.Transaction);
@@ -214,7 +214,7 @@ namespace Obbenix.Tests.Server
 
         // Saldo eines Kontos (Soll minus Haben) aus der Datenbank: Eröffnungssaldo (bei Passiven im Haben) und die gebuchten
         // Belege bis zum Stichtag
-        static decimal PostedBalance(TzNetClient c, int account, DateTime until)
+        internal static decimal PostedBalance(TzNetClient c, int account, DateTime until)
         {
             CommandSession.Open(c);
             try

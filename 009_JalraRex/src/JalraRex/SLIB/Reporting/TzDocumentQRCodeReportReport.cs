@@ -56,7 +56,8 @@ namespace JalraRex
 
 			TzDBManager manager = new TzDBManager(TZ_CI, TzTable.Posting);
 			manager.Criteria.Add(TzPostingFrnFilter.FiscalYearFID, TzSQLOperator.Equal, TZ_CI.FiscalYearID, true);
-			manager.Criteria.Add(TzPostingFilter.CurrentPosting, TzSQLOperator.Equal, 1, true);
+			// die erste Buchung jedes Belegs (postingIndex zählt in diesem Schema ab 1): ein Etikett je Beleg
+			manager.Criteria.Add(TzPostingFilter.postingIndex, TzSQLOperator.Equal, 1, true);
 			if (transactionIds != null && transactionIds.Count > 0)
 			{
 				manager.Criteria.Add(TzPostingFilter.TransactionRes, TzSQLOperator.In, transactionIds, true);
@@ -75,7 +76,7 @@ namespace JalraRex
 			{
 				var newRow = m_dataMember.NewRow();
 				m_dataMember.Rows.Add(newRow);
-				newRow["docNum"] = r[TzPostingFrnFilter.DocumentID].IntValue;
+				newRow["docNum"] = r[TzPostingFrnFilter.docNum].IntValue;
 				newRow["docDate"] = r[TzPostingFrnFilter.DocumentDate].DateValue;
 				newRow["text"] = r[TzPostingFilter.Text].StringTrimValue;
 			}

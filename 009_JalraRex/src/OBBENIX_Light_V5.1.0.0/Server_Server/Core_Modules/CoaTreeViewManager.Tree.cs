@@ -203,7 +203,7 @@ namespace JalraRex
         }
 
         /// <summary>Werte einer Spalte der Saldentabelle je Konto (accountID)</summary>
-        static Dictionary<int, decimal> AccountColumn(DataTable dt, string column)
+        internal static Dictionary<int, decimal> AccountColumn(DataTable dt, string column)
         {
             var values = new Dictionary<int, decimal>();
             foreach (DataRow row in dt.Rows)
@@ -280,7 +280,7 @@ namespace JalraRex
         /// das Konto dieses Knotens), eine Gruppe die Summe ihrer Knoten (ohne Spiegelkonten bei withoutMirrors);
         /// Kommentare, Zähler und Ergebnisse bleiben 0. Kontoknoten bekommen accountFID ihres Kontos.
         /// </summary>
-        static void FillCOATreeBalances(DataTable tree, DataTable accounts, Dictionary<string, Dictionary<int, decimal>> columns, bool withoutMirrors)
+        internal static void FillCOATreeBalances(DataTable tree, DataTable accounts, Dictionary<string, Dictionary<int, decimal>> columns, bool withoutMirrors)
         {
             foreach (string column in columns.Keys)
             {

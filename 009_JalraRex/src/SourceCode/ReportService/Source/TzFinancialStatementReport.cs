@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using ZenveRa.Constants;
 using IxtaVik;
-using IxtaVik.Log;
-using IxtaVik.TzLog;
 
 namespace JalraRex
 {
@@ -145,7 +142,7 @@ namespace JalraRex
 
 			TzDBManager Sel = new TzDBManager(TZ_CI, false) { Table = TzTable.COAAgendas };
 			Sel.SelFlt = Sel.SelFlt.All;
-			Sel.Criteria.Add(TzCOAFilter.COAFItem, TzSQLOperator.Equals, TZ_CI.ClientID);
+			Sel.Criteria.Add(TzCOAFilter.COAFItem, TzSQLOperator.Equal, TZ_CI.ClientID);
 			DataTable coaagendas = null;
 			tccRes = Sel.dbSelect(out coaagendas);
 			if (tccRes != TzCommandError.OK)
@@ -165,7 +162,7 @@ namespace JalraRex
 			tccRes = TzReportCalculator.GetAccountsBalancesWithDataView(
 					TZ_CI,
 					true, //replaceDefaultChart
-					SQLTransaction.TableColumnToArray(dtAccountsTable),
+					SQLTransaction.TableColumnToArray(dtAccountsTable, "accountID"),
 					dtFromDate, dtToDate,
 					ref dtAccount);
 			if (tccRes != TzCommandError.OK)
@@ -182,7 +179,7 @@ namespace JalraRex
 				tccRes = TzReportCalculator.GetAccountsBalancesWithDataView(
 					TZ_CI,
 					true, //replaceDefaultChart
-					SQLTransaction.TableColumnToArray(dtAccountsTable),
+					SQLTransaction.TableColumnToArray(dtAccountsTable, "accountID"),
 					dtPrevFromDate, dtPrevToDate,
 					ref dtPrevAccount);
 				if (tccRes != TzCommandError.OK)
@@ -195,9 +192,28 @@ namespace JalraRex
 
 			//Calculate Balance Values
 			int[] coaAgendaList = coaagendas.Rows.Cast<DataRow>().Select(r => (int) r["coaID"]).ToArray();
-			tccRes = OnAT.FillCOABalance(TZ_CI, false, false, -1, -1, coaAgendaList, dtAccount, dtPrevAccount, new List<string>(), ref dtCOATreeView);
+			// die Salden der Knoten bildet in diesem Schema der Kontenplan-Baum des Servers (TzNetClient.SortCOATree und
+			// FillCOATreeBalances, statt OnAT.FillCOABalance mit dem COAItemManager eines anderen Schemas); Bilanz oder
+			// Erfolgsrechnung je Knoten aus seinem Kontobereich
+			Sel.Table = TzTable.COATreeView;
+			Sel.SelFlt = Sel.SelFlt.All;
+			Sel.Criteria.Add(TzCOATreeViewFilter.coaFID, TzSQLOperator.MultipleValuesIn, coaAgendaList.Length > 0 ? coaAgendaList : new[] { -1 });
+			tccRes = Sel.dbSelect(out dtCOATreeView);
 			if (tccRes != TzCommandError.OK)
 				return tccRes;
+			DataTable dtAccountArea = null;
+			Sel.Table = TzTable.AccountArea;
+			Sel.SelFlt = Sel.SelFlt.All;
+			Sel.Criteria.Add(TzAccountAreaFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+			tccRes = Sel.dbSelect(out dtAccountArea);
+			if (tccRes != TzCommandError.OK)
+				return tccRes;
+			dtCOATreeView = TzNetClient.SortCOATree(dtCOATreeView);
+			TzNetClient.FillCOATreeBalances(dtCOATreeView, dtAccountsTable, new Dictionary<string, Dictionary<int, decimal>> {
+				{ "balance", TzNetClient.AccountColumn(dtAccount, "balance") }, { "prevBalance", TzNetClient.AccountColumn(dtPrevAccount, "balance") } }, false);
+			dtCOATreeView.Columns.Add("balanceOrNominal", typeof(bool));
+			foreach (DataRow row in dtCOATreeView.Rows)
+				row["balanceOrNominal"] = dtAccountArea.Select("balanceOrNominal = 1 AND accAreaID = " + (row["accAreaFID"] == DBNull.Value ? -1 : row["accAreaFID"])).Length > 0;
 
 			//Add outtables
 			AddOutReportFilterTable(TZ_CI, dtCOATreeView);
@@ -278,7 +294,7 @@ namespace JalraRex
 				Sel.Table = TzTable.Defaults;
 				Sel.SelFlt = Sel.SelFlt.Empty | TzIsDefaultFilter.DefaultCurID;
 				Sel.FrnFlt = Sel.FrnFlt.Empty;
-				Sel.Criteria.Add(TzIsDefaultFilter.IsDefaultID, TzSQLOperator.Equals, TZ_CI.ClientID);
+				Sel.Criteria.Add(TzIsDefaultFilter.IsDefaultID, TzSQLOperator.Equal, TZ_CI.ClientID);
 				tccRes = Sel.dbSelect(out dtDefaultCurrency);
 				if (tccRes != TzCommandError.OK)
 					return tccRes;
@@ -320,13 +336,12 @@ namespace JalraRex
 					values[3] += (decimal)dr["balanceFC"];
 				}
 
-				//Get Currencies
+				//Get Currencies (Dezimalstellen hat die Währung in diesem Schema nicht)
 				Sel.Table = TzTable.Currencies;
 				Sel.SelFlt = Sel.SelFlt.Empty |
 							 TzCurrencyFilter.CurName |
 							 TzCurrencyFilter.CurID |
 							 TzCurrencyFilter.CurRate |
-							 TzCurrencyFilter.CurDecimals |
 							 TzCurrencyFilter.CurUnit
 						;
 				
@@ -363,10 +378,10 @@ namespace JalraRex
 					Sel.Table = TzTable.CustomFilterStatements;
 					Sel.SelFlt = Sel.SelFlt.Empty;
 					Sel.FrnFlt = Sel.FrnFlt.Empty | TzReportFilterFrnFilter.FilterBody | TzReportFilterFrnFilter.FilterType;
-					Sel.Criteria.Add(TzReportFilterFilter.CustomFilter, TzSQLOperator.Equals, ID);
-					Sel.Criteria.Add(TzReportFilterFilter.CompanyID, TzSQLOperator.Equals, TZ_CI.ClientID);
-					Sel.Criteria.Add(TzReportFilterFrnFilter.FiscalYearID, TzSQLOperator.Equals, TZ_CI.PreviousFiscalYearID);
-					Sel.Order.Add(TzReportFilterFilter.ChangeDate, SortOrder.Descending);
+					Sel.Criteria.Add(TzReportFilterFilter.reportFID, TzSQLOperator.Equal, ID);
+					Sel.Criteria.Add(TzReportFilterFilter.CompanyID, TzSQLOperator.Equal, TZ_CI.ClientID);
+					Sel.Criteria.Add(TzReportFilterFrnFilter.FiscalYearID, TzSQLOperator.Equal, TZ_CI.PreviousFiscalYearID);
+					Sel.Order.Add(TzReportFilterFrnFilter.ModDate, SortOrder.Descending);
 
 					DataTable dtBodies;
 					tccRes = Sel.dbSelect(out dtBodies);

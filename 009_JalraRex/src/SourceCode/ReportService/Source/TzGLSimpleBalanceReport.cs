@@ -1,8 +1,4 @@
-using BizBus.Messaging.Obbenix;
-using ZenveRa.Constants;
 using IxtaVik;
-using IxtaVik.Log;
-using IxtaVik.TzLog;
 
 namespace JalraRex
 {

@@ -1,5 +1,4 @@
 using System.Data;
-using ZenveRa.Constants;
 using IxtaVik;
 
 namespace JalraRex
@@ -23,8 +22,9 @@ namespace JalraRex
 			//Get Default BalanceSheet
 			Sel.Table = TzTable.AccAreas;
 			Sel.SelFlt = Sel.SelFlt.Empty | TzAccountAreaFilter.AccAreaID;
-			Sel.Criteria.Add(TzAccountAreaFilter.IsStartingBalance, TzSQLOperator.Equals, true);
-			Sel.Criteria.Add(TzAccountAreaFilter.COAFID, TzSQLOperator.Equals, TZ_CI.ClientID);
+			// ein Kennzeichen der Eröffnungsbilanz hat der Kontenbereich in diesem Schema nicht: der Bereich der Bilanz
+			Sel.Criteria.Add(TzAccountAreaFilter.balanceOrNominal, TzSQLOperator.Equal, true);
+			Sel.Criteria.Add(TzAccountAreaFilter.COAFID, TzSQLOperator.Equal, TZ_CI.ClientID);
 			tccRes = Sel.dbSelect(out dtAccAreas);
 			if (tccRes != TzCommandError.OK)
 				return tccRes;

@@ -38,7 +38,7 @@ namespace JalraRex
       m_reportFilter.Columns.Add("showOnlyModified", typeof(bool));
 
       DateTime dateFrom = DateTime.Now, dateUntil = DateTime.Now;
-      error = TZ_CI.GetDates(ref dateFrom, ref dateUntil);
+      error = SQLTransaction.GetDates(TZ_CI, ref dateFrom, ref dateUntil);
       if (error != TzCommandError.Ok)
         return error;
 
@@ -80,7 +80,8 @@ namespace JalraRex
       TzDBManager dbm = new TzDBManager(TZ_CI, false, null);
       TzDataTable settingsTable = null;
 
-      dbm.Table = TzTable.Settings;
+      // die Kennzeichen der Rechnungsnummern stehen in diesem Schema in den Vorgaben des Mandanten (IsDefault)
+      dbm.Table = TzTable.IsDefault;
       dbm.SelFlt = dbm.SelFlt.Empty | TzIsDefaultFilter.isCustomerUseInvoiceNum | TzIsDefaultFilter.isSupplierUseInvoiceNum;
 
       dbm.Criteria.Add(TzIsDefaultFilter.tabClientsFID, TzSQLOperator.Eq, TZ_CI.ClientID, true);
@@ -95,7 +96,7 @@ namespace JalraRex
       TzDataTable transactionTable = null;
       dbm.Table = TzTable.Transaction;
       dbm.SelFlt = dbm.SelFlt.All;
-      dbm.FrnFlt = dbm.FrnFlt.Empty | TzTransactionFrnFilter.j73tabUserName | TzTransactionFrnFilter.modifyUserName | TzTransactionFrnFilter.invoiceNumCustomer | TzTransactionFrnFilter.invoiceNum | TzTransactionFrnFilter.personRole;
+      dbm.FrnFlt = dbm.FrnFlt.Empty | TzTransactionFrnFilter.j73tabUserName | TzTransactionFrnFilter.modifyUserName | TzTransactionFrnFilter.freeInvoiceNum | TzTransactionFrnFilter.invoiceNum | TzTransactionFrnFilter.personRole;
 
       dbm.Criteria.Add(TzTransactionFilter.fiscalYearFID, TzSQLOperator.Eq, TZ_CI.FiscalYearID, true);
       dbm.Order.Add(TzTransactionFilter.modifyDate);
@@ -106,11 +107,14 @@ namespace JalraRex
 
       DataTable postingTable;
       dbm.Table = TzTable.Posting;
-      dbm.SelFlt = dbm.SelFlt.Empty | TzPostingFilter.transactionFID | TzPostingFilter.vatCalcTableFID;
-      dbm.SumFlt = dbm.SumFlt.Empty | TzPostingFilter.amountDC | TzPostingFilter.vatAmountDC;
-      dbm.GrpFlt = dbm.GrpFlt.Empty | TzPostingFilter.transactionFID | TzPostingFilter.vatCalcTableFID;
+      // der Betrag des Belegs: die Summe seiner Soll-Buchungen mit Steuer (eine Gruppierung nach MWST-Rechnung und Beträge
+      // in Buchungswährung hat dieses Schema nicht)
+      dbm.SelFlt = dbm.SelFlt.Empty | TzPostingFilter.transactionFID;
+      dbm.SumFlt = dbm.SumFlt.Empty | TzPostingFilter.amount | TzPostingFilter.vatAmount;
+      dbm.GrpFlt = dbm.GrpFlt.Empty | TzPostingFilter.transactionFID;
 
       dbm.Criteria.Add(TzPostingFrnFilter.fiscalYearFID, TzSQLOperator.Eq, TZ_CI.FiscalYearID, true);
+      dbm.Criteria.Add(TzPostingFilter.isDebit, TzSQLOperator.Eq, true, true);
       error = dbm.dbSelect(out postingTable);
       if (error != TzCommandError.Ok)
         return error;
@@ -171,14 +175,14 @@ namespace JalraRex
             if (isCustomerUseInvoiceNum)
               newRow["invoiceNum"] = dataRow[TzTransactionFrnFilter.invoiceNum].StringTrimValue;
             else
-              newRow["invoiceNum"] = dataRow[TzTransactionFrnFilter.invoiceNumCustomer].StringTrimValue;
+              newRow["invoiceNum"] = dataRow[TzTransactionFrnFilter.freeInvoiceNum].StringTrimValue;
           }
           else if (dataRow[TzTransactionFrnFilter.personRole].IntValue == (int)TzPersonRole.persRoleSupplier)
           {
             if (isSupplierUseInvoiceNum)
               newRow["invoiceNum"] = dataRow[TzTransactionFrnFilter.invoiceNum].StringTrimValue;
             else
-              newRow["invoiceNum"] = dataRow[TzTransactionFrnFilter.invoiceNumCustomer].StringTrimValue;
+              newRow["invoiceNum"] = dataRow[TzTransactionFrnFilter.freeInvoiceNum].StringTrimValue;
           }
           else
             newRow["personRole"] = 1;

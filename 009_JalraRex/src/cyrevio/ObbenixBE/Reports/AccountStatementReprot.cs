@@ -38,7 +38,7 @@ namespace JalraRex
             dbManager.Table = TzTable.Budget;
             dbManager.SelFlt = dbManager.SelFlt.All;
 
-            dbManager.Criteria.Add(TzBudgetFilter.Year, TzSQLOperator.Equals, TZ_CI.FiscalYearID, true);
+            dbManager.Criteria.Add(TzBudgetFilter.Year, TzSQLOperator.Equal, TZ_CI.FiscalYearID, true);
             err = dbManager.dbSelect(out dtBudget);
             if (err != TzCommandError.None)
                 return err;
@@ -58,15 +58,15 @@ namespace JalraRex
             dbManager.Table = TzTable.BudgetPeriod;
             dbManager.SelFlt = dbManager.SelFlt.All;
             dbManager.Criteria.Add(TzBudgetPeriodFilter.AccountFID, TzSQLOperator.In, accountList, true);
-            dbManager.Criteria.Add(TzBudgetPeriodFrnFilter.YearFID, TzSQLOperator.Equals, TZ_CI.ClientID, true);
+            dbManager.Criteria.Add(TzBudgetPeriodFrnFilter.YearFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
 
             if (budgetID != -1)
             {
-                dbManager.Criteria.Add(TzBudgetPeriodFilter.BudgetFID, TzSQLOperator.Equals, budgetID, true);
+                dbManager.Criteria.Add(TzBudgetPeriodFilter.BudgetFID, TzSQLOperator.Equal, budgetID, true);
             }
             else
             {
-                dbManager.Criteria.Add(TzBudgetPeriodFrnFilter.BudgetDefaultFID, TzSQLOperator.Equals, true, true);
+                dbManager.Criteria.Add(TzBudgetPeriodFrnFilter.isDefaultBudget, TzSQLOperator.Equal, true, true);
             }
             TzCommandError err = dbManager.dbSelect(out dtBudgetPeriods);
             if (err != TzCommandError.None)
@@ -76,7 +76,7 @@ namespace JalraRex
             dbManager.Table = TzTable.Account;
             dbManager.SelFlt = dbManager.SelFlt.Empty | TzAccountFilter.AccountsPkey;
 
-            dbManager.FrnFlt = dbManager.FrnFlt.Empty | TzAccountFrnFilter.CaptionInvariant | TzAccountFrnFilter.CodeInvariant;
+            dbManager.FrnFlt = dbManager.FrnFlt.Empty | TzAccountFrnFilter.name | TzAccountFrnFilter.code;
             dbManager.Criteria.Add(TzAccountFilter.AccountsPkey, TzSQLOperator.In, accountList, true);
 
             DataTable dtAccountsWithBudget;

@@ -47,10 +47,11 @@ namespace JalraRex
             DataTable dtCostCenters = null;
             dbManager.Table = TzTable.CostCenter;
             dbManager.SelFlt = dbManager.SelFlt.All;
-            dbManager.Criteria.Add(TzCostCenterFilter.ClientFID, TzSQLOperator.Equals, TZ_CI.ClientID, true);
-            dbManager.Criteria.Add(TzCostCenterFilter.TypeFID, TzSQLOperator.Equals, false, true);
-            dbManager.Criteria.Add(TzCostCenterFilter.ActiveFRN, TzSQLOperator.Equals, false, true);
-            dbManager.Criteria.Add(TzCostCenterFrnFilter.Inactive, TzSQLOperator.Equals, false, true);
+            dbManager.Criteria.Add(TzCostCenterFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
+            // die Art (Kostenstelle, kein Projekt), Gruppe und Inaktiv sind in diesem Schema Spalten der Kostenstelle
+            dbManager.Criteria.Add(TzCostCenterFilter.isProject, TzSQLOperator.Equal, false, true);
+            dbManager.Criteria.Add(TzCostCenterFilter.isGroup, TzSQLOperator.Equal, false, true);
+            dbManager.Criteria.Add(TzCostCenterFilter.isInactive, TzSQLOperator.Equal, false, true);
             err = dbManager.dbSelect(out dtCostCenters);
             if (err != TzCommandError.None)
                 return err;

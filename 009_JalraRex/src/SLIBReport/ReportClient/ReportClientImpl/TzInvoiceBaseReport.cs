@@ -3,13 +3,17 @@ using System.Collections;
 using System.Data;
 using System.Linq;
 using IxtaVik;
-using TZHelper;
 
 namespace JalraRex
 {
 	/*!
 	 * \class	TzInvoiceBaseReport
 	 * \brief	Base report class for invoices
+	 *
+	 * In dieses Schema gebracht: die Rechnung trägt ihre Rolle (Invoice.personRoleFID: Debitor oder Kreditor nach der
+	 * Berichtsgruppe), ihr offener Betrag am Stichtag ist customBalance (bestätigte Zahlungen bis zum Stichtag, Parameter
+	 * discountDate), die Zahlungen sind die Buchungen anderer Belege auf die Rechnung (Posting.invoiceFID).
+	 * Das Lesen der Rechnungen je Rolle unterliegt der Lizenz der Debitoren/Kreditoren (TzDBManager).
 	 */
 	internal abstract class TzInvoiceBaseReport : TzReportBase
 	{
@@ -45,7 +49,7 @@ namespace JalraRex
 			row["partyFID"]			= -1;
 			row["personRoleFID"]	= -1;
 			row["accountFID"]		= -1;
-			row["openStatus"]		= 0;
+			row["openStatus"]		= (int)TzInvoiceSelectEnum.NotClosed;
 			row["reportDate"]		= DateTime.Now;
 			row["invoiceFID"]		= Guid.Empty;
 			row["withDueDate"]		= false;
@@ -57,7 +61,8 @@ namespace JalraRex
 			row["inclNotAuthorized"]= true;
 			row["onlyNotAuthorized"]= false;
 			row["authorizerFID"]	= -1;
-			row["invoiceOrder"]		= (int)TzInvoiceReportOrder.Valuta;
+			// die Sortierung nach Valuta (TzInvoiceReportOrder.Valuta) hat dieses Schema nicht: ohne Wahl nach dem Rechnungsdatum
+			row["invoiceOrder"]		= (int)TzInvoiceReportOrder.None;
 			row["newPagePerParty"]	= false;
 			row["partyNumFrom"]		= 0;
 			row["partyNumTo"]		= 0;
@@ -76,16 +81,24 @@ namespace JalraRex
 			return TzCommandError.OK;
 		}
 
+		/// <summary>
+		/// Rolle der Rechnungen des Berichts: Kreditoren für die Gruppe der Kreditoren, sonst Debitoren (anstelle von
+		/// TzReportBase.GetTzLenderBorrowerPosition eines anderen Schemas)
+		/// </summary>
+		protected virtual TzPersonRole PersonRole
+		{
+			get { return Group == TzReportGroup.PAYABLES ? TzPersonRole.CreditorPerson : TzPersonRole.DebtorPerson; }
+		}
+
 		/*!
 		 * \fn	TzCommandError OnGetInvoiceList(TzNetClient TZ_CI, ref DataTable dtInvoice)
 		 */
-		internal virtual TzCommandError OnGetInvoiceList(TzNetClient TZ_CI, ref DataTable dtInvoice)
+		internal virtual TzCommandError OnGetInvoiceList(TzNetClient TZ_CI, TzDBManager dbMan, ref DataTable dtInvoice)
 		{
 			TzCommandError Ret = TzCommandError.Failed;
 
 			// filter parameters
 			int partyFilter			= (Convert.IsDBNull(m_reportFilter.Rows[0]["partyFID"]))		? -1: (int)m_reportFilter.Rows[0]["partyFID"];
-			int personRoleFilter	= (Convert.IsDBNull(m_reportFilter.Rows[0]["personRoleFID"]))	? (int)TzRoleID.Unknown: (int)m_reportFilter.Rows[0]["personRoleFID"];
 			int openStatusFilter	= (Convert.IsDBNull(m_reportFilter.Rows[0]["openStatus"]))		? 0 : (int)m_reportFilter.Rows[0]["openStatus"];
 			
 			DateTime reportDate		= (Convert.IsDBNull(m_reportFilter.Rows[0]["reportDate"]))		? DateTime.Now: (DateTime)m_reportFilter.Rows[0]["reportDate"];
@@ -94,13 +107,13 @@ namespace JalraRex
 				reportDate = DateTime.Now;
 
 			Guid invoiceFilter		= (Convert.IsDBNull(m_reportFilter.Rows[0]["invoiceFID"]))		? Guid.Empty: (Guid)m_reportFilter.Rows[0]["invoiceFID"];
-			bool withDue			= (Convert.IsDBNull(m_reportFilter.Rows[0]["withDueDate"]))		? false: (bool)m_reportFilter.Rows[0]["withDueDate"];
-			bool withPartialPayment = (Convert.IsDBNull(m_reportFilter.Rows[0]["withDetails"]))		? false: (bool)m_reportFilter.Rows[0]["withDetails"];
 			// check parameters of the range of the clients (partyNoFrom / partyNoTill)
-			if ((int)FilterRow["partyNumTo"] < (int)FilterRow["partyNumFrom"])
+			int partyNumFrom = Convert.IsDBNull(FilterRow["partyNumFrom"]) ? 0 : (int)FilterRow["partyNumFrom"];
+			int partyNumTo = Convert.IsDBNull(FilterRow["partyNumTo"]) ? 0 : (int)FilterRow["partyNumTo"];
+			if (partyNumTo > 0 && partyNumTo < partyNumFrom)
 				return TzCommandError.CIVException;
 				
-			TzInvoiceReportOrder invoiceOrder = (TzInvoiceReportOrder)(int)FilterRow["invoiceOrder"];
+			TzInvoiceReportOrder invoiceOrder = Convert.IsDBNull(FilterRow["invoiceOrder"]) ? TzInvoiceReportOrder.None : (TzInvoiceReportOrder)(int)FilterRow["invoiceOrder"];
 			DateTime beginDateScreen = DateTime.Now, endDateScreen = DateTime.Now;
 			Ret = SQLTransaction.GetDates(TZ_CI, ref  beginDateScreen, ref endDateScreen);
 			if (Ret != TzCommandError.OK)
@@ -113,152 +126,110 @@ namespace JalraRex
 			if (endDateScreen > reportDate)
 				endDateScreen = reportDate;
 
-			TzLenderBorrowerPosition position = TzReportBase.GetTzLenderBorrowerPosition(Group);
-
-			TzDataViewEnum viewEnum = (TzDataViewEnum)(-1);
-			if (position == TzLenderBorrowerPosition.Creditor)
-			{
-				viewEnum = TzDataViewEnum.infoCreditorInvoice;
-			}
-			else
-			{
-				viewEnum = TzDataViewEnum.infoDebitorInvoice;
-			}
-			TzDBManager dbMan = new TzDBManager(TZ_CI, TzTable.Invoice);
+			TzDataViewEnum viewEnum = PersonRole == TzPersonRole.CreditorPerson ? TzDataViewEnum.PayablesInvoice : TzDataViewEnum.ReceivablesInvoice;
+			dbMan.Table = TzTable.Invoice;
 
 			//expanded usage for account type filterable account
 			TzDBDataViewManager dataviewman = null;
-			TzCommandError err = TzDBDataViewManager.GetInstance(TZ_CI, viewEnum, ref dataviewman);
+			TzCommandError err = TzDBDataViewManager.GetInstance(TZ_CI, viewEnum, false, ref dataviewman);
 			if ( err != TzCommandError.OK)
 				return err;
-			if (HideOpenInvocieFilter == true)
-				(dataviewman as TzInvoiceDVManager).HideOpenInvoiceFilter();
-			dataviewman.FillDBManager(dbMan);
+			// die Kriterien der Ansicht; Felder und Reihenfolge setzt der Bericht
+			(dataviewman as TzInvoiceDVManager).HideOpenInvoiceFilter();
+			err = dataviewman.FillDBManagerCriteria(dbMan);
+			(dataviewman as TzInvoiceDVManager).RestoreOpenInvoiceFilter();
+			if (err != TzCommandError.OK)
+				return err;
 			// end of filterable account
-			if (HideOpenInvocieFilter == true)
-				(dataviewman as TzInvoiceDVManager).RestoreOpenInvoiceFilter();
 
 			Ret = OnModifyDBManager(TZ_CI, dbMan);
 			if (Ret != TzCommandError.OK)
 				return Ret;
 
 			dbMan.SelFlt=dbMan.SelFlt.All;
+			// die Felder der Rechnung in diesem Schema (Beleg, Partei, Zahlungsweg mit Konto und Währung, Salden)
 			dbMan.FrnFlt=dbMan.FrnFlt.Empty|
-				TzInvoiceFrnFilter.BorrowerLenderRelationFID|TzInvoiceFrnFilter.BorrowerLenderRelationID|
-				TzInvoiceFrnFilter.PartyRelationFID|TzInvoiceFrnFilter.PartyRelationID|
-				TzInvoiceFrnFilter.accountNumber|TzInvoiceFrnFilter.balance|TzInvoiceFrnFilter.balanceFC|
-				TzInvoiceFrnFilter.currencyID|TzInvoiceFrnFilter.currencyMarketAbbreviation|
-				TzInvoiceFrnFilter.customBalance|TzInvoiceFrnFilter.customBalanceFC|TzInvoiceFrnFilter.freeCode|
-				TzInvoiceFrnFilter.closingOptionCID|TzInvoiceFrnFilter.invoiceAmount|
-				TzInvoiceFrnFilter.invoiceAmountFC|TzInvoiceFrnFilter.invoiceDate|TzInvoiceFrnFilter.isOpen|
-				TzInvoiceFrnFilter.isAuthorized|TzInvoiceFrnFilter.metaobjectProxyID|
-				TzInvoiceFrnFilter.metaObjectTID|TzInvoiceFrnFilter.openingOptionCID|
-				TzInvoiceFrnFilter.partyAdminCode|TzInvoiceFrnFilter.partyLegalName|
-				TzInvoiceFrnFilter.partyLocalAbbreviatedName|TzInvoiceFrnFilter.partyLocalName|
-				TzInvoiceFrnFilter.partyNumber|TzInvoiceFrnFilter.partyStatus|TzInvoiceFrnFilter.bookTID |TzInvoiceFrnFilter.accountTID |
-				TzInvoiceFrnFilter.resvBalance|TzInvoiceFrnFilter.resvBalanceFC|TzInvoiceFrnFilter.resvCustomBalance|
-				TzInvoiceFrnFilter.resvCustomBalanceFC|TzInvoiceFrnFilter.userID|TzInvoiceFrnFilter.userName|
-				TzInvoiceFrnFilter.userIDABR|TzInvoiceFrnFilter.userShortName|
-				TzInvoiceFrnFilter.authorizerAdminCode|TzInvoiceFrnFilter.authorizerFID|TzInvoiceFrnFilter.authorizerLegalName|
-				TzInvoiceFrnFilter.authorizerLocalAbr|TzInvoiceFrnFilter.authorizerLocalName|
-				TzInvoiceFrnFilter.authorizerPartyNumber|TzInvoiceFrnFilter.authorizerPartyStatus;
+				TzInvoiceFrnFilter.docNum|TzInvoiceFrnFilter.docDate|TzInvoiceFrnFilter.isConfirmed|
+				TzInvoiceFrnFilter.partyNum|TzInvoiceFrnFilter.freePartyNum|TzInvoiceFrnFilter.partyName|
+				TzInvoiceFrnFilter.partyShortName|TzInvoiceFrnFilter.partyCity|
+				TzInvoiceFrnFilter.debtorCreditLine|TzInvoiceFrnFilter.creditorCreditLine|
+				TzInvoiceFrnFilter.debtorFreeCode|TzInvoiceFrnFilter.creditorFreeCode|
+				TzInvoiceFrnFilter.accountFID|TzInvoiceFrnFilter.accountCode|TzInvoiceFrnFilter.accountName|
+				TzInvoiceFrnFilter.currencyFID|TzInvoiceFrnFilter.currencyCode|TzInvoiceFrnFilter.payTermCode|
+				TzInvoiceFrnFilter.vatCode|TzInvoiceFrnFilter.userName|TzInvoiceFrnFilter.authorizerName|
+				TzInvoiceFrnFilter.balance|TzInvoiceFrnFilter.balanceFC|
+				TzInvoiceFrnFilter.customBalance|TzInvoiceFrnFilter.customBalanceFC|
+				TzInvoiceFrnFilter.currentReminder|TzInvoiceFrnFilter.lastReminderDate|TzInvoiceFrnFilter.inPaymentRunNum;
 			// client must be logged client
 			dbMan.Criteria.Add(TzInvoiceFilter.clientFID, TzSQLOperator.Equal , TZ_CI.ClientID, true);
+			// role of the report group (debtor or creditor)
+			dbMan.Criteria.Add(TzInvoiceFilter.personRoleFID, TzSQLOperator.Equal, (int)PersonRole, true);
+			dbMan.Criteria.Add(TzInvoiceFilter.isDeleted, TzSQLOperator.Equal, false, true);
 			// party must be specified one
 			if (partyFilter != -1)
 				dbMan.Criteria.Add(TzInvoiceFilter.partyFID, TzSQLOperator.Equal ,partyFilter, true);
 
-			// role must be specified
-			if ( personRoleFilter!=(int)TzRoleID.Unknown && personRoleFilter!=-1)
-				dbMan.Criteria.Add(TzInvoiceFilter.personRoleFID, TzSQLOperator.Equal, personRoleFilter, true);
-
 			// party range from
-			if ( (int)FilterRow["partyNumFrom"]>0 )
-				dbMan.Criteria.Add(TzInvoiceFrnFilter.partyNumber, TzSQLOperator.Greater , (int)FilterRow["partyNumFrom"], true);
+			if ( partyNumFrom>0 )
+				dbMan.Criteria.Add(TzInvoiceFrnFilter.partyNum, TzSQLOperator.GreaterEqual , partyNumFrom, true);
 			// party range end to
-			if ( (int)FilterRow["partyNumTo"]>0 )
-				dbMan.Criteria.Add(TzInvoiceFrnFilter.partyNumber, TzSQLOperator.Less , (int)FilterRow["partyNumTo"], true);
-			
-			switch ((TzInvoiceSelectEnum)openStatusFilter)
+			if ( partyNumTo>0 )
+				dbMan.Criteria.Add(TzInvoiceFrnFilter.partyNum, TzSQLOperator.LessEqual , partyNumTo, true);
+
+			// invoices of the report date: issued until then (the journal: in the fiscal year until then)
+			dbMan.Criteria.Add(TzInvoiceFilter.invoiceDate, TzSQLOperator.LessEqual, endDateScreen, true);
+			if (HideOpenInvocieFilter)
+				dbMan.Criteria.Add(TzInvoiceFilter.invoiceDate, TzSQLOperator.GreaterEqual, beginDateScreen, true);
+			else
 			{
-				case TzInvoiceSelectEnum.Unprocessed:
-					// Sense: invoice date must be earlier than today (value date)
-					dbMan.Criteria.Add(TzInvoiceFilter.valueDate, TzSQLOperator.GreaterEqual, beginDateScreen, true);
-					dbMan.Criteria.Add(TzInvoiceFilter.valueDate, TzSQLOperator.LessEqual, endDateScreen, true);
-					break;
-				case TzInvoiceSelectEnum.Open:
-					// Sense: open and not closed invoice at given date...
-					// ( rested &lt; invoiceDate && balance != 0 ) || (balanceFC&lt;invoiceDateFC AND balanceFC!=0)
-					dbMan.Criteria.BeginGroup();
-					dbMan.Criteria.BeginGroup();
-					dbMan.Criteria.Add(TzInvoiceFilter.valueDate, TzSQLOperator.Less, endDateScreen, true);
-					dbMan.Criteria.GroupOperator(TzSQLGroupOperator.And);
-					dbMan.Criteria.Add(TzInvoiceFrnFilter.balance, TzSQLOperator.NotEqual, (Decimal)0, true);
-					dbMan.Criteria.EndGroup();
-
-					dbMan.Criteria.GroupOperator(TzSQLGroupOperator.Or);
-					dbMan.Criteria.BeginGroup();
-					dbMan.Criteria.Add(TzInvoiceFrnFilter.resvInvoiceDate, TzSQLOperator.Less, endDateScreen, true);
-					dbMan.Criteria.GroupOperator(TzSQLGroupOperator.And);
-					dbMan.Criteria.Add(TzInvoiceFrnFilter.resvBalance, TzSQLOperator.NotEqual, (Decimal)0, true);
-					dbMan.Criteria.EndGroup();
-
-					// ( resInvoiceDate >= resting ) AND ( resInvoiceDate >= endDateScreen ) AND ( resvBalanceAmount != 0 )
-					dbMan.Criteria.GroupOperator(TzSQLGroupOperator.Or);
-					dbMan.Criteria.BeginGroup();
-					dbMan.Criteria.Add(TzInvoiceFrnFilter.resvInvoiceDate, TzSQLOperator.Less, endDateScreen, true);
-					dbMan.Criteria.GroupOperator(TzSQLGroupOperator.And);
-					dbMan.Criteria.Add(TzInvoiceFrnFilter.resvInvoiceDate, TzSQLOperator.GreaterEqual, TzInvoiceFilter.valueDate, true);
-					dbMan.Criteria.GroupOperator(TzSQLGroupOperator.And);
-					dbMan.Criteria.Add(TzInvoiceFrnFilter.resvBalance, TzSQLOperator.NotEqual, (Decimal)0, true);
-					dbMan.Criteria.GroupOperator(TzSQLGroupOperator.And);
-					dbMan.Criteria.Add(TzInvoiceFilter.valueDate, TzSQLOperator.GreaterEqual, endDateScreen, true);
-					dbMan.Criteria.EndGroup();
-
-					dbMan.Criteria.EndGroup();
-					dbMan.Criteria.GroupOperator(TzSQLGroupOperator.And);
-					break;
-				case TzInvoiceSelectEnum.Closed:
-					// Sense: enforced closed invoices
-					//
-					// (balanceAmount==0 AND invoiceDate &lt;= moment) OR (plusplusAccountFID != undefined)
-					dbMan.Criteria.Add(TzInvoiceFilter.valueDate, TzSQLOperator.LessEqual, endDateScreen, true);
-					dbMan.Criteria.Add(TzInvoiceFrnFilter.plusPlusAccountFID, TzSQLOperator.NotEqual, TzConstants.AllFID, true);
-					dbMan.Criteria.Add(TzInvoiceFrnFilter.customBalance, TzSQLOperator.Equal, (Decimal)0, true);
-					break;
+				switch ((TzInvoiceSelectEnum)openStatusFilter)
+				{
+					case TzInvoiceSelectEnum.NotConfirmedOpen:
+						// Sense: still open after the payments until the report date, also those of payment runs not yet
+						// confirmed (an invoice in a payment run is not shown)
+						dbMan.Criteria.Add(TzInvoiceFrnFilter.customNotConfirmedBalance, TzSQLOperator.NotEqual, 0, true);
+						break;
+					case TzInvoiceSelectEnum.ConfirmedOpen:
+						// Sense: open after the confirmed payments until the report date (also those in a payment run)
+						dbMan.Criteria.Add(TzInvoiceFrnFilter.customBalance, TzSQLOperator.NotEqual, 0, true);
+						break;
+				}
 			}
 
-			dbMan.SetParam(TzFieldParam.Date_BeginningCapitalization, reportDate.Date);
-			dbMan.SetParam(TzFieldParam.Date_BeginningAccountPlan, beginDateScreen);
-			dbMan.SetParam(TzFieldParam.Date_EndAccountPlan, endDateScreen.Date);
-
-			if ( invoiceFilter != Guid.Empty )
+			if (invoiceFilter != Guid.Empty)
 				// apply specific invoice from drill down...
 				dbMan.Criteria.Add(TzInvoiceFilter.invoiceID, TzSQLOperator.Equal, invoiceFilter, true);
 
-			if ( invoiceOrder != TzInvoiceReportOrder.Unknown )
+			dbMan.Order.Reset();
+			switch(invoiceOrder)//sense: sorting
 			{
-				dbMan.Order.Reset();
-				switch(invoiceOrder)//sense: sorting
-				{
-					case TzInvoiceReportOrder.Number:
-						dbMan.Order.Add(TzInvoiceFrnFilter.invoiceNumber);
-						break;
-					case TzInvoiceReportOrder.Valuta:
-						dbMan.Order.Add(TzInvoiceFrnFilter.invoiceDate);
-						break;
-					case TzInvoiceReportOrder.Claim:
-						dbMan.Order.Add(TzInvoiceFrnFilter.resvInvoiceDate);
-						break;
-				}
-				dbMan.Order.Add(TzInvoiceFrnFilter.metaobjectName, true);
-				dbMan.Order.Add(TzInvoiceFilter.valueDate);	
+				case TzInvoiceReportOrder.PartyNum:
+					dbMan.Order.Add(TzInvoiceFrnFilter.partyNum);
+					break;
+				case TzInvoiceReportOrder.PartyShortName:
+					dbMan.Order.Add(TzInvoiceFrnFilter.partyShortName);
+					break;
+				case TzInvoiceReportOrder.PartyFreeNum:
+					dbMan.Order.Add(TzInvoiceFrnFilter.freePartyNum);
+					break;
 			}
+			dbMan.Order.Add(TzInvoiceFilter.invoiceDate);
+			dbMan.Order.Add(TzInvoiceFilter.invoiceNum);
 			// Period year must be selected in order to show invoices with no payments...
-			dbMan.SetParam(TzFieldParam.GlobalPeriodYearFID, TZ_CI.FiscalYearID);
+			dbMan.SetParam(TzFieldParam.fiscalYearFID, TZ_CI.FiscalYearID);
+			// the open amounts at the report date
+			dbMan.SetParam(TzFieldParam.discountDate, reportDate);
 			Ret = dbMan.dbSelect(out dtInvoice);
 					
 			return Ret;
+		}
+
+		/// <summary>
+		/// Hook of the derived reports on the selection of the invoices
+		/// </summary>
+		protected virtual TzCommandError OnModifyDBManager(TzNetClient TZ_CI, TzDBManager dbMan)
+		{
+			return TzCommandError.OK;
 		}
 
 		/*!
@@ -266,34 +237,33 @@ namespace JalraRex
 		 */
 		internal override TzCommandError GetDataMember(TzNetClient TZ_CI)
 		{
+			return GetDataMember(TZ_CI, new TzDBManager(TZ_CI));
+		}
+
+		/// <summary>
+		/// Die Daten des Berichts über den Datenbankzugriff dbMan (mit dessen Lizenzprüfung)
+		/// </summary>
+		internal TzCommandError GetDataMember(TzNetClient TZ_CI, TzDBManager dbMan)
+		{
 			#region ---- first query ----
-			TzCommandError Ret = OnGetInvoiceList(TZ_CI, ref m_dataMember);
+			TzCommandError Ret = OnGetInvoiceList(TZ_CI, dbMan, ref m_dataMember);
 			if (Ret != TzCommandError.OK) 
 				return Ret;
 
-			int partyFilter		= (Convert.IsDBNull(m_reportFilter.Rows[0]["partyFID"]))		? -1: (int)m_reportFilter.Rows[0]["partyFID"];
-			int personRoleFilter= (Convert.IsDBNull(m_reportFilter.Rows[0]["personRoleFID"]))	? -1: (int)m_reportFilter.Rows[0]["personRoleFID"];
-			int openStatusFilter= (Convert.IsDBNull(m_reportFilter.Rows[0]["openStatus"]))		? 0 : (int)m_reportFilter.Rows[0]["openStatus"];
 			DateTime reportDate	= (Convert.IsDBNull(m_reportFilter.Rows[0]["reportDate"]))		? DateTime.Now: (DateTime)m_reportFilter.Rows[0]["reportDate"];
-			Guid invoiceFilter	= (Convert.IsDBNull(m_reportFilter.Rows[0]["invoiceFID"]))		? Guid.Empty: (Guid)m_reportFilter.Rows[0]["invoiceFID"];
 			bool withDue		= (Convert.IsDBNull(m_reportFilter.Rows[0]["withDueDate"]))		? false: (bool)m_reportFilter.Rows[0]["withDueDate"];
 			bool withPartialPayment=(Convert.IsDBNull(m_reportFilter.Rows[0]["withDetails"]))	? false: (bool)m_reportFilter.Rows[0]["withDetails"];
-			bool onlyAuthorized = ! (bool)m_reportFilter.Rows[0]["inclNotAuthorized"];
-			bool notAuthorized = (bool)FilterRow["onlyNotAuthorized"];
-			int authorizerFilter = (int)FilterRow["authorizerFID"];
-			int accountFilter = (int)FilterRow["accountFID"];			
-
-			DateTime beginDateScreen = DateTime.Now, endDateScreen = DateTime.Now;
-			Ret = SQLTransaction.GetDates(TZ_CI, ref beginDateScreen, ref endDateScreen);
-			if (Ret != TzCommandError.OK)
-				return Ret;
+			bool onlyAuthorized = !Convert.IsDBNull(FilterRow["inclNotAuthorized"]) && ! (bool)m_reportFilter.Rows[0]["inclNotAuthorized"];
+			bool notAuthorized = !Convert.IsDBNull(FilterRow["onlyNotAuthorized"]) && (bool)FilterRow["onlyNotAuthorized"];
+			int authorizerFilter = Convert.IsDBNull(FilterRow["authorizerFID"]) ? -1 : (int)FilterRow["authorizerFID"];
+			int accountFilter = Convert.IsDBNull(FilterRow["accountFID"]) ? -1 : (int)FilterRow["accountFID"];
 
 			m_dataMember.Columns.Add("creditLine", typeof(Decimal));
 			m_dataMember.Columns.Add("freeCode", typeof(String));
 			bool removedRow = false;
 			for(int i = 0; i < m_dataMember.Rows.Count; ++i)
 			{
-				if (Group == TzReportGroup.Debit)
+				if (PersonRole == TzPersonRole.DebtorPerson)
 				{
 					m_dataMember.Rows[i]["creditLine"]=m_dataMember.Rows[i]["debtorCreditLine"];
 					m_dataMember.Rows[i]["freeCode"]=m_dataMember.Rows[i]["debtorFreeCode"];
@@ -304,45 +274,9 @@ namespace JalraRex
 					m_dataMember.Rows[i]["freeCode"]=m_dataMember.Rows[i]["creditorFreeCode"];
 				}
 
-				TzDataRow invoice = new TzDataRow((DataRow)m_dataMember.Rows[i]);
+				// die Salden einer Sammelrechnung (resvBalance, resvAfterCustomBalance ... eines anderen Schemas) gibt es hier
+				// nicht: der offene Betrag am Stichtag ist customBalance der Rechnung selbst
 
-				#region replace balance information of "main" invoice with those of child Global
-				// BEG 001025: use customBalances as balance!!!
-				if (invoice[TzInvoiceFrnFilter.resvBalance].DecimalValue != invoice[TzInvoiceFrnFilter.balance].DecimalValue)
-				{
-					// balances
-					m_dataMember.Rows[i]["balance"]			= invoice[TzInvoiceFrnFilter.resvBalance].DecimalValue
-						- invoice[TzInvoiceFrnFilter.balance].DecimalValue;
-					m_dataMember.Rows[i]["totalAmount"]		= invoice[TzInvoiceFilter.invoiceAmount].DecimalValue
-						- invoice[TzInvoiceFrnFilter.balance].DecimalValue;
-					m_dataMember.Rows[i]["balanceFC"]		= invoice[TzInvoiceFrnFilter.resvBalanceFC].DecimalValue
-						- invoice[TzInvoiceFrnFilter.balanceFC].DecimalValue;
-					m_dataMember.Rows[i]["totalAmountFC"]	= invoice[TzInvoiceFilter.invoiceAmountFC].DecimalValue
-						- invoice[TzInvoiceFrnFilter.balanceFC].DecimalValue;
-					// custom balances
-					m_dataMember.Rows[i]["customBalance"]	= invoice[TzInvoiceFrnFilter.resvCustomBalance].DecimalValue
-						- invoice[TzInvoiceFrnFilter.balance].DecimalValue;
-					m_dataMember.Rows[i]["customBalanceFC"]	= invoice[TzInvoiceFrnFilter.resvCustomBalanceFC].DecimalValue
-						- invoice[TzInvoiceFrnFilter.balanceFC].DecimalValue;
-					// invoice dates
-					m_dataMember.Rows[i]["invoiceDate"]	= invoice[TzInvoiceFrnFilter.resvInvoiceDate].Value;
-				}
-				// END 001025
-				// ein Outstanding einer Global-Faktura
-				if (invoice[TzInvoiceFrnFilter.resvAfterCustomBalance].DecimalValue != decimal.Zero &&
-					invoice[TzInvoiceFilter.valueDate].DateValue > reportDate)
-				{
-					// balances
-					m_dataMember.Rows[i]["balance"]			= invoice[TzInvoiceFrnFilter.resvAfterCustomBalance].DecimalValue;
-					m_dataMember.Rows[i]["balanceFC"]		= invoice[TzInvoiceFrnFilter.resvAfterCustomBalanceFC].DecimalValue;
-					// custom balances
-					m_dataMember.Rows[i]["customBalance"]	= invoice[TzInvoiceFrnFilter.resvAfterCustomBalance].DecimalValue;
-					m_dataMember.Rows[i]["customBalanceFC"]	= invoice[TzInvoiceFrnFilter.resvAfterCustomBalanceFC].DecimalValue;
-					// invoice dates
-					m_dataMember.Rows[i]["invoiceDate"]		= invoice[TzInvoiceFrnFilter.resvAfterInvoiceDate].Value;
-				}
-				#endregion				
-				
 				#region calculate reports in local dataset (in absence of local procedures)
 
 				// is authorized invoice needed...
@@ -384,7 +318,7 @@ namespace JalraRex
 			{
 				for (int i=0; i < m_dataMember.Rows.Count; ++i)
 				{
-					if ((int)m_dataMember.Rows[i]["accountFID"] != accountFilter)
+					if (Convert.IsDBNull(m_dataMember.Rows[i]["accountFID"]) || (int)m_dataMember.Rows[i]["accountFID"] != accountFilter)
 					{						
 						m_dataMember.Rows.RemoveAt(i--);
 					}
@@ -394,7 +328,6 @@ namespace JalraRex
 
 			#region save dates of due
 			// if report of dues needed
-			TzDBManager dbMan = new TzDBManager(TZ_CI);
 			if (withDue)
 			{
 				m_dataMember.Columns.Add("dueSince3", typeof(Decimal));
@@ -410,7 +343,7 @@ namespace JalraRex
 				int afterSecondLimit=(int)m_reportFilter.Rows[0]["afterSecondLimit"];
 				foreach (DataRow row in m_dataMember.Rows)
 				{
-					TimeSpan tsDue = reportDate.Subtract((DateTime)row["dueDate"]);
+					TimeSpan tsDue = reportDate.Date.Subtract(((DateTime)row["dueDate"]).Date);
 					int daysDue = tsDue.Days;
 					
 					if (daysDue > (int)sinceFirstLimit)
@@ -429,135 +362,42 @@ namespace JalraRex
 			}
 			#endregion
 
-			#region get partial payments (not in absence of local procedures)
+			#region get partial payments
 			
-			//new since 2002-08-27: new query mechanism enables different cutting dates
-			// get original invoice sums as well as the sums of their partial payments
-
-			TzDataTable partialInvoice = new TzDataTable (TzTable.Posting); //stores partial previous payments
-
-			if ( withPartialPayment || SubstractPartyPayment )
+			// the payments of the invoices until the report date: the postings of other transactions on the invoice
+			// (the open amount itself comes with the invoice, customBalance)
+			DataTable partialInvoice = null;
+			if ( withPartialPayment && m_dataMember.Rows.Count > 0 )
 			{
-				if ( m_dataMember.Rows.Count > 0 )
-				{
-					ArrayList command = SQLTransaction.TableColumnToArray(m_dataMember, "invoiceID");
-					if ( ! SubstractPartyPayment )
-					{
-						dbMan.Reset();
-						dbMan.Table= TzTable.Posting;
-						dbMan.SelFlt=dbMan.SelFlt.All;
-						dbMan.FrnFlt=dbMan.FrnFlt.Empty|
-							TzPostingFrnFilter.accountTID|TzPostingFrnFilter.accountFID|TzPostingFrnFilter.accountNumber|
-							TzPostingFrnFilter.accountName|TzPostingFrnFilter.accountDefaultCurFID|TzPostingFrnFilter.accountDefaultCur|
-							TzPostingFrnFilter.accountSum|TzPostingFrnFilter.metaobjectTID|TzPostingFrnFilter.metaobjectFID|
-							TzPostingFrnFilter.metaobjectProxyID|TzPostingFrnFilter.partyNumber|TzPostingFrnFilter.partyLegalName|
-							TzPostingFrnFilter.partyLocalName|TzPostingFrnFilter.partyLocalAbbreviatedName|TzPostingFrnFilter.partyAdminCode|
-							TzPostingFrnFilter.openingAccountFID|TzPostingFrnFilter.openingCustomBalance|TzPostingFrnFilter.openingAccountName|
-							TzPostingFrnFilter.openingAccountNumber|TzPostingFrnFilter.openingCurrencyFID|TzPostingFrnFilter.openingCurrencyID|
-							TzPostingFrnFilter.openingCurrencyMarketAbr|TzPostingFrnFilter.openingSum|TzPostingFrnFilter.closingAccountFID|
-							TzPostingFrnFilter.closingCustomBalance|TzPostingFrnFilter.closingAccountName|
-							TzPostingFrnFilter.closingAccountNumber|TzPostingFrnFilter.closingCurrencyFID|TzPostingFrnFilter.closingCurrencyID|
-							TzPostingFrnFilter.closingCurrencyMarketAbr|TzPostingFrnFilter.closingSum|
-							TzPostingFrnFilter.invoiceStatus|TzPostingFrnFilter.borrowerLenderFID|TzPostingFrnFilter.borrowerLenderID|
-							TzPostingFrnFilter.invoicePartyFID|TzPostingFrnFilter.invoicePartyLegalName|TzPostingFrnFilter.invoicePartyLocalName|
-							TzPostingFrnFilter.invoicePartyLocalAbr|TzPostingFrnFilter.invoicePartyAdminCode|TzPostingFrnFilter.invoicePartyNumber|
-							TzPostingFrnFilter.invoiceNoteCID|TzPostingFrnFilter.invoiceNoteNumber|TzPostingFrnFilter.dateHistory|
-							TzPostingFrnFilter.originalSum|TzPostingFrnFilter.originalAmount|TzPostingFrnFilter.metaobjectName|
-							TzPostingFrnFilter.dueDate|TzPostingFrnFilter.leadingAccount|TzPostingFrnFilter.invoiceAmount|
-							TzPostingFrnFilter.invoiceCustomBalance|TzPostingFrnFilter.invoiceCurrencyFID|TzPostingFrnFilter.invoiceCurrencyID|
-							TzPostingFrnFilter.invoiceCurrencyMarketAbr|TzPostingFrnFilter.invoiceAccountFID|TzPostingFrnFilter.invoiceAccountNumber|
-							TzPostingFrnFilter.invoiceAccountName|TzPostingFrnFilter.partyFID|TzPostingFrnFilter.personRoleFID|
-							TzPostingFrnFilter.rootFIPFID|TzPostingFrnFilter.rootFIPTID|TzPostingFrnFilter.postingType|TzPostingFrnFilter.postingTypeNumber|
-							TzPostingFrnFilter.postingTypeName|TzPostingFrnFilter.postingTypeAbr;
-
-						dbMan.Criteria.Add(TzPostingFilter.metaobjectFID,TzSQLOperator.In,command,true);
-						Ret = dbMan.dbSelectSplit(out partialInvoice, command, false);
-						if (Ret != TzCommandError.OK)
-							return Ret;
-					}
-					else//substract partial payments
-					{
-						dbMan.Reset();
-						dbMan.Table = TzTable.Posting;
-						dbMan.SelFlt=dbMan.SelFlt.All;
-						dbMan.FrnFlt=dbMan.FrnFlt.Empty|
-							TzPostingFrnFilter.accountTID|TzPostingFrnFilter.accountFID|TzPostingFrnFilter.accountNumber|
-							TzPostingFrnFilter.accountName|TzPostingFrnFilter.accountDefaultCurFID|TzPostingFrnFilter.accountDefaultCur|
-							TzPostingFrnFilter.accountSum|TzPostingFrnFilter.metaobjectTID|TzPostingFrnFilter.metaobjectFID|
-							TzPostingFrnFilter.metaobjectProxyID|TzPostingFrnFilter.partyNumber|TzPostingFrnFilter.partyLegalName|
-							TzPostingFrnFilter.partyLocalName|TzPostingFrnFilter.partyLocalAbbreviatedName|TzPostingFrnFilter.partyAdminCode|
-							TzPostingFrnFilter.partyStatus|TzPostingFrnFilter.partyFreeCode|
-							TzPostingFrnFilter.openingAccountFID|TzPostingFrnFilter.openingCustomBalance|TzPostingFrnFilter.openingAccountName|
-							TzPostingFrnFilter.openingAccountNumber|TzPostingFrnFilter.openingCurrencyFID|TzPostingFrnFilter.openingCurrencyID|
-							TzPostingFrnFilter.openingCurrencyMarketAbr|TzPostingFrnFilter.openingSum|TzPostingFrnFilter.closingAccountFID|
-							TzPostingFrnFilter.closingCustomBalance|TzPostingFrnFilter.closingAccountName|
-							TzPostingFrnFilter.closingAccountNumber|TzPostingFrnFilter.closingCurrencyFID|TzPostingFrnFilter.closingCurrencyID|
-							TzPostingFrnFilter.closingCurrencyMarketAbr|TzPostingFrnFilter.closingSum|
-							TzPostingFrnFilter.invoiceStatus|TzPostingFrnFilter.borrowerLenderFID|TzPostingFrnFilter.borrowerLenderID|
-							TzPostingFrnFilter.invoicePartyFID|TzPostingFrnFilter.invoicePartyLegalName|TzPostingFrnFilter.invoicePartyLocalName|
-							TzPostingFrnFilter.invoicePartyLocalAbr|TzPostingFrnFilter.invoicePartyAdminCode|TzPostingFrnFilter.invoicePartyNumber|
-							TzPostingFrnFilter.invoiceNoteCID|TzPostingFrnFilter.invoiceNoteNumber|TzPostingFrnFilter.dateHistory|
-							TzPostingFrnFilter.originalSum|TzPostingFrnFilter.originalAmount|TzPostingFrnFilter.metaobjectName|
-							TzPostingFrnFilter.dueDate|TzPostingFrnFilter.leadingAccount|TzPostingFrnFilter.invoiceAmount|
-							TzPostingFrnFilter.invoiceCustomBalance|TzPostingFrnFilter.invoiceCurrencyFID|TzPostingFrnFilter.invoiceCurrencyID|
-							TzPostingFrnFilter.invoiceCurrencyMarketAbr|TzPostingFrnFilter.invoiceAccountFID|TzPostingFrnFilter.invoiceAccountNumber|
-							TzPostingFrnFilter.invoiceAccountName|TzPostingFrnFilter.partyFID|TzPostingFrnFilter.personRoleFID|
-							TzPostingFrnFilter.rootFIPFID|TzPostingFrnFilter.rootFIPTID|TzPostingFrnFilter.postingType|TzPostingFrnFilter.postingTypeNumber|
-							TzPostingFrnFilter.postingTypeName|TzPostingFrnFilter.postingTypeAbr;
-						dbMan.Criteria.Add(TzPostingFilter.metaobjectFID,TzSQLOperator.In,command,true);
-						dbMan.SetParam(TzFieldParam.Date_BeginningCapitalization, reportDate);
-						dbMan.SetParam(TzFieldParam.Date_BeginningAccountPlan, beginDateScreen);
-						dbMan.SetParam(TzFieldParam.Date_EndAccountPlan, endDateScreen);
-						dbMan.Order.Add(TzPostingFilter.transactionFID);
-						Ret = dbMan.dbSelectSplit(out partialInvoice, command, false);
-						if (Ret != TzCommandError.OK)
-							return Ret;
-
-						// calculate rel proportions in case of global child
-						foreach (TzDataRow drow in partialInvoice.Rows)
-						{
-							if ( drow["invoiceAmount"].DecimalValue != Decimal.Zero &&
-								drow["invoiceCustomBalance"].DecimalValue != Decimal.Zero &&
-								drow["invoiceCustomBalance"].DecimalValue != drow["invoiceAmount"].DecimalValue)
-							{
-								decimal relProp = drow["invoiceCustomBalance"].DecimalValue/drow["invoiceAmount"].DecimalValue;
-								drow["amount"].Value		= relProp * drow["amount"].DecimalValue;
-								drow["vatAmount"].Value		= relProp * drow["vatAmount"].DecimalValue;
-								drow["fcAmount"].Value		= relProp * drow["fcAmount"].DecimalValue;
-								drow["vatFcAmount"].Value	= relProp * drow["vatFcAmount"].DecimalValue;
-							}
-						}						
-					}					
-				}
+				ArrayList command = SQLTransaction.TableColumnToArray(m_dataMember, "invoiceID");
+				dbMan.Table= TzTable.Posting;
+				dbMan.SelFlt=dbMan.SelFlt.All;
+				dbMan.FrnFlt=dbMan.FrnFlt.Empty|
+					TzPostingFrnFilter.docNum|TzPostingFrnFilter.docDate|TzPostingFrnFilter.isConfirmed|TzPostingFrnFilter.isDeleted|
+					TzPostingFrnFilter.accountCode|TzPostingFrnFilter.accountName|TzPostingFrnFilter.currencyCode|
+					TzPostingFrnFilter.paymentTransactionTypeFID;
+				dbMan.Criteria.Add(TzPostingFilter.invoiceFID,TzSQLOperator.IN,command,true);
+				dbMan.Criteria.Add(TzPostingFrnFilter.isConfirmed, TzSQLOperator.Equal, true, true);
+				dbMan.Criteria.Add(TzPostingFrnFilter.isDeleted, TzSQLOperator.Equal, false, true);
+				dbMan.Criteria.Add(TzPostingFrnFilter.docDate, TzSQLOperator.LessEqual, new DateTime(reportDate.Year, reportDate.Month, reportDate.Day, 23, 59, 59), true);
+				dbMan.Order.Add(TzPostingFrnFilter.docDate);
+				Ret = dbMan.dbSelect(out partialInvoice);
+				if (Ret != TzCommandError.OK)
+					return Ret;
+				// the postings of the invoice's own transaction are no payments
+				foreach (DataRow drow in partialInvoice.Select("transactionFID = invoiceFID"))
+					partialInvoice.Rows.Remove(drow);
 			}
 			#endregion
 
-			DataTable tmp = partialInvoice.Export();
-			tmp.Columns["transactionFID"].ColumnName = "invoiceRel";
-			m_dataMember.Columns["invoiceID"].ColumnName = "invoiceRel";
-			AddRelation(m_dataMember.Columns["invoiceRel"], tmp.Columns["invoiceRel"]);		
-			TzReportBase.AddOutReportTable(TZ_CI, tmp);
-
-			Guid relID = Guid.Empty;
-			if (m_dataMember.Rows.Count > 0)
-				relID = (Guid)m_dataMember.Rows[0]["invoiceRel"];
-
-			DataTable credits, debits, balance;
-			Ret = TzReportCalculator.CalculateRecapitualtion(TZ_CI, relID, tmp, out credits, out debits, out balance);
-			if (Ret !=TzCommandError.OK)
-				return Ret;
-
-			credits.Columns["relID"].ColumnName = "invoiceRel";
-			debits.Columns["relID"].ColumnName = "invoiceRel";
-			balance.Columns["relID"].ColumnName = "invoiceRel";
-
-			AddRelation(m_dataMember.Columns["invoiceRel"], credits.Columns["invoiceRel"]);
-			AddRelation(m_dataMember.Columns["invoiceRel"], debits.Columns["invoiceRel"]);
-			AddRelation(m_dataMember.Columns["invoiceRel"], balance.Columns["invoiceRel"]);
-
-			TzReportBase.AddOutReportTable(TZ_CI, credits);
-			TzReportBase.AddOutReportTable(TZ_CI, debits);
-			TzReportBase.AddOutReportTable(TZ_CI, balance);
+			if (partialInvoice != null)
+			{
+				partialInvoice.Columns["invoiceFID"].ColumnName = "invoiceRel";
+				m_dataMember.Columns["invoiceID"].ColumnName = "invoiceRel";
+				AddRelation(m_dataMember.Columns["invoiceRel"], partialInvoice.Columns["invoiceRel"]);
+				TzReportBase.AddOutReportTable(TZ_CI, partialInvoice);
+			}
+			// die Rekapitulation der Buchungen (TzReportCalculator.CalculateRecapitualtion) ist noch nicht im Build
 
 			return TzCommandError.OK;
 			#endregion
@@ -622,15 +462,13 @@ namespace JalraRex
 			if (! m_reportFilter.Columns.Contains("authorizerName"))
 				m_reportFilter.Columns.Add("authorizerName", typeof(string));
 
-			TzDBManager dbMan = new TzDBManager(TZ_CI);
-			
 			// needed for authorized from pull down			
 			DataTable dtUser;
 			Ret = TZ_CI.GetClientUsers(TZ_CI, TZ_CI.ClientID, out dtUser);
 			if (Ret != TzCommandError.OK)
 				return Ret;
 
-			DataRow[] rows = dtUser.Select("userID = " + FilterRow["authorizerFID"]);
+			DataRow[] rows = Convert.IsDBNull(FilterRow["authorizerFID"]) ? new DataRow[0] : dtUser.Select("userID = " + FilterRow["authorizerFID"]);
 			if (rows.Length > 0)
 				FilterRow["authorizerName"] = (string)rows[0]["name"];
 			else
@@ -649,10 +487,11 @@ namespace JalraRex
 		}
 
 		#region overrideable implementation
-		protected virtual bool UseValueDate { get { return true; } }
 		protected virtual bool UseAuthorizedFilter { get { return false; } }
+		/// <summary>ohne Auswahl der offenen Rechnungen: alle Rechnungen des Geschäftsjahres bis zum Stichtag (Journal)</summary>
 		protected virtual bool HideOpenInvocieFilter { get { return false; } }
-		protected virtual bool SubstractPartyPayment { get { return true; } }	// should be used in where information definitly come from posting!!
+		// UseValueDate und SubstractPartyPayment (Valuta und Teilzahlungen der Sammelrechnung eines anderen Schemas) entfallen:
+		// der offene Betrag am Stichtag kommt in diesem Schema mit der Rechnung (customBalance)
 		#endregion
 
 		#endregion

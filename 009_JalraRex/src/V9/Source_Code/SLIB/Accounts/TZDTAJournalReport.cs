@@ -1,9 +1,4 @@
-using System;
-using JalraRex.XmlReports;
-using combit.ListLabel28;
-using combit.ListLabel28.DataProviders;
 using IxtaVik;
-using IxtaVik.Full;
 
 namespace JalraRex
 {

@@ -458,6 +458,8 @@ namespace JalraRex
             // Kreditorenrechnungen und offene Posten (issue 23, inv23): Liste der Rechnungen einer Ansicht (015 TzInvoiceNavPane,
             // TzPayablesInvoiceDVManager; JalraRex/OnInvoice.GetInvoices.cs)
             { TzCommand.CMD_INVOICES_GET, c => OnInvoice.bllGetInvoices(c) },
+            // alle Rechnungen des Mandanten (024 TzClientManager.LoadInvoices; JalraRex/OnInvoice.LoadInvoices.cs)
+            { TzCommand.CMD_INVOICES_LOAD, c => OnInvoice.bllLoadInvoices(c) },
             // Rechnungen löschen (pay28; 015 TzInvoiceDVManager.DeleteRows über 024 TzClientManager.DeleteInvoices; JalraRex/OnInvoice.DeleteInvoice.cs)
             { TzCommand.CMD_INVOICE_DELETE, c => OnInvoice.bllDeleteInvoice(c) },
             // Kreditorenrechnungen freigeben/Freigabe aufheben (015 TzPayablesInvoiceDVManager.Release; JalraRex/OnInvoice.Release.cs)

@@ -8,62 +8,7 @@ namespace JalraRex
 {
     partial class OnInvoice : SQLTransaction
     {
-        internal static TzCommandError bllLoadInvoices(TzNetClient TZ_CI)
-        {
-            TzCommandError tmpError = 0;
-
-            bool allowedToReadCreditors = TZ_CI.Access((int)TzAccessArea.areaCreditorScan, (int)TzAccessMethod.methodRead);
-            bool allowedToReadDebtors = TZ_CI.Access((int)TzAccessArea.areaDebtorScan, (int)TzAccessMethod.methodRead);
-            if (!(allowedToReadCreditors || allowedToReadDebtors))
-            {
-                return TzCommandError.errPermissionDenied;
-            }
-
-            TzDBManager DBMgr = new TzDBManager(TZ_CI, (int)TzTable.tblInvoice);
-
-            DBMgr.SelFlt = DBMgr.SelFlt.All;
-
-            DBMgr.FrnFlt = DBMgr.FrnFlt.Empty |
-                           TzInvoiceFrnFilter.invfrnClientTableCode |
-                           TzInvoiceFrnFilter.invfrnInvoiceScanTypeFIDText |
-                           TzInvoiceFrnFilter.invfrnPersonRoleFIDText |
-                           TzInvoiceFrnFilter.invfrnCurrencyCode |
-                           TzInvoiceFrnFilter.invfrnPaymentAmount |
-                           TzInvoiceFrnFilter.invfrnYourPerson |
-                           TzInvoiceFrnFilter.invfrnBankAccountFID |
-                           TzInvoiceFrnFilter.invfrnAlternateBankAccountFID |
-                           TzInvoiceFrnFilter.invfrnInvoiceStateFIDText |
-                           TzInvoiceFrnFilter.invfrnInvoiceTypeFIDText;
-
-            DBMgr.Criteria.Add(TzInvoiceFilter.invClientCode, TzSQLOperator.opEqual, TZ_CI.ClientID);
-            DBMgr.Criteria.Add(TzInvoiceFilter.invUseType, TzSQLOperator.opEqual, false);
-
-            if (!allowedToReadCreditors)
-            {
-                DBMgr.Criteria.Add(TzInvoiceFilter.invInvoicePersonRoleFID, TzSQLOperator.opNotEqual, (int)TzPersonRole.role_Creditor);
-            }
-
-            if (!allowedToReadDebtors)
-            {
-                DBMgr.Criteria.Add(TzInvoiceFilter.invInvoicePersonRoleFID, TzSQLOperator.opNotEqual, (int)TzPersonRole.role_Debtor);
-            }
-
-            DBMgr.SetParam(TzFieldParam.fldparamFiscalYearId, TZ_CI.FiscalYearID);
-
-            DBMgr.Order.Add(TzInvoiceFilter.invSortNumScan);
-
-            DataTable invoiceTable = null;
-
-            tmpError = DBMgr.dbSelect(out invoiceTable);
-            if (tmpError != TzCommandError.errOK)
-            {
-                return tmpError;
-            }
-
-            TZ_CI.AddOutTable(invoiceTable);
-            
-            return tmpError;
-        }
+        // bllLoadInvoices: in dieses Schema gebracht nach JalraRex/OnInvoice.LoadInvoices.cs verschoben (im Build)
 
         internal static TzCommandError bllGetInvoices(TzNetClient TZ_CI)
         {

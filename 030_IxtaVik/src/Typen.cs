@@ -607,6 +607,8 @@ namespace IxtaVik
         ExchangeDifferenceSettlement = Difference,
         VAT = SubPosting,
         VatTotals = SubPosting,
+        // Folgebuchung auf eine Kostenstelle (TzCriteriaFilter.posting_FollowingCostCenter: Art 8); 009 TzInvoiceSingleReport
+        CCPosting = SubPosting,
 
         #region Aliasnamen (015_PELVATOR ATM-Import)
         // Namen, unter denen die Importe von 015_PELVATOR (ATM-Konverter, Sesam-Migration) die Werte ansprechen

@@ -55,7 +55,7 @@ namespace JalraRex
           return cmd;
       }
 
-      if (TzDataManager.CheckOptionalInputValues(TZ_CI, TzTable.reportTitle, (Int32)(-1), new TzFilter(typeof(TzReportTitleFilter)).All ^ TzReportTitleFilter.none) == TzCommandError.tzcNoError)
+      if (TzDataManager.CheckOptionalInputValues(TZ_CI, TzTable.reportTitle, (Int32)(-1), new TzFilter(typeof(TzReportTitleFilter)).All) == TzCommandError.tzcNoError)
       {
 
         db.Table = TzTable.reportTitle;
@@ -108,7 +108,7 @@ namespace JalraRex
 
 
 			DataTable dtReportTitle = null;
-			if (TzDataManager.CheckOptionalInputValues(TZ_CI, TzTable.reportTitle, (Int32)(-1), new TzFilter(typeof(TzReportTitleFilter)).All ^ TzReportTitleFilter.none) == TzCommandError.tzcNoError)
+			if (TzDataManager.CheckOptionalInputValues(TZ_CI, TzTable.reportTitle, (Int32)(-1), new TzFilter(typeof(TzReportTitleFilter)).All) == TzCommandError.tzcNoError)
 			{
 				dtReportTitle = TZ_CI.ds_in.Tables["ReportTitle"].Copy();
 
@@ -156,70 +156,26 @@ namespace JalraRex
 
 			db.Table = TzTable.invoice;
 			db.SelFlt = db.SelFlt.All;
-            db.FrnFlt = db.FrnFlt.Empty | TzInvoiceFrnFilter.accInvoiceTransactions
-                                                | TzInvoiceFrnFilter.accountPlanJournal
-                                                | TzInvoiceFrnFilter.accountPlanSubJournal
-                                                | TzInvoiceFrnFilter.account
-                                                | TzInvoiceFrnFilter.b2bDocument
-                                                | TzInvoiceFrnFilter.bankAccountDetail
-                                                | TzInvoiceFrnFilter.bankAccountDetailFrom
-                                                | TzInvoiceFrnFilter.clueAccounting
-                                                | TzInvoiceFrnFilter.clueAccountingFrom
-                                                | TzInvoiceFrnFilter.cPaymentTerm
-                                                | TzInvoiceFrnFilter.creditorLedgerJournal
-                                                | TzInvoiceFrnFilter.creditorFrom
-                                                | TzInvoiceFrnFilter.debtorLedgerJournal
-                                                | TzInvoiceFrnFilter.debtorFrom
-                                                | TzInvoiceFrnFilter.fiscalYear
-                                                | TzInvoiceFrnFilter.invoiceArgFrom
-                                                | TzInvoiceFrnFilter.invoiceArg
-                                                | TzInvoiceFrnFilter.invoiceDluFrom
-                                                | TzInvoiceFrnFilter.invoiceDlu
-                                                | TzInvoiceFrnFilter.invoiceDnhFrom
-                                                | TzInvoiceFrnFilter.invoiceDnh
-                                                | TzInvoiceFrnFilter.invoiceDumFrom
-                                                | TzInvoiceFrnFilter.invoiceDum
-                                                | TzInvoiceFrnFilter.invoiceFrom
-                                                | TzInvoiceFrnFilter.invoiceDnn
-                                                | TzInvoiceFrnFilter.municipality
-                                                | TzInvoiceFrnFilter.municipalityFrom
-                                                | TzInvoiceFrnFilter.paymentTerm
-                                                | TzInvoiceFrnFilter.periodFrom
-                                                | TzInvoiceFrnFilter.period
-                                                | TzInvoiceFrnFilter.personJournal
-                                                | TzInvoiceFrnFilter.personJournalFrom
-                                                | TzInvoiceFrnFilter.personFrom
-                                                | TzInvoiceFrnFilter.person
-                                                | TzInvoiceFrnFilter.plJournalFrom
-                                                | TzInvoiceFrnFilter.plJournal
-                                                | TzInvoiceFrnFilter.project
-                                                | TzInvoiceFrnFilter.projectFrom
-                                                | TzInvoiceFrnFilter.resourceFrom
-                                                | TzInvoiceFrnFilter.resource
-                                                | TzInvoiceFrnFilter.scJournalFrom
-                                                | TzInvoiceFrnFilter.scJournal
-                                                | TzInvoiceFrnFilter.scSubJournal
-                                                | TzInvoiceFrnFilter.scSubJournalFrom
-                                                | TzInvoiceFrnFilter.scTransactionJournal
-                                                | TzInvoiceFrnFilter.scTransactionJournalFrom
-                                                | TzInvoiceFrnFilter.tariffFrom
-                                                | TzInvoiceFrnFilter.tariff
-                                                | TzInvoiceFrnFilter.user
-                                                | TzInvoiceFrnFilter.userFrom
-                                                | TzInvoiceFrnFilter.b2bSettlement
-                                                | TzInvoiceFrnFilter.b2bSettlementFrom
-                                                | TzInvoiceFrnFilter.cashRegisterState
-                                                | TzInvoiceFrnFilter.cashRegisterStateFrom
-                                                | TzInvoiceFrnFilter.issuer
-                                                | TzInvoiceFrnFilter.issuerFrom
-                                                | TzInvoiceFrnFilter.invoiceGpsFrom
-                                                | TzInvoiceFrnFilter.invoiceGps
-                                                | TzInvoiceFrnFilter.cashDocument
-                                                | TzInvoiceFrnFilter.cHeader
-                                                | TzInvoiceFrnFilter.cashRegisterPosting
-                                                | TzInvoiceFrnFilter.vatControlAmountRules
-                                                | TzInvoiceFrnFilter.vatControlRules
-                                                | TzInvoiceFrnFilter.vatRules;
+            // die Felder der Rechnung in diesem Schema (Beleg, Partei, Zahlungsweg, Währung, MWST-Code, Zahlungsbedingung, Saldo)
+            // statt der Verweise eines anderen Produkts (Journale, Kassen, B2B, Tarife ...)
+            db.FrnFlt = db.FrnFlt.Empty | TzInvoiceFrnFilter.docNum
+                                                | TzInvoiceFrnFilter.docDate
+                                                | TzInvoiceFrnFilter.partyNum
+                                                | TzInvoiceFrnFilter.freePartyNum
+                                                | TzInvoiceFrnFilter.partyName
+                                                | TzInvoiceFrnFilter.partyShortName
+                                                | TzInvoiceFrnFilter.payMethodName
+                                                | TzInvoiceFrnFilter.payMethodAccountNum
+                                                | TzInvoiceFrnFilter.payMethodBankCode
+                                                | TzInvoiceFrnFilter.payMethodBankSwift
+                                                | TzInvoiceFrnFilter.payMethodPayslipCode
+                                                | TzInvoiceFrnFilter.currencyCode
+                                                | TzInvoiceFrnFilter.currencyUnit
+                                                | TzInvoiceFrnFilter.vatCode
+                                                | TzInvoiceFrnFilter.payTermCode
+                                                | TzInvoiceFrnFilter.payTermDueDays
+                                                | TzInvoiceFrnFilter.payTermDescription
+                                                | TzInvoiceFrnFilter.balance;
 
 
 
@@ -256,7 +212,8 @@ namespace JalraRex
 			DataTable dtClient = null;
 			db.Table = TzTable.client;
 			db.SelFlt = db.SelFlt.Empty | TzClientFilter.vatSimplefied;
-			db.FrnFlt = db.FrnFlt.Empty | TzClientFrnFilter.logo;
+			// ein Logo des Mandanten (TzClientFrnFilter.logo) hat dieses Schema nicht
+			db.FrnFlt = db.FrnFlt.Empty;
 			db.Criteria.Add(TzClientFilter.clientID, TzSQLOperator.tzsEqual, TZ_CI.ClientID, true);
 			cmd = db.dbSelect(out dtClient);
 			if (cmd != TzCommandError.tzcNoError)
@@ -265,22 +222,22 @@ namespace JalraRex
 			DataTable dtInvoiceRow = null;
 			db.Table = TzTable.posting;
 			db.SelFlt = db.SelFlt.All;
-            db.FrnFlt = db.FrnFlt.Empty | TzPostingFrnFilter.creditorFrom
-                                        | TzPostingFrnFilter.debtorFrom
-                                        | TzPostingFrnFilter.paymentTermFrom
-                                        | TzPostingFrnFilter.plJournalFrom
-                                        | TzPostingFrnFilter.scSubJournalFrom
-                                        | TzPostingFrnFilter.scTransactionJournalFrom
-                                        | TzPostingFrnFilter.versusAccount
-                                        | TzPostingFrnFilter.versusAccountFrom
-                                        | TzPostingFrnFilter.complexPostingTypeFrom;
+            // Konto, Gegenkonto, MWST-Code, Kostenstelle und Währung der Buchung (statt der Verweise eines anderen Produkts)
+            db.FrnFlt = db.FrnFlt.Empty | TzPostingFrnFilter.accountCode
+                                        | TzPostingFrnFilter.accountName
+                                        | TzPostingFrnFilter.contraAccountCode
+                                        | TzPostingFrnFilter.vatCode
+                                        | TzPostingFrnFilter.costCenterCode
+                                        | TzPostingFrnFilter.costCenterName
+                                        | TzPostingFrnFilter.currencyCode;
 
 			db.Criteria.Add(TzPostingFilter.invoiceFID, TzSQLOperator.tzsEqual, (Guid)this.FilterRow["invoiceID"], true);
 
 			cmd = db.dbSelect(out dtInvoiceRow);
 			if (cmd != TzCommandError.tzcNoError)
 				return cmd;
-			if ((Boolean)dtClient.Rows[0]["vatSimplefied"] == true)
+			// in diesem Schema steht NULL, wo der Bericht false und -1 (kein MWST-Code, keine Sprache, kein MWST-Konto) liest
+			if (dtClient.Rows[0]["vatSimplefied"] as Boolean? == true)
 			{
 				Int32 intFirst = -1;
 				foreach (DataRow row in dtInvoiceRow.Rows)
@@ -288,16 +245,16 @@ namespace JalraRex
 					if ((Guid)row["transactionFID"] == (Guid)row["invoiceFID"])
 					{
 
-						if (intFirst != -1 && (Int32)row["vatFID"] != -1)
+						if (intFirst != -1 && (row["vatFID"] as Int32? ?? -1) != -1)
 						{
-							if (intFirst != (Int32)row["vatFID"])
+							if (intFirst != (row["vatFID"] as Int32? ?? -1))
 							{
 								return TzCommandError.tzcMultipleVat;
 							}
 						}
 						if (intFirst == -1)
 						{
-							intFirst = (Int32)row["vatFID"];
+							intFirst = row["vatFID"] as Int32? ?? -1;
 						}
 					}
 				}
@@ -306,13 +263,14 @@ namespace JalraRex
 			Int32 iPartyFID = -1;
 			if (dtFilter.Rows.Count > 0)
 			{
-				iPartyFID = (Int32)dtFilter.Rows[0]["partyFID"];
+				iPartyFID = dtFilter.Rows[0]["partyFID"] as Int32? ?? -1;
 			}
 
 			DataTable dtParty = null;
 			db.Table = TzTable.party;
 			db.SelFlt = db.SelFlt.All;
-			db.FrnFlt = db.FrnFlt.Empty | TzPartyFrnFilter.person;
+			// die Kontaktperson der Partei
+			db.FrnFlt = db.FrnFlt.Empty | TzPartyFrnFilter.personTitle | TzPartyFrnFilter.personFirstName | TzPartyFrnFilter.personLastName;
 
 			db.Criteria.Add(TzPartyFilter.partyID, TzSQLOperator.tzsEqual, iPartyFID, true);
 			cmd = db.dbSelect(out dtParty);
@@ -342,11 +300,11 @@ namespace JalraRex
 			Int32 iLanguageFID = -1;
 			if (dtParty.Rows.Count > 0)
 			{
-				iLanguageFID = (Int32)dtParty.Rows[0]["languageFID"];
+				iLanguageFID = dtParty.Rows[0]["languageFID"] as Int32? ?? -1;
 			}
 
 			DataTable dtReportTitle = null;
-			if (TzDataManager.CheckOptionalInputValues(TZ_CI, TzTable.reportTitle, (Int32)(-1), new TzFilter(typeof(TzReportTitleFilter)).All ^ TzReportTitleFilter.none) == TzCommandError.tzcNoError)
+			if (TzDataManager.CheckOptionalInputValues(TZ_CI, TzTable.reportTitle, (Int32)(-1), new TzFilter(typeof(TzReportTitleFilter)).All) == TzCommandError.tzcNoError)
 			{
 				dtReportTitle = TZ_CI.ds_in.Tables["ReportTitle"].Copy();
 
@@ -421,7 +379,7 @@ namespace JalraRex
             foreach (DataRow dr in dtInvoiceRow.Rows)
             {
                 dr["isCCPosting"] = ((TzPostingType)dr["postingTypeFID"] == TzPostingType.CCPosting);
-                if ((Int32)dr["vatAccountFID"] != -1)
+                if ((dr["vatAccountFID"] as Int32? ?? -1) != -1)
                 {
                     Decimal vatPercent = (Decimal)dr["vatPercent"];
                     Int32 debetRule = (Boolean)dr["isDebit"] == true ? -1 : 1;

@@ -36,7 +36,7 @@ namespace JalraRex
         [TzReceivablesRemindersReport] RECEIVABLES_REMINDERS = 24,
         [TzReceivablesMaximumRemindersReport] RECEIVABLES_MAXIMUM_REMINDERS = 86,
         [TzReceivablesOpenInvoicesReport] RECEIVABLES_OPEN_INVOICES = 25,
-        /*[TzReceivablesSingleInvoicesReport]*/ RECEIVABLES_SINGLE_INVOICE = 85,
+        [TzReceivablesSingleInvoicesReport] RECEIVABLES_SINGLE_INVOICE = 85,
         [TzPayablesDueDateOpenInvoicesReport] PAYABLES_OPEN_INVOICES_DUE_DATE = 26,
         [TzPayablesInvoiceJournalReport] PAYABLES_INVOICES_JOURNAL = 27,
         [TzPayablesPaymentJournalReport] PAYABLES_PAIMENT_JOURNAL = 28,

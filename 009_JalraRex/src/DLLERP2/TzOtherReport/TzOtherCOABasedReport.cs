@@ -1,5 +1,4 @@
 using JalraRex;
-using JalraRex.SqlQueries.COA;
 using IxtaVik;
 
 namespace JalraRex

@@ -139,6 +139,8 @@ namespace IxtaVik
 		Eq = EQUAL,
 		Equ = EQUAL,
 		Equal = EQUAL,
+		// TzBudgetReport.CreateFilter
+		Equals = EQUAL,
 		EqualTo = EQUAL,
 		EqualsTo = EQUAL,
 		Is = EQUAL,

@@ -24,7 +24,7 @@ namespace Obbenix.Tests.Server
         readonly TzServerFixture fixture;
         public BalanceSheetReportTests(TzServerFixture fixture) { this.fixture = fixture; }
 
-        sealed class Books : IDisposable
+        internal sealed class Books : IDisposable
         {
             public TzNetClient Client;
             public void Dispose() => Client.Close();
@@ -43,7 +43,7 @@ namespace Obbenix.Tests.Server
         }
 
         // Mandant mit Geschäftsjahr 2025, als aktueller Mandant gewählt; mit Kontenplan: Hauptkontenplan und Kontenbereich Bilanz
-        Books OpenClient(string name, string code, bool withChart)
+        internal Books OpenClient(string name, string code, bool withChart)
         {
             var books = new Books { Client = (TzNetClient)fixture.Server.CreateNetClient() };
             LoginTopUser(books.Client);
@@ -78,7 +78,7 @@ namespace Obbenix.Tests.Server
 
         // die Bilanz mit Kasse und Bank (Aktiven), Kreditoren und Eigenkapital (Passiven, im Bericht im Haben gezeigt); Bank und
         // Eigenkapital mit Eröffnungssaldo 5000; Belege: Kasse an Bank 800 (10.2.), Bank an Kreditoren 1200 (5.3.)
-        Books CreateBooks(string name, string code)
+        internal Books CreateBooks(string name, string code)
         {
             Books books = OpenClient(name, code, true);
             TzNetClient c = books.Client;
@@ -98,7 +98,7 @@ namespace Obbenix.Tests.Server
         }
 
         // eine Gruppe der obersten Ebene des Baums (groupID NULL; parentID NULL für die erste, sonst ihr Vorgänger)
-        static int Group(TzNetClient c, Books books, string code, string name, bool isCredit, int? previous) =>
+        internal static int Group(TzNetClient c, Books books, string code, string name, bool isCredit, int? previous) =>
             Insert(c, "INSERT INTO [COATreeView] ([coaFID], [accAreaFID], [type], [code], [name], [name2], [parentID], [isCredit], " +
                 "[isInvisible], [name2usage], [pageBefore], [noAccBalance], [linesBefore]) VALUES (@coa, @area, @type, @code, @name, '', @prev, @credit, 0, 0, 0, 0, 0)",
                 new SqlParameter("@coa", books.Coa), new SqlParameter("@area", books.Area), new SqlParameter("@type", (int)TzTreeItemType.Group),
@@ -106,7 +106,7 @@ namespace Obbenix.Tests.Server
                 new SqlParameter("@prev", (object)previous ?? DBNull.Value));
 
         // Konto wie 024 TzClientManager.NewAccount: Account, COATreeView (Vorzeichen im Bericht) und parentCode
-        static int NewAccount(TzNetClient c, string code, string name, TzAccountTypeEnum type, decimal startingBalance, string parentCode, bool isCredit)
+        internal static int NewAccount(TzNetClient c, string code, string name, TzAccountTypeEnum type, decimal startingBalance, string parentCode, bool isCredit)
         {
             var ds = new DataSet("DS");
             var account = new TzDataRow(TzTable.Account);
@@ -131,7 +131,11 @@ namespace Obbenix.Tests.Server
         }
 
         // gebuchter Beleg wie 024 TzClientManager.SaveTransaction
-        static void Post(TzNetClient c, DateTime docDate, params (int account, decimal amount, bool isDebit)[] postings)
+        internal static void Post(TzNetClient c, DateTime docDate, params (int account, decimal amount, bool isDebit)[] postings) =>
+            Post(c, docDate, postings.Select(p => (p.account, p.amount, p.isDebit, -1)).ToArray());
+
+        // mit der Kostenstelle je Buchung (-1: keine)
+        internal static void Post(TzNetClient c, DateTime docDate, params (int account, decimal amount, bool isDebit, int costCenter)[] postings)
         {
             var ds = new DataSet("DS");
             var transaction = new TzDataRow(TzTable.Transaction);
@@ -149,6 +153,8 @@ namespace Obbenix.Tests.Server
                 posting[TzPostingFilter.amount].Value = p.amount;
                 posting[TzPostingFilter.isDebit].Value = p.isDebit;
                 posting[TzPostingFilter.text].Value = "Beleg";
+                if (p.costCenter != -1)
+                    posting[TzPostingFilter.costCenterFID].Value = p.costCenter;
                 DataTable row = posting.ExportToDataTable();
                 if (postingTable == null)
                     ds.Tables.Add(postingTable = row.Clone());
@@ -163,7 +169,7 @@ namespace Obbenix.Tests.Server
             Jobs.VatReportTests.Report(c, client, type, name);
 
         // Anfrage wie 024 TzClientManager.PrintReport: Bericht, Ausgabeziel, Zeitraum (die übrigen Filterwerte gibt der Server vor)
-        static DataSet ReportQuery(Guid report, DateTime from, DateTime until)
+        internal static DataSet ReportQuery(Guid report, DateTime from, DateTime until)
         {
             var ds = new DataSet("DS");
             DataTable dtReport = ds.Tables.Add("Report");
@@ -184,7 +190,7 @@ namespace Obbenix.Tests.Server
         // die gedruckten Zeilen des Baums (Tabelle COATreeView der Berichtsdaten) nach Code
         static DataRow[] Print(Books books, DateTime from, DateTime until) => Print(books, books.BalanceSheet, from, until);
 
-        static DataRow[] Print(Books books, Guid report, DateTime from, DateTime until)
+        internal static DataRow[] Print(Books books, Guid report, DateTime from, DateTime until)
         {
             string file;
             using (TzQuery answer = Ask(books.Client, TzCommand.CMD_REPORT_EXPORT_FILE, ReportQuery(report, from, until)))
@@ -205,7 +211,7 @@ namespace Obbenix.Tests.Server
         }
 
         // eine Gruppe steht zweimal im Druck: als Titel und (doubledGroup) als Summe nach ihren Konten, beide mit ihrem Saldo
-        static decimal Balance(DataRow[] rows, string code)
+        internal static decimal Balance(DataRow[] rows, string code)
         {
             // die Codes sind über die Kontenbereiche eindeutig
             decimal[] balances = rows.Where(r => ((string)r["code"]).Trim() == code).Select(r => Convert.ToDecimal(r["balance"])).Distinct().ToArray();
@@ -214,7 +220,7 @@ namespace Obbenix.Tests.Server
 
         // Saldo eines Kontos (Soll minus Haben) aus der Datenbank: Eröffnungssaldo (bei Passiven im Haben) und die gebuchten
         // Belege bis zum Stichtag
-        static decimal PostedBalance(TzNetClient c, int account, DateTime until)
+        internal static decimal PostedBalance(TzNetClient c, int account, DateTime until)
         {
             CommandSession.Open(c);
             try
@@ -407,7 +413,7 @@ namespace Obbenix.Tests.Server
                 Assert.Equal(TzCommandError.cmNotFound, answer.Result);
         }
 
-        static string ErrorText(TzQuery answer) =>
+        internal static string ErrorText(TzQuery answer) =>
             answer.Result + " " + string.Join(" | ", answer.DS.Tables.Cast<DataTable>().Where(t => t.TableName.IndexOf("rror", StringComparison.Ordinal) >= 0)
                 .SelectMany(t => t.Rows.Cast<DataRow>()).Select(r => string.Join("; ", r.ItemArray)));
     }

@@ -1,7 +1,6 @@
 using System;
 
 using JalraRex;
-using JalraRex.SqlQueries.COA;
 using IxtaVik;
 
 namespace JalraRex

@@ -55,6 +55,8 @@ namespace IxtaVik
         tzClient_ID = clientFID,
         // TzAccountAreaManager.OnUpdateRow: Art des Bereichs (Bilanz/Erfolg), die sich nicht ändern darf, solange Konten ihn nutzen
         tzDefault = balanceOrNominal,
+        // TzBudgetReport.CreateFilter: der erste Bereich der Erfolgsrechnung (kein Bilanzbereich)
+        Base = balanceOrNominal,
         #endregion
 
         #region Aliasnamen (015_PELVATOR ATM-Import)

@@ -900,8 +900,11 @@ namespace JalraRex
 				m_reportFilter.Rows[0]["quarterBudget"] = false;
 			}
 			// die Typen rtACC_LIST, rtDelta_Analysis, rtEquity, rtEquity_Change_Analysis, rtProfit_Loss_Accounting und
-			// rtProfit_Loss_EquityType eines anderen Produkts gibt es hier nicht
-			if (Type != TzReportType.rtCASH_FLOW && Type != TzReportType.rtCash_Flow && Type != TzReportType.rtProfit_Loss)
+			// rtProfit_Loss_EquityType eines anderen Produkts gibt es hier nicht; das Vorjahr zeigen hier die Berichte mit Vorjahr
+			// (Einstellungen coa_withPrevFY, coa_withPrevFYandBudget) und die mit dem Vorjahr der Kostenstellen
+			TzReportSettingsType settingsType = TzAttributProvider.GetReport(Type).ReportSettingsType;
+			if (Type != TzReportType.rtCASH_FLOW && Type != TzReportType.rtCash_Flow && Type != TzReportType.rtProfit_Loss &&
+				settingsType != TzReportSettingsType.coa_withPrevFY && settingsType != TzReportSettingsType.coa_withPrevFYandBudget && !CostCenterWithPrevYear)
 			{
 				m_reportFilter.Rows[0]["useForPreviousYear"] = false;
 			}

@@ -1,0 +1,87 @@
+using System;
+using System.Data;
+using System.Linq;
+using IxtaVik;
+using JalraRex;
+using Obbenix.Tests.Server;
+using Xunit;
+using static Obbenix.Tests.Server.CommandSession;
+using Books = Obbenix.Tests.Server.BalanceSheetReportTests.Books;
+
+namespace Obbenix.Tests.Jobs
+{
+	/// <summary>
+	/// Die Kontenplan-Berichte mit Vorjahr (TzBalanceSheetWithPYReport, TzProfitLossWithPYReport ... über TzCOABaseReport):
+	/// die Bücher der Bilanz (BalanceSheetReportTests) im Jahr 2025, dann das Jahr 2026 (CMD_FISCALYEAR_NEW, Salden
+	/// vorgetragen) als aktuelles Jahr mit eigenen Belegen; gedruckt über CMD_REPORT_EXPORT_FILE (List &amp; Label-Stand-in, XML).
+	/// </summary>
+	[Collection(TzServerCollection.Name)]
+	public class PreviousYearReportTests
+	{
+		readonly TzServerFixture fixture;
+		public PreviousYearReportTests(TzServerFixture fixture) { this.fixture = fixture; }
+
+		// das Jahr 2026 wie TzFormFiscalYear (Salden vorgetragen), als aktuelles Jahr der Sitzung gewählt (C_APPLY_FISCAL_YEAR)
+		static void NextYear(TzNetClient c)
+		{
+			var fy = new TzDataRow(TzTable.FiscalYear);
+			fy["name"].Value = "2026";
+			fy["dateFrom"].Value = fy["docdateFrom"].Value = new DateTime(2026, 1, 1);
+			fy["dateUntil"].Value = fy["docdateUntil"].Value = new DateTime(2026, 12, 31);
+			fy["resultAccountFID"].Value = -1;
+			var ds = new DataSet("DS");
+			ds.Tables.Add(fy.ExportToDataTable(TzFilter.EmptyFilter | TzFiscalYearFilter.IgnoreID | TzFiscalYearFilter.ResultAccount |
+				TzFiscalYearFilter.BudgetDist | TzFiscalYearFilter.JournalAccess | TzFiscalYearFilter.ViewPermission |
+				TzFiscalYearFilter.CostCandDistReceipt | TzFiscalYearFilter.CostCandDistIssue | TzFiscalYearFilter.Status));
+			DataTable wiz = ds.Tables.Add("FiscalYearWizardSettings");
+			wiz.Columns.Add("copyNumRange", typeof(bool));
+			wiz.Columns.Add("resetNumRange", typeof(bool));
+			wiz.Columns.Add("copyBudgetKind", typeof(int));
+			wiz.Columns.Add("copyBudget", typeof(bool));
+			wiz.Rows.Add(false, false, (int)TzCopyBudgetKind.EquallyToHundretPercent, false);
+			int year;
+			using (TzQuery answer = Ask(c, TzCommand.NewFiscalYear, ds))
+			{
+				Assert.True(answer.Result == TzCommandError.OK, BalanceSheetReportTests.ErrorText(answer));
+				year = (int)answer.DS.Tables["FiscalYear"].Rows[0]["fiscalYearID"];
+			}
+			ds = new DataSet("DS");
+			DataTable current = ds.Tables.Add("Current");
+			current.Columns.Add("currFiscalYearFID", typeof(int));
+			current.Columns.Add("currFiscalYearDateFrom", typeof(DateTime));
+			current.Rows.Add(year, new DateTime(2026, 1, 1));
+			using (TzQuery answer = Ask(c, TzCommand.C_APPLY_FISCAL_YEAR, ds))
+				Assert.True(answer.Result == TzCommandError.OK, BalanceSheetReportTests.ErrorText(answer));
+		}
+
+		[Fact]
+		public void BalanceSheetWithPreviousYearShowsTheBalancesOfBothYears()
+		{
+			using (Books books = new BalanceSheetReportTests(fixture).CreateBooks("Vorjahr AG", "VJ"))
+			{
+				TzNetClient c = books.Client;
+				NextYear(c);
+				// 2026: Bank an Kasse 300 (2.2.)
+				BalanceSheetReportTests.Post(c, new DateTime(2026, 2, 2), (books.Bank, 300m, true), (books.Cash, 300m, false));
+				CommandSession.Open(c);
+				Guid report = VatReportTests.Report(c, books.ClientID, TzReportType.BALANCE_SHEET_WITH_PY, "Bilanz mit Vorjahr");
+				CommandSession.Done(c);
+
+				// 2026 mit den vorgetragenen Salden, daneben das Jahr 2025 (Kasse 800, Bank 5400)
+				DataRow[] rows = BalanceSheetReportTests.Print(books, report, new DateTime(2026, 1, 1), new DateTime(2026, 12, 31));
+				decimal Prev(string code) => Convert.ToDecimal(rows.First(r => ((string)r["code"]).Trim() == code)["prevBalance"]);
+				Assert.Equal(BalanceSheetReportTests.PostedBalance(c, books.Cash, new DateTime(2026, 12, 31)), BalanceSheetReportTests.Balance(rows, "1000"));
+				Assert.Equal(500m, BalanceSheetReportTests.Balance(rows, "1000"));
+				Assert.Equal(5700m, BalanceSheetReportTests.Balance(rows, "1020"));
+				Assert.Equal(BalanceSheetReportTests.PostedBalance(c, books.Cash, new DateTime(2025, 12, 31)), Prev("1000"));
+				Assert.Equal(800m, Prev("1000"));
+				Assert.Equal(5400m, Prev("1020"));
+				Assert.Equal(6200m, Prev("A"));
+				// die Passiven im Haben positiv, im Vorjahr wie im Jahr
+				Assert.Equal(1200m, BalanceSheetReportTests.Balance(rows, "2000"));
+				Assert.Equal(1200m, Prev("2000"));
+				Assert.Equal(6200m, Prev("P"));
+			}
+		}
+	}
+}

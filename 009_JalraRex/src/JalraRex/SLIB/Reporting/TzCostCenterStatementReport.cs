@@ -90,7 +90,9 @@ namespace JalraRex
 
             manager.Table = TzTable.CostCenter;
 			manager.SelFlt = manager.SelFlt.All;
-			manager.FrnFlt = manager.FrnFlt.Empty | TzCostCenterFrnFilter.Empty;
+			// ohne eigenen Auszug bleibt hier eine Methode (sie verteilt ihre Buchungen auf die Kostenstellen ihrer Methode,
+			// deren Auszüge sie anteilig zeigen)
+			manager.FrnFlt = manager.FrnFlt.Empty | TzCostCenterFrnFilter.isMethod;
             manager.Criteria.Add(TzCostCenterFilter.UsedProject, TzSQLOperator.Equal, IsProject, true);
             manager.Criteria.Add(TzCostCenterFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
             if (strFromCC != string.Empty)
@@ -134,7 +136,9 @@ namespace JalraRex
 				manager.Criteria.Add(TzPostingFrnFilter.DocumentDate, TzSQLOperator.GreaterEqual, dtStart, true);
 			}
 			manager.Criteria.Add(TzPostingFrnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
-			manager.Criteria.Add(TzPostingFrnFilter.CurrentPosting, TzSQLOperator.Equal, false, true);
+			// gebucht ist in diesem Schema ein bestätigter, nicht gelöschter Beleg (eine Spalte CurrentPosting hat die Buchung nicht)
+			manager.Criteria.Add(TzPostingFrnFilter.StatusIsPosted, TzSQLOperator.Equal, true, true);
+			manager.Criteria.Add(TzPostingFrnFilter.isDeleted, TzSQLOperator.Equal, false, true);
             
 			if((err = manager.dbSelect(out dtPostings1)) != TzCommandError.NoError)
 				return err;
@@ -143,10 +147,9 @@ namespace JalraRex
 			manager.Table = TzTable.Posting;
             
 			manager.SelFlt = manager.SelFlt.All;
-			manager.FrnFlt = manager.FrnFlt.Empty | TzPostingFrnFilter.CcParentAccount | TzPostingFrnFilter.CcParentCostCenter | TzPostingFrnFilter.DocumentDate |
-				TzPostingFrnFilter.DocumentFID | TzPostingFrnFilter.DocumentID | TzPostingFrnFilter.FiscalPeriodFID |
-				TzPostingFrnFilter.FiscalPeriodID | TzPostingFrnFilter.OrderView | TzPostingFrnFilter.CbRelatedPosting |
-				TzPostingFrnFilter.CbSourcePosting | TzPostingFrnFilter.InsertOrder | TzPostingFrnFilter.InsertIP;
+			// vom Beleg Datum und Nummer, vom Konto der Code (nach ihm ordnet der Auszug); Perioden, Verweise der Kostenstellen-
+			// Buchungen und Erfassungsdaten eines anderen Schemas hat die Buchung hier nicht
+			manager.FrnFlt = manager.FrnFlt.Empty | TzPostingFrnFilter.DocumentDate | TzPostingFrnFilter.docNum | TzPostingFrnFilter.accountCode;
 
 			manager.Criteria.Add(TzPostingFilter.CostCenterFID, TzSQLOperator.In, SQLTransaction.TableColumnToArray(m_dataMember, TzCostCenterFilter.ID), true);
 			if (!IsProjectWhole)
@@ -154,15 +157,19 @@ namespace JalraRex
 				manager.Criteria.Add(TzPostingFrnFilter.DocumentDate, TzSQLOperator.GreaterEqual, dtFrom, true);
 				manager.Criteria.Add(TzPostingFrnFilter.DocumentDate, TzSQLOperator.LessEqual, dtTo, true);
 			}
+			manager.Criteria.Add(TzPostingFrnFilter.StatusIsPosted, TzSQLOperator.Equal, true, true);
+			manager.Criteria.Add(TzPostingFrnFilter.isDeleted, TzSQLOperator.Equal, false, true);
+			// unsichtbar ist die Buchung hier mit isInvisible: gezeigt werden die sichtbaren, die unsichtbaren nur am ersten
+			// und letzten Tag
 			if (bSupressInvisible)
 			{
 				manager.Criteria.BeginGroup();
 				{
-					manager.Criteria.Add(TzPostingFilter.Visible, TzSQLOperator.Equal, false, true);
+					manager.Criteria.Add(TzPostingFilter.isInvisible, TzSQLOperator.Equal, false, true);
 					manager.Criteria.GroupOperator(TzSQLGroupOperator.OR);
 					manager.Criteria.BeginGroup();
 					{
-						manager.Criteria.Add(TzPostingFilter.Visible, TzSQLOperator.Equal, true, true);
+						manager.Criteria.Add(TzPostingFilter.isInvisible, TzSQLOperator.Equal, true, true);
 						manager.Criteria.GroupOperator(TzSQLGroupOperator.AND);
 						if (!IsProjectWhole)
 						{
@@ -203,7 +210,7 @@ namespace JalraRex
 			{
                 TzDataRow drCostCenter = new TzDataRow(m_dataMember.Rows[i]);
 
-                if (drCostCenter[TzCostCenterFrnFilter.Empty].BooleanValue)
+                if (drCostCenter[TzCostCenterFrnFilter.isMethod].BooleanValue)
                 {
                     m_dataMember.Rows.RemoveAt(i);
                     --i;

@@ -499,12 +499,19 @@ static class Translator
 	[ThreadStatic] public static Func<string, string, SqlType> ColumnTypeOf;
 
 	/// <summary>SUM/MIN/MAX/AVG über eine Tabellenspalte (auch in COALESCE/IFNULL als erstes Argument) haben wie bei SQL Server
-	/// den Typ der Spalte: SUM(decimal(p,s)) ist decimal(38,s), AVG(decimal(p,s)) decimal(38,max(s,6)).</summary>
+	/// den Typ der Spalte: SUM(decimal(p,s)) ist decimal(38,s), AVG(decimal(p,s)) decimal(38,max(s,6)). ISNULL(spalte, x) hat wie
+	/// bei SQL Server den Typ der Spalte (ISNULL(int, '0') ist int).</summary>
 	static SqlType AggregateType(List<Tok> t, int a, int b)
 	{
 		if (a + 1 >= b || !t[a + 1].IsSym("(") || ColumnTypeOf == null) return null;
 		int close = Match(t, a + 1);
-		if ((t[a].Is("COALESCE") || t[a].Is("IFNULL")) && close < b) return AggregateType(t, a + 2, SplitRanges(t, a + 2, close)[0].Item2);
+		if ((t[a].Is("COALESCE") || t[a].Is("IFNULL")) && close < b)
+		{
+			var (fa, fb) = SplitRanges(t, a + 2, close)[0];
+			if (t[a].Is("IFNULL") && fb - fa == 3 && t[fa].IsName && t[fa + 1].IsSym(".") && t[fa + 2].IsName)
+				return ColumnRefType(t, t[fa].Name, t[fa + 2].Name);
+			return AggregateType(t, a + 2, fb);
+		}
 		string fn = t[a].Text.ToUpperInvariant();
 		if (fn is not ("SUM" or "MIN" or "MAX" or "AVG")) return null;
 		// Argument: [alias].[spalte] oder [spalte]

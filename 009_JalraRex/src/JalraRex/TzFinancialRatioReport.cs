@@ -6,24 +6,14 @@ using TzFilterManager = IxtaVik;
 using TzNetIntf = IxtaVik.INetClient;
 using TzMng = IxtaVik;
 using TzReportTypes = IxtaVik;
-using TzExceptMsg = IxtaVik.ITzException;
 using TzRWUtil = IxtaVik;
 using TzSQLUtil = IxtaVik;
 using SQLTransaction = IxtaVik;
 using Rwt = System.Runtime.Serialization.Formatters;
-using TzReportZipper = IxtaVik.TzReportZipper;
-using TzXmlPaperSize = IxtaVik.TzXmlPaperSize;
-using TzXmlContainer = IxtaVik.TzXmlContainer;
-using TzLongtextParamType = IxtaVik.TzLongtextParamType;
 using TzTable = IxtaVik.TzTable;
-using TzPrintType = IxtaVik.TzPrintType;
 using TzReportType = IxtaVik.TzReportType;
 using TzCommandError = IxtaVik.TzCommandError;
 using TzFRTreeType = IxtaVik.TzFRTreeType;
-using TzPrintExitCode = IxtaVik.TzPrintExitCode;
-using TzAccessMode = IxtaVik.TzAccessMode;
-using TzLegalEntityType = IxtaVik.TzLegalEntityType;
-using TzXmlOrientationType = IxtaVik.TzXmlOrientationType;
 
 namespace JalraRex
 {

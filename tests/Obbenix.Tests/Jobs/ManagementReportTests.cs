@@ -1,0 +1,115 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Reflection;
+using IxtaVik;
+using JalraRex;
+using Obbenix.Tests.Server;
+using Xunit;
+using static Obbenix.Tests.Server.CommandSession;
+using Books = Obbenix.Tests.Server.BalanceSheetReportTests.Books;
+
+namespace Obbenix.Tests.Jobs
+{
+	/// <summary>
+	/// Führungsberichte in den Büchern der Bilanz (BalanceSheetReportTests): die Geldflussrechnung (TzCashFlowReport über
+	/// TzFRBaseReport, die Formeln ihres Baums über den Salden je Monat). Die Demo-Lizenz hat die Gruppe Reporting (wie
+	/// Budgeting) nicht: gedruckt über den Befehl des Clients antwortet der Server mit dem Fehler der Lizenz; die Daten des
+	/// Berichts rechnet der Test dahinter im Prozess (Filter und Datenbereich wie TzReportBase.GetDataSet nach der Prüfung).
+	/// </summary>
+	[Collection(TzServerCollection.Name)]
+	public class ManagementReportTests
+	{
+		readonly TzServerFixture fixture;
+		public ManagementReportTests(TzServerFixture fixture) { this.fixture = fixture; }
+
+		// Datenbereich des Berichts, wie ihn GetDataSet hinter der Lizenzprüfung bildet (Filter mit den Werten der Anfrage)
+		static DataTable BehindTheCheck(TzNetClient c, TzReportType type, DataTable filter)
+		{
+			const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
+			object report = typeof(TzNetClient).Assembly.GetType("JalraRex.TzReportsManager").GetMethod("GetReportByType", flags).Invoke(null, new object[] { type });
+			CommandSession.Open(c);
+			try
+			{
+				Assert.Equal(TzCommandError.OK, report.GetType().GetMethod("GetFilter", flags).Invoke(report, new object[] { c, filter }));
+				Assert.Equal(TzCommandError.OK, report.GetType().GetMethod("GetDataMember", flags).Invoke(report, new object[] { c }));
+				return (DataTable)report.GetType().GetProperty("DataMember", flags).GetValue(report);
+			}
+			finally
+			{
+				CommandSession.Done(c);
+			}
+		}
+
+		// Geldflussbaum: Gruppe "Flüssige Mittel" mit den Veränderungen von Kasse und Bank im Zeitraum
+		static void CashFlowTree(TzNetClient c, int client)
+		{
+			CommandSession.Open(c);
+			int tree = Insert(c, $"INSERT INTO [FRTree] ([clientFID], [treeOrder], [name], [treeType]) VALUES ({client}, 0, 'Geldfluss', {(int)TzFRTreeType.CashFlow})");
+			int group = Insert(c, $"INSERT INTO [FRTreeView] ([frTreeFID], [parentItemFID], [itemOrder], [name], [itemType]) VALUES ({tree}, -1, 0, 'Flüssige Mittel', 0)");
+			Scalar(c, $"INSERT INTO [FRGroupItem] ([frTreeViewFID], [isFound], [increase], [decrease], [total]) VALUES ({group}, 1, 'Zunahme', 'Abnahme', 'Total')");
+			int order = 0;
+			foreach (var (name, formula) in new[] { ("Kasse", "balance[1000] - balanceCF[1000]"), ("Bank", "balance[1020] - balanceCF[1020]") })
+			{
+				int item = Insert(c, "INSERT INTO [FRTreeView] ([frTreeFID], [parentItemFID], [itemOrder], [name], [itemType]) VALUES (@t, @g, @o, @n, 1)",
+					new SqlParameter("@t", tree), new SqlParameter("@g", group), new SqlParameter("@o", ++order), new SqlParameter("@n", name));
+				Scalar(c, "INSERT INTO [FRFormulaItem] ([frTreeViewFID], [formulaString], [formulaType], [isDebit]) VALUES (@i, @f, 0, 1)",
+					new SqlParameter("@i", item), new SqlParameter("@f", formula));
+			}
+			CommandSession.Done(c);
+		}
+
+		[Fact]
+		public void CashFlowComputesItsFormulasFromThePostingsBehindTheLicenceCheck()
+		{
+			using (Books books = new BalanceSheetReportTests(fixture).CreateBooks("Geldfluss AG", "GF"))
+			{
+				TzNetClient c = books.Client;
+				CashFlowTree(c, books.ClientID);
+				var filter = new DataTable("ReportFilter");
+				filter.Columns.Add("dateFrom", typeof(DateTime));
+				filter.Columns.Add("dateUntil", typeof(DateTime));
+				filter.Rows.Add(new DateTime(2025, 1, 1), new DateTime(2025, 12, 31));
+				// das Jahr 2025: Kasse 0 → 800, Bank 5000 → 5400; die Gruppe summiert ihre Formeln
+				DataRow[] rows = BehindTheCheck(c, TzReportType.CASH_FLOW, filter).Rows.Cast<DataRow>().ToArray();
+				decimal Result(string name) => Convert.ToDecimal(rows.Single(r => (string)r["name"] == name)["result"]);
+				Assert.Equal(BalanceSheetReportTests.PostedBalance(c, books.Cash, new DateTime(2025, 12, 31)), Result("Kasse"));
+				Assert.Equal(800m, Result("Kasse"));
+				Assert.Equal(400m, Result("Bank"));
+				Assert.Equal(1200m, Result("Flüssige Mittel"));
+				// die Formeln unter ihrer Gruppe (TzCashFlowReport): Ebene, Name und Fonds-Angaben der Gruppe
+				DataRow bank = rows.Single(r => (string)r["name"] == "Bank");
+				Assert.Equal(1, (int)bank["groupLevel"]);
+				Assert.Equal("Flüssige Mittel", (string)bank["parentName"]);
+				Assert.Equal("Zunahme", (string)bank["parentIncrease"]);
+
+				// nur der Januar: vor den Belegen (10.2., 5.3.) verändern sich die flüssigen Mittel nicht
+				filter.Rows[0]["dateUntil"] = new DateTime(2025, 1, 31);
+				rows = BehindTheCheck(c, TzReportType.CASH_FLOW, filter).Rows.Cast<DataRow>().ToArray();
+				Assert.Equal(0m, Result("Kasse"));
+				Assert.Equal(0m, Result("Flüssige Mittel"));
+			}
+		}
+
+		[Fact]
+		public void ReportsOfTheGroupsReportingAndBudgetingAreRefusedByTheDemoLicence()
+		{
+			using (Books books = new BalanceSheetReportTests(fixture).CreateBooks("Lizenz Bericht AG", "LB"))
+			{
+				TzNetClient c = books.Client;
+				CommandSession.Open(c);
+				Guid cashFlow = VatReportTests.Report(c, books.ClientID, TzReportType.CASH_FLOW, "Geldflussrechnung");
+				Guid budget = VatReportTests.Report(c, books.ClientID, TzReportType.BUDGET, "Budget");
+				Guid managment = VatReportTests.Report(c, books.ClientID, TzReportType.MANADGMENT, "Führungsbericht");
+				CommandSession.Done(c);
+				// Reporting (Geldflussrechnung) und Budgeting (Budget) nicht, der Führungsbericht (Kontenplan) schon
+				foreach (Guid report in new[] { cashFlow, budget })
+					using (TzQuery answer = AskWithFiles(c, TzCommand.CMD_REPORT_EXPORT_FILE, BalanceSheetReportTests.ReportQuery(report, new DateTime(2025, 1, 1), new DateTime(2025, 12, 31))))
+						Assert.Equal(TzCommandError.ActionNotLicensed, answer.Result);
+				using (TzQuery answer = AskWithFiles(c, TzCommand.CMD_REPORT_EXPORT_FILE, BalanceSheetReportTests.ReportQuery(managment, new DateTime(2025, 1, 1), new DateTime(2025, 12, 31))))
+					Assert.True(answer.Result == TzCommandError.OK, BalanceSheetReportTests.ErrorText(answer));
+			}
+		}
+	}
+}

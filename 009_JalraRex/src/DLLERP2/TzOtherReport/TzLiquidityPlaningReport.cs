@@ -83,29 +83,34 @@ namespace JalraRex
 
             dbm.Table = TzTable.Account;
 
+            // Code und Name des Kontos stehen in diesem Schema am Knoten des Kontenplans (die Salden unten tragen keinen Namen);
+            // aktiv ist ein Konto, das nicht inaktiv ist
             dbm.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.accountID;
+            dbm.FrnFlt = dbm.FrnFlt.Empty | TzAccountFrnFilter.code | TzAccountFrnFilter.name;
             dbm.Criteria.Add(TzAccountFrnFilter.agencyFID, TzSQLOperator.EqualTo, TZ_CI.ClientID);
-            dbm.Criteria.Add(TzAccountFilter.isActive, TzSQLOperator.EqualTo, true);
+            dbm.Criteria.Add(TzAccountFilter.isInactiv, TzSQLOperator.EqualTo, false);
             dbm.Order.Add(TzAccountFrnFilter.code);
 
             result = dbm.dbSelect(out dtAccount);
             if (result != TzCommandError.None)
                 return result;
 
+            DataTable dtBalance = null;
             result = TzReportCalculator.GetAccountsBalancesWithDataView(TZ_CI,
                      SQLTransaction.TableColumnToArray(dtAccount, TzAccountFilter.accountID),
-                     today, valueDate, ref dtAccount);
+                     today, valueDate, ref dtBalance);
 
             if (result != TzCommandError.None)
                 return result;
 
-            foreach (DataRow row in dtAccount.Rows)
+            foreach (DataRow account in dtAccount.Rows)
             {
+                DataRow row = dtBalance.Select("accountID = " + account["accountID"])[0];
                 DataRow newRow = m_dataMember.NewRow();
                 m_dataMember.Rows.Add(newRow);
-                newRow["code"] = row["code"];
+                newRow["code"] = account["code"];
                 newRow["accountFID"] = row["accountID"];
-                newRow["name"] = row["name"];
+                newRow["name"] = account["name"];
                 newRow["itemType"] = 0;
                 newRow["balance"] = row["balance"];
                 newRow["overdue"] = row["balance"];
@@ -147,17 +152,19 @@ namespace JalraRex
 
             dbm.SelFlt = dbm.SelFlt.Empty | TzInvoiceFilter.dueDate;
 
+            // der offene Betrag (customBalance, unten gelesen) ist ein berechnetes Fremdfeld; die Art des Kontos hat die Rechnung
+            // hier nicht: ihr Konto ist das ihrer Zahlungsart
             dbm.FrnFlt = dbm.FrnFlt.Empty | TzInvoiceFrnFilter.accountCode
                                           | TzInvoiceFrnFilter.accountFID
                                           | TzInvoiceFrnFilter.accountName
-                                          | TzInvoiceFrnFilter.accountType;
+                                          | TzInvoiceFrnFilter.customBalance;
 
             dbm.Criteria.Add(TzInvoiceFilter.agencyFID, TzSQLOperator.EqualTo, TZ_CI.ClientID);
             dbm.Criteria.Add(TzInvoiceFilter.personRoleFID, TzSQLOperator.EqualTo, (int)personRole);
-            dbm.Criteria.Add(TzInvoiceFrnFilter.accountType, TzSQLOperator.OtherThan, 0);
+            dbm.Criteria.Add(TzInvoiceFrnFilter.accountFID, TzSQLOperator.OtherThan, -1);
             if (!includeNotAuthorized)
                 dbm.Criteria.Add(TzInvoiceFilter.isAuthorized, TzSQLOperator.EqualTo, true);
-            dbm.Criteria.Add(TzInvoiceFilter.isInstallment, TzSQLOperator.EqualTo, false);
+            // Teilzahlungsrechnungen (isInstallment) kennt dieses Schema nicht
             dbm.SetParam(TzFieldParam.OverdueDate, valueDate);
             dbm.Order.Add(TzInvoiceFrnFilter.accountCode);
 
@@ -209,8 +216,8 @@ namespace JalraRex
 
             dbm.Criteria.Add(TzStandingOrderFilter.agencyFID, TzSQLOperator.EqualTo, TZ_CI.ClientID);
             dbm.Criteria.Add(TzStandingOrderFilter.isDebit, TzSQLOperator.EqualTo, isDebit);
-            dbm.Criteria.Add(TzStandingOrderFrnFilter.isDeleted, TzSQLOperator.EqualTo, false);
-            dbm.Order.Add(TzStandingOrderFilter.accountFID);
+            // ein Löschkennzeichen und ein Konto hat der Dauerauftrag in diesem Schema nicht
+            dbm.Order.Add(TzStandingOrderFilter.startDate);
 
             TzCommandError result;
             DataTable dtStandingOrder;

@@ -92,7 +92,7 @@ namespace JalraRex
         /*[TzDepreciationTableReport]*/ DEPRECIATION_TABLE = 72,
         /*[TzCapitalStatementReport]*/ CAPITAL_STATEMENT = 74,
         [TzFinancialRatioReport] FINANCIAL_RATIO = 75,
-        /*[TzLiquidityPlaningReport]*/ LIQUIDITY_PLANING = 77,
+        [TzLiquidityPlaningReport] LIQUIDITY_PLANING = 77,
         [TzProjectSingleReport] PROJECTS_SINGLE = 81,
         /*[TzClientsListReport]*/ CLIENTS = 57,
         /*[TzClientAddressLabelReport]*/ CLIENT_ADDRESS_LABELS = 58,

@@ -41,10 +41,7 @@ namespace Obbenix.Tests.Jobs
 			settings.Columns.Add("exportTarget", typeof(int));
 			settings.Columns.Add("saveFilter", typeof(bool));
 			settings.Rows.Add((int)LlExportTarget.Xml, false);
-			DataTable dtFilter = ds.Tables.Add("ReportFilter");
-			foreach (var f in filter)
-				dtFilter.Columns.Add(f.column, f.value.GetType());
-			dtFilter.Rows.Add(filter.Select(f => f.value).ToArray());
+			ds.Tables.Add(ManagementReportTests.Filter(filter));
 			string file;
 			using (TzQuery answer = AskWithFiles(books.Client, TzCommand.CMD_REPORT_EXPORT_FILE, ds))
 			{
@@ -96,6 +93,11 @@ namespace Obbenix.Tests.Jobs
 				Assert.Equal(-150m, Convert.ToDecimal(Row(printed, "_Report_COATreeView", "code", "1020")["costCenter2"]));
 				Assert.Equal(0m, Convert.ToDecimal(Row(printed, "_Report_COATreeView", "code", "1020")["costCenter1"]));
 				Assert.Equal(190m, Convert.ToDecimal(Row(printed, "_Report_COATreeView", "code", "A")["costCenter1"]));
+				// mehrere Kostenstellen (hinter der Lizenzprüfung, Gruppe Reporting): K1 bis K2 als Spalte
+				DataTable multi = ManagementReportTests.BehindTheCheck(c, TzReportType.MULTI_COSTCENTER, ManagementReportTests.Filter(
+					("columnType1", (int)TzAmountReportColumnType.CostCenter), ("columnFrom1", "K1"), ("columnTo1", "K2")));
+				Assert.Equal(190m, Convert.ToDecimal(multi.Rows.Cast<DataRow>().First(r => ((string)r["code"]).Trim() == "1000")["amount1"]));
+				Assert.Equal(-150m, Convert.ToDecimal(multi.Rows.Cast<DataRow>().First(r => ((string)r["code"]).Trim() == "1020")["amount1"]));
 
 				// Auszug: K1 mit seinen Buchungen und der Hälfte der Buchung auf K3, laufender Saldo; K2 im Haben; die Methode
 				// selbst und das Projekt ohne eigenen Auszug

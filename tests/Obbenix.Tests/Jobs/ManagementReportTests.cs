@@ -25,7 +25,7 @@ namespace Obbenix.Tests.Jobs
 		public ManagementReportTests(TzServerFixture fixture) { this.fixture = fixture; }
 
 		// Datenbereich des Berichts, wie ihn GetDataSet hinter der Lizenzprüfung bildet (Filter mit den Werten der Anfrage)
-		static DataTable BehindTheCheck(TzNetClient c, TzReportType type, DataTable filter)
+		internal static DataTable BehindTheCheck(TzNetClient c, TzReportType type, DataTable filter)
 		{
 			const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Static | BindingFlags.Instance;
 			object report = typeof(TzNetClient).Assembly.GetType("JalraRex.TzReportsManager").GetMethod("GetReportByType", flags).Invoke(null, new object[] { type });
@@ -40,6 +40,16 @@ namespace Obbenix.Tests.Jobs
 			{
 				CommandSession.Done(c);
 			}
+		}
+
+		// Filter mit den Werten der Anfrage (die übrigen gibt der Bericht vor)
+		internal static DataTable Filter(params (string column, object value)[] values)
+		{
+			var filter = new DataTable("ReportFilter");
+			foreach (var v in values)
+				filter.Columns.Add(v.column, v.value.GetType());
+			filter.Rows.Add(values.Select(v => v.value).ToArray());
+			return filter;
 		}
 
 		// Geldflussbaum: Gruppe "Flüssige Mittel" mit den Veränderungen von Kasse und Bank im Zeitraum
@@ -67,10 +77,7 @@ namespace Obbenix.Tests.Jobs
 			{
 				TzNetClient c = books.Client;
 				CashFlowTree(c, books.ClientID);
-				var filter = new DataTable("ReportFilter");
-				filter.Columns.Add("dateFrom", typeof(DateTime));
-				filter.Columns.Add("dateUntil", typeof(DateTime));
-				filter.Rows.Add(new DateTime(2025, 1, 1), new DateTime(2025, 12, 31));
+				DataTable filter = Filter(("dateFrom", new DateTime(2025, 1, 1)), ("dateUntil", new DateTime(2025, 12, 31)));
 				// das Jahr 2025: Kasse 0 → 800, Bank 5000 → 5400; die Gruppe summiert ihre Formeln
 				DataRow[] rows = BehindTheCheck(c, TzReportType.CASH_FLOW, filter).Rows.Cast<DataRow>().ToArray();
 				decimal Result(string name) => Convert.ToDecimal(rows.Single(r => (string)r["name"] == name)["result"]);
@@ -89,6 +96,17 @@ namespace Obbenix.Tests.Jobs
 				rows = BehindTheCheck(c, TzReportType.CASH_FLOW, filter).Rows.Cast<DataRow>().ToArray();
 				Assert.Equal(0m, Result("Kasse"));
 				Assert.Equal(0m, Result("Flüssige Mittel"));
+
+				// Liquiditätsplanung am 30. Juni: die Konten mit ihrem Saldo, die Miete (monatlich ab 15. Januar) in den Spalten
+				// "fällig in 10, 20 ... 60 Tagen" mit den Terminen bis dahin
+				CommandSession.Open(c);
+				Scalar(c, "INSERT INTO [StandingOrder] ([clientFID], [orderType], [startDate], [periodicity], [isDebit], [amount], [amountFc], [exchangeRate], " +
+					$"[currencyFID], [recurrence], [name]) VALUES ({books.ClientID}, 0, '2025-01-15', {(int)TzStandingOrderPeriod.Month}, 0, 250, 250, 1, -1, 12, 'Miete')");
+				CommandSession.Done(c);
+				rows = BehindTheCheck(c, TzReportType.LIQUIDITY_PLANING, Filter(("valueDate", new DateTime(2025, 6, 30)))).Rows.Cast<DataRow>().ToArray();
+				Assert.Equal(5400m, Convert.ToDecimal(rows.Single(r => (string)r["name"] == "Bank")["balance"]));
+				DataRow rent = rows.Single(r => (string)r["name"] == "Miete");
+				Assert.Equal(new[] { 0m, 250m, 250m, 250m, 500m, 500m }, Enumerable.Range(0, 6).Select(i => Convert.ToDecimal(rent["DueWithnDays" + i])));
 			}
 		}
 

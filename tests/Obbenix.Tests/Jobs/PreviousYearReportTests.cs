@@ -81,6 +81,15 @@ namespace Obbenix.Tests.Jobs
 				Assert.Equal(1200m, BalanceSheetReportTests.Balance(rows, "2000"));
 				Assert.Equal(1200m, Prev("2000"));
 				Assert.Equal(6200m, Prev("P"));
+
+				// mehrere Beträge (hinter der Lizenzprüfung, Gruppe Reporting): der Saldo des Geschäftsjahrs (Joker "</</<" bis
+				// ">/>/>") und eine Formel über ihm
+				DataTable multi = ManagementReportTests.BehindTheCheck(c, TzReportType.MULTI_AMOUNT, ManagementReportTests.Filter(
+					("columnType1", (int)TzAmountReportColumnType.Balance), ("columnType2", (int)TzAmountReportColumnType.NetAmountScript),
+					("columnFormula2", "[1] - 500")));
+				DataRow cash = multi.Rows.Cast<DataRow>().First(r => ((string)r["code"]).Trim() == "1000");
+				Assert.Equal(500m, Convert.ToDecimal(cash["amount1"]));
+				Assert.Equal(0m, Convert.ToDecimal(cash["amount2"]));
 			}
 		}
 	}

@@ -175,6 +175,10 @@ namespace IxtaVik
             date = DateTime.MinValue;
             if (string.IsNullOrEmpty(jokerString))
                 return false;
+            // Tag/Monat/Jahr nur mit ihren Zeichen, ohne Buchstaben ("</</<", ">/>/>", wie 009 TzMultiAmountReport sie schreibt)
+            string[] parts = jokerString.Trim('[', ']').Split('/', '.');
+            if (parts.Length == 3 && !Regex.IsMatch(jokerString, "[A-Za-z0-9]") && Regex.IsMatch(jokerString, "[<>]"))
+                jokerString = "[" + parts[0] + "d." + parts[1] + "m." + parts[2] + "yyyy]";
             string text = new TzDateStringJokerManager(BeginFYDate, EndFYDate, DateTime.Today).GetString(jokerString.Contains("[") ? jokerString : "[" + jokerString + "]");
             return DateTime.TryParse(text, System.Globalization.CultureInfo.GetCultureInfo("de-CH"), System.Globalization.DateTimeStyles.None, out date);
         }

@@ -238,6 +238,8 @@ namespace JalraRex
             { TzCommand.CMD_MD_VATCODE_DELETE, c => OnMDVatCommon.OnMDVat.bllDelete(c) },
             { TzCommand.CMD_MD_VATCODES_BY_CLIENTFID_GET, c => OnMDVatCommon.OnMDVat.bllGetByClientID(c) },
             { TzCommand.CMD_MD_VAT_GET_ALL_RATES, c => OnMDVatCommon.OnMDVat.bllGetAllRates(c) },
+            // MWST-Prüfung (issue 39): die MWST-Daten des Mandanten durch die Prüfungen des Imports (015 TzFormImportProtocol, VerifyVAT)
+            { TzCommand.CMD_MD_VAT_VERIFY, c => OnMDVatCommon.OnMDVat.bllVATVerify(c) },
             // Stammdaten (issue 15): Währungen mit Tageskursen (JALRAREX_Net/OnMDCurrency.cs)
             { TzCommand.CMD_MD_CURRENCIES_GET, c => OnMDCurrency.bllGet(c) },
             // Stammdaten (issue 23): Währung speichern/löschen (JALRAREX_Net/OnMDCurrency.cs), "als Standard setzen" (JALRAREX_Net/OnMDDefault.cs)

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
@@ -339,9 +339,9 @@ namespace JalraRex
                 return TzCommandError.Ok;
             }
 
-            // bllVATVerify (CMD_MD_VAT_VERIFY) exportiert und importiert die Tabellen Analytic, AccountCategory, Asset und
-            // AccountGroup eines anderen Schemas (hier nicht vorhanden) und Account über TzAccountManager (noch nicht im Build)
-#if MWST_PRUEFUNG_AUSSTEHEND
+            // bllVATVerify (CMD_MD_VAT_VERIFY): die MWST-Daten des Mandanten gehen durch die Prüfungen des Imports wie bei
+            // CMD_CLIENT_VERIFY (bllVerifyClient); die Tabellen Analytic, AccountCategory, Asset und AccountGroup des
+            // anderen Schemas gibt es hier nicht, die Sätze der Codes stehen in VATRate
             internal static TzCommandError bllVATVerify(TzNetClient TZ_CI)
             {
                 TzCommandError err = TzCommandError.Ok;
@@ -350,15 +350,14 @@ namespace JalraRex
                 tzExportSettings.ExportKind = TzExportKind.All;
                 tzExportSettings.TableFilter = TzFilter.EmptyFilter |
                                                 TzTable.VATPeriod | 
-                                                TzTable.VAT | 
-                                                TzTable.Account | TzTable.Analytic | TzTable.AccountCategory |
-                                                TzTable.Asset | TzTable.AccountGroup | TzTable.Currency;
-                tzExportSettings.SystemDataState = CheckState.All;
+                                                TzTable.VAT | TzTable.VATRate |
+                                                TzTable.Account | TzTable.Currency;
+                tzExportSettings.SystemDataState = System.Windows.Forms.CheckState.Indeterminate; // All: die Tabellen des Filters
 
                 TzDataManager dataMan = new TzDataManager(TZ_CI, false);
                 dataMan.withValidation = false;
                 dataMan.clientID = TZ_CI.ClientID;
-                dataMan.systemDataState = CheckState.All;
+                dataMan.systemDataState = CheckState.Indeterminate;
                 dataMan.errHandling = TzDataManager.ErrorHandling.Cancel;
 
                 using (DataSet dsMandantData = new DataSet())
@@ -373,7 +372,6 @@ namespace JalraRex
                 }
                 return err;
             }
-#endif
         }
     }
 }

@@ -1,0 +1,47 @@
+using System.Data.SqlClient;
+using IxtaVik;
+using Obbenix.Tests.SqlServer;
+using Xunit;
+using static Obbenix.Tests.Server.DataViewTests;
+
+namespace Obbenix.Tests.Server
+{
+	/// <summary>
+	/// MWST-Prüfung (CMD_MD_VAT_VERIFY, 009 OnMDVat.bllVATVerify, wie 015 TzFormImportProtocol sie als VerifyVAT schickt): die
+	/// MWST-Perioden, Codes, Konten und Währungen des Mandanten gehen durch die Prüfungen des Imports.
+	/// </summary>
+	[Collection(TzServerCollection.Name)]
+	public class VatVerifyTests
+	{
+		readonly TzServerFixture fixture;
+		public VatVerifyTests(TzServerFixture fixture) { this.fixture = fixture; }
+
+		[Fact]
+		public void RateOfAPeriodThatDoesNotExistFailsTheCheck()
+		{
+			using (Connection c = fixture.Connect())
+			{
+				LoginWithClient(c);
+				using (TzQuery answer = c.Ask(TzCommand.CMD_MD_VATCODE_SAVE, In(MasterDataTests.VatRow(-1, "PRUEF", 2.6m))))
+					Assert.Equal(TzCommandError.OK, answer.Result);
+				using (TzQuery answer = c.Ask(TzCommand.VerifyVAT))
+					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+
+				// ein Satz des Codes in einer Periode, die es nicht gibt (an den Handlern vorbei geschrieben): die Prüfung bricht ab
+				using (SqlConnection db = fixture.OpenDatabase())
+					SqlStandInFixture.Exec(db, "INSERT INTO [VATRate] ([vatFID], [vatPeriodFID], [isInputTax], [rate], [quote]) " +
+						"SELECT [vatID], 987654, 0, 2.6, 100 FROM [VAT] WHERE [code] = 'PRUEF'");
+				try
+				{
+					using (TzQuery answer = c.Ask(TzCommand.VerifyVAT))
+						Assert.True(answer.Result == TzCommandError.JS_ImportCanceled, TzBooksTests.Describe(answer));
+				}
+				finally
+				{
+					using (SqlConnection db = fixture.OpenDatabase())
+						SqlStandInFixture.Exec(db, "DELETE FROM [VATRate] WHERE [vatPeriodFID] = 987654");
+				}
+			}
+		}
+	}
+}

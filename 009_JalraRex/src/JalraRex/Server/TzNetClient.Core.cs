@@ -471,10 +471,12 @@ namespace JalraRex
             // Kennzahlen und Rechnungen der Partei im Register "Details" des Parteifensters (015 TzFormParty.GetStatistics;
             // JalraRex/OnInvoice.PartyStatistics.cs, Kennzahlen wie CMD_COURSE_OF_BUSINESS_GET)
             { TzCommand.QuerySBUser, c => OnInvoice.GetPartyStatistics(c) },
-            // Rechnungsbeträge neu berechnen: Auswahl und Schreiben (015 Menü Recalculate, Debug-Modus: mbi_ConvertInvoices_Click,
+            // Rechnungsbeträge und doppelte Rechnungsbuchungen neu berechnen: Auswahl und Schreiben (015 Menü Recalculate, Debug-Modus: mbi_ConvertInvoices_Click,
             // TzFormInvoiceConvert; JalraRex/OnInvoice.Recalculate.cs)
             { TzCommand.CMD_INVOICE_SELECT_FOR_RECALCULATION, c => OnInvoice.SelectRecalculationInvoices(c) },
             { TzCommand.CMD_INVOICE_RECALCULATE_AMOUNTS, c => OnInvoice.RecalculateInvoiceAmounts(c) },
+            { TzCommand.CMD_INVOICE_SELECT_FOR_DUPLICATE_RECALCULATION, c => OnInvoice.SelectDuplicateRecalculationInvoices(c) },
+            { TzCommand.CMD_INVOICE_RECALCULATE_DUPLICATE_AMOUNTS, c => OnInvoice.RecalculateDuplicateInvoiceAmounts(c) },
             // Zahlungslauf (issue 23, inv28): offene Rechnungen für die Zahlungslauf-Maske (015 TzPaymentRunEditor,
             // TzInvoiceViewControl; JalraRex/OnInvoice.PaymentRun.cs aus TordaVo/.../OnInvoice.cs bllGetPaymentInvoiceList)
             { TzCommand.CMD_PAYMENT_GET_INVOICE_FOR_PAYMENT_RUN, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },

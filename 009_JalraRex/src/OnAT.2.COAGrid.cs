@@ -11,7 +11,8 @@ namespace JalraRex
 	/// des Mandanten (CMD_GET_COA_GRID = COA_GL_BALANCE_SHEET_SELECT) und die Standardspalten
 	/// (CMD_CREATE_DEFAULT_COA_GRID_COLUMN = COA_GL_BALANCE_SHEET_RESET_COLUMN). GetCOAGrid aus src/OnAT.2.cs,
 	/// CreateDefaultCOAGridColumn, FillCOAColumnDateByJoker und die Spalten-Befehle (speichern, Reihenfolge, löschen, lesen:
-	/// AddCOAGridColumn, UpdateCOAGridColumnsOrder, DeleteCOAGridColumn, GetCOAGridColumn) aus ZenveRaESNE/OnAT.cs, an dieses Schema angepasst: die Knoten
+	/// AddCOAGridColumn, UpdateCOAGridColumnsOrder, DeleteCOAGridColumn, GetCOAGridColumn; Spalten aus einem Bericht:
+	/// CopyCOAGridColumnFromReport) aus ZenveRaESNE/OnAT.cs, an dieses Schema angepasst: die Knoten
 	/// wie CMD_COA_TREEVIEWS_GET (SortCOATree; der Client hängt sie an parentID, hier die Gruppe groupID), die Salden aus
 	/// TzReportCalculator.GetAccountsBalanceWithDataView, Gruppen als Summe ihrer Knoten (dort COAItemManager.BuildCOA, nicht im
 	/// Build). Budget-, Kostenstellen- und Formelspalten mit Formel (dort BudgetPeriod und TzScriptManagerPolish_CoaAmount)
@@ -514,6 +515,72 @@ namespace JalraRex
 				return lastError;
 
 			TZ_CI.AddOutTable(dtCOAGridColumns);
+
+			return TzCommandError.Ok;
+		}
+
+		/// <summary>
+		/// Copy the report filters as column for Account Plan (COA_BALANCE_SHEET_COPY_COLUMN, 015 TzBalanceSheet "Spalten kopieren
+		/// von": Tabelle Report mit reportID). Die Spalten 1..12 des Filters (columnType bis zur ersten 0, wie die Mehrbetragsberichte
+		/// sie führen; ein Bericht ohne Spalten gibt keine) kommen hinter die Spalten des Mandanten. Die Titel heissen hier
+		/// balanceTitle/nominalTitle, die Spalte columnItemFID ist das Budget (budgetFID); isCF/isPercentage/Formel wie dort.
+		/// Returns an error number indicating the I/O result.
+		/// </summary>
+		/// <param name="TZ_CI">Reference to the Obbenix networked client class.</param> 
+		public static TzCommandError CopyCOAGridColumnFromReport(TzNetClient TZ_CI)
+		{
+			//get report filters from account plan
+			TzCommandError lastError = TzReportsManager.GetReportFilter(TZ_CI);
+			if (lastError != TzCommandError.Ok)
+				return lastError;
+
+			DataTable dtFilter = TZ_CI.ds_out.Tables["ReportFilter"];
+			Func<string, object> filter = name => dtFilter.Columns.Contains(name) ? dtFilter.Rows[0][name] : DBNull.Value;
+			int nOrder = 1;
+
+			//get max column order
+			TzDBManager DBMan = new TzDBManager(TZ_CI);
+			TzDataTable dtCOAGridColumns = null;
+			DBMan.Table = TzTable.COAGridColumns;
+			DBMan.TopValue = 1;
+			DBMan.SelFlt = (DBMan.SelFlt.Empty | TzCOAGridColumnFilter.ColumnOrder);
+			DBMan.Criteria.Add(TzCOAGridColumnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+			DBMan.Order.Add(TzCOAGridColumnFilter.ColumnOrder, SortOrder.Descending);
+			lastError = DBMan.dbSelect(out dtCOAGridColumns);
+			if (lastError != TzCommandError.Ok)
+				return lastError;
+			if (dtCOAGridColumns.Rows.Count > 0)
+				nOrder = dtCOAGridColumns.Rows[0][TzCOAGridColumnFilter.ColumnOrder].IntValue + 1;
+
+			//save values to column
+			for (int i = 1; i <= 12; i++)
+			{
+				if (filter("columnType" + i) == DBNull.Value || Convert.ToInt32(filter("columnType" + i)) == 0)
+					break;
+
+				TzDataRow dr = new TzDataRow(TzTable.COAGridColumns);
+				dr[TzCOAGridColumnFilter.Template].Value = filter("columnBalanceTitle" + i);
+				dr[TzCOAGridColumnFilter.budgetFID].Value = filter("columnItemFID" + i);
+				dr[TzCOAGridColumnFilter.ClientFID].Value = TZ_CI.ClientID;
+				dr[TzCOAGridColumnFilter.ColumnName].Value = filter("columnName" + i);
+				dr[TzCOAGridColumnFilter.ColumnOrder].Value = nOrder++;
+				dr[TzCOAGridColumnFilter.ColumnType].Value = Convert.ToInt32(filter("columnType" + i));
+				dr[TzCOAGridColumnFilter.DateFrom].Value = filter("dateFrom" + i);
+				dr[TzCOAGridColumnFilter.DateUntil].Value = filter("dateUntil" + i);
+				dr[TzCOAGridColumnFilter.DateFromJoker].Value = filter("dateFromJoker" + i);
+				dr[TzCOAGridColumnFilter.DateUntilJoker].Value = filter("dateUntilJoker" + i);
+				dr[TzCOAGridColumnFilter.FiscalYearFID].Value = filter("fiscalYearFID" + i);
+				dr[TzCOAGridColumnFilter.ColumnIsCF].Value = filter("columnIsCF" + i);
+				dr[TzCOAGridColumnFilter.ColumnIsPercentage].Value = filter("columnIsPercentage" + i);
+				dr[TzCOAGridColumnFilter.Title].Value = filter("columnPLTitle" + i);
+				dr[TzCOAGridColumnFilter.Value].Value = filter("columnFormula" + i);
+
+				DBMan.Table = TzTable.COAGridColumns;
+				DBMan.DataRow = dr;
+				lastError = DBMan.dbInsert();
+				if (lastError != TzCommandError.Ok)
+					return lastError;
+			}
 
 			return TzCommandError.Ok;
 		}

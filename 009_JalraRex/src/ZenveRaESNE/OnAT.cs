@@ -137,67 +137,7 @@ namespace JalraRex
 
       return TzCommandError.Ok;
     }
-    /// <summary>
-    /// Copy the report filters as column for Account Plan.
-    /// Returns an error number indicating the I/O result.
-    /// </summary>
-    /// <param name="TZ_CI">Reference to the Obbenix networked client class.</param> 
-    public static TzCommandError CopyCOAGridColumnFromReport(TzNetClient TZ_CI)
-    {
-      //get report filters from account plan
-      TzCommandError lastError = TzReportsManager.GetReportFilter(TZ_CI);
-      if (lastError != TzCommandError.Ok)
-        return lastError;
-
-      DataTable dtFilter = TZ_CI.ds_out.Tables["ReportFilter"];
-      int nOrder = 1;
-
-      //get max column order
-      TzDBManager DBMan = new TzDBManager(TZ_CI);
-      TzDataTable dtCOAGridColumns = null;
-      DBMan.Table = TzTable.COAGridColumns;
-      DBMan.TopValue = 1;
-      DBMan.SelFlt = (DBMan.SelFlt.Empty | TzCOAGridColumnFilter.ColumnOrder);
-      DBMan.Criteria.Add(TzCOAGridColumnFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
-      DBMan.Order.Add(TzCOAGridColumnFilter.ColumnOrder, SortOrder.Descending);
-      lastError = DBMan.dbSelect(out dtCOAGridColumns);
-      if (lastError != TzCommandError.Ok)
-        return lastError;
-      if (dtCOAGridColumns.Rows.Count > 0)
-        nOrder = dtCOAGridColumns.Rows[0][TzCOAGridColumnFilter.ColumnOrder].IntValue + 1;
-
-      //save values to column
-      for (int i = 1; i <= 12; i++)
-      {
-        if ((int)dtFilter.Rows[0]["columnType" + i] == 0)
-          break;
-
-        TzDataRow dr = new TzDataRow(TzTable.COAGridColumns);
-        dr[TzCOAGridColumnFilter.Template].Value = dtFilter.Rows[0]["columnBalanceTitle" + i];
-        dr[TzCOAGridColumnFilter.ItemFID].Value = dtFilter.Rows[0]["columnItemFID" + i];
-        dr[TzCOAGridColumnFilter.ClientFID].Value = TZ_CI.ClientID;
-        dr[TzCOAGridColumnFilter.ColumnName].Value = dtFilter.Rows[0]["columnName" + i];
-        dr[TzCOAGridColumnFilter.ColumnOrder].Value = nOrder++;
-        dr[TzCOAGridColumnFilter.ColumnType].Value = (int)dtFilter.Rows[0]["columnType" + i];
-        dr[TzCOAGridColumnFilter.DateFrom].Value = dtFilter.Rows[0]["dateFrom" + i];
-        dr[TzCOAGridColumnFilter.DateUntil].Value = dtFilter.Rows[0]["dateUntil" + i];
-        dr[TzCOAGridColumnFilter.DateFromJoker].Value = dtFilter.Rows[0]["dateFromJoker" + i];
-        dr[TzCOAGridColumnFilter.DateUntilJoker].Value = dtFilter.Rows[0]["dateUntilJoker" + i];
-        dr[TzCOAGridColumnFilter.FiscalYearFID].Value = dtFilter.Rows[0]["fiscalYearFID" + i];
-        dr[TzCOAGridColumnFilter.ColumnIsCF].Value = dtFilter.Rows[0]["columnIsCF" + i];
-        dr[TzCOAGridColumnFilter.ColumnIsPercentage].Value = dtFilter.Rows[0]["columnIsPercentage" + i];
-        dr[TzCOAGridColumnFilter.Title].Value = dtFilter.Rows[0]["columnPLTitle" + i];
-        dr[TzCOAGridColumnFilter.Value].Value = dtFilter.Rows[0]["columnFormula" + i];
-
-        DBMan.Table = TzTable.COAGridColumns;
-        DBMan.DataRow = dr;
-        lastError = DBMan.dbInsert();
-        if (lastError != TzCommandError.Ok)
-          return lastError;
-      }
-
-      return TzCommandError.Ok;
-    }
+    // CopyCOAGridColumnFromReport: nach OnAT.2.COAGrid.cs verschoben (im Build)
 
     /// <summary>
     /// Returns the dashboard report list.

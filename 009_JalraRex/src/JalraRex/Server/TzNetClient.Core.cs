@@ -450,13 +450,14 @@ namespace JalraRex
             { TzCommand.CMD_VAT_WRONG_POSTING_GET, c => OnAT.bllGetWrongVatPostings(c) },
             { TzCommand.CMD_VAT_WRONG_POSTING_UPDATE, c => OnAT.bllUpdateWrongVatPostings(c) },
             { TzCommand.CMD_VAT_POSTING_PERCENT_UPDATE, c => OnAT.bllUpdateVatPostingsPercent(c) },
-            // Hauptbuch, Seite "Bilanz" (val28): Kontenplan-Baum mit Betragsspalten, Standardspalten, Spalte speichern/löschen/lesen, Reihenfolge (015 TzBalanceSheet; src/OnAT.2.COAGrid.cs)
+            // Hauptbuch, Seite "Bilanz" (val28): Kontenplan-Baum mit Betragsspalten, Standardspalten, Spalte speichern/löschen/lesen, Reihenfolge, Spalten aus einem Bericht (015 TzBalanceSheet; src/OnAT.2.COAGrid.cs)
             { TzCommand.CMD_GET_COA_GRID, c => OnAT.GetCOAGrid(c) },
             { TzCommand.CMD_CREATE_DEFAULT_COA_GRID_COLUMN, c => OnAT.CreateDefaultCOAGridColumn(c) },
             { TzCommand.CMD_ADD_COA_GRID_COLUMN, c => OnAT.AddCOAGridColumn(c) },
             { TzCommand.CMD_DELETE_COA_GRID_COLUMN, c => OnAT.DeleteCOAGridColumn(c) },
             { TzCommand.CMD_GET_COA_GRID_COLUMN, c => OnAT.GetCOAGridColumn(c) },
             { TzCommand.CMD_UPDATE_COA_GRID_COLUMNS_ORDER, c => OnAT.UpdateCOAGridColumnsOrder(c) },
+            { TzCommand.CMD_COPY_COA_GRID_COLUMN_FROM_REPORT, c => OnAT.CopyCOAGridColumnFromReport(c) },
             // Kreditorenrechnungen und offene Posten (issue 23, inv23): Liste der Rechnungen einer Ansicht (015 TzInvoiceNavPane,
             // TzPayablesInvoiceDVManager; JalraRex/OnInvoice.GetInvoices.cs)
             { TzCommand.CMD_INVOICES_GET, c => OnInvoice.bllGetInvoices(c) },

@@ -1,9 +1,22 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using IxtaVik;
 
 namespace JalraRex
 {
+	/// <summary>
+	/// Geschäftsjahre archivieren (CMD_FISCALYEAR_ARCHIVE, 015 Seite Geschäftsjahre ▸ Archive, TzClient.ArchiveFiscalYear:
+	/// Tabelle FiscalYear mit dem letzten der Jahre, die gehen). Archive an dieses Schema angepasst: es führt Salden je Jahr
+	/// (Balance, bei Bilanzkonten aufgelaufen, der vorgetragene Erfolg in resultCF* des Folgejahres) statt Monats- und
+	/// Tagessalden, keine Merker falscher Buchungssalden und kein Archivjahr der Rechnungen. Das Jahr und alle früheren
+	/// gehen, ein späteres muss bleiben; ein Beleg, der mit einem Beleg nach dem Archiv verknüpft ist, hält es auf
+	/// (Fehlerprotokoll). Die Daten der Jahre gehen vorher als Datei an den Client (Anhang "archive", XML gezippt), der
+	/// Anfangsbestand der Bilanzkonten übernimmt den Stand am Beginn des ersten bleibenden Jahres, dessen Saldozeilen und
+	/// die der späteren verlieren das Archivierte. Belege der Jahre gehen mit ihren Buchungen und Verknüpfungen, Rechnungen
+	/// bis zum Ende des Archivs ohne verbleibende Buchung mit ihren Salden und Mahnungen.
+	/// </summary>
 	public partial class TzNetClient: INetClient
 	{
 		#region local commands
@@ -22,10 +35,10 @@ namespace JalraRex
 			TzDBManager dbFY = new TzDBManager(TZ_CI);
 			TzDataTable dataFY = null;
 
-			dbFY.Table = TzTable.tzFiscalYear;
-			dbFY.SelFlt = dbFY.SelFlt.Empty | TzFiscalYearFilter.tzftDateFrom | TzFiscalYearFilter.tzftDateUntil | TzFiscalYearFilter.tzftProfitAndLossAccountID;
-			dbFY.Criteria.Add(TzFiscalYearFilter.tzftFiscalYearID, TzSQLOperator.tzopEqual, fiscalYearID);
-			dbFY.Criteria.Add(TzFiscalYearFilter.tzftClientID, TzSQLOperator.tzopEqual, TZ_CI.ClientID);
+			dbFY.Table = TzTable.FiscalYear;
+			dbFY.SelFlt = dbFY.SelFlt.Empty | TzFiscalYearFilter.dateFrom | TzFiscalYearFilter.dateUntil;
+			dbFY.Criteria.Add(TzFiscalYearFilter.fiscalYearID, TzSQLOperator.Equal, fiscalYearID);
+			dbFY.Criteria.Add(TzFiscalYearFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
 
 			result = dbFY.dbSelect(out dataFY);
 			if(result != TzCommandError.eNoError)
@@ -35,10 +48,11 @@ namespace JalraRex
 				return TzCommandError.eObbenix_ArchFiscalYear;
 
 			TzDataTable dataNextFY = null;
-			dbFY.Table = TzTable.tzFiscalYear;
-			dbFY.SelFlt = dbFY.SelFlt.Empty | TzFiscalYearFilter.tzftDateFrom;
-			dbFY.Criteria.Add(TzFiscalYearFilter.tzftDateFrom, TzSQLOperator.tzopGreater, dataFY.Rows[0][TzFiscalYearFilter.tzftDateUntil].DateValue);
-			dbFY.Criteria.Add(TzFiscalYearFilter.tzftClientID, TzSQLOperator.tzopEqual, TZ_CI.ClientID);
+			dbFY.Table = TzTable.FiscalYear;
+			dbFY.SelFlt = dbFY.SelFlt.Empty | TzFiscalYearFilter.fiscalYearID | TzFiscalYearFilter.dateFrom;
+			dbFY.Criteria.Add(TzFiscalYearFilter.dateFrom, TzSQLOperator.GreaterThan, dataFY.Rows[0][TzFiscalYearFilter.dateUntil].DateValue);
+			dbFY.Criteria.Add(TzFiscalYearFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+			dbFY.Order.Add(TzFiscalYearFilter.dateFrom, SortOrder.Ascending);
 
 			result = dbFY.dbSelect(out dataNextFY);
 			if(result != TzCommandError.eNoError)
@@ -49,63 +63,58 @@ namespace JalraRex
 			string fileName = null;
 			string textFileName = null;
 			TzDataTable dataYear = null;
-			dbFY.Table = TzTable.tzFiscalYear;
-			dbFY.SelFlt = dbFY.SelFlt.Empty | TzFiscalYearFilter.tzftFiscalYearID | TzFiscalYearFilter.tzftDateFrom | TzFiscalYearFilter.tzftDateUntil | TzFiscalYearFilter.tzftTitle;
-			dbFY.Criteria.Add(TzFiscalYearFilter.tzftDateFrom, TzSQLOperator.tzopLessOrEqual, dataFY.Rows[0][TzFiscalYearFilter.tzftDateFrom].DateValue);
-			dbFY.Criteria.Add(TzFiscalYearFilter.tzftClientID, TzSQLOperator.tzopEqual, TZ_CI.ClientID);
-			dbFY.Order.Add(TzFiscalYearFilter.tzftDateFrom, SortOrder.tsAscendent);
+			dbFY.Table = TzTable.FiscalYear;
+			dbFY.SelFlt = dbFY.SelFlt.Empty | TzFiscalYearFilter.fiscalYearID | TzFiscalYearFilter.dateFrom | TzFiscalYearFilter.dateUntil | TzFiscalYearFilter.name;
+			dbFY.Criteria.Add(TzFiscalYearFilter.dateFrom, TzSQLOperator.LessOrEqual, dataFY.Rows[0][TzFiscalYearFilter.dateFrom].DateValue);
+			dbFY.Criteria.Add(TzFiscalYearFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+			dbFY.Order.Add(TzFiscalYearFilter.dateFrom, SortOrder.Ascending);
 
 			result = dbFY.dbSelect(out dataYear);
 			if(result != TzCommandError.eNoError)
 				return result;
 			int dyCount = dataYear.Rows.Count - 1;
-			DateTime tdate = dataYear.Rows[dyCount][TzFiscalYearFilter.tzftDateUntil].DateValue;
-			DateTime ftdate = dataYear.Rows[0][TzFiscalYearFilter.tzftDateFrom].DateValue;
-			textFileName = string.Format("{0}-{1}-{2}", TzUtils.CreateClientXMLName(ClientCode, ClientName),
+			DateTime tdate = dataYear.Rows[dyCount][TzFiscalYearFilter.dateUntil].DateValue;
+			DateTime ftdate = dataYear.Rows[0][TzFiscalYearFilter.dateFrom].DateValue;
+			textFileName = string.Format("{0}-{1}-{2}", TzUtils.CreateClientXMLName(sqlHelper.ClientCache[ClientGUID][TzClientFilter.code].StringTrimValue, ClientName),
 				ftdate.ToString("ddMMyyyy"), tdate.ToString("ddMMyyyy"));
 
 			System.Collections.Generic.List<int> deleteFiscalYearIDs = new System.Collections.Generic.List<int>(dataYear.Rows.Count);
-			foreach(TzDataRow dr in dataYear)
+			foreach(TzDataRow dr in dataYear.Rows)
 				deleteFiscalYearIDs.Add(dr.ID);
 
-			TzErrorProtocol ep = new TzErrorProtocol(TzTable.tzTransaction);
-			System.Collections.Generic.HashSet<Guid> epUniqueTransactions = new System.Collections.Generic.HashSet<Guid>();
-			TzDataTable postingBalanceIncorrect = null;
-			dbFY.Table = TzTable.tzPosting;
-			dbFY.SelFlt = dbFY.SelFlt.Empty | TzPostingFilter.tzptGuid;
-			dbFY.FrnFlt = dbFY.FrnFlt.Empty | TzPostingFrnFilter.tzptDocDate | TzPostingFrnFilter.tzptModifyDate;
-			dbFY.Criteria.Add(TzPostingFrnFilter.tzptModifyDate, TzSQLOperator.tzopLessOrEqual, dataFY.Rows[0][TzFiscalYearFilter.tzftDateUntil].DateValue);
-			dbFY.Criteria.Add(TzPostingFrnFilter.tzptPostingBalanceIncorrect, TzSQLOperator.tzopEqual, false);
-			dbFY.Criteria.Add(TzPostingFrnFilter.tzptPostingBalanceIncorrectForSend, TzSQLOperator.tzopEqual, false);
-			dbFY.Criteria.Add(TzPostingFrnFilter.tzptClientID, TzSQLOperator.tzopEqual, TZ_CI.ClientID);
-			result = dbFY.dbSelect(out postingBalanceIncorrect);
+			// die Belege der Jahre; einer, der mit einem Beleg nach dem Archiv verknüpft ist, hält es auf
+			TzDataTable archiveTransactions = null;
+			dbFY.Table = TzTable.Transaction;
+			dbFY.SelFlt = dbFY.SelFlt.Empty | TzTransactionFilter.transactionID | TzTransactionFilter.docNum | TzTransactionFilter.docDate;
+			dbFY.Criteria.Add(TzTransactionFilter.fiscalYearFID, TzSQLOperator.In, deleteFiscalYearIDs);
+			result = dbFY.dbSelect(out archiveTransactions);
 			if(result != TzCommandError.eNoError)
 				return result;
-			foreach(TzDataRow dr in postingBalanceIncorrect.Rows)
-			{
-				if(!epUniqueTransactions.Contains(dr[TzPostingFilter.tzptGuid].GuidValue))
-				{
-					epUniqueTransactions.Add(dr[TzPostingFilter.tzptGuid].GuidValue);
-					ep.Add(new TzErrorItem(TzCommandError.eObbenix_ArchPostingsBalanceIncorrect, dr));
-				}
-			}
+			List<Guid> transactionIDs = archiveTransactions.Rows.Cast<TzDataRow>().Select(dr => dr.Guid).ToList();
 
-			dbFY.Table = TzTable.tzPosting;
-			dbFY.SelFlt = dbFY.SelFlt.Empty | TzPostingFilter.tzptGuid;
-			dbFY.FrnFlt = dbFY.FrnFlt.Empty | TzPostingFrnFilter.tzptDocDate | TzPostingFrnFilter.tzptModifyDate | TzPostingFrnFilter.tzptTransactionLink;
-			dbFY.Criteria.Add(TzPostingFrnFilter.tzptModifyDate, TzSQLOperator.tzopLessOrEqual, dataFY.Rows[0][TzFiscalYearFilter.tzftDateUntil].DateValue);
-			dbFY.Criteria.Add(TzPostingFrnFilter.tzptTransactionLinkDocDate, TzSQLOperator.tzopGreater, dataFY.Rows[0][TzFiscalYearFilter.tzftDateUntil].DateValue);
-			dbFY.Criteria.Add(TzPostingFrnFilter.tzptClientID, TzSQLOperator.tzopEqual, TZ_CI.ClientID);
-			dbFY.Criteria.Add(TzPostingFilter.tzptTXID, TzSQLOperator.tzopSame, TzPostingFilter.tzptGuid);
-			result = dbFY.dbSelect(out postingBalanceIncorrect);
-			if(result != TzCommandError.eNoError)
-				return result;
-			foreach(TzDataRow dr in postingBalanceIncorrect.Rows)
+			TzErrorProtocol ep = new TzErrorProtocol(TzTable.Transaction);
+			if(transactionIDs.Count > 0)
 			{
-				if(!epUniqueTransactions.Contains(dr[TzPostingFilter.tzptGuid].GuidValue))
+				TzDataTable links = null;
+				dbFY.Table = TzTable.TransactionLink;
+				dbFY.SelFlt = dbFY.SelFlt.All;
+				dbFY.Criteria.Add(TzTransactionLinkFilter.originTransactionFID, TzSQLOperator.In, transactionIDs);
+				dbFY.Criteria.GroupOperator(TzSQLGroupOperator.Or);
+				dbFY.Criteria.Add(TzTransactionLinkFilter.linkedTransactionFID, TzSQLOperator.In, transactionIDs);
+				result = dbFY.dbSelect(out links);
+				if(result != TzCommandError.eNoError)
+					return result;
+				System.Collections.Generic.HashSet<Guid> epUniqueTransactions = new System.Collections.Generic.HashSet<Guid>();
+				foreach(TzDataRow link in links.Rows)
 				{
-					epUniqueTransactions.Add(dr[TzPostingFilter.tzptGuid].GuidValue);
-					ep.Add(new TzErrorItem(TzCommandError.eObbenix_ArchPostingTransactionLinkOverYears, dr));
+					Guid origin = link[TzTransactionLinkFilter.originTransactionFID].GuidValue;
+					Guid linked = link[TzTransactionLinkFilter.linkedTransactionFID].GuidValue;
+					if(transactionIDs.Contains(origin) && transactionIDs.Contains(linked))
+						continue;
+					Guid inArchive = transactionIDs.Contains(origin) ? origin : linked;
+					if(epUniqueTransactions.Add(inArchive))
+						ep.Add(new TzErrorItem(TzCommandError.eObbenix_ArchPostingTransactionLinkOverYears,
+							archiveTransactions.Rows.Cast<TzDataRow>().First(dr => dr.Guid == inArchive)));
 				}
 			}
 			if(ep.Count > 0)
@@ -119,7 +128,7 @@ namespace JalraRex
 			{
 				TelbeNix.TzExportSettings es = new TelbeNix.TzExportSettings();
 				es.ExportKind = TzExportKind.tzexkDataFiscalYear;
-				es.SystemDataState = IxtaVik.Shared.CheckState.Unchecked;
+				es.SystemDataState = System.Windows.Forms.CheckState.Unchecked;
 				es.MandalinkDocDate = tdate;
 				es.MandalinkModifyDate = DateTime.MinValue;
 
@@ -130,8 +139,9 @@ namespace JalraRex
 				if(result != TzCommandError.eNoError)
 					return result;
 
-				ds.Tables["Client"].Rows[0]["name"] = string.Format("{0}-{1}-{2}", ClientName,
-					ftdate.ToString("ddMMyyyy"), tdate.ToString("ddMMyyyy"));
+				if(ds.Tables.Contains("Client") && ds.Tables["Client"].Rows.Count > 0)
+					ds.Tables["Client"].Rows[0]["name"] = string.Format("{0}-{1}-{2}", ClientName,
+						ftdate.ToString("ddMMyyyy"), tdate.ToString("ddMMyyyy"));
 				//Write To File
 				fileName = TzTypesSettings.GetTempFileFullPath(textFileName + ".xml");
 				ds.WriteXml(fileName, XmlWriteMode.WriteSchema);
@@ -144,221 +154,149 @@ namespace JalraRex
 				fileName = zipFileName;
 			}
 
+			// Salden der Bilanzkonten im letzten archivierten und den bleibenden Jahren
+			List<int> nextFiscalYearIDs = dataNextFY.Rows.Cast<TzDataRow>().Select(dr => dr.ID).ToList();
 			DataTable dataBalanz = null;
-			dbFY.Table = TzTable.tzBalance;
-			dbFY.SelFlt = dbFY.SelFlt.Empty | TzBalanceFilter.tzbBalanceID | TzBalanceFilter.tzbKontoID |
-				TzBalanceFilter.tzbNumCredit | TzBalanceFilter.tzbNumDebit | TzBalanceFilter.tzbAmountCredit |
-				TzBalanceFilter.tzbAmountDebit | TzBalanceFilter.tzbAmountCreditFC | TzBalanceFilter.tzbAmountDebitFC |
-				TzBalanceFilter.tzbResultCFCreditAmount | TzBalanceFilter.tzbResultCFDebitAmount;
-			dbFY.FrnFlt = dbFY.FrnFlt.Empty | TzBalanceFrnFilter.tzbfDateFrom;
-			dbFY.Criteria.Add(TzBalanceFrnFilter.tzbfClientID, TzSQLOperator.tzopEqual, TZ_CI.ClientID);
-			dbFY.Criteria.Add(TzBalanceFrnFilter.tzbfKey, TzSQLOperator.tzopIn, new System.Collections.Generic.List<int> { (int)TzBalanceKey.tzbkM, (int)TzBalanceKey.tzbkD });
-			dbFY.Criteria.Add(TzBalanceFrnFilter.tzbfDateFrom, TzSQLOperator.tzopGreaterOrEqual, dataFY.Rows[0][TzFiscalYearFilter.tzftDateFrom].DateValue);
-			dbFY.Order.Add(TzBalanceFilter.tzbKontoID);
-			dbFY.Order.Add(TzBalanceFrnFilter.tzbfDateFrom, SortOrder.tsAscendent);
+			dbFY.Table = TzTable.Balance;
+			dbFY.SelFlt = dbFY.SelFlt.All;
+			dbFY.Criteria.Add(TzBalanceFilter.fiscalYearFID, TzSQLOperator.In, new List<int>(nextFiscalYearIDs) { fiscalYearID });
 			result = dbFY.dbSelect(out dataBalanz);
 			if(result != TzCommandError.eNoError)
 				return result;
 
 			TzDataTable dataAccount = null;
-			dbFY.Table = TzTable.tzAccount;
-			dbFY.SelFlt = dbFY.SelFlt.Empty | TzAccountFilter.tzaKontoID | TzAccountFilter.tzaAccountType |
-							TzAccountFilter.tzaCarryForwardBalance | TzAccountFilter.tzaCarryForwardBalanceFC;
-			dbFY.Criteria.Add(TzAccountFrnFilter.tzaClientID, TzSQLOperator.tzopEqual, TZ_CI.ClientID);
-			dbFY.Criteria.Add(TzAccountFilter.tzaAccountType, TzSQLOperator.tzopIn, new System.Collections.Generic.List<int> { (int)TzAccountType.tzatAssets, (int)TzAccountType.tzatLiabilities });
-			dbFY.Order.Add(TzAccountFilter.tzaKontoID);
+			dbFY.Table = TzTable.Account;
+			dbFY.SelFlt = dbFY.SelFlt.Empty | TzAccountFilter.accountID | TzAccountFilter.accTypeFID |
+							TzAccountFilter.startingBalance | TzAccountFilter.startingBalanceFC;
+			dbFY.Criteria.Add(TzAccountFrnFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+			dbFY.Criteria.Add(TzAccountFilter.accTypeFID, TzSQLOperator.In, new System.Collections.Generic.List<int> { (int)TzAccountTypeEnum.Assets, (int)TzAccountTypeEnum.Liabilities });
 			result = dbFY.dbSelect(out dataAccount);
 			if(result != TzCommandError.eNoError)
 				return result;
 
-			decimal plAssets = 0;
-			decimal plLiabilitys = 0;
+			Func<DataRow, string, decimal> amount = (row, column) => row == null || row[column] == DBNull.Value ? 0m : Convert.ToDecimal(row[column]);
+			Func<DataRow, string, int> number = (row, column) => row == null || row[column] == DBNull.Value ? 0 : Convert.ToInt32(row[column]);
 			foreach(TzDataRow dr in dataAccount.Rows)
 			{
-				DataRow[] drs = dataBalanz.Select(string.Format("accountFID = {0}", dr.ID), "fyDateFrom");
+				DataRow archived = dataBalanz.Select(string.Format("accountFID = {0} AND fiscalYearFID = {1}", dr.ID, fiscalYearID)).FirstOrDefault();
+				DataRow first = dataBalanz.Select(string.Format("accountFID = {0} AND fiscalYearFID = {1}", dr.ID, nextFiscalYearIDs[0])).FirstOrDefault();
 
-				decimal amountCredit = (decimal)drs[0]["amountCredit"];
-				decimal amountDebit = (decimal)drs[0]["amountDebit"];
-				decimal amountCreditFC = (decimal)drs[0]["amountCreditFC"];
-				decimal amountDebitFC = (decimal)drs[0]["amountDebitFC"];
-				decimal resultCFCreditAmount = (decimal)drs[0]["resultCFCreditAmount"];
-				decimal resultCFDebitAmount = (decimal)drs[0]["resultCFDebitAmount"];
-				int numCredit = (int)drs[0]["numCredit"];
-				int numDebit = (int)drs[0]["numDebit"];
-				decimal startingBalance = dr["startingBalance"].DecimalValue;
-				decimal startingBalanceFC = dr["startingBalanceFC"].DecimalValue;
+				decimal amountCredit = amount(archived, "amountCredit");
+				decimal amountDebit = amount(archived, "amountDebit");
+				decimal amountCreditFC = amount(archived, "amountCreditFC");
+				decimal amountDebitFC = amount(archived, "amountDebitFC");
+				decimal resultCFCreditAmount = amount(first, "resultCFCreditAmount");
+				decimal resultCFDebitAmount = amount(first, "resultCFDebitAmount");
+				int numCredit = number(archived, "numCredit");
+				int numDebit = number(archived, "numDebit");
+				decimal startingBalance = dr[TzAccountFilter.startingBalance].DecimalValue;
+				decimal startingBalanceFC = dr[TzAccountFilter.startingBalanceFC].DecimalValue;
 
-				for(int idrs = 1; idrs < drs.Length; idrs++)
+				foreach(DataRow dri in dataBalanz.Select(string.Format("accountFID = {0} AND fiscalYearFID <> {1}", dr.ID, fiscalYearID)))
 				{
-					DataRow dri = drs[idrs];
-					dri["amountCredit"] = (decimal)dri["amountCredit"] - amountCredit;
-					dri["amountDebit"] = (decimal)dri["amountDebit"] - amountDebit;
-					dri["amountCreditFC"] = (decimal)dri["amountCreditFC"] - amountCreditFC;
-					dri["amountDebitFC"] = (decimal)dri["amountDebitFC"] - amountDebitFC;
+					dri["amountCredit"] = amount(dri, "amountCredit") - amountCredit;
+					dri["amountDebit"] = amount(dri, "amountDebit") - amountDebit;
+					dri["amountCreditFC"] = amount(dri, "amountCreditFC") - amountCreditFC;
+					dri["amountDebitFC"] = amount(dri, "amountDebitFC") - amountDebitFC;
 					//-----------------------------------------
-					if(idrs == 1)
-					{
-						resultCFCreditAmount = (decimal)dri["resultCFCreditAmount"];
-						resultCFDebitAmount = (decimal)dri["resultCFDebitAmount"];
-					}
+					dri["resultCFCreditAmount"] = amount(dri, "resultCFCreditAmount") - resultCFCreditAmount;
+					dri["resultCFDebitAmount"] = amount(dri, "resultCFDebitAmount") - resultCFDebitAmount;
 					//-----------------------------------------
-					dri["resultCFCreditAmount"] = (decimal)dri["resultCFCreditAmount"] - resultCFCreditAmount;
-					dri["resultCFDebitAmount"] = (decimal)dri["resultCFDebitAmount"] - resultCFDebitAmount;
-					//-----------------------------------------
-					dri["numCredit"] = (int)dri["numCredit"] - numCredit;
-					dri["numDebit"] = (int)dri["numDebit"] - numDebit;
+					dri["numCredit"] = number(dri, "numCredit") - numCredit;
+					dri["numDebit"] = number(dri, "numDebit") - numDebit;
 
-					dbFY.Table = TzTable.tzBalance;
-					dbFY.DataRow = new TzDataRow(dri);
-					dbFY.UpdFlt = dbFY.UpdFlt.Empty | TzBalanceFilter.tzbAmountCredit | TzBalanceFilter.tzbAmountDebit |
-							TzBalanceFilter.tzbAmountCreditFC | TzBalanceFilter.tzbAmountDebitFC |
-							TzBalanceFilter.tzbResultCFCreditAmount | TzBalanceFilter.tzbResultCFDebitAmount |
-							TzBalanceFilter.tzbNumCredit | TzBalanceFilter.tzbNumDebit;
-					dbFY.Criteria.Add(TzBalanceFilter.tzbBalanceID, TzSQLOperator.tzopEqual, dbFY.DataRow.ID);
+					dbFY.Table = TzTable.Balance;
+					dbFY.DataRow = new TzDataRow(TzTable.Balance, dri);
+					dbFY.UpdFlt = dbFY.UpdFlt.Empty | TzBalanceFilter.amountCredit | TzBalanceFilter.amountDebit |
+							TzBalanceFilter.amountCreditFC | TzBalanceFilter.amountDebitFC |
+							TzBalanceFilter.resultCFCreditAmount | TzBalanceFilter.resultCFDebitAmount |
+							TzBalanceFilter.numCredit | TzBalanceFilter.numDebit;
+					dbFY.Criteria.Add(TzBalanceFilter.balanceID, TzSQLOperator.Equal, dbFY.DataRow.ID);
 					result = dbFY.dbUpdate();
 					if(result != TzCommandError.eNoError)
 						return result;
 				}
 
 				int factor = 1;
-				if(dr[TzAccountFilter.tzaAccountType].IntValue != (int)TzAccountType.tzatAssets)
+				if(dr[TzAccountFilter.accTypeFID].IntValue != (int)TzAccountTypeEnum.Assets)
 					factor = -1;
 
 				decimal cfb = startingBalance + factor * (amountDebit - amountCredit + resultCFDebitAmount - resultCFCreditAmount);
 				decimal cfbFC = startingBalanceFC + factor * (amountDebitFC - amountCreditFC + resultCFDebitAmount - resultCFCreditAmount);
-				if(dr[TzAccountFilter.tzaAccountType].IntValue == (int)TzAccountType.tzatAssets)
-				{
-					if(cfb > 0)
-						plAssets += Math.Abs(cfb);
-					else
-						plLiabilitys += Math.Abs(cfb);
-				}
-				else
-				{
-					if(cfb < 0)
-						plAssets += Math.Abs(cfb);
-					else
-						plLiabilitys += Math.Abs(cfb);
-				}
 
-				dbFY.Table = TzTable.tzAccount;
-				dbFY.DataRow = dr;
-				dbFY.UpdFlt = dbFY.UpdFlt.Empty | TzAccountFilter.tzaCarryForwardBalance | TzAccountFilter.tzaCarryForwardBalanceFC;
-				dbFY.DataRow[TzAccountFilter.tzaCarryForwardBalance].Value = cfb;
-				dbFY.DataRow[TzAccountFilter.tzaCarryForwardBalanceFC].Value = cfbFC;
-				dbFY.Criteria.Add(TzAccountFilter.tzaKontoID, TzSQLOperator.tzopEqual, dr.ID);
+				dbFY.Table = TzTable.Account;
+				dbFY.DataRow = new TzDataRow(TzTable.Account);
+				dbFY.UpdFlt = dbFY.UpdFlt.Empty | TzAccountFilter.startingBalance | TzAccountFilter.startingBalanceFC;
+				dbFY.DataRow[TzAccountFilter.startingBalance].Value = cfb;
+				dbFY.DataRow[TzAccountFilter.startingBalanceFC].Value = cfbFC;
+				dbFY.Criteria.Add(TzAccountFilter.accountID, TzSQLOperator.Equal, dr.ID);
 				result = dbFY.dbUpdate();
 				if(result != TzCommandError.eNoError)
 					return result;
 			}
 
-			DataRow[] psDrs = dataBalanz.Select(string.Format("accountFID = {0}", dataFY.Rows[0][TzFiscalYearFilter.tzftProfitAndLossAccountID].IntValue), "fyDateFrom");
-			for(int idrs = 2; idrs < psDrs.Length; idrs++)
+			// die Belege der Jahre mit ihren Buchungen, Verknüpfungen und Rechnungssalden
+			if(transactionIDs.Count > 0)
 			{
-				dbFY.Table = TzTable.tzBalance;
-				dbFY.DataRow = new TzDataRow(psDrs[idrs]);
-
-				dbFY.DataRow[TzBalanceFilter.tzbAmountDebit].Value = dbFY.DataRow[TzBalanceFilter.tzbAmountDebit].DecimalValue + plLiabilitys;
-				dbFY.DataRow[TzBalanceFilter.tzbAmountCredit].Value = dbFY.DataRow[TzBalanceFilter.tzbAmountCredit].DecimalValue + plAssets;
-
-				dbFY.UpdFlt = dbFY.UpdFlt.Empty | TzBalanceFilter.tzbAmountDebit | TzBalanceFilter.tzbAmountCredit;
-				dbFY.Criteria.Add(TzBalanceFilter.tzbBalanceID, TzSQLOperator.tzopEqual, dbFY.DataRow.ID);
-				result = dbFY.dbUpdate();
-				if(result != TzCommandError.eNoError)
-					return result;
+				foreach(var (table, column) in new (TzTable, Enum)[] {
+					(TzTable.Posting, TzPostingFilter.transactionFID),
+					(TzTable.TransactionLink, TzTransactionLinkFilter.originTransactionFID),
+					(TzTable.TransactionLink, TzTransactionLinkFilter.linkedTransactionFID),
+					(TzTable.InvoiceBalance, TzInvoiceBalanceFilter.transactionFID),
+					(TzTable.BankLink, TzBankLinkFilter.transactionFID),
+					(TzTable.ReportTransaction, TzReportTransactionFilter.transactionFID),
+					(TzTable.RecurrentTransactionLink, TzRecurrentTransactionLinkFilter.transactionFID),
+					(TzTable.Transaction, TzTransactionFilter.transactionID) })
+				{
+					dbFY.Table = table;
+					dbFY.Criteria.Add(column, TzSQLOperator.In, transactionIDs);
+					result = dbFY.dbDelete();
+					if(result != TzCommandError.eNoError)
+						return result;
+				}
 			}
-			//delete Invoices
+			dbFY.Table = TzTable.InvoiceBalance;
+			dbFY.Criteria.Add(TzInvoiceBalanceFilter.fiscalYearFID, TzSQLOperator.In, deleteFiscalYearIDs);
+			result = dbFY.dbDelete();
+			if(result != TzCommandError.eNoError)
+				return result;
 
-			TzDataTable archiveInvoices = null;
-			dbFY.Table = TzTable.tzInvoice;
-			dbFY.SelFlt = dbFY.SelFlt.Empty | TzInvoiceFilter.tzinvGuid;
-			dbFY.FrnFlt = dbFY.FrnFlt.Empty | TzInvoiceFrnFilter.tzinvArchiveYear | TzInvoiceFrnFilter.tzinvArchiveYearNEW;
-			dbFY.Criteria.Add(TzInvoiceFilter.tzinvClientID, TzSQLOperator.tzopEqual, TZ_CI.ClientID);
-			dbFY.Criteria.Add(TzInvoiceFilter.tzinvDocDate, TzSQLOperator.tzopLessOrEqual, dataFY.Rows[0][TzFiscalYearFilter.tzftDateUntil].DateValue);
-			dbFY.Criteria.GroupOperator(TzSQLGroupOperator.tzopand);
-			dbFY.Criteria.BeginGroup();
-			dbFY.Criteria.Add(TzInvoiceFrnFilter.tzinvArchiveYear, TzSQLOperator.tzopSame, 0);
-			dbFY.Criteria.GroupOperator(TzSQLGroupOperator.tzopor);
-			dbFY.Criteria.Add(TzInvoiceFrnFilter.tzinvModifyDate, TzSQLOperator.tzopGreater, dataFY.Rows[0][TzFiscalYearFilter.tzftDateUntil].DateValue);
-			dbFY.Criteria.EndGroup();
-			dbFY.SetParam(TzFieldParam.tzParamDate1, dataFY.Rows[0][TzFiscalYearFilter.tzftDateUntil].DateValue);
+			//delete Invoices: bis zum Ende des Archivs, ohne verbleibende Buchung
+			DataTable archiveInvoices = null;
+			dbFY.Table = TzTable.Invoice;
+			dbFY.SelFlt = dbFY.SelFlt.Empty | TzInvoiceFilter.invoiceID;
+			dbFY.Criteria.Add(TzInvoiceFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+			dbFY.Criteria.Add(TzInvoiceFilter.invoiceDate, TzSQLOperator.LessOrEqual, tdate);
 			result = dbFY.dbSelect(out archiveInvoices);
 			if(result != TzCommandError.eNoError)
 				return result;
 
-			foreach(TzDataRow dr in archiveInvoices.Rows)
+			foreach(DataRow dr in archiveInvoices.Rows)
 			{
-				dr[TzInvoiceFilter.tzinvArchiveYear].Value = dr[TzInvoiceFrnFilter.tzinvArchiveYear].Value;
-				dr[TzInvoiceFilter.tzinvArchiveYearNEW].Value = dr[TzInvoiceFrnFilter.tzinvArchiveYearNEW].Value;
-
-				dbFY.DataRow = dr;
-				dbFY.UpdFlt = dbFY.UpdFlt.Empty | TzInvoiceFilter.tzinvArchiveYear | TzInvoiceFilter.tzinvArchiveYearNEW;
-				dbFY.Criteria.Add(TzInvoiceFilter.tzinvGuid, TzSQLOperator.tzopEqual, dr.Guid);
-				result = dbFY.dbUpdate();
+				Guid invoiceID = (Guid)dr["invoiceID"];
+				dbFY.Table = TzTable.Posting;
+				dbFY.Criteria.Add(TzPostingFilter.invoiceFID, TzSQLOperator.Equal, invoiceID);
+				int postings;
+				result = dbFY.dbCount(out postings);
 				if(result != TzCommandError.eNoError)
 					return result;
+				if(postings > 0)
+					continue;
 
-				Guid newTxGuid = Guid.NewGuid();
-
-				dbFY.Table = TzTable.tzTransaction;
-				dbFY.DataRow.Guid = newTxGuid;
-				dbFY.UpdFlt = dbFY.UpdFlt.Empty | TzTransactionFilter.tzaGuid;
-				dbFY.Criteria.Add(TzTransactionFilter.tzaGuid, TzSQLOperator.tzopEqual, dr.Guid);
-				result = dbFY.dbUpdate();
-				if(result != TzCommandError.eNoError)
-					return result;
-
-				dbFY.Table = TzTable.tzPosting;
-				dbFY.DataRow[TzPostingFilter.tzptTXID].Value = Guid.Empty;
-				dbFY.DataRow[TzPostingFilter.tzptGuid].Value = newTxGuid;
-				dbFY.UpdFlt = dbFY.UpdFlt.Empty | TzPostingFilter.tzptGuid | TzPostingFilter.tzptTXID;
-				dbFY.Criteria.Add(TzPostingFilter.tzptGuid, TzSQLOperator.tzopEqual, dr.Guid);
-				result = dbFY.dbUpdate();
-				if(result != TzCommandError.eNoError)
-					return result;
-
-				dbFY.Table = TzTable.tzTransactionLink;
-				dbFY.DataRow.Guid = newTxGuid;
-				dbFY.Criteria.Add(TzTransactionLinkFilter.tzltTxLinkGuid, TzSQLOperator.tzopEqual, dr.Guid);
-				dbFY.Criteria.GroupOperator(TzSQLGroupOperator.tzopor);
-				dbFY.Criteria.Add(TzTransactionLinkFilter.tzltOpenItemLinkGuid, TzSQLOperator.tzopEqual, dr.Guid);
-				result = dbFY.dbDelete();
-				if(result != TzCommandError.eNoError)
-					return result;
-			}
-
-			dbFY.Table = TzTable.tzInvoice;
-			dbFY.SelFlt = dbFY.SelFlt.Empty | TzInvoiceFilter.tzinvGuid;
-			dbFY.FrnFlt = dbFY.FrnFlt.Empty | TzInvoiceFrnFilter.tzinvArchiveYear | TzInvoiceFrnFilter.tzinvArchiveYearNEW;
-			dbFY.Criteria.Add(TzInvoiceFilter.tzinvClientID, TzSQLOperator.tzopEqual, TZ_CI.ClientID);
-			dbFY.Criteria.Add(TzInvoiceFilter.tzinvDocDate, TzSQLOperator.tzopLessOrEqual, ftdate);
-			dbFY.Criteria.GroupOperator(TzSQLGroupOperator.tzopand);
-			dbFY.Criteria.BeginGroup();
-			dbFY.Criteria.Add(TzInvoiceFrnFilter.tzinvArchiveYear, TzSQLOperator.tzopSame, 0);
-			dbFY.Criteria.GroupOperator(TzSQLGroupOperator.tzopor);
-			dbFY.Criteria.Add(TzInvoiceFrnFilter.tzinvModifyDate, TzSQLOperator.tzopGreater, dataFY.Rows[0][TzFiscalYearFilter.tzftDateUntil].DateValue);
-			dbFY.Criteria.EndGroup();
-			dbFY.SetParam(TzFieldParam.tzParamDate1, dataFY.Rows[0][TzFiscalYearFilter.tzftDateUntil].DateValue);
-			result = dbFY.dbSelect(out archiveInvoices);
-			if(result != TzCommandError.eNoError)
-				return result;
-
-			foreach(TzDataRow dr in archiveInvoices.Rows)
-			{
-				dbFY.Table = TzTable.tzInvoiceBalance;
-				dbFY.Criteria.Add(TzInvoiceBalanceFilter.tzinbInvoiceGuid, TzSQLOperator.tzopEqual, dr.Guid);
+				dbFY.Table = TzTable.InvoiceBalance;
+				dbFY.Criteria.Add(TzInvoiceBalanceFilter.invoiceFID, TzSQLOperator.Equal, invoiceID);
 				result = dbFY.dbDelete();
 				if(result != TzCommandError.eNoError)
 					return result;
 
-				dbFY.Table = TzTable.tzReminderDetail;
-				dbFY.Criteria.Add(TzReminderDetailFilter.tzreInvoiceGuid, TzSQLOperator.tzopEqual, dr.Guid);
+				dbFY.Table = TzTable.ReminderDetail;
+				dbFY.Criteria.Add(TzReminderDetailFilter.invoiceFID, TzSQLOperator.Equal, invoiceID);
 				result = dbFY.dbDelete();
 				if(result != TzCommandError.eNoError)
 					return result;
 
-				dbFY.Table = TzTable.tzInvoice;
-				dbFY.Criteria.Add(TzInvoiceFilter.tzinvGuid, TzSQLOperator.tzopEqual, dr.Guid);
+				dbFY.Table = TzTable.Invoice;
+				dbFY.Criteria.Add(TzInvoiceFilter.invoiceID, TzSQLOperator.Equal, invoiceID);
 				result = dbFY.dbDelete();
 				if(result != TzCommandError.eNoError)
 					return result;
@@ -368,28 +306,15 @@ namespace JalraRex
 			if(result != TzCommandError.eNoError)
 				return result;
 
-			result = OnAT.CommitDeleted(this, DateTime.MinValue, dataFY.Rows[0][TzFiscalYearFilter.tzftDateUntil].DateValue, TZ_CI.ClientID, ep);
-			if(result != TzCommandError.eNoError)
-				return result;
-
 			if(deleteFiscalYearIDs.Contains(TZ_CI.FiscalYearID))
 			{
-				TzDataTable otherFiscalYear = null;
-				dbFY.Table = TzTable.tzFiscalYear;
-				dbFY.TopValue = 1;
-				dbFY.SelFlt = dbFY.SelFlt.All;
-				dbFY.Criteria.Add(TzFiscalYearFilter.tzftClientID, TzSQLOperator.tzopEqual, ClientID);
-				dbFY.Order.Add(TzFiscalYearFilter.tzftDateFrom, SortOrder.tsDescendent);
-				result = dbFY.dbSelect(out otherFiscalYear);
-				if(result != TzCommandError.eNoError)
-					return result;
-				if(otherFiscalYear.Rows.Count > 0)
-					result = SetGlobalFiscalYear(otherFiscalYear.Rows[0].ID, DateTime.MinValue);
+				result = SetGlobalFiscalYear(dataNextFY.Rows[dataNextFY.Rows.Count - 1].ID, DateTime.MinValue);
 				if(result != TzCommandError.eNoError)
 					return result;
 			}
 
 			TzQueryAttachment qa = new TzQueryAttachment("archive", fileName, false);
+			qa.removable = true;
 			sendQuery.Attachments.Add(qa);
 
 			foreach(INetClient nc in Server.FindClientsByClientGUID(ClientGUID))

@@ -46,7 +46,7 @@ namespace Obbenix.Tests.Server
         }
 
         /// <summary>Neues Jahr, wie TzFormFiscalYear.btn_Create_Click es schickt (ohne Nummernkreise und Budgets zu kopieren)</summary>
-        static DataSet NewYearQuery(DateTime from)
+        internal static DataSet NewYearQuery(DateTime from)
         {
             var fy = new TzDataRow(TzTable.FiscalYear);
             fy["name"].Value = from.Year.ToString();

@@ -128,6 +128,8 @@ namespace JalraRex
             { TzCommand.CMD_FISCALYEAR_SAVE, c => c.bllSaveFY() },
             { TzCommand.CMD_FISCALYEAR_DELETE, c => c.bllDeleteFY() },
             { TzCommand.CMD_FISCALYEAR_GET, c => c.bllGetFY() },
+            // Geschäftsjahre archivieren (issue 39, 015 Seite Geschäftsjahre ▸ Archive; SrvNetLib/TzNetClient_Components.cs)
+            { TzCommand.CMD_FISCALYEAR_ARCHIVE, c => c.Archive() },
             // Stammdaten (OnMD*)
             { TzCommand.CMD_MD_COUNTRIES_GET, c => OnMDCountry.bllGetCountries(c) },
             { TzCommand.CMD_MD_COUNTRY_SAVE, c => OnMDCountry.bllSaveCountries(c) },

@@ -89,8 +89,16 @@ namespace JalraRex
             if (retValue != TzCommandError.Success) return retValue;
             if (trDT.Rows.Count > 0) return TzCommandError.FISCAL_YEAR_DELETE;
 
-            // Salden, Nummernkreise, Benutzerangaben und Budgets des Jahres, dann das Jahr
-            DBManager.Table = TzTable.Balance;
+            return DeleteFiscalYear(fiscalYears);
+        }
+
+        /// <summary>
+        /// Salden, Nummernkreise, Benutzerangaben und Budgets der Jahre, dann die Jahre (ohne Belege; auch für das Archivieren)
+        /// </summary>
+        private TzCommandError DeleteFiscalYear(List<int> fiscalYears)
+        {
+            TzCommandError retValue;
+            TzDBManager DBManager = new TzDBManager(this, TzTable.Balance);
             DBManager.Criteria.Add(TzBalanceFilter.FiscalYearFID, TzSQLOperator.In, fiscalYears);
             if ((retValue = DBManager.dbDelete()) != TzCommandError.Success) return retValue;
 

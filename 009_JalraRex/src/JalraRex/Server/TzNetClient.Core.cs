@@ -74,6 +74,9 @@ namespace JalraRex
             { TzCommand.CMD_COA_ACCOUNTINFO_GET, c => c.bllGetCOAAccountInfo() },
             // Kontenplan-Migration (coamig26): Migrationsdatei des COAMigrationTool anwenden (Server_Server/Core_Modules/CoaTreeViewManager.Migration.cs)
             { TzCommand.CMD_COA_MIGRATION, c => c.bllCoaMigration() },
+            // HRM2-Export des Kontenplans (issue 39, 015 TzCOATree "Export HRM2"; PellaRexService/PellaRexService/Platform/TzNetClient.cs)
+            { TzCommand.CMD_COA_EXPORT_HRM2_PREPARE, c => c.bllCoaExportHRM2Prepare() },
+            { TzCommand.CMD_COA_EXPORT_HRM2, c => c.bllCoaExportHRM2() },
             // Kontenplan-Baum (coa28): Eintrag verschieben und geöffnete Gruppen speichern (Server_Server/Core_Modules/CoaTreeViewManager.Move.cs, .State.cs)
             { TzCommand.CMD_COA_TREEVIEW_MOVE, c => c.bllMoveCOATreeView() },
             { TzCommand.CMD_COA_TREEVIEW_STATE, c => c.bllStateCOATreeView() },

@@ -410,37 +410,7 @@ namespace JalraRex
 		}
 
 
-		//	Erstellt ein strukturgleiches Schema zu der tblPaymentDetail-Tabelle in der DB
-		private static DataTable CreatePaymentDetailSchema()
-		{
-			DataTable tblPaymentDetail = new DataTable("PaymentDetail")
-			{
-				Columns =
-				{
-					{ "paymentDetilID", Type.GetType("System.Guid" ) },
-					{ "paymentFID", Type.GetType("System.Guid") },
-					{ "invoiceFID", Type.GetType("System.Guid") },
-					{ "text", Type.GetType("System.String") },
-					{ "toPay", Type.GetType("System.Decimal") },
-					{ "toPayKC", Type.GetType("System.Decimal") },
-					{ "writeOff", Type.GetType("System.Decimal") },
-					{ "discount", Type.GetType("System.Decimal") },
-					{ "paymentRate", Type.GetType("System.Decimal") }
-				}
-			};
-
-			tblPaymentDetail.Columns[0].DefaultValue = Guid.Empty;
-			tblPaymentDetail.Columns[1].DefaultValue = Guid.Empty;
-			tblPaymentDetail.Columns[2].DefaultValue = Guid.Empty;
-			tblPaymentDetail.Columns[4].DefaultValue = 0.0M;
-			tblPaymentDetail.Columns[5].DefaultValue = 0.0M;
-			tblPaymentDetail.Columns[6].DefaultValue = 0.0M;
-			tblPaymentDetail.Columns[7].DefaultValue = 0.0M;
-			tblPaymentDetail.Columns[8].DefaultValue = 1.0M;
-			tblPaymentDetail.Columns[3].DefaultValue = string.Empty;
-
-			return tblPaymentDetail;
-		}
+		// CreatePaymentDetailSchema: nach JalraRex/OnPayment.ESR.cs verschoben (im Build)
 
 
 		//	Teilt die übergebenen Zahlungsbelege in folgenden Gruppen auf:

@@ -495,6 +495,8 @@ namespace JalraRex
             // Vorgaben und ESR-Einstellungen speichern (issue 23, esr28; 015 TzFormDefaults ▸ OK sendet IsDefault und ClientConfig;
             // JalraRex/Auth/OnDefaultsManager.Save.cs aus OnDefaultsManager.cs)
             { TzCommand.CMD_ESR_DETAIL_SAVE, c => OnDefaultsManager.SaveDefaults(c) },
+            // ESR-Datei der ESR-Zahlung (issue 39, 015 TzPaymentESREditor.SendESRQuery; JalraRex/OnPayment.ESR.cs)
+            { TzCommand.CMD_PARSE_ESR, c => OnPayment.ParseESR(c.ds_in, c.ds_out, c) },
             // Geschäftsverlauf der Parteien (inv28, 015 TzCourseOfBusinessNavPane; JalraRex/OnInvoice.CourseOfBusiness.cs aus
             // _GeneratedFiles/Customer/OnInvoice.2.cs)
             { TzCommand.CMD_COURSE_OF_BUSINESS_GET, c => OnInvoice.GetCourseOfBusiness(c) },

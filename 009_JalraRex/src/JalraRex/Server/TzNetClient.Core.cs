@@ -389,6 +389,8 @@ namespace JalraRex
             { TzCommand.CMD_FILE_MANAGER_EXPORT_DOCUMENTS, c => OnTransactionFileManager.ExportDocuments(c) },
             { TzCommand.CMD_FILE_MANAGER_SYNC_DOCUMENTS, c => OnTransactionFileManager.SyncDocuments(c) },
             { TzCommand.CMD_FILE_MANAGER_MIGRATE_FILES, c => OnTransactionFileManager.MigrateDocuments(c) },
+            // Bericht der Druckaufgabe im DMS ablegen (issue 39, 009 PrintReportAction: SendReportsFile)
+            { TzCommand.CMD_FILE_MANAGER_SAVE_REPORT_FILE, c => OnTransactionFileManager.LinkReportDocument(c) },
             // Mandanteneigenschaften (issue 17, 015 TzFormClientDetail): Daten eines Mandanten (slib/bll/Client/CTZNetClient.GetClient.cs)
             { TzCommand.CMD_CLIENT_GET, c => c.bllGetClient() },
             // Befehle der Bildschirme von 015 PelvaTor ohne Handler (issue 23, srv10): Mahntexte lesen (015 TzFormReminder,

@@ -711,7 +711,7 @@ namespace JalraRex
                 var _sqlHelper = new TzDBManager(TZ_CI);
                 _sqlHelper.Table = TzTable.Client;
                 _sqlHelper.SelFlt = _sqlHelper.SelFlt.Empty | TzClientFilter.name;
-                _sqlHelper.Criteria.Add(TzClientFilter.guid, TzSQLOperator.E, TZ_CI.ClientID);
+                _sqlHelper.Criteria.Add(TzClientFilter.guid, TzSQLOperator.E, TZ_CI.ClientGUID); // die GUID des Mandanten (ClientID ist hier seine Nummer)
 
                 TzDataTable cRow;
                 error = _sqlHelper.dbSelect(out cRow);

@@ -2620,6 +2620,8 @@ namespace IxtaVik
 		PrintFilteredReport = CMD_REPORT_GET,
 		// 015 TzReportTotalControl: die Berichte einer Berichtssammlung mit ihren Daten zum Druck (Server: GetReportDataSet)
 		GetReportDataSet = CMD_REPORT_GET,
+		// 009 PrintReportAction: die Berichte der Sammlung mit ihren Daten (saveFilter/useReportDataview wie GetReportDataSet)
+		ExecuteReportsForPrintFile = CMD_REPORT_GET,
 
 		///<summary>Edit report.</summary>		
 		[TzCommand(TzCommand.CMD_REPORT_EDIT, TzAccessArea.REPORT_DESIGNER, TzAccessMethod.UPDATE)]
@@ -2760,7 +2762,6 @@ namespace IxtaVik
 		[TzLocalization(506522, "Export Report File")]
 		CMD_REPORT_EXPORT_FILE = 0x178E,
 		C_EXPORT_REPORT_PDF = CMD_REPORT_EXPORT_FILE,
-		ExecuteReportsForPrintFile = CMD_REPORT_EXPORT_FILE,
 		ServerPrintReport = CMD_REPORT_EXPORT_FILE,
 
 		///<summary>Get VAT Report XML</summary>		

@@ -5,6 +5,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using IxtaVik;
 using JalraRex;
+using TelbeNix;
 
 namespace RenvaVex
 {
@@ -131,7 +132,7 @@ namespace RenvaVex
                         }
                         else
                         {
-                            var error = query2.GetErrorMessage(forceOriginalMessage: false);
+                            var error = query2.GetErrorMessage(false);
 
                             if (query2.Result == TzCommandError.NetworkError)
                             {
@@ -159,9 +160,9 @@ namespace RenvaVex
                 else
                 {
                     if (datasetList.Count == 1)
-                        exportStatus = reportManager.Export(datasetList[0], fileName, printReportSettings.FileType, false, out error);
+                        exportStatus = reportManager.Export(datasetList[0], fileName, (combit.Reporting.LlExportTarget)printReportSettings.FileType, false, out error);
                     else
-                        exportStatus = reportManager.Export(datasetList, fileName, printReportSettings.FileType, out error);
+                        exportStatus = reportManager.Export(datasetList, fileName, (combit.Reporting.LlExportTarget)printReportSettings.FileType, out error);
                 }
 
                 if (!exportStatus)
@@ -187,7 +188,7 @@ namespace RenvaVex
                     reportTable.Columns.Add("reportCollectionID", typeof(Int32));
 
                     row["fileName"] = printReportSettings.ReportName;
-                    row["fileType"] = TzListLabelUtils.GetExtention(printReportSettings.FileType);
+                    row["fileType"] = TzListLabelUtils.GetExtention((combit.Reporting.LlExportTarget)printReportSettings.FileType);
                     row["filePath"] = fileName;
                     row["storageID"] = ((Guid)printReportSettings.StorageID);
                     row["reportCollectionID"] = printReportSettings.ReportCollectionID;

@@ -1,0 +1,105 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using combit.Reporting;
+using IxtaVik;
+using JalraRex;
+using JalraRex.Utils;
+using Obbenix.Tests.Server;
+using RenvaVex;
+using TelbeNix;
+using Xunit;
+using static Obbenix.Tests.Server.CommandSession;
+
+namespace Obbenix.Tests.Automation
+{
+	/// <summary>
+	/// Druckaufgabe der Automatisierung (PrintReportSettings, wie 026 PrintReportSetup sie speichert; 009 PrintReportAction): die
+	/// Berichte der Sammlung mit ihren Daten (CMD_REPORT_GET), als Datei über den List &amp; Label-Stand-in, abgelegt in der
+	/// Berichtsablage des Mandanten (CMD_FILE_MANAGER_SAVE_REPORT_FILE, OnTransactionFileManager.LinkReportDocument), im
+	/// lokalen Archiv des Servers.
+	/// </summary>
+	[Collection(TzServerCollection.Name)]
+	public class PrintReportTaskTests
+	{
+		readonly TzServerFixture fixture;
+		public PrintReportTaskTests(TzServerFixture fixture) { this.fixture = fixture; }
+
+		[Fact]
+		public void TheBalanceSheetOfTheCollectionLandsInTheReportStorage()
+		{
+			string archive = Path.Combine(Path.GetTempPath(), "obbenix-print-task-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(archive);
+			string oldArchive = TzServer.Settings.Current.ArchivePath;
+			TzServer.Settings.Current.ArchivePath = archive;
+			var c = (TzNetClient)fixture.Server.CreateNetClient();
+			try
+			{
+				LoginTopUser(c);
+				int cl = NewCurrentClient(c, TzBooksTests.NewClientQuery("Druckaufgabe AG", "DRA", new DateTime(2025, 1, 1)));
+				var coa = new TzDataRow(TzTable.COA);
+				coa[TzCOAFilter.name].Value = "KMU";
+				coa[TzCOAFilter.isMaster].Value = true;
+				var area = new TzDataRow(TzTable.AccountArea);
+				area[TzAccountAreaFilter.name].Value = "Bilanz";
+				area[TzAccountAreaFilter.balanceOrNominal].Value = true;
+				foreach (var (command, row) in new[] { (TzCommand.CMD_COA_SAVE, coa), (TzCommand.CMD_COA_ACCOUNTAREA_SAVE, area) })
+					using (TzQuery answer = Ask(c, command, DataViewTests.In(row.ExportToDataTable())))
+						Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+
+				// die Berichtsablage des lokalen Archivs als DMS des Mandanten
+				var profile = new ObbenixDMSSettings();
+				profile.GeneralSettings = profile.CreateGeneralSettings();
+				IDMSReportFileSettings storage = profile.CreateReportSettings();
+				storage.ProfileID = profile.GeneralSettings.ID;
+				profile.ReportSettings.Add(storage);
+				var manager = new DMSManager();
+				manager.Activate(DMSType.Local, profile);
+				string config = "<ObbenixConfig><PelvaTor.TzClientConfig><Version value=\"1\" /><DMSManagerSettings value=\""
+					+ System.Security.SecurityElement.Escape(manager.GetDMSManagerSettings()) + "\" /></PelvaTor.TzClientConfig></ObbenixConfig>";
+
+				Open(c);
+				Guid report = Jobs.VatReportTests.Report(c, cl, TzReportType.GL_BALANCE_SHEET, "Bilanz");
+				int collection = Insert(c, $"INSERT INTO [ReportCollection] ([clientFID], [reportLanguageFID], [name]) VALUES ({cl}, {c.RepLanguageID}, 'Abschluss')");
+				Scalar(c, $"INSERT INTO [ReportCollectionItem] ([reportCollectionFID], [reportFID], [reportFilterFID], [reportOrder]) VALUES ({collection}, @r, -1, 1)",
+					new SqlParameter("@r", report));
+				Scalar(c, $"UPDATE [Client] SET [dmsProvider] = {(int)DMSType.Local} WHERE [clientID] = {cl}; " +
+					$"UPDATE [IsDefault] SET [clientConfig] = @config WHERE [clientFID] = {cl}", new SqlParameter("@config", ConfigHelper.ZipDefaultConfigString(config)));
+				Done(c);
+
+				var task = new AutomationTask(new PrintReportSettings
+				{
+					ReportCollectionID = collection,
+					ReportLanguage = c.RepLanguageID,
+					ReportName = "Abschluss",
+					FileType = (ListLabelExportTarget)LlExportTarget.Xml,
+					StorageID = storage.ID,
+					StorageName = "Berichte",
+				}) { Name = "Abschluss drucken", Clients = { "Druckaufgabe AG" } };
+				Assert.True(fixture.Server.Automation.Manager.ExecuteTask(task, CancellationToken.None).GetAwaiter().GetResult(), task.LastError);
+
+				// das lokale Archiv legt die Datei gezippt in den Berichtsordner des Mandanten
+				string zip = Assert.Single(Directory.GetFiles(Path.Combine(archive, "Druckaufgabe AG"), "Abschluss.zip", SearchOption.AllDirectories));
+				Assert.Equal("Reports", Path.GetFileName(Path.GetDirectoryName(zip)));
+				string unzipped = Path.Combine(archive, "entpackt");
+				TzUtils.UnZipAll(zip, unzipped);
+				var data = new DataSet();
+				data.ReadXml(Assert.Single(Directory.GetFiles(unzipped, "Abschluss.xml", SearchOption.AllDirectories)));
+				Assert.Contains(data.Tables.Cast<DataTable>(), t => t.TableName.StartsWith("_Report_"));
+
+				// ohne Ablage keine Aufgabe
+				var withoutStorage = new AutomationTask(new PrintReportSettings { ReportCollectionID = collection, ReportName = "x" }) { Name = "ohne Ablage", Clients = { "Druckaufgabe AG" } };
+				Assert.False(fixture.Server.Automation.Manager.ExecuteTask(withoutStorage, CancellationToken.None).GetAwaiter().GetResult());
+			}
+			finally
+			{
+				c.Close();
+				TzServer.Settings.Current.ArchivePath = oldArchive;
+				try { Directory.Delete(archive, true); } catch { }
+			}
+		}
+	}
+}

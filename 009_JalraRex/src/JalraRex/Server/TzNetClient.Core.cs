@@ -99,6 +99,12 @@ namespace JalraRex
             // Benutzerprofil lesen und ändern (Code/SttLib/TzNetClient.cs)
             { TzCommand.CMD_USER_GET_PROFILE, c => c.bllGetProfile() },
             { TzCommand.CMD_USER_CHANGE_PROFILE, c => c.bllChangeProfile() },
+            // eigene Einstellungen einer Anwendung je Benutzer (issue 39, 024 TzClientManager Save/Get/Delete/GetUserCustomSettings(List);
+            // Code/SttLib/TzNetClient.cs, gebaut, ohne Eintrag)
+            { TzCommand.CMD_USER_SAVE_CUSTOM_SETTINGS, c => c.bllSaveUserCustomSettings() },
+            { TzCommand.CMD_USER_GET_CUSTOM_SETTINGS, c => c.bllGetUserCustomSettings() },
+            { TzCommand.CMD_USER_GET_CUSTOM_SETTINGS_LIST, c => c.bllGetUserCustomSettingsList() },
+            { TzCommand.CMD_USER_DELETE_CUSTOM_SETTINGS, c => c.bllDeleteUserCustomSettings() },
             // Buchungen (JalraRex/OnAT.SaveTransaction.cs, Import über TzTransactionManager)
             { TzCommand.CMD_TRANSACTION_SAVE, c => OnAT.bllSaveTransaction(c) },
             // Belege lesen und löschen (issue 16/23, OnAT: slib/SLIB_NET/OnLnc/OAT.Transactions.cs, slib/JalraRex/OnATAdd.DeleteTransaction.cs): CMD_TRANSACTION_GET ist auch MD_TRX_Transaction_SELECT und GetTransactionByGuid

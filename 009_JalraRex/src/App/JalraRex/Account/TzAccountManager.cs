@@ -730,6 +730,33 @@ namespace JalraRex
 
       return r;
     }
+    /// <summary>
+    /// Nummer und Bezeichnung eines Kontos stehen an seinem Knoten, dessen Tabelle dieser Export nicht mitgibt: jede Zeile
+    /// bekommt sie (code, name), wie OnCheckRow sie beim Import aus der Zeile liest
+    /// </summary>
+    protected override DataTable OnAfterExport(DataTable dt)
+    {
+      dt = base.OnAfterExport(dt);
+      string code = TzAttributProvider.GetShortName(TzAccountFrnFilter.code), name = TzAttributProvider.GetShortName(TzAccountFrnFilter.name);
+      if (dt == null || dt.Rows.Count == 0 || dt.Columns.Contains(code))
+        return dt;
+      dt.Columns.Add(code, typeof(string));
+      dt.Columns.Add(name, typeof(string));
+      foreach (DataRow row in dt.Rows)
+      {
+        TzDataTable nodes;
+        dbm.Table = TzTable.COATreeView;
+        dbm.SelFlt = dbm.SelFlt.Empty | TzCOATreeViewFilter.Code | TzCOATreeViewFilter.Title;
+        dbm.Criteria.Add(TzCOATreeViewFilter.ID, TzSQLOperator.Equal, row[TzAttributProvider.GetShortName(TzAccountFilter.COATreeViewFID)]);
+        if (dbm.dbSelect(out nodes) == TzCommandError.OK && nodes.Rows.Count > 0)
+        {
+          row[code] = nodes.Rows[0][TzCOATreeViewFilter.Code].StringTrimValue;
+          row[name] = nodes.Rows[0][TzCOATreeViewFilter.Title].StringTrimValue;
+        }
+      }
+      return dt;
+    }
+
     #endregion
 
     #region Private Methods

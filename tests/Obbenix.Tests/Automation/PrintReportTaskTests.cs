@@ -40,15 +40,7 @@ namespace Obbenix.Tests.Automation
 			{
 				LoginTopUser(c);
 				int cl = NewCurrentClient(c, TzBooksTests.NewClientQuery("Druckaufgabe AG", "DRA", new DateTime(2025, 1, 1)));
-				var coa = new TzDataRow(TzTable.COA);
-				coa[TzCOAFilter.name].Value = "KMU";
-				coa[TzCOAFilter.isMaster].Value = true;
-				var area = new TzDataRow(TzTable.AccountArea);
-				area[TzAccountAreaFilter.name].Value = "Bilanz";
-				area[TzAccountAreaFilter.balanceOrNominal].Value = true;
-				foreach (var (command, row) in new[] { (TzCommand.CMD_COA_SAVE, coa), (TzCommand.CMD_COA_ACCOUNTAREA_SAVE, area) })
-					using (TzQuery answer = Ask(c, command, DataViewTests.In(row.ExportToDataTable())))
-						Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+				BalanceSheetColumnCopyTests.MasterChart(c);
 
 				// die Berichtsablage des lokalen Archivs als DMS des Mandanten
 				var profile = new ObbenixDMSSettings();

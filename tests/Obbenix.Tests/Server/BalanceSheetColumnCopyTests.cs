@@ -28,6 +28,20 @@ namespace Obbenix.Tests.Server
 			return ds;
 		}
 
+		/// <summary>Hauptkontenplan und Kontenbereich wie 024 TzClientManager.SaveCOA/SaveAccountArea (der Filter der Bilanz nennt sie)</summary>
+		internal static void MasterChart(TzNetClient c)
+		{
+			var coa = new TzDataRow(TzTable.COA);
+			coa[TzCOAFilter.name].Value = "KMU";
+			coa[TzCOAFilter.isMaster].Value = true;
+			var area = new TzDataRow(TzTable.AccountArea);
+			area[TzAccountAreaFilter.name].Value = "Bilanz";
+			area[TzAccountAreaFilter.balanceOrNominal].Value = true;
+			foreach (var (command, row) in new[] { (TzCommand.CMD_COA_SAVE, coa), (TzCommand.CMD_COA_ACCOUNTAREA_SAVE, area) })
+				using (TzQuery answer = Ask(c, command, DataViewTests.In(row.ExportToDataTable())))
+					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+		}
+
 		[Fact]
 		public void TheColumnsOfAReportsFilterFollowTheClientsColumns()
 		{
@@ -36,16 +50,7 @@ namespace Obbenix.Tests.Server
 			{
 				LoginTopUser(c);
 				int cl = NewCurrentClient(c, TzBooksTests.NewClientQuery("Spalten AG", "SPA", new DateTime(2025, 1, 1)));
-				// Hauptkontenplan und Kontenbereich wie 024 TzClientManager.SaveCOA/SaveAccountArea (der Filter der Bilanz nennt sie)
-				var coa = new TzDataRow(TzTable.COA);
-				coa[TzCOAFilter.name].Value = "KMU";
-				coa[TzCOAFilter.isMaster].Value = true;
-				var area = new TzDataRow(TzTable.AccountArea);
-				area[TzAccountAreaFilter.name].Value = "Bilanz";
-				area[TzAccountAreaFilter.balanceOrNominal].Value = true;
-				foreach (var (command, row) in new[] { (TzCommand.CMD_COA_SAVE, coa), (TzCommand.CMD_COA_ACCOUNTAREA_SAVE, area) })
-					using (TzQuery answer = Ask(c, command, DataViewTests.In(row.ExportToDataTable())))
-						Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+				MasterChart(c);
 				Open(c);
 				Guid report = Jobs.VatReportTests.Report(c, cl, TzReportType.GL_BALANCE_SHEET, "Bilanz");
 				Done(c);

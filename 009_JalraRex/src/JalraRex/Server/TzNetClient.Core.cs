@@ -74,6 +74,9 @@ namespace JalraRex
             { TzCommand.CMD_COA_ACCOUNTINFO_GET, c => c.bllGetCOAAccountInfo() },
             // Kontenplan-Migration (coamig26): Migrationsdatei des COAMigrationTool anwenden (Server_Server/Core_Modules/CoaTreeViewManager.Migration.cs)
             { TzCommand.CMD_COA_MIGRATION, c => c.bllCoaMigration() },
+            // HRM2-Export des Kontenplans (issue 39, 015 TzCOATree "Export HRM2"; PellaRexService/PellaRexService/Platform/TzNetClient.cs)
+            { TzCommand.CMD_COA_EXPORT_HRM2_PREPARE, c => c.bllCoaExportHRM2Prepare() },
+            { TzCommand.CMD_COA_EXPORT_HRM2, c => c.bllCoaExportHRM2() },
             // Kontenplan-Baum (coa28): Eintrag verschieben und geöffnete Gruppen speichern (Server_Server/Core_Modules/CoaTreeViewManager.Move.cs, .State.cs)
             { TzCommand.CMD_COA_TREEVIEW_MOVE, c => c.bllMoveCOATreeView() },
             { TzCommand.CMD_COA_TREEVIEW_STATE, c => c.bllStateCOATreeView() },
@@ -96,6 +99,12 @@ namespace JalraRex
             // Benutzerprofil lesen und ändern (Code/SttLib/TzNetClient.cs)
             { TzCommand.CMD_USER_GET_PROFILE, c => c.bllGetProfile() },
             { TzCommand.CMD_USER_CHANGE_PROFILE, c => c.bllChangeProfile() },
+            // eigene Einstellungen einer Anwendung je Benutzer (issue 39, 024 TzClientManager Save/Get/Delete/GetUserCustomSettings(List);
+            // Code/SttLib/TzNetClient.cs, gebaut, ohne Eintrag)
+            { TzCommand.CMD_USER_SAVE_CUSTOM_SETTINGS, c => c.bllSaveUserCustomSettings() },
+            { TzCommand.CMD_USER_GET_CUSTOM_SETTINGS, c => c.bllGetUserCustomSettings() },
+            { TzCommand.CMD_USER_GET_CUSTOM_SETTINGS_LIST, c => c.bllGetUserCustomSettingsList() },
+            { TzCommand.CMD_USER_DELETE_CUSTOM_SETTINGS, c => c.bllDeleteUserCustomSettings() },
             // Buchungen (JalraRex/OnAT.SaveTransaction.cs, Import über TzTransactionManager)
             { TzCommand.CMD_TRANSACTION_SAVE, c => OnAT.bllSaveTransaction(c) },
             // Belege lesen und löschen (issue 16/23, OnAT: slib/SLIB_NET/OnLnc/OAT.Transactions.cs, slib/JalraRex/OnATAdd.DeleteTransaction.cs): CMD_TRANSACTION_GET ist auch MD_TRX_Transaction_SELECT und GetTransactionByGuid
@@ -128,6 +137,8 @@ namespace JalraRex
             { TzCommand.CMD_FISCALYEAR_SAVE, c => c.bllSaveFY() },
             { TzCommand.CMD_FISCALYEAR_DELETE, c => c.bllDeleteFY() },
             { TzCommand.CMD_FISCALYEAR_GET, c => c.bllGetFY() },
+            // Geschäftsjahre archivieren (issue 39, 015 Seite Geschäftsjahre ▸ Archive; SrvNetLib/TzNetClient_Components.cs)
+            { TzCommand.CMD_FISCALYEAR_ARCHIVE, c => c.Archive() },
             // Stammdaten (OnMD*)
             { TzCommand.CMD_MD_COUNTRIES_GET, c => OnMDCountry.bllGetCountries(c) },
             { TzCommand.CMD_MD_COUNTRY_SAVE, c => OnMDCountry.bllSaveCountries(c) },
@@ -238,6 +249,8 @@ namespace JalraRex
             { TzCommand.CMD_MD_VATCODE_DELETE, c => OnMDVatCommon.OnMDVat.bllDelete(c) },
             { TzCommand.CMD_MD_VATCODES_BY_CLIENTFID_GET, c => OnMDVatCommon.OnMDVat.bllGetByClientID(c) },
             { TzCommand.CMD_MD_VAT_GET_ALL_RATES, c => OnMDVatCommon.OnMDVat.bllGetAllRates(c) },
+            // MWST-Prüfung (issue 39): die MWST-Daten des Mandanten durch die Prüfungen des Imports (015 TzFormImportProtocol, VerifyVAT)
+            { TzCommand.CMD_MD_VAT_VERIFY, c => OnMDVatCommon.OnMDVat.bllVATVerify(c) },
             // Stammdaten (issue 15): Währungen mit Tageskursen (JALRAREX_Net/OnMDCurrency.cs)
             { TzCommand.CMD_MD_CURRENCIES_GET, c => OnMDCurrency.bllGet(c) },
             // Stammdaten (issue 23): Währung speichern/löschen (JALRAREX_Net/OnMDCurrency.cs), "als Standard setzen" (JALRAREX_Net/OnMDDefault.cs)
@@ -382,6 +395,8 @@ namespace JalraRex
             { TzCommand.CMD_FILE_MANAGER_EXPORT_DOCUMENTS, c => OnTransactionFileManager.ExportDocuments(c) },
             { TzCommand.CMD_FILE_MANAGER_SYNC_DOCUMENTS, c => OnTransactionFileManager.SyncDocuments(c) },
             { TzCommand.CMD_FILE_MANAGER_MIGRATE_FILES, c => OnTransactionFileManager.MigrateDocuments(c) },
+            // Bericht der Druckaufgabe im DMS ablegen (issue 39, 009 PrintReportAction: SendReportsFile)
+            { TzCommand.CMD_FILE_MANAGER_SAVE_REPORT_FILE, c => OnTransactionFileManager.LinkReportDocument(c) },
             // Mandanteneigenschaften (issue 17, 015 TzFormClientDetail): Daten eines Mandanten (slib/bll/Client/CTZNetClient.GetClient.cs)
             { TzCommand.CMD_CLIENT_GET, c => c.bllGetClient() },
             // Befehle der Bildschirme von 015 PelvaTor ohne Handler (issue 23, srv10): Mahntexte lesen (015 TzFormReminder,
@@ -448,13 +463,14 @@ namespace JalraRex
             { TzCommand.CMD_VAT_WRONG_POSTING_GET, c => OnAT.bllGetWrongVatPostings(c) },
             { TzCommand.CMD_VAT_WRONG_POSTING_UPDATE, c => OnAT.bllUpdateWrongVatPostings(c) },
             { TzCommand.CMD_VAT_POSTING_PERCENT_UPDATE, c => OnAT.bllUpdateVatPostingsPercent(c) },
-            // Hauptbuch, Seite "Bilanz" (val28): Kontenplan-Baum mit Betragsspalten, Standardspalten, Spalte speichern/löschen/lesen, Reihenfolge (015 TzBalanceSheet; src/OnAT.2.COAGrid.cs)
+            // Hauptbuch, Seite "Bilanz" (val28): Kontenplan-Baum mit Betragsspalten, Standardspalten, Spalte speichern/löschen/lesen, Reihenfolge, Spalten aus einem Bericht (015 TzBalanceSheet; src/OnAT.2.COAGrid.cs)
             { TzCommand.CMD_GET_COA_GRID, c => OnAT.GetCOAGrid(c) },
             { TzCommand.CMD_CREATE_DEFAULT_COA_GRID_COLUMN, c => OnAT.CreateDefaultCOAGridColumn(c) },
             { TzCommand.CMD_ADD_COA_GRID_COLUMN, c => OnAT.AddCOAGridColumn(c) },
             { TzCommand.CMD_DELETE_COA_GRID_COLUMN, c => OnAT.DeleteCOAGridColumn(c) },
             { TzCommand.CMD_GET_COA_GRID_COLUMN, c => OnAT.GetCOAGridColumn(c) },
             { TzCommand.CMD_UPDATE_COA_GRID_COLUMNS_ORDER, c => OnAT.UpdateCOAGridColumnsOrder(c) },
+            { TzCommand.CMD_COPY_COA_GRID_COLUMN_FROM_REPORT, c => OnAT.CopyCOAGridColumnFromReport(c) },
             // Kreditorenrechnungen und offene Posten (issue 23, inv23): Liste der Rechnungen einer Ansicht (015 TzInvoiceNavPane,
             // TzPayablesInvoiceDVManager; JalraRex/OnInvoice.GetInvoices.cs)
             { TzCommand.CMD_INVOICES_GET, c => OnInvoice.bllGetInvoices(c) },
@@ -471,10 +487,12 @@ namespace JalraRex
             // Kennzahlen und Rechnungen der Partei im Register "Details" des Parteifensters (015 TzFormParty.GetStatistics;
             // JalraRex/OnInvoice.PartyStatistics.cs, Kennzahlen wie CMD_COURSE_OF_BUSINESS_GET)
             { TzCommand.QuerySBUser, c => OnInvoice.GetPartyStatistics(c) },
-            // Rechnungsbeträge neu berechnen: Auswahl und Schreiben (015 Menü Recalculate, Debug-Modus: mbi_ConvertInvoices_Click,
+            // Rechnungsbeträge und doppelte Rechnungsbuchungen neu berechnen: Auswahl und Schreiben (015 Menü Recalculate, Debug-Modus: mbi_ConvertInvoices_Click,
             // TzFormInvoiceConvert; JalraRex/OnInvoice.Recalculate.cs)
             { TzCommand.CMD_INVOICE_SELECT_FOR_RECALCULATION, c => OnInvoice.SelectRecalculationInvoices(c) },
             { TzCommand.CMD_INVOICE_RECALCULATE_AMOUNTS, c => OnInvoice.RecalculateInvoiceAmounts(c) },
+            { TzCommand.CMD_INVOICE_SELECT_FOR_DUPLICATE_RECALCULATION, c => OnInvoice.SelectDuplicateRecalculationInvoices(c) },
+            { TzCommand.CMD_INVOICE_RECALCULATE_DUPLICATE_AMOUNTS, c => OnInvoice.RecalculateDuplicateInvoiceAmounts(c) },
             // Zahlungslauf (issue 23, inv28): offene Rechnungen für die Zahlungslauf-Maske (015 TzPaymentRunEditor,
             // TzInvoiceViewControl; JalraRex/OnInvoice.PaymentRun.cs aus TordaVo/.../OnInvoice.cs bllGetPaymentInvoiceList)
             { TzCommand.CMD_PAYMENT_GET_INVOICE_FOR_PAYMENT_RUN, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },
@@ -487,6 +505,8 @@ namespace JalraRex
             // Vorgaben und ESR-Einstellungen speichern (issue 23, esr28; 015 TzFormDefaults ▸ OK sendet IsDefault und ClientConfig;
             // JalraRex/Auth/OnDefaultsManager.Save.cs aus OnDefaultsManager.cs)
             { TzCommand.CMD_ESR_DETAIL_SAVE, c => OnDefaultsManager.SaveDefaults(c) },
+            // ESR-Datei der ESR-Zahlung (issue 39, 015 TzPaymentESREditor.SendESRQuery; JalraRex/OnPayment.ESR.cs)
+            { TzCommand.CMD_PARSE_ESR, c => OnPayment.ParseESR(c.ds_in, c.ds_out, c) },
             // Geschäftsverlauf der Parteien (inv28, 015 TzCourseOfBusinessNavPane; JalraRex/OnInvoice.CourseOfBusiness.cs aus
             // _GeneratedFiles/Customer/OnInvoice.2.cs)
             { TzCommand.CMD_COURSE_OF_BUSINESS_GET, c => OnInvoice.GetCourseOfBusiness(c) },

@@ -142,7 +142,7 @@ namespace IxtaVik
 		[TzReference("userName", TzDebtorFilter.userFID, TzUserAccountFilter.name)]
 		[TzDescription("Name of linked user", TzRequieredState.optional), TzValidationField]
 		userName,
-		[TzField("isUsed", TzFieldType.False, new object[] { TzCriteriaFilter.isUsed_Debtor })]
+		[TzField("isUsed", TzFieldType.False, TzCriteriaFilter.isUsed_Debtor)]
 		isUsed,
 		[TzField("isHavePerson", TzFieldType.False, TzCriteriaFilter.debtorIsHavePerson)]
 		isHavePerson,

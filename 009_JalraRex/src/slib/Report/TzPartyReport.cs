@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using JalraRex;
 using IxtaVik;
-using libtz;
 
 namespace JalraRex
 {
@@ -141,7 +140,10 @@ namespace JalraRex
                 //// select paymethod
                 dbMngr.Table = IxtaVik.TzTable.PayMethod;
                 dbMngr.SelFlt = dbMngr.SelFlt.All;
-                dbMngr.FrnFlt = dbMngr.FrnFlt.All ^ IxtaVik.TzPayMethodFrnFilter.DebtorAccUsage ^ IxtaVik.TzPayMethodFrnFilter.DebtorRelAccUsage;
+                // die Kontonutzung des Debitors (DebtorAccUsage, DebtorRelAccUsage) gibt es in diesem Schema nicht; der Saldo
+                // des Kontos der Zahlungsverbindung ist der des Geschäftsjahres
+                dbMngr.FrnFlt = dbMngr.FrnFlt.All;
+                dbMngr.SetParam(TzFieldParam.fiscalYearFID, TZ_CI.FiscalYearID);
                 dbMngr.Criteria.Add(new IxtaVik.TzCriteriaItem(GetCriteria(IxtaVik.TzAttributProvider.GetFullName(IxtaVik.TzPayMethodFilter.PartyFID), debtorIntervalls)));
                 dbMngr.Criteria.Add(TzPayMethodFilter.PersonRoleFID, TzSQLOperator.Equal, (int)TzPersonRole.Kunde, true);
                 rc = dbMngr.dbSelect(out payMethodDebtor);
@@ -171,7 +173,10 @@ namespace JalraRex
                 //// select paymethod
                 dbMngr.Table = IxtaVik.TzTable.PayMethod;
                 dbMngr.SelFlt = dbMngr.SelFlt.All;
-                dbMngr.FrnFlt = dbMngr.FrnFlt.All ^ IxtaVik.TzPayMethodFrnFilter.DebtorAccUsage ^ IxtaVik.TzPayMethodFrnFilter.DebtorRelAccUsage;
+                // die Kontonutzung des Debitors (DebtorAccUsage, DebtorRelAccUsage) gibt es in diesem Schema nicht; der Saldo
+                // des Kontos der Zahlungsverbindung ist der des Geschäftsjahres
+                dbMngr.FrnFlt = dbMngr.FrnFlt.All;
+                dbMngr.SetParam(TzFieldParam.fiscalYearFID, TZ_CI.FiscalYearID);
                 dbMngr.Criteria.Add(new IxtaVik.TzCriteriaItem(GetCriteria(IxtaVik.TzAttributProvider.GetFullName(IxtaVik.TzPayMethodFilter.PartyFID), creditorIntervalls)));
                 dbMngr.Criteria.Add(TzPayMethodFilter.PersonRoleFID, TzSQLOperator.Equal, (int)TzPersonRole.Lieferant, true);
                 rc = dbMngr.dbSelect(out payMethodCreditor);

@@ -621,6 +621,9 @@ namespace IxtaVik
         RemainingAmountResidualPosting = SubPosting,
         // Namen, unter denen das Buchungsmodell der Belegmasken (015 PelvaTor.Features.Transactions) die Werte verwendet (Kostenstellenbuchung)
         CostSeparation = SubPosting,
+        // Name, unter dem die Einzelrechnung (009 TzInvoiceSingleReport) die Kostenstellenzeilen einer Rechnung erkennt (Typ 8,
+        // wie OnInvoice.CreateCCPosting sie anlegt)
+        CCPosting = SubPosting,
         // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Hauptbuchung der Rechnung)
         MAINPOSTING = Invoice,
         // Namen, unter denen die Rechnungsmasken (015 TzInvoiceTransactionEditor) die Werte verwenden: Buchung ohne Rechnungsbezug, Teilbuchungen (Kostenstellenzeilen) einer Buchung mit deren Konto

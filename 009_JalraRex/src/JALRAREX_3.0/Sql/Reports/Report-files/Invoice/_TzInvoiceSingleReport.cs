@@ -55,7 +55,7 @@ namespace JalraRex
           return cmd;
       }
 
-      if (TzDataManager.CheckOptionalInputValues(TZ_CI, TzTable.reportTitle, (Int32)(-1), new TzFilter(typeof(TzReportTitleFilter)).All ^ TzReportTitleFilter.none) == TzCommandError.tzcNoError)
+      if (TzDataManager.CheckOptionalInputValues(TZ_CI, TzTable.reportTitle, (Int32)(-1), new TzFilter(typeof(TzReportTitleFilter)).All) == TzCommandError.tzcNoError)
       {
 
         db.Table = TzTable.reportTitle;
@@ -108,7 +108,7 @@ namespace JalraRex
 
 
 			DataTable dtReportTitle = null;
-			if (TzDataManager.CheckOptionalInputValues(TZ_CI, TzTable.reportTitle, (Int32)(-1), new TzFilter(typeof(TzReportTitleFilter)).All ^ TzReportTitleFilter.none) == TzCommandError.tzcNoError)
+			if (TzDataManager.CheckOptionalInputValues(TZ_CI, TzTable.reportTitle, (Int32)(-1), new TzFilter(typeof(TzReportTitleFilter)).All) == TzCommandError.tzcNoError)
 			{
 				dtReportTitle = TZ_CI.ds_in.Tables["ReportTitle"].Copy();
 
@@ -156,70 +156,32 @@ namespace JalraRex
 
 			db.Table = TzTable.invoice;
 			db.SelFlt = db.SelFlt.All;
-            db.FrnFlt = db.FrnFlt.Empty | TzInvoiceFrnFilter.accInvoiceTransactions
-                                                | TzInvoiceFrnFilter.accountPlanJournal
-                                                | TzInvoiceFrnFilter.accountPlanSubJournal
-                                                | TzInvoiceFrnFilter.account
-                                                | TzInvoiceFrnFilter.b2bDocument
-                                                | TzInvoiceFrnFilter.bankAccountDetail
-                                                | TzInvoiceFrnFilter.bankAccountDetailFrom
-                                                | TzInvoiceFrnFilter.clueAccounting
-                                                | TzInvoiceFrnFilter.clueAccountingFrom
-                                                | TzInvoiceFrnFilter.cPaymentTerm
-                                                | TzInvoiceFrnFilter.creditorLedgerJournal
-                                                | TzInvoiceFrnFilter.creditorFrom
-                                                | TzInvoiceFrnFilter.debtorLedgerJournal
-                                                | TzInvoiceFrnFilter.debtorFrom
-                                                | TzInvoiceFrnFilter.fiscalYear
-                                                | TzInvoiceFrnFilter.invoiceArgFrom
-                                                | TzInvoiceFrnFilter.invoiceArg
-                                                | TzInvoiceFrnFilter.invoiceDluFrom
-                                                | TzInvoiceFrnFilter.invoiceDlu
-                                                | TzInvoiceFrnFilter.invoiceDnhFrom
-                                                | TzInvoiceFrnFilter.invoiceDnh
-                                                | TzInvoiceFrnFilter.invoiceDumFrom
-                                                | TzInvoiceFrnFilter.invoiceDum
-                                                | TzInvoiceFrnFilter.invoiceFrom
-                                                | TzInvoiceFrnFilter.invoiceDnn
-                                                | TzInvoiceFrnFilter.municipality
-                                                | TzInvoiceFrnFilter.municipalityFrom
-                                                | TzInvoiceFrnFilter.paymentTerm
-                                                | TzInvoiceFrnFilter.periodFrom
-                                                | TzInvoiceFrnFilter.period
-                                                | TzInvoiceFrnFilter.personJournal
-                                                | TzInvoiceFrnFilter.personJournalFrom
-                                                | TzInvoiceFrnFilter.personFrom
-                                                | TzInvoiceFrnFilter.person
-                                                | TzInvoiceFrnFilter.plJournalFrom
-                                                | TzInvoiceFrnFilter.plJournal
-                                                | TzInvoiceFrnFilter.project
-                                                | TzInvoiceFrnFilter.projectFrom
-                                                | TzInvoiceFrnFilter.resourceFrom
-                                                | TzInvoiceFrnFilter.resource
-                                                | TzInvoiceFrnFilter.scJournalFrom
-                                                | TzInvoiceFrnFilter.scJournal
-                                                | TzInvoiceFrnFilter.scSubJournal
-                                                | TzInvoiceFrnFilter.scSubJournalFrom
-                                                | TzInvoiceFrnFilter.scTransactionJournal
-                                                | TzInvoiceFrnFilter.scTransactionJournalFrom
-                                                | TzInvoiceFrnFilter.tariffFrom
-                                                | TzInvoiceFrnFilter.tariff
-                                                | TzInvoiceFrnFilter.user
-                                                | TzInvoiceFrnFilter.userFrom
-                                                | TzInvoiceFrnFilter.b2bSettlement
-                                                | TzInvoiceFrnFilter.b2bSettlementFrom
-                                                | TzInvoiceFrnFilter.cashRegisterState
-                                                | TzInvoiceFrnFilter.cashRegisterStateFrom
-                                                | TzInvoiceFrnFilter.issuer
-                                                | TzInvoiceFrnFilter.issuerFrom
-                                                | TzInvoiceFrnFilter.invoiceGpsFrom
-                                                | TzInvoiceFrnFilter.invoiceGps
-                                                | TzInvoiceFrnFilter.cashDocument
-                                                | TzInvoiceFrnFilter.cHeader
-                                                | TzInvoiceFrnFilter.cashRegisterPosting
-                                                | TzInvoiceFrnFilter.vatControlAmountRules
-                                                | TzInvoiceFrnFilter.vatControlRules
-                                                | TzInvoiceFrnFilter.vatRules;
+            // die Verweise der Rechnung in diesem Schema: Beleg und Geschäftsjahr, Partei mit Kontaktperson, Zahlungsverbindung,
+            // Zahlungsbedingung, Konto, Bankkonto, Währung, MWST-Code und Benutzer (die Journale, Tarife, Kassen und
+            // B2B-Verweise eines anderen Produkts gibt es hier nicht)
+            db.FrnFlt = db.FrnFlt.Empty | TzInvoiceFrnFilter.docDate
+                                                | TzInvoiceFrnFilter.docNum
+                                                | TzInvoiceFrnFilter.fiscalYearName
+                                                | TzInvoiceFrnFilter.partyNum
+                                                | TzInvoiceFrnFilter.freePartyNum
+                                                | TzInvoiceFrnFilter.partyName
+                                                | TzInvoiceFrnFilter.personFirstName
+                                                | TzInvoiceFrnFilter.personLastName
+                                                | TzInvoiceFrnFilter.ourCustomerNum
+                                                | TzInvoiceFrnFilter.payMethodName
+                                                | TzInvoiceFrnFilter.payMethodAccountNum
+                                                | TzInvoiceFrnFilter.payMethodBankCode
+                                                | TzInvoiceFrnFilter.payMethodPayslipCode
+                                                | TzInvoiceFrnFilter.payTermCode
+                                                | TzInvoiceFrnFilter.payTermDescription
+                                                | TzInvoiceFrnFilter.payTermDueDays
+                                                | TzInvoiceFrnFilter.accountCode
+                                                | TzInvoiceFrnFilter.accountName
+                                                | TzInvoiceFrnFilter.bankAccountName
+                                                | TzInvoiceFrnFilter.currencyCode
+                                                | TzInvoiceFrnFilter.currencyUnit
+                                                | TzInvoiceFrnFilter.vatCode
+                                                | TzInvoiceFrnFilter.userName;
 
 
 
@@ -256,7 +218,8 @@ namespace JalraRex
 			DataTable dtClient = null;
 			db.Table = TzTable.client;
 			db.SelFlt = db.SelFlt.Empty | TzClientFilter.vatSimplefied;
-			db.FrnFlt = db.FrnFlt.Empty | TzClientFrnFilter.logo;
+			// ein Logo hat der Mandant in diesem Schema nicht
+			db.FrnFlt = db.FrnFlt.Empty;
 			db.Criteria.Add(TzClientFilter.clientID, TzSQLOperator.tzsEqual, TZ_CI.ClientID, true);
 			cmd = db.dbSelect(out dtClient);
 			if (cmd != TzCommandError.tzcNoError)
@@ -265,15 +228,12 @@ namespace JalraRex
 			DataTable dtInvoiceRow = null;
 			db.Table = TzTable.posting;
 			db.SelFlt = db.SelFlt.All;
-            db.FrnFlt = db.FrnFlt.Empty | TzPostingFrnFilter.creditorFrom
-                                        | TzPostingFrnFilter.debtorFrom
-                                        | TzPostingFrnFilter.paymentTermFrom
-                                        | TzPostingFrnFilter.plJournalFrom
-                                        | TzPostingFrnFilter.scSubJournalFrom
-                                        | TzPostingFrnFilter.scTransactionJournalFrom
-                                        | TzPostingFrnFilter.versusAccount
-                                        | TzPostingFrnFilter.versusAccountFrom
-                                        | TzPostingFrnFilter.complexPostingTypeFrom;
+            // die Zeilen mit Konto, Gegenkonto, MWST-Code und Kostenstelle (Partei und Zahlungsbedingung stehen an der Rechnung)
+            db.FrnFlt = db.FrnFlt.Empty | TzPostingFrnFilter.accountCode
+                                        | TzPostingFrnFilter.accountName
+                                        | TzPostingFrnFilter.contraAccountCode
+                                        | TzPostingFrnFilter.vatCode
+                                        | TzPostingFrnFilter.costCenterCode;
 
 			db.Criteria.Add(TzPostingFilter.invoiceFID, TzSQLOperator.tzsEqual, (Guid)this.FilterRow["invoiceID"], true);
 
@@ -312,7 +272,9 @@ namespace JalraRex
 			DataTable dtParty = null;
 			db.Table = TzTable.party;
 			db.SelFlt = db.SelFlt.All;
-			db.FrnFlt = db.FrnFlt.Empty | TzPartyFrnFilter.person;
+			// die Kontaktperson der Partei (Person mit der Rolle der Partei)
+			db.FrnFlt = db.FrnFlt.Empty | TzPartyFrnFilter.personTitle | TzPartyFrnFilter.personFirstName
+				| TzPartyFrnFilter.personLastName | TzPartyFrnFilter.personSalutation;
 
 			db.Criteria.Add(TzPartyFilter.partyID, TzSQLOperator.tzsEqual, iPartyFID, true);
 			cmd = db.dbSelect(out dtParty);
@@ -346,7 +308,7 @@ namespace JalraRex
 			}
 
 			DataTable dtReportTitle = null;
-			if (TzDataManager.CheckOptionalInputValues(TZ_CI, TzTable.reportTitle, (Int32)(-1), new TzFilter(typeof(TzReportTitleFilter)).All ^ TzReportTitleFilter.none) == TzCommandError.tzcNoError)
+			if (TzDataManager.CheckOptionalInputValues(TZ_CI, TzTable.reportTitle, (Int32)(-1), new TzFilter(typeof(TzReportTitleFilter)).All) == TzCommandError.tzcNoError)
 			{
 				dtReportTitle = TZ_CI.ds_in.Tables["ReportTitle"].Copy();
 

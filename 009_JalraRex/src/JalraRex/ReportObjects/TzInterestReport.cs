@@ -22,8 +22,9 @@ namespace JalraRex
 
             TzDBManager dbManInterest = new TzDBManager(TZ_CI, TzTable.InterestRate);
 
-            dbManInterest.SelFlt = TzInterestRateFilter.Empty | TzInterestRateFilter.Rate | TzInterestRateFilter.DateFrom | TzInterestRateFilter.DateUntil;
-            dbManInterest.FrnFlt = TzInterestRateFrnFilter.Empty | TzInterestRateFrnFilter.InterestRateFID;
+            // der Satz ist in diesem Schema ein Soll- und ein Habenzins ab einem Datum (ein Enddatum hat er nicht), mit dem Namen des Zinses
+            dbManInterest.SelFlt = dbManInterest.SelFlt.Empty | TzInterestRateFilter.debitInterest | TzInterestRateFilter.creditInterest | TzInterestRateFilter.fromDate;
+            dbManInterest.FrnFlt = dbManInterest.FrnFlt.Empty | TzInterestRateFrnFilter.name;
             dbManInterest.Criteria.Add(TzInterestRateFrnFilter.CompanyFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
 
             err = dbManInterest.dbSelect(out m_dataMember);

@@ -22,7 +22,7 @@ namespace JalraRex
             dbManPayTerm.Criteria.Add(TzPayTermFilter.OrgID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
 
             TzDBDataViewManager dataViewMan = null;
-            err = TzDBDataViewManager.GetInstance(TZ_CI, TzDataViewEnum.PaymentTermDetail, ref dataViewMan);
+            err = TzDBDataViewManager.GetInstance(TZ_CI, TzDataViewEnum.PayTerm, ref dataViewMan);
             if (err != TzCommandError.AllOk) return err;
 
             err = dataViewMan.FillDBManager(dbManPayTerm, true);
@@ -37,8 +37,8 @@ namespace JalraRex
 			
 			DataTable table = null;
             dbManPayTerm.Table = TzTable.PaymentTermDetail;
-            dbManPayTerm.SelFlt = TzPayTermDetailFilter.All;
-            dbManPayTerm.FrnFlt = TzPayTermDetailFrnFilter.Empty | TzPayTermDetailFrnFilter.Code;
+            dbManPayTerm.SelFlt = dbManPayTerm.SelFlt.All;
+            dbManPayTerm.FrnFlt = dbManPayTerm.FrnFlt.Empty | TzPayTermDetailFrnFilter.Code;
             
 			if (m_dataMember.Rows.Count > 0)
 				dbManPayTerm.Criteria.Add(TzPayTermDetailFilter.PaymentTermFID, TzSQLOperator.In,
@@ -46,8 +46,7 @@ namespace JalraRex
 			else
 				dbManPayTerm.Criteria.Add(TzPayTermDetailFilter.PaymentTermFID, TzSQLOperator.Equal, -1, true);
 			
-			dbManPayTerm.Order.Add(TzPayTermDetailFrnFilter.SQ);
-			
+			// eine Reihenfolge (SQ) hat das Detail in diesem Schema nicht: nach den Tagen
 			dbManPayTerm.Order.Add(TzPayTermDetailFilter.DayTerm);
 			
 			err = dbManPayTerm.dbSelect(out table);

@@ -26,13 +26,14 @@ namespace JalraRex
 
             DataTable dtParty = null;
             TzDBManager dbm = new TzDBManager(TZ_CI, false);
-            dbm.Table = TzTable.Person;
+            // die Parteien (nicht ihre Personen) mit Nummer, freier Nummer und Adresse, wie sie dieses Schema führt
+            dbm.Table = TzTable.Party;
 
-            dbm.SelFlt = dbm.SelFlt.Empty | TzPartyFilter.personID
+            dbm.SelFlt = dbm.SelFlt.Empty | TzPartyFilter.PartyID
                                           | TzPartyFilter.name
-                                          | TzPartyFilter.firstName
+                                          | TzPartyFilter.FirstName
                                           | TzPartyFilter.code
-                                          | TzPartyFilter.reference
+                                          | TzPartyFilter.FreePartyNum
                                           | TzPartyFilter.street
                                           | TzPartyFilter.city
                                           | TzPartyFilter.phone;

@@ -68,11 +68,11 @@ namespace JalraRex
         /*[TzCreditorTurnoverReport]*/ CREDITOR_TURNOVER = 63,
         /*[TzDebtorStatementReport]*/ DEBTOR_STATEMENT = 68,
         /*[TzCreditorStatementReport]*/ CREDITOR_STATEMENT = 67,
-        /*[TzDebtorsListReport]*/ PARTY_DEBTORS = 40,
-        /*[TzCreditorsListReport]*/ PARTY_CREDITORS = 41,
-        /*[TzPartyReport]*/ PARTY = 42,
-        /*[TzPartyAddressListReport]*/ PARTY_ADDRESS_LIST = 43,
-        /*[TzPartyAddressLabelsReport]*/ PARTY_ADDRESS_LABELS = 44,
+        [TzDebtorsListReport] PARTY_DEBTORS = 40,
+        [TzCreditorsListReport] PARTY_CREDITORS = 41,
+        [TzPartyReport] PARTY = 42,
+        [TzPartyAddressListReport] PARTY_ADDRESS_LIST = 43,
+        [TzPartyAddressLabelsReport] PARTY_ADDRESS_LABELS = 44,
         /*[TzBalanceSheetWithPYReport]*/ BALANCE_SHEET_WITH_PY = 45,
         /*[TzBalanceSheetWithPYandDiffReport]*/ BALANCE_SHEET_WITH_PY_AND_DIFFERENCE = 46,
         /*[TzProfitLossWithPYReport]*/ PROFIT_LOSS_WITH_PY = 48,
@@ -94,10 +94,10 @@ namespace JalraRex
         /*[TzFinancialRatioReport]*/ FINANCIAL_RATIO = 75,
         /*[TzLiquidityPlaningReport]*/ LIQUIDITY_PLANING = 77,
         /*[TzProjectSingleReport]*/ PROJECTS_SINGLE = 81,
-        /*[TzClientsListReport]*/ CLIENTS = 57,
-        /*[TzClientAddressLabelReport]*/ CLIENT_ADDRESS_LABELS = 58,
+        [TzClientsListReport] CLIENTS = 57,
+        [TzClientAddressLabelReport] CLIENT_ADDRESS_LABELS = 58,
         /*[TzBudgetReport]*/ GL_BUDGET = 66,
-        /*[TzDocumentReport]*/ DOCUMENT = 84,
-        /*[TzDocumentTemplateReport]*/ DOCUMENT_TEMPLATE = 83
+        [TzDocumentReport] DOCUMENT = 84,
+        [TzDocumentTemplateReport] DOCUMENT_TEMPLATE = 83
     }
 }

@@ -26,7 +26,8 @@ namespace JalraRex
             System.Data.DataTable dt = null;
             IxtaVik.TzDBManager dbMngr = new IxtaVik.TzDBManager(TZ_CI);
             dbMngr.Table = IxtaVik.TzTable.Party;
-            dbMngr.SelFlt = dbMngr.SelFlt.Empty | IxtaVik.TzPartyFilter.ObbenixID | IxtaVik.TzPartyFilter.Postcode | IxtaVik.TzPartyFilter.Street | IxtaVik.TzPartyFilter.Name1 | IxtaVik.TzPartyFilter.Surname | IxtaVik.TzPartyFilter.Name2 | IxtaVik.TzPartyFilter.Name3 | IxtaVik.TzPartyFilter.PObox;
+            dbMngr.SelFlt = dbMngr.SelFlt.Empty | IxtaVik.TzPartyFilter.ObbenixID | IxtaVik.TzPartyFilter.Postcode | IxtaVik.TzPartyFilter.Street | IxtaVik.TzPartyFilter.Name1 | IxtaVik.TzPartyFilter.Name2 | IxtaVik.TzPartyFilter.Name3 | IxtaVik.TzPartyFilter.Address2;
+            // einen Nachnamen hat die Partei in diesem Schema nicht (der der Kontaktperson steht in Person), das Postfach steht in der zweiten Adresszeile
             dbMngr.FrnFlt = dbMngr.FrnFlt.Empty;
             dbMngr.Criteria.Add(IxtaVik.TzPartyFilter.ClientFID, IxtaVik.TzSQLOperator.Equal, TZ_CI.ClientID, true);
             dbMngr.Order.Add(IxtaVik.TzPartyFilter.Postcode);
@@ -51,7 +52,8 @@ namespace JalraRex
             System.Data.DataTable dt = null;
             IxtaVik.TzDBManager dbMngr = new IxtaVik.TzDBManager(TZ_CI);
             dbMngr.Table = IxtaVik.TzTable.Party;
-            dbMngr.SelFlt = dbMngr.SelFlt.Empty | IxtaVik.TzPartyFilter.ObbenixID | IxtaVik.TzPartyFilter.Postcode | IxtaVik.TzPartyFilter.Street | IxtaVik.TzPartyFilter.Name1 | IxtaVik.TzPartyFilter.Surname | IxtaVik.TzPartyFilter.Name2 | IxtaVik.TzPartyFilter.Name3 | IxtaVik.TzPartyFilter.PObox;
+            dbMngr.SelFlt = dbMngr.SelFlt.Empty | IxtaVik.TzPartyFilter.ObbenixID | IxtaVik.TzPartyFilter.Postcode | IxtaVik.TzPartyFilter.Street | IxtaVik.TzPartyFilter.Name1 | IxtaVik.TzPartyFilter.Name2 | IxtaVik.TzPartyFilter.Name3 | IxtaVik.TzPartyFilter.Address2;
+            // einen Nachnamen hat die Partei in diesem Schema nicht (der der Kontaktperson steht in Person), das Postfach steht in der zweiten Adresszeile
             dbMngr.FrnFlt = dbMngr.FrnFlt.Empty;
             dbMngr.Criteria.Add(IxtaVik.TzPartyFilter.ClientFID, IxtaVik.TzSQLOperator.Equal, TZ_CI.ClientID, true);
             dbMngr.Order.Add(IxtaVik.TzPartyFilter.Postcode);
@@ -66,7 +68,7 @@ namespace JalraRex
         {
             IxtaVik.TzCommandError rc = IxtaVik.TzCommandError.Failed;
             int iPartyID = Convert.IsDBNull(m_reportFilter.Rows[0]["partyFID"]) ? -1 : (int)m_reportFilter.Rows[0]["partyFID"];
-            IxtaVik.TzDBManager dbMngr = new IxtaVik.TzDBManager(TZ_CI); // für decode adr and set add tableS
+            IxtaVik.TzDBManager dbMngr = new IxtaVik.TzDBManager(TZ_CI, IxtaVik.TzTable.Party); // für decode adr and set add tableS
             TzDBDataViewManager dataViewMngr = null;
             rc = TzDBDataViewManager.GetInstance(TZ_CI, ref dataViewMngr); // from cache 
             if (rc != IxtaVik.TzCommandError.Ok)

@@ -513,7 +513,8 @@ static class Translator
 		if (arg.Count == 3 && arg[0].IsName && arg[1].IsSym(".") && arg[2].IsName) { alias = arg[0].Name; column = arg[2].Name; }
 		else if (arg.Count == 1 && arg[0].IsName) column = arg[0].Name;
 		else return null;
-		if (ColumnRefType(t, alias, column) is not SqlType ct) return null;
+		SqlType ct = ColumnRefType(t, alias, column) ?? (alias == null ? DerivedColumnType(t, column, a) : null);
+		if (ct == null) return null;
 		return fn switch
 		{
 			"SUM" when ct.Kind == SqlType.K.Decimal => new SqlType(SqlType.K.Decimal, 38, ct.Scale),
@@ -539,6 +540,28 @@ static class Translator
 			}
 		var from = alias == null ? (tables.Count == 1 ? tables[0].table : null) : tables.FirstOrDefault(x => x.alias.Equals(alias, StringComparison.OrdinalIgnoreCase)).table;
 		return from == null ? null : ColumnTypeOf(from, column);
+	}
+
+	/// <summary>Typ der Spalte einer abgeleiteten Tabelle (FROM (SELECT ... Ausdruck AS spalte ...) AS x), über die aggregiert
+	/// wird: der Typ ihres Ausdrucks (Rechnung mit einer decimal-Spalte oder Aggregat), oder null</summary>
+	static SqlType DerivedColumnType(List<Tok> t, string column, int self)
+	{
+		for (int k = 1; k + 1 < t.Count; k++)
+		{
+			if (!t[k].Is("AS") || !t[k + 1].IsName || !t[k + 1].Name.Equals(column, StringComparison.OrdinalIgnoreCase)) continue;
+			// Beginn des Ausdrucks: das Komma oder SELECT davor auf derselben Klammertiefe
+			int depth = 0, a = k - 1;
+			for (; a >= 0; a--)
+			{
+				if (t[a].IsSym(")")) depth++;
+				else if (t[a].IsSym("(") && depth-- == 0) break;
+				else if (depth == 0 && (t[a].IsSym(",") || t[a].Is("SELECT"))) break;
+			}
+			// die Spalte der äusseren Auswahl, die selbst über sie aggregiert, zählt nicht
+			if (a + 1 <= self && self < k) continue;
+			return ArithmeticType(t, a + 1, k + 2) ?? AggregateType(t, a + 1, k);
+		}
+		return null;
 	}
 
 	/// <summary>Rechnung mit einer decimal-Spalte ([alias].[spalte] +, -, *, / ...) ist wie bei SQL Server decimal (SQLite liefert

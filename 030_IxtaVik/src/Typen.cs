@@ -624,6 +624,9 @@ namespace IxtaVik
         // Name, unter dem die Einzelrechnung (009 TzInvoiceSingleReport) die Kostenstellenzeilen einer Rechnung erkennt (Typ 8,
         // wie OnInvoice.CreateCCPosting sie anlegt)
         CCPosting = SubPosting,
+        // Name, unter dem der Saldovortrag der Parteien (009 SqlQueries.Party) die Kostenstellenzeilen ausschliesst (wie der Saldo der
+        // Rechnung, invoice_CustomBalance, die Typen 4, 5, 7 und 8)
+        independentCosts = SubPosting,
         // Namen, unter denen die Rechnungsmaske (015 TzInvoiceTransactionEditor) die Werte verwendet (Hauptbuchung der Rechnung)
         MAINPOSTING = Invoice,
         // Namen, unter denen die Rechnungsmasken (015 TzInvoiceTransactionEditor) die Werte verwenden: Buchung ohne Rechnungsbezug, Teilbuchungen (Kostenstellenzeilen) einer Buchung mit deren Konto

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using combit.Reporting;
@@ -176,6 +177,83 @@ namespace Obbenix.Tests.Jobs
 
 				// die Mandanten des Benutzers
 				Assert.Contains("Parteien Bericht AG", Column(Print(books, reports[TzReportType.CLIENTS], null, "Clients")[0], "name"));
+			}
+		}
+
+		// Beleg und Zeile, wie der Server sie schreibt (Rechnung: die erste Zeile ist die der Partei, ihr Beleg hat die ID der Rechnung)
+		static Guid Transaction(TzNetClient c, int fiscalYear, int num, DateTime date, TzTransactionType type, Guid? id = null)
+		{
+			Guid t = id ?? Guid.NewGuid();
+			Scalar(c, "INSERT INTO [Transaction] ([transactionID], [fiscalYearFID], [transactionTypeFID], [docNum], [docDate], [modifyDate], [isConfirmed], [isDeleted]) " +
+				"VALUES (@t, @fy, @type, @num, @date, @date, 1, 0)", new SqlParameter("@t", t), new SqlParameter("@fy", fiscalYear),
+				new SqlParameter("@type", (int)type), new SqlParameter("@num", num), new SqlParameter("@date", date));
+			return t;
+		}
+
+		static void Line(TzNetClient c, Guid transaction, Guid? invoice, int account, int contra, TzPostingType type, decimal amount, decimal vat, bool isDebit, int index) =>
+			Scalar(c, "INSERT INTO [Posting] ([postingID], [transactionFID], [invoiceFID], [accountFID], [contraAccountFID], [costCenterFID], [vatFID], [vatAccountFID], " +
+				"[postingTypeFID], [amount], [fcAmount], [exchangeRate], [vatAmount], [vatFcAmount], [vatPercent], [vatQuote], [text], [isDebit], [isInclusive], [isInvisible], [postingIndex]) " +
+				"VALUES (@p, @t, @i, @acc, @contra, -1, -1, -1, @type, @amount, @amount, 1, @vat, @vat, 8.1, 100, 'Holz', @debit, 0, 0, @index)",
+				new SqlParameter("@p", Guid.NewGuid()), new SqlParameter("@t", transaction), new SqlParameter("@i", (object)invoice ?? DBNull.Value),
+				new SqlParameter("@acc", account), new SqlParameter("@contra", contra), new SqlParameter("@type", (int)type), new SqlParameter("@amount", amount),
+				new SqlParameter("@vat", vat), new SqlParameter("@debit", isDebit), new SqlParameter("@index", index));
+
+		[Fact]
+		public void DebtorStatementRunsTheBalanceOfTheInvoicesAndPaymentsAndTheTurnoverSumsTheRevenue()
+		{
+			using (Books books = Open("Kontoauszug Bericht AG", "KB"))
+			{
+				TzNetClient c = books.Client;
+				int cl = books.ClientID;
+				int fy = Convert.ToInt32(Scalar(c, $"SELECT [fiscalYearID] FROM [FiscalYear] WHERE [clientFID] = {cl}"));
+				int chf = Insert(c, $"INSERT INTO [Currency] ([clientFID], [isoCode], [name], [rate], [unit]) VALUES ({cl}, 'CHF', 'Franken', 1, 1)");
+				int debtors = Insert(c, $"INSERT INTO [Account] ([currencyFID], [accTypeFID]) VALUES ({chf}, 1)");
+				int revenue = Insert(c, $"INSERT INTO [Account] ([currencyFID], [accTypeFID]) VALUES ({chf}, 4)");
+				int bank = Insert(c, $"INSERT INTO [Account] ([currencyFID], [accTypeFID]) VALUES ({chf}, 1)");
+				int customer = Insert(c, $"INSERT INTO [Party] ([clientFID], [partyNum], [shortName], [name]) VALUES ({cl}, 100, 'Kunde', 'Kunde AG')");
+				int payMethod = Insert(c, $"INSERT INTO [PayMethod] ([partyFID], [payTypeFID], [accountFID], [personRole], [accountNum], [name]) VALUES ({customer}, 1, {debtors}, 2, '', 'Kunde AG')");
+				Insert(c, $"INSERT INTO [Debtor] ([partyFID], [accountFID], [payMethodFID], [noReminders], [isInactiv], [maxReminderLevel]) VALUES ({customer}, {debtors}, {payMethod}, 0, 0, 0)");
+				// zwei Rechnungen (1081 im Februar, 540.50 im Mai, je mit 8.1 % MWST auf dem Ertrag) und eine Zahlung von 500 im März
+				Guid first = Guid.Empty;
+				foreach (var (num, date, total) in new[] { (1, new DateTime(2025, 2, 10), 1081m), (2, new DateTime(2025, 5, 10), 540.5m) })
+				{
+					Guid invoice = Transaction(c, fy, num, date, TzTransactionType.Invoice);
+					Scalar(c, "INSERT INTO [Invoice] ([invoiceID], [clientFID], [partyFID], [personRoleFID], [payTermFID], [payMethodFID], [vatFID], [invoiceNum], [invoiceDate], " +
+						"[dueDate], [totalAmount], [totalAmountFC], [exchangeRate], [isDeleted], [paymentAccountFID]) VALUES (@i, @cl, @party, 2, -1, @pm, -1, @num, @date, @date, @total, @total, 1, 0, -1)",
+						new SqlParameter("@i", invoice), new SqlParameter("@cl", cl), new SqlParameter("@party", customer), new SqlParameter("@pm", payMethod),
+						new SqlParameter("@num", num), new SqlParameter("@date", date), new SqlParameter("@total", total));
+					decimal net = Math.Round(total / 1.081m, 2);
+					Line(c, invoice, invoice, debtors, revenue, TzPostingType.Invoice, total, 0, true, 1);
+					Line(c, invoice, invoice, revenue, debtors, TzPostingType.Invoice, net, total - net, false, 2);
+					if (num == 1) first = invoice;
+				}
+				Guid payment = Transaction(c, fy, 10, new DateTime(2025, 3, 1), TzTransactionType.Payment);
+				Line(c, payment, null, bank, debtors, TzPostingType.Payment, 500m, 0, true, 1);
+				Line(c, payment, first, debtors, bank, TzPostingType.Payment, 500m, 0, false, 2);
+				Guid statement = Report(books, TzReportType.DEBTOR_STATEMENT), turnover = Report(books, TzReportType.DEBTOR_TURNOVER);
+				CommandSession.Done(c);
+
+				// ab April: Vortrag 581 (1081 - 500), dann die Rechnung vom Mai
+				var filter = new DataTable("ReportFilter");
+				filter.Columns.Add("dateFrom", typeof(DateTime));
+				filter.Columns.Add("dateUntil", typeof(DateTime));
+				filter.Rows.Add(new DateTime(2025, 4, 1), new DateTime(2025, 12, 31));
+				DataTable[] april = Print(books, statement, filter, "Party", "Posting");
+				Assert.Equal((customer, "CHF"), ((int)april[0].Rows[0]["partyRel"], (string)april[0].Rows[0]["currencyCode"]));
+				Assert.Equal(new[] { (true, 581m), (false, 1121.5m) },
+					april[1].Rows.Cast<DataRow>().Select(r => (Convert.ToBoolean(r["isCFPosting"]), Convert.ToDecimal(r["balance"]))));
+
+				// das ganze Jahr: Rechnung, Zahlung (im Haben), Rechnung
+				DataTable year = Print(books, statement, null, "Posting")[0];
+				Assert.Equal(new[] { (0m, 0m, 0m), (1081m, 0m, 1081m), (0m, 500m, 581m), (540.5m, 0m, 1121.5m) }, year.Rows.Cast<DataRow>()
+					.Select(r => (Convert.ToDecimal(r["debitAmount"] is DBNull ? 0m : r["debitAmount"]), Convert.ToDecimal(r["creditAmount"] is DBNull ? 0m : r["creditAmount"]), Convert.ToDecimal(r["balance"]))));
+
+				// der Umsatz je Ertragskonto im Geschäftsjahr: die Nettobeträge der beiden Rechnungen; die Rechnungen der Parteien
+				// selbst liest die Demo-Lizenz nicht (Debitorenrechnungen), die Parteien bleiben ohne Umsatz weg
+				DataTable[] sales = Print(books, turnover, null, "AccountRecap", "Party");
+				DataRow recap = sales[0].Rows.Cast<DataRow>().Single();
+				Assert.Equal(("CHF", 1500m), ((string)recap["currencyCode"], Convert.ToDecimal(recap["amountFirstPeriod"])));
+				Assert.Empty(sales[1].Rows);
 			}
 		}
 

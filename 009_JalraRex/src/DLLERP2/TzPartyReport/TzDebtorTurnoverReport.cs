@@ -1,7 +1,6 @@
 using System;
 
 using JalraRex;
-using JalraRex.SqlQueries.Account;
 using IxtaVik;
 
 namespace JalraRex

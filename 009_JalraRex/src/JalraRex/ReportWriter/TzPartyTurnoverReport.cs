@@ -190,8 +190,9 @@ namespace JalraRex
 
             DataTable dvInvoice = null;
             dbManager.Table = TzTable.Invoice_Invoice;
-            dbManager.SelFlt = dbManager.SelFlt.Empty | TzInvoiceFilter.DatePost | TzInvoiceFilter.Date | TzInvoiceFilter.PartyFID;
-            dbManager.FrnFlt = dbManager.FrnFlt.Empty | TzInvoiceFrnFilter.TotalAmount;
+            // Datum, Partei und Betrag stehen in diesem Schema an der Rechnung, ihr Saldo (customBalance) bis zum Stichtag
+            dbManager.SelFlt = dbManager.SelFlt.Empty | TzInvoiceFilter.Date | TzInvoiceFilter.PartyFID | TzInvoiceFilter.TotalAmount;
+            dbManager.FrnFlt = dbManager.FrnFlt.Empty | TzInvoiceFrnFilter.customBalance;
 
             if (m_dataMember.Rows.Count > 0)
                 dbManager.Criteria.Add(new TzCriteriaItem(GetCriteria(TzAttributProvider.GetFullName(TzInvoiceFilter.PartyFID), parties)));
@@ -199,7 +200,7 @@ namespace JalraRex
                 dbManager.Criteria.Add(TzInvoiceFilter.PartyFID, TzSQLOperator.EQ, -1, true);
             if (PersonRole != TzPersonRole.None) dbManager.Criteria.Add(TzInvoiceFilter.InvoiceType, TzSQLOperator.EQ, (int)PersonRole, true);
             dbManager.Criteria.Add(TzInvoiceFilter.Date, TzSQLOperator.LE, cyDateUntil.Date, true);
-            dbManager.Criteria.Add(TzInvoiceFilter.IsVoucher, TzSQLOperator.EQ, false, true);
+            // Belege (Quittungen) neben den Rechnungen kennt dieses Schema nicht
             dbManager.SetParam(TzFieldParam.DateParam, cyDateUntil.Date);
             errCode = dbManager.dbSelect(out dvInvoice);
             if (errCode != TzCommandError.NoError) return errCode;
@@ -222,10 +223,11 @@ namespace JalraRex
             // Get account recap
             dbManager.Table = (TzTable.Invoice_Voucher);
             dbManager.SelFlt = dbManager.SelFlt.All;
-            dbManager.FrnFlt = dbManager.FrnFlt.Empty | TzPostingFrnFilter.DatePost | TzPostingFrnFilter.AccountFID | TzPostingFrnFilter.VATAccountFID
-                                | TzPostingFrnFilter.PartyFID | TzPostingFrnFilter.Amount;
+            // Konto und MWST-Konto sind Spalten der Buchung (SelFlt.All); Datum und Partei der Rechnung
+            dbManager.FrnFlt = dbManager.FrnFlt.Empty | TzPostingFrnFilter.DatePost | TzPostingFrnFilter.InvoiceDate | TzPostingFrnFilter.PartyFID;
 
-            dbManager.Criteria.Add(TzPostingFilter.IsDebit, TzSQLOperator.GE, 1, true);   // Debit posting
+            // die Gegenbuchungen der Rechnung (Ertrag bzw. Aufwand mit ihrer MWST): beim Debitor im Haben, beim Kreditor im Soll
+            dbManager.Criteria.Add(TzPostingFilter.IsDebit, TzSQLOperator.EQ, PersonRole == TzPersonRole.Credit, true);
 
             if (m_dataMember.Rows.Count > 0)
                 dbManager.Criteria.Add(new TzCriteriaItem(GetCriteria(TzAttributProvider.GetFullName(TzPostingFrnFilter.PartyFID), parties)));
@@ -233,11 +235,13 @@ namespace JalraRex
                 dbManager.Criteria.Add(TzPostingFrnFilter.PartyFID, TzSQLOperator.EQ, -1, true);
             if (PersonRole != TzPersonRole.None)
             {
-                dbManager.Criteria.Add(TzPostingFrnFilter.VATCode, TzSQLOperator.EQ, (int)PersonRole, true);
+                // die Rolle der Partei an der Rechnung
+                dbManager.Criteria.Add(TzPostingFrnFilter.PersonTypeFID, TzSQLOperator.EQ, (int)PersonRole, true);
             }
             dbManager.Criteria.Add(TzPostingFrnFilter.DatePost, TzSQLOperator.LE, cyDateUntil.Date, true);
             dbManager.Criteria.Add(TzPostingFrnFilter.TransactionType, TzSQLOperator.EQ, 3, true);
-            dbManager.Criteria.Add(TzPostingFilter.PostingStatus, TzSQLOperator.NE, 8, true);
+            // ohne Kostenstellenzeilen (Typ 8)
+            dbManager.Criteria.Add(TzPostingFilter.PostingTypeFID, TzSQLOperator.NE, 8, true);
             if (!(fyDateFrom1.Date == DateTime.MinValue.Date &&
             fyDateUntil1.Date == DateTime.MinValue.Date &&
             fyDateFrom2.Date == DateTime.MinValue.Date &&
@@ -252,7 +256,7 @@ namespace JalraRex
                 gop = AddDatesCriteria(dbManager, gop, fyDateFrom3, fyDateUntil3);
                 dbManager.Criteria.EndGroup();
             }
-            dbManager.Criteria.Add(TzPostingFrnFilter.IsVatOnly, TzSQLOperator.EQ, false, true);
+            // reine MWST-Buchungen gibt es in diesem Schema nicht: die MWST steht an der Zeile (vatAmount, vatAccountFID)
             dbManager.AddOrder(TzPostingFrnFilter.PartyFID);
             dbManager.AddOrder(TzPostingFilter.TransactionFID);
             dbManager.AddOrder(TzPostingFilter.PostingFID);
@@ -260,7 +264,8 @@ namespace JalraRex
             if (errCode != TzCommandError.NoError) return errCode;
 
             dbManager.Table = (TzTable.Account_Account);
-            dbManager.SelFlt = dbManager.SelFlt.Empty | TzAccountFilter.ClientFID | TzAccountFilter.AccountID;
+            // der Mandant ist in diesem Schema keine Spalte des Kontos
+            dbManager.SelFlt = dbManager.SelFlt.Empty | TzAccountFilter.AccountID;
             dbManager.FrnFlt = dbManager.FrnFlt.Empty | TzAccountFrnFilter.Code | TzAccountFrnFilter.Name | TzAccountFrnFilter.CurrencyCode;
             dbManager.Order.Add(TzAccountFrnFilter.Code);
             errCode = dbManager.dbSelect(out dtAccount);

@@ -43,9 +43,9 @@ namespace JalraRex
          if (RetVal != TzCommandError.OK)
          {
             if (TZ_CI.CurrentView != null &&
-               (TZ_CI.CurrentView.DataViewEnum == TzDataViewEnum.Client ||
-               TZ_CI.CurrentView.DataViewEnum == TzDataViewEnum.ShippingClient ||
-               TZ_CI.CurrentView.DataViewEnum == TzDataViewEnum.PayingClient))
+               (TZ_CI.CurrentView.DataViewEnum == TzDataViewEnum.Party ||
+               TZ_CI.CurrentView.DataViewEnum == TzDataViewEnum.Debtor ||
+               TZ_CI.CurrentView.DataViewEnum == TzDataViewEnum.Creditor))
             {
                RetVal = TzDBDataViewManager.GetInstance(TZ_CI, TZ_CI.CurrentView.DataViewEnum, false, ref tdbdvm);
                if (RetVal != TzCommandError.OK)
@@ -68,13 +68,13 @@ namespace JalraRex
             case TzPersonRole.Payer:
                DBM_Main.Criteria.Add((Enum)TzPartyFrnFilter.IsPayer, TzSQLOperator.Equal, true, true);
                if (!includeInactive)
-                  DBM_Main.Criteria.Add((Enum)TzPartyFrnFilter.Inactive, TzSQLOperator.Equal, false, true);
+                  DBM_Main.Criteria.Add((Enum)TzPartyFrnFilter.isInactivDebtor, TzSQLOperator.Equal, false, true);
                break;
 
             default:
                DBM_Main.Criteria.Add((Enum)TzPartyFrnFilter.IsSupplier, TzSQLOperator.Equal, true, true);
                if (!includeInactive)
-                  DBM_Main.Criteria.Add((Enum)TzPartyFrnFilter.IsInactive, TzSQLOperator.Equal, false, true);
+                  DBM_Main.Criteria.Add((Enum)TzPartyFrnFilter.isInactivCreditor, TzSQLOperator.Equal, false, true);
                break;
          }
 
@@ -94,18 +94,17 @@ namespace JalraRex
                DBM_Main.Criteria.Add((Enum)TzPartyFilter.PartyNum, TzSQLOperator.LtE, (int)FilterRow["partyNumTo"], true);
          }
 
+         // die Namen der Partei in diesem Schema: Kurzname, Name, Namenszeilen, freie Nummer (Suchnamen, Abteilung und
+         // Bankkonto der Partei eines anderen Schemas gibt es hier nicht)
          DBM_Main.SelFlt = DBM_Main.SelFlt.Empty
                                  | TzPartyFilter.PartyID
                                  | TzPartyFilter.PartyNum
-                                 | TzPartyFilter.SearchName1
-                                 | TzPartyFilter.SearchName2
+                                 | TzPartyFilter.ShortName
+                                 | TzPartyFilter.FreePartyNum
                                  | TzPartyFilter.FirstName
-                                 | TzPartyFilter.LastName
-                                 | TzPartyFilter.CustomName
-                                 | TzPartyFilter.CompanyName
-                                 | TzPartyFilter.Department;
-         DBM_Main.FrnFlt = DBM_Main.FrnFlt.Empty
-                                 | TzPartyFrnFilter.BankAccFID;
+                                 | TzPartyFilter.Name3
+                                 | TzPartyFilter.CompanyName;
+         DBM_Main.FrnFlt = DBM_Main.FrnFlt.Empty;
 
          RetVal = DBM_Main.dbSelect(out m_dataMember);
          if (RetVal != TzCommandError.OK)
@@ -127,38 +126,26 @@ namespace JalraRex
 
          // Buchungen holen die im gewählten Zeitraum liegen.
          DBM_Main.Table = TzTable.Posting;
-         DBM_Main.SelFlt = DBM_Main.SelFlt.Empty
-                                 | TzPostingFilter.DocumentDate
-                                 | TzPostingFilter.PostingTypeFID
-                                 | TzPostingFilter.TransactionFID
-                                 | TzPostingFilter.TransactionCode
-                                 | TzPostingFilter.PostingIndex
-                                 | TzPostingFilter.AccountFID
-                                 | TzPostingFilter.ContraAccount
-                                 | TzPostingFilter.Amount
-                                 | TzPostingFilter.FCAmount
-                                 | TzPostingFilter.IsDebit
-                                 | TzPostingFilter.VatAmount
-                                 | TzPostingFilter.VatFCAmount;
+         // die Zeilen der Rechnungen der Parteien in diesem Schema: aus dem Beleg der Rechnung ihre erste Zeile (die der Partei),
+         // aus den übrigen Belegen (Zahlungen) die Zeilen mit der Rechnung; Datum, Nummer und Art des Belegs, Währung und
+         // Zahlungskonto der Rechnung, Konto und Gegenkonto
+         DBM_Main.SelFlt = DBM_Main.SelFlt.All;
          DBM_Main.FrnFlt = DBM_Main.FrnFlt.Empty
                                  // Validiere auf Transaktionsdatum!
                                  | TzPostingFrnFilter.TransactionDate
-                                 | TzPostingFrnFilter.InvoiceFID
                                  | TzPostingFrnFilter.PartyFID
-                                 | TzPostingFrnFilter.IsSupplier // Aus Tabelle Transation
-                                 | TzPostingFrnFilter.IsPayer    // Aus Tabelle Transation
                                  | TzPostingFrnFilter.InvoiceCurrencyFID
-                                 | TzPostingFrnFilter.ContraAccountName
+                                 | TzPostingFrnFilter.contraAccount
                                  | TzPostingFrnFilter.TransactionModifyDate
                                  | TzPostingFrnFilter.InvoicePaymentAccountFID
                                  | TzPostingFrnFilter.TransactionTypeFID
                                  | TzPostingFrnFilter.TransactionNumber
-                                 | TzPostingFrnFilter.ExchangeRate
                                  | TzPostingFrnFilter.InvoiceRate
                                  | TzPostingFrnFilter.InvoiceCurrencyUnit
                                  | TzPostingFrnFilter.AccountCode
-                                 | TzPostingFrnFilter.ProfCenterCode
-                                 | TzPostingFrnFilter.VatFCAmount
+                                 | TzPostingFrnFilter.costCenterCode
+                                 | TzPostingFrnFilter.currencyFID
+                                 | TzPostingFrnFilter.currencyCode
                                  | TzPostingFrnFilter.InvoiceCurrencyCode
                                  | TzPostingFrnFilter.IsKCAccount;
          DBM_Main.Criteria.Add(new TzCriteriaItem(GetCriteria(TzAttributProvider.GetFullName(TzPostingFrnFilter.PartyFID), intervalls)));
@@ -166,14 +153,13 @@ namespace JalraRex
          DBM_Main.Criteria.Add(TzPostingFrnFilter.TransactionDate, TzSQLOperator.GtE, DateFrom, true);
          DBM_Main.Criteria.Add(TzPostingFrnFilter.TransactionDate, TzSQLOperator.LtE, DateUntil, true);
          DBM_Main.Criteria.Add(TzPostingFrnFilter.PersonTypeFID, TzSQLOperator.Equal, (int)PersonRole, true);
+         DBM_Main.Criteria.Add(new TzCriteriaItem(" ( [Posting].transactionFID <> [Posting].invoiceFID OR [Posting].postingIndex = 1 ) "));
 
-         // nur offene Posten Laden
-         DBM_Main.Criteria.Add(TzPostingFrnFilter.IsOpen, TzSQLOperator.Equal, true, true);
-         DBM_Main.Criteria.Add(TzPostingFrnFilter.Cleared, TzSQLOperator.Equal, false, true);
+         // offene und ausgeglichene Posten unterscheidet dieses Schema an der Buchung nicht
 
          // Empfangsobjekte ausfiltern
          if (showAuthorized)
-            DBM_Main.Criteria.Add(TzPostingFrnFilter.Authorized, TzSQLOperator.Equal, true, true);
+            DBM_Main.Criteria.Add(TzPostingFrnFilter.isAuthorized, TzSQLOperator.Equal, true, true);
 
          // Wichtig im output Items in Gruppen zusammen zu fassen!
          DBM_Main.Order.Add(TzPostingFrnFilter.TransactionDate);
@@ -271,15 +257,9 @@ namespace JalraRex
                      DataRow dataRow = found[k];
                      dataRow["originalAmount"] = dataRow["amount"];
                      dataRow["originalAmountFC"] = dataRow["fcAmount"];
-                     //Kassenbuch gegenbuchung herausfiltern.
-                     if ((TzTransactionType)dataRow["transactionTypeFID"] != TzTransactionType.CashBook
-                         || ((int)dataRow["invoicePaymentAccountFID"] != -1
-                         || (int)dataRow["postingIndex"] == 1)
-                         && ((int)dataRow["invoicePaymentAccountFID"] == -1
-                         || (int)dataRow["invoicePaymentAccountFID"] != (int)dataRow["accountFID"]))
+                     // ein Kassabuch (dessen Gegenbuchung hier herausgefiltert wurde) und Ausgleichsbuchungen (nicht im Saldo) hat
+                     // dieses Schema nicht
                      {
-                        // Ausgleichsbuchungen wird nicht Berücksichtigt im Saldo vortrag!
-                        if ((TzPostingType)dataRow["postingTypeFID"] != TzPostingType.Balance)
                         {
                            //Aufteilung.
                            if ((TzTransactionType)dataRow["transactionTypeFID"] == TzTransactionType.CCashLend
@@ -318,7 +298,6 @@ namespace JalraRex
 
 
                                  if ((TzPostingType)correspondingRow["postingTypeFID"] == TzPostingType.ExchangeRate
-                                    || (TzPostingType)correspondingRow["postingTypeFID"] == TzPostingType.AddCash
                                     || (TzPostingType)correspondingRow["postingTypeFID"] == TzPostingType.CashDiscount)
                                  {
                                     setNetto += (bool)correspondingRow["isDebit"] ? (decimal)correspondingRow["amount"] : -(decimal)correspondingRow["amount"];
@@ -435,20 +414,8 @@ namespace JalraRex
 
          TzDBManager optionalInfoCI =
             new TzDBManager(TZ_CI, false, null);
-         optionalInfoCI.Table = TzTable.IsDefault;
-         optionalInfoCI.SelFlt = TzFilter.EmptyFilter
-                          | TzIsDefaultFilter.CustLedgerHideClcFields
-                          | TzIsDefaultFilter.SuppLedgerHideClcFields;
-         optionalInfoCI.Criteria.Add(TzIsDefaultFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
-         TzDataTable isDefaults = null;
-         RetVal = optionalInfoCI.dbSelect(out isDefaults);
-         if (RetVal != TzCommandError.OK)
-            return RetVal;
-
-         TzDataRow isDefaultRow = isDefaults.Rows[0];
-
-         bool hideClcFields = (PersonRole == TzPersonRole.Supplier && isDefaultRow[TzIsDefaultFilter.SuppLedgerHideClcFields].BooleanValue == true)
-            || PersonRole == TzPersonRole.Payer && isDefaultRow[TzIsDefaultFilter.CustLedgerHideClcFields].BooleanValue == true;
+         // die Vorgabe, die Rechenfelder der Kontoauszüge zu verbergen (nach Suchname ordnen), hat dieses Schema nicht
+         bool hideClcFields = false;
 
          // Hole für den Report die optionale Info aus tblparty!
          optionalInfoCI.Table = TzTable.Party;
@@ -456,11 +423,9 @@ namespace JalraRex
                                  | TzPartyFilter.PartyID
                                  | TzPartyFilter.PartyNum
                                  | TzPartyFilter.FirstName
-                                 | TzPartyFilter.Title
-                                 | TzPartyFilter.Department
                                  | TzPartyFilter.CompanyName
-                                 | TzPartyFilter.SearchName1
-                                 | TzPartyFilter.SearchName2;
+                                 | TzPartyFilter.ShortName
+                                 | TzPartyFilter.FreePartyNum;
          optionalInfoCI.FrnFlt = optionalInfoCI.FrnFlt.Empty;
          optionalInfoCI.Criteria.Add(TzPartyFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
          if (PersonRole == TzPersonRole.Payer)
@@ -469,7 +434,7 @@ namespace JalraRex
             optionalInfoCI.Criteria.Add(TzPartyFrnFilter.IsSupplier, TzSQLOperator.Equal, true, true);
 
          if (hideClcFields)
-            optionalInfoCI.Order.Add(TzPartyFilter.SearchName1);
+            optionalInfoCI.Order.Add(TzPartyFilter.ShortName);
          else
             optionalInfoCI.Order.Add(TzPartyFilter.PartyNum);
 
@@ -510,7 +475,7 @@ namespace JalraRex
       /// <summary>
       /// Die Sicht auf welche die Tabellendaten gemappt werden.
       /// </summary>
-      protected virtual TzDataViewEnum DataViewType { get { return TzDataViewEnum.Client; } }
+      protected virtual TzDataViewEnum DataViewType { get { return TzDataViewEnum.Party; } }
 
       /// <summary>
       /// Aktiviert das Filtering auf berechtigte Posten.

@@ -4,7 +4,6 @@ using System.Data;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using BizBus.MessagingApi;
 using EasyNetQ;
 using IxtaVik;
 using IxteRio.Messaging.Obbenix;
@@ -16,8 +15,9 @@ using Xunit;
 namespace Obbenix.Tests.BizBus
 {
 	/// <summary>
-	/// Broker und BizBus-Verarbeitung des Servers (TopAccBizBusMessageProcessor) für alle Tests der Klasse; die Tests
-	/// senden über einen eigenen EasyNetQ-Bus und lesen die Antworten aus den Warteschlangen der Antworttypen.
+	/// Broker für alle Tests der Klasse; der Server der Tests ist bei BizBus registriert (BizBus-Einstellungen der Instanz
+	/// mit diesem Broker) und startet seinen Empfänger beim Start selbst. Die Tests senden über einen eigenen EasyNetQ-Bus
+	/// und lesen die Antworten aus den Warteschlangen der Antworttypen.
 	/// </summary>
 	public sealed class BizBusFixture : IDisposable
 	{
@@ -28,7 +28,8 @@ namespace Obbenix.Tests.BizBus
 
 		public BizBusFixture()
 		{
-			TopAccBizBusMessageProcessor.Start(s => { s.Host = "127.0.0.1"; s.Port = Broker.Port; });
+			TzServer.Settings.Current.BizBusSettings = new BizBusSettings { Enabled = true, rabbitMqHost = "127.0.0.1", rabbitMqPort = Broker.Port, rabbitMqUserName = "guest", rabbitMqPassword = "guest" };
+			TzServer.Instance.Restart();
 			var services = new ServiceCollection();
 			services.AddEasyNetQ($"host=127.0.0.1:{Broker.Port};username=guest;password=guest");
 			provider = services.BuildServiceProvider();
@@ -60,7 +61,9 @@ namespace Obbenix.Tests.BizBus
 
 		public void Dispose()
 		{
-			TopAccBizBusMessageProcessor.Stop();
+			// wie die Abmeldung (bllBizBusUnregister)
+			TzServer.Settings.Current.BizBusSettings = new BizBusSettings();
+			TzServer.Instance.StopBizBus();
 			provider.DisposeAsync().AsTask().Wait();
 			Broker.Dispose();
 		}
@@ -86,6 +89,22 @@ namespace Obbenix.Tests.BizBus
 
 			var result = Assert.IsType<TenantQueryResultMsg>(answer);
 			Assert.Contains(result.TenantResults, t => t.Name == TzServerFixture.ClientName && Guid.TryParse(t.TenantGuid, out _));
+		}
+
+		// Der Zugang der Handler zum Server (ServiceNetClient) bleibt derselbe Client, solange der Server läuft; nach einem
+		// Neustart (der Server schliesst seine Clients und startet den Empfänger neu) arbeitet er mit einem neuen Client.
+		[Fact]
+		public void ServiceNetClientKeepsItsClientUntilTheServerRestarts()
+		{
+			Tenant();
+			INetClient first = ServiceNetClient.netClient;
+			Tenant();
+			Assert.Same(first, ServiceNetClient.netClient);
+
+			TzServer.Instance.Restart();
+			Tenant();
+			Assert.NotSame(first, ServiceNetClient.netClient);
+			Assert.Contains(ServiceNetClient.netClient, TzServer.Instance.GetAllClients());
 		}
 
 		[Fact]

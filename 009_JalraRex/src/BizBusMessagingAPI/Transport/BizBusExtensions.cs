@@ -43,7 +43,7 @@ namespace BizBusMessagingAPI.Extensions
             var settings = new ConnectionSettings();
             configure?.Invoke(settings);
             services.AddLogging();
-            services.AddEasyNetQ(settings.ToConnectionString());
+            services.AddEasyNetQ(settings.Apply);
             services.AddSingleton<IMessageSender, EasyNetQMessageSender>();
             foreach (var handlerType in FindHandlerTypes(handlerAssemblies))
             {

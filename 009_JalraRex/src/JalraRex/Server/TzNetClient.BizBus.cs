@@ -8,7 +8,7 @@ namespace JalraRex
     /// <summary>
     /// Registrierung der Instanz bei BizBus (Seite "BizBus" des Server-Agenten, 013 TzFormMain.BizBusRegister/BizBusUnregister): der
     /// Server bestätigt die Registrierung bei der Plattform (BizBusUtils.ConfirmRegistration), übernimmt die Verbindungsdaten, die sie
-    /// liefert, in die BizBus-Einstellungen der Instanz und speichert sie; die Abmeldung setzt sie zurück.
+    /// liefert, in die BizBus-Einstellungen der Instanz, speichert sie und startet den Empfänger; die Abmeldung setzt sie zurück und hält ihn an.
     /// </summary>
     public partial class TzNetClient
     {
@@ -49,6 +49,8 @@ namespace JalraRex
             ObbenixInstance instance = Server.Settings.Current;
             instance.BizBusSettings = bizBusSettings;
             ServiceLocator.SettingsProvider.SaveInstanceSettings(instance, OnServerSettingsChanged);
+            // der Empfänger läuft ab jetzt mit der neuen Verbindung
+            Server.StartBizBus();
 
             DataTable result = ds_out.Tables.Add("Settings");
             result.Columns.Add("bbSettings", typeof(string));
@@ -61,6 +63,7 @@ namespace JalraRex
             ObbenixInstance instance = Server.Settings.Current;
             instance.BizBusSettings = new BizBusSettings();
             ServiceLocator.SettingsProvider.SaveInstanceSettings(instance, OnServerSettingsChanged);
+            Server.StopBizBus();
             return TzCommandError.None;
         }
     }

@@ -778,7 +778,8 @@ namespace JalraRex
         public bool IsDebug { get; protected set; }
         public bool IsUUL { get; protected set; }
         public bool IsChild { get { return Parent != null; } }
-        public bool IsAlive { get { return m_isAlive; } }
+        // eine Verbindung ab ihren ersten Daten (TcpNetClient), ein interner Client (ServiceNetClient) ab Init; beide bis Done
+        public bool IsAlive { get { return m_running && (m_isAlive || IsInternal); } }
         public bool IsRunning { get { return m_running; } }
         public bool IsProcessing { get { return m_isProcessing; } }
         public bool IsAborted { get { return m_isAborted; } }

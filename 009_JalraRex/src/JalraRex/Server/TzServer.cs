@@ -8,6 +8,7 @@ using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using BizBus.MessagingApi;
 using JalraRex.Configurations;
 using JalraRex.Net;
 using IxtaVik;
@@ -152,6 +153,7 @@ namespace JalraRex
         Thread listenThread;
         volatile bool isRunning;
         volatile bool cancelStart;
+        readonly object bizBusLock = new object();
 
         /// <summary>
         /// Wiederholungen nach Speichermangel pro Client
@@ -266,6 +268,8 @@ namespace JalraRex
                 CoreServices = CreateCoreServices();
             StartNetwork();
             Automation.Start();
+            if (isRunning)
+                StartBizBus();
             return runningEvent;
         }
 
@@ -421,6 +425,7 @@ namespace JalraRex
             isRunning = false;
             runningEvent.Reset();
             Automation.Stop();
+            StopBizBus();
             try
             {
                 listener?.Stop();
@@ -732,12 +737,59 @@ namespace JalraRex
             return IsRestStarted;
         }
 
+        /// <summary>
+        /// Startet den BizBus-Empfänger (TopAccBizBusMessageProcessor) mit den BizBus-Einstellungen der Instanz, wenn sie
+        /// bei BizBus registriert ist (bllBizBusRegister); seine Handler arbeiten über ServiceNetClient auf diesem Server.
+        /// Die Verbindung zum Broker entsteht im Hintergrund: ein Broker, der nicht antwortet, hält weder Start noch Befehl auf.
+        /// </summary>
         public void StartBizBus()
         {
+            BizBusSettings bb = Settings.Current.BizBusSettings;
+            if (bb == null || !bb.Enabled || string.IsNullOrEmpty(bb.rabbitMqHost))
+                return;
+            System.Threading.Tasks.Task.Run(() =>
+            {
+                lock (bizBusLock)
+                {
+                    // inzwischen angehalten oder abgemeldet
+                    if (!isRunning || Settings.Current.BizBusSettings != bb)
+                        return;
+                    try
+                    {
+                        TopAccBizBusMessageProcessor.Start(s =>
+                        {
+                            s.Host = bb.rabbitMqHost;
+                            if (bb.rabbitMqPort > 0)
+                                s.Port = bb.rabbitMqPort;
+                            if (!string.IsNullOrEmpty(bb.rabbitMqVhost))
+                                s.VirtualHost = bb.rabbitMqVhost;
+                            if (!string.IsNullOrEmpty(bb.rabbitMqUserName))
+                            {
+                                s.UserName = bb.rabbitMqUserName;
+                                s.Password = bb.rabbitMqPassword;
+                            }
+                            s.PrefetchCount = (ushort)bb.rabbitMqPrefetchCount;
+                            s.Timeout = (ushort)bb.rabbitMqTimeout;
+                            s.RequestedHeartbeat = (ushort)bb.rabbitMqHeartBeat;
+                            s.PublisherConfirms = bb.rabbitMqPublisherConfirms;
+                            s.UseTls = bb.useTls;
+                            s.ServerName = bb.serverName;
+                            s.SslVersion = bb.sslVersion;
+                        });
+                        LogMessage("TzServer.StartBizBus", $"BizBus receiving from {bb.rabbitMqHost}:{bb.rabbitMqPort}");
+                    }
+                    catch (Exception e)
+                    {
+                        LogException("TzServer.StartBizBus", e);
+                    }
+                }
+            });
         }
 
         public void StopBizBus()
         {
+            lock (bizBusLock)
+                TopAccBizBusMessageProcessor.Stop();
         }
 
         public void DemoMode(bool on)

@@ -574,6 +574,10 @@ namespace IxtaVik
         FOREIGN = isDefaultText,
         IsForeignCurrency = isVatGenerated,
         prodCategory = accountCode,
+        // Namen, unter denen die BizBus-Mapper (009 PaymentMapper, InvoicePaymentsQueryMsgHandler) die Buchungen lesen:
+        // Nummer der Rechnung (die des Absenders), Konto der Zahlung
+        JournalAccountCode = freeInvoiceNum,
+        CustomerAccount = accountCode,
     }
 
 
@@ -630,6 +634,10 @@ namespace IxtaVik
         // Massenänderung (015 TzFormMassChange): Startwert (Eröffnungsbuchung), deren Beträge grau erscheinen; ohne Gegenstück
         // in diesem Schema (Anfangssalden stehen am Konto): neuer Wert nach dem letzten
         START_VALUE = SubPosting + 1,
+        // Namen des BizBus-Mappers der Zahlungen (009 PaymentMapper): Geldbuchungen ohne Rechnungsbezug (eine Zahlung
+        // dieses Schemas bucht auf die Rechnung mit Payment, Cash)
+        Bank = Compound,
+        Journal = None,
     }
 
     #endregion

@@ -69,11 +69,14 @@ namespace JalraRex
 
             TzDBManager dbm = new TzDBManager(TZ_CI, false, null);
 
-            // Partei des Mandanten
+            // Partei des Mandanten; ohne partyFID über ihre Nummer (BizBus, InvoiceMapper: die Kundennummer)
             int partyFID = invoice[TzInvoiceFilter.partyFID].IntValue;
             dbm.Table = TzTable.Party;
             dbm.SelFlt = dbm.SelFlt.Empty | TzPartyFilter.partyID;
-            dbm.Criteria.Add(TzPartyFilter.partyID, TzSQLOperator.Equal, partyFID);
+            if (partyFID <= 0 && !invoice[TzInvoiceFrnFilter.partyNum].IsDefValue)
+                dbm.Criteria.Add(TzPartyFilter.partyNum, TzSQLOperator.Equal, invoice[TzInvoiceFrnFilter.partyNum].IntValue);
+            else
+                dbm.Criteria.Add(TzPartyFilter.partyID, TzSQLOperator.Equal, partyFID);
             dbm.Criteria.Add(TzPartyFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
             TzDataTable parties;
             TzCommandError err = dbm.dbSelect(out parties);
@@ -81,6 +84,8 @@ namespace JalraRex
                 return err;
             if (parties.Rows.Count == 0)
                 return TzCommandError.INVOICE_LINK_PARTY;
+            partyFID = parties.Rows[0].ID;
+            invoice[TzInvoiceFilter.partyFID].Value = partyFID;
 
             // Zahlungsweg: der angegebene oder der erste der Partei in dieser Rolle
             int payMethodFID = invoice[TzInvoiceFilter.payMethodFID].IntValue;

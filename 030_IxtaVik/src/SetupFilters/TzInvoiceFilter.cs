@@ -381,5 +381,9 @@ namespace IxtaVik
         BlockInvoice = isDeleted,
         isInvoiceClosed = isDeleted,
         authorizationReqFID = isAuthorized,
+        // Namen, unter denen der BizBus-Mapper der Rechnungen (009 InvoiceMapper) die Werte verwendet: Rechnungsnummer des
+        // Absenders, Rolle (2 = Debitor)
+        JournalAccountCode = freeInvoiceNum,
+        BooleanPrint = personRoleFID,
     }
 }

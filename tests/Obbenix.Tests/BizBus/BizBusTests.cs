@@ -150,16 +150,7 @@ namespace Obbenix.Tests.BizBus
 		public void CustomerQueryReturnsTheUpsertedCustomerWithItsPayTerm()
 		{
 			string tenant = Tenant();
-			// die Zahlungsbedingung des Mandanten, auf die der Kunde über ihren Code verweist (CMD_MD_PAYTERM_SAVE)
-			var payTerm = new TzDataRow(TzTable.PayTerm);
-			payTerm[TzPayTermFilter.payTermID].Value = -1;
-			payTerm[TzPayTermFilter.code].Value = "N30";
-			payTerm[TzPayTermFilter.description].Value = "30 Tage netto";
-			payTerm[TzPayTermFilter.dueDays].Value = 30;
-			var save = new DataSet();
-			DataTableHelper.AddInitTable(save, tenant);
-			save.Tables.Add(payTerm.ExportToDataTable());
-			ServiceNetClient.ProcessQueryAsync(TzCommand.CMD_MD_PAYTERM_SAVE, save).GetAwaiter().GetResult();
+			PayTerm(tenant, "N30", 30);
 
 			var confirmation = Assert.IsType<ConfirmationMsg>(bus.Ask(new CustomerUpsertMsg
 			{
@@ -206,6 +197,66 @@ namespace Obbenix.Tests.BizBus
 			Assert.False(confirmation.Success);
 			string error = Assert.Single(confirmation.ErrorMessages);
 			Assert.Contains(TzLocalization.GetEnumText(TzCommandError.INVALID_INPUT_PARAMETR, false), error);
+		}
+
+
+		// Eine Rechnung über BizBus an einen Kunden (seine Nummer): der Server findet ihn und seinen Zahlungsweg und schreibt sie
+		// wie CMD_INVOICE_SAVE; die Demo-Lizenz weist das Schreiben ab, die Bestätigung nennt den Grund.
+		[Fact]
+		public void InvoiceUpsertForACustomerIsRefusedByTheDemoLicence()
+		{
+			string tenant = Tenant();
+			PayTerm(tenant, "N10", 10);
+			var customer = Assert.IsType<ConfirmationMsg>(bus.Ask(new CustomerUpsertMsg
+			{
+				UpsertMsgDto = new CustomerUpsertMsgDto
+				{
+					TenantGuid = tenant,
+					CustomerMsg = new CustomerMsgDto
+					{
+						CustomerNumber = "4720",
+						Name = "Rechnung Kunde AG",
+						Address = new AddressMsgDto { AdrInfo1 = "Seestrasse 9", ZipCode = "6000", City = "Luzern" },
+						ContactPerson = new PersonMsgDto { FirstName = "Eva", LastName = "Frei" },
+						PaymentTerm = new PaymentTermMsgDto { Code = "N10" },
+						PayMethods = new[] { new PaymethodMsgDto { Name = "Postkonto", ObbenixPaymethodType = ObbenixPaymethodType.Manual } },
+					},
+				}
+			}));
+			Assert.True(customer.Success);
+
+			var confirmation = Assert.IsType<ConfirmationMsg>(bus.Ask(new InvoiceUpsertMsg
+			{
+				UpsertMsgDto = new InvoiceUpsertMsgDto
+				{
+					TenantGuid = tenant,
+					Invoice = new InvoiceMsgDto
+					{
+						InvoiceNumber = "R-1",
+						CustomerNumber = "4720",
+						InvoiceDate = new DateTimeOffset(2026, 3, 1, 0, 0, 0, TimeSpan.Zero).ToUnixTimeSeconds(),
+						InvoiceText = "Beratung März",
+						InvoiceTotal = 108.1m,
+						InvoicePositions = new[] { new InvoicePositionMsgDto { PostingAccountNumber = "3200", PostingText = "Beratung", AmountExVat = 100m, VatAmount = 8.1m } },
+					},
+				}
+			}));
+			Assert.False(confirmation.Success);
+			Assert.Contains(TzLocalization.GetEnumText(TzCommandError.LICENSE_NO_LICENSE, false), Assert.Single(confirmation.ErrorMessages));
+		}
+
+		/// <summary>Die Zahlungsbedingung des Mandanten, auf die ein Kunde über ihren Code verweist (CMD_MD_PAYTERM_SAVE)</summary>
+		static void PayTerm(string tenant, string code, int dueDays)
+		{
+			var payTerm = new TzDataRow(TzTable.PayTerm);
+			payTerm[TzPayTermFilter.payTermID].Value = -1;
+			payTerm[TzPayTermFilter.code].Value = code;
+			payTerm[TzPayTermFilter.description].Value = dueDays + " Tage netto";
+			payTerm[TzPayTermFilter.dueDays].Value = dueDays;
+			var save = new DataSet();
+			DataTableHelper.AddInitTable(save, tenant);
+			save.Tables.Add(payTerm.ExportToDataTable());
+			ServiceNetClient.ProcessQueryAsync(TzCommand.CMD_MD_PAYTERM_SAVE, save).GetAwaiter().GetResult();
 		}
 
 		string Tenant()

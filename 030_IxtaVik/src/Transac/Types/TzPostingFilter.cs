@@ -429,5 +429,12 @@ namespace IxtaVik
 		// Konsolidierungslauf (009 TransactionSQL_consolidation.Generate.cs): Betrag der Buchung, Soll/Haben steht in isDebit
 		DebitAmount = amount,
 		DebitAmountFC = fcAmount,
+		// Namen, unter denen die BizBus-Mapper (009 InvoiceMapper, PaymentMapper, InvoicePaymentsQueryMsgHandler) die Buchungen
+		// lesen: je Beleg (der Beleg einer Rechnung trägt ihre ID), je Rechnung der Zahlung, Betrag; eine Zahlung eines
+		// Debitors steht im Haben und zählt positiv
+		Guid = transactionFID,
+		ParentGuid = invoiceFID,
+		TransactionAmount = amount,
+		CreditPosting = isDebit,
 	}
 }

@@ -21,7 +21,7 @@ namespace JalraRex.BizBus.Mappers
                 invoices.Add(new InvoiceMsgDto
                 {
                     TenantGuid = tenantGuid,
-                    CustomerNumber = invoiceRow[TzInvoiceFrnFilter.AccountCode].StringTrimValue,
+                    CustomerNumber = invoiceRow[TzInvoiceFrnFilter.partyNum].StringTrimValue,
                     InvoiceDate = invoiceRow[TzInvoiceFilter.Date].DateValue.ToUnixEpoch(),
                     InvoiceDueDate = invoiceRow[TzInvoiceFilter.DueDate].DateValue.ToUnixEpoch(),
                     InvoiceNumber = invoiceRow[TzInvoiceFilter.JournalAccountCode].StringTrimValue,
@@ -51,7 +51,7 @@ namespace JalraRex.BizBus.Mappers
             DataSet ds = new DataSet();
 
             TzDataRow invoiceRow = new TzDataRow(TzTable.InvoiceOther);
-            invoiceRow[TzInvoiceFrnFilter.AccountCode].Value = invoice.CustomerNumber;
+            invoiceRow[TzInvoiceFrnFilter.partyNum].Value = invoice.CustomerNumber;
             invoiceRow[TzInvoiceFilter.Date].Value = invoice.InvoiceDate.ToDateTime();
             invoiceRow[TzInvoiceFilter.DueDate].Value = invoice.InvoiceDueDate.ToDateTime();
             invoiceRow[TzInvoiceFilter.JournalAccountCode].Value = invoice.InvoiceNumber;

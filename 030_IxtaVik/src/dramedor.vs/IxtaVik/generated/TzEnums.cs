@@ -710,6 +710,8 @@ namespace IxtaVik {
         trn_IsClosed = isConfirmed,
         // Konsolidierungslauf (009 TransactionSQL_consolidation.Generate.cs): Beleg abgeschlossen (gebucht)
         state = isConfirmed,
+        // BizBus-Mapper der Rechnungen (009 InvoiceMapper): Art des Belegs (3 = Rechnung)
+        BooleanSplitDebitCredit = transactionTypeFID,
     }
     #endregion
 

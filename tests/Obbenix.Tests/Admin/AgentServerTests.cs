@@ -40,13 +40,16 @@ namespace Obbenix.Tests.Admin
             return agent;
         }
 
-        static TzDBSettings AgentDBSettings(TzServerAgent agent)
+        static object AgentSetting(TzServerAgent agent, string name)
         {
             object settings = typeof(TzServerAgent).GetField("settings", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(agent);
-            return (TzDBSettings)settings.GetType().GetField("dbSettings").GetValue(settings);
+            return settings.GetType().GetField(name).GetValue(settings);
         }
 
-        // Die Einstellungen der Instanz (CMD_SYSTEM_GET_SERVER_SETTINGS) bringen die Datenbanken, die der Server bedient.
+        static TzDBSettings AgentDBSettings(TzServerAgent agent) => (TzDBSettings)AgentSetting(agent, "dbSettings");
+
+        // Die Einstellungen der Instanz (CMD_SYSTEM_GET_SERVER_SETTINGS) bringen die Datenbanken, die der Server bedient, und
+        // was die Seite "Obbenix Server" zeigt: die Version des Servers, die der Datenbank und den Archivordner.
         [Fact]
         public void AgentReadsTheServedDatabasesFromTheServerSettings()
         {
@@ -55,6 +58,10 @@ namespace Obbenix.Tests.Admin
                 Assert.True(agent.GetServerSettings(null, false));
                 DradeRen db = Assert.Single(AgentDBSettings(agent).Databases);
                 Assert.Equal(TzServer.Settings.Current.DBSettings.Databases[0].Database, db.Database);
+                Assert.Equal(TzUtils.GetFileVersion(), AgentSetting(agent, "serverVersion"));
+                Assert.Equal(TzServer.DBVersion.ToString(), AgentSetting(agent, "dbVersion"));
+                Assert.Equal(TzServer.Settings.Current.ArchivePath, AgentSetting(agent, "archivePath"));
+                Assert.NotEmpty((string)AgentSetting(agent, "archivePath"));
             }
         }
 

@@ -1260,12 +1260,17 @@ namespace JalraRex
             t.Columns.Add("sendSystemInfo", typeof(bool));
             t.Columns.Add("dbSettings", typeof(string));
             t.Columns.Add("bbSettings", typeof(string));
+            // nur zur Anzeige (Seite "Obbenix Server" des Agenten): Version des Servers, der Datenbank, die er erwartet, Archivordner
+            t.Columns.Add("serverVersion", typeof(string));
+            t.Columns.Add("dbVersion", typeof(string));
+            t.Columns.Add("archivePath", typeof(string));
             t.Rows.Add(instance.Name, TzTypesSettings.ServerInstance, instance.SysLogin, instance.ServerIp, (int)instance.ServerPort,
                 instance.AllowRemoteConnections, instance.OnlySSL, instance.HostRestApi, instance.HostWebApp, (int)instance.RestApiPort,
                 instance.RestAddress, instance.RestCertThumbprint, instance.ExternalRestUrl, instance.AllowMelroVikServices,
                 instance.CheckCertRevocation, instance.AllowCertificateLogin, instance.CertificateLoginField, instance.CertificateLoginRegex,
                 instance.SendSystemInfo.HasValue ? (object)instance.SendSystemInfo.Value : DBNull.Value,
-                instance.DBSettings.ToXML(), ObbenixObjectSerializer.Instance.Serialize(instance.BizBusSettings));
+                instance.DBSettings.ToXML(), ObbenixObjectSerializer.Instance.Serialize(instance.BizBusSettings),
+                TzUtils.GetFileVersion(), TzServer.DBVersion.ToString(), instance.ArchivePath ?? string.Empty);
             AddOutTable(t);
             return TzCommandError.OK;
         }

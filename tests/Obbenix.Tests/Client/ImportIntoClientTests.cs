@@ -1,7 +1,10 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using System.Threading;
+using System.Threading.Tasks;
+using System.Windows.Forms;
 using ATM;
 using IxtaVik;
 using Obbenix.Tests.SqlServer;
@@ -373,6 +376,54 @@ namespace Obbenix.Tests.Client
 					Assert.Equal(250m, Convert.ToDecimal(SqlStandInFixture.Exec(db, "SELECT SUM(p.[amount]) " + postings + " AND p.[isDebit] = 0")));
 					Assert.Equal(new DateTime(2026, 3, 15), Convert.ToDateTime(SqlStandInFixture.Exec(db, "SELECT MAX(t.[docDate]) " + postings)));
 				}
+			}
+		}
+
+		// Abacus-Kontenplan mit Periodensalden (IFKPLAN): das Konto, das der Benutzer als Ergebnis wählt (TzFormResultAccount,
+		// vorgeschlagen 2991), wird zum Ergebnis-Element des Hauptkontenplans; die übrigen werden Konten.
+		[Fact]
+		public void TheChosenResultAccountOfAnAbacusChartLandsAsResultNode()
+		{
+			EnsureChartOfAccounts();
+			string suffix = new Random().Next(100, 999).ToString();
+			string cash = "10" + suffix, bank = "11" + suffix, revenue = "30" + suffix;
+			string path = Path.Combine(folder, "kontenplan.csv");
+			File.WriteAllLines(path, new[] { "0,IFKPLAN,1", $"1,K,2,{cash},3,Kasse,1,CHF,A", $"1,K,2,{bank},3,Bank,1,CHF,A",
+				"1,K,2,2991,3,Jahresgewinn,1,CHF,B", $"1,K,2,{revenue},3,Ertrag,1,CHF,C" });
+			using (TzClient client = Login())
+			{
+				TzImportSettings settings = Settings();
+				using (TzAbacusCSVParser parser = new TzAbacusCSVParser(settings, path))
+				using (var chosen = new CancellationTokenSource())
+				{
+					parser.ClientFID = client.Client.ID;
+					parser.ClientGuid = client.Client.GUID;
+					// der Benutzer nimmt das vorgeschlagene Konto
+					Task.Run(() =>
+					{
+						while (!chosen.IsCancellationRequested)
+						{
+							foreach (Form f in Application.OpenForms.OfType<TzFormResultAccount>().ToList())
+								f.BeginInvoke((Action)(() => f.DialogResult = DialogResult.OK));
+							Thread.Sleep(200);
+						}
+					});
+					Assert.Null(Parse(parser));
+					chosen.Cancel();
+					using (TzQuery answer = Import(client, parser, settings))
+						Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+				}
+				client.Disconnect();
+			}
+			int clientID = ClientID();
+			using (var db = fixture.OpenDatabase())
+			{
+				string nodes = $"FROM [COATreeView] n JOIN [COA] c ON c.[coaID] = n.[coaFID] WHERE c.[clientFID] = {clientID} AND c.[isMaster] = 1 AND n.[code] = '2991'";
+				Assert.Equal((int)TzTreeItemType.Result, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT n.[type] " + nodes)));
+				Assert.Equal("Jahresgewinn", SqlStandInFixture.Exec(db, "SELECT n.[name] " + nodes));
+				Assert.Equal(0, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT COUNT(*) " + AccountsWithCode(clientID, "2991"))));
+				foreach (string code in new[] { cash, bank, revenue })
+					Assert.Equal(1, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT COUNT(*) " + AccountsWithCode(clientID, code))));
 			}
 		}
 	}

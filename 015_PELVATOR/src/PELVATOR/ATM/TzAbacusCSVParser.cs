@@ -1001,8 +1001,12 @@ namespace ATM
             {
                 if ((int)drItem.Tag == 1)
                 {// Level = 1
-                    drItem[TzCOATreeViewFilter.ModulType].Value = -1;
                     drItem[TzCOATreeViewFilter.ParentID].Value = 0;
+                    // ein Konto oder Ergebnis der obersten Ebene behält seinen Kontobereich und bleibt im Baum; nur eine
+                    // Gruppe richtet sich nach ihren Elementen (ohne solche fällt sie weg)
+                    if (drItem[TzCOATreeViewFilter.COAItemType].IntValue != (int)TzTreeItemType.Group)
+                        continue;
+                    drItem[TzCOATreeViewFilter.ModulType].Value = -1;
                     FixSubItems(drItem, dt_COATreeView, dictAccAreaByCodeLevel, balanceAccAcreaID, nominalAccArreaID);
                 } // end if
             } // end foreach

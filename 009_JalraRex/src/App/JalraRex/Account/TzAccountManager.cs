@@ -108,6 +108,10 @@ namespace JalraRex
             continue;
           }
 
+          // Ergebnis-Elemente, die in der Datei vor dem Konto stehen
+          e = ImportResultNodes(row[TzAccountFilter.COATreeViewFID].IntValue);
+          if (e != TzCommandError.OK) { return e; }
+
           // gibt es das Konto (die Nummer) im Hauptkontenplan des Mandanten schon?
           dbm.Table = TzTable.COATreeView;
           dbm.SelFlt = dbm.SelFlt.Empty | TzCOATreeViewFilter.ID | TzCOATreeViewFilter.AccountFID;
@@ -134,6 +138,9 @@ namespace JalraRex
             if (e != TzCommandError.OK) { return e; }
           }
         }//End FOR
+
+        e = ImportResultNodes(int.MaxValue);
+        if (e != TzCommandError.OK) { return e; }
       }
 
       dtTmp = null;
@@ -652,45 +659,13 @@ namespace JalraRex
       int destCoaID = nodeToLink;
       if (destCoaID <= 0)
       {
-        // Knoten am Ende der obersten Ebene des Hauptkontenplans: hinter das Element, dem keines folgt
-        dbm.Table = TzTable.COATreeView;
-        dbm.SelFlt = dbm.SelFlt.Empty | TzCOATreeViewFilter.ID | TzCOATreeViewFilter.parentID;
-        dbm.Criteria.Add(TzCOATreeViewFilter.COAID, TzSQLOperator.Equal, primaryCoaID);
-        dbm.Criteria.Add(TzCOATreeViewFilter.groupID, TzSQLOperator.Equal, 0);
-        TzDataTable siblingsDT = null;
-        r = dbm.dbSelect(out siblingsDT);
-        if (r != TzCommandError.OK) { return r; }
-        var predecessors = new HashSet<int>();
-        foreach (TzDataRow sibling in siblingsDT.Rows)
-        {
-          predecessors.Add(sibling[TzCOATreeViewFilter.parentID].IntValue);
-        }
-        int lastID = 0;
-        foreach (TzDataRow sibling in siblingsDT.Rows)
-        {
-          if (!predecessors.Contains(sibling.ID))
-          {
-            lastID = sibling.ID;
-            break;
-          }
-        }
-
         bool isBalance = accType == TzAccountTypeEnum.Active || accType == TzAccountTypeEnum.Passive;
         TzDataRow coaRow = new TzDataRow(TzTable.COATreeView);
         coaRow[TzCOATreeViewFilter.Type].Value = (int)TzTreeItemType.Account;
-        coaRow[TzCOATreeViewFilter.COAID].Value = primaryCoaID;
         coaRow[TzCOATreeViewFilter.AccountingAreaID].Value = isBalance ? balanceAreaID : nominalAreaID;
-        coaRow[TzCOATreeViewFilter.groupID].Value = 0;
-        coaRow[TzCOATreeViewFilter.parentID].Value = lastID;
         coaRow[TzCOATreeViewFilter.Code].Value = accCode;
         coaRow[TzCOATreeViewFilter.Title].Value = row[TzAccountFrnFilter.name].StringTrimValue;
-        coaRow[TzCOATreeViewFilter.userFID].Value = parent.userID;
-        coaRow[TzCOATreeViewFilter.modifyDate].Value = DateTime.Now;
-        dbm.Table = TzTable.COATreeView;
-        dbm.DataRow = coaRow;
-        dbm.SelFlt = dbm.SelFlt.Empty;
-        dbm.FrnFlt = dbm.FrnFlt.Empty;
-        r = dbm.dbInsert();
+        r = AppendNode(coaRow);
         if (r != TzCommandError.OK) { return r; }
         destCoaID = coaRow.ID;
       }
@@ -733,6 +708,84 @@ namespace JalraRex
     #endregion
 
     #region Private Methods
+    /// <summary>
+    /// Legt den Knoten am Ende der obersten Ebene des Hauptkontenplans an: hinter das Element, dem keines folgt.
+    /// </summary>
+    private TzCommandError AppendNode(TzDataRow coaRow)
+    {
+      dbm.Table = TzTable.COATreeView;
+      dbm.SelFlt = dbm.SelFlt.Empty | TzCOATreeViewFilter.ID | TzCOATreeViewFilter.parentID;
+      dbm.Criteria.Add(TzCOATreeViewFilter.COAID, TzSQLOperator.Equal, primaryCoaID);
+      dbm.Criteria.Add(TzCOATreeViewFilter.groupID, TzSQLOperator.Equal, 0);
+      TzDataTable siblingsDT = null;
+      TzCommandError r = dbm.dbSelect(out siblingsDT);
+      if (r != TzCommandError.OK) { return r; }
+      var predecessors = new HashSet<int>();
+      foreach (TzDataRow sibling in siblingsDT.Rows)
+      {
+        predecessors.Add(sibling[TzCOATreeViewFilter.parentID].IntValue);
+      }
+      int lastID = 0;
+      foreach (TzDataRow sibling in siblingsDT.Rows)
+      {
+        if (!predecessors.Contains(sibling.ID))
+        {
+          lastID = sibling.ID;
+          break;
+        }
+      }
+
+      coaRow[TzCOATreeViewFilter.COAID].Value = primaryCoaID;
+      coaRow[TzCOATreeViewFilter.groupID].Value = 0;
+      coaRow[TzCOATreeViewFilter.parentID].Value = lastID;
+      coaRow[TzCOATreeViewFilter.userFID].Value = parent.userID;
+      coaRow[TzCOATreeViewFilter.modifyDate].Value = DateTime.Now;
+      dbm.Table = TzTable.COATreeView;
+      dbm.DataRow = coaRow;
+      dbm.SelFlt = dbm.SelFlt.Empty;
+      dbm.FrnFlt = dbm.FrnFlt.Empty;
+      return dbm.dbInsert();
+    }
+
+    /// <summary>
+    /// Die Ergebnis-Elemente der Importdaten, die in der Datei vor dem Knoten beforeID stehen (Abacus: das Konto, das der
+    /// Benutzer als Ergebnis gewählt hat, TzAbacusCSVParser); sie haben kein Konto und kommen wie die Kontoknoten ans Ende
+    /// der obersten Ebene, in den Kontobereich der Bilanz (gewählt wird unter den Passivkonten). Ein Ergebnis-Element mit
+    /// dieser Nummer, das der Mandant schon hat, wird nicht neu angelegt.
+    /// </summary>
+    private TzCommandError ImportResultNodes(int beforeID)
+    {
+      if (dt_COATreeView == null || !dt_COATreeView.Columns.Contains(coaTreeViewID_name)) { return TzCommandError.OK; }
+      TzCommandError r = GetClientDefaults();
+      if (r != TzCommandError.OK) { return r; }
+
+      foreach (DataRow found in dt_COATreeView.Select(TzAttributProvider.GetShortName(TzCOATreeViewFilter.type) + " = " + (int)TzTreeItemType.Result +
+          " AND " + coaTreeViewID_name + " < " + beforeID, coaTreeViewID_name))
+      {
+        TzDataRow node = new TzDataRow(found);
+        if (!writtenResultNodes.Add(node.ID)) { continue; }
+
+        dbm.Table = TzTable.COATreeView;
+        dbm.SelFlt = dbm.SelFlt.Empty | TzCOATreeViewFilter.ID;
+        dbm.Criteria.Add(TzCOATreeViewFilter.COAID, TzSQLOperator.Equal, primaryCoaID);
+        dbm.Criteria.Add(TzCOATreeViewFilter.Code, TzSQLOperator.Equal, node[TzCOATreeViewFilter.Code].StringTrimValue);
+        dbm.Criteria.Add(TzCOATreeViewFilter.Type, TzSQLOperator.Equal, (int)TzTreeItemType.Result);
+        TzDataTable existing = null;
+        r = dbm.dbSelect(out existing);
+        if (r != TzCommandError.OK) { return r; }
+        if (existing.Rows.Count > 0) { continue; }
+
+        TzDataRow coaRow = new TzDataRow(TzTable.COATreeView);
+        coaRow[TzCOATreeViewFilter.Type].Value = (int)TzTreeItemType.Result;
+        coaRow[TzCOATreeViewFilter.AccountingAreaID].Value = balanceAreaID;
+        coaRow[TzCOATreeViewFilter.Code].Value = node[TzCOATreeViewFilter.Code].StringTrimValue;
+        coaRow[TzCOATreeViewFilter.Title].Value = node[TzCOATreeViewFilter.Title].StringTrimValue;
+        r = AppendNode(coaRow);
+        if (r != TzCommandError.OK) { return r; }
+      }
+      return TzCommandError.OK;
+    }
+
     private TzDataRow GetCOATreeView(int coaTreeViewFID)
     {
       if (dt_COATreeView != null && dt_COATreeView.Rows.Count > 0 && dt_COATreeView.Columns.Contains(coaTreeViewID_name))
@@ -817,6 +870,7 @@ namespace JalraRex
     private TzImportHashtable hash_Account_FiscalYear;
 
     private Hashtable hash_COATreeView_Account;
+    private readonly HashSet<int> writtenResultNodes = new HashSet<int>();
 
     private int primaryCoaID = -1;
     private int balanceAreaID = -1;

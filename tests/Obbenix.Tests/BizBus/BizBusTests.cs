@@ -29,7 +29,8 @@ namespace Obbenix.Tests.BizBus
 		public BizBusFixture()
 		{
 			TzServer.Settings.Current.BizBusSettings = new BizBusSettings { Enabled = true, rabbitMqHost = "127.0.0.1", rabbitMqPort = Broker.Port, rabbitMqUserName = "guest", rabbitMqPassword = "guest" };
-			TzServer.Instance.Restart();
+			// wie beim Start des Servers (TzServer.Start) und nach der Registrierung (bllBizBusRegister)
+			TzServer.Instance.StartBizBus();
 			var services = new ServiceCollection();
 			services.AddEasyNetQ($"host=127.0.0.1:{Broker.Port};username=guest;password=guest");
 			provider = services.BuildServiceProvider();
@@ -91,17 +92,17 @@ namespace Obbenix.Tests.BizBus
 			Assert.Contains(result.TenantResults, t => t.Name == TzServerFixture.ClientName && Guid.TryParse(t.TenantGuid, out _));
 		}
 
-		// Der Zugang der Handler zum Server (ServiceNetClient) bleibt derselbe Client, solange der Server läuft; nach einem
-		// Neustart (der Server schliesst seine Clients und startet den Empfänger neu) arbeitet er mit einem neuen Client.
+		// Der Zugang der Handler zum Server (ServiceNetClient) bleibt derselbe Client, solange er läuft; schliesst der Server
+		// ihn (wie beim Anhalten alle seine Clients), arbeitet er mit einem neuen Client des laufenden Servers.
 		[Fact]
-		public void ServiceNetClientKeepsItsClientUntilTheServerRestarts()
+		public void ServiceNetClientKeepsItsClientUntilTheServerClosesIt()
 		{
 			Tenant();
 			INetClient first = ServiceNetClient.netClient;
 			Tenant();
 			Assert.Same(first, ServiceNetClient.netClient);
 
-			TzServer.Instance.Restart();
+			first.Close();
 			Tenant();
 			Assert.NotSame(first, ServiceNetClient.netClient);
 			Assert.Contains(ServiceNetClient.netClient, TzServer.Instance.GetAllClients());

@@ -242,33 +242,7 @@ namespace JalraRex
         }
 
 
-        internal TzCommandError bllGetFRTreeViewNodata()
-        {
-            #region ' Check InputValues '
-            TzCommandError error = TzNetDispatcher.CheckOnInputValues(ds_in, "FRTreeView", 1, "clientGUID", typeof(Guid));
-            if (error != 0) return error;
-            Guid clientGUID = (Guid)ds_in.Tables["FRTreeView"].Rows[0]["clientGUID"];
-            #endregion
-
-            #region ' Connect Requested database or Close Temporary Connection and re-open requested database '
-            DradeRen db = sqlHelper.FindDB(clientGUID, out int clientFID);
-            error = sqlHelper.InitSQL(db, null, true, null, new bool?(false), false, true, null, true, false, null, false, null, true);
-            if (error != 0) return error;
-            #endregion
-
-            // 1) GET ALL FRTREES WITH CONFIG
-            TzDBManager dataMan = new TzDBManager(this) { Table = TzTable.FRTreeView };
-            dataMan.SelFlt = dataMan.SelFlt.All;
-            dataMan.FrnFlt = dataMan.FrnFlt.Empty | TzFRTreeViewFrnFilter.Expression2 | TzFRTreeViewFrnFilter.Config ;
-            dataMan.Criteria.Add(TzFRTreeViewFrnFilter.ClientFID, TzSQLOperator.Is, clientFID);
-            DataTable dt3 = null;
-            error = dataMan.dbSelect(out dt3);
-            if (error != 0) return error;
-
-            AddOutTable(dt3);
-
-            return TzCommandError.All;
-        }
+        // bllGetFRTreeViewNodata steht im Build in d2_bll_coa.FRTreeView.cs (dorthin verschoben)
 
 
         internal TzCommandError bllSaveFRTree()

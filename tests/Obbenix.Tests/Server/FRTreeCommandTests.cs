@@ -40,7 +40,7 @@ namespace Obbenix.Tests.Server
 		}
 
 		// ein neuer Baum, wie TzMISNavPane.tree_AfterLabelEdit ihn speichert; zurück seine ID
-		static int SaveTree(Connection c, string name, TzFRTreeType type, int position)
+		internal static int SaveTree(Connection c, string name, TzFRTreeType type, int position)
 		{
 			var tree = new TzFRTreeDataRow();
 			tree[TzFRTreeFilter.Type].Value = (int)type;
@@ -54,7 +54,7 @@ namespace Obbenix.Tests.Server
 		}
 
 		// ein neuer Eintrag, wie TzFCRFormulasTree.NewStructure/NewSubStructure ihn speichert; zurück der Baum
-		static DataTable SaveItem(Connection c, int treeID, int parentID, TzFRFormulaItemTreeType type, string name, string formula = null)
+		internal static DataTable SaveItem(Connection c, int treeID, int parentID, TzFRFormulaItemTreeType type, string name, string formula = null)
 		{
 			var item = new TzFRTreeViewDataRow();
 			item[TzFRTreeViewFilter.FRTreeFID].Value = treeID;

@@ -240,6 +240,8 @@ namespace JalraRex
             { TzCommand.CMD_CC_TREEITEM_DELETE, c => c.bllDeleteCostCenter() },
             { TzCommand.CMD_CC_TREEITEM_MOVE, c => c.bllMoveCostCenter() },
             { TzCommand.CMD_CC_TREEITEM_NEW, c => c.bllNewCostCenter() },
+            // Beträge und Budget einer Kostenstelle je Konto (issue 39: 024 GetCCAmounts; TZNETCLIENT/TzNetClientAccountFunctions.CCAmounts.cs)
+            { TzCommand.CMD_CC_AMOUNTS_GET, c => c.bllGetCCAmounts() },
             // Kontenplan (issue 15): Kontenplan und Kontenbereich eines Mandanten speichern (JalraRex/Server/TzNetClient.COASave.cs)
             { TzCommand.CMD_COA_SAVE, c => c.bllSaveCOA() },
             { TzCommand.CMD_COA_ACCOUNTAREA_SAVE, c => c.bllSaveAccountArea() },
@@ -452,6 +454,10 @@ namespace JalraRex
             // GL (gl30): Saldovorträge der Bilanzkonten mit Nummernkreisen (015 Fiscal Year ▾ Backpost Balance CF, TzFormBackPostingsCF;
             // OBBENIX_Diary/ClientPlugin/OnAccountingTransaction.BalanceCF.cs)
             { TzCommand.CMD_GET_ACCOUNT_BALANCE_CF, c => OnAT.GetAccountBalanceCF(c) },
+            // Saldo eines Kontos an einem Datum und Verbindung einer Buchung mit einem Eintrag des Bankauszugs (issue 39: 024
+            // GetAccountBalanceByDate, LinkBankTransaction; OBBENIX_Diary/ClientPlugin/OnAccountingTransaction.CustomBalance.cs, .BankLink.cs)
+            { TzCommand.CMD_GET_ACCOUNT_CUSTOM_BALANCE, c => OnAT.GetAccountCustomBalance(c) },
+            { TzCommand.CMD_BANK_LINK_SET, c => OnAT.SetBankLink(c) },
             // GL (gl30): erzeugte wiederkehrende Buchungen speichern (015 TzFormRecurrentTransactionCreate; JalraRex/OnAT.Valuation.cs)
             { TzCommand.CMD_TRANSACTIONS_SAVE, c => OnAT.bllSaveTransactions(c) },
             // Geldseite des Hauptbuchs: Geldkonten und Perioden, Buchungen des Geldkontos (015 TzMoneyNavPane; JalraRex/OnAT.Money.cs)
@@ -603,6 +609,10 @@ namespace JalraRex
             { TzCommand.CMD_FR_TREEVIEW_ITEM_SAVE, c => c.bllSaveFRTreeViewItem() },
             { TzCommand.CMD_FR_TREEVIEW_ITEM_DELETE, c => c.bllDeleteFRTreeViewItem() },
             { TzCommand.CMD_FR_TREEVIEW_ITEM_GET, c => c.bllGetFRFormula() },
+            // Kennzahlen für die Client-API (issue 39: 024 GetFrValueByNameDatesAndClient): die Einträge aller Bäume mit Formel
+            // (TZSLIB/d2_bll_coa.FRTreeView.cs) und die Monatssalden der Konten (slib/bll/netClient/TzNetClient.FRTreeData.cs)
+            { TzCommand.CMD_FR_TREE_GET, c => c.bllGetFRTreeViewNodata() },
+            { TzCommand.CMD_FR_TREE_GET_DATA, c => c.bllGetFRTreeViewData() },
             // Stammdaten (stop 34): ISO-Prüfung ein/aus auch von der Währungsseite (015 TzCurrencyDVManager: D_SERVER_SET_CLIENT_GEN_CONFIG
             // = CMD_SET_CONTROL_MD_ISO, oben), ISO-Codes umsetzen (015 TzISODataViewManager.ConvertMethod; obbenix-core/SLIB/ISO/TzNetClient.ISO.cs),
             // Mandantenpasswort (015 TzFormClientDetail; JalraRex/Server/TzNetClient.ClientPass.cs)

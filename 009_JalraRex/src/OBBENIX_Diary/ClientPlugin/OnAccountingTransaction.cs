@@ -14,46 +14,7 @@ namespace JalraRex
 
         // GetAccountBalanceCF steht im Build in OnAccountingTransaction.BalanceCF.cs (dorthin verschoben)
 
-        /// <summary>
-        /// Custom balance of a single account up to a date
-        /// </summary>
-        public static TzCommandError GetAccountCustomBalance(TzNetClient TZ_CI)
-        {
-            TzCommandError Error = CheckOnInputValues(TZ_CI.ds_in, "Account", 1, new object[] { "accountID", typeof(int).ToString(), "date", typeof(DateTime).ToString() });
-            if (Error != TzCommandError.NoError)
-                return Error;
-
-            DataTable dt_Result = null;
-
-            DateTime DateFrom = DateTime.Now;
-            DateTime DateUntil = DateTime.Now;
-
-            Error = GetDates(TZ_CI, ref DateFrom, ref DateUntil);
-            if (Error != TzCommandError.NoError)
-                return Error;
-
-            DateUntil = (DateTime)TZ_CI.ds_in.Tables["Account"].Rows[0]["date"];
-            int refID = (int)TZ_CI.ds_in.Tables["Account"].Rows[0]["accountID"];
-            IList ids = new List<int>() { refID };
-            Error = TzReportCalculator.GetAccountsBalancesNoDataView(TZ_CI, TZ_CI.ClientID, false, ids, DateFrom, DateUntil, ref dt_Result);
-
-            if (Error != TzCommandError.NoError)
-                return Error;
-
-            if (dt_Result.Rows.Count == 0)
-                return TzCommandError.DB_OBJECT_NOT_FOUND;
-
-            if ((int)dt_Result.Rows[0]["accTypeFID"] == 2 ||
-                (int)dt_Result.Rows[0]["accTypeFID"] == 3)
-            {
-                dt_Result.Rows[0]["balance"] = -(decimal)dt_Result.Rows[0]["balance"];
-                dt_Result.Rows[0]["balanceFC"] = -(decimal)dt_Result.Rows[0]["balanceFC"];
-            }
-
-            TZ_CI.AddOutTable(dt_Result);
-
-            return Error;
-        }
+        // GetAccountCustomBalance steht im Build in OnAccountingTransaction.CustomBalance.cs (dorthin verschoben)
 
         private static void PrepareDBM(ref TzDBManager dbm, int topValue)
         {
@@ -114,40 +75,7 @@ namespace JalraRex
             return TzCommandError.NoError;
         }
 
-        internal static TzCommandError SetBankLink(TzNetClient TZ_CI)
-        {
-            var Error = CheckInputValues(TZ_CI.ds_in, "BankLink", 1, new TzParameter("transactionFID", typeof(Guid)), new TzParameter("entryID", typeof(string)));
-            if (Error != TzCommandError.NoError)
-                return Error;
-
-            TzDBManager dbm = new TzDBManager(TZ_CI, false);
-            var dt = TZ_CI.ds_in.Tables["BankLink"];
-            Guid transactionFID = (Guid)dt.Rows[0]["transactionFID"];
-            string entryID = (string)dt.Rows[0]["entryID"];
-            dbm.Table = TzTable.BankLink;
-            dbm.Criteria.Add(TzBankLinkFilter.EntryID, TzSQLOperator.eq, entryID);
-            dbm.Criteria.Add(TzBankLinkFrnFilter.Client, TzSQLOperator.eq, TZ_CI.ClientID);
-            Error = dbm.dbDelete();
-            if (Error != TzCommandError.NoError)
-                return Error;
-
-            if (string.IsNullOrEmpty(entryID))
-                return TzCommandError.DB_OBJECT_NOT_FOUND;
-
-            if (!string.IsNullOrWhiteSpace(entryID) && transactionFID != Guid.Empty)
-            {
-                dbm.Table = TzTable.BankLink;
-                dbm.DataRow[TzBankLinkFilter.EntryID].Value = entryID;
-                dbm.DataRow[TzBankLinkFilter.Transaction].Value = transactionFID;
-
-                Error = dbm.dbInsert();
-
-                if (Error != TzCommandError.NoError)
-                    return Error;
-            }
-
-            return Error;
-        }
+        // SetBankLink steht im Build in OnAccountingTransaction.BankLink.cs (dorthin verschoben)
 
     }
 }

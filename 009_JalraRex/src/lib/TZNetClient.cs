@@ -48,12 +48,6 @@ namespace JalraRex
 			}
 		}
 
-		public class X509Certificate2Comparer : IComparer<X509Certificate2>
-		{
-			public int Compare(X509Certificate2 x, X509Certificate2 y)
-			{
-				return x.Subject.CompareTo(y.Subject);
-			}
-		}
+		// X509Certificate2Comparer: nach _App/TZ/TZSLib/TzNetClient.Certificates.cs verschoben (im Build)
     }
 }

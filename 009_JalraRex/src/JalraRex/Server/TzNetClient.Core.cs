@@ -49,6 +49,14 @@ namespace JalraRex
             { TzCommand.CMD_GLOBAL_USER_CONFIG_SAVE, c => c.bllSaveUserConfig() },
             { TzCommand.CMD_USER_SET_CERTIFICATE, c => c.bllSetUserCertificate() },
             { TzCommand.CMD_USER_GET_CERTIFICATE, c => c.bllGetUserCertificate() },
+            // Zertifikate der Instanz: Liste, Server und REST-Server lesen/setzen, importieren (issue 39: 013 TzFormMain, 029 TzFormServerSettings
+            // über 030 ServerCertificateManager; _App/TZ/TZSLib/TzNetClient.Certificates.cs)
+            { TzCommand.CMD_GLOBAL_GET_CERTIFICATES, c => c.GetCertificateList() },
+            { TzCommand.CMD_GLOBAL_GET_CERTIFICATE, c => c.GetCertificate() },
+            { TzCommand.CMD_GLOBAL_SET_CERTIFICATE, c => c.SetCertificate() },
+            { TzCommand.CMD_GLOBAL_IMPORT_CERTIFICATE, c => c.ImportCertificate() },
+            { TzCommand.CMD_GLOBAL_GET_REST_CERTIFICATE, c => c.GetRestCertificate() },
+            { TzCommand.CMD_GLOBAL_SET_REST_CERTIFICATE, c => c.SetRestCertificate() },
             // Parteien des globalen Mandanten (JalraRex/Server/TzNetClient.Parties.cs)
             { TzCommand.CMD_PARTY_SAVE, c => c.bllSaveParty() },
             { TzCommand.CMD_PARTY_GET, c => c.bllGetParty() },

@@ -13,7 +13,7 @@ namespace Obbenix.Tests.IxtaVik.Certificates
     public class CertificateManagerTests
     {
         // Selbstsigniertes Zertifikat mit Schlüssel und Verwendungszweck (EKU), erzeugt mit openssl (Mono kennt CertificateRequest nicht; PKCS#12 mit 3DES, das Mono lesen kann).
-        static X509Certificate2 CreateCertificate(string name, string ekuOid)
+        internal static X509Certificate2 CreateCertificate(string name, string ekuOid)
         {
             string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);

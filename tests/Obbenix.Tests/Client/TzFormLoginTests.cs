@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Windows.Forms;
 using IxtaVik;
 using Obbenix.Tests.Server;
@@ -96,6 +97,57 @@ namespace Obbenix.Tests.Client
 				TzAccessManager.Instance.AccessUpdated -= onUpdate;
 				TzAccessManager.Instance.UpdateAccess(new TzSarInfo[0]);
 			}
+		}
+
+		/// <summary>
+		/// Eine abgelehnte Anmeldung über OK zeigt die Meldung, danach steht das Anmeldefenster wieder da (unter Mono schloss
+		/// das DialogResult des Knopfs OK das modale Fenster, auch nachdem Login() es auf None zurückgesetzt hatte).
+		/// </summary>
+		[Fact]
+		public void ARefusedLoginLeavesTheLoginWindowOpenForTheNextTry()
+		{
+			TzClient.ClientSettings.Ip = Address;
+			// ein Benutzer, den es nicht gibt: ein falsches Passwort des TopUser sperrte ihn für die anderen Tests einige Sekunden
+			TzClient.ClientSettings.Login = "Niemand";
+			TzClient.ClientSettings.Password = "falsch";
+			TzClient.ClientSettings.PassKey = string.Empty;
+			TzClient.ClientSettings.UseSSL = false;
+			int messages = 0;
+			bool openAfterRefusal = false;
+			using (TzClient client = new TzClient())
+			using (TzFormLogin login = new TzFormLogin(client))
+			using (Timer closer = new Timer { Interval = 200 })
+			using (Timer user = new Timer { Interval = 500 })
+			{
+				// die Meldung schliesst der Test wie der Benutzer
+				closer.Tick += (s, e) =>
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						messages++;
+						box.Close();
+					}
+				};
+				int step = 0;
+				user.Tick += (s, e) =>
+				{
+					user.Stop();
+					if (step++ == 0)
+					{
+						// OK wie mit der Maus (Enter: derselbe Knopf)
+						((Button)login.AcceptButton).PerformClick();
+						user.Start();
+						return;
+					}
+					openAfterRefusal = login.Visible && !login.IsLogined;
+					login.DialogResult = DialogResult.Cancel;
+				};
+				login.Shown += (s, e) => user.Start();
+				closer.Start();
+				Assert.Equal(DialogResult.Cancel, login.ShowDialog());
+			}
+			Assert.Equal(1, messages);
+			Assert.True(openAfterRefusal);
 		}
 
 		[Fact]

@@ -71,6 +71,9 @@ namespace PelvaTor
 			base.InitForm();
 
 			InitializeComponent();
+			// Login() setzt DialogResult selbst (OK erst nach der Anmeldung); das OK des Knopfs schlösse das modale Formular
+			// unter Mono schon vor dem Click, auch wenn Login() es nach einer abgelehnten Anmeldung auf None zurücksetzt
+			btn_OK.DialogResult = DialogResult.None;
 
 			locker.Lock();
 

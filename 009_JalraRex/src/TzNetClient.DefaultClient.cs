@@ -22,14 +22,17 @@ namespace JalraRex
             var userClients = sqlHelper.UserClientCache.FindUserClients(userLogin, Guid.Empty).OrderByDescending(x => x[TzUserClientFilter.ClientLogOnTime].DateTimeValue).ToList();
             if (userClients.Count == 0)
             {
-                var allUsers = sqlHelper.GetDBUsersByLogin(userLogin, true);
+                // ohne Zuordnung bleibt das Konto in einer Datenbank ohne Mandanten: dort gibt es keine Zuordnung (AssignClients
+                // legt es den Benutzern an), und mit ihm findet InitSQL die Datenbank, in der der Benutzer den ersten Mandanten anlegt
+                var dbUsers = sqlHelper.GetDBUsersByLogin(userLogin, true);
+                var allUsers = dbUsers.Where(u => sqlHelper.ClientCache.Clients.Any(c => TzIxtaVikHelper.EqualNoCase(c[TzClientFrnFilter.dbID].StringTrimValue, u.dbID))).ToList();
                 foreach (var userAccount in allUsers)
                 {
                     err = DeleteUserAccount(userAccount, false);
                     if (err != TzCommandError.NoError)
                         return err;
                 }
-                user = sqlHelper.DeleteUser(userLogin, null, allUsers);
+                user = sqlHelper.DeleteUser(userLogin, null, allUsers, allUsers.Count == dbUsers.Count);
                 user.currClientGUID = Guid.Empty;
             }
             else

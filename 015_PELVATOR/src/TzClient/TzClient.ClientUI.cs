@@ -156,7 +156,7 @@ namespace PelvaTor
 			}
 			LogMessage("TzClient.Import", path + ": " + (message ?? result.ToString()));
 			if (!silent)
-				MessageBox.Show(MainForm, message ?? result.Localize(), TzLocalization.CreateText(520040, "Warning"),
+				MessageBox.Show(MainForm, message ?? TzLocalization.GetEnumText(result), TzLocalization.CreateText(520040, "Warning"),
 					MessageBoxButtons.OK, MessageBoxIcon.Warning);
 		}
 

@@ -176,7 +176,8 @@ namespace PelvaTor
 		{
 			if (result == TzCommandError.OK)
 				return true;
-			MessageBox.Show(MainForm, result.Localize(), TzLocalization.CreateText(520040, "Warning"),
+			// der Text des Fehlers steht in seinem TzLocalization-Attribut (TzCommandError hat keine TzLocalizationString)
+			MessageBox.Show(MainForm, TzLocalization.GetEnumText(result), TzLocalization.CreateText(520040, "Warning"),
 				MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			return false;
 		}

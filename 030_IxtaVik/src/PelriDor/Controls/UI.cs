@@ -290,10 +290,18 @@ namespace PelriDor
 
 		protected override void OnLoad(EventArgs e)
 		{
+			// die Navigation ordnet ihre Schaltflächen erst beim Anzeigen an (OnShown), mit ihrer Höhe: vorher legte ihr
+			// ReCalculate (EndUpdate nach dem Hinzufügen der Schaltflächen) jede Schaltfläche klein in die Leiste
+			m_NavigationPane.BeginUpdate();
 			InitMode();
 			base.OnLoad(e);
 			if (m_NavigationPane.CountButtons > 0 && m_NavigationPane.SelectedIndex < 0)
 				m_NavigationPane.SelectedIndex = 0;
+		}
+		protected override void OnShown(EventArgs e)
+		{
+			m_NavigationPane.EndUpdate();
+			base.OnShown(e);
 		}
 		protected override void OnFormClosed(FormClosedEventArgs e)
 		{

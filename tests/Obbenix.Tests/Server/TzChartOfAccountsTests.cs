@@ -39,7 +39,11 @@ namespace Obbenix.Tests.Server
             coa[TzCOAFilter.name].Value = "KMU";
             coa[TzCOAFilter.isMaster].Value = true;
             using (TzQuery answer = c.Ask(TzCommand.CMD_COA_SAVE, Single(coa)))
+            {
                 Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                // mit seinen Ansichten (015 TzCOATree.NewCOA hängt sie unter den neuen Kontenplan)
+                Assert.True(answer.DS.Tables["COAView"]?.Rows.Count > 0, Describe(answer));
+            }
             var area = new TzDataRow(TzTable.AccountArea);
             area[TzAccountAreaFilter.name].Value = "Bilanz";
             area[TzAccountAreaFilter.balanceOrNominal].Value = true;

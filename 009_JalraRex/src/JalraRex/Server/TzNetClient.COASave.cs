@@ -14,7 +14,19 @@ namespace JalraRex
     {
         internal TzCommandError bllSaveCOA()
         {
-            return SaveLocalRow(TzTable.COA, TzFilter.EmptyFilter | TzCOAFilter.name);
+            TzCommandError err = SaveLocalRow(TzTable.COA, TzFilter.EmptyFilter | TzCOAFilter.name);
+            if (err != TzCommandError.OK)
+                return err;
+            // mit den Ansichten des Kontenplans wie bllSaveCoa dort: 015 TzCOATree.NewCOA hängt sie unter den neuen Kontenplan
+            // (ohne die Tabelle COAView endete es mit einer NullReferenceException)
+            TzDBManager Manager = new TzDBManager(this) { Table = TzTable.COAView };
+            Manager.SelFlt = Manager.SelFlt.All;
+            Manager.Criteria.Add(TzCOAViewFilter.coaFID, TzSQLOperator.Equal, (int)ds_out.Tables["COA"].Rows[0]["coaID"]);
+            System.Data.DataTable views;
+            err = Manager.dbSelect(out views);
+            if (err == TzCommandError.OK)
+                AddOutTable(views, null, true);
+            return err;
         }
 
         internal TzCommandError bllSaveAccountArea()

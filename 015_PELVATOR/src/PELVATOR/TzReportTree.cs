@@ -177,6 +177,18 @@ namespace PelvaTor
 		}
 
 		/// <summary>
+		/// Doppelklick auf einen Bericht (ZenveRa.TzReportTree meldet ihn hierher): seine Eigenschaften mit Vorschau; gedruckt
+		/// wird mit den gewählten Eigenschaften (ohne das hatte die Berichtsseite keinen Weg zum Druck).
+		/// </summary>
+		protected override void OnMouseDoubleClick(object sender, MouseEventArgs e)
+		{
+			TzReportInfo report = SelectedNode == null ? null : SelectedNode.Tag as TzReportInfo;
+			if (report != null)
+				ShowProperties(this, report.ID.GuidValue, -1, (TzReportType)report["reportType"].IntValue, true, false, null,
+					TzReportPrintFromSource.ReportTree);
+		}
+
+		/// <summary>
 		/// Menü "MWST-Periode speichern": die Eigenschaften der amtlichen MWST-Abrechnung (GL_VAT_OFFICIAL) mit Speichern
 		/// und Vorschau; die Abrechnung wird mit den gewählten Eigenschaften gedruckt und gespeichert.
 		/// </summary>

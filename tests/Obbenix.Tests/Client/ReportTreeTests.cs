@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using IxtaVik;
@@ -14,7 +15,8 @@ namespace Obbenix.Tests.Client
 {
 	/// <summary>
 	/// Der Berichtsbaum einer Berichtsseite des Hauptfensters (015 TzReportNavPane: TzReportTree mit der Gruppe der Seite und
-	/// ohne festen Berichtstyp, TzReportType.Undefined) holt die Berichte der Gruppe vom Server (CMD_REPORTS_GET).
+	/// ohne festen Berichtstyp, TzReportType.Undefined) holt die Berichte der Gruppe vom Server (CMD_REPORTS_GET); ein Doppelklick
+	/// auf einen Bericht führt zum Druck.
 	/// </summary>
 	[Collection(TzServerCollection.Name)]
 	public class ReportTreeTests
@@ -40,13 +42,16 @@ namespace Obbenix.Tests.Client
 		public void TheGeneralLedgerReportsPaneShowsTheClientsBalanceSheet()
 		{
 			string name = "Bilanz " + Guid.NewGuid().ToString("N").Substring(0, 6);
+			// ein Mandant mit Kontenplan (die Eigenschaften der Bilanz wählen ihn)
+			int clientID;
+			using (Connection c = fixture.Connect())
+				TzChartOfAccountsTests.OpenNewClient(c, "Berichtsbaum AG", "BB", out clientID);
 			using (TzClient client = ImportIntoClientTests.Login(fixture))
 			{
+				Assert.Equal(TzCommandError.OK, client.SetGlobalClientByName("Berichtsbaum AG"));
 				// ein Bericht des Mandanten (das Installationsskript schreibt keine) mit seinem Namen in den Berichtssprachen
 				using (var db = fixture.OpenDatabase())
 				{
-					int clientID = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [clientID] FROM [Client] WHERE [name] = @n", null,
-						new SqlParameter("@n", TzServerFixture.ClientName)));
 					Guid report = Guid.NewGuid();
 					SqlStandInFixture.Exec(db, "INSERT INTO [Report] ([reportID], [clientFID], [fiscalYearFID], [reportType]) VALUES (@r, @c, -1, @t)", null,
 						new SqlParameter("@r", report), new SqlParameter("@c", clientID), new SqlParameter("@t", (int)TzReportType.GL_BALANCE_SHEET));
@@ -57,10 +62,28 @@ namespace Obbenix.Tests.Client
 				}
 
 				using (TzReportTree tree = new TzReportTree())
+				using (Timer closer = new Timer { Interval = 200 })
 				{
 					tree.Setup(null, TzReportGroup.GeneralLedger, TzReportType.Undefined);
 					tree.GetReports();
-					Assert.Contains(AllNodes(tree.Nodes), n => n.Text == name);
+					TreeNode node = AllNodes(tree.Nodes).FirstOrDefault(n => n.Text == name);
+					Assert.NotNull(node);
+
+					// ein Doppelklick auf den Bericht öffnet seine Eigenschaften mit Vorschau (der Test schliesst sie ohne Druck)
+					bool shown = false;
+					closer.Tick += (s, e) =>
+					{
+						foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f is TzFormReportSettings || f is TzFormException).ToList())
+						{
+							shown |= form is TzFormReportSettings;
+							form.Close();
+						}
+					};
+					closer.Start();
+					tree.SelectedNode = node;
+					typeof(ZenveRa.TzReportTree).GetMethod("OnMouseDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(object), typeof(MouseEventArgs) }, null)
+						.Invoke(tree, new object[] { tree, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0) });
+					Assert.True(shown);
 				}
 				client.Disconnect();
 			}

@@ -198,7 +198,8 @@ namespace combit.Reporting
 				return;
 			using (var dialog = new SaveFileDialog { Filter = "HTML (*.html)|*.html", FileName = Path.GetFileNameWithoutExtension(fileName) + ".html" })
 				if (dialog.ShowDialog(this) == DialogResult.OK)
-					File.Copy(fileName, dialog.FileName, true);
+					// die gezeigten Seiten: die Vorschaudatei löscht der Bericht schon mit seinen temporären Dateien (TzListLabel.Dispose)
+					PreviewFile.Write(dialog.FileName, Path.GetFileNameWithoutExtension(fileName), null, pages);
 		}
 
 		void ShowPage(int index)

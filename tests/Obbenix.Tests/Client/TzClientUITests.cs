@@ -148,6 +148,51 @@ namespace Obbenix.Tests.Client
 			}
 		}
 
+		/// <summary>
+		/// Die Gruppen, die die Rechte des Administrators und die Demo-Lizenz erlauben, stehen als grosse Schaltflächen in der
+		/// Navigation: klein in der Leiste unten (ReCalculate vor dem ersten Anordnen) waren sie ohne Bild nicht zu sehen.
+		/// </summary>
+		[Fact]
+		public void TheGroupsOfTheDemoLicenceStandAsLargeButtonsInTheNavigation()
+		{
+			using (TzClient client = new TzClient())
+			{
+				TzFormClientSelectionTests.LoginTopUser(client, Address);
+				WithMainWindow(client, mainForm =>
+				{
+					Application.DoEvents();
+					Assert.Equal(new[] { "Client", "MasterData", "COA", "PartyAddress", "GeneralLedger" },
+						mainForm.NavigationPane.LargeButtons.Select(b => b.Name).ToArray());
+				});
+				client.Disconnect();
+			}
+		}
+
+		/// <summary>
+		/// Ein Fehler eines Befehls des Hauptfensters (Mandant prüfen ohne Verbindung: abgebrochen) wird mit dem Text seines Werts
+		/// gemeldet; die Suche nach einem TzLocalizationString, das TzCommandError nicht hat, endete mit einer NullReferenceException.
+		/// </summary>
+		[Fact]
+		public void AnErrorOfAMainWindowCommandIsShownWithTheTextOfItsValue()
+		{
+			string shown = null;
+			using (TzClient client = new TzClient())
+			using (Timer closer = new Timer { Interval = 200 })
+			{
+				closer.Tick += (s, e) =>
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						shown = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+						box.Close();
+					}
+				};
+				closer.Start();
+				client.VerifyClient();
+			}
+			Assert.Equal("Command aborted", shown);
+		}
+
 		[Fact]
 		public void TheClientsPaneListsEveryClientOfTheServerAndMarksTheOpenOne()
 		{

@@ -8,24 +8,17 @@ using TzFilterManager = IxtaVik;
 using TzNetIntf = IxtaVik.INetClient;
 using TzMng = IxtaVik;
 using TzReportTypes = IxtaVik;
-using TzExceptMsg = IxtaVik.ITzException;
 using TzRWUtil = IxtaVik;
 using TzSQLUtil = IxtaVik;
 using SQLTransaction = IxtaVik;
 using Rwt = System.Runtime.Serialization.Formatters;
 using TzTable = IxtaVik.TzTable;
-using TzPrintType = IxtaVik.TzPrintType;
 using TzReportType = IxtaVik.TzReportType;
 using TzCommandError = IxtaVik.TzCommandError;
-using TzPrintExitCode = IxtaVik.TzPrintExitCode;
-using TzAccessMode = IxtaVik.TzAccessMode;
-using TzLegalEntityType = IxtaVik.TzLegalEntityType;
-using TzServerType = IxtaVik.TzServerType;
 using TzFrnFilterManager = IxtaVik;
 using TzCOATreeViewFrnFilter = IxtaVik.TzCOATreeViewFrnFilter;
 using TzSQLOperator = IxtaVik.TzSQLOperator;
 using TzCOATreeViewFilter = IxtaVik.TzCOATreeViewFilter;
-using TzSQLLogOperator = IxtaVik.TzSQLLogOperator;
 using TzAccountFilter = IxtaVik.TzAccountFilter;
 using TzPostingFilter = IxtaVik.TzPostingFilter;
 using TzPostingFrnFilter = IxtaVik.TzPostingFrnFilter;
@@ -33,6 +26,8 @@ using TzSQLGroupOperator = IxtaVik.TzSQLGroupOperator;
 using TzDataTable = IxtaVik.TzDataTable;
 using TzDataRow = IxtaVik.TzDataRow;
 using TzDepreciationFilter = IxtaVik.TzDepreciationFilter;
+using TzCOAFilter = IxtaVik.TzCOAFilter;
+using TzAccountTypeEnum = IxtaVik.TzAccountTypeEnum;
 
 namespace JalraRex
 {
@@ -166,48 +161,20 @@ namespace JalraRex
                          
             DataTable dtACOATreeViewFilter = null;
             
-            ////2. ACOATreeViewFilter - elszámolási(vissza) csop lekerdezese
-            dbm.Table = TzTable.tCOATreeView;
-            dbm.SelFlt = dbm.SelFlt.Empty | TzCOATreeViewFilter.tCOATreeViewID;
+            ////2. die Zuordnungen des Hauptkontenplans: die Konten der Bilanz (Anlagen) mit den Konten der Erfolgsrechnung
+            ///   (Abschreibungen), die ihnen als Gegenkonto die Abschreibung buchen
+            dbm.Table = TzTable.COA;
+            dbm.SelFlt = dbm.SelFlt.Empty | TzCOAFilter.coaID;
             dbm.FrnFlt = dbm.FrnFlt.Empty;
-            if (depreciationFID == -1)
-            {               
-                dbm.Criteria.Add(TzCOATreeViewFrnFilter.tFRTreeViewFID, TzSQLOperator.iNotEqual, -1);
-                
-            }
-            else
-            {
-                dbm.Criteria.Add(TzCOATreeViewFrnFilter.tFRTreeViewFID, TzSQLOperator.iEqual, depreciationFID);
-            }
-            dbm.Criteria.Add(TzCOATreeViewFrnFilter.tCOATreeViewIsGroupItem, TzSQLOperator.iEqual, true);
-            dbm.Criteria.Add(TzCOATreeViewFrnFilter.tCOATreeViewCls, TzSQLOperator.iEqual, TZ_CI.ClientID);
+            dbm.Criteria.Add(TzCOAFilter.isMaster, TzSQLOperator.iEqual, true);
+            dbm.Criteria.Add(TzCOAFilter.clientFID, TzSQLOperator.iEqual, TZ_CI.ClientID);
             
             result = dbm.dbSelect(out dtACOATreeViewFilter);
             if (result != TzCommandError.iOK)
                 return result;
             
                 
-            DataTable dtBCOATreeViewFilter = null;
-
-            ////3. ACOATreeViewFilter - kiegészítő csop lekerdezese
-            dbm.Table = TzTable.tCOATreeView;
-            dbm.SelFlt = dbm.SelFlt.Empty | TzCOATreeViewFilter.tCOATreeViewID;
-            dbm.FrnFlt = dbm.FrnFlt.Empty;
-            if (depreciationFID == -1)
-            {
-                dbm.Criteria.Add(TzCOATreeViewFrnFilter.tFRTreeViewFID, TzSQLOperator.iNotEqual, -1);
-                
-            }
-            else
-            {
-                dbm.Criteria.Add(TzCOATreeViewFrnFilter.tFRTreeViewFID, TzSQLOperator.iEqual, depreciationFID);
-            }
-            dbm.Criteria.Add(TzCOATreeViewFrnFilter.tCOATreeViewIsGroupItem, TzSQLOperator.iEqual, false);
-            dbm.Criteria.Add(TzCOATreeViewFrnFilter.tCOATreeViewCls, TzSQLOperator.iEqual, TZ_CI.ClientID);
-
-            result = dbm.dbSelect(out dtBCOATreeViewFilter);
-            if (result != TzCommandError.iOK)
-                return result;
+            DataTable dtBCOATreeViewFilter = dtACOATreeViewFilter;
 
             
             List<TzNetClient.COAAssignmentGroup> depListA = new List<TzNetClient.COAAssignmentGroup>();
@@ -222,12 +189,12 @@ namespace JalraRex
             
             ArrayList accountListA = new ArrayList();
             TzNetClient.COAItemManager coaAssignmentGr = new TzNetClient.COAItemManager(TZ_CI);
-            result = coaAssignmentGr.GetAssignmentItems(SQLTransaction.TableColumnToArray(dtACOATreeViewFilter, TzCOATreeViewFilter.tCOATreeViewID), depListA, out accountListA);
+            result = coaAssignmentGr.GetAssignmentItems(SQLTransaction.TableColumnToArray(dtACOATreeViewFilter, TzCOAFilter.coaID), depListA, out accountListA);
             if (result != TzCommandError.iOK)
                 return result;
 
             ArrayList accountListB = new ArrayList();
-            result = coaAssignmentGr.GetAssignmentItems(SQLTransaction.TableColumnToArray(dtBCOATreeViewFilter, TzCOATreeViewFilter.tCOATreeViewID), depListB, out accountListB);
+            result = coaAssignmentGr.GetAssignmentItems(SQLTransaction.TableColumnToArray(dtBCOATreeViewFilter, TzCOAFilter.coaID), depListB, out accountListB);
             if (result != TzCommandError.iOK)
                 return result;
 
@@ -243,7 +210,7 @@ namespace JalraRex
             else
             {
                 dbm.Table = TzTable.tAccount;
-                dbm.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.tAccountID | TzAccountFilter.tAccountCls | TzAccountFilter.tAccountStartingBalance;
+                dbm.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.tAccountID | TzAccountFilter.tAccountStartingBalance;
 
                 dbm.Criteria.Add(TzAccountFilter.tAccountID, TzSQLOperator.iInKWB, accountListA);
                 
@@ -263,8 +230,8 @@ namespace JalraRex
             dbm.Criteria.Add(TzPostingFilter.tPostingVATAccountFID, TzSQLOperator.iInKWB, accountListA);
             dbm.Criteria.EndGroup();
             dbm.Criteria.Add(TzPostingFrnFilter.tPostingFrnFiscalYear, TzSQLOperator.iEqual, TZ_CI.FiscalYearID);
-            dbm.Criteria.Add(TzPostingFrnFilter.tPostingFrnIsSimulated, TzSQLOperator.iEqual, false);
-            dbm.Criteria.Add(TzPostingFilter.tPostingDeleteState, TzSQLOperator.iNotEqual, 8);
+            dbm.Criteria.Add(TzPostingFrnFilter.isConfirmed, TzSQLOperator.iEqual, true);
+            dbm.Criteria.Add(TzPostingFrnFilter.isDeleted, TzSQLOperator.iEqual, false);
             
             result = dbm.dbSelect(out dtPost);
             if (result != TzCommandError.iOK)
@@ -282,7 +249,7 @@ namespace JalraRex
             else
             {
                 dbm.Table = TzTable.tAccount;
-                dbm.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.tAccountID | TzAccountFilter.tAccountCls | TzAccountFilter.tAccountStartingBalance;
+                dbm.SelFlt = dbm.SelFlt.Empty | TzAccountFilter.tAccountID | TzAccountFilter.tAccountStartingBalance;
 
                 dbm.Criteria.Add(TzAccountFilter.tAccountID, TzSQLOperator.iInKWB, accountListA);
 
@@ -304,8 +271,8 @@ namespace JalraRex
                 dbm.Criteria.Add(TzPostingFilter.tPostingVATAccountFID, TzSQLOperator.iInKWB, accountListA);
                 dbm.Criteria.EndGroup();
                 dbm.Criteria.Add(TzPostingFrnFilter.tPostingFrnFiscalYear, TzSQLOperator.iEqual, TZ_CI.PreviousFiscalYearID);
-                dbm.Criteria.Add(TzPostingFrnFilter.tPostingFrnIsSimulated, TzSQLOperator.iEqual, false);
-                dbm.Criteria.Add(TzPostingFilter.tPostingDeleteState, TzSQLOperator.iNotEqual, 8);
+                dbm.Criteria.Add(TzPostingFrnFilter.isConfirmed, TzSQLOperator.iEqual, true);
+                dbm.Criteria.Add(TzPostingFrnFilter.isDeleted, TzSQLOperator.iEqual, false);
 
                 result = dbm.dbSelect(out dtPostPrev);
                 if (result != TzCommandError.iOK)
@@ -343,6 +310,9 @@ namespace JalraRex
                                 
                 foreach (TzNetClient.COAItem ci in assignItemList)
                 {
+                    // die Abschreibungskonten der Gruppe sind Gegenkonten, keine Zeilen
+                    if (ci.AccountType == TzAccountTypeEnum.Revenue || ci.AccountType == TzAccountTypeEnum.Cost)
+                        continue;
                     DataRow dRow = dtDepAccount.NewRow();
                     dtDepAccount.Rows.Add(dRow);
 

@@ -14,7 +14,8 @@ namespace Obbenix.Tests.Jobs
 {
 	/// <summary>
 	/// Führungsberichte in den Büchern der Bilanz (BalanceSheetReportTests): die Geldflussrechnung (TzCashFlowReport über
-	/// TzFRBaseReport, die Formeln ihres Baums über den Salden je Monat). Die Demo-Lizenz hat die Gruppe Reporting (wie
+	/// TzFRBaseReport, die Formeln ihres Baums über den Salden je Monat), die Liquiditätsplanung und die Berichte über die
+	/// Zuordnungen des Kontenplans (Liquiditätsstufen, Zinsen, Abschreibungen). Die Demo-Lizenz hat die Gruppe Reporting (wie
 	/// Budgeting) nicht: gedruckt über den Befehl des Clients antwortet der Server mit dem Fehler der Lizenz; die Daten des
 	/// Berichts rechnet der Test dahinter im Prozess (Filter und Datenbereich wie TzReportBase.GetDataSet nach der Prüfung).
 	/// </summary>
@@ -70,8 +71,12 @@ namespace Obbenix.Tests.Jobs
 			CommandSession.Done(c);
 		}
 
+		// ein Knoten des Hauptkontenplans nach Code
+		static int Node(TzNetClient c, Books books, string code) =>
+			Convert.ToInt32(Scalar(c, $"SELECT [coaTreeViewID] FROM [COATreeView] WHERE [coaFID] = {books.Coa} AND [code] = '{code}'"));
+
 		[Fact]
-		public void CashFlowComputesItsFormulasFromThePostingsBehindTheLicenceCheck()
+		public void ManagementReportsComputeTheirFiguresFromThePostingsBehindTheLicenceCheck()
 		{
 			using (Books books = new BalanceSheetReportTests(fixture).CreateBooks("Geldfluss AG", "GF"))
 			{
@@ -107,6 +112,52 @@ namespace Obbenix.Tests.Jobs
 				Assert.Equal(5400m, Convert.ToDecimal(rows.Single(r => (string)r["name"] == "Bank")["balance"]));
 				DataRow rent = rows.Single(r => (string)r["name"] == "Miete");
 				Assert.Equal(new[] { 0m, 250m, 250m, 250m, 500m, 500m }, Enumerable.Range(0, 6).Select(i => Convert.ToDecimal(rent["DueWithnDays" + i])));
+
+				// Zuordnungen des Kontenplans (Assignment): die Gruppe Aktiven (Kasse, Bank) ist flüssiges Mittel und trägt den Zins
+				// "Kontokorrent" (Soll 2 %, Haben 1 % ab 1.1.2025)
+				CommandSession.Open(c);
+				int interest = Insert(c, $"INSERT INTO [Interest] ([clientFID], [name]) VALUES ({books.ClientID}, 'Kontokorrent')");
+				Scalar(c, $"INSERT INTO [InterestRate] ([interestFID], [debitInterest], [creditInterest], [fromDate]) VALUES ({interest}, 2, 1, '2025-01-01')");
+				int assets = Node(c, books, "A");
+				Scalar(c, $"INSERT INTO [Assignment] ([coaTreeViewFID], [liquidityGroupFID], [interestFID]) VALUES ({assets}, {(int)TzLiquidityGroup.LiquidAssets}, {interest})");
+				CommandSession.Done(c);
+				DataTable yearFilter = Filter(("dateFrom", new DateTime(2025, 1, 1)), ("dateUntil", new DateTime(2025, 12, 31)), ("coaFID", books.Coa), ("accountFID", books.Bank));
+				// Liquiditätsstufen: die vier Stufen, unter den flüssigen Mitteln die Konten der Gruppe mit ihrem Saldo
+				Assert.Equal(4, BehindTheCheck(c, TzReportType.LIQUIDITY_LEVELS, yearFilter).Rows.Count);
+				DataRow[] liquid = c.ds_out.Tables["_Report_COAItem"].Rows.Cast<DataRow>().ToArray();
+				Assert.Equal(new[] { "1000", "1020" }, liquid.Select(r => ((string)r["code"]).Trim()));
+				Assert.Equal(new[] { 800m, 5400m }, liquid.Select(r => Convert.ToDecimal(r["balance"])));
+				Assert.All(liquid, r => Assert.Equal((int)TzLiquidityGroup.LiquidAssets, (int)r["liquidityGroupRel"]));
+				// Zinsen der Bank (30/360, ab dem Vortag des Beginns): 5000 für 40 Tage bis 10.2., 4200 für 25 Tage bis 5.3., 5400
+				// für 295 Tage bis Jahresende; Zinszahlen zu 2 % Soll
+				DataRow bankInterest = Assert.Single(BehindTheCheck(c, TzReportType.INTEREST, yearFilter).Rows.Cast<DataRow>());
+				Assert.Equal("Kontokorrent", (string)bankInterest["interestName"]);
+				DataRow[] interestRows = c.ds_out.Tables["_Report_InterestPosting"].Rows.Cast<DataRow>().ToArray();
+				Assert.Equal(new[] { 5000m, 4200m, 5400m }, interestRows.Select(r => Convert.ToDecimal(r["balance"])));
+				Assert.Equal(new[] { 40, 25, 295 }, interestRows.Select(r => (int)r["days"]));
+				Assert.Equal(new[] { 4000m, 2100m, 31860m }, interestRows.Select(r => Convert.ToDecimal(r["numbers"])));
+
+				// Abschreibungen "Maschinen" der Gruppen Anlagevermögen (Maschinen) und Abschreibungen (Aufwand): Kauf Maschinen an Bank
+				// 3000 (15.4.), Abschreibung an Maschinen 600 (31.12., Gegenkonto der Maschinen die Abschreibungen)
+				CommandSession.Open(c);
+				int depreciation = Insert(c, $"INSERT INTO [Depreciation] ([clientFID], [name], [rate]) VALUES ({books.ClientID}, 'Maschinen', 20)");
+				int fixedAssets = BalanceSheetReportTests.Group(c, books, "AV", "Anlagevermögen", false, Node(c, books, "P"));
+				int writeOffs = BalanceSheetReportTests.Group(c, books, "AB", "Abschreibungen", false, fixedAssets);
+				foreach (int node in new[] { fixedAssets, writeOffs })
+					Scalar(c, $"INSERT INTO [Assignment] ([coaTreeViewFID], [depreciationFID]) VALUES ({node}, {depreciation})");
+				CommandSession.Done(c);
+				int machines = BalanceSheetReportTests.NewAccount(c, "1500", "Maschinen", TzAccountTypeEnum.Assets, 0m, "AV", false);
+				int writeOff = BalanceSheetReportTests.NewAccount(c, "6800", "Abschreibungen", TzAccountTypeEnum.Cost, 0m, "AB", false);
+				BalanceSheetReportTests.Post(c, new DateTime(2025, 4, 15), (machines, 3000m, true), (books.Bank, 3000m, false));
+				BalanceSheetReportTests.Post(c, new DateTime(2025, 12, 31), (writeOff, 600m, true), (machines, 600m, false));
+				CommandSession.Open(c);
+				Scalar(c, $"UPDATE [Posting] SET [contraAccountFID] = {writeOff} WHERE [accountFID] = {machines} AND [isDebit] = 0");
+				CommandSession.Done(c);
+				Assert.Equal("Maschinen", (string)Assert.Single(BehindTheCheck(c, TzReportType.DEPRECIATION_TABLE, Filter(("depreciationFID", depreciation))).Rows.Cast<DataRow>())["name"]);
+				DataRow machine = Assert.Single(c.ds_out.Tables["_Report_DepreciationAccount"].Rows.Cast<DataRow>());
+				Assert.Equal("1500", ((string)machine["code"]).Trim());
+				Assert.Equal(new[] { 0m, 3000m, 0m, 0m, 600m }, new[] { "balanceCF", "purchases", "purchasesDepreciation", "sales", "salesDepreciation" }
+					.Select(column => Convert.ToDecimal(machine[column])));
 			}
 		}
 

@@ -14,6 +14,7 @@ namespace Obbenix.Tests.Jobs
 	/// Die Kontenplan-Berichte mit Vorjahr (TzBalanceSheetWithPYReport, TzProfitLossWithPYReport ... über TzCOABaseReport):
 	/// die Bücher der Bilanz (BalanceSheetReportTests) im Jahr 2025, dann das Jahr 2026 (CMD_FISCALYEAR_NEW, Salden
 	/// vorgetragen) als aktuelles Jahr mit eigenen Belegen; gedruckt über CMD_REPORT_EXPORT_FILE (List &amp; Label-Stand-in, XML).
+	/// Hinter der Lizenzprüfung (Reporting) die Berichte mit mehreren Beträgen und der Eigenkapitalnachweis.
 	/// </summary>
 	[Collection(TzServerCollection.Name)]
 	public class PreviousYearReportTests
@@ -90,6 +91,28 @@ namespace Obbenix.Tests.Jobs
 				DataRow cash = multi.Rows.Cast<DataRow>().First(r => ((string)r["code"]).Trim() == "1000");
 				Assert.Equal(500m, Convert.ToDecimal(cash["amount1"]));
 				Assert.Equal(0m, Convert.ToDecimal(cash["amount2"]));
+
+				// Eigenkapitalnachweis: Teilhaber Meier, sein Kapital die Gruppe KM (das Eigenkapital aus den Passiven dorthin gelegt),
+				// sein Privat die Gruppe PM; 2026 Einlage Bank an Eigenkapital 2000, Bezug Privat an Kasse 300
+				CommandSession.Open(c);
+				int partner = Insert(c, $"INSERT INTO [Partner] ([clientFID], [name], [description], [participation], [partType]) VALUES ({books.ClientID}, 'Meier', 'Teilhaber', 100, 0)");
+				int passiven = Convert.ToInt32(Scalar(c, $"SELECT [coaTreeViewID] FROM [COATreeView] WHERE [coaFID] = {books.Coa} AND [code] = 'P'"));
+				int capitalGroup = BalanceSheetReportTests.Group(c, books, "KM", "Kapital Meier", true, passiven);
+				int privateGroup = BalanceSheetReportTests.Group(c, books, "PM", "Privat Meier", true, capitalGroup);
+				Scalar(c, $"UPDATE [COATreeView] SET [groupID] = {capitalGroup}, [parentID] = NULL WHERE [accountFID] = {books.Equity}");
+				Scalar(c, $"INSERT INTO [Assignment] ([coaTreeViewFID], [capitalPartnerFID]) VALUES ({capitalGroup}, {partner})");
+				Scalar(c, $"INSERT INTO [Assignment] ([coaTreeViewFID], [privatePartnerFID]) VALUES ({privateGroup}, {partner})");
+				CommandSession.Done(c);
+				int privat = BalanceSheetReportTests.NewAccount(c, "2850", "Privat Meier", TzAccountTypeEnum.Liabilities, 0m, "PM", true);
+				BalanceSheetReportTests.Post(c, new DateTime(2026, 3, 3), (books.Bank, 2000m, true), (books.Equity, 2000m, false));
+				BalanceSheetReportTests.Post(c, new DateTime(2026, 4, 4), (privat, 300m, true), (books.Cash, 300m, false));
+				DataRow[] capital = ManagementReportTests.BehindTheCheck(c, TzReportType.CAPITAL_STATEMENT, ManagementReportTests.Filter(("partnerFID", partner)))
+					.Rows.Cast<DataRow>().ToArray();
+				// Kapital, Privat, dann das Eigenkapital (die Gruppe KM), im Haben positiv; daneben das Jahr 2025
+				Assert.Equal(new[] { "2800", "2850", "KM" }, capital.Select(r => ((string)r["accountCode"]).Trim()));
+				Assert.All(capital, r => Assert.Equal("Meier", ((string)r["name"]).Trim()));
+				Assert.Equal(new[] { 7000m, -300m, 7000m }, capital.Select(r => Convert.ToDecimal(r["balance"])));
+				Assert.Equal(new[] { 5000m, 0m, 5000m }, capital.Select(r => Convert.ToDecimal(r["prevBalance"])));
 			}
 		}
 	}

@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 
 using IxtaVik;
-using JalraRex.SqlQueries.TransactionCommon;
-
-using TZL = IxtaVik.TzLocalizeConst;
+using static JalraRex.SqlQueries.TransactionCommon;
 
 namespace JalraRex
 {
@@ -66,19 +64,16 @@ namespace JalraRex
             if (result != TzCommandError.None)
                 return result;
 
-            //get coa reporting items
+            //get coa reporting items: der gewählte Kontenplan des Mandanten
             DataTable dtCOA = null;
             dbm.Table = TzTable.COA;
 
-            dbm.SelFlt = dbm.SelFlt.Empty | TzCOATreeViewFilter.coaID;
+            dbm.SelFlt = dbm.SelFlt.Empty | TzCOAFilter.coaID;
 
             dbm.FrnFlt = dbm.FrnFlt.Empty;
 
-            //add a dummy criteria to fetch correct column info for the query
-            dbm.Criteria.Add(TzCOATreeViewFrnFilter.coaFID, TzSQLOperator.OtherThan, -1);
-            dbm.Criteria.Add(TzCOATreeViewFrnFilter.isExclusively, TzSQLOperator.EqualTo, true);
-            dbm.Criteria.Add(TzCOATreeViewFrnFilter.agencyFID, TzSQLOperator.EqualTo, TZ_CI.ClientID);
-            dbm.Criteria.Add(TzCOATreeViewFilter.isReportingItem, TzSQLOperator.EqualTo, (int)FilterRow["coaFID"]);
+            dbm.Criteria.Add(TzCOAFilter.agencyFID, TzSQLOperator.EqualTo, TZ_CI.ClientID);
+            dbm.Criteria.Add(TzCOAFilter.coaID, TzSQLOperator.EqualTo, (int)FilterRow["coaFID"]);
 
             result = dbm.dbSelect(out dtCOA);
             if (result != TzCommandError.None)
@@ -101,7 +96,7 @@ namespace JalraRex
             ArrayList coas = new ArrayList();
             TzNetClient.COAItemManager coaManager = new TzNetClient.COAItemManager(TZ_CI);
 
-            result = coaManager.GetAssignmentItems(SQLTransaction.TableColumnToArray(dtCOA, TzCOATreeViewFilter.coaID), liquidityGroups, out coas);
+            result = coaManager.GetAssignmentItems(SQLTransaction.TableColumnToArray(dtCOA, TzCOAFilter.coaID), liquidityGroups, out coas);
             if (result != TzCommandError.None)
                 return result;
 
@@ -168,37 +163,38 @@ namespace JalraRex
                     coaRow["code"] = coa.Code;
                     coaRow["name"] = coa.Name;
                     DataRow[] currentBalanceRow = dtCurrentAccountBalance.Select("accountID = " + coa.AccountID);
-                    decimal currentBalance = coa.DBAccountType == TzAccountTypeEnum.Debit ? (decimal)currentBalanceRow[0]["balance"] : -(decimal)currentBalanceRow[0]["balance"];
+                    decimal currentBalance = coa.AccountType == TzAccountTypeEnum.Assets ? (decimal)currentBalanceRow[0]["balance"] : -(decimal)currentBalanceRow[0]["balance"];
                     decimal previousBalance = 0;
                     if (dtPreviousAccountBalance != null)
                     {
                         DataRow[] previousBalanceRow = dtPreviousAccountBalance.Select("accountID = " + coa.AccountID);
-                        previousBalance = coa.DBAccountType == TzAccountTypeEnum.Debit ? (decimal)previousBalanceRow[0]["balance"] : -(decimal)previousBalanceRow[0]["balance"];
+                        previousBalance = coa.AccountType == TzAccountTypeEnum.Assets ? (decimal)previousBalanceRow[0]["balance"] : -(decimal)previousBalanceRow[0]["balance"];
                     }
 
-                    //accounts with mirror and depreciation accounts need their balance reverted or reset
-                    if (coa.HasMirror || coa.Type == TzTreeItemType.COADepr)
+                    //accounts with mirror and depreciation accounts need their balance reverted or reset (Soll: Aktiven, Haben:
+                    //Passiven; der Spiegel dieses Schemas)
+                    if (coa.HasMirror || coa.Type == TzTreeItemType.AccountMirror)
                     {
-                        if (coa.DBAccountType == TzAccountTypeEnum.Credit && currentBalance > 0 || coa.DBAccountType == TzAccountTypeEnum.Debit && currentBalance < 0)
+                        if (coa.AccountType == TzAccountTypeEnum.Liabilities && currentBalance > 0 || coa.AccountType == TzAccountTypeEnum.Assets && currentBalance < 0)
                         {
-                            if (coa.Type != TzTreeItemType.COADepr)
+                            if (coa.Type != TzTreeItemType.AccountMirror)
                                 currentBalance = 0;
                             else
                                 currentBalance = -currentBalance;
                         }
                         else
-                            if (coa.Type == TzTreeItemType.COADepr)
+                            if (coa.Type == TzTreeItemType.AccountMirror)
                             currentBalance = 0;
 
-                        if (coa.DBAccountType == TzAccountTypeEnum.Credit && previousBalance > 0 || coa.DBAccountType == TzAccountTypeEnum.Debit && previousBalance < 0)
+                        if (coa.AccountType == TzAccountTypeEnum.Liabilities && previousBalance > 0 || coa.AccountType == TzAccountTypeEnum.Assets && previousBalance < 0)
                         {
-                            if (coa.Type != TzTreeItemType.COADepr)
+                            if (coa.Type != TzTreeItemType.AccountMirror)
                                 previousBalance = 0;
                             else
                                 previousBalance = -previousBalance;
                         }
                         else
-                            if (coa.Type == TzTreeItemType.COADepr)
+                            if (coa.Type == TzTreeItemType.AccountMirror)
                             previousBalance = 0;
                     }
                     coaRow["balance"] = currentBalance;

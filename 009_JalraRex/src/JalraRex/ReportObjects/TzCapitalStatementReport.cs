@@ -66,7 +66,7 @@ namespace JalraRex
             DataTable dtPartners = null;
 
             dbManPartner.Table = TzTable.Partner;
-            dbManPartner.SelFlt = TzPartnerFilter.All;
+            dbManPartner.SelFlt = dbManPartner.SelFlt.All;
             dbManPartner.Criteria.Add(TzPartnerFilter.CompanyFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
 
             err = dbManPartner.dbSelect(out dtPartners);
@@ -76,7 +76,7 @@ namespace JalraRex
             DataTable dtPreviousFY = null;
 
             dbManPartner.Table = TzTable.FiscalYear;
-            dbManPartner.SelFlt = TzFiscalYearFilter.Empty | TzFiscalYearFilter.StartDate | TzFiscalYearFilter.EndDate;
+            dbManPartner.SelFlt = dbManPartner.SelFlt.Empty | TzFiscalYearFilter.StartDate | TzFiscalYearFilter.EndDate;
             dbManPartner.Criteria.Add(TzFiscalYearFilter.FiscalYearID, TzSQLOperator.Equal, TZ_CI.PreviousFiscalYearID, true);
 
             err = dbManPartner.dbSelect(out dtPreviousFY);
@@ -111,14 +111,10 @@ namespace JalraRex
 
             TzDBManager dbManPartner = new TzDBManager(TZ_CI, false);
 
-            TzDBDataViewManager dataViewMan = null;
-            err = TzDBDataViewManager.GetInstance(TZ_CI, TzDataViewEnum.CapitalStatement, ref dataViewMan);
-            if (err != TzCommandError.AllOk) return err;
-            
             DataTable dtPartners = null;
 
             dbManPartner.Table = TzTable.Partner;
-            dbManPartner.SelFlt = TzPartnerFilter.All;
+            dbManPartner.SelFlt = dbManPartner.SelFlt.All;
             dbManPartner.Criteria.Add(TzPartnerFilter.CompanyFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
             if (partnerFID != -1)
                 dbManPartner.Criteria.Add(TzPartnerFilter.PartnerID, TzSQLOperator.Equal, partnerFID, true);
@@ -143,29 +139,20 @@ namespace JalraRex
 
             m_dataMember.Columns["isFirstLine"].DefaultValue = false;
 
+            // die Zuordnungen (Kapital, Privat) des Hauptkontenplans
             DataTable dtPartnerCOACapital = null;
 
-            dbManPartner.Table = TzTable.COATreeView;
-            dbManPartner.SelFlt = TzCOATreeViewFilter.Empty | TzCOATreeViewFilter.COA_TreeViewID;
-            dbManPartner.FrnFlt = TzCOATreeViewFrnFilter.Empty;
-            dbManPartner.Criteria.Add(TzCOATreeViewFrnFilter.CapitalPartnerFID, TzSQLOperator.In, SQLTransaction.TableColumnToArray(dtPartners, TzPartnerFilter.PartnerID), true);
-            dbManPartner.Criteria.Add(TzCOATreeViewFrnFilter.CompanyFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
+            dbManPartner.Table = TzTable.COA;
+            dbManPartner.SelFlt = dbManPartner.SelFlt.Empty | TzCOAFilter.coaID;
+            dbManPartner.FrnFlt = dbManPartner.FrnFlt.Empty;
+            dbManPartner.Criteria.Add(TzCOAFilter.isMaster, TzSQLOperator.Equal, true, true);
+            dbManPartner.Criteria.Add(TzCOAFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
 
             err = dbManPartner.dbSelect(out dtPartnerCOACapital);
             if (err != TzCommandError.AllOk)
                 return err;
 
-            DataTable dtPartnerCOAPrivate = null;
-
-            dbManPartner.Table = TzTable.COATreeView;
-            dbManPartner.SelFlt = TzCOATreeViewFilter.Empty | TzCOATreeViewFilter.COA_TreeViewID;
-            dbManPartner.FrnFlt = TzCOATreeViewFrnFilter.Empty;
-            dbManPartner.Criteria.Add(TzCOATreeViewFrnFilter.PrivatePartnerFID, TzSQLOperator.In, SQLTransaction.TableColumnToArray(dtPartners, TzPartnerFilter.PartnerID), true);
-            dbManPartner.Criteria.Add(TzCOATreeViewFrnFilter.CompanyFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
-
-            err = dbManPartner.dbSelect(out dtPartnerCOAPrivate);
-            if (err != TzCommandError.AllOk)
-                return err;
+            DataTable dtPartnerCOAPrivate = dtPartnerCOACapital;
 
             List<TzNetClient.COAAssignmentGroup> capitalGroups = new List<TzNetClient.COAAssignmentGroup>();
             List<TzNetClient.COAAssignmentGroup> privateGroups = new List<TzNetClient.COAAssignmentGroup>();
@@ -180,13 +167,13 @@ namespace JalraRex
 
             TzNetClient.COAItemManager itemMan = new TzNetClient.COAItemManager(TZ_CI);
 
-            err = itemMan.GetAssignmentItems(SQLTransaction.TableColumnToArray(dtPartnerCOACapital, TzCOATreeViewFilter.COA_TreeViewID), capitalGroups, out capitalAccountIDs);
+            err = itemMan.GetAssignmentItems(SQLTransaction.TableColumnToArray(dtPartnerCOACapital, TzCOAFilter.coaID), capitalGroups, out capitalAccountIDs);
             if (err != TzCommandError.AllOk)
                 return err;
 
             ArrayList privateAccIDs = new ArrayList();
 
-            err = itemMan.GetAssignmentItems(SQLTransaction.TableColumnToArray(dtPartnerCOAPrivate, TzCOATreeViewFilter.COA_TreeViewID), privateGroups, out privateAccIDs);
+            err = itemMan.GetAssignmentItems(SQLTransaction.TableColumnToArray(dtPartnerCOAPrivate, TzCOAFilter.coaID), privateGroups, out privateAccIDs);
             if (err != TzCommandError.AllOk)
                 return err;
 
@@ -205,22 +192,39 @@ namespace JalraRex
             if (err != TzCommandError.AllOk)
                 return err;
 
+            // die Namen der Konten (die Salden tragen ihren Code)
+            DataTable dtAccountNames = null;
+            dbManPartner.Table = TzTable.Account;
+            dbManPartner.SelFlt = dbManPartner.SelFlt.Empty | TzAccountFilter.accountID;
+            dbManPartner.FrnFlt = dbManPartner.FrnFlt.Empty | TzAccountFrnFilter.name | TzAccountFrnFilter.name2 | TzAccountFrnFilter.name2usage;
+            dbManPartner.Criteria.Add(TzAccountFilter.accountID, TzSQLOperator.MultipleValuesIn, accountIDs);
+            err = dbManPartner.dbSelect(out dtAccountNames);
+            if (err != TzCommandError.AllOk)
+                return err;
+            dtAccountBalances.PrimaryKey = new[] { dtAccountBalances.Columns["accountID"] };
+            dtAccountNames.PrimaryKey = new[] { dtAccountNames.Columns["accountID"] };
+            dtAccountBalances.Merge(dtAccountNames);
+
             DataTable dtPrevAccountBalances = null;
             err = TzReportCalculator.GetAccountsBalancesWithDataView(TZ_CI, accountIDs, prevDateFrom, prevDateUntil, ref dtPrevAccountBalances);
             if (err != TzCommandError.AllOk)
                 return err;
 
+            // das Eigenkapital: die Gruppe über dem Kapital der Teilhaber (ohne sie der zugeordnete Knoten selbst)
+            TzNetClient.COAItem equityItem = null;
+            foreach (var group in capitalGroups)
+                if (equityItem == null && group.InnerCOAItems.Count > 0)
+                    equityItem = group.InnerCOAItems[0].Parent ?? group.InnerCOAItems[0];
+
             TzDataTable dtEquityCOALevel = null;
 
             dbManPartner.Table = TzTable.COATreeView;
-            dbManPartner.SelFlt = TzCOATreeViewFilter.Empty |
+            dbManPartner.SelFlt = dbManPartner.SelFlt.Empty |
                 TzCOATreeViewFilter.COA_TreeViewCode |
                 TzCOATreeViewFilter.COA_TreeViewName |
                 TzCOATreeViewFilter.COA_TreeViewName2 |
                 TzCOATreeViewFilter.COA_TreeViewID;
-            dbManPartner.Criteria.Add(TzCOATreeViewFrnFilter.CompanyFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
-            dbManPartner.Criteria.Add(TzCOATreeViewFrnFilter.AccTreeViewIsEqCoARoot, TzSQLOperator.Equal, true, true);
-            dbManPartner.Criteria.Add(TzCOATreeViewFilter.TreeLevel, TzSQLOperator.Equal, 6, true);
+            dbManPartner.Criteria.Add(TzCOATreeViewFilter.COA_TreeViewID, TzSQLOperator.Equal, equityItem == null ? -1 : equityItem.ID, true);
 
             err = dbManPartner.dbSelect(out dtEquityCOALevel);
             if (err != TzCommandError.AllOk)
@@ -234,18 +238,8 @@ namespace JalraRex
             {
                 dtEquityRow = dtEquityCOALevel.Rows[0];
 
-                DataTable accountID = null;
-
-                dbManPartner.Table = TzTable.COATreeView;
-                dbManPartner.SelFlt = TzCOATreeViewFilter.Empty | TzCOATreeViewFilter.COA_AccountID;
-                dbManPartner.Criteria.Add(TzCOATreeViewFilter.COA_TreeViewID, TzSQLOperator.Equal, dtEquityRow[TzCOATreeViewFilter.COA_TreeViewID].IntValue, true);
-                dbManPartner.Criteria.Add(TzCOATreeViewFilter.TreeLevel, TzSQLOperator.Equal, 1, true);
-
-                err = dbManPartner.dbSelect(out accountID);
-                if (err != TzCommandError.AllOk)
-                    return err;
-                
-                IList coaAccountTreeIDs = SQLTransaction.TableColumnToArray(accountID, TzCOATreeViewFilter.COA_AccountID);
+                // die Konten unter ihm
+                IList coaAccountTreeIDs = equityItem.GetAssignmentAccounts();
 
                 DataTable dtCOABalance = null;
                 err = TzReportCalculator.GetAccountsBalanceWithDataView(TZ_CI, coaAccountTreeIDs, dateFrom, dateUntil, true,false, ref dtCOABalance);
@@ -257,14 +251,15 @@ namespace JalraRex
                 if (err != TzCommandError.AllOk)
                     return err;
 
-                // calculate balances
+                // calculate balances (die Salden dieses Schemas sind Soll minus Haben: das Eigenkapital im Haben positiv, wie
+                // die Zeilen der Teilhaber und name2 für ein negatives)
                 for (int iBalance = 0; iBalance < dtCOABalance.Rows.Count; iBalance++)
                 {
                     DataRow balanceRow = dtCOABalance.Rows[iBalance];
                     DataRow balanceRowPrevious = dtCOABalancePrevious.Rows[iBalance];
 
-                    equityBalance += (decimal)balanceRow["balance"];
-                    equityBalancePrevious += (decimal)balanceRowPrevious["balance"];
+                    equityBalance -= (decimal)balanceRow["balance"];
+                    equityBalancePrevious -= (decimal)balanceRowPrevious["balance"];
                 }
             }
 
@@ -304,8 +299,9 @@ namespace JalraRex
                     accountRow["accountName"] = coaRow["name"];
                     accountRow["accountName2"] = coaRow["name2"];
 
-                    if (((int)coaRow["accTypeFID"] == (int)TzAccountType.LORB) |
-                        ((int)coaRow["accTypeFID"] == (int)TzAccountType.Profit))
+                    // Soll-Konten (Aktiven, Aufwand) mit ihrem Saldo, die übrigen im Haben positiv
+                    if (((int)coaRow["accTypeFID"] == (int)TzAccountTypeEnum.Assets) |
+                        ((int)coaRow["accTypeFID"] == (int)TzAccountTypeEnum.Cost))
                     {
                         accountRow["balance"] = coaRow["balance"];
                         accountRow["prevBalance"] = dtPrevAccountBalances.Select("accountID = " + accountAss)[0]["balance"];
@@ -345,8 +341,8 @@ namespace JalraRex
                         accountRow["accountName"] = coaRow["name"];
                         accountRow["accountName2"] = coaRow["name2"];
 
-                        if (((int)coaRow["accTypeFID"] == (int)TzAccountType.LORB) |
-                            ((int)coaRow["accTypeFID"] == (int)TzAccountType.Profit))
+                        if (((int)coaRow["accTypeFID"] == (int)TzAccountTypeEnum.Assets) |
+                            ((int)coaRow["accTypeFID"] == (int)TzAccountTypeEnum.Cost))
                         {
                             accountRow["balance"] = coaRow["balance"];
                             accountRow["prevBalance"] = dtPrevAccountBalances.Select("accountID = " + accountAss)[0]["balance"];

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using IxtaVik;
@@ -75,7 +76,7 @@ namespace JalraRex
 			DataTable dtAccounts = null;
 			dbm.Table = TzTable.Account;
 			dbm.SelFlt = dbm.SelFlt.All;
-			dbm.FrnFlt = dbm.FrnFlt.Empty | TzAccountFrnFilter.CurrencyCode;
+			dbm.FrnFlt = dbm.FrnFlt.Empty | TzAccountFrnFilter.CurrencyCode | TzAccountFrnFilter.isKCAccount;
 
 			dbm.Criteria.Add(TzAccountFrnFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID);
 			err = dbm.dbSelect(out dtAccounts); if (err != TzCommandError.None) return err;
@@ -83,13 +84,14 @@ namespace JalraRex
 			foreach (System.Data.DataRow dr in dtInterestsRates.Rows)
 				dr["fromDate"] = ((System.DateTime)dr["fromDate"]).Date.AddDays(-1);
 
+			// die Zuordnungen des Hauptkontenplans
 			DataTable dtCOATreeView = null;
-			dbm.Table = TzTable.COATreeView;
-			dbm.SelFlt = dbm.SelFlt.Empty | TzCOATreeViewFilter.ObbenixAccount;
+			dbm.Table = TzTable.COA;
+			dbm.SelFlt = dbm.SelFlt.Empty | TzCOAFilter.coaID;
 			dbm.FrnFlt = dbm.FrnFlt.Empty;
 			
-			dbm.Criteria.Add(TzCOATreeViewFrnFilter.COATreeFID, TzSQLOperator.NotEqual, -1);
-			dbm.Criteria.Add(TzCOATreeViewFrnFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID);
+			dbm.Criteria.Add(TzCOAFilter.isMaster, TzSQLOperator.Equal, true);
+			dbm.Criteria.Add(TzCOAFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
 			err = dbm.dbSelect(out dtCOATreeView); if (err != TzCommandError.None) return err;
 			List<TzNetClient.COAAssignmentGroup> assignmentGroupList = new List<TzNetClient.COAAssignmentGroup>();
 			foreach(System.Data.DataRow dr in dtInterests.Rows)
@@ -98,11 +100,11 @@ namespace JalraRex
 			System.Collections.ArrayList accountList = new System.Collections.ArrayList();
 
 			TzNetClient.COAItemManager coaItemManager = new TzNetClient.COAItemManager(TZ_CI);
-			err = coaItemManager.GetAssignmentItems(SQLTransaction.TableColumnToArray(dtCOATreeView, TzCOATreeViewFilter.ObbenixAccount), assignmentGroupList, out accountList);
+			err = coaItemManager.GetAssignmentItems(SQLTransaction.TableColumnToArray(dtCOATreeView, TzCOAFilter.coaID), assignmentGroupList, out accountList);
 			if (err != TzCommandError.None) return err;
 
 			DataTable dtStatement = null;
-			err = OnAT.GetStatement(TZ_CI, 0, accountList, -1, dateFrom, dateUntil, null, true, false, true, ref dtStatement);
+			err = GetStatement(TZ_CI, accountList, dtAccounts, dateFrom, dateUntil, out dtStatement);
 			if (err != TzCommandError.None) return err;
 
 			m_dataMember = new DataTable("Account");
@@ -199,7 +201,7 @@ namespace JalraRex
 						if (i == 0)
 						{
 							balance = (decimal)statementDR["balance"];
-							if (coaitem.DBAccountType == TzAccountTypeEnum.Liabilities || coaitem.DBAccountType == TzAccountTypeEnum.Costs)
+							if (coaitem.AccountType == TzAccountTypeEnum.Liabilities || coaitem.AccountType == TzAccountTypeEnum.Costs)
 								balance = -balance;
 						}
 						else
@@ -250,6 +252,63 @@ namespace JalraRex
 
             return TzCommandError.None;
         }
+
+		/// <summary>
+		/// Die Auszüge der Konten (an Stelle von OnAT.GetStatement, Server/Statement/OnAT.cs, nicht im Build): je Konto eine Zeile
+		/// Saldovortrag am Beginn des Zeitraums (TzReportCalculator), dann seine gebuchten Belege im Zeitraum nach Belegdatum und
+		/// Belegnummer mit laufendem Saldo (Soll erhöht, Haben vermindert), in Landes- und in Fremdwährung.
+		/// </summary>
+		private static TzCommandError GetStatement(TzNetClient TZ_CI, IList accountList, DataTable dtAccounts, System.DateTime dateFrom, System.DateTime dateUntil, out DataTable dtStatement)
+		{
+			dtStatement = new DataTable("Statement");
+			dtStatement.Columns.Add("accountFID", typeof(int));
+			dtStatement.Columns.Add("docDate", typeof(System.DateTime));
+			dtStatement.Columns.Add("docNum", typeof(int));
+			dtStatement.Columns.Add("text", typeof(string));
+			dtStatement.Columns.Add("isKCAccount", typeof(bool));
+			foreach (string column in new[] { "amount", "debitAmount", "creditAmount", "balance", "fcAmount", "debitFCAmount", "creditFCAmount", "balanceFC" })
+				dtStatement.Columns.Add(column, typeof(decimal));
+
+			DataTable dtBalance = null;
+			TzCommandError err = TzReportCalculator.GetAccountsBalanceWithDataView(TZ_CI, accountList, dateFrom, dateUntil, true, false, ref dtBalance);
+			if (err != TzCommandError.None) return err;
+
+			TzDBManager dbm = new TzDBManager(TZ_CI);
+			DataTable dtPosting = null;
+			dbm.Table = TzTable.Posting;
+			dbm.SelFlt = dbm.SelFlt.Empty | TzPostingFilter.accountFID | TzPostingFilter.amount | TzPostingFilter.fcAmount | TzPostingFilter.isDebit | TzPostingFilter.text;
+			dbm.FrnFlt = dbm.FrnFlt.Empty | TzPostingFrnFilter.docNum | TzPostingFrnFilter.docDate;
+			dbm.Criteria.Add(TzPostingFilter.accountFID, TzSQLOperator.MultipleValuesIn, accountList);
+			dbm.Criteria.Add(TzPostingFrnFilter.isDeleted, TzSQLOperator.Equal, false);
+			dbm.Criteria.Add(TzPostingFrnFilter.isConfirmed, TzSQLOperator.Equal, true);
+			dbm.Criteria.Add(TzPostingFrnFilter.docDate, TzSQLOperator.GreaterEqual, dateFrom.Date);
+			dbm.Criteria.Add(TzPostingFrnFilter.docDate, TzSQLOperator.LessEqual, dateUntil.Date);
+			err = dbm.dbSelect(out dtPosting);
+			if (err != TzCommandError.None) return err;
+
+			string balanceCFText = TZ_CI.LocalizeString(SQLTransaction.balanceCFstringID, "Balance carried forward");
+			foreach (DataRow drBalance in dtBalance.Rows)
+			{
+				int accountID = (int)drBalance["accountID"];
+				object isKC = dtAccounts.Select("accountID = " + accountID)[0]["isKCAccount"];
+				bool isKCAccount = isKC == DBNull.Value || (bool)isKC;
+				decimal balance = (decimal)drBalance["balanceCF"];
+				decimal balanceFC = (decimal)drBalance["balanceCFFC"];
+				dtStatement.Rows.Add(accountID, dateFrom.Date, DBNull.Value, balanceCFText, isKCAccount, 0m, 0m, 0m, balance, 0m, 0m, 0m, balanceFC);
+				foreach (DataRow drPosting in dtPosting.Select("accountFID = " + accountID, "docDate, docNum"))
+				{
+					bool isDebit = (bool)drPosting["isDebit"];
+					decimal amount = (decimal)drPosting["amount"];
+					decimal fcAmount = drPosting["fcAmount"] == DBNull.Value ? amount : (decimal)drPosting["fcAmount"];
+					balance += isDebit ? amount : -amount;
+					balanceFC += isDebit ? fcAmount : -fcAmount;
+					dtStatement.Rows.Add(accountID, drPosting["docDate"], drPosting["docNum"], drPosting["text"], isKCAccount,
+						isDebit ? amount : -amount, isDebit ? amount : 0m, isDebit ? 0m : amount, balance,
+						isDebit ? fcAmount : -fcAmount, isDebit ? fcAmount : 0m, isDebit ? 0m : fcAmount, balanceFC);
+				}
+			}
+			return TzCommandError.None;
+		}
 
 		private int GetDays(System.DateTime dateFrom, System.DateTime dateUntil)
         {

@@ -10,8 +10,8 @@ namespace Obbenix.Tests.Server
 {
 	/// <summary>
 	/// Spalten der Bilanz-Seite aus einem Bericht (015 TzBalanceSheet "Spalten kopieren von": COA_BALANCE_SHEET_COPY_COLUMN mit
-	/// der Zeile Report; 009 OnAT.CopyCOAGridColumnFromReport): die Spalten im gespeicherten Filter des Berichts (columnType1..
-	/// wie die Mehrbetragsberichte sie führen) kommen hinter die Spalten des Mandanten.
+	/// der Zeile Report; 009 OnAT.CopyCOAGridColumnFromReport): die Spalten im gespeicherten Filter eines Berichts mit mehreren
+	/// Beträgen (MULTI_AMOUNT, die Berichte, die das Menü anbietet; columnType1..) kommen hinter die Spalten des Mandanten.
 	/// </summary>
 	[Collection(TzServerCollection.Name)]
 	public class BalanceSheetColumnCopyTests
@@ -52,7 +52,7 @@ namespace Obbenix.Tests.Server
 				int cl = NewCurrentClient(c, TzBooksTests.NewClientQuery("Spalten AG", "SPA", new DateTime(2025, 1, 1)));
 				MasterChart(c);
 				Open(c);
-				Guid report = Jobs.VatReportTests.Report(c, cl, TzReportType.GL_BALANCE_SHEET, "Bilanz");
+				Guid report = Jobs.VatReportTests.Report(c, cl, TzReportType.Free, "Mehrere Beträge");
 				Done(c);
 				using (TzQuery answer = Ask(c, TzCommand.COA_GL_BALANCE_SHEET_RESET_COLUMN))
 					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
@@ -65,15 +65,10 @@ namespace Obbenix.Tests.Server
 					DataTable filter = answer.DS.Tables["ReportFilter"].Copy();
 					foreach (var (i, type, title, joker) in new[] { (1, TzAmountReportColumnType.Database, "Vorjahr", "[<d.<m.<yyyy-1]"), (2, TzAmountReportColumnType.formula, "Differenz", "") })
 					{
-						filter.Columns.Add("columnType" + i, typeof(int));
-						filter.Columns.Add("columnBalanceTitle" + i, typeof(string));
-						filter.Columns.Add("dateFromJoker" + i, typeof(string));
 						filter.Rows[0]["columnType" + i] = (int)type;
 						filter.Rows[0]["columnBalanceTitle" + i] = title;
 						filter.Rows[0]["dateFromJoker" + i] = joker;
 					}
-					filter.Columns.Add("columnType3", typeof(int));
-					filter.Rows[0]["columnType3"] = 0;
 					ds.Tables.Add(filter);
 				}
 				using (TzQuery answer = Ask(c, TzCommand.CMD_REPORT_SETTINGS_SET, ds))

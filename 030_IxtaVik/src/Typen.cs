@@ -678,6 +678,8 @@ namespace IxtaVik
         // Fortschritt des Servers beim Abgleich der Dokumente (OnTransactionFileManager.DocumentsProcess): Systemanfragen
         Notification = System,
         Empty = System,
+        // Mitteilung des Servers während der Aktualisierung einer Datenbank (UpdateDatabase: das ausgeführte Skript): Systemanfrage
+        TABLE = System,
         // Anfrage der Aufgaben-Liste (026 AutomationControl) über QueryWithCallback: eine Anfrage mit Antwort, ohne zu warten
         ManagerNonBlocking = Data,
         // Anfrage mit Antwort der Aufgaben der Automatisierung (RenvaVex SleepAction, PrintReportAction)

@@ -45,7 +45,7 @@ namespace IxtaVik {
 		uStartDat = dateFrom,
 		// VatPeriodsFinder liest das Datum der Periode unter VATP_DATE_UNTIL und gibt es an VatPeriod(dateFrom, ...)
 		VATP_DATE_UNTIL = dateFrom,
-		// InitClientCache (aus CheckDatabase) ordnet die Perioden nach Jahr (Beginn) und Nummer (in der Reihenfolge ihrer Anlage)
+		// CheckDatabase ordnet die Perioden nach Jahr (Beginn) und Nummer (in der Reihenfolge ihrer Anlage)
 		VAT_PERIOD_YEAR = dateFrom,
 		VAT_PERIOD_NO = vatPeriodID,
 		// TzVATRateManager/TzVATPeriodGroupManager: die Periode wird hier über ihren Beginn bezeichnet (keine Code-Spalte),

@@ -204,6 +204,8 @@ static class Catalog
 		"collation" => "SQL_Latin1_General_CP1_CI_AS",
 		"processid" => (long)Environment.ProcessId,
 		"isintegratedsecurityonly" => 0L,
+		// Standardordner der Sicherungen (SMO Server.BackupDirectory): DATA/backup, wie MapPath einen Windows-Pfad ablegt
+		"instancedefaultbackuppath" => Path.Combine(s.Server.DataDir, "backup"),
 		_ => null
 	};
 	#endregion

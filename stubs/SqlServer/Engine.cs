@@ -237,11 +237,12 @@ sealed partial class Engine : IDisposable
 		return -1;
 	}
 
-	/// <summary>Cursor (nur vorwärts): OPEN liest die Auswahl, FETCH NEXT ... INTO @a, @b weist den nächsten Datensatz zu.</summary>
+	/// <summary>Cursor (nur vorwärts): OPEN liest die Auswahl, FETCH [NEXT FROM] ... INTO @a, @b weist den nächsten Datensatz zu.</summary>
 	void Cursor(List<Tok> t)
 	{
 		string f = t[0].Text.ToUpperInvariant();
-		int nameAt = f == "FETCH" ? t.FindIndex(x => x.Is("FROM")) + 1 : f == "DEALLOCATE" || f == "CLOSE" || f == "OPEN" ? 1 : -1;
+		int from = t.FindIndex(x => x.Is("FROM"));
+		int nameAt = f == "FETCH" ? (from >= 0 ? from + 1 : 1) : f == "DEALLOCATE" || f == "CLOSE" || f == "OPEN" ? 1 : -1;
 		string name = t[nameAt].Name;
 		switch (f)
 		{

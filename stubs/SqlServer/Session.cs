@@ -8,6 +8,7 @@ namespace SqlServerStandIn;
 sealed class Session
 {
 	readonly Server server;
+	public Server Server => server;
 	readonly TcpClient client;
 	readonly NetworkStream stream;
 	int packetSize = 4096;

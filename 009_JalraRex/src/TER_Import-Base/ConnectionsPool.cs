@@ -1002,73 +1002,8 @@ namespace JalraRex
 
                                 break;
                             }
-                        case "10.1.5.1060":
-                            {
-                                dbm.Table = TzTable.IsDefault;
-                                dbm.SelFlt = TzFilter.EmptyFilter
-                                           | TzIsDefaultFilter.defaultDebitPaytype
-                                           | TzIsDefaultFilter.defaultCreditPaytype
-                                           | TzIsDefaultFilter.clientFID;
+                        // case "10.1.5.1060": nach ConnectionsPool.UpdateDatabase.cs verschoben (im Build, mit dem Gerüst dieser Methode)
 
-                                err = dbm.dbSelect(out TzDataTable party);
-                                if (err != TzCommandError.None)
-                                    return err;
-
-                                foreach (TzDataRow partyRow in party.Rows)
-                                {
-                                    bool isDebitPaySupported = PaymentTypeHelper.IsPaymethodSupported((TzPaymentType)partyRow[(int)TzIsDefaultFilter.defaultDebitPaytype].IntValue);
-                                    bool isCrediPaySupported = PaymentTypeHelper.IsPaymethodSupported((TzPaymentType)partyRow[(int)TzIsDefaultFilter.defaultCreditPaytype].IntValue);
-
-                                    if (!isDebitPaySupported || !isCrediPaySupported)
-                                    {
-                                        if (!isDebitPaySupported)
-                                            partyRow[(int)TzIsDefaultFilter.defaultDebitPaytype].Value = PartyHelper.DefDebitPaytype;
-                                        if (!isCrediPaySupported)
-                                            partyRow[(int)TzIsDefaultFilter.defaultCreditPaytype].Value = PartyHelper.DefCreditPaytype;
-
-                                        dbm.DataRow = partyRow;
-                                        dbm.UpdFlt = TzFilter.EmptyFilter | TzIsDefaultFilter.defaultDebitPaytype | TzIsDefaultFilter.defaultCreditPaytype;
-                                        dbm.Criteria.Add(TzIsDefaultFilter.clientFID, TzSQLOperator.EQUAL, partyRow[(int)TzIsDefaultFilter.clientFID].IntValue);
-
-                                        err = dbm.dbUpdate();
-                                        if (err != TzCommandError.None)
-                                            return err;
-                                    }
-                                }
-
-                                dbm.Table = TzTable.Paymethod;
-                                dbm.SelFlt = dbm.SelFlt.All;
-                                dbm.FrnFlt = TzFilter.EmptyFilter
-                                           | TzPayMethodFrnFilter.lookForDefaults_val;
-
-                                err = dbm.dbSelect(out TzDataTable paymethodTable);
-                                if (err != TzCommandError.None)
-                                    return err;
-
-
-                                var groupedPaymenthods = new Dictionary<string, List<TzDataRow>>();
-                                foreach (TzDataRow payMethod in paymethodTable.Rows)
-                                {
-                                    string groupKey = $"{payMethod[(int)TzPayMethodFilter.trType].IntValue}_{payMethod[(int)TzPayMethodFilter.clientFID].IntValue}";
-
-                                    if (!groupedPaymenthods.TryGetValue(groupKey, out var group))
-                                    {
-                                        group = new List<TzDataRow>();
-                                        groupedPaymenthods.Add(groupKey, group);
-                                    }
-
-                                    group.Add(payMethod);
-                                }
-
-                                foreach (var groupedPayMethods in groupedPaymenthods.Values)
-                                {
-                                    err = PartyHelper.CheckAndFixPaymethodDefaults(dbm, groupedPayMethods, out _);
-                                    if (err != TzCommandError.None)
-                                        return err;
-                                }
-
-                                break;
-                            }
                         default:
                             break;
                     }

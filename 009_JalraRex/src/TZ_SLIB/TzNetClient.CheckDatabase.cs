@@ -4,10 +4,10 @@ using IxtaVik;
 namespace JalraRex
 {
     /// <summary>
-    /// Datenbank prüfen für den Server-Agenten (CMD_SYSTEM_CHECK_DB, 013 TzServerAgent.CheckDB, 026 DBManagementControl), aus
-    /// TzNetClient.cs daneben hierher verschoben: der Rest jener Datei ist noch nicht im Build. CheckDatabase
-    /// (TRUNK/JALRAREX/Server/TzNetClient.cs) braucht noch UpdateDatabase, UpdateReports und UpdateClients: an seiner Stelle die
-    /// Prüfung beim Start des Servers (eine Datenbank der Instanz, Tabelle Init) oder CheckDatabaseVersion (andere Datenbanken).
+    /// Datenbank prüfen (CMD_SYSTEM_CHECK_DB: 013 TzServerAgent.CheckDB, 026 DBManagementControl, beim Start des Servers
+    /// bllInitServerInstance mit der Tabelle Init), aus TzNetClient.cs daneben hierher verschoben: der Rest jener Datei ist noch
+    /// nicht im Build. Die Prüfung selbst ist CheckDatabase (TRUNK/JALRAREX/Server/TzNetClient.cs), mit einem internen Client
+    /// (CheckDatabaseInternal, JalraRex/Classes/TzNetClient.ActivateDB.cs).
     /// </summary>
     public partial class TzNetClient
     {
@@ -43,22 +43,9 @@ namespace JalraRex
             try
             {
                 sqlHelper.ignoreStrongLock = doClientDependent;
-                // die Prüfung der Verbindungen anderer Server (sysprocesses, nur ohne eingeschaltete Datenbank) gehört zu CheckDatabase
-                if (doClientDependent)
-                {
-                    // CheckDatabase mit initCache und inform: nur eine eingeschaltete Datenbank der Instanz
-                    if (dradeRen.IsInactive)
-                    {
-                        err = TzCommandError.DB_IS_INACTIVE;
-                        return err;
-                    }
-                    err = CheckDatabaseAsAtStart(dradeRen, dradeRen);
-                    dradeRen.Error = err;
-                    dradeRen.Message = err == TzCommandError.OK ? string.Empty : TzErrorProvider.ErrorMessage(err);
-                    InformDBInfo(dradeRen);
-                    return err;
-                }
-                err = CheckDatabaseVersion(dradeRen, out errStr);
+                DradeRen iSettingsDB = InstanceSettings.DBSettings.GetDB(dradeRen.ID);
+                bool disableChecking = iSettingsDB == null || iSettingsDB.IsInactive || !Server.IsRunning;
+                err = CheckDatabaseInternal(dradeRen, ds_out, out errStr, doClientDependent, doClientDependent, false, false, null, disableChecking);
                 return err;
             }
             finally

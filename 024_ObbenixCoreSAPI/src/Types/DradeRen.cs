@@ -49,6 +49,9 @@ namespace IxtaVik
 		public ObbenixSQLServer Server;
 		[XmlIgnore]
 		public bool? isUpdateNeeded;
+		// in Prüfung (CheckDatabase mit Cache)
+		[XmlIgnore]
+		public bool isDBLocked;
 		public bool Checked;
 
 		[XmlIgnore]
@@ -127,6 +130,10 @@ namespace IxtaVik
 			get
 			{
 				return isUpdateNeeded == null;
+			}
+			set
+			{
+				isUpdateNeeded = value ? null : (isUpdateNeeded ?? false);
 			}
 		}
 

@@ -413,6 +413,9 @@ namespace IxtaVik
         DBVersion = dbVersion,
         DBVersion_val = dbVersion,
         ReportVersion = reportVersion,
+        // Namen, unter denen die Prüfung der Datenbank (CheckDatabase) die Standard-Berichtssprache (-1) in DBInfo schreibt
+        DBInfoName = reportVersion,
+        DBInfoValue = reportTreeConfig,
         #endregion
     }
 

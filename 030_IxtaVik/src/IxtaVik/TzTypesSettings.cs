@@ -274,7 +274,9 @@ namespace IxtaVik
         public static string LocalizationPath => Path.Combine(AppPath, "Localization");
         public static string CommonLocalizationPath => Path.Combine(GetCommonAppDirectory(), "Localization");
         public static string CommonLocalizationBakPath => Path.Combine(CommonLocalizationPath, "Backup");
-        public static string ReportsPath => Path.Combine(GetCommonAppDirectory(), "Reports");
+        // Ordner der Berichtssammlungen (TzReportFiles): der Programmordner, in dem die Standardsammlung ReportsFileName liegt
+        // (TzReportFile.IsDefault erkennt sie an diesem Pfad)
+        public static string ReportsPath => AppPath;
         public static string ArchivePath => Path.Combine(GetCommonAppDirectory(), "Archive");
         public static string DefaultBackupPath => Path.Combine(GetCommonAppDirectory(), "Backup");
         public static string BackupPath = DefaultBackupPath;

@@ -6,9 +6,9 @@ using IxtaVik;
 namespace JalraRex {
 	/// <summary>
 	/// Datenbanken der Instanz ein- und ausschalten (ActivateDB/DeactivateDB), aus Classes/TzNetClient.cs hierher geteilt: jene Datei
-	/// braucht noch CheckDatabase, ReportSynchronization und Spalten eines anderen Schemas. Die Prüfung beim Einschalten ist die,
-	/// die der Server beim Start mit jeder Datenbank macht (TzServer.InitServerData: Version, Mandanten, Geschäftsjahre und
-	/// MWST-Perioden in den Cache, Gruppen und Benutzer in die Stammdatenbank).
+	/// braucht noch ReportSynchronization und Spalten eines anderen Schemas. Das Einschalten prüft die Datenbank mit CheckDatabase
+	/// (TRUNK/JALRAREX/Server/TzNetClient.cs) wie der Start des Servers: Version (eine ältere wird gesichert und aktualisiert),
+	/// Berichte, Mandanten, Geschäftsjahre und MWST-Perioden in den Cache, Gruppen und Benutzer in die Stammdatenbank.
 	/// </summary>
 	public partial class TzNetClient {
 
@@ -21,63 +21,34 @@ namespace JalraRex {
 			}
 			var rslt = TzCommandError.ceNone;
 			try {
-				// statt CheckDatabase: die Prüfung beim Start des Servers
-				rslt = CheckDatabaseAsAtStart(db, inform ? (sysdb ?? db) : null);
-				if (sysdb != null) {
-					sysdb.Error = rslt;
-					sysdb.Message = rslt == TzCommandError.ceNone ? string.Empty : TzErrorProvider.ErrorMessage(rslt);
-				}
+				rslt = CheckDatabaseInternal(db, null, out _, initCache: true, inform: inform, assignUsers: assignUsers, ds_in: ds);
 				if (rslt != TzCommandError.ceNone) {
-					TzServer.LogMessage(null, string.Format("{0} DB: {1} - activate failed: {2}", IDString, db, rslt));
 					if (allowErrors) {
 						rslt = TzCommandError.ceNone;
 					}
 					return rslt;
 				}
-				if (inform) {
-					// Benutzer der Datenbank bekommen die neue Mandantenliste (wie DeactivateDB)
-					foreach (INetClient client in Server.GetLoginedClients(x => !x.IsSysLogin && !x.IsChild)) {
-						client.SendGlobalClients(this);
-					}
-				}
 				// Berichtsabgleich nach dem Einschalten (ReportSynchronizationAfterDBRestore): ReportSynchronization (TZ_SLIB/TzNetClient.cs)
-				// ist noch nicht im Build
+				// ist nicht im Build (Spalten eines anderen Schemas)
 				return rslt;
 			}
 			finally {
 				if (rslt != TzCommandError.ceNone && sysdb != null) {
 					sysdb.IsInactive = true;
 				}
-				if (inform) {
-					// der Zustand nach der Prüfung an die Systemclients (Server-Agent), wie CheckDatabase mit inform
-					InformDBInfo(sysdb ?? db);
-				}
 			}
 		}
 
 		/// <summary>
-		/// Die Prüfung, die der Server beim Start mit jeder Datenbank der Instanz macht, mit einem internen Client des Systems (eine noch
-		/// ungeprüfte Datenbank weist InitSQL sonst ab): Version, Mandanten, Geschäftsjahre und MWST-Perioden in den Cache, Gruppen und
-		/// Benutzer in die Stammdatenbank; mit infoDb dazu Grösse, Mandanten und Benutzer für die Meldung an die Systemclients.
+		/// CheckDatabase mit einem internen Client des Systems: InitSQL weist einem angemeldeten Client eine noch ungeprüfte Datenbank
+		/// der Instanz ab (IsCheckNeeded); so prüfen die Befehle des Agenten (CMD_SYSTEM_CHECK_DB, das Einschalten mit
+		/// CMD_SYSTEM_SET_SERVER_SETTINGS, CMD_SYSTEM_DB_CREATE) und der Start des Servers.
 		/// </summary>
-		internal TzCommandError CheckDatabaseAsAtStart(DradeRen db, DradeRen infoDb) {
-			TzCommandError rslt;
+		internal TzCommandError CheckDatabaseInternal(DradeRen db, DataSet ds_out, out string message, bool initCache = false, bool inform = false, bool assignUsers = false, bool checkSqlInstance = false, DataSet ds_in = null, bool checkConnections = true) {
 			using (var checkClient = new TzNetClient(TzServer, true)) {
 				checkClient.LoginAsSystem();
-				rslt = checkClient.InitClientCache(db);
-				if (rslt == TzCommandError.ceNone) {
-					try {
-						rslt = TzServer.RefreshUsersFromDatabase(checkClient.sqlHelper, db);
-					}
-					finally {
-						checkClient.sqlHelper.DoneSQL(rslt);
-					}
-				}
-				if (rslt == TzCommandError.ceNone && infoDb != null) {
-					checkClient.GetDBInfo(ref infoDb, true, true, false);
-				}
+				return checkClient.CheckDatabase(db, ds_out, out message, initCache, inform, assignUsers, checkSqlInstance, ds_in, checkConnections);
 			}
-			return rslt;
 		}
 
 		internal TzCommandError DeactivateDB(DradeRen db, bool inform = true) {

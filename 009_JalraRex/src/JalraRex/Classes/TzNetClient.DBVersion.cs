@@ -4,7 +4,7 @@ namespace JalraRex
 {
 	/// <summary>
 	/// Versionen einer Datenbank, aus TzNetClient.cs daneben hierher geteilt: die Prüfung der Datenbanken beim Start
-	/// (InitClientCache) liest damit die Version; der Rest jener Datei ist noch nicht im Build.
+	/// (CheckDatabase) liest damit die Version; der Rest jener Datei ist noch nicht im Build.
 	/// </summary>
 	public partial class TzNetClient
 	{

@@ -32,27 +32,10 @@ namespace JalraRex {
 
 		#region Database
 
-		// DBCreate: nach TzNetClient.DBCreate.cs verschoben (im Build; statt CheckDatabase CheckDatabaseVersion)
+		// DBCreate: nach TzNetClient.DBCreate.cs verschoben (im Build)
 
-		internal TzCommandError DBIncludeTemplateClients(DradeRen db, out string msg) {
-			TzCommandError rslt = TzCommandError.ceNone;
-			msg = null;
-			using (TzSQLManager dbm = new TzSQLManager()) {
-				msg = dbm.Connect(db.Instance, db.SSPI, db.Login, db.Password);
-				if (msg != null) {
-					rslt = TzCommandError.ceSQLError;
-					return rslt;
-				}
-				msg = dbm.IncludeTemplateClients(db.Database);
-				if (msg != null) {
-					rslt = TzCommandError.ceSQLError;
-					return rslt;
-				}
-				dbm.Disconnect();
-			}
-			return rslt;
-		}
-		
+		// DBIncludeTemplateClients: nach TzNetClient.DBCreate.cs verschoben (im Build)
+
 		// DBRestore steht in Server/TzNetClient.Restore.cs (im Build)
 
 		// DBDelete: nach TzNetClient.DBDelete.cs verschoben (im Build)

@@ -16,6 +16,8 @@ namespace JalraRex
 		private readonly string _transactionName;
 		private bool _withTransaction = true;
 		private bool _licenseCheck = true;
+		// nur lesende Verbindung (InitSQL readOnly, CheckDatabase auf master): ApplicationIntent=ReadOnly
+		private readonly bool _readOnly;
 
 		#endregion
 
@@ -37,8 +39,9 @@ namespace JalraRex
 
 		#region Constructor
 
-		public ObbenixSqlConnection(TzSQLHelper sqlHelper, string appName, DradeRen db, bool clearPool, bool withTransaction, bool withLock, bool licenseCheck)
+		public ObbenixSqlConnection(TzSQLHelper sqlHelper, string appName, DradeRen db, bool clearPool, bool withTransaction, bool withLock, bool licenseCheck, bool readOnly = false)
 		{
+			_readOnly = readOnly;
 			_sqlHelper = sqlHelper;
 			_appName = appName;
 			DB = db;
@@ -370,6 +373,10 @@ namespace JalraRex
 			sqlConnectionStringBuilder.ConnectRetryInterval = TZ_CI.Server.Settings.SqlConnectRetryInterval;
 			sqlConnectionStringBuilder.Pooling = TZ_CI.Server.Settings.SqlPooling;
 			sqlConnectionStringBuilder.MultipleActiveResultSets = true;
+			if (_readOnly)
+			{
+				sqlConnectionStringBuilder.ApplicationIntent = ApplicationIntent.ReadOnly;
+			}
 
 			return new SqlConnection(sqlConnectionStringBuilder.ToString());
 		}

@@ -326,6 +326,9 @@ namespace JalraRex
             // (Obbenix_Utilities/net/TzNetClient.DBCreate.cs, TZ_SLIB/TzNetClient.CheckDatabase.cs, TzNetClientCommands1.ArchivePath.cs)
             { TzCommand.CMD_SYSTEM_DB_CREATE, c => c.IsSysLogin ? c.bllDBCreate() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_CHECK_DB, c => c.IsSysLogin ? c.bllCheckDatabase() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            // Start des Servers (issue 36): SQL-Instanzen und Datenbanken prüfen, je in einem Kind-Client (TZ_SLIB/TzNetClient.InitServerInstance.cs)
+            { TzCommand.CMD_SYSTEM_INIT_SERVER_INSTANCE, c => c.IsSysLogin ? c.bllInitServerInstance() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
+            { TzCommand.CMD_SYSTEM_CHECK_SQL_INSTANCE, c => c.IsSysLogin ? c.bllCheckSqlInstance() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_SET_ARCHIVE_PATH, c => c.IsSysLogin ? c.bllSetArchivePath() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             // Agent (issue 19, adm12): SQL-Instanzen, Passwort des Systemlogins, BizBus an-/abmelden, Mandanten für die Migration; nur für den
             // Systembenutzer des Agenten (belvedex/WscCALIB/TzNetClient.SqlDatabases.cs, Obbenix_Utilities/net/TzNetClient.SysPassword.cs,

@@ -31,6 +31,14 @@ namespace JalraRex
     /// </summary>
     public enum TzLogicalErrors { Message = 0, Warning = 1, Error = 2 }
 
+    /// <summary>
+    /// Art einer Protokollmeldung (Debug, Information ...), wie bllInitServerInstance sie angibt
+    /// </summary>
+    public static class ObbenixLogger
+    {
+        public enum TzLogMsgType { Dbg = 0, Inf = 1, Wrn = 2, Err = 3 }
+    }
+
     #endregion
 
     /// <summary>
@@ -83,6 +91,11 @@ namespace JalraRex
         public static void LogMessage(string source, string message, TzLoggerSeverity severity)
         {
             LogMessage(source, message, (int)severity);
+        }
+
+        public static void LogMessage(string source, string message, ObbenixLogger.TzLogMsgType type)
+        {
+            LogMessage(source, message, (int)type);
         }
 
         /// <summary>
@@ -270,72 +283,27 @@ namespace JalraRex
         }
 
         /// <summary>
-        /// Datenzugriff des Servers wie bllInitServerInstance: Zwischenspeicher (mit Mandanten, Geschäftsjahren und
-        /// MWST-Perioden jeder Datenbank) und Stammdatenbank (neu angelegt, wenn
-        /// es sie noch nicht gibt) mit den Systemgruppen; eine neue Stammdatenbank einer Instanz mit Datenbanken
-        /// bekommt den Benutzer TopUser und seine Mandanten.
+        /// Datenzugriff des Servers: bllInitServerInstance (CMD_SYSTEM_INIT_SERVER_INSTANCE) mit einem internen Client des Systems:
+        /// Zwischenspeicher und Stammdatenbank (neu angelegt, wenn es sie noch nicht gibt) mit den Systemgruppen, die SQL-Instanzen
+        /// und jede Datenbank der Instanz geprüft (CheckDatabase: Version mit Sicherung und Aktualisierung, Berichte, Mandanten,
+        /// Geschäftsjahre und MWST-Perioden in den Cache, Gruppen und Benutzer); eine neue Stammdatenbank einer Instanz mit
+        /// Datenbanken bekommt den Benutzer TopUser und seine Mandanten. Bis zur Prüfung gilt jede Datenbank als ungeprüft
+        /// (InvalidDBSettings): diese prüft bllInitServerInstance.
         /// </summary>
         TzCommandError InitServerData(out string message)
         {
-            message = null;
-            TzCommandError err = TzCommandError.OK;
+            foreach (var db in Settings.Current.GetDatabases())
+                db.Error = TzCommandError.InvalidDBSettings;
             using (var netClient = new TzNetClient(this, true))
             {
                 netClient.LoginAsSystem();
-                TzSQLHelper sqlHelper = netClient.sqlHelper;
-                try
+                using (TzQuery query = netClient.CreateQuery(TzCommand.CMD_SYSTEM_INIT_SERVER_INSTANCE))
+                using (TzQuery answer = netClient.ProcessQuery(query, false))
                 {
-                    err = sqlHelper.InitCache(out message);
-                    if (err != TzCommandError.OK)
-                        return err;
-                    var databases = Settings.Current.GetDatabases().ToList();
-                    // Mandanten, Geschäftsjahre und MWST-Perioden jeder Datenbank in den Cache
-                    foreach (var db in databases)
-                    {
-                        err = netClient.InitClientCache(db);
-                        if (err != TzCommandError.OK)
-                        {
-                            message = db.ID + ": " + TzErrorProvider.ErrorMessage(err);
-                            return err;
-                        }
-                    }
-                    // Gruppen und Benutzer, die eine Datenbank schon hat (z.B. von -install), in die neue Stammdatenbank
-                    // übernehmen, wie es die Prüfung der Datenbank beim Start tut
-                    foreach (var db in databases)
-                    {
-                        err = RefreshUsersFromDatabase(sqlHelper, db);
-                        if (err != TzCommandError.OK)
-                            return err;
-                    }
-                    if (!TzSQLHelper.IsInitMode)
-                        return err;
-                    if (sqlHelper.UserAccounts.Count == 0 && databases.Count > 0)
-                    {
-                        err = sqlHelper.CreateTopUser();
-                        if (err != TzCommandError.OK)
-                            return err;
-                    }
-                    foreach (var db in databases)
-                    {
-                        List<Guid> clientGUIDs = sqlHelper.ClientCache.Clients.Where(c => TzIxtaVikHelper.EqualNoCase(c[TzClientFrnFilter.dbID].StringTrimValue, db.ID))
-                            .Select(c => c[TzClientFilter.GUID].GuidValue).ToList();
-                        err = sqlHelper.AssignClients(db.ID, clientGUIDs);
-                        if (err != TzCommandError.OK)
-                            return err;
-                    }
-                }
-                catch (Exception e)
-                {
-                    LogException("TzServer.InitServerData", e);
-                    message = e.Message;
-                    err = TzCommandError.DBInitFailed;
-                }
-                finally
-                {
-                    sqlHelper.DoneCache(err != TzCommandError.OK);
+                    message = answer.Result == TzCommandError.OK ? null : answer.GetErrorMessage();
+                    return answer.Result;
                 }
             }
-            return err;
         }
 
         /// <summary>
@@ -457,34 +425,6 @@ namespace JalraRex
         public void CancelRestart()
         {
             IsRestarting = false;
-        }
-
-        /// <summary>
-        /// Liest Benutzergruppen und Benutzer einer Datenbank in die Stammdatenbank (RefreshUserGroups/RefreshUsers)
-        /// </summary>
-        internal static TzCommandError RefreshUsersFromDatabase(TzSQLHelper sqlHelper, DradeRen db)
-        {
-            TzCommandError err = sqlHelper.InitSQL(db, withLock: false, withTran: false);
-            if (err != TzCommandError.OK)
-                return err;
-            TzDBManager dbm = sqlHelper.DBM;
-            dbm.Table = TzTable.UserGroup;
-            dbm.AutoSetDBID = true;
-            dbm.SelFlt = dbm.SelFlt.All;
-            dbm.FrnFlt = dbm.FrnFlt.All;
-            TzDataTable groups;
-            if ((err = dbm.dbSelect(out groups)) != TzCommandError.OK)
-                return err;
-            if ((err = sqlHelper.RefreshUserGroups(groups.Rows.Cast<TzDataRow>().ToList())) != TzCommandError.OK)
-                return err;
-            dbm.Table = TzTable.UserAccount;
-            dbm.AutoSetDBID = true;
-            dbm.SelFlt = dbm.SelFlt.All;
-            dbm.FrnFlt = dbm.FrnFlt.All;
-            TzDataTable users;
-            if ((err = dbm.dbSelect(out users)) != TzCommandError.OK)
-                return err;
-            return sqlHelper.RefreshUsers(users.Rows.Cast<TzDataRow>().ToList(), db.IsSetInactiveUsers);
         }
 
         /// <summary>

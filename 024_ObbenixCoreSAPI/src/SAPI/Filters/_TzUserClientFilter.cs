@@ -150,6 +150,8 @@ namespace IxtaVik
 		#endregion
 		// Name, unter dem das Hauptfenster (015, zuletzt geöffnete Mandanten) den Mandanten liest
 		ForeignClientFID = clientFID,
+		// Name, unter dem die Prüfung der Datenbank (CheckDatabase) die jüngste Zuordnung eines Benutzers sucht
+		UserClientCreated = useTime,
 	}
 
 }

@@ -36,6 +36,7 @@ namespace IxtaVik
     /// </summary>
     public enum TzXMLFileType
     {
-        ReportCollection
+        ReportCollection,
+        ClientCollection
     }
 }

@@ -4,7 +4,7 @@ using IxtaVik;
 namespace JalraRex
 {
     /// <summary>
-    /// Hilfen zu den Mandanten einer Datenbank (von CheckDatabase und InitClientCache gerufen)
+    /// Hilfen zu den Mandanten einer Datenbank (von CheckDatabase gerufen)
     /// </summary>
     internal static partial class ClientHelper
     {

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using System.Text;
 using System.Threading;
-using JalraRex.Utils.Helpers;
 using IxtaVik;
 
 namespace JalraRex
@@ -50,7 +49,7 @@ namespace JalraRex
 
                 sqlHelper.dbCache.Add(db);
 
-                Settings settings = Server.Settings.Current;
+                ObbenixInstance settings = Server.Settings.Current;
 
                 if (initCache)
                 {
@@ -86,7 +85,7 @@ namespace JalraRex
                         Database = "master"
                     };
 
-                    err = sqlHelper.InitSQL(dbm, null, true, false, false, false, false, null, false, readOnly: true, "OBBENIX Server Master", false);
+                    err = sqlHelper.InitSQL(dbm, null, true, false, false, false, false, null, false, readOnly: true, appName: "OBBENIX Server Master", autoCreate: false);
                     if (err != 0)
                     {
                         message = TzLocalization.CreateText(260028, "Cannot create connection to SQL Server. {x}{0}", sqlHelper.SqlMessage);
@@ -163,7 +162,7 @@ namespace JalraRex
 
                 // AutoCreate DB
 
-                TzCommandError errm = sqlHelper.InitSQL(db, null, true, true, false, false, true, null, false, readOnly: false, null, false);
+                TzCommandError errm = sqlHelper.InitSQL(db, null, true, true, false, false, true, null, false, readOnly: false, appName: null, autoCreate: false);
 
                 err = errm;
 
@@ -174,7 +173,7 @@ namespace JalraRex
                     sqlHelper.DoneSQL(err);
 
                     string msg = "AutoCreate DB " + db.ID + " ...";
-                    _ = Server.SendToSysClients(msg, TzCommandError.CHECK_DB);
+                    Server.SendToSysClients(msg, TzCommandError.CHECK_DB);
                     TzServer.LogMessage(null, msg);
 
                     db.WithData = true;
@@ -183,7 +182,7 @@ namespace JalraRex
                     err = DBCreate(db, out message, false);
 
                     msg = string.Format("AutoCreate DB {0} ...{1}", db.ID, err);
-                    _ = Server.SendToSysClients(msg, TzCommandError.CHECK_DB);
+                    Server.SendToSysClients(msg, TzCommandError.CHECK_DB);
                     TzServer.LogMessage(null, msg);
 
                     if (err == 0)
@@ -191,7 +190,7 @@ namespace JalraRex
                         isdbcreate = true;
 
                         SqlConnection.ClearAllPools();
-                        err = sqlHelper.InitSQL(db, null, true, true, false, false, true, null, false, readOnly: false, null, false);
+                        err = sqlHelper.InitSQL(db, null, true, true, false, false, true, null, false, readOnly: false, appName: null, autoCreate: false);
                     }
                 }
 
@@ -206,7 +205,7 @@ namespace JalraRex
                 GetDBInfo(ref db);
 
                 sql = "Database '" + db.ID + "' Size: " + db.DatabaseSize;
-                _ = Server.SendToSysClients(sql, TzCommandError.CHECK_DB);
+                Server.SendToSysClients(sql, TzCommandError.CHECK_DB);
                 TzServer.LogMessage(null, sql);
 
 
@@ -238,7 +237,20 @@ namespace JalraRex
                 TzClientFiles clientFiles = new();
                 TzReportFiles reportFiles = new();
 
-                // Versionen der Datenbank lesen, eine zu neue ablehnen: nach TzNetClient.ClientCache.cs (InitClientCache) verschoben (im Build)
+                err = GetDBAndReportVersions(dbm2, out db.dbVersion, out db.reportVersion);
+                if (err != 0)
+                {
+                    return (err);
+                }
+                TzServer.LogMessage(null, string.Format("{0} DB: {1} - dbVersion={2}, reportVersion={3}", IDString, db, db.dbVersion, db.reportVersion));
+
+                if (db.dbVersion.CompareTo(TzServer.DBVersion) > 0)
+                {
+                    // DB version too new
+
+                    err = TzCommandError.DB_VERSION_TOO_NEW;
+                    return (err);
+                }
 
                 if (TzServer.DBVersion.CompareTo(db.dbVersion) > 0)
                 {
@@ -353,7 +365,7 @@ WHERE mf.database_id = DB_ID()";
                                     err = TzCommandError.DB_UPDATE_FAIL;
                                     string m = TzLocalization.CreateText(510191, "[{0}] Database: {1} Free space: {2} MB on Drive ( {3} )", TzLocalization.GetEnumText(TzCommandError.DB_LOW_SPACE, false), db, freeMB, drive);
                                     TzServer.LogMessage(null, string.Format("{0} DB: {1}  {2}", IDString, db, m));
-                                    _ = Server.SendToSysClients(m, TzCommandError.DB_LOW_SPACE);
+                                    Server.SendToSysClients(m, TzCommandError.DB_LOW_SPACE);
                                     return (err);
                                 }
 
@@ -363,7 +375,7 @@ WHERE mf.database_id = DB_ID()";
 
                                     string m = TzLocalization.CreateText(510191, "[{0}] Database: {1} Free space: {2} MB on Drive ( {3} )", TzLocalization.GetEnumText(TzCommandError.MAX_LINE_BEFORE, false), db, freeMB, drive);
                                     TzServer.LogMessage(null, string.Format("{0} DB: {1}  {2}", IDString, db, m));
-                                    _ = Server.SendToSysClients(m, TzCommandError.MAX_LINE_BEFORE);
+                                    Server.SendToSysClients(m, TzCommandError.MAX_LINE_BEFORE);
                                 }
 
                             }
@@ -379,21 +391,21 @@ WHERE mf.database_id = DB_ID()";
                     if (InstanceSettings.AutoShrinkDB.HasTrue())
                     {
                         // Intentionally without waiting
-                        _ = AutoShrinkDB(db);
+                        AutoShrinkDB(db);
                     }
 
                     if (InstanceSettings.AutoBackupDB)
                     {
                         // Do backup db
 
-                        _ = Server.SendToSysClients(string.Format(TzLocalization.Localize("ID_AUTOBACKUP_DB_STARTED"), db.ID), TzCommandError.CHECK_DB);
+                        Server.SendToSysClients(string.Format(TzLocalization.Localize("ID_AUTOBACKUP_DB_STARTED"), db.ID), TzCommandError.CHECK_DB);
                         string backupPath = string.Empty;
                         string mes = string.Empty;
                         try
                         {
                             TzServer.LogMessage(null, "AutoBackup DB " + db.ID + " ...");
                             backupPath = db.Server.GetAutoBackupPath(db);
-                            err = DBBackup(db, ref backupPath, out mes, out _, onlyForDBUpdate: true, sqlServer: null, skiptimecheck: true, throwDeleteFail: false);
+                            err = DBBackup(db, ref backupPath, out mes, out _, allowRemote: true, allowOverwrite: true, reindex: false); // nur für die Aktualisierung: die Sicherung auf dem SQL-Server, ohne Neuaufbau (AutoShrinkDB davor)
                             if (err != 0)
                             {
                                 return (err);
@@ -403,10 +415,10 @@ WHERE mf.database_id = DB_ID()";
                         {
                             TzServer.LogMessage(null, "AutoBackup DB " + db.ID + " Result: " + (err == 0 ? "OK" : mes) + " Backup: " + backupPath);
                         }
-                        _ = Server.SendToSysClients(string.Format(TzLocalization.Localize("ID_AUTOBACKUP_DB_COMPLETED"), db.ID), TzCommandError.CHECK_DB);
+                        Server.SendToSysClients(string.Format(TzLocalization.Localize("ID_AUTOBACKUP_DB_COMPLETED"), db.ID), TzCommandError.CHECK_DB);
                     }
 
-                    _ = Server.SendToSysClients(TzLocalization.CreateText(260094, "Update database '{0}' ...", db.ID));
+                    Server.SendToSysClients(TzLocalization.CreateText(260094, "Update database '{0}' ...", db.ID));
 
                     TzServer.LogMessage(null, string.Format("{0} DB: {1} - Update DB", IDString, db));
                     err = UpdateDatabase(db);
@@ -420,7 +432,7 @@ WHERE mf.database_id = DB_ID()";
                     dbm2 = sqlHelper.DBM;
                     dbIsActual = true;
                     TzServer.LogMessage(null, string.Format("{0} DB: {1} - Update database completed", IDString, db));
-                    _ = Server.SendToSysClients(TzLocalization.CreateText(260096, "Update database '{0}' completed", db.ID));
+                    Server.SendToSysClients(TzLocalization.CreateText(260096, "Update database '{0}' completed", db.ID));
                 }
 
                 // If need -> post-upgrade operations
@@ -573,7 +585,7 @@ deallocate cmds";
                     {
                         isback = true;
 
-                        _ = Server.SendToSysClients(TzLocalization.CreateText(260103, "Update reports '{0}' ...", db.ID));
+                        Server.SendToSysClients(TzLocalization.CreateText(260103, "Update reports '{0}' ...", db.ID));
                         TzServer.LogMessage(null, string.Format("{0} DB: {1} - Update Reports", IDString, db));
                         err = UpdateReports(dbm2, reportFiles, dt_repLanguage);
                         TzServer.LogMessage(null, string.Format("{0} DB: {1} - Update Reports Result: {2}", IDString, db, err));
@@ -585,7 +597,7 @@ deallocate cmds";
                         }
                         repIsActual = true;
                         TzServer.LogMessage(null, string.Format("{0} DB: {1} - Update reports completed", IDString, db));
-                        _ = Server.SendToSysClients(TzLocalization.CreateText(260104, "Update reports '{0}' completed", db.ID));
+                        Server.SendToSysClients(TzLocalization.CreateText(260104, "Update reports '{0}' completed", db.ID));
                     }
 
                     bool needResync = needUpdate && !cliIsActual;
@@ -596,7 +608,92 @@ deallocate cmds";
 
                     if (initCache || needResync)
                     {
-                        // Mandanten (clientsGuid), Geschäftsjahre und MWST-Perioden in den Cache laden: nach TzNetClient.ClientCache.cs (InitClientCache) verschoben (im Build)
+                        List<Guid> clientsGuid = new List<Guid>();
+
+                        if ((err = ClientHelper.SelectClientsForCache(this, db, out var clients)) != TzCommandError.SUCCESS)
+                        {
+                            return (err);
+                        }
+
+                        // Проверим клиентов
+
+                        foreach (var dr_client in clients)
+                        {
+                            TzFilter clientUpdFilter = TzFilter.EmptyFilter;
+
+                            string name = dr_client[TzClientFilter.ClientTitle].StringTrimValue;
+
+                            Guid guid = dr_client[TzClientFilter.ClientCacheGUID].GuidValue;
+
+                            lock (TzSQLHelper.syncListClients)
+                            {
+                                // Проверим GUID клиента
+
+                                if (guid == Guid.Empty || sqlHelper.ClientCache[guid] != null)
+                                {
+                                    // Случай Дублирования клиентов. Создадим уникальный GUID
+
+                                    clientUpdFilter |= TzClientFilter.ClientCacheGUID;
+                                    dr_client[TzClientFilter.ClientCacheGUID].Value = guid = Guid.NewGuid();
+                                    TzServer.LogMessage(null, IDString + " " + string.Format("Change client '{0}' GUID", dr_client[TzClientFilter.ClientTitle].StringTrimValue));
+                                }
+
+                                string trimname = sqlHelper.ClientCache.CheckName(name);
+
+                                if (!name.EqualNoCase(trimname))
+                                {
+                                    // Rename client name
+                                    clientUpdFilter |= TzClientFilter.ClientTitle;
+                                    dr_client[TzClientFilter.ClientTitle].Value = trimname;
+                                    TzServer.LogMessage(null, IDString + " " + string.Format("Rename client name '{0}' to '{1}'", name, trimname));
+                                    Server.SendToSysClients(TzLocalization.CreateText(260097, "Client with same name allready exists. Client name '{0}' renamed to '{1}'", name, trimname));
+                                }
+
+                                if (clientUpdFilter.Count > 0)
+                                {
+                                    dbm2.DataRow = dr_client;
+                                    dbm2.UpdFlt = clientUpdFilter;
+                                    dbm2.Criteria.Add(TzClientFilter.ClientID, TzSQLOperator.EQUAL, dr_client.ID, true);
+
+                                    if ((err = dbm2.dbUpdate()) != 0)
+                                    {
+                                        return (err);
+                                    }
+                                }
+
+                                if (sqlHelper.ClientCache.Add(dr_client))
+                                {
+                                    clientsGuid.Add(guid);
+                                }
+                            }
+                        }
+
+                        // Read fiscal years
+
+                        dbm2.Table = TzTable.FISCAL_YEAR;
+                        dbm2.SelFlt = dbm2.SelFlt.All;
+                        dbm2.FrnFlt = dbm2.FrnFlt.Empty | TzFiscalYearFrnFilter.FISCAL_YEAR_FLT;
+                        dbm2.Order.Add(TzFiscalYearFilter.FISCAL_YEAR_NAME);
+                        dbm2.Order.Add(TzFiscalYearFilter.FISCAL_YEAR_PERIOD_TYPE);
+                        if ((err = dbm2.dbSelect(out TzDataTable dtm_fisyear)) != 0)
+                        {
+                            return (err);
+                        }
+                        sqlHelper.ClientCache.AddFiscalYears(db.ID, dtm_fisyear);
+
+                        // Read VAT periods
+
+                        dbm2.Table = TzTable.VAT_PERIOD;
+                        dbm2.SelFlt = dbm2.SelFlt.All;
+                        dbm2.FrnFlt = dbm2.FrnFlt.All;
+
+                        dbm2.Order.Add(TzVATPeriodFilter.VAT_PERIOD_YEAR);
+                        dbm2.Order.Add(TzVATPeriodFilter.VAT_PERIOD_NO);
+                        if ((err = dbm2.dbSelect(out TzDataTable dtm_vatperiod)) != 0)
+                        {
+                            return (err);
+                        }
+                        sqlHelper.ClientCache.AddVATPeriods(db.ID, dtm_vatperiod);
 
                         // Read user_group
                         dbm2.Table = TzTable.User_Group;
@@ -720,7 +817,7 @@ deallocate cmds";
                     {
                         isback = true;
 
-                        _ = Server.SendToSysClients(TzLocalization.CreateText(260106, "Update clients '{0}' ...", db.ID));
+                        Server.SendToSysClients(TzLocalization.CreateText(260106, "Update clients '{0}' ...", db.ID));
                         TzServer.LogMessage(null, string.Format("{0} DB: {1} - Update Clients", IDString, db));
                         err = UpdateClients(db, clientFiles);
                         TzServer.LogMessage(null, string.Format("{0} DB: {1} - Update Clients Result: {2}", IDString, db, err));
@@ -732,7 +829,7 @@ deallocate cmds";
 
                         cliIsActual = true;
                         TzServer.LogMessage(null, string.Format("{0} DB: {1} - Update clients completed", IDString, db));
-                        _ = Server.SendToSysClients(TzLocalization.CreateText(260107, "Update clients '{0}' completed", db.ID));
+                        Server.SendToSysClients(TzLocalization.CreateText(260107, "Update clients '{0}' completed", db.ID));
                     }
                 }
 #pragma warning disable CA1031 // Нельзя перехватывать исключения универсального типа
@@ -754,7 +851,7 @@ deallocate cmds";
                         GetDBInfo(ref db);
 
                         sql = "Database '" + db.ID + "' Size: " + db.DatabaseSize;
-                        _ = Server.SendToSysClients(sql, TzCommandError.CHECK_DB);
+                        Server.SendToSysClients(sql, TzCommandError.CHECK_DB);
                         TzServer.LogMessage(null, sql);
 
                         if (needUpdate)
@@ -762,17 +859,17 @@ deallocate cmds";
                             if (!dbIsActual)
                             {
                                 TzServer.LogMessage(null, string.Format("{0} DB: {1} - Update database failed. Result:{2}", IDString, db, err));
-                                _ = Server.SendToSysClients(TzLocalization.CreateText(260095, "Update database '{0}' failed. Result: {1}", db.ID, err));
+                                Server.SendToSysClients(TzLocalization.CreateText(260095, "Update database '{0}' failed. Result: {1}", db.ID, err));
                             }
                             else if (!repIsActual)
                             {
                                 TzServer.LogMessage(null, string.Format("{0} DB: {1} - Update reports failed. Result:{2}", IDString, db, err));
-                                _ = Server.SendToSysClients(TzLocalization.CreateText(260105, "Update reports '{0}' failed. Result: {1}", db.ID, err));
+                                Server.SendToSysClients(TzLocalization.CreateText(260105, "Update reports '{0}' failed. Result: {1}", db.ID, err));
                             }
                             else if (!cliIsActual)
                             {
                                 TzServer.LogMessage(null, string.Format("{0} DB: {1} - Update clients failed. Result:{2}", IDString, db, err));
-                                _ = Server.SendToSysClients(TzLocalization.CreateText(260108, "Update clients '{0}' failed. Result: {1}", db.ID, err));
+                                Server.SendToSysClients(TzLocalization.CreateText(260108, "Update clients '{0}' failed. Result: {1}", db.ID, err));
                             }
                         }
                     }
@@ -833,7 +930,7 @@ deallocate cmds";
                     if (InstanceSettings.AutoShrinkDB.HasTrue())
                     {
                         // Intentionally without waiting
-                        _ = AutoShrinkDB(db);
+                        AutoShrinkDB(db);
                     }
 
                     if (isreset)

@@ -1855,6 +1855,9 @@ namespace IxtaVik {
         sysConn = isSysLogin,
         CurClientGUID = currClientGUID,
         CurUseClientTime = useClientTime,
+        // Namen, unter denen die Prüfung der Datenbank (CheckDatabase) den Mandanten der jüngsten Zuordnung setzt
+        userClientID = currClientGUID,
+        userClientCreate = useClientTime,
         DBID = dbID,
         Password = passwordUser,
         SaR = sar,

@@ -12,20 +12,13 @@ using Microsoft.EntityFrameworkCore;
 using System.Data.SqlTypes;
 using System.Linq;
 using System.Threading;
-using JalraRex.Common;
 using System.Net.NetworkInformation;
 using System.IO.Compression;
 using static IxtaVik.TzTypesSystem;
 using static IxtaVik.TzErrorProvider;
 using MFaaP;
-using static ObbenixTypes.ObbeNixDTOs;
-using static IxtaVik.ObbeNixEnums;
 using Microsoft.Extensions.DependencyInjection;
 using MediatR;
-using JalraRex.Tenants.CreateTenant;
-using JalraRex.Tenants.RemoveTenant;
-using JalraRex.Keys;
-using IxtaVik.Objects;
 
 namespace JalraRex
 {

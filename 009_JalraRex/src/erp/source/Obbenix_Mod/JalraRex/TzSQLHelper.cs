@@ -38,7 +38,8 @@ namespace JalraRex
 			string appName = null,
 			bool autoCreate = false,
 			List<string> logins = null,
-			bool handleFault = true)
+			bool handleFault = true,
+			bool readOnly = false)
 		{
 			WithDBLock = withLock == null ? TZ_CI.commandInfo.IsModify : withLock.Value;
 
@@ -108,7 +109,7 @@ namespace JalraRex
 				ObbenixSqlConnection tc = null;
 				if (!_obbenixConnections.TryGetValue(db.ID, out tc))
 				{
-					tc = new ObbenixSqlConnection(this, appName, db, clearPool, withTran, WithDBLock, licenseCheck);
+					tc = new ObbenixSqlConnection(this, appName, db, clearPool, withTran, WithDBLock, licenseCheck, readOnly);
 					int delay = ((withoutLock == true || !isCacheInited) ? 0 : lockDelay);
 					rc = tc.Init(delay, out message);
 					DradeRen instDB = GetDB(db.ID);

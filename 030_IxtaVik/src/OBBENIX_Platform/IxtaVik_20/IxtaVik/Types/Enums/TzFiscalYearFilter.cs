@@ -200,7 +200,7 @@ namespace IxtaVik
 		tzID = fiscalYearID,
 		tzStartDate = dateFrom,
 		tzftTitle = name,
-		// InitClientCache (aus CheckDatabase) ordnet die Geschäftsjahre nach Name und Beginn
+		// CheckDatabase ordnet die Geschäftsjahre nach Name und Beginn
 		FISCAL_YEAR_PERIOD_TYPE = dateFrom,
 		#endregion
 
@@ -269,7 +269,7 @@ namespace IxtaVik
 		ClientFID = clientGUID,
 		UpdatedUserID = userName,
 		UserID = userName,
-		// InitClientCache (aus CheckDatabase) liest die Geschäftsjahre mit dem GUID ihres Mandanten
+		// CheckDatabase liest die Geschäftsjahre mit dem GUID ihres Mandanten
 		FISCAL_YEAR_FLT = clientGUID,
 		// TzFiscalYearManager: die Fremdspalten, mit denen der Cache des Servers die Geschäftsjahre führt
 		WithAccounts = clientGUID,

@@ -64,6 +64,7 @@ namespace IxtaVik
         LanguageName = name,
         REP_LANGUAGE_ID = repLanguageID,
         REP_LANGUAGE_IS_SYSTEM = isSystem,
+        REP_LANGUAGE_REP_CODEPAGE = reportTreeConfig,
         #endregion
     }
 

@@ -1,0 +1,3 @@
+-- Obbenix: Upgrade-Skript auf die Version 10.1.5.1060 (TzServer.GetScriptFiles, Ressource JalraRex.Resources.SQLScripts.10.1.5.1060.sql).
+-- Die Tabellen dieser Version macht das Skript einer neuen Firmendatenbank (014 Obbenix.sql): dieser Schritt ändert keine;
+-- sein Teil im Code (ConnectionsPool.UpdateDatabase.cs) setzt Vorgabe-Zahlungsarten, die es nicht mehr gibt, auf unterstützte.

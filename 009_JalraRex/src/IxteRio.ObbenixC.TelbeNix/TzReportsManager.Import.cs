@@ -483,7 +483,9 @@ namespace JalraRex
             {
                 dbm.Table = IxtaVik.TzTable.DBInfo;
                 dbm.SelFlt = dbm.SelFlt.Empty | IxtaVik.TzDBInfoFilter.Version | IxtaVik.TzDBInfoFilter.ReportTreeConfig;
-                dbm.UpdFlt = dbm.UpdFlt.Empty;
+                // die Version immer (ihr Wert wird gleich gesetzt; ohne sie bliebe eine Sammlung ohne Baumkonfiguration bei jeder
+                // Prüfung "neuer" und würde wieder importiert), die Baumkonfiguration nur, wenn die Sprache eine hat
+                dbm.UpdFlt = dbm.UpdFlt.Empty | IxtaVik.TzDBInfoFilter.Version;
 
                 dbm.DataRow[IxtaVik.TzDBInfoFilter.Version].Value = drRepLang[IxtaVik.TzRepLanguageFilter.Version].Value;
                 if (drRepLang[IxtaVik.TzRepLanguageFilter.ReportTreeConfig].StringTrimValue != string.Empty)

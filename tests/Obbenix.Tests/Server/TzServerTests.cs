@@ -84,6 +84,9 @@ namespace Obbenix.Tests.Server
 
             TzServer.SetSettings(new InMemorySettingsProvider<TzServerSettings>());
             ObbenixInstance settings = TzServer.Settings.Current;
+            // die Instanz steht in der Liste der Instanzen, wie FenvaVik -install sie schreibt: der Start speichert sie, wenn die
+            // Prüfung der SQL-Instanz ihren Sicherungsordner übernimmt
+            TzServer.Settings.Instances.Add(settings);
             settings.AllowRemoteConnections = false;
             settings.ServerPort = FreePort();
             settings.DBSettings.Clear();

@@ -95,10 +95,11 @@ namespace JalraRex
                     if (checkConnections)
                     {
                         // If exist connection from Obbenix -> return error
+                        // (die Abfrage läuft auf master: die Verbindungen zur geprüften Datenbank, DB_ID() allein wäre die von master)
 
                         sql = "SELECT DISTINCT [sysprocesses].[hostname] AS hostName, [sysdatabases].[name], [sysdatabases].[name] AS dbName" +
                               " FROM [sysprocesses] LEFT JOIN [sysdatabases] on [sysprocesses].[dbid] = [sysdatabases].[dbid]" +
-                              " WHERE [sysprocesses].[program_name] = 'OBBENIX Server' AND [sysdatabases].[dbid] = DB_ID()";
+                              " WHERE [sysprocesses].[program_name] = 'OBBENIX Server' AND [sysdatabases].[dbid] = DB_ID(N'" + db.Database.Replace("'", "''") + "')";
                         DataTable dt_lock = null;
                         err = sqlHelper.DBM.dbExecToDataTable(sql, out dt_lock);
                         if (err != 0)

@@ -138,6 +138,22 @@ namespace Obbenix.Tests.Admin
             }
         }
 
+        /// <summary>Die Einstellungen aus CMD_SYSTEM_GET_SERVER_SETTINGS als Tabelle, wie der Agent sie schickt (Ports als UInt16, dazu installCode)</summary>
+        internal static DataSet SettingsQuery(DataTable current)
+        {
+            var ds = new DataSet("DS");
+            DataTable t = ds.Tables.Add("Settings");
+            foreach (DataColumn col in current.Columns)
+                t.Columns.Add(col.ColumnName, col.ColumnName == "port" || col.ColumnName == "restApiPort" ? typeof(ushort) : col.DataType);
+            t.Columns.Add("installCode", typeof(string));
+            DataRow row = t.NewRow();
+            foreach (DataColumn col in current.Columns)
+                row[col.ColumnName] = col.ColumnName == "port" || col.ColumnName == "restApiPort" ? (object)Convert.ToUInt16(current.Rows[0][col]) : current.Rows[0][col];
+            row["installCode"] = "TEST";
+            t.Rows.Add(row);
+            return ds;
+        }
+
         // Eine neue Datenbank wird beim Speichern geprüft (ActivateDB, die Prüfung beim Start des Servers): eine, die es auf dem
         // SQL Server nicht gibt, steht danach mit dem Fehler der Prüfung in der Liste (das Speichern lässt Fehler zu, wie
         // bllSetServerSettings es verlangt), die bediente Datenbank bleibt bedient.
@@ -148,28 +164,17 @@ namespace Obbenix.Tests.Admin
             {
                 using (TzQuery login = c.Login(TzTypesSettings.SysLogin, TzTypesSettings.SysPassword, true))
                     Assert.Equal(TzCommandError.OK, login.Result);
-                DataTable current;
+                DataSet ds;
                 using (TzQuery answer = c.Ask(TzCommand.CMD_SYSTEM_GET_SERVER_SETTINGS))
-                    current = answer.DS.Tables["Settings"].Copy();
-
-                // die Tabelle, wie der Agent sie schickt (Ports als UInt16, dazu installCode)
-                var ds = new DataSet("DS");
-                DataTable t = ds.Tables.Add("Settings");
-                foreach (DataColumn col in current.Columns)
-                    t.Columns.Add(col.ColumnName, col.ColumnName == "port" || col.ColumnName == "restApiPort" ? typeof(ushort) : col.DataType);
-                t.Columns.Add("installCode", typeof(string));
-                DataRow row = t.NewRow();
-                foreach (DataColumn col in current.Columns)
-                    row[col.ColumnName] = col.ColumnName == "port" || col.ColumnName == "restApiPort" ? (object)Convert.ToUInt16(current.Rows[0][col]) : current.Rows[0][col];
-                row["installCode"] = "TEST";
+                    ds = SettingsQuery(answer.DS.Tables["Settings"]);
+                DataRow row = ds.Tables["Settings"].Rows[0];
 
                 var dbSettings = new TzDBSettings();
-                dbSettings.FromXML((string)current.Rows[0]["dbSettings"]);
+                dbSettings.FromXML((string)row["dbSettings"]);
                 DradeRen served = dbSettings.Databases[0];
                 var missing = new DradeRen(served) { Database = "Fehlt" + Guid.NewGuid().ToString("N").Substring(0, 8) };
                 dbSettings.AddDB(missing, true);
                 row["dbSettings"] = dbSettings.ToXML();
-                t.Rows.Add(row);
 
                 try
                 {

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -7,6 +8,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using IxtaVik;
 using JalraRex.Configurations;
+using Obbenix.Tests.Admin;
 using Obbenix.Tests.Server;
 using Obbenix.Tests.SqlServer;
 using Xunit;
@@ -24,6 +26,61 @@ namespace Obbenix.Tests.Install
         // TopUser behält es und legt den ersten Mandanten an.
         [Fact]
         public void TheFirstClientListOnADatabaseWithoutClientsKeepsTheUser()
+        {
+            OnANewDatabase((server, port) =>
+            {
+                using (Connection c = Connect(server, port))
+                    LoginAndFirstClient(c, "Erster AG", "EA");
+            });
+        }
+
+        // Ein Neustart im Prozess (TzServer.Restart, nach dem Speichern von Einstellungen über den Server-Agenten) prüft die
+        // Datenbanken ohne den Init-Modus des ersten Starts: CheckDatabase löschte das Konto des TopUser in der Datenbank ohne
+        // Mandanten (ohne Zuordnung), danach antwortete der neue Mandant 1213. Das Konto bleibt.
+        [Fact]
+        public void ARestartOnADatabaseWithoutClientsKeepsTheUser()
+        {
+            OnANewDatabase((server, port) =>
+            {
+                using (Connection c = Connect(server, port))
+                {
+                    using (TzQuery login = c.Login(TzTypesSettings.SysLogin, TzTypesSettings.SysPassword, true))
+                        Assert.Equal(TzCommandError.OK, login.Result);
+                    DataSet ds;
+                    using (TzQuery answer = c.Ask(TzCommand.CMD_SYSTEM_GET_SERVER_SETTINGS))
+                        ds = AgentSettingsTests.SettingsQuery(answer.DS.Tables["Settings"]);
+                    ds.Tables["Settings"].Rows[0]["ip"] = "localhost";
+                    using (TzQuery answer = c.Ask(TzCommand.CMD_SYSTEM_SET_SERVER_SETTINGS, ds))
+                        Assert.Equal(TzCommandError.OK, answer.Result);
+                    // der Neustart schliesst die Verbindungen
+                    Assert.ThrowsAny<Exception>(new Action(() => { while (true) c.Read().Dispose(); }));
+                }
+                using (Connection c = Connect(server, port))
+                    LoginAndFirstClient(c, "Zweiter AG", "ZA");
+            });
+        }
+
+        static void LoginAndFirstClient(Connection c, string name, string code)
+        {
+            using (TzQuery answer = c.Login("TopUser", string.Empty))
+                Assert.Equal(TzCommandError.OK, answer.Result);
+            using (TzQuery answer = c.Ask(TzCommand.C_READ_A_CLIENT_LIST))
+                Assert.Equal(TzCommandError.OK, answer.Result);
+            using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, TzBooksTests.NewClientQuery(name, code, null)))
+                Assert.Equal(TzCommandError.OK, answer.Result);
+        }
+
+        static Connection Connect(Process server, ushort port)
+        {
+            for (int i = 0; i < 240 && !server.HasExited; i++)
+            {
+                try { return new Connection(port); }
+                catch (SocketException) { Thread.Sleep(500); }
+            }
+            throw new TimeoutException("FenvaVik " + port);
+        }
+
+        static void OnANewDatabase(Action<Process, ushort> steps)
         {
             string path = TzTypesSettings.FenvaVikSettingsXML;
             string saved = File.Exists(path) ? File.ReadAllText(path) : null;
@@ -55,22 +112,7 @@ namespace Obbenix.Tests.Install
                         { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardError = true });
                     Task.Run(() => server.StandardOutput.ReadToEnd());
                     Task.Run(() => server.StandardError.ReadToEnd());
-                    Connection c = null;
-                    for (int i = 0; c == null && i < 240 && !server.HasExited; i++)
-                    {
-                        try { c = new Connection(instance.ServerPort); }
-                        catch (SocketException) { Thread.Sleep(500); }
-                    }
-                    Assert.NotNull(c);
-                    using (c)
-                    {
-                        using (TzQuery answer = c.Login("TopUser", string.Empty))
-                            Assert.Equal(TzCommandError.OK, answer.Result);
-                        using (TzQuery answer = c.Ask(TzCommand.C_READ_A_CLIENT_LIST))
-                            Assert.Equal(TzCommandError.OK, answer.Result);
-                        using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_NEW, TzBooksTests.NewClientQuery("Erster AG", "EA", null)))
-                            Assert.Equal(TzCommandError.OK, answer.Result);
-                    }
+                    steps(server, instance.ServerPort);
                 }
                 finally
                 {

@@ -774,7 +774,9 @@ deallocate cmds";
                                 tdr_user[TzUserAccountFrnFilter.userClientID].Value = ltd_uc[0][TzUserClientFrnFilter.UserClientClientGUID].GuidValue;
                                 tdr_user[TzUserAccountFrnFilter.userClientCreate].Value = ltd_uc[0][TzUserClientFilter.UserClientCreated].DateTimeValue;
                             }
-                            else
+                            // in einer Datenbank ohne Mandanten gibt es keine Zuordnung: das Konto bleibt (wie in SetDefaultClient),
+                            // sonst fand InitSQL nach einem Neustart im Prozess keine Datenbank des Benutzers (1213)
+                            else if (clientsGuid.Count > 0)
                             {
                                 // Отправим учетную запись в удаление 
 

@@ -1857,6 +1857,9 @@ namespace IxtaVik {
         sysConn = isSysLogin,
         CurClientGUID = currClientGUID,
         CurUseClientTime = useClientTime,
+        // Namen, unter denen die Prüfung der Datenbank (CheckDatabase) den Mandanten der jüngsten Zuordnung setzt
+        userClientID = currClientGUID,
+        userClientCreate = useClientTime,
         DBID = dbID,
         Password = passwordUser,
         SaR = sar,

@@ -82,14 +82,6 @@ namespace Obbenix.Tests.Jobs
 		// Ende Februar, der März ohne Saldovortrag, das ganze Jahr; im Kontenplan der Bücher
 		static DataSet PeriodsQuery(Guid report, int coa)
 		{
-			var ds = new DataSet("DS");
-			DataTable dtReport = ds.Tables.Add("Report");
-			dtReport.Columns.Add("reportID", typeof(Guid));
-			dtReport.Columns.Add("reportFilterFID", typeof(int));
-			dtReport.Rows.Add(report, -1);
-			DataTable settings = ds.Tables.Add("ReportSettings");
-			settings.Columns.Add("exportTarget", typeof(int));
-			settings.Rows.Add((int)combit.Reporting.LlExportTarget.Xml);
 			var filter = new TzCOAPeriodsReportFilterInfo();
 			filter["coaFID"].Value = coa;
 			filter["dateFrom1"].Value = new DateTime(2025, 1, 1);
@@ -100,9 +92,8 @@ namespace Obbenix.Tests.Jobs
 			filter["dateFrom3"].Value = new DateTime(2025, 1, 1);
 			filter["dateUntil3"].Value = new DateTime(2025, 12, 31);
 			DataTable dtFilter = filter.CreateDataTable("ReportFilter");
-			ds.Tables.Add(dtFilter);
 			dtFilter.Rows.Add(filter.Export(dtFilter));
-			return ds;
+			return BalanceSheetReportTests.ReportQuery(report, dtFilter);
 		}
 	}
 }

@@ -1,9 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using System.IO;
 using System.Linq;
-using combit.Reporting;
 using IxtaVik;
 using JalraRex;
 using Obbenix.Tests.Server;
@@ -30,35 +28,8 @@ namespace Obbenix.Tests.Jobs
 				new SqlParameter("@cl", client), new SqlParameter("@code", code), new SqlParameter("@name", name), new SqlParameter("@project", isProject));
 
 		// Druck wie 024 TzClientManager.PrintReport mit den Werten des Filters (die übrigen gibt der Server vor): die Berichtsdaten
-		internal static DataSet Printed(Books books, Guid report, params (string column, object value)[] filter)
-		{
-			var ds = new DataSet("DS");
-			DataTable dtReport = ds.Tables.Add("Report");
-			dtReport.Columns.Add("reportID", typeof(Guid));
-			dtReport.Columns.Add("reportFilterFID", typeof(int));
-			dtReport.Rows.Add(report, -1);
-			DataTable settings = ds.Tables.Add("ReportSettings");
-			settings.Columns.Add("exportTarget", typeof(int));
-			settings.Columns.Add("saveFilter", typeof(bool));
-			settings.Rows.Add((int)LlExportTarget.Xml, false);
-			ds.Tables.Add(ManagementReportTests.Filter(filter));
-			string file;
-			using (TzQuery answer = AskWithFiles(books.Client, TzCommand.CMD_REPORT_EXPORT_FILE, ds))
-			{
-				Assert.True(answer.Result == TzCommandError.OK, BalanceSheetReportTests.ErrorText(answer));
-				file = books.Client.sendQuery.Attachments["report"].filePath;
-			}
-			try
-			{
-				var printed = new DataSet();
-				printed.ReadXml(file);
-				return printed;
-			}
-			finally
-			{
-				File.Delete(file);
-			}
-		}
+		internal static DataSet Printed(Books books, Guid report, params (string column, object value)[] filter) =>
+			BalanceSheetReportTests.Printed(books.Client, BalanceSheetReportTests.ReportQuery(report, ManagementReportTests.Filter(filter)));
 
 		static DataRow Row(DataSet printed, string table, string column, string code) =>
 			printed.Tables[table].Rows.Cast<DataRow>().First(r => ((string)r[column]).Trim() == code);

@@ -1,8 +1,6 @@
 using System;
 using System.Data;
-using System.IO;
 using System.Linq;
-using combit.Reporting;
 using IxtaVik;
 using JalraRex;
 using Obbenix.Tests.Server;
@@ -24,30 +22,9 @@ namespace Obbenix.Tests.Jobs
 		readonly TzServerFixture fixture;
 		public GeneralLedgerReportTests(TzServerFixture fixture) { this.fixture = fixture; }
 
-		// Anfrage wie 024 TzClientManager.PrintReportFilter: Bericht, Ausgabeziel XML, Filter
-		internal static DataSet Print(TzNetClient c, Guid report, TzReportFilter_Base filter)
-		{
-			var ds = new DataSet("DS");
-			DataTable dtReport = ds.Tables.Add("Report");
-			dtReport.Columns.Add("reportID", typeof(Guid));
-			dtReport.Columns.Add("reportFilterFID", typeof(int));
-			dtReport.Rows.Add(report, -1);
-			DataTable settings = ds.Tables.Add("ReportSettings");
-			settings.Columns.Add("exportTarget", typeof(int));
-			settings.Columns.Add("saveFilter", typeof(bool));
-			settings.Rows.Add((int)LlExportTarget.Xml, false);
-			ds.Tables.Add(filter.GetReportFilter());
-			string file;
-			using (TzQuery answer = AskWithFiles(c, TzCommand.CMD_REPORT_EXPORT_FILE, ds))
-			{
-				Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
-				file = c.sendQuery.Attachments["report"].filePath;
-			}
-			var printed = new DataSet();
-			printed.ReadXml(file);
-			File.Delete(file);
-			return printed;
-		}
+		// Druck wie 024 TzClientManager.PrintReportFilter: Bericht, Ausgabeziel XML, Filter
+		internal static DataSet Print(TzNetClient c, Guid report, TzReportFilter_Base filter) =>
+			BalanceSheetReportTests.Printed(c, BalanceSheetReportTests.ReportQuery(report, filter.GetReportFilter()));
 
 		static DataRow[] Rows(DataSet printed, string table) => printed.Tables["_Report_" + table].Rows.Cast<DataRow>().ToArray();
 

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Reflection;
-using combit.Reporting;
 using IxtaVik;
 using JalraRex;
 using Obbenix.Tests.Server;
@@ -131,15 +130,7 @@ namespace Obbenix.Tests.Jobs
 				Done(books.Client);
 
 				// gedruckt über den Befehl des Clients: die Demo-Lizenz verweigert den Bericht
-				var ds = new DataSet("DS");
-				DataTable dtReport = ds.Tables.Add("Report");
-				dtReport.Columns.Add("reportID", typeof(Guid));
-				dtReport.Columns.Add("reportFilterFID", typeof(int));
-				dtReport.Rows.Add(printed, -1);
-				DataTable settings = ds.Tables.Add("ReportSettings");
-				settings.Columns.Add("exportTarget", typeof(int));
-				settings.Columns.Add("saveFilter", typeof(bool));
-				settings.Rows.Add((int)LlExportTarget.Xml, false);
+				DataSet ds = BalanceSheetReportTests.ReportQuery(printed, null);
 				using (TzQuery answer = AskWithFiles(books.Client, TzCommand.CMD_REPORT_EXPORT_FILE, ds))
 					Assert.Equal(TzCommandError.ActionNotLicensed, answer.Result);
 

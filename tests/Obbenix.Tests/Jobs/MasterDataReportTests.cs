@@ -1,9 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using System.IO;
 using System.Linq;
-using combit.Reporting;
 using IxtaVik;
 using JalraRex;
 using Obbenix.Tests.Server;
@@ -40,36 +38,11 @@ namespace Obbenix.Tests.Jobs
 			return books;
 		}
 
-		// Anfrage wie 024 TzClientManager.PrintReport(Filter): Bericht, Ausgabeziel XML, der Filter des Clients (sonst der des Servers)
+		// Druck wie 024 TzClientManager.PrintReport(Filter): die genannten Tabellen der Berichtsdaten
 		static DataTable[] Print(Books books, Guid report, DataTable filter, params string[] tables)
 		{
-			var ds = new DataSet("DS");
-			DataTable dtReport = ds.Tables.Add("Report");
-			dtReport.Columns.Add("reportID", typeof(Guid));
-			dtReport.Columns.Add("reportFilterFID", typeof(int));
-			dtReport.Rows.Add(report, -1);
-			DataTable settings = ds.Tables.Add("ReportSettings");
-			settings.Columns.Add("exportTarget", typeof(int));
-			settings.Columns.Add("saveFilter", typeof(bool));
-			settings.Rows.Add((int)LlExportTarget.Xml, false);
-			if (filter != null)
-				ds.Tables.Add(filter);
-			string file;
-			using (TzQuery answer = AskWithFiles(books.Client, TzCommand.CMD_REPORT_EXPORT_FILE, ds))
-			{
-				Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
-				file = books.Client.sendQuery.Attachments["report"].filePath;
-			}
-			try
-			{
-				var printed = new DataSet();
-				printed.ReadXml(file);
-				return tables.Select(t => Assert.IsType<DataTable>(printed.Tables["_Report_" + t])).ToArray();
-			}
-			finally
-			{
-				File.Delete(file);
-			}
+			DataSet printed = BalanceSheetReportTests.Printed(books.Client, BalanceSheetReportTests.ReportQuery(report, filter));
+			return tables.Select(t => Assert.IsType<DataTable>(printed.Tables["_Report_" + t])).ToArray();
 		}
 
 		static Guid Report(Books books, TzReportType type) => VatReportTests.Report(books.Client, books.ClientID, type, type.ToString());

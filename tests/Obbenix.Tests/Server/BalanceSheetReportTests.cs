@@ -168,8 +168,8 @@ namespace Obbenix.Tests.Server
         static Guid Report(TzNetClient c, int client, TzReportType type, string name) =>
             Jobs.VatReportTests.Report(c, client, type, name);
 
-        // Anfrage wie 024 TzClientManager.PrintReport: Bericht, Ausgabeziel, Zeitraum (die übrigen Filterwerte gibt der Server vor)
-        internal static DataSet ReportQuery(Guid report, DateTime from, DateTime until)
+        // Anfrage wie 024 TzClientManager.PrintReport(Filter): Bericht, Ausgabeziel XML, der Filter des Clients (ohne ihn der des Servers)
+        internal static DataSet ReportQuery(Guid report, DataTable filter)
         {
             var ds = new DataSet("DS");
             DataTable dtReport = ds.Tables.Add("Report");
@@ -180,35 +180,41 @@ namespace Obbenix.Tests.Server
             settings.Columns.Add("exportTarget", typeof(int));
             settings.Columns.Add("saveFilter", typeof(bool));
             settings.Rows.Add((int)LlExportTarget.Xml, false);
-            DataTable filter = ds.Tables.Add("ReportFilter");
-            filter.Columns.Add("dateFrom", typeof(DateTime));
-            filter.Columns.Add("dateUntil", typeof(DateTime));
-            filter.Rows.Add(from, until);
+            if (filter != null)
+                ds.Tables.Add(filter);
             return ds;
         }
 
-        // die gedruckten Zeilen des Baums (Tabelle COATreeView der Berichtsdaten) nach Code
-        static DataRow[] Print(Books books, DateTime from, DateTime until) => Print(books, books.BalanceSheet, from, until);
+        // dasselbe mit dem Zeitraum (die übrigen Filterwerte gibt der Server vor)
+        internal static DataSet ReportQuery(Guid report, DateTime from, DateTime until) =>
+            ReportQuery(report, Jobs.ManagementReportTests.Filter(("dateFrom", from), ("dateUntil", until)));
 
-        internal static DataRow[] Print(Books books, Guid report, DateTime from, DateTime until)
+        // gedruckt über CMD_REPORT_EXPORT_FILE: die Berichtsdaten, die der List & Label-Stand-in als XML schreibt
+        internal static DataSet Printed(TzNetClient c, DataSet query)
         {
             string file;
-            using (TzQuery answer = Ask(books.Client, TzCommand.CMD_REPORT_EXPORT_FILE, ReportQuery(report, from, until)))
+            using (TzQuery answer = AskWithFiles(c, TzCommand.CMD_REPORT_EXPORT_FILE, query))
             {
                 Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
-                file = books.Client.sendQuery.Attachments["report"].filePath;
+                file = c.sendQuery.Attachments["report"].filePath;
             }
             try
             {
                 var printed = new DataSet();
                 printed.ReadXml(file);
-                return printed.Tables["_Report_COATreeView"].Rows.Cast<DataRow>().ToArray();
+                return printed;
             }
             finally
             {
                 File.Delete(file);
             }
         }
+
+        // die gedruckten Zeilen des Baums (Tabelle COATreeView der Berichtsdaten) nach Code
+        static DataRow[] Print(Books books, DateTime from, DateTime until) => Print(books, books.BalanceSheet, from, until);
+
+        internal static DataRow[] Print(Books books, Guid report, DateTime from, DateTime until) =>
+            Printed(books.Client, ReportQuery(report, from, until)).Tables["_Report_COATreeView"].Rows.Cast<DataRow>().ToArray();
 
         // eine Gruppe steht zweimal im Druck: als Titel und (doubledGroup) als Summe nach ihren Konten, beide mit ihrem Saldo
         internal static decimal Balance(DataRow[] rows, string code)

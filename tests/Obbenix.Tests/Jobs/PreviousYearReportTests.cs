@@ -25,28 +25,13 @@ namespace Obbenix.Tests.Jobs
 		// das Jahr 2026 wie TzFormFiscalYear (Salden vorgetragen), als aktuelles Jahr der Sitzung gewählt (C_APPLY_FISCAL_YEAR)
 		static void NextYear(TzNetClient c)
 		{
-			var fy = new TzDataRow(TzTable.FiscalYear);
-			fy["name"].Value = "2026";
-			fy["dateFrom"].Value = fy["docdateFrom"].Value = new DateTime(2026, 1, 1);
-			fy["dateUntil"].Value = fy["docdateUntil"].Value = new DateTime(2026, 12, 31);
-			fy["resultAccountFID"].Value = -1;
-			var ds = new DataSet("DS");
-			ds.Tables.Add(fy.ExportToDataTable(TzFilter.EmptyFilter | TzFiscalYearFilter.IgnoreID | TzFiscalYearFilter.ResultAccount |
-				TzFiscalYearFilter.BudgetDist | TzFiscalYearFilter.JournalAccess | TzFiscalYearFilter.ViewPermission |
-				TzFiscalYearFilter.CostCandDistReceipt | TzFiscalYearFilter.CostCandDistIssue | TzFiscalYearFilter.Status));
-			DataTable wiz = ds.Tables.Add("FiscalYearWizardSettings");
-			wiz.Columns.Add("copyNumRange", typeof(bool));
-			wiz.Columns.Add("resetNumRange", typeof(bool));
-			wiz.Columns.Add("copyBudgetKind", typeof(int));
-			wiz.Columns.Add("copyBudget", typeof(bool));
-			wiz.Rows.Add(false, false, (int)TzCopyBudgetKind.EquallyToHundretPercent, false);
 			int year;
-			using (TzQuery answer = Ask(c, TzCommand.NewFiscalYear, ds))
+			using (TzQuery answer = Ask(c, TzCommand.NewFiscalYear, FiscalYearCommandTests.NewYearQuery(new DateTime(2026, 1, 1))))
 			{
 				Assert.True(answer.Result == TzCommandError.OK, BalanceSheetReportTests.ErrorText(answer));
 				year = (int)answer.DS.Tables["FiscalYear"].Rows[0]["fiscalYearID"];
 			}
-			ds = new DataSet("DS");
+			var ds = new DataSet("DS");
 			DataTable current = ds.Tables.Add("Current");
 			current.Columns.Add("currFiscalYearFID", typeof(int));
 			current.Columns.Add("currFiscalYearDateFrom", typeof(DateTime));

@@ -25,15 +25,6 @@ namespace Obbenix.Tests.Server
 				return new SqlCommand(sql, db).ExecuteScalar();
 		}
 
-		static DataSet YearQuery(int fyID)
-		{
-			var ds = new DataSet("DS");
-			DataTable t = ds.Tables.Add("FiscalYear");
-			t.Columns.Add("fiscalYearID", typeof(int));
-			t.Rows.Add(fyID);
-			return ds;
-		}
-
 		[Fact]
 		public void AnArchivedYearLeavesItsBalanceAsStartingBalanceOfTheNext()
 		{
@@ -65,7 +56,7 @@ namespace Obbenix.Tests.Server
 				// die Saldozeile 2027 der Kasse trägt die 200 des Vorjahrs (aufgelaufen)
 				Assert.Equal(200m, Convert.ToDecimal(Scalar($"SELECT amountCredit FROM [Balance] WHERE fiscalYearFID = {fy2027} AND accountFID = {cashID}")));
 
-				using (TzQuery answer = c.Ask(TzCommand.CMD_FISCALYEAR_ARCHIVE, YearQuery(fy2026)))
+				using (TzQuery answer = c.Ask(TzCommand.CMD_FISCALYEAR_ARCHIVE, FiscalYearCommandTests.YearQuery(fy2026)))
 				{
 					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
 					TzQueryAttachment archive = answer.Attachments["archive"];
@@ -81,7 +72,7 @@ namespace Obbenix.Tests.Server
 				Assert.Equal(0m, Convert.ToDecimal(Scalar($"SELECT amountCredit FROM [Balance] WHERE fiscalYearFID = {fy2027} AND accountFID = {cashID}")));
 
 				// das letzte Jahr bleibt
-				using (TzQuery answer = c.Ask(TzCommand.CMD_FISCALYEAR_ARCHIVE, YearQuery(fy2027)))
+				using (TzQuery answer = c.Ask(TzCommand.CMD_FISCALYEAR_ARCHIVE, FiscalYearCommandTests.YearQuery(fy2027)))
 					Assert.Equal(TzCommandError.eObbenix_ArchInvalidArchiveRange, answer.Result);
 			}
 		}

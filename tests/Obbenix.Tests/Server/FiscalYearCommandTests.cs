@@ -67,7 +67,7 @@ namespace Obbenix.Tests.Server
             return ds;
         }
 
-        static DataSet YearQuery(int fyID)
+        internal static DataSet YearQuery(int fyID)
         {
             var ds = new DataSet("DS");
             DataTable t = ds.Tables.Add("FiscalYear");

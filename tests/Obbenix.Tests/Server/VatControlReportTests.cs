@@ -1,10 +1,8 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using System.IO;
 using System.Linq;
 using System.Text;
-using combit.Reporting;
 using IxtaVik;
 using JalraRex;
 using Xunit;
@@ -31,8 +29,6 @@ namespace Obbenix.Tests.Server
             public int ClientID, FiscalYear, Sales, Input, Revenue, Material;
             public Guid Report;
         }
-
-        static TzQuery Ask(TzNetClient client, TzCommand command, DataSet ds) => AskWithFiles(client, command, ds);
 
         // Mandant mit Geschäftsjahr 2025, Leitwährung CHF, den Codes USt und VSt zu 8.1 %, dem Bericht und den Buchungen des
         // ersten Quartals (eine mit falsch gerechneter Steuer) und einer danach
@@ -93,42 +89,10 @@ namespace Obbenix.Tests.Server
                 new SqlParameter("@text", "Beleg " + docNum), new SqlParameter("@type", (int)TzPostingType.Compound));
         }
 
-        // Anfrage wie 024 TzClientManager.PrintReport mit dem Filter der MWST-Kontrolle (030 TzReportFilter_VAT_Control)
-        static DataSet ReportQuery(Guid report, LlExportTarget target, DateTime from, DateTime until, bool withDetails)
-        {
-            var ds = new DataSet("DS");
-            DataTable dtReport = ds.Tables.Add("Report");
-            dtReport.Columns.Add("reportID", typeof(Guid));
-            dtReport.Columns.Add("reportFilterFID", typeof(int));
-            dtReport.Rows.Add(report, -1);
-            DataTable settings = ds.Tables.Add("ReportSettings");
-            settings.Columns.Add("exportTarget", typeof(int));
-            settings.Columns.Add("saveFilter", typeof(bool));
-            settings.Rows.Add((int)target, false);
-            var filter = new TzReportFilter_VAT_Control(-1, string.Empty) { DateFrom = from, DateUntil = until, WithDetails = withDetails };
-            ds.Tables.Add(filter.GetReportFilter());
-            return ds;
-        }
-
-        static DataSet Print(Books books, DateTime from, DateTime until, bool withDetails)
-        {
-            string file;
-            using (TzQuery answer = Ask(books.Client, TzCommand.CMD_REPORT_EXPORT_FILE, ReportQuery(books.Report, LlExportTarget.Xml, from, until, withDetails)))
-            {
-                Assert.True(answer.Result == TzCommandError.OK, ErrorText(answer));
-                file = books.Client.sendQuery.Attachments["report"].filePath;
-            }
-            try
-            {
-                var printed = new DataSet();
-                printed.ReadXml(file);
-                return printed;
-            }
-            finally
-            {
-                File.Delete(file);
-            }
-        }
+        // Druck wie 024 TzClientManager.PrintReport mit dem Filter der MWST-Kontrolle (030 TzReportFilter_VAT_Control)
+        static DataSet Print(Books books, DateTime from, DateTime until, bool withDetails) =>
+            BalanceSheetReportTests.Printed(books.Client, BalanceSheetReportTests.ReportQuery(books.Report,
+                new TzReportFilter_VAT_Control(-1, string.Empty) { DateFrom = from, DateUntil = until, WithDetails = withDetails }.GetReportFilter()));
 
         [Fact]
         public void VatControlSumsThePostingsOfThePeriodPerCodeAndAccountAndShowsTheMiscalculatedTax()

@@ -39,14 +39,7 @@ namespace Obbenix.Tests.Admin
             store.Add(cert);
             try
             {
-                var agent = new TzServerAgent();
-                agent.Settings.IsReadOnly = true;
-                agent.ServerAddress = "127.0.0.1:" + fixture.Server.Port;
-                agent.UseSSL = false;
-                string message;
-                Assert.True(agent.Connect(out message), message);
-                Assert.True(agent.Login(out message), message);
-                using (agent)
+                using (TzServerAgent agent = AgentServerTests.Connect(fixture))
                 {
                     var manager = new ServerCertificateManager(null, agent, instance.Name);
                     Assert.Contains(cert.Thumbprint, manager.GetCertificates(false).Select(c => c.Thumbprint));

@@ -391,7 +391,7 @@ namespace JalraRex
             { TzCommand.CMD_TEMPLATE_SETTINGS_INVALID_SAVE, c => c.bllSaveInvalidTemplateSettings() },
             // DMS (issue 21): Dokumente der Buchungen, Rechnungen und des Mandanten im DMS des Mandanten
             // (SourceProject/JalraRex.cs/OnTransaction_FileManager.cs); CMD_FILE_MANAGER_IMPORT_FILES und
-            // CMD_FILE_MANAGER_DOWNLOAD_FILE haben denselben Wert (0x1BF3, zwei Bedeutungen) und fehlen deshalb
+            // CMD_FILE_MANAGER_DOWNLOAD_FILE haben denselben Wert (0x1BF3, zwei Bedeutungen): eingetragen mit der des Downloads (unten)
             { TzCommand.CMD_FILE_MANAGER_GET_TRANSACTION_FILE, c => OnTransactionFileManager.GetTransactionDocument(c) },
             { TzCommand.CMD_FILE_MANAGER_SAVE_TRANSACTION_FILE, c => OnTransactionFileManager.LinkTransactionDocument(c) },
             { TzCommand.CMD_FILE_MANAGER_DELETE_TRANSACTION_FILE, c => OnTransactionFileManager.DeleteTransactionDocument(c) },
@@ -636,6 +636,16 @@ namespace JalraRex
             { TzCommand.CMD_SET_CLIENT_PASS, c => c.bllSetClientPass() },
             // Parteien zusammenführen (stop 34, 015 FormPartyMergeWizard; JalraRex/Server/TzNetClient.PartyMerge.cs)
             { TzCommand.CMD_PARTY_MERGE, c => c.bllMergeParties() },
+            // Client-API (024 TzClientManager) ohne gebauten Handler: Bankkonto speichern (SaveBankAccount; DATA_LIB1/D0/
+            // Tz0INetClient.NetClient.BankAccountSave.cs aus .Banks.cs), Buchungen eines Kontos (GetAccountPostings; SQLServer/
+            // SQLTransaction/Transaction/Transaction/OnAT.AccountPostings.cs aus OnAT.cs), Partei über ihre freie Nummer (FindFreeParty,
+            // aus dem Aufrufer geschrieben; JalraRex/Server/TzNetClient.Parties.cs), Beleg einer Buchung laden (FenvaVik.SAPI
+            // ClientManager.DownloadDocument(Guid): der Wert 0x1BF3 in der Bedeutung CMD_FILE_MANAGER_DOWNLOAD_FILE, die von
+            // CMD_FILE_MANAGER_IMPORT_FILES sendet nur 015 TzFormImport, das kein Code öffnet; SourceProject/JalraRex.cs/OnTransaction_FileManager.cs)
+            { TzCommand.CMD_MD_BANKACCOUNT_SAVE, c => c.bllSaveBankAccount() },
+            { TzCommand.CMD_GET_ACCOUNT_POSTINGS, c => OnAT.GetAccountPostings(c) },
+            { TzCommand.CMD_PARTY_FIND_FREE, c => c.bllFindFreeParty() },
+            { TzCommand.CMD_FILE_MANAGER_DOWNLOAD_FILE, c => OnTransactionFileManager.GetTransactionDocument(c) },
         };
 
         /// <summary>

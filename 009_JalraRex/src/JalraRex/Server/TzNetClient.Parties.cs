@@ -8,7 +8,8 @@ namespace JalraRex
 {
     /// <summary>
     /// Parteien (Adressen) des globalen Mandanten für die SAPI (024 TzClientManager) und TelneZa (025): speichern
-    /// (CMD_PARTY_SAVE), lesen (CMD_PARTY_GET), über die Nummer finden (CMD_PARTY_FIND), alle lesen (CMD_PARTIES_GET).
+    /// (CMD_PARTY_SAVE), lesen (CMD_PARTY_GET), über die Nummer finden (CMD_PARTY_FIND), über die freie Nummer finden
+    /// (CMD_PARTY_FIND_FREE), alle lesen (CMD_PARTIES_GET).
     /// Die Antwort einer einzelnen Partei trägt die Tabellen, die der Client liest (FillPartyData): Party, PartyPerson,
     /// Debtor, DebtorPerson, Creditor, CreditorPerson, PayMethod.
     /// </summary>
@@ -176,6 +177,29 @@ namespace JalraRex
         }
 
         /// <summary>
+        /// Findet eine Partei des globalen Mandanten über ihre freie, vom Benutzer vergebene Nummer (CMD_PARTY_FIND_FREE:
+        /// 024 TzClientManager.FindFreeParty, 028 FenvaVikManager.GetPartyByFreePartyNum; Tabelle Party, Spalte freePartyNum);
+        /// die Antwort wie bei CMD_PARTY_FIND, ohne Treffer PARTY_NOT_FOUND
+        /// </summary>
+        internal TzCommandError bllFindFreeParty()
+        {
+            DataTable partyIn = GetDataTableIn("Party");
+            if (partyIn == null || partyIn.Rows.Count != 1 || !partyIn.Columns.Contains("freePartyNum"))
+                return TzCommandError.INVALID_INPUT_PARAMETR;
+            string freePartyNum = Convert.ToString(partyIn.Rows[0]["freePartyNum"]).Trim();
+            if (freePartyNum.Length == 0)
+                return TzCommandError.INVALID_INPUT_PARAMETR;
+
+            TzDataRow party;
+            TzCommandError e = SelectParty(TzPartyFilter.freePartyNum, freePartyNum, out party);
+            if (e != TzCommandError.OK)
+                return e;
+            if (party == null)
+                return TzCommandError.PARTY_NOT_FOUND;
+            return AddPartyOut(party.ID);
+        }
+
+        /// <summary>
         /// Löscht Parteien des globalen Mandanten (CMD_PARTY_DELETE: Tabelle Party mit partyID, von 015 PartyDVManager über
         /// TzClient.DeleteParties und 025 TzClientManager.DeleteParty). Der TzRemover löscht die abhängigen Zeilen (Debitor,
         /// Kreditor, Zahlungswege, Produkte) mit und lehnt ab, wo eine Zeile die Partei noch braucht (Rechnungen, Zahlungen);
@@ -256,7 +280,7 @@ namespace JalraRex
         /// <summary>
         /// Die Partei des globalen Mandanten mit diesem Wert in der Spalte; null, wenn es sie nicht gibt
         /// </summary>
-        TzCommandError SelectParty(TzPartyFilter column, int value, out TzDataRow party)
+        TzCommandError SelectParty(TzPartyFilter column, object value, out TzDataRow party)
         {
             party = null;
             var dbm = new TzDBManager(this, TzTable.Party);

@@ -281,6 +281,22 @@ namespace Obbenix.Tests.Dms
 			ArchiveFindAndDownload("Archiv DocuWare AG", transactionID, "Beleg-DocuWare.pdf");
 		}
 
+		[Fact]
+		public void PostingDocument_UploadedToTheTransaction_ComesBackThroughItsTransaction()
+		{
+			// 024 FenvaVik.SAPI DownloadDocument(Guid): der Beleg über die Buchung (0x1BF3, CMD_FILE_MANAGER_DOWNLOAD_FILE)
+			Guid transactionID = ClientWithPosting("Archiv Download AG", "AW", DMSType.Obbenix, LocalProfile());
+			using (TzClientManager manager = LoginTo("Archiv Download AG"))
+			{
+				Document linked;
+				Assert.Equal(TzCommandError.OK, manager.LinkDocument(transactionID, Guid.Empty, archives.NewFile("Beleg-Download.pdf", "%PDF Download"), out linked));
+				string downloaded;
+				Assert.Equal(TzCommandError.OK, manager.DownloadDocument(transactionID, out downloaded));
+				Assert.Equal("%PDF Download", File.ReadAllText(downloaded));
+				manager.Logout();
+			}
+		}
+
 		static bool HasDocument(SqlConnection db, Guid transactionID)
 		{
 			using (var cmd = new SqlCommand("SELECT [hasDocument] FROM [Transaction] WHERE [transactionID] = @id", db))

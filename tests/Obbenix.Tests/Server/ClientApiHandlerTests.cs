@@ -11,8 +11,9 @@ namespace Obbenix.Tests.Server
 	/// <summary>
 	/// Handler der Client-API, die aus Dateien ausserhalb des Builds kamen (issue 39, Punkt 3): Saldo eines Kontos an einem Datum
 	/// (CMD_GET_ACCOUNT_CUSTOM_BALANCE), Buchung mit einem Eintrag des Bankauszugs verbinden (CMD_BANK_LINK_SET), Beträge einer
-	/// Kostenstelle (CMD_CC_AMOUNTS_GET) und eine Kennzahl (CMD_FR_TREE_GET, CMD_FR_TREE_GET_DATA), über 024 TzClientManager an den
-	/// TzServer der Testsammlung.
+	/// Kostenstelle (CMD_CC_AMOUNTS_GET) und eine Kennzahl (CMD_FR_TREE_GET, CMD_FR_TREE_GET_DATA); Bankkonto speichern
+	/// (CMD_MD_BANKACCOUNT_SAVE), Buchungen eines Kontos (CMD_GET_ACCOUNT_POSTINGS) und Partei über ihre freie Nummer
+	/// (CMD_PARTY_FIND_FREE), über 024 TzClientManager an den TzServer der Testsammlung.
 	/// </summary>
 	[Collection(TzServerCollection.Name)]
 	public class ClientApiHandlerTests
@@ -143,6 +144,68 @@ namespace Obbenix.Tests.Server
 					new DateTime(2026, 1, 1), new DateTime(2026, 12, 31), out decimal value, out string message));
 				Assert.Equal(string.Empty, message);
 				Assert.Equal(300m, value);
+			}
+		}
+
+		[Fact]
+		public void BankAccountSavedAndReadBack()
+		{
+			using (TzClientManager manager = ClientWithAccounts("Bankkonto API AG", "BK", out _, out _, out int bankID, out _))
+			{
+				var account = new BankAccount { Name = "Hausbank", Iban = "ch93 0076 2011 6238 5295 7", AccountFID = bankID, BankAccountType = TzBankAccountType.BankAccount };
+				TzCommandError saved = manager.SaveBankAccount(account);
+				Assert.True(saved == TzCommandError.OK, saved + ": " + manager.ErrorMessage);
+				Assert.True(account.ID > 0);
+
+				Assert.Equal(TzCommandError.OK, manager.LoadBankAccounts());
+				BankAccount read = Assert.Single(manager.BankAccounts);
+				Assert.Equal(account.ID, read.ID);
+				Assert.Equal("Hausbank", read.Name);
+				// die IBAN ohne Leerzeichen, gross
+				Assert.Equal("CH9300762011623852957", read.Iban);
+				Assert.Equal("1020", read.AccountCode);
+			}
+		}
+
+		[Fact]
+		public void PostingsOfAnAccountAsTheyWereMade()
+		{
+			using (TzClientManager manager = ClientWithAccounts("Kontoauszug API AG", "KZ", out _, out int cashID, out int bankID, out int costID))
+			{
+				Save(manager, new DateTime(2026, 3, 15), cashID, bankID, 300m);
+				Save(manager, new DateTime(2026, 6, 1), bankID, cashID, 120m);
+				// später erfasst, früher datiert
+				Save(manager, new DateTime(2026, 2, 1), costID, cashID, 50m);
+
+				Assert.Equal(TzCommandError.OK, manager.GetAccountPostings(cashID, new DateTime(2026, 1, 1), new DateTime(2026, 12, 31), out IData data));
+				var postings = data.Cast<BalancePosting>().ToList();
+				Assert.True(postings[0].IsCFPosting);
+				Assert.Equal(0m, postings[0].Balance);
+				// nach Datum: Beleg 3 (Miete an Kasse), 1 (Kasse an Bank), 2 (Bank an Kasse), mit laufendem Saldo
+				Assert.Equal(new[] { "3 2026-02-01 0 50 -50", "1 2026-03-15 300 0 250", "2 2026-06-01 0 120 130" },
+					postings.Skip(1).Select(p => $"{p.DocNum} {p.DocDate:yyyy-MM-dd} {p.DebitAmount:0.##} {p.CreditAmount:0.##} {p.Balance:0.##}"));
+
+				// die Periode ab April: was davor liegt, steht im Saldovortrag
+				Assert.Equal(TzCommandError.OK, manager.GetAccountPostings(cashID, new DateTime(2026, 4, 1), new DateTime(2026, 12, 31), out data));
+				postings = data.Cast<BalancePosting>().ToList();
+				Assert.Equal(2, postings.Count);
+				Assert.Equal(250m, postings[0].Balance);
+				Assert.Equal(130m, postings[1].Balance);
+			}
+		}
+
+		[Fact]
+		public void PartyFoundByItsFreeNumber()
+		{
+			using (TzClientManager manager = ClientWithAccounts("Freie Nummer AG", "FN", out _, out _, out _, out _))
+			{
+				var party = new Party { Name = "Lieferant Frei", FreePartyNum = "L-4711" };
+				Assert.Equal(TzCommandError.OK, manager.SaveParty(party));
+
+				Assert.Equal(TzCommandError.OK, manager.FindFreeParty("L-4711", out Party found));
+				Assert.Equal(party.ID, found.ID);
+				Assert.Equal("Lieferant Frei", found.Name);
+				Assert.Equal(TzCommandError.PARTY_NOT_FOUND, manager.FindFreeParty("L-0000", out _));
 			}
 		}
 	}

@@ -191,6 +191,8 @@ namespace Obbenix.Tests.Server
 				Assert.Equal(2, postings.Count);
 				Assert.Equal(250m, postings[0].Balance);
 				Assert.Equal(130m, postings[1].Balance);
+				// ein Konto, das der Mandant nicht hat
+				Assert.Equal(TzCommandError.UNDEFINED_ACCOUNT, manager.GetAccountPostings(999999, new DateTime(2026, 1, 1), new DateTime(2026, 12, 31), out data));
 			}
 		}
 

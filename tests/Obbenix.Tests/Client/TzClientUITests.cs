@@ -1,7 +1,9 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using combit.Reporting;
 using IxtaVik;
 using Obbenix.Tests.Server;
 using PelriDor;
@@ -341,6 +343,56 @@ namespace Obbenix.Tests.Client
 					Assert.False(coaButton.Items.OfType<TzCOANavPane>().Single().Accessed);
 				});
 				Assert.Equal(0, messages);
+				client.Disconnect();
+			}
+		}
+
+		/// <summary>
+		/// "Schliessen" der Berichtsvorschau (TzReportSeparateWindow, Schaltfläche 114) schliesst nur die Vorschau: unter Mono
+		/// fehlte PostMessage aus user32, und Mono beendete auf den unbehandelten Fehler hin alle Fenster, das Hauptfenster zuerst.
+		/// </summary>
+		[Fact]
+		public void ClosingAReportPreviewLeavesTheMainWindowOpen()
+		{
+			// eine Vorschaudatei (das Fenster löscht sie beim Schliessen)
+			string file = Path.Combine(Path.GetTempPath(), "Vorschau" + Guid.NewGuid().ToString("N") + ".ll");
+			File.WriteAllText(file, "<html><body><h2>Bilanz</h2></body></html>");
+			using (TzClient client = new TzClient())
+			{
+				TzFormClientSelectionTests.LoginTopUser(client, Address);
+				WithMainWindow(client, mainForm =>
+				{
+					Exception failure = null;
+					using (TzReportSeparateWindow preview = new TzReportSeparateWindow())
+					using (Timer press = new Timer { Interval = 300 })
+					{
+						// wie der Benutzer: "Schliessen" in der Leiste der Vorschau; schliesst sie sich nicht, schliesst der Test sie
+						int ticks = 0;
+						press.Tick += (s, e) =>
+						{
+							if (ticks++ > 0)
+							{
+								preview.Close();
+								return;
+							}
+							ToolStrip bar = preview.Controls.OfType<ListLabelPreviewControl>().Single().Controls.OfType<ToolStrip>().Single();
+							try
+							{
+								bar.Items.Cast<ToolStripItem>().Single(i => Equals(i.Tag, ListLabelPreviewControl.ButtonClose)).PerformClick();
+							}
+							catch (Exception ex)
+							{
+								failure = ex;
+							}
+						};
+						press.Start();
+						preview.PreviewFile("Bilanz", file);
+						Assert.Null(failure);
+						Assert.Equal(1, ticks);
+					}
+					Assert.False(mainForm.IsDisposed);
+					Assert.True(mainForm.Visible);
+				});
 				client.Disconnect();
 			}
 		}

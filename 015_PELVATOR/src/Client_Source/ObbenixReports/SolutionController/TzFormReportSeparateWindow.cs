@@ -294,7 +294,11 @@ namespace PelvaTor
             }
             if (showError)
             {
-                TzReportSeparateWindow.PostMessage(this.Handle, 0x0010, 0, 0);
+                // ohne user32 (Mono unter Linux) dasselbe über WinForms: später im Thread des Fensters schliessen
+                if (TzTypesSettings.IsLinux)
+                    this.BeginInvoke(new MethodInvoker(this.Close));
+                else
+                    TzReportSeparateWindow.PostMessage(this.Handle, 0x0010, 0, 0);
             }
         }
 
@@ -743,7 +747,11 @@ namespace PelvaTor
         {
             if (e.ButtonID == 114)
             {
-                TzReportSeparateWindow.PostMessage(this.Handle, 0x0010, 0, 0);
+                // ohne user32 (Mono unter Linux) dasselbe über WinForms: nach dem Klick schliessen
+                if (TzTypesSettings.IsLinux)
+                    this.BeginInvoke(new MethodInvoker(this.Close));
+                else
+                    TzReportSeparateWindow.PostMessage(this.Handle, 0x0010, 0, 0);
             }
         }
 

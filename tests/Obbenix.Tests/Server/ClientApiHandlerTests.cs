@@ -128,6 +128,34 @@ namespace Obbenix.Tests.Server
 			}
 		}
 
+		// Berichtssprache des Benutzers im Mandanten (024 ClientSAPIWrp SetRepLanguage): eine unbekannte wird verweigert, die
+		// gesetzte zeigt eine neue Anmeldung im Mandanten nach der Abmeldung als currRepLanguageFID
+		[Fact]
+		public void ReportLanguageOfTheUserInTheClient()
+		{
+			using (TzClientManager manager = ClientWithAccounts("Berichtssprache AG", "BS", out _, out _, out _, out _))
+			{
+				var language = new RepLanguage();
+				using (var db = fixture.OpenDatabase())
+					language[TzRepLanguageFilter.repLanguageID].Value = Convert.ToInt32(new SqlCommand(
+						"INSERT INTO [RepLanguage] ([code], [name], [isSystem]) VALUES ('BS', 'Berichtssprache', 0); SELECT SCOPE_IDENTITY()", db).ExecuteScalar());
+				var unknown = new RepLanguage();
+				unknown[TzRepLanguageFilter.repLanguageID].Value = 987654;
+
+				Assert.Equal(TzCommandError.OK, manager.SetRepLanguage(language));
+				Assert.Equal(TzCommandError.IntegrityFailure, manager.SetRepLanguage(unknown));
+				Guid clientGuid = manager.Client.GUID;
+				Assert.Equal(TzCommandError.OK, manager.Logout());
+				using (Connection c = fixture.Connect())
+				{
+					using (TzQuery answer = c.Login("TopUser", string.Empty))
+						Assert.Equal(TzCommandError.OK, answer.Result);
+					using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, TzBooksTests.CurrentClient(clientGuid)))
+						Assert.Equal(language.ID, (int)answer.DS.Tables["Current"].Rows[0]["currRepLanguageFID"]);
+				}
+			}
+		}
+
 		[Fact]
 		public void FinancialRatioOfTheClient()
 		{

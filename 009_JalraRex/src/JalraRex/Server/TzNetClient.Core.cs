@@ -220,6 +220,9 @@ namespace JalraRex
             // Firmenlizenz speichern/umbenennen und löschen (adm30: 026 LicenseManagementControl) (JalraRex/Server/TzNetClient.License.cs)
             { TzCommand.SetCompanyLicense, c => c.bllSetCompanyLicense() },
             { TzCommand.CMD_COMPANY_LICENSE_REMOVE, c => c.bllDeleteCompanyLicense() },
+            // Berichtssprache des Benutzers im Mandanten setzen (024 ClientSAPIWrp SetRepLanguage; IxteRio.ObbenixC.TelbeNix/TzReportsManager.Languages.cs
+            // aus TzReportsManager.cs)
+            { TzCommand.CMD_REPORT_LANGUAGE_SET_DEFAULT, c => TzReportsManager.bllSetCurrentReportLanguage(c) },
             // Aktualisierung des Clients: Versionsliste und Setup-Datei des Servers (issue 19, adm29: 026 UpdateWindow, FenvaVikFileProvider) (ObbeNix_DLL/OnDocuments/OnUpdate.cs)
             { TzCommand.EnumUpdatesVersions, c => OnUpdate.GetVersionList(c) },
             { TzCommand.UpdateFileCopy, c => OnUpdate.GetSetupFile(c) },

@@ -83,5 +83,33 @@ namespace Obbenix.Tests.Admin
                 File.Delete(file);
             }
         }
+
+        // Notfallcode und neue Lizenz, wie 030 TzUtils.LicenseEmergency und LicenseUpdate sie senden: der Lizenzdienst verweigert
+        // den Import, der Server antwortet mit dem Fehler des Befehls und der Meldung des Dienstes, ohne Lizenz.
+        [Fact]
+        public void EmergencyCodeAndLicenseImportAreRefused()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                foreach (var ask in new[] { (TzCommand.CMD_LICENSE_EMERGENCY_SET, "emergencyCode", "1234-5678", TzCommandError.ecATLAS_INVALID_EMERGENCY_CODE),
+                    (TzCommand.CMD_LICENSE_INFO_SET, "licenseXML", "<license/>", TzCommandError.LICENSE_ERROR) })
+                {
+                    var ds = new DataSet("DS");
+                    DataTable t = ds.Tables.Add("LicenseInfo");
+                    t.Columns.Add(ask.Item2, typeof(string));
+                    t.Rows.Add(ask.Item3);
+                    using (TzQuery answer = c.Ask(ask.Item1, ds))
+                    {
+                        Assert.Equal(ask.Item4, answer.Result);
+                        Assert.False(answer.DS.Tables.Contains("LicenseInfo"));
+                        string caption, message, description;
+                        answer.GetErrorMessage(out caption, out message, out description);
+                        Assert.False(string.IsNullOrEmpty(message + description));
+                    }
+                }
+            }
+        }
     }
 }

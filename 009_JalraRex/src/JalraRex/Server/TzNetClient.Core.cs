@@ -220,8 +220,11 @@ namespace JalraRex
             // Firmenlizenz speichern/umbenennen und löschen (adm30: 026 LicenseManagementControl) (JalraRex/Server/TzNetClient.License.cs)
             { TzCommand.SetCompanyLicense, c => c.bllSetCompanyLicense() },
             { TzCommand.CMD_COMPANY_LICENSE_REMOVE, c => c.bllDeleteCompanyLicense() },
-            // Berichtssprache des Benutzers im Mandanten setzen (024 ClientSAPIWrp SetRepLanguage; IxteRio.ObbenixC.TelbeNix/TzReportsManager.Languages.cs
-            // aus TzReportsManager.cs)
+            // Lizenz aktualisieren und Notfallcode (030 TzUtils.LicenseUpdate, LicenseEmergency; JalraRex/Server/TzNetClient.License.cs,
+            // SetEmergencyCode aus _App/TZ/TZSLib/TzNetClient.cs); Berichtssprache des Benutzers im Mandanten setzen (024 ClientSAPIWrp
+            // SetRepLanguage; IxteRio.ObbenixC.TelbeNix/TzReportsManager.Languages.cs aus TzReportsManager.cs)
+            { TzCommand.CMD_LICENSE_INFO_SET, c => c.bllSetLicenseInfo() },
+            { TzCommand.CMD_LICENSE_EMERGENCY_SET, c => c.SetEmergencyCode() },
             { TzCommand.CMD_REPORT_LANGUAGE_SET_DEFAULT, c => TzReportsManager.bllSetCurrentReportLanguage(c) },
             // Aktualisierung des Clients: Versionsliste und Setup-Datei des Servers (issue 19, adm29: 026 UpdateWindow, FenvaVikFileProvider) (ObbeNix_DLL/OnDocuments/OnUpdate.cs)
             { TzCommand.EnumUpdatesVersions, c => OnUpdate.GetVersionList(c) },

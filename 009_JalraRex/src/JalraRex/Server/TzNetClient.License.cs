@@ -108,5 +108,55 @@ namespace JalraRex
 				File.Delete(TzLicenseManager.GetFileNameByGroup((string)row["companyName"]));
 			return result;
 		}
+
+		/// <summary>
+		/// Lizenz aktualisieren (030 TzUtils.LicenseUpdate, CMD_LICENSE_INFO_SET): die neue Lizenz "licenseXML" geht an den
+		/// Lizenzdienst der Hauptlizenz oder der Firmenlizenz "companyName", die Antwort ist die Lizenz. Einen Handler dafür gibt
+		/// es in keiner Quelle; geschrieben wie bllSetCompanyLicense.
+		/// </summary>
+		internal TzCommandError bllSetLicenseInfo()
+		{
+			TzServerLicenseInstance license;
+			TzCommandError result = OpenLicense(out license);
+			if (result != TzCommandError.OK)
+				return result;
+			if (license.ImportXMLLicense((string)ds_in.Tables["LicenseInfo"].Rows[0]["licenseXML"]) != 0)
+			{
+				AddErrorMessage(license.GetLastErrorMsg());
+				return TzCommandError.LICENSE_ERROR;
+			}
+			AddOutTable(LicenseInfoTable(license));
+			return result;
+		}
+
+		/// <summary>
+		/// Notfallcode (030 TzUtils.LicenseEmergency, CMD_LICENSE_EMERGENCY_SET), aus _App/TZ/TZSLib/TzNetClient.cs hierher
+		/// verschoben: der Code geht über die Hauptlizenz an den Lizenzdienst; verweigert er ihn, geht dessen Meldung an den Client.
+		/// </summary>
+		internal TzCommandError SetEmergencyCode()
+		{
+			TzCommandError err;
+
+			if ((err = CheckOnInputValues(ds_in, "LicenseInfo", 1, "emergencyCode", typeof(string), -1)) != 0)
+				return err;
+
+			if (TzLicenseServer.Status == TzLicenseStatus.Emergency)
+				return TzCommandError.ecATLAS_EMERGENCY_IS_ALREADY_ACTIVATED;
+
+			if (TzLicenseServer.LicenseInstance.ImportEmergency(ds_in.Tables["LicenseInfo"].Rows[0]["emergencyCode"].ToString()) != 0)
+			{
+				AddErrorMessage(TzLicenseServer.LicenseInstance.GetLastErrorMsg());
+				return TzCommandError.ecATLAS_INVALID_EMERGENCY_CODE;
+			}
+
+			DataTable dt = new DataTable("LicenseInfo");
+			dt.Columns.Add("licenseXML", typeof(string));
+			DataRow dr = dt.NewRow();
+			dt.Rows.Add(dr);
+			dr["licenseXML"] = TzLicenseServer.LicenseInstance.LicenseXML;
+			AddOutTable(dt);
+
+			return err;
+		}
 	}
 }

@@ -29,29 +29,7 @@ namespace JalraRex
   {
     #region USER ACTIONS
 
-    internal TzCommandError SetEmergencyCode()
-        {
-            TzCommandError err;
-
-            if ((err = CheckOnInputValues(ds_in, "LicenseInfo", 1, "emergencyCode", typeof(string), -1)) != 0)
-                return err;
-
-            if (TzLicenseServer.Status == TzLicenseStatus.Emergency)
-                return TzCommandError.ecATLAS_EMERGENCY_IS_ALREADY_ACTIVATED;
-                
-            if(TzLicenseServer.ImportEmergency(ds_in.Tables["LicenseInfo"].Rows[0]["emergencyCode"].ToString()) != 0)
-                return TzCommandError.ecATLAS_INVALID_EMERGENCY_CODE;
-
-            DataTable dt = new DataTable("LicenseInfo");
-            dt.Columns.Add("licenseXML", typeof(string));
-            DataRow dr = dt.NewRow();
-            dt.Rows.Add(dr);
-            dr["licenseXML"] = TzLicenseServer.LicenseInstance.LicenseXML;
-            AddOutTable(dt);
-
-            return err;
-        
-        }
+    // SetEmergencyCode: nach JalraRex/Server/TzNetClient.License.cs verschoben (im Build)
 
         internal TzCommandError AddMobileDevice()
         {

@@ -134,34 +134,7 @@ namespace JalraRex
             return account != null;
         }
 
-        private static TzCommandError GetInvoicePaymentPostings(TzNetClient TZ_CI, Guid[] invoiceIds, out DataTable dt_PaymentPosting)
-        {
-            TzCommandError error = IsOk;
-
-            TzDBManager m_db = new TzDBManager(TZ_CI);
-            m_db.Table = TzTable.Posting;
-            m_db.SelFlt = m_db.SelFlt.All;
-
-            if (invoiceIds.Length == 1)
-            {
-                m_db.Criteria.Add(TzPostingFilter.Transaction, TzSQLOperator.Equal, invoiceIds[0]);
-            }
-            else
-            {
-                m_db.Criteria.Add(TzPostingFilter.Transaction, TzSQLOperator.In, invoiceIds);
-            }
-
-            m_db.Criteria.Add(TzPostingFilter.CountryID, TzSQLOperator.Different, TzPostingFilter.Transaction);
-            m_db.Criteria.Add(TzPostingFrnFilter.IsCountryMain, TzSQLOperator.Equal, false);
-
-            m_db.SetParam(TzFieldParam.FiscalYearID, TZ_CI.FiscalYearID);
-
-            error = m_db.dbSelect(out dt_PaymentPosting);
-            if (error != IsOk) { return error; }
-
-            dt_PaymentPosting.TableName = "PaymentPosting";
-            return error;
-        }
+        // GetInvoicePaymentPostings: in dieses Schema gebracht nach JalraRex/code/BLL/OnInvoice.cs verschoben (im Build)
 
         private static TzCommandError GetQrCodePaymethods(TzNetClient TZ_CI, string iban, string currencyCode, int partyNum, out DataTable dtPayMethod)
         {

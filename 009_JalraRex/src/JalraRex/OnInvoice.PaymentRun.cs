@@ -9,7 +9,8 @@ namespace JalraRex
     /// (CMD_PAYMENT_INVOICE_LIST_GET): die Zahlungslauf-Maske (015 TzPaymentRunEditor), die Rechnungswahl des Abgleichs
     /// (015 TzInvoiceViewControl) und die manuelle Zahlung (015 TzManualPaymentEditor) senden die Tabelle "InvoiceFilter"
     /// (openStatus, discDate, personRoleFID, optional invoiceFID, partyFID, selectNextFY) und lesen die Tabelle "Invoice";
-    /// ebenso CMD_INVOICE_LIST_GET (bllGetInvoiceList: 015 TzFormReminder; die Rechnungen einer Liste "Invoice" für den Abgleich).
+    /// ebenso CMD_INVOICE_LIST_GET (bllGetInvoiceList: 015 TzFormReminder; die Rechnungen einer Liste "Invoice" für den Abgleich)
+    /// und CMD_INVOICE_GET mit "InvoiceFilter" (BizBus InvoiceQueryMsgHandler: Rechnungsdatum dateFrom bis dateUntil, withPostings).
     /// Aus bllGetPaymentInvoiceList und bllGetInvoiceList (selectNextFY) von TordaVo/src/application/documents/OnInvoice.cs
     /// (Schema einer anderen Fassung) in dieses Schema gebracht. Das Lesen je Rolle unterliegt der Lizenz der Debitoren/Kreditoren (TzDBManager).
     /// </summary>
@@ -91,6 +92,13 @@ namespace JalraRex
 
                 if (filterTable.Columns.Contains("discDate") && !filter.IsNull("discDate"))
                     discountDate = (DateTime)filter["discDate"];
+
+                // Rechnungen eines Zeitraums (BizBus InvoiceQueryMsgHandler über CMD_INVOICE_GET)
+                if (filterTable.Columns.Contains("dateFrom") && filterTable.Columns.Contains("dateUntil"))
+                {
+                    DBMgr.Criteria.Add(TzInvoiceFilter.invoiceDate, TzSQLOperator.GreaterOrEqual, filter["dateFrom"]);
+                    DBMgr.Criteria.Add(TzInvoiceFilter.invoiceDate, TzSQLOperator.LessOrEqual, filter["dateUntil"]);
+                }
             }
 
             // die gewählten Rechnungen (Tabelle "Invoice" mit invoiceID; 015 TzFormReconcilationPaymentRun, FillReconciliationInvoices)
@@ -108,6 +116,21 @@ namespace JalraRex
                 return tmpError;
 
             TZ_CI.AddOutTable(invoiceTable);
+
+            // mit den Buchungen der Rechnungen (withPostings; BizBus InvoiceQueryMsgHandler liest je Beleg die Positionen)
+            if (TZ_CI.ds_in.Tables.Contains("InvoiceFilter") && TZ_CI.ds_in.Tables["InvoiceFilter"].Columns.Contains("withPostings"))
+            {
+                var invoiceIDArray = TableColumnToArray(invoiceTable, "invoiceID");
+                DBMgr.Table = TzTable.Posting;
+                DBMgr.SelFlt = DBMgr.SelFlt.All;
+                DBMgr.FrnFlt = DBMgr.FrnFlt.Empty | TzPostingFrnFilter.accountCode | TzPostingFrnFilter.vatCode;
+                DBMgr.Criteria.Add(TzPostingFilter.invoiceFID, TzSQLOperator.In, invoiceIDArray);
+                TzDataTable postingsTable;
+                tmpError = DBMgr.dbSelectSplit(out postingsTable, invoiceIDArray);
+                if (tmpError != TzCommandError.OK)
+                    return tmpError;
+                TZ_CI.AddOutTable(postingsTable);
+            }
             return TzCommandError.OK;
         }
     }

@@ -122,6 +122,12 @@ namespace JalraRex
 
         internal static TzCommandError bllGetManualPayments(TzNetClient TZ_CI)
         {
+            // die Zahlungen zu Rechnungsnummern (Tabelle "Invoice", BizBus InvoicePaymentsQueryMsgHandler) und eines Zeitraums
+            // (Tabelle "Payment", 024 TzClientManager.LoadManualPayments): JalraRex/OnInvoice.InvoicePayments.cs, JalraRex/OnPayment.Get.cs
+            if (TZ_CI.ds_in.Tables.Contains("Invoice"))
+                return OnInvoice.GetInvoicePayments(TZ_CI);
+            if (TZ_CI.ds_in.Tables.Contains("Payment"))
+                return GetPayments(TZ_CI);
             TzDBManager dbm = new TzDBManager(TZ_CI, TzTable.Payment);
             dbm.Criteria.Add(TzPaymentFrnFilter.fiscalYearFID, TzSQLOperator.Equal, TZ_CI.FiscalYearID);
             return GetDataViewTable(TZ_CI, dbm);

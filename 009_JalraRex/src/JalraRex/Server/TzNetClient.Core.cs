@@ -493,6 +493,15 @@ namespace JalraRex
             { TzCommand.CMD_INVOICES_GET, c => OnInvoice.bllGetInvoices(c) },
             // alle Rechnungen des Mandanten (024 TzClientManager.LoadInvoices; JalraRex/OnInvoice.LoadInvoices.cs)
             { TzCommand.CMD_INVOICES_LOAD, c => OnInvoice.bllLoadInvoices(c) },
+            // Rechnung und Zahlung der Client-API und des BizBus: eine Rechnung über ID, Nummer oder Nummer des Absenders (024
+            // TzClientManager.LoadInvoice, FindInvoice, FindFreeInvoices; mit "InvoiceFilter" BizBus InvoiceQueryMsgHandler;
+            // JalraRex/code/BLL/OnInvoice.cs, JalraRex/OnInvoice.FindInvoice.cs aus TordaVo), eine Zahlung (024 LoadManualPayment) und
+            // die Zahlungen eines Zeitraums (BizBus PaymentQueryMsgHandler), aus den Aufrufern geschrieben (JalraRex/OnPayment.Get.cs)
+            { TzCommand.CMD_INVOICE_GET, c => OnInvoice.bllGetInvoice(c) },
+            { TzCommand.CMD_INVOICE_FIND, c => OnInvoice.bllFindInvoice(c) },
+            { TzCommand.CMD_INVOICE_FIND_FREE, c => OnInvoice.bllFindFreeInvoice(c) },
+            { TzCommand.CMD_PAYMENT_GET, c => OnPayment.bllGetPayment(c) },
+            { TzCommand.CMD_INVOICE_GET_PAYMENT_INFO, c => OnPayment.GetPayments(c) },
             // Rechnungen löschen (pay28; 015 TzInvoiceDVManager.DeleteRows über 024 TzClientManager.DeleteInvoices; JalraRex/OnInvoice.DeleteInvoice.cs)
             { TzCommand.CMD_INVOICE_DELETE, c => OnInvoice.bllDeleteInvoice(c) },
             // Kreditorenrechnungen freigeben/Freigabe aufheben (015 TzPayablesInvoiceDVManager.Release; JalraRex/OnInvoice.Release.cs)

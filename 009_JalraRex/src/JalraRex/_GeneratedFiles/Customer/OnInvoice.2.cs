@@ -407,54 +407,6 @@ namespace JalraRex
       TZ_CI.AddOutTable(drTrans.ExportToDataTable());
       return tzCommandError;
     }
-    internal static TzCommandError GetInvoicePayments(TzNetClient TZ_CI)
-    {
-      TzCommandError tzCommandError = TzCommandError.csNoError;
-      tzCommandError = TzDataManager.CheckInputValues(TZ_CI, TzTable.tbInvoice, -1,
-                                        TzFilter.EmptyFilter | TzInvoiceFilter.invoiceNum);
-      if (tzCommandError != TzCommandError.csNoError)
-      {
-        return tzCommandError;
-      }
-      if (!TZ_CI.Access(TzAccessArea.General, TzAccessMethod.Create))
-      {
-        return TzCommandError.csNoGenAccess;
-      }
-      ArrayList   alIn      = TableColumnToArray(TZ_CI.ds_in.Tables["Invoice"], "freeInvoiceNum");
-      TzDBManager dbInfo    = new TzDBManager(TZ_CI);
-      dbInfo.Table  = TzTable.tbInvoice;
-      dbInfo.SelFlt = dbInfo.SelFlt.All;
-      dbInfo.FrnFlt = dbInfo.FrnFlt.Empty | TzInvoiceFrnFilter.invoiceClosingDate |
-                      TzInvoiceFrnFilter.creditorPayDate | TzInvoiceFrnFilter.debtorPayDate;
-      dbInfo.Criteria.Add(TzInvoiceFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
-      dbInfo.Criteria.Add(TzInvoiceFilter.isCancelled, TzSQLOperator.Equal, false, true);
-      dbInfo.Criteria.Add(TzInvoiceFilter.personRoleFID, TzSQLOperator.Equal, 2, true);
-      dbInfo.Criteria.Add(TzInvoiceFilter.invoiceNum, TzSQLOperator.In, alIn, true);
-      dbInfo.SetParam(TzFieldParam.ParamFiscalYear, TZ_CI.FiscalYearID);
-      TzDataTable dtInvoice;
-      tzCommandError = dbInfo.dbSelectSplit(out dtInvoice, alIn, false);
-      if (tzCommandError != TzCommandError.csNoError)
-      {
-        return tzCommandError;
-      }
-      List<Guid> guidInvoice = dtInvoice.Rows.Select(dr => dr.Guid).ToList();
-      dbInfo.Table  = TzTable.tzPosting;
-      dbInfo.SelFlt = dbInfo.SelFlt.All;
-      dbInfo.FrnFlt = dbInfo.FrnFlt.Empty | TzPostingFrnFilter.postingAmount | TzPostingFrnFilter.postingDate |
-                      TzPostingFrnFilter.postingText;
-      dbInfo.Criteria.Add(TzPostingFrnFilter.isDebitPosting, TzSQLOperator.Equal, false, true);
-      dbInfo.Criteria.Add(TzPostingFrnFilter.isPostingInclVat, TzSQLOperator.Equal, true, true);
-      dbInfo.Criteria.Add(TzPostingFilter.bookingType, TzSQLOperator.Equal, 3, true);
-      dbInfo.Criteria.Add(TzPostingFilter.guidObjectFID, TzSQLOperator.In, guidInvoice, true);
-      TzDataTable dtPosting;
-      tzCommandError = dbInfo.dbSelectSplit(out dtPosting, guidInvoice, false);
-      if (tzCommandError != TzCommandError.csNoError)
-      {
-        return tzCommandError;
-      }
-      TZ_CI.AddOutTable(dtInvoice);
-      TZ_CI.AddOutTable(dtPosting);
-      return tzCommandError;
-    }
+    // GetInvoicePayments: in dieses Schema gebracht nach JalraRex/OnInvoice.InvoicePayments.cs verschoben (im Build)
   }
 }

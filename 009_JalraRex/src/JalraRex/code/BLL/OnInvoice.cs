@@ -1,29 +1,29 @@
 using System;
-using BizBus.BASection.Finance;
-using BizBus.BASection.Invoice;
 using System.Collections.Generic;
 using IxtaVik;
-using IxtaVik.Finance;
-using IxtaVik.Invoice;
-using Newtonsoft.Json.Linq;
-using BizBus.BASection.Application;
-using JalraRex.code.BLL;
-using JalraRex.code.BLL.Models.Request.Invoice;
 using System.Data;
 using System.Linq;
-using JalraRex.code.BLL.Models.Response.Invoice;
 
 namespace JalraRex
 {
+    /// <summary>
+    /// Eine Rechnung mit Beleg, Buchungen und Zahlungsbuchungen lesen: über ihre ID (CMD_INVOICE_GET, 024
+    /// TzClientManager.LoadInvoice/LoadInvoiceByPosting; mit der Tabelle "InvoiceFilter" die Liste des BizBus
+    /// InvoiceQueryMsgHandler) und über die Rechnungsnummer des Absenders (CMD_INVOICE_FIND_FREE, 024 FindFreeInvoice(s)).
+    /// In dieses Schema gebracht: die Nummer des Absenders ist freeInvoiceNum, nicht gelöschte Rechnungen (isDeleted),
+    /// die Zahlungsbuchungen sind die Buchungen anderer Belege mit invoiceFID der Rechnung. Mit der Rolle als Kriterium
+    /// prüft TzDBManager die Lizenz der Debitoren/Kreditoren (die Demo-Lizenz verbirgt die Rechnungen); dbm: der
+    /// Datenzugriff auf die Rechnungen, ohne Angabe einer mit Lizenzprüfung wie im Befehl.
+    /// </summary>
     internal partial class OnInvoice : SQLTransaction
     {
-		internal static TzCommandError bllFindFreeInvoice(TzNetClient TZ_CI)
+		internal static TzCommandError bllFindFreeInvoice(TzNetClient TZ_CI, TzDBManager dbm = null)
 		{
 			TzCommandError err;
-			TzDBManager dbm = new TzDBManager(TZ_CI);
+			dbm = dbm ?? new TzDBManager(TZ_CI);
 
 			err = TzDataManager.CheckInputValues(TZ_CI, TzTable.Invoice, 1, TzFilter.EmptyFilter |
-				TzInvoiceFilter.BillingCycleID | TzInvoiceFilter.PersonRoleID);
+				TzInvoiceFilter.freeInvoiceNum | TzInvoiceFilter.PersonRoleID);
 
 			if (err != TzCommandError.NoError) return err;
 
@@ -55,11 +55,11 @@ namespace JalraRex
 
             dbm.Table = TzTable.Invoice;
 			dbm.SelFlt = dbm.SelFlt.All;
-			dbm.FrnFlt = dbm.FrnFlt.Empty | invoiceFrnFilter;
+			dbm.FrnFlt = dbm.FrnFlt.Empty | invoiceOutFrnFilter;
 			dbm.Criteria.Add(TzInvoiceFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
-			dbm.Criteria.Add(TzInvoiceFilter.BillingCycleID, TzSQLOperator.Equal, dr[TzInvoiceFilter.BillingCycleID].StringTrimValue, true);
+			dbm.Criteria.Add(TzInvoiceFilter.freeInvoiceNum, TzSQLOperator.Equal, dr[TzInvoiceFilter.freeInvoiceNum].StringTrimValue, true);
 			dbm.Criteria.Add(TzInvoiceFilter.PersonRoleID, TzSQLOperator.Equal, (int)personRole, true);
-			dbm.Criteria.Add(TzInvoiceFilter.IsPosted, TzSQLOperator.Equal, false, true);
+			dbm.Criteria.Add(TzInvoiceFilter.isDeleted, TzSQLOperator.Equal, false, true);
 			if (partyFID != -1)
 				dbm.Criteria.Add(TzInvoiceFilter.PersonID, TzSQLOperator.Equal, partyFID, true); //only if a partyFID is set
 
@@ -78,6 +78,18 @@ namespace JalraRex
 				return TzCommandError.MultipleInvoicesFound;
 			}
 
+			return GetInvoiceData(TZ_CI, dtLazy, withPaymentPostings);
+		}
+
+		// die Felder der Rechnung, die 024 (DradaVel.Invoice) liest (wie CMD_INVOICES_LOAD)
+		static readonly TzFilter invoiceOutFrnFilter = TzFilter.EmptyFilter | TzInvoiceFrnFilter.partyNum | TzInvoiceFrnFilter.partyName |
+			TzInvoiceFrnFilter.partyShortName | TzInvoiceFrnFilter.currencyCode | TzInvoiceFrnFilter.accountCode | TzInvoiceFrnFilter.payTermCode |
+			TzInvoiceFrnFilter.bankAccountFID | TzInvoiceFrnFilter.balance | TzInvoiceFrnFilter.balanceFC | TzInvoiceFrnFilter.currentReminder;
+
+		/// <summary>Die Rechnungen (Tabelle Invoice), ihre Belege mit Buchungen und auf Wunsch die Zahlungsbuchungen in die Antwort</summary>
+		internal static TzCommandError GetInvoiceData(TzNetClient TZ_CI, DataTable dtLazy, bool withPaymentPostings)
+		{
+			TzCommandError err;
 			HashSet<Guid> invoiceIDs = new HashSet<Guid>();
 			IList<TzDataRow> transPar = new List<TzDataRow>();
 			foreach (var row in dtLazy.Rows.Cast<DataRow>())
@@ -86,7 +98,7 @@ namespace JalraRex
 				var invoiceID = (Guid)row["invoiceID"];
 				invoiceIDs.Add(invoiceID);
 				transRow.Guid = invoiceID;
-				transRow[TzTransactionFilter.PsFilt].Value = 3;
+				transRow[TzTransactionFilter.transactionTypeFID].Value = (int)TzTransactionType.Invoice;
 				transPar.Add(transRow);
 			}
 
@@ -94,6 +106,7 @@ namespace JalraRex
 
 			if (err != TzCommandError.NoError) return err;
 
+			dtLazy.TableName = "Invoice";
 			TZ_CI.AddOutTable(dtLazy);
 
 			if (dtTrans != null)
@@ -112,10 +125,43 @@ namespace JalraRex
 			return err;
 		}
 
-        internal static TzCommandError bllGetInvoice(TzNetClient TZ_CI)
+        // aus Obbenix_JALRAREX_df2673ed1eae43ef_file_18.cs hierher verschoben: die Buchungen anderer Belege auf die Rechnungen
+        internal static TzCommandError GetInvoicePaymentPostings(TzNetClient TZ_CI, Guid[] invoiceIds, out DataTable dt_PaymentPosting)
+        {
+            TzCommandError error = TzCommandError.OK;
+
+            TzDBManager m_db = new TzDBManager(TZ_CI);
+            m_db.Table = TzTable.Posting;
+            m_db.SelFlt = m_db.SelFlt.All;
+            m_db.FrnFlt = m_db.FrnFlt.Empty | TzPostingFrnFilter.accountCode | TzPostingFrnFilter.docDate;
+
+            if (invoiceIds.Length == 1)
+            {
+                m_db.Criteria.Add(TzPostingFilter.invoiceFID, TzSQLOperator.Equal, invoiceIds[0]);
+            }
+            else
+            {
+                m_db.Criteria.Add(TzPostingFilter.invoiceFID, TzSQLOperator.In, invoiceIds);
+            }
+
+            m_db.Criteria.Add(TzPostingFilter.transactionFID, TzSQLOperator.NotEqual, TzPostingFilter.invoiceFID);
+            m_db.Order.Add(TzPostingFrnFilter.docDate);
+
+            error = m_db.dbSelect(out dt_PaymentPosting);
+            if (error != TzCommandError.OK) { return error; }
+
+            dt_PaymentPosting.TableName = "PaymentPosting";
+            return error;
+        }
+
+        internal static TzCommandError bllGetInvoice(TzNetClient TZ_CI, TzDBManager dbm = null)
 		{
+			// die Rechnungen eines Zeitraums mit ihren Buchungen (Tabelle "InvoiceFilter" des BizBus InvoiceQueryMsgHandler), wie CMD_INVOICE_LIST_GET
+			if (TZ_CI.ds_in.Tables.Contains("InvoiceFilter"))
+				return bllGetInvoicesForPaymentRun(TZ_CI);
+
 			TzCommandError err = TzCommandError.NoError;
-			TzDBManager dbm = new TzDBManager(TZ_CI);
+			dbm = dbm ?? new TzDBManager(TZ_CI);
 			var ds_in = TZ_CI.ds_in;
 			var ds_out = TZ_CI.ds_out;
 			err = TzDataManager.CheckInputValues(TZ_CI, TzTable.Transaction, 1, TzFilter.EmptyFilter | TzTransactionFilter.TransactionID);
@@ -128,19 +174,19 @@ namespace JalraRex
 
 			TzDataRow dr1 = new TzDataRow(TZ_CI.GetDataTableIn(TzTable.Transaction).Rows[0]);
 			Guid transactionID = dr1.Guid;
-			bool withMergedTransactions = dr1[TzTransactionFrnFilter.WithMergedTransactions].BooleanValue;
 
 			var withPaymentPostings = CheckOnOptionalInputValues(TZ_CI.ds_in, "Invoice", 1, "withPaymentPostings", "System.Boolean") == TzCommandError.NoError;
 
 			TzDataRow drIn = new TzDataRow(TZ_CI.GetDataTableIn(TzTable.Invoice).Rows[0]);
 
-			TzDataRow drInv;
+			TzDataTable dtOut = null;
 
 			if (transactionID != Guid.Empty)
 			{
 				TzPersonRole personRole = (TzPersonRole)drIn[TzInvoiceFilter.PersonRoleID].IntValue;
 				dbm.Table = TzTable.Invoice;
 				dbm.SelFlt = dbm.SelFlt.All;
+				dbm.FrnFlt = dbm.FrnFlt.Empty | invoiceOutFrnFilter;
 
 				if (personRole == TzPersonRole.CUSTOMER || personRole == TzPersonRole.PAYER)
 				{
@@ -149,24 +195,18 @@ namespace JalraRex
 
 				dbm.Criteria.Add(TzInvoiceFilter.InvoiceID, TzSQLOperator.Equal, transactionID, true);
 				dbm.Criteria.Add(TzInvoiceFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
-				TzDataTable dtOut = null;
+				dbm.SetParam(TzFieldParam.FiscalYearID, TZ_CI.FiscalYearID);
 				err = dbm.dbSelect(out dtOut);
 				if (err != TzCommandError.NoError) return err;
-				if (dtOut.Rows.Count != 1)
-				{
-					return TzCommandError.NoInvoiceFound;
-				}
-				drInv = new TzDataRow(dtOut.Rows[0]);
 			}
-			else
+
+			// ohne ID (eine neue Rechnung) gibt es hier nichts zu lesen: die Maske einer neuen Rechnung liefert CMD_TRANSACTION_GET
+			if (dtOut == null || dtOut.Rows.Count != 1)
 			{
-				drInv = drIn;
+				return TzCommandError.NoInvoiceFound;
 			}
 
-			drInv[TzInvoiceFrnFilter.AddBillingAddress].Value = drIn[TzInvoiceFrnFilter.AddBillingAddress].Value;
-			drInv[TzInvoiceFilter.InvoiceTag].Value = drIn[TzInvoiceFilter.InvoiceTag].Value;
-
-			err = GetInvoice(TZ_CI, drInv, withMergedTransactions, withPaymentPostings);
+			err = GetInvoiceData(TZ_CI, dtOut.Export(), withPaymentPostings);
 
 			if (err != TzCommandError.NoError) return err;
 

@@ -38,6 +38,9 @@ namespace Obbenix.Tests.BizBus
 			Receive<ConfirmationMsg>();
 			Receive<TenantQueryResultMsg>();
 			Receive<CustomerQueryResultMsg>();
+			Receive<InvoiceQueryResultMsg>();
+			Receive<InvoicePaymentsQueryResultMsg>();
+			Receive<PaymentQueryResultMsg>();
 		}
 
 		void Receive<T>()
@@ -246,6 +249,37 @@ namespace Obbenix.Tests.BizBus
 			Assert.Contains(TzLocalization.GetEnumText(TzCommandError.LICENSE_NO_LICENSE, false), Assert.Single(confirmation.ErrorMessages));
 		}
 
+		// Rechnung R-7 über 1000 und ihre Zahlung über 400 vom 8.3.2026 (InvoicePaymentApiTests, an der Lizenz vorbei): die Abfragen der
+		// Rechnungen lesen sie mit der Rolle Debitor, die Demo-Lizenz verbirgt sie; die Zahlungen liest der Server ohne ihre Art, die Lizenz lässt sie
+		[Fact]
+		public void InvoiceQueriesAreHiddenByTheDemoLicenceAndThePaymentQueryAnswers()
+		{
+			var books = new InvoicePaymentApiTests(server).CreateBooks("BizBus Zahlung AG", "BZ");
+			books.Manager.Dispose();
+			string tenant = Tenant("BizBus Zahlung AG");
+			long Day(int day) => new DateTimeOffset(2026, 3, day, 0, 0, 0, TimeSpan.Zero).ToUnixTimeMilliseconds();
+
+			var invoices = Assert.IsType<InvoiceQueryResultMsg>(bus.Ask(new InvoiceQueryMsg
+			{
+				QueryMsgDto = new InvoiceQueryMsgDto { TenantGuid = tenant, InvoicePeriodStartDate = Day(1), InvoicePeriodEndDate = Day(31) }
+			}));
+			Assert.Empty(invoices.InvoiceResults);
+			var paid = Assert.IsType<InvoicePaymentsQueryResultMsg>(bus.Ask(new InvoicePaymentsQueryMsg
+			{
+				QueryMsgDto = new InvoicePaymentsQueryMsgDto { TenantGuid = tenant, InvoiceNumbers = new[] { "R-7" } }
+			}));
+			Assert.Empty(paid.InvoicePayments);
+
+			var payments = Assert.IsType<PaymentQueryResultMsg>(bus.Ask(new PaymentQueryMsg
+			{
+				QueryDto = new PaymentQueryMsgDto { TenantGuid = tenant, PaymentDateStart = Day(1), PaymentDateEnd = Day(31) }
+			}));
+			PaymentMsgDto payment = Assert.Single(payments.PaymentResults);
+			Assert.Equal("R-7", payment.InvoiceNumber);
+			Assert.Equal(400m, payment.PayAmount);
+			Assert.Equal("1020", payment.AccountCode);
+		}
+
 		/// <summary>Die Zahlungsbedingung des Mandanten, auf die ein Kunde über ihren Code verweist (CMD_MD_PAYTERM_SAVE)</summary>
 		static void PayTerm(string tenant, string code, int dueDays)
 		{
@@ -260,10 +294,10 @@ namespace Obbenix.Tests.BizBus
 			ServiceNetClient.ProcessQueryAsync(TzCommand.CMD_MD_PAYTERM_SAVE, save).GetAwaiter().GetResult();
 		}
 
-		string Tenant()
+		string Tenant(string name = TzServerFixture.ClientName)
 		{
 			var tenants = Assert.IsType<TenantQueryResultMsg>(bus.Ask(new TenantQueryMsg { QueryMsg = new TenantQueryMsgDto() }));
-			return tenants.TenantResults.Single(t => t.Name == TzServerFixture.ClientName).TenantGuid;
+			return tenants.TenantResults.Single(t => t.Name == name).TenantGuid;
 		}
 
 		[Fact]

@@ -26,7 +26,7 @@ namespace Obbenix.Tests.Server
 
 		/// <summary>Neuer Mandant mit Geschäftsjahr 2026, Hauptkontenplan und den Konten Kasse (1000), Bank (1020) und Aufwand (6000),
 		/// wie 024 TzClientManager.NewAccount sie anlegt; angemeldet über 024 im Mandanten (prepare: was die Verbindung vorher darin tut)</summary>
-		TzClientManager ClientWithAccounts(string name, string code, out int clientID, out int cashID, out int bankID, out int costID, Action<Connection> prepare = null)
+		internal TzClientManager ClientWithAccounts(string name, string code, out int clientID, out int cashID, out int bankID, out int costID, Action<Connection> prepare = null)
 		{
 			Guid clientGuid;
 			var ids = new int[3];

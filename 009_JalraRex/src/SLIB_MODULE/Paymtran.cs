@@ -10,8 +10,8 @@ using Obbenix.Core.Application.Services.Invoices;
 
 namespace JalraRex
 {
-    // Zahlung aus dem Auszug vorbereiten (CMD_PAYMENT_RUN_PREPARE_DATA, 015 TzFormReconcilationPaymentRun FillPaymentRun_Detail;
-    // rec30): die Rechnungen der Zeilen (Referenz, Partei) in diesem Schema über die offenen Beträge der Rechnung
+    // Zahlung aus dem Auszug vorbereiten (CMD_PAYMENT_RUN_PREPARE_DATA, 015 TzFormReconcilationPaymentRun FillPaymentRun_Detail):
+    // die Rechnungen der Zeilen (Referenz, Partei) in diesem Schema über die offenen Beträge der Rechnung
     // (notConfirmedBalance, Skonto am Belegdatum, Währung des Zahlungswegs) wie OnInvoice.bllGetInvoicesForPaymentRun
     internal partial class OnPayment : SQLTransaction
     {

@@ -7,7 +7,7 @@ namespace JalraRex
 {
     public static partial class OnDefaultsManager
     {
-        // GetDefaults: nach OnDefaultsManager.Get.cs verschoben (md28)
+        // GetDefaults: nach OnDefaultsManager.Get.cs verschoben
 
         // SaveDefaults: nach OnDefaultsManager.Save.cs verschoben (im Build)
 

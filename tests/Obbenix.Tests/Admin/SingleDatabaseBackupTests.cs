@@ -39,7 +39,7 @@ namespace Obbenix.Tests.Admin
         public void BackupComesBackAsAttachmentAndRestoresIntoANewDatabase()
         {
             DradeRen served = TzServer.Settings.Current.DBSettings.Databases[0];
-            string file = Path.Combine(Path.GetTempPath(), "obbenix-adm29-" + System.Guid.NewGuid().ToString("N") + ".backup");
+            string file = Path.Combine(Path.GetTempPath(), "obbenix-dbbackup-" + System.Guid.NewGuid().ToString("N") + ".backup");
             using (var manager = new TzClientManager(true, false))
             {
                 UserListScreenTests.LoginTopUser(manager, fixture);

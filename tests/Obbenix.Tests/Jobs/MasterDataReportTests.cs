@@ -11,7 +11,7 @@ using static Obbenix.Tests.Server.CommandSession;
 namespace Obbenix.Tests.Jobs
 {
 	/// <summary>
-	/// Die Stammdaten-, Partei-, Mandanten- und Dokumentberichte (issue 38) aus den Daten des Tests: Druck über den Befehl des
+	/// Die Stammdaten-, Partei-, Mandanten- und Dokumentberichte aus den Daten des Tests: Druck über den Befehl des
 	/// Clients (CMD_REPORT_EXPORT_FILE, der List &amp; Label-Stand-in schreibt die Berichtsdaten als XML), in-process auf einem
 	/// TzNetClient des im Test gestarteten TzServer; Stammdaten und Parteien legt der Test über SQL an.
 	/// </summary>

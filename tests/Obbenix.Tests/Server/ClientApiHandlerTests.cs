@@ -9,7 +9,7 @@ using Xunit;
 namespace Obbenix.Tests.Server
 {
 	/// <summary>
-	/// Handler der Client-API, die aus Dateien ausserhalb des Builds kamen (issue 39, Punkt 3): Saldo eines Kontos an einem Datum
+	/// Handler der Client-API, die aus Dateien ausserhalb des Builds kamen: Saldo eines Kontos an einem Datum
 	/// (CMD_GET_ACCOUNT_CUSTOM_BALANCE), Buchung mit einem Eintrag des Bankauszugs verbinden (CMD_BANK_LINK_SET), Beträge einer
 	/// Kostenstelle (CMD_CC_AMOUNTS_GET) und eine Kennzahl (CMD_FR_TREE_GET, CMD_FR_TREE_GET_DATA), über 024 TzClientManager an den
 	/// TzServer der Testsammlung.

@@ -7,7 +7,7 @@ using Xunit;
 namespace Obbenix.Tests.Server
 {
     /// <summary>
-    /// Befehle von 015 PelvaTor zu Mandanten und Server (cli28), geschickt wie PelvaTor sie schickt: Mandanten löschen
+    /// Befehle von 015 PelvaTor zu Mandanten und Server, geschickt wie PelvaTor sie schickt: Mandanten löschen
     /// (CMD_CLIENT_DELETE wie TzClient.DeleteClients), kopieren (CMD_CLIENT_CLONE wie TzClient.CloneClient), prüfen
     /// (CMD_CLIENT_VERIFY wie TzClient.VerifyClient), Demo-Modus (CMD_SYSTEM_SET_SERVER_MODE wie TzClient.SetServerMode).
     /// </summary>

@@ -7,7 +7,7 @@ using Xunit;
 namespace Obbenix.Tests.Server
 {
     /// <summary>
-    /// Mandanteneigenschaften speichern (CMD_CLIENT_SAVE, issue 17), geschickt wie 015 TzClient.ClientProperties über
+    /// Mandanteneigenschaften speichern (CMD_CLIENT_SAVE), geschickt wie 015 TzClient.ClientProperties über
     /// 024 TzClientManager.SaveClient: der Mandant aus der Mandantenliste des Servers, geändert, als ganze Zeile.
     /// </summary>
     [Collection(TzServerCollection.Name)]

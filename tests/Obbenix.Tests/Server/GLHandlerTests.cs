@@ -8,7 +8,7 @@ using Xunit;
 namespace Obbenix.Tests.Server
 {
     /// <summary>
-    /// Befehle der Hauptbuch-Bildschirme von 015 PelvaTor, die bis gl24 keinen Handler hatten, geschickt wie die
+    /// Befehle der Hauptbuch-Bildschirme von 015 PelvaTor, die zuvor keinen Handler hatten, geschickt wie die
     /// Bildschirme sie schicken: Auszug einer Kostenstelle (CMD_CC_STATEMENT_GET wie TzGridCCStatement.GetData),
     /// periodische Abgrenzung von Rechnungen (CMD_PERIODICAL_ACCRUAL wie TzTransactionForm.PeriodicalAccrualDialog),
     /// gelöschte Belege entfernen (CMD_COMMIT_DELETED_TRANSACTION_PREPARE und ClearClient wie TzFormDeleteTransaction).
@@ -257,7 +257,7 @@ namespace Obbenix.Tests.Server
 
         #endregion
 
-        #region Salden, Saldovorträge, erzeugte Belege (gl30)
+        #region Salden, Saldovorträge, erzeugte Belege
 
         /// <summary>Buchung 500 Kasse an Bank im Januar 2026 über CMD_TRANSACTION_SAVE</summary>
         static void PostCashFromBank(Connection c, int cashID, int bankID)

@@ -594,7 +594,7 @@ namespace Obbenix.Tests.Server
                 using (TzQuery answer = CommandSession.Ask(c, TzCommand.CMD_GLOBAL_CLIENT_SET, current))
                     Assert.Equal(TzCommandError.OK, answer.Result);
                 // die Demo-Lizenz verbirgt die Kreditorenrechnungen (Rolle im Kriterium, TzDBManager.CheckLicensing): die Zeile
-                // bleibt ohne Rechnung; ohne die Rolle fand der Handler sie (Lauf rec30)
+                // bleibt ohne Rechnung; ohne die Rolle fand der Handler sie
                 Guid Found(DataSet query)
                 {
                     using (TzQuery answer = CommandSession.Ask(c, TzCommand.FillPaymentRun_Detail, query.Copy()))

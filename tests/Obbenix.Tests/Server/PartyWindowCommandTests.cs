@@ -8,7 +8,7 @@ using Xunit;
 namespace Obbenix.Tests.Server
 {
     /// <summary>
-    /// Befehle des Parteifensters und der Seite Party Address von 015 PelvaTor (party28), geschickt wie TzFormParty und
+    /// Befehle des Parteifensters und der Seite Party Address von 015 PelvaTor, geschickt wie TzFormParty und
     /// PartyDVManager sie schicken: Debitor und Kreditor speichern und löschen, die Vorschau einer Partei, die Orte einer PLZ.
     /// </summary>
     [Collection(TzServerCollection.Name)]

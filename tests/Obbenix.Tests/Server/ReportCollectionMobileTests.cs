@@ -7,7 +7,7 @@ using Xunit;
 namespace Obbenix.Tests.Server
 {
     /// <summary>
-    /// Befehle der Bildschirme von 015 PelvaTor ohne Handler (issue 23, rc28), geschickt wie die Bildschirme sie schicken:
+    /// Befehle der Bildschirme von 015 PelvaTor ohne Handler, geschickt wie die Bildschirme sie schicken:
     /// die Berichtssammlungen (CMD_REPORT_COLLECTION_GET/SAVE/DELETE wie TzReportCollectionListView) und die mobilen
     /// Geräte der Lizenz (CMD_LICENSE_MOBILE_USERS_GET, CMD_LICENSE_MOBILE_DEVICE_REMOVE wie TzFormMobileUsers), diese
     /// hinter dem Lizenz-Stand-in, der jede Sitzung verweigert.

@@ -8,7 +8,7 @@ using Xunit;
 namespace Obbenix.Tests.Server
 {
     /// <summary>
-    /// Befehle der Bildschirme von 015 PelvaTor, die bis srv10 keinen Handler hatten, geschickt wie die Bildschirme sie
+    /// Befehle der Bildschirme von 015 PelvaTor, die zuvor keinen Handler hatten, geschickt wie die Bildschirme sie
     /// schicken: die Mahntexte (CMD_REMINDER_MESSAGE_GET wie TzFormReminder, TzFormDefaults) und die Liste der
     /// Daueraufträge (CMD_STANDING_ORDER_GET_LIST wie TzStandingOrderDVManager), Parteien löschen (CMD_PARTY_DELETE wie
     /// TzClient.DeleteParties) und die Produkte eines Kreditors (CMD_PARTY_PARTYPRODUCT* wie TzFormPartyProduct).

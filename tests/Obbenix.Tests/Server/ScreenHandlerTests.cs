@@ -8,7 +8,7 @@ using Xunit;
 namespace Obbenix.Tests.Server
 {
     /// <summary>
-    /// Befehle der Bildschirme von 015 PelvaTor, die bis srv11 keinen Handler hatten, geschickt wie die Bildschirme sie
+    /// Befehle der Bildschirme von 015 PelvaTor, die zuvor keinen Handler hatten, geschickt wie die Bildschirme sie
     /// schicken: die Zahlungswege einer Partei (CMD_PAYMETHODS_GET wie TzClient.GetPayMethods der Rechnungsmaske),
     /// Zahlungsläufe bestätigen (CMD_PAYMENT_SET_MODIFY wie TzClient.ConfirmPaymentRuns), Rückbuchungen
     /// (CMD_TRANSACTION_REVERSE_GET/SAVE wie TzGeneralLedgerNavPane.CreateBackPostings und TzFormBackPostings), Abgrenzung

@@ -9,7 +9,7 @@ using Xunit;
 namespace Obbenix.Tests.Server
 {
     /// <summary>
-    /// Kontenplan (issue 15): die Kontenliste mit den Salden eines Zeitraums (CMD_COA_ACCOUNTS_GET, bllGetAccounts über
+    /// Kontenplan: die Kontenliste mit den Salden eines Zeitraums (CMD_COA_ACCOUNTS_GET, bllGetAccounts über
     /// TzReportCalculator), gefragt wie 024 TzClientManager.LoadAccountsCore (Tabelle Account: clientGUID, dateFrom,
     /// dateUntil) und gelesen aus der Antworttabelle Account.
     /// </summary>

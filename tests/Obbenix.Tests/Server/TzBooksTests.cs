@@ -7,7 +7,7 @@ using Xunit;
 namespace Obbenix.Tests.Server
 {
     /// <summary>
-    /// Buchhaltung am Server (issue 15): neuer Mandant mit Geschäftsjahr über den Import (TzDataManager), über TCP an
+    /// Buchhaltung am Server: neuer Mandant mit Geschäftsjahr über den Import (TzDataManager), über TCP an
     /// den TzServer der Testsammlung, wie 024 TzClientManager die Befehle schickt.
     /// </summary>
     [Collection(TzServerCollection.Name)]

@@ -9,7 +9,7 @@ using Xunit;
 namespace Obbenix.Tests.Server
 {
     /// <summary>
-    /// Kontenplan (issue 15): neues Konto (CMD_ACCOUNT_NEW) und Kostenstelle (CMD_CC_TREEITEM_SAVE), geschickt wie
+    /// Kontenplan: neues Konto (CMD_ACCOUNT_NEW) und Kostenstelle (CMD_CC_TREEITEM_SAVE), geschickt wie
     /// 024 TzClientManager.NewAccount/SaveCostCenter. Ein neuer Mandant hat noch keinen Kontenplan: der Test legt den
     /// Hauptkontenplan und einen Kontenbereich über CMD_COA_SAVE und CMD_COA_ACCOUNTAREA_SAVE an.
     /// </summary>

@@ -49,7 +49,7 @@ namespace JalraRex
             { TzCommand.CMD_GLOBAL_USER_CONFIG_SAVE, c => c.bllSaveUserConfig() },
             { TzCommand.CMD_USER_SET_CERTIFICATE, c => c.bllSetUserCertificate() },
             { TzCommand.CMD_USER_GET_CERTIFICATE, c => c.bllGetUserCertificate() },
-            // Zertifikate der Instanz: Liste, Server und REST-Server lesen/setzen, importieren (issue 39: 013 TzFormMain, 029 TzFormServerSettings
+            // Zertifikate der Instanz: Liste, Server und REST-Server lesen/setzen, importieren (013 TzFormMain, 029 TzFormServerSettings
             // über 030 ServerCertificateManager; _App/TZ/TZSLib/TzNetClient.Certificates.cs)
             { TzCommand.CMD_GLOBAL_GET_CERTIFICATES, c => c.GetCertificateList() },
             { TzCommand.CMD_GLOBAL_GET_CERTIFICATE, c => c.GetCertificate() },
@@ -61,42 +61,42 @@ namespace JalraRex
             { TzCommand.CMD_PARTY_SAVE, c => c.bllSaveParty() },
             { TzCommand.CMD_PARTY_GET, c => c.bllGetParty() },
             { TzCommand.CMD_PARTY_FIND, c => c.bllFindParty() },
-            // BizBus (issue 21): Parteien mit Rolle und Kartendaten
+            // BizBus: Parteien mit Rolle und Kartendaten
             { TzCommand.CMD_PARTY_GET_DETAIL, c => c.bllGetPartyDetail() },
             { TzCommand.CMD_PARTIES_GET, c => c.bllGetParties() },
-            // Client-APIs (issue 18): Kontenplan-Baum mit Salden für LoadCOATree (Server_Server/Core_Modules/CoaTreeViewManager.Tree.cs)
+            // Client-APIs: Kontenplan-Baum mit Salden für LoadCOATree (Server_Server/Core_Modules/CoaTreeViewManager.Tree.cs)
             { TzCommand.CMD_COA_TREEVIEWS_GET_TREE, c => c.bllGetCOATree() },
-            // Befehle der Bildschirme von 015 PelvaTor ohne gebauten Handler (srv8): Kontenplan-Baum einer Ansicht
+            // Befehle der Bildschirme von 015 PelvaTor ohne gebauten Handler: Kontenplan-Baum einer Ansicht
             // (Server_Server/Core_Modules/CoaTreeViewManager.View.cs)
             { TzCommand.CMD_COA_TREEVIEWS_GET, c => c.bllGetCOATreeView() },
-            // Ring E2 (015 Kontenplan-Ansichten): Ansicht anlegen oder umbenennen (Server_Server/Core_Modules/CoaTreeViewManager.ViewSave.cs)
+            // 015 Kontenplan-Ansichten: Ansicht anlegen oder umbenennen (Server_Server/Core_Modules/CoaTreeViewManager.ViewSave.cs)
             { TzCommand.CMD_COA_VIEW_SAVE, c => c.bllSaveCOAView() },
-            // Hauptbuch und Kontenplan (gl23): Kontenpläne, Ansichten und Kontenbereiche der Kontenplan-Seite (Server_Server/Core_Modules/CoaTreeViewManager.List.cs)
+            // Hauptbuch und Kontenplan: Kontenpläne, Ansichten und Kontenbereiche der Kontenplan-Seite (Server_Server/Core_Modules/CoaTreeViewManager.List.cs)
             { TzCommand.CMD_COA_LIST_GET, c => c.bllGetCOAList() },
             { TzCommand.CMD_COA_TREEITEM_NEW, c => c.bllNewCOATreeItem() },
-            // COA (coa24): ein Eintrag des Kontenplan-Baums für Eigenschaften und Vorschau (Server_Server/Core_Modules/CoaTreeViewManager.ItemGet.cs)
+            // COA: ein Eintrag des Kontenplan-Baums für Eigenschaften und Vorschau (Server_Server/Core_Modules/CoaTreeViewManager.ItemGet.cs)
             { TzCommand.CMD_COA_TREEITEM_GET, c => c.bllGetCOATreeItem() },
-            // COA (coa25): einen Eintrag des Kontenplan-Baums aus dem Eigenschaften-Fenster speichern (Server_Server/Core_Modules/CoaTreeViewManager.ItemSave.cs)
+            // COA: einen Eintrag des Kontenplan-Baums aus dem Eigenschaften-Fenster speichern (Server_Server/Core_Modules/CoaTreeViewManager.ItemSave.cs)
             { TzCommand.CMD_COA_TREEITEM_SAVE, c => c.bllSaveCOATreeItem() },
-            // COA (coa26): Angaben eines Kontos für Kopie und Spiegel (Server_Server/Core_Modules/CoaTreeViewManager.AccountInfo.cs)
+            // COA: Angaben eines Kontos für Kopie und Spiegel (Server_Server/Core_Modules/CoaTreeViewManager.AccountInfo.cs)
             { TzCommand.CMD_COA_ACCOUNTINFO_GET, c => c.bllGetCOAAccountInfo() },
-            // Kontenplan-Migration (coamig26): Migrationsdatei des COAMigrationTool anwenden (Server_Server/Core_Modules/CoaTreeViewManager.Migration.cs)
+            // Kontenplan-Migration: Migrationsdatei des COAMigrationTool anwenden (Server_Server/Core_Modules/CoaTreeViewManager.Migration.cs)
             { TzCommand.CMD_COA_MIGRATION, c => c.bllCoaMigration() },
-            // HRM2-Export des Kontenplans (issue 39, 015 TzCOATree "Export HRM2"; PellaRexService/PellaRexService/Platform/TzNetClient.cs)
+            // HRM2-Export des Kontenplans (015 TzCOATree "Export HRM2"; PellaRexService/PellaRexService/Platform/TzNetClient.cs)
             { TzCommand.CMD_COA_EXPORT_HRM2_PREPARE, c => c.bllCoaExportHRM2Prepare() },
             { TzCommand.CMD_COA_EXPORT_HRM2, c => c.bllCoaExportHRM2() },
-            // Kontenplan-Baum (coa28): Eintrag verschieben und geöffnete Gruppen speichern (Server_Server/Core_Modules/CoaTreeViewManager.Move.cs, .State.cs)
+            // Kontenplan-Baum: Eintrag verschieben und geöffnete Gruppen speichern (Server_Server/Core_Modules/CoaTreeViewManager.Move.cs, .State.cs)
             { TzCommand.CMD_COA_TREEVIEW_MOVE, c => c.bllMoveCOATreeView() },
             { TzCommand.CMD_COA_TREEVIEW_STATE, c => c.bllStateCOATreeView() },
-            // COA (cc28): Eintrag des Kontenplan-Baums löschen (Server_Server/Core_Modules/CoaTreeViewManager.ItemDelete.cs)
+            // COA: Eintrag des Kontenplan-Baums löschen (Server_Server/Core_Modules/CoaTreeViewManager.ItemDelete.cs)
             { TzCommand.CMD_COA_TREEITEM_DELETE, c => c.bllDeleteCOATreeItem() },
-            // COA (cc28): Anfangsbestände eines Kontenbereichs lesen und speichern (Server_Server/Core_Modules/CoaTreeViewManager.StartBalance.cs)
+            // COA: Anfangsbestände eines Kontenbereichs lesen und speichern (Server_Server/Core_Modules/CoaTreeViewManager.StartBalance.cs)
             { TzCommand.CMD_COA_ACCOUNT_STARTING_BALANCE_GET, c => c.GetAccountStartingBalance() },
             { TzCommand.CMD_COA_ACCOUNT_STARTING_BALANCE_SAVE, c => c.SaveAccountStartingBalance() },
-            // COA (coa30): Zählermodus des Kontenplan-Baums, Einträge eines Zählers lesen und setzen (Server_Server/Core_Modules/CoaTreeViewManager.Counter.cs)
+            // COA: Zählermodus des Kontenplan-Baums, Einträge eines Zählers lesen und setzen (Server_Server/Core_Modules/CoaTreeViewManager.Counter.cs)
             { TzCommand.CMD_COA_COUNTER_DETAILS_GET, c => c.bllGetCOACounter() },
             { TzCommand.CMD_COA_COUNTER_DETAIL_SET, c => c.bllSetCOACounter() },
-            // COA (coa30): Kontenplan, Ansicht und Kontenbereich löschen (JalraRex/Server/TzNetClient.COADelete.cs)
+            // COA: Kontenplan, Ansicht und Kontenbereich löschen (JalraRex/Server/TzNetClient.COADelete.cs)
             { TzCommand.CMD_COA_DELETE, c => c.bllDeleteCOA() },
             { TzCommand.CMD_COA_VIEW_DELETE, c => c.bllDeleteCoaView() },
             { TzCommand.CMD_COA_ACCOUNTAREA_DELETE, c => c.bllDeleteAccountArea() },
@@ -107,7 +107,7 @@ namespace JalraRex
             // Benutzerprofil lesen und ändern (Code/SttLib/TzNetClient.cs)
             { TzCommand.CMD_USER_GET_PROFILE, c => c.bllGetProfile() },
             { TzCommand.CMD_USER_CHANGE_PROFILE, c => c.bllChangeProfile() },
-            // eigene Einstellungen einer Anwendung je Benutzer (issue 39, 024 TzClientManager Save/Get/Delete/GetUserCustomSettings(List);
+            // eigene Einstellungen einer Anwendung je Benutzer (024 TzClientManager Save/Get/Delete/GetUserCustomSettings(List);
             // Code/SttLib/TzNetClient.cs, gebaut, ohne Eintrag)
             { TzCommand.CMD_USER_SAVE_CUSTOM_SETTINGS, c => c.bllSaveUserCustomSettings() },
             { TzCommand.CMD_USER_GET_CUSTOM_SETTINGS, c => c.bllGetUserCustomSettings() },
@@ -115,21 +115,21 @@ namespace JalraRex
             { TzCommand.CMD_USER_DELETE_CUSTOM_SETTINGS, c => c.bllDeleteUserCustomSettings() },
             // Buchungen (JalraRex/OnAT.SaveTransaction.cs, Import über TzTransactionManager)
             { TzCommand.CMD_TRANSACTION_SAVE, c => OnAT.bllSaveTransaction(c) },
-            // Belege lesen und löschen (issue 16/23, OnAT: slib/SLIB_NET/OnLnc/OAT.Transactions.cs, slib/JalraRex/OnATAdd.DeleteTransaction.cs): CMD_TRANSACTION_GET ist auch MD_TRX_Transaction_SELECT und GetTransactionByGuid
+            // Belege lesen und löschen (OnAT: slib/SLIB_NET/OnLnc/OAT.Transactions.cs, slib/JalraRex/OnATAdd.DeleteTransaction.cs): CMD_TRANSACTION_GET ist auch MD_TRX_Transaction_SELECT und GetTransactionByGuid
             { TzCommand.CMD_TRANSACTION_GET, c => OnAT.bllGetTransaction(c) },
             { TzCommand.CMD_TRANSACTIONS_LOAD, c => OnAT.bllLoadTransactions(c) },
             { TzCommand.CMD_TRANSACTIONS_GET, c => OnAT.bllGetTransactions(c) },
             { TzCommand.CMD_TRANSACTION_FIND, c => OnAT.bllFindTransaction(c) },
             { TzCommand.CMD_TRANSACTION_DELETE, c => OnAT.bllDeleteTransaction(c) },
-            // GL (gl28): gelöschte Belege endgültig entfernen (015 TzFormDeleteTransaction; PIT.SLIB/OnAT.CommitDeleted.cs)
+            // GL: gelöschte Belege endgültig entfernen (015 TzFormDeleteTransaction; PIT.SLIB/OnAT.CommitDeleted.cs)
             { TzCommand.CMD_COMMIT_DELETED_TRANSACTION_PREPARE, c => OnAT.bllPrepareCommitDeleteTransaction(c) },
             { TzCommand.CMD_COMMIT_DELETED_TRANSACTION, c => OnAT.bllCommitDeleteTransaction(c) },
-            // Buchungsvorlagen (issue 23, JalraRex/OnAT_TemplateReversion.Templates.cs)
+            // Buchungsvorlagen (JalraRex/OnAT_TemplateReversion.Templates.cs)
             { TzCommand.CMD_TEMPLATE_GET, c => OnAT.bllOnGetTemplate(c) },
             { TzCommand.CMD_TEMPLATE_GET_LIST, c => OnAT.bllOnGetTemplateList(c) },
             { TzCommand.CMD_TEMPLATE_SAVE, c => OnAT.bllOnSaveTemplate(c) },
             { TzCommand.CMD_TEMPLATE_DELETE, c => OnAT.bllOnDeleteTemplate(c) },
-            // Wiederkehrende Buchungen (srv9): lesen und löschen (slib/SLIB/lib/Functions/RecurrentTransaction/OnRecurrentTransaction.Commands.cs)
+            // Wiederkehrende Buchungen: lesen und löschen (slib/SLIB/lib/Functions/RecurrentTransaction/OnRecurrentTransaction.Commands.cs)
             { TzCommand.CMD_RECURRENT_TRANSACTION_GET, c => OnRecurrentTransaction.GetRecurrentTransaction(c) },
             { TzCommand.CMD_RECURRENT_TRANSACTION_DELETE, c => OnRecurrentTransaction.Delete(c) },
             // Datenansichten (AppCommon/BASE/TzDBDataViewManager.cs, Export: .Export.cs) und die Geschäftsjahre des Mandanten (TzNetClient.FYList.cs)
@@ -138,14 +138,14 @@ namespace JalraRex
             { TzCommand.CMD_DATAVIEW_DELETE, c => TzDBDataViewManager.bllOnDelete(c) },
             { TzCommand.CMD_DATAVIEW_EXPORT, c => TzDBDataViewManager.Export(c) },
             { TzCommand.CMD_FISCALYEAR_LOAD, c => c.bllGetFYList() },
-            // Geschäftsjahre (issue 23): Assistent, neues Jahr, Eigenschaften (obbenix-core/SLIB/FiscalYear/TzNetClient.FiscalYear.cs),
+            // Geschäftsjahre: Assistent, neues Jahr, Eigenschaften (obbenix-core/SLIB/FiscalYear/TzNetClient.FiscalYear.cs),
             // speichern und löschen (TzNetClient.FiscalYear.Save.cs)
             { TzCommand.CMD_FISCALYEAR_WIZARD, c => c.bllFYWizard() },
             { TzCommand.CMD_FISCALYEAR_NEW, c => c.bllNewFY() },
             { TzCommand.CMD_FISCALYEAR_SAVE, c => c.bllSaveFY() },
             { TzCommand.CMD_FISCALYEAR_DELETE, c => c.bllDeleteFY() },
             { TzCommand.CMD_FISCALYEAR_GET, c => c.bllGetFY() },
-            // Geschäftsjahre archivieren (issue 39, 015 Seite Geschäftsjahre ▸ Archive; SrvNetLib/TzNetClient_Components.cs)
+            // Geschäftsjahre archivieren (015 Seite Geschäftsjahre ▸ Archive; SrvNetLib/TzNetClient_Components.cs)
             { TzCommand.CMD_FISCALYEAR_ARCHIVE, c => c.Archive() },
             // Stammdaten (OnMD*)
             { TzCommand.CMD_MD_COUNTRIES_GET, c => OnMDCountry.bllGetCountries(c) },
@@ -154,7 +154,7 @@ namespace JalraRex
             { TzCommand.CMD_MD_CURRENCY_RATE_GET, c => OnMDCurrencyRate.bllGet(c) },
             { TzCommand.CMD_MD_CURRENCY_RATE_SAVE, c => OnMDCurrencyRate.bllSave(c) },
             { TzCommand.CMD_MD_CURRENCY_RATE_DELETE, c => OnMDCurrencyRate.bllDelete(c) },
-            // Kurssynchronisation (issue 21: Automatisierung SyncCurrencyAction, 015 TzFormSyncCurrency)
+            // Kurssynchronisation (Automatisierung SyncCurrencyAction, 015 TzFormSyncCurrency)
             { TzCommand.CMD_MD_CURRENCY_RATE_SYNCHRONIZE, c => OnMDCurrencyRate.bllSynchronize(c) },
             { TzCommand.CMD_MD_DEPRECIATIONS_GET, c => OnMDDepreciation.bllGet(c) },
             { TzCommand.CMD_MD_DEPRECIATION_SAVE, c => OnMDDepreciation.bllSave(c) },
@@ -193,16 +193,16 @@ namespace JalraRex
             // Obbenix.Core: Befehle und Abfragen an den Mediator (Server/TzNetClient.Mediator.cs)
             { TzCommand.CMD_SEND_MEDIATOR_COMMAND, c => c.bllSendMediatorMessage() },
             { TzCommand.CMD_SEND_MEDIATOR_QUERY, c => c.bllSendMediatorMessage() },
-            // Buchhaltung (issue 15): Mandanten und Geschäftsjahre (TZ_2023/TzNetClient.NewClient.cs)
+            // Buchhaltung: Mandanten und Geschäftsjahre (TZ_2023/TzNetClient.NewClient.cs)
             { TzCommand.CMD_CLIENT_NEW, c => c.bllNewClient() },
-            // Buchhaltung (issue 15): Benutzer und Gruppen speichern (Code/SttLib/TzNetClient.UserSave.cs)
+            // Buchhaltung: Benutzer und Gruppen speichern (Code/SttLib/TzNetClient.UserSave.cs)
             { TzCommand.CMD_USER_ACCOUNT_SAVE, c => c.bllSaveUserAccount() },
             { TzCommand.CMD_USER_GROUP_SAVE, c => c.bllSaveUserGroup() },
             // Agent und CLib: verbundene Benutzer (JalraRex/Server/TzNetClient.ConnectedUsers.cs)
             { TzCommand.CMD_SYSTEM_GET_OBBENIX_USERS, c => c.bllGetObbenixUsers() },
             { TzCommand.CMD_SYSTEM_SEND_MESSAGE_TO_USERS, c => c.bllSendMessageToUsers() },
             { TzCommand.CMD_SYSTEM_KICK_USERS, c => c.bllKickUsers() },
-            // Agent und CLib (issue 19): Benutzer- und Gruppenliste (JalraRex/Server/TzNetClient.UserList.cs)
+            // Agent und CLib: Benutzer- und Gruppenliste (JalraRex/Server/TzNetClient.UserList.cs)
             { TzCommand.CMD_USERS_GET, c => c.bllGetUserList() },
             { TzCommand.CMD_USERS_GROUPS_GET, c => c.GetUserGroups() },
             // Agent: Sicherung der Datenbanken (JalraRex/Server/TzNetClient.Backup.cs)
@@ -211,13 +211,13 @@ namespace JalraRex
             { TzCommand.CMD_SYSTEM_DB_RESTORE_BATCH, c => c.bllDBRestoreBatch() },
             // Agent: Sicherungen je Datenbank für die Wiederherstellung (JalraRex/Server/TzNetClient.RestorePrepare.cs)
             { TzCommand.CMD_SYSTEM_DB_RESTORE_BATCH_PREPARE, c => c.bllDBRestorePrepare() },
-            // Sicherung und Wiederherstellung einer Datenbank (issue 19, adm29: 026 TzFormDBBackup, TzFormDBRestore) (JalraRex/Server/TzNetClient.DBBackupRestore.cs)
+            // Sicherung und Wiederherstellung einer Datenbank (026 TzFormDBBackup, TzFormDBRestore) (JalraRex/Server/TzNetClient.DBBackupRestore.cs)
             { TzCommand.CMD_SYSTEM_DB_BACKUP, c => c.bllDBBackup() },
             { TzCommand.CMD_SYSTEM_DB_RESTORE, c => c.bllDBRestore() },
-            // Lizenz des Servers und Firmenlizenzen (issue 19, adm29: 030 TzControlLicenseInfo, 026 LicenseManagementControl) (JalraRex/Server/TzNetClient.License.cs)
+            // Lizenz des Servers und Firmenlizenzen (030 TzControlLicenseInfo, 026 LicenseManagementControl) (JalraRex/Server/TzNetClient.License.cs)
             { TzCommand.CMD_LICENSE_INFO_GET, c => c.bllGetLicenseInfo() },
             { TzCommand.CMD_COMPANY_LICENSE_GET, c => c.bllGetCompanyLicenseInfo() },
-            // Firmenlizenz speichern/umbenennen und löschen (adm30: 026 LicenseManagementControl) (JalraRex/Server/TzNetClient.License.cs)
+            // Firmenlizenz speichern/umbenennen und löschen (026 LicenseManagementControl) (JalraRex/Server/TzNetClient.License.cs)
             { TzCommand.SetCompanyLicense, c => c.bllSetCompanyLicense() },
             { TzCommand.CMD_COMPANY_LICENSE_REMOVE, c => c.bllDeleteCompanyLicense() },
             // Lizenz aktualisieren und Notfallcode (030 TzUtils.LicenseUpdate, LicenseEmergency; JalraRex/Server/TzNetClient.License.cs,
@@ -226,63 +226,63 @@ namespace JalraRex
             { TzCommand.CMD_LICENSE_INFO_SET, c => c.bllSetLicenseInfo() },
             { TzCommand.CMD_LICENSE_EMERGENCY_SET, c => c.SetEmergencyCode() },
             { TzCommand.CMD_REPORT_LANGUAGE_SET_DEFAULT, c => TzReportsManager.bllSetCurrentReportLanguage(c) },
-            // Aktualisierung des Clients: Versionsliste und Setup-Datei des Servers (issue 19, adm29: 026 UpdateWindow, FenvaVikFileProvider) (ObbeNix_DLL/OnDocuments/OnUpdate.cs)
+            // Aktualisierung des Clients: Versionsliste und Setup-Datei des Servers (026 UpdateWindow, FenvaVikFileProvider) (ObbeNix_DLL/OnDocuments/OnUpdate.cs)
             { TzCommand.EnumUpdatesVersions, c => OnUpdate.GetVersionList(c) },
             { TzCommand.UpdateFileCopy, c => OnUpdate.GetSetupFile(c) },
-            // Agent (issue 19): Einstellungen der Instanz und Instanzen des Servers (TzNetClient.Core.cs, Server/TzNetClient.AgentInstances.cs)
+            // Agent: Einstellungen der Instanz und Instanzen des Servers (TzNetClient.Core.cs, Server/TzNetClient.AgentInstances.cs)
             { TzCommand.CMD_SYSTEM_GET_SERVER_SETTINGS, c => c.bllGetServerSettings() },
             { TzCommand.CMD_SYSTEM_GET_OBBENIX_INSTANCES, c => c.bllGetObbenixInstances() },
-            // Agent (issue 19): Protokolldateien des Servers für die Protokollseite (JalraRex/Classes/TzNetClient.Logs.cs)
+            // Agent: Protokolldateien des Servers für die Protokollseite (JalraRex/Classes/TzNetClient.Logs.cs)
             { TzCommand.CMD_GLOBAL_GET_LOGS, c => c.GetLogList() },
             { TzCommand.CMD_GLOBAL_GET_LOG_ARCHIVES, c => c.GetLogArchives() },
             { TzCommand.CMD_GLOBAL_GET_LOG_CONTENT, c => c.GetLogContent() },
             { TzCommand.CMD_GLOBAL_CLEAR_LOG, c => c.ClearLog() },
-            // Buchhaltung (issue 15): Projekte (Kostenstellen) speichern (slib/bll/Client/CTZNetClient.CostCenter.cs)
+            // Buchhaltung: Projekte (Kostenstellen) speichern (slib/bll/Client/CTZNetClient.CostCenter.cs)
             { TzCommand.CMD_PROJECT_SET, c => c.bllSaveProject() },
-            // Projekte lesen und löschen (cc28, 015 TzCOANavPane; slib/bll/Client/CTZNetClient.CostCenter.cs)
+            // Projekte lesen und löschen (015 TzCOANavPane; slib/bll/Client/CTZNetClient.CostCenter.cs)
             { TzCommand.CMD_PROJECT_GET, c => c.bllGetProjectList() },
             { TzCommand.CMD_PROJECT_DELETE, c => c.bllDeleteProject() },
-            // Kontenplan (issue 15): Kontenliste mit Salden (TZNETCLIENT/TzNetClientAccountFunctions.Core.cs)
+            // Kontenplan: Kontenliste mit Salden (TZNETCLIENT/TzNetClientAccountFunctions.Core.cs)
             { TzCommand.CMD_COA_ACCOUNTS_GET, c => c.bllGetAccounts() },
-            // Kontenplan (issue 15): neues Konto (TZNETCLIENT/TzNetClientAccountFunctions.NewAccount.cs), Kostenstellen speichern und lesen (slib/bll/Client/CTZNetClient.CostCenter.cs)
+            // Kontenplan: neues Konto (TZNETCLIENT/TzNetClientAccountFunctions.NewAccount.cs), Kostenstellen speichern und lesen (slib/bll/Client/CTZNetClient.CostCenter.cs)
             { TzCommand.CMD_ACCOUNT_NEW, c => c.bllNewAccount() },
             { TzCommand.CMD_CC_TREEITEM_SAVE, c => c.bllSaveCostCenter() },
             { TzCommand.CMD_CC_TREEITEM_GET, c => c.GetCostCenterList() },
-            // Kostenstellen (cc29): Baum und Auswahlliste lesen, Eintrag löschen, verschieben und neu anlegen (015 CCTreeView, CostCenterButtonEdit; slib/bll/Client/CTZNetClient.CostCenter.cs)
+            // Kostenstellen: Baum und Auswahlliste lesen, Eintrag löschen, verschieben und neu anlegen (015 CCTreeView, CostCenterButtonEdit; slib/bll/Client/CTZNetClient.CostCenter.cs)
             { TzCommand.CMD_CC_TREEITEMS_GET, c => c.GetCostCenterList() },
             { TzCommand.CMD_COSTCENTERS_GET, c => c.GetCostCenterList() },
             { TzCommand.CMD_CC_TREEITEM_DELETE, c => c.bllDeleteCostCenter() },
             { TzCommand.CMD_CC_TREEITEM_MOVE, c => c.bllMoveCostCenter() },
             { TzCommand.CMD_CC_TREEITEM_NEW, c => c.bllNewCostCenter() },
-            // Beträge und Budget einer Kostenstelle je Konto (issue 39: 024 GetCCAmounts; TZNETCLIENT/TzNetClientAccountFunctions.CCAmounts.cs)
+            // Beträge und Budget einer Kostenstelle je Konto (024 GetCCAmounts; TZNETCLIENT/TzNetClientAccountFunctions.CCAmounts.cs)
             { TzCommand.CMD_CC_AMOUNTS_GET, c => c.bllGetCCAmounts() },
-            // Kontenplan (issue 15): Kontenplan und Kontenbereich eines Mandanten speichern (JalraRex/Server/TzNetClient.COASave.cs)
+            // Kontenplan: Kontenplan und Kontenbereich eines Mandanten speichern (JalraRex/Server/TzNetClient.COASave.cs)
             { TzCommand.CMD_COA_SAVE, c => c.bllSaveCOA() },
             { TzCommand.CMD_COA_ACCOUNTAREA_SAVE, c => c.bllSaveAccountArea() },
-            // Stammdaten (issue 15): MWST-Codes (JalraRex/Modules/Transactions/TransactionModuleData/TransactionModuleDataVAT/OnMDVat.cs)
+            // Stammdaten: MWST-Codes (JalraRex/Modules/Transactions/TransactionModuleData/TransactionModuleDataVAT/OnMDVat.cs)
             { TzCommand.CMD_MD_VATCODES_GET, c => OnMDVatCommon.OnMDVat.bllGet(c) },
             { TzCommand.CMD_MD_VATCODE_SAVE, c => OnMDVatCommon.OnMDVat.bllSave(c) },
             { TzCommand.CMD_MD_VATCODE_DELETE, c => OnMDVatCommon.OnMDVat.bllDelete(c) },
             { TzCommand.CMD_MD_VATCODES_BY_CLIENTFID_GET, c => OnMDVatCommon.OnMDVat.bllGetByClientID(c) },
             { TzCommand.CMD_MD_VAT_GET_ALL_RATES, c => OnMDVatCommon.OnMDVat.bllGetAllRates(c) },
-            // MWST-Prüfung (issue 39): die MWST-Daten des Mandanten durch die Prüfungen des Imports (015 TzFormImportProtocol, VerifyVAT)
+            // MWST-Prüfung: die MWST-Daten des Mandanten durch die Prüfungen des Imports (015 TzFormImportProtocol, VerifyVAT)
             { TzCommand.CMD_MD_VAT_VERIFY, c => OnMDVatCommon.OnMDVat.bllVATVerify(c) },
-            // Stammdaten (issue 15): Währungen mit Tageskursen (JALRAREX_Net/OnMDCurrency.cs)
+            // Stammdaten: Währungen mit Tageskursen (JALRAREX_Net/OnMDCurrency.cs)
             { TzCommand.CMD_MD_CURRENCIES_GET, c => OnMDCurrency.bllGet(c) },
-            // Stammdaten (issue 23): Währung speichern/löschen (JALRAREX_Net/OnMDCurrency.cs), "als Standard setzen" (JALRAREX_Net/OnMDDefault.cs)
+            // Stammdaten: Währung speichern/löschen (JALRAREX_Net/OnMDCurrency.cs), "als Standard setzen" (JALRAREX_Net/OnMDDefault.cs)
             { TzCommand.CMD_MD_CURRENCY_SAVE, c => OnMDCurrency.bllSave(c) },
             { TzCommand.CMD_MD_CURRENCY_DELETE, c => OnMDCurrency.bllDelete(c) },
             { TzCommand.CMD_MD_DEFAULT_SAVE, c => OnMDDefault.bllSave(c) },
-            // Berichte (issue 16): Druck über List & Label als Anhang, MWST-Abrechnung als XML (IxteRio.ObbenixC.TelbeNix/TzReportsManager.Print.cs)
+            // Berichte: Druck über List & Label als Anhang, MWST-Abrechnung als XML (IxteRio.ObbenixC.TelbeNix/TzReportsManager.Print.cs)
             { TzCommand.CMD_REPORT_EXPORT_FILE, c => TzReportsManager.ExportReportFile(c) },
             { TzCommand.CMD_REPORT_GET_VAT_REPORT_XML, c => TzReportsManager.GetVatReportXml(c) },
-            // Berichte (issue 16): Liste, Bericht mit Daten, gespeicherter Filter (IxteRio.ObbenixC.TelbeNix/TzReportsManager.ReportList.cs, .Print.cs)
+            // Berichte: Liste, Bericht mit Daten, gespeicherter Filter (IxteRio.ObbenixC.TelbeNix/TzReportsManager.ReportList.cs, .Print.cs)
             { TzCommand.CMD_REPORTS_GET, c => TzReportsManager.GetReportList(c) },
             { TzCommand.CMD_REPORT_GET, c => TzReportsManager.GetReport(c) },
             { TzCommand.CMD_REPORT_SETTINGS_GET, c => TzReportsManager.GetReportFilter(c) },
             { TzCommand.CMD_REPORT_SETTINGS_SET, c => TzReportsManager.SaveReportFilter(c) },
             { TzCommand.CMD_REPORT_COLLECTIONS_GET, c => TzReportsManager.GetReportCollections(c) },
-            // Berichtssammlungen (issue 23, rc28): Einträge lesen, speichern, löschen (015 TzReportCollectionListView;
+            // Berichtssammlungen: Einträge lesen, speichern, löschen (015 TzReportCollectionListView;
             // IxteRio.ObbenixC.TelbeNix/TzReportsManager.Collections.cs)
             { TzCommand.CMD_REPORT_COLLECTION_GET, c => TzReportsManager.GetReportCollection(c) },
             { TzCommand.CMD_REPORT_COLLECTION_SAVE, c => TzReportsManager.SaveReportCollection(c) },
@@ -290,60 +290,60 @@ namespace JalraRex
             // Typ und isShowProperties eines Berichts (015 TzReportLink.Go, Berichtsknopf der Schnellstartleiste;
             // IxteRio.ObbenixC.TelbeNix/TzReportsManager.Attributes.cs)
             { TzCommand.CMD_REPORT_ATTRIBUTES_GET, c => TzReportsManager.GetReportAttributes(c) },
-            // Zahlungsaufträge (issue 16): Auftrag aus Zahlungsläufen speichern und als Datei (pain.001) zurückgeben (015
+            // Zahlungsaufträge: Auftrag aus Zahlungsläufen speichern und als Datei (pain.001) zurückgeben (015
             // FormPaymentOrder), Statusmeldung der Bank (pain.002, 015 FormBankCommunicator sendet 5832), Zustand setzen,
             // Auftrag löschen (015 TzPaymentOrderDVManager) (JalraRex/OnPayment.2.cs, DataBase/Code/OnPayment.Order.cs)
             { TzCommand.CMD_PAYMENT_ORDER_SAVE, c => OnPayment.SaveAndGeneratePaymentOrder(c.ds_in, c.ds_out, c) },
             { TzCommand.CMD_PAYMENTORDER_SYNC, c => OnPayment.SyncPaymentOrder(c) },
             { TzCommand.CMD_PAYMENTORDER_SET_STATE, c => OnPayment.SetOrderState(c) },
             { TzCommand.CMD_PAYMENTORDER_DELETE, c => OnPayment.DeletePaymentOrder(c) },
-            // Zahlungsläufe eines geschriebenen Zahlungsauftrags als gesendet markieren (issue 23, esr28; 015 FormPaymentOrder;
+            // Zahlungsläufe eines geschriebenen Zahlungsauftrags als gesendet markieren (015 FormPaymentOrder;
             // JalraRex/OnPayment.SetIsSent.cs aus JALRAREX_3.0/OnPayment.cs)
             { TzCommand.CMD_PAYMENT_SET_IS_SENT, c => OnPayment.SetIsSent(c) },
-            // Payments (inv24): Listen der Zahlungsaufträge (015 TzPaymentOrderDVManager, TzFormPaymentOrder) und der manuellen Zahlungen (015 TzManualPaymentDVManager)
+            // Payments: Listen der Zahlungsaufträge (015 TzPaymentOrderDVManager, TzFormPaymentOrder) und der manuellen Zahlungen (015 TzManualPaymentDVManager)
             { TzCommand.CMD_PAYMENTORDER_GET_LIST, c => OnPayment.bllGetPaymentOrders(c) },
-            // Zahlungsaufträge (pay26): ein Auftrag mit den Zahlungsläufen seiner Rolle für sein Fenster (015 FormPaymentOrder)
+            // Zahlungsaufträge: ein Auftrag mit den Zahlungsläufen seiner Rolle für sein Fenster (015 FormPaymentOrder)
             { TzCommand.CMD_PAYMENTORDER_GET, c => OnPayment.bllGetPaymentOrder(c) },
             { TzCommand.CMD_PAYMENTS_GET, c => OnPayment.bllGetManualPayments(c) },
-            // Mahnungen (issue 16): Mahnlauf speichern, Liste, löschen, gedruckt, Mahntexte (SystemConfig/SLIBCore/OnReminder.cs)
+            // Mahnungen: Mahnlauf speichern, Liste, löschen, gedruckt, Mahntexte (SystemConfig/SLIBCore/OnReminder.cs)
             { TzCommand.CMD_REMINDER_SAVE, c => OnReminder.SaveReminder(c.ds_in, c.ds_out, c) },
             { TzCommand.CMD_REMINDERS_GET, c => OnReminder.GetList(c.ds_in, c.ds_out, c) },
             { TzCommand.CMD_REMINDER_DELETE, c => OnReminder.DeleteReminder(c.ds_in, c.ds_out, c) },
             { TzCommand.CMD_REMINDER_SET_ISPRINTED, c => OnReminder.SetIsPrinted(c) },
             { TzCommand.CMD_REMINDER_MESSAGE_SAVE, c => OnReminder.SaveMessage(c) },
             { TzCommand.CMD_REMINDER_MESSAGE_COPY, c => OnReminder.CopyMessage(c) },
-            // Rechnungen (issue 16): speichern (024 TzClientManager.SaveInvoice), Kreditorenrechnung aus einem QR-Beleg
+            // Rechnungen: speichern (024 TzClientManager.SaveInvoice), Kreditorenrechnung aus einem QR-Beleg
             // (024 SaveQrBillInvoice) (JalraRex/OnInvoice.SaveInvoice.cs, Common/JalraRex/TzOnInvoice.QrBill.cs)
             { TzCommand.CMD_INVOICE_SAVE, c => OnInvoice.bllSaveInvoice(c) },
             { TzCommand.CMD_INVOICE_CREATE_FROM_QRBILL, c => OnInvoice.CreateFromQrBill(c) },
-            // Automatisierung (issue 21): Aufgaben der Instanz (JalraRex/Server/TzNetClient.Automation.cs, TzServer.Automation)
+            // Automatisierung: Aufgaben der Instanz (JalraRex/Server/TzNetClient.Automation.cs, TzServer.Automation)
             { TzCommand.AUTOMATION_GET_TASKS, c => c.bllAutomationGetTasks() },
             { TzCommand.AUTOMATION_SAVE_TASK, c => c.bllAutomationSaveTask() },
             { TzCommand.AUTOMATION_DELETE_TASKS, c => c.bllAutomationDeleteTasks() },
             { TzCommand.AUTOMATION_START_TASK, c => c.bllAutomationStartTask() },
             { TzCommand.AUTOMATION_ABORT_TASK, c => c.bllAutomationAbortTask() },
-            // Client-Vorgaben (issue 17, 015 TzFormJoker): Default-Texte mit Jokern lesen und speichern (JalraRex/Auth/OnDefaultText.cs)
+            // Client-Vorgaben (015 TzFormJoker): Default-Texte mit Jokern lesen und speichern (JalraRex/Auth/OnDefaultText.cs)
             { TzCommand.CMD_JOKERS_GET, c => OnDefaultText.bllGet(c) },
             { TzCommand.CMD_JOKERS_SAVE, c => OnDefaultText.bllSave(c) },
-            // Automatisierung (issue 19): Protokoll und Daten der Aufgaben-Masken (JalraRex/Server/TzNetClient.Automation.cs)
+            // Automatisierung: Protokoll und Daten der Aufgaben-Masken (JalraRex/Server/TzNetClient.Automation.cs)
             { TzCommand.CMD_AUTOMATION_GET_LOG, c => c.bllAutomationGetLog() },
             { TzCommand.GET_CLIENTS_AND_OTHER_DATA, c => c.bllGetClientsAndOtherData() },
-            // Agent (issue 19): Server starten/anhalten, SQL-Konsole, Protokoll des Servers; nur für den Systembenutzer des Agenten
+            // Agent: Server starten/anhalten, SQL-Konsole, Protokoll des Servers; nur für den Systembenutzer des Agenten
             // (_App/TZ/TZSLib/TzNetClient.SetState.cs, _bin/JalraRex/Commands/TzNetClientImpl/TzNetClientCommands1.Agent.cs)
             { TzCommand.CMD_SYSTEM_SERVER_STATE_SET, c => c.IsSysLogin ? c.bllSetState() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.ExecuteSqlQuery, c => c.IsSysLogin ? c.bllExecuteSqlQuery() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.GetCommandLog, c => c.IsSysLogin ? c.bllViewServerLog() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.GetLogDirectory, c => c.IsSysLogin ? c.ViewServerLogDir() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
-            // Agent (issue 19): Fehlerprotokoll des Servers ansehen und leeren, Protokoll leeren; nur für den Systembenutzer des Agenten
+            // Agent: Fehlerprotokoll des Servers ansehen und leeren, Protokoll leeren; nur für den Systembenutzer des Agenten
             // (_bin/JalraRex/Commands/TzNetClientImpl/TzNetClientCommands1.Agent.cs)
             { TzCommand.GetErrorLog, c => c.IsSysLogin ? c.bllViewServerErrorLog() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.ClearErrorLog, c => c.IsSysLogin ? c.bllClearServerErrorLog() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.ClearCommandLog, c => c.IsSysLogin ? c.bllClearServerLog() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_GET_SQL_DATABASES, c => c.IsSysLogin ? c.bllGetSqlDatabases() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
-            // Agent (issue 19, adm8): Einstellungen der Instanz speichern; nur für den Systembenutzer des Agenten
+            // Agent: Einstellungen der Instanz speichern; nur für den Systembenutzer des Agenten
             // (Obbenix_Utilities/net/TzNetClient.ServerSettings.cs, JalraRex/Classes/TzNetClient.ActivateDB.cs)
             { TzCommand.CMD_SYSTEM_SET_SERVER_SETTINGS, c => c.IsSysLogin ? c.bllSetServerSettings() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
-            // Agent (issue 19, adm10): Instanzen anlegen, ändern, entfernen, starten, anhalten; nur für den Systembenutzer des Agenten
+            // Agent: Instanzen anlegen, ändern, entfernen, starten, anhalten; nur für den Systembenutzer des Agenten
             // (_bin/JalraRex/Commands/TzNetClientImpl/TzNetClientCommands1.Instances.cs)
             { TzCommand.CMD_SYSTEM_CHECK_OBBENIX_INSTANCE_NAME, c => c.IsSysLogin ? c.bllCheckObbenixInstanceName() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_NEW_OBBENIX_INSTANCE, c => c.IsSysLogin ? c.bllNewObbenixInstance() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
@@ -351,15 +351,15 @@ namespace JalraRex
             { TzCommand.CMD_SYSTEM_REMOVE_OBBENIX_INSTANCE, c => c.IsSysLogin ? c.bllRemoveObbenixInstance() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_START_OBBENIX_INSTANCE, c => c.IsSysLogin ? c.bllStartObbenixInstance() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_STOP_OBBENIX_INSTANCE, c => c.IsSysLogin ? c.bllStopObbenixInstance() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
-            // Agent (issue 19, adm11): Datenbank anlegen und prüfen, Archivpfad ändern; nur für den Systembenutzer des Agenten
+            // Agent: Datenbank anlegen und prüfen, Archivpfad ändern; nur für den Systembenutzer des Agenten
             // (Obbenix_Utilities/net/TzNetClient.DBCreate.cs, TZ_SLIB/TzNetClient.CheckDatabase.cs, TzNetClientCommands1.ArchivePath.cs)
             { TzCommand.CMD_SYSTEM_DB_CREATE, c => c.IsSysLogin ? c.bllDBCreate() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_CHECK_DB, c => c.IsSysLogin ? c.bllCheckDatabase() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
-            // Start des Servers (issue 36): SQL-Instanzen und Datenbanken prüfen, je in einem Kind-Client (TZ_SLIB/TzNetClient.InitServerInstance.cs)
+            // Start des Servers: SQL-Instanzen und Datenbanken prüfen, je in einem Kind-Client (TZ_SLIB/TzNetClient.InitServerInstance.cs)
             { TzCommand.CMD_SYSTEM_INIT_SERVER_INSTANCE, c => c.IsSysLogin ? c.bllInitServerInstance() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_CHECK_SQL_INSTANCE, c => c.IsSysLogin ? c.bllCheckSqlInstance() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_SET_ARCHIVE_PATH, c => c.IsSysLogin ? c.bllSetArchivePath() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
-            // Agent (issue 19, adm12): SQL-Instanzen, Passwort des Systemlogins, BizBus an-/abmelden, Mandanten für die Migration; nur für den
+            // Agent: SQL-Instanzen, Passwort des Systemlogins, BizBus an-/abmelden, Mandanten für die Migration; nur für den
             // Systembenutzer des Agenten (belvedex/WscCALIB/TzNetClient.SqlDatabases.cs, Obbenix_Utilities/net/TzNetClient.SysPassword.cs,
             // JalraRex/Server/TzNetClient.BizBus.cs, TZ_SLIB/TzNetClient.DBMigration.cs); Vorbereitung der Sicherung (026 TzFormDBBackup,
             // Obbenix_Utilities/net/TzNetClient.BackupPrepare.cs)
@@ -369,7 +369,7 @@ namespace JalraRex
             { TzCommand.CMD_BIZBUS_UNREGISTER, c => c.IsSysLogin ? c.bllBizBusUnregister() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_DB_MIGRATION_INIT, c => c.IsSysLogin ? c.bllDatabaseMigrationInit() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_DB_BACKUP_PREPARE, c => c.bllDBBackupPrepare() },
-            // Agent (issue 19, adm13): Migration eines Mandanten in eine andere Datenbank (013 TzFormDBClientMigration), nur für den
+            // Agent: Migration eines Mandanten in eine andere Datenbank (013 TzFormDBClientMigration), nur für den
             // Systembenutzer (TZ_SLIB/TzNetClient.DBMigration.cs mit DeleteClient aus S_LIB/TzRemoteClient/TzNetClient.DeleteClient.cs)
             { TzCommand.CMD_SYSTEM_DB_MIGRATION, c => c.IsSysLogin ? c.bllDatabaseMigration() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             // Agent: Mandanten und Benutzer einer Datenbank, Reorganisieren und Verkleinern, Löschen (013 TzFormMain; JalraRex/Server/TzNetClient.DBLists.cs)
@@ -377,25 +377,25 @@ namespace JalraRex
             { TzCommand.CMD_SYSTEM_DB_CLIENTS, c => c.IsSysLogin ? c.bllGetDBClients() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_DB_USERS, c => c.IsSysLogin ? c.bllGetDBUsers() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_REINDEX_SHRINK_DB, c => c.IsSysLogin ? c.bllReindexShrinkDB() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
-            // Automatisierung (issue 19, adm8): Abmelden der Aufgaben-Liste (JalraRex/Server/TzNetClient.Automation.cs)
+            // Automatisierung: Abmelden der Aufgaben-Liste (JalraRex/Server/TzNetClient.Automation.cs)
             { TzCommand.CMD_AUTOMATION_END, c => c.bllAutomationEnd() },
-            // Importe (issue 23): Tabellen eines Parsers in den Mandanten (015 TzFormImport, TzCommand.UpdateData) (JalraRex/Server/TzNetClient.ImportClient.cs)
+            // Importe: Tabellen eines Parsers in den Mandanten (015 TzFormImport, TzCommand.UpdateData) (JalraRex/Server/TzNetClient.ImportClient.cs)
             { TzCommand.CMD_CLIENT_IMPORT, c => c.bllImportClient() },
-            // Importe (issue 23): XML-Sicherung eines Mandanten, Mandantenlisten der Assistenten (026 TzXMLBackupWizard, TzXMLRestoreWizard) (JalraRex/Server/TzNetClient.XmlBackup.cs)
+            // Importe: XML-Sicherung eines Mandanten, Mandantenlisten der Assistenten (026 TzXMLBackupWizard, TzXMLRestoreWizard) (JalraRex/Server/TzNetClient.XmlBackup.cs)
             { TzCommand.CMD_XML_BACKUP_WIZARD, c => c.bllXMLBackupWizard() },
             { TzCommand.CMD_XML_BACKUP, c => c.bllXMLBackup() },
             { TzCommand.CMD_XML_RESTORE_WIZARD, c => c.bllXMLRestoreWizard() },
-            // Agent (issue 19, adm28): XML-Wiederherstellung eines Mandanten (026 TzXMLRestoreWizard; bllXMLRestore aus TZ_SLIB_SRC/Net_client.cs,
+            // Agent: XML-Wiederherstellung eines Mandanten (026 TzXMLRestoreWizard; bllXMLRestore aus TZ_SLIB_SRC/Net_client.cs,
             // SafeReplaceClient aus CL_SLIB30/TZ_CI.cs) (JalraRex/Server/TzNetClient.XmlBackup.cs)
             { TzCommand.CMD_XML_RESTORE, c => c.bllXMLRestore() },
-            // Importe (issue 23): Import- und Exportvorlagen der Menüs (015 TzClient.LoadImportExportSettings, EditTemplateSettings) (JalraRex/Server/TzNetClient.ImportTemplates.cs)
+            // Importe: Import- und Exportvorlagen der Menüs (015 TzClient.LoadImportExportSettings, EditTemplateSettings) (JalraRex/Server/TzNetClient.ImportTemplates.cs)
             { TzCommand.CMD_TEMPLATE_SETTINGS_GET, c => c.bllGetTemplateSettings() },
             { TzCommand.CMD_TEMPLATE_SETTINGS_SAVE, c => c.bllSaveTemplateSettings() },
             { TzCommand.CMD_TEMPLATE_SETTINGS_DELETE, c => c.bllDeleteTemplateSettings() },
-            // Vorlagen (chart26): besitzerlose Importvorlagen reparieren (015 "Fix import templates")
+            // Vorlagen: besitzerlose Importvorlagen reparieren (015 "Fix import templates")
             { TzCommand.CMD_TEMPLATE_SETTINGS_INVALID_GET, c => c.bllGetInvalidTemplateSettings() },
             { TzCommand.CMD_TEMPLATE_SETTINGS_INVALID_SAVE, c => c.bllSaveInvalidTemplateSettings() },
-            // DMS (issue 21): Dokumente der Buchungen, Rechnungen und des Mandanten im DMS des Mandanten
+            // DMS: Dokumente der Buchungen, Rechnungen und des Mandanten im DMS des Mandanten
             // (SourceProject/JalraRex.cs/OnTransaction_FileManager.cs); CMD_FILE_MANAGER_IMPORT_FILES und
             // CMD_FILE_MANAGER_DOWNLOAD_FILE haben denselben Wert (0x1BF3, zwei Bedeutungen): eingetragen mit der des Downloads (unten)
             { TzCommand.CMD_FILE_MANAGER_GET_TRANSACTION_FILE, c => OnTransactionFileManager.GetTransactionDocument(c) },
@@ -414,11 +414,11 @@ namespace JalraRex
             { TzCommand.CMD_FILE_MANAGER_EXPORT_DOCUMENTS, c => OnTransactionFileManager.ExportDocuments(c) },
             { TzCommand.CMD_FILE_MANAGER_SYNC_DOCUMENTS, c => OnTransactionFileManager.SyncDocuments(c) },
             { TzCommand.CMD_FILE_MANAGER_MIGRATE_FILES, c => OnTransactionFileManager.MigrateDocuments(c) },
-            // Bericht der Druckaufgabe im DMS ablegen (issue 39, 009 PrintReportAction: SendReportsFile)
+            // Bericht der Druckaufgabe im DMS ablegen (009 PrintReportAction: SendReportsFile)
             { TzCommand.CMD_FILE_MANAGER_SAVE_REPORT_FILE, c => OnTransactionFileManager.LinkReportDocument(c) },
-            // Mandanteneigenschaften (issue 17, 015 TzFormClientDetail): Daten eines Mandanten (slib/bll/Client/CTZNetClient.GetClient.cs)
+            // Mandanteneigenschaften (015 TzFormClientDetail): Daten eines Mandanten (slib/bll/Client/CTZNetClient.GetClient.cs)
             { TzCommand.CMD_CLIENT_GET, c => c.bllGetClient() },
-            // Befehle der Bildschirme von 015 PelvaTor ohne Handler (issue 23, srv10): Mahntexte lesen (015 TzFormReminder,
+            // Befehle der Bildschirme von 015 PelvaTor ohne Handler: Mahntexte lesen (015 TzFormReminder,
             // TzFormDefaults; SystemConfig/SLIBCore/OnReminder.Messages.cs)
             { TzCommand.CMD_REMINDER_MESSAGE_GET, c => OnReminder.GetMessages(c) },
             // Liste der Daueraufträge (015 TzStandingOrderDVManager; src/FrmStdOrder.cs)
@@ -429,17 +429,17 @@ namespace JalraRex
             { TzCommand.CMD_PARTY_PARTYPRODUCTS_GET, c => c.bllGetPartyProducts() },
             { TzCommand.CMD_PARTY_PARTYPRODUCT_SAVE, c => c.bllSavePartyProduct() },
             { TzCommand.CMD_PARTY_PARTYPRODUCT_DELETE, c => c.bllDeletePartyProducts() },
-            // Befehle der Bildschirme von 015 PelvaTor ohne Handler (issue 17/23, srv11): Zahlungswege einer Partei für die
+            // Befehle der Bildschirme von 015 PelvaTor ohne Handler: Zahlungswege einer Partei für die
             // Rechnungsmaske (015 TzClient.GetPayMethods; JalraRex/OnPayMethod.Party.cs)
             { TzCommand.CMD_PAYMETHODS_GET, c => OnPayMethod.bllGetPayMethods(c) },
             // Zahlungsläufe bestätigen oder die Bestätigung zurücknehmen (015 TzClient.ConfirmPaymentRuns; JalraRex/OnPayment.Modify.cs)
             { TzCommand.CMD_PAYMENT_SET_MODIFY, c => OnPayment.Modify(c) },
-            // Zahlungsläufe und manuelle Zahlungen löschen (pay28; 015 TzPaymentRunDVManager, TzManualPaymentDVManager; JalraRex/OnPayment.Delete.cs)
+            // Zahlungsläufe und manuelle Zahlungen löschen (015 TzPaymentRunDVManager, TzManualPaymentDVManager; JalraRex/OnPayment.Delete.cs)
             { TzCommand.CMD_PAYMENT_RUN_DELETE, c => OnPayment.Delete(c) },
             { TzCommand.CMD_MANUAL_PAYMENT_DELETE, c => OnPayment.Delete(c) },
-            // Zahlung aus dem Auszug speichern (rec30; 015 TzFormReconcilationPaymentRun, SaveReconciliationPayment; JalraRex/OnPayment.Save.cs)
+            // Zahlung aus dem Auszug speichern (015 TzFormReconcilationPaymentRun, SaveReconciliationPayment; JalraRex/OnPayment.Save.cs)
             { TzCommand.CMD_MANUAL_PAYMENT_SAVE, c => OnPayment.SavePayment(c.ds_in, c.ds_out, c) },
-            // ihre Rechnungen zu Referenz und Partei der Zeilen (rec30; FillPaymentRun_Detail; SLIB_MODULE/Paymtran.cs)
+            // ihre Rechnungen zu Referenz und Partei der Zeilen (FillPaymentRun_Detail; SLIB_MODULE/Paymtran.cs)
             { TzCommand.CMD_PAYMENT_RUN_PREPARE_DATA, c => OnPayment.PreparePaymentRunData(c) },
             // Rückbuchungen: Belege der Auswahl im Journal und ihre Stornobelege (015 TzGeneralLedgerNavPane, TzFormBackPostings;
             // JalraRex/OnAT_TemplateReversion.Reverse.cs)
@@ -449,7 +449,7 @@ namespace JalraRex
             { TzCommand.CMD_SINGLE_ACCRUAL, c => OnAT.bllSingleAccrual(c) },
             // Wiederkehrende Buchung speichern (015 TzRecurrentTransactionEditor; slib/SLIB/lib/Functions/RecurrentTransaction/OnRecurrentTransaction.Save.cs)
             { TzCommand.CMD_RECURRENT_TRANSACTION_SAVE, c => OnRecurrentTransaction.Save(c) },
-            // GL (gl28): die gewählten wiederkehrenden Buchungen zum Erzeugen (015 TzClient.Recurrent, TzFormRecurrentTransactionCreate;
+            // GL: die gewählten wiederkehrenden Buchungen zum Erzeugen (015 TzClient.Recurrent, TzFormRecurrentTransactionCreate;
             // slib/SLIB/lib/Functions/RecurrentTransaction/OnRecurrentTransaction.CustomList.cs)
             { TzCommand.CMD_CUSTOM_RECURRENT_TRANSACTION, c => OnRecurrentTransaction.GetCustomList(c) },
             // Konsolidierung: die Mandanten der Konsolidierung (024 LoadConsolidatedClients liest Client, 015 TzGridConsolidation
@@ -466,16 +466,16 @@ namespace JalraRex
             { TzCommand.ValuationGetFCAccounts, c => OnAT.GetValuationAccount(c) },
             // Bewertung der Fremdwährungskonten: Nummernkreise, Texte und freie Belegnummern der Belegmaske (015 TzFormValuationFCAccounts; JalraRex/OnAT.Valuation.cs)
             { TzCommand.GetValuation, c => OnAT.GetValuationData(c) },
-            // GL (gl30): Salden neu berechnen (015 Extras ▸ Recalculate ▸ Recalculate Balances; Only_1_0/ZShared/JALRAREX/SL.AT.Recalculate.cs)
+            // GL: Salden neu berechnen (015 Extras ▸ Recalculate ▸ Recalculate Balances; Only_1_0/ZShared/JALRAREX/SL.AT.Recalculate.cs)
             { TzCommand.CMD_COA_ACCOUNT_BALANCE_RECALCULATE, c => OnAT.RecalculateCOABalances(c) },
-            // GL (gl30): Saldovorträge der Bilanzkonten mit Nummernkreisen (015 Fiscal Year ▾ Backpost Balance CF, TzFormBackPostingsCF;
+            // GL: Saldovorträge der Bilanzkonten mit Nummernkreisen (015 Fiscal Year ▾ Backpost Balance CF, TzFormBackPostingsCF;
             // OBBENIX_Diary/ClientPlugin/OnAccountingTransaction.BalanceCF.cs)
             { TzCommand.CMD_GET_ACCOUNT_BALANCE_CF, c => OnAT.GetAccountBalanceCF(c) },
-            // Saldo eines Kontos an einem Datum und Verbindung einer Buchung mit einem Eintrag des Bankauszugs (issue 39: 024
+            // Saldo eines Kontos an einem Datum und Verbindung einer Buchung mit einem Eintrag des Bankauszugs (024
             // GetAccountBalanceByDate, LinkBankTransaction; OBBENIX_Diary/ClientPlugin/OnAccountingTransaction.CustomBalance.cs, .BankLink.cs)
             { TzCommand.CMD_GET_ACCOUNT_CUSTOM_BALANCE, c => OnAT.GetAccountCustomBalance(c) },
             { TzCommand.CMD_BANK_LINK_SET, c => OnAT.SetBankLink(c) },
-            // GL (gl30): erzeugte wiederkehrende Buchungen speichern (015 TzFormRecurrentTransactionCreate; JalraRex/OnAT.Valuation.cs)
+            // GL: erzeugte wiederkehrende Buchungen speichern (015 TzFormRecurrentTransactionCreate; JalraRex/OnAT.Valuation.cs)
             { TzCommand.CMD_TRANSACTIONS_SAVE, c => OnAT.bllSaveTransactions(c) },
             // Geldseite des Hauptbuchs: Geldkonten und Perioden, Buchungen des Geldkontos (015 TzMoneyNavPane; JalraRex/OnAT.Money.cs)
             { TzCommand.CMD_MONEYINFO_GET, c => OnAT.bllGetMoneyInfo(c) },
@@ -486,7 +486,7 @@ namespace JalraRex
             { TzCommand.CMD_VAT_WRONG_POSTING_GET, c => OnAT.bllGetWrongVatPostings(c) },
             { TzCommand.CMD_VAT_WRONG_POSTING_UPDATE, c => OnAT.bllUpdateWrongVatPostings(c) },
             { TzCommand.CMD_VAT_POSTING_PERCENT_UPDATE, c => OnAT.bllUpdateVatPostingsPercent(c) },
-            // Hauptbuch, Seite "Bilanz" (val28): Kontenplan-Baum mit Betragsspalten, Standardspalten, Spalte speichern/löschen/lesen, Reihenfolge, Spalten aus einem Bericht (015 TzBalanceSheet; src/OnAT.2.COAGrid.cs)
+            // Hauptbuch, Seite "Bilanz": Kontenplan-Baum mit Betragsspalten, Standardspalten, Spalte speichern/löschen/lesen, Reihenfolge, Spalten aus einem Bericht (015 TzBalanceSheet; src/OnAT.2.COAGrid.cs)
             { TzCommand.CMD_GET_COA_GRID, c => OnAT.GetCOAGrid(c) },
             { TzCommand.CMD_CREATE_DEFAULT_COA_GRID_COLUMN, c => OnAT.CreateDefaultCOAGridColumn(c) },
             { TzCommand.CMD_ADD_COA_GRID_COLUMN, c => OnAT.AddCOAGridColumn(c) },
@@ -494,7 +494,7 @@ namespace JalraRex
             { TzCommand.CMD_GET_COA_GRID_COLUMN, c => OnAT.GetCOAGridColumn(c) },
             { TzCommand.CMD_UPDATE_COA_GRID_COLUMNS_ORDER, c => OnAT.UpdateCOAGridColumnsOrder(c) },
             { TzCommand.CMD_COPY_COA_GRID_COLUMN_FROM_REPORT, c => OnAT.CopyCOAGridColumnFromReport(c) },
-            // Kreditorenrechnungen und offene Posten (issue 23, inv23): Liste der Rechnungen einer Ansicht (015 TzInvoiceNavPane,
+            // Kreditorenrechnungen und offene Posten: Liste der Rechnungen einer Ansicht (015 TzInvoiceNavPane,
             // TzPayablesInvoiceDVManager; JalraRex/OnInvoice.GetInvoices.cs)
             { TzCommand.CMD_INVOICES_GET, c => OnInvoice.bllGetInvoices(c) },
             // alle Rechnungen des Mandanten (024 TzClientManager.LoadInvoices; JalraRex/OnInvoice.LoadInvoices.cs)
@@ -508,7 +508,7 @@ namespace JalraRex
             { TzCommand.CMD_INVOICE_FIND_FREE, c => OnInvoice.bllFindFreeInvoice(c) },
             { TzCommand.CMD_PAYMENT_GET, c => OnPayment.bllGetPayment(c) },
             { TzCommand.CMD_INVOICE_GET_PAYMENT_INFO, c => OnPayment.GetPayments(c) },
-            // Rechnungen löschen (pay28; 015 TzInvoiceDVManager.DeleteRows über 024 TzClientManager.DeleteInvoices; JalraRex/OnInvoice.DeleteInvoice.cs)
+            // Rechnungen löschen (015 TzInvoiceDVManager.DeleteRows über 024 TzClientManager.DeleteInvoices; JalraRex/OnInvoice.DeleteInvoice.cs)
             { TzCommand.CMD_INVOICE_DELETE, c => OnInvoice.bllDeleteInvoice(c) },
             // Kreditorenrechnungen freigeben/Freigabe aufheben (015 TzPayablesInvoiceDVManager.Release; JalraRex/OnInvoice.Release.cs)
             { TzCommand.CMD_INVOICE_RELEASE, c => OnInvoice.bllReleaseInvoices(c) },
@@ -525,63 +525,63 @@ namespace JalraRex
             { TzCommand.CMD_INVOICE_RECALCULATE_AMOUNTS, c => OnInvoice.RecalculateInvoiceAmounts(c) },
             { TzCommand.CMD_INVOICE_SELECT_FOR_DUPLICATE_RECALCULATION, c => OnInvoice.SelectDuplicateRecalculationInvoices(c) },
             { TzCommand.CMD_INVOICE_RECALCULATE_DUPLICATE_AMOUNTS, c => OnInvoice.RecalculateDuplicateInvoiceAmounts(c) },
-            // Zahlungslauf (issue 23, inv28): offene Rechnungen für die Zahlungslauf-Maske (015 TzPaymentRunEditor,
+            // Zahlungslauf: offene Rechnungen für die Zahlungslauf-Maske (015 TzPaymentRunEditor,
             // TzInvoiceViewControl; JalraRex/OnInvoice.PaymentRun.cs aus TordaVo/.../OnInvoice.cs bllGetPaymentInvoiceList)
             { TzCommand.CMD_PAYMENT_GET_INVOICE_FOR_PAYMENT_RUN, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },
             // offene Rechnungen einer Partei für die manuelle Zahlung (015 TzManualPaymentEditor), derselbe Handler
             { TzCommand.CMD_PAYMENT_INVOICE_LIST_GET, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },
-            // Rechnungsliste (rec30; 015 TzFormReminder ReadInvoiceList, TzFormReconcilationPaymentRun FillReconciliationInvoices: bllGetInvoiceList)
+            // Rechnungsliste (015 TzFormReminder ReadInvoiceList, TzFormReconcilationPaymentRun FillReconciliationInvoices: bllGetInvoiceList)
             { TzCommand.CMD_INVOICE_LIST_GET, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },
             // ESR-Einstellungen des Mandanten für die ESR-Zahlungen (015 TzPaymentESREditor; JalraRex/OnPayment.3.cs, gebaut, ohne Eintrag)
             { TzCommand.CMD_ESR_DETAIL_GET, c => OnPayment.GetESRDetail(c) },
-            // Vorgaben und ESR-Einstellungen speichern (issue 23, esr28; 015 TzFormDefaults ▸ OK sendet IsDefault und ClientConfig;
+            // Vorgaben und ESR-Einstellungen speichern (015 TzFormDefaults ▸ OK sendet IsDefault und ClientConfig;
             // JalraRex/Auth/OnDefaultsManager.Save.cs aus OnDefaultsManager.cs)
             { TzCommand.CMD_ESR_DETAIL_SAVE, c => OnDefaultsManager.SaveDefaults(c) },
-            // ESR-Datei der ESR-Zahlung (issue 39, 015 TzPaymentESREditor.SendESRQuery; JalraRex/OnPayment.ESR.cs)
+            // ESR-Datei der ESR-Zahlung (015 TzPaymentESREditor.SendESRQuery; JalraRex/OnPayment.ESR.cs)
             { TzCommand.CMD_PARSE_ESR, c => OnPayment.ParseESR(c.ds_in, c.ds_out, c) },
-            // Geschäftsverlauf der Parteien (inv28, 015 TzCourseOfBusinessNavPane; JalraRex/OnInvoice.CourseOfBusiness.cs aus
+            // Geschäftsverlauf der Parteien (015 TzCourseOfBusinessNavPane; JalraRex/OnInvoice.CourseOfBusiness.cs aus
             // _GeneratedFiles/Customer/OnInvoice.2.cs)
             { TzCommand.CMD_COURSE_OF_BUSINESS_GET, c => OnInvoice.GetCourseOfBusiness(c) },
-            // Mandanten-Assistent und Mandanteneigenschaften (issue 17, wiz19; 015 TzClient.ClientProperties, 024 SaveClient):
+            // Mandanten-Assistent und Mandanteneigenschaften (015 TzClient.ClientProperties, 024 SaveClient):
             // Stammdaten des Mandanten speichern (JalraRex/Server/TzNetClient.SaveClient.cs)
             { TzCommand.CMD_CLIENT_SAVE, c => c.bllSaveClient() },
-            // GL (gl24): Auszug einer Kostenstelle (015 TzGridCCStatement; slib/bll/Client/CTZNetClient.CostCenter.Statement.cs)
+            // GL: Auszug einer Kostenstelle (015 TzGridCCStatement; slib/bll/Client/CTZNetClient.CostCenter.Statement.cs)
             { TzCommand.CMD_CC_STATEMENT_GET, c => c.bllGetCCStatement() },
-            // GL (gl24): periodische Abgrenzung als wiederkehrende Buchung (015 TzTransactionForm.PeriodicalAccrualDialog; slib/SLIB/lib/Functions/RecurrentTransaction/OnRecurrentTransaction.Accrual.cs)
+            // GL: periodische Abgrenzung als wiederkehrende Buchung (015 TzTransactionForm.PeriodicalAccrualDialog; slib/SLIB/lib/Functions/RecurrentTransaction/OnRecurrentTransaction.Accrual.cs)
             { TzCommand.CMD_PERIODICAL_ACCRUAL, c => OnRecurrentTransaction.bllPeriodicalAccrual(c) },
-            // GL (gl25): Massenänderung von Belegen speichern (015 TzFormMassChange; slib/SLIB_NET/OnLnc/OAT.MassChange.cs)
+            // GL: Massenänderung von Belegen speichern (015 TzFormMassChange; slib/SLIB_NET/OnLnc/OAT.MassChange.cs)
             { TzCommand.CMD_TRANSACTIONS_MASS_CHANGE_SAVE, c => OnAT.bllSaveMassChangedTransactions(c) },
-            // Sage-Migration (issue 23, ses24): SQL-Instanzen und Datenablagen eines neuen Mandanten (015 FormMigration,
+            // Sage-Migration: SQL-Instanzen und Datenablagen eines neuen Mandanten (015 FormMigration,
             // TzCommand.SQLINSTANCES; slib/bll/Client/CTZNetClient.Storages.cs)
             { TzCommand.CMD_CLIENT_WIZARD, c => c.bllClientWizard() },
             // Vorgaben des Vorlage-Mandanten: Banken (015 BankRetreiver; JalraRex/DATA_LIB1/D0/Tz0INetClient.NetClient.Banks.cs)
             { TzCommand.CMD_MD_BANKS_BY_CLIENTFID_GET, c => c.bllGetBanksByClientID() },
-            // Consolidation (cons25): der Lauf, Salden der Mitglieder als Belege der Konsolidierung (015 TzFormConsolidationData;
+            // Consolidation: der Lauf, Salden der Mitglieder als Belege der Konsolidierung (015 TzFormConsolidationData;
             // PrivoRix/.../TransactionSQL_consolidation.Generate.cs)
             { TzCommand.CMD_CONSOLIDATION_GENERATE, c => OnConsolidation.GenerateConsolidationTransaction(c) },
-            // Berichtsverwaltung (issue 19, rep26): alle Berichtssprachen mit dem Standardsatz (-1) für die Druckaufgabe der
+            // Berichtsverwaltung: alle Berichtssprachen mit dem Standardsatz (-1) für die Druckaufgabe der
             // Automatisierung (026 RenvaVex.PrintReportSetup; IxteRio.ObbenixC.TelbeNix/TzReportsManager.cs GetReportLanguages)
             { TzCommand.CMD_REPORT_LANGUAGE_GET_ALL, c => TzReportsManager.GetReportLanguages(c, c.ds_out) },
             // Sprache der Excel-Vorlagen (015 Extras ▸ Excel Online-Tool, SqlOperMisc): die aktuelle Berichtssprache des Benutzers
             // (IxteRio.ObbenixC.TelbeNix/TzReportsManager.cs GetCurrentReportLanguage)
             { TzCommand.CMD_REPORT_LANGUAGE_CURRENT_GET, c => TzReportsManager.GetCurrentReportLanguage(c) },
-            // Admin (issue 19, bank26): Abgleich der Banken mit dem Bankenstamm, Mandanten zur Auswahl und Abgleich (015 mbi_SynchronizeBanks_Click;
+            // Admin: Abgleich der Banken mit dem Bankenstamm, Mandanten zur Auswahl und Abgleich (015 mbi_SynchronizeBanks_Click;
             // JalraRex/DATA_LIB1/D0/Tz0INetClient.NetClient.BankSync.cs, Server/Banking/TzBankSynchronizer.cs)
             { TzCommand.CMD_MD_BANK_SYNCHRONIZE, c => c.bllSynchronizeBanks() },
-            // Mandanteneigenschaften (cd26): Hash des Masterpassworts der Bankverbindungen (015 TzHashStorage; JalraRex/Server/TzNetClient.MasterHash.cs)
+            // Mandanteneigenschaften: Hash des Masterpassworts der Bankverbindungen (015 TzHashStorage; JalraRex/Server/TzNetClient.MasterHash.cs)
             { TzCommand.CMD_GET_MASTER_HASH, c => c.bllGetMasterHash() },
             { TzCommand.CMD_SAVE_MASTER_HASH, c => c.bllSaveMasterHash() },
-            // Mandanteneigenschaften (cd26): Bankverbindungen des Mandanten (015 BankCommunicator; secureNetworking/OnBankConnectionSettings.cs)
+            // Mandanteneigenschaften: Bankverbindungen des Mandanten (015 BankCommunicator; secureNetworking/OnBankConnectionSettings.cs)
             { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_GET, c => BankConnectionSettings.bllGetBankConnectionSettings(c) },
             { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_SAVE, c => BankConnectionSettings.bllSaveBankConnectionSettings(c) },
             { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_DELETE, c => BankConnectionSettings.bllDeleteBankConnectionSettings(c) },
-            // PelvaTor II (cli28): Mandanten löschen, kopieren, prüfen (015 Mandantenliste und Menü Mandant; JalraRex/Server/TzNetClient.ClientDelete.cs),
+            // PelvaTor II: Mandanten löschen, kopieren, prüfen (015 Mandantenliste und Menü Mandant; JalraRex/Server/TzNetClient.ClientDelete.cs),
             // Server in den Demo-Modus schalten (015 Menü Datei; JalraRex/Server/TzNetClient.ServerMode.cs)
             { TzCommand.CMD_CLIENT_DELETE, c => c.bllDeleteClient() },
             { TzCommand.CMD_CLIENT_CLONE, c => c.bllCloneClient() },
             { TzCommand.CMD_CLIENT_VERIFY, c => c.bllVerifyClient() },
             { TzCommand.CMD_SYSTEM_SET_SERVER_MODE, c => c.bllSetServerMode() },
-            // Budget (issue 23, bud28): Budgets, Budget mit Perioden, Eigenschaften, speichern, Beträge, löschen, Konten, Import
+            // Budget: Budgets, Budget mit Perioden, Eigenschaften, speichern, Beträge, löschen, Konten, Import
             // (015 TzBudgetNavPane, TzFormBudgetProperties, TzFormBudgetImport; program/src/model/sharedSource/csharp/OnBudget.cs)
             { TzCommand.CMD_BUDGETS_GET, c => OnBudget.GetList(c.ds_in, c.ds_out, c) },
             { TzCommand.CMD_BUDGET_GET, c => OnBudget.Get(c.ds_in, c.ds_out, c) },
@@ -593,11 +593,11 @@ namespace JalraRex
             { TzCommand.CMD_BUDGET_COST_CENTER_DELETE, c => OnBudget.DeleteCostCenter(c.ds_in, c.ds_out, c) },
             { TzCommand.CMD_BUDGET_ACCOUNTS_GET, c => OnBudget.GetBudgetAccount(c.ds_in, c.ds_out, c) },
             { TzCommand.CMD_BUDGET_IMPORT, c => OnBudget.ImportBudget(c) },
-            // Mobile Geräte der Lizenz (issue 23, rc28): Liste und Abmelden über den Lizenzdienst (015 TzFormMobileUsers;
+            // Mobile Geräte der Lizenz: Liste und Abmelden über den Lizenzdienst (015 TzFormMobileUsers;
             // _App/TZ/TZSLib/TzNetClient.MobileUsers.cs)
             { TzCommand.CMD_LICENSE_MOBILE_USERS_GET, c => c.GetMobileUsers() },
             { TzCommand.CMD_LICENSE_MOBILE_DEVICE_REMOVE, c => c.RemoveMobileDevice() },
-            // PelvaTor II (party28): Debitor und Kreditor einer Partei speichern und löschen (015 TzFormParty, PartyButtonEdit;
+            // PelvaTor II: Debitor und Kreditor einer Partei speichern und löschen (015 TzFormParty, PartyButtonEdit;
             // JalraRex/Server/TzNetClient.PartyRoles.cs, Zahlungswege wie OnPayMethod.SavePayMethods)
             { TzCommand.CMD_PARTY_DEBTOR_SAVE, c => c.bllSavePartyRole(TzPersonRole.DebtorPerson) },
             { TzCommand.CMD_PARTY_DEBTOR_DELETE, c => c.bllDeletePartyRole(TzPersonRole.DebtorPerson) },
@@ -606,7 +606,7 @@ namespace JalraRex
             // Vorschau der Seite Party Address (015 PartyDVManager) und Orte einer Postleitzahl (015 TzFormParty; JalraRex/Server/TzNetClient.PartyInfo.cs)
             { TzCommand.CMD_PARTY_GET_PARTY_INFO, c => c.bllGetPartyInfo() },
             { TzCommand.CMD_PA_CITY_GET, c => c.bllGetCitiesByZip() },
-            // PelvaTor II (md28): Vorgaben des Mandanten (015 Mandant ▸ Set Defaults, TzFormDefaults; JalraRex/Auth/OnDefaultsManager.Get.cs)
+            // PelvaTor II: Vorgaben des Mandanten (015 Mandant ▸ Set Defaults, TzFormDefaults; JalraRex/Auth/OnDefaultsManager.Get.cs)
             // und automatische Texte: Liste, anlegen, löschen, in andere Mandanten kopieren (015 TzFormDefaults, AutoTextReplacer;
             // secureNetworking/OnAutoText.cs)
             { TzCommand.CMD_DEFAULTS_GET, c => OnDefaultsManager.GetDefaults(c) },
@@ -614,7 +614,7 @@ namespace JalraRex
             { TzCommand.CMD_AUTOTEXT_SAVE, c => OnAutoText.Save(c) },
             { TzCommand.CMD_AUTOTEXT_DELETE, c => OnAutoText.Delete(c) },
             { TzCommand.CMD_AUTOTEXT_COPY_TO, c => OnAutoText.CopyTo(c) },
-            // PelvaTor II (md28): Banken und Bankkonten der Stammdaten (015 TzBankDVManager, TzBankAccountDVManager, BankAccountsLoader;
+            // PelvaTor II: Banken und Bankkonten der Stammdaten (015 TzBankDVManager, TzBankAccountDVManager, BankAccountsLoader;
             // JalraRex/DATA_LIB1/D0/Tz0INetClient.NetClient.BankList.cs)
             { TzCommand.CMD_MD_BANKS_GET, c => c.bllGetBanks() },
             { TzCommand.CMD_MD_BANK_SAVE, c => c.bllSaveBank() },
@@ -623,10 +623,10 @@ namespace JalraRex
             // Bankkonto löschen (028 IxvaLia BankAccountController; DATA_LIB1/D0/Tz0INetClient.NetClient.BankAccountDelete.cs)
             { TzCommand.CMD_MD_BANKACCOUNT_DELETE, c => c.bllDeleteBankAccount() },
             { TzCommand.CMD_MD_BANK_ACCOUNT_PUBLIC_SETTINGS_SAVE, c => c.SavePublicSettings() },
-            // PelvaTor II (md28): ISO-Codes der Stammdaten prüfen, gefragt beim Öffnen der Seiten Land und Sprache (015 TzCountryDVManager;
+            // PelvaTor II: ISO-Codes der Stammdaten prüfen, gefragt beim Öffnen der Seiten Land und Sprache (015 TzCountryDVManager;
             // obbenix-core/SLIB/FiscalYear/TzNetClient.ControlISO.cs)
             { TzCommand.CMD_SET_CONTROL_MD_ISO, c => c.SetControlISO() },
-            // MIS (fr30): Kennzahlen- und Geldflussbäume der Formelseite (015 TzMISNavPane), ein Baum als Datenansicht
+            // MIS: Kennzahlen- und Geldflussbäume der Formelseite (015 TzMISNavPane), ein Baum als Datenansicht
             // (TzFinancialRatioDVManager, TzCashFlowDVManager) und seine Einträge (TzFCRFormulasTree) (JalraRex/Server/TzNetClient.FRTree.cs)
             { TzCommand.CMD_FR_TREES, c => c.bllGetFRTrees() },
             { TzCommand.CMD_FR_TREE_SAVE, c => c.bllSaveFRTree() },
@@ -635,11 +635,11 @@ namespace JalraRex
             { TzCommand.CMD_FR_TREEVIEW_ITEM_SAVE, c => c.bllSaveFRTreeViewItem() },
             { TzCommand.CMD_FR_TREEVIEW_ITEM_DELETE, c => c.bllDeleteFRTreeViewItem() },
             { TzCommand.CMD_FR_TREEVIEW_ITEM_GET, c => c.bllGetFRFormula() },
-            // Kennzahlen für die Client-API (issue 39: 024 GetFrValueByNameDatesAndClient): die Einträge aller Bäume mit Formel
+            // Kennzahlen für die Client-API (024 GetFrValueByNameDatesAndClient): die Einträge aller Bäume mit Formel
             // (TZSLIB/d2_bll_coa.FRTreeView.cs) und die Monatssalden der Konten (slib/bll/netClient/TzNetClient.FRTreeData.cs)
             { TzCommand.CMD_FR_TREE_GET, c => c.bllGetFRTreeViewNodata() },
             { TzCommand.CMD_FR_TREE_GET_DATA, c => c.bllGetFRTreeViewData() },
-            // Stammdaten (stop 34): ISO-Prüfung ein/aus auch von der Währungsseite (015 TzCurrencyDVManager: D_SERVER_SET_CLIENT_GEN_CONFIG
+            // Stammdaten: ISO-Prüfung ein/aus auch von der Währungsseite (015 TzCurrencyDVManager: D_SERVER_SET_CLIENT_GEN_CONFIG
             // = CMD_SET_CONTROL_MD_ISO, oben), ISO-Codes umsetzen (015 TzISODataViewManager.ConvertMethod; obbenix-core/SLIB/ISO/TzNetClient.ISO.cs),
             // Mandantenpasswort (015 TzFormClientDetail; JalraRex/Server/TzNetClient.ClientPass.cs)
             // Eigene Einstellungen des Mandanten (028 IxvaLia ClientSettingsController; JalraRex/Server/TzNetClient.CustomSettings.cs)
@@ -649,7 +649,7 @@ namespace JalraRex
             { TzCommand.CMD_CUSTOM_CLIENT_SETTINGS_DELETE, c => c.DeleteClientConfigCustomSettings(c) },
             { TzCommand.CMD_ISO_CONVERT, c => c.ConvertISO() },
             { TzCommand.CMD_SET_CLIENT_PASS, c => c.bllSetClientPass() },
-            // Parteien zusammenführen (stop 34, 015 FormPartyMergeWizard; JalraRex/Server/TzNetClient.PartyMerge.cs)
+            // Parteien zusammenführen (015 FormPartyMergeWizard; JalraRex/Server/TzNetClient.PartyMerge.cs)
             { TzCommand.CMD_PARTY_MERGE, c => c.bllMergeParties() },
             // Client-API (024 TzClientManager) ohne gebauten Handler: Bankkonto speichern (SaveBankAccount; DATA_LIB1/D0/
             // Tz0INetClient.NetClient.BankAccountSave.cs aus .Banks.cs), Buchungen eines Kontos (GetAccountPostings; SQLServer/

@@ -180,7 +180,7 @@ namespace Obbenix.Tests.Server
 		{
 			using (TzClientManager manager = ClientWithAccounts("Bankkonto API AG", "BK", out _, out _, out int bankID, out _))
 			{
-				var account = new BankAccount { Name = "Hausbank", Iban = "ch93 0076 2011 6238 5295 7", AccountFID = bankID, BankAccountType = TzBankAccountType.BankAccount };
+				var account = new BankAccount { Name = "Hausbank", Iban = "ch60 0070 0000 1100 0020 4", AccountFID = bankID, BankAccountType = TzBankAccountType.BankAccount };
 				TzCommandError saved = manager.SaveBankAccount(account);
 				Assert.True(saved == TzCommandError.OK, saved + ": " + manager.ErrorMessage);
 				Assert.True(account.ID > 0);
@@ -190,7 +190,7 @@ namespace Obbenix.Tests.Server
 				Assert.Equal(account.ID, read.ID);
 				Assert.Equal("Hausbank", read.Name);
 				// die IBAN ohne Leerzeichen, gross
-				Assert.Equal("CH9300762011623852957", read.Iban);
+				Assert.Equal("CH6000700000110000204", read.Iban);
 				Assert.Equal("1020", read.AccountCode);
 			}
 		}

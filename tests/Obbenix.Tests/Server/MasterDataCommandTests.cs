@@ -8,7 +8,7 @@ using Xunit;
 namespace Obbenix.Tests.Server
 {
 	/// <summary>
-	/// Befehle der Stammdaten und Mandanteneigenschaften von 015 (stop 34), über TCP an den TzServer der Testsammlung:
+	/// Befehle der Stammdaten und Mandanteneigenschaften von 015, über TCP an den TzServer der Testsammlung:
 	/// Mandantenpasswort (SET_PASS_KEY wie TzFormClientDetail.SetPassKey), ISO-Prüfung von der Währungsseite
 	/// (D_SERVER_SET_CLIENT_GEN_CONFIG wie TzCurrencyDVManager), ISO-Codes umsetzen (UpdateIsoXmlImportCodes wie
 	/// TzISODataViewManager.ConvertMethod), Parteien zusammenführen (MERGE_PARTIES wie FormPartyMergeWizard).

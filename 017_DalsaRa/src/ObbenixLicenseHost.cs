@@ -5,6 +5,7 @@ using System.Reflection;
 using System.ServiceModel;
 using System.Text;
 using System.Threading;
+using IxtaVik;
 
 namespace DalsaRa
 {
@@ -30,9 +31,13 @@ partial class ObbenixLicenseHost
         {
             host = new ServiceHost(typeof(LicenseService));
             string baseAddress = String.Format("net.pipe://localhost/{0}{1}", "DalsaRa", id == null ? "" : "/" + id);
+            // unter Mono hat der Client keinen net.pipe-Kanal: dort net.tcp auf 127.0.0.1 (TzTypesSettings.LicensePort;
+            // "localhost" bindet Mono an alle Adressen)
+            if (TzTypesSettings.IsLinux)
+                baseAddress = baseAddress.Replace("net.pipe://localhost/", "net.tcp://127.0.0.1:" + TzTypesSettings.LicensePort + "/");
             host.AddServiceEndpoint(
                 typeof(ILicenseServiceContract),
-                new NetNamedPipeBinding(NetNamedPipeSecurityMode.Transport),
+                TzLicenseProxyManager.CreateBinding(),
                 baseAddress
                 );
             host.Faulted += new EventHandler(host_Faulted);

@@ -5,9 +5,9 @@ namespace DalsaRa
 partial class ObbenixLicenseHost
 {
     /// <summary>
-    /// Start des Lizenzdienstes "OBBENIX License": stellt den Dienst unter net.pipe://localhost/DalsaRa bereit, wie
-    /// TzLicenseProxyManager ihn sucht, und läuft, bis der letzte Client Done() gerufen hat (LicenseService.exit)
-    /// oder der Host ausfällt.
+    /// Start des Lizenzdienstes "OBBENIX License": stellt den Dienst unter net.pipe://localhost/DalsaRa (unter Mono
+    /// net.tcp://127.0.0.1:TzTypesSettings.LicensePort/DalsaRa) bereit, wie TzLicenseProxyManager ihn sucht, und läuft,
+    /// bis der letzte Client Done() gerufen hat (LicenseService.exit) oder der Host ausfällt.
     /// </summary>
     static void Main()
     {

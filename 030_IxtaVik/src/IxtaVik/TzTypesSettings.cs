@@ -172,6 +172,8 @@ namespace IxtaVik
         public static string ServerInstance = string.Empty;
         public static string RestAddress = "127.0.0.1";
         public static ushort RestApiPort = 5443;
+        /// <summary>Port des Lizenzdienstes DalsaRa unter Mono (net.tcp auf 127.0.0.1; unter Windows net.pipe ohne Port)</summary>
+        public static ushort LicensePort = 5002;
         public static int NetTimeout = 300;
         public static int NetConnectTimeout = 15;
         public static int NetAutoReconnectTimeout = 60;

@@ -84,10 +84,27 @@ namespace Obbenix.Tests.Admin
             }
         }
 
-        // Notfallcode und neue Lizenz, wie 030 TzUtils.LicenseEmergency und LicenseUpdate sie senden: der Lizenzdienst verweigert
-        // den Import, der Server antwortet mit dem Fehler des Befehls und der Meldung des Dienstes, ohne Lizenz.
+        // Notfallcode und neue Lizenz, wie 030 TzUtils.LicenseEmergency und LicenseUpdate sie senden, mit dem Lizenzdienst DalsaRa
+        // (ObbenixLicenseHost im Prozess, unter Mono über TCP) vor dem Stand-in der Lizenzbibliothek: er verweigert die Sitzung,
+        // der Server antwortet mit dem Fehler des Befehls und der Meldung des Stand-ins, ohne Lizenz.
         [Fact]
         public void EmergencyCodeAndLicenseImportAreRefused()
+        {
+            ushort port = TzTypesSettings.LicensePort;
+            TzTypesSettings.LicensePort = TzServerFixture.FreePort();
+            DalsaRa.ObbenixLicenseHost.StartHost();
+            try
+            {
+                AskEmergencyCodeAndLicenseImport();
+            }
+            finally
+            {
+                DalsaRa.ObbenixLicenseHost.StopHost();
+                TzTypesSettings.LicensePort = port;
+            }
+        }
+
+        void AskEmergencyCodeAndLicenseImport()
         {
             using (Connection c = fixture.Connect())
             {
@@ -106,7 +123,7 @@ namespace Obbenix.Tests.Admin
                         Assert.False(answer.DS.Tables.Contains("LicenseInfo"));
                         string caption, message, description;
                         answer.GetErrorMessage(out caption, out message, out description);
-                        Assert.False(string.IsNullOrEmpty(message + description));
+                        Assert.Contains("openSession: not licensed", message + description);
                     }
                 }
             }

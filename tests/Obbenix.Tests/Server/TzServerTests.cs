@@ -97,7 +97,7 @@ namespace Obbenix.Tests.Server
             Assert.True(Server.SafeStart(), initError);
         }
 
-        static ushort FreePort()
+        internal static ushort FreePort()
         {
             var l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();

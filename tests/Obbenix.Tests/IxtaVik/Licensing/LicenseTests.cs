@@ -79,6 +79,8 @@ namespace Obbenix.Tests.IxtaVik.Licensing
             Assert.False(instance.IsActive);
             Assert.Equal(TzLicenseStatus.Demo, instance.Status);
             Assert.NotEmpty(instance.GetLastErrorMsg());
+            // die Verbindung zum Lizenzdienst lässt im Thread keine Transaktion liegen (die SQL-Verbindungen des Servers scheiterten daran)
+            Assert.Null(System.Transactions.Transaction.Current);
         }
     }
 

@@ -1,17 +1,19 @@
 using System;
 using System.ServiceModel;
+using System.ServiceModel.Channels;
 using DalsaRa;
 
 namespace IxtaVik
 {
     /// <summary>
-    /// Verbindung zum Lizenzdienst DalsaRa (ObbenixLicenseHost, net.pipe://localhost/DalsaRa), der die native
+    /// Verbindung zum Lizenzdienst DalsaRa (ObbenixLicenseHost, net.pipe://localhost/DalsaRa; unter Mono, das keinen
+    /// net.pipe-Kanal hat, net.tcp://127.0.0.1:TzTypesSettings.LicensePort/DalsaRa), der die native
     /// Lizenzbibliothek (license.dll/licensegui.dll) aufruft. Ist der Dienst nicht erreichbar, liefert jeder Aufruf -1
     /// und Exception nennt den Grund: die Lizenz bleibt dann ungeprüft, also nicht gültig.
     /// </summary>
     public class TzLicenseProxyManager : IDisposable
     {
-        private const string address = "net.pipe://localhost/DalsaRa";
+        private readonly string address = TzTypesSettings.IsLinux ? "net.tcp://127.0.0.1:" + TzTypesSettings.LicensePort + "/DalsaRa" : "net.pipe://localhost/DalsaRa";
 
         private ChannelFactory<ILicenseServiceContract> factory;
         private ILicenseServiceContract proxy;
@@ -24,7 +26,7 @@ namespace IxtaVik
             Exception = null;
             try
             {
-                factory = new ChannelFactory<ILicenseServiceContract>(new NetNamedPipeBinding(NetNamedPipeSecurityMode.Transport), new EndpointAddress(address));
+                factory = new ChannelFactory<ILicenseServiceContract>(CreateBinding(), new EndpointAddress(address));
                 proxy = factory.CreateChannel();
                 proxy.Init();
             }
@@ -33,6 +35,18 @@ namespace IxtaVik
                 OnException(ex);
                 proxy = null;
             }
+        }
+
+        /// <summary>
+        /// Bindung des Lizenzdienstes (auch für ObbenixLicenseHost). Unter Mono TCP mit binärer Kodierung wie NetTcpBinding,
+        /// aber ohne dessen Transaktionsbindung: Mono öffnet dafür im Thread des Aufrufers einen TransactionScope, den es
+        /// nicht freigibt, und die SQL-Verbindungen des Threads scheitern danach.
+        /// </summary>
+        public static Binding CreateBinding()
+        {
+            if (!TzTypesSettings.IsLinux)
+                return new NetNamedPipeBinding(NetNamedPipeSecurityMode.Transport);
+            return new CustomBinding(new BinaryMessageEncodingBindingElement(), new TcpTransportBindingElement());
         }
 
         private ILicenseServiceContract Service
@@ -54,10 +68,15 @@ namespace IxtaVik
             catch (Exception ex) { return OnException(ex); }
         }
 
+        /// <summary>
+        /// Beendet die Sitzung und schliesst den Kanal ohne Done() (der Dienst läuft weiter): TzServerLicenseInstance nimmt
+        /// für jede Sitzung einen neuen Proxy und gibt ihn nicht frei; offene Kanäle hielten sonst den Dienst besetzt.
+        /// </summary>
         public int closeSession()
         {
             try { return Service.closeSession(); }
             catch (Exception ex) { return OnException(ex); }
+            finally { Close(false); }
         }
 
         public int getLastException(ref string message, ref int helpContext)
@@ -116,11 +135,16 @@ namespace IxtaVik
 
         public void Dispose()
         {
+            Close(true);
+        }
+
+        private void Close(bool done)
+        {
             if (factory == null)
                 return;
             try
             {
-                if (proxy != null)
+                if (proxy != null && done)
                     proxy.Done();
                 factory.Close();
             }

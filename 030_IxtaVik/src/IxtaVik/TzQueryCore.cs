@@ -283,18 +283,23 @@ namespace IxtaVik
         /// </summary>
         public void Dispose()
         {
-            // eine Anfrage in der Warteschlange (CallbackData: AutoDisposingDS = false) behält ihre Daten, bis sie gesendet ist
-            if (DS != null && AutoDisposingDS)
+            // unter der Sperre der Anfrage: der Leser kopiert die gelesene Anfrage für die nächste Antwort (024
+            // TzBaseClientManager.ResetData), während der Handler sie nach der Verarbeitung freigibt
+            lock (SyncRoot)
             {
-                DS.Dispose();
-                DS = null;
+                // eine Anfrage in der Warteschlange (CallbackData: AutoDisposingDS = false) behält ihre Daten, bis sie gesendet ist
+                if (DS != null && AutoDisposingDS)
+                {
+                    DS.Dispose();
+                    DS = null;
+                }
+                foreach (TzQueryAttachment a in attachments)
+                {
+                    if (a.removable) a.Remove();
+                }
+                attachments.Clear();
+                IsDisposed = true;
             }
-            foreach (TzQueryAttachment a in attachments)
-            {
-                if (a.removable) a.Remove();
-            }
-            attachments.Clear();
-            IsDisposed = true;
         }
 
         #endregion

@@ -1,4 +1,5 @@
 using System.Data;
+using System.Threading.Tasks;
 using global::IxtaVik;
 using Xunit;
 
@@ -26,6 +27,27 @@ namespace Obbenix.Tests.IxtaVik
             Assert.False(item.ReadQuery.DS.Tables.Contains("Request"));
             Assert.Same(this, item.ReadQuery.Sender);
             Assert.False(items.IsProcessing);
+        }
+
+        // Der Leser kopiert die gelesene Anfrage unter ihrer Sperre für die nächste Antwort (024 TzBaseClientManager.ResetData),
+        // während der Handler eine Systemmeldung nach der Verarbeitung freigibt: die Freigabe wartet auf die Sperre. Ohne das brach
+        // die Kopie ab ("Collection was modified"), der Leser trennte die Verbindung, die wartende Anfrage kam als ABORT zurück.
+        [Fact]
+        public void DisposeWaitsWhileTheReaderCopiesTheQuery()
+        {
+            var read = new TzQuery(TzCommand.CMD_SYSTEM_MESSAGE) { QueryType = TzQueryType.System };
+            read.DS.Tables.Add("Message").Columns.Add("msg");
+            read.DS.Tables["Message"].Rows.Add("Database size");
+            Task dispose;
+            lock (read.SyncRoot)
+            {
+                dispose = Task.Run(() => read.Dispose());
+                Assert.False(dispose.Wait(300));
+                var next = new TzQuery(read);
+                Assert.Equal("Database size", next.DS.Tables["Message"].Rows[0]["msg"]);
+            }
+            Assert.True(dispose.Wait(5000));
+            Assert.True(read.IsDisposed);
         }
     }
 }

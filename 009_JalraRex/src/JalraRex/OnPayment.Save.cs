@@ -251,7 +251,8 @@ namespace JalraRex
 		}
 
 		/// <summary>
-		/// Eine Zahlung lesen (IPaymentRepository.Get): Payment (mit Konto und Währung), Transaction, PaymentRun und BankAccount
+		/// Eine Zahlung lesen (IPaymentRepository.Get): Payment (mit Konto, Währung, Partei wie GetPayments und der Zahl ihrer Rechnungen,
+		/// die 024 Payment liest), Transaction, PaymentRun und BankAccount
 		/// (Konto und Währung) des Laufs, PaymentDetail aus den Buchungen der Zahlung auf Rechnungen.
 		/// </summary>
 		internal static TzCommandError Get(TzNetClient TZ_CI, TzDataRow id, DataSet ds_out)
@@ -259,7 +260,8 @@ namespace JalraRex
 			TzDBManager dbm = new TzDBManager((IDBInfo)TZ_CI, false);
 			dbm.Table = TzTable.Payment;
 			dbm.SelFlt = dbm.SelFlt.All;
-			dbm.FrnFlt = dbm.FrnFlt.Empty | TzPaymentFrnFilter.accountCode | TzPaymentFrnFilter.currencyCode;
+			dbm.FrnFlt = dbm.FrnFlt.Empty | TzPaymentFrnFilter.accountCode | TzPaymentFrnFilter.currencyCode | TzPaymentFrnFilter.partyNum
+				| TzPaymentFrnFilter.partyName | TzPaymentFrnFilter.freePartyNum | TzPaymentFrnFilter.invoiceCount;
 			dbm.Criteria.Add(TzPaymentFilter.paymentID, TzSQLOperator.EqualTo, id.Guid);
 			TzCommandError result = dbm.dbSelect(out TzDataTable tb_Payment);
 			if (result != TzCommandError.OK)

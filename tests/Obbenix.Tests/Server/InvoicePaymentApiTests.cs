@@ -43,7 +43,7 @@ namespace Obbenix.Tests.Server
 			{
 				void Exec(string sql) => SqlStandInFixture.Exec(db, sql, null, new SqlParameter("@i", books.Invoice), new SqlParameter("@p", books.Payment));
 				int fy = Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT [fiscalYearID] FROM [FiscalYear] WHERE [clientFID] = {books.ClientID}"));
-				int party = Convert.ToInt32(SqlStandInFixture.Exec(db, $"INSERT INTO [Party] ([clientFID], [partyNum], [shortName], [name]) VALUES ({books.ClientID}, 200, 'Kunde', 'Kunde AG'); SELECT SCOPE_IDENTITY()"));
+				int party = Convert.ToInt32(SqlStandInFixture.Exec(db, $"INSERT INTO [Party] ([clientFID], [partyNum], [freePartyNum], [shortName], [name]) VALUES ({books.ClientID}, 200, 'K-200', 'Kunde', 'Kunde AG'); SELECT SCOPE_IDENTITY()"));
 				Exec($"INSERT INTO [Invoice] ([invoiceID], [clientFID], [partyFID], [personRoleFID], [invoiceNum], [freeInvoiceNum], [invoiceDate], [dueDate], " +
 					$"[totalAmount], [totalAmountFC], [exchangeRate], [isDeleted]) VALUES (@i, {books.ClientID}, {party}, 2, 7, 'R-7', '2026-03-01', '2026-03-31', 1000, 1000, 1, 0)");
 				foreach (var (t, type, num) in new[] { ("@i", TzTransactionType.Invoice, 7), ("@p", TzTransactionType.Payment, 8) })
@@ -142,6 +142,8 @@ namespace Obbenix.Tests.Server
 				var payment = new Payment { ID = books.Payment, PersonRole = TzPersonRole.Debtor };
 				Assert.Equal(TzCommandError.OK, manager.LoadManualPayment(payment));
 				Assert.Equal(400m, payment.Amount);
+				// die Partei der Zahlung und die Zahl ihrer Rechnungen (Fremdspalten von Payment)
+				Assert.Equal((200, "Kunde AG", "K-200", 1), (payment.PartyNum, payment.PartyName, payment.FreePartyNum.Trim(), payment.InvoiceCount));
 				PaymentDetail detail = Assert.Single(payment.PaymentDetails.Cast<PaymentDetail>());
 				Assert.Equal(400m, detail.PayAmount);
 				Assert.Equal(7, detail.Invoice.InvoiceNum);

@@ -270,14 +270,17 @@ namespace Obbenix.Tests.BizBus
 			}));
 			Assert.Empty(paid.InvoicePayments);
 
-			var payments = Assert.IsType<PaymentQueryResultMsg>(bus.Ask(new PaymentQueryMsg
+			PaymentMsgDto[] Payments(string invoiceNumber) => Assert.IsType<PaymentQueryResultMsg>(bus.Ask(new PaymentQueryMsg
 			{
-				QueryDto = new PaymentQueryMsgDto { TenantGuid = tenant, PaymentDateStart = Day(1), PaymentDateEnd = Day(31) }
-			}));
-			PaymentMsgDto payment = Assert.Single(payments.PaymentResults);
+				QueryDto = new PaymentQueryMsgDto { TenantGuid = tenant, PaymentDateStart = Day(1), PaymentDateEnd = Day(31), InvoiceNumber = invoiceNumber }
+			})).PaymentResults;
+			PaymentMsgDto payment = Assert.Single(Payments(null));
 			Assert.Equal("R-7", payment.InvoiceNumber);
 			Assert.Equal(400m, payment.PayAmount);
 			Assert.Equal("1020", payment.AccountCode);
+			// mit einer Rechnungsnummer nur die Zahlungen dieser Rechnung, mit einer unbekannten keine
+			Assert.Equal(400m, Assert.Single(Payments("R-7")).PayAmount);
+			Assert.Empty(Payments("R-8"));
 		}
 
 		/// <summary>Die Zahlungsbedingung des Mandanten, auf die ein Kunde über ihren Code verweist (CMD_MD_PAYTERM_SAVE)</summary>

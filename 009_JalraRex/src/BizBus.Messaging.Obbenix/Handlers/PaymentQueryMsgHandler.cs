@@ -40,7 +40,7 @@ namespace JalraRex.BizBus.Handlers
 
 			var result = await ServiceNetClient.ProcessQueryAsync(TzCommand.CmdGetPaymentData2, ds);
 
-			return PaymentMapper.FromDataSet(result, dto.TenantGuid).ToArray();
+			return PaymentMapper.FromDataSet(result, dto.TenantGuid).Where(p => string.IsNullOrEmpty(dto.InvoiceNumber) || p.InvoiceNumber == dto.InvoiceNumber).ToArray();
 		}
 
 		protected override void OnAssignResult(PaymentQueryResultMsg resultMessage, PaymentMsgDto[] result)

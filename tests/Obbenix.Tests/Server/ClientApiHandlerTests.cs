@@ -157,6 +157,34 @@ namespace Obbenix.Tests.Server
 			}
 		}
 
+		// Berichtssprachen der Datenbank in der Antwort der Mandantenwahl und der Anmeldung (Tabelle RepLanguage, 024
+		// OnLoadGlobalClientsCore): eine Sprache der Liste gesetzt, ist sie nach der nächsten Anmeldung die aktuelle
+		[Fact]
+		public void ReportLanguagesOfTheDatabaseInTheLoginAnswer()
+		{
+			using (var db = fixture.OpenDatabase())
+				new SqlCommand("INSERT INTO [RepLanguage] ([code], [name], [isSystem]) VALUES ('EN', 'English', 0); " +
+					"INSERT INTO [RepLanguage] ([code], [name], [isSystem]) VALUES ('FR', 'Français', 0)", db).ExecuteNonQuery();
+			RepLanguage english;
+			using (TzClientManager manager = ClientWithAccounts("Berichtssprachen AG", "RL", out _, out _, out _, out _))
+			{
+				Assert.Contains(manager.RepLanguages, l => l.Code == "FR");
+				english = manager.RepLanguages.Single(l => l.Code == "EN");
+				Assert.Equal(TzCommandError.OK, manager.SetRepLanguage(english));
+			}
+			using (var manager = new TzClientManager(true, false))
+			{
+				manager.ServerAddress = "127.0.0.1:" + fixture.Server.Port;
+				manager.LoginName = "TopUser";
+				manager.Password = string.Empty;
+				string message;
+				Assert.True(manager.Connect(out message), message);
+				Assert.True(manager.Login(out message), message);
+				Assert.Equal(english.ID, manager.RepLanguage.ID);
+				Assert.Equal("English", manager.RepLanguage.Name);
+			}
+		}
+
 		[Fact]
 		public void FinancialRatioOfTheClient()
 		{

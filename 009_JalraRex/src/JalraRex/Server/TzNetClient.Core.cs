@@ -1076,7 +1076,7 @@ namespace JalraRex
         /// <summary>
         /// Übernimmt den Mandanten der Sitzung in die Zuordnung des Benutzers (Zeitpunkt, Geschäftsjahr, MWST-Periode)
         /// und schreibt nach ds: Benutzer, seine Mandanten mit Geschäftsjahren und MWST-Perioden, die zuletzt
-        /// benutzten Mandanten, Rechte (SAR) und die aktuelle Auswahl (Current).
+        /// benutzten Mandanten, im Mandanten die Berichtssprachen (RepLanguage), Rechte (SAR) und die aktuelle Auswahl (Current).
         /// </summary>
         /// <param name="resetCurrFY">das laufende statt des gespeicherten Geschäftsjahrs wählen</param>
         /// <param name="isClientChanged">null: Anmeldung; false: derselbe Mandant (Geschäftsjahr der Sitzung bleibt)</param>
@@ -1234,6 +1234,9 @@ namespace JalraRex
                     if (err != TzCommandError.OK)
                         return err;
                 }
+                // die Berichtssprachen der Datenbank mit dem Standardsatz (-1) für 024 RepLanguages; die aktuelle ist currRepLanguageFID
+                if (ClientID > 0 && (err = TzReportsManager.GetReportLanguages(this, ds)) != TzCommandError.OK)
+                    return err;
             }
             DataTable dtSAR = ds.Tables.Add("SAR");
             dtSAR.Columns.Add("SAR", typeof(string));

@@ -139,6 +139,9 @@ namespace Obbenix.Tests.Api
             finally
             {
                 SeldaRioAddin.ObbenixLogin();
+                // das Add-in bleibt nach der Abmeldung verbunden (solange Excel läuft); ohne Trennung verbindet sich sein
+                // Manager nach dem Stopp des geteilten Servers neu, und dieser Versuch hielt am Ende des Laufs Mono auf
+                manager.Disconnect();
             }
         }
     }

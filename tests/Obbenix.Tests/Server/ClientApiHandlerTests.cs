@@ -46,6 +46,15 @@ namespace Obbenix.Tests.Server
 			cashID = ids[0];
 			bankID = ids[1];
 			costID = ids[2];
+			TzClientManager manager = Login();
+			Assert.Equal(TzCommandError.OK, manager.LoadClients());
+			Assert.Equal(TzCommandError.OK, manager.SetGlobalClient(manager.Clients.Single(c => c.GUID == clientGuid)));
+			return manager;
+		}
+
+		/// <summary>Als TopUser über 024 angemeldet</summary>
+		TzClientManager Login()
+		{
 			var manager = new TzClientManager(true, false);
 			manager.ServerAddress = "127.0.0.1:" + fixture.Server.Port;
 			manager.LoginName = "TopUser";
@@ -53,8 +62,6 @@ namespace Obbenix.Tests.Server
 			string message;
 			Assert.True(manager.Connect(out message), message);
 			Assert.True(manager.Login(out message), message);
-			Assert.Equal(TzCommandError.OK, manager.LoadClients());
-			Assert.Equal(TzCommandError.OK, manager.SetGlobalClient(manager.Clients.Single(c => c.GUID == clientGuid)));
 			return manager;
 		}
 
@@ -172,14 +179,8 @@ namespace Obbenix.Tests.Server
 				english = manager.RepLanguages.Single(l => l.Code == "EN");
 				Assert.Equal(TzCommandError.OK, manager.SetRepLanguage(english));
 			}
-			using (var manager = new TzClientManager(true, false))
+			using (TzClientManager manager = Login())
 			{
-				manager.ServerAddress = "127.0.0.1:" + fixture.Server.Port;
-				manager.LoginName = "TopUser";
-				manager.Password = string.Empty;
-				string message;
-				Assert.True(manager.Connect(out message), message);
-				Assert.True(manager.Login(out message), message);
 				Assert.Equal(english.ID, manager.RepLanguage.ID);
 				Assert.Equal("English", manager.RepLanguage.Name);
 			}

@@ -23,10 +23,12 @@ namespace Obbenix.Core.Common.Accounting.Balance
                 return null;
             }
 
-            return new BalanceValue(closeSlice.Balance.DebitAmount - openSlice.BalanceCF.DebitAmount,
-                closeSlice.Balance.CreditAmount - openSlice.BalanceCF.CreditAmount,
-                closeSlice.Balance.DebitAmountFc - openSlice.BalanceCF.DebitAmountFc,
-                closeSlice.Balance.CreditAmountFc - openSlice.BalanceCF.CreditAmountFc);
+            var openBalance = openSlice.Date < dateFrom ? openSlice.Balance : openSlice.BalanceCF;
+
+            return new BalanceValue(closeSlice.Balance.DebitAmount - openBalance.DebitAmount,
+                closeSlice.Balance.CreditAmount - openBalance.CreditAmount,
+                closeSlice.Balance.DebitAmountFc - openBalance.DebitAmountFc,
+                closeSlice.Balance.CreditAmountFc - openBalance.CreditAmountFc);
         }
     }
 }

@@ -21,10 +21,11 @@ namespace Obbenix.Core.Server.Domain.Accounting.Balance
             {
                 return null;
             }
-            return new BalanceValue(right.Balance.DebitAmount - left.BalanceCF.DebitAmount,
-                right.Balance.CreditAmount - left.BalanceCF.CreditAmount,
-                right.Balance.DebitAmountFc - left.BalanceCF.DebitAmountFc,
-                right.Balance.CreditAmountFc - left.BalanceCF.CreditAmountFc
+            var leftBalance = left.Date < dateFrom ? left.Balance : left.BalanceCF;
+            return new BalanceValue(right.Balance.DebitAmount - leftBalance.DebitAmount,
+                right.Balance.CreditAmount - leftBalance.CreditAmount,
+                right.Balance.DebitAmountFc - leftBalance.DebitAmountFc,
+                right.Balance.CreditAmountFc - leftBalance.CreditAmountFc
                 );
         }
     }

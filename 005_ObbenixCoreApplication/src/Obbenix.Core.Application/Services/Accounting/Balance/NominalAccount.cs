@@ -29,11 +29,13 @@ namespace Obbenix.Core.Application.Services.Accounting.Balance
                 return null;
             }
 
+            BalanceValue balanceFrom = sliceFrom.Date < dateFrom ? sliceFrom.Balance : sliceFrom.BalanceCF;
+
             return new BalanceValue(
-                sliceUntil.Balance.DebitAmount - sliceFrom.BalanceCF.DebitAmount,
-                sliceUntil.Balance.CreditAmount - sliceFrom.BalanceCF.CreditAmount,
-                sliceUntil.Balance.DebitAmountFc - sliceFrom.BalanceCF.DebitAmountFc,
-                sliceUntil.Balance.CreditAmountFc - sliceFrom.BalanceCF.CreditAmountFc);
+                sliceUntil.Balance.DebitAmount - balanceFrom.DebitAmount,
+                sliceUntil.Balance.CreditAmount - balanceFrom.CreditAmount,
+                sliceUntil.Balance.DebitAmountFc - balanceFrom.DebitAmountFc,
+                sliceUntil.Balance.CreditAmountFc - balanceFrom.CreditAmountFc);
         }
     }
 }

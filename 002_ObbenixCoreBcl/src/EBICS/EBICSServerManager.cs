@@ -69,6 +69,7 @@ public class EBICSServerManager : IBCManager, IDisposable
     }
 
     var response = new BCResponse();
+    bool anyRequestFailed = false;
     LogInfo("GetFilesRequestAsync called. ManagersCount={0}, DateFrom={1}, DateUntil={2}, RequestContentCount={3}",
             request?.Managers?.Count ?? 0, request?.DateFrom?.ToString() ?? "<null>", request?.DateUntil?.ToString() ?? "<null>", request?.RequestContent?.Count ?? 0);
 
@@ -137,10 +138,13 @@ public class EBICSServerManager : IBCManager, IDisposable
           ebicsResponse = await _ebicClient.SendOrderAsync(order, false);
           LogInfo("Received response. ReturnCodeOK={0}, ReturnCodeText={1}, Commited={2}, ResponseDataPresent={3}", ebicsResponse?.ReturnCode?.OK ?? false, ebicsResponse?.ReturnCode?.Text ?? "<null>", ebicsResponse?.Commited ?? false, ebicsResponse?.ResponseData?.Data != null);
           response.CommandOK = ebicsResponse.ReturnCode != null && ebicsResponse.ReturnCode.OK;
+          if (!response.CommandOK)
+            anyRequestFailed = true;
         }
         catch (Exception ex)
         {
           LogError("Request failed for manager={0}, fileID={1}, dateFrom={2}, dateUntil={3}: {4}\n{5}", manager?.Name ?? "<unknown>", fileID, range.from?.ToString() ?? "<null>", range.until?.ToString() ?? "<null>", ex.Message, ex.ToString());
+          anyRequestFailed = true;
           continue;
         }
 
@@ -161,6 +165,9 @@ public class EBICSServerManager : IBCManager, IDisposable
 
       order = null;
     }
+
+    if (anyRequestFailed)
+      response.CommandOK = false;
 
     LogInfo("GetFilesRequestAsync finished. CommandOK={0}, ResponseContentCount={1}", response.CommandOK, response.ResponseContent.Count);
 

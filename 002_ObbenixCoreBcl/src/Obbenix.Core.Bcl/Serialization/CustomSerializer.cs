@@ -1,6 +1,7 @@
 using System;
 using LanviRa.EBICS.Keys;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Serialization;
 using Obbenix.Core.Bcl.EBICS.Keys;
 
 namespace LanviRa
@@ -16,6 +17,7 @@ namespace LanviRa
             var settings = new JsonSerializerSettings
             {
                 TypeNameHandling = TypeNameHandling.Auto,
+                SerializationBinder = new SettingsBinder(),
                 Formatting = indented ? Formatting.Indented : Formatting.None,
                 NullValueHandling = NullValueHandling.Ignore,
             };
@@ -35,6 +37,38 @@ namespace LanviRa
         public static object Deserialize(string value)
         {
             return JsonConvert.DeserializeObject(value, typeof(object), CreateSettings(false));
+        }
+
+        // Lässt beim Einlesen nur Typen der Anwendung, einfache Werte und generische Auflistungen davon zu
+        private class SettingsBinder : DefaultSerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var type = base.BindToType(assemblyName, typeName);
+                if (!IsAllowed(type))
+                    throw new JsonSerializationException("Typ nicht zulässig: " + typeName);
+                return type;
+            }
+
+            private static bool IsAllowed(Type type)
+            {
+                if (type.IsArray)
+                    return IsAllowed(type.GetElementType());
+                if (type.IsGenericType)
+                {
+                    foreach (var argument in type.GetGenericArguments())
+                        if (!IsAllowed(argument))
+                            return false;
+                    type = type.GetGenericTypeDefinition();
+                    return type.Namespace == "System.Collections.Generic" || type == typeof(Nullable<>) || IsOwn(type);
+                }
+                return type.IsPrimitive || type == typeof(string) || type == typeof(decimal) || type == typeof(DateTime) || IsOwn(type);
+            }
+
+            private static bool IsOwn(Type type)
+            {
+                return type.Assembly == typeof(CustomSerializer).Assembly;
+            }
         }
 
         // Private RSA-Schlüssel als XML-Text (IKey.ToXmlString)

@@ -59,6 +59,7 @@ namespace Obbenix.Core.Server.Domain.Accounting.Synchronization.TargetSelection
                 return posting;
             }
 
+            _transactions = null;
             CheckTransactions(targetPostings);
 
             posting = FindWithRules(_transactions.Select(t => t.GetCombinedPosting()).ToList(), sourcePosting);

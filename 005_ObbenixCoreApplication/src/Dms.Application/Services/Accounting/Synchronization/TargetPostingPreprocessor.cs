@@ -160,7 +160,7 @@ namespace Obbenix.Core.Application.Services.Accounting.Synchronization
                     {
                         _mainPosting = posting;
                     }
-                    else
+                    else if (!wasMerged || _invoicePostings[posting.InvoiceId.Value] != _mainPosting)
                     {
                         MergePosting(_mainPosting, posting);
                     }

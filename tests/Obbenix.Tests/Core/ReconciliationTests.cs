@@ -131,6 +131,21 @@ namespace Obbenix.Tests.Core
         }
 
         [Fact]
+        public void Entry_in_an_earlier_and_a_newer_statement_stays_in_the_newer_one()
+        {
+            var first = new CamtStatement { IBAN = Iban, DateFrom = new DateTime(2024, 3, 1), DateUntil = new DateTime(2024, 3, 10), CreationDate = new DateTime(2024, 3, 11), BalanceFrom = 0m, BalanceUntil = 10m, Transactions = new[] { Camt("A0", "U0", 2, 10m, "RF00") } };
+            var second = new CamtStatement { IBAN = Iban, DateFrom = new DateTime(2024, 3, 1), DateUntil = new DateTime(2024, 3, 15), CreationDate = new DateTime(2024, 3, 16), BalanceFrom = 0m, BalanceUntil = 110m, Transactions = new[] { Camt("A1", "U1", 12, 100m, "RF01") } };
+            var newer = new CamtStatement { IBAN = Iban, DateFrom = new DateTime(2024, 3, 12), DateUntil = new DateTime(2024, 3, 31), CreationDate = new DateTime(2024, 4, 1), BalanceFrom = 10m, BalanceUntil = 160m, Transactions = new[] { Camt("A1", "U1", 12, 100m, "RF01"), Camt("A5", "U5", 20, 50m, "RF05") } };
+            var data = new TestData { CamtStatements = new[] { first, second, newer }, DbStatement = new DbStatement { IBAN = Iban, Transactions = new DbTransaction[0] } };
+
+            var results = CoreServices.Create(data.Register).Send(new ReconciliationListQuery { IBAN = Iban, DateFrom = new DateTime(2024, 3, 1), DateUntil = new DateTime(2024, 3, 31) }, CancellationToken.None)
+                .GetAwaiter().GetResult();
+
+            Assert.Equal(new[] { "A0" }, results.Single(r => r.Source.DateFrom == new DateTime(2024, 3, 1)).TransactionCompareResults.Select(t => t.Source.Id).ToArray());
+            Assert.Equal(new[] { "A1", "A5" }, results.Single(r => r.Source.DateFrom == new DateTime(2024, 3, 12)).TransactionCompareResults.Select(t => t.Source.Id).OrderBy(id => id).ToArray());
+        }
+
+        [Fact]
         public void Only_unprocessed_keeps_the_transactions_with_errors()
         {
             var result = Reconcile(onlyUnprocessed: true);

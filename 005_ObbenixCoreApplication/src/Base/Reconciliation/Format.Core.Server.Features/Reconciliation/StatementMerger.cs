@@ -42,6 +42,11 @@ namespace Obbenix.Core.Server.Features.CamtReports.Reconciliation
 
         private void Merge(CamtStatement source, CamtStatement target)
         {
+            foreach (var uniqueId in this._uniqueTransactions.Where(u => u.Value == source).Select(u => u.Key).ToArray())
+            {
+                this._uniqueTransactions[uniqueId] = target;
+            }
+
             target.CreationDate = source.CreationDate;
             target.DateUntil = source.DateUntil;
             target.BalanceUntil = source.BalanceUntil;
@@ -88,7 +93,7 @@ namespace Obbenix.Core.Server.Features.CamtReports.Reconciliation
                     if (this._uniqueTransactions.TryGetValue(transaction.UniqueId, out CamtStatement existingStatement))
                     {
                         CamtStatement olderStatement = statement.CreationDate > existingStatement.CreationDate ? statement : existingStatement;
-                        CamtStatement youngerStatement = statement.CreationDate > existingStatement.CreationDate ? statement : existingStatement;
+                        CamtStatement youngerStatement = statement.CreationDate > existingStatement.CreationDate ? existingStatement : statement;
 
                         this._uniqueTransactions[transaction.UniqueId] = olderStatement;
                         youngerStatement.Transactions = youngerStatement.Transactions.Where(t => t.UniqueId != transaction.UniqueId).ToArray();

@@ -41,6 +41,11 @@ namespace Obbenix.Core.Application.Services.CamtReports.Reconciliation
 
         private void Merge(CamtStatement source, CamtStatement target)
         {
+            foreach (var uniqueId in _uniqueTransactions.Where(u => u.Value == source).Select(u => u.Key).ToArray())
+            {
+                _uniqueTransactions[uniqueId] = target;
+            }
+
             target.CreationDate = source.CreationDate;
             target.DateUntil = source.DateUntil;
             target.BalanceUntil = source.BalanceUntil;
@@ -94,8 +99,8 @@ namespace Obbenix.Core.Application.Services.CamtReports.Reconciliation
                         : containedStatement;
 
                     var sourceStatement = statement.CreationDate > containedStatement.CreationDate
-                        ? statement
-                        : containedStatement;
+                        ? containedStatement
+                        : statement;
 
                     _uniqueTransactions[transaction.UniqueId] = targetStatement;
 

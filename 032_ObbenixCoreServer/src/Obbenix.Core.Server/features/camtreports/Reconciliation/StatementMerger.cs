@@ -35,6 +35,11 @@ namespace Obbenix.Core.Server.Features.CamtReports.Reconciliation
 
         private void Merge(CamtStatement source, CamtStatement target)
         {
+            foreach (var uniqueId in _uniqueTransactions.Where(u => u.Value == source).Select(u => u.Key).ToArray())
+            {
+                _uniqueTransactions[uniqueId] = target;
+            }
+
             target.CreationDate = source.CreationDate;
             target.DateUntil = source.DateUntil;
             target.BalanceUntil = source.BalanceUntil;
@@ -79,7 +84,7 @@ namespace Obbenix.Core.Server.Features.CamtReports.Reconciliation
                     if(_uniqueTransactions.TryGetValue(transaction.UniqueId, out CamtStatement? value))
                     {
                         var correctStatement = statement.CreationDate > value.CreationDate ? statement : value;
-                        var statementToUpdate = statement.CreationDate > value.CreationDate ? statement : value;
+                        var statementToUpdate = statement.CreationDate > value.CreationDate ? value : statement;
                         _uniqueTransactions[transaction.UniqueId] = correctStatement;
                         statementToUpdate.Transactions = statementToUpdate.Transactions.Where(t => t.UniqueId != transaction.UniqueId).ToArray();
                     } else

@@ -26,8 +26,11 @@ namespace Obbenix.Core.Application.Services.PendingDocuments
 
             public void Dispose()
             {
-                if (_observer != null && _observers.Contains(_observer))
-                    _observers.Remove(_observer);
+                lock (_observers)
+                {
+                    if (_observer != null && _observers.Contains(_observer))
+                        _observers.Remove(_observer);
+                }
             }
         }
 
@@ -45,8 +48,11 @@ namespace Obbenix.Core.Application.Services.PendingDocuments
 
         public IDisposable Subscribe(IObserver<ClientPendingInfo> observer)
         {
-            if (!observers.Contains(observer))
-                observers.Add(observer);
+            lock (observers)
+            {
+                if (!observers.Contains(observer))
+                    observers.Add(observer);
+            }
 
             return new Unsubscriber(observers, observer);
         }
@@ -94,7 +100,11 @@ namespace Obbenix.Core.Application.Services.PendingDocuments
 
         private void Notify(ClientPendingInfo info)
         {
-            foreach (var observer in observers)
+            IObserver<ClientPendingInfo>[] snapshot;
+            lock (observers)
+                snapshot = observers.ToArray();
+
+            foreach (var observer in snapshot)
                 observer.OnNext(info);
         }
     }

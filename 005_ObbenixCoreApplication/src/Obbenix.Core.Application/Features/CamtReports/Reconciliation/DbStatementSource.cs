@@ -9,6 +9,7 @@ using Obbenix.Core.Server.Domain.Accounting.Balance;
 using Obbenix.Core.Common.Extensions;
 using Obbenix.Core.Common.Localization;
 using Obbenix.Core.Common.Reconciliation.Entities;
+using Posting = Obbenix.Core.Server.Domain.Transactions.DTO.Posting;
 using Obbenix.Core.Server.Domain.Transactions;
 using Obbenix.Core.Server.Domain.Transactions.DTO;
 using Obbenix.Core.Server.Domain.PaymentOrders;

@@ -28,6 +28,7 @@ namespace Obbenix.Core.Server.Domain.Accounting.Balance
         public async Task<BalanceValue> GetBalance(string accountCode, DateTime dateFrom, DateTime dateUntil, CancellationToken cancellationToken)
         {
             await CheckBalance(accountCode, dateFrom, cancellationToken);
+            await CheckBalance(accountCode, dateUntil, cancellationToken);
             return _balances[accountCode].GetBalance(dateFrom, dateUntil);
         }
 
@@ -105,7 +106,7 @@ namespace Obbenix.Core.Server.Domain.Accounting.Balance
                     if (fiscalYearFrom != null && fiscalYearUntil != null)
                     {
                         dateFrom = fiscalYearFrom.DateFrom;
-                        dateUntil = fiscalYearFrom.DateUntil;
+                        dateUntil = fiscalYearUntil.DateUntil;
                         _lastDate[accountCode] = date > dateUntil ? date : dateUntil;
                     }
                     else

@@ -30,6 +30,7 @@ namespace Obbenix.Core.Application.Services.Accounting.Balance
 		public async Task<BalanceValue> GetBalance(string accountCode, DateTime dateFrom, DateTime dateUntil, CancellationToken cancellationToken)
 		{
 			await CheckBalance(accountCode, dateFrom, cancellationToken);
+			await CheckBalance(accountCode, dateUntil, cancellationToken);
 			return _balances[accountCode].GetBalance(dateFrom, dateUntil);
 		}
 
@@ -115,7 +116,7 @@ namespace Obbenix.Core.Application.Services.Accounting.Balance
 					if (fiscalYear != null && secondFiscalYear != null)
 					{
 						from = fiscalYear.DateFrom;
-						until = fiscalYear.DateUntil;
+						until = secondFiscalYear.DateUntil;
 
 						_lastDate[accountCode] = date > until ? date : until;
 					}

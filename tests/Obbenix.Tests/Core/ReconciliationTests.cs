@@ -102,6 +102,21 @@ namespace Obbenix.Tests.Core
         }
 
         [Fact]
+        public void Statement_of_an_account_without_bank_account_is_skipped_and_the_next_one_stored()
+        {
+            var data = new TestData();
+            string camt = Camt053(("A1", 5, 100m));
+            string statement = camt.Substring(camt.IndexOf("<Stmt>"), camt.IndexOf("</Stmt>") + "</Stmt>".Length - camt.IndexOf("<Stmt>"));
+            var create = new CreateCommand { Content = new[] { camt.Replace(statement, statement.Replace(Iban, "CH5604835012345678009") + statement) } };
+
+            var ids = CoreServices.Create(data.Register).Send(create, CancellationToken.None).GetAwaiter().GetResult();
+
+            var report = Assert.Single(data.InsertedReports);
+            Assert.Equal(new[] { report.Id }, ids);
+            Assert.Equal(Iban, report.IBAN);
+        }
+
+        [Fact]
         public void Booking_without_the_bank_reference_is_matched_by_amount_date_and_reference()
         {
             var data = new TestData

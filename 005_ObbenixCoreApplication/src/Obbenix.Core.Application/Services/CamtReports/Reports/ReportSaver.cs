@@ -62,7 +62,7 @@ namespace Obbenix.Core.Application.Services.CamtReports.Reports
                 if (linkedBankAccounts.Count == 0)
                 {
                     _logger.LogInformation("Camt report was ignored because there is no bank account with such account number or iban: {0}", string.IsNullOrWhiteSpace(camtReport.BankAccountNumber) ? camtReport.IBAN : camtReport.BankAccountNumber);
-                    return Array.Empty<int>();
+                    continue;
                 }
 
                 _logger.LogInformation("-----------------------------", Array.Empty<object>());

@@ -17,6 +17,7 @@ namespace Obbenix.Core.Server.Features.CamtReports.Reconciliation
             Dictionary<string , CamtTransaction> dictTransaction = new Dictionary<string, CamtTransaction>();
             foreach (var blvl in Source.BLevelItems)
             {
+                dictTransaction.Clear();
                 var embed = blvl as Statement;
                 var statement = new CamtStatement();
                 if (embed is Statement)

@@ -86,7 +86,7 @@ namespace Obbenix.Core.Application.Services.CamtReports.Reports
             }
             catch (Exception ex)
             {
-                _logger.LogInformation(ex, "ReportRetreiver.GetReports");
+                _logger.LogError(ex, "ReportRetreiver.GetReports");
             }
             finally
             {

@@ -65,7 +65,7 @@ namespace Obbenix.Core.Server.Features.CamtReports.Reports
             }
             catch (Exception e)
             {
-                _logger.LogInformation(nameof(ReportRetreiver) + "." + nameof(GetReports), e);
+                _logger.LogError(e, nameof(ReportRetreiver) + "." + nameof(GetReports));
             }
             finally
             {

@@ -49,6 +49,26 @@ namespace Obbenix.Tests.Core
         }
 
         [Fact]
+        public void Csv_file_with_upper_case_extension_reads_amounts_in_millions_and_rates_with_three_decimals()
+        {
+            var template = new Template
+            {
+                TemplateColumns = new[]
+                {
+                    new TemplateColumn { Index = 0, Type = ColumnType.Date },
+                    new TemplateColumn { Index = 1, Type = ColumnType.Amount },
+                    new TemplateColumn { Index = 2, Type = ColumnType.ExchangeRate },
+                }
+            };
+            var csv = "Datum;Betrag;Kurs\r\n05.03.2024;1'234'567.80;1.234\r\n";
+
+            var posting = Assert.Single(Parse("AUSZUG.CSV", Encoding.UTF8.GetBytes(csv), template).Postings);
+
+            Assert.Equal(1234567.80m, posting.Amount);
+            Assert.Equal(1.234m, posting.ExchangeRate);
+        }
+
+        [Fact]
         public void Excel_file_with_template_gives_postings()
         {
             var xlsx = Xlsx(new[] { "Datum", "Text", "Betrag" }, new object[] { "2024-03-05", "Miete", -1200.5 }, new object[] { "2024-03-06", "Zahlung", 350 });

@@ -16,7 +16,7 @@ namespace Obbenix.Core.Server.Domain.Accounting.Synchronization.PostingParsing
         protected virtual int DecimalNumbers => 2;
         /// <summary>
         /// ^\s*(?<sign>-)*
-        /// (?<amount>(\d{1,3}?[\s,.'`]\d{3})|(\d+))
+        /// (?<amount>(\d+)|(\d{1,3}?([\s,.'`]\d{3})+))
         /// ([,.](?<decimal>\d{1,2}))?
         /// \s*$
         /// </summary>
@@ -24,7 +24,7 @@ namespace Obbenix.Core.Server.Domain.Accounting.Synchronization.PostingParsing
         {
             if (!_dict.TryGetValue(decimalNumber, out var regex))
             {
-                regex = new Regex(@"^\s*(?<sign>-)*(?<amount>(\d{1,3}?[\s,.'`]\d{3})|(\d+))([,.](?<decimal>\d{1,"+ decimalNumber.ToString() +@"}))?\s*$");
+                regex = new Regex(@"^\s*(?<sign>-)*(?<amount>(\d+)|(\d{1,3}?([\s,.'`]\d{3})+))([,.](?<decimal>\d{1,"+ decimalNumber.ToString() +@"}))?\s*$");
                 _dict.TryAdd(decimalNumber, regex);
             }
             return regex;

@@ -213,7 +213,7 @@ namespace Obbenix.Core.Application.Services.CamtReports.Reconciliation
                                     InvoiceFID = p.InvoiceId.GetValueOrDefault()
                                 }).ToArray(),
                     ReferenceNumbers = g.Select(p => p.ReferenceNumber).Where(r => !string.IsNullOrEmpty(r)).ToArray(),
-                    HasFcInvoices = g.Any(p => p.InvoiceId != Guid.Empty && !p.IsInvoiceKeyCurrency)
+                    HasFcInvoices = g.Any(p => p.InvoiceId.GetValueOrDefault() != Guid.Empty && !p.IsInvoiceKeyCurrency)
                 });
             }
 

@@ -20,7 +20,7 @@ namespace Obbenix.Core.Application.Services.Accounting.Synchronization.PostingPa
         {
             if (!_dict.TryGetValue(decimalNumber, out var regex))
             {
-                regex = new Regex(@"^\s*(?<sign>-)*(?<amount>(\d{1,3}?[\s,.'`]\d{3})|(\d+))([,.](?<decimal>\d{1," + decimalNumber + @"}))?\s*$");
+                regex = new Regex(@"^\s*(?<sign>-)*(?<amount>(\d+)|(\d{1,3}(?:[\s,.'`]\d{3})+))([,.](?<decimal>\d{1," + decimalNumber + @"}))?\s*$");
                 _dict.TryAdd(decimalNumber, regex);
             }
 

@@ -19,7 +19,7 @@ namespace Obbenix.Core.Application.Services.Accounting.Synchronization.PostingPa
 
         public IFileDataReader GetFileDataReader(string fileName)
         {
-            var extension = Path.GetExtension(fileName);
+            var extension = Path.GetExtension(fileName)?.ToLowerInvariant();
             switch (extension)
             {
                 case ".xls":

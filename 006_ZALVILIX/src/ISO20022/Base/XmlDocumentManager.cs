@@ -72,7 +72,7 @@ namespace ZALVILIX
 
         protected string GetMessageID()
         {
-            return DateTime.Now.ToString("OBBENIX-ddMMyyyy-ss-mm");
+            return DateTime.Now.ToString("OBBENIX-ddMMyyyy-HH-ss-mm");
         }
 
         protected void CheckCorrectIdText(string fieldName, string id)

@@ -105,6 +105,23 @@ namespace Obbenix.Tests.Iso20022
             Assert.EndsWith("...", ustrd);
         }
 
+        [Fact]
+        public void Pain008_ch03_UnstructuredLinesJoined()
+        {
+            var payment = new DebtorPayment { PmtInfId = "DD1", ReqdColltnDt = new DateTime(2026, 12, 20), SenderId = "CH12ZZZ400000000001" };
+            payment.CdtrAcct.IBAN = "CH9300762011623852957";
+            var detail = new DebtorPaymentDetail { InstrId = "I1", EndToEndId = "E1", Amount = 25m, CurrencyCode = "CHF" };
+            detail.Dbtr.Nm = "Kunde 1";
+            detail.DbtrAcct.IBAN = "CH5604835012345678009";
+            detail.RmtInf.Ustrd.Add("Rechnung 1");
+            detail.RmtInf.Ustrd.Add("Mai");
+            payment.DrctDbtTxInf.Add(detail);
+            var manager = new pain_008_001_02_ch_03Manager(Debtor());
+            manager.AddPayment(payment);
+
+            Assert.Equal("Rechnung 1 Mai", XDocument.Parse(manager.Serialize()).Descendants().Single(e => e.Name.LocalName == "Ustrd").Value);
+        }
+
         [Theory]
         [InlineData("PMT-ABCDEFGHIJKLMNOPQRSTUVWXYZ-123456", "longer than 35 characters")]
         [InlineData("PMT_1", "invalid character(s): '_'")]

@@ -68,7 +68,7 @@ namespace ZALVILIX
                 return;
             }
 
-            dyn.RmtInf.Ustrd = TruncateUstr(ConvertText(dyn.RmtInf.Ustrd));
+            dyn.RmtInf.Ustrd = TruncateUstr(dyn.RmtInf.Ustrd + " " + ConvertText(value));
         }
 
     }

@@ -134,7 +134,7 @@ namespace ZALVILIX
             {
                 if (manager.PaymentsInformation.Count == 0)
                 {
-                    this.GroupInformation.GlobalGrpSts = (TransactionStatusCode)this.GroupInformation.GrpSts;
+                    this.GroupInformation.GlobalGrpSts = (TransactionStatusCode)manager.GroupInformation.GrpSts;
                 }
             }
 

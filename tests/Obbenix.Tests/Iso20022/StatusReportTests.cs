@@ -70,6 +70,19 @@ namespace Obbenix.Tests.Iso20022
         }
 
         [Fact]
+        public void Merge_ReportWithoutPayments_GivesItsGroupStatus()
+        {
+            var first = Report("MSG-1", "2026-12-11T08:00:00", "PMT2", "PDNG");
+            var rejected = (pain_002_001Manager)XmlDocumentManager.CreateXmlDocumentManager(System.Text.RegularExpressions.Regex.Replace(Pain002,
+                "<OrgnlPmtInfAndSts>.*</OrgnlPmtInfAndSts>", string.Empty, System.Text.RegularExpressions.RegexOptions.Singleline)
+                .Replace("OBBENIX-10122026-10-22", "MSG-1").Replace("<GrpSts>PART</GrpSts>", "<GrpSts>RJCT</GrpSts>"));
+
+            first.Merge(rejected);
+
+            Assert.Equal(TransactionStatusCode.RJCT, first.GroupInformation.GlobalGrpSts);
+        }
+
+        [Fact]
         public void Merge_OtherMessage_IsRefused()
         {
             var first = Report("MSG-1", "2026-12-11T08:00:00", "PMT2", "RJCT");

@@ -54,9 +54,9 @@ namespace JalraRex
                         return tzError;
                     }
 
-                    dtDummy.TableName = "MoneyAccount";
                     if (dtDummy != null)
                     {
+                        dtDummy.TableName = "MoneyAccount";
                         TZ_CI.ds_out.Tables.Add(dtDummy);
                     }
 
@@ -488,6 +488,10 @@ namespace JalraRex
             empty[TzPaymentFilter.PaymentTransactionType].Value = (int)trans != -1 ? trans : (creditorFID == -1 ? TzPaymentTransactionType.PaymentRun : TzPaymentTransactionType.Direct);
             if (creditorFID != -1)
             {
+                if (dtMonPayMeth == null || dtMonPayMeth.Rows.Count == 0)
+                {
+                    return TzCommandError.DataError;
+                }
                 empty[TzPaymentFilter.MoneyAccountFID].Value = dtMonPayMeth.Rows[0][TzPayMethodFrnFilter.OwnerClientID].IntValue;
             }
             if ((creditorFID == -1) && (personRole == TzPersonRole.Debitor))

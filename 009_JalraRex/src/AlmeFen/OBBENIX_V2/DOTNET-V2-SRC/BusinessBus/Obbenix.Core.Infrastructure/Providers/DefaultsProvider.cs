@@ -27,6 +27,8 @@ namespace Obbenix.Core.Infrastructure.Providers
             var defaults = await _context.IsDefault.Where(d => d.ClientFID == _clientContext.ClientId)
                 .Select(d => new { d.DefCashAccountFID, d.DefCostAccountFID, d.DefRevenueAccountFID })
                 .FirstOrDefaultAsync(cancellationToken).ConfigureAwait(false);
+            if (defaults == null)
+                return new DefaultsInfo();
             var codes = await _context.Accounts
                 .Where(a => a.AccountID == defaults.DefCashAccountFID || a.AccountID == defaults.DefCostAccountFID || a.AccountID == defaults.DefRevenueAccountFID)
                 .Select(a => new { a.AccountID, a.CoaTreeView.code })

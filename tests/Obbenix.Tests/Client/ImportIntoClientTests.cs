@@ -51,7 +51,7 @@ namespace Obbenix.Tests.Client
 			for (int i = 0; !client.Login(out message); i++)
 			{
 				// nach einem falschen Passwort anderer Tests sperrt der Server den TopUser einige Sekunden
-				Assert.True(client.CmdError == TzCommandError.NotCompatibleLogin && i < 20, message);
+				Assert.True(client.CmdError == TzCommandError.AccountLockedTryLater && i < 20, message);
 				Thread.Sleep(1000);
 			}
 			// andere Tests wechseln den Mandanten des TopUser
@@ -164,6 +164,49 @@ namespace Obbenix.Tests.Client
 				}
 			}
 		}
+
+		/// <summary>
+		/// Ein Benutzer der Sicherung (sie trägt kein Kennwort), den der Server nicht kennt, wird angelegt, kommt aber ohne
+		/// Kennwort nicht herein (inaktiv: die Demolizenz zählt ihn nicht zu ihren zwei Benutzern; ein Inaktiver mit
+		/// richtigem Kennwort bekäme AccountForbidden)
+		/// </summary>
+		[Fact]
+		public void AnImportedUserUnknownToTheServerCannotLogInWithAnEmptyPassword()
+		{
+			string login = "imp" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			DataTable users = new TzDataRow(TzTable.UserAccount).CreateTableSchema();
+			DataRow user = users.NewRow();
+			user[TzAttributProvider.GetShortName(TzUserAccountFilter.userID)] = 1;
+			user[TzAttributProvider.GetShortName(TzUserAccountFilter.login)] = login;
+			user[TzAttributProvider.GetShortName(TzUserAccountFilter.name)] = "Importiert";
+			user[TzAttributProvider.GetShortName(TzUserAccountFilter.isInactive)] = true;
+			users.Rows.Add(user);
+
+			using (TzClient client = Login())
+			{
+				var ds = new DataSet("DS");
+				ds.Tables.Add(users);
+				ds.Tables.Add(TzConfigManager.Serialize(Settings(), "ImportSettings"));
+				using (TzQuery query = new TzQuery(null, TzCommand.UpdateData) { DS = ds, UseMemory = false })
+				using (TzQuery answer = client.ProcessQuery(query, false))
+					Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+				client.Disconnect();
+			}
+
+			using (var db = fixture.OpenDatabase())
+				Assert.Equal(1, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT COUNT(*) FROM [UserAccount] WHERE [login] = @l", null,
+					new System.Data.SqlClient.SqlParameter("@l", login))));
+			using (TzClient client = new TzClient())
+			{
+				client.UseSSL = false;
+				Assert.True(client.Connect("127.0.0.1:" + fixture.Server.Port, out string message), message);
+				client.LoginName = login;
+				client.Password = string.Empty;
+				Assert.False(client.Login(out message));
+				Assert.Equal(TzCommandError.InvalidLoginOrPassword, client.CmdError);
+			}
+		}
+
 		/// <summary>TAF-Datei mit einem Kassen- und einem Ertragskonto und einem Beleg, der vom einen aufs andere bucht</summary>
 		string TafWithAccountsAndBooking(string cash, string revenue, string text)
 		{

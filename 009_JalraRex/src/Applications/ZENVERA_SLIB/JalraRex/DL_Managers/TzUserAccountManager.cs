@@ -116,7 +116,7 @@ namespace JalraRex
                     refImportUserGroupName = userGroupRow[TzUserGroupFilter.Name].StringTrimValue;
 
                 byte[] salt = TzUtils.generateSalt();
-                row[TzUserAccountFilter.PasswordHash].Value = TzUtils.getHashSHA256(userLogin.ToLower(), salt);
+                row[TzUserAccountFilter.PasswordHash].Value = TzUtils.getHashSHA256(Guid.NewGuid().ToString("N"), salt);
                 row[TzUserAccountFilter.Salt].Value = salt;
                 // PasswordChangeRequired/PasswordChangeDate: Spalten eines anderen Schemas, das Benutzerkonto hier hat sie nicht
             }

@@ -53,7 +53,11 @@ namespace RenvaVex
             };
         }
 
-        public void Reset() => this._tableRates = new Dictionary<String, DataTable>();
+        public void Reset()
+        {
+            this._tableRates = new Dictionary<String, DataTable>();
+            this._rateDate = DateTime.Today;
+        }
     }
 
 }

@@ -117,7 +117,13 @@ namespace RenvaVex
         public int RunDueTasks(DateTime now)
         {
             int done = 0;
-            foreach (var task in Manager.GetDueTasks(now))
+            List<AutomationTask> due;
+            lock (_sync)
+            {
+                due = Manager.GetDueTasks(now).ToList();
+            }
+
+            foreach (var task in due)
             {
                 if (Run(task))
                 {

@@ -280,9 +280,9 @@ namespace JalraRex
 
 					result.ImportRow(rInvoice);
 
-					result.Rows[result.Rows.Count - 1]["newTotalAmount"] = pR[TzPostingFilter.DocAmounttoBA].DecimalValue;
-					result.Rows[result.Rows.Count - 1]["newTotalAmountFC"] = pR[TzPostingFilter.DocAmount].DecimalValue;
-					result.Rows[result.Rows.Count - 1]["newExchangeRate"] = pR[TzPostingFilter.DocExchangeRate].DecimalValue;
+					result.Rows[result.Rows.Count - 1]["newTotalAmount"] = newTotalAmount;
+					result.Rows[result.Rows.Count - 1]["newTotalAmountFC"] = newTotalAmountFC;
+					result.Rows[result.Rows.Count - 1]["newExchangeRate"] = newExchangeRate;
 				}
 
 

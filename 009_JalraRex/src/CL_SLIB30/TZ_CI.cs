@@ -60,7 +60,7 @@ namespace JalraRex
                 foreach (IxtaVik.TzDataRow currencyRow in dtCurrencies.Rows)
                 {
                     manager.Table = IxtaVik.TzTable.Currency;
-                    manager.UpdFlt = IxtaVik.TzFilter.Empty | IxtaVik.TzCurrencyFilter.BaseCySymbol | IxtaVik.TzCurrencyFilter.cySymbol | IxtaVik.TzCurrencyFilter.cyDigitsAfterDecPoint;
+                    manager.UpdFlt = IxtaVik.TzFilter.Empty | IxtaVik.TzCurrencyFilter.BaseCySymbol | IxtaVik.TzCurrencyFilter.BaseCyDigitsAfterDecPoint | IxtaVik.TzCurrencyFilter.cySymbol | IxtaVik.TzCurrencyFilter.cyDigitsAfterDecPoint;
                     manager.DataRow[IxtaVik.TzCurrencyFilter.BaseCySymbol].Value = currencyRow[IxtaVik.TzCurrencyFilter.BaseCySymbol].DecimalValue / newBaseCySymbol;
                     manager.DataRow[IxtaVik.TzCurrencyFilter.BaseCyDigitsAfterDecPoint].Value = currencyRow[IxtaVik.TzCurrencyFilter.BaseCyDigitsAfterDecPoint].DecimalValue / newBaseCyDigits;
                     if (currencyRow.PKey.IntValue == intPrevCurrencyFID)

@@ -69,7 +69,7 @@ namespace JalraRex
 		{
 			lock (syncRoot)
 			{
-				return listClients.GetEnumerator();
+				return new List<INetClient>(listClients).GetEnumerator();
 			}
 		}
 

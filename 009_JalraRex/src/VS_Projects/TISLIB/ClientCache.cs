@@ -237,13 +237,13 @@ namespace JalraRex
 		IEnumerator<TzDataRow> IEnumerable<TzDataRow>.GetEnumerator()
 		{
 			lock (TzSQLHelper.syncListClients)
-				return this._listClients.GetEnumerator();
+				return new List<TzDataRow>(this._listClients).GetEnumerator();
 		}
 
 		IEnumerator IEnumerable.GetEnumerator()
 		{
 			lock (TzSQLHelper.syncListClients)
-				return this._listClients.GetEnumerator();
+				return new List<TzDataRow>(this._listClients).GetEnumerator();
 		}
 
         /// <summary>

@@ -169,7 +169,7 @@ namespace JalraRex
         {
             lock (TzSQLHelper.syncUserClientsCache)
             {
-                return this._listUserClients.GetEnumerator();
+                return new List<TzDataRow>(this._listUserClients).GetEnumerator();
             }
         }
 
@@ -177,7 +177,7 @@ namespace JalraRex
         {
             lock (TzSQLHelper.syncUserClientsCache)
             {
-                return this._listUserClients.GetEnumerator();
+                return new List<TzDataRow>(this._listUserClients).GetEnumerator();
             }
         }
     }

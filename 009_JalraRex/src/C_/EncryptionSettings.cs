@@ -108,6 +108,7 @@ namespace JalraRex
             {
                 if (!TzTableProvider.Instance.dictTablesByEnum[encTable.Table].Settings.IsVirtual)
                 {
+                    dbm = new TzDBManager(TZ_CI, false);
                     var row = new TzDataRow(encTable.Table);
                     dbm.Table = encTable.Table;
                     dbm.SelFlt = dbm.SelFlt.Empty | row.PKeyEnum;
@@ -117,9 +118,12 @@ namespace JalraRex
                     }
                     dbm.Criteria.Add(encTable.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID, true);
 
-                    outError = dbm.dbSelect(out dt);
+                    TzDataTable tableData;
+                    outError = dbm.dbSelect(out tableData);
                     if (outError != TzCommandError.NoError)
                         return outError;
+                    if (tableData != null)
+                        TZ_CI.AddOutTable(tableData);
                 }
             }
             return TzCommandError.NoError;

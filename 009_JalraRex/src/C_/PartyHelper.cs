@@ -81,7 +81,7 @@ namespace JalraRex
         {
             if (hash_PayTypeFID_PayTypeName == null)
             {
-                hash_PayTypeFID_PayTypeName = new Dictionary<int, string>();
+                var newHash = new Dictionary<int, string>();
                 dbm.Table = TzTable.btPayTypes;
                 dbm.SelFlt = dbm.SelFlt.Empty | TzPayTypeFilter.ID | TzPayTypeFilter.Name;
                 TzDataTable paytypes = null;
@@ -93,8 +93,9 @@ namespace JalraRex
 
                 foreach (var paytype in paytypes.Rows)
                 {
-                    hash_PayTypeFID_PayTypeName.Add(paytype.ID, paytype[TzPayTypeFilter.Name].StringTrimValue);
+                    newHash.Add(paytype.ID, paytype[TzPayTypeFilter.Name].StringTrimValue);
                 }
+                hash_PayTypeFID_PayTypeName = newHash;
             }
             return TzCommandError.NoError;
         }

@@ -144,10 +144,13 @@ namespace JalraRex
 					if (currencies.Rows[0]["currencyFID"].IntValue != defaults.Rows[0]["defCurrencyFID"].IntValue)
 					{
 						TzDataRow selectedCurrency = currencies.Rows.AsEnumerable().Where(c => c[TzCurrencyRateFilter.rateDate].DateValue <= drInvoice[TzInvoiceFilter.issueDate].DateTimeValue).FirstOrDefault();
-						decimal rate = selectedCurrency[TzCurrencyRateFilter.rate].DecimalValue;
-						drInvoice["totalAmount"].Value = TzFormat.CalcAmount(drInvoice[TzInvoiceFilter.invoiced].DecimalValue, rate, 1, TZ_CI.isVATSwissRounded);
-						drInvoice["balance"].Value = TzFormat.CalcAmount(drInvoice[TzInvoiceFilter.invoiced].DecimalValue, rate, 1, TZ_CI.isVATSwissRounded);
-						drInvoice["exchangeRate"].Value = rate;
+						if (selectedCurrency != null)
+						{
+							decimal rate = selectedCurrency[TzCurrencyRateFilter.rate].DecimalValue;
+							drInvoice["totalAmount"].Value = TzFormat.CalcAmount(drInvoice[TzInvoiceFilter.invoiced].DecimalValue, rate, 1, TZ_CI.isVATSwissRounded);
+							drInvoice["balance"].Value = TzFormat.CalcAmount(drInvoice[TzInvoiceFilter.invoiced].DecimalValue, rate, 1, TZ_CI.isVATSwissRounded);
+							drInvoice["exchangeRate"].Value = rate;
+						}
 					}
 				}
 			}

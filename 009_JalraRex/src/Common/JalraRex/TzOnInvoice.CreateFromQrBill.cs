@@ -56,7 +56,7 @@ namespace JalraRex
 
 			TzPersonRole role = TzPersonRole.role_Creditor;
 			TzAccessArea area = role == TzPersonRole.role_Vendor ? TzAccessArea.after_Vendorcaredit : TzAccessArea.after_Customercaredit;
-			if (!TZ_CI.Access(area, TzAccessMethod.Create) && !TZ_CI.Access(area, TzAccessMethod.Edit))
+			if (!TZ_CI.Access(area, TzAccessMethod.Create))
 				return TzCommandError.errNotAllowedAction;
 
 			string content = (string)TZ_CI.ds_in.Tables["QrBill"].Rows[0]["content"];

@@ -26,7 +26,7 @@ namespace JalraRex
 				return result;
 
 			TzPersonRole role = TzPersonRole.CreditorPerson;
-			if (!TZ_CI.Access(TzAccessArea.ReceivedInvoice, TzAccessMethod.Insert) && !TZ_CI.Access(TzAccessArea.ReceivedInvoice, TzAccessMethod.Update))
+			if (!TZ_CI.Access(TzAccessArea.ReceivedInvoice, TzAccessMethod.Insert))
 				return TzCommandError.BusinessLogicAccessDenied;
 
 			string content = (string)TZ_CI.ds_in.Tables["QrBill"].Rows[0]["content"];

@@ -177,12 +177,15 @@ namespace JalraRex
                                 if ((CmdErr = dbmCOATreeView.dbSelect(out accountBalanceTable)) != TzCommandError.OK)
                                     return CmdErr;
 
-                                boyBalanceRow = accountBalanceTable.Rows[0];
+                                if (accountBalanceTable.Rows.Count != 0)
+                                {
+                                    boyBalanceRow = accountBalanceTable.Rows[0];
 
-                                coatbl.AmountDebit -= Convert.ToDecimal(accountBalanceTable.Rows[0]["amountDebit"]);
-                                coatbl.AmountCredit -= Convert.ToDecimal(accountBalanceTable.Rows[0]["amountCredit"]);
-                                coatbl.NumDebit -= Convert.ToInt32(accountBalanceTable.Rows[0]["numDebit"]);
-                                coatbl.NumCredit -= Convert.ToInt32(accountBalanceTable.Rows[0]["numCredit"]);
+                                    coatbl.AmountDebit -= Convert.ToDecimal(accountBalanceTable.Rows[0]["amountDebit"]);
+                                    coatbl.AmountCredit -= Convert.ToDecimal(accountBalanceTable.Rows[0]["amountCredit"]);
+                                    coatbl.NumDebit -= Convert.ToInt32(accountBalanceTable.Rows[0]["numDebit"]);
+                                    coatbl.NumCredit -= Convert.ToInt32(accountBalanceTable.Rows[0]["numCredit"]);
+                                }
                             }
                         }
                     }
@@ -207,7 +210,7 @@ namespace JalraRex
                     {
                         TzAccountTypeEnum parAccTypeFID = (TzAccountTypeEnum)(int)accountViewTable.Rows[0]["accTypeFID"];
                         coatbl.BalancePY = (decimal)accountBOYTable.Rows[0]["balance"];
-                        if (parAccTypeFID != TzAccountTypeEnum.RTA && parAccTypeFID != TzAccountTypeEnum.NTA)
+                        if (parAccTypeFID != TzAccountTypeEnum.RTA && parAccTypeFID != TzAccountTypeEnum.NTA && boyBalanceRow != null && pyBalanceRow != null)
                         {
                             decimal deb = (decimal)boyBalanceRow["amountDebit"] + (decimal)pyBalanceRow["resultCFDebitAmount"];
                             decimal crd = (decimal)boyBalanceRow["amountCredit"] + (decimal)pyBalanceRow["resultCFCreditAmount"];

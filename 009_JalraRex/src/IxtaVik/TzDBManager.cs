@@ -630,7 +630,7 @@ namespace IxtaVik
                     string escapedString;
                     var likeStr = GetLikeString(objValue.ToString(), out escapedString);
                     var param = AddParam(enumValue, TzFieldParam.None, likeStr);
-                    strbuilder.Append(leftStr + " " + opStr + " " + param + " COLLATE Latin1_General_CS_AS");
+                    strbuilder.Append(leftStr + " " + opStr + " " + param + " COLLATE Latin1_General_CS_AS" + escapedString);
                 }
                 else if ((op == TzSQLOperator.RTRIMEqSTR || op == TzSQLOperator.RTRIMLikeSTR) && objValue is string)
                 {
@@ -1157,7 +1157,7 @@ namespace IxtaVik
 
         private bool GetSelectAllByEntryIdString(string tableName, string idName, object entrID)
         {
-            paramTable.Add("idValue", entrID);
+            paramTable["idValue"] = entrID;
 
             CreateSqlCommand("SELECT * FROM " + QuoteName(GetTableName(tableName)) + " WHERE " + QuoteName(idName) + " = @idValue");
 
@@ -1479,8 +1479,12 @@ namespace IxtaVik
                 this.InsFlt.Reset();
                 this.SelFlt.Reset();
                 this.UpdFlt.Reset();
+                this.SumFlt.Reset();
+                this.CountFlt.Reset();
+                this.GrpFlt.Reset();
 
                 this.criteria.Reset();
+                this.order.Reset();
                 this.fieldParams.Clear();
 
                 this.dataRow.Reset();
@@ -2454,7 +2458,8 @@ namespace IxtaVik
                 try
                 {
                     TzTypesSettings.Trace(this.CommandText);
-                    this.cmd.ExecuteNonQuery();
+                    this.cmd.CommandText += "; SELECT SCOPE_IDENTITY()";
+                    object identity = this.cmd.ExecuteScalar();
 
                     this.err = this.Check(null);
                     if (this.err != TzCommandError.SqlNone)
@@ -2463,8 +2468,7 @@ namespace IxtaVik
                     }
 
                     cmd.Parameters.Clear();
-                    cmd.CommandText = "SELECT @@IDENTITY";
-                    intID = Convert.ToInt32(cmd.ExecuteScalar());
+                    intID = Convert.ToInt32(identity);
 
                 }
                 catch (System.Data.SqlClient.SqlException ex)

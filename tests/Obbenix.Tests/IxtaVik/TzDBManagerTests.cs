@@ -48,5 +48,19 @@ namespace Obbenix.Tests.IxtaVik
             Assert.Equal("SELECT [Client].name, [ClientUserAccount].name AS userName FROM [Client]  LEFT JOIN [UserAccount] [ClientUserAccount] " +
                 "ON [Client].userFID = [ClientUserAccount].userID  WHERE  [Client].code = @P0   ORDER BY [Client].name DESC", sql);
         }
+
+        [Fact]
+        public void ResetForgetsCountGroupAndOrderOfTheSelectBefore()
+        {
+            string sql = SelectSql(dbm =>
+            {
+                dbm.SetCountFilter(TzClientFilter.clientID);
+                dbm.SetGrpFilter(TzClientFilter.code);
+                dbm.AddOrder(TzClientFilter.name, global::IxtaVik.SortOrder.Descending);
+                dbm.Reset();
+                dbm.SetSelFilter(TzClientFilter.name);
+            });
+            Assert.Equal("SELECT [Client].name FROM [Client]     ", sql);
+        }
     }
 }

@@ -641,7 +641,7 @@ namespace IxtaVik
 					string escapeState;
 					string objValue_new = GetLikeString(objValue.ToString(), out escapeState);
 					string text4 = AddParam(enumValue, TzFieldParam.NONE, objValue_new);
-					text.Append(text1 + " " + text3 + " " + text4 + " COLLATE Latin1_General_CS_AS");
+					text.Append(text1 + " " + text3 + " " + text4 + " COLLATE Latin1_General_CS_AS" + escapeState);
 				}
 				else if (((op == TzSQLOperator.LIKE_ESCAPE) || (op == TzSQLOperator.LIKE_ESCAPE_CS)) && objValue is string)
 				{
@@ -1435,7 +1435,11 @@ namespace IxtaVik
 				this.InsFlt.Reset();
 				this.SelFlt.Reset();
 				this.UpdFlt.Reset();
+				this.SumFlt.Reset();
+				this.CountFlt.Reset();
+				this.GrpFlt.Reset();
 				this.criteria.Reset();
+				this.order.Reset();
 
 				this.fieldParams.Clear();
 				this.dataRow.Reset();
@@ -2296,13 +2300,13 @@ namespace IxtaVik
 				try
 				{
 					TzTypesSettings.Trace(CommandText);
-					cmd.ExecuteNonQuery();
+					cmd.CommandText += "; SELECT SCOPE_IDENTITY()";
+					object identity = cmd.ExecuteScalar();
 					err = Check(null);
 					if (err != TzCommandError.OK) return err;
 					cmd.Parameters.Clear();
-					cmd.CommandText = "SELECT @@IDENTITY";
 					//  не совсем правильное приведение - для больших таблиц нужны long
-					intID = Convert.ToInt32(cmd.ExecuteScalar());
+					intID = Convert.ToInt32(identity);
 				}
 				catch (SqlException Ex)
 				{

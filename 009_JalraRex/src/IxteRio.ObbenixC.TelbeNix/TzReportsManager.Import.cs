@@ -33,7 +33,7 @@ namespace JalraRex
                    "targetReportFID", typeof(System.Guid),
                    "targetRepLanguageFID", typeof(int)
                    });
-            if (er != IxtaVik.TzCommandError.OK && intReports == null)
+            if (er != IxtaVik.TzCommandError.OK)
             {
                 return er;
             }

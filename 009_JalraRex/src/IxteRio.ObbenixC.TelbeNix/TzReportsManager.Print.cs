@@ -53,7 +53,7 @@ namespace JalraRex
             dbm.Criteria.Add(IxtaVik.TzReportFilterFrnFilter.ClientFID, IxtaVik.TzSQLOperator.EQ, 59, true);
             dbm.Criteria.Add(IxtaVik.TzReportFilterFrnFilter.FiscalYearFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.FiscalYearID, true);
 
-            dbm.dbSelect(out dtVatPeriod);
+            er = dbm.dbSelect(out dtVatPeriod);
             if (er != IxtaVik.TzCommandError.OK)
                 return er;
 

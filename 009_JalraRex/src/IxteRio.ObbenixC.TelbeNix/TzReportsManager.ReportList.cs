@@ -169,7 +169,7 @@ namespace JalraRex
 
             dbm.Criteria.Add(IxtaVik.TzReportFilterFrnFilter.ClientFID, IxtaVik.TzSQLOperator.EQ, 32, true);
             dbm.Criteria.Add(IxtaVik.TzReportFilterFrnFilter.FiscalYearFID, IxtaVik.TzSQLOperator.EQ, TZ_CI.FiscalYearID, true);
-            dbm.dbSelect(out dtVatOfficialDate);
+            er = dbm.dbSelect(out dtVatOfficialDate);
             if (er != IxtaVik.TzCommandError.OK)
                 return er;
 
@@ -198,7 +198,7 @@ namespace JalraRex
             dbm.Order.Add(IxtaVik.TzRepLanguageFilter.Name);
 
             IxtaVik.TzDataTable dtrl;
-            dbm.dbSelect(out dtrl);
+            er = dbm.dbSelect(out dtrl);
             if (er != IxtaVik.TzCommandError.OK)
             {
                 return er;

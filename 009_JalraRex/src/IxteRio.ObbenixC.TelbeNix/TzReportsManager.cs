@@ -686,7 +686,7 @@ namespace JalraRex
             if (dbm.UpdFlt != dbm.UpdFlt.Empty)
             {
                 IxtaVik.TzDataTable dtReportBodyValues;
-                dbm.dbUpdate(out dtReportBodyValues);
+                er = dbm.dbUpdate(out dtReportBodyValues);
                 if (er != IxtaVik.TzCommandError.OK)
                 {
                     return er;
@@ -707,7 +707,7 @@ namespace JalraRex
                 dbm.DataRow[IxtaVik.TzReportFilterFilter.IsClientDependentFilter].Value = (bool)dtReport.Rows[0]["isShowProperties"];
                 dbm.Criteria.Add(IxtaVik.TzReportFilterFilter.ReportFID, IxtaVik.TzSQLOperator.EQ, (System.Guid)dtReport.Rows[0]["reportID"], true);
                 dbm.Criteria.Add(IxtaVik.TzReportFilterFilter.ReportFilterID, IxtaVik.TzSQLOperator.EQ, (int)dtReport.Rows[0]["reportFilterFID"], true);
-                dbm.dbUpdate(out dtOut);
+                er = dbm.dbUpdate(out dtOut);
                 return er;
             }
             return er;

@@ -191,7 +191,7 @@ namespace JalraRex
             }
 
             DataTable dtInvoices = null;
-            TzCommandError ce = SelectInvoicesForJoker(TZ_CI, (Guid)drTransaction["transactionID"], alInvoices, (DateTime)drTransaction["docDate"], out dtInvoices);
+            TzCommandError ce = SelectInvoicesForJoker(TZ_CI, (Guid)drTransaction["transactionID"], arrInvoicePostingInvoiceID, (DateTime)drTransaction["docDate"], out dtInvoices);
             if (ce != 0)
                 return ce;
 
@@ -334,7 +334,7 @@ namespace JalraRex
                     dtTransaction.Rows[0]["docNum"] = docNum;
                 }
                 if (!ds_in.Tables["Transaction"].Columns.Contains("isConfirmed")) {
-                    ds_in.Tables["Transaction"].Columns.Add("isConfirmed");
+                    ds_in.Tables["Transaction"].Columns.Add("isConfirmed", typeof(bool));
                     ds_in.Tables["Transaction"].Rows[0]["isConfirmed"] = false;
                 }
                 retBankAccountFID = (int)dtPaymentInvoiceCopy.Rows[0]["bankaccountFID"];

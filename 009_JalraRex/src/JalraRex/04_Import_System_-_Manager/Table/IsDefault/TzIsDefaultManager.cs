@@ -75,9 +75,9 @@ namespace JalraRex
                                 if (row[field].IsDefValue)
                                     row[field].Value = localRow[field].Value;
                             }
-                        }
 
-                        if ((error = OnUpdateRow(dtResult.Rows[0].ID, row)) != TzCommandError.NoError) return error;
+                            if ((error = OnUpdateRow(dtResult.Rows[0].ID, row)) != TzCommandError.NoError) return error;
+                        }
 
                         GetValues(row);
                         return error;
@@ -98,7 +98,8 @@ namespace JalraRex
             if ((error = parent.FindData(ref dtResult, TzTable.IsDefault, enumClientFID, null, null)) != TzCommandError.NoError)
                 return error;
 
-            GetValues(dtResult.Rows[0]);
+            if (dtResult.Rows.Count > 0)
+                GetValues(dtResult.Rows[0]);
             return error;
         }
 

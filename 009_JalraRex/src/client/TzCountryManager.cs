@@ -52,7 +52,7 @@ namespace JalraRex
             {
                 foreach (DataRow row in dt.Rows)
                 {
-                    string code = DataRowHelper.GetSafeValue<string>(row, "code", null).ToUpper();
+                    string code = DataRowHelper.GetSafeValue<string>(row, "code", null)?.ToUpper() ?? string.Empty;
                     row["code"] = code;
                     string expectedValue =
                         converter.Value.GetISOValue(code);

@@ -41,7 +41,7 @@ namespace JalraRex
             {
                 foreach (DataRow dr in dt.Rows)
                 {
-                    string code = DataRowHelper.GetSafeValue<String>(dr, "code", null).ToUpper();
+                    string code = DataRowHelper.GetSafeValue<String>(dr, "code", null)?.ToUpper() ?? String.Empty;
                     dr["code"] = code;
                     string converted = converter.Value.GetISOValue(code);
                     if (converted == null)

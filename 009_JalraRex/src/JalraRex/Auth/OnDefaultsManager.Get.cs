@@ -31,7 +31,7 @@ namespace JalraRex
                 return err;
             }
 
-            TzDataRow dr = dtDefaults.Rows[0];
+            TzDataRow dr = dtDefaults.Rows.Count > 0 ? dtDefaults.Rows[0] : null;
 
             // Konten mit gesetzten defaults laden, um die Anzeige in den Formularen zu befüllen und durchsuchbar zu machen
             DataTable accountFids = new DataTable();
@@ -45,6 +45,8 @@ namespace JalraRex
                 TzIsDefaultFilter.defChargeAccountFID, TzIsDefaultFilter.defDiscountAccountFID,
                 TzIsDefaultFilter.defCashAccountFID, TzIsDefaultFilter.defCostAccountFID, TzIsDefaultFilter.defRevenueAccountFID })
             {
+                if (dr == null)
+                    break;
                 DataRow newRowAccFid = accountFids.NewRow();
                 newRowAccFid["accountFID"] = dr[flt].IntValue;
                 accountFids.Rows.Add(newRowAccFid);

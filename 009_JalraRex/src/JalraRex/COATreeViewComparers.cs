@@ -296,6 +296,8 @@ namespace JalraRex
 				catch (Exception)
 				{
 					hasErrors = true;
+					this.m_Elements.Clear();
+					this.m_Elements.AddRange(backupElements);
 					int prevID = 0;
 					foreach (TreeElement item in backupElements)
 					{
@@ -446,12 +448,12 @@ namespace JalraRex
 				
 				if (type == -1)
 				{
-					if (dictFirstAcc.ContainsKey(groupID))
+					if (dictFirstAcc.ContainsKey(groupID) && dictFirstAcc[groupID] != null)
 					{
 						type = dictFirstAcc[groupID][TzCOATreeViewFilter.COATreeViewType].IntValue;
 						row[TzCOATreeViewFilter.COATreeViewType].Value = type;
 					}
-					else if (dictFirstAcc.ContainsKey(prevID))
+					else if (dictFirstAcc.ContainsKey(prevID) && dictFirstAcc[prevID] != null)
 					{
 						type = dictFirstAcc[prevID][TzCOATreeViewFilter.COATreeViewType].IntValue;
 						row[TzCOATreeViewFilter.COATreeViewType].Value = type;

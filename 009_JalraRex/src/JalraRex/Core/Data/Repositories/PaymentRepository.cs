@@ -221,6 +221,21 @@ public class PaymentRepository : IPaymentRepository
 		var paymentRow = new TzDataRow(ds_out.Tables["Payment"].Rows[0]);
 		var transactionRow = new TzDataRow(ds_out.Tables["Transaction"].Rows[0]);
 
+		if (payment is PaymentRun savedRun)
+		{
+			return Task.FromResult((Payment)PaymentRun.Load(
+				PersonRole.OfId(paymentRow[TzPaymentFilter.PersonType].IntValue),
+				savedRun.BankAccount,
+				savedRun.ValueDate,
+				paymentRow.Guid,
+				transactionRow[TzTransactionFilter.Date].DateValue,
+				paymentRow[TzPaymentFilter.FcAmount].DecimalValue,
+				payment.GetPaymentDetails().Sum(d => d.FcDiscount),
+				payment.GetPaymentDetails().Sum(d => d.FcWriteOff),
+				transactionRow[TzTransactionFilter.Confirmed].BooleanValue,
+				payment.GetPaymentDetails()));
+		}
+
 		return Task.FromResult((Payment)ManualPayment.Load(
 			PersonRole.OfId(paymentRow[TzPaymentFilter.PersonType].IntValue),
 			payment.Account,

@@ -55,7 +55,7 @@ namespace JalraRex
                 if (vatPeriodId != -1)
                     dbMan.Criteria.Add(TzVATFrnFilter.vatperiodID, TzSQLOperator.EqualTo, vatPeriodId, true);
 
-                dbMan.SetParam(TzFieldParam.VATPeriod_vatperiodID, TZ_CI.VatPeriodID);
+                dbMan.SetParam(TzFieldParam.VATPeriod_vatperiodID, vatPeriodId);
 
                 TzDBDataViewManager dbViewManager = null;
 

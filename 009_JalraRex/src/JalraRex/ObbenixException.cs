@@ -25,7 +25,7 @@ namespace JalraRex
         public static ObbenixException FromException(Exception ex)
         {
             while (ex.InnerException != null)
-                ex = ex.GetBaseException();
+                ex = ex.InnerException;
 
             return new ObbenixException(ex);
         }

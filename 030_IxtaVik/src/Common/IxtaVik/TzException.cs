@@ -4,7 +4,7 @@ namespace IxtaVik {
 	public class ObbenixException : Exception {
 		public static ObbenixException FromException(Exception ex) {
 			while(ex.InnerException != null)
-				ex = ex.GetBaseException();
+				ex = ex.InnerException;
 			return new ObbenixException(ex);
 		}
 		public ObbenixException(Exception ex) : base(ex.Message, ex) { }

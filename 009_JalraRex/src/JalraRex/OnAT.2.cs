@@ -480,7 +480,7 @@ namespace JalraRex
                     {
                         numRange = (
                                 from r in dictNumbers.Values
-                                where r.StartNum >= docNum
+                                where r.StartNum <= docNum
                                 orderby r.StartNum descending
                                 select r).FirstOrDefault();
                     }
@@ -494,7 +494,7 @@ namespace JalraRex
                     }
                     if (numRange != null)
                     {
-                        numRangeID = numberRange.NumRangeID;
+                        numRangeID = numRange.NumRangeID;
                     }
                 }
             }

@@ -117,7 +117,7 @@ namespace JalraRex
                 newMaxNumberUsed = NumRangeTable.Rows[0][TzNumRangeFilter.MaxNumberUsed].IntValue;
 
             // Setzen der neuen Nummer
-            AccrualInvoice_TransactionRow[TzTransactionFilter.Number].Value = (newMaxNumberUsed == -1 ? AccrualInvoiceNumber + 1 : newMaxNumberUsed);
+            AccrualInvoice_TransactionRow[TzTransactionFilter.Number].Value = (newMaxNumberUsed == -1 ? AccrualInvoiceNumber + 1 : newMaxNumberUsed + 1);
             AccrualInvoice_TransactionRow[TzTransactionFilter.StatusFID].Value = 2; // Status = Buchung
             AccrualInvoice_TransactionRow[TzTransactionFrnFilter.State].Value = 2; // Status = gebucht
             AccrualInvoice_TransactionRow[TzTransactionFilter.FiscalYearFID].Value = NewDebitorFiscalYearID;
@@ -310,6 +310,8 @@ namespace JalraRex
             err = dbm.dbSelectDistinct(out output);
 
             if (err != 0) return err;
+
+            TZ_CI.ds_out.Tables.Add(output);
 
             return TzCommandError.NoError;
         }

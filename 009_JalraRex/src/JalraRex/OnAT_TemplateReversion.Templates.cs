@@ -35,12 +35,14 @@ namespace JalraRex
 			TzDBManager dbMgr = new TzDBManager(TZ_CI) { Table = TzTable.Template };
 			dbMgr.SelFlt = dbMgr.SelFlt.All;
 			dbMgr.Criteria.Add(TzTemplateFilter.ID, TzSQLOperator.Equal, irow.PKey.GuidValue);
+			dbMgr.Criteria.Add(TzTemplateFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
 			ret = dbMgr.dbSelect(out dt);
 			if (ret != TzCommandError.OK) return ret;						// selhala cteni tabulky template
 			DataTable dtd = null;
 			dbMgr.Table = TzTable.TemplateRecord;
 			dbMgr.SelFlt = dbMgr.SelFlt.All;
 			dbMgr.Criteria.Add(TzTemplateRecordFilter.TemplateFID, TzSQLOperator.Equal, irow.PKey.GuidValue);
+			dbMgr.Criteria.Add(TzTemplateRecordFrnFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
 			ret = dbMgr.dbSelect(out dtd);
 			if (ret != TzCommandError.OK) return ret;						// selhala cteni tabulky template record
 			TZ_CI.AddOutTable(dt, null, true);
@@ -90,6 +92,7 @@ namespace JalraRex
 			dbMgr.SelFlt = dbMgr.SelFlt.All;
 			if (transactionType != TzTransactionType.None)
 				dbMgr.Criteria.Add(TzTemplateRecordFrnFilter.TransactionTypeFID, TzSQLOperator.Equal, (int)transactionType);
+			dbMgr.Criteria.Add(TzTemplateRecordFrnFilter.clientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
 			dbMgr.Order.Add(TzTemplateRecordFilter.OrderID);
 			ret = dbMgr.dbSelect(out dttr);
 			if (ret != TzCommandError.OK) return ret;						// selhala cteni tabulky template record
@@ -142,6 +145,11 @@ namespace JalraRex
 				if (!TZ_CI.Access(TzAccessArea.AccessTemplate, TzAccessMethod.Show)) return TzCommandError.AccessDenied;
 				dbMgr.UpdFlt = dbMgr.UpdFlt.Empty | TzTemplateFilter.Code | TzTemplateFilter.Description;
 				dbMgr.Criteria.Add(TzTemplateFilter.ID, TzSQLOperator.Equal, iRow.PKey.GuidValue);
+				dbMgr.Criteria.Add(TzTemplateFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+				DataTable dtChk = null;
+				ret = dbMgr.dbSelect(out dtChk);
+				if (ret != TzCommandError.OK) return ret;
+				if (dtChk.Rows.Count == 0) return TzCommandError.AccessDenied;
 				ret = dbMgr.dbUpdate(out dtd);												// update template into db
 				if (ret != TzCommandError.OK) return ret;									// nastala chyba pri ukladani
 				// delete old template detail
@@ -193,6 +201,12 @@ namespace JalraRex
 			TzDataRow dr = new TzDataRow(dt.Rows[0]);
 			TzDBManager dbMgr = new TzDBManager(TZ_CI, dr);
 			dbMgr.Criteria.Add(TzTemplateFilter.ID, TzSQLOperator.Equal, dr.PKey.GuidValue);
+			dbMgr.Criteria.Add(TzTemplateFilter.ClientFID, TzSQLOperator.Equal, TZ_CI.ClientID);
+			DataTable dtChk = null;
+			dbMgr.SelFlt = dbMgr.SelFlt.All;
+			ret = dbMgr.dbSelect(out dtChk);
+			if (ret != TzCommandError.OK) return ret;
+			if (dtChk.Rows.Count == 0) return TzCommandError.AccessDenied;
 			ret = dbMgr.dbDelete();
 			if (ret != TzCommandError.OK) return ret;						// selhala mazani tabulky template
 			dbMgr.Table = TzTable.TemplateRecord;

@@ -207,8 +207,8 @@ namespace JalraRex
             if (error != IsOk || dt_db.Rows.Count == 0) { return error; }
 
             DataTable dtSettings = TZ_CI.ds_in.Tables["Settings"];
-            bool? linkedDocumentDelete = (dtSettings != null && dtSettings.Columns.Contains("delLinkedDoc")) ?
-                (bool?)dtSettings.Rows[0]["delLinkedDoc"] : null;
+            bool? linkedDocumentDelete = (dtSettings != null && dtSettings.Rows.Count > 0 && dtSettings.Columns.Contains("delLinkedDoc")) ?
+                dtSettings.Rows[0]["delLinkedDoc"] as bool? : null;
 
             TzDataRow drRow = dt_db.Rows[0];
             bool isDeleted = drRow[TzInvoiceFilter.Deleted].BooleanValue;

@@ -127,8 +127,8 @@ namespace JalraRex
 			bool attachment = drRow[TzInvoiceFilter.hasDMSdoc].BooleanValue;
 
 			DataTable dtSettings = TZ_CI.ds_in.Tables["Settings"];
-			bool? linkedDocumentDelete = (dtSettings != null && dtSettings.Columns.Contains("delLinkedDoc")) ?
-				(bool?)dtSettings.Rows[0]["delLinkedDoc"] : null;
+			bool? linkedDocumentDelete = (dtSettings != null && dtSettings.Rows.Count > 0 && dtSettings.Columns.Contains("delLinkedDoc")) ?
+				dtSettings.Rows[0]["delLinkedDoc"] as bool? : null;
 
 			if (attachment && !isDeleted)
 			{

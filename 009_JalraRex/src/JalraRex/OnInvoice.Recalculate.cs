@@ -374,9 +374,9 @@ namespace JalraRex
 
 					result.ImportRow(rInvoice);
 
-					result.Rows[result.Rows.Count - 1]["newTotalAmount"] = pR[TzPostingFilter.amount].DecimalValue;
-					result.Rows[result.Rows.Count - 1]["newTotalAmountFC"] = pR[TzPostingFilter.fcAmount].DecimalValue;
-					result.Rows[result.Rows.Count - 1]["newExchangeRate"] = pR[TzPostingFilter.DocExchangeRate].DecimalValue;
+					result.Rows[result.Rows.Count - 1]["newTotalAmount"] = newTotalAmount;
+					result.Rows[result.Rows.Count - 1]["newTotalAmountFC"] = newTotalAmountFC;
+					result.Rows[result.Rows.Count - 1]["newExchangeRate"] = newExchangeRate;
 				}
 
 

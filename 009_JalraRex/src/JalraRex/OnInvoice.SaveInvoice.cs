@@ -145,6 +145,8 @@ namespace JalraRex
             dbm.Table = TzTable.Invoice;
             if (existing != null && existing.Rows.Count > 0)
             {
+                if (!TZ_CI.Access(accessArea, TzAccessMethod.Update))
+                    return TzCommandError.BusinessLogicAccessDenied;
                 invoice[TzInvoiceFilter.invoiceNum].Value = existing.Rows[0][TzInvoiceFilter.invoiceNum].IntValue;
                 dbm.DataRow.Import(invoice);
                 // ohne Schlüssel und Anlage (Datum, Ersteller)
@@ -154,6 +156,8 @@ namespace JalraRex
                 return dbm.dbUpdate(out updated);
             }
 
+            if (!TZ_CI.Access(accessArea, TzAccessMethod.Insert))
+                return TzCommandError.BusinessLogicAccessDenied;
             if (invoiceID == Guid.Empty)
                 invoiceID = Guid.NewGuid();
             invoice.Guid = invoiceID;

@@ -228,6 +228,8 @@ namespace JalraRex
 
                 if (select3.Rows.Count > 0)
                     invoices.Add(invoice.Guid, select3.Rows[0]);
+                if (!TZ_CI.Access(accessArea, invoices.ContainsKey(invoice.Guid) ? TzAccessMethod.Update : TzAccessMethod.Insert))
+                    return TzCommandError.BusinessLogicAccessDenied;
 
                 Guid recurrentTransactionInvoiceID = Guid.Empty;
                 DataTable select4 = null;

@@ -370,7 +370,7 @@ namespace JalraRex
                     r[TzPayMethodFilter.PersonRoleFID].Value = (int)personRole;
                 }
 
-                if (dr_Curr[currMethFilt].IntValue == -1)
+                if (dr_Curr[currMethFilt].IntValue == -1 && dt_PayMethod.Rows.Count > 0)
                 {
                     dr_Curr[currMethFilt].Value = dt_PayMethod.Rows[0].ID;
                 }

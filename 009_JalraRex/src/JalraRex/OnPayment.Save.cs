@@ -66,8 +66,8 @@ namespace JalraRex
 			}
 			if (accountFID == -1)
 				return TzCommandError.Error;
-			int discountAccountFID = drPaymentIn.Table.Columns.Contains("discountAccountFID") ? (int)drPaymentIn["discountAccountFID"] : -1;
-			int writeOffAccountFID = drPaymentIn.Table.Columns.Contains("writeOffAccountFID") ? (int)drPaymentIn["writeOffAccountFID"] : -1;
+			int discountAccountFID = drPaymentIn.Table.Columns.Contains("discountAccountFID") && !drPaymentIn.IsNull("discountAccountFID") ? (int)drPaymentIn["discountAccountFID"] : -1;
+			int writeOffAccountFID = drPaymentIn.Table.Columns.Contains("writeOffAccountFID") && !drPaymentIn.IsNull("writeOffAccountFID") ? (int)drPaymentIn["writeOffAccountFID"] : -1;
 			if (discountAccountFID == -1 || writeOffAccountFID == -1)
 			{
 				// sonst die Vorgabekonten des Mandanten

@@ -374,7 +374,10 @@ namespace JalraRex
                             //Alle Postings zu einer Zahlungen müssen zusammengehöre, daher auch in einem File sein.
                             if (postingTable.Rows.Count > 1)
                             {
-                                System.Diagnostics.Debugger.Break();
+                                if (System.Diagnostics.Debugger.IsAttached)
+                                {
+                                    System.Diagnostics.Debugger.Break();
+                                }
                                 return TzCommandError.Others;
                             }
                             else
@@ -602,7 +605,7 @@ namespace JalraRex
                     iDebitor.CdtrAgt.BICFI = bank.Rows[0][TzBankFilter.BICFI].StringTrimValue;
                     iDebitor.CdtrAgt.BC = bank.Rows[0][TzBankFilter.BC].StringTrimValue;
 
-                    if (!is008V2.Value)
+                    if (!(is008V2 ?? false))
                     { 
                         iDebitor.CdtrAgt.Id = bankAccount.Rows[0][TzBankAccountFilter.Org_ID].StringTrimValue;
                     }
@@ -697,15 +700,14 @@ namespace JalraRex
                         , DateTime.Now, lsvSettings.IsTest );
 
                     #region 875 records
-                    if(!LsvPlusYellowBill.IsSameCurrecny())
-                    {
-                        return TzCommandError.DifferentCurrenciesNotAllowed;
-                    }
-
-
                     foreach (TzLSVPlus875Record post in directDebitPostalRecords)
                     {   
                         LsvPlusYellowBill.AddRecord(post);
+                    }
+
+                    if(!LsvPlusYellowBill.IsSameCurrecny())
+                    {
+                        return TzCommandError.DifferentCurrenciesNotAllowed;
                     }
 
                     orderString = orderString + LsvPlusYellowBill.ToString();
@@ -756,7 +758,7 @@ namespace JalraRex
                     FillPostalAddress(body008.PstlAdr, dbClient.Rows[0][TzClientFilter.HouseNr].StringTrimValue, dbClient.Rows[0][TzClientFilter.PostalCode].StringTrimValue, dbClient.Rows[0][TzClientFilter.City].StringTrimValue, Convert.ToString(dbProfile.Rows[0]["defCountryCode"]).Trim());
                     ZALVILIX.pain_008_001Manager pain008_001ISOSEpaManager = null;
 
-                    if (!is008V2.Value)
+                    if (!(is008V2 ?? false))
                     {
                         pain008_001ISOSEpaManager = new ZALVILIX.pain_008_001_02_ch_03Manager(body008);
                     }

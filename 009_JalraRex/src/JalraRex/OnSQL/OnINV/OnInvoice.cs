@@ -275,7 +275,8 @@ namespace JalraRex
                         hasCC = true;
                     }
                 }
-                if (drPosting2[TzPostingFilter.TVATCodeFID].IntValue != -1)
+                if (drPosting2[TzPostingFilter.TVATCodeFID].IntValue != -1
+                    && dtVATRates.AsEnumerable().Any(dr => (int)dr["vatID"] == drPosting2[TzPostingFilter.TVATCodeFID].IntValue))
                 {
                     int vatId = drPosting2[TzPostingFilter.TVATCodeFID].IntValue;
                     DataRow drVAT = dtVATRates.AsEnumerable().SingleOrDefault(dr => (int)dr["vatID"] == vatId);

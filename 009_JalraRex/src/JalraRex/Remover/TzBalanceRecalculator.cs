@@ -40,7 +40,11 @@ namespace IxtaVik
 				return (tyError);
 			}
 
-			if (dtFiscalYears.Rows.Count == 0) return (TzCommandError.NoError);
+			if (dtFiscalYears.Rows.Count == 0)
+			{
+				m_fiscalYearBalances = new Hashtable();
+				return (TzCommandError.NoError);
+			}
 
 			dbm.Table = TzTable.tAccounts;
 			dbm.SelFlt = dbm.SelFlt.Empty |

@@ -39,7 +39,10 @@ namespace IxtaVik
                 return err;
 
             if(fiscalYearsTable.Rows.Count == 0)
+            {
+                m_fiscalYearBalances = new Hashtable();
                 return TzCommandError.OK;
+            }
             #endregion
 
             #region Select client accounts

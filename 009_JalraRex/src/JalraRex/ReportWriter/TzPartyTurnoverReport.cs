@@ -623,7 +623,7 @@ namespace JalraRex
                 dbm.Criteria.BeginGroup();
                 if (dateFrom.Date != DateTime.MinValue.Date)
                 {
-                    dbm.Criteria.Add(TzPostingFrnFilter.DatePost, TzSQLOperator.GT,
+                    dbm.Criteria.Add(TzPostingFrnFilter.DatePost, TzSQLOperator.GE,
                                         dateFrom.Date, true);
                     if (dateUntil != DateTime.MinValue.Date)
                         dbm.Criteria.Add(TzPostingFrnFilter.DatePost, TzSQLOperator.LE,
@@ -632,7 +632,7 @@ namespace JalraRex
                 else
                 {
                     if (dateUntil.Date != DateTime.MinValue.Date)
-                        dbm.Criteria.Add(TzPostingFrnFilter.DatePost, TzSQLOperator.LT,
+                        dbm.Criteria.Add(TzPostingFrnFilter.DatePost, TzSQLOperator.LE,
                                             dateUntil.Date, true);
                 }
                 dbm.Criteria.EndGroup();

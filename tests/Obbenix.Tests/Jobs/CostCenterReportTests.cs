@@ -87,5 +87,37 @@ namespace Obbenix.Tests.Jobs
 				Assert.Equal(-200m, Convert.ToDecimal(Assert.Single(printed.Tables["_Report_Posting"].Rows.Cast<DataRow>())["balance"]));
 			}
 		}
+
+		[Fact]
+		public void StatementStartsWithTheBalanceBeforeThePeriodAndWithoutDetailSumsEachAccount()
+		{
+			using (Books books = new BalanceSheetReportTests(fixture).CreateBooks("Kostenstellen Vortrag AG", "KV"))
+			{
+				TzNetClient c = books.Client;
+				CommandSession.Open(c);
+				int k1 = CostCenter(c, books.ClientID, "K1", "Verwaltung", false);
+				int k2 = CostCenter(c, books.ClientID, "K2", "Werkstatt", false);
+				int k3 = CostCenter(c, books.ClientID, "K3", "Umlage", false);
+				Scalar(c, $"INSERT INTO [CostCenterMethod] ([costCenterMasterFID], [costCenterChildFID], [percentage]) VALUES ({k3}, {k1}, 50)");
+				Guid statement = VatReportTests.Report(c, books.ClientID, TzReportType.GL_COST_CENTER_STATEMENT, "Kostenstellen-Auszug");
+				CommandSession.Done(c);
+
+				// vor April: K1 150 im Soll und 40 im Haben, K2 150 im Haben; ab April: K1 30 und K3 200 (die Hälfte für K1) im Soll
+				BalanceSheetReportTests.Post(c, new DateTime(2025, 2, 1), (books.Cash, 150m, true, k1), (books.Bank, 150m, false, k2));
+				BalanceSheetReportTests.Post(c, new DateTime(2025, 2, 2), (books.Cash, 40m, false, k1), (books.Bank, 40m, true, -1));
+				BalanceSheetReportTests.Post(c, new DateTime(2025, 4, 1), (books.Cash, 30m, true, k1), (books.Bank, 30m, false, -1));
+				BalanceSheetReportTests.Post(c, new DateTime(2025, 4, 2), (books.Cash, 200m, true, k3), (books.Bank, 200m, false, -1));
+
+				// der Saldo läuft ab dem Vortrag 110; K2 mit nur einem Vortrag bleibt im Auszug
+				DataSet printed = Printed(books, statement, ("dateFrom", new DateTime(2025, 4, 1)), ("dateUntil", new DateTime(2025, 12, 31)));
+				Assert.Equal(new[] { "K1", "K2" }, printed.Tables["_Report_CostCenter"].Rows.Cast<DataRow>().Select(r => ((string)r["code"]).Trim()));
+				Assert.Equal(new[] { 140m, 240m }, printed.Tables["_Report_Posting"].Select("costCenterRel = " + k1).Select(r => Convert.ToDecimal(r["balance"])));
+
+				// ohne Einzelbuchungen eine Zeile je Konto, mit dem Anteil der Methode
+				printed = Printed(books, statement, ("dateFrom", new DateTime(2025, 4, 1)), ("dateUntil", new DateTime(2025, 12, 31)), ("withDetail", false));
+				DataRow cash = Assert.Single(printed.Tables["_Report_Posting"].Select("costCenterRel = " + k1));
+				Assert.Equal((130m, 240m), (Convert.ToDecimal(cash["debitAmount"]), Convert.ToDecimal(cash["balance"])));
+			}
+		}
 	}
 }

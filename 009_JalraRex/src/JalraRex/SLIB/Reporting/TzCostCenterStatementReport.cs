@@ -119,8 +119,8 @@ namespace JalraRex
             
             DataTable dtPostings1 = null;
             manager.SumFlt = manager.SumFlt.Empty | TzPostingFilter.Amount | TzPostingFilter.FcAmount;
-            manager.GrpFlt = manager.GrpFlt.Empty | TzPostingFilter.AccountFID | TzPostingFilter.CostCenterFID;
-            manager.SelFlt = manager.SelFlt.Empty | TzPostingFilter.AccountFID | TzPostingFilter.CostCenterFID;
+            manager.GrpFlt = manager.GrpFlt.Empty | TzPostingFilter.AccountFID | TzPostingFilter.CostCenterFID | TzPostingFilter.IsDebit;
+            manager.SelFlt = manager.SelFlt.Empty | TzPostingFilter.AccountFID | TzPostingFilter.CostCenterFID | TzPostingFilter.IsDebit;
 
 			if (!IsProjectWhole)
 			{
@@ -219,6 +219,8 @@ namespace JalraRex
 
                 DataRow[] drsPosting = null;
 				decimal dBalance = 0;
+				foreach (DataRow drPrior in dtPostings1.Select(GetSelectPostingString(drCostCenter, dt_ccMethods)))
+					dBalance += (bool)drPrior["isDebit"] ? GetCostCenterAmount(drCostCenter, dt_ccMethods, drPrior) : -GetCostCenterAmount(drCostCenter, dt_ccMethods, drPrior);
 
 				if (bWithDetail)
 					drsPosting = dtPostings.Select(GetSelectPostingString(drCostCenter, dt_ccMethods), "accountCode, docDate, postingIndex");
@@ -252,7 +254,7 @@ namespace JalraRex
 
 					drPosting["balance"]			= dBalance;
 
-                    if (bWithDetail || dtReport.Rows.Count == 0 || (int)dtReport.Rows[dtReport.Rows.Count - 1]["costCenterFID"] != (int)drPosting["costCenterFID"] || 
+                    if (bWithDetail || dtReport.Rows.Count == 0 || (int)dtReport.Rows[dtReport.Rows.Count - 1]["costCenterFID"] != drCostCenter.PKey.IntValue || 
                         (int)dtReport.Rows[dtReport.Rows.Count - 1]["accountFID"] != (int)drPosting["accountFID"])
                     {
                         dtReport.ImportRow(drPosting);

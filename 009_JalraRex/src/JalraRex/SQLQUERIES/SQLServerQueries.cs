@@ -23,6 +23,7 @@ namespace JalraRex.SqlQueries
                 TzServer.LogMessage(null, string.Format("ReindexDB - DB: '{0}' Result: '{1}'", db.ID, tzCommandError), (byte)1);
                 if (tzCommandError > TzCommandError.NoError)
                 {
+                    tzSQLHelper.DoneSQL(tzCommandError, true);
                     return tzCommandError;
                 }
             }

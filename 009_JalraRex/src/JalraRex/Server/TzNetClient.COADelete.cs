@@ -66,6 +66,15 @@ namespace JalraRex
                 return TzCommandError.DoppeltUnique;
 
             int coaFID = (int)DataTable.Rows[0]["coaFID"];
+            Manager = new TzDBManager(this) { Table = TzTable.COA };
+            Manager.Criteria.Add(TzCOAFilter.coaID, TzSQLOperator.Equal, coaFID);
+            Manager.Criteria.Add(TzCOAFilter.clientFID, TzSQLOperator.Equal, ClientID);
+            int coaCount;
+            errorResult = Manager.dbCount(out coaCount);
+            if (errorResult != TzCommandError.NoError)
+                return errorResult;
+            if (coaCount != 1)
+                return TzCommandError.RecordNotFound;
             Manager = new TzDBManager(this) { Table = TzTable.COAView };
             Manager.Criteria.Add(TzCOAViewFilter.coaFID, TzSQLOperator.Equal, coaFID);
             int WorkgroupCount;

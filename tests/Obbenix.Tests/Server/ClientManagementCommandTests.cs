@@ -91,11 +91,16 @@ namespace Obbenix.Tests.Server
         {
             using (Connection c = fixture.Connect())
             {
-                Guid guid = NewClient(c, "Pruef AG", "PR", out _);
+                Guid guid = NewClient(c, "Pruef AG", "PR", out int clientID);
                 using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, TzBooksTests.CurrentClient(guid)))
                     Assert.Equal(TzCommandError.OK, answer.Result);
+                using (var db = fixture.OpenDatabase())
+                    new SqlCommand("UPDATE [Client] SET version = NULL WHERE clientID = " + clientID, db).ExecuteNonQuery();
                 using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_VERIFY, Table("VerifySettings", "toVerify", typeof(bool), true)))
                     Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                // die Prüfung trägt die Programmversion beim Mandanten ein
+                using (var db = fixture.OpenDatabase())
+                    Assert.NotEqual(DBNull.Value, new SqlCommand("SELECT version FROM [Client] WHERE clientID = " + clientID, db).ExecuteScalar());
             }
         }
 

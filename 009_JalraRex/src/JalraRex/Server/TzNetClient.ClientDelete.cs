@@ -168,7 +168,7 @@ namespace JalraRex
                 dbm = new TzDBManager(this) { Table = TzTable.Client };
             dbm.DataRow[TzClientFilter.ClientVersion].Value = ObbenixUtils.GetFileVersion();
             dbm.UpdFlt = dbm.UpdFlt.Empty | TzClientFilter.ClientVersion;
-            dbm.Criteria.Add(TzClientFilter.ClientGUID, TzSQLOperator.EqualTo, ClientID);
+            dbm.Criteria.Add(TzClientFilter.ClientGUID, TzSQLOperator.EqualTo, ClientGUID);
             cmdError = dbm.dbUpdate();
             if (cmdError != TzCommandError.OK)
             {

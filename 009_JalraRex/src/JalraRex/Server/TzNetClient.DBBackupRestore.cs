@@ -183,6 +183,9 @@ namespace JalraRex
 				result = DBRestore(queryDB, pos, true, out message, false);
 				if (result != TzCommandError.None && message != null) {
 					AddErrorMessage(message, null, null);
+					if (activeDB) {
+						ActivateDB(queryDB, true, false, false, null, true);
+					}
 					return result;
 				}
 				if (activeDB) {

@@ -67,7 +67,9 @@ namespace JalraRex
             {
                 dbm.UpdFlt = dbm.UpdFlt.All ^ TzFRTreeFilter.frTreeID;
                 dbm.Criteria.Add(TzFRTreeFilter.frTreeID, TzSQLOperator.Equal, treeID);
+                dbm.Criteria.Add(TzFRTreeFilter.clientFID, TzSQLOperator.Equal, ClientID);
                 error = dbm.dbUpdate(out saved);
+                if (error == TzCommandError.OK && saved.Rows.Count == 0) return TzCommandError.DataUnavailable;
             }
             else
             {
@@ -344,6 +346,7 @@ namespace JalraRex
             var sel = new TzDBManager(this, TzTable.FRTreeView);
             sel.SelFlt = sel.SelFlt.Empty | TzFRTreeViewFilter.frTreeViewID;
             sel.Criteria.Add(TzFRTreeViewFilter.frTreeFID, TzSQLOperator.Equal, treeFID);
+            sel.Criteria.Add(TzFRTreeViewFrnFilter.clientFID, TzSQLOperator.Equal, ClientID);
             if (list.Count > 0)
                 sel.Criteria.Add(TzFRTreeViewFilter.frTreeViewID, TzSQLOperator.NOT_IN, list);
             DataTable dt;

@@ -156,6 +156,16 @@ namespace JalraRex
             err = dbm.dbCount(out count);
             if (err != TzCommandError.OK)
                 return err;
+            if (count > 0)
+            {
+                // eine vorhandene Vorlage darf nur ihr Besitzer ändern
+                DataTable own;
+                err = GetTemplateSettings(guid, out own);
+                if (err != TzCommandError.OK)
+                    return err;
+                if (own.Rows.Count == 0)
+                    return TzCommandError.NoRight;
+            }
             dbm.DataRow = row;
             if (count == 0)
                 err = dbm.dbInsertWithID();

@@ -279,10 +279,18 @@ namespace JalraRex
             // Obbenix.Core (CMD_SEND_MEDIATOR_COMMAND/QUERY): die Dienste aus Startup, wenn der Host keine gesetzt hat
             if (CoreServices == null)
                 CoreServices = CreateCoreServices();
+            if (cancelStart)
+            {
+                startingEvent.Reset();
+                StartCanceled?.Invoke();
+                return runningEvent;
+            }
             StartNetwork();
-            Automation.Start();
             if (isRunning)
+            {
+                Automation.Start();
                 StartBizBus();
+            }
             return runningEvent;
         }
 

@@ -336,8 +336,8 @@ namespace JalraRex
       int
         iLastPer = dtUFiscalYear.Rows.Count - 1;
       DateTime
-        dtPerDatFrom = dtUFiscalYear.Rows[0][TzFiscalYearFilter.PerDateFrom].DateTimeValue,
-        dtPerDatTo = dtUFiscalYear.Rows[iLastPer][TzFiscalYearFilter.PerDateTo].DateTimeValue;
+        dtPerDatFrom = dtUFiscalYear.Rows[iLastPer][TzFiscalYearFilter.PerDateFrom].DateTimeValue,
+        dtPerDatTo = dtUFiscalYear.Rows[0][TzFiscalYearFilter.PerDateTo].DateTimeValue;
 
       dtPeriodsAndYears = new DataTable("FiscalYearInfo");
       dtPeriodsAndYears.Columns.Add("docdateFrom", typeof(DateTime));

@@ -121,7 +121,7 @@ namespace JalraRex.Action.DMS.FileProxy.SharePoint
 
             SharePointFilesProxySettings settings = fileProxySettings as SharePointFilesProxySettings;
             var fieldNames = settings.FieldValues
-                                     .Select(x => x.FieldName)
+                                     .Select(x => x.FieldID ?? x.FieldName)
                                      .ToDictionary(x => x,
                                                    StringComparer.OrdinalIgnoreCase);
             if (string.IsNullOrEmpty(targetFileName))
@@ -259,7 +259,7 @@ namespace JalraRex.Action.DMS.FileProxy.SharePoint
             var item = listItems[0];
 
             // Update fields in batch to avoid N sequential round-trips.
-            if (settings.FieldValues.Count > 0)
+            if (newSettings.FieldValues.Count > 0)
             {
                 FillFieldValues(item.File, newSettings);
                 item.File.ListItemAllFields.UpdateBatch();
@@ -427,14 +427,14 @@ namespace JalraRex.Action.DMS.FileProxy.SharePoint
 
             foreach (FieldValue fv in fileSettings.FieldValues)
             {
-                var listField = listFields.Where(f => f.InternalName == fv.FieldName).SingleOrDefault();
+                var listField = listFields.Where(f => f.InternalName == (fv.FieldID ?? fv.FieldName)).SingleOrDefault();
                 if (IsSupported(listField.FieldTypeKind))
                 {
                     if (listField.FieldTypeKind == FieldType.Boolean)
                     {
                         if (!string.IsNullOrWhiteSpace(fv.Value))
                         {
-                            file.ListItemAllFields[fv.FieldName] = ParseToBoolean(fv.Value);
+                            file.ListItemAllFields[listField.InternalName] = ParseToBoolean(fv.Value);
                         }
                     }
                     else if (listField.FieldTypeKind == FieldType.Currency)
@@ -442,21 +442,21 @@ namespace JalraRex.Action.DMS.FileProxy.SharePoint
                         double f;
                         if (!string.IsNullOrWhiteSpace(fv.Value) && double.TryParse(fv.Value, out f))
                         {
-                            file.ListItemAllFields[fv.FieldName] = f;
+                            file.ListItemAllFields[listField.InternalName] = f;
                         }
                     }
                     else if (listField.FieldTypeKind == FieldType.Number)
                     {
                         if (fv.Value == "<IsNull>")
                         {
-                            file.ListItemAllFields[fv.FieldName] = null;
+                            file.ListItemAllFields[listField.InternalName] = null;
                         }
                         else
                         {
                             double i;
                             if (!string.IsNullOrWhiteSpace(fv.Value) && double.TryParse(fv.Value, out i))
                             {
-                                file.ListItemAllFields[fv.FieldName] = i;
+                                file.ListItemAllFields[listField.InternalName] = i;
                             }
                         }
                     }
@@ -467,16 +467,16 @@ namespace JalraRex.Action.DMS.FileProxy.SharePoint
                         if (!string.IsNullOrWhiteSpace(fv.Value) && DateTime.TryParse(fv.Value, out dt)
                             && dt != DateTime.MinValue && dt != TzDataColumn.SqlMinDateTime)
                         {
-                            file.ListItemAllFields[fv.FieldName] = dt;
+                            file.ListItemAllFields[listField.InternalName] = dt;
                         }
                     }
                     else if (listField.FieldTypeKind == FieldType.URL)
                     {
-                        file.ListItemAllFields[fv.FieldName] = fv.Value == "<IsNull>" ? string.Empty : fv.Value;
+                        file.ListItemAllFields[listField.InternalName] = fv.Value == "<IsNull>" ? string.Empty : fv.Value;
                     }
                     else
                     {
-                        file.ListItemAllFields[fv.FieldName] = fv.Value == "<IsNull>" ? string.Empty : fv.Value;
+                        file.ListItemAllFields[listField.InternalName] = fv.Value == "<IsNull>" ? string.Empty : fv.Value;
                     }
                 }
             }
@@ -488,7 +488,7 @@ namespace JalraRex.Action.DMS.FileProxy.SharePoint
                 return fv.Value == "<IsNull>" ? "<IsNull>" : fv.Value;
             }
 
-            if (listField != null && listField.FieldTypeKind == FieldType.DateTime)
+            if (listField != null && listField.FieldTypeKind == FieldType.DateTime && fv.Value != "<IsNull>")
             {
                 return DateTime.Parse(fv.Value).ToString(_dateFormat);
             }

@@ -147,7 +147,11 @@ namespace IxtaVik
 
 		public static String GetSqlValue(Object sqlValue)
 		{
-			if (sqlValue.GetType().Equals(typeof(DateTime)))
+			if (sqlValue == null)
+			{
+				return "NULL";
+			}
+			else if (sqlValue.GetType().Equals(typeof(DateTime)))
 			{
 				return "'" + ((DateTime)sqlValue).ToString("yyyyMMdd") + "'";
 			}

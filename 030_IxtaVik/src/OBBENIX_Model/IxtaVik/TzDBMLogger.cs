@@ -137,6 +137,8 @@ namespace IxtaVik
 
         public static string GetSqlValue(object sqlValue)
         {
+            if (sqlValue == null)
+                return "NULL";
             if (sqlValue.GetType().Equals(typeof(DateTime)))
                 return "'" + ((DateTime)sqlValue).ToString("yyyyMMdd") + "'";
             if (sqlValue.GetType().Equals(typeof(bool)))

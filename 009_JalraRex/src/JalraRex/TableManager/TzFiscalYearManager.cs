@@ -89,7 +89,7 @@ namespace JalraRex
                 dv.Dispose();
                 dv = null;
 
-                for (int i = 1; i < this.dt_FiscalYears_Sorted.Rows.Count - 1; i++)
+                for (int i = 1; i < this.dt_FiscalYears_Sorted.Rows.Count; i++)
                 {
                     TzDataRow row = this.dt_FiscalYears_Sorted.Rows[i - 1];
 

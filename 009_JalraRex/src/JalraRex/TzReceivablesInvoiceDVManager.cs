@@ -31,6 +31,9 @@ namespace JalraRex
         internal override TzCommandError FillSchema() {
             TzDBManager dbm = new TzDBManager(TZ_CI, false);
             TzCommandError err = base.FillSchema();
+            if (err != TzCommandError.SUCCEEDED) {
+                return err;
+            }
 
             DataTable dtReports = null;
             err = TzReportsManager.SelectReportList(TZ_CI, true, dbm, TzReportGroup.ReceivablesAccount, new TzReportType[] { TzReportType.ReceivableInvoice }, TZ_CI.ClientID, -1, TZ_CI.VatPeriodID, TZ_CI.RepLanguageID, null, TzReportHelper.GetNotAllowedTypes(TZ_CI), ref dtReports);

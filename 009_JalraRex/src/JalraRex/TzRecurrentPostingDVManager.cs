@@ -14,6 +14,8 @@ namespace JalraRex
             TzDBManager dbm = new TzDBManager(TZ_CI, false);
 
             TzCommandError err = base.FillSchema();
+            if (err != TzCommandError.SUCCEEDED)
+                return err;
 
             DataTable dtAccount = null;
             err = OnAT.GetAccountTable(TZ_CI, ref dtAccount);

@@ -22,6 +22,8 @@ namespace JalraRex
 
         internal override TzCommandError FillSchema() {
             TzCommandError err = base.FillSchema();
+            if (err != TzCommandError.Ok)
+                return err;
 
             #region Get all Accounts
             DataTable dtAccount = null;

@@ -18,6 +18,8 @@ namespace JalraRex
             TzDBManager dbm = new TzDBManager(TZ_CI, false);
 
             TzCommandError err = base.FillSchema();
+            if (err != TzCommandError.SUCCEEDED)
+                return err;
 
             dbm.Table = TzTable.Country;
             dbm.SelFlt |= TzCountryFilter.Country;

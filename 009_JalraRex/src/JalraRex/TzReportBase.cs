@@ -232,7 +232,7 @@ namespace JalraRex
         if (err != TzCommandError.Success) return err;
       }
 
-      return GetStrings(dbm, clientFID, RepLanguageFID);
+      return GetStrings(dbm, clientFID, repLanguageFID);
     }
 
     internal virtual TzCommandError OnAfterSelectFilter(TzNetClient TZ_CI)

@@ -45,7 +45,13 @@ namespace JalraRex
                 return err;
 
             if (NewTable.Rows.Count == 0)
-                return TzCommandError.SUCCEEDED;
+            {
+                err = TZ_CI.sqlHelper.SetClientDB(ImportedClientGuid);
+                if (err != TzCommandError.SUCCEEDED)
+                    return err;
+
+                return base.OnCheckImportedDS(TZ_CI, ds, clientGuid);
+            }
 
             // But not older than imported one
             if (ImportedTable.Rows[0][TzVATPeriodFilter.FromDate].DateValue < NewTable.Rows[0][TzVATPeriodFilter.FromDate].DateValue)

@@ -97,6 +97,8 @@ namespace JalraRex
                             tbVATRecap.Rows.Add(drVat);
                             htVATRecap.Add((int)drPosting["vatFID"], drVat);
                             drVat["vatCode"] = drPosting["vatCode"];
+                            drVat["vatID"] = drPosting["vatFID"];
+                            drVat["relID"] = relID;
                             drVat["netAmount"] = 0;
                             drVat["vatAmount"] = 0;
                             drVat["grossAmount"] = 0;

@@ -354,6 +354,7 @@ namespace JalraRex
                 }
 
                 dictCOATreeViews.Clear();
+                dictItemsByKey.Clear();
                 foreach (TzDataRow dr in dt_COATreeView.Rows)
                 {
                     var item = new COATreeView();
@@ -423,7 +424,7 @@ namespace JalraRex
                 }
                 else
                 {
-                    coaList[0].Nodes.Remove(item);
+                    (dictCOAs.ContainsKey(item.CoaFID) ? dictCOAs[item.CoaFID] : coaList[0]).Nodes.Remove(item);
                 }
 
                 item.Next = null;
@@ -440,7 +441,7 @@ namespace JalraRex
                 item.Parent = null;
                 item.ParentID = 0;
 
-                var nodeList = coaList[0].Nodes;
+                var nodeList = (dictCOAs.ContainsKey(item.CoaFID) ? dictCOAs[item.CoaFID] : coaList[0]).Nodes;
 
                 COATreeView newGroup = null;
                 if (group == null)

@@ -102,6 +102,8 @@ namespace JalraRex
             criteria.Add(TzReportBodyFrnFilter.FiscalYearTypeID, TzSQLOperator.Eq, 59);
             if (parent.ExportKind == TzExportKind.FiscalYear)
                 criteria.Add(TzReportBodyFrnFilter.FiscalYearID, TzSQLOperator.Eq, parent.fiscalYearID);
+            if (parent.ExportKind == TzExportKind.Client)
+                criteria.Add(TzReportBodyFrnFilter.ClientID, TzSQLOperator.Eq, parent.clientID);
             if (parent.ExportKind == TzExportKind.Archive)
             {
                 criteria.Add(TzReportBodyFrnFilter.ClientID, TzSQLOperator.Eq, parent.clientID);

@@ -203,6 +203,7 @@ namespace JalraRex.Net
                             {
                                 _sslStream = null;
                                 isSSL = false;
+                                m_serverCertThumbprint = null;
                             }
                             return null;
                         case TzCommand.Redirect:

@@ -253,7 +253,7 @@ namespace RenvaVex
         #region Private Members
         private FileCabinet GetFileCabinet(DocuwareLoginSettings settings, DocuwareFilesProxySettings fileSettings, ServiceConnection conn)
         {
-            if (this._fileCabinet == null)
+            if (this._fileCabinet == null || this._fileCabinet.Id != fileSettings.ListID)
             {
                 var org = conn.Organizations.Where(o => o.Name == settings.Organization).Single();
                 this._fileCabinet = org.GetFileCabinetsFromFilecabinetsRelation().FileCabinet

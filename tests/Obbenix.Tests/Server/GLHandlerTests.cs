@@ -314,6 +314,30 @@ namespace Obbenix.Tests.Server
         }
 
         [Fact]
+        public void BackPostingsCFShowEveryLiabilityAccountWithItsCreditBalancePositive()
+        {
+            var books = ClientWithTwoAccounts("Passiven AG", "PA");
+            int loanID;
+            using (var db = fixture.OpenDatabase())
+                loanID = TzBooksTests.InsertAccount(new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser"), books.coaID, "2400", "Darlehen", TzAccountTypeEnum.Liabilities, 0m);
+            using (Connection c = Open(books.clientGuid))
+            {
+                PostCashFromBank(c, books.cashID, books.bankID);
+                Save(c, TzBooksTests.TransactionQuery(new DateTime(2026, 1, 20), (books.bankID, 800m, true), (loanID, 800m, false)));
+                var ds = new DataSet("DS");
+                ds.Tables.Add("Settings").Columns.Add("date", typeof(DateTime));
+                ds.Tables["Settings"].Rows.Add(new DateTime(2026, 12, 31));
+                using (TzQuery answer = c.Ask(TzCommand.GetBackPostingsCF, ds))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                    // das Passivkonto steht nicht in der ersten Zeile: auch sein Haben-Saldo kommt positiv
+                    DataRow loan = answer.DS.Tables["Account"].Rows.Cast<DataRow>().Single(r => (int)r["accountID"] == loanID);
+                    Assert.Equal(800m, (decimal)loan["balanceCF"]);
+                }
+            }
+        }
+
+        [Fact]
         public void RecurrentTransactionsCreatedAreSavedWithTheirLink()
         {
             var books = ClientWithTwoAccounts("Erzeugte Belege AG", "EB");

@@ -42,13 +42,16 @@ namespace JalraRex
             if (dt_Account.Rows.Count == 0)
                 return TzCommandError.DB_OBJECT_NOT_FOUND;
 
-            if ((int)dt_Account.Rows[0]["accTypeFID"] == 2 ||
-                (int)dt_Account.Rows[0]["accTypeFID"] == 3)
+            foreach (DataRow row in dt_Account.Rows)
             {
-                dt_Account.Rows[0]["balance"] = -(decimal)dt_Account.Rows[0]["balance"];
-                dt_Account.Rows[0]["balanceFC"] = -(decimal)dt_Account.Rows[0]["balanceFC"];
-                dt_Account.Rows[0]["balanceCF"] = -(decimal)dt_Account.Rows[0]["balanceCF"];
-                dt_Account.Rows[0]["balanceCFFC"] = -(decimal)dt_Account.Rows[0]["balanceCFFC"];
+                if ((int)row["accTypeFID"] == 2 ||
+                    (int)row["accTypeFID"] == 3)
+                {
+                    row["balance"] = -(decimal)row["balance"];
+                    row["balanceFC"] = -(decimal)row["balanceFC"];
+                    row["balanceCF"] = -(decimal)row["balanceCF"];
+                    row["balanceCFFC"] = -(decimal)row["balanceCFFC"];
+                }
             }
 
             dbm.Table = TzTable.NumRange;

@@ -25,6 +25,11 @@ namespace JalraRex
 
             var counterFid = (int)ds_in.Tables["CounterDetail"].Rows[0]["counterFID"];
 
+            DataTable counterItem;
+            errorResult = ReadClientCOATreeItem(counterFid, TzCommandError.DataUnavailable, TzCommandError.DataUnavailable, out counterItem);
+            if (errorResult != TzCommandError.NoError)
+                return errorResult;
+
             TzDBManager Manager = new TzDBManager(this, TzTable.CounterDetail);
             Manager.SelFlt = Manager.SelFlt.All;
             Manager.Criteria.Add(TzCounterDetailFilter.CounterFID, TzSQLOperator.Equal, counterFid);

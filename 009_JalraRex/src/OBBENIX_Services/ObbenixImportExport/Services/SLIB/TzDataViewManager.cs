@@ -353,7 +353,7 @@ namespace JalraRex
             {
                 // Проверка за наличен дубликат на DataView
                 row_merge_dataView = new TzDataRow(row_DataView, false);
-                error = FindDataView(parent.clientID, parent.userID, ref row_merge_dataView);
+                error = FindDataView(parent.clientID, row_DataView[TzDataViewFilter.UserFID].IntValue, ref row_merge_dataView);
                 if (error != 0) { return error; }
             }
 

@@ -200,6 +200,16 @@ namespace JalraRex
             {
                 foreach (Record record in this.balanceRecords)
                 {
+                    foreach (int fiscalYearFID in record.fiscalYears)
+                    {
+                        if (this.hash_Balance[GetKey(fiscalYearFID, record.accountFID)] == null)
+                        {
+                            throw new InvalidOperationException("Balance record refers to a fiscal year and account that are not loaded.");
+                        }
+                    }
+                }
+                foreach (Record record in this.balanceRecords)
+                {
                     this.ChangeBalance(record);
                 }
                 this.Clear();

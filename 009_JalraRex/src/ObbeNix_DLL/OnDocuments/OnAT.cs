@@ -48,7 +48,6 @@ namespace JalraRex
             p.dbm.SelFlt = p.dbm.SelFlt.Empty | TzCurrencyRateFilter.ValueOnDate;
             p.dbm.Criteria.Add(TzCurrencyRateFilter.CurrencyFID, TzSQLOperator.opEqual, currencyFID);
             p.dbm.Criteria.Add(TzCurrencyRateFilter.ValueDate, TzSQLOperator.opLessOrEq, p.docDate);
-            p.dbm.Criteria.Add(TzCurrencyRateFilter.ValueOnDate, TzSQLOperator.opGreaterOrEq, p.docDate);
             p.dbm.Order.Add(TzCurrencyRateFilter.ValueDate, SortOrder.Descending);
             p.dbm.TopValue = 1;
             p.err = p.dbm.dbSelect(out TzDataTable rates);

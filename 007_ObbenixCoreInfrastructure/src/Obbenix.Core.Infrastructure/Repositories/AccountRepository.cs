@@ -58,7 +58,8 @@ namespace Obbenix.Core.Infrastructure.Providers
 
             if (account != null)
             {
-                return JsonConvert.DeserializeObject<Template>(_context.Accounts.Single(a => a.AccountID == account.Id).SyncTemplate);
+                var syncTemplate = _context.Accounts.Single(a => a.AccountID == account.Id).SyncTemplate;
+                return syncTemplate == null ? null : JsonConvert.DeserializeObject<Template>(syncTemplate);
             }
 
             return null;

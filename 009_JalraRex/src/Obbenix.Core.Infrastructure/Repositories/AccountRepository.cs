@@ -51,7 +51,7 @@ namespace Obbenix.Core.Infrastructure.Providers
                 return null;
 
             var account = _context.Accounts.Single(a => a.AccountID == accountDTO.Id);
-            return JsonConvert.DeserializeObject<Template>(account.SyncTemplate);
+            return account.SyncTemplate == null ? null : JsonConvert.DeserializeObject<Template>(account.SyncTemplate);
         }
 
         public async Task<AccountBalance> GetAccountBalance(string accountCode, int fiscalYearId, CancellationToken cancellationToken)

@@ -43,7 +43,8 @@ namespace Obbenix.Core.Data.Repositories
             var accountDTO = await GetByCode(_context, _clientContext, accountCode, cancellationToken);
             if (accountDTO != null)
             {
-                var result = JsonConvert.DeserializeObject<Template>(_context.Accounts.Single(a => a.AccountID == accountDTO.Id).SyncTemplate);
+                var syncTemplate = _context.Accounts.Single(a => a.AccountID == accountDTO.Id).SyncTemplate;
+                var result = syncTemplate == null ? null : JsonConvert.DeserializeObject<Template>(syncTemplate);
                 return result;
             }
             return null;

@@ -107,6 +107,7 @@ namespace Obbenix.Core.Infrastructure.Providers
             dbReport.DateUntil = camtReport.DateUntil;
             dbReport.BankAccountNumber = camtReport.BankAccountNumber;
             dbReport.IBAN = camtReport.IBAN;
+            dbReport.AltIban = camtReport.AltIban;
             dbReport.FileId = camtReport.FileId;
             dbReport.Processed = camtReport.Processed;
             dbReport.Type = camtReport.Type;

@@ -195,6 +195,7 @@ namespace Obbenix.Core.Infrastructure.Repositories
             var currencyID = await GetCurrencyId(standingOrder.Amount.CurrencyAmount.Currency.Code, cancellationToken);
 
             var so = await _context.StandingOrders
+                .Include(s => s.StandingOrderInvoices)
                 .SingleOrDefaultAsync(s => s.StandingOrderID == standingOrder.Id && s.ClientFID == _clientContext.ClientId, cancellationToken);
 
             so.StandingOrderInvoices.Clear();

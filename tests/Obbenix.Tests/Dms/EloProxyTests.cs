@@ -93,6 +93,21 @@ namespace Obbenix.Tests.Dms
 		}
 
 		[Fact]
+		public void ChangeFile_OnANewProxy_WritesTheNewIndexValues()
+		{
+			var upload = Settings("B-2024-21");
+			upload.FieldValues.Add(new FieldValue { FieldName = "MANDANT", Value = "Muster AG" });
+			Assert.True(new EloProxy(_server.Login, null).UploadFile(NewFile("B-2024-21.pdf", "%PDF Beleg 21"), "B-2024-21.pdf", false, _server.Login, upload, null));
+
+			var changed = Settings("B-2024-21");
+			changed.FieldValues.Add(new FieldValue { FieldName = "MANDANT", Value = "Beispiel GmbH" });
+			Assert.True(new EloProxy(_server.Login, null).ChangeFile(null, _server.Login, upload, null, changed, null));
+
+			var hit = Assert.Single(new EloProxy(_server.Login, null).FindFiles(null, _server.Login, changed, null));
+			Assert.Equal(upload.FileID, hit.FileID);
+		}
+
+		[Fact]
 		public void UnknownDocument_IsNotDownloaded()
 		{
 			var proxy = new EloProxy(_server.Login, null);

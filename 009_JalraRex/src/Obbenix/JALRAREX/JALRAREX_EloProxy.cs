@@ -153,6 +153,7 @@ namespace RenvaVex
                     fileProxySettings.FileID = string.Format("{0}", file.Id);
                 }
 
+                InitData(settings, null);
                 EloMask mask = _masks.SingleOrDefault(m => m.OriginalName == fileSettings.ListName);
                 if (mask == null)
                 {
@@ -206,7 +207,7 @@ namespace RenvaVex
                 if (file == null)
                     return false;
 
-                targetFileName = file.Metadata.Fields["ELO_FNAME"];
+                targetFileName = file.Metadata.Fields.ContainsKey("ELO_FNAME") ? file.Metadata.Fields["ELO_FNAME"] : file.Name;
                 var localFilePath = CombineWithinFolder(localFolderPath, targetFileName);
                 _client.DownloadFile(settings, localFilePath, file.Id);
 

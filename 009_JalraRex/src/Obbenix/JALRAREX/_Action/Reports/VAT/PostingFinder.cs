@@ -78,6 +78,7 @@ namespace JalraRex.Action.Reports.VAT
                 TzPostingFrnFilter.POS_ACCCURRENCYFACT |
                 TzPostingFrnFilter.POS_INVEXCH |
                 TzPostingFrnFilter.POS_INVCUR_CURCODE |
+                TzPostingFrnFilter.POS_INVCUR_ID |
                 TzPostingFrnFilter.POS_BIT_PriceIncl;
 
             dbm.Criteria.Add(TzPostingFrnFilter.POS_ACCDATE, TzSQLOperator.GreaterEqual, dateRangeFrom, true);

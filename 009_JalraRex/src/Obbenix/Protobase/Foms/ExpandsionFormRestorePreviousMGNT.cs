@@ -66,7 +66,7 @@ namespace JalraRex
 
         private void CheckPath()
         {
-            string backupname = TzServer.Settings.Current.BackupDBPath;
+            string backupname = tb_BackupName.Text;
             btn_Restore.Enabled = File.Exists(backupname);
         }
 
@@ -108,7 +108,7 @@ namespace JalraRex
                 try
                 {
                     FileSystemAccessRule accessRule = new FileSystemAccessRule(TzUtils.GetEveryoneAccount(), FileSystemRights.FullControl, AccessControlType.Allow);
-                    TzUtils.AddFileSecurity(TzServer.Settings.Current.BackupDBPath,accessRule );
+                    TzUtils.AddFileSecurity(tb_BackupName.Text,accessRule );
 
                     string sqlquery1 = @"SELECT name, filename FROM sysfiles";
                     using (SqlCommand cmd = new SqlCommand(sqlquery1, TZ_CI.DBInfo.SQLConnection, TZ_CI.DBInfo.SQLTransaction))
@@ -139,7 +139,7 @@ namespace JalraRex
                 }
                 if (err == TzCommandError.None)
                 {
-                    string sBackup = TzServer.Settings.Current.BackupDBPath;
+                    string sBackup = tb_BackupName.Text;
                     string sDBLog = ((string)dt.Rows[0]["name"]).Trim();
                     string sDB = ((string)dt.Rows[1]["name"]).Trim();
                     string sFileLog = ((string)dt.Rows[0]["filename"]).Trim();

@@ -9,6 +9,7 @@ namespace JalraRex.Action.Reports.Sync
             var syncItems = new List<SyncItem>();
             (IDictionary<System.Guid, ReportItem> targetItemsById, IDictionary<string, IList<ReportItem>> targetItemsByName) = GetReportDictionaries(targetItems);
             var addedItems = new Dictionary<ReportItem, SyncItem>();
+            var addedSources = new Dictionary<ReportItem, ReportItem>();
 
             foreach (var sourceItem in sourceItems)
             {
@@ -17,6 +18,8 @@ namespace JalraRex.Action.Reports.Sync
                     if (addedItems.TryGetValue(targetItemFoundById, out SyncItem addedItem))
                     {
                         syncItems.Remove(addedItem);
+                        ReportItem previousSource = addedSources[targetItemFoundById];
+                        syncItems.Add(new SyncItem(previousSource, previousSource));
                     }
 
                     AddIfDifferent(syncItems, sourceItem, targetItemFoundById, null);
@@ -26,6 +29,7 @@ namespace JalraRex.Action.Reports.Sync
                         {
                             if (targetItem.Id != targetItemFoundById.Id)
                             {
+                                addedSources[targetItem] = sourceItem;
                                 AddIfDifferent(syncItems, sourceItem, targetItem, addedItems);
                             }
                         }
@@ -39,6 +43,7 @@ namespace JalraRex.Action.Reports.Sync
                     {
                         foreach (ReportItem targetItem in targetItemsFoundByName)
                         {
+                            addedSources[targetItem] = sourceItem;
                             AddIfDifferent(syncItems, sourceItem, targetItem, addedItems);
                         }
 

@@ -7,7 +7,7 @@ namespace JalraRex.Action.Reports.VAT.VatCalulators.Model
 {
     public class VatGroup : ValueObject
     {
-        private List<Vat> _vats;
+        private List<Vat> _vats = new List<Vat>();
 
         public VatGroup(string code)
             : this(code, Enumerable.Empty<VatRate>())

@@ -103,7 +103,7 @@ namespace JalraRex
                 dbManager.DataRow[TzFiscalYearFilter.ValuationDate].Value = (DateTime)TZ_CI.ds_in.Tables["ValuationInfo"].Rows[0]["valuationDate"];
                 dbManager.Criteria.Add(TzFiscalYearFilter.FiscalYearID, TzSQLOperator.Equal,
                     TZ_CI.FiscalYearID, true);
-                dbManager.dbUpdate();
+                err = dbManager.dbUpdate();
                 if (err != TzCommandError.OK) return err;
             }
 

@@ -172,8 +172,8 @@ namespace JalraRex
                     }
                     else
                     {
-                        m_reportFilter.Rows[0]["dateFromJoker" + id.ToString()] = ((DateTime)m_reportFilter.Rows[0]["dateFrom" + id.ToString()]).ToString("dd/MM/yyyy");
-                        m_reportFilter.Rows[0]["dateUntilJoker" + id.ToString()] = ((DateTime)m_reportFilter.Rows[0]["dateUntil" + id.ToString()]).ToString("dd/MM/yyyy");
+                        m_reportFilter.Rows[0]["dateFromJoker" + id.ToString()] = ((DateTime)m_reportFilter.Rows[0]["dateFrom" + id.ToString()]).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
+                        m_reportFilter.Rows[0]["dateUntilJoker" + id.ToString()] = ((DateTime)m_reportFilter.Rows[0]["dateUntil" + id.ToString()]).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
                     }
                 }
             }

@@ -191,6 +191,7 @@ namespace JalraRex {
 					}
 				} catch (System.Exception ex) {
 					result = TzCommandError.FailToSaveServerSettings;
+					return result;
 				} finally {
 					if (result == TzCommandError.None) {
 						instanceSettings.DBSettings.FromXML(dbSettingsString);

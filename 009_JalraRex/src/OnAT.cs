@@ -81,6 +81,10 @@ namespace JalraRex
                         if (accountType == TzAccountTypeEnum.Income || accountType == TzAccountTypeEnum.Cost)
                         {
                             err = ResultBalance.dbUpdateResultBalance(dbManager, isDebit ? amount : 0, !isDebit ? amount : 0, docFiscalYearID, false, false);
+                            if (err != TzCommandError.None)
+                            {
+                                return err;
+                            }
                         }
 
                         err = Balance.dbUpdateNumberOfPostings(TZ_CI, filter, accFID, isDebit, false);
@@ -125,6 +129,10 @@ namespace JalraRex
                             if (accountType == TzAccountTypeEnum.Income || accountType == TzAccountTypeEnum.Cost)
                             {
                                 err = ResultBalance.dbUpdateResultBalance(dbManager, isDebit ? vatAmount : 0, !isDebit ? vatAmount : 0, docFiscalYearID, false, false);
+                                if (err != TzCommandError.None)
+                                {
+                                    return err;
+                                }
                             }
 
                             err = Balance.dbUpdateNumberOfPostings(TZ_CI, filter, vatAccount, isDebit, false);
@@ -200,7 +208,7 @@ namespace JalraRex
                                 dbManager.DataRow[TzInvoiceBalanceFilter.UnconfirmXCURRCR].DecimalValue == 0 && dbManager.DataRow[TzInvoiceBalanceFilter.UnconfirmTotalFCCR].DecimalValue == 0)
                             {
                                 dbManager.Criteria.Add(TzInvoiceBalanceFilter.ID, TzSQLOperator.Is,  dtInvoiceInfo.Rows[0].Guid);
-                                dbManager.dbDelete();
+                                err = dbManager.dbDelete();
                                 if (err != TzCommandError.None)
                                     return err;
                             }
@@ -235,7 +243,7 @@ namespace JalraRex
                                 dbManager.UpdFlt = TzInvoiceBalanceFilter.All ^ TzInvoiceBalanceFilter.ID ^ TzInvoiceBalanceFilter.InvoiceFID ^ TzInvoiceBalanceFilter.SourceFiscalYearFID;
 
                                 dbManager.Criteria.Add(TzInvoiceBalanceFilter.ID, TzSQLOperator.Is, dtInvoiceInfo.Rows[0].Guid);
-                                dbManager.dbUpdate();
+                                err = dbManager.dbUpdate();
                                 if (err != TzCommandError.None)
                                     return err;
                             }

@@ -69,7 +69,7 @@ namespace JalraRex
                 {
                     foreach (DataRow dr in dt.Rows)
                     {
-                        string isocode = DataRowHelper.GetSafeValue(dr, "isoCode", (string)null).ToUpper();
+                        string isocode = (DataRowHelper.GetSafeValue(dr, "isoCode", (string)null) ?? string.Empty).ToUpper();
 
                         dr["isoCode"] = isocode;
 

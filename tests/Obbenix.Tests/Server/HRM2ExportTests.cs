@@ -86,6 +86,9 @@ namespace Obbenix.Tests.Server
 					// die Gruppe summiert ihr Konto, der Bereich (Stufe 1) seine Gruppen
 					Assert.Equal(500m, Convert.ToDecimal(rows.Single(r => (string)r["KontoNr"] == "1")["SaldoA"]));
 					Assert.Equal(500m, Convert.ToDecimal(rows.Single(r => Convert.ToInt32(r["Stufe"]) == 1 && (string)r["Bezeichnung"] == "Erfolgsrechnung")["SaldoE"]));
+					// der Bereich steht vor seinen Gruppen; ein Ertragskonto trägt sein Budget (hier keins), nicht seinen Umsatz
+					Assert.True(Array.FindIndex(rows, r => Convert.ToInt32(r["Stufe"]) == 1 && (string)r["Bezeichnung"] == "Erfolgsrechnung") < Array.FindIndex(rows, r => (string)r["KontoNr"] == "4"));
+					Assert.Equal(0m, Convert.ToDecimal(rows.Single(r => (string)r["KontoNr"] == "4000")["BudgetA"]));
 				}
 			}
 		}

@@ -225,7 +225,7 @@ namespace JalraRex
                     System.Data.DataRow ddr;
                     if (!dictAccAreaBalanceDr.TryGetValue(areaIdString, out ddr)) {
                         ddr = tblHrm1Item.NewRow();
-                        tblHrm1Item.Rows.Add(ddr);
+                        tblHrm1Item.Rows.InsertAt(ddr, tblHrm1Item.Rows.IndexOf(dr));
                         ddr["Stufe"] = (1);
                         ddr["KontoNr"] = this.GetAccountAreaAccNum(coaItem.COAFID, coaItem.AccountAreaFID, accNumbers);
                         ddr["Bezeichnung"] = (((dictAccAreaDr[coaItem.AccountAreaFID]))[((System.Enum)(IxtaVik.TzAccountAreaFilter.name))]).StringTrimValue;
@@ -341,8 +341,8 @@ namespace JalraRex
                 }
                 row["SaldoSoll"] = GetValue(item, "currDebitAmount");
                 row["SaldoHaben"] = GetValue(item, "currCreditAmount");
-                if (item.AccountType == TzAccountTypeEnum.ActiveBalance ||
-                    item.AccountType == TzAccountTypeEnum.Income)
+                if (item.AccountType != TzAccountTypeEnum.Expense &&
+                    item.AccountType != TzAccountTypeEnum.Income)
                 {
                     if (item.AccountType == TzAccountTypeEnum.ActiveBalance)
                     {

@@ -330,9 +330,8 @@ namespace JalraRex
                                 {
                                     row_updateTransaction = tbl_tmp.Rows[0];
                                     newTransactionGuid = row_updateTransaction.Guid;
+                                    coincidenceAction = TzCoincidenceAction.Update;
                                 }
-
-                                coincidenceAction = TzCoincidenceAction.Update;
                             }
                             else
                             {
@@ -679,6 +678,7 @@ namespace JalraRex
 
             #region [import]
 
+            bool importFailed = false;
             try
             {
                 parent.SavePoint(transactionPoint);
@@ -1008,9 +1008,14 @@ namespace JalraRex
                     }
                 }
             }
+            catch
+            {
+                importFailed = true;
+                throw;
+            }
             finally
             {
-                if (err == TzCommandError.EOK)
+                if (err == TzCommandError.EOK && !importFailed)
                 {
                     parent.CommitPoint(transactionPoint);
                     this.balanceManager.Commit();

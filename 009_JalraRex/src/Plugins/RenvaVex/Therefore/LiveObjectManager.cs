@@ -22,11 +22,15 @@ namespace RenvaVex
 
         private TimerEx _timer;
 
+        private Int32 _lastLive;
+
         private readonly Object _syncRoot = new Object();
         public void Live(Int32 lifeInterval)
         {
             lock (_syncRoot)
             {
+                _lastLive = Environment.TickCount;
+
                 if (_timer == null)
                 {
                     _timer = new TimerEx((state) =>
@@ -38,6 +42,11 @@ namespace RenvaVex
 
                         try
                         {
+                            if (unchecked(Environment.TickCount - _lastLive) < lifeInterval)
+                            {
+                                return;
+                            }
+
                             if (_timer != null)
                             {
                                 _timer.Dispose();
@@ -91,14 +100,16 @@ namespace RenvaVex
             {
                 var liveObject = _cacheObjects.GetOrAdd(key, (s) => new LiveObject(createObjectFunc()));
 
+                liveObject.Live(_lifeInterval);
+
                 if (liveObject.IsDisposed)
                 {
                     _cacheObjects.TryRemove(key, out liveObject);
 
                     liveObject = _cacheObjects.GetOrAdd(key, (s) => new LiveObject(createObjectFunc()));
-                }
 
-                liveObject.Live(_lifeInterval);
+                    liveObject.Live(_lifeInterval);
+                }
 
                 return (T)liveObject.DisposableObject;
             }

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading.Tasks;
@@ -90,6 +91,22 @@ namespace Obbenix.Tests.Dms
 			Directory.CreateDirectory(target);
 			Assert.True(proxy.DownloadFile(target, null, _server.Login, hit, null));
 			Assert.Equal("%PDF Beleg 17", File.ReadAllText(Path.Combine(target, "B-2024-17.pdf")));
+		}
+
+		[Fact]
+		public void ReplacingUpload_ReplacesTheDocumentOfTheSameNameAndKeepsTheOthers()
+		{
+			var proxy = new ThereforeProxy(_server.Login, null);
+			Assert.True(proxy.UploadFile(NewFile("B-2024-30.pdf", "%PDF alt"), "B-2024-30.pdf", true, _server.Login, Settings("B-2024-30"), null));
+			Assert.True(proxy.UploadFile(NewFile("Anhang.pdf", "%PDF Anhang"), "Anhang.pdf", true, _server.Login, Settings("B-2024-30"), null));
+			Assert.True(proxy.UploadFile(NewFile("B-2024-30.pdf", "%PDF neu"), "B-2024-30.pdf", true, _server.Login, Settings("B-2024-30"), null));
+
+			var hits = proxy.FindFiles(null, _server.Login, Settings("B-2024-30"), null);
+			Assert.Equal(new[] { "Anhang.pdf", "B-2024-30.pdf" }, hits.Select(h => h.FileName).OrderBy(n => n));
+			var target = Path.Combine(_server.Data, "out-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(target);
+			Assert.True(proxy.DownloadFile(target, null, _server.Login, hits.Single(h => h.FileName == "B-2024-30.pdf"), null));
+			Assert.Equal("%PDF neu", File.ReadAllText(Path.Combine(target, "B-2024-30.pdf")));
 		}
 
 		[Fact]

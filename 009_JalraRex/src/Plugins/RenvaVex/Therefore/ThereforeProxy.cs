@@ -162,9 +162,21 @@ namespace RenvaVex
 
                 Dictionary<string, string> properties = GetProperties(thereforeProxySettings);
 
+                var oldDocNos = new List<Int32>();
+                if (withReplace)
+                {
+                    oldDocNos.AddRange(_client.FindDocuments(thereforeLoginSettings, _category.ID, properties).Select(d => d.DocNo)
+                        .Where(n => _client.GetDocument(thereforeLoginSettings, new GetDocumentParams { DocNo = n }).StreamsInfo.First().FileName == System.IO.Path.GetFileName(localFilePath)));
+                }
+
                 var createDocumentParams = new CreateDocumentParams(_category, localFilePath, properties);
 
                 _client.CreateDocument(thereforeLoginSettings, createDocumentParams);
+
+                foreach (var oldDocNo in oldDocNos)
+                {
+                    _client.DeleteDocument(thereforeLoginSettings, new DeleteDocumentParams { DocNo = oldDocNo });
+                }
 
                 return true;
             }

@@ -51,6 +51,7 @@ namespace JalraRex {
                // 7307 des Originals: die Schlüsselwährung (Währungscode des Mandanten) ist verschieden
                errProtocol.Add(new TzErrorItem(TzCommandError.CONSOLIDATION_KEY_CURRENCY, childDataTableClient.Rows[0]));
                TZ_CI.AddOutTable(errProtocol.ToDataTable());
+               TZ_CI.sqlHelper.InitSQL(db);
                return TzCommandError.tcValidationFailed;
             }
             // Checking FiscalYear
@@ -68,6 +69,7 @@ namespace JalraRex {
             if(childDataTableFiscalYear.Rows.Count == 0) {
                errProtocol.Add(new TzErrorItem(TzCommandError.tcConsolidationClientFiscalYearMismatch, childDataTableClient.Rows[0]));
                TZ_CI.AddOutTable(errProtocol.ToDataTable());
+               TZ_CI.sqlHelper.InitSQL(db);
                return TzCommandError.tcValidationFailed;
             } 
             
@@ -96,6 +98,7 @@ namespace JalraRex {
             }
             if(errProtocol.Count > 0) {
                TZ_CI.AddOutTable(errProtocol.ToDataTable());
+               TZ_CI.sqlHelper.InitSQL(db);
                return TzCommandError.tcValidationFailed;
             }
 

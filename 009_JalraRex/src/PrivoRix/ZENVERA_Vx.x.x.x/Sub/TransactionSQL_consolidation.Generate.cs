@@ -398,7 +398,7 @@ namespace JalraRex {
                      dr[TzPostingFilter.IsDebit].Value = true;
                      dr[TzPostingFilter.Text].Value = GetPostingText(postingText, drChildAccount, drClient, drTrasnaction);
                      drContraPosting[TzPostingFilter.DebitAmount].Value = drContraPosting[TzPostingFilter.DebitAmount].DecimalValue - debitAmount;
-                     drContraPosting[TzPostingFilter.DebitAmountFC].Value = drContraPosting[TzPostingFilter.DebitAmountFC].DecimalValue - debitAmount;
+                     drContraPosting[TzPostingFilter.DebitAmountFC].Value = drContraPosting[TzPostingFilter.DebitAmountFC].DecimalValue - debitAmountfc;
 
                      dr = dtPosting.NewRow();
                      dtPosting.Rows.Add(dr);
@@ -409,7 +409,7 @@ namespace JalraRex {
                      dr[TzPostingFilter.IsDebit].Value = false;
                      dr[TzPostingFilter.Text].Value = GetPostingText(postingText, drChildAccount, drClient, drTrasnaction);
                      drContraPosting[TzPostingFilter.DebitAmount].Value = drContraPosting[TzPostingFilter.DebitAmount].DecimalValue + creditAmount;
-                     drContraPosting[TzPostingFilter.DebitAmountFC].Value = drContraPosting[TzPostingFilter.DebitAmountFC].DecimalValue + creditAmount;
+                     drContraPosting[TzPostingFilter.DebitAmountFC].Value = drContraPosting[TzPostingFilter.DebitAmountFC].DecimalValue + creditAmountfc;
                   } else {
                      dr[TzPostingFilter.TransactionGUID].Value = drTrasnaction.Guid;
                      dr[TzPostingFilter.AccountFID].Value = iPostAccID;
@@ -418,13 +418,14 @@ namespace JalraRex {
                      dr[TzPostingFilter.IsDebit].Value = (debitAmount - creditAmount) > 0;
                      dr[TzPostingFilter.Text].Value = GetPostingText(postingText, drChildAccount, drClient, drTrasnaction);
                      drContraPosting[TzPostingFilter.DebitAmount].Value = drContraPosting[TzPostingFilter.DebitAmount].DecimalValue - debitAmount + creditAmount;
-                     drContraPosting[TzPostingFilter.DebitAmountFC].Value = drContraPosting[TzPostingFilter.DebitAmountFC].DecimalValue - debitAmount + creditAmount;
+                     drContraPosting[TzPostingFilter.DebitAmountFC].Value = drContraPosting[TzPostingFilter.DebitAmountFC].DecimalValue - debitAmountfc + creditAmountfc;
                   }
                }
             }
             drContraPosting[TzPostingFilter.IsDebit].Value = drContraPosting[TzPostingFilter.DebitAmount].DecimalValue > 0;
             drContraPosting[TzPostingFilter.DebitAmount].Value = Math.Abs(drContraPosting[TzPostingFilter.DebitAmount].DecimalValue);
-            drTrasnaction[TzTransactionFrnFilter.Amount].Value = drContraPosting[TzPostingFilter.DebitAmount].DecimalValue != 0;
+            drContraPosting[TzPostingFilter.DebitAmountFC].Value = Math.Abs(drContraPosting[TzPostingFilter.DebitAmountFC].DecimalValue);
+            drTrasnaction[TzTransactionFrnFilter.Amount].Value = drContraPosting[TzPostingFilter.DebitAmount].DecimalValue;
             return TzCommandError.tcNoError;
        }
 

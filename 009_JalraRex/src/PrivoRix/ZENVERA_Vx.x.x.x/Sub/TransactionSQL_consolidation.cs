@@ -215,7 +215,7 @@ namespace JalraRex {
                   
          DataTable dtClientAccount = null;
          // Get Client Account
-         OnAT.GetAccountTable(TZ_CI, ref dtClientAccount);
+         err = OnAT.GetAccountTable(TZ_CI, ref dtClientAccount);
          if(err != TzCommandError.tcNoError) return err;
 
          TZ_CI.AddOutTable(dtNumRange);

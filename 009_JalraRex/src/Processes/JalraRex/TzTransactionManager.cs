@@ -179,15 +179,15 @@ namespace JalraRex
 
 
                 isModified_Amount = false;
-                if (row_Invoice[TzInvoiceFilter.TzAmountNet].DecimalValue != amount)
+                if (row_Invoice[TzInvoiceFilter.TzAmountNet].DecimalValue != amountNet)
                 {
-                    row_Invoice[TzInvoiceFilter.TzAmountNet].Value = amount;
+                    row_Invoice[TzInvoiceFilter.TzAmountNet].Value = amountNet;
                     isModified_Amount = true;
                 }
-                if (row_Invoice[TzInvoiceFilter.TzAmountVAT].DecimalValue != amountNet)
+                if (row_Invoice[TzInvoiceFilter.TzAmountVAT].DecimalValue != amount - amountNet)
                 {
                     Decimal amountVAT = row_Invoice[TzInvoiceFilter.TzAmountVAT].DecimalValue;
-                    row_Invoice[TzInvoiceFilter.TzAmountVAT].Value = amountNet;
+                    row_Invoice[TzInvoiceFilter.TzAmountVAT].Value = amount - amountNet;
                     if (amountVAT != 0 && amountNet != amount)
                     {
                         isModified_Amount = true;

@@ -49,9 +49,9 @@ namespace JalraRex
 
             //проверяем, нет ли уже такой записи в базе
             dbm.Table = (Enum)TableEnum;
-            dbm.SelFlt = dbm.SelFlt.Empty | TzPartyProductFilter.Count;
+            dbm.SelFlt = dbm.SelFlt.Empty | TzPartyProductFilter.ProductFID;
             dbm.Criteria.Add(TzPartyProductFilter.PartyFID, TzSQLOperator.Equal, row[TzPartyProductFilter.PartyFID].Value, true);
-            dbm.Criteria.Add(TzPartyProductFilter.Count, TzSQLOperator.Equal, row[TzPartyProductFilter.Count].Value, true);
+            dbm.Criteria.Add(TzPartyProductFilter.ProductFID, TzSQLOperator.Equal, row[TzPartyProductFilter.ProductFID].Value, true);
             dbm.Criteria.Add(TzPartyProductFilter.ID, TzSQLOperator.NonEqual, row[TzPartyProductFilter.ID].Value, true);
 
             int count = 0;

@@ -151,6 +151,11 @@ namespace JalraRex.Utils
                 return err;
             }
 
+            if (dt.Rows.Count == 0)
+            {
+                return TzCommandError.RecordNotExists;
+            }
+
             // ein neuer Mandant hat noch keine gespeicherte Konfiguration: die Teile beginnen leer
             byte[] stored = dt.Rows[0][TzIsDefaultFilter.defaultValue].BytesValue;
             var config = stored == null || stored.Length == 0

@@ -93,7 +93,7 @@ namespace RenvaVex
                 fsettings.FileName = file.fileName;
                 fsettings.FileID = file.documentID;
                 bool dateFound = false;
-                foreach (var p in file.documentProperties)
+                foreach (var p in file.documentProperties ?? new SDocumentProperty[0])
                 {
                     if (p.propertyValues.Length > 0)
                     {
@@ -279,7 +279,7 @@ namespace RenvaVex
                 List<SDocumentProperty> arr = document.documentProperties.ToList();
                 foreach (SDocumentProperty property in properties)
                 {
-                    SDocumentProperty existing = document.documentProperties.FirstOrDefault(p => p.typeID == property.typeID);
+                    SDocumentProperty existing = document.documentProperties.FirstOrDefault(p => p.name == property.name);
                     if (existing == null)
                         arr.Add(property);
                     else

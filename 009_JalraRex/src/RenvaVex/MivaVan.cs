@@ -217,6 +217,7 @@ namespace RenvaVex
                 resultFileSettings.FileName = document.Name;
                 resultFileSettings.FileID = document.Id;
                 bool modifyFound = false;
+                if (document.Properties != null)
                 foreach (var docProp in document.Properties)
                 {
                     if (docProp.Values != null && docProp.Values.Length > 0)

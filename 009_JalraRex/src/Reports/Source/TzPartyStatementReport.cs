@@ -320,7 +320,7 @@ namespace JalraRex
                               if ((decimal)dataRow["exchangeRate"] == decimal.One
                                  && (decimal)dataRow["invoiceRate"] != decimal.One)
                               {
-                                 newAmntVtInvCurr = TzFormat.CalcFCAmount(setNetto,
+                                 newAmntVtInvCurr = TzFormat.CalcFCAmount(newAmntVtLCurr,
                                     (decimal)dataRow["invoiceRate"], (decimal)dataRow["invoiceCurrencyUnit"]);
                               }
                               dataRow["isDebit"] = (newAmntVtLCurr > decimal.Zero);

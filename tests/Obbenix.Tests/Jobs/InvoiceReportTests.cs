@@ -147,6 +147,13 @@ namespace Obbenix.Tests.Jobs
 				Assert.Equal(a, (Guid)partial["invoiceRel"]);
 				Assert.Equal(300m, (decimal)partial["amount"]);
 
+				// der Parteibereich 200 bis 200 schliesst seine Grenzen ein: der Kunde mit beiden offenen Rechnungen
+				object range = Report(books, TzReportType.RECEIVABLES_OPEN_INVOICES);
+				Filter(range)["reportDate"] = new DateTime(2025, 3, 31);
+				Filter(range)["partyNumFrom"] = 200;
+				Filter(range)["partyNumTo"] = 200;
+				Assert.Equal(2, Data(books, range).Rows.Count);
+
 				// nach Fälligkeit am 15.4.: die erste seit 15 Tagen fällig, die zweite in 10 Tagen
 				object due = Report(books, TzReportType.RECEIVABLES_OPEN_INVOICES_DUE_DATE);
 				Filter(due)["reportDate"] = new DateTime(2025, 4, 15);

@@ -171,10 +171,10 @@ namespace JalraRex
 
 			// party range from
 			if ( partyNumFrom>0 )
-				dbMan.Criteria.Add(TzInvoiceFrnFilter.partyNum, TzSQLOperator.Greater , partyNumFrom, true);
+				dbMan.Criteria.Add(TzInvoiceFrnFilter.partyNum, TzSQLOperator.GreaterEqual , partyNumFrom, true);
 			// party range end to
 			if ( partyNumTo>0 )
-				dbMan.Criteria.Add(TzInvoiceFrnFilter.partyNum, TzSQLOperator.Less , partyNumTo, true);
+				dbMan.Criteria.Add(TzInvoiceFrnFilter.partyNum, TzSQLOperator.LessEqual , partyNumTo, true);
 
 			// invoices of the report date: issued until then (the journal: in the fiscal year until then)
 			dbMan.Criteria.Add(TzInvoiceFilter.invoiceDate, TzSQLOperator.LessEqual, endDateScreen, true);

@@ -20,6 +20,8 @@ namespace JalraRex
 			// the dbm to get the data:
 			IxtaVik.TzDBManager dbm = new IxtaVik.TzDBManager(this.TZ_CI);
 			IxtaVik.TzCommandError error = base.FillSchema();
+			if (error != IxtaVik.TzCommandError.ceNone)
+				return error;
 			// Get the accounts
 			DataTable dtAccountTypes = null;
 			error = OnAT.GetAccountTable(this.TZ_CI, ref dtAccountTypes);
@@ -154,7 +156,11 @@ namespace JalraRex
 		{
 			DataTable dtPosting = ds.Tables["Posting"];
 			if (dtPosting != null)
-				HidePrivateAccountsPostings(TZ_CI, dtPosting);
+			{
+				IxtaVik.TzCommandError error = HidePrivateAccountsPostings(TZ_CI, dtPosting);
+				if (error != IxtaVik.TzCommandError.ceNone)
+					throw new InvalidOperationException(error.ToString());
+			}
 			base.OnPrepareExportedDS(TZ_CI, drImportSettings, ds, isForImport);
 		}
 		#endregion

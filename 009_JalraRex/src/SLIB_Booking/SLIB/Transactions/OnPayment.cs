@@ -421,7 +421,7 @@ namespace JalraRex
 								orgBalanceFC = Decimal.Round((Decimal) invoice["notConfirmedBalanceFC"], 2, MidpointRounding.AwayFromZero);
 							}
 
-							orgNotConfirmedBalanceFC = orgBalanceFC = Decimal.Round((Decimal) invoice["notConfirmedBalanceFC"], 2, MidpointRounding.AwayFromZero);
+							orgNotConfirmedBalanceFC = Decimal.Round((Decimal) invoice["notConfirmedBalanceFC"], 2, MidpointRounding.AwayFromZero);
 							
 
 							invoice["balanceFC"] = Decimal.Round(orgBalanceFC 

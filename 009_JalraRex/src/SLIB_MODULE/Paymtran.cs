@@ -197,7 +197,7 @@ namespace JalraRex
                     // Party ID
                     else if (dr[TzPaymentDetailFilter.PartyID].IntValue > 0)
                     {
-                        dbm.Criteria.Add(TzInvoiceFrnFilter.PartyNumber, TzSQLOperator.Equal, dr[TzPaymentDetailFilter.PartyID].IntValue);
+                        dbm.Criteria.Add(TzInvoiceFilter.PartyID, TzSQLOperator.Equal, dr[TzPaymentDetailFilter.PartyID].IntValue);
                     }
                     // Party name
                     else

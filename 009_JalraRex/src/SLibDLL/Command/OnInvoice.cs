@@ -29,7 +29,7 @@ namespace JalraRex
             string frn_paymethodAccount = dr_Invoice[TzInvoiceFrnFilter.paymethodAccount].StringTrimValue;
             DateTime invoiceDate = dr_Invoice[TzInvoiceFilter.invoiceDate].DateValue;
 
-            if (totalAmount == decimal.Zero || frn_forgivenAmount != decimal.Zero)
+            if (totalAmount == decimal.Zero && frn_forgivenAmount != decimal.Zero)
             {
                 totalAmount = frn_forgivenAmount;
             }
@@ -524,7 +524,7 @@ namespace JalraRex
                                             _dr[TzPostingFrnFilter.vatRate_code].Value = vatRate_d;
                                             _dr[TzPostingFilter.vatRate].Value = vatRate;
                                             _dr[TzPostingFilter.quote].Value = quote;
-                                            _dr[TzPostingFilter.vatBaseAmount].Value = vat;
+                                            _dr[TzPostingFilter.vatBaseAmount].Value = iamount;
                                             _dr[TzPostingFilter.credit].Value = iamount;
                                             _dr[TzPostingFilter.vatAmount].Value = vat;
                                             _dr[TzPostingFilter.debit].Value = iamount;
@@ -1058,15 +1058,18 @@ namespace JalraRex
                         {
                             TzDataRow dataRow = exchangeRateT.Rows.Where(c => c[TzCurrencyRateFilter.requestDate].DateValue <= invoiceDate).AsEnumerable().FirstOrDefault();
 
-                            if (!exchangeRate.HasValue)
+                            if (!exchangeRate.HasValue && dataRow != null)
                             {
                                 exchangeRate = dataRow[TzCurrencyRateFilter.midRate].DecimalValue;
                             }
 
-                            DataRow drInfo = dt_invoice.Rows[0];
+                            if (exchangeRate.HasValue)
+                            {
+                                DataRow drInfo = dt_invoice.Rows[0];
 
-                            drInfo["balance"] = drInfo["totalAmount"] = TzFormat.CalcAmount(totalAmount, exchangeRate.Value, decimal.One, TZ_CI.isVATSwissRounded);
-                            drInfo["exchangeRate"] = exchangeRate;
+                                drInfo["balance"] = drInfo["totalAmount"] = TzFormat.CalcAmount(totalAmount, exchangeRate.Value, decimal.One, TZ_CI.isVATSwissRounded);
+                                drInfo["exchangeRate"] = exchangeRate;
+                            }
                         }
                     }
 
@@ -1101,6 +1104,7 @@ namespace JalraRex
                                 dbManager.SelFlt = dbManager.SelFlt.Empty | TzAccountFilter.accountID;
 
                                 dbManager.Criteria.Add(TzAccountFrnFilter.account_code, TzSQLOperator.equal, frn_paymethodAccount);
+                                dbManager.Criteria.Add(TzAccountFrnFilter.clientFID, TzSQLOperator.equal, TZ_CI.ClientID);
 
                                 er = dbManager.dbSelect(out TzDataTable drAccount);
                                 if (er != TzCommandError.cmde_NoError)
@@ -1386,7 +1390,7 @@ namespace JalraRex
                 dbManager.Criteria.Add(TzUserAccountFilter.userID, TzSQLOperator.contain, TableColumnToArray(clientUserTable, TzUserClientFilter.userFID));
                 if (dr_Invoice[TzInvoiceFilter.personID].IntValue != -1)
                 {
-                    dbManager.Criteria.GroupOperator(TzSQLGroupOperator.xor);
+                    dbManager.Criteria.GroupOperator(TzSQLGroupOperator.or);
                     dbManager.Criteria.Add(TzUserAccountFilter.userID, TzSQLOperator.equal, dr_Invoice[TzInvoiceFilter.personID].IntValue);
                 }
                 DataTable userAccountT = null;

@@ -132,7 +132,7 @@ namespace JalraRex
                 if (string.IsNullOrEmpty(client_passkey))
                 {
                     if (StringComparer.OrdinalIgnoreCase.Compare(InstanceSettings.SysLogin, user_name) != 0 ||
-                        StringComparer.OrdinalIgnoreCase.Compare(InstanceSettings.SysPassword, user_psw) != 0)
+                        StringComparer.Ordinal.Compare(InstanceSettings.SysPassword, user_psw) != 0)
                     {
                         return TzCommandError.InvalidLoginOrPassword;
                     }
@@ -277,7 +277,7 @@ namespace JalraRex
                         else
                             timeOut = String.Format("Wait {0} days", (int)timeSpan.TotalDays);
                         AddErrorMessage(TzLocalization.CreateText((int)TzCommandError.AccountLockedTryLater, "Cannot log in: You've entered the wrong password too many times") + ". " + timeOut);
-                        return TzCommandError.NotCompatibleLogin;
+                        return TzCommandError.AccountLockedTryLater;
                     }
                 }
 
@@ -560,8 +560,11 @@ namespace JalraRex
             info["apiGatewayUrl"] = InstanceSettings.ApiGatewayUrl;
             info["identityUrl"] = InstanceSettings.IdentityUrl;
             info["sqlInstance"] = TzTypesSettings.SqlInstance;
-            info["saUser"] = TzTypesSettings.saUser;
-            info["saPassword"] = TzTypesSettings.saPassword;
+            if (IsSysLogin || (sqlUser != null && sqlUser.IsAdmin))
+            {
+                info["saUser"] = TzTypesSettings.saUser;
+                info["saPassword"] = TzTypesSettings.saPassword;
+            }
             infoTab.Rows.Add(info);
             AddOutTable(infoTab);
 

@@ -109,7 +109,7 @@ namespace Obbenix.Tests.Api
                 if (manager.Login(address, "TopUser", string.Empty, out msg))
                     return true;
                 string caption, message, description;
-                if (i == 50 || manager.GetLastError(out caption, out message, out description) != (int)TzCommandError.NotCompatibleLogin)
+                if (i == 50 || manager.GetLastError(out caption, out message, out description) != (int)TzCommandError.AccountLockedTryLater)
                     return false;
                 System.Threading.Thread.Sleep(100);
             }

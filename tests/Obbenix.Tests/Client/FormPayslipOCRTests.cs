@@ -87,7 +87,7 @@ namespace Obbenix.Tests.Client
 					break;
 				TzCommandError error = client.CmdError;
 				client.Disconnect();
-				Assert.True(error == TzCommandError.NotCompatibleLogin && i < 20, message);
+				Assert.True(error == TzCommandError.AccountLockedTryLater && i < 20, message);
 				Thread.Sleep(1000);
 			}
 			Assert.Equal(TzCommandError.OK, client.LoadClients());

@@ -39,7 +39,7 @@ namespace Obbenix.Tests.Client
 					return;
 				TzCommandError error = client.CmdError;
 				client.Disconnect();
-				Assert.True(error == TzCommandError.NotCompatibleLogin, message);
+				Assert.True(error == TzCommandError.AccountLockedTryLater, message);
 				System.Threading.Thread.Sleep(1000);
 			}
 			Assert.True(false, message);

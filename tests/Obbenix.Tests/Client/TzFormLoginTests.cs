@@ -25,7 +25,7 @@ namespace Obbenix.Tests.Client
 
 		/// <summary>
 		/// Nach einem falschen Passwort (andere Tests des Servers) sperrt der Server den TopUser einige Sekunden
-		/// (TzCommandError.NotCompatibleLogin, "Wait N sec"): so lange warten, dann wieder abmelden.
+		/// (TzCommandError.AccountLockedTryLater, "Wait N sec"): so lange warten, dann wieder abmelden.
 		/// </summary>
 		void WaitForTopUserUnlocked()
 		{
@@ -41,7 +41,7 @@ namespace Obbenix.Tests.Client
 					bool logined = probe.Login(out message);
 					TzCommandError error = probe.CmdError;
 					probe.Disconnect();
-					if (logined || error != TzCommandError.NotCompatibleLogin)
+					if (logined || error != TzCommandError.AccountLockedTryLater)
 						return;
 					System.Threading.Thread.Sleep(1000);
 				}

@@ -505,6 +505,20 @@ namespace Obbenix.Tests.Server
         }
 
         [Fact]
+        public void OrdinaryUserGetsNoSqlCredentialsWithTheLogin()
+        {
+            TzBooksTests.GroupAndUser(fixture, new SaR().SetAdminRights());
+            using (Connection c = fixture.Connect())
+            using (TzQuery answer = c.Login("erfasser", "geheim"))
+            {
+                Assert.Equal(TzCommandError.OK, answer.Result);
+                DataTable info = answer.DS.Tables["Info"];
+                Assert.False(info.Columns.Contains("saUser") && !info.Rows[0].IsNull("saUser"));
+                Assert.False(info.Columns.Contains("saPassword") && !info.Rows[0].IsNull("saPassword"));
+            }
+        }
+
+        [Fact]
         public void WrongPasswordIsRefused()
         {
             using (Connection c = fixture.Connect())

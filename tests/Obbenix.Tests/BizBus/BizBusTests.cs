@@ -10,6 +10,7 @@ using IxteRio.Messaging.Obbenix;
 using JalraRex;
 using Microsoft.Extensions.DependencyInjection;
 using Obbenix.Tests.Server;
+using Obbenix.Tests.SqlServer;
 using Xunit;
 
 namespace Obbenix.Tests.BizBus
@@ -185,6 +186,27 @@ namespace Obbenix.Tests.BizBus
 			Assert.Equal("Postkonto", payMethod.Name);
 			Assert.Equal(ObbenixPaymethodType.Manual, payMethod.ObbenixPaymethodType);
 			Assert.Equal("Keller", customer.ContactPerson.LastName);
+		}
+
+		// ein Debitor, wie ihn die Parteimaske speichert (ohne Zahlungsbedingung), ohne Zahlungsweg und Kontaktperson
+		[Fact]
+		public void CustomerQueryReturnsADebtorWithoutPayTermPayMethodAndContactPerson()
+		{
+			int clientID;
+			using (Connection c = server.Connect())
+				TzChartOfAccountsTests.OpenNewClient(c, "BizBus Debitor AG", "BD", out clientID);
+			using (var db = server.OpenDatabase())
+			{
+				object party = SqlStandInFixture.Exec(db, $"INSERT INTO [Party] ([clientFID], [partyNum], [shortName], [name]) VALUES ({clientID}, 300, 'Kunde', 'Kunde ohne Kontakt AG'); SELECT SCOPE_IDENTITY()");
+				SqlStandInFixture.Exec(db, $"INSERT INTO [Debtor] ([partyFID]) VALUES ({Convert.ToInt32(party)})");
+			}
+
+			var answer = bus.Ask(new CustomerQueryMsg { QueryMsgDto = new CustomerQueryMsgDto { TenantGuid = Tenant("BizBus Debitor AG") } });
+			CustomerMsgDto customer = Assert.Single(Assert.IsType<CustomerQueryResultMsg>(answer).CustomerResults);
+			Assert.Equal("Kunde ohne Kontakt AG", customer.Name);
+			Assert.Null(customer.PaymentTerm);
+			Assert.Empty(customer.PayMethods);
+			Assert.Null(customer.ContactPerson);
 		}
 
 		[Fact]

@@ -21,11 +21,15 @@ namespace JalraRex.BizBus.Mappers
             {
                 if (debtorsByPartyId.TryGetValue(partyRow.ID, out List<TzDataRow> debtorRows))
                 {
-                    TzDataRow paytermRow = paytermsById[debtorRows[0][TzDebtorFilter.PaytermID].IntValue];
-                    List<TzDataRow> paymethodRows = paymethodsByPartyId[partyRow.ID].Where(r =>
+                    paytermsById.TryGetValue(debtorRows[0][TzDebtorFilter.PaytermID].IntValue, out TzDataRow paytermRow);
+                    List<TzDataRow> paymethodRows = paymethodsByPartyId.TryGetValue(partyRow.ID, out List<TzDataRow> partyPaymethodRows)
+                        ? partyPaymethodRows.Where(r =>
                         r[TzPayMethodFilter.TransactionMethodNumber].IntValue == (int)TzPosttype.Debit)
-                        .ToList();
-                    TzDataRow personRow = personsByPartyId[partyRow.ID].Single(r => r[TzPersonFilter.Role].IntValue == (int)TzPersonRole.Contact);
+                        .ToList()
+                        : new List<TzDataRow>();
+                    TzDataRow personRow = personsByPartyId.TryGetValue(partyRow.ID, out List<TzDataRow> personRows)
+                        ? personRows.FirstOrDefault(r => r[TzPersonFilter.Role].IntValue == (int)TzPersonRole.Contact)
+                        : null;
 
                     customers.Add(new CustomerMsgDto
                     {
@@ -36,10 +40,10 @@ namespace JalraRex.BizBus.Mappers
                         CustomerCode = partyRow[TzPartyFilter.CodeAlfa].StringTrimValue,
                         Remarks = partyRow[TzPartyFilter.Remark].StringTrimValue,
                         Address = ValueObjectMapperHelper.PartyToAddress(partyRow),
-                        PaymentTerm = ValueObjectMapperHelper.ToPayterm(paytermRow),
+                        PaymentTerm = paytermRow == null ? null : ValueObjectMapperHelper.ToPayterm(paytermRow),
                         PayMethods = paymethodRows.Select(pm => ValueObjectMapperHelper.ToPaymethod(pm)).ToArray(),
                         CompanyContactData = ValueObjectMapperHelper.PartyToCompanyContactData(partyRow),
-                        ContactPerson = ValueObjectMapperHelper.ToPerson(personRow),
+                        ContactPerson = personRow == null ? null : ValueObjectMapperHelper.ToPerson(personRow),
                     });
                 }
             }

@@ -21,11 +21,13 @@ namespace JalraRex.BizBus.Mappers
             {
                 if (creditorsByPartyId.TryGetValue(partyRow.ID, out List<TzDataRow> creditorRows))
                 {
-                    TzDataRow paytermRow = paytermsById[creditorRows[0][TzCreditorFilter.PaytermID].IntValue];
-                    List<TzDataRow> paymethodRows = paymethodsByPartyId[partyRow.ID].Where(r =>
+                    paytermsById.TryGetValue(creditorRows[0][TzCreditorFilter.PaytermID].IntValue, out TzDataRow paytermRow);
+                    List<TzDataRow> paymethodRows = (paymethodsByPartyId.TryGetValue(partyRow.ID, out List<TzDataRow> partyPaymethods) ? partyPaymethods : new List<TzDataRow>()).Where(r =>
                         r[TzPayMethodFilter.TransactionMethodNumber].IntValue == (int)TzPosttype.Credit)
                         .ToList();
-                    TzDataRow personRow = personsByPartyId[partyRow.ID].Single(r => r[TzPersonFilter.Role].IntValue == (int)TzPersonRole.Contact);
+                    TzDataRow personRow = personsByPartyId.TryGetValue(partyRow.ID, out List<TzDataRow> partyPersons)
+                        ? partyPersons.FirstOrDefault(r => r[TzPersonFilter.Role].IntValue == (int)TzPersonRole.Contact)
+                        : null;
 
                     suppliers.Add(new SupplierMsgDto
                     {
@@ -36,10 +38,10 @@ namespace JalraRex.BizBus.Mappers
                         SupplierCode = partyRow[TzPartyFilter.CodeAlfa].StringTrimValue,
                         Remarks = partyRow[TzPartyFilter.Remark].StringTrimValue,
                         Address = ValueObjectMapperHelper.PartyToAddress(partyRow),
-                        PaymentTerm = ValueObjectMapperHelper.ToPayterm(paytermRow),
+                        PaymentTerm = paytermRow == null ? null : ValueObjectMapperHelper.ToPayterm(paytermRow),
                         PayMethods = paymethodRows.Select(pm => ValueObjectMapperHelper.ToPaymethod(pm)).ToArray(),
                         ContactData = ValueObjectMapperHelper.PartyToCompanyContactData(partyRow),
-                        ContactPerson = ValueObjectMapperHelper.ToPerson(personRow),
+                        ContactPerson = personRow == null ? null : ValueObjectMapperHelper.ToPerson(personRow),
                     });
                 }
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
 using IxtaVik;
 using Xunit;
@@ -69,6 +70,24 @@ namespace Obbenix.Tests.Server
                 Assert.DoesNotContain("Loesch AG", ListedNames(c));
                 using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_DELETE, DeleteQuery(clientID, guid)))
                     Assert.Equal(TzCommandError.ClientNotFound, answer.Result);
+            }
+        }
+
+        [Fact]
+        public void DeletedClientLeavesTheCostCentersOfOthers()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                Guid guid = NewClient(c, "Kosten AG", "KO", out int clientID);
+                // eine Kostenstelle eines andern Mandanten mit der Nummer des gelöschten
+                using (var db = fixture.OpenDatabase())
+                    if (Convert.ToInt32(new SqlCommand("SELECT COUNT(*) FROM [CostCenter] WHERE costcenterID = " + clientID, db).ExecuteScalar()) == 0)
+                        new SqlCommand("SET IDENTITY_INSERT [CostCenter] ON; INSERT INTO [CostCenter] (costcenterID, clientFID, code, name) VALUES (" + clientID + ", " +
+                            new SqlCommand("SELECT MIN(clientID) FROM [Client] WHERE clientID <> " + clientID, db).ExecuteScalar() + ", 'K9', 'Werkstatt'); SET IDENTITY_INSERT [CostCenter] OFF", db).ExecuteNonQuery();
+                using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_DELETE, DeleteQuery(clientID, guid)))
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                using (var db = fixture.OpenDatabase())
+                    Assert.Equal(1, Convert.ToInt32(new SqlCommand("SELECT COUNT(*) FROM [CostCenter] WHERE costcenterID = " + clientID, db).ExecuteScalar()));
             }
         }
 

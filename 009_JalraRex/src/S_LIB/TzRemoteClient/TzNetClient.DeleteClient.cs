@@ -352,7 +352,7 @@ namespace JalraRex
 			}
 
 			dbm.Table = TzTable.CostCenter;
-			dbm.Criteria.Add(TzCostCenterFilter.CostCenterID, TzSQLOperator.Equal, clientID);
+			dbm.Criteria.Add(TzCostCenterFilter.ClientFID, TzSQLOperator.Equal, clientID);
 			ret = dbm.dbDelete();
 			if (ret != TzCommandError.TC_Ok)
 			{

@@ -190,7 +190,7 @@ namespace IxtaVik
 		{
 			if (amountOrRate && isSwissRounded)
 			{
-				return decimal.Round(20 * amount, 0) / 20;
+				return decimal.Round(20 * amount, 0, MidpointRounding.AwayFromZero) / 20;
 			}
 			else
 			{

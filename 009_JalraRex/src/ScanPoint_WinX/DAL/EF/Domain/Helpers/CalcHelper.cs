@@ -11,7 +11,7 @@ namespace Obbenix.Core.Domain.Helpers
         {
             if(amountOrRate && isSwissRounded)
             {
-                return Math.Round(20 * amount, 0) / 20;
+                return Math.Round(20 * amount, 0, MidpointRounding.AwayFromZero) / 20;
             }
             return Math.Round(amount, amountOrRate ? amountTrancate : exchangeTrancate, MidpointRounding.AwayFromZero);
         }

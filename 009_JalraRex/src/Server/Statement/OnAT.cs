@@ -362,7 +362,8 @@ namespace JalraRex
 					{
 						accCode = (string)drCOA[0]["code"];
 						accName = (string)drCOA[0]["name"];
-						accName2 = (string)drCOA[0]["name2"];
+						if (dtCOA.Columns.Contains("name2"))
+							accName2 = (string)drCOA[0]["name2"];
 					}
 				}
 

@@ -306,12 +306,12 @@ namespace JalraRex
 
                 if (noValidation)
                 {
-                    result.Tables.Add(invoice.ExportToDataTable());
+                    result.Merge(invoice.ExportToDataTable());
                     if (isFirstFiscalYear)
                     {
-                        if (inTransactions != null)
+                        if (inTransactions != null && inDS.Tables.CanRemove(inTransactions))
                             inDS.Tables.Remove(inTransactions);
-                        if (inPostings != null)
+                        if (inPostings != null && inDS.Tables.CanRemove(inPostings))
                             inDS.Tables.Remove(inPostings);
                     }
                     else

@@ -525,7 +525,7 @@ namespace JalraRex
                     if (usrError != 0)
                         return usrError;
 
-                    return TzCommandError.e_0_OK;
+                    usrError = TzCommandError.e_0_OK;
                 }
             }
 

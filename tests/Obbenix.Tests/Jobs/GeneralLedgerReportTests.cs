@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
 using IxtaVik;
 using JalraRex;
@@ -10,7 +11,8 @@ using static Obbenix.Tests.Server.CommandSession;
 namespace Obbenix.Tests.Jobs
 {
 	/// <summary>
-	/// Journal und Konten: das Buchungsjournal (GL_TRANSACTION_LIST, TzTransactionListReport) und die Kontoauszüge
+	/// Journal und Konten: das Buchungsjournal (GL_TRANSACTION_LIST, TzTransactionListReport), das Belegprotokoll
+	/// (GL_TRANSACTION_LOG, TzTransactionLogReport) und die Kontoauszüge
 	/// (GL_ACCOUNT_STATEMENTS, TzAccountStatementReport) aus den Buchungen der Bilanz-Bücher (BalanceSheetReportTests:
 	/// Bank mit Eröffnungssaldo 5000, Kasse an Bank 800 am 10.2., Bank an Kreditoren 1200 am 5.3.), gedruckt über den Befehl
 	/// des Clients (CMD_REPORT_EXPORT_FILE, der List &amp; Label-Stand-in schreibt die Berichtsdaten als XML) mit den
@@ -68,6 +70,27 @@ namespace Obbenix.Tests.Jobs
 				Assert.Equal(BalanceSheetReportTests.PostedBalance(c, books.Bank, march.AddDays(-1)), Convert.ToDecimal(all.Single(r => (bool)r["isCFPosting"] && ((string)r["accountCode"]).Trim() == "1020")["balance"]));
 				Assert.Equal(new[] { "1000", "1020", "1020", "2000", "2000", "2800" }, all.Select(r => ((string)r["accountCode"]).Trim()));
 				Assert.Equal(-1200m, Convert.ToDecimal(all.Last(r => ((string)r["accountCode"]).Trim() == "2000")["balance"]));
+			}
+		}
+
+		[Fact]
+		public void TransactionLogListsTheDocumentsOfTheYearAlsoOneWithoutPostings()
+		{
+			using (BalanceSheetReportTests.Books books = new BalanceSheetReportTests(fixture).CreateBooks("Belegprotokoll AG", "BP"))
+			{
+				TzNetClient c = books.Client;
+				Open(c);
+				Guid log = VatReportTests.Report(c, books.ClientID, TzReportType.GL_TRANSACTION_LOG, "Belegprotokoll");
+				// ein Beleg ohne Buchungen
+				Scalar(c, "INSERT INTO [Transaction] ([transactionID], [fiscalYearFID], [transactionTypeFID], [docNum], [docDate], [modifyDate], [isConfirmed], [isDeleted]) " +
+					$"SELECT @t, [fiscalYearID], 1, 99, '2025-04-01', '2025-04-01', 1, 0 FROM [FiscalYear] WHERE [clientFID] = {books.ClientID}",
+					new SqlParameter("@t", Guid.NewGuid()));
+				Done(c);
+
+				// die Belege mit ihrem Betrag (Summe der Soll-Buchungen), der ohne Buchungen ohne Betrag
+				DataRow[] rows = Rows(BalanceSheetReportTests.Printed(c, BalanceSheetReportTests.ReportQuery(log, ManagementReportTests.Filter(
+					("dateFrom", new DateTime(2025, 1, 1)), ("dateUntil", new DateTime(2025, 12, 31)), ("showOnlyModified", false)))), "Transaction");
+				Assert.Equal(new[] { "800", "1200", "" }, rows.OrderBy(r => (int)r["docNum"]).Select(r => r["amount"] is DBNull ? "" : Convert.ToDecimal(r["amount"]).ToString("0")));
 			}
 		}
 	}

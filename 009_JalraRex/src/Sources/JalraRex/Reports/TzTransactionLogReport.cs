@@ -225,7 +225,8 @@ namespace JalraRex
       foreach (DataRow row in allRows)
       {
         DataRow[] correct = postingTable.Select(string.Format("transactionFID = '{0}'", row["transactionID"]));
-        row["amount"] = (decimal)correct[0]["amount"] + (decimal)correct[0]["vatAmount"];
+        if (correct.Length > 0)
+          row["amount"] = (decimal)correct[0]["amount"] + (decimal)correct[0]["vatAmount"];
 
         newTable.ImportRow(row);
       }

@@ -99,6 +99,10 @@ namespace JalraRex
                         }
                     }
 
+                    if (dtCOATreeView == null)
+                    {
+                        continue;
+                    }
                     // exam type of COATreeView
                     IxtaVik.TzTreeItemType enType = (TzTreeItemType) ((byte) dtCOATreeView.Rows[0]["type"]);
                     switch (enType)
@@ -289,7 +293,7 @@ namespace JalraRex
                                     vatAccountFID, YEAR(docDate) as [year], MONTH(docDate) as [month]
 	                                FROM Posting
 	                                LEFT JOIN [Transaction] on transactionFID = transactionID
-	                                WHERE  vatAccountFID != -1 AND accountFID IN (" + strAccountList + ") AND docDate >= @dateFrom AND docDate <= @dateUntil AND isConfirmed = 1 AND isDeleted = 0" +
+	                                WHERE  vatAccountFID != -1 AND vatAccountFID IN (" + strAccountList + ") AND docDate >= @dateFrom AND docDate <= @dateUntil AND isConfirmed = 1 AND isDeleted = 0" +
                                         string.Format(" AND postingTypeFID != {0} ", (int)TzPostingType.independentCosts) +
                                         @" GROUP BY vatAccountFID,YEAR(docDate),  MONTH(docDate)
 	                                ) as AccountBalances

@@ -116,5 +116,24 @@ namespace Obbenix.Tests.Jobs
 					new SqlParameter("@p", books.Customer))));
 			}
 		}
+
+		// eine bezahlte Rechnung (offener Betrag 0, ihr Betrag bleibt) hat nichts zu mahnen
+		[Fact]
+		public void PaidInvoiceIsNotReminded()
+		{
+			using (Books books = CreateBooks("Reminder Bezahlt AG", "MB", 1081m))
+			{
+				CommandSession.Open(books.Client);
+				TzNetClient c = books.Client;
+				int fy = Convert.ToInt32(Scalar(c, $"SELECT [fiscalYearID] FROM [FiscalYear] WHERE [clientFID] = {books.ClientID}"));
+				Scalar(c, "INSERT INTO [InvoiceBalance] ([invoiceBalanceID], [invoiceFID], [fiscalYearFID], [debitAmount], [creditAmount], [notConfirmedDebitAmount], " +
+					"[notConfirmedCreditAmount], [debitAmountFC], [creditAmountFC], [notConfirmedDebitAmountFC], [notConfirmedCreditAmountFC]) " +
+					$"VALUES (@id, @i, {fy}, 0, 1081, 0, 0, 0, 1081, 0, 0)", new SqlParameter("@id", Guid.NewGuid()), new SqlParameter("@i", books.Invoice));
+				Done(c);
+
+				using (TzQuery answer = RunReminder(books, new DateTime(2025, 4, 15)))
+					Assert.Equal(TzCommandError.OpenAmountCannotBeNull, answer.Result);
+			}
+		}
 	}
 }

@@ -160,7 +160,7 @@ namespace JalraRex
 				decimal reminderTotalAmount = 0;
 				foreach (DataRow row in dtReminderDetail.Rows)
 				{
-					reminderTotalAmount += (decimal)row["totalAmount"];
+					reminderTotalAmount += (decimal)row["balance"];
 				}
 
 				if (Math.Round(reminderTotalAmount, 2) <= 0.00M)

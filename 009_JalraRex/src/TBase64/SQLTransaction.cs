@@ -170,7 +170,7 @@ namespace JalraRex {
             }
 
             // Check if TableOut has records whith the same ID's
-            if (dtOut.Rows.Count == 0)
+            if (dtOut.Rows.Count < new System.Collections.Generic.HashSet<object>(TableColumnToArray(dtIn, dt.TableInfo.IDColumn).ToArray()).Count)
             {
                 return TzCommandError.S_INVALID_BINDING_INFO;
             }

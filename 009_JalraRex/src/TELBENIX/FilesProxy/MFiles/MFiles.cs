@@ -223,12 +223,17 @@ namespace RenvaVex
           var prop = _properties
             .Where(p => p.ID.ToString() == fv.FieldID).FirstOrDefault();
 
-          if (prop.DataType == MFDataType.MFDatatypeMultiLineText)
+          if (prop?.DataType == MFDataType.MFDatatypeMultiLineText)
             continue;   //not possible to find multiline strings
 
           if (string.IsNullOrEmpty(fv.FieldID)
             || string.IsNullOrWhiteSpace(fv.Value))
             continue;
+
+          if (prop == null)
+          {
+            return new IFileProxySettings[0];
+          }
 
           var cond = GetCondition(fv, prop);
           if (cond == null)
@@ -357,7 +362,7 @@ namespace RenvaVex
 
           mf.SubItems = listSubItems.ToArray();
 
-          var properties = new List<PropertyDef>(_properties);
+          var properties = new List<PropertyDef>(_client.PropertyDefOperations.GetPropertyDefs());
 
           if (!TzTypesSettings.isDebugMode)
           {

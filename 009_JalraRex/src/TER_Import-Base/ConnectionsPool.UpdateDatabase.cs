@@ -39,7 +39,7 @@ namespace JalraRex
                     dbm.AutoResetCheckLicense = false;
                     dbm.CheckLicense = false;
 
-                    foreach (string sSQL in Regex.Split(file.SqlScript, "GO"))
+                    foreach (string sSQL in Regex.Split(file.SqlScript, @"^\s*GO\s*$", RegexOptions.Multiline))
                     {
                         string s = sSQL.Trim();
                         if (s.Length == 0 || String.IsNullOrEmpty(s))

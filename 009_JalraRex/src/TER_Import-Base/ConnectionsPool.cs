@@ -65,7 +65,7 @@ namespace JalraRex
                         }
                     }
 
-                    foreach (string sSQL in Regex.Split(file.SqlScript, "GO"))
+                    foreach (string sSQL in Regex.Split(file.SqlScript, @"^\s*GO\s*$", RegexOptions.Multiline))
                     {
                         string s = sSQL.Trim();
                         if (s.Length == 0 || String.IsNullOrEmpty(s))

@@ -132,6 +132,7 @@ namespace JalraRex
                         tmplFiscalYearID = fyTable.Rows[0].ID;
 
                     err = new TzDataManager(this, false) { withValidation = false, clientID = targetClientID, fiscalYearID = tmplFiscalYearID }.Export(exportSettings, newClientDataSet);
+                    err = sqlHelper.DoneSQL(err, false);
                     if (err != TzCommandError.ceNo_Errors)
                         return err;
                     done = true;
@@ -222,7 +223,7 @@ namespace JalraRex
                         DateTime dateTo = row[TzVATPeriodFrnFilter.dateTo].DateValue;
                         if ((fiscalPeriodFrom >= dateFrom && fiscalPeriodFrom <= dateTo)
                             || (fiscalPeriodFrom <= dateFrom && fiscalPeriodTo >= dateTo)
-                            || (fiscalPeriodTo <= dateTo))
+                            || (fiscalPeriodTo >= dateFrom && fiscalPeriodTo <= dateTo))
                         {
                             // змістити дату першого періода
                             if (table.Rows.Count == 0 && fiscalPeriodFrom < dateFrom)
@@ -403,6 +404,7 @@ namespace JalraRex
                 err = TzCommandError.ceNeedMoreRQInfo;
                 err_msg = exc.Message;
                 TzServer.LogMessage("TzNetClient.NewDatabase", err_msg, TzMessageStatus.msgError);
+                return err;
             }
             finally
             {

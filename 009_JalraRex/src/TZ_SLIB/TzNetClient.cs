@@ -100,11 +100,23 @@ namespace JalraRex
             if (targetDBs != null && targetDBs.Length != dbObjects.Count)
             {
                 HashSet<string> dictIDs = targetDBs.Select(t => t.ID).ToHashSet();
-                mainDB = dbObjects.Where(i => dictIDs.Contains(i.ID)).FirstOrDefault();
-                if (mainDB == null)
+                if (sourceDB != null)
                 {
-                    TzServer.LogMessage($"Report synchronization: Target DB not found", ObbenixLogger.TzLogMsgType.Dbg);
-                    return;
+                    dbObjects = dbObjects.Where(i => i == mainDB || dictIDs.Contains(i.ID)).ToList();
+                    if (dbObjects.Count <= 1)
+                    {
+                        TzServer.LogMessage($"Report synchronization: Target DB not found", ObbenixLogger.TzLogMsgType.Dbg);
+                        return;
+                    }
+                }
+                else
+                {
+                    mainDB = dbObjects.Where(i => dictIDs.Contains(i.ID)).FirstOrDefault();
+                    if (mainDB == null)
+                    {
+                        TzServer.LogMessage($"Report synchronization: Target DB not found", ObbenixLogger.TzLogMsgType.Dbg);
+                        return;
+                    }
                 }
             }
 

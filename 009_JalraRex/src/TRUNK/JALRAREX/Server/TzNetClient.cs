@@ -452,7 +452,7 @@ WHERE mf.database_id = DB_ID()";
                 {
                     dbm2.CommandText = @"declare @cmd varchar(4000)
 declare cmds cursor for 
-select 'drop table [' + Table_Name + ']' from INFORMATION_SCHEMA.TABLES where Table_Name like 'DV_%'
+select 'drop table [' + Table_Name + ']' from INFORMATION_SCHEMA.TABLES where Table_Name like 'DV[_]%'
 open cmds
 while 1=1
 begin

@@ -17,7 +17,7 @@ namespace JalraRex
                                 declare cmds cursor for 
                                 select 'drop table [' + Table_Name + ']'
                                 from INFORMATION_SCHEMA.TABLES
-                                where Table_Name like 'DV_%'
+                                where Table_Name like 'DV[_]%'
 
                                 open cmds
                                 while 1=1

@@ -519,8 +519,8 @@ namespace JalraRex
 
                 if (filterTable.Columns.Contains("dateFrom") && filterTable.Columns.Contains("dateUntil"))
                 {
-                    DBMgr.Criteria.Add(TzInvoiceFilter.invDueDate, TzSQLOperator.opGreaterEqual, lastFiscalPeriodFrom);
-                    DBMgr.Criteria.Add(TzInvoiceFilter.invDueDate, TzSQLOperator.opLessEqual, lastFiscalPeriodUntil);
+                    DBMgr.Criteria.Add(TzInvoiceFilter.invDueDate, TzSQLOperator.opGreaterEqual, filterTable.Rows[0]["dateFrom"]);
+                    DBMgr.Criteria.Add(TzInvoiceFilter.invDueDate, TzSQLOperator.opLessEqual, filterTable.Rows[0]["dateUntil"]);
                 }
 
             }

@@ -22,6 +22,11 @@ namespace JalraRex
         internal override TzCommandError Import()
         {
             TzCommandError err = base.Import();
+            if (err != TzCommandError.None)
+            {
+                return err;
+            }
+
             dbm.Table = TzTable.COAView;
             dbm.SelFlt = dbm.SelFlt.Empty | TzCOAViewFilter.ID | TzCOAViewFilter.COA_ID;
             dbm.Criteria.Add(TzCOAViewFrnFilter.ClientId, TzSQLOperator.Equal, parent.clientID);

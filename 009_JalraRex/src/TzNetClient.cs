@@ -47,6 +47,8 @@ namespace JalraRex
                             cfy = fyList.Where(fy => fy[TzFiscalYearFilter.ToDate].DateValue > DateTime.Today).FirstOrDefault();
                         if (cfy == null)
                             cfy = fyList.LastOrDefault();
+                        if (cfy != null)
+                        {
                         FiscalYearID = cfy.ID;
                         TzServer.LogMessage("ApplyUserClient", $"FiscalYear: '{cfy?[TzFiscalYearFilter.FiscalYear].StringTrimValue}'", 1);
                         DateTime checkDate = DateTime.Today;
@@ -62,6 +64,7 @@ namespace JalraRex
                         {
                             VatPeriodID = cvp.ID;
                             TzServer.LogMessage("ApplyUserClient", $"VatPeriod: '{cvp?[TzVATPeriodFilter.Date].DateValue.ToShortDateString()}'", 1);
+                        }
                         }
                     }
                     if (TzIxtaVikHelper.HasFalse(isClientChanged))

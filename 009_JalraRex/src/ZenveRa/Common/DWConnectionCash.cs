@@ -51,6 +51,7 @@ namespace RenvaVex {
 				catch {
 					try {
 						if (connection != null) connection.Disconnect();
+					} catch {
 					} finally {
 						connection = null;
 					}

@@ -281,6 +281,10 @@ namespace JalraRex
             else
             {
                 errorResult = CheckOnInputValues(ds_in, "CostCenterMethod", 1, new[] { "costCenterMasterFID", typeof(int).ToString(), "costCenterChildFID", typeof(int).ToString() });
+                if (errorResult != TzCommandError.NoError)
+                {
+                    return errorResult;
+                }
 
                 row[TzCostCenterMethodFilter.ChildCostCenterFID].Value = (int)dtCostCenter.Rows[0]["costCenterChildFID"];
                 row[TzCostCenterMethodFilter.MasterCostCenterFID].Value = (int)dtCostCenter.Rows[0]["costCenterMasterFID"];

@@ -85,6 +85,14 @@ namespace Obbenix.Tests.Jobs
 				printed = Printed(books, project, ("dateFrom", new DateTime(2025, 1, 1)), ("dateUntil", new DateTime(2025, 12, 31)));
 				Assert.Equal("P1", ((string)Assert.Single(printed.Tables["_Report_CostCenter"].Rows.Cast<DataRow>())["code"]).Trim());
 				Assert.Equal(-200m, Convert.ToDecimal(Assert.Single(printed.Tables["_Report_Posting"].Rows.Cast<DataRow>())["balance"]));
+
+				// K1 inaktiv in der ersten Spalte: die Spalte danach (K2) zeigt ihren Betrag weiter
+				CommandSession.Open(c);
+				Scalar(c, $"UPDATE [CostCenter] SET [isInactive] = 1 WHERE [costcenterID] = {k1}");
+				CommandSession.Done(c);
+				printed = Printed(books, costCenters, ("dateFrom", new DateTime(2025, 1, 1)), ("dateUntil", new DateTime(2025, 12, 31)),
+					("costCenter1", k1), ("costCenter2", k2));
+				Assert.Equal(-150m, Convert.ToDecimal(Row(printed, "_Report_COATreeView", "code", "1020")["costCenter2"]));
 			}
 		}
 

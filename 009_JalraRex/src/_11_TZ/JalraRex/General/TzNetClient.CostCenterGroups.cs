@@ -45,7 +45,7 @@ namespace JalraRex
 
                     if (drCurrent.Length == 0)
                     {
-                        return TzCommandError.NoError;
+                        continue;
                     }
 
                     if (!((bool)drCurrent[0]["isGroup"]))

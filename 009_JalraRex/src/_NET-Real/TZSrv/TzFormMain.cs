@@ -447,8 +447,11 @@ namespace JalraRex
                                 {
                                     TzTabInfoPage page = dictPages[ci.clientID].page;
                                     page.ListView.Items.Clear();
+                                    page.ListView.MouseDoubleClick -= ListView_MouseDoubleClick;
                                     this.tabControl.TabPages.Remove(page);
                                     dictPages.Remove(ci.clientID);
+                                    page.ListView.Dispose();
+                                    page.Dispose();
                                 }
 
                                 break;

@@ -392,6 +392,7 @@ namespace JalraRex
                                         page.ListView.Items.Clear();
                                         this.tabControl.TabPages.Remove(page);
                                         dictPages.Remove(command.clientID);
+                                        page.Dispose();
                                     }
                                 }
                                 break;

@@ -136,6 +136,13 @@ namespace Obbenix.Tests.Jobs
 				Assert.Equal(new[] { 5000m, 4200m, 5400m }, interestRows.Select(r => Convert.ToDecimal(r["balance"])));
 				Assert.Equal(new[] { 40, 25, 295 }, interestRows.Select(r => (int)r["days"]));
 				Assert.Equal(new[] { 4000m, 2100m, 31860m }, interestRows.Select(r => Convert.ToDecimal(r["numbers"])));
+				// Kreditoren (Passiven, derselbe Zins über die Gruppe P): das Haben 1200 am 5.3. erhöht den Saldo wie im Vortrag
+				CommandSession.Open(c);
+				Scalar(c, $"INSERT INTO [Assignment] ([coaTreeViewFID], [interestFID]) VALUES ({Node(c, books, "P")}, {interest})");
+				CommandSession.Done(c);
+				yearFilter.Rows[0]["accountFID"] = books.Creditors;
+				BehindTheCheck(c, TzReportType.INTEREST, yearFilter);
+				Assert.Equal(new[] { 0m, 1200m }, c.ds_out.Tables["_Report_InterestPosting"].Rows.Cast<DataRow>().Select(r => Convert.ToDecimal(r["balance"])));
 
 				// Abschreibungen "Maschinen" der Gruppen Anlagevermögen (Maschinen) und Abschreibungen (Aufwand): Kauf Maschinen an Bank
 				// 3000 (15.4.), Abschreibung an Maschinen 600 (31.12., Gegenkonto der Maschinen die Abschreibungen)

@@ -207,7 +207,10 @@ namespace JalraRex
 						else
 						{
 							postInterestDR["amount"] = (decimal)statementDR["debitAmount"] - (decimal)statementDR["creditAmount"];
-							balance += (decimal)postInterestDR["amount"];
+							if (coaitem.AccountType == TzAccountTypeEnum.Liabilities || coaitem.AccountType == TzAccountTypeEnum.Costs)
+								balance -= (decimal)postInterestDR["amount"];
+							else
+								balance += (decimal)postInterestDR["amount"];
 						}
 						postInterestDR["docDate"] = statementDR["docDate"];
 						dtInterestPosting.Rows.Add(postInterestDR);

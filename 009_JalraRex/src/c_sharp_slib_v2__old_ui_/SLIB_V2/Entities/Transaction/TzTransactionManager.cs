@@ -547,7 +547,7 @@ namespace JalraRex
             isInsertedOrReplacedInDatabase = true;
             if (parent.IsLocal && !TZ_CI.Access(accessArea, TzAccessMethod.MayAdd)) return TzCommandError.AccessArea;
 
-            if (!isReplaceInvoice && postingdate.Date >= parent.DateBegin)
+            if (!isReplaceInvoice && postingdate.Date < parent.DateBegin)
               return TzCommandError.TransactionNewBadPostingDate;
             if (!isNew & isReplaceInvoice)
               return TzCommandError.TransactionReplaceInvoiceNotNew;

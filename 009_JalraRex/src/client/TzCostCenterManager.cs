@@ -247,6 +247,7 @@ namespace JalraRex
 			TzCommandError error = TzCommandError.csmcrOK;
 			int grpFID = row[TzCostCenterFilter.groupFID].IntValue;
 			int parFID = row[TzCostCenterFilter.parentFID].IntValue;
+			bool parentFromDatabase = false;
 
 			// This situation happens when we import a set with groups, for instance from Navision.
 			// In this case, we assing the root element as a standard value
@@ -271,6 +272,7 @@ namespace JalraRex
 				if (rootTable.Rows.Count == 1)
 				{
 					parFID = rootTable.Rows[0].ID;
+					parentFromDatabase = true;
 				}
 				row[TzCostCenterFilter.groupFID].Value = grpFID;
 				row[TzCostCenterFilter.parentFID].Value = parFID;
@@ -278,7 +280,7 @@ namespace JalraRex
 
 			// If calculations valid, add to list to be checked and updated immediatly
 			// after import.
-			if ((grpFID >= 0) && (parFID >= 0))
+			if ((grpFID >= 0) && (parFID >= 0) && !parentFromDatabase)
 			{
 				// We add the group/parent information to a list of structure, to be imported in
 				// a corrective mechanism.

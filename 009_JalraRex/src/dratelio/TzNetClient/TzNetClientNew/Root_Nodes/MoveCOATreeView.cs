@@ -234,6 +234,8 @@ namespace JalraRex
                     intFrnID, true);
                 Disp.Criteria.Add(IxtaVik.TzCOATreeViewFilter.Coa_TreeViewID, IxtaVik.TzSQLOperator.Equal,
                     0, true);
+                Disp.Criteria.Add(IxtaVik.TzCOATreeViewFilter.ID, IxtaVik.TzSQLOperator.NotEqual,
+                    intCOATreeViewIDSrc, true);
                 Disp.Criteria.Add(IxtaVik.TzCOATreeViewFilter.CoaTreeViewIdDst, IxtaVik.TzSQLOperator.Equal,
                     0, true);
 
@@ -247,7 +249,8 @@ namespace JalraRex
                 {
                     if (dt_selectOldDstParent.Rows.Count > 1) // Integrierte Fehlerfallüberprüfung
                     {
-                        System.Diagnostics.Debugger.Break(); // this should never happen
+                        if (System.Diagnostics.Debugger.IsAttached)
+                            System.Diagnostics.Debugger.Break(); // this should never happen
 
                         if (IxtaVik.TzTypesSettings.isDebugMode)
                         {

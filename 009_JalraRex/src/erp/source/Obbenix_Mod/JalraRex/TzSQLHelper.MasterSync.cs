@@ -75,9 +75,12 @@ namespace JalraRex
 			}
 
 			UserGroup userGroup = FindUserGroup(user.userGroupName, dbID);
-			user.Row[TzUserAccountFrnFilter.SaR].Value = userGroup.sar;
+			if (userGroup != null)
+			{
+				user.Row[TzUserAccountFrnFilter.SaR].Value = userGroup.sar;
+			}
 			user.dbID = dbID;
-			user.userGroupFID = userGroup.userGroupID;
+			user.userGroupFID = userGroup != null ? userGroup.userGroupID : -1;
 			if (user.currLocLanguageFID == -1)
 			{
 				user.currLocLanguageFID = TzTypesSettings.ProductLanguageFID;

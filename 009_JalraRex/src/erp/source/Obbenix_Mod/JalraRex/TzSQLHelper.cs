@@ -565,6 +565,11 @@ namespace JalraRex
 		public TzCommandError SetClientDB(Guid clientGUID, bool? withLock = null, bool withTran = true)
 		{
 			DradeRen db = FindDB(clientGUID, out int clientID);
+			if (db == null)
+			{
+				return TzCommandError.ClientNotExists;
+			}
+
 			if (DB == null || !DB.ID.EqualNoCase(db.ID))
 			{
 				TzCommandError rc = InitSQL(db, withLock: withLock, withoutLock: false, withTran: withTran);

@@ -454,7 +454,6 @@ namespace JalraRex
       dbm.SelFlt = dbm.SelFlt.All;
       dbm.FrnFlt = dbm.FrnFlt.Empty;
       dbm.Criteria.Add(TzCostCenterFilter.ClientID, TzSQLOperator.Equal, TZ_CI.ClientID);
-			dbm.Criteria.Add(TzCostCenterFilter.IsInactive, TzSQLOperator.Equal, false);
 			dbm.Order.Add(TzCostCenterFilter.Code, SortOrder.Ascending);
 
 			errRet = dbm.dbSelect(out dtCostcenters);

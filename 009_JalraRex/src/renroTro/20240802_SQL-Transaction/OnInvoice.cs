@@ -314,6 +314,7 @@ namespace JalraRex
 				DataTable instantPartyInvoicesTable = null;
 				
 				dbM.Table = TzTable.Invoice;
+				dbM.SelFlt = dbM.SelFlt.Empty | TzInvoiceFilter.docBal;
 				dbM.FrnFlt = dbM.FrnFlt.Empty | TzInvoiceFrnFilter.partyID;
 				dbM.Criteria.Add(TzInvoiceFilter.party, TzSQLOperator.EqualTo, partyRow["partyID"]);
 				dbM.Criteria.Add(TzInvoiceFrnFilter.isOpen, TzSQLOperator.EqualTo, 1);

@@ -24,7 +24,7 @@ namespace JalraRex
 
             int periodID = row[TzVATGroupDetailFilter.VATPeriodID].IntValue;
             int periodFID = -1;
-            if (parent.FindID(TzTable.VATPeriodDetail, periodID, ref periodFID))
+            if (parent.FindID(TzTable.VATPeriod, periodID, ref periodFID))
             {
                 row[TzVATGroupDetailFilter.VATPeriodID].Value = periodFID;
             }

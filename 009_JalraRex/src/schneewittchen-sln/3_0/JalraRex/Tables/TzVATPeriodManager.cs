@@ -54,7 +54,9 @@ namespace JalraRex
                 dbm.FrnFlt = dbm.FrnFlt.All;
                 dbm.Criteria.Add(TzVATPeriodFilter.VATPeriodID, TzSQLOperator.In, vatPeriods);
 
-                retError = dbm.dbSelect(out refreshTable);
+                TzCommandError selectError = dbm.dbSelect(out refreshTable);
+                if (retError == TzCommandError.TZ_OK)
+                    retError = selectError;
 
                 return retError;
             }

@@ -141,6 +141,12 @@ namespace JalraRex
 
         internal static TzCommandError Delete(TzNetClient TZ_CI)
         {
+            #region security check
+
+            if (!TZ_CI.Access(TzAccessArea.SecureNetworking, TzAccessMethod.Set))
+                return TzCommandError.ANAccessDenied;
+
+            #endregion
 
             #region local variables
 

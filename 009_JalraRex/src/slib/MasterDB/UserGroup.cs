@@ -171,7 +171,7 @@ namespace JalraRex.MasterDB
       userGroup.syncTime = DateTime.Now.SqlDateTime();
       using (MasterDBContext db = MasterDBContext.Create())
       {
-        UserGroup dbUserGroup = GetUserGroup(userGroup.name, true, true);
+        UserGroup dbUserGroup = GetUserGroup(userGroup.name, false, true);
         if (dbUserGroup == null)
           throw new Exception("UserGroup '" + userGroup.name + "' not exists");
         dbUserGroup.Import(userGroup, updFilter);
@@ -187,6 +187,9 @@ namespace JalraRex.MasterDB
             if (cacheUserGroup != null)
               cacheUserGroup.Import(dbUserGroup);
           }
+          UserGroup dictUserGroup;
+          if (dictGroupsCache.TryGetValue(userGroup.name, out dictUserGroup))
+            dictUserGroup.Import(dbUserGroup);
         }
       }
       if (updSar)
@@ -214,9 +217,9 @@ namespace JalraRex.MasterDB
             UserGroup cacheUserGroup = listGroupsCache.Find(u => TzIxtaVikHelper.EqualNoCase(u.name, userGroup.name));
             if (cacheUserGroup != null)
               listGroupsCache.Remove(cacheUserGroup);
-            if (dictGroupsCache.ContainsKey(userGroup.name))
-              dictGroupsCache.TryRemove(userGroup.name, out dbUserGroup);
           }
+          if (dictGroupsCache.ContainsKey(userGroup.name))
+            dictGroupsCache.TryRemove(userGroup.name, out dbUserGroup);
         }
       }
     }

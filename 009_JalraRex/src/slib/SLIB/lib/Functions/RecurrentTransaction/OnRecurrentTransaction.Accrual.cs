@@ -107,6 +107,8 @@ namespace JalraRex
 				return TzCommandError.CantGetRequiredInfoFromTable;
 			}
 
+			list = list.Where(id => invoiceTable.Rows.Cast<DataRow>().Any(r => (Guid)r["transactionID"] == id)).ToArray();
+
 			DateTime invoiceDate = ((DateTime)invoiceTable.Rows[0]["docDate"]).Date;
 
 			if (invoiceTable.Rows.Cast<DataRow>().Any(dr => ((DateTime)dr["docDate"]).Date != invoiceDate))

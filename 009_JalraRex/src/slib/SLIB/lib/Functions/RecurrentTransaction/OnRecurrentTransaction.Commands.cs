@@ -41,6 +41,9 @@ namespace JalraRex
 
 			DataTable dt_PositionNumber = new DataTable();
 			dt_PositionNumber.Columns.Add("accountFID", typeof(int));
+			// ohne Kostenstelle und Steuercode (GetTransactionTables liest beide Spalten)
+			dt_PositionNumber.Columns.Add("costCenterFID", typeof(int)).DefaultValue = -1;
+			dt_PositionNumber.Columns.Add("vatFID", typeof(int)).DefaultValue = -1;
 
 			if (id == Guid.Empty)
 			{
@@ -90,9 +93,7 @@ namespace JalraRex
 				}
 			}
 
-			DataTable positionNumberTable = new TzDataTable(TzTable.Posting).Export();
-
-			error = OnAT.GetTransactionTables(TZ_CI, positionNumberTable, TzTransactionType.RecurrentTransaction);
+			error = OnAT.GetTransactionTables(TZ_CI, dt_PositionNumber, TzTransactionType.RecurrentTransaction);
 			return error;
 		}
 

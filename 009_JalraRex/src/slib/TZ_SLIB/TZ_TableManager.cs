@@ -463,7 +463,7 @@ namespace JalraRex
 					if(processCoincedenceRows && isRemoveDuplicatedRows)
 					{				
 						int count = z.Rows.Count;
-						for(int i = 1; i < count; i++)
+						for(int i = 0; i < count; i++)
 						{
 							TzDataRow zRow = new TzDataRow(z.Rows[i]);
 							AddElement(zRow.PKey.Value, db_id);

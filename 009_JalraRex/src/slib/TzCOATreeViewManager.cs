@@ -724,7 +724,7 @@ namespace JalraRex
                                 if
                                 (
                                     groupFID ==
-                                    -1 &&
+                                    -1 ||
                                     nextFID ==
                                     -1
                                 )

@@ -92,12 +92,15 @@ namespace JalraRex
           var fys = sqlHelper.ClientCache.FiscalYears.Where(fy => fy[TzFiscalYearFrnFilter.ClientGUID].GuidValue == clientGUID).OrderBy(fy => fy[TzFiscalYearFilter.DateStart].DateValue);
           var fiscalYear = fys.Where(fy => fy[TzFiscalYearFilter.DateEnd].DateValue > DateTime.Today).FirstOrDefault();
           if (fiscalYear == null) fiscalYear = fys.LastOrDefault();
-          fyID = fiscalYear.ID;
           var date = DateTime.Today;
-          var dateStart = fiscalYear[TzFiscalYearFilter.DateStart].DateValue;
-          var dateEnd = fiscalYear[TzFiscalYearFilter.DateEnd].DateValue;
-          if (DateTime.Today <= dateStart) { date = dateStart; }
-          else if (DateTime.Today >= dateEnd) { date = dateEnd; }
+          if (fiscalYear != null)
+          {
+            fyID = fiscalYear.ID;
+            var dateStart = fiscalYear[TzFiscalYearFilter.DateStart].DateValue;
+            var dateEnd = fiscalYear[TzFiscalYearFilter.DateEnd].DateValue;
+            if (DateTime.Today <= dateStart) { date = dateStart; }
+            else if (DateTime.Today >= dateEnd) { date = dateEnd; }
+          }
           var vatPeriod = sqlHelper.ClientCache.VATPeriods.Where(vp => vp[TzVATPeriodFrnFilter.ClientGUID].GuidValue == clientGUID).OrderBy(vp => vp[TzVATPeriodFilter.DateStart].DateValue).Where(vp => date >= vp[TzVATPeriodFilter.DateStart].DateValue && date <= vp[TzVATPeriodFrnFilter.DateEnd].DateValue).FirstOrDefault();
           if (vatPeriod != null) vpID = vatPeriod.ID;
           foreach (var fyRow in fys)

@@ -409,7 +409,7 @@ namespace JalraRex
 
 			DataTable dtDefaultCOA = null;
 			dbman.Table = TzTable.IsDefault;
-			dbman.SelFlt = dbman.SelFlt.Empty | TzIsDefaultFilter.IsDefaultId;
+			dbman.SelFlt = dbman.SelFlt.All;
 			dbman.Criteria.Add(TzIsDefaultFilter.ClID, TzSQLOperator.Equal, ClientID, true);
 
 			err = dbman.dbSelect(out dtDefaultCOA);

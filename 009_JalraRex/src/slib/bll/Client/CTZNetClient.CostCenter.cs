@@ -34,7 +34,7 @@ namespace JalraRex
             TzDataRow projectInputRow = new TzDataRow(TzTable.Project);
 
             projectInputRow.Import(inTable.Rows[0]);
-            projectInputRow[TzCostCenterFilter.IsArchive].Value = true;
+            projectInputRow[TzCostCenterFilter.IsProject].Value = true;
 
             // IsLocked (gesperrtes Archivprojekt, ArchivedProjectLocked) ist eine Spalte eines anderen Schemas
 

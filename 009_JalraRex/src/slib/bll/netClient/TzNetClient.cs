@@ -79,7 +79,7 @@ namespace JalraRex
             dbMgr.Table = TzTable.FRFormulaItem;
             dbMgr.SelFlt = dbMgr.SelFlt.All;
             dbMgr.DataRow = drFormulaItem;
-            if (dtFormulaItem.Rows.Count > 0 && dr[TzFRTreeViewFilter.IsGroup].IntValue == (Int32)TzBool.True)
+            if (dtFormulaItem.Rows.Count > 0)
             {
                 dbMgr.UpdFlt = dbMgr.UpdFlt.All ^ TzFRFormulaItemFilter.ID;
                 dbMgr.Criteria.Add(TzFRFormulaItemFilter.FRTreeViewID, TzSQLOperator.Equal, treeId);
@@ -326,7 +326,11 @@ namespace JalraRex
             DataRow row = null;
 
             if (item.Type == TzTreeItemType.Group)
+            {
+                foreach (COAItem groupChildItem in item.Items)
+                    AddItem(groupChildItem, ht, dt, columnNames);
                 return;
+            }
 
             row = dt.NewRow();
             dt.Rows.Add(row);

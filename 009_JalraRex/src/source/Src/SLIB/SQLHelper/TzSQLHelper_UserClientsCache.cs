@@ -51,7 +51,7 @@ namespace JalraRex
                             list[0].Import(drUserClientNew);
                         }
                     }
-                    else
+                    else if (!delete)
                     {
                         // حذف نشده باشد
                         _listUserClients.Add(new(drUserClientNew));
@@ -78,7 +78,7 @@ namespace JalraRex
                         list[0].Import(dr_UserClient);
                     }
                 }
-                else
+                else if (!delete)
                 {
                     // حذف نشده باشد
                     _listUserClients.Add(new(dr_UserClient));

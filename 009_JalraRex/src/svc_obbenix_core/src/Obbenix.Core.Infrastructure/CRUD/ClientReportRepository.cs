@@ -101,6 +101,10 @@ namespace Obbenix.Core.Infrastructure.CRUD
             {
                 obbenixReport.FiscalYearFID = _clientContext.FiscalYearId;
             }
+            else
+            {
+                obbenixReport.FiscalYearFID = -1;
+            }
 
             obbenixReport.ReportID = report.Id;
             obbenixReport.ReportType = report.ReportType;
@@ -120,7 +124,7 @@ namespace Obbenix.Core.Infrastructure.CRUD
 
             reportBody.Name = report.Name;
             reportBody.RepLanguageFID = _clientContext.ReportLanguageId;
-            reportBody.Reportbody = new byte[] {};
+            reportBody.Reportbody = reportBody.Reportbody ?? new byte[] {};
             reportBody.IsShowProperties = report.ShowProperties;
             reportBody.IsWithoutFrames = report.WithoutFrame;
             reportBody.ReportFID = report.Id;

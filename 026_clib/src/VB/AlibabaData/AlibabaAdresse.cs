@@ -1,11 +1,12 @@
 using System;
+using System.Collections.Generic;
 
 namespace ATM.AlibabaData
 {
 	internal class AlibabaAdresse : AlibabaEnumerableObject
 	{
-        private int count;
-        private bool toReturnEmpty;
+        private readonly HashSet<string> readProperties = new HashSet<string>();
+        private readonly HashSet<string> missingProperties = new HashSet<string>();
 
 		internal AlibabaAdresse(object _obj) : base(_obj) {}
 
@@ -56,12 +57,12 @@ namespace ATM.AlibabaData
 
         private string ReadOptionalProperty(string _property)
         {
-            if (this.count != 0)
+            if (this.readProperties.Contains(_property))
             {
-                return this.toReturnEmpty ? String.Empty : (string)this.GetProperty(_property);
+                return this.missingProperties.Contains(_property) ? String.Empty : (string)this.GetProperty(_property);
             }
 
-            this.count++;
+            this.readProperties.Add(_property);
             try
             {
                 return (string)this.GetProperty(_property);
@@ -72,7 +73,7 @@ namespace ATM.AlibabaData
             }
             catch
             {
-                this.toReturnEmpty = true;
+                this.missingProperties.Add(_property);
             }
             return String.Empty;
         }

@@ -11,6 +11,10 @@ public class AlibabaAdresse : AlibabaEnumerableObject, IAlibabaAdresse
 
     private bool toReturnEmpty;
 
+    private int homepageCount;
+
+    private bool homepageToReturnEmpty;
+
     public string Anrede => (string)base.GetProperty("Anrede");
 
     public override string ObjectName => "Adresse";
@@ -56,9 +60,9 @@ public class AlibabaAdresse : AlibabaEnumerableObject, IAlibabaAdresse
     {
         get
         {
-            if (count == 0)
+            if (homepageCount == 0)
             {
-                count++;
+                homepageCount++;
 
                 try
                 {
@@ -70,13 +74,13 @@ public class AlibabaAdresse : AlibabaEnumerableObject, IAlibabaAdresse
                 }
                 catch
                 {
-                    toReturnEmpty = true;
+                    homepageToReturnEmpty = true;
                 }
 
                 return string.Empty;
             }
 
-            if (toReturnEmpty)
+            if (homepageToReturnEmpty)
             {
                 return string.Empty;
             }

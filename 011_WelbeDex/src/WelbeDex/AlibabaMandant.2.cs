@@ -133,11 +133,14 @@ namespace LORRADEX
       return bufferCoas;
     }
 
+    private int? bufferStruktursCoaId;
+
     public IEnumerable<IAlibabaStruktur> GetStrukturs(int _coaId)
     {
-      if (bufferStrukturs == null)
+      if (bufferStrukturs == null || bufferStruktursCoaId != _coaId)
       { 
         bufferStrukturs = new List<IAlibabaStruktur>();
+        bufferStruktursCoaId = _coaId;
 
         var (first, all) = GetEnumObjects("Structur", _coaId);
         bufferStrukturs.Add(new AlibabaStruktur(first));

@@ -38,6 +38,7 @@ namespace ATM
         /// <returns></returns>
         public bool MoveFirst()
         {
+            reset = false;
             return Obj.ReadFirst();
         }
 

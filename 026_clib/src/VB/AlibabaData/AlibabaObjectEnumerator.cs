@@ -15,6 +15,7 @@ namespace ATM.AlibabaData
 		
 		internal bool MoveFirst()
 		{
+			this.reset = false;
 			return this.Obj.ReadFirst();
 		}
 

@@ -15,11 +15,11 @@ namespace Obbenix.Tests.Core
     {
         private static readonly Guid TemplateId = Guid.NewGuid();
 
-        private static StandingOrder Generate(OrderType orderType, Periodicity periodicity, int count, DateTime date)
+        private static StandingOrder Generate(OrderType orderType, Periodicity periodicity, int count, DateTime date, int invoiceNum = 1001, string text = "Miete 1001")
         {
             var data = new TestData();
-            data.Invoices.Add(Invoice.Load(TemplateId, PersonRole.Debtor, 1001,
-                new PaymentMethod(1, new Account("1020", Currency.Of("CHF"))), "RF18539007547034", date, "Miete 1001",
+            data.Invoices.Add(Invoice.Load(TemplateId, PersonRole.Debtor, invoiceNum,
+                new PaymentMethod(1, new Account("1020", Currency.Of("CHF"))), "RF18539007547034", date, text,
                 AccountingAmountBuilder.Create().WithAmount(100m).OfCurrency("CHF").Build(), AccountingAmountBuilder.Create().WithAmount(100m).OfCurrency("CHF").Build(),
                 false, null, false, false, new InvoicePosition[0]));
             var mediator = CoreServices.Create(data.Register);
@@ -61,6 +61,14 @@ namespace Obbenix.Tests.Core
         public void Less_than_one_invoice_is_refused()
         {
             Assert.Throws<DomainException>(() => Generate(OrderType.StandingOrder, Periodicity.P_1M, 0, new DateTime(2024, 1, 31)));
+        }
+
+        [Fact]
+        public void The_invoice_number_inside_a_date_of_the_text_stays()
+        {
+            var order = Generate(OrderType.StandingOrder, Periodicity.P_1M, 2, new DateTime(2024, 1, 31), 24, "Miete 24 vom 01.02.2024");
+
+            Assert.All(order.Invoices, i => Assert.EndsWith(" vom 01.02.2024", i.Text));
         }
     }
 }

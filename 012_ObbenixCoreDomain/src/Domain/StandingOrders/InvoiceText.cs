@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Obbenix.Core.Domain.Shared.ValueObjects;
 
 namespace Obbenix.Core.Domain.StandingOrders
@@ -18,6 +19,6 @@ namespace Obbenix.Core.Domain.StandingOrders
 
         // die Nummer der Vorlage im Text durch den Platzhalter ersetzen
         public static InvoiceText WithPlaceHolder(string text, int invoiceNum) =>
-            new InvoiceText(text?.Replace(invoiceNum.ToString(), PlaceHolder));
+            new InvoiceText(text == null ? null : Regex.Replace(text, $@"(?<!\d|\d[.,]){invoiceNum}(?!\d|[.,]\d)", PlaceHolder));
     }
 }

@@ -156,10 +156,12 @@ namespace Obbenix.Core.Domain.Invoices
             PaymentTerm paymentTerm, bool deleted, bool paid, IEnumerable<InvoicePosition> positions)
         {
                 
-            return new Invoice { Id = id, PersonRole = personRole, InvoiceNum = invoiceNumber, PaymentMethod = paymentMethod, ReferenceNumber = referenceNumber,
+            var invoice = new Invoice { Id = id, PersonRole = personRole, InvoiceNum = invoiceNumber, PaymentMethod = paymentMethod, ReferenceNumber = referenceNumber,
                 TotalAmount = totalAmount, NotConfirmedBalance = notConfirmedBalance, PaymentTerm = paymentTerm, Date = date, IsDiscountSwissRounded = isDiscountSwissRounded,
                 _invoicePositions = positions.ToList(), Text = text, Deleted = deleted, Paid = paid
             };
+            invoice.DueDate = invoice.Date.AddDays(paymentTerm?.DueDays ?? 0);
+            return invoice;
         }
     }
 }

@@ -23,12 +23,12 @@ namespace Obbenix.Core.Domain.Shared.ValueObjects
 
         public static bool operator ==(AccountData v1, AccountData v2)
         {
-            return v1.Equals(v2);
+            return ReferenceEquals(v1, null) ? ReferenceEquals(v2, null) || v2.Equals(v1) : v1.Equals(v2);
         }
 
         public static bool operator !=(AccountData v1, AccountData v2)
         {
-            return !v1.Equals(v2);
+            return !(v1 == v2);
         }
 
         public bool Equals(AccountData x, AccountData y)
@@ -48,7 +48,7 @@ namespace Obbenix.Core.Domain.Shared.ValueObjects
 
         public override int GetHashCode()
         {
-            return (((unchecked(17 * 23) + Code.GetHashCode()) * 23) + Currency.GetHashCode());
+            return (((unchecked(17 * 23) + (Code?.GetHashCode() ?? 0)) * 23) + Currency.GetHashCode());
         }
         #endregion Operators
 

@@ -22,12 +22,14 @@ namespace Obbenix.Core.Domain.Shared.ValueObjects
 
         public static bool operator ==(CurrencyData v1, CurrencyData v2)
         {
+            if (ReferenceEquals(v1, null))
+                return ReferenceEquals(v2, null) || v2.Equals(null);
             return v1.Equals(v2);
         }
 
         public static bool operator !=(CurrencyData v1, CurrencyData v2)
         {
-            return !v1.Equals(v2);
+            return !(v1 == v2);
         }
 
         public bool Equals(CurrencyData x, CurrencyData y)
@@ -47,7 +49,7 @@ namespace Obbenix.Core.Domain.Shared.ValueObjects
 
         public override int GetHashCode()
         {
-            return (((unchecked(17 * 23) + Code.GetHashCode()) * 23) + IsKeyCurrency.GetHashCode());
+            return (((unchecked(17 * 23) + (Code?.GetHashCode() ?? 0)) * 23) + IsKeyCurrency.GetHashCode());
         }
         #endregion Operators
 

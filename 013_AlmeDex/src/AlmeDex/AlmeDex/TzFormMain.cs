@@ -112,7 +112,7 @@ namespace AlmeDex
                 if (node_st.Nodes.Count > 0)
                 {
                     TreeNode nd = node_st.Nodes[0];
-                    while (nd.NextNode != null)
+                    while (nd != null)
                     {
                         dict.Add(nd.Name, nd);
                         nd = nd.NextNode;

@@ -76,15 +76,15 @@ namespace AlmeDex
 
         private void RefreshDB(DradeRen db, DradeRen currDB)
         {
-            if (!TzIxtaVikHelper.EqualNoCase(db.ID, db.ID, false))
+            if (!TzIxtaVikHelper.EqualNoCase(db.ID, currDB.ID, false))
             {
-                this.dictInfoRows.Remove(db.ID);
                 if (this.dictInfoRows.ContainsKey(db.ID))
                 {
                     MessageBox.Show(this, string.Format("Database {0} allready registered", db), "DB Properties", MessageBoxButtons.OK,
                         MessageBoxIcon.Warning);
                     return;
                 }
+                this.dictInfoRows.Remove(currDB.ID);
             }
             this.gridDB.BeginUpdate();
             try
@@ -93,6 +93,7 @@ namespace AlmeDex
                 if (selectedRow != null)
                 {
                     selectedRow.Tag = db;
+                    this.dictInfoRows[db.ID] = selectedRow;
                     selectedRow["num"].Value = "*";
                     selectedRow["database"].Value = db.Database;
                     selectedRow["instance"].Value = db.Instance;

@@ -447,6 +447,8 @@ public partial class TzFormDBClientMigration : TzForm
 
         client.dbNew = new DradeRen(dbManagementControl.DB, false, false);
 
+        client.isNew = dbManagementControl.IsGenerateNameNeeded;
+
         if (dbManagementControl.IsGenerateNameNeeded)
             client.dbNew.Database = TzTypesSettings.CreateDbName(client.name, client.code);
 
@@ -698,12 +700,15 @@ public partial class TzFormDBClientMigration : TzForm
             }
 
             client.dbNew.Database = row["db"].StringTrimValue;
+            client.isNew = !dbManagementControl.DatabasesFrom(row["instance"].StringTrimValue).Contains(client.dbNew.Database, StringComparer.OrdinalIgnoreCase);
         }
         else if (columnName == "instance")
         {
             string inst = row["instance"].StringTrimValue;
 
             dbManagementControl.SqlInstance = inst;
+
+            ((Client)row.Tag).dbNew.Instance = inst;
 
             if (dbManagementControl.DatabasesFrom(inst).Count == 0)
                 Configure(row);

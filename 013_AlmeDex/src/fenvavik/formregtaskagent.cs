@@ -11,6 +11,7 @@ namespace AlmeDex
 	{
 		private TzDBSettings _settings;
 		private DBManagementControl _dbManagementControl;
+		private int _databasesLoadId;
 		public override TzHelpTopic HelpTopic { get { return TzHelpTopic.tasks_register_sql_servers; } }
 
 		public TzFormRegisterSQLServer()
@@ -263,6 +264,7 @@ namespace AlmeDex
 			this.tsl_Text.Text = TzLocalization.CreateText(284306, "Get databases from SQL Server '{0}'...", server.Name);
 			this.tspb.Visible = true;
 
+			int loadId = ++this._databasesLoadId;
 			System.Collections.Generic.List<DradeRen> databases = null;
 			return System.Threading.Tasks.Task.Run(delegate ()
 			{
@@ -274,6 +276,8 @@ namespace AlmeDex
 				}
 			}).ContinueWith((t) =>
 			{
+				if (loadId != this._databasesLoadId) { return; }
+
 				this.tsl_Text.Text = System.String.Empty;
 				this.tspb.Visible = false;
 

@@ -240,6 +240,7 @@ namespace IxtaVik
                         Server.ConnectionContext.Disconnect();
                         Server = null;
                     }
+                    isConnected = false;
                     break;
 
                 case CmdEnum.EXIST_DB:

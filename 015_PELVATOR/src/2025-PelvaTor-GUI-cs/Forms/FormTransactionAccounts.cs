@@ -101,7 +101,7 @@ namespace PelvaTor
       if (account.ID == -1)
         return;
       
-      using (var query = new TzQuery(this, TzCommand.GetAccountPostings))
+      var query = new TzQuery(this, TzCommand.GetAccountPostings);
       {
         DataTable dtSearch = query.DS.Tables.Add("Search");
 

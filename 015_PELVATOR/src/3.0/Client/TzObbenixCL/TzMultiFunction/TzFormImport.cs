@@ -313,8 +313,9 @@ namespace PelvaTor
             row["sar"] = sar.SarToString();
             tbl.Rows.Add(row);
             TzQuery query1 = TzClient.Manager.ProcessQuery(query);
-            if (query.Result == TzCommandError.None)
+            if (query1.Result == TzCommandError.None)
             {
+                this.DialogResult = DialogResult.OK;
                 this.Close();
             }
             query.Dispose();
@@ -514,7 +515,7 @@ namespace PelvaTor
             // 
             this.btn_Finish.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
             this.btn_Finish.BackColor = System.Drawing.SystemColors.Control;
-            this.btn_Finish.DialogResult = System.Windows.Forms.DialogResult.OK;
+            this.btn_Finish.DialogResult = System.Windows.Forms.DialogResult.None;
             this.btn_Finish.Location = new System.Drawing.Point(356, 69);
             this.btn_Finish.Name = "btn_Finish";
             this.btn_Finish.Size = new System.Drawing.Size(75, 23);

@@ -93,6 +93,7 @@ namespace PelvaTor
             ISpeedLink link = item.Tag as ISpeedLink;
 
             item.Image = (this.isShowIcons ? link.Image : null);
+            item.DisplayStyle = (item.Image != null ? ToolStripItemDisplayStyle.ImageAndText : ToolStripItemDisplayStyle.Text);
           }
           this.ResumeLayout(true);
         }

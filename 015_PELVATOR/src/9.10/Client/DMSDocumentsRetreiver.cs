@@ -241,22 +241,29 @@ namespace PelvaTor
 
                 AddMainAction(async delegate
                 {
-                    using (SaveFileDialog dialog = new SaveFileDialog())
+                    try
                     {
-                        dialog.DefaultExt = Path.GetExtension(doc.Settings.FileName);
-                        dialog.Filter = $"*.{dialog.DefaultExt}|*.{dialog.DefaultExt}"; 
-                        dialog.InitialDirectory = _saveFilesDir;
-                        dialog.FileName = doc.Settings.FileName;
+                        using (SaveFileDialog dialog = new SaveFileDialog())
+                        {
+                            dialog.DefaultExt = Path.GetExtension(doc.Settings.FileName);
+                            dialog.Filter = $"*.{dialog.DefaultExt}|*.{dialog.DefaultExt}"; 
+                            dialog.InitialDirectory = _saveFilesDir;
+                            dialog.FileName = doc.Settings.FileName;
 
-                        if (dialog.ShowDialog(_parentForm) != DialogResult.OK)
-                            return;
+                            if (dialog.ShowDialog(_parentForm) != DialogResult.OK)
+                                return;
 
-                        if (!await doc.GetDocumentAsync(this) || _grid.IsDisposed)
-                            return;
+                            if (!await doc.GetDocumentAsync(this) || _grid.IsDisposed)
+                                return;
 
-                        _saveFilesDir = Path.GetDirectoryName(dialog.FileName);
-                        string fileName = Path.Combine(_saveFilesDir, Path.GetFileNameWithoutExtension(dialog.FileName) + "." + dialog.DefaultExt);
-                        File.Copy(doc.FilePath, fileName, true);
+                            _saveFilesDir = Path.GetDirectoryName(dialog.FileName);
+                            string fileName = Path.Combine(_saveFilesDir, Path.GetFileNameWithoutExtension(dialog.FileName) + "." + dialog.DefaultExt);
+                            File.Copy(doc.FilePath, fileName, true);
+                        }
+                    }
+                    catch (Exception error)
+                    {
+                        TzClient.ShowException(Owner, error);
                     }
                 });
             };
@@ -284,13 +291,20 @@ namespace PelvaTor
                                 return;
                             _saveFilesDir = dialog.SelectedPath;
                         }
-                        foreach (Document doc in docs)
+                        try
                         {
-                            if (!await doc.GetDocumentAsync(this) || _grid.IsDisposed)
-                                return;
+                            foreach (Document doc in docs)
+                            {
+                                if (!await doc.GetDocumentAsync(this) || _grid.IsDisposed)
+                                    return;
 
-                            string fileName = Path.Combine(_saveFilesDir, Path.GetFileName(doc.Settings.FileName) ?? string.Empty);
-                            File.Copy(doc.FilePath, fileName, true);
+                                string fileName = Path.Combine(_saveFilesDir, Path.GetFileName(doc.Settings.FileName) ?? string.Empty);
+                                File.Copy(doc.FilePath, fileName, true);
+                            }
+                        }
+                        catch (Exception error)
+                        {
+                            TzClient.ShowException(Owner, error);
                         }
                     });
                 };

@@ -52,8 +52,9 @@ namespace PelvaTor
 				}
 				else
 				{
-					needActiveNext = File.Exists(tb_FileNameCurrency.Text.Trim());
-					rb_FileCurrency.ForeColor = needActiveNext ? SystemColors.ControlText : Color.Red;
+					bool currencyExists = File.Exists(tb_FileNameCurrency.Text.Trim());
+					rb_FileCurrency.ForeColor = currencyExists ? SystemColors.ControlText : Color.Red;
+					needActiveNext = needActiveNext && currencyExists;
 				}
 			}
 

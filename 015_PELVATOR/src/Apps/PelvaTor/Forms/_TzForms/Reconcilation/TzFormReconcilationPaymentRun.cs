@@ -933,12 +933,13 @@ namespace PelvaTor
          int keyCurrencyFID = _manager.Client.CurrencyFID;
          int currencyFID = _bankAccount[TzBankAccountFrnFilter.currencyFID].IntValue;
 
-         var currencyRow = dicCurrency[currencyFID];
-         string code = currencyRow[TzCurrencyFilter.code].StringTrimValue;
-         decimal rate = currencyRow[TzCurrencyFilter.rate].DecimalValue;
-         decimal nominal = currencyRow[TzCurrencyFilter.unit].DecimalValue;
+         TzDataRow currencyRow;
+         dicCurrency.TryGetValue(currencyFID, out currencyRow);
+         string code = currencyRow?[TzCurrencyFilter.code].StringTrimValue;
+         decimal rate = currencyRow?[TzCurrencyFilter.rate].DecimalValue ?? decimal.One;
+         decimal nominal = currencyRow?[TzCurrencyFilter.unit].DecimalValue ?? decimal.One;
 
-         if (currencyFID != -1 && currencyFID != keyCurrencyFID)
+         if (currencyFID != -1 && currencyRow != null && currencyFID != keyCurrencyFID)
          {
             de_Rate.DecimalValue = rate = TzClient.Instance.GetCurrencyRate(code, dtp_ValueDate.Value, rate);
             de_Rate.Visible = chb_ExchangeRate.Visible = true;

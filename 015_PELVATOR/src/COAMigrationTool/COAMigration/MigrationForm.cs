@@ -278,7 +278,10 @@ namespace COAMigrationTool
           using (TzQuery result = Manager.ProcessQuery(q))
           {
             if (result.Result != TzCommandError.None)
+            {
+              ShowErrorMessage(TzLocalization.CreateText(309094, "COA Migration"), result.Result);
               return;
+            }
           }
         }
 

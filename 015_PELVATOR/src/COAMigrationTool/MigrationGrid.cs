@@ -977,6 +977,7 @@ namespace COAMigrationTool
             MigrationAction action = (MigrationAction)menu.Tag;
 
             TzRow selectedRow = SelectedRow;
+            if (selectedRow == null && action != MigrationAction.New) return;
 
             BeginUpdate();
             try

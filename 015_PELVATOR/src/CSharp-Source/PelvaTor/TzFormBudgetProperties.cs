@@ -326,13 +326,17 @@ namespace PelvaTor
 					if (!ht_accountID_treeItem_inWork.ContainsKey(treeItem.ID))
 					{
 						List<int> handledItems = new List<int>();
-						foreach (int tand in ht_accountID_treeItem_inWork.Keys)
+						handledItems.Add(treeItem.ID);
+						for (int i = 0; i < handledItems.Count; i++)
 						{
-							if (ht_accountID_treeItem_inWork[tand].GroupID == groupFID)
+							foreach (int tand in ht_accountID_treeItem_inWork.Keys)
 							{
-								handledItems.Add(treeItem.ID);
-								treeItem.Node.Nodes.Add(ht_accountID_treeItem_inWork[tand].Node);
-								ht_accountID_treeNode.Add(tand, ht_accountID_treeItem_inWork[tand].Node);
+								if (ht_accountID_treeItem_inWork[tand].GroupID == handledItems[i])
+								{
+									ht_accountID_treeNode[handledItems[i]].Nodes.Add(ht_accountID_treeItem_inWork[tand].Node);
+									ht_accountID_treeNode.Add(tand, ht_accountID_treeItem_inWork[tand].Node);
+									handledItems.Add(tand);
+								}
 							}
 						}
 						foreach (int id in handledItems)

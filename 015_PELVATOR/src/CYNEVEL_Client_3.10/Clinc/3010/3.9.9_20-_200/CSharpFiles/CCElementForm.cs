@@ -236,16 +236,14 @@ namespace PelvaTor
 
                 foreach(TzDataRow dataRow in table_CostCenters.Rows)
                 {
-                    if (dataRow[TzCostCenterFilter.IsInactive].BooleanValue == false)
-                    {
-                        TzRow gridRow = gridCC2.NewRow();
-                        gridRow.Tag = dataRow;
-                        gridRow["code"].Value = dataRow[TzCostCenterFilter.Code].StringValue;
-                        gridRow["name"].Value = dataRow[TzCostCenterFilter.Name].StringValue;
+                    TzRow gridRow = gridCC2.NewRow();
+                    gridRow.Tag = dataRow;
+                    gridRow["code"].Value = dataRow[TzCostCenterFilter.Code].StringValue;
+                    gridRow["name"].Value = dataRow[TzCostCenterFilter.Name].StringValue;
 
+                    if (dataRow[TzCostCenterFilter.IsInactive].BooleanValue == false)
                         listCC2.Add(gridRow);
-                        dictionaryCostCenter.Add(dataRow.ID, gridRow);
-                    }
+                    dictionaryCostCenter.Add(dataRow.ID, gridRow);
                 }
                 if(table_CostCenterMethods != null && table_CostCenterMethods.Rows.Count > 0)
                 {

@@ -84,7 +84,8 @@ namespace ATM
                         var listHeader1 = new System.Collections.Generic.List<string>(arrayFields);
                         var intFlagsPos1 = listHeader1.IndexOf("flags");
                         var listFlags1 = new System.Collections.Generic.List<string>(arrFlags1);
-                        result = listFlags1[intFlagsPos1] == "1" ?
+                        result = intFlagsPos1 >= 0 && intFlagsPos1 < listFlags1.Count &&
+                            listFlags1[intFlagsPos1] == "1" ?
                             TAFTable.OPd : TAFTable.OPk;
                         break;
                     case "pkkey":
@@ -94,7 +95,8 @@ namespace ATM
                         int intFlagsPos = listHeader.IndexOf("flags");
                         var listFlags = new System.Collections.Generic.List<string>(arrFlags);
 
-                        result = listFlags[intFlagsPos] == "1" ?
+                        result = intFlagsPos >= 0 && intFlagsPos < listFlags.Count &&
+                            listFlags[intFlagsPos] == "1" ?
                             TAFTable.PKd : TAFTable.PKk;
                         break;
                     case "level":
@@ -372,7 +374,8 @@ namespace ATM
             {
                 System.DateTime result =
                     System.Data.SqlTypes.SqlDateTime.MinValue.Value;
-                System.DateTime.TryParse(this.StrValue, out result);
+                if (!System.DateTime.TryParse(this.StrValue, out result))
+                    result = System.Data.SqlTypes.SqlDateTime.MinValue.Value;
                 return result;
             }
         }
@@ -474,10 +477,10 @@ namespace ATM
     {
         public int Compare(TAFBkObject x, TAFBkObject y)
         {
-            if (x[TAFBkEnum.Flags].IntValue == 1)
-                return 1;
+            if (x[TAFBkEnum.Flags].IntValue == 1 && y[TAFBkEnum.Flags].IntValue != 1)
+                return -1;
 
-            if (y[TAFBkEnum.Flags].IntValue == 1)
+            if (y[TAFBkEnum.Flags].IntValue == 1 && x[TAFBkEnum.Flags].IntValue != 1)
                 return 1;
 
             return 0;

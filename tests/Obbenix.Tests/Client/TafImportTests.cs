@@ -97,5 +97,22 @@ namespace Obbenix.Tests.Client
 				Assert.Equal("Line:3 Parsing Error '1020,\"Bank\",0,überzählig'", Parse(parser));
 			}
 		}
+
+		// TAFBlg sortiert die Buchungen eines Belegs, damit die markierte (Flags=1) vorne steht: von ihr nimmt der offene Posten die Beträge
+		[Fact]
+		public void TheFlaggedBookingOfAVoucherIsSortedFirst()
+		{
+			using (TAFParser parser = new TAFParser(Settings(), Path.Combine(folder, "mandant.taf"), TAFParserSource.TAF))
+			{
+				var bookings = new[] { 0, 1, 0 }.Select(flags =>
+				{
+					var bk = (TAFBkObject)parser.GetTableInfo(TAFTable.Bk).CreateTAFObject();
+					bk[TAFBkEnum.Flags].Value = flags;
+					return bk;
+				}).ToList();
+				bookings.Sort(new TAFBkObjectComparer());
+				Assert.Equal(1, bookings[0][TAFBkEnum.Flags].IntValue);
+			}
+		}
 	}
 }

@@ -98,6 +98,20 @@ namespace Obbenix.Tests.Client
 			}
 		}
 
+		[Fact]
+		public void ACsvFileWithAnUnknownNameIsSplitAtTheSeparatorDetectedInIt()
+		{
+			string path = Path.Combine(folder, "konten.csv");
+			File.WriteAllLines(path, new[] { "AccId;Text;Type", "1000;\"Kasse\";0" });
+
+			using (TAFParser parser = new TAFParser(Settings(), path, TAFParserSource.CSV))
+			{
+				Assert.Null(Parse(parser));
+				DataTable accounts = parser.ResultDS.Tables[TzTableProvider.Instance[TzTable.Account].TableName];
+				Assert.Equal("Kasse", accounts.Rows.Cast<DataRow>().Single()[TzAttributProvider.GetShortName(TzAccountFrnFilter.name)]);
+			}
+		}
+
 		// TAFBlg sortiert die Buchungen eines Belegs, damit die markierte (Flags=1) vorne steht: von ihr nimmt der offene Posten die Beträge
 		[Fact]
 		public void TheFlaggedBookingOfAVoucherIsSortedFirst()

@@ -156,6 +156,7 @@ namespace ATM
                         TAFTable tafTable = CSVHelper.DetectTAFTable(this.csvPath, Encoding.GetEncoding(settings.CodePage), ref isCommaSep);
 
                         settings.IsCommaSeparator = isCommaSep;
+                        this.csvSeparator = isCommaSep ? ',' : ';';
 
                         TAFTableAttribute attribute = GetAttribute(tafTable, typeof(TAFTableAttribute)) as TAFTableAttribute;
 
@@ -240,6 +241,10 @@ namespace ATM
 				    foreach (TAFData childData in data.childs)
 					{
 						TAFObject childTAFObject = this.CreateTAFObject(childData);
+						if (childTAFObject == null)
+						{
+							continue;
+						}
                         childTAFObject.parentObject = tafObject;
 						if ( childTAFObject.success)
 						{

@@ -25,7 +25,7 @@ namespace PelvaTor
         protected override void OnMouseDown(MouseEventArgs e)
         {
             base.OnMouseDown(e);
-            if (e.Button == MouseButtons.Right && ModifierKeys == Keys.Control)
+            if (e.Button == MouseButtons.Right)
             {
                 this.RefreshStates();
             }

@@ -224,7 +224,7 @@ namespace PelvaTor
                 Color currentGridColor = (Convert.ToDecimal(row["totalAmountFC"].Value) < 0 ? Color.Red : Color.Blue);
 
                 row["totalAmountFC"].ForeColor = currentGridColor;
-                row["balanceFC"].ForeColor = currentGridColor;
+                row["notConfirmedBalanceFC"].ForeColor = currentGridColor;
                 row["discount"].ForeColor = currentGridColor;
                 row["writeOff"].ForeColor = currentGridColor;
                 row["toPay"].ForeColor = currentGridColor;

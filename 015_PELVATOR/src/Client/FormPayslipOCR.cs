@@ -1747,6 +1747,8 @@ namespace PelvaTor
                     {
                         Monitor.Exit(_syncArgs);
                     }
+
+                    ProcessScanArgs();
                 });
             }
             finally

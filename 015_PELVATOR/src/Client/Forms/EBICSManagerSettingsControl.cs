@@ -94,6 +94,7 @@ namespace PelvaTor
                 tb_BankName.Text = EbicsSettings.BankName;
                 chb_SendX509.Checked = EbicsSettings.SendX509Data;
                 chb_enableEDS.Checked = EbicsSettings.EnableEDS;
+                chb_UseSameCert.Checked = EbicsSettings.UseAuthenticationSerfForEncryption;
 
                 ShowBankKeys();
                 CheckFileSettings();
@@ -367,7 +368,8 @@ namespace PelvaTor
         void ShowOrderMessage(bool isOK, string orderName)
         {
             MessageBox.Show(this,
-                            TzLocalization.CreateToolTipText(520147, "{0} order has been sent successfully", orderName),
+                            isOK ? TzLocalization.CreateToolTipText(520147, "{0} order has been sent successfully", orderName)
+                                 : TzLocalization.CreateToolTipText(0, "{0} order has not been sent", orderName),
                             TzLocalization.CreateText(520147, "Sending order: {0}", orderName),
                             MessageBoxButtons.OK, isOK ? MessageBoxIcon.Information : MessageBoxIcon.Error);
         }

@@ -241,7 +241,7 @@ namespace PelvaTor
                 {
                     foreach (TzDataRow row in dt_DBClients.Rows)
                     {
-                        if (!onlyTemplates || row[TzClientFilter.IsTemplateClient].BooleanValue)
+                        if (!onlyTemplates || ce_ListClient.Items.Count == 0 || row[TzClientFilter.IsTemplateClient].BooleanValue)
                         {
                             row.ToStringMethod = TzClientDataRow.NameStringMethod;
                             ce_ListClient.Items.Add(row);

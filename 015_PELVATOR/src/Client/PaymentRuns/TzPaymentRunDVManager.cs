@@ -172,7 +172,6 @@ namespace PelvaTor
 				if (payment != null && previousEntriesList.IndexOf(payment.Guid) != -1)
 				{
 					rowsToRemove.Add(row);
-					break;
 				}
 			}
 			return rowsToRemove;

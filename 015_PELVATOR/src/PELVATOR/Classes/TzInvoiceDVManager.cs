@@ -188,7 +188,6 @@ namespace PelvaTor
         if (previousEntriesList.IndexOf(invoiceRow.Guid) != -1)
         {
           rowsToRemove.Add(row);
-          break;
         }
       }
       return rowsToRemove;

@@ -219,7 +219,6 @@ namespace PelvaTor
 				if (previousEntriesList.IndexOf(payment.ID.GuidValue) != -1)
 				{
 					rowsToRemove.Add(row);
-					break;
 				}
 			}
 			return rowsToRemove;

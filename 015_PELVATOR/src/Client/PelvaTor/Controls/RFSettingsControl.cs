@@ -235,10 +235,13 @@ namespace PelvaTor.Controls
 
         void ApplyIndexAndLength(TzTextBox tb_Index, TzTextBox tb_Length)
         {
+            int selectionStart = this.tb_RefNumber.SelectionStart;
+            int selectionLength = this.tb_RefNumber.SelectionLength;
+
             this.CheckAndGenerateRefNumber();
 
-            tb_Index.IntValue = this.tb_RefNumber.SelectionStart;
-            tb_Length.IntValue = this.tb_RefNumber.SelectionLength;
+            tb_Index.IntValue = selectionStart;
+            tb_Length.IntValue = selectionLength;
         }
 
         private void btn_ApplyInv_Click(object sender, EventArgs e)

@@ -69,7 +69,7 @@ namespace PelvaTor
             DataSet res = base.Save();
             res.Tables["ReportFilter"].Columns.Add("partyFID", typeof(System.Int32));
 
-            if (cmb_PartyName.SelectedIndex == 0)
+            if (cmb_PartyName.SelectedIndex <= 0)
             {
                 row["partyFID"] = -1;
                 return res;

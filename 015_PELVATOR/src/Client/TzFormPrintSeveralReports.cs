@@ -199,7 +199,7 @@ namespace PelvaTor
 			foreach (TreeNode node in tv_To.Nodes)
 			{
 				TzReportInfo src = (TzReportInfo)node.Tag;
-				list.Add(src.ID.IntValue, src["name"].StringTrimValue);
+				list[src.ID.IntValue] = src["name"].StringTrimValue;
 			}
 			DialogResult = DialogResult.OK;
 		}

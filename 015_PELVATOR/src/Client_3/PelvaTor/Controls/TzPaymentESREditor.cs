@@ -874,7 +874,7 @@ namespace PelvaTor
 								break;
 							}
 							info["paymentRate"].Value = mergedInvoice[TzInvoiceFilter.fcExchangeRate].DecimalValue;
-							info["toPay"].Value = mergedInvoice[TzInvoiceFrnFilter.balance].DecimalValue;
+							info["toPay"].Value = mergedInvoice[TzInvoiceFrnFilter.balanceFC].DecimalValue;
 						}
 						info["partyNum"].Value = mergedInvoice[TzInvoiceFrnFilter.partyNum].IntValue;
 						info["invoiceNum"].Value = mergedInvoice[TzInvoiceFilter.iInvoiceNum].IntValue;

@@ -683,7 +683,7 @@ namespace PelvaTor
                         continue;
                     }
 
-                    Dictionary<string, object> currentVars = this.listVariables[this.listVariables.Count - 1];
+                    Dictionary<string, object> currentVars = this.listVariables[rowIndex - 1];
                     foreach (DataColumn column in currentClient.Columns)
                     {
                         currentVars[tableName + "." + column.ColumnName] = row[column];

@@ -547,24 +547,25 @@ namespace PelvaTor
                     }
                 }
 
+                String value_new = formInfo.value;
                 int startIndex = 0;
-                int resultIndex = IndexOfItemInString(startIndex, list_indexesChanged, formInfo.value);
+                int resultIndex = IndexOfItemInString(startIndex, list_indexesChanged, value_new);
                 while (resultIndex > -1)
                 {
                     String search1_code = GetSearchString(list_indexesChanged[resultIndex]);
                     String toReplace_code = GetSearchString(list_indexesChangedTo[resultIndex]);
-                    int index_found = formInfo.value.IndexOf(search1_code, startIndex);
-                    formInfo.value = formInfo.value.Remove(index_found, search1_code.Length);
-                    formInfo.value = formInfo.value.Insert(index_found, toReplace_code);
+                    int index_found = value_new.IndexOf(search1_code, startIndex);
+                    value_new = value_new.Remove(index_found, search1_code.Length);
+                    value_new = value_new.Insert(index_found, toReplace_code);
                     startIndex = index_found + toReplace_code.Length;
-                    resultIndex = IndexOfItemInString(startIndex, list_indexesChanged, formInfo.value);
+                    resultIndex = IndexOfItemInString(startIndex, list_indexesChanged, value_new);
                 }
-                if (formInfo.value != value_old)
+                if (value_new != value_old)
                 {
                     TzCOAGridColumnTableDataRow dataRowColumn_changed = new TzCOAGridColumnTableDataRow();
                     dataRowColumn_changed.COAGridColumnID.Value = formInfo.columnID;
                     dataRowColumn_changed.ColumnOrder.Value = formInfo.columnOrder;
-                    dataRowColumn_changed.KeyValue.Value = formInfo.value;
+                    dataRowColumn_changed.KeyValue.Value = value_new;
                     list_changedFormulas.Add(dataRowColumn_changed);
                 }
             }

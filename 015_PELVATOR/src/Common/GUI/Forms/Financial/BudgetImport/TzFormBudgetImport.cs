@@ -416,10 +416,10 @@ namespace PelvaTor
                             }
                         }
 
-                        decimal proc_length4 = 100 * c5length4 / c5;
-                        decimal proc_length_more_4 = 100 * c5length_more_4 / c5;
+                        decimal proc_length4 = c5 == 0 ? 0 : 100 * c5length4 / c5;
+                        decimal proc_length_more_4 = c5 == 0 ? 0 : 100 * c5length_more_4 / c5;
 
-                        if (proc_length4 > 75)
+                        if ((proc_length4 > 75) && !dic_ColumnName_ColumnType.ContainsValue(TzColumnType.Code))
                         {
                             dic_ColumnName_ColumnType.Add(name, TzColumnType.Code);
                         }
@@ -457,12 +457,15 @@ namespace PelvaTor
 
                 for (int r = 0; r < dt.Rows.Count; r++)
                 {
-                    decimal c0 = Convert.ToDecimal(dt.Rows[r][list_DecimalNotBoolColumnName[0]]);
-                    decimal c1 = Convert.ToDecimal(dt.Rows[r][list_DecimalNotBoolColumnName[1]]);
+                    decimal c0;
+                    decimal.TryParse(Convert.ToString(dt.Rows[r][list_DecimalNotBoolColumnName[0]]), out c0);
+                    decimal c1;
+                    decimal.TryParse(Convert.ToString(dt.Rows[r][list_DecimalNotBoolColumnName[1]]), out c1);
 
                     decimal dtC0minusC1 = c0 - c1;
 
-                    decimal c2 = Convert.ToDecimal(dt.Rows[r][list_DecimalNotBoolColumnName[2]]);
+                    decimal c2;
+                    decimal.TryParse(Convert.ToString(dt.Rows[r][list_DecimalNotBoolColumnName[2]]), out c2);
 
                     if (Math.Abs(dtC0minusC1 - c2) <= 1)
                     {
@@ -506,7 +509,7 @@ namespace PelvaTor
             DateTime dateF = TzClient.Instance.FiscalYear[TzFiscalYearFilter.StartDate].DateValue;
             DateTime dateU = TzClient.Instance.FiscalYear[TzFiscalYearFilter.EndDate].DateValue;
 
-            DateTime potential = new DateTime(dateU.Ticks - dateF.Ticks);
+            DateTime potential = new DateTime(1, 1, 1).AddMonths((dateU.Year - dateF.Year) * 12 + dateU.Month - dateF.Month - (dateU.Day < dateF.Day ? 1 : 0));
 
             // Sum of months in year period
 

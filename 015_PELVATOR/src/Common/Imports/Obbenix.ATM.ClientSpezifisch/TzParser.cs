@@ -214,7 +214,7 @@ namespace ATM
                     foreach (DataRow row in rows)
                     {
                         var newRow = new TzDataRow(row);
-                        if (newRow[TzVATFrnFilter.VALID_FROM].DateValue >= date) break;
+                        if (newRow[TzVATFrnFilter.VALID_FROM].DateValue > date) break;
                         oldRow = newRow;
                     }
                     return oldRow;

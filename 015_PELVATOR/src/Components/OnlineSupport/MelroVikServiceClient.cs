@@ -279,6 +279,24 @@ namespace MelroVik
 
                             LastException = exception.Message;
                             State = SupportState.UNKNOWN;
+
+                            q.result = 100;
+                            q.data = new object[] { (q.cmd == SupportCmd.GetFeedBackURL) ? (object)String.Empty : Guid.Empty };
+                            lock (syncParent)
+                            {
+                                Form p = Parent;
+                                if ((p != null) && (p.InvokeRequired))
+                                {
+                                    p.BeginInvoke((NullEventHandler)q.Finish);
+                                }
+                                else
+                                {
+                                    new Thread(delegate(Object obj)
+                                    {
+                                        (obj as SupportQuery).Finish();
+                                    }) { IsBackground = true, Name = "MelroVikResponseThread" }.Start(q);
+                                }
+                            }
                         }
                     }
                     finally

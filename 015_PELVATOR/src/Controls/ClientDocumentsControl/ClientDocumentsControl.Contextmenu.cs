@@ -87,6 +87,13 @@ namespace PelvaTor.Controls.ClientDocumentsControl
 
                 LoadDocuments();
             }
+            catch (OperationCanceledException)
+            {
+            }
+            catch (Exception ex)
+            {
+                TzClient.ShowException(ex);
+            }
             finally
             {
                 ProgressStatus(null);

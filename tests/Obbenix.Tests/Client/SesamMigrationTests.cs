@@ -330,6 +330,16 @@ namespace Obbenix.Tests.Client
 				return this;
 			}
 
+			/// <summary>Je ein Element eines Typs ohne Parser (wie Sesam-Typ 1) nach der Kasse und nach den Debitoren</summary>
+			public SesamMandant MitElementen(short typ)
+			{
+				Add(new Knoten { KeyNr = 7, Typ = typ, KeyId = praefix + "X", KeyBruder = 4 });
+				Add(new Knoten { KeyNr = 8, Typ = typ, KeyId = praefix + "Y" });
+				knoten[3].KeyBruder = 7;
+				knoten[4].KeyBruder = 8;
+				return this;
+			}
+
 			readonly string praefix;
 
 			public SesamMandant(string praefix, params IAlibabaPK[] debitoren)
@@ -472,6 +482,31 @@ namespace Obbenix.Tests.Client
 				clientName, code + "1000")).Trim());
 			Assert.Equal(1, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [Party] p JOIN [Client] c ON c.[clientID] = p.[clientFID] " +
 				"WHERE c.[name] = @c AND p.[name] = @v", clientName, "Muster AG")));
+		}
+
+		/// <summary>
+		/// Elemente der Kontenstruktur eines Typs ohne Parser werden (mit Warnung) ausgelassen; die Konten nach ihnen kommen
+		/// trotzdem in den Mandanten.
+		/// </summary>
+		[Fact]
+		public void StructureElementsOfAnUnsupportedTypeAreLeftOutAndTheAccountsAfterThemStay()
+		{
+			string code = "U" + Guid.NewGuid().ToString("N").Substring(0, 6);
+			var log = new Log();
+			using (TzClient client = ImportIntoClientTests.Login(fixture))
+			{
+				Guid template = client.Clients.Single(c => c.Name == TzServerFixture.ClientName).GUID;
+				OpenNewClient(client, code);
+				using (SesamSource source = Source(client, () => new SesamMandant(code, new Debitor(1, "A1")).MitElementen(1), template))
+				{
+					var importer = new Importer(client, log, new Progress(), Guid.Empty, false, string.Empty, "sesam");
+					new Migrator(log).Migrate(source, new ImportTarget(client, importer, "sesam", new MappingSettings(false)), CancellationToken.None);
+				}
+				client.Disconnect();
+			}
+
+			Assert.Empty(log.Errors);
+			Assert.Equal(3, Convert.ToInt32(Scalar(accounts + "WHERE c.[name] = @c AND t.[code] LIKE @v", "Sesam " + code, code + "%")));
 		}
 
 		/// <summary>

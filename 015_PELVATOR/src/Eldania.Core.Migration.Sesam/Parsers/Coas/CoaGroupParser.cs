@@ -23,7 +23,8 @@ namespace Obbenix.Core.Migration.Sesam.Parsers.Coas
             {
                 struktur.LoadByKeyNr(childKey);
                 var psr = coaParsingContext.CoaItemFactory.GetStrukturParser(struktur);
-                group.CoaItems.AddRange(psr.Parse(struktur, coaParsingContext));
+                if (psr != null)
+                    group.CoaItems.AddRange(psr.Parse(struktur, coaParsingContext));
 
                 if (!string.IsNullOrWhiteSpace(compareCode))
                 {

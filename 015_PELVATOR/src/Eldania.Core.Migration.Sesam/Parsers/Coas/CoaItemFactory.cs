@@ -34,6 +34,9 @@ namespace Obbenix.Core.Migration.Sesam.Parsers.Coas
                 _view.ShowWarning(
                     nameof(CoaItemFactory),
                     string.Format(TzLocalization.Localize("ID_COA_ITEM_KEYID_SKIPPED_UNSUPPORTED_1TYPE"), struktur.KeyId, typ));
+                // nur dieses Element auslassen: weiter mit seinem Bruder
+                if (struktur.KeyBruder != 0 && struktur.LoadByKeyNr(struktur.KeyBruder) == 0)
+                    return GetStrukturParser(struktur);
             }
 
             return parser;

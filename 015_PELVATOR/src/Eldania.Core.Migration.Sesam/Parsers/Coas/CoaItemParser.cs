@@ -47,7 +47,10 @@ namespace Obbenix.Core.Migration.Sesam.Parsers.Coas
             {
                 struktur.LoadByKeyNr(child);
                 var psr = coaParsingContext.CoaItemFactory.GetStrukturParser(struktur);
-                result.AddRange(psr.Parse(struktur, coaParsingContext));
+                if (psr != null)
+                {
+                    result.AddRange(psr.Parse(struktur, coaParsingContext));
+                }
             }
 
             return result;

@@ -715,8 +715,10 @@ namespace PelvaTor
               exceptionMessages.Add(docNum, TzLocalization.GetEnumText(tzCommandErrorException.CommandError));
               continue;
             }
-            catch
+            catch (Exception exception)
             {
+              Int32 docNum = Convert.ToInt32(row["docNum"].Value);
+              exceptionMessages[docNum] = exception.Message;
               continue;
             }
 

@@ -149,8 +149,9 @@ namespace PelvaTor.Reconciliation
             string statementsPath = Path.GetDirectoryName(fileName);
             string statementsFileName = Path.GetFileNameWithoutExtension(fileName);
             string statementsFileExt = Path.GetExtension(fileName);
-            string statementsSubPath = TzUtils.CreateDirectory(statementsPath, statementsFileName);
             bool zip = TzIxtaVikHelper.EqualNoCase(statementsFileExt, ".zip", false);
+            bool subPathExisted = zip && Directory.Exists(Path.Combine(statementsPath, statementsFileName));
+            string statementsSubPath = zip ? TzUtils.CreateDirectory(statementsPath, statementsFileName) : null;
             List<DocumentManager> docManagers = new List<DocumentManager>();
 
             if (zip)
@@ -187,16 +188,22 @@ namespace PelvaTor.Reconciliation
                     return s;
                 }
 
-                await repository.SaveCamtReport(docManagers.ToArray(), autoConfirm, token);
+                bool saved = await repository.SaveCamtReport(docManagers.ToArray(), autoConfirm, token);
                 if (token.IsCancellationRequested)
                 {
                     return cancelMsg;
+                }
+                if (!saved)
+                {
+                    string s = TzLocalization.Localize("Statements could not be saved");
+                    manager.AddMessage(s, true, TzCommandError.SAPI_Error);
+                    return s;
                 }
                 return null;
             }
             finally
             {
-                if (Directory.Exists(statementsSubPath))
+                if (zip && !subPathExisted && Directory.Exists(statementsSubPath))
                 {
                     Directory.Delete(statementsSubPath, true);
                 } 

@@ -72,7 +72,10 @@ namespace PelvaTor
 		public void Rename()
 		{
 			if (SelectedItems.Count == 1)
+			{
+				LabelEdit = true;
 				SelectedItems[0].BeginEdit();
+			}
 		}
 
 		/// <summary>Löscht die gewählten Sammlungen (nach Rückfrage) auf dem Server und aus der Liste.</summary>
@@ -155,7 +158,11 @@ namespace PelvaTor
 				foreach (ListViewItem reportItem in reports.Items)
 				{
 					if (reportItem.Tag is TzReportInfo)
-						items.Rows.Add(((TzReportInfo)reportItem.Tag).ID.GuidValue, -1, order++, string.Empty);
+					{
+						TzReportInfo info = (TzReportInfo)reportItem.Tag;
+						Guid reportID = info.ID.GuidValue;
+						items.Rows.Add(reportID, -1, order++, reportID == Guid.Empty ? Convert.ToString(info["name"].Value) : string.Empty);
+					}
 					else if (reportItem.Tag is TzDataRow)
 					{
 						TzDataRow filter = (TzDataRow)reportItem.Tag;

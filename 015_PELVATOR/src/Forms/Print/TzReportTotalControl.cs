@@ -347,6 +347,8 @@ namespace PelvaTor
                 waitEvent.Reset();
                 BeforePrint();
                 list_reports.Clear();
+                lv_Reports.Invoke((MethodInvoker)delegate
+                {
                 for (int i = 0; i < lv_Reports.Items.Count; i++)
                 {
                     ListViewItem item = lv_Reports.Items[i];
@@ -378,6 +380,7 @@ namespace PelvaTor
                     }
                     list_reports.Add(info);
                 }
+                });
                 percentStep = 0;
                 List<DataSet> dataSets = new List<DataSet>();
                 foreach (TzReportDescription info in list_reports)
@@ -466,7 +469,7 @@ namespace PelvaTor
             {
                 if (isExit || isCancel) return;
                 if (currInfo != null && currInfo.Item != null)
-                    currInfo.Item.ImageIndex = 2;
+                    lv_Reports.Invoke((MethodInvoker)delegate { currInfo.Item.ImageIndex = 2; });
                 TzFormException.ShowMessage(
                     currReportName == "" ? TzLocalization.CreateText(510006, "Exception")
                     : TzLocalization.CreateText(97104, "Report: {0}", currReportName),
@@ -530,6 +533,11 @@ namespace PelvaTor
 
         private void SelectCurrentReport(TzReportProcessType reportProcessType, TzReportDescription reportInfo)
         {
+            if (lv_Reports.InvokeRequired)
+            {
+                lv_Reports.Invoke((MethodInvoker)delegate { SelectCurrentReport(reportProcessType, reportInfo); });
+                return;
+            }
             reportInfo.Item.ImageIndex = 3;
             reportInfo.Item.Selected = true;
             string reportName = reportInfo.ReportName;
@@ -544,6 +552,11 @@ namespace PelvaTor
 
         private void UnselectCurrentReport(TzReportDescription reportInfo)
         {
+            if (lv_Reports.InvokeRequired)
+            {
+                lv_Reports.Invoke((MethodInvoker)delegate { UnselectCurrentReport(reportInfo); });
+                return;
+            }
             reportInfo.Item.ImageIndex = 1;
             reportInfo.Item.Selected = false;
             percentStep++;

@@ -389,7 +389,7 @@ namespace PelvaTor
 
         void grid_SizeChanged(object sender, System.EventArgs e)
         {
-            if (m_ResizeActive && PreviewVisible == true)
+            if (m_ResizeActive && PreviewVisible == true && this.Height > 0)
             {
                 m_GridRatio = grid.Height * 100 / this.Height;
             }

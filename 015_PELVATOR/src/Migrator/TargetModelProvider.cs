@@ -70,6 +70,7 @@ namespace PelvaTor.Features.Migration
             if (masterCoa == null)
             {
                 _view.ShowError(TzLocalization.Localize("ID_SAGE_VALIDATOR"), TzLocalization.Localize("ID_SAGE_VALIDATOR_TARGET_NO_MASTER_COA"), null);
+                return null;
             }
 
             return new Coa(masterCoa.Name, masterCoa.IsMaster, masterCoa[TzCOAFilter.coaYear].DateTimeValue, masterCoa.TreeItems.Select(i => Map(i, GetAccountArea(i.accArea, areaCache))));

@@ -159,7 +159,7 @@ namespace PelvaTor.Features.Migration
                 if (!TzIxtaVikHelper.IsEmpty(str))
                 {
                     dataRow = beVat.FindRow(COL_CODE, str);
-                    if (dataRow != null && dataRow != beVat.DataTable.Rows[0])
+                    if (dataRow != null && dataRow[COL_RATE] != System.DBNull.Value)
                     {
                         GridVat gridVat = _vatItems.Where((GridVat i) => ((object)i).ToString() == dataRow[COL_CODE].ToString()).First();
                         dictionary.Add(item[COL_SAGE_CODE].StringTrimValue, gridVat.VatRate.Vat);

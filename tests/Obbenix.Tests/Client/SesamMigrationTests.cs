@@ -733,6 +733,26 @@ namespace Obbenix.Tests.Client
 			Assert.Equal((int)TzPersonRole.Debtor, payment.PersonRole);
 		}
 
+		/// <summary>
+		/// Die Seite "MWST-Umwandlung" des Assistenten (VatConversionGrid): auch der erste Steuersatz der Vorlage ist eine
+		/// Zuordnung, nicht nur die folgenden.
+		/// </summary>
+		[Fact]
+		public void TheFirstTemplateVatIsTakenAsMappingLikeTheOthers()
+		{
+			using (VatConversionGrid grid = new VatConversionGrid())
+			{
+				Vat normal = new Vat("N81", "Normalsatz", false);
+				grid.FillData(new[] { "1", "2" }, new[] { new Obbenix.Core.Migration.Model.Vats.TemplateVatRate(8.1m, 8.1m, false, normal, "2200"),
+					new Obbenix.Core.Migration.Model.Vats.TemplateVatRate(2.6m, 2.6m, false, new Vat("R26", "Reduziert", false), "2200") }, valid => { });
+				grid.Rows[0]["code"].Value = "N81";
+				grid.Rows[1]["code"].Value = "R26";
+				var mapping = grid.GetMappingResult();
+				Assert.Same(normal, mapping["1"]);
+				Assert.Equal("R26", mapping["2"].Code);
+			}
+		}
+
 		[Fact]
 		public void ADebtorWhoseAddressSesamDoesNotHaveIsReportedAndLeftOut()
 		{

@@ -56,7 +56,7 @@ namespace Obbenix.Core.Migration.Sesam.Parsers
 
         public bool IsDefaultCurrency(string currencyCode)
         {
-            return string.CompareOrdinal(currencyCode, DEF_CURRENCY_CODE) == 0;
+            return string.CompareOrdinal(currencyCode, string.IsNullOrWhiteSpace(_mandant.Currency) ? DEF_CURRENCY_CODE : _mandant.Currency) == 0;
         }
 
         public void Parse(CancellationToken cancellationToken)

@@ -82,7 +82,7 @@ namespace Obbenix.Core.Migration.Sesam.Parsers
 
                     return payTerm;
                 })
-                .ToDictionary(p => p.Code, p => p);
+                .ToDictionary(p => p.Code, p => p, StringComparer.OrdinalIgnoreCase);
         }
 
         private PayTerm Map(IAlibabaZahlbed zahlbed)

@@ -378,11 +378,6 @@ namespace PelvaTor
                     actionCount++;
                 }
 
-                if (TzClient.UserConfig.TemplateShortcuts.Contains(templateID) && !chb_ShowShortcut.Checked)
-                    TzClient.UserConfig.TemplateShortcuts.Remove(templateID);
-                else if (!TzClient.UserConfig.TemplateShortcuts.Contains(templateID) && chb_ShowShortcut.Checked)
-                    TzClient.UserConfig.TemplateShortcuts.Add(templateID);
-
                 using (TzQuery q = TzClient.Manager.ProcessQuery(command))
                 {
                     if (q.Result == IxtaVik.TzCommandError.NoError)
@@ -390,6 +385,11 @@ namespace PelvaTor
                         TzDataTable dtTemplate = new TzDataTable(TzTable.Template, q.DS.Tables["Template"]);
                         TzTemplateDataRow row = new TzTemplateDataRow();
                         dtTemplate.Rows[0].CopyTo(row);
+                        templateID = row[TzTemplateFilter.templateID].GuidValue;
+                        if (TzClient.UserConfig.TemplateShortcuts.Contains(templateID) && !chb_ShowShortcut.Checked)
+                            TzClient.UserConfig.TemplateShortcuts.Remove(templateID);
+                        else if (!TzClient.UserConfig.TemplateShortcuts.Contains(templateID) && chb_ShowShortcut.Checked)
+                            TzClient.UserConfig.TemplateShortcuts.Add(templateID);
                         int index = cmb_Template.SelectedIndex;
                         if (asNew)
                         {
@@ -416,6 +416,8 @@ namespace PelvaTor
                         else
                             cmb_Template.SelectedItem = row;
                     }
+                    else
+                        return false;
                 }
             }
             return true;

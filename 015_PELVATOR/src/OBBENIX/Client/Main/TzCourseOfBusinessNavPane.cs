@@ -374,7 +374,8 @@ namespace PelvaTor
 
         void grid_PreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
         {
-            RBMethod();
+            if (e.KeyCode == Keys.F5)
+                RBMethod();
         }
 
         #region Visual Studio generated code.

@@ -696,7 +696,7 @@ namespace PelvaTor.Action.GeneralLedger
         private async void cb_BankAccount_SelectedIndexChanged(object sender, EventArgs e)
         {
             var bankAccountRow = cb_BankAccount.SelectedItem as TzDataRow ?? new TzBankAccountDataRow();
-            var bankAccountId = bankAccountRow[TzBankAccountFilter.Bei_IBAN].StringTrimValue;
+            var bankAccountId = bankAccountRow[TzBankAccountFrnFilter.SK_number].StringTrimValue;
 
             var balance = TzFormat.ConvertCurrencyToString(
                 bankAccountRow[TzBankAccountFrnFilter.TZDLBALAHALV_Use].BooleanValue

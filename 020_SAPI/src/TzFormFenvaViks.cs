@@ -233,6 +233,7 @@ namespace DradaVel
                 return;
             }
 
+            string selected = lv_Servers.SelectedItems.Count > 0 ? lv_Servers.SelectedItems[0].Text : null;
             lbl_RetrievingData.Visible = false;
             lv_Servers.Items.Clear();
             lv_Servers.Enabled = true;
@@ -249,6 +250,7 @@ namespace DradaVel
                 ListViewItem lvitem = new ListViewItem(item);
                 lvitem.ImageIndex = 0;
                 lv_Servers.Items.Add(lvitem);
+                if (item == selected) lvitem.Selected = true;
             }
         }
 

@@ -267,6 +267,7 @@ namespace PelvaTor
             }
             else
             {
+                String selected = lv_Servers.SelectedItems.Count > 0 ? lv_Servers.SelectedItems[0].Text : null;
                 lbl_RetrievingData.Visible = false;
                 lv_Servers.Items.Clear();
                 lv_Servers.Enabled = true;
@@ -284,6 +285,7 @@ namespace PelvaTor
                     ListViewItem item = new ListViewItem(server);
                     item.ImageIndex = 0;
                     lv_Servers.Items.Add(item);
+                    if (server == selected) item.Selected = true;
                 }
             }
         }

@@ -346,6 +346,7 @@ namespace SelviRel
 
                     foreach (int bcSettingsFID in ordersData.Keys)
                     {
+                        documents.Clear();
                         try
                         {
                             BankConnectionSettings ebb = await BankCommunicator.GetBankConnectionSettingsAsync(bcSettingsFID, owner, manager, true);

@@ -749,7 +749,9 @@ namespace PelvaTor
 							posting.TransactionFID = tFID;
 							(posting.RowTag as TzRow)["isConfirmed"].Value = _isConfirmed;
 						}
-						var list = new List<IPosting>(targetPosting.Transaction.LinkedTransaction.Postings);
+						var list = new List<IPosting>();
+						if (targetPosting.Transaction.LinkedTransaction != null)
+							list.AddRange(targetPosting.Transaction.LinkedTransaction.Postings);
 						var list2 = new List<IPosting>(targetPosting.Transaction.Postings);
 						var results = new PostingResolver().Compare(list, list2);
 						if (results.Length == 1)
@@ -757,6 +759,7 @@ namespace PelvaTor
 							var result = results[0];
 							gridSource.BeginUpdate();
 							gridTarget.BeginUpdate();
+							if (result.SourceTransaction != null)
 							foreach (IPosting post in result.SourceTransaction.Postings)
 							{
 								FillRow(post, result, true);
@@ -1641,7 +1644,8 @@ namespace PelvaTor
 								}
 							}
 						}
-						configFileList.AddRange(Directory.GetFiles(tmpPath, "*.xml"));
+						if (configFileList.Count == 0)
+							configFileList.AddRange(Directory.GetFiles(tmpPath, "*.xml"));
 						isMultiple = configFileList.Count > 1;
 					}
 					else

@@ -30,6 +30,7 @@ namespace PelvaTor.Controls.SearchBox.ViewModel
         private SearchItem    _selectedItem;
         private bool          _focused;
         private bool          _skipSearch;
+        private int           _searchVersion;
 
         public bool AutoSearchMode { get; set; } = true;
 
@@ -245,8 +246,12 @@ namespace PelvaTor.Controls.SearchBox.ViewModel
 
         private async Task Search(string value)
         {
+            var version = ++_searchVersion;
             TotalItemsCount = 0;
-            _itemsCache = await GetItemsCache(value);
+            var itemsCache = await GetItemsCache(value);
+            if (version != _searchVersion)
+                return;
+            _itemsCache = itemsCache;
             TotalItemsCount = _itemsCache.TotalItemsCount;
 
             if (Focused)

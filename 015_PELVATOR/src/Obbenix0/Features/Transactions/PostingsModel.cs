@@ -57,7 +57,7 @@ namespace PelvaTor.Features.Transactions
 
     public IPosting GetFcPostingBefore(IPosting kcPosting)
     {
-      return Postings.Where(p => p.PostingIndex < kcPosting.PostingIndex && !p.IsKeyCurrency).FirstOrDefault();
+      return Postings.Where(p => p.PostingIndex < kcPosting.PostingIndex && !p.IsKeyCurrency).OrderByDescending(p => p.PostingIndex).FirstOrDefault();
     }
 
     public void ChangeAmount(IPosting selectedPosting, decimal decValue, bool? isDebitEdited = null)

@@ -32,6 +32,7 @@ namespace AccountingSynchronization
         public string FilePath { get { return _syncManager.FilePath; } set { _syncManager.FilePath = value; } }
         public bool HasChanges { get { return TzIxtaVikHelper.HasTrue(accountingGrid.HasChanges); } }
         private readonly TzEventLocker _eventLocker = new TzEventLocker(true, null);
+        private bool _handlersSubscribed;
 
         public AccountingSynchronizationControl()
         {
@@ -45,7 +46,11 @@ namespace AccountingSynchronization
         {
             if (TzClient.Manager != null)
             {
-                accountingGrid.InitPreviewControl(CamtReportRepository, _syncManager.Mode);
+                accountingGrid.InitPreviewControl(CamtReportRepository, mode);
+            }
+            if (TzClient.Manager != null && !_handlersSubscribed)
+            {
+                _handlersSubscribed = true;
                 accountingGrid.PreviewNeeded += () => { SyncPreview(true); };
                 accountingGrid.SynchronizationNeeded += () => { wizard.SetFinishPage(pageSynchronization, false); };
 
@@ -233,11 +238,14 @@ namespace AccountingSynchronization
         private async Task LoadFile()
         {
             Processing(TzLocalization.LocalizeDef("ID_FormAccSync_LoadFile", "Load file"));
+            bool processing = true;
             try
             {
                 dataControl.Clear();
                 bool loadResult = await _syncManager.LoadFile();
                 if (IsDisposed) { return; }
+                Processing();
+                processing = false;
                 if (loadResult)
                 {
                     wizard.ActivatePage(pageSynchronization);
@@ -251,7 +259,7 @@ namespace AccountingSynchronization
             }
             finally
             {
-                if (!IsDisposed) { Processing(); }
+                if (!IsDisposed && processing) { Processing(); }
             }
         }
         #endregion File
@@ -297,11 +305,17 @@ namespace AccountingSynchronization
         {
             Processing(TzLocalization.LocalizeDef("ID_FormAccSync_SyncPostings", "Synchronization postings..."));
 
-            accountingGrid.SaveConfig();
-            bool loadResult = await _syncManager.Sync();
-            if (IsDisposed) { return; }
-
-            Processing();
+            bool loadResult;
+            try
+            {
+                accountingGrid.SaveConfig();
+                loadResult = await _syncManager.Sync();
+                if (IsDisposed) { return; }
+            }
+            finally
+            {
+                if (!IsDisposed) { Processing(); }
+            }
 
             if (wizard.Page != pageSynchronization) { wizard.ActivatePage(pageSynchronization); }
             if (loadResult) { Synchronized?.Invoke(); }

@@ -32,6 +32,8 @@ namespace Obbenix.Core.Migration.Sesam.Parsers.Transactions
         private readonly ICoaParser _coaParser;
 
         private IDictionary<int, Model.Transactions.Transaction> _transactionByNum = new Dictionary<int, Model.Transactions.Transaction>();
+        private readonly Dictionary<int, Model.Transactions.Posting> _postingByLine = new Dictionary<int, Model.Transactions.Posting>();
+        private int _currentLine;
         private InvoiceParser _receivablesInvoiceParser;
         private InvoiceParser _payablesInvoiceParser;
         private PaymentParser _paymentParser;
@@ -92,12 +94,14 @@ namespace Obbenix.Core.Migration.Sesam.Parsers.Transactions
                     _transactionByNum.Add(num, transaction);
 
                     var processedIndexes = new HashSet<int>();
+                    _postingByLine.Clear();
                     var index = 0;
                     //Loop postings
                     while (buchung.LoadByBelegNr(num, (short)index) == 0)
                     {
                         if (!processedIndexes.Contains(index))
                         {
+                            _currentLine = index;
                             ParsePosting(buchung, transaction, processedIndexes);
 
                             processedIndexes.Add(index);
@@ -222,6 +226,7 @@ namespace Obbenix.Core.Migration.Sesam.Parsers.Transactions
                 discountRate, vatAmount, vatFcAmount, propb, distCode, unclearedItem);
 
             transaction.Postings.Add(posting);
+            _postingByLine[_currentLine] = posting;
 
             posting.Account = _coaParser.GetAccount(accountCode, true);
             posting.ContraAccount = _coaParser.GetAccount(contraAccountCode, true);
@@ -259,15 +264,19 @@ namespace Obbenix.Core.Migration.Sesam.Parsers.Transactions
                 kstIndex--;
                 if (processedIndexes.Contains(kstIndex))
                 {
-                    var disPosting = transaction.Postings[kstIndex];
-                    transaction.Postings.RemoveAt(kstIndex);
-                    transaction.Postings.Add(disPosting);
+                    Model.Transactions.Posting disPosting;
+                    if (_postingByLine.TryGetValue(kstIndex, out disPosting))
+                    {
+                        transaction.Postings.Remove(disPosting);
+                        transaction.Postings.Add(disPosting);
+                    }
                     return;
                 }
 
                 processedIndexes.Add(kstIndex);
 
                 var newBuchung = _mandant.GetBuchung(transaction.DocNum, kstIndex);
+                _currentLine = kstIndex;
                 ParsePosting(newBuchung, transaction, processedIndexes);
 
             }

@@ -102,6 +102,50 @@ namespace Obbenix.Tests.Client
 			}
 		}
 
+		/// <summary>
+		/// Ein Steuersatz der Datei, den der Mandant nicht hat, bekommt eine ID, die keiner seiner Steuersätze trägt, auch wenn
+		/// diese nicht nach ID geordnet kommen: der neue Satz kommt ins DataSet, die Buchung zeigt auf ihn.
+		/// </summary>
+		[Fact]
+		public void ANewTaxRateGetsAnIdNoneOfTheClientsTaxRatesHas()
+		{
+			string path = Path.Combine(folder, "mwst.csv");
+			string[] f = Record("3", "17.03.2026", "1020", "3200", "Verkauf", "108.10", "S", "B", "0", "CHF").Split(',');
+			f[35] = "NEU"; f[40] = "8.1"; f[41] = "N81"; f[43] = "1";
+			File.WriteAllText(path, string.Join(",", f) + "\n");
+			TzImportSettings settings = Settings();
+			// ohne Umschlüsselung (sonst fragte TzFormVATConversion nach dem unbekannten Code)
+			settings.ImportVatConversionKind = TzImportVatConversionKind.None;
+
+			using (TzAbacusCSVParser parser = new TzAbacusCSVParser(settings, path))
+			using (ManualResetEvent done = new ManualResetEvent(false))
+			{
+				parser.NeedData += e =>
+				{
+					e.DataTable = new TzDataRow(e.TableEnum).CreateTableSchema();
+					// die Steuersätze des Mandanten, nicht nach ID geordnet
+					for (int id = 2; e.TableEnum.Equals(TzTable.VAT) && id > 0; id--)
+					{
+						TzDataRow vat = new TzDataRow(TzTable.VAT) { ID = id };
+						vat[TzVATFilter.TaxID].Value = "ALT" + id;
+						vat.ExportToDataRow(e.DataTable);
+					}
+				};
+				string breakMessage = null;
+				parser.DataParsed += delegate { done.Set(); };
+				parser.BreakParsed += (message, byUser, ex) => { breakMessage = message; done.Set(); };
+				parser.Start();
+				Assert.True(done.WaitOne(30000), "Parser endet nicht");
+				Assert.Null(breakMessage);
+
+				DataTable vats = parser.ResultDS.Tables[TzTableProvider.Instance[TzTable.VAT].TableName];
+				int newId = new TzDataRow(vats.Rows.Cast<DataRow>().Single()).ID;
+				Assert.DoesNotContain(newId, new[] { 1, 2 });
+				DataTable postings = parser.ResultDS.Tables[TzTableProvider.Instance[TzTable.Posting].TableName];
+				Assert.Contains(postings.Rows.Cast<DataRow>(), r => Convert.ToInt32(r[TzAttributProvider.GetShortName(TzPostingFilter.VATID)]) == newId);
+			}
+		}
+
 		[Fact]
 		public void ACollectiveRecordWithMissingContraLinesIsRefusedWithTheParsersMessage()
 		{

@@ -49,8 +49,8 @@ namespace ATM
 
                 if (hashVAT.ContainsKey(taxID) == false)
                     hashVAT.Add(taxID, row);
-                if (row.ID == id)
-                    id++;
+                if (row.ID >= id)
+                    id = row.ID + 1;
                 listVATIDs.Add(row.ID);
 
             }
@@ -497,6 +497,7 @@ namespace ATM
                                 }
 
                                 p_for_vta[TzPostingFilter.VATPercentage].Value = VAT_5_proz;
+                                p_for_vta[TzPostingFilter.IsVATInclusive].Value = isVATInclusive;
                                 p_for_vta[TzPostingFilter.VATType].Value = VAT_2_val;
 
                                 p_for_vta[TzPostingFrnFilter.VATCoa].Value = taxCode;

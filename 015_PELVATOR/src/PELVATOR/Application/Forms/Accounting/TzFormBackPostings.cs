@@ -532,7 +532,11 @@ namespace PelvaTor
 			{
 				numRangeFID = this.lastSelectedNumRangeFID;
 			}
-			Convert.ToInt32(this.be_NumberRange.EditText.Trim());
+			Int32 startDocNum;
+			if (!Int32.TryParse(this.be_NumberRange.EditText.Trim(), out startDocNum))
+			{
+				return false;
+			}
 
 			List<TzRow> gridRows = new List<TzRow>();
 			foreach (TzRow row in this.grid_BackPostings.Rows)

@@ -72,7 +72,7 @@ namespace PelvaTor
 		{
 			base.OnPaintBackground(e);
 
-			using (Graphics g = e.Graphics)
+			Graphics g = e.Graphics;
 			{
 				string s = loc_Version.Text;
 				g.DrawImage(PelvaTor.Properties.Resources.ObbenixLogo, logoRect);

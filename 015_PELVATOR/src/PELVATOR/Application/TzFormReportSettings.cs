@@ -190,7 +190,7 @@ namespace PelvaTor
 				AddBar(bar);
 			
 			MaximumSize = MinimumSize = new Size(currentControl.Size.Width, currentControl.Size.Height +
-				TzClient.Instance.DataViewToolBar.Height + 4);
+				(TzClient.Instance != null ? TzClient.Instance.DataViewToolBar.Height : 0) + 4);
 			Control c = (Control)currentControl;
 			c.Dock = DockStyle.Fill;
 			toolStripContainer.ContentPanel.Controls.Add(c);
@@ -391,8 +391,8 @@ namespace PelvaTor
 
 		private void btn_Preview_Click(object sender, EventArgs e)
 		{
-			Preview(false, true);
-			DialogResult = DialogResult.OK;
+			if (Preview(false, true))
+				DialogResult = DialogResult.OK;
 		}
 
 		public void AddBar(ToolStrip bar)

@@ -383,6 +383,7 @@ namespace PelvaTor
 					this.btn_Print.Items.Add(mi);
 				}
 			}
+			this.btn_Print.Enabled = this.btn_Print.Items.Count > 0;
 		}
 
 		/// <summary>

@@ -114,15 +114,16 @@ namespace PelvaTor.Classes {
     /// <param name="companyName">Name of the company.</param>
     /// <returns></returns>
     public static async Task<IEnumerable<CompanyDescription>> GetCompanyByName(String companyName, Boolean showMessage = true, CancellationToken cancellationToken = default, IWin32Window owner = default) {
+      CancellationToken managerToken = _cancellationToken;
       try {
-        using (CancellationTokenSource cts = CancellationTokenSource.CreateLinkedTokenSource(_cancellationToken, cancellationToken)) {
+        using (CancellationTokenSource cts = CancellationTokenSource.CreateLinkedTokenSource(managerToken, cancellationToken)) {
           cts.CancelAfter(_cancelTimeout);
           return (await ServiceLocator.CompanyInformationService.GetByName(companyName, cts.Token))
             .Select(i => new CompanyDescription(i)).OrderBy(i => i.CompanyName);
         }
       }
       catch (Exception exception) {
-        if (showMessage && !cancellationToken.IsCancellationRequested && !_cancellationToken.IsCancellationRequested) {
+        if (showMessage && !cancellationToken.IsCancellationRequested && !managerToken.IsCancellationRequested) {
           String exceptionMessage = exception.Message;
 
           if (exception is OperationCanceledException) {
@@ -144,14 +145,15 @@ namespace PelvaTor.Classes {
     /// <param name="owner">Owner window.</param>
     /// <returns></returns>
     public static async Task<CompanySettings> GetCompanyByUid(String uid, Boolean showMessage = true, CancellationToken cancellationToken = default, IWin32Window owner = default) {
+      CancellationToken managerToken = _cancellationToken;
       try {
-        using (CancellationTokenSource cts = CancellationTokenSource.CreateLinkedTokenSource(_cancellationToken, cancellationToken)) {
+        using (CancellationTokenSource cts = CancellationTokenSource.CreateLinkedTokenSource(managerToken, cancellationToken)) {
           cts.CancelAfter(_cancelTimeout);
           return new CompanySettings(await ServiceLocator.CompanyInformationService.GetByUid(uid, cts.Token));
         }
       }
       catch (Exception exception) {
-        if (showMessage && !cancellationToken.IsCancellationRequested && !_cancellationToken.IsCancellationRequested) {
+        if (showMessage && !cancellationToken.IsCancellationRequested && !managerToken.IsCancellationRequested) {
           String exceptionMessage = exception.Message;
 
           if (exception is OperationCanceledException) {

@@ -140,6 +140,8 @@ namespace PelvaTor.Classes.PaymentOrder
                 }
             }
             GenerateSettings(orderSettings);
+            if (Settings == null)
+                return;
 
             helpProvider.SetHelpKeyword(this, PaymentOrderHelper.GetHelpTopic(Settings));
 

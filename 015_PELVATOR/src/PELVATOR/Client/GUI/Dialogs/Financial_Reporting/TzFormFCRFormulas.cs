@@ -175,7 +175,7 @@ namespace PelvaTor
         }
         this.tb_FormulaErrors.Lines = error.Split('\n');
         text = tb_Formula.Text;
-        if (text != str_lastText)
+        if (text != str_lastText && !backWorker.IsBusy)
           backWorker.RunWorkerAsync(text);
 
       }

@@ -18,6 +18,8 @@ namespace ATM
 
         protected override void ThreadMethod()
         {
+            string sourceXmlFilePath = this.xmlFilePath;
+            string decryptedXmlFilePath = null;
             bool encrypted = TzXMLEncryptor.IsEncrypted(xmlFilePath, Settings.CodePage);
             if (encrypted)
             {
@@ -37,10 +39,14 @@ namespace ATM
                         ftcpv.lastError = wrongPassword;
                         wrongPassword = true;
                         if (ftcpv.ShowDialog() == DialogResult.Cancel)
+                        {
+                            File.Delete(newXmlFilePath);
                             throw new Exception(TzLocalization.GetEnumText(TzCommandError.CanceledByUser));
+                        }
                         passKeynew = TzUtils.EncodePassKey(ftcpv.PassKey); ;
                     }
                 }
+                decryptedXmlFilePath = newXmlFilePath;
                 this.xmlFilePath = newXmlFilePath;
             }
 
@@ -53,7 +59,18 @@ namespace ATM
                 TzTypesSettings.LogException("TzXMLParser.VerifyXML", exc);
             }
 
-            TzXmlReader.ReadXml(this.resultDS, this.xmlFilePath, this.Settings.CodePage);
+            try
+            {
+                TzXmlReader.ReadXml(this.resultDS, this.xmlFilePath, this.Settings.CodePage);
+            }
+            finally
+            {
+                if (decryptedXmlFilePath != null)
+                {
+                    this.xmlFilePath = sourceXmlFilePath;
+                    File.Delete(decryptedXmlFilePath);
+                }
+            }
 
             foreach (DataTable dataTable in this.resultDS.Tables)
             {

@@ -42,7 +42,16 @@ namespace PelvaTor.Controls.SearchBox.Model
 			if (_cachedItems.TryGetValue(rowIndex, out SearchItem item))
 				return item;
 
-			TotalItemsCount = await GetPageNumber(rowIndex, x => CachePage(x)).GetTaskResponse();
+			var request = GetPageNumber(rowIndex, x => CachePage(x));
+			try
+			{
+				TotalItemsCount = await request.GetTaskResponse();
+			}
+			catch
+			{
+				_requests.TryRemove(request.PageNumber, out _);
+				throw;
+			}
 
 			if (_cachedItems.TryGetValue(rowIndex, out item))
 				return item;

@@ -1341,6 +1341,7 @@ namespace PelvaTor
                         {
                             if (res2.Result == TzCommandError.Ok)
                             {
+                                (TzClient.Manager as TzClientManager).GenerateEvents(res2);
                                 return false;
                             }
                             res = true;

@@ -34,6 +34,7 @@ namespace PelvaTor.Features.BC.EBICS.PrintLetter
             var hash = key.GetCertificateDigest();
             tb_Hash.Text = PublicKeyHelper.FormatHEX(hash, hash.Length / 4);
             lbl_Hash.TextID = 316392;
+            lbl_CertCaption.Text = caption;
         }
     }
 }

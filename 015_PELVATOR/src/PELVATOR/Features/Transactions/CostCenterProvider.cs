@@ -30,16 +30,23 @@ namespace PelvaTor.Features.Transactions
                     _costCenters.Add(costCenter);
                 }
             }
-            foreach (var dr in drMethods)
+            while (drMethods.Count > 0)
             {
-                List<CostCenterMethod> costCenterMethods = new List<CostCenterMethod>();
-                foreach (TzDataRow dr_Method in (dr.Tag as TzDataRow[]))
+                var ready = drMethods.Where(d => (d.Tag as TzDataRow[]).All(m => !drMethods.Any(o => o.ID == m[TzCostCenterMethodFilter.iFID_Kost2].IntValue))).ToList();
+                if (ready.Count == 0)
+                    ready = drMethods.ToList();
+                drMethods = drMethods.Except(ready).ToList();
+                foreach (var dr in ready)
                 {
-                    var costCenterMethod = new CostCenterMethod(this[dr_Method[TzCostCenterMethodFilter.iFID_Kost2].IntValue], dr_Method[TzCostCenterMethodFilter.fProzent1].DecimalValue);
-                    costCenterMethods.Add(costCenterMethod);
+                    List<CostCenterMethod> costCenterMethods = new List<CostCenterMethod>();
+                    foreach (TzDataRow dr_Method in (dr.Tag as TzDataRow[]))
+                    {
+                        var costCenterMethod = new CostCenterMethod(this[dr_Method[TzCostCenterMethodFilter.iFID_Kost2].IntValue], dr_Method[TzCostCenterMethodFilter.fProzent1].DecimalValue);
+                        costCenterMethods.Add(costCenterMethod);
+                    }
+                    var costCenter = new CostCenter(dr, costCenterMethods.ToArray());
+                    _costCenters.Add(costCenter);
                 }
-                var costCenter = new CostCenter(dr, costCenterMethods.ToArray());
-                _costCenters.Add(costCenter);
             }
         }
         public CostCenter FindById(int costCenterFID) => _costCenters.Where(cc => cc.DataRow.ID == costCenterFID).FirstOrDefault();

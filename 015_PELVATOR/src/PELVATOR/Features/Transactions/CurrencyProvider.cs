@@ -16,7 +16,7 @@ namespace PelvaTor.Features.Transactions
         {
             foreach (var dr in new TzDataTable(dt_Currency).Rows)
             {
-                var currency = new Currency(new TzDataRow(TzTable.FRNCurrency) { ID = dr.ID });
+                var currency = new Currency(dr);
                 Add(currency);
             }
             foreach (var dr in new TzDataTable(dt_CurrencyRate).Rows)

@@ -43,7 +43,10 @@ namespace PelvaTor
             invoiceData.partyFID = -1;
             invoiceData.payMethodFID = -1;
             invoiceData.partyNum = -1;
-            invoiceData.Amount = Amount.GetValueOrDefault();
+            if (Amount.HasValue)
+            {
+                invoiceData.Amount = Amount.Value;
+            }
             invoiceData.Currency = CurrencyCode;
             invoiceData.paymentType = PaymentType;
             invoiceData.PayslipCode = ReferenceNum;

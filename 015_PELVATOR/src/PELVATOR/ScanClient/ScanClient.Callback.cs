@@ -27,8 +27,10 @@ namespace PelvaTor
             if (_dictArgs.Count > 0 && _service.State != CommunicationState.Faulted)
             {
                 _service?.Cancel();
-                foreach (var arg in _dictArgs.Values)
+                foreach (var key in _dictArgs.Keys)
                 {
+                    if (!_dictArgs.TryRemove(key, out var arg))
+                        continue;
                     arg.State = OCRState.Cancelled;
                     ScanCompleted?.Invoke(arg);
                 }
@@ -212,7 +214,11 @@ namespace PelvaTor
                     if (openDelay > 0)
                     {
                         if (!manualResetMutex.WaitOne(100))
+                        {
+                            if (exception == null && stopwatch.Elapsed.TotalSeconds > openDelay)
+                                exception = new TimeoutException("Scan service did not signal readiness in time");
                             continue;
+                        }
                     }
 
                     var service = new ScanServiceContractClient(new InstanceContext(this), binding, new EndpointAddress(new Uri($"net.pipe://localhost/BelviTor" + (string.IsNullOrEmpty(_scanId) ? "" : $"/{_scanId}"))));

@@ -32,8 +32,10 @@ namespace PelvaTor
             if (_dictArgs.Count > 0 && (_localService != null || _service.State != CommunicationState.Faulted))
             {
                 if (_localService != null) _localService.Cancel(null); else _service?.Cancel();
-                foreach(var arg in _dictArgs.Values)
+                foreach(var key in _dictArgs.Keys)
                 {
+                    if (!_dictArgs.TryRemove(key, out var arg))
+                        continue;
                     arg.State = OCRState.Cancelled;
                     ScanCompleted?.Invoke(arg);
                 }
@@ -225,7 +227,11 @@ namespace PelvaTor
                     if (openDelay > 0)
                     {
                         if (!manualResetMutex.WaitOne(100))
+                        {
+                            if (stopwatch.Elapsed.TotalSeconds > openDelay)
+                                exception = new TimeoutException("Scan service did not signal readiness.");
                             continue;
+                        }
                     }
 
                     var service = new ScanServiceContractClient(new InstanceContext(this), binding, new EndpointAddress(new Uri($"net.pipe://localhost/BelviTor" + (string.IsNullOrEmpty(_scanId) ? "" : $"/{_scanId}"))));

@@ -82,6 +82,7 @@ namespace PelvaTor
                         pnl_DateTime.BringToFront();
                         break;
                 }
+                tab_Control_SelectedIndexChanged(this, EventArgs.Empty);
             }
         }
 

@@ -301,7 +301,7 @@ namespace PelvaTor
             this.be_Credit.DataTable = dtAcc;
             this.be_Credit.SelectedDataID = drDefault[TzIsDefaultFilter.PaymentCreditAccountFID].IntValue;
             this.be_Fee.DataTable = dtAcc;
-            this.be_Fee.SelectedID = drDefault[TzIsDefaultFilter.ChargeCreditAccountFID].IntValue;
+            this.be_Fee.SelectedDataID = drDefault[TzIsDefaultFilter.ChargeCreditAccountFID].IntValue;
             this.be_CamtKasse.DataTable = dtAcc;
             this.be_CamtKasse.SelectedDataID = drDefault[TzIsDefaultFilter.CamtKasseAccountFID].IntValue;
             this.be_CamtCost.DataTable = dtAcc;

@@ -238,7 +238,7 @@ namespace PelvaTor
 
         private void grid_SizeChanged(object sender, EventArgs e)
         {
-            if(m_ResizeActive && PreviewVisible)
+            if(m_ResizeActive && PreviewVisible && Height > 0)
                 m_GridRatio = grid.Height * 100 / Height;
         }
 

@@ -329,7 +329,7 @@ namespace PelvaTor.Action.FCRFormulas {
 					else {
 						int pos = overNode.Index;
 						if(isOverLowerPart) pos++;
-						if(isOverLowerPart && sourceNode.Index < overNode.Index) pos--;
+						if(sourceNode.Index < overNode.Index) pos--;
 						position = pos;
 					}
 
@@ -347,7 +347,7 @@ namespace PelvaTor.Action.FCRFormulas {
 								}
 								int n = 0;
 								foreach(TreeNode node in sourceNode.Parent.Nodes) {
-									((TzFRTreeDataRow)node.Tag)[TzFRTreeFilter.Position].Value = n;
+									if(node.Tag != null) ((TzFRTreeDataRow)node.Tag)[TzFRTreeFilter.Position].Value = n;
 									n++;
 								}
 							}

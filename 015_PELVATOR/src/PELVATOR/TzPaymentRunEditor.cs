@@ -374,6 +374,7 @@ namespace PelvaTor
                     }
                     dg_Proposal.EndUpdate();
                     dg_Invoices.EndUpdate();
+                    IsInstantPayment = instant;
                     return;
                 }
                 FillInvoices(dt_Invoices);
@@ -559,6 +560,7 @@ namespace PelvaTor
                         int currencyFID = be_BankAccount.SelectedItem == null ? AllInvoicesInProposalSameCurrency() : BankAccountCurrencyFID;
                         rateFC = ht_Currencies[currencyFID];
                         unitFC = ht_CurrenciesUnit[currencyFID];
+                        amountFC = TzFormat.CalcAmount(de_Fee.DecimalValue, rateFC, unitFC, false);
                     }
                     row["fee"] = amountFC;
                 }
@@ -1944,6 +1946,7 @@ namespace PelvaTor
 
             if (isExFee && (exRate || !chb_ExchangeRate.Visible))
             {
+                de_Fee.DecimalValue = fee;
                 _fromAmount = false;
             }
             else

@@ -138,5 +138,72 @@ namespace Obbenix.Tests.Client
 				Assert.NotEqual(bankNodeID, Convert.ToInt32(cmd.ExecuteScalar()));
 			}
 		}
+
+		[Fact]
+		public void AnAccountWithABalanceStaysWhenTheUserDeclinesToDeleteIt()
+		{
+			Guid clientGuid;
+			int clientID, cashNodeID;
+			using (Connection c = fixture.Connect())
+			{
+				using (TzQuery answer = c.Login("TopUser", string.Empty))
+					Assert.Equal(TzCommandError.OK, answer.Result);
+				clientGuid = TzBooksTests.NewClient(c, TzBooksTests.NewClientQuery("Kontenloeschung AG", "KL1", new DateTime(2026, 1, 1)), out clientID);
+			}
+			using (var db = fixture.OpenDatabase())
+			{
+				var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
+				var coa = new TzDBManager(info, TzTable.COA);
+				coa.DataRow[TzCOAFilter.clientFID].Value = clientID;
+				coa.DataRow[TzCOAFilter.name].Value = "KMU";
+				coa.DataRow[TzCOAFilter.isMaster].Value = true;
+				Assert.True(coa.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+				var view = new TzDBManager(info, TzTable.COAView);
+				view.DataRow[TzCOAViewFilter.coaFID].Value = coa.DataRow.ID;
+				view.DataRow[TzCOAViewFilter.name].Value = "Standard";
+				Assert.True(view.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+				var area = new TzDBManager(info, TzTable.AccountArea);
+				area.DataRow[TzAccountAreaFilter.clientFID].Value = clientID;
+				area.DataRow[TzAccountAreaFilter.name].Value = "Bilanz";
+				area.DataRow[TzAccountAreaFilter.balanceOrNominal].Value = true;
+				Assert.True(area.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+				cashNodeID = InsertAccountNode(info, coa.DataRow.ID, area.DataRow.ID, 0, "1000", "Kasse");
+			}
+
+			using (Form form = new Form())
+			using (TzClient client = ImportIntoClientTests.Login(fixture))
+			using (var dvManager = new TzCOATreeViewDVManager())
+			using (Timer closer = new Timer { Interval = 100 })
+			{
+				Assert.Equal(TzCommandError.OK, client.LoadClients());
+				Assert.Equal(TzCommandError.OK, client.SetGlobalClient(client.Clients.Single(c => c.GUID == clientGuid)));
+				TzCOATreeView tree = new TzCOATreeView { Dock = DockStyle.Fill, DataViewManager = dvManager };
+				form.Controls.Add(tree);
+				form.Controls.Add(tree.COATree);
+				form.Show();
+				Assert.Equal(TzCommandError.OK, tree.GetData());
+				tree.SelectedNode = tree.FindTreeNode(cashNodeID);
+				// die Kasse hat einen Saldo: der Baum fragt dazu ein zweites Mal
+				((TreeItem)tree.SelectedNode.Tag).Info[TzCOATreeViewFrnFilter.Balance].Value = 100m;
+
+				// der Benutzer bricht "Löschen?" ab und bestätigt jede weitere Frage
+				var asked = new System.Collections.Generic.List<Form>();
+				closer.Tick += (s, e) =>
+				{
+					foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && !asked.Contains(f)).ToList())
+					{
+						asked.Add(dialog);
+						dialog.DialogResult = asked.Count == 1 ? DialogResult.Cancel : DialogResult.OK;
+					}
+				};
+				closer.Start();
+				tree.cmTree_Delete(null, EventArgs.Empty);
+				closer.Stop();
+				Assert.Single(asked);
+				Assert.NotNull(tree.FindTreeNode(cashNodeID));
+			}
+			using (var db = fixture.OpenDatabase())
+				Assert.Equal(1, Convert.ToInt32(Obbenix.Tests.SqlServer.SqlStandInFixture.Exec(db, "SELECT COUNT(*) FROM [COATreeView] WHERE [coaTreeViewID] = " + cashNodeID)));
+		}
 	}
 }

@@ -1584,7 +1584,7 @@ namespace PelvaTor
 						MessageBoxIcon.Question);
 				}
 				
-				if (item.Info[TzCOATreeViewFilter.Type].IntValue == 1) {
+				if (result == DialogResult.OK && item.Info[TzCOATreeViewFilter.Type].IntValue == 1) {
 					if ((item.Info[TzCOATreeViewFrnFilter.BalancePY].DecimalValue != 0) || 
 						(item.Info[TzCOATreeViewFrnFilter.Balance].DecimalValue != 0)) {
 						result			= MessageBox.Show(this, 
@@ -3510,8 +3510,9 @@ namespace PelvaTor
             base.OnLoad(args);
 
             // Workaround For #53463
-            this.Height += this.Height; 
-            this.Height -= this.Height; 
+            int height = this.Height;
+            this.Height += height; 
+            this.Height -= height; 
         }
 
 
@@ -3583,11 +3584,11 @@ namespace PelvaTor
 				}
 				case Keys.Apps:	// ContextMenu
 				{
-					if (Tree.Focused)
+					if (Tree.Focused && SelectedNode != null)
 					{
 						Point point		= Tree.PointToScreen(SelectedNode.Bounds.Location);
 						point.Offset(0, SelectedNode.Bounds.Height);
-						this.ContextMenuStrip.Show(point);
+						m_TreeMenu.Show(point);
 						return true;
 					}
 					break;

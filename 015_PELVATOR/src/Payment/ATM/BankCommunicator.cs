@@ -172,7 +172,7 @@ namespace SelviRel
 
     public static async Task<BankConnectionSettings> GetBankConnectionSettingsAsync(int bankConnectionSettingsID, Control owner, TzClientManager manager, bool handlePasswordExceptions = true, CancellationToken cancellationToken = default(CancellationToken))
     {
-      return (await RequestBankConnectionSettingsAsync(bankConnectionSettingsID, owner, manager, handlePasswordExceptions, cancellationToken)).FirstOrDefault();
+      return (await RequestBankConnectionSettingsAsync(bankConnectionSettingsID, owner, manager, handlePasswordExceptions, cancellationToken))?.FirstOrDefault();
     }
 
     private static async Task<List<BankConnectionSettings>> RequestBankConnectionSettingsAsync(int bankConnectionSettingsID, Control owner, TzClientManager manager, bool handlePasswordExceptions = true, CancellationToken cancellationToken = default(CancellationToken))

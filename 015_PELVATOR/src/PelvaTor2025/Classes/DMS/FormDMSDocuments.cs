@@ -164,7 +164,7 @@ namespace PelvaTor
                                                         if (!await doc.GetDocumentAsync(_documentRetreiver))
                                                             return;
 
-                                                        if (isDisposed || dmsGrid.SelectedRow != row)
+                                                        if (IsDisposed || dmsGrid.SelectedRow != row)
                                                             return;
 
                                                         imageViewer.LoadFile(doc.FilePath);

@@ -95,7 +95,7 @@ namespace Obbenix.Core.Migration.Sesam.DataRetreivers
 
             foreach (TzDataRow item in dtVat.Rows)
             {
-                string vatCode = item[TzVATFilter.VATCode].StringValue;
+                string vatCode = item[TzVATFilter.VATCode].StringTrimValue;
 
                 if (!vatDictionary.TryGetValue(vatCode, out Vat vat))
                 {

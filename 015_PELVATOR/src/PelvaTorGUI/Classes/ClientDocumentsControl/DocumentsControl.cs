@@ -75,10 +75,12 @@ namespace PelvaTor.Controls.ClientDocumentsControl
             gridDocuments.ConfirmDelete = false;
             gridDocuments.BeforeRowsDeleted += async (args, rows) =>
             {
+                args.Cancel = true;
                 int index = gridDocuments.Rows.IndexOf(rows[0]) - 1;
                 if(await _uiDocumentService.DeleteDocuments(rows?.Select(row => row.Tag as T).ToArray(), true, null, text => ProgressStatus(text), _cancellationToken))
                 {
                     rowIndex = index;
+                    LoadDocuments();
                 }
                 else
                 {

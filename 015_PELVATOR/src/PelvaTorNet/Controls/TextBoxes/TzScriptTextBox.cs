@@ -239,7 +239,7 @@ namespace PelvaTor.Controls
             isItemsDroppedDownNow = (SelectionStart <= 0) ||
                                   ((Text[SelectionStart - 1] != '['));
             if (isItemsDroppedDownNow)
-                for (int i = SelectionStart - 1; i > 0; i--)
+                for (int i = SelectionStart - 1; i >= 0; i--)
                     if (Text[i] == ']')
                         break;
                     else if (Text[i] == '[')

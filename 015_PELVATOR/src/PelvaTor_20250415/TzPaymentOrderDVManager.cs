@@ -125,7 +125,6 @@ namespace PelvaTor
                 if (le.IndexOf(r.Guid) != -1)
                 {
                     rows.Add(gr);
-                    break;
                 }
             }
             return rows;
@@ -339,8 +338,12 @@ namespace PelvaTor
         {
             if (Grid.SelectedRow != null)
             {
-                var row = Grid.SelectedRow.Tag as TzDataRow;
-                List<Guid> guids = new List<Guid> { (Guid)row?[TzPaymentOrderFilter.Guid].GuidValue };
+                List<Guid> guids = new List<Guid>();
+                foreach (TzRow selected in Grid.SelectedRows)
+                {
+                    var row = selected.Tag as TzDataRow;
+                    guids.Add((Guid)row?[TzPaymentOrderFilter.Guid].GuidValue);
+                }
                 await BankCommunicatorForm.SyncOrders(guids, Grid);
             }
         }

@@ -76,7 +76,8 @@ namespace PelvaTor
             get { return Settings.isModified; }
             set
             {
-                Settings.isModified = value;
+                if (Settings != null)
+                    Settings.isModified = value;
                 tbtn_Save.Visible = value;
             }
         }

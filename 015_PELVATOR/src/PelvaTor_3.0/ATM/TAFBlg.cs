@@ -26,7 +26,7 @@ namespace ATM
             string invoiceNumber = null;
             int Pos = 0;
             int iLastIndBk = 0;
-            int iLastTxBk = 0;
+            int iLastTxBk = -1;
 
             int iChildObjectCount = childObjects.Count;
             int indBkObject = 0;
@@ -38,6 +38,7 @@ namespace ATM
                 {
                     _childObjects.Add(bk);
                     int destinationArrayIndex = bk[TAFBkEnum.TIdx].IntValue - 1;
+                    int counterArrayIndex = bk[TAFBkEnum.CIdx].IntValue - 1;
                     if (destinationArrayIndex > indBkObject)
                     {
                         bk = (TAFBkObject)childObjects[destinationArrayIndex];
@@ -46,7 +47,7 @@ namespace ATM
                             _childObjects.Add(bk);
                         }
                     }
-                    destinationArrayIndex = bk[TAFBkEnum.CIdx].IntValue - 1;
+                    destinationArrayIndex = counterArrayIndex;
                     if (destinationArrayIndex > indBkObject)
                     {
                         bk = (TAFBkObject)childObjects[destinationArrayIndex];

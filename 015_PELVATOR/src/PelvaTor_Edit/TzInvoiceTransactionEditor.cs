@@ -78,7 +78,7 @@ namespace PelvaTor
                 if (p[posting_Text].StringTrimValue == string.Empty)
                 {
                     isPostingEmpty = true;
-                    break;
+                    continue;
                 }
             }
             if ((TzClient.ClientConfig.isTransactionTextMandatory) && (isPostingEmpty))

@@ -326,6 +326,7 @@ namespace PelvaTor {
                 bool dialogResult = _partyForm.DialogResult == DialogResult.OK;
                 doneHandler?.Invoke(_partyForm);
                 _partyForm = null;
+                this._selectNewData = false;
                 if(_autoCloseForm && dialogResult) {
                     _form?.ToCloseForm(false);
                 }

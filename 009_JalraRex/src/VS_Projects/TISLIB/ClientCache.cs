@@ -447,6 +447,7 @@ namespace JalraRex
 			{
 				foreach (TzDataRow row in this._listVATPeriods.Where(item => hash.Contains(item.ID)).ToArray())
 					this._listVATPeriods.Remove(row);
+				this.SetDateFrom();
 			}
 		}
 

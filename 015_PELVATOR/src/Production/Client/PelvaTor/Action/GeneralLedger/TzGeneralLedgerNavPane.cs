@@ -421,14 +421,21 @@ namespace PelvaTor.Action.GeneralLedger
             && this.client.SaR.Access(TzAccessArea.ExtraFunctionsOCRImport))
         {
           Task<OCREventArg> ocr = client.ScanDocument(supportfiles[0], new CancellationToken());
-          if (ocr.IsCompleted)
+          TaskScheduler uiScheduler = TaskScheduler.FromCurrentSynchronizationContext();
+          form.GetTransactionCallback = f =>
           {
-            form.GetTransactionCallback = f =>
-            {
-              OCREventArg args = ocr.Result;
-              f.TransactionEditor.SetAmountAndDate(args.Invoice?.Amount, args.Invoice?.InvoiceDate);
-            };
-          }
+            // nur für diese Buchung, nicht für die nächsten des Fensters
+            f.GetTransactionCallback = null;
+            ocr.ContinueWith(
+              t =>
+              {
+                OCREventArg args = t.Result;
+                f.TransactionEditor.SetAmountAndDate(args.Invoice?.Amount, args.Invoice?.InvoiceDate);
+              },
+              CancellationToken.None,
+              TaskContinuationOptions.OnlyOnRanToCompletion,
+              uiScheduler);
+          };
         }
 
         var scanDoc = TzLicenseManager.IsLicensed(TzLicenseItemType.DMS_Import) || TzLicenseManager.IsLicensed(TzLicenseItemType.DMS_Works) ? supportfiles[0] : null;

@@ -109,10 +109,12 @@ namespace PelvaTor
                 c = new PelvaTor.Classes.BC.EBICS.PrintLetter.PrintPublicKeyControl(key, caption);
             }
 
-            this.Height = this.panelHeader.Height + c.Height + this.panelFooter.Height;
+            var top = 0;
+            foreach (Control k in panelPubKeys.Controls) top = Math.Max(top, k.Bottom);
+            this.Height = this.panelHeader.Height + top + c.Height + this.panelFooter.Height;
             panelPubKeys.Controls.Add(c);
-            c.Dock = DockStyle.Fill;
-            c.Top = PublicKeys.Count * panelPubKeys.Height;
+            c.Dock = DockStyle.None;
+            c.Top = top;
             c.Width = panelPubKeys.Width - 4;
             PublicKeys.Add(key);
         }

@@ -80,6 +80,36 @@ namespace Obbenix.Tests.Client
 				Assert.Equal(Environment.OSVersion.VersionString, request.CustomFields.Single(f => f.Id == 22544072).Value);
 			}
 		}
+
+		/// <summary>Lehnt Zendesk die Anfrage ab (ohne Betreff), meldet das Fenster den Fehler und bleibt offen.</summary>
+		[Fact]
+		public void RequestRefusedByZendeskIsReportedAndTheFormStaysOpen()
+		{
+			using var ui = new ThreadUiContext();
+			using (var form = new TzForm_ZendeskRequest((ZendeskApi_v2.Models.Requests.Request)null))
+			using (var closer = new Timer { Interval = 100 })
+			{
+				int messages = 0;
+				closer.Tick += (s, e) =>
+				{
+					foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+					{
+						messages++;
+						box.Close();
+					}
+				};
+				Field<TextBox>(form, "tb_eMail").Text = "anna@example.ch";
+				form.Show();
+				PumpUntil(() => !Field<ToolStripProgressBar>(form, "progress").Visible);
+
+				Field<TextBox>(form, "tb_Comment").Text = "Konto 1020 zeigt einen falschen Saldo";
+				closer.Start();
+				Field<Button>(form, "btn_OK").PerformClick();
+				PumpUntil(() => form.DialogResult == DialogResult.OK || messages > 0);
+				Assert.Equal(DialogResult.None, form.DialogResult);
+				Assert.Equal(1, messages);
+			}
+		}
 			[Fact]
 		public void CommentAddedInTheEditFormIsShownWithTheFirstOne()
 		{

@@ -264,6 +264,13 @@ namespace SelteVo
 
       if (workType == TzWorkType.CreateNewRequest)
       {
+        if (e.Error != null)
+        {
+          progress.Visible = false;
+          workType = TzWorkType.None;
+          MessageBox.Show(e.Error.Message, this.Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+          return;
+        }
         DialogResult = DialogResult.OK;
         return;
       }

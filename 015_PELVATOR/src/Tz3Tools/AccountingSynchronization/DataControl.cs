@@ -65,7 +65,10 @@ namespace AccountingSynchronization
             base.OnResize(e);
             foreach (var page in TabPages)
             {
-                (((TabPage)page).Controls[0] as BindingGrid).AutoResizeColumns();
+                if (((TabPage)page).Controls.Count > 0)
+                {
+                    (((TabPage)page).Controls[0] as BindingGrid).AutoResizeColumns();
+                }
             }
         }
     }

@@ -67,6 +67,7 @@ namespace PelvaTor
 		private void btn_Disable_Click(object sender, System.EventArgs e)
 		{
 			chb_DockGroup.Checked = false;
+			chb_Date.Checked = false;
 		}
 
 		private void chb_Date_CheckedChanged(object sender, System.EventArgs e)

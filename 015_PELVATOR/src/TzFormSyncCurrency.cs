@@ -243,6 +243,10 @@ namespace IxtaVik
 				}
 				SetProcessState(100);
 			}
+			catch (Exception ex)
+			{
+				MessageBox.Show(TzClient.MainForm, ex.Message, TzLocalization.CreateToolTipText(301106, "Exchange Rate Synchronisation"), MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
 			finally
 			{
 				Close();

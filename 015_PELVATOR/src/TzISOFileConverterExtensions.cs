@@ -24,8 +24,8 @@ namespace IxtaVik
 				}
 				if (!converter.ISOValues.Contains(isoCode))
 				{
-					wrongISO.Add(isoCode, converter.Import(isoCode, DateTime.MinValue));
-					checkISO.Add(isoCode, converter.Import(isoCode, DateTime.MinValue));
+					wrongISO[isoCode] = converter.Import(isoCode, DateTime.MinValue);
+					checkISO[isoCode] = converter.Import(isoCode, DateTime.MinValue);
 				}
 				else
 				{

@@ -29,6 +29,7 @@ namespace Obbenix.Tests.Client
 			countries.Columns.Add("name");
 			countries.Rows.Add("CH", "Schweiz");
 			countries.Rows.Add("SW", "Swasiland");
+			countries.Rows.Add("SW", "Eswatini"); // derselbe ungültige Code in einer zweiten Zeile
 			// ohne Fenster fragt CheckISOTable nicht: nur die ungültigen Codes, ohne Regel keine Umsetzung
 			Dictionary<string, string> wrong = converter.CheckISOTable(countries, null);
 			Assert.Equal(new[] { "SW" }, wrong.Keys);

@@ -865,7 +865,7 @@ namespace MivaVan
 						group[TzLocTreeItemFilter.START_NUM].Value		= -1;
 						group[TzLocTreeItemFilter.GROUP_START_NUM].Value= config.startNum;
 						group[TzLocTreeItemFilter.GROUP_STOP_NUM].Value	= config.stopNum;
-						group[TzLocTreeItemFilter.IS_GROUP].Value		= false;
+						group[TzLocTreeItemFilter.IS_GROUP].Value		= true;
 						group[TzLocTreeItemFilter.OPEN].Value			= true;
 						group[TzLocTreeItemFilter.EDIT_DATE].Value		= DateTime.Today;
 						dlg.DataRowGroup = group;

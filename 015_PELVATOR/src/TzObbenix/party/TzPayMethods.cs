@@ -140,13 +140,11 @@ namespace PelvaTor
 				if (this.grid_PayMethod.RowNew.IsSelected)
 				{
 					if (MessageBox.Show(this, TzLocalization.CreateText(29304, "Do you want to save the new transaction method?"),
-						TzLocalization.CreateText(29303, "Save transaction methods"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+						TzLocalization.CreateText(29303, "Save transaction methods"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 					{
-            this.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            return;
+            this.grid_PayMethod.RaiseNewRow();
           }
           
-          this.grid_PayMethod.RaiseNewRow();
 				}
 
 				err = this.grid_PayMethod.SavePayMethods(out this.dt_PayMethods);

@@ -518,6 +518,7 @@ namespace PelvaTor
 						generateRecurrentOptionsForm.Options.SetExecutionDate(this.client.FiscalYear);
 						if (generateRecurrentOptionsForm.ShowDialog(this) != DialogResult.OK)
 						{
+							base.OnSaveTransaction(readQuery);
 							return;
 						}
 						dailyRounding = generateRecurrentOptionsForm.Options.DailyRounding;

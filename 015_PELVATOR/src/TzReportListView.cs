@@ -817,6 +817,8 @@ namespace PelvaTor
 
         private void mi_Delete_Click(object sender, EventArgs e)
         {
+            if (this.readOnly)
+                return;
             ListViewItem[] items = new ListViewItem[this.SelectedItems.Count];
 
             this.SelectedItems.CopyTo(items, 0);

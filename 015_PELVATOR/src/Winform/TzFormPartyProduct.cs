@@ -226,7 +226,7 @@ namespace PelvaTor
 				return;
 			object value = columnName == "account" ? (object)gcb_Account.Text : null;
 			if (columnName == "productCode")
-				return;
+				value = row["productCode"].Value;
 			args.Cancel = !SaveRow(row, columnName, value);
 		}
 

@@ -59,7 +59,8 @@ namespace PelvaTor {
         tb_PartyCountry.Text = companySettings?.Address?.AddressInformation?.Country;
         if (string.IsNullOrEmpty(tb_PartyCountry.Text)) {
           TzCountryDataRow countryRow = ce_PartyCountry.SelectedItem as TzCountryDataRow;
-          tb_PartyCountry.Text = (string)countryRow[3];
+          if (countryRow != null)
+            tb_PartyCountry.Text = (string)countryRow[3];
         } // if
 
         cb_PartyCity.Text    = companySettings?.Address?.AddressInformation?.Town;

@@ -155,6 +155,7 @@ namespace PelvaTor.Forms
         private async void tb_Company_TextChanged(object sender, EventArgs e)
         {
             if (_lockControls.Locked) return;
+            CancelSearch();
             var text = tb_Company.Text.Trim();
             await SearchCompany(null, text, false);
         }
@@ -215,6 +216,7 @@ namespace PelvaTor.Forms
 
         private async Task SearchCompany(CompanyDescription company, string name, bool showMessage)
         {
+            var token = _cancellationToken;
             _lockControls.Lock();
             try
             {
@@ -224,10 +226,17 @@ namespace PelvaTor.Forms
                     tb_Company.Text = name;
                     tb_Company.Focus();
                 }
+            }
+            finally
+            {
+                _lockControls.Unlock();
+            }
+            try
+            {
                 IEnumerable<CompanyDescription> companies = null;
                 if (!string.IsNullOrEmpty(name) && name.Length >= 5)
-                    companies = await MelroVikManager.GetCompanyByNameOrUID(name, showMessage, _cancellationToken, this);
-                if (isDisposed) return;
+                    companies = await MelroVikManager.GetCompanyByNameOrUID(name, showMessage, token, this);
+                if (isDisposed || token.IsCancellationRequested) return;
                 if (companies == null) companies = new CompanyDescription[0];
                 _companies = companies.ToArray();
                 FillGrid(_companies);
@@ -237,10 +246,6 @@ namespace PelvaTor.Forms
             {
                 TzClient.LogException("FormSearchCompany.SearchCompany", ex);
                 if (showMessage && !IsDisposed) MessageBox.Show(this, ex.Message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Error);
-            }
-            finally
-            {
-                _lockControls.Unlock();
             }
         }
 

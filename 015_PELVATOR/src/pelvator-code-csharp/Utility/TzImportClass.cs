@@ -210,7 +210,7 @@ namespace PelvaTor
                             ht_propName_columnType.Add(text, TzColumnType.None);
                             propertiesHistory.Add(text, "Name");
                         }
-                        else if (!ht_propName_columnType.ContainsValue(TzColumnType.Code) || !propertiesHistory.ContainsValue("Name"))
+                        else if ((!ht_propName_columnType.ContainsValue(TzColumnType.Code) || !propertiesHistory.ContainsValue("Name")) && this.dt.Rows.Count > 0)
                         {
                             int count = this.dt.Rows.Count;
                             decimal percent_codes = 0m;
@@ -280,14 +280,6 @@ namespace PelvaTor
                 }
                 TzImportClass.isMonth = (columnNames___time_periods.Count >= num4);
             }
-            if (columnNames___time_periods.Count >= this.NeededColumnsCount_MonthQuarter - 1)
-            {
-                for (int i = 0; i < this.NeededColumnsCount_MonthQuarter && columnNames___time_periods.Count > 0; i++)
-                {
-                    ht_propName_columnType.Add(columnNames___time_periods[0], TzImportClass.isMonth ? TzColumnType.Month : TzColumnType.Quoter);
-                    columnNames___time_periods.RemoveAt(0);
-                }
-            }
             if (needAutoSetAutoDustributeAmounts)
             {
                 TzImportClass.toAutoDistributeAmounts = TzClient.ClientConfig.AutoDistributeBudgetAmounts;
@@ -295,6 +287,14 @@ namespace PelvaTor
             if (needAutoSetPeriodType | needAutoSetAutoDustributeAmounts)
             {
                 TzImportClass.ReCalcPossibleColumnTypes();
+            }
+            if (columnNames___time_periods.Count >= this.NeededColumnsCount_MonthQuarter - 1)
+            {
+                for (int i = 0; i < this.NeededColumnsCount_MonthQuarter && columnNames___time_periods.Count > 0; i++)
+                {
+                    ht_propName_columnType.Add(columnNames___time_periods[0], TzImportClass.isMonth ? TzColumnType.Month : TzColumnType.Quoter);
+                    columnNames___time_periods.RemoveAt(0);
+                }
             }
             this.ht_columnName_columnValue.Clear();
             int index = 1;

@@ -3827,7 +3827,7 @@ namespace PelvaTor
                     if (finalList != null && finalList.Sum == userPayAmount)
                         break;
 
-                    foreach (TzAmount amount in list_toPay[i].amounts)
+                    foreach (TzAmount amount in list_toPay[list[i]].amounts)
                     {
                         if (finalList != null && finalList.Sum == userPayAmount)
                             break;
@@ -3844,7 +3844,7 @@ namespace PelvaTor
                         }
                     }
                 }
-                foreach (TzAmount amount in list_toPay[i].amounts)
+                foreach (TzAmount amount in list_toPay[list[i]].amounts)
                 {
                     if (amount.MaxAmount <= userPayAmount)
                     {

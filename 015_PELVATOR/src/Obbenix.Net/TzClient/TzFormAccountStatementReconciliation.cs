@@ -458,7 +458,7 @@ namespace PelvaTor
                             postingList.PostingID = string.IsNullOrEmpty( transactionID )? td.EndToEndID : string.Empty;
                             postingList.TransactionID = transactionID;
                             if ( td.CreditDebitCode == CreditDebitCode.UNKW )
-                                postingList.IsDebit = td.CreditDebitCode == CreditDebitCode.CRDT;
+                                postingList.IsDebit = entry.CreditDebitCode == CreditDebitCode.DBIT;
                             else
                                 postingList.IsDebit = td.CreditDebitCode == CreditDebitCode.DBIT;
                         }

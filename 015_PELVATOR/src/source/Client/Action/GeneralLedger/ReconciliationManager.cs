@@ -577,7 +577,7 @@ namespace PelvaTor.Action.GeneralLedger {
                                 p.PostingID = string.IsNullOrEmpty(xid) ? td.EndToEndID : string.Empty;
                                 p.TransactionID = xid;
                                 if (td.CreditDebitCode == CreditDebitCode.notProvided) {
-                                    p.IsDebit = td.CreditDebitCode == CreditDebitCode.creditor;
+                                    p.IsDebit = e.CreditDebitCode == CreditDebitCode.debitor;
                                 }
                                 else {
                                     p.IsDebit = td.CreditDebitCode == CreditDebitCode.debitor;

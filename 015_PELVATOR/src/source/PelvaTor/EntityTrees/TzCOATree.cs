@@ -606,7 +606,7 @@ namespace PelvaTor
 
     private void RenameCOAHandler(Object sender, EventArgs args)
     {
-      SelectedNode.BeginEdit();
+      if (SelectedNode != null) SelectedNode.BeginEdit();
     }
 
     private void DeleteCOAHandler(Object sender, EventArgs args)
@@ -621,7 +621,7 @@ namespace PelvaTor
 
     private void RenameViewHandler(Object sender, EventArgs args)
     {
-      SelectedNode.BeginEdit();
+      if (SelectedNode != null) SelectedNode.BeginEdit();
     }
 
     private void DeleteViewHandler(Object sender, EventArgs args)

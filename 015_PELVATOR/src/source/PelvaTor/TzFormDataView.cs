@@ -136,6 +136,10 @@ namespace PelvaTor
 					}
 				}
 				m_reportPropertiesControl = value;
+				if (value != null && !tb_Properties.TabPages.Contains(tp_Report))
+				{
+					tb_Properties.TabPages.Insert(0, tp_Report);
+				}
 			}
 		}
 

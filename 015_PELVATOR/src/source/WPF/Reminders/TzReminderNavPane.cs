@@ -109,6 +109,8 @@ namespace PelvaTor
             {
                 this.Parent.SelectedLink = this.notConfirmedReminders;
                 refReportedItem.CriteriaField.SingleValue = false;
+                refNumberItem.CriteriaField.FirstValue = null;
+                refNumberItem.CriteriaField.LastValue = null;
                 
                 if (this.afterClientChanged)
                 {

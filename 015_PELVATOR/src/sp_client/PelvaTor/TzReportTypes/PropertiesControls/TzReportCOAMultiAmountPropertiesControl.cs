@@ -351,6 +351,12 @@ namespace PelvaTor
                 columnTypeName = "dateUntilJoker" + i;
                 dt.Columns.Add(columnTypeName, typeof(string));
                 row[columnTypeName] = value.DateToJoker;
+                columnTypeName = "dateFrom" + i;
+                dt.Columns.Add(columnTypeName, typeof(DateTime));
+                row[columnTypeName] = value.DateFrom;
+                columnTypeName = "dateUntil" + i;
+                dt.Columns.Add(columnTypeName, typeof(DateTime));
+                row[columnTypeName] = value.DateTo;
                 columnTypeName = "columnBalanceTitle" + i;
                 dt.Columns.Add(columnTypeName, typeof(string));
                 row[columnTypeName] = value.BalanceTitle;

@@ -144,6 +144,36 @@ namespace Obbenix.Tests.Client
 			}
 		}
 
+		/// <summary>
+		/// Fremdwährung mit Einheit 100 und MWST inklusive im Soll: die Buchung der Maske (Vorlage, Wechsel zur Sammelbuchung)
+		/// trägt die MWST in Fremdwährung pro Einheit umgerechnet und den Fremdwährungsbetrag netto wie den Betrag.
+		/// </summary>
+		[Fact]
+		public void ForeignVatOfAnInclusivePostingIsConvertedPerUnitAndTakenFromTheForeignAmount()
+		{
+			Guid clientGuid = NewClientWithTwoAccounts("Buchungsmaske Yen AG", "BM4");
+			using (TzClient client = new TzClient())
+			{
+				Login(client, clientGuid);
+				using (TzTransactionForm form = new TzTransactionForm())
+				{
+					Assert.True(form.GetTransaction(TzTransactionEditorType.SimpleTransaction, TzTransactionType.Simple, Guid.Empty));
+					TzTransactionEditor editor = form.TransactionEditor;
+					((RadioButton)editor.Controls.Find("rb_DebitVAT", true).Single()).Checked = true;
+					((RadioButton)editor.Controls.Find("rb_Inclusive", true).Single()).Checked = true;
+					((CurrencyUnitControl)editor.Controls.Find("unitControl", true).Single()).Unit = 100m;
+					((TzTextBox)editor.Controls.Find("edit_ExchangeRate", true).Single()).DecimalValue = 0.6m;
+					((TzTextBox)editor.Controls.Find("edit_FCAmount", true).Single()).DecimalValue = 10000m;
+					((TzTextBox)editor.Controls.Find("edit_Amount", true).Single()).DecimalValue = 60m;
+					((TzTextBox)editor.Controls.Find("edit_VATAmount", true).Single()).DecimalValue = 4.5m;
+					DradaVel.Posting debit = editor.Transaction.Postings.Single(p => p.IsDebit);
+					Assert.Equal(750m, debit.VatFcAmount);
+					Assert.Equal(9250m, debit.FcAmount);
+					form.CloseForm(true);
+				}
+			}
+		}
+
 		[Fact]
 		public void AnAccountCodeNotInTheChartOfAccountsPostsNothing()
 		{

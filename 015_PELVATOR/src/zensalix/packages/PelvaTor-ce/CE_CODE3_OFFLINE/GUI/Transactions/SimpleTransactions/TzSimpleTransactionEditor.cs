@@ -1302,9 +1302,12 @@ namespace PelvaTor
             {
                 debit.VatFID = be_VATCode.SelectedItem == null ? -1 : new IxtaVik.TzDataRow(be_VATCode.SelectedItem, false).ID;
                 debit.VatAmount = edit_VATAmount.DecimalValue;
-                debit.VatFcAmount = edit_VATAmount.DecimalValue / debit.ExchangeRate;
+                debit.VatFcAmount = debit.ExchangeRate == 0 ? 0 : IxtaVik.TzFormat.CalcFCAmount(edit_VATAmount.DecimalValue, debit.ExchangeRate, unitControl.Unit);
                 if (rb_Inclusive.Checked)
+                {
                     debit.Amount -= debit.VatAmount;
+                    debit.FcAmount -= debit.VatFcAmount;
+                }
 
                 debit[IxtaVik.TzPostingFrnFilter.VATCode].Value = be_VATCode.EditText;
             }
@@ -1329,9 +1332,12 @@ namespace PelvaTor
             {
                 credit.VatFID = be_VATCode.SelectedItem == null ? -1 : new IxtaVik.TzDataRow(be_VATCode.SelectedItem, false).ID;
                 credit.VatAmount = edit_VATAmount.DecimalValue;
-                credit.VatFcAmount = edit_VATAmount.DecimalValue / credit.ExchangeRate;
+                credit.VatFcAmount = credit.ExchangeRate == 0 ? 0 : IxtaVik.TzFormat.CalcFCAmount(edit_VATAmount.DecimalValue, credit.ExchangeRate, unitControl.Unit);
                 if (rb_Inclusive.Checked)
+                {
                     credit.Amount -= credit.VatAmount;
+                    credit.FcAmount -= credit.VatFcAmount;
+                }
 
                 credit[IxtaVik.TzPostingFrnFilter.VATCode].Value = be_VATCode.EditText;
             }
@@ -2016,6 +2022,7 @@ namespace PelvaTor
 
             edit_FCAmount.DecimalValue = fcAmount;
             edit_Amount.DecimalValue = amount;
+            edit_ExchangeRate.DecimalValue = exchangeRate;
 
             m_PostingCalculator.Bind();
 

@@ -245,6 +245,7 @@ namespace DradeRen
                 {
                     LogWriteLine(TzLocalization.CreateText(264035, "{0} :\tEXCEPTION:{x}{1}",
                         DateTime.Now.ToString(LogDateFormat), e.Message));
+                    err = e.Message;
                     return -1;
                 }
                 finally
@@ -347,6 +348,7 @@ namespace DradeRen
                 {
                     LogWriteLine(TzLocalization.CreateText(264035, "{0} :\tEXCEPTION:{x}{1}",
                         DateTime.Now.ToString(LogDateFormat), e.Message));
+                    err = e.Message;
                     return -1;
                 }
                 finally

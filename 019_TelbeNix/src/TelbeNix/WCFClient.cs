@@ -22,6 +22,7 @@ namespace TelbeNix
 		private void InitProxy()
 		{
 			errMessage = null;
+			isFaulted = false;
 			try
 			{
 				pipeFactor = new ChannelFactory<IWCFService>(
@@ -65,9 +66,18 @@ namespace TelbeNix
 
 		private bool CheckProxy(out string msg)
 		{
+			if (proxy != null &&
+				(isFaulted || ((ICommunicationObject)proxy).State == CommunicationState.Faulted))
+			{
+				DoneProxy();
+			}
 			if (proxy == null)
 			{
 				InitProxy();
+			}
+			else
+			{
+				errMessage = null;
 			}
 			msg = errMessage;
 			return (null == msg);

@@ -1113,6 +1113,9 @@ namespace TelneZa
 
                         if (res == TzCommandError.OK)
                         {
+                            if (File.Exists(filePath))
+                                File.Delete(filePath);
+
                             File.Move(rq.Attachments["report"].filePath, filePath);
                         }
                     }

@@ -97,6 +97,48 @@ namespace Obbenix.Tests.Api
             }
         }
 
+        [Fact]
+        public void ReportIsPrintedOverTheFileOfAnEarlierPrint()
+        {
+            // ein Bericht (Postleitzahlen) eines neuen Mandanten, angelegt wie im Test der Stammdatenberichte
+            string name = "SAPI Bericht " + Guid.NewGuid().ToString("N").Substring(0, 8);
+            Guid report;
+            var c = (JalraRex.TzNetClient)fixture.Server.CreateNetClient();
+            try
+            {
+                CommandSession.LoginTopUser(c);
+                int clientID = CommandSession.NewCurrentClient(c, TzBooksTests.NewClientQuery(name, "SB", new DateTime(2025, 1, 1)));
+                CommandSession.Open(c);
+                report = Jobs.VatReportTests.Report(c, clientID, TzReportType.MD_ZIP_CODE, "Postleitzahlen");
+                CommandSession.Done(c);
+            }
+            finally
+            {
+                c.Close();
+            }
+            // die Datei eines früheren Drucks liegt schon am Ziel
+            string file = System.IO.Path.GetTempFileName();
+            System.IO.File.WriteAllText(file, "früherer Druck");
+            IManager manager = new ManagerNoGUI();
+            try
+            {
+                string msg;
+                Assert.True(LoginAfterLock(manager, "127.0.0.1:" + fixture.Server.Port, out msg), msg);
+                IClient client = null;
+                foreach (IClient cl in manager.Clients)
+                    if (cl.Name == name) client = cl;
+                Assert.Equal(0, manager.SetGlobalClient(client));
+                Assert.Equal(0, manager.PrintReport(new Report { ID = report }, (int)combit.Reporting.LlExportTarget.Xml, file));
+                Assert.NotEqual("früherer Druck", System.IO.File.ReadAllText(file));
+                Assert.Equal(0, manager.Logout());
+            }
+            finally
+            {
+                ((IDisposable)manager).Dispose();
+                System.IO.File.Delete(file);
+            }
+        }
+
         /// <summary>
         /// Anmeldung als TopUser; solange der Server das Konto nach einem Fehlversuch kurz sperrt, erneut
         /// </summary>

@@ -755,6 +755,9 @@ namespace PelvaTor
                         {
                             var tableReport = readQuery.DS.Tables["Report"];
 
+                            if (File.Exists(filePath))
+                                File.Delete(filePath);
+
                             File.Move(readQuery.Attachments["report"].filePath, filePath);
                         }
                     }

@@ -310,6 +310,9 @@ namespace PelvaTor {
 						if (result == TzCommandError.OK) {
 							DataTable dtReport = readQuery.DS.Tables["Report"];
 							TzQueryAttachment attachement = readQuery.Attachments["report"];
+							if (File.Exists(filePath)) {
+								File.Delete(filePath);
+							}
 							File.Move(attachement.filePath, filePath);
 						}
 					}

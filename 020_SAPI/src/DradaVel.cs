@@ -558,7 +558,7 @@ namespace DradaVel
         int 
         PayInvoiceCustom
         (
-            [In, MarshalAs(UnmanagedType.SafeArray)]    
+            [In]    
             IInvoice invoice, 
             [In,MarshalAs(UnmanagedType.Currency)]        
             decimal payAmount, 

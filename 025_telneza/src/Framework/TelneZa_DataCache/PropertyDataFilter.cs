@@ -45,7 +45,7 @@ namespace TelneZa.DataCache
             {
                 var mExp = (MemberExpression)expression;
 
-                if (mExp.Expression.NodeType == ExpressionType.Constant)
+                if (mExp.Expression == null || mExp.Expression.NodeType == ExpressionType.Constant)
                 {
                     return Expression.Lambda(expression).Compile().DynamicInvoke();
                 }
@@ -72,6 +72,12 @@ namespace TelneZa.DataCache
 
         private bool Operation(object leftValue, ExpressionType expressionType, object rightValue)
         {
+            if (leftValue == null || rightValue == null)
+            {
+                if (expressionType == ExpressionType.Equal) return leftValue == rightValue;
+                if (expressionType == ExpressionType.NotEqual) return leftValue != rightValue;
+                return false;
+            }
             var leftComparable = leftValue as IComparable;
             var rightComparable = rightValue as IComparable;
             if (leftComparable == null || rightComparable == null)

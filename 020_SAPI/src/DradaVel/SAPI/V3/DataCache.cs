@@ -59,7 +59,7 @@ internal class PropertyDataFilter<TClass> : IDataFilter
         if (expression.NodeType == ExpressionType.MemberAccess)
         {
             MemberExpression memberExpr = (MemberExpression)expression;
-            if (memberExpr.Expression.NodeType == ExpressionType.Constant)
+            if (memberExpr.Expression == null || memberExpr.Expression.NodeType == ExpressionType.Constant)
             {
                 var l = Expression.Lambda(expression).Compile();
                 return l.DynamicInvoke();
@@ -86,6 +86,12 @@ internal class PropertyDataFilter<TClass> : IDataFilter
 
     private bool Operation(object leftValue, ExpressionType expressionType, object rightValue)
     {
+        if (leftValue == null || rightValue == null)
+        {
+            if (expressionType == ExpressionType.Equal) return leftValue == rightValue;
+            if (expressionType == ExpressionType.NotEqual) return leftValue != rightValue;
+            return false;
+        }
         IComparable left = leftValue as IComparable;
         IComparable right = rightValue as IComparable;
 

@@ -133,6 +133,7 @@ namespace TelneZa
 			this.Compare = null;
 			this.Nodes = new List<COATreeView>();
 			this.CounterDetails = new List<CounterDetail>();
+			_initCode = String.Empty;
 			base.Reset();
 		}
 

@@ -42,6 +42,7 @@ namespace DradaVel
       this.compare = null;
 			this.nodeList.Clear();
       details.Clear();
+      this._initCode = string.Empty;
     }
 
     public override string ToString()

@@ -47,6 +47,7 @@ namespace DradaVel
       compare = null;
       nodeList.Clear();
       details.Clear();
+      _initCode = string.Empty;
     }
     /// <summary>
     /// Returns the desposition.

@@ -50,7 +50,7 @@ internal class Cache : ICache
         {
             foreach (object r in (dict[keys[keys.Length - 1]] as System.Collections.IDictionary).Values)
             {
-                if (filter == null || (filter.IsEquals(r) && r is T))
+                if ((filter == null || filter.IsEquals(r)) && r is T)
                 {
                     result.Add((T)r);
                 }
@@ -173,7 +173,14 @@ internal class Cache : ICache
         var dict = GetLastDictionary(false, false, keys);
         if (dict != null && dict.TryGetValue(keys[keys.Length - 1], out object value))
         {
-            (value as Dictionary<IKey, object>).Clear();
+            if (value is Dictionary<IKey, object> d)
+            {
+                d.Clear();
+            }
+            else
+            {
+                dict.Remove(keys[keys.Length - 1]);
+            }
         }
     }
 }

@@ -1257,6 +1257,11 @@ namespace PelvaTor
 			finally
 			{
 				this.readQueryHandlerEvent.Set();
+				// eine Antwort, die nach dem letzten Blick in die leere Warteschlange kam, hat keinen Leser gestartet
+				if (this.isSystemProcessing && !this._queryQueue.IsEmpty && this.readQueryHandlerEvent.WaitOne(0, false))
+				{
+					ThreadPool.QueueUserWorkItem(new WaitCallback(this.ReadQueryHandler));
+				}
 			}
 		}
 

@@ -1104,6 +1104,10 @@ namespace JalveTo
 						{
 							query = queryQueue.Dequeue();
 						}
+						else
+						{
+							readQueryHandlerEvent.Set();
+						}
 					}
 					if (!isSystemProcessing || query == null)
 					{
@@ -1719,7 +1723,7 @@ namespace JalveTo
 					{
 						x509Certificate2Collection = TzTypesSettings.FindCertificate(CertThumbprint, StoreName.My, StoreLocation.CurrentUser);
 					}
-					sslStream.AuthenticateAsClient(serverCertName, x509Certificate2Collection, SslProtocols.Default, CheckCertRevocation);
+					sslStream.AuthenticateAsClient(serverCertName, x509Certificate2Collection, SslProtocols.Tls12, CheckCertRevocation);
 					isSSL = true;
 				}
 			}
@@ -3073,9 +3077,17 @@ namespace JalveTo
 				OnLogMessage("TzClientManager.Abort", "NOTHING");
 				return false;
 			}
-			if (!isAbortProcessing && !IsConnecting && Cmd == TzCommand.NoCommand)
+			if (!isAbortProcessing && !IsConnecting)
 			{
-				Interrupt();
+				if (Cmd == TzCommand.NoCommand)
+				{
+					Interrupt();
+				}
+				else
+				{
+					AbortCore();
+				}
+				return true;
 			}
 			return false;
 		}

@@ -52,5 +52,34 @@ namespace Obbenix.Tests.Client
 				first.DeleteReg();
 			}
 		}
+
+		/// <summary>Die Einstellungen der SAPI (DradaVel) unter einem eigenen Schlüssel</summary>
+		class ApiSettings : DradaVel.TzClientSettings
+		{
+			public override string REG_KEY
+			{
+				get { return @"Software\Obbenix Software\Obbenix Tests\API"; }
+			}
+		}
+
+		[Fact]
+		public void ApiSettingsOfTheMachineAreReadWhenTheUserHasNone()
+		{
+			ApiSettings machine = new ApiSettings { LoginName = "anna", ServerAddress = "srv-test:9100" };
+			try
+			{
+				machine.DeleteReg();
+				Assert.True(machine.Save(true));
+
+				ApiSettings user = new ApiSettings();
+				Assert.True(user.Load());
+				Assert.Equal("anna", user.LoginName);
+				Assert.Equal("srv-test:9100", user.ServerAddress);
+			}
+			finally
+			{
+				machine.DeleteReg();
+			}
+		}
 	}
 }

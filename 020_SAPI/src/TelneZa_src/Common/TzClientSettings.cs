@@ -496,7 +496,7 @@ namespace DradaVel
             bool isOk = false;
             try
             {
-                RegistryKey key = OpenKey(true, false);
+                RegistryKey key = RegistryKey.OpenBaseKey(RegistryHive.CurrentUser, RegistryView.Registry32).OpenSubKey(REG_KEY, true);
                 if (key != null)
                 {
                     GetValues(key);

@@ -614,7 +614,7 @@ namespace JalveTo
 						
 						list = dataViewManager.MapData(outQuery.DS.Tables[dataView.TableName]);
 						totalItems = list.Count;
-						if (!dataViewManager.GetType().IsSubclassOf(typeof(VirtualDataViewManager<TDataView, TClass>)))
+						if (itemsCount > 0 && !dataViewManager.GetType().IsSubclassOf(typeof(VirtualDataViewManager<TDataView, TClass>)))
 						{
 							list = list.Skip(startIndex).Take(itemsCount).ToList();
 						}

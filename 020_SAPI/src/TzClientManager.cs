@@ -472,6 +472,7 @@ namespace PelvaTor
                         }
                     }
                 }
+                var pendingVatPeriods = new List<VATPeriod>();
                 if (tableVatPeriod != null)
                 {
                     foreach (DataRow r in tableVatPeriod.Rows)
@@ -483,6 +484,11 @@ namespace PelvaTor
                         var id = vp[TzVATPeriodFilter.Client].IntValue;
                         if (id == -1)
                         {
+                            if (!_isVirtualID)
+                            {
+                                pendingVatPeriods.Add(vp);
+                                continue;
+                            }
                             id = this.client.ID;
                             vp[TzVATPeriodFilter.Client].Value = id;
                         }
@@ -523,6 +529,12 @@ namespace PelvaTor
                 {
                     client = row;
                     client.isCurrent = true;
+
+                    foreach (var vp in pendingVatPeriods)
+                    {
+                        vp[TzVATPeriodFilter.Client].Value = row.ID;
+                        row.VatPeriods.Add(vp);
+                    }
 
                     if (row.FiscalYears.Select(fy => fy.ID).ToHashSet().Contains(fiscalYearFID))
                     {

@@ -186,7 +186,7 @@ namespace DradaVel
         /// </summary>
         /// <returns></returns>
         [DispId(101)]
-        int FillBalances([In][MarshalAs(UnmanagedType.SafeArray)] IManager manager);
+        int FillBalances([In][MarshalAs(UnmanagedType.Interface)] IManager manager);
         /// <summary>
         /// Fill account interface with up to date balances
         /// </summary>

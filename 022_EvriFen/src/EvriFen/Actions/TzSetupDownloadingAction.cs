@@ -9,6 +9,7 @@ namespace EvriFen
     public class TzSetupDownloadingAction : TzUpdateAction
     {
         bool m_cleared = false;
+        HashSet<string> m_existingTargetEntries = null;
         
         public override TzUpdateMode Mode { get { return TzUpdateMode.SetupDownloading; } }
         protected override TzUpdateMode NextMode { get { return TzUpdateMode.None; } }
@@ -81,7 +82,10 @@ namespace EvriFen
             FolderBrowserDialog folderBrowserDialog = new FolderBrowserDialog();
             folderBrowserDialog.Description = TzLocalization.CreateText(275545, "Please select folder where setup files will be copied...");
             if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
+            {
                 TargetProviderSettings.Directory = folderBrowserDialog.SelectedPath;
+                m_existingTargetEntries = System.IO.Directory.Exists(TargetProviderSettings.Directory) ? new HashSet<string>(System.IO.Directory.GetFileSystemEntries(TargetProviderSettings.Directory), StringComparer.OrdinalIgnoreCase) : null;
+            }
             else
                 CancelAction();
             
@@ -101,7 +105,20 @@ namespace EvriFen
         public bool RemoveSetup()
         {
             CheckItemProcesses(TzItemActionKind.Remove);
-            TzUpdateManager.RemoveAllDirectoriesFromDir(TargetProvider, TargetProviderSettings.Directory, true /*RemoveCurrent*/);
+            if (m_existingTargetEntries == null)
+                TzUpdateManager.RemoveAllDirectoriesFromDir(TargetProvider, TargetProviderSettings.Directory, true /*RemoveCurrent*/);
+            else if (System.IO.Directory.Exists(TargetProviderSettings.Directory))
+            {
+                foreach (string entry in System.IO.Directory.GetFileSystemEntries(TargetProviderSettings.Directory))
+                {
+                    if (m_existingTargetEntries.Contains(entry))
+                        continue;
+                    if (System.IO.Directory.Exists(entry))
+                        System.IO.Directory.Delete(entry, true);
+                    else
+                        System.IO.File.Delete(entry);
+                }
+            }
             return true;
         }
     }

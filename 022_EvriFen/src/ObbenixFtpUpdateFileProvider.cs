@@ -54,7 +54,7 @@ namespace EvriFen
             this.password = password;
             this.server = server;
 
-            Uri uri = new Uri(ftpMask.Replace("[login]", "anonymous").Replace("[password]", this.password).Replace("[server]", this.server).Replace("[dir]", dir).Replace("[file]", string.Empty));
+            Uri uri = new Uri(ftpMask.Replace("[login]", "anonymous").Replace("[password]", Uri.EscapeDataString(this.password ?? string.Empty)).Replace("[server]", this.server).Replace("[dir]", dir).Replace("[file]", string.Empty));
 
             m_dir = dir;
 
@@ -91,6 +91,14 @@ namespace EvriFen
 
                         TzUpdateFtpProxySettings.LoadProxyPoperties();
                         
+                        if (ftpClient == null)
+                        {
+                            ftpClient = new ExFTPClient();
+                            ftpClient.ConnectMode = FTPConnectMode.PASV;
+                            ftpClient.ParsingCulture = new CultureInfo("en-US");
+                            ftpClient.DataEncoding = Encoding.Default;
+                        }
+
                         ftpClient.RemoteHost = server;
 
                         if (TzUpdateFtpProxySettings.UseProxy)
@@ -215,7 +223,7 @@ namespace EvriFen
         TzFileInfo[] ITzUpdateFileProvider.GetFileList()
         {
             ftpFileList.Clear();
-            if (!ftpClient.IsConnected)
+            if (ftpClient == null || !ftpClient.IsConnected)
             {
                 string message = null;
                 if (this.Connect(out message) == false)

@@ -745,7 +745,6 @@ namespace EvriFen
                     case TzUpdateState.Commit:
                         {
                             OnCommit();
-                            Next(NextMode);
                             break;
                         }
                     case TzUpdateState.Rollback:
@@ -754,7 +753,6 @@ namespace EvriFen
                             m_alreadyRolledBack = true;
                             OnRollback();
                             Disconnect();
-                            Next(PreviousMode);
                             break;
                         }
                 }
@@ -926,8 +924,8 @@ namespace EvriFen
                     if (process.HasExited)
                     {
                         processes.Remove(process);
+                        i--;
                     }
-                    i--;
                 }
             }
         }

@@ -66,8 +66,11 @@ namespace Com.Priterel.InfoShareService.Json
                     sb.Append( currChar);
                 }
             }
-            //After the loop there is always a byte left
-            bytes.Add(byte.Parse(sb.ToString(), NumberStyles.Integer, provider));
+            //After the loop there is always a byte left, unless the array is empty
+            if (sb.Length > 0)
+            {
+                bytes.Add(byte.Parse(sb.ToString(), NumberStyles.Integer, provider));
+            }
             return bytes.ToArray();
         }
 

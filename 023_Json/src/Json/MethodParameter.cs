@@ -100,7 +100,7 @@ namespace Com.Priterel.InfoShareService.Json
                 {
                     sb.Append(el.Key);
                     sb.Append("=");
-                    sb.Append(el.Value.ToString());
+                    sb.Append(System.Uri.EscapeDataString(el.Value.ToString()));
                     sb.Append("&");
                 }
             }

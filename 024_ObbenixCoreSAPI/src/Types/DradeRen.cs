@@ -321,7 +321,7 @@ namespace IxtaVik
 		{
 			XmlAttributeOverrides overrides = new XmlAttributeOverrides();
 			db.SetXMLOverrides(overrides, keys);
-			XmlSerializer serializer = new XmlSerializer(typeof(DradeRen), overrides);
+			XmlSerializer serializer = TzSettings.GetSerializer(typeof(DradeRen), overrides);
 			using (StringWriter writer = new Utf8StringWriter())
 			{
 				serializer.Serialize(writer, db);

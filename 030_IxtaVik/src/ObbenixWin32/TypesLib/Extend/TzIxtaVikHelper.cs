@@ -257,7 +257,7 @@ public class ObbenixSQLServer : IXmlAttributeOverrides
         System.Xml.Serialization.XmlAttributeOverrides ov = new System.Xml.Serialization.XmlAttributeOverrides();
         server.SetXMLOverrides(ov, keys);
 
-        System.Xml.Serialization.XmlSerializer ser = new System.Xml.Serialization.XmlSerializer(typeof(ObbenixSQLServer), ov);
+        System.Xml.Serialization.XmlSerializer ser = TzSettings.GetSerializer(typeof(ObbenixSQLServer), ov);
         using (System.IO.StringWriter sw = new System.IO.StringWriter())
         {
             ser.Serialize(sw, server);

@@ -26,7 +26,7 @@ namespace IxtaVik
             if (dbSettings.Count == 0) return String.Empty;
             var overrides = new XmlAttributeOverrides();
             dbSettings.SetXMLOverrides(overrides, keys);
-            var xs = new XmlSerializer(typeof(TzDBSettings), overrides);
+            var xs = GetSerializer(typeof(TzDBSettings), overrides);
             using (var sw = new Utf8StringWriter())
             {
                 xs.Serialize(sw, dbSettings);
@@ -289,7 +289,7 @@ namespace IxtaVik
         {
             var overrides = new XmlAttributeOverrides();
             SetXMLOverrides(overrides, TzSettingsKey.withBackupInfo, TzSettingsKey.withBackups, TzSettingsKey.withBackupPath);
-            XmlSerializer serializer = new XmlSerializer(this.GetType(), overrides);
+            XmlSerializer serializer = GetSerializer(this.GetType(), overrides);
             using (StreamWriter sw = new StreamWriter(filePath, false, Encoding.UTF8))
             {
                 serializer.Serialize(sw, this);

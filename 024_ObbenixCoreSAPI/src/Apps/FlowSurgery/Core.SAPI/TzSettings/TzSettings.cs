@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using System.Xml.Serialization;
 using IxtaVik;
@@ -10,6 +12,38 @@ namespace IxtaVik
     {
         // TzSettings instance
         static TzSettings _Settings = null;
+
+        // XmlSerializer mit overrides: jeder neue erzeugt eine Assembly, die geladen bleibt; daher einer je Typ und ausgeblendeten Feldern
+        static readonly Dictionary<string, XmlSerializer> _Serializers = new Dictionary<string, XmlSerializer>();
+
+        /// <summary>
+        /// XmlSerializer des Typs mit overrides, einmal gebaut. Die overrides hängen vom Inhalt ab (SetXMLOverrides der ersten Instanz,
+        /// des ersten Servers...): der Schlüssel nennt die Felder der erreichbaren Typen, die sie ausblenden.
+        /// </summary>
+        internal static XmlSerializer GetSerializer(Type type, XmlAttributeOverrides overrides)
+        {
+            var key = new StringBuilder(type.FullName);
+            var types = new List<Type> { type };
+            for (int i = 0; i < types.Count; i++)
+                foreach (MemberInfo m in types[i].GetMembers(BindingFlags.Public | BindingFlags.Instance))
+                {
+                    Type t = (m as FieldInfo)?.FieldType ?? (m as PropertyInfo)?.PropertyType;
+                    if (t == null)
+                        continue;
+                    if ((overrides[types[i], m.Name] ?? overrides[m.DeclaringType, m.Name]) != null)
+                        key.Append(';').Append(types[i].FullName).Append('.').Append(m.Name);
+                    foreach (Type n in t.IsGenericType ? t.GetGenericArguments() : new[] { t.IsArray ? t.GetElementType() : t })
+                        if ((n.Assembly == type.Assembly || n.Assembly == typeof(TzSettings).Assembly) && !types.Contains(n))
+                            types.Add(n);
+                }
+            lock (_Serializers)
+            {
+                XmlSerializer serializer;
+                if (!_Serializers.TryGetValue(key.ToString(), out serializer))
+                    _Serializers.Add(key.ToString(), serializer = new XmlSerializer(type, overrides));
+                return serializer;
+            }
+        }
         public static T GetInstance<T>() where T : TzSettings
         {
             return (T)_Settings;
@@ -92,7 +126,7 @@ namespace IxtaVik
             var overrides = new XmlAttributeOverrides();
             settings.SetXMLOverrides(overrides);
 
-            XmlSerializer serializer = new XmlSerializer(settings.GetType(), overrides);
+            XmlSerializer serializer = GetSerializer(settings.GetType(), overrides);
             using (StringWriter writer = new Utf8StringWriter())
             {
                 serializer.Serialize(writer, settings);
@@ -187,7 +221,7 @@ namespace IxtaVik
                     xcls.Add(typeof(TzSettings), "TraceEnabled", attrs);
 
                 SetXMLOverrides(xcls);
-                XmlSerializer serializer = new XmlSerializer(GetType(), xcls);
+                XmlSerializer serializer = GetSerializer(GetType(), xcls);
 
                 tempFile = TzTypesSettings.GetTempFileFullPath(Path.GetFileName(settingsPath), true);
 

@@ -501,7 +501,12 @@ namespace IxtaVik
             bool changed = false;
 			TzDataViewItem item = null;
 			foreach (DataRow row in dtCriteria.Rows) {
-				item = m_itemHashTable[(int) row["itemFID"]];
+				int itemNum = (int)row["itemFID"];
+				if (m_itemHashTable.ContainsKey(itemNum) == false) {
+					TzTypesSettings.LogMessage(null, string.Format("DataView item ignored: {0} dataview: {1}", itemNum, this.DataViewEnum));
+					continue;
+				}
+				item = m_itemHashTable[itemNum];
 				if (item.CriteriaField != null) {
 					if ((item.CriteriaField.DataRow[(int) TzCriteriaFieldFilter.firstValue].StringTrimValue != row["firstValue"].ToString().Trim())
 						|| (item.CriteriaField.DataRow[(int) TzCriteriaFieldFilter.lastValue].StringTrimValue != row["lastValue"].ToString().Trim())
@@ -532,7 +537,12 @@ namespace IxtaVik
             bool changed = false;
 			TzDataViewItem item = null;
 			foreach (DataRow row in dtOrder.Rows) {
-				item = m_itemHashTable[(int) row["itemFID"]];
+				int itemNum = (int)row["itemFID"];
+				if (m_itemHashTable.ContainsKey(itemNum) == false) {
+					TzTypesSettings.LogMessage(null, string.Format("DataView item ignored: {0} dataview: {1}", itemNum, this.DataViewEnum));
+					continue;
+				}
+				item = m_itemHashTable[itemNum];
 				if (item.OrderField != null) {
 					if ((item.OrderField.IsASC != (bool) row["isASC"])
 						|| (item.OrderField.IsOrdered != (bool) row["isOrdered"])) {

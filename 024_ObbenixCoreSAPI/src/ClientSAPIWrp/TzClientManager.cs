@@ -272,7 +272,7 @@ namespace PelvaTor
                         list = dataViewManager.MapData(answer.DS.Tables[dataView.TableName]);
                         totalItems = list.Count;
 
-                        if (!dataViewManager.GetType().IsSubclassOf(typeof(VirtualDataViewManager<TDataView, TClass>)))
+                        if (itemsCount > 0 && !dataViewManager.GetType().IsSubclassOf(typeof(VirtualDataViewManager<TDataView, TClass>)))
                         {
                             list = list.Skip(startIndex).Take(itemsCount).ToList();
                         }

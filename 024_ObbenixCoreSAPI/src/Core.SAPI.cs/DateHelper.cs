@@ -16,7 +16,7 @@ namespace IxtaVik
 
 			if (MonthDifference(dateFrom, dateUntil) > monthCount)
 			{
-				var beginDate = new DateTime(dateUntil.AddMonths(-10).Year, dateUntil.AddMonths(-10).Month, 1);
+				var beginDate = new DateTime(dateUntil.AddMonths(-(monthCount - 2)).Year, dateUntil.AddMonths(-(monthCount - 2)).Month, 1);
 				var fDate = beginDate.AddDays(-1);
 				dateColumns.Add(new[] { dateFrom, fDate });
 				dateFrom = fDate.AddDays(1);

@@ -14,6 +14,7 @@ namespace IxtaVik
 		public PipeServer(Action exitHandler = null)
 		{
 			_pipeName = "ObbenixPipe" + Process.GetCurrentProcess().Id.ToString();
+			_exitHandler = exitHandler;
 			_cts = new CancellationTokenSource();
 		}
 
@@ -42,9 +43,16 @@ namespace IxtaVik
 			}
 			while (!_cts.IsCancellationRequested)
 			{
-				using (var server = new NamedPipeServerStream(_pipeName, PipeDirection.InOut))
+				using (var server = new NamedPipeServerStream(_pipeName, PipeDirection.InOut, 1, PipeTransmissionMode.Byte, PipeOptions.Asynchronous))
 				{
-					server.WaitForConnection();
+					try
+					{
+						server.WaitForConnectionAsync(_cts.Token).Wait();
+					}
+					catch (AggregateException) when (_cts.IsCancellationRequested)
+					{
+						break;
+					}
 					var reader = new StreamReader(server);
 					var writer = new StreamWriter(server);
 					var input = reader.ReadLine();
@@ -55,6 +63,10 @@ namespace IxtaVik
 						if (OnExit != null)
 						{
 							OnExit();
+						}
+						else if (_exitHandler != null)
+						{
+							_exitHandler();
 						}
 						else
 						{
@@ -74,6 +86,7 @@ namespace IxtaVik
 		Task _task;
 		string _pipeName;
 		CancellationTokenSource _cts;
+		Action _exitHandler;
 	}
 
 	/// <summary>

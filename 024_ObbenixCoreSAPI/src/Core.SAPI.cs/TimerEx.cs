@@ -24,6 +24,7 @@ namespace IxtaVik
 
 			if (dueTime == 0)
 			{
+				timer = new Timer(OnTimer, this, Timeout.Infinite, Timeout.Infinite);
 				OnTimer(this);
 			}
 			else
@@ -85,7 +86,7 @@ namespace IxtaVik
 			{
 				if (period > 0)
 				{
-					Change(dueTime, period);
+					Change(period, period);
 				}
 				else
 				{

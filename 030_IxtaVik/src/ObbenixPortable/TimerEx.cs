@@ -29,6 +29,7 @@ namespace IxtaVik
 			this.async       = async;
 			if (dueTime == 0)
 			{
+				timer = new Timer(new TimerCallback(OnTimer), this, -1, -1);
 				OnTimer(this);
 				return;
 			}
@@ -75,7 +76,7 @@ namespace IxtaVik
 			finally
 			{
 				if (period > 0) 
-					Change(dueTime, period);
+					Change(period, period);
 				else
 					Dispose();
 			}

@@ -1831,7 +1831,7 @@ namespace PelvaTor
 					{
 						x509Certificate2Collection = TzTypesSettings.FindCertificate(this.CertThumbprint, StoreName.My, StoreLocation.CurrentUser);
 					}
-					this.sslStream.AuthenticateAsClient(this.serverCertName, x509Certificate2Collection, SslProtocols.Default, this.CheckCertRevocation);
+					this.sslStream.AuthenticateAsClient(this.serverCertName, x509Certificate2Collection, SslProtocols.Tls12, this.CheckCertRevocation);
 					this.isSSL = true;
 					return true;
 				}
@@ -3390,6 +3390,11 @@ namespace PelvaTor
 				{
 					this.Interrupt();
 				}
+				else
+				{
+					this.AbortCore();
+				}
+				return true;
 			}
 			return false;
 		}
@@ -3519,7 +3524,7 @@ namespace PelvaTor
 				if (this.Connect(out msg) && !this.Login(out msg))
 				{
 					this.Disconnect(false);
-					if (this.cmdError == TzCommandError.Redirect)
+					if (this.cmdError == TzCommandError.GLOBAL_LOGIN_REDIRECT)
 						redirect = true;
 				}
 			} while (redirect);

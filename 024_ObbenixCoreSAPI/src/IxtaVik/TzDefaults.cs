@@ -228,6 +228,10 @@ namespace IxtaVik
 
                 foreach (DataRow row in ds.Tables[account].Rows)
                 {
+                    if (row.IsNull(TzAccountFilter.coaTreeViewFID.ToString()))
+                    {
+                        continue;
+                    }
                     DataRow[] found = dt.Select(TzCOATreeViewFilter.coaTreeViewID.ToString() + " = " + row[TzAccountFilter.coaTreeViewFID.ToString()]?.ToString());
                     if (found.Length != 0)
                     {

@@ -471,7 +471,8 @@ namespace IxtaVik
                                     try
                                     {
                                         mutex = TzUtils.SetMutexLock(_mutexID);
-                                        if (cachedItem.Load() && cachedItem.id == TzLocalization.CurrentLanguage?.languageID)
+                                        var item = Languages.FirstOrDefault(l => l._filePath == path);
+                                        if (item != null && item.Load() && item.id == TzLocalization.CurrentLanguage?.languageID)
                                             needRefresh = true;
                                         continue;
                                     }
@@ -528,8 +529,7 @@ namespace IxtaVik
                         TzUtils.DeleteFile(tempFile);
                 }
                 this.revision++;
-                SaveFile(this, this._filePath);
-                return true;
+                return SaveFile(this, this._filePath);
             }
             catch (Exception e)
             {

@@ -161,7 +161,7 @@ namespace IxtaVik
 			DataTable dataTable = tzDataRow.CreateTableSchema(tzFilter);
 			foreach (TzDataRow row in Rows)
 			{
-				row.ExportToDataRow(dataTable, null);
+				row.ExportToDataRow(dataTable, tzFilter);
 			}
 			return dataTable;
 		}

@@ -63,7 +63,7 @@ namespace IxtaVik
         [TzSQLQuery("(SELECT count(*) FROM [COATreeViewState] [CTVS] LEFT JOIN [COATreeView] [CTV] ON [CTVS].coaTreeViewFID = [CTV].coaTreeViewID WHERE [CTV].coaTreeViewID = [%COATreeView%].coaTreeViewID AND [CTVS].coaViewFID = ?)", TzFieldParam.coaViewFID)]                                                                              countCoaTreeViewStatesByAccArea = 18,
         [TzSQLQuery(@"IsNull((SELECT SUM([BP].amount) 
 			 FROM BudgetPeriod [BP]
-			 WHERE [BP].accountFID = [%COATreView%].accountFID AND [BP].budgetFID = (SELECT BFY.defBudgetFID FROM FiscalYear BFY WHERE BFY.fiscalYearID = ?)), 0)", TzFieldParam.fiscalYearFID)]                                                                              coaTreeViewDefBudget = 19,
+			 WHERE [BP].accountFID = [%COATreeView%].accountFID AND [BP].budgetFID = (SELECT BFY.defBudgetFID FROM FiscalYear BFY WHERE BFY.fiscalYearID = ?)), 0)", TzFieldParam.fiscalYearFID)]                                                                              coaTreeViewDefBudget = 19,
         [TzSQLQuery("ISNULL((SELECT [CTV].accAreaFID FROM [COATreeView] [CTV] WHERE [CTV].coaTreeViewID = [%CoaTreeView%].groupID), -1)")]                                                                              groupAccAreaFID = 20,
         [TzSQLQuery("ISNULL((SELECT [CTV].accAreaFID FROM [COATreeView] [CTV] WHERE [CTV].coaTreeViewID = [%CoaTreeView%].parentID), -1)")]                                                                              parentAccAreaFID = 21,
 

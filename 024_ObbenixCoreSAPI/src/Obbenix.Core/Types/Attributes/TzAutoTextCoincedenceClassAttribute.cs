@@ -6,7 +6,9 @@ namespace IxtaVik
     {
         protected override TzCommandError OnCheckCoincedence(IDBManager dbm, TzDataRow row, out DataTable dt, TzFilter coincedenceFilter)
         {
-            base.OnCheckCoincedence(dbm, row, out dt, coincedenceFilter);
+            TzCommandError err = base.OnCheckCoincedence(dbm, row, out dt, coincedenceFilter);
+            if (err != TzCommandError.OK)
+                return err;
             for (int i = 0; i < dt.Rows.Count; i++)
             {
                 TzDataRow r = new TzDataRow(dt.Rows[i]);

@@ -1170,7 +1170,7 @@ namespace PelvaTor
 			try
 			{
 				party = new Party();
-				using (TzQuery q = new TzQuery(this, TzCommand.GetPartyByNum))
+				using (TzQuery q = new TzQuery(this, TzCommand.FindParty))
 				{
 					DataTable ptbl = q.DS.Tables.Add("Party");
 					ptbl.Columns.Add("uid", typeof(int));

@@ -567,6 +567,7 @@ namespace JalraRex
 
                 treeItemList.Clear();
                 nodeList.Clear();
+                dictNodes.Clear();
             }
 
             public override string ToString()

@@ -24,6 +24,7 @@ namespace DradaVel
       base.Reset();
       this.treeItemList.Clear();
       this.nodeList.Clear();
+      this.dictNodes.Clear();
       this.coaViewList.Clear();
     }
 

@@ -27,6 +27,7 @@ namespace DradaVel
       base.Reset();
       treeItemList.Clear();
       nodeList.Clear();
+      dictNodes.Clear();
       coaViewList.Clear();
     }
     /// <summary>

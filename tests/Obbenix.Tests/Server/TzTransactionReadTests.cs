@@ -149,6 +149,7 @@ namespace Obbenix.Tests.Server
 
             // zwei Nummernkreise: "Allgemein" ab 1 (darin die Belege 1 und 2) und "Bank" ab 100, die Vorgabe des Geschäftsjahrs
             int generalRange, bankRange;
+            DataTable topUser;
             using (var db = fixture.OpenDatabase())
             {
                 var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
@@ -159,6 +160,22 @@ namespace Obbenix.Tests.Server
                 fy.DataRow[TzFiscalYearFilter.defDocumentNumberFID].Value = bankRange;
                 fy.Criteria.Add(TzFiscalYearFilter.fiscalYearID, TzSQLOperator.Equal, fiscalYearID);
                 Assert.True(fy.dbUpdate() == TzCommandError.OK, info.LastError?.Message);
+
+                // den ersten Beleg hat TopUser erfasst, zuletzt bearbeitet hat ihn ein anderer Benutzer
+                var users = new TzDBManager(info, TzTable.UserAccount);
+                users.SelFlt = users.SelFlt.Empty | TzUserAccountFilter.userID | TzUserAccountFilter.name;
+                users.Criteria.Add(TzUserAccountFilter.login, TzSQLOperator.Equal, "TopUser");
+                Assert.True(users.dbSelect(out topUser) == TzCommandError.OK, info.LastError?.Message);
+                var editor = new TzDBManager(info, TzTable.UserAccount);
+                editor.DataRow[TzUserAccountFilter.name].Value = "Erika Editor";
+                editor.DataRow[TzUserAccountFilter.login].Value = "editor" + fiscalYearID;
+                Assert.True(editor.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+                var trx = new TzDBManager(info, TzTable.Transaction);
+                trx.UpdFlt = trx.UpdFlt.Empty | TzTransactionFilter.creatorFID | TzTransactionFilter.userFID;
+                trx.DataRow[TzTransactionFilter.creatorFID].Value = topUser.Rows[0]["userID"];
+                trx.DataRow[TzTransactionFilter.userFID].Value = editor.DataRow.ID;
+                trx.Criteria.Add(TzTransactionFilter.transactionID, TzSQLOperator.Equal, first);
+                Assert.True(trx.dbUpdate() == TzCommandError.OK, info.LastError?.Message);
             }
 
             using (Connection c = Open(clientGuid))
@@ -169,6 +186,8 @@ namespace Obbenix.Tests.Server
                     DataRow transaction = Assert.Single(answer.DS.Tables["Transaction"].Rows.Cast<DataRow>());
                     Assert.Equal(first, transaction["transactionID"]);
                     Assert.Equal((int)TzTransactionEditorType.SimpleTransaction, transaction["transactionEditorTypeFID"]);
+                    Assert.Equal("Erika Editor", transaction["userName"].ToString().Trim());
+                    Assert.Equal(topUser.Rows[0]["name"].ToString().Trim(), transaction["creatorName"].ToString().Trim());
                     Assert.False((bool)transaction["isClosedFY"]);
                     Assert.Equal(new[] { ("1000", 300m, true), ("1020", 300m, false) },
                         answer.DS.Tables["Posting"].Rows.Cast<DataRow>().Select(p => (((string)p["accountCode"]).Trim(), (decimal)p["amount"], (bool)p["isDebit"])));

@@ -35,7 +35,7 @@ namespace IxtaVik
 		/// <summary>Link to user which created transaction</summary>
 		[TzDescription("Link to user which created transaction", TzRequieredState.optional)]
 		[TzField("creatorFID", TzFieldType.Integer1m)]
-		[TzJoin(TzUserAccountFilter.userID, TzRemoveConstraint.Resolve)]
+		[TzJoin(TzUserAccountFilter.userID, "Creator", TzRemoveConstraint.Resolve)]
 		[TzTransactionUserValidationInfo]
 		creatorFID,
 
@@ -120,7 +120,7 @@ namespace IxtaVik
 
 		/// <summary>Name of user who created transaction</summary>
 		[TzDescription("Name of user who created transaction", TzRequieredState.optional)]
-		[TzReference("creatorName", TzTransactionFilter.userFID, TzUserAccountFilter.name)]
+		[TzReference("creatorName", TzTransactionFilter.creatorFID, TzUserAccountFilter.name)]
 		[TzValidationField]
 		creatorName,
 

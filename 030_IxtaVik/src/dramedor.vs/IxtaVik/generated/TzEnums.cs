@@ -515,7 +515,7 @@ namespace IxtaVik {
         /// </summary>
         [TzDescriptionAttribute("Link to user which created transaction", TzRequieredState.optional)]
         [TzFieldAttribute("creatorFID", TzFieldType.Integer1m)]
-        [TzJoinAttribute(TzUserAccountFilter.userID, TzRemoveConstraint.Resolve)]
+        [TzJoinAttribute(TzUserAccountFilter.userID, "Creator", TzRemoveConstraint.Resolve)]
         [TzTransactionUserValidationInfoAttribute()]
         creatorFID,
         
@@ -757,7 +757,7 @@ namespace IxtaVik {
         /// Name of user, which created transaction
         /// </summary>
         [TzDescriptionAttribute("Name of user who created transaction", TzRequieredState.optional)]
-        [TzReferenceAttribute("creatorName", TzTransactionFilter.userFID,
+        [TzReferenceAttribute("creatorName", TzTransactionFilter.creatorFID,
          TzUserAccountFilter.name)]
         [TzValidationFieldAttribute()]
         creatorName,

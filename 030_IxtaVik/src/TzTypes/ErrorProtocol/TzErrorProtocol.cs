@@ -68,6 +68,7 @@ namespace IxtaVik
         public void RefreshFromTable(DataTable dtErrors)
         {
             List.Clear();
+            dtErrors = dtErrors.Copy();
 
             DataTable table = dtErrors.Clone();
             while (dtErrors.Rows.Count > 0)

@@ -250,6 +250,7 @@ namespace IxtaVik
         public void RefreshFromTable(DataTable dtErrors)
         {
             List.Clear();
+            dtErrors = dtErrors.Copy();
             DataTable dtItem = dtErrors.Clone();
             while (dtErrors.Rows.Count > 0)
             {

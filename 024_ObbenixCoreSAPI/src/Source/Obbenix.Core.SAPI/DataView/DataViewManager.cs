@@ -332,6 +332,8 @@ namespace DradaVel.DataView
                 item.OrderField.IsASC = orderField.IsAscending;
             }
 
+            OnGetDataView(dataView);
+
             dataView.CheckOrdering();
 
             return dataView;
@@ -488,16 +490,16 @@ namespace DradaVel.DataView
                         break;
 
                     case ExpressionType.LessThan:
-                        fi.Operation = FilterOperation.lessThan;
+                        fi.Operation = member == bexp.Left ? FilterOperation.lessThan : FilterOperation.greaterThan;
                         break;
                     case ExpressionType.LessThanOrEqual:
-                        fi.Operation = FilterOperation.lessThanEquals;
+                        fi.Operation = member == bexp.Left ? FilterOperation.lessThanEquals : FilterOperation.greaterThanEquals;
                         break;
                     case ExpressionType.GreaterThan:
-                        fi.Operation = FilterOperation.greaterThan;
+                        fi.Operation = member == bexp.Left ? FilterOperation.greaterThan : FilterOperation.lessThan;
                         break;
                     case ExpressionType.GreaterThanOrEqual:
-                        fi.Operation = FilterOperation.greaterThanEquals;
+                        fi.Operation = member == bexp.Left ? FilterOperation.greaterThanEquals : FilterOperation.lessThanEquals;
                         break;
 
                     default:

@@ -146,6 +146,13 @@ namespace Obbenix.Tests.DataView
             Assert.Equal(-1, party.partyNum);
             Assert.Equal("Muster AG", party.name);
             Assert.Equal(string.Empty, party.city);
+
+            // Kreditorenrechnung: das Änderungsdatum kommt als Datum an
+            var changed = new DateTime(2026, 2, 3, 10, 30, 0);
+            var invoices = new DataTable("Invoice");
+            invoices.Columns.Add("modifydate", typeof(DateTime));
+            invoices.Rows.Add(changed);
+            Assert.Equal(changed, Assert.Single(new PayablesDataViewManager().MapData(invoices)).modifyDate);
         }
     }
 }

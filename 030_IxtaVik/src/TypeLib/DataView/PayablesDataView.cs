@@ -42,7 +42,7 @@ namespace IxtaVik.DataView
         public decimal totalAmountFC { get; set; }
         public decimal balanceFC { get; set; }
         public decimal exchangeRate { get; set; }
-        public bool modifyDate { get; set; }
+        public DateTime modifyDate { get; set; }
         public string userName { get; set; }
         public int docNum { get; set; }
         public int partyFID { get; set; }

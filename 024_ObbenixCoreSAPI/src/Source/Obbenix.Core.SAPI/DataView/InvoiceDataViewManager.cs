@@ -390,7 +390,7 @@ namespace DradaVel.DataView
         /// <summary>
         /// The date the invoice was last modified in date and time
         /// </summary>
-        public bool modifyDate { get; set; }
+        public DateTime modifyDate { get; set; }
 
         /// <summary>
         /// The user name of the person who last inserted or modified the invoice

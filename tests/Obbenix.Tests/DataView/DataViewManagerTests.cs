@@ -45,6 +45,10 @@ namespace Obbenix.Tests.DataView
             Assert.Single(ordered);
             Assert.Equal((int)TzPartyDataView.name, ordered[0]["itemFID"]);
             Assert.Equal(false, ordered[0]["isASC"]);
+
+            // eine spätere Seite der virtuellen Liste
+            manager.StartIndex = 40;
+            Assert.Equal(40, manager.GetDataView().StartIndex);
         }
 
         // GetDataView schreibt die Operation in das Kriterium, SetDataView liest sie wieder heraus

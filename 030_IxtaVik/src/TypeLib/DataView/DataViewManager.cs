@@ -334,6 +334,7 @@ namespace IxtaVik.DataView
                 dvi.OrderField.IsOrdered = true;
                 dvi.OrderField.IsASC = of.IsAscending;
             }
+            OnGetDataView(dv);
             dv.CheckOrdering();
 
             return dv;

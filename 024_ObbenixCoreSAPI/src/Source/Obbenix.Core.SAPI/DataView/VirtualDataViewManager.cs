@@ -32,6 +32,7 @@ namespace IxtaVik.DataView
             base.OnGetDataView(dataView);
 
             dataView.TopValue = TopValue;
+            dataView.StartIndex = StartIndex;
             dataView.Mode = TzDataViewMode.VIRTUAL_GRID;
         }
     }

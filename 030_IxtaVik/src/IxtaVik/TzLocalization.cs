@@ -317,7 +317,7 @@ namespace IxtaVik
             bool hashRemove = false;
 
             ITzLocalization item = null;
-            item = hashObjects[stringID];
+            hashObjects.TryGetValue(stringID, out item);
             while (item != null)
             {
                 if (item == localizationString)

@@ -181,7 +181,7 @@ namespace IxtaVik
                 OnRegisteredString(localization);
             }
 
-            OnRegisteredObject(master);
+            OnRegisteredObject(localizationString);
 
             return true;
         }
@@ -205,7 +205,7 @@ namespace IxtaVik
             Boolean state = false;
 
             ITzLocalization master = null;
-            master = hashObjects[stringID];
+            hashObjects.TryGetValue(stringID, out master);
             while (master != null)
             {
                 if (master == localizationString)

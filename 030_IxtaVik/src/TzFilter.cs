@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace IxtaVik
 {
@@ -589,9 +590,9 @@ namespace IxtaVik
 			if (GetType() != obj.GetType())
 				return false;
 			TzFilter filter = (TzFilter)obj;
-			if (!object.Equals(this.m_Enums, filter.m_Enums))
+			if (this.m_Enums.Count != filter.m_Enums.Count || !this.m_Enums.All(filter.m_Enums.Contains))
 				return false;
-			if (!object.Equals(this.m_EnumTypes, filter.m_EnumTypes))
+			if (this.m_EnumTypes.Count != filter.m_EnumTypes.Count || !this.m_EnumTypes.All(filter.m_EnumTypes.Contains))
 				return false;
 			if (!typeChecked.Equals(filter.typeChecked))
 				return false;
@@ -681,7 +682,7 @@ namespace IxtaVik
 				return true;
 			if (((object)one == null) || ((object)two == null))
 				return false;
-			return one.GetHashCode() == two.GetHashCode();
+			return one.Equals(two);
 		}
 		public static bool operator !=(TzFilter one, TzFilter two)
 		{

@@ -263,11 +263,11 @@ namespace IxtaVik
             else
             {
                 TzFilter two = (TzFilter)obj;
-                if (!object.Equals(this.m_Enums, two.m_Enums))
+                if (this.m_Enums.Count != two.m_Enums.Count || !this.m_Enums.All(two.m_Enums.Contains))
                 {
                     return false;
                 }
-                if (!object.Equals(this.m_EnumTypes, two.m_EnumTypes))
+                if (this.m_EnumTypes.Count != two.m_EnumTypes.Count || !this.m_EnumTypes.All(two.m_EnumTypes.Contains))
                 {
                     return false;
                 }
@@ -353,7 +353,7 @@ namespace IxtaVik
                 return true;
             if ((Object)one == null || (Object)two == null)
                 return false;
-            return one.GetHashCode() == two.GetHashCode();
+            return one.Equals(two);
         }
         public static bool operator != (TzFilter one, TzFilter two)
         {

@@ -376,6 +376,7 @@ namespace IxtaVik {
             m_dataRow = new TzSelectFieldDataRow();
             m_defVisible = defVisible;
             Visible = m_defVisible;
+            m_defOrder = defOrder;
             Order = m_defOrder;
             ColumnWidth = -1;
             m_alwaysSelectable = alwaysSelectable;
@@ -502,6 +503,9 @@ namespace IxtaVik {
                     return this.ParentItem.ItemEnum.CompareTo(other.ParentItem.ItemEnum);
                 }
                 return 1;
+            }
+            if (other.Order == -1) {
+                return -1;
             }
             if (other.Order > Order) {
                 return -1;

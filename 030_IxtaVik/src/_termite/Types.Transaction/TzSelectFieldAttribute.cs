@@ -7,6 +7,7 @@ namespace IxtaVik {
       m_dataRow = new TzSelectFieldDataRow();
       m_defVisible = defVisible;
       Visible = m_defVisible;
+      m_defOrder = defOrder;
       Order = m_defOrder;
       ColumnWidth = -1;                         //width is default
       m_alwaysSelectable = alwaysSelectable;
@@ -112,6 +113,9 @@ namespace IxtaVik {
         return (item.Order == -1 ?
           this.ParentItem.ItemEnum.CompareTo(item.ParentItem.ItemEnum) :
           1);
+      }
+      if(item.Order == -1) {
+        return -1;
       }
       if(item.Order > this.Order) {
         return -1;

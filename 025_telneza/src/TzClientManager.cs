@@ -1036,17 +1036,17 @@ namespace TelneZa
                                             item.Type == (int)COATreeViewType.VirtualAccount)
                                         {
                                             var accKey = new IDKey(item.AccountFID);
-                                            var acc = accCache.GetData(ccKey, balanceKey, accKey) as Account;
+                                            var acc = accCache.GetData(ccKey, balanceKeyA, accKey) as Account;
                                             if (acc == null)
                                             {
-                                                if (accCache.GetData(ccKey, balanceKey) == null)
+                                                if (accCache.GetData(ccKey, balanceKeyA) == null)
                                                 {
-                                                    res = LoadAccountsCore(ccKey, balanceKey);
+                                                    res = LoadAccountsCore(ccKey, balanceKeyA);
 
                                                     if (res != TzCommandError.OK)
                                                         return res;
                                                 }
-                                                acc = accCache.GetData<Account>(ccKey, balanceKey, accKey);
+                                                acc = accCache.GetData<Account>(ccKey, balanceKeyA, accKey);
                                             }
                                             item.Account = acc;
                                         }

@@ -590,13 +590,13 @@ namespace PelvaTor
 										coaTreeView.Type == 4 ||
 										coaTreeView.Type == 5))
 									{
-										var account = accCache.GetData(clientKey, balanceKey, new ObbenixCache.IDKey(coaTreeView.AccountFID)) as Account;
+										var account = accCache.GetData(clientKey, itemBalanceKey, new ObbenixCache.IDKey(coaTreeView.AccountFID)) as Account;
 
 										if (account == null)
 										{
-											if (accCache.GetData(clientKey, balanceKey) == null)
+											if (accCache.GetData(clientKey, itemBalanceKey) == null)
 											{
-												result = LoadAccountsCore(clientKey, balanceKey);
+												result = LoadAccountsCore(clientKey, itemBalanceKey);
 
 												if (result != TzCommandError.TZERR_NONE)
 												{
@@ -604,7 +604,7 @@ namespace PelvaTor
 												}
 											}
 
-											account = accCache.GetData<Account>(clientKey, balanceKey, new ObbenixCache.IDKey(coaTreeView.AccountFID));
+											account = accCache.GetData<Account>(clientKey, itemBalanceKey, new ObbenixCache.IDKey(coaTreeView.AccountFID));
 										}
 
 										coaTreeView.account = account;

@@ -215,13 +215,13 @@ namespace PelvaTor {
 									ctv.accArea = dictAccAreas.ContainsKey(ctv.AccAreaFID) ? dictAccAreas[ctv.AccAreaFID] : null;
 									if (ctv.Type == (int)TzCoaTreeType.ET_ACCOUNT || ctv.Type == (int)TzCoaTreeType.ET_ABBR_COLUMN
 									|| ctv.Type == (int)TzCoaTreeType.ET_SALDO_COLUMN) {
-										Account account = accCache.GetData(clientKey, balanceKey, new ObbenixCache.IDKey(ctv.AccountFID)) as Account;
+										Account account = accCache.GetData(clientKey, bk, new ObbenixCache.IDKey(ctv.AccountFID)) as Account;
 										if (account == null) {
-											if (accCache.GetData(clientKey, balanceKey) == null) {
-												result = LoadAccountsCore(clientKey, balanceKey);
+											if (accCache.GetData(clientKey, bk) == null) {
+												result = LoadAccountsCore(clientKey, bk);
 												if (result != TzCommandError.OK) return result;
 											}
-											account = accCache.GetData<Account>(clientKey, balanceKey, new ObbenixCache.IDKey(ctv.AccountFID));
+											account = accCache.GetData<Account>(clientKey, bk, new ObbenixCache.IDKey(ctv.AccountFID));
 										}
 										ctv.account = account;
 									}

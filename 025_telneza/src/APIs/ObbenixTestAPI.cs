@@ -352,10 +352,10 @@ namespace TelneZa
         [DispId(174)]
         int DeleteBank([In, MarshalAs(UnmanagedType.SafeArray)] IBank bank);
 
-        [DispId(173)]
+        [DispId(175)]
         int SavePayTerm([In, MarshalAs(UnmanagedType.SafeArray)] IPayTerm payTerm);
 
-        [DispId(174)]
+        [DispId(176)]
         int DeletePayTerm([In, MarshalAs(UnmanagedType.SafeArray)] IPayTerm payTerm);
     }
 

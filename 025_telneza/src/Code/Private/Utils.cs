@@ -387,7 +387,9 @@ namespace TelneZa
                     if (Directory.Exists(filePath) ||
                         (File.Exists(filePath) && !TzUtils.DeleteFile(filePath, false)))
                     {
-                        fileName = Path.Combine(tempPath, Path.Combine(Path.GetRandomFileName(), fileName));
+                        string subPath = Path.Combine(tempPath, Path.GetRandomFileName());
+                        Directory.CreateDirectory(subPath);
+                        fileName = Path.Combine(subPath, fileName);
                     }
                 }
             }

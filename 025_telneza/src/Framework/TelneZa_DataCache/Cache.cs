@@ -59,11 +59,11 @@ namespace TelneZa.DataCache
             {
                 var result = new List<T>();
                 var dict = this.GetLastDictionary(false, false, keys);
-                if (dict != null && dict.ContainsKey(keys[keys.Length - 1]))
+                if (dict != null && dict.ContainsKey(keys[keys.Length - 1]) && dict[keys[keys.Length - 1]] is System.Collections.IDictionary)
                 {
                     foreach (var data in (dict[keys[keys.Length - 1]] as System.Collections.IDictionary).Values)
                     {
-                        if (filter == null || filter.IsEquals(data) && data is T)
+                        if ((filter == null || filter.IsEquals(data)) && data is T)
                         {
                             result.Add((T)data);
                         }
@@ -227,6 +227,7 @@ namespace TelneZa.DataCache
                 if (keys.Length == 0)
                 {
                     _dictCache = null;
+                    keyLength = 0;
                     return;
                 }
 
@@ -235,7 +236,15 @@ namespace TelneZa.DataCache
                 object data;
                 if (dictionary != null && dictionary.TryGetValue(keys[keys.Length - 1], out data))
                 {
-                    (data as Dictionary<IKey, object>).Clear();
+                    var subDictionary = data as Dictionary<IKey, object>;
+                    if (subDictionary != null)
+                    {
+                        subDictionary.Clear();
+                    }
+                    else
+                    {
+                        dictionary.Remove(keys[keys.Length - 1]);
+                    }
                 }
             }
         }

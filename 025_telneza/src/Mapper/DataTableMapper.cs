@@ -79,7 +79,8 @@ namespace TelneZa.Mapper
             //Creating a table based on properties
             foreach (var propName in typePropertiesNames.Keys)
             {
-                dt.Columns.Add(new DataColumn(propName, typePropertiesNames[propName].PropertyType));
+                var columnType = Nullable.GetUnderlyingType(typePropertiesNames[propName].PropertyType) ?? typePropertiesNames[propName].PropertyType;
+                dt.Columns.Add(new DataColumn(propName, columnType));
             }
 
             //Mapping
@@ -88,7 +89,7 @@ namespace TelneZa.Mapper
                 var dr = dt.NewRow();
                 foreach (var propName in typePropertiesNames.Keys)
                 {
-                    dr[propName] = typePropertiesNames[propName].GetValue(entity);   
+                    dr[propName] = typePropertiesNames[propName].GetValue(entity) ?? DBNull.Value;   
                 }
                 dt.Rows.Add(dr);
             }

@@ -296,12 +296,14 @@ namespace TelneZa.Network
             Utils.TraceOne();
 
             var query = new TQuery();
+            var isRead = false;
 
             try
             {
                 // read query from stream
                 Utils.TraceOne("Read query");
                 _queryStreamer.Read(query, NetStream);
+                isRead = true;
                 Utils.TraceOne($"Query readed [CMD: {query.Cmd} Type: {query.Type} ID: {query.ID} RESULT: {query.Result}]");
 
                 if (!this._isExit && !this._isDisconnecting)
@@ -345,6 +347,11 @@ namespace TelneZa.Network
             catch (Exception ex)
             {
                 Utils.LogException(ex);
+                if (!isRead)
+                {
+                    _receiveExit.Set();
+                    ThreadPool.QueueUserWorkItem(this.OnDisconnectRequired);
+                }
             }
         }
 
@@ -374,6 +381,10 @@ namespace TelneZa.Network
             X509Certificate2 serverCertificate,
             X509Chain chain, SslPolicyErrors sslPolicyErrors, bool checkCertRevocation)
         {
+            if (sslPolicyErrors != SslPolicyErrors.None)
+            {
+                return false;
+            }
             var tmpFolder = Utils.GetTempDirectory();
             var tmpCertFileName = Guid.NewGuid();
             using (FileStream fs = new FileStream(Path.Combine(tmpFolder, tmpCertFileName.ToString() + ".cer"), FileMode.Create, FileAccess.Write))
@@ -536,7 +547,7 @@ namespace TelneZa.Network
             {
                 notCompleteTask.ForEach((t) =>
                     {
-                        t.SetException(new QueryException(
+                        t.TrySetException(new QueryException(
                             _netResult != TzCommandError.OK ?
                             _netResult :
                             TzCommandError.DISCONNECT_REQUIRED));
@@ -546,7 +557,7 @@ namespace TelneZa.Network
             {
                 notCompleteTask.ForEach((t) =>
                 {
-                    t.SetCanceled();
+                    t.TrySetCanceled();
                 });
             }
 
@@ -577,7 +588,14 @@ namespace TelneZa.Network
             abortQuery.Type = IxtaVik.QueryType.Abort;
             abortQuery.Cmd = ((TQuery)tcs.Task.AsyncState).Cmd;
             Utils.TraceOne($"Send aborting for task {cmdID.ToString()}");
-            var queryRslt = await SendQueryAsync(abortQuery).ConfigureAwait(continueOnCapturedContext: false);
+            var abortTask = SendQueryAsync(abortQuery);
+            var completedTask = await Task.WhenAny(abortTask, tcs.Task).ConfigureAwait(continueOnCapturedContext: false);
+            if (completedTask.Status != TaskStatus.RanToCompletion)
+            {
+                Utils.TraceOne($"Task {cmdID} allready cancelled or completed");
+                return false;
+            }
+            var queryRslt = completedTask.Result;
             var rslt = queryRslt.Result == TzCommandError.ABORT;
             Utils.TraceOne($"Task {cmdID} cancelled: {rslt}");
 
@@ -676,7 +694,7 @@ namespace TelneZa.Network
                 var certThumbprint = store.Certificates.Find(X509FindType.FindByThumbprint, cert.Thumbprint, true);
                 store.Close();
 
-                if ((certThumbprint.Count > 0) && (sslPolicyErrors == SslPolicyErrors.None))
+                if (certThumbprint.Count > 0)
                 {
                     return true;
                 }
@@ -775,6 +793,7 @@ namespace TelneZa.Network
         private void SendQueryCore(TQuery query, TaskCompletionSource<TQuery> tcs)
         {
             Utils.TraceOne();
+            var isSendLocked = false;
 
             try
             {
@@ -805,6 +824,7 @@ namespace TelneZa.Network
                 {
                     throw new QueryException("Send wait timeout");
                 }
+                isSendLocked = true;
                 // call cancel
                 if (this._isDisconnecting)
                 {
@@ -843,6 +863,8 @@ namespace TelneZa.Network
             catch (Exception ex)
             {
                 Utils.LogException(ex);
+                ((ICollection<KeyValuePair<Guid, TaskCompletionSource<TQuery>>>)this._dictTasks)
+                    .Remove(new KeyValuePair<Guid, TaskCompletionSource<TQuery>>(query.ID, tcs));
 
                 var resultQuery = new TQuery();
                 resultQuery.Cmd = query.Cmd;
@@ -856,7 +878,10 @@ namespace TelneZa.Network
             }
             finally
             {
-                this._waitSend.Set();
+                if (isSendLocked)
+                {
+                    this._waitSend.Set();
+                }
             }
         }
 

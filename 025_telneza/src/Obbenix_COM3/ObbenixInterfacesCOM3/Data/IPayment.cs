@@ -125,7 +125,7 @@ namespace TelneZa
         int PayInvoice([In] IInvoice Invoice);
 
         [DispId(22)]
-        int PayInvoiceCustom([In, MarshalAs(UnmanagedType.SafeArray)] IInvoice invoice, 
+        int PayInvoiceCustom([In] IInvoice invoice, 
             [In, MarshalAs(UnmanagedType.Currency)] decimal payAmount,
             [In, MarshalAs(UnmanagedType.Currency)] decimal payAmountFC,
             [In, MarshalAs(UnmanagedType.Currency)] decimal discountAmount,

@@ -1161,6 +1161,11 @@ namespace TelneZa
                     q.settings.isDropUser = true;
                     q.ThrowResultException = false;
                     q.GetResult();
+                    if (q.Result == TzCommandError.OK)
+                    {
+                        IsLogined = true;
+                        OnLoadGlobalClients(q.QueryResult.DS);
+                    }
                 }
                 needRelogin = q.Result == TzCommandError.SERVER_NOT_INITED ||
                               q.Result == TzCommandError.SERVER_NOT_INITED_DB_UPDATE_NEEDED ||
@@ -1426,7 +1431,8 @@ namespace TelneZa
 
                     using (Query readQuery = ProcessQuery(sendQuery))
                     {
-                        OnLoadGlobalClients(readQuery.DS);
+                        if (readQuery.Result == TzCommandError.OK)
+                            OnLoadGlobalClients(readQuery.DS);
                         return readQuery.Result;
                     }
                 }
@@ -1486,6 +1492,7 @@ namespace TelneZa
                         if (nr != null)
                         {
                             this.NumRanges.Clear();
+                            hashNumRanges.Clear();
                             foreach (DataRow drNr in nr.Rows)
                             {
                                 NumRange newNR = new NumRange();
@@ -1747,6 +1754,7 @@ namespace TelneZa
 
                         if (para == TzCommandError.OK)
                         {
+                            ResetBalancesCache();
                             Account result = FindAccount(account.Code);
                             account.Balance = result.Balance;
                             account.BalanceFC = result.BalanceFC;
@@ -2662,7 +2670,7 @@ namespace TelneZa
 
             var guid = dictIdClients[clientID].GUID;
 
-            Client result = Clients.Find(c => c.GUID == guid);
+            Client result = Clients.Find(c => c.ID == clientID && c.GUID == guid);
             if (result == null) throw new Exception("Unknown client: " + clientID);
             return result;
         }
@@ -4868,7 +4876,7 @@ namespace TelneZa
             if (msg != "OK")
                 return TzCommandError.INVALID_INPUT_PARAMETR;
 
-            return LoadCOATreeByDates(FiscalYear.DateFrom, FiscalYear.DateUntil, cli.ID);
+            return LoadCOATreeByDates(cli.FiscalYear.DateFrom, cli.FiscalYear.DateUntil, cli.ID);
         }
 
         /// <summary>

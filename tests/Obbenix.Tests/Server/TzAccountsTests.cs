@@ -40,7 +40,7 @@ namespace Obbenix.Tests.Server
         static int Insert(SqlConnection db, string sql) => Convert.ToInt32(SqlStandInFixture.Exec(db, sql + "; SELECT SCOPE_IDENTITY()"));
 
         /// <summary>Konto mit Knoten im Kontenplan und seiner Saldozeile im Geschäftsjahr (wie sie der Import anlegt)</summary>
-        static int Account(SqlConnection db, int coa, int fiscalYear, string code, TzAccountTypeEnum type, decimal startingBalance, decimal debit, decimal credit)
+        internal static int Account(SqlConnection db, int coa, int fiscalYear, string code, TzAccountTypeEnum type, decimal startingBalance, decimal debit, decimal credit)
         {
             int node = Insert(db, $"INSERT INTO [COATreeView] ([coaFID], [type], [code], [name]) VALUES ({coa}, {(int)TzTreeItemType.Account}, '{code}', 'Konto {code}')");
             int account = Insert(db, $"INSERT INTO [Account] ([coaTreeViewFID], [accTypeFID], [startingBalance], [startingBalanceFC], [isInactiv]) VALUES ({node}, {(int)type}, {startingBalance}, {startingBalance}, 0)");

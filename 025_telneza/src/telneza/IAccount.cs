@@ -44,9 +44,9 @@ namespace TelneZa
         void Reset();
 
         [DispId(101)]
-        int FillBalances([In, MarshalAs(UnmanagedType.SafeArray)] IManager manager);
+        int FillBalances([In, MarshalAs(UnmanagedType.Interface)] IManager manager);
 
         [DispId(102)]
-        int FillBalancesByDate([In, MarshalAs(UnmanagedType.SafeArray)] IManager manager, [In] DateTime date);
+        int FillBalancesByDate([In, MarshalAs(UnmanagedType.Interface)] IManager manager, [In] DateTime date);
     }
 }

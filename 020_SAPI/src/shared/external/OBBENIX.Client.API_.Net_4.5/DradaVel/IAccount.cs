@@ -193,6 +193,6 @@ namespace DradaVel
         /// <param name="date">not later than balance date</param>
         /// <returns></returns>
         [DispId(102)]
-        int FillBalancesByDate([In][MarshalAs(UnmanagedType.SafeArray)] IManager manager, [In] DateTime date);
+        int FillBalancesByDate([In][MarshalAs(UnmanagedType.Interface)] IManager manager, [In] DateTime date);
     }
 }

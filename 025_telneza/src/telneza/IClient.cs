@@ -35,7 +35,7 @@ namespace TelneZa
         [DispId(23)] int CountryFID { get; set; }
         [DispId(24)] int CurrencyFID { get; set; }
         [DispId(25)] string CurrencyCode { get; set; }
-        [DispId(25)] IList ConsolidatedClients { get; }
+        [DispId(26)] IList ConsolidatedClients { get; }
 
         [DispId(100)]
         void Reset();

@@ -14,7 +14,7 @@ namespace IxtaVik
 		{
 			List<DateTime[]> dateColumns = new List<DateTime[]>();
 
-			if (MonthDifference(dateFrom, dateUntil) > monthCount)
+			if (MonthDifference(dateFrom, dateUntil) >= monthCount)
 			{
 				var beginDate = new DateTime(dateUntil.AddMonths(-(monthCount - 2)).Year, dateUntil.AddMonths(-(monthCount - 2)).Month, 1);
 				var fDate = beginDate.AddDays(-1);

@@ -17,10 +17,10 @@ namespace TelneZa
             var dt = new List<DateTime[]>();
             DateTime nextSeasonStart;
 
-            if (MonthDifference(dateFrom, dateUntil) > monthCount)
+            if (MonthDifference(dateFrom, dateUntil) >= monthCount)
             {
-                var tmpNextYear = dateUntil.AddMonths(-10);
-                nextSeasonStart = new DateTime(tmpNextYear.Year, dateUntil.AddMonths(-10).Month, 1);
+                var tmpNextYear = dateUntil.AddMonths(-(monthCount - 2));
+                nextSeasonStart = new DateTime(tmpNextYear.Year, tmpNextYear.Month, 1);
 
                 var firstLastDate = nextSeasonStart.AddDays(-1);
                 dt.Add(new DateTime[] { dateFrom, firstLastDate });

@@ -53,14 +53,18 @@ namespace PelriDor
 
 				// show all rows
 				grid.BeginUpdate();
-				foreach (TzRow row in grid.Rows)
+				for (int i = 0; i < grid.Rows.Count; i++)
 				{
+					TzRow row = grid.Rows[i];
 					TzGridTreeNodeInfo info = (TzGridTreeNodeInfo)row[ColumnName].Value;
 					if (info != null)
 					{
 						info.ExpandedValue = info.Expanded;
-						info.Expanded = true;
-						ExpandRows(row, info.Rows, info.Expanded);
+						if (!info.Expanded)
+						{
+							info.Expanded = true;
+							ExpandRows(row, info.Rows, info.Expanded);
+						}
 					}
 				}
 			}

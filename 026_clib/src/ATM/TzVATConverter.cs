@@ -112,6 +112,10 @@ namespace ATM
         /// <returns>IEnumerable</returns>
         public IEnumerable<DateTime> GetDates(string vatCode)
         {
+            if (this.conversionKind == TzImportVatConversionKind.DoNotConvert)
+            {
+                return Enumerable.Empty<DateTime>();
+            }
             return converter.GetDates(vatCode);
         }
 
@@ -156,7 +160,7 @@ namespace ATM
 
         public string[] GetVATCodesByVATGroup(string vatGroup, DateTime docDate)
         {
-            return this.GetGroups(docDate)[vatGroup].Split('+');
+            return this.GetGroups(docDate)[vatGroup].Split('+').Select(code => code.Trim()).ToArray();
         }
 
         private IDictionary<string, string> GetGroups(DateTime docDate)

@@ -81,6 +81,8 @@ namespace ATM
 
         public IEnumerable<DateTime> GetDates(string vatCode)
         {
+            if (this.conversionKind == TzImportVatConversionKind.None)
+                return Enumerable.Empty<DateTime>();
             return converter.GetDates(vatCode);
         }
 
@@ -116,7 +118,7 @@ namespace ATM
 
         public string[] GetVATCodesByVATGroup(string vatGroup, DateTime docDate)
         {
-            return this.GetGroups(docDate)[vatGroup].Split('+');
+            return this.GetGroups(docDate)[vatGroup].Split('+').Select(code => code.Trim()).ToArray();
         }
 
         private IDictionary<string, string> GetGroups(DateTime docDate)

@@ -343,6 +343,7 @@ namespace ATM
                             {
                                 AddToLog(TzTable.tzROW
                                     , "Error result beleg.BuchenSt, transaction " + transactionId.ToString() + ", result " + result.ToString());
+                                fertig = false;
                             }
                             else
                             {
@@ -425,7 +426,7 @@ namespace ATM
 
                                             Boolean okLoad = strk.LoadByKeyId(code, 0) == 0;
                                             int parentId = okLoad ? strk.KeyNr : -1;
-                                            while (!okLoad)
+                                            while (!okLoad && j + 2 < consTree.Count)
                                             {
                                                 j++;
                                                 code = consTree[j + 1][TzCOATreeViewFilter.AccountGroup].StringTrimValue;

@@ -1083,6 +1083,7 @@ namespace ATM {
             if (pk == null) {
                 String warningString = TzLocalization.CreateText(155505, "OP object [op.opNr == {1}] has link to not existing object PK [op.PKNr = {0}]", op.PKNr, opNr);
                 ((TableParseInfo)this.hashTables[TzTable.Invoice]).AddError(warningString);
+                ht_CreXX_InvoiceAdrIDs.Remove(opNr);
 
                 return Guid.Empty;
             }
@@ -1095,6 +1096,7 @@ namespace ATM {
             if (partyFID == -1) {
                 String warningString = TzLocalization.CreateText(155506, "OP object [opNr = {1}] has link to not existing object PK [Adresse = {0}]", adrID, opNr);
                 ((TableParseInfo)this.hashTables[TzTable.Invoice]).AddError(warningString);
+                ht_CreXX_InvoiceAdrIDs.Remove(opNr);
 
                 return Guid.Empty;
             }
@@ -1106,10 +1108,10 @@ namespace ATM {
 
             Int32 payMethodFID = -1;
             if (this.creditors) {
-                payMethodFID = (Int32)this.ht_PayMethods_Creditor[pkNr];
+                payMethodFID = this.getId(this.ht_PayMethods_Creditor, pkNr);
             }
             else {
-                payMethodFID = (Int32)this.ht_PayMethods_Debtor[pkNr];
+                payMethodFID = this.getId(this.ht_PayMethods_Debtor, pkNr);
             }
 
             String steuerCode = op.SteuerID;
@@ -1557,6 +1559,7 @@ namespace ATM {
                             continue;
                         }
 
+                        List<TzDataRow> list_paymentRows = new List<TzDataRow>();
                         // Import Payment
                         if (transactionType == TzTransactionType.Payment) {
                             Decimal payTotal = 0;
@@ -1663,7 +1666,7 @@ namespace ATM {
                                 rowPayment[TzPaymentFilter.TransactionType].Value = (Int32)payType;
                                 rowPayment[TzPaymentFilter.PersonRole].Value = (Int32)personRoleFID;
                                 rowPayment[TzPaymentFilter.Description].Value = desc;
-                                this.InsertRow(rowPayment);
+                                list_paymentRows.Add(rowPayment);
 
                                 if (payType == TzPaymentTransactionType.Attribution) {
                                     if (this.ht_AccFID_rows_BankAccount.Contains(accFID)) {
@@ -1674,7 +1677,7 @@ namespace ATM {
                                         rowPaymenRun[TzPaymentRunFilter.SlotFID].Value = transID;
                                         rowPaymenRun[TzPaymentRunFilter.Date].Value = alibabaBuchung.Datum;
 
-                                        this.InsertRow(rowPaymenRun);
+                                        list_paymentRows.Add(rowPaymenRun);
                                     }
                                     else {
                                         String accCode = String.Empty;
@@ -1733,6 +1736,10 @@ namespace ATM {
 
                             this.parsedTransactions.Add(belegNr);
                         } else {
+                            foreach (TzDataRow rowPay in list_paymentRows) {
+                                this.InsertRow(rowPay);
+                            }
+
                             Int32 i = 1;
                             foreach (TzDataRow rowPos in list_positions) {
 
@@ -1842,6 +1849,10 @@ namespace ATM {
 
             String newVatCode = "";
             Int32 vatFID = -1;
+
+            if (this.dictDateVatPeriod.Count == 0) {
+                vatFID = this.GetVatID(steuerID, DateTime.MinValue, false, ref newVatCode);
+            }
 
             foreach (DateTime dt in this.dictDateVatPeriod.Keys) {
                 vatFID = this.GetVatID(steuerID, dt, false, ref newVatCode);
@@ -2294,6 +2305,8 @@ namespace ATM {
                     }
                     this.loadedDefaultPayterm = true;
                 }
+                defDebtorID = this.defaultDebtorPayTermID;
+                defCreditorID = this.defaultCreditorPayTermID;
             }
             else {
                 Int32 id = this.getId(this.zahlbedIDs, zahlungsbedingung);
@@ -2384,7 +2397,7 @@ namespace ATM {
                     this.curCoaObjects.invalidStrukturNrs.Add(keyNr);
                 }
 
-                if (type != STRUKTUR_TYP_KONTO) {
+                if (konto != null && type != STRUKTUR_TYP_KONTO) {
                     if (konto.Typ > 3) {
                         if (!this.curCoaObjects.invalidStrukturNrs.Contains(keyNr)) {
                             this.curCoaObjects.invalidStrukturNrs.Add(keyNr);

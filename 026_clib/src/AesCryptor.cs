@@ -239,9 +239,15 @@ namespace IxtaVik
                 ms = new MemoryStream(cipherdata);
                 cs = new CryptoStream(ms, decryptor, CryptoStreamMode.Read);
 
-                int byteCount = cs.Read(cipherdata, 0, cipherdata.Length);
+                byte[] buffer = new byte[cipherdata.Length];
+                int byteCount = 0;
+                int read;
+                while ((read = cs.Read(buffer, byteCount, buffer.Length - byteCount)) > 0)
+                {
+                    byteCount += read;
+                }
                 retByteArray = new byte[byteCount];
-                Array.Copy(cipherdata, 0, retByteArray, 0, byteCount);
+                Array.Copy(buffer, 0, retByteArray, 0, byteCount);
             }
             finally
             {

@@ -57,6 +57,21 @@ namespace Obbenix.Tests.PelriDor
 			}
 		}
 
+		// Nach dem Verschieben einer Spalte entfernt: die übrigen bleiben an ihren Plätzen und unter ihrem Namen
+		[Fact]
+		public void RemovingAColumnAfterMovingOneKeepsTheOthersInTheirPlaces()
+		{
+			using (TzGrid grid = new TzGrid())
+			{
+				foreach (string name in new[] { "a", "b", "c", "d" })
+					grid.Columns.Add(new TzColumn(name, name));
+				grid.Columns.ChangePlace(0, 3);
+				grid.Columns.Remove(grid.Columns["b"]);
+				Assert.Equal(new[] { "c", "a", "d" }, new[] { grid.Columns[0].Name, grid.Columns[1].Name, grid.Columns[2].Name });
+				Assert.Equal("a", grid.Columns["a"].Name);
+			}
+		}
+
 		/// <summary>Gitter wie der Kostenstellen-Auszug: Zeilen ohne Tag (Zwischensummen) bleiben unter jedem Filter sichtbar.</summary>
 		private class SubTotalGrid : TzGrid
 		{

@@ -283,7 +283,7 @@ namespace PelriDor
 			/// <param name="value"></param>
 			protected override void OnRemove (int index, object value)
 			{
-				if (value.GetType () != typeof (TzColumn))
+				if (value.GetType () != typeof (TzColumn) && !value.GetType ().IsSubclassOf(typeof (TzColumn)))
 					throw new ArgumentException ("value must be of type TColumn.", "value");
 
 				DoneColumn ((TzColumn)value);
@@ -322,7 +322,14 @@ namespace PelriDor
 			protected override void OnRemoveComplete (int index, object value)
 			{
 				TzColumn column = value as TzColumn;
-                this.hashIndex.Remove(index);
+                for (int i = 0; i < this.hashIndex.Count; i++)
+                {
+                    if ((int)this.hashIndex[i] == index)
+                    {
+                        this.hashIndex.Remove(i);
+                        break;
+                    }
+                }
                 System.Collections.ArrayList dummyA = new System.Collections.ArrayList();
                 for (int i = 0; i < this.hashIndex.Count + 1; i++)
                 {

@@ -25,6 +25,7 @@ namespace RenvaVex
     private List<TzFiscalYearDataRow> _fiscalYears;
     private List<string> _dbs;
     private SetupHelper _setupHelper;
+    private List<KeyValuePair<TreeNode, ScrollableControl>> _setupPages = new List<KeyValuePair<TreeNode, ScrollableControl>>();
 
     protected override void OnShown(EventArgs e)
     {
@@ -135,12 +136,19 @@ namespace RenvaVex
         this.panelContent.Controls.Add(this.generalSettings);
         this.treeViewPanel.Visible = false;
         Control ctrl = setupControls.First().Value;
+        this.panelGeneralContent.Controls.Clear();
         this.panelGeneralContent.Controls.Add(ctrl);
         ctrl.Dock = DockStyle.Fill;
       }
       else
       {
         this.treeViewPanel.Visible = true;
+        foreach (KeyValuePair<TreeNode, ScrollableControl> page in _setupPages)
+        {
+          this.treeViewPanel.Nodes.Remove(page.Key);
+          this.treeViewPanel.Panels.Remove(page.Value);
+        }
+        _setupPages.Clear();
         foreach (string name in setupControls.Keys)
         {
           ScrollableControl sc = null;
@@ -161,6 +169,7 @@ namespace RenvaVex
          
           this.treeViewPanel.Nodes.Add(node);
           this.treeViewPanel.Panels.Add(sc);
+          _setupPages.Add(new KeyValuePair<TreeNode, ScrollableControl>(node, sc));
         }
       }
     }

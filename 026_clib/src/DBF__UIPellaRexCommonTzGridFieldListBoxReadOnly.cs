@@ -224,9 +224,9 @@ namespace PelriDor
 
 				gridDraw._formArrows = new TzFormArrowsReadOnly(grid);
 				
-				DoDragDrop(FieldInfoCollection[indColumn], DragDropEffects.Move);
+				DragDropEffects dropResult = DoDragDrop(FieldInfoCollection[indColumn], DragDropEffects.Move);
 
-				if (FieldInfoCollection[indColumn].IsMoved)
+				if (dropResult != DragDropEffects.None && FieldInfoCollection[indColumn].IsMoved)
 				{
 					FieldInfoCollection.Remove(FieldInfoCollection[indColumn]);
 					FResize();
@@ -263,7 +263,7 @@ namespace PelriDor
 				t_gr.Dispose();
 			}
 
-			t_bitmap = new Bitmap(Width - vScrollBar.Width, Height);
+			t_bitmap = new Bitmap(Math.Max(1, Width - vScrollBar.Width), Math.Max(1, Height));
 			t_gr = Graphics.FromImage(t_bitmap);
 
 			Draw();

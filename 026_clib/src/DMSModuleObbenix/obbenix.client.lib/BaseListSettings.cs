@@ -296,7 +296,7 @@ namespace TelbeNix
                 if (!String.IsNullOrWhiteSpace(this.PersonRoleFieldValue))
                     return this.PersonRoleFieldValue;
 
-                return this.PersonRole == TzPersonRole.Supplier ? DefReceivablesString : DefPayablesString;
+                return this.PersonRole == TzPersonRole.Supplier ? DefPayablesString : DefReceivablesString;
             }
         }
     }

@@ -56,7 +56,7 @@ namespace TzTableDescriptor
       {
        // content string : replace Environment.NewLine by " " because CSV can't handle more than one line in a cell.
        string cellContent = ( grid.GetCSVExportValue( row, column )?.ToString() ?? string.Empty ).Replace( Environment.NewLine, " " );
-       content += cellContent.Contains( separator ) ? "\"" + cellContent + "\"" : cellContent;
+       content += cellContent.Contains( separator ) || cellContent.Contains( "\"" ) ? "\"" + cellContent.Replace( "\"", "\"\"" ) + "\"" : cellContent;
        if ( lastColumn != column ) content += m_separatorCharacter.ToString();
       }
       sb.AppendLine( content );
@@ -107,7 +107,7 @@ namespace TzTableDescriptor
        string contentTmp = o == null || Convert.IsDBNull( o ) ? string.Empty : (column.DefaultEditControl ? o.ToString() :  column.IEditInfo.TextValue( o ));
        // content string : replace Environment.NewLine by " " because CSV can't handle more than one line in a cell.
        contentTmp = contentTmp.Replace( Environment.NewLine, " " );
-       content += contentTmp.Contains( separator ) ? "\"" + contentTmp + "\"" : contentTmp; 
+       content += contentTmp.Contains( separator ) || contentTmp.Contains( "\"" ) ? "\"" + contentTmp.Replace( "\"", "\"\"" ) + "\"" : contentTmp; 
        if ( lastColumn != column ) content += m_separatorCharacter.ToString();
 
       }

@@ -254,6 +254,11 @@ namespace RenvaVex
 
         private void Done()
         {
+            if (signed)
+            {
+                TzAccessManager.Instance.AccessUpdated -= AccessManager_AccessUpdated;
+                signed = false;
+            }
             if (_manager != null)
             {
                 _manager.SystemQueryProcessed -= new QueryEventHandler(_manager_SystemQueryProcessed);
@@ -812,11 +817,16 @@ namespace RenvaVex
             if (this.Parent == null)
             {
                 if (signed)
-                    TzAccessManager.Instance.AccessUpdated += AccessManager_AccessUpdated;
+                {
+                    TzAccessManager.Instance.AccessUpdated -= AccessManager_AccessUpdated;
+                    signed = false;
+                }
             }
-            else
-                if (!signed)
-                TzAccessManager.Instance.AccessUpdated -= AccessManager_AccessUpdated;
+            else if (!signed)
+            {
+                TzAccessManager.Instance.AccessUpdated += AccessManager_AccessUpdated;
+                signed = true;
+            }
             UpdateAccess();
             base.OnParentChanged(e);
         }

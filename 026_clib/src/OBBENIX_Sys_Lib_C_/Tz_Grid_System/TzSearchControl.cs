@@ -969,7 +969,7 @@ namespace PelriDor
 			{
 				return false;
 			}
-			else if (insideObj.Value == this.Value && insideObj.MaxValue == this.MaxValue && insideObj.MinValue == this.MinValue && insideObj.IsEmpty == this.IsEmpty)
+			else if (object.Equals(insideObj.Value, this.Value) && object.Equals(insideObj.MaxValue, this.MaxValue) && object.Equals(insideObj.MinValue, this.MinValue) && insideObj.IsEmpty == this.IsEmpty)
 			{
 				return true;
 			}

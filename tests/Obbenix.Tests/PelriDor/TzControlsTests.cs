@@ -36,6 +36,9 @@ namespace Obbenix.Tests.PelriDor
 				grid.SelectedRow = grid.Rows[1];
 				Assert.Same(grid.Rows[1], fired);
 				Assert.Equal("Huber", grid.SelectedRows[0]["name"].Value);
+				// geleert zeigt das Raster keine gewählte Zeile mehr
+				grid.Rows.Clear();
+				Assert.Null(grid.SelectedRow);
 			}
 		}
 

@@ -448,6 +448,7 @@ namespace PelriDor
 		private TzGrid grid;
 		private bool toSelect = false;
 		private bool isSingleAdd = true;
+		private bool clearSelected = false;
 		private Dictionary<int, int> hashIndex = new Dictionary<int, int>();
 
 		#endregion
@@ -839,6 +840,7 @@ namespace PelriDor
 
 		protected override void OnClear()
 		{
+			clearSelected = grid != null && grid.SelectedRow != null && Contains(grid.SelectedRow);
 			base.OnClear();
 
 			if (grid != null)
@@ -870,8 +872,9 @@ namespace PelriDor
 			hashIndex.Clear();
 			if (grid != null)
 			{
-				if(Grid.SelectedRow != null && IndexOf(Grid.SelectedRow) != -1)
+				if(Grid.SelectedRow != null && clearSelected)
 					Grid.SelectedRow = null;
+				clearSelected = false;
 
 				CountChanged(false);
 			}

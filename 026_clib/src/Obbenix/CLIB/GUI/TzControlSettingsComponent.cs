@@ -249,7 +249,7 @@ namespace PelriDor
       }
 
       i = forward ? 0 : maxIndex - 1;
-      while (forward ? i < cur : i >= cur)
+      while (forward ? i < cur : i >= cur && i >= 0)
       {
         Control control = controls[i];        
         if (!(control is TzUpDownControl) && !(control is TzCheckBox && !(control as TzCheckBox).withTabStop) && !(control is LinkLabel) && !(control is TzTextBox && (control as TzTextBox).ReadOnly) && control.Visible && control.Enabled && control.TabStop && control.CanSelect)

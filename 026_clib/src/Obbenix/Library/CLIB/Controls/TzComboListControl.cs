@@ -63,9 +63,9 @@ namespace PelriDor
                 return true;
             }
 
-            isEmpty = text.Replace(" ", string.Empty) == "=\"\"";
+            isEmpty = text.Replace(" ", string.Empty) == "\"\"";
 
-            if (text.Length == 0)
+            if (isEmpty)
             {
                 isEmpty = true;
                 return true;

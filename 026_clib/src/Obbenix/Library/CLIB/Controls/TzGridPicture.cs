@@ -59,7 +59,7 @@ namespace PelriDor
 
         public object IsCorrectValue(object value)
         {
-            if (value == null || (Image)value == null)
+            if (value == null || value is DBNull)
             {
                 return null;
             }

@@ -83,7 +83,7 @@ namespace PelriDor
 
         public object IsCorrectValue(object value)
         {
-            if (value == null || (Image)value == null)
+            if (value == null)
             {
                 return null;
             }

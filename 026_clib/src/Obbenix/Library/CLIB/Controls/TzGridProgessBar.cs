@@ -65,7 +65,7 @@ namespace PelriDor
 
         public string TextValue(object value)
         {
-            return this.value.ToString();
+            return Convert.ToString(value);
         }
 
         public void Draw(Graphics g, Rectangle DisplayRectangle, object value, System.Drawing.Font font, Color foreColor, Color backColor, bool editable)
@@ -95,6 +95,7 @@ namespace PelriDor
             {
                 g.FillRectangle(valBrush, new Rectangle(valueEnd + itemWidth + 1, DisplayRectangle.Y + 1, DisplayRectangle.Right - 1 - valueEnd - itemWidth - 1, DisplayRectangle.Height - 2));                
             }
+            valBrush.Dispose();
         }
 
         public bool ParseFilter(string text, ref object value, ref object minValue, ref object maxValue, 

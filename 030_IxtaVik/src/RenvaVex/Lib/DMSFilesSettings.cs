@@ -41,6 +41,8 @@ namespace RenvaVex
 			settings.UseClientRoot = this.UseClientRoot;
 			settings.UseDatesSubFolder = this.UseDatesSubFolder;
 			settings.FileParts = this.OnGetFileParts(this.FileParts);
+			settings.FileName = this.FileName;
+			settings.ModifyDate = this.ModifyDate;
 			foreach (var item in this.FieldValues)
 				settings.FieldValues.Add(item.Clone() as FieldValue);
 

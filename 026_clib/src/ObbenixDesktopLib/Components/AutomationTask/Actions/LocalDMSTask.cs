@@ -92,7 +92,9 @@ namespace RenvaVex
       {
         UseClientRoot = UseClientRoot,
         UseDatesSubFolder = UseDatesSubFolder,
-        FileParts = OnGetFileParts(FileParts)
+        FileParts = OnGetFileParts(FileParts),
+        FileName = FileName,
+        ModifyDate = ModifyDate
       };
 
       foreach (var item in FieldValues)

@@ -85,7 +85,7 @@ namespace PelriDor
 		{
 			get
 			{
-				return (DateTime) this.Value;
+				return this.Value is DateTime ? (DateTime) this.Value : IxtaVik.TzDataColumn.SqlMinDateTime;
 			}
 		}
 

@@ -40,9 +40,9 @@ namespace ATM {
           objLst.Add(bkObj);
           int index = bkObj[TAFBkEnum.TIdx].IntValue - 1;
           if (index > icnt) {
-            bkObj = (TAFBkObject) childObjects[index];
-            if (objLst.Contains(bkObj) == false) {
-              objLst.Add(bkObj);
+            TAFBkObject tbkObj = (TAFBkObject) childObjects[index];
+            if (objLst.Contains(tbkObj) == false) {
+              objLst.Add(tbkObj);
             }
           }
           index = bkObj[TAFBkEnum.CIdx].IntValue - 1;
@@ -178,7 +178,7 @@ namespace ATM {
               taxIndex = accObj.ID;
             }
 
-            for (int j = lastValid; j > lastNoRFL; j -= 1) {
+            for (int j = lastValid; j >= lastNoRFL; j -= 1) {
               TAFBkObject nbkObj = (TAFBkObject) childObjects[j];
               if (String.IsNullOrEmpty(nbkObj[TAFBkEnum.TaxId].StrValue) ==
                       false &&

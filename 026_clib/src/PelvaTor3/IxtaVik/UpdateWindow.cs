@@ -3,6 +3,7 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Security.Cryptography.X509Certificates;
 using System.Threading;
 using System.Windows.Forms;
@@ -92,6 +93,14 @@ namespace IxtaVik
                 }
             }
 
+            int trustResult = VerifyFileTrust(setup);
+            if (trustResult != 0 && (valid || trustResult == unchecked((int)0x80096010) || trustResult == unchecked((int)0x800B0100)))
+            {
+                string errMsg = "Invalid setup file. Invalid digital signature";
+                TzTypesSettings.LogMessage("UpdateWindow.StartSetup", errMsg + " (0x" + trustResult.ToString("X8") + ")");
+                throw new Exception(errMsg);
+            }
+
             if (!cert.GetNameInfo(X509NameType.DnsName, false).EqualNoCase("Obbenix Solutions AG"))
             {
                 string errMsg = "Invalid setup file. Invalid digital signature";
@@ -104,6 +113,58 @@ namespace IxtaVik
             TzTypesSettings.LogMessage("UpdateWindow.StartSetup", "Run: '" + setup + "' " + startArgs);
 
             Process.Start(setup, startArgs);
+        }
+
+        [StructLayout(LayoutKind.Sequential, CharSet = CharSet.Unicode)]
+        private struct WinTrustFileInfo
+        {
+            public uint cbStruct;
+            public string pcwszFilePath;
+            public IntPtr hFile;
+            public IntPtr pgKnownSubject;
+        }
+
+        [StructLayout(LayoutKind.Sequential)]
+        private struct WinTrustData
+        {
+            public uint cbStruct;
+            public IntPtr pPolicyCallbackData;
+            public IntPtr pSIPClientData;
+            public uint dwUIChoice;
+            public uint fdwRevocationChecks;
+            public uint dwUnionChoice;
+            public IntPtr pFile;
+            public uint dwStateAction;
+            public IntPtr hWVTStateData;
+            public IntPtr pwszURLReference;
+            public uint dwProvFlags;
+            public uint dwUIContext;
+        }
+
+        [DllImport("wintrust.dll", CharSet = CharSet.Unicode)]
+        private static extern int WinVerifyTrust(IntPtr hwnd, [MarshalAs(UnmanagedType.LPStruct)] Guid pgActionID, ref WinTrustData pWVTData);
+
+        private static int VerifyFileTrust(string path)
+        {
+            var fileInfo = new WinTrustFileInfo { cbStruct = (uint)Marshal.SizeOf(typeof(WinTrustFileInfo)), pcwszFilePath = path };
+            IntPtr pFile = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(WinTrustFileInfo)));
+            try
+            {
+                Marshal.StructureToPtr(fileInfo, pFile, false);
+                try
+                {
+                    var data = new WinTrustData { cbStruct = (uint)Marshal.SizeOf(typeof(WinTrustData)), dwUIChoice = 2, fdwRevocationChecks = 0, dwUnionChoice = 1, pFile = pFile, dwStateAction = 0 };
+                    return WinVerifyTrust(IntPtr.Zero, new Guid("00AAC56B-CD44-11d0-8CC2-00C04FC295EE"), ref data);
+                }
+                finally
+                {
+                    Marshal.DestroyStructure(pFile, typeof(WinTrustFileInfo));
+                }
+            }
+            finally
+            {
+                Marshal.FreeHGlobal(pFile);
+            }
         }
 
         private static string Combine(params string[] paths)
@@ -359,6 +420,7 @@ namespace IxtaVik
                             pb_Progress.Style = ProgressBarStyle.Blocks;
                             pb_Progress.Value = 0;
                             ManualResetEvent cancelDownload2 = new ManualResetEvent(false);
+                            Exception downloadError = null;
                             ThreadPool.QueueUserWorkItem(new WaitCallback((x) =>
                             {
                                 try
@@ -391,6 +453,7 @@ namespace IxtaVik
                                 }
                                 catch (Exception ex)
                                 {
+                                    downloadError = ex;
                                     TzTypesSettings.LogException("UpdateWindow.Work.ThreadPool.downloadSetup", ex);
                                 }
                                 finally
@@ -403,9 +466,11 @@ namespace IxtaVik
                                 System.Windows.Forms.Application.DoEvents();
                             }
                             pb_Progress.Style = ProgressBarStyle.Marquee;
+                            if (downloadError != null)
+                                throw new Exception(downloadError.Message, downloadError);
                             break;
                         case UpdateStep.runSetup:
-                            StartSetup(_isx64Mode, RunClient);
+                            StartSetup(_isx64Mode, false, RunClient);
                             break;
                     }
 

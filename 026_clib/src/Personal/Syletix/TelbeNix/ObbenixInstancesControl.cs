@@ -354,6 +354,11 @@ namespace TelbeNix
         }
 
         StartStop();
+
+        if (!instance.IsRunning)
+        {
+          return;
+        }
       }
 
       if (OnSetInstance != null)

@@ -12,6 +12,7 @@ namespace TelbeNix
 	public class ImageViewer : UserControl
 	{
 		private readonly PictureBox pictureBox;
+		private Image ownedImage;
 
 		public ImageViewer()
 		{
@@ -41,14 +42,23 @@ namespace TelbeNix
 			{
 				image = null;
 			}
+			catch (IOException)
+			{
+				image = null;
+			}
+			catch (UnauthorizedAccessException)
+			{
+				image = null;
+			}
 			SetImage(image ?? placeholder);
+			ownedImage = image;
 		}
 
 		private void SetImage(Image image)
 		{
 			Image old = pictureBox.Image;
 			pictureBox.Image = image;
-			if (old != null && old != image)
+			if (old != null && old != image && old == ownedImage)
 				old.Dispose();
 		}
 

@@ -111,6 +111,11 @@ namespace TelbeNix
         /// <param name="tag">tag</param>
         public void Init(string reg_key, TzXMLWizardType? wizardType, string server, string login, string pass, string passkey, bool useSSL, string certThumbPrint, string backupPath, string temaplateName, bool useDateFolder, bool systemLogin, bool auto, bool silent, bool useZIP, bool force, bool deleteFiles, string tag)
         {
+            if (reg_key != null)
+            {
+                this.m_REG_KEY = reg_key;
+            }
+
             if (wizardType != null && wizardType != TzXMLWizardType.NONE)
             {
                 WizardType = wizardType.Value;

@@ -228,8 +228,8 @@ namespace IxtaVik
                 }
                 if (!ISOValues.Contains(code))
                 {
-                    invalid.Add(code, Import(code, DateTime.MinValue));
-                    invalid1.Add(code, Import(code, DateTime.MinValue));
+                    invalid[code] = Import(code, DateTime.MinValue);
+                    invalid1[code] = Import(code, DateTime.MinValue);
                 }
                 else
                 {

@@ -112,8 +112,8 @@ namespace PelriDor
     }
     public void SetDataSource(string id, DataTable dt)
     {
-      SelectedRowIndexes.Clear();
       ControlLostFocus(true);
+      SelectedRowIndexes.Clear();
 
       string sort = DataSource != null ? DataSource.Sort : String.Empty;
 
@@ -260,7 +260,8 @@ namespace PelriDor
         if (Columns.Count > 0)
           DrawRows();
         DrawColumns();
-        InvokePaintBackground(this, new PaintEventArgs(this.CreateGraphics(), ClientRectangle));
+        using (Graphics g = this.CreateGraphics())
+          InvokePaintBackground(this, new PaintEventArgs(g, ClientRectangle));
 
       }
     }
@@ -653,6 +654,7 @@ namespace PelriDor
         return;
 
       BeginUpdate();
+      SelectedRowIndexes.RemoveAll(i => i == -1);
       for (int i = 0; i < SelectedRowIndexes.Count; i++)
       {
         DataSource.Delete(SelectedRowIndexes[i]);
@@ -1745,7 +1747,7 @@ namespace PelriDor
     }
     public bool SetCellValue(int rowIndex, string columnName, object value)
     {
-      if (!Columns.Contains(columnName) || rowIndex < 0 || rowIndex > DataSourceRowsCount) return false;
+      if (!Columns.Contains(columnName) || rowIndex < 0 || rowIndex >= DataSourceRowsCount) return false;
       TzColumnReadOnly column = Columns[columnName];
       if (!column.AllowEdit) return false;
       SelectRow(rowIndex, true);
@@ -2407,6 +2409,7 @@ namespace PelriDor
           if (SelectedRowIndexes.Count == 1 && DataSource != null)
           {
             int newSelectedRow = Math.Min(DataSourceRowsCount - 1, SelectedRowIndexes[0] + VisibleRowsCount);
+            ControlLostFocus(false);
             SelectRow(newSelectedRow, true);
           }
           return true;
@@ -2414,6 +2417,7 @@ namespace PelriDor
           if (SelectedRowIndexes.Count == 1 && DataSource != null)
           {
             int newSelectedRow = Math.Max(0, SelectedRowIndexes[0] - VisibleRowsCount);
+            ControlLostFocus(false);
             SelectRow(newSelectedRow, true);
           }
           return true;

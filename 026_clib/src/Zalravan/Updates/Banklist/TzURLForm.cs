@@ -58,10 +58,11 @@ namespace IxtaVik
 			base.DoneForm ();
 		}
 
-        protected override void OnActivated(EventArgs e)
+        protected override void OnVisibleChanged(EventArgs e)
         {
-            FillUrlListBox();
-            base.OnActivated(e);
+            if (Visible)
+                FillUrlListBox();
+            base.OnVisibleChanged(e);
         }
 
         /// <summary>

@@ -670,7 +670,6 @@ namespace ZenveRa
 						RepInfo repInfo2 =  this.ht_reportsFrom[IxtaVik.TzReportType.GenericTable][0];
 						TreeNode treeNode2 = new TreeNode(repInfo2.TreeNode.Text, (int) IxtaVik.TzFolderImage.ItemNew, (int) IxtaVik.TzFolderImage.ItemNew);
 						this.tv_To.ConfigManager.GetGroupNode(IxtaVik.TzReportGroup.ColumnDefinition).Nodes.Add(treeNode2);
-						this.tv_To.ConfigManager.SaveNode(treeNode2, string.Empty);
 
 						RepInfo rInfo3 = new RepInfo();
 						repInfo2.CopyTo(rInfo3);
@@ -678,6 +677,8 @@ namespace ZenveRa
 						rInfo3.ID.Value = Guid.Empty;
 						rInfo3.ReportIdFrom = repInfo2.ID.GuidValue;
 						rInfo3.TreeNode = treeNode2;
+						treeNode2.Tag = rInfo3;
+						this.tv_To.ConfigManager.SaveNode(treeNode2, string.Empty);
 						repInfo2.ReportAction = reportAction;
 						repInfo2.TreeNodeTo = treeNode2;
 
@@ -1315,7 +1316,7 @@ namespace ZenveRa
 				toRemoveNode = true;
 			}
 
-			for (int i = 0; i < node.Nodes.Count; i++)
+			for (int i = node.Nodes.Count - 1; i >= 0; i--)
 			{
 				this.ClearNode(node.Nodes[i], toRemove);
 			}

@@ -207,7 +207,7 @@ namespace TelbeNix
                 if (match.Success && match.Groups.Count == 2)
                 {
                     string previousRepo = match.Groups[1].Value;
-                    text = text.Replace(previousRepo, repository);
+                    text = text.Remove(match.Groups[1].Index, previousRepo.Length).Insert(match.Groups[1].Index, repository);
                 }
                 else
                 {

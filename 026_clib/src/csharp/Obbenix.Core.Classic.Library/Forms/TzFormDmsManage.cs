@@ -43,6 +43,9 @@ namespace TelbeNix
 			row = grid.NewRow();
 			row["name"].Value = TzLocalization.CreateText(311006, "Report storage");
 			grid.Rows.Add(row);
+			row = grid.NewRow();
+			row["name"].Value = "Client storage";
+			grid.Rows.Add(row);
 
 			this.dmsType = dmsType;
 			this.dmsManager = dmsManager;
@@ -94,6 +97,7 @@ namespace TelbeNix
 			grid.Rows[receivablesRowIndex]["checked"].Value = bReceivables;
 			grid.Rows[payablesRowIndex]["checked"].Value = bPayables;
 			grid.Rows[reportRowIndex]["checked"].Value = bReport;
+			grid.Rows[clientRowIndex]["checked"].Value = provider.Settings.CurrentClientSettings != null;
 		}
 
 		private void tb_ProfileName_TextChanged(object sender, EventArgs e)
@@ -277,7 +281,7 @@ namespace TelbeNix
 				if(bPayablesChecked)
 				{
 					profileSettings.PayablesSettings = grid.Rows[payablesRowIndex].Tag != null ? grid.Rows[payablesRowIndex].Tag as IDMSInvoiceFileSettings : profileSettings.CreatePayablesSettings();
-					provider.Settings.PayablesSettings.ProfileID = provider.Settings.CurrentProfileProfileID;
+					profileSettings.PayablesSettings.ProfileID = provider.Settings.CurrentProfileProfileID;
 				}
 				else
 				{
@@ -291,7 +295,7 @@ namespace TelbeNix
 				if(bClientChecked)
 				{
 					profileSettings.ClientSettings = grid.Rows[clientRowIndex].Tag != null ? grid.Rows[clientRowIndex].Tag as IDMSClientFileSettings : profileSettings.CreateClientSettings();
-					provider.Settings.ClientSettings.ProfileID = provider.Settings.CurrentProfileProfileID;
+					profileSettings.ClientSettings.ProfileID = provider.Settings.CurrentProfileProfileID;
 				}
 				else
 				{

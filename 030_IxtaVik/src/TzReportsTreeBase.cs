@@ -73,7 +73,7 @@ namespace ZenveRa
 
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            if (keyData == Keys.Delete && this.DeletePressed != null && this.SelectedNode != null)
+            if (keyData == Keys.Delete && this.DeletePressed != null && this.SelectedNode != null && !this.SelectedNode.IsEditing)
                 this.DeletePressed(this.SelectedNode);
 
             if ((keyData & Keys.Control) != 0)
@@ -225,7 +225,7 @@ namespace ZenveRa
                                 && repType1 == TzReportType.GL_VAT_OFFICIAL)
                                 appendTree = true;//can move version into form
                         }
-                        if (ctrl && nodeData.Tag != null && this.DroppedWithCtrl != null)
+                        if (ctrl && nodeData.Tag is TzReportInfo && this.DroppedWithCtrl != null)
                         {
                             TzReportInfo repInfo = (TzReportInfo)nodeData.Tag;
                             TzReportType repType = (TzReportType)repInfo["reportType"].IntValue;

@@ -104,7 +104,7 @@ public class TzReportTreeBase : TreeView
 
     protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
     {
-        if (keyData == Keys.Delete && this.DeletePressed != null && this.SelectedNode != null)
+        if (keyData == Keys.Delete && this.DeletePressed != null && this.SelectedNode != null && !this.SelectedNode.IsEditing)
         {
             this.DeletePressed(this.SelectedNode);
         }
@@ -299,7 +299,7 @@ public class TzReportTreeBase : TreeView
                         }
 
                         // Ctrl pressed: the owner may handle the drop itself
-                        if (anyCTRL && nodeToMove.Tag != null && this.DroppedWithCtrl != null)
+                        if (anyCTRL && nodeToMove.Tag is TzReportInfo && this.DroppedWithCtrl != null)
                         {
                             TzReportInfo info = (TzReportInfo)nodeToMove.Tag;
                             if (info["reportType"].IntValue == (int)TzReportType.UnknownListLabel)

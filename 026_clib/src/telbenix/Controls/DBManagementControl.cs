@@ -547,6 +547,7 @@ namespace TelbeNix.Controls
             {
                 databasesByInstance.Remove(db.Instance);
                 DataBase = string.Empty;
+                DatabasesFrom(db.Instance);
                 FillDatabases(db.Instance);
                 OnDatabaseDeleted?.Invoke(new DradeRen(db));
             }

@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace TelbeNix
@@ -36,12 +37,18 @@ namespace TelbeNix
                 int start = SelectionStart, length = SelectionLength;
                 Select(pos, 0);
                 ScrollToCaret();
+                var scroll = new System.Drawing.Point();
+                SendMessage(Handle, 0x4DD, IntPtr.Zero, ref scroll);
                 Select(start, length);
+                SendMessage(Handle, 0x4DE, IntPtr.Zero, ref scroll);
             }
         }
 
         #endregion
         #region Overrides
+
+        [DllImport("user32.dll")]
+        private static extern IntPtr SendMessage(IntPtr hWnd, int msg, IntPtr wParam, ref System.Drawing.Point lParam);
 
         protected override void OnVScroll(EventArgs e)
         {

@@ -129,6 +129,15 @@ namespace Obbenix.Tests.Admin
                     Assert.Equal("Zeile des Protokolls", logs.GetLogContent(info));
                     Assert.Equal(name + "-20261201.log", Assert.Single(logs.GetLogArchives(info)).FileName);
 
+                    // an den Anfang geblättert zeigt die Seite das (einzige) Archiv vor dem Protokoll
+                    using (var viewer = new LogViewerControl(logs))
+                    {
+                        viewer.ShowLog(info);
+                        typeof(LogViewerControl).GetMethod("tb_Content_ScrolledToTop", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(viewer, new object[] { null, EventArgs.Empty });
+                        Assert.StartsWith("alt", viewer.Controls.Find("tb_Content", true).Single().Text);
+                    }
+
                     logs.ClearLog(info);
                     Assert.Equal(string.Empty, File.ReadAllText(log));
                     Assert.Empty(logs.GetLogArchives(info));

@@ -58,7 +58,7 @@ namespace IxtaVik
             LogInfo logToShow;
             if (pageNum > 0)
             {
-                if (_archives == null || _archives.Count == 0 || pageNum >= _archives.Count)
+                if (_archives == null || _archives.Count == 0 || pageNum > _archives.Count)
                 {
                     return;
                 }

@@ -124,6 +124,8 @@ namespace IxtaVik
                 {
                     if (ex.Status != WebExceptionStatus.ProtocolError || !ex.Message.Contains("401"))
                         throw;
+                    if (ex.Response != null)
+                        ex.Response.Close();
                 }
 			}
 
@@ -174,6 +176,8 @@ namespace IxtaVik
                 if (ex.Status != WebExceptionStatus.ProtocolError || !ex.Message.Contains("401"))
                     throw;
 
+                if (ex.Response != null)
+                    ex.Response.Close();
                 request = GetRequest(url);
                 request.Credentials = m_currentCredentials;
             }
@@ -190,7 +194,7 @@ namespace IxtaVik
             {
                 ext = "tif";
                 if (referenceName != null)
-                    return referenceName + "." + ext;
+                    return beforeNewName + Path.GetFileName(referenceName) + "." + ext;
             }
 
             var regex = new Regex("filename\\s*=\\s*\"?(?<fileName>[^\"]*)\"?");
@@ -203,9 +207,9 @@ namespace IxtaVik
                     if (String.IsNullOrEmpty(ext))
                     {
                         if (referenceName != null)
-                            return referenceName + Path.GetExtension(match.Groups["fileName"].Value);
+                            return beforeNewName + Path.GetFileName(referenceName) + Path.GetExtension(match.Groups["fileName"].Value);
                        
-                        return beforeNewName + match.Groups["fileName"].Value;
+                        return beforeNewName + Path.GetFileName(match.Groups["fileName"].Value);
                     }
                     else
                         return beforeNewName + Path.GetFileNameWithoutExtension(match.Groups["fileName"].Value) + "." + ext;

@@ -315,7 +315,8 @@ namespace PelriDor
 		/// <param name="value">The object that will be removed.</param>
 		protected override void OnRemove(int index, object value)
 		{
-			if (value.GetType() != typeof(TzColumnReadOnly))
+			if (value.GetType() != typeof(TzColumnReadOnly) && 
+				!value.GetType().IsSubclassOf(typeof(TzColumnReadOnly)))
 				throw new System.ArgumentException("value must be of type TColumn.", "value");
 			DoneColumn(value as TzColumnReadOnly);
 		}
@@ -366,8 +367,15 @@ namespace PelriDor
 		protected override void OnRemoveComplete(int index, object value)
 		{
 			TzColumnReadOnly column = value as TzColumnReadOnly;
-			int trueIndex = (int)hashIndex[index];
-			hashIndex.Remove(index);
+			int trueIndex = index;
+			int visualIndex = -1;
+			for (int fI=0; fI < hashIndex.Count; fI ++)
+				if ((int)hashIndex[fI] == trueIndex)
+				{
+					visualIndex = fI;
+					break;
+				}
+			hashIndex.Remove(visualIndex);
 			ArrayList toFixIndex = new ArrayList();
 			for (int fI=0; fI < hashIndex.Count+1; fI ++)
 				if (hashIndex.ContainsKey(fI))
@@ -381,7 +389,7 @@ namespace PelriDor
 			ReHashName();
 			base.OnRemoveComplete (index, value);
 			if (Grid != null)
-				Grid.Grid_RemovedColumn(column, index);
+				Grid.Grid_RemovedColumn(column, visualIndex);
 		}
 		#endregion
 

@@ -12,7 +12,7 @@ namespace DradeRia.Types.DTO
         {
             public Guid Id { get; set; }
 
-            DateTime Date { get; set; }
+            public DateTime Date { get; set; }
 
             public string Text { get; set; }
 

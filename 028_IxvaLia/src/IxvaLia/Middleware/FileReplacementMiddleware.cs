@@ -16,6 +16,8 @@ namespace IxvaLia.Middleware {
 				} else {
 					await Next.Invoke (context);
 				}
+			} else {
+				await Next.Invoke (context);
 			}
         }
     }

@@ -1381,9 +1381,9 @@ namespace IxvaLia.TelneZa
         {
             var success = TzCommandError.OK;
             if (debtorOrCreditor != null)
-                _manager.LoadManualPayments(debtorOrCreditor.Value);
+                success = _manager.LoadManualPayments(debtorOrCreditor.Value);
             else
-                _manager.LoadManualPayments();
+                success = _manager.LoadManualPayments();
 
             if (success != TzCommandError.OK)
                 throw new DradaVelException(success, _manager.GetErrorMessage(success));
@@ -1779,9 +1779,9 @@ namespace IxvaLia.TelneZa
 
         public VAT GetVAT(int id, int vatPeriodId = -1)
         {
-            var vats = GetVATs(vatPeriodId).Where(i => i.id == id).ToList();
+            var vats = GetVATs(vatPeriodId)?.Where(i => i.id == id).ToList();
 
-            if (vats.Count != 1)
+            if (vats == null || vats.Count != 1)
                 return null;
 
             return vats[0];

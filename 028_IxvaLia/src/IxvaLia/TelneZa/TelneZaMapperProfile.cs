@@ -29,6 +29,8 @@ namespace IxvaLia.TelneZa
             CreateMap<NorteNix.Models.Client, DradaVel.Client>()
                 .ForMember(x => x.Guid, opt => { opt.Ignore(); })
                 .ForMember(x => x.GUID, opt => { opt.Ignore(); })
+                .ForMember(x => x.FiscalYears, opt => { opt.Ignore(); })
+                .ForMember(x => x.VatPeriods, opt => { opt.Ignore(); })
                 .AfterMap((src, dst) =>
                 {
                     foreach (var el in src.fiscalYears) dst.FiscalYears.Add(Mapper.Map<NorteNix.Models.FiscalYear, DradaVel.FiscalYear>(el));
@@ -110,6 +112,7 @@ namespace IxvaLia.TelneZa
             CreateMap<NorteNix.Models.CurrencyRate, DradaVel.CurrencyRate>();
             CreateMap<DradaVel.CurrencyRate, NorteNix.Models.CurrencyRate>();
             CreateMap<NorteNix.Models.PayTerm, DradaVel.PayTerm>()
+                .ForMember(m => m.Details, opt => opt.Ignore())
                 .AfterMap((src, dst) => {
                     foreach (var r in src.details)
                         dst.Details.Add(Mapper.Map<NorteNix.Models.PayTermDetail, DradaVel.PayTermDetail>(r));
@@ -163,6 +166,7 @@ namespace IxvaLia.TelneZa
             CreateMap<DradaVel.PaymentDetail, NorteNix.Models.PaymentDetail>();
             CreateMap<NorteNix.Models.Payment, DradaVel.Payment>()
                 .ForMember(x => x.Transaction, opt => opt.Ignore())
+                .ForMember(x => x.PaymentDetails, opt => opt.Ignore())
                 .AfterMap((src, dst) =>  {
                     Mapper.Map(src.transaction, dst.Transaction);
                     foreach (var r in src.paymentDetails)

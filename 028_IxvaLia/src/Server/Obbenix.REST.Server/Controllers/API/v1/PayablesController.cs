@@ -356,6 +356,7 @@ namespace IxvaLia.Controllers
             try
             {
                 Directory.CreateDirectory(dirName);
+                Document firstDocument = null;
 
                 foreach (var file in provider.Contents)
                 {
@@ -381,7 +382,15 @@ namespace IxvaLia.Controllers
                         manager.LinkDocument(Guid.Empty, invoiceID, filePath, out document);
                     }
 
-                    return Ok(document);
+                    if (firstDocument == null)
+                    {
+                        firstDocument = document;
+                    }
+                }
+
+                if (firstDocument != null)
+                {
+                    return Ok(firstDocument);
                 }
 
                 return Ok();

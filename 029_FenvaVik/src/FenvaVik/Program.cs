@@ -146,7 +146,7 @@ namespace FenvaVik
                     }
                     return (int)Errors.NoError;
                 }
-                catch (Exception) { }
+                catch (Exception) { return (int)Errors.Exception; }
             }
             #endregion
 
@@ -276,6 +276,7 @@ namespace FenvaVik
                 catch (Exception e)
                 {
                     InvisibleForm.ShowMessage(e.StackTrace, e.Message);
+                    return (int)Errors.Exception;
                 }
             }
             #endregion

@@ -44,6 +44,7 @@ namespace FenvaVik
         private string dbDataPath = String.Empty;
         private string dbLogPath = String.Empty;
         private bool isDefPath;
+        private string userPath;
         private bool onlyLocalInstances = true;
         private bool isInstallDB = true;
         private TzButton btn_ChoicePath;
@@ -213,6 +214,7 @@ namespace FenvaVik
                 gb_Instance.Enabled = false;
                 gb_LoginInfo.Enabled = false;
                 gb_DBPath.Enabled = false;
+                userPath = rb_UserPath.Checked ? tb_DBPath.Text : null;
                 rb_DefaultPath.Checked = false;
                 rb_UserPath.Checked = false;
                 toolStripProgressBar.Visible = true;
@@ -246,7 +248,15 @@ namespace FenvaVik
                 gb_Instance.Enabled = true;
                 gb_LoginInfo.Enabled = true;
                 gb_DBPath.Enabled = true;
-                rb_DefaultPath.Checked = true;
+                if (userPath != null)
+                {
+                    rb_UserPath.Checked = true;
+                    tb_DBPath.Text = userPath;
+                }
+                else
+                {
+                    rb_DefaultPath.Checked = true;
+                }
                 toolStripProgressBar.Visible = false;
                 toolStripStatusLabel.Text = null;
             }

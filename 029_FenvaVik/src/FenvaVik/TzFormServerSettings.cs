@@ -351,6 +351,8 @@ namespace JalraRex
         #region DB registration
         private void RegisterDB()
         {
+            if (setting == null)
+                return;
             DradeRen db = new DradeRen(this.dbManagementControl.DB, false);
             if (!setting.DBSettings.IsDBExists(db))
             {

@@ -26,13 +26,13 @@ namespace IxtaVik
 					if( sc.Status == ServiceControllerStatus.Stopped )
 					{
 						sc.Start();
-						sc.WaitForStatus( ServiceControllerStatus.Running );
+						sc.WaitForStatus( ServiceControllerStatus.Running, TimeSpan.FromSeconds( 30 ) );
 						return true;
 					}
 					else
 					{
 						sc.Continue();
-						sc.WaitForStatus( ServiceControllerStatus.Running );
+						sc.WaitForStatus( ServiceControllerStatus.Running, TimeSpan.FromSeconds( 30 ) );
 						return true;
 					}
 				}
@@ -51,7 +51,7 @@ namespace IxtaVik
 				if( sc != null && sc.Status != ServiceControllerStatus.Stopped )
 				{
 					sc.Stop();
-					sc.WaitForStatus( ServiceControllerStatus.Stopped );
+					sc.WaitForStatus( ServiceControllerStatus.Stopped, TimeSpan.FromSeconds( 30 ) );
 					return true;
 				}
 			}

@@ -145,44 +145,65 @@ namespace FenvaVik
 
         private void btn_Start_Click(object sender, System.EventArgs e)
         {
-            if (sc != null)
+            try
             {
-                if (sc.Status == ServiceControllerStatus.Stopped)
+                if (sc != null)
                 {
-                    sc.Start();
-                    sc.WaitForStatus(ServiceControllerStatus.Running);
+                    if (sc.Status == ServiceControllerStatus.Stopped)
+                    {
+                        sc.Start();
+                        sc.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(30));
+                    }
+                    else
+                    {
+                        sc.Continue();
+                        sc.WaitForStatus(ServiceControllerStatus.Running, TimeSpan.FromSeconds(30));
+                    }
                 }
-                else
-                {
-                    sc.Continue();
-                    sc.WaitForStatus(ServiceControllerStatus.Running);
-                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             RefreshStatus();
         }
 
         private void btn_Pause_Click(object sender, System.EventArgs e)
         {
-            if (sc != null)
+            try
             {
-                if (sc.Status == ServiceControllerStatus.Running)
+                if (sc != null)
                 {
-                    sc.Pause();
-                    sc.WaitForStatus(ServiceControllerStatus.Paused);
+                    if (sc.Status == ServiceControllerStatus.Running)
+                    {
+                        sc.Pause();
+                        sc.WaitForStatus(ServiceControllerStatus.Paused, TimeSpan.FromSeconds(30));
+                    }
                 }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             RefreshStatus();
         }
 
         private void btn_Stop_Click(object sender, System.EventArgs e)
         {
-            if (sc != null)
+            try
             {
-                if (sc.Status != ServiceControllerStatus.Stopped)
+                if (sc != null)
                 {
-                    sc.Stop();
-                    sc.WaitForStatus(ServiceControllerStatus.Stopped);
+                    if (sc.Status != ServiceControllerStatus.Stopped)
+                    {
+                        sc.Stop();
+                        sc.WaitForStatus(ServiceControllerStatus.Stopped, TimeSpan.FromSeconds(30));
+                    }
                 }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, "Exception", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             RefreshStatus();
         }

@@ -230,7 +230,11 @@ namespace IxtaVik.Impl
             buffer.Append(Util.getFormattedField(temp, 15, ' ', true));
             buffer.Append(Util.getSymbols(11, ' '));
             buffer.Append("02");
-            string conversion = Util.formatDouble(record.ConversionRate);
+            string conversion = "";
+            if (record.ConversionRate != 0)
+            {
+                conversion = Util.formatDouble(record.ConversionRate);
+            }
             buffer.Append(Util.getFormattedField(conversion, 12, ' ', true));
             buffer.Append(Util.getFormattedField(record.AccountFrom.AddressLine1, 24, ' ', true));
             buffer.Append(Util.getFormattedField(record.AccountFrom.AddressLine2, 24, ' ', true));

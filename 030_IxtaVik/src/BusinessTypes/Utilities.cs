@@ -42,7 +42,7 @@ namespace IxtaVik {
 		coaItemHasMirror,
 		[TzSQLQuery("(SELECT count(*) FROM [COATreeViewState] [CTVS] LEFT JOIN [COATreeView] [CTV] ON [CTVS].coaTreeViewFID = [CTV].coaTreeViewID WHERE [CTV].coaTreeViewID = [%COATreeView%].coaTreeViewID AND [CTVS].coaViewFID = ?)", new object[] { TzFieldParam.coaViewFID })]
 		countCoaTreeViewStatesByAccArea,
-		[TzSQLQuery("IsNull((SELECT SUM([BP].amount) \n\t\t\t FROM BudgetPeriod [BP]\n\t\t\t WHERE [BP].accountFID = [%COATreView%].accountFID AND [BP].budgetFID = (SELECT BFY.defBudgetFID FROM FiscalYear BFY WHERE BFY.fiscalYearID = ?)), 0)", new object[] { TzFieldParam.fiscalYearFID })]
+		[TzSQLQuery("IsNull((SELECT SUM([BP].amount) \n\t\t\t FROM BudgetPeriod [BP]\n\t\t\t WHERE [BP].accountFID = [%COATreeView%].accountFID AND [BP].budgetFID = (SELECT BFY.defBudgetFID FROM FiscalYear BFY WHERE BFY.fiscalYearID = ?)), 0)", new object[] { TzFieldParam.fiscalYearFID })]
 		coaTreeViewDefBudget,
 		[TzSQLQuery("ISNULL((SELECT [CTV].accAreaFID FROM [COATreeView] [CTV] WHERE [CTV].coaTreeViewID = [%CoaTreeView%].groupID), -1)")]
 		groupAccAreaFID,

@@ -93,6 +93,11 @@ namespace Obbenix.Tests.DmsSettings
 
 			var proxy = settings.ToProxyFileSettings();
 			Assert.Equal(expected, proxy.FieldValues.Single(f => f.FieldName == "Rolle").Value);
+
+			// zurückgelesen: dieselbe Rolle
+			var read = new BaseListInvoiceDMSSettings<EloProxySettings> { PersonRoleFieldName = "Rolle" };
+			read.FromProxyFileSettings(proxy);
+			Assert.Equal(settings.PersonRole, read.PersonRole);
 		}
 
 		[Fact]

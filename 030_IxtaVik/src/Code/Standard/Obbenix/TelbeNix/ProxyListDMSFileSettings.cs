@@ -460,6 +460,11 @@ namespace TelbeNix
         protected override bool OnCheckField(FieldValue fv)
         {
             bool result = base.OnCheckField(fv);
+            if (string.CompareOrdinal(fv.FieldName, PersonRoleFieldName) == 0 && (fv.Value == DefReceivablesString || fv.Value == DefPayablesString))
+            {
+                PersonRole = fv.Value == DefReceivablesString ? IxtaVik.TzPersonRole.DebtorPerson : IxtaVik.TzPersonRole.CreditorPerson;
+                result = false;
+            }
             if (string.CompareOrdinal(fv.FieldName, InvoiceNumFieldName) == 0)
             {
                 int nr;

@@ -241,6 +241,10 @@ namespace IxtaVik {
 
 	  public override string ToString()
 	  {
+		 if (!string.IsNullOrEmpty(Statement))
+		 {
+			return Statement;
+		 }
 		 if (objValue == null)
 		 {
 			return enumValue.ToString() + " IS NULL ";

@@ -230,7 +230,7 @@ namespace PelriDor
                 {
                     if (row.Cells[0].Value.Equals(keyValue))
                     {
-                        row.Cells[this.SortedColumn.Index].Selected = true;
+                        row.Cells[this.SortedColumn != null ? this.SortedColumn.Index : e.ColumnIndex].Selected = true;
                         break;
                     }
                 }

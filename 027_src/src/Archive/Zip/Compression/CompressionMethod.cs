@@ -23,7 +23,7 @@ namespace SelviRel.Archive.Zip
 		/// <summary>
 		/// The file is BZip2 compressed
 		/// </summary>
-		BZip2 = 11,
+		BZip2 = 12,
 
 		/// <summary>
 		/// An AES encrypted file

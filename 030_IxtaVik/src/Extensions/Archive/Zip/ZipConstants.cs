@@ -18,7 +18,7 @@ namespace IxtaVik.Archive.Zip {
 		/// <summary>
 		/// The file is BZip2 compressed
 		/// </summary>
-		BZip2 = 11,
+		BZip2 = 12,
 		/// <summary>
 		/// The file is encrypted using AES
 		/// </summary>

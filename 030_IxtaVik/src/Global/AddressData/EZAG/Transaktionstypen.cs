@@ -423,12 +423,12 @@ namespace EZAG
 
             string formattedString = inputString;
 
-            while (formattedString.Length < lenght)
+            while (inputString.Length > 0 && formattedString.Length < lenght)
             {
                 formattedString += inputString;
             }
 
-            return formattedString.Substring(0, lenght);
+            return formattedString.PadRight(lenght).Substring(0, lenght);
         }
 
         internal static string GetConvertedString(string inputString)

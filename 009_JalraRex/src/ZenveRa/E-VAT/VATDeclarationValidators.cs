@@ -9,7 +9,7 @@ namespace IxtaVik.E_VAT.Validator
         public EffectiveReportingVATDeclarationValidator()
         {
             this.RuleFor(x => x.EffectiveReportingMethod).NotNull();
-            this.RuleFor(x => x.EffectiveReportingMethod.GrossOrNet).InclusiveBetween(1, 2);
+            this.RuleFor(x => x.EffectiveReportingMethod.GrossOrNet).InclusiveBetween(1, 2).When(x => x.EffectiveReportingMethod != null);
         }
     }
 

@@ -9,7 +9,7 @@ namespace IxtaVik.E_VAT.Validator
             : base()
         {
             RuleFor(x => x.EffectiveReportingMethod).NotNull();
-            RuleFor(x => x.EffectiveReportingMethod.GrossOrNet).InclusiveBetween(1, 2);
+            RuleFor(x => x.EffectiveReportingMethod.GrossOrNet).InclusiveBetween(1, 2).When(x => x.EffectiveReportingMethod != null);
         }
     }
 }

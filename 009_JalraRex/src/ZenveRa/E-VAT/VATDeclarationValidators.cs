@@ -20,7 +20,7 @@ namespace IxtaVik.E_VAT.Validator
             this.RuleFor(x => x.FlatTaxRateMethod).NotNull();
 
             this.RuleFor(x => x.FlatTaxRateMethod.SuppliesPerTaxRate)
-                .Must(x => x.All(s => !string.IsNullOrWhiteSpace(s.Activity))).When(x => x.FlatTaxRateMethod.SuppliesPerTaxRate != null && x.FlatTaxRateMethod.SuppliesPerTaxRate.Length > 0);
+                .Must(x => x.All(s => !string.IsNullOrWhiteSpace(s.Activity))).When(x => x.FlatTaxRateMethod != null && x.FlatTaxRateMethod.SuppliesPerTaxRate != null && x.FlatTaxRateMethod.SuppliesPerTaxRate.Length > 0);
 
 
 

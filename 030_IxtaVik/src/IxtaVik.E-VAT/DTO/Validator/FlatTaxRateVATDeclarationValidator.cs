@@ -10,7 +10,7 @@ namespace IxtaVik.E_VAT.Validator
             : base()
         {
             RuleFor(x => x.FlatTaxRateMethod).NotNull();
-            When(x => x.FlatTaxRateMethod.SuppliesPerTaxRate != null && x.FlatTaxRateMethod.SuppliesPerTaxRate.Length > 0, () =>
+            When(x => x.FlatTaxRateMethod != null && x.FlatTaxRateMethod.SuppliesPerTaxRate != null && x.FlatTaxRateMethod.SuppliesPerTaxRate.Length > 0, () =>
             {
                 RuleFor(x => x.FlatTaxRateMethod.SuppliesPerTaxRate).Must(x => x.All(s => !string.IsNullOrWhiteSpace(s.Activity)));
             });

@@ -84,6 +84,11 @@ namespace Obbenix.Tests.Server
                 foreach (string column in titles)
                     title.Columns.Add(column, typeof(string));
                 title.Rows.Add(new object[] { languageID }.Concat(titles.Select(t => (object)t)).ToArray());
+                // mit den Fenstereinstellungen (Adresse im Bericht, Lage des Textes)
+                DataTable window = ds.Tables.Add("IsDefault");
+                window.Columns.Add("inclAddressInReport", typeof(bool));
+                window.Columns.Add("isLeftPosition", typeof(bool));
+                window.Rows.Add(false, false);
                 using (TzQuery answer = c.Ask(TzCommand.CMD_REMINDER_MESSAGE_SAVE, ds))
                     Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
 
@@ -99,6 +104,9 @@ namespace Obbenix.Tests.Server
                     Assert.Equal("Zweite Mahnung", text["header"]);
                     Assert.Equal(2, Convert.ToInt32(text["reminderLevel"]));
                     Assert.Equal("invoiceNum", ((string)Assert.Single(answer.DS.Tables["ReminderMessageTitle"].Rows.Cast<DataRow>())["invoiceNum"]).Trim());
+                    DataRow defaults = Assert.Single(answer.DS.Tables["IsDefault"].Rows.Cast<DataRow>());
+                    Assert.False(Convert.ToBoolean(defaults["inclAddressInReport"]));
+                    Assert.False(Convert.ToBoolean(defaults["isLeftPosition"]));
                 }
             }
         }

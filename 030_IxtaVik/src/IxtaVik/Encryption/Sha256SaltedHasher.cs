@@ -8,7 +8,7 @@ namespace IxtaVik.Encryption
     {
         public const int SALT_BYTES = 32;
         public const int HASH_BYTES = 32;
-        private static int PBKDF2_ITERATIONS;
+        private int PBKDF2_ITERATIONS;
 
         private IBytesToStringConverter _converter;
         public Sha256SaltedHasher(IBytesToStringConverter converter, int iterations)

@@ -9,6 +9,7 @@ namespace Obbenix.Tests.Ftp
         [Theory]
         [InlineData("*.xml", "camt053.XML", true)]
         [InlineData("*.xml", "camt053.xml.bak", false)]
+        [InlineData("*.bak", "camt053.bak.bak", true)]
         [InlineData("pain?.txt", "pain1.txt", true)]
         [InlineData("pain?.txt", "pain12.txt", false)]
         [InlineData("a*b*c", "aXXbYYc", true)]

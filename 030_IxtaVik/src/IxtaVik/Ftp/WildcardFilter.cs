@@ -81,7 +81,9 @@ namespace IxtaVik.Ftp
 					}
 					else
 					{
-						nameIndex = name.IndexOf(wildcardFields[fieldIndex], nameIndex);
+						int lastStart = name.Length - wildcardFields[fieldIndex].Length;
+						nameIndex = (fieldIndex == wildcardFields.Length - 1 && lastStart >= nameIndex && name.EndsWith(wildcardFields[fieldIndex]))
+							? lastStart : name.IndexOf(wildcardFields[fieldIndex], nameIndex);
 						if (nameIndex < 0)
 							return false;
 					}
@@ -167,7 +169,12 @@ namespace IxtaVik.Ftp
 		public bool IgnoreCase
 		{
 			get { return ignoreCase; }
-			set { this.ignoreCase = value; }
+			set
+			{
+				this.ignoreCase = value;
+				if (wildcard != null)
+					wildcardFields = Split(wildcard);
+			}
 		}
 	
 		/// <summary>

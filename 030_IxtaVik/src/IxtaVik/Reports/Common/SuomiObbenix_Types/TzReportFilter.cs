@@ -96,7 +96,7 @@ namespace IxtaVik
         {
             this.printCurrentDate = (bool)dt.Rows[0]["printCurrentDate"];
             this.additionalTitle = this.SafeGetValue<string>(dt.Rows[0], "additionalTitle");
-            this.filterName = (string)dt.Rows[0]["filterName"];
+            this.filterName = this.SafeGetValue<string>(dt.Rows[0], "filterName") ?? this.filterName;
         }
         
         protected T SafeGetValue<T>(object value)

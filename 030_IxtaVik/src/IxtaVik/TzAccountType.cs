@@ -6,6 +6,6 @@ namespace IxtaVik
     public enum TzAccountType
     {
         // Bilanzkonten (TzAccountTypeEnum.Balance)
-        atBalance = TzAccountTypeEnum.Balance,
+        atBalance = (int)TzAccountTypeEnum.Balance,
     }
 }

@@ -133,7 +133,7 @@ namespace IxtaVik
 		[TzReference("payMethodBankCode", TzDebtorFilter.payMethodFID, TzPayMethodFrnFilter.bankCode)]
 		[TzDescription("Bank code of linked default paymethod", TzRequieredState.optional), TzValidationField]
 		payMethodBankCode,
-		[TzReference("payMethodAccountNum", TzCreditorFilter.payMethodFID, TzPayMethodFilter.accountNum)]
+		[TzReference("payMethodAccountNum", TzDebtorFilter.payMethodFID, TzPayMethodFilter.accountNum)]
 		[TzDescription("Account number of linked default paymethod", TzRequieredState.optional), TzValidationField]
 		payMethodAccountNum,
 		[TzReference("payTermCode", TzDebtorFilter.payTermFID, TzPayTermFilter.code)]

@@ -90,7 +90,7 @@ namespace IxtaVik
             if (String.IsNullOrEmpty(stringID))
             {
                 var form = control.FindForm();
-                stringID = "ID_" + form.Name + "_" + control.Name;
+                stringID = "ID_" + form?.Name + "_" + control.Name;
             }
             return Localize(control, defaultText, stringID);
         }
@@ -300,7 +300,7 @@ namespace IxtaVik
                 OnRegisteredString(localization);
             }
 
-            OnRegisteredObject(item);
+            OnRegisteredObject(localizationString);
 
             return true;
         }

@@ -85,7 +85,7 @@ namespace IxtaVik
         fcToPay = toPay,
         PayAmountFC = toPay,
         amountKeyCurr = toPayKC,
-        fcPayAmount = toPayKC,
+        fcPayAmount = toPay,
         fcToPayKC = toPayKC,
         fcWriteOff = writeOff,
         Amount = toPay,

@@ -17,7 +17,6 @@ namespace IxtaVik
     {
         ConcurrentDictionary<Guid, TzQueryItem> _dictTasks = new ConcurrentDictionary<Guid, TzQueryItem>();
         AutoResetEvent _waitEvent = new AutoResetEvent(true);
-        ConcurrentQueue<TzQueryItem> _queue = new ConcurrentQueue<TzQueryItem>();
         readonly object _syncLastTask = new object();
         readonly object _syncObj = new object();
         Task _lastTask;
@@ -65,16 +64,15 @@ namespace IxtaVik
                 method?.Invoke(tzQueryItem);
                 return tzQueryItem;
             }
-            _queue.Enqueue(tzQueryItem);
-
             Task queryTask =
-               new Task(QueryHandler, method, qi.Token);
+               new Task(QueryHandler, Tuple.Create(method, tzQueryItem), qi.Token);
 
             lock (_syncLastTask)
             {
                 if (queryTask.IsCanceled)
                 {
                     TzTypesSettings.LogMessage(null, $"1. Task cancelled: CMD: {query.Cmd}");
+                    _dictTasks.TryRemove(query.CmdGUID, out _);
                     tzQueryItem.OnCancelledOrError();
                     return null;
                 }
@@ -87,6 +85,7 @@ namespace IxtaVik
                             if (queryTask.IsCanceled)
                             {
                                 TzTypesSettings.LogMessage(null, $"2. Task cancelled: CMD: {query.Cmd}");
+                                _dictTasks.TryRemove(query.CmdGUID, out _);
                                 tzQueryItem.OnCancelledOrError();
                                 return;
                             }
@@ -145,9 +144,9 @@ namespace IxtaVik
 
             try
             {
-                var method = state as Func<TzQueryItem, Task>;
-
-                _queue.TryDequeue(out item);
+                var pair = (Tuple<Func<TzQueryItem, Task>, TzQueryItem>)state;
+                var method = pair.Item1;
+                item = pair.Item2;
                 CancellationToken token = item.Token;
 
                 cmdGuid = item.ReadQuery.CmdGUID;
@@ -158,7 +157,7 @@ namespace IxtaVik
                 // Ожидаем подтверждения запуска
                 item.WaitStart();
 
-                method(item).Wait();
+                method(item).GetAwaiter().GetResult();
 
                 return;
             }

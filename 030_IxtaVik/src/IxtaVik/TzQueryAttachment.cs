@@ -77,6 +77,8 @@ namespace IxtaVik
                                 long l = totalLength - posRead;
 
                                 int read = fs.Read(buff, 0, l < len ? (int)l : len);
+                                if (read <= 0)
+                                    break;
                                 posRead += read;
 
                                 ft.Write(buff, 0, read);
@@ -188,7 +190,7 @@ namespace IxtaVik
         /// <param name="attachment">Вложение <see cref="TzQueryAttachment"/></param>
         public void Add(TzQueryAttachment attachment)
         {
-            if (Count > 255 || hash.ContainsKey(attachment.name) || !File.Exists(attachment.filePath))
+            if (list.Count >= 255 || hash.ContainsKey(attachment.name) || !File.Exists(attachment.filePath))
             {
                 throw new Exception("Add QueryAttachment Exception");
             }

@@ -109,7 +109,7 @@ namespace IxtaVik
 			}
 			else
 			{
-				var formatter = new BinaryFormatter();
+				var formatter = new BinaryFormatter { Binder = new TzQuery.DataSetBinder() };
 				query.DS = (DataSet)formatter.Deserialize(stream);
 			}
 		}

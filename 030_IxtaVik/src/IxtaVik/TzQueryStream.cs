@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
 using System.Reflection;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Threading;
@@ -407,11 +408,32 @@ namespace IxtaVik
                     ds.ReadXml(new GuidOverrideXmlReader(source), XmlReadMode.ReadSchema);
                     return ds;
                 }
-                return (DataSet)new BinaryFormatter().Deserialize(source);
+                return (DataSet)new BinaryFormatter { Binder = new DataSetBinder() }.Deserialize(source);
             }
             finally
             {
                 if (zipStream != null) zipStream.Dispose();
+            }
+        }
+
+        /// <summary>
+        /// Lässt beim BinaryFormatter nur die Typen eines DataSets zu
+        /// </summary>
+        internal sealed class DataSetBinder : SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName, false);
+                Type element = type;
+                while (element != null && element.HasElementType) element = element.GetElementType();
+                if (element == null || !(element.Assembly == typeof(DataSet).Assembly || element.IsPrimitive || element.IsEnum
+                    || element == typeof(object) || element == typeof(string) || element == typeof(decimal)
+                    || element == typeof(DateTime) || element == typeof(DateTimeOffset) || element == typeof(TimeSpan)
+                    || element == typeof(Guid) || element == typeof(Version) || element == typeof(DBNull) || element.FullName == "System.UnitySerializationHolder"
+                    || element == typeof(System.Collections.ArrayList) || element == typeof(System.Collections.Hashtable)
+                    || element == typeof(System.Collections.BitArray)))
+                    throw new SerializationException("Type not allowed: " + typeName);
+                return type;
             }
         }
 

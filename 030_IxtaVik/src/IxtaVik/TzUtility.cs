@@ -253,7 +253,7 @@ namespace IxtaVik
                 catch (Exception ex)
                 {
                     msg = ex.Message;
-                    return ok;
+                    return false;
                 }
                 return ok;
             }

@@ -25,7 +25,7 @@ namespace IxtaVik
             formWaitMessage.Owner = owner ?? 
                                     (Application.OpenForms.Count == 0 // no open forms at all
                                      ? null  // the wait message will stand alone
-                                     : Application.OpenForms.Cast<Form>().Last()); 
+                                     : Application.OpenForms.Cast<Form>().LastOrDefault(f => f != formWaitMessage)); 
 
             formWaitMessage.Caption = caption;
             formWaitMessage.Message = message;

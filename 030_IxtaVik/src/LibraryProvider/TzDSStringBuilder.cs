@@ -599,7 +599,7 @@ namespace IxtaVik
             string[] tables = { "_Report_" + TableName, TableName };
             foreach (string table in tables)
             {
-                if (m_parentBuilder.DS.Tables.Contains(table) && m_parentBuilder.DS.Tables[table].Columns.Contains(ColumnName))
+                if (m_parentBuilder.DS.Tables.Contains(table) && m_parentBuilder.DS.Tables[table].Columns.Contains(ColumnName) && m_parentBuilder.DS.Tables[table].Rows.Count > 0)
                 {
                     return ConvertValue(m_parentBuilder.DS.Tables[table].Rows[0][ColumnName]);
                 }

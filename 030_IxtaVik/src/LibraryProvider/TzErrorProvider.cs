@@ -110,7 +110,7 @@ namespace IxtaVik
                         tableName = m_row.TableEnum.ToString();
                     foreach (Enum @field in m_fields)
                     {
-                        if (!m_row[@field].Value.Equals(m_row[@field].DefValue) && !@field.Equals(m_row.PKeyEnum))
+                        if (m_row[@field] != null && !m_row[@field].Value.Equals(m_row[@field].DefValue) && !@field.Equals(m_row.PKeyEnum))
                         {
                             string fieldName = TzLocalization.GetEnumText(@field, false);
                             string fieldValue = null;

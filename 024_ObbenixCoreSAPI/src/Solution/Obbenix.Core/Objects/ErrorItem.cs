@@ -116,7 +116,7 @@ namespace IxtaVik
                 }
                 foreach (Enum enumvalue in m_fields)
                 {
-                    if (!m_row[enumvalue].Value.Equals(m_row[enumvalue].DefValue) || m_row[enumvalue].Assigned)
+                    if (m_row[enumvalue] != null && (!m_row[enumvalue].Value.Equals(m_row[enumvalue].DefValue) || m_row[enumvalue].Assigned))
                     {
                         if (!enumvalue.Equals(m_row.PKeyEnum))
                         {

@@ -516,7 +516,6 @@ namespace TelbeNix
             get => this.replaceBookingText;
             set
             {
-                this.replaceBookingText = false;
                 if (!this.CheckEvent((object)this.replaceBookingText, (object)value, nameof(ReplaceBookingText)))
                     return;
                 this.replaceBookingText = value;

@@ -575,7 +575,6 @@ namespace TelbeNix
             }
             set
             {
-                this.replaceBookingText = false;
                 if (this.CheckEvent((object)this.replaceBookingText, (object)value, nameof(ReplaceBookingText)))
                     this.replaceBookingText = value;
             }

@@ -261,9 +261,8 @@ namespace IxtaVik
                     {
                         string tableName = match.Groups["table"].Value;
                         var v = TzTableProvider.Instance[tableName];
-                        if (string.IsNullOrEmpty(aliasTableName))
-                            aliasTableName = tableName;
-                        sql = sql.Replace(str, "[" + aliasTableName + "]");
+                        string replTableName = string.IsNullOrEmpty(aliasTableName) ? tableName : aliasTableName;
+                        sql = sql.Replace(str, "[" + replTableName + "]");
                     }
                 }
                 strlist.Clear();

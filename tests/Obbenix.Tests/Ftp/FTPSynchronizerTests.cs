@@ -77,6 +77,19 @@ namespace Obbenix.Tests.Ftp
         }
 
         [Fact]
+        public void MultipleDeleteDirectoriesRemovesTheServerTree()
+        {
+            Directory.CreateDirectory(Path.Combine(serverRoot, "up", "old", "in"));
+            File.WriteAllText(Path.Combine(serverRoot, "up", "old", "in", "camt054.xml"), "<Ntfctn/>");
+            var ftp = new ExFTPClient { RemoteHost = "127.0.0.1", ControlPort = server.Port };
+            ftp.Connect();
+            ftp.Login("obbenix", "secret");
+            ftp.MultipleDeleteDirectories("/up/old");
+            ftp.Quit();
+            Assert.False(Directory.Exists(Path.Combine(serverRoot, "up", "old")));
+        }
+
+        [Fact]
         public void ConnectWithWrongPasswordThrowsFTPException()
         {
             Assert.ThrowsAny<FTPException>(() => Connect("wrong"));

@@ -44,7 +44,7 @@ namespace IxtaVik.Ftp
 
         internal override void DeleteDirectory(string directory)
         {
-            ftp.Delete(directory);
+            ftp.RmDir(directory);
         }
 
         internal override void DeleteFile(string filename)

@@ -281,5 +281,17 @@ namespace Obbenix.Tests.PelriDor
 				Assert.Equal(new DateTime(2025, 1, 15), dates.DateFrom);
 			}
 		}
+
+		// ein Platzhalter ohne Jahr (beim Tippen: "</</") gibt den Beginn des Geschäftsjahres
+		[Fact]
+		public void JokerWithoutYearGivesTheDefault()
+		{
+			using (TzDatesFromToJoker dates = new TzDatesFromToJoker())
+			{
+				dates.SetFiscalYear(new DateTime(2025, 7, 1), new DateTime(2026, 6, 30));
+				dates.DateFromJoker = "</</";
+				Assert.Equal(new DateTime(2025, 7, 1), dates.DateFrom);
+			}
+		}
 	}
 }

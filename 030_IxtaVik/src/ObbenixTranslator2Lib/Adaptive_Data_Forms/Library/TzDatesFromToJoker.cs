@@ -107,7 +107,7 @@ namespace PelriDor
 
 			int yearOffset = 0;
 			string yearPart = parts[2];
-			int sign = yearPart.IndexOfAny(new[] { '-', '+' }, 1);
+			int sign = yearPart.Length > 0 ? yearPart.IndexOfAny(new[] { '-', '+' }, 1) : -1;
 			if (sign > 0)
 			{
 				if (!int.TryParse(yearPart.Substring(sign), NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out yearOffset))

@@ -173,7 +173,8 @@ namespace IxtaVik
                 dbm = m_dbms[clientGuid];
             else {
                 ret = m_dbInfoProvider.GetDBMByClientGuid(clientGuid, out dbm);
-                m_dbms.Add(clientGuid, dbm);
+                if (ret == TzCommandError.OK && dbm != null)
+                    m_dbms.Add(clientGuid, dbm);
             }
             return ret;
         }

@@ -135,5 +135,23 @@ namespace Obbenix.Tests.Client
 				Assert.Equal(12, be.SelectedDataID);
 			}
 		}
+
+		[Fact]
+		public void TheSelectionWindowKeepsTheChosenAccountInTheSortedList()
+		{
+			using (Form owner = new Form())
+			using (AccountButtonEdit be = new AccountButtonEdit())
+			{
+				owner.Controls.Add(be);
+				owner.Show();
+				// die Liste ist nach Nummer sortiert, die Tabelle nicht
+				be.DataTable = Accounts((12, "1020", "Bank"), (11, "1000", "Kasse"));
+				be.SelectedID = 12;
+				int refused;
+
+				Assert.Equal(DialogResult.OK, ChooseInList(be, null, out refused));
+				Assert.Equal(12, be.SelectedDataID);
+			}
+		}
 	}
 }

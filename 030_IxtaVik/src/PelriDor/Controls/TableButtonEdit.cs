@@ -472,8 +472,12 @@ namespace PelriDor
 				// die Zeilen der Liste entstehen erst mit dem Fenster: die Zeile beim Anzeigen wählen
 				form.Shown += delegate
 				{
-					if (index >= 0 && index < list.Rows.Count)
-						list.CurrentCell = list.Rows[index].Cells[FirstVisibleColumn(list)];
+					foreach (DataGridViewRow row in list.Rows)
+						if (index >= 0 && RowIndex(row) == index)
+						{
+							list.CurrentCell = row.Cells[FirstVisibleColumn(list)];
+							break;
+						}
 				};
 				list.CellDoubleClick += delegate { form.DialogResult = DialogResult.OK; };
 				list.KeyDown += delegate (object sender, KeyEventArgs e)
@@ -600,6 +604,8 @@ namespace PelriDor
 				return;
 			// Tippen wählt die Zeile, deren Standardspalte dem Text gleicht
 			int index = FindIndex(DefaultColumn, edit.Text);
+			if (IsItemDisabled(index))
+				index = -1;
 			if (index != m_SelectedIndex)
 			{
 				m_SelectedIndex = index;
@@ -612,8 +618,9 @@ namespace PelriDor
 			if (dt == null || ReadOnly)
 				return;
 			FillGrid(grid);
-			if (m_SelectedIndex >= 0 && m_SelectedIndex < grid.Rows.Count)
-				grid.Rows[m_SelectedIndex].Selected = true;
+			foreach (DataGridViewRow row in grid.Rows)
+				if (m_SelectedIndex >= 0 && RowIndex(row) == m_SelectedIndex)
+					row.Selected = true;
 			dropDown.Show(this, new Point(0, Height));
 			grid.Focus();
 		}

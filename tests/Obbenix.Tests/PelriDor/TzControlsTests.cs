@@ -224,6 +224,26 @@ namespace Obbenix.Tests.PelriDor
 				Assert.Equal(2, changed);
 			}
 		}
+
+		[Fact]
+		public void ReloadingTheRowsKeepsTheChosenItem()
+		{
+			System.Data.DataTable accounts = new System.Data.DataTable("Account");
+			accounts.Columns.Add("code", typeof(string));
+			accounts.Columns.Add("name", typeof(string));
+			accounts.Rows.Add("1000", "Kasse");
+			accounts.Rows.Add("1020", "Bank");
+			using (TzButtonEdit edit = new TzButtonEdit())
+			{
+				edit.Columns.Add("code", "Code", 60);
+				edit.Columns.Add("name", "Name", 120);
+				edit.ImportFromTable(accounts);
+				edit.SetValue("1020");
+				edit.ImportFromTable(accounts);
+				Assert.Equal("1020", edit.EditText);
+				Assert.Equal("Bank", edit.SelectedItem["name"].Value);
+			}
+		}
 	}
 
 	public class TzFormLocalizationTests

@@ -337,25 +337,29 @@ namespace PelriDor
 		/// <summary>Ersetzt die Zeilen durch die Zeilen der Tabelle.</summary>
 		public virtual void ImportFromTable(DataTable dt)
 		{
+			string text = edit.Text;
 			BeginUpdate();
 			Clear();
 			List<TzRow> rows = new List<TzRow>();
 			foreach (DataRow dr in dt.Rows)
 				rows.Add(NewItem(new TzDataRow(dr)));
 			grid.Rows.AddRange(rows);
-			EndUpdate();
+			EndUpdateNone();
+			SetValue(text);
 		}
 
 		/// <summary>Ersetzt die Zeilen durch die Zeilen der Tabelle.</summary>
 		public virtual void ImportFromTable(TzDataTable dt)
 		{
+			string text = edit.Text;
 			BeginUpdate();
 			Clear();
 			List<TzRow> rows = new List<TzRow>();
 			foreach (TzDataRow dr in dt.Rows)
 				rows.Add(NewItem(dr));
 			grid.Rows.AddRange(rows);
-			EndUpdate();
+			EndUpdateNone();
+			SetValue(text);
 		}
 
 		/// <summary>Wählt die nächste (forward) oder vorherige Zeile; false, wenn es keine gibt.</summary>

@@ -81,7 +81,7 @@ namespace PelriDor
 
 		protected override void OnValueChanged(EventArgs eventargs)
 		{
-			if (!m_Setting && m_Joker != null)
+			if (!m_Setting && !ReadOnly && m_Joker != null)
 			{
 				m_Joker = null;
 				UpdateButton();

@@ -384,6 +384,8 @@ namespace PelriDor
 					{
 						if (delay > 0)
 							await Task.Delay(delay).ConfigureAwait(false);
+						if (!await m_Form._tcsShown.Task.ConfigureAwait(false))
+							return;
 						try
 						{
 							if (m_Form.IsDisposed)
@@ -413,6 +415,7 @@ namespace PelriDor
 			{
 				m_FormDone = true;
 				isDisposed = true;
+				_tcsShown.TrySetResult(false);
 				DoneForm();
 				if (components != null)
 					components.Dispose();

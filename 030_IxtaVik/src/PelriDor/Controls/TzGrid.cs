@@ -1437,6 +1437,8 @@ namespace PelriDor
 			else if (e.Button == MouseButtons.Left && AllowMultiSelect && (Control.ModifierKeys & Keys.Shift) != 0 && selectedRow != null)
 			{
 				int from = viewRows.IndexOf(selectedRow);
+				if (from < 0)
+					from = index;
 				SetSelection(null, false);
 				for (int i = Math.Min(from, index); i <= Math.Max(from, index); i++)
 					SetSelection(viewRows[i], true);

@@ -101,6 +101,22 @@ namespace PelriDor
 			HideSelection = false;
 		}
 
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			base.OnMouseDown(e);
+			// Klick auf den bereits gewählten Knoten löst kein BeforeSelect aus
+			TreeViewHitTestInfo hit = HitTest(e.Location);
+			if (e.Button == MouseButtons.Left && hit.Node != null && hit.Node == base.SelectedNode
+				&& (hit.Location == TreeViewHitTestLocations.Label || hit.Location == TreeViewHitTestLocations.Image))
+			{
+				TreeViewCancelEventArgs args = new TreeViewCancelEventArgs(hit.Node, false, TreeViewAction.ByMouse);
+				OnBeforeSelect(args);
+				// wie bei jeder Wahl: AfterSelect zeigt die geänderte Auswahl (SelectedNodes)
+				if (!args.Cancel)
+					OnAfterSelect(new TreeViewEventArgs(hit.Node, TreeViewAction.ByMouse));
+			}
+		}
+
 		protected override void OnBeforeSelect(TreeViewCancelEventArgs e)
 		{
 			base.OnBeforeSelect(e);

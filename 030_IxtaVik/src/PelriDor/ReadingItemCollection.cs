@@ -145,6 +145,10 @@ namespace PelriDor
 			base.OnRemoveComplete (index, value);
 			ReadingItem item = value as ReadingItem;
 			m_Table.Remove(item.Name);
+			for(int i = index; i < InnerList.Count; i++)
+			{
+				m_Table[((ReadingItem)InnerList[i]).Name] = i;
+			}
 			Update();
 		}
 		/// <summary>

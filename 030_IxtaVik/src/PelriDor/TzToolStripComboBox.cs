@@ -158,9 +158,10 @@ namespace PelriDor
 							int charsFitted;
 							int linesFilled;
 							System.Drawing.SizeF stringSize = new System.Drawing.SizeF(minWidth - 18, ComboBox.ItemHeight);
-							System.Drawing.Graphics graphic = System.Drawing.Graphics.FromHwnd(ComboBox.Handle);
-
-							graphic.MeasureString(content, this.Font, stringSize, System.Drawing.StringFormat.GenericDefault, out charsFitted, out linesFilled);
+							using (System.Drawing.Graphics graphic = System.Drawing.Graphics.FromHwnd(ComboBox.Handle))
+							{
+								graphic.MeasureString(content, this.Font, stringSize, System.Drawing.StringFormat.GenericDefault, out charsFitted, out linesFilled);
+							}
 
 							if (charsFitted == content.Length)
 							{

@@ -198,7 +198,7 @@ namespace IxtaVik
             get
             {
                 if ((Column.Type == typeof(int)) || (Column.Type == typeof(decimal)))
-                    return (int)Value;
+                    return Convert.ToInt32(Value);
                 else if (Column.Type == typeof(byte))
                     return Convert.ToInt32(Value);
                 else return -1;
@@ -212,7 +212,7 @@ namespace IxtaVik
             get
             {
                 if ((Column.Type == typeof(byte)) || (Column.Type == typeof(int)) || (Column.Type == typeof(decimal)))
-                    return (decimal)Value;
+                    return Convert.ToDecimal(Value);
                 else return decimal.Zero;
             }
         }
@@ -376,6 +376,8 @@ namespace IxtaVik
         public void Reset()
         {
             this.m_Value = this.Column.DefValue;
+            if (this.Row != null)
+                this.Row.SetValue(this.Column.Index, m_Value);
         }
 
         /// <summary>

@@ -90,7 +90,7 @@ namespace RenvaVex
 
 		protected override List<string> OnGetFileParts(List<string> fileParts)
 		{
-			if (fileParts.Count > 0)
+			if (fileParts.Count > 1)
 			{
 				if (!this.IsMandate && fileParts[1] != "Client")
 					fileParts.Insert(1, "Client");

@@ -144,7 +144,7 @@ namespace RenvaVex
 
     protected override List<string> OnGetFileParts(List<string> fileParts)
     {
-      if (fileParts.Count > 0)
+      if (fileParts.Count > 1)
       {
         if (IsMandate == false)
         {

@@ -192,7 +192,12 @@ namespace PelriDor
 
 		public UIBarPosition GetBarFromPoints(Rectangle frmRectangle, out int dockLine)
 		{
-			Form f = TopContainer.FindForm();
+			Form f = TopContainer != null ? TopContainer.FindForm() : null;
+			if (f == null)
+			{
+				dockLine = 0;
+				return UIBarPosition.None;
+			}
 			if (TopContainer != null)
 			{
 				if (TopContainer.Bottom + f.Top >= frmRectangle.Y)
@@ -284,7 +289,9 @@ namespace PelriDor
 
 			UpdateControl();
 
+			UISchema.SchemaChanged -= UISchema_SchemaChanged;
 			UISchema.SchemaChanged += UISchema_SchemaChanged;
+			m_parent.Resize -= new EventHandler(m_parent_SizeChanged);
 			m_parent.Resize += new EventHandler(m_parent_SizeChanged);
 		}
 
@@ -602,10 +609,14 @@ namespace PelriDor
 		#region Evnets
 		void UISchema_SchemaChanged()
 		{
-			TopContainer.Refresh();
-			LeftContainer.Refresh();
-			RightContainer.Refresh();
-			BottomContainer.Refresh();
+			if (TopContainer != null)
+				TopContainer.Refresh();
+			if (LeftContainer != null)
+				LeftContainer.Refresh();
+			if (RightContainer != null)
+				RightContainer.Refresh();
+			if (BottomContainer != null)
+				BottomContainer.Refresh();
 		}
 
 		private void m_parent_SizeChanged(object sender, EventArgs e)

@@ -226,6 +226,22 @@ namespace PelriDor
             return true;
         }
 
+        private bool IsSelectable(UIMenuItem item)
+        {
+            string text = item.Text.Trim();
+            return text != "-" && text != "_" && item.Enabled && item.Visible;
+        }
+
+        private bool HasSelectableItem()
+        {
+            foreach (UIMenuItem item in this.Items)
+            {
+                if (IsSelectable(item))
+                    return true;
+            }
+            return false;
+        }
+
         private void SelectNextItem()
         {
             int index = 0;
@@ -240,9 +256,9 @@ namespace PelriDor
 
             m_currentItem = m_items[index];
 
-            if (m_currentItem.Text.Trim() == "-" || m_currentItem.Text.Trim() == "_" || m_currentItem.Enabled == false)
+            if (!IsSelectable(m_currentItem))
             {
-                if (!CheckIsDisabled())
+                if (HasSelectableItem())
                     SelectNextItem();
             }
 
@@ -262,9 +278,9 @@ namespace PelriDor
 
             m_currentItem = m_items[index];
 
-            if (m_currentItem.Text.Trim() == "-" || m_currentItem.Text.Trim() == "_" || m_currentItem.Enabled == false)
+            if (!IsSelectable(m_currentItem))
             {
-                if (!CheckIsDisabled())
+                if (HasSelectableItem())
                     SelectPrevItem();
             }
 
@@ -314,7 +330,7 @@ namespace PelriDor
                 }
             }
 
-            Rectangle r = Screen.PrimaryScreen.Bounds;
+            Rectangle r = Screen.FromPoint(location).Bounds;
             if (location.X + this.Width > r.Right)
             {
                 if (this.ParentMenu != null)
@@ -323,11 +339,11 @@ namespace PelriDor
                     location.X = r.Right - this.Width;
             }
 
-            if (location.X < 0)
-                location.X = 0;
+            if (location.X < r.Left)
+                location.X = r.Left;
 
-            if (location.Y < 0)
-                location.Y = 0;
+            if (location.Y < r.Top)
+                location.Y = r.Top;
 
             if (location.Y + this.Height > r.Bottom)
                 location.Y = r.Bottom - this.Height;

@@ -270,7 +270,7 @@ namespace IxtaVik
 		private void mi_Select_Click(object sender, EventArgs e)
 		{
 			if (SelectedCertificate != null)
-				DialogResult = DialogResult.OK;
+				SetCertificate();
 		}
 
 		private void lv_certificates_SelectedIndexChanged(object sender, EventArgs e)

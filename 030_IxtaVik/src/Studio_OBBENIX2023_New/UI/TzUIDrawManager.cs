@@ -270,7 +270,7 @@ namespace PelriDor
 				else
 					g.DrawString(button.Text, button.Font, UISchema.Current.BarButtonDisabledTextColor.Brush, button.Bounds, format);
 			}
-			else
+			else if (button.Image != null)
 			{
 				Rectangle imagebounds = new Rectangle(0,0,0,0);
 				if (button.Text == string.Empty || (button.ShowCaption == false))
@@ -600,7 +600,8 @@ namespace PelriDor
 					Point center = new Point(checkRectangle.X + checkRectangle.Width/2, checkRectangle.Y + checkRectangle.Width/2);
 					Rectangle glyph = Rectangle.Inflate(checkRectangle, -checkRectangle.Width/3, -checkRectangle.Width/3);
 					glyph.Width = glyph.Height;
-					g.FillEllipse(brush, glyph);
+					using (Pen pen = new Pen(brush))
+						g.DrawEllipse(pen, glyph);
 				}
 
 				if (menuItem.Items.Count > 0)

@@ -1,0 +1,23 @@
+using System.Drawing;
+using PelriDor;
+using Xunit;
+
+namespace Obbenix.Tests.PelriDor
+{
+	public class UIBarItemTests
+	{
+		[Fact]
+		public void ToolButtonWithoutImageAndCaptionPaints()
+		{
+			using (Bitmap bitmap = new Bitmap(40, 24))
+			using (Graphics g = Graphics.FromImage(bitmap))
+			using (UIToolButton button = new UIToolButton())
+			{
+				button.Text = "Buchen";
+				button.ShowCaption = false;
+				button.Size = new Size(30, 22);
+				TzUIDrawManager.DrawManager.DrawBarButtonBase(button, g);
+			}
+		}
+	}
+}

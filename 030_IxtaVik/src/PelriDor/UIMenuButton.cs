@@ -163,6 +163,8 @@ namespace PelriDor
 			}
 
 			Size newSize = g.MeasureString(Text, Font, Parent.ItemsRectangle.Width, format).ToSize();
+			format.Dispose();
+			g.Dispose();
 
 			if (IsVertical)
 			{

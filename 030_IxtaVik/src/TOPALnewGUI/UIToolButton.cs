@@ -182,6 +182,8 @@ namespace PelriDor
             {
                 strSize = g.MeasureString(Text, Font, Parent.ItemsRectangle.Width, strFormat).ToSize();
             }
+            strFormat.Dispose();
+            g.Dispose();
             if (IsVertical)
             {
 

@@ -114,6 +114,8 @@ namespace PelriDor
                 strFormat.FormatFlags = StringFormatFlags.NoWrap;
             }
             Size strSize = g.MeasureString(Text, Font, this.Parent.ItemsRectangle.Width, strFormat).ToSize();
+            strFormat.Dispose();
+            g.Dispose();
             if (IsVertical)
             {
                 return new Rectangle(Bounds.Left, Location.Y, Width, strSize.Height + 6);

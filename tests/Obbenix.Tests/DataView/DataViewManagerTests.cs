@@ -103,6 +103,7 @@ namespace Obbenix.Tests.DataView
                 { p => p.partyNum < limit, FilterOperation.lessThan, 5 },
                 { p => 100 <= p.partyNum, FilterOperation.greaterThanEquals, 100 },
                 { p => 100 > p.partyNum, FilterOperation.lessThan, 100 },
+                { p => limit < p.partyNum, FilterOperation.greaterThan, 5 },
             };
         }
 

@@ -374,7 +374,7 @@ namespace IxtaVik.DataView
                             else if (s.EndsWith("*"))
                                 FilterFields.Add(new FilterField() { Name = dvi.Name, Value = s.TrimEnd('*'), Operation = FilterOperation.startsWith});
                             else
-                                FilterFields.Add(new FilterField() { Name = dvi.Name, Value = s, Operation = FilterOperation.equals});
+                                FilterFields.Add(new FilterField() { Name = dvi.Name, Value = s, Operation = dvi.CriteriaField.IsInverted ? FilterOperation.notEquals : FilterOperation.equals});
                         }
                         else
                             FilterFields.Add(new FilterField() { Name = dvi.Name, Value = dvi.CriteriaField.SingleValue, Operation = dvi.CriteriaField.IsInverted ? FilterOperation.notEquals : FilterOperation.equals});
@@ -428,7 +428,7 @@ namespace IxtaVik.DataView
                 MemberExpression member;
                 object value;
                 bool mirrored = false;
-                if(be.Left.NodeType == ExpressionType.MemberAccess)
+                if(be.Left.NodeType == ExpressionType.MemberAccess && ((MemberExpression)be.Left).Expression is ParameterExpression)
                 {
                     member = (MemberExpression)be.Left;
                     if(be.Right.NodeType == ExpressionType.Constant)
@@ -448,11 +448,18 @@ namespace IxtaVik.DataView
                 {
                     member = (MemberExpression)be.Right;
                     mirrored = true;
-                    if (be.Left.NodeType != ExpressionType.Constant)
+                    if (be.Left.NodeType == ExpressionType.MemberAccess)
+                    {
+                        value = Expression.Lambda(be.Left).Compile().DynamicInvoke();
+                    }
+                    else if (be.Left.NodeType != ExpressionType.Constant)
                     {
                         throw new ArgumentException("Field can be filtered only with constants");
                     }
-                    value = ((ConstantExpression)be.Left).Value;
+                    else
+                    {
+                        value = ((ConstantExpression)be.Left).Value;
+                    }
                 }
                 else
                 {

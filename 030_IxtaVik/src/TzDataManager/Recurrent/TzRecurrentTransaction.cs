@@ -181,7 +181,8 @@ namespace IxtaVik
                         drPosting[TzPostingFilter.amount].Value = Math.Abs(sum);
                         isDebit = sum > 0 ? true : false;
                         drPosting[TzPostingFilter.isDebit].Value = isDebit;
-                        drPosting[TzPostingFilter.fcAmount].Value = GetAmount(posting.FCAmount, executionDate, periodType, ref isDebit);
+                        bool fcIsDebit = isDebit;
+                        drPosting[TzPostingFilter.fcAmount].Value = GetAmount(posting.FCAmount, executionDate, periodType, ref fcIsDebit);
                     }
 
                     if (posting.AccountFID == -1)

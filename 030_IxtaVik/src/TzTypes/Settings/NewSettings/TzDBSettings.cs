@@ -176,6 +176,8 @@ namespace IxtaVik
                 {
                     db.Password = TzTypesSettings.saPassword;
                 }
+                Clear();
+                AddDB(db);
                 Save(true, null);
             }
             catch (Exception e)

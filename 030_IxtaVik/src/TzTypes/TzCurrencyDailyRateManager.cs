@@ -8,6 +8,7 @@ namespace IxtaVik
 		Dictionary<Int32, TzDataRow> dictCurrency = new Dictionary<int, TzDataRow>();
 		Dictionary<Int32, Dictionary<DateTime, Decimal>> dictCurrencyRates = new Dictionary<int, Dictionary<DateTime, decimal>>();
 		Dictionary<Int32, List<CurrenyRate>> dictCurrencyRateList = new Dictionary<int, List<CurrenyRate>>();
+		Dictionary<Int32, Dictionary<DateTime, Decimal>> dictDerivedRates = new Dictionary<int, Dictionary<DateTime, decimal>>();
 
 		public void AddData(TzDataTable dtCurrency, TzDataTable dtCurrencyRate)
 		{
@@ -19,6 +20,7 @@ namespace IxtaVik
 
 			if (dtCurrencyRate != null)
 			{
+				dictDerivedRates.Clear();
 				foreach (TzDataRow row in dtCurrencyRate.Rows)
 				{
 					Int32 currencyID = row[TzCurrencyRateFilter.currencyFID].IntValue;
@@ -75,6 +77,9 @@ namespace IxtaVik
 			Dictionary<DateTime, Decimal> dictRates = dictCurrencyRates[currencyID];
 			if (dictRates.ContainsKey(dateTime.Date)) 
 				return dictRates[dateTime.Date];
+			Dictionary<DateTime, Decimal> dictDerived;
+			if (dictDerivedRates.TryGetValue(currencyID, out dictDerived) && dictDerived.ContainsKey(dateTime))
+				return dictDerived[dateTime];
 			
 			List<CurrenyRate> rateList = dictCurrencyRateList[currencyID];
 
@@ -87,7 +92,12 @@ namespace IxtaVik
 			for (int i = 0; i < rateList.Count; i++)
 				if (rateList[i].Date >= dateTime)
 				{
-					dictRates[dateTime] = rateList[i-1].Rate;
+					if (!dictDerivedRates.TryGetValue(currencyID, out dictDerived))
+					{
+						dictDerived = new Dictionary<DateTime, Decimal>();
+						dictDerivedRates.Add(currencyID, dictDerived);
+					}
+					dictDerived[dateTime] = rateList[i-1].Rate;
 					return rateList[i-1].Rate;
 				}
 

@@ -114,6 +114,7 @@ namespace IxtaVik
             {
                 if (Directory.Exists(TzTypesSettings.CommonLocalizationPath))
                 {
+                    DeleteDirectory(TzTypesSettings.CommonLocalizationPath + ".bak");
                     CopyFolder(TzTypesSettings.CommonLocalizationPath, TzTypesSettings.CommonLocalizationPath + ".bak");
                     DeleteDirectory(TzTypesSettings.CommonLocalizationPath);
                 }

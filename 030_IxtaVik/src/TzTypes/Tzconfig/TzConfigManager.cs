@@ -257,14 +257,14 @@ namespace IxtaVik
 			PropertyInfo pName = item.GetType().GetProperty (name, typeof(string));
 			if (pName != null)
 			{
-				itemName = pName.GetValue (item, null).ToString().Trim();
+				itemName = pName.GetValue (item, null)?.ToString().Trim() ?? itemName;
 			}
 			else
 			{
 				FieldInfo fName = item.GetType().GetField (name);
 				if (fName != null)
 				{
-					itemName = fName.GetValue (item).ToString().Trim();
+					itemName = fName.GetValue (item)?.ToString().Trim() ?? itemName;
 				}
 			}
 

@@ -88,6 +88,10 @@ namespace IxtaVik.Ftp.Http
                 {
                     this.currentDirectory = this.currentDirectory.Substring(0, num1);
                 }
+                else if (num1 == 0)
+                {
+                    this.currentDirectory = "/";
+                }
             }
         }
 
@@ -335,7 +339,7 @@ namespace IxtaVik.Ftp.Http
             {
                 response1 = (System.Net.HttpWebResponse)exception1.Response;
                 this.DebugResponse(response1);
-                if (((response1.StatusCode != System.Net.HttpStatusCode.NotFound) && (response1.StatusCode != System.Net.HttpStatusCode.MovedPermanently)) && ((response1.StatusCode != System.Net.HttpStatusCode.MovedPermanently) && (response1.StatusCode != System.Net.HttpStatusCode.Gone)))
+                if ((response1 == null) || (((response1.StatusCode != System.Net.HttpStatusCode.NotFound) && (response1.StatusCode != System.Net.HttpStatusCode.MovedPermanently)) && ((response1.StatusCode != System.Net.HttpStatusCode.MovedPermanently) && (response1.StatusCode != System.Net.HttpStatusCode.Gone))))
                 {
                     this.log.Error(exception1.Message, exception1);
                     throw new FTPException(exception1.Message, exception1);
@@ -581,11 +585,19 @@ namespace IxtaVik.Ftp.Http
             {
                 this.DebugResponse(response1);
                 this.log.Error(exception2.Message, exception2);
+                if (writer1 != null)
+                {
+                    writer1.Close();
+                }
                 throw new FTPException(exception2.Message, exception2);
             }
             catch (System.Exception exception3)
             {
                 this.log.Error(exception3.Message, exception3);
+                if (writer1 != null)
+                {
+                    writer1.Close();
+                }
                 throw new FTPException(exception3.Message, exception3);
             }
             if (writer1 == null)
@@ -799,12 +811,30 @@ namespace IxtaVik.Ftp.Http
             {
                 this.DebugResponse(response1);
                 this.log.Error(exception1.Message, exception1);
+                if (stream1 != null)
+                {
+                    stream1.Close();
+                }
                 throw new FTPException(exception1.Message, exception1);
             }
             catch (System.Exception exception2)
             {
                 this.log.Error(exception2.Message, exception2);
+                if (stream1 != null)
+                {
+                    stream1.Close();
+                }
                 throw new FTPException(exception2.Message, exception2);
+            }
+            if (this.resume && (this.resumeMarker > 0L) && (response1.StatusCode == System.Net.HttpStatusCode.OK))
+            {
+                if (stream1 != null)
+                {
+                    stream1.Close();
+                    stream1 = null;
+                }
+                mode1 = System.IO.FileMode.Create;
+                this.resumeMarker = 0L;
             }
             if (stream1 == null)
             {

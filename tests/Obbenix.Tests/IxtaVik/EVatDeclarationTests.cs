@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Xml;
+using IxtaVik.E_VAT.Classes;
 using IxtaVik.E_VAT.Transformation;
 using IxtaVik.E_VAT.XML;
 using Xunit;
@@ -67,6 +68,17 @@ namespace Obbenix.Tests.IxtaVik
             Assert.Equal("10000.00", doc.SelectSingleNode("//e:totalConsideration", ns)?.InnerText);
             // Steuer 8.1 % auf 10'000 minus Vorsteuer 162
             Assert.Equal("648.00", doc.SelectSingleNode("//e:payableTax", ns)?.InnerText);
+        }
+
+        // Bezugsteuer 8.1 % auf Bezüge von 1'000 (Steuer 81, Umsatz 1'000): der Umsatz der Abrechnung ist 1'000
+        [Fact]
+        public void AcquisitionTaxTurnoverIsDerivedFromTheTax()
+        {
+            var source = new DataSetVatSource(CreateVatReport(false, false, new DateTime(2024, 4, 2), "CHE-123.456.789 MWST", "Muster AG",
+                new[] { 200, 302, 382 }, 0m, 10000m, 0m, 810m, 10000m, 8.1m, 81m, 1000m, 8.1m));
+            var declaration = (EffectiveReportingVATDeclaration)new GenericVATDeclarationBuilder().CreateDeclaration(source);
+
+            Assert.Equal(1000m, Assert.Single(declaration.EffectiveReportingMethod.AcquisitionTax).Turnover);
         }
     }
 }

@@ -25,7 +25,7 @@ namespace IxtaVik.E_VAT.Transformation
                                                             {
                                                                 TaxRate = g.Rate,
                                                                 Turnover = g.Rate == 0 ? 0 :
-                                                                GetRoundedAmount(g.NetAmount * 100 / g.Rate)
+                                                                GetRoundedAmount(g.Amount * 100 / g.Rate)
                                                             }).ToArray();
 
             declaration.FlatTaxRateMethod.CompensationExport = GetAmount(groups, 470);

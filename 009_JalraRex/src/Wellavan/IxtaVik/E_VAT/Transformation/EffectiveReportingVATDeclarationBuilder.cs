@@ -22,7 +22,7 @@ namespace IxtaVik.E_VAT.Transformation
                 .Select(g => new TurnoverTaxRate
                 {
                     TaxRate = g.Rate,
-                    Turnover = g.Rate == 0 ? 0 : GetRoundedAmount(g.NetAmount * 100 / g.Rate)
+                    Turnover = g.Rate == 0 ? 0 : GetRoundedAmount(g.Amount * 100 / g.Rate)
                 })
                 .ToArray();
 

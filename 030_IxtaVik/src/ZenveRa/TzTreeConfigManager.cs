@@ -356,6 +356,8 @@ namespace ZenveRa
 				TzReportInfo ri = list_Reports[r];
 				TzConfigTreeNode confignode = null;
 				TzReportGroup rg = TzReportUtils.GetReportGroup((TzReportType)ri["reportType"].IntValue);
+				if (isObbenixReportsSystem && list_groupToHide.Contains(rg))
+					continue;
 				if (isObbenixReportsSystem && !ht_ReportGroup_Nodes.ContainsKey(rg))
 					GetGroupNode(rg);
 				TreeNodeCollection parentCollection = isObbenixReportsSystem ?

@@ -59,5 +59,27 @@ namespace Obbenix.Tests.IxtaVik.Tree
                 Assert.Same(balance, tree.Nodes[1].Nodes.Cast<TreeNode>().Single().Tag);
             }
         }
+
+        [Fact]
+        public void AllGroupsLoadWithoutTheReportsOfAHiddenGroup()
+        {
+            var balance = Report(TzReportType.GL_BALANCE_SHEET, "Bilanz");
+            var journal = Report(TzReportType.RECEIVABLES_INVOICES_JOURNAL, "Rechnungsjournal");
+            var reports = new List<TzReportInfo> { balance, journal };
+
+            using (var tree = new TzReportTree())
+            {
+                var manager = new TzTreeConfigManager(new TzReportTreeConfig());
+                tree.ConfigManager = manager;
+                manager.Load(tree, TzReportGroup.ALL, reports, reports, new List<TzDataRow>(),
+                    new List<TzReportGroup> { TzReportGroup.GL });
+
+                var groups = tree.Nodes.Cast<TreeNode>().ToList();
+                Assert.DoesNotContain(groups, g => Equals(g.Tag, TzReportGroup.GL));
+                Assert.DoesNotContain(groups.SelectMany(g => g.Nodes.Cast<TreeNode>()), n => n.Tag == balance);
+                var receivables = groups.Single(g => Equals(g.Tag, TzReportGroup.RECEIVABLES));
+                Assert.Same(journal, receivables.Nodes.Cast<TreeNode>().Single().Tag);
+            }
+        }
     }
 }

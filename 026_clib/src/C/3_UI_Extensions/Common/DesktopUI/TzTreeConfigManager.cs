@@ -437,6 +437,10 @@ namespace ZenveRa
 
 				TzConfigTreeNode configNode = null;
 				TzReportGroup reportGrp = TzReportUtils.GetReportGroup((TzReportType)reportInfo["reportType"].IntValue);
+				if (reportGroup == TzReportGroup._GroupAll && list_groupToHide.Contains(reportGrp))
+				{
+					continue;
+				}
 				if (reportGroup == TzReportGroup._GroupAll && !this.ht_ReportGroup_Nodes.ContainsKey(reportGrp))
 				{
 					GetGroupNode(reportGrp);

@@ -119,6 +119,10 @@ namespace IxtaVik
           }
           finally
           {
+            if (throwExecuteExceptions)
+            {
+              executeThread = null;
+            }
             if (syncExecuteThread != null)
             {
               syncExecuteThread.Set();

@@ -612,8 +612,8 @@ namespace IxtaVik
             catch (Exception ex)
             {
               ex = ex.GetBaseException();
-              query.msg = ex.Message;
-              query.err = RESULT_ERROR;
+              query.msg = query.resultQuery.msg = ex.Message;
+              query.err = query.resultQuery.err = RESULT_ERROR;
               TzTypesSettings.OnLogException("TzCommandManager.QueryProcessing", ex, false);
             }
             finally
@@ -733,6 +733,10 @@ namespace IxtaVik
             if (syncExecuteThread != null)
             {
               syncExecuteThread.Set();
+            }
+            if (throwExecuteExceptions)
+            {
+              executeThread = null;
             }
           }
         }, state);

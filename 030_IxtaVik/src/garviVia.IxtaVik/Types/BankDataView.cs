@@ -80,6 +80,6 @@ namespace IxtaVik
         dvBank_City = city,
         dvBank_SWIFT = swift,
         dvBank_ZipCode = zipCode,
-        dvBank_Country = countryFID,
+        dvBank_Country = country,
     }
 }

@@ -84,7 +84,7 @@ namespace IxtaVik
         Quarters = 2,
         Monthes = 4,
 
-        All = 4,
+        All = Year | Quarters | Monthes,
         // Namen, unter denen die Aufrufer (009 JalraRex) die Werte verwenden
         Total = Year,
         Quarter = Quarters,

@@ -35,7 +35,7 @@ namespace PelriDor
                             new CodeThisReferenceExpression(),
                             "TopContainer.Items.Add"));
                         expression.Parameters.Add(
-                            new CodePrimitiveExpression(BarBase));
+                            SerializeToExpression(manager, BarBase));
                         statements.Add(expression);
                     }
                 }

@@ -39,6 +39,10 @@ namespace IxtaVik
             }
             set
             {
+                if (!hash.ContainsKey(key))
+                {
+                    list.Add(key);
+                }
                 hash[key] = value;
             }
         }

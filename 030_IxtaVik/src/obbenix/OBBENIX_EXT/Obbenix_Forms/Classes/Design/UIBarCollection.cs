@@ -86,6 +86,12 @@ namespace PelriDor
             Add(value as UIBarBase);
             base.OnInsertComplete(index, value);
         }
+        protected override void OnClear()
+        {
+            foreach (UIBarBase bar in List)
+                m_parent.Controls.Remove(bar);
+            base.OnClear();
+        }
         protected override void OnClearComplete()
         {
             m_parent.BarManager.RemoveMenuBar();

@@ -7,6 +7,19 @@ namespace Obbenix.Tests.PelriDor
 	public class UIBarItemTests
 	{
 		[Fact]
+		public void ComboBoxSelectsAnAddedObjectAndFindsItsOwnItems()
+		{
+			using (UIToolComboBox box = new UIToolComboBox())
+			{
+				box.Items.AddRange(new object[] { "CHF", "EUR" });
+				box.SelectedItem = "EUR";
+				Assert.Equal(1, box.SelectedIndex);
+				// die Auswahlliste sucht mit ihren eigenen Einträgen
+				Assert.Equal(0, box.Items.IndexOf(box.Items.GetComboBoxItem(0)));
+			}
+		}
+
+		[Fact]
 		public void ToolButtonWithoutImageAndCaptionPaints()
 		{
 			using (Bitmap bitmap = new Bitmap(40, 24))

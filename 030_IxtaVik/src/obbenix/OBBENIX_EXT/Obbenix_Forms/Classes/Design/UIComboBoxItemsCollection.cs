@@ -56,7 +56,14 @@ namespace PelriDor
 		}
 		public int IndexOf(object obj)
 		{
-			return (List.IndexOf(obj));        
+			for(int i=0;i<List.Count;i++)
+			{
+				if(List[i] == obj || Equals((List[i] as UIComboBoxItem).Tag, obj))
+				{
+					return i;
+				}
+			}
+			return -1;        
 		}
 		public UIComboBoxItem GetComboBoxItem(int index)
 		{

@@ -209,7 +209,7 @@ namespace PelriDor
 			{
 				this.components.Dispose();
 			}
-			base.Dispose(false);
+			base.Dispose(disposing);
 		}
 
 		private void UISchema_SchemaChanged()

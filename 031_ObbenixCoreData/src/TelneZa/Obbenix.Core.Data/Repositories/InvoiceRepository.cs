@@ -61,14 +61,14 @@ namespace Obbenix.Core.Data.Repositories
                                                 * _context.InvoiceBalances
                                                 .Where(ib => fyQuery.Contains(ib.FiscalYearFID) && ib.invoiceFID == InvoicingParty.invoice.InvoiceID)
                                                 .GroupBy(ib => ib.invoiceFID)
-                                                .Select(g => g.Sum(s => s.DebitAmount + s.NotConfirmedDebitAmount - s.CreditAmount - s.NotConfirmedDebitAmount))
+                                                .Select(g => g.Sum(s => s.DebitAmount + s.NotConfirmedDebitAmount - s.CreditAmount - s.NotConfirmedCreditAmount))
                                                 .SingleOrDefault(),
                         FcNotConfirmedBalance = InvoicingParty.invoice.TotalAmountFC
                                                 + (InvoicingParty.invoice.PersonRoleFID == (int)PersonRole.PO ? 1 : -1)
                                                 * _context.InvoiceBalances
                                                 .Where(ib => fyQuery.Contains(ib.FiscalYearFID) && ib.invoiceFID == InvoicingParty.invoice.InvoiceID)
                                                 .GroupBy(ib => ib.invoiceFID)
-                                                .Select(g => g.Sum(s => s.DebitAmountFC + s.NotConfirmedDebitAmountFC - s.CreditAmountFC - s.NotConfirmedDebitAmountFC))
+                                                .Select(g => g.Sum(s => s.DebitAmountFC + s.NotConfirmedDebitAmountFC - s.CreditAmountFC - s.NotConfirmedCreditAmountFC))
                                                 .SingleOrDefault()
                     })
                 .ToListAsync(cancellationToken);

@@ -19,6 +19,8 @@ namespace Obbenix.Core.Server.Accounting.Balance
 
         private Dictionary<int, Account> _balances = new Dictionary<int, Account>();
 
+        private Dictionary<int, Tuple<DateTime, DateTime>> _balanceYears = new Dictionary<int, Tuple<DateTime, DateTime>>();
+
         public BalanceProvider(ObbenixContext context, IClientContextAccessor clientContext)
         {
             _context = context ?? throw new ArgumentNullException("context");
@@ -43,7 +45,8 @@ namespace Obbenix.Core.Server.Accounting.Balance
         {
             using (var locker = _context.SyncRoot)
             {
-                if (!_balances.ContainsKey(accountId))
+                if (!_balances.ContainsKey(accountId) || !_balanceYears.ContainsKey(accountId) ||
+                    date < _balanceYears[accountId].Item1 || date > _balanceYears[accountId].Item2)
                 {
                     var account = await _context.Accounts.SingleAsync(a => a.AccountID == accountId, cancellationToken);
 
@@ -118,7 +121,8 @@ namespace Obbenix.Core.Server.Accounting.Balance
                         ac.AddPosting(x);
                     }
 
-                    _balances.Add(accountId, ac);
+                    _balances[accountId] = ac;
+                    _balanceYears[accountId] = Tuple.Create(fiscalYear.DateFrom, fiscalYear.DateUntil);
                 }
             }
         }

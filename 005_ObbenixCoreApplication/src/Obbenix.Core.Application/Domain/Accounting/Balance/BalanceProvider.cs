@@ -13,6 +13,7 @@ namespace Obbenix.Core.Server.Domain.Accounting.Balance
     {
         private Dictionary<string, Account> _balances = new Dictionary<string, Account>();
         private Dictionary<string, DateTime> _lastDate = new Dictionary<string, DateTime>();
+        private Dictionary<string, DateTime> _firstDate = new Dictionary<string, DateTime>();
         private IPostingRepository _postingRepository;
         private IFiscalYearRepository _fiscalYearRepository;
         private IAccountRepository _accountRepository;
@@ -40,14 +41,14 @@ namespace Obbenix.Core.Server.Domain.Accounting.Balance
 
         private async Task CheckBalance (string accountCode, DateTime date, CancellationToken cancellationToken)
         {
-            if (!_balances.ContainsKey(accountCode) || _lastDate[accountCode] < date)
+            if (!_balances.ContainsKey(accountCode) || _lastDate[accountCode] < date || _firstDate[accountCode] > date)
             {
                 var fiscalYears = await _fiscalYearRepository.GetAll(cancellationToken);
 
                 Account accountBalance;
                 DateTime dateFrom;
                 DateTime dateUntil;
-                if (!_balances.ContainsKey(accountCode))
+                if (!_balances.ContainsKey(accountCode) || _firstDate[accountCode] > date)
                 {
                     var account = await _accountRepository.GetByCode(accountCode, cancellationToken);
                     var fiscalYear = fiscalYears.Where(f => f.DateFrom <= date && f.DateUntil >= date).SingleOrDefault();
@@ -91,10 +92,11 @@ namespace Obbenix.Core.Server.Domain.Accounting.Balance
                     {
                         accountBalance = new NominalAccount(new BalanceHistory());
                     }
-                    _balances.Add(accountCode, accountBalance);
+                    _balances[accountCode] = accountBalance;
                     dateFrom = fiscalYear.DateFrom;
                     dateUntil = fiscalYear.DateUntil;
                     _lastDate[accountCode] = fiscalYear.DateUntil;
+                    _firstDate[accountCode] = date < fiscalYear.DateFrom ? date : fiscalYear.DateFrom;
                 }
                 else
                 {

@@ -18,6 +18,7 @@ namespace Obbenix.Core.Application.Services.Accounting.Balance
 		private readonly IAccountRepository _accountRepository;
 		private readonly Dictionary<string, Account> _balances = new Dictionary<string, Account>();
 		private readonly Dictionary<string, DateTime> _lastDate = new Dictionary<string, DateTime>();
+		private readonly Dictionary<string, DateTime> _firstDate = new Dictionary<string, DateTime>();
 		public BalanceProvider(IPostingsProvider postingProvier,
 			IFiscalYearsProvider fiscalYearsProvider,
 			IAccountRepository accountRepository)
@@ -43,7 +44,7 @@ namespace Obbenix.Core.Application.Services.Accounting.Balance
 
 		private async Task CheckBalance(string accountCode, DateTime date, CancellationToken cancellationToken)
 		{
-			if(!_balances.ContainsKey(accountCode) || _lastDate[accountCode] < date)
+			if(!_balances.ContainsKey(accountCode) || _lastDate[accountCode] < date || _firstDate[accountCode] > date)
 			{
 				var fiscalYears = await _fiscalYearsProvider.GetAll(cancellationToken);
 
@@ -51,7 +52,7 @@ namespace Obbenix.Core.Application.Services.Accounting.Balance
 				DateTime from;
 				DateTime until;
 
-				if (!_balances.ContainsKey(accountCode))
+				if (!_balances.ContainsKey(accountCode) || _firstDate[accountCode] > date)
 				{
 					var account = await _accountRepository.GetByCode(accountCode, cancellationToken);
 					var fiscalYear = fiscalYears.Where(f => f.DateFrom <= date && f.DateUntil >= date).SingleOrDefault();
@@ -99,11 +100,12 @@ namespace Obbenix.Core.Application.Services.Accounting.Balance
 						accountBalance = new NominalAccount(new BalanceHistory());
 					}
 
-					_balances.Add(accountCode, accountBalance);
+					_balances[accountCode] = accountBalance;
 					from = fiscalYear.DateFrom;
 					until = fiscalYear.DateUntil;
 
 					_lastDate[accountCode] = fiscalYear.DateUntil;
+					_firstDate[accountCode] = date < fiscalYear.DateFrom ? date : fiscalYear.DateFrom;
 				}
 				else
 				{

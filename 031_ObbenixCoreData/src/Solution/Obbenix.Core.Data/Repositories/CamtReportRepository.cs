@@ -107,7 +107,7 @@ namespace Obbenix.Core.Data.Repositories
 
                 if (!string.IsNullOrWhiteSpace(bankAcconunt) || !string.IsNullOrWhiteSpace(IBAN))
                 {
-                    reports = reports.Where(r => r.BankAccountNumber == bankAcconunt || r.IBAN == IBAN);
+                    reports = reports.Where(r => (!string.IsNullOrWhiteSpace(bankAcconunt) && r.BankAccountNumber == bankAcconunt) || (!string.IsNullOrWhiteSpace(IBAN) && r.IBAN == IBAN));
                 }
 
                 if (type.HasValue)

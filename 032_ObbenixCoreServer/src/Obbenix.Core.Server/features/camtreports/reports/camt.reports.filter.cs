@@ -32,7 +32,9 @@ namespace Obbenix.Core.Server.Features.CamtReports.Reports
                     r.DateFrom >= dateFrom && r.DateFrom <= dateUntil ||
                     r.DateUntil >= dateFrom && r.DateUntil <= dateUntil);
 
-            if (!string.IsNullOrWhiteSpace(bankAcconunt) || !string.IsNullOrWhiteSpace(IBAN)) query = query.Where(r => r.BankAccountNumber == bankAcconunt || r.IBAN == IBAN);
+            var hasBankAccount = !string.IsNullOrWhiteSpace(bankAcconunt);
+            var hasIban = !string.IsNullOrWhiteSpace(IBAN);
+            if (hasBankAccount || hasIban) query = query.Where(r => (hasBankAccount && r.BankAccountNumber == bankAcconunt) || (hasIban && r.IBAN == IBAN));
 
             if (type.HasValue) query = query.Where(r => r.Type == type);
 

@@ -34,11 +34,11 @@ namespace MelroVik.Client.Services.Masterdata
             switch (value.BankSettingsType)
             {
                 case BankSettingsType.Ebics:
-                    serializer.Serialize(writer, value as EbicsSettings);
+                    JToken.FromObject(value as EbicsSettings, new JsonSerializer { ContractResolver = serializer.ContractResolver }).WriteTo(writer);
                     break;
 
                 case BankSettingsType.SFTP:
-                    serializer.Serialize(writer, value as SFTPSettings);
+                    JToken.FromObject(value as SFTPSettings, new JsonSerializer { ContractResolver = serializer.ContractResolver }).WriteTo(writer);
                     break;
 
                 default:

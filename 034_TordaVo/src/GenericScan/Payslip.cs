@@ -291,6 +291,11 @@ namespace TordaVo
             {
                 PayslipNumber payslip = new PayslipNumber(strPayslipCode);
 
+                if (payslip.CheckResult != ESRCheckResult.OK)
+                {
+                    return payslip.CheckResult;
+                }
+
                 strReference = payslip.ReferenceNum;
 
                 if (payslip.Amount != string.Empty)

@@ -309,6 +309,8 @@ namespace TordaVo.Core
             try
             {
                 PayslipNumber strNum = new PayslipNumber(strPayslipCode);
+                if (strNum.CheckResult != ESRCheckResult.OK)
+                    return strNum.CheckResult;
                 strReference = strNum.ReferenceNum;
 
                 if (strNum.Amount != string.Empty

@@ -53,6 +53,7 @@ namespace TordaVo.Helpers
                     currentBitmap?.Dispose();
                     currentStream?.Dispose();
 
+                    imageStreamSource.Position = 0;
                     currentBitmap = GetPageBitmaps(imageStreamSource, currentPage++, out currentStream);
 
                     if (currentBitmap == null)

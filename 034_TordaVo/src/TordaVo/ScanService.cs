@@ -66,7 +66,9 @@ namespace TordaVo
 					context.Logger.Info("[ScanService] Task cancelled");
 					return null;
 				}
-				var invoice = task.Result;
+				if (task.IsFaulted)
+					context.Logger.ErrorException("[ScanService] Extractor failed", task.Exception);
+				var invoice = task.IsFaulted ? null : task.Result;
 				if (invoice != null)
 				{
 					context.Logger.Info("[ScanService] Invoice recognized cancelling other extractors");

@@ -118,7 +118,9 @@ namespace TordaVo.Core
                     logger.Info("[ScanService] Task cancelled");
                     return null;
                 }
-                var invoice = task.Result;
+                if (task.IsFaulted)
+                    logger.ErrorException("[ScanService] Extractor failed", task.Exception);
+                var invoice = task.IsFaulted ? null : task.Result;
                 if (invoice != null)
                 {
                     logger.Info("[ScanService] Invoice recognized cancelling other extractors");

@@ -138,7 +138,7 @@ namespace TordaVo.Core
 
                     case "<":
                     case "-":
-                        if ((esrString[i].ToString() != "<") || (esrString[i].ToString() != "-"))
+                        if ((esrString[i].ToString() != "<") && (esrString[i].ToString() != "-"))
                         {
                             Amount = Amount.Insert(0, esrString[i].ToString());
                         }

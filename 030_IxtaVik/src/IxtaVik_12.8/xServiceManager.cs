@@ -31,7 +31,8 @@ namespace IxtaVik
 					}
 					else
 					{
-						sc.Continue();
+						if( sc.Status == ServiceControllerStatus.Paused )
+							sc.Continue();
 						sc.WaitForStatus( ServiceControllerStatus.Running, TimeSpan.FromSeconds( 30 ) );
 						return true;
 					}

@@ -194,6 +194,7 @@ namespace ZenveRa
                             if (this.lockSelect.Locked)
                                 this.lockSelect.Unlock();
                             this.HideArray();
+                            this.EndUpdate();
                             return;
                         }
                     }

@@ -1486,6 +1486,12 @@ namespace IxtaVik
                 this.criteria.Reset();
                 this.order.Reset();
                 this.fieldParams.Clear();
+                foreach (Enum value in TzAttributProvider.GetEnums(typeof(TzFieldParam))) // Standardwerte wie in Init
+                {
+                    DefaultValueAttribute attr = TzAttributProvider.GetDefaultValueAttribute(value);
+                    if (attr != null)
+                        this.fieldParams.Add(value, attr.Value);
+                }
 
                 this.dataRow.Reset();
                 this.paramTable.Clear();
@@ -2507,7 +2513,8 @@ namespace IxtaVik
                 try
                 {
                     TzTypesSettings.Trace(this.CommandText);
-                    int iRowCount = (int)cmd.ExecuteScalar();
+                    object scalar = cmd.ExecuteScalar();
+                    int iRowCount = (scalar == null || scalar == DBNull.Value) ? 0 : (int)scalar;
                     if (iRowCount != 0)
                     {
                         boolState = true;

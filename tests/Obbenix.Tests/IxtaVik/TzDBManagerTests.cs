@@ -62,5 +62,17 @@ namespace Obbenix.Tests.IxtaVik
             });
             Assert.Equal("SELECT [Client].name FROM [Client]     ", sql);
         }
+
+        [Fact]
+        public void ResetKeepsTheDefaultParameterOfAField()
+        {
+            var dbm = new TzDBManager(new NoConnectionDBInfo(), TzTable.Invoice);
+            dbm.Reset();
+            dbm.SetParam(TzFieldParam.discountDate, new DateTime(2024, 12, 31));
+            dbm.SetFrnFilter(TzInvoiceFrnFilter.customNotConfirmedBalance);
+            DataTable dt;
+            Record.Exception(() => dbm.dbSelect(out dt));
+            Assert.Contains("AS customNotConfirmedBalance FROM [Invoice]", dbm.CommandText);
+        }
     }
 }

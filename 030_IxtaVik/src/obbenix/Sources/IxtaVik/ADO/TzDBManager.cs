@@ -1442,6 +1442,12 @@ namespace IxtaVik
 				this.order.Reset();
 
 				this.fieldParams.Clear();
+				foreach (TzFieldParam fieldParam in TzAttributProvider.GetEnums(typeof(TzFieldParam))) // Standardwerte wie in Init
+				{
+					DefaultValueAttribute attr = TzAttributProvider.GetDefaultValueAttribute(fieldParam);
+					if (attr != null)
+						fieldParams.Add(fieldParam, attr.Value);
+				}
 				this.dataRow.Reset();
 				this.paramTable.Clear();
 				this.joinList.Clear();
@@ -2334,7 +2340,8 @@ namespace IxtaVik
 				try
 				{
 					TzTypesSettings.Trace(CommandText);
-					int intID = (int)cmd.ExecuteScalar();
+					object scalar = cmd.ExecuteScalar();
+					int intID = (scalar == null || scalar == DBNull.Value) ? 0 : (int)scalar;
 					boolState = intID != 0 ? true : false;
 				}
 				catch (SqlException Ex)

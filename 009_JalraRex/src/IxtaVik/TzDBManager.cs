@@ -354,14 +354,7 @@ namespace IxtaVik
 
             this.fieldParams = new Dictionary<Enum, object>();
 
-            foreach (Enum value in Enum.GetValues(typeof(TzFieldParam)))
-            {
-                DefaultValueAttribute attr = TzAttributProvider.GetDefaultValueAttribute(value);
-                if (attr != null)
-                {
-                    this.fieldParams.Add(value, attr.Value);
-                }
-            }
+            this.AddDefaultFieldParams();
 
             this.err = TzCommandError.SqlNone;
             this.str_err = string.Empty;
@@ -404,6 +397,19 @@ namespace IxtaVik
 
             this.paramTable = new Dictionary<string, object>();
             this.joinList = new List<TzJoinString>();
+        }
+
+        /// <summary>Standardwerte der Feldparameter (DefaultValue), wie Init und Reset sie setzen.</summary>
+        private void AddDefaultFieldParams()
+        {
+            foreach (Enum value in Enum.GetValues(typeof(TzFieldParam)))
+            {
+                DefaultValueAttribute attr = TzAttributProvider.GetDefaultValueAttribute(value);
+                if (attr != null)
+                {
+                    this.fieldParams.Add(value, attr.Value);
+                }
+            }
         }
 
         private void Done()
@@ -1486,12 +1492,7 @@ namespace IxtaVik
                 this.criteria.Reset();
                 this.order.Reset();
                 this.fieldParams.Clear();
-                foreach (Enum value in TzAttributProvider.GetEnums(typeof(TzFieldParam))) // Standardwerte wie in Init
-                {
-                    DefaultValueAttribute attr = TzAttributProvider.GetDefaultValueAttribute(value);
-                    if (attr != null)
-                        this.fieldParams.Add(value, attr.Value);
-                }
+                this.AddDefaultFieldParams();
 
                 this.dataRow.Reset();
                 this.paramTable.Clear();

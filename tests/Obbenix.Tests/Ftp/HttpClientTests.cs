@@ -1,8 +1,8 @@
 using System.IO;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using IxtaVik.Ftp.Http;
+using Obbenix.Tests.Server;
 using Xunit;
 
 namespace Obbenix.Tests.Ftp
@@ -13,10 +13,7 @@ namespace Obbenix.Tests.Ftp
         [Fact]
         public void ResumeRewritesTheFileWhenTheServerSendsItWhole()
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            string url = "http://127.0.0.1:" + ((IPEndPoint) probe.LocalEndpoint).Port + "/";
-            probe.Stop();
+            string url = "http://127.0.0.1:" + TzServerFixture.FreePort() + "/";
             string local = Path.GetTempFileName();
             File.WriteAllText(local, "<Document>");
             using (var listener = new HttpListener())

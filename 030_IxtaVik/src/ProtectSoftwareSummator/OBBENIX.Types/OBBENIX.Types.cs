@@ -197,9 +197,7 @@ namespace IxtaVik
         {
             get
             {
-                if ((Column.Type == typeof(int)) || (Column.Type == typeof(decimal)))
-                    return Convert.ToInt32(Value);
-                else if (Column.Type == typeof(byte))
+                if ((Column.Type == typeof(int)) || (Column.Type == typeof(decimal)) || (Column.Type == typeof(byte)))
                     return Convert.ToInt32(Value);
                 else return -1;
             }

@@ -385,14 +385,7 @@ namespace IxtaVik
 			this.InitCommand("");
 
 			this.fieldParams = new Dictionary<Enum, object>();
-			foreach (TzFieldParam fieldParam in TzAttributProvider.GetEnums(typeof(TzFieldParam))) // Alias-Member nur einmal
-			{
-				DefaultValueAttribute attr = TzAttributProvider.GetDefaultValueAttribute(fieldParam);
-				if (attr != null)
-				{
-					fieldParams.Add(fieldParam, attr.Value);
-				}
-			}
+			AddDefaultFieldParams();
 
 			this.err = TzCommandError.OK;
 			this.str_err = string.Empty;
@@ -425,6 +418,19 @@ namespace IxtaVik
 			}
 			this.paramTable = new Dictionary<string, object>();
 			this.joinList = new List<TzJoinString>();
+		}
+
+		/// <summary>Standardwerte der Feldparameter (DefaultValue), wie Init und Reset sie setzen.</summary>
+		private void AddDefaultFieldParams()
+		{
+			foreach (TzFieldParam fieldParam in TzAttributProvider.GetEnums(typeof(TzFieldParam))) // Alias-Member nur einmal
+			{
+				DefaultValueAttribute attr = TzAttributProvider.GetDefaultValueAttribute(fieldParam);
+				if (attr != null)
+				{
+					fieldParams.Add(fieldParam, attr.Value);
+				}
+			}
 		}
 
 		private void Done()
@@ -1442,12 +1448,7 @@ namespace IxtaVik
 				this.order.Reset();
 
 				this.fieldParams.Clear();
-				foreach (TzFieldParam fieldParam in TzAttributProvider.GetEnums(typeof(TzFieldParam))) // Standardwerte wie in Init
-				{
-					DefaultValueAttribute attr = TzAttributProvider.GetDefaultValueAttribute(fieldParam);
-					if (attr != null)
-						fieldParams.Add(fieldParam, attr.Value);
-				}
+				AddDefaultFieldParams();
 				this.dataRow.Reset();
 				this.paramTable.Clear();
 				this.joinList.Clear();

@@ -64,7 +64,7 @@ namespace Obbenix.Core.Common.Helpers
             decimal discount = invoice.NotConfirmedBalance * invoice.DiscountPercent / 100;
             if (isDiscountSwissRounded)
                 return Math.Round(20 * discount, 0, MidpointRounding.AwayFromZero) / 20;
-            return Math.Round(discount, 2, MidpointRounding.AwayFromZero);
+            return Math.Round(discount, Constants.AmountConstants.AmountDecimalNumbers, MidpointRounding.AwayFromZero);
         }
     }
 }

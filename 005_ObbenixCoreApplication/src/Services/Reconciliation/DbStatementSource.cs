@@ -197,7 +197,7 @@ namespace Obbenix.Core.Application.Services.CamtReports.Reconciliation
                     RawId = g[0].TransactionRawId,
                     Date = g[0].Date,
                     Confirmed = g[0].IsConfirmed,
-                    Postings = g.Where(p => p.AccountCode == accountCode && (p.PostingType != 8))
+                    Postings = g.Where(p => p.AccountCode == accountCode && (p.PostingType != (int)PostingType.SubPosting))
                                 .Select(p => new DbPosting {
                                     TransactionFID = p.TransactionId,
                                     TransactionType = p.TransactionType,

@@ -45,7 +45,7 @@ namespace Obbenix.Core.Application.Services.StandingOrders
                     PersonRole.OfIsDebit(invoice.IsDebit),
                     invoice.ReferenceNumber,
                     (Date)invoice.Date,
-                    InvoiceText.Of(invoice.Text.Replace(placeholder, "<invoiceNum>")),
+                    InvoiceText.Of(invoice.Text.Replace(placeholder, InvoiceText.PlaceHolder)),
                     AccountingAmountBuilder.Create()
                         .WithAmount(invoice.Amount)
                         .WithForeignAmount(invoice.ForeignAmount)
@@ -75,7 +75,7 @@ namespace Obbenix.Core.Application.Services.StandingOrders
                 ForeignAmount = invoice.Amount.CurrencyAmount.Value,
                 InvoiceId = invoice.InvoiceId,
                 ReferenceNumber = invoice.ReferenceNumber,
-                Text = invoice.Text.Value.Replace("<invoiceNum>", placeholder),
+                Text = invoice.Text.Value.Replace(InvoiceText.PlaceHolder, placeholder),
                 Paid = invoice.Paid,
                 CurrencyCode = invoice.Amount.CurrencyAmount.Currency.Code
             };

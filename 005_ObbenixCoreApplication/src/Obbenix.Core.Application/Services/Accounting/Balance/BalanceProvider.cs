@@ -135,7 +135,7 @@ namespace Obbenix.Core.Application.Services.Accounting.Balance
 
 				foreach (var posting in postings)
 				{
-					if (posting.PostingType != 8)
+					if (posting.PostingType != (int)Providers.Postings.DTO.PostingType.SubPosting)
 					{
 						var balancePosting = new Posting
 						{

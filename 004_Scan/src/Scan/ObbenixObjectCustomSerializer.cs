@@ -22,8 +22,7 @@ namespace BelviTor
         /// <returns></returns>
         public object Deserialize(string input, Type type)
         {
-            var result = JsonConvert.DeserializeObject(input, type, Settings);
-            return result;
+            return JsonConvert.DeserializeObject(input, type, Settings);
         }
 
         /// <summary>
@@ -33,8 +32,7 @@ namespace BelviTor
         /// <returns></returns>
         public string Serialize(object @object)
         {
-            var result = JsonConvert.SerializeObject(@object, Formatting.Indented, Settings);
-            return result;
+            return JsonConvert.SerializeObject(@object, Formatting.Indented, Settings);
         }
     }
 }

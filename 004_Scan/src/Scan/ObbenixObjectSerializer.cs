@@ -22,8 +22,7 @@ namespace BelviTor
         /// <returns></returns>
         public object Deserialize(string input, Type type)
         {
-            var result = JsonConvert.DeserializeObject(input, type, _settings);
-            return result;
+            return JsonConvert.DeserializeObject(input, type, _settings);
         }
 
         /// <summary>
@@ -33,8 +32,7 @@ namespace BelviTor
         /// <returns></returns>
         public T Deserialize<T>(string input)
         {
-            var result = JsonConvert.DeserializeObject(input, typeof(T), _settings);
-            return (T)result;
+            return (T)JsonConvert.DeserializeObject(input, typeof(T), _settings);
         }
 
         /// <summary>
@@ -44,8 +42,7 @@ namespace BelviTor
         /// <returns></returns>
         public string Serialize(object @object)
         {
-            var result = JsonConvert.SerializeObject(@object, Formatting.Indented, _settings);
-            return result;
+            return JsonConvert.SerializeObject(@object, Formatting.Indented, _settings);
         }
     }
 }

@@ -195,22 +195,19 @@ namespace ZALVILIX
         protected object CreateListProperyObject(object obj)
         {
             Type type = obj.GetType();
-            object elementObj =  Activator.CreateInstance(type.GetGenericArguments()[0]);
-            return elementObj;
+            return Activator.CreateInstance(type.GetGenericArguments()[0]);
         }
 
         protected object CreateProperyObject(object obj)
         {
             Type type = obj.GetType();
-            object prop = Activator.CreateInstance(type);
-            return prop;
+            return Activator.CreateInstance(type);
         }
 
         protected object GetEnumValue(object obj, object value)
         {
             Type type = obj.GetType();
-            Object enumValue = Enum.Parse(type, value.ToString());
-            return enumValue;
+            return Enum.Parse(type, value.ToString());
         }
 
         public static DocumentManager CreateDocumentManager(string content)
@@ -255,8 +252,7 @@ namespace ZALVILIX
                 document = xmlDocument;
             }
 
-            XmlDocumentManager manager = Activator.CreateInstance(managerTypes.managerType, new []{ document }) as XmlDocumentManager;
-            return manager;
+            return Activator.CreateInstance(managerTypes.managerType, new []{ document }) as XmlDocumentManager;
         }
 
         public static ManagerTypes GetManagerType(string xml)

@@ -58,8 +58,7 @@ namespace Obbenix.Core.Application.Services.Invoices
                         invoiceFilter.Amount,
                         returnIfAny);
 
-                var result = invoices.Where(i => i.InvoiceId == preffredInvoice?.InvoiceId).SingleOrDefault();
-                return result;
+                return invoices.Where(i => i.InvoiceId == preffredInvoice?.InvoiceId).SingleOrDefault();
             }
             catch (ReferenceNumberParserExeption)
             {

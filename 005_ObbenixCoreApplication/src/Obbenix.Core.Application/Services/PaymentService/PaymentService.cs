@@ -85,8 +85,7 @@ namespace Obbenix.Core.Application.Services.PaymentService
                 payment.PayInvoice(detail.InvoiceId, detail.FcPayAmount, detail.FcDiscount, detail.FcWriteOff, detail.PayAmount);
             }
 
-            var result = await _paymentRepository.Add(payment, cancellationToken);
-            return result;
+            return await _paymentRepository.Add(payment, cancellationToken);
         }
 
         #endregion

@@ -37,7 +37,7 @@ namespace Obbenix.Core.Application.Services.CamtReports.Reconciliation
                     var document = XmlDocumentManager.CreateXmlDocumentManager(await reader.ReadToEndAsync());
                     if (document != null)
                     {
-                        var statements = await _reportStatementSource.Parse(report.Id, parsingSetttings, (object)document as ICamtManager, cancellationToken);
+                        var statements = await _reportStatementSource.Parse(report.Id, parsingSetttings, document as ICamtManager, cancellationToken);
                         statements = statements.Where(s => BankAccountHelper.Compare(s.AccountNumber, s.IBAN, (report.BankAccountNumber, report.IBAN, report.AltIban))).ToArray();
                         result.AddRange(statements);
                     }

@@ -20,36 +20,36 @@ namespace TordaVo.Readers
       using (MemoryStream backingMemoryStream = new MemoryStream())
       {
         using (FileStream file = new FileStream(imagePath, FileMode.Open, FileAccess.Read, FileShare.Read))
-          file.CopyTo((Stream) backingMemoryStream);
+          file.CopyTo(backingMemoryStream);
         backingMemoryStream.Position = 0L;
         if (Utils.EqualNoCase(Path.GetExtension(imagePath), ".tif") || Utils.EqualNoCase(Path.GetExtension(imagePath), ".tiff"))
         {
           logger.Info("[BitmapReader] TIFF file detected");
-          Bitmap bitmap = (Bitmap) null;
-          using (Image instance = Image.FromStream((Stream) backingMemoryStream))
+          Bitmap bitmap = null;
+          using (Image instance = Image.FromStream(backingMemoryStream))
           {
             FrameDimension dimension = new FrameDimension(instance.FrameDimensionsList[0]);
             int num1 = instance.GetFrameCount(dimension);
-            logger.Info(string.Format("[BitmapReader] Total page: {0}", (object) num1));
+            logger.Info(string.Format("[BitmapReader] Total page: {0}", num1));
             for (int index = 0; index < num1; ++index)
             {
               bitmap?.Dispose();
-              bitmap = (Bitmap) null;
+              bitmap = null;
               int num2 = BitmapReader.FORWARD ? index : num1 - index - 1;
               int num3 = num2 + 1;
-              logger.Info(string.Format("[BitmapReader] Page {0} of {1}", (object) num3, (object) num1));
+              logger.Info(string.Format("[BitmapReader] Page {0} of {1}", num3, num1));
               instance.SelectActiveFrame(dimension, num2);
               bitmap = new Bitmap(instance);
               logger.Info("[BitmapReader] Get bitmap");
               yield return bitmap;
             }
             bitmap?.Dispose();
-            bitmap = (Bitmap) null;
+            bitmap = null;
           }
         }
         else
         {
-          using (Bitmap bitmap = new Bitmap(Image.FromStream((Stream) backingMemoryStream)))
+          using (Bitmap bitmap = new Bitmap(Image.FromStream(backingMemoryStream)))
           {
             logger.Info("[BitmapReader] Get bitmap");
             yield return bitmap;

@@ -16,7 +16,7 @@ namespace TordaVo.Extractors
 {
   internal static class OCRSettings
   {
-    private static string tessdata = (string) null;
+    private static string tessdata = null;
     public static string[] Languages = new string[1]
     {
       "tpl"
@@ -50,7 +50,7 @@ namespace TordaVo.Extractors
     private static readonly PayslipExtractor.R[] _rects = new PayslipExtractor.R[2]
     {
       new PayslipExtractor.R(25, 90, 99, 99),
-      (PayslipExtractor.R) null
+      null
     };
     private readonly IPayslipParser _payslipParser;
 
@@ -69,10 +69,10 @@ namespace TordaVo.Extractors
     {
       if (context.ScanTarget != ScanTarget.QR && context.ScanTarget != ScanTarget.Payslip)
       {
-        logger.Info(string.Format("[Payslip] Ignored because different target {0}", (object) context.ScanTarget));
-        return Task.FromResult<IInvoice>((IInvoice) null);
+        logger.Info(string.Format("[Payslip] Ignored because different target {0}", context.ScanTarget));
+        return Task.FromResult<IInvoice>(null);
       }
-      return Task.Factory.StartNew<IInvoice>((System.Func<IInvoice>) (() =>
+      return Task.Factory.StartNew<IInvoice>(() =>
       {
         try
         {
@@ -80,14 +80,14 @@ namespace TordaVo.Extractors
           if (cancellationToken.IsCancellationRequested)
           {
             logger.Info("[Payslip] Operation cancelled");
-            return (IInvoice) null;
+            return null;
           }
           List<OCRPayslip> ocrPayslipList = this.Recognize(logger, bitmaps, cancellationToken);
-          ocrPayslipList?.Sort((IComparer<OCRPayslip>) PayslipComparer.Instance);
+          ocrPayslipList?.Sort(PayslipComparer.Instance);
           if (ocrPayslipList == null || ocrPayslipList.Count == 0 || string.IsNullOrEmpty(ocrPayslipList[0].Payslip))
           {
             logger.Info("[Payslip] Payslip is empty skipped...");
-            return (IInvoice) null;
+            return null;
           }
           string payslipResult = ocrPayslipList[0].Payslip;
           if (context.IgnoreRedESPost)
@@ -96,11 +96,11 @@ namespace TordaVo.Extractors
             if (payslip != null && payslip.Length != 0)
             {
               logger.Info("Payslip '" + payslipResult + "' ignored because ignore option is enabled");
-              return (IInvoice) null;
+              return null;
             }
           }
           logger.Info("[Payslip] Create Metadata out of payslip " + payslipResult);
-          return (IInvoice) new PayslipInvoice(new PayslipMetadata(this._payslipParser.Parse(payslipResult), payslipResult));
+          return new PayslipInvoice(new PayslipMetadata(this._payslipParser.Parse(payslipResult), payslipResult));
         }
         catch (System.Exception ex)
         {
@@ -108,9 +108,9 @@ namespace TordaVo.Extractors
             logger.Info("[Payslip] Operation cancelled");
           else
             logger.ErrorException("[Payslip] Exception while trying to exctract payslip", ex);
-          return (IInvoice) null;
+          return null;
         }
-      }), cancellationToken, TaskCreationOptions.LongRunning, (TaskScheduler) LimitedConcurrencyLevelTaskScheduler.Default);
+      }, cancellationToken, TaskCreationOptions.LongRunning, LimitedConcurrencyLevelTaskScheduler.Default);
     }
 
     private List<OCRPayslip> Recognize(
@@ -131,7 +131,7 @@ namespace TordaVo.Extractors
           foreach (Bitmap image in images)
           {
             if (cancellationToken.IsCancellationRequested)
-              return (List<OCRPayslip>) null;
+              return null;
             List<Bitmap> bitmapList = new List<Bitmap>();
             if (rect1 != null)
             {
@@ -142,11 +142,11 @@ namespace TordaVo.Extractors
               Rectangle area = new Rectangle(val1_1 + 1, val1_2 + 1, val1_3 - val1_1, val1_4 - val1_2);
               Bitmap bitmap = image.CropArea(area);
               if (cancellationToken.IsCancellationRequested)
-                return (List<OCRPayslip>) null;
+                return null;
               bitmapList.Insert(0, bitmap);
               Bitmap image1 = bitmap.ResizeImage(bitmap.Width / 2, bitmap.Height / 2);
               if (cancellationToken.IsCancellationRequested)
-                return (List<OCRPayslip>) null;
+                return null;
               bitmapList.Insert(0, image1);
             }
             else
@@ -159,25 +159,25 @@ namespace TordaVo.Extractors
                 foreach (PageSegMode pageSegMode in PayslipExtractor._modes)
                 {
                   if (cancellationToken.IsCancellationRequested)
-                    return (List<OCRPayslip>) null;
+                    return null;
                   using (Page ocrPage = this.GetOCRPage(logger, engine, croppedImage1, pageSegMode))
                   {
                     if (cancellationToken.IsCancellationRequested)
-                      return (List<OCRPayslip>) null;
+                      return null;
                     using (ResultIterator resultIterator = ocrPage.GetIterator())
                     {
                       if (cancellationToken.IsCancellationRequested)
-                        return (List<OCRPayslip>) null;
+                        return null;
                       bool flag = true;
                       if (resultIterator != null)
                       {
                         do
                         {
                           if (cancellationToken.IsCancellationRequested)
-                            return (List<OCRPayslip>) null;
+                            return null;
                           string text1 = resultIterator.GetText(PageIteratorLevel.TextLine)?.TrimEnd();
                           if (cancellationToken.IsCancellationRequested)
-                            return (List<OCRPayslip>) null;
+                            return null;
                           if (!string.IsNullOrEmpty(text1) && text1.Contains(">"))
                           {
                             logger.Info("[OCR] Text found: '" + text1 + "'");
@@ -215,14 +215,14 @@ namespace TordaVo.Extractors
                     foreach (Rectangle rectangle in rectangleList)
                     {
                       if (cancellationToken.IsCancellationRequested)
-                        return (List<OCRPayslip>) null;
-                      string match = (string) null;
+                        return null;
+                      string match = null;
                       using (Bitmap bitmap = croppedImage1.CropArea(rectangle))
                       {
                         using (Page ocrPage = this.GetOCRPage(logger, engine, bitmap, mode))
                         {
                           if (cancellationToken.IsCancellationRequested)
-                            return (List<OCRPayslip>) null;
+                            return null;
                           string text2 = ocrPage.GetText()?.TrimEnd();
                           if (!string.IsNullOrEmpty(text2) && text2.Contains(">"))
                           {
@@ -252,7 +252,7 @@ namespace TordaVo.Extractors
             ++num;
           }
         }
-        return ocrPayslipList.Count > 0 ? ocrPayslipList : (List<OCRPayslip>) null;
+        return ocrPayslipList.Count > 0 ? ocrPayslipList : null;
       }
     }
 
@@ -269,7 +269,7 @@ namespace TordaVo.Extractors
       catch (System.Exception ex)
       {
         logger.ErrorException("[OCR]", ex);
-        return (Page) null;
+        return null;
       }
     }
 

@@ -40,7 +40,7 @@ namespace TordaVo.Extractors
       if (array.Length != 0)
         return array[0];
       string[] strArray3 = new RedESPostFinder().FindPayslip(input);
-      return strArray3.Length != 0 ? strArray3[0] : (string) null;
+      return strArray3.Length != 0 ? strArray3[0] : null;
     }
   }
 

@@ -33,10 +33,10 @@ namespace TordaVo.Extractors
     {
       if (context.ScanTarget != ScanTarget.QR)
       {
-        logger.Info(string.Format("[QR] Ignored because different target {0}", (object) context.ScanTarget));
-        return Task.FromResult<IInvoice>((IInvoice) null);
+        logger.Info(string.Format("[QR] Ignored because different target {0}", context.ScanTarget));
+        return Task.FromResult<IInvoice>(null);
       }
-      return Task.Factory.StartNew<IInvoice>((Func<IInvoice>) (() =>
+      return Task.Factory.StartNew<IInvoice>(() =>
       {
         try
         {
@@ -49,7 +49,7 @@ namespace TordaVo.Extractors
             if (cancellationToken.IsCancellationRequested)
             {
               logger.Info("[QR] Operation cancelled");
-              return (IInvoice) null;
+              return null;
             }
             foreach (Result result in reader.DecodeMultiple(bitmap) ?? new Result[0])
             {
@@ -58,7 +58,7 @@ namespace TordaVo.Extractors
               logger.Info("[QR] Create Metadata out of QR code");
               try
               {
-                return (IInvoice) new QrBillInvoice(new QrBillMetadata(this._qrBillParser.Parse(result.Text, logger), result.Text));
+                return new QrBillInvoice(new QrBillMetadata(this._qrBillParser.Parse(result.Text, logger), result.Text));
               }
               catch (QrException ex)
               {
@@ -67,14 +67,14 @@ namespace TordaVo.Extractors
             }
           }
           logger.Info("[QR] No QR bill found");
-          return (IInvoice) null;
+          return null;
         }
         catch (Exception ex)
         {
           logger.ErrorException("[QR] Exception while trying to extract QR bill", ex);
-          return (IInvoice) null;
+          return null;
         }
-      }), cancellationToken, TaskCreationOptions.LongRunning, (TaskScheduler) LimitedConcurrencyLevelTaskScheduler.Default);
+      }, cancellationToken, TaskCreationOptions.LongRunning, LimitedConcurrencyLevelTaskScheduler.Default);
     }
   }
 }

@@ -29,16 +29,16 @@ namespace TordaVo.Readers
           using (Image instance = Image.FromStream(backingMemoryStream))
           {
             FrameDimension dimension = new FrameDimension(instance.FrameDimensionsList[0]);
-            int num1 = instance.GetFrameCount(dimension);
-            logger.Info(string.Format("[BitmapReader] Total page: {0}", num1));
-            for (int index = 0; index < num1; ++index)
+            int frameCount = instance.GetFrameCount(dimension);
+            logger.Info(string.Format("[BitmapReader] Total page: {0}", frameCount));
+            for (int index = 0; index < frameCount; ++index)
             {
               bitmap?.Dispose();
               bitmap = null;
-              int num2 = BitmapReader.FORWARD ? index : num1 - index - 1;
-              int num3 = num2 + 1;
-              logger.Info(string.Format("[BitmapReader] Page {0} of {1}", num3, num1));
-              instance.SelectActiveFrame(dimension, num2);
+              int frame = BitmapReader.FORWARD ? index : frameCount - index - 1;
+              int pageNumber = frame + 1;
+              logger.Info(string.Format("[BitmapReader] Page {0} of {1}", pageNumber, frameCount));
+              instance.SelectActiveFrame(dimension, frame);
               bitmap = new Bitmap(instance);
               logger.Info("[BitmapReader] Get bitmap");
               yield return bitmap;

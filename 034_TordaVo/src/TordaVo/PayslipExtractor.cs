@@ -125,7 +125,7 @@ namespace TordaVo.Extractors
         engine.SetVariable("tessedit_create_hocr", "0");
         ocrPayslipList = new List<OCRPayslip>();
         HashSet<string> stringSet = new HashSet<string>();
-        foreach (PayslipExtractor.R rect1 in PayslipExtractor._rects)
+        foreach (PayslipExtractor.R rect in PayslipExtractor._rects)
         {
           int num = 0;
           foreach (Bitmap image in images)
@@ -133,34 +133,34 @@ namespace TordaVo.Extractors
             if (cancellationToken.IsCancellationRequested)
               return null;
             List<Bitmap> bitmapList = new List<Bitmap>();
-            if (rect1 != null)
+            if (rect != null)
             {
-              int val1_1 = image.Width * rect1.X1 / 100;
-              int val1_2 = image.Height * rect1.Y1 / 100;
-              int val1_3 = image.Width * rect1.X2 / 100;
-              int val1_4 = image.Height * rect1.Y2 / 100;
-              Rectangle area = new Rectangle(val1_1 + 1, val1_2 + 1, val1_3 - val1_1, val1_4 - val1_2);
+              int left = image.Width * rect.X1 / 100;
+              int top = image.Height * rect.Y1 / 100;
+              int right = image.Width * rect.X2 / 100;
+              int bottom = image.Height * rect.Y2 / 100;
+              Rectangle area = new Rectangle(left + 1, top + 1, right - left, bottom - top);
               Bitmap bitmap = image.CropArea(area);
               if (cancellationToken.IsCancellationRequested)
                 return null;
               bitmapList.Insert(0, bitmap);
-              Bitmap image1 = bitmap.ResizeImage(bitmap.Width / 2, bitmap.Height / 2);
+              Bitmap halfSize = bitmap.ResizeImage(bitmap.Width / 2, bitmap.Height / 2);
               if (cancellationToken.IsCancellationRequested)
                 return null;
-              bitmapList.Insert(0, image1);
+              bitmapList.Insert(0, halfSize);
             }
             else
               bitmapList.Add(image);
-            foreach (Bitmap croppedImage1 in bitmapList)
+            foreach (Bitmap croppedImage in bitmapList)
             {
-              using (croppedImage1)
+              using (croppedImage)
               {
                 List<Rectangle> rectangleList = new List<Rectangle>();
                 foreach (PageSegMode pageSegMode in PayslipExtractor._modes)
                 {
                   if (cancellationToken.IsCancellationRequested)
                     return null;
-                  using (Page ocrPage = this.GetOCRPage(logger, engine, croppedImage1, pageSegMode))
+                  using (Page ocrPage = this.GetOCRPage(logger, engine, croppedImage, pageSegMode))
                   {
                     if (cancellationToken.IsCancellationRequested)
                       return null;
@@ -175,29 +175,29 @@ namespace TordaVo.Extractors
                         {
                           if (cancellationToken.IsCancellationRequested)
                             return null;
-                          string text1 = resultIterator.GetText(PageIteratorLevel.TextLine)?.TrimEnd();
+                          string lineText = resultIterator.GetText(PageIteratorLevel.TextLine)?.TrimEnd();
                           if (cancellationToken.IsCancellationRequested)
                             return null;
-                          if (!string.IsNullOrEmpty(text1) && text1.Contains(">"))
+                          if (!string.IsNullOrEmpty(lineText) && lineText.Contains(">"))
                           {
-                            logger.Info("[OCR] Text found: '" + text1 + "'");
-                            string topPayslip1 = PayslipFinder.GetTopPayslip(text1);
-                            Rect rect2;
-                            if (topPayslip1 != null && !stringSet.Contains(topPayslip1))
+                            logger.Info("[OCR] Text found: '" + lineText + "'");
+                            string topPayslip = PayslipFinder.GetTopPayslip(lineText);
+                            Rect box;
+                            if (topPayslip != null && !stringSet.Contains(topPayslip))
                             {
-                              PayslipNumber number = new PayslipNumber(topPayslip1);
-                              stringSet.Add(topPayslip1);
+                              PayslipNumber number = new PayslipNumber(topPayslip);
+                              stringSet.Add(topPayslip);
                               ocrPayslipList.Add(new OCRPayslip()
                               {
-                                Payslip = topPayslip1,
+                                Payslip = topPayslip,
                                 Page = num,
                                 PayslipNumber = number
                               });
-                              if (number.CheckResult == ESRCheckResult.VALID & topPayslip1.Length >= 27)
+                              if (number.CheckResult == ESRCheckResult.VALID & topPayslip.Length >= 27)
                                 return ocrPayslipList;
                             }
-                            resultIterator.TryGetBoundingBox(PageIteratorLevel.TextLine, out rect2);
-                            rectangleList.Add(new Rectangle(rect2.X1, rect2.Y1, rect2.Width, rect2.Height));
+                            resultIterator.TryGetBoundingBox(PageIteratorLevel.TextLine, out box);
+                            rectangleList.Add(new Rectangle(box.X1, box.Y1, box.Width, box.Height));
                           }
                           flag = resultIterator.Next(PageIteratorLevel.TextLine);
                         }
@@ -217,17 +217,17 @@ namespace TordaVo.Extractors
                       if (cancellationToken.IsCancellationRequested)
                         return null;
                       string match = null;
-                      using (Bitmap bitmap = croppedImage1.CropArea(rectangle))
+                      using (Bitmap bitmap = croppedImage.CropArea(rectangle))
                       {
                         using (Page ocrPage = this.GetOCRPage(logger, engine, bitmap, mode))
                         {
                           if (cancellationToken.IsCancellationRequested)
                             return null;
-                          string text2 = ocrPage.GetText()?.TrimEnd();
-                          if (!string.IsNullOrEmpty(text2) && text2.Contains(">"))
+                          string pageText = ocrPage.GetText()?.TrimEnd();
+                          if (!string.IsNullOrEmpty(pageText) && pageText.Contains(">"))
                           {
-                            logger.Info("[OCR] Text found: '" + text2 + "'");
-                            match = PayslipFinder.GetTopPayslip(text2);
+                            logger.Info("[OCR] Text found: '" + pageText + "'");
+                            match = PayslipFinder.GetTopPayslip(pageText);
                           }
                         }
                       }

@@ -27,20 +27,20 @@ namespace TordaVo.Extractors
 
     public static string GetTopPayslip(string input)
     {
-      string[] strArray1 = new ESR27Finder().FindPayslip(input);
-      if (strArray1.Length != 0)
-        return strArray1[0];
-      string[] payslip = new ESR16Finder().FindPayslip(input);
-      if (payslip.Length != 0)
-        return payslip[0];
-      string[] strArray2 = new ESR15Finder().FindPayslip(input);
-      if (strArray2.Length != 0)
-        return strArray2[0];
-      string[] array = new RedPSBankFinder().FindPayslip(input);
-      if (array.Length != 0)
-        return array[0];
-      string[] strArray3 = new RedESPostFinder().FindPayslip(input);
-      return strArray3.Length != 0 ? strArray3[0] : null;
+      string[] esr27 = new ESR27Finder().FindPayslip(input);
+      if (esr27.Length != 0)
+        return esr27[0];
+      string[] esr16 = new ESR16Finder().FindPayslip(input);
+      if (esr16.Length != 0)
+        return esr16[0];
+      string[] esr15 = new ESR15Finder().FindPayslip(input);
+      if (esr15.Length != 0)
+        return esr15[0];
+      string[] redPSBank = new RedPSBankFinder().FindPayslip(input);
+      if (redPSBank.Length != 0)
+        return redPSBank[0];
+      string[] redESPost = new RedESPostFinder().FindPayslip(input);
+      return redESPost.Length != 0 ? redESPost[0] : null;
     }
   }
 

@@ -25,12 +25,12 @@ namespace TordaVo.Parsers
 		{
 			if (string.IsNullOrWhiteSpace(input)) return null;
 
-			var readier = new TokenReader(input);
+			var reader = new TokenReader(input);
 			Token token;
 
 			try
 			{
-				token = readier.Read();
+				token = reader.Read();
 			}
 			catch (TokenReaderException)
 			{
@@ -42,7 +42,7 @@ namespace TordaVo.Parsers
 
 			var info = new BillingInformation();
 
-			while ((token = readier.Read()) != null)
+			while ((token = reader.Read()) != null)
 			{
 				switch (token.Key)
 				{

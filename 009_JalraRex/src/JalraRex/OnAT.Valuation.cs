@@ -9,7 +9,7 @@ namespace JalraRex
 	/// <summary>
 	/// Bewertung der Fremdwährungskonten speichern (TzCommand.Valuation, 015 TzFormValuationFCAccounts): die Belege, die die
 	/// Maske gerechnet hat (Tabellen Transaction und Posting, wahlweise TransactionLink), werden gespeichert. Aus
-	/// bllSaveTransactions von JalraRex/OnAT.2.cs in dieses Schema gebracht: die Belege gehen durch den Import
+	/// bllSaveTransactions von JalraRex/OnAT.SaveTransactions.cs in dieses Schema gebracht: die Belege gehen durch den Import
 	/// (TzTransactionManager), die Verbindungen in TransactionLink. Die Warnung für Kursdifferenzen bereits bezahlter Rechnungen
 	/// (ValuationSettings.withWarnings, über settledAmount/paymentRate und OnPayment.SavePayment) braucht Spalten eines anderen
 	/// Schemas und fehlt hier.
@@ -71,7 +71,7 @@ namespace JalraRex
 
 		/// <summary>
 		/// Belege speichern (CMD_TRANSACTIONS_SAVE = CreateRecurrentTransaction, 015 TzFormRecurrentTransactionCreate): wie
-		/// bllSaveTransactions von JalraRex/OnAT.2.cs die Belege mit Buchungen und TransactionLink (oben), dazu die Verbindung
+		/// bllSaveTransactions von JalraRex/OnAT.SaveTransactions.cs die Belege mit Buchungen und TransactionLink (oben), dazu die Verbindung
 		/// der erzeugten Belege zu ihrer wiederkehrenden Buchung (RecurrentTransactionLink [0..N]: transactionFID,
 		/// recurrentTransactionFID), hier direkt geschrieben (einen Import-Manager für RecurrentTransactionLink gibt es nicht).
 		/// </summary>

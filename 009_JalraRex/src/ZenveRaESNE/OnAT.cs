@@ -77,7 +77,7 @@ namespace JalraRex
     {
       return "amount" + (dtAllColumns.Rows.IndexOf(drCurrentColumn) + 1);
     }
-    // AddCOAGridColumn, UpdateCOAGridColumnsOrder, CreateDefaultCOAGridColumn, DeleteCOAGridColumn, GetCOAGridColumn, CheckCOAGridColumnJoker, FillCOAColumnDateByJoker: nach OnAT.2.COAGrid.cs verschoben (im Build)
+    // AddCOAGridColumn, UpdateCOAGridColumnsOrder, CreateDefaultCOAGridColumn, DeleteCOAGridColumn, GetCOAGridColumn, CheckCOAGridColumnJoker, FillCOAColumnDateByJoker: nach OnAT.COAGrid.cs verschoben (im Build)
 
     /// <summary>
     /// Set the order of the COA Grid Column in the database.
@@ -137,7 +137,7 @@ namespace JalraRex
 
       return TzCommandError.Ok;
     }
-    // CopyCOAGridColumnFromReport: nach OnAT.2.COAGrid.cs verschoben (im Build)
+    // CopyCOAGridColumnFromReport: nach OnAT.COAGrid.cs verschoben (im Build)
 
     /// <summary>
     /// Returns the dashboard report list.

@@ -43,7 +43,7 @@ namespace JalraRex
             { TzCommand.CMD_CLIENT_GET_ASSIGNED_USERS, c => c.bllGetAssignedUsers() },
             // Zustand des Servers
             { TzCommand.CMD_SYSTEM_SERVER_STATE_GET, c => c.bllGetState() },
-            // Benutzer (slib/TzNetClient.2.cs)
+            // Benutzer (slib/TzNetClient.Users.cs)
             { TzCommand.CMD_USER_ACCOUNT_DELETE, c => c.bllDeleteUserAccount() },
             { TzCommand.CMD_USER_GROUP_DELETE, c => c.bllDeleteUserGroup() },
             { TzCommand.CMD_GLOBAL_USER_CONFIG_SAVE, c => c.bllSaveUserConfig() },
@@ -292,7 +292,7 @@ namespace JalraRex
             { TzCommand.CMD_REPORT_ATTRIBUTES_GET, c => TzReportsManager.GetReportAttributes(c) },
             // Zahlungsaufträge: Auftrag aus Zahlungsläufen speichern und als Datei (pain.001) zurückgeben (015
             // FormPaymentOrder), Statusmeldung der Bank (pain.002, 015 FormBankCommunicator sendet 5832), Zustand setzen,
-            // Auftrag löschen (015 TzPaymentOrderDVManager) (JalraRex/OnPayment.2.cs, DataBase/Code/OnPayment.Order.cs)
+            // Auftrag löschen (015 TzPaymentOrderDVManager) (JalraRex/OnPayment.PaymentOrders.cs, DataBase/Code/OnPayment.Order.cs)
             { TzCommand.CMD_PAYMENT_ORDER_SAVE, c => OnPayment.SaveAndGeneratePaymentOrder(c.ds_in, c.ds_out, c) },
             { TzCommand.CMD_PAYMENTORDER_SYNC, c => OnPayment.SyncPaymentOrder(c) },
             { TzCommand.CMD_PAYMENTORDER_SET_STATE, c => OnPayment.SetOrderState(c) },
@@ -532,7 +532,7 @@ namespace JalraRex
             { TzCommand.CMD_PAYMENT_INVOICE_LIST_GET, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },
             // Rechnungsliste (015 TzFormReminder ReadInvoiceList, TzFormReconcilationPaymentRun FillReconciliationInvoices: bllGetInvoiceList)
             { TzCommand.CMD_INVOICE_LIST_GET, c => OnInvoice.bllGetInvoicesForPaymentRun(c) },
-            // ESR-Einstellungen des Mandanten für die ESR-Zahlungen (015 TzPaymentESREditor; JalraRex/OnPayment.3.cs, gebaut, ohne Eintrag)
+            // ESR-Einstellungen des Mandanten für die ESR-Zahlungen (015 TzPaymentESREditor; JalraRex/OnPayment.Postings.cs, gebaut, ohne Eintrag)
             { TzCommand.CMD_ESR_DETAIL_GET, c => OnPayment.GetESRDetail(c) },
             // Vorgaben und ESR-Einstellungen speichern (015 TzFormDefaults ▸ OK sendet IsDefault und ClientConfig;
             // JalraRex/Auth/OnDefaultsManager.Save.cs aus OnDefaultsManager.cs)
@@ -540,7 +540,7 @@ namespace JalraRex
             // ESR-Datei der ESR-Zahlung (015 TzPaymentESREditor.SendESRQuery; JalraRex/OnPayment.ESR.cs)
             { TzCommand.CMD_PARSE_ESR, c => OnPayment.ParseESR(c.ds_in, c.ds_out, c) },
             // Geschäftsverlauf der Parteien (015 TzCourseOfBusinessNavPane; JalraRex/OnInvoice.CourseOfBusiness.cs aus
-            // _GeneratedFiles/Customer/OnInvoice.2.cs)
+            // _GeneratedFiles/Customer/OnInvoice.CourseOfBusiness.cs)
             { TzCommand.CMD_COURSE_OF_BUSINESS_GET, c => OnInvoice.GetCourseOfBusiness(c) },
             // Mandanten-Assistent und Mandanteneigenschaften (015 TzClient.ClientProperties, 024 SaveClient):
             // Stammdaten des Mandanten speichern (JalraRex/Server/TzNetClient.SaveClient.cs)

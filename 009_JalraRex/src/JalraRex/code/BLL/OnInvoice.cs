@@ -125,7 +125,7 @@ namespace JalraRex
 			return err;
 		}
 
-        // aus Obbenix_JALRAREX_df2673ed1eae43ef_file_18.cs hierher verschoben: die Buchungen anderer Belege auf die Rechnungen
+        // aus OnInvoice.Helpers.cs hierher verschoben: die Buchungen anderer Belege auf die Rechnungen
         internal static TzCommandError GetInvoicePaymentPostings(TzNetClient TZ_CI, Guid[] invoiceIds, out DataTable dt_PaymentPosting)
         {
             TzCommandError error = TzCommandError.OK;

@@ -281,7 +281,7 @@ namespace JalraRex
 
         #region FindTransactionLinkTable
         /// <summary>
-        /// Verknüpfungen eines Belegs (als Ursprung oder als verknüpfter Beleg) im Mandanten; aus JalraRex/OnAT.2.cs
+        /// Verknüpfungen eines Belegs (als Ursprung oder als verknüpfter Beleg) im Mandanten; aus JalraRex/OnAT.SaveTransactions.cs
         /// verschoben, der Mandant des Ursprungs ist hier clientFID
         /// </summary>
         internal static TzCommandError FindTransactionLinkTable(INetClient TZ_CI, Guid transactionID, ref DataTable dt_TransactionLink)

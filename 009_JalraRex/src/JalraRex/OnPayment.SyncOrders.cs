@@ -8,7 +8,7 @@ using ZenveRa;
 
 namespace JalraRex
 {
-  // Aus OnPayment.2.cs verschoben: GetSyncOrders wählt die Aufträge nach der Bankverbindungsart eines anderen Schemas
+  // Aus OnPayment.PaymentOrders.cs verschoben: GetSyncOrders wählt die Aufträge nach der Bankverbindungsart eines anderen Schemas
   // (TzPaymentOrderFrnFilter.BankConnectionComParameterTypeID, BankConnectionComParameterType.MT940Import)
   internal partial class OnPayment : SQLTransaction
   {

@@ -9,7 +9,7 @@ namespace JalraRex
 	/// <summary>
 	/// Seite "Bilanz" des Hauptbuchs (015 TzBalanceSheet): der Kontenplan-Baum eines Kontenbereichs mit den Betragsspalten
 	/// des Mandanten (CMD_GET_COA_GRID = COA_GL_BALANCE_SHEET_SELECT) und die Standardspalten
-	/// (CMD_CREATE_DEFAULT_COA_GRID_COLUMN = COA_GL_BALANCE_SHEET_RESET_COLUMN). GetCOAGrid aus src/OnAT.2.cs,
+	/// (CMD_CREATE_DEFAULT_COA_GRID_COLUMN = COA_GL_BALANCE_SHEET_RESET_COLUMN). GetCOAGrid aus src/OnAT.COABalance.cs,
 	/// CreateDefaultCOAGridColumn, FillCOAColumnDateByJoker und die Spalten-Befehle (speichern, Reihenfolge, löschen, lesen:
 	/// AddCOAGridColumn, UpdateCOAGridColumnsOrder, DeleteCOAGridColumn, GetCOAGridColumn; Spalten aus einem Bericht:
 	/// CopyCOAGridColumnFromReport) aus ZenveRaESNE/OnAT.cs, an dieses Schema angepasst: die Knoten

@@ -9,7 +9,7 @@ namespace JalraRex
     /// Geschäftsverlauf der Parteien (CMD_COURSE_OF_BUSINESS_GET, 015 TzCourseOfBusinessNavPane der Seiten Parteien,
     /// Debitoren, Kreditoren): Tabelle "Invoice" mit personRoleFID (Debitor, Kreditor oder keine Rolle = beide) hinein,
     /// Tabelle "Party" mit Umsatz und Anzahl Rechnungen je Geschäftsjahr (laufendes, voriges, vorvoriges, alle), Saldo und
-    /// Zahlungsdauer heraus. Aus GetCourseOfBusiness/GetTurnOver (_GeneratedFiles/Customer/OnInvoice.CourseOfBusiness.cs, Schema einer
+    /// Zahlungsdauer heraus. Aus GetCourseOfBusiness/GetTurnOver (JalraRex/Customer/OnInvoice.CourseOfBusiness.cs, Schema einer
     /// anderen Fassung) in dieses Schema gebracht: die Parteien mit Debitor bzw. Kreditor (isHaveDebtor/isHaveCreditor),
     /// gelöschte statt stornierte Rechnungen. Das Lesen der Rechnungen je Rolle unterliegt der Lizenz (TzDBManager).
     /// </summary>

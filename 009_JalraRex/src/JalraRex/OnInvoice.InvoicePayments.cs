@@ -9,7 +9,7 @@ namespace JalraRex
   /// <summary>
   /// Die Zahlungen zu Rechnungen des Absenders (CMD_PAYMENTS_GET mit der Tabelle "Invoice", BizBus
   /// InvoicePaymentsQueryMsgHandler): die Debitorenrechnungen mit diesen Nummern (freeInvoiceNum) mit Saldo und Mahnstufe
-  /// ("Invoice") und ihre Zahlungsbuchungen ("Posting"). GetInvoicePayments aus _GeneratedFiles/Customer/OnInvoice.CourseOfBusiness.cs
+  /// ("Invoice") und ihre Zahlungsbuchungen ("Posting"). GetInvoicePayments aus JalraRex/Customer/OnInvoice.CourseOfBusiness.cs
   /// (Schema einer anderen Fassung) in dieses Schema gebracht; die Rolle im Kriterium unterliegt der Lizenz der Debitoren.
   /// </summary>
   internal partial class OnInvoice

@@ -48,6 +48,6 @@ namespace JalraRex
 			}
 		}
 
-		// X509Certificate2Comparer: nach _App/TZ/TZSLib/TzNetClient.Certificates.cs verschoben (im Build)
+		// X509Certificate2Comparer: nach JalraRex/TZ/TZSLib/TzNetClient.Certificates.cs verschoben (im Build)
     }
 }

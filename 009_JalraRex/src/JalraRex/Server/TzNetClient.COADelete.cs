@@ -8,7 +8,7 @@ namespace JalraRex
     /// Kontenplan, Kontenplan-Ansicht und Kontenbereich löschen, wie 015 sie schickt: TzCOATree.DeleteCOA
     /// (CMD_COA_DELETE, Tabelle COA mit coaID) und DeleteCOAView (CMD_COA_VIEW_DELETE, Tabelle COAView mit coaViewID) aus dem
     /// Kontextmenü des Kontenplan-Bereichs, TzCOATreeView.DeleteCOAAccountArea (CMD_COA_ACCOUNTAREA_DELETE, Tabelle
-    /// AccountArea) aus dem Kontextmenü der Seiten. Die Ansicht: bllDeleteCoaView aus _11_TZ/JalraRex/General/TzNetClient.BLL.cs
+    /// AccountArea) aus dem Kontextmenü der Seiten. Die Ansicht: bllDeleteCoaView aus JalraRex/General/TzNetClient.BLL.cs
     /// (nicht im Build), an dieses Schema angepasst (die Ansichten gehören hier zu einem Kontenplan, nicht zu einer WorkGroup).
     /// Kontenplan und Kontenbereich: in keinem Teil gefunden, aus den Aufrufern geschrieben; sie gehen wie die Stammdaten
     /// (OnMDZipCode.bllDelete) über TzRemover, der ablehnt, solange Knoten des Kontenplan-Baums sie nutzen.

@@ -50,7 +50,7 @@ namespace JalraRex
             { TzCommand.CMD_USER_SET_CERTIFICATE, c => c.bllSetUserCertificate() },
             { TzCommand.CMD_USER_GET_CERTIFICATE, c => c.bllGetUserCertificate() },
             // Zertifikate der Instanz: Liste, Server und REST-Server lesen/setzen, importieren (013 TzFormMain, 029 TzFormServerSettings
-            // über 030 ServerCertificateManager; _App/TZ/TZSLib/TzNetClient.Certificates.cs)
+            // über 030 ServerCertificateManager; JalraRex/TZ/TZSLib/TzNetClient.Certificates.cs)
             { TzCommand.CMD_GLOBAL_GET_CERTIFICATES, c => c.GetCertificateList() },
             { TzCommand.CMD_GLOBAL_GET_CERTIFICATE, c => c.GetCertificate() },
             { TzCommand.CMD_GLOBAL_SET_CERTIFICATE, c => c.SetCertificate() },
@@ -221,7 +221,7 @@ namespace JalraRex
             { TzCommand.SetCompanyLicense, c => c.bllSetCompanyLicense() },
             { TzCommand.CMD_COMPANY_LICENSE_REMOVE, c => c.bllDeleteCompanyLicense() },
             // Lizenz aktualisieren und Notfallcode (030 TzUtils.LicenseUpdate, LicenseEmergency; JalraRex/Server/TzNetClient.License.cs,
-            // SetEmergencyCode aus _App/TZ/TZSLib/TzNetClient.cs); Berichtssprache des Benutzers im Mandanten setzen (024 ClientSAPIWrp
+            // SetEmergencyCode aus JalraRex/TZ/TZSLib/TzNetClient.cs); Berichtssprache des Benutzers im Mandanten setzen (024 ClientSAPIWrp
             // SetRepLanguage; IxteRio.ObbenixC.TelbeNix/TzReportsManager.Languages.cs aus TzReportsManager.cs)
             { TzCommand.CMD_LICENSE_INFO_SET, c => c.bllSetLicenseInfo() },
             { TzCommand.CMD_LICENSE_EMERGENCY_SET, c => c.SetEmergencyCode() },
@@ -329,13 +329,13 @@ namespace JalraRex
             { TzCommand.CMD_AUTOMATION_GET_LOG, c => c.bllAutomationGetLog() },
             { TzCommand.GET_CLIENTS_AND_OTHER_DATA, c => c.bllGetClientsAndOtherData() },
             // Agent: Server starten/anhalten, SQL-Konsole, Protokoll des Servers; nur für den Systembenutzer des Agenten
-            // (_App/TZ/TZSLib/TzNetClient.SetState.cs, _bin/JalraRex/Commands/TzNetClientImpl/TzNetClientCommands1.Agent.cs)
+            // (JalraRex/TZ/TZSLib/TzNetClient.SetState.cs, JalraRex/Commands/TzNetClientImpl/TzNetClientCommands1.Agent.cs)
             { TzCommand.CMD_SYSTEM_SERVER_STATE_SET, c => c.IsSysLogin ? c.bllSetState() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.ExecuteSqlQuery, c => c.IsSysLogin ? c.bllExecuteSqlQuery() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.GetCommandLog, c => c.IsSysLogin ? c.bllViewServerLog() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.GetLogDirectory, c => c.IsSysLogin ? c.ViewServerLogDir() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             // Agent: Fehlerprotokoll des Servers ansehen und leeren, Protokoll leeren; nur für den Systembenutzer des Agenten
-            // (_bin/JalraRex/Commands/TzNetClientImpl/TzNetClientCommands1.Agent.cs)
+            // (JalraRex/Commands/TzNetClientImpl/TzNetClientCommands1.Agent.cs)
             { TzCommand.GetErrorLog, c => c.IsSysLogin ? c.bllViewServerErrorLog() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.ClearErrorLog, c => c.IsSysLogin ? c.bllClearServerErrorLog() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.ClearCommandLog, c => c.IsSysLogin ? c.bllClearServerLog() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
@@ -344,7 +344,7 @@ namespace JalraRex
             // (Obbenix_Utilities/net/TzNetClient.ServerSettings.cs, JalraRex/Classes/TzNetClient.ActivateDB.cs)
             { TzCommand.CMD_SYSTEM_SET_SERVER_SETTINGS, c => c.IsSysLogin ? c.bllSetServerSettings() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             // Agent: Instanzen anlegen, ändern, entfernen, starten, anhalten; nur für den Systembenutzer des Agenten
-            // (_bin/JalraRex/Commands/TzNetClientImpl/TzNetClientCommands1.Instances.cs)
+            // (JalraRex/Commands/TzNetClientImpl/TzNetClientCommands1.Instances.cs)
             { TzCommand.CMD_SYSTEM_CHECK_OBBENIX_INSTANCE_NAME, c => c.IsSysLogin ? c.bllCheckObbenixInstanceName() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_NEW_OBBENIX_INSTANCE, c => c.IsSysLogin ? c.bllNewObbenixInstance() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_EDIT_OBBENIX_INSTANCE, c => c.IsSysLogin ? c.bllEditObbenixInstance() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
@@ -540,7 +540,7 @@ namespace JalraRex
             // ESR-Datei der ESR-Zahlung (015 TzPaymentESREditor.SendESRQuery; JalraRex/OnPayment.ESR.cs)
             { TzCommand.CMD_PARSE_ESR, c => OnPayment.ParseESR(c.ds_in, c.ds_out, c) },
             // Geschäftsverlauf der Parteien (015 TzCourseOfBusinessNavPane; JalraRex/OnInvoice.CourseOfBusiness.cs aus
-            // _GeneratedFiles/Customer/OnInvoice.CourseOfBusiness.cs)
+            // JalraRex/Customer/OnInvoice.CourseOfBusiness.cs)
             { TzCommand.CMD_COURSE_OF_BUSINESS_GET, c => OnInvoice.GetCourseOfBusiness(c) },
             // Mandanten-Assistent und Mandanteneigenschaften (015 TzClient.ClientProperties, 024 SaveClient):
             // Stammdaten des Mandanten speichern (JalraRex/Server/TzNetClient.SaveClient.cs)
@@ -554,7 +554,7 @@ namespace JalraRex
             // Sage-Migration: SQL-Instanzen und Datenablagen eines neuen Mandanten (015 FormMigration,
             // TzCommand.SQLINSTANCES; slib/bll/Client/CTZNetClient.Storages.cs)
             { TzCommand.CMD_CLIENT_WIZARD, c => c.bllClientWizard() },
-            // Vorgaben des Vorlage-Mandanten: Banken (015 BankRetreiver; JalraRex/DATA_LIB1/D0/Tz0INetClient.NetClient.Banks.cs)
+            // Vorgaben des Vorlage-Mandanten: Banken (015 BankRetreiver; JalraRex/Tz0INetClient.NetClient.Banks.cs)
             { TzCommand.CMD_MD_BANKS_BY_CLIENTFID_GET, c => c.bllGetBanksByClientID() },
             // Consolidation: der Lauf, Salden der Mitglieder als Belege der Konsolidierung (015 TzFormConsolidationData;
             // PrivoRix/.../TransactionSQL_consolidation.Generate.cs)
@@ -566,7 +566,7 @@ namespace JalraRex
             // (IxteRio.ObbenixC.TelbeNix/TzReportsManager.cs GetCurrentReportLanguage)
             { TzCommand.CMD_REPORT_LANGUAGE_CURRENT_GET, c => TzReportsManager.GetCurrentReportLanguage(c) },
             // Admin: Abgleich der Banken mit dem Bankenstamm, Mandanten zur Auswahl und Abgleich (015 mbi_SynchronizeBanks_Click;
-            // JalraRex/DATA_LIB1/D0/Tz0INetClient.NetClient.BankSync.cs, Server/Banking/TzBankSynchronizer.cs)
+            // JalraRex/Tz0INetClient.NetClient.BankSync.cs, Server/Banking/TzBankSynchronizer.cs)
             { TzCommand.CMD_MD_BANK_SYNCHRONIZE, c => c.bllSynchronizeBanks() },
             // Mandanteneigenschaften: Hash des Masterpassworts der Bankverbindungen (015 TzHashStorage; JalraRex/Server/TzNetClient.MasterHash.cs)
             { TzCommand.CMD_GET_MASTER_HASH, c => c.bllGetMasterHash() },
@@ -594,7 +594,7 @@ namespace JalraRex
             { TzCommand.CMD_BUDGET_ACCOUNTS_GET, c => OnBudget.GetBudgetAccount(c.ds_in, c.ds_out, c) },
             { TzCommand.CMD_BUDGET_IMPORT, c => OnBudget.ImportBudget(c) },
             // Mobile Geräte der Lizenz: Liste und Abmelden über den Lizenzdienst (015 TzFormMobileUsers;
-            // _App/TZ/TZSLib/TzNetClient.MobileUsers.cs)
+            // JalraRex/TZ/TZSLib/TzNetClient.MobileUsers.cs)
             { TzCommand.CMD_LICENSE_MOBILE_USERS_GET, c => c.GetMobileUsers() },
             { TzCommand.CMD_LICENSE_MOBILE_DEVICE_REMOVE, c => c.RemoveMobileDevice() },
             // PelvaTor II: Debitor und Kreditor einer Partei speichern und löschen (015 TzFormParty, PartyButtonEdit;
@@ -615,12 +615,12 @@ namespace JalraRex
             { TzCommand.CMD_AUTOTEXT_DELETE, c => OnAutoText.Delete(c) },
             { TzCommand.CMD_AUTOTEXT_COPY_TO, c => OnAutoText.CopyTo(c) },
             // PelvaTor II: Banken und Bankkonten der Stammdaten (015 TzBankDVManager, TzBankAccountDVManager, BankAccountsLoader;
-            // JalraRex/DATA_LIB1/D0/Tz0INetClient.NetClient.BankList.cs)
+            // JalraRex/Tz0INetClient.NetClient.BankList.cs)
             { TzCommand.CMD_MD_BANKS_GET, c => c.bllGetBanks() },
             { TzCommand.CMD_MD_BANK_SAVE, c => c.bllSaveBank() },
             { TzCommand.CMD_MD_BANK_DELETE, c => c.bllDeleteBank() },
             { TzCommand.CMD_MD_BANKACCOUNTS_GET, c => c.bllGetBankAccounts() },
-            // Bankkonto löschen (028 IxvaLia BankAccountController; DATA_LIB1/D0/Tz0INetClient.NetClient.BankAccountDelete.cs)
+            // Bankkonto löschen (028 IxvaLia BankAccountController; JalraRex/Tz0INetClient.NetClient.BankAccountDelete.cs)
             { TzCommand.CMD_MD_BANKACCOUNT_DELETE, c => c.bllDeleteBankAccount() },
             { TzCommand.CMD_MD_BANK_ACCOUNT_PUBLIC_SETTINGS_SAVE, c => c.SavePublicSettings() },
             // PelvaTor II: ISO-Codes der Stammdaten prüfen, gefragt beim Öffnen der Seiten Land und Sprache (015 TzCountryDVManager;
@@ -651,7 +651,7 @@ namespace JalraRex
             { TzCommand.CMD_SET_CLIENT_PASS, c => c.bllSetClientPass() },
             // Parteien zusammenführen (015 FormPartyMergeWizard; JalraRex/Server/TzNetClient.PartyMerge.cs)
             { TzCommand.CMD_PARTY_MERGE, c => c.bllMergeParties() },
-            // Client-API (024 TzClientManager) ohne gebauten Handler: Bankkonto speichern (SaveBankAccount; DATA_LIB1/D0/
+            // Client-API (024 TzClientManager) ohne gebauten Handler: Bankkonto speichern (SaveBankAccount; JalraRex/
             // Tz0INetClient.NetClient.BankAccountSave.cs aus .Banks.cs), Buchungen eines Kontos (GetAccountPostings; SQLServer/
             // SQLTransaction/Transaction/Transaction/OnAT.AccountPostings.cs aus OnAT.cs), Partei über ihre freie Nummer (FindFreeParty,
             // aus dem Aufrufer geschrieben; JalraRex/Server/TzNetClient.Parties.cs), Beleg einer Buchung laden (FenvaVik.SAPI

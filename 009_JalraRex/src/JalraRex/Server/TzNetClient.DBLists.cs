@@ -6,7 +6,7 @@ namespace JalraRex
     /// <summary>
     /// Datenbanken des Server-Agenten (013 AlmeDex TzFormMain): Mandanten und Benutzer einer Datenbank (CMD_SYSTEM_DB_CLIENTS,
     /// CMD_SYSTEM_DB_USERS, aus TZ_SLIB/TzNetClient.cs verschoben), Reorganisieren und Verkleinern (CMD_SYSTEM_REINDEX_SHRINK_DB,
-    /// aus _App/TZ/TZSLib/TzNetClient.cs verschoben), Löschen (CMD_SYSTEM_DB_DELETE, aus Obbenix_Utilities/net/TzNetClient.cs verschoben)
+    /// aus JalraRex/TZ/TZSLib/TzNetClient.cs verschoben), Löschen (CMD_SYSTEM_DB_DELETE, aus Obbenix_Utilities/net/TzNetClient.cs verschoben)
     /// </summary>
     public partial class TzNetClient
     {

@@ -130,7 +130,7 @@ namespace JalraRex
 		}
 
 		/// <summary>
-		/// Notfallcode (030 TzUtils.LicenseEmergency, CMD_LICENSE_EMERGENCY_SET), aus _App/TZ/TZSLib/TzNetClient.cs hierher
+		/// Notfallcode (030 TzUtils.LicenseEmergency, CMD_LICENSE_EMERGENCY_SET), aus JalraRex/TZ/TZSLib/TzNetClient.cs hierher
 		/// verschoben: der Code geht über die Hauptlizenz an den Lizenzdienst; verweigert er ihn, geht dessen Meldung an den Client.
 		/// </summary>
 		internal TzCommandError SetEmergencyCode()

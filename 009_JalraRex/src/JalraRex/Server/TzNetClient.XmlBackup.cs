@@ -11,7 +11,7 @@ namespace JalraRex
     /// <summary>
     /// XML-Sicherung eines Mandanten (CMD_XML_BACKUP_WIZARD, CMD_XML_BACKUP; 026 TzXMLBackupWizard): bllXMLBackupWizard,
     /// bllXMLBackup und bllXMLRestoreWizard aus TZ_SLIB_SRC/Net_client.cs hierher verschoben, GetClientList und GetTemplate aus
-    /// _App/TZ/TZSLib/TzNetClient.cs, ExportClient aus CL_SLIB30/TZ_CI.cs, an das Schema der Installation angepasst
+    /// JalraRex/TZ/TZSLib/TzNetClient.cs, ExportClient aus CL_SLIB30/TZ_CI.cs, an das Schema der Installation angepasst
     /// (Mandanten aus dem Cache des Servers, Vorlagen in TemplateSettings; ExportClient ohne die Fälle Backup/Backup1/Common/
     /// Accounting, die dieser TzExportKind nicht hat). Die Wiederherstellung (CMD_XML_RESTORE; 026 TzXMLRestoreWizard):
     /// bllXMLRestore aus Net_client.cs, SafeReplaceClient aus CL_SLIB30/TZ_CI.cs (mit DeleteClient des Builds).

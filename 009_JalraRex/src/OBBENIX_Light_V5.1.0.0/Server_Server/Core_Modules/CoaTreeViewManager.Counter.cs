@@ -9,7 +9,7 @@ namespace JalraRex
     /// <summary>
     /// Zählermodus des Kontenplan-Baums (015 TzCOATreeView.EnterToCounterMode, ProcessCounterMode): die Einträge eines
     /// Zählers lesen (CMD_COA_COUNTER_DETAILS_GET = COAViewCounterInfo, bllGetCOACounter aus
-    /// _11_TZ/JalraRex/General/TzNetClient.BLL.cs) und einen Eintrag setzen (CMD_COA_COUNTER_DETAIL_SET = COASetCOACounter,
+    /// JalraRex/General/TzNetClient.BLL.cs) und einen Eintrag setzen (CMD_COA_COUNTER_DETAIL_SET = COASetCOACounter,
     /// bllSetCOACounter aus TZSLIB/d2_bll_coa.cs, nicht im Build: typeIsNegative und COAItemManager eines anderen Schemas).
     /// Hier hat CounterDetail die Spalte state (true zählt plus, false minus, wie TzCOABaseReport.CalculateCounterBalance
     /// rechnet); der Client schickt den neuen Zustand als TzTreeItemState: UserRequired plus, UserNotAllowed minus,

@@ -254,7 +254,7 @@ namespace JalraRex
             return (IxtaVik.TzCommandError.csNoError);
         }
         #region Privates
-        // aus _11_TZ/JalraRex/General/TzNetClient.BLL.cs
+        // aus JalraRex/General/TzNetClient.BLL.cs
         /// <summary>
         /// Method add a row to a given data table with a given item, with a option to not add empty items.
         /// </summary>

@@ -8,7 +8,7 @@ namespace JalraRex
     /// <summary>
     /// Projekte (Kostenstellen mit isProject) speichern, aus CTZNetClient.cs hierher verschoben, mit der Prüfung
     /// CheckIsInactiveCostCenter, der Kostenstellenliste GetCostCenterList und GetCostCenterTable aus
-    /// _11_TZ/JalraRex/General/TzNetClient.BLL.cs: der Rest jener Dateien ist noch nicht im Build.
+    /// JalraRex/General/TzNetClient.BLL.cs: der Rest jener Dateien ist noch nicht im Build.
     /// </summary>
     public partial class TzNetClient
     {
@@ -169,7 +169,7 @@ namespace JalraRex
 
         /// <summary>
         /// Get a CostCenter list (CMD_CC_TREEITEM_GET, 024 TzClientManager.LoadCostCenters); aus
-        /// _11_TZ/JalraRex/General/TzNetClient.BLL.cs hierher verschoben
+        /// JalraRex/General/TzNetClient.BLL.cs hierher verschoben
         /// </summary>
         /// <returns>commanderror</returns>
         internal TzCommandError GetCostCenterList()

@@ -10,7 +10,7 @@ namespace JalraRex
     /// <summary>
     /// Zertifikate der Instanz (Server-Agent 013 TzFormMain und 029 TzFormServerSettings über 030 ServerCertificateManager,
     /// RestServerSertificateManager: CMD_GLOBAL_GET_CERTIFICATES, _GET/_SET/_IMPORT_CERTIFICATE, _GET/_SET_REST_CERTIFICATE),
-    /// aus _App/TZ/TZSLib/TzNetClient.cs hierher verschoben, der Vergleich X509Certificate2Comparer aus lib/TZNetClient.cs
+    /// aus JalraRex/TZ/TZSLib/TzNetClient.cs hierher verschoben, der Vergleich X509Certificate2Comparer aus lib/TZNetClient.cs
     /// </summary>
     public partial class TzNetClient
     {

@@ -9,7 +9,7 @@ using defaults = IxtaVik.TzTypesSettings;
 namespace JalraRex
 {
     /// <summary>
-    /// Server starten und anhalten (Server-Agent 013: CMD_SYSTEM_SERVER_STATE_SET), aus _App/TZ/TZSLib/TzNetClient.cs hierher
+    /// Server starten und anhalten (Server-Agent 013: CMD_SYSTEM_SERVER_STATE_SET), aus JalraRex/TZ/TZSLib/TzNetClient.cs hierher
     /// geteilt: die übrige Datei ist noch nicht im Build.
     /// </summary>
     public partial class TzNetClient

@@ -4,7 +4,7 @@ using IxtaVik;
 namespace JalraRex
 {
   /// <summary>
-  /// Zustand des Servers für die Systemanmeldung, aus _App/TZ/TZSLib/TzNetClient.cs hierher geteilt: die übrige
+  /// Zustand des Servers für die Systemanmeldung, aus JalraRex/TZ/TZSLib/TzNetClient.cs hierher geteilt: die übrige
   /// Datei ist noch nicht im Build.
   /// </summary>
   public partial class TzNetClient

@@ -7,7 +7,7 @@ using IxtaVik;
 namespace JalraRex
 {
   /// <summary>
-  /// Mobile Geräte der Lizenz (015 TzFormMobileUsers), aus _App/TZ/TZSLib/TzNetClient.cs hierher geteilt: die Geräte der
+  /// Mobile Geräte der Lizenz (015 TzFormMobileUsers), aus JalraRex/TZ/TZSLib/TzNetClient.cs hierher geteilt: die Geräte der
   /// Lizenz mit dem Benutzer, der sie verwendet, und die Benutzerkonten; ein Gerät über den Lizenzdienst abmelden.
   /// Die übrige Datei ist noch nicht im Build.
   /// </summary>

@@ -1,7 +1,7 @@
 namespace IxtaVik
 {
     /// <summary>
-    /// Systemwerte des Servers; hier die Kennungen der Texte, mit denen 009 CheckSqlInstance (TzNetClientCommands1.cs) seine
+    /// Systemwerte des Servers; hier die Kennungen der Texte, mit denen 009 CheckSqlInstance (TzNetClientCommands.cs) seine
     /// Fehler meldet (dieselben Texte und Kennungen wie in CheckDatabase)
     /// </summary>
     public static class TzTypesSystem

@@ -5,7 +5,7 @@ namespace JalraRex
 {
     /// <summary>
     /// Agent (013 TzServerAgent.GetInstances): die Instanzen des Servers als Tabelle "Instances"
-    /// (aus dem ungebauten JalraRex/Commands/TzNetClientImpl/TzNetClientCommands1.cs hierher verschoben)
+    /// (aus dem ungebauten JalraRex/Commands/TzNetClientImpl/TzNetClientCommands.cs hierher verschoben)
     /// </summary>
     public partial class TzNetClient
     {

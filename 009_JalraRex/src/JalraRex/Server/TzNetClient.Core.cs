@@ -329,13 +329,13 @@ namespace JalraRex
             { TzCommand.CMD_AUTOMATION_GET_LOG, c => c.bllAutomationGetLog() },
             { TzCommand.GET_CLIENTS_AND_OTHER_DATA, c => c.bllGetClientsAndOtherData() },
             // Agent: Server starten/anhalten, SQL-Konsole, Protokoll des Servers; nur für den Systembenutzer des Agenten
-            // (JalraRex/TZ/TZSLib/TzNetClient.SetState.cs, JalraRex/Commands/TzNetClientImpl/TzNetClientCommands1.Agent.cs)
+            // (JalraRex/TZ/TZSLib/TzNetClient.SetState.cs, JalraRex/Commands/TzNetClientImpl/TzNetClientCommands.Agent.cs)
             { TzCommand.CMD_SYSTEM_SERVER_STATE_SET, c => c.IsSysLogin ? c.bllSetState() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.ExecuteSqlQuery, c => c.IsSysLogin ? c.bllExecuteSqlQuery() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.GetCommandLog, c => c.IsSysLogin ? c.bllViewServerLog() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.GetLogDirectory, c => c.IsSysLogin ? c.ViewServerLogDir() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             // Agent: Fehlerprotokoll des Servers ansehen und leeren, Protokoll leeren; nur für den Systembenutzer des Agenten
-            // (JalraRex/Commands/TzNetClientImpl/TzNetClientCommands1.Agent.cs)
+            // (JalraRex/Commands/TzNetClientImpl/TzNetClientCommands.Agent.cs)
             { TzCommand.GetErrorLog, c => c.IsSysLogin ? c.bllViewServerErrorLog() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.ClearErrorLog, c => c.IsSysLogin ? c.bllClearServerErrorLog() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.ClearCommandLog, c => c.IsSysLogin ? c.bllClearServerLog() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
@@ -344,7 +344,7 @@ namespace JalraRex
             // (Obbenix_Utilities/net/TzNetClient.ServerSettings.cs, JalraRex/Classes/TzNetClient.ActivateDB.cs)
             { TzCommand.CMD_SYSTEM_SET_SERVER_SETTINGS, c => c.IsSysLogin ? c.bllSetServerSettings() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             // Agent: Instanzen anlegen, ändern, entfernen, starten, anhalten; nur für den Systembenutzer des Agenten
-            // (JalraRex/Commands/TzNetClientImpl/TzNetClientCommands1.Instances.cs)
+            // (JalraRex/Commands/TzNetClientImpl/TzNetClientCommands.Instances.cs)
             { TzCommand.CMD_SYSTEM_CHECK_OBBENIX_INSTANCE_NAME, c => c.IsSysLogin ? c.bllCheckObbenixInstanceName() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_NEW_OBBENIX_INSTANCE, c => c.IsSysLogin ? c.bllNewObbenixInstance() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_EDIT_OBBENIX_INSTANCE, c => c.IsSysLogin ? c.bllEditObbenixInstance() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
@@ -352,7 +352,7 @@ namespace JalraRex
             { TzCommand.CMD_SYSTEM_START_OBBENIX_INSTANCE, c => c.IsSysLogin ? c.bllStartObbenixInstance() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_STOP_OBBENIX_INSTANCE, c => c.IsSysLogin ? c.bllStopObbenixInstance() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             // Agent: Datenbank anlegen und prüfen, Archivpfad ändern; nur für den Systembenutzer des Agenten
-            // (Obbenix_Utilities/net/TzNetClient.DBCreate.cs, TZ_SLIB/TzNetClient.CheckDatabase.cs, TzNetClientCommands1.ArchivePath.cs)
+            // (Obbenix_Utilities/net/TzNetClient.DBCreate.cs, TZ_SLIB/TzNetClient.CheckDatabase.cs, TzNetClientCommands.ArchivePath.cs)
             { TzCommand.CMD_SYSTEM_DB_CREATE, c => c.IsSysLogin ? c.bllDBCreate() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             { TzCommand.CMD_SYSTEM_CHECK_DB, c => c.IsSysLogin ? c.bllCheckDatabase() : TzCommandError.SECURITY_OPERATION_NOT_ALLOWED },
             // Start des Servers: SQL-Instanzen und Datenbanken prüfen, je in einem Kind-Client (TZ_SLIB/TzNetClient.InitServerInstance.cs)
@@ -554,7 +554,7 @@ namespace JalraRex
             // Sage-Migration: SQL-Instanzen und Datenablagen eines neuen Mandanten (015 FormMigration,
             // TzCommand.SQLINSTANCES; slib/bll/Client/CTZNetClient.Storages.cs)
             { TzCommand.CMD_CLIENT_WIZARD, c => c.bllClientWizard() },
-            // Vorgaben des Vorlage-Mandanten: Banken (015 BankRetreiver; JalraRex/Tz0INetClient.NetClient.Banks.cs)
+            // Vorgaben des Vorlage-Mandanten: Banken (015 BankRetreiver; JalraRex/TzNetClient.Banks.cs)
             { TzCommand.CMD_MD_BANKS_BY_CLIENTFID_GET, c => c.bllGetBanksByClientID() },
             // Consolidation: der Lauf, Salden der Mitglieder als Belege der Konsolidierung (015 TzFormConsolidationData;
             // PrivoRix/.../TransactionSQL_consolidation.Generate.cs)
@@ -566,7 +566,7 @@ namespace JalraRex
             // (IxteRio.ObbenixC.TelbeNix/TzReportsManager.cs GetCurrentReportLanguage)
             { TzCommand.CMD_REPORT_LANGUAGE_CURRENT_GET, c => TzReportsManager.GetCurrentReportLanguage(c) },
             // Admin: Abgleich der Banken mit dem Bankenstamm, Mandanten zur Auswahl und Abgleich (015 mbi_SynchronizeBanks_Click;
-            // JalraRex/Tz0INetClient.NetClient.BankSync.cs, Server/Banking/TzBankSynchronizer.cs)
+            // JalraRex/TzNetClient.BankSync.cs, Server/Banking/TzBankSynchronizer.cs)
             { TzCommand.CMD_MD_BANK_SYNCHRONIZE, c => c.bllSynchronizeBanks() },
             // Mandanteneigenschaften: Hash des Masterpassworts der Bankverbindungen (015 TzHashStorage; JalraRex/Server/TzNetClient.MasterHash.cs)
             { TzCommand.CMD_GET_MASTER_HASH, c => c.bllGetMasterHash() },
@@ -615,12 +615,12 @@ namespace JalraRex
             { TzCommand.CMD_AUTOTEXT_DELETE, c => OnAutoText.Delete(c) },
             { TzCommand.CMD_AUTOTEXT_COPY_TO, c => OnAutoText.CopyTo(c) },
             // PelvaTor II: Banken und Bankkonten der Stammdaten (015 TzBankDVManager, TzBankAccountDVManager, BankAccountsLoader;
-            // JalraRex/Tz0INetClient.NetClient.BankList.cs)
+            // JalraRex/TzNetClient.BankList.cs)
             { TzCommand.CMD_MD_BANKS_GET, c => c.bllGetBanks() },
             { TzCommand.CMD_MD_BANK_SAVE, c => c.bllSaveBank() },
             { TzCommand.CMD_MD_BANK_DELETE, c => c.bllDeleteBank() },
             { TzCommand.CMD_MD_BANKACCOUNTS_GET, c => c.bllGetBankAccounts() },
-            // Bankkonto löschen (028 IxvaLia BankAccountController; JalraRex/Tz0INetClient.NetClient.BankAccountDelete.cs)
+            // Bankkonto löschen (028 IxvaLia BankAccountController; JalraRex/TzNetClient.BankAccountDelete.cs)
             { TzCommand.CMD_MD_BANKACCOUNT_DELETE, c => c.bllDeleteBankAccount() },
             { TzCommand.CMD_MD_BANK_ACCOUNT_PUBLIC_SETTINGS_SAVE, c => c.SavePublicSettings() },
             // PelvaTor II: ISO-Codes der Stammdaten prüfen, gefragt beim Öffnen der Seiten Land und Sprache (015 TzCountryDVManager;
@@ -636,7 +636,7 @@ namespace JalraRex
             { TzCommand.CMD_FR_TREEVIEW_ITEM_DELETE, c => c.bllDeleteFRTreeViewItem() },
             { TzCommand.CMD_FR_TREEVIEW_ITEM_GET, c => c.bllGetFRFormula() },
             // Kennzahlen für die Client-API (024 GetFrValueByNameDatesAndClient): die Einträge aller Bäume mit Formel
-            // (TZSLIB/d2_bll_coa.FRTreeView.cs) und die Monatssalden der Konten (slib/bll/netClient/TzNetClient.FRTreeData.cs)
+            // (TZSLIB/TzNetClient.COA.FRTreeView.cs) und die Monatssalden der Konten (slib/bll/netClient/TzNetClient.FRTreeData.cs)
             { TzCommand.CMD_FR_TREE_GET, c => c.bllGetFRTreeViewNodata() },
             { TzCommand.CMD_FR_TREE_GET_DATA, c => c.bllGetFRTreeViewData() },
             // Stammdaten: ISO-Prüfung ein/aus auch von der Währungsseite (015 TzCurrencyDVManager: D_SERVER_SET_CLIENT_GEN_CONFIG
@@ -652,7 +652,7 @@ namespace JalraRex
             // Parteien zusammenführen (015 FormPartyMergeWizard; JalraRex/Server/TzNetClient.PartyMerge.cs)
             { TzCommand.CMD_PARTY_MERGE, c => c.bllMergeParties() },
             // Client-API (024 TzClientManager) ohne gebauten Handler: Bankkonto speichern (SaveBankAccount; JalraRex/
-            // Tz0INetClient.NetClient.BankAccountSave.cs aus .Banks.cs), Buchungen eines Kontos (GetAccountPostings; SQLServer/
+            // TzNetClient.BankAccountSave.cs aus .Banks.cs), Buchungen eines Kontos (GetAccountPostings; SQLServer/
             // SQLTransaction/Transaction/Transaction/OnAT.AccountPostings.cs aus OnAT.cs), Partei über ihre freie Nummer (FindFreeParty,
             // aus dem Aufrufer geschrieben; JalraRex/Server/TzNetClient.Parties.cs), Beleg einer Buchung laden (FenvaVik.SAPI
             // ClientManager.DownloadDocument(Guid): der Wert 0x1BF3 in der Bedeutung CMD_FILE_MANAGER_DOWNLOAD_FILE, die von

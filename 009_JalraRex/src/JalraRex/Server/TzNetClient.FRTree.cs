@@ -9,7 +9,7 @@ namespace JalraRex
     /// Kennzahlen- und Geldflussbäume (MIS) der Formelseite von 015: die Bäume des Mandanten lesen, speichern, löschen
     /// (FRTree, TzMISNavPane), ein Baum mit seinen Einträgen als Datenansicht (FRTreeView, TzFinancialRatioDVManager und
     /// TzCashFlowDVManager) und seine Einträge speichern, lesen, löschen (FRTreeView mit FRFormulaItem bzw. FRGroupItem,
-    /// TzFCRFormulasTree). Aus TZSLIB/d2_bll_coa.cs (bllGetFRTrees, bllSaveFRTree, bllDeleteFRTree, bllGetFRTreeView,
+    /// TzFCRFormulasTree). Aus TZSLIB/TzNetClient.COA.cs (bllGetFRTrees, bllSaveFRTree, bllDeleteFRTree, bllGetFRTreeView,
     /// bllGetFRFormula) und slib/bll/netClient/TzNetClient.cs (bllSaveFRTreeViewItem, bllDeleteFRTreeViewItem, FixFRTree,
     /// FixFRTreeView); beide schreiben für eine andere Generation des Schemas (Code, IsGroup, PositiveType, IsHolding,
     /// Ansichten FRECA/FRECL), hier eingepasst in das ausgelieferte (FRTree.treeType, FRTreeView.frTreeFID/parentItemFID/

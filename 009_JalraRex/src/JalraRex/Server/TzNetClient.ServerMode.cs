@@ -5,7 +5,7 @@ namespace JalraRex
 {
     /// <summary>
     /// Server in den Demo-Modus oder zurück in den lizenzierten schalten (CMD_SYSTEM_SET_SERVER_MODE, 015 Menü Datei "Switch to
-    /// Demo Mode"/"Switch to Licensed Mode"), aus JalraRex/Commands/TzNetClientImpl/TzNetClientCommands1.cs verschoben.
+    /// Demo Mode"/"Switch to Licensed Mode"), aus JalraRex/Commands/TzNetClientImpl/TzNetClientCommands.cs verschoben.
     /// </summary>
     public partial class TzNetClient
     {

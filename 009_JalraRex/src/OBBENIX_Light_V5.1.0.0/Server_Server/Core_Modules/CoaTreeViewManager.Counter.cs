@@ -10,7 +10,7 @@ namespace JalraRex
     /// Zählermodus des Kontenplan-Baums (015 TzCOATreeView.EnterToCounterMode, ProcessCounterMode): die Einträge eines
     /// Zählers lesen (CMD_COA_COUNTER_DETAILS_GET = COAViewCounterInfo, bllGetCOACounter aus
     /// JalraRex/General/TzNetClient.BLL.cs) und einen Eintrag setzen (CMD_COA_COUNTER_DETAIL_SET = COASetCOACounter,
-    /// bllSetCOACounter aus TZSLIB/d2_bll_coa.cs, nicht im Build: typeIsNegative und COAItemManager eines anderen Schemas).
+    /// bllSetCOACounter aus TZSLIB/TzNetClient.COA.cs, nicht im Build: typeIsNegative und COAItemManager eines anderen Schemas).
     /// Hier hat CounterDetail die Spalte state (true zählt plus, false minus, wie TzCOABaseReport.CalculateCounterBalance
     /// rechnet); der Client schickt den neuen Zustand als TzTreeItemState: UserRequired plus, UserNotAllowed minus,
     /// UserIgnored nimmt den Eintrag aus dem Zähler. Die Antwort: die Zeile mit dem Saldo des Zählers (balance).

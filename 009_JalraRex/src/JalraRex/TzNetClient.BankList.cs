@@ -12,7 +12,7 @@ namespace JalraRex
 {
     /// <summary>
     /// Banken und Bankkonten des Mandanten für die Seiten der Stammdaten (015 TzBankDVManager, TzBankAccountDVManager,
-    /// BankAccountsLoader); aus Tz0INetClient.NetClient.Banks.cs verschoben
+    /// BankAccountsLoader); aus TzNetClient.Banks.cs verschoben
     /// </summary>
     public partial class TzNetClient
     {

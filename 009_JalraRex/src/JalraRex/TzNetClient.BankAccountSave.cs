@@ -9,7 +9,7 @@ namespace JalraRex
 {
     /// <summary>
     /// Bankkonto speichern (CMD_MD_BANKACCOUNT_SAVE = CMD_BANKACCOUNT_SAVE: 024 TzClientManager.SaveBankAccount, 028 IxvaLia
-    /// BankAccountController), aus Tz0INetClient.NetClient.Banks.cs verschoben und an dieses Schema angepasst
+    /// BankAccountController), aus TzNetClient.Banks.cs verschoben und an dieses Schema angepasst
     /// </summary>
     public partial class TzNetClient
     {
@@ -129,7 +129,7 @@ namespace JalraRex
                 rowBankAccount.ID = dbmSave.DataRow.ID;
             }
 
-            // bllCheckIsInactiveBankAccount (Tz0INetClient.NetClient.Banks.cs) löst die Verweise der Tabellen BankAccountFKeys und
+            // bllCheckIsInactiveBankAccount (TzNetClient.Banks.cs) löst die Verweise der Tabellen BankAccountFKeys und
             // BankAccountLabel, die es in diesem Schema nicht gibt: entfällt
 
 

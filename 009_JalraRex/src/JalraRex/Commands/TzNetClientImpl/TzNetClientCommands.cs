@@ -25,33 +25,33 @@ namespace JalraRex
     public partial class TzNetClient : INetClient
     {
         //------------------------------------------------------------------------------------------------------------------------------------------
-        // bllExecuteSqlQuery: nach TzNetClientCommands1.Agent.cs verschoben (im Build)
+        // bllExecuteSqlQuery: nach TzNetClientCommands.Agent.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
-        // bllViewServerErrorLog: nach TzNetClientCommands1.Agent.cs verschoben (im Build)
+        // bllViewServerErrorLog: nach TzNetClientCommands.Agent.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
-        // bllViewServerLog: nach TzNetClientCommands1.Agent.cs verschoben (im Build)
+        // bllViewServerLog: nach TzNetClientCommands.Agent.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
-        // bllClearServerErrorLog: nach TzNetClientCommands1.Agent.cs verschoben (im Build)
+        // bllClearServerErrorLog: nach TzNetClientCommands.Agent.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
-        // bllClearServerLog: nach TzNetClientCommands1.Agent.cs verschoben (im Build)
+        // bllClearServerLog: nach TzNetClientCommands.Agent.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
-        // ViewServerLogDir: nach TzNetClientCommands1.Agent.cs verschoben (im Build)
+        // ViewServerLogDir: nach TzNetClientCommands.Agent.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
         // bllSetServerMode: nach JalraRex/Server/TzNetClient.ServerMode.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
-        // bllCheckObbenixInstanceName: nach TzNetClientCommands1.Instances.cs verschoben (im Build)
+        // bllCheckObbenixInstanceName: nach TzNetClientCommands.Instances.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
-        // bllNewObbenixInstance: nach TzNetClientCommands1.Instances.cs verschoben (im Build)
+        // bllNewObbenixInstance: nach TzNetClientCommands.Instances.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
-        // bllRemoveObbenixInstance: nach TzNetClientCommands1.Instances.cs verschoben (im Build)
+        // bllRemoveObbenixInstance: nach TzNetClientCommands.Instances.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
-        // bllStartObbenixInstance: nach TzNetClientCommands1.Instances.cs verschoben (im Build)
+        // bllStartObbenixInstance: nach TzNetClientCommands.Instances.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
-        // bllStopObbenixInstance: nach TzNetClientCommands1.Instances.cs verschoben (im Build)
+        // bllStopObbenixInstance: nach TzNetClientCommands.Instances.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
-        // bllEditObbenixInstance: nach TzNetClientCommands1.Instances.cs verschoben (im Build)
+        // bllEditObbenixInstance: nach TzNetClientCommands.Instances.cs verschoben (im Build)
         //------------------------------------------------------------------------------------------------------------------------------------------
-        // bllSetArchivePath: nach TzNetClientCommands1.ArchivePath.cs verschoben (im Build)
+        // bllSetArchivePath: nach TzNetClientCommands.ArchivePath.cs verschoben (im Build)
 
         internal TzCommandError CheckSqlInstance(TzSQLHelper sqlHelper, ObbenixSQLServer server, out string message)
         {

@@ -4,7 +4,7 @@ namespace JalraRex
 {
     /// <summary>
     /// Ablage der Dokumente (Archivpfad) der Instanz ändern für den Server-Agenten (TzCommand.SetArchivePath, 013 Server_Agent
-    /// TzFormMain.SetArchivePath), aus TzNetClientCommands1.cs hierher verschoben: der Rest jener Datei ist noch nicht im Build.
+    /// TzFormMain.SetArchivePath), aus TzNetClientCommands.cs hierher verschoben: der Rest jener Datei ist noch nicht im Build.
     /// Den Inhalt der alten Ablage zieht OnTransactionFileManager.ChangeRootPath mit um.
     /// </summary>
     public partial class TzNetClient

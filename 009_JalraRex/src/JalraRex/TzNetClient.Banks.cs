@@ -12,19 +12,19 @@ namespace JalraRex
 {
     public partial class TzNetClient
     {
-        // bllGetBanks: nach Tz0INetClient.NetClient.BankList.cs verschoben (im Build)
+        // bllGetBanks: nach TzNetClient.BankList.cs verschoben (im Build)
 
-        // bllGetBanksByClientID: nach Tz0INetClient.NetClient.BanksByClient.cs verschoben (im Build)
+        // bllGetBanksByClientID: nach TzNetClient.BanksByClient.cs verschoben (im Build)
 
-        // bllSaveBank, bllDeleteBank: nach Tz0INetClient.NetClient.BankList.cs verschoben (im Build)
+        // bllSaveBank, bllDeleteBank: nach TzNetClient.BankList.cs verschoben (im Build)
 
-        // bllSynchronizeBankFile: nach Tz0INetClient.NetClient.BankSync.cs verschoben (im Build)
+        // bllSynchronizeBankFile: nach TzNetClient.BankSync.cs verschoben (im Build)
 
-        // bllGetBankAccounts: nach Tz0INetClient.NetClient.BankList.cs verschoben (im Build)
+        // bllGetBankAccounts: nach TzNetClient.BankList.cs verschoben (im Build)
 
-        // bllSaveBankAccount: nach Tz0INetClient.NetClient.BankAccountSave.cs verschoben (im Build)
+        // bllSaveBankAccount: nach TzNetClient.BankAccountSave.cs verschoben (im Build)
 
-        // bllDeleteBankAccount: nach Tz0INetClient.NetClient.BankAccountDelete.cs verschoben (im Build)
+        // bllDeleteBankAccount: nach TzNetClient.BankAccountDelete.cs verschoben (im Build)
 
         /// <summary>
         /// Переносит информацию обо всех банковских счетах выбранного клиента
@@ -166,8 +166,8 @@ namespace JalraRex
             return TzCommandError.NoError;
         }
 
-        // SavePublicSettings: nach Tz0INetClient.NetClient.BankList.cs verschoben (im Build)
+        // SavePublicSettings: nach TzNetClient.BankList.cs verschoben (im Build)
 
-        // bllGetIbanInfo: nach Tz0INetClient.NetClient.BankAccountSave.cs verschoben (im Build)
+        // bllGetIbanInfo: nach TzNetClient.BankAccountSave.cs verschoben (im Build)
     }
 }

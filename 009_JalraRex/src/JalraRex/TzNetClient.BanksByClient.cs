@@ -7,7 +7,7 @@ namespace JalraRex
 {
     /// <summary>
     /// Banken eines Mandanten nach seiner GUID (CMD_MD_BANKS_BY_CLIENTFID_GET; 015 BankRetreiver der Sage-Migration liest
-    /// die Banken des Vorlage-Mandanten), aus Tz0INetClient.NetClient.Banks.cs hierher geteilt; der Rest jener Datei ist
+    /// die Banken des Vorlage-Mandanten), aus TzNetClient.Banks.cs hierher geteilt; der Rest jener Datei ist
     /// noch nicht im Build.
     /// </summary>
     public partial class TzNetClient

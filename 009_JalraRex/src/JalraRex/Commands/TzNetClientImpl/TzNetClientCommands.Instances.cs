@@ -7,7 +7,7 @@ namespace JalraRex
 {
     /// <summary>
     /// Instanzen des Servers anlegen, ändern, entfernen, starten und anhalten für den Server-Agenten (013 TzServerAgent über
-    /// 026 ObbenixInstancesControl und TzFormObbenixInstances), aus TzNetClientCommands1.cs hierher geteilt: der Rest jener
+    /// 026 ObbenixInstancesControl und TzFormObbenixInstances), aus TzNetClientCommands.cs hierher geteilt: der Rest jener
     /// Datei ist noch nicht im Build. Die Arbeit macht der Server-Client selbst (IObbenixInstanceQueryManager in
     /// Server/TzNetClient.Instances.cs, wie für den Einstellungsdialog von FenvaVik).
     /// </summary>

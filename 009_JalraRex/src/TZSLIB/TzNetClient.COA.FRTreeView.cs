@@ -6,7 +6,7 @@ namespace JalraRex
 {
     /// <summary>
     /// Die Einträge aller Kennzahlenbäume eines Mandanten mit ihren Formeln, ohne Beträge (CMD_FR_TREE_GET, 024
-    /// TzClientManager.LoadFrTree für GetFrValueByNameDatesAndClient), aus d2_bll_coa.cs hierher verschoben.
+    /// TzClientManager.LoadFrTree für GetFrValueByNameDatesAndClient), aus TzNetClient.COA.cs hierher verschoben.
     /// </summary>
     public partial class TzNetClient
     {

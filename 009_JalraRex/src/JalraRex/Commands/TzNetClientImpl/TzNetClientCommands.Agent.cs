@@ -10,7 +10,7 @@ namespace JalraRex
 {
     /// <summary>
     /// SQL-Konsole, Protokoll und Fehlerprotokoll des Servers (ansehen, leeren) für den Server-Agenten (013), aus
-    /// TzNetClientCommands1.cs hierher geteilt: der Rest jener Datei ist noch nicht im Build.
+    /// TzNetClientCommands.cs hierher geteilt: der Rest jener Datei ist noch nicht im Build.
     /// </summary>
     public partial class TzNetClient
     {

@@ -242,7 +242,7 @@ namespace JalraRex
         }
 
 
-        // bllGetFRTreeViewNodata steht im Build in d2_bll_coa.FRTreeView.cs (dorthin verschoben)
+        // bllGetFRTreeViewNodata steht im Build in TzNetClient.COA.FRTreeView.cs (dorthin verschoben)
 
 
         internal TzCommandError bllSaveFRTree()

@@ -8,7 +8,7 @@ namespace JalraRex
     /// <summary>
     /// Abgleich der Banken mit dem Bankenstamm (CMD_MD_BANK_SYNCHRONIZE; 015 mbi_SynchronizeBanks_Click): ohne Tabelle
     /// SourceBank die Mandanten zur Auswahl, mit ihr der Abgleich der gewählten Mandanten (bllSynchronizeBankFile, aus
-    /// Tz0INetClient.NetClient.Banks.cs hierher geteilt; der Rest jener Datei ist noch nicht im Build).
+    /// TzNetClient.Banks.cs hierher geteilt; der Rest jener Datei ist noch nicht im Build).
     /// </summary>
     public partial class TzNetClient
     {

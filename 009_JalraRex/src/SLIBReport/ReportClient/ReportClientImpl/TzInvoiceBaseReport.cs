@@ -346,17 +346,17 @@ namespace JalraRex
 					TimeSpan tsDue = reportDate.Date.Subtract(((DateTime)row["dueDate"]).Date);
 					int daysDue = tsDue.Days;
 					
-					if (daysDue > (int)sinceFirstLimit)
+					if (daysDue > sinceFirstLimit)
 						row["dueSince3"]=row["customBalance"];
-					if (daysDue <= (int)sinceFirstLimit && daysDue > (int)sinceSecondLimit)
+					if (daysDue <= sinceFirstLimit && daysDue > sinceSecondLimit)
 						row["dueSince2"]=row["customBalance"];
-					if (daysDue <= (int)sinceSecondLimit && daysDue > 0)
+					if (daysDue <= sinceSecondLimit && daysDue > 0)
 						row["dueSince1"]=row["customBalance"];					
-					if (daysDue <= (int)0 && daysDue > (int)-afterFirstLimit)
+					if (daysDue <= 0 && daysDue > -afterFirstLimit)
 						row["dueWithin1"]=row["customBalance"];
-					if (daysDue <= (int)-afterFirstLimit && daysDue >= (int)-afterSecondLimit)
+					if (daysDue <= -afterFirstLimit && daysDue >= -afterSecondLimit)
 						row["dueWithin2"]=row["customBalance"];
-					if (daysDue < (int)-afterSecondLimit)
+					if (daysDue < -afterSecondLimit)
 						row["dueWithin3"]=row["customBalance"];
 				}		
 			}

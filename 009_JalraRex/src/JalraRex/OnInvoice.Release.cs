@@ -60,8 +60,8 @@ namespace JalraRex
                 return TzCommandError.InvoiceNotFound;
 
 
-            int num;
-            if (OnTransactionFileManager.CheckDMS(TZ_CI, out num, null) == TzCommandError.NoErr)
+            int clientID;
+            if (OnTransactionFileManager.CheckDMS(TZ_CI, out clientID, null) == TzCommandError.NoErr)
             {
                 foreach (TzDataRow item in queryResult.Rows)
                 {

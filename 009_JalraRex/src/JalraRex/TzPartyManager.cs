@@ -148,13 +148,13 @@ namespace JalraRex
     
     internal override TzCommandError OnImportRow(TzDataRow row)
     {
-      int num = row[TzPartyFilter.AddressNo].IntValue;
+      int addressNo = row[TzPartyFilter.AddressNo].IntValue;
 
-      if ((num == -1) && (parent.AddressNum > 0))
+      if ((addressNo == -1) && (parent.AddressNum > 0))
       {
-        num = parent.AddressNum++;
+        addressNo = parent.AddressNum++;
       }
-      row[TzPartyFilter.AddressNo].Value = numArray.Add(num);
+      row[TzPartyFilter.AddressNo].Value = numArray.Add(addressNo);
       row[TzPartyFilter.SearchMat].Value = InvoiceHelper.GetNormalizedString(row[TzPartyFilter.Nam1].StringTrimValue);
       return base.OnImportRow(row);
     }

@@ -375,7 +375,7 @@ namespace JalraRex
             TzCommandError result = 0;
             removed = false;
 
-            bool flag = true;
+            bool deleteLink = true;
             System.Guid TransactionFidA = row_Old[TzTransactionLinkFilter.TransactionFIDA].GuidValue;
             System.Guid TransactionFidB = row_Old[TzTransactionLinkFilter.TransactionFIDB].GuidValue;
 
@@ -409,10 +409,10 @@ namespace JalraRex
             }
             else if (leave)
             {
-                flag = false;
+                deleteLink = false;
             }
 
-            if (flag)
+            if (deleteLink)
             {
                 dbm.Table = TzTable.TransactionLink;
                 dbm.Criteria.Add(TzTransactionLinkFilter.Guid, TzSQLOperator.Equal, row_Old.Guid, true);

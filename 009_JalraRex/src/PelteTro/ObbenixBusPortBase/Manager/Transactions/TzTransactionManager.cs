@@ -85,13 +85,13 @@ namespace JalraRex
 
                 if (transactionIsDeleted && !invoiceIsDeleted)
                 {
-                    int num = (Int32)inv["docNum"];
-                    int num1 = this.replaceDocNum;
+                    int docNum = (Int32)inv["docNum"];
+                    int replacementNum = this.replaceDocNum;
                     this.replaceDocNum--;
-                    this.replaceDocNums.Add(num1, new NumData() { num = num, numArray = docNumbers });
-                    row_Transaction[TzTransactionFilter.tr05_DocNum].Value = inv["docNum"] = num1;
+                    this.replaceDocNums.Add(replacementNum, new NumData() { num = docNum, numArray = docNumbers });
+                    row_Transaction[TzTransactionFilter.tr05_DocNum].Value = inv["docNum"] = replacementNum;
                     row_Transaction[TzTransactionFilter.tr11_IsDeleted].Value = inv["isDeleted"] = false;
-                    row_invoice[TzInvoiceFrnFilter.FRN_IV05_inv_no].Value = num;
+                    row_invoice[TzInvoiceFrnFilter.FRN_IV05_inv_no].Value = docNum;
 
                     err = this.AddError(transactionErrors, new TzWarningItem(TzCommandError.SLIB_6249, new TzDataRow(row_invoice, false)));
                     if (err != TzCommandError.EOK) return err;
@@ -109,10 +109,10 @@ namespace JalraRex
                         docNumbers1 = purchaseInvoiceNumbers;
                     }
                     int invNum = (int)dr_inv["invoiceNum"];
-                    int num1 = this.replaceInvoiceNum;
+                    int replacementNum = this.replaceInvoiceNum;
                     this.replaceInvoiceNum--;
-                    this.replaceInvoiceNums.Add(num1, new NumData() { num = invNum, numArray = docNumbers1 });
-                    row_invoice[TzInvoiceFilter.IV08_InvoiceNum].Value = dr_inv["invoiceNum"] = num1;
+                    this.replaceInvoiceNums.Add(replacementNum, new NumData() { num = invNum, numArray = docNumbers1 });
+                    row_invoice[TzInvoiceFilter.IV08_InvoiceNum].Value = dr_inv["invoiceNum"] = replacementNum;
                     row_invoice[TzInvoiceFilter.IV26_IsDeleted].Value = dr_inv["isDeleted"] = false;
                     row_Transaction[TzTransactionFrnFilter.FRN_tr06_DocNum].Value = invNum;
 

@@ -421,7 +421,7 @@ namespace JalraRex
             // Befehle der Bildschirme von 015 PelvaTor ohne Handler: Mahntexte lesen (015 TzFormReminder,
             // TzFormDefaults; SystemConfig/SLIBCore/OnReminder.Messages.cs)
             { TzCommand.CMD_REMINDER_MESSAGE_GET, c => OnReminder.GetMessages(c) },
-            // Liste der Daueraufträge (015 TzStandingOrderDVManager; src/FrmStdOrder.cs)
+            // Liste der Daueraufträge (015 TzStandingOrderDVManager; src/OnStandingOrder.cs)
             { TzCommand.CMD_STANDING_ORDER_GET_LIST, c => OnStandingOrder.GetList(c) },
             // Parteien löschen (015 PartyDVManager, 025 TzClientManager.DeleteParty; JalraRex/Server/TzNetClient.Parties.cs)
             { TzCommand.CMD_PARTY_DELETE, c => c.bllDeleteParty() },

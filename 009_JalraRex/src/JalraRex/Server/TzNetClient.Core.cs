@@ -575,7 +575,7 @@ namespace JalraRex
             { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_GET, c => BankConnectionSettings.bllGetBankConnectionSettings(c) },
             { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_SAVE, c => BankConnectionSettings.bllSaveBankConnectionSettings(c) },
             { TzCommand.CMD_MD_BANK_CONNECTION_SETTINGS_DELETE, c => BankConnectionSettings.bllDeleteBankConnectionSettings(c) },
-            // PelvaTor II: Mandanten löschen, kopieren, prüfen (015 Mandantenliste und Menü Mandant; JalraRex/Server/TzNetClient.ClientDelete.cs),
+            // Mandanten löschen, kopieren, prüfen (015 Mandantenliste und Menü Mandant; JalraRex/Server/TzNetClient.ClientDelete.cs),
             // Server in den Demo-Modus schalten (015 Menü Datei; JalraRex/Server/TzNetClient.ServerMode.cs)
             { TzCommand.CMD_CLIENT_DELETE, c => c.bllDeleteClient() },
             { TzCommand.CMD_CLIENT_CLONE, c => c.bllCloneClient() },
@@ -597,7 +597,7 @@ namespace JalraRex
             // JalraRex/TZ/TZSLib/TzNetClient.MobileUsers.cs)
             { TzCommand.CMD_LICENSE_MOBILE_USERS_GET, c => c.GetMobileUsers() },
             { TzCommand.CMD_LICENSE_MOBILE_DEVICE_REMOVE, c => c.RemoveMobileDevice() },
-            // PelvaTor II: Debitor und Kreditor einer Partei speichern und löschen (015 TzFormParty, PartyButtonEdit;
+            // Debitor und Kreditor einer Partei speichern und löschen (015 TzFormParty, PartyButtonEdit;
             // JalraRex/Server/TzNetClient.PartyRoles.cs, Zahlungswege wie OnPayMethod.SavePayMethods)
             { TzCommand.CMD_PARTY_DEBTOR_SAVE, c => c.bllSavePartyRole(TzPersonRole.DebtorPerson) },
             { TzCommand.CMD_PARTY_DEBTOR_DELETE, c => c.bllDeletePartyRole(TzPersonRole.DebtorPerson) },
@@ -606,7 +606,7 @@ namespace JalraRex
             // Vorschau der Seite Party Address (015 PartyDVManager) und Orte einer Postleitzahl (015 TzFormParty; JalraRex/Server/TzNetClient.PartyInfo.cs)
             { TzCommand.CMD_PARTY_GET_PARTY_INFO, c => c.bllGetPartyInfo() },
             { TzCommand.CMD_PA_CITY_GET, c => c.bllGetCitiesByZip() },
-            // PelvaTor II: Vorgaben des Mandanten (015 Mandant ▸ Set Defaults, TzFormDefaults; JalraRex/Auth/OnDefaultsManager.Get.cs)
+            // Vorgaben des Mandanten (015 Mandant ▸ Set Defaults, TzFormDefaults; JalraRex/Auth/OnDefaultsManager.Get.cs)
             // und automatische Texte: Liste, anlegen, löschen, in andere Mandanten kopieren (015 TzFormDefaults, AutoTextReplacer;
             // secureNetworking/OnAutoText.cs)
             { TzCommand.CMD_DEFAULTS_GET, c => OnDefaultsManager.GetDefaults(c) },
@@ -614,7 +614,7 @@ namespace JalraRex
             { TzCommand.CMD_AUTOTEXT_SAVE, c => OnAutoText.Save(c) },
             { TzCommand.CMD_AUTOTEXT_DELETE, c => OnAutoText.Delete(c) },
             { TzCommand.CMD_AUTOTEXT_COPY_TO, c => OnAutoText.CopyTo(c) },
-            // PelvaTor II: Banken und Bankkonten der Stammdaten (015 TzBankDVManager, TzBankAccountDVManager, BankAccountsLoader;
+            // Banken und Bankkonten der Stammdaten (015 TzBankDVManager, TzBankAccountDVManager, BankAccountsLoader;
             // JalraRex/TzNetClient.BankList.cs)
             { TzCommand.CMD_MD_BANKS_GET, c => c.bllGetBanks() },
             { TzCommand.CMD_MD_BANK_SAVE, c => c.bllSaveBank() },
@@ -623,7 +623,7 @@ namespace JalraRex
             // Bankkonto löschen (028 IxvaLia BankAccountController; JalraRex/TzNetClient.BankAccountDelete.cs)
             { TzCommand.CMD_MD_BANKACCOUNT_DELETE, c => c.bllDeleteBankAccount() },
             { TzCommand.CMD_MD_BANK_ACCOUNT_PUBLIC_SETTINGS_SAVE, c => c.SavePublicSettings() },
-            // PelvaTor II: ISO-Codes der Stammdaten prüfen, gefragt beim Öffnen der Seiten Land und Sprache (015 TzCountryDVManager;
+            // ISO-Codes der Stammdaten prüfen, gefragt beim Öffnen der Seiten Land und Sprache (015 TzCountryDVManager;
             // obbenix-core/SLIB/FiscalYear/TzNetClient.ControlISO.cs)
             { TzCommand.CMD_SET_CONTROL_MD_ISO, c => c.SetControlISO() },
             // MIS: Kennzahlen- und Geldflussbäume der Formelseite (015 TzMISNavPane), ein Baum als Datenansicht

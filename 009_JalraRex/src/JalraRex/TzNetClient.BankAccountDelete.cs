@@ -6,7 +6,7 @@ namespace JalraRex
 {
     /// <summary>
     /// Bankkonten löschen (CMD_MD_BANKACCOUNT_DELETE: 028 IxvaLia BankAccountController über 024 TzClientManager.DeleteBankAccount),
-    /// aus TzNetClient.Banks.cs verschoben; SQLTransaction ist die Klasse von TBase64/SQLTransaction.cs, nicht die
+    /// aus TzNetClient.Banks.cs verschoben; SQLTransaction ist die Klasse von JalraRex/SQLTransaction.cs, nicht die
     /// gleichnamige Eigenschaft des TzNetClient
     /// </summary>
     public partial class TzNetClient

@@ -1604,7 +1604,7 @@ namespace JalraRex
                 {
                     // ein Befehl ohne Handler ist unbekannt, angemeldet oder nicht
                     Func<TzNetClient, TzCommandError> handler = null;
-                    // zuerst der Mandant einer Dienst-Anfrage (_INIT_, TBase64/TzNetClient.InitTable.cs)
+                    // zuerst der Mandant einer Dienst-Anfrage (_INIT_, JalraRex/TzNetClient.InitTable.cs)
                     err = ApplyInitTable();
                     if (err == TzCommandError.OK && !commandTable.TryGetValue(m_cmd, out handler))
                         err = TzCommandError.UNKNOWN_COMMAND;

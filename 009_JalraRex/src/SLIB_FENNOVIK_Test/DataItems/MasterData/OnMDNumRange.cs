@@ -145,7 +145,7 @@ namespace JalraRex
                 return tzErr;
 
             if (dt_FiscalYear.Rows.Count == 0)
-                return (TzCommandError)6021; // SLIBerrCON_NO_ACT_FISC_YEAR: P.2401: Es ist kein zulässiges Geschäftsjahr angelegt.
+                return TzCommandError.AT_DOCUMENT_DATE_OUT_OF_RANGE; // SLIBerrCON_NO_ACT_FISC_YEAR: P.2401: Es ist kein zulässiges Geschäftsjahr angelegt.
 
             int fiscalYearFID = dt_FiscalYear.Rows[0].ID;
 

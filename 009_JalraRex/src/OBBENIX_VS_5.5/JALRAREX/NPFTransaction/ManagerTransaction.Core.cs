@@ -262,7 +262,7 @@ namespace JalraRex
 
             private TzCommandError ChangeBalance(Record record)
             {
-                TzCommandError result = 0;
+                TzCommandError result = TzCommandError.OK;
 
                 foreach (int fiscalYearFID in record.fiscalYears)
                 {
@@ -337,7 +337,7 @@ namespace JalraRex
 
         private TzCommandError AddElement(TzErrorProtocol errProtocol, Hashtable hash, object oldID, object newID)
         {
-            TzCommandError result = 0;
+            TzCommandError result = TzCommandError.OK;
             if (hash != null)
             {
                 try
@@ -358,7 +358,7 @@ namespace JalraRex
 
         private TzCommandError SetPostingsVisibility(Guid transactionFID, bool isInvisible)
         {
-            TzCommandError result = 0;
+            TzCommandError result = TzCommandError.OK;
             dbm.Table = TzTable.Posting;
             dbm.UpdFlt = dbm.UpdFlt.Empty | TzPostingFilter.InvisibleAktive;
             dbm.DataRow[TzPostingFilter.InvisibleAktive].Value = isInvisible;
@@ -372,7 +372,7 @@ namespace JalraRex
 
         private TzCommandError TransactionLinkProcessing(TzDataRow row_Old, Guid linkedTransactionFID, Guid originTransactionFID, bool leave, ref bool removed)
         {
-            TzCommandError result = 0;
+            TzCommandError result = TzCommandError.OK;
             removed = false;
 
             bool deleteLink = true;
@@ -382,13 +382,13 @@ namespace JalraRex
             if (TransactionFidA != linkedTransactionFID)
             {
                 result = SetPostingsVisibility(TransactionFidA, false);
-                if (result != 0)
+                if (result != TzCommandError.OK)
                 {
                     return result;
                 }
 
                 result = this.AddError(transactionErrors, new TzErrorItem(TzCommandError.TransactionLinkInvalidTransactionFIDA, row_Old));
-                if (result != 0)
+                if (result != TzCommandError.OK)
                 {
                     return result;
                 }
@@ -396,13 +396,13 @@ namespace JalraRex
             else if (TransactionFidB != originTransactionFID)
             {
                 result = this.SetPostingsVisibility(TransactionFidB, false);
-                if (result != 0)
+                if (result != TzCommandError.OK)
                 {
                     return result;
                 }
 
                 result = this.AddError(transactionErrors, new TzErrorItem(TzCommandError.TransactionLinkInvalidTransactionFIDB, row_Old));
-                if (result != 0)
+                if (result != TzCommandError.OK)
                 {
                     return result;
                 }
@@ -417,7 +417,7 @@ namespace JalraRex
                 dbm.Table = TzTable.TransactionLink;
                 dbm.Criteria.Add(TzTransactionLinkFilter.Guid, TzSQLOperator.Equal, row_Old.Guid, true);
                 result = dbm.dbDelete();
-                if (result != 0)
+                if (result != TzCommandError.OK)
                 {
                     return result;
                 }

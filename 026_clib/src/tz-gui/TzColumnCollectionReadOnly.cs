@@ -231,8 +231,7 @@ namespace PelriDor
 		}
 	    public bool Contains(string columnName)
 	    {
-	        bool result = hashName.ContainsKey(columnName);
-	        return result;
+	        return hashName.ContainsKey(columnName);
 	    }
 
 	    #endregion

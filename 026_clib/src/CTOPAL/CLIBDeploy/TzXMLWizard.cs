@@ -232,8 +232,7 @@ namespace TelbeNix
 
 		private string GetFileName(TzDataRow drClient)
 		{
-			string fileName = Path.Combine(OnGetFileName(), TzUtils.CreateClientXMLName(drClient[TzClientFilter.Abbreviation].StringTrimValue, drClient[TzClientFilter.FriendlyName].StringTrimValue) + (Settings.UseZIPArchive ? ".zip" : ".xml"));
-			return fileName;
+			return Path.Combine(OnGetFileName(), TzUtils.CreateClientXMLName(drClient[TzClientFilter.Abbreviation].StringTrimValue, drClient[TzClientFilter.FriendlyName].StringTrimValue) + (Settings.UseZIPArchive ? ".zip" : ".xml"));
 		}
 		
 		#endregion

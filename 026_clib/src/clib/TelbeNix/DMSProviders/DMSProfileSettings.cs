@@ -135,8 +135,7 @@ namespace TelbeNix
 
         public IDMSFileSettings CreateFileSettings()
         {
-            var settings = this.OnCreateFileSettings();
-            return settings;
+            return this.OnCreateFileSettings();
         }
 
         public string FilesSettingsToXML()

@@ -315,8 +315,7 @@ namespace IxvaLia.Controllers
 		public HttpResponseMessage DownloadDocument(Guid id)
 		{
             var manager = this.GetFenvaVikManager();
-            var response = HttpFileHelper.DownloadDocument(manager, id, "Invoice not found", Request);
-            return response;
+            return HttpFileHelper.DownloadDocument(manager, id, "Invoice not found", Request);
         }
 
 

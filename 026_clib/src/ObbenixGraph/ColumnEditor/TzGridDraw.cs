@@ -31,12 +31,12 @@ namespace PelriDor
 		{
 			if (_formColumn.btm_column != null)
 				_formColumn.btm_column.Dispose();
-			_formColumn.btm_column = new Bitmap(width, (int) 17);
+			_formColumn.btm_column = new Bitmap(width, 17);
 			Graphics g = Graphics.FromImage(_formColumn.btm_column);
-			ControlPaint.DrawButton(g, 0,0, width, (int) 17, ButtonState.Checked);
-			g.FillRectangle(brush, 0, 0, width, (int) 17);
-			g.DrawRectangle(Pens.Black, 0, 0, width - 1, (int) 16);
-			g.DrawString(text, font, brushBlack, new Rectangle(2, 0, width - 4, (int)17), strFormat);
+			ControlPaint.DrawButton(g, 0,0, width, 17, ButtonState.Checked);
+			g.FillRectangle(brush, 0, 0, width, 17);
+			g.DrawRectangle(Pens.Black, 0, 0, width - 1, 16);
+			g.DrawString(text, font, brushBlack, new Rectangle(2, 0, width - 4, 17), strFormat);
 		}
 
 		public void Dispose()

@@ -10,7 +10,7 @@ using Xunit;
 namespace Obbenix.Tests.Admin
 {
     /// <summary>
-    /// Abgleich der Banken eines Mandanten mit dem Bankenstamm (CLib 026, Zalravan/Updates/Banklist): eine Bankenstamm-Datei
+    /// Abgleich der Banken eines Mandanten mit dem Bankenstamm (CLib 026, IxtaVik/TzBankSyncWizardControl.cs): eine Bankenstamm-Datei
     /// im ASCII-Format liest TzASCIIBankSyncTable (030); die Mandanten zur Auswahl und der Abgleich laufen wie in 015
     /// mbi_SynchronizeBanks_Click über CMD_MD_BANK_SYNCHRONIZE gegen einen im Test gestarteten TzServer.
     /// </summary>

@@ -3,7 +3,7 @@ using IxtaVik;
 namespace JalraRex
 {
     /// <summary>
-    /// Ablage der Dokumente (Archivpfad) der Instanz ändern für den Server-Agenten (TzCommand.SetArchivePath, 013 Server_Agent
+    /// Ablage der Dokumente (Archivpfad) der Instanz ändern für den Server-Agenten (TzCommand.SetArchivePath, 013 AlmeDex
     /// TzFormMain.SetArchivePath), aus TzNetClientCommands.cs hierher verschoben: der Rest jener Datei ist noch nicht im Build.
     /// Den Inhalt der alten Ablage zieht OnTransactionFileManager.ChangeRootPath mit um.
     /// </summary>

@@ -199,20 +199,20 @@ namespace PelvaTor
 			{
 				TzRow mainRow = this.dg_Postings.GetMainRow();
 				bool inclusive = this.rb_Inclusive.Checked;
-				TzDataRow tzDataRow;
+				TzDataRow account;
 				if (this.be_Account.SelectedIndex != -1)
 				{
-					tzDataRow = new TzDataRow(this.be_Account.SelectedRow);
+					account = new TzDataRow(this.be_Account.SelectedRow);
 					int selectedDataID = this.be_CostCenter.SelectedDataID;
-					bool flag = this.rb_Credit.Checked;
-					int accountFID = flag ? this.AccountDebitFID : this.AccountCreditFID;
+					bool credit = this.rb_Credit.Checked;
+					int accountFID = credit ? this.AccountDebitFID : this.AccountCreditFID;
 					this.SetAccountCode(accountFID);
-					this.SetDebitCredit(flag);
+					this.SetDebitCredit(credit);
 					if (!this.OnAddUpdatePosting(ref mainRow))
 					{
 						return false;
 					}
-					if (flag)
+					if (credit)
 					{
 						this.debitPosting = (mainRow.Tag as TzDataRow);
 					}
@@ -220,21 +220,21 @@ namespace PelvaTor
 					{
 						this.creditPosting = (mainRow.Tag as TzDataRow);
 					}
-					this.SetAccountCode(tzDataRow.ID);
+					this.SetAccountCode(account.ID);
 					this.SetCostCenter(selectedDataID, null);
-					this.SetDebitCredit(!flag);
+					this.SetDebitCredit(!credit);
 					this.SetInclExcl(inclusive);
 				}
 				else
 				{
-					bool @checked = this.rb_Debit.Checked;
-					int accountFID2 = @checked ? this.AccountDebitFID : this.AccountCreditFID;
-					this.SetAccountCode(accountFID2);
-					this.SetDebitCredit(@checked);
-					bool flag2 = base.OnAddUpdatePosting(ref mainRow);
-					if (flag2)
+					bool debit = this.rb_Debit.Checked;
+					int accountFID = debit ? this.AccountDebitFID : this.AccountCreditFID;
+					this.SetAccountCode(accountFID);
+					this.SetDebitCredit(debit);
+					bool added = base.OnAddUpdatePosting(ref mainRow);
+					if (added)
 					{
-						if (@checked)
+						if (debit)
 						{
 							this.debitPosting = (mainRow.Tag as TzDataRow);
 						}
@@ -243,7 +243,7 @@ namespace PelvaTor
 							this.creditPosting = (mainRow.Tag as TzDataRow);
 						}
 					}
-					return flag2;
+					return added;
 				}
 			}
 			return base.AddUpdatePosting(ref currRow);
@@ -251,36 +251,36 @@ namespace PelvaTor
 
 		protected override bool OnAddUpdatePosting(ref TzRow currRow)
 		{
-			bool flag = base.OnAddUpdatePosting(ref currRow);
+			bool added = base.OnAddUpdatePosting(ref currRow);
 			if (currRow == null)
 			{
-				return flag;
+				return added;
 			}
-			TzDataRow tzDataRow = currRow.Tag as TzDataRow;
-			if (this.m_ButtonState == TzCompoundTransactionEditor.TzButtonState.Add && this.Postings.Count > 2 && tzDataRow[TzPostingFilter.pfReferenceFID].IntValue != 8)
+			TzDataRow posting = currRow.Tag as TzDataRow;
+			if (this.m_ButtonState == TzCompoundTransactionEditor.TzButtonState.Add && this.Postings.Count > 2 && posting[TzPostingFilter.pfReferenceFID].IntValue != 8)
 			{
-				decimal num = this.CalculateDifferency();
-				TzDataRow tzDataRow2 = (TzDataRow)this.Postings[0];
-				decimal num2 = tzDataRow2[TzPostingFrnFilter.pfrnReferenceAmount].DecimalValue / tzDataRow2[TzPostingFrnFilter.pfrnReferenceFCAmount].DecimalValue;
-				int num3 = this.PostingInfo[TzPostingFilter.pfDebitCredit].BooleanValue ? 1 : -1;
-				decimal value = num + this.PostingInfo[TzPostingFrnFilter.pfrnReferenceAmount].DecimalValue * (decimal)num3;
-				if (!tzDataRow2[TzPostingFilter.pfDebitCredit].BooleanValue)
+				decimal difference = this.CalculateDifferency();
+				TzDataRow firstPosting = (TzDataRow)this.Postings[0];
+				decimal exchangeRate = firstPosting[TzPostingFrnFilter.pfrnReferenceAmount].DecimalValue / firstPosting[TzPostingFrnFilter.pfrnReferenceFCAmount].DecimalValue;
+				int sign = this.PostingInfo[TzPostingFilter.pfDebitCredit].BooleanValue ? 1 : -1;
+				decimal referenceAmount = difference + this.PostingInfo[TzPostingFrnFilter.pfrnReferenceAmount].DecimalValue * (decimal)sign;
+				if (!firstPosting[TzPostingFilter.pfDebitCredit].BooleanValue)
 				{
-					value *= -1m;
+					referenceAmount *= -1m;
 				}
-				decimal num4 = tzDataRow2[TzPostingFrnFilter.pfrnReferenceAmount].DecimalValue - value;
-				if (num4 != 0m)
+				decimal correction = firstPosting[TzPostingFrnFilter.pfrnReferenceAmount].DecimalValue - referenceAmount;
+				if (correction != 0m)
 				{
-					tzDataRow2[TzPostingFrnFilter.pfrnReferenceAmount].Value = num4;
-					tzDataRow2[TzPostingFrnFilter.pfrnReferenceFCAmount].Value = num4 / num2;
-					tzDataRow2[TzPostingFilter.pfAmount].Value = num4;
-					tzDataRow2[TzPostingFilter.pfFCAmount].Value = num4 / num2;
+					firstPosting[TzPostingFrnFilter.pfrnReferenceAmount].Value = correction;
+					firstPosting[TzPostingFrnFilter.pfrnReferenceFCAmount].Value = correction / exchangeRate;
+					firstPosting[TzPostingFilter.pfAmount].Value = correction;
+					firstPosting[TzPostingFilter.pfFCAmount].Value = correction / exchangeRate;
 					this.dg_Postings.BeginUpdate();
-					this.FillGridRow(this.dg_Postings.Rows[0], tzDataRow2, create: true);
+					this.FillGridRow(this.dg_Postings.Rows[0], firstPosting, create: true);
 					this.dg_Postings.EndUpdate();
 				}
 			}
-			return flag;
+			return added;
 		}
 
 		protected override bool AllowAddEnabled()
@@ -380,22 +380,22 @@ namespace PelvaTor
 				tzPostingDataRow[TzPostingFilter.pfDebitCredit].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFilter.repostDebitCredit].Value;
 				tzPostingDataRow[TzPostingFilter.pfExchangeRate].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFilter.repostExchangeRate].Value;
 				tzPostingDataRow[TzPostingFrnFilter.pfrnAccountName].Value = tzRecurrentPostingDataRow[TzRecurrentPostingFrnFilter.repostfrnAccountName].Value;
-				int num = tzPostingDataRow[TzPostingFilter.pfAccountCode].IntValue;
-				if (num == -1)
+				int accountFID = tzPostingDataRow[TzPostingFilter.pfAccountCode].IntValue;
+				if (accountFID == -1)
 				{
 					if (tzPostingDataRow[TzPostingFilter.pfDebitCredit].BooleanValue)
 					{
 						this.debitPosting = tzPostingDataRow;
-						num = this.AccountDebitFID;
+						accountFID = this.AccountDebitFID;
 					}
 					else
 					{
 						this.creditPosting = tzPostingDataRow;
-						num = this.AccountCreditFID;
+						accountFID = this.AccountCreditFID;
 					}
-					tzPostingDataRow[TzPostingFilter.pfAccountCode].Value = num;
+					tzPostingDataRow[TzPostingFilter.pfAccountCode].Value = accountFID;
 				}
-				TzDataRow account = this.GetAccount(num);
+				TzDataRow account = this.GetAccount(accountFID);
 				if (account == null)
 				{
 					account = new TzDataRow(TzTable.tAccount);

@@ -94,18 +94,18 @@ namespace PelvaTor
 
 		private void ProcessValues()
 		{
-			string text = values.ContainsKey(PartyValue.partyName) ? ((string)values[PartyValue.partyName]) : null;
-			if (text != null)
+			string partyName = values.ContainsKey(PartyValue.partyName) ? ((string)values[PartyValue.partyName]) : null;
+			if (partyName != null)
 			{
 				if (string.IsNullOrEmpty(tb_PartyName.Text))
 				{
 					infoProvider.SetError(tb_PartyName, TzLocalization.Localize("ID_PARTY_INSERTED_AUTOMATICALLY"));
 				}
-				else if (tb_PartyName.Text != text)
+				else if (tb_PartyName.Text != partyName)
 				{
 					infoProvider.SetError(tb_PartyName, TzLocalization.Localize("ID_PARTY_CHANGED_AUTOMATICALLY"));
 				}
-				tb_PartyName.Text = text;
+				tb_PartyName.Text = partyName;
 				values.Remove(PartyValue.partyName);
 			}
 			QrBill qrBill = (values.ContainsKey(PartyValue.qrBill) ? ((QrBill)values[PartyValue.qrBill]) : null);
@@ -139,8 +139,8 @@ namespace PelvaTor
 			}
 			else
 			{
-				string text4 = (values.ContainsKey(PartyValue.creditorBillerID) ? ((string)values[PartyValue.creditorBillerID]) : null);
-				if (qrBill != null || !string.IsNullOrEmpty(text4) || (PartyAction & PartyAction.FocusCreditorContraAccount) != 0)
+				string billerID = (values.ContainsKey(PartyValue.creditorBillerID) ? ((string)values[PartyValue.creditorBillerID]) : null);
+				if (qrBill != null || !string.IsNullOrEmpty(billerID) || (PartyAction & PartyAction.FocusCreditorContraAccount) != 0)
 				{
 					if (tzPersonRole == TzPersonRole.Creditor && tab_Control.SelectedTab != tab_Creditor)
 					{
@@ -213,23 +213,23 @@ namespace PelvaTor
 					}
 				}
 			}
-			if (values.TryGetValue(PartyValue.creditorBillerID, out var value2))
+			if (values.TryGetValue(PartyValue.creditorBillerID, out var billerIDValue))
 			{
-				string text2 = value2 as string;
-				if (!string.IsNullOrEmpty(text2))
+				string billerID = billerIDValue as string;
+				if (!string.IsNullOrEmpty(billerID))
 				{
 					if (string.IsNullOrEmpty(tb_CreditorBillerID.Text))
 					{
 						infoProvider.SetError(tb_CreditorBillerID, TzLocalization.CreateText(27540, "BillerID inserted automatically"));
 					}
-					else if (tb_CreditorBillerID.Text != text2)
+					else if (tb_CreditorBillerID.Text != billerID)
 					{
 						infoProvider.SetError(tb_CreditorBillerID, TzLocalization.CreateText(27541, "BillerID replaced automatically"));
 					}
-					tb_CreditorBillerID.Text = text2;
-					if (values.TryGetValue(PartyValue.partyData, out var value3))
+					tb_CreditorBillerID.Text = billerID;
+					if (values.TryGetValue(PartyValue.partyData, out var partyDataValue))
 					{
-						PartyData partyData = value3 as PartyData;
+						PartyData partyData = partyDataValue as PartyData;
 						if (partyData != null && !grid_Creditor.CreateEInvoicePaymethod(partyData))
 						{
 							return false;
@@ -271,13 +271,13 @@ namespace PelvaTor
 				return;
 			}
 			SaveControlSettings();
-			bool flag = false;
-			bool flag2 = false;
+			bool applyEnabled = false;
+			bool cancelEnabled = false;
 			if (tab_Control.SelectedTab == tab_Party)
 			{
-				flag = btn_PartyApply.Enabled;
-				flag2 = btn_PartyCancel.Enabled;
-				if (flag)
+				applyEnabled = btn_PartyApply.Enabled;
+				cancelEnabled = btn_PartyCancel.Enabled;
+				if (applyEnabled)
 				{
 					cmdResult = TzCommandError.OK;
 					btn_PartyApply.PerformClick();
@@ -285,10 +285,10 @@ namespace PelvaTor
 			}
 			else if (tab_Control.SelectedTab == tab_Debtor)
 			{
-				flag = btn_DebtorApply.Enabled;
-				flag2 = btn_DebtorCancel.Enabled;
+				applyEnabled = btn_DebtorApply.Enabled;
+				cancelEnabled = btn_DebtorCancel.Enabled;
 				editing &= chb_Debtor.Checked;
-				if (flag)
+				if (applyEnabled)
 				{
 					cmdResult = TzCommandError.OK;
 					btn_DebtorApply.PerformClick();
@@ -296,23 +296,23 @@ namespace PelvaTor
 			}
 			else if (tab_Control.SelectedTab == tab_Creditor)
 			{
-				flag = btn_CreditorApply.Enabled;
-				flag2 = btn_CreditorCancel.Enabled;
+				applyEnabled = btn_CreditorApply.Enabled;
+				cancelEnabled = btn_CreditorCancel.Enabled;
 				editing &= chb_Creditor.Checked;
-				if (flag)
+				if (applyEnabled)
 				{
 					cmdResult = TzCommandError.OK;
 					btn_CreditorApply.PerformClick();
 				}
 			}
-			if (flag)
+			if (applyEnabled)
 			{
 				if (cmdResult != 0 || values.Count > 0)
 				{
 					args.Cancel = true;
 				}
 			}
-			else if (flag2 && editing)
+			else if (cancelEnabled && editing)
 			{
 				MessageBox.Show(this, TzLocalization.CreateToolTipText(27530, "You should enter mandatory field(s)"), TzLocalization.CreateText(27530, "Information"), MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 				args.Cancel = true;
@@ -525,42 +525,42 @@ namespace PelvaTor
 			{
 				return;
 			}
-			string stringTrimValue = (ce_PartyCountry.SelectedItem as TzCountryDataRow)[TzCountryFilter.ts_CountryCode].StringTrimValue;
-			string text = tb_PartyZIPCode.Text.Trim();
+			string countryCode = (ce_PartyCountry.SelectedItem as TzCountryDataRow)[TzCountryFilter.ts_CountryCode].StringTrimValue;
+			string zip = tb_PartyZIPCode.Text.Trim();
 			using (TzQuery tzQuery = new TzQuery(this, TzCommand.Get_PartyCities_ByZip))
 			{
 				DataTable dataTable = tzQuery.DS.Tables.Add("City");
 				dataTable.Columns.Add("country", typeof(string));
 				dataTable.Columns.Add("zip", typeof(string));
 				DataRow dataRow = dataTable.NewRow();
-				dataRow["country"] = stringTrimValue;
-				dataRow["zip"] = text;
+				dataRow["country"] = countryCode;
+				dataRow["zip"] = zip;
 				dataTable.Rows.Add(dataRow);
-				using (TzQuery tzQuery2 = ((TzBaseClientManager)client).ProcessQuery(tzQuery))
+				using (TzQuery answer = ((TzBaseClientManager)client).ProcessQuery(tzQuery))
 				{
-					if (tzQuery2.Result != 0)
+					if (answer.Result != 0)
 					{
 						return;
 					}
-					string text2 = cb_PartyCity.Text;
-					DataTable dataTable2 = tzQuery2.DS.Tables["City"];
-					m_PartyInfo[TzPartyFilter.ts_Zip].Value = text;
-					switch (dataTable2.Rows.Count)
+					string city = cb_PartyCity.Text;
+					DataTable cities = answer.DS.Tables["City"];
+					m_PartyInfo[TzPartyFilter.ts_Zip].Value = zip;
+					switch (cities.Rows.Count)
 					{
 					case 1:
-						cb_PartyCity.Text = Convert.ToString(dataTable2.Rows[0]["city"]).Trim();
+						cb_PartyCity.Text = Convert.ToString(cities.Rows[0]["city"]).Trim();
 						break;
 					case 0:
 						cb_PartyCity.Items.Clear();
-						cb_PartyCity.Text = text2;
+						cb_PartyCity.Text = city;
 						break;
 					default:
 					{
 						cb_PartyCity.Items.Clear();
-						foreach (DataRow row in dataTable2.Rows)
+						foreach (DataRow row in cities.Rows)
 						{
-							text2 = Convert.ToString(row["city"]).Trim();
-							cb_PartyCity.Items.Add(text2);
+							city = Convert.ToString(row["city"]).Trim();
+							cb_PartyCity.Items.Add(city);
 						}
 						cb_PartyCity.SelectedIndex = 0;
 						cb_PartyCity.Focus();

@@ -50,8 +50,8 @@ namespace PelvaTor
             string currencyCode = string.Empty;
             string name = PartyInfo["name"].StringTrimValue;
             string shortName = PartyInfo["shortName"].StringTrimValue;
-            string num = PartyInfo["partyNum"].StringTrimValue;
-            string num2 = de_InvoiceNum.Text;
+            string partyNum = PartyInfo["partyNum"].StringTrimValue;
+            string invoiceNum = de_InvoiceNum.Text;
             string freeInvoiceNum = tb_FreeInvoiceNum.Text.Trim();
             if (GLAccount != null)
             {
@@ -59,17 +59,17 @@ namespace PelvaTor
             }
 
             DataRow dataRow = dataTable.NewRow();
-            dataRow["partyNum"] = num;
+            dataRow["partyNum"] = partyNum;
             dataRow["partyShortName"] = shortName;
             dataRow["partyName"] = name;
-            dataRow["invoiceNum"] = num2;
+            dataRow["invoiceNum"] = invoiceNum;
             dataRow["freeInvoiceNum"] = freeInvoiceNum;
             dataRow["currencyCode"] = currencyCode;
             dataRow["totalAmount"] = de_Total.DecimalValue;
             dataRow["personRoleFID"] = (int)PersonRole;
             dataRow["docNum"] = be_NumberRange.EditText.Trim();
-            string value2 = TzJokerManager.GetString(value, typeof(TzInvoiceJokers), dataRow);
-            return AutoTextReplacer.Replace(value2);
+            string jokerText = TzJokerManager.GetString(value, typeof(TzInvoiceJokers), dataRow);
+            return AutoTextReplacer.Replace(jokerText);
         }
 
         private string UserRow_ToString(TzDataRow row)
@@ -109,13 +109,13 @@ namespace PelvaTor
 
         private void AdjustFirstPosting(TzDataRow posting)
         {
-            bool boolValue = posting[TzPostingFilter.Contra].BooleanValue;
-            int num = ((PersonRole == TzPersonRole.Supplier && !boolValue) || (PersonRole == TzPersonRole.Customer && boolValue)) ? (-1) : 1;
+            bool contra = posting[TzPostingFilter.Contra].BooleanValue;
+            int sign = ((PersonRole == TzPersonRole.Supplier && !contra) || (PersonRole == TzPersonRole.Customer && contra)) ? (-1) : 1;
             tb_InvoiceText.Text = posting[TzPostingFilter.Text].StringTrimValue;
             m_LockType.Lock();
             m_Calculator.Unbind();
-            de_KeyTotal.DecimalValue = (decimal)num * posting[TzPostingFilter.Amount].DecimalValue;
-            de_Total.DecimalValue = (decimal)num * posting[TzPostingFilter.fcAmount].DecimalValue;
+            de_KeyTotal.DecimalValue = (decimal)sign * posting[TzPostingFilter.Amount].DecimalValue;
+            de_Total.DecimalValue = (decimal)sign * posting[TzPostingFilter.fcAmount].DecimalValue;
             de_ExchangeRate.DecimalValue = posting[TzPostingFilter.ExchangeRate].DecimalValue;
             AnalizeInvoiceType(false);
             m_Calculator.Bind();
@@ -124,12 +124,12 @@ namespace PelvaTor
 
         private void TextProcessing(bool updateTextMask)
         {
-            string text = defInvoiceTextMask;
-            string text2 = tb_InvoiceText.Text;
+            string oldInvoiceTextMask = defInvoiceTextMask;
+            string oldInvoiceText = tb_InvoiceText.Text;
             if (updateTextMask)
             {
                 defInvoiceTextMask = GetDefTextMask(tb_InvoiceText.Text.Trim(), getParsedString(defaultPostingText1));
-                if (text == defTextMask)
+                if (oldInvoiceTextMask == defTextMask)
                 {
                     defTextMask = defInvoiceTextMask;
                 }
@@ -140,92 +140,92 @@ namespace PelvaTor
                 return;
             }
 
-            string text3 = ((!string.IsNullOrEmpty(defInvoiceTextMask) && !string.IsNullOrEmpty(defaultPostingText1)) ? string.Format(defInvoiceTextMask, getParsedString(defaultPostingText1)) : null);
-            if (string.IsNullOrEmpty(text3))
+            string invoiceText = ((!string.IsNullOrEmpty(defInvoiceTextMask) && !string.IsNullOrEmpty(defaultPostingText1)) ? string.Format(defInvoiceTextMask, getParsedString(defaultPostingText1)) : null);
+            if (string.IsNullOrEmpty(invoiceText))
             {
-                text3 = tb_InvoiceText.Text;
+                invoiceText = tb_InvoiceText.Text;
             }
-            else if (text3.Trim() != tb_InvoiceText.Text.Trim())
+            else if (invoiceText.Trim() != tb_InvoiceText.Text.Trim())
             {
                 m_LockText.Lock();
-                tb_InvoiceText.Text = text3;
+                tb_InvoiceText.Text = invoiceText;
                 m_LockText.Unlock();
             }
 
-            bool flag = false;
-            string text4 = string.Empty;
-            string text5 = string.Empty;
+            bool changed = false;
+            string overriddenText = string.Empty;
+            string mainPostingText = string.Empty;
             dg_Postings.BeginUpdate();
             foreach (TzRow row in dg_Postings.Rows)
             {
                 TzDataRow tzDataRow = row.Tag as TzDataRow;
-                int intValue = tzDataRow[TzPostingFilter.Type].IntValue;
-                string stringTrimValue = tzDataRow[TzPostingFilter.Text].StringTrimValue;
-                bool flag2 = tzDataRow[TzPostingFrnFilter.TextOverride].IntValue == 1;
-                if (intValue == 8)
+                int postingType = tzDataRow[TzPostingFilter.Type].IntValue;
+                string postingText = tzDataRow[TzPostingFilter.Text].StringTrimValue;
+                bool textOverride = tzDataRow[TzPostingFrnFilter.TextOverride].IntValue == 1;
+                if (postingType == 8)
                 {
-                    TzDataRow tzDataRow2 = SearchCCMainPosting(tzDataRow);
-                    if (tzDataRow2 != null)
+                    TzDataRow mainPosting = SearchCCMainPosting(tzDataRow);
+                    if (mainPosting != null)
                     {
-                        flag2 = tzDataRow2[TzPostingFrnFilter.TextOverride].IntValue == 1;
+                        textOverride = mainPosting[TzPostingFrnFilter.TextOverride].IntValue == 1;
                     }
                 }
 
-                if (flag2)
+                if (textOverride)
                 {
-                    text4 = stringTrimValue;
-                    stringTrimValue = text3;
+                    overriddenText = postingText;
+                    postingText = invoiceText;
                 }
                 else if (tzDataRow[TzPostingFilter.Type].IntValue == 8)
                 {
-                    stringTrimValue = text5;
+                    postingText = mainPostingText;
                 }
-                else if (tzDataRow[TzPostingFilter.Text].StringTrimValue == text2)
+                else if (tzDataRow[TzPostingFilter.Text].StringTrimValue == oldInvoiceText)
                 {
-                    stringTrimValue = (text5 = text3);
+                    postingText = (mainPostingText = invoiceText);
                 }
                 else
                 {
-                    string text6 = GetDefTextMask(value: tzDataRow[TzPostingFilter.Text].StringTrimValue, parsedDefaultPostingText: getParsedString(defaultPostingText2));
-                    if (text == text6)
+                    string postingTextMask = GetDefTextMask(value: tzDataRow[TzPostingFilter.Text].StringTrimValue, parsedDefaultPostingText: getParsedString(defaultPostingText2));
+                    if (oldInvoiceTextMask == postingTextMask)
                     {
-                        text6 = defInvoiceTextMask;
+                        postingTextMask = defInvoiceTextMask;
                     }
 
-                    string text7 = ((!string.IsNullOrEmpty(text6) && !string.IsNullOrEmpty(defaultPostingText2)) ? string.Format(text6, getParsedString(defaultPostingText2)) : null);
-                    bool flag3 = string.IsNullOrEmpty(text7);
-                    if (flag3)
+                    string defaultPostingText = ((!string.IsNullOrEmpty(postingTextMask) && !string.IsNullOrEmpty(defaultPostingText2)) ? string.Format(postingTextMask, getParsedString(defaultPostingText2)) : null);
+                    bool noDefaultPostingText = string.IsNullOrEmpty(defaultPostingText);
+                    if (noDefaultPostingText)
                     {
-                        text7 = text3;
+                        defaultPostingText = invoiceText;
                     }
 
-                    text5 = tzDataRow[TzPostingFilter.Text].StringTrimValue;
-                    stringTrimValue = ((!flag3 || string.IsNullOrEmpty(text5) || text5 == text4) ? (text5 = text7) : text5);
+                    mainPostingText = tzDataRow[TzPostingFilter.Text].StringTrimValue;
+                    postingText = ((!noDefaultPostingText || string.IsNullOrEmpty(mainPostingText) || mainPostingText == overriddenText) ? (mainPostingText = defaultPostingText) : mainPostingText);
                 }
 
-                if (!string.IsNullOrEmpty(stringTrimValue))
+                if (!string.IsNullOrEmpty(postingText))
                 {
-                    stringTrimValue = stringTrimValue.Trim();
+                    postingText = postingText.Trim();
                 }
 
-                if (tzDataRow[TzPostingFilter.Text].StringTrimValue != stringTrimValue)
+                if (tzDataRow[TzPostingFilter.Text].StringTrimValue != postingText)
                 {
-                    tzDataRow[TzPostingFilter.Text].Value = stringTrimValue;
-                    row["text"].Value = stringTrimValue;
-                    flag = true;
+                    tzDataRow[TzPostingFilter.Text].Value = postingText;
+                    row["text"].Value = postingText;
+                    changed = true;
                 }
             }
 
-            dg_Postings.EndUpdate(flag ? TzGridRedrawObjectType.ROW_AND_SUBSEQ : TzGridRedrawObjectType.NONE);
+            dg_Postings.EndUpdate(changed ? TzGridRedrawObjectType.ROW_AND_SUBSEQ : TzGridRedrawObjectType.NONE);
         }
 
         public bool CreateInvoicePosting(decimal amount, decimal fcAmount, decimal exchangeRate, int accountFID, string text, bool isDebit, int contraAccountFID)
         {
-            bool flag = true;
+            bool succeeded = true;
             lockGetAccPostings.Lock();
             try
             {
-                decimal? num = null;
+                decimal? firstExchangeRate = null;
                 if (dg_Postings.Rows.Count == 0)
                 {
                     if (m_ButtonState == TzButtonState.Update)
@@ -241,7 +241,7 @@ namespace PelvaTor
                         SwapAddUpdate();
                     }
 
-                    num = (Postings[0] as TzDataRow)[TzPostingFilter.ExchangeRate].DecimalValue;
+                    firstExchangeRate = (Postings[0] as TzDataRow)[TzPostingFilter.ExchangeRate].DecimalValue;
                 }
 
                 be_Account.Filter = null;
@@ -265,28 +265,28 @@ namespace PelvaTor
                 if (AddEnabled)
                 {
                     TzRow mainRow = dg_Postings.GetMainRow();
-                    bool flag2 = AddUpdatePosting(ref mainRow);
-                    if (!flag2)
+                    bool added = AddUpdatePosting(ref mainRow);
+                    if (!added)
                     {
                         return false;
                     }
 
-                    if (num.HasValue && exchangeRate != num.Value)
+                    if (firstExchangeRate.HasValue && exchangeRate != firstExchangeRate.Value)
                     {
-                        decimal d = exchangeRate / num.Value;
-                        bool flag3 = true;
+                        decimal d = exchangeRate / firstExchangeRate.Value;
+                        bool skippingCredits = true;
                         for (int i = 1; i < Postings.Count; i++)
                         {
                             TzDataRow tzDataRow = (TzDataRow)Postings[i];
-                            TzPostingType intValue = (TzPostingType)tzDataRow[TzPostingFilter.Type].IntValue;
-                            if (flag3)
+                            TzPostingType postingType = (TzPostingType)tzDataRow[TzPostingFilter.Type].IntValue;
+                            if (skippingCredits)
                             {
-                                if (intValue == TzPostingType.Credit)
+                                if (postingType == TzPostingType.Credit)
                                 {
                                     continue;
                                 }
 
-                                flag3 = false;
+                                skippingCredits = false;
                             }
 
                             tzDataRow[TzPostingFilter.Amount].Value = TzFormat.CalcConvertion(tzDataRow[TzPostingFilter.Amount].DecimalValue * d, client.Client.IsVATSwissRounded);
@@ -338,13 +338,13 @@ namespace PelvaTor
             }
             catch
             {
-                flag = false;
+                succeeded = false;
                 throw;
             }
             finally
             {
                 lockGetAccPostings.Unlock();
-                if (flag)
+                if (succeeded)
                 {
                     CheckToGetPostingsFromAccount();
                 }

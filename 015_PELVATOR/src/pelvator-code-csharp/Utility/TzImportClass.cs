@@ -101,21 +101,21 @@ namespace PelvaTor
                     i--;
                 }
             }
-            int num = 1;
-            DateTime dateTime = TzClient.Instance.FiscalYear[TzFiscalYearFilter.DateFrom].DateValue;
-            while (dateTime < TzClient.Instance.FiscalYear[TzFiscalYearFilter.DateUntil].DateValue)
+            int periodIndex = 1;
+            DateTime periodStart = TzClient.Instance.FiscalYear[TzFiscalYearFilter.DateFrom].DateValue;
+            while (periodStart < TzClient.Instance.FiscalYear[TzFiscalYearFilter.DateUntil].DateValue)
             {
-                DateTime dateFrom = new DateTime(dateTime.Ticks);
-                DateTime dateTime2 = dateFrom.AddMonths(TzImportClass.isMonth ? 0 : 2);
-                int days = DateTime.DaysInMonth(dateTime2.Year, dateTime2.Month);
-                dateTime2 = dateTime2.AddDays((double)(days - 1));
-                if (dateTime2 > TzClient.Instance.FiscalYear[TzFiscalYearFilter.DateUntil].DateValue)
+                DateTime dateFrom = new DateTime(periodStart.Ticks);
+                DateTime periodEnd = dateFrom.AddMonths(TzImportClass.isMonth ? 0 : 2);
+                int days = DateTime.DaysInMonth(periodEnd.Year, periodEnd.Month);
+                periodEnd = periodEnd.AddDays((double)(days - 1));
+                if (periodEnd > TzClient.Instance.FiscalYear[TzFiscalYearFilter.DateUntil].DateValue)
                 {
-                    dateTime2 = TzClient.Instance.FiscalYear[TzFiscalYearFilter.DateUntil].DateValue;
+                    periodEnd = TzClient.Instance.FiscalYear[TzFiscalYearFilter.DateUntil].DateValue;
                 }
-                TzImportClass.list_possibleColumnTypes.Add(new TzColumnTypeValueMonthQuoter(TzImportClass.isMonth, dateFrom, dateTime2, num));
-                num++;
-                dateTime = dateTime2.AddDays(1.0);
+                TzImportClass.list_possibleColumnTypes.Add(new TzColumnTypeValueMonthQuoter(TzImportClass.isMonth, dateFrom, periodEnd, periodIndex));
+                periodIndex++;
+                periodStart = periodEnd.AddDays(1.0);
             }
             if (TzImportClass.toAutoDistributeAmounts)
             {
@@ -155,60 +155,60 @@ namespace PelvaTor
             }
             foreach (DataRow dataRow in this.dt.Rows)
             {
-                foreach (DataColumn column2 in this.dt.Columns)
+                foreach (DataColumn column in this.dt.Columns)
                 {
-                    object value = dataRow[column2];
-                    int num = 0;
-                    decimal num2 = 0.0m;
-                    bool flag = false;
+                    object value = dataRow[column];
+                    int intValue = 0;
+                    decimal decimalValue = 0.0m;
+                    bool boolValue = false;
                     Type type = typeof(string);
-                    if (int.TryParse(Convert.ToString(value), out num))
+                    if (int.TryParse(Convert.ToString(value), out intValue))
                     {
                         type = typeof(int);
                     }
-                    else if (decimal.TryParse(Convert.ToString(value), out num2))
+                    else if (decimal.TryParse(Convert.ToString(value), out decimalValue))
                     {
                         type = typeof(decimal);
                     }
-                    else if (bool.TryParse(Convert.ToString(value), out flag))
+                    else if (bool.TryParse(Convert.ToString(value), out boolValue))
                     {
                         type = typeof(bool);
                     }
-                    if (!ht_propName_ht_typeIndex[column2.ColumnName].ContainsKey(type))
+                    if (!ht_propName_ht_typeIndex[column.ColumnName].ContainsKey(type))
                     {
-                        ht_propName_ht_typeIndex[column2.ColumnName].Add(type, 0);
+                        ht_propName_ht_typeIndex[column.ColumnName].Add(type, 0);
                     }
-                    ht_propName_ht_typeIndex[column2.ColumnName][type]++;
+                    ht_propName_ht_typeIndex[column.ColumnName][type]++;
                 }
             }
             Dictionary<string, TzColumnType> ht_propName_columnType = new Dictionary<string, TzColumnType>();
             Dictionary<string, string> propertiesHistory = new Dictionary<string, string>();
             List<string> columnNames___time_periods = new List<string>();
             
-            foreach (string text in ht_propName_ht_typeIndex.Keys)
+            foreach (string propName in ht_propName_ht_typeIndex.Keys)
             {
-                Type type2 = typeof(string);
-                decimal num3 = 0.0m;
-                foreach (Type type3 in ht_propName_ht_typeIndex[text].Keys)
+                Type mostFrequentType = typeof(string);
+                decimal mostFrequentCount = 0.0m;
+                foreach (Type type in ht_propName_ht_typeIndex[propName].Keys)
                 {
-                    if (ht_propName_ht_typeIndex[text][type3] > num3)
+                    if (ht_propName_ht_typeIndex[propName][type] > mostFrequentCount)
                     {
-                        num3 = ht_propName_ht_typeIndex[text][type3];
-                        type2 = type3;
+                        mostFrequentCount = ht_propName_ht_typeIndex[propName][type];
+                        mostFrequentType = type;
                     }
                 }
-                if (!(type2 == typeof(bool)) || propertiesHistory.ContainsValue("Auto"))
+                if (!(mostFrequentType == typeof(bool)) || propertiesHistory.ContainsValue("Auto"))
                 {
-                    if (type2 == typeof(int) || type2 == typeof(string))
+                    if (mostFrequentType == typeof(int) || mostFrequentType == typeof(string))
                     {
-                        if (text.ToLower() == "code")
+                        if (propName.ToLower() == "code")
                         {
-                            ht_propName_columnType.Add(text, TzColumnType.Code);
+                            ht_propName_columnType.Add(propName, TzColumnType.Code);
                         }
-                        else if (text.ToLower() == "name")
+                        else if (propName.ToLower() == "name")
                         {
-                            ht_propName_columnType.Add(text, TzColumnType.None);
-                            propertiesHistory.Add(text, "Name");
+                            ht_propName_columnType.Add(propName, TzColumnType.None);
+                            propertiesHistory.Add(propName, "Name");
                         }
                         else if ((!ht_propName_columnType.ContainsValue(TzColumnType.Code) || !propertiesHistory.ContainsValue("Name")) && this.dt.Rows.Count > 0)
                         {
@@ -217,7 +217,7 @@ namespace PelvaTor
                             decimal percent_names = 0m;
                             foreach (DataRow row in this.dt.Rows)
                             {
-                                string str = Convert.ToString(row[text]);
+                                string str = Convert.ToString(row[propName]);
                                 if (str.Length == 4)
                                 {
                                     percent_codes++;
@@ -231,27 +231,27 @@ namespace PelvaTor
                             percent_names = new decimal(100) * (decimal)percent_names / (decimal)count;
                             if (percent_codes > new decimal(75))
                             {
-                                ht_propName_columnType.Add(text, TzColumnType.Code);
+                                ht_propName_columnType.Add(propName, TzColumnType.Code);
                             }
                             else if (percent_names > new decimal(75))
                             {
-                                ht_propName_columnType.Add(text, TzColumnType.None);
-                                propertiesHistory.Add(text, "Name");
+                                ht_propName_columnType.Add(propName, TzColumnType.None);
+                                propertiesHistory.Add(propName, "Name");
                             }
                         }
                     }
-                    if (type2 == typeof(int) || type2 == typeof(decimal))
+                    if (mostFrequentType == typeof(int) || mostFrequentType == typeof(decimal))
                     {
-                        if (!ht_propName_columnType.ContainsKey(text))
+                        if (!ht_propName_columnType.ContainsKey(propName))
                         {
-                            columnNames___time_periods.Add(text);
+                            columnNames___time_periods.Add(propName);
                         }
                     }
                 }
                 else
                 {
-                    ht_propName_columnType.Add(text, TzColumnType.Auto);
-                    propertiesHistory.Add(text, "Auto");
+                    ht_propName_columnType.Add(propName, TzColumnType.Auto);
+                    propertiesHistory.Add(propName, "Auto");
                 }
             }
             if (columnNames___time_periods.Count == 1)
@@ -269,16 +269,16 @@ namespace PelvaTor
             }
             if (needAutoSetPeriodType)
             {
-                DateTime dateValue = TzClient.Instance.FiscalYear[TzFiscalYearFilter.DateFrom].DateValue;
-                DateTime dateValue2 = TzClient.Instance.FiscalYear[TzFiscalYearFilter.DateUntil].DateValue;
-                DateTime dateTime = new DateTime(dateValue2.Ticks - dateValue.Ticks);
-                int num4 = dateTime.Month;
-                while (dateTime.Year > 1)
+                DateTime fiscalYearFrom = TzClient.Instance.FiscalYear[TzFiscalYearFilter.DateFrom].DateValue;
+                DateTime fiscalYearUntil = TzClient.Instance.FiscalYear[TzFiscalYearFilter.DateUntil].DateValue;
+                DateTime duration = new DateTime(fiscalYearUntil.Ticks - fiscalYearFrom.Ticks);
+                int monthCount = duration.Month;
+                while (duration.Year > 1)
                 {
-                    num4 += 12;
-                    dateTime = dateTime.AddYears(-1);
+                    monthCount += 12;
+                    duration = duration.AddYears(-1);
                 }
-                TzImportClass.isMonth = (columnNames___time_periods.Count >= num4);
+                TzImportClass.isMonth = (columnNames___time_periods.Count >= monthCount);
             }
             if (needAutoSetAutoDustributeAmounts)
             {

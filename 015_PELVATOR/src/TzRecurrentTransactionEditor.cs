@@ -263,7 +263,7 @@ namespace PelvaTor
 				TzDataRow firstPosting = (TzDataRow)this.Postings[0];
 				decimal exchangeRate = firstPosting[TzPostingFrnFilter.pfrnReferenceAmount].DecimalValue / firstPosting[TzPostingFrnFilter.pfrnReferenceFCAmount].DecimalValue;
 				int sign = this.PostingInfo[TzPostingFilter.pfDebitCredit].BooleanValue ? 1 : -1;
-				decimal referenceAmount = difference + this.PostingInfo[TzPostingFrnFilter.pfrnReferenceAmount].DecimalValue * (decimal)sign;
+				decimal referenceAmount = difference + this.PostingInfo[TzPostingFrnFilter.pfrnReferenceAmount].DecimalValue * sign;
 				if (!firstPosting[TzPostingFilter.pfDebitCredit].BooleanValue)
 				{
 					referenceAmount *= -1m;

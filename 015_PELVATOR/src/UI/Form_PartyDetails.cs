@@ -307,7 +307,7 @@ namespace PelvaTor
 			}
 			if (applyEnabled)
 			{
-				if (cmdResult != 0 || values.Count > 0)
+				if (cmdResult != TzCommandError.OK || values.Count > 0)
 				{
 					args.Cancel = true;
 				}
@@ -538,7 +538,7 @@ namespace PelvaTor
 				dataTable.Rows.Add(dataRow);
 				using (TzQuery answer = ((TzBaseClientManager)client).ProcessQuery(tzQuery))
 				{
-					if (answer.Result != 0)
+					if (answer.Result != TzCommandError.OK)
 					{
 						return;
 					}

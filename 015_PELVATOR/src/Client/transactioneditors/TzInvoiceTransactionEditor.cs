@@ -68,8 +68,7 @@ namespace PelvaTor
             dataRow["totalAmount"] = de_Total.DecimalValue;
             dataRow["personRoleFID"] = (int)PersonRole;
             dataRow["docNum"] = be_NumberRange.EditText.Trim();
-            string jokerText = TzJokerManager.GetString(value, typeof(TzInvoiceJokers), dataRow);
-            return AutoTextReplacer.Replace(jokerText);
+            return AutoTextReplacer.Replace(TzJokerManager.GetString(value, typeof(TzInvoiceJokers), dataRow));
         }
 
         private string UserRow_ToString(TzDataRow row)
@@ -114,8 +113,8 @@ namespace PelvaTor
             tb_InvoiceText.Text = posting[TzPostingFilter.Text].StringTrimValue;
             m_LockType.Lock();
             m_Calculator.Unbind();
-            de_KeyTotal.DecimalValue = (decimal)sign * posting[TzPostingFilter.Amount].DecimalValue;
-            de_Total.DecimalValue = (decimal)sign * posting[TzPostingFilter.fcAmount].DecimalValue;
+            de_KeyTotal.DecimalValue = sign * posting[TzPostingFilter.Amount].DecimalValue;
+            de_Total.DecimalValue = sign * posting[TzPostingFilter.fcAmount].DecimalValue;
             de_ExchangeRate.DecimalValue = posting[TzPostingFilter.ExchangeRate].DecimalValue;
             AnalizeInvoiceType(false);
             m_Calculator.Bind();
@@ -162,7 +161,7 @@ namespace PelvaTor
                 int postingType = tzDataRow[TzPostingFilter.Type].IntValue;
                 string postingText = tzDataRow[TzPostingFilter.Text].StringTrimValue;
                 bool textOverride = tzDataRow[TzPostingFrnFilter.TextOverride].IntValue == 1;
-                if (postingType == 8)
+                if (postingType == (int)TzPostingType.CCPosting)
                 {
                     TzDataRow mainPosting = SearchCCMainPosting(tzDataRow);
                     if (mainPosting != null)
@@ -176,7 +175,7 @@ namespace PelvaTor
                     overriddenText = postingText;
                     postingText = invoiceText;
                 }
-                else if (tzDataRow[TzPostingFilter.Type].IntValue == 8)
+                else if (tzDataRow[TzPostingFilter.Type].IntValue == (int)TzPostingType.CCPosting)
                 {
                     postingText = mainPostingText;
                 }
@@ -704,7 +703,7 @@ namespace PelvaTor
 
         private void ce_Terms_OnSelectedIndexChanged(object sender, EventArgs e)
         {
-            (((ce_Terms.SelectedItem as TzPayTermInfo) ?? new TzPayTermInfo()) as TzInfo).CopyTo((TzInfo)(object)PayTermInfo);
+            ((ce_Terms.SelectedItem as TzPayTermInfo) ?? new TzPayTermInfo()).CopyTo(PayTermInfo);
             if (controlLocker.Unlocked)
             {
                 dtp_DueDate.Value = CalculateDueDate(PayTermInfo);

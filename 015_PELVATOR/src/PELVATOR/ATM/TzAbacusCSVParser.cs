@@ -525,20 +525,16 @@ namespace ATM
                                 string transart = counterValues[15].ToUpper();
                                 if (transart != "S")
                                 {
-                                    bool isDebugMode = TzTypesSettings.isDebugMode;
-                                    string s = "Unknown transaction type: " + transart + Environment.NewLine + "Record: " + record;
-                                    if (isDebugMode)
-                                        MessageBox.Show((s));
+                                    if (TzTypesSettings.isDebugMode)
+                                        MessageBox.Show("Unknown transaction type: " + transart + Environment.NewLine + "Record: " + record);
 
                                     continue;
                                 }
 
                                 if (counterValues[20] != orderNr)
                                 {
-                                    bool flag = TzTypesSettings.isDebugMode;
-                                    string text2 = "record# of contra posting is wrong" + Environment.NewLine + "Record: " + record;
-                                    if (flag)
-                                        MessageBox.Show(text2);
+                                    if (TzTypesSettings.isDebugMode)
+                                        MessageBox.Show("record# of contra posting is wrong" + Environment.NewLine + "Record: " + record);
                                 }
 
                                 targetAccount = counterValues[4];

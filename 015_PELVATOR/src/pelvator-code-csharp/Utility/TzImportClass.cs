@@ -108,7 +108,7 @@ namespace PelvaTor
                 DateTime dateFrom = new DateTime(periodStart.Ticks);
                 DateTime periodEnd = dateFrom.AddMonths(TzImportClass.isMonth ? 0 : 2);
                 int days = DateTime.DaysInMonth(periodEnd.Year, periodEnd.Month);
-                periodEnd = periodEnd.AddDays((double)(days - 1));
+                periodEnd = periodEnd.AddDays(days - 1);
                 if (periodEnd > TzClient.Instance.FiscalYear[TzFiscalYearFilter.DateUntil].DateValue)
                 {
                     periodEnd = TzClient.Instance.FiscalYear[TzFiscalYearFilter.DateUntil].DateValue;
@@ -227,8 +227,8 @@ namespace PelvaTor
                                     percent_names++;
                                 }
                             }
-                            percent_codes = new decimal(100) * (decimal)percent_codes / (decimal)count;
-                            percent_names = new decimal(100) * (decimal)percent_names / (decimal)count;
+                            percent_codes = new decimal(100) * percent_codes / (decimal)count;
+                            percent_names = new decimal(100) * percent_names / (decimal)count;
                             if (percent_codes > new decimal(75))
                             {
                                 ht_propName_columnType.Add(propName, TzColumnType.Code);
@@ -298,10 +298,9 @@ namespace PelvaTor
             }
             this.ht_columnName_columnValue.Clear();
             int index = 1;
-            foreach (object obj in this.dt.Columns)
+            foreach (DataColumn column in this.dt.Columns)
             {
-                DataColumn column3 = (DataColumn)obj;
-                string columnName = column3.ColumnName;
+                string columnName = column.ColumnName;
                 if (ht_propName_columnType.ContainsKey(columnName))
                 {
                     TzColumnTypeValue value = this.GetValueByName(ht_propName_columnType[columnName], ref index);

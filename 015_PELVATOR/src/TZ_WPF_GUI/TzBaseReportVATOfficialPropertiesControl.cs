@@ -68,19 +68,19 @@ namespace PelvaTor
 
         private void chb_deductPreviousReports_CheckedChanged(object sender, EventArgs e)
         {
-            dates_VAT_Official.MinValue = ((CheckBox)chb_deductPreviousReports).Checked ? dtFYFrom : DateTimePicker.MinimumDateTime;
+            dates_VAT_Official.MinValue = chb_deductPreviousReports.Checked ? dtFYFrom : DateTimePicker.MinimumDateTime;
         }
 
         private void chb_EmptyBlank_CheckedChanged(object sender, EventArgs e)
         {
-            ((Control)(object)tb_OffsetLeft).Enabled = (((Control)tb_OffsetTop).Enabled = ((CheckBox)chb_EmptyBlank).Checked);
-            if (((CheckBox)chb_EmptyBlank).Checked && TzClient.Instance.Client.VatSimplefied)
+            tb_OffsetLeft.Enabled = (tb_OffsetTop.Enabled = chb_EmptyBlank.Checked);
+            if (chb_EmptyBlank.Checked && TzClient.Instance.Client.VatSimplefied)
             {
-                ((Control)(object)chb_RatePreprinted).Enabled = true;
+                chb_RatePreprinted.Enabled = true;
             }
             else
             {
-                ((Control)(object)chb_RatePreprinted).Enabled = false;
+                chb_RatePreprinted.Enabled = false;
             }
         }
 
@@ -97,27 +97,27 @@ namespace PelvaTor
             dates_VAT_Official.DateFrom = Convert.ToDateTime(dtFilter.Rows[0]["dateFrom"]);
             tb_OffsetLeft.IntValue = Convert.ToInt32(dtFilter.Rows[0]["offsetLeft"]);
             tb_OffsetTop.IntValue = Convert.ToInt32(dtFilter.Rows[0]["offsetTop"]);
-            ((CheckBox)chb_deductPreviousReports).Checked = Convert.ToBoolean(dtFilter.Rows[0]["deductPreviousReports"]);
+            chb_deductPreviousReports.Checked = Convert.ToBoolean(dtFilter.Rows[0]["deductPreviousReports"]);
             chb_deductPreviousReports_CheckedChanged(null, EventArgs.Empty);
             if (dtFilter.Columns.Contains("emptyBlank"))
             {
-                ((CheckBox)chb_EmptyBlank).Checked = Convert.ToBoolean(dtFilter.Rows[0]["emptyBlank"]);
+                chb_EmptyBlank.Checked = Convert.ToBoolean(dtFilter.Rows[0]["emptyBlank"]);
             }
             if (dtFilter.Columns.Contains("creatorDetails"))
             {
                 tb_CreatorDetails.Text = Convert.ToString(dtFilter.Rows[0]["creatorDetails"]).Trim();
             }
-            if (((CheckBox)chb_EmptyBlank).Checked && TzClient.Instance.Client.VatSimplefied)
+            if (chb_EmptyBlank.Checked && TzClient.Instance.Client.VatSimplefied)
             {
-                ((Control)(object)chb_RatePreprinted).Enabled = true;
-                ((CheckBox)chb_RatePreprinted).Checked = Convert.ToBoolean(dtFilter.Rows[0]["isRatePreprinted"]);
+                chb_RatePreprinted.Enabled = true;
+                chb_RatePreprinted.Checked = Convert.ToBoolean(dtFilter.Rows[0]["isRatePreprinted"]);
             }
             else
             {
-                ((Control)(object)chb_RatePreprinted).Enabled = false;
-                ((CheckBox)chb_RatePreprinted).Checked = false;
+                chb_RatePreprinted.Enabled = false;
+                chb_RatePreprinted.Checked = false;
             }
-            ((CheckBox)chb_Reconciliation).Checked = Convert.ToBoolean(dtFilter.Rows[0]["isReconciliation"]);
+            chb_Reconciliation.Checked = Convert.ToBoolean(dtFilter.Rows[0]["isReconciliation"]);
             currencyFID = Convert.ToInt32(dtFilter.Rows[0]["currencyFID"]);
             if (currencyFID == -1)
             {
@@ -126,16 +126,16 @@ namespace PelvaTor
             exchangeRate = Convert.ToDecimal(dtFilter.Rows[0]["exchangeRate"]);
             TzDataTable rates = new TzDataTable(ds.Tables["CurrencyRate"]);
             TzClient.Instance.FillCurrencyRates(null, rates);
-            ((CheckBox)chb_UseFixedRate).Checked = exchangeRate != 0m;
+            chb_UseFixedRate.Checked = exchangeRate != 0m;
             foreach (DataRow r in ds.Tables["Currency"].Rows)
             {
                 TzCurrencyDataRow c = new TzCurrencyDataRow();
-                ((TzDataRow)c).Import(r, false);
-                ((ComboBox)cmb_Currency).Items.Add((object)c);
-                int currID = ((TzDataRow)c).ID;
+                c.Import(r, false);
+                cmb_Currency.Items.Add(c);
+                int currID = c.ID;
                 if (currencyFID == currID)
                 {
-                    ((ComboBox)cmb_Currency).SelectedItem = (object)c;
+                    cmb_Currency.SelectedItem = c;
                 }
             }
             changed = true;
@@ -154,21 +154,21 @@ namespace PelvaTor
 			TzReportFilter_VAT_Official repFilter = (TzReportFilter_VAT_Official)reportFilter;
 			repFilter.DateUntil = dates_VAT_Official.DateTo;
 			repFilter.DateFrom = dates_VAT_Official.DateFrom;
-			repFilter.EmptyBlank = ((CheckBox)chb_EmptyBlank).Checked;
+			repFilter.EmptyBlank = chb_EmptyBlank.Checked;
 			repFilter.CreatorDetails = tb_CreatorDetails.Text;
-			repFilter.DeductPreviousReports = ((CheckBox)chb_deductPreviousReports).Checked;
+			repFilter.DeductPreviousReports = chb_deductPreviousReports.Checked;
 			repFilter.OffsetTop = tb_OffsetTop.IntValue;
 			repFilter.OffsetLeft = tb_OffsetLeft.IntValue;
-			repFilter.IsRatePreprinted = ((CheckBox)chb_RatePreprinted).Checked;
-			repFilter.IsReconciliation = ((CheckBox)chb_Reconciliation).Checked;
-			TzCurrencyDataRow currency = (TzCurrencyDataRow)((ComboBox)cmb_Currency).SelectedItem;
+			repFilter.IsRatePreprinted = chb_RatePreprinted.Checked;
+			repFilter.IsReconciliation = chb_Reconciliation.Checked;
+			TzCurrencyDataRow currency = (TzCurrencyDataRow)cmb_Currency.SelectedItem;
 			if (currency == null)
 			{
 				currency = new TzCurrencyDataRow();
 			}
-			int intValue = ((TzDataRow)currency).ID == TzClient.Instance.Client[TzClientFrnFilter.BaseCurrencyFID].IntValue ? -1 : ((TzDataRow)currency).ID;
+			int intValue = currency.ID == TzClient.Instance.Client[TzClientFrnFilter.BaseCurrencyFID].IntValue ? -1 : currency.ID;
 			repFilter.CurrencyFID = intValue;
-			decimal exchangeRate = ((CheckBox)chb_UseFixedRate).Checked ? tb_ExchangeRate.DecimalValue : 0m;
+			decimal exchangeRate = chb_UseFixedRate.Checked ? tb_ExchangeRate.DecimalValue : 0m;
 			repFilter.ExchangeRate = exchangeRate;
 			changed = true;
 		}
@@ -538,43 +538,42 @@ namespace PelvaTor
 
 		private void cmb_Currency_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			if (((ComboBox)cmb_Currency).SelectedIndex == -1)
+			if (cmb_Currency.SelectedIndex == -1)
 			{
 				return;
 			}
-			TzCurrencyDataRow currency = (TzCurrencyDataRow)((ComboBox)cmb_Currency).SelectedItem;
-			bool isSystemCurrency = ((TzDataRow)currency).ID == TzClient.Instance.Client[TzClientFrnFilter.BaseCurrencyFID].IntValue;
-			TzCheckBox tzCheckBox = chb_UseFixedRate;
+			TzCurrencyDataRow currency = (TzCurrencyDataRow)cmb_Currency.SelectedItem;
+			bool isSystemCurrency = currency.ID == TzClient.Instance.Client[TzClientFrnFilter.BaseCurrencyFID].IntValue;
 			bool visible;
-			((Control)lbl_ExchangeRate).Visible = (visible = !isSystemCurrency);
-			((Control)tb_ExchangeRate).Visible = visible;
-			((Control)tzCheckBox).Visible = visible;
-			((Control)(object)chb_UseFixedRate).Enabled = !isSystemCurrency;
+			lbl_ExchangeRate.Visible = (visible = !isSystemCurrency);
+			tb_ExchangeRate.Visible = visible;
+			chb_UseFixedRate.Visible = visible;
+			chb_UseFixedRate.Enabled = !isSystemCurrency;
 			if (isSystemCurrency)
 			{
-				((CheckBox)chb_UseFixedRate).Checked = false;
+				chb_UseFixedRate.Checked = false;
 			}
 			CheckExchangeRateEnabled();
-			if (((TzDataRow)currency).ID == currencyFID && exchangeRate != 0m && ((CheckBox)chb_UseFixedRate).Checked)
+			if (currency.ID == currencyFID && exchangeRate != 0m && chb_UseFixedRate.Checked)
 			{
 				tb_ExchangeRate.DecimalValue = exchangeRate;
 				return;
 			}
 			decimal rate = 1m;
-			if (!TzClient.Instance.FindCurrencyRateIfExist(((TzDataRow)currency)[TzCurrencyFilter.Description].StringTrimValue, DateTime.Today, ref rate))
+			if (!TzClient.Instance.FindCurrencyRateIfExist(currency[TzCurrencyFilter.Description].StringTrimValue, DateTime.Today, ref rate))
 			{
-				rate = ((TzDataRow)currency)[TzCurrencyFilter.RateToBase].DecimalValue;
+				rate = currency[TzCurrencyFilter.RateToBase].DecimalValue;
 			}
 			tb_ExchangeRate.DecimalValue = rate;
 		}
 
 		private void CheckExchangeRateEnabled()
 		{
-			if (((ComboBox)cmb_Currency).SelectedIndex != -1)
+			if (cmb_Currency.SelectedIndex != -1)
 			{
-				TzCurrencyDataRow currency = (TzCurrencyDataRow)((ComboBox)cmb_Currency).SelectedItem;
-				bool isSystemCurrency = ((TzDataRow)currency).ID == TzClient.Instance.Client[TzClientFrnFilter.BaseCurrencyFID].IntValue;
-				((Control)tb_ExchangeRate).Enabled = (((Control)lbl_ExchangeRate).Enabled = (((CheckBox)chb_UseFixedRate).Checked && !isSystemCurrency));
+				TzCurrencyDataRow currency = (TzCurrencyDataRow)cmb_Currency.SelectedItem;
+				bool isSystemCurrency = currency.ID == TzClient.Instance.Client[TzClientFrnFilter.BaseCurrencyFID].IntValue;
+				tb_ExchangeRate.Enabled = (lbl_ExchangeRate.Enabled = (chb_UseFixedRate.Checked && !isSystemCurrency));
 			}
 		}
 

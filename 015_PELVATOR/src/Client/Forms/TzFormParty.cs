@@ -603,9 +603,9 @@ namespace PelvaTor
 			set
 			{
 				m_PartyEnabled = value;
-				((Control)(object)btn_PartyApply).Enabled = value;
-				((Control)(object)btn_PartySave).Enabled = value;
-				((Control)(object)btn_PartyCancel).Enabled = value;
+				btn_PartyApply.Enabled = value;
+				btn_PartySave.Enabled = value;
+				btn_PartyCancel.Enabled = value;
 			}
 		}
 
@@ -618,9 +618,9 @@ namespace PelvaTor
 			set
 			{
 				m_DebtorEnabled = value;
-				((Control)(object)btn_DebtorApply).Enabled = value;
-				((Control)(object)btn_DebtorSave).Enabled = value;
-				((Control)(object)btn_DebtorCancel).Enabled = value;
+				btn_DebtorApply.Enabled = value;
+				btn_DebtorSave.Enabled = value;
+				btn_DebtorCancel.Enabled = value;
 			}
 		}
 
@@ -633,9 +633,9 @@ namespace PelvaTor
 			set
 			{
 				m_CreditorEnabled = value;
-				((Control)(object)btn_CreditorApply).Enabled = value;
-				((Control)(object)btn_CreditorSave).Enabled = value;
-				((Control)(object)btn_CreditorCancel).Enabled = value;
+				btn_CreditorApply.Enabled = value;
+				btn_CreditorSave.Enabled = value;
+				btn_CreditorCancel.Enabled = value;
 			}
 		}
 
@@ -661,7 +661,7 @@ namespace PelvaTor
 			set
 			{
 				TzDataCell tzDataCell = m_PartyInfo[TzPartyFrnFilter.ptHaveDebtor];
-				((Control)(object)gb_DebtorPostings).Visible = (((Control)(object)gb_DebtorStats).Visible = (((Control)(object)gb_DebtorInvoices).Visible = (haveDebtor = value)));
+				gb_DebtorPostings.Visible = (gb_DebtorStats.Visible = (gb_DebtorInvoices.Visible = (haveDebtor = value)));
 				tzDataCell.Value = haveDebtor;
 				if (haveDebtor)
 				{
@@ -676,7 +676,7 @@ namespace PelvaTor
 					tab_DebtorDetails.TextID = 0;
 					if (tab_Control.TabPages.Contains(tab_DebtorDetails))
 					{
-						if ((object)tab_Control.SelectedTab == tab_DebtorDetails)
+						if (tab_Control.SelectedTab == tab_DebtorDetails)
 						{
 							tab_Control.SelectedTab = tab_Debtor;
 						}
@@ -695,7 +695,7 @@ namespace PelvaTor
 			set
 			{
 				TzDataCell tzDataCell = m_PartyInfo[TzPartyFrnFilter.ptHaveCreditor];
-				((Control)(object)gb_CreditorPostings).Visible = (((Control)(object)gb_CreditorStats).Visible = (((Control)(object)gb_CreditorInvoices).Visible = (haveCreditor = value)));
+				gb_CreditorPostings.Visible = (gb_CreditorStats.Visible = (gb_CreditorInvoices.Visible = (haveCreditor = value)));
 				tzDataCell.Value = haveCreditor;
 				if (haveCreditor)
 				{
@@ -710,7 +710,7 @@ namespace PelvaTor
 					tab_CreditorDetails.TextID = 0;
 					if (tab_Control.TabPages.Contains(tab_CreditorDetails))
 					{
-						if ((object)tab_Control.SelectedTab == tab_CreditorDetails)
+						if (tab_Control.SelectedTab == tab_CreditorDetails)
 						{
 							tab_Control.SelectedTab = tab_Creditor;
 						}

@@ -236,7 +236,7 @@ namespace PelvaTor {
             RowNew["isDefault"].Editable = false;
             RowNew["dateOfSigning"].Visible = false;
 
-            ((ComboBox)gcb_PayType).SelectedIndexChanged += gcb_PayType_SelectedIndexChanged;
+            gcb_PayType.SelectedIndexChanged += gcb_PayType_SelectedIndexChanged;
 
             // получаем ссылки на менеджера
             manager = TzClient.Manager;
@@ -248,7 +248,7 @@ namespace PelvaTor {
             base.DoneControl();
             TzClient.FiscalYearChanged -= Manager_FiscalYearChanged;
 
-            ((ComboBox)gcb_PayType).SelectedIndexChanged -= gcb_PayType_SelectedIndexChanged;
+            gcb_PayType.SelectedIndexChanged -= gcb_PayType_SelectedIndexChanged;
 
             // освобождаем ссылки на менеджера
             manager = null;
@@ -745,7 +745,7 @@ namespace PelvaTor {
 
                 RowNew["account"].Value = be_Account.DefaultValue;
 
-                ((ComboBox)gcb_BankAccount).Items.Clear();
+                gcb_BankAccount.Items.Clear();
                 TzDataRow defBankAccountDataRow = new TzDataRow(TzTable.BankAccount);
                 defBankAccountDataRow.ToStringMethod = TzBankAccountDataRow.NameStringMethod;
                 gcb_BankAccount.DefaultValue = defBankAccountDataRow;
@@ -754,7 +754,7 @@ namespace PelvaTor {
                 foreach (DataRow dr in dt_BankAccount.Rows) {
                     TzDataRow tzDataRow = new TzDataRow(dr);
                     tzDataRow.ToStringMethod = TzBankAccountDataRow.NameStringMethod;
-                    ((ComboBox)gcb_BankAccount).Items.Add(tzDataRow);
+                    gcb_BankAccount.Items.Add(tzDataRow);
                     if (tzDataRow.ID == defBankAccountFID) {
                         gcb_BankAccount.DefaultValue = tzDataRow;
                         RowNew["bankAccount"].Value = tzDataRow;
@@ -883,7 +883,7 @@ namespace PelvaTor {
             if (PersonRole == TzPersonRole.Creditor) {
                 rowNewDefinedValues.Add("payType");
                 cell = RowNew["payType"];
-                cell.Value = ((ComboBox)gcb_PayType).Items.OfType<TzPayTypeDataRow>()
+                cell.Value = gcb_PayType.Items.OfType<TzPayTypeDataRow>()
                     .Where(i => i.PaymentType == TzPaymentType.BarcodeIBANQR)
                     .FirstOrDefault();
 
@@ -982,7 +982,7 @@ namespace PelvaTor {
             }
 
             if (filteredPaymethods.Count == 0) {
-                RowNew["payType"].Value = ((ComboBox)gcb_PayType).Items.OfType<TzPayTypeDataRow>()
+                RowNew["payType"].Value = gcb_PayType.Items.OfType<TzPayTypeDataRow>()
                     .Where(i => (int)i.PaymentType == partyData.payTypeFID)
                     .FirstOrDefault();
 
@@ -1059,7 +1059,7 @@ namespace PelvaTor {
             _obsoletePayMethods.Clear();
             HashSet<int> selectedIdsSet = new HashSet<int>(selectedIds.Where(id => id != -1));
 
-            ((ComboBox)gcb_PayType).Items.Clear();
+            gcb_PayType.Items.Clear();
             TzPayTypeDataRow payTypeDataRow = new TzPayTypeDataRow();
             gcb_PayType.DefaultValue = payTypeDataRow;
             RowNew["payType"].Value = payTypeDataRow;
@@ -1071,7 +1071,7 @@ namespace PelvaTor {
                     row[PersonRole == TzPersonRole.DebtorPerson ? TzPayTypeFrnFilter.isDefaultDebit : TzPayTypeFrnFilter.isDefaultCredit].Value = (defPayTypeFID == row.ID);
                     if (PaymentTypeHelper.IsPaymethodSupported(
                             (TzPaymentType)row[TzPayTypeFilter.payTypeID].IntValue, manager.FiscalYear.DateFrom)) {
-                        ((ComboBox)gcb_PayType).Items.Add(row);
+                        gcb_PayType.Items.Add(row);
                     }
 
                     if (row[PersonRole == TzPersonRole.DebtorPerson ? TzPayTypeFrnFilter.isDefaultDebit : TzPayTypeFrnFilter.isDefaultCredit].BooleanValue) {
@@ -1167,7 +1167,7 @@ namespace PelvaTor {
 
                         if (payMethod.PayTypeFID != -1) {
                             TzPayTypeDataRow paymentTypeRow = null;
-                            foreach (TzPayTypeDataRow item in ((ComboBox)gcb_PayType).Items) {
+                            foreach (TzPayTypeDataRow item in gcb_PayType.Items) {
                                 if (item["payTypeID"].IntValue == payMethod.PayTypeFID) {
                                     paymentTypeRow = item;
                                     break;
@@ -1189,7 +1189,7 @@ namespace PelvaTor {
 
                         if (payMethod.BankAccountFID != -1) {
                             TzDataRow bankAccountRow = null;
-                            foreach (TzDataRow item in ((ComboBox)gcb_BankAccount).Items) {
+                            foreach (TzDataRow item in gcb_BankAccount.Items) {
                                 if (item["bankAccountID"].IntValue == payMethod.BankAccountFID) {
                                     bankAccountRow = item;
                                     break;
@@ -1285,8 +1285,8 @@ namespace PelvaTor {
             FillRows(dt_PayMethod); // Обновляем таблицу с использованием полей с обновленным годом
         }
         private void gcb_PayType_SelectedIndexChanged(object sender, EventArgs e) {
-            if (((ComboBox)gcb_PayType).SelectedIndex != -1) {
-                TzPaymentType paymentType = (TzPaymentType)((TzPayTypeDataRow)((ComboBox)gcb_PayType).SelectedItem)["payTypeID"].IntValue;
+            if (gcb_PayType.SelectedIndex != -1) {
+                TzPaymentType paymentType = (TzPaymentType)((TzPayTypeDataRow)gcb_PayType.SelectedItem)["payTypeID"].IntValue;
                 if (paymentType == TzPaymentType.IBANOwn ||
                     paymentType == TzPaymentType.BarcodeIBANQR) {
                     ftb_PCBANumber.Filter = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZ";

@@ -314,23 +314,23 @@ namespace ATM
         #region Attributes
 
         #region Local constant
-        public const int ZAHLUNGSART_MANUAL = (int)0;
-        public const int ZAHLUNGSART_LSV1 = (int)1;
-        public const int ZAHLUNGSART_LSV2 = (int)2;
-        public const int ZAHLUNGSART_LSV3 = (int)3;
-        public const int ZAHLUNGSART_LSV9 = (int)9;
-        public const int ZAHLUNGSART_ESR15 = (int)1;
-        public const int ZAHLUNGSART_ESR16 = (int)2;
-        public const int ZAHLUNGSART_ESR27 = (int)3;
-        public const int ZAHLUNGSART_ROTER_BANK = (int)4;
-        public const int ZAHLUNGSART_ROTER_POST = (int)5;
-        public const int ZAHLUNGSART_ROTER_TRUEHAND = (int)6;
-        public const int ZAHLUNGSART_POSTMANDANT = (int)7;
-        public const int ZAHLUNGSART_FREMDWAEHRUNG = (int)8;
-        public const int ZAHLUNGSART_IBAN = (int)9;
-        public const int ZAHLUNGSART_NON = (int)10;
-        public const int ZAHLUNGSART_QRR = (int)11;
-        public const int ZAHLUNGSART_SCOR = (int)12;
+        public const int ZAHLUNGSART_MANUAL = 0;
+        public const int ZAHLUNGSART_LSV1 = 1;
+        public const int ZAHLUNGSART_LSV2 = 2;
+        public const int ZAHLUNGSART_LSV3 = 3;
+        public const int ZAHLUNGSART_LSV9 = 9;
+        public const int ZAHLUNGSART_ESR15 = 1;
+        public const int ZAHLUNGSART_ESR16 = 2;
+        public const int ZAHLUNGSART_ESR27 = 3;
+        public const int ZAHLUNGSART_ROTER_BANK = 4;
+        public const int ZAHLUNGSART_ROTER_POST = 5;
+        public const int ZAHLUNGSART_ROTER_TRUEHAND = 6;
+        public const int ZAHLUNGSART_POSTMANDANT = 7;
+        public const int ZAHLUNGSART_FREMDWAEHRUNG = 8;
+        public const int ZAHLUNGSART_IBAN = 9;
+        public const int ZAHLUNGSART_NON = 10;
+        public const int ZAHLUNGSART_QRR = 11;
+        public const int ZAHLUNGSART_SCOR = 12;
         #endregion
         public DataSet ResultDS { get { return resultDS; } }
         public bool isVATSwissRounded = true;

@@ -2062,29 +2062,29 @@ namespace PelvaTor
             {
                 case Link.Debit:
                     {
-                        DebitPosting["exchangeRate"].Value = (object)edit_ExchangeRate.DecimalValue;
-                        CreditPosting["exchangeRate"].Value = (object)1;
+                        DebitPosting["exchangeRate"].Value = edit_ExchangeRate.DecimalValue;
+                        CreditPosting["exchangeRate"].Value = 1;
                         break;
                     }
 
                 case Link.Credit:
                     {
-                        DebitPosting["exchangeRate"].Value = (object)1;
-                        CreditPosting["exchangeRate"].Value = (object)edit_ExchangeRate.DecimalValue;
+                        DebitPosting["exchangeRate"].Value = 1;
+                        CreditPosting["exchangeRate"].Value = edit_ExchangeRate.DecimalValue;
                         break;
                     }
 
                 case Link.None:
                     {
-                        DebitPosting["exchangeRate"].Value = (object)1;
-                        CreditPosting["exchangeRate"].Value = (object)1;
+                        DebitPosting["exchangeRate"].Value = 1;
+                        CreditPosting["exchangeRate"].Value = 1;
                         break;
                     }
 
                 case Link.Both:
                     {
-                        DebitPosting["exchangeRate"].Value = (object)edit_ExchangeRate.DecimalValue;
-                        CreditPosting["exchangeRate"].Value = (object)edit_ExchangeRate.DecimalValue;
+                        DebitPosting["exchangeRate"].Value = edit_ExchangeRate.DecimalValue;
+                        CreditPosting["exchangeRate"].Value = edit_ExchangeRate.DecimalValue;
                         break;
                     }
             }
@@ -2092,29 +2092,29 @@ namespace PelvaTor
             {
                 case Link.Debit:
                     {
-                        DebitPosting["isInclusive"].Value = (object)isInclusive;
-                        CreditPosting["isInclusive"].Value = (object)false;
+                        DebitPosting["isInclusive"].Value = isInclusive;
+                        CreditPosting["isInclusive"].Value = false;
                         break;
                     }
 
                 case Link.Credit:
                     {
-                        DebitPosting["isInclusive"].Value = (object)false;
-                        CreditPosting["isInclusive"].Value = (object)isInclusive;
+                        DebitPosting["isInclusive"].Value = false;
+                        CreditPosting["isInclusive"].Value = isInclusive;
                         break;
                     }
 
                 case Link.None:
                     {
-                        DebitPosting["isInclusive"].Value = (object)false;
-                        CreditPosting["isInclusive"].Value = (object)false;
+                        DebitPosting["isInclusive"].Value = false;
+                        CreditPosting["isInclusive"].Value = false;
                         break;
                     }
 
                 case Link.Both:
                     {
-                        DebitPosting["isInclusive"].Value = (object)isInclusive;
-                        CreditPosting["isInclusive"].Value = (object)isInclusive;
+                        DebitPosting["isInclusive"].Value = isInclusive;
+                        CreditPosting["isInclusive"].Value = isInclusive;
                         break;
                     }
             }

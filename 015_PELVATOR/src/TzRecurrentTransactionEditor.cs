@@ -557,11 +557,11 @@ namespace PelvaTor
 					break;
 				}
 			}
-			foreach (TzRow tzRow2 in this.be_DebitAccount.Items)
+			foreach (TzRow tzRow in this.be_DebitAccount.Items)
 			{
-				if ((tzRow2.Tag as TzDataRow)[TzAccountFilter.afAccountFID].IntValue == debtorAccountFID)
+				if ((tzRow.Tag as TzDataRow)[TzAccountFilter.afAccountFID].IntValue == debtorAccountFID)
 				{
-					this.be_DebitAccount.SelectedItem = tzRow2;
+					this.be_DebitAccount.SelectedItem = tzRow;
 					break;
 				}
 			}
@@ -607,29 +607,29 @@ namespace PelvaTor
 			{
 				return;
 			}
-			TzDataRow tzDataRow = null;
-			TzDataRow tzDataRow2 = isDebit ? this.debitPosting : this.creditPosting;
+			TzDataRow account = null;
+			TzDataRow posting = isDebit ? this.debitPosting : this.creditPosting;
 			TzAccountButtonEdit control = isDebit ? this.be_DebitAccount : this.be_CreditAccount;
 			if (control.SelectedItem != null)
 			{
-				tzDataRow = (control.SelectedItem.Tag as TzDataRow);
+				account = (control.SelectedItem.Tag as TzDataRow);
 			}
-			if (tzDataRow != null)
+			if (account != null)
 			{
-				int intValue = tzDataRow[TzAccountFilter.afAccountFID].IntValue;
+				int accountFID = account[TzAccountFilter.afAccountFID].IntValue;
 				TzIsDefaultFilter filter = isDebit ? TzIsDefaultFilter.idefDefDeferralAccountFID : TzIsDefaultFilter.idefDefAccrualAccountFID;
-				SetDefault(TzTable.tIsDefault, filter, intValue);
+				SetDefault(TzTable.tIsDefault, filter, accountFID);
 				TzClientFrnFilter tzClientFrnFilter = isDebit ? TzClientFrnFilter.cfrnDefDeferralAccountFID : TzClientFrnFilter.cfrnDefAccrualAccountFID;
-				this.client.Client[tzClientFrnFilter].Value = intValue;
-				if (tzDataRow2 != null)
+				this.client.Client[tzClientFrnFilter].Value = accountFID;
+				if (posting != null)
 				{
 					foreach (TzRow tzRow in this.dg_Postings.Rows)
 					{
-						if (tzRow.Tag == tzDataRow2)
+						if (tzRow.Tag == posting)
 						{
 							this.dg_Postings.SelectedRow = tzRow;
 							this.AddButtonState = TzCompoundTransactionEditor.TzButtonState.Update;
-							this.be_Account.SelectedID = intValue;
+							this.be_Account.SelectedID = accountFID;
 							this.btn_AddUpdatePosting.PerformClick();
 							break;
 						}

@@ -541,9 +541,9 @@ namespace PelvaTor
         private void GLAccountInfo_OnUpdate(object sender, EventArgs e)
         {
             ll_BankAccountInfo.Text = GLAccount["name"].StringTrimValue;
-            int intValue = GLAccount["currencyFID"].IntValue;
-            bool flag = intValue != KeyCurrency.ID && intValue != -1;
-            CurrencyVisible = flag;
+            int currencyFID = GLAccount["currencyFID"].IntValue;
+            bool currencyVisible = currencyFID != KeyCurrency.ID && currencyFID != -1;
+            CurrencyVisible = currencyVisible;
             lbl_AccCurrency.Text = GLAccount["currencyCode"].StringTrimValue;
             invUnitControl.Unit = GLAccount["currencyUnit"].DecimalValue;
             if (invUnitControl.Unit == decimal.One)
@@ -633,24 +633,24 @@ namespace PelvaTor
                     }
                 }
 
-                int num = -1;
-                num = ((!isPartySource && InvoiceInfo[TzInvoiceFilter.PayMethodFID].IntValue != -1) ? InvoiceInfo[TzInvoiceFilter.PayMethodFID].IntValue : PartyInfo[TzPartyFrnFilter.PayMethodFID].IntValue);
+                int payMethodFID = -1;
+                payMethodFID = ((!isPartySource && InvoiceInfo[TzInvoiceFilter.PayMethodFID].IntValue != -1) ? InvoiceInfo[TzInvoiceFilter.PayMethodFID].IntValue : PartyInfo[TzPartyFrnFilter.PayMethodFID].IntValue);
                 be_GLAccounts.Clear();
                 be_GLAccounts.party.Reset();
                 if (!PartyInfo.IsNew)
                 {
                     DataTable dataTable = be_Parties.Tag as DataTable;
-                    bool flag = dataTable != null && dataTable.AsEnumerable().Any(dr => dr.GetValue<int>(TzPayMethodFilter.PayMethodFID) == num);
-                    if (!flag)
+                    bool payMethodsFound = dataTable != null && dataTable.AsEnumerable().Any(dr => dr.GetValue<int>(TzPayMethodFilter.PayMethodFID) == payMethodFID);
+                    if (!payMethodsFound)
                     {
-                        flag = client.GetPayMethods(DocumentDate, PartyInfo.ID, PersonRole, ll_PartyInfo.Text, out dataTable, ref num);
+                        payMethodsFound = client.GetPayMethods(DocumentDate, PartyInfo.ID, PersonRole, ll_PartyInfo.Text, out dataTable, ref payMethodFID);
                     }
 
-                    if (flag)
+                    if (payMethodsFound)
                     {
                         be_GLAccounts.party.Import(PartyInfo);
                         be_GLAccounts.DataTable = dataTable;
-                        be_GLAccounts.SelectedID = num;
+                        be_GLAccounts.SelectedID = payMethodFID;
                     }
                 }
 

@@ -426,21 +426,21 @@ namespace PelvaTor
 
         private void AddInvoice(TzRow row, TzGrid gridFrom, TzGrid gridTo)
         {
-            TzRow row2 = gridTo.NewRow();
+            TzRow newRow = gridTo.NewRow();
 
             foreach (TzColumn col in gridFrom.Columns)
             {
                 if (col.Name != "Up" && col.Name != "Down")
                 {
-                    row2[col.Name].Value = row[col.Name].Value;
+                    newRow[col.Name].Value = row[col.Name].Value;
                 }
             }
 
-            row2.Tag = row.Tag;
+            newRow.Tag = row.Tag;
 
-            this.RowProcessing(row2, gridTo.Columns.Contains("Up"));
+            this.RowProcessing(newRow, gridTo.Columns.Contains("Up"));
 
-            gridTo.Rows.Add(row2);
+            gridTo.Rows.Add(newRow);
             row.Remove();
         }
 

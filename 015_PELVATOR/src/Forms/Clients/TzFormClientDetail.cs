@@ -22,7 +22,7 @@ namespace PelvaTor
             _addonsData = data;
 
             DataTable current = ds.Tables["Current"];
-            DataTable client2 = ds.Tables["Client"];
+            DataTable clientTable = ds.Tables["Client"];
             DataTable country = ds.Tables["Country"];
             DataTable currency = ds.Tables["Currency"];
             DataTable language = ds.Tables["Language"];
@@ -33,16 +33,16 @@ namespace PelvaTor
             var docFrom = (DateTime) fiscalYearInfo.Rows[0]["docdateFrom"];
             _ = (DateTime) fiscalYearInfo.Rows[0]["docdateUntil"];
 
-            bool flag = mandalink != null && mandalink.Rows.Count > 0;
-            clientInfo.Import(client2.Rows[0], false);
+            bool hasMandaLink = mandalink != null && mandalink.Rows.Count > 0;
+            clientInfo.Import(clientTable.Rows[0], false);
             var isCurrentClient = netClient.Client.Guid == clientInfo.Guid;
             clientConfig = isCurrentClient ? netClient.ClientCfg : new TzClientConfig();
             eInvoiceManager = isCurrentClient ? netClient.EInvoiceManager : new EInvoiceManager(this);
             docuWareManager = isCurrentClient
                 ? netClient.DocuWareManager
                 : new TzDWIntegrationManager(this);
-            var str2 = current.Rows[0]["clientConfigString"].ToString();
-            netClient.LoadClientConfig(clientConfig, str2, eInvoiceManager,
+            var clientConfigString = current.Rows[0]["clientConfigString"].ToString();
+            netClient.LoadClientConfig(clientConfig, clientConfigString, eInvoiceManager,
                 docuWareManager, clientInfo);
             eInvoiceManager.LoadSettings(false);
             tb_userName.Text = eInvoiceManager.UserName;
@@ -70,9 +70,9 @@ namespace PelvaTor
             CheckDocManagementControls();
 
             this.action = action;
-            chb_mandalink.Enabled = flag;
-            chb_mandalink.Checked = flag;
-            if (flag)
+            chb_mandalink.Enabled = hasMandaLink;
+            chb_mandalink.Checked = hasMandaLink;
+            if (hasMandaLink)
             {
                 var dataTable = new TzDataTable(mandalink);
                 date_mandalink =
@@ -86,9 +86,9 @@ namespace PelvaTor
                 tb_MandalinkDate.Text = string.Empty;
             }
 
-            int country2 = isDefault.Rows[0][TzIsDefaultFilter.KeyCountry].IntValue;
-            int currency2 = isDefault.Rows[0][TzIsDefaultFilter.KeyCurrency].IntValue;
-            int language2 = isDefault.Rows[0][TzIsDefaultFilter.KeyLanguage].IntValue;
+            int keyCountryFID = isDefault.Rows[0][TzIsDefaultFilter.KeyCountry].IntValue;
+            int keyCurrencyFID = isDefault.Rows[0][TzIsDefaultFilter.KeyCurrency].IntValue;
+            int keyLanguageFID = isDefault.Rows[0][TzIsDefaultFilter.KeyLanguage].IntValue;
             if (string.IsNullOrEmpty(clientInfo[TzClientFilter.Number].StringTrimValue))
             {
                 lbl_ClientName.Text = clientInfo[TzClientFilter.Name].StringTrimValue;
@@ -207,40 +207,40 @@ namespace PelvaTor
             // leeren Eintrag anhängen
             cb_KeyCountry.Items.Add(new TzCountryDataRow());
             cb_KeyCountry.SelectedIndex = 0;
-            foreach (DataRow row2 in country.Rows)
+            foreach (DataRow row in country.Rows)
             {
                 var tzCountryDataRow = new TzCountryDataRow();
-                tzCountryDataRow.Import(row2, false);
+                tzCountryDataRow.Import(row, false);
                 var index = cb_KeyCountry.Items.Add(tzCountryDataRow);
-                if (tzCountryDataRow.ID == country2)
+                if (tzCountryDataRow.ID == keyCountryFID)
                 {
                     cb_KeyCountry.SelectedIndex = index;
                 }
             }
 
             cb_KeyCurrency.Items.Clear();
-            foreach (DataRow row3 in currency.Rows)
+            foreach (DataRow row in currency.Rows)
             {
                 var tzCurrencyDataRow = new TzCurrencyDataRow();
-                tzCurrencyDataRow.Import(row3, false);
-                var index2 = cb_KeyCurrency.Items.Add(tzCurrencyDataRow);
-                if (tzCurrencyDataRow.ID == currency2)
+                tzCurrencyDataRow.Import(row, false);
+                var index = cb_KeyCurrency.Items.Add(tzCurrencyDataRow);
+                if (tzCurrencyDataRow.ID == keyCurrencyFID)
                 {
-                    cb_KeyCurrency.SelectedIndex = index2;
+                    cb_KeyCurrency.SelectedIndex = index;
                 }
             }
 
             cb_KeyLanguage.Items.Clear();
             cb_KeyLanguage.Items.Add(new TzLanguageDataRow());
             cb_KeyLanguage.SelectedIndex = 0;
-            foreach (DataRow row4 in language.Rows)
+            foreach (DataRow row in language.Rows)
             {
                 var tzLanguageDataRow = new TzLanguageDataRow();
-                tzLanguageDataRow.Import(row4, false);
-                var index3 = cb_KeyLanguage.Items.Add(tzLanguageDataRow);
-                if (tzLanguageDataRow.ID == language2)
+                tzLanguageDataRow.Import(row, false);
+                var index = cb_KeyLanguage.Items.Add(tzLanguageDataRow);
+                if (tzLanguageDataRow.ID == keyLanguageFID)
                 {
-                    cb_KeyLanguage.SelectedIndex = index3;
+                    cb_KeyLanguage.SelectedIndex = index;
                 }
             }
 

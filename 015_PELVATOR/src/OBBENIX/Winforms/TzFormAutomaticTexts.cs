@@ -47,12 +47,12 @@ namespace PelvaTor
             this.grid_AutoText.ClearRows();
             foreach (DataRow row in table.Rows)
             {
-                TzDataRow row2 = new TzDataRow(row);
-                TzRow row3 = this.grid_AutoText.NewRow();
-                row3["name"].Value = row2[TzAutoTextFilter.Name].StringTrimValue;
-                row3["text"].Value = row2[TzAutoTextFilter.Text].StringTrimValue;
-                row3.Tag = row2[TzAutoTextFilter.AutoTextID].IntValue;
-                this.grid_AutoText.Rows.Add(row3);
+                TzDataRow autoText = new TzDataRow(row);
+                TzRow gridRow = this.grid_AutoText.NewRow();
+                gridRow["name"].Value = autoText[TzAutoTextFilter.Name].StringTrimValue;
+                gridRow["text"].Value = autoText[TzAutoTextFilter.Text].StringTrimValue;
+                gridRow.Tag = autoText[TzAutoTextFilter.AutoTextID].IntValue;
+                this.grid_AutoText.Rows.Add(gridRow);
             }
             this.grid_AutoText.EndUpdate();
         }

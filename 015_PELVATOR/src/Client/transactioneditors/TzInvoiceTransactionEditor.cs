@@ -542,8 +542,7 @@ namespace PelvaTor
         {
             ll_BankAccountInfo.Text = GLAccount["name"].StringTrimValue;
             int currencyFID = GLAccount["currencyFID"].IntValue;
-            bool currencyVisible = currencyFID != KeyCurrency.ID && currencyFID != -1;
-            CurrencyVisible = currencyVisible;
+            CurrencyVisible = currencyFID != KeyCurrency.ID && currencyFID != -1;
             lbl_AccCurrency.Text = GLAccount["currencyCode"].StringTrimValue;
             invUnitControl.Unit = GLAccount["currencyUnit"].DecimalValue;
             if (invUnitControl.Unit == decimal.One)
@@ -633,8 +632,7 @@ namespace PelvaTor
                     }
                 }
 
-                int payMethodFID = -1;
-                payMethodFID = ((!isPartySource && InvoiceInfo[TzInvoiceFilter.PayMethodFID].IntValue != -1) ? InvoiceInfo[TzInvoiceFilter.PayMethodFID].IntValue : PartyInfo[TzPartyFrnFilter.PayMethodFID].IntValue);
+                int payMethodFID = ((!isPartySource && InvoiceInfo[TzInvoiceFilter.PayMethodFID].IntValue != -1) ? InvoiceInfo[TzInvoiceFilter.PayMethodFID].IntValue : PartyInfo[TzPartyFrnFilter.PayMethodFID].IntValue);
                 be_GLAccounts.Clear();
                 be_GLAccounts.party.Reset();
                 if (!PartyInfo.IsNew)

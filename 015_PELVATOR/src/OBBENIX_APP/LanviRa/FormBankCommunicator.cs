@@ -99,7 +99,7 @@ namespace SelviRel
             dr["bankMessage"] = message;
             dtCommand.Rows.Add(dr);
 
-            using (TzQuery sendQuery = new TzQuery(this, (TzCommand)5836))
+            using (TzQuery sendQuery = new TzQuery(this, TzCommand.CMD_PAYMENTORDER_SET_STATE))
             {
                 sendQuery.DS.Tables.Add(dtCommand);
                 await manager.QueryAsync(sendQuery);
@@ -128,7 +128,7 @@ namespace SelviRel
                         return res;
                     }
 
-                    await SetPaymentOrderState(paymentOrderID, (TzPaymentOrderState)(-2), String.Empty);
+                    await SetPaymentOrderState(paymentOrderID, TzPaymentOrderState.SENT, String.Empty);
 
                     if (paymentOrderID != Guid.Empty)
                     {
@@ -201,7 +201,7 @@ namespace SelviRel
 
                     if (!String.IsNullOrEmpty(orderState))
                     {
-                        using (TzQuery sendQuery = new TzQuery(this, (TzCommand)5832))
+                        using (TzQuery sendQuery = new TzQuery(this, TzCommand.CMD_PAYMENTORDER_SYNC))
                         {
                             sendQuery.DS.Tables.Add(dtDocumentManager);
                             await manager.QueryAsync(sendQuery);
@@ -285,7 +285,7 @@ namespace SelviRel
 
         public static async Task SyncOrders(List<Guid> list_id, System.Windows.Forms.Control owner)
         {
-            using (TzQuery sendQuery = new TzQuery((TzCommand)5837))
+            using (TzQuery sendQuery = new TzQuery(TzCommand.CMD_PAYMENTORDER_GET_FOR_SYNC))
             {
                 if (list_id.Count > 0)
                 {
@@ -388,7 +388,7 @@ namespace SelviRel
                             dtDocumentManager.Rows.Add(dr);
                         }
 
-                        using (TzQuery sendQuery2 = new TzQuery(owner, (TzCommand)5832))
+                        using (TzQuery sendQuery2 = new TzQuery(owner, TzCommand.CMD_PAYMENTORDER_SYNC))
                         {
                             sendQuery2.DS.Tables.Add(dtDocumentManager);
                             await manager.QueryAsync(sendQuery2);

@@ -415,7 +415,7 @@ namespace PelvaTor
                             invoiceRow["writeOff"] = writeOff;
                             if (amountFC != decimal.Zero)
                             {
-                                invoiceRow["discountPercent"] = new decimal(100) * discount / amountFC;
+                                invoiceRow["discountPercent"] = 100m * discount / amountFC;
                             }
                             else
                             {
@@ -1577,7 +1577,7 @@ namespace PelvaTor
                 bool roundTo05 = client.Client[TzClientFilter.RoundDiscountTo05Rappen].BooleanValue && currencyFID == clientCurrency;
 
                 decimal destinationAmount = (discountFromToPay ? toPay : notConfirmedBalanceFC) - writeOff;
-                decimal discount = destinationAmount * discountPercent / new decimal(100);
+                decimal discount = destinationAmount * discountPercent / 100m;
 
                 row["discount"] = TzFormat.CalcConvertion(discount, roundTo05);
             }
@@ -2401,7 +2401,7 @@ namespace PelvaTor
 
                 if (notConfirmedBalanceFC - writeOff != decimal.Zero)
                 {
-                    row["discountPercent"] = new decimal(100) * discount / (notConfirmedBalanceFC - writeOff);
+                    row["discountPercent"] = 100m * discount / (notConfirmedBalanceFC - writeOff);
                 }
                 row["toPay"] = toPay;
 

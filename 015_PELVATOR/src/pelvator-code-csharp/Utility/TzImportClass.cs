@@ -227,13 +227,13 @@ namespace PelvaTor
                                     percent_names++;
                                 }
                             }
-                            percent_codes = new decimal(100) * percent_codes / (decimal)count;
-                            percent_names = new decimal(100) * percent_names / (decimal)count;
-                            if (percent_codes > new decimal(75))
+                            percent_codes = 100m * percent_codes / (decimal)count;
+                            percent_names = 100m * percent_names / (decimal)count;
+                            if (percent_codes > 75m)
                             {
                                 ht_propName_columnType.Add(propName, TzColumnType.Code);
                             }
-                            else if (percent_names > new decimal(75))
+                            else if (percent_names > 75m)
                             {
                                 ht_propName_columnType.Add(propName, TzColumnType.None);
                                 propertiesHistory.Add(propName, "Name");

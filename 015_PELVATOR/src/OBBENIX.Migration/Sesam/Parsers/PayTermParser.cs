@@ -72,7 +72,7 @@ namespace Obbenix.Core.Migration.Sesam.Parsers
                     var payTerm = Map(zahlbed);
                     for (var index = 1; index < 3; index++)
                     {
-                        var discount = new decimal(100) * (decimal) zahlbed.Skonto(index);
+                        var discount = 100m * (decimal) zahlbed.Skonto(index);
                         var days = zahlbed.Tage(index);
                         if (days != 0)
                         {

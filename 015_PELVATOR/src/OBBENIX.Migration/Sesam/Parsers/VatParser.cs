@@ -91,11 +91,11 @@ namespace Obbenix.Core.Migration.Sesam.Parsers
             {
                 var accountCode = sesamVatRate.Konto;
                 var vatCode = sesamVatRate.SteuerID;
-                var percent = new decimal(100) * (decimal)sesamVatRate.Prozent;
+                var percent = 100m * (decimal)sesamVatRate.Prozent;
                 var computeIncrementally = !sesamVatRate.IstEingabeNetto;
 
                 var factor = (decimal)sesamVatRate.Quote;
-                factor = factor != decimal.Zero ? factor * new decimal(100) : new decimal(100);
+                factor = factor != decimal.Zero ? factor * 100m : 100m;
 
                 var vat = new Vat(
                     vatCode,

@@ -82,34 +82,34 @@ namespace PelvaTor
             switch (m_state)
             {
                 case TzPartyViewDefaultState.Party:
-                    yz = new TzPartyDVManager(ui, IxtaVik.TzDataViewMode.View);
+                    dataViewManager = new TzPartyDVManager(ui, IxtaVik.TzDataViewMode.View);
 
                     Parent.SelectedLink = partyMode;
                     break;
                 case TzPartyViewDefaultState.Debtor:
-                    yz = new TzDebtorDVManager(ui, IxtaVik.TzDataViewMode.View);
+                    dataViewManager = new TzDebtorDVManager(ui, IxtaVik.TzDataViewMode.View);
 
                     Parent.SelectedLink = debtorMode;
                     break;
                 case TzPartyViewDefaultState.Creditor:
-                    yz = new TzCreditorDVManager(ui, IxtaVik.TzDataViewMode.View);
+                    dataViewManager = new TzCreditorDVManager(ui, IxtaVik.TzDataViewMode.View);
 
                     Parent.SelectedLink = creditorMode;
                     break;
             }
 
-            TzPartyDVManager manager = (TzPartyDVManager)yz;
-            yz.DataViewChanged += new EventHandler(dvmParty_DataViewChanged);
-            dvmParty_DataViewChanged(yz, EventArgs.Empty);
+            TzPartyDVManager manager = (TzPartyDVManager)dataViewManager;
+            dataViewManager.DataViewChanged += new EventHandler(dvmParty_DataViewChanged);
+            dvmParty_DataViewChanged(dataViewManager, EventArgs.Empty);
 
-            yz.GridPane.Dock = System.Windows.Forms.DockStyle.Fill;
-            yz.GridPane.Location = new System.Drawing.Point(0, 0);
-            yz.GridPane.Size = Parent.DataPaneSize;
-            Parent.DataControlAdd(yz.GridPane);
+            dataViewManager.GridPane.Dock = System.Windows.Forms.DockStyle.Fill;
+            dataViewManager.GridPane.Location = new System.Drawing.Point(0, 0);
+            dataViewManager.GridPane.Size = Parent.DataPaneSize;
+            Parent.DataControlAdd(dataViewManager.GridPane);
 
             Parent.AddBar(manager.ToolBar2);
 
-            yz.Focus();
+            dataViewManager.Focus();
             base.InitDVManager(initState);
         }
 
@@ -118,18 +118,18 @@ namespace PelvaTor
         /// </summary>
         protected override void DoneMode()
         {
-            if (yz != null)
+            if (dataViewManager != null)
             {
-                TzPartyDVManager manager = (TzPartyDVManager)yz;
+                TzPartyDVManager manager = (TzPartyDVManager)dataViewManager;
 
                 Parent.RemoveBar(manager.ToolBar2);
 
                 Parent.DataControlRemove(manager.GridPane, false);
 
-                yz.DataViewChanged -= new EventHandler(dvmParty_DataViewChanged);
+                dataViewManager.DataViewChanged -= new EventHandler(dvmParty_DataViewChanged);
 
-                yz.Dispose();
-                yz = null;
+                dataViewManager.Dispose();
+                dataViewManager = null;
             }
 
             base.DoneMode();
@@ -144,9 +144,9 @@ namespace PelvaTor
         /// </summary>
         protected override void OnClientChanged()
         {
-            if (yz != null)
+            if (dataViewManager != null)
             {
-                TzPartyDVManager manager = (TzPartyDVManager)yz;
+                TzPartyDVManager manager = (TzPartyDVManager)dataViewManager;
 
                 if (rb_StandartView.Checked)
                 {
@@ -155,14 +155,14 @@ namespace PelvaTor
 
                     if (afterClientChanged)
                     {
-                        yz.GetDataView(false);
+                        dataViewManager.GetDataView(false);
                     }
                     else
                     {
                         if (manager.DefaultState != TzPartyViewDefaultState.Party)
                             SaveTempDataView();
                         else
-                            yz.SaveDataView();
+                            dataViewManager.SaveDataView();
                     }
                 }
                 else if (rb_DebtorView.Checked)
@@ -172,14 +172,14 @@ namespace PelvaTor
 
                     if (afterClientChanged)
                     {
-                        yz.GetDataView(false);
+                        dataViewManager.GetDataView(false);
                     }
                     else
                     {
                         if (manager.DefaultState != TzPartyViewDefaultState.Debtor)
                             SaveTempDataView();
                         else
-                            yz.SaveDataView();
+                            dataViewManager.SaveDataView();
                     }
                 }
                 else if (rb_CreditorView.Checked)
@@ -191,14 +191,14 @@ namespace PelvaTor
 
                     if (afterClientChanged)
                     {
-                        yz.GetDataView(false);
+                        dataViewManager.GetDataView(false);
                     }
                     else
                     {
                         if (manager.DefaultState != TzPartyViewDefaultState.Creditor)
                             SaveTempDataView();
                         else
-                            yz.SaveDataView();
+                            dataViewManager.SaveDataView();
                     }
                 }
             }
@@ -246,7 +246,7 @@ namespace PelvaTor
         {
             base.RBMethod();
 
-            TzPartyDVManager manager = (TzPartyDVManager)yz;
+            TzPartyDVManager manager = (TzPartyDVManager)dataViewManager;
 
             if (rb_StandartView.Checked)
             {
@@ -261,7 +261,7 @@ namespace PelvaTor
                     if (manager.DefaultState != TzPartyViewDefaultState.Party)
                         SaveTempDataView();
                     else
-                        yz.SaveDataView();
+                        dataViewManager.SaveDataView();
                 }
             }
             else if (rb_DebtorView.Checked)
@@ -277,7 +277,7 @@ namespace PelvaTor
                     if (manager.DefaultState != TzPartyViewDefaultState.Debtor)
                         SaveTempDataView();
                     else
-                        yz.SaveDataView();
+                        dataViewManager.SaveDataView();
                 }
             }
             else if (rb_CreditorView.Checked)
@@ -293,7 +293,7 @@ namespace PelvaTor
                     if (manager.DefaultState != TzPartyViewDefaultState.Creditor)
                         SaveTempDataView();
                     else
-                        yz.SaveDataView();
+                        dataViewManager.SaveDataView();
                 }
             }
         }
@@ -337,10 +337,10 @@ namespace PelvaTor
         /// </summary>
         private void SaveTempDataView()
         {
-            if (yz.DataView.State != IxtaVik.TzDataViewState.Temp)
-                yz.SaveDataViewByState(IxtaVik.TzDataViewState.Temp);
+            if (dataViewManager.DataView.State != IxtaVik.TzDataViewState.Temp)
+                dataViewManager.SaveDataViewByState(IxtaVik.TzDataViewState.Temp);
             else
-                yz.SaveDataView();
+                dataViewManager.SaveDataView();
         }
 
         /// <summary>
@@ -348,7 +348,7 @@ namespace PelvaTor
         /// </summary>
         void dvmParty_DataViewChanged(object sender, EventArgs e)
         {
-            TzPartyDVManager manager = (TzPartyDVManager)yz;
+            TzPartyDVManager manager = (TzPartyDVManager)dataViewManager;
 
             if (manager.IsHaveCreditorItem.CriteriaField.SingleValue != null && manager.IsHaveDebtorItem.CriteriaField.SingleValue == null)
             {

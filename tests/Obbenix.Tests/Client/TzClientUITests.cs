@@ -283,7 +283,7 @@ namespace Obbenix.Tests.Client
 					Assert.IsType<TzGridPane>(mainForm.DataSplitContainer.Panel1.Controls.Cast<Control>().Single());
 					// die Schaltfläche Party Address (Debitoren und Kreditoren haben auch eine Seite TzPartyNavPane)
 					mainForm.NavigationPane.SelectedButton = mainForm.NavigationPane.Buttons.Cast<UINavigationBarButton>().First(b => b.Items.OfType<TzPartyNavPane>().Any());
-					var parties = (TzDataViewManager)typeof(TzNavPane).GetField("yz", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mainForm.NavigationPane.SelectedItem);
+					var parties = (TzDataViewManager)typeof(TzNavPane).GetField("dataViewManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mainForm.NavigationPane.SelectedItem);
 					Assert.Same(mainForm, parties.Grid.FindForm());
 				});
 				client.Disconnect();
@@ -305,7 +305,7 @@ namespace Obbenix.Tests.Client
 				WithMainWindow(client, mainForm =>
 				{
 					mainForm.NavigationPane.SelectedButton = mainForm.NavigationPane.Buttons.Cast<UINavigationBarButton>().First(b => b.Items.OfType<TzPartyNavPane>().Any());
-					var parties = (TzDataViewManager)typeof(TzNavPane).GetField("yz", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mainForm.NavigationPane.SelectedItem);
+					var parties = (TzDataViewManager)typeof(TzNavPane).GetField("dataViewManager", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mainForm.NavigationPane.SelectedItem);
 					Assert.True(parties.Grid.RowsCount >= 2);
 					var rows = (TzToolStripStatusItem)typeof(TzClientUI).GetField("sbi_Rows", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(mainForm);
 					Assert.Equal(parties.Grid.RowsCount.ToString(), rows.Value);

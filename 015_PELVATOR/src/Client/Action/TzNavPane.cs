@@ -14,7 +14,7 @@ namespace PelvaTor
 
 	/// <summary>
 	/// Seite (Navigationsbereich) des Hauptfensters TzClientUI: ihr Bereich links (m_Panel) mit Auswahlknöpfen und
-	/// Verknüpfungen, ihre Daten rechts im Datenbereich (meist über einen TzDataViewManager, yz). Sie ist zugänglich,
+	/// Verknüpfungen, ihre Daten rechts im Datenbereich (meist über einen TzDataViewManager, dataViewManager). Sie ist zugänglich,
 	/// wenn ihre Lizenzposition lizenziert und ihr Rechtebereich dem Benutzer erlaubt ist; solange sie gewählt ist,
 	/// folgt sie dem Wechsel von Mandant, Geschäftsjahr und MWST-Periode.
 	/// </summary>
@@ -33,7 +33,7 @@ namespace PelvaTor
 		protected Enum accessArea;
 		protected TzHelpTopic helpID;
 		/// <summary>Der Datenansichts-Manager der Seite (Liste im Datenbereich).</summary>
-		protected TzDataViewManager yz;
+		protected TzDataViewManager dataViewManager;
 		/// <summary>Die Auswahlknöpfe der Seite; ein Wechsel ruft RBMethod.</summary>
 		protected List<TzRadioButton> rbuttons = new List<TzRadioButton>();
 		/// <summary>True, während die Seite nach einem Wechsel von Mandant oder Geschäftsjahr neu liest.</summary>
@@ -89,14 +89,7 @@ namespace PelvaTor
 		}
 		public TzGridPane GridPane
 		{
-			get { return yz == null ? null : yz.GridPane; }
-		}
-		/// <summary>Der Datenansichts-Manager der Seite unter dem Namen, den die Seiten der wiederkehrenden Buchungen
-		/// und Daueraufträge verwenden (derselbe wie yz).</summary>
-		protected TzDataViewManager dataViewManager
-		{
-			get { return yz; }
-			set { yz = value; }
+			get { return dataViewManager == null ? null : dataViewManager.GridPane; }
 		}
 		/// <summary>True: die Seite merkt sich ihre [TzConfigItem]-Eigenschaften (Auswahl) in der Konfiguration.</summary>
 		public virtual bool SaveConfigState
@@ -217,19 +210,19 @@ namespace PelvaTor
 		#endregion
 		#region Data view
 
-		/// <summary>Legt die Datenansicht an (Nachfahre: yz = new ...; dann base) und wählt die Auswahl.</summary>
+		/// <summary>Legt die Datenansicht an (Nachfahre: dataViewManager = new ...; dann base) und wählt die Auswahl.</summary>
 		protected virtual void InitDVManager(TzDVStateEnum initState)
 		{
 		}
 		/// <summary>Baut die Datenansicht ab.</summary>
 		protected virtual void DoneDVManager()
 		{
-			if (yz != null)
+			if (dataViewManager != null)
 			{
 				if (ui != null)
-					ui.DataControlRemove(yz.GridPane, false);
-				yz.Dispose();
-				yz = null;
+					ui.DataControlRemove(dataViewManager.GridPane, false);
+				dataViewManager.Dispose();
+				dataViewManager = null;
 			}
 		}
 		/// <summary>Ein Auswahlknopf hat gewechselt: die Liste nach der Auswahl lesen (Nachfahre).</summary>
@@ -252,7 +245,7 @@ namespace PelvaTor
 		/// <summary>Der Mandant hat gewechselt: die gewählte Auswahl neu lesen.</summary>
 		protected virtual void OnClientChanged()
 		{
-			if (yz != null && rbuttons.Exists(b => b.Checked))
+			if (dataViewManager != null && rbuttons.Exists(b => b.Checked))
 				RBMethod();
 		}
 		protected virtual void OnAfterClientChanged()

@@ -72,22 +72,22 @@ namespace PelvaTor
 
 		protected override void InitDVManager(TzDVStateEnum initState)
 		{			
-			this.yz = new TzReceivablesESRPaymentDVManager(ui, TzDataViewMode.List, initState);
-			this.yz.GridPane.Location = new System.Drawing.Point(0, 0);
-			this.yz.GridPane.Size = Parent.DataPaneSize;
-			this.yz.GridPane.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.yz.DataViewChanged += new System.EventHandler(OnDV_DataViewChanged);
-			Parent.DataControlAdd(this.yz.GridPane);
+			this.dataViewManager = new TzReceivablesESRPaymentDVManager(ui, TzDataViewMode.List, initState);
+			this.dataViewManager.GridPane.Location = new System.Drawing.Point(0, 0);
+			this.dataViewManager.GridPane.Size = Parent.DataPaneSize;
+			this.dataViewManager.GridPane.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.dataViewManager.DataViewChanged += new System.EventHandler(OnDV_DataViewChanged);
+			Parent.DataControlAdd(this.dataViewManager.GridPane);
 		}
 
 		protected override void DoneDVManager()
 		{
-			if (this.yz != null)
+			if (this.dataViewManager != null)
 			{
-				this.Parent.DataControlRemove(this.yz.GridPane, false);
-				this.yz.DataViewChanged -= new System.EventHandler(this.OnDV_DataViewChanged);
-				this.yz.Dispose();
-				this.yz = null;
+				this.Parent.DataControlRemove(this.dataViewManager.GridPane, false);
+				this.dataViewManager.DataViewChanged -= new System.EventHandler(this.OnDV_DataViewChanged);
+				this.dataViewManager.Dispose();
+				this.dataViewManager = null;
 			}
 		}
 

@@ -154,50 +154,50 @@ namespace PelvaTor
 			if (this.rb_NotConfirmedPaymentRuns.Checked)
 			{
 				this.Parent.SelectedLink = this.notConfirmedPaymentRuns;
-				if (this.yz == null)
+				if (this.dataViewManager == null)
 				{
 					this.InitDVManager(TzDVStateEnum.PaymentRunNotConfirmed);
 				}
 				else
 				{
-					(this.enumItem == TzDataViewEnum.PaymentRuns ? this.yz.DataView[TzReceivablesPaymentRunDataView.NotConfirmed] : this.yz.DataView[TzPayablesPaymentRunDataView.NotConfirmed]).CriteriaField.SingleValue = false;
+					(this.enumItem == TzDataViewEnum.PaymentRuns ? this.dataViewManager.DataView[TzReceivablesPaymentRunDataView.NotConfirmed] : this.dataViewManager.DataView[TzPayablesPaymentRunDataView.NotConfirmed]).CriteriaField.SingleValue = false;
 
 					if (this.afterClientChanged)
 					{
-						this.yz.GetDataView();
+						this.dataViewManager.GetDataView();
 					}
 					else
 					{
-						this.yz.SaveDataViewByState(TzDataViewState.Paiment);
+						this.dataViewManager.SaveDataViewByState(TzDataViewState.Paiment);
 					}
 				}
 			}
 			else if (this.rb_AllPaymentRuns.Checked)
 			{
 				this.Parent.SelectedLink = this.allPaymentRuns;
-				if (this.yz == null)
+				if (this.dataViewManager == null)
 				{
 					this.InitDVManager(TzDVStateEnum.PaymentRunAll);
 				}
 				else
 				{
-					TzDataViewItem DataViewScaRunsPayments = (this.enumItem == TzDataViewEnum.PaymentRuns ? this.yz.DataView[TzReceivablesPaymentRunDataView.NotConfirmed] : this.yz.DataView[TzPayablesPaymentRunDataView.NotConfirmed]);
+					TzDataViewItem DataViewScaRunsPayments = (this.enumItem == TzDataViewEnum.PaymentRuns ? this.dataViewManager.DataView[TzReceivablesPaymentRunDataView.NotConfirmed] : this.dataViewManager.DataView[TzPayablesPaymentRunDataView.NotConfirmed]);
 					if (!this.isDVchanging)
 					{
 						DataViewScaRunsPayments.CriteriaField.SingleValue = null;
 					}
-					DataViewScaRunsPayments = (this.enumItem == TzDataViewEnum.PaymentRuns ? this.yz.DataView[TzReceivablesPaymentRunDataView.ID] : this.yz.DataView[TzPayablesPaymentRunDataView.ID]);
+					DataViewScaRunsPayments = (this.enumItem == TzDataViewEnum.PaymentRuns ? this.dataViewManager.DataView[TzReceivablesPaymentRunDataView.ID] : this.dataViewManager.DataView[TzPayablesPaymentRunDataView.ID]);
 					DataViewScaRunsPayments.CriteriaField.SingleValue = null;
 					DataViewScaRunsPayments.CriteriaField.FirstValue = "</</<";
 					DataViewScaRunsPayments.CriteriaField.LastValue = ">/>/>";
 
 					if (this.afterClientChanged)
 					{
-						this.yz.GetDataView();
+						this.dataViewManager.GetDataView();
 					}
 					else
 					{
-						this.yz.SaveDataViewByState(TzDataViewState.List);
+						this.dataViewManager.SaveDataViewByState(TzDataViewState.List);
 					}
 				}
 			}
@@ -230,43 +230,43 @@ namespace PelvaTor
 			switch (enumItem)
 			{
 				case TzDataViewEnum.PaymentRuns:
-					this.yz = new TzReceivablesPaymentRunDVManager(ui, TzDataViewMode.List, initState);
+					this.dataViewManager = new TzReceivablesPaymentRunDVManager(ui, TzDataViewMode.List, initState);
 					break;
 
 				case TzDataViewEnum.PayablesPaymentRuns:
-					this.yz = new TzPayablesPaymentRunDVManager(ui, TzDataViewMode.List, initState);
+					this.dataViewManager = new TzPayablesPaymentRunDVManager(ui, TzDataViewMode.List, initState);
 					break;
 
 				default:
 					throw new Exception("Wrong enum");
 			}
 
-			this.yz.GridPane.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.yz.GridPane.Location = new System.Drawing.Point(0, 0);
-			this.yz.GridPane.Size = Parent.DataPaneSize;
-			this.yz.DataViewChanged += new System.EventHandler(OnDV_DataViewChanged);
-			Parent.DataControlAdd(this.yz.GridPane);
+			this.dataViewManager.GridPane.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.dataViewManager.GridPane.Location = new System.Drawing.Point(0, 0);
+			this.dataViewManager.GridPane.Size = Parent.DataPaneSize;
+			this.dataViewManager.DataViewChanged += new System.EventHandler(OnDV_DataViewChanged);
+			Parent.DataControlAdd(this.dataViewManager.GridPane);
 			base.InitDVManager(initState);
 		}
 
 		protected override void DoneDVManager()
 		{
 			base.DoneDVManager();
-			if (this.yz != null)
+			if (this.dataViewManager != null)
 			{
 				switch (enumItem)
 				{
 					case TzDataViewEnum.PaymentRuns:
 					case TzDataViewEnum.PayablesPaymentRuns:
-						this.Parent.DataControlRemove(this.yz.GridPane, false);
+						this.Parent.DataControlRemove(this.dataViewManager.GridPane, false);
 						break;
 
 					default:
 						throw new Exception("Wrong enum");
 				}
-				this.yz.DataViewChanged -= new System.EventHandler(this.OnDV_DataViewChanged);
-				this.yz.Dispose();
-				this.yz = null;
+				this.dataViewManager.DataViewChanged -= new System.EventHandler(this.OnDV_DataViewChanged);
+				this.dataViewManager.Dispose();
+				this.dataViewManager = null;
 			}
 		}
 
@@ -283,7 +283,7 @@ namespace PelvaTor
 		private void OnDV_DataViewChanged(object sender, EventArgs e)
 		{
 			this.isDVchanging = true;
-			if (((TzPaymentRunDVManager)this.yz).IsConfirmed)
+			if (((TzPaymentRunDVManager)this.dataViewManager).IsConfirmed)
 			{
 				this.rb_NotConfirmedPaymentRuns.Checked = true;
 			}

@@ -73,13 +73,13 @@ namespace PelvaTor.Action.ChartOfAccounts
 		{
 			base.InitMode();
 
-			this.yz = new TzCOATreeViewDVManager();
+			this.dataViewManager = new TzCOATreeViewDVManager();
 			this.coaTreeView = new TzCOATreeView();
 			this.coaTreeView.Location = new Point(0, 0);
 			this.coaTreeView.Size = this.ui.DataPaneSize;
 			this.coaTreeView.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.coaTreeView.UI = this.ui;
-			this.coaTreeView.DataViewManager = this.yz;
+			this.coaTreeView.DataViewManager = this.dataViewManager;
 			this.panel.Controls.Add(this.coaTreeView.COATree);
 
 			TzClient.UserConfig.COAModeSettings.COATreeViewSettings.Load(this.coaTreeView);
@@ -121,10 +121,10 @@ namespace PelvaTor.Action.ChartOfAccounts
 				this.coaTreeView = null;
 			}
 
-			if(yz != null)
+			if(dataViewManager != null)
 			{
-				yz.Dispose();
-				yz = null;
+				dataViewManager.Dispose();
+				dataViewManager = null;
 			}
     	}
 

@@ -21,7 +21,7 @@ namespace PelvaTor.Action
         TzToolStripButton tb_EInvoice = null;
         ToolStripSeparator sep_EInvoice = null;
 
-        public new TzGridPane GridPane { get { return yz.GridPane; } }
+        public new TzGridPane GridPane { get { return dataViewManager.GridPane; } }
         public override bool SaveConfigState { get { return true; } }
 
         TzRadioButton rb_NoInvoices = null;
@@ -238,24 +238,24 @@ namespace PelvaTor.Action
         protected override void OnClientChanged()
         {
             base.OnClientChanged();
-            if (yz != null)
+            if (dataViewManager != null)
             {
                 if (rb_OpenInvoices.Checked)
                 {
                     switch (enumItem)
                     {
                         case TzDataViewEnum.ReceivablesInvoice:
-                            yz.DataView[TzReceivablesInvoiceDataView.InitialSelectionCriterion].CriteriaField.SingleValue = true;
+                            dataViewManager.DataView[TzReceivablesInvoiceDataView.InitialSelectionCriterion].CriteriaField.SingleValue = true;
                             break;
                         case TzDataViewEnum.PayablesInvoice:
-                            yz.DataView[TzPayablesInvoiceDataView.InitialSelectionCriterion].CriteriaField.SingleValue = true;
+                            dataViewManager.DataView[TzPayablesInvoiceDataView.InitialSelectionCriterion].CriteriaField.SingleValue = true;
                             break;
                         default:
                             throw new Exception("Wrong enum");
                     }
                 }
 
-                yz.InitDVState();
+                dataViewManager.InitDVState();
 
             }
 
@@ -305,38 +305,38 @@ namespace PelvaTor.Action
             else if (rb_OpenInvoices.Checked)
             {
                 Parent.SelectedLink = openInvoices;
-                if (yz == null)
+                if (dataViewManager == null)
                 {
                     InitDVManager(TzDVStateEnum.Window);
                 }
                 else
                 {
-                    if (yz.DataView.State != TzDataViewState.Window)
+                    if (dataViewManager.DataView.State != TzDataViewState.Window)
                     {
-                        if (!lockerNaUserDef.Locked || yz.DataView.State != TzDataViewState.UserDef)
+                        if (!lockerNaUserDef.Locked || dataViewManager.DataView.State != TzDataViewState.UserDef)
                         {
-                            yz.DataView.ResetCriteria();
+                            dataViewManager.DataView.ResetCriteria();
                         }
                     }
-                    TzDataViewItem dvi = (enumItem == TzDataViewEnum.ReceivablesInvoice) ? yz.DataView[TzReceivablesInvoiceDataView.TransactionTypeCriterion] : yz.DataView[TzPayablesInvoiceDataView.TransactionTypeCriterion];
+                    TzDataViewItem dvi = (enumItem == TzDataViewEnum.ReceivablesInvoice) ? dataViewManager.DataView[TzReceivablesInvoiceDataView.TransactionTypeCriterion] : dataViewManager.DataView[TzPayablesInvoiceDataView.TransactionTypeCriterion];
                     dvi.CriteriaField.SingleValue = null;
                     dvi.CriteriaField.FirstValue = null;
                     dvi.CriteriaField.LastValue = ">/>/>";
-                    dvi = (enumItem == TzDataViewEnum.ReceivablesInvoice) ? yz.DataView[TzReceivablesInvoiceDataView.InitialSelectionCriterion] : yz.DataView[TzPayablesInvoiceDataView.InitialSelectionCriterion];
+                    dvi = (enumItem == TzDataViewEnum.ReceivablesInvoice) ? dataViewManager.DataView[TzReceivablesInvoiceDataView.InitialSelectionCriterion] : dataViewManager.DataView[TzPayablesInvoiceDataView.InitialSelectionCriterion];
                     dvi.CriteriaField.SingleValue = true;
 
                     if (afterClientChanged)
-                        yz.GetDataView();
+                        dataViewManager.GetDataView();
                     else
                     {
-                        if (yz.DataView.State != TzDataViewState.Window
-                            && (!lockerNaUserDef.Locked || yz.DataView.State != TzDataViewState.UserDef))
+                        if (dataViewManager.DataView.State != TzDataViewState.Window
+                            && (!lockerNaUserDef.Locked || dataViewManager.DataView.State != TzDataViewState.UserDef))
                         {
-                            yz.SaveDataViewByState(TzDataViewState.Window);
+                            dataViewManager.SaveDataViewByState(TzDataViewState.Window);
                         }
                         else
                         {
-                            yz.SaveDataView();
+                            dataViewManager.SaveDataView();
                         }
                     }
                 }
@@ -344,38 +344,38 @@ namespace PelvaTor.Action
             else if (rb_AllInvoices.Checked)
             {
                 Parent.SelectedLink = allInvoices;
-                if (yz == null)
+                if (dataViewManager == null)
                 {
                     InitDVManager(TzDVStateEnum.Last);
                 }
                 else
                 {
-                    if (yz.DataView.State != TzDataViewState.Window)
+                    if (dataViewManager.DataView.State != TzDataViewState.Window)
                     {
-                        if (!lockerNaUserDef.Locked || yz.DataView.State != TzDataViewState.UserDef)
+                        if (!lockerNaUserDef.Locked || dataViewManager.DataView.State != TzDataViewState.UserDef)
                         {
-                            yz.DataView.ResetCriteria();
+                            dataViewManager.DataView.ResetCriteria();
                         }
                     }
-                    TzDataViewItem dvi = (enumItem == TzDataViewEnum.ReceivablesInvoice) ? yz.DataView[TzReceivablesInvoiceDataView.TransactionTypeCriterion] : yz.DataView[TzPayablesInvoiceDataView.TransactionTypeCriterion];
+                    TzDataViewItem dvi = (enumItem == TzDataViewEnum.ReceivablesInvoice) ? dataViewManager.DataView[TzReceivablesInvoiceDataView.TransactionTypeCriterion] : dataViewManager.DataView[TzPayablesInvoiceDataView.TransactionTypeCriterion];
                     dvi.CriteriaField.SingleValue = null;
                     dvi.CriteriaField.FirstValue = "</</<";
                     dvi.CriteriaField.LastValue = ">/>/>";
-                    dvi = (enumItem == TzDataViewEnum.ReceivablesInvoice) ? yz.DataView[TzReceivablesInvoiceDataView.InitialSelectionCriterion] : yz.DataView[TzPayablesInvoiceDataView.InitialSelectionCriterion];
+                    dvi = (enumItem == TzDataViewEnum.ReceivablesInvoice) ? dataViewManager.DataView[TzReceivablesInvoiceDataView.InitialSelectionCriterion] : dataViewManager.DataView[TzPayablesInvoiceDataView.InitialSelectionCriterion];
                     dvi.CriteriaField.SingleValue = null;
 
                     if (afterClientChanged)
-                        yz.GetDataView();
+                        dataViewManager.GetDataView();
                     else
                     {
-                        if (yz.DataView.State != TzDataViewState.Window
-                            && (!lockerNaUserDef.Locked || yz.DataView.State != TzDataViewState.UserDef))
+                        if (dataViewManager.DataView.State != TzDataViewState.Window
+                            && (!lockerNaUserDef.Locked || dataViewManager.DataView.State != TzDataViewState.UserDef))
                         {
-                            yz.SaveDataViewByState(TzDataViewState.Window);
+                            dataViewManager.SaveDataViewByState(TzDataViewState.Window);
                         }
                         else
                         {
-                            yz.SaveDataView();
+                            dataViewManager.SaveDataView();
                         }
                     }
                 }
@@ -409,24 +409,24 @@ namespace PelvaTor.Action
             switch (enumItem)
             {
                 case TzDataViewEnum.ReceivablesInvoice:
-                    yz = new TzReceivablesInvoiceDVManager(Parent, TzDataViewMode.List, initState, true);
+                    dataViewManager = new TzReceivablesInvoiceDVManager(Parent, TzDataViewMode.List, initState, true);
                     break;
                 case TzDataViewEnum.PayablesInvoice:
-                    yz = new TzPayablesInvoiceDVManager(Parent, TzDataViewMode.List, initState, true);
+                    dataViewManager = new TzPayablesInvoiceDVManager(Parent, TzDataViewMode.List, initState, true);
                     break;
                 default:
                     throw new Exception("Wrong enum");
             }
 
-            yz.GridPane.Dock = DockStyle.Fill;
-            yz.GridPane.Location = new Point(0, 0);
-            yz.GridPane.Size = Parent.DataPaneSize;
+            dataViewManager.GridPane.Dock = DockStyle.Fill;
+            dataViewManager.GridPane.Location = new Point(0, 0);
+            dataViewManager.GridPane.Size = Parent.DataPaneSize;
 
-            ((TzInvoiceDVManager)yz).summaryBox = summaryBox;
+            ((TzInvoiceDVManager)dataViewManager).summaryBox = summaryBox;
 
-            yz.DataViewChanged += dvmInvoice_DataViewChanged;
-            Parent.DataControlAdd(yz.GridPane);
-            summaryBox.Grid = (TzGrid)yz.Grid;
+            dataViewManager.DataViewChanged += dvmInvoice_DataViewChanged;
+            Parent.DataControlAdd(dataViewManager.GridPane);
+            summaryBox.Grid = (TzGrid)dataViewManager.Grid;
             summaryBox.AddColumn("totalAmount");
             summaryBox.AddColumn("balance");
             summaryBox.AddColumn("notConfirmedBalance");
@@ -445,22 +445,22 @@ namespace PelvaTor.Action
                 summaryBox.ClearColumns();
             }
 
-            if (yz != null)
+            if (dataViewManager != null)
             {
                 switch (enumItem)
                 {
                     case TzDataViewEnum.ReceivablesInvoice:
                     case TzDataViewEnum.PayablesInvoice:
-                        Parent.DataControlRemove(yz.GridPane, false);
+                        Parent.DataControlRemove(dataViewManager.GridPane, false);
                         break;
                     default:
                         throw new Exception("Wrong enum");
                 }
 
-                ((TzInvoiceDVManager)yz).summaryBox = null;
-                yz.DataViewChanged -= dvmInvoice_DataViewChanged;
-                yz.Dispose();
-                yz = null;
+                ((TzInvoiceDVManager)dataViewManager).summaryBox = null;
+                dataViewManager.DataViewChanged -= dvmInvoice_DataViewChanged;
+                dataViewManager.Dispose();
+                dataViewManager = null;
             }
         }
 
@@ -569,7 +569,7 @@ namespace PelvaTor.Action
 
         private void dvmInvoice_DataViewChanged(object sender, EventArgs e)
         {
-            object value = (enumItem == TzDataViewEnum.ReceivablesInvoice) ? yz.DataView[TzReceivablesInvoiceDataView.InitialSelectionCriterion].CriteriaField.SingleValue : yz.DataView[TzPayablesInvoiceDataView.InitialSelectionCriterion].CriteriaField.SingleValue;
+            object value = (enumItem == TzDataViewEnum.ReceivablesInvoice) ? dataViewManager.DataView[TzReceivablesInvoiceDataView.InitialSelectionCriterion].CriteriaField.SingleValue : dataViewManager.DataView[TzPayablesInvoiceDataView.InitialSelectionCriterion].CriteriaField.SingleValue;
 
             lockerNaUserDef.Lock();
             if (value != null && ((System.Boolean)value))

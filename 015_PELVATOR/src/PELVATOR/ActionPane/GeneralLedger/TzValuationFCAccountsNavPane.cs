@@ -118,7 +118,7 @@ namespace PelvaTor.Action.GeneralLedger
 			toolbar.Items.Add(btn_Valuate);
 			Parent.AddBar(toolbar);
 
-			yz = new TzValuationDVManager();
+			dataViewManager = new TzValuationDVManager();
 			GetValuationAccounts(true);
 
 			locker.Unlock();
@@ -135,10 +135,10 @@ namespace PelvaTor.Action.GeneralLedger
 			Parent.DataControlRemove(Grid, false);
 			Grid.RowsCountChanged -= new EventHandler(Grid_RowsCountChanged);
 
-			if (yz != null)
+			if (dataViewManager != null)
 			{
-				yz.Dispose();
-				yz = null;
+				dataViewManager.Dispose();
+				dataViewManager = null;
 			}
 
 			Parent.RemoveBar(toolbar);

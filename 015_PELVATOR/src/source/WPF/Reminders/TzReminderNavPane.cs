@@ -41,13 +41,13 @@ namespace PelvaTor
 
         protected override void InitDVManager(TzDVStateEnum initState)
         {
-            this.yz = new TzReminderDVManager(this.ui, TzDataViewMode.EDIT);
-            this.yz.GridPane.Location = new Point(0, 0);
-            this.yz.GridPane.Size = this.Parent.DataPaneSize;
-            this.yz.GridPane.Dock = DockStyle.Fill;
-            this.yz.DataViewChanged += new EventHandler(this.dvmReminder_DataViewChanged);
-            this.dvmReminder_DataViewChanged(this.yz, EventArgs.Empty);
-            this.Parent.DataControlAdd(this.yz.GridPane);
+            this.dataViewManager = new TzReminderDVManager(this.ui, TzDataViewMode.EDIT);
+            this.dataViewManager.GridPane.Location = new Point(0, 0);
+            this.dataViewManager.GridPane.Size = this.Parent.DataPaneSize;
+            this.dataViewManager.GridPane.Dock = DockStyle.Fill;
+            this.dataViewManager.DataViewChanged += new EventHandler(this.dvmReminder_DataViewChanged);
+            this.dvmReminder_DataViewChanged(this.dataViewManager, EventArgs.Empty);
+            this.Parent.DataControlAdd(this.dataViewManager.GridPane);
             base.InitDVManager(initState);
         }
 
@@ -67,12 +67,12 @@ namespace PelvaTor
 
         protected override void DoneMode()
         {
-            if (this.yz != null)
+            if (this.dataViewManager != null)
             {
                 this.Parent.RemoveBar(this.toolbar);
-                this.Parent.DataControlRemove(this.yz.GridPane, false);
-                this.yz.Dispose();
-                this.yz = null;
+                this.Parent.DataControlRemove(this.dataViewManager.GridPane, false);
+                this.dataViewManager.Dispose();
+                this.dataViewManager = null;
             }
             base.DoneMode();
         }
@@ -93,13 +93,13 @@ namespace PelvaTor
         {
             base.RBMethod();
             
-            TzDataViewItem refReportedItem = this.yz.DataView[TzReminderDataView.ReminderReported];
+            TzDataViewItem refReportedItem = this.dataViewManager.DataView[TzReminderDataView.ReminderReported];
             refReportedItem.CriteriaField.FirstValue = null;
             refReportedItem.CriteriaField.LastValue = null;
             refReportedItem.CriteriaField.SingleValue = null;
 
-            TzDataViewItem maxReminderLevelItem = this.yz.DataView[TzReminderDataView.ReminderLevelMax];
-            TzDataViewItem refNumberItem = this.yz.DataView[TzReminderDataView.ReferenceNumber];
+            TzDataViewItem maxReminderLevelItem = this.dataViewManager.DataView[TzReminderDataView.ReminderLevelMax];
+            TzDataViewItem refNumberItem = this.dataViewManager.DataView[TzReminderDataView.ReferenceNumber];
             
             maxReminderLevelItem.CriteriaField.FirstValue = null;
             maxReminderLevelItem.CriteriaField.LastValue = null;
@@ -114,11 +114,11 @@ namespace PelvaTor
                 
                 if (this.afterClientChanged)
                 {
-                    this.yz.GetDataView(false);
+                    this.dataViewManager.GetDataView(false);
                     return;
                 }
                 
-                this.yz.SaveDataViewByState(TzDataViewState.DVE_READ_CONFIRMED);
+                this.dataViewManager.SaveDataViewByState(TzDataViewState.DVE_READ_CONFIRMED);
             }
             else if (rb_Printed.Checked)
             {
@@ -129,16 +129,16 @@ namespace PelvaTor
                 
                 if (afterClientChanged)
                 {
-                    yz.GetDataView(false);
+                    dataViewManager.GetDataView(false);
                 }
                 else
                 {
-                    if (yz.DataView.State == TzDataViewState.DVE_READ_CONFIRMED)
-                        yz.SaveDataViewByState(TzDataViewState.DVE_READ350400);
-                    else if (yz.DataView.State != TzDataViewState.DVE_READ_MASTERBASE)
-                        yz.SaveDataView();
+                    if (dataViewManager.DataView.State == TzDataViewState.DVE_READ_CONFIRMED)
+                        dataViewManager.SaveDataViewByState(TzDataViewState.DVE_READ350400);
+                    else if (dataViewManager.DataView.State != TzDataViewState.DVE_READ_MASTERBASE)
+                        dataViewManager.SaveDataView();
                     else
-                        yz.SaveDataViewByState(TzDataViewState.DVE_READ350400);
+                        dataViewManager.SaveDataViewByState(TzDataViewState.DVE_READ350400);
                 }
             }
             else if (rb_MaxReminderLevel.Checked)
@@ -150,16 +150,16 @@ namespace PelvaTor
                 
                 if (afterClientChanged)
                 {
-                    yz.GetDataView(false);
+                    dataViewManager.GetDataView(false);
                 }
                 else
                 {
-                    if (yz.DataView.State == TzDataViewState.DVE_READ_CONFIRMED)
-                        yz.SaveDataViewByState(TzDataViewState.DVE_READ350400);
-                    else if (yz.DataView.State != TzDataViewState.DVE_READ_MASTERBASE)
-                        yz.SaveDataView();
+                    if (dataViewManager.DataView.State == TzDataViewState.DVE_READ_CONFIRMED)
+                        dataViewManager.SaveDataViewByState(TzDataViewState.DVE_READ350400);
+                    else if (dataViewManager.DataView.State != TzDataViewState.DVE_READ_MASTERBASE)
+                        dataViewManager.SaveDataView();
                     else
-                        yz.SaveDataViewByState(TzDataViewState.DVE_READ350400);
+                        dataViewManager.SaveDataViewByState(TzDataViewState.DVE_READ350400);
                 }
             }
             else if (rb_All.Checked)
@@ -171,14 +171,14 @@ namespace PelvaTor
                 
                 if (afterClientChanged)
                 {
-                    yz.GetDataView(false);
+                    dataViewManager.GetDataView(false);
                 }
                 else
                 {
-                    if (yz.DataView.State == TzDataViewState.DVE_READ_CONFIRMED)
-                        yz.SaveDataViewByState(TzDataViewState.DVE_READ_MASTERBASE);
+                    if (dataViewManager.DataView.State == TzDataViewState.DVE_READ_CONFIRMED)
+                        dataViewManager.SaveDataViewByState(TzDataViewState.DVE_READ_MASTERBASE);
                     else
-                        yz.SaveDataView();
+                        dataViewManager.SaveDataView();
                 }
             }
         }
@@ -244,14 +244,14 @@ namespace PelvaTor
 
         private void dvmReminder_DataViewChanged(object sender, EventArgs e)
         {
-            if (yz.DataView.State == TzDataViewState.DVE_READ_CONFIRMED)
+            if (dataViewManager.DataView.State == TzDataViewState.DVE_READ_CONFIRMED)
             {
                 rb_NotPrinted.Checked = true;
                 return;
             }
             
-            object refReported = yz.DataView[TzReminderDataView.ReminderReported].CriteriaField.SingleValue;
-            object isMaxLevel = yz.DataView[TzReminderDataView.ReminderLevelMax].CriteriaField.SingleValue;
+            object refReported = dataViewManager.DataView[TzReminderDataView.ReminderReported].CriteriaField.SingleValue;
+            object isMaxLevel = dataViewManager.DataView[TzReminderDataView.ReminderLevelMax].CriteriaField.SingleValue;
             
             if (refReported != null && (bool) refReported)
                 rb_Printed.Checked = true;

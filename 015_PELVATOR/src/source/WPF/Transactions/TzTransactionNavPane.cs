@@ -84,40 +84,40 @@ namespace PelvaTor
 
             if (this.rb_No.Checked)
             {
-                if (this.yz != null)
+                if (this.dataViewManager != null)
                     DoneDVManager();
             }
             else if (this.rb_Last.Checked)
             {
-                if (this.yz == null)
+                if (this.dataViewManager == null)
                 {
                     this.InitDVManager(TzDVStateEnum.DATE);
                 }
-                else if (this.yz.DataView.State != TzDataViewState.DVE_READ_CONFIRMED)
+                else if (this.dataViewManager.DataView.State != TzDataViewState.DVE_READ_CONFIRMED)
                 {
                     if (this.afterClientChanged)
-                        this.yz.GetDataView(false);
+                        this.dataViewManager.GetDataView(false);
                     else
-                        this.yz.SaveDataViewByState(TzDataViewState.DVE_READ_CONFIRMED);
+                        this.dataViewManager.SaveDataViewByState(TzDataViewState.DVE_READ_CONFIRMED);
                 }
             }
             else if (this.rb_Standart.Checked)
             {
-                if (this.yz == null)
+                if (this.dataViewManager == null)
                     this.InitDVManager(TzDVStateEnum.ALLDATA);
-                else if (this.yz.DataView.State == TzDataViewState.DVE_READ_CONFIRMED)
+                else if (this.dataViewManager.DataView.State == TzDataViewState.DVE_READ_CONFIRMED)
                 {
                     if (this.afterClientChanged)
-                        this.yz.GetDataView(false);
+                        this.dataViewManager.GetDataView(false);
                     else
-                        this.yz.SaveDataViewByState(TzDataViewState.DVE_READ350400);
+                        this.dataViewManager.SaveDataViewByState(TzDataViewState.DVE_READ350400);
                 }
             }
         }
 
         protected virtual void OnDV_DataViewChanged(object sender, EventArgs e)
         {
-            if (yz.DataView.State == TzDataViewState.DVE_READ_CONFIRMED)
+            if (dataViewManager.DataView.State == TzDataViewState.DVE_READ_CONFIRMED)
                 rb_Last.Checked = true;
             else
                 rb_Standart.Checked = true;

@@ -125,7 +125,7 @@ namespace PelvaTor
 
 			base.InitMode();
 
-			if (yz == null)
+			if (dataViewManager == null)
 				InitDVManager(TzDVStateEnum.Show);
 
 			rb_PendingPaymentOrders.Checked = true;
@@ -179,8 +179,8 @@ namespace PelvaTor
 			base.RBMethod();
 
 			TzDataViewItem dvItem = (enumItem == TzDataViewEnum.TzReceivablesPaymentOrderDataView) ?
-				yz.DataView[TzReceivablesPaymentOrderDataView.tzExportDetailDataView] : 
-				yz.DataView[TzPayablesPaymentOrderDataView.tzExportDetailDataView];
+				dataViewManager.DataView[TzReceivablesPaymentOrderDataView.tzExportDetailDataView] : 
+				dataViewManager.DataView[TzPayablesPaymentOrderDataView.tzExportDetailDataView];
 
 			if (rb_PendingPaymentOrders.Checked)
 			{
@@ -188,34 +188,34 @@ namespace PelvaTor
 				dvItem.CriteriaField.SingleValue = 1;
 
 				if (afterClientChanged)
-					yz.GetDataView(false); // Without Requery while ClientChanged
+					dataViewManager.GetDataView(false); // Without Requery while ClientChanged
 				else
-					yz.SaveDataViewByState(TzDataViewState.PendingPaymentOrderState);
+					dataViewManager.SaveDataViewByState(TzDataViewState.PendingPaymentOrderState);
 			}
 			else if (rb_AllPaymentOrders.Checked)
 			{
 				Parent.SelectedLink = allPaymentOrders;
-				if (yz == null)
+				if (dataViewManager == null)
 				{
 					InitDVManager(TzDVStateEnum.Hidden);
 				}
 				else
 				{
                     TzDataViewItem allDataViewPPOs = (enumItem == TzDataViewEnum.TzReceivablesPaymentOrderDataView) ?
-					yz.DataView[TzReceivablesPaymentOrderDataView.tzAllReceivablesPaymentOrder] : 
-					yz.DataView[TzPayablesPaymentOrderDataView.tzAllPayablesPaymentOrder];
+					dataViewManager.DataView[TzReceivablesPaymentOrderDataView.tzAllReceivablesPaymentOrder] : 
+					dataViewManager.DataView[TzPayablesPaymentOrderDataView.tzAllPayablesPaymentOrder];
 
 					allDataViewPPOs.CriteriaField.SingleValue = null;
 					allDataViewPPOs.CriteriaField.FirstValue = "</</<";
 					allDataViewPPOs.CriteriaField.LastValue = ">/>/>";
 
 					if (afterClientChanged)
-						yz.GetDataView(false); // Without Requery while ClientChanged
+						dataViewManager.GetDataView(false); // Without Requery while ClientChanged
 					else
-						if (yz.DataView.State == TzDataViewState.PendingPaymentOrderState)
-							yz.SaveDataViewByState(TzDataViewState.AllPaymentOrderState);
+						if (dataViewManager.DataView.State == TzDataViewState.PendingPaymentOrderState)
+							dataViewManager.SaveDataViewByState(TzDataViewState.AllPaymentOrderState);
 						else
-							yz.SaveDataView();
+							dataViewManager.SaveDataView();
 				}
 			}
 		}
@@ -225,21 +225,21 @@ namespace PelvaTor
 			switch (enumItem)
 			{
 				case TzDataViewEnum.TzReceivablesPaymentOrderDataView:
-					yz = new TzReceivablesPaymentOrderDVManager(ui, TzDataViewMode.T1_Single, initState);
+					dataViewManager = new TzReceivablesPaymentOrderDVManager(ui, TzDataViewMode.T1_Single, initState);
 					break;
 				case TzDataViewEnum.TzPayablesPaymentOrderDataView:
-					yz = new TzPayablesPaymentOrderDVManager(ui, TzDataViewMode.T1_Single, initState);
+					dataViewManager = new TzPayablesPaymentOrderDVManager(ui, TzDataViewMode.T1_Single, initState);
 					break;
 				default:
 					throw new Exception("Wrong enum");
 			}
 			
-			yz.GridPane.Dock = DockStyle.Fill;
-			yz.GridPane.Location = new Point(0, 0);
-			yz.GridPane.Size = Parent.DataPaneSize;
-			yz.DataViewChanged += new EventHandler(OnDV_DataViewChanged);
+			dataViewManager.GridPane.Dock = DockStyle.Fill;
+			dataViewManager.GridPane.Location = new Point(0, 0);
+			dataViewManager.GridPane.Size = Parent.DataPaneSize;
+			dataViewManager.DataViewChanged += new EventHandler(OnDV_DataViewChanged);
 
-			Parent.DataControlAdd(yz.GridPane);
+			Parent.DataControlAdd(dataViewManager.GridPane);
 
 			base.InitDVManager(initState);
 		}
@@ -248,20 +248,20 @@ namespace PelvaTor
 		{
 			base.DoneDVManager();
 
-			if (yz != null)
+			if (dataViewManager != null)
 			{
 				switch (enumItem)
 				{
 					case TzDataViewEnum.TzReceivablesPaymentOrderDataView:
 					case TzDataViewEnum.TzPayablesPaymentOrderDataView:
-						Parent.DataControlRemove(yz.GridPane, false);
+						Parent.DataControlRemove(dataViewManager.GridPane, false);
 						break;
 					default:
 						throw new Exception("Wrong enum");
 				}
 
-				yz.DataViewChanged -= new EventHandler(OnDV_DataViewChanged);
-				yz.Dispose(); yz = null;
+				dataViewManager.DataViewChanged -= new EventHandler(OnDV_DataViewChanged);
+				dataViewManager.Dispose(); dataViewManager = null;
 			}
 		}
 
@@ -294,23 +294,23 @@ namespace PelvaTor
 
 		private void GeneratePaymentOrder(TzPaymentOrderType paymentOrderType)
 		{
-			if (yz != null)
+			if (dataViewManager != null)
 			{
-				((TzPaymentOrderDVManager) yz).GeneratePaymentOrder(paymentOrderType);
+				((TzPaymentOrderDVManager) dataViewManager).GeneratePaymentOrder(paymentOrderType);
 			}
 		}
  
 		void OnDV_DataViewChanged(object sender, EventArgs e)
 		{
-			if (yz.DataView.State == TzDataViewState.PendingPaymentOrderState)
+			if (dataViewManager.DataView.State == TzDataViewState.PendingPaymentOrderState)
 			{
 				rb_PendingPaymentOrders.Checked = true;
 			}
 			else
 			{
                 TzDataViewItem ppo_details = (enumItem == TzDataViewEnum.TzReceivablesPaymentOrderDataView) ?
-					yz.DataView[TzReceivablesPaymentOrderDataView.tzExportDetailDataView] : 
-					yz.DataView[TzPayablesPaymentOrderDataView.tzExportDetailDataView];
+					dataViewManager.DataView[TzReceivablesPaymentOrderDataView.tzExportDetailDataView] : 
+					dataViewManager.DataView[TzPayablesPaymentOrderDataView.tzExportDetailDataView];
 
 				ppo_details.CriteriaField.SingleValue = null;
 			}

@@ -145,38 +145,38 @@ namespace PelvaTor
             switch (enumItem)
             {
                 case TzDataViewEnum.ReceivablesManualPaymentDataView:
-                    yz = new TzReceivablesManualPaymentDVManager(ui, TzDataViewMode.NavPane, initState);
+                    dataViewManager = new TzReceivablesManualPaymentDVManager(ui, TzDataViewMode.NavPane, initState);
                     break;
                 case TzDataViewEnum.PayablesManualPaymentDataView:
-                    yz = new TzPayablesManualPaymentDVManager(ui, TzDataViewMode.NavPane, initState);
+                    dataViewManager = new TzPayablesManualPaymentDVManager(ui, TzDataViewMode.NavPane, initState);
                     break;
                 default:
                     throw new Exception("Wrong enum");
             }
-            yz.DataViewChanged += new EventHandler(OnDV_DataViewChanged);
-            yz.GridPane.Location = new Point(0, 0);
-            yz.GridPane.Size = Parent.DataPaneSize;
-            yz.GridPane.Dock = DockStyle.Fill;
+            dataViewManager.DataViewChanged += new EventHandler(OnDV_DataViewChanged);
+            dataViewManager.GridPane.Location = new Point(0, 0);
+            dataViewManager.GridPane.Size = Parent.DataPaneSize;
+            dataViewManager.GridPane.Dock = DockStyle.Fill;
 
-            Parent.DataControlAdd(yz.GridPane);
+            Parent.DataControlAdd(dataViewManager.GridPane);
         }
         protected override void DoneDVManager()
         {
-            if (yz != null)
+            if (dataViewManager != null)
             {
                 switch (enumItem)
                 {
                     case TzDataViewEnum.ReceivablesManualPaymentDataView:
                     case TzDataViewEnum.PayablesManualPaymentDataView:
-                        Parent.DataControlRemove(yz.GridPane, false);
+                        Parent.DataControlRemove(dataViewManager.GridPane, false);
                         break;
                     default:
                         throw new Exception("Wrong enum");
                 }
 
-                yz.DataViewChanged -= new EventHandler(OnDV_DataViewChanged);
-                yz.Dispose();
-                yz = null;
+                dataViewManager.DataViewChanged -= new EventHandler(OnDV_DataViewChanged);
+                dataViewManager.Dispose();
+                dataViewManager = null;
             }
         }
 
@@ -185,7 +185,7 @@ namespace PelvaTor
             if (rb_No.Checked)
             {
                 Parent.SelectedLink = noPayments;
-                if (yz != null)
+                if (dataViewManager != null)
                 {
                     DoneDVManager();
                 }
@@ -193,26 +193,26 @@ namespace PelvaTor
             else if (rb_Last.Checked)
             {
                 Parent.SelectedLink = lastPayments;
-                if (yz == null)
+                if (dataViewManager == null)
                 {
                     InitDVManager(TzDVStateEnum.ItemsByLastPeriod);
                 }
                 else
                 {
-                    if (yz.DataView.State == TzDataViewState.ItemsByLastPeriod)
+                    if (dataViewManager.DataView.State == TzDataViewState.ItemsByLastPeriod)
                     {
                         TzDataViewItem dvi;
                         if (enumItem == TzDataViewEnum.ReceivablesManualPaymentDataView)
-                            dvi = yz.DataView[TzReceivablesManualPaymentDataView.PostingDate];
+                            dvi = dataViewManager.DataView[TzReceivablesManualPaymentDataView.PostingDate];
                         else
-                            dvi = yz.DataView[TzPayablesManualPaymentDataView.PostingDate];
+                            dvi = dataViewManager.DataView[TzPayablesManualPaymentDataView.PostingDate];
                         dvi.CriteriaField.SingleValue = null;
                         dvi.CriteriaField.FirstValue = "</</<";
                         dvi.CriteriaField.LastValue = ">/>/>";
                         if (afterClientChanged)
-                            yz.GetDataView(false);
+                            dataViewManager.GetDataView(false);
                         else
-                            yz.SaveDataViewByState(TzDataViewState.AllItems);
+                            dataViewManager.SaveDataViewByState(TzDataViewState.AllItems);
                     }
                     else
                         return;
@@ -222,26 +222,26 @@ namespace PelvaTor
             {
                 Parent.SelectedLink = allPayments;
 
-                if (yz == null)
+                if (dataViewManager == null)
                 {
                     InitDVManager(TzDVStateEnum.AllItems);
                 }
                 else
                 {
-                    if (yz.DataView.State == TzDataViewState.AllItems)
+                    if (dataViewManager.DataView.State == TzDataViewState.AllItems)
                     {
                         TzDataViewItem dvi;
                         if (enumItem == TzDataViewEnum.ReceivablesManualPaymentDataView)
-                            dvi = yz.DataView[TzReceivablesManualPaymentDataView.PostingDate];
+                            dvi = dataViewManager.DataView[TzReceivablesManualPaymentDataView.PostingDate];
                         else
-                            dvi = yz.DataView[TzPayablesManualPaymentDataView.PostingDate];
+                            dvi = dataViewManager.DataView[TzPayablesManualPaymentDataView.PostingDate];
                         dvi.CriteriaField.SingleValue = null;
                         dvi.CriteriaField.FirstValue = "</</<";
                         dvi.CriteriaField.LastValue = ">/>/>";
                         if (afterClientChanged)
-                            yz.GetDataView(false);
+                            dataViewManager.GetDataView(false);
                         else
-                            yz.SaveDataViewByState(TzDataViewState.ItemsByLastPeriod);
+                            dataViewManager.SaveDataViewByState(TzDataViewState.ItemsByLastPeriod);
                     }
                 }
             }

@@ -60,14 +60,14 @@ namespace PelvaTor.Action.GeneralLedger
         this.client.OnDeleteTransaction += this.client_OnDeleteTransaction;
       }
 
-      this.yz = new TzPostingDVManager(
+      this.dataViewManager = new TzPostingDVManager(
         this.ui,
         (TzDataViewMode.PostingReport
         | TzDataViewMode.ImgSmallMode),
         TzDVStateEnum.CalendarYearMode,
         false,
         true);
-      this.yz.DataViewChanged += this.dvManager_DataViewChanged;
+      this.dataViewManager.DataViewChanged += this.dvManager_DataViewChanged;
 
       this.reload = true;
       this.GetBalanceSheet();
@@ -108,11 +108,11 @@ namespace PelvaTor.Action.GeneralLedger
     /// </summary>
     protected override void DoneDVManager()
     {
-      if (this.yz != null)
+      if (this.dataViewManager != null)
       {
-        this.yz.DataViewChanged -= this.dvManager_DataViewChanged;
-        this.yz.Dispose();
-        this.yz = null;
+        this.dataViewManager.DataViewChanged -= this.dvManager_DataViewChanged;
+        this.dataViewManager.Dispose();
+        this.dataViewManager = null;
       }
     }
 

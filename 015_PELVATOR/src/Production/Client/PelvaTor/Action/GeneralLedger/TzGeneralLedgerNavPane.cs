@@ -280,7 +280,7 @@ namespace PelvaTor.Action.GeneralLedger
     /// </summary>
     protected override void InitDVManager(TzDVStateEnum initState)
     {
-      this.yz = dvManager = new TzPostingDVManager(this.ui, (TzDataViewMode.TransactionReport | TzDataViewMode.SelectionGridMode), initState, false, true);
+      this.dataViewManager = dvManager = new TzPostingDVManager(this.ui, (TzDataViewMode.TransactionReport | TzDataViewMode.SelectionGridMode), initState, false, true);
       dvManager.SetItems(new TzTransactionEditorType[] { TzTransactionEditorType.Ledger, TzTransactionEditorType.DataCapture });
 
       dvManager.GridPane.Location = new System.Drawing.Point(0, 0);
@@ -304,7 +304,7 @@ namespace PelvaTor.Action.GeneralLedger
         this.Parent.DataControlRemove(dvManager.GridPane, false);
         IsEmptyMode = true;
         dvManager.Dispose();
-        yz = dvManager = null;
+        dataViewManager = dvManager = null;
       }
     }
 

@@ -6,7 +6,7 @@ namespace JalraRex
 {
     /// <summary>
     /// "Als Standard setzen" (CMD_MD_DEFAULT_SAVE), aus den Aufrufen geschrieben: 015 CountryType, TzBankAccountDVManager,
-    /// TzGridPayMethod, Tz_CountryDVManager, TzBudgetNavPane schicken die Tabelle IsDefault mit defEnum (Spalte von
+    /// TzGridPayMethod, TzCountryDVManager, TzBudgetNavPane schicken die Tabelle IsDefault mit defEnum (Spalte von
     /// TzIsDefaultFilter), defTable (47 = IsDefault) und defValue; gesetzt wird diese Spalte der IsDefault-Zeile des
     /// Mandanten. Das alte bllSetDefault (Services/sqlhelper/client/TzNetClient.cs) gilt einem anderen Schema.
     /// </summary>

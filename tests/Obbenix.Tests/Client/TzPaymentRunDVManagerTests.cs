@@ -65,7 +65,7 @@ namespace Obbenix.Tests.Client
 				Assert.Equal(TzCommandError.OK, client.LoadClients());
 				Assert.Equal(TzCommandError.OK, client.SetGlobalClient(client.Clients.Single(c => c.GUID == clientGuid)));
 
-				// wie TzPayamentRunNavPane bei den Kreditoren; die Zeile wie GetGridRows sie anlegt
+				// wie TzPaymentRunNavPane bei den Kreditoren; die Zeile wie GetGridRows sie anlegt
 				using (var dvManager = new TzPayablesPaymentRunDVManager(null, TzDataViewMode.List, TzDVStateEnum.PaymentRunNotConfirmed))
 				{
 					TzRow row = dvManager.Grid.NewRow();

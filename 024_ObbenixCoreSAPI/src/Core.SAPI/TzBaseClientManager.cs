@@ -1774,10 +1774,10 @@ namespace PelvaTor
 					{
 						return false;
 					}
-					bool flag2;
+					bool otherQueryRead;
 					do
 					{
-						flag2 = false;
+						otherQueryRead = false;
 						this.OnReceiveData();
 						if (!this.isReceive)
 						{
@@ -1799,10 +1799,10 @@ namespace PelvaTor
 						{
 							this.ReadQuery(this.m_query);
 							this.ResetData();
-							flag2 = true;
+							otherQueryRead = true;
 						}
 					}
-					while (flag2);
+					while (otherQueryRead);
 					TzCommandError result;
 					this.cmdError = result = this.m_query.Result;
 					this.lastReadedResult = result;
@@ -1812,19 +1812,18 @@ namespace PelvaTor
 						return false;
 					}
 					DataTable dataTable2 = this.m_query.DS.Tables["Certificate"];
-					string text;
+					string certName;
 					if (dataTable2 == null || dataTable2.Rows.Count <= 0 || !dataTable2.Columns.Contains("name"))
 					{
-						text = null;
+						certName = null;
 					}
 					else
 					{
-						text = dataTable2.Rows[0]["name"].ToString();
+						certName = dataTable2.Rows[0]["name"].ToString();
 					}
-					string text2 = text;
-					if (!string.IsNullOrEmpty(text2))
+					if (!string.IsNullOrEmpty(certName))
 					{
-						this.serverCertName = text2;
+						this.serverCertName = certName;
 					}
 					this.sslStream = new SslStream(this.networkStream, false, new RemoteCertificateValidationCallback(this.ValidateServerCertificate), null);
 					if (x509Certificate2Collection == null)
@@ -2285,26 +2284,26 @@ namespace PelvaTor
 		private void Reconnect(bool isAutoReconnect, bool withRelogin)
 		{
 			this.isReconnecting = true;
-			bool flag = false;
-			bool flag2 = false;
+			bool cancelled = false;
+			bool reconnected = false;
 			try
 			{
 				this.OnBeforeReconnect();
-				bool flag3 = true;
-				bool flag4 = false;
+				bool connectAgain = true;
+				bool waitedBefore = false;
 				this.UserLocker.Lock();
 				Stopwatch stopwatch = new Stopwatch();
 				stopwatch.Start();
-				int num = (int)TimeSpan.FromSeconds((double)TzTypesSettings.NetAutoReconnectTimeout).TotalMilliseconds;
-				bool flag5 = false;
-				while (!flag)
+				int autoReconnectTimeout = (int)TimeSpan.FromSeconds((double)TzTypesSettings.NetAutoReconnectTimeout).TotalMilliseconds;
+				bool afterFirstPass = false;
+				while (!cancelled)
 				{
 					if (this.isDisposed)
 					{
 						return;
 					}
 					Thread.Sleep(TzBaseClientManager.maxDelay);
-					bool flag6 = false;
+					bool timedOut = false;
 					string text = string.IsNullOrEmpty(this.netMessage) ? string.Empty : TzLocalization.CreateText(510154, "Network message: {0}", new object[]
 					{
 						this.netMessage
@@ -2313,15 +2312,15 @@ namespace PelvaTor
 					{
 						this.AddMessage(text, false, TzCommandError.NONE);
 					}
-					if (num > 0 && (long)num < stopwatch.ElapsedMilliseconds && flag5)
+					if (autoReconnectTimeout > 0 && autoReconnectTimeout < stopwatch.ElapsedMilliseconds && afterFirstPass)
 					{
-						flag6 = true;
+						timedOut = true;
 						if (this.withConciliator)
 						{
 							this.isRestartConciliatorNeeded = true;
 						}
 					}
-					flag5 = true;
+					afterFirstPass = true;
 					if (this.isRestartConciliatorNeeded)
 					{
 						this.OnLogMessage("TzClientManager.Reconnect", "Restart conciliator ...", 0);
@@ -2330,12 +2329,12 @@ namespace PelvaTor
 							this.isRestartConciliatorNeeded = false;
 							if (waitHandle != null)
 							{
-								while (!waitHandle.WaitOne(100, false) && !flag && !this.isRestartConciliatorNeeded)
+								while (!waitHandle.WaitOne(100, false) && !cancelled && !this.isRestartConciliatorNeeded)
 								{
 								}
 							}
 							this.OnLogMessage("TzClientManager.Reconnect", "Conciliator restarted", 0);
-							if (flag)
+							if (cancelled)
 							{
 								return;
 							}
@@ -2349,33 +2348,33 @@ namespace PelvaTor
 					{
 						Stopwatch stopwatch2 = new Stopwatch();
 						stopwatch2.Start();
-						int num2 = flag4 ? TzTypesSettings.NetWaitReconnectTimeout : 1;
-						string text2 = TzLocalization.CreateText(520123, "Waiting {0} sec to auto reconnect", new object[]
+						int waitSeconds = waitedBefore ? TzTypesSettings.NetWaitReconnectTimeout : 1;
+						string waitMessage = TzLocalization.CreateText(520123, "Waiting {0} sec to auto reconnect", new object[]
 						{
-							num2
+							waitSeconds
 						});
 						if (TzTypesSettings.isDebugMode || TzTypesSettings.LogLevel > 0)
 						{
-							this.OnLogMessage("TzClientManager.RecieveThreadMethod", text2, 0);
+							this.OnLogMessage("TzClientManager.RecieveThreadMethod", waitMessage, 0);
 						}
-						this.AddMessage(text2, false, TzCommandError.NONE);
-						while (stopwatch2.Elapsed.TotalSeconds < (double)num2)
+						this.AddMessage(waitMessage, false, TzCommandError.NONE);
+						while (stopwatch2.Elapsed.TotalSeconds < waitSeconds)
 						{
 							if (this.isDisposed)
 							{
 								return;
 							}
-							if (flag || this.isRestartConciliatorNeeded)
+							if (cancelled || this.isRestartConciliatorNeeded)
 							{
 								break;
 							}
 							Thread.Sleep(TzBaseClientManager.maxDelay);
 						}
-						if (!flag4)
+						if (!waitedBefore)
 						{
-							flag4 = true;
+							waitedBefore = true;
 						}
-						if (flag)
+						if (cancelled)
 						{
 							return;
 						}
@@ -2384,17 +2383,17 @@ namespace PelvaTor
 							continue;
 						}
 					}
-					if (!isAutoReconnect | flag6)
+					if (!isAutoReconnect | timedOut)
 					{
 						return;
 					}
-					if (flag)
+					if (cancelled)
 					{
 						return;
 					}
 					if (!this.isRestartConciliatorNeeded)
 					{
-						if (flag3 || !isAutoReconnect || this.withConciliator)
+						if (connectAgain || !isAutoReconnect || this.withConciliator)
 						{
 							this.DoneTCPClient();
 							if (!this.Connect(out text))
@@ -2405,7 +2404,7 @@ namespace PelvaTor
 						}
 						if (!withRelogin)
 						{
-							flag2 = true;
+							reconnected = true;
 							return;
 						}
 						if (this.Cmd == TzCommand.CMD_GLOBAL_LOGIN && this.loginQuery != null)
@@ -2413,13 +2412,13 @@ namespace PelvaTor
 							if (this.SendQuery(this.loginQuery))
 							{
 								TzBaseClientManager.forceReconnect = false;
-								flag2 = true;
+								reconnected = true;
 								return;
 							}
-							flag3 = true;
+							connectAgain = true;
 							break;
 						}
-						flag3 = false;
+						connectAgain = false;
 						this.isDropUser = true;
 						using (TzQuery tzQuery = this.CreateReconnectQuery())
 						{
@@ -2429,7 +2428,7 @@ namespace PelvaTor
 								if (result == TzCommandError.NONE)
 								{
 									TzBaseClientManager.forceReconnect = false;
-									flag2 = true;
+									reconnected = true;
 									tzQuery2.AutoDisposingDS = false;
 									if (this.Cmd == TzCommand.CMD_GLOBAL_LOGIN)
 									{
@@ -2445,7 +2444,7 @@ namespace PelvaTor
 								{
 									this.netMessage = ((this.netException != null) ? this.netException.Message : TzLocalization.CreateText(520085, "Obbenix Server closed connection", new object[0]));
 									this.OnLogMessage("TzClientManager.CheckNetwork", "Message: " + this.netMessage, 0);
-									flag3 = true;
+									connectAgain = true;
 									break;
 								}
 								this.netMessage = this.GetErrorMessage(result);
@@ -2466,7 +2465,7 @@ namespace PelvaTor
 			{
 				this.isReconnecting = false;
 				this.UserLocker.Unlock();
-				if (!flag2)
+				if (!reconnected)
 				{
 					this.connStatus = ConnectionStatus.DISCONNECT_REQUIRED;
 					this.Disconnect(true);
@@ -2519,9 +2518,9 @@ namespace PelvaTor
 				this.Settings.ServerPort = 25001;
 				if (serverAddress.Contains(":"))
 				{
-					int num = serverAddress.IndexOf(':');
+					int colonIndex = serverAddress.IndexOf(':');
 					int serverPort = this.Settings.ServerPort;
-					if (int.TryParse(serverAddress.Substring(num + 1), out serverPort))
+					if (int.TryParse(serverAddress.Substring(colonIndex + 1), out serverPort))
 					{
 						this.Settings.ServerPort = serverPort;
 						return;
@@ -2530,10 +2529,10 @@ namespace PelvaTor
 			}
 			else if (serverAddress.Contains(":"))
 			{
-				int num2 = serverAddress.IndexOf(':');
-				this.Settings.ServerIP = serverAddress.Substring(0, num2);
+				int colonIndex = serverAddress.IndexOf(':');
+				this.Settings.ServerIP = serverAddress.Substring(0, colonIndex);
 				int serverPort2 = TzTypesSettings.ServerPort;
-				if (int.TryParse(serverAddress.Substring(num2 + 1), out serverPort2))
+				if (int.TryParse(serverAddress.Substring(colonIndex + 1), out serverPort2))
 				{
 					this.Settings.ServerPort = serverPort2;
 					return;
@@ -2541,15 +2540,15 @@ namespace PelvaTor
 			}
 			else if (serverAddress.Contains("\\\\"))
 			{
-				int num3 = serverAddress.IndexOf("\\\\");
-				this.Settings.ServerIP = serverAddress.Substring(0, num3);
-				this.Settings.ServerInstance = serverAddress.Substring(num3 + 2);
+				int backslashIndex = serverAddress.IndexOf("\\\\");
+				this.Settings.ServerIP = serverAddress.Substring(0, backslashIndex);
+				this.Settings.ServerInstance = serverAddress.Substring(backslashIndex + 2);
 			}
 			else if (serverAddress.Contains("\\"))
 			{
-				int num4 = serverAddress.IndexOf("\\");
-				this.Settings.ServerIP = serverAddress.Substring(0, num4);
-				string instance = serverAddress.Substring(num4 + 1);
+				int backslashIndex = serverAddress.IndexOf("\\");
+				this.Settings.ServerIP = serverAddress.Substring(0, backslashIndex);
+				string instance = serverAddress.Substring(backslashIndex + 1);
 				this.Settings.ServerPort = this.Settings.GetServerInstancePort(instance);
 			}
 			else
@@ -2935,8 +2934,8 @@ namespace PelvaTor
 
 		public bool SendQuery(TzQuery query)
 		{
-			bool flag = false;
-			bool flag2 = false;
+			bool sent = false;
+			bool holdsSendingEvent = false;
 			try
 			{
 				if (this.tcpClient == null || this.tcpClient.Client == null || !this.tcpClient.Client.Connected)
@@ -2956,18 +2955,18 @@ namespace PelvaTor
 						stopwatch.Restart();
 					}
 				}
-				flag2 = true;
+				holdsSendingEvent = true;
 				this.sendEvent.Set();
 				try
 				{
-					flag = query.Send(this.NetStream, this._outOfMemoryHandler);
+					sent = query.Send(this.NetStream, this._outOfMemoryHandler);
 				}
 				finally
 				{
 					this.resetEvent.Set();
 					this.sendEvent.Reset();
 				}
-				if (!flag)
+				if (!sent)
 				{
 					this.OnLogMessage(1, "TzClientManager.OnSendingData", string.Format("State: {0}", query.state));
 					this.netException = query.exception;
@@ -3024,12 +3023,12 @@ namespace PelvaTor
 			}
 			finally
 			{
-				if (flag2)
+				if (holdsSendingEvent)
 				{
 					this.sendingEvent.Set();
 				}
 			}
-			return flag;
+			return sent;
 		}
 
 		public void QueryWithCallback(ISynchronizeInvoke context, TzQuery sendQuery, Action<TzQuery> callback, TzQueryExecuteOptions options = null)
@@ -3212,16 +3211,16 @@ namespace PelvaTor
 		public TzQuery ProcessQuery(TzQuery sendQuery, bool withEvents, NullEventHandler handler)
 		{
 			TzCommandAttribute attribute = TzAttributProvider.GetAttribute<TzCommandAttribute>(sendQuery.Cmd);
-			bool flag = false;
+			bool runAsync = false;
 			TzQuery tzQuery = null;
-			bool flag3;
+			bool retry;
 			do
 			{
-				flag3 = false;
+				retry = false;
 				lock (this.syncAsyncLock)
 				{
-					flag = (this.IsAsyncCommands && !attribute.IsModify && this.asyncEvent.WaitOne(0, false) && this.IsLogined);
-					if (!flag)
+					runAsync = (this.IsAsyncCommands && !attribute.IsModify && this.asyncEvent.WaitOne(0, false) && this.IsLogined);
+					if (!runAsync)
 					{
 						if (this.asyncLocker.Unlocked)
 						{
@@ -3230,7 +3229,7 @@ namespace PelvaTor
 						this.asyncLocker.Lock();
 					}
 				}
-				if (flag)
+				if (runAsync)
 				{
 					TzQueryExecuteOptions options = new TzQueryExecuteOptions
 					{
@@ -3252,9 +3251,9 @@ namespace PelvaTor
 					stopwatch.Start();
 					this.OnSendQuery(sendQuery);
 					this.Cmd = sendQuery.Cmd;
-					bool flag5 = this.SendQuery(sendQuery);
+					bool sent = this.SendQuery(sendQuery);
 					this.SendData(sendQuery);
-					if (flag5)
+					if (sent)
 					{
 						DateTime now = DateTime.Now;
 						do
@@ -3318,16 +3317,16 @@ namespace PelvaTor
 				{
 					if (sendQuery.RetryOnError)
 					{
-						flag3 = false;
+						retry = false;
 					}
 					else
 					{
 						sendQuery.RetryOnError = true;
-						flag3 = true;
+						retry = true;
 					}
 				}
 			}
-			while (flag3);
+			while (retry);
 			try
 			{
 				this.OnProcessQueryFinish();

@@ -453,8 +453,8 @@ namespace DradaVel
                         Dictionary<string, SLP> slp = dictSLP[server];
                         foreach (string login in slp.Keys)
                         {
-                            SLP gk = slp[login];
-                            key.SetValue(string.Format("SLP{0}", idx++), gk.ToString());
+                            SLP serverLogin = slp[login];
+                            key.SetValue(string.Format("SLP{0}", idx++), serverLogin.ToString());
                         }
                     }
                 }
@@ -604,22 +604,22 @@ namespace DradaVel
                 dictSLP.Add(serverKey, slp);
             }
 
-            SLP gk;
+            SLP serverLogin;
             if (slp.ContainsKey(loginKey))
             {
-                gk = slp[loginKey];
+                serverLogin = slp[loginKey];
             }
             else
             {
-                gk = new SLP();
-                slp.Add(loginKey, gk);
+                serverLogin = new SLP();
+                slp.Add(loginKey, serverLogin);
             }
-            gk.server = server;
-            gk.login  = login;
-            gk.passKey = savePassword ? passKey : string.Empty;
-            gk.certThumbprint = certThumbprint;
-            gk.useSSL = useSSL;
-            gk.isSysLogin = isSysLogin;
+            serverLogin.server = server;
+            serverLogin.login  = login;
+            serverLogin.passKey = savePassword ? passKey : string.Empty;
+            serverLogin.certThumbprint = certThumbprint;
+            serverLogin.useSSL = useSSL;
+            serverLogin.isSysLogin = isSysLogin;
         }
 
         public bool UseSLP(string server, string login)
@@ -633,14 +633,14 @@ namespace DradaVel
                 string loginKey = login.ToUpper();
                 if (slp.ContainsKey(loginKey))
                 {
-                    SLP gk = slp[loginKey];
-                    ServerAddress = gk.server;
-                    LoginName = gk.login;
-                    PassKey = gk.passKey;
+                    SLP serverLogin = slp[loginKey];
+                    ServerAddress = serverLogin.server;
+                    LoginName = serverLogin.login;
+                    PassKey = serverLogin.passKey;
                     Password = string.IsNullOrEmpty(PassKey) ? DefPassword : string.Empty;
-                    CertThumbprint = gk.certThumbprint;
-                    UseSSL = gk.useSSL;
-                    IsSysLogin = gk.isSysLogin;
+                    CertThumbprint = serverLogin.certThumbprint;
+                    UseSSL = serverLogin.useSSL;
+                    IsSysLogin = serverLogin.isSysLogin;
                     return true;
                 }
             }
@@ -675,8 +675,8 @@ namespace DradaVel
                 string loginKey = login.ToUpper();
                 if (slp.ContainsKey(loginKey))
                 {
-                    SLP gk = slp[loginKey];
-                    return gk.passKey == passKey;
+                    SLP serverLogin = slp[loginKey];
+                    return serverLogin.passKey == passKey;
                 }
             }
             else if (server.Contains(":"))
@@ -771,13 +771,13 @@ namespace DradaVel
                 }
 
                 Dictionary<string, SLP> slp = dictSLP[serverKey];
-                foreach (SLP gk in slp.Values)
+                foreach (SLP serverLogin in slp.Values)
                 {
-                    string loginKey = gk.login.ToUpper();
+                    string loginKey = serverLogin.login.ToUpper();
                     if (!dict.ContainsKey(loginKey))
                     {
                         dict.Add(loginKey, null);
-                        loginNames.Add(gk.login);
+                        loginNames.Add(serverLogin.login);
                     }
                 }
                 return loginNames;

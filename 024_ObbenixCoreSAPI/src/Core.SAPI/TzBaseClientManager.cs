@@ -275,15 +275,15 @@ namespace PelvaTor
 		{
 			get
 			{
-				bool flag = false;
+				bool processing = false;
 				lock (this.m_query.SyncRoot)
 				{
 					if (this.m_query != null)
 					{
-						flag = this.m_query.isProcessing;
+						processing = this.m_query.isProcessing;
 					}
 				}
-				return flag;
+				return processing;
 			}
 		}
 
@@ -1529,13 +1529,13 @@ namespace PelvaTor
 		private bool ConnectCore(out string message)
 		{
 			this.isConnecting = true;
-			bool flag = false;
+			bool redirected = false;
 			try
 			{
 				do
 				{
 					this.Settings.RedirectAddress = null;
-					flag = false;
+					redirected = false;
 					this.ResetData();
 					this.DoneTCPClient();
 					this.AddressProcessing();
@@ -1585,12 +1585,12 @@ namespace PelvaTor
 						}
 					};
 					this.tcpClient.Client.BeginConnect(this.ServerIP, this.ServerPort, requestCallback, connEvent);
-					int num = (int)TimeSpan.FromSeconds((double)TzTypesSettings.NetConnectTimeout).TotalMilliseconds;
+					int connectTimeout = (int)TimeSpan.FromSeconds((double)TzTypesSettings.NetConnectTimeout).TotalMilliseconds;
 					WaitHandle.WaitAny(new WaitHandle[]
 					{
 						connEvent,
 						this.breakEvent
-					}, num, false);
+					}, connectTimeout, false);
 					if (this.breakEvent.WaitOne(0, false))
 					{
 						message = this.CancelledByUser;
@@ -1599,7 +1599,7 @@ namespace PelvaTor
 					}
 					if (!connEvent.WaitOne(0, false))
 					{
-						message = new TzQueryTimeoutException(num).Message;
+						message = new TzQueryTimeoutException(connectTimeout).Message;
 						return false;
 					}
 					if (loginException != null)
@@ -1628,7 +1628,7 @@ namespace PelvaTor
 							if (this.isRedirecting)
 							{
 								this.isRedirecting = false;
-								flag = true;
+								redirected = true;
 								continue;
 							}
 						}
@@ -1639,7 +1639,7 @@ namespace PelvaTor
 						}
 					}
 				}
-				while (flag);
+				while (redirected);
 				return this.m_isConnected;
 			}
 			catch (ThreadAbortException)
@@ -1995,7 +1995,7 @@ namespace PelvaTor
 
 		private void RecieveThreadMethod()
 		{
-			bool flag = true;
+			bool connected = true;
 			try
 			{
 				this.OnLogMessage(1, "TzClientManager.RecieveThreadMethod", "");
@@ -2041,7 +2041,7 @@ namespace PelvaTor
 							this.isReconnectNeeded = false;
 							if (!this.ConnectCore(out this.connectMessage))
 							{
-								flag = false;
+								connected = false;
 								if (!this.isReconnectNeeded && !this.isReconnecting)
 								{
 									break;
@@ -2071,7 +2071,7 @@ namespace PelvaTor
 			{
 				this.OnLogMessage(1, "TzClientManager.RecieveThreadMethod", "EXIT - " + (this.isRecieving ? ("ERROR: " + this.netMessage) : "OK"));
 				this.CancelQueryItems(TzQuery.EmptyQuery);
-				if (this.isRecieving & flag)
+				if (this.isRecieving & connected)
 				{
 					this.OnDisconnectRequired();
 				}
@@ -2217,10 +2217,10 @@ namespace PelvaTor
 					return false;
 				}
 				this.OnLogMessage(1, "TzClientManager.CheckNetworkCore", "Send query OK");
-				bool flag;
+				bool otherQueryRead;
 				do
 				{
-					flag = false;
+					otherQueryRead = false;
 					this.OnLogMessage(1, "TzClientManager.CheckNetworkCore", "OnReceiveData...");
 					this.OnReceiveData();
 					if (!this.isReceive)
@@ -2245,14 +2245,14 @@ namespace PelvaTor
 							return false;
 						}
 						this.ResetData();
-						flag = true;
+						otherQueryRead = true;
 					}
 					else
 					{
 						this.OnLogMessage(1, "TzClientManager.CheckNetworkCore", "OnReceiveData OK");
 					}
 				}
-				while (flag);
+				while (otherQueryRead);
 				if (!this.isRecieving)
 				{
 					return false;
@@ -3634,20 +3634,20 @@ namespace PelvaTor
 
 		public bool Login2(out string msg)
 		{
-			bool flag;
+			bool redirected;
 			do
 			{
-				flag = false;
+				redirected = false;
 				if (this.Connect(out msg) && !this.Login(out msg))
 				{
 					this.Disconnect(false);
 					if (this.cmdError == TzCommandError.GLOBAL_LOGIN_REDIRECT)
 					{
-						flag = true;
+						redirected = true;
 					}
 				}
 			}
-			while (flag);
+			while (redirected);
 			return this.IsLogined;
 		}
 

@@ -17,7 +17,7 @@ namespace IxtaVik
 	{
 		//служебные переменные
 		private static int counter;
-		private uint num;
+		private uint sequenceNumber;
 		private IQuery query;
 
 		//header fields
@@ -46,7 +46,7 @@ namespace IxtaVik
 
 		void LogDS(bool readOrSend)
 		{
-			var name = String.Format("{0:X8}_{1}_{2}.xml", num, readOrSend ? "R" : "S", query.Cmd);
+			var name = String.Format("{0:X8}_{1}_{2}.xml", sequenceNumber, readOrSend ? "R" : "S", query.Cmd);
 			var path = Path.Combine(Types.LOGDIR, name);
 			path = Utils.SaveToFile(query.DS, path);
 			LogMessage(String.Format("{0}: path='{1}'", readOrSend ? "Read Query" : "Send Query", path));
@@ -532,7 +532,7 @@ namespace IxtaVik
 			if(query == null)
 				throw new ArgumentNullException("query is null");
 			this.query = query;
-			this.num = (uint)Interlocked.Increment(ref counter);
+			this.sequenceNumber = (uint)Interlocked.Increment(ref counter);
 			String tempFile1 = String.Empty;
 			String tempFile2 = String.Empty;
 			byte[] bytes = null;
@@ -782,7 +782,7 @@ namespace IxtaVik
 				throw new ArgumentNullException("query is null");
 
 			this.query = query;
-			this.num = (uint)Interlocked.Increment(ref counter);
+			this.sequenceNumber = (uint)Interlocked.Increment(ref counter);
 
 			byte[] bytes;
 			ReadHeader(stream, Types.QUERY_HEADER_SIZE, out bytes);

@@ -6,46 +6,46 @@ namespace IxtaVik
 	{
 		public static readonly ObbenixObjectSerializer Instance = new ObbenixObjectSerializer();
 
-		static readonly NewtonsoftJson.JsonSerializerSettings _settings = new NewtonsoftJson.JsonSerializerSettings
+		static readonly Newtonsoft.Json.JsonSerializerSettings _settings = new Newtonsoft.Json.JsonSerializerSettings
 		{
-			TypeNameHandling = NewtonsoftJson.TypeNameHandling.Auto,
-			NullValueHandling = NewtonsoftJson.NullValueHandling.Ignore,
-			ContractResolver = new NewtonsoftJson.Serialization.CamelCasePropertyNamesContractResolver(),
+			TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto,
+			NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore,
+			ContractResolver = new Newtonsoft.Json.Serialization.CamelCasePropertyNamesContractResolver(),
 		};
 
 		public object Deserialize(string input, Type type)
 		{
-			return NewtonsoftJson.JsonConvert.DeserializeObject(input, type, _settings);
+			return Newtonsoft.Json.JsonConvert.DeserializeObject(input, type, _settings);
 		}
 
 		public T Deserialize<T>(string input)
 		{
-			return (T)NewtonsoftJson.JsonConvert.DeserializeObject(input, typeof(T), _settings);
+			return (T)Newtonsoft.Json.JsonConvert.DeserializeObject(input, typeof(T), _settings);
 		}
 
 		public string Serialize(Object @object)
 		{
-			return NewtonsoftJson.JsonConvert.SerializeObject(@object, NewtonsoftJson.Formatting.Indented, _settings);
+			return Newtonsoft.Json.JsonConvert.SerializeObject(@object, Newtonsoft.Json.Formatting.Indented, _settings);
 		}
 	}
 
 	public class ObbenixObjectCustomSerializer
 	{
-		public NewtonsoftJson.JsonSerializerSettings Settings = new NewtonsoftJson.JsonSerializerSettings
+		public Newtonsoft.Json.JsonSerializerSettings Settings = new Newtonsoft.Json.JsonSerializerSettings
 		{
-			TypeNameHandling = NewtonsoftJson.TypeNameHandling.Auto,
-			NullValueHandling = NewtonsoftJson.NullValueHandling.Ignore,
-			ContractResolver = new NewtonsoftJson.Serialization.CamelCasePropertyNamesContractResolver(),
+			TypeNameHandling = Newtonsoft.Json.TypeNameHandling.Auto,
+			NullValueHandling = Newtonsoft.Json.NullValueHandling.Ignore,
+			ContractResolver = new Newtonsoft.Json.Serialization.CamelCasePropertyNamesContractResolver(),
 		};
 
 		public object Deserialize(string input, Type type)
 		{
-			return NewtonsoftJson.JsonConvert.DeserializeObject(input, type, Settings);
+			return Newtonsoft.Json.JsonConvert.DeserializeObject(input, type, Settings);
 		}
 
 		public string Serialize(Object @object)
 		{
-			return NewtonsoftJson.JsonConvert.SerializeObject(@object, NewtonsoftJson.Formatting.Indented, Settings);
+			return Newtonsoft.Json.JsonConvert.SerializeObject(@object, Newtonsoft.Json.Formatting.Indented, Settings);
 		}
 	}
 }

@@ -1585,7 +1585,7 @@ namespace PelvaTor
 						}
 					};
 					this.tcpClient.Client.BeginConnect(this.ServerIP, this.ServerPort, requestCallback, connEvent);
-					int connectTimeout = (int)TimeSpan.FromSeconds((double)TzTypesSettings.NetConnectTimeout).TotalMilliseconds;
+					int connectTimeout = (int)TimeSpan.FromSeconds(TzTypesSettings.NetConnectTimeout).TotalMilliseconds;
 					WaitHandle.WaitAny(new WaitHandle[]
 					{
 						connEvent,
@@ -1684,7 +1684,7 @@ namespace PelvaTor
 			{
 				return;
 			}
-			this.netTimeout = (int)TimeSpan.FromSeconds((double)timeoutSec).TotalMilliseconds;
+			this.netTimeout = (int)TimeSpan.FromSeconds(timeoutSec).TotalMilliseconds;
 			if (timeoutSec == 0)
 			{
 				if (this.tcpClient.SendTimeout != this.DefSendTimeout)
@@ -2294,7 +2294,7 @@ namespace PelvaTor
 				this.UserLocker.Lock();
 				Stopwatch stopwatch = new Stopwatch();
 				stopwatch.Start();
-				int autoReconnectTimeout = (int)TimeSpan.FromSeconds((double)TzTypesSettings.NetAutoReconnectTimeout).TotalMilliseconds;
+				int autoReconnectTimeout = (int)TimeSpan.FromSeconds(TzTypesSettings.NetAutoReconnectTimeout).TotalMilliseconds;
 				bool afterFirstPass = false;
 				while (!cancelled)
 				{

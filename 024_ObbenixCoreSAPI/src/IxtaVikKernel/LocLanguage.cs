@@ -216,8 +216,7 @@ namespace IxtaVik
 
         private static string GetContent(LocLanguage language)
         {
-            var result = new ObbenixObjectSerializer().Serialize(language);
-            return result;
+            return new ObbenixObjectSerializer().Serialize(language);
         }
 
         public LocString[] GetStrings(bool full = false)

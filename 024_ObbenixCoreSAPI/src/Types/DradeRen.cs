@@ -334,8 +334,7 @@ namespace IxtaVik
 			XmlSerializer serializer = new XmlSerializer(typeof(DradeRen));
 			using (StringReader reader = new StringReader(xml))
 			{
-				DradeRen db = (DradeRen)serializer.Deserialize(reader);
-				return db;
+				return (DradeRen)serializer.Deserialize(reader);
 			}
 		}
 

@@ -29,7 +29,7 @@ namespace Com.Priterel.InfoShareService.Json
 			mp.AddParameter(nameof(pluginName), pluginName);
 			mp.AddParameter(nameof(processId), processId);
 			mp.AddParameter(nameof(commandName), commandName);
-			mp.AddParameter(nameof(options), (object)options);
+			mp.AddParameter(nameof(options), options);
 			return CallServiceWithAnswer<DataTableContract[]>(mp);
 		}
 
@@ -37,7 +37,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
 			mp.AddParameter(nameof(name), name);
 			return CallServiceWithAnswer<ObjectPermissionsContract>(mp);
 		}
@@ -46,7 +46,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
 			mp.AddParameter(nameof(name), name);
 			return CallServiceWithAnswer<ObjectSchemaContract>(mp);
 		}
@@ -55,7 +55,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
 			mp.AddParameter(nameof(name), name);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
@@ -64,7 +64,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
 			mp.AddParameter(nameof(name), name);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
@@ -73,7 +73,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(table), table);
 			mp.AddParameter(nameof(column), column);
 			mp.AddParameter(nameof(id), id);
@@ -85,10 +85,10 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
 			mp.AddParameter(nameof(table), table);
 			mp.AddParameter(nameof(column), column);
-			mp.AddParameter(nameof(keyValues), (object)keyValues);
+			mp.AddParameter(nameof(keyValues), keyValues);
 			return CallServiceWithAnswer<CreatedTranslationIdResultContract>(mp);
 		}
 
@@ -96,8 +96,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(translatedContents), (object)translatedContents);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(translatedContents), translatedContents);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -105,7 +105,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(fiscalYear), fiscalYear);
 			mp.AddParameter(nameof(glAccountNumber), glAccountNumber);
@@ -116,8 +116,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(glAccounts), (object)glAccounts);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(glAccounts), glAccounts);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -125,7 +125,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			return CallServiceWithAnswer<CompaniesResultContract>(mp);
 		}
@@ -134,8 +134,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(companies), (object)companies);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(companies), companies);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -143,7 +143,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(entity), entity);
 			return CallServiceWithAnswer<MasterDataCompaniesResultContract>(mp);
@@ -153,8 +153,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(masterDataCompanies), (object)masterDataCompanies);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(masterDataCompanies), masterDataCompanies);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -162,7 +162,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(termsOfPaymentNumber), termsOfPaymentNumber);
 			return CallServiceWithAnswer<TermsOfPaymentsResultContract>(mp);
@@ -172,8 +172,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(termsOfPayments), (object)termsOfPayments);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(termsOfPayments), termsOfPayments);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -181,7 +181,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(projectNumber), projectNumber);
 			return CallServiceWithAnswer<ProjectsResultContract>(mp);
@@ -191,8 +191,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(projects), (object)projects);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(projects), projects);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -200,7 +200,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(productNumber), productNumber);
 			return CallServiceWithAnswer<ProductsResultContract>(mp);
@@ -210,8 +210,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(products), (object)products);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(products), products);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -219,7 +219,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(documentTypeNumber), documentTypeNumber);
 			return CallServiceWithAnswer<DocumentTypesResultContract>(mp);
@@ -229,8 +229,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(documentTypes), (object)documentTypes);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(documentTypes), documentTypes);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -238,7 +238,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(documentTypeNumber), documentTypeNumber);
 			mp.AddParameter(nameof(documentTypePurchaseOrderItemType), documentTypePurchaseOrderItemType);
@@ -249,8 +249,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(documentTypePurchaseOrderItemTypes), (object)documentTypePurchaseOrderItemTypes);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(documentTypePurchaseOrderItemTypes), documentTypePurchaseOrderItemTypes);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -258,7 +258,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(taxCodeNumber), taxCodeNumber);
 			return CallServiceWithAnswer<TaxCodesResultContract>(mp);
@@ -268,8 +268,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(taxCodes), (object)taxCodes);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(taxCodes), taxCodes);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -277,7 +277,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(costCenterNumber), costCenterNumber);
 			mp.AddParameter(nameof(fiscalYear), fiscalYear);
@@ -288,8 +288,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(costCenters), (object)costCenters);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(costCenters), costCenters);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -297,7 +297,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(costUnitNumber), costUnitNumber);
 			return CallServiceWithAnswer<CostUnitsResultContract>(mp);
@@ -307,8 +307,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(costUnits), (object)costUnits);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(costUnits), costUnits);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -316,7 +316,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(currencyCode), currencyCode);
 			return CallServiceWithAnswer<CurrenciesResultContract>(mp);
@@ -326,8 +326,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(currencies), (object)currencies);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(currencies), currencies);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -335,7 +335,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(investmentNumber), investmentNumber);
 			return CallServiceWithAnswer<InvestmentsResultContract>(mp);
@@ -345,8 +345,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(investments), (object)investments);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(investments), investments);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -354,7 +354,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(currency), currency);
 			mp.AddParameter(nameof(reference), reference);
@@ -366,8 +366,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(exchangeRates), (object)exchangeRates);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(exchangeRates), exchangeRates);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -375,7 +375,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(vehicleNumber), vehicleNumber);
 			return CallServiceWithAnswer<VehiclesResultContract>(mp);
@@ -385,8 +385,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(vehicles), (object)vehicles);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(vehicles), vehicles);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -394,7 +394,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(accountingPeriodNumber), accountingPeriodNumber);
 			return CallServiceWithAnswer<AccountingPeriodsResultContract>(mp);
@@ -404,8 +404,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(accountingPeriods), (object)accountingPeriods);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(accountingPeriods), accountingPeriods);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -413,7 +413,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(dimensionCode), dimensionCode);
 			return CallServiceWithAnswer<FreeAccountAssignmentDimensions1ResultContract>(mp);
@@ -423,8 +423,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(freeAccountAssignmentDimensions1), (object)freeAccountAssignmentDimensions1);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(freeAccountAssignmentDimensions1), freeAccountAssignmentDimensions1);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -432,7 +432,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(serviceTypeNumber), serviceTypeNumber);
 			return CallServiceWithAnswer<ServiceTypesResultContract>(mp);
 		}
@@ -441,8 +441,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(serviceTypes), (object)serviceTypes);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(serviceTypes), serviceTypes);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -450,7 +450,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(dimensionCode), dimensionCode);
 			return CallServiceWithAnswer<FreeAccountAssignmentDimensions2ResultContract>(mp);
@@ -460,8 +460,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(freeAccountAssignmentDimensions2), (object)freeAccountAssignmentDimensions2);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(freeAccountAssignmentDimensions2), freeAccountAssignmentDimensions2);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -469,7 +469,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(dimensionCode), dimensionCode);
 			return CallServiceWithAnswer<FreeAccountAssignmentDimensions3ResultContract>(mp);
@@ -479,8 +479,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(freeAccountAssignmentDimensions3), (object)freeAccountAssignmentDimensions3);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(freeAccountAssignmentDimensions3), freeAccountAssignmentDimensions3);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -488,7 +488,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(dimensionCode), dimensionCode);
 			return CallServiceWithAnswer<FreeAccountAssignmentDimensions4ResultContract>(mp);
@@ -498,8 +498,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(freeAccountAssignmentDimensions4), (object)freeAccountAssignmentDimensions4);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(freeAccountAssignmentDimensions4), freeAccountAssignmentDimensions4);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -507,7 +507,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(dimensionCode), dimensionCode);
 			return CallServiceWithAnswer<FreeAccountAssignmentDimensions5ResultContract>(mp);
@@ -517,8 +517,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(freeAccountAssignmentDimensions5), (object)freeAccountAssignmentDimensions5);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(freeAccountAssignmentDimensions5), freeAccountAssignmentDimensions5);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -526,7 +526,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(dimensionCode), dimensionCode);
 			return CallServiceWithAnswer<FreeAccountAssignmentDimensions6ResultContract>(mp);
@@ -536,8 +536,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(freeAccountAssignmentDimensions6), (object)freeAccountAssignmentDimensions6);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(freeAccountAssignmentDimensions6), freeAccountAssignmentDimensions6);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -545,7 +545,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(dimensionCode), dimensionCode);
 			return CallServiceWithAnswer<FreeAccountAssignmentDimensions7ResultContract>(mp);
@@ -555,8 +555,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(freeAccountAssignmentDimensions7), (object)freeAccountAssignmentDimensions7);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(freeAccountAssignmentDimensions7), freeAccountAssignmentDimensions7);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -564,7 +564,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(dimensionCode), dimensionCode);
 			return CallServiceWithAnswer<FreeAccountAssignmentDimensions8ResultContract>(mp);
@@ -574,8 +574,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(freeAccountAssignmentDimensions8), (object)freeAccountAssignmentDimensions8);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(freeAccountAssignmentDimensions8), freeAccountAssignmentDimensions8);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -583,7 +583,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(dimensionCode), dimensionCode);
 			return CallServiceWithAnswer<FreeAccountAssignmentDimensions9ResultContract>(mp);
@@ -593,8 +593,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(freeAccountAssignmentDimensions9), (object)freeAccountAssignmentDimensions9);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(freeAccountAssignmentDimensions9), freeAccountAssignmentDimensions9);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -602,7 +602,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(vendorNumber), vendorNumber);
 			return CallServiceWithAnswer<VendorsResultContract>(mp);
@@ -612,8 +612,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(vendors), (object)vendors);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(vendors), vendors);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -621,7 +621,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(vendorNumber), vendorNumber);
 			mp.AddParameter(nameof(vendorBankDetailsNumber), vendorBankDetailsNumber);
@@ -632,8 +632,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(vendorBankDetails), (object)vendorBankDetails);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(vendorBankDetails), vendorBankDetails);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 
@@ -641,7 +641,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(selectionSettings), (object)selectionSettings);
+			mp.AddParameter(nameof(selectionSettings), selectionSettings);
 			mp.AddParameter(nameof(companyNumber), companyNumber);
 			mp.AddParameter(nameof(countryCode), countryCode);
 			return CallServiceWithAnswer<CountriesResultContract>(mp);
@@ -651,8 +651,8 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodParameter mp = new MethodParameter(MethodBase.GetCurrentMethod());
 			mp.AddParameter(nameof(connectionId), connectionId);
-			mp.AddParameter(nameof(requestSettings), (object)requestSettings);
-			mp.AddParameter(nameof(countries), (object)countries);
+			mp.AddParameter(nameof(requestSettings), requestSettings);
+			mp.AddParameter(nameof(countries), countries);
 			return CallServiceWithAnswer<RequestResultContract>(mp);
 		}
 	}

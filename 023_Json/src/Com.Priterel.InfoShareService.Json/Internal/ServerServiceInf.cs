@@ -151,7 +151,7 @@ namespace Com.Priterel.InfoShareService.Json
 			MethodBase method = MethodBase.GetCurrentMethod();
 			MethodParameter methodParameter = new MethodParameter(method);
 			methodParameter.AddParameter("connectionId", connectionId);
-			methodParameter.AddParameter("minimumPageCount", (object)minimumPageCount);
+			methodParameter.AddParameter("minimumPageCount", minimumPageCount);
 			methodParameter.AddParameter("minimumFragmentationLevel", minimumFragmentationLevel);
 			return CallServiceWithAnswer<IndexFragmentationContract[]>(methodParameter);
 		}
@@ -161,7 +161,7 @@ namespace Com.Priterel.InfoShareService.Json
 			MethodBase method = MethodBase.GetCurrentMethod();
 			MethodParameter methodParameter = new MethodParameter(method);
 			methodParameter.AddParameter("connectionId", connectionId);
-			methodParameter.AddParameter("indexNames", (object)indexNames);
+			methodParameter.AddParameter("indexNames", indexNames);
 			CallServiceRaw("OptimizeIndexes", methodParameter.GetJsonInput());
 		}
 
@@ -248,7 +248,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodBase method = MethodBase.GetCurrentMethod();
 			MethodParameter methodParameter = new MethodParameter(method);
-			methodParameter.AddParameter("ticks", (object)ticks);
+			methodParameter.AddParameter("ticks", ticks);
 			return CallServiceWithAnswer<TimeSpanContract[]>(methodParameter);
 		}
 
@@ -256,7 +256,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodBase method = MethodBase.GetCurrentMethod();
 			MethodParameter methodParameter = new MethodParameter(method);
-			methodParameter.AddParameter("timeSpan", (object)timeSpan);
+			methodParameter.AddParameter("timeSpan", timeSpan);
 			return CallServiceWithAnswer<TimeSpanContract>(methodParameter);
 		}
 
@@ -266,7 +266,7 @@ namespace Com.Priterel.InfoShareService.Json
 			MethodParameter methodParameter = new MethodParameter(method);
 			methodParameter.AddParameter("connectionId", connectionId);
 			methodParameter.AddParameter("daysToKeep", daysToKeep);
-			methodParameter.AddParameter("useLastAccesDate", (object)useLastAccesDate);
+			methodParameter.AddParameter("useLastAccesDate", useLastAccesDate);
 			CallServiceRaw("CacheCleanUp", methodParameter.GetJsonInput());
 		}
 
@@ -282,7 +282,7 @@ namespace Com.Priterel.InfoShareService.Json
 		{
 			MethodBase method = MethodBase.GetCurrentMethod();
 			MethodParameter methodParameter = new MethodParameter(method);
-			methodParameter.AddParameter("url", (object)url);
+			methodParameter.AddParameter("url", url);
 			return CallServiceWithAnswer<bool>(methodParameter);
 		}
 

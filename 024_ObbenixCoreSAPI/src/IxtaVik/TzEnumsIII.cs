@@ -294,7 +294,7 @@ namespace IxtaVik
 	}
 
 	//**********************************************************
-	[TzSetupTable((TzTable)TzTable.SelectField)]
+	[TzSetupTable(TzTable.SelectField)]
 	public enum TzSelectFieldFilter
 	{
 		[TzField("selectFieldID", TzFieldType.Guid)]
@@ -341,7 +341,7 @@ namespace IxtaVik
 	}
 
 	//**********************************************************
-	[TzSetupTable((TzTable)TzTable.SelectField, true)]
+	[TzSetupTable(TzTable.SelectField, true)]
 	public enum TzSelectFieldFrnFilter
 	{
 		[TzField("visibleOnInit", TzFieldType.False, false)]
@@ -356,7 +356,7 @@ namespace IxtaVik
 		Check
 	}
 
-	[TzSetupTable((TzTable)TzTable.Settings)]
+	[TzSetupTable(TzTable.Settings)]
 	public enum TzSettingsFilter 
 	{
 		[TzField("release", TzFieldType.True)]

@@ -52,11 +52,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCostCenterFilter)TzCostCenterFilter.code].StringValue;
+        return this[TzCostCenterFilter.code].StringValue;
       }
       set
       {
-        this[(TzCostCenterFilter)TzCostCenterFilter.code].Value = value;
+        this[TzCostCenterFilter.code].Value = value;
       }
     }
     /// <summary>
@@ -66,11 +66,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCostCenterFilter)TzCostCenterFilter.name].StringValue;
+        return this[TzCostCenterFilter.name].StringValue;
       }
       set
       {
-        this[(TzCostCenterFilter)TzCostCenterFilter.name].Value = value;
+        this[TzCostCenterFilter.name].Value = value;
       }
     }
     /// <summary>
@@ -80,11 +80,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCostCenterFilter)TzCostCenterFilter.comment].StringValue;
+        return this[TzCostCenterFilter.comment].StringValue;
       }
       set
       {
-        this[(TzCostCenterFilter)TzCostCenterFilter.comment].Value = value;
+        this[TzCostCenterFilter.comment].Value = value;
       }
     }
     /// <summary>
@@ -94,11 +94,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCostCenterFilter)TzCostCenterFilter.isInactive].BooleanValue;
+        return this[TzCostCenterFilter.isInactive].BooleanValue;
       }
       set
       {
-        this[(TzCostCenterFilter)TzCostCenterFilter.isInactive].Value = value;
+        this[TzCostCenterFilter.isInactive].Value = value;
       }
     }
 
@@ -109,11 +109,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCostCenterFrnFilter)TzCostCenterFrnFilter.isMethod].BooleanValue;
+        return this[TzCostCenterFrnFilter.isMethod].BooleanValue;
       }
       set
       {
-        this[(TzCostCenterFrnFilter)TzCostCenterFrnFilter.isMethod].Value = value;
+        this[TzCostCenterFrnFilter.isMethod].Value = value;
       }
     }
 
@@ -124,11 +124,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCostCenterFilter)TzCostCenterFilter.isProject].BooleanValue;
+        return this[TzCostCenterFilter.isProject].BooleanValue;
       }
       set
       {
-        this[(TzCostCenterFilter)TzCostCenterFilter.isProject].Value = value;
+        this[TzCostCenterFilter.isProject].Value = value;
       }
     }
     /// <summary>
@@ -138,11 +138,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCostCenterFilter)TzCostCenterFilter.isGroup].BooleanValue;
+        return this[TzCostCenterFilter.isGroup].BooleanValue;
       }
       set
       {
-        this[(TzCostCenterFilter)TzCostCenterFilter.isGroup].Value = value;
+        this[TzCostCenterFilter.isGroup].Value = value;
       }
     }
     /// <summary>
@@ -152,11 +152,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCostCenterFilter)TzCostCenterFilter.startDate].DateValue;
+        return this[TzCostCenterFilter.startDate].DateValue;
       }
       set
       {
-        this[(TzCostCenterFilter)TzCostCenterFilter.startDate].Value = value;
+        this[TzCostCenterFilter.startDate].Value = value;
       }
     }
     /// <summary>
@@ -166,11 +166,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCostCenterFilter)TzCostCenterFilter.endDate].DateValue;
+        return this[TzCostCenterFilter.endDate].DateValue;
       }
       set
       {
-        this[(TzCostCenterFilter)TzCostCenterFilter.endDate].Value = value;
+        this[TzCostCenterFilter.endDate].Value = value;
       }
     }
     /// <summary>
@@ -190,7 +190,7 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCostCenterFilter)TzCostCenterFilter.groupFID].IntValue;
+        return this[TzCostCenterFilter.groupFID].IntValue;
       }
       set
       {
@@ -219,7 +219,7 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCostCenterFilter)TzCostCenterFilter.parentFID].IntValue;
+        return this[TzCostCenterFilter.parentFID].IntValue;
       }
       set
       {

@@ -27,7 +27,7 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCostCenterMethodFilter)TzCostCenterMethodFilter.costCenterMasterFID].IntValue;
+        return this[TzCostCenterMethodFilter.costCenterMasterFID].IntValue;
       }
       set
       {
@@ -41,7 +41,7 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCostCenterMethodFilter)TzCostCenterMethodFilter.costCenterChildFID].IntValue;
+        return this[TzCostCenterMethodFilter.costCenterChildFID].IntValue;
       }
       set
       {
@@ -55,7 +55,7 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCostCenterMethodFilter)TzCostCenterMethodFilter.percentage].DecimalValue;
+        return this[TzCostCenterMethodFilter.percentage].DecimalValue;
       }
       set
       {
@@ -69,11 +69,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCostCenterMethodFrnFilter)TzCostCenterMethodFrnFilter.costCenterChildCode].StringValue;
+        return this[TzCostCenterMethodFrnFilter.costCenterChildCode].StringValue;
       }
       set
       {
-        this[(TzCostCenterMethodFrnFilter)TzCostCenterMethodFrnFilter.costCenterChildCode].Value = value;
+        this[TzCostCenterMethodFrnFilter.costCenterChildCode].Value = value;
       }
     }
     /// <summary>
@@ -83,11 +83,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCostCenterMethodFrnFilter)TzCostCenterMethodFrnFilter.costCenterChildName].StringValue;
+        return this[TzCostCenterMethodFrnFilter.costCenterChildName].StringValue;
       }
       set
       {
-        this[(TzCostCenterMethodFrnFilter)TzCostCenterMethodFrnFilter.costCenterChildName].Value = value;
+        this[TzCostCenterMethodFrnFilter.costCenterChildName].Value = value;
       }
     }
   }

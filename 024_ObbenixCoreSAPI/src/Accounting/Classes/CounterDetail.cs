@@ -23,7 +23,7 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCounterDetailFilter)TzCounterDetailFilter.counterFID].IntValue;
+        return this[TzCounterDetailFilter.counterFID].IntValue;
       }
     }
     /// <summary>
@@ -33,7 +33,7 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCounterDetailFilter)TzCounterDetailFilter.coaTreeViewFID].IntValue;
+        return this[TzCounterDetailFilter.coaTreeViewFID].IntValue;
       }
     }
     /// <summary>
@@ -58,11 +58,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCounterDetailFilter)TzCounterDetailFilter.state].BooleanValue;
+        return this[TzCounterDetailFilter.state].BooleanValue;
       }
       set
       {
-        this[(TzCounterDetailFilter)TzCounterDetailFilter.state].Value = value;
+        this[TzCounterDetailFilter.state].Value = value;
       }
     }
   }

@@ -47,11 +47,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCreditorFilter)TzCreditorFilter.partyFID].IntValue;
+        return this[TzCreditorFilter.partyFID].IntValue;
       }
       set
       {
-        this[(TzCreditorFilter)TzCreditorFilter.partyFID].Value = value;
+        this[TzCreditorFilter.partyFID].Value = value;
         person.PartyFID = value;
       }
     }
@@ -62,11 +62,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCreditorFilter)TzCreditorFilter.accountFID].IntValue;
+        return this[TzCreditorFilter.accountFID].IntValue;
       }
       set
       {
-        this[(TzCreditorFilter)TzCreditorFilter.accountFID].Value = value;
+        this[TzCreditorFilter.accountFID].Value = value;
       }
     }
     /// <summary>
@@ -76,11 +76,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCreditorFilter)TzCreditorFilter.payMethodFID].IntValue;
+        return this[TzCreditorFilter.payMethodFID].IntValue;
       }
       set
       {
-        this[(TzCreditorFilter)TzCreditorFilter.payMethodFID].Value = value;
+        this[TzCreditorFilter.payMethodFID].Value = value;
       }
     }
     /// <summary>
@@ -90,11 +90,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCreditorFilter)TzCreditorFilter.payTermFID].IntValue;
+        return this[TzCreditorFilter.payTermFID].IntValue;
       }
       set
       {
-        this[(TzCreditorFilter)TzCreditorFilter.payTermFID].Value = value;
+        this[TzCreditorFilter.payTermFID].Value = value;
       }
     }
 
@@ -102,22 +102,22 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCreditorFilter)TzCreditorFilter.freeCode].StringValue;
+        return this[TzCreditorFilter.freeCode].StringValue;
       }
       set
       {
-        this[(TzCreditorFilter)TzCreditorFilter.freeCode].Value = value;
+        this[TzCreditorFilter.freeCode].Value = value;
       }
     }
     public string OurCustomerNum
     {
       get
       {
-        return this[(TzCreditorFilter)TzCreditorFilter.ourCustomerNum].StringValue;
+        return this[TzCreditorFilter.ourCustomerNum].StringValue;
       }
       set
       {
-        this[(TzCreditorFilter)TzCreditorFilter.ourCustomerNum].Value = value;
+        this[TzCreditorFilter.ourCustomerNum].Value = value;
       }
     }
     /// <summary>
@@ -127,22 +127,22 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCreditorFilter)TzCreditorFilter.isInactiv].BooleanValue;
+        return this[TzCreditorFilter.isInactiv].BooleanValue;
       }
       set
       {
-        this[(TzCreditorFilter)TzCreditorFilter.isInactiv].Value = value;
+        this[TzCreditorFilter.isInactiv].Value = value;
       }
     }
     public decimal CreditLine
     {
       get
       {
-        return this[(TzCreditorFilter)TzCreditorFilter.creditLine].DecimalValue;
+        return this[TzCreditorFilter.creditLine].DecimalValue;
       }
       set
       {
-        this[(TzCreditorFilter)TzCreditorFilter.creditLine].Value = value;
+        this[TzCreditorFilter.creditLine].Value = value;
       }
     }
     /// <summary>
@@ -152,11 +152,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCreditorFilter)TzCreditorFilter.billerID].StringTrimValue;
+        return this[TzCreditorFilter.billerID].StringTrimValue;
       }
       set
       {
-        this[(TzCreditorFilter)TzCreditorFilter.billerID].Value = value;
+        this[TzCreditorFilter.billerID].Value = value;
       }
     }
     /// <summary>
@@ -166,11 +166,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCreditorFilter)TzCreditorFilter.vatNumber].StringTrimValue;
+        return this[TzCreditorFilter.vatNumber].StringTrimValue;
       }
       set
       {
-        this[(TzCreditorFilter)TzCreditorFilter.vatNumber].Value = value;
+        this[TzCreditorFilter.vatNumber].Value = value;
       }
     }
     /// <summary>
@@ -180,11 +180,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCreditorFilter)TzCreditorFilter.noDefaultVAT].BooleanValue;
+        return this[TzCreditorFilter.noDefaultVAT].BooleanValue;
       }
       set
       {
-        this[(TzCreditorFilter)TzCreditorFilter.noDefaultVAT].Value = value;
+        this[TzCreditorFilter.noDefaultVAT].Value = value;
       }
     }
 

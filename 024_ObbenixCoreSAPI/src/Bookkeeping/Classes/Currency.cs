@@ -27,15 +27,15 @@ namespace DradaVel
     {
       get
       {
-        if (this[(TzCurrencyFilter)TzCurrencyFilter.profitAccountFID].IntValue !=
-          this[(TzCurrencyFilter)TzCurrencyFilter.lossAccountFID].IntValue)
+        if (this[TzCurrencyFilter.profitAccountFID].IntValue !=
+          this[TzCurrencyFilter.lossAccountFID].IntValue)
           return -1;
-        return this[(TzCurrencyFilter)TzCurrencyFilter.profitAccountFID].IntValue;
+        return this[TzCurrencyFilter.profitAccountFID].IntValue;
       }
       set
       {
-        this[(TzCurrencyFilter)TzCurrencyFilter.profitAccountFID].Value = value;
-        this[(TzCurrencyFilter)TzCurrencyFilter.lossAccountFID].Value = value;
+        this[TzCurrencyFilter.profitAccountFID].Value = value;
+        this[TzCurrencyFilter.lossAccountFID].Value = value;
       }
     }
     /// <summary>
@@ -45,11 +45,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCurrencyFilter)TzCurrencyFilter.profitAccountFID].IntValue;
+        return this[TzCurrencyFilter.profitAccountFID].IntValue;
       }
       set
       {
-        this[(TzCurrencyFilter)TzCurrencyFilter.profitAccountFID].Value = value;
+        this[TzCurrencyFilter.profitAccountFID].Value = value;
       }
     }
     /// <summary>
@@ -59,11 +59,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCurrencyFilter)TzCurrencyFilter.lossAccountFID].IntValue;
+        return this[TzCurrencyFilter.lossAccountFID].IntValue;
       }
       set
       {
-        this[(TzCurrencyFilter)TzCurrencyFilter.lossAccountFID].Value = value;
+        this[TzCurrencyFilter.lossAccountFID].Value = value;
       }
     }
     /// <summary>
@@ -73,11 +73,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCurrencyFilter)TzCurrencyFilter.isoCode].StringValue;
+        return this[TzCurrencyFilter.isoCode].StringValue;
       }
       set
       {
-        this[(TzCurrencyFilter)TzCurrencyFilter.isoCode].Value = value;
+        this[TzCurrencyFilter.isoCode].Value = value;
       }
     }
     /// <summary>
@@ -87,11 +87,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCurrencyFilter)TzCurrencyFilter.name].StringValue;
+        return this[TzCurrencyFilter.name].StringValue;
       }
       set
       {
-        this[(TzCurrencyFilter)TzCurrencyFilter.name].Value = value;
+        this[TzCurrencyFilter.name].Value = value;
       }
     }
     /// <summary>
@@ -101,11 +101,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCurrencyFilter)TzCurrencyFilter.symbol].StringValue;
+        return this[TzCurrencyFilter.symbol].StringValue;
       }
       set
       {
-        this[(TzCurrencyFilter)TzCurrencyFilter.symbol].Value = value;
+        this[TzCurrencyFilter.symbol].Value = value;
       }
     }
     /// <summary>
@@ -115,11 +115,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCurrencyFilter)TzCurrencyFilter.rate].DecimalValue;
+        return this[TzCurrencyFilter.rate].DecimalValue;
       }
       set
       {
-        this[(TzCurrencyFilter)TzCurrencyFilter.rate].Value = value;
+        this[TzCurrencyFilter.rate].Value = value;
       }
     }
     /// <summary>
@@ -129,11 +129,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCurrencyFilter)TzCurrencyFilter.unit].DecimalValue;
+        return this[TzCurrencyFilter.unit].DecimalValue;
       }
       set
       {
-        this[(TzCurrencyFilter)TzCurrencyFilter.unit].Value = value;
+        this[TzCurrencyFilter.unit].Value = value;
       }
     }
     /// <summary>
@@ -143,10 +143,10 @@ namespace DradaVel
     {
       get
       {
-        if (this[(TzCurrencyFilter)TzCurrencyFilter.profitAccountFID].IntValue !=
-          this[(TzCurrencyFilter)TzCurrencyFilter.lossAccountFID].IntValue)
+        if (this[TzCurrencyFilter.profitAccountFID].IntValue !=
+          this[TzCurrencyFilter.lossAccountFID].IntValue)
           return string.Empty;
-        return this[(TzCurrencyFrnFilter)TzCurrencyFrnFilter.profitAccountCode].StringValue;
+        return this[TzCurrencyFrnFilter.profitAccountCode].StringValue;
       }
     }
     /// <summary>
@@ -156,7 +156,7 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCurrencyFrnFilter)TzCurrencyFrnFilter.profitAccountCode].StringValue;
+        return this[TzCurrencyFrnFilter.profitAccountCode].StringValue;
       }
     }
     /// <summary>
@@ -166,7 +166,7 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCurrencyFrnFilter)TzCurrencyFrnFilter.lossAccountCode].StringValue;
+        return this[TzCurrencyFrnFilter.lossAccountCode].StringValue;
       }
     }
     /// <summary>

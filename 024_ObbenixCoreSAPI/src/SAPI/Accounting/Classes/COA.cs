@@ -44,11 +44,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOAFilter)TzCOAFilter.name].StringTrimValue;
+        return this[TzCOAFilter.name].StringTrimValue;
       }
       set
       {
-        this[(TzCOAFilter)TzCOAFilter.name].Value = value;
+        this[TzCOAFilter.name].Value = value;
       }
     }
     /// <summary>
@@ -58,11 +58,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOAFilter)TzCOAFilter.isMaster].BooleanValue;
+        return this[TzCOAFilter.isMaster].BooleanValue;
       }
       set
       {
-        this[(TzCOAFilter)TzCOAFilter.isMaster].Value = value;
+        this[TzCOAFilter.isMaster].Value = value;
       }
     }
     /// <summary>

@@ -65,11 +65,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFilter)TzCOATreeViewFilter.coaFID].IntValue;
+        return this[TzCOATreeViewFilter.coaFID].IntValue;
       }
       set
       {
-        this[(TzCOATreeViewFilter)TzCOATreeViewFilter.coaFID].Value = value;
+        this[TzCOATreeViewFilter.coaFID].Value = value;
       }
     }
     /// <summary>
@@ -79,11 +79,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFilter)TzCOATreeViewFilter.accAreaFID].IntValue;
+        return this[TzCOATreeViewFilter.accAreaFID].IntValue;
       }
       set
       {
-        this[(TzCOATreeViewFilter)TzCOATreeViewFilter.accAreaFID].Value = value;
+        this[TzCOATreeViewFilter.accAreaFID].Value = value;
       }
     }
     /// <summary>
@@ -93,11 +93,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFilter)TzCOATreeViewFilter.accountFID].IntValue;
+        return this[TzCOATreeViewFilter.accountFID].IntValue;
       }
       set
       {
-        this[(TzCOATreeViewFilter)TzCOATreeViewFilter.accountFID].Value = value;
+        this[TzCOATreeViewFilter.accountFID].Value = value;
       }
     }
     /// <summary>
@@ -107,11 +107,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFrnFilter)TzCOATreeViewFrnFilter.balanceOrNominal].BooleanValue;
+        return this[TzCOATreeViewFrnFilter.balanceOrNominal].BooleanValue;
       }
       set
       {
-        this[(TzCOATreeViewFrnFilter)TzCOATreeViewFrnFilter.balanceOrNominal].Value = value;
+        this[TzCOATreeViewFrnFilter.balanceOrNominal].Value = value;
       }
     }
     /// <summary>
@@ -121,11 +121,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFilter)TzCOATreeViewFilter.parentID].IntValue;
+        return this[TzCOATreeViewFilter.parentID].IntValue;
       }
       set
       {
-        this[(TzCOATreeViewFilter)TzCOATreeViewFilter.parentID].Value = value;
+        this[TzCOATreeViewFilter.parentID].Value = value;
       }
     }
     /// <summary>
@@ -135,11 +135,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFilter)TzCOATreeViewFilter.groupID].IntValue;
+        return this[TzCOATreeViewFilter.groupID].IntValue;
       }
       set
       {
-        this[(TzCOATreeViewFilter)TzCOATreeViewFilter.groupID].Value = value;
+        this[TzCOATreeViewFilter.groupID].Value = value;
       }
     }
     /// <summary>
@@ -149,11 +149,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFilter)TzCOATreeViewFilter.compareFID].IntValue;
+        return this[TzCOATreeViewFilter.compareFID].IntValue;
       }
       set
       {
-        this[(TzCOATreeViewFilter)TzCOATreeViewFilter.compareFID].Value = value;
+        this[TzCOATreeViewFilter.compareFID].Value = value;
       }
     } 
     /// <summary>
@@ -163,11 +163,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFilter)TzCOATreeViewFilter.type].IntValue;
+        return this[TzCOATreeViewFilter.type].IntValue;
       }
       set
       {
-        this[(TzCOATreeViewFilter)TzCOATreeViewFilter.type].Value = value;
+        this[TzCOATreeViewFilter.type].Value = value;
       }
     }
 
@@ -182,15 +182,15 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFilter)TzCOATreeViewFilter.code].StringTrimValue;
+        return this[TzCOATreeViewFilter.code].StringTrimValue;
       }
       set
       {
-        if (this[(TzCOATreeViewFilter)TzCOATreeViewFilter.code].StringTrimValue != "0" && string.IsNullOrEmpty(_initCode))
+        if (this[TzCOATreeViewFilter.code].StringTrimValue != "0" && string.IsNullOrEmpty(_initCode))
         {
-          _initCode = this[(TzCOATreeViewFilter)TzCOATreeViewFilter.code].StringTrimValue;
+          _initCode = this[TzCOATreeViewFilter.code].StringTrimValue;
         }
-        this[(TzCOATreeViewFilter)TzCOATreeViewFilter.code].Value = value;
+        this[TzCOATreeViewFilter.code].Value = value;
       }
     }
     /// <summary>
@@ -200,11 +200,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFilter)TzCOATreeViewFilter.name].StringTrimValue;
+        return this[TzCOATreeViewFilter.name].StringTrimValue;
       }
       set
       {
-        this[(TzCOATreeViewFilter)TzCOATreeViewFilter.name].Value = value;
+        this[TzCOATreeViewFilter.name].Value = value;
       }
     }
     /// <summary>
@@ -214,11 +214,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFilter)TzCOATreeViewFilter.name2].StringTrimValue;
+        return this[TzCOATreeViewFilter.name2].StringTrimValue;
       }
       set
       {
-        this[(TzCOATreeViewFilter)TzCOATreeViewFilter.name2].Value = value;
+        this[TzCOATreeViewFilter.name2].Value = value;
       }
     }
     /// <summary>
@@ -228,11 +228,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFilter)TzCOATreeViewFilter.remarks].StringTrimValue;
+        return this[TzCOATreeViewFilter.remarks].StringTrimValue;
       }
       set
       {
-        this[(TzCOATreeViewFilter)TzCOATreeViewFilter.remarks].Value = value;
+        this[TzCOATreeViewFilter.remarks].Value = value;
       }
     }
 
@@ -343,7 +343,7 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFrnFilter)TzCOATreeViewFrnFilter.balance].DecimalValue;
+        return this[TzCOATreeViewFrnFilter.balance].DecimalValue;
       }
 
     }
@@ -359,7 +359,7 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFrnFilter)TzCOATreeViewFrnFilter.unsignedBalance].DecimalValue;
+        return this[TzCOATreeViewFrnFilter.unsignedBalance].DecimalValue;
       }
     }
     /// <summary>
@@ -369,7 +369,7 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFrnFilter)TzCOATreeViewFrnFilter.unsignedPrevBalance].DecimalValue;
+        return this[TzCOATreeViewFrnFilter.unsignedPrevBalance].DecimalValue;
       }
     }
     /// <summary>
@@ -379,21 +379,21 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFrnFilter)TzCOATreeViewFrnFilter.balanceCF].DecimalValue;
+        return this[TzCOATreeViewFrnFilter.balanceCF].DecimalValue;
       }
     }
     public decimal Budget
     {
       get
       {
-        return this[(TzCOATreeViewFrnFilter)TzCOATreeViewFrnFilter.budget].DecimalValue;
+        return this[TzCOATreeViewFrnFilter.budget].DecimalValue;
       }
     }
     public decimal DefaultBudget
     {
       get
       {
-        return this[(TzCOATreeViewFrnFilter)TzCOATreeViewFrnFilter.defBudget].DecimalValue;
+        return this[TzCOATreeViewFrnFilter.defBudget].DecimalValue;
       }
     }
     #endregion
@@ -404,11 +404,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFilter)TzCOATreeViewFilter.isInvisible].BooleanValue;
+        return this[TzCOATreeViewFilter.isInvisible].BooleanValue;
       }
       set
       {
-        this[(TzCOATreeViewFilter)TzCOATreeViewFilter.isInvisible].Value = value;
+        this[TzCOATreeViewFilter.isInvisible].Value = value;
       }
     }
     /// <summary>
@@ -418,11 +418,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFilter)TzCOATreeViewFilter.pageBefore].BooleanValue;
+        return this[TzCOATreeViewFilter.pageBefore].BooleanValue;
       }
       set
       {
-        this[(TzCOATreeViewFilter)TzCOATreeViewFilter.pageBefore].Value = value;
+        this[TzCOATreeViewFilter.pageBefore].Value = value;
       }
     }
     /// <summary>
@@ -432,11 +432,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFilter)TzCOATreeViewFilter.linesBefore].IntValue;
+        return this[TzCOATreeViewFilter.linesBefore].IntValue;
       }
       set
       {
-        this[(TzCOATreeViewFilter)TzCOATreeViewFilter.linesBefore].Value = value;
+        this[TzCOATreeViewFilter.linesBefore].Value = value;
       }
     }
     /// <summary>
@@ -446,11 +446,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFilter)TzCOATreeViewFilter.isCredit].BooleanValue;
+        return this[TzCOATreeViewFilter.isCredit].BooleanValue;
       }
       set
       {
-        this[(TzCOATreeViewFilter)TzCOATreeViewFilter.isCredit].Value = value;
+        this[TzCOATreeViewFilter.isCredit].Value = value;
       }
     }
    
@@ -461,11 +461,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFrnFilter)TzCOATreeViewFrnFilter.interestFID].IntValue;
+        return this[TzCOATreeViewFrnFilter.interestFID].IntValue;
       }
       set
       {
-        this[(TzCOATreeViewFrnFilter)TzCOATreeViewFrnFilter.interestFID].Value = value;
+        this[TzCOATreeViewFrnFilter.interestFID].Value = value;
       }
     }   
     /// <summary>
@@ -475,11 +475,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFrnFilter)TzCOATreeViewFrnFilter.liquidityGroupFID].IntValue;
+        return this[TzCOATreeViewFrnFilter.liquidityGroupFID].IntValue;
       }
       set
       {
-        this[(TzCOATreeViewFrnFilter)TzCOATreeViewFrnFilter.liquidityGroupFID].Value = value;
+        this[TzCOATreeViewFrnFilter.liquidityGroupFID].Value = value;
       }
     } 
     /// <summary>
@@ -489,11 +489,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFrnFilter)TzCOATreeViewFrnFilter.depreciationFID].IntValue;
+        return this[TzCOATreeViewFrnFilter.depreciationFID].IntValue;
       }
       set
       {
-        this[(TzCOATreeViewFrnFilter)TzCOATreeViewFrnFilter.depreciationFID].Value = value;
+        this[TzCOATreeViewFrnFilter.depreciationFID].Value = value;
       }
     }
     /// <summary>
@@ -503,11 +503,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFrnFilter)TzCOATreeViewFrnFilter.capitalPartnerFID].IntValue;
+        return this[TzCOATreeViewFrnFilter.capitalPartnerFID].IntValue;
       }
       set
       {
-        this[(TzCOATreeViewFrnFilter)TzCOATreeViewFrnFilter.capitalPartnerFID].Value = value;
+        this[TzCOATreeViewFrnFilter.capitalPartnerFID].Value = value;
       }
     }
     /// <summary>
@@ -517,11 +517,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFrnFilter)TzCOATreeViewFrnFilter.privatePartnerFID].IntValue;
+        return this[TzCOATreeViewFrnFilter.privatePartnerFID].IntValue;
       }
       set
       {
-        this[(TzCOATreeViewFrnFilter)TzCOATreeViewFrnFilter.privatePartnerFID].Value = value;
+        this[TzCOATreeViewFrnFilter.privatePartnerFID].Value = value;
       }
     }
 
@@ -532,11 +532,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFilter)TzCOATreeViewFilter.name2usage].BooleanValue;
+        return this[TzCOATreeViewFilter.name2usage].BooleanValue;
       }
       set
       {
-        this[(TzCOATreeViewFilter)TzCOATreeViewFilter.name2usage].Value = value;
+        this[TzCOATreeViewFilter.name2usage].Value = value;
       }
     }
     /// <summary>
@@ -546,11 +546,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOATreeViewFilter)TzCOATreeViewFilter.noAccBalance].BooleanValue;
+        return this[TzCOATreeViewFilter.noAccBalance].BooleanValue;
       }
       set
       {
-        this[(TzCOATreeViewFilter)TzCOATreeViewFilter.noAccBalance].Value = value;
+        this[TzCOATreeViewFilter.noAccBalance].Value = value;
       }
     }
     #endregion

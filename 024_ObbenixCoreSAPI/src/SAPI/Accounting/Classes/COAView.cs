@@ -19,11 +19,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOAViewFilter)TzCOAViewFilter.coaFID].IntValue;
+        return this[TzCOAViewFilter.coaFID].IntValue;
       }
       set
       {
-        this[(TzCOAViewFilter)TzCOAViewFilter.coaFID].Value = value;
+        this[TzCOAViewFilter.coaFID].Value = value;
       }
     }
 
@@ -31,11 +31,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCOAViewFilter)TzCOAViewFilter.name].StringTrimValue;
+        return this[TzCOAViewFilter.name].StringTrimValue;
       }
       set
       {
-        this[(TzCOAViewFilter)TzCOAViewFilter.name].Value = value;
+        this[TzCOAViewFilter.name].Value = value;
       }
     }
   }

@@ -24,11 +24,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCountryFilter)TzCountryFilter.code].StringValue;
+        return this[TzCountryFilter.code].StringValue;
       }
       set
       {
-        this[(TzCountryFilter)TzCountryFilter.code].Value = value;
+        this[TzCountryFilter.code].Value = value;
       }
     }
     /// <summary>
@@ -38,11 +38,11 @@ namespace DradaVel
     {
       get
       {
-        return this[(TzCountryFilter)TzCountryFilter.name].StringValue;
+        return this[TzCountryFilter.name].StringValue;
       }
       set
       {
-        this[(TzCountryFilter)TzCountryFilter.name].Value = value;
+        this[TzCountryFilter.name].Value = value;
       }
     }
   }

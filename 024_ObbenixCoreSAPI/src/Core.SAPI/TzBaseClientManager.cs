@@ -805,8 +805,8 @@ namespace PelvaTor
 		{
 			get
 			{
-				string text = this.ServerIP.Trim().ToLower();
-				return text == "localhost" || text == "127.0.0.1" || text == Environment.MachineName.ToLower();
+				string host = this.ServerIP.Trim().ToLower();
+				return host == "localhost" || host == "127.0.0.1" || host == Environment.MachineName.ToLower();
 			}
 		}
 
@@ -1103,10 +1103,10 @@ namespace PelvaTor
 							DataTable dataTable = query.DS.Tables["Message"];
 							if (dataTable != null && dataTable.Rows.Count > 0)
 							{
-								string text = Convert.ToString(dataTable.Rows[0]["msg"]).Trim();
-								this.AddMessage(string.Format("{0}: {1}", TzLocalization.GetEnumText(query.Cmd, false), text), this.withShowMessages, query.Result);
-								this.OnLogMessage("TzClientManager..ReadQuery", "System message: " + text, 0);
-								this.kickedMessage = text;
+								string systemMessage = Convert.ToString(dataTable.Rows[0]["msg"]).Trim();
+								this.AddMessage(string.Format("{0}: {1}", TzLocalization.GetEnumText(query.Cmd, false), systemMessage), this.withShowMessages, query.Result);
+								this.OnLogMessage("TzClientManager..ReadQuery", "System message: " + systemMessage, 0);
+								this.kickedMessage = systemMessage;
 							}
 							if (query.Result == TzCommandError.KICKED || query.Result == TzCommandError.DISCONNECT)
 							{
@@ -1811,15 +1811,15 @@ namespace PelvaTor
 						this.netMessage = this.GetErrorMessage(this.cmdError);
 						return false;
 					}
-					DataTable dataTable2 = this.m_query.DS.Tables["Certificate"];
+					DataTable certificateTable = this.m_query.DS.Tables["Certificate"];
 					string certName;
-					if (dataTable2 == null || dataTable2.Rows.Count <= 0 || !dataTable2.Columns.Contains("name"))
+					if (certificateTable == null || certificateTable.Rows.Count <= 0 || !certificateTable.Columns.Contains("name"))
 					{
 						certName = null;
 					}
 					else
 					{
-						certName = dataTable2.Rows[0]["name"].ToString();
+						certName = certificateTable.Rows[0]["name"].ToString();
 					}
 					if (!string.IsNullOrEmpty(certName))
 					{
@@ -2304,13 +2304,13 @@ namespace PelvaTor
 					}
 					Thread.Sleep(TzBaseClientManager.maxDelay);
 					bool timedOut = false;
-					string text = string.IsNullOrEmpty(this.netMessage) ? string.Empty : TzLocalization.CreateText(510154, "Network message: {0}", new object[]
+					string statusMessage = string.IsNullOrEmpty(this.netMessage) ? string.Empty : TzLocalization.CreateText(510154, "Network message: {0}", new object[]
 					{
 						this.netMessage
 					});
-					if (!string.IsNullOrEmpty(text))
+					if (!string.IsNullOrEmpty(statusMessage))
 					{
-						this.AddMessage(text, false, TzCommandError.NONE);
+						this.AddMessage(statusMessage, false, TzCommandError.NONE);
 					}
 					if (autoReconnectTimeout > 0 && autoReconnectTimeout < stopwatch.ElapsedMilliseconds && afterFirstPass)
 					{
@@ -2346,8 +2346,8 @@ namespace PelvaTor
 					}
 					if (isAutoReconnect)
 					{
-						Stopwatch stopwatch2 = new Stopwatch();
-						stopwatch2.Start();
+						Stopwatch waitStopwatch = new Stopwatch();
+						waitStopwatch.Start();
 						int waitSeconds = waitedBefore ? TzTypesSettings.NetWaitReconnectTimeout : 1;
 						string waitMessage = TzLocalization.CreateText(520123, "Waiting {0} sec to auto reconnect", new object[]
 						{
@@ -2358,7 +2358,7 @@ namespace PelvaTor
 							this.OnLogMessage("TzClientManager.RecieveThreadMethod", waitMessage, 0);
 						}
 						this.AddMessage(waitMessage, false, TzCommandError.NONE);
-						while (stopwatch2.Elapsed.TotalSeconds < waitSeconds)
+						while (waitStopwatch.Elapsed.TotalSeconds < waitSeconds)
 						{
 							if (this.isDisposed)
 							{
@@ -2396,9 +2396,9 @@ namespace PelvaTor
 						if (connectAgain || !isAutoReconnect || this.withConciliator)
 						{
 							this.DoneTCPClient();
-							if (!this.Connect(out text))
+							if (!this.Connect(out statusMessage))
 							{
-								this.netMessage = text;
+								this.netMessage = statusMessage;
 								continue;
 							}
 						}
@@ -2422,21 +2422,21 @@ namespace PelvaTor
 						this.isDropUser = true;
 						using (TzQuery tzQuery = this.CreateReconnectQuery())
 						{
-							using (TzQuery tzQuery2 = this.ProcessQuery(tzQuery, false))
+							using (TzQuery reply = this.ProcessQuery(tzQuery, false))
 							{
-								TzCommandError result = tzQuery2.Result;
+								TzCommandError result = reply.Result;
 								if (result == TzCommandError.NONE)
 								{
 									TzBaseClientManager.forceReconnect = false;
 									reconnected = true;
-									tzQuery2.AutoDisposingDS = false;
+									reply.AutoDisposingDS = false;
 									if (this.Cmd == TzCommand.CMD_GLOBAL_LOGIN)
 									{
-										tzQuery2.CmdGUID = this.sendQueryGuid;
+										reply.CmdGUID = this.sendQueryGuid;
 									}
 									else
 									{
-										this.OnRelogined(tzQuery2);
+										this.OnRelogined(reply);
 									}
 									return;
 								}
@@ -2509,8 +2509,8 @@ namespace PelvaTor
 			string serverAddress = this.Settings.ServerAddress;
 			this.Settings.ServerPort = TzTypesSettings.ServerPort;
 			this.Settings.ServerInstance = string.Empty;
-			string text = serverAddress.ToLower();
-			if (text == "conciliator" || text.StartsWith("conciliator:") || serverAddress.ToLower() == "localhost:25001" || serverAddress.ToLower() == "127.0.0.1:25001")
+			string address = serverAddress.ToLower();
+			if (address == "conciliator" || address.StartsWith("conciliator:") || serverAddress.ToLower() == "localhost:25001" || serverAddress.ToLower() == "127.0.0.1:25001")
 			{
 				TzTypesSettings.QueryMergeHeader = true;
 				this.withConciliator = true;
@@ -3441,8 +3441,7 @@ namespace PelvaTor
 				DataRow dataRow = dataTable.NewRow();
 				dataRow["accountID"] = accountID;
 				dataTable.Rows.Add(dataRow);
-				TzQuery tzQuery2 = this.ProcessQuery(tzQuery);
-				tzQuery2.Dispose();
+				this.ProcessQuery(tzQuery).Dispose();
 			}
 		}
 
@@ -3560,18 +3559,18 @@ namespace PelvaTor
 						tzQuery.UseCompression = true;
 						this.FillLoginData(tzQuery.DS, false);
 						this.loginQuery = tzQuery;
-						using (TzQuery tzQuery2 = this.ProcessQuery(tzQuery, false))
+						using (TzQuery reply = this.ProcessQuery(tzQuery, false))
 						{
-							this.cmdError = tzQuery2.Result;
+							this.cmdError = reply.Result;
 							if (this.cmdError == TzCommandError.GLOBAL_LOGIN_REDIRECT)
 							{
-								this.OnRedirect(tzQuery2.DS, out msg);
+								this.OnRedirect(reply.DS, out msg);
 								this.m_isLogined = false;
 							}
 							else if (this.cmdError == TzCommandError.NONE)
 							{
 								this.m_isLogined = true;
-								this.FillLoginInfo(tzQuery2.DS);
+								this.FillLoginInfo(reply.DS);
 								this.SaveSettings();
 								if (!this.AllowNonCompatibleLogin)
 								{
@@ -3599,7 +3598,7 @@ namespace PelvaTor
 								if (this.m_isLogined)
 								{
 									TzQuery.WithCompression = (this.withConciliator || this.serverInsallationCode != this.InstallationCode);
-									this.OnLogined(tzQuery2);
+									this.OnLogined(reply);
 								}
 							}
 							else
@@ -3618,7 +3617,7 @@ namespace PelvaTor
 									}
 								}
 							}
-							this.GenerateEvents(tzQuery2);
+							this.GenerateEvents(reply);
 						}
 					}
 					result = this.m_isLogined;
@@ -3700,14 +3699,14 @@ namespace PelvaTor
 			using (TzQuery tzQuery = new TzQuery(this, TzCommand.CMD_GLOBAL_LOGOUT))
 			{
 				this.OnLogouted(tzQuery);
-				using (TzQuery tzQuery2 = this.ProcessQuery(tzQuery))
+				using (TzQuery reply = this.ProcessQuery(tzQuery))
 				{
-					if (tzQuery2.Result == TzCommandError.NONE)
+					if (reply.Result == TzCommandError.NONE)
 					{
-						this.OnLogouted2(tzQuery2);
+						this.OnLogouted2(reply);
 						this.m_isLogined = false;
 					}
-					result = tzQuery2.Result;
+					result = reply.Result;
 				}
 			}
 			return result;
@@ -3748,12 +3747,12 @@ namespace PelvaTor
 			{
 				return this.internalException.GetBaseException().Message;
 			}
-			string text = TzErrorProvider.ErrorMessage(err);
+			string message = TzErrorProvider.ErrorMessage(err);
 			if (err == TzCommandError.ERROR_MESSAGE && !string.IsNullOrEmpty(this.errorMessage))
 			{
-				text = this.errorMessage;
+				message = this.errorMessage;
 			}
-			return text;
+			return message;
 		}
 
 		/// <summary>

@@ -549,26 +549,26 @@ namespace IxtaVik
 			if (strFilter.Length == 7)
 				return;
 			strFilter = strFilter.Substring(7, strFilter.Length - 7);
-			string[] arrStr1 = strFilter.Split(';');
-			for (int i = 0; i < arrStr1.Length; i++)
+			string[] typeEntries = strFilter.Split(';');
+			for (int i = 0; i < typeEntries.Length; i++)
 			{
-				string str2 = arrStr1[i];
-				int index = str2.IndexOf("[");
-				int index1 = str2.IndexOf("]");
-				Type ttype = Type.GetType(str2.Substring(0, index));
+				string typeEntry = typeEntries[i];
+				int index = typeEntry.IndexOf("[");
+				int index1 = typeEntry.IndexOf("]");
+				Type ttype = Type.GetType(typeEntry.Substring(0, index));
 				AddType(ttype, true);
-				string tstr = str2.Substring(index + 1, index1 - index - 1);
-				if (tstr != string.Empty)
+				string valueList = typeEntry.Substring(index + 1, index1 - index - 1);
+				if (valueList != string.Empty)
 				{
-					string[] arrStr2 = tstr.Split(',');
-					for (int j = 0; j < arrStr2.Length; j++)
+					string[] valueNames = valueList.Split(',');
+					for (int j = 0; j < valueNames.Length; j++)
 					{
-						string str1 = arrStr2[j];
+						string valueName = valueNames[j];
 						List<Enum> enums = TzAttributProvider.GetEnums(ttype);
 						for (int enumIndex = 0; enumIndex < enums.Count; enumIndex++)
 						{
 							Enum enumValue = enums[enumIndex];
-							if (TzAttributProvider.GetName(enumValue) == str1)
+							if (TzAttributProvider.GetName(enumValue) == valueName)
 							{
 								AddValue(enumValue);
 								break;

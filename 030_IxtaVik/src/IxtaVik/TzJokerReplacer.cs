@@ -37,9 +37,9 @@ namespace IxtaVik
             {
                 ArrayList alVariables;
                 this.m_string = this.ParseString(_string, out alVariables);
-                foreach (object obj2 in Enum.GetValues(jockerType))
+                foreach (object jokerValue in Enum.GetValues(jockerType))
                 {
-                    TzJokerAttribute attribute = (TzJokerAttribute) Attribute.GetCustomAttribute(obj2.GetType().GetField(obj2.ToString()), typeof(TzJokerAttribute));
+                    TzJokerAttribute attribute = (TzJokerAttribute) Attribute.GetCustomAttribute(jokerValue.GetType().GetField(jokerValue.ToString()), typeof(TzJokerAttribute));
                     if (attribute.Code == this.m_string)
                     {
                         attribute.Variables = alVariables;
@@ -52,21 +52,21 @@ namespace IxtaVik
 
         private string GetConditionValue(string value)
         {
-            object obj2 = this.ParseConditionItemObj(this.m_compareValue);
-            object obj3 = value;
-            if (!(obj2 is string))
+            object compareValue = this.ParseConditionItemObj(this.m_compareValue);
+            object itemValue = value;
+            if (!(compareValue is string))
             {
                 float num;
                 if (float.TryParse(value, out num))
                 {
-                    obj3 = num;
+                    itemValue = num;
                 }
                 else
                 {
-                    obj2 = obj2.ToString();
+                    compareValue = compareValue.ToString();
                 }
             }
-            int num2 = (obj3 as IComparable).CompareTo(obj2);
+            int comparison = (itemValue as IComparable).CompareTo(compareValue);
             string str = this.m_operation;
             if (str != null)
             {
@@ -74,7 +74,7 @@ namespace IxtaVik
                 {
                     if (str == ">")
                     {
-                        if (num2 > 0)
+                        if (comparison > 0)
                         {
                             return this.ParseConditionItem(this.m_then);
                         }
@@ -82,7 +82,7 @@ namespace IxtaVik
                     }
                     if (str == "<")
                     {
-                        if (num2 < 0)
+                        if (comparison < 0)
                         {
                             return this.ParseConditionItem(this.m_then);
                         }
@@ -90,7 +90,7 @@ namespace IxtaVik
                     }
                     if (str == "<=")
                     {
-                        if (num2 <= 0)
+                        if (comparison <= 0)
                         {
                             return this.ParseConditionItem(this.m_then);
                         }
@@ -98,7 +98,7 @@ namespace IxtaVik
                     }
                     if (str == ">=")
                     {
-                        if (num2 >= 0)
+                        if (comparison >= 0)
                         {
                             return this.ParseConditionItem(this.m_then);
                         }
@@ -106,7 +106,7 @@ namespace IxtaVik
                     }
                     if (str == "!=")
                     {
-                        if (num2 != 0)
+                        if (comparison != 0)
                         {
                             return this.ParseConditionItem(this.m_then);
                         }
@@ -114,7 +114,7 @@ namespace IxtaVik
                     }
                     return value;
                 }
-                if (num2 != 0)
+                if (comparison != 0)
                 {
                     return this.ParseConditionItem(this.m_else);
                 }
@@ -164,34 +164,34 @@ namespace IxtaVik
                 this.m_else = match.Groups["else"].Value;
                 return str.Trim();
             }
-            string str2 = string.Empty;
-            bool flag = true;
+            string variable = string.Empty;
+            bool inCode = true;
             foreach (char ch in inputString)
             {
                 if (ch.ToString() == ":")
                 {
-                    flag = false;
-                    if (str2.Trim() != string.Empty)
+                    inCode = false;
+                    if (variable.Trim() != string.Empty)
                     {
-                        alVariables.Add(str2.Trim());
-                        str2 = string.Empty;
+                        alVariables.Add(variable.Trim());
+                        variable = string.Empty;
                     }
                 }
                 else if (ch.ToString().Trim() != string.Empty)
                 {
-                    if (flag)
+                    if (inCode)
                     {
                         str = str + ch.ToString();
                     }
                     else
                     {
-                        str2 = str2 + ch.ToString();
+                        variable = variable + ch.ToString();
                     }
                 }
             }
-            if (str2.Trim() != string.Empty)
+            if (variable.Trim() != string.Empty)
             {
-                alVariables.Add(str2.Trim());
+                alVariables.Add(variable.Trim());
             }
             return str.Trim();
         }

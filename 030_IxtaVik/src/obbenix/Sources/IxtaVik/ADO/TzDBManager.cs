@@ -501,11 +501,11 @@ namespace IxtaVik
 						for (int i = 0; i <= pcounter; i++)
 							index = text.IndexOf("?", index);
 
-						string text1 = text.Substring(0, index);
-						string text2 = param_string.ToString();
-						string text3 = text.Substring(index + 1);
+						string textBefore = text.Substring(0, index);
+						string paramList = param_string.ToString();
+						string textAfter = text.Substring(index + 1);
 
-						text = text1 + text2 + text3;
+						text = textBefore + paramList + textAfter;
 					}
 					else
 					{
@@ -514,11 +514,11 @@ namespace IxtaVik
 						int index = text.IndexOf("?", 0);
 						string param = AddParam(enumValue, tzFieldParam, objValue);
 
-						string text1 = text.Substring(0, index);
-						string text2 = param;
-						string text3 = text.Substring(index + 1);
+						string textBefore = text.Substring(0, index);
+						string paramText = param;
+						string textAfter = text.Substring(index + 1);
 
-						text = text1 + text2 + text3;
+						text = textBefore + paramText + textAfter;
 					}
 					pcounter++;
 				}
@@ -548,34 +548,34 @@ namespace IxtaVik
 			if (objValue == null)
 			{
 				//		ничего не делаем
-				string text1 = AddJoin(enumValue, true);
-				text.Append(text1);
+				string fieldName = AddJoin(enumValue, true);
+				text.Append(fieldName);
 			}
 			else if (objValue == DBNull.Value)
 			{
 				//		добавляем IS NULL
-				string text1 = AddJoin(enumValue, true);
-				text.Append(text1 + " IS NULL ");
+				string fieldName = AddJoin(enumValue, true);
+				text.Append(fieldName + " IS NULL ");
 			}
 			else if (objValue is Enum)
 			{
 				Enum enum2Value = (Enum)objValue;
 				//		добавляем обычное выражение вида nameLong op nameLong2
-				string text1 = AddJoin(enumValue, true);
-				string text2 = AddJoin(enum2Value, true);
-				string text3 = TzAttributProvider.GetName((Enum)op);
+				string fieldName = AddJoin(enumValue, true);
+				string otherFieldName = AddJoin(enum2Value, true);
+				string operatorName = TzAttributProvider.GetName((Enum)op);
 
-				text.Append(text1 + " " + text3 + " " + text2);
+				text.Append(fieldName + " " + operatorName + " " + otherFieldName);
 			}
 			else if (objValue is IList)
 			{
 				IList List = (IList)objValue;
 
-                string text1 = AddJoin(enumValue, true);
-				string text3 = TzAttributProvider.GetName((Enum)op);
+                string fieldName = AddJoin(enumValue, true);
+				string operatorName = TzAttributProvider.GetName((Enum)op);
 
 				//		добавляем обычное выражение вида nameLong op (item1, item2, item3, ...)
-				text.Append(text1 + " " + text3 + " ( ");
+				text.Append(fieldName + " " + operatorName + " ( ");
 
                 // Split ConditionAnalize
                 if (_splitList != null && List.Equals(_splitList))
@@ -601,30 +601,30 @@ namespace IxtaVik
 					for (int i = 0; i < List.Count; i++)
 					{
 						object item_ = List[i];
-						string text4 = string.Empty;
+						string valueText = string.Empty;
 
 						//  обработка в случае NULLового значения
 						if (item_ == null)
 						{
-							text4 = "NULL";
+							valueText = "NULL";
 						}
 						else if (item_.GetType().Equals(typeof(int)))
 						{
-							text4 = item_.ToString();
+							valueText = item_.ToString();
 						}
 						else if (item_.GetType().Equals(typeof(Guid)))
 						{
-							text4 = "'" + item_.ToString() + "'";
+							valueText = "'" + item_.ToString() + "'";
 						}
 						else
 						{
-							text4 = AddParam(enumValue, TzFieldParam.NONE, item_);
+							valueText = AddParam(enumValue, TzFieldParam.NONE, item_);
 						}
 
-						string text5 = ((++sentinel == count) ? "" : ", ");
+						string separator = ((++sentinel == count) ? "" : ", ");
 
 						//		формирование выражения
-						text.Append(text4 + text5);
+						text.Append(valueText + separator);
 
 					}
 				}
@@ -632,43 +632,43 @@ namespace IxtaVik
 			}
 			else
 			{
-				string text1 = AddJoin(enumValue, true);
-				string text3 = TzAttributProvider.GetName((Enum)op);
+				string fieldName = AddJoin(enumValue, true);
+				string operatorName = TzAttributProvider.GetName((Enum)op);
 
 				if (op == TzSQLOperator.LIKE && objValue is string)
 				{
 					string escapeState;
 					string objValue_new = GetLikeString(objValue.ToString(), out escapeState);
-					string text4 = AddParam(enumValue, TzFieldParam.NONE, objValue_new);
-					text.Append(text1 + " " + text3 + " " + text4 + escapeState);
+					string valueText = AddParam(enumValue, TzFieldParam.NONE, objValue_new);
+					text.Append(fieldName + " " + operatorName + " " + valueText + escapeState);
 				}
 				else if (op == TzSQLOperator.LIKE_CS && objValue is string)
 				{
 					string escapeState;
 					string objValue_new = GetLikeString(objValue.ToString(), out escapeState);
-					string text4 = AddParam(enumValue, TzFieldParam.NONE, objValue_new);
-					text.Append(text1 + " " + text3 + " " + text4 + " COLLATE Latin1_General_CS_AS" + escapeState);
+					string valueText = AddParam(enumValue, TzFieldParam.NONE, objValue_new);
+					text.Append(fieldName + " " + operatorName + " " + valueText + " COLLATE Latin1_General_CS_AS" + escapeState);
 				}
 				else if (((op == TzSQLOperator.LIKE_ESCAPE) || (op == TzSQLOperator.LIKE_ESCAPE_CS)) && objValue is string)
 				{
-					string text4 = AddParam(enumValue, TzFieldParam.NONE, objValue);
-					text.Append(" RTRIM(" + text1 + ") " + text3);
+					string valueText = AddParam(enumValue, TzFieldParam.NONE, objValue);
+					text.Append(" RTRIM(" + fieldName + ") " + operatorName);
 					if (op == TzSQLOperator.LIKE_ESCAPE)
 					{
-						text.Append(" " + text4);
+						text.Append(" " + valueText);
 					}
 					else
 					{
-						text.Append(" " + text4 + " collate Latin1_General_CS_AS ");
+						text.Append(" " + valueText + " collate Latin1_General_CS_AS ");
 					}
 					text.Append(" ESCAPE '/'");
 				}
 				else
 				{
-					string text4 = AddParam(enumValue, TzFieldParam.NONE, objValue);
+					string valueText = AddParam(enumValue, TzFieldParam.NONE, objValue);
 
 					//		формирование выражения
-					text.Append(text1 + " " + text3 + " " + text4);
+					text.Append(fieldName + " " + operatorName + " " + valueText);
 				}
 			}
 			return text.ToString();
@@ -878,9 +878,9 @@ namespace IxtaVik
 				index++;
 			}
 
-			string text1 = "UPDATE [" + tableName + "] SET " + text + this.CreateCriteriaString();
+			string sql = "UPDATE [" + tableName + "] SET " + text + this.CreateCriteriaString();
 
-			this.CreateSqlCommand(text1);
+			this.CreateSqlCommand(sql);
 			return true;
 		}
 
@@ -888,18 +888,18 @@ namespace IxtaVik
 		{
 			this.joinList.Clear();
 
-			string text1 = this.CreateCriteriaString();
-			string text2 = this.GetJoinString();
+			string criteria = this.CreateCriteriaString();
+			string joins = this.GetJoinString();
 
 			if (joinList.Count == 0)
 			{
-				this.CreateSqlCommand("DELETE FROM [" + tableName + "] " + text1);
+				this.CreateSqlCommand("DELETE FROM [" + tableName + "] " + criteria);
 			}
 			else
 			{
-				string text3 = TzAttributProvider.GetFullName(DataRow.PKeyEnum);
+				string keyName = TzAttributProvider.GetFullName(DataRow.PKeyEnum);
 
-				this.CreateSqlCommand("DELETE FROM [" + tableName + "] WHERE " + text3 + " IN (SELECT " + text3 + " FROM [" + tableName + "] " + text2 + text1 + ")");
+				this.CreateSqlCommand("DELETE FROM [" + tableName + "] WHERE " + keyName + " IN (SELECT " + keyName + " FROM [" + tableName + "] " + joins + criteria + ")");
 			}
 		}
 

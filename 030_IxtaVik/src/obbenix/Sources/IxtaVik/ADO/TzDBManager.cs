@@ -515,10 +515,9 @@ namespace IxtaVik
 						string param = AddParam(enumValue, tzFieldParam, objValue);
 
 						string textBefore = text.Substring(0, index);
-						string paramText = param;
 						string textAfter = text.Substring(index + 1);
 
-						text = textBefore + paramText + textAfter;
+						text = textBefore + param + textAfter;
 					}
 					pcounter++;
 				}

@@ -81,14 +81,14 @@ namespace IxtaVik.Ftp.Http
         {
             if (this.currentDirectory != "/")
             {
-                char[] charArray1 = { '/' };
-                this.currentDirectory = this.currentDirectory.TrimEnd(charArray1);
-                int num1 = this.currentDirectory.LastIndexOf('/');
-                if (num1 > 0)
+                char[] separators = { '/' };
+                this.currentDirectory = this.currentDirectory.TrimEnd(separators);
+                int lastSlash = this.currentDirectory.LastIndexOf('/');
+                if (lastSlash > 0)
                 {
-                    this.currentDirectory = this.currentDirectory.Substring(0, num1);
+                    this.currentDirectory = this.currentDirectory.Substring(0, lastSlash);
                 }
-                else if (num1 == 0)
+                else if (lastSlash == 0)
                 {
                     this.currentDirectory = "/";
                 }
@@ -121,10 +121,10 @@ namespace IxtaVik.Ftp.Http
                 {
                     if (this.IsPage(this.currentDirectory))
                     {
-                        int num2 = this.currentDirectory.LastIndexOf('/');
-                        if (num2 >= 0)
+                        int lastSlash = this.currentDirectory.LastIndexOf('/');
+                        if (lastSlash >= 0)
                         {
-                            this.currentDirectory = this.currentDirectory.Substring(0, num2);
+                            this.currentDirectory = this.currentDirectory.Substring(0, lastSlash);
                         }
                     }
                     this.currentDirectory = this.currentDirectory + "/" + dir;
@@ -138,71 +138,71 @@ namespace IxtaVik.Ftp.Http
         /// <exception cref="System.Net.Sockets.SocketException">Thrown if the connection is not successful.</exception>
         public virtual void Connect()
         {
-            System.Net.Sockets.Socket socket1 = new System.Net.Sockets.Socket(System.Net.Sockets.AddressFamily.InterNetwork, System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
-            string text1 = this.remoteHost;
-            int num1 = text1.IndexOf(@"//");
-            if (num1 >= 0)
+            System.Net.Sockets.Socket socket = new System.Net.Sockets.Socket(System.Net.Sockets.AddressFamily.InterNetwork, System.Net.Sockets.SocketType.Stream, System.Net.Sockets.ProtocolType.Tcp);
+            string host = this.remoteHost;
+            int index = host.IndexOf(@"//");
+            if (index >= 0)
             {
-                text1 = text1.Substring(num1 + 2);
+                host = host.Substring(index + 2);
             }
-            num1 = text1.IndexOf("@");
-            if (num1 >= 0)
+            index = host.IndexOf("@");
+            if (index >= 0)
             {
-                text1 = text1.Substring(num1 + 1);
+                host = host.Substring(index + 1);
             }
-            System.Net.IPEndPoint endPoint1 = new System.Net.IPEndPoint(HostNameResolver.GetAddress(text1), this.controlPort);
-            socket1.Connect(endPoint1);
-            socket1.Close();
+            System.Net.IPEndPoint endPoint = new System.Net.IPEndPoint(HostNameResolver.GetAddress(host), this.controlPort);
+            socket.Connect(endPoint);
+            socket.Close();
             this.connected = true;
         }
 
         private System.Net.HttpWebRequest CreateRequest(string remoteFile)
         {
-            string text1 = "";
+            string url = "";
 
             if (remoteFile.StartsWith("http:") || remoteFile.StartsWith("https:"))
             {
-                text1 = remoteFile;
+                url = remoteFile;
 
             }
             else
             {
                 if(this.remoteHost.IndexOf("//")<=0)
                 {
-                    text1 = "http://";
+                    url = "http://";
                 }
 
-                text1 += this.remoteHost;
+                url += this.remoteHost;
                 if (this.controlPort != DEFAULT_PORT)
                 {
-                    text1 = text1 + ":" + this.controlPort.ToString();
+                    url = url + ":" + this.controlPort.ToString();
                 }
-                text1 = text1 + System.IO.Path.Combine(this.currentDirectory, remoteFile);
+                url = url + System.IO.Path.Combine(this.currentDirectory, remoteFile);
             }
-            this.log.Debug("Get: URL=" + text1);
-            System.Net.HttpWebRequest request1 = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(text1);
-            request1.Timeout = this.timeout;
-            request1.UserAgent = this.userAgent;
+            this.log.Debug("Get: URL=" + url);
+            System.Net.HttpWebRequest request = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
+            request.Timeout = this.timeout;
+            request.UserAgent = this.userAgent;
             if ((this.userName != null) && (this.password != null))
             {
                 this.log.Debug("Setting credentials - username=" + UserName);
-                request1.Credentials = new System.Net.NetworkCredential(this.userName, this.password);
+                request.Credentials = new System.Net.NetworkCredential(this.userName, this.password);
             }
             if (this.proxySettings.ProxyType.Equals(IxtaVik.Proxy.ProxyType.Http))
             {
                 this.log.Debug("Setting HTTP proxy");
-                System.Net.WebProxy proxy1 = new System.Net.WebProxy(this.proxySettings.ProxyAddress, this.proxySettings.ProxyPort);
+                System.Net.WebProxy proxy = new System.Net.WebProxy(this.proxySettings.ProxyAddress, this.proxySettings.ProxyPort);
                 if ((this.proxySettings.UserName != null) && (this.proxySettings.Password != null))
                 {
                     this.log.Debug("Setting HTTP proxy credentials");
-                    System.Net.NetworkCredential credential1 = new System.Net.NetworkCredential(this.proxySettings.UserName, this.proxySettings.Password);
+                    System.Net.NetworkCredential credential = new System.Net.NetworkCredential(this.proxySettings.UserName, this.proxySettings.Password);
                     this.log.Debug("Overriding request credentials with proxy credentials");
-                    proxy1.Credentials = credential1;
-                    request1.Credentials = credential1;
+                    proxy.Credentials = credential;
+                    request.Credentials = credential;
                 }
-                request1.Proxy = proxy1;
+                request.Proxy = proxy;
             }
-            return request1;
+            return request;
         }
 
         private void DebugResponse(System.Net.HttpWebResponse response)
@@ -242,20 +242,20 @@ namespace IxtaVik.Ftp.Http
         /// <returns>A String array containing the results of the directory listing.</returns>
         public string[] Dir(string dirname)
         {
-            FTPTransferType type1 = this.transferType;
+            FTPTransferType savedType = this.transferType;
             this.transferType = FTPTransferType.BINARY;
-            byte[] buffer1 = this.Get(System.IO.Path.Combine(this.currentDirectory, dirname));
-            this.transferType = type1;
-            string text1 = this.dataEncoding.GetString(buffer1, 0, buffer1.Length);
-            System.Text.RegularExpressions.MatchCollection collection1 = hrefRegex.Matches(text1);
-            string[] textArray1 = new string[collection1.Count];
-            int num1 = 0;
-            foreach (System.Text.RegularExpressions.Match match1 in collection1)
+            byte[] page = this.Get(System.IO.Path.Combine(this.currentDirectory, dirname));
+            this.transferType = savedType;
+            string html = this.dataEncoding.GetString(page, 0, page.Length);
+            System.Text.RegularExpressions.MatchCollection matches = hrefRegex.Matches(html);
+            string[] urls = new string[matches.Count];
+            int count = 0;
+            foreach (System.Text.RegularExpressions.Match match in matches)
             {
-                string text2 = match1.Groups["url"].Value;
-                textArray1[num1++] = text2;
+                string url = match.Groups["url"].Value;
+                urls[count++] = url;
             }
-            return textArray1;
+            return urls;
         }
 
         /// <summary>
@@ -285,33 +285,33 @@ namespace IxtaVik.Ftp.Http
         /// <returns>A FTPFile array containing the results of the directory listing.</returns>
         public FTPFile[] DirDetails(string dirname)
         {
-            FTPTransferType type1 = this.transferType;
+            FTPTransferType savedType = this.transferType;
             this.transferType = FTPTransferType.BINARY;
-            byte[] buffer1 = this.Get(System.IO.Path.Combine(this.currentDirectory, dirname));
-            this.transferType = type1;
-            string text1 = this.dataEncoding.GetString(buffer1, 0, buffer1.Length);
-            System.Text.RegularExpressions.MatchCollection collection1 = hrefRegex.Matches(text1);
-            FTPFile[] fileArray1 = new FTPFile[collection1.Count];
-            int num1 = 0;
-            foreach (System.Text.RegularExpressions.Match match2 in collection1)
+            byte[] page = this.Get(System.IO.Path.Combine(this.currentDirectory, dirname));
+            this.transferType = savedType;
+            string html = this.dataEncoding.GetString(page, 0, page.Length);
+            System.Text.RegularExpressions.MatchCollection matches = hrefRegex.Matches(html);
+            FTPFile[] files = new FTPFile[matches.Count];
+            int count = 0;
+            foreach (System.Text.RegularExpressions.Match match in matches)
             {
-                string text2 = match2.Groups["url"].Value;
-                string text3 = match2.Groups["name"].Value;
-                bool flag1 = false;
-                flag1 = this.IsDirectory(text2);
+                string url = match.Groups["url"].Value;
+                string name = match.Groups["name"].Value;
+                bool isDirectory = false;
+                isDirectory = this.IsDirectory(url);
 
-                FTPFile file1 = new FTPFile(text2, 0, flag1, new System.DateTime(0)    );
+                FTPFile file = new FTPFile(url, 0, isDirectory, new System.DateTime(0)    );
 
-                fileArray1[num1++] = file1;
+                files[count++] = file;
 
                 //to inform that the new line is detected to GUI to be shown.
                 if (ParseHtmlLink != null)
                 {
-                    ParseHtmlLinkEventArgs e = new ParseHtmlLinkEventArgs(file1, text2, text3);
+                    ParseHtmlLinkEventArgs e = new ParseHtmlLinkEventArgs(file, url, name);
                     ParseHtmlLink(this, e);
                 }
             }
-            return fileArray1;
+            return files;
         }
 
         /// <summary>
@@ -321,44 +321,44 @@ namespace IxtaVik.Ftp.Http
         /// <returns>True if the source exists on the remote machine.</returns>
         public bool Exists(string remoteFile)
         {
-            bool flag1;
-            System.Net.HttpWebRequest request1 = this.CreateRequest(remoteFile);
-            request1.Method = @"HEAD";
-            System.Net.HttpWebResponse response1 = null;
+            bool exists;
+            System.Net.HttpWebRequest request = this.CreateRequest(remoteFile);
+            request.Method = @"HEAD";
+            System.Net.HttpWebResponse response = null;
             try
             {
-                response1 = (System.Net.HttpWebResponse)request1.GetResponse();
-                this.DebugResponse(response1);
-                if (response1.StatusCode == System.Net.HttpStatusCode.OK)
+                response = (System.Net.HttpWebResponse)request.GetResponse();
+                this.DebugResponse(response);
+                if (response.StatusCode == System.Net.HttpStatusCode.OK)
                 {
                     return true;
                 }
-                flag1 = false;
+                exists = false;
             }
-            catch (System.Net.WebException exception1)
+            catch (System.Net.WebException exception)
             {
-                response1 = (System.Net.HttpWebResponse)exception1.Response;
-                this.DebugResponse(response1);
-                if ((response1 == null) || (((response1.StatusCode != System.Net.HttpStatusCode.NotFound) && (response1.StatusCode != System.Net.HttpStatusCode.MovedPermanently)) && ((response1.StatusCode != System.Net.HttpStatusCode.MovedPermanently) && (response1.StatusCode != System.Net.HttpStatusCode.Gone))))
+                response = (System.Net.HttpWebResponse)exception.Response;
+                this.DebugResponse(response);
+                if ((response == null) || (((response.StatusCode != System.Net.HttpStatusCode.NotFound) && (response.StatusCode != System.Net.HttpStatusCode.MovedPermanently)) && ((response.StatusCode != System.Net.HttpStatusCode.MovedPermanently) && (response.StatusCode != System.Net.HttpStatusCode.Gone))))
                 {
-                    this.log.Error(exception1.Message, exception1);
-                    throw new FTPException(exception1.Message, exception1);
+                    this.log.Error(exception.Message, exception);
+                    throw new FTPException(exception.Message, exception);
                 }
                 return false;
             }
-            catch (System.Exception exception2)
+            catch (System.Exception exception)
             {
-                this.log.Error(exception2.Message, exception2);
-                throw new FTPException(exception2.Message, exception2);
+                this.log.Error(exception.Message, exception);
+                throw new FTPException(exception.Message, exception);
             }
             finally
             {
-                if (response1 != null)
+                if (response != null)
                 {
-                    response1.Close();
+                    response.Close();
                 }
             }
-            return flag1;
+            return exists;
         }
 
         /// <summary>
@@ -369,9 +369,9 @@ namespace IxtaVik.Ftp.Http
         public byte[] Get(string remoteFile)
         {
             this.log.Debug("Get(" + remoteFile + ")");
-            System.IO.MemoryStream stream1 = new System.IO.MemoryStream();
-            this.Get(stream1, remoteFile);
-            return stream1.ToArray();
+            System.IO.MemoryStream stream = new System.IO.MemoryStream();
+            this.Get(stream, remoteFile);
+            return stream.ToArray();
         }
 
         /// <summary>
@@ -383,7 +383,7 @@ namespace IxtaVik.Ftp.Http
         public void Get(System.IO.Stream destStream, string remoteFile)
         {
             this.log.Debug("Get(stream, " + remoteFile + ")");
-            System.Net.HttpWebRequest request1 = this.CreateRequest(remoteFile);
+            System.Net.HttpWebRequest request = this.CreateRequest(remoteFile);
             if (this.TransferStartedEx != null)
             {
                 this.TransferStartedEx(this, new TransferEventArgs(destStream, remoteFile, TransferDirection.DOWNLOAD, this.transferType));
@@ -393,16 +393,16 @@ namespace IxtaVik.Ftp.Http
             {
                 if (this.transferType == FTPTransferType.ASCII)
                 {
-                    this.GetASCII(destStream, remoteFile, request1);
+                    this.GetASCII(destStream, remoteFile, request);
                 }
                 else
                 {
-                    this.GetBinary(destStream, remoteFile, request1);
+                    this.GetBinary(destStream, remoteFile, request);
                 }
             }
-            catch (System.IO.IOException exception1)
+            catch (System.IO.IOException exception)
             {
-                this.log.Error("IOException in Get(Stream,string)", exception1);
+                this.log.Error("IOException in Get(Stream,string)", exception);
                 throw;
             }
             if (this.TransferCompleteEx != null)
@@ -422,7 +422,7 @@ namespace IxtaVik.Ftp.Http
         public void Get(string localPath, string remoteFile)
         {
             this.log.Debug("Get(" + localPath + ", " + remoteFile + ")");
-            System.Net.HttpWebRequest request1 = this.CreateRequest(remoteFile);
+            System.Net.HttpWebRequest request = this.CreateRequest(remoteFile);
 
             if (localPath != null)
             {
@@ -436,25 +436,25 @@ namespace IxtaVik.Ftp.Http
 
             if (this.TransferStartedEx != null)
             {
-                TransferEventArgs args1 = new TransferEventArgs(localPath, remoteFile, TransferDirection.DOWNLOAD, this.transferType);
-                this.TransferStartedEx(this, args1);
-                localPath = args1.LocalFilePath;
+                TransferEventArgs transferArgs = new TransferEventArgs(localPath, remoteFile, TransferDirection.DOWNLOAD, this.transferType);
+                this.TransferStartedEx(this, transferArgs);
+                localPath = transferArgs.LocalFilePath;
             }
             this.InitGet();
             try
             {
                 if (this.transferType == FTPTransferType.ASCII)
                 {
-                    this.GetASCII(localPath, remoteFile, request1);
+                    this.GetASCII(localPath, remoteFile, request);
                 }
                 else
                 {
-                    this.GetBinary(localPath, remoteFile, request1);
+                    this.GetBinary(localPath, remoteFile, request);
                 }
             }
-            catch (System.IO.IOException exception1)
+            catch (System.IO.IOException exception)
             {
-                this.log.Error("IOException in Get(string,string)", exception1);
+                this.log.Error("IOException in Get(string,string)", exception);
                 throw;
             }
             if (this.TransferCompleteEx != null)
@@ -466,448 +466,448 @@ namespace IxtaVik.Ftp.Http
         private void GetASCII(System.IO.Stream destStream, string remoteFile, System.Net.HttpWebRequest req)
         {
             this.log.Debug("GetASCII(stream, " + remoteFile + ")");
-            System.IO.StreamWriter writer1 = (this.dataEncoding == null) ? new System.IO.StreamWriter(destStream) : new System.IO.StreamWriter(destStream, this.dataEncoding);
-            System.IO.StreamReader reader1 = null;
-            System.Net.HttpWebResponse response1 = null;
+            System.IO.StreamWriter writer = (this.dataEncoding == null) ? new System.IO.StreamWriter(destStream) : new System.IO.StreamWriter(destStream, this.dataEncoding);
+            System.IO.StreamReader reader = null;
+            System.Net.HttpWebResponse response = null;
             try
             {
-                response1 = (System.Net.HttpWebResponse)req.GetResponse();
-                this.DebugResponse(response1);
-                if (response1.StatusCode != System.Net.HttpStatusCode.OK)
+                response = (System.Net.HttpWebResponse)req.GetResponse();
+                this.DebugResponse(response);
+                if (response.StatusCode != System.Net.HttpStatusCode.OK)
                 {
-                    throw new FTPException("Failed to retrieve file '" + remoteFile + "': " + response1.StatusDescription);
+                    throw new FTPException("Failed to retrieve file '" + remoteFile + "': " + response.StatusDescription);
                 }
             }
-            catch (System.Net.WebException exception1)
+            catch (System.Net.WebException exception)
             {
-                this.DebugResponse(response1);
-                this.log.Error(exception1.Message, exception1);
-                throw new FTPException(exception1.Message, exception1);
+                this.DebugResponse(response);
+                this.log.Error(exception.Message, exception);
+                throw new FTPException(exception.Message, exception);
             }
-            catch (System.Exception exception2)
+            catch (System.Exception exception)
             {
-                this.log.Error(exception2.Message, exception2);
-                throw new FTPException(exception2.Message, exception2);
+                this.log.Error(exception.Message, exception);
+                throw new FTPException(exception.Message, exception);
             }
-            System.SystemException exception3 = null;
-            long num1 = 0L;
+            System.SystemException transferException = null;
+            long bytesTransferred = 0L;
             try
             {
-                System.IO.Stream stream1 = response1.GetResponseStream();
-                reader1 = (this.dataEncoding == null) ? new System.IO.StreamReader(stream1) : new System.IO.StreamReader(stream1, this.dataEncoding);
-                long num2 = 0L;
-                string text1 = null;
-                System.DateTime time1 = System.DateTime.Now;
-                while (((text1 = this.ReadLine(reader1)) != null) && !this.cancelTransfer)
+                System.IO.Stream responseStream = response.GetResponseStream();
+                reader = (this.dataEncoding == null) ? new System.IO.StreamReader(responseStream) : new System.IO.StreamReader(responseStream, this.dataEncoding);
+                long bytesSinceNotify = 0L;
+                string line = null;
+                System.DateTime startTime = System.DateTime.Now;
+                while (((line = this.ReadLine(reader)) != null) && !this.cancelTransfer)
                 {
-                    num1 += text1.Length + 2;
-                    num2 += text1.Length + 2;
-                    writer1.WriteLine(text1);
-                    if (((this.BytesTransferred != null) && !this.cancelTransfer) && (num2 >= this.monitorInterval))
+                    bytesTransferred += line.Length + 2;
+                    bytesSinceNotify += line.Length + 2;
+                    writer.WriteLine(line);
+                    if (((this.BytesTransferred != null) && !this.cancelTransfer) && (bytesSinceNotify >= this.monitorInterval))
                     {
-                        this.BytesTransferred(this, new BytesTransferredEventArgs(remoteFile, num1, 0L));
-                        num2 = 0L;
+                        this.BytesTransferred(this, new BytesTransferredEventArgs(remoteFile, bytesTransferred, 0L));
+                        bytesSinceNotify = 0L;
                     }
                 }
-                writer1.Flush();
+                writer.Flush();
             }
-            catch (System.SystemException exception4)
+            catch (System.SystemException exception)
             {
-                exception3 = exception4;
+                transferException = exception;
             }
             try
             {
                 if (this.closeStreamsAfterTransfer)
                 {
-                    writer1.Close();
+                    writer.Close();
                 }
             }
-            catch (System.SystemException exception5)
+            catch (System.SystemException exception)
             {
-                this.log.Warn("Caught exception closing output stream", exception5);
+                this.log.Warn("Caught exception closing output stream", exception);
             }
             try
             {
-                if (reader1 != null)
+                if (reader != null)
                 {
-                    reader1.Close();
+                    reader.Close();
                 }
             }
-            catch (System.SystemException exception6)
+            catch (System.SystemException exception)
             {
-                this.log.Warn("Caught exception closing data socket", exception6);
+                this.log.Warn("Caught exception closing data socket", exception);
             }
             try
             {
-                response1.Close();
+                response.Close();
             }
-            catch (System.SystemException exception7)
+            catch (System.SystemException exception)
             {
-                this.log.Warn("Caught exception closing response", exception7);
+                this.log.Warn("Caught exception closing response", exception);
             }
-            if (exception3 != null)
+            if (transferException != null)
             {
-                this.log.Error("Caught exception", exception3);
-                throw exception3;
+                this.log.Error("Caught exception", transferException);
+                throw transferException;
             }
             if ((this.BytesTransferred != null) && !this.cancelTransfer)
             {
-                this.BytesTransferred(this, new BytesTransferredEventArgs(remoteFile, num1, 0L));
+                this.BytesTransferred(this, new BytesTransferredEventArgs(remoteFile, bytesTransferred, 0L));
             }
         }
 
         private void GetASCII(string localPath, string remoteFile, System.Net.HttpWebRequest req)
         {
             this.log.Debug("GetASCII(" + localPath + ", " + remoteFile + ")");
-            System.IO.FileInfo info1 = new System.IO.FileInfo(localPath);
-            System.IO.StreamWriter writer1 = null;
-            if (info1.Exists)
+            System.IO.FileInfo fileInfo = new System.IO.FileInfo(localPath);
+            System.IO.StreamWriter writer = null;
+            if (fileInfo.Exists)
             {
-                if ((info1.Attributes & System.IO.FileAttributes.ReadOnly) == System.IO.FileAttributes.ReadOnly)
+                if ((fileInfo.Attributes & System.IO.FileAttributes.ReadOnly) == System.IO.FileAttributes.ReadOnly)
                 {
                     throw new FTPException(localPath + " is readonly - cannot write");
                 }
-                writer1 = (this.dataEncoding == null) ? new System.IO.StreamWriter(localPath) : new System.IO.StreamWriter(localPath, false, this.dataEncoding);
+                writer = (this.dataEncoding == null) ? new System.IO.StreamWriter(localPath) : new System.IO.StreamWriter(localPath, false, this.dataEncoding);
             }
-            System.SystemException exception1 = null;
-            long num1 = 0L;
-            System.Net.HttpWebResponse response1 = null;
+            System.SystemException transferException = null;
+            long bytesTransferred = 0L;
+            System.Net.HttpWebResponse response = null;
             try
             {
-                response1 = (System.Net.HttpWebResponse)req.GetResponse();
-                this.DebugResponse(response1);
-                if (response1.StatusCode != System.Net.HttpStatusCode.OK)
+                response = (System.Net.HttpWebResponse)req.GetResponse();
+                this.DebugResponse(response);
+                if (response.StatusCode != System.Net.HttpStatusCode.OK)
                 {
-                    throw new FTPException("Failed to retrieve file '" + remoteFile + "': " + response1.StatusDescription);
+                    throw new FTPException("Failed to retrieve file '" + remoteFile + "': " + response.StatusDescription);
                 }
             }
-            catch (System.Net.WebException exception2)
+            catch (System.Net.WebException exception)
             {
-                this.DebugResponse(response1);
-                this.log.Error(exception2.Message, exception2);
-                if (writer1 != null)
+                this.DebugResponse(response);
+                this.log.Error(exception.Message, exception);
+                if (writer != null)
                 {
-                    writer1.Close();
+                    writer.Close();
                 }
-                throw new FTPException(exception2.Message, exception2);
+                throw new FTPException(exception.Message, exception);
             }
-            catch (System.Exception exception3)
+            catch (System.Exception exception)
             {
-                this.log.Error(exception3.Message, exception3);
-                if (writer1 != null)
+                this.log.Error(exception.Message, exception);
+                if (writer != null)
                 {
-                    writer1.Close();
+                    writer.Close();
                 }
-                throw new FTPException(exception3.Message, exception3);
+                throw new FTPException(exception.Message, exception);
             }
-            if (writer1 == null)
+            if (writer == null)
             {
-                writer1 = (this.dataEncoding == null) ? new System.IO.StreamWriter(localPath) : new System.IO.StreamWriter(localPath, false, this.dataEncoding);
+                writer = (this.dataEncoding == null) ? new System.IO.StreamWriter(localPath) : new System.IO.StreamWriter(localPath, false, this.dataEncoding);
             }
-            System.IO.StreamReader reader1 = null;
+            System.IO.StreamReader reader = null;
             try
             {
-                System.IO.Stream stream1 = response1.GetResponseStream();
-                reader1 = (this.dataEncoding == null) ? new System.IO.StreamReader(stream1) : new System.IO.StreamReader(stream1, this.dataEncoding);
-                long num2 = 0L;
-                string text1 = null;
-                System.DateTime time1 = System.DateTime.Now;
-                while (((text1 = this.ReadLine(reader1)) != null) && !this.cancelTransfer)
+                System.IO.Stream responseStream = response.GetResponseStream();
+                reader = (this.dataEncoding == null) ? new System.IO.StreamReader(responseStream) : new System.IO.StreamReader(responseStream, this.dataEncoding);
+                long bytesSinceNotify = 0L;
+                string line = null;
+                System.DateTime startTime = System.DateTime.Now;
+                while (((line = this.ReadLine(reader)) != null) && !this.cancelTransfer)
                 {
-                    num1 += text1.Length + 2;
-                    num2 += text1.Length + 2;
-                    writer1.WriteLine(text1);
-                    if (((this.BytesTransferred != null) && !this.cancelTransfer) && (num2 >= this.monitorInterval))
+                    bytesTransferred += line.Length + 2;
+                    bytesSinceNotify += line.Length + 2;
+                    writer.WriteLine(line);
+                    if (((this.BytesTransferred != null) && !this.cancelTransfer) && (bytesSinceNotify >= this.monitorInterval))
                     {
-                        this.BytesTransferred(this, new BytesTransferredEventArgs(remoteFile, num1, 0L));
-                        num2 = 0L;
+                        this.BytesTransferred(this, new BytesTransferredEventArgs(remoteFile, bytesTransferred, 0L));
+                        bytesSinceNotify = 0L;
                     }
                 }
             }
-            catch (System.SystemException exception4)
+            catch (System.SystemException exception)
             {
-                exception1 = exception4;
+                transferException = exception;
             }
             try
             {
-                writer1.Close();
+                writer.Close();
             }
-            catch (System.SystemException exception5)
+            catch (System.SystemException exception)
             {
-                this.log.Warn("Caught exception closing output stream", exception5);
+                this.log.Warn("Caught exception closing output stream", exception);
             }
             try
             {
-                if (reader1 != null)
+                if (reader != null)
                 {
-                    reader1.Close();
+                    reader.Close();
                 }
             }
-            catch (System.SystemException exception6)
+            catch (System.SystemException exception)
             {
-                this.log.Warn("Caught exception closing data socket", exception6);
+                this.log.Warn("Caught exception closing data socket", exception);
             }
             try
             {
-                response1.Close();
+                response.Close();
             }
-            catch (System.SystemException exception7)
+            catch (System.SystemException exception)
             {
-                this.log.Warn("Caught exception closing response", exception7);
+                this.log.Warn("Caught exception closing response", exception);
             }
-            if (exception1 != null)
+            if (transferException != null)
             {
                 if (this.deleteOnFailure)
                 {
-                    info1.Delete();
+                    fileInfo.Delete();
                 }
-                this.log.Error("Caught exception", exception1);
-                throw exception1;
+                this.log.Error("Caught exception", transferException);
+                throw transferException;
             }
             if ((this.BytesTransferred != null) && !this.cancelTransfer)
             {
-                this.BytesTransferred(this, new BytesTransferredEventArgs(remoteFile, num1, 0L));
+                this.BytesTransferred(this, new BytesTransferredEventArgs(remoteFile, bytesTransferred, 0L));
             }
         }
 
         private void GetBinary(System.IO.Stream destStream, string remoteFile, System.Net.HttpWebRequest req)
         {
             this.log.Debug("GetBinary(stream, " + remoteFile + ")");
-            System.Net.HttpWebResponse response1 = null;
+            System.Net.HttpWebResponse response = null;
             try
             {
-                response1 = (System.Net.HttpWebResponse)req.GetResponse();
-                this.DebugResponse(response1);
-                if (response1.StatusCode != System.Net.HttpStatusCode.OK)
+                response = (System.Net.HttpWebResponse)req.GetResponse();
+                this.DebugResponse(response);
+                if (response.StatusCode != System.Net.HttpStatusCode.OK)
                 {
-                    throw new FTPException("Failed to retrieve file '" + remoteFile + "': " + response1.StatusDescription);
+                    throw new FTPException("Failed to retrieve file '" + remoteFile + "': " + response.StatusDescription);
                 }
             }
-            catch (System.Net.WebException exception1)
+            catch (System.Net.WebException exception)
             {
-                this.log.Error(exception1.Message, exception1);
-                throw new FTPException(exception1.Message, exception1);
+                this.log.Error(exception.Message, exception);
+                throw new FTPException(exception.Message, exception);
             }
-            catch (System.Exception exception2)
+            catch (System.Exception exception)
             {
-                this.log.Error(exception2.Message, exception2);
-                throw new FTPException(exception2.Message, exception2);
+                this.log.Error(exception.Message, exception);
+                throw new FTPException(exception.Message, exception);
             }
-            System.IO.BufferedStream stream1 = new System.IO.BufferedStream(destStream);
-            System.IO.BufferedStream stream2 = null;
-            long num1 = 0L;
-            System.SystemException exception3 = null;
+            System.IO.BufferedStream output = new System.IO.BufferedStream(destStream);
+            System.IO.BufferedStream input = null;
+            long bytesTransferred = 0L;
+            System.SystemException transferException = null;
             try
             {
-                stream2 = new System.IO.BufferedStream(response1.GetResponseStream());
-                int num2;
-                long num3 = 0L;
-                byte[] buffer1 = new byte[this.transferBufferSize];
-                System.DateTime time1 = System.DateTime.Now;
-                while (((num2 = this.ReadChunk(stream2, buffer1, this.transferBufferSize)) > 0) && !this.cancelTransfer)
+                input = new System.IO.BufferedStream(response.GetResponseStream());
+                int bytesRead;
+                long bytesSinceNotify = 0L;
+                byte[] buffer = new byte[this.transferBufferSize];
+                System.DateTime startTime = System.DateTime.Now;
+                while (((bytesRead = this.ReadChunk(input, buffer, this.transferBufferSize)) > 0) && !this.cancelTransfer)
                 {
-                    stream1.Write(buffer1, 0, num2);
-                    num1 += num2;
-                    num3 += num2;
-                    if (((this.BytesTransferred != null) && !this.cancelTransfer) && (num3 >= this.monitorInterval))
+                    output.Write(buffer, 0, bytesRead);
+                    bytesTransferred += bytesRead;
+                    bytesSinceNotify += bytesRead;
+                    if (((this.BytesTransferred != null) && !this.cancelTransfer) && (bytesSinceNotify >= this.monitorInterval))
                     {
-                        this.BytesTransferred(this, new BytesTransferredEventArgs(remoteFile, num1, this.resumeMarker));
-                        num3 = 0L;
+                        this.BytesTransferred(this, new BytesTransferredEventArgs(remoteFile, bytesTransferred, this.resumeMarker));
+                        bytesSinceNotify = 0L;
                     }
                 }
-                stream1.Flush();
+                output.Flush();
             }
-            catch (System.SystemException exception4)
+            catch (System.SystemException exception)
             {
-                exception3 = exception4;
+                transferException = exception;
             }
             try
             {
                 if (this.closeStreamsAfterTransfer)
                 {
-                    stream1.Close();
+                    output.Close();
                 }
             }
-            catch (System.SystemException exception5)
+            catch (System.SystemException exception)
             {
-                this.log.Warn("Caught exception closing output stream", exception5);
+                this.log.Warn("Caught exception closing output stream", exception);
             }
             try
             {
-                if (stream2 != null)
+                if (input != null)
                 {
-                    stream2.Close();
+                    input.Close();
                 }
             }
-            catch (System.SystemException exception6)
+            catch (System.SystemException exception)
             {
-                this.log.Warn("Caught exception closing data socket", exception6);
+                this.log.Warn("Caught exception closing data socket", exception);
             }
             try
             {
-                response1.Close();
+                response.Close();
             }
-            catch (System.SystemException exception7)
+            catch (System.SystemException exception)
             {
-                this.log.Warn("Caught exception closing response", exception7);
+                this.log.Warn("Caught exception closing response", exception);
             }
-            if (exception3 != null)
+            if (transferException != null)
             {
-                this.log.Error("Caught exception", exception3);
-                throw exception3;
+                this.log.Error("Caught exception", transferException);
+                throw transferException;
             }
             if ((this.BytesTransferred != null) && !this.cancelTransfer)
             {
-                this.BytesTransferred(this, new BytesTransferredEventArgs(remoteFile, num1, this.resumeMarker));
+                this.BytesTransferred(this, new BytesTransferredEventArgs(remoteFile, bytesTransferred, this.resumeMarker));
             }
-            this.log.Debug("Transferred " + num1.ToString() + " bytes from remote host");
+            this.log.Debug("Transferred " + bytesTransferred.ToString() + " bytes from remote host");
         }
 
         private void GetBinary(string localPath, string remoteFile, System.Net.HttpWebRequest req)
         {
             this.log.Debug("GetBinary(" + localPath + ", " + remoteFile + ")");
 
-            System.IO.FileInfo info1 = new System.IO.FileInfo(localPath);
-            System.IO.FileMode mode1 = this.resume ? System.IO.FileMode.Append : System.IO.FileMode.Create;
-            System.IO.BufferedStream stream1 = null;
+            System.IO.FileInfo fileInfo = new System.IO.FileInfo(localPath);
+            System.IO.FileMode fileMode = this.resume ? System.IO.FileMode.Append : System.IO.FileMode.Create;
+            System.IO.BufferedStream output = null;
 
-            if (info1.Exists)
+            if (fileInfo.Exists)
             {
-                if ((info1.Attributes & System.IO.FileAttributes.ReadOnly) == System.IO.FileAttributes.ReadOnly)
+                if ((fileInfo.Attributes & System.IO.FileAttributes.ReadOnly) == System.IO.FileAttributes.ReadOnly)
                 {
                     throw new FTPException(localPath + " is readonly - cannot write");
                 }
                 if (this.resume)
                 {
-                    this.resumeMarker = info1.Length;
+                    this.resumeMarker = fileInfo.Length;
                 }
                 else
                 {
                     this.resumeMarker = 0L;
                 }
                 this.log.Debug("Local file exists. ResumeMarker=" + this.resumeMarker.ToString());
-                stream1 = new System.IO.BufferedStream(new System.IO.FileStream(localPath, mode1));
+                output = new System.IO.BufferedStream(new System.IO.FileStream(localPath, fileMode));
             }
             if (this.resume && (this.resumeMarker > 0L))
             {
-                int num1 = (int)this.resumeMarker;
-                this.log.Debug("Adding range=" + num1.ToString());
-                req.AddRange(num1);
+                int resumePosition = (int)this.resumeMarker;
+                this.log.Debug("Adding range=" + resumePosition.ToString());
+                req.AddRange(resumePosition);
             }
-            System.Net.HttpWebResponse response1 = null;
+            System.Net.HttpWebResponse response = null;
             try
             {
-                response1 = (System.Net.HttpWebResponse)req.GetResponse();
-                this.DebugResponse(response1);
-                if ((response1.StatusCode != System.Net.HttpStatusCode.OK) && (response1.StatusCode != System.Net.HttpStatusCode.PartialContent))
+                response = (System.Net.HttpWebResponse)req.GetResponse();
+                this.DebugResponse(response);
+                if ((response.StatusCode != System.Net.HttpStatusCode.OK) && (response.StatusCode != System.Net.HttpStatusCode.PartialContent))
                 {
                     if (this.resume)
                     {
-                        throw new FTPException("Failed to retrieve file '" + remoteFile + "': " + response1.StatusDescription);
+                        throw new FTPException("Failed to retrieve file '" + remoteFile + "': " + response.StatusDescription);
                     }
                 }
             }
-            catch (System.Net.WebException exception1)
+            catch (System.Net.WebException exception)
             {
-                this.DebugResponse(response1);
-                this.log.Error(exception1.Message, exception1);
-                if (stream1 != null)
+                this.DebugResponse(response);
+                this.log.Error(exception.Message, exception);
+                if (output != null)
                 {
-                    stream1.Close();
+                    output.Close();
                 }
-                throw new FTPException(exception1.Message, exception1);
+                throw new FTPException(exception.Message, exception);
             }
-            catch (System.Exception exception2)
+            catch (System.Exception exception)
             {
-                this.log.Error(exception2.Message, exception2);
-                if (stream1 != null)
+                this.log.Error(exception.Message, exception);
+                if (output != null)
                 {
-                    stream1.Close();
+                    output.Close();
                 }
-                throw new FTPException(exception2.Message, exception2);
+                throw new FTPException(exception.Message, exception);
             }
-            if (this.resume && (this.resumeMarker > 0L) && (response1.StatusCode == System.Net.HttpStatusCode.OK))
+            if (this.resume && (this.resumeMarker > 0L) && (response.StatusCode == System.Net.HttpStatusCode.OK))
             {
-                if (stream1 != null)
+                if (output != null)
                 {
-                    stream1.Close();
-                    stream1 = null;
+                    output.Close();
+                    output = null;
                 }
-                mode1 = System.IO.FileMode.Create;
+                fileMode = System.IO.FileMode.Create;
                 this.resumeMarker = 0L;
             }
-            if (stream1 == null)
+            if (output == null)
             {
-                stream1 = new System.IO.BufferedStream(new System.IO.FileStream(localPath, mode1));
+                output = new System.IO.BufferedStream(new System.IO.FileStream(localPath, fileMode));
             }
-            System.IO.BufferedStream stream2 = null;
-            long num2 = 0L;
-            System.SystemException exception3 = null;
+            System.IO.BufferedStream input = null;
+            long bytesTransferred = 0L;
+            System.SystemException transferException = null;
             try
             {
-                stream2 = new System.IO.BufferedStream(response1.GetResponseStream());
-                int num3;
-                long num4 = 0L;
-                byte[] buffer1 = new byte[this.transferBufferSize];
-                System.DateTime time1 = System.DateTime.Now;
-                while (((num3 = this.ReadChunk(stream2, buffer1, this.transferBufferSize)) > 0) && !this.cancelTransfer)
+                input = new System.IO.BufferedStream(response.GetResponseStream());
+                int bytesRead;
+                long bytesSinceNotify = 0L;
+                byte[] buffer = new byte[this.transferBufferSize];
+                System.DateTime startTime = System.DateTime.Now;
+                while (((bytesRead = this.ReadChunk(input, buffer, this.transferBufferSize)) > 0) && !this.cancelTransfer)
                 {
-                    stream1.Write(buffer1, 0, num3);
-                    num2 += num3;
-                    num4 += num3;
-                    if (((this.BytesTransferred != null) && !this.cancelTransfer) && (num4 >= this.monitorInterval))
+                    output.Write(buffer, 0, bytesRead);
+                    bytesTransferred += bytesRead;
+                    bytesSinceNotify += bytesRead;
+                    if (((this.BytesTransferred != null) && !this.cancelTransfer) && (bytesSinceNotify >= this.monitorInterval))
                     {
-                        this.BytesTransferred(this, new BytesTransferredEventArgs(remoteFile, num2, this.resumeMarker));
-                        num4 = 0L;
+                        this.BytesTransferred(this, new BytesTransferredEventArgs(remoteFile, bytesTransferred, this.resumeMarker));
+                        bytesSinceNotify = 0L;
                     }
                 }
             }
-            catch (System.SystemException exception4)
+            catch (System.SystemException exception)
             {
-                exception3 = exception4;
+                transferException = exception;
             }
             this.resume = false;
             try
             {
-                stream1.Close();
+                output.Close();
             }
-            catch (System.SystemException exception5)
+            catch (System.SystemException exception)
             {
-                this.log.Warn("Caught exception closing output stream", exception5);
+                this.log.Warn("Caught exception closing output stream", exception);
             }
             try
             {
-                if (stream2 != null)
+                if (input != null)
                 {
-                    stream2.Close();
+                    input.Close();
                 }
             }
-            catch (System.SystemException exception6)
+            catch (System.SystemException exception)
             {
-                this.log.Warn("Caught exception closing data socket", exception6);
+                this.log.Warn("Caught exception closing data socket", exception);
             }
             try
             {
-                response1.Close();
+                response.Close();
             }
-            catch (System.SystemException exception7)
+            catch (System.SystemException exception)
             {
-                this.log.Warn("Caught exception closing response", exception7);
+                this.log.Warn("Caught exception closing response", exception);
             }
-            if (exception3 != null)
+            if (transferException != null)
             {
                 if (this.deleteOnFailure)
                 {
-                    info1.Delete();
+                    fileInfo.Delete();
                 }
-                this.log.Error("Caught exception", exception3);
-                throw exception3;
+                this.log.Error("Caught exception", transferException);
+                throw transferException;
             }
             if ((this.BytesTransferred != null) && !this.cancelTransfer)
             {
-                this.BytesTransferred(this, new BytesTransferredEventArgs(remoteFile, num2, this.resumeMarker));
+                this.BytesTransferred(this, new BytesTransferredEventArgs(remoteFile, bytesTransferred, this.resumeMarker));
             }
-            this.log.Debug("Transferred " + num2.ToString() + " bytes from remote host");
+            this.log.Debug("Transferred " + bytesTransferred.ToString() + " bytes from remote host");
         }
 
         private void InitGet()
@@ -926,13 +926,13 @@ namespace IxtaVik.Ftp.Http
             url = url.ToLower();
             if (!url.StartsWith("http:") && !url.StartsWith("https:"))
             {
-                string text1 = url;
-                int num1 = url.LastIndexOf('/');
-                if ((num1 >= 0) && ((num1 + 1) < url.Length))
+                string fileName = url;
+                int lastSlash = url.LastIndexOf('/');
+                if ((lastSlash >= 0) && ((lastSlash + 1) < url.Length))
                 {
-                    text1 = url.Substring(num1 + 1);
+                    fileName = url.Substring(lastSlash + 1);
                 }
-                if ((((text1.IndexOf(".html") < 0) && (text1.IndexOf(".htm") < 0)) && ((text1.IndexOf(".shtml") < 0) && (text1.IndexOf(".php") < 0))) && (((text1.IndexOf(".asp") < 0) && (text1.IndexOf(".aspx") < 0)) && ((text1.IndexOf(".pl") < 0) && (text1.IndexOf(".jsp") < 0))))
+                if ((((fileName.IndexOf(".html") < 0) && (fileName.IndexOf(".htm") < 0)) && ((fileName.IndexOf(".shtml") < 0) && (fileName.IndexOf(".php") < 0))) && (((fileName.IndexOf(".asp") < 0) && (fileName.IndexOf(".aspx") < 0)) && ((fileName.IndexOf(".pl") < 0) && (fileName.IndexOf(".jsp") < 0))))
                 {
                     return false;
                 }
@@ -956,39 +956,39 @@ namespace IxtaVik.Ftp.Http
         /// <returns>A DateTime object.</returns>
         public System.DateTime ModTime(string remoteFile)
         {
-            System.DateTime time1;
-            System.Net.HttpWebRequest request1 = this.CreateRequest(remoteFile);
-            request1.Method = @"HEAD";
-            System.Net.HttpWebResponse response1 = null;
+            System.DateTime lastModified;
+            System.Net.HttpWebRequest request = this.CreateRequest(remoteFile);
+            request.Method = @"HEAD";
+            System.Net.HttpWebResponse response = null;
             try
             {
-                response1 = (System.Net.HttpWebResponse)request1.GetResponse();
-                this.DebugResponse(response1);
-                if (response1.StatusCode != System.Net.HttpStatusCode.OK)
+                response = (System.Net.HttpWebResponse)request.GetResponse();
+                this.DebugResponse(response);
+                if (response.StatusCode != System.Net.HttpStatusCode.OK)
                 {
-                    throw new FTPException("File not found '" + remoteFile + "': " + response1.StatusDescription);
+                    throw new FTPException("File not found '" + remoteFile + "': " + response.StatusDescription);
                 }
-                time1 = response1.LastModified;
+                lastModified = response.LastModified;
             }
-            catch (System.Net.WebException exception1)
+            catch (System.Net.WebException exception)
             {
-                this.DebugResponse(response1);
-                this.log.Error(exception1.Message, exception1);
-                throw new FTPException(exception1.Message, exception1);
+                this.DebugResponse(response);
+                this.log.Error(exception.Message, exception);
+                throw new FTPException(exception.Message, exception);
             }
-            catch (System.Exception exception2)
+            catch (System.Exception exception)
             {
-                this.log.Error(exception2.Message, exception2);
-                throw new FTPException(exception2.Message, exception2);
+                this.log.Error(exception.Message, exception);
+                throw new FTPException(exception.Message, exception);
             }
             finally
             {
-                if (response1 != null)
+                if (response != null)
                 {
-                    response1.Close();
+                    response.Close();
                 }
             }
-            return time1;
+            return lastModified;
         }
 
         /// <summary>
@@ -1284,39 +1284,39 @@ namespace IxtaVik.Ftp.Http
         /// <returns></returns>
         public long Size(string remoteFile)
         {
-            long num1;
-            System.Net.HttpWebRequest request1 = this.CreateRequest(remoteFile);
-            request1.Method = @"HEAD";
-            System.Net.HttpWebResponse response1 = null;
+            long size;
+            System.Net.HttpWebRequest request = this.CreateRequest(remoteFile);
+            request.Method = @"HEAD";
+            System.Net.HttpWebResponse response = null;
             try
             {
-                response1 = (System.Net.HttpWebResponse)request1.GetResponse();
-                this.DebugResponse(response1);
-                if (response1.StatusCode != System.Net.HttpStatusCode.OK)
+                response = (System.Net.HttpWebResponse)request.GetResponse();
+                this.DebugResponse(response);
+                if (response.StatusCode != System.Net.HttpStatusCode.OK)
                 {
-                    throw new FTPException("File not found '" + remoteFile + "': " + response1.StatusDescription);
+                    throw new FTPException("File not found '" + remoteFile + "': " + response.StatusDescription);
                 }
-                num1 = response1.ContentLength;
+                size = response.ContentLength;
             }
-            catch (System.Net.WebException exception1)
+            catch (System.Net.WebException exception)
             {
-                this.DebugResponse(response1);
-                this.log.Error(exception1.Message, exception1);
-                throw new FTPException(exception1.Message, exception1);
+                this.DebugResponse(response);
+                this.log.Error(exception.Message, exception);
+                throw new FTPException(exception.Message, exception);
             }
-            catch (System.Exception exception2)
+            catch (System.Exception exception)
             {
-                this.log.Error(exception2.Message, exception2);
-                throw new FTPException(exception2.Message, exception2);
+                this.log.Error(exception.Message, exception);
+                throw new FTPException(exception.Message, exception);
             }
             finally
             {
-                if (response1 != null)
+                if (response != null)
                 {
-                    response1.Close();
+                    response.Close();
                 }
             }
-            return num1;
+            return size;
         }
 
         /// <summary>

@@ -201,9 +201,9 @@ namespace IxtaVik.Ftp
 						cancelled = true;
 					}
 				}
-				catch (Exception exception2)
+				catch (Exception exception)
 				{
-					ex = exception2;
+					ex = exception;
 					throw;
 				}
 				finally
@@ -628,16 +628,16 @@ namespace IxtaVik.Ftp
 				log.Debug("Testing connection");
 				ftpClient.Pwd();
 			}
-			catch (Exception exception1)
+			catch (Exception exception)
 			{
-				log.Error("Connection test failed.  Closing...", exception1);
+				log.Error("Connection test failed.  Closing...", exception);
 				try
 				{
 					Close(true);
 				}
 				catch
 				{
-					log.Error(exception1);
+					log.Error(exception);
 				}
 			}
 		}

@@ -232,16 +232,16 @@ namespace PelriDor
 				// Формируем событие перед выбором кнопки.
 				if (m_SelectedIndex != value)
 				{
-					UINavigationButtonPressedEventArgs e2 = new UINavigationButtonPressedEventArgs();
+					UINavigationButtonPressedEventArgs pressedArgs = new UINavigationButtonPressedEventArgs();
 					
 					if (value != -1)
-						e2.Button = m_Buttons[value];
+						pressedArgs.Button = m_Buttons[value];
 					
 					if (OnButtonPressed != null)
-						OnButtonPressed(this, e2);
+						OnButtonPressed(this, pressedArgs);
 					
 					// Отменили выбор кнопки.
-					if (e2.Cancel)
+					if (pressedArgs.Cancel)
 						return;
 
 					ISpeedLink l = null;
@@ -1119,8 +1119,8 @@ namespace PelriDor
 				// Точка сброса в координатах контрола.
 
 				Point p = new Point(drgevent.X, drgevent.Y);
-				Point p2 = PointToClient(p);
-				Point p3 = new Point(p2.X, p2.Y);
+				Point clientPoint = PointToClient(p);
+				Point p3 = new Point(clientPoint.X, clientPoint.Y);
 
 				foreach (UINavigationBarButton bt in Buttons)
 				{

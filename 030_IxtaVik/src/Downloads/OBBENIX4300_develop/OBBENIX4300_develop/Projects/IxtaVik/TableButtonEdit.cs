@@ -25,8 +25,8 @@ namespace PelriDor
         private Padding padding = new Padding();
         private Brush brush = Brushes.Black;
 
-        private CancelEventHandler ed;
-        private ToolStripDropDownClosedEventHandler ee;
+        private CancelEventHandler menuOpening;
+        private ToolStripDropDownClosedEventHandler menuClosed;
 
         private TzContextMenuStrip menu;
         private bool isVisibleMenu = false;
@@ -43,10 +43,10 @@ namespace PelriDor
                 CancelEventHandler d;
                 do
                 {
-                    o = ed;
+                    o = menuOpening;
                     d = (CancelEventHandler)Delegate.Combine(o, value);
                 }
-                while (Interlocked.CompareExchange<CancelEventHandler>(ref ed, d, o) != o);
+                while (Interlocked.CompareExchange<CancelEventHandler>(ref menuOpening, d, o) != o);
             }
             remove
             {
@@ -54,10 +54,10 @@ namespace PelriDor
                 CancelEventHandler d;
                 do
                 {
-                    o = ed;
+                    o = menuOpening;
                     d = (CancelEventHandler)Delegate.Remove(o, value);
                 }
-                while (Interlocked.CompareExchange<CancelEventHandler>(ref ed, d, o) != o);
+                while (Interlocked.CompareExchange<CancelEventHandler>(ref menuOpening, d, o) != o);
             }
         }
 
@@ -69,10 +69,10 @@ namespace PelriDor
                 ToolStripDropDownClosedEventHandler d;
                 do
                 {
-                    o = ee;
+                    o = menuClosed;
                     d = (ToolStripDropDownClosedEventHandler)Delegate.Combine(o, value);
                 }
-                while (Interlocked.CompareExchange<ToolStripDropDownClosedEventHandler>(ref ee, d, o) != o);
+                while (Interlocked.CompareExchange<ToolStripDropDownClosedEventHandler>(ref menuClosed, d, o) != o);
             }
             remove
             {
@@ -80,10 +80,10 @@ namespace PelriDor
                 ToolStripDropDownClosedEventHandler d;
                 do
                 {
-                    o = ee;
+                    o = menuClosed;
                     d = (ToolStripDropDownClosedEventHandler)Delegate.Remove(o, value);
                 }
-                while (Interlocked.CompareExchange<ToolStripDropDownClosedEventHandler>(ref ee, d, o) != o);
+                while (Interlocked.CompareExchange<ToolStripDropDownClosedEventHandler>(ref menuClosed, d, o) != o);
             }
         }
 
@@ -162,14 +162,14 @@ namespace PelriDor
 
         private void menu_Opening(object sender, CancelEventArgs e)
         {
-            if (ed != null)
-                ed(sender, e);
+            if (menuOpening != null)
+                menuOpening(sender, e);
         }
 
         private void menu_Closed(object sender, ToolStripDropDownClosedEventArgs e)
         {
-            if (ee != null)
-                ee(sender, e);
+            if (menuClosed != null)
+                menuClosed(sender, e);
         }
 
         private void menu_ItemClicked(object sender, ToolStripItemClickedEventArgs e)

@@ -101,8 +101,7 @@ namespace IxtaVik
             if (fileSize <= 0)
                 return 100;
           
-            int result = (int)(((long)readedByte * 100) / fileSize);
-            return result;
+            return (int)(((long)readedByte * 100) / fileSize);
         }
 
         private bool Connect(String filePath)

@@ -256,8 +256,7 @@ namespace IxtaVik
 
 		public string GetISOValue(string sourceCode)
 		{
-			string iso = ISOValues.Contains(sourceCode.ToUpper()) ? sourceCode.ToUpper() : Import(sourceCode, DateTime.MinValue);
-			return iso;
+			return ISOValues.Contains(sourceCode.ToUpper()) ? sourceCode.ToUpper() : Import(sourceCode, DateTime.MinValue);
 		}
 
 		public List<string> GetNewISOCodes(System.Data.DataTable dtISO)

@@ -38,8 +38,7 @@ namespace IxtaVik {
 	
 	  //--------------------------------------------------------------------
 		public static string GetName(string locName) {
-			string name = (string)TzLocLanguageUtils.hashLocStr[locName];
-			return name;
+			return (string)TzLocLanguageUtils.hashLocStr[locName];
 		}
 
     //--------------------------------------------------------------------
@@ -52,8 +51,7 @@ namespace IxtaVik {
 
 		//--------------------------------------------------------------------
 		public static string GetLocName(string name) {
-			string locName = (string)TzLocLanguageUtils.hashStrLoc[name];
-			return locName;			
+			return (string)TzLocLanguageUtils.hashStrLoc[name];
 		}
 
 		//--------------------------------------------------------------------

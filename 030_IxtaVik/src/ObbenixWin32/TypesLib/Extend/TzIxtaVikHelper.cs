@@ -273,8 +273,7 @@ public class ObbenixSQLServer : IXmlAttributeOverrides
         System.Xml.Serialization.XmlSerializer ser = new System.Xml.Serialization.XmlSerializer(typeof(ObbenixSQLServer));
         using (System.IO.StringReader sr = new System.IO.StringReader(xml))
         {
-            ObbenixSQLServer server = (ObbenixSQLServer)ser.Deserialize(sr);
-            return server;
+            return (ObbenixSQLServer)ser.Deserialize(sr);
         }
     }
 }

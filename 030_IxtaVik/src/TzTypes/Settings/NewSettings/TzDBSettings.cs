@@ -40,8 +40,7 @@ namespace IxtaVik
             var xs = new XmlSerializer(typeof(TzDBSettings));
             using (StringReader sr = new StringReader(xml))
             {
-                var result = (TzDBSettings)xs.Deserialize(sr);
-                return result;
+                return (TzDBSettings)xs.Deserialize(sr);
             }
         }
 

@@ -132,7 +132,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.importSource, (object)value, nameof(ImportSource)))
+                if (this.CheckEvent(this.importSource, value, nameof(ImportSource)))
                     this.importSource = value;
             }
         }
@@ -149,7 +149,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.importKind, (object)value, nameof(ImportKind)))
+                if (this.CheckEvent(this.importKind, value, nameof(ImportKind)))
                     this.importKind = value;
             }
         }
@@ -166,7 +166,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.docHandlingKind, (object)value, nameof(DocHandlingKind)))
+                if (this.CheckEvent(this.docHandlingKind, value, nameof(DocHandlingKind)))
                     this.docHandlingKind = value;
             }
         }
@@ -202,7 +202,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.systemDataState, (object)value, nameof(SystemDataState)))
+                if (this.CheckEvent(this.systemDataState, value, nameof(SystemDataState)))
                     this.systemDataState = value;
             }
         }
@@ -306,7 +306,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.isFileSource, (object)value, nameof(IsFileSource)))
+                if (this.CheckEvent(this.isFileSource, value, nameof(IsFileSource)))
                     this.isFileSource = value;
             }
         }
@@ -323,7 +323,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.isGLImport, (object)value, nameof(IsGLImport)))
+                if (this.CheckEvent(this.isGLImport, value, nameof(IsGLImport)))
                     this.isGLImport = value;
             }
         }
@@ -340,7 +340,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.isSaveParsingFiles, (object)value, nameof(IsSaveParsingFiles)))
+                if (this.CheckEvent(this.isSaveParsingFiles, value, nameof(IsSaveParsingFiles)))
                     this.isSaveParsingFiles = value;
             }
         }
@@ -357,7 +357,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.isCreateNewVATPeriod, (object)value, nameof(IsCreateNewVATPeriod)))
+                if (this.CheckEvent(this.isCreateNewVATPeriod, value, nameof(IsCreateNewVATPeriod)))
                     this.isCreateNewVATPeriod = value;
             }
         }
@@ -374,7 +374,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.isVATConvert, (object)value, nameof(IsVATConvert)))
+                if (this.CheckEvent(this.isVATConvert, value, nameof(IsVATConvert)))
                     this.isVATConvert = value;
             }
         }
@@ -391,7 +391,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.isCurrencyConvert, (object)value, nameof(IsCurrencyConvert)))
+                if (this.CheckEvent(this.isCurrencyConvert, value, nameof(IsCurrencyConvert)))
                     this.isCurrencyConvert = value;
             }
         }
@@ -408,7 +408,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.vatSimplified, (object)value, nameof(VATSimplified)))
+                if (this.CheckEvent(this.vatSimplified, value, nameof(VATSimplified)))
                     this.vatSimplified = value;
             }
         }
@@ -425,7 +425,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.isCommaSeparator, (object)value, nameof(IsCommaSeparator)))
+                if (this.CheckEvent(this.isCommaSeparator, value, nameof(IsCommaSeparator)))
                     this.isCommaSeparator = value;
             }
         }
@@ -442,7 +442,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.isRenameFileToBAK, (object)value, nameof(IsRenameFileToBAK)))
+                if (this.CheckEvent(this.isRenameFileToBAK, value, nameof(IsRenameFileToBAK)))
                     this.isRenameFileToBAK = value;
             }
         }
@@ -459,7 +459,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.withUserData, (object)value, nameof(WithUserData)))
+                if (this.CheckEvent(this.withUserData, value, nameof(WithUserData)))
                     this.withUserData = value;
             }
         }
@@ -476,7 +476,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.importVatConversionKind, (object)value, nameof(ImportVatConversionKind)))
+                if (this.CheckEvent(this.importVatConversionKind, value, nameof(ImportVatConversionKind)))
                     this.importVatConversionKind = value;
             }
         }
@@ -493,7 +493,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.useDefaultCurrencyConvert, (object)value, nameof(UseDefaultCurrencyConvert)))
+                if (this.CheckEvent(this.useDefaultCurrencyConvert, value, nameof(UseDefaultCurrencyConvert)))
                     this.useDefaultCurrencyConvert = value;
             }
         }
@@ -510,7 +510,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.useCustomStartNumbers, (object)value, nameof(UseCustomStartNumbers)))
+                if (this.CheckEvent(this.useCustomStartNumbers, value, nameof(UseCustomStartNumbers)))
                     this.useCustomStartNumbers = value;
             }
         }
@@ -526,7 +526,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.useDefaultEncoding, (object)value, nameof(UseDefaultEncoding)))
+                if (this.CheckEvent(this.useDefaultEncoding, value, nameof(UseDefaultEncoding)))
                     this.useDefaultEncoding = value;
             }
         }
@@ -543,7 +543,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.useFibuDatum, (object)value, nameof(UseFibuDatum)))
+                if (this.CheckEvent(this.useFibuDatum, value, nameof(UseFibuDatum)))
                     this.useFibuDatum = value;
             }
         }
@@ -559,7 +559,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.isBeam, (object)value, nameof(IsBeam)))
+                if (this.CheckEvent(this.isBeam, value, nameof(IsBeam)))
                     this.isBeam = value;
             }
         }
@@ -575,7 +575,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.replaceBookingText, (object)value, nameof(ReplaceBookingText)))
+                if (this.CheckEvent(this.replaceBookingText, value, nameof(ReplaceBookingText)))
                     this.replaceBookingText = value;
             }
         }
@@ -608,7 +608,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.updateNumRangeFID, (object)value, nameof(UpdateNumRangeFID)))
+                if (this.CheckEvent(this.updateNumRangeFID, value, nameof(UpdateNumRangeFID)))
                     this.updateNumRangeFID = value;
             }
         }
@@ -625,7 +625,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.addressNum, (object)value, nameof(AddressNum)))
+                if (this.CheckEvent(this.addressNum, value, nameof(AddressNum)))
                     this.addressNum = value;
             }
         }
@@ -642,7 +642,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.receivablesNum, (object)value, nameof(ReceivablesNum)))
+                if (this.CheckEvent(this.receivablesNum, value, nameof(ReceivablesNum)))
                     this.receivablesNum = value;
             }
         }
@@ -659,7 +659,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.payablesNum, (object)value, nameof(PayablesNum)))
+                if (this.CheckEvent(this.payablesNum, value, nameof(PayablesNum)))
                     this.payablesNum = value;
             }
         }
@@ -677,7 +677,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.codePage, (object)value, nameof(CodePage)))
+                if (this.CheckEvent(this.codePage, value, nameof(CodePage)))
                     this.codePage = value;
             }
         }
@@ -761,7 +761,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.isAutoSetContraAccount, (object)value, nameof(IsAutoSetContraAccount)))
+                if (this.CheckEvent(this.isAutoSetContraAccount, value, nameof(IsAutoSetContraAccount)))
                     this.isAutoSetContraAccount = value;
             }
         }
@@ -865,7 +865,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.exportTarget, (object)value, nameof(ExportTarget)))
+                if (this.CheckEvent(this.exportTarget, value, nameof(ExportTarget)))
                     this.exportTarget = value;
             }
         }
@@ -882,7 +882,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.exportKind, (object)value, nameof(ExportKind)))
+                if (this.CheckEvent(this.exportKind, value, nameof(ExportKind)))
                     this.exportKind = value;
             }
         }
@@ -918,7 +918,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.systemDataState, (object)value, nameof(SystemDataState)))
+                if (this.CheckEvent(this.systemDataState, value, nameof(SystemDataState)))
                     this.systemDataState = value;
             }
         }
@@ -935,7 +935,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.zipLevel, (object)value, nameof(ZipLevel)))
+                if (this.CheckEvent(this.zipLevel, value, nameof(ZipLevel)))
                     this.zipLevel = value;
             }
         }
@@ -971,7 +971,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.withUserData, (object)value, nameof(WithUserData)))
+                if (this.CheckEvent(this.withUserData, value, nameof(WithUserData)))
                     this.withUserData = value;
             }
         }
@@ -1014,7 +1014,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.isAutoFileName, (object)value, nameof(IsAutoFileName)))
+                if (this.CheckEvent(this.isAutoFileName, value, nameof(IsAutoFileName)))
                     this.isAutoFileName = value;
             }
         }
@@ -1031,7 +1031,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.isAnonymized, (object)value, nameof(IsAnonymized)))
+                if (this.CheckEvent(this.isAnonymized, value, nameof(IsAnonymized)))
                     this.isAnonymized = value;
             }
         }
@@ -1063,7 +1063,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.mandalinkDocDate, (object)value, nameof(MandalinkDocDate)))
+                if (this.CheckEvent(this.mandalinkDocDate, value, nameof(MandalinkDocDate)))
                     this.mandalinkDocDate = value;
             }
         }
@@ -1080,7 +1080,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.mandalinkModifyDate, (object)value, nameof(MandalinkModifyDate)))
+                if (this.CheckEvent(this.mandalinkModifyDate, value, nameof(MandalinkModifyDate)))
                     this.mandalinkModifyDate = value;
             }
         }
@@ -1097,7 +1097,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.isVATConvert, (object)value, nameof(IsVATConvert)))
+                if (this.CheckEvent(this.isVATConvert, value, nameof(IsVATConvert)))
                     this.isVATConvert = value;
             }
         }
@@ -1114,7 +1114,7 @@ namespace TelbeNix
             }
             set
             {
-                if (this.CheckEvent((object)this.importVatConversionKind, (object)value, nameof(ExportVatConversionKind)))
+                if (this.CheckEvent(this.importVatConversionKind, value, nameof(ExportVatConversionKind)))
                     this.importVatConversionKind = value;
             }
         }

@@ -1120,13 +1120,12 @@ namespace PelriDor
 
 				Point p = new Point(drgevent.X, drgevent.Y);
 				Point clientPoint = PointToClient(p);
-				Point p3 = new Point(clientPoint.X, clientPoint.Y);
 
 				foreach (UINavigationBarButton bt in Buttons)
 				{
 					if (bt.Visible)
 					{
-						if (bt.Rect.Contains(p3))
+						if (bt.Rect.Contains(clientPoint))
 						{
 							to = Buttons.IndexOf(bt);
 							break;

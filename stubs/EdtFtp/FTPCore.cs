@@ -1,4 +1,4 @@
-// Stand-in for the edtFTPnet core types that the 030 IxtaVik.Ftp files and Usb.cs (HttpClient) use: exceptions,
+// Stand-in for the edtFTPnet core types that the 030 IxtaVik.Ftp files and HttpClient.cs use: exceptions,
 // transfer enums, the file filter, the event handlers and their arguments, PropertyOrder, HostNameResolver.
 using System;
 using System.IO;

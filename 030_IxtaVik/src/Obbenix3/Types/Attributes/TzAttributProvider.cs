@@ -24,9 +24,9 @@ namespace IxtaVik
                 }
                 else
                 {
-                    string str = GetNameCore(value);
-                    hashEnumName.Add(value, str);
-                    return str;
+                    string name = GetNameCore(value);
+                    hashEnumName.Add(value, name);
+                    return name;
                 }
             }
         }
@@ -101,9 +101,9 @@ namespace IxtaVik
                 }
                 else
                 {
-                    string str = GetShortNameCore(value);
-                    hashShortNames.Add(value, str);
-                    return str;
+                    string name = GetShortNameCore(value);
+                    hashShortNames.Add(value, name);
+                    return name;
                 }
             }
         }
@@ -134,9 +134,9 @@ namespace IxtaVik
                 }
                 else
                 {
-                    string str = GetFullLongNameCore(value, true);
-                    hashFullNames.Add(value, str);
-                    return str;
+                    string name = GetFullLongNameCore(value, true);
+                    hashFullNames.Add(value, name);
+                    return name;
                 }
             }
         }
@@ -151,9 +151,9 @@ namespace IxtaVik
                 }
                 else
                 {
-                    string str = GetFullLongNameCore(value, false);
-                    hashLongNames.Add(value, str);
-                    return str;
+                    string name = GetFullLongNameCore(value, false);
+                    hashLongNames.Add(value, name);
+                    return name;
                 }
             }
         }
@@ -198,9 +198,9 @@ namespace IxtaVik
                 if (fieldAttribute != null)
                 {
                     if (string.IsNullOrEmpty(fieldAttribute.SQL))
-                        return CreateSqlText1(refAttribute.SQL, sb.ToString(), refEnum) + (FullOrLong ? string.Empty : " AS " + TzAttributProvider.GetShortName(value));
+                        return ReplaceFieldPlaceholders(refAttribute.SQL, sb.ToString(), refEnum) + (FullOrLong ? string.Empty : " AS " + TzAttributProvider.GetShortName(value));
                     else
-                        return " ( " + CreateSqlText2(fieldAttribute.SQL, sb.ToString()) + ")" + (FullOrLong ? string.Empty : " AS " + TzAttributProvider.GetShortName(value));
+                        return " ( " + ReplaceTablePlaceholders(fieldAttribute.SQL, sb.ToString()) + ")" + (FullOrLong ? string.Empty : " AS " + TzAttributProvider.GetShortName(value));
                 }
             }
             fieldAttribute = TzAttributProvider.GetFieldAttribute(value);
@@ -210,20 +210,20 @@ namespace IxtaVik
                 if (string.IsNullOrEmpty(fieldAttribute.SQL))
                     return "[" + setattr.TableName + "]" + "." + TzAttributProvider.GetShortName(value);
                 else
-                    return " ( " + CreateSqlText2(fieldAttribute.SQL, setattr.TableName) + ")" + (FullOrLong ? string.Empty : " AS " + TzAttributProvider.GetShortName(value));
+                    return " ( " + ReplaceTablePlaceholders(fieldAttribute.SQL, setattr.TableName) + ")" + (FullOrLong ? string.Empty : " AS " + TzAttributProvider.GetShortName(value));
             }
 
             {
                 TzSQLQueryAttribute natt;
                 natt = TzAttributProvider.GetSQLQueryAttribute(value);
                 if (natt != null)
-                    return CreateSqlText2(natt.SQL, null);
+                    return ReplaceTablePlaceholders(natt.SQL, null);
 
             }
 
             throw new Exception("GetFullLongNameCore");
         }
-        private static string CreateSqlText1(string sql, string tableName, Enum refEnum)
+        private static string ReplaceFieldPlaceholders(string sql, string tableName, Enum refEnum)
         {
             string sqlText = "[" + tableName + "]" + "." + TzAttributProvider.GetShortName(refEnum);
             if (string.IsNullOrEmpty(sql))
@@ -234,11 +234,11 @@ namespace IxtaVik
                 List<string> strlist = new List<string>();
                 foreach (System.Text.RegularExpressions.Match match in matches)
                 {
-                    string str = match.Value;
+                    string placeholder = match.Value;
 
-                    if (!strlist.Contains(str))
+                    if (!strlist.Contains(placeholder))
                     {
-                        sql = sql.Replace(str, sqlText);
+                        sql = sql.Replace(placeholder, sqlText);
                     }
                 }
                 strlist.Clear();
@@ -246,7 +246,7 @@ namespace IxtaVik
             }
             return sql;
         }
-        private static string CreateSqlText2(string sql, string aliasTableName)
+        private static string ReplaceTablePlaceholders(string sql, string aliasTableName)
         {
             System.Text.RegularExpressions.MatchCollection matches = System.Text.RegularExpressions.Regex.Matches(sql, "\\[%(?<table>[\\w]+)%\\]");
             if (matches.Count > 0)
@@ -255,14 +255,14 @@ namespace IxtaVik
 
                 foreach (System.Text.RegularExpressions.Match match in matches)
                 {
-                    string str = match.Value;
+                    string placeholder = match.Value;
 
-                    if (!strlist.Contains(str))
+                    if (!strlist.Contains(placeholder))
                     {
                         string tableName = match.Groups["table"].Value;
                         var v = TzTableProvider.Instance[tableName];
                         string replTableName = string.IsNullOrEmpty(aliasTableName) ? tableName : aliasTableName;
-                        sql = sql.Replace(str, "[" + replTableName + "]");
+                        sql = sql.Replace(placeholder, "[" + replTableName + "]");
                     }
                 }
                 strlist.Clear();

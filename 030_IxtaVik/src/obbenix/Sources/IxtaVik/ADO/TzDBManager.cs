@@ -562,7 +562,7 @@ namespace IxtaVik
 				//		добавляем обычное выражение вида nameLong op nameLong2
 				string fieldName = AddJoin(enumValue, true);
 				string otherFieldName = AddJoin(enum2Value, true);
-				string operatorName = TzAttributProvider.GetName((Enum)op);
+				string operatorName = TzAttributProvider.GetName(op);
 
 				text.Append(fieldName + " " + operatorName + " " + otherFieldName);
 			}
@@ -571,7 +571,7 @@ namespace IxtaVik
 				IList List = (IList)objValue;
 
                 string fieldName = AddJoin(enumValue, true);
-				string operatorName = TzAttributProvider.GetName((Enum)op);
+				string operatorName = TzAttributProvider.GetName(op);
 
 				//		добавляем обычное выражение вида nameLong op (item1, item2, item3, ...)
 				text.Append(fieldName + " " + operatorName + " ( ");
@@ -632,7 +632,7 @@ namespace IxtaVik
 			else
 			{
 				string fieldName = AddJoin(enumValue, true);
-				string operatorName = TzAttributProvider.GetName((Enum)op);
+				string operatorName = TzAttributProvider.GetName(op);
 
 				if (op == TzSQLOperator.LIKE && objValue is string)
 				{

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using IxtaVik;
-using IxtaVik.Archive.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 using TelbeNix;
 
 namespace EvriFen

@@ -6,7 +6,7 @@ using System.Threading;
 using System.Collections;
 using System.Runtime.Serialization.Formatters.Binary;
 using TelneZa;
-using IxtaVik.Archive.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 
 namespace IxtaVik
 {

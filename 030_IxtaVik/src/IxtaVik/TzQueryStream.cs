@@ -8,7 +8,7 @@ using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
 using System.Threading;
-using IxtaVik.Archive.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 
 namespace IxtaVik
 {

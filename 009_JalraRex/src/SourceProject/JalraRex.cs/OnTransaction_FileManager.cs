@@ -9,7 +9,7 @@ using System.Xml.Linq;
 using TelbeNix;
 using EldeTor;
 using IxtaVik;
-using IxtaVik.Archive.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 using JalraRex.Utils;
 using RenvaVex;
 using JalraRex.MasterDB;

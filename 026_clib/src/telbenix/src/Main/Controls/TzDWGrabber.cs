@@ -4,7 +4,7 @@ using System.Net;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using IxtaVik.Archive.Zip;
+using ICSharpCode.SharpZipLib.Zip;
 
 namespace IxtaVik
 {

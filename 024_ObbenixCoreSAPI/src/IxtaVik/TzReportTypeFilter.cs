@@ -5,7 +5,7 @@ using KOR;
 namespace IxtaVik
 {
 	//**********************************************************
-	[TzSetupTable((TzTable)TzTable.ReportType)]
+	[TzSetupTable(TzTable.ReportType)]
 	public enum TzReportTypeFilter
 	{
 		[TzField("reportTypeID", TzFieldType.Integer0)]

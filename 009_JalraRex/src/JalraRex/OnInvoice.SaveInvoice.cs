@@ -11,7 +11,7 @@ namespace JalraRex
     /// "Posting", liest "Invoice", "Transaction", "Posting" und den Nummernkreis zurück) nach dem Muster von
     /// Services/ObbenixCore/JalraRex/Invoice.cs (bllSaveInvoice eines anderen Schemas: wiederkehrende Belege, Freigabe,
     /// Partner-Flags des Mandanten) und der Prüfung der Rechnung im Import eines anderen Schemas
-    /// (c_sharp_slib_v2__old_ui_/.../TzTransactionManager.cs, ImportInvoice: Partei, Zahlungsweg, QR-Referenz).
+    /// (JalraRex/TzTransactionManager.cs, ImportInvoice: Partei, Zahlungsweg, QR-Referenz).
     /// Die Rechnung wird über TzDBManager geschrieben und unterliegt so der Lizenz der Debitoren/Kreditoren; der Beleg
     /// der Rechnung (gleiche ID) und seine Buchungen gehen über OnAT.bllSaveTransaction.
     /// </summary>

@@ -30,7 +30,7 @@ namespace JalraRex
             { TzCommand.CMD_GLOBAL_LOGOUT, c => c.bllLogout() },
             { TzCommand.CMD_GLOBAL_RECONNECT, c => c.bllReconnect() },
             { TzCommand.CMD_GLOBAL_GENERATE_PASSKEY, c => c.bllGeneratePasskey() },
-            // globaler Mandant, Geschäftsjahr, MWST-Periode, Rechte einer Gruppe (TZ_SLIB_SRC/Net_client.Global.cs)
+            // globaler Mandant, Geschäftsjahr, MWST-Periode, Rechte einer Gruppe (JalraRex/Server/TzNetClient.Global.cs)
             { TzCommand.CMD_GLOBAL_CLIENTS_GET, c => c.bllGetGlobalClients() },
             { TzCommand.CMD_GLOBAL_CLIENT_SET, c => c.bllSetGlobalClient() },
             { TzCommand.CMD_GLOBAL_FISCALYEAR_SET, c => c.bllSetGlobalFiscalYear() },
@@ -64,36 +64,36 @@ namespace JalraRex
             // BizBus: Parteien mit Rolle und Kartendaten
             { TzCommand.CMD_PARTY_GET_DETAIL, c => c.bllGetPartyDetail() },
             { TzCommand.CMD_PARTIES_GET, c => c.bllGetParties() },
-            // Client-APIs: Kontenplan-Baum mit Salden für LoadCOATree (Server_Server/Core_Modules/CoaTreeViewManager.Tree.cs)
+            // Client-APIs: Kontenplan-Baum mit Salden für LoadCOATree (JalraRex/CoaTreeViewManager.Tree.cs)
             { TzCommand.CMD_COA_TREEVIEWS_GET_TREE, c => c.bllGetCOATree() },
             // Befehle der Bildschirme von 015 PelvaTor ohne gebauten Handler: Kontenplan-Baum einer Ansicht
-            // (Server_Server/Core_Modules/CoaTreeViewManager.View.cs)
+            // (JalraRex/CoaTreeViewManager.View.cs)
             { TzCommand.CMD_COA_TREEVIEWS_GET, c => c.bllGetCOATreeView() },
-            // 015 Kontenplan-Ansichten: Ansicht anlegen oder umbenennen (Server_Server/Core_Modules/CoaTreeViewManager.ViewSave.cs)
+            // 015 Kontenplan-Ansichten: Ansicht anlegen oder umbenennen (JalraRex/CoaTreeViewManager.ViewSave.cs)
             { TzCommand.CMD_COA_VIEW_SAVE, c => c.bllSaveCOAView() },
-            // Hauptbuch und Kontenplan: Kontenpläne, Ansichten und Kontenbereiche der Kontenplan-Seite (Server_Server/Core_Modules/CoaTreeViewManager.List.cs)
+            // Hauptbuch und Kontenplan: Kontenpläne, Ansichten und Kontenbereiche der Kontenplan-Seite (JalraRex/CoaTreeViewManager.List.cs)
             { TzCommand.CMD_COA_LIST_GET, c => c.bllGetCOAList() },
             { TzCommand.CMD_COA_TREEITEM_NEW, c => c.bllNewCOATreeItem() },
-            // COA: ein Eintrag des Kontenplan-Baums für Eigenschaften und Vorschau (Server_Server/Core_Modules/CoaTreeViewManager.ItemGet.cs)
+            // COA: ein Eintrag des Kontenplan-Baums für Eigenschaften und Vorschau (JalraRex/CoaTreeViewManager.ItemGet.cs)
             { TzCommand.CMD_COA_TREEITEM_GET, c => c.bllGetCOATreeItem() },
-            // COA: einen Eintrag des Kontenplan-Baums aus dem Eigenschaften-Fenster speichern (Server_Server/Core_Modules/CoaTreeViewManager.ItemSave.cs)
+            // COA: einen Eintrag des Kontenplan-Baums aus dem Eigenschaften-Fenster speichern (JalraRex/CoaTreeViewManager.ItemSave.cs)
             { TzCommand.CMD_COA_TREEITEM_SAVE, c => c.bllSaveCOATreeItem() },
-            // COA: Angaben eines Kontos für Kopie und Spiegel (Server_Server/Core_Modules/CoaTreeViewManager.AccountInfo.cs)
+            // COA: Angaben eines Kontos für Kopie und Spiegel (JalraRex/CoaTreeViewManager.AccountInfo.cs)
             { TzCommand.CMD_COA_ACCOUNTINFO_GET, c => c.bllGetCOAAccountInfo() },
-            // Kontenplan-Migration: Migrationsdatei des COAMigrationTool anwenden (Server_Server/Core_Modules/CoaTreeViewManager.Migration.cs)
+            // Kontenplan-Migration: Migrationsdatei des COAMigrationTool anwenden (JalraRex/CoaTreeViewManager.Migration.cs)
             { TzCommand.CMD_COA_MIGRATION, c => c.bllCoaMigration() },
             // HRM2-Export des Kontenplans (015 TzCOATree "Export HRM2"; PellaRexService/PellaRexService/Platform/TzNetClient.cs)
             { TzCommand.CMD_COA_EXPORT_HRM2_PREPARE, c => c.bllCoaExportHRM2Prepare() },
             { TzCommand.CMD_COA_EXPORT_HRM2, c => c.bllCoaExportHRM2() },
-            // Kontenplan-Baum: Eintrag verschieben und geöffnete Gruppen speichern (Server_Server/Core_Modules/CoaTreeViewManager.Move.cs, .State.cs)
+            // Kontenplan-Baum: Eintrag verschieben und geöffnete Gruppen speichern (JalraRex/CoaTreeViewManager.Move.cs, .State.cs)
             { TzCommand.CMD_COA_TREEVIEW_MOVE, c => c.bllMoveCOATreeView() },
             { TzCommand.CMD_COA_TREEVIEW_STATE, c => c.bllStateCOATreeView() },
-            // COA: Eintrag des Kontenplan-Baums löschen (Server_Server/Core_Modules/CoaTreeViewManager.ItemDelete.cs)
+            // COA: Eintrag des Kontenplan-Baums löschen (JalraRex/CoaTreeViewManager.ItemDelete.cs)
             { TzCommand.CMD_COA_TREEITEM_DELETE, c => c.bllDeleteCOATreeItem() },
-            // COA: Anfangsbestände eines Kontenbereichs lesen und speichern (Server_Server/Core_Modules/CoaTreeViewManager.StartBalance.cs)
+            // COA: Anfangsbestände eines Kontenbereichs lesen und speichern (JalraRex/CoaTreeViewManager.StartBalance.cs)
             { TzCommand.CMD_COA_ACCOUNT_STARTING_BALANCE_GET, c => c.GetAccountStartingBalance() },
             { TzCommand.CMD_COA_ACCOUNT_STARTING_BALANCE_SAVE, c => c.SaveAccountStartingBalance() },
-            // COA: Zählermodus des Kontenplan-Baums, Einträge eines Zählers lesen und setzen (Server_Server/Core_Modules/CoaTreeViewManager.Counter.cs)
+            // COA: Zählermodus des Kontenplan-Baums, Einträge eines Zählers lesen und setzen (JalraRex/CoaTreeViewManager.Counter.cs)
             { TzCommand.CMD_COA_COUNTER_DETAILS_GET, c => c.bllGetCOACounter() },
             { TzCommand.CMD_COA_COUNTER_DETAIL_SET, c => c.bllSetCOACounter() },
             // COA: Kontenplan, Ansicht und Kontenbereich löschen (JalraRex/Server/TzNetClient.COADelete.cs)
@@ -193,7 +193,7 @@ namespace JalraRex
             // Obbenix.Core: Befehle und Abfragen an den Mediator (Server/TzNetClient.Mediator.cs)
             { TzCommand.CMD_SEND_MEDIATOR_COMMAND, c => c.bllSendMediatorMessage() },
             { TzCommand.CMD_SEND_MEDIATOR_QUERY, c => c.bllSendMediatorMessage() },
-            // Buchhaltung: Mandanten und Geschäftsjahre (TZ_2023/TzNetClient.NewClient.cs)
+            // Buchhaltung: Mandanten und Geschäftsjahre (JalraRex/Server/TzNetClient.NewClient.cs)
             { TzCommand.CMD_CLIENT_NEW, c => c.bllNewClient() },
             // Buchhaltung: Benutzer und Gruppen speichern (Code/SttLib/TzNetClient.UserSave.cs)
             { TzCommand.CMD_USER_ACCOUNT_SAVE, c => c.bllSaveUserAccount() },
@@ -396,7 +396,7 @@ namespace JalraRex
             { TzCommand.CMD_TEMPLATE_SETTINGS_INVALID_GET, c => c.bllGetInvalidTemplateSettings() },
             { TzCommand.CMD_TEMPLATE_SETTINGS_INVALID_SAVE, c => c.bllSaveInvalidTemplateSettings() },
             // DMS: Dokumente der Buchungen, Rechnungen und des Mandanten im DMS des Mandanten
-            // (SourceProject/JalraRex.cs/OnTransaction_FileManager.cs); CMD_FILE_MANAGER_IMPORT_FILES und
+            // (JalraRex/OnTransaction_FileManager.cs); CMD_FILE_MANAGER_IMPORT_FILES und
             // CMD_FILE_MANAGER_DOWNLOAD_FILE haben denselben Wert (0x1BF3, zwei Bedeutungen): eingetragen mit der des Downloads (unten)
             { TzCommand.CMD_FILE_MANAGER_GET_TRANSACTION_FILE, c => OnTransactionFileManager.GetTransactionDocument(c) },
             { TzCommand.CMD_FILE_MANAGER_SAVE_TRANSACTION_FILE, c => OnTransactionFileManager.LinkTransactionDocument(c) },
@@ -466,7 +466,7 @@ namespace JalraRex
             { TzCommand.ValuationGetFCAccounts, c => OnAT.GetValuationAccount(c) },
             // Bewertung der Fremdwährungskonten: Nummernkreise, Texte und freie Belegnummern der Belegmaske (015 TzFormValuationFCAccounts; JalraRex/OnAT.Valuation.cs)
             { TzCommand.GetValuation, c => OnAT.GetValuationData(c) },
-            // GL: Salden neu berechnen (015 Extras ▸ Recalculate ▸ Recalculate Balances; Only_1_0/ZShared/JALRAREX/SL.AT.Recalculate.cs)
+            // GL: Salden neu berechnen (015 Extras ▸ Recalculate ▸ Recalculate Balances; JalraRex/OnAT.Recalculate.cs)
             { TzCommand.CMD_COA_ACCOUNT_BALANCE_RECALCULATE, c => OnAT.RecalculateCOABalances(c) },
             // GL: Saldovorträge der Bilanzkonten mit Nummernkreisen (015 Fiscal Year ▾ Backpost Balance CF, TzFormBackPostingsCF;
             // OBBENIX_Diary/ClientPlugin/OnAccountingTransaction.BalanceCF.cs)
@@ -656,7 +656,7 @@ namespace JalraRex
             // SQLTransaction/Transaction/Transaction/OnAT.AccountPostings.cs aus OnAT.cs), Partei über ihre freie Nummer (FindFreeParty,
             // aus dem Aufrufer geschrieben; JalraRex/Server/TzNetClient.Parties.cs), Beleg einer Buchung laden (FenvaVik.SAPI
             // ClientManager.DownloadDocument(Guid): der Wert 0x1BF3 in der Bedeutung CMD_FILE_MANAGER_DOWNLOAD_FILE, die von
-            // CMD_FILE_MANAGER_IMPORT_FILES sendet nur 015 TzFormImport, das kein Code öffnet; SourceProject/JalraRex.cs/OnTransaction_FileManager.cs)
+            // CMD_FILE_MANAGER_IMPORT_FILES sendet nur 015 TzFormImport, das kein Code öffnet; JalraRex/OnTransaction_FileManager.cs)
             { TzCommand.CMD_MD_BANKACCOUNT_SAVE, c => c.bllSaveBankAccount() },
             { TzCommand.CMD_GET_ACCOUNT_POSTINGS, c => OnAT.GetAccountPostings(c) },
             { TzCommand.CMD_PARTY_FIND_FREE, c => c.bllFindFreeParty() },

@@ -3,7 +3,7 @@ using IxtaVik;
 
 namespace JalraRex
 {
-    // Handler for AT Sharedlib functions: Salden neu berechnen (aus SL.AT.cs hierher verschoben)
+    // Handler for AT Sharedlib functions: Salden neu berechnen (aus OnAT.GetValuation.cs hierher verschoben)
     internal partial class OnAT : JalraRex.SQLTransaction
     {
         /// <summary>

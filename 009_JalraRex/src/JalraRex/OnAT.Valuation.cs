@@ -97,7 +97,7 @@ namespace JalraRex
 		/// useDailyRates; ohne sie gelten defValuationDate/defUseDailyRates des Geschäftsjahrs, mit ihr werden sie dort
 		/// gespeichert). Ausgabe: ValuationInfo, Account (alle Konten), ValuationAccount (die Konten mit Bewertung in
 		/// Fremdwährung ausser der Leitwährung: Saldo FW, Saldo, Kurs am Bewertungsdatum, gerechneter Saldo, Differenz,
-		/// Kursdifferenzkonto der Währung) und ValuationInvoices. Statt GetValuation (Only_1_0/ZShared/JALRAREX/SL.AT.cs,
+		/// Kursdifferenzkonto der Währung) und ValuationInvoices. Statt GetValuation (JalraRex/OnAT.GetValuation.cs,
 		/// Spalten eines anderen Schemas) rechnet hier der Saldo des Geschäftsjahrs; offene Rechnungen in Fremdwährung
 		/// (Zahlungskonten) bewertet die Maske hier nicht: ValuationInvoices bleibt leer.
 		/// </summary>
@@ -247,7 +247,7 @@ namespace JalraRex
 
 		/// <summary>
 		/// Daten der Belegmaske der Bewertung (TzCommand.GetValuation, 015 TzFormValuationFCAccounts.FillAsync): aus
-		/// Only_1_0/ZShared/JALRAREX/SL.AT.cs (GetValuationData) hierher verschoben und an dieses Schema angepasst.
+		/// JalraRex/OnAT.GetValuation.cs (GetValuationData) hierher verschoben und an dieses Schema angepasst.
 		/// Ausgabe: NumRange (Nummernkreise des Geschäftsjahrs mit isDefault), DefaultText (Texte der Bewertung, textIndex
 		/// 1/2) und FreeNums (die freien Belegnummern des Geschäftsjahrs als serialisierte List&lt;Range&lt;int&gt;&gt;).
 		/// </summary>

@@ -9,7 +9,7 @@ namespace JalraRex
 	/// <summary>
 	/// Fehlbuchungen der Bewertung und der MWST (Menü Wartung, Neuberechnung: 015 TzClientUI mbi_RecalculatePostings,
 	/// mbi_RecalculateVATPostings, mbi_RecalculateVATPostingsPercent; Masken TzFormValuationWrongPostings und
-	/// TzFormVATWrongPostings): bllGetWrongValuationPostings aus Only_1_0/ZShared/JALRAREX/SL.AT.cs,
+	/// TzFormVATWrongPostings): bllGetWrongValuationPostings aus JalraRex/OnAT.GetValuation.cs,
 	/// bllUpdateWrongValuationPostings, bllGetWrongVatPostings, bllUpdateWrongVatPostings und bllUpdateVatPostingsPercent aus
 	/// src/OnAT_cs.cs, hierher
 	/// verschoben und an dieses Schema angepasst: die Währung einer Buchung ist die ihres Kontos (ohne Währung oder mit der

@@ -6,7 +6,7 @@ namespace JalraRex
 {
 	/// <summary>
 	/// Rechnungen für den eigenen Export (CMD_INVOICE_GET_CUSTOM_EXPORT, 015 TzInvoiceDVManager ▸ Export ▸ Custom Export):
-	/// bllGetInvoicesForCustomExport aus renroTro/20240802_SQL-Transaction/OnInvoice.cs, in dieses Schema gebracht. Die Namen
+	/// bllGetInvoicesForCustomExport aus JalraRex/OnInvoice.DeleteAndCustomExport.cs, in dieses Schema gebracht. Die Namen
 	/// jenes Schemas sind hier: docDat invoiceDate, freeNum freeInvoiceNum, docBal balance, docAmt totalAmount, name1 partyName,
 	/// party partyFID, role personRoleFID, relAcc accountCode (Rechnung) bzw. partyNum (Partei), partyID partyNum,
 	/// docCurrencyID currencyFID, rateEx exchangeRate, rateExUnit currencyUnit; der Mandant steht in clientFID.

@@ -13,7 +13,7 @@ namespace JalraRex
 {
 	/// <summary>
 	/// Rechnungen löschen (CMD_INVOICE_DELETE, 015 TzInvoiceDVManager.DeleteRows über 024 TzClientManager.DeleteInvoices):
-	/// bllDeleteInvoice aus renroTro/20240802_SQL-Transaction/OnInvoice.cs und DeleteInvoiceByID aus
+	/// bllDeleteInvoice aus JalraRex/OnInvoice.DeleteAndCustomExport.cs und DeleteInvoiceByID aus
 	/// OnInvoice.Helpers.cs, in dieses Schema gebracht. Die Rechnung hat die ID ihres Belegs und
 	/// wird mit ihm als gelöscht markiert. Eine Rechnung mit Zahlungen
 	/// (TzInvoiceFrnFilter.isPaymentExist) kommt ins Fehlerprotokoll. Nicht in diesem Schema: abgegrenzte Rechnungen (isDeferred,

@@ -9,7 +9,7 @@ namespace JalraRex
 	/// <summary>
 	/// Zahlungsläufe und manuelle Zahlungen löschen (CMD_PAYMENT_RUN_DELETE, 015 TzPaymentRunDVManager;
 	/// CMD_MANUAL_PAYMENT_DELETE, 015 TzManualPaymentDVManager). Delete/UpdateInvoicesInfo aus
-	/// Obbenix_Business_Class/OnPayment.cs und DeletePaymentByID aus JALRAREX_3.0/OnPayment.cs, in dieses Schema gebracht:
+	/// Obbenix_Business_Class/OnPayment.cs und DeletePaymentByID aus JalraRex/OnPayment.ConfirmPaymentRuns.cs, in dieses Schema gebracht:
 	/// die Zahlung hat die ID ihres Belegs (paymentID = transactionID = paymentRunID) und ist gelöscht, wenn ihr Beleg es
 	/// ist. Eine Zahlung wird wie ihr Beleg als gelöscht markiert (OnAT.DeleteTransactionByID nimmt die Buchungen aus den
 	/// Salden); eine schon gelöschte wird mit Beleg, Zahlung und Lauf physisch gelöscht (statt über TzRemover). Gesperrt

@@ -8,7 +8,7 @@ namespace JalraRex
 {
 	/// <summary>
 	/// Zahlungsläufe bestätigen bzw. die Bestätigung zurücknehmen (CMD_PAYMENT_SET_MODIFY, 015 TzClient.ConfirmPaymentRuns,
-	/// TzFormAccountStatementReconciliation.Confirm). Aus Modify/SaveModifiedTransactions von JALRAREX_3.0/OnPayment.cs in
+	/// TzFormAccountStatementReconciliation.Confirm). Aus Modify/SaveModifiedTransactions von JalraRex/OnPayment.ConfirmPaymentRuns.cs in
 	/// dieses Schema gebracht: der Beleg des Laufs (transactionID = paymentRunID) geht mit seinen Buchungen durch den Import
 	/// (TzTransactionManager), der die Salden nach dem neuen Zustand führt. Die Buchungstexte aus den Jokern der Zahlungen
 	/// (FixPostingText: PaymentDefaultTextManager, Rechnungsspalten eines anderen Schemas) setzt dieser Handler nicht neu.

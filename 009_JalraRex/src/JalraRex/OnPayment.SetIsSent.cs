@@ -8,7 +8,7 @@ namespace JalraRex
     {
         /// <summary>
         /// Markiert die Zahlungsläufe eines geschriebenen Zahlungsauftrags als gesendet (015 FormPaymentOrder, PaymentRun.paymentID)
-        /// (aus JALRAREX_3.0/OnPayment.cs; an diesen Client angepasst: er schickt kein sentDate, gesendet ist jetzt)
+        /// (aus JalraRex/OnPayment.ConfirmPaymentRuns.cs; an diesen Client angepasst: er schickt kein sentDate, gesendet ist jetzt)
         /// </summary>
         internal static TzCommandError SetIsSent(TzNetClient TZ_CI)
         {

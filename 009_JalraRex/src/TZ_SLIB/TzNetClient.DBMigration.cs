@@ -61,7 +61,7 @@ namespace JalraRex
                     tgtDB.isNew = (bool)dt.Rows[0]["isNew"];
 
                     // Zieldatenbank: eine neue wird angelegt (mit Daten), eine der Instanz noch unbekannte angemeldet und geprüft,
-                    // wie ImportClient in CL_SLIB30/TZ_CI.cs es für eine Sicherung in eine Datenbank tut (das ImportClient dieses Builds tut es nicht)
+                    // wie ImportClient in JalraRex/TzNetClient.ClientImportExport.cs es für eine Sicherung in eine Datenbank tut (das ImportClient dieses Builds tut es nicht)
                     if (!InstanceSettings.DBSettings.IsDBExists(tgtDB))
                     {
                         if (tgtDB.isNew)

@@ -12,7 +12,7 @@ namespace JalraRex
     /// schicken: die Zeile geht wie in OnMDZipCode.bllSave über TzDataManager.ImportLocalRow (Tabellenmanager TzCOAManager,
     /// TzAccountAreaManager) in den aktuellen Mandanten und kommt mit ihrer ID zurück. Ein neuer Mandant
     /// (CMD_CLIENT_NEW) bekommt so seinen Hauptkontenplan und seine Kontenbereiche, bevor CMD_ACCOUNT_NEW Konten anlegt.
-    /// (bllSaveCoa in TZ_SLIB_v1_oop_fl/pDataTableMethodsxCoa.cs ist gegen ein anderes Schema geschrieben und nicht im Build.)
+    /// (bllSaveCoa in JalraRex/TzNetClient.COAMethods.cs ist gegen ein anderes Schema geschrieben und nicht im Build.)
     /// Der Kontenplan-Assistent (015 TzFormCOAWizard, "Kopie von") schickt den neuen Kontenplan mit templateFID (FRN_COA_ID):
     /// dann bekommt er, wie in bllSaveCoa, eine Kopie des Baums, der Zählerdetails, der Ansichten mit ihren Zuständen und der
     /// Zuordnungen dieses Kontenplans; die Antwort trägt auch die Ansichten des neuen (TzCOATree.NewCOA liest COA und COAView).

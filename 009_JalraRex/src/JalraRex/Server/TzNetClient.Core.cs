@@ -298,7 +298,7 @@ namespace JalraRex
             { TzCommand.CMD_PAYMENTORDER_SET_STATE, c => OnPayment.SetOrderState(c) },
             { TzCommand.CMD_PAYMENTORDER_DELETE, c => OnPayment.DeletePaymentOrder(c) },
             // Zahlungsläufe eines geschriebenen Zahlungsauftrags als gesendet markieren (015 FormPaymentOrder;
-            // JalraRex/OnPayment.SetIsSent.cs aus JALRAREX_3.0/OnPayment.cs)
+            // JalraRex/OnPayment.SetIsSent.cs aus JalraRex/OnPayment.ConfirmPaymentRuns.cs)
             { TzCommand.CMD_PAYMENT_SET_IS_SENT, c => OnPayment.SetIsSent(c) },
             // Payments: Listen der Zahlungsaufträge (015 TzPaymentOrderDVManager, TzFormPaymentOrder) und der manuellen Zahlungen (015 TzManualPaymentDVManager)
             { TzCommand.CMD_PAYMENTORDER_GET_LIST, c => OnPayment.bllGetPaymentOrders(c) },
@@ -385,8 +385,8 @@ namespace JalraRex
             { TzCommand.CMD_XML_BACKUP_WIZARD, c => c.bllXMLBackupWizard() },
             { TzCommand.CMD_XML_BACKUP, c => c.bllXMLBackup() },
             { TzCommand.CMD_XML_RESTORE_WIZARD, c => c.bllXMLRestoreWizard() },
-            // Agent: XML-Wiederherstellung eines Mandanten (026 TzXMLRestoreWizard; bllXMLRestore aus TZ_SLIB_SRC/Net_client.cs,
-            // SafeReplaceClient aus CL_SLIB30/TZ_CI.cs) (JalraRex/Server/TzNetClient.XmlBackup.cs)
+            // Agent: XML-Wiederherstellung eines Mandanten (026 TzXMLRestoreWizard; bllXMLRestore aus JalraRex/TzNetClient.XmlBackupRestore.cs,
+            // SafeReplaceClient aus JalraRex/TzNetClient.ClientImportExport.cs) (JalraRex/Server/TzNetClient.XmlBackup.cs)
             { TzCommand.CMD_XML_RESTORE, c => c.bllXMLRestore() },
             // Importe: Import- und Exportvorlagen der Menüs (015 TzClient.LoadImportExportSettings, EditTemplateSettings) (JalraRex/Server/TzNetClient.ImportTemplates.cs)
             { TzCommand.CMD_TEMPLATE_SETTINGS_GET, c => c.bllGetTemplateSettings() },

@@ -2,7 +2,7 @@ using System;
 using System.Data;
 namespace JalraRex
 {
-    // Prüfung vor dem Wechsel der Mandantenwährung (aus TZ_CI.cs hierher verschoben: der Rest dort ist noch nicht im Build);
+    // Prüfung vor dem Wechsel der Mandantenwährung (aus TzNetClient.ClientImportExport.cs hierher verschoben: der Rest dort ist noch nicht im Build);
     // TzCurrencyManager.PostImport ruft sie, wenn die Vorgaben eines bestehenden Mandanten ihre Währung neu setzen
     public partial class TzNetClient
     {

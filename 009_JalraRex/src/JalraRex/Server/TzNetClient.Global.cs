@@ -8,7 +8,7 @@ namespace JalraRex
 {
     /// <summary>
     /// Globaler Mandant, globales Geschäftsjahr und MWST-Periode des angemeldeten Benutzers und die Rechte (SAR) einer
-    /// Gruppe, aus Net_client.cs hierher geteilt: der Rest jener Datei (XML-Sicherung der Mandanten) ist noch nicht
+    /// Gruppe, aus TzNetClient.XmlBackupRestore.cs hierher geteilt: der Rest jener Datei (XML-Sicherung der Mandanten) ist noch nicht
     /// im Build.
     /// </summary>
     public partial class TzNetClient

@@ -9,7 +9,7 @@ namespace JalraRex
     /// <summary>
     /// Import in einen Mandanten (CMD_CLIENT_IMPORT; 015 TzFormImport schickt die Tabellen des Parsers mit den
     /// Einstellungen "ImportSettings" als TzCommand.UpdateData). bllImportClient ist aus
-    /// JalraRex/Services/sqlhelper/client/TzNetClient.cs hierher verschoben, ImportClient aus CL_SLIB30/TZ_CI.cs: die
+    /// JalraRex/Services/sqlhelper/client/TzNetClient.cs hierher verschoben, ImportClient aus JalraRex/TzNetClient.ClientImportExport.cs: die
     /// übrigen Teile jener Dateien sind gegen ein anderes Schema geschrieben und nicht im Build (build/parts/009_JalraRex.props).
     /// </summary>
     public partial class TzNetClient
@@ -75,7 +75,7 @@ namespace JalraRex
         /// <summary>
         /// Importiert die Daten in die angegebene Datenbank (in den offenen Mandanten, mit ImportKind NewClient als
         /// neuen Mandanten). Die Zweige der Vorlage für Sicherungen in eine neue Datenbank (ImportKind Backup, Backup1,
-        /// Common, Accounting) hat dieser TzImportKind nicht; sie bleiben in CL_SLIB30/TZ_CI.cs.
+        /// Common, Accounting) hat dieser TzImportKind nicht; sie bleiben in JalraRex/TzNetClient.ClientImportExport.cs.
         /// </summary>
         /// <param name="ds">zu ladende Daten</param>
         /// <param name="db">Datenbank, in die geladen wird</param>

@@ -10,11 +10,11 @@ namespace JalraRex
 {
     /// <summary>
     /// XML-Sicherung eines Mandanten (CMD_XML_BACKUP_WIZARD, CMD_XML_BACKUP; 026 TzXMLBackupWizard): bllXMLBackupWizard,
-    /// bllXMLBackup und bllXMLRestoreWizard aus TZ_SLIB_SRC/Net_client.cs hierher verschoben, GetClientList und GetTemplate aus
-    /// JalraRex/TZ/TZSLib/TzNetClient.cs, ExportClient aus CL_SLIB30/TZ_CI.cs, an das Schema der Installation angepasst
+    /// bllXMLBackup und bllXMLRestoreWizard aus JalraRex/TzNetClient.XmlBackupRestore.cs hierher verschoben, GetClientList und GetTemplate aus
+    /// JalraRex/TZ/TZSLib/TzNetClient.cs, ExportClient aus JalraRex/TzNetClient.ClientImportExport.cs, an das Schema der Installation angepasst
     /// (Mandanten aus dem Cache des Servers, Vorlagen in TemplateSettings; ExportClient ohne die Fälle Backup/Backup1/Common/
     /// Accounting, die dieser TzExportKind nicht hat). Die Wiederherstellung (CMD_XML_RESTORE; 026 TzXMLRestoreWizard):
-    /// bllXMLRestore aus Net_client.cs, SafeReplaceClient aus CL_SLIB30/TZ_CI.cs (mit DeleteClient des Builds).
+    /// bllXMLRestore aus TzNetClient.XmlBackupRestore.cs, SafeReplaceClient aus JalraRex/TzNetClient.ClientImportExport.cs (mit DeleteClient des Builds).
     /// </summary>
     public partial class TzNetClient
     {
@@ -463,7 +463,7 @@ namespace JalraRex
         /// Перезамещение клиента другими данными. 
         /// Операция может закончиться разрушением данных
         /// Заменяет клиента DataSet`ом по DataSet
-        /// (aus CL_SLIB30/TZ_CI.cs, an dieses Schema angepasst: UserClient mit userFID/clientFID/currFiscalYearFID/
+        /// (aus JalraRex/TzNetClient.ClientImportExport.cs, an dieses Schema angepasst: UserClient mit userFID/clientFID/currFiscalYearFID/
         /// currVatPeriodFID, der Mandant danach neu im Cache des Servers; ImportKind Backup hat dieser TzImportKind nicht)
         /// </summary>
         /// <param name="dr_Client">запись клиента (старый)</param>

@@ -340,7 +340,7 @@ namespace JalraRex
         
         // GetValuationData: nach JalraRex/OnAT.Valuation.cs verschoben (im Build)
 
-        // RecalculateCOABalances: nach SL.AT.Recalculate.cs verschoben (im Build)
+        // RecalculateCOABalances: nach OnAT.Recalculate.cs verschoben (im Build)
 
         // bllGetWrongValuationPostings: nach JalraRex/OnAT.WrongPostings.cs verschoben (im Build)
     }

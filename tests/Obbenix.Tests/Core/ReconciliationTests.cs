@@ -133,6 +133,27 @@ namespace Obbenix.Tests.Core
         }
 
         [Fact]
+        public void Postings_of_equal_amount_are_paired_by_their_references()
+        {
+            var camt = Camt("A1", "U1", 5, 100m, "RF01");
+            camt.Postings = new[] { new CamtPosting { Amount = 50m, IsDebit = true, ReferenceNumber = "RF01" }, new CamtPosting { Amount = 50m, IsDebit = true, ReferenceNumber = "RF02" } };
+            var db = Db("A1", 5, 100m, "RF01");
+            db.ReferenceNumbers = new[] { "RF01", "RF02" };
+            db.Postings = new[] { new DbPosting { Amount = 50m, IsDebit = true, ReferenceNumber = "RF02" }, new DbPosting { Amount = 50m, IsDebit = true, ReferenceNumber = "RF01" } };
+            var data = new TestData
+            {
+                CamtStatement = new CamtStatement { IBAN = Iban, DateFrom = new DateTime(2024, 3, 1), DateUntil = new DateTime(2024, 3, 31), Transactions = new[] { camt } },
+                DbStatement = new DbStatement { IBAN = Iban, Transactions = new[] { db } }
+            };
+
+            var result = CoreServices.Create(data.Register).Send(new ReconciliationListQuery { IBAN = Iban, DateFrom = new DateTime(2024, 3, 1), DateUntil = new DateTime(2024, 3, 31) }, CancellationToken.None)
+                .GetAwaiter().GetResult().Single().TransactionCompareResults.Single();
+
+            Assert.Equal(2, result.PostingCompareResults.Length);
+            Assert.All(result.PostingCompareResults, p => Assert.Equal(p.Source.ReferenceNumber, p.Target.ReferenceNumber));
+        }
+
+        [Fact]
         public void Entry_in_two_overlapping_statements_counts_once()
         {
             var march = new CamtStatement { IBAN = Iban, DateFrom = new DateTime(2024, 3, 1), DateUntil = new DateTime(2024, 3, 15), CreationDate = new DateTime(2024, 3, 16), BalanceFrom = 0m, BalanceUntil = 100m, Transactions = new[] { Camt("A1", "U1", 5, 100m, "RF01") } };

@@ -5,5 +5,5 @@ namespace Obbenix.Core.Common.Reconciliation.Rules;
 
 public class CanBeSamePostingsRuleStrong : ICanBeSamePostingsRuleStrong
 {
-    public bool Verify(CamtPosting source, DbPosting target, CompareError[] errors) => !errors.ContainsError<WrongAmount>();
+    public bool Verify(CamtPosting source, DbPosting target, CompareError[] errors) => !errors.ContainsError<WrongAmount>() && !errors.ContainsError<WrongReference>();
 }

@@ -124,5 +124,24 @@ namespace Obbenix.Tests.Client
 				Assert.DoesNotContain(parser.ResultDS.Tables.Cast<DataTable>(), t => t.Rows.Count > 0);
 			}
 		}
+
+		[Fact]
+		public void TheSameBackupEncryptedTwiceWithOnePasswordGivesOtherDataAndBothDecrypt()
+		{
+			string first = WriteBackup("Mandant.xml", null);
+			string second = Path.Combine(folder, "Kopie.xml");
+			File.Copy(first, second);
+			TzXMLEncryptor.Encrypt(first, "Kennwort-7");
+			TzXMLEncryptor.Encrypt(second, "Kennwort-7");
+
+			// gleicher Inhalt, gleiches Kennwort: schon der erste Block darf nicht gleich sein
+			Func<string, string> cipher = path => System.Xml.Linq.XDocument.Load(path).Descendants().Single(e => e.Name.LocalName == "CipherValue").Value;
+			Assert.NotEqual(cipher(first).Substring(0, 44), cipher(second).Substring(0, 44));
+
+			TzXMLEncryptor.Decrypt(first, "Kennwort-7");
+			TzXMLEncryptor.Decrypt(second, "Kennwort-7");
+			Assert.Equal(File.ReadAllText(first), File.ReadAllText(second));
+			Assert.Contains("US-Dollar", File.ReadAllText(first));
+		}
 	}
 }

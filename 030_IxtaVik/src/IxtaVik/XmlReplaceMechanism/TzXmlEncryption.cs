@@ -100,12 +100,12 @@ namespace IxtaVik
         {
             RijndaelManaged alg = new RijndaelManaged();
 
-            // Create a key and set the encryption algorithm IV.
+            // Schlüssel aus dem Kennwort; der IV bleibt der zufällige des Algorithmus und steht vor den verschlüsselten Daten
             byte[] passBytes = Encoding.UTF8.GetBytes(password);
             byte[] saltBytes = Convert.FromBase64String("U0FMVF9QTEFDRUhPTERFUg==");
             PasswordDeriveBytes pdb = new PasswordDeriveBytes(passBytes, saltBytes);
 
-            alg.IV = pdb.GetBytes(alg.BlockSize / 8);
+            pdb.GetBytes(alg.BlockSize / 8); // früher der IV: übersprungen, damit der Schlüssel der bisherigen Dateien gleich bleibt
             alg.Key = pdb.GetBytes(alg.KeySize / 8);
             return alg;
         }

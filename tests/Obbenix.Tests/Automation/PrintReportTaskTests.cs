@@ -93,5 +93,58 @@ namespace Obbenix.Tests.Automation
 				try { Directory.Delete(archive, true); } catch { }
 			}
 		}
+
+		[Fact]
+		public void AFileOfTheCollectionIsPrintedAsADocumentTemplate()
+		{
+			string archive = Path.Combine(Path.GetTempPath(), "obbenix-print-file-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(archive);
+			string oldArchive = TzServer.Settings.Current.ArchivePath;
+			TzServer.Settings.Current.ArchivePath = archive;
+			var c = (TzNetClient)fixture.Server.CreateNetClient();
+			try
+			{
+				LoginTopUser(c);
+				int cl = NewCurrentClient(c, TzBooksTests.NewClientQuery("Dateidruck AG", "DDR", new DateTime(2025, 1, 1)));
+				var profile = new ObbenixDMSSettings();
+				profile.GeneralSettings = profile.CreateGeneralSettings();
+				IDMSReportFileSettings storage = profile.CreateReportSettings();
+				storage.ProfileID = profile.GeneralSettings.ID;
+				profile.ReportSettings.Add(storage);
+				var manager = new DMSManager();
+				manager.Activate(DMSType.Local, profile);
+				string config = "<ObbenixConfig><PelvaTor.TzClientConfig><Version value=\"1\" /><DMSManagerSettings value=\""
+					+ System.Security.SecurityElement.Escape(manager.GetDMSManagerSettings()) + "\" /></PelvaTor.TzClientConfig></ObbenixConfig>";
+
+				// ein Eintrag der Sammlung, der auf eine Datei statt auf einen Bericht zeigt
+				string document = Path.Combine(archive, "Beilage.txt");
+				File.WriteAllText(document, "Beilage");
+				Open(c);
+				int collection = Insert(c, $"INSERT INTO [ReportCollection] ([clientFID], [reportLanguageFID], [name]) VALUES ({cl}, {c.RepLanguageID}, 'Beilagen')");
+				Scalar(c, $"INSERT INTO [ReportCollectionItem] ([reportCollectionFID], [reportFID], [reportFilterFID], [reportOrder], [filePath]) VALUES ({collection}, @r, -1, 1, @f)",
+					new SqlParameter("@r", Guid.Empty), new SqlParameter("@f", document));
+				Scalar(c, $"UPDATE [Client] SET [dmsProvider] = {(int)DMSType.Local} WHERE [clientID] = {cl}; " +
+					$"UPDATE [IsDefault] SET [clientConfig] = @config WHERE [clientFID] = {cl}", new SqlParameter("@config", ConfigHelper.ZipDefaultConfigString(config)));
+				Done(c);
+
+				var task = new AutomationTask(new PrintReportSettings
+				{
+					ReportCollectionID = collection,
+					ReportLanguage = c.RepLanguageID,
+					ReportName = "Beilagen",
+					FileType = (ListLabelExportTarget)LlExportTarget.Xml,
+					StorageID = storage.ID,
+					StorageName = "Berichte",
+				}) { Name = "Beilagen drucken", Clients = { "Dateidruck AG" } };
+				Assert.True(fixture.Server.Automation.Manager.ExecuteTask(task, CancellationToken.None).GetAwaiter().GetResult(), task.LastError);
+				Assert.Single(Directory.GetFiles(Path.Combine(archive, "Dateidruck AG"), "Beilagen.zip", SearchOption.AllDirectories));
+			}
+			finally
+			{
+				c.Close();
+				TzServer.Settings.Current.ArchivePath = oldArchive;
+				try { Directory.Delete(archive, true); } catch { }
+			}
+		}
 	}
 }

@@ -64,6 +64,7 @@ namespace RenvaVex
 
                             reportFilterDataRow[TzReportFilterFilter.ReportFID].Value = reportFID;
                             reportFilterDataRow[TzReportFilterFilter.ReportFilterFID].Value = reportFilterFID;
+                            reportFilterDataRow.Tag = nf;
 
                             collectionReportItemsList.Add(reportFilterDataRow);
                         }
@@ -102,6 +103,17 @@ namespace RenvaVex
 
                     row["reportID"] = (Guid)reportFilterDataRow[TzReportFilterFilter.ReportFID].Value;
                     row["reportFilterID"] = (Int32)reportFilterDataRow[TzReportFilterFilter.ReportFilterFID].Value;
+
+                    //Bericht aus einer Datei der Sammlung: als Dokumentvorlage mit dem Pfad der Datei (wie 015 TzReportTotalControl)
+                    if (!String.IsNullOrEmpty((string)reportFilterDataRow.Tag))
+                    {
+                        reportTable.Columns.Add("reportType", typeof(Int32));
+                        row["reportType"] = (Int32)TzReportType.DOCUMENT_TEMPLATE;
+                        var fileFilterTable = query.DS.Tables.Add("ReportFilter");
+                        fileFilterTable.Columns.Add("filePath", typeof(string));
+                        fileFilterTable.Columns.Add("isLink", typeof(bool));
+                        fileFilterTable.Rows.Add((string)reportFilterDataRow.Tag, true);
+                    }
 
                     reportTable.Rows.Add(row);
 

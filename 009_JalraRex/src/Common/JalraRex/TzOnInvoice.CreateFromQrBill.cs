@@ -172,7 +172,7 @@ namespace JalraRex
 
 				if (p_termFID != -1)
 				{
-					drInvoice[TzInvoiceFilter.issueDate].Value = drInvoice[TzInvoiceFilter.issueDate].DateTimeValue.AddDays(conditions[0].days);
+					drInvoice[TzInvoiceFilter.dueDate].Value = drInvoice[TzInvoiceFilter.issueDate].DateTimeValue.AddDays(conditions[0].days);
 					drInvoice[TzInvoiceFilter.payTermID].Value = p_termFID;
 				}
 			}
@@ -189,7 +189,7 @@ namespace JalraRex
 				}
 				if (payTerms.Rows.Count > 0)
 				{
-					drInvoice[TzInvoiceFilter.issueDate].Value = drInvoice[TzInvoiceFilter.issueDate].DateTimeValue.AddDays(payTerms.Rows[0][TzPayTermFilter.plusDays].IntValue);
+					drInvoice[TzInvoiceFilter.dueDate].Value = drInvoice[TzInvoiceFilter.issueDate].DateTimeValue.AddDays(payTerms.Rows[0][TzPayTermFilter.plusDays].IntValue);
 					drInvoice[TzInvoiceFilter.payTermID].Value = payTerms.Rows[0].ID;
 				}
 			}

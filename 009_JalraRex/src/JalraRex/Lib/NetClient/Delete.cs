@@ -69,7 +69,7 @@ namespace JalraRex
         dbm.Table = TzTable.InvoiceBalance;
         dbm.Criteria.Add(TzInvoiceBalanceFrnFilter.FiscalYear, TzSQLOperator.In, fiscalYears);
         dbm.Criteria.GroupOperator(TzSQLGroupOperator.or);
-        dbm.Criteria.Add(TzInvoiceBalanceFilter.InvoiceRef, TzSQLOperator.In, fiscalYears);
+        dbm.Criteria.Add(TzInvoiceBalanceFilter.SourceFiscalYearFID, TzSQLOperator.In, fiscalYears);
         result = dbm.dbDelete();
         if (result != TzCommandError.NoError)
             return result;

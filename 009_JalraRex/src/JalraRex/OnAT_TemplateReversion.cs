@@ -111,7 +111,7 @@ namespace JalraRex
 			{
 				transactionCDR.Import(dr);				
 				TzDataRow linkCDR = new TzTransactionLinkDataRow();
-				linkCDR[TzTransactionLinkFilter.NewTransactionFID].Value = transactionCDR.Guid;				
+				linkCDR[TzTransactionLinkFilter.OrigTransactionFID].Value = transactionCDR.Guid;				
 				TzDataRow originalDocCdr = (TzDataRow)originalDocs[transactionCDR.Guid];
 				transactionCDR.Guid = Guid.NewGuid();
 				if (transactionCDR[TzTransactionFilter.TransactionTypeFID].IntValue != (int)TzTransactionType.GeneralTransaction && transactionCDR[TzTransactionFilter.TransactionTypeFID].IntValue != (int)TzTransactionType.StartupTransaction)	// general & startup does not make any reverse
@@ -161,7 +161,7 @@ namespace JalraRex
 					newPostingTab.ImportRow(pdr);
 				}
 				// Conneect forked transaction together
-				linkCDR[TzTransactionLinkFilter.OrigTransactionFID].Value = transactionCDR.Guid;
+				linkCDR[TzTransactionLinkFilter.NewTransactionFID].Value = transactionCDR.Guid;
 				linkTab.Rows.Add(linkCDR);				
 				transactionCDR.ExportToDataRow(newTransactionTab, null, -1);
 				newTransactionTab.ImportRow(dr);

@@ -207,6 +207,42 @@ namespace Obbenix.Tests.Client
 			}
 		}
 
+		/// <summary>Nach dem Import stehen die Bäume (FRTree) des Mandanten in der Datenbank an den Positionen 0, 1, ...</summary>
+		[Fact]
+		public void ImportedTreesAreRenumberedInTheClientsDatabase()
+		{
+			string suffix = Guid.NewGuid().ToString("N").Substring(0, 6);
+			DataTable trees = new TzDataRow(TzTable.FRTree).CreateTableSchema();
+			using (TzClient client = Login())
+			{
+				foreach (int order in new[] { 50, 70 })
+				{
+					DataRow tree = trees.NewRow();
+					tree[TzAttributProvider.GetShortName(TzFRTreeFilter.frTreeID)] = order;
+					tree[TzAttributProvider.GetShortName(TzFRTreeFilter.clientFID)] = client.Client.ID;
+					tree[TzAttributProvider.GetShortName(TzFRTreeFilter.treeOrder)] = order;
+					tree[TzAttributProvider.GetShortName(TzFRTreeFilter.name)] = "Baum " + order + " " + suffix;
+					tree[TzAttributProvider.GetShortName(TzFRTreeFilter.treeType)] = (int)TzFRTreeType.FinancialRatio;
+					trees.Rows.Add(tree);
+				}
+				var ds = new DataSet("DS");
+				ds.Tables.Add(trees);
+				ds.Tables.Add(TzConfigManager.Serialize(Settings(), "ImportSettings"));
+				using (TzQuery query = new TzQuery(null, TzCommand.UpdateData) { DS = ds, UseMemory = false })
+				using (TzQuery answer = client.ProcessQuery(query, false))
+					Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+				client.Disconnect();
+			}
+
+			int clientID = ClientID();
+			using (var db = fixture.OpenDatabase())
+			{
+				int count = Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT COUNT(*) FROM [FRTree] WHERE [clientFID] = {clientID}"));
+				Assert.Equal(count - 2, Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT [treeOrder] FROM [FRTree] WHERE [clientFID] = {clientID} AND [name] = 'Baum 50 {suffix}'")));
+				Assert.Equal(count - 1, Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT [treeOrder] FROM [FRTree] WHERE [clientFID] = {clientID} AND [name] = 'Baum 70 {suffix}'")));
+			}
+		}
+
 		/// <summary>TAF-Datei mit einem Kassen- und einem Ertragskonto und einem Beleg, der vom einen aufs andere bucht</summary>
 		string TafWithAccountsAndBooking(string cash, string revenue, string text)
 		{

@@ -37,6 +37,11 @@ namespace JalraRex
             for (int i = 0; i < dt.Rows.Count; i++)
             {
                 dt.Rows[i][TzFRTreeFilter.ListPos].Value = i;
+                dbm.DataRow = dt.Rows[i];
+                dbm.UpdFlt = dbm.UpdFlt.Empty | TzFRTreeFilter.ListPos;
+                dbm.Criteria.Add(TzFRTreeFilter.ID, TzSQLOperator.EQU, dt.Rows[i].ID);
+                o_state = dbm.dbUpdate();
+                if (o_state != TzCommandError.OK) return o_state;
             }
 
             var xTree = new TzFRTreeViewDataRow();

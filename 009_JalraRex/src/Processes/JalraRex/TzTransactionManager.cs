@@ -171,7 +171,7 @@ namespace JalraRex
                 bool isMainPosting = currPosting[TzPostingFilter.TzIsMainPosting].BooleanValue;
                 Decimal amount = currPosting[TzPostingFilter.TzAmountFrn].DecimalValue;
                 Decimal amountNet = currPosting[TzPostingFilter.TzAmountNetFrn].DecimalValue;
-                Decimal amountGross_VAT = currPosting[TzPostingFilter.TzVATAmountFrn].DecimalValue;
+                Decimal vatPercent = currPosting[TzPostingFilter.VATPercent].DecimalValue;
                 int sign = ((isMainPosting && personRole == TzPersonRole.TzDebitor) || ((!isMainPosting) && personRole == TzPersonRole.TzCreditor)) ? 1 : -1;
 
                 amount = amount * sign;
@@ -193,9 +193,9 @@ namespace JalraRex
                         isModified_Amount = true;
                     }
                 }
-                if (row_Invoice[TzInvoiceFilter.TzVATPercent].DecimalValue != amountGross_VAT)
+                if (row_Invoice[TzInvoiceFilter.TzVATPercent].DecimalValue != vatPercent)
                 {
-                    row_Invoice[TzInvoiceFilter.TzVATPercent].Value = amountGross_VAT;
+                    row_Invoice[TzInvoiceFilter.TzVATPercent].Value = vatPercent;
                     isModified_Amount = true;
                 }
             }

@@ -150,7 +150,7 @@ namespace PelvaTor
 
 		public void NewESRPayment()
 		{
-			this.client.FormTransaction.GetTransaction(TzTransactionEditorType.ReceivablesESRPaymentRunWithPayment, TzTransactionType.Transaction);
+			this.client.FormTransaction.NewTransaction(TzTransactionEditorType.ReceivablesESRPaymentRunWithPayment, TzTransactionType.Transaction);
 		}
 
 		private void tb_NewPaymentRunESR_OnClick(object sender, EventArgs e)

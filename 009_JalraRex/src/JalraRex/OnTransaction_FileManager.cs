@@ -685,6 +685,11 @@ namespace JalraRex
             Guid storageID = Guid.Parse(row["storageID"].ToString());
             int rc_id = (int)row["reportCollectionID"];
 
+            // die Druckaufgabe legt den Bericht im Temp-Ordner des Servers ab: nur eine Datei von dort wird verschoben
+            if (!Path.GetFullPath(filePath).StartsWith(Path.GetFullPath(TzTypesSettings.GetTempDirectory()) + Path.DirectorySeparatorChar,
+                TzTypesSettings.IsLinux ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase))
+                return TzCommandError.e_406_INVALID_INPUT;
+
             TzReportDSStringBuilder reportDSBulider;
             error = AutomationHelperEx.GeReportDSBulider(TZ_CI, rc_id, out reportDSBulider);
             if (error != 0)
@@ -693,7 +698,7 @@ namespace JalraRex
             if (reportDSBulider != null)
                 fileName = reportDSBulider.ParseLocalizedText(fileName);
 
-            fileName = AutomationHelperEx.RemoveIllegalCharacters(fileName) + fileExt;
+            fileName = AutomationHelperEx.RemoveIllegalCharacters(fileName) + Path.GetFileName(fileExt);
             string rootPath = TzTypesSettings.GetTempDirectory(true, Guid.NewGuid().ToString());
             try
             {

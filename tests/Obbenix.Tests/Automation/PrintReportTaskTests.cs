@@ -146,5 +146,40 @@ namespace Obbenix.Tests.Automation
 				try { Directory.Delete(archive, true); } catch { }
 			}
 		}
+
+		/// <summary>Die Ablage nimmt nur einen Bericht aus dem Temp-Ordner des Servers; eine Datei anderswo bleibt, wo sie ist</summary>
+		[Fact]
+		public void AFileOutsideTheTempFolderIsNotTakenIntoTheReportStorage()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "obbenix-report-file-" + Guid.NewGuid().ToString("N"));
+			string file = Path.Combine(Directory.CreateDirectory(folder).FullName, "Bilanz.xml");
+			File.WriteAllText(file, "<Bilanz />");
+			var c = (TzNetClient)fixture.Server.CreateNetClient();
+			try
+			{
+				LoginTopUser(c);
+				int cl = NewCurrentClient(c, TzBooksTests.NewClientQuery("Berichtsdatei AG", "BDA", new DateTime(2025, 1, 1)));
+				Open(c);
+				Scalar(c, $"UPDATE [Client] SET [dmsProvider] = {(int)DMSType.Local} WHERE [clientID] = {cl}");
+				Done(c);
+
+				var ds = new DataSet("DS");
+				DataTable report = ds.Tables.Add("Report");
+				report.Columns.Add("fileName", typeof(string));
+				report.Columns.Add("fileType", typeof(string));
+				report.Columns.Add("filePath", typeof(string));
+				report.Columns.Add("storageID", typeof(Guid));
+				report.Columns.Add("reportCollectionID", typeof(int));
+				report.Rows.Add("Bilanz", ".xml", file, Guid.NewGuid(), -1);
+				using (TzQuery answer = Ask(c, TzCommand.SendReportsFile, ds))
+					Assert.NotEqual(TzCommandError.OK, answer.Result);
+				Assert.True(File.Exists(file));
+			}
+			finally
+			{
+				c.Close();
+				try { Directory.Delete(folder, true); } catch { }
+			}
+		}
 	}
 }

@@ -478,7 +478,7 @@ namespace IxtaVik
 
                     if (File.Exists(backupPath))
                     {
-                      FileSystemAccessRule sqlfileServer = new FileSystemAccessRule(TzUtils.GetEveryoneAccount(), FileSystemRights.FullControl, AccessControlType.Allow);
+                      FileSystemAccessRule sqlfileServer = new FileSystemAccessRule(TzUtils.GetEveryoneAccount(), FileSystemRights.Read, AccessControlType.Allow);
                       TzUtils.AddFileSecurity(backupPath, sqlfileServer);
                     }
 
@@ -558,7 +558,7 @@ namespace IxtaVik
                     {
                         if (File.Exists(TzTypesSettings.ObbenixBackupPath))
                         {
-                            FileSystemAccessRule sqlfileServer = new FileSystemAccessRule(TzUtils.GetEveryoneAccount(), FileSystemRights.FullControl, AccessControlType.Allow);
+                            FileSystemAccessRule sqlfileServer = new FileSystemAccessRule(TzUtils.GetEveryoneAccount(), FileSystemRights.Read, AccessControlType.Allow);
                             TzUtils.AddFileSecurity(TzTypesSettings.ObbenixBackupPath, sqlfileServer);
                         }
                         else

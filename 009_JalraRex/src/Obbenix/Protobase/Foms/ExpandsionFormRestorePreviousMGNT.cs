@@ -107,7 +107,7 @@ namespace JalraRex
                 DataTable dt = new DataTable();
                 try
                 {
-                    FileSystemAccessRule accessRule = new FileSystemAccessRule(TzUtils.GetEveryoneAccount(), FileSystemRights.FullControl, AccessControlType.Allow);
+                    FileSystemAccessRule accessRule = new FileSystemAccessRule(TzUtils.GetEveryoneAccount(), FileSystemRights.Read, AccessControlType.Allow);
                     TzUtils.AddFileSecurity(tb_BackupName.Text,accessRule );
 
                     string sqlquery1 = @"SELECT name, filename FROM sysfiles";

@@ -395,7 +395,7 @@ namespace IxtaVik
 
                         File.Create(backupPath).Close();
                         isCS = true;
-                        FileSystemAccessRule sqlfileServer = new FileSystemAccessRule(TzUtils.GetEveryoneAccount(), FileSystemRights.FullControl, AccessControlType.Allow);
+                        FileSystemAccessRule sqlfileServer = new FileSystemAccessRule(TzUtils.GetEveryoneAccount(), FileSystemRights.Read | FileSystemRights.Write, AccessControlType.Allow);
                         TzUtils.AddFileSecurity(backupPath, sqlfileServer);
                       }
 

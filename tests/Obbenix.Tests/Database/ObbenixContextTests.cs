@@ -98,6 +98,23 @@ namespace Obbenix.Tests.Database
 		}
 
 		[Fact]
+		public void CamtReportOfAnAccountWithOnlyAnAlternativeIbanIsFoundByIt()
+		{
+			using (ObbenixContext context = Context("EfCamtAlt"))
+			{
+				// Bankkonto nur mit QR-IBAN: der ReportSaver speichert IBAN und AltIban des Bankkontos
+				var day = new DateTime(2024, 3, 1);
+				context.CamtReports.Add(new CamtReport { ClientId = 7, DateFrom = day, DateUntil = day.AddDays(30), IBAN = "", BankAccountNumber = "",
+					AltIban = "CH4431999123000889012", FileId = "camt053-qr", Type = 53 });
+				context.SaveChanges();
+
+				var found = new CamtReportRepository(context, new ClientContext(7))
+					.GetReports("", "", "CH4431999123000889012", day, day.AddDays(30), 53, null, CancellationToken.None).Result;
+				Assert.Equal("camt053-qr", Assert.Single(found).FileId);
+			}
+		}
+
+		[Fact]
 		public void AccountsSavedInATransactionAreFoundByCodeWithVatBalanceAndTemplate()
 		{
 			ConnectionAccessor accessor;

@@ -217,7 +217,7 @@ namespace Obbenix.Core.Infrastructure.Providers
                 {
                     query = query.Where(r => ((!string.IsNullOrEmpty(bankAccountNum)) && (r.BankAccountNumber == bankAccountNum))
                                              || ((!string.IsNullOrEmpty(IBAN)) && (r.IBAN == IBAN))
-                                             || ((!string.IsNullOrEmpty(altIban)) && (r.IBAN == altIban)));
+                                             || ((!string.IsNullOrEmpty(altIban)) && (r.AltIban == altIban)));
                 }
             }
             return query;

@@ -163,7 +163,7 @@ namespace Obbenix.Core.Infrastructure.Providers
                 else
                 {
                     query = query.Where(r =>
-                        ((!string.IsNullOrEmpty(bankAccountNum) && r.BankAccountNumber == bankAccountNum) || (!string.IsNullOrEmpty(IBAN) && r.IBAN == IBAN) || (!string.IsNullOrEmpty(altIban) && r.IBAN == altIban)));
+                        ((!string.IsNullOrEmpty(bankAccountNum) && r.BankAccountNumber == bankAccountNum) || (!string.IsNullOrEmpty(IBAN) && r.IBAN == IBAN) || (!string.IsNullOrEmpty(altIban) && r.AltIban == altIban)));
                 }
             }
 

@@ -151,8 +151,9 @@ namespace RenvaVex
 				throw new Exception(res);
 		}
 
-		public void MoveFile(EloFile file, EloMask parentMask)
+		public void MoveFile(TelbeNix.EloLoginSettings eloLoginSettings, EloFile file, EloMask parentMask)
 		{
+			CheckHttpClient(eloLoginSettings);
 			var content = new StringContent($"{{\"parentId\":{parentMask.Id} }}", Encoding.UTF8, "application/json");
 			var request = new HttpRequestMessage(new HttpMethod("PATCH"), $"api/files/{file.Id}/info");
 			request.Content = content;

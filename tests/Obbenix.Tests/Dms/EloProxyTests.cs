@@ -108,6 +108,18 @@ namespace Obbenix.Tests.Dms
 		}
 
 		[Fact]
+		public void MoveFile_OnANewClient_MovesTheDocumentIntoTheFolder()
+		{
+			var upload = Settings("B-2024-33");
+			Assert.True(new EloProxy(_server.Login, null).UploadFile(NewFile("B-2024-33.pdf", "%PDF Beleg 33"), "B-2024-33.pdf", false, _server.Login, upload, null));
+			var folder = new EloClient().GetFilesStructure(_server.Login, "/Buchhaltung").Info;
+
+			new EloClient().MoveFile(_server.Login, new EloFile { Id = int.Parse(upload.FileID) }, new EloMask { Id = folder.Id });
+
+			Assert.Contains(new EloClient().GetFilesStructure(_server.Login, "/Buchhaltung").Children, c => c.Name == "B-2024-33");
+		}
+
+		[Fact]
 		public void UnknownDocument_IsNotDownloaded()
 		{
 			var proxy = new EloProxy(_server.Login, null);

@@ -247,14 +247,21 @@ namespace IxtaVik
 
                 case CriteriaValueType.multiple:
 
+                    criteria += "(";
+                    int firstIndex = criteria.Count;
                     foreach (object enumerator in MultipleValues)
                     {
                         DateTime tempDate;
                         manager.GetDate(enumerator.ToString(), out tempDate);
 
+                        if (criteria.Count > firstIndex)
+                            criteria += TzSQLGroupOperator.OR;
+                        criteria += "(";
                         criteria.Add(ParentItem.TableEnum, TzSQLOperator.MORE_EQUAL, tempDate, true);
                         criteria.Add(ParentItem.TableEnum, TzSQLOperator.LESS, tempDate.Date.AddDays(1), true);
+                        criteria += ")";
                     }
+                    criteria += ")";
                     break;
             }
 

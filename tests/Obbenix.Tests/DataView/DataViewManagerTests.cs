@@ -159,5 +159,21 @@ namespace Obbenix.Tests.DataView
             invoices.Rows.Add(changed);
             Assert.Equal(changed, Assert.Single(new PayablesDataViewManager().MapData(invoices)).modifyDate);
         }
+
+        // Datumsfilter mit mehreren gewaehlten Tagen: jeder Tag ist eine Alternative
+        [Fact]
+        public void DateFilterWithSeveralDays_MatchesEachDay()
+        {
+            var dv = new TzDataViewPosting();
+            dv[TzPostingDataView.docDate].CriteriaField.MultipleValues = new object[] { "02.03.2026", "05.03.2026" };
+            var criteria = new TzCriteria();
+            dv.SetCriteriaField(criteria, new DateTime(2026, 1, 1), new DateTime(2026, 12, 31));
+
+            string docDate = dv[TzPostingDataView.docDate].TableEnum.ToString();
+            string day1 = docDate + " >= '" + new DateTime(2026, 3, 2) + "' AND " + docDate + " < '" + new DateTime(2026, 3, 3) + "'";
+            string day2 = docDate + " >= '" + new DateTime(2026, 3, 5) + "' AND " + docDate + " < '" + new DateTime(2026, 3, 6) + "'";
+            string where = string.Join(" ", criteria.ToString().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries));
+            Assert.StartsWith("WHERE ((" + day1 + ") OR (" + day2 + ")) AND ", where);
+        }
     }
 }

@@ -276,12 +276,12 @@ namespace IxtaVik
                         }
                         else
                         {
-                            isMinus = false;
                             if (tempValue.HasValue)
                             {
                                 list.Add(isMinus ? -1 * tempValue.Value : tempValue.Value);
                             }
                             tempValue = null;
+                            isMinus = false;
                         }
                         break;
                     case "-":
@@ -292,12 +292,12 @@ namespace IxtaVik
                         }
                         else
                         {
-                            isMinus = true;
                             if (tempValue.HasValue)
                             {
                                 list.Add(isMinus ? -1 * tempValue.Value : tempValue.Value);
                             }
                             tempValue = null;
+                            isMinus = true;
                         }
 
                         break;

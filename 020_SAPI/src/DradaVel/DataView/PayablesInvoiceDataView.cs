@@ -35,7 +35,7 @@ namespace DradaVel.DataView
         public decimal totalAmountFC { get; set; } 
         public decimal balanceFC { get; set; } 
         public decimal exchangeRate { get; set; } 
-        public Boolean modifyDate { get; set; } 
+        public DateTime modifyDate { get; set; } 
         public String userName { get; set; } 
         public Int32 docNum { get; set; } 
         public Int32 partyFID { get; set; } 

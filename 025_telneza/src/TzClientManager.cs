@@ -3741,9 +3741,9 @@ namespace TelneZa
 
             try
             {
-                using (Query sendQuery = new Query(TzCommand.CMD_PARTY_DEBTOR_DELETE))
+                using (Query sendQuery = new Query(TzCommand.CMD_PARTY_CREDITOR_DELETE))
                 {
-                    DataTable dt = sendQuery.DS.Tables.Add("Debtor");
+                    DataTable dt = sendQuery.DS.Tables.Add("Creditor");
                     dt.Columns.Add("partyFID", typeof(int));
                     DataRow dr = dt.NewRow();
                     dr["partyFID"] = creditor.PartyFID;

@@ -65,6 +65,33 @@ namespace Obbenix.Tests.Api
             }
         }
 
+        // Eine Partei ist Debitor und Kreditor: DeleteCreditor nimmt ihr nur die Kreditorenrolle.
+        [Fact]
+        public void DeleteCreditorRemovesTheCreditorRoleAndKeepsTheDebtor()
+        {
+            using (var manager = new Manager())
+            {
+                Login(manager);
+                TelneZa.Client client = manager.Clients.First(c => c.Name == TzServerFixture.ClientName);
+                Assert.Equal(0, manager.SetGlobalClient(client));
+                var party = new Party { Name = "TelneZa Rollen " + Guid.NewGuid().ToString("N").Substring(0, 8), ShortName = "TR" };
+                Assert.Equal(0, manager.SaveParty(party));
+                using (var db = fixture.OpenDatabase())
+                {
+                    SqlStandInFixture.Exec(db, $"INSERT INTO [Debtor] ([partyFID], [noReminders], [maxReminderLevel]) VALUES ({party.ID}, 0, 0)");
+                    SqlStandInFixture.Exec(db, $"INSERT INTO [Creditor] ([partyFID], [isInactiv]) VALUES ({party.ID}, 0)");
+                }
+
+                Assert.Equal(0, manager.DeleteCreditor(new Creditor { PartyFID = party.ID }));
+                using (var db = fixture.OpenDatabase())
+                {
+                    Assert.Equal(0, Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT COUNT(*) FROM [Creditor] WHERE [partyFID] = {party.ID}")));
+                    Assert.Equal(1, Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT COUNT(*) FROM [Debtor] WHERE [partyFID] = {party.ID}")));
+                }
+                Assert.Equal(0, manager.Logout());
+            }
+        }
+
         // Ein Konto des Mandanten wird nach dem erneuten Wählen des Geschäftsjahrs (leert den Saldenspeicher) wieder
         // gefunden, und sein neuer Anfangsbestand kommt vom Server statt aus dem alten Speicher.
         [Fact]

@@ -218,7 +218,8 @@ namespace Obbenix.Tests.Client
 			public short BelegIndex;
 			public DateTime Datum;
 			public string KontoNr, GKontoNr = string.Empty, SteuerID = string.Empty, Text, OPNr = string.Empty;
-			public decimal Betrag;
+			public decimal Betrag, BetragSteuer;
+			public decimal? BetragFW;
 			public bool IstHaben, IstErsteBOP;
 			public short Ursprung;
 		}
@@ -261,8 +262,8 @@ namespace Obbenix.Tests.Client
 			public int BelegNr => z.BelegNr;
 			public short BelegIndex => z.BelegIndex;
 			public decimal Betrag => z.Betrag;
-			public decimal BetragSteuer => 0;
-			public decimal BetragFW => z.Betrag;
+			public decimal BetragSteuer => z.BetragSteuer;
+			public decimal BetragFW => z.BetragFW ?? z.Betrag;
 			public string Code => string.Empty;
 			public DateTime Datum => z.Datum;
 			public char Gruppe => '\0';
@@ -321,12 +322,13 @@ namespace Obbenix.Tests.Client
 			}
 
 			/// <summary>Bucht einen Beleg mit einer Soll- und einer Habenzeile (Konten ohne das Präfix des Mandanten)</summary>
-			public SesamMandant Buche(int belegNr, DateTime datum, string soll, string haben, decimal betrag, string text, string steuerID = "")
+			public SesamMandant Buche(int belegNr, DateTime datum, string soll, string haben, decimal betrag, string text, string steuerID = "",
+				decimal? betragFW = null, decimal betragSteuer = 0)
 			{
 				buchungen.Add(new Zeile { BelegNr = belegNr, BelegIndex = 0, Datum = datum, KontoNr = praefix + soll, GKontoNr = praefix + haben,
-					Betrag = betrag, Text = text, SteuerID = steuerID });
+					Betrag = betrag, Text = text, SteuerID = steuerID, BetragFW = betragFW, BetragSteuer = betragSteuer });
 				buchungen.Add(new Zeile { BelegNr = belegNr, BelegIndex = 1, Datum = datum, KontoNr = praefix + haben, GKontoNr = praefix + soll,
-					Betrag = betrag, Text = text, SteuerID = steuerID, IstHaben = true });
+					Betrag = betrag, Text = text, SteuerID = steuerID, IstHaben = true, BetragFW = betragFW, BetragSteuer = betragSteuer });
 				return this;
 			}
 
@@ -704,6 +706,23 @@ namespace Obbenix.Tests.Client
 			Assert.Equal(1, transaction.DocNum);
 			Assert.Equal(new[] { "V1000", "V3000" }, transaction.Postings.Select(p => p.Account.Code));
 			Assert.All(transaction.Postings, p => Assert.Null(p.Vat));
+		}
+
+		/// <summary>
+		/// Eine Buchung in Fremdwährung (200.00 zum Kurs 2 für 100.00) mit 16.20 MWST: ihre MWST in Fremdwährung ist der Anteil
+		/// der MWST zum Kurs der Buchung, nicht der ganze Fremdwährungsbetrag.
+		/// </summary>
+		[Fact]
+		public void TheForeignCurrencyVatOfABookingIsItsVatAtTheRateOfTheBooking()
+		{
+			var log = new Log();
+			ModelData model;
+			using (SesamSource source = Source(null, () => new SesamMandant("W")
+				.Buche(1, new DateTime(2026, 5, 6), "1000", "3000", 200m, "Verkauf EUR", betragFW: 100m, betragSteuer: 16.20m)))
+				model = source.GetModelData(log, CancellationToken.None);
+
+			Assert.Empty(log.Errors);
+			Assert.All(model.Transactions.Single().Postings, p => Assert.Equal(8.10m, p.VatFcAmount));
 		}
 
 		/// <summary>

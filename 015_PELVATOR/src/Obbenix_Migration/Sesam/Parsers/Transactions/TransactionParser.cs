@@ -148,7 +148,7 @@ namespace Obbenix.Core.Migration.Sesam.Parsers.Transactions
             var amount = buchung.Betrag;
             var fcAmount = buchung.BetragFW;
             var vatAmount = buchung.BetragSteuer;
-            var vatFcAmount = buchung.BetragFW;
+            var vatFcAmount = IxtaVik.TzFormat.CalcFCAmount(vatAmount, IxtaVik.TzFormat.CalcRate(amount, fcAmount));
             if (vatAmount == 0)
             {
                 vatFcAmount = 0;

@@ -356,13 +356,13 @@ namespace PelvaTor
 
         if (_clientGuid != client.GUID)
         {
-          _clientGuid = client.GUID;
           if (TzClient.Manager.LoadCurrencies() != TzCommandError.NONE)
           {
             DialogResult = DialogResult.Cancel;
             Close();
             return;
           }
+          _clientGuid = client.GUID;
           _currencies = new List<Currency>();
 
           foreach (var currency in TzClient.Manager.Currencies)

@@ -348,6 +348,45 @@ namespace Obbenix.Tests.Client
 		}
 
 		/// <summary>
+		/// Ein Benutzer, dessen Gruppe die Währungen nicht lesen darf: der neue Dauerauftrag (TzFormStandingOrder) schliesst sich,
+		/// weil die Währungen nicht laden, auch beim zweiten Öffnen für denselben Mandanten.
+		/// </summary>
+		[Fact]
+		public void WithoutTheCurrenciesTheStandingOrderClosesEachTimeItIsOpened()
+		{
+			var sar = new SaR().SetAdminRights();
+			foreach (TzSarInfo item in sar.Items.Where(i => i.AccessArea == TzAccessArea.CURRENCY))
+				item.access = TzAccessMethod.NONE;
+			TzBooksTests.GroupAndUser(fixture, sar);
+
+			int open = 0;
+			using (TzClient client = new TzClient())
+			{
+				client.UseSSL = false;
+				string message;
+				Assert.True(client.Connect(Address, out message), message);
+				client.LoginName = "erfasser";
+				client.Password = "geheim";
+				Assert.True(client.Login(out message), message);
+				Assert.Equal(TzCommandError.OK, client.SetGlobalClientByName(TzServerFixture.ClientName));
+
+				WithMainWindow(client, mainForm =>
+				{
+					for (int i = 0; i < 2; i++)
+					{
+						TzFormStandingOrder.GetStandingOrder(0);
+						DateTime end = DateTime.Now.AddSeconds(10);
+						while (Application.OpenForms.OfType<TzFormStandingOrder>().Any() && DateTime.Now < end)
+							Application.DoEvents();
+						open += Application.OpenForms.OfType<TzFormStandingOrder>().Count();
+					}
+				});
+				client.Disconnect();
+			}
+			Assert.Equal(0, open);
+		}
+
+		/// <summary>
 		/// "Schliessen" der Berichtsvorschau (TzReportSeparateWindow, Schaltfläche 114) schliesst nur die Vorschau: unter Mono
 		/// fehlte PostMessage aus user32, und Mono beendete auf den unbehandelten Fehler hin alle Fenster, das Hauptfenster zuerst.
 		/// </summary>

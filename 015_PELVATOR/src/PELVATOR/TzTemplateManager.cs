@@ -1096,19 +1096,19 @@ namespace PelvaTor
                 action.Value = vatCode;
                 template.AddAction(action);
 
-                if (amnt != decimal.Zero && amnt != amntFC)
+                if (amntFC != decimal.Zero && amntFC != amnt)
                 {
                     action = new TzTemplateAction();
                     action.ControlIndex = (int)CompoundControls.AmountFC;
                     action.IsForward = false;
-                    action.Value = amnt.ToString();
+                    action.Value = amntFC.ToString();
                     template.AddAction(action);
                 }
 
                 action = new TzTemplateAction();
                 action.ControlIndex = (int)CompoundControls.Amount;
                 action.IsForward = false;
-                action.Value = amntFC.ToString();
+                action.Value = amnt.ToString();
                 template.AddAction(action);
 
                 action = new TzTemplateAction();

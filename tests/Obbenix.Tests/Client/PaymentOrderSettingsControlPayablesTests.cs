@@ -47,6 +47,27 @@ namespace Obbenix.Tests.Client
 		}
 
 		[Fact]
+		public void TheReportOfTheOrderGetsTheChosenCombineFlags()
+		{
+			using (var form = new PaymentOrderSettingsForm())
+			{
+				form.PaymentOrderSettingsControl.LoadSettings(new PayblesOrderSettings_DTA());
+				var dta = Assert.IsType<PaymentOrderSettingsControl_Payables_DTA>(form.PaymentOrderSettingsControl.SettingsControl);
+				dta.CombineRoterES = true;
+				dta.CombineIBAN = true;
+				Assert.Equal(true, dta.ReportProperties["combineRoterES"]);
+				Assert.Equal(false, dta.ReportProperties["combineFremdwahrung"]);
+				Assert.Equal(true, dta.ReportProperties["combineIBAN"]);
+
+				form.PaymentOrderSettingsControl.LoadSettings(new PayblesOrderSettings_EZAG());
+				var ezag = Assert.IsType<PaymentOrderSettingsControl_Payables_EZAG>(form.PaymentOrderSettingsControl.SettingsControl);
+				ezag.CombineFremdwahrung = true;
+				Assert.Equal(false, ezag.ReportProperties["combineRoterES"]);
+				Assert.Equal(true, ezag.ReportProperties["combineFremdwahrung"]);
+			}
+		}
+
+		[Fact]
 		public void EzagControlWritesItsSettingsIntoTheOrder()
 		{
 			var loaded = new PayblesOrderSettings_EZAG();

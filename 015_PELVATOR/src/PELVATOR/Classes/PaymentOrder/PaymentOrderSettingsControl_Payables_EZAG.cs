@@ -62,9 +62,9 @@ namespace PelvaTor.Classes.PaymentOrder
             get
             {
                 Dictionary<string, object> result = new Dictionary<string, object>();
-                result.Add("combineRoterES", false);
-                result.Add("combineFremdwahrung", false);
-                result.Add("combineIBAN", false);
+                result.Add("combineRoterES", CombineRoterES);
+                result.Add("combineFremdwahrung", CombineFremdwahrung);
+                result.Add("combineIBAN", CombineIBAN);
                 return result;
             }
         }

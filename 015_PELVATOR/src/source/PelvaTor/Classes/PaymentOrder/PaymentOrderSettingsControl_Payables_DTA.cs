@@ -93,9 +93,9 @@ namespace PelvaTor.Classes.PaymentOrder
 
         public override Dictionary<string, object> ReportProperties => new Dictionary<string, object>()
         {
-            { "combineRoterES", false },
-            { "combineFremdwahrung", false },
-            { "combineIBAN", false },
+            { "combineRoterES", CombineRoterES },
+            { "combineFremdwahrung", CombineFremdwahrung },
+            { "combineIBAN", CombineIBAN },
             { "creator", CreatorID },
             { "sender", SenderID },
         };

@@ -74,6 +74,29 @@ namespace Obbenix.Tests.Jobs
 			Assert.Equal(new[] { "_Report_Account", "code;name;balance", "1020;Bank;1250.5" }, lines.Take(3));
 		}
 
+		/// <summary>Export des Clients (TzReportManagerCoreExt) ohne Handler für die gemerkten Einstellungen: der Benutzer wählt die Datei im Fenster.</summary>
+		[Fact]
+		public void ExportWithoutStoredSettingsAsksForTheFileAndWritesIt()
+		{
+			string file = Path.Combine(dir, "bilanz.csv");
+			using (var manager = new PelvaTor.TzReportManagerCoreExt())
+			using (var timer = new System.Windows.Forms.Timer { Interval = 100 })
+			{
+				timer.Tick += (s, e) =>
+				{
+					foreach (var form in System.Windows.Forms.Application.OpenForms.OfType<TelbeNix.TzFormReportExport>().ToList())
+					{
+						form.Controls.Find("tb_FileName", true).Single().Text = file;
+						((System.Windows.Forms.Button)form.AcceptButton).PerformClick();
+					}
+				};
+				timer.Start();
+				manager.Export(BalanceSheet("Muster AG", 1250.5m), null);
+				timer.Stop();
+			}
+			Assert.Contains("1020;Bank;1250.5", File.ReadAllLines(file));
+		}
+
 		[Fact]
 		public void SeveralReportsGoIntoOneFileEachUnderItsNumber()
 		{

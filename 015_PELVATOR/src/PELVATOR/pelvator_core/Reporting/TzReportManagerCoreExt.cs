@@ -80,40 +80,38 @@ namespace PelvaTor
             absName = reg.Replace(absName, " ").Trim();
 
             // Dateiname und Pfad auslesen
+            var exportSettingArgs = new TzExportSettingsEventArgs();
             if (OnNeedExportSettings != null)
-            {
-                var exportSettingArgs = new TzExportSettingsEventArgs();
                 OnNeedExportSettings(exportSettingArgs);
 
-                using (TzFormReportExport exp = new TzFormReportExport(exportSettingArgs.ExportPath, absName, base.ReportType))
+            using (TzFormReportExport exp = new TzFormReportExport(exportSettingArgs.ExportPath, absName, base.ReportType))
+            {
+                exp.cmb_ExportFormat.SelectedIndex = exportSettingArgs.Index;
+                exp.chb_OpenFileAfterExport.Checked = exportSettingArgs.OpenAfterSave;
+
+                if (exp.ReportType == TzReportType.IcArchive)
                 {
-                    exp.cmb_ExportFormat.SelectedIndex = exportSettingArgs.Index;
-                    exp.chb_OpenFileAfterExport.Checked = exportSettingArgs.OpenAfterSave;
-
-                    if (exp.ReportType == TzReportType.IcArchive)
-                    {
-                        exp.chb_ZIPfile.Enabled = exp.chb_ZIPfile.Checked = exp.chb_SaveAsLocalArchive.Checked = exportSettingArgs.SaveLocally;
-                    }
-
-                    if (exp.ShowDialog() == DialogResult.OK)
-                    {
-                        fullFileName = exp.FullFileName;
-                        zipFileCreated = exp.SaveAsLocalArchive;
-                        zipFile = exp.ZIPfile;
-                        exportTarget = exp.ExtItem.target;
-                        showResult = exp.ShowResult == "1";
-
-                        if (OnSaveExportSettings != null)
-                        {
-                            exportSettingArgs = new TzExportSettingsEventArgs(Path.GetDirectoryName(fullFileName), exp.cmb_ExportFormat.SelectedIndex, showResult, exp.ReportType == TzReportType.IcArchive, zipFileCreated);
-                            OnSaveExportSettings(exportSettingArgs);
-                        }
-                    }
+                    exp.chb_ZIPfile.Enabled = exp.chb_ZIPfile.Checked = exp.chb_SaveAsLocalArchive.Checked = exportSettingArgs.SaveLocally;
                 }
 
-                if (fullFileName == String.Empty)
-                    return;
+                if (exp.ShowDialog() == DialogResult.OK)
+                {
+                    fullFileName = exp.FullFileName;
+                    zipFileCreated = exp.SaveAsLocalArchive;
+                    zipFile = exp.ZIPfile;
+                    exportTarget = exp.ExtItem.target;
+                    showResult = exp.ShowResult == "1";
+
+                    if (OnSaveExportSettings != null)
+                    {
+                        exportSettingArgs = new TzExportSettingsEventArgs(Path.GetDirectoryName(fullFileName), exp.cmb_ExportFormat.SelectedIndex, showResult, exp.ReportType == TzReportType.IcArchive, zipFileCreated);
+                        OnSaveExportSettings(exportSettingArgs);
+                    }
+                }
             }
+
+            if (fullFileName == String.Empty)
+                return;
 
             var path = Path.GetDirectoryName(fullFileName);
             absName = Path.GetFileName(fullFileName);

@@ -166,11 +166,11 @@ namespace PelvaTor
 								if (ElementType == TzTreeItemType.Tally)
 								{
 									OwnerForm.Close();
-									OwnerForm.COATreeView.EnterToCounterMode();
+									OwnerForm.COATreeView?.EnterToCounterMode();
 								}
 								else
 								{
-									OwnerForm.COATreeView.CreateElement(ElementType);
+									OwnerForm.COATreeView?.CreateElement(ElementType);
 								}
 							}
 							else
@@ -479,7 +479,7 @@ namespace PelvaTor
 			{
 				if (this.COATreeItemInfo.ID!=-1)
 				{
-					OwnerForm.COATreeView.CreateElement(this.ElementType);
+					OwnerForm.COATreeView?.CreateElement(this.ElementType);
 				}
 			}
 			beGenerated = false;

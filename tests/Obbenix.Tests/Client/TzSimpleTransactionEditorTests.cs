@@ -29,7 +29,7 @@ namespace Obbenix.Tests.Client
 		}
 
 		/// <summary>Neuer Mandant mit Geschäftsjahr 2026 und den Konten Kasse (1000) und Bank (1020).</summary>
-		Guid NewClientWithTwoAccounts(string name, string code)
+		internal Guid NewClientWithTwoAccounts(string name, string code)
 		{
 			Guid clientGuid;
 			int clientID;
@@ -50,7 +50,7 @@ namespace Obbenix.Tests.Client
 		}
 
 		/// <summary>Meldet den TopUser am Client an und öffnet den Mandanten.</summary>
-		void Login(TzClient client, Guid clientGuid)
+		internal void Login(TzClient client, Guid clientGuid)
 		{
 			client.UseSSL = false;
 			string message = null;

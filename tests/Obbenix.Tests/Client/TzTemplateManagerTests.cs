@@ -28,7 +28,11 @@ namespace Obbenix.Tests.Client
 		public void ATemplateOfACompoundTransactionEntersTheAmountAndTheForeignAmountInTheirFields()
 		{
 			string name = "SB" + Guid.NewGuid().ToString("N").Substring(0, 6);
-			using (TzClient client = ImportIntoClientTests.Login(fixture))
+			// ein eigener Mandant: andere Tests ändern die Geschäftsjahre des gemeinsamen
+			TzSimpleTransactionEditorTests editorTests = new TzSimpleTransactionEditorTests(fixture);
+			Guid clientGuid = editorTests.NewClientWithTwoAccounts("Vorlage Sammelbuchung AG", "VS1");
+			int messages = 0;
+			using (TzClient client = new TzClient())
 			using (TzTransactionForm form = new TzTransactionForm())
 			using (Timer timer = new Timer { Interval = 100 })
 			{
@@ -40,6 +44,11 @@ namespace Obbenix.Tests.Client
 
 				timer.Tick += (s, e) =>
 				{
+					foreach (TzFormException dialog in Application.OpenForms.OfType<TzFormException>().ToList())
+					{
+						messages++;
+						dialog.Close();
+					}
 					foreach (TzFormTemplateName dialog in Application.OpenForms.OfType<TzFormTemplateName>().ToList())
 					{
 						dialog.TemplateName = name;
@@ -48,10 +57,12 @@ namespace Obbenix.Tests.Client
 					foreach (TzFormTemplate dialog in Application.OpenForms.OfType<TzFormTemplate>().ToList())
 						dialog.DialogResult = DialogResult.Cancel;
 				};
-				Assert.True(form.GetTransaction(TzTransactionEditorType.CompoundTransaction, TzTransactionType.Compound, Guid.Empty));
+				editorTests.Login(client, clientGuid);
 				timer.Start();
+				Assert.True(form.GetTransaction(TzTransactionEditorType.CompoundTransaction, TzTransactionType.Compound, Guid.Empty));
 				form.TemplateManager.SaveTemplateFromCompoundTransaction(new DateTime(2026, 5, 1), string.Empty, new TzArrayList { posting });
 				timer.Stop();
+				Assert.Equal(0, messages);
 
 				// die Vorlage beim Server: Betrag (Feld 7) und Fremdwährungsbetrag (Feld 8) der Sammelbuchung
 				Guid templateID;

@@ -148,14 +148,14 @@ namespace Obbenix.Core.Migration.Sesam.Parsers.Transactions
             var amount = buchung.Betrag;
             var fcAmount = buchung.BetragFW;
             var vatAmount = buchung.BetragSteuer;
-            var vatFcAmount = IxtaVik.TzFormat.CalcFCAmount(vatAmount, IxtaVik.TzFormat.CalcRate(amount, fcAmount));
+            var rate = IxtaVik.TzFormat.CalcRate(amount, fcAmount);
+            var vatFcAmount = IxtaVik.TzFormat.CalcFCAmount(vatAmount, rate);
             if (vatAmount == 0)
             {
                 vatFcAmount = 0;
             }
             var isDebit = !buchung.IstHaben;
             var text = buchung.Text.Replace("\r\n"," ");
-            var rate = IxtaVik.TzFormat.CalcRate(amount, fcAmount);
 
             var vatIndex = buchung.SteuerIndex;
             decimal vatPercent = 0.00M;

@@ -59,7 +59,7 @@ namespace JalraRex
 				if (dr_in[TzCostCenterMethodFilter.CostCenterMethodContraCostCenterID].IntValue == costCenterID)
 					return TzCommandError.CostCenterMethodSameCCExpected; // Not same Cost Center error
 				if (dt_allCostCenters.Select(
-						string.Format("costCenterID = {0}", costCenterID)).Length != 0)
+						string.Format("costCenterID = {0}", dr_in[TzCostCenterMethodFilter.CostCenterMethodContraCostCenterID].IntValue)).Length == 0)
 					return TzCommandError.CostCenterMethodSalaryOrRSvExpected; //Has to be a Salary or RSVor
 
 				#region get contraCC and validate

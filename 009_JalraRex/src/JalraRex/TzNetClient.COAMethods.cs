@@ -315,7 +315,7 @@ namespace JalraRex
                     }
 
                     dbMngr.Table = TzTable.COATreeViewState;
-                    dbMngr.Criteria.Add(TzCOATreeViewStateFrnFilter.COATreeViewStateClientID, TzSQLOperator.Equal, parentID, true);
+                    dbMngr.Criteria.Add(TzCOATreeViewStateFrnFilter.COAFID, TzSQLOperator.Equal, parentID, true);
 					dbMngr.SelFlt = dbMngr.SelFlt.All;
 					TzDataTable dtState;
                     retval = dbMngr.dbSelect(out dtState);

@@ -468,7 +468,7 @@ namespace JalraRex
                 return retval;
 
             dbMngr.Table = TzTable.COATreeViewState;
-            dbMngr.Criteria.Add(TzCOATreeViewStateFrnFilter.COATreeViewStateClientID, TzSQLOperator.Equal, dr.PKey.IntValue); 
+            dbMngr.Criteria.Add(TzCOATreeViewStateFrnFilter.COAFID, TzSQLOperator.Equal, dr.PKey.IntValue); 
             retval = dbMngr.dbDelete();
 
             if (retval != TzCommandError.NoError)

@@ -288,7 +288,7 @@ namespace JalraRex
                 {
                     // Find the next financial year
                     dbManager.Table = TzTable.FiscalYear;
-                    dbManager.SelFlt = dbManager.SelFlt.Empty | TzFiscalYearFilter.ID | TzFiscalYearFilter.nextFiscalYearFID;
+                    dbManager.SelFlt = dbManager.SelFlt.Empty | TzFiscalYearFilter.ID | TzFiscalYearFilter.defDocumentNumberFID;
                     dbManager.Criteria.Add(TzFiscalYearFilter.openDate, TzSQLOperator.lessOrEqual, txDocDate, true);
                     dbManager.Criteria.Add(TzFiscalYearFilter.closeDate, TzSQLOperator.greaterOrEqual, txDocDate, true);
                     dbManager.Criteria.Add(TzFiscalYearFilter.businessKindFID, TzSQLOperator.equal, TZ_CI.ClientID, true);
@@ -361,7 +361,7 @@ namespace JalraRex
                     // Get the AAN number range ID :
                     if (numRangeID == -1)
                     {
-                        numRangeID = dt_FiscalYear.Rows[0][TzFiscalYearFilter.nextFiscalYearFID].IntValue;
+                        numRangeID = dt_FiscalYear.Rows[0][TzFiscalYearFilter.defDocumentNumberFID].IntValue;
 
                         TzDataCell dataCell = dr_Transaction[TzTransactionFilter.docNum];
                         dataCell.Value = docNum = -1;

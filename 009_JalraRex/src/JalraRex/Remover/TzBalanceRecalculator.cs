@@ -156,6 +156,9 @@ namespace IxtaVik
 					.GetCompareString(row);
 			}
 
+			if (checkDifferences != string.Empty)
+				System.Windows.Forms.MessageBox.Show(checkDifferences);
+
 			return (TzCommandError.NoError);
 		}
 

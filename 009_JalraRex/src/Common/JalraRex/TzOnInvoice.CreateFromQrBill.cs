@@ -180,7 +180,7 @@ namespace JalraRex
 			{
 				m.Table = TzTable.tbPayTerm;
 				m.SelFlt = m.SelFlt.All;
-				m.Criteria.Add(TzPayTermFilter.partyID, TzSQLOperator.opEQ, party.Rows[0][TzPartyFrnFilter.payTermID].IntValue);
+				m.Criteria.Add(TzPayTermFilter.payTermID, TzSQLOperator.opEQ, party.Rows[0][TzPartyFrnFilter.payTermID].IntValue);
 				TzDataTable payTerms;
 				result = m.dbSelect(out payTerms);
 				if (result != TzCommandError.errNone)

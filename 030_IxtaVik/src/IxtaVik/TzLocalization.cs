@@ -655,9 +655,12 @@ namespace IxtaVik
 
         public static void SetLocalization(TzLocalizationInfo localization)
         {
-            var l = GetLocalization(localization.StringID);
-            l.Text = localization.Text;
-            l.ToolTipText = localization.ToolTipText;
+            var l = m_obbenixLocalizer[localization.StringID.ToString()];
+            if (l != null)
+            {
+                l.text = localization.Text;
+                l.tooltip = localization.ToolTipText;
+            }
             LocalizeString(localization.StringID);
         }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Reflection;
 using IxtaVik;
@@ -46,6 +47,51 @@ namespace Obbenix.Tests.Client
 				}
 				finally
 				{
+					TzLocalization.Load(1);
+				}
+			}
+		}
+
+		[Fact]
+		public void LocalizeGivesTheEditedTextToTheStringAndToItsControls()
+		{
+			using (TzForm owner = new TzForm())
+			{
+				TzLabel label = new TzLabel { Text = "Database name" };
+				owner.Controls.Add(label);
+				label.TextID = 265001;
+				LocString stored = null;
+				string text = null, tooltip = null;
+				try
+				{
+					using (TzFormLocalization editor = new TzFormLocalization())
+					{
+						ThreadUiContext.UnbindStringsOfOtherThreads();
+						editor.Init(2);
+						stored = LocLanguage.FindById(2)["265001"];
+						text = stored.text;
+						tooltip = stored.tooltip;
+
+						// der Text des Labels gewählt, neu geschrieben und mit "Lokalisieren" übernommen
+						TzButtonEdit strings = Field<TzButtonEdit>(editor, "be_Strings");
+						strings.SelectedItem = Assert.Single(strings.Items.Cast<TzRow>(), r => (int)r["stringID"].Value == 265001);
+						Field<TzTextBox>(editor, "tb_Text").Text = "Name der Datenbank";
+						typeof(TzFormLocalization).GetMethod("btn_Localize_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+							.Invoke(editor, new object[] { null, EventArgs.Empty });
+
+						Assert.Equal("Name der Datenbank", TzLocalization.GetLocalization(265001).Text);
+						Assert.Equal("Name der Datenbank", label.Text);
+						TzRow row = Assert.Single(strings.Items.Cast<TzRow>(), r => (int)r["stringID"].Value == 265001);
+						Assert.Equal("Name der Datenbank", row["text"].Value);
+					}
+				}
+				finally
+				{
+					if (stored != null)
+					{
+						stored.text = text;
+						stored.tooltip = tooltip;
+					}
 					TzLocalization.Load(1);
 				}
 			}

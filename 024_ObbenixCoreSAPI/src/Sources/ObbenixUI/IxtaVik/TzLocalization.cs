@@ -612,9 +612,12 @@ namespace IxtaVik
         /// <param name="localization"></param>
         public static void SetLocalization(TzLocalizationInfo localization)
         {
-            TzLocalizationInfo toBeModified = GetLocalization(localization.StringID);
-            toBeModified.Text           = localization.Text;
-            toBeModified.ToolTipText    = localization.ToolTipText;
+            LocString toBeModified = m_obbenixLocalizer[localization.StringID.ToString()];
+            if (toBeModified != null)
+            {
+                toBeModified.text       = localization.Text;
+                toBeModified.tooltip    = localization.ToolTipText;
+            }
 
             // Localize binded controls
             LocalizeString(localization.StringID);

@@ -69,7 +69,8 @@ namespace Com.Priterel.InfoShareService.Json
                 ser.WriteObject(stream, value);
                 stream.Position = 0;
                 var readStream = new StreamReader(stream);
-                output += readStream.ReadToEnd();
+                parameterValues[name] = readStream.ReadToEnd();
+                output += parameterValues[name];
             }
         }
 

@@ -37,6 +37,16 @@ namespace Obbenix.Tests.InfoShare
             }
         }
 
+        [Fact]
+        public void ContractParameterGoesIntoTheUrlAsItsJson()
+        {
+            var parameter = new MethodParameter(null);
+            parameter.AddParameter("connectionId", "c-42");
+            parameter.AddParameter("keyValue", new KeyValueContract { Key = "Jahr", Value = "2024" });
+
+            Assert.Equal("?connectionId=c-42&keyValue=" + Uri.EscapeDataString("{\"Key\":\"Jahr\",\"Value\":\"2024\"}"), parameter.GetURLInput());
+        }
+
         /// <summary>Beantwortet eine Anfrage auf 127.0.0.1 und merkt sich Methode, Pfad und Inhalt.</summary>
         private sealed class OneAnswerServer : IDisposable
         {

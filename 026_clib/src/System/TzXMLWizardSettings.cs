@@ -181,7 +181,7 @@ namespace TelbeNix
                 Silent = silent;
             }
 
-            if (useDateFolder)
+            if (!useDateFolder)
             {
                 UseDateFolder = useDateFolder;
             }

@@ -41,6 +41,21 @@ namespace Obbenix.Tests.Admin
             }
         }
 
+        /// <summary>
+        /// Mit -noDateSubFolder auf der Befehlszeile (GetWizardWindow() reicht useDateFolder = false) sichert der Assistent
+        /// ohne Datumsordner, auch wenn die gespeicherten Einstellungen einen wollen.
+        /// </summary>
+        [Fact]
+        public void NoDateSubFolderOnTheCommandLineTurnsTheDateFolderOff()
+        {
+            using (TzXMLWizardForm form = new TzXMLWizardForm("Software\\Obbenix Software\\Obbenix\\Obbenix XML Wizard", TzXMLWizardType.Backup,
+                null, null, null, null, false, null, null, null, useDateFolder: false, sytemLogin: false, auto: false, silent: false,
+                useZip: false, force: false, deleteFiles: false, tag: null))
+            {
+                Assert.False(form.Settings.UseDateFolder);
+            }
+        }
+
         static object Field(object o, string name) => o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
     }
 }

@@ -2648,7 +2648,7 @@ namespace IxvaLia.TelneZa
             {
                 case 1031: return "de"; // German
                 case 1033: return "en"; // English (United States)
-                case 1039: return "fr"; // French
+                case 1036: return "fr"; // French
                 case 1040: return "it"; // Italian
                 default: return "en";
             }
@@ -2660,7 +2660,7 @@ namespace IxvaLia.TelneZa
             {
                 case "de": return 1031; // German
                 case "en": return 1033; // English (United States)
-                case "fr": return 1039; // French
+                case "fr": return 1036; // French
                 case "it": return 1040; // Italian
                 default: return 1033;
             }

@@ -1,4 +1,5 @@
 using System.Drawing;
+using PelriDor;
 using PelvaTor;
 using Xunit;
 
@@ -22,6 +23,29 @@ namespace Obbenix.Tests.PelriDor
 				Assert.Equal(StringAlignment.Near, shared.LineAlignment);
 				Assert.Equal(StringAlignment.Near, shared.Alignment);
 				Assert.Equal(StringTrimming.None, shared.Trimming);
+			}
+		}
+
+		/// <summary>
+		/// Ein Empfänger von SearchClicked bricht das Filterfenster ab: das Gitter sieht den Abbruch und zeigt es nicht.
+		/// </summary>
+		[Fact]
+		public void HandlerOfSearchClickedCancelsTheFilterForm()
+		{
+			using (SearchGrid grid = new SearchGrid())
+			{
+				grid.SearchClicked += (TzColumnReadOnly column, ref bool cancel) => cancel = true;
+				Assert.True(grid.ClickSearch(new TzColumnReadOnly("Name", "Name")));
+			}
+		}
+
+		class SearchGrid : TzGridReadOnly
+		{
+			public bool ClickSearch(TzColumnReadOnly column)
+			{
+				bool cancel = false;
+				OnSearchClicked(column, ref cancel);
+				return cancel;
 			}
 		}
 	}

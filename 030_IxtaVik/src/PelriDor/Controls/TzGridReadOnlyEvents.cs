@@ -11,7 +11,7 @@ namespace PelriDor
 	public delegate void RowReadOnlyBeforeEditedEventHandler(GridEventArgs args, int rowIndex, string columnName);
 	public delegate void RowReadOnlyAfterEditedEventHandler(int rowIndex, string columnName);
 	public delegate void CellROColumnEventHandler(TzRowReadOnly row, TzColumnReadOnly column);
-	public delegate void ColumnReadOnlyCancelEventHandler(TzColumnReadOnly column, bool cancel);
+	public delegate void ColumnReadOnlyCancelEventHandler(TzColumnReadOnly column, ref bool cancel);
 	public delegate void GridReadOnlyRestoreEventHandler(TzGridReadOnly grid);
 
 	#endregion

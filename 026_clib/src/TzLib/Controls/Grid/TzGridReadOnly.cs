@@ -2077,7 +2077,7 @@ namespace PelriDor
     protected virtual void OnSearchClicked(TzColumnReadOnly column, ref bool cancel)
     {
       if (SearchClicked != null)
-        SearchClicked.Invoke(column, cancel);
+        SearchClicked.Invoke(column, ref cancel);
     }
     protected override void OnDragOver(DragEventArgs drgevent)
     {

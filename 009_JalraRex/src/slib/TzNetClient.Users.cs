@@ -103,11 +103,6 @@ namespace JalraRex
           }
           var vatPeriod = sqlHelper.ClientCache.VATPeriods.Where(vp => vp[TzVATPeriodFrnFilter.ClientGUID].GuidValue == clientGUID).OrderBy(vp => vp[TzVATPeriodFilter.DateStart].DateValue).Where(vp => date >= vp[TzVATPeriodFilter.DateStart].DateValue && date <= vp[TzVATPeriodFrnFilter.DateEnd].DateValue).FirstOrDefault();
           if (vatPeriod != null) vpID = vatPeriod.ID;
-          foreach (var fyRow in fys)
-          {
-            err = CreateUserFiscalYear_by_FiscalYear(fyRow.ID, out userFiscalYearID);
-            if ((ushort)err != 0) { return err; }
-          }
           var dbm = sqlHelper.DBM;
           dbm.Table = TzTable.IsDefault;
           dbm.SelFlt = dbm.SelFlt.Empty | TzIsDefaultFilter.IRD;
@@ -137,6 +132,11 @@ namespace JalraRex
           err = dbm.dbInsert(out dt_save);
           if ((ushort)err != 0) { return err; }
           sqlHelper.UserClientCache.Refresh(dt_save.Rows[0], false);
+          foreach (var fyRow in fys)
+          {
+            err = CreateUserFiscalYear_by_FiscalYear(fyRow.ID, out userFiscalYearID);
+            if ((ushort)err != 0) { return err; }
+          }
         }
         err = CheckClientFeatures(user.licenseName, sqlHelper, clientGUID);
         if ((ushort)err != 0)
@@ -306,7 +306,7 @@ namespace JalraRex
 
       TzDataTable dt_out = null;
       dbm.Table = TzTable.FiscalYear;
-      dbm.SelFlt = dbm.SelFlt.Empty | TzFiscalYearFilter.YearStart;
+      dbm.SelFlt = dbm.SelFlt.Empty | TzFiscalYearFilter.YearStart | TzFiscalYearFilter.ClientID;
       dbm.Criteria.Add(TzFiscalYearFilter.ID, TzSQLOperator.Equal, fiscalYearID);
       err = dbm.dbSelect(out dt_out);
       if ((ushort)err != 0) { return err; }
@@ -315,7 +315,7 @@ namespace JalraRex
       TzDataTable dt_userClient = null;
       dbm.Table = TzTable.UserClient;
       dbm.SelFlt = dbm.SelFlt.Empty | TzUserClientFilter.UserID;
-      dbm.Criteria.Add(TzUserClientFilter.ClientID, TzSQLOperator.Equal, ClientID);
+      dbm.Criteria.Add(TzUserClientFilter.ClientID, TzSQLOperator.Equal, dt_out.Rows[0][TzFiscalYearFilter.ClientID].IntValue);
       err = dbm.dbSelect(out dt_userClient);
       if ((ushort)err != 0) { return err; }
 

@@ -128,6 +128,44 @@ namespace Obbenix.Tests.Server
         }
 
         [Fact]
+        public void NewUserGetsTheFiscalYearsOfTheClientsHeIsAssigned()
+        {
+            int clientID;
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                // TopUser arbeitet im neuen Mandanten
+                Guid clientGuid = NewClient(c, NewClientQuery("Jahre AG", "JA", new DateTime(2027, 1, 1)), out clientID);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, CurrentClient(clientGuid)))
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+
+                // ein neuer Benutzer, allen Mandanten des TopUser zugeteilt (inaktiv: er zählt nicht zur Demolizenz)
+                var user = new TzDataRow(TzTable.UserAccount);
+                user[TzUserAccountFilter.name].Value = "Jana Jahre";
+                user[TzUserAccountFilter.login].Value = "jahre";
+                user[TzUserAccountFilter.isObbenixUser].Value = true;
+                user[TzUserAccountFilter.isInactive].Value = true;
+                user[TzUserAccountFrnFilter.passwordUser].Value = "geheim";
+                user[TzUserAccountFrnFilter.userGroupName].Value = "Administrator";
+                user[TzUserAccountFilter.isAutoAssign].Value = true;
+                using (TzQuery answer = c.Ask(TzCommand.CMD_USER_ACCOUNT_SAVE, Query(user)))
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+            }
+
+            // er hat seine Zeile (UserFiscalYear) im Geschäftsjahr des neuen Mandanten und in dem der Muster AG
+            using (var db = fixture.OpenDatabase())
+            {
+                Func<string, int> rows = clientCondition => Convert.ToInt32(new System.Data.SqlClient.SqlCommand(
+                    "SELECT COUNT(*) FROM [UserFiscalYear] ufy JOIN [UserAccount] u ON u.userID = ufy.userFID " +
+                    "JOIN [FiscalYear] fy ON fy.fiscalYearID = ufy.fiscalYearFID JOIN [Client] cl ON cl.clientID = fy.clientFID " +
+                    "WHERE u.login = 'jahre' AND " + clientCondition, db).ExecuteScalar());
+                Assert.Equal(1, rows("cl.clientID = " + clientID));
+                Assert.Equal(1, rows("cl.name = '" + TzServerFixture.ClientName + "'"));
+            }
+        }
+
+        [Fact]
         public void UserOfAGroupWithoutTheClientRightIsRefusedANewClient()
         {
             GroupAndUserWithoutRights();

@@ -18,6 +18,7 @@ namespace JalraRex
             try
             {
                 bool bAlreadyConnected = sqlHelper != null;
+                CreateSqlHelper();
                 err = sqlHelper.InitSQL(db, null, true, null, bAlreadyConnected);
                 if(err != TzCommandError.None)
                     return err;

@@ -134,7 +134,8 @@ namespace JalraRex
 
                     dbmCOATreeView.Table = TzTable.Balance;
                     dbmCOATreeView.SelFlt = dbmCOATreeView.SelFlt.Empty | TzBalanceFilter.amountDebit | TzBalanceFilter.amountCredit |
-                        TzBalanceFilter.amountDebitFC | TzBalanceFilter.amountCreditFC | TzBalanceFilter.numDebit | TzBalanceFilter.numCredit | TzBalanceFilter.costCenterIdLICFID | TzBalanceFilter.costCenterLICFID;
+                        TzBalanceFilter.amountDebitFC | TzBalanceFilter.amountCreditFC | TzBalanceFilter.numDebit | TzBalanceFilter.numCredit | TzBalanceFilter.costCenterIdLICFID | TzBalanceFilter.costCenterLICFID |
+                        TzBalanceFilter.resultCFDebitAmount | TzBalanceFilter.resultCFCreditAmount;
 
                     dbmCOATreeView.Criteria.Add(TzBalanceFilter.FiscalYearID, TzSQLOperator.EqualTo, FiscalYearID);
                     dbmCOATreeView.Criteria.Add(TzBalanceFilter.AccountFID, TzSQLOperator.EqualTo,

@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
+using System.Reflection;
 using IxtaVik;
 using Xunit;
 
@@ -147,6 +148,50 @@ namespace Obbenix.Tests.Server
 				// derselbe Code ein zweites Mal
 				using (TzQuery answer = c.Ask(TzCommand.UpdateCC, ds))
 					Assert.Equal(TzCommandError.COST_CENTER_CODE_DUPLICATION, answer.Result);
+			}
+		}
+
+		// der Baum ohne Fenster und Menüs, wie CCTreeView.OnGetCostCenters ihn aus der Antwort aufbaut
+		sealed class Tree : PelvaTor.CCTreeView
+		{
+			public Tree(TzDataTable costCenters)
+			{
+				((PelvaTor.CCTreeBuilder)typeof(PelvaTor.CCTreeView).GetField("builder", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(this)).Build(costCenters, this);
+			}
+		}
+
+		[Fact]
+		public void ACostCenterMadeInactiveElsewhereTurnsRedWhenTheTreeTakesTheAnswerOfASave()
+		{
+			using (Connection c = fixture.Connect())
+			{
+				int[] ids = NewCostCenters(c, "Kostenstellen Inaktiv AG", "CC5");
+				TzDataTable costCenters;
+				using (TzQuery answer = c.Ask(TzCommand.GetCCs, new DataSet("DS")))
+				{
+					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+					costCenters = new TzDataTable(TzTable.CostCenter, answer.DS);
+				}
+				using (var tree = new Tree(costCenters))
+				{
+					Assert.NotEqual(System.Drawing.Color.Red, tree.FindTreeItem(ids[1]).Node.ForeColor);
+					// ein anderer Benutzer setzt K2 inaktiv
+					using (var db = fixture.OpenDatabase())
+						new SqlCommand("UPDATE [CostCenter] SET isInactive = 1 WHERE costcenterID = " + ids[1], db).ExecuteNonQuery();
+
+					// K1 gespeichert (CCTreeView.OnTreeItemSaved): die Antwort bringt K2 mit, der Baum übernimmt sie (UpdateTreeItem)
+					var ds = new DataSet("DS");
+					ds.Tables.Add(tree.FindTreeItem(ids[0]).Row.ExportToDataTable());
+					ds.Tables.Add(new TzDataTable(TzTable.CostCenterMethods).Export());
+					using (TzQuery saved = c.Ask(TzCommand.UpdateCC, ds))
+					{
+						Assert.True(saved.Result == TzCommandError.OK, TzBooksTests.Describe(saved));
+						var k2 = new TzDataTable(TzTable.CostCenter, saved.DS).Rows.Cast<TzDataRow>().Single(r => r.ID == ids[1]);
+						typeof(PelvaTor.CCTreeView).GetMethod("UpdateTreeItem", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tree, new object[] { k2 });
+					}
+					Assert.True(tree.FindTreeItem(ids[1]).Row[TzCostCenterFilter.IsActiv].BooleanValue);
+					Assert.Equal(System.Drawing.Color.Red, tree.FindTreeItem(ids[1]).Node.ForeColor);
+				}
 			}
 		}
 	}

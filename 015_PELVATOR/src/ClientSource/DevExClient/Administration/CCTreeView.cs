@@ -734,6 +734,7 @@ namespace PelvaTor
         private CCTreeItem UpdateTreeItem(TzDataRow row)
         {
             CCTreeItem item = FindTreeItem(row.ID);
+            item.Row.Import(row);
             if (item.Row[TzCostCenterFilter.IsActiv].BooleanValue)
             {
                 item.Node.ForeColor = Color.Red;
@@ -742,7 +743,6 @@ namespace PelvaTor
             {
                 item.Node.ForeColor = Color.Black;
             }
-            item.Row.Import(row);
             item.Update();
             return item;
         }

@@ -105,5 +105,22 @@ namespace Obbenix.Tests.Client
 				Assert.Contains(Convert.ToBase64String(ebics.SignKey.Modulus), File.ReadAllText(Path.Combine(subscriber, "signature.xml")));
 			}
 		}
+
+		/// <summary>
+		/// Die EBICS-Einstellungen einer bestehenden Bankverbindung im Modell (BankSettingsViewModel): "Authentifizierung auch
+		/// für Verschlüsselung" erzeugt neue Schlüssel (selbst erzeugen ist vorgegeben), bis H004 RSA-Schlüssel mit 2048 Bit.
+		/// </summary>
+		[Fact]
+		public void KeysOfAnExistingConnectionAreGeneratedWith2048Bits()
+		{
+			var model = new PelvaTor.Classes.BC.ViewModel.BankSettingsViewModel(new BankConnectionSettings(-1,
+				new EBICSServerSettings { Version = LanviRa.EBICS.EbicsVersion.H004 }, new PublicSettings(), "Obbenix Bank", string.Empty));
+
+			model.UseAuthenticationSerfForEncryption = true;
+
+			Assert.True(model.KeysValid);
+			Assert.Equal(2048 / 8, model.SignKey.Modulus.Length);
+			Assert.Equal(2048 / 8, model.AuthenticationKey.Modulus.Length);
+		}
 	}
 }

@@ -18,6 +18,8 @@ namespace PelvaTor.Classes.BC.ViewModel
 		public BankSettingsViewModel(SelviRel.BankConnectionSettings settings)
 		{
 			NamedSettings = settings;
+			_certExpirationDays = TzClient.ClientSettings.CertExpPeriodDays;
+			_keySize = 2048;
 		}
 
 		public BankSettingsViewModel(MelroVik.Client.Services.Masterdata.DTO.EbicsSettings sourceSettings,

@@ -366,7 +366,6 @@ namespace PelvaTor
 					}
 					using (TzQuery sendQuery = new TzQuery(this, TzCommand.SendAutomaticTexts))
 					{
-						_taskId = sendQuery.CmdGUID;
 						var clientDestinationDt = sendQuery.DS.Tables.Add();
 						clientDestinationDt.TableName = "Client";
 						clientDestinationDt.Columns.Add("GUID", typeof(Guid));
@@ -379,6 +378,7 @@ namespace PelvaTor
 						}
 
 						if (clientDestinationDt.Rows.Count == 0) return;
+						_taskId = sendQuery.CmdGUID;
 						using (TzQuery result = await this._client.TaskQuery(sendQuery, ExecuteOptions: null))
 						{
 							this._taskId = Guid.Empty;

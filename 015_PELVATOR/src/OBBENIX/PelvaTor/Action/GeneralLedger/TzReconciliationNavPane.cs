@@ -39,6 +39,7 @@ namespace PelvaTor.Action.GeneralLedger
         private Label label;
         private TzLabel lblInfo;
         private TextField[] _textFields = Array.Empty<TextField>();
+        private CamtParsingSettings camtParsingSettings;
 
         private IBankAccountsLoader bankAccountsLoader;
 
@@ -141,7 +142,7 @@ namespace PelvaTor.Action.GeneralLedger
             base.InitMode();
 
             camtRepository = new CamtReportRepository(client,
-                new CamtParsingSettings(client.ClientCfg.CamtValueDateAsDocDate, _textFields));
+                camtParsingSettings = new CamtParsingSettings(client.ClientCfg.CamtValueDateAsDocDate, _textFields));
 
             if (client.ClientCfg.ReconciliationWithoutSubledgers)
             {
@@ -708,6 +709,7 @@ namespace PelvaTor.Action.GeneralLedger
             var publicSettingsStr = bankAccountRow[TzBankAccountFilter.Bei_bank_public_settings].StringTrimValue;
             var publicSettings = PublicSettingsSerializer.Deserialize(publicSettingsStr);
             _textFields = (publicSettings?.TextFields ?? DefaultTextFields.TextFields).Select(x => (TextField)x).ToArray();
+            camtParsingSettings.TextFields = _textFields;
 
             var iban = bankAccountRow[TzBankAccountFilter.Bei_IBAN].StringValue;
             var accNo = bankAccountRow[TzBankAccountFilter.Bei_Bankkontonummer].StringValue;

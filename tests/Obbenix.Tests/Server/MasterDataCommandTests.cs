@@ -145,5 +145,34 @@ namespace Obbenix.Tests.Server
 					Assert.NotEqual(TzCommandError.OK, answer.Result);
 			}
 		}
+
+		[Fact]
+		public void MergedPartiesKeepEachProductCodeOnce()
+		{
+			using (Connection c = fixture.Connect())
+			{
+				OpenClient(c, "Produkte zusammenführen AG", "PZ", out int clientID);
+				int source, target;
+				using (var db = fixture.OpenDatabase())
+				{
+					new SqlCommand("INSERT INTO [Party] (clientFID, partyNum, name) VALUES (" + clientID + ", 1, 'Lieferant AG'); INSERT INTO [Party] (clientFID, partyNum, name) VALUES (" + clientID + ", 2, 'Lieferant AG (doppelt)')", db).ExecuteNonQuery();
+					target = Convert.ToInt32(new SqlCommand("SELECT partyID FROM [Party] WHERE partyNum = 1 AND clientFID = " + clientID, db).ExecuteScalar());
+					source = Convert.ToInt32(new SqlCommand("SELECT partyID FROM [Party] WHERE partyNum = 2 AND clientFID = " + clientID, db).ExecuteScalar());
+					// beide haben das Produkt Toner, nur die doppelte hat Papier
+					new SqlCommand("INSERT INTO [PartyProduct] (partyFID, productCode) VALUES (" + target + ", 'Toner'); INSERT INTO [PartyProduct] (partyFID, productCode) VALUES (" + source + ", 'Toner'); INSERT INTO [PartyProduct] (partyFID, productCode) VALUES (" + source + ", 'Papier')", db).ExecuteNonQuery();
+				}
+
+				var ds = new DataSet("DS");
+				ds.AddObject(new MergePartyDto(new[] { source }, target));
+				using (TzQuery answer = c.Ask(TzCommand.MERGE_PARTIES, ds))
+					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+				using (var db = fixture.OpenDatabase())
+				{
+					Assert.Equal(1, (int)new SqlCommand("SELECT COUNT(*) FROM [PartyProduct] WHERE productCode = 'Toner' AND partyFID = " + target, db).ExecuteScalar());
+					Assert.Equal(1, (int)new SqlCommand("SELECT COUNT(*) FROM [PartyProduct] WHERE productCode = 'Papier' AND partyFID = " + target, db).ExecuteScalar());
+					Assert.Equal(0, (int)new SqlCommand("SELECT COUNT(*) FROM [PartyProduct] WHERE partyFID = " + source, db).ExecuteScalar());
+				}
+			}
+		}
 	}
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using IxtaVik;
 using DradeRia.Types.DTO;
 
@@ -35,6 +36,19 @@ namespace JalraRex
                     return e;
                 if (source == null)
                     return TzCommandError.PARTY_NOT_FOUND;
+
+                // ein Produktcode steht je Partei nur einmal (bllSavePartyProduct): hat die bleibende ihn schon, fällt das Produkt der Partei weg
+                var products = new TzDBManager(this, TzTable.PartyProduct);
+                products.SelFlt = products.SelFlt.Empty | TzPartyProductFilter.productCode;
+                products.Criteria.Add(TzPartyProductFilter.partyFID, TzSQLOperator.Equal, merge.targetPartyID);
+                System.Data.DataTable targetProducts;
+                if ((e = products.dbSelect(out targetProducts)) != TzCommandError.OK)
+                    return e;
+                products = new TzDBManager(this, TzTable.PartyProduct);
+                products.Criteria.Add(TzPartyProductFilter.partyFID, TzSQLOperator.Equal, sourceID);
+                products.Criteria.Add(TzPartyProductFilter.productCode, TzSQLOperator.In, targetProducts.Rows.Cast<System.Data.DataRow>().Select(r => r[0]).ToList());
+                if ((e = products.dbDelete()) != TzCommandError.OK)
+                    return e;
 
                 // Belege, Personen und Zahlungswege der Partei gehen an die bleibende
                 var links = new (TzTable, Enum)[] { (TzTable.Invoice, TzInvoiceFilter.partyFID), (TzTable.Payment, TzPaymentFilter.partyFID),

@@ -106,6 +106,25 @@ namespace Obbenix.Tests.Server
         }
 
         [Fact]
+        public void ClonedClientIsMarkedAsEditedNow()
+        {
+            using (Connection c = fixture.Connect())
+            {
+                Guid guid = NewClient(c, "Aenderung AG", "AE", out int clientID);
+                using (var db = fixture.OpenDatabase())
+                    new SqlCommand("UPDATE [Client] SET modifyDate = '2001-01-01' WHERE clientID = " + clientID, db).ExecuteNonQuery();
+                using (TzQuery answer = c.Ask(TzCommand.CMD_CLIENT_CLONE, Table("Client", "clientGUID", typeof(Guid), guid)))
+                    Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+                // die Kopie ist heute bearbeitet, das Original bleibt unverändert
+                using (var db = fixture.OpenDatabase())
+                {
+                    Assert.Equal(DateTime.Today, Convert.ToDateTime(new SqlCommand("SELECT modifyDate FROM [Client] WHERE name = 'Aenderung AG_copy'", db).ExecuteScalar()).Date);
+                    Assert.Equal(new DateTime(2001, 1, 1), Convert.ToDateTime(new SqlCommand("SELECT modifyDate FROM [Client] WHERE clientID = " + clientID, db).ExecuteScalar()).Date);
+                }
+            }
+        }
+
+        [Fact]
         public void ChosenClientIsVerified()
         {
             using (Connection c = fixture.Connect())

@@ -271,7 +271,7 @@ namespace JalraRex
                 dbMgr.UpdFlt = dbMgr.UpdFlt.Empty | TzClientFilter.LastEdit | TzClientFilter.ClientVersion;
                 dbMgr.DataRow[TzClientFilter.ClientVersion].Value = ObbenixUtils.GetFileVersion();
                 dbMgr.DataRow[TzClientFilter.LastEdit].Value = DateTime.Now;
-                dbMgr.Criteria.Add(TzClientFilter.ClientGUID, TzSQLOperator.EqualTo, dataMgr.clientID);
+                dbMgr.Criteria.Add(TzClientFilter.ID, TzSQLOperator.EqualTo, dataMgr.clientID);
 
                 cmdError = dbMgr.dbUpdate();
 

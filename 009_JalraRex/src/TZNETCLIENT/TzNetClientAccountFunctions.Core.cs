@@ -111,7 +111,7 @@ namespace JalraRex
                         else
                             types.Add((TzAccountTypeEnum)type);
                     }
-                    hRes = OnAT.GetAccountTable(this, types.ToArray(), ref accDT);
+                    hRes = OnAT.GetAccountTable(this, TzTransactionType.GeneralJournal, types.ToArray(), false, true, null, ref accDT, iClientID);
                     if (hRes != TzCommandError.TZ_OK) return hRes;
                 }
                 else

@@ -134,5 +134,43 @@ namespace Obbenix.Tests.Server
                     Assert.Equal(TzCommandError.ClientNotFound, answer.Result);
             }
         }
+
+        [Fact]
+        public void AccountsOfTheNamedClientComeByAccountType()
+        {
+            int clientID;
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                TzBooksTests.NewClient(c, TzBooksTests.NewClientQuery("Kontenart AG", "KA", new DateTime(2026, 1, 1)), out clientID);
+            }
+            int bank;
+            using (SqlConnection db = fixture.OpenDatabase())
+            {
+                int fiscalYear = Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT [fiscalYearID] FROM [FiscalYear] WHERE [clientFID] = {clientID}"));
+                int coa = Insert(db, $"INSERT INTO [COA] ([clientFID], [name], [isMaster]) VALUES ({clientID}, 'KMU', 1)");
+                bank = Account(db, coa, fiscalYear, "1020", TzAccountTypeEnum.Assets, 0m, 0m, 0m);
+                Account(db, coa, fiscalYear, "6000", TzAccountTypeEnum.Cost, 0m, 0m, 0m);
+            }
+
+            // der Mandant beim Namen, dazu die Kontoart (Tabelle Account, Spalten clientName und accountType)
+            var ds = new DataSet("DS");
+            DataTable t = ds.Tables.Add("Account");
+            t.Columns.Add("clientName", typeof(string));
+            t.Columns.Add("accountType", typeof(int));
+            t.Rows.Add("Kontenart AG", (int)TzAccountTypeEnum.Assets);
+            using (Connection c = fixture.Connect())
+            {
+                using (TzQuery answer = c.Login("TopUser", string.Empty))
+                    Assert.Equal(TzCommandError.OK, answer.Result);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_COA_ACCOUNTS_GET, ds))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, Describe(answer));
+                    DataRow account = Assert.Single(answer.DS.Tables["Account"].Rows.Cast<DataRow>());
+                    Assert.Equal(bank, (int)account["accountID"]);
+                }
+            }
+        }
     }
 }

@@ -74,17 +74,16 @@ namespace AccountingSynchronization
                 return false;
             }
 
-            var query = new ParseQuery
-            {
-                AccountCode = MoneyAccountCode,
-                Template = Template,
-                FileName = Path.GetFileName(FilePath),
-                FileData = File.ReadAllBytes(FilePath)
-            };
-
             ParsingResult result;
             try
             {
+                var query = new ParseQuery
+                {
+                    AccountCode = MoneyAccountCode,
+                    Template = Template,
+                    FileName = Path.GetFileName(FilePath),
+                    FileData = File.ReadAllBytes(FilePath)
+                };
                 result = await new ObbenixProxyClient(_client).Send(ClientGuid, query, _cancellation.Token);
             }
             catch (Exception ex)

@@ -121,6 +121,32 @@ namespace Obbenix.Tests.Client
 			}
 		}
 
+		/// <summary>Kopie einer Rechnung (Liste der Rechnungen): die Maske zeigt sie als neue Rechnung, ohne den Schlüssel des Originals.</summary>
+		[Fact]
+		public void ACopiedInvoiceIsOpenedWithoutTheKeyOfTheOriginal()
+		{
+			using var ui = new ThreadUiContext();
+			Guid invoice;
+			Guid clientGuid = NewClientWithPurchaseInvoice("Rechnungskopie AG", "RM4", out invoice);
+			using (TzClient client = new TzClient())
+			using (TzTransactionForm form = new TzTransactionForm())
+			using (Timer closer = new Timer { Interval = 200 })
+			{
+				Login(client, clientGuid);
+				closer.Tick += (s, e) =>
+				{
+					foreach (Form dialog in Application.OpenForms.Cast<Form>().Where(f => f is TzFormException || f.GetType().Name == "MessageBoxForm").ToList())
+						dialog.Close();
+				};
+				closer.Start();
+				Assert.True(form.CloneTransaction(invoice, TzTransactionType.Invoice));
+				closer.Stop();
+				TzInvoiceTransactionEditor editor = Assert.IsType<TzInvoiceTransactionEditor>(form.TransactionEditor);
+				Assert.Equal(Guid.Empty, editor.InvoiceRow.Guid);
+				form.CloseForm(true);
+			}
+		}
+
 		[Fact]
 		public void AnInvoiceTransactionWithoutItsInvoiceIsRefused()
 		{

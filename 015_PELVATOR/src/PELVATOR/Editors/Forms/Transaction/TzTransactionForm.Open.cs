@@ -108,7 +108,8 @@ namespace PelvaTor
 						row["transactionFID"] = Guid.Empty;
 				}
 			}
-			return GetTransaction(editorType, transactionType, Guid.Empty, ds, FillAction.SaveEnabled);
+			// GuidReset: die Maske leert auch die Schlüssel der Rechnung und ihrer Buchungen (OnResetGuid)
+			return GetTransaction(editorType, transactionType, Guid.Empty, ds, FillAction.GuidReset | FillAction.SaveEnabled);
 		}
 
 		/// <summary>Bearbeiten der Buchungsvorlagen (Vorlagen der gezeigten Maske).</summary>

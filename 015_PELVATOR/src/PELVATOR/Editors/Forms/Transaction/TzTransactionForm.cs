@@ -66,6 +66,8 @@ namespace PelvaTor
 		private TzTransactionType transactionType = TzTransactionType.Simple;
 		private readonly List<TzReportInfo> reports = new List<TzReportInfo>();
 		private readonly Dictionary<string, string> autoTexts = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+		/// <summary>Das laufende Speichern kam von "Speichern und Drucken": nach dem Speichern wird der Bericht des Belegs gedruckt.</summary>
+		private bool printAfterSave;
 
 		#endregion
 		#region Constructor
@@ -117,7 +119,7 @@ namespace PelvaTor
 
 			tbtn_New.Click += delegate { NewTransaction(); };
 			tbtn_Save.Click += delegate { if (editor != null) editor.PerformSave(); };
-			tbtn_SaveAndPrint.Click += delegate { if (editor != null) editor.PerformSave(); };
+			tbtn_SaveAndPrint.Click += delegate { if (editor != null) { printAfterSave = true; editor.PerformSave(); printAfterSave = false; } };
 			mi_ControlSettings.Click += delegate { if (editor != null) editor.ShowControlSettings(); };
 			TzClient.VATPeriodChanged += new EventHandler(Client_VATPeriodChanged);
 		}
@@ -380,6 +382,10 @@ namespace PelvaTor
 				LinkSavedDMSDocument(answer);
 				if (TransactionSaved != null)
 					TransactionSaved(answer);
+				// Speichern und Drucken: der erste Bericht des Belegs mit den Tabellen des gespeicherten Belegs (Transaction ...)
+				if (printAfterSave && reports.Count > 0)
+					TzClient.ReportManager.PrintReport(reports[0].ID.GuidValue, -1, null, null, false, null, answer.DS, false,
+						reports[0]["isShowProperties"].BooleanValue, (TzReportType)reports[0]["reportType"].IntValue, TzReportPrintFromSource.TransactionForm);
 				// Dialog der Maske nach dem Speichern (z. B. Abgrenzungen der wiederkehrenden Buchung erzeugen)
 				Action<TzTransactionForm> postSaveDialog = sender.TakePostSaveDialog();
 				if (postSaveDialog != null)

@@ -1,9 +1,12 @@
 using System;
+using System.Data.SqlClient;
 using System.IO;
 using System.Threading;
+using System.Threading.Tasks;
 using IxtaVik;
 using JalraRex;
 using Obbenix.Tests.Server;
+using Obbenix.Tests.SqlServer;
 using RenvaVex;
 using Xunit;
 
@@ -37,6 +40,40 @@ namespace Obbenix.Tests.Automation
 			finally
 			{
 				File.Delete(file);
+			}
+		}
+
+		// eine Aktion in der SQL-Sitzung des Mandanten (InitSQL), die nach dem Schreiben mit einer Ausnahme abbricht
+		sealed class AbortingAction : RemoteAutomationAction
+		{
+			public override string ActionName => "Abbruch";
+			protected override bool InitSQL => true;
+			public override TzCommandError OnExecute(TzNetClient TZ_CI, IActionSettings settings)
+			{
+				CommandSession.Scalar(TZ_CI, $"INSERT INTO [CostCenter] ([clientFID], [code], [name]) VALUES ({TZ_CI.ClientID}, 'ABR1', 'Abbruch')");
+				throw new InvalidOperationException("Abbruch");
+			}
+		}
+
+		[Fact]
+		public async Task TaskThatFailsInTheClientsSessionLeavesNothingWritten()
+		{
+			var c = (TzNetClient)fixture.Server.CreateNetClient();
+			try
+			{
+				CommandSession.LoginTopUser(c);
+				using (SqlConnection db = fixture.OpenDatabase())
+				using (TzQuery answer = CommandSession.Ask(c, TzCommand.CMD_GLOBAL_CLIENT_SET, TzBooksTests.CurrentClient((Guid)SqlStandInFixture.Exec(db, "SELECT [GUID] FROM [Client]"))))
+					Assert.Equal(TzCommandError.OK, answer.Result);
+
+				// die Ausnahme kommt bei der Aufgabe an; was die Aktion geschrieben hat, ist zurückgenommen
+				await Assert.ThrowsAsync<InvalidOperationException>(() => new AbortingAction().Execute(null, null, c, CancellationToken.None));
+				using (SqlConnection db = fixture.OpenDatabase())
+					Assert.Equal(0, Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT COUNT(*) FROM [CostCenter] WHERE [code] = 'ABR1'")));
+			}
+			finally
+			{
+				c.Close();
 			}
 		}
 	}

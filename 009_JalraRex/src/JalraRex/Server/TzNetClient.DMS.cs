@@ -38,6 +38,12 @@ namespace JalraRex
             {
                 err = work();
             }
+            catch
+            {
+                // die Arbeit ist abgebrochen: Rollback wie bei einem Fehler
+                err = TzCommandError.INTERNAL_EXCEPTION;
+                throw;
+            }
             finally
             {
                 err = sqlHelper.DoneSQL(err);

@@ -129,13 +129,13 @@ namespace JalraRex
 				amount += toPayKC;
 				fcAmount += toPay;
 				string text = detail[TzPaymentDetailFilter.text].StringTrimValue;
-				AddPaymentPosting(tb_Posting, paymentFID, invoiceFID, invoiceAccountFID, accountFID, toPayKC, toPay, isDebtor, text);
+				AddPaymentPosting(tb_Posting, paymentFID, invoiceFID, invoiceAccountFID, accountFID, toPayKC, toPay, isDebtor, text, TzPostingType.Payment);
 				decimal discount = detail[TzPaymentDetailFilter.discount].DecimalValue;
 				if (discount != 0 && discountAccountFID != -1)
-					AddPaymentPosting(tb_Posting, paymentFID, invoiceFID, invoiceAccountFID, discountAccountFID, Math.Round(discount * rate, 2), discount, isDebtor, text);
+					AddPaymentPosting(tb_Posting, paymentFID, invoiceFID, invoiceAccountFID, discountAccountFID, Math.Round(discount * rate, 2), discount, isDebtor, text, TzPostingType.Discount);
 				decimal writeOff = detail[TzPaymentDetailFilter.writeOff].DecimalValue;
 				if (writeOff != 0 && writeOffAccountFID != -1)
-					AddPaymentPosting(tb_Posting, paymentFID, invoiceFID, invoiceAccountFID, writeOffAccountFID, Math.Round(writeOff * rate, 2), writeOff, isDebtor, text);
+					AddPaymentPosting(tb_Posting, paymentFID, invoiceFID, invoiceAccountFID, writeOffAccountFID, Math.Round(writeOff * rate, 2), writeOff, isDebtor, text, TzPostingType.WriteOff);
 				invoiceIds.Add(invoiceFID);
 			}
 			if (tb_Posting.Rows.Count == 0)
@@ -226,9 +226,10 @@ namespace JalraRex
 			return TzCommandError.OK;
 		}
 
-		// zwei Buchungen: auf dem Konto der Rechnung (mit invoiceFID) und das Gegenkonto; Debitor: Geld an Rechnung
+		// zwei Buchungen: auf dem Konto der Rechnung (mit invoiceFID) und das Gegenkonto; Debitor: Geld an Rechnung; die Art
+		// (Zahlung, Skonto, Abschreibung) trennt sie beim Lesen (Get)
 		private static void AddPaymentPosting(TzDataTable tb_Posting, Guid paymentFID, Guid invoiceFID, int invoiceAccountFID, int contraAccountFID,
-			decimal amount, decimal fcAmount, bool isDebtor, string text)
+			decimal amount, decimal fcAmount, bool isDebtor, string text, TzPostingType postingType)
 		{
 			for (int i = 0; i < 2; i++)
 			{
@@ -245,6 +246,7 @@ namespace JalraRex
 				row[TzPostingFilter.exchangeRate].Value = fcAmount != 0 ? Math.Round(amount / fcAmount, 6) : 1m;
 				row[TzPostingFilter.isDebit].Value = onInvoice != isDebtor;
 				row[TzPostingFilter.text].Value = text;
+				row[TzPostingFilter.postingTypeFID].Value = (int)postingType;
 				row[TzPostingFilter.postingIndex].Value = tb_Posting.Rows.Count + 1;
 				tb_Posting.Rows.Add(row);
 			}
@@ -298,8 +300,15 @@ namespace JalraRex
 			tb_Detail.Columns.Add("invoiceFID", typeof(Guid));
 			foreach (string column in new[] { "toPay", "toPayKC", "discount", "writeOff" })
 				tb_Detail.Columns.Add(column, typeof(decimal));
+			// Skonto und Abschreibung nach der Art ihrer Buchung (SavePayment), die übrigen Buchungen sind die Zahlung
+			TzPostingType Type(TzDataRow p) => (TzPostingType)p[TzPostingFilter.postingTypeFID].IntValue;
 			foreach (var invoice in tb_Posting.Rows.Cast<TzDataRow>().GroupBy(p => p[TzPostingFilter.invoiceFID].GuidValue).Where(g => g.Key != Guid.Empty))
-				tb_Detail.Rows.Add(invoice.Key, invoice.Sum(p => p[TzPostingFilter.fcAmount].DecimalValue), invoice.Sum(p => p[TzPostingFilter.amount].DecimalValue), 0m, 0m);
+			{
+				var paid = invoice.Where(p => Type(p) != TzPostingType.Discount && Type(p) != TzPostingType.WriteOff).ToList();
+				tb_Detail.Rows.Add(invoice.Key, paid.Sum(p => p[TzPostingFilter.fcAmount].DecimalValue), paid.Sum(p => p[TzPostingFilter.amount].DecimalValue),
+					invoice.Where(p => Type(p) == TzPostingType.Discount).Sum(p => p[TzPostingFilter.fcAmount].DecimalValue),
+					invoice.Where(p => Type(p) == TzPostingType.WriteOff).Sum(p => p[TzPostingFilter.fcAmount].DecimalValue));
+			}
 
 			ds_out.Tables.Add(tb_Payment.Export());
 			ds_out.Tables.Add(tb_Transaction.Export());

@@ -558,6 +558,59 @@ namespace Obbenix.Tests.Server
         }
 
         [Fact]
+        public void PaymentOfTheStatementIsReadWithItsDiscountAndWriteOff()
+        {
+            // Zahlung 400 mit Skonto 20 und Abschreibung 10 auf eine Rechnung über 430 (SaveReconciliationPayment mit den Konten
+            // für Skonto und Abschreibung), gelesen wie 024 LoadManualPayment (CMD_PAYMENT_GET): PaymentDetail je Rechnung
+            Guid invoice;
+            int bankAccount, discountAccount, writeOffAccount;
+            using (SqlConnection db = fixture.OpenDatabase())
+            {
+                int payMethod = SupplierPayMethod(db, 4110, "Ahorn Holz AG");
+                invoice = OpenInvoice(db, Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT [partyFID] FROM [PayMethod] WHERE [payMethodID] = {payMethod}")), payMethod, 910, 430m, "210000000003139471430009101", 0m);
+                int AccountOf(int method) => Convert.ToInt32(SqlStandInFixture.Exec(db, $"SELECT [accountFID] FROM [PayMethod] WHERE [payMethodID] = {method}"));
+                discountAccount = AccountOf(SupplierPayMethod(db, 4111, "Skonto Holz AG"));
+                writeOffAccount = AccountOf(SupplierPayMethod(db, 4112, "Verlust Holz AG"));
+                bankAccount = Convert.ToInt32(SqlStandInFixture.Exec(db, "SELECT [b].[bankAccountID] FROM [BankAccount] [b] JOIN [Account] [a] ON [a].[accountID] = [b].[accountFID] WHERE [b].[iban] = @i", null, new SqlParameter("@i", Iban)));
+            }
+            var ds = new DataSet("DS");
+            ds.Tables.Add("Transaction").Columns.Add("transactionID", typeof(Guid));
+            ds.Tables["Transaction"].Columns.Add("docDate", typeof(DateTime));
+            ds.Tables["Transaction"].Rows.Add(Guid.NewGuid(), new DateTime(2026, 9, 4));
+            DataTable payment = ds.Tables.Add("Payment");
+            payment.Columns.Add("personRoleFID", typeof(int));
+            payment.Columns.Add("discountAccountFID", typeof(int));
+            payment.Columns.Add("writeOffAccountFID", typeof(int));
+            payment.Rows.Add((int)TzPersonRole.PPRole_Creditor, discountAccount, writeOffAccount);
+            ds.Tables.Add("PaymentRun").Columns.Add("bankAccountFID", typeof(int));
+            ds.Tables["PaymentRun"].Rows.Add(bankAccount);
+            DataTable detail = ds.Tables.Add("PaymentDetail");
+            detail.Columns.Add("invoiceFID", typeof(Guid));
+            foreach (string column in new[] { "toPay", "toPayKC", "discount", "writeOff", "paymentRate" })
+                detail.Columns.Add(column, typeof(decimal));
+            detail.Rows.Add(invoice, 400m, 400m, 20m, 10m, 1m);
+            using (Sitzung c = Session())
+            {
+                Guid paymentId;
+                using (TzQuery answer = c.Ask(TzCommand.CMD_MANUAL_PAYMENT_SAVE, ds))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, answer.Result + " " + answer.GetErrorMessage());
+                    paymentId = (Guid)answer.DS.Tables["Payment"].Rows[0]["paymentID"];
+                }
+                var query = new DataSet("DS");
+                query.Tables.Add("Transaction").Columns.Add("transactionID", typeof(Guid));
+                query.Tables["Transaction"].Rows.Add(paymentId);
+                using (TzQuery answer = c.Ask(TzCommand.CMD_PAYMENT_GET, query))
+                {
+                    Assert.True(answer.Result == TzCommandError.OK, answer.Result + " " + answer.GetErrorMessage());
+                    DataRow read = Assert.Single(answer.DS.Tables["PaymentDetail"].Rows.Cast<DataRow>());
+                    Assert.Equal(invoice, (Guid)read["invoiceFID"]);
+                    Assert.Equal((400m, 400m, 20m, 10m), ((decimal)read["toPay"], (decimal)read["toPayKC"], (decimal)read["discount"], (decimal)read["writeOff"]));
+                }
+            }
+        }
+
+        [Fact]
         public void PaymentOfTheStatementFindsItsInvoiceByReference()
         {
             // wie 015 TzFormReconcilationPaymentRun beim Öffnen (FillPaymentRun_Detail): Zeile mit Referenz und Betrag

@@ -31,6 +31,8 @@ namespace JalraRex
         {
             TzCommandError err = CheckOnInputValues(ds_in, "COATreeView", 1, "coaTreeViewID", "System.Int32");
             if (err != TzCommandError.NoError) return err;
+            if (!Access(TzAccessArea.Write_Chart_of_Accounts, TzAccessMethod.UPDATE))
+                return TzCommandError.Access;
             DataRow input = ds_in.Tables["COATreeView"].Rows[0];
             int nodeID = input["coaTreeViewID"] == DBNull.Value ? -1 : (int)input["coaTreeViewID"];
 

@@ -148,5 +148,42 @@ namespace Obbenix.Tests.Server
 				Assert.Equal(0, Convert.ToInt32(Scalar("SELECT COUNT(*) FROM [Assignment] WHERE [coaTreeViewFID] = " + groupID)));
 			}
 		}
+
+		[Fact]
+		public void AUserWithoutTheRightToChangeTheChartIsRefused()
+		{
+			// Gruppe "Erfasser": den Kontenplan nur lesen
+			var sar = new SaR().SetAdminRights();
+			sar[TzAccessArea.COA].access = TzAccessMethod.SELECT;
+			TzBooksTests.GroupAndUser(fixture, sar);
+
+			int clientID;
+			Guid clientGuid;
+			using (Connection c = fixture.Connect())
+			{
+				using (TzQuery answer = c.Login("TopUser", string.Empty))
+					Assert.Equal(TzCommandError.OK, answer.Result);
+				clientGuid = TzBooksTests.NewClient(c, TzBooksTests.NewClientQuery("Nur Lesen AG", "NL1", new DateTime(2026, 1, 1)), out clientID);
+			}
+			int cashID;
+			using (var db = fixture.OpenDatabase())
+			{
+				var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
+				int coaID = TzBooksTests.InsertChart(info, clientID);
+				cashID = TzBooksTests.InsertAccount(info, coaID, "1000", "Kasse", TzAccountTypeEnum.Assets, 0m);
+			}
+			int cashNodeID = Convert.ToInt32(Scalar("SELECT [coaTreeViewFID] FROM [Account] WHERE [accountID] = " + cashID));
+
+			using (Connection c = fixture.Connect())
+			{
+				using (TzQuery answer = c.Login("erfasser", "geheim"))
+					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+				using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, TzBooksTests.CurrentClient(clientGuid)))
+					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+				using (TzQuery answer = c.Ask(TzCommand.CMD_COA_TREEITEM_SAVE, SaveQuery(cashNodeID, "1000", "Hauptkasse")))
+					Assert.Equal(TzCommandError.SECURITY_OPERATION_NOT_ALLOWED, answer.Result);
+			}
+			Assert.Equal("Kasse", Convert.ToString(Scalar("SELECT [name] FROM [COATreeView] WHERE [coaTreeViewID] = " + cashNodeID)).Trim());
+		}
 	}
 }

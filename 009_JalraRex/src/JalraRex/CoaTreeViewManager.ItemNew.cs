@@ -35,8 +35,19 @@ namespace JalraRex
             int previousID = (int)input["coaTreeViewID"];
             TzTreeItemType type = (TzTreeItemType)(byte)input["type"];
 
-            // die Knoten des Kontenplans: Gruppe und Code des gewählten Knotens, belegte Codes
+            // der Kontenplan gehört diesem Mandanten
             TzDBManager dbm = new TzDBManager(this, false);
+            dbm.Table = TzTable.COA;
+            dbm.SelFlt = dbm.SelFlt.Empty | TzCOAFilter.coaID;
+            dbm.Criteria.Add(TzCOAFilter.coaID, TzSQLOperator.EqualTo, coaFID);
+            dbm.Criteria.Add(TzCOAFilter.clientFID, TzSQLOperator.EqualTo, ClientID);
+            TzDataTable coa = null;
+            err = dbm.dbSelect(out coa);
+            if (err != TzCommandError.NoError) return err;
+            if (coa.Rows.Count == 0)
+                return TzCommandError.COA_DOES_NOT_EXIST;
+
+            // die Knoten des Kontenplans: Gruppe und Code des gewählten Knotens, belegte Codes
             dbm.Table = TzTable.COATreeView;
             dbm.SelFlt = dbm.SelFlt.Empty | TzCOATreeViewFilter.coaTreeViewID | TzCOATreeViewFilter.groupID | TzCOATreeViewFilter.parentID | TzCOATreeViewFilter.code;
             dbm.Criteria.Add(TzCOATreeViewFilter.coaFID, TzSQLOperator.EqualTo, coaFID);

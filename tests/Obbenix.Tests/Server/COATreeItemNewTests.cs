@@ -106,5 +106,44 @@ namespace Obbenix.Tests.Server
 				}
 			}
 		}
+
+		[Fact]
+		public void AChartOfAnotherClientGetsNoNewItem()
+		{
+			using (Connection c = fixture.Connect())
+			{
+				using (TzQuery answer = c.Login("TopUser", string.Empty))
+					Assert.Equal(TzCommandError.OK, answer.Result);
+				int otherID, clientID;
+				TzBooksTests.NewClient(c, TzBooksTests.NewClientQuery("Fremder Plan AG", "FP1", new DateTime(2026, 1, 1)), out otherID);
+				Guid clientGuid = TzBooksTests.NewClient(c, TzBooksTests.NewClientQuery("Eigener Plan AG", "EP1", new DateTime(2026, 1, 1)), out clientID);
+				using (TzQuery answer = c.Ask(TzCommand.CMD_GLOBAL_CLIENT_SET, TzBooksTests.CurrentClient(clientGuid)))
+					Assert.True(answer.Result == TzCommandError.OK, TzBooksTests.Describe(answer));
+
+				int otherCoaID, areaID, firstID;
+				using (var db = fixture.OpenDatabase())
+				{
+					var info = new Obbenix.Tests.Database.CompanyDatabaseTests.OpenDBInfo(db, "TopUser");
+					otherCoaID = TzBooksTests.InsertChart(info, otherID);
+					var area = new TzDBManager(info, TzTable.AccountArea);
+					area.DataRow[TzAccountAreaFilter.clientFID].Value = otherID;
+					area.DataRow[TzAccountAreaFilter.name].Value = "Bilanz";
+					area.DataRow[TzAccountAreaFilter.balanceOrNominal].Value = true;
+					Assert.True(area.dbInsert() == TzCommandError.OK, info.LastError?.Message);
+					areaID = area.DataRow.ID;
+					firstID = InsertNode(info, otherCoaID, areaID, 0, "1000");
+				}
+
+				// der Kontenplan gehört dem anderen Mandanten: kein neuer Knoten
+				using (TzQuery answer = c.Ask(TzCommand.CMD_COA_TREEITEM_NEW, NewItemQuery(otherCoaID, areaID, firstID, TzTreeItemType.Account)))
+					Assert.Equal(TzCommandError.COA_DOES_NOT_EXIST, answer.Result);
+				using (var db = fixture.OpenDatabase())
+				using (var cmd = db.CreateCommand())
+				{
+					cmd.CommandText = "SELECT COUNT(*) FROM [COATreeView] WHERE [coaFID] = " + otherCoaID;
+					Assert.Equal(1, Convert.ToInt32(cmd.ExecuteScalar()));
+				}
+			}
+		}
 	}
 }

@@ -158,5 +158,24 @@ namespace Obbenix.Tests.Jobs
 				Assert.False(File.Exists(Path.Combine(dir, "a.bmp")));
 			}
 		}
+
+		/// <summary>
+		/// Bericht als HTML ins DocuWare (TzReportManagerCoreExt, TzDWGrabber.GrabHTMLFile): die Bilder des Exports kommen in den
+		/// Ordner Resources, ein Bild aus dem Web bleibt verlinkt.
+		/// </summary>
+		[Fact]
+		public void GrabbingAReportKeepsAWebImageAndMovesTheLocalOne()
+		{
+			File.WriteAllText(Path.Combine(dir, "logo.png"), "png");
+			string html = Path.Combine(dir, "bilanz.htm");
+			File.WriteAllText(html, "<html><body><img src=\"logo.png\" /><img src=\"https://www.example.com/banner.png\" /></body></html>");
+
+			TzDWGrabber.GrabHTMLFile(null, html, dir, false);
+
+			string grabbed = File.ReadAllText(html);
+			Assert.Contains("<img src=\"Resources/logo.png\"", grabbed);
+			Assert.Contains("<img src=\"https://www.example.com/banner.png\"", grabbed);
+			Assert.True(File.Exists(Path.Combine(dir, "Resources", "logo.png")));
+		}
 	}
 }

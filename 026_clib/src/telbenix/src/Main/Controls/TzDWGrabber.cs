@@ -233,6 +233,10 @@ namespace IxtaVik
 		private string ReplaceLocalFile(Match match)
         {
             var value = match.Groups["imgSource"].Value;
+            // Bilder aus dem Web (http, https, data) bleiben verlinkt: verschoben werden nur lokale Dateien
+            Uri uri;
+            if (Uri.TryCreate(value, UriKind.Absolute, out uri) && !uri.IsFile)
+                return match.Value;
 
             string newlocation = Path.Combine(ResourcesPath, Path.GetFileName(value));
             if (!Directory.Exists(ResourcesPath))

@@ -267,7 +267,8 @@ namespace PelvaTor
 
 		/// <summary>
 		/// Export mit der Vorlage settings: edit bearbeitet die Vorlage; sonst sichert der Assistent der XML-Sicherung
-		/// den Mandanten (das Ziel der Vorlage bzw. fileName, falls angegeben, gilt als Vorschlag des Assistenten).
+		/// den Mandanten mit der Vorlage (die Standardvorlage: ohne Namen) in den Ordner von fileName bzw. des Ziels der
+		/// Vorlage, falls angegeben (Vorschlag des Assistenten; die Vorlage bleibt unverändert).
 		/// </summary>
 		public void Export(bool edit, TzExportSettings settings, string fileName)
 		{
@@ -278,9 +279,13 @@ namespace PelvaTor
 				EditTemplateSettings(settings, TzTemplateSettingsType.Export);
 				return;
 			}
-			if (!string.IsNullOrEmpty(fileName))
-				settings.DataPath = fileName;
-			Export();
+			if (string.IsNullOrEmpty(fileName))
+				fileName = settings.DataPath;
+			if (Path.HasExtension(fileName))
+				fileName = Path.GetDirectoryName(fileName);
+			using (TzXMLWizardForm frm = TzXMLWizardForm.GetWizardWindow(TzXMLWizardType.Backup, this, XmlWizardRegistryKey,
+				settings.GUID == Guid.Empty ? string.Empty : settings.Name, fileName))
+				frm.ShowDialog(MainForm);
 		}
 
 		#endregion

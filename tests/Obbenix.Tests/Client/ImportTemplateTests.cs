@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Linq;
 using IxtaVik;
 using Obbenix.Tests.Server;
@@ -110,6 +111,38 @@ namespace Obbenix.Tests.Client
 				Assert.Equal(TzCommandError.OK, Delete(client, first.GUID));
 				client.Disconnect();
 			}
+		}
+
+		/// <summary>
+		/// Export mit einer Vorlage des Menüs (TzClientUI.exportItem_Click, TzClient.Export): der Assistent der XML-Sicherung
+		/// öffnet mit der Vorlage und dem Ordner der Zieldatei; die Vorlage bleibt unverändert.
+		/// </summary>
+		[Fact]
+		public void ExportWithATemplateOpensTheWizardWithTheTemplateAndTheTargetFolder()
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "obbenix-export-" + Guid.NewGuid().ToString("N"));
+			TzExportSettings template = new TzExportSettings { Name = "Jahresende", DataPath = Path.Combine(folder, "vorlage.xml") };
+			string templateName = null, backupPath = null;
+			using (TzClient client = ImportIntoClientTests.Login(fixture))
+			using (var closer = new System.Windows.Forms.Timer { Interval = 200 })
+			{
+				closer.Tick += delegate
+				{
+					foreach (TzXMLWizardForm wizard in System.Windows.Forms.Application.OpenForms.OfType<TzXMLWizardForm>().ToList())
+					{
+						templateName = wizard.Settings.TemplateName;
+						backupPath = wizard.Settings.BackupPath;
+						wizard.Close();
+					}
+				};
+				closer.Start();
+				client.Export(false, template, Path.Combine(folder, "mandant.xml"));
+				closer.Stop();
+				client.Disconnect();
+			}
+			Assert.Equal("Jahresende", templateName);
+			Assert.Equal(folder, backupPath);
+			Assert.Equal(Path.Combine(folder, "vorlage.xml"), template.DataPath);
 		}
 	}
 }

@@ -40,11 +40,17 @@ namespace TelbeNix
 			return form;
 		}
 
-		public static TzXMLWizardForm GetWizardWindow(TzXMLWizardType wizardType, TzBaseClientManager manager, string reg_key)
+		// templateName, backupPath: Vorlage und Sicherungsordner statt der gespeicherten (null bzw. leer: die gespeicherten)
+		public static TzXMLWizardForm GetWizardWindow(TzXMLWizardType wizardType, TzBaseClientManager manager, string reg_key,
+			string templateName = null, string backupPath = null)
 		{
 
 			TzXMLWizardSettings wizardSettings = TzSettings.LoadSettings<TzXMLWizardSettings>(useProfileFolder : true, null);
 			wizardSettings.Init(reg_key, wizardType);
+			if (templateName != null)
+				wizardSettings.TemplateName = templateName;
+			if (!string.IsNullOrEmpty(backupPath))
+				wizardSettings.BackupPath = backupPath;
 
 			if (manager != null)
 			{

@@ -299,8 +299,9 @@ namespace PelvaTor
 		private void EditTemplateSettings(TzTemplateSettings settings, TzTemplateSettingsType type)
 		{
 			TzTemplateSettings edited = (TzTemplateSettings)settings.Clone();
-			if (settings.GUID == Guid.Empty)
-				edited.GUID = Guid.NewGuid();
+			// Clone gibt eine neue Kennung: eine eigene Vorlage behält ihre (der Server ersetzt sie), die Standardvorlage nicht
+			if (settings.GUID != Guid.Empty)
+				edited.GUID = settings.GUID;
 			using (TzFormTemplateSettings dlg = new TzFormTemplateSettings(edited))
 			{
 				if (dlg.ShowDialog(MainForm) != DialogResult.OK)

@@ -144,5 +144,48 @@ namespace Obbenix.Tests.Client
 			Assert.Equal(folder, backupPath);
 			Assert.Equal(Path.Combine(folder, "vorlage.xml"), template.DataPath);
 		}
+
+		/// <summary>
+		/// Eine gespeicherte Vorlage im Menü bearbeiten (TzClient.Import mit edit, TzFormTemplateSettings mit OK): gespeichert
+		/// wird sie unter ihrer Kennung, der Server ersetzt sie.
+		/// </summary>
+		[Fact]
+		public void EditingASavedTemplateReplacesIt()
+		{
+			string name = "TAF " + Guid.NewGuid().ToString("N").Substring(0, 6);
+			using (TzClient client = ImportIntoClientTests.Login(fixture))
+			{
+				TzImportSettings template = Template(name, TzImportSource.TAF);
+				using (TzQuery answer = Save(client, template, TzTemplateSettingsType.Import))
+					Assert.Equal(TzCommandError.OK, answer.Result);
+				using (var driver = new System.Windows.Forms.Timer { Interval = 200 })
+				{
+					driver.Tick += delegate
+					{
+						foreach (System.Windows.Forms.Form form in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().Where(f => f.Modal).ToList())
+						{
+							if (form is TzFormTemplateSettings)
+							{
+								((System.Windows.Forms.Control)typeof(TzFormTemplateSettings).GetField("tb_Description",
+									System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form)).Text = "Buchungen";
+								((System.Windows.Forms.Button)form.AcceptButton).PerformClick();
+							}
+							else
+								form.Close();
+						}
+					};
+					driver.Start();
+					client.Import(true, false, template);
+					driver.Stop();
+				}
+
+				client.LoadImportExportSettings();
+				TzTemplateSettings saved = client.ImportTemplates.Single(t => t.Name == name);
+				Assert.Equal(template.GUID, saved.GUID);
+				Assert.Equal("Buchungen", saved.Description);
+				Assert.Equal(TzCommandError.OK, Delete(client, template.GUID));
+				client.Disconnect();
+			}
+		}
 	}
 }

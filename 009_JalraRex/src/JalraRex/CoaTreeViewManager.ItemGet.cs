@@ -320,12 +320,18 @@ namespace JalraRex
             if (node.Rows.Count != 1)
                 return notFound;
 
-            dbm = new TzDBManager(this) { Table = TzTable.COA };
+            return CheckClientCOA((int)node.Rows[0]["coaFID"], notClients);
+        }
+
+        /// <summary>Der Kontenplan coaFID gehört dem Mandanten der Sitzung; sonst notClients.</summary>
+        private TzCommandError CheckClientCOA(int coaFID, TzCommandError notClients)
+        {
+            TzDBManager dbm = new TzDBManager(this) { Table = TzTable.COA };
             dbm.SelFlt = dbm.SelFlt.Empty | TzCOAFilter.coaID;
-            dbm.Criteria.Add(TzCOAFilter.coaID, TzSQLOperator.EqualTo, (int)node.Rows[0]["coaFID"]);
+            dbm.Criteria.Add(TzCOAFilter.coaID, TzSQLOperator.EqualTo, coaFID);
             dbm.Criteria.Add(TzCOAFilter.clientFID, TzSQLOperator.EqualTo, ClientID);
             DataTable coa = null;
-            err = dbm.dbSelect(out coa);
+            TzCommandError err = dbm.dbSelect(out coa);
             if (err != TzCommandError.NoError) return err;
             return coa.Rows.Count != 1 ? notClients : TzCommandError.NoError;
         }

@@ -36,18 +36,11 @@ namespace JalraRex
             TzTreeItemType type = (TzTreeItemType)(byte)input["type"];
 
             // der Kontenplan gehört diesem Mandanten
-            TzDBManager dbm = new TzDBManager(this, false);
-            dbm.Table = TzTable.COA;
-            dbm.SelFlt = dbm.SelFlt.Empty | TzCOAFilter.coaID;
-            dbm.Criteria.Add(TzCOAFilter.coaID, TzSQLOperator.EqualTo, coaFID);
-            dbm.Criteria.Add(TzCOAFilter.clientFID, TzSQLOperator.EqualTo, ClientID);
-            TzDataTable coa = null;
-            err = dbm.dbSelect(out coa);
+            err = CheckClientCOA(coaFID, TzCommandError.COA_DOES_NOT_EXIST);
             if (err != TzCommandError.NoError) return err;
-            if (coa.Rows.Count == 0)
-                return TzCommandError.COA_DOES_NOT_EXIST;
 
             // die Knoten des Kontenplans: Gruppe und Code des gewählten Knotens, belegte Codes
+            TzDBManager dbm = new TzDBManager(this, false);
             dbm.Table = TzTable.COATreeView;
             dbm.SelFlt = dbm.SelFlt.Empty | TzCOATreeViewFilter.coaTreeViewID | TzCOATreeViewFilter.groupID | TzCOATreeViewFilter.parentID | TzCOATreeViewFilter.code;
             dbm.Criteria.Add(TzCOATreeViewFilter.coaFID, TzSQLOperator.EqualTo, coaFID);

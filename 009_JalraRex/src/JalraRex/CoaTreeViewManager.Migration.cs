@@ -37,18 +37,11 @@ namespace JalraRex
             #region gather info
 
             // der Kontenplan gehört diesem Mandanten
-            TzDBManager dbm = new TzDBManager(this) { Table = TzTable.COA };
-            dbm.SelFlt = dbm.SelFlt.Empty | TzCOAFilter.coaID;
-            dbm.Criteria.Add(TzCOAFilter.coaID, TzSQLOperator.EqualTo, coaFID);
-            dbm.Criteria.Add(TzCOAFilter.clientFID, TzSQLOperator.EqualTo, ClientID);
-            DataTable coa = null;
-            TzCommandError err = dbm.dbSelect(out coa);
+            TzCommandError err = CheckClientCOA(coaFID, TzCommandError.COA_DOES_NOT_EXIST);
             if (err != TzCommandError.NoError) return err;
-            if (coa.Rows.Count == 0)
-                return TzCommandError.COA_DOES_NOT_EXIST;
 
             // die Positionen des Kontenplans
-            dbm = new TzDBManager(this) { Table = TzTable.COATreeView };
+            TzDBManager dbm = new TzDBManager(this) { Table = TzTable.COATreeView };
             dbm.SelFlt = dbm.SelFlt.All;
             dbm.Criteria.Add(TzCOATreeViewFilter.coaFID, TzSQLOperator.EqualTo, coaFID);
             DataTable nodes = null;
